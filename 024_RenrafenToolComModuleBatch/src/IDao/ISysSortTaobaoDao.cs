@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.Tool.ComModule.Batch.IDao
+{
+    /// <summary>
+    /// 淘宝基本分类批量编辑DAO接口
+    /// </summary>
+    public interface ISysSortTaobaoDao : ICommonDaoBase
+    {
+        /// <summary>
+        /// 获取宝贝对象
+        /// </summary>
+        /// <param name="itemIdList">宝贝Id集合</param>
+        /// <returns>宝贝集合</returns>
+        IList<Sp_item> GetSpItemList(IList<int> itemIdList);
+
+        ///<summary>
+        ///获取宝贝 - 基本分类对象集合
+        ///</summary>
+        ///<param name="itemIdList">宝贝Id集合</param>
+        ///<returns>淘宝宝贝 - 基本分类对象集合</returns>
+        IList<Sp_sysSort> GetSpSysSortList(IList<int> itemIdList);
+
+        /// <summary>
+        /// 执行批量编辑
+        /// </summary>
+        /// <param name="spSysSortList">宝贝 - 基本分类对象集合</param>
+        void SaveChange(IList<Sp_sysSort> spSysSortList);
+    }
+}

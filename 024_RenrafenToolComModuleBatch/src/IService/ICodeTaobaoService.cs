@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Renrafen.Tool.ComModule.Batch.ViewEntity;
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.Tool.ComModule.Batch.IService
+{
+    /// <summary>
+    /// Service for editing Taobao item codes. CheckUserOpt returns a message describing invalid
+    /// input; preview returns only the target rows, and save reports no failures to the caller.
+    /// </summary>
+    public interface ICodeTaobaoService : ICommonServiceBase
+    {
+        #region 方法
+
+        /// <summary>
+        /// 获取显示的源集合
+        /// </summary>
+        IList<BatchItemViewEntity> GetSourceViewEntityList(IList<int> itemIdList);
+
+        /// <summary>
+        /// 准备插入修改记录之前判断用户输入的操作是否合法
+        /// </summary>
+        string CheckUserOpt(CodeTaobaoViewEntity viewEntity);
+
+        /// <summary>
+        /// 获取预览结果
+        /// </summary>
+        void GetPreviewResult(CodeTaobaoViewEntity viewEntity, out IList<BatchItemViewEntity> targetViewEntityList);
+
+        /// <summary>
+        /// 保存编码
+        /// </summary>
+        void SaveChange(CodeTaobaoViewEntity viewEntity);
+
+        #endregion 方法
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.Tool.ComModule.Batch.IService
+{
+    /// <summary>
+    /// Service that applies one discount value, given as a string, to every listed Taobao item.
+    /// </summary>
+    public interface IDiscountTaobaoService : ICommonServiceBase
+    {
+        #region 方法
+        /// <summary>
+        /// 保存
+        /// </summary>
+        /// <param name="itemIds">宝贝ids</param>
+        /// <param name="editValue">修改的值</param>
+        void Save(IList<int> itemIds, string editValue); 
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+
+namespace Renrafen.Tool.ComModule.Batch.IService
+{
+    /// <summary>
+    /// Batch Rmd edit for Paipai; one value is applied to every id given.
+    /// </summary>
+    public interface IRmdPaipaiService : ICommonServiceBase
+    {
+        void Save(IList<int> itemIds, string editValue);
+    }
+}

@@ -1,0 +1,27 @@
+using Renrafen.Tool.ComModule.Batch.ViewEntity;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+
+namespace Renrafen.Tool.ComModule.Batch.IService
+{
+    /// <summary>
+    /// Express shipping fee edit for Taobao.
+    /// </summary>
+    public interface IShipFastTaobaoService : ICommonServiceBase
+    {
+        IList<BatchItemViewEntity> GetViewEntityList(IList<int> itemIds);
+
+        /// <summary>
+        /// Validate the typed fee with this before parsing it for the Save overload that takes a
+        /// value.
+        /// </summary>
+        bool IsRightForShipFast(string shipFast);
+
+        void Save(IList<BatchItemViewEntity> list, double shipFast);
+
+        /// <summary>
+        /// This overload saves the values already held on the entities.
+        /// </summary>
+        void Save(IList<BatchItemViewEntity> list);
+    }
+}

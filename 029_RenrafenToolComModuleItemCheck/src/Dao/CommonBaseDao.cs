@@ -1,0 +1,50 @@
+using System;
+
+using Renrafen.DataUtil;
+using Renrafen.DataUtil.DataEntity;
+using Renrafen.CommonUtil;
+
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.ToolBox.Tool;
+
+
+namespace Renrafen.Tool.ComModule.ItemCheck.Dao
+{
+    /// <summary>
+    /// CommonBaseDao
+    /// </summary>
+    public class CommonBaseDao
+    {
+        /// <summary>
+        /// ToolCode
+        /// </summary>
+        private string _toolCode;
+
+        /// <summary>
+        /// ToolCode
+        /// </summary>
+        public string ToolCode
+        {
+            get { return _toolCode; }
+            set { _toolCode = value; }
+        }
+
+        /// <summary>
+        /// Session 
+        /// </summary>
+        protected Session Session
+        {
+            get
+            {
+                // Every Session access checks ToolCode and opens a new session on that tool's
+                // connection string, so ToolCode must be set before any query runs.
+                if (string.IsNullOrEmpty(ToolCode))
+                {
+                    throw new Exception("ToolCode不可以为空");
+                }
+                return new Session(DbTypeEnum.MSSQL2000, ToolServer.GetDbConnString(ToolCode));
+            }
+        }
+    }
+}

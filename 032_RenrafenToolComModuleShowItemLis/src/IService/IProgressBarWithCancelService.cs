@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.Tool.ComModule.ShowItemList.IService
+{
+    /// <summary>
+    /// isReset is passed to the handler with the ids of the items handled.
+    /// </summary>
+    public delegate void MoblieCompletedEventHandler(bool isReset, List<int> itemIdList);
+
+    /// <summary>
+    /// Reports the item name and the index currently being processed.
+    /// </summary>
+    public delegate void MobileDescChangedEventHandler(string currItemName, int currIndex);
+
+    /// <summary>
+    /// Service that creates mobile descriptions in the background with cancel support.
+    /// </summary>
+    public interface IProgressBarWithCancelService : ICommonServiceBase
+    {
+        event MobileDescChangedEventHandler ProgressChangedEvent;
+
+        event MoblieCompletedEventHandler CompletedEvent;
+
+        /// <summary>
+        /// Lists are paired by position, as in the presenter's Start.
+        /// </summary>
+        void Start(List<int> itemIdList, List<int> rowIndexList, IList<int> batchEditTypeList);
+        void Stop();
+    }
+}

@@ -1,0 +1,12 @@
+namespace jalrero.OrderCRM.DbEntity
+{
+    /// <summary>
+    /// Outcome of shipping one order; Errors carries the failure text when Success is false.
+    /// </summary>
+    public class SendItemStateEntity
+    {
+        public int orderId { get; set; }
+        public bool Success { get; set; }
+        public string Errors { get; set; }
+    }
+}

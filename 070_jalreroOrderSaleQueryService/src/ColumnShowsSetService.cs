@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using jalrero.OrderSaleQuery.DbEntity;
+using jalrero.OrderSaleQuery.IDao;
+using jalrero.OrderSaleQuery.IService;
+using Renrafen.CommonUtil;
+
+
+namespace jalrero.OrderSaleQuery.Service
+{
+    public class ColumnShowsSetService : IColumnShowsSetService
+    {
+        private IColumnShowsSetDao _columnShowsSetDao;
+
+        public ColumnShowsSetService(IColumnShowsSetDao columnShowsSetDao)
+        {
+            this._columnShowsSetDao = columnShowsSetDao;
+        }
+
+        public IList<Bill_grid> GetBillGrids()
+        {
+            return _columnShowsSetDao.GetBillGrids();
+        }
+
+        /// <summary>
+        /// The grid's column definitions are returned, and its current column settings come back
+        /// through billGridColumns.
+        /// </summary>
+        public IList<Bill_column> GetColumns(string gridCode,out IList<Bill_gridColumn> billGridColumns)
+        {
+            return _columnShowsSetDao.GetColumns(gridCode,out billGridColumns);
+        }
+
+        /// <summary>
+        /// Inserts, updates or deletes the saved column settings for one grid so they match the
+        /// list given.
+        /// </summary>
+        public void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode)
+        {
+            _columnShowsSetDao.InsertOrUpdateOrDelete(billGridColumns, gridcode);
+        }
+
+
+        public void UpdateBillColumn(Bill_column column)
+        {
+            _columnShowsSetDao.UpdateBillColumn(column);
+        }
+    }
+}

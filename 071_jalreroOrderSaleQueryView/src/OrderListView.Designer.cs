@@ -1,0 +1,2221 @@
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Renrafen.ToolBox.Controls;
+
+namespace jalrero.OrderSaleQuery.View
+{
+    partial class OrderListView
+    {
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
+            this.barAndDockingController1 = new DevExpress.XtraBars.BarAndDockingController(this.components);
+            this.splitContainerForAll = new System.Windows.Forms.SplitContainer();
+            this.dgvOrderList = new Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox();
+            this.tsMain = new System.Windows.Forms.ToolStrip();
+            this.tsdPrintLogistics = new System.Windows.Forms.ToolStripButton();
+            this.tsdPrintDelivery = new System.Windows.Forms.ToolStripButton();
+            this.tsdPrintTogher = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsdExport = new System.Windows.Forms.ToolStripButton();
+            this.tsdBatchEdit = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsPrintInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSellerRemark = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSellerInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbSetLogisticsPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbSetLogisticsNotPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbSetDeliveryPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbSetDeliveryNotPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsdSysSetting = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsPrintSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsManageLogistics = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsManagerDelivery = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCanDzmdManage = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsManagerSender = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsDefaultProvince = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsColumnVisableSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetDzmdAccount = new System.Windows.Forms.ToolStripMenuItem();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panelSearch = new System.Windows.Forms.Panel();
+            this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
+            this.txtNick = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+            this.txtBuyerName = new DevExpress.XtraEditors.TextEdit();
+            this.txtLogicNo = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.txtCode = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
+            this.txtTelPhone = new DevExpress.XtraEditors.TextEdit();
+            this.btnSearch = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.TabControl = new DevExpress.XtraTab.XtraTabControl();
+            this.tabBaseInfo = new DevExpress.XtraTab.XtraTabPage();
+            this.splitContainerForBaseInfo = new System.Windows.Forms.SplitContainer();
+            this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+            this.pbIM = new System.Windows.Forms.PictureBox();
+            this.txtPayTotalPrice = new DevExpress.XtraEditors.TextEdit();
+            this.txtOrderCode = new DevExpress.XtraEditors.TextEdit();
+            this.cmbEvolateImage = new Renrafen.ToolBox.Controls.RenrafenComboBoxWithImg();
+            this.txtPaypalAccount = new DevExpress.XtraEditors.TextEdit();
+            this.lblBuyerMessage = new DevExpress.XtraEditors.LabelControl();
+            this.txtOrderTime = new DevExpress.XtraEditors.TextEdit();
+            this.lblSellerRemark = new DevExpress.XtraEditors.LabelControl();
+            this.lblPayTotalPrice = new DevExpress.XtraEditors.LabelControl();
+            this.lblEmail = new DevExpress.XtraEditors.LabelControl();
+            this.lblPaypalTadeAccount = new DevExpress.XtraEditors.LabelControl();
+            this.txtBuyerMessage = new DevExpress.XtraEditors.TextEdit();
+            this.lblOrderTime = new DevExpress.XtraEditors.LabelControl();
+            this.txtEmail = new DevExpress.XtraEditors.TextEdit();
+            this.txtPostFee = new DevExpress.XtraEditors.TextEdit();
+            this.lblBuyerNick = new DevExpress.XtraEditors.LabelControl();
+            this.lblTotalPrice = new DevExpress.XtraEditors.LabelControl();
+            this.lblPostFee = new DevExpress.XtraEditors.LabelControl();
+            this.lblPayType = new DevExpress.XtraEditors.LabelControl();
+            this.txtTotalPrice = new DevExpress.XtraEditors.TextEdit();
+            this.txtBuyerNick = new DevExpress.XtraEditors.TextEdit();
+            this.txtPayType = new DevExpress.XtraEditors.TextEdit();
+            this.lblPaypal = new DevExpress.XtraEditors.LabelControl();
+            this.lblOrderCode = new DevExpress.XtraEditors.LabelControl();
+            this.txtPaypal = new DevExpress.XtraEditors.TextEdit();
+            this.txtSellerRemark = new DevExpress.XtraEditors.MemoEdit();
+            this.dgvOrderProduct = new System.Windows.Forms.DataGridView();
+            this.lblImage = new System.Windows.Forms.DataGridViewImageColumn();
+            this.colId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colShopId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colOnlineKey = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.bill_orderId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colProductName = new System.Windows.Forms.DataGridViewLinkColumn();
+            this.contextMenuOrderProduct = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tsCopyProductName = new System.Windows.Forms.ToolStripMenuItem();
+            this.colProductShortName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colSellProp = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colProductCode = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colNums = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colPreferential = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colTotalPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colRefoundState = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.productState = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.tabExpressInfo = new DevExpress.XtraTab.XtraTabPage();
+            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.cmbExpressCompany = new System.Windows.Forms.ComboBox();
+            this.lblCustomer_3 = new DevExpress.XtraEditors.LabelControl();
+            this.lblExpressCompany = new DevExpress.XtraEditors.LabelControl();
+            this.txtInvoiceType = new DevExpress.XtraEditors.TextEdit();
+            this.lblCustomer_2 = new DevExpress.XtraEditors.LabelControl();
+            this.btnSettingCity = new DevExpress.XtraEditors.SimpleButton();
+            this.lblInvoiceType = new DevExpress.XtraEditors.LabelControl();
+            this.lblCustomer_1 = new DevExpress.XtraEditors.LabelControl();
+            this.lblReceiver = new DevExpress.XtraEditors.LabelControl();
+            this.txtInvoiceHead = new DevExpress.XtraEditors.TextEdit();
+            this.txtPhone = new DevExpress.XtraEditors.TextEdit();
+            this.lblInvoiceHead = new DevExpress.XtraEditors.LabelControl();
+            this.lblPhone = new DevExpress.XtraEditors.LabelControl();
+            this.txtCompany = new DevExpress.XtraEditors.TextEdit();
+            this.lblLogisticsNo = new DevExpress.XtraEditors.LabelControl();
+            this.txtCellPhone = new DevExpress.XtraEditors.TextEdit();
+            this.lblCompany = new DevExpress.XtraEditors.LabelControl();
+            this.txtReceiver = new DevExpress.XtraEditors.TextEdit();
+            this.lblCellPhone = new DevExpress.XtraEditors.LabelControl();
+            this.txtZipCode = new DevExpress.XtraEditors.TextEdit();
+            this.lblStreeAddress = new DevExpress.XtraEditors.LabelControl();
+            this.txtStreetAddress = new DevExpress.XtraEditors.TextEdit();
+            this.lblZipCode = new DevExpress.XtraEditors.LabelControl();
+            this.lblCity = new DevExpress.XtraEditors.LabelControl();
+            this.txtCity = new DevExpress.XtraEditors.TextEdit();
+            this.txtCustomer_1 = new DevExpress.XtraEditors.TextEdit();
+            this.txtCustomer_2 = new DevExpress.XtraEditors.TextEdit();
+            this.txtCustomer_3 = new DevExpress.XtraEditors.TextEdit();
+            this.txtlogisticsNo = new DevExpress.XtraEditors.TextEdit();
+            this.btnFollowLogistic = new System.Windows.Forms.Button();
+            this.btnSearchOutlets = new System.Windows.Forms.Button();
+            this.tabExpressQuery = new DevExpress.XtraTab.XtraTabPage();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.btnGotoPageSearch = new DevExpress.XtraEditors.SimpleButton();
+            this.btnRefresh = new DevExpress.XtraEditors.SimpleButton();
+            this.txtLogististNumber = new DevExpress.XtraEditors.TextEdit();
+            this.lblLogisticNumber = new System.Windows.Forms.Label();
+            this.txtSendGoodsTime = new DevExpress.XtraEditors.TextEdit();
+            this.lblSendGoodsTime = new System.Windows.Forms.Label();
+            this.txtExpressCompanyName = new DevExpress.XtraEditors.TextEdit();
+            this.lblExpressCompanyName = new System.Windows.Forms.Label();
+            this.lblMessage = new System.Windows.Forms.Label();
+            this.dgvPackageFollowing = new System.Windows.Forms.DataGridView();
+            this.colOperation = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colOperationAddress = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.btnSave = new DevExpress.XtraEditors.SimpleButton();
+            this.contextMenuOrder = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tsPrintLogistics = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintDelivery = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintTogher = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.批量修改ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEditPrintInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEditSellerRemark = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchSenderInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsSetLogisticsPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetLogisticsNotPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetDeliveryPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsDeliveryNotPrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbExport = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsCancelWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCancelMailNo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsGetNewWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsSelectAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsReverseSelect = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsClearSelect = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsMenuSelectOrderForOnePerson = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.txMenuCopyOrderCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCopylogisticsNo = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsDeleteOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsAbandonOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsRecoveryOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPruIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPurOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsNewDownloadTask1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsNewUploadTask1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuItem13 = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsStockSearch = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsPurchaseIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPurchaseOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsSaleOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSaleIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbLogisticsTmp = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmStockDeliveryTmpSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbStocksSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem6 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbSysSetting = new System.Windows.Forms.ToolStripMenuItem();
+            ((System.ComponentModel.ISupportInitialize)(this.barAndDockingController1)).BeginInit();
+            this.splitContainerForAll.Panel1.SuspendLayout();
+            this.splitContainerForAll.Panel2.SuspendLayout();
+            this.splitContainerForAll.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderList)).BeginInit();
+            this.tsMain.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.panelSearch.SuspendLayout();
+            this.tableLayoutPanel3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtNick.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerName.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtLogicNo.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCode.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTelPhone.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.TabControl)).BeginInit();
+            this.TabControl.SuspendLayout();
+            this.tabBaseInfo.SuspendLayout();
+            this.splitContainerForBaseInfo.Panel1.SuspendLayout();
+            this.splitContainerForBaseInfo.Panel2.SuspendLayout();
+            this.splitContainerForBaseInfo.SuspendLayout();
+            this.tableLayoutPanel2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pbIM)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPayTotalPrice.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCode.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPaypalAccount.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderTime.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerMessage.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEmail.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPostFee.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTotalPrice.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerNick.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPayType.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPaypal.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSellerRemark.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderProduct)).BeginInit();
+            this.contextMenuOrderProduct.SuspendLayout();
+            this.tabExpressInfo.SuspendLayout();
+            this.tableLayoutPanel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtInvoiceType.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtInvoiceHead.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPhone.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCompany.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCellPhone.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiver.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtZipCode.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtStreetAddress.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCity.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCustomer_1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCustomer_2.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCustomer_3.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtlogisticsNo.Properties)).BeginInit();
+            this.tabExpressQuery.SuspendLayout();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtLogististNumber.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSendGoodsTime.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtExpressCompanyName.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvPackageFollowing)).BeginInit();
+            this.contextMenuOrder.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // barAndDockingController1
+            // 
+            this.barAndDockingController1.PaintStyleName = "OfficeXP";
+            // 
+            // splitContainerForAll
+            // 
+            this.splitContainerForAll.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainerForAll.IsSplitterFixed = true;
+            this.splitContainerForAll.Location = new System.Drawing.Point(0, 0);
+            this.splitContainerForAll.Name = "splitContainerForAll";
+            this.splitContainerForAll.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainerForAll.Panel1
+            // 
+            this.splitContainerForAll.Panel1.Controls.Add(this.dgvOrderList);
+            this.splitContainerForAll.Panel1.Controls.Add(this.tsMain);
+            this.splitContainerForAll.Panel1.Controls.Add(this.panel1);
+            // 
+            // splitContainerForAll.Panel2
+            // 
+            this.splitContainerForAll.Panel2.Controls.Add(this.TabControl);
+            this.splitContainerForAll.Panel2.Controls.Add(this.btnSave);
+            this.splitContainerForAll.Size = new System.Drawing.Size(965, 556);
+            this.splitContainerForAll.SplitterDistance = 301;
+            this.splitContainerForAll.TabIndex = 1;
+            this.splitContainerForAll.Paint += new System.Windows.Forms.PaintEventHandler(this.splitContainerForAll_Paint);
+            // 
+            // dgvOrderList
+            // 
+            this.dgvOrderList.AllowUserToAddRows = false;
+            this.dgvOrderList.AllowUserToDeleteRows = false;
+            dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Info;
+            this.dgvOrderList.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
+            this.dgvOrderList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgvOrderList.BackgroundColor = System.Drawing.SystemColors.Window;
+            this.dgvOrderList.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.dgvOrderList.CheckBoxColumnVisible = true;
+            this.dgvOrderList.CheckedChangedWithRowSelected = true;
+            dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Control;
+            dataGridViewCellStyle3.Font = new System.Drawing.Font("Tahoma", 9F);
+            dataGridViewCellStyle3.ForeColor = System.Drawing.SystemColors.WindowText;
+            dataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle3.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.dgvOrderList.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
+            this.dgvOrderList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.dgvOrderList.DispalyTotalInfo = true;
+            this.dgvOrderList.Location = new System.Drawing.Point(2, 71);
+            this.dgvOrderList.Margin = new System.Windows.Forms.Padding(2);
+            this.dgvOrderList.MinimumSize = new System.Drawing.Size(298, 122);
+            this.dgvOrderList.Name = "dgvOrderList";
+            this.dgvOrderList.ReadOnly = true;
+            this.dgvOrderList.RowHeadersWidth = 50;
+            this.dgvOrderList.RowTemplate.Height = 18;
+            this.dgvOrderList.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.dgvOrderList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvOrderList.Size = new System.Drawing.Size(961, 225);
+            this.dgvOrderList.TabIndex = 42;
+            this.dgvOrderList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgvOrderList_MouseDown);
+            this.dgvOrderList.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrderList_CellMouseDown_1);
+            this.dgvOrderList.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dgvOrderList_ColumnWidthChanged);
+            this.dgvOrderList.SelectionChanged += new System.EventHandler(this.dgvOrderList_SelectionChanged);
+            // 
+            // tsMain
+            // 
+            this.tsMain.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.tsMain.AutoSize = false;
+            this.tsMain.Dock = System.Windows.Forms.DockStyle.None;
+            this.tsMain.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.tsMain.ImageScalingSize = new System.Drawing.Size(48, 48);
+            this.tsMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsdPrintLogistics,
+            this.tsdPrintDelivery,
+            this.tsdPrintTogher,
+            this.toolStripSeparator4,
+            this.tsdExport,
+            this.tsdBatchEdit,
+            this.toolStripSeparator5,
+            this.tsdSysSetting});
+            this.tsMain.Location = new System.Drawing.Point(555, 0);
+            this.tsMain.Name = "tsMain";
+            this.tsMain.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
+            this.tsMain.Size = new System.Drawing.Size(406, 66);
+            this.tsMain.TabIndex = 39;
+            this.tsMain.Text = "toolStrip1";
+            // 
+            // tsdPrintLogistics
+            // 
+            this.tsdPrintLogistics.AutoSize = false;
+            this.tsdPrintLogistics.AutoToolTip = false;
+            this.tsdPrintLogistics.Image = global::jalrero.OrderSaleQuery.View.Properties.Resources.print;
+            this.tsdPrintLogistics.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdPrintLogistics.Name = "tsdPrintLogistics";
+            this.tsdPrintLogistics.Size = new System.Drawing.Size(72, 65);
+            this.tsdPrintLogistics.Text = "打印快递单";
+            this.tsdPrintLogistics.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdPrintLogistics.Click += new System.EventHandler(this.tsdPrintLogistics_Click);
+            // 
+            // tsdPrintDelivery
+            // 
+            this.tsdPrintDelivery.AutoSize = false;
+            this.tsdPrintDelivery.AutoToolTip = false;
+            this.tsdPrintDelivery.Image = global::jalrero.OrderSaleQuery.View.Properties.Resources.delivery;
+            this.tsdPrintDelivery.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdPrintDelivery.Name = "tsdPrintDelivery";
+            this.tsdPrintDelivery.Size = new System.Drawing.Size(72, 65);
+            this.tsdPrintDelivery.Text = "打印发货单";
+            this.tsdPrintDelivery.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdPrintDelivery.Click += new System.EventHandler(this.tsPrintDelivery_Click);
+            // 
+            // tsdPrintTogher
+            // 
+            this.tsdPrintTogher.AutoSize = false;
+            this.tsdPrintTogher.AutoToolTip = false;
+            this.tsdPrintTogher.Image = global::jalrero.OrderSaleQuery.View.Properties.Resources.togther;
+            this.tsdPrintTogher.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdPrintTogher.Name = "tsdPrintTogher";
+            this.tsdPrintTogher.Size = new System.Drawing.Size(52, 65);
+            this.tsdPrintTogher.Text = "套   打";
+            this.tsdPrintTogher.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdPrintTogher.Click += new System.EventHandler(this.tsdPrintTogher_Click);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            this.toolStripSeparator4.Size = new System.Drawing.Size(6, 66);
+            // 
+            // tsdExport
+            // 
+            this.tsdExport.AutoSize = false;
+            this.tsdExport.AutoToolTip = false;
+            this.tsdExport.Image = global::jalrero.OrderSaleQuery.View.Properties.Resources.export;
+            this.tsdExport.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdExport.Name = "tsdExport";
+            this.tsdExport.Size = new System.Drawing.Size(52, 65);
+            this.tsdExport.Text = "导出";
+            this.tsdExport.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdExport.Click += new System.EventHandler(this.tsdExport_Click);
+            // 
+            // tsdBatchEdit
+            // 
+            this.tsdBatchEdit.AutoSize = false;
+            this.tsdBatchEdit.AutoToolTip = false;
+            this.tsdBatchEdit.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.tsdBatchEdit.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsPrintInfo,
+            this.tsSellerRemark,
+            this.tsSellerInfo,
+            this.toolStripSeparator8,
+            this.tsbSetLogisticsPrinted,
+            this.tsbSetLogisticsNotPrinted,
+            this.tsbSetDeliveryPrinted,
+            this.tsbSetDeliveryNotPrinted,
+            this.tsBatchDelete});
+            this.tsdBatchEdit.Image = global::jalrero.OrderSaleQuery.View.Properties.Resources.edit;
+            this.tsdBatchEdit.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdBatchEdit.Name = "tsdBatchEdit";
+            this.tsdBatchEdit.Size = new System.Drawing.Size(65, 65);
+            this.tsdBatchEdit.Text = "批量修改";
+            this.tsdBatchEdit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.tsdBatchEdit.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            // 
+            // tsPrintInfo
+            // 
+            this.tsPrintInfo.Name = "tsPrintInfo";
+            this.tsPrintInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsPrintInfo.Text = "打印信息";
+            this.tsPrintInfo.Click += new System.EventHandler(this.tsPrintInfo_Click);
+            // 
+            // tsSellerRemark
+            // 
+            this.tsSellerRemark.Name = "tsSellerRemark";
+            this.tsSellerRemark.Size = new System.Drawing.Size(172, 22);
+            this.tsSellerRemark.Text = "卖家备注";
+            this.tsSellerRemark.Click += new System.EventHandler(this.tsSellerRemark_Click);
+            // 
+            // tsSellerInfo
+            // 
+            this.tsSellerInfo.Name = "tsSellerInfo";
+            this.tsSellerInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsSellerInfo.Text = "发货人信息";
+            this.tsSellerInfo.Visible = false;
+            this.tsSellerInfo.Click += new System.EventHandler(this.tsSellerInfo_Click);
+            // 
+            // toolStripSeparator8
+            // 
+            this.toolStripSeparator8.Name = "toolStripSeparator8";
+            this.toolStripSeparator8.Size = new System.Drawing.Size(169, 6);
+            // 
+            // tsbSetLogisticsPrinted
+            // 
+            this.tsbSetLogisticsPrinted.Name = "tsbSetLogisticsPrinted";
+            this.tsbSetLogisticsPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetLogisticsPrinted.Text = "设置快递单已打印";
+            this.tsbSetLogisticsPrinted.Click += new System.EventHandler(this.tsbSetLogisticsPrinted_Click);
+            // 
+            // tsbSetLogisticsNotPrinted
+            // 
+            this.tsbSetLogisticsNotPrinted.Name = "tsbSetLogisticsNotPrinted";
+            this.tsbSetLogisticsNotPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetLogisticsNotPrinted.Text = "设置快递单未打印";
+            this.tsbSetLogisticsNotPrinted.Click += new System.EventHandler(this.tsbSetLogisticsNotPrinted_Click);
+            // 
+            // tsbSetDeliveryPrinted
+            // 
+            this.tsbSetDeliveryPrinted.Name = "tsbSetDeliveryPrinted";
+            this.tsbSetDeliveryPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetDeliveryPrinted.Text = "设置发货单已打印";
+            this.tsbSetDeliveryPrinted.Click += new System.EventHandler(this.tsbSetDeliveryPrinted_Click);
+            // 
+            // tsbSetDeliveryNotPrinted
+            // 
+            this.tsbSetDeliveryNotPrinted.Name = "tsbSetDeliveryNotPrinted";
+            this.tsbSetDeliveryNotPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetDeliveryNotPrinted.Text = "设置发货单未打印";
+            this.tsbSetDeliveryNotPrinted.Click += new System.EventHandler(this.tsbSetDeliveryNotPrinted_Click);
+            // 
+            // tsBatchDelete
+            // 
+            this.tsBatchDelete.Name = "tsBatchDelete";
+            this.tsBatchDelete.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchDelete.Text = "批量删除";
+            this.tsBatchDelete.Visible = false;
+            this.tsBatchDelete.Click += new System.EventHandler(this.tsBatchDelete_Click);
+            // 
+            // toolStripSeparator5
+            // 
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            this.toolStripSeparator5.Size = new System.Drawing.Size(6, 66);
+            // 
+            // tsdSysSetting
+            // 
+            this.tsdSysSetting.AutoSize = false;
+            this.tsdSysSetting.AutoToolTip = false;
+            this.tsdSysSetting.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsPrintSetting,
+            this.toolStripSeparator6,
+            this.tsManageLogistics,
+            this.tsManagerDelivery,
+            this.tsCanDzmdManage,
+            this.tsManagerSender,
+            this.tsDefaultProvince,
+            this.toolStripSeparator7,
+            this.tsColumnVisableSetting,
+            this.tsSetDzmdAccount});
+            this.tsdSysSetting.Image = global::jalrero.OrderSaleQuery.View.Properties.Resources.setting;
+            this.tsdSysSetting.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdSysSetting.Name = "tsdSysSetting";
+            this.tsdSysSetting.Size = new System.Drawing.Size(70, 65);
+            this.tsdSysSetting.Text = "系统设置";
+            this.tsdSysSetting.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdSysSetting.ToolTipText = "可以设置打印相关信息\r\n\r\n可以管理快递单/发货单/提货单/发货人/商品简称库等相关信息\r\n\r\n可以对列表的列显示" +
+                "和位置进行设置，列表单击表头可以按照该列进行排序\r\n";
+            // 
+            // tsPrintSetting
+            // 
+            this.tsPrintSetting.Name = "tsPrintSetting";
+            this.tsPrintSetting.Size = new System.Drawing.Size(196, 22);
+            this.tsPrintSetting.Text = "打印设置";
+            this.tsPrintSetting.Click += new System.EventHandler(this.tsPrintSetting_Click);
+            // 
+            // toolStripSeparator6
+            // 
+            this.toolStripSeparator6.Name = "toolStripSeparator6";
+            this.toolStripSeparator6.Size = new System.Drawing.Size(193, 6);
+            // 
+            // tsManageLogistics
+            // 
+            this.tsManageLogistics.Name = "tsManageLogistics";
+            this.tsManageLogistics.Size = new System.Drawing.Size(196, 22);
+            this.tsManageLogistics.Text = "快递单模板管理";
+            this.tsManageLogistics.Click += new System.EventHandler(this.tsManageLogistics_Click);
+            // 
+            // tsManagerDelivery
+            // 
+            this.tsManagerDelivery.Name = "tsManagerDelivery";
+            this.tsManagerDelivery.Size = new System.Drawing.Size(196, 22);
+            this.tsManagerDelivery.Text = "发/提货单模板管理";
+            this.tsManagerDelivery.Click += new System.EventHandler(this.tsManagerDelivery_Click);
+            // 
+            // tsCanDzmdManage
+            // 
+            this.tsCanDzmdManage.Name = "tsCanDzmdManage";
+            this.tsCanDzmdManage.Size = new System.Drawing.Size(196, 22);
+            this.tsCanDzmdManage.Text = "可用面单数管理";
+            this.tsCanDzmdManage.Click += new System.EventHandler(this.tsCanDzmdManage_Click);
+            // 
+            // tsManagerSender
+            // 
+            this.tsManagerSender.Name = "tsManagerSender";
+            this.tsManagerSender.Size = new System.Drawing.Size(196, 22);
+            this.tsManagerSender.Text = "发货人管理";
+            this.tsManagerSender.Click += new System.EventHandler(this.tsManagerSender_Click);
+            // 
+            // tsDefaultProvince
+            // 
+            this.tsDefaultProvince.Name = "tsDefaultProvince";
+            this.tsDefaultProvince.Size = new System.Drawing.Size(196, 22);
+            this.tsDefaultProvince.Text = "按省份默认快递";
+            this.tsDefaultProvince.Click += new System.EventHandler(this.tsDefaultProvince_Click);
+            // 
+            // toolStripSeparator7
+            // 
+            this.toolStripSeparator7.Name = "toolStripSeparator7";
+            this.toolStripSeparator7.Size = new System.Drawing.Size(193, 6);
+            // 
+            // tsColumnVisableSetting
+            // 
+            this.tsColumnVisableSetting.Name = "tsColumnVisableSetting";
+            this.tsColumnVisableSetting.Size = new System.Drawing.Size(196, 22);
+            this.tsColumnVisableSetting.Text = "列表显示设置";
+            this.tsColumnVisableSetting.Click += new System.EventHandler(this.tsColumnVisableSetting_Click);
+            // 
+            // tsSetDzmdAccount
+            // 
+            this.tsSetDzmdAccount.Name = "tsSetDzmdAccount";
+            this.tsSetDzmdAccount.Size = new System.Drawing.Size(196, 22);
+            this.tsSetDzmdAccount.Text = "电子面单网点账号设置";
+            this.tsSetDzmdAccount.Click += new System.EventHandler(this.tsSetDzmdAccount_Click);
+            // 
+            // panel1
+            // 
+            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panel1.Controls.Add(this.panelSearch);
+            this.panel1.Location = new System.Drawing.Point(0, 1);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(965, 68);
+            this.panel1.TabIndex = 41;
+            // 
+            // panelSearch
+            // 
+            this.panelSearch.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panelSearch.Controls.Add(this.tableLayoutPanel3);
+            this.panelSearch.Location = new System.Drawing.Point(0, 0);
+            this.panelSearch.Name = "panelSearch";
+            this.panelSearch.Size = new System.Drawing.Size(551, 65);
+            this.panelSearch.TabIndex = 41;
+            // 
+            // tableLayoutPanel3
+            // 
+            this.tableLayoutPanel3.ColumnCount = 6;
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 57F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 57F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 57F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+            this.tableLayoutPanel3.Controls.Add(this.txtNick, 1, 0);
+            this.tableLayoutPanel3.Controls.Add(this.labelControl2, 2, 0);
+            this.tableLayoutPanel3.Controls.Add(this.txtBuyerName, 3, 0);
+            this.tableLayoutPanel3.Controls.Add(this.txtLogicNo, 3, 1);
+            this.tableLayoutPanel3.Controls.Add(this.labelControl3, 2, 1);
+            this.tableLayoutPanel3.Controls.Add(this.txtCode, 1, 1);
+            this.tableLayoutPanel3.Controls.Add(this.labelControl4, 0, 1);
+            this.tableLayoutPanel3.Controls.Add(this.labelControl5, 4, 0);
+            this.tableLayoutPanel3.Controls.Add(this.txtTelPhone, 5, 0);
+            this.tableLayoutPanel3.Controls.Add(this.btnSearch, 5, 1);
+            this.tableLayoutPanel3.Controls.Add(this.labelControl1, 0, 0);
+            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel3.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel3.Name = "tableLayoutPanel3";
+            this.tableLayoutPanel3.RowCount = 2;
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 47.69231F));
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 52.30769F));
+            this.tableLayoutPanel3.Size = new System.Drawing.Size(551, 65);
+            this.tableLayoutPanel3.TabIndex = 0;
+            // 
+            // txtNick
+            // 
+            this.txtNick.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtNick.Location = new System.Drawing.Point(60, 5);
+            this.txtNick.Name = "txtNick";
+            this.txtNick.Size = new System.Drawing.Size(120, 21);
+            this.txtNick.TabIndex = 36;
+            this.txtNick.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNick_KeyPress);
+            // 
+            // labelControl2
+            // 
+            this.labelControl2.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl2.Location = new System.Drawing.Point(189, 8);
+            this.labelControl2.Name = "labelControl2";
+            this.labelControl2.Size = new System.Drawing.Size(48, 14);
+            this.labelControl2.TabIndex = 46;
+            this.labelControl2.Text = "买家姓名";
+            // 
+            // txtBuyerName
+            // 
+            this.txtBuyerName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtBuyerName.Location = new System.Drawing.Point(243, 5);
+            this.txtBuyerName.Name = "txtBuyerName";
+            this.txtBuyerName.Size = new System.Drawing.Size(120, 21);
+            this.txtBuyerName.TabIndex = 41;
+            this.txtBuyerName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtBuyerName_KeyPress);
+            // 
+            // txtLogicNo
+            // 
+            this.txtLogicNo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtLogicNo.Location = new System.Drawing.Point(243, 37);
+            this.txtLogicNo.Name = "txtLogicNo";
+            this.txtLogicNo.Size = new System.Drawing.Size(120, 21);
+            this.txtLogicNo.TabIndex = 47;
+            this.txtLogicNo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtLogicNo_KeyPress);
+            // 
+            // labelControl3
+            // 
+            this.labelControl3.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl3.Location = new System.Drawing.Point(189, 41);
+            this.labelControl3.Name = "labelControl3";
+            this.labelControl3.Size = new System.Drawing.Size(48, 14);
+            this.labelControl3.TabIndex = 48;
+            this.labelControl3.Text = "快递单号";
+            // 
+            // txtCode
+            // 
+            this.txtCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtCode.Location = new System.Drawing.Point(60, 37);
+            this.txtCode.Name = "txtCode";
+            this.txtCode.Size = new System.Drawing.Size(120, 21);
+            this.txtCode.TabIndex = 49;
+            this.txtCode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCode_KeyPress);
+            // 
+            // labelControl4
+            // 
+            this.labelControl4.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl4.Location = new System.Drawing.Point(6, 41);
+            this.labelControl4.Name = "labelControl4";
+            this.labelControl4.Size = new System.Drawing.Size(48, 14);
+            this.labelControl4.TabIndex = 50;
+            this.labelControl4.Text = "订单编号";
+            // 
+            // labelControl5
+            // 
+            this.labelControl5.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl5.Location = new System.Drawing.Point(372, 8);
+            this.labelControl5.Name = "labelControl5";
+            this.labelControl5.Size = new System.Drawing.Size(48, 14);
+            this.labelControl5.TabIndex = 44;
+            this.labelControl5.Text = "买家电话";
+            // 
+            // txtTelPhone
+            // 
+            this.txtTelPhone.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtTelPhone.Location = new System.Drawing.Point(426, 5);
+            this.txtTelPhone.Name = "txtTelPhone";
+            this.txtTelPhone.Size = new System.Drawing.Size(122, 21);
+            this.txtTelPhone.TabIndex = 45;
+            this.txtTelPhone.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtTelPhone_KeyPress);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.btnSearch.Location = new System.Drawing.Point(464, 34);
+            this.btnSearch.Name = "btnSearch";
+            this.btnSearch.Size = new System.Drawing.Size(84, 28);
+            this.btnSearch.TabIndex = 35;
+            this.btnSearch.Text = "查询";
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            // 
+            // labelControl1
+            // 
+            this.labelControl1.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl1.Location = new System.Drawing.Point(6, 8);
+            this.labelControl1.Name = "labelControl1";
+            this.labelControl1.Size = new System.Drawing.Size(48, 14);
+            this.labelControl1.TabIndex = 37;
+            this.labelControl1.Text = "买家昵称";
+            // 
+            // TabControl
+            // 
+            this.TabControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.TabControl.Location = new System.Drawing.Point(3, 3);
+            this.TabControl.Name = "TabControl";
+            this.TabControl.SelectedTabPage = this.tabBaseInfo;
+            this.TabControl.Size = new System.Drawing.Size(958, 222);
+            this.TabControl.TabIndex = 39;
+            this.TabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.tabBaseInfo,
+            this.tabExpressInfo,
+            this.tabExpressQuery});
+            this.TabControl.Text = "订单详情";
+            this.TabControl.SelectedPageChanged += new DevExpress.XtraTab.TabPageChangedEventHandler(this.TabControl_SelectedPageChanged);
+            // 
+            // tabBaseInfo
+            // 
+            this.tabBaseInfo.Controls.Add(this.splitContainerForBaseInfo);
+            this.tabBaseInfo.Name = "tabBaseInfo";
+            this.tabBaseInfo.Size = new System.Drawing.Size(949, 190);
+            this.tabBaseInfo.Text = "基本信息";
+            // 
+            // splitContainerForBaseInfo
+            // 
+            this.splitContainerForBaseInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainerForBaseInfo.Location = new System.Drawing.Point(0, 0);
+            this.splitContainerForBaseInfo.Name = "splitContainerForBaseInfo";
+            this.splitContainerForBaseInfo.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainerForBaseInfo.Panel1
+            // 
+            this.splitContainerForBaseInfo.Panel1.Controls.Add(this.tableLayoutPanel2);
+            // 
+            // splitContainerForBaseInfo.Panel2
+            // 
+            this.splitContainerForBaseInfo.Panel2.Controls.Add(this.dgvOrderProduct);
+            this.splitContainerForBaseInfo.Size = new System.Drawing.Size(949, 190);
+            this.splitContainerForBaseInfo.SplitterDistance = 77;
+            this.splitContainerForBaseInfo.SplitterWidth = 1;
+            this.splitContainerForBaseInfo.TabIndex = 0;
+            // 
+            // tableLayoutPanel2
+            // 
+            this.tableLayoutPanel2.ColumnCount = 11;
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 27.77778F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 46F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 21.2963F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 18.51852F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 11.11111F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 85F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 21.2963F));
+            this.tableLayoutPanel2.Controls.Add(this.pbIM, 7, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtPayTotalPrice, 10, 2);
+            this.tableLayoutPanel2.Controls.Add(this.txtOrderCode, 4, 0);
+            this.tableLayoutPanel2.Controls.Add(this.cmbEvolateImage, 2, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtPaypalAccount, 10, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblBuyerMessage, 0, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtOrderTime, 10, 0);
+            this.tableLayoutPanel2.Controls.Add(this.lblSellerRemark, 0, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblPayTotalPrice, 9, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblEmail, 3, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblPaypalTadeAccount, 9, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtBuyerMessage, 1, 0);
+            this.tableLayoutPanel2.Controls.Add(this.lblOrderTime, 9, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtEmail, 4, 2);
+            this.tableLayoutPanel2.Controls.Add(this.txtPostFee, 8, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblBuyerNick, 5, 0);
+            this.tableLayoutPanel2.Controls.Add(this.lblTotalPrice, 5, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblPostFee, 7, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblPayType, 3, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtTotalPrice, 6, 2);
+            this.tableLayoutPanel2.Controls.Add(this.txtBuyerNick, 6, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtPayType, 4, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblPaypal, 5, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblOrderCode, 3, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtPaypal, 6, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtSellerRemark, 1, 1);
+            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel2.Name = "tableLayoutPanel2";
+            this.tableLayoutPanel2.RowCount = 3;
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+            this.tableLayoutPanel2.Size = new System.Drawing.Size(949, 77);
+            this.tableLayoutPanel2.TabIndex = 0;
+            // 
+            // pbIM
+            // 
+            this.pbIM.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.pbIM, 2);
+            this.pbIM.Location = new System.Drawing.Point(636, 3);
+            this.pbIM.Name = "pbIM";
+            this.pbIM.Size = new System.Drawing.Size(98, 19);
+            this.pbIM.TabIndex = 44;
+            this.pbIM.TabStop = false;
+            this.pbIM.Click += new System.EventHandler(this.pbIM_Click);
+            // 
+            // txtPayTotalPrice
+            // 
+            this.txtPayTotalPrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPayTotalPrice.Location = new System.Drawing.Point(825, 53);
+            this.txtPayTotalPrice.Name = "txtPayTotalPrice";
+            this.txtPayTotalPrice.Properties.ReadOnly = true;
+            this.txtPayTotalPrice.Size = new System.Drawing.Size(121, 21);
+            this.txtPayTotalPrice.TabIndex = 27;
+            // 
+            // txtOrderCode
+            // 
+            this.txtOrderCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtOrderCode.Location = new System.Drawing.Point(340, 3);
+            this.txtOrderCode.Name = "txtOrderCode";
+            this.txtOrderCode.Properties.ReadOnly = true;
+            this.txtOrderCode.Size = new System.Drawing.Size(118, 21);
+            this.txtOrderCode.TabIndex = 19;
+            // 
+            // cmbEvolateImage
+            // 
+            this.cmbEvolateImage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbEvolateImage.DataSource = null;
+            this.cmbEvolateImage.DisplayMember = "Name";
+            this.cmbEvolateImage.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
+            this.cmbEvolateImage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbEvolateImage.FormattingEnabled = true;
+            this.cmbEvolateImage.Location = new System.Drawing.Point(229, 28);
+            this.cmbEvolateImage.Name = "cmbEvolateImage";
+            this.cmbEvolateImage.Size = new System.Drawing.Size(40, 22);
+            this.cmbEvolateImage.TabIndex = 33;
+            this.cmbEvolateImage.ValueMember = "Value";
+            // 
+            // txtPaypalAccount
+            // 
+            this.txtPaypalAccount.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPaypalAccount.Location = new System.Drawing.Point(825, 28);
+            this.txtPaypalAccount.Name = "txtPaypalAccount";
+            this.txtPaypalAccount.Properties.ReadOnly = true;
+            this.txtPaypalAccount.Size = new System.Drawing.Size(121, 21);
+            this.txtPaypalAccount.TabIndex = 26;
+            // 
+            // lblBuyerMessage
+            // 
+            this.lblBuyerMessage.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblBuyerMessage.Location = new System.Drawing.Point(14, 5);
+            this.lblBuyerMessage.Name = "lblBuyerMessage";
+            this.lblBuyerMessage.Size = new System.Drawing.Size(48, 14);
+            this.lblBuyerMessage.TabIndex = 4;
+            this.lblBuyerMessage.Text = "买家留言";
+            // 
+            // txtOrderTime
+            // 
+            this.txtOrderTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtOrderTime.Location = new System.Drawing.Point(825, 3);
+            this.txtOrderTime.Name = "txtOrderTime";
+            this.txtOrderTime.Properties.ReadOnly = true;
+            this.txtOrderTime.Size = new System.Drawing.Size(121, 21);
+            this.txtOrderTime.TabIndex = 25;
+            // 
+            // lblSellerRemark
+            // 
+            this.lblSellerRemark.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblSellerRemark.Location = new System.Drawing.Point(14, 30);
+            this.lblSellerRemark.Name = "lblSellerRemark";
+            this.lblSellerRemark.Size = new System.Drawing.Size(48, 14);
+            this.lblSellerRemark.TabIndex = 5;
+            this.lblSellerRemark.Text = "卖家备注";
+            // 
+            // lblPayTotalPrice
+            // 
+            this.lblPayTotalPrice.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPayTotalPrice.Location = new System.Drawing.Point(771, 56);
+            this.lblPayTotalPrice.Name = "lblPayTotalPrice";
+            this.lblPayTotalPrice.Size = new System.Drawing.Size(48, 14);
+            this.lblPayTotalPrice.TabIndex = 24;
+            this.lblPayTotalPrice.Text = "实付总价";
+            // 
+            // lblEmail
+            // 
+            this.lblEmail.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblEmail.Location = new System.Drawing.Point(286, 56);
+            this.lblEmail.Name = "lblEmail";
+            this.lblEmail.Size = new System.Drawing.Size(48, 14);
+            this.lblEmail.TabIndex = 6;
+            this.lblEmail.Text = "店铺名称";
+            // 
+            // lblPaypalTadeAccount
+            // 
+            this.lblPaypalTadeAccount.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPaypalTadeAccount.Location = new System.Drawing.Point(747, 30);
+            this.lblPaypalTadeAccount.Name = "lblPaypalTadeAccount";
+            this.lblPaypalTadeAccount.Size = new System.Drawing.Size(72, 14);
+            this.lblPaypalTadeAccount.TabIndex = 23;
+            this.lblPaypalTadeAccount.Text = "支付宝交易号";
+            // 
+            // txtBuyerMessage
+            // 
+            this.txtBuyerMessage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtBuyerMessage, 2);
+            this.txtBuyerMessage.Location = new System.Drawing.Point(68, 3);
+            this.txtBuyerMessage.Name = "txtBuyerMessage";
+            this.txtBuyerMessage.Properties.ReadOnly = true;
+            this.txtBuyerMessage.Size = new System.Drawing.Size(201, 21);
+            this.txtBuyerMessage.TabIndex = 7;
+            // 
+            // lblOrderTime
+            // 
+            this.lblOrderTime.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblOrderTime.Location = new System.Drawing.Point(771, 5);
+            this.lblOrderTime.Name = "lblOrderTime";
+            this.lblOrderTime.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderTime.TabIndex = 22;
+            this.lblOrderTime.Text = "下单时间";
+            // 
+            // txtEmail
+            // 
+            this.txtEmail.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtEmail.Location = new System.Drawing.Point(340, 53);
+            this.txtEmail.Name = "txtEmail";
+            this.txtEmail.Properties.ReadOnly = true;
+            this.txtEmail.Size = new System.Drawing.Size(118, 21);
+            this.txtEmail.TabIndex = 9;
+            // 
+            // txtPostFee
+            // 
+            this.txtPostFee.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPostFee.Location = new System.Drawing.Point(676, 53);
+            this.txtPostFee.Name = "txtPostFee";
+            this.txtPostFee.Properties.ReadOnly = true;
+            this.txtPostFee.Size = new System.Drawing.Size(58, 21);
+            this.txtPostFee.TabIndex = 21;
+            // 
+            // lblBuyerNick
+            // 
+            this.lblBuyerNick.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblBuyerNick.Location = new System.Drawing.Point(475, 5);
+            this.lblBuyerNick.Name = "lblBuyerNick";
+            this.lblBuyerNick.Size = new System.Drawing.Size(48, 14);
+            this.lblBuyerNick.TabIndex = 10;
+            this.lblBuyerNick.Text = "买家昵称";
+            // 
+            // lblTotalPrice
+            // 
+            this.lblTotalPrice.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblTotalPrice.Location = new System.Drawing.Point(475, 56);
+            this.lblTotalPrice.Name = "lblTotalPrice";
+            this.lblTotalPrice.Size = new System.Drawing.Size(48, 14);
+            this.lblTotalPrice.TabIndex = 12;
+            this.lblTotalPrice.Text = "商品总价";
+            // 
+            // lblPostFee
+            // 
+            this.lblPostFee.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPostFee.Location = new System.Drawing.Point(646, 56);
+            this.lblPostFee.Name = "lblPostFee";
+            this.lblPostFee.Size = new System.Drawing.Size(24, 14);
+            this.lblPostFee.TabIndex = 18;
+            this.lblPostFee.Text = "运费";
+            // 
+            // lblPayType
+            // 
+            this.lblPayType.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPayType.Location = new System.Drawing.Point(286, 30);
+            this.lblPayType.Name = "lblPayType";
+            this.lblPayType.Size = new System.Drawing.Size(48, 14);
+            this.lblPayType.TabIndex = 11;
+            this.lblPayType.Text = "付款方式";
+            // 
+            // txtTotalPrice
+            // 
+            this.txtTotalPrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtTotalPrice.Location = new System.Drawing.Point(529, 53);
+            this.txtTotalPrice.Name = "txtTotalPrice";
+            this.txtTotalPrice.Properties.ReadOnly = true;
+            this.txtTotalPrice.Size = new System.Drawing.Size(101, 21);
+            this.txtTotalPrice.TabIndex = 15;
+            // 
+            // txtBuyerNick
+            // 
+            this.txtBuyerNick.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtBuyerNick.Location = new System.Drawing.Point(529, 3);
+            this.txtBuyerNick.Name = "txtBuyerNick";
+            this.txtBuyerNick.Properties.ReadOnly = true;
+            this.txtBuyerNick.Size = new System.Drawing.Size(101, 21);
+            this.txtBuyerNick.TabIndex = 13;
+            // 
+            // txtPayType
+            // 
+            this.txtPayType.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPayType.Location = new System.Drawing.Point(340, 28);
+            this.txtPayType.Name = "txtPayType";
+            this.txtPayType.Properties.ReadOnly = true;
+            this.txtPayType.Size = new System.Drawing.Size(118, 21);
+            this.txtPayType.TabIndex = 14;
+            // 
+            // lblPaypal
+            // 
+            this.lblPaypal.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPaypal.Location = new System.Drawing.Point(464, 30);
+            this.lblPaypal.Name = "lblPaypal";
+            this.lblPaypal.Size = new System.Drawing.Size(60, 14);
+            this.lblPaypal.TabIndex = 17;
+            this.lblPaypal.Text = "支付宝账号";
+            // 
+            // lblOrderCode
+            // 
+            this.lblOrderCode.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblOrderCode.Location = new System.Drawing.Point(286, 5);
+            this.lblOrderCode.Name = "lblOrderCode";
+            this.lblOrderCode.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderCode.TabIndex = 16;
+            this.lblOrderCode.Text = "订单编号";
+            // 
+            // txtPaypal
+            // 
+            this.txtPaypal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtPaypal, 3);
+            this.txtPaypal.Location = new System.Drawing.Point(529, 28);
+            this.txtPaypal.Name = "txtPaypal";
+            this.txtPaypal.Properties.ReadOnly = true;
+            this.txtPaypal.Size = new System.Drawing.Size(205, 21);
+            this.txtPaypal.TabIndex = 20;
+            // 
+            // txtSellerRemark
+            // 
+            this.txtSellerRemark.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtSellerRemark.Location = new System.Drawing.Point(68, 28);
+            this.txtSellerRemark.Name = "txtSellerRemark";
+            this.txtSellerRemark.Properties.MaxLength = 500;
+            this.txtSellerRemark.Properties.ScrollBars = System.Windows.Forms.ScrollBars.None;
+            this.tableLayoutPanel2.SetRowSpan(this.txtSellerRemark, 2);
+            this.txtSellerRemark.Size = new System.Drawing.Size(155, 46);
+            this.txtSellerRemark.TabIndex = 0;
+            // 
+            // dgvOrderProduct
+            // 
+            this.dgvOrderProduct.AllowUserToAddRows = false;
+            this.dgvOrderProduct.AllowUserToDeleteRows = false;
+            this.dgvOrderProduct.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dgvOrderProduct.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dgvOrderProduct.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvOrderProduct.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.lblImage,
+            this.colId,
+            this.colShopId,
+            this.colOnlineKey,
+            this.bill_orderId,
+            this.colProductName,
+            this.colProductShortName,
+            this.colSellProp,
+            this.colProductCode,
+            this.colPrice,
+            this.colNums,
+            this.colPreferential,
+            this.colTotalPrice,
+            this.colRefoundState,
+            this.productState});
+            this.dgvOrderProduct.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvOrderProduct.Location = new System.Drawing.Point(0, 0);
+            this.dgvOrderProduct.Name = "dgvOrderProduct";
+            this.dgvOrderProduct.RowHeadersVisible = false;
+            this.dgvOrderProduct.RowTemplate.Height = 23;
+            this.dgvOrderProduct.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvOrderProduct.Size = new System.Drawing.Size(949, 112);
+            this.dgvOrderProduct.TabIndex = 0;
+            this.dgvOrderProduct.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrderProduct_CellMouseDown);
+            this.dgvOrderProduct.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvOrderProduct_CellEndEdit);
+            this.dgvOrderProduct.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvOrderProduct_CellEndEdit);
+            // 
+            // lblImage
+            // 
+            this.lblImage.Frozen = true;
+            this.lblImage.HeaderText = "商品图片";
+            this.lblImage.ImageLayout = System.Windows.Forms.DataGridViewImageCellLayout.Zoom;
+            this.lblImage.MinimumWidth = 70;
+            this.lblImage.Name = "lblImage";
+            this.lblImage.Width = 70;
+            // 
+            // colId
+            // 
+            this.colId.HeaderText = "id";
+            this.colId.Name = "colId";
+            this.colId.Visible = false;
+            // 
+            // colShopId
+            // 
+            this.colShopId.HeaderText = "ShopId";
+            this.colShopId.Name = "colShopId";
+            this.colShopId.Visible = false;
+            // 
+            // colOnlineKey
+            // 
+            this.colOnlineKey.HeaderText = "商品OnlineKey";
+            this.colOnlineKey.Name = "colOnlineKey";
+            this.colOnlineKey.Visible = false;
+            // 
+            // bill_orderId
+            // 
+            this.bill_orderId.HeaderText = "bill_orderId";
+            this.bill_orderId.Name = "bill_orderId";
+            this.bill_orderId.Visible = false;
+            // 
+            // colProductName
+            // 
+            this.colProductName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.colProductName.ContextMenuStrip = this.contextMenuOrderProduct;
+            this.colProductName.HeaderText = "商品名称";
+            this.colProductName.MinimumWidth = 150;
+            this.colProductName.Name = "colProductName";
+            this.colProductName.ReadOnly = true;
+            this.colProductName.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            // 
+            // contextMenuOrderProduct
+            // 
+            this.contextMenuOrderProduct.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsCopyProductName});
+            this.contextMenuOrderProduct.Name = "contextMenuOrderProduct";
+            this.contextMenuOrderProduct.Size = new System.Drawing.Size(149, 26);
+            // 
+            // tsCopyProductName
+            // 
+            this.tsCopyProductName.Name = "tsCopyProductName";
+            this.tsCopyProductName.Size = new System.Drawing.Size(148, 22);
+            this.tsCopyProductName.Text = "复制商品名称";
+            this.tsCopyProductName.Click += new System.EventHandler(this.tsCopyProductName_Click);
+            // 
+            // colProductShortName
+            // 
+            this.colProductShortName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            dataGridViewCellStyle5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(128)))));
+            this.colProductShortName.DefaultCellStyle = dataGridViewCellStyle5;
+            this.colProductShortName.HeaderText = "商品简称(双击可编辑)";
+            this.colProductShortName.MaxInputLength = 100;
+            this.colProductShortName.MinimumWidth = 150;
+            this.colProductShortName.Name = "colProductShortName";
+            this.colProductShortName.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colProductShortName.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colSellProp
+            // 
+            this.colSellProp.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.colSellProp.HeaderText = "销售属性";
+            this.colSellProp.MinimumWidth = 150;
+            this.colSellProp.Name = "colSellProp";
+            this.colSellProp.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colSellProp.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colProductCode
+            // 
+            this.colProductCode.HeaderText = "商家编码";
+            this.colProductCode.Name = "colProductCode";
+            this.colProductCode.ReadOnly = true;
+            this.colProductCode.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colProductCode.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colPrice
+            // 
+            this.colPrice.HeaderText = "单价";
+            this.colPrice.MinimumWidth = 60;
+            this.colPrice.Name = "colPrice";
+            this.colPrice.ReadOnly = true;
+            this.colPrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colPrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.colPrice.Width = 60;
+            // 
+            // colNums
+            // 
+            this.colNums.HeaderText = "数量";
+            this.colNums.MinimumWidth = 60;
+            this.colNums.Name = "colNums";
+            this.colNums.ReadOnly = true;
+            this.colNums.Width = 60;
+            // 
+            // colPreferential
+            // 
+            this.colPreferential.HeaderText = "优惠";
+            this.colPreferential.MinimumWidth = 60;
+            this.colPreferential.Name = "colPreferential";
+            this.colPreferential.ReadOnly = true;
+            this.colPreferential.Width = 60;
+            // 
+            // colTotalPrice
+            // 
+            this.colTotalPrice.HeaderText = "总价";
+            this.colTotalPrice.MinimumWidth = 60;
+            this.colTotalPrice.Name = "colTotalPrice";
+            this.colTotalPrice.ReadOnly = true;
+            this.colTotalPrice.Width = 60;
+            // 
+            // colRefoundState
+            // 
+            this.colRefoundState.HeaderText = "退款状态";
+            this.colRefoundState.MinimumWidth = 100;
+            this.colRefoundState.Name = "colRefoundState";
+            this.colRefoundState.ReadOnly = true;
+            // 
+            // productState
+            // 
+            this.productState.HeaderText = "交易状态";
+            this.productState.Name = "productState";
+            this.productState.Visible = false;
+            // 
+            // tabExpressInfo
+            // 
+            this.tabExpressInfo.Controls.Add(this.tableLayoutPanel1);
+            this.tabExpressInfo.Name = "tabExpressInfo";
+            this.tabExpressInfo.Size = new System.Drawing.Size(949, 190);
+            this.tabExpressInfo.Text = "快递信息";
+            // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.ColumnCount = 11;
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 99F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 99F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 23F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 88F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 23F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 24F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 83F));
+            this.tableLayoutPanel1.Controls.Add(this.cmbExpressCompany, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lblCustomer_3, 7, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lblExpressCompany, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.txtInvoiceType, 9, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblCustomer_2, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.btnSettingCity, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lblInvoiceType, 8, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblCustomer_1, 0, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lblReceiver, 6, 0);
+            this.tableLayoutPanel1.Controls.Add(this.txtInvoiceHead, 7, 2);
+            this.tableLayoutPanel1.Controls.Add(this.txtPhone, 9, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lblInvoiceHead, 6, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblPhone, 8, 1);
+            this.tableLayoutPanel1.Controls.Add(this.txtCompany, 4, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblLogisticsNo, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.txtCellPhone, 9, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lblCompany, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.txtReceiver, 7, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lblCellPhone, 8, 0);
+            this.tableLayoutPanel1.Controls.Add(this.txtZipCode, 1, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblStreeAddress, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.txtStreetAddress, 4, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lblZipCode, 0, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblCity, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.txtCity, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.txtCustomer_1, 1, 3);
+            this.tableLayoutPanel1.Controls.Add(this.txtCustomer_2, 4, 3);
+            this.tableLayoutPanel1.Controls.Add(this.txtCustomer_3, 8, 3);
+            this.tableLayoutPanel1.Controls.Add(this.txtlogisticsNo, 4, 0);
+            this.tableLayoutPanel1.Controls.Add(this.btnFollowLogistic, 5, 0);
+            this.tableLayoutPanel1.Controls.Add(this.btnSearchOutlets, 7, 1);
+            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.RowCount = 5;
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 12F));
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(949, 190);
+            this.tableLayoutPanel1.TabIndex = 0;
+            // 
+            // cmbExpressCompany
+            // 
+            this.cmbExpressCompany.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.cmbExpressCompany, 2);
+            this.cmbExpressCompany.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbExpressCompany.FormattingEnabled = true;
+            this.cmbExpressCompany.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbExpressCompany.Location = new System.Drawing.Point(102, 10);
+            this.cmbExpressCompany.Name = "cmbExpressCompany";
+            this.cmbExpressCompany.Size = new System.Drawing.Size(164, 20);
+            this.cmbExpressCompany.TabIndex = 63;
+            // 
+            // lblCustomer_3
+            // 
+            this.lblCustomer_3.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCustomer_3.Location = new System.Drawing.Point(616, 136);
+            this.lblCustomer_3.Name = "lblCustomer_3";
+            this.lblCustomer_3.Size = new System.Drawing.Size(86, 14);
+            this.lblCustomer_3.TabIndex = 61;
+            this.lblCustomer_3.Text = "收件人自定义_3";
+            // 
+            // lblExpressCompany
+            // 
+            this.lblExpressCompany.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblExpressCompany.Location = new System.Drawing.Point(48, 13);
+            this.lblExpressCompany.Name = "lblExpressCompany";
+            this.lblExpressCompany.Size = new System.Drawing.Size(48, 14);
+            this.lblExpressCompany.TabIndex = 35;
+            this.lblExpressCompany.Text = "快递公司";
+            // 
+            // txtInvoiceType
+            // 
+            this.txtInvoiceType.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtInvoiceType.Location = new System.Drawing.Point(773, 92);
+            this.txtInvoiceType.Name = "txtInvoiceType";
+            this.txtInvoiceType.Properties.MaxLength = 255;
+            this.txtInvoiceType.Size = new System.Drawing.Size(90, 21);
+            this.txtInvoiceType.TabIndex = 60;
+            // 
+            // lblCustomer_2
+            // 
+            this.lblCustomer_2.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCustomer_2.Location = new System.Drawing.Point(279, 136);
+            this.lblCustomer_2.Name = "lblCustomer_2";
+            this.lblCustomer_2.Size = new System.Drawing.Size(86, 14);
+            this.lblCustomer_2.TabIndex = 46;
+            this.lblCustomer_2.Text = "收件人自定义_2";
+            // 
+            // btnSettingCity
+            // 
+            this.btnSettingCity.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.btnSettingCity.Location = new System.Drawing.Point(222, 50);
+            this.btnSettingCity.Name = "btnSettingCity";
+            this.btnSettingCity.Size = new System.Drawing.Size(43, 23);
+            this.btnSettingCity.TabIndex = 40;
+            this.btnSettingCity.Text = "设置";
+            this.btnSettingCity.Click += new System.EventHandler(this.btnSettingCity_Click);
+            // 
+            // lblInvoiceType
+            // 
+            this.lblInvoiceType.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblInvoiceType.Location = new System.Drawing.Point(719, 95);
+            this.lblInvoiceType.Name = "lblInvoiceType";
+            this.lblInvoiceType.Size = new System.Drawing.Size(48, 14);
+            this.lblInvoiceType.TabIndex = 59;
+            this.lblInvoiceType.Text = "发票分类";
+            // 
+            // lblCustomer_1
+            // 
+            this.lblCustomer_1.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCustomer_1.Location = new System.Drawing.Point(10, 136);
+            this.lblCustomer_1.Name = "lblCustomer_1";
+            this.lblCustomer_1.Size = new System.Drawing.Size(86, 14);
+            this.lblCustomer_1.TabIndex = 38;
+            this.lblCustomer_1.Text = "收件人自定义_1";
+            // 
+            // lblReceiver
+            // 
+            this.lblReceiver.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblReceiver.Location = new System.Drawing.Point(574, 13);
+            this.lblReceiver.Name = "lblReceiver";
+            this.lblReceiver.Size = new System.Drawing.Size(36, 14);
+            this.lblReceiver.TabIndex = 51;
+            this.lblReceiver.Text = "收货人";
+            // 
+            // txtInvoiceHead
+            // 
+            this.txtInvoiceHead.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtInvoiceHead.Location = new System.Drawing.Point(616, 92);
+            this.txtInvoiceHead.Name = "txtInvoiceHead";
+            this.txtInvoiceHead.Properties.MaxLength = 255;
+            this.txtInvoiceHead.Size = new System.Drawing.Size(86, 21);
+            this.txtInvoiceHead.TabIndex = 54;
+            // 
+            // txtPhone
+            // 
+            this.txtPhone.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPhone.Location = new System.Drawing.Point(773, 51);
+            this.txtPhone.Name = "txtPhone";
+            this.txtPhone.Properties.MaxLength = 255;
+            this.txtPhone.Size = new System.Drawing.Size(90, 21);
+            this.txtPhone.TabIndex = 58;
+            // 
+            // lblInvoiceHead
+            // 
+            this.lblInvoiceHead.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblInvoiceHead.Location = new System.Drawing.Point(562, 95);
+            this.lblInvoiceHead.Name = "lblInvoiceHead";
+            this.lblInvoiceHead.Size = new System.Drawing.Size(48, 14);
+            this.lblInvoiceHead.TabIndex = 53;
+            this.lblInvoiceHead.Text = "发票抬头";
+            // 
+            // lblPhone
+            // 
+            this.lblPhone.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPhone.Location = new System.Drawing.Point(719, 54);
+            this.lblPhone.Name = "lblPhone";
+            this.lblPhone.Size = new System.Drawing.Size(48, 14);
+            this.lblPhone.TabIndex = 57;
+            this.lblPhone.Text = "固定电话";
+            // 
+            // txtCompany
+            // 
+            this.txtCompany.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.txtCompany, 2);
+            this.txtCompany.Location = new System.Drawing.Point(371, 92);
+            this.txtCompany.Name = "txtCompany";
+            this.txtCompany.Properties.MaxLength = 255;
+            this.txtCompany.Size = new System.Drawing.Size(174, 21);
+            this.txtCompany.TabIndex = 48;
+            // 
+            // lblLogisticsNo
+            // 
+            this.lblLogisticsNo.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblLogisticsNo.Location = new System.Drawing.Point(329, 13);
+            this.lblLogisticsNo.Name = "lblLogisticsNo";
+            this.lblLogisticsNo.Size = new System.Drawing.Size(36, 14);
+            this.lblLogisticsNo.TabIndex = 43;
+            this.lblLogisticsNo.Text = "运单号";
+            // 
+            // txtCellPhone
+            // 
+            this.txtCellPhone.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtCellPhone.Location = new System.Drawing.Point(773, 10);
+            this.txtCellPhone.Name = "txtCellPhone";
+            this.txtCellPhone.Properties.MaxLength = 255;
+            this.txtCellPhone.Size = new System.Drawing.Size(90, 21);
+            this.txtCellPhone.TabIndex = 56;
+            // 
+            // lblCompany
+            // 
+            this.lblCompany.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCompany.Location = new System.Drawing.Point(317, 95);
+            this.lblCompany.Name = "lblCompany";
+            this.lblCompany.Size = new System.Drawing.Size(48, 14);
+            this.lblCompany.TabIndex = 45;
+            this.lblCompany.Text = "所在单位";
+            // 
+            // txtReceiver
+            // 
+            this.txtReceiver.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtReceiver.Location = new System.Drawing.Point(616, 10);
+            this.txtReceiver.Name = "txtReceiver";
+            this.txtReceiver.Properties.MaxLength = 255;
+            this.txtReceiver.Size = new System.Drawing.Size(86, 21);
+            this.txtReceiver.TabIndex = 52;
+            // 
+            // lblCellPhone
+            // 
+            this.lblCellPhone.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCellPhone.Location = new System.Drawing.Point(731, 13);
+            this.lblCellPhone.Name = "lblCellPhone";
+            this.lblCellPhone.Size = new System.Drawing.Size(36, 14);
+            this.lblCellPhone.TabIndex = 55;
+            this.lblCellPhone.Text = "手机号";
+            // 
+            // txtZipCode
+            // 
+            this.txtZipCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.txtZipCode, 2);
+            this.txtZipCode.Location = new System.Drawing.Point(102, 92);
+            this.txtZipCode.Name = "txtZipCode";
+            this.txtZipCode.Properties.MaxLength = 255;
+            this.txtZipCode.Size = new System.Drawing.Size(164, 21);
+            this.txtZipCode.TabIndex = 41;
+            // 
+            // lblStreeAddress
+            // 
+            this.lblStreeAddress.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblStreeAddress.Location = new System.Drawing.Point(317, 54);
+            this.lblStreeAddress.Name = "lblStreeAddress";
+            this.lblStreeAddress.Size = new System.Drawing.Size(48, 14);
+            this.lblStreeAddress.TabIndex = 44;
+            this.lblStreeAddress.Text = "街道地址";
+            // 
+            // txtStreetAddress
+            // 
+            this.txtStreetAddress.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.txtStreetAddress, 3);
+            this.txtStreetAddress.Location = new System.Drawing.Point(371, 51);
+            this.txtStreetAddress.Name = "txtStreetAddress";
+            this.txtStreetAddress.Properties.MaxLength = 255;
+            this.txtStreetAddress.Size = new System.Drawing.Size(239, 21);
+            this.txtStreetAddress.TabIndex = 47;
+            // 
+            // lblZipCode
+            // 
+            this.lblZipCode.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblZipCode.Location = new System.Drawing.Point(48, 95);
+            this.lblZipCode.Name = "lblZipCode";
+            this.lblZipCode.Size = new System.Drawing.Size(48, 14);
+            this.lblZipCode.TabIndex = 37;
+            this.lblZipCode.Text = "邮政编码";
+            // 
+            // lblCity
+            // 
+            this.lblCity.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCity.Location = new System.Drawing.Point(48, 54);
+            this.lblCity.Name = "lblCity";
+            this.lblCity.Size = new System.Drawing.Size(48, 14);
+            this.lblCity.TabIndex = 36;
+            this.lblCity.Text = "所在城市";
+            // 
+            // txtCity
+            // 
+            this.txtCity.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtCity.Location = new System.Drawing.Point(102, 51);
+            this.txtCity.Name = "txtCity";
+            this.txtCity.Properties.ReadOnly = true;
+            this.txtCity.Size = new System.Drawing.Size(114, 21);
+            this.txtCity.TabIndex = 39;
+            // 
+            // txtCustomer_1
+            // 
+            this.txtCustomer_1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.txtCustomer_1, 2);
+            this.txtCustomer_1.Location = new System.Drawing.Point(102, 133);
+            this.txtCustomer_1.Name = "txtCustomer_1";
+            this.txtCustomer_1.Properties.MaxLength = 255;
+            this.txtCustomer_1.Size = new System.Drawing.Size(164, 21);
+            this.txtCustomer_1.TabIndex = 42;
+            // 
+            // txtCustomer_2
+            // 
+            this.txtCustomer_2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.txtCustomer_2, 3);
+            this.txtCustomer_2.Location = new System.Drawing.Point(371, 133);
+            this.txtCustomer_2.Name = "txtCustomer_2";
+            this.txtCustomer_2.Properties.MaxLength = 255;
+            this.txtCustomer_2.Size = new System.Drawing.Size(239, 21);
+            this.txtCustomer_2.TabIndex = 49;
+            // 
+            // txtCustomer_3
+            // 
+            this.txtCustomer_3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel1.SetColumnSpan(this.txtCustomer_3, 2);
+            this.txtCustomer_3.Location = new System.Drawing.Point(708, 133);
+            this.txtCustomer_3.Name = "txtCustomer_3";
+            this.txtCustomer_3.Properties.MaxLength = 255;
+            this.txtCustomer_3.Size = new System.Drawing.Size(155, 21);
+            this.txtCustomer_3.TabIndex = 62;
+            // 
+            // txtlogisticsNo
+            // 
+            this.txtlogisticsNo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtlogisticsNo.Location = new System.Drawing.Point(371, 10);
+            this.txtlogisticsNo.Name = "txtlogisticsNo";
+            this.txtlogisticsNo.Properties.MaxLength = 255;
+            this.txtlogisticsNo.Size = new System.Drawing.Size(86, 21);
+            this.txtlogisticsNo.TabIndex = 50;
+            // 
+            // btnFollowLogistic
+            // 
+            this.btnFollowLogistic.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnFollowLogistic.Enabled = false;
+            this.btnFollowLogistic.Location = new System.Drawing.Point(463, 9);
+            this.btnFollowLogistic.Name = "btnFollowLogistic";
+            this.btnFollowLogistic.Size = new System.Drawing.Size(82, 23);
+            this.btnFollowLogistic.TabIndex = 64;
+            this.btnFollowLogistic.Text = "快递查询";
+            this.btnFollowLogistic.UseVisualStyleBackColor = true;
+            this.btnFollowLogistic.Click += new System.EventHandler(this.btnFollowLogistic_Click);
+            // 
+            // btnSearchOutlets
+            // 
+            this.btnSearchOutlets.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.btnSearchOutlets.Location = new System.Drawing.Point(616, 50);
+            this.btnSearchOutlets.Name = "btnSearchOutlets";
+            this.btnSearchOutlets.Size = new System.Drawing.Size(75, 23);
+            this.btnSearchOutlets.TabIndex = 65;
+            this.btnSearchOutlets.Text = "网点查询";
+            this.btnSearchOutlets.UseVisualStyleBackColor = true;
+            this.btnSearchOutlets.Click += new System.EventHandler(this.btnSearchOutlets_Click);
+            // 
+            // tabExpressQuery
+            // 
+            this.tabExpressQuery.Controls.Add(this.splitContainer1);
+            this.tabExpressQuery.Name = "tabExpressQuery";
+            this.tabExpressQuery.Size = new System.Drawing.Size(949, 190);
+            this.tabExpressQuery.Text = "快递跟踪";
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Location = new System.Drawing.Point(0, 0);
+            this.splitContainer1.Name = "splitContainer1";
+            // 
+            // splitContainer1.Panel1
+            // 
+            this.splitContainer1.Panel1.Controls.Add(this.btnGotoPageSearch);
+            this.splitContainer1.Panel1.Controls.Add(this.btnRefresh);
+            this.splitContainer1.Panel1.Controls.Add(this.txtLogististNumber);
+            this.splitContainer1.Panel1.Controls.Add(this.lblLogisticNumber);
+            this.splitContainer1.Panel1.Controls.Add(this.txtSendGoodsTime);
+            this.splitContainer1.Panel1.Controls.Add(this.lblSendGoodsTime);
+            this.splitContainer1.Panel1.Controls.Add(this.txtExpressCompanyName);
+            this.splitContainer1.Panel1.Controls.Add(this.lblExpressCompanyName);
+            // 
+            // splitContainer1.Panel2
+            // 
+            this.splitContainer1.Panel2.Controls.Add(this.lblMessage);
+            this.splitContainer1.Panel2.Controls.Add(this.dgvPackageFollowing);
+            this.splitContainer1.Size = new System.Drawing.Size(949, 190);
+            this.splitContainer1.SplitterDistance = 310;
+            this.splitContainer1.TabIndex = 0;
+            // 
+            // btnGotoPageSearch
+            // 
+            this.btnGotoPageSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnGotoPageSearch.Enabled = false;
+            this.btnGotoPageSearch.Location = new System.Drawing.Point(216, 154);
+            this.btnGotoPageSearch.Name = "btnGotoPageSearch";
+            this.btnGotoPageSearch.Size = new System.Drawing.Size(85, 23);
+            this.btnGotoPageSearch.TabIndex = 39;
+            this.btnGotoPageSearch.Text = "去官网查询";
+            this.btnGotoPageSearch.Click += new System.EventHandler(this.btnGotoPageSearch_Click);
+            // 
+            // btnRefresh
+            // 
+            this.btnRefresh.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnRefresh.Enabled = false;
+            this.btnRefresh.Location = new System.Drawing.Point(157, 154);
+            this.btnRefresh.Name = "btnRefresh";
+            this.btnRefresh.Size = new System.Drawing.Size(53, 23);
+            this.btnRefresh.TabIndex = 38;
+            this.btnRefresh.Text = "刷新";
+            this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
+            // 
+            // txtLogististNumber
+            // 
+            this.txtLogististNumber.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtLogististNumber.Location = new System.Drawing.Point(95, 59);
+            this.txtLogististNumber.Name = "txtLogististNumber";
+            this.txtLogististNumber.Properties.ReadOnly = true;
+            this.txtLogististNumber.Size = new System.Drawing.Size(206, 21);
+            this.txtLogististNumber.TabIndex = 5;
+            // 
+            // lblLogisticNumber
+            // 
+            this.lblLogisticNumber.AutoSize = true;
+            this.lblLogisticNumber.Location = new System.Drawing.Point(27, 62);
+            this.lblLogisticNumber.Name = "lblLogisticNumber";
+            this.lblLogisticNumber.Size = new System.Drawing.Size(67, 14);
+            this.lblLogisticNumber.TabIndex = 4;
+            this.lblLogisticNumber.Text = "快递单号：";
+            // 
+            // txtSendGoodsTime
+            // 
+            this.txtSendGoodsTime.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtSendGoodsTime.Location = new System.Drawing.Point(95, 100);
+            this.txtSendGoodsTime.Name = "txtSendGoodsTime";
+            this.txtSendGoodsTime.Properties.ReadOnly = true;
+            this.txtSendGoodsTime.Size = new System.Drawing.Size(206, 21);
+            this.txtSendGoodsTime.TabIndex = 3;
+            // 
+            // lblSendGoodsTime
+            // 
+            this.lblSendGoodsTime.AutoSize = true;
+            this.lblSendGoodsTime.Location = new System.Drawing.Point(27, 103);
+            this.lblSendGoodsTime.Name = "lblSendGoodsTime";
+            this.lblSendGoodsTime.Size = new System.Drawing.Size(67, 14);
+            this.lblSendGoodsTime.TabIndex = 2;
+            this.lblSendGoodsTime.Text = "发货时间：";
+            // 
+            // txtExpressCompanyName
+            // 
+            this.txtExpressCompanyName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtExpressCompanyName.Location = new System.Drawing.Point(95, 21);
+            this.txtExpressCompanyName.Name = "txtExpressCompanyName";
+            this.txtExpressCompanyName.Properties.ReadOnly = true;
+            this.txtExpressCompanyName.Size = new System.Drawing.Size(206, 21);
+            this.txtExpressCompanyName.TabIndex = 1;
+            // 
+            // lblExpressCompanyName
+            // 
+            this.lblExpressCompanyName.AutoSize = true;
+            this.lblExpressCompanyName.Location = new System.Drawing.Point(3, 24);
+            this.lblExpressCompanyName.Name = "lblExpressCompanyName";
+            this.lblExpressCompanyName.Size = new System.Drawing.Size(91, 14);
+            this.lblExpressCompanyName.TabIndex = 0;
+            this.lblExpressCompanyName.Text = "快递公司名称：";
+            // 
+            // lblMessage
+            // 
+            this.lblMessage.AutoSize = true;
+            this.lblMessage.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
+            this.lblMessage.Location = new System.Drawing.Point(3, 5);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(55, 14);
+            this.lblMessage.TabIndex = 1;
+            this.lblMessage.Text = "物流信息";
+            // 
+            // dgvPackageFollowing
+            // 
+            this.dgvPackageFollowing.AllowUserToAddRows = false;
+            this.dgvPackageFollowing.AllowUserToDeleteRows = false;
+            this.dgvPackageFollowing.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgvPackageFollowing.BackgroundColor = System.Drawing.SystemColors.Window;
+            this.dgvPackageFollowing.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.dgvPackageFollowing.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvPackageFollowing.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colOperation,
+            this.colOperationAddress});
+            this.dgvPackageFollowing.Location = new System.Drawing.Point(6, 21);
+            this.dgvPackageFollowing.MultiSelect = false;
+            this.dgvPackageFollowing.Name = "dgvPackageFollowing";
+            this.dgvPackageFollowing.ReadOnly = true;
+            this.dgvPackageFollowing.RowHeadersVisible = false;
+            this.dgvPackageFollowing.RowTemplate.Height = 23;
+            this.dgvPackageFollowing.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvPackageFollowing.Size = new System.Drawing.Size(626, 166);
+            this.dgvPackageFollowing.TabIndex = 0;
+            // 
+            // colOperation
+            // 
+            this.colOperation.Frozen = true;
+            this.colOperation.HeaderText = "操作时间";
+            this.colOperation.Name = "colOperation";
+            this.colOperation.ReadOnly = true;
+            this.colOperation.Width = 200;
+            // 
+            // colOperationAddress
+            // 
+            this.colOperationAddress.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.colOperationAddress.HeaderText = "操作地点";
+            this.colOperationAddress.Name = "colOperationAddress";
+            this.colOperationAddress.ReadOnly = true;
+            // 
+            // btnSave
+            // 
+            this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSave.Enabled = false;
+            this.btnSave.Location = new System.Drawing.Point(899, 225);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(53, 23);
+            this.btnSave.TabIndex = 37;
+            this.btnSave.Text = "保存";
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            // 
+            // contextMenuOrder
+            // 
+            this.contextMenuOrder.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsPrintLogistics,
+            this.tsPrintDelivery,
+            this.tsPrintTogher,
+            this.toolStripSeparator1,
+            this.批量修改ToolStripMenuItem,
+            this.tsbExport,
+            this.toolStripSeparator12,
+            this.tsCancelWaybillCode,
+            this.tsCancelMailNo,
+            this.tsGetNewWaybillCode,
+            this.toolStripSeparator10,
+            this.tsSelectAll,
+            this.tsReverseSelect,
+            this.tsClearSelect,
+            this.tsMenuSelectOrderForOnePerson,
+            this.toolStripSeparator2,
+            this.txMenuCopyOrderCode,
+            this.tsCopylogisticsNo,
+            this.toolStripSeparator9,
+            this.tsDeleteOrder,
+            this.tsAbandonOrder,
+            this.tsRecoveryOrder});
+            this.contextMenuOrder.Name = "contextMenuOrder";
+            this.contextMenuOrder.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.contextMenuOrder.Size = new System.Drawing.Size(221, 430);
+            // 
+            // tsPrintLogistics
+            // 
+            this.tsPrintLogistics.Name = "tsPrintLogistics";
+            this.tsPrintLogistics.Size = new System.Drawing.Size(220, 22);
+            this.tsPrintLogistics.Text = "打印快递单";
+            this.tsPrintLogistics.Click += new System.EventHandler(this.tsPrintLogistics_Click);
+            // 
+            // tsPrintDelivery
+            // 
+            this.tsPrintDelivery.Name = "tsPrintDelivery";
+            this.tsPrintDelivery.Size = new System.Drawing.Size(220, 22);
+            this.tsPrintDelivery.Text = "打印发货单";
+            this.tsPrintDelivery.Visible = false;
+            this.tsPrintDelivery.Click += new System.EventHandler(this.tsPrintDelivery_Click);
+            // 
+            // tsPrintTogher
+            // 
+            this.tsPrintTogher.Name = "tsPrintTogher";
+            this.tsPrintTogher.Size = new System.Drawing.Size(220, 22);
+            this.tsPrintTogher.Text = "套打";
+            this.tsPrintTogher.Visible = false;
+            this.tsPrintTogher.Click += new System.EventHandler(this.tsPrintTogher_Click);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(217, 6);
+            // 
+            // 批量修改ToolStripMenuItem
+            // 
+            this.批量修改ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsBatchEditPrintInfo,
+            this.tsBatchEditSellerRemark,
+            this.tsBatchSenderInfo,
+            this.toolStripSeparator11,
+            this.tsSetLogisticsPrinted,
+            this.tsSetLogisticsNotPrinted,
+            this.tsSetDeliveryPrinted,
+            this.tsDeliveryNotPrint});
+            this.批量修改ToolStripMenuItem.Name = "批量修改ToolStripMenuItem";
+            this.批量修改ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.批量修改ToolStripMenuItem.Text = "批量修改";
+            // 
+            // tsBatchEditPrintInfo
+            // 
+            this.tsBatchEditPrintInfo.Name = "tsBatchEditPrintInfo";
+            this.tsBatchEditPrintInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchEditPrintInfo.Text = "打印信息";
+            this.tsBatchEditPrintInfo.Click += new System.EventHandler(this.tsBatchEditPrintInfo_Click);
+            // 
+            // tsBatchEditSellerRemark
+            // 
+            this.tsBatchEditSellerRemark.Name = "tsBatchEditSellerRemark";
+            this.tsBatchEditSellerRemark.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchEditSellerRemark.Text = "卖家备注";
+            this.tsBatchEditSellerRemark.Click += new System.EventHandler(this.tsBatchEditSellerRemark_Click);
+            // 
+            // tsBatchSenderInfo
+            // 
+            this.tsBatchSenderInfo.Name = "tsBatchSenderInfo";
+            this.tsBatchSenderInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchSenderInfo.Text = "发货人信息";
+            this.tsBatchSenderInfo.Click += new System.EventHandler(this.tsBatchSenderInfo_Click);
+            // 
+            // toolStripSeparator11
+            // 
+            this.toolStripSeparator11.Name = "toolStripSeparator11";
+            this.toolStripSeparator11.Size = new System.Drawing.Size(169, 6);
+            // 
+            // tsSetLogisticsPrinted
+            // 
+            this.tsSetLogisticsPrinted.Name = "tsSetLogisticsPrinted";
+            this.tsSetLogisticsPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsSetLogisticsPrinted.Text = "设置快递单已打印";
+            this.tsSetLogisticsPrinted.Click += new System.EventHandler(this.tsSetLogisticsPrinted_Click);
+            // 
+            // tsSetLogisticsNotPrinted
+            // 
+            this.tsSetLogisticsNotPrinted.Name = "tsSetLogisticsNotPrinted";
+            this.tsSetLogisticsNotPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsSetLogisticsNotPrinted.Text = "设置快递单未打印";
+            this.tsSetLogisticsNotPrinted.Click += new System.EventHandler(this.tsSetLogisticsNotPrinted_Click);
+            // 
+            // tsSetDeliveryPrinted
+            // 
+            this.tsSetDeliveryPrinted.Name = "tsSetDeliveryPrinted";
+            this.tsSetDeliveryPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsSetDeliveryPrinted.Text = "设置发货单已打印";
+            this.tsSetDeliveryPrinted.Click += new System.EventHandler(this.tsSetDeliveryPrinted_Click);
+            // 
+            // tsDeliveryNotPrint
+            // 
+            this.tsDeliveryNotPrint.Name = "tsDeliveryNotPrint";
+            this.tsDeliveryNotPrint.Size = new System.Drawing.Size(172, 22);
+            this.tsDeliveryNotPrint.Text = "设置发货单未打印";
+            this.tsDeliveryNotPrint.Click += new System.EventHandler(this.tsDeliveryNotPrint_Click);
+            // 
+            // tsbExport
+            // 
+            this.tsbExport.Name = "tsbExport";
+            this.tsbExport.Size = new System.Drawing.Size(220, 22);
+            this.tsbExport.Text = "导出订单";
+            this.tsbExport.Click += new System.EventHandler(this.tsbExport_Click);
+            // 
+            // toolStripSeparator12
+            // 
+            this.toolStripSeparator12.Name = "toolStripSeparator12";
+            this.toolStripSeparator12.Size = new System.Drawing.Size(217, 6);
+            // 
+            // tsCancelWaybillCode
+            // 
+            this.tsCancelWaybillCode.Name = "tsCancelWaybillCode";
+            this.tsCancelWaybillCode.Size = new System.Drawing.Size(220, 22);
+            this.tsCancelWaybillCode.Text = "回收电子面单号";
+            this.tsCancelWaybillCode.Click += new System.EventHandler(this.tsCancelWaybillCode_Click);
+            // 
+            // tsCancelMailNo
+            // 
+            this.tsCancelMailNo.Name = "tsCancelMailNo";
+            this.tsCancelMailNo.Size = new System.Drawing.Size(220, 22);
+            this.tsCancelMailNo.Text = "回收网点运单号";
+            this.tsCancelMailNo.Click += new System.EventHandler(this.tsCancelMailNo_Click);
+            // 
+            // tsGetNewWaybillCode
+            // 
+            this.tsGetNewWaybillCode.Name = "tsGetNewWaybillCode";
+            this.tsGetNewWaybillCode.Size = new System.Drawing.Size(220, 22);
+            this.tsGetNewWaybillCode.Text = "获取新的运单号（换货单）";
+            this.tsGetNewWaybillCode.Click += new System.EventHandler(this.tsGetNewWaybillCode_Click);
+            // 
+            // toolStripSeparator10
+            // 
+            this.toolStripSeparator10.Name = "toolStripSeparator10";
+            this.toolStripSeparator10.Size = new System.Drawing.Size(217, 6);
+            // 
+            // tsSelectAll
+            // 
+            this.tsSelectAll.Name = "tsSelectAll";
+            this.tsSelectAll.Size = new System.Drawing.Size(220, 22);
+            this.tsSelectAll.Text = "全选";
+            this.tsSelectAll.Click += new System.EventHandler(this.tsSelectAll_Click);
+            // 
+            // tsReverseSelect
+            // 
+            this.tsReverseSelect.Name = "tsReverseSelect";
+            this.tsReverseSelect.Size = new System.Drawing.Size(220, 22);
+            this.tsReverseSelect.Text = "反选";
+            this.tsReverseSelect.Click += new System.EventHandler(this.tsReverseSelect_Click);
+            // 
+            // tsClearSelect
+            // 
+            this.tsClearSelect.Name = "tsClearSelect";
+            this.tsClearSelect.Size = new System.Drawing.Size(220, 22);
+            this.tsClearSelect.Text = "全不选";
+            this.tsClearSelect.Click += new System.EventHandler(this.tsClearSelect_Click);
+            // 
+            // tsMenuSelectOrderForOnePerson
+            // 
+            this.tsMenuSelectOrderForOnePerson.Name = "tsMenuSelectOrderForOnePerson";
+            this.tsMenuSelectOrderForOnePerson.Size = new System.Drawing.Size(220, 22);
+            this.tsMenuSelectOrderForOnePerson.Text = "选中该买家所有订单";
+            this.tsMenuSelectOrderForOnePerson.Click += new System.EventHandler(this.tsMenuSelectOrderForOnePerson_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(217, 6);
+            // 
+            // txMenuCopyOrderCode
+            // 
+            this.txMenuCopyOrderCode.Name = "txMenuCopyOrderCode";
+            this.txMenuCopyOrderCode.Size = new System.Drawing.Size(220, 22);
+            this.txMenuCopyOrderCode.Text = "复制订单编号";
+            this.txMenuCopyOrderCode.Click += new System.EventHandler(this.txMenuCopyOrderCode_Click);
+            // 
+            // tsCopylogisticsNo
+            // 
+            this.tsCopylogisticsNo.Name = "tsCopylogisticsNo";
+            this.tsCopylogisticsNo.Size = new System.Drawing.Size(220, 22);
+            this.tsCopylogisticsNo.Text = "复制运单号";
+            this.tsCopylogisticsNo.Click += new System.EventHandler(this.tsCopylogisticsNo_Click);
+            // 
+            // toolStripSeparator9
+            // 
+            this.toolStripSeparator9.Name = "toolStripSeparator9";
+            this.toolStripSeparator9.Size = new System.Drawing.Size(217, 6);
+            // 
+            // tsDeleteOrder
+            // 
+            this.tsDeleteOrder.Name = "tsDeleteOrder";
+            this.tsDeleteOrder.Size = new System.Drawing.Size(220, 22);
+            this.tsDeleteOrder.Text = "删除订单";
+            this.tsDeleteOrder.Visible = false;
+            this.tsDeleteOrder.Click += new System.EventHandler(this.tsDeleteOrder_Click);
+            // 
+            // tsAbandonOrder
+            // 
+            this.tsAbandonOrder.Name = "tsAbandonOrder";
+            this.tsAbandonOrder.Size = new System.Drawing.Size(220, 22);
+            this.tsAbandonOrder.Text = "作废订单";
+            this.tsAbandonOrder.Visible = false;
+            this.tsAbandonOrder.Click += new System.EventHandler(this.tsAbandonOrder_Click);
+            // 
+            // tsRecoveryOrder
+            // 
+            this.tsRecoveryOrder.Name = "tsRecoveryOrder";
+            this.tsRecoveryOrder.Size = new System.Drawing.Size(220, 22);
+            this.tsRecoveryOrder.Text = "恢复订单";
+            this.tsRecoveryOrder.Visible = false;
+            this.tsRecoveryOrder.Click += new System.EventHandler(this.tsRecoveryOrder_Click);
+            // 
+            // tsPruIn
+            // 
+            this.tsPruIn.Name = "tsPruIn";
+            this.tsPruIn.Size = new System.Drawing.Size(160, 22);
+            this.tsPruIn.Text = "新建采购入库单";
+            // 
+            // tsPurOut
+            // 
+            this.tsPurOut.Name = "tsPurOut";
+            this.tsPurOut.Size = new System.Drawing.Size(160, 22);
+            this.tsPurOut.Text = "新建采购退货单";
+            // 
+            // tsSOut
+            // 
+            this.tsSOut.Name = "tsSOut";
+            this.tsSOut.Size = new System.Drawing.Size(160, 22);
+            this.tsSOut.Text = "新建销售出库单";
+            // 
+            // tsSIn
+            // 
+            this.tsSIn.Name = "tsSIn";
+            this.tsSIn.Size = new System.Drawing.Size(160, 22);
+            this.tsSIn.Text = "新建退货入库单";
+            // 
+            // toolStripSeparator13
+            // 
+            this.toolStripSeparator13.Name = "toolStripSeparator13";
+            this.toolStripSeparator13.Size = new System.Drawing.Size(157, 6);
+            // 
+            // tsNewDownloadTask1
+            // 
+            this.tsNewDownloadTask1.Name = "tsNewDownloadTask1";
+            this.tsNewDownloadTask1.Size = new System.Drawing.Size(160, 22);
+            this.tsNewDownloadTask1.Text = "新建下载任务";
+            // 
+            // tsNewUploadTask1
+            // 
+            this.tsNewUploadTask1.Name = "tsNewUploadTask1";
+            this.tsNewUploadTask1.Size = new System.Drawing.Size(160, 22);
+            this.tsNewUploadTask1.Text = "新建上传任务";
+            // 
+            // toolStripSeparator14
+            // 
+            this.toolStripSeparator14.Name = "toolStripSeparator14";
+            this.toolStripSeparator14.Size = new System.Drawing.Size(157, 6);
+            // 
+            // toolStripMenuItem13
+            // 
+            this.toolStripMenuItem13.Name = "toolStripMenuItem13";
+            this.toolStripMenuItem13.Size = new System.Drawing.Size(160, 22);
+            this.toolStripMenuItem13.Text = "新建网店";
+            // 
+            // tsStockSearch
+            // 
+            this.tsStockSearch.AutoSize = false;
+            this.tsStockSearch.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsStockSearch.Name = "tsStockSearch";
+            this.tsStockSearch.Size = new System.Drawing.Size(170, 22);
+            this.tsStockSearch.Text = "库存查询";
+            // 
+            // toolStripMenuItem3
+            // 
+            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
+            this.toolStripMenuItem3.Size = new System.Drawing.Size(121, 6);
+            // 
+            // tsPurchaseIn
+            // 
+            this.tsPurchaseIn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsPurchaseIn.Name = "tsPurchaseIn";
+            this.tsPurchaseIn.Size = new System.Drawing.Size(124, 22);
+            this.tsPurchaseIn.Text = "采购入库";
+            // 
+            // tsPurchaseOut
+            // 
+            this.tsPurchaseOut.Name = "tsPurchaseOut";
+            this.tsPurchaseOut.Size = new System.Drawing.Size(124, 22);
+            this.tsPurchaseOut.Text = "采购退货";
+            // 
+            // toolStripMenuItem4
+            // 
+            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
+            this.toolStripMenuItem4.Size = new System.Drawing.Size(121, 6);
+            // 
+            // tsSaleOut
+            // 
+            this.tsSaleOut.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsSaleOut.Name = "tsSaleOut";
+            this.tsSaleOut.Size = new System.Drawing.Size(124, 22);
+            this.tsSaleOut.Text = "销售出库";
+            // 
+            // tsSaleIn
+            // 
+            this.tsSaleIn.Name = "tsSaleIn";
+            this.tsSaleIn.Size = new System.Drawing.Size(124, 22);
+            this.tsSaleIn.Text = "销售退货";
+            // 
+            // tsbLogisticsTmp
+            // 
+            this.tsbLogisticsTmp.AutoSize = false;
+            this.tsbLogisticsTmp.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsbLogisticsTmp.Name = "tsbLogisticsTmp";
+            this.tsbLogisticsTmp.Size = new System.Drawing.Size(170, 22);
+            this.tsbLogisticsTmp.Text = "快递单模板设置";
+            this.tsbLogisticsTmp.ToolTipText = "个性化设置可供打印的快递单模板";
+            // 
+            // tsmStockDeliveryTmpSet
+            // 
+            this.tsmStockDeliveryTmpSet.Name = "tsmStockDeliveryTmpSet";
+            this.tsmStockDeliveryTmpSet.Size = new System.Drawing.Size(160, 22);
+            this.tsmStockDeliveryTmpSet.Text = "发货单模板设置";
+            // 
+            // tsbStocksSetting
+            // 
+            this.tsbStocksSetting.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsbStocksSetting.Name = "tsbStocksSetting";
+            this.tsbStocksSetting.Size = new System.Drawing.Size(160, 22);
+            this.tsbStocksSetting.Text = "进销存设置";
+            // 
+            // toolStripMenuItem6
+            // 
+            this.toolStripMenuItem6.Name = "toolStripMenuItem6";
+            this.toolStripMenuItem6.Size = new System.Drawing.Size(157, 6);
+            // 
+            // tsbSysSetting
+            // 
+            this.tsbSysSetting.Name = "tsbSysSetting";
+            this.tsbSysSetting.Size = new System.Drawing.Size(160, 22);
+            this.tsbSysSetting.Text = "系统设置";
+            this.tsbSysSetting.ToolTipText = "系统设置";
+            // 
+            // OrderListView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.splitContainerForAll);
+            this.Name = "OrderListView";
+            this.Size = new System.Drawing.Size(965, 556);
+            ((System.ComponentModel.ISupportInitialize)(this.barAndDockingController1)).EndInit();
+            this.splitContainerForAll.Panel1.ResumeLayout(false);
+            this.splitContainerForAll.Panel2.ResumeLayout(false);
+            this.splitContainerForAll.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderList)).EndInit();
+            this.tsMain.ResumeLayout(false);
+            this.tsMain.PerformLayout();
+            this.panel1.ResumeLayout(false);
+            this.panelSearch.ResumeLayout(false);
+            this.tableLayoutPanel3.ResumeLayout(false);
+            this.tableLayoutPanel3.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtNick.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerName.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtLogicNo.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCode.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTelPhone.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.TabControl)).EndInit();
+            this.TabControl.ResumeLayout(false);
+            this.tabBaseInfo.ResumeLayout(false);
+            this.splitContainerForBaseInfo.Panel1.ResumeLayout(false);
+            this.splitContainerForBaseInfo.Panel2.ResumeLayout(false);
+            this.splitContainerForBaseInfo.ResumeLayout(false);
+            this.tableLayoutPanel2.ResumeLayout(false);
+            this.tableLayoutPanel2.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pbIM)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPayTotalPrice.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCode.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPaypalAccount.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderTime.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerMessage.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEmail.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPostFee.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTotalPrice.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerNick.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPayType.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPaypal.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSellerRemark.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderProduct)).EndInit();
+            this.contextMenuOrderProduct.ResumeLayout(false);
+            this.tabExpressInfo.ResumeLayout(false);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtInvoiceType.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtInvoiceHead.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPhone.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCompany.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCellPhone.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiver.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtZipCode.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtStreetAddress.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCity.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCustomer_1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCustomer_2.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCustomer_3.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtlogisticsNo.Properties)).EndInit();
+            this.tabExpressQuery.ResumeLayout(false);
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel1.PerformLayout();
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.Panel2.PerformLayout();
+            this.splitContainer1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.txtLogististNumber.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSendGoodsTime.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtExpressCompanyName.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvPackageFollowing)).EndInit();
+            this.contextMenuOrder.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+    }
+}

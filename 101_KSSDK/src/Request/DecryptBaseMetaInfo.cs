@@ -1,0 +1,20 @@
+using KSSDK.Common;
+using System;
+namespace KSSDK.Request
+{
+    /// <summary>
+    /// One ciphertext to decrypt, tagged with a bizId so that its result can be matched up.
+    /// </summary>
+    public class DecryptBaseMetaInfo
+    {
+        /// <summary>
+        /// encryptedData
+        /// </summary>
+        public string encryptedData { get; set; }
+        /// <summary>
+        /// decryptable id      String(36) must be unique, uuid recommended
+        /// </summary>
+        public string bizId { get; set; }
+
+    }
+}

@@ -1,0 +1,29 @@
+using KSSDK.Common;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+namespace KSSDK.Response
+{
+    /// <summary>
+    /// Masking result list plus the business-level result and error_msg fields.
+    /// </summary>
+    public class OpenOrderDesensitiseBatchResponse : KSResponse
+    {
+        /// <summary>
+        /// batchDesensitiseResultList
+        /// </summary>
+        [JsonProperty("batchDesensitiseResultList")]
+        public List<DesensitiseResultMetaInfo> batchDesensitiseResultList { get; set; }
+
+        /// <summary>
+        /// 业务返回结果
+        /// </summary>
+        [JsonProperty("result")]
+        public string result { get; set; }
+
+        /// <summary>
+        /// 业务返回结果
+        /// </summary>
+        [JsonProperty("error_msg")]
+        public string error_msg { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using KSSDK.Common;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+namespace KSSDK.Response
+{
+    /// <summary>
+    /// Search index results plus the business-level result and error_msg fields.
+    /// </summary>
+    public class OpenOrderSearchIndexBatchResponse : KSResponse
+    {
+        /// <summary>
+        /// indexResult
+        /// </summary>
+        [JsonProperty("indexResultList")]
+        public List<IndexResultData> indexResultList { get; set; }
+
+        /// <summary>
+        /// 业务返回结果
+        /// </summary>
+        [JsonProperty("result")]
+        public string result { get; set; }
+
+        /// <summary>
+        /// 业务返回结果
+        /// </summary>
+        [JsonProperty("error_msg")]
+        public string error_msg { get; set; }
+    }
+}

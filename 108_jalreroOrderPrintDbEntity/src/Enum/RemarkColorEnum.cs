@@ -1,0 +1,39 @@
+using System;
+
+namespace jalrero.OrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// -1 is a filter value meaning all colours; 0 to 5 are real remark colours.
+    /// </summary>
+    public enum RemarkColorEnum
+    {
+        /// <summary>
+        /// 全部
+        /// </summary>
+        None = -1,
+        /// <summary>
+        /// 灰色
+        /// </summary>
+        Gray = 0,
+        /// <summary>
+        /// 红色
+        /// </summary>
+        Red = 1,
+        /// <summary>
+        /// 黄色
+        /// </summary>
+        Yellow = 2,
+        /// <summary>
+        /// 绿色
+        /// </summary>
+        Green = 3,
+        /// <summary>
+        /// 蓝色
+        /// </summary>
+        Blue = 4,
+        /// <summary>
+        /// 紫色
+        /// </summary>
+        Purple = 5
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace jalrero.OrderPrint.DbEntity.Enum
+{
+    public class ShippingTypeGetter
+    {
+        /// <summary>
+        /// Label for a ShippingTypeEnum; an undefined value gives an empty string.
+        /// </summary>
+        public static string GetShipingTypeByCode(ShippingTypeEnum shipingType)
+        {
+            switch (shipingType)
+            {
+                case ShippingTypeEnum.DoNotTransport:
+                    return "无需物流";
+                case ShippingTypeEnum.SellerBear:
+                    return "卖家包邮";
+                case ShippingTypeEnum.Surface:
+                    return "平邮" ;
+                case ShippingTypeEnum.Express:
+                    return "快递";
+                case ShippingTypeEnum.EMS:
+                    return "EMS";
+                default:
+                    return "";
+            }
+        }
+    }
+}

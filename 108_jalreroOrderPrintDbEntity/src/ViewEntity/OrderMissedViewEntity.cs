@@ -1,0 +1,25 @@
+namespace jalrero.OrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Print time and print index are kept as strings.
+    /// </summary>
+    public class OrderMissedViewEntity
+    {
+        /// <summary>
+        /// 打印时间
+        /// </summary>
+        public string printTime
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 打印索引号
+        /// </summary>
+        public string printIndex
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,344 @@
+using Renrafen.ToolBox.Controls;
+namespace jalrero.DDDDOrderPrint.View
+{
+    partial class DownloadOfOrderDetailView
+    {
+
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.btnCreateNewShop = new DevExpress.XtraEditors.SimpleButton();
+            this.cmbShop = new Renrafen.ToolBox.Controls.RenrafenComboBoxWithImg();
+            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+            this.label3 = new System.Windows.Forms.Label();
+            this.rdDownloadByOrderCodes = new System.Windows.Forms.RadioButton();
+            this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.btnStart = new DevExpress.XtraEditors.SimpleButton();
+            this.renrafenProgressBar = new Renrafen.ToolBox.Controls.RenrafenProgressBar();
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.txtOrderCodes = new DevExpress.XtraEditors.MemoEdit();
+            this.btnDownFailOrder = new DevExpress.XtraEditors.SimpleButton();
+            this.chkIsCoverProperty = new System.Windows.Forms.CheckBox();
+            this.rdDownloadbyLatestUpdateTime = new System.Windows.Forms.RadioButton();
+            this.label1 = new System.Windows.Forms.Label();
+            this.comLatestUpdateTime = new System.Windows.Forms.DateTimePicker();
+            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.label4 = new System.Windows.Forms.Label();
+            this.chkProSort = new System.Windows.Forms.CheckBox();
+            this.chkSetIncream = new System.Windows.Forms.CheckBox();
+            this.cmbMaskShop = new System.Windows.Forms.ComboBox();
+            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCodes.Properties)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // btnCreateNewShop
+            // 
+            this.btnCreateNewShop.Location = new System.Drawing.Point(453, 11);
+            this.btnCreateNewShop.Name = "btnCreateNewShop";
+            this.btnCreateNewShop.Size = new System.Drawing.Size(75, 23);
+            this.btnCreateNewShop.TabIndex = 38;
+            this.btnCreateNewShop.Text = "新建网店";
+            this.btnCreateNewShop.Click += new System.EventHandler(this.btnCreateNewShop_Click);
+            // 
+            // cmbShop
+            // 
+            this.cmbShop.DataSource = null;
+            this.cmbShop.DisplayMember = "Name";
+            this.cmbShop.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
+            this.cmbShop.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbShop.FormattingEnabled = true;
+            this.cmbShop.Location = new System.Drawing.Point(150, 12);
+            this.cmbShop.Name = "cmbShop";
+            this.cmbShop.Size = new System.Drawing.Size(287, 22);
+            this.cmbShop.TabIndex = 37;
+            this.cmbShop.ValueMember = "Value";
+            this.cmbShop.SelectedIndexChanged += new System.EventHandler(this.cmbShop_SelectedIndexChanged);
+            //
+            // labelControl2
+            // 
+            this.labelControl2.Location = new System.Drawing.Point(19, 15);
+            this.labelControl2.Name = "labelControl2";
+            this.labelControl2.Size = new System.Drawing.Size(120, 14);
+            this.labelControl2.TabIndex = 39;
+            this.labelControl2.Text = "请选择下载订单的网店";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label3.ForeColor = System.Drawing.Color.DarkViolet;
+            this.label3.Location = new System.Drawing.Point(554, 17);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(137, 12);
+            this.label3.TabIndex = 40;
+            this.label3.Text = "没有网店时，请新建网店";
+            // 
+            // rdDownloadByOrderCodes
+            // 
+            this.rdDownloadByOrderCodes.AutoSize = true;
+            this.rdDownloadByOrderCodes.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.rdDownloadByOrderCodes.ForeColor = System.Drawing.Color.Black;
+            this.rdDownloadByOrderCodes.Location = new System.Drawing.Point(19, 152);
+            this.rdDownloadByOrderCodes.Name = "rdDownloadByOrderCodes";
+            this.rdDownloadByOrderCodes.Size = new System.Drawing.Size(107, 16);
+            this.rdDownloadByOrderCodes.TabIndex = 41;
+            this.rdDownloadByOrderCodes.Text = "按订单编号下载";
+            this.rdDownloadByOrderCodes.UseVisualStyleBackColor = true;
+            this.rdDownloadByOrderCodes.CheckedChanged += new System.EventHandler(this.rdDownloadByOrderCodes_CheckedChanged);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Location = new System.Drawing.Point(608, 502);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(87, 23);
+            this.btnCancel.TabIndex = 43;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // btnStart
+            // 
+            this.btnStart.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnStart.Location = new System.Drawing.Point(494, 502);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Size = new System.Drawing.Size(87, 23);
+            this.btnStart.TabIndex = 43;
+            this.btnStart.Text = "开始下载";
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
+            // 
+            // renrafenProgressBar
+            // 
+            this.renrafenProgressBar.Location = new System.Drawing.Point(19, 426);
+            this.renrafenProgressBar.Name = "renrafenProgressBar";
+            this.renrafenProgressBar.Size = new System.Drawing.Size(689, 70);
+            this.renrafenProgressBar.TabIndex = 44;
+            this.renrafenProgressBar.Visible = false;
+            // 
+            // labelControl1
+            // 
+            this.labelControl1.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.labelControl1.Appearance.Options.UseForeColor = true;
+            this.labelControl1.Location = new System.Drawing.Point(36, 274);
+            this.labelControl1.Name = "labelControl1";
+            this.labelControl1.Size = new System.Drawing.Size(562, 14);
+            this.labelControl1.TabIndex = 46;
+            this.labelControl1.Text = "请在以下输入框中,输入订单编号.多个订单编号以分号(; 或 ,)分隔,如：123456;234567或123456,234567";
+            // 
+            // txtOrderCodes
+            // 
+            this.txtOrderCodes.Enabled = false;
+            this.txtOrderCodes.Location = new System.Drawing.Point(36, 201);
+            this.txtOrderCodes.Name = "txtOrderCodes";
+            this.txtOrderCodes.Properties.ScrollBars = System.Windows.Forms.ScrollBars.None;
+            this.txtOrderCodes.Size = new System.Drawing.Size(654, 67);
+            this.txtOrderCodes.TabIndex = 48;
+            // 
+            // btnDownFailOrder
+            // 
+            this.btnDownFailOrder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnDownFailOrder.Location = new System.Drawing.Point(338, 502);
+            this.btnDownFailOrder.Name = "btnDownFailOrder";
+            this.btnDownFailOrder.Size = new System.Drawing.Size(125, 23);
+            this.btnDownFailOrder.TabIndex = 55;
+            this.btnDownFailOrder.Text = "下载失败订单";
+            this.btnDownFailOrder.Click += new System.EventHandler(this.btnDownFailOrder_Click);
+            // 
+            // chkIsCoverProperty
+            // 
+            this.chkIsCoverProperty.AutoSize = true;
+            this.chkIsCoverProperty.Location = new System.Drawing.Point(19, 370);
+            this.chkIsCoverProperty.Name = "chkIsCoverProperty";
+            this.chkIsCoverProperty.Size = new System.Drawing.Size(201, 18);
+            this.chkIsCoverProperty.TabIndex = 56;
+            this.chkIsCoverProperty.Text = "下载时，保存商家编码(ERP编码)";
+            this.chkIsCoverProperty.UseVisualStyleBackColor = true;
+            // 
+            // rdDownloadbyLatestUpdateTime
+            // 
+            this.rdDownloadbyLatestUpdateTime.AutoSize = true;
+            this.rdDownloadbyLatestUpdateTime.Checked = true;
+            this.rdDownloadbyLatestUpdateTime.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.rdDownloadbyLatestUpdateTime.ForeColor = System.Drawing.Color.Black;
+            this.rdDownloadbyLatestUpdateTime.Location = new System.Drawing.Point(18, 63);
+            this.rdDownloadbyLatestUpdateTime.Name = "rdDownloadbyLatestUpdateTime";
+            this.rdDownloadbyLatestUpdateTime.Size = new System.Drawing.Size(167, 16);
+            this.rdDownloadbyLatestUpdateTime.TabIndex = 49;
+            this.rdDownloadbyLatestUpdateTime.TabStop = true;
+            this.rdDownloadbyLatestUpdateTime.Text = "仅增量下载最近更新的订单";
+            this.rdDownloadbyLatestUpdateTime.UseVisualStyleBackColor = true;
+            this.rdDownloadbyLatestUpdateTime.CheckedChanged += new System.EventHandler(this.rdDownloadByOrderCodes_CheckedChanged);
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(51, 89);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(103, 14);
+            this.label1.TabIndex = 51;
+            this.label1.Text = "订单最近更新时间";
+            // 
+            // comLatestUpdateTime
+            // 
+            this.comLatestUpdateTime.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.comLatestUpdateTime.Enabled = false;
+            this.comLatestUpdateTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.comLatestUpdateTime.Location = new System.Drawing.Point(167, 86);
+            this.comLatestUpdateTime.Name = "comLatestUpdateTime";
+            this.comLatestUpdateTime.Size = new System.Drawing.Size(172, 21);
+            this.comLatestUpdateTime.TabIndex = 54;
+            // 
+            // labelControl3
+            // 
+            this.labelControl3.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.labelControl3.Appearance.Options.UseForeColor = true;
+            this.labelControl3.Location = new System.Drawing.Point(191, 63);
+            this.labelControl3.Name = "labelControl3";
+            this.labelControl3.Size = new System.Drawing.Size(238, 14);
+            this.labelControl3.TabIndex = 58;
+            this.labelControl3.Text = "下载\"上次下载结束时间到当前时间\"内的订单\r\n";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.ForeColor = System.Drawing.Color.Red;
+            this.label4.Location = new System.Drawing.Point(16, 409);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(479, 14);
+            this.label4.TabIndex = 63;
+            this.label4.Text = "（接口变更，改为按页下载，每页最多下载100条，单次下载最多只能下载5万条订单！）";
+            // 
+            // chkProSort 
+            // 
+            this.chkProSort.AutoSize = true;
+            this.chkProSort.Checked = true;
+            this.chkProSort.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chkProSort.Location = new System.Drawing.Point(240, 370);
+            this.chkProSort.Name = "chkProSort";
+            this.chkProSort.Size = new System.Drawing.Size(170, 18);
+            this.chkProSort.TabIndex = 71;
+            this.chkProSort.Text = "销售属性（颜色尺码）排序";
+            this.chkProSort.UseVisualStyleBackColor = true;
+            // 
+            // chkSetIncream
+            // 
+            this.chkSetIncream.AutoSize = true;
+            this.chkSetIncream.Checked = true;
+            this.chkSetIncream.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chkSetIncream.Location = new System.Drawing.Point(428, 370);
+            this.chkSetIncream.Name = "chkSetIncream";
+            this.chkSetIncream.Size = new System.Drawing.Size(266, 18);
+            this.chkSetIncream.TabIndex = 72;
+            this.chkSetIncream.Text = "仅下载全部待发货订单时不默认使用增量接口";
+            this.chkSetIncream.UseVisualStyleBackColor = true;
+            this.chkSetIncream.Click += new System.EventHandler(this.chkSetIncream_Click);
+            // 
+            // cmbMaskShop
+            // 
+            this.cmbMaskShop.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbMaskShop.FormattingEnabled = true;
+            this.cmbMaskShop.Items.AddRange(new object[] {
+            "不限",
+            "待上传商品",
+            "上传失败商品"});
+            this.cmbMaskShop.Location = new System.Drawing.Point(36, 175);
+            this.cmbMaskShop.Name = "cmbMaskShop";
+            this.cmbMaskShop.Size = new System.Drawing.Size(146, 20);
+            this.cmbMaskShop.TabIndex = 73;
+            // 
+            // labelControl4
+            // 
+            this.labelControl4.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.labelControl4.Appearance.Options.UseForeColor = true;
+            this.labelControl4.Location = new System.Drawing.Point(132, 152);
+            this.labelControl4.Name = "labelControl4";
+            this.labelControl4.Size = new System.Drawing.Size(312, 14);
+            this.labelControl4.TabIndex = 74;
+            this.labelControl4.Text = "按订单编号下载时请先从下拉框中选择需要下载的代打店铺";
+            // 
+            // DownloadOfOrderDetailView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(720, 537);
+            this.Controls.Add(this.labelControl4);
+            this.Controls.Add(this.cmbMaskShop);
+            this.Controls.Add(this.chkSetIncream);
+            this.Controls.Add(this.chkProSort);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.labelControl3);
+            this.Controls.Add(this.chkIsCoverProperty);
+            this.Controls.Add(this.btnDownFailOrder);
+            this.Controls.Add(this.comLatestUpdateTime);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.rdDownloadbyLatestUpdateTime);
+            this.Controls.Add(this.txtOrderCodes);
+            this.Controls.Add(this.labelControl1);
+            this.Controls.Add(this.renrafenProgressBar);
+            this.Controls.Add(this.btnStart);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.rdDownloadByOrderCodes);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.labelControl2);
+            this.Controls.Add(this.btnCreateNewShop);
+            this.Controls.Add(this.cmbShop);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DownloadOfOrderDetailView";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "下载订单";
+            this.Load += new System.EventHandler(this.DownloadOfOrderDetailView_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DownloadOfOrderDetailView_FormClosing);
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCodes.Properties)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+        private DevExpress.XtraEditors.SimpleButton btnCreateNewShop;
+        private RenrafenComboBoxWithImg cmbShop;
+        private DevExpress.XtraEditors.LabelControl labelControl2;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.RadioButton rdDownloadByOrderCodes;
+        private DevExpress.XtraEditors.SimpleButton btnCancel;
+        private DevExpress.XtraEditors.SimpleButton btnStart;
+        private RenrafenProgressBar renrafenProgressBar;
+        private DevExpress.XtraEditors.LabelControl labelControl1;
+        private DevExpress.XtraEditors.MemoEdit txtOrderCodes;
+        private DevExpress.XtraEditors.SimpleButton btnDownFailOrder;
+        private System.Windows.Forms.CheckBox chkIsCoverProperty;
+        private System.Windows.Forms.RadioButton rdDownloadbyLatestUpdateTime;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.DateTimePicker comLatestUpdateTime;
+        private DevExpress.XtraEditors.LabelControl labelControl3;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.CheckBox chkProSort;
+        private System.Windows.Forms.CheckBox chkSetIncream;
+        private System.Windows.Forms.ComboBox cmbMaskShop;
+        private DevExpress.XtraEditors.LabelControl labelControl4;
+    }
+}

@@ -1,0 +1,42 @@
+namespace jalrero.OrderPrint.Service
+{
+    using jalrero.OrderPrint.DbEntity;
+    using jalrero.OrderPrint.IDao;
+    using jalrero.OrderPrint.IService;
+    using Renrafen.ToolBox.Common;
+    using System.Data;
+
+    /// <summary>
+    /// Passes sender and default address calls straight through to the DAO, adding no checks of its
+    /// own.
+    /// </summary>
+    public class ChooseDiffPeopleService : IChooseDiffPeopleService, IServiceBase
+    {
+        private IChooseDiffPeopleDao _chooseDiffPeopleDao;
+
+        public Bill_deliveryAddress GetDefaultAddressByShopId(int shopId)
+        {
+            return this._chooseDiffPeopleDao.GetDefaultAddressByShopId(shopId);
+        }
+
+        public ChooseDiffPeopleService(IChooseDiffPeopleDao chooseDiffPeopleDao)
+        {
+            this._chooseDiffPeopleDao = chooseDiffPeopleDao;
+        }
+
+        public DataTable GetPeopleByShopId()
+        {
+            return this._chooseDiffPeopleDao.GetPeopleByShopId();
+        }
+
+        public void UpdateShopDefault(Sys_ShopDefault shopDefault)
+        {
+            this._chooseDiffPeopleDao.UpdateShopDefault(shopDefault);
+        }
+
+        public DataTable GetShopDefaultByShopId(int shopId)
+        {
+            return this._chooseDiffPeopleDao.GetShopDefaultByShopId(shopId);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace jalrero.AmazonOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// No explicit values: Create is 0 and Update is 1, by declaration order.
+    /// </summary>
+    public enum DownloadTypeEnum
+    {
+        Create,
+        Update
+    }
+}

@@ -1,0 +1,34 @@
+namespace jalrero.AmazonOrderPrint.DbEntity
+{
+    /// <summary>
+    /// Implicit numbering runs from WAIT_BUYER_PAY=0 to InRefund=5, so new states belong at the end
+    /// to keep existing values.
+    /// </summary>
+    public enum OrderStateEnum
+    {
+        /// <summary>
+        /// 等待买家付款
+        /// </summary>
+        WAIT_BUYER_PAY,
+        /// <summary>
+        /// 等待卖家发货,即:买家已付款
+        /// </summary>
+        WAIT_SELLER_SEND_GOODS,
+        /// <summary>
+        /// 等待买家确认收货,即:卖家已发货
+        /// </summary>
+        WAIT_BUYER_CONFIRM_GOODS,
+        /// <summary>
+        /// 交易成功
+        /// </summary>
+        TRADE_FINISHED,
+        /// <summary>
+        /// 交易关闭
+        /// </summary>
+        TRADE_CLOSED,
+        /// <summary>
+        /// 在退款中
+        /// </summary>
+        InRefund
+    }
+}

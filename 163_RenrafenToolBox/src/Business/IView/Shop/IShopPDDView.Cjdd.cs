@@ -1,0 +1,21 @@
+namespace Renrafen.ToolBox.Business.IView.Shop
+{
+    using Renrafen.ToolBox.Business.IPresenter.Shop;
+    using Renrafen.ToolBox.Common;
+    using Renrafen.ToolBox.DbEntity;
+    using Renrafen.ToolBox.ViewEntity;
+
+    /// <summary>
+    /// Contract for the PDDCJDD shop dialog. The Show methods return a bool, and OnSaveFail
+    /// receives the entity that failed to save.
+    /// </summary>
+    internal interface IShopPDDCJDDView : IViewBase
+    {
+        void OnSaveFail(ShopViewEntity viewEntity);
+        void OnSaveSuc();
+        bool ShowViewForAddShop();
+        bool ShowViewForEditShop(ShopViewEntity viewEntity);
+
+        IShopPDDCJDDPresenter Presenter { get; set; }
+    }
+}

@@ -1,0 +1,100 @@
+using Renrafen.ToolBox.Business.IPresenter;
+using Renrafen.ToolBox.Business.IPresenter.Shop;
+using Renrafen.ToolBox.Business.IService;
+using Renrafen.ToolBox.Business.IService.Shop;
+using Renrafen.ToolBox.Business.IView.Shop;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Common.Cache;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.ViewEntity;
+
+namespace Renrafen.ToolBox.Business.Presenter.Shop
+{
+    /// <summary>
+    /// Presenter for the 好食期 shop dialog: it decrypts stored credentials for editing and stamps
+    /// platform fields on save.
+    /// </summary>
+    class ShopBRINERENPresenter : IShopBRINERENPresenter
+    {
+        IShopBRINERENView _shopBRINERENView = null;
+        IShopBRINERENService _shopBRINERENService = null;
+        public ShopBRINERENPresenter(IShopBRINERENView shopBRINERENView, IShopBRINERENService shopBRINERENService)
+        {
+            this._shopBRINERENView = shopBRINERENView;
+            _shopBRINERENView.Presenter = this;
+            _shopBRINERENService = shopBRINERENService;
+        }
+
+        public bool AddShop()
+        {
+            return _shopBRINERENView.ShowViewForAddShop();
+        }
+        /// <summary>
+        /// Stored AppSecret, Password and Authcode are decrypted only when non-empty; null or empty
+        /// values pass through unchanged.
+        /// </summary>
+        public bool EditShop(Sys_shop shop)
+        {
+            ShopViewEntity viewEntity = new ShopViewEntity();
+            viewEntity.Acount = shop.Username;
+            viewEntity.AppKey = shop.Appkey;
+            viewEntity.AppSecret = shop.Appsecret;
+            if (!string.IsNullOrEmpty(viewEntity.AppSecret))
+            {
+                viewEntity.AppSecret = Renrafen.CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.AppSecret);
+            }
+            viewEntity.AwsSecret = shop.Awssecret;
+            viewEntity.Remark = shop.Remark;
+            viewEntity.ShopId = shop.Id;
+            viewEntity.ShopName = shop.Name;
+            viewEntity.StateInfo = "";
+            viewEntity.SysId = shop.Sysid;
+            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysName = "好食期";
+            viewEntity.AuthCode = shop.Authcode;
+            viewEntity.SsUserName = shop.Sszgusername;
+            viewEntity.SsPwd = shop.Password;
+            if (!string.IsNullOrEmpty(viewEntity.SsPwd))
+            {
+                viewEntity.SsPwd = Renrafen.CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.SsPwd);
+            }
+            if (!string.IsNullOrEmpty(viewEntity.AuthCode))
+            {
+                viewEntity.AuthCode = Renrafen.CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.AuthCode);
+            }
+
+            return _shopBRINERENView.ShowViewForEditShop(viewEntity);
+        }
+
+        /// <summary>
+        /// A null entity is ignored. SysId and the image lookup both use 39, so the id is forced
+        /// whatever the dialog held.
+        /// </summary>
+        public void OnSave(ShopViewEntity viewEntity)
+        {
+            if (viewEntity == null)
+            {
+                return;
+            }
+            viewEntity.SysId = 39;
+            viewEntity.SysName = "好食期";
+            viewEntity.SysImg = ToolServer.GetSysImg(39);//好食期
+            viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
+            viewEntity.OrderVerNum = 1;
+
+            // A non-empty message from CheckShop blocks the save; only an empty result writes the
+            // shop and reports success.
+            string msg = _shopBRINERENService.CheckShop(viewEntity);
+            if (!string.IsNullOrEmpty(msg))
+            {
+                _shopBRINERENView.OnSaveFail(viewEntity);
+            }
+            else
+            {
+                this._shopBRINERENService.InserOrUpdateShop(viewEntity);
+                _shopBRINERENView.OnSaveSuc();
+            }
+        }
+    }
+}

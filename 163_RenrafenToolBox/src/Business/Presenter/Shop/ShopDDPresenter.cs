@@ -1,0 +1,105 @@
+using Renrafen.ToolBox.Business.IPresenter.Shop;
+using Renrafen.ToolBox.Business.IService.Shop;
+using Renrafen.ToolBox.Business.IView.Shop;
+using Renrafen.ToolBox.ViewEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.DbEntity;
+
+namespace Renrafen.ToolBox.Business.Presenter.Shop
+{
+    /// <summary>
+    /// 设置平台属性Presenter
+    /// </summary>
+    class ShopDDPresenter:IShopDDPresenter
+    {
+
+        /// <summary>
+        /// Presenter for the 当当 shop dialog.
+        /// </summary>
+        private IShopDDView _shopDDView = null;
+        private IShopDDService _shopDDService = null;
+        public ShopDDPresenter(IShopDDView shopDDView, IShopDDService shopDDService)
+        {
+
+            this._shopDDView = shopDDView;
+            this._shopDDView.Presenter = this;
+            this._shopDDService = shopDDService;
+        }
+
+        public bool AddShop()
+        {
+            return _shopDDView.ShowViewForAddShop();
+        }
+
+        /// <summary>
+        /// Fills the edit entity from the stored shop. Encrypted app secret, password and auth code
+        /// are decrypted only when present.
+        /// </summary>
+        public bool EditShop(Sys_shop shop)
+        {
+            ShopViewEntity viewEntity = new ShopViewEntity();
+            viewEntity.Acount = shop.Username;
+            viewEntity.AppKey = shop.Appkey;
+            viewEntity.AppSecret = shop.Appsecret;
+            // Empty values bypass the decryptor.
+            if (!string.IsNullOrEmpty(viewEntity.AppSecret))
+            {
+                viewEntity.AppSecret = CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.AppSecret);
+            }
+            viewEntity.AwsSecret = shop.Awssecret;
+            viewEntity.Remark = shop.Remark;
+            viewEntity.ShopId = shop.Id;
+            viewEntity.ShopName = shop.Name;
+            viewEntity.StateInfo = "";
+            viewEntity.SysId = shop.Sysid;
+            // The icon follows the stored Sysid, and the name is fixed.
+            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysName = "当当";
+            viewEntity.AuthCode = shop.Authcode;
+            viewEntity.SsUserName = shop.Sszgusername;
+            viewEntity.SsPwd = shop.Password;
+            if (!string.IsNullOrEmpty(viewEntity.SsPwd))
+            {
+                viewEntity.SsPwd = CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.SsPwd);
+            }
+
+
+            if (!string.IsNullOrEmpty(viewEntity.AuthCode))
+            {
+                viewEntity.AuthCode = CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.AuthCode);
+            }
+
+            return _shopDDView.ShowViewForEditShop(viewEntity);
+        }
+
+        /// <summary>
+        /// Ignores null. It sets the name, the icon for id 13 and the order defaults of 1 before
+        /// validation, and leaves SysId as the dialog provided it.
+        /// </summary>
+        public void OnSave(ShopViewEntity viewEntity)
+        {
+            if (viewEntity == null)
+            {
+                return;
+            }
+            viewEntity.SysName = "当当";
+            viewEntity.SysImg = ToolServer.GetSysImg(13);
+            viewEntity.OrderState = 1;
+            viewEntity.OrderVerNum = 1;
+            string checkResult = _shopDDService.CheckShop(viewEntity);
+            // Validation failure stops the save and notifies the view.
+            if (!string.IsNullOrEmpty(checkResult))
+            {
+                _shopDDView.OnSaveFail(viewEntity);
+                return;
+            }
+
+            _shopDDService.InserOrUpdateShop(viewEntity);
+            _shopDDView.OnSaveSuc();
+        }
+
+
+    }
+}

@@ -1,0 +1,100 @@
+using Renrafen.ToolBox.Business.IPresenter;
+using Renrafen.ToolBox.Business.IPresenter.Shop;
+using Renrafen.ToolBox.Business.IService;
+using Renrafen.ToolBox.Business.IService.Shop;
+using Renrafen.ToolBox.Business.IView.Shop;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Common.Cache;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.ViewEntity;
+
+namespace Renrafen.ToolBox.Business.Presenter.Shop
+{
+    /// <summary>
+    /// Presenter for the 返利网 shop dialog: it decrypts stored credentials for editing and stamps
+    /// platform fields on save.
+    /// </summary>
+    class ShopPELRENIXPresenter : IShopPELRENIXPresenter
+    {
+        IShopPELRENIXView _shopPELRENIXView = null;
+        IShopPELRENIXService _shopPELRENIXService = null;
+        public ShopPELRENIXPresenter(IShopPELRENIXView shopPELRENIXView, IShopPELRENIXService shopPELRENIXService)
+        {
+            this._shopPELRENIXView = shopPELRENIXView;
+            _shopPELRENIXView.Presenter = this;
+            _shopPELRENIXService = shopPELRENIXService;
+        }
+
+        public bool AddShop()
+        {
+            return _shopPELRENIXView.ShowViewForAddShop();
+        }
+        /// <summary>
+        /// Stored AppSecret, Password and Authcode are decrypted only when non-empty; null or empty
+        /// values pass through unchanged.
+        /// </summary>
+        public bool EditShop(Sys_shop shop)
+        {
+            ShopViewEntity viewEntity = new ShopViewEntity();
+            viewEntity.Acount = shop.Username;
+            viewEntity.AppKey = shop.Appkey;
+            viewEntity.AppSecret = shop.Appsecret;
+            if (!string.IsNullOrEmpty(viewEntity.AppSecret))
+            {
+                viewEntity.AppSecret = Renrafen.CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.AppSecret);
+            }
+            viewEntity.AwsSecret = shop.Awssecret;
+            viewEntity.Remark = shop.Remark;
+            viewEntity.ShopId = shop.Id;
+            viewEntity.ShopName = shop.Name;
+            viewEntity.StateInfo = "";
+            viewEntity.SysId = shop.Sysid;
+            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysName = "返利网";
+            viewEntity.AuthCode = shop.Authcode;
+            viewEntity.SsUserName = shop.Sszgusername;
+            viewEntity.SsPwd = shop.Password;
+            if (!string.IsNullOrEmpty(viewEntity.SsPwd))
+            {
+                viewEntity.SsPwd = Renrafen.CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.SsPwd);
+            }
+            if (!string.IsNullOrEmpty(viewEntity.AuthCode))
+            {
+                viewEntity.AuthCode = Renrafen.CommonUtil.RijndaelCrypt.DecryptTo(viewEntity.AuthCode);
+            }
+
+            return _shopPELRENIXView.ShowViewForEditShop(viewEntity);
+        }
+
+        /// <summary>
+        /// A null entity is ignored. SysId and the image lookup both use 34, so a shop saved here
+        /// is always filed under that id.
+        /// </summary>
+        public void OnSave(ShopViewEntity viewEntity)
+        {
+            if (viewEntity == null)
+            {
+                return;
+            }
+            viewEntity.SysId = 34;
+            viewEntity.SysName = "返利网";
+            viewEntity.SysImg = ToolServer.GetSysImg(34);//返利网
+            viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
+            viewEntity.OrderVerNum = 1;
+
+            // A non-empty message from CheckShop blocks the save; only an empty result writes the
+            // shop and reports success.
+            string msg = _shopPELRENIXService.CheckShop(viewEntity);
+            if (!string.IsNullOrEmpty(msg))
+            {
+                _shopPELRENIXView.OnSaveFail(viewEntity);
+            }
+            else
+            {
+                this._shopPELRENIXService.InserOrUpdateShop(viewEntity);
+                _shopPELRENIXView.OnSaveSuc();
+            }
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.ViewEntity;
+using Renrafen.ToolBox.IPresenter;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.IView.Shop;
+using Renrafen.ToolBox.Business.IView.Shop;
+using Renrafen.ToolBox.Business.IService.Shop;
+using Renrafen.ToolBox.Business.IPresenter.Shop;
+
+namespace Renrafen.ToolBox.Business.Presenter.Shop
+{
+    class ShopVPHPresenter : IShopVPHPresenter
+    {
+        IShopVPHView _shopVPHView = null;//视图
+
+        IShopVPHService _shopVPHService = null;//服务
+
+        public ShopVPHPresenter(IShopVPHView shopVPHView, IShopVPHService shopVPHService)
+        {
+            this._shopVPHView = shopVPHView;
+            this._shopVPHView.Presenter = this;
+
+            this._shopVPHService = shopVPHService;
+        }
+
+        //添加店铺
+        public bool AddShop()
+        {
+            return this._shopVPHView.ShowViewForAddShop();
+
+        }
+
+        //编辑店铺
+        public bool EditShop(Sys_shop shop)
+        {
+            ShopViewEntity shopViewEntity = new ShopViewEntity();
+            shopViewEntity.Acount = shop.Username;
+            shopViewEntity.AppKey = shop.Appkey;
+            shopViewEntity.AppSecret = shop.Appsecret;
+
+            if (!string.IsNullOrEmpty(shopViewEntity.AppSecret))
+            {
+                shopViewEntity.AppSecret = RijndaelCrypt.DecryptTo(shopViewEntity.AppSecret);
+            }
+            shopViewEntity.AwsSecret = shop.Awssecret;
+            shopViewEntity.Remark = shop.Remark;
+            shopViewEntity.ShopId = shop.Id;
+            shopViewEntity.ShopName = shop.Name;
+            shopViewEntity.StateInfo = "";
+            shopViewEntity.SysId = shop.Sysid;
+            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysName = "唯品会";
+
+            shopViewEntity.AuthCode = shop.Authcode;
+            shopViewEntity.SsUserName = shop.Sszgusername;
+            shopViewEntity.SsPwd = shop.Password;
+            if (!string.IsNullOrEmpty(shopViewEntity.SsPwd))
+            {
+                shopViewEntity.SsPwd = RijndaelCrypt.DecryptTo(shopViewEntity.SsPwd);
+            }
+            if (!string.IsNullOrEmpty(shopViewEntity.AuthCode))
+            {
+                shopViewEntity.AuthCode = RijndaelCrypt.DecryptTo(shopViewEntity.AuthCode);//授权码
+            }
+            return this._shopVPHView.ShowViewForEditShop(shopViewEntity);
+        }
+
+        //保存
+        public void OnSave(ShopViewEntity viewEntity)
+        {
+            if (null == viewEntity)
+                return;
+
+            viewEntity.SysName = "唯品会";
+            viewEntity.SysImg = ToolServer.GetSysImg(19);
+            viewEntity.OrderState = 1;
+            viewEntity.OrderVerNum = 1;
+
+            this._shopVPHService.InserOrUpdateShop(viewEntity);
+
+            this._shopVPHView.OnSaveSuc();
+        }
+    }
+}

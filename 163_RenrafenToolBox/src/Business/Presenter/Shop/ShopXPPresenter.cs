@@ -1,0 +1,95 @@
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.ViewEntity;
+using Renrafen.ToolBox.IPresenter;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.IView.Shop;
+using Renrafen.ToolBox.Business.IView.Shop;
+using Renrafen.ToolBox.Business.IService.Shop;
+using Renrafen.ToolBox.Business.IPresenter.Shop;
+
+namespace Renrafen.ToolBox.Business.Presenter.Shop
+{
+    class ShopXPPresenter : IShopXPPresenter
+    {
+        IShopXPView _shopXPView = null;//视图
+
+        IShopXPService _shopXPService = null;//服务
+
+        public ShopXPPresenter(IShopXPView shopXPView, IShopXPService shopXPService)
+        {
+            this._shopXPView = shopXPView;
+            this._shopXPView.Presenter = this;
+
+            this._shopXPService = shopXPService;
+        }
+
+        //添加店铺
+        public bool AddShop()
+        {
+            return this._shopXPView.ShowViewForAddShop();
+
+        }
+
+        //编辑店铺
+        public bool EditShop(Sys_shop shop)
+        {
+            ShopViewEntity shopViewEntity = new ShopViewEntity();
+            shopViewEntity.Acount = shop.Username;
+            shopViewEntity.AppKey = shop.Appkey;
+            shopViewEntity.AppSecret = shop.Appsecret;
+            if (!string.IsNullOrEmpty(shopViewEntity.AppSecret))
+            {
+                shopViewEntity.AppSecret = RijndaelCrypt.DecryptTo(shopViewEntity.AppSecret);
+            }
+            shopViewEntity.AwsSecret = shop.Awssecret;
+            shopViewEntity.Remark = shop.Remark;
+            shopViewEntity.ShopId = shop.Id;
+            shopViewEntity.ShopName = shop.Name;
+            shopViewEntity.StateInfo = "";
+            shopViewEntity.SysId = shop.Sysid;
+            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysName = "虾皮";
+
+            shopViewEntity.AuthCode = shop.Authcode;
+            shopViewEntity.SsUserName = shop.Sszgusername;
+            shopViewEntity.SsPwd = shop.Password;
+            if (!string.IsNullOrEmpty(shopViewEntity.SsPwd))
+            {
+                shopViewEntity.SsPwd = RijndaelCrypt.DecryptTo(shopViewEntity.SsPwd);
+            }
+            if (!string.IsNullOrEmpty(shopViewEntity.AuthCode))
+            {
+                shopViewEntity.AuthCode = RijndaelCrypt.DecryptTo(shopViewEntity.AuthCode);//授权码
+            }
+            return this._shopXPView.ShowViewForEditShop(shopViewEntity);
+        }
+
+        //保存
+        public void OnSave(ShopViewEntity viewEntity)
+        {
+            if (null == viewEntity)
+                return;
+
+            viewEntity.SysId = 45;
+            viewEntity.SysName = "虾皮";
+            viewEntity.SysImg = ToolServer.GetSysImg(45);
+            viewEntity.OrderState = 1;
+            viewEntity.OrderVerNum = 1;
+            string r = _shopXPService.CheckShop(viewEntity);//检查店铺是否重复
+            if (!string.IsNullOrEmpty(r))
+            {
+                _shopXPView.OnSaveFail(viewEntity);
+            }
+            else
+            {
+
+                this._shopXPService.InserOrUpdateShop(viewEntity);
+                this._shopXPView.OnSaveSuc();
+
+            }
+        }
+    }
+}

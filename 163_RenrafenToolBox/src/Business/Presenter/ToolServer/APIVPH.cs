@@ -1,0 +1,42 @@
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Entity;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.Tool.SysAPI;
+using Renrafen.ToolBox.ViewEntity;
+using Renrafen.CommonUtil;
+
+
+namespace Renrafen.ToolBox.Business.Presenter.ToolServer
+{
+    /// <summary>
+    /// Holds the VPH order service. The reference passed in is stored as given, and Order can
+    /// replace it later without any null check.
+    /// </summary>
+    internal class APIVPH : IAPIVPH
+    {
+        IAPIVPHOrder _order;
+
+        public APIVPH(IAPIVPHOrder order)
+        {
+            _order = order;
+        }
+
+        #region IAPIVPH 成员
+
+        public IAPIVPHOrder Order
+        {
+            get
+            {
+                return _order;
+            }
+            set
+            {
+                _order = value;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+using System.Data.SqlClient;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.OrderPrint.Common
+{
+}

@@ -1,0 +1,9 @@
+namespace ShopeeSDK.Response.shopeeRenrafen
+{
+    /// <summary>
+    /// Adds no members; everything comes from ShopeeResponse.
+    /// </summary>
+    public class UpdateShopeeSiteResposne : ShopeeResponse
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using ELVIVEL.Common;
+using Newtonsoft.Json;
+
+namespace ELVIVEL.Response.gw
+{
+    /// <summary>
+    /// No data beyond the base response.
+    /// </summary>
+    public class GoodsBatchUpdateStatusResponse : GALLATORResponse
+    { }
+}

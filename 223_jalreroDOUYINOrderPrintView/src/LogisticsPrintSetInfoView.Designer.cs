@@ -1,0 +1,214 @@
+namespace jalrero.DOUYINOrderPrint.View
+{
+    partial class LogisticsPrintSetInfoView
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.dgvPrintInfo = new System.Windows.Forms.DataGridView();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.shipTmpAndLogisticNoView1 = new ShipTmpAndLogisticNoView();
+            this.btnCancle = new DevExpress.XtraEditors.SimpleButton();
+            this.btnOk = new DevExpress.XtraEditors.SimpleButton();
+            this.sort = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Id = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Sys = new System.Windows.Forms.DataGridViewImageColumn();
+            this.shop = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.orderCode = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.productName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.logisticsCompany = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.logisticsCompanyId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.logisticsNo = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.isLogisticsPrinted = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvPrintInfo)).BeginInit();
+            this.groupBox1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // dgvPrintInfo
+            // 
+            this.dgvPrintInfo.AllowUserToAddRows = false;
+            this.dgvPrintInfo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgvPrintInfo.BackgroundColor = System.Drawing.SystemColors.Window;
+            this.dgvPrintInfo.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.dgvPrintInfo.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvPrintInfo.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.sort,
+            this.Id,
+            this.Sys,
+            this.shop,
+            this.orderCode,
+            this.productName,
+            this.logisticsCompany,
+            this.logisticsCompanyId,
+            this.logisticsNo,
+            this.isLogisticsPrinted});
+            this.dgvPrintInfo.Location = new System.Drawing.Point(10, 8);
+            this.dgvPrintInfo.MultiSelect = false;
+            this.dgvPrintInfo.Name = "dgvPrintInfo";
+            this.dgvPrintInfo.ReadOnly = true;
+            this.dgvPrintInfo.RowHeadersVisible = false;
+            this.dgvPrintInfo.RowTemplate.Height = 23;
+            this.dgvPrintInfo.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvPrintInfo.Size = new System.Drawing.Size(831, 273);
+            this.dgvPrintInfo.TabIndex = 11;
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.shipTmpAndLogisticNoView1);
+            this.groupBox1.Location = new System.Drawing.Point(10, 286);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(831, 215);
+            this.groupBox1.TabIndex = 12;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "打印设置";
+            this.groupBox1.UseCompatibleTextRendering = true;
+            // 
+            // shipTmpAndLogisticNoView1
+            // 
+            this.shipTmpAndLogisticNoView1.CurrentShipTemplate = null;
+            this.shipTmpAndLogisticNoView1.Location = new System.Drawing.Point(1, 26);
+            this.shipTmpAndLogisticNoView1.Name = "shipTmpAndLogisticNoView1";
+            this.shipTmpAndLogisticNoView1.Size = new System.Drawing.Size(824, 179);
+            this.shipTmpAndLogisticNoView1.TabIndex = 61;
+            // 
+            // btnCancle
+            // 
+            this.btnCancle.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancle.Location = new System.Drawing.Point(758, 506);
+            this.btnCancle.Name = "btnCancle";
+            this.btnCancle.Size = new System.Drawing.Size(82, 26);
+            this.btnCancle.TabIndex = 14;
+            this.btnCancle.Text = "取消";
+            this.btnCancle.Click += new System.EventHandler(this.btnCancle_Click);
+            // 
+            // btnOk
+            // 
+            this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOk.Location = new System.Drawing.Point(661, 506);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(82, 26);
+            this.btnOk.TabIndex = 13;
+            this.btnOk.Text = "确定";
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            // 
+            // sort
+            // 
+            this.sort.HeaderText = "序号";
+            this.sort.Name = "sort";
+            this.sort.ReadOnly = true;
+            this.sort.Width = 60;
+            // 
+            // Id
+            // 
+            this.Id.HeaderText = "订单表Id";
+            this.Id.Name = "Id";
+            this.Id.ReadOnly = true;
+            this.Id.Visible = false;
+            // 
+            // Sys
+            // 
+            this.Sys.HeaderText = "平台";
+            this.Sys.Name = "Sys";
+            this.Sys.ReadOnly = true;
+            this.Sys.Width = 55;
+            // 
+            // shop
+            // 
+            this.shop.HeaderText = "网店";
+            this.shop.Name = "shop";
+            this.shop.ReadOnly = true;
+            this.shop.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.shop.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.shop.Width = 85;
+            // 
+            // orderCode
+            // 
+            this.orderCode.HeaderText = "订单编号";
+            this.orderCode.Name = "orderCode";
+            this.orderCode.ReadOnly = true;
+            this.orderCode.Width = 105;
+            // 
+            // productName
+            // 
+            this.productName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.productName.HeaderText = "商品名称";
+            this.productName.MinimumWidth = 84;
+            this.productName.Name = "productName";
+            this.productName.ReadOnly = true;
+            // 
+            // logisticsCompany
+            // 
+            this.logisticsCompany.HeaderText = "快递公司";
+            this.logisticsCompany.Name = "logisticsCompany";
+            this.logisticsCompany.ReadOnly = true;
+            this.logisticsCompany.Width = 105;
+            // 
+            // logisticsCompanyId
+            // 
+            this.logisticsCompanyId.HeaderText = "logisticsCompanyId";
+            this.logisticsCompanyId.Name = "logisticsCompanyId";
+            this.logisticsCompanyId.ReadOnly = true;
+            this.logisticsCompanyId.Visible = false;
+            // 
+            // logisticsNo
+            // 
+            this.logisticsNo.HeaderText = "运单号";
+            this.logisticsNo.Name = "logisticsNo";
+            this.logisticsNo.ReadOnly = true;
+            this.logisticsNo.Width = 105;
+            // 
+            // isLogisticsPrinted
+            // 
+            this.isLogisticsPrinted.HeaderText = "打印状态";
+            this.isLogisticsPrinted.Name = "isLogisticsPrinted";
+            this.isLogisticsPrinted.ReadOnly = true;
+            this.isLogisticsPrinted.Width = 85;
+            // 
+            // LogisticsPrintSetInfoView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(852, 540);
+            this.Controls.Add(this.dgvPrintInfo);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.btnCancle);
+            this.Controls.Add(this.btnOk);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "LogisticsPrintSetInfoView";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "设置打印信息";
+            ((System.ComponentModel.ISupportInitialize)(this.dgvPrintInfo)).EndInit();
+            this.groupBox1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        private System.Windows.Forms.DataGridView dgvPrintInfo;
+        private ShipTmpAndLogisticNoView shipTmpAndLogisticNoView1;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private DevExpress.XtraEditors.SimpleButton btnCancle;
+        private DevExpress.XtraEditors.SimpleButton btnOk;
+        private System.Windows.Forms.DataGridViewTextBoxColumn sort;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Id;
+        private System.Windows.Forms.DataGridViewImageColumn Sys;
+        private System.Windows.Forms.DataGridViewTextBoxColumn shop;
+        private System.Windows.Forms.DataGridViewTextBoxColumn orderCode;
+        private System.Windows.Forms.DataGridViewTextBoxColumn productName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn logisticsCompany;
+        private System.Windows.Forms.DataGridViewTextBoxColumn logisticsCompanyId;
+        private System.Windows.Forms.DataGridViewTextBoxColumn logisticsNo;
+        private System.Windows.Forms.DataGridViewTextBoxColumn isLogisticsPrinted;
+    }
+}

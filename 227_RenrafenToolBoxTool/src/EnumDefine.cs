@@ -1,0 +1,40 @@
+namespace Renrafen.ToolBox.Tool
+{
+    /// <summary>
+    /// 属性类型
+    /// </summary>
+    public enum PropertyTypeEnum
+    {
+        /// <summary>
+        /// 基础属性
+        /// </summary>
+        BaseProperty = 0,
+        /// <summary>
+        /// 销售属性
+        /// </summary>
+        SellProperty = 1,
+    }
+
+    /// <summary>
+    /// 基础数据类型枚举
+    /// </summary>
+    public enum ToolBaseDataTypeEnum
+    {
+        /// <summary>
+        /// 无(空)
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 淘宝商品类目
+        /// </summary>
+        PrdSort = 1,
+        /// <summary>
+        /// 亚马逊类目
+        /// </summary>
+        AmazonBrowseNode,
+        /// <summary>
+        /// 发货地址
+        /// </summary>
+        ShipInfo
+    }
+}

@@ -1,0 +1,13 @@
+using Renrafen.ToolBox.Tool.SysAPI;
+
+namespace Renrafen.ToolBox.Tool
+{
+    /// <summary>
+    /// Exposes only the order API for this platform.
+    /// </summary>
+    public interface IAPIFLW
+    {
+        IFLWOrder Order { get; set; }
+
+    }
+}

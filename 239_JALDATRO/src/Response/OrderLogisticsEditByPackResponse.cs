@@ -1,0 +1,9 @@
+using JALDATRO.Common;
+using Newtonsoft.Json;
+
+namespace JALDATRO.Response
+{
+    public class OrderLogisticsEditByPackResponse : MELLEDORResponse
+    {
+    }
+}

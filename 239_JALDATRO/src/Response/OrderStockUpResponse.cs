@@ -1,0 +1,12 @@
+using JALDATRO.Common;
+using Newtonsoft.Json;
+
+namespace JALDATRO.Response
+{
+    /// <summary>
+    /// Carries no data of its own; the result is read from the base response.
+    /// </summary>
+    public class OrderStockUpResponse:MELLEDORResponse
+    {
+    }
+}

@@ -1,0 +1,173 @@
+using OBLALIA.Response;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace OBLALIA.Request
+{
+    /// <summary>
+    /// Signed request for parcel tracking by courier code and waybill number.
+    /// </summary>
+    public class LogisticsOrdertraceGetRequest : IPDDRequest<LogisticsOrderTraceGetResposne>
+    {
+        /// <summary>
+        /// 快递公司编码
+        /// </summary>
+        public string CompanyCode { get; set; }
+        /// <summary>
+        /// 运单号
+        /// </summary>
+        public string MailNo { get; set; }
+        /// <summary>
+        /// 是否使用缓存
+        /// </summary>
+        public bool Cache { get; set; }
+        public string GetApiName()
+        {
+            return "pdd.logistics.ordertrace.get";
+        }
+
+        public string GetMethod()
+        {
+            return "POST";
+        }
+
+        public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+        {
+            // Timestamp of the call in whole Unix seconds; the same value goes into both the
+            // signed and the sent dictionaries.
+            var Timestamp = DateTime.Now;
+            var url=AppInfo.RequestNewUrl;//接口地址
+            string sign = "";
+            var timeStamp = ConvertDateTimeInt(Timestamp);
+            IDictionary<string, string> Business_dic = GetBusinessParams(timeStamp, token, appkey);
+            // The secret is placed before and after the concatenated sorted pairs, and the MD5 of
+            // that string is the sign.
+            sign = appsecret +GetStr(Business_dic) + appsecret;//调用加密算法得出秘钥
+            var signValue = GetMD5(sign);
+            // The sent parameters are rebuilt from the same inputs, so they must stay in step with
+            // GetBusinessParams.
+            IDictionary<string, string> Request_dic = GetRequestParams(timeStamp, token, appkey);
+            Request_dic.Add("sign", signValue);
+            return Request_dic;
+        }
+        /// <summary>
+        /// Cache is a bool but is added to PDDDictionary, so that type's conversion of the value
+        /// decides what text is signed.
+        /// </summary>
+        private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+        {
+            // No access_token entry exists here; the token argument goes unused.
+            PDDDictionary PDDDictionary = new PDDDictionary
+            {
+                {"type",GetApiName()},                            //除公共参数外每个接口具有自己独立的业务参数。可在接口说明中查看关于该接口的业务参数说明。该接口的业务参数信息参见下方请求代码示例内容（sign参数除外）。
+                {"data_type","JSON"},        //应返回的响应数据格式。为可选项，默认为JSON格式。
+                {"client_id",appkey},//POP分配给应用的AppKey。
+                {"timestamp",timeStamp}, //时间戳。若请求中携带此参数，有效时间5分钟，超出有效期的时间戳将返回请求非法错误。
+                {"company_code",CompanyCode},
+                {"mail_no",MailNo},
+                {"cache",Cache},
+            };
+
+            return PDDDictionary;
+        }
+        /// <summary>
+        /// Must list the same keys and values as GetBusinessParams for the sign to verify.
+        /// </summary>
+        private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary PDDDictionary = new PDDDictionary
+            {
+                {"type",GetApiName()},                            //除公共参数外每个接口具有自己独立的业务参数。可在接口说明中查看关于该接口的业务参数说明。该接口的业务参数信息参见下方请求代码示例内容（sign参数除外）。
+                {"data_type","JSON"},        //应返回的响应数据格式。为可选项，默认为JSON格式。
+                {"client_id",appkey},//POP分配给应用的AppKey。
+                {"timestamp",timeStamp}, //时间戳。若请求中携带此参数，有效时间5分钟，超出有效期的时间戳将返回请求非法错误。
+                {"company_code",CompanyCode},
+                {"mail_no",MailNo},
+                {"cache",Cache},
+
+            };
+
+            return PDDDictionary;
+        }
+        /// <summary>
+        /// MD5加密
+        /// </summary>
+        /// <param name="ConvertString">待加密的字符串</param>
+        /// <returns></returns>
+        public string GetMD5(string ConvertString)
+        {
+            System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+            // Encoding.Default is the machine's ANSI code page, so the bytes hashed for non-ASCII
+            // values depend on the host.
+            var str = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            // BitConverter output such as "AB-CD" becomes "ABCD": 32 upper-case hex characters in
+            // all.
+            str = str.Replace("-", "");
+            return str;
+        }
+        /// <summary> 
+        /// 对提交内容进行签名 
+        ///  参数按照参数名称（ASCII码表）的升序排序
+        /// </summary> 
+        /// <returns>待加密字符串
+        /// </returns> 
+        private string GetStr(IDictionary<string, string> parameters)
+        {
+            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+            // 第1步，设定参数输入格式（升序）
+            parameters = SortDictionary_Asc(parameters);
+            // 第2步，把从API方法的参数名和参数值连接后，存入string里，供加密 
+            foreach (var kv in parameters)
+            {
+                // Null or empty values are left out of the signed string.
+                if (!string.IsNullOrEmpty(kv.Key) && !string.IsNullOrEmpty(kv.Value))
+                {
+                    stringBuilder.Append(kv.Key + kv.Value);
+                }
+            }
+            return stringBuilder.ToString();
+        }
+
+        /// <summary> 
+        /// 字典排序（与参数名称（ASCII码表）的升序排序保持一致）
+        /// </summary> 
+        /// <param name="dic"></param>
+        /// <returns>返回排序后的字典</returns> 
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+            List<KeyValuePair<string, string>> myList = new List<KeyValuePair<string, string>>(dic);
+            // The sort uses culture-sensitive key comparison, not ordinal.
+            myList.Sort((s1, s2) => s1.Key.CompareTo(s2.Key));
+            dic.Clear();
+            // The sorted pairs are re-added to the same dictionary, so it relies on PDDDictionary
+            // keeping insertion order when enumerated.
+            foreach (KeyValuePair<string, string> pair in myList)
+            {
+                dic.Add(pair.Key, pair.Value);
+            }
+            return dic;
+        }
+        /// <summary>
+        /// 获取当前Unix时间戳
+        /// </summary>
+        /// <returns></returns>
+        private string GetTimeStamp()
+        {
+            TimeSpan cha = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0));
+            return Convert.ToInt64(cha.TotalSeconds).ToString();
+        }
+        /// <summary>
+        /// 将c# DateTime时间格式转换为Unix时间戳格式
+        /// </summary>
+        /// <param name="time">时间</param>
+        /// <returns>时间戳字符串</returns>
+        private string ConvertDateTimeInt(System.DateTime time)
+        {
+            // The epoch is shifted to local time to match the local DateTime.Now passed in.
+            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+using OBLALIA.Response;
+using RenrafenCommonUtil;
+using CommonUtil;
+
+namespace OBLALIA.Request
+{
+    /// <summary>
+    /// 订单信息同步
+    /// </summary>
+    public class OrderSyncRequest : IPDDRequest<OrderSyncResponse>
+    {
+        // 拼多多订单号
+        public string OrderSn { get; set; }
+
+        // 平台的订单状态
+        public string OrderState { get; set; }
+
+        // 物流单号
+        public string WaybillNo { get; set; }
+
+        // 物流公司 id
+        public string LogisticsId { get; set; }
+
+        public string GetApiName()
+        {
+            return "pdd.erp.order.sync";
+        }
+
+        public string GetMethod()
+        {
+            return "POST";
+        }
+
+        public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+        {
+            DateTime now = DateTime.Now;
+            bool isNewURL = AppInfo.RequestNewUrl;
+            string sign = "";
+            string timestamp = ConvertDateTimeInt(now);
+            IDictionary<string, string> signdic = GetBusinessParams(timestamp, token, appkey);
+            sign = appsecret + GetStr(signdic) + appsecret;
+            string signmd5 = GetMD5(sign);
+            IDictionary<string, string> dic = GetRequestParams(timestamp, token, appkey);
+            dic.Add("sign", signmd5);
+            return dic;
+        }
+        private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+        {
+            return new PDDDictionary()
+            {
+                {"access_token", token},{"type", GetApiName()},
+                {"data_type",  "JSON"},
+                {"client_id", appkey},
+                {"timestamp", timeStamp},
+                {"order_sn", OrderSn},
+                {"order_state", OrderState},
+                {"waybill_no", WaybillNo},
+                {"logistics_id", LogisticsId}
+            };
+        }
+        private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+        {
+            return new PDDDictionary()
+            {
+                {"access_token", token},{"type", GetApiName()},
+                {"data_type",  "JSON"},
+                {"client_id", appkey},
+                {"timestamp", timeStamp},
+                {"order_sn", OrderSn},
+                {"order_state", OrderState},
+                {"waybill_no", WaybillNo},
+                {"logistics_id", LogisticsId}
+            };
+        }
+
+        public string GetMD5(string ConvertString)
+        {
+            var md5 = new MD5CryptoServiceProvider();
+            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            t2 = t2.Replace("-", "");
+            return t2;
+        }
+        private string GetStr(IDictionary<string, string> parameters)
+        {
+            StringBuilder query = new StringBuilder();
+            parameters = SortDictionary_Asc(parameters);
+
+            foreach (var item in parameters)
+            {
+                string key = item.Key;
+                string value = item.Value;
+                if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+                {
+                    query.Append(key + value);
+                }
+            }
+            return query.ToString();
+        }
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+            List<KeyValuePair<string, string>> myList = new List<KeyValuePair<string, string>>(dic);
+            myList.Sort(delegate (KeyValuePair<string, string> s1, KeyValuePair<string, string> s2)
+            {
+                return s1.Key.CompareTo(s2.Key);
+            }
+            );
+
+            dic.Clear();
+
+            foreach (KeyValuePair<string, string> map in myList)
+            {
+                dic.Add(map.Key, map.Value);
+            }
+            return dic;
+        }
+
+        private string GetTimeStamp()
+        {
+            TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            return Convert.ToInt64(ts.TotalSeconds).ToString();
+        }
+        private string ConvertDateTimeInt(System.DateTime time)
+        {
+            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+        }
+    }
+}

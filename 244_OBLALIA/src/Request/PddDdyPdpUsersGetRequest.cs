@@ -1,0 +1,146 @@
+using Newtonsoft.Json;
+using OBLALIA.Response;
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace OBLALIA.Request
+{
+	public class PddDdyPdpUsersGetRequest : IPDDRequest<PddDdyPdpUsersGetResponse>
+	{
+		public string OwnerId { get; set; }
+
+		public string Start_Modified { get; set; }
+
+		public string End_Modified { get; set; }
+
+		public int Page_No { get; set; }
+
+		public int Page_Size { get; set; }
+
+		public string GetApiName()
+		{
+			return "pdd.ddy.pdp.users.get";
+		}
+
+		public string GetMethod()
+		{
+			return "POST";
+		}
+
+		/// <summary>
+		/// No access_token is added to either parameter set, so the token argument is not used.
+		/// </summary>
+		public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+		{
+			DateTime now = DateTime.Now;
+			_ = AppInfo.RequestNewUrl;
+			string text = "";
+			string timeStamp = ConvertDateTimeInt(now);
+			IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
+			text = appsecret + GetStr(businessParams) + appsecret;
+			string text2 = GetMD5(text);
+			IDictionary<string, string> requestParams = GetRequestParams(timeStamp, token, appkey);
+			requestParams.Add("sign", text2);
+			return requestParams;
+		}
+
+		/// <summary>
+		/// Null Start_Modified, End_Modified or OwnerId values are left out of the sign string;
+		/// Page_No and Page_Size are added even when they are 0.
+		/// </summary>
+		private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+		{
+            PDDDictionary pDDDictionary = new PDDDictionary();
+            pDDDictionary.Add("type", this.GetApiName());
+			pDDDictionary.Add("data_type", "JSON");
+			pDDDictionary.Add("client_id", appkey);
+			pDDDictionary.Add("timestamp", timeStamp);
+			pDDDictionary.Add("owner_id", OwnerId);
+			pDDDictionary.Add("start_modified", Start_Modified);
+			pDDDictionary.Add("end_modified", End_Modified);
+			pDDDictionary.Add("page_no", this.Page_No);
+			pDDDictionary.Add("page_size", this.Page_Size);
+			return pDDDictionary;
+		}
+
+		/// <summary>
+		/// Must stay identical to GetBusinessParams; only this set is sent, while the sign is
+		/// computed from the other.
+		/// </summary>
+		private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+		{
+            PDDDictionary pDDDictionary = new PDDDictionary();
+            pDDDictionary.Add("type", this.GetApiName());
+			pDDDictionary.Add("data_type", "JSON");
+			pDDDictionary.Add("client_id", appkey);
+			pDDDictionary.Add("timestamp", timeStamp);
+			pDDDictionary.Add("owner_id", OwnerId);
+			pDDDictionary.Add("start_modified", Start_Modified);
+			pDDDictionary.Add("end_modified", End_Modified);
+			pDDDictionary.Add("page_no", this.Page_No);
+			pDDDictionary.Add("page_size", this.Page_Size);
+			return pDDDictionary;
+		}
+
+		public string GetMD5(string ConvertString)
+		{
+			MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
+			// BitConverter gives uppercase hex with dashes; after removing them this returns 32
+			// characters.
+			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+			text = text.Replace("-", "");
+			return text;
+		}
+
+		private string GetStr(IDictionary<string, string> parameters)
+		{
+			StringBuilder stringBuilder = new StringBuilder();
+			// The sort reorders the passed dictionary itself and compares keys with
+			// culture-sensitive CompareTo.
+			parameters = SortDictionary_Asc(parameters);
+			using (IEnumerator<KeyValuePair<string, string>> enumerator = parameters.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+                    KeyValuePair<string, string> current = enumerator.Current;
+					string key = current.Key;
+					string value = enumerator.Current.Value;
+					// A parameter with an empty value changes nothing in the sign, so it is
+					// checked as if it were absent.
+					if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+					{
+						stringBuilder.Append(key + value);
+					}
+				}
+			}
+			return stringBuilder.ToString();
+		}
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+            List<KeyValuePair<string, string>> results = new List<KeyValuePair<string, string>>(dic);
+            results.Sort((s1, s2) => s1.Key.CompareTo(s2.Key));
+            dic.Clear();
+            foreach (var item in results)
+            {
+                dic.Add(item.Key, item.Value);
+            }
+            return dic;
+        }
+
+		private string GetTimeStamp()
+		{
+			return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+		}
+
+		/// <summary>
+		/// Local-epoch seconds, rounded; e.g. 59.5 seconds after the epoch gives "60".
+		/// </summary>
+		private string ConvertDateTimeInt(DateTime time)
+		{
+			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+			return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+		}
+	}
+}

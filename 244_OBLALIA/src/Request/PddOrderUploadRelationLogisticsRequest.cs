@@ -1,0 +1,150 @@
+using Newtonsoft.Json;
+using OBLALIA.Response;
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace OBLALIA.Request
+{
+	public class PddOrderUploadRelationLogisticsRequest : IPDDRequest<PddOrderUploadRelationLogisticsResponse>
+	{
+		public string order_sn { get; set; }
+
+		public List<extra_track_list> extra_track_list_other { get; set; }
+
+		public string GetApiName()
+		{
+			return "pdd.order.upload.relation.logistics";
+		}
+
+		public string GetMethod()
+		{
+			return "POST";
+		}
+
+		public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+		{
+			DateTime now = DateTime.Now;
+			_ = AppInfo.RequestNewUrl;
+			string text = "";
+			string timeStamp = ConvertDateTimeInt(now);
+			IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
+			text = appsecret + GetStr(businessParams) + appsecret;
+			string text2 = GetMD5(text);
+			IDictionary<string, string> requestParams = GetRequestParams(timeStamp, token, appkey);
+			requestParams.Add("sign", text2);
+			return requestParams;
+		}
+
+		/// <summary>
+		/// extra_track_list is sent as a JSON string; a null list serialises as "null", which is
+		/// non-empty and therefore signed.
+		/// </summary>
+		private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+		{
+            PDDDictionary pDDDictionary = new PDDDictionary();
+			pDDDictionary.Add("access_token", token);
+			pDDDictionary.Add("type", GetApiName());
+			pDDDictionary.Add("data_type", "JSON");
+			pDDDictionary.Add("client_id", appkey);
+			pDDDictionary.Add("timestamp", timeStamp);
+			pDDDictionary.Add("order_sn", order_sn);
+			pDDDictionary.Add("extra_track_list", JsonConvert.SerializeObject(extra_track_list_other));
+			return pDDDictionary;
+		}
+
+		/// <summary>
+		/// Must mirror GetBusinessParams exactly, including serialising the list the same way, or
+		/// the sign will not match.
+		/// </summary>
+		private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+		{
+            PDDDictionary pDDDictionary = new PDDDictionary();
+			pDDDictionary.Add("access_token", token);
+			pDDDictionary.Add("type", GetApiName());
+			pDDDictionary.Add("data_type", "JSON");
+			pDDDictionary.Add("client_id", appkey);
+			pDDDictionary.Add("timestamp", timeStamp);
+			pDDDictionary.Add("order_sn", order_sn);
+			pDDDictionary.Add("extra_track_list", JsonConvert.SerializeObject(extra_track_list_other));
+			return pDDDictionary;
+		}
+		/// <summary>
+		/// Unlike the token refresh request, this returns an empty string and builds no JSON.
+		/// </summary>
+		public string GetParamJson(string appkey, string appsecret, string token)
+		{
+			return "";
+		}
+
+        public string GetMD5(string ConvertString)
+		{
+			MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
+			// Hashes the bytes of the machine's ANSI code page, so the result depends on the
+			// host's encoding settings.
+			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+			text = text.Replace("-", "");
+			return text;
+		}
+
+		private string GetStr(IDictionary<string, string> parameters)
+		{
+			StringBuilder stringBuilder = new StringBuilder();
+			// Sorting clears and refills the same dictionary object in place.
+			parameters = SortDictionary_Asc(parameters);
+			using (IEnumerator<KeyValuePair<string, string>> enumerator = parameters.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+                    KeyValuePair<string, string> current = enumerator.Current;
+					string key = current.Key;
+					string value = enumerator.Current.Value;
+					// Entries with an empty key or value are left out of the signed string only;
+					// they are still sent.
+					if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+					{
+						stringBuilder.Append(key + value);
+					}
+				}
+			}
+			return stringBuilder.ToString();
+		}
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+            List<KeyValuePair<string, string>> results = new List<KeyValuePair<string, string>>(dic);
+            results.Sort((s1, s2) => s1.Key.CompareTo(s2.Key));
+            dic.Clear();
+            foreach (var item in results)
+            {
+                dic.Add(item.Key, item.Value);
+            }
+            return dic;
+        }
+
+		private string GetTimeStamp()
+		{
+			return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+		}
+
+		/// <summary>
+		/// Local-time Unix seconds, rounded to the nearest second.
+		/// </summary>
+		private string ConvertDateTimeInt(DateTime time)
+		{
+			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+			return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+		}
+
+		/// <summary>
+		/// Serialised with its property names as written, e.g.
+		/// [{"shipping_id":1,"tracking_number":"X"}].
+		/// </summary>
+		public class extra_track_list
+		{
+			public int shipping_id { get; set; }
+
+			public string tracking_number { get; set; }
+		}
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using OBLALIA.Response;
+using Newtonsoft.Json;
+using System.Security.Cryptography;
+
+namespace OBLALIA.Request
+{
+    /// <summary>
+    /// Request for pdd.refund.address.list.get. It carries only the common parameters.
+    /// </summary>
+    public class RefundAddressListGetRequest : IPDDRequest<RefundAddressListGetResponse>
+    {
+        public string GetApiName()
+        {
+            return "pdd.refund.address.list.get";
+        }
+
+        public string GetMethod()
+        {
+            return "POST";
+        }
+
+
+
+        /// <summary>
+        /// Signs the common parameters and appends "sign". The signed keys and the sent keys must
+        /// match exactly.
+        /// </summary>
+        public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+        {
+            DateTime time = DateTime.Now;
+            string RequestNewUrl = AppInfo.RequestNewUrl;
+            string UrlAppEnd = "";
+            // Unix seconds, derived from local time minus the local epoch.
+            string timeStamp = ConvertDateTimeInt(time);
+            {
+
+                var pars = GetBusinessParams(timeStamp, token, appkey);
+                // secret + concatenated sorted key/value pairs + secret. With a=1, b=2 this is
+                // "Sa1b2S".
+                UrlAppEnd = appsecret + this.GetStr(pars) + appsecret;
+                string SignStr = GetMD5(UrlAppEnd);
+                // Rebuilt separately because GetStr has mutated pars, and "sign" must not be
+                // signed.
+                var tos = GetRequestParams(timeStamp, token, appkey);
+                tos.Add("sign", SignStr);
+                return tos;
+                
+            }
+        }
+
+        /// <summary>
+        /// Signed parameter set. It must list the same keys as GetRequestParams.
+        /// </summary>
+        private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+        {
+             return new PDDDictionary()
+			{ 
+				 { "access_token", token },
+				 { "type", GetApiName() },
+				 { "data_type", "JSON" },
+				 { "client_id", appkey },
+				 { "timestamp", timeStamp }, 
+				}; 
+        }
+        private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+        {
+	        return new PDDDictionary()
+			{ 
+				 { "access_token", token },
+				 { "type", GetApiName() },
+				 { "data_type", "JSON" },
+				 { "client_id", appkey },
+				 { "timestamp", timeStamp }, 
+				}; 
+        }
+		/// <summary>
+		/// Uppercase hex MD5 of Encoding.Default bytes. Changing the encoding or the case changes
+		/// every signature.
+		/// </summary>
+		public string GetMD5(string ConvertString) 
+		{ 
+			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider(); 
+			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString))); 
+			t2 = t2.Replace("-",""); 
+			return t2; 
+		}
+		/// <summary>
+		/// Key and value are joined with no separator. Empty or null values are dropped from the
+		/// signature only.
+		/// </summary>
+		private string GetStr(IDictionary<string, string> parameters) {
+			StringBuilder query = new StringBuilder(); 
+			parameters = SortDictionary_Asc(parameters); 
+			foreach (KeyValuePair<string, string> kv in parameters){ 
+				string key = kv.Key; 
+				string value = kv.Value; 
+				if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value)) { 
+					query.Append(key + value); 
+				} 
+			} 
+			return query.ToString(); 
+		}
+		
+		/// <summary>字典排序，正序</summary>
+		protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+		{ 
+			List<KeyValuePair<string, string>> myList = new List<KeyValuePair<string, string>>(dic);
+			myList.Sort(delegate(KeyValuePair<string, string> s1, KeyValuePair<string, string> s2)
+			{
+				// Culture-sensitive ordering of keys.
+				return s1.Key.CompareTo(s2.Key);
+			});
+			// Refills the original dictionary, so callers see the sorted order.
+			dic.Clear();
+			foreach (KeyValuePair<string, string> keyValuePair in myList)
+			{
+				dic.Add(keyValuePair.Key, keyValuePair.Value);
+			}
+			return dic;
+		}
+        /// <summary>
+        /// 获取当前时间戳，精确到秒
+        /// </summary>
+        private String GetTimeStamp()
+        {
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+        }
+
+        /// <summary>
+        /// 将c# DateTime时间格式转换为Unix时间戳格式
+        /// </summary>
+        /// <param name="time">时间</param>
+        /// <returns>long</returns>
+        private String ConvertDateTimeInt(DateTime time)
+        {
+            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+        }
+    }
+}

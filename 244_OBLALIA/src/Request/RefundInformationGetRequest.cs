@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Security.Cryptography;
+using Newtonsoft.Json;
+using OBLALIA.Response;
+using System.Web;
+using OBLALIA.Util;
+
+namespace OBLALIA.Request
+{
+    /// <summary>
+    /// 申请单查询接口
+    /// <para>接口名称</para>
+    /// pdd.refund.information.get
+    /// </summary>
+    public class RefundInformationGetRequest : IPDDRequest<RefundInformationGetResponse>
+    {
+        /// <summary>
+        /// 售后单号
+        /// </summary>
+        public long AfterSalesId { get; set; }
+
+        /// <summary>
+        /// 订单编号
+        /// </summary>
+        public string OrderSn { get; set; }
+
+        public string GetApiName()
+        {
+            return "pdd.refund.information.get";
+        }
+
+        public string GetMethod()
+        {
+            return "POST";
+        }
+
+        /// <summary>
+        /// Builds the parameter set with a sign; the signed pairs and the sent pairs are built from
+        /// the same values, so both builders must change together.
+        /// </summary>
+        public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+        {
+            DateTime localtime = System.DateTime.Now;
+            string appurl = AppInfo.RequestNewUrl;
+
+            string stringa = string.Empty;//自己加密方式
+            // Local time minus the local-converted epoch gives Unix seconds, e.g. 60 seconds after
+            // that epoch yields "60".
+            string timeStamp = ConvertDateTimeInt(localtime);
+            var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
+            // The signed string is the secret, then sorted key+value pairs, then the secret again.
+            stringa = appsecret + GetStr(dicBusiness) + appsecret;
+            string md5Str = GetMD5(stringa);
+            var requestdic = GetRequestParams(timeStamp, token, appkey);
+            // The sign is added after signing, so it never takes part in its own hash.
+            requestdic.Add("sign", md5Str);
+            return requestdic;
+
+        }
+
+        /// <summary>
+        /// 拼装业务参数
+        /// </summary>
+        /// <returns></returns>
+        private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary paramsDic = new PDDDictionary();
+            paramsDic.Add("access_token", token);
+            paramsDic.Add("type", this.GetApiName());
+            paramsDic.Add("data_type", "JSON");
+            paramsDic.Add("client_id", appkey);
+            paramsDic.Add("timestamp", timeStamp);
+            // AfterSalesId is a long; PDDDictionary.Add is given it as is.
+            paramsDic.Add("after_sales_id", this.AfterSalesId);
+            paramsDic.Add("order_sn", this.OrderSn);
+            return paramsDic;
+
+        }
+
+        /// <summary>
+        /// 拼装所有
+        /// </summary>
+        /// <returns></returns>
+        private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary paramsDic = new PDDDictionary();
+
+            paramsDic.Add("access_token", token);
+            paramsDic.Add("type", this.GetApiName());
+            paramsDic.Add("data_type", "JSON");
+            paramsDic.Add("client_id", appkey);
+            paramsDic.Add("timestamp", timeStamp);
+            paramsDic.Add("after_sales_id", this.AfterSalesId);
+            paramsDic.Add("order_sn", this.OrderSn);
+
+            return paramsDic;
+        }
+
+        /// <summary>
+        /// 获取MD5码
+        /// </summary>
+        /// <param name="ConvertString">原始串</param>
+        /// <returns></returns>
+        public string GetMD5(string ConvertString)
+        {
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            // Encoding.Default depends on the machine's code page, so non-ASCII values can hash
+            // differently on different hosts.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // Strips the dashes from "AB-CD-..." to give 32 uppercase hex characters.
+            t2 = t2.Replace("-", "");
+            return t2;
+        }
+
+        /// <summary>
+        /// 抠出KEY+VALUE
+        /// </summary>
+        /// <param name="parameters">字段集合</param>
+        /// <returns></returns>
+        private string GetStr(IDictionary<string, string> parameters)
+        {
+            StringBuilder query = new StringBuilder();
+
+            parameters = this.SortDictionary_Asc(parameters);
+
+            foreach (KeyValuePair<string, string> kv in parameters)
+            { 
+                string key = kv.Key;
+                string value = kv.Value;
+                // Pairs with a null or empty value are left out of the signed string.
+                if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+                {
+                    query.Append(key + value);
+                }
+            }
+
+            return query.ToString();
+        }
+        Comparison<KeyValuePair<string, string>> s_WsbDic = delegate (KeyValuePair<string, string> s1, KeyValuePair<string, string> s2)
+        {
+            // String.CompareTo compares by culture, so key order follows the current culture.
+            return s1.Key.CompareTo(s2.Key);
+        };
+
+        /// <summary>
+        /// Sorts in place: the dictionary passed in is cleared and refilled in key order, and that
+        /// same object is returned.
+        /// </summary>
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+
+            List<KeyValuePair<string, string>> deic1List = new List<KeyValuePair<string, string>>(dic);//把IDictionary<string, string>转换成List类型数据
+            deic1List.Sort(s_WsbDic);//重新排序
+
+            // Clearing relies on the copy made above; the refill order is what GetStr enumerates.
+            dic.Clear();
+            foreach (KeyValuePair<string, string> keyValuePair in deic1List)
+            {
+                dic.Add(keyValuePair.Key, keyValuePair.Value);
+            }
+
+            return dic;
+        }
+
+        /// <summary>
+        /// 得到时间戳
+        /// </summary>
+        /// <returns></returns>
+        private string GetTimeStamp()
+        {
+            TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            return Convert.ToInt64(ts.TotalSeconds).ToString();
+
+        }
+
+        /// <summary>
+        /// datetime转换为unixtime
+        /// </summary>
+        /// <param name="time"></param>
+        /// <returns></returns>
+        private string ConvertDateTimeInt(System.DateTime time)
+        {
+            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            // The result is rounded to whole seconds by Convert.ToInt64.
+            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+        }
+    }
+}

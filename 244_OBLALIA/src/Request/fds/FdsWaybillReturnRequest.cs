@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Security.Cryptography;
+using Newtonsoft.Json;
+using OBLALIA.Response.fds;
+using System.Web;
+using OBLALIA.Util;
+
+namespace OBLALIA.Request.fds
+{
+    /// <summary>
+    /// 退货揽收
+    /// <para>接口名称</para>
+    /// pdd.fds.waybill.return
+    /// </summary>
+    public class FdsWaybillReturnRequest : IPDDRequest<FdsWaybillReturnResponse>
+    {
+
+        /// <summary>
+        /// The string is signed and sent exactly as set.
+        /// </summary>
+        public string param_fds_waybill_return_request { get; set; }
+
+        public string GetApiName()
+        {
+            return "pdd.fds.waybill.return";
+        }
+
+        public string GetMethod()
+        {
+            return "POST";
+        }
+        /// <summary>
+        /// Signs and returns the parameters; the signed and sent pairs must match.
+        /// </summary>
+        public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+        {
+            DateTime localtime = System.DateTime.Now;
+            string appurl = AppInfo.RequestNewUrl;
+
+            string stringa = string.Empty;//自己加密方式
+            // Unix seconds from the local-converted epoch, e.g. 45 seconds after it yields "45".
+            string timeStamp = ConvertDateTimeInt(localtime);
+            var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
+            // The signed string is the secret, sorted key+value pairs, then the secret again.
+            stringa = appsecret + GetStr(dicBusiness) + appsecret;
+            string md5Str = GetMD5(stringa);
+            var requestdic = GetRequestParams(timeStamp, token, appkey);
+            // The sign is appended after hashing.
+            requestdic.Add("sign", md5Str);
+            return requestdic;
+
+        }
+
+        /// <summary>
+        /// 拼装业务参数
+        /// </summary>
+        /// <returns></returns>
+        private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary paramsDic = new PDDDictionary();
+            paramsDic.Add("access_token", token);
+            paramsDic.Add("type", this.GetApiName());
+            paramsDic.Add("data_type", "JSON");
+            paramsDic.Add("client_id", appkey);
+            paramsDic.Add("timestamp", timeStamp);
+            paramsDic.Add("param_fds_waybill_return_request", this.param_fds_waybill_return_request);
+            return paramsDic;
+
+        }
+
+        /// <summary>
+        /// 拼装所有
+        /// </summary>
+        /// <returns></returns>
+        private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary paramsDic = new PDDDictionary();
+
+            paramsDic.Add("access_token", token);
+            paramsDic.Add("type", this.GetApiName());
+            paramsDic.Add("data_type", "JSON");
+            paramsDic.Add("client_id", appkey);
+            paramsDic.Add("timestamp", timeStamp);
+            paramsDic.Add("param_fds_waybill_return_request", this.param_fds_waybill_return_request);
+
+            return paramsDic;
+        }
+
+        /// <summary>
+        /// 获取MD5码
+        /// </summary>
+        /// <param name="ConvertString">原始串</param>
+        /// <returns></returns>
+        public string GetMD5(string ConvertString)
+        {
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            // Encoding.Default follows the host code page, so non-ASCII payloads hash per machine.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // Leaves 32 uppercase hex characters.
+            t2 = t2.Replace("-", "");
+            return t2;
+        }
+
+        /// <summary>
+        /// 抠出KEY+VALUE
+        /// </summary>
+        /// <param name="parameters">字段集合</param>
+        /// <returns></returns>
+        private string GetStr(IDictionary<string, string> parameters)
+        {
+            StringBuilder query = new StringBuilder();
+
+            parameters = this.SortDictionary_Asc(parameters);
+
+            foreach (KeyValuePair<string, string> kv in parameters)
+            {
+                string key = kv.Key;
+                string value = kv.Value;
+                // A null or empty payload is left out of the signed string.
+                if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+                {
+                    query.Append(key + value);
+                }
+            }
+
+            return query.ToString();
+        }
+        Comparison<KeyValuePair<string, string>> s_WsbDic = delegate (KeyValuePair<string, string> s1, KeyValuePair<string, string> s2)
+        {
+            // Culture-aware ordering of keys.
+            return s1.Key.CompareTo(s2.Key);
+        };
+
+        /// <summary>
+        /// Sorts the passed dictionary in place and returns that same object.
+        /// </summary>
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+
+            List<KeyValuePair<string, string>> deic1List = new List<KeyValuePair<string, string>>(dic);//把IDictionary<string, string>转换成List类型数据
+            deic1List.Sort(s_WsbDic);//重新排序
+
+            dic.Clear();
+            foreach (KeyValuePair<string, string> keyValuePair in deic1List)
+            {
+                dic.Add(keyValuePair.Key, keyValuePair.Value);
+            }
+
+            return dic;
+        }
+
+
+        /// <summary>
+        /// datetime转换为unixtime
+        /// </summary>
+        /// <param name="time"></param>
+        /// <returns></returns>
+        private string ConvertDateTimeInt(System.DateTime time)
+        {
+            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            // Rounded to whole seconds.
+            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+        }
+    }
+}

@@ -1,0 +1,156 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System;
+using System.Text;
+using OBLALIA;
+using System.Security.Cryptography;
+using System.Linq;
+using OBLALIA.Response;
+
+namespace OBLALIA.Request
+{
+    public class pddPopAuthTokenRefreshRequest : IPDDRequest<PddPopAuthTokenRefreshResponse>
+    {
+        public string refresh_token { get; set; }
+
+        public string GetApiName()
+        {
+            return "pdd.pop.auth.token.refresh";
+        }
+
+        public string GetMethod()
+        {
+            return "POST";
+        }
+
+        /// <summary>
+        /// Signs the sorted business parameters as MD5(secret + key1value1key2value2... + secret)
+        /// in uppercase hex; the sent parameters are built again with the same timestamp, so both
+        /// sets must hold the same keys and values or the sign will not match.
+        /// </summary>
+        public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
+        {
+            DateTime now = DateTime.Now;
+            // Reads AppInfo.RequestNewUrl and discards the value; nothing below depends on it.
+            _ = AppInfo.RequestNewUrl;
+            string text = "";
+            string timeStamp = ConvertDateTimeInt(now);
+            IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
+            // Parameters whose key or value is null or empty are left out of the signed string but
+            // are still sent.
+            text = appsecret + GetStr(businessParams) + appsecret;
+            string text2 = GetMD5(text);
+            IDictionary<string, string> requestParams = GetRequestParams(timeStamp, token, appkey);
+            requestParams.Add("sign", text2);
+            return requestParams;
+        }
+
+        /// <summary>
+        /// Builds the same signed parameter set as an indented JSON object with the CRLF line
+        /// breaks stripped, which leaves the indentation spaces inside the string.
+        /// </summary>
+        public string GetParamJson(string appkey, string appsecret, string token)
+        {
+            DateTime now = DateTime.Now;
+            string timeStamp = ConvertDateTimeInt(now);
+            IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
+            string srcString = appsecret + GetStr(businessParams) + appsecret;
+            string text = GetMD5(srcString);
+            // BitConverter already gives uppercase hex, so ToUpper leaves this value as it is.
+            text = text.ToUpper();
+            businessParams.Add("sign", text);
+            string result = "";
+            result = JsonConvert.SerializeObject(businessParams, Formatting.Indented).Replace("\r\n", "");
+            return result;
+        }
+
+        /// <summary>
+        /// Must list the same entries as GetRequestParams, because the sign is computed over this
+        /// set and sent with the other.
+        /// </summary>
+        private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary pDDDictionary = new PDDDictionary();
+            pDDDictionary.Add("access_token", token);
+            pDDDictionary.Add("type", GetApiName());
+            pDDDictionary.Add("data_type", "JSON");
+            pDDDictionary.Add("client_id", appkey);
+            pDDDictionary.Add("timestamp", timeStamp);
+            pDDDictionary.Add("refresh_token", refresh_token);
+            return pDDDictionary;
+        }
+
+        private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
+        {
+            PDDDictionary pDDDictionary = new PDDDictionary();
+            pDDDictionary.Add("access_token", token);
+            pDDDictionary.Add("type", GetApiName());
+            pDDDictionary.Add("data_type", "JSON");
+            pDDDictionary.Add("client_id", appkey);
+            pDDDictionary.Add("timestamp", timeStamp);
+            pDDDictionary.Add("refresh_token", refresh_token);
+            return pDDDictionary;
+        }
+
+        public string GetMD5(string ConvertString)
+        {
+            MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
+            // Encoding.Default is the machine's ANSI code page, so non-ASCII values can hash to
+            // different bytes on different machines.
+            string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            // BitConverter gives "AB-CD-..."; removing the dashes leaves 32 uppercase hex digits.
+            text = text.Replace("-", "");
+            return text;
+        }
+
+        private string GetStr(IDictionary<string, string> parameters)
+        {
+            StringBuilder stringBuilder = new StringBuilder();
+            // Sorting clears and refills the passed dictionary in place, so the caller's instance
+            // is reordered as well. CompareTo uses culture-aware ordering, not ordinal.
+            parameters = SortDictionary_Asc(parameters);
+            using (IEnumerator<KeyValuePair<string, string>> enumerator = parameters.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    KeyValuePair<string, string> current = enumerator.Current;
+                    string key = current.Key;
+                    string value = enumerator.Current.Value;
+                    // Skipping empty values means an unset refresh_token signs as if the key were
+                    // absent.
+                    if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+                    {
+                        stringBuilder.Append(key + value);
+                    }
+                }
+            }
+            return stringBuilder.ToString();
+        }
+        protected IDictionary<string, string> SortDictionary_Asc(IDictionary<string, string> dic)
+        {
+            List<KeyValuePair<string, string>> results = new List<KeyValuePair<string, string>>(dic);
+            results.Sort((s1, s2) => s1.Key.CompareTo(s2.Key));
+            dic.Clear();
+            foreach (var item in results)
+            {
+                dic.Add(item.Key, item.Value);
+            }
+            return dic;
+        }
+
+        private string GetTimeStamp()
+        {
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+        }
+
+        /// <summary>
+        /// Seconds since the epoch taken in local time, e.g. local 1970-01-01 00:00:10 gives "10".
+        /// Daylight saving differences between then and now can shift the result by an hour.
+        /// </summary>
+        private string ConvertDateTimeInt(DateTime time)
+        {
+            DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace OBLALIA.Response
+{
+    /// <summary>
+    /// PddDdkOauthGoodsSearchResponse.
+    /// </summary>
+    public class PddDdkOauthGoodsSearchResponse: PDDResponse
+    {
+    }
+
+   
+}

@@ -1,0 +1,20 @@
+namespace Renrafen.Tool.ComModule.Commom
+{
+    public enum ImageType
+    {
+        /// <summary>
+        /// The numeric values may be stored or compared, so keep them fixed.
+        /// </summary>
+        ProductMainPic = 0,        //商品图片
+        PrdTmpMainPic = 1,         //版式图片
+    }
+
+    public enum TransPictureType
+    {
+        /// <summary>
+        /// The numeric values may be stored or compared, so keep them fixed.
+        /// </summary>
+        CopyPicture = 0,            //拷贝图片
+        MovePicture = 1             //移动图片
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace jalrero.JdOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 商品类型
+    /// </summary>
+    public enum VenderTypeEnum
+    {
+        /// <summary>
+        /// Values skip 3 and 4, so don't treat the range as contiguous.
+        /// </summary>
+        SOP = 0,
+        FBP = 1,
+        LBP = 2,
+        SOPL = 5
+    }
+}

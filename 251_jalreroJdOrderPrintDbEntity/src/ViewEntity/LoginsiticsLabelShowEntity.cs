@@ -1,0 +1,21 @@
+namespace jalrero.JdOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Label field flags. Nums, BillNum, BuyerNickname, ShopName and the two message fields are
+    /// bools just like the IsShow ones.
+    /// </summary>
+    public class LoginsiticsLabelShowEntity
+    {
+        public bool ProNameIsShow { get; set; }
+        public bool ProShortNameIsShow { get; set; }
+        public bool ProCodeIsShow { get; set; }
+        public bool ProSellPropertyIsShow { get; set; }
+        public bool Nums { get; set; }
+        public bool ProNumsIsShow { get; set; }
+        public bool BillNum { get; set; }
+        public bool BuyerNickname { get; set; }
+        public bool ShopName { get; set; }
+        public bool BuyerMessage { get; set; }
+        public bool SalerMessage { get; set; }
+    }
+}

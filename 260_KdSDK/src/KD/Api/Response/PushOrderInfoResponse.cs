@@ -1,0 +1,9 @@
+namespace KD.Api.Response
+{
+    /// <summary>
+    /// No fields of its own; only the members inherited from KdResponse are read.
+    /// </summary>
+    public class PushOrderInfoResponse : KdResponse
+    {
+    }
+}

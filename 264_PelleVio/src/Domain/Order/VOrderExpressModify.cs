@@ -1,0 +1,9 @@
+namespace PelleVio.Domain.Order
+{
+    /// <summary>
+    /// Has no members and carries no fields of its own.
+    /// </summary>
+    class VOrderExpressModify
+    {
+    }
+}
