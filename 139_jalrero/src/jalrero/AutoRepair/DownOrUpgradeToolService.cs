@@ -170,8 +170,8 @@ namespace jalrero.AutoRepair
                 fileFullName = GetInstallFullName(files[i], toolCode);
                 if (!string.IsNullOrEmpty(fileFullName))
                 {
-                    if (fileFullName.IndexOf(@"\Tool\", StringComparison.OrdinalIgnoreCase) >= 0
-                        || fileFullName.IndexOf(@"\Repair\", StringComparison.OrdinalIgnoreCase) >= 0)
+                    if (fileFullName.Replace('/', '\\').IndexOf(@"\Tool\", StringComparison.OrdinalIgnoreCase) >= 0
+                        || fileFullName.Replace('/', '\\').IndexOf(@"\Repair\", StringComparison.OrdinalIgnoreCase) >= 0)
                     {
                         continue;
                     }
@@ -305,8 +305,8 @@ namespace jalrero.AutoRepair
         private static bool IsInsideFolder(string fullName, string baseFolder)
         {
             string basePath = Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder);
-            if (!basePath.EndsWith(@"\"))
-                basePath += @"\";
+            if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                basePath += Path.DirectorySeparatorChar;
             return Path.GetFullPath(fullName).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
         #endregion

@@ -15,16 +15,25 @@ namespace jalrero.AutoRepair
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public StepPanel()
 		{
+			InitializeComponent();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
+			components = new Container();
+			AutoScaleMode = AutoScaleMode.Font;
+			Size = new System.Drawing.Size(480, 240);
 		}
 	}
 }

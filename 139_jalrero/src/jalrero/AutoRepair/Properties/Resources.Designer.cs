@@ -24,11 +24,11 @@ namespace jalrero.AutoRepair.Properties
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
-		internal static ResourceManager ResourceManager { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
+		internal static ResourceManager ResourceManager { [MethodImpl(MethodImplOptions.NoInlining)] get { if (resourceMan == null) { resourceMan = new ResourceManager("jalrero.AutoRepair.Properties.Resources", typeof(Resources).Assembly); } return resourceMan; } }
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
-		internal static CultureInfo Culture { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		internal static CultureInfo Culture { [MethodImpl(MethodImplOptions.NoInlining)] get { return resourceCulture; } [MethodImpl(MethodImplOptions.NoInlining)] set { resourceCulture = value; } }
 
-		internal static Bitmap LoadIcon { [MethodImpl(MethodImplOptions.NoInlining)] get { return null; } }
+		internal static Bitmap LoadIcon { [MethodImpl(MethodImplOptions.NoInlining)] get { return (Bitmap)ResourceManager.GetObject("LoadIcon", resourceCulture); } }
 	}
 }

@@ -6,7 +6,7 @@ namespace jalrero.AutoRepair.Upgrade
     {
 
         /// <summary>
-        /// Returns the parent of the application directory with a trailing backslash, e.g.
+        /// Returns the parent of the application directory with a trailing directory separator, e.g.
         /// "C:\App\Tool\" gives "C:\App\". Empty or null input is returned as is.
         /// </summary>
         protected string GetToolStartPath()
@@ -15,19 +15,19 @@ namespace jalrero.AutoRepair.Upgrade
             string startpath =AppConfig.CurrentDomainDirectory;
             if (!string.IsNullOrEmpty(startpath))
             {
-                // The trailing backslash is trimmed first so the next step strips the last folder
+                // The trailing separator is trimmed first so the next step strips the last folder
                 // rather than an empty segment.
-                if (startpath.EndsWith("\\"))
+                if (startpath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                 {
-                    startpath = startpath.TrimEnd(new char[1] { '\\' });
+                    startpath = startpath.TrimEnd(new char[1] { System.IO.Path.DirectorySeparatorChar });
                 }
-                if (startpath.LastIndexOf('\\') > 0)
+                if (startpath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) > 0)
                 {
-                    startpath = startpath.Substring(0, startpath.LastIndexOf('\\'));
+                    startpath = startpath.Substring(0, startpath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
                 }
-                if (!startpath.EndsWith("\\"))
+                if (!startpath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                 {
-                    startpath = startpath + "\\";
+                    startpath = startpath + System.IO.Path.DirectorySeparatorChar;
                 }
             }
             return startpath;
@@ -79,15 +79,15 @@ namespace jalrero.AutoRepair.Upgrade
         }
 
         /// <summary>
-        /// Compares normalised absolute paths; the trailing backslash on the root stops "C:\AppX"
+        /// Compares normalised absolute paths; the trailing separator on the root stops "C:\AppX"
         /// from matching root "C:\App".
         /// </summary>
         private static bool IsInsideFolder(string folder, string fullName)
         {
             string root = System.IO.Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                root = root + "\\";
+                root = root + System.IO.Path.DirectorySeparatorChar;
             }
             string target = System.IO.Path.GetFullPath(fullName);
             return target.StartsWith(root, System.StringComparison.OrdinalIgnoreCase);

@@ -547,14 +547,14 @@ namespace jalrero.AutoRepair.Upgrade
 
         /// <summary>
         /// Same containment rule as the base class: normalised target must start with the root plus
-        /// a trailing backslash, case-insensitively.
+        /// a trailing directory separator, case-insensitively.
         /// </summary>
         private static bool IsInsideFolder(string folder, string fullName)
         {
             string root = System.IO.Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                root = root + "\\";
+                root = root + System.IO.Path.DirectorySeparatorChar;
             }
             string target = System.IO.Path.GetFullPath(fullName);
             return target.StartsWith(root, StringComparison.OrdinalIgnoreCase);

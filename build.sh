@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Installs what the build and the programs need (on Debian), builds every project and runs the tests.
+set -eu
+cd "$(dirname "$0")"
+need=()
+command -v mono >/dev/null 2>&1 || need+=(mono-complete)
+command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb xauth)
+if [ ${#need[@]} -gt 0 ]; then
+  apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}"
+fi
+export MONO_IOMAP=all
+dotnet build RenrafenToolBox.sln -v q -nologo
+xvfb-run -a dotnet test RenrafenToolBox.sln --no-build -v q -nologo

@@ -1,0 +1,2 @@
+// ExcuteUseProgessBar (DownOrUpgradeToolService.NeedDownloadOrUpdate) is the toolbox's, in Renrafen.ToolBox.Common.
+global using Renrafen.ToolBox.Common;

@@ -1,0 +1,30 @@
+namespace Renrafen.CommonUtil
+{
+    /// <summary>
+    /// 数据库类型
+    /// </summary>
+    public enum DbTypeEnum
+    {
+        Sqlite = 0,
+        SqlServer = 1,
+        SqlServerCe = 2,
+        MySql = 3,
+        Access = 4,
+        Oracle = 5,
+
+        // 调用方使用的同义写法
+        SQLite = Sqlite,
+        SqLite = Sqlite,
+        Sqlserver = SqlServer,
+        SQLServer = SqlServer,
+        SQLSERVER = SqlServer,
+        MSSQLSERVER = SqlServer,
+        SqlServerCE = SqlServerCe,
+        SqlCE = SqlServerCe,
+        SQLCE = SqlServerCe,
+        SqlCe = SqlServerCe,
+        Mysql = MySql,
+        MYSQL = MySql,
+        ACCESS = Access,
+    }
+}

@@ -1,0 +1,140 @@
+// Renrafen.ToolBox.DbEntity.Sys_sizeMappingTemplate: entity of table sys_sizeMappingTemplate, written from its callers.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Renrafen.CommonUtil;
+
+namespace Renrafen.ToolBox.DbEntity
+{
+    /// <summary>
+    /// 尺码映射模板
+    /// </summary>
+    public class Sys_sizeMappingTemplate : BaseEntity
+    {
+        private EntityCustom entityCus = null;
+
+        #region 构造函数
+        public Sys_sizeMappingTemplate()
+        {
+            //指定对应数据库的表名
+            entityCus = new EntityCustom("sys_sizeMappingTemplate");
+        }
+        #endregion
+
+        #region 重载:基类的抽象方法
+        public override EntityCustom EntityCustom { get { return entityCus; } }
+        #endregion
+
+        #region 属性(字段)
+        /// <summary>
+        /// 属性:Id(获取/设置)
+        /// </summary>
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:ModifyTime(获取/设置)
+        /// </summary>
+        public DateTime ModifyTime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopid(获取/设置)
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Template_id(获取/设置)
+        /// </summary>
+        public int Template_id
+        {
+            get { return DataConvert.ToInt(entityCus["template_id"]); }
+            set { entityCus["template_id"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Template_name(获取/设置)
+        /// </summary>
+        public string Template_name
+        {
+            get { return DataConvert.ToString(entityCus["template_name"]); }
+            set { entityCus["template_name"] = value; }
+        }
+
+        #endregion
+
+        #region 仅重载基类方法:克隆
+        /// <summary>
+        /// 仅重载基类方法:克隆(对象)
+        /// </summary>
+        public new Sys_sizeMappingTemplate Clone()
+        {
+            return new Sys_sizeMappingTemplate() { entityCus = this.entityCus.Clone() };
+        }
+        #endregion
+
+        #region 静态方法
+        /// <summary>
+        /// 根据实体类列表作业条件(实体类列表,获取某字段值,逗号间隔字符串)
+        /// </summary>
+        public static string ConnectValuesWithChar(IList<Sys_sizeMappingTemplate> list, string fieldName, char connectChar,
+                                                 WrapCharType wrapCharType, bool trim)
+        {
+            if (list == null || list.Count <= 0) { return null; }
+
+            IList<EntityCustom> list_ec = new List<EntityCustom>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                list_ec.Add(list[i].EntityCustom);
+            }
+
+            return ValuesConnectUtil.ConnectValuesWithChar(list_ec, fieldName, connectChar, wrapCharType, trim);
+        }
+
+        public static string ConnectValuesWithChar(IList<Sys_sizeMappingTemplate> list, string fieldName,
+                                                 WrapCharType wrapCharType, bool trim)
+        {
+            return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sys_sizeMappingTemplate> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sys_sizeMappingTemplate> list = new List<Sys_sizeMappingTemplate>();
+            Sys_sizeMappingTemplate temp_entity = null;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                temp_entity = new Sys_sizeMappingTemplate();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
+        #endregion
+
+    }
+}

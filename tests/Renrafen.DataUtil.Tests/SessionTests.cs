@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using jalrero.OrderPrint.DbEntity;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.DbEntity;
+using Xunit;
+
+namespace Renrafen.DataUtil.Tests
+{
+    /// <summary>
+    /// Session over a SQLite file, through the order printing tool's Sys_ShopDefault entity.
+    /// </summary>
+    public class SessionTests : IDisposable
+    {
+        private readonly string _dir;
+        private readonly Session _session;
+
+        public SessionTests()
+        {
+            _dir = Path.Combine(Path.GetTempPath(), "datautil-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_dir);
+            // Written as the shell's callers write it: backslashes and a password, which the SQLite file ignores.
+            string conn = "Data Source=" + _dir.Replace('/', '\\') + "\\nsdata.db;Version=3;Password=;Pooling=true;FailIfMissing=false";
+            _session = new Session(DbTypeEnum.Sqlite, conn);
+            _session.ExecuteNonQuery("create table sys_ShopDefault(id integer primary key autoincrement, shopid int null, shopname nvarchar(50) null, deliveryAddressId int null, peopleinfo nvarchar(50) null, remark nvarchar(200) null, modifytime datetime null)");
+            _session.ReloadDbSchema();
+        }
+
+        public void Dispose()
+        {
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(_dir, true); } catch { }
+        }
+
+        private Sys_ShopDefault Add(int shopId, string name)
+        {
+            Sys_ShopDefault e = new Sys_ShopDefault();
+            e.Shopid = shopId;
+            e.Shopname = name;
+            e.Peopleinfo = "张三";
+            e.Modifytime = new DateTime(2026, 5, 1, 8, 30, 0);
+            return _session.Insert(e);
+        }
+
+        [Fact]
+        public void InsertThenReadByWhereWithParameters()
+        {
+            Sys_ShopDefault a = Add(7, "店铺A");
+            Add(8, "店铺B");
+
+            Assert.True(a.Id > 0);
+            IList<Sys_ShopDefault> list = _session.GetEntityListByWhere<Sys_ShopDefault>("shopid={0} and shopname={1}", 7, "店铺A");
+            Assert.Single(list);
+            Assert.Equal(a.Id, list[0].Id);
+            Assert.Equal("张三", list[0].Peopleinfo);
+            Assert.Equal(new DateTime(2026, 5, 1, 8, 30, 0), list[0].Modifytime);
+
+            // '{0}' written inside quotes is still a parameter, and a placeholder may touch the next word.
+            Assert.Equal(a.Id, _session.GetFristEntityByWhere<Sys_ShopDefault>("shopname='{0}'order by id", "店铺A").Id);
+            Assert.Null(_session.GetFristEntityByWhere<Sys_ShopDefault>("shopid={0}", 9));
+            Assert.Equal(2, _session.GetCount<Sys_ShopDefault>("shopid>={0}", 7));
+            Assert.Equal("店铺B", _session.ExecuteScalarToString("select shopname from sys_ShopDefault where shopid={0}", new object[] { 8 }));
+        }
+
+        [Fact]
+        public void ValueWithQuoteReachesDatabaseIntact()
+        {
+            string name = "O'Neil's \"店\"; drop table sys_ShopDefault; --";
+            Sys_ShopDefault e = Add(1, name);
+
+            Assert.Equal(name, _session.GetEntityByKey<Sys_ShopDefault>(e.Id).Shopname);
+            Assert.Equal(e.Id, _session.GetFristEntityByWhere<Sys_ShopDefault>("shopname={0}", name).Id);
+            Assert.Equal(1, _session.GetCount<Sys_ShopDefault>(null));
+        }
+
+        [Fact]
+        public void UpdateByKeyChangesOnlyThatRow()
+        {
+            Sys_ShopDefault a = Add(1, "A");
+            Sys_ShopDefault b = Add(2, "B");
+
+            Sys_ShopDefault read = _session.GetEntityByKey<Sys_ShopDefault>(a.Id);
+            read.Remark = "已改";
+            _session.UpdateByKey(read);
+
+            Assert.Equal("已改", _session.GetEntityByKey<Sys_ShopDefault>(a.Id).Remark);
+            Assert.Equal("A", _session.GetEntityByKey<Sys_ShopDefault>(a.Id).Shopname);
+            Assert.Equal(string.Empty, _session.GetEntityByKey<Sys_ShopDefault>(b.Id).Remark);
+
+            // Insert or update: an existing key updates, a new one inserts.
+            read.Shopname = "A2";
+            _session.InsertOrUpdateByKey(read);
+            _session.InsertOrUpdateByKey(new Sys_ShopDefault { Shopid = 3, Shopname = "C" });
+            Assert.Equal(3, _session.GetAllEntity<Sys_ShopDefault>().Count);
+            Assert.Equal("A2", _session.GetEntityByKey<Sys_ShopDefault>(a.Id).Shopname);
+        }
+
+        [Fact]
+        public void DeleteByKeyAndByWhere()
+        {
+            Sys_ShopDefault a = Add(1, "A");
+            Sys_ShopDefault b = Add(2, "B");
+            Add(2, "C");
+
+            Assert.Equal(1, _session.DeleteByKey<Sys_ShopDefault>(a.Id));
+            Assert.Null(_session.GetEntityByKey<Sys_ShopDefault>(a.Id));
+            Assert.Equal(2, _session.DeleteByWhere<Sys_ShopDefault>("shopid={0}", 2));
+            Assert.Empty(_session.GetAllEntity<Sys_ShopDefault>());
+            Assert.Equal(0, _session.DeleteByKey(b));
+        }
+
+        [Fact]
+        public void PagingReturnsTheAskedPage()
+        {
+            for (int i = 1; i <= 7; i++)
+            {
+                Add(i, "S" + i);
+            }
+
+            IList<Sys_ShopDefault> page2 = _session.GetEntityListByWhere<Sys_ShopDefault>("shopid>{0} order by shopid", new object[] { 0 }, 2, 3);
+            Assert.Equal(new[] { 4, 5, 6 }, new[] { page2[0].Shopid, page2[1].Shopid, page2[2].Shopid });
+            Assert.Single(_session.GetEntityListByWhere<Sys_ShopDefault>("1=1 order by shopid", new object[0], 3, 3));
+            Assert.Equal(2, _session.GetDataTable("select * from sys_ShopDefault where shopid<{0} order by shopid", new object[] { 5 }, 2, 2).Rows.Count);
+        }
+
+        [Fact]
+        public void RollbackUndoesInsertsOfTheTransaction()
+        {
+            _session.BeginTransaction();
+            Add(1, "A");
+            _session.Rollback();
+            Assert.Equal(0, _session.GetCount<Sys_ShopDefault>(null));
+
+            _session.InsertList<Sys_ShopDefault>(new List<Sys_ShopDefault> { new Sys_ShopDefault { Shopid = 1 }, new Sys_ShopDefault { Shopid = 2 } });
+            Assert.Equal(new[] { 1, 2 }, _session.GetIdListByWhere<Sys_ShopDefault>("shopid>{0}", 0));
+        }
+    }
+}
