@@ -35,7 +35,7 @@ namespace OBLALIA.Request
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
             DateTime now = DateTime.Now;
-            bool isNewURL = AppInfo.RequestNewUrl;
+            string isNewURL = AppInfo.RequestNewUrl;
             string sign = "";
             string timestamp = ConvertDateTimeInt(now);
             IDictionary<string, string> signdic = GetBusinessParams(timestamp, token, appkey);

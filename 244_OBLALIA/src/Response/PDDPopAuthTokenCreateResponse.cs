@@ -5,7 +5,7 @@ namespace OBLALIA.Response
     /// <summary>
     /// 通过授权码获取访问令牌<see cref="OBLALIA.Response.PddPopAuthTokenCreateResponse"/>
     /// </summary>
-    public class PddPopAuthTokenCreateResponse : PDDResponse
+    public partial class PddPopAuthTokenCreateResponse : PDDResponse
     {
         /// <summary>
         /// 返回数据

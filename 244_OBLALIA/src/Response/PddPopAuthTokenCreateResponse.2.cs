@@ -7,7 +7,7 @@ namespace OBLALIA.Response
     /// <summary>
     /// Wraps the token payload under the "pop_auth_token_create_response" key.
     /// </summary>
-    public class PddPopAuthTokenCreateResponse : PDDResponse
+    public partial class PddPopAuthTokenCreateResponse : PDDResponse
     {
         [JsonProperty("pop_auth_token_create_response")]
         public PopAuthTokenCreateResponse PopAuthTokenCreateResponse { get; set; }

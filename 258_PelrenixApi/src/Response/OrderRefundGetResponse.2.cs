@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace Pelrenix.Api.Response
 {
-    public class OrderRefundGetResponse : PelrenixResponse
+    public partial class OrderRefundGetResponse : PelrenixResponse
     {
 
         [XmlElement("result")]

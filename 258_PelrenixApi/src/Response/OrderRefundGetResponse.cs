@@ -5,7 +5,7 @@ namespace Pelrenix.Api.Response
     /// <summary>
     /// 查询指定售后单响应类
     /// </summary>
-    public class OrderRefundGetResponse : PelrenixResponse
+    public partial class OrderRefundGetResponse : PelrenixResponse
     {
         /// <summary>
         /// 平台订单号

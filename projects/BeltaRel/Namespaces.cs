@@ -1,0 +1,23 @@
+// Namespace that files of this part import with a using directive but take no type from;
+// it holds one internal marker so that the namespace exists in the assembly.
+
+namespace BeltaRel.api.domain
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace BeltaRel.http
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace BeltaRel.internals
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Namespaces that callers import with a using directive but take no type from;
+// each holds one internal marker so that the namespace exists in the assembly.
+
+namespace ELMSDK.Util
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace ELMSDK.APIEntity
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

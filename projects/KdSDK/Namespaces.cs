@@ -1,0 +1,9 @@
+// Namespaces that callers import with a using directive but take no type from;
+// each holds one internal marker so that the namespace exists in the assembly.
+
+namespace KD.Api.Util
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

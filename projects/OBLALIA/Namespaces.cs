@@ -1,0 +1,37 @@
+// Namespaces that files of this part import with a using directive but take no type from;
+// each holds one internal marker so that the namespace exists in the assembly.
+
+namespace RenrafenCommonUtil
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace CommonUtil
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace OBLALIA.Response.Order
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace SzgCommon.Util
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace PDD.Response
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
