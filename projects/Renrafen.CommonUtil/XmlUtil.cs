@@ -62,10 +62,8 @@ namespace Renrafen.CommonUtil
         public XmlConfigUtil(string file)
         {
             _file = file;
-            if (File.Exists(file))
-            {
-                _doc.Load(file);
-            }
+            // 文件不存在时抛出异常，调用方据此取默认值（如 ToolServer.MainCode）
+            _doc.Load(file);
         }
 
         /// <summary>
@@ -94,10 +92,6 @@ namespace Renrafen.CommonUtil
         /// </summary>
         public void SaveXmlConfig(string key, string value)
         {
-            if (_doc.DocumentElement == null)
-            {
-                _doc.AppendChild(_doc.CreateElement("config"));
-            }
             XmlNode node = GetSeletedNode(key);
             if (node == null)
             {

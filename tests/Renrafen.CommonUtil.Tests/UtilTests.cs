@@ -32,6 +32,7 @@ namespace Renrafen.CommonUtil.Tests
                 Assert.Equal("1.2", reread.GetXmlConfig("curVer"));
                 Assert.Equal("TB", reread.GetXmlConfig("proCode"));
                 Assert.Null(reread.GetSeletedNode("noSuch"));
+                Assert.Throws<FileNotFoundException>(() => new XmlConfigUtil(file + ".missing"));
             }
             finally
             {
