@@ -153,6 +153,20 @@ namespace BeltaRel.Response.Order
     /// </summary>
     public class OrdersoplogisticsUpdateResponse : JdResponse
     {
+        /// <summary>
+        /// 回传运单号的结果
+        /// </summary>
+        [JsonProperty("returnType")]
+        public OrdersoplogisticsUpdateReturnType returnType { get; set; }
+    }
+
+    /// <summary>
+    /// 回传运单号的结果：是否成功。
+    /// </summary>
+    public class OrdersoplogisticsUpdateReturnType
+    {
+        [JsonProperty("success")]
+        public bool success { get; set; }
     }
 }
 

@@ -58,6 +58,11 @@ namespace ObdeBex
         [XmlElement("sub_msg")]
         public string SubErrorMessage { get; set; }
 
+        /// <summary>
+        /// 平台返回的状态码（如 200）；子类自己声明 code 时以子类的为准。
+        /// </summary>
+        public string Code { get; set; }
+
         [XmlIgnore, JsonIgnore]
         public string Body { get; set; }
 

@@ -1,0 +1,16 @@
+namespace Renrafen.ToolBox.Tool
+{
+    /// <summary>
+    /// 淘宝码接口（外壳程序的 APITaobaoMa 实现它，目前没有成员）
+    /// </summary>
+    public interface IAPITaobaoMa
+    {
+    }
+
+    /// <summary>
+    /// 天猫商品相关接口（外壳程序的 APITaobaoProduct 实现它，目前没有成员）
+    /// </summary>
+    public interface IAPITaobaoProduct
+    {
+    }
+}

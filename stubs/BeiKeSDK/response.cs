@@ -1,0 +1,26 @@
+// Stand-in for the Beike youpin open-platform client SDK (BeiKeSDK): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace BeiKeSDK.response
+{
+    /// <summary>LogisticsCompanyGetResponse</summary>
+    public class LogisticsCompanyGetResponse : BeiKe.Api.Response.BeiKeResponse
+    {
+    }
+
+    /// <summary>OrderGetResponse</summary>
+    public class OrderGetResponse : BeiKe.Api.Response.BeiKeResponse
+    {
+    }
+
+    /// <summary>OrderLogisticsShipResponse</summary>
+    public class OrderLogisticsShipResponse : BeiKe.Api.Response.BeiKeResponse
+    {
+    }
+
+    /// <summary>OrdersGetResponse</summary>
+    public class OrdersGetResponse : BeiKe.Api.Response.BeiKeResponse
+    {
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the FCC open-platform client SDK (FCCSDK): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace FCCSDK
+{
+    /// <summary>OrderGetRequest</summary>
+    public class OrderGetRequest
+    {
+    }
+
+    /// <summary>OrderGetResponse</summary>
+    public class OrderGetResponse
+    {
+    }
+
+    /// <summary>SendGoodRequest</summary>
+    public class SendGoodRequest
+    {
+    }
+
+    /// <summary>SendGoodResponse</summary>
+    public class SendGoodResponse
+    {
+    }
+}

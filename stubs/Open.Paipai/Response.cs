@@ -1,0 +1,161 @@
+// Stand-in for the Paipai open-platform client SDK (Open.Paipai): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace Open.Paipai.Response
+{
+    /// <summary>BuyerSearchItemListResponse</summary>
+    public class BuyerSearchItemListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>CreatePaiPaiAlbumDirResponse</summary>
+    public class CreatePaiPaiAlbumDirResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>DealDetailResponse</summary>
+    public class DealDetailResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>EvaluateDealResponse</summary>
+    public class EvaluateDealResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>FindSpuListBySpuInfoResponse</summary>
+    public class FindSpuListBySpuInfoResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>FreightListResponse</summary>
+    public class FreightListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetAlbumNumByPathResponse</summary>
+    public class GetAlbumNumByPathResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetDealRefundDetailInfoResponse</summary>
+    public class GetDealRefundDetailInfoResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetItemResponse</summary>
+    public class GetItemResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetPaiPaiALbumInfoResponse</summary>
+    public class GetPaiPaiALbumInfoResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetPaiPaiAlbumListResponse</summary>
+    public class GetPaiPaiAlbumListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetShopInfoResponse</summary>
+    public class GetShopInfoResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetSpuResponse</summary>
+    public class GetSpuResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetSubscribeListResponse</summary>
+    public class GetSubscribeListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetUserDetailInfoResponse</summary>
+    public class GetUserDetailInfoResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>GetWuliuAddressResponse</summary>
+    public class GetWuliuAddressResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>ModifySellerNoteResponse</summary>
+    public class ModifySellerNoteResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>ReceiverAddressListResponse</summary>
+    public class ReceiverAddressListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>SellerConsignDealItemResponse</summary>
+    public class SellerConsignDealItemResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>SellerGetLeaveWordFromDealResponse</summary>
+    public class SellerGetLeaveWordFromDealResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>SellerSearchDealListResponse</summary>
+    public class SellerSearchDealListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>SellerSearchItemListResponse</summary>
+    public class SellerSearchItemListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>ShopCategoryListResponse</summary>
+    public class ShopCategoryListResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadAddItemResponse</summary>
+    public class UploadAddItemResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadEditItemContentResponse</summary>
+    public class UploadEditItemContentResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadEditItemPicResponse</summary>
+    public class UploadEditItemPicResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadEditItemResponse</summary>
+    public class UploadEditItemResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadEditItemStateResponse</summary>
+    public class UploadEditItemStateResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadEditItemStockResponse</summary>
+    public class UploadEditItemStockResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadItemStockImageResponse</summary>
+    public class UploadItemStockImageResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+
+    /// <summary>UploadPaiPaiAlbumImageResponse</summary>
+    public class UploadPaiPaiAlbumImageResponse : Open.Paipai.Response.PaipaiResponse
+    {
+    }
+}

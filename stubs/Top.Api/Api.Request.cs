@@ -1,0 +1,604 @@
+// Stand-in for the Taobao open-platform client SDK (Top.Api): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace Top.Api.Request
+{
+    /// <summary>AftersaleGetRequest</summary>
+    public class AftersaleGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.AftersaleGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoCloudprintCustomaresGetRequest</summary>
+    public class CainiaoCloudprintCustomaresGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintCustomaresGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoCloudprintIsvResourcesGetRequest</summary>
+    public class CainiaoCloudprintIsvResourcesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintIsvResourcesGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoCloudprintIsvtemplatesGetRequest</summary>
+    public class CainiaoCloudprintIsvtemplatesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintIsvtemplatesGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoCloudprintMystdtemplatesGetRequest</summary>
+    public class CainiaoCloudprintMystdtemplatesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintMystdtemplatesGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoCloudprintStdtemplatesGetRequest</summary>
+    public class CainiaoCloudprintStdtemplatesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintStdtemplatesGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoReachableBatchjudgeRequest</summary>
+    public class CainiaoReachableBatchjudgeRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoReachableBatchjudgeResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiCancelRequest</summary>
+    public class CainiaoWaybillIiCancelRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiCancelResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiGetRequest</summary>
+    public class CainiaoWaybillIiGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiLogisticsdetailUrlGetRequest</summary>
+    public class CainiaoWaybillIiLogisticsdetailUrlGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiLogisticsdetailUrlGetResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiProductRequest</summary>
+    public class CainiaoWaybillIiProductRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiProductResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiQueryByTradecodeRequest</summary>
+    public class CainiaoWaybillIiQueryByTradecodeRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiQueryByTradecodeResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiQueryByWaybillcodeRequest</summary>
+    public class CainiaoWaybillIiQueryByWaybillcodeRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiQueryByWaybillcodeResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiSearchRequest</summary>
+    public class CainiaoWaybillIiSearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiSearchResponse>
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiUpdateRequest</summary>
+    public class CainiaoWaybillIiUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiUpdateResponse>
+    {
+    }
+
+    /// <summary>DeliveryTemplateAddRequest</summary>
+    public class DeliveryTemplateAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.DeliveryTemplateAddResponse>
+    {
+    }
+
+    /// <summary>DeliveryTemplateGetRequest</summary>
+    public class DeliveryTemplateGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.DeliveryTemplateGetResponse>
+    {
+    }
+
+    /// <summary>DeliveryTemplatesGetRequest</summary>
+    public class DeliveryTemplatesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.DeliveryTemplatesGetResponse>
+    {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+    }
+
+    /// <summary>FenxiaoDealerRequisitionorderGetRequest</summary>
+    public class FenxiaoDealerRequisitionorderGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoDealerRequisitionorderGetResponse>
+    {
+    }
+
+    /// <summary>FenxiaoDealerRequisitionorderQueryRequest</summary>
+    public class FenxiaoDealerRequisitionorderQueryRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoDealerRequisitionorderQueryResponse>
+    {
+    }
+
+    /// <summary>FenxiaoLoginUserGetRequest</summary>
+    public class FenxiaoLoginUserGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoLoginUserGetResponse>
+    {
+    }
+
+    /// <summary>FenxiaoOrderConfirmPaidRequest</summary>
+    public class FenxiaoOrderConfirmPaidRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoOrderConfirmPaidResponse>
+    {
+    }
+
+    /// <summary>FenxiaoOrderRemarkUpdateRequest</summary>
+    public class FenxiaoOrderRemarkUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoOrderRemarkUpdateResponse>
+    {
+    }
+
+    /// <summary>FenxiaoOrdersGetRequest</summary>
+    public class FenxiaoOrdersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoOrdersGetResponse>
+    {
+    }
+
+    /// <summary>FenxiaoProductcatsGetRequest</summary>
+    public class FenxiaoProductcatsGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoProductcatsGetResponse>
+    {
+    }
+
+    /// <summary>FenxiaoProductsGetRequest</summary>
+    public class FenxiaoProductsGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoProductsGetResponse>
+    {
+    }
+
+    /// <summary>ItemAddRequest</summary>
+    public class ItemAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemAddResponse>
+    {
+    }
+
+    /// <summary>ItemDeleteRequest</summary>
+    public class ItemDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemDeleteResponse>
+    {
+        /// <summary>NumIid</summary>
+        public Nullable<long> NumIid { get; set; }
+    }
+
+    /// <summary>ItemImgDeleteRequest</summary>
+    public class ItemImgDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemImgDeleteResponse>
+    {
+    }
+
+    /// <summary>ItemImgUploadRequest</summary>
+    public class ItemImgUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemImgUploadResponse>
+    {
+    }
+
+    /// <summary>ItemPropimgDeleteRequest</summary>
+    public class ItemPropimgDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemPropimgDeleteResponse>
+    {
+    }
+
+    /// <summary>ItemPropimgUploadRequest</summary>
+    public class ItemPropimgUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemPropimgUploadResponse>
+    {
+    }
+
+    /// <summary>ItemSellerGetRequest</summary>
+    public class ItemSellerGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemSellerGetResponse>
+    {
+    }
+
+    /// <summary>ItemSkuDeleteRequest</summary>
+    public class ItemSkuDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemSkuDeleteResponse>
+    {
+    }
+
+    /// <summary>ItemSkusGetRequest</summary>
+    public class ItemSkusGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemSkusGetResponse>
+    {
+    }
+
+    /// <summary>ItemUpdateDelistingRequest</summary>
+    public class ItemUpdateDelistingRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemUpdateDelistingResponse>
+    {
+    }
+
+    /// <summary>ItemUpdateListingRequest</summary>
+    public class ItemUpdateListingRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemUpdateListingResponse>
+    {
+    }
+
+    /// <summary>ItemUpdateRequest</summary>
+    public class ItemUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemUpdateResponse>
+    {
+    }
+
+    /// <summary>ItemcatsAuthorizeGetRequest</summary>
+    public class ItemcatsAuthorizeGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemcatsAuthorizeGetResponse>
+    {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+    }
+
+    /// <summary>ItemsInventoryGetRequest</summary>
+    public class ItemsInventoryGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemsInventoryGetResponse>
+    {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+        
+        /// <summary>PageNo</summary>
+        public object PageNo { get; set; }
+        
+        /// <summary>PageSize</summary>
+        public object PageSize { get; set; }
+    }
+
+    /// <summary>ItemsOnsaleGetRequest</summary>
+    public class ItemsOnsaleGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemsOnsaleGetResponse>
+    {
+    }
+
+    /// <summary>ItemsSellerListGetRequest</summary>
+    public class ItemsSellerListGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemsSellerListGetResponse>
+    {
+    }
+
+    /// <summary>IxvonexAscpLogisticsOfflineSendRequest</summary>
+    public class IxvonexAscpLogisticsOfflineSendRequest : Top.Api.BaseTopRequest<Top.Api.Response.IxvonexAscpLogisticsOfflineSendResponse>
+    {
+    }
+
+    /// <summary>IxvonexEinvoiceApplyGetRequest</summary>
+    public class IxvonexEinvoiceApplyGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.IxvonexEinvoiceApplyGetResponse>
+    {
+    }
+
+    /// <summary>JushitaJdpUserAddRequest</summary>
+    public class JushitaJdpUserAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.JushitaJdpUserAddResponse>
+    {
+        /// <summary>HistoryDays</summary>
+        public long? HistoryDays { get; set; }
+        
+        /// <summary>RdsName</summary>
+        public string RdsName { get; set; }
+    }
+
+    /// <summary>JushitaJdpUsersGetRequest</summary>
+    public class JushitaJdpUsersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.JushitaJdpUsersGetResponse>
+    {
+        /// <summary>UserId</summary>
+        public object UserId { get; set; }
+    }
+
+    /// <summary>LogisticsAddressReachableRequest</summary>
+    public class LogisticsAddressReachableRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsAddressReachableResponse>
+    {
+    }
+
+    /// <summary>LogisticsAddressReachablebatchGetRequest</summary>
+    public class LogisticsAddressReachablebatchGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsAddressReachablebatchGetResponse>
+    {
+    }
+
+    /// <summary>LogisticsAddressSearchRequest</summary>
+    public class LogisticsAddressSearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsAddressSearchResponse>
+    {
+    }
+
+    /// <summary>LogisticsCompaniesGetRequest</summary>
+    public class LogisticsCompaniesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsCompaniesGetResponse>
+    {
+    }
+
+    /// <summary>LogisticsConsignResendRequest</summary>
+    public class LogisticsConsignResendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsConsignResendResponse>
+    {
+    }
+
+    /// <summary>LogisticsDummySendRequest</summary>
+    public class LogisticsDummySendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsDummySendResponse>
+    {
+    }
+
+    /// <summary>LogisticsOfflineSendRequest</summary>
+    public class LogisticsOfflineSendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOfflineSendResponse>
+    {
+    }
+
+    /// <summary>LogisticsOnlineConfirmRequest</summary>
+    public class LogisticsOnlineConfirmRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOnlineConfirmResponse>
+    {
+    }
+
+    /// <summary>LogisticsOnlineSendRequest</summary>
+    public class LogisticsOnlineSendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOnlineSendResponse>
+    {
+    }
+
+    /// <summary>LogisticsOrdersDetailGetRequest</summary>
+    public class LogisticsOrdersDetailGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOrdersDetailGetResponse>
+    {
+    }
+
+    /// <summary>LogisticsPartnersGetRequest</summary>
+    public class LogisticsPartnersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsPartnersGetResponse>
+    {
+    }
+
+    /// <summary>LogisticsTraceSearchRequest</summary>
+    public class LogisticsTraceSearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsTraceSearchResponse>
+    {
+    }
+
+    /// <summary>PictureCategoryGetRequest</summary>
+    public class PictureCategoryGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.PictureCategoryGetResponse>
+    {
+    }
+
+    /// <summary>PictureUploadRequest</summary>
+    public class PictureUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.PictureUploadResponse>
+    {
+    }
+
+    /// <summary>PmcUserPermitRequest</summary>
+    public class PmcUserPermitRequest
+    {
+    }
+
+    /// <summary>QimenEventProduceRequest</summary>
+    public class QimenEventProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenEventProduceResponse>
+    {
+    }
+
+    /// <summary>QimenTradeUserAddRequest</summary>
+    public class QimenTradeUserAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenTradeUserAddResponse>
+    {
+        /// <summary>Memo</summary>
+        public object Memo { get; set; }
+    }
+
+    /// <summary>ScitemOutercodeGetRequest</summary>
+    public class ScitemOutercodeGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ScitemOutercodeGetResponse>
+    {
+    }
+
+    /// <summary>SellercatsListGetRequest</summary>
+    public class SellercatsListGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.SellercatsListGetResponse>
+    {
+        /// <summary>Nick</summary>
+        public object Nick { get; set; }
+    }
+
+    /// <summary>TmallItemAddSchemaGetRequest</summary>
+    public class TmallItemAddSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemAddSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmallItemIncrementUpdateSchemaGetRequest</summary>
+    public class TmallItemIncrementUpdateSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemIncrementUpdateSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmallItemSchemaAddRequest</summary>
+    public class TmallItemSchemaAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSchemaAddResponse>
+    {
+    }
+
+    /// <summary>TmallItemSchemaIncrementUpdateRequest</summary>
+    public class TmallItemSchemaIncrementUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSchemaIncrementUpdateResponse>
+    {
+    }
+
+    /// <summary>TmallItemSchemaUpdateRequest</summary>
+    public class TmallItemSchemaUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSchemaUpdateResponse>
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateCreateRequest</summary>
+    public class TmallItemSizemappingTemplateCreateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSizemappingTemplateCreateResponse>
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateDeleteRequest</summary>
+    public class TmallItemSizemappingTemplateDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSizemappingTemplateDeleteResponse>
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateGetRequest</summary>
+    public class TmallItemSizemappingTemplateGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSizemappingTemplateGetResponse>
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateUpdateRequest</summary>
+    public class TmallItemSizemappingTemplateUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSizemappingTemplateUpdateResponse>
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplatesListRequest</summary>
+    public class TmallItemSizemappingTemplatesListRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSizemappingTemplatesListResponse>
+    {
+    }
+
+    /// <summary>TmallItemUpdateSchemaGetRequest</summary>
+    public class TmallItemUpdateSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemUpdateSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmallProductAddSchemaGetRequest</summary>
+    public class TmallProductAddSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductAddSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmallProductMatchSchemaGetRequest</summary>
+    public class TmallProductMatchSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductMatchSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmallProductSchemaAddRequest</summary>
+    public class TmallProductSchemaAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaAddResponse>
+    {
+    }
+
+    /// <summary>TmallProductSchemaGetRequest</summary>
+    public class TmallProductSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmallProductSchemaMatchRequest</summary>
+    public class TmallProductSchemaMatchRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaMatchResponse>
+    {
+    }
+
+    /// <summary>TmallProductSchemaUpdateRequest</summary>
+    public class TmallProductSchemaUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaUpdateResponse>
+    {
+    }
+
+    /// <summary>TmallProductUpdateSchemaGetRequest</summary>
+    public class TmallProductUpdateSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductUpdateSchemaGetResponse>
+    {
+    }
+
+    /// <summary>TmcMessageProduceRequest</summary>
+    public class TmcMessageProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessageProduceResponse>
+    {
+    }
+
+    /// <summary>TmcMessagesConfirmRequest</summary>
+    public class TmcMessagesConfirmRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessagesConfirmResponse>
+    {
+    }
+
+    /// <summary>TmcMessagesConsumeRequest</summary>
+    public class TmcMessagesConsumeRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessagesConsumeResponse>
+    {
+    }
+
+    /// <summary>TmcUserGetRequest</summary>
+    public class TmcUserGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcUserGetResponse>
+    {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+        
+        /// <summary>Nick</summary>
+        public object Nick { get; set; }
+    }
+
+    /// <summary>TmcUserPermitRequest</summary>
+    public class TmcUserPermitRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcUserPermitResponse>
+    {
+    }
+
+    /// <summary>TopOaidDecryptRequest</summary>
+    public class TopOaidDecryptRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidDecryptResponse>
+    {
+    }
+
+    /// <summary>TopOaidMergeRequest</summary>
+    public class TopOaidMergeRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidMergeResponse>
+    {
+    }
+
+    /// <summary>TradeFullinfoGetRequest</summary>
+    public class TradeFullinfoGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeFullinfoGetResponse>
+    {
+    }
+
+    /// <summary>TradeGetRequest</summary>
+    public class TradeGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeGetResponse>
+    {
+    }
+
+    /// <summary>TradeMemoUpdateRequest</summary>
+    public class TradeMemoUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeMemoUpdateResponse>
+    {
+    }
+
+    /// <summary>TradeShippingaddressUpdateRequest</summary>
+    public class TradeShippingaddressUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeShippingaddressUpdateResponse>
+    {
+    }
+
+    /// <summary>TraderateAddRequest</summary>
+    public class TraderateAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TraderateAddResponse>
+    {
+    }
+
+    /// <summary>TraderateListAddRequest</summary>
+    public class TraderateListAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TraderateListAddResponse>
+    {
+    }
+
+    /// <summary>TradesSoldGetRequest</summary>
+    public class TradesSoldGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldGetResponse>
+    {
+    }
+
+    /// <summary>TradesSoldIncrementGetRequest</summary>
+    public class TradesSoldIncrementGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldIncrementGetResponse>
+    {
+    }
+
+    /// <summary>TradesSoldIncrementvGetRequest</summary>
+    public class TradesSoldIncrementvGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldIncrementvGetResponse>
+    {
+    }
+
+    /// <summary>TradesSoldQueryRequest</summary>
+    public class TradesSoldQueryRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldQueryResponse>
+    {
+    }
+
+    /// <summary>UserSellerGetRequest</summary>
+    public class UserSellerGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.UserSellerGetResponse>
+    {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+    }
+
+    /// <summary>VasSubscribeGetRequest</summary>
+    public class VasSubscribeGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.VasSubscribeGetResponse>
+    {
+        /// <summary>ArticleCode</summary>
+        public object ArticleCode { get; set; }
+        
+        /// <summary>ItemCode</summary>
+        public object ItemCode { get; set; }
+        
+        /// <summary>Nick</summary>
+        public object Nick { get; set; }
+        
+        /// <summary>UserName</summary>
+        public object UserName { get; set; }
+    }
+
+    /// <summary>WlbOrderCancelRequest</summary>
+    public class WlbOrderCancelRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbOrderCancelResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillICancelRequest</summary>
+    public class WlbWaybillICancelRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillICancelResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillIFullupdateRequest</summary>
+    public class WlbWaybillIFullupdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIFullupdateResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillIGetRequest</summary>
+    public class WlbWaybillIGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIGetResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillIPrintRequest</summary>
+    public class WlbWaybillIPrintRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIPrintResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillIProductRequest</summary>
+    public class WlbWaybillIProductRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIProductResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillIQuerydetailRequest</summary>
+    public class WlbWaybillIQuerydetailRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIQuerydetailResponse>
+    {
+    }
+
+    /// <summary>WlbWaybillISearchRequest</summary>
+    public class WlbWaybillISearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillISearchResponse>
+    {
+    }
+
+    /// <summary>WlbWlborderGetRequest</summary>
+    public class WlbWlborderGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWlborderGetResponse>
+    {
+    }
+}

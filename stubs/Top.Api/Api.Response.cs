@@ -1,0 +1,556 @@
+// Stand-in for the Taobao open-platform client SDK (Top.Api): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace Top.Api.Response
+{
+    /// <summary>AftersaleGetResponse</summary>
+    public class AftersaleGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoCloudprintCustomaresGetResponse</summary>
+    public class CainiaoCloudprintCustomaresGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoCloudprintIsvResourcesGetResponse</summary>
+    public class CainiaoCloudprintIsvResourcesGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoCloudprintIsvtemplatesGetResponse</summary>
+    public class CainiaoCloudprintIsvtemplatesGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoCloudprintMystdtemplatesGetResponse</summary>
+    public class CainiaoCloudprintMystdtemplatesGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoCloudprintStdtemplatesGetResponse</summary>
+    public class CainiaoCloudprintStdtemplatesGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoReachableBatchjudgeResponse</summary>
+    public class CainiaoReachableBatchjudgeResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiCancelResponse</summary>
+    public class CainiaoWaybillIiCancelResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiGetResponse</summary>
+    public class CainiaoWaybillIiGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiLogisticsdetailUrlGetResponse</summary>
+    public class CainiaoWaybillIiLogisticsdetailUrlGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiProductResponse</summary>
+    public class CainiaoWaybillIiProductResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiQueryByTradecodeResponse</summary>
+    public class CainiaoWaybillIiQueryByTradecodeResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiQueryByWaybillcodeResponse</summary>
+    public class CainiaoWaybillIiQueryByWaybillcodeResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiSearchResponse</summary>
+    public class CainiaoWaybillIiSearchResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>CainiaoWaybillIiUpdateResponse</summary>
+    public class CainiaoWaybillIiUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>DeliveryTemplateAddResponse</summary>
+    public class DeliveryTemplateAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>DeliveryTemplateGetResponse</summary>
+    public class DeliveryTemplateGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>DeliveryTemplatesGetResponse</summary>
+    public class DeliveryTemplatesGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoDealerRequisitionorderGetResponse</summary>
+    public class FenxiaoDealerRequisitionorderGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoDealerRequisitionorderQueryResponse</summary>
+    public class FenxiaoDealerRequisitionorderQueryResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoLoginUserGetResponse</summary>
+    public class FenxiaoLoginUserGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoOrderConfirmPaidResponse</summary>
+    public class FenxiaoOrderConfirmPaidResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoOrderRemarkUpdateResponse</summary>
+    public class FenxiaoOrderRemarkUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoOrdersGetResponse</summary>
+    public class FenxiaoOrdersGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoProductcatsGetResponse</summary>
+    public class FenxiaoProductcatsGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>FenxiaoProductsGetResponse</summary>
+    public class FenxiaoProductsGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemAddResponse</summary>
+    public class ItemAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemDeleteResponse</summary>
+    public class ItemDeleteResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemImgDeleteResponse</summary>
+    public class ItemImgDeleteResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemImgUploadResponse</summary>
+    public class ItemImgUploadResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemPropimgDeleteResponse</summary>
+    public class ItemPropimgDeleteResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemPropimgUploadResponse</summary>
+    public class ItemPropimgUploadResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemSellerGetResponse</summary>
+    public class ItemSellerGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemSkuDeleteResponse</summary>
+    public class ItemSkuDeleteResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemSkusGetResponse</summary>
+    public class ItemSkusGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemUpdateDelistingResponse</summary>
+    public class ItemUpdateDelistingResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemUpdateListingResponse</summary>
+    public class ItemUpdateListingResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemUpdateResponse</summary>
+    public class ItemUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemcatsAuthorizeGetResponse</summary>
+    public class ItemcatsAuthorizeGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemsInventoryGetResponse</summary>
+    public class ItemsInventoryGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemsOnsaleGetResponse</summary>
+    public class ItemsOnsaleGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ItemsSellerListGetResponse</summary>
+    public class ItemsSellerListGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>IxvonexAscpLogisticsOfflineSendResponse</summary>
+    public class IxvonexAscpLogisticsOfflineSendResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>IxvonexEinvoiceApplyGetResponse</summary>
+    public class IxvonexEinvoiceApplyGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>JushitaJdpUserAddResponse</summary>
+    public class JushitaJdpUserAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>JushitaJdpUsersGetResponse</summary>
+    public class JushitaJdpUsersGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsAddressReachableResponse</summary>
+    public class LogisticsAddressReachableResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsAddressReachablebatchGetResponse</summary>
+    public class LogisticsAddressReachablebatchGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsAddressSearchResponse</summary>
+    public class LogisticsAddressSearchResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsCompaniesGetResponse</summary>
+    public class LogisticsCompaniesGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsConsignResendResponse</summary>
+    public class LogisticsConsignResendResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsDummySendResponse</summary>
+    public class LogisticsDummySendResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsOfflineSendResponse</summary>
+    public class LogisticsOfflineSendResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsOnlineConfirmResponse</summary>
+    public class LogisticsOnlineConfirmResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsOnlineSendResponse</summary>
+    public class LogisticsOnlineSendResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsOrdersDetailGetResponse</summary>
+    public class LogisticsOrdersDetailGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsPartnersGetResponse</summary>
+    public class LogisticsPartnersGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>LogisticsTraceSearchResponse</summary>
+    public class LogisticsTraceSearchResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>PictureCategoryGetResponse</summary>
+    public class PictureCategoryGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>PictureUploadResponse</summary>
+    public class PictureUploadResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>QimenEventProduceResponse</summary>
+    public class QimenEventProduceResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>QimenTradeUserAddResponse</summary>
+    public class QimenTradeUserAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>ScitemOutercodeGetResponse</summary>
+    public class ScitemOutercodeGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>SellercatsListGetResponse</summary>
+    public class SellercatsListGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemAddSchemaGetResponse</summary>
+    public class TmallItemAddSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemIncrementUpdateSchemaGetResponse</summary>
+    public class TmallItemIncrementUpdateSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSchemaAddResponse</summary>
+    public class TmallItemSchemaAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSchemaIncrementUpdateResponse</summary>
+    public class TmallItemSchemaIncrementUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSchemaUpdateResponse</summary>
+    public class TmallItemSchemaUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateCreateResponse</summary>
+    public class TmallItemSizemappingTemplateCreateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateDeleteResponse</summary>
+    public class TmallItemSizemappingTemplateDeleteResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateGetResponse</summary>
+    public class TmallItemSizemappingTemplateGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplateUpdateResponse</summary>
+    public class TmallItemSizemappingTemplateUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemSizemappingTemplatesListResponse</summary>
+    public class TmallItemSizemappingTemplatesListResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallItemUpdateSchemaGetResponse</summary>
+    public class TmallItemUpdateSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductAddSchemaGetResponse</summary>
+    public class TmallProductAddSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductMatchSchemaGetResponse</summary>
+    public class TmallProductMatchSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductSchemaAddResponse</summary>
+    public class TmallProductSchemaAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductSchemaGetResponse</summary>
+    public class TmallProductSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductSchemaMatchResponse</summary>
+    public class TmallProductSchemaMatchResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductSchemaUpdateResponse</summary>
+    public class TmallProductSchemaUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmallProductUpdateSchemaGetResponse</summary>
+    public class TmallProductUpdateSchemaGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmcMessageProduceResponse</summary>
+    public class TmcMessageProduceResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmcMessagesConfirmResponse</summary>
+    public class TmcMessagesConfirmResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmcMessagesConsumeResponse</summary>
+    public class TmcMessagesConsumeResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmcUserGetResponse</summary>
+    public class TmcUserGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TmcUserPermitResponse</summary>
+    public class TmcUserPermitResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TopOaidDecryptResponse</summary>
+    public class TopOaidDecryptResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TopOaidMergeResponse</summary>
+    public class TopOaidMergeResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradeFullinfoGetResponse</summary>
+    public class TradeFullinfoGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradeGetResponse</summary>
+    public class TradeGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradeMemoUpdateResponse</summary>
+    public class TradeMemoUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradeShippingaddressUpdateResponse</summary>
+    public class TradeShippingaddressUpdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TraderateAddResponse</summary>
+    public class TraderateAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TraderateListAddResponse</summary>
+    public class TraderateListAddResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradesSoldGetResponse</summary>
+    public class TradesSoldGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradesSoldIncrementGetResponse</summary>
+    public class TradesSoldIncrementGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradesSoldIncrementvGetResponse</summary>
+    public class TradesSoldIncrementvGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>TradesSoldQueryResponse</summary>
+    public class TradesSoldQueryResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>UserSellerGetResponse</summary>
+    public class UserSellerGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>VasSubscribeGetResponse</summary>
+    public class VasSubscribeGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbOrderCancelResponse</summary>
+    public class WlbOrderCancelResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillICancelResponse</summary>
+    public class WlbWaybillICancelResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillIFullupdateResponse</summary>
+    public class WlbWaybillIFullupdateResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillIGetResponse</summary>
+    public class WlbWaybillIGetResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillIPrintResponse</summary>
+    public class WlbWaybillIPrintResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillIProductResponse</summary>
+    public class WlbWaybillIProductResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillIQuerydetailResponse</summary>
+    public class WlbWaybillIQuerydetailResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWaybillISearchResponse</summary>
+    public class WlbWaybillISearchResponse : Top.Api.TopResponse
+    {
+    }
+
+    /// <summary>WlbWlborderGetResponse</summary>
+    public class WlbWlborderGetResponse : Top.Api.TopResponse
+    {
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for the Yihaodian (1号店) open-platform client SDK (Yhd.Api): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace Yhd.Api.Response
+{
+    /// <summary>GeneralProductsSearchResponse</summary>
+    public class GeneralProductsSearchResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>LogisticsDummySendResponse</summary>
+    public class LogisticsDummySendResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>LogisticsOfflineSendResponse</summary>
+    public class LogisticsOfflineSendResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>LogisticsOrderShipmentsUpdateResponse</summary>
+    public class LogisticsOrderShipmentsUpdateResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>OrderDetailGetResponse</summary>
+    public class OrderDetailGetResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>OrderMerchantRemarkUpdateResponse</summary>
+    public class OrderMerchantRemarkUpdateResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>OrdersDetailGetResponse</summary>
+    public class OrdersDetailGetResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>OrdersGetResponse</summary>
+    public class OrdersGetResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>SbyUserAppGetResponse</summary>
+    public class SbyUserAppGetResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>SbyUserGetResponse</summary>
+    public class SbyUserGetResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+
+    /// <summary>SerialChildproductsGetResponse</summary>
+    public class SerialChildproductsGetResponse : Yhd.Api.Response.YhdResponse
+    {
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Zhe800 open-platform client SDK (Zhe800Sdk): only the types and members that this program's files use; written from its callers.
+using System;
+using System.Collections.Generic;
+
+namespace Zhe800Sdk.Request.Order
+{
+    /// <summary>OrderDeliverRequest</summary>
+    public class OrderDeliverRequest : Zhe800Sdk.BaseRequest<Zhe800Sdk.Response.Order.OrderDeliverResponse>
+    {
+    }
+
+    /// <summary>OrderDetailGetRequest</summary>
+    public class OrderDetailGetRequest : Zhe800Sdk.BaseRequest<Zhe800Sdk.Response.Order.OrderDetailGetResponse>
+    {
+    }
+
+    /// <summary>OrderListGetRequest</summary>
+    public class OrderListGetRequest : Zhe800Sdk.BaseRequest<Zhe800Sdk.Response.Order.OrderListGetResponse>
+    {
+    }
+}
