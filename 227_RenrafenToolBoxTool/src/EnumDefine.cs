@@ -35,6 +35,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 发货地址
         /// </summary>
-        ShipInfo
+        ShipInfo,
+        /// <summary>
+        /// 店铺
+        /// </summary>
+        ShopData
     }
 }

@@ -104,7 +104,7 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         /// <param name="sysIds">系统标识集合</param>
         /// <returns>回值：true表示成功新增了网店，false表示取消了本操作</returns>
-        bool AddNewShopBySys(int[] sysIds);
+        bool AddNewShopBySys(params int[] sysIds);
 
         /// <summary>
         /// 根据系统集合获取网店主要资料集合
@@ -117,7 +117,7 @@ namespace Renrafen.ToolBox.Tool
         /// 获取当前程序数据中的网店集合
         /// </summary>
         /// <returns>网店集合</returns>
-        IList<BeanWithImg> GetShopBeanImgsBySys(int[] sysIds);
+        IList<BeanWithImg> GetShopBeanImgsBySys(params int[] sysIds);
 
         /// <summary>
         /// 获取网店品牌列表

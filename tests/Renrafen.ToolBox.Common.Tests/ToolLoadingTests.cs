@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Autofac;
 using Autofac.Builder;
@@ -47,14 +48,14 @@ namespace Renrafen.ToolBox.Common.Tests
         /// lacks), so the loaded tool and container are not left behind either.
         /// </summary>
         [Fact]
-        public void ToolInToolFolderIsLoadedRegisteredAndItsPresenterResolvedByName()
+        public void BatchDeleteToolInToolFolderIsLoadedAndRegisteredAndItsPresentersResolved()
         {
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
             AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
             try
             {
-                domain.DoCallBack(LoadToolAndResolveItsPresenter);
+                domain.DoCallBack(LoadToolAndResolveItsPresenters);
             }
             finally
             {
@@ -62,24 +63,43 @@ namespace Renrafen.ToolBox.Common.Tests
             }
         }
 
-        private static void LoadToolAndResolveItsPresenter()
+        private static void LoadToolAndResolveItsPresenters()
         {
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
-            Assert.Null(ObjectGetter.GetPresenterByName<IPresenterBase>("TESTTOOL"));
 
-            Assembly tool = Assert.Single(service.GetToolAsemblys("TESTTOOL"));
+            // The tool folder holds the tool and the shared module it ships with; both get registered.
+            IList<Assembly> assemblies = service.GetToolAsemblys("BATCHDEL");
+            Assert.Equal(new[] { "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.BatchDelete" },
+                assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            Assert.True(service.IsLoaded("BATCHDEL"));
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.BatchDelete");
+            Assembly module = assemblies.Single(a => a.GetName().Name == "Renrafen.Tool.ComModule.RefreshItemList");
 
-            Assert.Equal("jalrero.TestTool", tool.GetName().Name);
-            Assert.True(service.IsLoaded("TESTTOOL"));
-            IPresenterBase presenter = ObjectGetter.GetPresenterByName<IPresenterBase>("TESTTOOL");
-            Assert.Equal("jalrero.TestTool.ToolPresenter", presenter.GetType().FullName);
-            Assert.Same(tool, presenter.GetType().Assembly);
-            object injected = presenter.GetType().GetProperty("Service").GetValue(presenter, null);
-            Assert.Equal("jalrero.TestTool.ToolService", injected.GetType().FullName);
+            // The shell opens the tool through the type whose direct base is ToolViewBase; that view
+            // takes its entry presenter from the container.
+            Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            object toolView = Activator.CreateInstance(viewType);
+            object toolPresenter = viewType.GetProperty("ToolPresenter").GetValue(toolView, null);
+            Assert.Equal("jalrero.BatchDelete.Presenter.ToolPresenter", toolPresenter.GetType().FullName);
+            Assert.Same(tool, toolPresenter.GetType().Assembly);
+
+            // Resolving the delete presenter builds its service and dao through the tool's registers.
+            Assert.Equal("jalrero.BatchDelete.Presenter.DeleteItemPresenter", GetPresenter(tool.GetType("jalrero.BatchDelete.IPresenter.IDeleteItemPresenter")).GetType().FullName);
+            Assert.Equal("jalrero.BatchDelete.Presenter.SelectDeleteItemPresenter", GetPresenter(tool.GetType("jalrero.BatchDelete.IPresenter.ISelectDeleteItemPresenter")).GetType().FullName);
+            Assert.True(ObjectGetter.Container.IsRegistered(module.GetType("Renrafen.Tool.ComModule.RefreshItemList.IPresenter.IRefreshItemListPresenter")));
+
             // Opening the tool again loads nothing new but still hands back the whole tool.
-            Assert.Same(tool, Assert.Single(service.GetToolAsemblys("TESTTOOL")));
+            Assert.Equal(2, service.GetToolAsemblys("BATCHDEL").Count);
+        }
+
+        /// <summary>
+        /// ObjectGetter.GetPresenter&lt;T&gt;() for a presenter interface of the loaded tool
+        /// </summary>
+        private static object GetPresenter(Type presenterInterface)
+        {
+            return typeof(ObjectGetter).GetMethod("GetPresenter").MakeGenericMethod(presenterInterface).Invoke(null, null);
         }
     }
 }

@@ -9,7 +9,6 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Presenter
     using Renrafen.ToolBox.Tool;
     using System;
     using System.Collections.Generic;
-    using System.ComponentModel;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using Renrafen.CommonUtil;
