@@ -6,7 +6,7 @@ using Renrafen.ToolBox.IDao;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 
 namespace Renrafen.ToolBox.Dao

@@ -8,7 +8,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using user.Analysis.SDK.Response;
 
-using Renrafen.ToolBox.Business.ViewEntity;
+using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Business;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;

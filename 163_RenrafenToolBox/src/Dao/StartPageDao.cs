@@ -9,7 +9,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using user.Analysis.SDK.Response;
 
-using Renrafen.ToolBox.Business.ViewEntity;
+using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Business;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
@@ -26,7 +26,7 @@ namespace Renrafen.ToolBox.Dao
         /// <returns></returns>
         public IList<Tool_productsInfo> GetOtherTools()
         {
-            string dirId = ToolServer.MainCode;
+            string dirId = Renrafen.ToolBox.Tool.ToolServer.MainCode;
 
             string sqlStr = @"SELECT DISTINCT 
                             p.id
@@ -279,7 +279,7 @@ namespace Renrafen.ToolBox.Dao
 
         private string GetSysName(int sysId, bool isMall)
         {
-            var sys = ToolServer.SysData.GetSysInfoById(sysId);
+            var sys = Renrafen.ToolBox.Tool.ToolServer.SysData.GetSysInfoById(sysId);
             if (sys == null)
             {
                 return "未知平台";
@@ -483,7 +483,7 @@ namespace Renrafen.ToolBox.Dao
             string toolCode = toolEnum.ToString();
 
             //优先读取注册表对应的保持
-            string str = ToolServer.GetDbConnString(toolCode);
+            string str = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(toolCode);
             if (!string.IsNullOrEmpty(str))
             {
                 return str;

@@ -940,7 +940,7 @@ namespace Renrafen.ToolBox.Dao
         /// 保存公共工具中的可以使用的用户
         /// </summary>
         /// <param name="pubScopUsers"></param>
-        public void SaveTool_pubScopUser(Tool_pubScopUser[] pubScopUsers)
+        public void SaveTool_pubScopUser(Renrafen.ApiClient.Upgrade.Tool_pubScopUser[] pubScopUsers)
         {
             // The old map is replaced, not cleared, so a null or empty input leaves an empty map.
             // Anyone still holding the old dictionary keeps the old data.

@@ -1,6 +1,6 @@
 namespace Renrafen.ToolBox.IDao
 {
-    using Renrafen.ToolBox.Business.ViewEntity;
+    using Renrafen.ToolBox.ViewEntity;
     using Renrafen.ToolBox.Common;
     using Renrafen.ToolBox.DbEntity;
     using System.Collections.Generic;

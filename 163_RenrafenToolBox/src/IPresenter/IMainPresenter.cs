@@ -39,7 +39,7 @@ namespace Renrafen.ToolBox.IPresenter
         /// <summary>
         /// args are handed to the tool being opened.
         /// </summary>
-        void OpenTool(string toolCode, string toolName, string[] args);
+        void OpenTool(string toolCode, string toolName, params string[] args);
 
         /// <summary>
         /// useCanSelect decides whether the user may choose the exit action; the result is the

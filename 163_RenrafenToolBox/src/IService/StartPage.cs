@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.ViewEntity;
-using Renrafen.ToolBox.Business.ViewEntity;
 
 namespace Renrafen.ToolBox.IService
 {

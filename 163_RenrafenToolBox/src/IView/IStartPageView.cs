@@ -1,5 +1,4 @@
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Business.ViewEntity;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.ViewEntity;
 using System;

@@ -7,7 +7,6 @@ using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.View;
 using Renrafen.ToolBox.ViewEntity;
-using Renrafen.ToolBox.Object.Cache;
 
 namespace Renrafen.ToolBox.Presenter
 {

@@ -291,7 +291,7 @@ namespace Renrafen.ToolBox.Presenter
         {
             reapairToolSuc = false;
             string toolCode = GetToolCodeFromException(err);
-            Dictionary<string, string> dbSqlXmlDic = ToolServer.UpgradeToolDb.GetToolSqlXmlDic();
+            Dictionary<string, string> dbSqlXmlDic = Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb.GetToolSqlXmlDic();
             foreach (KeyValuePair<string, string> kvl in dbSqlXmlDic)
             {
                 string connString = string.Empty;
@@ -299,8 +299,8 @@ namespace Renrafen.ToolBox.Presenter
                 {
                     if (string.Compare(toolCode.ToLower(), kvl.Key.ToLower()) == 0)
                     {
-                        connString = ToolServer.GetDbConnString(toolCode);
-                        ToolServer.UpgradeToolDb.RepaireToolDbSchema(connString, kvl.Value);
+                        connString = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(toolCode);
+                        Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb.RepaireToolDbSchema(connString, kvl.Value);
                         reapairToolSuc = true;
                         break;
                     }
@@ -311,8 +311,8 @@ namespace Renrafen.ToolBox.Presenter
                     {
                         reapairToolSuc = true;
                     }
-                    connString = ToolServer.GetDbConnString(kvl.Key);
-                    ToolServer.UpgradeToolDb.RepaireToolDbSchema(connString, kvl.Value);
+                    connString = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(kvl.Key);
+                    Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb.RepaireToolDbSchema(connString, kvl.Value);
                 }
             }
         }

@@ -107,7 +107,7 @@ namespace Renrafen.ToolBox.Presenter
                 {
                     wc.Headers.Add("User-Agent", "Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/68.0.3440.84 Safari/537.36");
                     wc.Credentials = CredentialCache.DefaultCredentials;
-                    byte[] buffer = wc.DownloadData(string.Format("http://pdd.service.example/api/GetCiilentIPHandler.ashx?renrafenPassword={0}", GetSszgpassword()));
+                    byte[] buffer = wc.DownloadData(string.Format(AppConfig.GetConfig("AppConfig", "Domain", "UserService").TrimEnd('/') + "/api/GetCiilentIPHandler.ashx?renrafenPassword={0}", GetSszgpassword()));
 
                     string smpAppResult = RijndaelCrypt.DecryptTo(Encoding.UTF8.GetString(buffer));
                     if (string.IsNullOrEmpty(smpAppResult) || smpAppResult == "0.0.0.0")

@@ -11,7 +11,7 @@ using Renrafen.ToolBox.Tool.LogHelper;
 using CommonUtil;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Dbx;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 namespace Renrafen.ToolBox.Presenter
 {
     class SelectShopSortsPresenter : Renrafen.ToolBox.IPresenter.ISelectShopSortsPresenter

@@ -3,7 +3,7 @@ using System.Text;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IView;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Diagnostics;
 using System.IO;
 using System.Text.RegularExpressions;

@@ -52,7 +52,7 @@ namespace Renrafen.ToolBox.Presenter
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "亚马逊中国";
             viewEntity.SsUserName = shop.Sszgusername;
             // The password is stored encrypted and decrypted only for editing; OnSave gets back

@@ -46,7 +46,7 @@ namespace Renrafen.ToolBox.Presenter
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             // The platform name is fixed here, whatever the shop's system id.
             shopViewEntity.SysName = "京东";
             shopViewEntity.AuthCode = shop.Authcode;

@@ -45,7 +45,7 @@ namespace Renrafen.ToolBox.Presenter
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             // The display name is fixed in code rather than looked up from the platform id.
             viewEntity.SysName = "拍拍/QQ网购";
             viewEntity.AuthCode = shop.Authcode;

@@ -45,7 +45,7 @@ namespace Renrafen.ToolBox.Presenter
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "淘宝/天猫";
             // The auth code is stored encrypted and decrypted only when non-empty.
             viewEntity.AuthCode = shop.Authcode;

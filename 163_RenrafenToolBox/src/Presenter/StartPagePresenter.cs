@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Business.IPresenter;
-using Renrafen.ToolBox.Business.ViewEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IPresenter;
@@ -9,7 +8,7 @@ using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.Presenter;
 using Renrafen.ToolBox.Sub_Business.Utility;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 using System;
 using System.Collections;
@@ -156,6 +155,7 @@ namespace Renrafen.ToolBox.Presenter
 
             IList<ToolTipViewEntity> tips = _startPageService.GetToolTips();
             _startPageView.DisplayToolTips(tips);
+            _startPageView.DisplayOtherTools(_startPageService.GetOtherTools());
             //检查是否更新了服务器端结算时间标记
             bool isSettleAccountsMessage = SettleAccountsMessage();
             _startPageView.SettleAccountsImage(isSettleAccountsMessage);
@@ -213,7 +213,7 @@ namespace Renrafen.ToolBox.Presenter
 
         public void OnRefreshBaseData(int shopId)
         {
-            ToolServer.ShopData.RefreshShopBaseData(shopId);
+            Renrafen.ToolBox.Tool.ToolServer.ShopData.RefreshShopBaseData(shopId);
             InitialShopView(shopId);
         }
 
@@ -282,7 +282,7 @@ namespace Renrafen.ToolBox.Presenter
 
         public void OnViewShop(int shopId)
         {
-            DbEntity.Sys_shop shop = ToolServer.ShopData.GetShopById(shopId);
+            DbEntity.Sys_shop shop = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(shopId);
             if (shop == null)
             {
                 return;
@@ -345,7 +345,7 @@ namespace Renrafen.ToolBox.Presenter
             {
                 return result;
             }
-            IList<DbEntity.Sys_shop> shops = ToolServer.ShopData.GetShopsBySys(new int[] { sysId });
+            IList<DbEntity.Sys_shop> shops = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { sysId });
             if (shops != null && shops.Count > 0)
             {
                 if (sysId != 1)
@@ -385,7 +385,7 @@ namespace Renrafen.ToolBox.Presenter
         }
         private bool AddTaoBaoShop(string toolCode)
         {
-            IList<DbEntity.Sys_shop> shops = ToolServer.ShopData.GetShopsBySys(new int[] { 1 });
+            IList<DbEntity.Sys_shop> shops = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { 1 });
             if (shops != null && shops.Count > 0)
             {
                 return false;
@@ -723,7 +723,7 @@ namespace Renrafen.ToolBox.Presenter
         {
             bool result = false;
 
-            KD.Api.KdClient client = new KD.Api.KdClient("http://yewu.kdservice.example/api/KdnRegisterInfoGet.ashx", "json");
+            KD.Api.KdClient client = new KD.Api.KdClient(KdServiceUrl("http://yewu.kdservice.example/", "api/KdnRegisterInfoGet.ashx"));
             KdSDK.request.KdnRegisterInfoGetRequest request = new KdSDK.request.KdnRegisterInfoGetRequest();
             request.MemberCode = memberCodes;
             KdSDK.response.KdnRegisterInfoGetResponse response = client.Execute(request);
@@ -746,6 +746,19 @@ namespace Renrafen.ToolBox.Presenter
 
 
         /// <summary>
+        /// 快递账号服务地址：设置 Domain/UserService 时发往该地址（本机的替身服务），否则发往厂商地址
+        /// </summary>
+        private static string KdServiceUrl(string vendorDomain, string path)
+        {
+            string domain = AppConfig.GetConfig("AppConfig", "Domain", "UserService");
+            if (string.IsNullOrEmpty(domain))
+            {
+                domain = vendorDomain;
+            }
+            return domain.TrimEnd('/') + "/" + path;
+        }
+
+        /// <summary>
         /// 请求接口，判断是否在打开程序时候提醒充值
         /// </summary>
         /// <returns>messageType字段是否发生变化并请求获取到了</returns>
@@ -764,7 +777,7 @@ namespace Renrafen.ToolBox.Presenter
             req.UserId = eBusinessId;
             req.LastUpdateTime = lastUpdateTime;
 
-            KD.Api.KdClient client = new KD.Api.KdClient("http://kd.kdservice.example/api/KdBalanceAccdountGet.ashx", "json");
+            KD.Api.KdClient client = new KD.Api.KdClient(KdServiceUrl("http://kd.kdservice.example/", "api/KdBalanceAccdountGet.ashx"));
             KdSDK.response.SettleAccountsMessageResponse response = client.Execute(req);
             if (response != null)
             {

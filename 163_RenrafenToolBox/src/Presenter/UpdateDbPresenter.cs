@@ -54,7 +54,7 @@ namespace Renrafen.ToolBox.Presenter
         {
             filePath = String.Empty;
             // The gift tool's database is not checked at present, so it always counts as valid.
-            if (toolCode == FunToolEnum.T0044Gift.ToString())   //促销/送礼工具的数据库暂不进行校验
+            if (toolCode == "T0044Gift")   //促销/送礼工具的数据库暂不进行校验
             {
                 return true;
             }

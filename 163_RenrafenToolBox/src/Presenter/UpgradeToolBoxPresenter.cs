@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IView;
 using System;

@@ -1,3 +1,4 @@
+using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;

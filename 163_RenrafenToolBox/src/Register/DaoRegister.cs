@@ -35,7 +35,7 @@ namespace Renrafen.ToolBox.Register
             #region ToolServer
 
             //工具数据库--商品基础表、商品同步记录
-            builder.Register(typeof(ProductDataDao)).As<IProductDataDao>();
+//[not built]             builder.Register(typeof(ProductDataDao)).As<IProductDataDao>();
             //工具数据库--店铺基础资料。告诉程序，每个店铺对应的上传数量。用于商品自动铺货
             builder.Register(typeof(ShopDataDao)).As<IShopDataDao>();
             //工具数据库--控制写工具server_url SOFTWARE_URL
@@ -77,7 +77,7 @@ namespace Renrafen.ToolBox.Register
             //启动页面--启动界面显示的数据集合
             builder.Register(typeof(StartPageDao)).As<IStartPageDao>();//Dao/StartPage/
             //查看商品工具--商品分类的读取
-            builder.Register(typeof(SelectPrdSortDao)).As<ISelectPrdSortDao>();//Dao/ViewProduct/
+//[not built]             builder.Register(typeof(SelectPrdSortDao)).As<ISelectPrdSortDao>();//Dao/ViewProduct/
             //查看商品工具--店铺分类的读取
             builder.Register(typeof(SelectShopSortsDao)).As<ISelectShopSortsDao>();//Dao/ViewProduct/
             //商品预览--店铺设定的数据库操作

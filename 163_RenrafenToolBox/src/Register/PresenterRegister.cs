@@ -69,11 +69,11 @@ namespace Renrafen.ToolBox.Register
             builder.Register<ShopData>().As<IShopData>();
             builder.Register<ConfigData>().As<IConfigData>();
             builder.Register<SysData>().As<ISysData>();
-            builder.Register<RenrafenData>().As<IRenrafenData>();           
+//[not built]             builder.Register<RenrafenData>().As<IRenrafenData>();           
 
             //个人API
             builder.Register<APIAmazon>().As<IAPIAmazon>();
-            builder.Register<APITaobao>().As<IAPITaobao>();
+//[not built]             builder.Register<APITaobao>().As<IAPITaobao>();
             builder.Register<APIPaipai>().As<IAPIPaipai>();
             builder.Register<APIJd>().As<IAPIJd>();
             builder.Register<APIVDian>().As<IAPIVDian>();
@@ -115,7 +115,7 @@ namespace Renrafen.ToolBox.Register
 
             builder.Register<APIAmazonItem>().As<IAPIAmazonItem>();
             builder.Register<APIAmazonOrder>().As<IAPIAmazonOrder>();
-            builder.Register<APIPaipaiDeal>().As<IAPIPaipaiDeal>();
+//[not built]             builder.Register<APIPaipaiDeal>().As<IAPIPaipaiDeal>();
             builder.Register<APIPaipaiEvaluation>().As<IAPIPaipaiEvaluation>();
             // The class name is spelled ApiPaipaiItem while the interface is IAPIPaipaiItem. Both
             // names must stay as they are for this line to compile.
@@ -146,7 +146,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<APIJdCategory>().As<IAPIJdCategory>();
             builder.Register<APIJdAlpha>().As<IAPIJdAlpha>();
 
-            builder.Register<APIYupoo>().As<IAPIYupoo>();
+//[not built]             builder.Register<APIYupoo>().As<IAPIYupoo>();
             builder.Register<APIIxvonex>().As<IAPIIxvonex>();
             builder.Register<APIIxvonexItem>().As<IAPIIxvonexItem>();
             builder.Register<APIIxvonexOrder>().As<IAPIIxvonexOrder>();
@@ -235,7 +235,7 @@ namespace Renrafen.ToolBox.Register
             // IShopPresenter, and under a name taken from ShopPresenterTypeEnum.ToString(). The
             // name is the enum member's text, so renaming an enum member changes the key that
             // callers must use to look up the presenter.
-            builder.Register<ShopTaobaoPresenter>().As<IShopTaobaoPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString());//淘宝商铺设置
+//[not built]             builder.Register<ShopTaobaoPresenter>().As<IShopTaobaoPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString());//淘宝商铺设置
             // Registering several types as IShopPresenter means resolving IShopPresenter without a
             // name gives the last such registration in this method. Use the name to get a specific
             // platform.
@@ -263,19 +263,19 @@ namespace Renrafen.ToolBox.Register
             builder.Register<ShopVPHPresenter>().As<Business.IPresenter.Shop.IShopVPHPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_VPH.ToString());//唯品会商铺设置
             builder.Register<ShopPDDPresenter>().As<Business.IPresenter.Shop.IShopPDDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PDD.ToString());//拼多多商铺设置
             builder.Register<ShopWMPresenter>().As<Business.IPresenter.Shop.IShopWMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_WM.ToString());
-            builder.Register<ShopFCCPresenter>().As<Business.IPresenter.Shop.IShopFCCPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_FCC.ToString());
-            builder.Register<ShopMDPresenter>().As<Business.IPresenter.Shop.IShopMDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MD.ToString());
-            builder.Register<ShopPELRENIXPresenter>().As<Business.IPresenter.Shop.IShopPELRENIXPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PELRENIX.ToString());
+//[not built]             builder.Register<ShopFCCPresenter>().As<Business.IPresenter.Shop.IShopFCCPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_FCC.ToString());
+//[not built]             builder.Register<ShopMDPresenter>().As<Business.IPresenter.Shop.IShopMDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MD.ToString());
+//[not built]             builder.Register<ShopPELRENIXPresenter>().As<Business.IPresenter.Shop.IShopPELRENIXPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PELRENIX.ToString());
             builder.Register<ShopBELTETRAPresenter>().As<Business.IPresenter.Shop.IShopBELTETRAPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BELTETRA.ToString());
             builder.Register<ShopPQDPresenter>().As<Business.IPresenter.Shop.IShopPQDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PQD.ToString());
             builder.Register<ShopCCJPresenter>().As<Business.IPresenter.Shop.IShopCCJPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_CCJ.ToString());
             builder.Register<ShopBBPresenter>().As<Business.IPresenter.Shop.IShopBBPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BB.ToString());
-            builder.Register<ShopJPPresenter>().As<Business.IPresenter.Shop.IShopJPPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_JP.ToString());
-            builder.Register<ShopBRINERENPresenter>().As<Business.IPresenter.Shop.IShopBRINERENPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BRINEREN.ToString());
+//[not built]             builder.Register<ShopJPPresenter>().As<Business.IPresenter.Shop.IShopJPPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_JP.ToString());
+//[not built]             builder.Register<ShopBRINERENPresenter>().As<Business.IPresenter.Shop.IShopBRINERENPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BRINEREN.ToString());
             builder.Register<ShopRRDPresenter>().As<Business.IPresenter.Shop.IShopRRDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_RRD.ToString());
             builder.Register<ShopMELLEDORPresenter>().As<Business.IPresenter.Shop.IShopMELLEDORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MELLEDOR.ToString());
-            builder.Register<ShopKSPresenter>().As<Business.IPresenter.Shop.IShopKSPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_KS.ToString());//快手模块
-            builder.Register<ShopZZPTPresenter>().As<Business.IPresenter.Shop.IShopZZPTPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ZZPT.ToString());
+//[not built]             builder.Register<ShopKSPresenter>().As<Business.IPresenter.Shop.IShopKSPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_KS.ToString());//快手模块
+//[not built]             builder.Register<ShopZZPTPresenter>().As<Business.IPresenter.Shop.IShopZZPTPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ZZPT.ToString());
             // The enum member used for the name is ShopPresenter_EVVELIN, which differs from the
             // class name. Lookups must use the enum member's text.
             builder.Register<ShopBeiKePresenter>().As<Business.IPresenter.Shop.IShopBeiKePresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_EVVELIN.ToString());
@@ -287,8 +287,8 @@ namespace Renrafen.ToolBox.Register
             // Named from ShopPresenter_CJDD. ShopDYXDCJDDPresenter below uses its own
             // ShopPresenter_DYXDCJDD key, so the two do not share a name.
             builder.Register<ShopPDDCJDDPresenter>().As<Business.IPresenter.Shop.IShopPDDCJDDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_CJDD.ToString());
-            builder.Register<ShopGALLATORPresenter>().As<Business.IPresenter.Shop.IShopGALLATORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_GALLATOR.ToString());
-            builder.Register<ShopELMPresenter>().As<Business.IPresenter.Shop.IShopELMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ELM.ToString());//饿了么商户
+//[not built]             builder.Register<ShopGALLATORPresenter>().As<Business.IPresenter.Shop.IShopGALLATORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_GALLATOR.ToString());
+//[not built]             builder.Register<ShopELMPresenter>().As<Business.IPresenter.Shop.IShopELMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ELM.ToString());//饿了么商户
             // Registered last among the IShopPresenter implementations, so this is the presenter
             // returned for an unnamed IShopPresenter request.
             builder.Register<ShopDYXDCJDDPresenter>().As<Business.IPresenter.Shop.IShopDYXDCJDDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_DYXDCJDD.ToString());
@@ -314,15 +314,15 @@ namespace Renrafen.ToolBox.Register
             builder.Register<SettleAccountsPresenter>().As<ISettleAccountsPresenter>();
 
             //商品
-            builder.Register<CustomMessageShowPresenter>().As<Business.IPresenter.ICustomMessageShowPresenter>();
+//[not built]             builder.Register<CustomMessageShowPresenter>().As<Business.IPresenter.ICustomMessageShowPresenter>();
 
             //发货管理
-            builder.Register<KdnRegPresenter>().As<Business.IPresenter.IKdnRegPresenter>();
+//[not built]             builder.Register<KdnRegPresenter>().As<Business.IPresenter.IKdnRegPresenter>();
 
             // Qualified with Business.IPresenter, like the delivery-management registrations
             // above.
             builder.Register<SetLatticePointPresenter>().As<Business.IPresenter.ISetLatticePointPresenter>();
-            builder.Register<KdnCustomMessageShowPresenter>().As<Business.IPresenter.IKdnCustomMessageShowPresenter>();
+//[not built]             builder.Register<KdnCustomMessageShowPresenter>().As<Business.IPresenter.IKdnCustomMessageShowPresenter>();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Renrafen.ToolBox.Service
             {
                 return GetDefaultOrderUrl();
             }
-            DbEntity.Sys_shop shop = ToolServer.ShopData.GetShopById(shopId);
+            DbEntity.Sys_shop shop = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(shopId);
             if (shop == null)
             {
                 return GetDefaultOrderUrl();
@@ -254,7 +254,7 @@ namespace Renrafen.ToolBox.Service
             int needVerNum = GetFunNeedVerNum(funCode, out needVerName);
 
             //判断店铺是否满足权限
-            IList<DbEntity.Sys_shop> shops = ToolServer.ShopData.GetShops();
+            IList<DbEntity.Sys_shop> shops = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShops();
             if (shops == null || shops.Count < 0)
             {
                 //店铺为空，表示不满足权限
@@ -297,7 +297,7 @@ namespace Renrafen.ToolBox.Service
             try
             {
                 string strUserName = string.Empty;
-                IList<DbEntity.Sys_shop> shops = ToolServer.ShopData.GetShops();
+                IList<DbEntity.Sys_shop> shops = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShops();
                 if (shops == null || shops.Count <= 0)
                 {
                     //店铺为空，表示不满足权限
@@ -340,7 +340,7 @@ namespace Renrafen.ToolBox.Service
             bool tbShop = false;
             bool ppShop = false;
             bool amazonShop = false;
-            IList<DbEntity.Sys_shop> shops = ToolServer.ShopData.GetShops();
+            IList<DbEntity.Sys_shop> shops = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShops();
             for (int i = 0; i < shops.Count; i++)
             {
                 if (shops[i].Sysid == 1 || shops[i].Sysid == 11)
@@ -393,9 +393,9 @@ namespace Renrafen.ToolBox.Service
             {
                 return 1;
             }
-            if (funCode == FunToolEnum.TOOLCOMMONMSG.ToString()
-                    || funCode == FunToolEnum.TOOL_BULK_PRINT.ToString()
-                    || funCode == FunToolEnum.TOOL_CHANGEADDRESS.ToString())
+            if (funCode == "TOOLCOMMONMSG"
+                    || funCode == "TOOL_BULK_PRINT"
+                    || funCode == "TOOL_CHANGEADDRESS")
             {
                 needVerName = "标准版";
                 return 2;

@@ -109,7 +109,7 @@ namespace Renrafen.ToolBox.Service
                 return;
             }
 
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Renrafen.ToolBox.Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
                 this.SendErrorInfoToServer(ex, userFeedBack);
                 return;

@@ -4,14 +4,13 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Business.Presenter.ToolServer;
 using Renrafen.ToolBox.Business.Service;
 using Renrafen.ToolBox.Business.Service.Cache;
-using Renrafen.ToolBox.Business.ViewEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 using System;
 using System.Threading;
@@ -145,7 +144,7 @@ namespace Renrafen.ToolBox.Service
                 if (isNeedUpdate)
                 {
                     var client = new System.Net.WebClient();
-                    client.DownloadFile("http://files.example/dl/CommonUtil.bak", dllPath);
+                    client.DownloadFile(AppConfig.GetConfig("AppConfig", "Domain", "Upgrade").TrimEnd('/') + "/dl/CommonUtil.bak", dllPath);
                 }
             }
             catch (Exception ex)

@@ -3,7 +3,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Business.Service;
 
@@ -335,7 +335,7 @@ namespace Renrafen.ToolBox.Service
             if (isUpdate)
             {
                 OBLALIA.Request.LogisticsAddressGetRequest request = new OBLALIA.Request.LogisticsAddressGetRequest();
-                OBLALIA.Response.LogisticsAddressGetResponse response = PDD.NewOrder.LogisticsAddressGet(request, 0);
+                OBLALIA.Response.LogisticsAddressGetResponse response = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.LogisticsAddressGet(request, 0);
                 if (response != null)
                 {
                     if (response.Response != null)

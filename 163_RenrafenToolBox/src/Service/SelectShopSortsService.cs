@@ -10,7 +10,7 @@ using Renrafen.ToolBox.Service.Cache;
 using Renrafen.ToolBox.Service.ToolServer.Paipai;
 using Renrafen.ToolBox.Service.ToolServer.Taobao;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Common;
 

@@ -3,7 +3,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Business.IDao;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Service;
 using Renrafen.ToolBox.Common;

@@ -4,7 +4,7 @@ using Renrafen.ToolBox.Business.Service.ToolServer.Ixvonex;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 
 namespace Renrafen.ToolBox.Service

@@ -9,7 +9,6 @@ using Top.Api;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.ViewEntity;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Renrafen.ToolBox.Service.ToolServer.Taobao;
 using System.Net;
 using System.IO;

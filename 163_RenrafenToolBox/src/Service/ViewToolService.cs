@@ -121,7 +121,7 @@ namespace Renrafen.ToolBox.Service
             IList<Tool_SysInfo> sys = _findToolDao.GetToolSysInfo(toolCode);
             for (int i = 0; i < sys.Count; i++)
             {
-                retList.Add(ToolServer.GetSysImg(sys[i].Sysid));
+                retList.Add(Renrafen.ToolBox.Tool.ToolServer.GetSysImg(sys[i].Sysid));
             }
             return retList;
         }

@@ -11,11 +11,10 @@ using System.Windows.Forms;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Tool.ToolUI;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using DevExpress.XtraTab.ViewInfo;
 using DevExpress.XtraBars;
 using System.Threading;
-using Renrafen.ToolBox.Business.ViewEntity;
 using Renrafen.ApiClient.TopPicMove;
 using Renrafen.CommonUtil;
 using System.Net;
@@ -825,9 +824,9 @@ namespace Renrafen.ToolBox.View
             user.Analysis.SDK.Response.FunUseResponse response;
 
             user.Analysis.SDK.ApiClient.UploadFunUse(
-                Business.ViewEntity.GatherBaseInfo.AdminName,
-                Business.ViewEntity.GatherBaseInfo.AdminPwd,
-                Business.ViewEntity.GatherBaseInfo.LoginId,
+                GatherBaseInfo.AdminName,
+                GatherBaseInfo.AdminPwd,
+                GatherBaseInfo.LoginId,
                 toolCode,
                 toolName,
                 1,

@@ -10,7 +10,7 @@ namespace Renrafen.ApiClient.Request
     /// 取某时间之后更新的基础数据；T 为应答类型
     /// Fetches the rows of one base-data list changed since StartTime from {domain}/{RequestPath}.
     /// </summary>
-    public abstract class BaseGetUpdateRequest<T> where T : BaseResponse, new()
+    public abstract class BaseGetUpdateRequest<T> where T : BaseResponse
     {
         protected BaseGetUpdateRequest(string domainName)
         {

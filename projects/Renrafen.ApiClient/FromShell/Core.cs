@@ -47,7 +47,7 @@ namespace Renrafen.ApiClient
         /// <summary>
         /// 调用并解析应答；网络错误或服务器错误都放入应答的错误信息
         /// </summary>
-        internal static T Invoke<T>(string domainName, string path, IDictionary<string, string> parms) where T : BaseResponse, new()
+        internal static T Invoke<T>(string domainName, string path, IDictionary<string, string> parms) where T : BaseResponse
         {
             try
             {
@@ -108,9 +108,9 @@ namespace Renrafen.ApiClient
             get { return !IsError; }
         }
 
-        internal static T Error<T>(string code, string message) where T : BaseResponse, new()
+        internal static T Error<T>(string code, string message) where T : BaseResponse
         {
-            T response = new T();
+            T response = Activator.CreateInstance<T>();
             response.IsError = true;
             response.ErrorCode = code;
             response.ErrorMessage = message;

@@ -14,7 +14,7 @@ namespace Renrafen.ApiClient.Service
         /// <summary>
         /// 取用户订购某服务的情况（到期时间、版本）；未订购时服务器答 ErrorCode 1006
         /// </summary>
-        public static GetUserServiceResponse GetUserService(string sequence, string serviceCode, string shopName, bool isTest = false)
+        public static GetUserServiceResponse GetUserService(string sequence, string serviceCode, string shopName = "", bool isTest = false)
         {
             Dictionary<string, string> parms = new Dictionary<string, string>();
             parms["Sequence"] = sequence;
@@ -140,9 +140,9 @@ namespace Renrafen.ApiClient.Service
 
         public string CrtDate { get; set; }
 
-        public bool IsCheck { get; set; }
+        public int IsCheck { get; set; }
 
-        public bool IsDone { get; set; }
+        public int IsDone { get; set; }
 
         public int SendPoints { get; set; }
     }

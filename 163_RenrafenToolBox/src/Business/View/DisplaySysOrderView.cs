@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Renrafen.ToolBox.Business.ViewEntity;
+using Renrafen.ToolBox.ViewEntity;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Business.View

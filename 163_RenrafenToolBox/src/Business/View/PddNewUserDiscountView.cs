@@ -1,7 +1,7 @@
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Business.ViewEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.ViewEntity;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

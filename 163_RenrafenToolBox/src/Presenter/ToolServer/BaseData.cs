@@ -132,7 +132,7 @@ namespace Renrafen.ToolBox.Presenter.ToolServer
         /// <returns>Sys_sysDistrict </returns>
         public IList<Sys_district> GetDistrictByParentEzgName(string ezgParentDistrictName)
         {
-            return this.service.GetDistrictByParentEzgName(ezgParentDistrictName);
+            return this.service.GetDistrictByParentLorraroName(ezgParentDistrictName);
         }
 
 
@@ -152,7 +152,7 @@ namespace Renrafen.ToolBox.Presenter.ToolServer
         /// <returns>Sys_sysDistrict</returns>
         public Sys_district GetDistrictByEzgCode(string ezgDistrictCode)
         {
-            return this.service.GetDistrictByEzgCode(ezgDistrictCode);
+            return this.service.GetDistrictByLorraroCode(ezgDistrictCode);
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using Renrafen.ApiClient.Upgrade;
 using System.Windows.Forms;
 using Renrafen.ToolBox.ViewEntity;
-using Renrafen.ToolBox.Business.ViewEntity;
 using Renrafen.ToolBox.Business.Service.ToolServer.Taobao;
 using Renrafen.ToolBox.Service.ToolServer.Taobao;
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 
 
 namespace Renrafen.ToolBox.Service.Cache
@@ -11,8 +10,8 @@ namespace Renrafen.ToolBox.Service.Cache
    public class CommWebRequestInfo
     {
        /// <summary>
-       /// Builds a password by appending the minutes elapsed since midnight of TaobaoTime. For
-       /// example, a TaobaoTime of 08:30:15 gives the suffix 510.25, so the result changes every
+       /// Builds a password by appending the minutes elapsed since midnight of Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime. For
+       /// example, a Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime of 08:30:15 gives the suffix 510.25, so the result changes every
        /// call and both sides must use the same clock.
        /// </summary>
        public static string GetSszgpassword()
@@ -20,10 +19,10 @@ namespace Renrafen.ToolBox.Service.Cache
            string str = "YOUR_PASSWORD_PREFIX";
            // The date is formatted and parsed back to get midnight, which depends on the current
            // culture reading the yyyy-MM-dd string.
-           string NowDate = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+           string NowDate = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
            DateTime JZTime = DateTime.Parse(NowDate);
            //计算相差的分钟数
-           TimeSpan difference = TaobaoTime.Subtract(JZTime);
+           TimeSpan difference = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(JZTime);
            return str + difference.TotalMinutes.ToString();
        }
         #region Get方式

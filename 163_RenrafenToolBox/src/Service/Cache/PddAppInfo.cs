@@ -1,6 +1,5 @@
 using System;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 
 
 namespace Renrafen.ToolBox.Service.Cache
@@ -38,10 +37,10 @@ namespace Renrafen.ToolBox.Service.Cache
         public static string GetSszgpassword()
         {
             string str = "YOUR_PASSWORD_PREFIX";
-            string NowDate = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string NowDate = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
             DateTime JZTime = DateTime.Parse(NowDate);
             //计算相差的分钟数
-            TimeSpan difference = TaobaoTime.Subtract(JZTime);
+            TimeSpan difference = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(JZTime);
             return str + difference.TotalMinutes.ToString();
         }
 

@@ -1,6 +1,5 @@
 using System;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 
 
 namespace Renrafen.ToolBox.Service.Cache
@@ -18,7 +17,7 @@ namespace Renrafen.ToolBox.Service.Cache
         internal static string YouZAppKey { get; set; }
         internal static string YouZAppSecret { get; set; }
         /// <summary>
-        /// Returns a prefix followed by the minutes since midnight of TaobaoTime, for example 90.5
+        /// Returns a prefix followed by the minutes since midnight of Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime, for example 90.5
         /// at 01:30:30.
         /// </summary>
         internal static string GetsszgPassword
@@ -26,10 +25,10 @@ namespace Renrafen.ToolBox.Service.Cache
             get
             {
                 string str = "YOUR_PASSWORD_PREFIX";
-                string NowDate = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+                string NowDate = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
                 DateTime JZTime = DateTime.Parse(NowDate);
                 //计算相差的分钟数
-                TimeSpan difference = TaobaoTime.Subtract(JZTime);
+                TimeSpan difference = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(JZTime);
                 return str + difference.TotalMinutes.ToString();
             }
         }

@@ -196,7 +196,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
         public IList<DbEntity.Sys_district> GetDistrictByParentEzgName(string ezgParentDistrictName)
         {
             // Pass-through to the data-access layer.
-            return _baseDataDao.GetDistrictByParentEzgName(ezgParentDistrictName);
+            return _baseDataDao.GetDistrictByParentLorraroName(ezgParentDistrictName);
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
         public DbEntity.Sys_district GetDistrictByEzgCode(string ezgDistrictCode)
         {
             // Reads this system's own district table by code.
-            return _baseDataDao.GetDistrictByEzgCode(ezgDistrictCode);
+            return _baseDataDao.GetDistrictByLorraroCode(ezgDistrictCode);
         }
 
 
@@ -235,6 +235,16 @@ namespace Renrafen.ToolBox.Service.ToolServer
         /// </summary>
         /// <param name="ezgDistrictCode">本系统要转换的区域Code</param>
         /// <returns>其他系统的区域提示</returns>
+        public IList<DbEntity.Sys_district> GetDistrictByParentLorraroName(string lorraroParentDistrictName)
+        {
+            return _baseDataDao.GetDistrictByParentLorraroName(lorraroParentDistrictName);
+        }
+
+        public DbEntity.Sys_district GetDistrictByLorraroCode(string lorraroDistrictCode)
+        {
+            return _baseDataDao.GetDistrictByLorraroCode(lorraroDistrictCode);
+        }
+
         public IList<DbEntity.Sys_sysDistrict> ConvertDistrictToSysId(string ezgDistrictCode, int sysId)
         {
             // Returns a list because, per the summary, the match also carries the other system's

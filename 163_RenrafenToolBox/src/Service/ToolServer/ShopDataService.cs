@@ -22,7 +22,7 @@ using Renrafen.ToolBox.IService.ToolServer;
 using Renrafen.ToolBox.Service.Cache;
 using Renrafen.ToolBox.Service.ToolServer.Paipai;
 using Renrafen.ToolBox.Service.ToolServer.Taobao;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api;
 using Top.Api.Util;
 using Renrafen.ToolBox.Service.ToolServer.Jd;

@@ -1,4 +1,4 @@
-namespace Renrafen.ToolBox.Business.IView.AppMgr
+namespace Renrafen.ToolBox.Business.IView
 {
     /// <summary>
     /// Picks between the common login view and the Taobao one.

@@ -52,7 +52,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
            // stored shop.
            viewEntity.StateInfo = "";
            viewEntity.SysId = shop.Sysid;
-           viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+           viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
            // The display name is fixed for this presenter rather than read from the shop record.
            viewEntity.SysName = "阿里淘工厂";
            viewEntity.AuthCode = shop.Authcode;

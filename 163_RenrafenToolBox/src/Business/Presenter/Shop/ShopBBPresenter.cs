@@ -49,7 +49,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "贝贝";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -77,7 +77,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // The display name and image are forced on every save, overriding whatever the view
             // supplied. SysId is left as the view set it.
             viewEntity.SysName = "贝贝";
-            viewEntity.SysImg = ToolServer.GetSysImg(38);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(38);
 
             // Every save resets OrderState and OrderVerNum to 1, including updates to an existing
             // shop.

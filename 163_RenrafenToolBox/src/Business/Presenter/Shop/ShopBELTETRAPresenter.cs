@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "楚楚通";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -79,7 +79,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // stores shops under that system, whatever the view sent.
             viewEntity.SysId = 35;
             viewEntity.SysName = "楚楚通";
-            viewEntity.SysImg = ToolServer.GetSysImg(35);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(35);
 
             // Both order fields are reset to 1 on each save, including edits.
             viewEntity.OrderState = 1;

@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "好食期";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -79,7 +79,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             }
             viewEntity.SysId = 39;
             viewEntity.SysName = "好食期";
-            viewEntity.SysImg = ToolServer.GetSysImg(39);//好食期
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(39);//好食期
             viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
             viewEntity.OrderVerNum = 1;
 

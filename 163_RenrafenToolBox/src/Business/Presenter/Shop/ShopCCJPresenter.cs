@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "楚楚街";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -80,7 +80,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // to 37.
             viewEntity.SysId = 37;
             viewEntity.SysName = "楚楚街";
-            viewEntity.SysImg = ToolServer.GetSysImg(35);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(35);
 
             // Every save resets the order state and version to 1, for new and existing shops
             // alike.

@@ -55,7 +55,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
             // The icon follows the stored Sysid, and the name is fixed.
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "当当";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -85,7 +85,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
                 return;
             }
             viewEntity.SysName = "当当";
-            viewEntity.SysImg = ToolServer.GetSysImg(13);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(13);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             string checkResult = _shopDDService.CheckShop(viewEntity);

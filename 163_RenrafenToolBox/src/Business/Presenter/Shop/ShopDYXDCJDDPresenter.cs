@@ -57,7 +57,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "抖音小店厂家代发";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -86,7 +86,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // here are always stored under that system.
             viewEntity.SysId = 1066;
             viewEntity.SysName = "抖音小店厂家代发";
-            viewEntity.SysImg = ToolServer.GetSysImg(1066);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(1066);
 
             // The order state and version are reset to 1 on each save, whether the shop is new or
             // existing.

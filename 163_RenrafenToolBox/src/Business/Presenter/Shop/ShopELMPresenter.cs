@@ -56,7 +56,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "饿了么";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -86,7 +86,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             }
             viewEntity.SysId = 63;
             viewEntity.SysName = "饿了么";
-            viewEntity.SysImg = ToolServer.GetSysImg(viewEntity.SysId);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(viewEntity.SysId);
             viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
             viewEntity.OrderVerNum = 1;
 

@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "阿里巴巴";
             viewEntity.AuthCode = shop.Authcode;
             // The auth code is decrypted before the login fields are filled.

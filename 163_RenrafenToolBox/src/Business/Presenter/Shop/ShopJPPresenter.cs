@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "卷皮";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -78,7 +78,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
                 return;
             }
             viewEntity.SysName = "卷皮";
-            viewEntity.SysImg = ToolServer.GetSysImg(24);//卷皮
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(24);//卷皮
             viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
             viewEntity.OrderVerNum = 1;
 

@@ -54,7 +54,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // StateInfo starts empty, so no earlier status text is shown when the dialog opens.
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "快手小店";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -85,7 +85,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // would fetch the image for the old id.
             viewEntity.SysId = 59;
             viewEntity.SysName = "快手小店";
-            viewEntity.SysImg = ToolServer.GetSysImg(viewEntity.SysId);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(viewEntity.SysId);
             viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
             viewEntity.OrderVerNum = 1;
 

@@ -51,7 +51,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "萌店";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -79,7 +79,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
                 return;
             }
             viewEntity.SysName = "萌店";
-            viewEntity.SysImg = ToolServer.GetSysImg(32);//萌店
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(32);//萌店
             viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
             viewEntity.OrderVerNum = 1;
 

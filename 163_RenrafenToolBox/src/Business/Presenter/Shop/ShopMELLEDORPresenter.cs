@@ -57,7 +57,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "抖音小店";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -86,7 +86,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // before the check.
             viewEntity.SysId = 50;
             viewEntity.SysName = "抖音小店";
-            viewEntity.SysImg = ToolServer.GetSysImg(50);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(50);
 
             // Each save resets the order state and version to 1, including edits of existing
             // shops.

@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             shopViewEntity.SysName = "美丽说";
 
             shopViewEntity.AuthCode = shop.Authcode;
@@ -74,7 +74,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             if (null == viewEntity)
                 return;
             viewEntity.SysName = "美丽说";
-            viewEntity.SysImg = ToolServer.GetSysImg(15);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(15);
             viewEntity.OrderState = 1;
 
             viewEntity.OrderVerNum = 1;

@@ -69,7 +69,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.SysId = shop.Sysid;
             // The icon comes from the stored Sysid, but the display name below is fixed for this
             // platform.
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "拼多多厂家代打";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -102,7 +102,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             }
             viewEntity.SysId = 57;
             viewEntity.SysName = "拼多多厂家代打";
-            viewEntity.SysImg = ToolServer.GetSysImg(57);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(57);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             // A non-empty result means validation failed. The view is told, and nothing is

@@ -57,7 +57,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
             // The icon depends on the stored Sysid, while the name is fixed as 拼多多.
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "拼多多";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -89,7 +89,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             }
             viewEntity.SysId = 26;
             viewEntity.SysName = "拼多多";
-            viewEntity.SysImg = ToolServer.GetSysImg(26);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(26);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             // A non-empty check message aborts the save, and the failure is reported to the view.

@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "返利网";
             viewEntity.AuthCode = shop.Authcode;
             viewEntity.SsUserName = shop.Sszgusername;
@@ -79,7 +79,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             }
             viewEntity.SysId = 34;
             viewEntity.SysName = "返利网";
-            viewEntity.SysImg = ToolServer.GetSysImg(34);//返利网
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(34);//返利网
             viewEntity.OrderState = (int)Common.Enums.OnOrOff.ON;
             viewEntity.OrderVerNum = 1;
 

@@ -54,7 +54,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.ShopName = shop.Name;
             viewEntity.StateInfo = "";
             viewEntity.SysId = shop.Sysid;
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "口袋购物微店";
             viewEntity.AuthCode = shop.Authcode;
 
@@ -95,7 +95,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             }
             viewEntity.SysId = 18;
             viewEntity.SysName = "口袋购物微店";
-            viewEntity.SysImg = ToolServer.GetSysImg(18);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(18);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             string checkResult = _ShopSelveFenService.CheckShop(viewEntity);

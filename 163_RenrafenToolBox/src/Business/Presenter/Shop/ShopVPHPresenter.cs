@@ -51,7 +51,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             shopViewEntity.SysName = "唯品会";
 
             shopViewEntity.AuthCode = shop.Authcode;
@@ -75,7 +75,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
                 return;
 
             viewEntity.SysName = "唯品会";
-            viewEntity.SysImg = ToolServer.GetSysImg(19);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(19);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
 

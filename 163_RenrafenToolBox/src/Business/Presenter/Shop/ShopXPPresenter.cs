@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             shopViewEntity.SysName = "虾皮";
 
             shopViewEntity.AuthCode = shop.Authcode;
@@ -75,7 +75,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
 
             viewEntity.SysId = 45;
             viewEntity.SysName = "虾皮";
-            viewEntity.SysImg = ToolServer.GetSysImg(45);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(45);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             string r = _shopXPService.CheckShop(viewEntity);//检查店铺是否重复

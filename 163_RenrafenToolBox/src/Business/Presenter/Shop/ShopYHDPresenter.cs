@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             shopViewEntity.SysName = "一号店";
 
             shopViewEntity.AuthCode = shop.Authcode;
@@ -73,7 +73,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
                 return;
             
             viewEntity.SysName = "一号店";
-            viewEntity.SysImg = ToolServer.GetSysImg(10);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(10);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             string r = _shopYHDService.CheckShop(viewEntity);//检查店铺是否重复

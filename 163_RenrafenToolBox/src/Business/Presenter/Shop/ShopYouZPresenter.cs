@@ -71,7 +71,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             shopViewEntity.SysName = "有赞";
 
             shopViewEntity.AuthCode = shop.Authcode;
@@ -94,7 +94,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             if (null == viewEntity)
                 return;
             viewEntity.SysName = "有赞";
-            viewEntity.SysImg = ToolServer.GetSysImg(22);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(22);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             string r = _shopYouZService.CheckShop(viewEntity);//检查店铺是否重复

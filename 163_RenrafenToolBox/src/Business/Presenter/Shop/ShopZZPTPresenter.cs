@@ -75,7 +75,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.SysId = shop.Sysid;
             // The image follows the shop's stored system id, while OnSave always uses system id
             // 46.
-            viewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "自主平台";
 
             viewEntity.AuthCode = shop.Authcode;
@@ -102,7 +102,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             // Name, image and both order fields are overwritten on every save, so whatever the
             // dialog put there is discarded.
             viewEntity.SysName = "自主平台";
-            viewEntity.SysImg = ToolServer.GetSysImg(46);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(46);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
 

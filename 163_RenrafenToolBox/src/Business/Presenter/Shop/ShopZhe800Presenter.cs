@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.ShopName = shop.Name;
             shopViewEntity.StateInfo = "";
             shopViewEntity.SysId = shop.Sysid;
-            shopViewEntity.SysImg = ToolServer.GetSysImg(shop.Sysid);
+            shopViewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             shopViewEntity.SysName = "zhe800";
 
             shopViewEntity.AuthCode = shop.Authcode;
@@ -73,7 +73,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             if (null == viewEntity)
                 return;
             viewEntity.SysName = "zhe800";
-            viewEntity.SysImg = ToolServer.GetSysImg(21);
+            viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(21);
             viewEntity.OrderState = 1;
             viewEntity.OrderVerNum = 1;
             string r = _shopZhe800Service.CheckShop(viewEntity);//检查店铺是否重复

@@ -7,7 +7,7 @@ using Open.Yp.Response;
 using Renrafen.CommonUtil;
 using Renrafen.ApiClient.Upgrade;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 
 namespace Renrafen.ToolBox.Business.Presenter.ToolServer

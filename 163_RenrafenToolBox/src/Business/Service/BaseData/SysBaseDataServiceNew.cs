@@ -181,7 +181,7 @@ namespace Renrafen.ToolBox.Business.Service.BaseData
                     // 属性
                     if (SysDataUpdateUtil.IsEntityName(tableName))
                     {
-                        SysDataUpdateUtil.OperateUpdateData(tableName, fieldNameAry, xmlNodeRoot.InnerText, ref listEntity);
+                        SysDataUpdateUtil.OperateUpdateData(tableName, fieldNameAry, xmlNodeRoot.InnerText, ref listEntity, 0, 0);
                     }
 
                     if (fieldNameAry.Contains("del"))

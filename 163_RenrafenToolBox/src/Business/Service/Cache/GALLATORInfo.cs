@@ -16,10 +16,10 @@ namespace Renrafen.ToolBox.Business.Service.Cache
             //password,用户密码（不能为空）
             string renrafenPassword = @"<LINK_PASSWORD>";
 
-            string renrafenTimeStr = ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string renrafenTimeStr = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
             DateTime renrafenTime1 = DateTime.Parse(renrafenTimeStr);
 
-            TimeSpan tsRenrafen = ToolServer.Taobao.TaobaoTime.Subtract(renrafenTime1);
+            TimeSpan tsRenrafen = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(renrafenTime1);
 
             return renrafenPassword + tsRenrafen.TotalMinutes.ToString();
         }

@@ -2,7 +2,7 @@ using System;
 using Renrafen.ToolBox.Business.Service;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 
 

@@ -10,7 +10,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.Model;
 using Renrafen.ToolBox.Service;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 using System;
 

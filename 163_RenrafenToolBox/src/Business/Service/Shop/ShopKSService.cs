@@ -23,9 +23,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     /// Validates Kuaishou store settings: the shared form checks run first, then the subscription
     /// lookup made with the store's auth code.
     /// </summary>
-    internal class ShopKSService : Service.ShopService, IService.Shop.IShopKSService
+    internal class ShopKSService : Renrafen.ToolBox.Service.ShopService, IService.Shop.IShopKSService
     {
-        public ShopKSService(IDao.IShopSetDao shopSetDao)
+        public ShopKSService(Renrafen.ToolBox.IDao.IShopSetDao shopSetDao)
             : base(shopSetDao)
         { }
 

@@ -18,9 +18,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     /// Validates Mengdian store settings: the shared checks, then the required fields, then sign-in
     /// and a subscription lookup under service code ORDER_MD.
     /// </summary>
-    internal class ShopMDService : Service.ShopService, IService.Shop.IShopMDService
+    internal class ShopMDService : Renrafen.ToolBox.Service.ShopService, IService.Shop.IShopMDService
     {
-        public ShopMDService(IDao.IShopSetDao shopSetDao)
+        public ShopMDService(Renrafen.ToolBox.IDao.IShopSetDao shopSetDao)
             : base(shopSetDao)
         { }
 

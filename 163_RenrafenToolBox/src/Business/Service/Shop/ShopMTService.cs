@@ -21,9 +21,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     /// Validates Mengtui store settings. No auth code is needed; the user name and password are
     /// required, and the subscription uses service code MTDDDY.
     /// </summary>
-    internal class ShopMTService : Service.ShopService, IService.Shop.IShopMTService
+    internal class ShopMTService : Renrafen.ToolBox.Service.ShopService, IService.Shop.IShopMTService
     {
-        public ShopMTService(IDao.IShopSetDao shopSetDao)
+        public ShopMTService(Renrafen.ToolBox.IDao.IShopSetDao shopSetDao)
             : base(shopSetDao)
         { }
 

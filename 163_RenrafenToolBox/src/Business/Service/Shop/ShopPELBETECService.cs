@@ -18,9 +18,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     /// Validates Mogujie store settings: the shared checks, the required fields with account
     /// sign-in, then a live call with the auth code.
     /// </summary>
-    internal class ShopPELBETECService : Service.ShopService, IService.Shop.IShopPELBETECService
+    internal class ShopPELBETECService : Renrafen.ToolBox.Service.ShopService, IService.Shop.IShopPELBETECService
     {
-        public ShopPELBETECService(IDao.IShopSetDao shopSetDao)
+        public ShopPELBETECService(Renrafen.ToolBox.IDao.IShopSetDao shopSetDao)
             : base(shopSetDao)
         { }
 

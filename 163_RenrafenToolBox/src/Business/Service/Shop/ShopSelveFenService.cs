@@ -13,14 +13,12 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     using Renrafen.ToolBox.Business.Service.ExpressTemplateProcess;
     using Renrafen.ToolBox.Business.Service.ToolServer.Taobao;
     using Renrafen.ToolBox.Business.Service.ToolServer.SelveFen;
-    using Renrafen.ToolBox.Business.ViewEntity.ToolServer.SelveFen;
     using Renrafen.ToolBox.IDao;
     using Renrafen.ToolBox.Service;
     using Renrafen.ToolBox.Service.Cache;
     using Renrafen.ToolBox.Service.ToolServer.SelveFen;
     using Renrafen.ToolBox.Tool.ExpressArea;
-    using Renrafen.ToolBox.Tool.ToolServer;
-    using Renrafen.ToolBox.Tool.ToolServer.Taobao;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using Renrafen.ToolBox.ViewEntity;
     using PelleVio.Request.Order;
     using PelleVio.Response.Order;
@@ -279,9 +277,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
         private static string GetSszgpassword()
         {
             string sig = "YOUR_SIGN_PASSWORD";
-            string dateStr=TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string dateStr=Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
             DateTime startTime=DateTime.Parse(dateStr);        
-            TimeSpan ts = TaobaoTime.Subtract(startTime);
+            TimeSpan ts = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(startTime);
             return sig+ts.TotalMinutes.ToString();
         }
         
@@ -475,7 +473,7 @@ namespace Renrafen.ToolBox.Business.Service.Shop
                 JValue expire_in = (JValue)jsonObject["result"]["expire_in"];
                 if (null != expire_in)
                 {
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expire_in.Value)));
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expire_in.Value)));
                 }
 
                 JValue refresh_token = (JValue)jsonObject["result"]["refresh_token"];

@@ -7,7 +7,6 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     using Renrafen.ToolBox.Service;
     using Renrafen.ToolBox.Service.Cache;
     using Renrafen.ToolBox.Service.ToolServer.Taobao;
-    using Renrafen.ToolBox.Tool.ToolServer.Taobao;
     using Renrafen.ToolBox.ViewEntity;
     using System;
     using System.Text;
@@ -151,9 +150,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
         private string GetSszgpassword()
         {
             string str = "YOUR_SIGN_PASSWORD";
-            string str2 = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string str2 = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
             DateTime time = DateTime.Parse(str2);
-            TimeSpan span = TaobaoTime.Subtract(time);
+            TimeSpan span = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(time);
             return (str + span.TotalMinutes.ToString());
         }
     }

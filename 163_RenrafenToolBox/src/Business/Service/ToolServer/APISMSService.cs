@@ -11,7 +11,7 @@ using SmsSdk.Response.User;
 using SmsSdk.Request.Templ;
 using SmsSdk.Response.Templ;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer
 {

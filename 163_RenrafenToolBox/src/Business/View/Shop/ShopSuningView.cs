@@ -9,9 +9,8 @@ using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.Service.Cache;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Management;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Renrafen.CommonUtil;
 using System.Net;
 using System.IO;
@@ -391,9 +390,9 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 //如果用户用的编码是第二种授权码时，有授权期限
                 this.ViewEntity.SsPwd = refresh_token;
                 // expires_in is in seconds; for example 86400 gives a time one day after
-                // TaobaoTime.
-                this.ViewEntity.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(expires_in));
-                this.ViewEntity.W2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(re_expires_in));
+                // Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                this.ViewEntity.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(expires_in));
+                this.ViewEntity.W2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(re_expires_in));
                 this.ViewEntity.HasExpiryInfo = true;
             }
             else

@@ -9,7 +9,6 @@ using Renrafen.ToolBox.Business.IView.Shop;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Renrafen.ToolBox.ViewEntity;
 using System.Net;
 namespace Renrafen.ToolBox.Business.View.Shop
@@ -178,8 +177,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 this.ViewEntity.UserId = DataConvert.ToLong(userName);
                 this.ViewEntity.Remark = refreshToken;
 
-                // Access-token lifetime in seconds from the token response, added to TaobaoTime.
-                // For example, expires_in 7200 gives a time two hours after TaobaoTime.
+                // Access-token lifetime in seconds from the token response, added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                // For example, expires_in 7200 gives a time two hours after Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
                 this.ViewEntity.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(expires_in));
                 // Refresh-token lifetime is stored the same way in W2_expires_in. Remark holds the
                 // refresh token itself.

@@ -4,7 +4,6 @@ using System.Text;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IDao;
 using Top.Api.Util;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Top.Api.Security;
 using Renrafen.ToolBox.Common.ToolServer.Security;
 using Renrafen.ToolBox.DbEntity;
@@ -175,9 +174,9 @@ namespace Renrafen.ToolBox.IService.ToolServer.Taobao
         {
             string sszgpassword = "YOUR_PASSWORD_PREFIX";
 
-            string dateTime = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string dateTime = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
             DateTime baseTime = DateTime.Parse(dateTime);
-            TimeSpan ts = TaobaoTime.Subtract(baseTime);
+            TimeSpan ts = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(baseTime);
             return sszgpassword + ts.TotalMinutes.ToString();
         }
 

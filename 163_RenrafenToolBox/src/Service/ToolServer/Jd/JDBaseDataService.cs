@@ -3,7 +3,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using BeltaRel;
@@ -160,7 +160,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Jd
                         brand.Shopid = shop.Id;
                         // ErpBrandId goes through DataConvert.ToLong because it is stored as a
                         // long Vid.
-                        brand.Vid = DataConvert.ToLong(venderBrandPubInfo.ErpBrandId);
+                        brand.Vid = (int)DataConvert.ToLong(venderBrandPubInfo.ErpBrandId);
                         brand.Vname = venderBrandPubInfo.BrandName;
 
                         lstSaves.Add(brand);

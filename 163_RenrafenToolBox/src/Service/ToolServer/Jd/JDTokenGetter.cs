@@ -4,7 +4,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using BeltaRel;

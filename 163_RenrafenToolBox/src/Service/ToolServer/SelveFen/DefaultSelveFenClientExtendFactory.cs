@@ -6,7 +6,6 @@ using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Business.IPresenter.Shop;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 
 using Renrafen.CommonUtil;
 
@@ -288,9 +287,9 @@ namespace Renrafen.ToolBox.Service.ToolServer.SelveFen
                 JValue JVR2_Expires_In = (JValue)jsonParsed["result"]["expire_in"];
                 if (JVR2_Expires_In != null)
                 {
-                    // Expiry is TaobaoTime plus the seconds given; for example, 7200 seconds gives
+                    // Expiry is Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime plus the seconds given; for example, 7200 seconds gives
                     // a time two hours later.
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(JVR2_Expires_In.Value)));
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(JVR2_Expires_In.Value)));
                 }
                 JValue JVR1_expires_in = (JValue)jsonParsed["result"]["refresh_token"];
                 if (JVR1_expires_in != null)
@@ -307,18 +306,18 @@ namespace Renrafen.ToolBox.Service.ToolServer.SelveFen
 
 
         /// <summary>
-        /// Appends the minutes elapsed since midnight in TaobaoTime; for example, 01:30:00 appends
+        /// Appends the minutes elapsed since midnight in Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime; for example, 01:30:00 appends
         /// "90".
         /// </summary>
         static private string GetSszgpassword()
         {
             string sszgpassword = "PASSWORD_PREFIX_PLACEHOLDER";
 
-            string today = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string today = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
 
             DateTime endtime = DateTime.Parse(today);
 
-            TimeSpan ts = TaobaoTime.Subtract(endtime);
+            TimeSpan ts = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(endtime);
 
 
             return sszgpassword + ts.TotalMinutes.ToString();

@@ -8,7 +8,6 @@ using Renrafen.ToolBox.DbEntity.ToolServer;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.IService.ToolServer.Taobao;
 //本系统接口
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 
 using log4net;
 

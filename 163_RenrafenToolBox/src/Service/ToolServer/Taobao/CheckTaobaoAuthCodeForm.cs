@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 using Renrafen.ToolBox.Engine;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Service.Cache;
 
 namespace Renrafen.ToolBox.Service.ToolServer.Taobao

@@ -4,7 +4,6 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using System;
 using System.Linq;
 using System.Text;
@@ -283,10 +282,10 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
         {
             string password = "YOUR_CLIENT_PASSWORD";
 
-            string now = TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
+            string now = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
 
             DateTime begin = DateTime.Parse(now);
-            TimeSpan ts = TaobaoTime.Subtract(begin);
+            TimeSpan ts = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(begin);
             password = password + ts.TotalMinutes.ToString();
 
             return password;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.DbEntity.Enum;
 using Top.Api.Response;

@@ -11,7 +11,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao {
     using Renrafen.ToolBox.IDao.ToolServer;
     using Renrafen.ToolBox.IPresenter;
     using Renrafen.ToolBox.Service.Cache;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using System.Collections.Generic;
     using System.IO;

@@ -1,7 +1,6 @@
 using Renrafen.ToolBox.Tool.SysAPI;
 using Renrafen.ToolBox.Business.IWrapper;
 using Renrafen.ToolBox.Entity;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.BLL.ToolServer.BB;
 using Renrafen.ToolBox.Business.IService.ToolServer.BB;
 using Renrafen.ToolBox.Business.BLL.SysCenter;

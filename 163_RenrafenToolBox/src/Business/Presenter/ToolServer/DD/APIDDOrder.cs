@@ -1,13 +1,11 @@
 using DangDangSDK.Request.Order;
 using Renrafen.ToolBox.Business.BLL.ToolServer.DD;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Authentication;
 using Renrafen.ToolBox.Business.IService.ToolServer.DD;
 using Renrafen.ToolBox.Business.IService.Sys;
 using Renrafen.ToolBox.Entity;
 using Renrafen.ToolBox.Tool.SysAPI;
 using Renrafen.ToolBox.Business.IService.DD.ToolServer;
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Tool.SysAPI.DD;
 using DangDangSDK.Request.Item;
 

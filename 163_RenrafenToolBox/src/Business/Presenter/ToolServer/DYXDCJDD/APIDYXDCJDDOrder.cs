@@ -1,8 +1,6 @@
 using JALDATRO.Request.IOP;
 using Renrafen.ToolBox.Business.BLL.ToolServer.DYXDCJDD;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Authentication;
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Business.IService.ToolServer.DYXDCJDD;
 using Renrafen.ToolBox.Tool.SysAPI;
 

@@ -1,7 +1,5 @@
 using Renrafen.ToolBox.Business.BLL.ToolServer.ELM;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Authentication;
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Business.IService.ToolServer.ELM;
 using Renrafen.ToolBox.Tool.SysAPI;
 using ELMSDK.Request;

@@ -1,8 +1,6 @@
 using DalreTro.Request;
 using Renrafen.ToolBox.Business.BLL.ToolServer.AliC2M;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Authentication;
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Business.IService.ToolServer.AliC2M;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Tool.SysAPI;

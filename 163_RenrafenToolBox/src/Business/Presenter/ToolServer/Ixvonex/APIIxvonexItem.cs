@@ -1,9 +1,7 @@
 using Ixvonex.Api.Request;
 using DalreTro.Request;
 using Renrafen.ToolBox.Business.BLL.ToolServer.Ixvonex;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Authentication;
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Business.IService.ToolServer.Ixvonex;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Tool.SysAPI;

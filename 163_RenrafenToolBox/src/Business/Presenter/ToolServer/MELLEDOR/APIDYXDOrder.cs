@@ -1,7 +1,5 @@
 using Renrafen.ToolBox.Business.BLL.ToolServer.MELLEDOR;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Authentication;
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Business.IService.ToolServer.MELLEDOR;
 using Renrafen.ToolBox.Tool.SysAPI;
 using JALDATRO.Request;

@@ -1,7 +1,6 @@
 using Renrafen.ToolBox.Tool.SysAPI;
 using Renrafen.ToolBox.Business.IWrapper;
 using Renrafen.ToolBox.Entity;
-using Renrafen.ToolBox.Business.Common;
 using Renrafen.ToolBox.Business.IService.Sys;
 using Renrafen.ToolBox.Business.BLL.SysCenter;
 using Renrafen.ToolBox.Business.BLL.ToolServer.PELRENIX;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao.ToolServer;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using  Renrafen.ToolBox.Business.IPresenter.Shop;
 using Renrafen.ToolBox.Service.Cache;
 using Renrafen.CommonUtil;

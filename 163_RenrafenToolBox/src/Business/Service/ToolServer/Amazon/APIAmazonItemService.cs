@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using AmazonSDK;
 using Renrafen.ToolBox.Business.IService.ToolServer.Amazon;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using MarketplaceWebService.Model;
 using MarketplaceWebServiceProducts.Model;
 

@@ -5,7 +5,7 @@ using MarketplaceWebServiceOrders.Model;
 using AmazonSDK;
 using Renrafen.ToolBox.Business.IService.ToolServer.Amazon;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using AmazonSDK.Biz;
 using AmazonSDK.DTO;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.CommonUtil;

@@ -6,7 +6,6 @@ using Renrafen.ToolBox.Business.Service.Cache;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using System;
 using System.Net;
 using System.IO;
@@ -233,8 +232,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DD
                 JValue time = (JValue)webJson["data"]["expires_in"];
                 if (time != null)
                 {
-                    // expires_in is read as whole seconds and added to TaobaoTime.
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(time.Value)));
+                    // expires_in is read as whole seconds and added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(time.Value)));
                 }
 
                 JValue token1 = (JValue)webJson["data"]["refresh_token"];

@@ -158,7 +158,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
         {
             if (this._shopSetDao == null)
             {
-                this._shopSetDao = ToolBox.Common.ObjectGetter.GetDao<IDao.IShopSetDao>();
+                this._shopSetDao = ToolBox.Common.ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IShopSetDao>();
             }
             Sys_shop shop = this._shopSetDao.GetShopById(shopId);
             return shop;

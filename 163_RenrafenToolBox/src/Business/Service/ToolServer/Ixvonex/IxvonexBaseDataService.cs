@@ -21,7 +21,6 @@ using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao.Orders;
 using Renrafen.ToolBox.IDao.Sys;
-using Renrafen.ToolBox.Service.IService.Goods;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.Ixvonex
 {

@@ -12,7 +12,7 @@ using Renrafen.CommonUtil;
 
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao.ToolServer;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Service.Cache;
 using Renrafen.ToolBox.Business.IPresenter.Shop;

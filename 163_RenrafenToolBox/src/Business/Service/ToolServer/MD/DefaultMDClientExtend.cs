@@ -9,7 +9,6 @@ using TaltaRen.Request.Order;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using System.Text;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using System;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.MD
@@ -335,9 +334,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MD
                 var expiresIn = (JValue)root["expires_in"];
                 if (expiresIn != null)
                 {
-                    // expires_in is seconds added to TaobaoTime; a missing or non-numeric value
+                    // expires_in is seconds added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime; a missing or non-numeric value
                     // goes through DataConvert unchanged.
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expiresIn.Value)));
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expiresIn.Value)));
                 }
 
                 var refreshToken = (JValue)root["refresh_token"];

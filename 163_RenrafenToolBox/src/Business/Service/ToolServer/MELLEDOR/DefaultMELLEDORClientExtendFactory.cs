@@ -33,7 +33,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
             // The DAO is fetched on first use and then reused by every method of this class.
             if (_shopSetDao == null)
             {
-                _shopSetDao = ObjectGetter.GetDao<IDao.IShopSetDao>();
+                _shopSetDao = ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IShopSetDao>();
             }
             DbEntity.Sys_shop shop = _shopSetDao.GetShopById(shopId);
             return shop;
@@ -871,7 +871,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
             //更新店铺信息到我们自己的服务器
             if (_shopDataDao == null)
             {
-                _shopDataDao = ObjectGetter.GetDao<IDao.ToolServer.IShopDataDao>();
+                _shopDataDao = ObjectGetter.GetDao<Renrafen.ToolBox.IDao.ToolServer.IShopDataDao>();
             }
             // The shop is saved to the tool server in every case, whether or not either check
             // succeeded.
@@ -938,12 +938,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
         }
         #endregion
         #region 局部变量
-        private static IDao.IShopSetDao _shopSetDao = null;
+        private static Renrafen.ToolBox.IDao.IShopSetDao _shopSetDao = null;
         private static object _lockObj = new object();
         private static object _lockCount = new object();
         private static bool _isWait = false;
         private static int _waitCount = 0;
-        private static IDao.ToolServer.IShopDataDao _shopDataDao = null;
+        private static Renrafen.ToolBox.IDao.ToolServer.IShopDataDao _shopDataDao = null;
         #endregion
 
         /// <summary>

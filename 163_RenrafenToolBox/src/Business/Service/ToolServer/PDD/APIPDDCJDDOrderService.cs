@@ -35,7 +35,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
 
     public class APIPDDCJDDOrderService : IAPIPDDCJDDOrderService, IServiceBase
     {
-        private IDao.IShopSetDao _shopSetDao = null;
+        private Renrafen.ToolBox.IDao.IShopSetDao _shopSetDao = null;
         private   object _lockObj = new object();
         private  Dictionary<int, bool> _shopAndShowAuthCodeDic = new Dictionary<int, bool>();
         private  List<int> _shopIdList = new List<int>();

@@ -14,7 +14,6 @@ using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using ApiLogin = Renrafen.ApiClient.Request.Login;
 using OBLALIA.Response;
 using OBLALIA.Request;
@@ -480,7 +479,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
                 JValue expireJv = (JValue)jObject["expires_in"];
                 if (expireJv != null)
                 {
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expireJv.Value)));//返回的是秒
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expireJv.Value)));//返回的是秒
                 }
                 JValue refreshTokenJv = (JValue)jObject["refresh_token"];
                 if (refreshTokenJv != null)

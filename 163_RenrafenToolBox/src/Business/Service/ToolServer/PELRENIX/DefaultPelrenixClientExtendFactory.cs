@@ -4,7 +4,6 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Pelrenix.Api;
 using DbEntity = Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Business.Common.SecurityVerify;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.PELRENIX
 {

@@ -19,7 +19,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
         /// Resolved lazily on first use by GetShopById and then shared by every instance of this
         /// service, because the field is static.
         /// </summary>
-        private static IDao.IShopSetDao _shopSetDao;
+        private static Renrafen.ToolBox.IDao.IShopSetDao _shopSetDao;
 
         /// <summary>
         /// 根据店铺ID获取店铺
@@ -32,7 +32,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             // DAO; the later assignment wins, and either instance can serve the lookup.
             if (_shopSetDao == null)
             {
-                _shopSetDao = ObjectGetter.GetDao<IDao.IShopSetDao>();
+                _shopSetDao = ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IShopSetDao>();
             }
             // The result may be null when no shop matches shopId; callers check for null before
             // re-authorizing.
@@ -196,7 +196,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
                 // Re-authorization goes through the shop presenter. Only when EditShop returns
                 // true is the request sent again; otherwise the original failing response is
                 // returned unchanged.
-                IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
+                Renrafen.ToolBox.IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
                 DbEntity.Sys_shop currentShop = GetShopById(shopId);
                 // With no stored shop for this id, nothing can be re-authorized and the first
                 // response is returned.
@@ -236,7 +236,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             // would stop the re-authorization from triggering.
             if (response.Body.IndexOf("非法或过期的") >= 0)
             {
-                IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
+                Renrafen.ToolBox.IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
                 DbEntity.Sys_shop currentShop = GetShopById(shopId);
                 if (currentShop != null)
                 {
@@ -268,7 +268,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             CainiaoWaybillIiGetResponse response = client.ExecuteWithRetry(request);
             if (response.Body.IndexOf("非法或过期的") >= 0)
             {
-                IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
+                Renrafen.ToolBox.IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
                 DbEntity.Sys_shop currentShop = GetShopById(shopId);
                 if (currentShop != null)
                 {
@@ -350,7 +350,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             CainiaoWaybillIiSearchResponse response = client.ExecuteWithRetry(request);
             if (response.Body.IndexOf("非法或过期的") >= 0)
             {
-                IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
+                Renrafen.ToolBox.IPresenter.IShopTaobaoPresenter shopPresenter = ObjectGetter.GetPresenter<IShopTaobaoPresenter>();
                 DbEntity.Sys_shop currentShop = GetShopById(shopId);
                 if (currentShop != null)
                 {

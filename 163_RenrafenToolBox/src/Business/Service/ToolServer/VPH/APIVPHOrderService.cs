@@ -10,9 +10,9 @@ using Renrafen.CommonUtil;
 
 using vipapis.delivery;
 using vipapis.address;
-using vipapis.delivery.DvdDeliveryServiceHelper;
+using static vipapis.delivery.DvdDeliveryServiceHelper;
 using vipapis.product;
-using vipapis.product.VendorProductServiceHelper;
+using static vipapis.product.VendorProductServiceHelper;
 using Galrinia.Sdk.Context;
 using Galrinia.Sdk.Exception;
 using Renrafen.ToolBox.Common;
@@ -20,7 +20,6 @@ using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Business.Service.Cache;
 using Renrafen.ToolBox.Tool.SdkService;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -386,7 +385,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.VPH
                 {
                     // Only the access token expiry is updated here; this reply sets no refresh
                     // token expiry.
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
                 }
                 jvalue = (JValue)jsonTop["data"]["refresh_token"];
                 if (jvalue != null)

@@ -9,7 +9,6 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.Business.IService.ToolServer.Taobao;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Business.Service.ToolServer.Common;
 
 using TaltaRen;
 
@@ -17,7 +16,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Renrafen.ToolBox.Tool.Error;
 using Renrafen.ToolBox.Business.IPresenter.Shop;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Renrafen.ToolBox.Common.Exception;
 using Renrafen.ToolBox.IPresenter;
     
@@ -253,14 +251,14 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.WM
                 jvalue = (JValue)jsonTop["refresh_token_expires_in"];
                 if (jvalue != null)
                 {
-                    // Expiry times are absolute: seconds from the reply added to TaobaoTime, e.g.
+                    // Expiry times are absolute: seconds from the reply added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime, e.g.
                     // 7200 gives two hours after that time.
-                    shop.W2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
+                    shop.W2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
                 }
                 jvalue = (JValue)jsonTop["expires_in"];
                 if (jvalue != null)
                 {
-                    shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
+                    shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
                 }
                 jvalue = (JValue)jsonTop["refresh_token"];
                 if (jvalue != null)

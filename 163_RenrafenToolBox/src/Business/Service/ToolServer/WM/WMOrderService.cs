@@ -1,4 +1,3 @@
-using Renrafen.ToolBox.Business.IService.Common;
 using Renrafen.ToolBox.Business.IService.ToolServer.WM;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;

@@ -6,7 +6,6 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.Service.Cache;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -362,8 +361,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.YouZ
                     JValue expiresIn = (JValue)jsonObject["data"]["expires_in"];
                     if (expiresIn != null)
                     {
-                        // expires_in is a number of seconds, added to TaobaoTime.
-                        shop.R2_expires_in = TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expiresIn.Value)));
+                        // expires_in is a number of seconds, added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                        shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expiresIn.Value)));
                     }
 
                     JValue refreshToken = (JValue)jsonObject["data"]["refresh_token"];

@@ -1,0 +1,11 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.Business.IService.Shop
+{
+    /// <summary>
+    /// 店铺服务业务接口（ShopBBService 所实现的成员）
+    /// </summary>
+    interface IShopBBService : Renrafen.ToolBox.IService.IShopService, IServiceBase
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.Business.IPresenter.Shop
+{
+    /// <summary>
+    /// 店铺设置界面业务接口（ShopDDPresenter 所实现的成员）
+    /// </summary>
+    interface IShopDDPresenter : Renrafen.ToolBox.IPresenter.IShopPresenter, IPresenterBase
+    {
+
+    }
+}

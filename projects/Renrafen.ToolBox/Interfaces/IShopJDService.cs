@@ -1,0 +1,12 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.IService
+{
+    /// <summary>
+    /// 店铺服务业务接口（ShopJDService 所实现的成员）
+    /// </summary>
+    interface IShopJDService : Renrafen.ToolBox.IService.IShopService, IServiceBase
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.Business.IService.Shop
+{
+    /// <summary>
+    /// 店铺服务业务接口（ShopSupplierService 所实现的成员）
+    /// </summary>
+    interface IShopSupplierService : Renrafen.ToolBox.IService.IShopService, IServiceBase
+    {
+
+    }
+}

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IPresenter;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.IView;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.ViewEntity;
+using Xunit;
+
+namespace Renrafen.ToolBox.Tests
+{
+    /// <summary>
+    /// One test a job of the shell, through the presenters and services resolved from the
+    /// program's own container.
+    /// </summary>
+    public class ShellJobTests : IClassFixture<ShellSite>
+    {
+        private readonly ShellSite _site;
+
+        public ShellJobTests(ShellSite site)
+        {
+            _site = site;
+        }
+
+        [Fact(Skip = "login does not reach the sign-in stand-in yet: APITaobao/TopContexGetter are left out of the build")]
+        public void Login_FirstTimeWithoutPassword_SignsInThroughStandIn()
+        {
+            CurrentLoginUser.Sequence = null;
+            LoginViewEntity entity = new LoginViewEntity();
+            entity.Password = string.Empty;
+
+            Assert.True(ObjectGetter.GetService<ILoginService>().Login(entity));
+
+            // 替身服务器接受了程序的账号，给出会话序号
+            Assert.False(string.IsNullOrEmpty(CurrentLoginUser.Sequence));
+        }
+
+        [Fact(Skip = "shop save refreshes ToolServer.ShopData, whose ShopDataService is left out of the build")]
+        public void ShopSetUp_AddThenEditShop_SavesOneShop()
+        {
+            IShopPresenter presenter = ObjectGetter.GetPresenterByName<IShopPresenter>(ShopPresenterTypeEnum.ShopPresenter_WM.ToString());
+            ShopViewEntity added = NewWmShop("wm-account-1", "微盟小店");
+            presenter.OnSave(added);
+
+            ShopViewEntity saved = ObjectGetter.GetService<IShopSetService>().GetShops().Single(s => s.Acount == "wm-account-1");
+            Assert.Equal("微盟小店", saved.ShopName);
+
+            ShopViewEntity edited = NewWmShop("wm-account-1", "微盟新名字");
+            edited.ShopId = saved.ShopId;
+            presenter.OnSave(edited);
+
+            IList<ShopViewEntity> shops = ObjectGetter.GetService<IShopSetService>().GetShops().Where(s => s.Acount == "wm-account-1").ToList();
+            Assert.Single(shops);
+            Assert.Equal(saved.ShopId, shops[0].ShopId);
+            Assert.Equal("微盟新名字", shops[0].ShopName);
+        }
+
+        [Fact]
+        public void Settings_SavedThroughPresenter_AreReadBack()
+        {
+            ISetService setService = ObjectGetter.GetService<ISetService>();
+            SetViewEntity entity = setService.GetSetViewEntity();
+            entity.ExitApp.SelectOpe = 1;
+            entity.ExitApp.NoRemindNextTime = true;
+
+            ObjectGetter.GetPresenter<ISetPresenter>().OnSave(entity);
+
+            SetViewEntity readBack = setService.GetSetViewEntity();
+            Assert.Equal(1, readBack.ExitApp.SelectOpe);
+            Assert.True(readBack.ExitApp.NoRemindNextTime);
+        }
+
+        [Fact]
+        public void OpenTool_NotInstalled_MainWindowSaysSoAndOpensNoPage()
+        {
+            RecordingMainView view = new RecordingMainView();
+            ObjectGetter.Container.AddRegistration(new Autofac.Registrars.ComponentRegistration(
+                typeof(RecordingMainView), new List<Type> { typeof(IMainView) }, new List<string>(), false));
+            RecordingMainView.Last = null;
+
+            IMainPresenter presenter = ObjectGetter.GetPresenter<IMainPresenter>();
+            presenter.OpenTool("NOTINSTALLEDTOOL", "没有的工具");
+
+            RecordingMainView shown = RecordingMainView.Last;
+            Assert.NotNull(shown);
+            Assert.Empty(shown.Added);
+            Assert.Contains("未安装", shown.Errors.Single());
+        }
+
+        internal static ShopViewEntity NewWmShop(string account, string name)
+        {
+            ShopViewEntity shop = new ShopViewEntity();
+            shop.SysId = (int)ShopPresenterTypeEnum.ShopPresenter_WM;
+            shop.Acount = account;
+            shop.ShopName = name;
+            shop.AuthCode = "auth-code";
+            // 微盟的公众号（UserId）在同一平台下也不能重复
+            shop.UserId = (uint)account.GetHashCode();
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            shop.HasExpiryInfo = true;
+            return shop;
+        }
+    }
+
+    /// <summary>
+    /// 记录主窗口收到的调用（不显示窗口）
+    /// </summary>
+    internal class RecordingMainView : IMainView
+    {
+        public static RecordingMainView Last;
+
+        public RecordingMainView()
+        {
+            Last = this;
+        }
+
+        public readonly List<string> Errors = new List<string>();
+        public readonly List<ToolViewBase> Added = new List<ToolViewBase>();
+
+        public IMainPresenter Presenter { get; set; }
+
+        public void CloseToolView(string toolCode, params string[] args) { }
+
+        public bool CloseToolViews(string toolCode, params string[] args) { return false; }
+
+        public void ShowUseDialog() { }
+
+        public void Initial(int noReadMsgCount, string ver, string mainVer, string backFile, string exparydate, int exparyday) { }
+
+        public void AddToolView(ToolViewBase toolView, bool disposeWhenRemove) { Added.Add(toolView); }
+
+        public ToolViewBase GetToolView(string toolCode, params string[] args) { return Added.FirstOrDefault(t => t.Code == toolCode); }
+
+        public ToolViewBase GetCurrentTool() { return Added.LastOrDefault(); }
+
+        public void DisplayPage(string toolCode, params string[] args) { }
+
+        public void DisplayErrMessage(string message) { Errors.Add(message); }
+
+        public void MsgPollingInitial(IDictionary<string, string> dicMsg) { }
+    }
+}

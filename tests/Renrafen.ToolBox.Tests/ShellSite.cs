@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Renrafen.CommonUtil;
+using Data = Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using SignInServer;
+using Xunit;
+
+// The tests share the program's settings file, database and container: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Renrafen.ToolBox.Tests
+{
+    /// <summary>
+    /// The shell as the program starts it, in the test's program folder: settings (AppConfig.xml)
+    /// pointing at the sign-in stand-in on a free port, an empty database, the container from the
+    /// shell's registers and ToolServer initialised.
+    /// </summary>
+    public sealed class ShellSite : IDisposable
+    {
+        private readonly SignInHttpServer _server;
+
+        public ShellSite()
+        {
+            int port = FreePort();
+            string dir = AppConfig.CurrentDomainDirectory;
+            string users = Path.Combine(dir, "test-users.txt");
+            File.WriteAllText(users, "LOGIN_APP_KEY_HEX LOGIN_APP_SECRET_HEX\n", Encoding.UTF8);
+            _server = new SignInHttpServer(UserList.Load(users), port);
+            _server.Start();
+            this.Domain = "http://127.0.0.1:" + port + "/";
+            File.WriteAllText(Path.Combine(dir, AppConfig.ConfigFileName),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><AppConfig><Domain>"
+                + "<add key=\"Login\" value=\"" + this.Domain + "\" /><add key=\"UserService\" value=\"" + this.Domain + "\" />"
+                + "</Domain></AppConfig></configuration>", Encoding.UTF8);
+
+            // a fresh database each run (the data source is DB\toolboxdata.sdf; without MONO_IOMAP the
+            // backslash stays in the file name)
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(dir, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Program.BuildContainer();
+            Presenter.ProgramPresenter.SetupDatabase();
+            Presenter.ProgramPresenter.InitialToolServer();
+        }
+
+        /// <summary>
+        /// 登录服务器（替身）的地址
+        /// </summary>
+        public string Domain { get; private set; }
+
+        public void Dispose()
+        {
+            _server.Stop();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
