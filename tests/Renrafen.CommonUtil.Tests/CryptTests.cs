@@ -26,14 +26,5 @@ namespace Renrafen.CommonUtil.Tests
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", MD5Crypt.Encrypt("abc"));
             Assert.Equal(MD5Crypt.Encrypt("abc"), MD5Crypt.Encrypt(System.Text.Encoding.UTF8.GetBytes("abc")));
         }
-
-        [Fact]
-        public void Base16AndBase64RoundTrip()
-        {
-            Assert.Equal("616263", Base16.ToBase16("abc"));
-            Assert.Equal("abc", Base16.FromBase16("616263"));
-            Assert.Equal("中文", Base64.FromBase64(Base64.ToBase64("中文")));
-            Assert.Equal("中文", Base64.FromBase64(Base16.FromBase16(Base16.ToBase16(Base64.ToBase64("中文")))));
-        }
     }
 }

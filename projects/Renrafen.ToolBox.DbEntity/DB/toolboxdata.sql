@@ -175,3 +175,5 @@ INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, 
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('ELMORDER', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('DYDDORDER', '抖音厂家代发', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('DYDDORDER', 'JALRERO_TOOL', 0);
+-- Tools built into bin/Tool/ (installed with the program): their version row lets the shell run the tool's own database script.
+INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('BATCHDEL', '1.00.01', NULL);
