@@ -111,3 +111,28 @@ namespace Renrafen.CommonUtil
         }
     }
 }
+
+namespace Renrafen.CommonUtil
+{
+    /// <summary>
+    /// 字符串转换（与 DataConvert 相同的规则：转换不了时为默认值）
+    /// </summary>
+    public static partial class StringConvertExtensions
+    {
+        /// <summary>
+        /// 转为整数，转换不了时为 0
+        /// </summary>
+        public static int ToInt(this string value)
+        {
+            return DataConvert.ToInt(value);
+        }
+
+        /// <summary>
+        /// 转为时间，转换不了时按 DataConvert.ToDateTime 的默认值
+        /// </summary>
+        public static System.DateTime ToDateTime(this string value)
+        {
+            return DataConvert.ToDateTime(value);
+        }
+    }
+}

@@ -32,6 +32,14 @@ namespace Open.Paipai.Request
     /// <summary>FreightListRequest</summary>
     public class FreightListRequest
     {
+        /// <summary>构造</summary>
+        public FreightListRequest(long sellerUin)
+        {
+            this.SellerUin = sellerUin;
+        }
+
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>GetAlbumNumByPathRequest</summary>
@@ -59,6 +67,9 @@ namespace Open.Paipai.Request
     {
         /// <summary>Path</summary>
         public object Path { get; set; }
+
+        /// <summary>内容类型：1 图片</summary>
+        public int ContentType { get; set; }
     }
 
     /// <summary>GetShopInfoRequest</summary>
@@ -74,6 +85,11 @@ namespace Open.Paipai.Request
     /// <summary>GetSubscribeListRequest</summary>
     public class GetSubscribeListRequest
     {
+        /// <summary>应用ID</summary>
+        public int AppId { get; set; }
+
+        /// <summary>卖家QQ号</summary>
+        public long UserUin { get; set; }
     }
 
     /// <summary>GetUserDetailInfoRequest</summary>
@@ -119,6 +135,14 @@ namespace Open.Paipai.Request
     /// <summary>ShopCategoryListRequest</summary>
     public class ShopCategoryListRequest
     {
+        /// <summary>构造</summary>
+        public ShopCategoryListRequest(long sellerUin)
+        {
+            this.SellerUin = sellerUin;
+        }
+
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>UploadAddItemRequest</summary>

@@ -32,6 +32,8 @@ namespace Open.Paipai.Response
     /// <summary>FreightListResponse</summary>
     public class FreightListResponse : Open.Paipai.Response.PaipaiResponse
     {
+        /// <summary>运费模板</summary>
+        public List<Freight> FreightList { get; set; }
     }
 
     /// <summary>GetAlbumNumByPathResponse</summary>
@@ -57,6 +59,8 @@ namespace Open.Paipai.Response
     /// <summary>GetPaiPaiAlbumListResponse</summary>
     public class GetPaiPaiAlbumListResponse : Open.Paipai.Response.PaipaiResponse
     {
+        /// <summary>目录</summary>
+        public List<Directory> Directorys { get; set; }
     }
 
     /// <summary>GetShopInfoResponse</summary>
@@ -72,6 +76,8 @@ namespace Open.Paipai.Response
     /// <summary>GetSubscribeListResponse</summary>
     public class GetSubscribeListResponse : Open.Paipai.Response.PaipaiResponse
     {
+        /// <summary>订购关系</summary>
+        public List<AppUserSubscribe> AppUserSubscribeList { get; set; }
     }
 
     /// <summary>GetUserDetailInfoResponse</summary>
@@ -117,6 +123,8 @@ namespace Open.Paipai.Response
     /// <summary>ShopCategoryListResponse</summary>
     public class ShopCategoryListResponse : Open.Paipai.Response.PaipaiResponse
     {
+        /// <summary>店铺自定义分类</summary>
+        public List<ShopCategory> ShopCategoryList { get; set; }
     }
 
     /// <summary>UploadAddItemResponse</summary>
@@ -157,5 +165,54 @@ namespace Open.Paipai.Response
     /// <summary>UploadPaiPaiAlbumImageResponse</summary>
     public class UploadPaiPaiAlbumImageResponse : Open.Paipai.Response.PaipaiResponse
     {
+    }
+
+    /// <summary>订购关系</summary>
+    public class AppUserSubscribe
+    {
+        /// <summary>收费项目ID</summary>
+        public string ChargeItemId { get; set; }
+
+        /// <summary>到期时间</summary>
+        public string Deadline { get; set; }
+    }
+
+    /// <summary>图片空间目录</summary>
+    public class Directory
+    {
+        /// <summary>目录ID</summary>
+        public string ID { get; set; }
+
+        /// <summary>目录名</summary>
+        public string Name { get; set; }
+
+        /// <summary>子目录数</summary>
+        public string SubDirNum { get; set; }
+    }
+
+    /// <summary>店铺自定义分类</summary>
+    public class ShopCategory
+    {
+        /// <summary>分类ID</summary>
+        public string CategoryId { get; set; }
+
+        /// <summary>上级分类ID</summary>
+        public string ParentId { get; set; }
+
+        /// <summary>分类名</summary>
+        public string Desc { get; set; }
+    }
+
+    /// <summary>运费模板</summary>
+    public class Freight
+    {
+        /// <summary>模板ID</summary>
+        public string FreightId { get; set; }
+
+        /// <summary>模板名</summary>
+        public string FreightName { get; set; }
+
+        /// <summary>说明</summary>
+        public string Desc { get; set; }
     }
 }

@@ -487,6 +487,10 @@ namespace Top.Api.Request
     /// <summary>TradeFullinfoGetRequest</summary>
     public class TradeFullinfoGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeFullinfoGetResponse>
     {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+        /// <summary>Tid</summary>
+        public long? Tid { get; set; }
     }
 
     /// <summary>TradeGetRequest</summary>
@@ -517,11 +521,39 @@ namespace Top.Api.Request
     /// <summary>TradesSoldGetRequest</summary>
     public class TradesSoldGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldGetResponse>
     {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+        /// <summary>StartCreated</summary>
+        public DateTime? StartCreated { get; set; }
+        /// <summary>EndCreated</summary>
+        public DateTime? EndCreated { get; set; }
+        /// <summary>Status</summary>
+        public string Status { get; set; }
+        /// <summary>Type</summary>
+        public string Type { get; set; }
+        /// <summary>PageNo</summary>
+        public long? PageNo { get; set; }
+        /// <summary>PageSize</summary>
+        public long? PageSize { get; set; }
     }
 
     /// <summary>TradesSoldIncrementGetRequest</summary>
     public class TradesSoldIncrementGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldIncrementGetResponse>
     {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+        /// <summary>StartModified</summary>
+        public DateTime? StartModified { get; set; }
+        /// <summary>EndModified</summary>
+        public DateTime? EndModified { get; set; }
+        /// <summary>Status</summary>
+        public string Status { get; set; }
+        /// <summary>Type</summary>
+        public string Type { get; set; }
+        /// <summary>PageNo</summary>
+        public long? PageNo { get; set; }
+        /// <summary>PageSize</summary>
+        public long? PageSize { get; set; }
     }
 
     /// <summary>TradesSoldIncrementvGetRequest</summary>

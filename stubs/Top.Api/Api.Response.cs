@@ -7,6 +7,8 @@ namespace Top.Api.Response
     /// <summary>AftersaleGetResponse</summary>
     public class AftersaleGetResponse : Top.Api.TopResponse
     {
+        /// <summary>售后服务模板</summary>
+        public List<Top.Api.Domain.AfterSale> AfterSales { get; set; }
     }
 
     /// <summary>CainiaoCloudprintCustomaresGetResponse</summary>
@@ -92,6 +94,8 @@ namespace Top.Api.Response
     /// <summary>DeliveryTemplatesGetResponse</summary>
     public class DeliveryTemplatesGetResponse : Top.Api.TopResponse
     {
+        /// <summary>运费模板</summary>
+        public List<Top.Api.Domain.DeliveryTemplate> DeliveryTemplates { get; set; }
     }
 
     /// <summary>FenxiaoDealerRequisitionorderGetResponse</summary>
@@ -107,6 +111,8 @@ namespace Top.Api.Response
     /// <summary>FenxiaoLoginUserGetResponse</summary>
     public class FenxiaoLoginUserGetResponse : Top.Api.TopResponse
     {
+        /// <summary>当前登录的分销用户</summary>
+        public Top.Api.Domain.LoginUser LoginUser { get; set; }
     }
 
     /// <summary>FenxiaoOrderConfirmPaidResponse</summary>
@@ -197,6 +203,8 @@ namespace Top.Api.Response
     /// <summary>ItemcatsAuthorizeGetResponse</summary>
     public class ItemcatsAuthorizeGetResponse : Top.Api.TopResponse
     {
+        /// <summary>卖家授权的品牌和类目</summary>
+        public Top.Api.Domain.SellerAuthorize SellerAuthorize { get; set; }
     }
 
     /// <summary>ItemsInventoryGetResponse</summary>
@@ -297,6 +305,8 @@ namespace Top.Api.Response
     /// <summary>PictureCategoryGetResponse</summary>
     public class PictureCategoryGetResponse : Top.Api.TopResponse
     {
+        /// <summary>图片分类</summary>
+        public List<Top.Api.Domain.PictureCategory> PictureCategories { get; set; }
     }
 
     /// <summary>PictureUploadResponse</summary>
@@ -322,6 +332,8 @@ namespace Top.Api.Response
     /// <summary>SellercatsListGetResponse</summary>
     public class SellercatsListGetResponse : Top.Api.TopResponse
     {
+        /// <summary>卖家自定义类目</summary>
+        public List<Top.Api.Domain.SellerCat> SellerCats { get; set; }
     }
 
     /// <summary>TmallItemAddSchemaGetResponse</summary>
@@ -372,6 +384,18 @@ namespace Top.Api.Response
     /// <summary>TmallItemSizemappingTemplatesListResponse</summary>
     public class TmallItemSizemappingTemplatesListResponse : Top.Api.TopResponse
     {
+        /// <summary>尺码表模板</summary>
+        public List<SizeMappingTemplateDomain> SizeMappingTemplates { get; set; }
+
+        /// <summary>尺码表模板</summary>
+        public class SizeMappingTemplateDomain
+        {
+            /// <summary>模板ID</summary>
+            public int TemplateId { get; set; }
+
+            /// <summary>模板名称</summary>
+            public string TemplateName { get; set; }
+        }
     }
 
     /// <summary>TmallItemUpdateSchemaGetResponse</summary>
@@ -502,11 +526,15 @@ namespace Top.Api.Response
     /// <summary>UserSellerGetResponse</summary>
     public class UserSellerGetResponse : Top.Api.TopResponse
     {
+        /// <summary>卖家</summary>
+        public Top.Api.Domain.User User { get; set; }
     }
 
     /// <summary>VasSubscribeGetResponse</summary>
     public class VasSubscribeGetResponse : Top.Api.TopResponse
     {
+        /// <summary>订购关系</summary>
+        public List<Top.Api.Domain.ArticleUserSubscribe> ArticleUserSubscribes { get; set; }
     }
 
     /// <summary>WlbOrderCancelResponse</summary>

@@ -7,6 +7,8 @@ namespace suning_api_sdk.BizResponse.CustomItemResponse
     /// <summary>BookBrandQueryResponse</summary>
     public class BookBrandQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
+        /// <summary>品牌</summary>
+        public List<suning_api_sdk.Models.CustomItemModel.BookBrandQuery> brand { get; set; }
     }
 
     /// <summary>BookItemAddResponse</summary>
@@ -62,16 +64,22 @@ namespace suning_api_sdk.BizResponse.CustomItemResponse
     /// <summary>BookSalescatalogQueryResponse</summary>
     public class BookSalescatalogQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
+        /// <summary>销售类目</summary>
+        public List<suning_api_sdk.Models.CustomItemModel.BookSalescatalogQuery> salesCatalog { get; set; }
     }
 
     /// <summary>BrandQueryResponse</summary>
     public class BrandQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
+        /// <summary>品牌</summary>
+        public List<suning_api_sdk.Models.CustomItemModel.BrandQuery> brand { get; set; }
     }
 
     /// <summary>CategoryQueryResponse</summary>
     public class CategoryQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
+        /// <summary>采购类目</summary>
+        public List<suning_api_sdk.Models.CustomItemModel.CategoryQuery> category { get; set; }
     }
 
     /// <summary>ChilditemAddResponse</summary>

@@ -17,6 +17,8 @@ namespace suning_api_sdk.BizResponse.CustomShopResponse
     /// <summary>ShopcategoryQueryResponse</summary>
     public class ShopcategoryQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
+        /// <summary>店铺自定义分类</summary>
+        public List<suning_api_sdk.Models.CustomShopModel.ShopCategoryQuery> shopCategory { get; set; }
     }
 
     /// <summary>ShopcategoryitemAddResponse</summary>

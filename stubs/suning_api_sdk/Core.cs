@@ -57,6 +57,12 @@ namespace suning_api_sdk.BizResponse
         [JsonIgnore]
         public string Body { get; set; }
 
+        /// <summary>分页信息（查询接口）</summary>
+        public suning_api_sdk.Models.RespHead respHead { get; set; }
+
+        /// <summary>业务错误（有值时出错）</summary>
+        public suning_api_sdk.Models.RespError respError { get; set; }
+
         /// <summary>错误码</summary>
         public string ErrCode { get; set; }
 

@@ -25,7 +25,7 @@ namespace Renrafen.ToolBox.Tests
             _site = site;
         }
 
-        [Fact(Skip = "login does not reach the sign-in stand-in yet: APITaobao/TopContexGetter are left out of the build")]
+        [Fact]
         public void Login_FirstTimeWithoutPassword_SignsInThroughStandIn()
         {
             CurrentLoginUser.Sequence = null;
@@ -38,7 +38,7 @@ namespace Renrafen.ToolBox.Tests
             Assert.False(string.IsNullOrEmpty(CurrentLoginUser.Sequence));
         }
 
-        [Fact(Skip = "shop save refreshes ToolServer.ShopData, whose ShopDataService is left out of the build")]
+        [Fact]
         public void ShopSetUp_AddThenEditShop_SavesOneShop()
         {
             IShopPresenter presenter = ObjectGetter.GetPresenterByName<IShopPresenter>(ShopPresenterTypeEnum.ShopPresenter_WM.ToString());
@@ -88,6 +88,10 @@ namespace Renrafen.ToolBox.Tests
             Assert.NotNull(shown);
             Assert.Empty(shown.Added);
             Assert.Contains("未安装", shown.Errors.Single());
+
+            // 主菜单“批量删除商品”给出的是菜单编码，打开的是同名功能工具 BATCHDEL（测试目录中未安装）
+            presenter.OpenTool("TaobaoItemDelForTool", "批量删除商品");
+            Assert.Contains("（BATCHDEL）", shown.Errors.Last());
         }
 
         internal static ShopViewEntity NewWmShop(string account, string name)

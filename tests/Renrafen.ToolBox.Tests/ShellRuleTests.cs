@@ -48,7 +48,7 @@ namespace Renrafen.ToolBox.Tests
             Assert.True(ObjectGetter.GetService<Business.IService.IPwdService>().Save("secret1", string.Empty, string.Empty, out msg), msg);
         }
 
-        [Fact(Skip = "shop save refreshes ToolServer.ShopData, whose ShopDataService is left out of the build")]
+        [Fact]
         public void ShopCheck_RejectsMissingFieldsDuplicatesAndExpiredAuthorization()
         {
             IShopService service = ObjectGetter.GetServiceByName<IShopService>(ShopServiceTypeEnum.ShopService_WM.ToString());

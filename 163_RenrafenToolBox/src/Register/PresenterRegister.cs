@@ -73,7 +73,7 @@ namespace Renrafen.ToolBox.Register
 
             //个人API
             builder.Register<APIAmazon>().As<IAPIAmazon>();
-//[not built]             builder.Register<APITaobao>().As<IAPITaobao>();
+            builder.Register<APITaobao>().As<IAPITaobao>();
             builder.Register<APIPaipai>().As<IAPIPaipai>();
             builder.Register<APIJd>().As<IAPIJd>();
             builder.Register<APIVDian>().As<IAPIVDian>();

@@ -15,7 +15,7 @@ using Renrafen.ToolBox.Service.ToolServer;
 using Renrafen.ToolBox.Service.ToolServer.Taobao;
 //[not built] using Renrafen.ToolBox.Business.Service.ToolServer.Amazon;
 using Renrafen.ToolBox.Business.IService.ToolServer.Amazon;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.Taobao;
+using Renrafen.ToolBox.Business.Service.ToolServer.Taobao;
 using Renrafen.ToolBox.Business.IService.ToolServer.Taobao;
 using Renrafen.ToolBox.Business.Service.ToolServer.Jd;
 using Renrafen.ToolBox.Business.IService.ToolServer.Jd;
@@ -116,7 +116,7 @@ namespace Renrafen.ToolBox.Register
 //[not built]       builder.Register<ProductDataService>().As<IProductDataService>().SingletonScoped();
       // Shared single instance, so its state carries over between callers.
 //[not built]       builder.Register<DownloadOrUpdatePropertyService>().As<IDownloadOrUpdatePropertyService>().SingletonScoped();
-//[not built]       builder.Register<ShopDataService>().As<IShopDataService>();
+      builder.Register<ShopDataService>().As<IShopDataService>();
       builder.Register<SysDataService>().As<ISysDataService>();
 
       // Marketplace API wrappers follow, grouped per platform. Each maps one concrete class to its
@@ -147,20 +147,20 @@ namespace Renrafen.ToolBox.Register
 
       // Taobao services sit in several namespaces with the same names. The using directives at the
       // top decide which class each short name binds to.
-//[not built]       builder.Register<APITaobaoItemService>().As<IAPITaobaoItemService>();
-//[not built]       builder.Register<APITaobaoPictureService>().As<IAPITaobaoPictureService>();
-//[not built]       builder.Register<APITaobaoTradeService>().As<IAPITaobaoTradeService>();
+      builder.Register<APITaobaoItemService>().As<IAPITaobaoItemService>();
+      builder.Register<APITaobaoPictureService>().As<IAPITaobaoPictureService>();
+      builder.Register<APITaobaoTradeService>().As<IAPITaobaoTradeService>();
       builder.Register<APITaobaoProductService>().As<IAPITaobaoProductService>();
-//[not built]       builder.Register<APITaobaoFenxiaoService>().As<IAPITaobaoFenxiaoService>();
-//[not built]       builder.Register<APITaobaoTmcService>().As<IAPITaobaoTmcService>();
-//[not built]       builder.Register<APITaobaoWuliuService>().As<IAPITaobaoWuliuService>();
+      builder.Register<APITaobaoFenxiaoService>().As<IAPITaobaoFenxiaoService>();
+      builder.Register<APITaobaoTmcService>().As<IAPITaobaoTmcService>();
+      builder.Register<APITaobaoWuliuService>().As<IAPITaobaoWuliuService>();
       builder.Register<APITaobaoMaService>().As<IAPITaobaoMaService>();
-//[not built]       builder.Register<APITaobaoWuliuNewService>().As<IAPITaobaoWuliuNewService>();
+      builder.Register<APITaobaoWuliuNewService>().As<IAPITaobaoWuliuNewService>();
 
       // Registered beside the Taobao group, but it has its own Tmall interface.
-//[not built]       builder.Register<APITmallItemSizeMappingService>().As<IAPITmallItemSizeMappingService>();
+      builder.Register<APITmallItemSizeMappingService>().As<IAPITmallItemSizeMappingService>();
 
-//[not built]       builder.Register<APITaobaoSecurityService>().As<IAPITaobaoSecurityService>();
+      builder.Register<APITaobaoSecurityService>().As<IAPITaobaoSecurityService>();
 
 //[not built]       builder.Register<APIPaipaiDealService>().As<IAPIPaipaiDealService>();
 //[not built]       builder.Register<APIPaipaiEvaluationService>().As<IAPIPaipaiEvaluationService>();
@@ -194,7 +194,7 @@ namespace Renrafen.ToolBox.Register
       builder.Register<APIPDDOrderService>().As<IAPIPDDOrderService>();
       // A separate interface from IAPIPDDOrderService, so both PDD order services can be resolved
       // side by side.
-//[not built]       builder.Register<APINewPDDOrderService>().As<IAPINewPDDOrderService>();
+      builder.Register<APINewPDDOrderService>().As<IAPINewPDDOrderService>();
       builder.Register<WMOrderService>().As<IWMOrderService>();
 
       builder.Register<MDOrderService>().As<IMDOrderService>();
@@ -265,7 +265,7 @@ namespace Renrafen.ToolBox.Register
       builder.Register<SysBaseDataService>().As<ISysBaseDataService>();
       builder.Register<MainService>().As<IMainService>();
       // Shared single instance. Download and upgrade state is common to all callers.
-//[not built]       builder.Register<DownOrUpgradeToolService>().As<IDownOrUpgradeToolService>().SingletonScoped();
+      builder.Register<DownOrUpgradeToolService>().As<IDownOrUpgradeToolService>().SingletonScoped();
 //[not built]       builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
       // Shared single instance. Callers that load assemblies all go through the same loader.
       builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();

@@ -96,6 +96,16 @@ namespace Renrafen.ToolBox.Presenter
             }
             toolCode = toolCode.Trim();
 
+            // 主菜单给出的是菜单编码和工具名称：名称与某个功能工具（FunToolGetter）相同时，打开该工具的编码
+            foreach (FunToolEnum funTool in Enum.GetValues(typeof(FunToolEnum)))
+            {
+                if (!string.IsNullOrEmpty(toolName) && FunToolGetter.GetFunToolName(funTool) == toolName)
+                {
+                    toolCode = funTool.ToString();
+                    break;
+                }
+            }
+
             // 已打开则切换过去
             if (MainView.GetToolView(toolCode, args) != null)
             {
@@ -156,7 +166,7 @@ namespace Renrafen.ToolBox.Presenter
 
         public void OnChangeSkin()
         {
-            ObjectGetter.GetPresenter<ISkinPresenter>().Start();
+            ObjectGetter.GetPresenter<ISkinPresenter>().StartChangeSkin();
         }
 
         public void OnViewMsg()

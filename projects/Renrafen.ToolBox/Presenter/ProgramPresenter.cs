@@ -26,6 +26,10 @@ namespace Renrafen.ToolBox.Presenter
 
         public void Start(string[] args)
         {
+            // 未处理异常的记录和提示（同时设置主数据库连接），再是启动时的皮肤
+            ObjectGetter.GetPresenter<IExceptionPresenter>().Start();
+            ObjectGetter.GetPresenter<ISkinPresenter>().Start();
+
             SetupWindows();
 
             SetupDatabase();

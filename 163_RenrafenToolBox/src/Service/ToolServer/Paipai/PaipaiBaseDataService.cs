@@ -427,7 +427,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
         /// <returns></returns>
         public void DowndloadPaipaiShopSort(Sys_shop shop)
         {
-            Shop spaipaiShop = new Shop();
+            Open.Paipai.Business.Shop spaipaiShop = new Open.Paipai.Business.Shop();
             ShopCategoryListRequest request = new ShopCategoryListRequest(
                 DataConvert.ToLong(shop.Username )
                 );
@@ -491,7 +491,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
         /// <returns></returns>
         public void DowndloadPaipaiShopShip(Sys_shop shop)
         {
-            Shop spaipaiShop = new Shop();
+            Open.Paipai.Business.Shop spaipaiShop = new Open.Paipai.Business.Shop();
             FreightListRequest request = new FreightListRequest(
                 DataConvert.ToLong( shop.Username )
                 );

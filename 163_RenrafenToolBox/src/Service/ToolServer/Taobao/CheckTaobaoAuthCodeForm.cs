@@ -51,7 +51,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
         {
             InitializeComponent();
 
-            this.Icon = ToolBoxIcon.ToolBox;
+            this.Icon = ToolBoxIcon;
 
             splitContainer1.Panel1.Controls.Add(wb);
             wb.Dock = DockStyle.Fill;

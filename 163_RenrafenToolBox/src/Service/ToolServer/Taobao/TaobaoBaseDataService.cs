@@ -79,7 +79,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
                     return;
                 }
                 int shopId = shop.Id;
-                Top.Api.DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例
+                DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例
                 //根据用户名称获取
                 Top.Api.Request.SellercatsListGetRequest request = new Top.Api.Request.SellercatsListGetRequest();
                 request.Nick = shop.Username;
@@ -136,7 +136,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
         {
             try
             {
-                Top.Api.DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
+                DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
                 Top.Api.Request.DeliveryTemplatesGetRequest request = new Top.Api.Request.DeliveryTemplatesGetRequest();
                 // Only these two fields are requested. Remark is filled from Supports, which is
                 // not among them.
@@ -244,7 +244,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
             int shopId = shop.Id;            
             // This lookup runs before the try block, so an exception thrown here reaches the
             // caller.
-            Top.Api.DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);///获取Api操作实例            
+            DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);///获取Api操作实例            
             if (topClient == null)
             {
                 Renrafen.CommonUtil.Log.WriteLog("无法获取API信息");
@@ -346,7 +346,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
                 // Reload the shop from the store so the version comparisons below use the saved
                 // OrderVer and OrderVerNum rather than the caller's copy, which may be stale.
                 shop = _shopDataDao.GetShopById(shopId);
-                Top.Api.DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例
+                DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例
                 if (topClient == null)
                 {
                     // Thrown so the outer catch logs the error and returns false.
@@ -509,7 +509,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
                     return false;
                 }
                 Top.Api.Request.TmallItemSizemappingTemplatesListRequest request = new Top.Api.Request.TmallItemSizemappingTemplatesListRequest();
-                Top.Api.DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例            
+                DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例            
                 if (topClient == null)
                 {
                     Renrafen.CommonUtil.Log.WriteLog("无法获取API信息");
@@ -570,7 +570,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
             try
             {
                 Top.Api.Request.AftersaleGetRequest request = new Top.Api.Request.AftersaleGetRequest();
-                Top.Api.DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例            
+                DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(shopId);//获取Api操作实例            
                 if (topClient == null)
                 {
                     Renrafen.CommonUtil.Log.WriteLog("无法获取API信息");

@@ -642,7 +642,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao {
             string sszgpassword = GetSszgpassword();
             string sign = authCode + sszgpassword;
             sign = Base16.Byte2HEX(Encoding.UTF8.GetBytes(sign));
-            var shops = ShopData.GetShopsBySys(sysId);
+            var shops = ShopData.GetShopsBySys(new int[] { sysId });
             string appkey = TaobaoAppInfo.TbAppKey;
             foreach (var v in shops)
             {

@@ -510,7 +510,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
         /// 下载用户的订单信息
         /// </summary>
         /// <param name="shop"></param>
-        private static void DownloadOrderInfo(Sys_shop shop)
+        internal static void DownloadOrderInfo(Sys_shop shop)
         {
             var request = new ApiLogin.LoginRequest(LoginDomainName);
             request.UserName = shop.Sszgusername;
