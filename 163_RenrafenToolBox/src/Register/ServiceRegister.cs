@@ -266,7 +266,7 @@ namespace Renrafen.ToolBox.Register
       builder.Register<MainService>().As<IMainService>();
       // Shared single instance. Download and upgrade state is common to all callers.
       builder.Register<DownOrUpgradeToolService>().As<IDownOrUpgradeToolService>().SingletonScoped();
-//[not built]       builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
+      builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
       // Shared single instance. Callers that load assemblies all go through the same loader.
       builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
       // Shared single instance, so every caller reports to the same exception service.
@@ -277,7 +277,7 @@ namespace Renrafen.ToolBox.Register
       builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
       // IToolBaseDataService is registered a second time. The later registration becomes the
       // default.
-//[not built]       builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
+      builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
       builder.Register<FindToolService>().As<IFindToolService>();
       builder.Register<StartPageService>().As<IStartPageService>();
       // Shared single instance, so the selection state is kept between uses.

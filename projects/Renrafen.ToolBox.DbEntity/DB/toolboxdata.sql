@@ -66,6 +66,7 @@ CREATE TABLE IF NOT EXISTS sys_enumitemRel (id integer primary key autoincrement
 CREATE TABLE IF NOT EXISTS sys_shipCompany (id integer primary key autoincrement, name nvarchar(200) null, code nvarchar(50) null, url nvarchar(500) null, regMailNo nvarchar(200) null, kd100CompanyId int null, modifyTime datetime null, del int null default 0);
 CREATE TABLE IF NOT EXISTS sys_sysShipCompany (id integer primary key autoincrement, sysId int null, name nvarchar(200) null, value nvarchar(100) null, modifyTime datetime null, del int null default 0);
 CREATE TABLE IF NOT EXISTS sys_shipCompanyRel (id integer primary key autoincrement, shipCompanyId int null, sysShipCompanyId int null, del int null default 0);
+CREATE TABLE IF NOT EXISTS amazon_browseNode (id integer primary key autoincrement, del int null default 0);
 CREATE TABLE IF NOT EXISTS sp_task (id integer primary key autoincrement, dataType int null, uploadState int null, modifyTime datetime null);
 
 -- 首次启动的数据：系统配置、工具分类、内置工具（bin/Tool/<工具编码>/）
