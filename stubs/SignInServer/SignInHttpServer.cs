@@ -40,10 +40,10 @@ internal class SignInHttpServer
 
 	private void OnContext(IAsyncResult ar)
 	{
-		HttpListenerContext httpListenerContext;
+		HttpListenerContext context;
 		try
 		{
-			httpListenerContext = _listener.EndGetContext(ar);
+			context = _listener.EndGetContext(ar);
 		}
 		catch (Exception)
 		{
@@ -52,27 +52,27 @@ internal class SignInHttpServer
 		_listener.BeginGetContext(OnContext, null);
 		try
 		{
-			NameValueCollection form = ReadForm(httpListenerContext.Request);
-			string text = httpListenerContext.Request.Url.AbsolutePath.Trim(new char[1] { '/' });
-			string text2 = Answer(text, form);
-			if (text2 == null)
+			NameValueCollection form = ReadForm(context.Request);
+			string path = context.Request.Url.AbsolutePath.Trim(new char[1] { '/' });
+			string answer = Answer(path, form);
+			if (answer == null)
 			{
-				httpListenerContext.Response.StatusCode = 404;
-				text2 = "error:no such service " + text;
+				context.Response.StatusCode = 404;
+				answer = "error:no such service " + path;
 			}
-			byte[] bytes = Encoding.UTF8.GetBytes(text2);
-			httpListenerContext.Response.ContentType = "text/plain; charset=utf-8";
-			httpListenerContext.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + text + " -> " + ((text2.Length > 80) ? text2.Substring(0, 80) : text2));
+			byte[] bytes = Encoding.UTF8.GetBytes(answer);
+			context.Response.ContentType = "path/plain; charset=utf-8";
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + path + " -> " + ((answer.Length > 80) ? answer.Substring(0, 80) : answer));
 		}
 		catch (Exception value)
 		{
 			Console.Error.WriteLine(value);
-			httpListenerContext.Response.StatusCode = 500;
+			context.Response.StatusCode = 500;
 		}
 		finally
 		{
-			httpListenerContext.Response.Close();
+			context.Response.Close();
 		}
 	}
 
@@ -140,31 +140,31 @@ internal class SignInHttpServer
 
 	private string ApiLogin(NameValueCollection form)
 	{
-		string text = form["UserName"];
-		string text2 = form["Password"];
+		string userName = form["UserName"];
+		string password = form["Password"];
 		if (form["Sign"] != null)
 		{
-			text = FromBase64(text);
-			text2 = FromBase64(text2);
+			userName = FromBase64(userName);
+			password = FromBase64(password);
 		}
-		if (!_users.Check(text, text2))
+		if (!_users.Check(userName, password))
 		{
 			return "error:用户名或密码错误";
 		}
-		string text3 = Guid.NewGuid().ToString("N");
+		string sequence = Guid.NewGuid().ToString("N");
 		lock (_sessions)
 		{
-			_sessions[text3] = text;
+			_sessions[sequence] = userName;
 		}
 		return Json(new
 		{
 			IsError = false,
 			ErrorCode = 0,
-			UserName = text,
-			RealName = text,
+			UserName = userName,
+			RealName = userName,
 			UserLevel = 1,
 			UsefulLife = DateTime.Today,
-			Sequence = text3,
+			Sequence = sequence,
 			Key = string.Empty,
 			IV = string.Empty
 		});
@@ -197,42 +197,42 @@ internal class SignInHttpServer
 
 	internal static NameValueCollection ReadForm(HttpListenerRequest request)
 	{
-		string text;
-		using (StreamReader streamReader = new StreamReader(request.InputStream, Encoding.UTF8))
+		string body;
+		using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
 		{
-			text = streamReader.ReadToEnd();
+			body = reader.ReadToEnd();
 		}
-		NameValueCollection nameValueCollection = HttpUtility.ParseQueryString(request.Url.Query);
-		string text2 = request.ContentType ?? string.Empty;
-		int num = text2.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-		if (text2.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase) && num >= 0)
+		NameValueCollection form = HttpUtility.ParseQueryString(request.Url.Query);
+		string contentType = request.ContentType ?? string.Empty;
+		int boundaryAt = contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
+		if (contentType.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase) && boundaryAt >= 0)
 		{
-			ParseMultipart(text, text2.Substring(num + "boundary=".Length).Trim(new char[1] { '"' }), nameValueCollection);
+			ParseMultipart(body, contentType.Substring(boundaryAt + "boundary=".Length).Trim(new char[1] { '"' }), form);
 		}
-		else if (text.Length > 0)
+		else if (body.Length > 0)
 		{
-			nameValueCollection.Add(HttpUtility.ParseQueryString(text, Encoding.UTF8));
+			form.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
 		}
-		return nameValueCollection;
+		return form;
 	}
 
 	internal static void ParseMultipart(string body, string boundary, NameValueCollection form)
 	{
-		string[] array = body.Split(new string[1] { "--" + boundary }, StringSplitOptions.RemoveEmptyEntries);
-		foreach (string text in array)
+		string[] parts = body.Split(new string[1] { "--" + boundary }, StringSplitOptions.RemoveEmptyEntries);
+		foreach (string part in parts)
 		{
-			int num = text.IndexOf("name=\"", StringComparison.Ordinal);
-			int num2 = text.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-			if (num >= 0 && num2 >= 0)
+			int nameAt = part.IndexOf("name=\"", StringComparison.Ordinal);
+			int bodyAt = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+			if (nameAt >= 0 && bodyAt >= 0)
 			{
-				num += "name=\"".Length;
-				string name = text.Substring(num, text.IndexOf('"', num) - num);
-				string text2 = text.Substring(num2 + 4);
-				if (text2.EndsWith("\r\n"))
+				nameAt += "name=\"".Length;
+				string name = part.Substring(nameAt, part.IndexOf('"', nameAt) - nameAt);
+				string value = part.Substring(bodyAt + 4);
+				if (value.EndsWith("\r\n"))
 				{
-					text2 = text2.Substring(0, text2.Length - 2);
+					value = value.Substring(0, value.Length - 2);
 				}
-				form[name] = text2;
+				form[name] = value;
 			}
 		}
 	}

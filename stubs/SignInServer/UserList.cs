@@ -14,16 +14,16 @@ internal class UserList
 	public static UserList Load(string file)
 	{
 		UserList userList = new UserList();
-		string[] array = File.ReadAllLines(file, Encoding.UTF8);
-		foreach (string text in array)
+		string[] lines = File.ReadAllLines(file, Encoding.UTF8);
+		foreach (string rawLine in lines)
 		{
-			string text2 = text.Trim();
-			if (text2.Length != 0 && !text2.StartsWith("#"))
+			string line = rawLine.Trim();
+			if (line.Length != 0 && !line.StartsWith("#"))
 			{
-				string[] array2 = text2.Split(new char[2] { ' ', '\t' }, 2, StringSplitOptions.RemoveEmptyEntries);
-				if (array2.Length == 2)
+				string[] pair = line.Split(new char[2] { ' ', '\t' }, 2, StringSplitOptions.RemoveEmptyEntries);
+				if (pair.Length == 2)
 				{
-					userList._users[array2[0]] = array2[1].Trim();
+					userList._users[pair[0]] = pair[1].Trim();
 				}
 			}
 		}
