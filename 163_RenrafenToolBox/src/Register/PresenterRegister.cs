@@ -115,7 +115,7 @@ namespace Renrafen.ToolBox.Register
 
             builder.Register<APIAmazonItem>().As<IAPIAmazonItem>();
             builder.Register<APIAmazonOrder>().As<IAPIAmazonOrder>();
-//[not built]             builder.Register<APIPaipaiDeal>().As<IAPIPaipaiDeal>();
+            builder.Register<APIPaipaiDeal>().As<IAPIPaipaiDeal>();
             builder.Register<APIPaipaiEvaluation>().As<IAPIPaipaiEvaluation>();
             // The class name is spelled ApiPaipaiItem while the interface is IAPIPaipaiItem. Both
             // names must stay as they are for this line to compile.
@@ -235,7 +235,7 @@ namespace Renrafen.ToolBox.Register
             // IShopPresenter, and under a name taken from ShopPresenterTypeEnum.ToString(). The
             // name is the enum member's text, so renaming an enum member changes the key that
             // callers must use to look up the presenter.
-//[not built]             builder.Register<ShopTaobaoPresenter>().As<IShopTaobaoPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString());//淘宝商铺设置
+            builder.Register<ShopTaobaoPresenter>().As<IShopTaobaoPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString());//淘宝商铺设置
             // Registering several types as IShopPresenter means resolving IShopPresenter without a
             // name gives the last such registration in this method. Use the name to get a specific
             // platform.

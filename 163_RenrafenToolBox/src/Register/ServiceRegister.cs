@@ -19,7 +19,7 @@ using Renrafen.ToolBox.Business.Service.ToolServer.Taobao;
 using Renrafen.ToolBox.Business.IService.ToolServer.Taobao;
 using Renrafen.ToolBox.Business.Service.ToolServer.Jd;
 using Renrafen.ToolBox.Business.IService.ToolServer.Jd;
-//[not built] using Renrafen.ToolBox.Service.ToolServer.Paipai;
+using Renrafen.ToolBox.Service.ToolServer.Paipai;
 using Renrafen.ToolBox.IService.ToolServer.Paipai;
 //[not built] using Renrafen.ToolBox.Business.Service.ToolServer.Paipai;
 using Renrafen.ToolBox.Business.IService.ToolServer.Paipai;
@@ -166,18 +166,18 @@ namespace Renrafen.ToolBox.Register
 //[not built]       builder.Register<APIPaipaiEvaluationService>().As<IAPIPaipaiEvaluationService>();
 //[not built]       builder.Register<ApiPaipaiItemService>().As<IApiPaipaiItemService>();
 //[not built]       builder.Register<APIPaipaiShopService>().As<IAPIPaipaiShopService>();
-//[not built]       builder.Register<APIPaipaiSpuService>().As<IAPIPaipaiSpuService>();
-//[not built]       builder.Register<APIPaipaiUserService>().As<IAPIPaipaiUserService>();
+      builder.Register<APIPaipaiSpuService>().As<IAPIPaipaiSpuService>();
+      builder.Register<APIPaipaiUserService>().As<IAPIPaipaiUserService>();
 //[not built]       builder.Register<APIPaipaiPictureService>().As<IAPIPaipaiPictureService>();
 
       builder.Register<APIIxvonexOrderService>().As<IAPIIxvonexOrderService>();
       builder.Register<APIIxvonexItemService>().As<IAPIIxvonexItemService>();
 
-//[not built]       builder.Register<APISuningInventoryService>().As<IAPISuningInventoryService>();
+      builder.Register<APISuningInventoryService>().As<IAPISuningInventoryService>();
 //[not built]       builder.Register<APISuningItemService>().As<IAPISuningItemService>();
 //[not built]       builder.Register<APISuningOrderService>().As<IAPISuningOrderService>();
-//[not built]       builder.Register<APISuningPriceService>().As<IAPISuningPriceService>();
-//[not built]       builder.Register<APISuningShopService>().As<IAPISuningShopService>();
+      builder.Register<APISuningPriceService>().As<IAPISuningPriceService>();
+      builder.Register<APISuningShopService>().As<IAPISuningShopService>();
 
 //[not built]       builder.Register<APIVDianOrderService>().As<IAPIVDianOrderService>();
       builder.Register<APIMLSOrderService>().As<IAPIMLSOrderService>();
@@ -242,7 +242,7 @@ namespace Renrafen.ToolBox.Register
 
 //[not built]       builder.Register<APIAliC2MOrderService>().As<IAPIAliC2MOrderService>();
 
-//[not built]       builder.Register<APIPDDCJDDOrderService>().As<IAPIPDDCJDDOrderService>();
+      builder.Register<APIPDDCJDDOrderService>().As<IAPIPDDCJDDOrderService>();
 
 
       // Interface ends in "Server", as written.
@@ -281,9 +281,9 @@ namespace Renrafen.ToolBox.Register
       builder.Register<FindToolService>().As<IFindToolService>();
       builder.Register<StartPageService>().As<IStartPageService>();
       // Shared single instance, so the selection state is kept between uses.
-//[not built]       builder.Register<SelectPrdSortService>().As<ISelectPrdSortService>().SingletonScoped();
+      builder.Register<SelectPrdSortService>().As<ISelectPrdSortService>().SingletonScoped();
       // Shared single instance, as for the product sort selector.
-//[not built]       builder.Register<SelectShopSortsService>().As<ISelectShopSortsService>().SingletonScoped();
+      builder.Register<SelectShopSortsService>().As<ISelectShopSortsService>().SingletonScoped();
       builder.Register<ShopSetService>().As<IShopSetService>();
       // Each shop handler is exposed three ways: under its own interface, as IShopService, and
       // under a name. The name is the enum member's ToString(), for example "ShopService_Taobao".
@@ -297,9 +297,9 @@ namespace Renrafen.ToolBox.Register
       // Qualified with Business.Service.Shop so the QQ shop class and its interface come from the
       // Business namespaces.
       builder.Register<Business.Service.Shop.ShopQQService>().As<Business.IService.Shop.IShopQQService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_QQ.ToString());
-//[not built]       builder.Register<ShopJDService>().As<IShopJDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_JD.ToString());
+      builder.Register<ShopJDService>().As<IShopJDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_JD.ToString());
       builder.Register<Business.Service.Shop.ShopIxvonexService>().As<Business.IService.Shop.IShopIxvonexService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Ixvonex.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopSupplierService>().As<Business.IService.Shop.IShopSupplierService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Supplier.ToString());
+      builder.Register<Business.Service.Shop.ShopSupplierService>().As<Business.IService.Shop.IShopSupplierService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Supplier.ToString());
       builder.Register<Business.Service.Shop.ShopSuningService>().As<Business.IService.Shop.IShopSuningService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Suning.ToString());
       // The enum member is spelled ShopService_VDain. The key is that string, not "SelveFen".
 //[not built]       builder.Register<Business.Service.Shop.ShopSelveFenService>().As<Business.IService.Shop.IShopSelveFenService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_VDain.ToString());
