@@ -15,7 +15,7 @@ namespace BELTETRA.Api
     /// <summary>
     /// BELTETRA API: client for top.
     /// </summary>
-    public class BeltetraClient
+    public partial class BeltetraClient
     {
         /// <summary>
         /// Base address; each API path is appended after a slash.

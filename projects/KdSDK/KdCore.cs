@@ -69,6 +69,13 @@ namespace KD.Api
             this.serverUrl = serverUrl;
         }
 
+        /// <summary>
+        /// format：响应格式，本客户端只读 json
+        /// </summary>
+        public KdClient(string serverUrl, string format) : this(serverUrl)
+        {
+        }
+
         public T Execute<T>(IKdRequest<T> request) where T : KdResponse
         {
             string query = BuildQuery(request.GetParameters());

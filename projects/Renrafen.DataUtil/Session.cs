@@ -469,7 +469,7 @@ namespace Renrafen.DataUtil
             return GetDataTable(sql, null);
         }
 
-        public DataTable GetDataTable(string sql, object[] parms)
+        public DataTable GetDataTable(string sql, params object[] parms)
         {
             List<DbParameter> listParameter = new List<DbParameter>();
             return _dbHelper.GetDataTable(ToParameterSql(sql, parms, listParameter), listParameter);

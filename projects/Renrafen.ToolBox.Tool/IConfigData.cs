@@ -9,7 +9,7 @@ namespace Renrafen.ToolBox.Tool
     {
         string GetSysConfig(string sectionGroup, string section, string configKey, string defaultValue);
 
-        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultValue);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultValue = "");
 
         void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
@@ -168,6 +169,33 @@ namespace ShopeeSDK
                 result = reader.ReadToEnd();
             }
             return new ShopeeParser().ParseToJson<T>(result);
+        }
+
+        /// <summary>
+        /// 执行请求，网络出错时重试；session 为空时取构造时的店铺 ID，
+        /// 重试次数取派生类的 RetryNum（至少 1 次）。
+        /// </summary>
+        public T ExecuteWithRetryTime<T>(IShopeeRequest<T> request, string session, int retryTime) where T : ShopeeResponse
+        {
+            if (session == null)
+            {
+                session = shopId;
+            }
+            PropertyInfo property = GetType().GetProperty("RetryNum", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            object retryNum = property == null ? null : property.GetValue(this, null);
+            int maxRetry = retryNum is int && (int)retryNum > 0 ? (int)retryNum : 1;
+            try
+            {
+                return Execute(request, session);
+            }
+            catch (WebException)
+            {
+                if (retryTime + 1 >= maxRetry)
+                {
+                    throw;
+                }
+                return ExecuteWithRetryTime(request, session, retryTime + 1);
+            }
         }
 
         private static string Sign(string baseString, string key)

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace BBSdk.Request
 {
     /// <summary>OrderBactchGetRequest</summary>
-    public class OrderBactchGetRequest
+    public class OrderBactchGetRequest : BBSdk.BaseRequest<BBSdk.Response.OrderBatchGetResponse>
     {
     }
 

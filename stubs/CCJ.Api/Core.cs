@@ -69,6 +69,12 @@ namespace CCJ.Api.Response
         {
             get { return !string.IsNullOrEmpty(this.ErrCode); }
         }
+
+        /// <summary>返回码（"0" 成功）</summary>
+        public string Code { get; set; }
+
+        /// <summary>返回信息</summary>
+        public string message { get; set; }
     }
 }
 
@@ -123,6 +129,7 @@ namespace CCJ.Api
                 T failed = (T)Activator.CreateInstance(typeof(T));
                 failed.ErrCode = "remote-connection-error";
                 failed.ErrMsg = ex.Message;
+                failed.message = ex.Message;
                 failed.Body = string.Empty;
                 return failed;
             }

@@ -38,26 +38,22 @@ namespace Open.Paipai.Business
     using Open.Paipai.Response;
 
     /// <summary>
-    /// 把请求的公共属性以表单 POST 到设置 Open.Paipai.ServerUrl（appSettings）指向的地址，按 JSON 解析返回；
-    /// 未设置地址或连接失败时返回带错误信息的结果
+    /// 把凭证（appOAuthID、uin、accessToken）和请求的公共属性（参数实体 DTO 的属性展开）以表单 POST 到
+    /// 设置 Open.Paipai.ServerUrl（appSettings）指向的地址，按 JSON 解析返回；未设置地址或连接失败时返回带错误信息的结果
     /// </summary>
     internal static class PaipaiSender
     {
-        internal static T Send<T>(string method, object request, string token) where T : PaipaiResponse
+        internal static T Send<T>(string method, object request, Open.Paipai.Request.PaiPaiToken token) where T : PaipaiResponse
         {
             string url = ConfigurationManager.AppSettings["Open.Paipai.ServerUrl"];
-            var form = new Dictionary<string, string> { { "method", method }, { "token", token ?? string.Empty } };
-            if (request != null)
+            var form = new Dictionary<string, string> { { "method", method } };
+            if (token != null)
             {
-                foreach (PropertyInfo pi in request.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-                {
-                    object value = pi.GetValue(request, null);
-                    if (value != null)
-                    {
-                        form[pi.Name] = value is string || value.GetType().IsPrimitive ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : JsonConvert.SerializeObject(value);
-                    }
-                }
+                form["appOAuthID"] = token.AppOAuthID ?? string.Empty;
+                form["uin"] = token.Uin ?? string.Empty;
+                form["accessToken"] = token.AccessToken ?? string.Empty;
             }
+            AddFields(form, request);
             string body;
             try
             {
@@ -93,6 +89,30 @@ namespace Open.Paipai.Business
             }
             result.Body = body;
             return result;
+        }
+
+        private static void AddFields(Dictionary<string, string> form, object request)
+        {
+            if (request == null)
+            {
+                return;
+            }
+            foreach (PropertyInfo pi in request.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                object value = pi.GetValue(request, null);
+                if (value == null)
+                {
+                    continue;
+                }
+                if (pi.Name == "DTO")
+                {
+                    AddFields(form, value);
+                }
+                else
+                {
+                    form[pi.Name] = value is string || value.GetType().IsPrimitive ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : JsonConvert.SerializeObject(value);
+                }
+            }
         }
     }
 }

@@ -17,11 +17,15 @@ namespace Open.Paipai.Request
     /// <summary>DealDetailRequest</summary>
     public class DealDetailRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>EvaluateDealRequest</summary>
     public class EvaluateDealRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>FindSpuListBySpuInfoRequest</summary>
@@ -50,6 +54,8 @@ namespace Open.Paipai.Request
     /// <summary>GetDealRefundDetailInfoRequest</summary>
     public class GetDealRefundDetailInfoRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long UserUin { get; set; }
     }
 
     /// <summary>GetItemRequest</summary>
@@ -75,6 +81,14 @@ namespace Open.Paipai.Request
     /// <summary>GetShopInfoRequest</summary>
     public class GetShopInfoRequest
     {
+        /// <summary>构造</summary>
+        public GetShopInfoRequest(long sellerUin)
+        {
+            this.SellerUin = sellerUin;
+        }
+
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>GetSpuRequest</summary>
@@ -100,11 +114,15 @@ namespace Open.Paipai.Request
     /// <summary>GetWuliuAddressRequest</summary>
     public class GetWuliuAddressRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public string UserUin { get; set; }
     }
 
     /// <summary>ModifySellerNoteRequest</summary>
     public class ModifySellerNoteRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>ReceiverAddressListRequest</summary>
@@ -115,21 +133,35 @@ namespace Open.Paipai.Request
     /// <summary>SellerConsignDealItemRequest</summary>
     public class SellerConsignDealItemRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>SellerGetLeaveWordFromDealRequest</summary>
     public class SellerGetLeaveWordFromDealRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>SellerSearchDealListRequest</summary>
     public class SellerSearchDealListRequest
     {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>SellerSearchItemListRequest</summary>
     public class SellerSearchItemListRequest
     {
+        /// <summary>构造</summary>
+        public SellerSearchItemListRequest(SellerSearchItemListDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public SellerSearchItemListDTO DTO { get; set; }
     }
 
     /// <summary>ShopCategoryListRequest</summary>
@@ -148,34 +180,66 @@ namespace Open.Paipai.Request
     /// <summary>UploadAddItemRequest</summary>
     public class UploadAddItemRequest
     {
+        /// <summary>构造</summary>
+        public UploadAddItemRequest(AddItemInfoDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public AddItemInfoDTO DTO { get; set; }
     }
 
     /// <summary>UploadEditItemContentRequest</summary>
     public class UploadEditItemContentRequest
     {
+        /// <summary>构造</summary>
+        public UploadEditItemContentRequest(EditItemContentDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public EditItemContentDTO DTO { get; set; }
     }
 
     /// <summary>UploadEditItemPicRequest</summary>
     public class UploadEditItemPicRequest
     {
+        /// <summary>构造</summary>
+        public UploadEditItemPicRequest(EditItemPicDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public EditItemPicDTO DTO { get; set; }
     }
 
     /// <summary>UploadEditItemRequest</summary>
     public class UploadEditItemRequest
     {
+        /// <summary>构造</summary>
+        public UploadEditItemRequest(EditItemInfoDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public EditItemInfoDTO DTO { get; set; }
     }
 
     /// <summary>UploadEditItemStateRequest</summary>
     public class UploadEditItemStateRequest
     {
-        /// <summary>UploadEditItemStateRequest</summary>
-        public UploadEditItemStateRequest(EditItemStateDTO editItemState)
+        /// <summary>构造</summary>
+        public UploadEditItemStateRequest(EditItemStateDTO dto)
         {
-            this.EditItemState = editItemState;
+            this.DTO = dto;
         }
 
-        /// <summary>EditItemState</summary>
-        public EditItemStateDTO EditItemState { get; set; }
+        /// <summary>请求参数</summary>
+        public EditItemStateDTO DTO { get; set; }
     }
 
     /// <summary>EditItemStateDTO</summary>
@@ -186,11 +250,22 @@ namespace Open.Paipai.Request
 
         /// <summary>ItemState</summary>
         public string ItemState { get; set; }
+
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
     }
 
     /// <summary>UploadEditItemStockRequest</summary>
     public class UploadEditItemStockRequest
     {
+        /// <summary>构造</summary>
+        public UploadEditItemStockRequest(EditItemStockDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public EditItemStockDTO DTO { get; set; }
     }
 
     /// <summary>UploadItemStockImageRequest</summary>
@@ -201,5 +276,94 @@ namespace Open.Paipai.Request
     /// <summary>UploadPaiPaiAlbumImageRequest</summary>
     public class UploadPaiPaiAlbumImageRequest
     {
+    }
+
+    /// <summary>发布商品参数</summary>
+    public class AddItemInfoDTO
+    {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
+    }
+
+    /// <summary>修改商品参数</summary>
+    public class EditItemInfoDTO
+    {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
+    }
+
+    /// <summary>修改库存参数</summary>
+    public class EditItemStockDTO
+    {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
+    }
+
+    /// <summary>修改商品描述参数</summary>
+    public class EditItemContentDTO
+    {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
+    }
+
+    /// <summary>修改商品图片参数</summary>
+    public class EditItemPicDTO
+    {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
+    }
+
+    /// <summary>卖家商品列表查询参数</summary>
+    public class SellerSearchItemListDTO
+    {
+        /// <summary>卖家QQ号</summary>
+        public long SellerUin { get; set; }
+
+        /// <summary>页码，从1开始</summary>
+        public int PageIndex { get; set; }
+
+        /// <summary>每页条数</summary>
+        public int PageSize { get; set; }
+
+        /// <summary>商品状态（查询码）</summary>
+        public int? ItemState { get; set; }
+    }
+
+    /// <summary>调用凭证：应用授权ID、卖家QQ号、卖家授权码</summary>
+    public class PaiPaiToken
+    {
+        /// <summary>应用授权ID</summary>
+        public string AppOAuthID { get; set; }
+
+        /// <summary>卖家QQ号</summary>
+        public string Uin { get; set; }
+
+        /// <summary>卖家授权码</summary>
+        public string AccessToken { get; set; }
+
+        /// <summary>由“appOAuthID=..&amp;uin=..&amp;accessToken=..”形式的凭证串得到凭证</summary>
+        public static implicit operator PaiPaiToken(string token)
+        {
+            var result = new PaiPaiToken();
+            foreach (string pair in (token ?? string.Empty).Split('&'))
+            {
+                int eq = pair.IndexOf('=');
+                string name = eq < 0 ? pair : pair.Substring(0, eq);
+                string value = eq < 0 ? string.Empty : Uri.UnescapeDataString(pair.Substring(eq + 1));
+                if (string.Equals(name, "appOAuthID", StringComparison.OrdinalIgnoreCase))
+                {
+                    result.AppOAuthID = value;
+                }
+                else if (string.Equals(name, "uin", StringComparison.OrdinalIgnoreCase))
+                {
+                    result.Uin = value;
+                }
+                else if (string.Equals(name, "accessToken", StringComparison.OrdinalIgnoreCase))
+                {
+                    result.AccessToken = value;
+                }
+            }
+            return result;
+        }
     }
 }

@@ -66,6 +66,8 @@ namespace Open.Paipai.Response
     /// <summary>GetShopInfoResponse</summary>
     public class GetShopInfoResponse : Open.Paipai.Response.PaipaiResponse
     {
+        /// <summary>店铺属性位串（逐位标记，'1' 为有）</summary>
+        public string Property { get; set; }
     }
 
     /// <summary>GetSpuResponse</summary>
@@ -118,6 +120,11 @@ namespace Open.Paipai.Response
     /// <summary>SellerSearchItemListResponse</summary>
     public class SellerSearchItemListResponse : Open.Paipai.Response.PaipaiResponse
     {
+        /// <summary>符合条件的商品总数</summary>
+        public long CountTotal { get; set; }
+
+        /// <summary>本页商品</summary>
+        public List<Item> ItemList { get; set; }
     }
 
     /// <summary>ShopCategoryListResponse</summary>
@@ -214,5 +221,15 @@ namespace Open.Paipai.Response
 
         /// <summary>说明</summary>
         public string Desc { get; set; }
+    }
+
+    /// <summary>商品</summary>
+    public class Item
+    {
+        /// <summary>商家编码</summary>
+        public string ItemLocalCode { get; set; }
+
+        /// <summary>商品名称</summary>
+        public string ItemName { get; set; }
     }
 }

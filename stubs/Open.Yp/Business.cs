@@ -26,6 +26,32 @@ namespace Open.Yp.Business
         }
     }
 
+    /// <summary>YpAuth</summary>
+    public class YpAuth
+    {
+        /// <summary>YpAuthGetFrob</summary>
+        public Open.Yp.Response.YpAuthGetFrobResponse YpAuthGetFrob(Open.Yp.Request.YpAuthGetFrobRequest request, YpToken token)
+        {
+            return YpSender.Send<Open.Yp.Response.YpAuthGetFrobResponse>("YpAuthGetFrob", request, token);
+        }
+
+        /// <summary>YpAuthGetToken</summary>
+        public Open.Yp.Response.YpAuthGetTokenResponse YpAuthGetToken(Open.Yp.Request.YpAuthGetTokenRequest request, YpToken token)
+        {
+            return YpSender.Send<Open.Yp.Response.YpAuthGetTokenResponse>("YpAuthGetToken", request, token);
+        }
+    }
+
+    /// <summary>YpPeople</summary>
+    public class YpPeople
+    {
+        /// <summary>YpPeopleGetUploadStatus</summary>
+        public Open.Yp.Response.YpPeopleGetUploadStatusResponse YpPeopleGetUploadStatus(Open.Yp.Request.YpPeopleGetUploadStatusRequest request, YpToken token)
+        {
+            return YpSender.Send<Open.Yp.Response.YpPeopleGetUploadStatusResponse>("YpPeopleGetUploadStatus", request, token);
+        }
+    }
+
     /// <summary>YpPhoto</summary>
     public class YpPhoto
     {

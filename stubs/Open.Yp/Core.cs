@@ -24,12 +24,25 @@ namespace Open.Yp.Response
         /// <summary>错误信息</summary>
         public string ErrMsg { get; set; }
 
+        /// <summary>服务端返回的错误（出错时有值）</summary>
+        public YpError Err { get; set; }
+
         /// <summary>是否出错</summary>
         [JsonIgnore]
         public bool IsError
         {
-            get { return !string.IsNullOrEmpty(this.ErrCode) && this.ErrCode != "0"; }
+            get { return (!string.IsNullOrEmpty(this.ErrCode) && this.ErrCode != "0") || this.Err != null; }
         }
+    }
+
+    /// <summary>错误信息</summary>
+    public class YpError
+    {
+        /// <summary>错误码</summary>
+        public string Code { get; set; }
+
+        /// <summary>错误说明</summary>
+        public string Msg { get; set; }
     }
 }
 
@@ -77,6 +90,7 @@ namespace Open.Yp.Business
                 T failed = (T)Activator.CreateInstance(typeof(T));
                 failed.ErrCode = "remote-connection-error";
                 failed.ErrMsg = ex.Message;
+                failed.Err = new YpError { Code = failed.ErrCode, Msg = ex.Message };
                 failed.Body = string.Empty;
                 return failed;
             }
@@ -90,6 +104,7 @@ namespace Open.Yp.Business
                 result = (T)Activator.CreateInstance(typeof(T));
                 result.ErrCode = "invalid-response";
                 result.ErrMsg = ex.Message;
+                result.Err = new YpError { Code = result.ErrCode, Msg = ex.Message };
             }
             result.Body = body;
             return result;

@@ -9,6 +9,33 @@ namespace Open.Yp.Response
     {
     }
 
+    /// <summary>相册列表结果</summary>
+    public class AlbumListResult
+    {
+        /// <summary>相册</summary>
+        public List<Album> AlbumList { get; set; }
+    }
+
+    /// <summary>授权结果</summary>
+    public class YpAuthInfo
+    {
+        /// <summary>授权令牌</summary>
+        public string Token { get; set; }
+
+        /// <summary>授权的用户</summary>
+        public YpUser User { get; set; }
+    }
+
+    /// <summary>用户</summary>
+    public class YpUser
+    {
+        /// <summary>用户标识</summary>
+        public string Id { get; set; }
+
+        /// <summary>用户名</summary>
+        public string UserName { get; set; }
+    }
+
     /// <summary>YpAlbumsCreateResponse</summary>
     public class YpAlbumsCreateResponse : Open.Yp.Response.YpResponse
     {
@@ -22,16 +49,22 @@ namespace Open.Yp.Response
     /// <summary>YpAlbumsGetListResponse</summary>
     public class YpAlbumsGetListResponse : Open.Yp.Response.YpResponse
     {
+        /// <summary>相册列表结果</summary>
+        public AlbumListResult Result { get; set; }
     }
 
     /// <summary>YpAuthGetFrobResponse</summary>
     public class YpAuthGetFrobResponse : Open.Yp.Response.YpResponse
     {
+        /// <summary>授权码</summary>
+        public string Frob { get; set; }
     }
 
     /// <summary>YpAuthGetTokenResponse</summary>
     public class YpAuthGetTokenResponse : Open.Yp.Response.YpResponse
     {
+        /// <summary>授权结果</summary>
+        public YpAuthInfo Auth { get; set; }
     }
 
     /// <summary>YpPeopleGetUploadStatusResponse</summary>

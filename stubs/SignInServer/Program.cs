@@ -16,6 +16,7 @@ internal static class Program
 		}
 		int port = ((args.Length > 1) ? int.Parse(args[1]) : 8766);
 		SignInHttpServer signInHttpServer = new SignInHttpServer(UserList.Load(args[0]), port);
+		signInHttpServer.MsgsFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(args[0])), "signin-msgs.txt");
 		signInHttpServer.Start();
 		Console.WriteLine("sign-in stand-in on " + signInHttpServer.Url + " with users of " + Path.GetFullPath(args[0]));
 		Thread.Sleep(-1);

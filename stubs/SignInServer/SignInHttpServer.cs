@@ -89,12 +89,7 @@ internal class SignInHttpServer
 				SubErrorCode = "1006",
 				SubErrorMessage = "未订购该服务，请先订购"
 			}), 
-			"userservice/getusermsgs" => Json(new
-			{
-				IsError = false,
-				MsgList = new object[0],
-				LastUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-			}), 
+			"userservice/getusermsgs" => UserMsgs(form), 
 			"userservice/getproductasks" => Json(new
 			{
 				IsError = false,
@@ -167,6 +162,36 @@ internal class SignInHttpServer
 			Sequence = sequence,
 			Key = string.Empty,
 			IV = string.Empty
+		});
+	}
+
+	/// <summary>
+	/// Messages file beside the user list (signin-msgs.txt), read at each request: one message a line,
+	/// "id|msgType|crtDate|title|content"; the answer holds those of the asked type made after LastUpdateTime.
+	/// </summary>
+	public string MsgsFile { get; set; }
+
+	private string UserMsgs(NameValueCollection form)
+	{
+		List<object> msgs = new List<object>();
+		DateTime.TryParse(form["LastUpdateTime"], out var since);
+		if (MsgsFile != null && File.Exists(MsgsFile))
+		{
+			foreach (string line in File.ReadAllLines(MsgsFile, Encoding.UTF8))
+			{
+				string[] cols = line.Split(new char[1] { '|' }, 5);
+				if (cols.Length == 5 && !line.StartsWith("#") && cols[1] == (form["MsgType"] ?? string.Empty)
+					&& DateTime.TryParse(cols[2], out var crtDate) && crtDate > since)
+				{
+					msgs.Add(new { Id = int.Parse(cols[0]), CrtDate = cols[2], Title = cols[3], Content = cols[4], Receiver = form["Sequence"] });
+				}
+			}
+		}
+		return Json(new
+		{
+			IsError = false,
+			MsgList = msgs,
+			LastUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
 		});
 	}
 

@@ -20,6 +20,36 @@ namespace Top.Api.Domain
         public UserCredit SellerCredit { get; set; }
     }
 
+    /// <summary>商品（taobao.items.onsale.get / taobao.items.inventory.get）</summary>
+    public class Item
+    {
+        /// <summary>商品数字ID</summary>
+        public long NumIid { get; set; }
+
+        /// <summary>商品标题</summary>
+        public string Title { get; set; }
+
+        /// <summary>商家外部编码</summary>
+        public string OuterId { get; set; }
+    }
+
+    /// <summary>消息服务的用户（taobao.tmc.user.get）</summary>
+    public class TmcUser
+    {
+        /// <summary>已订阅的消息主题</summary>
+        public List<string> Topics { get; set; }
+
+        /// <summary>用户的消息服务是否有效</summary>
+        public bool IsValid { get; set; }
+    }
+
+    /// <summary>数据推送的用户（taobao.jushita.jdp.users.get）</summary>
+    public class JdpUser
+    {
+        /// <summary>用户ID</summary>
+        public long UserId { get; set; }
+    }
+
     /// <summary>信用</summary>
     public class UserCredit
     {

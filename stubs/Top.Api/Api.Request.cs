@@ -212,15 +212,23 @@ namespace Top.Api.Request
         public string Fields { get; set; }
         
         /// <summary>PageNo</summary>
-        public object PageNo { get; set; }
+        public long? PageNo { get; set; }
         
         /// <summary>PageSize</summary>
-        public object PageSize { get; set; }
+        public long? PageSize { get; set; }
     }
 
     /// <summary>ItemsOnsaleGetRequest</summary>
     public class ItemsOnsaleGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemsOnsaleGetResponse>
     {
+        /// <summary>Fields</summary>
+        public string Fields { get; set; }
+
+        /// <summary>PageNo</summary>
+        public long? PageNo { get; set; }
+
+        /// <summary>PageSize</summary>
+        public long? PageSize { get; set; }
     }
 
     /// <summary>ItemsSellerListGetRequest</summary>

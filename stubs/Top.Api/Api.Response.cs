@@ -210,11 +210,21 @@ namespace Top.Api.Response
     /// <summary>ItemsInventoryGetResponse</summary>
     public class ItemsInventoryGetResponse : Top.Api.TopResponse
     {
+        /// <summary>商品列表</summary>
+        public List<Top.Api.Domain.Item> Items { get; set; }
+
+        /// <summary>搜索到的商品总数</summary>
+        public long TotalResults { get; set; }
     }
 
     /// <summary>ItemsOnsaleGetResponse</summary>
     public class ItemsOnsaleGetResponse : Top.Api.TopResponse
     {
+        /// <summary>商品列表</summary>
+        public List<Top.Api.Domain.Item> Items { get; set; }
+
+        /// <summary>搜索到的商品总数</summary>
+        public long TotalResults { get; set; }
     }
 
     /// <summary>ItemsSellerListGetResponse</summary>
@@ -235,11 +245,15 @@ namespace Top.Api.Response
     /// <summary>JushitaJdpUserAddResponse</summary>
     public class JushitaJdpUserAddResponse : Top.Api.TopResponse
     {
+        /// <summary>是否开通成功</summary>
+        public bool IsSuccess { get; set; }
     }
 
     /// <summary>JushitaJdpUsersGetResponse</summary>
     public class JushitaJdpUsersGetResponse : Top.Api.TopResponse
     {
+        /// <summary>已开通数据推送的用户</summary>
+        public List<Top.Api.Domain.JdpUser> Users { get; set; }
     }
 
     /// <summary>LogisticsAddressReachableResponse</summary>
@@ -456,6 +470,8 @@ namespace Top.Api.Response
     /// <summary>TmcUserGetResponse</summary>
     public class TmcUserGetResponse : Top.Api.TopResponse
     {
+        /// <summary>消息服务的用户</summary>
+        public Top.Api.Domain.TmcUser TmcUser { get; set; }
     }
 
     /// <summary>TmcUserPermitResponse</summary>

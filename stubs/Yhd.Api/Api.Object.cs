@@ -20,4 +20,14 @@ namespace Yhd.Api.Object
         /// <summary>错误明细列表</summary>
         public List<ErrDetailInfo> ErrDetailInfo { get; set; }
     }
+
+    /// <summary>FuwuApp：用户订购的应用</summary>
+    public class FuwuApp
+    {
+        /// <summary>应用ID</summary>
+        public long? AppId { get; set; }
+
+        /// <summary>到期时间</summary>
+        public string ExpireDate { get; set; }
+    }
 }

@@ -42,16 +42,33 @@ namespace Yhd.Api.Request
     /// <summary>OrdersGetRequest</summary>
     public class OrdersGetRequest : Yhd.Api.Request.BaseRequest<Yhd.Api.Response.OrdersGetResponse>
     {
+        /// <summary>订单状态（多个用逗号隔开）</summary>
+        public string OrderStatusList { get; set; }
+
+        /// <summary>日期类型</summary>
+        public int? DateType { get; set; }
+
+        /// <summary>开始时间（yyyy-MM-dd HH:mm:ss）</summary>
+        public string StartTime { get; set; }
+
+        /// <summary>结束时间（yyyy-MM-dd HH:mm:ss）</summary>
+        public string EndTime { get; set; }
+
+        /// <summary>当前页</summary>
+        public int? CurPage { get; set; }
+
+        /// <summary>每页条数</summary>
+        public int? PageRows { get; set; }
     }
 
     /// <summary>SbyUserAppGetRequest</summary>
     public class SbyUserAppGetRequest : Yhd.Api.Request.BaseRequest<Yhd.Api.Response.SbyUserAppGetResponse>
     {
-        /// <summary>Id</summary>
-        public object Id { get; set; }
-        
-        /// <summary>UserType</summary>
-        public object UserType { get; set; }
+        /// <summary>用户ID</summary>
+        public long? Id { get; set; }
+
+        /// <summary>用户类型</summary>
+        public int? UserType { get; set; }
     }
 
     /// <summary>SbyUserGetRequest</summary>

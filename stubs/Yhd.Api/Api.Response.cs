@@ -47,6 +47,8 @@ namespace Yhd.Api.Response
     /// <summary>SbyUserAppGetResponse</summary>
     public class SbyUserAppGetResponse : Yhd.Api.Response.YhdResponse
     {
+        /// <summary>用户订购的应用</summary>
+        public Yhd.Api.Object.FuwuApp FuwuApp { get; set; }
     }
 
     /// <summary>SbyUserGetResponse</summary>

@@ -5,8 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Yhd.Api.Request
 {
@@ -20,7 +22,7 @@ namespace Yhd.Api.Request
         IDictionary<string, string> GetParameters();
     }
 
-    /// <summary>请求基类：接口名取类名（去掉 Request），业务参数取不为空的公共属性</summary>
+    /// <summary>请求基类：接口名取类名（去掉 Request），业务参数取不为空的公共属性（参数名为属性名首字母小写）</summary>
     public abstract class BaseRequest<T> : IYhdRequest<T> where T : Yhd.Api.Response.YhdResponse
     {
         /// <summary>接口名</summary>
@@ -39,7 +41,7 @@ namespace Yhd.Api.Request
                 object value = pi.GetValue(this, null);
                 if (value != null)
                 {
-                    result[pi.Name] = value is string || value.GetType().IsPrimitive ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)
+                    result[char.ToLowerInvariant(pi.Name[0]) + pi.Name.Substring(1)] = value is string || value.GetType().IsPrimitive ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)
                         : value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") : JsonConvert.SerializeObject(value);
                 }
             }
@@ -76,11 +78,15 @@ namespace Yhd.Api.Response
 
 namespace Yhd.Api
 {
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>
+    /// 客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回（外层只有 response 时取其内容）；
+    /// 签名 sign 为 MD5(密钥 + 按参数名排序的“名值” + 密钥) 的大写十六进制；连接失败时返回带错误信息的结果
+    /// </summary>
     public class YhdClient
     {
         private readonly string _serverUrl;
         private readonly string _appKey;
+        private readonly string _appSecret;
         private readonly string _format;
 
         /// <summary>构造</summary>
@@ -88,13 +94,13 @@ namespace Yhd.Api
         {
             _serverUrl = serverUrl;
             _appKey = appKey;
+            _appSecret = appSecret;
         }
 
         /// <summary>构造</summary>
         public YhdClient(string serverUrl, string appKey, string appSecret, string format)
+            : this(serverUrl, appKey, appSecret)
         {
-            _serverUrl = serverUrl;
-            _appKey = appKey;
             _format = Convert.ToString(format);
         }
 
@@ -111,10 +117,13 @@ namespace Yhd.Api
             form["method"] = request.GetApiName();
             form["app_key"] = _appKey ?? string.Empty;
             form["format"] = string.IsNullOrEmpty(_format) ? "json" : _format.ToLowerInvariant();
+            form["timestamp"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            form["ver"] = "1.0";
             if (!string.IsNullOrEmpty(session))
             {
-                form["session"] = session;
+                form["sessionKey"] = session;
             }
+            form["sign"] = Sign(form, _appSecret);
             string body;
             try
             {
@@ -131,7 +140,12 @@ namespace Yhd.Api
             T result;
             try
             {
-                result = JsonConvert.DeserializeObject<T>(body) ?? (T)Activator.CreateInstance(typeof(T));
+                JObject json = JsonConvert.DeserializeObject(body) as JObject;
+                if (json != null && json.Count == 1 && json["response"] is JObject)
+                {
+                    json = (JObject)json["response"];
+                }
+                result = (json == null ? null : json.ToObject<T>()) ?? (T)Activator.CreateInstance(typeof(T));
             }
             catch (JsonException ex)
             {
@@ -143,10 +157,46 @@ namespace Yhd.Api
             return result;
         }
 
-        /// <summary>以授权码执行请求（retryTimes 为已重试次数，本实现只发送一次）</summary>
+        /// <summary>
+        /// 以授权码执行请求，连接失败时重试（retryTimes 为已重试次数）；authCode 为空时取本客户端（或其派生类）的
+        /// defaultAuthcode，重试次数取其 RetryNum（至少 1 次）
+        /// </summary>
         public T ExecuteWithRetryTime<T>(Yhd.Api.Request.IYhdRequest<T> request, string authCode, int retryTimes) where T : Yhd.Api.Response.YhdResponse
         {
-            return Execute(request, authCode);
+            if (authCode == null)
+            {
+                authCode = ReadOwnProperty("defaultAuthcode") as string;
+            }
+            object retryNum = ReadOwnProperty("RetryNum");
+            int maxRetry = retryNum is int && (int)retryNum > 0 ? (int)retryNum : 1;
+            T result = Execute(request, authCode);
+            if (result.ErrCode == "remote-connection-error" && retryTimes + 1 < maxRetry)
+            {
+                return ExecuteWithRetryTime(request, authCode, retryTimes + 1);
+            }
+            return result;
+        }
+
+        /// <summary>读取派生类声明的同名属性（客户端扩展类在自己身上保存默认授权码和重试次数）</summary>
+        private object ReadOwnProperty(string name)
+        {
+            PropertyInfo property = this.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            return property == null ? null : property.GetValue(this, null);
+        }
+
+        private static string Sign(IDictionary<string, string> form, string secret)
+        {
+            var src = new StringBuilder(secret ?? string.Empty);
+            foreach (string key in form.Keys.OrderBy(k => k, StringComparer.Ordinal))
+            {
+                src.Append(key).Append(form[key]);
+            }
+            src.Append(secret ?? string.Empty);
+            using (var md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(src.ToString()));
+                return string.Concat(hash.Select(b => b.ToString("X2")));
+            }
         }
 
         private static string Post(string url, IDictionary<string, string> form)

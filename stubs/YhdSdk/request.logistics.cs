@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace YhdSdk.request.logistics
 {
-    /// <summary>LogisticsTraceSearchRequest</summary>
-    public class LogisticsTraceSearchRequest
+    /// <summary>LogisticsTraceSearchRequest：快递单轨迹查询（经 Yhd.Api 的客户端发送）</summary>
+    public class LogisticsTraceSearchRequest : Yhd.Api.Request.BaseRequest<YhdSdk.response.logistics.LogisticsTraceSearchResponse>
     {
     }
 }

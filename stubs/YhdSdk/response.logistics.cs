@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace YhdSdk.response.logistics
 {
-    /// <summary>LogisticsTraceSearchResponse</summary>
-    public class LogisticsTraceSearchResponse
+    /// <summary>LogisticsTraceSearchResponse：快递单轨迹查询的返回</summary>
+    public class LogisticsTraceSearchResponse : Yhd.Api.Response.YhdResponse
     {
     }
 }

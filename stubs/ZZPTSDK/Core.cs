@@ -83,8 +83,6 @@ namespace ZZPTSDK
     public class DefaultClient
     {
         private readonly string _serverUrl;
-        private readonly string _appKey;
-        private readonly string _format;
 
         /// <summary>构造</summary>
         public DefaultClient(string serverUrl)
@@ -98,16 +96,15 @@ namespace ZZPTSDK
             return Execute(request, null);
         }
 
-        /// <summary>以授权码执行请求</summary>
-        public virtual T Execute<T>(ZZPTSDK.IRequest<T> request, string session) where T : ZZPTSDK.BaseResponse
+        /// <summary>以平台 AppKey 执行请求（调用方传入入驻平台的 AppKey）</summary>
+        public virtual T Execute<T>(ZZPTSDK.IRequest<T> request, string appKey) where T : ZZPTSDK.BaseResponse
         {
             var form = new Dictionary<string, string>(request.GetParameters());
             form["method"] = request.GetApiName();
-            form["app_key"] = _appKey ?? string.Empty;
-            form["format"] = string.IsNullOrEmpty(_format) ? "json" : _format.ToLowerInvariant();
-            if (!string.IsNullOrEmpty(session))
+            form["format"] = "json";
+            if (!string.IsNullOrEmpty(appKey))
             {
-                form["session"] = session;
+                form["app_key"] = appKey;
             }
             string body;
             try

@@ -4,6 +4,16 @@ using System.Collections.Generic;
 
 namespace ZZPTSDK.request
 {
+    /// <summary>卖家登录：以账号和密码换取卖家信息</summary>
+    public class LoginRequest : ZZPTSDK.BaseRequest<ZZPTSDK.response.LoginResponse>
+    {
+        /// <summary>登录账号</summary>
+        public string UserName { get; set; }
+
+        /// <summary>登录密码</summary>
+        public string UserPwd { get; set; }
+    }
+
     /// <summary>OrderGetRequest</summary>
     public class OrderGetRequest : ZZPTSDK.BaseRequest<ZZPTSDK.response.OrderGetResponse>
     {

@@ -4,6 +4,20 @@ using System.Collections.Generic;
 
 namespace ZZPTSDK.response
 {
+    /// <summary>卖家登录结果</summary>
+    public class LoginResponse : ZZPTSDK.BaseResponse
+    {
+        /// <summary>登录成功时的卖家信息</summary>
+        public Seller Seller { get; set; }
+    }
+
+    /// <summary>卖家信息</summary>
+    public class Seller
+    {
+        /// <summary>卖家编号</summary>
+        public string sellerId { get; set; }
+    }
+
     /// <summary>OrderGetResponse</summary>
     public class OrderGetResponse : ZZPTSDK.BaseResponse
     {
@@ -22,10 +36,41 @@ namespace ZZPTSDK.response
     /// <summary>UserInfoResponse</summary>
     public class UserInfoResponse : ZZPTSDK.BaseResponse
     {
+        /// <summary>入驻状态（大于 1 的才列出，2 为只允许 MbrName 保存）</summary>
+        public int Status { get; set; }
+
+        /// <summary>收费方式（1 免费，2 收费）</summary>
+        public int PayType { get; set; }
+
+        /// <summary>平台名称</summary>
+        public string PlatName { get; set; }
+
+        /// <summary>平台图标地址</summary>
+        public string PlatLogo { get; set; }
+
+        /// <summary>平台网址</summary>
+        public string PlatSite { get; set; }
+
+        /// <summary>平台 AppKey（加密保存）</summary>
+        public string AppKey { get; set; }
+
+        /// <summary>平台接口地址</summary>
+        public string ApiDomain { get; set; }
+
+        /// <summary>订购服务编号</summary>
+        public long ServiceId { get; set; }
+
+        /// <summary>订购服务代码</summary>
+        public string ServiceCode { get; set; }
+
+        /// <summary>会员名</summary>
+        public string MbrName { get; set; }
     }
 
     /// <summary>UserInfosGetResponse</summary>
     public class UserInfosGetResponse : ZZPTSDK.BaseResponse
     {
+        /// <summary>入驻平台列表</summary>
+        public List<UserInfoResponse> responseList { get; set; }
     }
 }

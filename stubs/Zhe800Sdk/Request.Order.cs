@@ -7,11 +7,15 @@ namespace Zhe800Sdk.Request.Order
     /// <summary>OrderDeliverRequest</summary>
     public class OrderDeliverRequest : Zhe800Sdk.BaseRequest<Zhe800Sdk.Response.Order.OrderDeliverResponse>
     {
+        /// <summary>订单号（直连接口把它放在地址里）</summary>
+        public long OrderId { get; set; }
     }
 
     /// <summary>OrderDetailGetRequest</summary>
     public class OrderDetailGetRequest : Zhe800Sdk.BaseRequest<Zhe800Sdk.Response.Order.OrderDetailGetResponse>
     {
+        /// <summary>订单号（直连接口把它放在地址里）</summary>
+        public long OrderId { get; set; }
     }
 
     /// <summary>OrderListGetRequest</summary>

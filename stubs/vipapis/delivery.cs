@@ -1,24 +1,138 @@
 // Stand-in for the Vipshop (VPH) open-platform client SDK (vipapis): only the types and members that this program's files use; written from its callers.
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using vipapis.common;
 
 namespace vipapis.delivery
 {
-    /// <summary>DvdDeliveryServiceHelper</summary>
+    /// <summary>DvdDeliveryServiceHelper：直发订单服务的参数与客户端</summary>
     public class DvdDeliveryServiceHelper
     {
-        /// <summary>getOrderDetail_args</summary>
+        /// <summary>getOrderDetail_args：订单明细查询参数</summary>
         public class getOrderDetail_args
         {
+            private int? vendor_id;
+            private string order_id;
+            private int? page;
+            private int? limit;
+
+            public int? GetVendor_id() { return vendor_id; }
+            public void SetVendor_id(int? value) { vendor_id = value; }
+            public string GetOrder_id() { return order_id; }
+            public void SetOrder_id(string value) { order_id = value; }
+            public int? GetPage() { return page; }
+            public void SetPage(int? value) { page = value; }
+            public int? GetLimit() { return limit; }
+            public void SetLimit(int? value) { limit = value; }
         }
-        /// <summary>getOrderList_args</summary>
+
+        /// <summary>getOrderList_args：订单列表查询参数（vendor_id 为字符串）</summary>
         public class getOrderList_args
         {
+            private string st_add_time;
+            private string et_add_time;
+            private OrderStatus order_status;
+            private string po_no;
+            private string order_id;
+            private string vendor_id;
+            private int? page;
+            private int? limit;
+            private string sale_type;
+
+            public string GetSt_add_time() { return st_add_time; }
+            public void SetSt_add_time(string value) { st_add_time = value; }
+            public string GetEt_add_time() { return et_add_time; }
+            public void SetEt_add_time(string value) { et_add_time = value; }
+            public OrderStatus GetOrder_status() { return order_status; }
+            public void SetOrder_status(OrderStatus value) { order_status = value; }
+            public string GetPo_no() { return po_no; }
+            public void SetPo_no(string value) { po_no = value; }
+            public string GetOrder_id() { return order_id; }
+            public void SetOrder_id(string value) { order_id = value; }
+            public string GetVendor_id() { return vendor_id; }
+            public void SetVendor_id(string value) { vendor_id = value; }
+            public int? GetPage() { return page; }
+            public void SetPage(int? value) { page = value; }
+            public int? GetLimit() { return limit; }
+            public void SetLimit(int? value) { limit = value; }
+            public string GetSale_type() { return sale_type; }
+            public void SetSale_type(string value) { sale_type = value; }
         }
-        /// <summary>ship_args</summary>
+
+        /// <summary>ship_args：发货参数</summary>
         public class ship_args
         {
+            private int? vendor_id;
+            private List<Ship> ship_list;
+
+            public int? GetVendor_id() { return vendor_id; }
+            public void SetVendor_id(int? value) { vendor_id = value; }
+            public List<Ship> GetShip_list() { return ship_list; }
+            public void SetShip_list(List<Ship> value) { ship_list = value; }
         }
+
+        /// <summary>DvdDeliveryServiceClient：直发订单服务客户端，经当前线程的调用上下文调用网关</summary>
+        public class DvdDeliveryServiceClient
+        {
+            private const string Service = "vipapis.delivery.DvdDeliveryService";
+            private const string Version = "1.0.0";
+
+            /// <summary>按时间、状态等查询订单列表</summary>
+            public GetOrderListResponse getOrderList(string st_add_time, string et_add_time, OrderStatus order_status, string po_no, string order_id, string vendor_id, int? page, int? limit, string sale_type)
+            {
+                JObject args = new JObject();
+                Put(args, "st_add_time", st_add_time);
+                Put(args, "et_add_time", et_add_time);
+                Put(args, "order_status", order_status == null ? null : (object)order_status.GetValue());
+                Put(args, "po_no", po_no);
+                Put(args, "order_id", order_id);
+                Put(args, "vendor_id", vendor_id);
+                Put(args, "page", page);
+                Put(args, "limit", limit);
+                Put(args, "sale_type", sale_type);
+                return Invoker.ToResult<GetOrderListResponse>(Invoker.Invoke(Service, "getOrderList", Version, args));
+            }
+
+            /// <summary>查询订单明细</summary>
+            public GetOrderDetailResponse getOrderDetail(int vendor_id, string order_id, int? page, int? limit)
+            {
+                JObject args = new JObject();
+                Put(args, "vendor_id", vendor_id);
+                Put(args, "order_id", order_id);
+                Put(args, "page", page);
+                Put(args, "limit", limit);
+                return Invoker.ToResult<GetOrderDetailResponse>(Invoker.Invoke(Service, "getOrderDetail", Version, args));
+            }
+
+            /// <summary>订单发货</summary>
+            public ShipResult ship(int vendor_id, List<Ship> ship_list)
+            {
+                JObject args = new JObject();
+                Put(args, "vendor_id", vendor_id);
+                Put(args, "ship_list", ship_list);
+                return Invoker.ToResult<ShipResult>(Invoker.Invoke(Service, "ship", Version, args));
+            }
+
+            private static void Put(JObject args, string name, object value)
+            {
+                if (value != null)
+                {
+                    args[name] = JToken.FromObject(value);
+                }
+            }
+        }
+    }
+
+    /// <summary>DvdOrder：直发订单</summary>
+    public class DvdOrder
+    {
+    }
+
+    /// <summary>Ship：一条发货信息</summary>
+    public class Ship
+    {
     }
 
     /// <summary>GetOrderDetailResponse</summary>
@@ -26,9 +140,17 @@ namespace vipapis.delivery
     {
     }
 
-    /// <summary>GetOrderListResponse</summary>
+    /// <summary>GetOrderListResponse：订单列表与总数</summary>
     public class GetOrderListResponse
     {
+        [JsonProperty("total")]
+        private int? total;
+
+        [JsonProperty("dvd_order_list")]
+        private List<DvdOrder> dvd_order_list;
+
+        public int? GetTotal() { return total; }
+        public List<DvdOrder> GetDvd_order_list() { return dvd_order_list; }
     }
 
     /// <summary>ShipResult</summary>

@@ -77,7 +77,7 @@ namespace Renrafen.ToolBox.Register
             //启动页面--启动界面显示的数据集合
             builder.Register(typeof(StartPageDao)).As<IStartPageDao>();//Dao/StartPage/
             //查看商品工具--商品分类的读取
-//[not built]             builder.Register(typeof(SelectPrdSortDao)).As<ISelectPrdSortDao>();//Dao/ViewProduct/
+            builder.Register(typeof(SelectPrdSortDao)).As<ISelectPrdSortDao>();//Dao/ViewProduct/
             //查看商品工具--店铺分类的读取
             builder.Register(typeof(SelectShopSortsDao)).As<ISelectShopSortsDao>();//Dao/ViewProduct/
             //商品预览--店铺设定的数据库操作

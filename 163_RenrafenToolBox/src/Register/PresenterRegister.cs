@@ -69,7 +69,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<ShopData>().As<IShopData>();
             builder.Register<ConfigData>().As<IConfigData>();
             builder.Register<SysData>().As<ISysData>();
-//[not built]             builder.Register<RenrafenData>().As<IRenrafenData>();           
+            builder.Register<RenrafenData>().As<IRenrafenData>();           
 
             //个人API
             builder.Register<APIAmazon>().As<IAPIAmazon>();
@@ -146,7 +146,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<APIJdCategory>().As<IAPIJdCategory>();
             builder.Register<APIJdAlpha>().As<IAPIJdAlpha>();
 
-//[not built]             builder.Register<APIYupoo>().As<IAPIYupoo>();
+            builder.Register<APIYupoo>().As<IAPIYupoo>();
             builder.Register<APIIxvonex>().As<IAPIIxvonex>();
             builder.Register<APIIxvonexItem>().As<IAPIIxvonexItem>();
             builder.Register<APIIxvonexOrder>().As<IAPIIxvonexOrder>();
@@ -263,19 +263,19 @@ namespace Renrafen.ToolBox.Register
             builder.Register<ShopVPHPresenter>().As<Business.IPresenter.Shop.IShopVPHPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_VPH.ToString());//唯品会商铺设置
             builder.Register<ShopPDDPresenter>().As<Business.IPresenter.Shop.IShopPDDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PDD.ToString());//拼多多商铺设置
             builder.Register<ShopWMPresenter>().As<Business.IPresenter.Shop.IShopWMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_WM.ToString());
-//[not built]             builder.Register<ShopFCCPresenter>().As<Business.IPresenter.Shop.IShopFCCPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_FCC.ToString());
-//[not built]             builder.Register<ShopMDPresenter>().As<Business.IPresenter.Shop.IShopMDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MD.ToString());
+            builder.Register<ShopFCCPresenter>().As<Business.IPresenter.Shop.IShopFCCPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_FCC.ToString());
+            builder.Register<ShopMDPresenter>().As<Business.IPresenter.Shop.IShopMDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MD.ToString());
 //[not built]             builder.Register<ShopPELRENIXPresenter>().As<Business.IPresenter.Shop.IShopPELRENIXPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PELRENIX.ToString());
             builder.Register<ShopBELTETRAPresenter>().As<Business.IPresenter.Shop.IShopBELTETRAPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BELTETRA.ToString());
             builder.Register<ShopPQDPresenter>().As<Business.IPresenter.Shop.IShopPQDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PQD.ToString());
             builder.Register<ShopCCJPresenter>().As<Business.IPresenter.Shop.IShopCCJPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_CCJ.ToString());
             builder.Register<ShopBBPresenter>().As<Business.IPresenter.Shop.IShopBBPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BB.ToString());
-//[not built]             builder.Register<ShopJPPresenter>().As<Business.IPresenter.Shop.IShopJPPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_JP.ToString());
-//[not built]             builder.Register<ShopBRINERENPresenter>().As<Business.IPresenter.Shop.IShopBRINERENPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BRINEREN.ToString());
+            builder.Register<ShopJPPresenter>().As<Business.IPresenter.Shop.IShopJPPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_JP.ToString());
+            builder.Register<ShopBRINERENPresenter>().As<Business.IPresenter.Shop.IShopBRINERENPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BRINEREN.ToString());
             builder.Register<ShopRRDPresenter>().As<Business.IPresenter.Shop.IShopRRDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_RRD.ToString());
             builder.Register<ShopMELLEDORPresenter>().As<Business.IPresenter.Shop.IShopMELLEDORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MELLEDOR.ToString());
 //[not built]             builder.Register<ShopKSPresenter>().As<Business.IPresenter.Shop.IShopKSPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_KS.ToString());//快手模块
-//[not built]             builder.Register<ShopZZPTPresenter>().As<Business.IPresenter.Shop.IShopZZPTPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ZZPT.ToString());
+            builder.Register<ShopZZPTPresenter>().As<Business.IPresenter.Shop.IShopZZPTPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ZZPT.ToString());
             // The enum member used for the name is ShopPresenter_EVVELIN, which differs from the
             // class name. Lookups must use the enum member's text.
             builder.Register<ShopBeiKePresenter>().As<Business.IPresenter.Shop.IShopBeiKePresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_EVVELIN.ToString());
@@ -314,7 +314,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<SettleAccountsPresenter>().As<ISettleAccountsPresenter>();
 
             //商品
-//[not built]             builder.Register<CustomMessageShowPresenter>().As<Business.IPresenter.ICustomMessageShowPresenter>();
+            builder.Register<CustomMessageShowPresenter>().As<Business.IPresenter.ICustomMessageShowPresenter>();
 
             //发货管理
 //[not built]             builder.Register<KdnRegPresenter>().As<Business.IPresenter.IKdnRegPresenter>();
@@ -322,7 +322,7 @@ namespace Renrafen.ToolBox.Register
             // Qualified with Business.IPresenter, like the delivery-management registrations
             // above.
             builder.Register<SetLatticePointPresenter>().As<Business.IPresenter.ISetLatticePointPresenter>();
-//[not built]             builder.Register<KdnCustomMessageShowPresenter>().As<Business.IPresenter.IKdnCustomMessageShowPresenter>();
+            builder.Register<KdnCustomMessageShowPresenter>().As<Business.IPresenter.IKdnCustomMessageShowPresenter>();
         }
     }
 }

@@ -21,17 +21,17 @@ using Renrafen.ToolBox.Business.Service.ToolServer.Jd;
 using Renrafen.ToolBox.Business.IService.ToolServer.Jd;
 using Renrafen.ToolBox.Service.ToolServer.Paipai;
 using Renrafen.ToolBox.IService.ToolServer.Paipai;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.Paipai;
+using Renrafen.ToolBox.Business.Service.ToolServer.Paipai;
 using Renrafen.ToolBox.Business.IService.ToolServer.Paipai;
 using Renrafen.ToolBox.Business.Service.ToolServer.Ixvonex;
 using Renrafen.ToolBox.Business.IService.ToolServer.Ixvonex;
 using Renrafen.ToolBox.Business.Service.ToolServer.Suning;
 using Renrafen.ToolBox.Business.IService.ToolServer.Suning;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.SelveFen;
+using Renrafen.ToolBox.Business.Service.ToolServer.SelveFen;
 using Renrafen.ToolBox.Business.IService.ToolServer.SelveFen;
 using Renrafen.ToolBox.Business.Service.ToolServer.MLS;
 using Renrafen.ToolBox.Business.IService.ToolServer.MLS;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.FCC;
+using Renrafen.ToolBox.Business.Service.ToolServer.FCC;
 using Renrafen.ToolBox.Business.IService.ToolServer.FCC;
 using Renrafen.ToolBox.Business.Service.ToolServer.YouZ;
 using Renrafen.ToolBox.Business.IService.ToolServer.YouZ;
@@ -63,7 +63,7 @@ using Renrafen.ToolBox.Business.Service.ToolServer.BB;
 using Renrafen.ToolBox.Business.IService.ToolServer.BB;
 using Renrafen.ToolBox.Business.Service.ToolServer.JP;
 using Renrafen.ToolBox.Business.IService.ToolServer.JP;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.BRINEREN;
+using Renrafen.ToolBox.Business.Service.ToolServer.BRINEREN;
 using Renrafen.ToolBox.Business.IService.ToolServer.BRINEREN;
 using Renrafen.ToolBox.Business.Service.ToolServer.RRD;
 using Renrafen.ToolBox.Business.IService.ToolServer.RRD;
@@ -73,7 +73,7 @@ using Renrafen.ToolBox.Business.Service.ToolServer.BeiKe;
 using Renrafen.ToolBox.Business.IService.ToolServer.BeiKe;
 //[not built] using Renrafen.ToolBox.Business.Service.ToolServer.MT;
 using Renrafen.ToolBox.Business.IService.ToolServer.MT;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.JG;
+using Renrafen.ToolBox.Business.Service.ToolServer.JG;
 using Renrafen.ToolBox.Business.IService.ToolServer.JG;
 //[not built] using Renrafen.ToolBox.Business.Service.ToolServer.XP;
 using Renrafen.ToolBox.Business.IService.ToolServer.XP;
@@ -113,9 +113,9 @@ namespace Renrafen.ToolBox.Register
       builder.Register<ConfigDataService>().As<IConfigDataService>();
       // One instance is shared, so any state it keeps is seen by every consumer of
       // IProductDataService.
-//[not built]       builder.Register<ProductDataService>().As<IProductDataService>().SingletonScoped();
+      builder.Register<ProductDataService>().As<IProductDataService>().SingletonScoped();
       // Shared single instance, so its state carries over between callers.
-//[not built]       builder.Register<DownloadOrUpdatePropertyService>().As<IDownloadOrUpdatePropertyService>().SingletonScoped();
+      builder.Register<DownloadOrUpdatePropertyService>().As<IDownloadOrUpdatePropertyService>().SingletonScoped();
       builder.Register<ShopDataService>().As<IShopDataService>();
       builder.Register<SysDataService>().As<ISysDataService>();
 
@@ -162,13 +162,13 @@ namespace Renrafen.ToolBox.Register
 
       builder.Register<APITaobaoSecurityService>().As<IAPITaobaoSecurityService>();
 
-//[not built]       builder.Register<APIPaipaiDealService>().As<IAPIPaipaiDealService>();
-//[not built]       builder.Register<APIPaipaiEvaluationService>().As<IAPIPaipaiEvaluationService>();
-//[not built]       builder.Register<ApiPaipaiItemService>().As<IApiPaipaiItemService>();
-//[not built]       builder.Register<APIPaipaiShopService>().As<IAPIPaipaiShopService>();
+      builder.Register<APIPaipaiDealService>().As<IAPIPaipaiDealService>();
+      builder.Register<APIPaipaiEvaluationService>().As<IAPIPaipaiEvaluationService>();
+      builder.Register<ApiPaipaiItemService>().As<IApiPaipaiItemService>();
+      builder.Register<APIPaipaiShopService>().As<IAPIPaipaiShopService>();
       builder.Register<APIPaipaiSpuService>().As<IAPIPaipaiSpuService>();
       builder.Register<APIPaipaiUserService>().As<IAPIPaipaiUserService>();
-//[not built]       builder.Register<APIPaipaiPictureService>().As<IAPIPaipaiPictureService>();
+      builder.Register<APIPaipaiPictureService>().As<IAPIPaipaiPictureService>();
 
       builder.Register<APIIxvonexOrderService>().As<IAPIIxvonexOrderService>();
       builder.Register<APIIxvonexItemService>().As<IAPIIxvonexItemService>();
@@ -179,16 +179,16 @@ namespace Renrafen.ToolBox.Register
       builder.Register<APISuningPriceService>().As<IAPISuningPriceService>();
       builder.Register<APISuningShopService>().As<IAPISuningShopService>();
 
-//[not built]       builder.Register<APIVDianOrderService>().As<IAPIVDianOrderService>();
+      builder.Register<APIVDianOrderService>().As<IAPIVDianOrderService>();
       builder.Register<APIMLSOrderService>().As<IAPIMLSOrderService>();
-//[not built]       builder.Register<APIFCCOrderService>().As<IAPIFCCOrderService>();
+      builder.Register<APIFCCOrderService>().As<IAPIFCCOrderService>();
       // The KDT classes are the services for the YouZ platform, judging by the namespaces imported
       // for them.
 //[not built]       builder.Register<KDTOrderService>().As<IKDTOrderService>();
 //[not built]       builder.Register<KDTLogisticsService>().As<IKDTLogisticsService>();
-//[not built]       builder.Register<Zhe800OrderService>().As<IZhe800OrderService>();
+      builder.Register<Zhe800OrderService>().As<IZhe800OrderService>();
       builder.Register<PELBETECTradeService>().As<IAPIMGJTradeService>();
-//[not built]       builder.Register<DDOrderService>().As<IAPIDDOrderService>();
+      builder.Register<DDOrderService>().As<IAPIDDOrderService>();
 //[not built]       builder.Register<APIYHDOrderService>().As<IAPIYHDOrderService>();
 //[not built]       builder.Register<APIVPHOrderService>().As<IAPIVPHOrderService>();
       builder.Register<APIPDDOrderService>().As<IAPIPDDOrderService>();
@@ -206,17 +206,17 @@ namespace Renrafen.ToolBox.Register
 
 //[not built]       builder.Register<PELRENIXOrderService>().As<IFLWOrderService>();
 
-//[not built]       builder.Register<BELTETRAOrderService>().As<ICCTOrderService>();
+      builder.Register<BELTETRAOrderService>().As<ICCTOrderService>();
 
-//[not built]       builder.Register<APIPQDOrderService>().As<IAPIPQDOrderService>();
+      builder.Register<APIPQDOrderService>().As<IAPIPQDOrderService>();
 
-//[not built]       builder.Register<CCJOrderService>().As<ICCJOrderService>();
+      builder.Register<CCJOrderService>().As<ICCJOrderService>();
 
-//[not built]       builder.Register<BBOrderService>().As<IBBOrderService>();
+      builder.Register<BBOrderService>().As<IBBOrderService>();
 
       builder.Register<JPOrderService>().As<IJPOrderService>();
 
-//[not built]       builder.Register<BRINERENOrderService>().As<IHSQOrderService>();
+      builder.Register<BRINERENOrderService>().As<IHSQOrderService>();
 
       builder.Register<APIRRDOrderService>().As<IAPIRRDOrderService>();
 
@@ -226,7 +226,7 @@ namespace Renrafen.ToolBox.Register
 
 //[not built]       builder.Register<APIMTOrderService>().As<IAPIMTOrderService>();
 
-//[not built]       builder.Register<APIJGOrderService>().As<IAPIJGOrderService>();
+      builder.Register<APIJGOrderService>().As<IAPIJGOrderService>();
 
 //[not built]       builder.Register<APIXPOrderService>().As<IAPIXPOrderService>();
 
@@ -240,7 +240,7 @@ namespace Renrafen.ToolBox.Register
       // The interface name ends in "Server", not "Service". It must match as written.
 //[not built]       builder.Register<APIKSOrderService>().As<IAPIKSOrderServer>();
 
-//[not built]       builder.Register<APIAliC2MOrderService>().As<IAPIAliC2MOrderService>();
+      builder.Register<APIAliC2MOrderService>().As<IAPIAliC2MOrderService>();
 
       builder.Register<APIPDDCJDDOrderService>().As<IAPIPDDCJDDOrderService>();
 
@@ -291,8 +291,8 @@ namespace Renrafen.ToolBox.Register
       // no longer finds the handler. Every handler below also registers as unnamed IShopService.
       // Resolving IShopService without a name yields the last one registered, not a particular
       // platform. A handler must be resolved by name to get a specific platform.
-//[not built]       builder.Register<ShopTaobaoService>().As<IShopTaobaoService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Taobao.ToString());
-//[not built]       builder.Register<ShopPaipaiService>().As<IShopPaipaiService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Paipai.ToString());
+      builder.Register<ShopTaobaoService>().As<IShopTaobaoService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Taobao.ToString());
+      builder.Register<ShopPaipaiService>().As<IShopPaipaiService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Paipai.ToString());
 //[not built]       builder.Register<ShopAmazonService>().As<IShopAmazonService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Amazon.ToString());
       // Qualified with Business.Service.Shop so the QQ shop class and its interface come from the
       // Business namespaces.
@@ -302,7 +302,7 @@ namespace Renrafen.ToolBox.Register
       builder.Register<Business.Service.Shop.ShopSupplierService>().As<Business.IService.Shop.IShopSupplierService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Supplier.ToString());
       builder.Register<Business.Service.Shop.ShopSuningService>().As<Business.IService.Shop.IShopSuningService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Suning.ToString());
       // The enum member is spelled ShopService_VDain. The key is that string, not "SelveFen".
-//[not built]       builder.Register<Business.Service.Shop.ShopSelveFenService>().As<Business.IService.Shop.IShopSelveFenService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_VDain.ToString());
+      builder.Register<Business.Service.Shop.ShopSelveFenService>().As<Business.IService.Shop.IShopSelveFenService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_VDain.ToString());
       builder.Register<Business.Service.Shop.ShopMLSService>().As<Business.IService.Shop.IShopMLSService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MLS.ToString());
 //[not built]       builder.Register<Business.Service.Shop.ShopYHDService>().As<Business.IService.Shop.IShopYHDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_YHD.ToString());
       builder.Register<Business.Service.Shop.ShopYouZService>().As<Business.IService.Shop.IShopYouZService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_YouZ.ToString());
@@ -312,17 +312,17 @@ namespace Renrafen.ToolBox.Register
       builder.Register<Business.Service.Shop.ShopVPHService>().As<Business.IService.Shop.IShopVPHService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_VPH.ToString());
 //[not built]       builder.Register<Business.Service.Shop.ShopPDDService>().As<Business.IService.Shop.IShopPDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PDD.ToString());
       builder.Register<Business.Service.Shop.ShopWMService>().As<Business.IService.Shop.IShopWMService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_WM.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopFCCService>().As<Business.IService.Shop.IShopFCCService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_FCC.ToString());
+      builder.Register<Business.Service.Shop.ShopFCCService>().As<Business.IService.Shop.IShopFCCService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_FCC.ToString());
       builder.Register<Business.Service.Shop.ShopMDService>().As<Business.IService.Shop.IShopMDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MD.ToString());
       builder.Register<Business.Service.Shop.ShopPELRENIXService>().As<Business.IService.Shop.IShopPELRENIXService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PELRENIX.ToString());
       builder.Register<Business.Service.Shop.ShopBELTETRAService>().As<Business.IService.Shop.IShopBELTETRAService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_BELTETRA.ToString());
       builder.Register<Business.Service.Shop.ShopPQDService>().As<Business.IService.Shop.IShopPQDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PQD.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopCCJService>().As<Business.IService.Shop.IShopCCJService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_CCJ.ToString());
+      builder.Register<Business.Service.Shop.ShopCCJService>().As<Business.IService.Shop.IShopCCJService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_CCJ.ToString());
       builder.Register<Business.Service.Shop.ShopBBService>().As<Business.IService.Shop.IShopBBService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_BB.ToString());
       builder.Register<Business.Service.Shop.ShopJPService>().As<Business.IService.Shop.IShopJPService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_JP.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopBRINERENService>().As<Business.IService.Shop.IShopBRINERENService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_BRINEREN.ToString());
+      builder.Register<Business.Service.Shop.ShopBRINERENService>().As<Business.IService.Shop.IShopBRINERENService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_BRINEREN.ToString());
       builder.Register<Business.Service.Shop.ShopRRDService>().As<Business.IService.Shop.IShopRRDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_RRD.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopZZPTService>().As<Business.IService.Shop.IShopZZPTService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_ZZPT.ToString());
+      builder.Register<Business.Service.Shop.ShopZZPTService>().As<Business.IService.Shop.IShopZZPTService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_ZZPT.ToString());
       // The key comes from ShopService_EVVELIN, not from the BeiKe class name. Lookups must use that
       // member.
       builder.Register<Business.Service.Shop.ShopBeiKeService>().As<Business.IService.Shop.IShopBeiKeService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_EVVELIN.ToString());

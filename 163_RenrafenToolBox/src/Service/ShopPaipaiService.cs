@@ -46,7 +46,7 @@ namespace Renrafen.ToolBox.Service
             }
             //验证用户是不是商城用户
             Open.Paipai.Request.GetShopInfoRequest _shiq = new Open.Paipai.Request.GetShopInfoRequest(DataConvert.ToLong(shop.Acount));
-            Shop _shop = new Shop();
+            Open.Paipai.Business.Shop _shop = new Open.Paipai.Business.Shop();
 
             var _shir = _shop.GetShopInfo(_shiq, PaiPaiTokenGetter.GetPaiPaiTokenWithNoAuth());
             if (_shir == null)

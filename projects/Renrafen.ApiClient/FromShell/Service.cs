@@ -75,6 +75,11 @@ namespace Renrafen.ApiClient.Service
         public string VersionNum { get; set; }
 
         public string VersionName { get; set; }
+
+        /// <summary>
+        /// 服务限额
+        /// </summary>
+        public string Limits { get; set; }
     }
 
     /// <summary>

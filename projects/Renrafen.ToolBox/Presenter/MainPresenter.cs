@@ -59,6 +59,23 @@ namespace Renrafen.ToolBox.Presenter
                 OpenTool(defaultToolCode, string.Empty, null);
             }
 
+            // 后台获取消息：新消息弹出提醒，轮询消息在主窗口滚动显示（标题，点击打开内容）
+            IMsgGetService msgGetService = ObjectGetter.GetService<IMsgGetService>();
+            msgGetService.HaveGetMsg += delegate (IList<Sys_msg> msgList)
+            {
+                ObjectGetter.GetPresenter<IMsgRemindPresenter>().ShowMsg(msgList);
+            };
+            msgGetService.HaveGetMsgPolling += delegate (IList<Sys_msg> msgList)
+            {
+                Dictionary<string, string> dicMsg = new Dictionary<string, string>();
+                foreach (Sys_msg msg in msgList ?? new List<Sys_msg>())
+                {
+                    dicMsg[msg.Title ?? string.Empty] = msg.Content;
+                }
+                MainView.MsgPollingInitial(dicMsg);
+            };
+            msgGetService.Start();
+
             // 阻塞到程序退出
             MainView.ShowUseDialog();
         }
@@ -185,7 +202,7 @@ namespace Renrafen.ToolBox.Presenter
 
         public void OnAsk()
         {
-            ObjectGetter.GetPresenter<IViewToolPresenter>().OnSuggest(Renrafen.ToolBox.Tool.ToolServer.MainCode, "易掌柜");
+            ObjectGetter.GetPresenter<IViewToolPresenter>().OnSuggest(Renrafen.ToolBox.Tool.ToolServer.MainCode, AppConfig.GetConfig("AppConfig", "Basic", "ToolName"));
         }
 
         public void OnChangePwd()

@@ -250,7 +250,7 @@ namespace Renrafen.ToolBox.View
 
         public AboutView()
         {
-            this.Text = "关于易掌柜";
+            this.Text = "关于" + AppConfig.GetConfig("AppConfig", "Basic", "ToolName");
             this.lblVersion = AddLabel(string.Empty, 20, 20, 380);
             this.lblVersion.Name = "lblVersion";
             this.lblVersion.Size = new Size(380, 120);
@@ -264,7 +264,7 @@ namespace Renrafen.ToolBox.View
 
         public void ShowUseDialog(string version, string sitUrl)
         {
-            this.lblVersion.Text = "易掌柜" + Environment.NewLine + (version ?? string.Empty);
+            this.lblVersion.Text = AppConfig.GetConfig("AppConfig", "Basic", "ToolName") + Environment.NewLine + (version ?? string.Empty);
             this.lnkSite.Text = sitUrl;
             this.ShowDialog();
         }

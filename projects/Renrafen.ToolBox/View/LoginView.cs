@@ -93,7 +93,7 @@ namespace Renrafen.ToolBox.View
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "易掌柜 - 登录";
+            this.Text = Renrafen.CommonUtil.AppConfig.GetConfig("AppConfig", "Basic", "ToolName") + " - 登录";
             this.Shown += new EventHandler(LoginView_Shown);
             this.ResumeLayout(false);
         }
@@ -193,7 +193,7 @@ namespace Renrafen.ToolBox.View
         {
             this.lblAccount.Visible = true;
             this.txtAccount.Visible = true;
-            this.Text = "易掌柜 - 淘宝账号登录";
+            this.Text = Renrafen.CommonUtil.AppConfig.GetConfig("AppConfig", "Basic", "ToolName") + " - 淘宝账号登录";
         }
 
         protected override void FillViewEntity(LoginViewEntity entity)

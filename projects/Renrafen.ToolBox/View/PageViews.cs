@@ -315,7 +315,7 @@ namespace Renrafen.ToolBox.View
         {
             this.Text = "升级";
             this.ClientSize = new Size(360, 120);
-            AddLabel("易掌柜有新版本，是否现在升级？", 20, 25, 320);
+            AddLabel(AppConfig.GetConfig("AppConfig", "Basic", "ToolName") + "有新版本，是否现在升级？", 20, 25, 320);
             this.AcceptButton = AddCloseButton("升级", 150, 75, DialogResult.OK);
             this.CancelButton = AddCloseButton("以后再说", 250, 75, DialogResult.Cancel);
         }

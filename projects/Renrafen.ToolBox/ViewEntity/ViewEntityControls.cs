@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
 
-namespace Renrafen.ToolBox.ViewEntity
+namespace Renrafen.ToolBox
 {
     /// <summary>
     /// 界面实体的属性与界面控件的对应：出错的属性名可换成其控件

@@ -21,5 +21,21 @@ namespace Renrafen.ToolBox.Business.Service
         {
             SysDataUpdateUtil.OperateUpdateData(tableName, fieldNameArr, dataStr, ref listEntity, 0, 0);
         }
+
+        /// <summary>
+        /// 把一个没有对应实体的表的数据解析成通用实体（EntityCustom），加入listEntityCus
+        /// </summary>
+        public static void OperateUpdateData(string tableName, string[] fieldNameArr, string dataStr, ref IList<EntityCustom> listEntityCus)
+        {
+            SysDataUpdateUtil.OperateUpdateData(tableName, fieldNameArr, dataStr, ref listEntityCus);
+        }
+
+        /// <summary>
+        /// 表是否有对应的实体
+        /// </summary>
+        public static bool IsEntityName(string tableName)
+        {
+            return SysDataUpdateUtil.IsEntityName(tableName);
+        }
     }
 }

@@ -5,6 +5,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IService.ToolServer.Paipai;
 using Open.Paipai.Business;
+using Item = Open.Paipai.Business.Item;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Service.ToolServer.Paipai

@@ -31,7 +31,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
         { 
             // Shop category, freight and shop info queries all use the unauthenticated token, so
             // the seller must be identified inside the request itself.
-            Shop shop = new Shop();
+            Open.Paipai.Business.Shop shop = new Open.Paipai.Business.Shop();
             return shop.GetShopCategoryList(request, PaiPaiTokenGetter.GetPaiPaiTokenWithNoAuth());
         }
 
@@ -42,7 +42,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
         /// <returns></returns>
         public FreightListResponse GetFreightList(FreightListRequest request)
         { 
-            Shop shop = new Shop();
+            Open.Paipai.Business.Shop shop = new Open.Paipai.Business.Shop();
             // The seller whose freight templates are returned comes from the request, not from any
             // shop record.
             return shop.GetFreightList(request,PaiPaiTokenGetter.GetPaiPaiTokenWithNoAuth());
@@ -56,7 +56,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
         /// <returns></returns>
         public GetShopInfoResponse GetShopInfo(GetShopInfoRequest request)
         { 
-            Shop shop = new Shop();
+            Open.Paipai.Business.Shop shop = new Open.Paipai.Business.Shop();
             return shop.GetShopInfo(request, PaiPaiTokenGetter.GetPaiPaiTokenWithNoAuth());
         }
         #endregion

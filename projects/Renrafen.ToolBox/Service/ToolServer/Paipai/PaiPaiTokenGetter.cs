@@ -1,3 +1,6 @@
+using Open.Paipai.Business;
+using Open.Paipai.Request;
+using Open.Paipai.Response;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Service.Cache;
@@ -23,6 +26,32 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
         public static string GetPaiPaiToken(Sys_shop shop)
         {
             return CreatePaiPaiToken(shop.Username, RijndaelCrypt.DecryptTo(shop.Authcode));
+        }
+
+        /// <summary>
+        /// 校验授权码：以卖家QQ号和授权码查询本应用的订购关系，接口报错即授权码不可用（errCode 为接口错误码，
+        /// 如 1008、8195、1267 未订购，1251 订购已过期）
+        /// </summary>
+        public static bool AuthCodeIsRight(string uin, string accessToken, out int errCode)
+        {
+            errCode = 0;
+            GetSubscribeListRequest request = new GetSubscribeListRequest()
+            {
+                AppId = DataConvert.ToInt(PaipaiAppInfo.PpAppId),
+                UserUin = DataConvert.ToLong(uin)
+            };
+            GetSubscribeListResponse response = new Appstore().GetSubscribeList(request, CreatePaiPaiToken(uin, accessToken));
+            if (response == null)
+            {
+                return false;
+            }
+            if (response.IsError)
+            {
+                errCode = DataConvert.ToInt(response.ErrCode);
+                Log.WriteLog("校验拍拍授权码失败，" + response.ErrCode + response.ErrMsg);
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

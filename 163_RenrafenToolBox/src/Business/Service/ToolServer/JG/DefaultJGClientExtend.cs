@@ -16,7 +16,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.JG
         public string defaultAuthcode{get;set;}
 
         internal DefaultJGClientExtend(string serverUrl, string appKey, string appSecret, string defaultSession)
-           
+            : base(serverUrl, appKey, appSecret)
         {
                 defaultAuthcode = defaultSession;   
             if (RetryNum <= 0)
@@ -25,7 +25,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.JG
             }
         }
         internal DefaultJGClientExtend(string serverUrl, string appKey, string appSecret, string defaultSession, string format)
-           
+            : base(serverUrl, appKey, appSecret)
         {
              defaultAuthcode = defaultSession;   
             if (RetryNum <= 0)
