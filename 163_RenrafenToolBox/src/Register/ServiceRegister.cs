@@ -41,9 +41,9 @@ using Renrafen.ToolBox.Business.Service.ToolServer.PELBETEC;
 using Renrafen.ToolBox.Business.IService.ToolServer.PELBETEC;
 using Renrafen.ToolBox.Business.Service.ToolServer.DD;
 using Renrafen.ToolBox.Business.IService.ToolServer.DD;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.YHD;
+using Renrafen.ToolBox.Business.Service.ToolServer.YHD;
 using Renrafen.ToolBox.Business.IService.ToolServer.YHD;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.VPH;
+using Renrafen.ToolBox.Business.Service.ToolServer.VPH;
 using Renrafen.ToolBox.Business.IService.ToolServer.VPH;
 using Renrafen.ToolBox.Business.Service.ToolServer.PDD;
 using Renrafen.ToolBox.Business.IService.ToolServer.PDD;
@@ -75,7 +75,7 @@ using Renrafen.ToolBox.Business.IService.ToolServer.BeiKe;
 using Renrafen.ToolBox.Business.IService.ToolServer.MT;
 using Renrafen.ToolBox.Business.Service.ToolServer.JG;
 using Renrafen.ToolBox.Business.IService.ToolServer.JG;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.XP;
+using Renrafen.ToolBox.Business.Service.ToolServer.XP;
 using Renrafen.ToolBox.Business.IService.ToolServer.XP;
 //[not built] using Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR;
 using Renrafen.ToolBox.Business.IService.ToolServer.MELLEDOR;
@@ -184,13 +184,13 @@ namespace Renrafen.ToolBox.Register
       builder.Register<APIFCCOrderService>().As<IAPIFCCOrderService>();
       // The KDT classes are the services for the YouZ platform, judging by the namespaces imported
       // for them.
-//[not built]       builder.Register<KDTOrderService>().As<IKDTOrderService>();
-//[not built]       builder.Register<KDTLogisticsService>().As<IKDTLogisticsService>();
+      builder.Register<KDTOrderService>().As<IKDTOrderService>();
+      builder.Register<KDTLogisticsService>().As<IKDTLogisticsService>();
       builder.Register<Zhe800OrderService>().As<IZhe800OrderService>();
       builder.Register<PELBETECTradeService>().As<IAPIMGJTradeService>();
       builder.Register<DDOrderService>().As<IAPIDDOrderService>();
-//[not built]       builder.Register<APIYHDOrderService>().As<IAPIYHDOrderService>();
-//[not built]       builder.Register<APIVPHOrderService>().As<IAPIVPHOrderService>();
+      builder.Register<APIYHDOrderService>().As<IAPIYHDOrderService>();
+      builder.Register<APIVPHOrderService>().As<IAPIVPHOrderService>();
       builder.Register<APIPDDOrderService>().As<IAPIPDDOrderService>();
       // A separate interface from IAPIPDDOrderService, so both PDD order services can be resolved
       // side by side.
@@ -228,7 +228,7 @@ namespace Renrafen.ToolBox.Register
 
       builder.Register<APIJGOrderService>().As<IAPIJGOrderService>();
 
-//[not built]       builder.Register<APIXPOrderService>().As<IAPIXPOrderService>();
+      builder.Register<APIXPOrderService>().As<IAPIXPOrderService>();
 
 //[not built]       builder.Register<APIDYXDOrderService>().As<IAPIDYXDOrderService>();
 
@@ -304,7 +304,7 @@ namespace Renrafen.ToolBox.Register
       // The enum member is spelled ShopService_VDain. The key is that string, not "SelveFen".
       builder.Register<Business.Service.Shop.ShopSelveFenService>().As<Business.IService.Shop.IShopSelveFenService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_VDain.ToString());
       builder.Register<Business.Service.Shop.ShopMLSService>().As<Business.IService.Shop.IShopMLSService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MLS.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopYHDService>().As<Business.IService.Shop.IShopYHDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_YHD.ToString());
+      builder.Register<Business.Service.Shop.ShopYHDService>().As<Business.IService.Shop.IShopYHDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_YHD.ToString());
       builder.Register<Business.Service.Shop.ShopYouZService>().As<Business.IService.Shop.IShopYouZService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_YouZ.ToString());
       builder.Register<Business.Service.Shop.ShopZhe800Service>().As<Business.IService.Shop.IShopZhe800Service>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Zhe800.ToString());
       builder.Register<Business.Service.Shop.ShopPELBETECService>().As<Business.IService.Shop.IShopPELBETECService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PELBETEC.ToString());
