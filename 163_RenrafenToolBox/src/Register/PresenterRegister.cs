@@ -265,7 +265,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<ShopWMPresenter>().As<Business.IPresenter.Shop.IShopWMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_WM.ToString());
             builder.Register<ShopFCCPresenter>().As<Business.IPresenter.Shop.IShopFCCPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_FCC.ToString());
             builder.Register<ShopMDPresenter>().As<Business.IPresenter.Shop.IShopMDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MD.ToString());
-//[not built]             builder.Register<ShopPELRENIXPresenter>().As<Business.IPresenter.Shop.IShopPELRENIXPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PELRENIX.ToString());
+            builder.Register<ShopPELRENIXPresenter>().As<Business.IPresenter.Shop.IShopPELRENIXPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PELRENIX.ToString());
             builder.Register<ShopBELTETRAPresenter>().As<Business.IPresenter.Shop.IShopBELTETRAPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BELTETRA.ToString());
             builder.Register<ShopPQDPresenter>().As<Business.IPresenter.Shop.IShopPQDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_PQD.ToString());
             builder.Register<ShopCCJPresenter>().As<Business.IPresenter.Shop.IShopCCJPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_CCJ.ToString());
@@ -274,7 +274,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<ShopBRINERENPresenter>().As<Business.IPresenter.Shop.IShopBRINERENPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_BRINEREN.ToString());
             builder.Register<ShopRRDPresenter>().As<Business.IPresenter.Shop.IShopRRDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_RRD.ToString());
             builder.Register<ShopMELLEDORPresenter>().As<Business.IPresenter.Shop.IShopMELLEDORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_MELLEDOR.ToString());
-//[not built]             builder.Register<ShopKSPresenter>().As<Business.IPresenter.Shop.IShopKSPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_KS.ToString());//快手模块
+            builder.Register<ShopKSPresenter>().As<Business.IPresenter.Shop.IShopKSPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_KS.ToString());//快手模块
             builder.Register<ShopZZPTPresenter>().As<Business.IPresenter.Shop.IShopZZPTPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ZZPT.ToString());
             // The enum member used for the name is ShopPresenter_EVVELIN, which differs from the
             // class name. Lookups must use the enum member's text.
@@ -287,8 +287,8 @@ namespace Renrafen.ToolBox.Register
             // Named from ShopPresenter_CJDD. ShopDYXDCJDDPresenter below uses its own
             // ShopPresenter_DYXDCJDD key, so the two do not share a name.
             builder.Register<ShopPDDCJDDPresenter>().As<Business.IPresenter.Shop.IShopPDDCJDDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_CJDD.ToString());
-//[not built]             builder.Register<ShopGALLATORPresenter>().As<Business.IPresenter.Shop.IShopGALLATORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_GALLATOR.ToString());
-//[not built]             builder.Register<ShopELMPresenter>().As<Business.IPresenter.Shop.IShopELMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ELM.ToString());//饿了么商户
+            builder.Register<ShopGALLATORPresenter>().As<Business.IPresenter.Shop.IShopGALLATORPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_GALLATOR.ToString());
+            builder.Register<ShopELMPresenter>().As<Business.IPresenter.Shop.IShopELMPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_ELM.ToString());//饿了么商户
             // Registered last among the IShopPresenter implementations, so this is the presenter
             // returned for an unnamed IShopPresenter request.
             builder.Register<ShopDYXDCJDDPresenter>().As<Business.IPresenter.Shop.IShopDYXDCJDDPresenter>().As<IShopPresenter>().Named(ShopPresenterTypeEnum.ShopPresenter_DYXDCJDD.ToString());

@@ -51,7 +51,7 @@ using Renrafen.ToolBox.Business.Service.ToolServer.WM;
 using Renrafen.ToolBox.Business.IService.ToolServer.WM;
 using Renrafen.ToolBox.Business.Service.ToolServer.MD;
 using Renrafen.ToolBox.Business.IService.ToolServer.MD;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.PELRENIX;
+using Renrafen.ToolBox.Business.Service.ToolServer.PELRENIX;
 using Renrafen.ToolBox.Business.IService.ToolServer.PELRENIX;
 using Renrafen.ToolBox.Business.Service.ToolServer.BELTETRA;
 using Renrafen.ToolBox.Business.IService.ToolServer.BELTETRA;
@@ -71,23 +71,23 @@ using Renrafen.ToolBox.Business.IService.ToolServer.RRD;
 using Renrafen.ToolBox.Business.IService.ToolServer.ZZPT;
 using Renrafen.ToolBox.Business.Service.ToolServer.BeiKe;
 using Renrafen.ToolBox.Business.IService.ToolServer.BeiKe;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.MT;
+using Renrafen.ToolBox.Business.Service.ToolServer.MT;
 using Renrafen.ToolBox.Business.IService.ToolServer.MT;
 using Renrafen.ToolBox.Business.Service.ToolServer.JG;
 using Renrafen.ToolBox.Business.IService.ToolServer.JG;
 using Renrafen.ToolBox.Business.Service.ToolServer.XP;
 using Renrafen.ToolBox.Business.IService.ToolServer.XP;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR;
+using Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR;
 using Renrafen.ToolBox.Business.IService.ToolServer.MELLEDOR;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.KS;
+using Renrafen.ToolBox.Business.Service.ToolServer.KS;
 using Renrafen.ToolBox.Business.IService.ToolServer.KS;
 using Renrafen.ToolBox.Business.Service.ToolServer.AliC2M;
 using Renrafen.ToolBox.Business.IService.ToolServer.AliC2M;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.GALLATOR;
+using Renrafen.ToolBox.Business.Service.ToolServer.GALLATOR;
 using Renrafen.ToolBox.Business.IService.ToolServer.GALLATOR;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.ELM;
+using Renrafen.ToolBox.Business.Service.ToolServer.ELM;
 using Renrafen.ToolBox.Business.IService.ToolServer.ELM;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD;
+using Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD;
 using Renrafen.ToolBox.Business.IService.ToolServer.DYXDCJDD;
 
 namespace Renrafen.ToolBox.Register
@@ -204,7 +204,7 @@ namespace Renrafen.ToolBox.Register
       // directives.
       builder.Register<Business.Service.ToolServer.APISMSService>().As<Business.IService.ToolServer.ISMSService>();
 
-//[not built]       builder.Register<PELRENIXOrderService>().As<IFLWOrderService>();
+      builder.Register<PELRENIXOrderService>().As<IFLWOrderService>();
 
       builder.Register<BELTETRAOrderService>().As<ICCTOrderService>();
 
@@ -224,21 +224,21 @@ namespace Renrafen.ToolBox.Register
 
       builder.Register<APIBeiKeOrderService>().As<IAPIBeiKeOrderService>();
 
-//[not built]       builder.Register<APIMTOrderService>().As<IAPIMTOrderService>();
+      builder.Register<APIMTOrderService>().As<IAPIMTOrderService>();
 
       builder.Register<APIJGOrderService>().As<IAPIJGOrderService>();
 
       builder.Register<APIXPOrderService>().As<IAPIXPOrderService>();
 
-//[not built]       builder.Register<APIDYXDOrderService>().As<IAPIDYXDOrderService>();
+      builder.Register<APIDYXDOrderService>().As<IAPIDYXDOrderService>();
 
       // The same mapping is registered again further down. Autofac lets the later registration
       // supply the default, so both lines must stay consistent if either changes.
-//[not built]       builder.Register<APIDYXDCJDDOrderService>().As<IAPIDYXDCJDDOrderService>();
+      builder.Register<APIDYXDCJDDOrderService>().As<IAPIDYXDCJDDOrderService>();
 
 
       // The interface name ends in "Server", not "Service". It must match as written.
-//[not built]       builder.Register<APIKSOrderService>().As<IAPIKSOrderServer>();
+      builder.Register<APIKSOrderService>().As<IAPIKSOrderServer>();
 
       builder.Register<APIAliC2MOrderService>().As<IAPIAliC2MOrderService>();
 
@@ -246,15 +246,15 @@ namespace Renrafen.ToolBox.Register
 
 
       // Interface ends in "Server", as written.
-//[not built]       builder.Register<APIMTTHHOrderService>().As<IAPIMTTHHOrderServer>();
+      builder.Register<APIMTTHHOrderService>().As<IAPIMTTHHOrderServer>();
 
 
       // Interface ends in "Server", as written.
-//[not built]       builder.Register<APIELMOrderService>().As<IAPIELMOrderServer>();
+      builder.Register<APIELMOrderService>().As<IAPIELMOrderServer>();
 
       // This is the later of the two identical registrations for IAPIDYXDCJDDOrderService, so it
       // is the one that resolves by default.
-//[not built]       builder.Register<APIDYXDCJDDOrderService>().As<IAPIDYXDCJDDOrderService>();
+      builder.Register<APIDYXDCJDDOrderService>().As<IAPIDYXDCJDDOrderService>();
 
 
 
@@ -329,18 +329,18 @@ namespace Renrafen.ToolBox.Register
       builder.Register<Business.Service.Shop.ShopMTService>().As<Business.IService.Shop.IShopMTService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MT.ToString());
       builder.Register<Business.Service.Shop.ShopJGService>().As<Business.IService.Shop.IShopJGService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_JG.ToString());
       builder.Register<Business.Service.Shop.ShopXPService>().As<Business.IService.Shop.IShopXPService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_XP.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopMELLEDORService>().As<Business.IService.Shop.IShopMELLEDORService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MELLEDOR.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopKSService>().As<Business.IService.Shop.IShopKSService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_KS.ToString());
+      builder.Register<Business.Service.Shop.ShopMELLEDORService>().As<Business.IService.Shop.IShopMELLEDORService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MELLEDOR.ToString());
+      builder.Register<Business.Service.Shop.ShopKSService>().As<Business.IService.Shop.IShopKSService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_KS.ToString());
       // The key comes from ShopService_C2M.
       builder.Register<Business.Service.Shop.ShopAliC2MService>().As<Business.IService.Shop.IShopAliC2MService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_C2M.ToString());
       // The key comes from ShopService_CJDD, while the class is the PDD CJDD handler.
       // ShopService_DYXDCJDD is a separate key.
-//[not built]       builder.Register<Business.Service.Shop.ShopPDDCJDDService>().As<Business.IService.Shop.IShopPDDCJDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_CJDD.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopGALLATORService>().As<Business.IService.Shop.IShopGALLATORService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_GALLATOR.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopELMService>().As<Business.IService.Shop.IShopELMService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_ELM.ToString());
+      builder.Register<Business.Service.Shop.ShopPDDCJDDService>().As<Business.IService.Shop.IShopPDDCJDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_CJDD.ToString());
+      builder.Register<Business.Service.Shop.ShopGALLATORService>().As<Business.IService.Shop.IShopGALLATORService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_GALLATOR.ToString());
+      builder.Register<Business.Service.Shop.ShopELMService>().As<Business.IService.Shop.IShopELMService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_ELM.ToString());
       // The last handler registered as IShopService, so an unnamed IShopService resolves to this
       // one.
-//[not built]       builder.Register<Business.Service.Shop.ShopDYXDCJDDService>().As<Business.IService.Shop.IShopDYXDCJDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_DYXDCJDD.ToString());
+      builder.Register<Business.Service.Shop.ShopDYXDCJDDService>().As<Business.IService.Shop.IShopDYXDCJDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_DYXDCJDD.ToString());
 
 
       builder.Register<ViewToolService>().As<IViewToolService>();

@@ -112,7 +112,7 @@ namespace Renrafen.ToolBox.Business.Service.Shop
             // for 11:55:00 UTC.
             TimeSpan st = dt.ToUniversalTime() - new DateTime(1970, 1, 1);
             req.CreateTimeStart = (long)st.TotalSeconds;
-            req.CreateTimeEnd = BaseData.TimeStampToSecondsToLong;
+            req.CreateTimeEnd = Renrafen.ToolBox.Tool.ToolServer.BaseData.TimeStampToSecondsToLong;
             var rep = client.ExecuteWithRetryTime(req);
             if (rep != null && !string.IsNullOrEmpty(rep.message) && rep.message == "success")
                 return true;
@@ -137,7 +137,7 @@ namespace Renrafen.ToolBox.Business.Service.Shop
             dt = dt.AddMinutes(-5);
             TimeSpan st = dt.ToUniversalTime() - new DateTime(1970, 1, 1);
             req.CreateTimeStart = (long)st.TotalSeconds;
-            req.CreateTimeEnd = BaseData.TimeStampToSecondsToLong;
+            req.CreateTimeEnd = Renrafen.ToolBox.Tool.ToolServer.BaseData.TimeStampToSecondsToLong;
             var rep = client.ExecuteWithRetryTime(req);
 
             if (rep == null)

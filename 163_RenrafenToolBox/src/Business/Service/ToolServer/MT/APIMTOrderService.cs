@@ -100,7 +100,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
 
                     // Saves the new token pair before building the client, because GetMTClient
                     // reads the session from the stored shop record.
-                    _shopMTService.RefrshToken(refreshToken: refresh_token, accessToken: token, shopId: shop.Id);
+                    _shopMTService.RefrshToken(refresh_token, token, shop.Id);
                     mtClient = DefaultMTClientExtendFactory.GetMTClient(shopId);
                     return mtClient.ExecuteWithRetryTime(request);
                 }

@@ -7,7 +7,7 @@ using Renrafen.ToolBox.IPresenter;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
 {
-    internal class DefaultMTClientExtend : DefaultClient
+    internal partial class DefaultMTClientExtend : DefaultClient
     {
         public int RetryNum { get; set; }
 

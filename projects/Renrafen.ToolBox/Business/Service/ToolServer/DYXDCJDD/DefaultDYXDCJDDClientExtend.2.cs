@@ -1,0 +1,41 @@
+// The missing half of the partial DefaultDYXDCJDDClientExtend of the first commit: the retrying call that
+// ExecuteWithRetryTime(request) and (request, authCode) hand on to.
+using System;
+using System.Threading;
+using JALDATRO.Common;
+using Renrafen.CommonUtil;
+
+namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
+{
+    partial class DefaultDYXDCJDDClientExtend
+    {
+        /// <summary>
+        /// 执行请求：调用出错或没有返回结果时重试，直到调用过 RetryNum 次；最后一次的错误抛给调用方
+        /// </summary>
+        /// <param name="request">请求</param>
+        /// <param name="authCode">授权码（客户端构造时已带上 access_token，这里不用）</param>
+        /// <param name="tried">已经调用过的次数</param>
+        public T ExecuteWithRetryTime<T>(IDYXDRequest<T> request, string authCode, int tried) where T : MELLEDORResponse
+        {
+            T rsp = null;
+            try
+            {
+                rsp = Execute(request);
+            }
+            catch (Exception ex)
+            {
+                if (tried + 1 >= Math.Max(1, RetryNum))
+                {
+                    throw;
+                }
+                Log.WriteLog("接口" + request.GetApiName() + "调用失败，重试第" + (tried + 1) + "次：" + ex.Message);
+            }
+            if (rsp == null && tried + 1 < Math.Max(1, RetryNum))
+            {
+                Thread.Sleep(500);
+                return ExecuteWithRetryTime(request, authCode, tried + 1);
+            }
+            return rsp;
+        }
+    }
+}
