@@ -17,16 +17,22 @@ namespace ZZPTSDK.request
     /// <summary>OrderGetRequest</summary>
     public class OrderGetRequest : ZZPTSDK.BaseRequest<ZZPTSDK.response.OrderGetResponse>
     {
+        /// <summary>卖家授权码</summary>
+        public string UserId { get; set; }
     }
 
     /// <summary>OrderLogisticsShipRequest</summary>
     public class OrderLogisticsShipRequest : ZZPTSDK.BaseRequest<ZZPTSDK.response.OrderLogisticsShipResponse>
     {
+        /// <summary>卖家授权码</summary>
+        public string UserId { get; set; }
     }
 
     /// <summary>OrdersGetRequest</summary>
     public class OrdersGetRequest : ZZPTSDK.BaseRequest<ZZPTSDK.response.OrdersGetResponse>
     {
+        /// <summary>卖家授权码</summary>
+        public string UserId { get; set; }
     }
 
     /// <summary>UserInfosGetRequest</summary>

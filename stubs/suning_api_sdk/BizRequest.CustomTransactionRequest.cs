@@ -55,7 +55,7 @@ namespace suning_api_sdk.BizRequest.CustomTransactionRequest
     }
 
     /// <summary>OrderQueryRequest</summary>
-    public class OrderQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.OrderQueryResponse>
+    public class OrderQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderQueryResponse>
     {
     }
 

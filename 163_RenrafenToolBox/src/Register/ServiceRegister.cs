@@ -13,7 +13,7 @@ using Renrafen.ToolBox.Service;
 using Renrafen.ToolBox.Service.Product;
 using Renrafen.ToolBox.Service.ToolServer;
 using Renrafen.ToolBox.Service.ToolServer.Taobao;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.Amazon;
+using Renrafen.ToolBox.Business.Service.ToolServer.Amazon;
 using Renrafen.ToolBox.Business.IService.ToolServer.Amazon;
 using Renrafen.ToolBox.Business.Service.ToolServer.Taobao;
 using Renrafen.ToolBox.Business.IService.ToolServer.Taobao;
@@ -67,7 +67,7 @@ using Renrafen.ToolBox.Business.Service.ToolServer.BRINEREN;
 using Renrafen.ToolBox.Business.IService.ToolServer.BRINEREN;
 using Renrafen.ToolBox.Business.Service.ToolServer.RRD;
 using Renrafen.ToolBox.Business.IService.ToolServer.RRD;
-//[not built] using Renrafen.ToolBox.Business.Service.ToolServer.ZZPT;
+using Renrafen.ToolBox.Business.Service.ToolServer.ZZPT;
 using Renrafen.ToolBox.Business.IService.ToolServer.ZZPT;
 using Renrafen.ToolBox.Business.Service.ToolServer.BeiKe;
 using Renrafen.ToolBox.Business.IService.ToolServer.BeiKe;
@@ -121,10 +121,10 @@ namespace Renrafen.ToolBox.Register
 
       // Marketplace API wrappers follow, grouped per platform. Each maps one concrete class to its
       // interface so callers depend only on the interface.
-//[not built]       builder.Register<APIAmazonItemService>().As<IAPIAmazonItemService>();
+      builder.Register<APIAmazonItemService>().As<IAPIAmazonItemService>();
 
 
-//[not built]       builder.Register<APIAmazonOrderService>().As<IAPIAmazonOrderService>();
+      builder.Register<APIAmazonOrderService>().As<IAPIAmazonOrderService>();
 
       builder.Register<APIJdItemService>().As<IAPIJdItemService>();
 
@@ -136,14 +136,14 @@ namespace Renrafen.ToolBox.Register
 
       builder.Register<APIJdShopService>().As<IAPIJdShopService>();
 
-//[not built]       builder.Register<APIJdSKUService>().As<IAPIJdSKUService>();
+      builder.Register<APIJdSKUService>().As<IAPIJdSKUService>();
 
       builder.Register<APIJdWuliuService>().As<IAPIJdWuliuService>();
 
       builder.Register<APIJdCategoryService>().As<IAPIJdCategoryService>();
 
 
-//[not built]       builder.Register<APIJdAlphaService>().As<IAPIJdAlphaService>();
+      builder.Register<APIJdAlphaService>().As<IAPIJdAlphaService>();
 
       // Taobao services sit in several namespaces with the same names. The using directives at the
       // top decide which class each short name binds to.
@@ -174,8 +174,8 @@ namespace Renrafen.ToolBox.Register
       builder.Register<APIIxvonexItemService>().As<IAPIIxvonexItemService>();
 
       builder.Register<APISuningInventoryService>().As<IAPISuningInventoryService>();
-//[not built]       builder.Register<APISuningItemService>().As<IAPISuningItemService>();
-//[not built]       builder.Register<APISuningOrderService>().As<IAPISuningOrderService>();
+      builder.Register<APISuningItemService>().As<IAPISuningItemService>();
+      builder.Register<APISuningOrderService>().As<IAPISuningOrderService>();
       builder.Register<APISuningPriceService>().As<IAPISuningPriceService>();
       builder.Register<APISuningShopService>().As<IAPISuningShopService>();
 
@@ -220,7 +220,7 @@ namespace Renrafen.ToolBox.Register
 
       builder.Register<APIRRDOrderService>().As<IAPIRRDOrderService>();
 
-//[not built]       builder.Register<APIZZPTOrderService>().As<IAPIZZPTOrderService>();
+      builder.Register<APIZZPTOrderService>().As<IAPIZZPTOrderService>();
 
       builder.Register<APIBeiKeOrderService>().As<IAPIBeiKeOrderService>();
 
@@ -293,7 +293,7 @@ namespace Renrafen.ToolBox.Register
       // platform. A handler must be resolved by name to get a specific platform.
       builder.Register<ShopTaobaoService>().As<IShopTaobaoService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Taobao.ToString());
       builder.Register<ShopPaipaiService>().As<IShopPaipaiService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Paipai.ToString());
-//[not built]       builder.Register<ShopAmazonService>().As<IShopAmazonService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Amazon.ToString());
+      builder.Register<ShopAmazonService>().As<IShopAmazonService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_Amazon.ToString());
       // Qualified with Business.Service.Shop so the QQ shop class and its interface come from the
       // Business namespaces.
       builder.Register<Business.Service.Shop.ShopQQService>().As<Business.IService.Shop.IShopQQService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_QQ.ToString());
@@ -310,7 +310,7 @@ namespace Renrafen.ToolBox.Register
       builder.Register<Business.Service.Shop.ShopPELBETECService>().As<Business.IService.Shop.IShopPELBETECService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PELBETEC.ToString());
       builder.Register<Business.Service.Shop.ShopDDService>().As<Business.IService.Shop.IShopDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_DD.ToString());
       builder.Register<Business.Service.Shop.ShopVPHService>().As<Business.IService.Shop.IShopVPHService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_VPH.ToString());
-//[not built]       builder.Register<Business.Service.Shop.ShopPDDService>().As<Business.IService.Shop.IShopPDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PDD.ToString());
+      builder.Register<Business.Service.Shop.ShopPDDService>().As<Business.IService.Shop.IShopPDDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_PDD.ToString());
       builder.Register<Business.Service.Shop.ShopWMService>().As<Business.IService.Shop.IShopWMService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_WM.ToString());
       builder.Register<Business.Service.Shop.ShopFCCService>().As<Business.IService.Shop.IShopFCCService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_FCC.ToString());
       builder.Register<Business.Service.Shop.ShopMDService>().As<Business.IService.Shop.IShopMDService>().As<IShopService>().Named(ShopServiceTypeEnum.ShopService_MD.ToString());
