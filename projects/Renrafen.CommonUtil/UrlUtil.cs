@@ -26,6 +26,18 @@ namespace Renrafen.CommonUtil
             }
             catch (System.Exception ex)
             {
+                // Mono 在 Linux 上不把网址交给桌面的默认浏览器，改由 xdg-open 打开
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    try
+                    {
+                        Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
+                        return;
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 Log.WriteLog("打开网址失败：" + url, ex);
             }
         }

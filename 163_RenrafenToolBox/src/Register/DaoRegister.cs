@@ -35,7 +35,7 @@ namespace Renrafen.ToolBox.Register
             #region ToolServer
 
             //工具数据库--商品基础表、商品同步记录
-//[not built]             builder.Register(typeof(ProductDataDao)).As<IProductDataDao>();
+            builder.Register(typeof(ProductDataDao)).As<IProductDataDao>();
             //工具数据库--店铺基础资料。告诉程序，每个店铺对应的上传数量。用于商品自动铺货
             builder.Register(typeof(ShopDataDao)).As<IShopDataDao>();
             //工具数据库--控制写工具server_url SOFTWARE_URL
