@@ -167,7 +167,7 @@ internal class SignInHttpServer
 
 	/// <summary>
 	/// Messages file beside the user list (signin-msgs.txt), read at each request: one message a line,
-	/// "id|msgType|crtDate|title|content"; the answer holds those of the asked type made after LastUpdateTime.
+	/// "id|msgType|receiver|crtDate|title|content"; the answer holds those of the asked type made after LastUpdateTime.
 	/// </summary>
 	public string MsgsFile { get; set; }
 
@@ -179,11 +179,11 @@ internal class SignInHttpServer
 		{
 			foreach (string line in File.ReadAllLines(MsgsFile, Encoding.UTF8))
 			{
-				string[] cols = line.Split(new char[1] { '|' }, 5);
-				if (cols.Length == 5 && !line.StartsWith("#") && cols[1] == (form["MsgType"] ?? string.Empty)
-					&& DateTime.TryParse(cols[2], out var crtDate) && crtDate > since)
+				string[] cols = line.Split(new char[1] { '|' }, 6);
+				if (cols.Length == 6 && !line.StartsWith("#") && cols[1] == (form["MsgType"] ?? string.Empty)
+					&& DateTime.TryParse(cols[3], out var crtDate) && crtDate > since)
 				{
-					msgs.Add(new { Id = int.Parse(cols[0]), CrtDate = cols[2], Title = cols[3], Content = cols[4], Receiver = form["Sequence"] });
+					msgs.Add(new { Id = int.Parse(cols[0]), Receiver = cols[2], CrtDate = cols[3], Title = cols[4], Content = cols[5] });
 				}
 			}
 		}

@@ -39,7 +39,7 @@ namespace Renrafen.ToolBox.Tests
         }
 
         [Fact]
-        public void ShopSetUp_AddThenEditShop_SavesOneShop()
+        public void ShopSetUp_AddEditThenDeleteShop()
         {
             IShopPresenter presenter = ObjectGetter.GetPresenterByName<IShopPresenter>(ShopPresenterTypeEnum.ShopPresenter_WM.ToString());
             ShopViewEntity added = NewWmShop("wm-account-1", "微盟小店");
@@ -56,6 +56,46 @@ namespace Renrafen.ToolBox.Tests
             Assert.Single(shops);
             Assert.Equal(saved.ShopId, shops[0].ShopId);
             Assert.Equal("微盟新名字", shops[0].ShopName);
+
+            ObjectGetter.GetService<IStartPageService>().DelShop(saved.ShopId);
+            Assert.DoesNotContain(ObjectGetter.GetService<IShopSetService>().GetShops(), s => s.ShopId == saved.ShopId);
+        }
+
+        [Fact]
+        public void Messages_FetchedFromServerAfterLogin_AreRaisedAndKept()
+        {
+            System.IO.File.WriteAllText(_site.MsgsFile, "7||qqdpfz|" + DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") + "|新功能|订单打印已更新\n", System.Text.Encoding.UTF8);
+            Login_FirstTimeWithoutPassword_SignsInThroughStandIn();
+            IMsgGetService msgGetService = ObjectGetter.GetService<IMsgGetService>();
+            IList<Sys_msg> raised = null;
+            msgGetService.HaveGetMsg += delegate (IList<Sys_msg> msgList) { raised = msgList; };
+
+            msgGetService.Start();
+            // 消息服务在后台线程取消息，经 ToolServer.InvokeLabel 回到本线程触发事件
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (raised == null && DateTime.Now < until)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            msgGetService.Stop();
+
+            Assert.NotNull(raised);
+            Assert.Equal("新功能", raised.Single().Title);
+            Assert.Contains(ObjectGetter.GetService<IMsgService>().GetLatestMsg(), m => m.Msg.Id == 7 && m.Msg.Content == "订单打印已更新");
+        }
+
+        [Fact]
+        public void ToolsProductData_FindsSortsOfAPlatform()
+        {
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(Renrafen.CommonUtil.AppConfig.DbType, Renrafen.CommonUtil.AppConfig.SqlServerCe_Conn);
+            session.ExecuteNonQuery("insert into sys_sysSort (id, sysId, name, keys, parentId, del) values ({0}, 1, {1}, {2}, 0, 0)", 501, "女装", "16");
+            session.ExecuteNonQuery("insert into sys_sysSort (id, sysId, name, keys, parentId, del) values ({0}, 1, {1}, {2}, 501, 0)", 502, "连衣裙", "50010850");
+
+            IProductData productData = ToolServer.ProductData;
+
+            Assert.Equal(502, productData.GetSortBySysIdAndKeys(1, "50010850").Id);
+            Assert.Equal("连衣裙", productData.GetSortsByParentId(1, 501).Single().Name);
         }
 
         [Fact]

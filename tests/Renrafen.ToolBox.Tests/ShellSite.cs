@@ -30,6 +30,9 @@ namespace Renrafen.ToolBox.Tests
             string users = Path.Combine(dir, "test-users.txt");
             File.WriteAllText(users, "LOGIN_APP_KEY_HEX LOGIN_APP_SECRET_HEX\n", Encoding.UTF8);
             _server = new SignInHttpServer(UserList.Load(users), port);
+            this.MsgsFile = Path.Combine(dir, "test-msgs.txt");
+            File.WriteAllText(this.MsgsFile, string.Empty);
+            _server.MsgsFile = this.MsgsFile;
             _server.Start();
             this.Domain = "http://127.0.0.1:" + port + "/";
             File.WriteAllText(Path.Combine(dir, AppConfig.ConfigFileName),
@@ -55,6 +58,11 @@ namespace Renrafen.ToolBox.Tests
         /// 登录服务器（替身）的地址
         /// </summary>
         public string Domain { get; private set; }
+
+        /// <summary>
+        /// 替身服务器发出的消息（每行 id|msgType|crtDate|title|content）
+        /// </summary>
+        public string MsgsFile { get; private set; }
 
         public void Dispose()
         {
