@@ -1,9 +1,6 @@
 // The missing half of the partial DefaultELMClientExtend of the first commit: the retrying call that
 // ExecuteWithRetryTime(request) and (request, authCode) hand on to.
-using System;
-using System.Threading;
 using ELMSDK.Common;
-using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
 {
@@ -17,25 +14,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
         /// <param name="tried">已经调用过的次数</param>
         public T ExecuteWithRetryTime<T>(IELMRequest<T> request, string authCode, int tried) where T : ELMResponse
         {
-            T rsp = null;
-            try
-            {
-                rsp = Execute(request);
-            }
-            catch (Exception ex)
-            {
-                if (tried + 1 >= Math.Max(1, RetryNum))
-                {
-                    throw;
-                }
-                Log.WriteLog("接口" + request.GetApiName() + "调用失败，重试第" + (tried + 1) + "次：" + ex.Message);
-            }
-            if (rsp == null && tried + 1 < Math.Max(1, RetryNum))
-            {
-                Thread.Sleep(500);
-                return ExecuteWithRetryTime(request, authCode, tried + 1);
-            }
-            return rsp;
+            return ClientRetry.Execute(() => Execute(request), RetryNum, tried, request.GetApiName());
         }
     }
 }

@@ -1,10 +1,7 @@
 // The missing half of DefaultMTClientExtend of the first commit: the retrying call that ExecuteWithRetryTime(request)
 // and (request, authCode) hand on to; it sends the client's own session when no other is given.
-using System;
-using System.Threading;
 using RALVENIX.Api.Request;
 using RALVENIX.Api.Response;
-using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
 {
@@ -19,25 +16,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
         public T ExecuteWithRetryTime<T>(IMTRequest<T> request, string authCode, int tried) where T : MTResponse
         {
             string session = string.IsNullOrEmpty(authCode) ? this.defaultAuthcode : authCode;
-            T rsp = null;
-            try
-            {
-                rsp = Execute(request, session);
-            }
-            catch (Exception ex)
-            {
-                if (tried + 1 >= Math.Max(1, RetryNum))
-                {
-                    throw;
-                }
-                Log.WriteLog("接口" + request.GetApiName() + "调用失败，重试第" + (tried + 1) + "次：" + ex.Message);
-            }
-            if (rsp == null && tried + 1 < Math.Max(1, RetryNum))
-            {
-                Thread.Sleep(500);
-                return ExecuteWithRetryTime(request, authCode, tried + 1);
-            }
-            return rsp;
+            return ClientRetry.Execute(() => Execute(request, session), RetryNum, tried, request.GetApiName());
         }
     }
 }

@@ -1,10 +1,7 @@
 // The missing half of the partial DefaultPelrenixClientExtend of the first commit: the retrying call that
 // ExecuteWithRetryTime(request) hands on to.
-using System;
-using System.Threading;
 using Pelrenix.Api.Request;
 using Pelrenix.Api.Response;
-using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer.PELRENIX
 {
@@ -17,25 +14,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PELRENIX
         /// <param name="tried">已经调用过的次数</param>
         public T ExecuteWithRetryTime<T>(IPelrenixRequest<T> request, int tried) where T : PelrenixResponse
         {
-            T rsp = null;
-            try
-            {
-                rsp = Execute(request);
-            }
-            catch (Exception ex)
-            {
-                if (tried + 1 >= Math.Max(1, RetryNum))
-                {
-                    throw;
-                }
-                Log.WriteLog("接口" + request.GetApiName() + "调用失败，重试第" + (tried + 1) + "次：" + ex.Message);
-            }
-            if (rsp == null && tried + 1 < Math.Max(1, RetryNum))
-            {
-                Thread.Sleep(500);
-                return ExecuteWithRetryTime(request, tried + 1);
-            }
-            return rsp;
+            return ClientRetry.Execute(() => Execute(request), RetryNum, tried, request.GetApiName());
         }
     }
 }
