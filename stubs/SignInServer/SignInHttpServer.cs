@@ -122,6 +122,13 @@ internal class SignInHttpServer
 				MessageType = 1,
 				LastUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
 			}), 
+			// express-account registration (settle accounts): the service is not opened, so no
+			// account is made
+			"api/reg" => Json(new
+			{
+				Success = false,
+				Reason = "未开通运费结算服务"
+			}), 
 			// express-account registration lookup: no paid registration is known
 			"api/kdnregisterinfoget.ashx" => Json(new
 			{

@@ -317,7 +317,7 @@ namespace Renrafen.ToolBox.Register
             builder.Register<CustomMessageShowPresenter>().As<Business.IPresenter.ICustomMessageShowPresenter>();
 
             //发货管理
-//[not built]             builder.Register<KdnRegPresenter>().As<Business.IPresenter.IKdnRegPresenter>();
+            builder.Register<KdnRegPresenter>().As<Business.IPresenter.IKdnRegPresenter>();
 
             // Qualified with Business.IPresenter, like the delivery-management registrations
             // above.
