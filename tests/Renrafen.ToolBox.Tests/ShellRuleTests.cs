@@ -8,7 +8,8 @@ using Xunit;
 namespace Renrafen.ToolBox.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: the login's input checks and the shop checks before saving.
+    /// The rules the jobs rest on: the login's input checks, the shop checks before saving, and settlement
+    /// staying closed when the courier account registration is refused.
     /// </summary>
     public class ShellRuleTests : IClassFixture<ShellSite>
     {
@@ -77,6 +78,17 @@ namespace Renrafen.ToolBox.Tests
             Assert.Equal("同一平台下不能有重复的网店账号", service.CheckShop(sameAccount));
             ShopViewEntity sameName = ShellJobTests.NewWmShop("wm-dup2", "重复店一");
             Assert.Equal("网店名称重复，请更换网店名称", service.CheckShop(sameName));
+        }
+
+        [Fact]
+        public void SettleAccounts_CourierRegistrationRefused_SavesNoAccount()
+        {
+            string result = ObjectGetter.GetPresenter<Business.IPresenter.IKdnRegPresenter>().Reg("张三", "13800000000", "http://shop.example/1", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+
+            // 结算服务（替身）拒绝注册：不留下可用于结算的账号
+            Assert.StartsWith("注册失败", result);
+            Assert.Equal(string.Empty, Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "KdnAccounts", "EBusinessID", ""));
+            Assert.Equal(string.Empty, Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "KdnAccounts", "AppKey", ""));
         }
     }
 }
