@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
-using System.Text;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
+using SdkSupport;
 
 namespace NORDANEX
 {
@@ -167,9 +164,9 @@ namespace NORDANEX
             {
                 form["session"] = session;
             }
-            form["sign"] = Sign(form, appSecret);
+            form["sign"] = SignedForm.Sign(form, appSecret);
 
-            string body = Post(serverUrl, form);
+            string body = SignedForm.Post(serverUrl, form);
             rsp = Parse<T>(body);
             rsp.ReqUrl = serverUrl;
             return rsp;
@@ -217,62 +214,24 @@ namespace NORDANEX
             return null;
         }
 
-        private static string Sign(IDictionary<string, string> parameters, string secret)
-        {
-            List<string> keys = new List<string>(parameters.Keys);
-            keys.Sort(StringComparer.Ordinal);
-            StringBuilder src = new StringBuilder(secret);
-            foreach (string key in keys)
-            {
-                if (!string.IsNullOrEmpty(parameters[key]))
-                {
-                    src.Append(key).Append(parameters[key]);
-                }
-            }
-            src.Append(secret);
-            using (MD5 md5 = MD5.Create())
-            {
-                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(src.ToString()));
-                StringBuilder sign = new StringBuilder();
-                foreach (byte b in hash)
-                {
-                    sign.Append(b.ToString("X2"));
-                }
-                return sign.ToString();
-            }
-        }
-
         /// <summary>
         /// 读取 JSON 响应：唯一的 "xxx_response" 根节点先拆开；"error_response" 给出错误码与说明。
         /// </summary>
         private static T Parse<T>(string body) where T : MResponse
         {
-            T rsp = null;
-            JToken node = null;
+            T rsp;
             try
             {
-                node = JToken.Parse(body);
-                JObject root = node as JObject;
-                if (root != null && root.Count == 1)
+                JObject error;
+                JToken node = SignedForm.Unwrap(body, out error);
+                if (error != null)
                 {
-                    foreach (JProperty property in root.Properties())
-                    {
-                        if (property.Name.EndsWith("_response") && property.Value is JObject)
-                        {
-                            node = property.Value;
-                            if (property.Name == "error_response")
-                            {
-                                rsp = Activator.CreateInstance<T>();
-                                JObject error = (JObject)property.Value;
-                                rsp.SetError(Convert.ToString(error["sub_code"] ?? error["code"]), Convert.ToString(error["sub_msg"] ?? error["msg"]));
-                            }
-                        }
-                    }
+                    rsp = Activator.CreateInstance<T>();
+                    rsp.SetError(Convert.ToString(error["sub_code"] ?? error["code"]), Convert.ToString(error["sub_msg"] ?? error["msg"]));
                 }
-                if (rsp == null)
+                else
                 {
-                    JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings { ContractResolver = new XmlNameContractResolver(), NullValueHandling = NullValueHandling.Ignore });
-                    rsp = node.ToObject<T>(serializer);
+                    rsp = node.ToObject<T>(SignedForm.Serializer);
                 }
             }
             catch (Exception ex)
@@ -282,76 +241,6 @@ namespace NORDANEX
             }
             rsp.Body = body;
             return rsp;
-        }
-
-        private static string Post(string url, IDictionary<string, string> form)
-        {
-            StringBuilder query = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in form)
-            {
-                if (string.IsNullOrEmpty(kv.Value))
-                {
-                    continue;
-                }
-                if (query.Length > 0)
-                {
-                    query.Append("&");
-                }
-                query.Append(kv.Key).Append("=").Append(Uri.EscapeDataString(kv.Value));
-            }
-            byte[] data = Encoding.UTF8.GetBytes(query.ToString());
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
-            req.Method = "POST";
-            req.Timeout = 100000;
-            req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-            using (Stream stream = req.GetRequestStream())
-            {
-                stream.Write(data, 0, data.Length);
-            }
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-    }
-
-    /// <summary>
-    /// 按属性上的 XmlElement / XmlArray 名称对应 JSON 字段（没有这些标记时按属性名）。
-    /// </summary>
-    internal class XmlNameContractResolver : DefaultContractResolver
-    {
-        protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
-        {
-            JsonProperty property = base.CreateProperty(member, memberSerialization);
-            XmlElementAttribute element = (XmlElementAttribute)Attribute.GetCustomAttribute(member, typeof(XmlElementAttribute));
-            XmlArrayAttribute array = (XmlArrayAttribute)Attribute.GetCustomAttribute(member, typeof(XmlArrayAttribute));
-            if (element != null && !string.IsNullOrEmpty(element.ElementName))
-            {
-                property.PropertyName = element.ElementName;
-            }
-            else if (array != null && !string.IsNullOrEmpty(array.ElementName))
-            {
-                property.PropertyName = array.ElementName;
-            }
-            if (Attribute.IsDefined(member, typeof(XmlIgnoreAttribute)))
-            {
-                property.Ignored = true;
-            }
-            return property;
         }
     }
 }
