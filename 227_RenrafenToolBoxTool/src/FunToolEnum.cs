@@ -159,5 +159,11 @@ namespace Renrafen.ToolBox.Tool
         /// the same.
         /// </summary>
         DYDDORDER,
+        /// <summary>
+        /// 常用短信、批量打印、修改地址：按功能收费时不计费的功能（ChargeService）
+        /// </summary>
+        TOOLCOMMONMSG,
+        TOOL_BULK_PRINT,
+        TOOL_CHANGEADDRESS,
     }
 }

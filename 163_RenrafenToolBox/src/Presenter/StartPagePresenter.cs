@@ -723,7 +723,7 @@ namespace Renrafen.ToolBox.Presenter
         {
             bool result = false;
 
-            KD.Api.KdClient client = new KD.Api.KdClient(KdServiceUrl("http://yewu.kdservice.example/", "api/KdnRegisterInfoGet.ashx"));
+            KD.Api.KdClient client = new KD.Api.KdClient(KdServiceUrl("http://yewu.kdservice.example/", "api/KdnRegisterInfoGet.ashx"), "json");
             KdSDK.request.KdnRegisterInfoGetRequest request = new KdSDK.request.KdnRegisterInfoGetRequest();
             request.MemberCode = memberCodes;
             KdSDK.response.KdnRegisterInfoGetResponse response = client.Execute(request);
@@ -777,7 +777,7 @@ namespace Renrafen.ToolBox.Presenter
             req.UserId = eBusinessId;
             req.LastUpdateTime = lastUpdateTime;
 
-            KD.Api.KdClient client = new KD.Api.KdClient(KdServiceUrl("http://kd.kdservice.example/", "api/KdBalanceAccdountGet.ashx"));
+            KD.Api.KdClient client = new KD.Api.KdClient(KdServiceUrl("http://kd.kdservice.example/", "api/KdBalanceAccdountGet.ashx"), "json");
             KdSDK.response.SettleAccountsMessageResponse response = client.Execute(req);
             if (response != null)
             {

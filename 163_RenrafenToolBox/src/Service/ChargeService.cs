@@ -393,9 +393,9 @@ namespace Renrafen.ToolBox.Service
             {
                 return 1;
             }
-            if (funCode == "TOOLCOMMONMSG"
-                    || funCode == "TOOL_BULK_PRINT"
-                    || funCode == "TOOL_CHANGEADDRESS")
+            if (funCode == FunToolEnum.TOOLCOMMONMSG.ToString()
+                    || funCode == FunToolEnum.TOOL_BULK_PRINT.ToString()
+                    || funCode == FunToolEnum.TOOL_CHANGEADDRESS.ToString())
             {
                 needVerName = "标准版";
                 return 2;
