@@ -10,4 +10,5 @@ if [ ${#need[@]} -gt 0 ]; then
 fi
 export MONO_IOMAP=all
 dotnet build RenrafenToolBox.sln -v q -nologo
-xvfb-run -a dotnet test RenrafenToolBox.sln --no-build -v q -nologo
+# -noreset: the X server would otherwise reset whenever its last client (a test process) quits and refuse the next one meanwhile
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test RenrafenToolBox.sln --no-build -v q -nologo
