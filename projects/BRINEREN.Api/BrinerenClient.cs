@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
-using System.Text;
 using BRINEREN.Api.Parser;
 using BRINEREN.Api.Request;
 using BRINEREN.Api.Response;
 using BRINEREN.Api.Util;
+using SdkSupport;
 
 namespace BRINEREN.Api
 {
@@ -55,7 +54,7 @@ namespace BRINEREN.Api
             }
             else
             {
-                body = Send(url + (url.Contains("?") ? "&" : "?") + BuildQuery(parameters), "GET", null);
+                body = Send(url + (url.Contains("?") ? "&" : "?") + FormPost.BuildQuery(parameters), "GET", null);
             }
 
             IBrinerenParser parser = new BrinerenParser();
@@ -71,51 +70,7 @@ namespace BRINEREN.Api
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             req.Method = method;
             req.Timeout = 100000;
-            if (form != null)
-            {
-                req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-                byte[] data = Encoding.UTF8.GetBytes(BuildQuery(form));
-                using (Stream stream = req.GetRequestStream())
-                {
-                    stream.Write(data, 0, data.Length);
-                }
-            }
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
-        private static string BuildQuery(IDictionary<string, string> parameters)
-        {
-            StringBuilder query = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in parameters)
-            {
-                if (string.IsNullOrEmpty(kv.Key) || kv.Value == null)
-                {
-                    continue;
-                }
-                if (query.Length > 0)
-                {
-                    query.Append("&");
-                }
-                query.Append(kv.Key).Append("=").Append(Uri.EscapeDataString(kv.Value));
-            }
-            return query.ToString();
+            return FormPost.Send(req, form);
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Text;
 using BeltaRel.Request;
 using BeltaRel.Util;
 using Newtonsoft.Json.Linq;
+using SdkSupport;
 
 namespace BeltaRel
 {
@@ -49,7 +47,7 @@ namespace BeltaRel
             parameters.Add("360buy_param_json", request.GetParamJson());
             parameters.Add("sign", JdUtils.SignRequest(parameters, appSecret));
 
-            string body = Post(serverUrl, parameters);
+            string body = FormPost.Post(serverUrl, parameters);
             T rsp = Parse<T>(body);
             rsp.ReqUrl = serverUrl;
             return rsp;
@@ -85,47 +83,6 @@ namespace BeltaRel
             rsp.Body = body;
             rsp.Json = node;
             return rsp;
-        }
-
-        private static string Post(string url, IDictionary<string, string> parameters)
-        {
-            StringBuilder query = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in parameters)
-            {
-                if (query.Length > 0)
-                {
-                    query.Append("&");
-                }
-                query.Append(kv.Key).Append("=").Append(Uri.EscapeDataString(kv.Value));
-            }
-            byte[] data = Encoding.UTF8.GetBytes(query.ToString());
-
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
-            req.Method = "POST";
-            req.Timeout = 100000;
-            req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-            using (Stream stream = req.GetRequestStream())
-            {
-                stream.Write(data, 0, data.Length);
-            }
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
         }
     }
 }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Text;
 using CaldeRel.Domain;
 using Newtonsoft.Json;
+using SdkSupport;
 
 namespace CaldeRel
 {
@@ -38,45 +36,7 @@ namespace CaldeRel
         /// </summary>
         public string DoPost(string url, IDictionary<string, string> parameters)
         {
-            StringBuilder query = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in parameters)
-            {
-                if (string.IsNullOrEmpty(kv.Key) || kv.Value == null)
-                {
-                    continue;
-                }
-                if (query.Length > 0)
-                {
-                    query.Append("&");
-                }
-                query.Append(kv.Key).Append("=").Append(System.Uri.EscapeDataString(kv.Value));
-            }
-            byte[] data = Encoding.UTF8.GetBytes(query.ToString());
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
-            req.Method = "POST";
-            req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-            using (Stream stream = req.GetRequestStream())
-            {
-                stream.Write(data, 0, data.Length);
-            }
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
+            return FormPost.Post(url, parameters);
         }
     }
 }

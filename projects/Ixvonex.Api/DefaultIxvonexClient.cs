@@ -6,6 +6,7 @@ using System.Text;
 using Ixvonex.Api.Parser;
 using Ixvonex.Api.Request;
 using Ixvonex.Api.Util;
+using SdkSupport;
 
 namespace Ixvonex.Api
 {
@@ -135,7 +136,7 @@ namespace Ixvonex.Api
         {
             HttpWebRequest req = CreateRequest(url);
             req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-            byte[] postData = Encoding.UTF8.GetBytes(BuildQuery(parameters));
+            byte[] postData = Encoding.UTF8.GetBytes(FormPost.BuildQuery(parameters));
             using (Stream reqStream = req.GetRequestStream())
             {
                 reqStream.Write(postData, 0, postData.Length);
@@ -227,24 +228,6 @@ namespace Ixvonex.Api
                     return reader.ReadToEnd();
                 }
             }
-        }
-
-        private static string BuildQuery(IDictionary<string, string> parameters)
-        {
-            StringBuilder postData = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in parameters)
-            {
-                if (string.IsNullOrEmpty(kv.Key) || kv.Value == null)
-                {
-                    continue;
-                }
-                if (postData.Length > 0)
-                {
-                    postData.Append("&");
-                }
-                postData.Append(kv.Key).Append("=").Append(Uri.EscapeDataString(kv.Value));
-            }
-            return postData.ToString();
         }
     }
 }

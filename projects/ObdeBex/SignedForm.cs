@@ -1,9 +1,7 @@
 // Shared by the client stand-ins of three marketplace SDK parts that have the same missing core (ObdeBex,
-// NORDANEX, CaldeRel; linked into their projects): the signed form POST and the JSON answer reading.
+// NORDANEX, CaldeRel; linked into their projects): the form signing, its POST and the JSON answer reading.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -75,53 +73,6 @@ namespace SdkSupport
         public static JsonSerializer Serializer
         {
             get { return JsonSerializer.Create(new JsonSerializerSettings { ContractResolver = new XmlNameContractResolver(), NullValueHandling = NullValueHandling.Ignore }); }
-        }
-
-        /// <summary>
-        /// 把表单（跳过空值）以 UTF-8 POST 到地址，返回响应正文（HTTP 错误时也读出正文）
-        /// </summary>
-        public static string Post(string url, IDictionary<string, string> form)
-        {
-            StringBuilder query = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in form)
-            {
-                if (string.IsNullOrEmpty(kv.Value))
-                {
-                    continue;
-                }
-                if (query.Length > 0)
-                {
-                    query.Append("&");
-                }
-                query.Append(kv.Key).Append("=").Append(Uri.EscapeDataString(kv.Value));
-            }
-            byte[] data = Encoding.UTF8.GetBytes(query.ToString());
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
-            req.Method = "POST";
-            req.Timeout = 100000;
-            req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-            using (Stream stream = req.GetRequestStream())
-            {
-                stream.Write(data, 0, data.Length);
-            }
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
         }
     }
 

@@ -6,6 +6,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
+using SdkSupport;
 
 namespace PelleVio
 {
@@ -257,14 +258,7 @@ namespace PelleVio.Util
     {
         public string DoPost(string url, IDictionary<string, string> parameters)
         {
-            HttpWebRequest req = CreateRequest(url);
-            req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-            byte[] data = Encoding.UTF8.GetBytes(BuildQuery(parameters));
-            using (Stream stream = req.GetRequestStream())
-            {
-                stream.Write(data, 0, data.Length);
-            }
-            return GetResponseAsString(req);
+            return FormPost.Send(CreateRequest(url), parameters);
         }
 
         public string DoPost(string url, IDictionary<string, string> textParams, IDictionary<string, FileItem> fileParams)
@@ -304,7 +298,7 @@ namespace PelleVio.Util
                 byte[] end = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
                 stream.Write(end, 0, end.Length);
             }
-            return GetResponseAsString(req);
+            return FormPost.Read(req);
         }
 
         private static HttpWebRequest CreateRequest(string url)
@@ -313,46 +307,6 @@ namespace PelleVio.Util
             req.Method = "POST";
             req.Timeout = 100000;
             return req;
-        }
-
-        private static string GetResponseAsString(HttpWebRequest req)
-        {
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
-        private static string BuildQuery(IDictionary<string, string> parameters)
-        {
-            StringBuilder query = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in parameters)
-            {
-                if (string.IsNullOrEmpty(kv.Key) || kv.Value == null)
-                {
-                    continue;
-                }
-                if (query.Length > 0)
-                {
-                    query.Append("&");
-                }
-                query.Append(kv.Key).Append("=").Append(Uri.EscapeDataString(kv.Value));
-            }
-            return query.ToString();
         }
     }
 }

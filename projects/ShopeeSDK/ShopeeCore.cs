@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using ShopeeSDK.Parser;
 using ShopeeSDK.Request;
 using ShopeeSDK.Response;
+using SdkSupport;
 
 namespace ShopeeSDK.Request
 {
@@ -149,25 +150,7 @@ namespace ShopeeSDK
             {
                 stream.Write(data, 0, data.Length);
             }
-            HttpWebResponse rsp;
-            try
-            {
-                rsp = (HttpWebResponse)req.GetResponse();
-            }
-            catch (WebException e)
-            {
-                rsp = e.Response as HttpWebResponse;
-                if (rsp == null)
-                {
-                    throw;
-                }
-            }
-            string result;
-            using (rsp)
-            using (StreamReader reader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8))
-            {
-                result = reader.ReadToEnd();
-            }
+            string result = FormPost.Read(req);
             return new ShopeeParser().ParseToJson<T>(result);
         }
 
