@@ -10,8 +10,8 @@ namespace Renrafen.ToolBox.Service.Cache
    public class CommWebRequestInfo
     {
        /// <summary>
-       /// Builds a password by appending the minutes elapsed since midnight of Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime. For
-       /// example, a Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime of 08:30:15 gives the suffix 510.25, so the result changes every
+       /// Builds a password by appending the minutes elapsed since midnight of TaobaoTime. For
+       /// example, a TaobaoTime of 08:30:15 gives the suffix 510.25, so the result changes every
        /// call and both sides must use the same clock.
        /// </summary>
        public static string GetSszgpassword()

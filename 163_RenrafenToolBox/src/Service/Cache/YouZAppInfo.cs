@@ -17,7 +17,7 @@ namespace Renrafen.ToolBox.Service.Cache
         internal static string YouZAppKey { get; set; }
         internal static string YouZAppSecret { get; set; }
         /// <summary>
-        /// Returns a prefix followed by the minutes since midnight of Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime, for example 90.5
+        /// Returns a prefix followed by the minutes since midnight of TaobaoTime, for example 90.5
         /// at 01:30:30.
         /// </summary>
         internal static string GetsszgPassword

@@ -11,6 +11,7 @@ using DevExpress.XtraTreeList.Nodes;
 
 namespace Renrafen.ToolBox.Business.View.Shop
 {
+    using Service = Renrafen.ToolBox.Service;
     internal partial class ShopJDView : DevExpress.XtraEditors.XtraForm, IShopJDView, IViewBase
     {
         #region 数据实体
@@ -41,7 +42,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             // Any existing serviceCode is removed first, so the URL never carries the parameter
             // twice.
             url = UrlUtil.RemoveParmFromUrl(url, "serviceCode");
-            url = UrlUtil.AddParmToUrl(url, "serviceCode", Renrafen.ToolBox.Service.Cache.JDAppInfo.ServiceCode);
+            url = UrlUtil.AddParmToUrl(url, "serviceCode", Service.Cache.JDAppInfo.ServiceCode);
 
             return url;
         }
@@ -205,7 +206,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             this.ViewEntity.ShopName = this.txtShopName.Text.Trim();
             this.ViewEntity.Acount = this.txtAcount.Text.Trim();
             this.ViewEntity.AuthCode = token;
-            this.ViewEntity.AppKey = Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppKey;
+            this.ViewEntity.AppKey = Service.Cache.JDAppInfo.JdAppKey;
             this.ViewEntity.AppSecret = Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppSecret;
             this.ViewEntity.SysId = (int)OrderPlatformType.JD;
 
@@ -336,7 +337,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 ParseState(state, out endDate, out versionNo, out userName, out itemCode, out appKey);
                 // The app key carried in the state must equal the cached key, so a code issued for
                 // a different app is refused before any token request.
-                if (Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppKey != appKey)
+                if (Service.Cache.JDAppInfo.JdAppKey != appKey)
                 {
                     XtraMessageBox.Show("京东appkey不正确");
                     return false;
@@ -499,8 +500,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             needOrder = false;
             errMsg = string.Empty;
 
-            string appKey = Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppKey;
-            string appSecret = Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppSecret;
+            string appKey = Service.Cache.JDAppInfo.JdAppKey;
+            string appSecret = Service.Cache.JDAppInfo.JdAppSecret;
             string callback = AppConfig.GetConfig("AppConfig", "Jingdong", "callbackurl");
             string serverUrl = AppConfig.GetConfig("AppConfig", "Jingdong", "tokenurl");
             // Each parameter is removed and then added again, so values already in the configured
@@ -707,12 +708,12 @@ namespace Renrafen.ToolBox.Business.View.Shop
         /// <returns></returns>
         public string GetRedirectUrl()
         {
-            string url = Renrafen.ToolBox.Service.Cache.JDAppInfo.LoginUrl;
+            string url = Service.Cache.JDAppInfo.LoginUrl;
             url = UrlUtil.RemoveParmFromUrl(url, "client_id");
-            url = UrlUtil.AddParmToUrl(url, "client_id", Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppKey);
+            url = UrlUtil.AddParmToUrl(url, "client_id", Service.Cache.JDAppInfo.JdAppKey);
 
             url = UrlUtil.RemoveParmFromUrl(url, "redirect_uri");
-            url = UrlUtil.AddParmToUrl(url, "redirect_uri", Renrafen.ToolBox.Service.Cache.JDAppInfo.CallbackUrl);
+            url = UrlUtil.AddParmToUrl(url, "redirect_uri", Service.Cache.JDAppInfo.CallbackUrl);
 
             string state = string.Empty;
             // For a saved shop, the state is rebuilt from stored data: the order deadline, the
@@ -724,7 +725,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 if (shopEntity != default(Renrafen.ToolBox.DbEntity.Sys_shop))
                 {
                     //需要生成state，内含四个参数
-                    string itemCodeValue = Renrafen.ToolBox.Service.Cache.JDAppInfo.ItemCode;
+                    string itemCodeValue = Service.Cache.JDAppInfo.ItemCode;
                     if (!string.IsNullOrEmpty(shopEntity.Awssecret))
                     {
                         itemCodeValue = shopEntity.Awssecret;
@@ -739,7 +740,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
 
                     // The JSON is built by concatenation, so the values are inserted as they are,
                     // without escaping.
-                    state = "{\"jos_parameters\":  {\r\n                        \"app_key\":\"" + Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppKey + "\","
+                    state = "{\"jos_parameters\":  {\r\n                        \"app_key\":\"" + Service.Cache.JDAppInfo.JdAppKey + "\","
                             + "\r\n                        \"end_date\":" + ptokenDate.ToString() + ",\r\n                        \"item_code\":\"" + itemCodeValue + "\","
                             + "\r\n                        \"user_name\":\"" + shopEntity.Username + "\",\r\n" + "                        \"version_no\":1\r\n                      }\r\n                    }";
                     state = Base64.ToBase64(state);
@@ -753,8 +754,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 TimeSpan ts = DateTime.Now - new DateTime(1970, 1, 1);
                 long ptokenDate = DataConvert.ToLong(ts.TotalMilliseconds);
 
-                state = "{\"jos_parameters\":  {\r\n                        \"app_key\":\"" + Renrafen.ToolBox.Service.Cache.JDAppInfo.JdAppKey + "\","
-                        + "\r\n                        \"end_date\":" + ptokenDate.ToString() + ",\r\n                        \"item_code\":\"" + Renrafen.ToolBox.Service.Cache.JDAppInfo.ItemCode + "\","
+                state = "{\"jos_parameters\":  {\r\n                        \"app_key\":\"" + Service.Cache.JDAppInfo.JdAppKey + "\","
+                        + "\r\n                        \"end_date\":" + ptokenDate.ToString() + ",\r\n                        \"item_code\":\"" + Service.Cache.JDAppInfo.ItemCode + "\","
                         + "\r\n                        \"user_name\":\"" + txtAcount.Text.Trim()+ "\",\r\n" + "                        \"version_no\":1\r\n                      }\r\n                    }";
                 state = Base64.ToBase64(state);
             }
@@ -765,7 +766,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             // Falls back to a fixed service page only if the URL helpers return an empty result.
             if (string.IsNullOrEmpty(url))
             {
-                url = @"http://fw.jd.com/ser/using.action?serviceCode=" + Renrafen.ToolBox.Service.Cache.JDAppInfo.ServiceCode + "&itemCode=" + Renrafen.ToolBox.Service.Cache.JDAppInfo.ItemCode;
+                url = @"http://fw.jd.com/ser/using.action?serviceCode=" + Service.Cache.JDAppInfo.ServiceCode + "&itemCode=" + Service.Cache.JDAppInfo.ItemCode;
             }
 
             return url;

@@ -703,7 +703,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                         JObject jo = (JObject)JsonConvert.DeserializeObject(jsonStr);
                         // A missing access_token leaves the token empty, which BaseCheck treats as
                         // a bad or expired code. A missing expires_in leaves it at 0, which would
-                        // make the saved expiry equal to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime itself.
+                        // make the saved expiry equal to TaobaoTime itself.
                         JValue obj = (JValue)jo["access_token"];
                         if (obj != null)
                         {

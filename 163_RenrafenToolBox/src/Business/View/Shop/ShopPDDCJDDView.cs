@@ -680,7 +680,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
         {
             string strSszgpassword = "YOUR_TRANSFER_PASSWORD";
             // The password is the fixed prefix followed by the minutes elapsed since midnight of
-            // Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime. For example, 09:30:15 gives 570.25, so "570.25" is appended.
+            // TaobaoTime. For example, 09:30:15 gives 570.25, so "570.25" is appended.
             string nowdate = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00";
             DateTime now12 = DateTime.Parse(nowdate);
             TimeSpan ts12 = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime - now12;

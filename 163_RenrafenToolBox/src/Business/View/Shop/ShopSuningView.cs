@@ -390,7 +390,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 //如果用户用的编码是第二种授权码时，有授权期限
                 this.ViewEntity.SsPwd = refresh_token;
                 // expires_in is in seconds; for example 86400 gives a time one day after
-                // Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                // TaobaoTime.
                 this.ViewEntity.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(expires_in));
                 this.ViewEntity.W2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(re_expires_in));
                 this.ViewEntity.HasExpiryInfo = true;

@@ -177,8 +177,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 this.ViewEntity.UserId = DataConvert.ToLong(userName);
                 this.ViewEntity.Remark = refreshToken;
 
-                // Access-token lifetime in seconds from the token response, added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
-                // For example, expires_in 7200 gives a time two hours after Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                // Access-token lifetime in seconds from the token response, added to TaobaoTime.
+                // For example, expires_in 7200 gives a time two hours after TaobaoTime.
                 this.ViewEntity.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(expires_in));
                 // Refresh-token lifetime is stored the same way in W2_expires_in. Remark holds the
                 // refresh token itself.

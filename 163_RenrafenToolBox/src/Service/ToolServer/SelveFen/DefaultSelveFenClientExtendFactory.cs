@@ -287,7 +287,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.SelveFen
                 JValue JVR2_Expires_In = (JValue)jsonParsed["result"]["expire_in"];
                 if (JVR2_Expires_In != null)
                 {
-                    // Expiry is Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime plus the seconds given; for example, 7200 seconds gives
+                    // Expiry is TaobaoTime plus the seconds given; for example, 7200 seconds gives
                     // a time two hours later.
                     shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(JVR2_Expires_In.Value)));
                 }
@@ -306,7 +306,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.SelveFen
 
 
         /// <summary>
-        /// Appends the minutes elapsed since midnight in Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime; for example, 01:30:00 appends
+        /// Appends the minutes elapsed since midnight in TaobaoTime; for example, 01:30:00 appends
         /// "90".
         /// </summary>
         static private string GetSszgpassword()

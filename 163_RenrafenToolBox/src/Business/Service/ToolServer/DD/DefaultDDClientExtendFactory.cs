@@ -232,7 +232,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DD
                 JValue time = (JValue)webJson["data"]["expires_in"];
                 if (time != null)
                 {
-                    // expires_in is read as whole seconds and added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                    // expires_in is read as whole seconds and added to TaobaoTime.
                     shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(time.Value)));
                 }
 

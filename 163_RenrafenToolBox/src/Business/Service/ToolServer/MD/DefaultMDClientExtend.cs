@@ -334,7 +334,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MD
                 var expiresIn = (JValue)root["expires_in"];
                 if (expiresIn != null)
                 {
-                    // expires_in is seconds added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime; a missing or non-numeric value
+                    // expires_in is seconds added to TaobaoTime; a missing or non-numeric value
                     // goes through DataConvert unchanged.
                     shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expiresIn.Value)));
                 }

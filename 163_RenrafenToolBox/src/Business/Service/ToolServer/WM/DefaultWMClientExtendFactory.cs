@@ -251,7 +251,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.WM
                 jvalue = (JValue)jsonTop["refresh_token_expires_in"];
                 if (jvalue != null)
                 {
-                    // Expiry times are absolute: seconds from the reply added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime, e.g.
+                    // Expiry times are absolute: seconds from the reply added to TaobaoTime, e.g.
                     // 7200 gives two hours after that time.
                     shop.W2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(jvalue.Value)));
                 }

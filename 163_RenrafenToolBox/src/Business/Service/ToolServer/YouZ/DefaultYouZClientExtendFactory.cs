@@ -361,7 +361,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.YouZ
                     JValue expiresIn = (JValue)jsonObject["data"]["expires_in"];
                     if (expiresIn != null)
                     {
-                        // expires_in is a number of seconds, added to Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.
+                        // expires_in is a number of seconds, added to TaobaoTime.
                         shop.R2_expires_in = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddSeconds(DataConvert.ToDouble(DataConvert.ToInt(expiresIn.Value)));
                     }
 
