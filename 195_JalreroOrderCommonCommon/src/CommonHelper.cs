@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using System.Diagnostics;

@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Jalrero.OrderCommon.Common.DbEntity;
 
 
@@ -869,8 +868,8 @@ namespace Jalrero.OrderCommon.Common
         public static string GetSszgpassword()
         {
             string pwd = "YOUR_PASSWORD_PREFIX";
-            DateTime time = DateTime.Parse(TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00");
-            TimeSpan time1 = TaobaoTime.Subtract(time); // 减去当前时间的天
+            DateTime time = DateTime.Parse(Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.ToString("yyyy-MM-dd") + " 00:00:00");
+            TimeSpan time1 = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.Subtract(time); // 减去当前时间的天
             return pwd + time1.TotalMinutes + "";
         }
 

@@ -5,7 +5,7 @@ using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using System.IO;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.Common
 {

@@ -9,7 +9,7 @@ namespace Jalrero.OrderCommon.Common
     using System.IO;
     using System.Reflection;
     using System.Text;
-    using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+    using static Renrafen.ToolBox.Tool.ToolServer;
 
     public class SessionHelperByLog : Session
     {

@@ -15,6 +15,7 @@ namespace Renrafen.CommonUtil
         // 调用方使用的同义写法
         SQLite = Sqlite,
         SqLite = Sqlite,
+        SQLiteDATA = Sqlite,
         Sqlserver = SqlServer,
         SQLServer = SqlServer,
         SQLSERVER = SqlServer,

@@ -7,7 +7,7 @@ namespace Renrafen.ToolBox.Tool
     /// </summary>
     public interface IConfigData
     {
-        string GetSysConfig(string sectionGroup, string section, string configKey, string defaultValue);
+        string GetSysConfig(string sectionGroup, string section, string configKey, string defaultValue = "");
 
         string GetUserConfig(string sectionGroup, string section, string configKey, string defaultValue = "");
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
 using System.Collections;
+using System.Linq;
 
 
 namespace Jalrero.OrderCommon.Common.Extension

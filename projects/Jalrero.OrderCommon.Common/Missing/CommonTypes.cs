@@ -1,0 +1,105 @@
+// Types of Jalrero.OrderCommon.Common that its own files (and the order modules) use and no part holds, written from their callers.
+using System.Collections.Generic;
+
+namespace Jalrero.OrderCommon.Common
+{
+    /// <summary>
+    /// Platform ids (sysId) whose order database SessionHelperByLog opens in a special way. The ids are those of
+    /// PathGetter (0 ZYORDER, 1 ORDERPRINT, 9 JDORDER, 13 DANGDANGORDER, 18 WEIDIANORDER); no part gives an id to the
+    /// combined-order and Tmall-store order tools, so they take ids that no platform uses.
+    /// </summary>
+    public enum SysInfo
+    {
+        ZYDD = 0,
+        TmallOrderPrint = 1,
+        JdOrderPrint = 9,
+        DangDangOrderPrint = 13,
+        Wx = 18,
+        CombineOrderPrint = -2,
+        STMallOrdersPrint = -3
+    }
+
+    /// <summary>Sort settings that Reverser compares by (member name and direction).</summary>
+    public struct ReverserInfo
+    {
+        public enum Direction
+        {
+            Up,   //升序
+            Down  //降序
+        }
+
+        public string name;
+        public Direction direction;
+    }
+
+    /// <summary>One use (print) of a shared e-waybill, as the e-waybill server lists it (DZMDShareUseLogList).</summary>
+    public class SharePrintInfo
+    {
+        public string DzmdExpressBillNo { get; set; }
+        public string PrintTimeStr { get; set; }
+    }
+
+    /// <summary>One recovered (cancelled) shared e-waybill, as the e-waybill server lists it (DZMDShareRecoverLogList).</summary>
+    public class RevocerInfo
+    {
+        public string DzmdExpressBillNo { get; set; }
+        public string RecoverTimeStr { get; set; }
+    }
+}
+
+namespace Jalrero.OrderCommon.Common.Extension
+{
+    /// <summary>A callback without arguments or result (FormExtension.ShowForms runs it when the form closes).</summary>
+    public delegate void Func();
+
+    /// <summary>The key or value that IEnumerableExtension groups and distincts items by.</summary>
+    public delegate object Func<T>(T item);
+}
+
+namespace Jalrero.OrderCommon.Common.DbEntity.Enum
+{
+    /// <summary>自定义消息类型 (stored as 提醒 0, 提示 1, 警告 2).</summary>
+    public enum CustomMessageTypeEnum
+    {
+        提醒 = 0,
+        提示 = 1,
+        警告 = 2
+    }
+
+    /// <summary>打印组件 (PrintToolGetter maps the stored names to these).</summary>
+    public enum PrintToolEnum
+    {
+        pttool,
+        cainiaotool,
+        pddtool,
+        jdtool,
+        dytool
+    }
+
+    /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
+    public enum DZMDEnum
+    {
+        CN,
+        NotCN,
+        PDD,
+        NotPDD,
+        JD,
+        JDWJ,
+        WD,
+        DY
+    }
+
+    /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>
+    public enum PageSize
+    {
+        DefaultPage10x15,
+        FMPage6X4,
+        FMPage7X4,
+        FMPage8X4,
+        PageFangDaSecond10X15
+    }
+}
+
+namespace Jalrero.OrderCommon.Common.DbEntity.Tb { }
+
+namespace Jalrero.Master.Tool { }
