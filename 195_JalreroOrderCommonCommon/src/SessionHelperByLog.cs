@@ -114,7 +114,7 @@ namespace Jalrero.OrderCommon.Common
             get
             {
                 string str = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                string[] strArray = str.Split(new char[] { '\\' });
+                string[] strArray = str.Split(new char[] { '\\', '/' });
                 str = str.Replace(strArray[strArray.Length - 1], "");
                 return str;
             }
@@ -134,6 +134,8 @@ namespace Jalrero.OrderCommon.Common
                 string fileName = pathStr + @"\DB\nsdataLog.db";
                 string sqlstr = "";
                 sqlstr = "Data Source=" + fileName + ";Version=3;Password=" + Encoding.UTF8.GetString(Convert.FromBase64String("")) + ";Pooling=true;FailIfMissing=false";
+                string script = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "DB", "nsdataLog.sql");
+                if (Directory.Exists(pathStr) && File.Exists(script)) CreateDbIfNotExists(DbTypeEnum.Sqlite, sqlstr, script);//打印日志库不存在时按脚本建立
 
                 session = new LogSession(DbTypeEnum.Sqlite, sqlstr);
             }

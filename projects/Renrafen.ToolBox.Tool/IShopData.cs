@@ -111,7 +111,7 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         /// <param name="sysIds"></param>
         /// <returns></returns>
-        IList<Sys_shop> GetShopsBySys(int[] sysIds);
+        IList<Sys_shop> GetShopsBySys(params int[] sysIds);
 
         /// <summary>
         /// 获取当前程序数据中的网店集合

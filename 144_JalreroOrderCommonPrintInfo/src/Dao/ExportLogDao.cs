@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.DbEntity;
 
 

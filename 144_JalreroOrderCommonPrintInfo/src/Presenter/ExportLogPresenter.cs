@@ -8,7 +8,7 @@ using Jalrero.OrderCommon.PrintInfo.IService;
 using Jalrero.OrderCommon.PrintInfo.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.PrintInfo.Presenter
 {

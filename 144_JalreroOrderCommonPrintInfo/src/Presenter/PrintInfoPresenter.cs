@@ -10,7 +10,7 @@ using Jalrero.OrderCommon.PrintInfo.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Jalrero.OrderCommon.PrintInfo.IPresenter;
 using Jalrero.OrderCommon.PrintInfo.Common.Entity;
 using Jalrero.OrderCommon.PrintInfo.IService;

@@ -17,7 +17,7 @@ using Jalrero.OrderCommon.PrintInfo.Common.Entity;
 
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using JALDATRO.Request;
 using JALDATRO.Response;
 using Newtonsoft.Json;
@@ -216,6 +216,12 @@ namespace Jalrero.OrderCommon.PrintInfo.Service
                             // The other tools print only after a successful config.
                             if ((string.IsNullOrEmpty(startResult) && _printTool != PrintToolEnum.抖店组件) || _printTool == PrintToolEnum.抖店组件)
                                 _message = PrintData(printInfoList, requestID, printer, isPrint, hapi3);
+                        }
+                        else
+                        {
+                            // The component did not start: the group fails with the start message.
+                            _message = startResult;
+                            _isErro = true;
                         }
                         // Runs whether or not startup succeeded, so the library handle is always
                         // released.
@@ -809,7 +815,7 @@ namespace Jalrero.OrderCommon.PrintInfo.Service
             {
                 // Pumps messages before each network call so the UI is not frozen during retries.
                 Application.DoEvents();
-                applyResponse = OBLALIA.Order.LogisticsWaybillApply(request, token);
+                applyResponse = MELLEDOR.Order.LogisticsWaybillApply(request, token);
 
                 if (applyResponse != null)
                 {

@@ -66,14 +66,18 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         警告 = 2
     }
 
-    /// <summary>打印组件 (PrintToolGetter maps the stored names to these).</summary>
+    /// <summary>打印组件 (PrintToolGetter maps the stored names to these; PrintInfoService names the components by their Chinese names).</summary>
     public enum PrintToolEnum
     {
         pttool,
         cainiaotool,
         pddtool,
         jdtool,
-        dytool
+        dytool,
+        菜鸟组件 = cainiaotool,
+        拼多多组件 = pddtool,
+        聚水潭组件 = jdtool,
+        抖店组件 = dytool
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
