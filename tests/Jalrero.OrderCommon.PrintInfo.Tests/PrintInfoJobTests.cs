@@ -29,13 +29,13 @@ namespace Jalrero.OrderCommon.PrintInfo.Tests
     internal static class Records
     {
         /// <summary>
-        /// Saves one printed e-waybill of an order the way the e-waybill printing does (IPrintInfoDao.Insert).
+        /// Saves one printed e-waybill of an order (taken with the site's shop) the way the e-waybill printing does (IPrintInfoDao.Insert).
         /// </summary>
         internal static void Save(int shopId, string orderCode, string logisticsNo, string receiver, string batchTime, params string[] skus)
         {
             Bill_orders order = new Bill_orders();
             order.Shopid = shopId;
-            order.PrintedShopId = shopId;
+            order.PrintedShopId = PrintInfoSite.PrintedShopId;
             order.Ordercode = orderCode;
             order.Logisticsno = logisticsNo;
             order.Receivername = receiver;

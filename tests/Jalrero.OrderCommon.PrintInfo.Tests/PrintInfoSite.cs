@@ -40,7 +40,7 @@ namespace Jalrero.OrderCommon.PrintInfo.Tests
             shop.Name = "测试店铺";
             shop.UserId = 880001;
             shop.Appkey = "app-880001";
-            this.ShopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+            this.ShopId = PrintedShopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
 
             object loader = ObjectGetter.Container.Resolve(shell.GetType("Renrafen.ToolBox.IService.IAssemblyLoaderService"));
             Call(loader.GetType(), loader, "GetToolAsemblys", "ORDERPRINT");
@@ -50,6 +50,11 @@ namespace Jalrero.OrderCommon.PrintInfo.Tests
         /// 店铺标识
         /// </summary>
         public int ShopId { get; private set; }
+
+        /// <summary>
+        /// 取号（打印）店铺：站点的店铺
+        /// </summary>
+        public static int PrintedShopId { get; private set; }
 
         private static object Call(Type type, object target, string method, params object[] args)
         {
