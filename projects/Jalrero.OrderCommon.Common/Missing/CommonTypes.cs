@@ -76,8 +76,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         dytool,
         菜鸟组件 = cainiaotool,
         拼多多组件 = pddtool,
-        聚水潭组件 = jdtool,
-        抖店组件 = dytool
+        抖店组件 = dytool,
+        // PrintToolGetter gives no stored name for this component (京东组件 is jdtool), so it is a value of its own
+        聚水潭组件
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
