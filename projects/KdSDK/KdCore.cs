@@ -59,6 +59,7 @@ namespace KD.Api
 
     /// <summary>
     /// 客户端：按请求给出的方法（GET/POST）把参数发往服务地址，JSON 响应用 Json.NET 读取。
+    /// 服务地址换到本机的市场替身（MarketServer.Url + "kdniao" + 原路径），本机地址不变。
     /// </summary>
     public class KdClient
     {
@@ -66,7 +67,7 @@ namespace KD.Api
 
         public KdClient(string serverUrl)
         {
-            this.serverUrl = serverUrl;
+            this.serverUrl = SdkSupport.MarketUrl.Of("kdniao", serverUrl);
         }
 
         /// <summary>

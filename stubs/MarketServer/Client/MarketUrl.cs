@@ -1,0 +1,28 @@
+// The address of the marketplace stand-in (stubs/MarketServer) for the SDK client stand-ins (linked into their projects).
+using System;
+using System.Configuration;
+
+namespace SdkSupport
+{
+    internal static class MarketUrl
+    {
+        /// <summary>
+        /// The vendor address moved to the stand-in: appSettings MarketServer.Url (default http://127.0.0.1:8768/),
+        /// then the platform, then the address's own path and query. An address on this machine stays as given.
+        /// </summary>
+        public static string Of(string platform, string address)
+        {
+            Uri uri = new Uri(address);
+            if (uri.IsLoopback)
+            {
+                return address;
+            }
+            string baseUrl = ConfigurationManager.AppSettings["MarketServer.Url"];
+            if (string.IsNullOrEmpty(baseUrl))
+            {
+                baseUrl = "http://127.0.0.1:8768/";
+            }
+            return baseUrl.TrimEnd('/') + "/" + platform + uri.PathAndQuery;
+        }
+    }
+}

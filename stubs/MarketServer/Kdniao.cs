@@ -1,0 +1,161 @@
+// Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data.
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// The client posts RequestData (JSON), EBusinessID, RequestType, DataSign, DataType; the method is RequestType
+    /// (1007 e-waybill get, 1147 cancel) or, without one, the last part of the path (reg).
+    /// Members (EBusinessID, AppKey) are kept in kdniao/members.json; accounts and numbers as Couriers keeps them.
+    /// </summary>
+    public class Kdniao : Platform
+    {
+        private readonly Couriers _couriers;
+
+        public Kdniao(DataStore data) : base(data)
+        {
+            _couriers = new Couriers(data, "kdniao");
+            Handlers["1007"] = WaybillGet;
+            Handlers["1147"] = WaybillCancel;
+            Handlers["reg"] = Register;
+        }
+
+        public override string MethodOf(MarketCall call)
+        {
+            return call.Form["RequestType"] ?? call.Path.Split('/').Last();
+        }
+
+        public override string Error(MarketCall call, string code, string message)
+        {
+            return new JObject
+            {
+                ["EBusinessID"] = call.Form["EBusinessID"],
+                ["Success"] = false,
+                ["ResultCode"] = code,
+                ["Reason"] = message
+            }.ToString();
+        }
+
+        private string WaybillGet(MarketCall call)
+        {
+            CheckMember(call);
+            JObject data = RequestData(call);
+            string shipperCode = (string)data["ShipperCode"];
+            JObject account = _couriers.Account(shipperCode, (string)data["CustomerName"], (string)data["CustomerPwd"]);
+            JObject number = _couriers.Next(shipperCode, (string)data["CustomerName"], (string)data["CustomerPwd"], (string)data["OrderCode"], data["Receiver"]);
+            JToken receiver = data["Receiver"] ?? new JObject();
+            return new JObject
+            {
+                ["EBusinessID"] = call.Form["EBusinessID"],
+                ["Success"] = true,
+                ["ResultCode"] = "100",
+                ["Reason"] = "成功",
+                ["Order"] = new JObject
+                {
+                    ["OrderCode"] = number["OrderCode"],
+                    ["ShipperCode"] = shipperCode,
+                    ["LogisticCode"] = number["LogisticCode"],
+                    ["MarkDestination"] = (string)receiver["CityName"] + (string)receiver["ExpAreaName"],
+                    ["DestinatioCode"] = (string)receiver["CityName"],
+                    ["DestinatioName"] = (string)receiver["ExpAreaName"],
+                    ["PackageCode"] = (string)receiver["ProvinceName"],
+                    ["PackageName"] = (string)receiver["ProvinceName"] + (string)receiver["CityName"],
+                    ["OriginCode"] = account["SendSite"],
+                    ["OriginName"] = account["SendSite"]
+                }
+            }.ToString();
+        }
+
+        private string WaybillCancel(MarketCall call)
+        {
+            JObject data = RequestData(call);
+            string shipperCode = (string)data["ShipperCode"];
+            _couriers.Account(shipperCode, (string)data["CustomerName"], (string)data["CustomerPwd"]);
+            _couriers.Cancel(shipperCode, (string)data["ExpNo"]);
+            return new JObject
+            {
+                ["EBusinessID"] = call.Form["EBusinessID"],
+                ["Success"] = true,
+                ["ResultCode"] = "100",
+                ["Reason"] = "成功"
+            }.ToString();
+        }
+
+        /// <summary>
+        /// A new member gets an EBusinessID and AppKey; a member code registered before is refused with its own pair.
+        /// </summary>
+        private string Register(MarketCall call)
+        {
+            JObject data = RequestData(call);
+            string memberCode = (string)data["MemberCode"];
+            if (string.IsNullOrEmpty(memberCode))
+            {
+                throw new MarketError("105", "MemberCode is empty");
+            }
+            lock (Data.Sync)
+            {
+                JArray members = Data.Load<JArray>("kdniao", "members");
+                JObject member = members.OfType<JObject>().FirstOrDefault(m => (string)m["MemberCode"] == memberCode);
+                bool known = member != null;
+                if (!known)
+                {
+                    member = new JObject
+                    {
+                        ["MemberCode"] = memberCode,
+                        ["Name"] = data["Name"],
+                        ["Mobile"] = data["Mobile"],
+                        ["EBusinessID"] = (1000000 + members.Count + 1).ToString(),
+                        ["AppKey"] = Guid.NewGuid().ToString()
+                    };
+                    members.Add(member);
+                    Data.Save("kdniao", "members", members);
+                }
+                return new JObject
+                {
+                    ["Success"] = !known,
+                    ["ResultCode"] = known ? "105" : "100",
+                    ["Reason"] = known ? "用户Guid已存在" : "成功",
+                    ["EBusinessID"] = member["EBusinessID"],
+                    ["AppKey"] = member["AppKey"]
+                }.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The caller must be a member, and DataSign must be Base64(hex MD5(RequestData + AppKey)).
+        /// </summary>
+        private void CheckMember(MarketCall call)
+        {
+            string id = call.Form["EBusinessID"];
+            JObject member = Data.Load<JArray>("kdniao", "members").OfType<JObject>().FirstOrDefault(m => (string)m["EBusinessID"] == id);
+            if (member == null)
+            {
+                throw new MarketError("101", "EBusinessID " + id + " is not a member");
+            }
+            using (MD5 md5 = MD5.Create())
+            {
+                string hex = string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes((call.Form["RequestData"] ?? string.Empty) + (string)member["AppKey"])).Select(b => b.ToString("x2")));
+                if (Convert.ToBase64String(Encoding.UTF8.GetBytes(hex)) != call.Form["DataSign"])
+                {
+                    throw new MarketError("101", "DataSign does not match");
+                }
+            }
+        }
+
+        private static JObject RequestData(MarketCall call)
+        {
+            try
+            {
+                return JObject.Parse(call.Form["RequestData"] ?? string.Empty);
+            }
+            catch (Exception)
+            {
+                throw new MarketError("105", "RequestData is no JSON object");
+            }
+        }
+    }
+}

@@ -1,0 +1,117 @@
+// Stand-in for the marketplaces' and couriers' servers: the HTTP side, /<platform>/<path> handed to that platform's handler.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Web;
+
+namespace MarketServer
+{
+    public class MarketHttpServer
+    {
+        private readonly HttpListener _listener = new HttpListener();
+
+        private readonly Dictionary<string, Platform> _platforms = new Dictionary<string, Platform>(StringComparer.OrdinalIgnoreCase);
+
+        public MarketHttpServer(DataStore data, int port)
+        {
+            _platforms["kdniao"] = new Kdniao(data);
+            Url = "http://127.0.0.1:" + port + "/";
+            _listener.Prefixes.Add(Url);
+        }
+
+        public string Url { get; private set; }
+
+        public void Start()
+        {
+            _listener.Start();
+            _listener.BeginGetContext(OnContext, null);
+        }
+
+        private void OnContext(IAsyncResult ar)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = _listener.EndGetContext(ar);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            _listener.BeginGetContext(OnContext, null);
+            try
+            {
+                MarketCall call = ReadCall(context.Request);
+                string answer = Answer(call);
+                byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                context.Response.ContentType = (answer.StartsWith("<") ? "text/xml" : "application/json") + "; charset=utf-8";
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + call.Platform + "/" + call.Path + " -> " + (answer.Length > 100 ? answer.Substring(0, 100) : answer));
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine(ex);
+                context.Response.StatusCode = 500;
+            }
+            finally
+            {
+                context.Response.Close();
+            }
+        }
+
+        internal string Answer(MarketCall call)
+        {
+            Platform platform;
+            if (!_platforms.TryGetValue(call.Platform, out platform))
+            {
+                return "{\"error\":\"no such platform: " + call.Platform + "\"}";
+            }
+            string method = platform.MethodOf(call) ?? string.Empty;
+            Func<MarketCall, string> handler;
+            if (!platform.Handlers.TryGetValue(method, out handler))
+            {
+                return platform.Error(call, "404", "unknown method: " + method);
+            }
+            try
+            {
+                return handler(call);
+            }
+            catch (MarketError err)
+            {
+                return platform.Error(call, err.Code, err.Message);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine(ex);
+                return platform.Error(call, "500", ex.Message);
+            }
+        }
+
+        private static MarketCall ReadCall(HttpListenerRequest request)
+        {
+            string body;
+            using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                body = reader.ReadToEnd();
+            }
+            NameValueCollection form = HttpUtility.ParseQueryString(request.Url.Query);
+            string contentType = request.ContentType ?? string.Empty;
+            if (body.Length > 0 && contentType.StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+            {
+                form.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
+            }
+            string path = request.Url.AbsolutePath.Trim('/');
+            int slash = path.IndexOf('/');
+            return new MarketCall
+            {
+                Platform = slash < 0 ? path : path.Substring(0, slash),
+                Path = slash < 0 ? string.Empty : path.Substring(slash + 1),
+                Form = form,
+                Body = body
+            };
+        }
+    }
+}
