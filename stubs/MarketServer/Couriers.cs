@@ -30,6 +30,20 @@ namespace MarketServer
             return Account(_data.Load<JArray>(_platform, "accounts"), shipperCode, name, password);
         }
 
+        /// <summary>
+        /// Every account of the courier under this name; refused when there is none.
+        /// </summary>
+        public JObject[] Accounts(string shipperCode, string name)
+        {
+            JObject[] accounts = _data.Load<JArray>(_platform, "accounts").OfType<JObject>()
+                .Where(a => Same(a, "ShipperCode", shipperCode) && Same(a, "CustomerName", name)).ToArray();
+            if (accounts.Length == 0)
+            {
+                throw new MarketError("105", "no " + shipperCode + " account '" + name + "'");
+            }
+            return accounts;
+        }
+
         private static JObject Account(JArray accounts, string shipperCode, string name, string password)
         {
             JObject account = accounts.OfType<JObject>().FirstOrDefault(a =>

@@ -18,6 +18,8 @@ namespace MarketServer
         public MarketHttpServer(DataStore data, int port)
         {
             _platforms["kdniao"] = new Kdniao(data);
+            _platforms["tms"] = new Tms(data);
+            _platforms["anneng"] = new Anneng(data);
             Url = "http://127.0.0.1:" + port + "/";
             _listener.Prefixes.Add(Url);
         }

@@ -17,12 +17,19 @@ namespace SdkSupport
             {
                 return address;
             }
-            string baseUrl = ConfigurationManager.AppSettings["MarketServer.Url"];
-            if (string.IsNullOrEmpty(baseUrl))
+            return Root + platform + uri.PathAndQuery;
+        }
+
+        /// <summary>
+        /// appSettings MarketServer.Url with a closing '/', or http://127.0.0.1:8768/ when it is not set.
+        /// </summary>
+        public static string Root
+        {
+            get
             {
-                baseUrl = "http://127.0.0.1:8768/";
+                string baseUrl = ConfigurationManager.AppSettings["MarketServer.Url"];
+                return string.IsNullOrEmpty(baseUrl) ? "http://127.0.0.1:8768/" : baseUrl.TrimEnd('/') + "/";
             }
-            return baseUrl.TrimEnd('/') + "/" + platform + uri.PathAndQuery;
         }
     }
 }
