@@ -110,18 +110,22 @@ namespace MarketServer
         /// </summary>
         public JObject Cancel(string shipperCode, string logisticCode)
         {
+            return Cancel(shipperCode, "LogisticCode", logisticCode);
+        }
+
+        /// <summary>
+        /// The same, for the number whose field (LogisticCode or OrderCode) has this value.
+        /// </summary>
+        public JObject Cancel(string shipperCode, string field, string value)
+        {
             lock (_data.Sync)
             {
                 JObject waybills = _data.Load<JObject>(_platform, "waybills");
                 JObject number = (waybills["numbers"] as JArray ?? new JArray()).OfType<JObject>().FirstOrDefault(n =>
-                    (string.IsNullOrEmpty(shipperCode) || Same(n, "ShipperCode", shipperCode)) && Same(n, "LogisticCode", logisticCode));
+                    Same(n, "ShipperCode", shipperCode) && Same(n, field, value) && !(bool)(n["Cancelled"] ?? false));
                 if (number == null)
                 {
-                    throw new MarketError("105", "no " + shipperCode + " number " + logisticCode + " was handed out");
-                }
-                if ((bool)(number["Cancelled"] ?? false))
-                {
-                    throw new MarketError("105", "number " + logisticCode + " is cancelled already");
+                    throw new MarketError("105", "no " + shipperCode + " number with " + field + " " + value + " is handed out and not cancelled");
                 }
                 number["Cancelled"] = true;
                 _data.Save(_platform, "waybills", waybills);

@@ -20,6 +20,7 @@ namespace MarketServer
             _platforms["kdniao"] = new Kdniao(data);
             _platforms["tms"] = new Tms(data);
             _platforms["anneng"] = new Anneng(data);
+            _platforms["best"] = new Best(data);
             Url = "http://127.0.0.1:" + port + "/";
             _listener.Prefixes.Add(Url);
         }

@@ -58,7 +58,7 @@ namespace Base
             parameters.Add("bizData", sp.bizData);
             parameters.Add("msgId", sp.msgId);
 
-            bizdata = HttpPostUtil.DoPost(this.url, parameters);
+            bizdata = HttpPostUtil.DoPost(SdkSupport.MarketUrl.Of("best", this.url), parameters);
             // This throws InvalidCastException if makeResponse returns something other than T.
             return (T)baseRequest.makeResponse(bizdata, format);
         }
