@@ -1,8 +1,5 @@
 // Stand-in for the 百世供应链 (Best) transport service: waybill apply, print request, order create and cancel on the shared courier data.
-using System;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json.Linq;
 
 namespace MarketServer
@@ -114,16 +111,8 @@ namespace MarketServer
         /// </summary>
         private JObject Signed(MarketCall call)
         {
-            JObject account = _couriers.Account("BEST", call.Form["parternID"], null);
             string bizData = call.Form["bizData"] ?? string.Empty;
-            using (MD5 md5 = MD5.Create())
-            {
-                string digest = Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(bizData + (string)account["CustomerPwd"])));
-                if (digest != call.Form["digest"])
-                {
-                    throw new MarketError("S01", "digest does not match");
-                }
-            }
+            _couriers.Signed("BEST", call.Form["parternID"], bizData, call.Form["digest"]);
             try
             {
                 return JObject.Parse(bizData);

@@ -1,6 +1,8 @@
 // Stand-in for the couriers' e-waybill services: courier accounts (<platform>/accounts.json) and the numbers handed out (<platform>/waybills.json), shared by every courier platform.
 using System;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Newtonsoft.Json.Linq;
 
 namespace MarketServer
@@ -28,6 +30,22 @@ namespace MarketServer
         public JObject Account(string shipperCode, string name, string password)
         {
             return Account(_data.Load<JArray>(_platform, "accounts"), shipperCode, name, password);
+        }
+
+        /// <summary>
+        /// The account of a signed call: known by name, and sign = Base64(MD5(data + its CustomerPwd)).
+        /// </summary>
+        public JObject Signed(string shipperCode, string name, string data, string sign)
+        {
+            JObject account = Account(shipperCode, name, null);
+            using (MD5 md5 = MD5.Create())
+            {
+                if (Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(data + (string)account["CustomerPwd"]))) != sign)
+                {
+                    throw new MarketError("S01", "the signature does not match");
+                }
+            }
+            return account;
         }
 
         /// <summary>

@@ -21,6 +21,8 @@ namespace MarketServer
             _platforms["tms"] = new Tms(data);
             _platforms["anneng"] = new Anneng(data);
             _platforms["best"] = new Best(data);
+            _platforms["zto"] = new Zto(data);
+            _platforms["yunda"] = new Yunda(data);
             Url = "http://127.0.0.1:" + port + "/";
             _listener.Prefixes.Add(Url);
         }
