@@ -23,6 +23,7 @@ namespace MarketServer
             _platforms["best"] = new Best(data);
             _platforms["zto"] = new Zto(data);
             _platforms["yunda"] = new Yunda(data);
+            _platforms["fengqiao"] = new Fengqiao(data);
             Url = "http://127.0.0.1:" + port + "/";
             _listener.Prefixes.Add(Url);
         }
