@@ -100,7 +100,7 @@ namespace OBTEVO
             string sign = "logistics_interface=" + HttpUtility.UrlEncode(parameter, Encoding.UTF8) + "&data_digest=" + HttpUtility.UrlEncode(Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(parameter + partnerID))), Encoding.UTF8) + "&clientId=" + HttpUtility.UrlEncode(txlogisticID, Encoding.UTF8);
             Encoding encoding = Encoding.UTF8;
             byte[] _postData = encoding.GetBytes(sign);
-            var request = (HttpWebRequest)WebRequest.Create(url);
+            var request = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("yto", url));
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
             // Content-Length must be set before GetRequestStream. The form string is fully
@@ -186,7 +186,7 @@ namespace OBTEVO
             string sign = "logistics_interface=" + HttpUtility.UrlEncode(parameter, Encoding.UTF8) + "&data_digest=" + HttpUtility.UrlEncode(Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(parameter + partnerID))), Encoding.UTF8) + "&clientId=" + HttpUtility.UrlEncode(txlogisticID, Encoding.UTF8) + "&type=offline";
             Encoding encoding = Encoding.UTF8;
             byte[] _postData = encoding.GetBytes(sign);
-            var request = (HttpWebRequest)WebRequest.Create(url);
+            var request = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("yto", url));
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
             request.ContentLength = _postData.Length;
@@ -231,7 +231,7 @@ namespace OBTEVO
             string sign = "logistics_interface=" + HttpUtility.UrlEncode(parameter, Encoding.UTF8) + "&data_digest=" + HttpUtility.UrlEncode(Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(parameter + parternId))), Encoding.UTF8) + "&clientId=" + HttpUtility.UrlEncode(clientId, Encoding.UTF8);
             Encoding encoding = Encoding.UTF8;
             byte[] _postData = encoding.GetBytes(sign);
-            var request = (HttpWebRequest)WebRequest.Create(url);
+            var request = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("yto", url));
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
             request.ContentLength = _postData.Length;

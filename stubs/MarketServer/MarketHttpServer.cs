@@ -24,6 +24,7 @@ namespace MarketServer
             _platforms["zto"] = new Zto(data);
             _platforms["yunda"] = new Yunda(data);
             _platforms["fengqiao"] = new Fengqiao(data);
+            _platforms["yto"] = new Yto(data);
             Url = "http://127.0.0.1:" + port + "/";
             _listener.Prefixes.Add(Url);
         }
