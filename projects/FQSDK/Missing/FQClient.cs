@@ -100,10 +100,8 @@ namespace FQSDK
     }
 
     [XmlRoot(ElementName = "Response")]
-    public class ZDErrorResponse
+    public class ZDErrorResponse : ErrorResponse
     {
-        [XmlElement(ElementName = "ERROR")]
-        public string Error { get; set; }
     }
 
     [XmlRoot(ElementName = "Response")]

@@ -6,15 +6,20 @@ namespace KD.Api.Request
     using KD.Api.Response;
 
     /// <summary>
-    /// 电子面单取号（RequestType 1007）：Data 为订单、收寄件人与快递账号的 JSON，用 AppKey 签名
+    /// 以 Data（JSON）为内容的请求：RequestData、EBusinessID、RequestType、DataSign = Encrypt(Data, AppKey)、DataType=2
     /// </summary>
-    public class KdWaybillGetRequest : IKdRequest<KdWaybillGetResponse>
+    public abstract class KdDataRequest<T> : IKdRequest<T> where T : KdResponse
     {
         public string Data { get; set; }
 
         public string EBusinessID { get; set; }
 
         public string AppKey { get; set; }
+
+        /// <summary>
+        /// 接口编码（不用时为 null）
+        /// </summary>
+        protected abstract string RequestType { get; }
 
         public string GetApiName()
         {
@@ -23,24 +28,24 @@ namespace KD.Api.Request
 
         public IDictionary<string, string> GetParameters()
         {
-            return KdWaybillForm.Build(this.Data, "1007", this.EBusinessID, this.AppKey);
+            KdDictionary ps = new KdDictionary();
+            ps.Add("RequestData", HttpUtility.UrlEncode(this.Data, System.Text.Encoding.UTF8));
+            ps.Add("EBusinessID", this.EBusinessID);
+            ps.Add("RequestType", this.RequestType);
+            ps.Add("DataSign", HttpUtility.UrlEncode(KdClient.Encrypt(this.Data, this.AppKey, "UTF-8"), System.Text.Encoding.UTF8));
+            ps.Add("DataType", "2");
+            return ps;
         }
     }
 
-    internal static class KdWaybillForm
+    /// <summary>
+    /// 电子面单取号（RequestType 1007）：Data 为订单、收寄件人与快递账号的 JSON，用 AppKey 签名
+    /// </summary>
+    public class KdWaybillGetRequest : KdDataRequest<KdWaybillGetResponse>
     {
-        /// <summary>
-        /// RequestData、EBusinessID、RequestType、DataSign、DataType=2（JSON）
-        /// </summary>
-        public static IDictionary<string, string> Build(string data, string requestType, string eBusinessID, string appKey)
+        protected override string RequestType
         {
-            KdDictionary ps = new KdDictionary();
-            ps.Add("RequestData", HttpUtility.UrlEncode(data, System.Text.Encoding.UTF8));
-            ps.Add("EBusinessID", eBusinessID);
-            ps.Add("RequestType", requestType);
-            ps.Add("DataSign", HttpUtility.UrlEncode(KdClient.Encrypt(data, appKey, "UTF-8"), System.Text.Encoding.UTF8));
-            ps.Add("DataType", "2");
-            return ps;
+            get { return "1007"; }
         }
     }
 }
@@ -48,16 +53,22 @@ namespace KD.Api.Request
 namespace KD.Api.Response
 {
     /// <summary>
-    /// 取号结果：成功时 Order 带回面单号与分拣信息，失败时 Reason 为原因
+    /// 结果：Success、ResultCode，失败时 Reason 为原因
     /// </summary>
-    public class KdWaybillGetResponse : KdResponse
+    public abstract class KdResultResponse : KdResponse
     {
         public bool Success { get; set; }
 
         public string ResultCode { get; set; }
 
         public string Reason { get; set; }
+    }
 
+    /// <summary>
+    /// 取号结果：成功时 Order 带回面单号与分拣信息
+    /// </summary>
+    public class KdWaybillGetResponse : KdResultResponse
+    {
         public Order Order { get; set; }
     }
 
@@ -90,29 +101,17 @@ namespace KD.Api.Response
 
 namespace KdSDK.request
 {
-    using System.Collections.Generic;
     using KD.Api.Request;
     using KdSDK.response;
 
     /// <summary>
     /// 电子面单取消（RequestType 1147）：Data 为快递公司、订单号、面单号与快递账号的 JSON
     /// </summary>
-    public class KdWaybillCancelRequest : IKdRequest<KdWaybillCancelResponse>
+    public class KdWaybillCancelRequest : KdDataRequest<KdWaybillCancelResponse>
     {
-        public string Data { get; set; }
-
-        public string EBusinessID { get; set; }
-
-        public string AppKey { get; set; }
-
-        public string GetApiName()
+        protected override string RequestType
         {
-            return "POST";
-        }
-
-        public IDictionary<string, string> GetParameters()
-        {
-            return KdWaybillForm.Build(this.Data, "1147", this.EBusinessID, this.AppKey);
+            get { return "1147"; }
         }
     }
 }
@@ -121,15 +120,7 @@ namespace KdSDK.response
 {
     using KD.Api.Response;
 
-    /// <summary>
-    /// 取消结果：失败时 Reason 为原因
-    /// </summary>
-    public class KdWaybillCancelResponse : KdResponse
+    public class KdWaybillCancelResponse : KdResultResponse
     {
-        public bool Success { get; set; }
-
-        public string ResultCode { get; set; }
-
-        public string Reason { get; set; }
     }
 }

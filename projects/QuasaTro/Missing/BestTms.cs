@@ -52,7 +52,10 @@ namespace tmsWaybillApply
         public Receiver receiver { get; set; }
     }
 
-    public class Sender
+    /// <summary>
+    /// 收寄件人：姓名、电话与地址
+    /// </summary>
+    public class Party
     {
         public string name { get; set; }
 
@@ -67,19 +70,12 @@ namespace tmsWaybillApply
         public string address { get; set; }
     }
 
-    public class Receiver
+    public class Sender : Party
     {
-        public string name { get; set; }
+    }
 
-        public string phone { get; set; }
-
-        public string province { get; set; }
-
-        public string city { get; set; }
-
-        public string district { get; set; }
-
-        public string address { get; set; }
+    public class Receiver : Party
+    {
     }
 
     /// <summary>
@@ -163,42 +159,18 @@ namespace tmsCreateOrder
         }
     }
 
-    public class Sender
+    public class Sender : tmsWaybillApply.Party
     {
-        public string name { get; set; }
-
-        public string province { get; set; }
-
-        public string city { get; set; }
-
-        public string district { get; set; }
-
-        public string address { get; set; }
-
         public string contactName { get; set; }
-
-        public string phone { get; set; }
 
         public string earlyPickupTime { get; set; }
 
         public string latePickupTime { get; set; }
     }
 
-    public class Receiver
+    public class Receiver : tmsWaybillApply.Party
     {
-        public string name { get; set; }
-
-        public string province { get; set; }
-
-        public string city { get; set; }
-
-        public string district { get; set; }
-
-        public string address { get; set; }
-
         public string contactName { get; set; }
-
-        public string phone { get; set; }
 
         public string earlyDeliveryTime { get; set; }
 
