@@ -65,16 +65,23 @@ namespace KD.Api
     {
         private readonly string serverUrl;
 
-        public KdClient(string serverUrl)
+        public KdClient(string serverUrl) : this(serverUrl, "json")
         {
-            this.serverUrl = SdkSupport.MarketUrl.Of("kdniao", serverUrl);
         }
 
         /// <summary>
         /// format：响应格式，本客户端只读 json
         /// </summary>
-        public KdClient(string serverUrl, string format) : this(serverUrl)
+        public KdClient(string serverUrl, string format) : this(serverUrl, format, "kdniao")
         {
+        }
+
+        /// <summary>
+        /// platform：市场替身上的平台名（路径第一段）
+        /// </summary>
+        protected KdClient(string serverUrl, string format, string platform)
+        {
+            this.serverUrl = SdkSupport.MarketUrl.Of(platform, serverUrl);
         }
 
         public T Execute<T>(IKdRequest<T> request) where T : KdResponse

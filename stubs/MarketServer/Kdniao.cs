@@ -22,6 +22,7 @@ namespace MarketServer
             Handlers["1007"] = WaybillGet;
             Handlers["1147"] = WaybillCancel;
             Handlers["reg"] = Register;
+            Handlers["KdLogisticsNoPush.ashx"] = LogisticsNoPush;
         }
 
         public override string MethodOf(MarketCall call)
@@ -36,7 +37,9 @@ namespace MarketServer
                 ["EBusinessID"] = call.Form["EBusinessID"],
                 ["Success"] = false,
                 ["ResultCode"] = code,
-                ["Reason"] = message
+                ["Reason"] = message,
+                ["ErrCode"] = code,
+                ["ErrMessage"] = message
             }.ToString();
         }
 
@@ -83,6 +86,30 @@ namespace MarketServer
                 ["ResultCode"] = "100",
                 ["Reason"] = "成功"
             }.ToString();
+        }
+
+        /// <summary>
+        /// A number pushed for tracking is kept with its sender and receiver (kdniao/pushes.json).
+        /// </summary>
+        private string LogisticsNoPush(MarketCall call)
+        {
+            if (string.IsNullOrEmpty(call.Form["LogisticCode"]))
+            {
+                throw new MarketError("105", "LogisticCode is empty");
+            }
+            JObject push = new JObject();
+            foreach (string key in call.Form.AllKeys)
+            {
+                push[key] = call.Form[key];
+            }
+            push["Time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            lock (Data.Sync)
+            {
+                JArray pushes = Data.Load<JArray>("kdniao", "pushes");
+                pushes.Add(push);
+                Data.Save("kdniao", "pushes", pushes);
+            }
+            return new JObject { ["LogisticCode"] = push["LogisticCode"] }.ToString();
         }
 
         /// <summary>
