@@ -42,11 +42,18 @@ namespace Top.Api.Request
     /// <summary>CainiaoWaybillIiCancelRequest</summary>
     public class CainiaoWaybillIiCancelRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiCancelResponse>
     {
+        /// <summary>快递公司编码</summary>
+        public string CpCode { get; set; }
+
+        /// <summary>面单号</summary>
+        public string WaybillCode { get; set; }
     }
 
     /// <summary>CainiaoWaybillIiGetRequest</summary>
     public class CainiaoWaybillIiGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiGetResponse>
     {
+        /// <summary>取号参数（JSON：cp_code、sender、trade_order_info_dtos 等）</summary>
+        public string ParamWaybillCloudPrintApplyNewRequest { get; set; }
     }
 
     /// <summary>CainiaoWaybillIiLogisticsdetailUrlGetRequest</summary>
@@ -57,11 +64,23 @@ namespace Top.Api.Request
     /// <summary>CainiaoWaybillIiProductRequest</summary>
     public class CainiaoWaybillIiProductRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiProductResponse>
     {
+        /// <summary>快递公司编码</summary>
+        public string CpCode { get; set; }
     }
 
     /// <summary>CainiaoWaybillIiQueryByTradecodeRequest</summary>
     public class CainiaoWaybillIiQueryByTradecodeRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiQueryByTradecodeResponse>
     {
+        /// <summary>按子单号查询的条件</summary>
+        public List<WaybillDetailQueryByBizSubCodeRequestDomain> ParamList_ { get; set; }
+
+        /// <summary>子单号与对象编号</summary>
+        public class WaybillDetailQueryByBizSubCodeRequestDomain
+        {
+            public string BizSubCode { get; set; }
+
+            public string ObjectId { get; set; }
+        }
     }
 
     /// <summary>CainiaoWaybillIiQueryByWaybillcodeRequest</summary>
@@ -72,11 +91,15 @@ namespace Top.Api.Request
     /// <summary>CainiaoWaybillIiSearchRequest</summary>
     public class CainiaoWaybillIiSearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiSearchResponse>
     {
+        /// <summary>快递公司编码（空为全部）</summary>
+        public string CpCode { get; set; }
     }
 
     /// <summary>CainiaoWaybillIiUpdateRequest</summary>
     public class CainiaoWaybillIiUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoWaybillIiUpdateResponse>
     {
+        /// <summary>更新参数（JSON）</summary>
+        public string ParamWaybillCloudPrintUpdateRequest { get; set; }
     }
 
     /// <summary>DeliveryTemplateAddRequest</summary>

@@ -44,11 +44,27 @@ namespace Top.Api.Response
     /// <summary>CainiaoWaybillIiCancelResponse</summary>
     public class CainiaoWaybillIiCancelResponse : Top.Api.TopResponse
     {
+        /// <summary>是否已取消</summary>
+        public bool CancelResult { get; set; }
     }
 
     /// <summary>CainiaoWaybillIiGetResponse</summary>
     public class CainiaoWaybillIiGetResponse : Top.Api.TopResponse
     {
+        /// <summary>每个订单的面单号与打印数据</summary>
+        public List<WaybillCloudPrintResponseDomain> Modules { get; set; }
+
+        /// <summary>面单：对象编号、面单号、打印数据（JSON 文本）</summary>
+        public class WaybillCloudPrintResponseDomain
+        {
+            public string ObjectId { get; set; }
+
+            public string WaybillCode { get; set; }
+
+            public string ParentWaybillCode { get; set; }
+
+            public string PrintData { get; set; }
+        }
     }
 
     /// <summary>CainiaoWaybillIiLogisticsdetailUrlGetResponse</summary>
@@ -59,11 +75,27 @@ namespace Top.Api.Response
     /// <summary>CainiaoWaybillIiProductResponse</summary>
     public class CainiaoWaybillIiProductResponse : Top.Api.TopResponse
     {
+        /// <summary>产品类型</summary>
+        public List<WaybillProductTypeDomain> ProductTypes { get; set; }
+
+        public class WaybillProductTypeDomain
+        {
+            public string Code { get; set; }
+
+            public string Name { get; set; }
+        }
     }
 
     /// <summary>CainiaoWaybillIiQueryByTradecodeResponse</summary>
     public class CainiaoWaybillIiQueryByTradecodeResponse : Top.Api.TopResponse
     {
+        /// <summary>查到的面单</summary>
+        public List<WaybillCloudPrintWithResultDescResponseDomain> Modules { get; set; }
+
+        public class WaybillCloudPrintWithResultDescResponseDomain
+        {
+            public CainiaoWaybillIiGetResponse.WaybillCloudPrintResponseDomain WaybillCloudPrintResponse { get; set; }
+        }
     }
 
     /// <summary>CainiaoWaybillIiQueryByWaybillcodeResponse</summary>
@@ -74,11 +106,58 @@ namespace Top.Api.Response
     /// <summary>CainiaoWaybillIiSearchResponse</summary>
     public class CainiaoWaybillIiSearchResponse : Top.Api.TopResponse
     {
+        /// <summary>订购关系：每个快递公司的网点账号</summary>
+        public List<WaybillApplySubscriptionInfoDomain> WaybillApplySubscriptionCols { get; set; }
+
+        public class WaybillApplySubscriptionInfoDomain
+        {
+            public string CpCode { get; set; }
+
+            public long CpType { get; set; }
+
+            public List<WaybillBranchAccountDomain> BranchAccountCols { get; set; }
+        }
+
+        /// <summary>网点账号：网点、品牌、单号余量与已用数量、发货地址</summary>
+        public class WaybillBranchAccountDomain
+        {
+            public string BranchCode { get; set; }
+
+            public string BranchName { get; set; }
+
+            public string BrandCode { get; set; }
+
+            public long Quantity { get; set; }
+
+            public long AllocatedQuantity { get; set; }
+
+            public long CancelQuantity { get; set; }
+
+            public long PrintQuantity { get; set; }
+
+            public List<AddressDtoDomain> ShippAddressCols { get; set; }
+        }
+
+        public class AddressDtoDomain
+        {
+            public string Province { get; set; }
+
+            public string City { get; set; }
+
+            public string District { get; set; }
+
+            public string Town { get; set; }
+
+            public string Detail { get; set; }
+        }
     }
 
     /// <summary>CainiaoWaybillIiUpdateResponse</summary>
     public class CainiaoWaybillIiUpdateResponse : Top.Api.TopResponse
     {
+        public string WaybillCode { get; set; }
+
+        public string PrintData { get; set; }
     }
 
     /// <summary>DeliveryTemplateAddResponse</summary>
