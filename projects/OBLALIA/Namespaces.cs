@@ -35,3 +35,24 @@ namespace PDD.Response
     {
     }
 }
+
+namespace OBLALIA.response.pcc.hold_super_store
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace OBLALIA.Entry
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace OBLALIA.Response.report
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
