@@ -59,21 +59,29 @@ namespace KD.Api
 
     /// <summary>
     /// 客户端：按请求给出的方法（GET/POST）把参数发往服务地址，JSON 响应用 Json.NET 读取。
+    /// 服务地址换到本机的市场替身（MarketServer.Url + "kdniao" + 原路径），本机地址不变。
     /// </summary>
     public class KdClient
     {
         private readonly string serverUrl;
 
-        public KdClient(string serverUrl)
+        public KdClient(string serverUrl) : this(serverUrl, "json")
         {
-            this.serverUrl = serverUrl;
         }
 
         /// <summary>
         /// format：响应格式，本客户端只读 json
         /// </summary>
-        public KdClient(string serverUrl, string format) : this(serverUrl)
+        public KdClient(string serverUrl, string format) : this(serverUrl, format, "kdniao")
         {
+        }
+
+        /// <summary>
+        /// platform：市场替身上的平台名（路径第一段）
+        /// </summary>
+        protected KdClient(string serverUrl, string format, string platform)
+        {
+            this.serverUrl = SdkSupport.MarketUrl.Of(platform, serverUrl);
         }
 
         public T Execute<T>(IKdRequest<T> request) where T : KdResponse
