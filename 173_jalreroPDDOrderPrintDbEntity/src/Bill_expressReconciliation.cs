@@ -5,7 +5,7 @@ using System.Collections;
 using Renrafen.CommonUtil;
 
 
-namespace jalrero.PDDOrderPrint.DbEntity
+namespace Jalrero.OrderCommon.Common.DbEntity
 {
     /// <summary>
     /// A courier price rule for one area: a first weight or volume with its price, then a price for

@@ -29,7 +29,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
             IList<Bill_expressReconciliation> lst = new List<Bill_expressReconciliation>();
             try
             {
-                var session = SessionHelper.GetSessionBySysId(sysId);
+                var session = SubPlatformModuleDb.GetSessionBySysId(sysId);
                 var list = session.GetEntityListByWhere<Bill_expressReconciliation>(" valuationMethod={0} order by id ", new object[] { valuationMethod });
                 if (list != null && list.Count > 0)
                 {
@@ -78,7 +78,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
             IList<Bill_expressReconciliation> lst = new List<Bill_expressReconciliation>();
             try
             {
-                var session = SessionHelper.GetSessionBySysId(sysId);
+                var session = SubPlatformModuleDb.GetSessionBySysId(sysId);
                 lst = session.GetEntityListByWhere<Bill_expressReconciliation>(" valuationMethod={0} order by id ", new object[] { valuationMethod });
             }
             catch (Exception ex)
@@ -96,7 +96,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
         /// </summary>
         public void InsertExpressReconciliation(int sysId, IList<Bill_expressReconciliation> expressReconciliationList)
         {
-            var session = SessionHelper.GetSessionBySysId(sysId);
+            var session = SubPlatformModuleDb.GetSessionBySysId(sysId);
             session.BeginTransaction();
             try
             {
@@ -123,7 +123,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
         {
             try
             {
-                var session = SessionHelper.GetSessionBySysId(sysId);
+                var session = SubPlatformModuleDb.GetSessionBySysId(sysId);
                 session.DeleteByWhere<Bill_expressReconciliation>(" ReconciliationId={0}", new object[] { reconciliationId });
             }
             catch (Exception ex)

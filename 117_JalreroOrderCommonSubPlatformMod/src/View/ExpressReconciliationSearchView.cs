@@ -932,14 +932,14 @@ namespace Jalrero.OrderCommon.SubPlatformModule.View
                     return;
                 }
                 HSSFWorkbook workbook = new HSSFWorkbook();
-                Sheet sheet = workbook.CreateSheet();
+                ISheet sheet = workbook.CreateSheet();
                 for (int i = 0; i < dtExport.Columns.Count; i++)
                 {
                     // The width is in 1/256ths of a character, so 5120 gives a width of 20
                     // characters.
                     sheet.SetColumnWidth(i, 5120);
                 }
-                Row row0 = sheet.CreateRow(0);
+                IRow row0 = sheet.CreateRow(0);
                 for (int i = 0; i < dtExport.Columns.Count; i++)
                 {
                     row0.CreateCell(i).SetCellValue(dtExport.Columns[i].ColumnName);
@@ -950,7 +950,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.View
                 int RowCount = 1;
                 for (int i = 0; i < dtExport.Rows.Count; i++)
                 {
-                    Row row = sheet.CreateRow(RowCount++);
+                    IRow row = sheet.CreateRow(RowCount++);
                     for (int j = 0; j < dtExport.Columns.Count; j++)
                     {
                         row.CreateCell(j).SetCellValue(dtExport.Rows[i][j].ToString());

@@ -26,7 +26,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
         {
             string where = "templatetype=" + templateType;
 
-            return Session.GetFristEntityByWhere<Sys_SmsDefualtTemplate>(where);
+            return SmsTmpDb.Apply(Session).GetFristEntityByWhere<Sys_SmsDefualtTemplate>(where);
         }
         #endregion
 
@@ -39,7 +39,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
         {
             if (smsTemplate != null)
             {
-                Sys_SmsDefualtTemplate tempsms = Session.GetFristEntityByWhere<Sys_SmsDefualtTemplate>("templatetype=" + smsTemplate.TemplateType);
+                Sys_SmsDefualtTemplate tempsms = SmsTmpDb.Apply(Session).GetFristEntityByWhere<Sys_SmsDefualtTemplate>("templatetype=" + smsTemplate.TemplateType);
 
                 if (tempsms != null)
                 {
@@ -143,7 +143,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
                     string password = Encoding.UTF8.GetString(Convert.FromBase64String(""));
                     connectionString = @"Temp File Max Size = 2048;
                                     Data source=" + filePath + ";Password = " + password + ";Max Database Size = 2048; Max Buffer Size = 2048";
-                    session = new Session(DbTypeEnum.SqlCe, connectionString);
+                    session = SmsTmpDb.Apply(new Session(DbTypeEnum.SqlCe, connectionString));
                 }
             }
 

@@ -1,3 +1,4 @@
+using Jalrero.OrderCommon.Common.Dao;
 using Jalrero.OrderCommon.DeliveryTmp.DbEntity;
 using Jalrero.OrderCommon.DeliveryTmp.IDao;
 using Renrafen.ToolBox.Common;

@@ -1,0 +1,67 @@
+// Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox (second half): the switches the order modules set on the grid (check box column shown, check boxes following the selected rows, totals in the corner cell), written from their callers.
+using System.Windows.Forms;
+
+namespace Renrafen.ToolBox.Controls
+{
+    public partial class RenrafenDataGridViewWithCheckBox
+    {
+        private bool _checkBoxColumnVisible = true;
+        private bool _checkedChangedWithRowSelected;
+        private bool _dispalyTotalInfo;
+
+        /// <summary>
+        /// 勾选列是否显示
+        /// </summary>
+        public bool CheckBoxColumnVisible
+        {
+            get { return _checkBoxColumnVisible; }
+            set
+            {
+                _checkBoxColumnVisible = value;
+                if (this.Columns.Contains(CheckBoxColumnName))
+                {
+                    this.Columns[CheckBoxColumnName].Visible = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 选中行时勾选该行（未选中的行取消勾选）
+        /// </summary>
+        public bool CheckedChangedWithRowSelected
+        {
+            get { return _checkedChangedWithRowSelected; }
+            set { _checkedChangedWithRowSelected = value; }
+        }
+
+        /// <summary>
+        /// 在左上角单元格显示 已勾选数/总行数
+        /// </summary>
+        public bool DispalyTotalInfo
+        {
+            get { return _dispalyTotalInfo; }
+            set { _dispalyTotalInfo = value; }
+        }
+
+        protected override void OnSelectionChanged(System.EventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            if (_checkedChangedWithRowSelected && this.Columns.Contains(CheckBoxColumnName))
+            {
+                foreach (DataGridViewRow row in this.Rows)
+                {
+                    row.Cells[CheckBoxColumnName].Value = row.Selected;
+                }
+            }
+            if (_dispalyTotalInfo)
+            {
+                int checkedCount = 0;
+                foreach (DataGridViewRow row in this.Rows)
+                {
+                    if (this.Columns.Contains(CheckBoxColumnName) && true.Equals(row.Cells[CheckBoxColumnName].Value)) checkedCount++;
+                }
+                this.TopLeftHeaderCell.Value = checkedCount + "/" + this.Rows.Count;
+            }
+        }
+    }
+}
