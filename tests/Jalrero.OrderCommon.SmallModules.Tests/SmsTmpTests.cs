@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.SmsTmp.DbEntity;
 using Jalrero.OrderCommon.SmsTmp.IDao;
 using Jalrero.OrderCommon.SmsTmp.IService;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Xunit;
 
@@ -73,13 +76,34 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
             Assert.Empty(_site.Sms.Sent);
         }
 
+        /// <summary>
+        /// The refusal is logged, with the batch, in the database of the SMS tool (CUSTOMER) in the
+        /// tool folder beside the module's.
+        /// </summary>
         [Fact]
-        public void AGatewayRefusalIsReportedWithTheGatewaysReason()
+        public void AGatewayRefusalIsReportedWithTheGatewaysReasonAndLoggedInTheSmsToolsDatabase()
         {
-            SaveTemplate("True", "订单[订单编号]已发货");
-            _site.Sms.Refuse = "账号已停用";
+            string toolDir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(ISMSTemplateManageDao).Assembly.Location)), "CUSTOMER");
+            string crmDb = Path.Combine(Path.Combine(toolDir, "DB"), "nsdata.sdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(crmDb));
+            try
+            {
+                new Session(DbTypeEnum.Sqlite, "Data source=" + crmDb).ExecuteNonQuery("vacuum");
+                SaveTemplate("True", "订单[订单编号]已发货");
+                _site.Sms.Refuse = "账号已停用";
 
-            Assert.Equal("账号已停用", _service.SendSmsMessage(new List<Bill_orders> { Order(7, "13800000001", "A1"), Order(8, "13800000002", "A2") }, 2));
+                Assert.Equal("账号已停用", _service.SendSmsMessage(new List<Bill_orders> { Order(7, "13800000001", "A1"), Order(8, "13800000002", "A2") }, 2));
+
+                Session crm = new Session(DbTypeEnum.Sqlite, "Data source=" + crmDb);
+                SMSSendLog log = Assert.Single(crm.GetEntityListByWhere<SMSSendLog>());
+                Assert.Equal(new[] { "13800000001", "账号已停用", "0", "seller01" }, new[] { log.SendMobile, log.errorMsg, log.SendState, log.UserName });
+                Assert.Equal(log.BatchNo, Assert.Single(crm.GetEntityListByWhere<Sys_SmsSendBatch>()).SendBatchNo);
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                Directory.Delete(toolDir, true);
+            }
         }
 
         public void Dispose()

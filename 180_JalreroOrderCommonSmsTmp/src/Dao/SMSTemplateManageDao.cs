@@ -97,7 +97,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
             Session session = GetSession();
             if (session != null)
             {
-                SMSSendLog sendlog = session.GetFristEntityByWhere<SMSSendLog>("TemplateType='" + EscapeSqlValue(sms.TemplateType) + "' and SendMobile='" + EscapeSqlValue(sms.SendMobile) + "' and batchNo='" + EscapeSqlValue(sms.BatchNo) + "'");
+                SMSSendLog sendlog = session.GetFristEntityByWhere<SMSSendLog>("pTemp='" + EscapeSqlValue(sms.TemplateType) + "' and mobile='" + EscapeSqlValue(sms.SendMobile) + "' and batchNo='" + EscapeSqlValue(sms.BatchNo) + "'");
                 if (sendlog == null)
                 {
                     session.Insert<SMSSendLog>(sms);
@@ -160,7 +160,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
             get
             {
                 string strPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                string lastString = strPath.Split('\\')[strPath.Split('\\').Length - 1];
+                string lastString = strPath.Split(Path.DirectorySeparatorChar)[strPath.Split(Path.DirectorySeparatorChar).Length - 1];
                 strPath = strPath.Substring(0, strPath.Length - lastString.Length);
 
                 return strPath;
