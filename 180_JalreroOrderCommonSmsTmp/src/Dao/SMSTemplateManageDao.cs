@@ -26,7 +26,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
         {
             string where = "templatetype=" + templateType;
 
-            return Session.GetFristEntityByWhere<Sys_SmsDefualtTemplate>(where);
+            return SmsTmpDb.Apply(Session).GetFristEntityByWhere<Sys_SmsDefualtTemplate>(where);
         }
         #endregion
 
@@ -39,7 +39,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
         {
             if (smsTemplate != null)
             {
-                Sys_SmsDefualtTemplate tempsms = Session.GetFristEntityByWhere<Sys_SmsDefualtTemplate>("templatetype=" + smsTemplate.TemplateType);
+                Sys_SmsDefualtTemplate tempsms = SmsTmpDb.Apply(Session).GetFristEntityByWhere<Sys_SmsDefualtTemplate>("templatetype=" + smsTemplate.TemplateType);
 
                 if (tempsms != null)
                 {
@@ -97,7 +97,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
             Session session = GetSession();
             if (session != null)
             {
-                SMSSendLog sendlog = session.GetFristEntityByWhere<SMSSendLog>("TemplateType='" + EscapeSqlValue(sms.TemplateType) + "' and SendMobile='" + EscapeSqlValue(sms.SendMobile) + "' and batchNo='" + EscapeSqlValue(sms.BatchNo) + "'");
+                SMSSendLog sendlog = session.GetFristEntityByWhere<SMSSendLog>("pTemp='" + EscapeSqlValue(sms.TemplateType) + "' and mobile='" + EscapeSqlValue(sms.SendMobile) + "' and batchNo='" + EscapeSqlValue(sms.BatchNo) + "'");
                 if (sendlog == null)
                 {
                     session.Insert<SMSSendLog>(sms);
@@ -143,7 +143,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
                     string password = Encoding.UTF8.GetString(Convert.FromBase64String(""));
                     connectionString = @"Temp File Max Size = 2048;
                                     Data source=" + filePath + ";Password = " + password + ";Max Database Size = 2048; Max Buffer Size = 2048";
-                    session = new Session(DbTypeEnum.SqlCe, connectionString);
+                    session = SmsTmpDb.Apply(new Session(DbTypeEnum.SqlCe, connectionString));
                 }
             }
 
@@ -160,7 +160,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Dao
             get
             {
                 string strPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                string lastString = strPath.Split('\\')[strPath.Split('\\').Length - 1];
+                string lastString = strPath.Split(Path.DirectorySeparatorChar)[strPath.Split(Path.DirectorySeparatorChar).Length - 1];
                 strPath = strPath.Substring(0, strPath.Length - lastString.Length);
 
                 return strPath;
