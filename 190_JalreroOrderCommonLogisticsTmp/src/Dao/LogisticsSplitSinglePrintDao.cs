@@ -1,6 +1,7 @@
 namespace Jalrero.OrderCommon.LogisticsTmp.Dao
 {
     using Jalrero.OrderCommon.Common;
+    using Jalrero.OrderCommon.Common.Dao;
     using Jalrero.OrderCommon.Common.DbEntity;
     using Jalrero.OrderCommon.LogisticsTmp;
     using Jalrero.OrderCommon.LogisticsTmp.DbEntity;
