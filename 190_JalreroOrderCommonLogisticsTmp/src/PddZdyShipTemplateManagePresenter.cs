@@ -10,7 +10,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DataBase.ServerUtil;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Collections.Generic;
 using System.Windows.Forms;
 

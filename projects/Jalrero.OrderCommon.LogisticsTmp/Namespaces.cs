@@ -10,3 +10,5 @@ namespace Jalrero.OrderCommon.Common.FxBill.KindOperate { }
 namespace Jalrero.OrderCommon.LogisticsLogManage { }
 
 namespace Jalrero.OrderCommon.LogisticsTmp.Model { }
+
+namespace Renrafen.ToolBox.DataBase.ServerUtil { }
