@@ -1,11 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.IService;
 using Jalrero.OrderCommon.LogisticsTmp.Presenter;
 using Jalrero.OrderCommon.LogisticsTmp.Service;
+using Jalrero.OrderCommon.LogisticsTmp.View;
 using Renrafen.ToolBox.Common;
 using Xunit;
 
@@ -101,6 +105,25 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
 
             Assert.Null(Service.GetShipTemplateById(copyId));
             Assert.Equal(2, Service.GetUsesShipTemplate(null).Single(e => e.ShipTemplate.ShipTemplateName == "圆通速递").ShipTemplate.Id);
+        }
+
+        [Fact]
+        public void PrintFieldsUntickedInThePrintContentViewStayHiddenOnTheTemplate()
+        {
+            ShipTemplateEntity sf = Service.GetShipTemplateEntity("顺丰速运");
+            using (SetPrintContentView view = new SetPrintContentView(sf))
+            {
+                ((CheckBox)typeof(SetPrintContentView).GetField("chkOrderCode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Checked = false;
+                typeof(SetPrintContentView).GetMethod("btnConfirm_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+            }
+
+            // The base template was saved as its copy, which is the one found by the name now.
+            ShipTemplateEntity saved = Service.GetShipTemplateEntity("顺丰速运");
+            Assert.Equal(sf.ShipTemplate.Id, saved.ShipTemplate.Id);
+            Assert.Equal(1, saved.ShipTemplate.Prototypeid);
+            Assert.False(Lable(saved, "订单编号").Show);
+            Assert.True(Lable(saved, "收货人名称").Show);
+            Assert.True(Lable(Service.CreateShipTemplateEntity(Service.GetShipTemplateById(1)), "订单编号").Show);
         }
 
         [Fact]

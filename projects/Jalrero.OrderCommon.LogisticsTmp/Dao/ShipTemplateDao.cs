@@ -245,9 +245,20 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Dao
             return template != null && template.IsDzmd;
         }
 
+        /// <summary>
+        /// 该名称的模板；基础模板有复制时取复制（列表里由它替代基础模板）
+        /// </summary>
         public Sys_shipTemplate GetTemplateByName(string shipTemplateName)
         {
-            return Session.GetFristEntityByWhere<Sys_shipTemplate>("shipTemplateName={0}", shipTemplateName);
+            IList<Sys_shipTemplate> list = Session.GetEntityListByWhere<Sys_shipTemplate>("shipTemplateName={0}", shipTemplateName);
+            foreach (Sys_shipTemplate template in list)
+            {
+                if (!template.Isbase)
+                {
+                    return template;
+                }
+            }
+            return list.Count > 0 ? list[0] : null;
         }
 
         /// <summary>
