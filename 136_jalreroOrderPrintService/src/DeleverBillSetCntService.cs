@@ -4,7 +4,7 @@ using jalrero.OrderPrint.IDao;
 using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.Common;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 namespace jalrero.OrderPrint.Service

@@ -5,7 +5,7 @@ using jalrero.OrderPrint.IDao;
 using jalrero.OrderPrint.IService;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.OrderCommon.Common;
 namespace jalrero.OrderPrint.Service
 {

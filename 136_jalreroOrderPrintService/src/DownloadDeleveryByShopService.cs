@@ -6,7 +6,7 @@ using jalrero.OrderPrint.IDao;
 
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api.Request;
 using Top.Api.Domain;
 using Top.Api.Response;

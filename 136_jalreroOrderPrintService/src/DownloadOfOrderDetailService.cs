@@ -3,7 +3,7 @@ using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using jalrero.OrderPrint.DbEntity.Enum;
 namespace jalrero.OrderPrint.Service

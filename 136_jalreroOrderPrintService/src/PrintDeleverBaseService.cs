@@ -9,7 +9,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.DbFramework;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections;
 using System.Data;

@@ -37,7 +37,7 @@ namespace jalrero.OrderPrint.View
         private void btnChooseDiffPeople_Click(object sender, EventArgs e)
         {
             Bill_deliveryAddress bill = null;
-            this.Presenter.ChooseDiffPeople(ref bill);
+            this.Presenter.ChooseDiffPeople(out bill);
 
             txtInfo.Text = "";
 
@@ -88,7 +88,7 @@ namespace jalrero.OrderPrint.View
         private void btnChoosePeople_Click(object sender, EventArgs e)
         {
             Bill_deliveryAddress bill = null;
-            this.Presenter.OnChooseDeliver(ref bill);
+            this.Presenter.OnChooseDeliver(out bill);
 
             if (bill != null)
             {

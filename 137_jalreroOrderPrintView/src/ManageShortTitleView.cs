@@ -83,12 +83,12 @@ namespace jalrero.OrderPrint.View
                 var itemShortNameType = new ItemShortNameType();
                 if (type == "byitem")
                 {
-                    _pageCount = Present.GetItemListCount(GetDownLoadType(),code, shopId, _pageSize, ref _orderCount);
+                    _pageCount = Present.GetItemListCount(GetDownLoadType(),code, shopId, _pageSize, out _orderCount);
                     itemShortNameType.list_itemShortName = Present.GetItemList(GetDownLoadType(),code, shopId, _pageNum, _pageSize);
                 }
                 else
                 {
-                    _pageCount = Present.GetSkuListCount(GetDownLoadType(), code, shopId, _pageSize, ref _orderCount);
+                    _pageCount = Present.GetSkuListCount(GetDownLoadType(), code, shopId, _pageSize, out _orderCount);
                     itemShortNameType.list_skuShortName = Present.GetSkuList(GetDownLoadType(), code, shopId, _pageNum, _pageSize);
                 }
                 SetPageEnable();

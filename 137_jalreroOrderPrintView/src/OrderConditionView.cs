@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using jalrero.OrderPrint.IPresenter;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderPrint.View {
     public partial class OrderConditionView : XtraUserControl {

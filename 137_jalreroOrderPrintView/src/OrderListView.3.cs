@@ -12,7 +12,7 @@ using jalrero.OrderPrint.DbEntity.ViewEntity;
 using jalrero.OrderPrint.IPresenter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderPrint.View
 {

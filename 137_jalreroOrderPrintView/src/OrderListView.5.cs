@@ -19,7 +19,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Controls;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderPrint.View
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
 using jalrero.OrderPrint.DbEntity;
 using DevExpress.XtraEditors;

@@ -8,7 +8,7 @@ using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.Common;
 using jalrero.OrderPrint.DbEntity;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.ToolUtil;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.Common;

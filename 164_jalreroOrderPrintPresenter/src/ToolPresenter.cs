@@ -5,7 +5,7 @@ using jalrero.OrderPrint.IView;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.UtilityForm;
 using System;
 using System.Collections.Generic;

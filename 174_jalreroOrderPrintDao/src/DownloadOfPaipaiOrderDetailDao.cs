@@ -6,6 +6,7 @@ namespace jalrero.OrderPrint.Dao
     using jalrero.OrderPrint.IDao;
     using Open.Paipai.Request;
     using Open.Paipai.Response;
+    using Open.Paipai.Business;
     using System;
     using System.Collections.Generic;
     using System.Data;

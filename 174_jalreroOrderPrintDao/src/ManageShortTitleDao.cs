@@ -8,7 +8,7 @@ using Renrafen.ToolBox.Tool;
 using jalrero.OrderPrint.Common;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.IDao;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderPrint.Dao
 {

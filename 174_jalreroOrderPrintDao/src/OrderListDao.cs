@@ -5,7 +5,7 @@ using jalrero.OrderPrint.IDao;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
 using Top.Api.Request;
 using Top.Api.Response;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.Tool;
 using Renrafen.CommonUtil;

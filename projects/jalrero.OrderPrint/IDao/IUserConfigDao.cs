@@ -1,0 +1,15 @@
+// IUserConfigDao: the dao interface of UserConfigDao, written from it and its callers (no part holds it).
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.OrderPrint.IDao;
+
+namespace jalrero.OrderPrint.IDao
+{
+    public interface IUserConfigDao
+    {
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
+    }
+}

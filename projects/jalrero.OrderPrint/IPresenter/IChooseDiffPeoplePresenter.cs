@@ -1,0 +1,28 @@
+// IChooseDiffPeoplePresenter: the presenter interface of ChooseDiffPeoplePresenter, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using System;
+using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.IPresenter;
+using jalrero.OrderPrint.IService;
+using jalrero.OrderPrint.View;
+
+namespace jalrero.OrderPrint.IPresenter
+{
+    public interface IChooseDiffPeoplePresenter
+    {
+        IDownloadDeleveryByShopPresenter DownloadDeleveryByShopPresenter { get; }
+        void Start(out Bill_deliveryAddress billDeliveryAddress, IList<int> shopIdList);
+        void Refresh();
+        DataTable GetPeopleByShopId();
+        void UpdateShopDefault(Sys_ShopDefault shopDefault);
+        DataTable GetShopDefaultByShopId(int shopId);
+        Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
+        IList<BeanWithImg> GetSysShop();
+        void OnDownloadDelevery(IList<BeanWithImg> beanWithImgs);
+        void ShowManageDelevery();
+    }
+}

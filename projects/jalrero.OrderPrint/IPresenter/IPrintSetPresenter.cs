@@ -1,0 +1,37 @@
+// IPrintSetPresenter: the presenter interface of PrintSetPresenter, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.Common;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using System;
+using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.IPresenter;
+using jalrero.OrderPrint.IService;
+using jalrero.OrderPrint.View;
+
+namespace jalrero.OrderPrint.IPresenter
+{
+    public interface IPrintSetPresenter
+    {
+        ISetShopPresenter SetShopPresenter { get; set; }
+        IBuyerMessagePresenter BuyerMessagePresenter { get; }
+        PrintSetView View { get; }
+        IOrdersPrintPresenter OrdersPrintPresenter { get; }
+        void Start();
+        void StartLogisticSinglePrinter(IList<Bill_order> billOrderList);
+        void SetBuyerMessage(bool showMessage);
+        void StartLogisticMorePrinter(IList<Bill_order> billOrderList);
+        IList<string> GetPrinters();
+        IList<Sys_shipTemplate> GetUserShipTemplate();
+        void SaveShipTemplate(IList<Sys_shipTemplate> listShipTemplate);
+        IList<Bill_deliveryAddress> GetDelivers();
+        void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        void SavePrintSet(Bill_printSet entity);
+        void SaveDefaultDeliver(int deliverId);
+        void ShowSetShopView();
+        void Delete();
+    }
+}

@@ -1,0 +1,28 @@
+// IShipTemplateManagePresenter: the presenter interface of ShipTemplateManagePresenter, written from it and its callers (no part holds it).
+using Renrafen.ToolBox.Common;
+using RenrafenCommonUtil;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.IPresenter;
+using jalrero.OrderPrint.IService;
+using jalrero.OrderPrint.View;
+
+namespace jalrero.OrderPrint.IPresenter
+{
+    public interface IShipTemplateManagePresenter
+    {
+        ShipTemplateManageView View { get; }
+        void Start();
+        void Refresh();
+        IList<jalrero.OrderPrint.DbEntity.ShipTemplateEntity> GetUsesShipTemplate(bool? show);
+        string SaveShipTemplateAndLables(jalrero.OrderPrint.DbEntity.ShipTemplateEntity entity);
+        string SaveShipTemplate(jalrero.OrderPrint.DbEntity.ShipTemplateEntity entity);
+        void DeleteShipTemplateById(int templateId);
+        IList<jalrero.OrderPrint.DbEntity.Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        jalrero.OrderPrint.DbEntity.ShipTemplateEntity GetReducationData(int templateId, int prototypeId);
+        Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
+        Sys_shipTemplate GetShipTemplateById(int id);
+    }
+}

@@ -1,0 +1,17 @@
+// IInvoiceTemService: the service interface of InvoiceTmpService, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.Common.DbEntity;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.OrderPrint.IDao;
+using jalrero.OrderPrint.IService;
+
+namespace jalrero.OrderPrint.IService
+{
+    public interface IInvoiceTemService
+    {
+        IList<Sys_invoiceTmp> GetAllInvoiceTem();
+        void Save(Sys_invoiceTmp invoiceTmp);
+        void Delete(Sys_invoiceTmp invoiceTmp);
+    }
+}
