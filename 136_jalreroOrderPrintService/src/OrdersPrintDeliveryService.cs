@@ -18,6 +18,14 @@ namespace jalrero.OrderPrint.Service
         private IOrdersPrintDao _ordersPrintDao;
         private IPrintDeleverBaseService _printDeleverBaseService;
 
+        public OrdersPrintDeliveryService(IOrdersPrintDao ordersPrintDao, IPrintDeleverBaseService printDeleverBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printDeleverBaseService = printDeleverBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// Hands the stored order map to the report for each record fetch, so it only sees the map
         /// set by the latest print or preview call.
