@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Register;
+using Renrafen.ToolBox.Service;
+using Xunit;
+
+namespace Renrafen.ToolBox.Register
+{
+    /// <summary>
+    /// The shell's registration of the loading service, with a relation table holding no related
+    /// tools in place of the database one.
+    /// </summary>
+    public class LoaderRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<NoRelToolDao>().As<IAssemblyLoaderDao>();
+            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
+        }
+    }
+
+    internal class NoRelToolDao : IAssemblyLoaderDao
+    {
+        public IList<Tool_rel> GetRelTools(string toolCode)
+        {
+            return new List<Tool_rel>();
+        }
+    }
+}
+
+namespace jalrero.OrderPrint.Tests
+{
+    public class ToolFolderTests
+    {
+        /// <summary>
+        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
+        /// folder, so the loaded tool and container are not left behind.
+        /// </summary>
+        [Fact]
+        public void OrderPrintFolderIsLoadedWithItsModulesAndTheirPresentersResolve()
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
+            try
+            {
+                domain.DoCallBack(LoadToolAndResolveItsPresenters);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void LoadToolAndResolveItsPresenters()
+        {
+            try
+            {
+                LoadTool();
+            }
+            catch (Exception e)
+            {
+                // xunit's assertion exceptions do not cross the domain boundary.
+                throw new InvalidOperationException(e.ToString());
+            }
+        }
+
+        private static void LoadTool()
+        {
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
+            IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
+
+            // The tool folder holds the tool, the order modules it ships with and the NPOI libraries they write Excel files with; all get loaded.
+            IList<Assembly> assemblies = service.GetToolAsemblys("ORDERPRINT");
+            Assert.Contains(assemblies, a => a.GetName().Name == "NPOI.Core");
+            assemblies = assemblies.Where(a => a.GetName().Name.StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)).ToList();
+            Assert.Equal(new[] { "Jalrero.OrderCommon.Common", "Jalrero.OrderCommon.DeliveryTmp", "Jalrero.OrderCommon.PrintInfo",
+                                 "Jalrero.OrderCommon.SmsTmp", "Jalrero.OrderCommon.SubPlatformModule", "jalrero.OrderPrint" },
+                assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.OrderPrint");
+
+            // The shell opens the tool through the one type whose direct base is ToolViewBase.
+            Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            Assert.Equal("jalrero.OrderPrint.View.ToolView", viewType.FullName);
+            Assert.NotNull(viewType.GetProperty("ToolPresenter"));
+
+            // Every presenter interface that the folder's registers registered resolves, with what it takes.
+            Type[] presenters = assemblies.SelectMany(a => a.GetTypes())
+                .Where(t => t.IsInterface && t.Namespace != null && t.Namespace.EndsWith(".IPresenter") && ObjectGetter.Container.IsRegistered(t))
+                .ToArray();
+            Assert.NotEmpty(presenters);
+            foreach (Type presenter in presenters)
+            {
+                Assert.IsAssignableFrom(presenter, ObjectGetter.Container.Resolve(presenter));
+            }
+        }
+    }
+}
