@@ -23,7 +23,7 @@ using jalrero.OrderPrint.IDao;
 
 namespace jalrero.OrderPrint.IDao
 {
-    public interface IDownloadOfPaipaiOrderDetailDao
+    public interface IDownloadOfPaipaiOrderDetailDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         void SaveOrderDetail(DealDetailResponse trade, int shopId, bool isCover);
         void SaveOrderDetail(Deal trade, int shopId, bool isCover);

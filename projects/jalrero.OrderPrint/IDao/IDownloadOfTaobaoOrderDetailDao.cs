@@ -21,7 +21,7 @@ using jalrero.OrderPrint.IDao;
 
 namespace jalrero.OrderPrint.IDao
 {
-    public interface IDownloadOfTaobaoOrderDetailDao
+    public interface IDownloadOfTaobaoOrderDetailDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         DataTable ShipCompnay { get; }
         bool SaveOrderDetail(Trade trade, int shopId, bool isCover, DataTable dt);

@@ -11,7 +11,7 @@ using jalrero.OrderPrint.IDao;
 
 namespace jalrero.OrderPrint.IDao
 {
-    public interface IOrdersPrintDao
+    public interface IOrdersPrintDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId);
         IList<Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);
