@@ -1669,7 +1669,7 @@ namespace jalrero.OrderPrint.Dao
             {
                 //对订单进行排序
                 Bill_order b = new Bill_order();
-                Reverser<Bill_order> reverser = new Reverser<Bill_order>(b.GetType(), "Receivername", ReverserInfo.Direction.Descending);
+                Reverser<Bill_order> reverser = new Reverser<Bill_order>(b.GetType(), "Receivername", ReverserInfo.Direction.DESC);
                 (billOrderList as List<Bill_order>).Sort(reverser);
             }
 
