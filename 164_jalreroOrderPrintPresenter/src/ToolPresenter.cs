@@ -26,14 +26,14 @@ namespace jalrero.OrderPrint.Presenter
     public class ToolPresenter : IToolPresenter
     {
         private IToolService _service;
-        private IInvoiceTemService _invoiceTemService;
+        private Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService _invoiceTemService;
         private Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService _shipTemplateService;
         private IPrintSetService _printSetService;
         private jalrero.OrderPrint.IService.IShipTemplateService _shipTempervice;
         private IToolService _toolService;
         public static int templateMaxId;
         public static int templateLableMaxId;
-        public ToolPresenter(IToolService service, IInvoiceTemService invoiceTemService, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService, IPrintSetService printSetService, jalrero.OrderPrint.IService.IShipTemplateService shipTempervice, IToolService toolService)
+        public ToolPresenter(IToolService service, Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService invoiceTemService, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService, IPrintSetService printSetService, jalrero.OrderPrint.IService.IShipTemplateService shipTempervice, IToolService toolService)
         {
             _service = service;
             _invoiceTemService = invoiceTemService;
