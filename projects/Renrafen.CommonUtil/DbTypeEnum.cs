@@ -20,6 +20,7 @@ namespace Renrafen.CommonUtil
         SQLServer = SqlServer,
         SQLSERVER = SqlServer,
         MSSQLSERVER = SqlServer,
+        MSSQL2000 = SqlServer,
         SqlServerCE = SqlServerCe,
         SqlCE = SqlServerCe,
         SQLCE = SqlServerCe,

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.ItemCheck.DbEntity;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;

@@ -27,7 +27,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
     /// Runs the pre-publish checks for one item and collects every failure in a ValidatorMessage
     /// instead of stopping at the first one, so the caller can show them all together.
     /// </summary>
-    public class CheckIxvonexService : CommonBaseService, ICheckIxvonexService
+    public class CheckIxvonexService : CommonBaseService, ICheckIxvonexService, IItemCheckService
     {
         private IItemValidCheckDao _itemValidCheckDao = null;
 

@@ -19,7 +19,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
     /// Checks a product against the listing rules and collects every failure as a readable message
     /// keyed by field, instead of stopping at the first failure.
     /// </summary>
-    public class CheckJingDongService : CommonBaseService, ICheckJingDongService
+    public class CheckJingDongService : CommonBaseService, ICheckJingDongService, IItemCheckService
     {
         #region 变量
 

@@ -6,8 +6,9 @@ using Renrafen.CommonUtil;
 using System.IO;
 
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.Tool.ComModule.ItemCheck.Common;
+using Renrafen.Tool.ComModule.ItemCheck.ViewEntity;
 using System.Text.RegularExpressions;
 using Renrafen.Tool.ComModule.Commom;
 using Renrafen.Tool.ComModule.ItemCheck.IDao;
@@ -18,7 +19,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
     /// <summary>
     /// 商品上传验证服务类
     /// </summary>
-    public class CheckTaobaoService : CommonBaseService, ICheckTaobaoService
+    public class CheckTaobaoService : CommonBaseService, ICheckTaobaoService, IItemCheckService
     {
         Regex regex = new Regex(@".+\.(jpg|bmp|gif|png)");
         private Dictionary<string, string> dictShipCoseType = null;

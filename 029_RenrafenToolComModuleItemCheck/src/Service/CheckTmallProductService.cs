@@ -7,7 +7,7 @@ using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.ItemCheck.IPresenter;
 using RENRAFEN.Schema.Rules;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Threading;
 using Renrafen.CommonUtil;
 using RENRAFEN.Schema.Fields;

@@ -24,7 +24,7 @@ using Renrafen.ToolBox.Common;
 
 namespace Renrafen.Tool.ComModule.ItemCheck.Service
 {
-    public class CheckTmallService : CommonBaseService, ICheckTmallService
+    public class CheckTmallService : CommonBaseService, ICheckTmallService, IItemCheckService
     {
         /// <summary>
         /// Shared by all picture checks on this instance.

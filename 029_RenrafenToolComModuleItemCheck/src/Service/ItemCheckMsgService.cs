@@ -123,7 +123,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             // The platform and shop of the first id decide the checker for the whole list, so all
             // ids are expected to share one platform and shop.
             Int32 sysId = this.GetSysIdByItemId(itemIdList[0]);
-            DbEntity.Sp_item item = _itemValidCheckDao.GetItem(itemIdList[0]);
+            ComModule.DbEntity.Sp_item item = _itemValidCheckDao.GetItem(itemIdList[0]);
             Renrafen.ToolBox.DbEntity.Sys_shop shop = ToolBox.Tool.ToolServer.ShopData.GetShopById(item.Shopid);
 
             // A null checker (unknown sysId) makes every CheckItem call throw, and each item is
@@ -162,7 +162,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                 return;
             }
             int sysId=this.GetSysIdByItemId(idList[0]);
-            DbEntity.Sp_item item = _itemValidCheckDao.GetItem(idList[0]);
+            ComModule.DbEntity.Sp_item item = _itemValidCheckDao.GetItem(idList[0]);
             ToolBox.DbEntity.Sys_shop shop = ToolBox.Tool.ToolServer.ShopData.GetShopById(item.Shopid);
             _itemCheckService = this.GetItemCheckService(sysId,shop);
 
@@ -352,7 +352,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         {
             // Returns 0 for a missing item, which matches no checker.
             Int32 sysId = 0;
-            DbEntity.Sp_item item = _itemValidCheckDao.GetItem(itemId);
+            ComModule.DbEntity.Sp_item item = _itemValidCheckDao.GetItem(itemId);
             if (item == null)
             {
                 return sysId;

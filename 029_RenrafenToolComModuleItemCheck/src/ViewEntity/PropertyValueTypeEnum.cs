@@ -4,7 +4,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.ViewEntity
     /// Explicit values fix each input kind's number, so reordering members keeps stored numbers
     /// valid.
     /// </summary>
-    public enum PropertyValueTypeEnum
+    public enum HtmlInputTypeEnum
     {
         Select=0,
         Checkbox=1,

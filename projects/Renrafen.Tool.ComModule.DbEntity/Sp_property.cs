@@ -1,0 +1,81 @@
+// Renrafen.Tool.ComModule.DbEntity.Sp_property: entity of table sp_property of an item tool's database, written from its callers.
+using Renrafen.CommonUtil;
+
+namespace Renrafen.Tool.ComModule.DbEntity
+{
+    /// <summary>
+    /// 商品的类目属性值
+    /// </summary>
+    public partial class Sp_property : BaseEntity
+    {
+        private EntityCustom entityCus = null;
+
+        #region 构造函数
+        public Sp_property()
+        {
+            //指定对应数据库的表名
+            entityCus = new EntityCustom("sp_property");
+        }
+        #endregion
+
+        #region 重载:基类的抽象方法
+        public override EntityCustom EntityCustom { get { return entityCus; } }
+        #endregion
+
+        #region 属性(字段)
+        /// <summary>
+        /// 属性:Id(获取/设置)
+        /// </summary>
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Propertyid(获取/设置)
+        /// </summary>
+        public int Propertyid
+        {
+            get { return DataConvert.ToInt(entityCus["propertyid"]); }
+            set { entityCus["propertyid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Name(获取/设置)
+        /// </summary>
+        public string Name
+        {
+            get { return DataConvert.ToString(entityCus["name"]); }
+            set { entityCus["name"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Value(获取/设置)
+        /// </summary>
+        public string Value
+        {
+            get { return DataConvert.ToString(entityCus["value"]); }
+            set { entityCus["value"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Issellpro(获取/设置)
+        /// </summary>
+        public int Issellpro
+        {
+            get { return DataConvert.ToInt(entityCus["issellpro"]); }
+            set { entityCus["issellpro"] = value; }
+        }
+        #endregion
+    }
+}

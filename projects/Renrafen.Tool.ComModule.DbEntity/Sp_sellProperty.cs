@@ -1,0 +1,81 @@
+// Renrafen.Tool.ComModule.DbEntity.Sp_sellProperty: entity of table sp_sellProperty of an item tool's database, written from its callers.
+using Renrafen.CommonUtil;
+
+namespace Renrafen.Tool.ComModule.DbEntity
+{
+    /// <summary>
+    /// 商品的销售属性组合（SKU）
+    /// </summary>
+    public partial class Sp_sellProperty : BaseEntity
+    {
+        private EntityCustom entityCus = null;
+
+        #region 构造函数
+        public Sp_sellProperty()
+        {
+            //指定对应数据库的表名
+            entityCus = new EntityCustom("sp_sellProperty");
+        }
+        #endregion
+
+        #region 重载:基类的抽象方法
+        public override EntityCustom EntityCustom { get { return entityCus; } }
+        #endregion
+
+        #region 属性(字段)
+        /// <summary>
+        /// 属性:Id(获取/设置)
+        /// </summary>
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sellproinfos(获取/设置)
+        /// </summary>
+        public string Sellproinfos
+        {
+            get { return DataConvert.ToString(entityCus["sellproinfos"]); }
+            set { entityCus["sellproinfos"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Price(获取/设置)
+        /// </summary>
+        public decimal Price
+        {
+            get { return DataConvert.ToDecimal(entityCus["price"]); }
+            set { entityCus["price"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Nums(获取/设置)
+        /// </summary>
+        public int Nums
+        {
+            get { return DataConvert.ToInt(entityCus["nums"]); }
+            set { entityCus["nums"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Barcode(获取/设置)
+        /// </summary>
+        public string Barcode
+        {
+            get { return DataConvert.ToString(entityCus["barcode"]); }
+            set { entityCus["barcode"] = value; }
+        }
+        #endregion
+    }
+}
