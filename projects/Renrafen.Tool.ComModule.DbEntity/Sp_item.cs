@@ -34,6 +34,24 @@ namespace Renrafen.Tool.ComModule.DbEntity
         }
 
         /// <summary>
+        /// 属性:Taskid(获取/设置)
+        /// </summary>
+        public int Taskid
+        {
+            get { return DataConvert.ToInt(entityCus["taskid"]); }
+            set { entityCus["taskid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Del(获取/设置)
+        /// </summary>
+        public int Del
+        {
+            get { return DataConvert.ToInt(entityCus["del"]); }
+            set { entityCus["del"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Shopid(获取/设置)
         /// </summary>
         public int Shopid
