@@ -13,6 +13,9 @@ namespace Renrafen.ToolBox.Tool
         /// 销售属性
         /// </summary>
         SellProperty = 1,
+        // 调用方使用的同义写法（淘宝属性页即基础属性）
+        Basic = BaseProperty,
+        淘宝属性 = BaseProperty,
     }
 
     /// <summary>

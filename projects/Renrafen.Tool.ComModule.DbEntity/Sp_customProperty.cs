@@ -40,6 +40,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToInt(entityCus["itemid"]); }
             set { entityCus["itemid"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Custompropertyname(获取/设置)
+        /// </summary>
+        public string Custompropertyname
+        {
+            get { return DataConvert.ToString(entityCus["custompropertyname"]); }
+            set { entityCus["custompropertyname"] = value; }
+        }
         #endregion
     }
 }

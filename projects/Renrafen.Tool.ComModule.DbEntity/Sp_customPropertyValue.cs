@@ -49,6 +49,33 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToInt(entityCus["custompropertyid"]); }
             set { entityCus["custompropertyid"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Custompropertyname(获取/设置)
+        /// </summary>
+        public string Custompropertyname
+        {
+            get { return DataConvert.ToString(entityCus["custompropertyname"]); }
+            set { entityCus["custompropertyname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Custompropertyvalue(获取/设置)
+        /// </summary>
+        public string Custompropertyvalue
+        {
+            get { return DataConvert.ToString(entityCus["custompropertyvalue"]); }
+            set { entityCus["custompropertyvalue"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:PicFile(获取/设置)
+        /// </summary>
+        public string PicFile
+        {
+            get { return DataConvert.ToString(entityCus["picfile"]); }
+            set { entityCus["picfile"] = value; }
+        }
         #endregion
     }
 }

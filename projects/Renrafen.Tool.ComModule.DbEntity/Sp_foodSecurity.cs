@@ -140,6 +140,42 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToDateTime(entityCus["stockdateend"]); }
             set { entityCus["stockdateend"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Designcode(获取/设置)
+        /// </summary>
+        public string Designcode
+        {
+            get { return DataConvert.ToString(entityCus["designcode"]); }
+            set { entityCus["designcode"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Planstorage(获取/设置)
+        /// </summary>
+        public string Planstorage
+        {
+            get { return DataConvert.ToString(entityCus["planstorage"]); }
+            set { entityCus["planstorage"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Prdlicenseno(获取/设置)
+        /// </summary>
+        public string Prdlicenseno
+        {
+            get { return DataConvert.ToString(entityCus["prdlicenseno"]); }
+            set { entityCus["prdlicenseno"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:HealthProductNo(获取/设置)
+        /// </summary>
+        public string HealthProductNo
+        {
+            get { return DataConvert.ToString(entityCus["healthproductno"]); }
+            set { entityCus["healthproductno"] = value; }
+        }
         #endregion
     }
 }

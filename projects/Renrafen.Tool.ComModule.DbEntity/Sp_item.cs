@@ -311,6 +311,50 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToDateTime(entityCus["modifydate"]); }
             set { entityCus["modifydate"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Photo(获取/设置)
+        /// </summary>
+        public string Photo
+        {
+            get { return DataConvert.ToString(entityCus["photo"]); }
+            set { entityCus["photo"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Syssortid(获取/设置)
+        /// </summary>
+        public int Syssortid
+        {
+            get { return DataConvert.ToInt(entityCus["syssortid"]); }
+            set { entityCus["syssortid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sszgusername(获取/设置)
+        /// </summary>
+        public string Sszgusername
+        {
+            get { return DataConvert.ToString(entityCus["sszgusername"]); }
+            set { entityCus["sszgusername"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Crtdate(获取/设置)
+        /// </summary>
+        public DateTime Crtdate
+        {
+            get { return DataConvert.ToDateTime(entityCus["crtdate"]); }
+            set { entityCus["crtdate"] = value; }
+        }
         #endregion
+
+        /// <summary>
+        /// 克隆(对象)
+        /// </summary>
+        public new Sp_item Clone()
+        {
+            return (Sp_item)base.Clone();
+        }
     }
 }

@@ -1,4 +1,5 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_itemContent: entity of table sp_itemContent of an item tool's database, written from its callers.
+using System;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.Tool.ComModule.DbEntity
@@ -48,6 +49,24 @@ namespace Renrafen.Tool.ComModule.DbEntity
         {
             get { return DataConvert.ToString(entityCus["content"]); }
             set { entityCus["content"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:WirelessDesc(获取/设置)
+        /// </summary>
+        public string WirelessDesc
+        {
+            get { return DataConvert.ToString(entityCus["wirelessdesc"]); }
+            set { entityCus["wirelessdesc"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifydate(获取/设置)
+        /// </summary>
+        public DateTime Modifydate
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifydate"]); }
+            set { entityCus["modifydate"] = value; }
         }
         #endregion
     }

@@ -40,6 +40,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToInt(entityCus["itemid"]); }
             set { entityCus["itemid"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Skuarray(获取/设置)
+        /// </summary>
+        public string Skuarray
+        {
+            get { return DataConvert.ToString(entityCus["skuarray"]); }
+            set { entityCus["skuarray"] = value; }
+        }
         #endregion
     }
 }

@@ -67,6 +67,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToString(entityCus["url"]); }
             set { entityCus["url"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Keys(获取/设置)
+        /// </summary>
+        public string Keys
+        {
+            get { return DataConvert.ToString(entityCus["keys"]); }
+            set { entityCus["keys"] = value; }
+        }
         #endregion
     }
 }

@@ -1,4 +1,5 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_property: entity of table sp_property of an item tool's database, written from its callers.
+using System;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.Tool.ComModule.DbEntity
@@ -75,6 +76,60 @@ namespace Renrafen.Tool.ComModule.DbEntity
         {
             get { return DataConvert.ToInt(entityCus["issellpro"]); }
             set { entityCus["issellpro"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopid(获取/设置)
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Propertykeys(获取/设置)
+        /// </summary>
+        public string Propertykeys
+        {
+            get { return DataConvert.ToString(entityCus["propertykeys"]); }
+            set { entityCus["propertykeys"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Aliasname(获取/设置)
+        /// </summary>
+        public string Aliasname
+        {
+            get { return DataConvert.ToString(entityCus["aliasname"]); }
+            set { entityCus["aliasname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:PicUrl(获取/设置)
+        /// </summary>
+        public string PicUrl
+        {
+            get { return DataConvert.ToString(entityCus["picurl"]); }
+            set { entityCus["picurl"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
         }
         #endregion
     }

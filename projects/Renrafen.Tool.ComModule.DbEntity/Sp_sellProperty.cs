@@ -1,4 +1,5 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_sellProperty: entity of table sp_sellProperty of an item tool's database, written from its callers.
+using System;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.Tool.ComModule.DbEntity
@@ -75,6 +76,60 @@ namespace Renrafen.Tool.ComModule.DbEntity
         {
             get { return DataConvert.ToString(entityCus["barcode"]); }
             set { entityCus["barcode"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopid(获取/设置)
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Code(获取/设置)
+        /// </summary>
+        public string Code
+        {
+            get { return DataConvert.ToString(entityCus["code"]); }
+            set { entityCus["code"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Remark(获取/设置)
+        /// </summary>
+        public string Remark
+        {
+            get { return DataConvert.ToString(entityCus["remark"]); }
+            set { entityCus["remark"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Saleattr(获取/设置)
+        /// </summary>
+        public string Saleattr
+        {
+            get { return DataConvert.ToString(entityCus["saleattr"]); }
+            set { entityCus["saleattr"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
         }
         #endregion
     }

@@ -1,4 +1,5 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_sysSort: entity of table sp_sysSort of an item tool's database, written from its callers.
+using System;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.Tool.ComModule.DbEntity
@@ -66,6 +67,33 @@ namespace Renrafen.Tool.ComModule.DbEntity
         {
             get { return DataConvert.ToString(entityCus["syssortpath"]); }
             set { entityCus["syssortpath"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopid(获取/设置)
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
         }
         #endregion
     }

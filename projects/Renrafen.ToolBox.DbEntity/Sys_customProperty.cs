@@ -35,6 +35,15 @@ namespace Renrafen.ToolBox.DbEntity
             set { entityCus["id"] = value; }
         }
 
+        /// <summary>
+        /// 属性:Customproperty(获取/设置)
+        /// </summary>
+        public string Customproperty
+        {
+            get { return DataConvert.ToString(entityCus["customProperty"]); }
+            set { entityCus["customProperty"] = value; }
+        }
+
         #endregion
 
         #region 仅重载基类方法:克隆

@@ -17,7 +17,7 @@ using Renrafen.Tool.ComModule.Item.ViewEntity;
 	
 using Renrafen.ToolBox.DbEntity;
 	
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 	
 using Renrafen.ToolBox.Common;
 	

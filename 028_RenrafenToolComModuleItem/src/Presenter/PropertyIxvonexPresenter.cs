@@ -10,7 +10,7 @@ using Renrafen.DataDal.Hql;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool.ToolFrame;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool;
 
 using Renrafen.Tool.ComModule.DbEntity;

@@ -10,7 +10,7 @@ namespace Renrafen.Tool.ComModule.Item.Service
     using Renrafen.Tool.ComModule.DbEntity;
     using Renrafen.Tool.ComModule.Item.IDao;
     using Renrafen.ToolBox.Common;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using Renrafen.ToolBox.DbEntity;
     using Utility = Renrafen.CommonUtil;
 

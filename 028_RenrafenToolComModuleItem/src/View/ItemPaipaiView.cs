@@ -5,7 +5,7 @@ using Renrafen.Tool.ComModule.Item.IView;
 using Renrafen.Tool.ComModule.Item.ViewEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -31,7 +31,11 @@ CREATE TABLE IF NOT EXISTS sp_item (
   operatetypes nvarchar(2000) null,
   integrity int null,
   modifyinfo nvarchar(2000) null,
-  modifydate datetime null
+  modifydate datetime null,
+  photo nvarchar(2000) null,
+  syssortid int null,
+  sszgusername nvarchar(2000) null,
+  crtdate datetime null
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement
@@ -42,7 +46,13 @@ CREATE TABLE IF NOT EXISTS sp_property (
   propertyid int null,
   name nvarchar(2000) null,
   value nvarchar(2000) null,
-  issellpro int null
+  issellpro int null,
+  shopid int null,
+  sysid int null,
+  propertykeys nvarchar(2000) null,
+  aliasname nvarchar(2000) null,
+  picurl nvarchar(2000) null,
+  modifytime datetime null
 );
 CREATE TABLE IF NOT EXISTS sp_jdItem (
   id integer primary key autoincrement,
@@ -62,12 +72,18 @@ CREATE TABLE IF NOT EXISTS sp_sysSort (
   itemid int null,
   syssortid int null,
   syssortname nvarchar(2000) null,
-  syssortpath nvarchar(2000) null
+  syssortpath nvarchar(2000) null,
+  shopid int null,
+  sysid int null,
+  modifytime datetime null
 );
 CREATE TABLE IF NOT EXISTS sp_customPropertyValue (
   id integer primary key autoincrement,
   itemid int null,
-  custompropertyid int null
+  custompropertyid int null,
+  custompropertyname nvarchar(2000) null,
+  custompropertyvalue nvarchar(2000) null,
+  picfile nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_sellProperty (
   id integer primary key autoincrement,
@@ -75,23 +91,33 @@ CREATE TABLE IF NOT EXISTS sp_sellProperty (
   sellproinfos nvarchar(2000) null,
   price decimal(18,2) null,
   nums int null,
-  barcode nvarchar(2000) null
+  barcode nvarchar(2000) null,
+  shopid int null,
+  sysid int null,
+  code nvarchar(2000) null,
+  remark nvarchar(2000) null,
+  saleattr nvarchar(2000) null,
+  modifytime datetime null
 );
 CREATE TABLE IF NOT EXISTS sp_pictures (
   id integer primary key autoincrement,
   itemid int null,
   picindex int null,
   localpath nvarchar(2000) null,
-  url nvarchar(2000) null
+  url nvarchar(2000) null,
+  keys nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_ixvonexItem (
   id integer primary key autoincrement,
-  itemid int null
+  itemid int null,
+  skuarray nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_itemContent (
   id integer primary key autoincrement,
   itemid int null,
-  content nvarchar(2000) null
+  content nvarchar(2000) null,
+  wirelessdesc nvarchar(2000) null,
+  modifydate datetime null
 );
 CREATE TABLE IF NOT EXISTS sp_foodSecurity (
   id integer primary key autoincrement,
@@ -106,11 +132,16 @@ CREATE TABLE IF NOT EXISTS sp_foodSecurity (
   productdatestart datetime null,
   productdateend datetime null,
   stockdatestart datetime null,
-  stockdateend datetime null
+  stockdateend datetime null,
+  designcode nvarchar(2000) null,
+  planstorage nvarchar(2000) null,
+  prdlicenseno nvarchar(2000) null,
+  healthproductno nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_customProperty (
   id integer primary key autoincrement,
-  itemid int null
+  itemid int null,
+  custompropertyname nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS cp_sellpro (
   id integer primary key autoincrement,
@@ -119,4 +150,16 @@ CREATE TABLE IF NOT EXISTS cp_sellpro (
 CREATE TABLE IF NOT EXISTS cp_Spec (
   id integer primary key autoincrement,
   cpitemid int null
+);
+CREATE TABLE IF NOT EXISTS sp_shopSort (
+  id integer primary key autoincrement,
+  itemid int null,
+  shopid int null,
+  shopsortid int null,
+  shopsort nvarchar(2000) null,
+  modifytime datetime null
+);
+CREATE TABLE IF NOT EXISTS sp_jdSkuPic (
+  id integer primary key autoincrement,
+  itemid int null
 );

@@ -15,6 +15,8 @@ namespace Renrafen.Tool.ComModule.Commom
         /// The numeric values may be stored or compared, so keep them fixed.
         /// </summary>
         CopyPicture = 0,            //拷贝图片
-        MovePicture = 1             //移动图片
+        MovePicture = 1,            //移动图片
+        ItemMainPic = 2,            //商品主图
+        Item = 3                    //商品图片
     }
 }

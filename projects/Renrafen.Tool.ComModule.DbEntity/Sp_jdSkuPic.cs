@@ -1,0 +1,45 @@
+// Renrafen.Tool.ComModule.DbEntity.Sp_jdSkuPic: entity of table sp_jdSkuPic of an item tool's database, written from its callers.
+using Renrafen.CommonUtil;
+
+namespace Renrafen.Tool.ComModule.DbEntity
+{
+    /// <summary>
+    /// 京东商品的颜色图片
+    /// </summary>
+    public partial class Sp_jdSkuPic : BaseEntity
+    {
+        private EntityCustom entityCus = null;
+
+        #region 构造函数
+        public Sp_jdSkuPic()
+        {
+            //指定对应数据库的表名
+            entityCus = new EntityCustom("sp_jdSkuPic");
+        }
+        #endregion
+
+        #region 重载:基类的抽象方法
+        public override EntityCustom EntityCustom { get { return entityCus; } }
+        #endregion
+
+        #region 属性(字段)
+        /// <summary>
+        /// 属性:Id(获取/设置)
+        /// </summary>
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+        #endregion
+    }
+}

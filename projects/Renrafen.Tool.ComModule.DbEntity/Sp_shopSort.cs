@@ -1,0 +1,82 @@
+// Renrafen.Tool.ComModule.DbEntity.Sp_shopSort: entity of table sp_shopSort of an item tool's database, written from its callers.
+using System;
+using Renrafen.CommonUtil;
+
+namespace Renrafen.Tool.ComModule.DbEntity
+{
+    /// <summary>
+    /// 商品所在的店铺分类
+    /// </summary>
+    public partial class Sp_shopSort : BaseEntity
+    {
+        private EntityCustom entityCus = null;
+
+        #region 构造函数
+        public Sp_shopSort()
+        {
+            //指定对应数据库的表名
+            entityCus = new EntityCustom("sp_shopSort");
+        }
+        #endregion
+
+        #region 重载:基类的抽象方法
+        public override EntityCustom EntityCustom { get { return entityCus; } }
+        #endregion
+
+        #region 属性(字段)
+        /// <summary>
+        /// 属性:Id(获取/设置)
+        /// </summary>
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopid(获取/设置)
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopsortid(获取/设置)
+        /// </summary>
+        public int Shopsortid
+        {
+            get { return DataConvert.ToInt(entityCus["shopsortid"]); }
+            set { entityCus["shopsortid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopsort(获取/设置)
+        /// </summary>
+        public string Shopsort
+        {
+            get { return DataConvert.ToString(entityCus["shopsort"]); }
+            set { entityCus["shopsort"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
+        #endregion
+    }
+}
