@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using Autofac;
-using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.ItemCheck.IDao;
@@ -12,58 +8,32 @@ using Renrafen.Tool.ComModule.ItemCheck.Service;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
+using Renrafen.Tool.ComModule.Tests;
 using Xunit;
-
-// The tests share the program's database, container and ToolServer: one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Renrafen.Tool.ComModule.ItemCheck.Tests
 {
     /// <summary>
-    /// The module as a tool that ships it runs it: the shell's container and data services
-    /// (categories, enums, shops of a fresh program database), the module's registers run the way
-    /// the shell runs a tool folder's, and the tool's database set for the tool code.
+    /// The item checks of the module as a tool runs them (see ModuleSite), over a category with one
+    /// required property and the Taobao enums of freight, on-sale time and sell type.
     /// </summary>
     public class ItemCheckTests : IDisposable
     {
-        private const string ToolCode = "ITEMCHECKTEST";
-        private const int SortId = 50011;
-        private readonly string _toolDb;
+        private const string ToolCode = ModuleSite.ToolCode;
+        private const int SortId = ModuleSite.SortId;
+        private readonly ModuleSite _site;
         private readonly Session _session;
 
         public ItemCheckTests()
         {
-            string dir = AppConfig.CurrentDomainDirectory;
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(dir, "DB", "toolboxdata.sdf") })
-            {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
-            }
-            Session.CreateDbIfNotExists(AppConfig.DbType, AppConfig.SqlServerCe_Conn, Path.Combine(dir, "DB", "toolboxdata.sql"));
-            Session shell = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
-            AddEnum(shell, "yflx", "1", "卖家承担运费");
-            AddEnum(shell, "yflx", "2", "买家承担运费");
-            AddEnum(shell, "sjsj", "0", "立即上架");
-            AddEnum(shell, "sjsj", "2", "设定");
-            AddEnum(shell, "cslx", "b", "一口价");
-            shell.Insert(new Sys_sysSort { Id = SortId, Sysid = 1, Name = "T恤", Path = "女装" });
-            shell.Insert(new Sys_sysProperty { Sysid = 1, Sortid = SortId, Parentid = 0, Name = "品牌", Allownull = false, Issellpro = false, Valuetype = 2 });
-
-            IContainer container = new Container();
-            ObjectGetter.Container = container;
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Renrafen.ToolBox")).Build(container);
-            // ToolServer as the shell initialises it, with its data services (no marketplace API is called here)
-            Type[] data = { typeof(IBaseData), typeof(IProductData), typeof(IShopData), typeof(IConfigData), typeof(ISysData) };
-            MethodInfo initial = typeof(ToolServer).GetMethod("Initial");
-            initial.Invoke(null, initial.GetParameters().Select(p => data.Contains(p.ParameterType) ? container.Resolve(p.ParameterType) : null).ToArray());
-            // the tool folder: the module's registers, run as the shell runs them
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CheckTaobaoService).Assembly).Build(container);
-
-            _toolDb = Path.Combine(Path.GetTempPath(), "itemcheck-" + Guid.NewGuid().ToString("N") + ".sdf");
-            ToolServer.SetDdConnString(ToolCode, "Data source=" + _toolDb);
-            _session = new Session(DbTypeEnum.Sqlite, ToolServer.GetDbConnString(ToolCode));
+            _site = new ModuleSite(typeof(CheckTaobaoService).Assembly);
+            _session = _site.Tool;
+            AddEnum(_site.Shell, "yflx", "1", "卖家承担运费");
+            AddEnum(_site.Shell, "yflx", "2", "买家承担运费");
+            AddEnum(_site.Shell, "sjsj", "0", "立即上架");
+            AddEnum(_site.Shell, "sjsj", "2", "设定");
+            AddEnum(_site.Shell, "cslx", "b", "一口价");
+            _site.Shell.Insert(new Sys_sysProperty { Sysid = 1, Sortid = SortId, Parentid = 0, Name = "品牌", Allownull = false, Issellpro = false, Valuetype = 2 });
         }
 
         private static void AddEnum(Session session, string code, string value, string name)
@@ -94,7 +64,6 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Tests
         /// </summary>
         private int AddGoodItem()
         {
-            Dao().GetItem(0); // opens the tool database: the item tables are made there
             Sp_item item = new Sp_item { Taskid = 7, Del = 0, Sysid = 1, State = 1, Name = "纯棉短袖T恤", Neworold = "5", Province = "浙江", City = "杭州", Selltype = "b",
                 Price = 59, Nums = 10, Shipway = "1", Useshiptpl = "false", Onsell = "0", SellPoint = "" };
             item = _session.Insert(item);
@@ -195,8 +164,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Tests
 
         public void Dispose()
         {
-            System.Data.SQLite.SQLiteConnection.ClearAllPools();
-            File.Delete(_toolDb);
+            _site.Dispose();
         }
     }
 }

@@ -372,6 +372,7 @@ namespace Renrafen.Tool.ComModule.Item.Dao
             // The clone is inserted, so the caller's SpItem keeps its original Crtdate, Modifydate
             // and Del values.
             spItem = spItem.Clone();
+            spItem.Id = 0; // the copy is a new row: the database gives it its own id
 	
             spItem.Crtdate = DateTime.Now;
 	

@@ -44,18 +44,10 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     }
 
     /// <summary>
-    /// 淘宝商品保存到工具数据库的各表数据
+    /// 淘宝商品保存到工具数据库的各表数据（与天猫商品同样的表）
     /// </summary>
-    public class ItemTaobaoTablesInfo
+    public class ItemTaobaoTablesInfo : ItemTmallTablesInfo
     {
-        public Sp_item SpItem { get; set; }
-        public Sp_itemContent SpItemContent { get; set; }
-        public IList<Sp_pictures> SpPicturesList { get; set; }
-        public IList<Sp_shopSort> SpShopSortList { get; set; }
-        public Sp_sysSort SpSysSort { get; set; }
-        public IList<Sp_property> SpPropertyList { get; set; }
-        public IList<Sp_sellProperty> SpSellPropertyList { get; set; }
-        public Sp_foodSecurity SpFoodSecurity { get; set; }
     }
 
     /// <summary>
