@@ -40,6 +40,24 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToInt(entityCus["cpitemid"]); }
             set { entityCus["cpitemid"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Name(获取/设置)
+        /// </summary>
+        public string Name
+        {
+            get { return DataConvert.ToString(entityCus["name"]); }
+            set { entityCus["name"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Value(获取/设置)
+        /// </summary>
+        public string Value
+        {
+            get { return DataConvert.ToString(entityCus["value"]); }
+            set { entityCus["value"] = value; }
+        }
         #endregion
     }
 }

@@ -40,6 +40,24 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToInt(entityCus["cpitemid"]); }
             set { entityCus["cpitemid"] = value; }
         }
+
+        /// <summary>
+        /// 属性:Sellpro(获取/设置)
+        /// </summary>
+        public string Sellpro
+        {
+            get { return DataConvert.ToString(entityCus["sellpro"]); }
+            set { entityCus["sellpro"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Spec(获取/设置)
+        /// </summary>
+        public string Spec
+        {
+            get { return DataConvert.ToString(entityCus["spec"]); }
+            set { entityCus["spec"] = value; }
+        }
         #endregion
     }
 }

@@ -347,6 +347,51 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToDateTime(entityCus["crtdate"]); }
             set { entityCus["crtdate"] = value; }
         }
+
+        /// <summary>
+        /// 属性:ShortTitle(获取/设置)
+        /// </summary>
+        public string ShortTitle
+        {
+            get { return DataConvert.ToString(entityCus["shorttitle"]); }
+            set { entityCus["shorttitle"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Auctionpoint(获取/设置)
+        /// </summary>
+        public string Auctionpoint
+        {
+            get { return DataConvert.ToString(entityCus["auctionpoint"]); }
+            set { entityCus["auctionpoint"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Repairname(获取/设置)
+        /// </summary>
+        public string Repairname
+        {
+            get { return DataConvert.ToString(entityCus["repairname"]); }
+            set { entityCus["repairname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Productid(获取/设置)
+        /// </summary>
+        public int Productid
+        {
+            get { return DataConvert.ToInt(entityCus["productid"]); }
+            set { entityCus["productid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:SizeMappingTemplateId(获取/设置)
+        /// </summary>
+        public string SizeMappingTemplateId
+        {
+            get { return DataConvert.ToString(entityCus["sizemappingtemplateid"]); }
+            set { entityCus["sizemappingtemplateid"] = value; }
+        }
         #endregion
 
         /// <summary>

@@ -131,6 +131,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
             set { entityCus["modifytime"] = value; }
         }
+
+        /// <summary>
+        /// 属性:SizeMapping(获取/设置)
+        /// </summary>
+        public string SizeMapping
+        {
+            get { return DataConvert.ToString(entityCus["sizemapping"]); }
+            set { entityCus["sizemapping"] = value; }
+        }
         #endregion
     }
 }

@@ -9,7 +9,10 @@ namespace Renrafen.Tool.ComModule.DbEntity
         Name, Neworld, NewOrOld, Price, Province, City, SellType, PriceRise, Nums, NumsError, LimitNums, Stock,
         Shipway, ShipType, ShipSlow, ShipFast, ShipEms, ShipTpl, ShipTemplate, Freight, NewShipWayRe,
         OnSell, OnSellData, TimingDate, ValidDate, Code, BarCode, Sort, ShopNameRe, ShopSortIdRe,
-        FoodSecurity, Content, PhotoRequire, Photo1Require, ProductImage, BasicProperty, SellProperty
+        FoodSecurity, Content, PhotoRequire, Photo1Require, ProductImage, BasicProperty, SellProperty,
+        // 天猫商品检测（按发布规则）的检测项
+        商品检查错误, 省份错误, 城市错误, 价格错误, 数量错误, 限购件数错误, 运费类型错误, 运费错误, 运费模板错误, 上架时间错误,
+        商品编码错误, 拍卖编码错误, 条形码错误, 库存配置错误, 食品安全错误, 商品描述错误, 商品图片错误, 商品属性检查错误, 销售属性检查错误
     }
 
     /// <summary>

@@ -24,3 +24,15 @@ namespace Renrafen.ToolBox.IDao { }
 namespace Renrafen.Tool.ComModule.ItemCheck.IControl { }
 
 namespace Renrafen.Tool.ComModule.ItemCheck.Control { }
+
+namespace Renrafen.ToolBox.Common.DbEntity { }
+
+namespace Renrafen.IService { }
+
+namespace Renrafen.ToolBox.DbEntity.Client { }
+
+namespace Renrafen.ToolBox.Tool.Commom { }
+
+namespace Renrafen.WinControls.GridControl { }
+
+namespace Top.Api.Tmall { }

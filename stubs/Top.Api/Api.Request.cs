@@ -365,6 +365,12 @@ namespace Top.Api.Request
     /// <summary>TmallItemAddSchemaGetRequest</summary>
     public class TmallItemAddSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemAddSchemaGetResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>产品ID</summary>
+        public long? ProductId { get; set; }
+        /// <summary>是否由ISV初始化</summary>
+        public bool? IsvInit { get; set; }
     }
 
     /// <summary>TmallItemIncrementUpdateSchemaGetRequest</summary>
@@ -420,16 +426,28 @@ namespace Top.Api.Request
     /// <summary>TmallProductAddSchemaGetRequest</summary>
     public class TmallProductAddSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductAddSchemaGetResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>品牌ID</summary>
+        public long? BrandId { get; set; }
     }
 
     /// <summary>TmallProductMatchSchemaGetRequest</summary>
     public class TmallProductMatchSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductMatchSchemaGetResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
     }
 
     /// <summary>TmallProductSchemaAddRequest</summary>
     public class TmallProductSchemaAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaAddResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>品牌ID</summary>
+        public long? BrandId { get; set; }
+        /// <summary>产品信息（参数XML）</summary>
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallProductSchemaGetRequest</summary>
@@ -440,11 +458,19 @@ namespace Top.Api.Request
     /// <summary>TmallProductSchemaMatchRequest</summary>
     public class TmallProductSchemaMatchRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaMatchResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>匹配用的属性值（参数XML）</summary>
+        public string Propvalues { get; set; }
     }
 
     /// <summary>TmallProductSchemaUpdateRequest</summary>
     public class TmallProductSchemaUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaUpdateResponse>
     {
+        /// <summary>产品ID</summary>
+        public long? ProductId { get; set; }
+        /// <summary>产品信息（参数XML）</summary>
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallProductUpdateSchemaGetRequest</summary>

@@ -353,6 +353,8 @@ namespace Top.Api.Response
     /// <summary>TmallItemAddSchemaGetResponse</summary>
     public class TmallItemAddSchemaGetResponse : Top.Api.TopResponse
     {
+        /// <summary>商品发布规则（schema XML）</summary>
+        public string AddItemResult { get; set; }
     }
 
     /// <summary>TmallItemIncrementUpdateSchemaGetResponse</summary>
@@ -420,16 +422,22 @@ namespace Top.Api.Response
     /// <summary>TmallProductAddSchemaGetResponse</summary>
     public class TmallProductAddSchemaGetResponse : Top.Api.TopResponse
     {
+        /// <summary>产品发布规则（schema XML）</summary>
+        public string AddProductRule { get; set; }
     }
 
     /// <summary>TmallProductMatchSchemaGetResponse</summary>
     public class TmallProductMatchSchemaGetResponse : Top.Api.TopResponse
     {
+        /// <summary>产品匹配规则（schema XML）</summary>
+        public string MatchResult { get; set; }
     }
 
     /// <summary>TmallProductSchemaAddResponse</summary>
     public class TmallProductSchemaAddResponse : Top.Api.TopResponse
     {
+        /// <summary>新增产品的结果（产品ID）</summary>
+        public string AddProductResult { get; set; }
     }
 
     /// <summary>TmallProductSchemaGetResponse</summary>
@@ -440,6 +448,8 @@ namespace Top.Api.Response
     /// <summary>TmallProductSchemaMatchResponse</summary>
     public class TmallProductSchemaMatchResponse : Top.Api.TopResponse
     {
+        /// <summary>匹配到的产品ID（逗号分隔）</summary>
+        public string MatchResult { get; set; }
     }
 
     /// <summary>TmallProductSchemaUpdateResponse</summary>

@@ -11,6 +11,7 @@ using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Threading;
 using Renrafen.CommonUtil;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Enums;
 using Top.Api.Request;
 using Top.Api.Response;

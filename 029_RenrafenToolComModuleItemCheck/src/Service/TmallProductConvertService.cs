@@ -12,6 +12,7 @@ using Renrafen.ToolBox.Tool;
 using System.Threading;
 using Renrafen.CommonUtil;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Options;
 using RENRAFEN.Schema.Rules;
 using RENRAFEN.Schema.Enums;

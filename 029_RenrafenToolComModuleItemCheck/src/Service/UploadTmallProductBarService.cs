@@ -30,6 +30,7 @@ using Renrafen.WinControls;
 using RENRAFEN.Schema.Enums;
 using RENRAFEN.Schema.Factory;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Values;
 
 namespace Renrafen.Tool.ComModule.ItemCheck.Service
@@ -794,10 +795,10 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                             {
                                 if (cpitem.Value.IndexOf(":") >= 0)
                                 {
-                                    string key = cpitem.Value.Split(':')[0];
+                                    string propKey = cpitem.Value.Split(':')[0];
                                     foreach (Field field in fields) //描述图片模板
                                     {
-                                        if (field.Id == "prop_" + key)
+                                        if (field.Id == "prop_" + propKey)
                                         {
                                             if (field.Type == FieldTypeEnum.INPUT)
                                             {
@@ -883,10 +884,10 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                                 {
                                                     if (cpitem.Value.IndexOf(":") >= 0)
                                                     {
-                                                        string key = cpitem.Value.Split(':')[0];
+                                                        string propKey = cpitem.Value.Split(':')[0];
                                                         foreach (Field field in fields) //描述图片模板
                                                         {
-                                                            if (field.Id == "prop_" + key)
+                                                            if (field.Id == "prop_" + propKey)
                                                             {
                                                                 isContained = true;
                                                                 if (field.Type == FieldTypeEnum.INPUT)

@@ -35,10 +35,34 @@ CREATE TABLE IF NOT EXISTS sp_item (
   photo nvarchar(2000) null,
   syssortid int null,
   sszgusername nvarchar(2000) null,
-  crtdate datetime null
+  crtdate datetime null,
+  shorttitle nvarchar(2000) null,
+  auctionpoint nvarchar(2000) null,
+  repairname nvarchar(2000) null,
+  productid int null,
+  sizemappingtemplateid nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS cp_item (
-  id integer primary key autoincrement
+  id integer primary key autoincrement,
+  itemid int null,
+  taskid int null,
+  shopid int null,
+  sysid int null,
+  productid int null,
+  name nvarchar(2000) null,
+  code nvarchar(2000) null,
+  brand nvarchar(2000) null,
+  price decimal(18,2) null,
+  picurl nvarchar(2000) null,
+  props nvarchar(2000) null,
+  propsstr nvarchar(2000) null,
+  packinglist nvarchar(2000) null,
+  marketdate datetime null,
+  state int null,
+  status int null,
+  editinfo nvarchar(2000) null,
+  del int null,
+  createddate datetime null
 );
 CREATE TABLE IF NOT EXISTS sp_property (
   id integer primary key autoincrement,
@@ -52,7 +76,8 @@ CREATE TABLE IF NOT EXISTS sp_property (
   propertykeys nvarchar(2000) null,
   aliasname nvarchar(2000) null,
   picurl nvarchar(2000) null,
-  modifytime datetime null
+  modifytime datetime null,
+  sizemapping nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_jdItem (
   id integer primary key autoincrement,
@@ -145,11 +170,15 @@ CREATE TABLE IF NOT EXISTS sp_customProperty (
 );
 CREATE TABLE IF NOT EXISTS cp_sellpro (
   id integer primary key autoincrement,
-  cpitemid int null
+  cpitemid int null,
+  sellpro nvarchar(2000) null,
+  spec nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS cp_Spec (
   id integer primary key autoincrement,
-  cpitemid int null
+  cpitemid int null,
+  name nvarchar(2000) null,
+  value nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_shopSort (
   id integer primary key autoincrement,
