@@ -331,6 +331,14 @@ namespace Top.Api.Request
     /// <summary>PictureUploadRequest</summary>
     public class PictureUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.PictureUploadResponse>
     {
+        /// <summary>图片分类ID</summary>
+        public long? PictureCategoryId { get; set; }
+        /// <summary>图片文件</summary>
+        public Top.Api.Util.FileItem Img { get; set; }
+        /// <summary>图片名称</summary>
+        public string ImageInputTitle { get; set; }
+        /// <summary>图片标题</summary>
+        public string Title { get; set; }
     }
 
     /// <summary>PmcUserPermitRequest</summary>

@@ -326,6 +326,8 @@ namespace Top.Api.Response
     /// <summary>PictureUploadResponse</summary>
     public class PictureUploadResponse : Top.Api.TopResponse
     {
+        /// <summary>上传后的图片</summary>
+        public Top.Api.Domain.Picture Picture { get; set; }
     }
 
     /// <summary>QimenEventProduceResponse</summary>
