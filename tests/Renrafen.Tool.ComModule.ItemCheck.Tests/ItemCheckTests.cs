@@ -17,7 +17,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Tests
     /// The item checks of the module as a tool runs them (see ModuleSite), over a category with one
     /// required property and the Taobao enums of freight, on-sale time and sell type.
     /// </summary>
-    public class ItemCheckTests : IDisposable
+    public partial class ItemCheckTests : IDisposable
     {
         private const string ToolCode = ModuleSite.ToolCode;
         private const int SortId = ModuleSite.SortId;
