@@ -354,6 +354,14 @@ namespace Top.Api.Request
     /// <summary>PictureUploadRequest</summary>
     public class PictureUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.PictureUploadResponse>
     {
+        /// <summary>图片分类ID</summary>
+        public long? PictureCategoryId { get; set; }
+        /// <summary>图片文件</summary>
+        public Top.Api.Util.FileItem Img { get; set; }
+        /// <summary>图片名称</summary>
+        public string ImageInputTitle { get; set; }
+        /// <summary>图片标题</summary>
+        public string Title { get; set; }
     }
 
     /// <summary>PmcUserPermitRequest</summary>
@@ -388,6 +396,12 @@ namespace Top.Api.Request
     /// <summary>TmallItemAddSchemaGetRequest</summary>
     public class TmallItemAddSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemAddSchemaGetResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>产品ID</summary>
+        public long? ProductId { get; set; }
+        /// <summary>是否由ISV初始化</summary>
+        public bool? IsvInit { get; set; }
     }
 
     /// <summary>TmallItemIncrementUpdateSchemaGetRequest</summary>
@@ -443,16 +457,28 @@ namespace Top.Api.Request
     /// <summary>TmallProductAddSchemaGetRequest</summary>
     public class TmallProductAddSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductAddSchemaGetResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>品牌ID</summary>
+        public long? BrandId { get; set; }
     }
 
     /// <summary>TmallProductMatchSchemaGetRequest</summary>
     public class TmallProductMatchSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductMatchSchemaGetResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
     }
 
     /// <summary>TmallProductSchemaAddRequest</summary>
     public class TmallProductSchemaAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaAddResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>品牌ID</summary>
+        public long? BrandId { get; set; }
+        /// <summary>产品信息（参数XML）</summary>
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallProductSchemaGetRequest</summary>
@@ -463,11 +489,19 @@ namespace Top.Api.Request
     /// <summary>TmallProductSchemaMatchRequest</summary>
     public class TmallProductSchemaMatchRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaMatchResponse>
     {
+        /// <summary>类目ID</summary>
+        public long? CategoryId { get; set; }
+        /// <summary>匹配用的属性值（参数XML）</summary>
+        public string Propvalues { get; set; }
     }
 
     /// <summary>TmallProductSchemaUpdateRequest</summary>
     public class TmallProductSchemaUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallProductSchemaUpdateResponse>
     {
+        /// <summary>产品ID</summary>
+        public long? ProductId { get; set; }
+        /// <summary>产品信息（参数XML）</summary>
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallProductUpdateSchemaGetRequest</summary>

@@ -405,6 +405,8 @@ namespace Top.Api.Response
     /// <summary>PictureUploadResponse</summary>
     public class PictureUploadResponse : Top.Api.TopResponse
     {
+        /// <summary>上传后的图片</summary>
+        public Top.Api.Domain.Picture Picture { get; set; }
     }
 
     /// <summary>QimenEventProduceResponse</summary>
@@ -432,6 +434,8 @@ namespace Top.Api.Response
     /// <summary>TmallItemAddSchemaGetResponse</summary>
     public class TmallItemAddSchemaGetResponse : Top.Api.TopResponse
     {
+        /// <summary>商品发布规则（schema XML）</summary>
+        public string AddItemResult { get; set; }
     }
 
     /// <summary>TmallItemIncrementUpdateSchemaGetResponse</summary>
@@ -499,16 +503,22 @@ namespace Top.Api.Response
     /// <summary>TmallProductAddSchemaGetResponse</summary>
     public class TmallProductAddSchemaGetResponse : Top.Api.TopResponse
     {
+        /// <summary>产品发布规则（schema XML）</summary>
+        public string AddProductRule { get; set; }
     }
 
     /// <summary>TmallProductMatchSchemaGetResponse</summary>
     public class TmallProductMatchSchemaGetResponse : Top.Api.TopResponse
     {
+        /// <summary>产品匹配规则（schema XML）</summary>
+        public string MatchResult { get; set; }
     }
 
     /// <summary>TmallProductSchemaAddResponse</summary>
     public class TmallProductSchemaAddResponse : Top.Api.TopResponse
     {
+        /// <summary>新增产品的结果（产品ID）</summary>
+        public string AddProductResult { get; set; }
     }
 
     /// <summary>TmallProductSchemaGetResponse</summary>
@@ -519,6 +529,8 @@ namespace Top.Api.Response
     /// <summary>TmallProductSchemaMatchResponse</summary>
     public class TmallProductSchemaMatchResponse : Top.Api.TopResponse
     {
+        /// <summary>匹配到的产品ID（逗号分隔）</summary>
+        public string MatchResult { get; set; }
     }
 
     /// <summary>TmallProductSchemaUpdateResponse</summary>

@@ -17,7 +17,7 @@ using Renrafen.Tool.ComModule.Item.ViewEntity;
 	
 using Renrafen.ToolBox.DbEntity;
 	
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 	
 using Renrafen.ToolBox.Common;
 	
@@ -372,6 +372,7 @@ namespace Renrafen.Tool.ComModule.Item.Dao
             // The clone is inserted, so the caller's SpItem keeps its original Crtdate, Modifydate
             // and Del values.
             spItem = spItem.Clone();
+            spItem.Id = 0; // the copy is a new row: the database gives it its own id
 	
             spItem.Crtdate = DateTime.Now;
 	

@@ -6,7 +6,9 @@ using System.Text;
 using System.Text.RegularExpressions;
 using RENRAFEN.Schema.Factory;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Rules;
+using Rule = RENRAFEN.Schema.Rules.Rule;
 using RENRAFEN.Schema.Enums;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.DbEntity;
@@ -24,7 +26,7 @@ using Renrafen.ToolBox.Common;
 
 namespace Renrafen.Tool.ComModule.ItemCheck.Service
 {
-    public class CheckTmallService : CommonBaseService, ICheckTmallService
+    public class CheckTmallService : CommonBaseService, ICheckTmallService, IItemCheckService
     {
         /// <summary>
         /// Shared by all picture checks on this instance.
