@@ -39,7 +39,7 @@ namespace Renrafen.ToolBox.Tool
         /// 转换主分类
         /// </summary>
         /// <returns></returns>
-        IList<Sys_sysSort> ConvertSortToOtherSys(int curSortId, int otherSysId, string curItemName);
+        IList<Sys_sysSort> ConvertSortToOtherSys(int curSortId, int otherSysId, string curItemName = null);
 
         /// <summary>
         /// 转换主分类

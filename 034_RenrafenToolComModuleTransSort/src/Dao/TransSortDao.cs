@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Renrafen.Tool.ComModule.TransSort.IDao;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tool.ComModule.TransSort.ViewEntity;
 using Renrafen.CommonUtil;
