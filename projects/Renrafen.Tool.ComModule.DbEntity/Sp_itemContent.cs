@@ -27,6 +27,42 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Content(获取/设置)
+        /// </summary>
+        public string Content
+        {
+            get { return DataConvert.ToString(entityCus["content"]); }
+            set { entityCus["content"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifydate(获取/设置)
+        /// </summary>
+        public DateTime Modifydate
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifydate"]); }
+            set { entityCus["modifydate"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Wirelessdesc(获取/设置)
+        /// </summary>
+        public string Wirelessdesc
+        {
+            get { return DataConvert.ToString(entityCus["wirelessdesc"]); }
+            set { entityCus["wirelessdesc"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id

@@ -27,6 +27,69 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Picindex(获取/设置)
+        /// </summary>
+        public int Picindex
+        {
+            get { return DataConvert.ToInt(entityCus["picindex"]); }
+            set { entityCus["picindex"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Url(获取/设置)
+        /// </summary>
+        public string Url
+        {
+            get { return DataConvert.ToString(entityCus["url"]); }
+            set { entityCus["url"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Localpath(获取/设置)
+        /// </summary>
+        public string Localpath
+        {
+            get { return DataConvert.ToString(entityCus["localpath"]); }
+            set { entityCus["localpath"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Keys(获取/设置)
+        /// </summary>
+        public string Keys
+        {
+            get { return DataConvert.ToString(entityCus["keys"]); }
+            set { entityCus["keys"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Colorid(获取/设置)
+        /// </summary>
+        public int Colorid
+        {
+            get { return DataConvert.ToInt(entityCus["colorid"]); }
+            set { entityCus["colorid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Colorname(获取/设置)
+        /// </summary>
+        public string Colorname
+        {
+            get { return DataConvert.ToString(entityCus["colorname"]); }
+            set { entityCus["colorname"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id

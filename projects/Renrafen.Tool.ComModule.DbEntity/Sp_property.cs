@@ -27,6 +27,60 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Propertyid(获取/设置)
+        /// </summary>
+        public int Propertyid
+        {
+            get { return DataConvert.ToInt(entityCus["propertyid"]); }
+            set { entityCus["propertyid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Name(获取/设置)
+        /// </summary>
+        public string Name
+        {
+            get { return DataConvert.ToString(entityCus["name"]); }
+            set { entityCus["name"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Value(获取/设置)
+        /// </summary>
+        public string Value
+        {
+            get { return DataConvert.ToString(entityCus["value"]); }
+            set { entityCus["value"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Propertykeys(获取/设置)
+        /// </summary>
+        public string Propertykeys
+        {
+            get { return DataConvert.ToString(entityCus["propertykeys"]); }
+            set { entityCus["propertykeys"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id

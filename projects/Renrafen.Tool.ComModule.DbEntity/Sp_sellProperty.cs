@@ -27,6 +27,114 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Propertyid(获取/设置)
+        /// </summary>
+        public int Propertyid
+        {
+            get { return DataConvert.ToInt(entityCus["propertyid"]); }
+            set { entityCus["propertyid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Name(获取/设置)
+        /// </summary>
+        public string Name
+        {
+            get { return DataConvert.ToString(entityCus["name"]); }
+            set { entityCus["name"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Value(获取/设置)
+        /// </summary>
+        public string Value
+        {
+            get { return DataConvert.ToString(entityCus["value"]); }
+            set { entityCus["value"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sellproinfos(获取/设置)
+        /// </summary>
+        public string Sellproinfos
+        {
+            get { return DataConvert.ToString(entityCus["sellproinfos"]); }
+            set { entityCus["sellproinfos"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Issellpro(获取/设置)
+        /// </summary>
+        public int Issellpro
+        {
+            get { return DataConvert.ToInt(entityCus["issellpro"]); }
+            set { entityCus["issellpro"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Price(获取/设置)
+        /// </summary>
+        public decimal Price
+        {
+            get { return DataConvert.ToDecimal(entityCus["price"]); }
+            set { entityCus["price"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Nums(获取/设置)
+        /// </summary>
+        public int Nums
+        {
+            get { return DataConvert.ToInt(entityCus["nums"]); }
+            set { entityCus["nums"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Code(获取/设置)
+        /// </summary>
+        public string Code
+        {
+            get { return DataConvert.ToString(entityCus["code"]); }
+            set { entityCus["code"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Aliasname(获取/设置)
+        /// </summary>
+        public string Aliasname
+        {
+            get { return DataConvert.ToString(entityCus["aliasname"]); }
+            set { entityCus["aliasname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id

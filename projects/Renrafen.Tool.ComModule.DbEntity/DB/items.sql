@@ -1,6 +1,59 @@
 -- The item tables of a tool's database (sp_item and the tables beside it) that the item modules read and write, columns from their entities.
 CREATE TABLE IF NOT EXISTS sp_item (
   id integer primary key autoincrement,
+  shopid integer,
+  sysid integer,
+  del integer,
+  state integer,
+  nums integer,
+  isautopub integer,
+  isrepair integer,
+  isreturn integer,
+  isrmd integer,
+  isticket integer,
+  isvirtual integer,
+  kcitemid integer,
+  limitnums integer,
+  onsell integer,
+  photomodified integer,
+  synchstate integer,
+  shiptplid integer,
+  useshiptpl integer,
+  substock integer,
+  taskid integer,
+  validdate integer,
+  discount integer,
+  neworold integer,
+  shipway integer,
+  price decimal(18,2),
+  pricerise decimal(18,2),
+  shipems decimal(18,2),
+  shipfast decimal(18,2),
+  shipslow decimal(18,2),
+  weight decimal(18,2),
+  crtdate datetime,
+  modifydate datetime,
+  onselldate datetime,
+  city nvarchar(4000),
+  cityname nvarchar(4000),
+  detailurl nvarchar(4000),
+  kcitemname nvarchar(4000),
+  onsellhour nvarchar(4000),
+  onsellmin nvarchar(4000),
+  operatetypes nvarchar(4000),
+  paytype nvarchar(4000),
+  province nvarchar(4000),
+  provincename nvarchar(4000),
+  repairname nvarchar(4000),
+  sellpoint nvarchar(4000),
+  selltype nvarchar(4000),
+  selltypename nvarchar(4000),
+  shipwayname nvarchar(4000),
+  shopsortids nvarchar(4000),
+  shopsortnames nvarchar(4000),
+  size nvarchar(4000),
+  ticketname nvarchar(4000),
+  barcode nvarchar(4000),
   code nvarchar(4000),
   name nvarchar(4000),
   onlinekey nvarchar(4000),
@@ -11,18 +64,49 @@ CREATE TABLE IF NOT EXISTS sp_item (
   syssortname nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_itemContent (
+  itemid integer,
+  content nvarchar(4000),
+  modifydate datetime,
+  wirelessdesc nvarchar(4000),
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_sysSort (
+  itemid integer,
+  syssortid integer,
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_property (
+  itemid integer,
+  sysid integer,
+  propertyid integer,
+  name nvarchar(4000),
+  value nvarchar(4000),
+  propertykeys nvarchar(4000),
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_sellProperty (
+  itemid integer,
+  sysid integer,
+  propertyid integer,
+  name nvarchar(4000),
+  value nvarchar(4000),
+  sellproinfos nvarchar(4000),
+  issellpro integer,
+  price decimal(18,2),
+  nums integer,
+  code nvarchar(4000),
+  aliasname nvarchar(4000),
+  modifytime datetime,
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_pictures (
+  itemid integer,
+  picindex integer,
+  url nvarchar(4000),
+  localpath nvarchar(4000),
+  keys nvarchar(4000),
+  colorid integer,
+  colorname nvarchar(4000),
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_childTask (
