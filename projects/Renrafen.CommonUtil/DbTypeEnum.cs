@@ -27,5 +27,6 @@ namespace Renrafen.CommonUtil
         Mysql = MySql,
         MYSQL = MySql,
         ACCESS = Access,
+        Mssql2008 = SqlServer,
     }
 }

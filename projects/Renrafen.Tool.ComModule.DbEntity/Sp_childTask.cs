@@ -27,6 +27,42 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Fromfile(获取/设置)
+        /// </summary>
+        public string Fromfile
+        {
+            get { return DataConvert.ToString(entityCus["fromfile"]); }
+            set { entityCus["fromfile"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Frompicfolder(获取/设置)
+        /// </summary>
+        public string Frompicfolder
+        {
+            get { return DataConvert.ToString(entityCus["frompicfolder"]); }
+            set { entityCus["frompicfolder"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Fromsysid(获取/设置)
+        /// </summary>
+        public int Fromsysid
+        {
+            get { return DataConvert.ToInt(entityCus["fromsysid"]); }
+            set { entityCus["fromsysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id

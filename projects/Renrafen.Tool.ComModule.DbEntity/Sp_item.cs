@@ -27,6 +27,24 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Oldname(获取/设置)
+        /// </summary>
+        public string Oldname
+        {
+            get { return DataConvert.ToString(entityCus["oldname"]); }
+            set { entityCus["oldname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Syssortkeys(获取/设置)
+        /// </summary>
+        public string Syssortkeys
+        {
+            get { return DataConvert.ToString(entityCus["syssortkeys"]); }
+            set { entityCus["syssortkeys"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id

@@ -54,12 +54,30 @@ namespace Renrafen.Tool.ComModule.DbEntity
         }
 
         /// <summary>
-        /// 属性:Wirelessdesc(获取/设置)
+        /// 属性:WirelessDesc(获取/设置)
         /// </summary>
-        public string Wirelessdesc
+        public string WirelessDesc
         {
             get { return DataConvert.ToString(entityCus["wirelessdesc"]); }
             set { entityCus["wirelessdesc"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Uploadfailmsg(获取/设置)
+        /// </summary>
+        public string Uploadfailmsg
+        {
+            get { return DataConvert.ToString(entityCus["uploadfailmsg"]); }
+            set { entityCus["uploadfailmsg"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Faultreason(获取/设置)
+        /// </summary>
+        public string Faultreason
+        {
+            get { return DataConvert.ToString(entityCus["faultreason"]); }
+            set { entityCus["faultreason"] = value; }
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 -- The item tables of a tool's database (sp_item and the tables beside it) that the item modules read and write, columns from their entities.
 CREATE TABLE IF NOT EXISTS sp_item (
+  oldname nvarchar(4000),
+  syssortkeys nvarchar(4000),
   id integer primary key autoincrement,
   shopid integer,
   sysid integer,
@@ -68,6 +70,8 @@ CREATE TABLE IF NOT EXISTS sp_itemContent (
   content nvarchar(4000),
   modifydate datetime,
   wirelessdesc nvarchar(4000),
+  uploadfailmsg nvarchar(4000),
+  faultreason nvarchar(4000),
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_sysSort (
@@ -110,6 +114,10 @@ CREATE TABLE IF NOT EXISTS sp_pictures (
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_childTask (
+  fromfile nvarchar(4000),
+  frompicfolder nvarchar(4000),
+  fromsysid integer,
+  modifytime datetime,
   id integer primary key autoincrement,
   taskid integer,
   toshopid integer,
@@ -142,6 +150,27 @@ CREATE TABLE IF NOT EXISTS sp_foodSecurity (
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_ixvonexItem (
+  itemid integer,
+  offerid integer,
+  selltype nvarchar(4000),
+  isoffersupportonlinetrade bit,
+  tradingtype nvarchar(4000),
+  issupportmix bit,
+  unit nvarchar(4000),
+  priceranges nvarchar(4000),
+  sendgoodsid integer,
+  productunitweight integer,
+  freighttype nvarchar(4000),
+  isskuoffer bit,
+  isskutradesupported bit,
+  skuarray nvarchar(4000),
+  isprocessingoffer bit,
+  ispicauthoffer bit,
+  ispriceauthoffer bit,
+  imagelist nvarchar(4000),
+  productfeaturelist nvarchar(4000),
+  createtime datetime,
+  modifytime datetime,
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_customPropertyValue (

@@ -1,0 +1,69 @@
+// Renrafen.Tool.ComModule.Import.ViewEntity.ProductItem: one item as the import reads it from a data-package row (values that a row may lack are nullable), written from ImportPackageService.
+using System;
+
+namespace Renrafen.Tool.ComModule.Import.ViewEntity
+{
+    /// <summary>
+    /// 导入的商品（数据包的一行）
+    /// </summary>
+    public class ProductItem
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public int SysId { get; set; }
+        public int ShopId { get; set; }
+        public int NewOrOld { get; set; }
+        public string Province { get; set; }
+        public string ProvinceName { get; set; }
+        public string City { get; set; }
+        public string Photo { get; set; }
+        public string SellType { get; set; }
+        public string SellTypeName { get; set; }
+        public decimal? Price { get; set; }
+        public decimal? PriceRise { get; set; }
+        public int? Nums { get; set; }
+        public int? LimitNums { get; set; }
+        public int validDate { get; set; }
+        public int ShipWay { get; set; }
+        public string ShipWayName { get; set; }
+        public int UseShipTpl { get; set; }
+        public int? ShipTplId { get; set; }
+        public decimal? ShipSlow { get; set; }
+        public decimal? ShipFast { get; set; }
+        public decimal? ShipEMS { get; set; }
+        public int OnSell { get; set; }
+        public DateTime? OnSellDate { get; set; }
+        public string OnSellHour { get; set; }
+        public string OnSellMin { get; set; }
+        public string PayType { get; set; }
+        public int IsRmd { get; set; }
+        public int IsReturn { get; set; }
+        public int IsTicket { get; set; }
+        public int Discount { get; set; }
+        public string TicketName { get; set; }
+        public int IsRepair { get; set; }
+        public string RepairName { get; set; }
+        public int IsAutoPub { get; set; }
+        public string RenrafenUserName { get; set; }
+        public int KcItemId { get; set; }
+        public string Code { get; set; }
+        public string KcItemName { get; set; }
+        public string OnlineKey { get; set; }
+        public int PhotoModified { get; set; }
+        public string DetailUrl { get; set; }
+        public string ShowUrl { get; set; }
+        public string ShopSortIds { get; set; }
+        public string ShopSortNames { get; set; }
+        public string OperateTypes { get; set; }
+        public int SynchState { get; set; }
+        public string BarCode { get; set; }
+        public string SellPoint { get; set; }
+        public string ItemWeight { get; set; }
+        public string ItemSize { get; set; }
+        public string SubStock { get; set; }
+        public string Content { get; set; }
+        public string UploadFailMsg { get; set; }
+        public string FaultReason { get; set; }
+        public string WirelessDesc { get; set; }
+    }
+}
