@@ -7,7 +7,7 @@ namespace Renrafen.ToolBox.Controls
     /// 带勾选列的表格
     /// Grid that can add a check box column (named "checkBox") and number its visible rows.
     /// </summary>
-    public class RenrafenDataGridViewWithCheckBox : DataGridView
+    public partial class RenrafenDataGridViewWithCheckBox : DataGridView
     {
         /// <summary>
         /// 勾选列的列名

@@ -7,6 +7,11 @@ namespace Open.Yp.Response
     /// <summary>Album</summary>
     public class Album
     {
+        /// <summary>相册标识</summary>
+        public string Id { get; set; }
+
+        /// <summary>相册标题</summary>
+        public string Title { get; set; }
     }
 
     /// <summary>相册列表结果</summary>
