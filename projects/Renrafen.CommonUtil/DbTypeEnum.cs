@@ -28,5 +28,6 @@ namespace Renrafen.CommonUtil
         MYSQL = MySql,
         ACCESS = Access,
         Mssql2008 = SqlServer,
+        HSQL = SqlServerCe,
     }
 }

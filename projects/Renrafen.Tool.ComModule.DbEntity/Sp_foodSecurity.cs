@@ -35,6 +35,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["id"] = value; }
         }
 
+        /// <summary>
+        /// 属性:Itemid(获取/设置)
+        /// </summary>
+        public int Itemid
+        {
+            get { return DataConvert.ToInt(entityCus["itemid"]); }
+            set { entityCus["itemid"] = value; }
+        }
+
         #endregion
 
         #region 静态方法

@@ -89,6 +89,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["id"] = value; }
         }
 
+        /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
+
         #endregion
 
         #region 静态方法

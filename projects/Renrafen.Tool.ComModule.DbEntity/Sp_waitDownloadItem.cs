@@ -27,6 +27,42 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:Modifytime(获取/设置)
+        /// </summary>
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sysid(获取/设置)
+        /// </summary>
+        public int Sysid
+        {
+            get { return DataConvert.ToInt(entityCus["sysid"]); }
+            set { entityCus["sysid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Downloadfailmsg(获取/设置)
+        /// </summary>
+        public string Downloadfailmsg
+        {
+            get { return DataConvert.ToString(entityCus["downloadfailmsg"]); }
+            set { entityCus["downloadfailmsg"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Sszgusername(获取/设置)
+        /// </summary>
+        public string Sszgusername
+        {
+            get { return DataConvert.ToString(entityCus["sszgusername"]); }
+            set { entityCus["sszgusername"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Id(获取/设置)
         /// </summary>
         public int Id
@@ -42,6 +78,24 @@ namespace Renrafen.Tool.ComModule.DbEntity
         {
             get { return DataConvert.ToInt(entityCus["downloadstate"]); }
             set { entityCus["downloadstate"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Onlinekey(获取/设置)
+        /// </summary>
+        public string Onlinekey
+        {
+            get { return DataConvert.ToString(entityCus["onlinekey"]); }
+            set { entityCus["onlinekey"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopid(获取/设置)
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
         }
 
         #endregion

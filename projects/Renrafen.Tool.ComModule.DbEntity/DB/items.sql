@@ -77,7 +77,8 @@ CREATE TABLE IF NOT EXISTS sp_itemContent (
 CREATE TABLE IF NOT EXISTS sp_sysSort (
   itemid integer,
   syssortid integer,
-  id integer primary key autoincrement
+  id integer primary key autoincrement,
+  modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_property (
   itemid integer,
@@ -86,7 +87,8 @@ CREATE TABLE IF NOT EXISTS sp_property (
   name nvarchar(4000),
   value nvarchar(4000),
   propertykeys nvarchar(4000),
-  id integer primary key autoincrement
+  id integer primary key autoincrement,
+  modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_sellProperty (
   itemid integer,
@@ -143,11 +145,18 @@ CREATE TABLE IF NOT EXISTS sp_shopSort (
   id integer primary key autoincrement
 );
 CREATE TABLE IF NOT EXISTS sp_waitDownloadItem (
+  modifytime datetime,
+  sysid integer,
+  downloadfailmsg nvarchar(4000),
+  sszgusername nvarchar(4000),
   id integer primary key autoincrement,
-  downloadstate integer
+  downloadstate integer,
+  onlinekey nvarchar(4000),
+  shopid integer
 );
 CREATE TABLE IF NOT EXISTS sp_foodSecurity (
-  id integer primary key autoincrement
+  id integer primary key autoincrement,
+  itemid integer
 );
 CREATE TABLE IF NOT EXISTS sp_ixvonexItem (
   itemid integer,
