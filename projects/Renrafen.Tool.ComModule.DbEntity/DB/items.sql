@@ -72,7 +72,8 @@ CREATE TABLE IF NOT EXISTS sp_itemContent (
   wirelessdesc nvarchar(4000),
   uploadfailmsg nvarchar(4000),
   faultreason nvarchar(4000),
-  id integer primary key autoincrement
+  id integer primary key autoincrement,
+  wireless_desc ntext
 );
 CREATE TABLE IF NOT EXISTS sp_sysSort (
   itemid integer,
@@ -188,4 +189,15 @@ CREATE TABLE IF NOT EXISTS sp_customPropertyValue (
 CREATE TABLE IF NOT EXISTS qq_precedence (
   id integer primary key autoincrement,
   syssortid integer
+);
+-- Read by the export's wireless query and by the module Daos beside the entities' tables: the wireless description table and the tasks (sp_task) the items belong to.
+CREATE TABLE IF NOT EXISTS sp_wirelessDesc (
+  id integer primary key autoincrement,
+  itemid int,
+  wireless_desc ntext
+);
+CREATE TABLE IF NOT EXISTS sp_task (
+  id integer primary key autoincrement,
+  shopid int,
+  remark nvarchar(4000)
 );
