@@ -27,6 +27,15 @@ namespace Renrafen.Tool.ComModule.DbEntity
 
         #region 属性(字段)
         /// <summary>
+        /// 属性:PicUploadId(获取/设置)
+        /// </summary>
+        public int PicUploadId
+        {
+            get { return DataConvert.ToInt(entityCus["picuploadid"]); }
+            set { entityCus["picuploadid"] = value; }
+        }
+
+        /// <summary>
         /// 属性:Oldname(获取/设置)
         /// </summary>
         public string Oldname

@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 namespace Open.Paipai.Response
 {
     /// <summary>返回结果基类</summary>
-    public abstract class PaipaiResponse
+    public abstract class PaiPaiResponse
     {
         /// <summary>返回的原始报文</summary>
         [JsonIgnore]
@@ -43,7 +43,7 @@ namespace Open.Paipai.Business
     /// </summary>
     internal static class PaipaiSender
     {
-        internal static T Send<T>(string method, object request, Open.Paipai.Request.PaiPaiToken token) where T : PaipaiResponse
+        internal static T Send<T>(string method, object request, Open.Paipai.Request.PaiPaiToken token) where T : PaiPaiResponse
         {
             string url = ConfigurationManager.AppSettings["Open.Paipai.ServerUrl"];
             var form = new Dictionary<string, string> { { "method", method } };

@@ -12,6 +12,11 @@ namespace Open.Paipai.Request
     /// <summary>CreatePaiPaiAlbumDirRequest</summary>
     public class CreatePaiPaiAlbumDirRequest
     {
+        /// <summary>上级目录路径</summary>
+        public string Path { get; set; }
+
+        /// <summary>新目录名</summary>
+        public string NewDirName { get; set; }
     }
 
     /// <summary>DealDetailRequest</summary>
@@ -49,6 +54,8 @@ namespace Open.Paipai.Request
     /// <summary>GetAlbumNumByPathRequest</summary>
     public class GetAlbumNumByPathRequest
     {
+        /// <summary>目录路径</summary>
+        public string Path { get; set; }
     }
 
     /// <summary>GetDealRefundDetailInfoRequest</summary>
@@ -276,6 +283,22 @@ namespace Open.Paipai.Request
     /// <summary>UploadPaiPaiAlbumImageRequest</summary>
     public class UploadPaiPaiAlbumImageRequest
     {
+        /// <summary>构造：目录路径、图片文件名、图片内容</summary>
+        public UploadPaiPaiAlbumImageRequest(string path, string fileName, byte[] data)
+        {
+            this.Path = path;
+            this.FileName = fileName;
+            this.Data = data;
+        }
+
+        /// <summary>目录路径</summary>
+        public string Path { get; set; }
+
+        /// <summary>图片文件名</summary>
+        public string FileName { get; set; }
+
+        /// <summary>图片内容</summary>
+        public byte[] Data { get; set; }
     }
 
     /// <summary>发布商品参数</summary>

@@ -5,120 +5,124 @@ using System.Collections.Generic;
 namespace Open.Paipai.Response
 {
     /// <summary>BuyerSearchItemListResponse</summary>
-    public class BuyerSearchItemListResponse : Open.Paipai.Response.PaipaiResponse
+    public class BuyerSearchItemListResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>CreatePaiPaiAlbumDirResponse</summary>
-    public class CreatePaiPaiAlbumDirResponse : Open.Paipai.Response.PaipaiResponse
+    public class CreatePaiPaiAlbumDirResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        /// <summary>新建目录的ID</summary>
+        public string PathId { get; set; }
     }
 
     /// <summary>DealDetailResponse</summary>
-    public class DealDetailResponse : Open.Paipai.Response.PaipaiResponse
+    public class DealDetailResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>EvaluateDealResponse</summary>
-    public class EvaluateDealResponse : Open.Paipai.Response.PaipaiResponse
+    public class EvaluateDealResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>FindSpuListBySpuInfoResponse</summary>
-    public class FindSpuListBySpuInfoResponse : Open.Paipai.Response.PaipaiResponse
+    public class FindSpuListBySpuInfoResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>FreightListResponse</summary>
-    public class FreightListResponse : Open.Paipai.Response.PaipaiResponse
+    public class FreightListResponse : Open.Paipai.Response.PaiPaiResponse
     {
         /// <summary>运费模板</summary>
         public List<Freight> FreightList { get; set; }
     }
 
     /// <summary>GetAlbumNumByPathResponse</summary>
-    public class GetAlbumNumByPathResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetAlbumNumByPathResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        /// <summary>目录中的图片数</summary>
+        public int TotalNum { get; set; }
     }
 
     /// <summary>GetDealRefundDetailInfoResponse</summary>
-    public class GetDealRefundDetailInfoResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetDealRefundDetailInfoResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>GetItemResponse</summary>
-    public class GetItemResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>GetPaiPaiALbumInfoResponse</summary>
-    public class GetPaiPaiALbumInfoResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetPaiPaiALbumInfoResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>GetPaiPaiAlbumListResponse</summary>
-    public class GetPaiPaiAlbumListResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetPaiPaiAlbumListResponse : Open.Paipai.Response.PaiPaiResponse
     {
         /// <summary>目录</summary>
         public List<Directory> Directorys { get; set; }
     }
 
     /// <summary>GetShopInfoResponse</summary>
-    public class GetShopInfoResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetShopInfoResponse : Open.Paipai.Response.PaiPaiResponse
     {
         /// <summary>店铺属性位串（逐位标记，'1' 为有）</summary>
         public string Property { get; set; }
     }
 
     /// <summary>GetSpuResponse</summary>
-    public class GetSpuResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetSpuResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>GetSubscribeListResponse</summary>
-    public class GetSubscribeListResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetSubscribeListResponse : Open.Paipai.Response.PaiPaiResponse
     {
         /// <summary>订购关系</summary>
         public List<AppUserSubscribe> AppUserSubscribeList { get; set; }
     }
 
     /// <summary>GetUserDetailInfoResponse</summary>
-    public class GetUserDetailInfoResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetUserDetailInfoResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>GetWuliuAddressResponse</summary>
-    public class GetWuliuAddressResponse : Open.Paipai.Response.PaipaiResponse
+    public class GetWuliuAddressResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>ModifySellerNoteResponse</summary>
-    public class ModifySellerNoteResponse : Open.Paipai.Response.PaipaiResponse
+    public class ModifySellerNoteResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>ReceiverAddressListResponse</summary>
-    public class ReceiverAddressListResponse : Open.Paipai.Response.PaipaiResponse
+    public class ReceiverAddressListResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>SellerConsignDealItemResponse</summary>
-    public class SellerConsignDealItemResponse : Open.Paipai.Response.PaipaiResponse
+    public class SellerConsignDealItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>SellerGetLeaveWordFromDealResponse</summary>
-    public class SellerGetLeaveWordFromDealResponse : Open.Paipai.Response.PaipaiResponse
+    public class SellerGetLeaveWordFromDealResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>SellerSearchDealListResponse</summary>
-    public class SellerSearchDealListResponse : Open.Paipai.Response.PaipaiResponse
+    public class SellerSearchDealListResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>SellerSearchItemListResponse</summary>
-    public class SellerSearchItemListResponse : Open.Paipai.Response.PaipaiResponse
+    public class SellerSearchItemListResponse : Open.Paipai.Response.PaiPaiResponse
     {
         /// <summary>符合条件的商品总数</summary>
         public long CountTotal { get; set; }
@@ -128,50 +132,52 @@ namespace Open.Paipai.Response
     }
 
     /// <summary>ShopCategoryListResponse</summary>
-    public class ShopCategoryListResponse : Open.Paipai.Response.PaipaiResponse
+    public class ShopCategoryListResponse : Open.Paipai.Response.PaiPaiResponse
     {
         /// <summary>店铺自定义分类</summary>
         public List<ShopCategory> ShopCategoryList { get; set; }
     }
 
     /// <summary>UploadAddItemResponse</summary>
-    public class UploadAddItemResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadAddItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadEditItemContentResponse</summary>
-    public class UploadEditItemContentResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadEditItemContentResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadEditItemPicResponse</summary>
-    public class UploadEditItemPicResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadEditItemPicResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadEditItemResponse</summary>
-    public class UploadEditItemResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadEditItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadEditItemStateResponse</summary>
-    public class UploadEditItemStateResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadEditItemStateResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadEditItemStockResponse</summary>
-    public class UploadEditItemStockResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadEditItemStockResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadItemStockImageResponse</summary>
-    public class UploadItemStockImageResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadItemStockImageResponse : Open.Paipai.Response.PaiPaiResponse
     {
     }
 
     /// <summary>UploadPaiPaiAlbumImageResponse</summary>
-    public class UploadPaiPaiAlbumImageResponse : Open.Paipai.Response.PaipaiResponse
+    public class UploadPaiPaiAlbumImageResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        /// <summary>上传后的图片</summary>
+        public List<Picture> Pictures { get; set; }
     }
 
     /// <summary>订购关系</summary>
@@ -231,5 +237,12 @@ namespace Open.Paipai.Response
 
         /// <summary>商品名称</summary>
         public string ItemName { get; set; }
+    }
+
+    /// <summary>相册中的图片</summary>
+    public class Picture
+    {
+        /// <summary>图片地址</summary>
+        public string URL { get; set; }
     }
 }

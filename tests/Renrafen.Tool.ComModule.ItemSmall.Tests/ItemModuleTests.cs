@@ -51,6 +51,10 @@ namespace Renrafen.Tool.ComModule.ItemSmall.Tests
             Assert.Equal("ImportPackagePresenter", ItemSite.Get("GetPresenter", "Renrafen.Tool.ComModule.Import.IPresenter.IImportPackagePresenter").GetType().Name);
             Assert.Equal("PicMovePresenter", ItemSite.Get("GetPresenter", "Renrafen.Tool.ComModule.PicMove.IPresenter.IPicMovePresenter").GetType().Name);
             Assert.Equal("PicMoveView", ItemSite.Get("GetView", "Renrafen.Tool.ComModule.PicMove.IView.IPicMoveView").GetType().Name);
+            // the platforms' picture services, by the name of their space
+            Assert.Equal(new[] { "PaipaiPicMoveService", "JingDongPicMoveService", "IxvonexPicMoveService" },
+                new[] { PicMoveViewEntity.PicSpaceTypeEnum.PicMove_PaipaiSpace, PicMoveViewEntity.PicSpaceTypeEnum.PicMove_JingDongSpace, PicMoveViewEntity.PicSpaceTypeEnum.PicMove_AlibbSpace }
+                .Select(t => ObjectGetter.GetServiceByName<Renrafen.Tool.ComModule.PicMove.IService.IPicMoveBaseService>(t.ToString()).GetType().Name).ToArray());
             Assert.Equal("TransSortPresenter", ItemSite.Get("GetPresenter", "Renrafen.Tool.ComModule.TransSort.IPresenter.ITransSortPresenter").GetType().Name);
             Assert.Equal("TransSortResultPresenter", ItemSite.Get("GetPresenter", "Renrafen.Tool.ComModule.TransSort.IPresenter.ITransSortResultPresenter").GetType().Name);
             Assert.Equal("ProgressBarPresenter", ItemSite.Get("GetPresenter", "Renrafen.Tool.ComModule.TransSort.IPresenter.IProgressBarPresenter").GetType().Name);

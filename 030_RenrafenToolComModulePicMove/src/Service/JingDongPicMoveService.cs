@@ -492,9 +492,9 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
             // extension.
             ImageFormat format = GetFormatByExtension(ref extension);
             string path = AppConfig.CurrentDomainDirectory + "pic\\" + ToolCode + "\\";
-            if (!Directory.Exists(path))
+            if (!System.IO.Directory.Exists(path))
             {
-                Directory.CreateDirectory(path);
+                System.IO.Directory.CreateDirectory(path);
             }
 
             // Tick-based names are regenerated until no file of that name exists in

@@ -25,7 +25,7 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
     /// <summary>
     /// 拍拍图片移动服务
     /// </summary>
-    class PaipaiPicMoveService : BasePicMoveService
+    class PaipaiPicMoveService : BasePicMoveService, IService.IPicMoveBaseService
     {
         private readonly string DEFAULTPIC = "";
 
@@ -764,9 +764,9 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
             }
             ImageFormat format = GetFormatByExtension(ref extension);
             string path = AppConfig.CurrentDomainDirectory + "pic\\" + ToolCode + "\\";
-            if (!Directory.Exists(path))
+            if (!System.IO.Directory.Exists(path))
             {
-                Directory.CreateDirectory(path);
+                System.IO.Directory.CreateDirectory(path);
             }
             //取临时文件的后缀
             string fileTemp = path + "movePic" + DateTime.Now.Ticks + extension;

@@ -1,5 +1,6 @@
 -- The item tables of a tool's database (sp_item and the tables beside it) that the item modules read and write, columns from their entities.
 CREATE TABLE IF NOT EXISTS sp_item (
+  picuploadid integer,
   oldname nvarchar(4000),
   syssortkeys nvarchar(4000),
   id integer primary key autoincrement,
