@@ -28,5 +28,7 @@ namespace Renrafen.CommonUtil
         Mysql = MySql,
         MYSQL = MySql,
         ACCESS = Access,
+        Mssql2008 = SqlServer,
+        HSQL = SqlServerCe,
     }
 }

@@ -1,28 +1,21 @@
-// Renrafen.Tool.ComModule.Commom.ImageCompress: written from its callers (item pictures brought under a platform's size limit before they are checked or uploaded).
+// Renrafen.Tool.ComModule.Commom.ImageCompress: making a picture small enough for a platform's size limit or picture space, written from its callers.
+using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 
 namespace Renrafen.Tool.ComModule.Commom
 {
-    /// <summary>
-    /// 图片压缩：按JPEG质量逐步降低，仍超出时再缩小尺寸，直到不大于限定的字节数
-    /// </summary>
-    public static class ImageCompress
+    public static partial class ImageCompress
     {
         /// <summary>
         /// 把图片压缩到不大于maxLength字节并保存到targetPath（可与源文件相同），成功返回true
         /// </summary>
         public static bool ChangeImage(string sourcePath, long maxLength, string targetPath)
         {
-            byte[] data;
-            using (Image source = Image.FromStream(new MemoryStream(File.ReadAllBytes(sourcePath))))
-            {
-                data = Compress(source, maxLength);
-            }
-            if (data == null)
+            byte[] data = CompressImageByData(File.ReadAllBytes(sourcePath), maxLength, sourcePath);
+            if (data == null || data.Length > maxLength)
             {
                 return false;
             }
@@ -30,38 +23,53 @@ namespace Renrafen.Tool.ComModule.Commom
             return true;
         }
 
-        private static byte[] Compress(Image source, long maxLength)
+        /// <summary>
+        /// 图片大于maxSize字节时，按JPEG逐步降低质量、再缩小尺寸，直到不大于maxSize；读不了的图片原样返回
+        /// </summary>
+        public static byte[] CompressImageByData(byte[] data, long maxSize, string url)
         {
-            ImageCodecInfo jpeg = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
-            double scale = 1;
-            for (int round = 0; round < 10; round++, scale *= 0.8)
+            if (data == null || data.Length <= maxSize)
             {
-                int width = System.Math.Max(1, (int)(source.Width * scale));
-                int height = System.Math.Max(1, (int)(source.Height * scale));
-                using (Bitmap bitmap = new Bitmap(width, height))
+                return data;
+            }
+            try
+            {
+                using (MemoryStream input = new MemoryStream(data))
+                using (Image source = Image.FromStream(input))
                 {
-                    using (Graphics g = Graphics.FromImage(bitmap))
+                    ImageCodecInfo jpeg = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
+                    double scale = 1.0;
+                    long quality = 90;
+                    while (true)
                     {
-                        g.Clear(Color.White);
-                        g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                        g.DrawImage(source, 0, 0, width, height);
-                    }
-                    for (long quality = 90; quality >= 30; quality -= 20)
-                    {
-                        using (MemoryStream ms = new MemoryStream())
+                        int width = Math.Max(1, (int)(source.Width * scale));
+                        int height = Math.Max(1, (int)(source.Height * scale));
+                        using (Bitmap bitmap = new Bitmap(source, width, height))
+                        using (MemoryStream output = new MemoryStream())
                         {
                             EncoderParameters parameters = new EncoderParameters(1);
                             parameters.Param[0] = new EncoderParameter(Encoder.Quality, quality);
-                            bitmap.Save(ms, jpeg, parameters);
-                            if (ms.Length <= maxLength)
+                            bitmap.Save(output, jpeg, parameters);
+                            if (output.Length <= maxSize || (width == 1 && height == 1))
                             {
-                                return ms.ToArray();
+                                return output.ToArray();
                             }
+                        }
+                        if (quality > 50)
+                        {
+                            quality -= 20;
+                        }
+                        else
+                        {
+                            scale *= 0.8;
                         }
                     }
                 }
             }
-            return null;
+            catch (ArgumentException)
+            {
+                return data;
+            }
         }
     }
 }

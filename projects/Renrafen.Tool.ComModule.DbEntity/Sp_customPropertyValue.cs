@@ -1,5 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_customPropertyValue: entity of table sp_customPropertyValue of an item tool's database, written from its callers.
 using Renrafen.CommonUtil;
+using System;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -77,5 +80,23 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["picfile"] = value; }
         }
         #endregion
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_customPropertyValue> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_customPropertyValue> list = new List<Sp_customPropertyValue>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_customPropertyValue temp_entity = new Sp_customPropertyValue();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
     }
 }

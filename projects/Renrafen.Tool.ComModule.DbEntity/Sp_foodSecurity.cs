@@ -1,6 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_foodSecurity: entity of table sp_foodSecurity of an item tool's database, written from its callers.
 using System;
 using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -177,5 +179,23 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["healthproductno"] = value; }
         }
         #endregion
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_foodSecurity> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_foodSecurity> list = new List<Sp_foodSecurity>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_foodSecurity temp_entity = new Sp_foodSecurity();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
     }
 }

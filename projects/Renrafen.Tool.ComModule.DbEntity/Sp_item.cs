@@ -1,6 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_item: entity of table sp_item of an item tool's database, written from its callers.
 using System;
 using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -400,6 +402,294 @@ namespace Renrafen.Tool.ComModule.DbEntity
         public new Sp_item Clone()
         {
             return (Sp_item)base.Clone();
+        }
+
+        /// <summary>
+        /// 属性:PicUploadId(获取/设置)
+        /// </summary>
+        public int PicUploadId
+        {
+            get { return DataConvert.ToInt(entityCus["picuploadid"]); }
+            set { entityCus["picuploadid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Oldname(获取/设置)
+        /// </summary>
+        public string Oldname
+        {
+            get { return DataConvert.ToString(entityCus["oldname"]); }
+            set { entityCus["oldname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Syssortkeys(获取/设置)
+        /// </summary>
+        public string Syssortkeys
+        {
+            get { return DataConvert.ToString(entityCus["syssortkeys"]); }
+            set { entityCus["syssortkeys"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Isautopub(获取/设置)
+        /// </summary>
+        public int Isautopub
+        {
+            get { return DataConvert.ToInt(entityCus["isautopub"]); }
+            set { entityCus["isautopub"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Isrepair(获取/设置)
+        /// </summary>
+        public int Isrepair
+        {
+            get { return DataConvert.ToInt(entityCus["isrepair"]); }
+            set { entityCus["isrepair"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Isreturn(获取/设置)
+        /// </summary>
+        public int Isreturn
+        {
+            get { return DataConvert.ToInt(entityCus["isreturn"]); }
+            set { entityCus["isreturn"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Isrmd(获取/设置)
+        /// </summary>
+        public int Isrmd
+        {
+            get { return DataConvert.ToInt(entityCus["isrmd"]); }
+            set { entityCus["isrmd"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Isticket(获取/设置)
+        /// </summary>
+        public int Isticket
+        {
+            get { return DataConvert.ToInt(entityCus["isticket"]); }
+            set { entityCus["isticket"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Isvirtual(获取/设置)
+        /// </summary>
+        public int Isvirtual
+        {
+            get { return DataConvert.ToInt(entityCus["isvirtual"]); }
+            set { entityCus["isvirtual"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Kcitemid(获取/设置)
+        /// </summary>
+        public int Kcitemid
+        {
+            get { return DataConvert.ToInt(entityCus["kcitemid"]); }
+            set { entityCus["kcitemid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Photomodified(获取/设置)
+        /// </summary>
+        public int Photomodified
+        {
+            get { return DataConvert.ToInt(entityCus["photomodified"]); }
+            set { entityCus["photomodified"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Synchstate(获取/设置)
+        /// </summary>
+        public int Synchstate
+        {
+            get { return DataConvert.ToInt(entityCus["synchstate"]); }
+            set { entityCus["synchstate"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Substock(获取/设置)
+        /// </summary>
+        public int Substock
+        {
+            get { return DataConvert.ToInt(entityCus["substock"]); }
+            set { entityCus["substock"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Validdate(获取/设置)
+        /// </summary>
+        public int Validdate
+        {
+            get { return DataConvert.ToInt(entityCus["validdate"]); }
+            set { entityCus["validdate"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Discount(获取/设置)
+        /// </summary>
+        public int Discount
+        {
+            get { return DataConvert.ToInt(entityCus["discount"]); }
+            set { entityCus["discount"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Weight(获取/设置)
+        /// </summary>
+        public decimal Weight
+        {
+            get { return DataConvert.ToDecimal(entityCus["weight"]); }
+            set { entityCus["weight"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Cityname(获取/设置)
+        /// </summary>
+        public string Cityname
+        {
+            get { return DataConvert.ToString(entityCus["cityname"]); }
+            set { entityCus["cityname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Detailurl(获取/设置)
+        /// </summary>
+        public string Detailurl
+        {
+            get { return DataConvert.ToString(entityCus["detailurl"]); }
+            set { entityCus["detailurl"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Kcitemname(获取/设置)
+        /// </summary>
+        public string Kcitemname
+        {
+            get { return DataConvert.ToString(entityCus["kcitemname"]); }
+            set { entityCus["kcitemname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Paytype(获取/设置)
+        /// </summary>
+        public string Paytype
+        {
+            get { return DataConvert.ToString(entityCus["paytype"]); }
+            set { entityCus["paytype"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Provincename(获取/设置)
+        /// </summary>
+        public string Provincename
+        {
+            get { return DataConvert.ToString(entityCus["provincename"]); }
+            set { entityCus["provincename"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Selltypename(获取/设置)
+        /// </summary>
+        public string Selltypename
+        {
+            get { return DataConvert.ToString(entityCus["selltypename"]); }
+            set { entityCus["selltypename"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shipwayname(获取/设置)
+        /// </summary>
+        public string Shipwayname
+        {
+            get { return DataConvert.ToString(entityCus["shipwayname"]); }
+            set { entityCus["shipwayname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopsortids(获取/设置)
+        /// </summary>
+        public string Shopsortids
+        {
+            get { return DataConvert.ToString(entityCus["shopsortids"]); }
+            set { entityCus["shopsortids"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Shopsortnames(获取/设置)
+        /// </summary>
+        public string Shopsortnames
+        {
+            get { return DataConvert.ToString(entityCus["shopsortnames"]); }
+            set { entityCus["shopsortnames"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Size(获取/设置)
+        /// </summary>
+        public string Size
+        {
+            get { return DataConvert.ToString(entityCus["size"]); }
+            set { entityCus["size"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Ticketname(获取/设置)
+        /// </summary>
+        public string Ticketname
+        {
+            get { return DataConvert.ToString(entityCus["ticketname"]); }
+            set { entityCus["ticketname"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Onlinekey(获取/设置)
+        /// </summary>
+        public string Onlinekey
+        {
+            get { return DataConvert.ToString(entityCus["onlinekey"]); }
+            set { entityCus["onlinekey"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Showurl(获取/设置)
+        /// </summary>
+        public string Showurl
+        {
+            get { return DataConvert.ToString(entityCus["showurl"]); }
+            set { entityCus["showurl"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Syssortname(获取/设置)
+        /// </summary>
+        public string Syssortname
+        {
+            get { return DataConvert.ToString(entityCus["syssortname"]); }
+            set { entityCus["syssortname"] = value; }
+        }
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_item> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_item> list = new List<Sp_item>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_item temp_entity = new Sp_item();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
         }
     }
 }

@@ -1,6 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_itemContent: entity of table sp_itemContent of an item tool's database, written from its callers.
 using System;
 using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -69,5 +71,41 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["modifydate"] = value; }
         }
         #endregion
+
+        /// <summary>
+        /// 属性:Uploadfailmsg(获取/设置)
+        /// </summary>
+        public string Uploadfailmsg
+        {
+            get { return DataConvert.ToString(entityCus["uploadfailmsg"]); }
+            set { entityCus["uploadfailmsg"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Faultreason(获取/设置)
+        /// </summary>
+        public string Faultreason
+        {
+            get { return DataConvert.ToString(entityCus["faultreason"]); }
+            set { entityCus["faultreason"] = value; }
+        }
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_itemContent> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_itemContent> list = new List<Sp_itemContent>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_itemContent temp_entity = new Sp_itemContent();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
     }
 }

@@ -1,5 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_pictures: entity of table sp_pictures of an item tool's database, written from its callers.
 using Renrafen.CommonUtil;
+using System;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -77,5 +80,41 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["keys"] = value; }
         }
         #endregion
+
+        /// <summary>
+        /// 属性:Colorid(获取/设置)
+        /// </summary>
+        public int Colorid
+        {
+            get { return DataConvert.ToInt(entityCus["colorid"]); }
+            set { entityCus["colorid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Colorname(获取/设置)
+        /// </summary>
+        public string Colorname
+        {
+            get { return DataConvert.ToString(entityCus["colorname"]); }
+            set { entityCus["colorname"] = value; }
+        }
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_pictures> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_pictures> list = new List<Sp_pictures>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_pictures temp_entity = new Sp_pictures();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
     }
 }

@@ -1,6 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_sellProperty: entity of table sp_sellProperty of an item tool's database, written from its callers.
 using System;
 using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -132,5 +134,68 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["modifytime"] = value; }
         }
         #endregion
+
+        /// <summary>
+        /// 属性:Propertyid(获取/设置)
+        /// </summary>
+        public int Propertyid
+        {
+            get { return DataConvert.ToInt(entityCus["propertyid"]); }
+            set { entityCus["propertyid"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Name(获取/设置)
+        /// </summary>
+        public string Name
+        {
+            get { return DataConvert.ToString(entityCus["name"]); }
+            set { entityCus["name"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Value(获取/设置)
+        /// </summary>
+        public string Value
+        {
+            get { return DataConvert.ToString(entityCus["value"]); }
+            set { entityCus["value"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Issellpro(获取/设置)
+        /// </summary>
+        public int Issellpro
+        {
+            get { return DataConvert.ToInt(entityCus["issellpro"]); }
+            set { entityCus["issellpro"] = value; }
+        }
+
+        /// <summary>
+        /// 属性:Aliasname(获取/设置)
+        /// </summary>
+        public string Aliasname
+        {
+            get { return DataConvert.ToString(entityCus["aliasname"]); }
+            set { entityCus["aliasname"] = value; }
+        }
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_sellProperty> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_sellProperty> list = new List<Sp_sellProperty>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_sellProperty temp_entity = new Sp_sellProperty();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
     }
 }

@@ -1,6 +1,8 @@
 // Renrafen.Tool.ComModule.DbEntity.Sp_sysSort: entity of table sp_sysSort of an item tool's database, written from its callers.
 using System;
 using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
 
 namespace Renrafen.Tool.ComModule.DbEntity
 {
@@ -96,5 +98,23 @@ namespace Renrafen.Tool.ComModule.DbEntity
             set { entityCus["modifytime"] = value; }
         }
         #endregion
+
+        /// <summary>
+        /// DataTable(数据表)转换为List(实体类列表)
+        /// </summary>
+        public static IList<Sp_sysSort> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sp_sysSort> list = new List<Sp_sysSort>();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Sp_sysSort temp_entity = new Sp_sysSort();
+                foreach (DataColumn temp_column in dt.Columns)
+                {
+                    temp_entity.EntityCustom.SetValue(temp_column.ColumnName, dt.Rows[i][temp_column]);
+                }
+                list.Add(temp_entity);
+            }
+            return list;
+        }
     }
 }

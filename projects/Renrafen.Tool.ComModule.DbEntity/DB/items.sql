@@ -40,7 +40,37 @@ CREATE TABLE IF NOT EXISTS sp_item (
   auctionpoint nvarchar(2000) null,
   repairname nvarchar(2000) null,
   productid int null,
-  sizemappingtemplateid nvarchar(2000) null
+  sizemappingtemplateid nvarchar(2000) null,
+  picuploadid integer,
+  oldname nvarchar(4000),
+  syssortkeys nvarchar(4000),
+  isautopub integer,
+  isrepair integer,
+  isreturn integer,
+  isrmd integer,
+  isticket integer,
+  isvirtual integer,
+  kcitemid integer,
+  photomodified integer,
+  synchstate integer,
+  substock integer,
+  validdate integer,
+  discount integer,
+  weight decimal(18,2),
+  cityname nvarchar(4000),
+  detailurl nvarchar(4000),
+  kcitemname nvarchar(4000),
+  paytype nvarchar(4000),
+  provincename nvarchar(4000),
+  selltypename nvarchar(4000),
+  shipwayname nvarchar(4000),
+  shopsortids nvarchar(4000),
+  shopsortnames nvarchar(4000),
+  size nvarchar(4000),
+  ticketname nvarchar(4000),
+  onlinekey nvarchar(4000),
+  showurl nvarchar(4000),
+  syssortname nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
@@ -122,7 +152,12 @@ CREATE TABLE IF NOT EXISTS sp_sellProperty (
   code nvarchar(2000) null,
   remark nvarchar(2000) null,
   saleattr nvarchar(2000) null,
-  modifytime datetime null
+  modifytime datetime null,
+  propertyid integer,
+  name nvarchar(4000),
+  value nvarchar(4000),
+  issellpro integer,
+  aliasname nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_pictures (
   id integer primary key autoincrement,
@@ -130,19 +165,43 @@ CREATE TABLE IF NOT EXISTS sp_pictures (
   picindex int null,
   localpath nvarchar(2000) null,
   url nvarchar(2000) null,
-  keys nvarchar(2000) null
+  keys nvarchar(2000) null,
+  colorid integer,
+  colorname nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_ixvonexItem (
   id integer primary key autoincrement,
   itemid int null,
-  skuarray nvarchar(2000) null
+  skuarray nvarchar(2000) null,
+  offerid integer,
+  selltype nvarchar(4000),
+  isoffersupportonlinetrade bit,
+  tradingtype nvarchar(4000),
+  issupportmix bit,
+  unit nvarchar(4000),
+  priceranges nvarchar(4000),
+  sendgoodsid integer,
+  productunitweight integer,
+  freighttype nvarchar(4000),
+  isskuoffer bit,
+  isskutradesupported bit,
+  isprocessingoffer bit,
+  ispicauthoffer bit,
+  ispriceauthoffer bit,
+  imagelist nvarchar(4000),
+  productfeaturelist nvarchar(4000),
+  createtime datetime,
+  modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_itemContent (
   id integer primary key autoincrement,
   itemid int null,
   content nvarchar(2000) null,
   wirelessdesc nvarchar(2000) null,
-  modifydate datetime null
+  modifydate datetime null,
+  uploadfailmsg nvarchar(4000),
+  faultreason nvarchar(4000),
+  wireless_desc ntext
 );
 CREATE TABLE IF NOT EXISTS sp_foodSecurity (
   id integer primary key autoincrement,
@@ -191,4 +250,54 @@ CREATE TABLE IF NOT EXISTS sp_shopSort (
 CREATE TABLE IF NOT EXISTS sp_jdSkuPic (
   id integer primary key autoincrement,
   itemid int null
+);
+CREATE TABLE IF NOT EXISTS sp_childTask (
+  fromfile nvarchar(4000),
+  frompicfolder nvarchar(4000),
+  fromsysid integer,
+  modifytime datetime,
+  id integer primary key autoincrement,
+  taskid integer,
+  toshopid integer,
+  tosysid integer
+);
+CREATE TABLE IF NOT EXISTS sp_transferRecord (
+  id integer primary key autoincrement,
+  sourceitemid integer,
+  sourceitemname nvarchar(4000),
+  sourceitemshowurl nvarchar(4000),
+  sourcesortid integer,
+  sourcesortname nvarchar(4000),
+  sszgusername nvarchar(4000),
+  targetitemid integer,
+  targetshopid integer,
+  targetshopsortid integer,
+  targetshopsortname nvarchar(4000),
+  targetsortid integer,
+  targetsortname nvarchar(4000),
+  targetsysid integer
+);
+CREATE TABLE IF NOT EXISTS sp_waitDownloadItem (
+  modifytime datetime,
+  sysid integer,
+  downloadfailmsg nvarchar(4000),
+  sszgusername nvarchar(4000),
+  id integer primary key autoincrement,
+  downloadstate integer,
+  onlinekey nvarchar(4000),
+  shopid integer
+);
+CREATE TABLE IF NOT EXISTS qq_precedence (
+  id integer primary key autoincrement,
+  syssortid integer
+);
+CREATE TABLE IF NOT EXISTS sp_wirelessDesc (
+  id integer primary key autoincrement,
+  itemid int,
+  wireless_desc ntext
+);
+CREATE TABLE IF NOT EXISTS sp_task (
+  id integer primary key autoincrement,
+  shopid int,
+  remark nvarchar(4000)
 );
