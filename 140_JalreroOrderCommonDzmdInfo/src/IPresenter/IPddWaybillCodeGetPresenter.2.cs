@@ -28,7 +28,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.IPresenter
     /// <summary>
     /// 拼多多多电子面单
     /// </summary>
-    public interface IPddWaybillCodeGetPresenter : IPresenterBase
+    public partial interface IPddWaybillCodeGetPresenter : IPresenterBase
     {
         /// <summary>
         /// Prints batches keyed by print number with this platform's label account. isPrintDic says

@@ -8,18 +8,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.IPresenter
     /// <summary>
     /// 获取拼托托物流单
     /// </summary>
-    public interface IPddWaybillCodeGetPresenter : IPresenterBase
+    public partial interface IPddWaybillCodeGetPresenter : IPresenterBase
     {
         /// <summary>
         /// 调起拼多多添加应用/授权界面
         /// </summary>
         void showNotPddSetView();
-
-        /// <summary>
-        /// 打印（没有开通电子面单）
-        /// </summary>
-        /// <param name="dicPrintNoAndOrderList">需要打印的订单列表</param>
-        void NotPddWaybillPrint(System.Collections.Generic.Dictionary<string, System.Collections.Generic.IList<Bill_orders>> dicPrintNoAndOrderList, bool isCaiNiaoTool, int sysId, bool isSplit, System.Collections.Generic.Dictionary<string, bool> isPrintDic);
 
         /// <summary>
         /// 多线程打印
@@ -36,12 +30,5 @@ namespace Jalrero.OrderCommon.DzmdInfo.IPresenter
         /// 获取模板地址
         /// </summary>
         string NotPddWaybillTemplateUrlGet(string cpCode, string pageType);
-
-        /// <summary>
-        /// 根据订单获取拼多多选择的物流获取
-        /// </summary>
-        /// <param name="order"></param>
-        /// <returns></returns>
-        Bill_orders PddNewWaybillGet(Bill_orders order, int sysId);
     }
 }

@@ -10,7 +10,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
     using Renrafen.CommonUtil;
     using Renrafen.ToolBox.DbEntity;
     using Renrafen.ToolBox.Tool;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using Top.Api.Request;
     using Top.Api.Response;
     using Newtonsoft.Json; using Newtonsoft.Json.Linq;

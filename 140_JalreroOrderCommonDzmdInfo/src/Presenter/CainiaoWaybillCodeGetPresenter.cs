@@ -9,7 +9,7 @@ using WaybillApplySubscriptionInfoDomain = Top.Api.Response.CainiaoWaybillIiSear
 using WaybillBranchAccountDomain = Top.Api.Response.CainiaoWaybillIiSearchResponse.WaybillBranchAccountDomain;
 using AddressDtoDomain = Top.Api.Response.CainiaoWaybillIiSearchResponse.AddressDtoDomain;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
@@ -40,7 +40,7 @@ using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {
-    public class CainiaoWaybillCodeGetPresenter
+    public partial class CainiaoWaybillCodeGetPresenter
     {
         List<EventWaitHandle> _waits;
 

@@ -11,7 +11,7 @@ using Renrafen.Business.Common.Factory;
 using Renrafen.Business.Common.Manager;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using RenrafenDataUtil;
 using RenrafenDataUtil.Request;
 using System;

@@ -22,7 +22,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Common.Log;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {

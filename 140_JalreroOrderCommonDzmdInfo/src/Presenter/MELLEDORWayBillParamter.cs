@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Jalrero.OrderCommon.DzmdInfo.Model;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {

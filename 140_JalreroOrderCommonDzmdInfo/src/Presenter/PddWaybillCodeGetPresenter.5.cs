@@ -25,7 +25,7 @@ using Renrafen.Tool.File.BaseUtil.TxtUtil;
 using Jalrero.OrderCommon.DzmdInfo.IService;
 using Jalrero.OrderCommon.Common.Helper;
 using Newtonsoft.Json;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using BSSDK.Response;
 using Renrafen.ToolBox.Common.Helper;
 using Newtonsoft.Json.Linq;

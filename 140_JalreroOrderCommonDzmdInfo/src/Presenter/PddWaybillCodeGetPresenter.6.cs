@@ -13,7 +13,7 @@ using OBLALIA.Request.dzmd;
 using OBLALIA.Response.dzmd;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter

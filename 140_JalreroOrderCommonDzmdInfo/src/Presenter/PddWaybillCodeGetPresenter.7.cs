@@ -11,7 +11,7 @@ using OBLALIA.Request.dzmd;
 using OBLALIA.Response.dzmd;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 using OBLALIA.Response.dzmd;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -24,7 +24,7 @@ using System.Collections.Specialized;
 using System.IO;
 using Jalrero.OrderCommon.Common.DbEntity;
 using FQSDK;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {

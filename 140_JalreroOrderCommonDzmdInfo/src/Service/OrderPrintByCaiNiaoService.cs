@@ -5,7 +5,7 @@ using Jalrero.OrderCommon.DzmdInfo.IService;
 using Jalrero.OrderCommon.DzmdInfo.IDao;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Service
 {

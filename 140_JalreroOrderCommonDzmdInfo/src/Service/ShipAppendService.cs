@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using Jalrero.OrderCommon.DzmdInfo.IService;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Renrafen.ToolBox.Tool;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;

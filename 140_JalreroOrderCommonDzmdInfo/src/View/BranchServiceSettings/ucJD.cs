@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings {
     public partial class ucJD : UserControl {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using jalrero.Common;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings {
     public partial class ucSXJD : UserControl {

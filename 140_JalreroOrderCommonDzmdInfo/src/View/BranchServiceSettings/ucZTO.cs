@@ -1,7 +1,7 @@
 namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings
 {
     using Renrafen.CommonUtil;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using System.Windows.Forms;
 
