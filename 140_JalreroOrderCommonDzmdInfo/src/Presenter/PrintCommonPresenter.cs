@@ -23,6 +23,7 @@ using Renrafen.ToolBox.DbEntity;
 using Jalrero.OrderCommon.Common.Extension;
 using Newtonsoft.Json;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter

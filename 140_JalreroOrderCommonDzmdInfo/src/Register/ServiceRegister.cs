@@ -18,16 +18,16 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<DzmdShipTemplateService>().As<IDzmdShipTemplateService>();
-            builder.Register<SendGoodsAddressService>().As<ISendGoodsAddressService>();
+//[not built]             builder.Register<DzmdShipTemplateService>().As<IDzmdShipTemplateService>();
+//[not built]             builder.Register<SendGoodsAddressService>().As<ISendGoodsAddressService>();
             builder.Register<LogisticsNoCountService>().As<ILogisticsNoCountService>();
             builder.Register<OrderPrintByCaiNiaoService>().As<IOrderPrintByCaiNiaoService>();
-            builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
+//[not built]             builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
             builder.Register<WaybillCountService>().As<IWaybillCountService>();
             builder.Register<ShipSortingService>().As<IShipSortingService>();
 
             builder.Register<SplitRecordService>().As<ISplitRecordService>();
-            builder.Register<MELLEDORPrintSetService>().As<IDYXDPrintSetService>();
+//[not built]             builder.Register<MELLEDORPrintSetService>().As<IDYXDPrintSetService>();
 
             builder.Register<TempDZMDShareUseLogService>().As<ITempDZMDShareUseLogService>();
 

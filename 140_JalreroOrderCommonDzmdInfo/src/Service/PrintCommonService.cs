@@ -4,6 +4,7 @@ using System.Text;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
+using Jalrero.OrderCommon.LogisticsTmp.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;

@@ -1,3 +1,4 @@
+using System.Linq;
 using DevExpress.XtraExport;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;

@@ -13,6 +13,7 @@ using NPOI.HPSF;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Util;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 using Renrafen.ToolBox.Tool;
 
 namespace Jalrero.OrderCommon.DzmdInfo.View
@@ -437,7 +438,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
 					hSSFRow.HeightInPoints = 25f;
 					hSSFRow.CreateCell(0).SetCellValue(strHeaderText);
 					HSSFCellStyle hSSFCellStyle2 = (HSSFCellStyle)hSSFWorkbook.CreateCellStyle();
-					hSSFCellStyle2.Alignment = HorizontalAlignment.CENTER;
+					hSSFCellStyle2.Alignment = HorizontalAlignment.Center;
 					HSSFFont hSSFFont = (HSSFFont)hSSFWorkbook.CreateFont();
 					hSSFFont.FontHeightInPoints = 20;
 					hSSFFont.Boldweight = 700;
@@ -448,7 +449,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
 					hSSFSheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, dtSource.Columns.Count - 1));
 					HSSFRow hSSFRow2 = (HSSFRow)hSSFSheet.CreateRow(1);
 					HSSFCellStyle hSSFCellStyle3 = (HSSFCellStyle)hSSFWorkbook.CreateCellStyle();
-					hSSFCellStyle3.Alignment = HorizontalAlignment.CENTER;
+					hSSFCellStyle3.Alignment = HorizontalAlignment.Center;
 					HSSFFont hSSFFont2 = (HSSFFont)hSSFWorkbook.CreateFont();
 					hSSFFont2.FontHeightInPoints = 10;
 					hSSFFont2.Boldweight = 700;

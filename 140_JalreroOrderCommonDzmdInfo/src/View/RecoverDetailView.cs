@@ -6,6 +6,8 @@ using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using Jalrero.OrderCommon.DzmdInfo.Common.Enum;
+using LogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.LogisticsCompanyGetter;
+using PddLogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.PddLogisticsCompanyGetter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using DataConvert=Renrafen.CommonUtil.DataConvert;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.Common.Enum;
+using LogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.LogisticsCompanyGetter;
+using PddLogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.PddLogisticsCompanyGetter;
 using DevExpress.XtraEditors;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using Renrafen.ToolBox.Tool;

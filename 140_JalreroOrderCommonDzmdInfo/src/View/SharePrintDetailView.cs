@@ -4,6 +4,8 @@ using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using Jalrero.OrderCommon.Common.RenrafenData;
 using Jalrero.OrderCommon.DzmdInfo.Common.Enum;
+using LogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.LogisticsCompanyGetter;
+using PddLogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.PddLogisticsCompanyGetter;
 using Jalrero.OrderCommon.DzmdInfo.Util;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;

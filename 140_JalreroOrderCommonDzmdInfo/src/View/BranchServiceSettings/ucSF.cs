@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
 using static Renrafen.ToolBox.Tool.ToolServer;
 
 using DevExpress.XtraEditors;
