@@ -1,0 +1,65 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Autofac;
+using Autofac.Registrars;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo.Presenter;
+using Jalrero.OrderCommon.DzmdInfo.View;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace Jalrero.OrderCommon.DzmdInfo.Tests
+{
+    public class DzmdJobTests
+    {
+        public DzmdJobTests()
+        {
+            DzmdSite.Start();
+        }
+
+        [Fact]
+        public void TheModuleLoadedFromItsToolFolderResolvesEveryPresenterItRegisters()
+        {
+            var presenters = DzmdSite.ModuleRegistrations.Where(r => r.ImplementationType.Namespace.EndsWith(".Presenter")).ToList();
+            Assert.Contains(presenters, r => r.ImplementationType == typeof(AddKdInfoPresenter));
+            foreach (ComponentRegistration registration in presenters)
+            {
+                foreach (Type service in registration.Services)
+                {
+                    Assert.IsType(registration.ImplementationType, ObjectGetter.Container.Resolve(service));
+                }
+            }
+        }
+
+        [Fact]
+        public void ACourierAccountSavedThroughItsPresenterIsReadBackAndBecomesTheDefault()
+        {
+            var presenter = (AddKdInfoPresenter)ObjectGetter.GetPresenter<IAddKdInfoPresenter>();
+            EventHandler fill = null;
+            fill = (s, e) =>
+            {
+                Application.Idle -= fill;
+                AddKdInfoView view = Application.OpenForms.OfType<AddKdInfoView>().Single();
+                ((ComboBox)view.Controls["cmbSlot"]).SelectedIndex = 1;
+                view.Controls["txtAccount"].Text = "zt-account";
+                view.Controls["txtPassword"].Text = "zt-pwd";
+                view.Controls["txtSendSite"].Text = "上海青浦";
+                ((CheckBox)view.Controls["chkDefault"]).Checked = true;
+                ((Button)view.Controls["btnSave"]).PerformClick();
+            };
+            Application.Idle += fill;
+            presenter.Start("ZTO");
+
+            // the second slot, now the one the e-waybill calls use (GetKdnAccount reads <cp>Account02 when kdDefaultInfo is 2)
+            Assert.Equal("2", ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ZTOAccount", ""));
+            Assert.Equal("zt-account", ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "ZTOAccount02", ""));
+            AddKdInfoView again = presenter.View;
+            Assert.Equal("zt-account", again.Controls["txtAccount"].Text);
+            Assert.Equal("zt-pwd", again.Controls["txtPassword"].Text);
+            Assert.Equal("上海青浦", again.Controls["txtSendSite"].Text);
+            again.Dispose();
+        }
+    }
+}
