@@ -41,7 +41,7 @@ namespace Jalrero.OrderCommon.Common
             {
                 dbFile = CurrentDomainDirectory + tempPath + "\\DB\\nsdata.db";
             }
-            if (System.IO.File.Exists(dbFile))
+            if (System.IO.File.Exists(dbFile.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 String sqlCONNECT = "Temp File Max Size = 3800;\r\n                                    Data source=" + dbFile + ";Password = " + Encoding.UTF8.GetString(Convert.FromBase64String("")) +
                                   ";Max Database Size = 3800; Max Buffer Size = 3800";
@@ -87,7 +87,7 @@ namespace Jalrero.OrderCommon.Common
             {
                 string str = System.IO.Path.GetDirectoryName(
                     System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                string[] temp = str.Split(new char[] { '\\' });
+                string[] temp = str.Split(new char[] { '\\', '/' });
                 str = str.Replace(temp[temp.Length - 1], "");
                 return str;
             }
