@@ -8,11 +8,10 @@ namespace RenrafenCommonUtil
     }
 }
 
+// Declared without a marker: a CommonUtil namespace in this assembly would clash with the alias
+// "using CommonUtil = Renrafen.CommonUtil;" of the files that reference it (part 140).
 namespace CommonUtil
 {
-    internal static class NamespaceMarker
-    {
-    }
 }
 
 namespace OBLALIA.Response.Order

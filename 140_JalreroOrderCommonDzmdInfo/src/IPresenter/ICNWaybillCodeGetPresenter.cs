@@ -22,7 +22,7 @@ using RenrafenCommonUtil;
 using RenrafenDataUtil.TaobaoCourierService.LogisticsOrder.Enum;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using Top.Api.Response.CainiaoWaybillIiSearchResponse;
+using static Top.Api.Response.CainiaoWaybillIiSearchResponse;
 
 namespace Jalrero.OrderCommon.DzmdInfo.IPresenter
 {

@@ -11,7 +11,7 @@ using Renrafen.ExportApi.Lib.Services;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using System.Collections.Generic;
-using Top.Api.Response.CainiaoWaybillIiSearchResponse;
+using static Top.Api.Response.CainiaoWaybillIiSearchResponse;
 
 namespace Jalrero.OrderCommon.DzmdInfo.IPresenter
 {

@@ -100,7 +100,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             {
                 // Each call creates a new socket; one from an earlier call is replaced without
                 // being closed here.
-                webSocket = new NM.WebSocketSharp.WebSocket(Common.DbEntity.Enum.PrintToolGetter.GetPrintToolUrl(printToolEnum));
+                webSocket = new NM.WebSocketSharp.WebSocket(Jalrero.OrderCommon.Common.DbEntity.Enum.PrintToolGetter.GetPrintToolUrl(printToolEnum));
 
                 webSocket.OnMessage += new EventHandler<NM.WebSocketSharp.MessageEventArgs>((s, e) =>
                 {

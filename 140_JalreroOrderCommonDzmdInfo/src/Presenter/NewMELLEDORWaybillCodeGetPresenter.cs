@@ -261,7 +261,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
         #region 原有代码
 
-        [DeleteActionAttrAttribute(Msg = "验证取号店铺")]
+        [DeleteActionAttr(Msg = "验证取号店铺")]
         internal bool VerifyNodeAddress(IWaybilliiGetAndPrint obj, Dictionary<string, List<Bill_orders>> obj1)
         {
             // OrderRelationship is reset at the start so an earlier run cannot leave entries
@@ -437,7 +437,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             return true;
         }
 
-        [DeleteActionAttrAttribute(Msg = "获取发货人和收件人信息")]
+        [DeleteActionAttr(Msg = "获取发货人和收件人信息")]
         internal bool GetSenderAndRecipient(IWaybilliiGetAndPrint obj, Dictionary<string, List<Bill_orders>> obj1)
         {
             try

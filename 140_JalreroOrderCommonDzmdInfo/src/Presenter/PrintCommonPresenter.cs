@@ -359,12 +359,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             var kdName = PddLogisticsCompanyGetter.GetLogisticsCompany(express.LogisticsCompanyId);
                             if (!string.IsNullOrEmpty(kdName))
                             {
-                                var kdExpressMessage = KdSDK.GetKdExpressMessage.LogisticsNoPush("", kdName, express.LogisticCode, express.SendName, express.SendPhone, express.SendProvince,
+                                var kdExpressMessage = KdSDK.GetKdExpressMessage.LogisticsNoPush(kdName, express.LogisticCode, express.SendName, express.SendPhone, express.SendProvince,
                                             express.SendCity, express.SendArea, express.SendAddress, express.ReceiveName, express.ReceivePhone, express.ReceiveProvince, express.ReceiveCity, express.ReceiveArea, express.ReceiveAddress, express.IsNew);
                                 //重试
                                 if (kdExpressMessage == null)
                                 {
-                                    KdSDK.GetKdExpressMessage.LogisticsNoPush("", kdName, express.LogisticCode, express.SendName, express.SendPhone, express.SendProvince,
+                                    KdSDK.GetKdExpressMessage.LogisticsNoPush(kdName, express.LogisticCode, express.SendName, express.SendPhone, express.SendProvince,
                                             express.SendCity, express.SendArea, express.SendAddress, express.ReceiveName, express.ReceivePhone, express.ReceiveProvince, express.ReceiveCity, express.ReceiveArea, express.ReceiveAddress, express.IsNew);
                                 }
                             }

@@ -129,7 +129,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             if (!IsConnecting) {
                 try
                 {
-                    string printToolUrl = Common.DbEntity.Enum.PrintToolGetter.GetPrintToolUrl(printToolEnum);
+                    string printToolUrl = Jalrero.OrderCommon.Common.DbEntity.Enum.PrintToolGetter.GetPrintToolUrl(printToolEnum);
                     hLib = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
                     if (hLib == IntPtr.Zero)
                     {
@@ -388,7 +388,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 return false;
             }
             InitPrinterManager initPrinterManager = (InitPrinterManager)Marshal.GetDelegateForFunctionPointer(hapi1, typeof(InitPrinterManager));
-            string printToolUrl = Common.DbEntity.Enum.PrintToolGetter.GetPrintToolUrl(printToolEnum);
+            string printToolUrl = Jalrero.OrderCommon.Common.DbEntity.Enum.PrintToolGetter.GetPrintToolUrl(printToolEnum);
             result = initPrinterManager(printToolUrl.ToCharArray());
             if (result != 0)
             {

@@ -179,6 +179,38 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common
 
         public string ProductName { get; set; }
     }
+    /// <summary>
+    /// One print batch of an e-waybill run (KdnWaybillCodeGetPresenter, WdWaybillCodeGetPresenter): its orders, the run's options,
+    /// and the courier account the numbers are taken with.
+    /// </summary>
+    public class PrintWDEntity
+    {
+        public IList<Bill_orders> BillOrderList { get; set; }
+
+        public bool IsUnite { get; set; }
+
+        public bool IsLogisticsAndDelivery { get; set; }
+
+        public int SysId { get; set; }
+
+        public bool IsView { get; set; }
+
+        public bool isSplit { get; set; }
+
+        public Dictionary<string, bool> PrintDic { get; set; }
+
+        public int SplitNums { get; set; }
+
+        public KdAccountEntity KdEntity { get; set; }
+
+        public string KdName { get; set; }
+
+        public string KdAccount { get; set; }
+
+        public string KdPassword { get; set; }
+
+        public string KdCustomercode { get; set; }
+    }
 }
 
 namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
