@@ -1,4 +1,3 @@
-using System.Linq;
 using DevExpress.XtraExport;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;

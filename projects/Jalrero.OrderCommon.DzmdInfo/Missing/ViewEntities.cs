@@ -211,6 +211,19 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common
 
         public string KdCustomercode { get; set; }
     }
+    /// <summary>
+    /// The sender address of a shared cainiao e-waybill branch (CNWaybillCodeGetPresenter.CNShareWaybillPrintCheck).
+    /// </summary>
+    public class CNWaybillDelivery
+    {
+        public string province { get; set; }
+
+        public string city { get; set; }
+
+        public string district { get; set; }
+
+        public string streetaddress { get; set; }
+    }
 }
 
 namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
@@ -254,5 +267,40 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
         public long PrintQuantity { get; set; }
 
         public string Address { get; set; }
+    }
+
+    /// <summary>
+    /// The parameters of one order's cainiao e-waybill request as CNWaybillCodeGetPresenter gathers them: receiver address and phone,
+    /// sender phone and address, order channel and codes (JSON list), item name, courier and product type, shop and subscriber.
+    /// </summary>
+    public class OrderParasViewEntity
+    {
+        public string Province { get; set; }
+
+        public string City { get; set; }
+
+        public string Area { get; set; }
+
+        public string Town { get; set; }
+
+        public string SourceFrom { get; set; }
+
+        public string ConsigneePhone { get; set; }
+
+        public string SendPhone { get; set; }
+
+        public string Codes { get; set; }
+
+        public string ItemName { get; set; }
+
+        public string CpCode { get; set; }
+
+        public string Producttype { get; set; }
+
+        public string SellShopName { get; set; }
+
+        public Bill_delivery DeliveryAddress { get; set; }
+
+        public string User_id { get; set; }
     }
 }
