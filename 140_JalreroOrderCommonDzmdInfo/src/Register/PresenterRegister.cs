@@ -28,14 +28,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
             builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
 //[not built]             builder.Register<OrderPrintByCaiNiaoPresenter>().As<IOrderPrintByCaiNiaoPresenter>();
-//[not built]             builder.Register<ShowMessagePresenter>().As<IShowMessagePresenter>();
+            builder.Register<ShowMessagePresenter>().As<IShowMessagePresenter>();
 //[not built]             builder.Register<SetShopPresenter>().As<ISetShopPresenter>();
             builder.Register<ExpressTransferSetPresenter>().As<IExpressTransferSetPresenter>();
 //[not built]             builder.Register<WaybillCountPresenter>().As<IWaybillCountPresenter>();
 //[not built]             builder.Register<BuyerMessageSetPresenter>().As<IBuyerMessageSetPresenter>();
 //[not built]             builder.Register<ShipSortingPresenter>().As<IShipSortingPresenter>();
             builder.Register<SortingSetPresenter>().As<ISortingSetPresenter>();
-//[not built]             builder.Register<ShipSortingImportPresenter>().As<IShipSortingImportPresenter>();
+            builder.Register<ShipSortingImportPresenter>().As<IShipSortingImportPresenter>();
 //[not built]             builder.Register<SetAlphaInfoPresenter>().As<ISetAlphaInfoPresenter>();
 //[not built]             builder.Register<JDSuperZoneSetPresenter>().As<IJDSuperZoneSetPresenter>();
 //[not built]             builder.Register<KdnServiceSetPresenter>().As<IKdnServiceSetPresenter>();
