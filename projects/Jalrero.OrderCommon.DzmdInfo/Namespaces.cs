@@ -248,3 +248,5 @@ namespace JALDATRO.Response.Print { }
 namespace JALDATRO.Search { }
 
 namespace Fqsdk { }
+
+namespace Interop.CaiNiaoPrint { }
