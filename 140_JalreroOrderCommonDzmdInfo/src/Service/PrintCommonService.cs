@@ -4,11 +4,12 @@ using System.Text;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
+using Jalrero.OrderCommon.LogisticsTmp.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Service
 {

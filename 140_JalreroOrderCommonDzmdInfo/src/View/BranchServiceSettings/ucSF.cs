@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 using DevExpress.XtraEditors;
 
