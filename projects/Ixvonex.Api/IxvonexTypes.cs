@@ -69,6 +69,14 @@ namespace Ixvonex.Api.Domain
     }
 
     /// <summary>
+    /// 商品图片（Offer.ImageList 的一项；刷新商品列表时按文本拼入商品图片）。
+    /// </summary>
+    [Serializable]
+    public class ProductImage : IxvonexObject
+    {
+    }
+
+    /// <summary>
     /// 商品（字段名同请求中的 ReturnFields）。
     /// </summary>
     [Serializable]
@@ -88,6 +96,9 @@ namespace Ixvonex.Api.Domain
 
         [XmlElement("subject")]
         public string Subject { get; set; }
+
+        [XmlArray("imageList"), XmlArrayItem("productImage")]
+        public List<ProductImage> ImageList { get; set; }
 
         [XmlElement("details")]
         public string Details { get; set; }

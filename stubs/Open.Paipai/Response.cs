@@ -231,5 +231,38 @@ namespace Open.Paipai.Response
 
         /// <summary>商品名称</summary>
         public string ItemName { get; set; }
+
+        /// <summary>商品编码（拍拍商品ID）</summary>
+        public string ItemCode { get; set; }
+
+        /// <summary>主图地址</summary>
+        public string PicLink { get; set; }
+
+        /// <summary>商品状态（IS_FOR_SALE 出售中，IS_IN_STORE 仓库中，...）</summary>
+        public string ItemState { get; set; }
+
+        /// <summary>状态码</summary>
+        public long StateCode { get; set; }
+
+        /// <summary>店铺自定义分类ID</summary>
+        public string CategoryId { get; set; }
+
+        /// <summary>最近上架时间</summary>
+        public string LastToSaleTime { get; set; }
+
+        /// <summary>有效期（秒）</summary>
+        public long ValidDuration { get; set; }
+
+        /// <summary>最近下架时间</summary>
+        public string LastToStoreTime { get; set; }
+
+        /// <summary>价格（分）</summary>
+        public long ItemPrice { get; set; }
+
+        /// <summary>库存</summary>
+        public long StockCount { get; set; }
+
+        /// <summary>类目ID</summary>
+        public long ClassId { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace Top.Api.Domain
     }
 
     /// <summary>商品（taobao.items.onsale.get / taobao.items.inventory.get）</summary>
-    public class Item
+    public partial class Item
     {
         /// <summary>商品数字ID</summary>
         public long NumIid { get; set; }

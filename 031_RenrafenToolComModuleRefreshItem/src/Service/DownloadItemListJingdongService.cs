@@ -8,7 +8,7 @@ using Renrafen.Tool.ComModule.RefreshItemList.IDao;
 using Renrafen.Tool.ComModule.RefreshItemList.IService;
 using Renrafen.Tool.ComModule.RefreshItemList.ViewEntity;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using System;
 using System.Collections.Generic;
 using System.Threading;

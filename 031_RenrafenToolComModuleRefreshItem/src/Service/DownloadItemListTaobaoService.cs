@@ -12,7 +12,6 @@ using Renrafen.Tool.ComModule.RefreshItemList.IService;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.RefreshItemList.IDao;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;

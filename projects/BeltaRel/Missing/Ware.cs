@@ -518,6 +518,11 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareDelistingGetResponse : JdResponse
     {
+        [JsonProperty("total")]
+        public int Total { get; set; }
+
+        [JsonProperty("ware_infos")]
+        public List<BeltaRel.Domain.Ware.Ware> WareInfos { get; set; }
     }
 
     /// <summary>
@@ -546,6 +551,11 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareListingGetResponse : JdResponse
     {
+        [JsonProperty("total")]
+        public int Total { get; set; }
+
+        [JsonProperty("ware_infos")]
+        public List<BeltaRel.Domain.Ware.Ware> WareInfos { get; set; }
     }
 
     /// <summary>

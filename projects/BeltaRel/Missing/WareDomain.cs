@@ -1,0 +1,48 @@
+// The ware (item) data type of this marketplace client that no part holds, written from what the item-list download (Renrafen.Tool.ComModule.RefreshItemList) reads.
+
+using Newtonsoft.Json;
+
+namespace BeltaRel.Domain.Ware
+{
+    /// <summary>
+    /// 商品（360buy.ware.listing.get / 360buy.ware.delisting.get 的 ware_infos 一项）
+    /// </summary>
+    public class Ware
+    {
+        [JsonProperty("ware_id")]
+        public long WareId { get; set; }
+
+        [JsonProperty("title")]
+        public string Title { get; set; }
+
+        [JsonProperty("item_num")]
+        public string ItemNum { get; set; }
+
+        [JsonProperty("online_time")]
+        public string OnlineTime { get; set; }
+
+        [JsonProperty("offline_time")]
+        public string OfflineTime { get; set; }
+
+        [JsonProperty("ware_status")]
+        public string WareStatus { get; set; }
+
+        [JsonProperty("shop_categorys")]
+        public string ShopCategorys { get; set; }
+
+        [JsonProperty("logo")]
+        public string Logo { get; set; }
+
+        [JsonProperty("is_can_vat")]
+        public string IsCanVat { get; set; }
+
+        [JsonProperty("stock_num")]
+        public long StockNum { get; set; }
+
+        [JsonProperty("jd_price")]
+        public string JdPrice { get; set; }
+
+        [JsonProperty("category_id")]
+        public long CategoryId { get; set; }
+    }
+}
