@@ -25,11 +25,23 @@ namespace MarketServer
             _platforms["yunda"] = new Yunda(data);
             _platforms["fengqiao"] = new Fengqiao(data);
             _platforms["yto"] = new Yto(data);
+            _platforms["taobao"] = new Taobao(data);
             Url = "http://127.0.0.1:" + port + "/";
-            _listener.Prefixes.Add(Url);
+            // Any host name: a call that the program sends to a vendor's http address through its proxy setting
+            // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
+            _listener.Prefixes.Add("http://*:" + port + "/");
         }
 
         public string Url { get; private set; }
+
+        /// <summary>
+        /// The vendors' http addresses that the program calls itself (with its own HttpWebRequest), by host: the platform that answers them.
+        /// </summary>
+        private static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["tokens.example"] = "taobao",
+            ["taobao.vendor.example"] = "taobao"
+        };
 
         public void Start()
         {
@@ -111,6 +123,11 @@ namespace MarketServer
                 form.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
             }
             string path = request.Url.AbsolutePath.Trim('/');
+            string platform;
+            if (Hosts.TryGetValue(request.Url.Host, out platform))
+            {
+                path = platform + "/" + request.Url.Host + "/" + path;
+            }
             int slash = path.IndexOf('/');
             return new MarketCall
             {

@@ -132,7 +132,7 @@ namespace Top.Api
     }
 
     /// <summary>
-    /// 默认客户端：把请求以表单 POST 到 serverUrl（md5 签名），按 JSON 解析返回；
+    /// 默认客户端：把请求以表单 POST 到 serverUrl（md5 签名；地址移到市场替身 MarketServer.Url 的 taobao/ 下，见 MarketUrl），按 JSON 解析返回；
     /// 连接失败时返回带 ErrCode 的结果，不抛出异常
     /// </summary>
     public class DefaultTopClient : ITopClient
@@ -200,7 +200,7 @@ namespace Top.Api
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(SdkSupport.MarketUrl.Of("taobao", _serverUrl), form);
             }
             catch (Exception ex)
             {
