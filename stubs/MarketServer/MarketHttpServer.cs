@@ -49,6 +49,11 @@ namespace MarketServer
             _listener.BeginGetContext(OnContext, null);
         }
 
+        public void Stop()
+        {
+            _listener.Close();
+        }
+
         private void OnContext(IAsyncResult ar)
         {
             HttpListenerContext context;

@@ -21,13 +21,18 @@ namespace SdkSupport
         }
 
         /// <summary>
-        /// appSettings MarketServer.Url with a closing '/', or http://127.0.0.1:8768/ when it is not set.
+        /// appSettings MarketServer.Url with a closing '/', or http://127.0.0.1:8768/ when it is not set;
+        /// the environment variable MARKETSERVER_URL, where set, comes first (a test's stand-in on a free port).
         /// </summary>
         public static string Root
         {
             get
             {
-                string baseUrl = ConfigurationManager.AppSettings["MarketServer.Url"];
+                string baseUrl = Environment.GetEnvironmentVariable("MARKETSERVER_URL");
+                if (string.IsNullOrEmpty(baseUrl))
+                {
+                    baseUrl = ConfigurationManager.AppSettings["MarketServer.Url"];
+                }
                 return string.IsNullOrEmpty(baseUrl) ? "http://127.0.0.1:8768/" : baseUrl.TrimEnd('/') + "/";
             }
         }

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.BatchDelete.IPresenter;
+using jalrero.BatchDelete.IService;
+using jalrero.BatchDelete.View;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.Tool.ComModule.RefreshItemList.IPresenter;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tests share the tool's database and the program's container: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.BatchDelete.Tests
+{
+    /// <summary>
+    /// BatchDelete as the shell runs it: the shell's container, database and ToolServer, the tool's and its
+    /// RefreshItemList module's registers, the tool initialised by its ToolPresenter; a Taobao shop whose items
+    /// the marketplace stand-in holds.
+    /// </summary>
+    public class RefreshAndDeleteTests
+    {
+        [Fact]
+        public void RefreshTakesTheShopsItemsFromTheStandInAndDeleteRemovesTheChosenOnesThere()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7001,\"nick\":\"tb-seller\",\"type\":\"C\",\"session\":\"TOKEN-7001\"},{\"user_id\":7002,\"nick\":\"other\",\"session\":\"TOKEN-7002\"}]");
+                market.Put("taobao", "items", "["
+                    + "{\"num_iid\":101,\"nick\":\"tb-seller\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16},"
+                    + "{\"num_iid\":102,\"nick\":\"tb-seller\",\"title\":\"蓝色裤子\",\"outer_id\":\"B2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16},"
+                    + "{\"num_iid\":103,\"nick\":\"tb-seller\",\"title\":\"红色帽子\",\"outer_id\":\"C3\",\"approve_status\":\"instock\",\"num\":2,\"price\":\"9.00\",\"cid\":16},"
+                    + "{\"num_iid\":201,\"nick\":\"other\",\"title\":\"别家的围巾\",\"outer_id\":\"D4\",\"approve_status\":\"onsale\",\"num\":1,\"price\":\"5.00\",\"cid\":16}]");
+                int shopId = StartShellWithTool("tb-seller", "TOKEN-7001");
+
+                IRefreshItemListPresenter refresh = ObjectGetter.GetPresenter<IRefreshItemListPresenter>();
+                refresh.ToolCode = Common.CommonData.ToolCode;
+                bool refreshed = false;
+                refresh.RefreshFinished += () => refreshed = true;
+                refresh.StartByShopId(shopId);
+                Pump(() => refreshed);
+
+                IShopItemService items = ObjectGetter.GetService<IShopItemService>();
+                IList<Shop_item> refreshedItems = items.GetShopItem(shopId, -10, "", "");
+                Assert.Equal(new[] { "101", "102", "103" }, refreshedItems.Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
+                // 在售 1，库存（有数量）0
+                Assert.Equal(new[] { 1, 1, 0 }, refreshedItems.OrderBy(i => i.Onlinekey).Select(i => i.State).ToArray());
+
+                IDeleteItemService delete = ObjectGetter.GetService<IDeleteItemService>();
+                bool deleted = false;
+                delete.DeleteItemEnd += () => deleted = true;
+                delete.Start(new List<string> { "101", "103" });
+                Pump(() => deleted);
+
+                Assert.Equal(new[] { "102" }, items.GetShopItem(shopId, -10, "", "").Select(i => i.Onlinekey).ToArray());
+                Assert.Equal(new[] { "102", "201" }, JArray.Parse(market.Read("taobao", "items")).Select(i => (string)i["num_iid"]).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder with a fresh database, the tool's registers run into its
+        /// container and the tool initialised; a Taobao shop of the seller is saved in the shell. Answers the shop's id.
+        /// </summary>
+        private static int StartShellWithTool(string nick, string token)
+        {
+            string dir = AppConfig.CurrentDomainDirectory;
+            Directory.CreateDirectory(Path.Combine(dir, "DB"));
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(dir, "DB", "toolboxdata.sdf"), Path.Combine(dir, "DB", "nsdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            // ToolServer's label for cross-thread calls is made on this thread, which pumps its messages below.
+            Call(programPresenter, "InitialToolServer");
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(ToolView).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(IRefreshItemListPresenter).Assembly).Build(ObjectGetter.Container);
+
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 1;
+            shop.Name = "淘宝测试店";
+            shop.Username = nick;
+            shop.Remark = nick;
+            shop.Authcode = RijndaelCrypt.EncryptTo(token);
+            shop.R2_expires_in = DateTime.Now.AddDays(30);
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+
+            IList<ToolBaseDataTypeEnum> baseData;
+            ObjectGetter.GetPresenter<IToolPresenter>().OnInitialTool(out baseData, new ToolView { Code = "BATCHDEL" });
+            return shopId;
+        }
+
+        /// <summary>
+        /// Runs this thread's messages (the workers' calls through ToolServer.InvokeLabel) until the condition holds.
+        /// </summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}
