@@ -70,10 +70,15 @@ namespace MarketServer
             {
                 MarketCall call = ReadCall(context.Request);
                 string answer = Answer(call);
+                if (!_platforms.ContainsKey(call.Platform))
+                {
+                    // nobody answers that address (e.g. a vendor's picture or page through the program's proxy setting)
+                    context.Response.StatusCode = 404;
+                }
                 byte[] bytes = Encoding.UTF8.GetBytes(answer);
                 context.Response.ContentType = (answer.StartsWith("<") ? "text/xml" : "application/json") + "; charset=utf-8";
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + call.Platform + "/" + call.Path + " -> " + (answer.Length > 100 ? answer.Substring(0, 100) : answer));
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + call.Platform + "/" + call.Path + " " + MethodOf(call) + " -> " + (answer.Length > 100 ? answer.Substring(0, 100) : answer));
             }
             catch (Exception ex)
             {
@@ -84,6 +89,12 @@ namespace MarketServer
             {
                 context.Response.Close();
             }
+        }
+
+        private string MethodOf(MarketCall call)
+        {
+            Platform platform;
+            return _platforms.TryGetValue(call.Platform, out platform) ? platform.MethodOf(call) : string.Empty;
         }
 
         internal string Answer(MarketCall call)
@@ -132,6 +143,11 @@ namespace MarketServer
             if (Hosts.TryGetValue(request.Url.Host, out platform))
             {
                 path = platform + "/" + request.Url.Host + "/" + path;
+            }
+            else if (request.Url.HostNameType == UriHostNameType.Dns && request.Url.Host != "localhost")
+            {
+                // another vendor's address: answered as an unknown platform of that host name
+                path = request.Url.Host + "/" + path;
             }
             int slash = path.IndexOf('/');
             return new MarketCall
