@@ -13,9 +13,10 @@ namespace MarketServer
     /// The session is the shop's token, or (as the program sends it) the hex of the token followed by its own password.
     /// Data (taobao/): shops.json [{"user_id","nick","type":"C"|"B","session","level","user_type"}],
     /// items.json [{"num_iid","nick","title","outer_id","approve_status":"onsale"|"instock","num","price","list_time","delist_time","seller_cids","pic_url","cid",...}],
-    /// sellercats.json [{"nick","cid","parent_cid","name"}]; written by the calls: tmcusers.json, jdpusers.json, qimenusers.json, tokens.json.
+    /// sellercats.json [{"nick","cid","parent_cid","name"}]; trades and logistics companies: see TaobaoTrades.cs;
+    /// written by the calls: tmcusers.json, jdpusers.json, qimenusers.json, tokens.json.
     /// </summary>
-    public class Taobao : Platform
+    public partial class Taobao : Platform
     {
         private const string P = "taobao";
 
@@ -34,6 +35,7 @@ namespace MarketServer
             Handlers["taobao.items.onsale.get"] = call => ItemsGet(call, "onsale");
             Handlers["taobao.items.inventory.get"] = call => ItemsGet(call, "instock");
             Handlers["taobao.item.delete"] = ItemDelete;
+            AddTradeHandlers();
         }
 
         /// <summary>
@@ -109,7 +111,7 @@ namespace MarketServer
         /// <summary>
         /// The object with only the asked fields (a field "a.b" keeps a); all of it when none are asked.
         /// </summary>
-        private static JObject Fields(JObject item, string fields)
+        internal static JObject Fields(JObject item, string fields)
         {
             if (string.IsNullOrEmpty(fields))
             {
@@ -329,7 +331,7 @@ namespace MarketServer
             return Answer(call, new JObject { ["item"] = new JObject { ["num_iid"] = numIid, ["created"] = Now } });
         }
 
-        private static long ParseLong(string text, long fallback)
+        internal static long ParseLong(string text, long fallback)
         {
             long value;
             return long.TryParse(text, out value) ? value : fallback;

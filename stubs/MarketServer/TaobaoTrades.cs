@@ -1,0 +1,196 @@
+// Stand-in for the Taobao open platform: the order tool's trade calls (sold trades by status/time with paging, trade detail, seller memo, logistics companies, shipping).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// trades.json [{"tid","seller_nick","status","type","created","modified","pay_time","buyer_nick","buyer_message","seller_memo","seller_flag",
+    /// "receiver_name","receiver_state","receiver_city","receiver_district","receiver_address","receiver_mobile","payment","post_fee",
+    /// "orders":[{"oid","title","num","price","outer_iid","sku_properties_name","status"}]}] (times yyyy-MM-dd HH:mm:ss);
+    /// companies.json [{"id","code","name","reg_mail_no"}] (the logistics companies, shared by every seller).
+    /// A ship call marks the trade and its orders WAIT_BUYER_CONFIRM_GOODS and keeps the waybill with the trade (shipping).
+    /// </summary>
+    public partial class Taobao
+    {
+        private const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
+
+        private void AddTradeHandlers()
+        {
+            Handlers["taobao.trades.sold.get"] = call => TradesSold(call, "created");
+            Handlers["taobao.trades.sold.increment.get"] = call => TradesSold(call, "modified");
+            Handlers["taobao.trade.fullinfo.get"] = TradeGet;
+            Handlers["taobao.trade.get"] = TradeGet;
+            Handlers["taobao.trade.memo.add"] = call => TradeMemo(call, true);
+            Handlers["taobao.trade.memo.update"] = call => TradeMemo(call, false);
+            Handlers["taobao.logistics.companies.get"] = LogisticsCompaniesGet;
+            Handlers["taobao.logistics.offline.send"] = call => LogisticsSend(call, true);
+            Handlers["taobao.logistics.online.send"] = call => LogisticsSend(call, true);
+            Handlers["taobao.logistics.dummy.send"] = call => LogisticsSend(call, false);
+        }
+
+        /// <summary>
+        /// The seller's trades whose time (created, or modified for the increment call) lies in [start, end], of the asked
+        /// statuses and types (comma or semicolon lists), newest first, a page of them (page_size up to 100, 40 when not given);
+        /// with use_has_next the answer says whether more follow instead of the total.
+        /// </summary>
+        private string TradesSold(MarketCall call, string timeField)
+        {
+            JObject shop = Seller(call);
+            DateTime start = ParseTime(call.Form["start_" + timeField], DateTime.MinValue);
+            DateTime end = ParseTime(call.Form["end_" + timeField], DateTime.MaxValue);
+            if (start > end)
+            {
+                throw new MarketError("41|isv.invalid-parameter:start_" + timeField, "start_" + timeField + " is after end_" + timeField);
+            }
+            HashSet<string> statuses = List(call.Form["status"]);
+            HashSet<string> types = List(call.Form["type"]);
+            List<JObject> trades = Data.Load<JArray>(P, "trades").OfType<JObject>()
+                .Where(t => (string)t["seller_nick"] == (string)shop["nick"])
+                .Where(t => { DateTime time = ParseTime((string)t[timeField], DateTime.MinValue); return time >= start && time <= end; })
+                .Where(t => statuses.Count == 0 || statuses.Contains((string)t["status"] ?? string.Empty))
+                .Where(t => types.Count == 0 || t["type"] == null || types.Contains((string)t["type"]))
+                .OrderByDescending(t => ParseTime((string)t[timeField], DateTime.MinValue)).ToList();
+            long pageNo = ParseLong(call.Form["page_no"], 1);
+            long pageSize = ParseLong(call.Form["page_size"], 40);
+            if (pageNo < 1 || pageSize < 1 || pageSize > 100)
+            {
+                throw new MarketError("41|isv.invalid-parameter", "page_no must be 1 or more and page_size 1 to 100");
+            }
+            JArray page = new JArray(trades.Skip((int)((pageNo - 1) * pageSize)).Take((int)pageSize).Select(t => Fields(t, call.Form["fields"])));
+            JObject body = new JObject { ["trades"] = page };
+            if (call.Form["use_has_next"] == "true")
+            {
+                body["has_next"] = pageNo * pageSize < trades.Count;
+            }
+            else
+            {
+                body["total_results"] = trades.Count;
+            }
+            return Answer(call, body);
+        }
+
+        private string TradeGet(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            return Answer(call, new JObject { ["trade"] = Fields(Trade(Data.Load<JArray>(P, "trades"), shop, call.Form["tid"]), call.Form["fields"]) });
+        }
+
+        /// <summary>
+        /// Sets the seller's memo and flag (0-5) of the trade; add refuses a trade that has a memo, update with reset=true clears it.
+        /// </summary>
+        private string TradeMemo(MarketCall call, bool add)
+        {
+            JObject shop = Seller(call);
+            long flag = ParseLong(call.Form["flag"], -1);
+            if (call.Form["flag"] != null && (flag < 0 || flag > 5))
+            {
+                throw new MarketError("41|isv.invalid-parameter:flag", "flag must be 0 to 5");
+            }
+            lock (Data.Sync)
+            {
+                JArray trades = Data.Load<JArray>(P, "trades");
+                JObject trade = Trade(trades, shop, call.Form["tid"]);
+                if (add && !string.IsNullOrEmpty((string)trade["seller_memo"]))
+                {
+                    throw new MarketError("15|isv.trade-memo-exist", "该交易已有备注，请使用修改备注");
+                }
+                if (!add && call.Form["reset"] == "true")
+                {
+                    trade["seller_memo"] = string.Empty;
+                }
+                else if (call.Form["memo"] != null)
+                {
+                    trade["seller_memo"] = call.Form["memo"];
+                }
+                if (flag >= 0)
+                {
+                    trade["seller_flag"] = flag;
+                }
+                trade["modified"] = Now;
+                Data.Save(P, "trades", trades);
+                return Answer(call, new JObject { ["trade"] = new JObject { ["tid"] = trade["tid"], [add ? "created" : "modified"] = trade["modified"] } });
+            }
+        }
+
+        private string LogisticsCompaniesGet(MarketCall call)
+        {
+            JArray companies = new JArray(Data.Load<JArray>(P, "companies").OfType<JObject>().Select(c => Fields(c, call.Form["fields"])));
+            return Answer(call, new JObject { ["logistics_companies"] = companies });
+        }
+
+        /// <summary>
+        /// Ships a trade that waits for it (WAIT_SELLER_SEND_GOODS): with a waybill (out_sid) of a known company (company_code),
+        /// or without logistics (dummy); the trade and its orders then wait for the buyer.
+        /// </summary>
+        private string LogisticsSend(MarketCall call, bool withWaybill)
+        {
+            JObject shop = Seller(call);
+            JObject company = null;
+            if (withWaybill)
+            {
+                if (string.IsNullOrEmpty(call.Form["out_sid"]))
+                {
+                    throw new MarketError("40|missing-parameter:out_sid", "Missing required arguments:out_sid");
+                }
+                company = Data.Load<JArray>(P, "companies").OfType<JObject>().FirstOrDefault(c => string.Equals((string)c["code"], call.Form["company_code"], StringComparison.OrdinalIgnoreCase));
+                if (company == null)
+                {
+                    throw new MarketError("15|isv.logistics-company-not-exist", "物流公司不存在：" + call.Form["company_code"]);
+                }
+            }
+            lock (Data.Sync)
+            {
+                JArray trades = Data.Load<JArray>(P, "trades");
+                JObject trade = Trade(trades, shop, call.Form["tid"]);
+                if ((string)trade["status"] != "WAIT_SELLER_SEND_GOODS")
+                {
+                    throw new MarketError("15|isv.logistics-offline-service-error:B04", "该订单不能发货，当前状态：" + (string)trade["status"]);
+                }
+                trade["status"] = "WAIT_BUYER_CONFIRM_GOODS";
+                foreach (JObject order in (trade["orders"] as JArray ?? new JArray()).OfType<JObject>())
+                {
+                    order["status"] = "WAIT_BUYER_CONFIRM_GOODS";
+                }
+                trade["consign_time"] = Now;
+                trade["modified"] = Now;
+                trade["shipping"] = new JObject
+                {
+                    ["method"] = MethodOf(call.Form["method"]),
+                    ["out_sid"] = call.Form["out_sid"],
+                    ["company_code"] = company == null ? null : company["code"],
+                    ["company_name"] = company == null ? null : company["name"]
+                };
+                Data.Save(P, "trades", trades);
+            }
+            return Answer(call, new JObject { ["shipping"] = new JObject { ["is_success"] = true } });
+        }
+
+        /// <summary>
+        /// The seller's trade with this tid; refused when the stand-in holds none.
+        /// </summary>
+        private static JObject Trade(JArray trades, JObject shop, string tid)
+        {
+            JObject trade = trades.OfType<JObject>().FirstOrDefault(t => (string)t["tid"] == tid && (string)t["seller_nick"] == (string)shop["nick"]);
+            if (trade == null)
+            {
+                throw new MarketError("15|isv.trade-not-exist", "交易不存在：" + tid);
+            }
+            return trade;
+        }
+
+        private static HashSet<string> List(string text)
+        {
+            return new HashSet<string>((text ?? string.Empty).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()));
+        }
+
+        private static DateTime ParseTime(string text, DateTime fallback)
+        {
+            DateTime time;
+            return DateTime.TryParseExact(text, TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time) ? time : fallback;
+        }
+    }
+}
