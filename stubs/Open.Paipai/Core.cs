@@ -1,7 +1,6 @@
 // Stand-in for the Paipai open-platform client SDK (Open.Paipai): response base and the sender that the business classes use, written from this program's callers.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -39,13 +38,13 @@ namespace Open.Paipai.Business
 
     /// <summary>
     /// 把凭证（appOAuthID、uin、accessToken）和请求的公共属性（参数实体 DTO 的属性展开）以表单 POST 到
-    /// 设置 Open.Paipai.ServerUrl（appSettings）指向的地址，按 JSON 解析返回；未设置地址或连接失败时返回带错误信息的结果
+    /// 市场替身的 paipai/（MarketUrl：appSettings MarketServer.Url），按 JSON 解析返回；连接失败时返回带错误信息的结果
     /// </summary>
     internal static class PaipaiSender
     {
         internal static T Send<T>(string method, object request, Open.Paipai.Request.PaiPaiToken token) where T : PaipaiResponse
         {
-            string url = ConfigurationManager.AppSettings["Open.Paipai.ServerUrl"];
+            string url = SdkSupport.MarketUrl.Root + "paipai/";
             var form = new Dictionary<string, string> { { "method", method } };
             if (token != null)
             {
@@ -57,10 +56,6 @@ namespace Open.Paipai.Business
             string body;
             try
             {
-                if (string.IsNullOrEmpty(url))
-                {
-                    throw new InvalidOperationException("未设置服务地址 Open.Paipai.ServerUrl");
-                }
                 using (var wc = new WebClient())
                 {
                     wc.Encoding = Encoding.UTF8;
