@@ -13,7 +13,9 @@ namespace MarketServer
     /// The session is the shop's token, or (as the program sends it) the hex of the token followed by its own password.
     /// Data (taobao/): shops.json [{"user_id","nick","type":"C"|"B","session","level","user_type"}],
     /// items.json [{"num_iid","nick","title","outer_id","approve_status":"onsale"|"instock","num","price","list_time","delist_time","seller_cids","pic_url","cid",...}],
-    /// sellercats.json [{"nick","cid","parent_cid","name"}]; trades and logistics companies: see TaobaoTrades.cs;
+    /// sellercats.json [{"nick","cid","parent_cid","name"}], the seller's base data: picturecategories.json [{"nick","picture_category_id","picture_category_name","parent_id"}],
+    /// deliverytemplates.json [{"nick","template_id","name","supports"}], aftersales.json [{"nick","after_sale_id","after_sale_name"}],
+    /// subscribes.json (the seller's subscriptions of an app) [{"nick","article_code","item_code","deadline"}]; trades and logistics companies: see TaobaoTrades.cs;
     /// written by the calls: tmcusers.json, jdpusers.json, qimenusers.json, tokens.json.
     /// </summary>
     public partial class Taobao : Platform
@@ -35,6 +37,10 @@ namespace MarketServer
             Handlers["taobao.items.onsale.get"] = call => ItemsGet(call, "onsale");
             Handlers["taobao.items.inventory.get"] = call => ItemsGet(call, "instock");
             Handlers["taobao.item.delete"] = ItemDelete;
+            Handlers["taobao.picture.category.get"] = call => SellerList(call, "picturecategories", "picture_categories");
+            Handlers["taobao.delivery.templates.get"] = call => SellerList(call, "deliverytemplates", "delivery_templates");
+            Handlers["taobao.aftersale.get"] = call => SellerList(call, "aftersales", "after_sales");
+            Handlers["taobao.vas.subscribe.get"] = VasSubscribeGet;
             AddTradeHandlers();
         }
 
@@ -286,6 +292,30 @@ namespace MarketServer
             }
             JArray cats = new JArray(Data.Load<JArray>(P, "sellercats").OfType<JObject>().Where(c => (string)c["nick"] == nick).Select(c => Fields(c, call.Form["fields"])));
             return Answer(call, new JObject { ["seller_cats"] = cats });
+        }
+
+        /// <summary>
+        /// The session seller's entries of a kind (base data kept per seller nick), with the asked fields.
+        /// </summary>
+        private string SellerList(MarketCall call, string kind, string key)
+        {
+            JObject shop = Seller(call);
+            JArray list = new JArray(Data.Load<JArray>(P, kind).OfType<JObject>().Where(e => (string)e["nick"] == (string)shop["nick"]).Select(e => Fields(e, call.Form["fields"])));
+            return Answer(call, new JObject { [key] = list });
+        }
+
+        /// <summary>
+        /// The seller's (nick) subscriptions of the app (article_code); none unless the data holds them.
+        /// </summary>
+        private string VasSubscribeGet(MarketCall call)
+        {
+            if (string.IsNullOrEmpty(call.Form["nick"]) || string.IsNullOrEmpty(call.Form["article_code"]))
+            {
+                throw new MarketError("40|missing-parameter", "Missing required arguments:nick,article_code");
+            }
+            JArray list = new JArray(Data.Load<JArray>(P, "subscribes").OfType<JObject>()
+                .Where(e => (string)e["nick"] == call.Form["nick"] && (string)e["article_code"] == call.Form["article_code"]).Select(e => Fields(e, call.Form["fields"])));
+            return Answer(call, new JObject { ["article_user_subscribes"] = list });
         }
 
         /// <summary>
