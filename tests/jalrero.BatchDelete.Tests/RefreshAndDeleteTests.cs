@@ -43,14 +43,9 @@ namespace jalrero.BatchDelete.Tests
                     + "{\"num_iid\":102,\"nick\":\"tb-seller\",\"title\":\"蓝色裤子\",\"outer_id\":\"B2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16},"
                     + "{\"num_iid\":103,\"nick\":\"tb-seller\",\"title\":\"红色帽子\",\"outer_id\":\"C3\",\"approve_status\":\"instock\",\"num\":2,\"price\":\"9.00\",\"cid\":16},"
                     + "{\"num_iid\":201,\"nick\":\"other\",\"title\":\"别家的围巾\",\"outer_id\":\"D4\",\"approve_status\":\"onsale\",\"num\":1,\"price\":\"5.00\",\"cid\":16}]");
-                int shopId = StartShellWithTool("tb-seller", "TOKEN-7001");
+                int shopId = StartShellWithTool(1, "tb-seller", "TOKEN-7001");
 
-                IRefreshItemListPresenter refresh = ObjectGetter.GetPresenter<IRefreshItemListPresenter>();
-                refresh.ToolCode = Common.CommonData.ToolCode;
-                bool refreshed = false;
-                refresh.RefreshFinished += () => refreshed = true;
-                refresh.StartByShopId(shopId);
-                Pump(() => refreshed);
+                Refresh(shopId);
 
                 IShopItemService items = ObjectGetter.GetService<IShopItemService>();
                 IList<Shop_item> refreshedItems = items.GetShopItem(shopId, -10, "", "");
@@ -58,32 +53,70 @@ namespace jalrero.BatchDelete.Tests
                 // 在售 1，库存（有数量）0
                 Assert.Equal(new[] { 1, 1, 0 }, refreshedItems.OrderBy(i => i.Onlinekey).Select(i => i.State).ToArray());
 
-                IDeleteItemService delete = ObjectGetter.GetService<IDeleteItemService>();
-                bool deleted = false;
-                delete.DeleteItemEnd += () => deleted = true;
-                delete.Start(new List<string> { "101", "103" });
-                Pump(() => deleted);
+                Delete("101", "103");
 
                 Assert.Equal(new[] { "102" }, items.GetShopItem(shopId, -10, "", "").Select(i => i.Onlinekey).ToArray());
                 Assert.Equal(new[] { "102", "201" }, JArray.Parse(market.Read("taobao", "items")).Select(i => (string)i["num_iid"]).ToArray());
             }
         }
 
+        [Fact]
+        public void PaipaiItemsAreRefreshedAndDeletedByTheirStateChange()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("paipai", "shops", "[{\"uin\":\"10001\",\"accessToken\":\"PP-TOKEN\"}]");
+                market.Put("paipai", "items", "["
+                    + "{\"SellerUin\":\"10001\",\"ItemCode\":\"PP01\",\"ItemName\":\"拍拍T恤\",\"ItemLocalCode\":\"P1\",\"ItemState\":\"IS_FOR_SALE\",\"ItemPrice\":1990,\"StockCount\":3},"
+                    + "{\"SellerUin\":\"10001\",\"ItemCode\":\"PP02\",\"ItemName\":\"拍拍帽子\",\"ItemLocalCode\":\"P2\",\"ItemState\":\"IS_IN_STORE\",\"ItemPrice\":990,\"StockCount\":1}]");
+                int shopId = StartShellWithTool(2, "10001", "PP-TOKEN");
+
+                Refresh(shopId);
+                IShopItemService items = ObjectGetter.GetService<IShopItemService>();
+                Assert.Equal(new[] { "PP01", "PP02" }, items.GetShopItem(shopId, -10, "", "").Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
+
+                Delete("PP01");
+
+                Assert.Equal(new[] { "PP02" }, items.GetShopItem(shopId, -10, "", "").Select(i => i.Onlinekey).ToArray());
+                Assert.Equal(new[] { "PP02" }, JArray.Parse(market.Read("paipai", "items")).Select(i => (string)i["ItemCode"]).ToArray());
+            }
+        }
+
         /// <summary>
-        /// The shell started in this test's folder with a fresh database, the tool's registers run into its
-        /// container and the tool initialised; a Taobao shop of the seller is saved in the shell. Answers the shop's id.
+        /// The module's refresh of the shop's items, to its end.
         /// </summary>
-        private static int StartShellWithTool(string nick, string token)
+        private static void Refresh(int shopId)
+        {
+            IRefreshItemListPresenter refresh = ObjectGetter.GetPresenter<IRefreshItemListPresenter>();
+            refresh.ToolCode = Common.CommonData.ToolCode;
+            bool refreshed = false;
+            refresh.RefreshFinished += () => refreshed = true;
+            refresh.StartByShopId(shopId);
+            Pump(() => refreshed);
+        }
+
+        /// <summary>
+        /// The tool's deletion of these items, to its end.
+        /// </summary>
+        private static void Delete(params string[] onlinekeys)
+        {
+            IDeleteItemService delete = ObjectGetter.GetService<IDeleteItemService>();
+            bool deleted = false;
+            delete.DeleteItemEnd += () => deleted = true;
+            delete.Start(onlinekeys.ToList());
+            Pump(() => deleted);
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder with its database, the tool's registers run into its
+        /// container and the tool initialised; a shop of the seller (platform sysId) is saved in the shell. Answers the shop's id.
+        /// </summary>
+        private static int StartShellWithTool(int sysId, string nick, string token)
         {
             string dir = AppConfig.CurrentDomainDirectory;
+            // The databases are kept from test to test: each test's shop gets a new id (the refresh module refreshes one
+            // shop at most once in five minutes).
             Directory.CreateDirectory(Path.Combine(dir, "DB"));
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(dir, "DB", "toolboxdata.sdf"), Path.Combine(dir, "DB", "nsdata.sdf") })
-            {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
-            }
             Assembly shell = Assembly.Load("Renrafen.ToolBox");
             ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
             Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
@@ -94,8 +127,8 @@ namespace jalrero.BatchDelete.Tests
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(IRefreshItemListPresenter).Assembly).Build(ObjectGetter.Container);
 
             Sys_shop shop = new Sys_shop();
-            shop.Sysid = 1;
-            shop.Name = "淘宝测试店";
+            shop.Sysid = sysId;
+            shop.Name = "测试店 " + nick;
             shop.Username = nick;
             shop.Remark = nick;
             shop.Authcode = RijndaelCrypt.EncryptTo(token);
