@@ -25,16 +25,34 @@ namespace MarketServer
             _platforms["yunda"] = new Yunda(data);
             _platforms["fengqiao"] = new Fengqiao(data);
             _platforms["yto"] = new Yto(data);
+            _platforms["taobao"] = new Taobao(data);
+            _platforms["paipai"] = new Paipai(data);
             Url = "http://127.0.0.1:" + port + "/";
-            _listener.Prefixes.Add(Url);
+            // Any host name: a call that the program sends to a vendor's http address through its proxy setting
+            // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
+            _listener.Prefixes.Add("http://*:" + port + "/");
         }
 
         public string Url { get; private set; }
+
+        /// <summary>
+        /// The vendors' http addresses that the program calls itself (with its own HttpWebRequest), by host: the platform that answers them.
+        /// </summary>
+        private static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["tokens.example"] = "taobao",
+            ["taobao.vendor.example"] = "taobao"
+        };
 
         public void Start()
         {
             _listener.Start();
             _listener.BeginGetContext(OnContext, null);
+        }
+
+        public void Stop()
+        {
+            _listener.Close();
         }
 
         private void OnContext(IAsyncResult ar)
@@ -53,10 +71,15 @@ namespace MarketServer
             {
                 MarketCall call = ReadCall(context.Request);
                 string answer = Answer(call);
+                if (!_platforms.ContainsKey(call.Platform))
+                {
+                    // nobody answers that address (e.g. a vendor's picture or page through the program's proxy setting)
+                    context.Response.StatusCode = 404;
+                }
                 byte[] bytes = Encoding.UTF8.GetBytes(answer);
                 context.Response.ContentType = (answer.StartsWith("<") ? "text/xml" : "application/json") + "; charset=utf-8";
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + call.Platform + "/" + call.Path + " -> " + (answer.Length > 100 ? answer.Substring(0, 100) : answer));
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + call.Platform + "/" + call.Path + " " + MethodOf(call) + " -> " + (answer.Length > 100 ? answer.Substring(0, 100) : answer));
             }
             catch (Exception ex)
             {
@@ -67,6 +90,12 @@ namespace MarketServer
             {
                 context.Response.Close();
             }
+        }
+
+        private string MethodOf(MarketCall call)
+        {
+            Platform platform;
+            return _platforms.TryGetValue(call.Platform, out platform) ? platform.MethodOf(call) : string.Empty;
         }
 
         internal string Answer(MarketCall call)
@@ -111,6 +140,16 @@ namespace MarketServer
                 form.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
             }
             string path = request.Url.AbsolutePath.Trim('/');
+            string platform;
+            if (Hosts.TryGetValue(request.Url.Host, out platform))
+            {
+                path = platform + "/" + request.Url.Host + "/" + path;
+            }
+            else if (request.Url.HostNameType == UriHostNameType.Dns && request.Url.Host != "localhost")
+            {
+                // another vendor's address: answered as an unknown platform of that host name
+                path = request.Url.Host + "/" + path;
+            }
             int slash = path.IndexOf('/');
             return new MarketCall
             {
