@@ -35,7 +35,9 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
 
         public OrderSite()
         {
-            Dir = Path.Combine(Path.GetTempPath(), "ordermodules-" + Guid.NewGuid().ToString("N"));
+            // SessionHelper finds a platform's tool folder beside the folder of the modules' assemblies, by the "Basic" setting
+            string toolName = "ordermodules-" + Guid.NewGuid().ToString("N");
+            Dir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(SessionHelper).Assembly.Location)), toolName);
             Directory.CreateDirectory(Path.Combine(Dir, "DB"));
             string dbFile = Path.Combine(Path.Combine(Dir, "DB"), "nsdata.sdf");
             new Session(DbTypeEnum.Sqlite, "Data source=" + dbFile).ExecuteNonQuery(
@@ -45,7 +47,7 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
 
             ToolServer.ConfigData = Config;
             ToolServer.SMS = new ApiSms { Sms = Sms };
-            Config.SetSys("AppConfig", "Basic", SysId.ToString(), Dir);
+            Config.SetSys("AppConfig", "Basic", SysId.ToString(), toolName);
             typeof(CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERTEST");
             ToolServer.SetDdConnString("ORDERTEST", "Data source=" + dbFile);
 
