@@ -6,7 +6,7 @@ namespace Renrafen.Tool.ComModule.DbEntity
     /// <summary>
     /// 工具任务（一次对某网店商品的操作）
     /// </summary>
-    public class Sp_task : BaseEntity
+    public partial class Sp_task : BaseEntity
     {
         private EntityCustom entityCus = null;
 

@@ -71,7 +71,7 @@ namespace Renrafen.ToolBox.Tool
         /// <returns></returns>
         Sys_sysSort GetSortBySysIdAndKeys(int sysId, string sortKeys);
 
-        IList<Sys_sysProperty> ConvertPropertyToOtherSort(int curPropertyId, IList<string> proValueList, int otherSortId, int otherProParentId, string otherProParentValue);
+        IList<Sys_sysProperty> ConvertPropertyToOtherSort(int curPropertyId, IList<string> proValueList, int otherSortId, int otherProParentId, string otherProParentValue = null);
 
         /// <summary>
         /// 根据属性值读出属性值ID和属性值默认值

@@ -15,7 +15,7 @@ using Renrafen.Tool.ComModule.ItemCheck.IService;
 using Renrafen.CommonUtil;
 using System.Windows.Forms;
 using System.Threading;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Renrafen.Tool.ComModule.TransDetail.Presenter
 {

@@ -527,7 +527,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
             Sp_ixvonexItem item = new Sp_ixvonexItem();
             // The new instance is replaced by the clone, so a missing source row makes Clone
             // throw; the caller then logs it and saves nothing. toShopId is not applied here.
-            item = aliItem.Clone();
+            item = (Sp_ixvonexItem)aliItem.Clone();
             return item;
         }
 

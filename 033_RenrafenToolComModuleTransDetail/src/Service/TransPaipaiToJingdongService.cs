@@ -9,7 +9,7 @@ using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.Commom;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Renrafen.Tool.ComModule.TransDetail.Service
 {
@@ -620,7 +620,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
             }
             // The cost price is always set to zero.
             spJdItem.Costprice = 00;
-            spJdItem.Iscanvat = product.Isticket == "1";
+            spJdItem.Iscanvat = product.Isticket == 1;
             spJdItem.Itemname = FilterPaipaiName(product.Name);
             if (spJdItem.Itemname.Length > 45)
             {

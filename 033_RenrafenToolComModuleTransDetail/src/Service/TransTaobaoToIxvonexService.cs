@@ -9,7 +9,7 @@ using Renrafen.Tool.ComModule.TransDetail.IService;
 using Renrafen.Tool.ComModule.TransDetail.ViewEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -454,7 +454,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
             // Sets the target sort's keys on the source object itself. This runs before
             // CopyProductBasicInfo, so the copied item carries the target Syssortkeys.
             oldProduct.Syssortkeys = syssortToAliabab.Keys;
-            oldProduct.ValidDate = 30;
+            oldProduct.Validdate = 30;
 
             //物流相关  重量单位为千克
             spAliPro.Productunitweight = DataConvert.ToLong(oldProduct.Weight);

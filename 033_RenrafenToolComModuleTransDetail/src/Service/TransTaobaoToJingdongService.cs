@@ -5,7 +5,7 @@ using Renrafen.Tool.ComModule.TransDetail.IDao;
 using Renrafen.Tool.ComModule.TransDetail.IService;
 using Renrafen.Tool.ComModule.TransDetail.ViewEntity;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -923,7 +923,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                 newProduct.Adcontent = newProduct.Adcontent.Substring(0, 45);
             }
             newProduct.Costprice = 0;
-            newProduct.Iscanvat = product.Isticket == "1";
+            newProduct.Iscanvat = product.Isticket == 1;
             newProduct.Itemname = FilterPaipaiName(product.Name);
             if (newProduct.Itemname.Length > 45)
             {

@@ -25,6 +25,8 @@ using Renrafen.ToolBox.DbEntity;
 using RENRAFEN.Schema.Rules;
 using RENRAFEN.Schema.Depend;
 using Renrafen.ToolBox.Dao;
+using Field = RENRAFEN.Schema.Fields.Field;
+using Rule = RENRAFEN.Schema.Rules.Rule;
 
 namespace Renrafen.Tool.ComModule.TransDetail.Service
 {
@@ -2809,7 +2811,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                     foreach (Sp_sellProperty sp in oldSellPropertyList)
                     {
                         // The record is cloned, so here the loaded records stay unchanged.
-                        Sp_sellProperty spItem = sp.Clone();
+                        Sp_sellProperty spItem = (Sp_sellProperty)sp.Clone();
                         // Sellproinfos must not be null on this path, or Split throws and the item
                         // fails.
                         string[] sellproinfoArr = sp.Sellproinfos.Split('|');//获取每个值

@@ -4,7 +4,7 @@ using DevExpress.XtraEditors;
 
 using Renrafen.Tool.ComModule.TransDetail.ViewEntity;
 using Renrafen.Tool.ComModule.TransDetail.IPresenter;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 
 using Renrafen.Tool.ComModule.DbEntity;

@@ -70,7 +70,9 @@ CREATE TABLE IF NOT EXISTS sp_item (
   ticketname nvarchar(4000),
   onlinekey nvarchar(4000),
   showurl nvarchar(4000),
-  syssortname nvarchar(4000)
+  syssortname nvarchar(4000),
+  aftersaleid integer,
+  marketprice decimal(18,2)
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
@@ -107,7 +109,8 @@ CREATE TABLE IF NOT EXISTS sp_property (
   aliasname nvarchar(2000) null,
   picurl nvarchar(2000) null,
   modifytime datetime null,
-  sizemapping nvarchar(2000) null
+  sizemapping nvarchar(2000) null,
+  sizegroup nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_jdItem (
   id integer primary key autoincrement,
@@ -120,7 +123,15 @@ CREATE TABLE IF NOT EXISTS sp_jdItem (
   high int null,
   wide int null,
   stocknum int null,
-  photo nvarchar(2000) null
+  photo nvarchar(2000) null,
+  adcontent nvarchar(4000),
+  costprice decimal(18,2),
+  iscanvat integer,
+  itemnum nvarchar(4000),
+  packlisting nvarchar(4000),
+  pricerise decimal(18,2),
+  service nvarchar(4000),
+  upccode nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_sysSort (
   id integer primary key autoincrement,
@@ -138,7 +149,12 @@ CREATE TABLE IF NOT EXISTS sp_customPropertyValue (
   custompropertyid int null,
   custompropertyname nvarchar(2000) null,
   custompropertyvalue nvarchar(2000) null,
-  picfile nvarchar(2000) null
+  picfile nvarchar(2000) null,
+  custompropertyaliasname nvarchar(4000),
+  custompropertyvalueid integer,
+  custompropertyvaluename nvarchar(4000),
+  modifytime datetime,
+  sysid integer
 );
 CREATE TABLE IF NOT EXISTS sp_sellProperty (
   id integer primary key autoincrement,
@@ -157,7 +173,15 @@ CREATE TABLE IF NOT EXISTS sp_sellProperty (
   name nvarchar(4000),
   value nvarchar(4000),
   issellpro integer,
-  aliasname nvarchar(4000)
+  aliasname nvarchar(4000),
+  neworold nvarchar(4000),
+  productidtype nvarchar(4000),
+  saleprice decimal(18,2),
+  salepricebegindate datetime,
+  salepriceenddate datetime,
+  skuid nvarchar(4000),
+  standardproductid nvarchar(4000),
+  state integer
 );
 CREATE TABLE IF NOT EXISTS sp_pictures (
   id integer primary key autoincrement,
@@ -167,7 +191,8 @@ CREATE TABLE IF NOT EXISTS sp_pictures (
   url nvarchar(2000) null,
   keys nvarchar(2000) null,
   colorid integer,
-  colorname nvarchar(4000)
+  colorname nvarchar(4000),
+  shopid integer
 );
 CREATE TABLE IF NOT EXISTS sp_ixvonexItem (
   id integer primary key autoincrement,
@@ -225,7 +250,10 @@ CREATE TABLE IF NOT EXISTS sp_foodSecurity (
 CREATE TABLE IF NOT EXISTS sp_customProperty (
   id integer primary key autoincrement,
   itemid int null,
-  custompropertyname nvarchar(2000) null
+  custompropertyname nvarchar(2000) null,
+  allowpic integer,
+  modifytime datetime,
+  sysid integer
 );
 CREATE TABLE IF NOT EXISTS cp_sellpro (
   id integer primary key autoincrement,
@@ -249,7 +277,13 @@ CREATE TABLE IF NOT EXISTS sp_shopSort (
 );
 CREATE TABLE IF NOT EXISTS sp_jdSkuPic (
   id integer primary key autoincrement,
-  itemid int null
+  itemid int null,
+  colorid nvarchar(4000),
+  colorname nvarchar(4000),
+  ismainpic integer,
+  ismodify integer,
+  localpath nvarchar(4000),
+  picindex integer
 );
 CREATE TABLE IF NOT EXISTS sp_childTask (
   fromfile nvarchar(4000),
@@ -299,5 +333,6 @@ CREATE TABLE IF NOT EXISTS sp_wirelessDesc (
 CREATE TABLE IF NOT EXISTS sp_task (
   id integer primary key autoincrement,
   shopid int,
-  remark nvarchar(4000)
+  remark nvarchar(4000),
+  datatype integer
 );
