@@ -75,7 +75,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
         /// </summary>
         public int GetValidItemsCount()
         {
-            return Session.GetCount("select count(*) from sp_transferRecord r where r.targetitemid>0 and not exists "
+            return Session.ExecuteScalarToInt("select count(*) from sp_transferRecord r where r.targetitemid>0 and not exists "
                 + "(select 1 from sp_itemContent c where c.itemid=r.targetitemid and c.faultreason is not null and c.faultreason<>'')");
         }
 
