@@ -30,8 +30,19 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
 
                 // Each read creates a new SQL Server session, so callers that read it twice get
                 // two separate sessions.
-                return new Session(DbTypeEnum.SqlServer, ToolServer.GetDbConnString(ToolCode));
+                Session session = new Session(DbTypeEnum.SqlServer, ToolServer.GetDbConnString(ToolCode));
+                lock (_itemTablesApplied)
+                {
+                    //首次打开工具数据库时建立商品表（已有的表不变）
+                    if (_itemTablesApplied.Add(ToolServer.GetDbConnString(ToolCode)))
+                    {
+                        session.ExecuteNonQuery(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "items.sql")));
+                    }
+                }
+                return session;
             }
         }
+
+        private static readonly System.Collections.Generic.HashSet<string> _itemTablesApplied = new System.Collections.Generic.HashSet<string>();
     }
 }
