@@ -52,14 +52,14 @@ namespace Renrafen.Tool.ComModule.Batch.View
                     DataGridViewRow row = this.dgvItems.Rows[curIndex];
                     row.Cells["itemName"].Value = spItem.Name;
                     // Zero and negative stored values are both shown as 0%.
-                    if (spItem.Auctionpoint <= 0)
+                    if (DataConvert.ToDecimal(spItem.Auctionpoint) <= 0)
                     {
                         row.Cells["currentValue"].Value = "0%";
                     }
                     else
                     {
                         // Stored values are ten times the percentage, so 55 is shown as "5.5%".
-                        row.Cells["currentValue"].Value = (spItem.Auctionpoint / 10) + "%";
+                        row.Cells["currentValue"].Value = (DataConvert.ToDecimal(spItem.Auctionpoint) / 10) + "%";
                     }
                     row.Cells["itemId"].Value = spItem.Id;
                 }
@@ -150,7 +150,7 @@ namespace Renrafen.Tool.ComModule.Batch.View
                 {
                     // The database keeps ten times the percentage, so an entry of 5.5 is stored as
                     // 55.
-                    sp.Auctionpoint = auctionPoint * 10;//淘宝为特殊,数据库该字段百分比*10
+                    sp.Auctionpoint = DataConvert.ToString(auctionPoint * 10);//淘宝为特殊,数据库该字段百分比*10
                 }
                 Presenter.SaveAuctionPoint(_listSpItem);
                 this.Close();
