@@ -13,7 +13,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     /// <summary>
     /// 类目操作
     /// </summary>
-    public class CategoryJingDongDao : CommonBaseDao, ICategoryJingDongDao
+    public class CategoryJingDongDao : CommonBaseDao, ICategoryJingDongDao, IShopSortPaipaiDao, IShopSortTaobaoDao
     {
         /// <summary>
         /// 根据宝贝ids获取宝贝列表
