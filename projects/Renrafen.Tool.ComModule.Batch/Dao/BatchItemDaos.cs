@@ -83,6 +83,10 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
         }
     }
 
+    public class NameTaobaoDao : SpItemListDao, INameTaobaoDao { }
+
+    public class AuctionPointTaobaoDao : SpItemListDao, IAuctionPointTaobaoDao { }
+
     public class NewOrOldTaobaoDao : SpItemListDao, INewOrOldTaobaoDao { }
 
     public class SellTypeTaobaoDao : SpItemListDao, ISellTypeTaobaoDao { }

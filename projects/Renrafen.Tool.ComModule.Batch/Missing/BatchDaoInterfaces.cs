@@ -79,6 +79,20 @@ namespace Renrafen.Tool.ComModule.Batch.IDao
         void SaveChange(IList<Sp_item> sp_itemList);
     }
 
+    public interface INameTaobaoDao : ICommonDaoBase
+    {
+        IList<Sp_item> GetSpItemList(IList<int> itemIdList);
+
+        void SaveChange(IList<Sp_item> sp_itemList);
+    }
+
+    public interface IAuctionPointTaobaoDao : ICommonDaoBase
+    {
+        IList<Sp_item> GetItemList(IList<int> itemIds);
+
+        void UpdateItemList(IList<Sp_item> list);
+    }
+
     public interface INameJingDongDao : ICommonDaoBase
     {
         IList<Sp_item> GetSpItemList(IList<int> itemIdList);

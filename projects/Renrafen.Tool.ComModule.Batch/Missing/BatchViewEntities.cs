@@ -18,6 +18,20 @@ namespace Renrafen.Tool.ComModule.Batch.ViewEntity
 
     public class NameTaobaoViewEntity : ViewEntityBase
     {
+        public IList<BatchItemViewEntity> SourceViewEntityList { get; set; }
+
+        public ChangeTypeEnum ChangeType { get; set; }
+
+        public string Prefix { get; set; }
+
+        public string Suffix { get; set; }
+
+        public string FindText { get; set; }
+
+        public string ReplaceText { get; set; }
+
+        public string NewItemName { get; set; }
+
         public enum ChangeTypeEnum
         {
             None = 0,
