@@ -78,6 +78,73 @@ namespace Renrafen.Tool.ComModule.Batch.Tests
         }
 
         [Fact]
+        public void BatchPriceAndStockChangesAreAppliedToTheChosenItemsAndKept()
+        {
+            IList<int> ids = Items("a", "b", "c");
+            IBatchItemPresenter price = ObjectGetter.GetPresenterByName<IBatchItemPresenter>("BatchEdit_Price_Taobao");
+            IBatchItemPresenter nums = ObjectGetter.GetPresenterByName<IBatchItemPresenter>("BatchEdit_Nums_Taobao");
+            price.ToolCode = nums.ToolCode = ModuleSite.ToolCode;
+
+            price.BatchItem(ids.Take(2).ToList(), "39.9");
+            nums.BatchItem(ids.Take(2).ToList(), "120");
+
+            Assert.Equal(new[] { 39.9m, 39.9m, 0m }, ids.Select(id => _tool.GetEntityByKey<Sp_item>(id).Price).ToArray());
+            Assert.Equal(new[] { 120, 120, 0 }, ids.Select(id => _tool.GetEntityByKey<Sp_item>(id).Nums).ToArray());
+        }
+
+        [Fact]
+        public void PriceFormulasRoundAsChosenChangeTheSellPropertiesOnRequestAndOutOfRangePricesFail()
+        {
+            int cheap = _tool.Insert(new Sp_item { Name = "a", Price = 10m }).Id;
+            int dear = _tool.Insert(new Sp_item { Name = "b", Price = 99m }).Id;
+            int sku = _tool.Insert(new Sp_sellProperty { Itemid = dear, Price = 90m, Nums = 1 }).Id;
+            IPriceTaobaoService service = Service<IPriceTaobaoService>();
+            PriceTaobaoViewEntity edit = new PriceTaobaoViewEntity { SourceViewEntityList = service.GetSourceViewEntityList(new[] { cheap, dear }) };
+            Assert.Equal("请选择修改方式", service.CheckUserOpt(edit));
+            edit.ChangeType = PriceTaobaoViewEntity.ChangeTypeEnum.Formula;
+            edit.OperationType = PriceTaobaoViewEntity.OperationTypeEnum.Division;
+            edit.OperationNum = "0";
+            Assert.Equal("除数不能为0", service.CheckUserOpt(edit));
+
+            edit.OperationType = PriceTaobaoViewEntity.OperationTypeEnum.Multiple;
+            edit.OperationNum = "0.885";
+            edit.RoundType = PriceTaobaoViewEntity.RoundTypeEnum.Jiao;
+            edit.UpdateSellPropertyPrice = true;
+            IList<BatchItemViewEntity> failed;
+            service.SaveChange(edit, out failed);
+            Assert.Empty(failed);
+            Assert.Equal(8.9m, _tool.GetEntityByKey<Sp_item>(cheap).Price);
+            Assert.Equal(87.6m, _tool.GetEntityByKey<Sp_item>(dear).Price);
+            Assert.Equal(79.7m, _tool.GetEntityByKey<Sp_sellProperty>(sku).Price);
+
+            edit.SourceViewEntityList = service.GetSourceViewEntityList(new[] { cheap, dear });
+            edit.OperationType = PriceTaobaoViewEntity.OperationTypeEnum.Minus;
+            edit.OperationNum = "10";
+            edit.UpdateSellPropertyPrice = false;
+            service.SaveChange(edit, out failed);
+            Assert.Equal(cheap, failed.Single().ItemId); // 8.9 - 10 is no price
+            Assert.Equal(8.9m, _tool.GetEntityByKey<Sp_item>(cheap).Price);
+            Assert.Equal(77.6m, _tool.GetEntityByKey<Sp_item>(dear).Price);
+            Assert.Equal(79.7m, _tool.GetEntityByKey<Sp_sellProperty>(sku).Price);
+        }
+
+        [Fact]
+        public void AStockChangeChecksItsRangeAndLeavesItemsWithSellPropertiesToTheirSum()
+        {
+            IList<int> ids = Items("a", "b");
+            _tool.Insert(new Sp_sellProperty { Itemid = ids[1], Price = 1m, Nums = 3 });
+            INumsTaobaoService service = Service<INumsTaobaoService>();
+            Assert.NotEmpty(service.CheckUserOpt("1000000"));
+            Assert.NotEmpty(service.CheckUserOpt("-1"));
+            Assert.Equal(1, service.GetSellProCount(ids[1]));
+
+            service.SaveChange(new NumsTaobaoViewEntity { Nums = "abc", SourceViewEntityList = service.GetSourceViewEntityList(ids) });
+            service.SaveChange(new NumsTaobaoViewEntity { Nums = "50", SourceViewEntityList = service.GetSourceViewEntityList(ids) });
+
+            Assert.Equal(new[] { 50, 0 }, ids.Select(id => _tool.GetEntityByKey<Sp_item>(id).Nums).ToArray());
+        }
+
+        [Fact]
         public void TitleEditsAddFindAndReplaceAndTooLongTitlesAreReportedAndNotSaved()
         {
             IList<int> ids = Items("cotton tee", "silk shirt");

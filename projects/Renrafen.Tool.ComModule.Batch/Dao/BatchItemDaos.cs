@@ -64,6 +64,23 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
         }
 
         /// <summary>
+        /// 宝贝的销售属性（颜色、尺寸的价格和数量）
+        /// </summary>
+        public IList<Sp_sellProperty> GetSellPropertyList(int itemId)
+        {
+            return Session.GetEntityListByWhere<Sp_sellProperty>("itemId={0}", itemId);
+        }
+
+        public void UpdateSellPropertyList(IList<Sp_sellProperty> list)
+        {
+            Session session = Session;
+            foreach (Sp_sellProperty sellProperty in list)
+            {
+                session.UpdateByKey<Sp_sellProperty>(sellProperty);
+            }
+        }
+
+        /// <summary>
         /// 同一个值写入所选宝贝的一列
         /// </summary>
         protected void SaveValue(IList<int> itemIds, Action<Sp_item> setValue)
@@ -84,6 +101,10 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     }
 
     public class NameTaobaoDao : SpItemListDao, INameTaobaoDao { }
+
+    public class PriceTaobaoDao : SpItemListDao, IPriceTaobaoDao { }
+
+    public class NumsTaobaoDao : SpItemListDao, INumsTaobaoDao { }
 
     public class AuctionPointTaobaoDao : SpItemListDao, IAuctionPointTaobaoDao { }
 

@@ -86,6 +86,26 @@ namespace Renrafen.Tool.ComModule.Batch.IDao
         void SaveChange(IList<Sp_item> sp_itemList);
     }
 
+    public interface IPriceTaobaoDao : ICommonDaoBase
+    {
+        IList<Sp_item> GetItemList(IList<int> itemIds);
+
+        void UpdateItemList(IList<Sp_item> list);
+
+        IList<Sp_sellProperty> GetSellPropertyList(int itemId);
+
+        void UpdateSellPropertyList(IList<Sp_sellProperty> list);
+    }
+
+    public interface INumsTaobaoDao : ICommonDaoBase
+    {
+        IList<Sp_item> GetItemList(IList<int> itemIds);
+
+        void UpdateItemList(IList<Sp_item> list);
+
+        IList<Sp_sellProperty> GetSellPropertyList(int itemId);
+    }
+
     public interface IAuctionPointTaobaoDao : ICommonDaoBase
     {
         IList<Sp_item> GetItemList(IList<int> itemIds);

@@ -186,6 +186,9 @@ namespace Renrafen.Tool.ComModule.Batch.ViewEntity
 
     public class NumsTaobaoViewEntity : ViewEntityBase
     {
+        public IList<BatchItemViewEntity> SourceViewEntityList { get; set; }
+
+        public string Nums { get; set; }
     }
 
     public class NumsPaipaiViewEntity : ViewEntityBase

@@ -11,6 +11,8 @@ namespace Renrafen.Tool.ComModule.Batch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<NameTaobaoDao>().As<INameTaobaoDao>();
+            builder.Register<PriceTaobaoDao>().As<IPriceTaobaoDao>();
+            builder.Register<NumsTaobaoDao>().As<INumsTaobaoDao>();
             builder.Register<AuctionPointTaobaoDao>().As<IAuctionPointTaobaoDao>();
             builder.Register<NewOrOldTaobaoDao>().As<INewOrOldTaobaoDao>();
             builder.Register<SellTypeTaobaoDao>().As<ISellTypeTaobaoDao>();

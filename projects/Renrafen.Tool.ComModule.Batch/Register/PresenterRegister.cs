@@ -12,6 +12,8 @@ namespace Renrafen.Tool.ComModule.Batch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<NameTaobaoPresenter>().As<INameTaobaoPresenter>().As<IBatchItemPresenter>().Named(BatchEditTypeEnum.BatchEdit_Name_Taobao.ToString());
+            builder.Register<PriceTaobaoPresenter>().As<IPriceTaobaoPresenter>().As<IBatchItemPresenter>().Named(BatchEditTypeEnum.BatchEdit_Price_Taobao.ToString());
+            builder.Register<NumsTaobaoPresenter>().As<INumsTaobaoPresenter>().As<IBatchItemPresenter>().Named(BatchEditTypeEnum.BatchEdit_Nums_Taobao.ToString());
             builder.Register<AuctionPointTaobaoPresenter>().As<IAuctionPointTaobaoPresenter>().As<IBatchItemPresenter>().Named(BatchEditTypeEnum.BatchEdit_AuctionPoint_Taobao.ToString());
         }
     }

@@ -11,6 +11,8 @@ namespace Renrafen.Tool.ComModule.Batch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<NameTaobaoService>().As<INameTaobaoService>();
+            builder.Register<PriceTaobaoService>().As<IPriceTaobaoService>();
+            builder.Register<NumsTaobaoService>().As<INumsTaobaoService>();
             builder.Register<AuctionPointTaobaoService>().As<IAuctionPointTaobaoService>();
             builder.Register<DiscountPaipaiService>().As<IDiscountPaipaiService>();
             builder.Register<NewOrOldTaobaoService>().As<INewOrOldTaobaoService>();

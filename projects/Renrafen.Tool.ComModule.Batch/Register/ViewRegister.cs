@@ -11,6 +11,8 @@ namespace Renrafen.Tool.ComModule.Batch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<NameTaobaoView>().As<INameTaobaoView>();
+            builder.Register<PriceTaobaoView>().As<IPriceTaobaoView>();
+            builder.Register<NumsTaobaoView>().As<INumsTaobaoView>();
             builder.Register<AuctionPointTaobaoView>().As<IAuctionPointTaobaoView>();
             builder.Register<Property_ViewItemListTaobaoView>().As<IProperty_ViewItemListTaobaoView>();
         }
