@@ -8,103 +8,60 @@ using Renrafen.Tool.ComModule.Batch.ViewEntity;
 namespace Renrafen.Tool.ComModule.Batch.Presenter
 {
     /// <summary>
-    /// 淘宝宝贝标题批量修改
+    /// 淘宝宝贝标题批量修改（给定的编辑内容为新标题）
     /// </summary>
-    public class NameTaobaoPresenter : CommonBasePresenter, INameTaobaoPresenter
+    public class NameTaobaoPresenter : BatchEditPresenter<NameTaobaoViewEntity>, INameTaobaoPresenter
     {
-        private INameTaobaoService _nameTaobaoService = null;
-        private INameTaobaoView _nameTaobaoView = null;
-        private IList<BatchItemViewEntity> _sourceViewEntityList = null;
-
-        public event SaveEndEventHandle SaveEnd;
+        private INameTaobaoService _service = null;
+        private INameTaobaoView _view = null;
 
         public NameTaobaoPresenter(INameTaobaoService nameTaobaoService, INameTaobaoView nameTaobaoView)
+            : base(BatchEditTypeEnum.BatchEdit_Name_Taobao)
         {
-            _nameTaobaoService = nameTaobaoService;
-            RegisterService(_nameTaobaoService);
-            _nameTaobaoView = nameTaobaoView;
-            _nameTaobaoView.NameTaobaoPresenter = this;
-        }
-
-        /// <summary>
-        /// 没有编辑内容时打开修改窗口；有编辑内容时它就是所选宝贝的新标题，直接保存
-        /// </summary>
-        public void BatchItem(IList<int> itemIds, string editValue)
-        {
-            _sourceViewEntityList = _nameTaobaoService.GetSourceViewEntityList(itemIds);
-            if (string.IsNullOrEmpty(editValue))
-            {
-                _nameTaobaoView.IntialView(_sourceViewEntityList);
-                _nameTaobaoView.ShowView();
-                return;
-            }
-            NameTaobaoViewEntity viewEntity = new NameTaobaoViewEntity();
-            viewEntity.ChangeType = NameTaobaoViewEntity.ChangeTypeEnum.ReplaceAll;
-            viewEntity.NewItemName = editValue;
-            Save(viewEntity);
+            _service = nameTaobaoService;
+            RegisterService(_service);
+            _view = nameTaobaoView;
+            _view.NameTaobaoPresenter = this;
         }
 
         public void OnChangeEditType(NameTaobaoViewEntity.ChangeTypeEnum changeType)
         {
-            _nameTaobaoView.ChangeControlsEnabled(changeType);
+            _view.ChangeControlsEnabled(changeType);
         }
 
-        public void OnPreviewChange(NameTaobaoViewEntity viewEntity)
+        protected override NameTaobaoViewEntity GetViewEntity(string editValue)
         {
-            viewEntity.SourceViewEntityList = _sourceViewEntityList;
+            return new NameTaobaoViewEntity { ChangeType = NameTaobaoViewEntity.ChangeTypeEnum.ReplaceAll, NewItemName = editValue };
+        }
+
+        protected override IList<BatchItemViewEntity> GetSourceViewEntityList(IList<int> itemIds) { return _service.GetSourceViewEntityList(itemIds); }
+
+        protected override string CheckUserOpt(NameTaobaoViewEntity viewEntity) { return _service.CheckUserOpt(viewEntity); }
+
+        protected override IList<BatchItemViewEntity> GetPreviewResult(NameTaobaoViewEntity viewEntity, IList<BatchItemViewEntity> sourceViewEntityList, out string errorInfo)
+        {
             IList<BatchItemViewEntity> targetViewEntityList = null;
-            string errorInfo = null;
-            _nameTaobaoService.GetPreviewResult(viewEntity, out targetViewEntityList, out errorInfo);
-            if (targetViewEntityList.Count > 0)
-            {
-                _nameTaobaoView.UpdateView(targetViewEntityList);
-            }
-            _nameTaobaoView.ShowChangeResult(errorInfo);
+            viewEntity.SourceViewEntityList = sourceViewEntityList;
+            _service.GetPreviewResult(viewEntity, out targetViewEntityList, out errorInfo);
+            return targetViewEntityList;
         }
 
-        public void OnResetChange()
+        protected override IList<BatchItemViewEntity> SaveChange(NameTaobaoViewEntity viewEntity, IList<BatchItemViewEntity> sourceViewEntityList)
         {
-            _nameTaobaoView.ResetChange();
-            _nameTaobaoView.IntialView(_sourceViewEntityList);
-        }
-
-        public void OnSaveChange(NameTaobaoViewEntity viewEntity)
-        {
-            string errorInfo = _nameTaobaoService.CheckUserOpt(viewEntity);
-            if (!string.IsNullOrEmpty(errorInfo))
-            {
-                _nameTaobaoView.ShowChangeResult(errorInfo);
-                return;
-            }
-            if (!_nameTaobaoView.AskUser("您确定要按照将当前设定进行批量修改吗?"))
-            {
-                return;
-            }
-            IList<BatchItemViewEntity> failedList = Save(viewEntity);
-            if (failedList.Count > 0)
-            {
-                _nameTaobaoView.UpdateView(failedList);
-                _nameTaobaoView.ShowChangeResult("总共有" + failedList.Count + "条商品修改失败");
-                return;
-            }
-            _nameTaobaoView.CloseView();
-        }
-
-        public void OnCloseView()
-        {
-            _nameTaobaoView.CloseView();
-        }
-
-        private IList<BatchItemViewEntity> Save(NameTaobaoViewEntity viewEntity)
-        {
-            viewEntity.SourceViewEntityList = _sourceViewEntityList;
             IList<BatchItemViewEntity> failedList = null;
-            _nameTaobaoService.SaveChange(viewEntity, out failedList);
-            if (SaveEnd != null)
-            {
-                SaveEnd(BatchEditTypeEnum.BatchEdit_Name_Taobao);
-            }
+            viewEntity.SourceViewEntityList = sourceViewEntityList;
+            _service.SaveChange(viewEntity, out failedList);
             return failedList;
         }
+
+        protected override void ShowView(IList<BatchItemViewEntity> items) { _view.IntialView(items); _view.ShowView(); }
+
+        protected override void UpdateView(IList<BatchItemViewEntity> items, string errorInfo) { if (items != null) _view.UpdateView(items); _view.ShowChangeResult(errorInfo); }
+
+        protected override void ResetView(IList<BatchItemViewEntity> items) { _view.ResetChange(); _view.IntialView(items); }
+
+        protected override bool AskUser(string message) { return _view.AskUser(message); }
+
+        protected override void CloseView() { _view.CloseView(); }
     }
 }

@@ -1,4 +1,4 @@
-// Renrafen.Tool.ComModule.Batch.Presenter.NumsTaobaoPresenter: the batch stock edit of Taobao items (INumsTaobaoPresenter, which no part implements; asked for by the name BatchEdit_Nums_Taobao), written from its interface and its callers, as NameTaobaoPresenter.
+// Renrafen.Tool.ComModule.Batch.Presenter.NumsTaobaoPresenter: the batch stock edit of Taobao items (INumsTaobaoPresenter, which no part implements; asked for by the name BatchEdit_Nums_Taobao), written from its interface and its callers.
 using System.Collections.Generic;
 using Renrafen.Tool.ComModule.Batch.IPresenter;
 using Renrafen.Tool.ComModule.Batch.IService;
@@ -8,105 +8,77 @@ using Renrafen.Tool.ComModule.Batch.ViewEntity;
 namespace Renrafen.Tool.ComModule.Batch.Presenter
 {
     /// <summary>
-    /// 淘宝宝贝数量批量修改
+    /// 淘宝宝贝数量批量修改（给定的编辑内容为新数量）
     /// </summary>
-    public class NumsTaobaoPresenter : CommonBasePresenter, INumsTaobaoPresenter
+    public class NumsTaobaoPresenter : BatchEditPresenter<NumsTaobaoViewEntity>, INumsTaobaoPresenter
     {
         private const string SellPropertyInfo = "有销售属性的宝贝，数量为各销售属性数量之和，不在这里修改";
-        private INumsTaobaoService _numsTaobaoService = null;
-        private INumsTaobaoView _numsTaobaoView = null;
-        private IList<BatchItemViewEntity> _sourceViewEntityList = null;
-
-        public event SaveEndEventHandle SaveEnd;
+        private INumsTaobaoService _service = null;
+        private INumsTaobaoView _view = null;
 
         public NumsTaobaoPresenter(INumsTaobaoService numsTaobaoService, INumsTaobaoView numsTaobaoView)
+            : base(BatchEditTypeEnum.BatchEdit_Nums_Taobao)
         {
-            _numsTaobaoService = numsTaobaoService;
-            RegisterService(_numsTaobaoService);
-            _numsTaobaoView = numsTaobaoView;
-            _numsTaobaoView.NumsTaobaoPresenter = this;
+            _service = numsTaobaoService;
+            RegisterService(_service);
+            _view = numsTaobaoView;
+            _view.NumsTaobaoPresenter = this;
         }
 
-        /// <summary>
-        /// 没有编辑内容时打开修改窗口；有编辑内容时它就是所选宝贝的新数量，直接保存
-        /// </summary>
-        public void BatchItem(IList<int> itemIds, string editValue)
+        protected override NumsTaobaoViewEntity GetViewEntity(string editValue)
         {
-            _sourceViewEntityList = _numsTaobaoService.GetSourceViewEntityList(itemIds);
-            if (string.IsNullOrEmpty(editValue))
-            {
-                _numsTaobaoView.IntialView(_sourceViewEntityList);
-                _numsTaobaoView.ShowView();
-                return;
-            }
-            Save(new NumsTaobaoViewEntity { Nums = editValue });
+            return new NumsTaobaoViewEntity { Nums = editValue };
         }
+
+        protected override IList<BatchItemViewEntity> GetSourceViewEntityList(IList<int> itemIds) { return _service.GetSourceViewEntityList(itemIds); }
+
+        protected override string CheckUserOpt(NumsTaobaoViewEntity viewEntity) { return _service.CheckUserOpt(viewEntity.Nums); }
 
         /// <summary>
         /// 有销售属性的宝贝标为失败
         /// </summary>
-        public void OnPreviewChange(NumsTaobaoViewEntity viewEntity)
+        protected override IList<BatchItemViewEntity> GetPreviewResult(NumsTaobaoViewEntity viewEntity, IList<BatchItemViewEntity> sourceViewEntityList, out string errorInfo)
         {
-            string errorInfo = _numsTaobaoService.CheckUserOpt(viewEntity.Nums);
-            if (string.IsNullOrEmpty(errorInfo))
-            {
-                IList<BatchItemViewEntity> targetViewEntityList = new List<BatchItemViewEntity>();
-                foreach (BatchItemViewEntity source in _sourceViewEntityList)
-                {
-                    bool hasSellProperty = _numsTaobaoService.GetSellProCount(source.ItemId) > 0;
-                    targetViewEntityList.Add(new BatchItemViewEntity
-                    {
-                        ItemId = source.ItemId,
-                        ItemName = source.ItemName,
-                        CurrentValue = source.CurrentValue,
-                        EditedValue = hasSellProperty ? source.CurrentValue : viewEntity.Nums,
-                        EditState = hasSellProperty ? EditStateEnum.Fail : EditStateEnum.Success
-                    });
-                    if (hasSellProperty)
-                    {
-                        errorInfo = SellPropertyInfo;
-                    }
-                }
-                _numsTaobaoView.UpdateView(targetViewEntityList);
-            }
-            _numsTaobaoView.ShowChangeResult(errorInfo);
-        }
-
-        public void OnResetChange()
-        {
-            _numsTaobaoView.ResetChange();
-            _numsTaobaoView.IntialView(_sourceViewEntityList);
-        }
-
-        public void OnSaveChange(NumsTaobaoViewEntity viewEntity)
-        {
-            string errorInfo = _numsTaobaoService.CheckUserOpt(viewEntity.Nums);
+            IList<BatchItemViewEntity> targetViewEntityList = new List<BatchItemViewEntity>();
+            errorInfo = CheckUserOpt(viewEntity);
             if (!string.IsNullOrEmpty(errorInfo))
             {
-                _numsTaobaoView.ShowChangeResult(errorInfo);
-                return;
+                return targetViewEntityList;
             }
-            if (!_numsTaobaoView.BesureMsgBox("您确定要按照将当前设定进行批量修改吗?" + SellPropertyInfo + "。"))
+            foreach (BatchItemViewEntity source in sourceViewEntityList)
             {
-                return;
+                bool hasSellProperty = _service.GetSellProCount(source.ItemId) > 0;
+                targetViewEntityList.Add(new BatchItemViewEntity
+                {
+                    ItemId = source.ItemId,
+                    ItemName = source.ItemName,
+                    CurrentValue = source.CurrentValue,
+                    EditedValue = hasSellProperty ? source.CurrentValue : viewEntity.Nums,
+                    EditState = hasSellProperty ? EditStateEnum.Fail : EditStateEnum.Success
+                });
+                if (hasSellProperty)
+                {
+                    errorInfo = SellPropertyInfo;
+                }
             }
-            Save(viewEntity);
-            _numsTaobaoView.CloseView();
+            return targetViewEntityList;
         }
 
-        public void OnCloseView()
+        protected override IList<BatchItemViewEntity> SaveChange(NumsTaobaoViewEntity viewEntity, IList<BatchItemViewEntity> sourceViewEntityList)
         {
-            _numsTaobaoView.CloseView();
+            viewEntity.SourceViewEntityList = sourceViewEntityList;
+            _service.SaveChange(viewEntity);
+            return new List<BatchItemViewEntity>();
         }
 
-        private void Save(NumsTaobaoViewEntity viewEntity)
-        {
-            viewEntity.SourceViewEntityList = _sourceViewEntityList;
-            _numsTaobaoService.SaveChange(viewEntity);
-            if (SaveEnd != null)
-            {
-                SaveEnd(BatchEditTypeEnum.BatchEdit_Nums_Taobao);
-            }
-        }
+        protected override void ShowView(IList<BatchItemViewEntity> items) { _view.IntialView(items); _view.ShowView(); }
+
+        protected override void UpdateView(IList<BatchItemViewEntity> items, string errorInfo) { if (items != null) _view.UpdateView(items); _view.ShowChangeResult(errorInfo); }
+
+        protected override void ResetView(IList<BatchItemViewEntity> items) { _view.ResetChange(); _view.IntialView(items); }
+
+        protected override bool AskUser(string message) { return _view.BesureMsgBox(message + SellPropertyInfo + "。"); }
+
+        protected override void CloseView() { _view.CloseView(); }
     }
 }

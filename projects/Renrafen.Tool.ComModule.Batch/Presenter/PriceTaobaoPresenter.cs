@@ -1,4 +1,4 @@
-// Renrafen.Tool.ComModule.Batch.Presenter.PriceTaobaoPresenter: the batch price edit of Taobao items (IPriceTaobaoPresenter, which no part implements; asked for by the name BatchEdit_Price_Taobao), written from its interface and its callers, as NameTaobaoPresenter.
+// Renrafen.Tool.ComModule.Batch.Presenter.PriceTaobaoPresenter: the batch price edit of Taobao items (IPriceTaobaoPresenter, which no part implements; asked for by the name BatchEdit_Price_Taobao), written from its interface and its callers.
 using System.Collections.Generic;
 using Renrafen.Tool.ComModule.Batch.IPresenter;
 using Renrafen.Tool.ComModule.Batch.IService;
@@ -8,103 +8,60 @@ using Renrafen.Tool.ComModule.Batch.ViewEntity;
 namespace Renrafen.Tool.ComModule.Batch.Presenter
 {
     /// <summary>
-    /// 淘宝宝贝价格批量修改
+    /// 淘宝宝贝价格批量修改（给定的编辑内容为新价格）
     /// </summary>
-    public class PriceTaobaoPresenter : CommonBasePresenter, IPriceTaobaoPresenter
+    public class PriceTaobaoPresenter : BatchEditPresenter<PriceTaobaoViewEntity>, IPriceTaobaoPresenter
     {
-        private IPriceTaobaoService _priceTaobaoService = null;
-        private IPriceTaobaoView _priceTaobaoView = null;
-        private IList<BatchItemViewEntity> _sourceViewEntityList = null;
-
-        public event SaveEndEventHandle SaveEnd;
+        private IPriceTaobaoService _service = null;
+        private IPriceTaobaoView _view = null;
 
         public PriceTaobaoPresenter(IPriceTaobaoService priceTaobaoService, IPriceTaobaoView priceTaobaoView)
+            : base(BatchEditTypeEnum.BatchEdit_Price_Taobao)
         {
-            _priceTaobaoService = priceTaobaoService;
-            RegisterService(_priceTaobaoService);
-            _priceTaobaoView = priceTaobaoView;
-            _priceTaobaoView.PriceTaobaoPresenter = this;
-        }
-
-        /// <summary>
-        /// 没有编辑内容时打开修改窗口；有编辑内容时它就是所选宝贝的新价格，直接保存
-        /// </summary>
-        public void BatchItem(IList<int> itemIds, string editValue)
-        {
-            _sourceViewEntityList = _priceTaobaoService.GetSourceViewEntityList(itemIds);
-            if (string.IsNullOrEmpty(editValue))
-            {
-                _priceTaobaoView.IntialView(_sourceViewEntityList);
-                _priceTaobaoView.ShowView();
-                return;
-            }
-            PriceTaobaoViewEntity viewEntity = new PriceTaobaoViewEntity();
-            viewEntity.ChangeType = PriceTaobaoViewEntity.ChangeTypeEnum.NewPrice;
-            viewEntity.NewPrice = editValue;
-            Save(viewEntity);
+            _service = priceTaobaoService;
+            RegisterService(_service);
+            _view = priceTaobaoView;
+            _view.PriceTaobaoPresenter = this;
         }
 
         public void OnChangeEditType(PriceTaobaoViewEntity.ChangeTypeEnum changeType)
         {
-            _priceTaobaoView.ChangeControlsEnabled(changeType);
+            _view.ChangeControlsEnabled(changeType);
         }
 
-        public void OnPreviewChange(PriceTaobaoViewEntity viewEntity)
+        protected override PriceTaobaoViewEntity GetViewEntity(string editValue)
         {
-            viewEntity.SourceViewEntityList = _sourceViewEntityList;
+            return new PriceTaobaoViewEntity { ChangeType = PriceTaobaoViewEntity.ChangeTypeEnum.NewPrice, NewPrice = editValue };
+        }
+
+        protected override IList<BatchItemViewEntity> GetSourceViewEntityList(IList<int> itemIds) { return _service.GetSourceViewEntityList(itemIds); }
+
+        protected override string CheckUserOpt(PriceTaobaoViewEntity viewEntity) { return _service.CheckUserOpt(viewEntity); }
+
+        protected override IList<BatchItemViewEntity> GetPreviewResult(PriceTaobaoViewEntity viewEntity, IList<BatchItemViewEntity> sourceViewEntityList, out string errorInfo)
+        {
             IList<BatchItemViewEntity> targetViewEntityList = null;
-            string errorInfo = null;
-            _priceTaobaoService.GetPreviewResult(viewEntity, out targetViewEntityList, out errorInfo);
-            if (targetViewEntityList.Count > 0)
-            {
-                _priceTaobaoView.UpdateView(targetViewEntityList);
-            }
-            _priceTaobaoView.ShowChangeResult(errorInfo);
+            viewEntity.SourceViewEntityList = sourceViewEntityList;
+            _service.GetPreviewResult(viewEntity, out targetViewEntityList, out errorInfo);
+            return targetViewEntityList;
         }
 
-        public void OnResetChange()
+        protected override IList<BatchItemViewEntity> SaveChange(PriceTaobaoViewEntity viewEntity, IList<BatchItemViewEntity> sourceViewEntityList)
         {
-            _priceTaobaoView.ResetChange();
-            _priceTaobaoView.IntialView(_sourceViewEntityList);
-        }
-
-        public void OnSaveChange(PriceTaobaoViewEntity viewEntity)
-        {
-            string errorInfo = _priceTaobaoService.CheckUserOpt(viewEntity);
-            if (!string.IsNullOrEmpty(errorInfo))
-            {
-                _priceTaobaoView.ShowChangeResult(errorInfo);
-                return;
-            }
-            if (!_priceTaobaoView.AskUser("您确定要按照将当前设定进行批量修改吗?"))
-            {
-                return;
-            }
-            IList<BatchItemViewEntity> failedList = Save(viewEntity);
-            if (failedList.Count > 0)
-            {
-                _priceTaobaoView.UpdateView(failedList);
-                _priceTaobaoView.ShowChangeResult("总共有" + failedList.Count + "条商品修改失败");
-                return;
-            }
-            _priceTaobaoView.CloseView();
-        }
-
-        public void OnCloseView()
-        {
-            _priceTaobaoView.CloseView();
-        }
-
-        private IList<BatchItemViewEntity> Save(PriceTaobaoViewEntity viewEntity)
-        {
-            viewEntity.SourceViewEntityList = _sourceViewEntityList;
             IList<BatchItemViewEntity> failedList = null;
-            _priceTaobaoService.SaveChange(viewEntity, out failedList);
-            if (SaveEnd != null)
-            {
-                SaveEnd(BatchEditTypeEnum.BatchEdit_Price_Taobao);
-            }
+            viewEntity.SourceViewEntityList = sourceViewEntityList;
+            _service.SaveChange(viewEntity, out failedList);
             return failedList;
         }
+
+        protected override void ShowView(IList<BatchItemViewEntity> items) { _view.IntialView(items); _view.ShowView(); }
+
+        protected override void UpdateView(IList<BatchItemViewEntity> items, string errorInfo) { if (items != null) _view.UpdateView(items); _view.ShowChangeResult(errorInfo); }
+
+        protected override void ResetView(IList<BatchItemViewEntity> items) { _view.ResetChange(); _view.IntialView(items); }
+
+        protected override bool AskUser(string message) { return _view.AskUser(message); }
+
+        protected override void CloseView() { _view.CloseView(); }
     }
 }

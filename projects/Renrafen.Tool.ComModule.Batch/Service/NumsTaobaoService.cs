@@ -11,7 +11,7 @@ namespace Renrafen.Tool.ComModule.Batch.Service
     /// <summary>
     /// 淘宝宝贝数量批量修改
     /// </summary>
-    public class NumsTaobaoService : CommonBaseService, INumsTaobaoService
+    public class NumsTaobaoService : BatchEditService, INumsTaobaoService
     {
         private INumsTaobaoDao _numsTaobaoDao = null;
 
@@ -34,19 +34,7 @@ namespace Renrafen.Tool.ComModule.Batch.Service
 
         public IList<BatchItemViewEntity> GetSourceViewEntityList(IList<int> itemIdList)
         {
-            IList<BatchItemViewEntity> viewEntityList = new List<BatchItemViewEntity>();
-            foreach (Sp_item sp_item in _numsTaobaoDao.GetItemList(itemIdList))
-            {
-                BatchItemViewEntity viewEntity = new BatchItemViewEntity();
-                viewEntity.ItemId = sp_item.Id;
-                viewEntity.ItemName = sp_item.Name;
-                viewEntity.ShopId = sp_item.Shopid;
-                viewEntity.CurrentValue = DataConvert.ToString(sp_item.Nums);
-                viewEntity.EditedValue = string.Empty;
-                viewEntity.EditState = EditStateEnum.None;
-                viewEntityList.Add(viewEntity);
-            }
-            return viewEntityList;
+            return GetViewEntityList(_numsTaobaoDao.GetItemList(itemIdList), item => DataConvert.ToString(item.Nums));
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace Renrafen.Tool.ComModule.Batch.Service
     /// <summary>
     /// 淘宝宝贝价格批量修改
     /// </summary>
-    public class PriceTaobaoService : CommonBaseService, IPriceTaobaoService
+    public class PriceTaobaoService : BatchEditService, IPriceTaobaoService
     {
         private const string PriceError = "输入价格错误，价格必须是0至100,000,000元";
         private IPriceTaobaoDao _priceTaobaoDao = null;
@@ -25,19 +25,7 @@ namespace Renrafen.Tool.ComModule.Batch.Service
 
         public IList<BatchItemViewEntity> GetSourceViewEntityList(IList<int> itemIdList)
         {
-            IList<BatchItemViewEntity> viewEntityList = new List<BatchItemViewEntity>();
-            foreach (Sp_item sp_item in _priceTaobaoDao.GetItemList(itemIdList))
-            {
-                BatchItemViewEntity viewEntity = new BatchItemViewEntity();
-                viewEntity.ItemId = sp_item.Id;
-                viewEntity.ItemName = sp_item.Name;
-                viewEntity.ShopId = sp_item.Shopid;
-                viewEntity.CurrentValue = DataConvert.ToString(sp_item.Price);
-                viewEntity.EditedValue = string.Empty;
-                viewEntity.EditState = EditStateEnum.None;
-                viewEntityList.Add(viewEntity);
-            }
-            return viewEntityList;
+            return GetViewEntityList(_priceTaobaoDao.GetItemList(itemIdList), item => DataConvert.ToString(item.Price));
         }
 
         public string CheckUserOpt(PriceTaobaoViewEntity viewEntity)
@@ -69,29 +57,22 @@ namespace Renrafen.Tool.ComModule.Batch.Service
         public void GetPreviewResult(PriceTaobaoViewEntity viewEntity, out IList<BatchItemViewEntity> targetViewEntityList, out string errorInfo)
         {
             IList<Sp_item> sp_itemList = null;
-            TrySave(viewEntity, out targetViewEntityList, out errorInfo, out sp_itemList);
+            targetViewEntityList = TrySave(viewEntity, out errorInfo, out sp_itemList);
         }
 
+        /// <summary>
+        /// 只保存新价格在范围内的宝贝；要求时颜色、尺寸的价格按同样的方式修改
+        /// </summary>
         public void SaveChange(PriceTaobaoViewEntity viewEntity, out IList<BatchItemViewEntity> failedBatchItemViewEntityList)
         {
-            failedBatchItemViewEntityList = new List<BatchItemViewEntity>();
-            IList<BatchItemViewEntity> targetViewEntityList = null;
             IList<Sp_item> sp_itemList = null;
             string errorInfo = null;
-            TrySave(viewEntity, out targetViewEntityList, out errorInfo, out sp_itemList);
-            foreach (BatchItemViewEntity target in targetViewEntityList)
-            {
-                if (target.EditState == EditStateEnum.Fail)
-                {
-                    failedBatchItemViewEntityList.Add(target);
-                }
-            }
+            failedBatchItemViewEntityList = GetFailedList(TrySave(viewEntity, out errorInfo, out sp_itemList));
             _priceTaobaoDao.UpdateItemList(sp_itemList);
             if (!viewEntity.UpdateSellPropertyPrice)
             {
                 return;
             }
-            // 颜色、尺寸的价格按同样的方式修改
             foreach (Sp_item sp_item in sp_itemList)
             {
                 IList<Sp_sellProperty> sellPropertyList = _priceTaobaoDao.GetSellPropertyList(sp_item.Id);
@@ -103,42 +84,17 @@ namespace Renrafen.Tool.ComModule.Batch.Service
             }
         }
 
-        /// <summary>
-        /// 每个宝贝一行预览；新价格在范围内的宝贝另有一条待保存的记录
-        /// </summary>
-        private void TrySave(PriceTaobaoViewEntity viewEntity, out IList<BatchItemViewEntity> targetViewEntityList, out string errorInfo, out IList<Sp_item> sp_itemList)
+        private IList<BatchItemViewEntity> TrySave(PriceTaobaoViewEntity viewEntity, out string errorInfo, out IList<Sp_item> sp_itemList)
         {
-            targetViewEntityList = new List<BatchItemViewEntity>();
             sp_itemList = new List<Sp_item>();
             errorInfo = CheckUserOpt(viewEntity);
             if (!string.IsNullOrEmpty(errorInfo) || viewEntity.SourceViewEntityList == null)
             {
-                return;
+                return new List<BatchItemViewEntity>();
             }
-            foreach (BatchItemViewEntity source in viewEntity.SourceViewEntityList)
-            {
-                BatchItemViewEntity target = new BatchItemViewEntity();
-                target.ItemId = source.ItemId;
-                target.ItemName = source.ItemName;
-                target.ShopId = source.ShopId;
-                target.CurrentValue = source.CurrentValue;
-                decimal price = GetNewPrice(viewEntity, DataConvert.ToDecimal(source.CurrentValue));
-                target.EditedValue = DataConvert.ToString(price);
-                if (IsRightPrice(price))
-                {
-                    target.EditState = EditStateEnum.Success;
-                    Sp_item sp_item = new Sp_item();
-                    sp_item.Id = target.ItemId;
-                    sp_item.Price = price;
-                    sp_itemList.Add(sp_item);
-                }
-                else
-                {
-                    target.EditState = EditStateEnum.Fail;
-                    errorInfo = PriceError;
-                }
-                targetViewEntityList.Add(target);
-            }
+            return GetEditedList(viewEntity.SourceViewEntityList, price => DataConvert.ToString(GetNewPrice(viewEntity, DataConvert.ToDecimal(price))),
+                price => IsRightPrice(DataConvert.ToDecimal(price)) ? string.Empty : PriceError,
+                (item, price) => item.Price = DataConvert.ToDecimal(price), out errorInfo, out sp_itemList);
         }
 
         private static bool IsRightPrice(decimal price)
