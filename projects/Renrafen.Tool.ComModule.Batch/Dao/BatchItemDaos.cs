@@ -40,14 +40,24 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
             if (list == null || list.Count <= 0)
                 return;
 
-            Session session = Session;
-            try
+            InTransaction(Session, session =>
             {
-                session.BeginTransaction();
                 foreach (Sp_item item in list)
                 {
                     session.UpdateByKey<Sp_item>(item);
                 }
+            });
+        }
+
+        /// <summary>
+        /// 在一个事务里执行：出错时记日志、回滚并抛出，不留下一半的修改
+        /// </summary>
+        internal static void InTransaction(Session session, Action<Session> work)
+        {
+            try
+            {
+                session.BeginTransaction();
+                work(session);
                 session.Commit();
             }
             catch (Exception ex)
@@ -199,10 +209,8 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
             if (spSysSortList == null || spSysSortList.Count <= 0)
                 return;
 
-            Session session = Session;
-            try
+            InTransaction(Session, session =>
             {
-                session.BeginTransaction();
                 foreach (Sp_sysSort sort in spSysSortList)
                 {
                     session.DeleteByWhere<Sp_sysSort>("itemId={0}", sort.Itemid);
@@ -213,14 +221,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
                     item.Syssortname = sort.Syssortname;
                     session.UpdateByKey<Sp_item>(item);
                 }
-                session.Commit();
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLog(ex);
-                session.Rollback();
-                throw ex;
-            }
+            });
         }
     }
 
@@ -247,10 +248,8 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     {
         public void SaveSpProperty(int itemId, IList<Sp_property> propertyValueList)
         {
-            Session session = Session;
-            try
+            SpItemListDao.InTransaction(Session, session =>
             {
-                session.BeginTransaction();
                 session.DeleteByWhere<Sp_property>("itemId={0} and isSellPro=0", itemId);
                 foreach (Sp_property property in propertyValueList)
                 {
@@ -259,14 +258,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
                     property.Modifytime = DateTime.Now;
                     session.Insert<Sp_property>(property);
                 }
-                session.Commit();
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLog(ex);
-                session.Rollback();
-                throw ex;
-            }
+            });
         }
     }
 }
