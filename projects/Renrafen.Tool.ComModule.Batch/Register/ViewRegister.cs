@@ -14,7 +14,6 @@ namespace Renrafen.Tool.ComModule.Batch.Register
             builder.Register<PriceTaobaoView>().As<IPriceTaobaoView>();
             builder.Register<NumsTaobaoView>().As<INumsTaobaoView>();
             builder.Register<AuctionPointTaobaoView>().As<IAuctionPointTaobaoView>();
-            builder.Register<Property_ViewItemListTaobaoView>().As<IProperty_ViewItemListTaobaoView>();
         }
     }
 }
