@@ -21,6 +21,7 @@ namespace Renrafen.CommonUtil
         SQLSERVER = SqlServer,
         MSSQLSERVER = SqlServer,
         MSSQL2000 = SqlServer,
+        MSSQL = SqlServer,
         SqlServerCE = SqlServerCe,
         SqlCE = SqlServerCe,
         SQLCE = SqlServerCe,

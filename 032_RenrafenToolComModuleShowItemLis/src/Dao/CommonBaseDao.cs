@@ -37,8 +37,19 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Dao
                     throw new Exception("ToolCode不可以为空");
                 }
                 string conn = ToolServer.GetDbConnString(ToolCode);
-                return new Session(DbTypeEnum.MSSQL, conn);
+                Session session = new Session(DbTypeEnum.MSSQL, conn);
+                lock (_itemTablesApplied)
+                {
+                    //首次打开工具数据库时建立商品表（已有的表不变）
+                    if (_itemTablesApplied.Add(conn))
+                    {
+                        session.ExecuteNonQuery(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "items.sql")));
+                    }
+                }
+                return session;
             }
         }
+
+        private static readonly System.Collections.Generic.HashSet<string> _itemTablesApplied = new System.Collections.Generic.HashSet<string>();
     }
 }

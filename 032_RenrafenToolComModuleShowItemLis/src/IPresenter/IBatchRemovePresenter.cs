@@ -3,7 +3,7 @@ using Renrafen.Tool.ComModule.ShowItemList.View;
 using Renrafen.Tool.ComModule.Commom;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbAccess;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
 
 namespace Renrafen.Tool.ComModule.ShowItemList.IPresenter

@@ -4,7 +4,7 @@ using Renrafen.Tool.ComModule.Commom;
 using System.Windows.Forms;
 using System.Drawing;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbAccess;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
 
 namespace Renrafen.Tool.ComModule.ShowItemList.IPresenter

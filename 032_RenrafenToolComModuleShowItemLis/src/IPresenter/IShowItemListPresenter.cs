@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Renrafen.Tool.ComModule.DbEntity;
 using System.Collections.Generic;
 using Renrafen.Tool.ComModule.Batch.ViewEntity;
-using Renrafen.ToolBox.DbAccess;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
 

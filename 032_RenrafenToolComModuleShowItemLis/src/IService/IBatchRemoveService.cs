@@ -1,5 +1,5 @@
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbAccess;
+using Renrafen.ToolBox.DbEntity;
 
 namespace Renrafen.Tool.ComModule.ShowItemList.IService
 {

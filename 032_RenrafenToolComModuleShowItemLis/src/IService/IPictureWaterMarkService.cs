@@ -1,7 +1,7 @@
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.DbAccess;
+using Renrafen.ToolBox.DbEntity;
 
 namespace Renrafen.Tool.ComModule.ShowItemList.IService
 {

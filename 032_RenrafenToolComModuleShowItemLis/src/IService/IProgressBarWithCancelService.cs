@@ -4,16 +4,6 @@ using Renrafen.ToolBox.Common;
 namespace Renrafen.Tool.ComModule.ShowItemList.IService
 {
     /// <summary>
-    /// isReset is passed to the handler with the ids of the items handled.
-    /// </summary>
-    public delegate void MoblieCompletedEventHandler(bool isReset, List<int> itemIdList);
-
-    /// <summary>
-    /// Reports the item name and the index currently being processed.
-    /// </summary>
-    public delegate void MobileDescChangedEventHandler(string currItemName, int currIndex);
-
-    /// <summary>
     /// Service that creates mobile descriptions in the background with cancel support.
     /// </summary>
     public interface IProgressBarWithCancelService : ICommonServiceBase

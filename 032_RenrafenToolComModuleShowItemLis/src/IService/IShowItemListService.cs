@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbAccess;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
 
 namespace Renrafen.Tool.ComModule.ShowItemList.IService

@@ -2,7 +2,7 @@ using Renrafen.Tool.ComModule.ShowItemList.IDao;
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Tool.ToolServer;
+using ToolServer = Renrafen.ToolBox.Tool.ToolServer;
 using System.Collections.Generic;
 using Renrafen.Tool.ComModule.ShowItemList.IService;
 using Renrafen.Tool.ComModule.ShowItemList.IPresenter;

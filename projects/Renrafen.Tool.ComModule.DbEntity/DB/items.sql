@@ -84,6 +84,7 @@ CREATE TABLE IF NOT EXISTS cp_item (
   brand nvarchar(2000) null,
   price decimal(18,2) null,
   picurl nvarchar(2000) null,
+  url nvarchar(2000) null,
   props nvarchar(2000) null,
   propsstr nvarchar(2000) null,
   packinglist nvarchar(2000) null,

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Renrafen.DataUtil;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.ShowItemList.IService;
+using Renrafen.Tool.ComModule.ShowItemList.Service;
+using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
+using Renrafen.Tool.ComModule.Tests;
+using Renrafen.ToolBox.Common;
+using Xunit;
+
+namespace Renrafen.Tool.ComModule.ShowItemList.Tests
+{
+    /// <summary>
+    /// The item list of the module as a tool runs it (see ModuleSite): a task's items in the tool
+    /// database, listed, searched, queried by the advanced conditions, selected and deleted through
+    /// the list service that the module's registers give.
+    /// </summary>
+    public class ShowItemListTests : IDisposable
+    {
+        private const int ShopId = 7;
+        private readonly ModuleSite _site;
+        private readonly Session _session;
+        private readonly Sp_task _task;
+
+        public ShowItemListTests()
+        {
+            _site = new ModuleSite(typeof(ShowItemListService).Assembly);
+            _session = _site.Tool;
+            _task = _session.Insert(new Sp_task { Shopid = ShopId });
+        }
+
+        public void Dispose()
+        {
+            _site.Dispose();
+        }
+
+        private Sp_item AddItem(string name, string code, decimal price, int integrity, int del = 0, int taskId = 0)
+        {
+            return _session.Insert(new Sp_item
+            {
+                Taskid = taskId == 0 ? _task.Id : taskId, Shopid = ShopId, Sysid = 1, State = 0, Del = del,
+                Name = name, Code = code, Price = price, Nums = 3, Integrity = integrity, Modifydate = DateTime.Now
+            });
+        }
+
+        private static IShowItemListService Service()
+        {
+            IShowItemListService service = ObjectGetter.GetService<IShowItemListService>();
+            service.ToolCode = ModuleSite.ToolCode;
+            return service;
+        }
+
+        private static string[] Names(IEnumerable<ShowItemListViewEntity> list)
+        {
+            return list.Select(e => e.ItemName).ToArray();
+        }
+
+        [Fact]
+        public void TheModulesRegistersResolveEachServiceAndDaoTheyRegister()
+        {
+            // every service and dao interface of the module (one implementation each, in ServiceRegister and DaoRegister)
+            Type[] registered = typeof(ShowItemListService).Assembly.GetTypes()
+                .Where(t => t.IsInterface && (t.Namespace.EndsWith(".IService") || t.Namespace.EndsWith(".IDao"))).ToArray();
+            Assert.Equal(13, registered.Length);
+            foreach (Type type in registered)
+            {
+                Assert.True(type.IsInstanceOfType(ObjectGetter.Container.Resolve(type)), type.Name);
+            }
+        }
+
+        /// <summary>
+        /// The list job: the task's items that are not deleted, least complete first; the search
+        /// by name or code; the complete/incomplete filter; a selection by ids; a delete that
+        /// takes the item off the list.
+        /// </summary>
+        [Fact]
+        public void TheListShowsSearchesSelectsAndDeletesTheTasksItems()
+        {
+            Sp_item shirt = AddItem("红色T恤", "A1", 59m, 1);
+            Sp_item trousers = AddItem("蓝色裤子", "B2", 89m, 0);
+            AddItem("旧外套", "C3", 99m, 0, del: 1);
+            AddItem("别的任务", "D4", 10m, 0, taskId: _task.Id + 100);
+            IShowItemListService service = Service();
+
+            Assert.Equal(new[] { "蓝色裤子", "红色T恤" }, Names(service.GetShowItemList(_task, string.Empty)));
+            Assert.Equal(new[] { "红色T恤" }, Names(service.GetShowItemList(_task, "T恤")));
+            Assert.Equal(new[] { "蓝色裤子" }, Names(service.GetShowItemList(_task, "B2")));
+            Assert.Equal(new[] { "红色T恤" }, Names(service.GetShowItemList(_task, string.Empty, 1)));
+            ShowItemListViewEntity row = service.GetShowItemListByIds(new List<int> { shirt.Id }, _task).Single();
+            Assert.Equal(new object[] { shirt.Id, "A1", "3", true, ShopId }, new object[] { row.ItemId, row.Code, row.Num, row.Integrity, row.ShopId });
+
+            service.OnDeleteItem(new List<int> { trousers.Id });
+
+            Assert.Equal(new[] { "红色T恤" }, Names(service.GetShowItemList(_task, string.Empty)));
+            Assert.Equal(1, _session.GetEntityByKey<Sp_item>(trousers.Id).Del);
+        }
+
+        /// <summary>
+        /// The advanced query (ProductListQuery): item state, name or code, the code list, the
+        /// price range; a value that is no number drops its condition; quotes in text are kept.
+        /// </summary>
+        [Fact]
+        public void TheQueryConditionsNarrowTheShopsItems()
+        {
+            AddItem("红色T恤", "A1", 59m, 1);
+            AddItem("蓝色裤子", "B2", 89m, 0);
+            AddItem("旧外套", "C3", 99m, 0, del: 1);
+            AddItem("O'Neill 帽子", "E5", 19m, 1);
+            IShowItemListService service = Service();
+
+            Assert.Equal(new[] { "蓝色裤子", "红色T恤", "O'Neill 帽子" }, Names(service.GetShowItemList(new ProductListQuery { ShopId = ShopId, ItemState = 0 }, _task)));
+            Assert.Equal(new[] { "旧外套" }, Names(service.GetShowItemList(new ProductListQuery { ShopId = ShopId, ItemState = 6 }, _task)));
+            Assert.Equal(4, service.GetShowItemList(new ProductListQuery { ShopId = ShopId, ItemState = 0, ItemStateSerch = "QuerySet" }, _task).Count);
+            Assert.Equal(new[] { "蓝色裤子", "红色T恤" }, Names(service.GetShowItemList(new ProductListQuery { ShopId = ShopId, code = ",A1,B2," }, _task)));
+            Assert.Equal(new[] { "O'Neill 帽子" }, Names(service.GetShowItemList(new ProductListQuery { ShopId = ShopId, Name = "O'Neill" }, _task)));
+            Assert.Equal(new[] { "红色T恤" }, Names(service.GetShowItemList(new ProductListQuery { ShopId = ShopId, MinPrice = "50", MaxPrice = "60" }, _task)));
+            Assert.Equal(3, service.GetShowItemList(new ProductListQuery { ShopId = ShopId, MinPrice = "50 or 1=1" }, _task).Count);
+        }
+    }
+}
