@@ -118,5 +118,28 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             Assert.Equal(new[] { "红色T恤" }, Names(service.GetShowItemList(new ProductListQuery { ShopId = ShopId, MinPrice = "50", MaxPrice = "60" }, _task)));
             Assert.Equal(3, service.GetShowItemList(new ProductListQuery { ShopId = ShopId, MinPrice = "50 or 1=1" }, _task).Count);
         }
+
+        /// <summary>
+        /// The transferred-in list: one row per transfer record, with the target item's data and
+        /// shop-sort names; the source item's show URL before the one kept on the record; the
+        /// source's name when the target item is gone.
+        /// </summary>
+        [Fact]
+        public void TransferredItemsAreListedFromTheirTransferRecords()
+        {
+            Sp_item source = _session.Insert(new Sp_item { Name = "源商品", Showurl = "http://item/1", Del = 0 });
+            Sp_item target = AddItem("转入商品", "T1", 20m, 1);
+            _session.Insert(new Sp_shopSort { Itemid = target.Id, Shopsort = "上衣" });
+            _session.Insert(new Sp_shopSort { Itemid = target.Id, Shopsort = "新品" });
+            _session.Insert(new Sp_transferRecord { Sourceitemid = source.Id, Sourceitemname = "源商品", Sourceitemshowurl = "http://saved/1", Targetitemid = target.Id, Targetshopid = ShopId, Targetsysid = 1 });
+            _session.Insert(new Sp_transferRecord { Sourceitemid = 999, Sourceitemname = "已删的源", Sourceitemshowurl = "http://saved/2", Targetitemid = 998, Targetshopid = ShopId, Targetsysid = 1 });
+
+            IList<ShowItemListItemViewEntity> rows = Service().GetTransRecords(new List<int> { target.Id, 998 });
+
+            ShowItemListItemViewEntity moved = rows.Single(r => r.ItemId == target.Id);
+            Assert.Equal(new object[] { "转入商品", "上衣,新品", "http://item/1", true }, new object[] { moved.ItemName, moved.ShopSortNames, moved.ShowUrl, moved.Integrity });
+            ShowItemListItemViewEntity gone = rows.Single(r => r.ItemId == 998);
+            Assert.Equal(new object[] { "已删的源", "http://saved/2", false }, new object[] { gone.ItemName, gone.ShowUrl, gone.Integrity });
+        }
     }
 }

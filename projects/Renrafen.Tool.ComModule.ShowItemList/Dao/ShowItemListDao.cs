@@ -73,7 +73,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Dao
 
         public void UpdateSpPicture(Sp_pictures spPicture)
         {
-            Session.UpdateByKey<Sp_pictures>(spPicture);
+            Session.InsertOrUpdateByKey<Sp_pictures>(spPicture);
         }
 
         public Sp_item GetItem(int itemId)
