@@ -8,7 +8,7 @@ namespace Renrafen.Tool.ComModule.Commom
     /// <summary>
     /// 图片操作：把商品图片复制到工具的图片目录
     /// </summary>
-    public class ImageOperator
+    public partial class ImageOperator
     {
         /// <summary>
         /// 把图片复制到 Pictures\工具编码\(商品在线编号或local)\ 下，返回相对程序目录的路径；图片已在该目录下时原样返回

@@ -60,5 +60,15 @@ namespace Renrafen.ToolBox.Controls
             _progressBar.Value = currentValue;
             _lblProgressInfo.Text = currentProgressInfo;
         }
+
+        /// <summary>
+        /// 设置进度，同时更新最大值（任务中总数可变）和任务信息
+        /// </summary>
+        public void SetCurrentProgress(int maxValue, int currentValue, string currentProgressInfo, string taskInfo)
+        {
+            _lblTaskInfo.Text = taskInfo;
+            _progressBar.Maximum = maxValue < _progressBar.Minimum ? _progressBar.Minimum : maxValue;
+            SetCurrentProgress(currentValue, currentProgressInfo);
+        }
     }
 }

@@ -307,6 +307,7 @@ namespace Renrafen.Tool.ComModule.Batch.ViewEntity
         /// <summary>
         /// 产品是否免费
         /// </summary>
-        BatchEdit_IsPicAndPriceAuthOffer_Ixvonex=73
+        BatchEdit_IsPicAndPriceAuthOffer_Ixvonex=73,
+        BtachEdit_Title = 74
     }
 }

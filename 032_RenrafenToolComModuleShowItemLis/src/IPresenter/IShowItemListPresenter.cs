@@ -6,6 +6,7 @@ using Renrafen.Tool.ComModule.Batch.ViewEntity;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
+using SysEnum = Renrafen.Tool.ComModule.ShowItemList.ViewEntity.SysEnum;
 
 namespace Renrafen.Tool.ComModule.ShowItemList.IPresenter
 {

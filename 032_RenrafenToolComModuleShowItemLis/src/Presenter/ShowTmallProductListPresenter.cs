@@ -14,6 +14,7 @@ using System;
 using Top.Api.Request;
 using Top.Api.Response;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Factory;
 using Top.Api;
 

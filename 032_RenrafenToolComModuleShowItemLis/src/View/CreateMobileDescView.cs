@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 using Renrafen.Tool.ComModule.ShowItemList.IPresenter;
-using static Renrafen.ToolBox.Tool.ToolServer;
+using ToolServer = Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
 

@@ -284,7 +284,8 @@ CREATE TABLE IF NOT EXISTS sp_jdSkuPic (
   ismainpic integer,
   ismodify integer,
   localpath nvarchar(4000),
-  picindex integer
+  picindex integer,
+  url nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_childTask (
   fromfile nvarchar(4000),
@@ -334,6 +335,7 @@ CREATE TABLE IF NOT EXISTS sp_wirelessDesc (
 CREATE TABLE IF NOT EXISTS sp_task (
   id integer primary key autoincrement,
   shopid int,
+  sysid int,
   remark nvarchar(4000),
   datatype integer
 );

@@ -17,6 +17,7 @@ namespace Renrafen.Tool.ComModule.Commom
         CopyPicture = 0,            //拷贝图片
         MovePicture = 1,            //移动图片
         ItemMainPic = 2,            //商品主图
-        Item = 3                    //商品图片
+        Item = 3,                   //商品图片
+        item_pic = 4                //商品主图（下载后存入工具图片目录）
     }
 }
