@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Renrafen.DataUtil;
+using Renrafen.Tool.ComModule.Batch.ViewEntity;
 using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.ShowItemList.IPresenter;
 using Renrafen.Tool.ComModule.ShowItemList.IService;
 using Renrafen.Tool.ComModule.ShowItemList.Service;
+using Renrafen.Tool.ComModule.ShowItemList.View;
 using Renrafen.Tool.ComModule.ShowItemList.ViewEntity;
 using Renrafen.Tool.ComModule.Tests;
 using Renrafen.ToolBox.Common;
@@ -28,7 +32,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
         {
             _site = new ModuleSite(typeof(ShowItemListService).Assembly);
             _session = _site.Tool;
-            _task = _session.Insert(new Sp_task { Shopid = ShopId });
+            _task = _session.Insert(new Sp_task { Shopid = ShopId, Sysid = 1 });
         }
 
         public void Dispose()
@@ -68,6 +72,61 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             {
                 Assert.True(type.IsInstanceOfType(ObjectGetter.Container.Resolve(type)), type.Name);
             }
+        }
+
+        [Fact]
+        public void EveryPresenterOfTheModulesRegistersResolves()
+        {
+            // PrenterRegister's lines but BatchRemovePresenter, whose view (BatchRemoveView) waits for the Commom.HtmlEditor control
+            Type[] registered =
+            {
+                typeof(INameRestorePresent), typeof(IShowItemListPresenter), typeof(IHandlePicturePresenter), typeof(IDescPictureHandlePresenter),
+                typeof(IMainPictureWaterMarkPresenter), typeof(ICreateMobileDescPresenter), typeof(IProgressBarWithCancelPresenter),
+                typeof(IShowMobileDescPresenter), typeof(IReplacePicPresenter), typeof(IShowTmallProductListPresenter), typeof(IUploadTmallProductResultListPresenter)
+            };
+            foreach (Type type in registered)
+            {
+                Assert.True(type.IsInstanceOfType(ObjectGetter.Container.Resolve(type)), type.Name);
+            }
+        }
+
+        /// <summary>
+        /// The list job as the tool runs it: the presenter shows the task's items in its view; the
+        /// view's search and complete/incomplete filter go back through the presenter; the checked
+        /// items are deleted and leave the list; a batch edit's refresh rereads its rows.
+        /// </summary>
+        [Fact]
+        public void TheListViewSearchesFiltersDeletesAndRefreshesThroughThePresenter()
+        {
+            Sp_item shirt = AddItem("红色T恤", "A1", 59m, 1);
+            Sp_item trousers = AddItem("蓝色裤子", "B2", 89m, 0);
+            AddItem("旧外套", "C3", 99m, 0, del: 1);
+            IShowItemListPresenter presenter = ObjectGetter.GetPresenter<IShowItemListPresenter>();
+            presenter.ToolCode = ModuleSite.ToolCode;
+            presenter.Start(_task);
+            ShowItemListView view = (ShowItemListView)presenter.DisplayView;
+            Assert.Equal(new[] { "蓝色裤子", "红色T恤" }, Names(view.Items));
+
+            view.SearchText = "T恤";
+            view.Query();
+            Assert.Equal(new[] { "红色T恤" }, Names(view.Items));
+            view.SearchText = string.Empty;
+            view.IntegrityFilter = 2;
+            view.Query();
+            Assert.Equal(new[] { "蓝色裤子" }, Names(view.Items));
+
+            view.IntegrityFilter = 0;
+            view.Query();
+            DataGridView grid = view.Controls.OfType<DataGridView>().Single();
+            grid.Rows.Cast<DataGridViewRow>().Single(r => ((ShowItemListViewEntity)r.Tag).ItemId == trousers.Id).Cells["Check"].Value = true;
+            view.DeleteItems();
+            Assert.Equal(new[] { "红色T恤" }, Names(view.Items));
+            Assert.Equal(1, _session.GetEntityByKey<Sp_item>(trousers.Id).Del);
+
+            shirt.Price = 49m;
+            _session.UpdateByKey(shirt, shirt.Id);
+            presenter.OnBatchRefresh(new List<int> { shirt.Id }, BatchEditTypeEnum.BatchEdit_Price_Taobao);
+            Assert.Equal(49m, decimal.Parse(view.Items.Single().Price));
         }
 
         /// <summary>
