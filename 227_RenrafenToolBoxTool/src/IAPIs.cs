@@ -275,6 +275,8 @@ namespace Renrafen.ToolBox.Tool
         /// <param name="shopId">操作人</param>
         /// <returns>结果</returns>
         TmallItemSchemaIncrementUpdateResponse TmallItemSchemaIncrementUpdate(TmallItemSchemaIncrementUpdateRequest request, int shopId);
+        ItemIncrementUpdateSchemaGetResponse ItemIncrementUpdateSchemaGet(ItemIncrementUpdateSchemaGetRequest request, int shopId);
+        ItemSchemaIncrementUpdateResponse ItemSchemaIncrementUpdate(ItemSchemaIncrementUpdateRequest request, int shopId);
 
     }
 

@@ -11,7 +11,7 @@ namespace Renrafen.Tool.ComModule.Commom
     /// <summary>
     /// 把图片上传到店铺的淘宝图片空间
     /// </summary>
-    public static class MovePictureToTaobao
+    public static partial class MovePictureToTaobao
     {
         /// <summary>
         /// 上传图片（超过maxLength字节的先压缩），返回它在图片空间的地址；网址原样返回，上传失败时返回空串

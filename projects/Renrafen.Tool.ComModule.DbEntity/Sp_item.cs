@@ -434,54 +434,54 @@ namespace Renrafen.Tool.ComModule.DbEntity
         /// <summary>
         /// 属性:Isautopub(获取/设置)
         /// </summary>
-        public int Isautopub
+        public string Isautopub
         {
-            get { return DataConvert.ToInt(entityCus["isautopub"]); }
+            get { return DataConvert.ToString(entityCus["isautopub"]); }
             set { entityCus["isautopub"] = value; }
         }
 
         /// <summary>
         /// 属性:Isrepair(获取/设置)
         /// </summary>
-        public int Isrepair
+        public string Isrepair
         {
-            get { return DataConvert.ToInt(entityCus["isrepair"]); }
+            get { return DataConvert.ToString(entityCus["isrepair"]); }
             set { entityCus["isrepair"] = value; }
         }
 
         /// <summary>
         /// 属性:Isreturn(获取/设置)
         /// </summary>
-        public int Isreturn
+        public string Isreturn
         {
-            get { return DataConvert.ToInt(entityCus["isreturn"]); }
+            get { return DataConvert.ToString(entityCus["isreturn"]); }
             set { entityCus["isreturn"] = value; }
         }
 
         /// <summary>
         /// 属性:Isrmd(获取/设置)
         /// </summary>
-        public int Isrmd
+        public string Isrmd
         {
-            get { return DataConvert.ToInt(entityCus["isrmd"]); }
+            get { return DataConvert.ToString(entityCus["isrmd"]); }
             set { entityCus["isrmd"] = value; }
         }
 
         /// <summary>
         /// 属性:Isticket(获取/设置)
         /// </summary>
-        public int Isticket
+        public string Isticket
         {
-            get { return DataConvert.ToInt(entityCus["isticket"]); }
+            get { return DataConvert.ToString(entityCus["isticket"]); }
             set { entityCus["isticket"] = value; }
         }
 
         /// <summary>
         /// 属性:Isvirtual(获取/设置)
         /// </summary>
-        public int Isvirtual
+        public string Isvirtual
         {
-            get { return DataConvert.ToInt(entityCus["isvirtual"]); }
+            get { return DataConvert.ToString(entityCus["isvirtual"]); }
             set { entityCus["isvirtual"] = value; }
         }
 
@@ -524,18 +524,18 @@ namespace Renrafen.Tool.ComModule.DbEntity
         /// <summary>
         /// 属性:Validdate(获取/设置)
         /// </summary>
-        public int Validdate
+        public string Validdate
         {
-            get { return DataConvert.ToInt(entityCus["validdate"]); }
+            get { return DataConvert.ToString(entityCus["validdate"]); }
             set { entityCus["validdate"] = value; }
         }
 
         /// <summary>
         /// 属性:Discount(获取/设置)
         /// </summary>
-        public int Discount
+        public string Discount
         {
-            get { return DataConvert.ToInt(entityCus["discount"]); }
+            get { return DataConvert.ToString(entityCus["discount"]); }
             set { entityCus["discount"] = value; }
         }
 

@@ -12,5 +12,8 @@ namespace Renrafen.ToolBox.Tool
     /// </summary>
     public interface IAPITaobaoProduct
     {
+        Top.Api.Response.ProductAddResponse ProductAdd(Top.Api.Request.ProductAddRequest request, int shopId);
+        Top.Api.Response.ProductImgUploadResponse ProductImgUpload(Top.Api.Request.ProductImgUploadRequest request, int shopId);
+        Top.Api.Response.ProductPropimgUploadResponse ProductPropimgUpload(Top.Api.Request.ProductPropimgUploadRequest request, int shopId);
     }
 }

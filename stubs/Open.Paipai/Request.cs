@@ -278,6 +278,14 @@ namespace Open.Paipai.Request
     /// <summary>UploadItemStockImageRequest</summary>
     public class UploadItemStockImageRequest
     {
+        /// <summary>构造</summary>
+        public UploadItemStockImageRequest(UploadItemStockImageDTO dto)
+        {
+            this.DTO = dto;
+        }
+
+        /// <summary>请求参数</summary>
+        public UploadItemStockImageDTO DTO { get; set; }
     }
 
     /// <summary>UploadPaiPaiAlbumImageRequest</summary>
@@ -304,6 +312,36 @@ namespace Open.Paipai.Request
     /// <summary>发布商品参数</summary>
     public class AddItemInfoDTO
     {
+        public string Attr2 { get; set; }
+        public int AutoReload { get; set; }
+        public int BuyLimit { get; set; }
+        public string CategoryId { get; set; }
+        public long CityId { get; set; }
+        public long? ClassId { get; set; }
+        public string CountryId { get; set; }
+        public long EmsPrice { get; set; }
+        public long ExpressPrice { get; set; }
+        public long FreightId { get; set; }
+        public int Guarantee7Days { get; set; }
+        public int InvoiceItem { get; set; }
+        public string ItemLocalCode { get; set; }
+        public string ItemName { get; set; }
+        public long MailPrice { get; set; }
+        public long ProvinceId { get; set; }
+        public int SecondHandItem { get; set; }
+        public int SellerPayFreight { get; set; }
+        public IList<string> StockInfo { get; set; }
+        public IList<StockInfoDTO> StockJsonList { get; set; }
+        public string Theme { get; set; }
+        public int ValidDuration { get; set; }
+        public int WarrantyItem { get; set; }
+        public int WindowItem { get; set; }
+        public string Attr { get; set; }
+        public string DetailInfo { get; set; }
+        public string ItemState { get; set; }
+        public string SaleTime { get; set; }
+        public string SellType { get; set; }
+        public int VirtualItem { get; set; }
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
     }
@@ -311,6 +349,31 @@ namespace Open.Paipai.Request
     /// <summary>修改商品参数</summary>
     public class EditItemInfoDTO
     {
+        public string Attr2 { get; set; }
+        public int AutoReload { get; set; }
+        public int BuyLimit { get; set; }
+        public string CategoryId { get; set; }
+        public long CityId { get; set; }
+        public long? ClassId { get; set; }
+        public string CountryId { get; set; }
+        public long EmsPrice { get; set; }
+        public long ExpressPrice { get; set; }
+        public long FreightId { get; set; }
+        public int Guarantee7Days { get; set; }
+        public int InvoiceItem { get; set; }
+        public string ItemLocalCode { get; set; }
+        public string ItemName { get; set; }
+        public long MailPrice { get; set; }
+        public long ProvinceId { get; set; }
+        public int SecondHandItem { get; set; }
+        public int SellerPayFreight { get; set; }
+        public IList<string> StockInfo { get; set; }
+        public IList<StockInfoDTO> StockJsonList { get; set; }
+        public string Theme { get; set; }
+        public int ValidDuration { get; set; }
+        public int WarrantyItem { get; set; }
+        public int WindowItem { get; set; }
+        public string ItemCode { get; set; }
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
     }
@@ -318,6 +381,11 @@ namespace Open.Paipai.Request
     /// <summary>修改库存参数</summary>
     public class EditItemStockDTO
     {
+        public string ItemCode { get; set; }
+        public string StockAttr { get; set; }
+        public int StockCount { get; set; }
+        public int StockPrice { get; set; }
+        public string StockRemark { get; set; }
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
     }
@@ -325,6 +393,8 @@ namespace Open.Paipai.Request
     /// <summary>修改商品描述参数</summary>
     public class EditItemContentDTO
     {
+        public string DetailInfo { get; set; }
+        public string ItemCode { get; set; }
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
     }
@@ -332,6 +402,10 @@ namespace Open.Paipai.Request
     /// <summary>修改商品图片参数</summary>
     public class EditItemPicDTO
     {
+        public int Index { get; set; }
+        public string ItemCode { get; set; }
+        public byte[] Pic { get; set; }
+        public string PicName { get; set; }
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
     }

@@ -141,6 +141,7 @@ namespace Open.Paipai.Response
     /// <summary>UploadAddItemResponse</summary>
     public class UploadAddItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        public string itemCode { get; set; }
     }
 
     /// <summary>UploadEditItemContentResponse</summary>

@@ -23,6 +23,10 @@ namespace Top.Api.Domain
     /// <summary>商品（taobao.items.onsale.get / taobao.items.inventory.get）</summary>
     public class Item
     {
+        public List<Sku> Skus { get; set; }
+        public List<ItemImg> ItemImgs { get; set; }
+        public List<PropImg> PropImgs { get; set; }
+        public string PropsName { get; set; }
         /// <summary>商品数字ID</summary>
         public long NumIid { get; set; }
 

@@ -162,6 +162,66 @@ namespace Top.Api.Request
     /// <summary>ItemAddRequest</summary>
     public class ItemAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemAddResponse>
     {
+        public string ApproveStatus { get; set; }
+        public long? AuctionPoint { get; set; }
+        public string Barcode { get; set; }
+        public long? Cid { get; set; }
+        public string Desc { get; set; }
+        public string EmsFee { get; set; }
+        public string ExpressFee { get; set; }
+        public string FoodSecurityContact { get; set; }
+        public string FoodSecurityDesignCode { get; set; }
+        public string FoodSecurityFactory { get; set; }
+        public string FoodSecurityFactorySite { get; set; }
+        public string FoodSecurityFoodAdditive { get; set; }
+        public string FoodSecurityHealthProductNo { get; set; }
+        public string FoodSecurityMix { get; set; }
+        public string FoodSecurityPeriod { get; set; }
+        public string FoodSecurityPlanStorage { get; set; }
+        public string FoodSecurityPrdLicenseNo { get; set; }
+        public string FoodSecurityProductDateEnd { get; set; }
+        public string FoodSecurityProductDateStart { get; set; }
+        public string FoodSecurityStockDateEnd { get; set; }
+        public string FoodSecurityStockDateStart { get; set; }
+        public string FoodSecuritySupplier { get; set; }
+        public string FreightPayer { get; set; }
+        public bool? HasDiscount { get; set; }
+        public bool? HasInvoice { get; set; }
+        public bool? HasShowcase { get; set; }
+        public bool? HasWarranty { get; set; }
+        public string Increment { get; set; }
+        public string InputPids { get; set; }
+        public string InputStr { get; set; }
+        public string ItemSize { get; set; }
+        public string ItemWeight { get; set; }
+        public DateTime? ListTime { get; set; }
+        public string LocationCity { get; set; }
+        public string LocationState { get; set; }
+        public long? Num { get; set; }
+        public string OuterId { get; set; }
+        public string PostFee { get; set; }
+        public long? PostageId { get; set; }
+        public string Price { get; set; }
+        public long? ProductId { get; set; }
+        public string PropertyAlias { get; set; }
+        public string Props { get; set; }
+        public string Qualification { get; set; }
+        public string SellPoint { get; set; }
+        public bool? SellPromise { get; set; }
+        public string SellerCids { get; set; }
+        public string SkuBarcode { get; set; }
+        public string SkuHdHeight { get; set; }
+        public string SkuOuterIds { get; set; }
+        public string SkuPrices { get; set; }
+        public string SkuProperties { get; set; }
+        public string SkuQuantities { get; set; }
+        public string StuffStatus { get; set; }
+        public long? SubStock { get; set; }
+        public string Title { get; set; }
+        public long? ValidThru { get; set; }
+        public string InputCustomCpv { get; set; }
+        public bool? SupportCustomMade { get; set; }
+        public string Type { get; set; }
     }
 
     /// <summary>ItemDeleteRequest</summary>
@@ -174,31 +234,47 @@ namespace Top.Api.Request
     /// <summary>ItemImgDeleteRequest</summary>
     public class ItemImgDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemImgDeleteResponse>
     {
+        public long? Id { get; set; }
+        public long? NumIid { get; set; }
     }
 
     /// <summary>ItemImgUploadRequest</summary>
     public class ItemImgUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemImgUploadResponse>
     {
+        public long? NumIid { get; set; }
+        public Top.Api.Util.FileItem Image { get; set; }
+        public bool? IsMajor { get; set; }
+        public long? Position { get; set; }
     }
 
     /// <summary>ItemPropimgDeleteRequest</summary>
     public class ItemPropimgDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemPropimgDeleteResponse>
     {
+        public long? Id { get; set; }
+        public long? NumIid { get; set; }
     }
 
     /// <summary>ItemPropimgUploadRequest</summary>
     public class ItemPropimgUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemPropimgUploadResponse>
     {
+        public Top.Api.Util.FileItem Image { get; set; }
+        public long? NumIid { get; set; }
+        public string Properties { get; set; }
+        public class ItemPropimgDataDomain { }
     }
 
     /// <summary>ItemSellerGetRequest</summary>
     public class ItemSellerGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemSellerGetResponse>
     {
+        public string Fields { get; set; }
+        public long? NumIid { get; set; }
     }
 
     /// <summary>ItemSkuDeleteRequest</summary>
     public class ItemSkuDeleteRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemSkuDeleteResponse>
     {
+        public long? NumIid { get; set; }
+        public string Properties { get; set; }
     }
 
     /// <summary>ItemSkusGetRequest</summary>
@@ -209,16 +285,79 @@ namespace Top.Api.Request
     /// <summary>ItemUpdateDelistingRequest</summary>
     public class ItemUpdateDelistingRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemUpdateDelistingResponse>
     {
+        public long? NumIid { get; set; }
     }
 
     /// <summary>ItemUpdateListingRequest</summary>
     public class ItemUpdateListingRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemUpdateListingResponse>
     {
+        public long? NumIid { get; set; }
+        public long? Num { get; set; }
     }
 
     /// <summary>ItemUpdateRequest</summary>
     public class ItemUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemUpdateResponse>
     {
+        public string ApproveStatus { get; set; }
+        public long? AuctionPoint { get; set; }
+        public string Barcode { get; set; }
+        public long? Cid { get; set; }
+        public string Desc { get; set; }
+        public string EmsFee { get; set; }
+        public string ExpressFee { get; set; }
+        public string FoodSecurityContact { get; set; }
+        public string FoodSecurityDesignCode { get; set; }
+        public string FoodSecurityFactory { get; set; }
+        public string FoodSecurityFactorySite { get; set; }
+        public string FoodSecurityFoodAdditive { get; set; }
+        public string FoodSecurityHealthProductNo { get; set; }
+        public string FoodSecurityMix { get; set; }
+        public string FoodSecurityPeriod { get; set; }
+        public string FoodSecurityPlanStorage { get; set; }
+        public string FoodSecurityPrdLicenseNo { get; set; }
+        public string FoodSecurityProductDateEnd { get; set; }
+        public string FoodSecurityProductDateStart { get; set; }
+        public string FoodSecurityStockDateEnd { get; set; }
+        public string FoodSecurityStockDateStart { get; set; }
+        public string FoodSecuritySupplier { get; set; }
+        public string FreightPayer { get; set; }
+        public bool? HasDiscount { get; set; }
+        public bool? HasInvoice { get; set; }
+        public bool? HasShowcase { get; set; }
+        public bool? HasWarranty { get; set; }
+        public string Increment { get; set; }
+        public string InputPids { get; set; }
+        public string InputStr { get; set; }
+        public string ItemSize { get; set; }
+        public string ItemWeight { get; set; }
+        public DateTime? ListTime { get; set; }
+        public string LocationCity { get; set; }
+        public string LocationState { get; set; }
+        public long? Num { get; set; }
+        public string OuterId { get; set; }
+        public string PostFee { get; set; }
+        public long? PostageId { get; set; }
+        public string Price { get; set; }
+        public long? ProductId { get; set; }
+        public string PropertyAlias { get; set; }
+        public string Props { get; set; }
+        public string Qualification { get; set; }
+        public string SellPoint { get; set; }
+        public bool? SellPromise { get; set; }
+        public string SellerCids { get; set; }
+        public string SkuBarcode { get; set; }
+        public string SkuHdHeight { get; set; }
+        public string SkuOuterIds { get; set; }
+        public string SkuPrices { get; set; }
+        public string SkuProperties { get; set; }
+        public string SkuQuantities { get; set; }
+        public string StuffStatus { get; set; }
+        public long? SubStock { get; set; }
+        public string Title { get; set; }
+        public long? ValidThru { get; set; }
+        public long? NumIid { get; set; }
+        public long? AfterSaleId { get; set; }
+        public bool? IsXinpin { get; set; }
     }
 
     /// <summary>ItemcatsAuthorizeGetRequest</summary>
@@ -407,21 +546,31 @@ namespace Top.Api.Request
     /// <summary>TmallItemIncrementUpdateSchemaGetRequest</summary>
     public class TmallItemIncrementUpdateSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemIncrementUpdateSchemaGetResponse>
     {
+        public long? ItemId { get; set; }
     }
 
     /// <summary>TmallItemSchemaAddRequest</summary>
     public class TmallItemSchemaAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSchemaAddResponse>
     {
+        public long? CategoryId { get; set; }
+        public long? ProductId { get; set; }
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallItemSchemaIncrementUpdateRequest</summary>
     public class TmallItemSchemaIncrementUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSchemaIncrementUpdateResponse>
     {
+        public long? ItemId { get; set; }
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallItemSchemaUpdateRequest</summary>
     public class TmallItemSchemaUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemSchemaUpdateResponse>
     {
+        public long? CategoryId { get; set; }
+        public long? ItemId { get; set; }
+        public long? ProductId { get; set; }
+        public string XmlData { get; set; }
     }
 
     /// <summary>TmallItemSizemappingTemplateCreateRequest</summary>
@@ -452,6 +601,9 @@ namespace Top.Api.Request
     /// <summary>TmallItemUpdateSchemaGetRequest</summary>
     public class TmallItemUpdateSchemaGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmallItemUpdateSchemaGetResponse>
     {
+        public long? CategoryId { get; set; }
+        public long? ItemId { get; set; }
+        public long? ProductId { get; set; }
     }
 
     /// <summary>TmallProductAddSchemaGetRequest</summary>

@@ -222,6 +222,7 @@ namespace Top.Api.Response
     /// <summary>ItemAddResponse</summary>
     public class ItemAddResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Item Item { get; set; }
     }
 
     /// <summary>ItemDeleteResponse</summary>
@@ -252,6 +253,7 @@ namespace Top.Api.Response
     /// <summary>ItemSellerGetResponse</summary>
     public class ItemSellerGetResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Item Item { get; set; }
     }
 
     /// <summary>ItemSkuDeleteResponse</summary>
@@ -277,6 +279,7 @@ namespace Top.Api.Response
     /// <summary>ItemUpdateResponse</summary>
     public class ItemUpdateResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Item Item { get; set; }
     }
 
     /// <summary>ItemcatsAuthorizeGetResponse</summary>
@@ -441,11 +444,13 @@ namespace Top.Api.Response
     /// <summary>TmallItemIncrementUpdateSchemaGetResponse</summary>
     public class TmallItemIncrementUpdateSchemaGetResponse : Top.Api.TopResponse
     {
+        public string UpdateItemResult { get; set; }
     }
 
     /// <summary>TmallItemSchemaAddResponse</summary>
     public class TmallItemSchemaAddResponse : Top.Api.TopResponse
     {
+        public string AddItemResult { get; set; }
     }
 
     /// <summary>TmallItemSchemaIncrementUpdateResponse</summary>
@@ -498,6 +503,7 @@ namespace Top.Api.Response
     /// <summary>TmallItemUpdateSchemaGetResponse</summary>
     public class TmallItemUpdateSchemaGetResponse : Top.Api.TopResponse
     {
+        public string UpdateItemResult { get; set; }
     }
 
     /// <summary>TmallProductAddSchemaGetResponse</summary>

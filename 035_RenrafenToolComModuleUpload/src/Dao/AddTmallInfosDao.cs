@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Top.Api.Request;
 using Top.Api.Response;
 using System.IO;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Top.Api.Util;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.Commom;

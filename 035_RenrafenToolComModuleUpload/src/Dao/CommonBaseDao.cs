@@ -1,5 +1,5 @@
 using Renrafen.DataUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 
 namespace Renrafen.Tool.ComModule.Upload.Dao
 {

@@ -3,7 +3,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
     using Renrafen.ApiClient.Core;
     using Renrafen.Tool.ComModule.Upload.IDao;
     using Renrafen.ToolBox.Common;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using Top.Api.Request;
     using Top.Api.Response;

@@ -4,7 +4,6 @@ using Renrafen.ToolBox.Tool;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Open.Paipai.Response;
 using Open.Paipai.Request;
-using Renrafen.ToolBox.Tool.ToolServer.Paipai;
 
 namespace Renrafen.Tool.ComModule.Upload.Dao
 {
@@ -30,7 +29,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             // The caller's DTO is changed in place: the state is always forced to in-store, which
             // is what takes the item off sale.
             request.DTO.ItemState = "IS_IN_STORE";
-            return Item.UploadEditItemState(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Paipai.Item.UploadEditItemState(request, shopId);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using Renrafen.Tool.ComModule.Upload.IDao;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
 using Top.Api.Response;
 using Top.Api.Request;
 
@@ -27,7 +26,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             {
                 throw new Exception("参数request不能为空");
             }
-            return Item.Listing(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Taobao.Item.Listing(request, shopId);
         }
     }
 }

@@ -4,7 +4,6 @@ using Renrafen.Tool.ComModule.Upload.IDao;
 using System;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer.Paipai;
 
 namespace Renrafen.Tool.ComModule.Upload.Dao
 {
@@ -30,7 +29,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
 
             // The shop id is passed through unchanged; this class adds no checks on it and no
             // handling of the response.
-            return Item.UploadEditItem(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Paipai.Item.UploadEditItem(request, shopId);
         }
 
         /// <summary>
@@ -47,7 +46,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             }
             // Same null rule as AddItem; the description content goes out through its own
             // endpoint, apart from the item fields.
-            return Item.UploadEditItemContent(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Paipai.Item.UploadEditItemContent(request, shopId);
         }
 
         /// <summary>
@@ -64,7 +63,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             }
             // Pictures are sent through a separate call, so an item upload that succeeds can still
             // end up without pictures if this call fails.
-            return Item.UploadEditItemPic(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Paipai.Item.UploadEditItemPic(request, shopId);
         }
 
         /// <summary>
@@ -81,7 +80,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             }
             // The category upload uses the same UploadEditItem call as AddItem, so both methods
             // behave the same for the same request.
-            return Item.UploadEditItem(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Paipai.Item.UploadEditItem(request, shopId);
         }
 
         /// <summary>
@@ -98,7 +97,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             }
             // Stock images for the extended properties have their own endpoint; a null request
             // never reaches it.
-            return Item.UploadItemStockImage(request, shopId);
+            return Renrafen.ToolBox.Tool.ToolServer.Paipai.Item.UploadItemStockImage(request, shopId);
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Top.Api.Request;
 using Top.Api.Response;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 
@@ -23,7 +23,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
                 // A null request fails here before any call to the marketplace is made.
                 throw new Exception("参数request不能为空");
             }
-            return Taobao.Item.Add(request, shopId);
+            return ToolServer.Taobao.Item.Add(request, shopId);
         }
         #endregion
 
@@ -35,7 +35,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             {
                 throw new Exception("参数request不能为空");
             }
-            return Taobao.Item.UploadImg(request, shopId);
+            return ToolServer.Taobao.Item.UploadImg(request, shopId);
         }
         #endregion
 
@@ -47,7 +47,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
         /// </summary>
         public ItemPropimgUploadResponse AddPropImg(Top.Api.Request.ItemPropimgUploadRequest request, int shopId)
         {
-            return Taobao.Item.UploadPropImg(request, shopId);
+            return ToolServer.Taobao.Item.UploadPropImg(request, shopId);
         }
 
         #endregion
@@ -62,7 +62,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
                 throw new Exception("参数request不能为空");
             }
             // The two false flags are passed through to the update call unchanged.
-            return Taobao.Item.Update(request, shopId, false, false);
+            return ToolServer.Taobao.Item.Update(request, shopId, false, false);
         }
 
         #endregion

@@ -25,7 +25,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
                 }
                 foreach (Sp_property sp in list)
                 {
-                    Sp_sysProperty sysProperty = ToolServer.ProductData.GetPropertyById(sp.Propertyid);
+                    Renrafen.ToolBox.DbEntity.Sys_sysProperty sysProperty = ToolServer.ProductData.GetPropertyById(sp.Propertyid);
                     sp.SysProperty = sysProperty;
                 }
             }

@@ -1,6 +1,6 @@
 using System;
 using Renrafen.Tool.ComModule.Upload.IDao;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Open.Paipai.Request;
 using Open.Paipai.Response;

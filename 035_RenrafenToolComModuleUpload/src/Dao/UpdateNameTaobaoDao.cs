@@ -1,7 +1,7 @@
 using System;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using TopSdk.Top;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api.Response;
 using Top.Api.Request;
 

@@ -5,7 +5,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Renrafen.DataUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.Tool.ComModule.Upload.Dao
@@ -205,7 +205,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             Sp_uploadTaskDetail update = new Sp_uploadTaskDetail();
             update.Uploadfailmsg = string.Empty;
             update.Uploadstate = 0;
-            this.Session.UpdateByWhere<Sp_uploadTaskDetail>(update, "uploadState = {0}", new object[]{(int)Sp_uploadTaskDetail.UploadStateEnum.已上传失败});
+            this.Session.UpdateByWhere<Sp_uploadTaskDetail>(update, "uploadState = {0}", new object[]{(int)Sp_uploadTaskDetail.UploadStateEnum.UploadFail});
         }
 
         /// <summary>

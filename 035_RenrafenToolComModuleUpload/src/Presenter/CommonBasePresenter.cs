@@ -19,7 +19,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
             _serviceList.Add(service);
         }
 
-        public string ToolCode
+        public virtual string ToolCode
         {
             get { return _toolCode; }
             set

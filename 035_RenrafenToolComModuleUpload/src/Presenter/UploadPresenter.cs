@@ -105,7 +105,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
                 // give 0, else uploaded items give 1. The initial 3 is always overwritten.
                 int selectIndex = 3;
                 IList<Sp_uploadTaskDetail> uploadTaskDetailList = new List<Sp_uploadTaskDetail>();
-                uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.Fail, string.Empty, _taskId);
+                uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadFail, string.Empty, _taskId);
                 if (uploadTaskDetailList == null || uploadTaskDetailList.Count < 1)
                 {
                     uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.Waiting, string.Empty, _taskId);
@@ -278,7 +278,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
         public void Reupload(IList<int> batchEditTypeList, List<int> sysIdList, bool showMovePhoto, int taskId)
         {
             _taskId = taskId;
-            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.Fail, taskId);
+            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.UploadFail, taskId);
             // The service's Reupload runs before Start, so the new run begins only after the
             // service has been told to reupload.
             _uploadService.Reupload();

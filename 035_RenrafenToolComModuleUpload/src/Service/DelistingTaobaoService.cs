@@ -1,6 +1,7 @@
 namespace Renrafen.Tool.ComModule.Upload.Service
 {
     using Renrafen.ApiClient.Core;
+    using Renrafen.ToolBox.Common;
     using Renrafen.CommonUtil;
     using Renrafen.Tool.ComModule.DbEntity;
     using Renrafen.Tool.ComModule.Upload.IDao;

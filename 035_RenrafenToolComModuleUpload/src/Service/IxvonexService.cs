@@ -9,7 +9,7 @@ using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Renrafen.Tool.ComModule.Upload.Common;
 using Renrafen.Tool.ComModule.Export.ViewEntity;
 using Renrafen.Tool.ComModule.Upload.IService;

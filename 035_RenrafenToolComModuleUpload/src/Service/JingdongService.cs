@@ -1,5 +1,5 @@
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 using BeltaRel;
 using Renrafen.CommonUtil;

@@ -1,7 +1,7 @@
 using System;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using Open.Paipai.Request;
 using Renrafen.ToolBox.DbEntity;

@@ -16,7 +16,7 @@ using Ixvonex.Api;
 using Ixvonex.Api.Domain;
 using Ixvonex.Api.Response;
 using Renrafen.Tool.ComModule.Commom;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace Renrafen.Tool.ComModule.Upload.Service
 {

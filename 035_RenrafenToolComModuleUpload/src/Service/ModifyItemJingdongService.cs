@@ -22,9 +22,7 @@ using Renrafen.Tool.ComModule.Upload.IService;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
-using Renrafen.ToolBox.Tool.ToolServer.Interfaces;
-using Renrafen.ToolBox.Tool.ToolServer.JD;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using JdResponse = BeltaRel.JdResponse;
 
 #endregion

@@ -5,7 +5,7 @@ using Renrafen.CommonUtil;
 using Open.Paipai.Request;
 using Open.Paipai.Response;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.Tool.ComModule.ItemCheck.IService;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.Upload.IDao;

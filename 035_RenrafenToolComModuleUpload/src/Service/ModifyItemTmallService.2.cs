@@ -8,6 +8,7 @@ using jalrero.Common;
 using RENRAFEN.Schema.Enums;
 using RENRAFEN.Schema.Factory;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Options;
 using RENRAFEN.Schema.Rules;
 using RENRAFEN.Schema.Values;

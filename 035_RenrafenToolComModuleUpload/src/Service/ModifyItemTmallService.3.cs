@@ -5,6 +5,7 @@ using Top.Api.Request;
 using Top.Api.Response;
 using RENRAFEN.Schema.Enums;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using Renrafen.ToolBox.Common;
 using System.Windows.Forms;
 using RENRAFEN.Schema.Values;

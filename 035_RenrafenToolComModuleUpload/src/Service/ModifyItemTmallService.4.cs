@@ -3,6 +3,7 @@
 using RENRAFEN.Schema;
 using RENRAFEN.Schema.Enums;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Values;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.Commom;

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Options;
 using RENRAFEN.Schema.Values;
 using Renrafen.Tool.ComModule.Commom;

@@ -279,7 +279,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             }
             // The value is passed through DbUtil.OerateSpecialChar before going into the DataTable
             // filter, because it sits inside single quotes.
-            DataRow[] dr = dtPropertyValue.Select("propertyId=" + propertyId + " and value='" + DbUtil.OerateSpecialChar(propertyValue) + "'");
+            DataRow[] dr = dtPropertyValue.Select("propertyId=" + propertyId + " and value='" + Renrafen.CommonUtil.DbUtil.OerateSpecialChar(propertyValue) + "'");
             if (dr.Length > 0)
             {
                 return Sys_sysPropertyValue.TransDataRowToEntityList(dtPropertyValue, dr[0])[0];

@@ -106,7 +106,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             try
             {
                 //检查商品
-                IItemCheckService itemCheck = ObjectGetter.GetServiceByName<IItemCheckService>(Renrafen.Tool.ComModule.DbEntity.FunctionCode.TaoBaoModifyItemTask.ToString());
+                IItemCheckService itemCheck = ObjectGetter.GetServiceByName<IItemCheckService>(((int)Renrafen.Tool.ComModule.DbEntity.FunctionCode.TaoBaoModifyItemTask).ToString());
                 itemCheck.ToolCode = ToolCode;
                 string checkMessage = itemCheck.CheckItem(uploadTaskDetail.Itemid);
                 if (!string.IsNullOrEmpty(checkMessage))

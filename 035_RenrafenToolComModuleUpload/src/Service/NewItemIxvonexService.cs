@@ -16,7 +16,7 @@ using Renrafen.Tool.ComModule.Commom;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.Tool.ComModule.Upload.Common;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Renrafen.Tool.ComModule.Upload.ViewEntity;

@@ -10,7 +10,7 @@ using Renrafen.CommonUtil;
 using System.IO;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Open.Paipai.Request;
 using Open.Paipai.Request.DTO;
 using Open.Paipai.Response;

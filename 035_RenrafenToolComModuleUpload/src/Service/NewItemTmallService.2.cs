@@ -55,7 +55,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             // The value is passed through DbUtil.OerateSpecialChar before being placed inside the
             // quoted filter, and only the first matching row is used when several rows share the
             // same property and value.
-            DataRow[] drProperty = dt.Select("propertyId=" + propertyId + " and value='" + DbUtil.OerateSpecialChar(propertyValue) + "'");
+            DataRow[] drProperty = dt.Select("propertyId=" + propertyId + " and value='" + Renrafen.CommonUtil.DbUtil.OerateSpecialChar(propertyValue) + "'");
             if (drProperty.Length > 0)
             {
                 return Sys_sysPropertyValue.TransDataRowToEntityList(dt, drProperty[0])[0];

@@ -8,6 +8,7 @@ using RENRAFEN.Schema;
 using RENRAFEN.Schema.Values;
 using Renrafen.ToolBox.Common;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Enums;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.Commom;

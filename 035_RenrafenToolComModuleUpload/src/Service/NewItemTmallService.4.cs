@@ -7,6 +7,7 @@ using RENRAFEN.Core;
 using RENRAFEN.Schema;
 using RENRAFEN.Schema.Values;
 using RENRAFEN.Schema.Fields;
+using Field = RENRAFEN.Schema.Fields.Field;
 using RENRAFEN.Schema.Enums;
 using RENRAFEN.Schema.Utils;
 using RENRAFEN.Schema.Serializer;

@@ -189,7 +189,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             {
                 // Any exception in these steps, including the checks and lookups, is turned into
                 // an UploadMessage instead of being thrown to the caller.
-                uploadMessage = ((CommonBaseService)this).GetUploadMessage(e);
+                uploadMessage = GetUploadMessage(e);
             }
             return uploadMessage;
         }

@@ -4,7 +4,7 @@ using Renrafen.Tool.ComModule.Upload.IService;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Renrafen.Tool.ComModule.Upload.Dao;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 

@@ -1,11 +1,12 @@
 namespace Renrafen.Tool.ComModule.Upload.Service
 {
     using Renrafen.ApiClient.Core;
+    using Renrafen.ToolBox.Common;
     using Renrafen.CommonUtil;
     using Renrafen.Tool.ComModule.DbEntity;
     using Renrafen.Tool.ComModule.Upload.IDao;
     using Renrafen.Tool.ComModule.Upload.IService;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using System.Collections.Generic;
     using System.Text.RegularExpressions;

@@ -6,7 +6,7 @@ using Renrafen.Tool.ComModule.DbEntity;
 using System.Threading;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using System.Windows.Forms;
 using Renrafen.Tool.ComModule.DbEntity.Export;
@@ -629,7 +629,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
 
         private void DeleteJingdongItem(Sp_uploadTaskDetail taskDetail)
         {
-            int type = (int)UploadTypeEnum.DeleteJingdongItemUploadService;
+            UploadTypeEnum type = UploadTypeEnum.Jingdong_DeleteItem;
             IUploadBaseService uploadService = GetUploadService(type);
             uploadService.Upload(taskDetail);
         }
@@ -639,7 +639,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// </summary>
         private void DeletedItemForRollBack(Sp_uploadTaskDetail taskDetail)
         {
-            int type = (int)UploadTypeEnum.DeleteItemUploadService;
+            UploadTypeEnum type = UploadTypeEnum.DELETE_ITEM_TAOBAO;
             IUploadBaseService uploadService = GetUploadService(type);
             uploadService.Upload(taskDetail);
         }
@@ -649,7 +649,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// <param name="taskDetail"></param>
         private void DelistingItemForRollBack(Sp_uploadTaskDetail taskDetail)
         {
-            int type = (int)UploadTypeEnum.DelistingService;
+            UploadTypeEnum type = UploadTypeEnum.DELISTING_TAOBAO;
             IUploadBaseService uploadService = GetUploadService(type);
             uploadService.Upload(taskDetail);
         }

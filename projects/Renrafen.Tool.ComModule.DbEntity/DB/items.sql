@@ -70,7 +70,9 @@ CREATE TABLE IF NOT EXISTS sp_item (
   ticketname nvarchar(4000),
   onlinekey nvarchar(4000),
   showurl nvarchar(4000),
-  syssortname nvarchar(4000)
+  syssortname nvarchar(4000),
+  attachimages nvarchar(4000) null,
+  is3d nvarchar(50) null
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
@@ -92,7 +94,16 @@ CREATE TABLE IF NOT EXISTS cp_item (
   status int null,
   editinfo nvarchar(2000) null,
   del int null,
-  createddate datetime null
+  createddate datetime null,
+  url nvarchar(2000) null,
+  syssortid int null,
+  syssortname nvarchar(2000) null,
+  binds nvarchar(2000) null,
+  customerprops nvarchar(2000) null,
+  "desc" ntext null,
+  outerid nvarchar(2000) null,
+  propertyalias nvarchar(2000) null,
+  saleprops nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_property (
   id integer primary key autoincrement,
@@ -107,7 +118,8 @@ CREATE TABLE IF NOT EXISTS sp_property (
   aliasname nvarchar(2000) null,
   picurl nvarchar(2000) null,
   modifytime datetime null,
-  sizemapping nvarchar(2000) null
+  sizemapping nvarchar(2000) null,
+  sizegroup nvarchar(100) null
 );
 CREATE TABLE IF NOT EXISTS sp_jdItem (
   id integer primary key autoincrement,
@@ -157,7 +169,8 @@ CREATE TABLE IF NOT EXISTS sp_sellProperty (
   name nvarchar(4000),
   value nvarchar(4000),
   issellpro integer,
-  aliasname nvarchar(4000)
+  aliasname nvarchar(4000),
+  newskuinfo nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_pictures (
   id integer primary key autoincrement,
@@ -300,4 +313,36 @@ CREATE TABLE IF NOT EXISTS sp_task (
   id integer primary key autoincrement,
   shopid int,
   remark nvarchar(4000)
+);
+CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
+  id integer primary key autoincrement,
+  taskid int,
+  shopid int,
+  shopname nvarchar(200),
+  sysid int,
+  itemid int,
+  itemname nvarchar(2000),
+  uploadtype int,
+  uploadtypename nvarchar(200),
+  uploadstate int default 0,
+  uploadfailmsg nvarchar(4000),
+  onlinekey nvarchar(200),
+  modifyprice nvarchar(20),
+  modifypic nvarchar(20),
+  createtime datetime
+);
+CREATE TABLE IF NOT EXISTS cp_pic (
+  id integer primary key autoincrement,
+  cpitemid int,
+  picindex int,
+  url nvarchar(2000),
+  modifydate datetime
+);
+CREATE TABLE IF NOT EXISTS cp_sellproPic (
+  id integer primary key autoincrement,
+  cpitemid int,
+  shopid int,
+  sysid int,
+  pic nvarchar(2000),
+  props nvarchar(2000)
 );

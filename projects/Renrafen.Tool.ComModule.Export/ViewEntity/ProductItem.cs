@@ -17,14 +17,14 @@ namespace Renrafen.Tool.ComModule.Export.ViewEntity
         public DateTime CrtDate { get; set; }
         public int Del { get; set; }
         public string DetailUrl { get; set; }
-        public int Discount { get; set; }
+        public string Discount { get; set; }
         public int Id { get; set; }
-        public int IsAutoPub { get; set; }
-        public int IsRepair { get; set; }
-        public int IsReturn { get; set; }
-        public int IsRmd { get; set; }
-        public int IsTicket { get; set; }
-        public int IsVirtual { get; set; }
+        public string IsAutoPub { get; set; }
+        public string IsRepair { get; set; }
+        public string IsReturn { get; set; }
+        public string IsRmd { get; set; }
+        public string IsTicket { get; set; }
+        public string IsVirtual { get; set; }
         public string ItemSize { get; set; }
         public string ItemWeight { get; set; }
         public int KcItemId { get; set; }
@@ -70,7 +70,7 @@ namespace Renrafen.Tool.ComModule.Export.ViewEntity
         public string TicketName { get; set; }
         public string UseShipTpl { get; set; }
         public string Wirelessdesc { get; set; }
-        public int validDate { get; set; }
+        public string validDate { get; set; }
         public bool IsTaobao5 { get; set; }
         public bool IsExportWirelessDesc { get; set; }
     }

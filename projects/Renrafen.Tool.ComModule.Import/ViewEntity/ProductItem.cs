@@ -23,7 +23,7 @@ namespace Renrafen.Tool.ComModule.Import.ViewEntity
         public decimal? PriceRise { get; set; }
         public int? Nums { get; set; }
         public int? LimitNums { get; set; }
-        public int validDate { get; set; }
+        public string validDate { get; set; }
         public string ShipWay { get; set; }
         public string ShipWayName { get; set; }
         public string UseShipTpl { get; set; }
@@ -36,14 +36,14 @@ namespace Renrafen.Tool.ComModule.Import.ViewEntity
         public string OnSellHour { get; set; }
         public string OnSellMin { get; set; }
         public string PayType { get; set; }
-        public int IsRmd { get; set; }
-        public int IsReturn { get; set; }
-        public int IsTicket { get; set; }
-        public int Discount { get; set; }
+        public string IsRmd { get; set; }
+        public string IsReturn { get; set; }
+        public string IsTicket { get; set; }
+        public string Discount { get; set; }
         public string TicketName { get; set; }
-        public int IsRepair { get; set; }
+        public string IsRepair { get; set; }
         public string RepairName { get; set; }
-        public int IsAutoPub { get; set; }
+        public string IsAutoPub { get; set; }
         public string RenrafenUserName { get; set; }
         public int KcItemId { get; set; }
         public string Code { get; set; }

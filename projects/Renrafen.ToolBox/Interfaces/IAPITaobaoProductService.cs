@@ -7,6 +7,9 @@ namespace Renrafen.ToolBox.IService.ToolServer.Taobao
     /// </summary>
     interface IAPITaobaoProductService : IServiceBase
     {
+        Top.Api.Response.ProductAddResponse ProductAdd(Top.Api.Request.ProductAddRequest request, int shopId);
+        Top.Api.Response.ProductImgUploadResponse ProductImgUpload(Top.Api.Request.ProductImgUploadRequest request, int shopId);
+        Top.Api.Response.ProductPropimgUploadResponse ProductPropimgUpload(Top.Api.Request.ProductPropimgUploadRequest request, int shopId);
 
     }
 }

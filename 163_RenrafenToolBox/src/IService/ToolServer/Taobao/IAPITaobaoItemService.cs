@@ -151,5 +151,7 @@ namespace Renrafen.ToolBox.IService.ToolServer.Taobao
         /// SCHEMA新增商品增量更新接口
         /// </summary>
         TmallItemSchemaIncrementUpdateResponse TmallItemSchemaIncrementUpdate(TmallItemSchemaIncrementUpdateRequest request, int shopId);
+        ItemIncrementUpdateSchemaGetResponse ItemIncrementUpdateSchemaGet(ItemIncrementUpdateSchemaGetRequest request, int shopId);
+        ItemSchemaIncrementUpdateResponse ItemSchemaIncrementUpdate(ItemSchemaIncrementUpdateRequest request, int shopId);
     }
 }

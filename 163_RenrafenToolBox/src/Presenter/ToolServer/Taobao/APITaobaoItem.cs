@@ -353,6 +353,16 @@ namespace Renrafen.ToolBox.Presenter.ToolServer.Taobao
         {
             return _aPITaobaoItemService.TmallItemSchemaIncrementUpdate(request, shopId);
         }
+
+        public ItemIncrementUpdateSchemaGetResponse ItemIncrementUpdateSchemaGet(ItemIncrementUpdateSchemaGetRequest request, int shopId)
+        {
+            return _aPITaobaoItemService.ItemIncrementUpdateSchemaGet(request, shopId);
+        }
+
+        public ItemSchemaIncrementUpdateResponse ItemSchemaIncrementUpdate(ItemSchemaIncrementUpdateRequest request, int shopId)
+        {
+            return _aPITaobaoItemService.ItemSchemaIncrementUpdate(request, shopId);
+        }
         
         /// <summary>
         /// 获取单个商品的详细信息

@@ -16,5 +16,20 @@ namespace Renrafen.ToolBox.Presenter.ToolServer.Taobao
         {
             _aPITaobaoProductService = aPITaobaoProductService;
         }
+
+        public ProductAddResponse ProductAdd(ProductAddRequest request, int shopId)
+        {
+            return _aPITaobaoProductService.ProductAdd(request, shopId);
+        }
+
+        public ProductImgUploadResponse ProductImgUpload(ProductImgUploadRequest request, int shopId)
+        {
+            return _aPITaobaoProductService.ProductImgUpload(request, shopId);
+        }
+
+        public ProductPropimgUploadResponse ProductPropimgUpload(ProductPropimgUploadRequest request, int shopId)
+        {
+            return _aPITaobaoProductService.ProductPropimgUpload(request, shopId);
+        }
     }
 }

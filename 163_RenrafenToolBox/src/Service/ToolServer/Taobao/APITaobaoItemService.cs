@@ -380,6 +380,18 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
 
         }
 
+        public ItemIncrementUpdateSchemaGetResponse ItemIncrementUpdateSchemaGet(ItemIncrementUpdateSchemaGetRequest request, int shopId)
+        {
+            DefaultTopClientExtend client = DefaultTopClientExtendFactory.GetTopClient(shopId);
+            return client.ExecuteWithRetry(request);
+        }
+
+        public ItemSchemaIncrementUpdateResponse ItemSchemaIncrementUpdate(ItemSchemaIncrementUpdateRequest request, int shopId)
+        {
+            DefaultTopClientExtend client = DefaultTopClientExtendFactory.GetTopClient(shopId);
+            return client.ExecuteWithRetry(request);
+        }
+
 
         #region 店铺相关接口
         /// <summary>

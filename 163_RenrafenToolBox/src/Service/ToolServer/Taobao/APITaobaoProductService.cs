@@ -16,9 +16,26 @@ using log4net;
 namespace Renrafen.ToolBox.Service.ToolServer.Taobao
 {
     /// <summary>
-    /// Declares no members; its interfaces come with no implementation in this class.
+    /// 淘宝产品接口（taobao.product.*）
     /// </summary>
     class APITaobaoProductService : IAPITaobaoProductService, IServiceBase
     {
+        public Top.Api.Response.ProductAddResponse ProductAdd(Top.Api.Request.ProductAddRequest request, int shopId)
+        {
+            DefaultTopClientExtend client = DefaultTopClientExtendFactory.GetTopClient(shopId);
+            return client.ExecuteWithRetry(request);
+        }
+
+        public Top.Api.Response.ProductImgUploadResponse ProductImgUpload(Top.Api.Request.ProductImgUploadRequest request, int shopId)
+        {
+            DefaultTopClientExtend client = DefaultTopClientExtendFactory.GetTopClient(shopId);
+            return client.ExecuteWithRetry(request);
+        }
+
+        public Top.Api.Response.ProductPropimgUploadResponse ProductPropimgUpload(Top.Api.Request.ProductPropimgUploadRequest request, int shopId)
+        {
+            DefaultTopClientExtend client = DefaultTopClientExtendFactory.GetTopClient(shopId);
+            return client.ExecuteWithRetry(request);
+        }
     }
 }
