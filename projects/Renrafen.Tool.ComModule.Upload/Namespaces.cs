@@ -106,6 +106,5 @@ namespace com.taobao.api { }
 
 namespace jalrero.Common { }
 
-namespace BeltaRel.Domain.Ware { }
 
 namespace RENRAFEN.Core { }

@@ -28,6 +28,10 @@ namespace BeltaRel.Request.Category
     /// </summary>
     public class CategoryAttributeValueSearchRequest : JdRequestBase<CategoryAttributeValueSearchResponse>
     {
+        public string Avs { get; set; }
+
+        public string Fields { get; set; }
+
         public override string ApiName
         {
             get { return "360buy.ware.category.attribute.values.get"; }
@@ -35,6 +39,8 @@ namespace BeltaRel.Request.Category
 
         protected override void PrepareParam(IDictionary<string, object> paramters)
         {
+            paramters.Add("avs", this.Avs);
+            paramters.Add("fields", this.Fields);
         }
     }
 
@@ -71,6 +77,9 @@ namespace BeltaRel.Response.Category
     /// </summary>
     public class CategoryAttributeValueSearchResponse : JdResponse
     {
+        [JsonProperty("att_values")]
+        public List<BeltaRel.Domain.Ware.AttValue> AttValues { get; set; }
+
     }
 
     /// <summary>

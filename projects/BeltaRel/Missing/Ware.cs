@@ -29,6 +29,66 @@ namespace BeltaRel.Request.Ware
     /// </summary>
     public class WareAddRequest : JdRequestBase<WareAddResponse>
     {
+        public string AdContent { get; set; }
+
+        public string Attributes { get; set; }
+
+        public string CostPrice { get; set; }
+
+        public string High { get; set; }
+
+        public string InputPids { get; set; }
+
+        public string InputStrs { get; set; }
+
+        public string IsCanVAT { get; set; }
+
+        public string ItemNum { get; set; }
+
+        public string JdPrice { get; set; }
+
+        public string Length { get; set; }
+
+        public string MarketPrice { get; set; }
+
+        public string Notes { get; set; }
+
+        public string OptionType { get; set; }
+
+        public string OuterId { get; set; }
+
+        public string PackListing { get; set; }
+
+        public string PropertyAlias { get; set; }
+
+        public string Service { get; set; }
+
+        public string ShopCategory { get; set; }
+
+        public string SkuPrices { get; set; }
+
+        public string SkuProperties { get; set; }
+
+        public string SkuStocks { get; set; }
+
+        public string StockNum { get; set; }
+
+        public string Title { get; set; }
+
+        public string UpcCode { get; set; }
+
+        public string WareBigSmallModel { get; set; }
+
+        public string WarePackType { get; set; }
+
+        public string Weight { get; set; }
+
+        public string Wide { get; set; }
+
+        public string Cid { get; set; }
+
+        public byte[] WareImage { get; set; }
+
         public override string ApiName
         {
             get { return "360buy.ware.add"; }
@@ -36,6 +96,36 @@ namespace BeltaRel.Request.Ware
 
         protected override void PrepareParam(IDictionary<string, object> paramters)
         {
+            paramters.Add("ad_content", this.AdContent);
+            paramters.Add("attributes", this.Attributes);
+            paramters.Add("cost_price", this.CostPrice);
+            paramters.Add("high", this.High);
+            paramters.Add("input_pids", this.InputPids);
+            paramters.Add("input_strs", this.InputStrs);
+            paramters.Add("is_can_v_a_t", this.IsCanVAT);
+            paramters.Add("item_num", this.ItemNum);
+            paramters.Add("jd_price", this.JdPrice);
+            paramters.Add("length", this.Length);
+            paramters.Add("market_price", this.MarketPrice);
+            paramters.Add("notes", this.Notes);
+            paramters.Add("option_type", this.OptionType);
+            paramters.Add("outer_id", this.OuterId);
+            paramters.Add("pack_listing", this.PackListing);
+            paramters.Add("property_alias", this.PropertyAlias);
+            paramters.Add("service", this.Service);
+            paramters.Add("shop_category", this.ShopCategory);
+            paramters.Add("sku_prices", this.SkuPrices);
+            paramters.Add("sku_properties", this.SkuProperties);
+            paramters.Add("sku_stocks", this.SkuStocks);
+            paramters.Add("stock_num", this.StockNum);
+            paramters.Add("title", this.Title);
+            paramters.Add("upc_code", this.UpcCode);
+            paramters.Add("ware_big_small_model", this.WareBigSmallModel);
+            paramters.Add("ware_pack_type", this.WarePackType);
+            paramters.Add("weight", this.Weight);
+            paramters.Add("wide", this.Wide);
+            paramters.Add("cid", this.Cid);
+            paramters.Add("ware_image", this.WareImage == null ? null : System.Convert.ToBase64String(this.WareImage));
         }
     }
 
@@ -188,6 +278,14 @@ namespace BeltaRel.Request.Ware
     /// </summary>
     public class WarePropimgAddRequest : JdRequestBase<WarePropimgAddResponse>
     {
+        public string AttributeValueId { get; set; }
+
+        public BeltaRel.FileItem Image { get; set; }
+
+        public bool IsMainPic { get; set; }
+
+        public string WareId { get; set; }
+
         public override string ApiName
         {
             get { return "360buy.ware.propimg.add"; }
@@ -195,6 +293,10 @@ namespace BeltaRel.Request.Ware
 
         protected override void PrepareParam(IDictionary<string, object> paramters)
         {
+            paramters.Add("attribute_value_id", this.AttributeValueId);
+            paramters.Add("image", this.Image == null ? null : System.Convert.ToBase64String(this.Image.GetContent()));
+            paramters.Add("is_main_pic", this.IsMainPic);
+            paramters.Add("ware_id", this.WareId);
         }
     }
 
@@ -464,6 +566,64 @@ namespace BeltaRel.Request.Ware
     /// </summary>
     public class WareUpdateRequest : JdRequestBase<WareUpdateResponse>
     {
+        public string AdContent { get; set; }
+
+        public string Attributes { get; set; }
+
+        public string CostPrice { get; set; }
+
+        public string High { get; set; }
+
+        public string InputPids { get; set; }
+
+        public string InputStrs { get; set; }
+
+        public string IsCanVAT { get; set; }
+
+        public string ItemNum { get; set; }
+
+        public string JdPrice { get; set; }
+
+        public string Length { get; set; }
+
+        public string MarketPrice { get; set; }
+
+        public string Notes { get; set; }
+
+        public string OptionType { get; set; }
+
+        public string OuterId { get; set; }
+
+        public string PackListing { get; set; }
+
+        public string PropertyAlias { get; set; }
+
+        public string Service { get; set; }
+
+        public string ShopCategory { get; set; }
+
+        public string SkuPrices { get; set; }
+
+        public string SkuProperties { get; set; }
+
+        public string SkuStocks { get; set; }
+
+        public string StockNum { get; set; }
+
+        public string Title { get; set; }
+
+        public string UpcCode { get; set; }
+
+        public string WareBigSmallModel { get; set; }
+
+        public string WarePackType { get; set; }
+
+        public string Weight { get; set; }
+
+        public string Wide { get; set; }
+
+        public string WareId { get; set; }
+
         public override string ApiName
         {
             get { return "360buy.ware.update"; }
@@ -471,6 +631,35 @@ namespace BeltaRel.Request.Ware
 
         protected override void PrepareParam(IDictionary<string, object> paramters)
         {
+            paramters.Add("ad_content", this.AdContent);
+            paramters.Add("attributes", this.Attributes);
+            paramters.Add("cost_price", this.CostPrice);
+            paramters.Add("high", this.High);
+            paramters.Add("input_pids", this.InputPids);
+            paramters.Add("input_strs", this.InputStrs);
+            paramters.Add("is_can_v_a_t", this.IsCanVAT);
+            paramters.Add("item_num", this.ItemNum);
+            paramters.Add("jd_price", this.JdPrice);
+            paramters.Add("length", this.Length);
+            paramters.Add("market_price", this.MarketPrice);
+            paramters.Add("notes", this.Notes);
+            paramters.Add("option_type", this.OptionType);
+            paramters.Add("outer_id", this.OuterId);
+            paramters.Add("pack_listing", this.PackListing);
+            paramters.Add("property_alias", this.PropertyAlias);
+            paramters.Add("service", this.Service);
+            paramters.Add("shop_category", this.ShopCategory);
+            paramters.Add("sku_prices", this.SkuPrices);
+            paramters.Add("sku_properties", this.SkuProperties);
+            paramters.Add("sku_stocks", this.SkuStocks);
+            paramters.Add("stock_num", this.StockNum);
+            paramters.Add("title", this.Title);
+            paramters.Add("upc_code", this.UpcCode);
+            paramters.Add("ware_big_small_model", this.WareBigSmallModel);
+            paramters.Add("ware_pack_type", this.WarePackType);
+            paramters.Add("weight", this.Weight);
+            paramters.Add("wide", this.Wide);
+            paramters.Add("ware_id", this.WareId);
         }
     }
 
@@ -504,6 +693,12 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareAddResponse : JdResponse
     {
+        [JsonProperty("ware_id")]
+        public long WareId { get; set; }
+
+        [JsonProperty("sku_info")]
+        public List<BeltaRel.Domain.Ware.SkuInfo> SkuInfo { get; set; }
+
     }
 
     /// <summary>
@@ -581,6 +776,9 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WarePropimgsGetResponse : JdResponse
     {
+        [JsonProperty("ware_propimg")]
+        public List<BeltaRel.Domain.Ware.WarePropimg> WarePropimg { get; set; }
+
     }
 
     /// <summary>
@@ -658,6 +856,12 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareUpdateResponse : JdResponse
     {
+        [JsonProperty("ware_id")]
+        public long WareId { get; set; }
+
+        [JsonProperty("sku_info")]
+        public List<BeltaRel.Domain.Ware.SkuInfo> SkuInfo { get; set; }
+
     }
 
     /// <summary>

@@ -132,7 +132,14 @@ CREATE TABLE IF NOT EXISTS sp_jdItem (
   high int null,
   wide int null,
   stocknum int null,
-  photo nvarchar(2000) null
+  photo nvarchar(2000) null,
+  adcontent nvarchar(2000) null,
+  costprice decimal(18,2) null,
+  iscanvat bit null,
+  itemnum nvarchar(200) null,
+  packlisting nvarchar(2000) null,
+  service nvarchar(2000) null,
+  upccode nvarchar(200) null
 );
 CREATE TABLE IF NOT EXISTS sp_sysSort (
   id integer primary key autoincrement,
@@ -262,7 +269,12 @@ CREATE TABLE IF NOT EXISTS sp_shopSort (
 );
 CREATE TABLE IF NOT EXISTS sp_jdSkuPic (
   id integer primary key autoincrement,
-  itemid int null
+  itemid int null,
+  colorid nvarchar(200) null,
+  colorname nvarchar(200) null,
+  ismainpic int null,
+  localpath nvarchar(2000) null,
+  picindex int null
 );
 CREATE TABLE IF NOT EXISTS sp_childTask (
   fromfile nvarchar(4000),
