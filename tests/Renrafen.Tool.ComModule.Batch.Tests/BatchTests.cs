@@ -203,8 +203,8 @@ namespace Renrafen.Tool.ComModule.Batch.Tests
             Service<IReturnTaobaoService>().Save(ids, "");
 
             Sp_item first = _tool.GetEntityByKey<Sp_item>(ids[0]), second = _tool.GetEntityByKey<Sp_item>(ids[1]);
-            Assert.Equal(new[] { 1, 1 }, new[] { first.Isticket, second.Isticket });
-            Assert.Equal(new[] { 1, 0 }, new[] { first.Isrmd, second.Isrmd });
+            Assert.Equal(new[] { "1", "1" }, new[] { first.Isticket, second.Isticket });
+            Assert.Equal(new[] { "1", "0" }, new[] { first.Isrmd, second.Isrmd });
             Assert.Equal("a", first.Name);
         }
 

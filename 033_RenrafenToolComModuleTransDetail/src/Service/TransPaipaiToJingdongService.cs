@@ -620,7 +620,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
             }
             // The cost price is always set to zero.
             spJdItem.Costprice = 00;
-            spJdItem.Iscanvat = product.Isticket == 1;
+            spJdItem.Iscanvat = product.Isticket == "1";
             spJdItem.Itemname = FilterPaipaiName(product.Name);
             if (spJdItem.Itemname.Length > 45)
             {

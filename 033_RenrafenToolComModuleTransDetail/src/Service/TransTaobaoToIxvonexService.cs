@@ -454,7 +454,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
             // Sets the target sort's keys on the source object itself. This runs before
             // CopyProductBasicInfo, so the copied item carries the target Syssortkeys.
             oldProduct.Syssortkeys = syssortToAliabab.Keys;
-            oldProduct.Validdate = 30;
+            oldProduct.Validdate = "30";
 
             //物流相关  重量单位为千克
             spAliPro.Productunitweight = DataConvert.ToLong(oldProduct.Weight);

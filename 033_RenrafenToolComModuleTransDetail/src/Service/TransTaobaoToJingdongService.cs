@@ -923,7 +923,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                 newProduct.Adcontent = newProduct.Adcontent.Substring(0, 45);
             }
             newProduct.Costprice = 0;
-            newProduct.Iscanvat = product.Isticket == 1;
+            newProduct.Iscanvat = product.Isticket == "1";
             newProduct.Itemname = FilterPaipaiName(product.Name);
             if (newProduct.Itemname.Length > 45)
             {

@@ -135,7 +135,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     {
         public void Save(IList<int> itemIds, string editValue)
         {
-            SaveValue(itemIds, item => item.Discount = DataConvert.ToInt(editValue));
+            SaveValue(itemIds, item => item.Discount = DataConvert.ToString(DataConvert.ToInt(editValue)));
         }
     }
 
@@ -146,7 +146,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     {
         public void Save(IList<int> itemIds, string editValue)
         {
-            SaveValue(itemIds, item => item.Isreturn = DataConvert.ToInt(editValue));
+            SaveValue(itemIds, item => item.Isreturn = DataConvert.ToString(DataConvert.ToInt(editValue)));
         }
     }
 
@@ -157,7 +157,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     {
         public void Save(IList<int> itemIds, string editValue)
         {
-            SaveValue(itemIds, item => item.Isrmd = editValue == "true" ? 1 : 0);
+            SaveValue(itemIds, item => item.Isrmd = editValue == "true" ? "1" : "0");
         }
     }
 
@@ -168,7 +168,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     {
         public void Save(IList<int> itemIds, string editValue)
         {
-            SaveValue(itemIds, item => item.Isticket = DataConvert.ToInt(editValue));
+            SaveValue(itemIds, item => item.Isticket = DataConvert.ToString(DataConvert.ToInt(editValue)));
         }
     }
 
@@ -179,7 +179,7 @@ namespace Renrafen.Tool.ComModule.Batch.Dao
     {
         public void Save(IList<int> itemIds, string editValue)
         {
-            SaveValue(itemIds, item => item.Isvirtual = DataConvert.ToInt(editValue));
+            SaveValue(itemIds, item => item.Isvirtual = DataConvert.ToString(DataConvert.ToInt(editValue)));
         }
     }
 

@@ -72,7 +72,9 @@ CREATE TABLE IF NOT EXISTS sp_item (
   showurl nvarchar(4000),
   syssortname nvarchar(4000),
   aftersaleid integer,
-  marketprice decimal(18,2)
+  marketprice decimal(18,2),
+  attachimages nvarchar(4000) null,
+  is3d nvarchar(50) null
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
@@ -95,7 +97,15 @@ CREATE TABLE IF NOT EXISTS cp_item (
   status int null,
   editinfo nvarchar(2000) null,
   del int null,
-  createddate datetime null
+  createddate datetime null,
+  syssortid int null,
+  syssortname nvarchar(2000) null,
+  binds nvarchar(2000) null,
+  customerprops nvarchar(2000) null,
+  "desc" ntext null,
+  outerid nvarchar(2000) null,
+  propertyalias nvarchar(2000) null,
+  saleprops nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_property (
   id integer primary key autoincrement,
@@ -182,7 +192,8 @@ CREATE TABLE IF NOT EXISTS sp_sellProperty (
   salepriceenddate datetime,
   skuid nvarchar(4000),
   standardproductid nvarchar(4000),
-  state integer
+  state integer,
+  newskuinfo nvarchar(2000) null
 );
 CREATE TABLE IF NOT EXISTS sp_pictures (
   id integer primary key autoincrement,
@@ -338,4 +349,36 @@ CREATE TABLE IF NOT EXISTS sp_task (
   sysid int,
   remark nvarchar(4000),
   datatype integer
+);
+CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
+  id integer primary key autoincrement,
+  taskid int,
+  shopid int,
+  shopname nvarchar(200),
+  sysid int,
+  itemid int,
+  itemname nvarchar(2000),
+  uploadtype int,
+  uploadtypename nvarchar(200),
+  uploadstate int default 0,
+  uploadfailmsg nvarchar(4000),
+  onlinekey nvarchar(200),
+  modifyprice nvarchar(20),
+  modifypic nvarchar(20),
+  createtime datetime
+);
+CREATE TABLE IF NOT EXISTS cp_pic (
+  id integer primary key autoincrement,
+  cpitemid int,
+  picindex int,
+  url nvarchar(2000),
+  modifydate datetime
+);
+CREATE TABLE IF NOT EXISTS cp_sellproPic (
+  id integer primary key autoincrement,
+  cpitemid int,
+  shopid int,
+  sysid int,
+  pic nvarchar(2000),
+  props nvarchar(2000)
 );
