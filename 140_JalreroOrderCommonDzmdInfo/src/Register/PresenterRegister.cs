@@ -21,32 +21,32 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
         {
             // The order below carries no meaning, since every presenter here is bound to a
             // different interface.
-//[not built]             builder.Register<DzmdShipTemplatePresenter>().As<IDzmdShipTemplatePresenter>();
+            builder.Register<DzmdShipTemplatePresenter>().As<IDzmdShipTemplatePresenter>();
 //[not built]             builder.Register<SendGoodsAddressPresenter>().As<ISendGoodsAddressPresenter>();
             builder.Register<AddKdInfoPresenter>().As<IAddKdInfoPresenter>();
-//[not built]             builder.Register<ModifyKdInfoPresenter>().As<IModifyKdInfoPresenter>();
+            builder.Register<ModifyKdInfoPresenter>().As<IModifyKdInfoPresenter>();
 //[not built]             builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
             builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
 //[not built]             builder.Register<OrderPrintByCaiNiaoPresenter>().As<IOrderPrintByCaiNiaoPresenter>();
             builder.Register<ShowMessagePresenter>().As<IShowMessagePresenter>();
 //[not built]             builder.Register<SetShopPresenter>().As<ISetShopPresenter>();
             builder.Register<ExpressTransferSetPresenter>().As<IExpressTransferSetPresenter>();
-//[not built]             builder.Register<WaybillCountPresenter>().As<IWaybillCountPresenter>();
+            builder.Register<WaybillCountPresenter>().As<IWaybillCountPresenter>();
 //[not built]             builder.Register<BuyerMessageSetPresenter>().As<IBuyerMessageSetPresenter>();
 //[not built]             builder.Register<ShipSortingPresenter>().As<IShipSortingPresenter>();
             builder.Register<SortingSetPresenter>().As<ISortingSetPresenter>();
             builder.Register<ShipSortingImportPresenter>().As<IShipSortingImportPresenter>();
-//[not built]             builder.Register<SetAlphaInfoPresenter>().As<ISetAlphaInfoPresenter>();
+            builder.Register<SetAlphaInfoPresenter>().As<ISetAlphaInfoPresenter>();
 //[not built]             builder.Register<JDSuperZoneSetPresenter>().As<IJDSuperZoneSetPresenter>();
-//[not built]             builder.Register<KdnServiceSetPresenter>().As<IKdnServiceSetPresenter>();
+            builder.Register<KdnServiceSetPresenter>().As<IKdnServiceSetPresenter>();
             builder.Register<KdnRegPresenter>().As<IKdnRegPresenter>();
 //[not built]             builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();
 //[not built]             builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
 //[not built]             builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
 //[not built]             builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();
 //[not built]             builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
-//[not built]             builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();
-//[not built]             builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();
+            builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();
+            builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();
 //[not built]             builder.Register<WayBillCodeSharePresenter>().As<IWayBillCodeSharePresenter>();
 //[not built]             builder.Register<CNWaybillCodeGetPresenter>().As<ICNWaybillCodeGetPresenter>();
 //[not built]             builder.Register<MELLEDORWaybillCodeGetPresenter>().As<IDYXDWaybillCodeGetPresenter>();

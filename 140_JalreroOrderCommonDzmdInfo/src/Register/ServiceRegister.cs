@@ -18,7 +18,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-//[not built]             builder.Register<DzmdShipTemplateService>().As<IDzmdShipTemplateService>();
+            builder.Register<DzmdShipTemplateService>().As<IDzmdShipTemplateService>();
 //[not built]             builder.Register<SendGoodsAddressService>().As<ISendGoodsAddressService>();
             builder.Register<LogisticsNoCountService>().As<ILogisticsNoCountService>();
             builder.Register<OrderPrintByCaiNiaoService>().As<IOrderPrintByCaiNiaoService>();
