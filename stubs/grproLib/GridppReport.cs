@@ -25,7 +25,6 @@ namespace grproLib
     /// </summary>
     public class IGridppReport
     {
-        private static int jobCount;
 
         /// <summary>The file last loaded or saved; the designer's default save writes to it.</summary>
         internal string FileName;
@@ -133,10 +132,7 @@ namespace grproLib
                     }
                 }
             }
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
-            Directory.CreateDirectory(folder);
-            string file = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + "-" + Interlocked.Increment(ref jobCount) + ".txt");
-            File.WriteAllText(file, text.ToString(), Encoding.UTF8);
+            PrintFolder.Write(text.ToString());
             return text.ToString();
         }
 

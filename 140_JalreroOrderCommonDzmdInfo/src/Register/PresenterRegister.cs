@@ -42,7 +42,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<KdnRegPresenter>().As<IKdnRegPresenter>();
 //[not built]             builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();
 //[not built]             builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
-//[not built]             builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
+            builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
 //[not built]             builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();
 //[not built]             builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
             builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();

@@ -22,7 +22,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<SendGoodsAddressService>().As<ISendGoodsAddressService>();
             builder.Register<LogisticsNoCountService>().As<ILogisticsNoCountService>();
             builder.Register<OrderPrintByCaiNiaoService>().As<IOrderPrintByCaiNiaoService>();
-//[not built]             builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
+            builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
             builder.Register<WaybillCountService>().As<IWaybillCountService>();
             builder.Register<ShipSortingService>().As<IShipSortingService>();
 

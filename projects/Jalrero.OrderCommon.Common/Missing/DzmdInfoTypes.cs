@@ -93,6 +93,13 @@ namespace Jalrero.OrderCommon.Common.DbEntity
             set { this.entityCus["contact"] = value; }
         }
 
+        /// <summary>The sender name printed for this address (a buyer's own sender address is found by contact = buyer nick).</summary>
+        public string Deliveryname
+        {
+            get { return DataConvert.ToString(this.entityCus["deliveryname"]); }
+            set { this.entityCus["deliveryname"] = value; }
+        }
+
         public string Province
         {
             get { return DataConvert.ToString(this.entityCus["province"]); }
