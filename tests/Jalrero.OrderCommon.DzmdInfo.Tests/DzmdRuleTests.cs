@@ -20,19 +20,6 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             DzmdSite.Start();
         }
 
-        /// <summary>
-        /// A new database of the order tool of platform 1 (ORDERPRINT), made with the module's script where
-        /// SessionHelper.GetSessionBySysId opens it: beside the folder of the order-common assembly (Tool/ORDERPRINT/DB in the program).
-        /// </summary>
-        private static void NewOrderDb()
-        {
-            string toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(SessionHelper).Assembly.Location));
-            string dbFile = Path.Combine(toolDir, "ORDERPRINT", "DB", "nsdata.sdf");
-            System.Data.SQLite.SQLiteConnection.ClearAllPools();
-            File.Delete(dbFile);
-            Session.CreateDbIfNotExists(DbTypeEnum.Sqlite, "Data source=" + dbFile, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "dzmdinfo.sql"));
-        }
-
         private static void Add(ILogisticsNoCountService service, string orderCode, string numbers, DateTime modified)
         {
             service.InsertOrUpdateLogisticNoCount(SysId, new Bill_LogisticsNoCounts { OrderCode = orderCode, LogisticsNo = numbers, ShopId = 3, ShopName = "中通网点", Modifytime = modified });
@@ -46,7 +33,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
         [Fact]
         public void TheNumbersKeptPerOrderAreFoundByCodeListOrPartAndOldOnesArePruned()
         {
-            NewOrderDb();
+            DzmdSite.NewOrderDb();
             ILogisticsNoCountService service = ObjectGetter.GetService<ILogisticsNoCountService>();
             Add(service, "T1001", "7301", DateTime.Now);
             Add(service, "T1002", "7302,7303", DateTime.Now);

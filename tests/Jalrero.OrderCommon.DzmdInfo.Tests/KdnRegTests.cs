@@ -1,8 +1,4 @@
-using System;
-using System.Configuration;
-using System.IO;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
-using MarketServer;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using Xunit;
@@ -10,22 +6,14 @@ using Xunit;
 namespace Jalrero.OrderCommon.DzmdInfo.Tests
 {
     /// <summary>
-    /// The kdniao member registration of KdnRegPresenter against the marketplace stand-in (MarketServer.Url pointed at a stand-in
-    /// started here at the address the test's settings give, as the program's settings point it; it stops with the test process).
+    /// The kdniao member registration of KdnRegPresenter against the marketplace stand-in (DzmdSite.MarketData).
     /// </summary>
     public class KdnRegTests
     {
-        private readonly MarketHttpServer _server;
-
         public KdnRegTests()
         {
             DzmdSite.Start();
-            string data = Path.Combine(Path.GetTempPath(), "dzmd-market-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(data);
-            // the address the test's settings (App.config) give MarketServer.Url
-            Uri url = new Uri(ConfigurationManager.AppSettings["MarketServer.Url"]);
-            _server = new MarketHttpServer(new DataStore(data), url.Port);
-            _server.Start();
+            DzmdSite.MarketData();
         }
 
         [Fact]

@@ -15,13 +15,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
             int pageSize = 2000;
             // Page size must match the 2000 used in GetTotalPageCount, or page counts and pages
             // drift apart.
-            return SessionHelper.GetSessionBySysId(sysId).GetEntityListByWhere<Bill_LogisticsNoCounts>("logisticsno <> null or logisticsno <> '' order by modifytime desc", new object[0], pageNum, pageSize, true);
+            return DzmdInfoDb.GetSessionBySysId(sysId).GetEntityListByWhere<Bill_LogisticsNoCounts>("logisticsno <> null or logisticsno <> '' order by modifytime desc", new object[0], pageNum, pageSize, true);
         }
 
         public int GetTotalPageCount(int sysId, out int orderCount)
         {
             string where = "logisticsno <> null or logisticsno <> ''";
-            var session = SessionHelper.GetSessionBySysId(sysId);
+            var session = DzmdInfoDb.GetSessionBySysId(sysId);
             orderCount = session.GetEntityListByWhere<Bill_LogisticsNoCounts>(where).Count;
             int pageSize = 2000;
             int pageCount = 0;
@@ -38,7 +38,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
         public void Delete(int sysId, string orderCodes)
         {
-            var session = SessionHelper.GetSessionBySysId(sysId);
+            var session = DzmdInfoDb.GetSessionBySysId(sysId);
             // Empty entries from a trailing or doubled comma are kept and bound as empty-string
             // codes.
             string[] codes = orderCodes.Split(new char[] { ',' });
@@ -62,7 +62,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         /// </summary>
         public void Delete(int sysId)
         {
-            var session = SessionHelper.GetSessionBySysId(sysId);
+            var session = DzmdInfoDb.GetSessionBySysId(sysId);
             DateTime d = DateTime.Now;
             d = d.AddMonths(-2);
             // The cutoff is built into the SQL text in local time, so column values must compare
@@ -99,7 +99,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
         public Bill_LogisticsNoCounts GetLogisticsNoCountByOrderCode(int sysId, string orderCode)
         {
-            return SessionHelper.GetSessionBySysId(sysId).GetFristEntityByWhere<Bill_LogisticsNoCounts>("ordercode={0}", orderCode);
+            return DzmdInfoDb.GetSessionBySysId(sysId).GetFristEntityByWhere<Bill_LogisticsNoCounts>("ordercode={0}", orderCode);
         }
 
         public System.Collections.Generic.IList<Bill_orders> GetOrderByLogisticNo(int sysId, string logisticNo)
@@ -114,7 +114,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
         public void InsertOrUpdateLogisticNoCount(int sysId, Bill_LogisticsNoCounts bill_LogisticsNoCount)
         {
-            Renrafen.DataUtil.Session session = SessionHelper.GetSessionBySysId(sysId);
+            Renrafen.DataUtil.Session session = DzmdInfoDb.GetSessionBySysId(sysId);
 
             // An id of 0 or below means the record is new.
             if (bill_LogisticsNoCount.Id > 0)
@@ -141,7 +141,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         {
             string where = "1=1";
             var args = new List<object>();
-            Renrafen.DataUtil.Session session = SessionHelper.GetSessionBySysId(sysId);
+            Renrafen.DataUtil.Session session = DzmdInfoDb.GetSessionBySysId(sysId);
             // A single keyword matches any order code containing it.
             if (!string.IsNullOrEmpty(keyWord) && keyWord.IndexOf(",") < 0)
             {

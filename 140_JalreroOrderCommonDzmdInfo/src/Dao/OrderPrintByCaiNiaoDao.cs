@@ -133,7 +133,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
         public Bill_LogisticsNoCounts GetLogisticsNoCount(string orderCode, int sysId)
         {
-            return SessionHelper.GetSessionBySysId(sysId).GetFristEntityByWhere<Bill_LogisticsNoCounts>("ordercode={0}", orderCode);
+            return DzmdInfoDb.GetSessionBySysId(sysId).GetFristEntityByWhere<Bill_LogisticsNoCounts>("ordercode={0}", orderCode);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         /// </summary>
         public bool ChangeBill_LogisticsNoCountsLength(int sysId)
         {
-            var session = SessionHelper.GetSessionBySysId(sysId);
+            var session = DzmdInfoDb.GetSessionBySysId(sysId);
             try
             {
                 // SQLite is skipped. Its column types do not restrict text length, so there is
@@ -164,7 +164,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         /// </summary>
         public void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCounts bill_LogisticsNoCount, int sysId)
         {
-            Renrafen.DataUtil.Session session = SessionHelper.GetSessionBySysId(sysId);
+            Renrafen.DataUtil.Session session = DzmdInfoDb.GetSessionBySysId(sysId);
 
             if (bill_LogisticsNoCount.Id > 0)
             {

@@ -1,6 +1,6 @@
 -- dzmdinfo: the table of the e-waybill module in the order tool's own database (the DB/nsdata file that SessionHelper.GetSessionBySysId
 -- opens): bill_LogisticsNoCount, the e-waybill numbers taken per order (Jalrero.OrderCommon.Common.DbEntity.Bill_LogisticsNoCounts,
--- LogisticsNoCountDao and OrderPrintByCaiNiaoDao). An order tool that ships this module runs it where it creates that database.
+-- LogisticsNoCountDao and OrderPrintByCaiNiaoDao), made by Dao/DzmdInfoDb where those daos open that database.
 -- The module's other tables are the order tool's (bill_order, bill_product, bill_deliveryAddress) and the order-common database's,
 -- which Jalrero.OrderCommon.Common creates (bill_waybillCount, bill_SplitRecord, bill_shipSorting, bill_Express, sys_shipTemplate).
 
