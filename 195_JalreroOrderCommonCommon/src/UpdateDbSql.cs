@@ -14,7 +14,7 @@ namespace Jalrero.OrderCommon.Common
         public static string GetUpdateSql()
         {
             string str = "<?xml version=\"1.0\" encoding=\"utf-8\"?><root>" + GetUpdateSqlOf10004() + GetUpdateSqlOf10010() + GetUpdateSqlOf10018() +
-                           GetUpdateSqlOf10030() + GetUpdateSqlOf10053() + GetUpdateSqlOf10118() + GetUpdateSqlOf10133() + GetUpdateSqlOf10140() + GetUpdateSqlOf10153() + GetUpdateSqlOf10158() + "</root>";
+                           GetUpdateSqlOf10030() + GetUpdateSqlOf10053() + GetUpdateSqlOf10118() + GetUpdateSqlOf10133() + GetUpdateSqlOf10140() + GetUpdateSqlOf10153() + GetUpdateSqlOf10158() + GetUpdateSqlOf10159() + "</root>";
             return str;
         }
 
@@ -228,6 +228,18 @@ namespace Jalrero.OrderCommon.Common
             return str;
         }
 
+
+        /// <summary>
+        /// 1.01.59需要更新内容：电子面单号记录的订单号、店铺、运费（PrintCommonPresenter.SaveLogisticsNos 写入）
+        /// </summary>
+        private static string GetUpdateSqlOf10159()
+        {
+            return @"<version value=""1.01.59"">
+                            <sql allowFail=""true"">alter table bill_Express add column orderCode nvarchar(100)</sql>
+                            <sql allowFail=""true"">alter table bill_Express add column shopId int</sql>
+                            <sql allowFail=""true"">alter table bill_Express add column postFee nvarchar(30)</sql>
+                        </version>";
+        }
 
         /// <summary>
         /// 1.01.58需要更新内容
