@@ -12,3 +12,7 @@ namespace Jalrero.OrderCommon.LogisticsLogManage { }
 namespace Jalrero.OrderCommon.LogisticsTmp.Model { }
 
 namespace Renrafen.ToolBox.DataBase.ServerUtil { }
+
+namespace Jalrero.OrderCommon.DzmdInfo.DTO { }
+
+namespace Renrafen.ToolBox.Orm { }

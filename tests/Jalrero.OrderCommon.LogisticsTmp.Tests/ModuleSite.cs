@@ -18,9 +18,9 @@ using Xunit;
 namespace Jalrero.OrderCommon.LogisticsTmp.Tests
 {
     /// <summary>
-    /// 测试用注册：模块DaoRegister.cs中已编译的类的那几行（DaoRegister.cs在DzmdInfo和grproLib合并前不在编译中）
+    /// 测试用注册：模块DaoRegister.cs中已编译的类的那几行（DaoRegister.cs注册的ShipTemplateManagePresenter等不在编译中）
     /// The lines of the module's DaoRegister.cs that name classes built today; DaoRegister.cs itself is out of the
-    /// build until DzmdInfo and the grproLib stand-in are merged (then this class goes).
+    /// build while the presenters it also registers (ShipTemplateManagePresenter, LogisticsSplitSinglePrintPresenter, ...) are.
     /// </summary>
     public class DaoRegisterLines : IRegisterBase
     {
@@ -28,6 +28,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
         {
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<DzmdSetPrintContentDao>().As<IDzmdSetPrintContentDao>();
+            builder.Register<DefaultProvinceDao>().As<IDefaultProvinceDao>();
             builder.Register<LogisticsSplitSinglePrintDao>().As<ILogisticsSplitSinglePrintDao>();
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<DzmdSetPrintContentPresenter>().As<IDzmdSetPrintContentPresenter>();

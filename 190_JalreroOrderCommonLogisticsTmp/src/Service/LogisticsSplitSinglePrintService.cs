@@ -13,7 +13,7 @@ using Jalrero.OrderCommon.LogisticsTmp.Common;
 using Jalrero.OrderCommon.LogisticsTmp.View;
 using System.IO;
 using Jalrero.OrderCommon.DzmdInfo.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.DzmdInfo.DTO;
 using Renrafen.ToolBox.DbEntity;
 using Autofac;

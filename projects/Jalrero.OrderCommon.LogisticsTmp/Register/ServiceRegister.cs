@@ -15,6 +15,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Register
         {
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<DzmdSetPrintContentService>().As<IDzmdSetPrintContentService>();
+            builder.Register<DefaultProvinceService>().As<IDefaultProvinceService>();
         }
     }
 }
