@@ -88,13 +88,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
         }
 
         /// <summary>
-        /// A new database of the order tool of platform 1 (ORDERPRINT) where SessionHelper.GetSessionBySysId opens it (beside the folder of the
-        /// order-common assembly: Tool/ORDERPRINT/DB in the program), with the tool's own order and sender-address tables, opened through it.
+        /// A new database of the order tool of platform sysId (1: ORDERPRINT, nsdata.sdf; 59: KSORDER, whose database is nsdata.db) where
+        /// SessionHelper.GetSessionBySysId opens it (beside the folder of the order-common assembly: Tool/&lt;code&gt;/DB in the program), with the
+        /// tool's own order and sender-address tables, opened through it.
         /// </summary>
-        public static Session NewOrderDb()
+        public static Session NewOrderDb(int sysId = 1)
         {
             string toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
-            string dbFile = Path.Combine(toolDir, "ORDERPRINT", "DB", "nsdata.sdf");
+            string dbFile = Path.Combine(toolDir, Jalrero.OrderCommon.Common.DbEntity.Enum.PathGetter.GetPathBySysId(sysId), "DB", sysId == 59 ? "nsdata.db" : "nsdata.sdf");
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
             File.Delete(dbFile);
@@ -103,10 +104,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
                 + " logisticscompany nvarchar(50), logisticsprinttmpname nvarchar(50), receivername nvarchar(50), receivermobile nvarchar(50), receiverphone nvarchar(50),"
                 + " receiverdistrict nvarchar(100), receiverdistrictid int, receiverstreetaddress nvarchar(200), deliveryaddressid int, islogisticsprinted int, isPackage int,"
                 + " shortAddress nvarchar(100), packageCenterCode nvarchar(100), packageCenterName nvarchar(100), kcSaleCheckCode nvarchar(200), kcSaleCheckInCode nvarchar(200),"
-                + " productname nvarchar(200), postfee decimal(18,2), payment decimal(18,2));"
+                + " productname nvarchar(200), postfee decimal(18,2), payment decimal(18,2), printConfig nvarchar(200), printPageIndex int, printBatchTime nvarchar(50), printCount int, CNShopID int);"
                 + "create table bill_deliveryAddress (id integer primary key autoincrement, shopid int, contact nvarchar(50), deliveryname nvarchar(50), province nvarchar(50),"
                 + " city nvarchar(50), district nvarchar(50), streetaddress nvarchar(200), telephone nvarchar(50), mobile nvarchar(50), isdefault bit)");
-            return Jalrero.OrderCommon.Common.SessionHelper.GetSessionBySysId(1);
+            return Jalrero.OrderCommon.Common.SessionHelper.GetSessionBySysId(sysId);
         }
 
         private static string _marketData;
