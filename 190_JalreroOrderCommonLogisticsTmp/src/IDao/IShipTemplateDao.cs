@@ -90,14 +90,14 @@ namespace Jalrero.OrderCommon.LogisticsTmp.IDao
         /// </summary>
         /// <param name="strWhere"></param>
         /// <returns></returns>
-        Sys_shipTemplateLable GetFirstSysShipTemplateLableByWhere(string strWhere, object[] param);
+        Sys_shipTemplateLable GetFirstSysShipTemplateLableByWhere(string strWhere, params object[] param);
 
         /// <summary>
         /// 获取物流模板标签的信息根据条件
         /// </summary>
         /// <param name="strWhere"></param>
         /// <returns></returns>
-        IList<Sys_shipTemplateLable> GetTemplateStaticInfos(string strWhere, object[] param);
+        IList<Sys_shipTemplateLable> GetTemplateStaticInfos(string strWhere, params object[] param);
 
         /// <summary>
         /// 插入模板和标签

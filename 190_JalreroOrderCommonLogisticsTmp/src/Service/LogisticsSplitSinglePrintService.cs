@@ -52,6 +52,16 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Service
         #endregion
         #endregion
 
+        public LogisticsSplitSinglePrintService(ILogisticsSplitSinglePrintDao logisticsSplitSinglePrintDao, ICaiNiaoPrintSetService caiNiaoPrintSetService, IShipTemplateDao shipTemplateDao, IDzmdSetPrintContentDao dzmdSetPrintContentDao)
+        {
+            _logisticsSplitSinglePrintDao = logisticsSplitSinglePrintDao;
+            _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            _shipTemplateDao = shipTemplateDao;
+            _dzmdSetPrintContentDao = dzmdSetPrintContentDao;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         #region 打印机
         /// <summary>
         /// 报备数据填充事件

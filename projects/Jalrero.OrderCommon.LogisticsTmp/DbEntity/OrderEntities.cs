@@ -1,4 +1,4 @@
-// Rows of the order database that the split/single express-slip printing of this module reads and writes and no part holds for it, written from its Dao (columns it names only).
+// Rows of the order database that the split/single express-slip printing of this module reads and writes and no part holds for it, written from its Dao and LogisticsSplitSinglePrintService (columns they name only).
 using Renrafen.CommonUtil;
 
 namespace Jalrero.OrderCommon.LogisticsTmp.DbEntity
@@ -23,6 +23,78 @@ namespace Jalrero.OrderCommon.LogisticsTmp.DbEntity
         {
             get { return DataConvert.ToInt(this.entityCus["shopid"]); }
             set { this.entityCus["shopid"] = value; }
+        }
+
+        public string Contact
+        {
+            get { return DataConvert.ToString(this.entityCus["contact"]); }
+            set { this.entityCus["contact"] = value; }
+        }
+
+        public string Telephone
+        {
+            get { return DataConvert.ToString(this.entityCus["telephone"]); }
+            set { this.entityCus["telephone"] = value; }
+        }
+
+        public string Mobile
+        {
+            get { return DataConvert.ToString(this.entityCus["mobile"]); }
+            set { this.entityCus["mobile"] = value; }
+        }
+
+        public string Companyname
+        {
+            get { return DataConvert.ToString(this.entityCus["companyname"]); }
+            set { this.entityCus["companyname"] = value; }
+        }
+
+        public string Province
+        {
+            get { return DataConvert.ToString(this.entityCus["province"]); }
+            set { this.entityCus["province"] = value; }
+        }
+
+        public string City
+        {
+            get { return DataConvert.ToString(this.entityCus["city"]); }
+            set { this.entityCus["city"] = value; }
+        }
+
+        public string District
+        {
+            get { return DataConvert.ToString(this.entityCus["district"]); }
+            set { this.entityCus["district"] = value; }
+        }
+
+        public string Streetaddress
+        {
+            get { return DataConvert.ToString(this.entityCus["streetaddress"]); }
+            set { this.entityCus["streetaddress"] = value; }
+        }
+
+        public string Zip
+        {
+            get { return DataConvert.ToString(this.entityCus["zip"]); }
+            set { this.entityCus["zip"] = value; }
+        }
+
+        public string Custom1
+        {
+            get { return DataConvert.ToString(this.entityCus["custom1"]); }
+            set { this.entityCus["custom1"] = value; }
+        }
+
+        public string Custom2
+        {
+            get { return DataConvert.ToString(this.entityCus["custom2"]); }
+            set { this.entityCus["custom2"] = value; }
+        }
+
+        public string Custom3
+        {
+            get { return DataConvert.ToString(this.entityCus["custom3"]); }
+            set { this.entityCus["custom3"] = value; }
         }
     }
 
@@ -81,6 +153,60 @@ namespace Jalrero.OrderCommon.LogisticsTmp.DbEntity
         {
             get { return DataConvert.ToString(this.entityCus["ordercode"]); }
             set { this.entityCus["ordercode"] = value; }
+        }
+
+        public string Productname
+        {
+            get { return DataConvert.ToString(this.entityCus["productname"]); }
+            set { this.entityCus["productname"] = value; }
+        }
+
+        public int Nums
+        {
+            get { return DataConvert.ToInt(this.entityCus["nums"]); }
+            set { this.entityCus["nums"] = value; }
+        }
+
+        public string Outercode
+        {
+            get { return DataConvert.ToString(this.entityCus["outercode"]); }
+            set { this.entityCus["outercode"] = value; }
+        }
+
+        public string Skuoutercode
+        {
+            get { return DataConvert.ToString(this.entityCus["skuoutercode"]); }
+            set { this.entityCus["skuoutercode"] = value; }
+        }
+
+        public string Shorttitle
+        {
+            get { return DataConvert.ToString(this.entityCus["shorttitle"]); }
+            set { this.entityCus["shorttitle"] = value; }
+        }
+
+        public string Productsellproperty
+        {
+            get { return DataConvert.ToString(this.entityCus["productsellproperty"]); }
+            set { this.entityCus["productsellproperty"] = value; }
+        }
+
+        public string Productonlinekey
+        {
+            get { return DataConvert.ToString(this.entityCus["productonlinekey"]); }
+            set { this.entityCus["productonlinekey"] = value; }
+        }
+
+        public int Refundstate
+        {
+            get { return DataConvert.ToInt(this.entityCus["refundstate"]); }
+            set { this.entityCus["refundstate"] = value; }
+        }
+
+        public int Productstate
+        {
+            get { return DataConvert.ToInt(this.entityCus["productstate"]); }
+            set { this.entityCus["productstate"] = value; }
         }
     }
 

@@ -16,6 +16,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Register
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<DzmdSetPrintContentService>().As<IDzmdSetPrintContentService>();
             builder.Register<DefaultProvinceService>().As<IDefaultProvinceService>();
+            builder.Register<LogisticsSplitSinglePrintService>().As<ILogisticsSplitSinglePrintService>();
         }
     }
 }
