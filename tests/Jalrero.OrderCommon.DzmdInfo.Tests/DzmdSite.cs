@@ -54,7 +54,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             Call(programPresenter, "InitialToolServer");
 
             // the order-common database as an order tool's CommonData.Initial("ORDERCOMMON") opens it (with its update script), up to its
-            // log set-up (which cuts the assembly's path at a backslash and fails under Mono)
+            // log database and first rows (which need the express-template tables of LogisticsTmp's script)
             string common = Path.Combine(dir, "DB", "ordercommon-test.sdf");
             File.Delete(common);
             typeof(CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
