@@ -13,7 +13,7 @@ using Jalrero.OrderCommon.LogisticsTmp.Common;
 using Jalrero.OrderCommon.LogisticsTmp.View;
 using System.IO;
 using Jalrero.OrderCommon.DzmdInfo.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.DzmdInfo.DTO;
 using Renrafen.ToolBox.DbEntity;
 using Autofac;
@@ -51,6 +51,16 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Service
         Dictionary<string, string> isPrintOrderAndNoDic = null;
         #endregion
         #endregion
+
+        public LogisticsSplitSinglePrintService(ILogisticsSplitSinglePrintDao logisticsSplitSinglePrintDao, ICaiNiaoPrintSetService caiNiaoPrintSetService, IShipTemplateDao shipTemplateDao, IDzmdSetPrintContentDao dzmdSetPrintContentDao)
+        {
+            _logisticsSplitSinglePrintDao = logisticsSplitSinglePrintDao;
+            _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            _shipTemplateDao = shipTemplateDao;
+            _dzmdSetPrintContentDao = dzmdSetPrintContentDao;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
 
         #region 打印机
         /// <summary>
