@@ -107,6 +107,7 @@ namespace Renrafen.DataUtil
         /// </summary>
         internal static string ToParameterSql(string sql, object[] parms, IList<DbParameter> listParameter)
         {
+            sql = ToSqliteSchemaViews(sql);
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -131,6 +132,32 @@ namespace Renrafen.DataUtil
                     name += " ";
                 }
                 return name;
+            });
+        }
+
+        private static readonly Regex SchemaView = new Regex(@"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS|INDEXES)\b", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// The SQL Server CE schema views that the tools' SQL asks (INFORMATION_SCHEMA.TABLES, COLUMNS, INDEXES),
+        /// as subqueries over SQLite's own catalogue; names compare without regard to case, as in SQL Server CE.
+        /// </summary>
+        internal static string ToSqliteSchemaViews(string sql)
+        {
+            if (string.IsNullOrEmpty(sql) || sql.IndexOf("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase) < 0)
+            {
+                return sql;
+            }
+            return SchemaView.Replace(sql, delegate(Match m)
+            {
+                switch (m.Groups[1].Value.ToUpperInvariant())
+                {
+                    case "TABLES":
+                        return "(select name collate nocase as TABLE_NAME, 'TABLE' as TABLE_TYPE from sqlite_master where type='table')";
+                    case "COLUMNS":
+                        return "(select m.name collate nocase as TABLE_NAME, c.name collate nocase as COLUMN_NAME, c.type as DATA_TYPE from sqlite_master m, pragma_table_info(m.name) c where m.type='table')";
+                    default:
+                        return "(select tbl_name collate nocase as TABLE_NAME, name collate nocase as INDEX_NAME from sqlite_master where type='index')";
+                }
             });
         }
 

@@ -136,5 +136,18 @@ namespace Renrafen.DataUtil.Tests
             _session.InsertList<Sys_ShopDefault>(new List<Sys_ShopDefault> { new Sys_ShopDefault { Shopid = 1 }, new Sys_ShopDefault { Shopid = 2 } });
             Assert.Equal(new[] { 1, 2 }, _session.GetIdListByWhere<Sys_ShopDefault>("shopid>{0}", 0));
         }
-    }
+    
+
+        [Fact]
+        public void SqlServerCeSchemaViewsAskSqlitesCatalogue()
+        {
+            // the order tools check their upgrades this way before they add a table, column or index
+            _session.ExecuteNonQuery("create index ix_shopid on sys_ShopDefault(shopid)");
+            Assert.Equal(1, _session.ExecuteScalarToInt("select count(*) from INFORMATION_SCHEMA.TABLES where table_name='SYS_SHOPDEFAULT'"));
+            Assert.Equal(0, _session.ExecuteScalarToInt("select count(*) from INFORMATION_SCHEMA.TABLES where table_name='bill_LogisticsNoCount'"));
+            Assert.Equal(1, _session.ExecuteScalarToInt("select count(*) from INFORMATION_SCHEMA.columns where table_name='sys_ShopDefault' and column_name='peopleInfo'"));
+            Assert.Equal(0, _session.ExecuteScalarToInt("select count(*) from INFORMATION_SCHEMA.columns where table_name='sys_ShopDefault' and column_name='encryptedData'"));
+            Assert.Equal(1, _session.ExecuteScalarToInt("SELECT count(*) FROM INFORMATION_SCHEMA.INDEXES WHERE TABLE_NAME='sys_ShopDefault' and index_name='ix_shopid'"));
+        }
+}
 }
