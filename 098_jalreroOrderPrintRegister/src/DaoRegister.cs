@@ -30,7 +30,7 @@ namespace jalrero.OrderPrint.Register
             //批量修改发货人信息
             builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             //订单列表
-            builder.Register<OrderListDao>().As<IOrderListDao>();
+//[not built]             builder.Register<OrderListDao>().As<IOrderListDao>();
             // 普通发货单内容管理
             builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
             //简称管理
@@ -54,7 +54,7 @@ namespace jalrero.OrderPrint.Register
             // 获取发货单数据
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             //选择打印机 选择模版
-            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+//[not built]             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
 
             //选择发货人
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
@@ -66,10 +66,10 @@ namespace jalrero.OrderPrint.Register
             builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
 
             //拍拍
-            builder.Register<DownloadOfPaipaiOrderDetailDao>().As<IDownloadOfPaipaiOrderDetailDao>();
+//[not built]             builder.Register<DownloadOfPaipaiOrderDetailDao>().As<IDownloadOfPaipaiOrderDetailDao>();
 
             //淘宝
-            builder.Register<DownloadOfTaobaoOrderDetailDao>().As<IDownloadOfTaobaoOrderDetailDao>();
+//[not built]             builder.Register<DownloadOfTaobaoOrderDetailDao>().As<IDownloadOfTaobaoOrderDetailDao>();
 
             //批量下载宝贝信息
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();

@@ -21,11 +21,11 @@ namespace jalrero.OrderPrint.Register
         {
 
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+//[not built]             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
-            builder.Register<OrderListService>().As<IOrderListService>();
+//[not built]             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
-            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+//[not built]             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
@@ -36,9 +36,9 @@ namespace jalrero.OrderPrint.Register
             // 添加标旗
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             // 批量打印宝贝明细
-            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+//[not built]             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             // 批量互评
-            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+//[not built]             builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // 发货单获取
             builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             // 获取发货单模板
@@ -52,27 +52,27 @@ namespace jalrero.OrderPrint.Register
             // 选择发货人
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
             // 下载子类具体实现
-            builder.Register<DownloadOfPaipaiOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.Paipai.ToString());
+//[not built]             builder.Register<DownloadOfPaipaiOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.Paipai.ToString());
             // Both marketplace downloaders are registered under IDownloadBaseService. Each is
             // keyed by the string form of a DownloadOrderSysTypeEnum member. A resolver must ask
             // for the same string, such as "Taobao", so renaming an enum member changes the key
             // and breaks that lookup. Registering another downloader under an existing name would
             // replace the earlier one for that name.
-            builder.Register<DownloadOfTaobaoOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.Taobao.ToString());
+//[not built]             builder.Register<DownloadOfTaobaoOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.Taobao.ToString());
             // 下载宝贝详细
-            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+//[not built]             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
             // 电子发货单数量设置
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             // 多宝贝合并下载
-            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+//[not built]             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             // 面单打印
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             // 物流面单打印
-            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+//[not built]             builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
             // 单张物流面单打印
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             // 基础打印方法
-            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+//[not built]             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
             // 基础打印方法
             builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
 
@@ -94,7 +94,7 @@ namespace jalrero.OrderPrint.Register
             builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
 
             // 批量获取物流单
-            builder.Register<BatchUpdateLogisticsInfoService>().As<IBatchUpdateLogisticsInfoService>();
+//[not built]             builder.Register<BatchUpdateLogisticsInfoService>().As<IBatchUpdateLogisticsInfoService>();
             //单据生成设置
             builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
             //偏远地区设置

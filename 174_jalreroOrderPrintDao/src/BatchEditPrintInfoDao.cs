@@ -71,7 +71,7 @@ namespace jalrero.OrderPrint.Dao
         public IList<Sys_shipTemplate> GetSysShipTemplatesList()
         {
             // Lists carrier templates that are not marked deleted.
-            return new ShipTemplateDao().GetSysShipTemplatesList(" del=0");
+            return new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao().GetSysShipTemplatesList(" del=0");
         }
 
         /// <summary>

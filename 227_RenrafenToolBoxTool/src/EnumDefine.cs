@@ -42,6 +42,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 店铺
         /// </summary>
-        ShopData
+        ShopData,
+        /// <summary>
+        /// 用户数（淘宝/天猫/拍拍订单工具初始化时需要更新）
+        /// </summary>
+        UserCount
     }
 }

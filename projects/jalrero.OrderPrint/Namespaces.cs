@@ -10,7 +10,6 @@ namespace jalrero.Controls { }
 namespace jalrero.OrderCommon.Common { }
 namespace jalrero.OrderCommon.Common.PublicControl { }
 namespace jalrero.OrderCommon.Common.Enum { }
-namespace jalrero.OrderPrint.IView { }
 namespace jalrero.OrderPrint.IService.Dzmd { }
 namespace jalrero.OrderPrint.Presenter.Common { }
 namespace jalrero.OrderPrint.Common.WuliuBill { }
@@ -43,3 +42,10 @@ namespace TmallToolV3 { }
 namespace TmallToolV3.Service { }
 namespace Jalrero.OrderPrint.Common { }
 namespace Renrafen.ToolBox.IDao { }
+namespace Jalrero.OrderCommon.DzmdInfo.Common.DzmdEntity { }
+namespace Jalrero.OrderCommon.DzmdInfo.Common.DzmdPrintEntity { }
+namespace Jalrero.OrderCommon.LogisticsTmp.AppServices { }
+namespace Jalrero.OrderCommon.LogisticsTmp.SmsTmp.Entity { }
+namespace Jalrero.OrderCommon.LogisticsTmp.Special { }
+namespace TopSdk { }
+namespace YunDaLib { }

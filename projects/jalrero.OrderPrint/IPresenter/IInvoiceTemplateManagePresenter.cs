@@ -1,4 +1,4 @@
-// IInvoiceTemplateManagePresenter: the presenter interface of InvoiceTemplateManagePresenter, written from it and its callers (no part holds it).
+// IInvoiceTemplateManagePresenter: the presenter interface of InvoiceTemplateManagePresenter, written from it and its callers (no part holds it). It stands in namespace jalrero.OrderPrint, so that the tool's files, which also import the order modules' interfaces of the same name, find it first.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.View;
 
-namespace jalrero.OrderPrint.IPresenter
+namespace jalrero.OrderPrint
 {
     public interface IInvoiceTemplateManagePresenter
     {

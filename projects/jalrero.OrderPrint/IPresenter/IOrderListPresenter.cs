@@ -1,4 +1,4 @@
-// IOrderListPresenter: the presenter interface of OrderListPresenter, written from it and its callers (no part holds it).
+// IOrderListPresenter: the presenter interface of OrderListPresenter, written from it and its callers (no part holds it): the members that its callers call; the presenter's sub-presenter and dialog properties that no caller reads through it are left out.
 using DevExpress.XtraEditors;
 using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
@@ -28,18 +28,12 @@ namespace jalrero.OrderPrint.IPresenter
 {
     public interface IOrderListPresenter
     {
-        IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
         IDistrictScreeningPresenter DistrictScreeningPresenter { get; }
         IDeliveryMappingPresenter DeliveryMappingPresenter { get; }
         IRemoteAreaSetPresenter RemoteAreaSetPresenter { get; }
-        IWayBillCodeSharePresenter WayBillCodeSharePresenter { get; }
         IKdnServiceSetPresenter KdnServiceSetPresenter { get; }
         IEditMerchantCodePresenter EditMerchantCodePresenter { get; }
         IExpressTransferSetPresenter ExpressTransferSetPresenter { get; }
-        PrintBottomSheetView PrintBottomSheetView { get; set; }
-        ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
-        IAddDzmdInfoPresenter AddDzmdInfoPresenter { get; }
-        IBatchEditPrintInfoPresenter BatchEditPrintInfoPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
         void showBuyerMessage();
         IBatchEditSalerInfoPresenter BatchEditSalerInfoPresenter { get; }
@@ -48,10 +42,7 @@ namespace jalrero.OrderPrint.IPresenter
         IExportOrderPresenter ExportOrderPresenter { get; }
         IBatchSendItemPresenter BatchSendItemPresenter { get; }
         IBatchTradeRatePresenter BatchTradeRatePresenter { get; }
-        IPrintSetPresenter PrintSetPresenter { get; }
-        IBillOfLoadingPresenter BillOfLoadingPresenter { get; }
         IDefaultProvincePresenter DefaultProvincePresenter { get; set; }
-        IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
         IModifyKdInfoPresenter ModifyKdInfoPresenter { get; }
         IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
@@ -60,7 +51,6 @@ namespace jalrero.OrderPrint.IPresenter
         IBatchUpdateLogisticsInfoPresenter BatchUpdateLogisticsInfoPresenter { get; }
         IBillOrderSortSettingPresenter BillOrderSortSettingPresenter { get; }
         IPreferentialPresenter PreferentialPresenter { get; }
-        IOrdersPrintPresenter OrdersPrintPresenter { get; }
         void Start();
         void Dispose();
         void LoadOrderDetails(int orderId);

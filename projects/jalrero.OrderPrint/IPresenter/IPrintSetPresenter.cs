@@ -1,4 +1,4 @@
-// IPrintSetPresenter: the presenter interface of PrintSetPresenter, written from it and its callers (no part holds it).
+// IPrintSetPresenter: the presenter interface of PrintSetPresenter, written from it and its callers (no part holds it). It stands in namespace jalrero.OrderPrint, so that the tool's files, which also import the order modules' interfaces of the same name, find it first.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
@@ -11,7 +11,7 @@ using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.View;
 
-namespace jalrero.OrderPrint.IPresenter
+namespace jalrero.OrderPrint
 {
     public interface IPrintSetPresenter
     {

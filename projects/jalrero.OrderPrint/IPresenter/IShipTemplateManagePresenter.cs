@@ -1,4 +1,4 @@
-// IShipTemplateManagePresenter: the presenter interface of ShipTemplateManagePresenter, written from it and its callers (no part holds it).
+// IShipTemplateManagePresenter: the presenter interface of ShipTemplateManagePresenter, written from it and its callers (no part holds it). It stands in namespace jalrero.OrderPrint, so that the tool's files, which also import the order modules' interfaces of the same name, find it first.
 using Renrafen.ToolBox.Common;
 using RenrafenCommonUtil;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.View;
 
-namespace jalrero.OrderPrint.IPresenter
+namespace jalrero.OrderPrint
 {
     public interface IShipTemplateManagePresenter
     {

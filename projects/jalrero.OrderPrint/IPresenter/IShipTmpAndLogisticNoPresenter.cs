@@ -27,9 +27,9 @@ namespace jalrero.OrderPrint.IPresenter
         string Printer { get; }
         int AutoType { get; }
         bool AutoCreate { get; }
-        bool UniteLogisticNo { get; set; }
-        Sys_shipTemplate ShipTemplate { get; set; }
-        List<string> NoasdpAds { get; set; }
+        bool UniteLogisticNo { get; }
+        Sys_shipTemplate ShipTemplate { get; }
+        List<string> NoasdpAds { get; }
         ShipTmpAndLogisticNoView LogisticNoView { get; set; }
         void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
         void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
