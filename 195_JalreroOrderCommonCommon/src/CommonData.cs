@@ -42,7 +42,7 @@ namespace Jalrero.OrderCommon.Common
             #region 加载Log
 
             Assembly calling = Assembly.GetCallingAssembly();
-            SessionHelperByLog logHelper = new SessionHelperByLog(0,calling.Location.Substring(0, calling.Location.LastIndexOf("\\")));//--参数不能少
+            SessionHelperByLog logHelper = new SessionHelperByLog(0,calling.Location.Substring(0, calling.Location.LastIndexOf(System.IO.Path.DirectorySeparatorChar)));//--参数不能少
             SessionHelperByLog.InitialSqliteDB(logHelper._session,  logHelper._dbType);//初始化Log
             if (logHelper._session != null && logHelper._dbType == Renrafen.CommonUtil.DbTypeEnum.SqLite)
             {

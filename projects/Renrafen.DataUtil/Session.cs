@@ -510,7 +510,13 @@ namespace Renrafen.DataUtil
         public object ExecuteScalar(string sql, params object[] parms)
         {
             List<DbParameter> listParameter = new List<DbParameter>();
-            return _dbHelper.ExecuteScalar(ToParameterSql(sql, parms, listParameter), listParameter);
+            object result = _dbHelper.ExecuteScalar(ToParameterSql(sql, parms, listParameter), listParameter);
+            // SQLite hands integers back as Int64; the callers, written for SQL Server (CE), read an int value as Int32.
+            if (result is long && (long)result >= int.MinValue && (long)result <= int.MaxValue)
+            {
+                return (int)(long)result;
+            }
+            return result;
         }
 
         public int ExecuteScalarToInt(string sql, params object[] parms)

@@ -1,4 +1,4 @@
-// Renrafen.DataUtil: the SQL Server CE function NEWID() that the order modules' SQL calls, on SQLite (a new GUID for each row).
+// Renrafen.DataUtil: the SQL Server CE functions NEWID() and GETDATE() that the order modules' SQL calls, on SQLite (a new GUID for each row; the local time now).
 using System;
 using System.Data.SQLite;
 
@@ -10,6 +10,15 @@ namespace Renrafen.DataUtil
         public override object Invoke(object[] args)
         {
             return Guid.NewGuid().ToString();
+        }
+    }
+
+    [SQLiteFunction(Name = "GETDATE", Arguments = 0, FuncType = FunctionType.Scalar)]
+    public class GetDateFunction : SQLiteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         }
     }
 }
