@@ -72,7 +72,7 @@ namespace jalrero.OrderPrint.Register
             // 单张物流面单打印
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             // 基础打印方法
-//[not built]             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
             // 基础打印方法
             builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
 
@@ -94,7 +94,7 @@ namespace jalrero.OrderPrint.Register
             builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
 
             // 批量获取物流单
-//[not built]             builder.Register<BatchUpdateLogisticsInfoService>().As<IBatchUpdateLogisticsInfoService>();
+            builder.Register<BatchUpdateLogisticsInfoService>().As<IBatchUpdateLogisticsInfoService>();
             //单据生成设置
             builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
             //偏远地区设置

@@ -309,6 +309,9 @@ namespace Top.Api.Request
     /// <summary>LogisticsConsignResendRequest</summary>
     public class LogisticsConsignResendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsConsignResendResponse>
     {
+        public string OutSid { get; set; }
+        public long? Tid { get; set; }
+        public string CompanyCode { get; set; }
     }
 
     /// <summary>LogisticsDummySendRequest</summary>
@@ -542,6 +545,8 @@ namespace Top.Api.Request
     /// <summary>TopOaidDecryptRequest</summary>
     public class TopOaidDecryptRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidDecryptResponse>
     {
+        public class ReceiverQueryDomain { public string Oaid { get; set; } public string Tid { get; set; } public string Scene { get; set; } }
+        public System.Collections.Generic.List<ReceiverQueryDomain> QueryList_ { get; set; }
     }
 
     /// <summary>TopOaidMergeRequest</summary>

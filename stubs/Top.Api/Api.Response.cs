@@ -358,6 +358,7 @@ namespace Top.Api.Response
     /// <summary>LogisticsConsignResendResponse</summary>
     public class LogisticsConsignResendResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Shipping Shipping { get; set; }
     }
 
     /// <summary>LogisticsDummySendResponse</summary>
@@ -573,6 +574,7 @@ namespace Top.Api.Response
     /// <summary>TopOaidDecryptResponse</summary>
     public class TopOaidDecryptResponse : Top.Api.TopResponse
     {
+        public System.Collections.Generic.List<Top.Api.Domain.Receiver> ReceiverList { get; set; }
     }
 
     /// <summary>TopOaidMergeResponse</summary>

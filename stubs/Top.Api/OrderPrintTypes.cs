@@ -126,4 +126,21 @@ namespace Top.Api.Domain
     {
         public string TotalFee { get; set; }
     }
+
+    /// <summary>OAID解密得到的收货人（订单工具打印前解密收货信息）</summary>
+    public class Receiver
+    {
+        public string Oaid { get; set; }
+        public string Name { get; set; }
+        public string Phone { get; set; }
+        public string Mobile { get; set; }
+        public string Town { get; set; }
+        public string AddressDetail { get; set; }
+    }
+
+    /// <summary>发货（修改运单号）的结果</summary>
+    public class Shipping
+    {
+        public bool IsSuccess { get; set; }
+    }
 }

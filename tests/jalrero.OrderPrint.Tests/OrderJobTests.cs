@@ -1,17 +1,17 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using jalrero.OrderPrint.Dao;
 using jalrero.OrderPrint.DbEntity;
-using jalrero.OrderPrint.Service;
+using jalrero.OrderPrint.IDao;
+using jalrero.OrderPrint.IService;
+using Renrafen.ToolBox.Common;
 using Xunit;
 
 namespace jalrero.OrderPrint.Tests
 {
     /// <summary>
-    /// The tool's jobs that run without the marketplace, through its own services and daos (the tool's
-    /// Dao/ServiceRegister are out of the build until the DzmdInfo/LogisticsTmp modules land, so they
-    /// are joined here the way those registers join them).
+    /// The tool's jobs that run without the marketplace, through its services and daos as its registers
+    /// join them (ObjectGetter).
     /// </summary>
     public class OrderJobTests
     {
@@ -23,7 +23,7 @@ namespace jalrero.OrderPrint.Tests
                 int first = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
                 int second = site.AddOrder("1002", "李四", 30m, "帽子", 30m, 1);
 
-                new BatchDeleteOrderService(new BatchDeleteOrderDao()).Delete(new List<int> { first });
+                ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { first });
 
                 Assert.Null(site.Order(first));
                 Assert.Empty(site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", first));
@@ -45,7 +45,7 @@ namespace jalrero.OrderPrint.Tests
                 int first = site.AddOrder("1001", "欧阳娜娜", 50m, "T恤", 20m, 2, "袜子", 5m, 2);
                 int empty = site.AddOrder("1002", "李四", 30m);
                 int shortName = site.AddOrder("1003", "张三", 30m, "帽子", 30m, 1);
-                ExportOrderService service = new ExportOrderService(new ExportOrderDao());
+                IExportOrderService service = ObjectGetter.GetService<IExportOrderService>();
 
                 DataTable table = service.GetExportOrderTable(new List<int> { first, empty, shortName });
 
@@ -75,7 +75,7 @@ namespace jalrero.OrderPrint.Tests
             using (OrderSite site = new OrderSite())
             {
                 int id = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
-                BatchEditSellerNoteDao dao = new BatchEditSellerNoteDao();
+                IBatchEditSellerNoteDao dao = ObjectGetter.GetDao<IBatchEditSellerNoteDao>();
 
                 Bill_order order = dao.GetBillOrders(new List<int> { id }).Single();
                 order.Orderremark = "周五前发顺丰";
@@ -99,7 +99,7 @@ namespace jalrero.OrderPrint.Tests
             using (OrderSite site = new OrderSite())
             {
                 int id = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
-                BatchSendItemDao dao = new BatchSendItemDao();
+                IBatchSendItemDao dao = ObjectGetter.GetDao<IBatchSendItemDao>();
                 Bill_order order = site.Order(id);
                 order.Logisticscompany = "顺丰速运";
                 order.Logisticscompanyid = 7;

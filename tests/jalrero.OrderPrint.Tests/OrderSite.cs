@@ -1,11 +1,15 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Xml;
+using Autofac;
 using jalrero.OrderPrint.Common;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
 using Xunit;
 
 // The tool's CommonData and ToolServer's connection strings are shared: one test at a time.
@@ -16,7 +20,8 @@ namespace jalrero.OrderPrint.Tests
     /// <summary>
     /// The tool's order database as the tool opens it (CommonData.Initial with its tool view and a
     /// connection string), its tables and first rows made by the tool's upgrade script the way the
-    /// shell runs it: every sql of every version, in order.
+    /// shell runs it: every sql of every version, in order; and the container that the registers of
+    /// the tool and of the modules it ships fill, as the shell's tool loading fills it.
     /// </summary>
     public sealed class OrderSite : IDisposable
     {
@@ -25,6 +30,12 @@ namespace jalrero.OrderPrint.Tests
 
         public OrderSite()
         {
+            ObjectGetter.Container = new Container();
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")
+                .Where(f => Path.GetFileName(f).StartsWith("Jalrero.OrderCommon.") || Path.GetFileName(f) == "jalrero.OrderPrint.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(AssemblyName.GetAssemblyName(file))).Build(ObjectGetter.Container);
+            }
             _dir = Path.Combine(Path.GetTempPath(), "orderprint-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new ToolView { Code = "ORDERPRINT" }, "Data source=" + Path.Combine(_dir, "nsdata.sdf"));
@@ -35,6 +46,7 @@ namespace jalrero.OrderPrint.Tests
             {
                 Db.ExecuteNonQuery(sql.InnerText.Trim());
             }
+            Db.ReloadDbSchema();
         }
 
         /// <summary>
@@ -60,6 +72,7 @@ namespace jalrero.OrderPrint.Tests
                 product.Productname = (string)products[i];
                 product.Price = (decimal)products[i + 1];
                 product.Nums = (int)products[i + 2];
+                product.Refundstate = -1;
                 Db.Insert(product);
             }
             return id;

@@ -84,8 +84,9 @@ namespace jalrero.OrderPrint.Tests
             IList<Assembly> assemblies = service.GetToolAsemblys("ORDERPRINT");
             Assert.Contains(assemblies, a => a.GetName().Name == "NPOI.Core");
             assemblies = assemblies.Where(a => a.GetName().Name.StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)).ToList();
-            Assert.Equal(new[] { "Jalrero.OrderCommon.Common", "Jalrero.OrderCommon.DeliveryTmp", "Jalrero.OrderCommon.PrintInfo",
-                                 "Jalrero.OrderCommon.SmsTmp", "Jalrero.OrderCommon.SubPlatformModule", "jalrero.OrderPrint" },
+            Assert.Equal(new[] { "Jalrero.OrderCommon.Common", "Jalrero.OrderCommon.DeliveryTmp", "Jalrero.OrderCommon.DzmdInfo",
+                                 "Jalrero.OrderCommon.LogisticsTmp", "Jalrero.OrderCommon.PrintInfo", "Jalrero.OrderCommon.SmsTmp",
+                                 "Jalrero.OrderCommon.SubPlatformModule", "jalrero.OrderPrint" },
                 assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.OrderPrint");
 
@@ -94,8 +95,14 @@ namespace jalrero.OrderPrint.Tests
             Assert.Equal("jalrero.OrderPrint.View.ToolView", viewType.FullName);
             Assert.NotNull(viewType.GetProperty("ToolPresenter"));
 
-            // Every presenter interface that the folder's registers registered resolves, with what it takes.
-            Type[] presenters = assemblies.SelectMany(a => a.GetTypes())
+            // The shell opens the tool through its ToolPresenter (with the tool's and the modules' services it takes), whose
+            // OnOpenTool starts the order list through IStartOrderPrintPresenter; both come from the folder's registers.
+            Type toolPresenter = tool.GetType("jalrero.OrderPrint.IPresenter.IToolPresenter", true);
+            Assert.Equal("jalrero.OrderPrint.Presenter.ToolPresenter", ObjectGetter.Container.Resolve(toolPresenter).GetType().FullName);
+            Assert.NotNull(ObjectGetter.Container.Resolve(tool.GetType("jalrero.OrderPrint.IPresenter.IStartOrderPrintPresenter", true)));
+
+            // Every presenter interface that the modules' registers registered resolves, with what it takes.
+            Type[] presenters = assemblies.Where(a => a != tool).SelectMany(a => a.GetTypes())
                 .Where(t => t.IsInterface && t.Namespace != null && t.Namespace.EndsWith(".IPresenter") && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
             Assert.NotEmpty(presenters);
