@@ -30,7 +30,7 @@ namespace jalrero.OrderPrint.Register
             //批量修改发货人信息
             builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             //订单列表
-//[not built]             builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
             // 普通发货单内容管理
             builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
             //简称管理

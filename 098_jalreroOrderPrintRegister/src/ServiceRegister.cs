@@ -23,7 +23,7 @@ namespace jalrero.OrderPrint.Register
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
 //[not built]             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
-//[not built]             builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
 //[not built]             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();

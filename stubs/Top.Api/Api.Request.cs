@@ -347,6 +347,7 @@ namespace Top.Api.Request
     /// <summary>LogisticsTraceSearchRequest</summary>
     public class LogisticsTraceSearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsTraceSearchResponse>
     {
+        public long? Tid { get; set; }
     }
 
     /// <summary>PictureCategoryGetRequest</summary>
@@ -566,6 +567,8 @@ namespace Top.Api.Request
     /// <summary>TradeGetRequest</summary>
     public class TradeGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeGetResponse>
     {
+        public string Fields { get; set; }
+        public long? Tid { get; set; }
     }
 
     /// <summary>TradeMemoUpdateRequest</summary>
@@ -634,6 +637,9 @@ namespace Top.Api.Request
     /// <summary>TradesSoldQueryRequest</summary>
     public class TradesSoldQueryRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldQueryResponse>
     {
+        public class OrderQueryDomain { public string ReceiverName { get; set; } public string ReceiverMobile { get; set; } }
+        public System.Collections.Generic.List<OrderQueryDomain> QueryList_ { get; set; }
+        public string Scene { get; set; }
     }
 
     /// <summary>UserSellerGetRequest</summary>

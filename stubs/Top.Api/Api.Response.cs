@@ -394,6 +394,9 @@ namespace Top.Api.Response
     /// <summary>LogisticsTraceSearchResponse</summary>
     public class LogisticsTraceSearchResponse : Top.Api.TopResponse
     {
+        public class TransitStepInfoDomain { public string StatusTime { get; set; } public string StatusDesc { get; set; } }
+        public System.Collections.Generic.List<TransitStepInfoDomain> TraceList { get; set; }
+        public string Status { get; set; }
     }
 
     /// <summary>PictureCategoryGetResponse</summary>
@@ -585,11 +588,13 @@ namespace Top.Api.Response
     /// <summary>TradeFullinfoGetResponse</summary>
     public class TradeFullinfoGetResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Trade Trade { get; set; }
     }
 
     /// <summary>TradeGetResponse</summary>
     public class TradeGetResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Trade Trade { get; set; }
     }
 
     /// <summary>TradeMemoUpdateResponse</summary>
@@ -630,6 +635,7 @@ namespace Top.Api.Response
     /// <summary>TradesSoldQueryResponse</summary>
     public class TradesSoldQueryResponse : Top.Api.TopResponse
     {
+        public System.Collections.Generic.List<string> TidList { get; set; }
     }
 
     /// <summary>UserSellerGetResponse</summary>

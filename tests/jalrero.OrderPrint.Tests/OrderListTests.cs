@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.DbEntity.ViewEntity;
+using jalrero.OrderPrint.IDao;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Xunit;
+
+namespace jalrero.OrderPrint.Tests
+{
+    public class OrderListTests
+    {
+        /// <summary>
+        /// The order list as its presenter queries it (OrderListService hands GetOrderListColumnAndData to this Dao; the service itself waits for the Taobao download Dao it also takes): the state tab and the shop choose the
+        /// orders; deleted (abandoned) orders show under 废弃 and 全部 only.
+        /// </summary>
+        [Fact]
+        public void OrderListQueryKeepsTheOrdersOfTheChosenStateAndShop()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                int waiting = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
+                int other = site.AddOrder("1002", "李四", 30m, "帽子", 30m, 1);
+                int shipped = site.AddOrder("1003", "王五", 30m, "袜子", 5m, 6);
+                int deleted = site.AddOrder("1004", "赵六", 30m, "围巾", 30m, 1);
+                site.Db.ExecuteNonQuery("update bill_order set state=2 where id=" + shipped);
+                site.Db.ExecuteNonQuery("update bill_order set isdelete=1 where id=" + deleted);
+                // The list's "all" choices of the print-state and courier boxes.
+                System.Func<int, int, string, OrderListSearchConditionEntity> condition = (state, shop, keyWord) =>
+                    new OrderListSearchConditionEntity { orderState = state, shopId = shop, keyWord = keyWord, printState = -1, shipCompanyId = -1, pageNum = 1 };
+                IOrderListDao service = ObjectGetter.GetDao<IOrderListDao>();
+
+                OrderGridColumnAndDataEntity result = service.GetOrderListColumnAndData(condition(0, 1, null));
+                Assert.Equal(new[] { waiting, other }, result.billOrderList.Select(o => o.Id).OrderBy(i => i).ToArray());
+
+                result = service.GetOrderListColumnAndData(condition(2, 1, null));
+                Assert.Equal(new[] { shipped }, result.billOrderList.Select(o => o.Id).ToArray());
+
+                result = service.GetOrderListColumnAndData(condition(5, 1, null));
+                Assert.Equal(new[] { deleted }, result.billOrderList.Select(o => o.Id).ToArray());
+
+                result = service.GetOrderListColumnAndData(condition(-1, 1, null));
+                Assert.Equal(new[] { waiting, other, shipped, deleted }, result.billOrderList.Select(o => o.Id).OrderBy(i => i).ToArray());
+
+                result = service.GetOrderListColumnAndData(condition(-1, 2, null));
+                Assert.Empty(result.billOrderList);
+            }
+        }
+    }
+}
