@@ -48,5 +48,30 @@ namespace jalrero.OrderPrint.Tests
                 Assert.Empty(result.billOrderList);
             }
         }
+
+        /// <summary>
+        /// 合并订单: a shop's orders waiting to ship, with no delivery note printed, to the same receiver (name, mobile, district,
+        /// street) are listed together; another receiver, a shipped order or an other shop's order is not.
+        /// </summary>
+        [Fact]
+        public void OrdersToTheSameReceiverWaitingToShipAreListedForMerging()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                int first = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
+                int second = site.AddOrder("1002", "张三", 30m, "帽子", 30m, 1);
+                site.AddOrder("1003", "李四", 30m, "袜子", 5m, 6);
+                int shipped = site.AddOrder("1004", "张三", 30m, "围巾", 30m, 1);
+                int otherShop = site.AddOrder("1005", "张三", 30m, "手套", 30m, 1);
+                site.Db.ExecuteNonQuery("update bill_order set receivermobile='13800000000', receiverdistrict='西湖区', receiverstreetAddress='文三路1号'");
+                site.Db.ExecuteNonQuery("update bill_order set state=2 where id=" + shipped);
+                site.Db.ExecuteNonQuery("update bill_order set shopid=2 where id=" + otherShop);
+
+                OrderGridColumnAndDataEntity result = ObjectGetter.GetDao<IOrderListDao>().GetUniteBillorderList(1);
+
+                Assert.Equal(new[] { first, second }, result.billOrderList.Select(o => o.Id).OrderBy(i => i).ToArray());
+            }
+        }
     }
 }
