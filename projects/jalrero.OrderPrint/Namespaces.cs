@@ -1,7 +1,6 @@
 // Namespaces that this tool's files import with a using directive but take no type from: declared empty here
 // so that those directives resolve (an empty declaration adds nothing to the program and is not seen by other assemblies).
 
-namespace jalrero.Tool { }
 namespace jalrero.Tool.Std { }
 namespace jalrero.Tool.Service { }
 namespace jalrero.DbEntity { }
@@ -10,7 +9,6 @@ namespace jalrero.Controls { }
 namespace jalrero.OrderCommon.Common { }
 namespace jalrero.OrderCommon.Common.PublicControl { }
 namespace jalrero.OrderCommon.Common.Enum { }
-namespace jalrero.OrderPrint.IView { }
 namespace jalrero.OrderPrint.IService.Dzmd { }
 namespace jalrero.OrderPrint.Presenter.Common { }
 namespace jalrero.OrderPrint.Common.WuliuBill { }
@@ -43,3 +41,10 @@ namespace TmallToolV3 { }
 namespace TmallToolV3.Service { }
 namespace Jalrero.OrderPrint.Common { }
 namespace Renrafen.ToolBox.IDao { }
+namespace Jalrero.OrderCommon.DzmdInfo.Common.DzmdEntity { }
+namespace Jalrero.OrderCommon.DzmdInfo.Common.DzmdPrintEntity { }
+namespace Jalrero.OrderCommon.LogisticsTmp.AppServices { }
+namespace Jalrero.OrderCommon.LogisticsTmp.SmsTmp.Entity { }
+namespace Jalrero.OrderCommon.LogisticsTmp.Special { }
+namespace TopSdk { }
+namespace YunDaLib { }

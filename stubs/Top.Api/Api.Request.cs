@@ -448,6 +448,9 @@ namespace Top.Api.Request
     /// <summary>LogisticsConsignResendRequest</summary>
     public class LogisticsConsignResendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsConsignResendResponse>
     {
+        public string OutSid { get; set; }
+        public long? Tid { get; set; }
+        public string CompanyCode { get; set; }
     }
 
     /// <summary>LogisticsDummySendRequest</summary>
@@ -483,6 +486,7 @@ namespace Top.Api.Request
     /// <summary>LogisticsTraceSearchRequest</summary>
     public class LogisticsTraceSearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsTraceSearchResponse>
     {
+        public long? Tid { get; set; }
     }
 
     /// <summary>PictureCategoryGetRequest</summary>
@@ -694,6 +698,8 @@ namespace Top.Api.Request
     /// <summary>TopOaidDecryptRequest</summary>
     public class TopOaidDecryptRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidDecryptResponse>
     {
+        public class ReceiverQueryDomain { public string Oaid { get; set; } public string Tid { get; set; } public string Scene { get; set; } }
+        public System.Collections.Generic.List<ReceiverQueryDomain> QueryList_ { get; set; }
     }
 
     /// <summary>TopOaidMergeRequest</summary>
@@ -713,6 +719,8 @@ namespace Top.Api.Request
     /// <summary>TradeGetRequest</summary>
     public class TradeGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeGetResponse>
     {
+        public string Fields { get; set; }
+        public long? Tid { get; set; }
     }
 
     /// <summary>TradeMemoUpdateRequest</summary>
@@ -781,6 +789,9 @@ namespace Top.Api.Request
     /// <summary>TradesSoldQueryRequest</summary>
     public class TradesSoldQueryRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradesSoldQueryResponse>
     {
+        public class OrderQueryDomain { public string ReceiverName { get; set; } public string ReceiverMobile { get; set; } }
+        public System.Collections.Generic.List<OrderQueryDomain> QueryList_ { get; set; }
+        public string Scene { get; set; }
     }
 
     /// <summary>UserSellerGetRequest</summary>

@@ -361,6 +361,7 @@ namespace Top.Api.Response
     /// <summary>LogisticsConsignResendResponse</summary>
     public class LogisticsConsignResendResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Shipping Shipping { get; set; }
     }
 
     /// <summary>LogisticsDummySendResponse</summary>
@@ -396,6 +397,9 @@ namespace Top.Api.Response
     /// <summary>LogisticsTraceSearchResponse</summary>
     public class LogisticsTraceSearchResponse : Top.Api.TopResponse
     {
+        public class TransitStepInfoDomain { public string StatusTime { get; set; } public string StatusDesc { get; set; } }
+        public System.Collections.Generic.List<TransitStepInfoDomain> TraceList { get; set; }
+        public string Status { get; set; }
     }
 
     /// <summary>PictureCategoryGetResponse</summary>
@@ -579,6 +583,7 @@ namespace Top.Api.Response
     /// <summary>TopOaidDecryptResponse</summary>
     public class TopOaidDecryptResponse : Top.Api.TopResponse
     {
+        public System.Collections.Generic.List<Top.Api.Domain.Receiver> ReceiverList { get; set; }
     }
 
     /// <summary>TopOaidMergeResponse</summary>
@@ -589,11 +594,13 @@ namespace Top.Api.Response
     /// <summary>TradeFullinfoGetResponse</summary>
     public class TradeFullinfoGetResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Trade Trade { get; set; }
     }
 
     /// <summary>TradeGetResponse</summary>
     public class TradeGetResponse : Top.Api.TopResponse
     {
+        public Top.Api.Domain.Trade Trade { get; set; }
     }
 
     /// <summary>TradeMemoUpdateResponse</summary>
@@ -634,6 +641,7 @@ namespace Top.Api.Response
     /// <summary>TradesSoldQueryResponse</summary>
     public class TradesSoldQueryResponse : Top.Api.TopResponse
     {
+        public System.Collections.Generic.List<string> TidList { get; set; }
     }
 
     /// <summary>UserSellerGetResponse</summary>
