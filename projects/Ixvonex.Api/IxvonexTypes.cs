@@ -178,7 +178,7 @@ namespace Ixvonex.Api.Domain
         public bool Success { get; set; }
 
         [XmlElement("message")]
-        public string Message { get; set; }
+        public List<string> Message { get; set; }
 
         [XmlElement("result")]
         public OfferModifyResultChild Result { get; set; }
@@ -201,7 +201,7 @@ namespace Ixvonex.Api.Domain
     public class OfferNewResult : IxvonexObject
     {
         [XmlElement("message")]
-        public string Message { get; set; }
+        public List<string> Message { get; set; }
 
         [XmlElement("result")]
         public OfferNewResultChild ResultChild { get; set; }

@@ -108,10 +108,10 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
                 uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadFail, string.Empty, _taskId);
                 if (uploadTaskDetailList == null || uploadTaskDetailList.Count < 1)
                 {
-                    uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.Waiting, string.Empty, _taskId);
+                    uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, string.Empty, _taskId);
                     if (uploadTaskDetailList == null || uploadTaskDetailList.Count < 1)
                     {
-                        uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.Uploaded, string.Empty, _taskId);
+                        uploadTaskDetailList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, string.Empty, _taskId);
                         selectIndex = 1;
                     }
                     else
@@ -150,7 +150,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
         private void InsertToShopItem()
         {
             //获取所有上传成功 的项目
-            IList<Sp_uploadTaskDetail> shopUploadResultList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.Uploaded, string.Empty, _taskId);
+            IList<Sp_uploadTaskDetail> shopUploadResultList = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, string.Empty, _taskId);
             // Joins the item ids in single quotes. No uploaded rows gives an empty string, and the
             // method returns without querying.
             string shopUploadResult = Sp_uploadTaskDetail.ConnectValuesWithChar(shopUploadResultList, "itemId", WrapCharType.SingleQuotation, true);
@@ -210,7 +210,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
         public void Start(string taskInfo, string uploadServiceName, int taskId)
         {
             _taskId = taskId;
-            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.All, taskId);
+            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.全部任务, taskId);
             _progressBarPresenter.InitialView(taskInfo, total, 0);
             _uploadView.ShowProcessBar(_progressBarPresenter.ProgressBarView);
         }
@@ -226,7 +226,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
             _showMovePhoto = showMovePhoto;
             _batchEditTypeList = batchEditTypeList;
             // The total counts details in every state, and progress starts at 0.
-            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.All, taskId);
+            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.全部任务, taskId);
             _progressBarPresenter.InitialView("正在上传商品", total, 0);
             _uploadView.ShowProcessBar(_progressBarPresenter.ProgressBarView);
             _uploadService.StartUpload(taskId);
@@ -240,7 +240,7 @@ namespace Renrafen.Tool.ComModule.Upload.Presenter
             // The shop list shown at upload end is filtered by this system id list. Other
             // overloads leave the previous value in place.
             _sysList = sysIdList;
-            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.All, taskId);
+            int total = _uploadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.全部任务, taskId);
             _progressBarPresenter.InitialView("正在上传商品", total, 0);
             _uploadView.ShowProcessBar(_progressBarPresenter.ProgressBarView);
             _uploadService.StartUpload(taskId);

@@ -270,7 +270,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     string specAttributes = string.Empty;
                     specAttributes = "{";
 
-                    skuCode = spSellProperty.CargoNumber;
+                    skuCode = spSellProperty.Code;
                     amountOnsale = spSellProperty.Nums;
                     retailPrice = spSellProperty.Saleprice;
                     price = spSellProperty.Price;
@@ -365,7 +365,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             // SetCid throws when the item has no category row, and the exception is caught in
             // Upload.
             offerEntity.CategoryID = DataConvert.ToLong(SetCid(spItem.Id));
-            offerEntity.PeriodOfValidity = spItem.ValidDate;
+            offerEntity.PeriodOfValidity = spItem.Validdate;
 
             if (sp_ItemContent != null)
             {

@@ -17,6 +17,7 @@ using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Renrafen.Tool.ComModule.Upload.Common;
 using Renrafen.Tool.ComModule.Upload.IDao;
 using Renrafen.Tool.ComModule.Upload.ViewEntity;
@@ -440,7 +441,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         specAttributes = string.Empty;
                         specAttributes = "{";
                         //属性值
-                        cargoNumber = item.CargoNumber;
+                        cargoNumber = item.Code;
                         //属性数量
                         amountOnSale = item.Nums;
                         //属性价格
@@ -520,7 +521,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 offerEntity.CategoryID = DataConvert.ToLong(SetCid(spItem.Id));
                 // The comment says this field must be filled, or the mixed wholesale price setting
                 // has no effect.
-                offerEntity.PeriodOfValidity = spItem.ValidDate;//这个地方一定要填，否则混批价格的设置不起效
+                offerEntity.PeriodOfValidity = spItem.Validdate;//这个地方一定要填，否则混批价格的设置不起效
                 if (spItemContent != null) //商品描述
                 {
                     // Double quotes become single quotes and backslashes are removed so that the

@@ -389,7 +389,7 @@ namespace Renrafen.Tool.ComModule.Upload.View
                     return SysEnum.Ixvonex;
                 default:
                     // Any unrecognised platform name maps to None.
-                    return SysEnum.None;
+                    return SysEnum.none;
             }
         }
 
