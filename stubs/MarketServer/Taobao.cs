@@ -1,4 +1,4 @@
-// Stand-in for the Taobao open platform (and the vendor's Taobao token handler): the shop set-up's seller, message and push calls, items on sale / in stock, item delete, shop categories.
+// Stand-in for the Taobao open platform (and the vendor's Taobao token handler): the shop set-up's seller, message and push calls, items on sale / in stock, item add / update / delete and their pictures, the picture space, shop categories.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace MarketServer
     /// sellercats.json [{"nick","cid","parent_cid","name"}], the seller's base data: picturecategories.json [{"nick","picture_category_id","picture_category_name","parent_id"}],
     /// deliverytemplates.json [{"nick","template_id","name","supports"}], aftersales.json [{"nick","after_sale_id","after_sale_name"}],
     /// subscribes.json (the seller's subscriptions of an app) [{"nick","article_code","item_code","deadline"}]; trades and logistics companies: see TaobaoTrades.cs;
-    /// written by the calls: tmcusers.json, jdpusers.json, qimenusers.json, tokens.json.
+    /// written by the calls: tmcusers.json, jdpusers.json, qimenusers.json, tokens.json, pictures.json (the picture space: [{"nick","picture_id","picture_category_id","title","picture_path","sizes"}]).
     /// </summary>
     public partial class Taobao : Platform
     {
@@ -37,6 +37,12 @@ namespace MarketServer
             Handlers["taobao.items.onsale.get"] = call => ItemsGet(call, "onsale");
             Handlers["taobao.items.inventory.get"] = call => ItemsGet(call, "instock");
             Handlers["taobao.item.delete"] = ItemDelete;
+            Handlers["taobao.item.add"] = ItemAdd;
+            Handlers["taobao.item.update"] = ItemUpdate;
+            Handlers["taobao.item.seller.get"] = ItemSellerGet;
+            Handlers["taobao.item.img.upload"] = ItemImgUpload;
+            Handlers["taobao.item.propimg.upload"] = ItemPropimgUpload;
+            Handlers["taobao.picture.upload"] = PictureUpload;
             Handlers["taobao.picture.category.get"] = call => SellerList(call, "picturecategories", "picture_categories");
             Handlers["taobao.delivery.templates.get"] = call => SellerList(call, "deliverytemplates", "delivery_templates");
             Handlers["taobao.aftersale.get"] = call => SellerList(call, "aftersales", "after_sales");
@@ -359,6 +365,179 @@ namespace MarketServer
                 Data.Save(P, "items", items);
             }
             return Answer(call, new JObject { ["item"] = new JObject { ["num_iid"] = numIid, ["created"] = Now } });
+        }
+
+        private static readonly HashSet<string> SystemParameters = new HashSet<string> { "method", "app_key", "format", "v", "sign_method", "timestamp", "session", "sign", "fields" };
+
+        /// <summary>
+        /// Adds an item for the seller with the request's parameters as its fields (title, price, num and cid are required);
+        /// it gets the next num_iid, approve_status onsale unless the request says otherwise.
+        /// </summary>
+        private string ItemAdd(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            string[] missing = new[] { "title", "price", "num", "cid" }.Where(k => string.IsNullOrEmpty(call.Form[k])).ToArray();
+            if (missing.Length > 0)
+            {
+                throw new MarketError("40|missing-parameter", "Missing required arguments:" + string.Join(",", missing));
+            }
+            decimal price;
+            if (!decimal.TryParse(call.Form["price"], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out price) || price <= 0 || ParseLong(call.Form["num"], -1) < 0)
+            {
+                throw new MarketError("15|isv.invalid-parameter:price-num", "价格必须大于0，数量不能小于0");
+            }
+            JObject item;
+            lock (Data.Sync)
+            {
+                JArray items = Data.Load<JArray>(P, "items");
+                long numIid = items.OfType<JObject>().Select(i => ParseLong((string)i["num_iid"], 0)).DefaultIfEmpty(0).Max() + 1;
+                item = new JObject { ["num_iid"] = numIid, ["nick"] = shop["nick"], ["approve_status"] = "onsale" };
+                SetFields(item, call);
+                item["num"] = ParseLong(call.Form["num"], 0);
+                item["cid"] = ParseLong(call.Form["cid"], 0);
+                item["created"] = item["list_time"] = item["modified"] = Now;
+                items.Add(item);
+                Data.Save(P, "items", items);
+            }
+            return Answer(call, new JObject { ["item"] = new JObject { ["num_iid"] = item["num_iid"], ["created"] = item["created"] } });
+        }
+
+        /// <summary>
+        /// Writes the request's parameters into the seller's item (num_iid).
+        /// </summary>
+        private string ItemUpdate(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            lock (Data.Sync)
+            {
+                JArray items = Data.Load<JArray>(P, "items");
+                JObject item = OwnItem(items, shop, call.Form["num_iid"]);
+                SetFields(item, call);
+                item["modified"] = Now;
+                Data.Save(P, "items", items);
+                return Answer(call, new JObject { ["item"] = new JObject { ["num_iid"] = item["num_iid"], ["modified"] = item["modified"] } });
+            }
+        }
+
+        /// <summary>
+        /// The seller's item (num_iid) with the asked fields.
+        /// </summary>
+        private string ItemSellerGet(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            JObject item = OwnItem(Data.Load<JArray>(P, "items"), shop, call.Form["num_iid"]);
+            return Answer(call, new JObject { ["item"] = Fields(item, call.Form["fields"]) });
+        }
+
+        /// <summary>
+        /// Adds a picture (image) to the seller's item at its position; the major one becomes the item's pic_url.
+        /// </summary>
+        private string ItemImgUpload(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            JObject picture = SavePicture(shop, call.Form["image"], "image");
+            lock (Data.Sync)
+            {
+                JArray items = Data.Load<JArray>(P, "items");
+                JObject item = OwnItem(items, shop, call.Form["num_iid"]);
+                JArray imgs = item["item_imgs"] as JArray ?? new JArray();
+                JObject img = new JObject { ["id"] = picture["picture_id"], ["url"] = picture["picture_path"], ["position"] = ParseLong(call.Form["position"], imgs.Count), ["created"] = Now };
+                imgs.Add(img);
+                item["item_imgs"] = imgs;
+                if (call.Form["is_major"] == "true")
+                {
+                    item["pic_url"] = img["url"];
+                }
+                Data.Save(P, "items", items);
+                return Answer(call, new JObject { ["item_img"] = img });
+            }
+        }
+
+        /// <summary>
+        /// Adds the picture (image) of a sale property value (properties "pid:vid") to the seller's item.
+        /// </summary>
+        private string ItemPropimgUpload(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            if (string.IsNullOrEmpty(call.Form["properties"]))
+            {
+                throw new MarketError("40|missing-parameter", "Missing required arguments:properties");
+            }
+            JObject picture = SavePicture(shop, call.Form["image"], "image");
+            lock (Data.Sync)
+            {
+                JArray items = Data.Load<JArray>(P, "items");
+                JObject item = OwnItem(items, shop, call.Form["num_iid"]);
+                JArray imgs = item["prop_imgs"] as JArray ?? new JArray();
+                JObject img = new JObject { ["id"] = picture["picture_id"], ["url"] = picture["picture_path"], ["properties"] = call.Form["properties"], ["position"] = imgs.Count, ["created"] = Now };
+                imgs.Add(img);
+                item["prop_imgs"] = imgs;
+                Data.Save(P, "items", items);
+                return Answer(call, new JObject { ["prop_img"] = img });
+            }
+        }
+
+        /// <summary>
+        /// Puts a picture (img) into the seller's picture space.
+        /// </summary>
+        private string PictureUpload(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            JObject picture = SavePicture(shop, call.Form["img"], "img");
+            picture["picture_category_id"] = ParseLong(call.Form["picture_category_id"], 0);
+            picture["title"] = call.Form["image_input_title"] ?? call.Form["title"];
+            lock (Data.Sync)
+            {
+                JArray pictures = Data.Load<JArray>(P, "pictures");
+                pictures.Add(picture);
+                Data.Save(P, "pictures", pictures);
+            }
+            return Answer(call, new JObject { ["picture"] = Fields(picture, "picture_id,picture_category_id,picture_path,title,sizes,created") });
+        }
+
+        private static void SetFields(JObject item, MarketCall call)
+        {
+            foreach (string key in call.Form.AllKeys.Where(k => k != null && !SystemParameters.Contains(k) && k != "num_iid"))
+            {
+                item[key] = call.Form[key];
+            }
+        }
+
+        private static JObject OwnItem(JArray items, JObject shop, string numIid)
+        {
+            JObject item = items.OfType<JObject>().FirstOrDefault(i => (string)i["num_iid"] == numIid);
+            if (item == null)
+            {
+                throw new MarketError("15|isv.item-not-exist:invalid-numIid", "该商品不存在");
+            }
+            if ((string)item["nick"] != (string)shop["nick"])
+            {
+                throw new MarketError("15|isv.invalid-permission:item-not-owner", "该商品不属于当前卖家");
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// A sent file ({"FileName","Content":base64}): its picture_id, picture_path (named after the file) and size.
+        /// </summary>
+        private static JObject SavePicture(JObject shop, string file, string name)
+        {
+            JObject sent = null;
+            try
+            {
+                sent = string.IsNullOrEmpty(file) ? null : JObject.Parse(file);
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
+            byte[] content = sent == null || sent["Content"] == null ? null : Convert.FromBase64String((string)sent["Content"]);
+            if (content == null || content.Length == 0)
+            {
+                throw new MarketError("40|missing-parameter", "Missing required arguments:" + name);
+            }
+            long id = DateTime.Now.Ticks;
+            string fileName = id + "_" + System.IO.Path.GetFileName((string)sent["FileName"] ?? "picture.jpg");
+            return new JObject { ["nick"] = shop["nick"], ["picture_id"] = id, ["picture_path"] = "http://picture.market.stand-in/taobao/" + fileName, ["sizes"] = content.Length, ["created"] = Now };
         }
 
         internal static long ParseLong(string text, long fallback)
