@@ -5,6 +5,7 @@ using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.Tests;
 using Renrafen.Tool.ComModule.Upload.IDao;
+using Renrafen.Tool.ComModule.Upload.IService;
 using Renrafen.Tool.ComModule.Upload.Service;
 using Renrafen.ToolBox.Common;
 using Xunit;
@@ -55,17 +56,28 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
         }
 
         /// <summary>
-        /// Every dao the module's DaoRegister names resolves from the container the tool folder filled.
+        /// Every dao, service, presenter and view the module's registers name resolves from the container the tool folder
+        /// filled, and so does every upload service under the name of its upload type.
         /// </summary>
         [Fact]
-        public void TheModuleLoadsAsAToolFolderAndEveryRegisteredDaoResolves()
+        public void TheModuleLoadsAsAToolFolderAndEverythingItsRegistersNameResolves()
         {
-            IEnumerable<Type> daoInterfaces = typeof(IUploadDao).Assembly.GetTypes()
-                .Where(t => t.IsInterface && t.Namespace == typeof(IUploadDao).Namespace && ObjectGetter.Container.IsRegistered(t));
-            Assert.Equal(25, daoInterfaces.Count());
-            foreach (Type type in daoInterfaces)
+            IEnumerable<Type> registered = typeof(IUploadDao).Assembly.GetTypes()
+                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
+            foreach (string layer in new[] { "IDao", "IService", "IPresenter", "IView" })
+            {
+                Assert.Contains(registered, t => t.Namespace.EndsWith("." + layer));
+            }
+            Assert.Equal(25 + 3 + 5 + 4, registered.Count());
+            foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
+            }
+            string[] named = Enum.GetNames(typeof(UploadTypeEnum)).Where(n => ObjectGetter.Container.IsRegistered(n, typeof(IUploadBaseService))).ToArray();
+            Assert.Equal(20, named.Length);
+            foreach (string name in named)
+            {
+                Assert.NotNull(ObjectGetter.GetServiceByName<IUploadBaseService>(name));
             }
         }
 
@@ -73,7 +85,7 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
         /// The upload job's local steps over the tool database, through the module's upload service
         /// and the dao its register hands out: 全部任务 counts and lists every state of the task, a
         /// state selects its rows, the shop and the name narrow them; the states offered are named
-        /// by their numbers. (The marketplace steps need ServiceRegister, which stays out.)
+        /// by their numbers.
         /// </summary>
         [Fact]
         public void TheTaskRowsAreListedAndCountedByStateShopAndName()
