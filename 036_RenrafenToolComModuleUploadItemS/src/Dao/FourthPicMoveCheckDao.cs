@@ -156,8 +156,8 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Dao
                     // Defaults are: picture change off (0) and price change on (1).
                     // FourthNextSetItemInfoDao.UpdateTaskDetail later replaces both with the
                     // user's choices.
-                    uploadTaskDetail.Modifypic = 0;
-                    uploadTaskDetail.Modifyprice = 1;
+                    uploadTaskDetail.Modifypic = "0";
+                    uploadTaskDetail.Modifyprice = "1";
                     uploadTaskDetail.Uploadstate = 0;
                     uploadTaskDetail.Uploadfailmsg = "";
                     uploadTaskDetail.Createtime=System.DateTime.Now;

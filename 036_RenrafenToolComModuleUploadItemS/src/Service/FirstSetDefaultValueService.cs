@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.ItemCheck.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.ItemCheck.DbEntity.ItemCategary;

@@ -4,7 +4,7 @@ using System.Linq;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.UploadTmallItemStep.IDao;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
 

@@ -8,7 +8,7 @@ using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tool.ComModule.ItemCheck.Common;
 using Renrafen.Tool.ComModule.UploadItemStep.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 
 namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service

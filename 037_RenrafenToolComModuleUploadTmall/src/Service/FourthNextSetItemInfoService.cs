@@ -4,7 +4,7 @@ using Renrafen.Tool.ComModule.UploadTmallItemStep.IDao;
 using Renrafen.Tool.ComModule.UploadTmallItemStep.IService;
 using Renrafen.Tool.ComModule.UploadTmallItemStep.ViewEntity;
 using Renrafen.Tool.ComModule.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 
 

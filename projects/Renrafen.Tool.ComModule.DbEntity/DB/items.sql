@@ -348,7 +348,9 @@ CREATE TABLE IF NOT EXISTS sp_task (
   shopid int,
   sysid int,
   remark nvarchar(4000),
-  datatype integer
+  datatype integer,
+  uploadstate int default 0,
+  modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
   id integer primary key autoincrement,
@@ -365,7 +367,10 @@ CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
   onlinekey nvarchar(200),
   modifyprice nvarchar(20),
   modifypic nvarchar(20),
-  createtime datetime
+  createtime datetime,
+  modifytime datetime,
+  del int default 0,
+  sszgusername nvarchar(200)
 );
 CREATE TABLE IF NOT EXISTS cp_pic (
   id integer primary key autoincrement,
