@@ -154,8 +154,8 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Dao
                     }
                     // Every new row starts with Uploadstate 0 and an empty fail message. Modifypic
                     // is 0 and Modifyprice is 1.
-                    spuploadTaskDetail.Modifypic = 0;
-                    spuploadTaskDetail.Modifyprice = 1;
+                    spuploadTaskDetail.Modifypic = "0";
+                    spuploadTaskDetail.Modifyprice = "1";
                     spuploadTaskDetail.Uploadstate = 0;
 
                     spuploadTaskDetail.Uploadfailmsg = "";

@@ -1,0 +1,16 @@
+// The Taobao steps' presenters: the part has no presenter register (the copy and import tools get IItemRepeatedCheckBarPrensenter from ObjectGetter); the presenters that are built and whose services are built.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.Tool.ComModule.UploadItemStep.Prensenter;
+using Renrafen.Tool.ComModule.UploadItemStep.IPrensenter;
+
+namespace Renrafen.Tool.ComModule.UploadItemStep.Register
+{
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<ItemRepeatedCheckBarPrensenter>().As<IItemRepeatedCheckBarPrensenter>();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// The line of the part's Register/PresenterRegister.cs (out: the other presenters it names are out or in no part) whose types resolve.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.Tool.ComModule.UploadTmallItemStep.Prensenter;
+using Renrafen.Tool.ComModule.UploadTmallItemStep.IPrensenter;
+
+namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Register
+{
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(Autofac.Builder.ContainerBuilder builder)
+        {
+            builder.Register<FifthItemUploadPrensenter>().As<IFifthItemUploadPrensenter>();
+        }
+    }
+}
