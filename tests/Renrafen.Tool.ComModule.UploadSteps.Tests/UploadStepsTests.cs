@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Renrafen.DataUtil;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.Tests;
+using Renrafen.Tool.ComModule.UploadItemStep.IDao;
+using Renrafen.Tool.ComModule.UploadItemStep.IPrensenter;
+using Renrafen.Tool.ComModule.UploadItemStep.IService;
+using Renrafen.Tool.ComModule.UploadItemStep.ViewEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Xunit;
+using TmallService = Renrafen.Tool.ComModule.UploadTmallItemStep.IService;
+
+namespace Renrafen.Tool.ComModule.UploadSteps.Tests
+{
+    /// <summary>
+    /// The two upload wizard step modules as a tool folder that ships them runs them (see ModuleSite):
+    /// their registers, the steps' local jobs over the tool database, and the rules they rest on.
+    /// </summary>
+    public class UploadStepsTests : IDisposable
+    {
+        private const string ToolCode = ModuleSite.ToolCode;
+        private static readonly Assembly TaobaoSteps = typeof(ITaskService).Assembly;
+        private static readonly Assembly TmallSteps = typeof(TmallService.ITaskService).Assembly;
+        private readonly ModuleSite _site;
+        private readonly Session _session;
+        private readonly Sys_shop _shop;
+
+        public UploadStepsTests()
+        {
+            _site = new ModuleSite(TaobaoSteps);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(TmallSteps).Build(ObjectGetter.Container);
+            _session = _site.Tool;
+            // the shop's items as the item tools keep them (their own database script makes the table)
+            _session.ExecuteNonQuery("create table if not exists shop_item (id integer primary key autoincrement, shopid int null, sysid int null, " +
+                "onlinekey nvarchar(100) null, name nvarchar(200) null, code nvarchar(100) null, photo nvarchar(500) null, showurl nvarchar(500) null)");
+            _shop = _site.Shell.Insert(new Sys_shop { Name = "测试店铺", Sysid = 1, Istmall = 0 });
+        }
+
+        public void Dispose()
+        {
+            _site.Dispose();
+        }
+
+        private T Get<T>() where T : ICommonServiceBase
+        {
+            T service = ObjectGetter.GetService<T>();
+            service.ToolCode = ToolCode;
+            return service;
+        }
+
+        /// <summary>
+        /// A task of three items in the shop: one whose name is on sale there, one whose code is, one new.
+        /// </summary>
+        private Sp_task AddTask(out Sp_item byName, out Sp_item byCode, out Sp_item fresh)
+        {
+            Sp_task task = _session.Insert(new Sp_task { Shopid = _shop.Id, Sysid = 1 });
+            byName = _session.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = _shop.Id, Name = "夏季T恤", Code = "A1" });
+            byCode = _session.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = _shop.Id, Name = "长裙", Code = "B2" });
+            fresh = _session.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = _shop.Id, Name = "衬衫", Code = "C3" });
+            _session.Insert(new Shop_item { Shopid = _shop.Id, Name = "夏季T恤", Code = "X9", Onlinekey = "1001", Showurl = "http://item/1001" });
+            _session.Insert(new Shop_item { Shopid = _shop.Id, Name = "别的裙子", Code = "B2", Onlinekey = "1002", Showurl = "http://item/1002" });
+            _session.Insert(new Shop_item { Shopid = _shop.Id + 1, Name = "衬衫", Code = "C3", Onlinekey = "1003" });
+            return task;
+        }
+
+        /// <summary>
+        /// The checks hand their progress to the UI thread (ToolServer.InvokeLabel): pump it until done.
+        /// </summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 15000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Both step modules load as a tool folder, and every presenter, service and dao their
+        /// registers name resolves.
+        /// </summary>
+        [Fact]
+        public void BothModulesLoadAsAToolFolderAndEveryRegisteredPresenterResolves()
+        {
+            List<Type> registered = new[] { TaobaoSteps, TmallSteps }.SelectMany(a => a.GetTypes())
+                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
+            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IItemRepeatedCheckBarPrensenter" },
+                registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
+            Assert.Equal(18, registered.Count);
+            foreach (Type type in registered)
+            {
+                Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
+            }
+        }
+
+        /// <summary>
+        /// The repeat-check step through its presenter: the task's items are checked against the
+        /// shop's items and the task keeps that it has passed the step (uploadState 2).
+        /// </summary>
+        [Fact]
+        public void TheRepeatCheckStepChecksTheTaskAndKeepsItsStepInTheToolDatabase()
+        {
+            Sp_item byName, byCode, fresh;
+            Sp_task task = AddTask(out byName, out byCode, out fresh);
+            IItemRepeatedCheckBarPrensenter presenter = ObjectGetter.GetPresenter<IItemRepeatedCheckBarPrensenter>();
+            presenter.ToolCode = ToolCode;
+
+            presenter.Start(task);
+
+            PumpUntil(() => _session.GetEntityByKey<Sp_task>(task.Id).Uploadstate == 2);
+        }
+
+        /// <summary>
+        /// A duplicate is an item of the same shop with the same name or code; the match fills the
+        /// online fields that the next step stores. An item of another shop is no duplicate.
+        /// </summary>
+        [Fact]
+        public void DuplicatesAreFoundByNameOrCodeInTheSameShopOnly()
+        {
+            Sp_item byName, byCode, fresh;
+            Sp_task task = AddTask(out byName, out byCode, out fresh);
+            IItemRepeatedCheckBarService service = Get<IItemRepeatedCheckBarService>();
+            IList<CheckRepeatSpitemViewEntity> found = null;
+            service.CheckFinished += list => found = list;
+
+            service.CheckRepeatSpitemList(service.NeedCheckRepeatSpitemList(task.Id));
+
+            PumpUntil(() => found != null);
+            Assert.Equal(new[] { byName.Id, byCode.Id }, found.Select(f => f.ItemId).OrderBy(i => i));
+            Assert.Equal("1002", found.Single(f => f.ItemId == byCode.Id).OnlineKey);
+            Assert.Equal("http://item/1001", found.Single(f => f.ItemId == byName.Id).Url);
+        }
+
+        /// <summary>
+        /// Choosing what to do with the duplicates, then the upload rows the picture step builds:
+        /// a dropped item gets no row, an item kept as a duplicate is overwritten (TaobaoCover, the
+        /// only rows the item-info step lists), a new item is a new upload; failed rows are counted
+        /// for the upload step, by the Tmall steps' task service alike.
+        /// </summary>
+        [Fact]
+        public void DuplicatesChosenThenUploadRowsAreOverwritesOrNewUploads()
+        {
+            Sp_item byName, byCode, fresh;
+            Sp_task task = AddTask(out byName, out byCode, out fresh);
+
+            Get<ISecondItemRepeatedCheckService>().DelOrUpdateSpItem(new List<int> { byCode.Id },
+                new Dictionary<int, string> { { byName.Id, "1001" } }, new Dictionary<int, string> { { byName.Id, "http://item/1001" } });
+            IFourthPicMoveCheckDao picDao = ObjectGetter.GetDao<IFourthPicMoveCheckDao>();
+            picDao.ToolCode = ToolCode;
+            picDao.InsertUploadTaskDetailList(task.Id);
+
+            IList<Sp_uploadTaskDetail> rows = _session.GetEntityListByWhere<Sp_uploadTaskDetail>("taskId={0}", new object[] { task.Id });
+            Assert.Equal(new[] { byName.Id, fresh.Id }, rows.Select(r => r.Itemid).OrderBy(i => i));
+            Assert.Equal((int)CommonEnum.UploadType.TaobaoCover, rows.Single(r => r.Itemid == byName.Id).Uploadtype);
+            Assert.Equal((int)CommonEnum.UploadType.Taobao, rows.Single(r => r.Itemid == fresh.Id).Uploadtype);
+            Assert.All(rows, r => Assert.Equal("测试店铺", r.Shopname));
+            Assert.Equal("1001", _session.GetEntityByKey<Sp_item>(byName.Id).Onlinekey);
+
+            SetItemInfoViewEntity info = Get<IFourthNextSetItemInfoService>().GetViewEntityList(task).Single();
+            Assert.Equal(byName.Id, info.ItemId);
+            Assert.Equal("0", info.ModifyPic);
+
+            Sp_uploadTaskDetail failed = rows.First();
+            failed.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.UploadFail;
+            _session.UpdateByKey(failed);
+            Assert.Equal(1, Get<ITaskService>().GetFailTaskDetail(task.Id));
+            Assert.Equal(1, Get<TmallService.ITaskService>().GetFailTaskDetail(task.Id));
+            Assert.Equal(0, Get<ITaskService>().GetFailTaskDetail(task.Id + 1));
+        }
+    }
+}
