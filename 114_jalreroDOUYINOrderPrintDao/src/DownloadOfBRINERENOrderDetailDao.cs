@@ -30,7 +30,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
     using Renrafen.ToolBox.Common;
     using Renrafen.ToolBox.DbEntity;
     using Renrafen.ToolBox.Tool.Order.JDJZ;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using RenrafenCommonUtil;
     using RenrafenDataUtil;
     using System;

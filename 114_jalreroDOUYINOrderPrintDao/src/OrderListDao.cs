@@ -1079,7 +1079,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             if (filterList != null && filterList.Count > 0)
             {
                 Bill_order billOrder = new Bill_order();
-                Reverser<Bill_order> reveser = new Reverser<Bill_order>(billOrder.GetType(), "Receivername", jalrero.DOUYINOrderPrint.Common.ReverserInfo.Direction.Decending);
+                Common.Reverser<Bill_order> reveser = new Common.Reverser<Bill_order>(billOrder.GetType(), "Receivername", jalrero.DOUYINOrderPrint.Common.ReverserInfo.Direction.Decending);
                 (filterList as List<Bill_order>).Sort(reveser);
             }
 

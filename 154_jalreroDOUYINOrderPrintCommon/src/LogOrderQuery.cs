@@ -29,7 +29,7 @@ namespace jalrero.DOUYINOrderPrint.Common
         /// </summary>
         /// <param name="billOrderList"></param>
         /// <param name="operation"></param>
-        public void antispamStartThread(IList<Bill_order> billOrderList,AntispamOrderQueryRequest.OperationType operation)
+        public void antispamStartThread(IList<Bill_order> billOrderList,AntispamOrderQueryRequest.OperationType operation = AntispamOrderQueryRequest.OperationType.batch_download)
         {
             try
             {

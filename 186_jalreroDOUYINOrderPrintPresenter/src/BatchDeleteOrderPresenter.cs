@@ -8,7 +8,7 @@ using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
 using jalrero.DOUYINOrderPrint.IPresenter;
 using jalrero.DOUYINOrderPrint.IService;
 using jalrero.DOUYINOrderPrint.View;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 namespace jalrero.DOUYINOrderPrint.Presenter

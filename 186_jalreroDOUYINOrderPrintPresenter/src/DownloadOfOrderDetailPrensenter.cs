@@ -7,7 +7,7 @@ using jalrero.DOUYINOrderPrint.IService;
 using jalrero.DOUYINOrderPrint.Common;
 using jalrero.DOUYINOrderPrint.View;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 namespace jalrero.DOUYINOrderPrint.Presenter

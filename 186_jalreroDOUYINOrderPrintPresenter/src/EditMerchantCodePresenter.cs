@@ -4,7 +4,7 @@ using jalrero.DOUYINOrderPrint.IService;
 using jalrero.DOUYINOrderPrint.View;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.DOUYINOrderPrint.Presenter
 {

@@ -6,7 +6,7 @@ using jalrero.OrderCommon.Common.PublicControl;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Controls;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

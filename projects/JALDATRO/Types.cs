@@ -42,9 +42,11 @@ namespace JALDATRO.Response
     }
 
     /// <summary>
-    /// 一单多包裹发货的响应（调用方只读取基类的错误码与说明）。
+    /// 一单多包裹发货的响应（data.pack_list：发出的包裹）。
     /// </summary>
     public class OrderLogisticsAddMultiPackResponse : MELLEDORResponse
     {
+        [JsonProperty("data")]
+        public MultiPackdata data { get; set; }
     }
 }

@@ -77,7 +77,15 @@ namespace JALDATRO.Request
             print_order_list = 5,
             export_order = 6,
             export_order_list = 7,
-            delete_order = 8
+            delete_order = 8,
+            batch_download = 9,
+            query_private = 10,
+            query_shop_info = 11,
+            query_item_info = 12,
+            query_aftersale_info = 13,
+            query_receipt_info = 14,
+            light_print_waybill = 15,
+            DELETE = 16
         }
     }
 }

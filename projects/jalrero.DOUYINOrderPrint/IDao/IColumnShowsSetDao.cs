@@ -1,0 +1,20 @@
+// IColumnShowsSetDao: the dao interface of ColumnShowsSetDao, written from it (no part holds it).
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System;
+using jalrero.DOUYINOrderPrint.Dao;
+using jalrero.DOUYINOrderPrint.DbEntity;
+using jalrero.DOUYINOrderPrint.IDao;
+using jalrero.DOUYINOrderPrint.IDao;
+
+namespace jalrero.DOUYINOrderPrint.IDao
+{
+    public interface IColumnShowsSetDao
+    {
+        IList<Bill_grid> GetBillGrids();
+        IList<Bill_column> GetColumns(string gridCode,out IList<Bill_gridColumn> billGridColumns);
+        void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode);
+        void UpdateBillColumn(Bill_column column);
+    }
+}

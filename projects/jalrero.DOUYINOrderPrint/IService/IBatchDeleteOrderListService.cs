@@ -1,0 +1,30 @@
+// IBatchDeleteOrderListService: the service interface of BatchDeleteOrderListService, written from it (no part holds it).
+using JALDATRO.Request;
+using JALDATRO.Response;
+using Newtonsoft.Json;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System;
+using jalrero.DOUYINOrderPrint.Common;
+using jalrero.DOUYINOrderPrint.DbEntity;
+using jalrero.DOUYINOrderPrint.IDao;
+using jalrero.DOUYINOrderPrint.IService;
+using jalrero.DOUYINOrderPrint.Service;
+using jalrero.DOUYINOrderPrint.IService;
+
+namespace jalrero.DOUYINOrderPrint.IService
+{
+    public interface IBatchDeleteOrderListService
+    {
+        void DeleteOrderList(string time, int shopid);
+        void DeleteOrderList(IList<Bill_order> billOrdersList);
+        void Stop();
+        IList<Bill_order> GetOrderList(string time, int shopid);
+        int GetOrderListCount(string time, int shopid);
+        void DeleteOrder(object order);
+    }
+}
