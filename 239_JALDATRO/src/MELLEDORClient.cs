@@ -166,7 +166,7 @@ namespace JALDATRO
             frmdata.Add(SIGN, _sign);
             frmdata.Add("v", "2");
 
-            string serverUrlNew = this.serverUrl + request.GetApiName();
+            string serverUrlNew = SdkSupport.MarketUrl.Of("douyin", this.serverUrl + request.GetApiName());
 
             url = sendByPost(serverUrlNew, frmdata);
 

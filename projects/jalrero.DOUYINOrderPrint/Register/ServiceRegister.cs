@@ -1,0 +1,24 @@
+// ServiceRegister: binds this tool's service classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
+// the tool has no register part of its own. Written as the other order tools' registers (e.g. part 179); only the classes that are built.
+using Autofac.Builder;
+using jalrero.DOUYINOrderPrint.Service;
+using jalrero.DOUYINOrderPrint.IService;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DOUYINOrderPrint.Register
+{
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<BacthAddressConfirmService>().As<IBacthAddressConfirmService>();
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<DownloadOfDYOrderDetailService>().As<IDownloadBaseService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+        }
+    }
+}
