@@ -5,3 +5,4 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyProduct("网店助手")]
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: InternalsVisibleTo("Renrafen.ToolBox.Tests")]
+[assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]

@@ -1,5 +1,6 @@
-// ShipTemplateDao: this tool's express-template dao, with the one member its services call (GetCompanyIds), read through the e-waybill
-// module's ShipSortingDao as the Taobao tool's ShipTemplateDao (part 174) does; no part of this tool holds it.
+// ShipTemplateDao: this tool's express-template dao; no part of this tool holds it. The templates are the order module's
+// (Jalrero.OrderCommon.LogisticsTmp's ShipTemplateDao, which its daos name); GetCompanyIds reads the companies of the express sorting
+// through the e-waybill module's ShipSortingDao, as the Taobao tool's ShipTemplateDao (part 174) does.
 using System.Data;
 using Jalrero.OrderCommon.DzmdInfo.Dao;
 using jalrero.DOUYINOrderPrint.IDao;
@@ -7,7 +8,7 @@ using Renrafen.ToolBox.Common;
 
 namespace jalrero.DOUYINOrderPrint.Dao
 {
-    public class ShipTemplateDao : CommonBaseDao, IShipTemplateDao, IDaoBase
+    public class ShipTemplateDao : Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao, IShipTemplateDao, IDaoBase
     {
         public DataTable GetCompanyIds()
         {

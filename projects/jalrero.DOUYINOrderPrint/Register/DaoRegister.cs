@@ -34,6 +34,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
         }
     }
 }

@@ -1,0 +1,68 @@
+using System.Linq;
+using jalrero.DOUYINOrderPrint.Dao;
+using jalrero.DOUYINOrderPrint.DbEntity;
+using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
+using jalrero.DOUYINOrderPrint.IService;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.DOUYINOrderPrint.Tests
+{
+    public class DouyinJobTests
+    {
+        private const string Order4001 = "{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"order_id\":\"4001\",\"order_status\":2,\"order_status_desc\":\"备货中\","
+            + "\"create_time\":1765000000,\"update_time\":1765000100,\"pay_time\":1765000050,\"pay_amount\":2990,\"post_amount\":0,\"order_amount\":2990,"
+            + "\"buyer_words\":\"尽快发货\",\"seller_words\":\"\",\"post_receiver\":\"张三\",\"post_tel\":\"13800000000\","
+            + "\"post_addr\":{\"province\":{\"name\":\"浙江省\",\"id\":\"33\"},\"city\":{\"name\":\"杭州市\",\"id\":\"3301\"},\"town\":{\"name\":\"西湖区\",\"id\":\"330106\"},\"street\":{\"name\":\"文三路\",\"id\":\"1\"},\"detail\":\"100号\"},"
+            + "\"sku_order_list\":[{\"order_id\":\"4001001\",\"parent_order_id\":\"4001\",\"product_id\":\"77\",\"product_name\":\"保温杯\",\"sku_id\":\"7701\",\"item_num\":1,\"origin_amount\":2990,\"pay_amount\":2990,\"order_status\":2,\"code\":\"BWB-1\"}]}";
+
+        [Fact]
+        public void ToolRegisters_JoinTheDownloadListAndSendServices()
+        {
+            using (new ToolSite())
+            {
+                Assert.IsType<Service.DownloadOfDYOrderDetailService>(ObjectGetter.GetService<IDownloadBaseService>());
+                Assert.IsType<Service.OrderListService>(ObjectGetter.GetService<IOrderListService>());
+                Assert.IsType<Service.BatchSendItemService>(ObjectGetter.GetService<IBatchSendItemService>());
+            }
+        }
+
+        [Fact]
+        public void DownloadByOrderCode_SavesThePlatformOrderAsWaitingForDelivery()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                IDownloadBaseService service = ObjectGetter.GetService<IDownloadBaseService>();
+
+                DownloadMessage message = service.Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1", new object[0], "id").Single();
+                Assert.True(message.IsOk, message.ErrorMessage);
+                Assert.StartsWith("4001", order.Ordercode);
+                Assert.Equal((int)OrderStateEnum.等待发货, order.State);
+                Assert.Equal("张三", order.Receivername);
+            }
+        }
+
+        [Fact]
+        public void PlatformStates_MapToTheToolsOrderStates()
+        {
+            DownloadOfBRINERENOrderDetailDao dao = new DownloadOfBRINERENOrderDetailDao(new OrderListDao(new EncryptAndDecryptDataDao()));
+            // 1 待支付, 2 备货中, 3 已发货, 4 已取消, 5 已完成, 6-8 售后, 101 部分发货
+            int[][] map = { new[] { 1, 0 }, new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 4 }, new[] { 5, 3 }, new[] { 7, 5 }, new[] { 101, 101 }, new[] { 99, 0 } };
+            foreach (int[] m in map)
+            {
+                Assert.Equal(m[1], dao.OrderStateConvert(m[0], 0));
+            }
+            Assert.Equal("待发货", OrderStateGetter.GetGetOrderStateByState(dao.OrderStateConvert(2, 0)));
+            Assert.Equal("部分发货", OrderStateGetter.GetGetOrderStateByState(dao.OrderStateConvert(101, 0)));
+        }
+    }
+}
