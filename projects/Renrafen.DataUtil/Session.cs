@@ -107,6 +107,7 @@ namespace Renrafen.DataUtil
         /// </summary>
         internal static string ToParameterSql(string sql, object[] parms, IList<DbParameter> listParameter)
         {
+            sql = SqlServerSchema.ToSqlite(sql);
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;

@@ -18,7 +18,7 @@ namespace jalrero.DOUYINOrderPrint.Tests
             + "\"create_time\":1765000000,\"update_time\":1765000100,\"pay_time\":1765000050,\"pay_amount\":2990,\"post_amount\":0,\"order_amount\":2990,"
             + "\"buyer_words\":\"尽快发货\",\"seller_words\":\"\",\"post_receiver\":\"张三\",\"post_tel\":\"13800000000\","
             + "\"post_addr\":{\"province\":{\"name\":\"浙江省\",\"id\":\"33\"},\"city\":{\"name\":\"杭州市\",\"id\":\"3301\"},\"town\":{\"name\":\"西湖区\",\"id\":\"330106\"},\"street\":{\"name\":\"文三路\",\"id\":\"1\"},\"detail\":\"100号\"},"
-            + "\"sku_order_list\":[{\"order_id\":\"4001001\",\"parent_order_id\":\"4001\",\"product_id\":\"77\",\"product_name\":\"保温杯\",\"sku_id\":\"7701\",\"item_num\":1,\"origin_amount\":2990,\"pay_amount\":2990,\"order_status\":2,\"code\":\"BWB-1\"}]}";
+            + "\"sku_order_list\":[{\"order_id\":\"4001001\",\"parent_order_id\":\"4001\",\"product_id\":\"77\",\"product_name\":\"保温杯\",\"sku_id\":\"7701\",\"item_num\":1,\"origin_amount\":2990,\"pay_amount\":2990,\"order_status\":2,\"code\":\"BWB-1\",\"after_sale_info\":{\"after_sale_status\":0},\"spec\":[{\"name\":\"颜色\",\"value\":\"白\"}]}]}";
 
         [Fact]
         public void ToolRegisters_JoinTheDownloadListAndSendServices()
@@ -43,11 +43,13 @@ namespace jalrero.DOUYINOrderPrint.Tests
 
                 DownloadMessage message = service.Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
 
-                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1", new object[0], "id").Single();
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
                 Assert.True(message.IsOk, message.ErrorMessage);
-                Assert.StartsWith("4001", order.Ordercode);
+                Assert.Equal("4001", order.Ordercode);
                 Assert.Equal((int)OrderStateEnum.等待发货, order.State);
                 Assert.Equal("张三", order.Receivername);
+                Assert.Equal(29.9m, order.Payment);
+                Assert.Equal("保温杯", site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Productname);
             }
         }
 
