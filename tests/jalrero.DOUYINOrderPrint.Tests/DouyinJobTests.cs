@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
 using jalrero.DOUYINOrderPrint.Dao;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
@@ -51,6 +54,57 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Assert.Equal(29.9m, order.Payment);
                 Assert.Equal("保温杯", site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Productname);
             }
+        }
+
+        [Fact]
+        public void SendItem_ShipsTheOrderOnThePlatform_AndAShippedOrderIsRefusedWithThePlatformsMessage()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                // the shell's courier list and the platform's code of the courier (base data)
+                Renrafen.DataUtil.Session shellDb = new Renrafen.DataUtil.Session();
+                shellDb.ExecuteNonQuery("insert into sys_shipCompany (name, code, del) values ('圆通速递', 'YTO', 0)");
+                int companyId = System.Convert.ToInt32(shellDb.ExecuteScalar("select id from sys_shipCompany where code='YTO'"));
+                shellDb.ExecuteNonQuery("insert into sys_sysShipCompany (sysId, name, value, del) values (50, '圆通速递', 'yuantong', 0)");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                order.Logisticsno = "YT100200300";
+                order.Logisticscompanyid = companyId;
+
+                IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.SendItemFinished += delegate (List<SendItemStateEntity> list) { states = list; done.Set(); };
+                service.SendItem(new List<Bill_order> { order });
+                Assert.True(Finished(done));
+                Assert.True(states.Single().Success, states.Single().Errors);
+                JObject shipped = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
+                Assert.Equal(3, (int)shipped["order_status"]);
+                Assert.Equal("YT100200300", (string)shipped["logistics_info"][0]["tracking_no"]);
+                Assert.Equal((int)OrderStateEnum.已发货, site.Db.GetEntityByKey<Bill_order>(order.Id).State);
+
+                done.Reset();
+                service.SendItem(new List<Bill_order> { order });
+                Assert.True(Finished(done));
+                // the service keeps the states of its earlier sends in the list it reports
+                Assert.False(states.Last().Success);
+                Assert.Contains("订单状态不允许发货", states.Last().Errors);
+            }
+        }
+
+        /// <summary>
+        /// The send reports through the program's window thread (ToolServer.InvokeLabel): the test thread runs its messages meanwhile.
+        /// </summary>
+        private static bool Finished(ManualResetEvent done)
+        {
+            for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+            return done.WaitOne(0);
         }
 
         [Fact]

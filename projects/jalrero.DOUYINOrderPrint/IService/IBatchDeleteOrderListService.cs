@@ -20,6 +20,8 @@ namespace jalrero.DOUYINOrderPrint.IService
 {
     public interface IBatchDeleteOrderListService
     {
+        event ProgressChanged CheckProgressChanged;
+        event DeleteFinished UpdateFinished;
         void DeleteOrderList(string time, int shopid);
         void DeleteOrderList(IList<Bill_order> billOrdersList);
         void Stop();

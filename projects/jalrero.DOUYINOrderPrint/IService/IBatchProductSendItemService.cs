@@ -18,6 +18,8 @@ namespace jalrero.DOUYINOrderPrint.IService
 {
     public interface IBatchProductSendItemService
     {
+        event SendItemProgressChanged SendItemProgressChanged;
+        event SendItemFinished SendItemFinished;
         void SendItem(IList<Bill_orderProduct> listOrder);
         Image GetSysImage(int sysId);
         Sys_shop GetShopById(int shopId);

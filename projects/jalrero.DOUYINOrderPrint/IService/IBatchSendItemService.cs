@@ -23,6 +23,8 @@ namespace jalrero.DOUYINOrderPrint.IService
 {
     public interface IBatchSendItemService
     {
+        event SendItemProgressChanged SendItemProgressChanged;
+        event SendItemFinished SendItemFinished;
         IList<Bill_order> GetNeedSendItemOrderList(IList<int> listOrderId);
         void UpdateBillOrder(IList<Bill_order> billOrders);
         void SendItem(IList<Bill_order> listOrder);

@@ -23,6 +23,8 @@ namespace jalrero.DOUYINOrderPrint.IService
 {
     public interface IDownloadBaseService
     {
+        event DownloadDetailProgressChanged ProgressChanged;
+        event DownloadOrderEnded DownloadEnded;
         string ToolCode { get; set; }
         DownloadMessage Download(OrderConditionEntity orderConditionEntity);
         void ReturnDistrOrderSearchListResponse (JALDATRO.Request.IOP.IopSellerOrderlistRequest request, out JALDATRO.Response.IOP.IopSellerOrderlistResponse response, int shopId);
