@@ -14,7 +14,8 @@ namespace MarketServer
     /// (DouYinAuthGetHandler.ashx: {"errMsg":"","data":{...}}) and its token (ShopAuthCodeHandler.ashx: "ADDACCABB" + token).
     /// Data (douyin/): shops.json [{"shop_id","shop_name","code","access_token","refresh_token","service":{"Id","SpecValue","ActionType","ServiceEndTime"}}],
     /// orders.json [the platform's shop_order_detail objects: "shop_id","order_id","order_status" (1 待支付, 2 备货中, 3 已发货, 4 已取消,
-    /// 5 已完成, 101 部分发货),"create_time","update_time" (unix seconds),"seller_words","sku_order_list",...],
+    /// 5 已完成, 101 部分发货),"b_type" (0 when missing),"create_time","update_time" (unix seconds),"seller_words","sku_order_list" (each with
+    /// "after_sale_info":{"after_sale_status"}),...],
     /// companies.json [{"id","name","code"}].
     /// </summary>
     public class Douyin : Platform
@@ -112,7 +113,8 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// The shop's orders created (or updated) in the asked time span, of the asked statuses (combine_status), a page of
+        /// The shop's orders created (or updated) in the asked time span, of the asked statuses (combine_status) and business
+        /// type (b_type; an order without one is 0), a page of
         /// them (page from 0, size), newest first, with the count of all.
         /// </summary>
         private string SearchList(MarketCall call)
@@ -121,13 +123,15 @@ namespace MarketServer
             JObject p = Params(call);
             long createStart = Taobao.ParseLong((string)p["create_time_start"], 0), createEnd = Taobao.ParseLong((string)p["create_time_end"], 0);
             long updateStart = Taobao.ParseLong((string)p["update_time_start"], 0), updateEnd = Taobao.ParseLong((string)p["update_time_end"], 0);
+            string bType = (string)p["b_type"];
             HashSet<string> states = new HashSet<string>((p["combine_status"] as JArray ?? new JArray()).OfType<JObject>()
                 .Select(c => (string)c["order_status"]).Where(s => !string.IsNullOrEmpty(s)).SelectMany(s => s.Split(',')));
             List<JObject> orders = Data.Load<JArray>(P, "orders").OfType<JObject>()
                 .Where(o => (string)o["shop_id"] == (string)shop["shop_id"]
                     && (createStart <= 0 || (long)o["create_time"] >= createStart) && (createEnd <= 0 || (long)o["create_time"] <= createEnd)
                     && (updateStart <= 0 || (long)o["update_time"] >= updateStart) && (updateEnd <= 0 || (long)o["update_time"] <= updateEnd)
-                    && (states.Count == 0 || states.Contains((string)o["order_status"])))
+                    && (states.Count == 0 || states.Contains((string)o["order_status"]))
+                    && (string.IsNullOrEmpty(bType) || bType == ((string)o["b_type"] ?? "0")))
                 .OrderByDescending(o => (long)o["create_time"]).ToList();
             int page = (int)Taobao.ParseLong((string)p["page"], 0);
             int size = (int)Taobao.ParseLong((string)p["size"], 20);

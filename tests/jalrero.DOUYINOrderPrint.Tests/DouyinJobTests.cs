@@ -57,6 +57,35 @@ namespace jalrero.DOUYINOrderPrint.Tests
         }
 
         [Fact]
+        public void DownloadByCreateTime_TakesTheAskedStatesOfTheSpan_AndTheListCountsThemByState()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                string shippedOrder = Order4001.Replace("4001", "4002").Replace("\"order_status\":2", "\"order_status\":3");
+                string oldOrder = Order4001.Replace("4001", "4003").Replace("1765000000", "1700000000");
+                market.Put("douyin", "orders", "[" + Order4001 + "," + shippedOrder + "," + oldOrder + "]");
+                System.DateTime epoch = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+
+                DownloadMessage message = ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity
+                {
+                    ShopId = site.ShopId,
+                    State = "2",
+                    StartTime = epoch.AddSeconds(1764990000),
+                    EndTime = epoch.AddSeconds(1765010000),
+                    CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.WithCreateTime.ToString()
+                });
+
+                Assert.True(message.IsOk, message.ErrorMessage);
+                Assert.Equal("4001", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+                int count;
+                ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 0 }, out count);
+                Assert.Equal(1, count);
+            }
+        }
+
+        [Fact]
         public void SendItem_ShipsTheOrderOnThePlatform_AndAShippedOrderIsRefusedWithThePlatformsMessage()
         {
             using (ToolSite site = new ToolSite())
