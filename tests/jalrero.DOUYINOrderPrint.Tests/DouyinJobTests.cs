@@ -1,0 +1,153 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using jalrero.DOUYINOrderPrint.Dao;
+using jalrero.DOUYINOrderPrint.DbEntity;
+using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
+using jalrero.DOUYINOrderPrint.IService;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.DOUYINOrderPrint.Tests
+{
+    public class DouyinJobTests
+    {
+        private const string Order4001 = "{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"order_id\":\"4001\",\"order_status\":2,\"order_status_desc\":\"备货中\","
+            + "\"create_time\":1765000000,\"update_time\":1765000100,\"pay_time\":1765000050,\"pay_amount\":2990,\"post_amount\":0,\"order_amount\":2990,"
+            + "\"buyer_words\":\"尽快发货\",\"seller_words\":\"\",\"post_receiver\":\"张三\",\"post_tel\":\"13800000000\","
+            + "\"post_addr\":{\"province\":{\"name\":\"浙江省\",\"id\":\"33\"},\"city\":{\"name\":\"杭州市\",\"id\":\"3301\"},\"town\":{\"name\":\"西湖区\",\"id\":\"330106\"},\"street\":{\"name\":\"文三路\",\"id\":\"1\"},\"detail\":\"100号\"},"
+            + "\"sku_order_list\":[{\"order_id\":\"4001001\",\"parent_order_id\":\"4001\",\"product_id\":\"77\",\"product_name\":\"保温杯\",\"sku_id\":\"7701\",\"item_num\":1,\"origin_amount\":2990,\"pay_amount\":2990,\"order_status\":2,\"code\":\"BWB-1\",\"after_sale_info\":{\"after_sale_status\":0},\"spec\":[{\"name\":\"颜色\",\"value\":\"白\"}]}]}";
+
+        [Fact]
+        public void ToolRegisters_JoinTheDownloadListAndSendServices()
+        {
+            using (new ToolSite())
+            {
+                Assert.IsType<Service.DownloadOfDYOrderDetailService>(ObjectGetter.GetService<IDownloadBaseService>());
+                Assert.IsType<Service.OrderListService>(ObjectGetter.GetService<IOrderListService>());
+                Assert.IsType<Service.BatchSendItemService>(ObjectGetter.GetService<IBatchSendItemService>());
+            }
+        }
+
+        [Fact]
+        public void DownloadByOrderCode_SavesThePlatformOrderAsWaitingForDelivery()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                IDownloadBaseService service = ObjectGetter.GetService<IDownloadBaseService>();
+
+                DownloadMessage message = service.Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                Assert.True(message.IsOk, message.ErrorMessage);
+                Assert.Equal("4001", order.Ordercode);
+                Assert.Equal((int)OrderStateEnum.等待发货, order.State);
+                Assert.Equal("张三", order.Receivername);
+                Assert.Equal(29.9m, order.Payment);
+                Assert.Equal("保温杯", site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Productname);
+            }
+        }
+
+        [Fact]
+        public void DownloadByCreateTime_TakesTheAskedStatesOfTheSpan_AndTheListCountsThemByState()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                string shippedOrder = Order4001.Replace("4001", "4002").Replace("\"order_status\":2", "\"order_status\":3");
+                string oldOrder = Order4001.Replace("4001", "4003").Replace("1765000000", "1700000000");
+                market.Put("douyin", "orders", "[" + Order4001 + "," + shippedOrder + "," + oldOrder + "]");
+                System.DateTime epoch = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+
+                DownloadMessage message = ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity
+                {
+                    ShopId = site.ShopId,
+                    State = "2",
+                    StartTime = epoch.AddSeconds(1764990000),
+                    EndTime = epoch.AddSeconds(1765010000),
+                    CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.WithCreateTime.ToString()
+                });
+
+                Assert.True(message.IsOk, message.ErrorMessage);
+                Assert.Equal("4001", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+                int count;
+                ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 0 }, out count);
+                Assert.Equal(1, count);
+            }
+        }
+
+        [Fact]
+        public void SendItem_ShipsTheOrderOnThePlatform_AndAShippedOrderIsRefusedWithThePlatformsMessage()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                // the shell's courier list and the platform's code of the courier (base data)
+                Renrafen.DataUtil.Session shellDb = new Renrafen.DataUtil.Session();
+                shellDb.ExecuteNonQuery("insert into sys_shipCompany (name, code, del) values ('圆通速递', 'YTO', 0)");
+                int companyId = System.Convert.ToInt32(shellDb.ExecuteScalar("select id from sys_shipCompany where code='YTO'"));
+                shellDb.ExecuteNonQuery("insert into sys_sysShipCompany (sysId, name, value, del) values (50, '圆通速递', 'yuantong', 0)");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                order.Logisticsno = "YT100200300";
+                order.Logisticscompanyid = companyId;
+
+                IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.SendItemFinished += delegate (List<SendItemStateEntity> list) { states = list; done.Set(); };
+                service.SendItem(new List<Bill_order> { order });
+                Assert.True(Finished(done));
+                Assert.True(states.Single().Success, states.Single().Errors);
+                JObject shipped = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
+                Assert.Equal(3, (int)shipped["order_status"]);
+                Assert.Equal("YT100200300", (string)shipped["logistics_info"][0]["tracking_no"]);
+                Assert.Equal((int)OrderStateEnum.已发货, site.Db.GetEntityByKey<Bill_order>(order.Id).State);
+
+                done.Reset();
+                service.SendItem(new List<Bill_order> { order });
+                Assert.True(Finished(done));
+                // the service keeps the states of its earlier sends in the list it reports
+                Assert.False(states.Last().Success);
+                Assert.Contains("订单状态不允许发货", states.Last().Errors);
+            }
+        }
+
+        /// <summary>
+        /// The send reports through the program's window thread (ToolServer.InvokeLabel): the test thread runs its messages meanwhile.
+        /// </summary>
+        private static bool Finished(ManualResetEvent done)
+        {
+            for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+            return done.WaitOne(0);
+        }
+
+        [Fact]
+        public void PlatformStates_MapToTheToolsOrderStates()
+        {
+            DownloadOfBRINERENOrderDetailDao dao = new DownloadOfBRINERENOrderDetailDao(new OrderListDao(new EncryptAndDecryptDataDao()));
+            // 1 待支付, 2 备货中, 3 已发货, 4 已取消, 5 已完成, 6-8 售后, 101 部分发货
+            int[][] map = { new[] { 1, 0 }, new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 4 }, new[] { 5, 3 }, new[] { 7, 5 }, new[] { 101, 101 }, new[] { 99, 0 } };
+            foreach (int[] m in map)
+            {
+                Assert.Equal(m[1], dao.OrderStateConvert(m[0], 0));
+            }
+            Assert.Equal("待发货", OrderStateGetter.GetGetOrderStateByState(dao.OrderStateConvert(2, 0)));
+            Assert.Equal("部分发货", OrderStateGetter.GetGetOrderStateByState(dao.OrderStateConvert(101, 0)));
+        }
+    }
+}
