@@ -1,0 +1,45 @@
+// IBatchSendItemPresenter: the interface of BatchSendItemPresenter, written from it and its callers (no part holds it).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Renrafen.ToolBox.Common;
+using jalrero.PDDOrderPrint.Common;
+using jalrero.PDDOrderPrint.DbEntity;
+using jalrero.PDDOrderPrint.IPresenter;
+using jalrero.PDDOrderPrint.IService;
+using System.Data;
+using System.Drawing;
+using jalrero.PDDOrderPrint.View;
+using System.Windows.Forms;
+using Jalrero.OrderCommon.SmsTmp.IService;
+using System.Threading;
+using Top.Api.Request;
+using Top.Api.Response;
+using Renrafen.ToolBox.Tool;
+using Renrafen.CommonUtil;
+
+namespace jalrero.PDDOrderPrint.IPresenter
+{
+    public interface IBatchSendItemPresenter
+    {
+        IBatchSendItemPresenter Presenter { get; set; }
+        ScanCodeSendItemView ScanCodeSendItemView { get; }
+        void Start(int cannotSendCount, IList<Bill_order> orderList, bool isAgainSend);
+        void SendItem(IList<Bill_order> listOrder, bool IsExtra = false);
+        void SendItemResponse(object _billOrderList);
+        void StopSend();
+        void UpdateBillOrder(IList<Bill_order> billOrders);
+        void __batchSendItemService_SendItemProgressChanged(int curValue, string progressInfo);
+        void __batchSendItemService_SendItemFinshed(List<SendItemStateEntity> listSendState);
+        DataTable GetShowShipCompnay();
+        Image GetSysImage(int sysId);
+        Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId);
+        string GetOrderState(int state);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType);
+        Bill_orderProduct GetOrderProduct(int id);
+        DialogResult StartScanCodeView();
+        void Dispose();
+        string ScanCodeSendItem(Bill_order order);
+    }
+}

@@ -1,0 +1,26 @@
+// IInvoiceTemplateManagePresenter: the presenter interface of InvoiceTemplateManagePresenter, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Collections;
+using System.Data;
+using System;
+using jalrero.PDDOrderPrint.DbEntity;
+using jalrero.PDDOrderPrint.IPresenter;
+using jalrero.PDDOrderPrint.IService;
+using jalrero.PDDOrderPrint.View;
+
+namespace jalrero.PDDOrderPrint.IPresenter
+{
+    public interface IInvoiceTemplateManagePresenter
+    {
+        void Start();
+        void Start(string shipTemplateName);
+        IList<Sys_invoiceTmp> GetAllInvoiceTem();
+        IList<Sys_invoiceTmp> GetBaseTemplate();
+        void Save(Sys_invoiceTmp invoiceTmp);
+        void Delete(Sys_invoiceTmp invoiceTmp);
+        InvoiceBillPrintSettingEntity OnGetSettings();
+        void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
+    }
+}

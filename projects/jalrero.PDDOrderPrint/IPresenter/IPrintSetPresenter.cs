@@ -1,0 +1,39 @@
+// IPrintSetPresenter: the interface of PrintSetPresenter, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using jalrero.PDDOrderPrint.IPresenter;
+using jalrero.PDDOrderPrint.IService;
+using Renrafen.ToolBox.Common;
+using jalrero.PDDOrderPrint.View;
+using System.Windows.Forms;
+using jalrero.PDDOrderPrint.DbEntity;
+using Jalrero.OrderCommon.SubPlatformModule;
+using Jalrero.OrderCommon.LogisticsTmp;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo;
+using Jalrero.OrderCommon.Common.DbEntity;
+
+namespace jalrero.PDDOrderPrint.IPresenter
+{
+    public interface IPrintSetPresenter
+    {
+        ISetShopPresenter SetShopPresenter { get; }
+        IBuyerMessagePresenter BuyerMessagePresenter { get; }
+        PrintSetView View { get; }
+        IOrdersPrintPresenter OrdersPrintPresenter { get; }
+        void Start();
+        void StartLogisticSinglePrinter(IList<Bill_order> billOrderList);
+        void SetBuyerMessage(bool showMessage);
+        void StartLogisticMorePrinter(IList<Bill_order> billOrderList);
+        IList<string> GetPrinters();
+        IList<Sys_shipTemplate> GetUserShipTemplate();
+        void SaveShipTemplate(IList<Sys_shipTemplate> listShipTemplate);
+        IList<Bill_deliveryAddress> GetDelivers();
+        void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        void SavePrintSet(Bill_printSet entity);
+        void SaveDefaultDeliver(int deliverId);
+        void ShowSetShopView();
+        void ShowPddSetShopView();
+        void Delete();
+    }
+}
