@@ -13,6 +13,7 @@ using Renrafen.ToolBox.DbEntity;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;

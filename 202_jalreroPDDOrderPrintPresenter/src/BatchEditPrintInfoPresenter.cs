@@ -8,7 +8,7 @@ using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.PDDOrderPrint.Common;
 
 namespace jalrero.PDDOrderPrint.Presenter

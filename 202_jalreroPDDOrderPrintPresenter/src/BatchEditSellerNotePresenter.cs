@@ -7,7 +7,7 @@ using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Drawing;
 
 namespace jalrero.PDDOrderPrint.Presenter

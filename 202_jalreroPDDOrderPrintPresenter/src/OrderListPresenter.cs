@@ -12,7 +12,7 @@ using Renrafen.DbEntity;
 using Renrafen.ToolBox.Common;
 using jalrero.PDDOrderPrint.IService;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.PDDOrderPrint.DbEntity;
 using jalrero.PDDOrderPrint.DbEntity.Enum;
 using jalrero.PDDOrderPrint.View;

@@ -17,7 +17,7 @@ using PDD.Api.Request;
 using PDD.Api;
 using jalrero.PDDOrderPrint.Common;
 using jalrero.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Runtime.InteropServices;
 using jalrero.Common.Common;
 using Renrafen.CommonUtil;

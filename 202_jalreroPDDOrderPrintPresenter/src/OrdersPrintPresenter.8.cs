@@ -17,7 +17,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Tool.ConfigTool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api.Domain;
 using jalrero.PDDOrderPrint.Common;
 using jalrero.PDDOrderPrint.DbEntity;

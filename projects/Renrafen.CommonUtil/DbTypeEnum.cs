@@ -30,5 +30,6 @@ namespace Renrafen.CommonUtil
         ACCESS = Access,
         Mssql2008 = SqlServer,
         HSQL = SqlServerCe,
+        DbServer = SqlServer,
     }
 }

@@ -1,3 +1,4 @@
+// CommonBasePresenter: this tool's copy of the same class of another order tool (171_jalreroDDDDOrderPrintPresenter); no part holds this tool's.
 using System.Collections.Generic;
 using Renrafen.ToolBox.Common;
 namespace jalrero.PDDOrderPrint.Presenter

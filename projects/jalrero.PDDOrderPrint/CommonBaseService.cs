@@ -1,3 +1,4 @@
+// CommonBaseService: this tool's copy of the same class of another order tool (136_jalreroOrderPrintService); no part holds this tool's.
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
 

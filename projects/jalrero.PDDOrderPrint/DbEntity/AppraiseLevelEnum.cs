@@ -1,3 +1,4 @@
+// AppraiseLevelEnum: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity); no part holds this tool's.
 using Renrafen.CommonUtil;
 using jalrero.PDDOrderPrint.DbEntity;
 

@@ -1,3 +1,4 @@
+// Bill_LogisticsNoCount: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity); no part holds this tool's.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,3 +1,4 @@
+// Bill_order: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity); no part holds this tool's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +30,92 @@ namespace jalrero.PDDOrderPrint.DbEntity
         /// Exposes the keyed storage so shared helpers such as ValuesConnectUtil can work on rows
         /// without knowing Bill_order.
         /// </summary>
+        // Pinduoduo columns of this tool (flag, encrypted receiver, promise, marketing and group state, extra waybills) that its Daos and services read and write
+        public int RemarkTag
+        {
+            get { return DataConvert.ToInt(entityCus["remarktag"]); }
+            set { entityCus["remarktag"] = value; }
+        }
+        public string Location
+        {
+            get { return DataConvert.ToString(entityCus["location"]); }
+            set { entityCus["location"] = value; }
+        }
+        public string EncryptReceiverName
+        {
+            get { return DataConvert.ToString(entityCus["encryptreceivername"]); }
+            set { entityCus["encryptreceivername"] = value; }
+        }
+        public string EncryptReceiverPhone
+        {
+            get { return DataConvert.ToString(entityCus["encryptreceiverphone"]); }
+            set { entityCus["encryptreceiverphone"] = value; }
+        }
+        public string EncryptReceiverAddress
+        {
+            get { return DataConvert.ToString(entityCus["encryptreceiveraddress"]); }
+            set { entityCus["encryptreceiveraddress"] = value; }
+        }
+        public string ShortTitle
+        {
+            get { return DataConvert.ToString(entityCus["shorttitle"]); }
+            set { entityCus["shorttitle"] = value; }
+        }
+        public int Receiverprovinceid
+        {
+            get { return DataConvert.ToInt(entityCus["receiverprovinceid"]); }
+            set { entityCus["receiverprovinceid"] = value; }
+        }
+        public int Receivercityid
+        {
+            get { return DataConvert.ToInt(entityCus["receivercityid"]); }
+            set { entityCus["receivercityid"] = value; }
+        }
+        public string AvailableCompanyName
+        {
+            get { return DataConvert.ToString(entityCus["availablecompanyname"]); }
+            set { entityCus["availablecompanyname"] = value; }
+        }
+        public string Remark
+        {
+            get { return DataConvert.ToString(entityCus["remark"]); }
+            set { entityCus["remark"] = value; }
+        }
+        public string Promiselogisticscode
+        {
+            get { return DataConvert.ToString(entityCus["promiselogisticscode"]); }
+            set { entityCus["promiselogisticscode"] = value; }
+        }
+        public DateTime Promisedeliverytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["promisedeliverytime"]); }
+            set { entityCus["promisedeliverytime"] = value; }
+        }
+        public string Promisewrapper
+        {
+            get { return DataConvert.ToString(entityCus["promisewrapper"]); }
+            set { entityCus["promisewrapper"] = value; }
+        }
+        public int MtkType
+        {
+            get { return DataConvert.ToInt(entityCus["mtktype"]); }
+            set { entityCus["mtktype"] = value; }
+        }
+        public int GroupStatus
+        {
+            get { return DataConvert.ToInt(entityCus["groupstatus"]); }
+            set { entityCus["groupstatus"] = value; }
+        }
+        public int GiftType
+        {
+            get { return DataConvert.ToInt(entityCus["gifttype"]); }
+            set { entityCus["gifttype"] = value; }
+        }
+        public string ExtraDeliveryList
+        {
+            get { return DataConvert.ToString(entityCus["extradeliverylist"]); }
+            set { entityCus["extradeliverylist"] = value; }
+        }
         public override EntityCustom EntityCustom
         {
             get { return entityCus; }

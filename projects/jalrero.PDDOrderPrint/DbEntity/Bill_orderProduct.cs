@@ -1,3 +1,4 @@
+// Bill_orderProduct: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity); no part holds this tool's.
 using System;
 using Renrafen.CommonUtil;
 using System.Data;
@@ -19,6 +20,12 @@ namespace jalrero.PDDOrderPrint.DbEntity
 		{
 		    entityCus=new EntityCustom("bill_orderProduct");
 		}
+        // gift row flag that the Pinduoduo download sets
+        public int IsGift
+        {
+            get { return DataConvert.ToInt(entityCus["isgift"]); }
+            set { entityCus["isgift"] = value; }
+        }
 	    public override EntityCustom EntityCustom
 	    {
 	        get { return entityCus; }

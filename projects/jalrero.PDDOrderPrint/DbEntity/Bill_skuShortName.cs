@@ -1,3 +1,4 @@
+// Bill_skuShortName: this tool's copy of the same class of another order tool (108_jalreroOrderPrintDbEntity); no part holds this tool's.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;
@@ -28,6 +29,12 @@ namespace jalrero.PDDOrderPrint.DbEntity
         #endregion
 
         #region 重载:基类的抽象方法
+        // storage location that the short-name editor reads and writes
+        public string Location
+        {
+            get { return DataConvert.ToString(entityCus["location"]); }
+            set { entityCus["location"] = value; }
+        }
         public override EntityCustom EntityCustom { get { return entityCus; } }
         #endregion
 

@@ -1,12 +1,14 @@
-// IBatchSendItemDao: the dao interface of BatchSendItemDao, written from it and its callers (no part holds it).
-using Renrafen.CommonUtil;
-using System.Collections.Generic;
-using System.Data;
-using System.Text;
+// IBatchSendItemDao: the interface of BatchSendItemDao, written from it and its callers (no part holds it).
 using System;
-using jalrero.PDDOrderPrint.DbEntity;
+using System.Collections.Generic;
+using System.Text;
 using jalrero.PDDOrderPrint.IDao;
-using jalrero.Tool;
+using jalrero.PDDOrderPrint.DbEntity;
+using System.Data;
+using Renrafen.CommonUtil;
+using jalrero.PDDOrderPrint.Common;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
 
 namespace jalrero.PDDOrderPrint.IDao
 {
@@ -16,5 +18,6 @@ namespace jalrero.PDDOrderPrint.IDao
         void UpdateBillOrder(IList<Bill_order> billOrders);
         void UpdateOrder(Bill_order order);
         IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        Bill_orderProduct GetOrderProduct(int id);
     }
 }

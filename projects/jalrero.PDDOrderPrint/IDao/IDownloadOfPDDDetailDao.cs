@@ -22,7 +22,7 @@ using KD.Api.Response;
 
 namespace jalrero.PDDOrderPrint.IDao
 {
-    public interface IDownloadOfPDDDetailDao
+    public interface IDownloadOfPDDDetailDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         IList<DataDecrypt> Decypt(string ordercode, string name, string phone, string address, int shopid,int tryNum);
         string ToolCode { get; set; }

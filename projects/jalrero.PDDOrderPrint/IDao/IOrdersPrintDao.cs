@@ -10,7 +10,7 @@ using LogisticsShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTempla
 
 namespace jalrero.PDDOrderPrint.IDao
 {
-    public interface IOrdersPrintDao
+    public interface IOrdersPrintDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId);
         IList<Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);

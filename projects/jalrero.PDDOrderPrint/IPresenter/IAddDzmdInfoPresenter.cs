@@ -13,8 +13,8 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IAddDzmdInfoPresenter
     {
-        AddDzmdInfoView View { get; set; }
-        OrdertipsView OrdertipsView { get; set; }
+
+
         void Start();
         void BuyDzOrderPrint();
     }

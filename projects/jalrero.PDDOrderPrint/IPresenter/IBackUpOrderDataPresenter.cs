@@ -17,7 +17,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBackUpOrderDataPresenter
     {
-        BackUpOrderDataView View { get; }
+
         IList<Bill_order> Start();
         string BackUpOrderData();
         void Dispose();

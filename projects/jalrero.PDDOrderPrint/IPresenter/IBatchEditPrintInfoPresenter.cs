@@ -16,7 +16,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBatchEditPrintInfoPresenter
     {
-        IOrdersPrintPresenter ordersPrintPresenter { get; }
+
         IOrderListPresenter orderListPresenter { get; }
         IChooseSalerPresenter chooseSalerPresenter { get; }
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);

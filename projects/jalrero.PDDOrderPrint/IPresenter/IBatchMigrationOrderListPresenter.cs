@@ -10,7 +10,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBatchMigrationOrderListPresenter
     {
-        BatchMigrationOrderListView View { get; }
+
         void Start(int shopid);
         void Stop();
         void OnInsertOrderList();

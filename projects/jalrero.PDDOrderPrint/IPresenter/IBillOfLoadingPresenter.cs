@@ -15,7 +15,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBillOfLoadingPresenter
     {
-        IOrdersPrintPresenter OrdersPrintPresenter { get; }
+
         void Start(IList<Bill_order> selectedOrders);
         IList<string> GetPrinters();
         void StartInvoiceTemplateManageView(string shipTemplateName);

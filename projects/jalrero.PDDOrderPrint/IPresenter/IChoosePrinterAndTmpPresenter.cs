@@ -16,7 +16,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IChoosePrinterAndTmpPresenter
     {
-        IDeleverBillSetCntPresenter Presenter { get; }
+
         void Start(XtraUserControl chooseSalerView);
         void Dispose();
         IList<string> GetPrinters();

@@ -15,7 +15,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IManageShortTitlePresenter
     {
-        ManageShortTitleView View { get; }
+
         void Start();
         IList<Bill_orderProduct> GetBillOrderProducts(int id, string code,out Dictionary<string,string> dicShop);
         void DeleteOrder(int id);

@@ -51,10 +51,10 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IOrderListPresenter
     {
-        PrintTipSetView PrintTipSetView { get; set; }
-        SetNumsCountShowView SetNumsCountShowView { get; set; }
-        PrintBottomSheetView PrintBottomSheetView { get; set; }
-        ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
+
+
+
+
         IDistrictScreeningPresenter DistrictScreeningPresenter { get; }
         IRemoteAreaSetPresenter RemoteAreaSetPresenter { get; }
         IManageShortTitlePresenter ManageShortTitlePresenter { get; }
@@ -62,7 +62,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IManageDeleveryPresenter ManageDeleveryPresenter { get; }
         IBatchDeleteOrderListPresenter BatchDeleteOrderListPresenter { get; }
         IBatchMigrationOrderListPresenter BatchMigrationOrderListPresenter { get; }
-        IWayBillCodeSharePresenter WayBillCodeSharePresenter { get; }
+
         IKdnRegPresenter KdnRegPresenter { get; }
         IKdnServiceSetPresenter KdnServiceSetPresenter { get; }
         IJDSuperZoneSetPresenter JDSuperZoneSetPresenter { get; }
@@ -80,9 +80,9 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IPrintSetPresenter PrintSetPresenter { get; }
         IBillOfLoadingPresenter BillOfLoadingPresenter { get; }
         IBackUpOrderDataPresenter BackUpOrderDataPresenter { get; }
-        IBillOrderExpressCheckPresenter BillOrderExpressCheckPresenter { get; }
-        IBillOrderExpressSearchPresenter BillOrderExpressSearchPresenter { get; }
-        IZhuzhuExpresCheckPresenter ZhuzhuExpresCheckPresenter { get; }
+
+
+
         IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         IDefaultProvincePresenter DefaultProvincePresenter { get; set; }
         IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
@@ -95,7 +95,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IUploadExtraLogisticsPresnter UploadExtraLogisticsPresnter { get; }
         IBillOrderSortSettingPresenter BillOrderSortSettingPresenter { get; }
         IExpressTransferSetPresenter ExpressTransferSetPresenter { get; }
-        IOrdersPrintPresenter OrdersPrintPresenter { get; }
+
         void Start();
         void Dispose();
         void LoadOrderDetails(int orderId);

@@ -132,7 +132,7 @@ using Taobao.Top.Topapi.Top;
 using Kingdee.CAPP.Net.DZMDApp;
 using OblaLia.Api.Domain;
 using Newtonsoft.Json.Linq;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+
 using Jalrero.OrderCommon.DzmdInfo.IService;
 using static Top.Api.Response.CainiaoWaybillIiSearchResponse;
 
@@ -174,7 +174,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void ShowNotPddSetView();
         void RepeatPrint(Bill_order order);
         void RepeatView(Bill_order order);
-        IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
+
         void ShowOnlineCreateTip();
         void ShowPddTips();
         void DeliveryAndLogisticChangeView(IList<Bill_order> billOrderList);
@@ -193,27 +193,27 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IList<Bill_order> GetOrderListByOrderCodes(IList<string> ordercodes);
         bool CheckIsExit(string toolName);
         IList<string> GetNoDeliveryOrder(Dictionary<int, IList<Bill_order>> dicOrderList);
-        PddtipsView PddtipsView { get; set; }
-        OnlineCreateTipsView OnlineCreateTipsView { get; set; }
-        JDProvinceNoDeleveryView JdProvinceNoDeleveryView { get; set; }
-        BatchEditPrintInfoView BatchEditPrintInfoView { get; set; }
+
+
+
+
         ProvincesOrderListView ProvincesOrderListView { get; set; }
         LogisticsSinglePrintView LogisticsSinglePrintView { get; set; }
         LogisticsPluralityPrintView LogisticsPluralityPrintView { get; set; }
-        DeliveryPrintView DeliveryPrintView { get; set; }
-        DeliveryAndLogisticsSinglePrintView DeliveryAndLogisticsSinglePrintView { get; set; }
-        DeliveryAndLogisticsPluralityPrintView DeliveryAndLogisticsPluralityPrintView { get; set; }
+
+
+
         LogisticsPrintSetView LogisticsPrintSetView { get; set; }
-        ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
+
         IWdWaybillCodeGetPresenter WdWaybillCodeGetPresenter { get; }
         IKdnWaybillCodeGetPresenter KdnWaybillCodeGetPresenter { get; }
-        IPddWaybillCodeGetPresenter PddWaybillCodeGetPresenter { get; }
+
         ITmsWaybillCodeGetPresenter TmsWaybillCodeGetPresenter { get; }
-        ICNWaybillCodeGetPresenter CNWaybillCodeGetPresenter { get; }
+
         IEditMerchantCodePresenter EditMerchantCodePresenter { get; }
-        ILogisticsSplitSinglePrintPresenter LogisticsSplitSinglePrintPresenter { get; }
+
         IOrderListPresenter OrderListPresenter { get; }
-        IOrderPrintByCaiNiaoPresenter OrderPrintByCaiNiaoPresenter { get; }
+
         IDefaultProvincePresenter DefaultProvincePresenter { get; }
         IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
         IChooseSalerPresenter _ChooseSalerPresenter { get; }
@@ -231,9 +231,9 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void StartDeliveryView(IList<Bill_order> billOrderList);
         void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
         void LogisticsPrintedViewJD(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode);
-        Bill_deliveryAddress GetDeliveryAddress(Bill_order billOrder);
+
         IList<jalrero.PDDOrderPrint.DbEntity.Bill_order> GetLogisticsJD(IList<jalrero.PDDOrderPrint.DbEntity.Bill_order> orderList, int shopID, string merchantCode, out string errorMessage, bool isPrint, bool isGetNewCode);
-        OrderParasViewEntity GetOrderParas(Bill_order order, int shopID, string ordercodes, bool isFenxiao);
+
         void TMSPrint(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery,int sysId);
         string TMSDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         string TMSNewWaybillCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);

@@ -18,8 +18,8 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         ISetShopPresenter SetShopPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
-        PrintSetView View { get; }
-        IOrdersPrintPresenter OrdersPrintPresenter { get; }
+
+
         void Start();
         void StartLogisticSinglePrinter(IList<Bill_order> billOrderList);
         void SetBuyerMessage(bool showMessage);

@@ -21,8 +21,8 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         IBatchSendItemPresenter BatchSendItemPresenter { get; }
         UploadExtraLogisticsView Extraview { get; }
-        event UploadItemProgressChanged ItemProgressChanged;
-        event UploadItemFinished SendItemFinished;
+
+
         void Start(IList<DbEntity.Bill_order> orderlist);
         void SendItem(IList<BillExtraTrackList> TrackList);
         void UploadItemResponse(object obj);

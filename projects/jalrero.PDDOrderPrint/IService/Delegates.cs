@@ -15,8 +15,8 @@ namespace jalrero.PDDOrderPrint.IService
     public delegate void TradeRateFinished(List<TradeRateStateEntity> listState);
     public delegate void UpdateItemProgressChanged(int curValue, string progressInfo);
     public delegate void UpdateItemFinished(List<SendItemStateEntity> updateStateEntity);
-    public delegate void DownloadDetailProgressChanged(int downloadedCount, int sucCount, string downloadProgressInfo);
+    public delegate void DownloadDetailProgressChanged(int page, int pageSize, int downloadedCount, int sucCount, string downloadProgressInfo);
     public delegate void DownloadDetailProgressChanged1(int page, int pageSize, int downloadedCount, int sucCount, string downloadProgressInfo, int totalpage);
-    public delegate void DownloadOrderEnded(int successCount, int failCount);
+    public delegate void DownloadOrderEnded(jalrero.PDDOrderPrint.DbEntity.ViewEntity.DownloadMessage message, int failCount);
     public delegate void InitProgressBar(int count);
 }

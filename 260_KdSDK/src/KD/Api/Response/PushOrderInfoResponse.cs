@@ -3,7 +3,7 @@ namespace KD.Api.Response
     /// <summary>
     /// No fields of its own; only the members inherited from KdResponse are read.
     /// </summary>
-    public class PushOrderInfoResponse : KdResponse
+    public partial class PushOrderInfoResponse : KdResponse
     {
     }
 }

@@ -1,0 +1,15 @@
+// DownloadTypeEnum: this tool's copy of the CJDD tool's (part 157); no part holds this tool's.
+using System;
+
+namespace jalrero.PDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// Tells whether a downloaded order is inserted or an existing one is updated.
+    /// </summary>
+    public enum DownloadTypeEnum
+    {
+        Create=0,
+        Update=1,
+        Condition=2
+    }
+}
