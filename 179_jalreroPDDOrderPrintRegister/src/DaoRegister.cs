@@ -19,7 +19,7 @@ namespace jalrero.PDDOrderPrint.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            //[not built] builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
             builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
             builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             builder.Register<OrderListDao>().As<IOrderListDao>();
@@ -44,7 +44,7 @@ namespace jalrero.PDDOrderPrint.Register
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
 
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
 
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
 
@@ -70,7 +70,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
 
-            builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
+            //[not built] builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
 
             builder.Register<BatchMigrationOrderListDao>().As<IBatchMigrationOrderListDao>();
 

@@ -18,86 +18,86 @@ namespace jalrero.PDDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
            
-            builder.Register<ToolPresenter>().As<IToolPresenter>();
-            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            //[not built] builder.Register<ToolPresenter>().As<IToolPresenter>();
+            //[not built] builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
 
 
 
-            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
-            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
-            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
-            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
-            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
 
-            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
-            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 
-            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
-            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
-            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
-
-
-            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
-
-            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
 
-            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
-            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
-            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
-            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
-            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
-            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
-            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+
+            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+
+            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+
+            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
 
             // The class names on this line and the next are spelled differently from their
             // interfaces. Resolution goes by the interface type as written, so renaming a class
             // alone does not affect callers.
-            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            //[not built] builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
 
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
 
-            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
-            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
-            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 
-            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
-            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 
-            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            //[not built] builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
 
-            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
 
-            builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
+            //[not built] builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
 
-            builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
+            //[not built] builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
 
             // The interface name is spelled differently from the matching service interface,
             // IZhuzhuExpressCheckService. The two are separate types, and each one needs its own
             // binding.
-            builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
+            //[not built] builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
 
-            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
 
-            builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
+            //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
 
-            builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
+            //[not built] builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 
-            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            //[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
 
             builder.Register<UploadExtraLogisticsPresnter>().As<IUploadExtraLogisticsPresnter>();
         }

@@ -481,7 +481,7 @@ namespace OBLALIA
         private static HttpWebRequest GetWebRequest(string url, string method)
         {
 
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("pdd", url));
         
             req.Method = method;
             req.KeepAlive = true;

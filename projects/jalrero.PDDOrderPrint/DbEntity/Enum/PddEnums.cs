@@ -86,3 +86,14 @@ namespace jalrero.PDDOrderPrint.Dao
         自行联系物流 = 0
     }
 }
+
+namespace jalrero.PDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 订单下载服务的名字（ServiceRegister 以此注册拼多多的下载服务）
+    /// </summary>
+    public enum DownloadOrderSysTypeEnum
+    {
+        PDD = 0
+    }
+}
