@@ -7,7 +7,7 @@ using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using System.Drawing;
 
 namespace jalrero.PDDOrderPrint.Presenter
