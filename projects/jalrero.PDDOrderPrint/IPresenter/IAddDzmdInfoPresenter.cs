@@ -13,8 +13,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IAddDzmdInfoPresenter
     {
-
-
         void Start();
         void BuyDzOrderPrint();
     }

@@ -17,7 +17,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBackUpOrderDataPresenter
     {
-
         IList<Bill_order> Start();
         string BackUpOrderData();
         void Dispose();

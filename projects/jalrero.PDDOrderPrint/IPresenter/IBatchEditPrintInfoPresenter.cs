@@ -16,7 +16,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBatchEditPrintInfoPresenter
     {
-
         IOrderListPresenter orderListPresenter { get; }
         IChooseSalerPresenter chooseSalerPresenter { get; }
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);

@@ -10,7 +10,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBatchMigrationOrderListPresenter
     {
-
         void Start(int shopid);
         void Stop();
         void OnInsertOrderList();

@@ -23,7 +23,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
     public interface IBatchSendItemPresenter
     {
         IBatchSendItemPresenter Presenter { get; set; }
-
         void Start(int cannotSendCount, IList<Bill_order> orderList, bool isAgainSend);
         void SendItem(IList<Bill_order> listOrder, bool IsExtra = false);
         void SendItemResponse(object _billOrderList);

@@ -15,7 +15,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IBillOfLoadingPresenter
     {
-
         void Start(IList<Bill_order> selectedOrders);
         IList<string> GetPrinters();
         void StartInvoiceTemplateManageView(string shipTemplateName);

@@ -16,7 +16,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IChoosePrinterAndTmpPresenter
     {
-
         void Start(XtraUserControl chooseSalerView);
         void Dispose();
         IList<string> GetPrinters();

@@ -15,7 +15,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IManageShortTitlePresenter
     {
-
         void Start();
         IList<Bill_orderProduct> GetBillOrderProducts(int id, string code,out Dictionary<string,string> dicShop);
         void DeleteOrder(int id);

@@ -51,10 +51,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
 {
     public interface IOrderListPresenter
     {
-
-
-
-
         IDistrictScreeningPresenter DistrictScreeningPresenter { get; }
         IRemoteAreaSetPresenter RemoteAreaSetPresenter { get; }
         IManageShortTitlePresenter ManageShortTitlePresenter { get; }
@@ -62,7 +58,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IManageDeleveryPresenter ManageDeleveryPresenter { get; }
         IBatchDeleteOrderListPresenter BatchDeleteOrderListPresenter { get; }
         IBatchMigrationOrderListPresenter BatchMigrationOrderListPresenter { get; }
-
         IKdnRegPresenter KdnRegPresenter { get; }
         IKdnServiceSetPresenter KdnServiceSetPresenter { get; }
         IJDSuperZoneSetPresenter JDSuperZoneSetPresenter { get; }
@@ -80,9 +75,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IPrintSetPresenter PrintSetPresenter { get; }
         IBillOfLoadingPresenter BillOfLoadingPresenter { get; }
         IBackUpOrderDataPresenter BackUpOrderDataPresenter { get; }
-
-
-
         IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         IDefaultProvincePresenter DefaultProvincePresenter { get; set; }
         IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
@@ -95,7 +87,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IUploadExtraLogisticsPresnter UploadExtraLogisticsPresnter { get; }
         IBillOrderSortSettingPresenter BillOrderSortSettingPresenter { get; }
         IExpressTransferSetPresenter ExpressTransferSetPresenter { get; }
-
         void Start();
         void Dispose();
         void LoadOrderDetails(int orderId);

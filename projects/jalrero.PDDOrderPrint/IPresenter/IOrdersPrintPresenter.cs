@@ -174,7 +174,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void ShowNotPddSetView();
         void RepeatPrint(Bill_order order);
         void RepeatView(Bill_order order);
-
         void ShowOnlineCreateTip();
         void ShowPddTips();
         void DeliveryAndLogisticChangeView(IList<Bill_order> billOrderList);
@@ -193,27 +192,15 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IList<Bill_order> GetOrderListByOrderCodes(IList<string> ordercodes);
         bool CheckIsExit(string toolName);
         IList<string> GetNoDeliveryOrder(Dictionary<int, IList<Bill_order>> dicOrderList);
-
-
-
-
         ProvincesOrderListView ProvincesOrderListView { get; set; }
         LogisticsSinglePrintView LogisticsSinglePrintView { get; set; }
         LogisticsPluralityPrintView LogisticsPluralityPrintView { get; set; }
-
-
-
         LogisticsPrintSetView LogisticsPrintSetView { get; set; }
-
         IWdWaybillCodeGetPresenter WdWaybillCodeGetPresenter { get; }
         IKdnWaybillCodeGetPresenter KdnWaybillCodeGetPresenter { get; }
-
         ITmsWaybillCodeGetPresenter TmsWaybillCodeGetPresenter { get; }
-
         IEditMerchantCodePresenter EditMerchantCodePresenter { get; }
-
         IOrderListPresenter OrderListPresenter { get; }
-
         IDefaultProvincePresenter DefaultProvincePresenter { get; }
         IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
         IChooseSalerPresenter _ChooseSalerPresenter { get; }
@@ -231,9 +218,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void StartDeliveryView(IList<Bill_order> billOrderList);
         void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
         void LogisticsPrintedViewJD(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode);
-
         IList<jalrero.PDDOrderPrint.DbEntity.Bill_order> GetLogisticsJD(IList<jalrero.PDDOrderPrint.DbEntity.Bill_order> orderList, int shopID, string merchantCode, out string errorMessage, bool isPrint, bool isGetNewCode);
-
         void TMSPrint(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery,int sysId);
         string TMSDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         string TMSNewWaybillCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);

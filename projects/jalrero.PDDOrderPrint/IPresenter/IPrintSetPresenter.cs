@@ -18,8 +18,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         ISetShopPresenter SetShopPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
-
-
         void Start();
         void StartLogisticSinglePrinter(IList<Bill_order> billOrderList);
         void SetBuyerMessage(bool showMessage);

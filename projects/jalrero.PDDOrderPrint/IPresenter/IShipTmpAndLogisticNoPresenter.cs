@@ -30,7 +30,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         bool UniteLogisticNo { get; set; }
         Sys_shipTemplate ShipTemplate { get; set; }
         List<string> NoasdpAds { get; set; }
-
         void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
         void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
         Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);

@@ -21,8 +21,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         IBatchSendItemPresenter BatchSendItemPresenter { get; }
         UploadExtraLogisticsView Extraview { get; }
-
-
         void Start(IList<DbEntity.Bill_order> orderlist);
         void SendItem(IList<BillExtraTrackList> TrackList);
         void UploadItemResponse(object obj);
