@@ -50,7 +50,7 @@ namespace jalrero.PDDOrderPrint.Register
             // so the mismatch has to stay as it is.
             //[not built] builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
 
-            //[not built] builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
 
             builder.Register<PrintSetService>().As<IPrintSetService>();
 

@@ -1,12 +1,15 @@
-// IShipTemplateDao: the dao interface of ShipTemplateDao, written from it and its callers (no part holds it).
+// IShipTemplateDao: the interface of ShipTemplateDao, written from it and its callers (no part holds it).
+using System;
+using System.Collections.Generic;
+using System.Data;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.Dao;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
-using System.Collections.Generic;
-using System.Data;
-using System;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using jalrero.PDDOrderPrint.DbEntity;
 using jalrero.PDDOrderPrint.IDao;
+using LogisticsShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao;
 
 namespace jalrero.PDDOrderPrint.IDao
 {
@@ -25,10 +28,12 @@ namespace jalrero.PDDOrderPrint.IDao
         IList<Sys_shipTemplate> GetShipTemplateNoSystem();
         IList<Bill_printerToTemplate> GetPrinterToTem();
         void SaveShipTemplate(Sys_shipTemplate template);
+        void UpdateShiptemplatePrintInfo(string printInfo, string shiptemplatename);
         string SaveShipTemplateAndLables(ShipTemplateEntity entity);
         void DeleteShipTemplateById(int templateId);
         DataTable GetShowShipCompnay();
         Sys_shipTemplate GetShipTemplateById(int id);
+        Sys_shipTemplate GetTemplateByName(string shipTemplateName);
         void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
         void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
