@@ -3,7 +3,7 @@ namespace KD.Api.Response
     /// <summary>
     /// Success ("true"/"false") besides the members inherited from KdResponse.
     /// </summary>
-    public class PushOrderInfoResponse : KdResponse
+    public partial class PushOrderInfoResponse : KdResponse
     {
         public string Success { get; set; }
     }

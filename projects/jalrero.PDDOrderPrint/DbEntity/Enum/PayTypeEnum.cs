@@ -1,0 +1,20 @@
+// PayTypeEnum: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity/src); no part holds this tool's.
+using jalrero.PDDOrderPrint.DbEntity;
+using System;
+
+namespace jalrero.PDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 支付方式
+    /// </summary>
+    public enum PayTypeEnum
+    {
+        /// <summary>
+        /// Values start at 6, not 0, so default(PayTypeEnum) matches no named member.
+        /// </summary>
+        UNIFY = 6,
+        STEPPAY = 7,
+        COD = 8,
+        CERTIFICATE = 9
+    }
+}
