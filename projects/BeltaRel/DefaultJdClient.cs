@@ -8,7 +8,7 @@ using SdkSupport;
 namespace BeltaRel
 {
     /// <summary>
-    /// 开放平台客户端：以 method、app_key、access_token、timestamp、v、360buy_param_json 与签名 POST 到 serverUrl，
+    /// 开放平台客户端（地址移到市场替身 MarketServer.Url 的 jd/ 下，见 MarketUrl）：以 method、app_key、access_token、timestamp、v、360buy_param_json 与签名 POST 到 serverUrl，
     /// 响应中 "..._response" 节点映射为 T，"error_response" 节点给出 code 与说明。
     /// </summary>
     public class DefaultJdClient
@@ -47,7 +47,7 @@ namespace BeltaRel
             parameters.Add("360buy_param_json", request.GetParamJson());
             parameters.Add("sign", JdUtils.SignRequest(parameters, appSecret));
 
-            string body = FormPost.Post(serverUrl, parameters);
+            string body = FormPost.Post(MarketUrl.Of("jd", serverUrl), parameters);
             T rsp = Parse<T>(body);
             rsp.ReqUrl = serverUrl;
             return rsp;

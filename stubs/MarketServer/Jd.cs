@@ -1,0 +1,186 @@
+// Stand-in for the JD (京东) open platform: the shop set-up's seller info and subscription, the order search by state/time with paging, an order's detail, the SOP ship (出库).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// The BeltaRel client posts method, access_token and 360buy_param_json (the request's parameters as JSON);
+    /// the answer is {"&lt;method, dots as _&gt;_responce":{"code":"0",...}} or {"error_response":{"code","zh_desc","en_desc"}}.
+    /// Data (jd/): shops.json [{"vender_id","pin","shop_name","col_type","access_token"}] (the access token is the auth code typed into 添加网店 → 京东),
+    /// subscribes.json [{"pin","item_code","end_date":"yyyy-MM-dd HH:mm:ss"}],
+    /// orders.json [{"order_id","vender_id","order_state":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
+    /// "order_start_time","modified", the other fields of an order by JD's names ("consignee_info":{...},"item_info_list":[{...}], ...)}];
+    /// the ship call sets order_state WAIT_GOODS_RECEIVE_CONFIRM, logistics_id and waybill.
+    /// </summary>
+    public class Jd : Platform
+    {
+        private const string P = "jd";
+        private const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
+
+        public Jd(DataStore data) : base(data)
+        {
+            Handlers["jingdong.seller.vender.info.get"] = SellerVenderInfoGet;
+            Handlers["jingdong.vas.subscribe.get"] = VasSubscribeGet;
+            Handlers["360buy.order.search"] = OrderSearch;
+            Handlers["360buy.order.get"] = OrderGet;
+            Handlers["360buy.order.sop.outstorage"] = SopOutstorage;
+        }
+
+        public override string MethodOf(MarketCall call)
+        {
+            return call.Form["method"];
+        }
+
+        public override string Error(MarketCall call, string code, string message)
+        {
+            return new JObject { ["error_response"] = new JObject { ["code"] = code, ["zh_desc"] = message, ["en_desc"] = string.Empty } }.ToString();
+        }
+
+        private static string Answer(MarketCall call, JObject body)
+        {
+            body["code"] = "0";
+            return new JObject { [call.Form["method"].Replace('.', '_') + "_responce"] = body }.ToString();
+        }
+
+        /// <summary>
+        /// The request's parameters (360buy_param_json).
+        /// </summary>
+        private static JObject Param(MarketCall call)
+        {
+            string json = call.Form["360buy_param_json"];
+            return string.IsNullOrEmpty(json) ? new JObject() : JObject.Parse(json);
+        }
+
+        /// <summary>
+        /// The shop whose access token the call carries; refused when there is none.
+        /// </summary>
+        private JObject Shop(MarketCall call)
+        {
+            string token = call.Form["access_token"];
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>()
+                .FirstOrDefault(s => !string.IsNullOrEmpty(token) && (string)s["access_token"] == token);
+            if (shop == null)
+            {
+                throw new MarketError("19", "token无效：" + token);
+            }
+            return shop;
+        }
+
+        private string SellerVenderInfoGet(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            return Answer(call, new JObject
+            {
+                ["vender_info_result"] = new JObject { ["vender_id"] = shop["vender_id"], ["shop_name"] = shop["shop_name"], ["col_type"] = shop["col_type"] ?? 0 }
+            });
+        }
+
+        /// <summary>
+        /// The end of the seller's subscription of the item code, in milliseconds since 1970-01-01; 0 when there is none.
+        /// </summary>
+        private string VasSubscribeGet(MarketCall call)
+        {
+            Shop(call);
+            JObject param = Param(call);
+            JObject sub = Data.Load<JArray>(P, "subscribes").OfType<JObject>()
+                .FirstOrDefault(s => (string)s["pin"] == (string)param["user_name"] && (string)s["item_code"] == (string)param["item_code"]);
+            long end = 0;
+            if (sub != null)
+            {
+                end = (long)(ParseTime((string)sub["end_date"], new DateTime(1970, 1, 1)) - new DateTime(1970, 1, 1)).TotalMilliseconds;
+            }
+            return Answer(call, new JObject { ["end_date"] = end.ToString(CultureInfo.InvariantCulture) });
+        }
+
+        /// <summary>
+        /// The seller's orders of the asked states (comma-separated; none: all) whose time (dateType 1: order_start_time, else modified)
+        /// lies in [start_date, end_date], newest first, a page of them (page from 1, page_size), with the count of all.
+        /// </summary>
+        private string OrderSearch(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject param = Param(call);
+            string timeField = (string)param["dateType"] == "1" ? "order_start_time" : "modified";
+            DateTime start = ParseTime((string)param["start_date"], DateTime.MinValue);
+            DateTime end = ParseTime((string)param["end_date"], DateTime.MaxValue);
+            HashSet<string> states = new HashSet<string>(((string)param["order_state"] ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()));
+            List<JObject> orders = Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .Where(o => (string)o["vender_id"] == (string)shop["vender_id"] && (states.Count == 0 || states.Contains((string)o["order_state"])))
+                .Where(o => { DateTime time = ParseTime((string)o[timeField], DateTime.MinValue); return time >= start && time <= end; })
+                .OrderByDescending(o => ParseTime((string)o[timeField], DateTime.MinValue)).ToList();
+            int page = (int)ParseLong((string)param["page"], 1);
+            int pageSize = (int)ParseLong((string)param["page_size"], 20);
+            if (page < 1 || pageSize < 1 || pageSize > 100)
+            {
+                throw new MarketError("60", "page 须从 1 起，page_size 须在 1 到 100 之间");
+            }
+            JArray list = new JArray(orders.Skip((page - 1) * pageSize).Take(pageSize));
+            return Answer(call, new JObject { ["order_search"] = new JObject { ["order_total"] = orders.Count, ["order_info_list"] = list } });
+        }
+
+        private string OrderGet(MarketCall call)
+        {
+            JObject order = Order(call, Shop(call), Param(call));
+            return Answer(call, new JObject { ["order"] = new JObject { ["orderInfo"] = order } });
+        }
+
+        /// <summary>
+        /// SOP ship: an order waiting to be shipped gets the courier and waybill and waits for the buyer's receipt.
+        /// </summary>
+        private string SopOutstorage(MarketCall call)
+        {
+            JObject param = Param(call);
+            JObject shop = Shop(call);
+            if (string.IsNullOrEmpty((string)param["logistics_id"]) || string.IsNullOrEmpty((string)param["waybill"]))
+            {
+                throw new MarketError("10400001", "logistics_id 和 waybill 不能为空");
+            }
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = Order(orders, shop, param);
+                if ((string)order["order_state"] != "WAIT_SELLER_STOCK_OUT")
+                {
+                    throw new MarketError("10400002", "订单状态不是等待出库：" + order["order_state"]);
+                }
+                order["order_state"] = "WAIT_GOODS_RECEIVE_CONFIRM";
+                order["logistics_id"] = (string)param["logistics_id"];
+                order["waybill"] = (string)param["waybill"];
+                order["modified"] = DateTime.Now.ToString(TimeFormat);
+                Data.Save(P, "orders", orders);
+            }
+            return Answer(call, new JObject { ["modified"] = DateTime.Now.ToString(TimeFormat) });
+        }
+
+        private JObject Order(MarketCall call, JObject shop, JObject param)
+        {
+            return Order(Data.Load<JArray>(P, "orders"), shop, param);
+        }
+
+        private static JObject Order(JArray orders, JObject shop, JObject param)
+        {
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["order_id"] == (string)param["order_id"] && (string)o["vender_id"] == (string)shop["vender_id"]);
+            if (order == null)
+            {
+                throw new MarketError("10400003", "订单不存在：" + param["order_id"]);
+            }
+            return order;
+        }
+
+        private static DateTime ParseTime(string text, DateTime fallback)
+        {
+            DateTime time;
+            return DateTime.TryParseExact(text, TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time) ? time : fallback;
+        }
+
+        private static long ParseLong(string text, long fallback)
+        {
+            long value;
+            return long.TryParse(text, out value) ? value : fallback;
+        }
+    }
+}
