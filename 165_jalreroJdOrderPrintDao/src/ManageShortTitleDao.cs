@@ -4,7 +4,7 @@ using System.Linq;
 using Renrafen.ToolBox.Common;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.IDao;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 

@@ -1,0 +1,639 @@
+// Rows of the JD order tool's database (DB/nsdata.sdf) that its files read and write and no part holds for it, written from their callers (the columns they name only).
+using System;
+using Renrafen.CommonUtil;
+
+namespace jalrero.JdOrderPrint.DbEntity
+{
+    /// <summary>Row of "bill_order": an order downloaded from JD.</summary>
+    public class Bill_order : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_order");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public string Buyercustom1
+        {
+            get { return DataConvert.ToString(this.entityCus["buyercustom1"]); }
+            set { this.entityCus["buyercustom1"] = value; }
+        }
+
+        public string Buyercustom2
+        {
+            get { return DataConvert.ToString(this.entityCus["buyercustom2"]); }
+            set { this.entityCus["buyercustom2"] = value; }
+        }
+
+        public string Buyercustom3
+        {
+            get { return DataConvert.ToString(this.entityCus["buyercustom3"]); }
+            set { this.entityCus["buyercustom3"] = value; }
+        }
+
+        public string Buyeremail
+        {
+            get { return DataConvert.ToString(this.entityCus["buyeremail"]); }
+            set { this.entityCus["buyeremail"] = value; }
+        }
+
+        public string Buyermessage
+        {
+            get { return DataConvert.ToString(this.entityCus["buyermessage"]); }
+            set { this.entityCus["buyermessage"] = value; }
+        }
+
+        public string Buyernick
+        {
+            get { return DataConvert.ToString(this.entityCus["buyernick"]); }
+            set { this.entityCus["buyernick"] = value; }
+        }
+
+        public string Buyerphone
+        {
+            get { return DataConvert.ToString(this.entityCus["buyerphone"]); }
+            set { this.entityCus["buyerphone"] = value; }
+        }
+
+        public string Buyerselectedinvoicecategory
+        {
+            get { return DataConvert.ToString(this.entityCus["buyerselectedinvoicecategory"]); }
+            set { this.entityCus["buyerselectedinvoicecategory"] = value; }
+        }
+
+        public DateTime Deliverytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["deliverytime"]); }
+            set { this.entityCus["deliverytime"] = value; }
+        }
+
+        public string DesenMobile
+        {
+            get { return DataConvert.ToString(this.entityCus["desenMobile"]); }
+            set { this.entityCus["desenMobile"] = value; }
+        }
+
+        public string DesenTelephone
+        {
+            get { return DataConvert.ToString(this.entityCus["desenTelephone"]); }
+            set { this.entityCus["desenTelephone"] = value; }
+        }
+
+        public string Invoiceinformation
+        {
+            get { return DataConvert.ToString(this.entityCus["invoiceinformation"]); }
+            set { this.entityCus["invoiceinformation"] = value; }
+        }
+
+        public string Invoicename
+        {
+            get { return DataConvert.ToString(this.entityCus["invoicename"]); }
+            set { this.entityCus["invoicename"] = value; }
+        }
+
+        public string Invoicerequirement
+        {
+            get { return DataConvert.ToString(this.entityCus["invoicerequirement"]); }
+            set { this.entityCus["invoicerequirement"] = value; }
+        }
+
+        public bool IsDecrypt
+        {
+            get { return DataConvert.ToBoolean(this.entityCus["IsDecrypt"]); }
+            set { this.entityCus["IsDecrypt"] = value; }
+        }
+
+        public int IsInvoicePrinted
+        {
+            get { return DataConvert.ToInt(this.entityCus["isInvoicePrinted"]); }
+            set { this.entityCus["isInvoicePrinted"] = value; }
+        }
+
+        public int Isdelete
+        {
+            get { return DataConvert.ToInt(this.entityCus["isdelete"]); }
+            set { this.entityCus["isdelete"] = value; }
+        }
+
+        public int Isdeliveryprinted
+        {
+            get { return DataConvert.ToInt(this.entityCus["isdeliveryprinted"]); }
+            set { this.entityCus["isdeliveryprinted"] = value; }
+        }
+
+        public int Islogisticsprinted
+        {
+            get { return DataConvert.ToInt(this.entityCus["islogisticsprinted"]); }
+            set { this.entityCus["islogisticsprinted"] = value; }
+        }
+
+        public string Logisticscompany
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticscompany"]); }
+            set { this.entityCus["logisticscompany"] = value; }
+        }
+
+        public int Logisticscompanyid
+        {
+            get { return DataConvert.ToInt(this.entityCus["logisticscompanyid"]); }
+            set { this.entityCus["logisticscompanyid"] = value; }
+        }
+
+        public string Logisticsno
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticsNo"]); }
+            set { this.entityCus["logisticsNo"] = value; }
+        }
+
+        public int Logisticsprinttmpid
+        {
+            get { return DataConvert.ToInt(this.entityCus["logisticsprinttmpid"]); }
+            set { this.entityCus["logisticsprinttmpid"] = value; }
+        }
+
+        public string Logisticsprinttmpname
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticsprinttmpname"]); }
+            set { this.entityCus["logisticsprinttmpname"] = value; }
+        }
+
+        public string Ordercode
+        {
+            get { return DataConvert.ToString(this.entityCus["orderCode"]); }
+            set { this.entityCus["orderCode"] = value; }
+        }
+
+        public string Orderremark
+        {
+            get { return DataConvert.ToString(this.entityCus["orderremark"]); }
+            set { this.entityCus["orderremark"] = value; }
+        }
+
+        public int Orderremarkflag
+        {
+            get { return DataConvert.ToInt(this.entityCus["orderremarkflag"]); }
+            set { this.entityCus["orderremarkflag"] = value; }
+        }
+
+        public decimal OtherCouponPrice
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["otherCouponPrice"]); }
+            set { this.entityCus["otherCouponPrice"] = value; }
+        }
+
+        public int Payacounttype
+        {
+            get { return DataConvert.ToInt(this.entityCus["payacounttype"]); }
+            set { this.entityCus["payacounttype"] = value; }
+        }
+
+        public decimal Payment
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["payment"]); }
+            set { this.entityCus["payment"] = value; }
+        }
+
+        public DateTime Paytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["paytime"]); }
+            set { this.entityCus["paytime"] = value; }
+        }
+
+        public decimal Postfee
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["postfee"]); }
+            set { this.entityCus["postfee"] = value; }
+        }
+
+        public string Receiverdistrict
+        {
+            get { return DataConvert.ToString(this.entityCus["receiverdistrict"]); }
+            set { this.entityCus["receiverdistrict"] = value; }
+        }
+
+        public int Receiverdistrictid
+        {
+            get { return DataConvert.ToInt(this.entityCus["receiverdistrictid"]); }
+            set { this.entityCus["receiverdistrictid"] = value; }
+        }
+
+        public string Receivermobile
+        {
+            get { return DataConvert.ToString(this.entityCus["receivermobile"]); }
+            set { this.entityCus["receivermobile"] = value; }
+        }
+
+        public string Receivername
+        {
+            get { return DataConvert.ToString(this.entityCus["receivername"]); }
+            set { this.entityCus["receivername"] = value; }
+        }
+
+        public string Receiverphone
+        {
+            get { return DataConvert.ToString(this.entityCus["receiverphone"]); }
+            set { this.entityCus["receiverphone"] = value; }
+        }
+
+        public string Receiverstreetaddress
+        {
+            get { return DataConvert.ToString(this.entityCus["receiverstreetaddress"]); }
+            set { this.entityCus["receiverstreetaddress"] = value; }
+        }
+
+        public string Receiverzip
+        {
+            get { return DataConvert.ToString(this.entityCus["receiverzip"]); }
+            set { this.entityCus["receiverzip"] = value; }
+        }
+
+        public string Sellercompany
+        {
+            get { return DataConvert.ToString(this.entityCus["sellercompany"]); }
+            set { this.entityCus["sellercompany"] = value; }
+        }
+
+        public int Shippingtype
+        {
+            get { return DataConvert.ToInt(this.entityCus["shippingtype"]); }
+            set { this.entityCus["shippingtype"] = value; }
+        }
+
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(this.entityCus["shopId"]); }
+            set { this.entityCus["shopId"] = value; }
+        }
+
+        public int State
+        {
+            get { return DataConvert.ToInt(this.entityCus["state"]); }
+            set { this.entityCus["state"] = value; }
+        }
+
+        public string Tradecode
+        {
+            get { return DataConvert.ToString(this.entityCus["tradecode"]); }
+            set { this.entityCus["tradecode"] = value; }
+        }
+
+        public DateTime Tradetime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["tradetime"]); }
+            set { this.entityCus["tradetime"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_orderProduct": one product line of an order.</summary>
+    public class Bill_orderProduct : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_orderProduct");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public decimal Adjustfee
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["adjustfee"]); }
+            set { this.entityCus["adjustfee"] = value; }
+        }
+
+        public int Bill_order_id
+        {
+            get { return DataConvert.ToInt(this.entityCus["bill_order_id"]); }
+            set { this.entityCus["bill_order_id"] = value; }
+        }
+
+        public int Nums
+        {
+            get { return DataConvert.ToInt(this.entityCus["nums"]); }
+            set { this.entityCus["nums"] = value; }
+        }
+
+        public string Outercode
+        {
+            get { return DataConvert.ToString(this.entityCus["outercode"]); }
+            set { this.entityCus["outercode"] = value; }
+        }
+
+        public decimal Price
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["price"]); }
+            set { this.entityCus["price"] = value; }
+        }
+
+        public string Productname
+        {
+            get { return DataConvert.ToString(this.entityCus["productname"]); }
+            set { this.entityCus["productname"] = value; }
+        }
+
+        public string Productsellproperty
+        {
+            get { return DataConvert.ToString(this.entityCus["productsellproperty"]); }
+            set { this.entityCus["productsellproperty"] = value; }
+        }
+
+        public string Shorttitle
+        {
+            get { return DataConvert.ToString(this.entityCus["shorttitle"]); }
+            set { this.entityCus["shorttitle"] = value; }
+        }
+
+        public string Skuonlinekey
+        {
+            get { return DataConvert.ToString(this.entityCus["skuonlinekey"]); }
+            set { this.entityCus["skuonlinekey"] = value; }
+        }
+
+        public string Skuoutercode
+        {
+            get { return DataConvert.ToString(this.entityCus["skuoutercode"]); }
+            set { this.entityCus["skuoutercode"] = value; }
+        }
+
+        public string Weight
+        {
+            get { return DataConvert.ToString(this.entityCus["weight"]); }
+            set { this.entityCus["weight"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_gridColumn": a column of a grid.</summary>
+    public class Bill_gridColumn : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_gridColumn");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public string Columncode
+        {
+            get { return DataConvert.ToString(this.entityCus["columncode"]); }
+            set { this.entityCus["columncode"] = value; }
+        }
+
+        public string Columnname
+        {
+            get { return DataConvert.ToString(this.entityCus["columnname"]); }
+            set { this.entityCus["columnname"] = value; }
+        }
+
+        public string Gridcode
+        {
+            get { return DataConvert.ToString(this.entityCus["gridcode"]); }
+            set { this.entityCus["gridcode"] = value; }
+        }
+
+        public string Gridname
+        {
+            get { return DataConvert.ToString(this.entityCus["gridname"]); }
+            set { this.entityCus["gridname"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
+        }
+
+        public int Sortindex
+        {
+            get { return DataConvert.ToInt(this.entityCus["sortindex"]); }
+            set { this.entityCus["sortindex"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_column": a column setting.</summary>
+    public class Bill_column : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_column");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_deliveryAddress": a sender address of a shop.</summary>
+    public class Bill_deliveryAddress : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_deliveryAddress");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_itemShortName": the short name of an item.</summary>
+    public class Bill_itemShortName : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_itemShortName");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public string Code
+        {
+            get { return DataConvert.ToString(this.entityCus["code"]); }
+            set { this.entityCus["code"] = value; }
+        }
+
+        public string Itemname
+        {
+            get { return DataConvert.ToString(this.entityCus["itemname"]); }
+            set { this.entityCus["itemname"] = value; }
+        }
+
+        public string Itemshortname
+        {
+            get { return DataConvert.ToString(this.entityCus["itemshortname"]); }
+            set { this.entityCus["itemshortname"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
+        }
+
+        public string Onlinekey
+        {
+            get { return DataConvert.ToString(this.entityCus["onlinekey"]); }
+            set { this.entityCus["onlinekey"] = value; }
+        }
+
+        public string SkuId
+        {
+            get { return DataConvert.ToString(this.entityCus["skuId"]); }
+            set { this.entityCus["skuId"] = value; }
+        }
+
+        public string Weight
+        {
+            get { return DataConvert.ToString(this.entityCus["weight"]); }
+            set { this.entityCus["weight"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_skuShortName": the short name of a SKU.</summary>
+    public class Bill_skuShortName : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_skuShortName");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public string Code
+        {
+            get { return DataConvert.ToString(this.entityCus["code"]); }
+            set { this.entityCus["code"] = value; }
+        }
+
+        public string ItemShortName
+        {
+            get { return DataConvert.ToString(this.entityCus["itemshortname"]); }
+            set { this.entityCus["itemshortname"] = value; }
+        }
+
+        public string Itemname
+        {
+            get { return DataConvert.ToString(this.entityCus["itemname"]); }
+            set { this.entityCus["itemname"] = value; }
+        }
+
+        public DateTime ModifyTime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
+        }
+
+        public string SkuId
+        {
+            get { return DataConvert.ToString(this.entityCus["skuId"]); }
+            set { this.entityCus["skuId"] = value; }
+        }
+
+        public string Weight
+        {
+            get { return DataConvert.ToString(this.entityCus["weight"]); }
+            set { this.entityCus["weight"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_exportField": a field that the order export can write.</summary>
+    public class Bill_exportField : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_exportField");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public bool Canexport
+        {
+            get { return DataConvert.ToBoolean(this.entityCus["canexport"]); }
+            set { this.entityCus["canexport"] = value; }
+        }
+
+        public string Fieldname
+        {
+            get { return DataConvert.ToString(this.entityCus["fieldname"]); }
+            set { this.entityCus["fieldname"] = value; }
+        }
+
+        public int Sortindex
+        {
+            get { return DataConvert.ToInt(this.entityCus["sortindex"]); }
+            set { this.entityCus["sortindex"] = value; }
+        }
+
+        public string Fieldcode
+        {
+            get { return DataConvert.ToString(this.entityCus["fieldcode"]); }
+            set { this.entityCus["fieldcode"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
+        }
+    }
+
+    /// <summary>Row of "bill_LogisticsNoCount": a count of waybill numbers.</summary>
+    public class Bill_LogisticsNoCount : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_LogisticsNoCount");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+    }
+}
