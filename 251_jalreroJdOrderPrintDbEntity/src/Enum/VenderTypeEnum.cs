@@ -13,6 +13,7 @@ namespace jalrero.JdOrderPrint.DbEntity.Enum
         SOP = 0,
         FBP = 1,
         LBP = 2,
-        SOPL = 5
+        SOPL = 5,
+        POP, SOP_SC, SOP_DZ
     }
 }

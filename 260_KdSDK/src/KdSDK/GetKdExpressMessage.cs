@@ -16,7 +16,7 @@ namespace KdSDK
     /// <summary>
     /// 物流接口
     /// </summary>
-    public class GetKdExpressMessage
+    public partial class GetKdExpressMessage
     {
         /// <summary>
         /// 物流查询

@@ -428,6 +428,8 @@ namespace BeltaRel.Response.Order
     /// </summary>
     public class OrderFbpGetResponse : JdResponse
     {
+        [JsonProperty("order")]
+        public BeltaRel.Domain.Order.OrderDetailInfo OrderDetailInfo { get; set; }
     }
 
     /// <summary>
@@ -435,6 +437,8 @@ namespace BeltaRel.Response.Order
     /// </summary>
     public class OrderFbpSearchResponse : JdResponse
     {
+        [JsonProperty("order_search")]
+        public BeltaRel.Domain.Order.OrderResult OrderResult { get; set; }
     }
 
     /// <summary>
@@ -442,6 +446,8 @@ namespace BeltaRel.Response.Order
     /// </summary>
     public class OrderGetResponse : JdResponse
     {
+        [JsonProperty("order")]
+        public BeltaRel.Domain.Order.OrderDetailInfo OrderDetailInfo { get; set; }
     }
 
     /// <summary>
@@ -470,6 +476,8 @@ namespace BeltaRel.Response.Order
     /// </summary>
     public class OrderPrintDataGetResponse : JdResponse
     {
+        [JsonProperty("order_print_data_get_result")]
+        public BeltaRel.Domain.Order.OrderPrintDataGetResult OrderPrintDataGetResult { get; set; }
     }
 
     /// <summary>
@@ -484,6 +492,8 @@ namespace BeltaRel.Response.Order
     /// </summary>
     public class OrderSearchResponse : JdResponse
     {
+        [JsonProperty("order_search")]
+        public BeltaRel.Domain.Order.OrderResult OrderResult { get; set; }
     }
 
     /// <summary>

@@ -104,6 +104,32 @@ namespace BeltaRel.response.sku
     /// </summary>
     public class SkuReadFindSkuByIdResponse : JdResponse
     {
+        [JsonProperty("sku")]
+        public SkuData sku { get; set; }
+    }
+
+    /// <summary>
+    /// 一个 SKU 的销售属性
+    /// </summary>
+    public class SkuData : JdObject
+    {
+        [JsonProperty("saleAttrs")]
+        public List<SaleAttrsData> SaleAttrs { get; set; }
+
+        [JsonProperty("logo")]
+        public string logo { get; set; }
+    }
+
+    /// <summary>
+    /// 一个销售属性：第几个属性与它的别名
+    /// </summary>
+    public class SaleAttrsData : JdObject
+    {
+        [JsonProperty("index")]
+        public int Index { get; set; }
+
+        [JsonProperty("attrValueAlias")]
+        public List<string> AttrValueAlias { get; set; }
     }
 }
 
@@ -128,5 +154,28 @@ namespace BeltaRel.Response.Sku
     /// </summary>
     public class OrderVenderRemarkQueryByOrderIdResponse : JdResponse
     {
+        [JsonProperty("venderRemarkQueryResult")]
+        public VenderRemarkQueryResult VenderRemarkQueryResult { get; set; }
+    }
+
+    /// <summary>
+    /// 商家备注查询结果
+    /// </summary>
+    public class VenderRemarkQueryResult : JdObject
+    {
+        [JsonProperty("venderRemark")]
+        public VenderRemark VenderRemark { get; set; }
+    }
+
+    /// <summary>
+    /// 商家备注与旗帜
+    /// </summary>
+    public class VenderRemark : JdObject
+    {
+        [JsonProperty("remark")]
+        public string Remark { get; set; }
+
+        [JsonProperty("flag")]
+        public string Flag { get; set; }
     }
 }

@@ -537,6 +537,8 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareListResponse : JdResponse
     {
+        [JsonProperty("wareList")]
+        public List<BeltaRel.Domain.Ware.Ware> WareList { get; set; }
     }
 
     /// <summary>
@@ -591,6 +593,17 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WarePropimgsGetResponse : JdResponse
     {
+        [JsonProperty("warePropimg")]
+        public List<WarePropimg> WarePropimg { get; set; }
+    }
+
+    /// <summary>
+    /// 商品的一张属性图
+    /// </summary>
+    public class WarePropimg : JdObject
+    {
+        [JsonProperty("imgUrl")]
+        public string ImgUrl { get; set; }
     }
 
     /// <summary>

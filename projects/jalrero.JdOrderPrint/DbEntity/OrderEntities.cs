@@ -182,15 +182,15 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["orderremarkflag"] = value; }
         }
 
-        public decimal OtherCouponPrice
+        public string OtherCouponPrice
         {
-            get { return DataConvert.ToDecimal(this.entityCus["otherCouponPrice"]); }
+            get { return DataConvert.ToString(this.entityCus["otherCouponPrice"]); }
             set { this.entityCus["otherCouponPrice"] = value; }
         }
 
-        public int Payacounttype
+        public string Payacounttype
         {
-            get { return DataConvert.ToInt(this.entityCus["payacounttype"]); }
+            get { return DataConvert.ToString(this.entityCus["payacounttype"]); }
             set { this.entityCus["payacounttype"] = value; }
         }
 
@@ -289,6 +289,210 @@ namespace jalrero.JdOrderPrint.DbEntity
             get { return DataConvert.ToDateTime(this.entityCus["tradetime"]); }
             set { this.entityCus["tradetime"] = value; }
         }
+
+        public int BfDeliGoodGlag
+        {
+            get { return DataConvert.ToInt(this.entityCus["bfDeliGoodGlag"]); }
+            set { this.entityCus["bfDeliGoodGlag"] = value; }
+        }
+
+        public int Billtype
+        {
+            get { return DataConvert.ToInt(this.entityCus["billtype"]); }
+            set { this.entityCus["billtype"] = value; }
+        }
+
+        public string Buyeraccount
+        {
+            get { return DataConvert.ToString(this.entityCus["buyeraccount"]); }
+            set { this.entityCus["buyeraccount"] = value; }
+        }
+
+        public int Buyerimtype
+        {
+            get { return DataConvert.ToInt(this.entityCus["buyerimtype"]); }
+            set { this.entityCus["buyerimtype"] = value; }
+        }
+
+        public string Buyername
+        {
+            get { return DataConvert.ToString(this.entityCus["buyername"]); }
+            set { this.entityCus["buyername"] = value; }
+        }
+
+        public string Cky2Name
+        {
+            get { return DataConvert.ToString(this.entityCus["cky2Name"]); }
+            set { this.entityCus["cky2Name"] = value; }
+        }
+
+        public DateTime CodTimeName
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["codTimeName"]); }
+            set { this.entityCus["codTimeName"] = value; }
+        }
+
+        public decimal CouponPrice
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["couponPrice"]); }
+            set { this.entityCus["couponPrice"] = value; }
+        }
+
+        public string DealType
+        {
+            get { return DataConvert.ToString(this.entityCus["dealtype"]); }
+            set { this.entityCus["dealtype"] = value; }
+        }
+
+        public string DeliveryType
+        {
+            get { return DataConvert.ToString(this.entityCus["deliveryType"]); }
+            set { this.entityCus["deliveryType"] = value; }
+        }
+
+        public int Deliveryaddressid
+        {
+            get { return DataConvert.ToInt(this.entityCus["deliveryaddressid"]); }
+            set { this.entityCus["deliveryaddressid"] = value; }
+        }
+
+        public DateTime Downloadtime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["downloadtime"]); }
+            set { this.entityCus["downloadtime"] = value; }
+        }
+
+        public string Generade
+        {
+            get { return DataConvert.ToString(this.entityCus["generade"]); }
+            set { this.entityCus["generade"] = value; }
+        }
+
+        public string LogisticsCodeHistory
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticsCodeHistory"]); }
+            set { this.entityCus["logisticsCodeHistory"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
+        }
+
+        public int Nums
+        {
+            get { return DataConvert.ToInt(this.entityCus["nums"]); }
+            set { this.entityCus["nums"] = value; }
+        }
+
+        public int OrderLevelType
+        {
+            get { return DataConvert.ToInt(this.entityCus["orderLevelType"]); }
+            set { this.entityCus["orderLevelType"] = value; }
+        }
+
+        public int OrderType
+        {
+            get { return DataConvert.ToInt(this.entityCus["orderType"]); }
+            set { this.entityCus["orderType"] = value; }
+        }
+
+        public string OrderTypeName
+        {
+            get { return DataConvert.ToString(this.entityCus["orderTypeName"]); }
+            set { this.entityCus["orderTypeName"] = value; }
+        }
+
+        public DateTime OutBoundDate
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["outBoundDate"]); }
+            set { this.entityCus["outBoundDate"] = value; }
+        }
+
+        public string Outercode
+        {
+            get { return DataConvert.ToString(this.entityCus["outercode"]); }
+            set { this.entityCus["outercode"] = value; }
+        }
+
+        public int PackageNum
+        {
+            get { return DataConvert.ToInt(this.entityCus["packageNum"]); }
+            set { this.entityCus["packageNum"] = value; }
+        }
+
+        public string ParentOrderId
+        {
+            get { return DataConvert.ToString(this.entityCus["parentOrderId"]); }
+            set { this.entityCus["parentOrderId"] = value; }
+        }
+
+        public string Partner
+        {
+            get { return DataConvert.ToString(this.entityCus["partner"]); }
+            set { this.entityCus["partner"] = value; }
+        }
+
+        public string Payacount
+        {
+            get { return DataConvert.ToString(this.entityCus["payacount"]); }
+            set { this.entityCus["payacount"] = value; }
+        }
+
+        public int PickUpSignType
+        {
+            get { return DataConvert.ToInt(this.entityCus["pickUpSignType"]); }
+            set { this.entityCus["pickUpSignType"] = value; }
+        }
+
+        public string ProductSellPropertys
+        {
+            get { return DataConvert.ToString(this.entityCus["productsellpropertys"]); }
+            set { this.entityCus["productsellpropertys"] = value; }
+        }
+
+        public string Productname
+        {
+            get { return DataConvert.ToString(this.entityCus["productname"]); }
+            set { this.entityCus["productname"] = value; }
+        }
+
+        public int Receivercityid
+        {
+            get { return DataConvert.ToInt(this.entityCus["receivercityid"]); }
+            set { this.entityCus["receivercityid"] = value; }
+        }
+
+        public int Receiverprovinceid
+        {
+            get { return DataConvert.ToInt(this.entityCus["receiverprovinceid"]); }
+            set { this.entityCus["receiverprovinceid"] = value; }
+        }
+
+        public string SortingCode
+        {
+            get { return DataConvert.ToString(this.entityCus["sortingCode"]); }
+            set { this.entityCus["sortingCode"] = value; }
+        }
+
+        public decimal Totalfee
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["totalfee"]); }
+            set { this.entityCus["totalfee"] = value; }
+        }
+
+        public string VenderId
+        {
+            get { return DataConvert.ToString(this.entityCus["venderId"]); }
+            set { this.entityCus["venderId"] = value; }
+        }
+
+        public string invoiceCode
+        {
+            get { return DataConvert.ToString(this.entityCus["invoiceCode"]); }
+            set { this.entityCus["invoiceCode"] = value; }
+        }
     }
 
     /// <summary>Row of "bill_orderProduct": one product line of an order.</summary>
@@ -371,6 +575,30 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToString(this.entityCus["weight"]); }
             set { this.entityCus["weight"] = value; }
+        }
+
+        public string Ordercode
+        {
+            get { return DataConvert.ToString(this.entityCus["orderCode"]); }
+            set { this.entityCus["orderCode"] = value; }
+        }
+
+        public string Photo
+        {
+            get { return DataConvert.ToString(this.entityCus["photo"]); }
+            set { this.entityCus["photo"] = value; }
+        }
+
+        public string Productonlinekey
+        {
+            get { return DataConvert.ToString(this.entityCus["productonlinekey"]); }
+            set { this.entityCus["productonlinekey"] = value; }
+        }
+
+        public decimal Totalprice
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["totalprice"]); }
+            set { this.entityCus["totalprice"] = value; }
         }
     }
 
@@ -459,6 +687,12 @@ namespace jalrero.JdOrderPrint.DbEntity
             get { return DataConvert.ToInt(this.entityCus["id"]); }
             set { this.entityCus["id"] = value; }
         }
+
+        public bool Isdefault
+        {
+            get { return DataConvert.ToBoolean(this.entityCus["isdefault"]); }
+            set { this.entityCus["isdefault"] = value; }
+        }
     }
 
     /// <summary>Row of "bill_itemShortName": the short name of an item.</summary>
@@ -517,6 +751,12 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToString(this.entityCus["weight"]); }
             set { this.entityCus["weight"] = value; }
+        }
+
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(this.entityCus["shopId"]); }
+            set { this.entityCus["shopId"] = value; }
         }
     }
 

@@ -1,9 +1,10 @@
 namespace KD.Api.Response
 {
     /// <summary>
-    /// No fields of its own; only the members inherited from KdResponse are read.
+    /// Success ("true"/"false") besides the members inherited from KdResponse.
     /// </summary>
     public class PushOrderInfoResponse : KdResponse
     {
+        public string Success { get; set; }
     }
 }
