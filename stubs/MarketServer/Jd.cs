@@ -15,6 +15,7 @@ namespace MarketServer
     /// orders.json [{"order_id","vender_id","order_state":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
     /// "order_start_time","modified", the other fields of an order by JD's names ("consignee_info":{...},"item_info_list":[{...}], ...)}];
     /// the ship call sets order_state WAIT_GOODS_RECEIVE_CONFIRM, logistics_id and waybill.
+    /// The FBP search and detail (which the order tool asks for shops that are not POP/SOP_SC/SOP_DZ) answer from the same orders.
     /// </summary>
     public class Jd : Platform
     {
@@ -27,6 +28,8 @@ namespace MarketServer
             Handlers["jingdong.vas.subscribe.get"] = VasSubscribeGet;
             Handlers["360buy.order.search"] = OrderSearch;
             Handlers["360buy.order.get"] = OrderGet;
+            Handlers["360buy.order.fbp.search"] = OrderSearch;
+            Handlers["360buy.order.fbp.get"] = OrderGet;
             Handlers["360buy.order.sop.outstorage"] = SopOutstorage;
         }
 

@@ -1,0 +1,37 @@
+// The tool's registers (no part of this tool holds them): each built Dao and service bound to its interface, as the other order tools'
+// DaoRegister/ServiceRegister do; the shell's ContainerBuilderFactory runs them when it loads Tool/JDORDER/.
+using Autofac.Builder;
+using jalrero.JdOrderPrint.Dao;
+using jalrero.JdOrderPrint.IDao;
+using jalrero.JdOrderPrint.IService;
+using jalrero.JdOrderPrint.Service;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.JdOrderPrint.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<DownLoadOrderDetailDao>().As<IDownLoadOrderDetailDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
+            builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
+            builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
+            builder.Register<ToolDao>().As<IToolDao>();
+            builder.Register<UserConfigDao>().As<IUserConfigDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<UserConfigService>().As<IUserConfigService>();
+        }
+    }
+}

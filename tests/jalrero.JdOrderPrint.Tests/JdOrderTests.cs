@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Autofac;
+using jalrero.JdOrderPrint.Common;
+using jalrero.JdOrderPrint.DbEntity;
+using jalrero.JdOrderPrint.DbEntity.ViewEntity;
+using jalrero.JdOrderPrint.IService;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tests share the shell's database, the program's container and the tool's CommonData: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.JdOrderPrint.Tests
+{
+    /// <summary>
+    /// The JD shop set-up of the shell and the JD tool's order download as the shell runs them: the shell's container, database
+    /// and ToolServer, the tool's registers; a JD seller whose shop, subscription and orders the marketplace stand-in holds.
+    /// </summary>
+    public class JdOrderTests
+    {
+        private const string Shops = "[{\"vender_id\":8001,\"pin\":\"jd-seller\",\"shop_name\":\"京东测试店\",\"col_type\":0,\"access_token\":\"JD-TOKEN-8001\"},"
+            + "{\"vender_id\":8002,\"pin\":\"other\",\"shop_name\":\"别家\",\"access_token\":\"JD-TOKEN-8002\"}]";
+
+        /// <summary>
+        /// 添加网店 → 京东: the auth code is checked with the seller's info (shop name and type taken from it) and the subscription;
+        /// a seller without a subscription gets the shell's own message, a wrong auth code the code's field error.
+        /// </summary>
+        [Fact]
+        public void JdShopIsCheckedWithTheSellersInfoAndSubscription()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "subscribes", "[{\"pin\":\"jd-seller\",\"item_code\":\"FW_GOODS-92610-1\",\"end_date\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "\"}]");
+                StartShell();
+
+                object shop = NewShopView("jd-seller", "JD-TOKEN-8001");
+                Assert.Equal(string.Empty, CheckShop(shop));
+                Assert.Equal("京东测试店", Get(shop, "ShopName"));
+                Assert.Equal("SOP", Get(shop, "Remark"));
+                Assert.Equal(8001L, Get(shop, "UserId"));
+                Assert.True(((DateTime)Get(shop, "OrderDeadLine")) > DateTime.Now);
+
+                Assert.Equal("该网店未订购易掌柜，请订购易掌柜后，再获取授权码", CheckShop(NewShopView("other", "JD-TOKEN-8002")));
+                Assert.Equal("授权码不正确，请重新获取授权码", CheckShop(NewShopView("jd-seller", "WRONG")));
+            }
+        }
+
+        /// <summary>
+        /// 订单下载: the seller's orders of the asked states in the time range, stored with the tool's states (JD's waiting-for-stock-out
+        /// is 待发货, shipped and on its way 已发货), their receiver, money and products; other sellers' orders and other states stay out.
+        /// </summary>
+        [Fact]
+        public void DownloadStoresTheSellersOrdersWithTheirStatesReceiverAndProducts()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "["
+                    + Order("5001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[{\"skuId\":\"9001\",\"wareId\":\"801\",\"skuName\":\"红色T恤\",\"outerSkuId\":\"TS-R\",\"jdPrice\":\"20.00\",\"itemTotal\":\"2\"}]") + ","
+                    + Order("5002", 8001, "WAIT_GOODS_RECEIVE_CONFIRM", now, "李四", "[{\"skuId\":\"9002\",\"wareId\":\"802\",\"skuName\":\"帽子\",\"jdPrice\":\"30.00\",\"itemTotal\":\"1\"}]") + ","
+                    + Order("5003", 8001, "FINISHED_L", now, "王五", "[]") + ","
+                    + Order("5004", 8002, "WAIT_SELLER_STOCK_OUT", now, "赵六", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop("jd-seller", "JD-TOKEN-8001");
+
+                IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                DownloadMessage message = OffThread(() => download.Download(new OrderConditionEntity
+                {
+                    ShopId = shopId,
+                    State = "WAIT_SELLER_STOCK_OUT,WAIT_GOODS_RECEIVE_CONFIRM",
+                    CreateOrUpdate = "Create",
+                    StartTime = DateTime.Now.AddDays(-1),
+                    EndTime = DateTime.Now
+                }));
+
+                Assert.True(message.IsOk, message.ErrorMessage);
+                IList<Bill_order> orders = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
+                Assert.Equal(new[] { "5001", "5002" }, orders.Select(o => o.Ordercode).ToArray());
+                Assert.Equal(new[] { (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS, (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS }, orders.Select(o => o.State).ToArray());
+                Assert.Equal("张三", orders[0].Receivername);
+                Assert.Equal(40m, orders[0].Totalfee);
+                Bill_orderProduct product = toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", orders[0].Id).Single();
+                Assert.Equal("红色T恤", product.Productname);
+                Assert.Equal(2, product.Nums);
+                Assert.Equal("TS-R", product.Skuoutercode);
+            }
+        }
+
+        private static string Order(string id, int vender, string state, string time, string receiver, string items)
+        {
+            return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time
+                + "\",\"pin\":\"buyer" + id + "\",\"orderTotalPrice\":\"40.00\",\"orderPayment\":\"40.00\",\"freightPrice\":\"0.00\",\"payType\":\"4-在线支付\","
+                + "\"consigneeInfo\":{\"fullname\":\"" + receiver + "\",\"mobile\":\"13800000000\",\"province\":\"北京\",\"city\":\"北京市\",\"county\":\"朝阳区\",\"fullAddress\":\"北京北京市朝阳区某路1号\"},"
+                + "\"itemInfoList\":" + items + "}";
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder with its database, and the tool's registers run into its container.
+        /// </summary>
+        private static void StartShell()
+        {
+            Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            Call(programPresenter, "InitialToolServer");
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(OrderStateGetter).Assembly).Build(ObjectGetter.Container);
+        }
+
+        /// <summary>
+        /// The tool's database as the tool opens it (CommonData with the tool code and its connection), its tables made by the
+        /// tool's upgrade script.
+        /// </summary>
+        private static Session OpenToolDb()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jdorder-" + Guid.NewGuid().ToString("N") + ".sdf");
+            CommonData.Initial(new TestToolView { Code = "JDORDER" }, "Data source=" + file);
+            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.LoadXml(UpdateDbSql.GetUpdateSql());
+            foreach (XmlNode sql in xDoc.SelectNodes("root/version/sql"))
+            {
+                db.ExecuteNonQuery(sql.InnerText.Trim());
+            }
+            return db;
+        }
+
+        /// <summary>
+        /// A JD shop saved in the shell as its set-up saves it (type SOP, the auth code encrypted).
+        /// </summary>
+        private static int AddShop(string pin, string token)
+        {
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 9;
+            shop.Name = "京东 " + pin;
+            shop.Username = pin;
+            shop.Remark = "SOP";
+            shop.Authcode = RijndaelCrypt.EncryptTo(token);
+            return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+        }
+
+        private static object NewShopView(string account, string authCode)
+        {
+            object shop = Activator.CreateInstance(Assembly.Load("Renrafen.ToolBox").GetType("Renrafen.ToolBox.ViewEntity.ShopViewEntity"), true);
+            Set(shop, "Acount", account);
+            Set(shop, "ShopName", account);
+            Set(shop, "AuthCode", authCode);
+            Set(shop, "SysId", 9);
+            return shop;
+        }
+
+        /// <summary>
+        /// The shell's JD shop service (named as the set-up view asks for it) checks the shop.
+        /// </summary>
+        private static string CheckShop(object shop)
+        {
+            Type shopService = Assembly.Load("Renrafen.ToolBox").GetType("Renrafen.ToolBox.IService.IShopService");
+            object service = typeof(ObjectGetter).GetMethod("GetServiceByName").MakeGenericMethod(shopService).Invoke(null, new object[] { "ShopService_JD" });
+            return OffThread(() => (string)shopService.GetMethod("CheckShop").Invoke(service, new[] { shop }));
+        }
+
+        /// <summary>
+        /// Runs the job on a worker, as the tool's views do, while this thread runs its messages (the calls through ToolServer.InvokeLabel).
+        /// </summary>
+        private static T OffThread<T>(Func<T> job)
+        {
+            T result = default(T);
+            Exception error = null;
+            bool done = false;
+            Thread worker = new Thread(() =>
+            {
+                try
+                {
+                    result = job();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                done = true;
+            });
+            worker.Start();
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done)
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            if (error != null)
+            {
+                throw new InvalidOperationException(error.ToString());
+            }
+            return result;
+        }
+
+        private static object Get(object o, string name)
+        {
+            return o.GetType().GetProperty(name).GetValue(o, null);
+        }
+
+        private static void Set(object o, string name, object value)
+        {
+            o.GetType().GetProperty(name).SetValue(o, value, null);
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+
+    /// <summary>
+    /// The tool view the shell hands the tool (its code); the tool's own start (ToolPresenter, OrderListView) is not built yet.
+    /// </summary>
+    internal class TestToolView : ToolViewBase
+    {
+        public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList)
+        {
+            needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
+        }
+
+        public override void OpenTool()
+        {
+        }
+
+        public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms)
+        {
+            cancelClose = false;
+        }
+    }
+}
