@@ -12,9 +12,10 @@ namespace MarketServer
     /// the answer is {"&lt;method, dots as _&gt;_responce":{"code":"0",...}} or {"error_response":{"code","zh_desc","en_desc"}}.
     /// Data (jd/): shops.json [{"vender_id","pin","shop_name","col_type","access_token"}] (the access token is the auth code typed into 添加网店 → 京东),
     /// subscribes.json [{"pin","item_code","end_date":"yyyy-MM-dd HH:mm:ss"}],
-    /// orders.json [{"order_id","vender_id","order_state":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
-    /// "order_start_time","modified", the other fields of an order by JD's names ("consignee_info":{...},"item_info_list":[{...}], ...)}];
-    /// the ship call sets order_state WAIT_GOODS_RECEIVE_CONFIRM, logistics_id and waybill.
+    /// orders.json [{"orderId","vender_id","orderState":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
+    /// "orderStartTime","modified", the other fields of an order by JD's names ("consigneeInfo":{"fullname","mobile","telephone","province",...},
+    /// "itemInfoList":[{"skuId","wareId","skuName","outerSkuId","jdPrice","itemTotal"}], "orderPayment", ...)}];
+    /// the ship call sets orderState WAIT_GOODS_RECEIVE_CONFIRM, logisticsId and waybill.
     /// The FBP search and detail (which the order tool asks for shops that are not POP/SOP_SC/SOP_DZ) answer from the same orders.
     /// </summary>
     public class Jd : Platform
@@ -30,6 +31,7 @@ namespace MarketServer
             Handlers["360buy.order.get"] = OrderGet;
             Handlers["360buy.order.fbp.search"] = OrderSearch;
             Handlers["360buy.order.fbp.get"] = OrderGet;
+            Handlers["360buy.order.print.data.get"] = OrderPrintDataGet;
             Handlers["360buy.order.sop.outstorage"] = SopOutstorage;
         }
 
@@ -100,19 +102,19 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// The seller's orders of the asked states (comma-separated; none: all) whose time (dateType 1: order_start_time, else modified)
+        /// The seller's orders of the asked states (comma-separated; none: all) whose time (dateType 1: orderStartTime, else modified)
         /// lies in [start_date, end_date], newest first, a page of them (page from 1, page_size), with the count of all.
         /// </summary>
         private string OrderSearch(MarketCall call)
         {
             JObject shop = Shop(call);
             JObject param = Param(call);
-            string timeField = (string)param["dateType"] == "1" ? "order_start_time" : "modified";
+            string timeField = (string)param["dateType"] == "1" ? "orderStartTime" : "modified";
             DateTime start = ParseTime((string)param["start_date"], DateTime.MinValue);
             DateTime end = ParseTime((string)param["end_date"], DateTime.MaxValue);
             HashSet<string> states = new HashSet<string>(((string)param["order_state"] ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()));
             List<JObject> orders = Data.Load<JArray>(P, "orders").OfType<JObject>()
-                .Where(o => (string)o["vender_id"] == (string)shop["vender_id"] && (states.Count == 0 || states.Contains((string)o["order_state"])))
+                .Where(o => (string)o["vender_id"] == (string)shop["vender_id"] && (states.Count == 0 || states.Contains((string)o["orderState"])))
                 .Where(o => { DateTime time = ParseTime((string)o[timeField], DateTime.MinValue); return time >= start && time <= end; })
                 .OrderByDescending(o => ParseTime((string)o[timeField], DateTime.MinValue)).ToList();
             int page = (int)ParseLong((string)param["page"], 1);
@@ -132,6 +134,24 @@ namespace MarketServer
         }
 
         /// <summary>
+        /// An order's print data: the receiver (name, mobile, phone), the amount to pay and its items (by SKU id, with the merchant's code).
+        /// </summary>
+        private string OrderPrintDataGet(MarketCall call)
+        {
+            JObject order = Order(call, Shop(call), Param(call));
+            JObject consignee = order["consigneeInfo"] as JObject ?? new JObject();
+            JArray wares = new JArray((order["itemInfoList"] as JArray ?? new JArray()).OfType<JObject>()
+                .Select(i => new JObject { ["wareId"] = i["skuId"], ["produceNo"] = i["outerSkuId"] }));
+            JObject data = new JObject
+            {
+                ["csnee"] = new JObject { ["consName"] = consignee["fullname"], ["consHandset"] = consignee["mobile"], ["consPhone"] = consignee["telephone"] },
+                ["shouldPay"] = order["orderPayment"],
+                ["wList"] = wares
+            };
+            return Answer(call, new JObject { ["order_print_data_get_result"] = new JObject { ["apiOrderPrintData"] = data } });
+        }
+
+        /// <summary>
         /// SOP ship: an order waiting to be shipped gets the courier and waybill and waits for the buyer's receipt.
         /// </summary>
         private string SopOutstorage(MarketCall call)
@@ -146,12 +166,12 @@ namespace MarketServer
             {
                 JArray orders = Data.Load<JArray>(P, "orders");
                 JObject order = Order(orders, shop, param);
-                if ((string)order["order_state"] != "WAIT_SELLER_STOCK_OUT")
+                if ((string)order["orderState"] != "WAIT_SELLER_STOCK_OUT")
                 {
-                    throw new MarketError("10400002", "订单状态不是等待出库：" + order["order_state"]);
+                    throw new MarketError("10400002", "订单状态不是等待出库：" + order["orderState"]);
                 }
-                order["order_state"] = "WAIT_GOODS_RECEIVE_CONFIRM";
-                order["logistics_id"] = (string)param["logistics_id"];
+                order["orderState"] = "WAIT_GOODS_RECEIVE_CONFIRM";
+                order["logisticsId"] = (string)param["logistics_id"];
                 order["waybill"] = (string)param["waybill"];
                 order["modified"] = DateTime.Now.ToString(TimeFormat);
                 Data.Save(P, "orders", orders);
@@ -166,7 +186,7 @@ namespace MarketServer
 
         private static JObject Order(JArray orders, JObject shop, JObject param)
         {
-            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["order_id"] == (string)param["order_id"] && (string)o["vender_id"] == (string)shop["vender_id"]);
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["orderId"] == (string)param["order_id"] && (string)o["vender_id"] == (string)shop["vender_id"]);
             if (order == null)
             {
                 throw new MarketError("10400003", "订单不存在：" + param["order_id"]);

@@ -30,8 +30,20 @@ namespace jalrero.JdOrderPrint.Tests
     /// </summary>
     public class JdOrderTests
     {
-        private const string Shops = "[{\"vender_id\":8001,\"pin\":\"jd-seller\",\"shop_name\":\"京东测试店\",\"col_type\":0,\"access_token\":\"JD-TOKEN-8001\"},"
-            + "{\"vender_id\":8002,\"pin\":\"other\",\"shop_name\":\"别家\",\"access_token\":\"JD-TOKEN-8002\"}]";
+        /// <summary>
+        /// Two sellers; their accounts are new in each test (the shell's database is kept from test to test, and an account is saved once a platform).
+        /// </summary>
+        private readonly string _pin = "jd-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string _otherPin = "jd-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private string Shops
+        {
+            get
+            {
+                return "[{\"vender_id\":8001,\"pin\":\"" + _pin + "\",\"shop_name\":\"京东测试店\",\"col_type\":0,\"access_token\":\"JD-TOKEN-8001\"},"
+                    + "{\"vender_id\":8002,\"pin\":\"" + _otherPin + "\",\"shop_name\":\"别家\",\"access_token\":\"JD-TOKEN-8002\"}]";
+            }
+        }
 
         /// <summary>
         /// 添加网店 → 京东: the auth code is checked with the seller's info (shop name and type taken from it) and the subscription;
@@ -43,24 +55,25 @@ namespace jalrero.JdOrderPrint.Tests
             using (MarketSite market = new MarketSite())
             {
                 market.Put("jd", "shops", Shops);
-                market.Put("jd", "subscribes", "[{\"pin\":\"jd-seller\",\"item_code\":\"FW_GOODS-92610-1\",\"end_date\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "\"}]");
+                market.Put("jd", "subscribes", "[{\"pin\":\"" + _pin + "\",\"item_code\":\"FW_GOODS-92610-1\",\"end_date\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "\"}]");
                 StartShell();
 
-                object shop = NewShopView("jd-seller", "JD-TOKEN-8001");
+                object shop = NewShopView(_pin, "JD-TOKEN-8001");
                 Assert.Equal(string.Empty, CheckShop(shop));
                 Assert.Equal("京东测试店", Get(shop, "ShopName"));
                 Assert.Equal("SOP", Get(shop, "Remark"));
                 Assert.Equal(8001L, Get(shop, "UserId"));
                 Assert.True(((DateTime)Get(shop, "OrderDeadLine")) > DateTime.Now);
 
-                Assert.Equal("该网店未订购易掌柜，请订购易掌柜后，再获取授权码", CheckShop(NewShopView("other", "JD-TOKEN-8002")));
-                Assert.Equal("授权码不正确，请重新获取授权码", CheckShop(NewShopView("jd-seller", "WRONG")));
+                Assert.Equal("该网店未订购易掌柜，请订购易掌柜后，再获取授权码", CheckShop(NewShopView(_otherPin, "JD-TOKEN-8002")));
+                Assert.Equal("授权码不正确，请重新获取授权码", CheckShop(NewShopView(_pin + "x", "WRONG")));
             }
         }
 
         /// <summary>
-        /// 订单下载: the seller's orders of the asked states in the time range, stored with the tool's states (JD's waiting-for-stock-out
-        /// is 待发货, shipped and on its way 已发货), their receiver, money and products; other sellers' orders and other states stay out.
+        /// 订单下载 of a shop as the shell's set-up saves it (type SOP, which the tool downloads through the FBP search, by time only):
+        /// the seller's orders in the time range, stored with the tool's states (JD's waiting-for-stock-out is 待发货, waiting for the
+        /// receipt 已发货, FINISHED_L 交易成功), their receiver, money and products; other sellers' orders stay out.
         /// </summary>
         [Fact]
         public void DownloadStoresTheSellersOrdersWithTheirStatesReceiverAndProducts()
@@ -76,7 +89,7 @@ namespace jalrero.JdOrderPrint.Tests
                     + Order("5004", 8002, "WAIT_SELLER_STOCK_OUT", now, "赵六", "[]") + "]");
                 StartShell();
                 Session toolDb = OpenToolDb();
-                int shopId = AddShop("jd-seller", "JD-TOKEN-8001");
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
 
                 IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
                 DownloadMessage message = OffThread(() => download.Download(new OrderConditionEntity
@@ -90,8 +103,9 @@ namespace jalrero.JdOrderPrint.Tests
 
                 Assert.True(message.IsOk, message.ErrorMessage);
                 IList<Bill_order> orders = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
-                Assert.Equal(new[] { "5001", "5002" }, orders.Select(o => o.Ordercode).ToArray());
-                Assert.Equal(new[] { (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS, (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS }, orders.Select(o => o.State).ToArray());
+                Assert.Equal(new[] { "5001", "5002", "5003" }, orders.Select(o => o.Ordercode).ToArray());
+                Assert.Equal(new[] { (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS, (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS, (int)OrderStateEnum.TRADE_FINISHED },
+                    orders.Select(o => o.State).ToArray());
                 Assert.Equal("张三", orders[0].Receivername);
                 Assert.Equal(40m, orders[0].Totalfee);
                 Bill_orderProduct product = toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", orders[0].Id).Single();
@@ -120,6 +134,10 @@ namespace jalrero.JdOrderPrint.Tests
             Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
             Call(programPresenter, "SetupDatabase");
             Call(programPresenter, "InitialToolServer");
+            // The JD settings that the login reads into the shell's cache.
+            Type jdAppInfo = shell.GetType("Renrafen.ToolBox.Service.Cache.JDAppInfo");
+            jdAppInfo.GetProperty("RequestUrl", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, AppConfig.GetConfig("AppConfig", "Jingdong", "requestUrl"), null);
+            jdAppInfo.GetProperty("ItemCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, AppConfig.GetConfig("AppConfig", "Jingdong", "itemCode"), null);
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(OrderStateGetter).Assembly).Build(ObjectGetter.Container);
         }
 
