@@ -46,6 +46,9 @@ namespace BeltaRel.Domain.Ware
 
         [JsonProperty("ware_id")]
         public long WareId { get; set; }
+
+        [JsonProperty("img_url")]
+        public string ImgUrl { get; set; }
     }
 }
 

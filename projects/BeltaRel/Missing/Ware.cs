@@ -732,6 +732,8 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareListResponse : JdResponse
     {
+        [JsonProperty("wareList")]
+        public List<BeltaRel.Domain.Ware.Ware> WareList { get; set; }
     }
 
     /// <summary>
