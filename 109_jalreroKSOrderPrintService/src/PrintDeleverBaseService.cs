@@ -6,7 +6,7 @@ using jalrero.KSOrderPrint.Common;
 using jalrero.KSOrderPrint.IDao;
 using grproLib;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.KSOrderPrint.IService;
 
 namespace jalrero.KSOrderPrint.Service

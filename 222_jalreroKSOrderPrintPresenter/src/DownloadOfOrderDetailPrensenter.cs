@@ -8,7 +8,7 @@ using jalrero.KSOrderPrint.IService;
 using jalrero.KSOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.KSOrderPrint.Presenter
 {

@@ -4,7 +4,7 @@ using jalrero.KSOrderPrint.IPresenter;
 using jalrero.KSOrderPrint.IService;
 using jalrero.KSOrderPrint.View;
 using jalrero.KSOrderPrint.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.KSOrderPrint.Presenter
 {

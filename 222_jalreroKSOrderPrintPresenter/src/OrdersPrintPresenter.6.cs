@@ -9,7 +9,7 @@ using Jalrero.OrderCommon.Common.Service;
 using RenrafenCommonUtil;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

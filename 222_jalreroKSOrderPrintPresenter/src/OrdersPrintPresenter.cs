@@ -26,7 +26,7 @@ using Newtonsoft.Json;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.KSOrderPrint.Common;
 using System.Linq;
 using Jalrero.OrderCommon.DzmdInfo.DbEntity;

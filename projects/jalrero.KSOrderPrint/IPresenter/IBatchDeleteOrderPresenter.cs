@@ -1,0 +1,21 @@
+// IBatchDeleteOrderPresenter: the presenter interface of BatchDeleteOrderPresenter, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using System;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IService;
+using jalrero.KSOrderPrint.View;
+
+namespace jalrero.KSOrderPrint.IPresenter
+{
+    public interface IBatchDeleteOrderPresenter
+    {
+        DialogResult Start(IList<int> orderCode);
+        void OnDelete();
+        void Dispose();
+        BatchDeleteOrderView View { get; }
+    }
+}

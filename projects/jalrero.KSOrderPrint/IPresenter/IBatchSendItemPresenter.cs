@@ -1,0 +1,35 @@
+// IBatchSendItemPresenter: the presenter interface of BatchSendItemPresenter, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.SmsTmp.IService;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using Top.Api.Request;
+using Top.Api.Response;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IService;
+using jalrero.KSOrderPrint.View;
+
+namespace jalrero.KSOrderPrint.IPresenter
+{
+    public interface IBatchSendItemPresenter
+    {
+        void Start(int cannotSendCount, IList<Bill_order> orderList);
+        void SendItem(IList<Bill_order> listOrder);
+        void SendItemResponse(object _billOrderList);
+        void StopSend();
+        void UpdateBillOrder(IList<Bill_order> billOrders);
+        void __batchSendItemService_SendItemProgressChanged(int curValue, string progressInfo);
+        void __batchSendItemService_SendItemFinshed(List<SendItemStateEntity> listSendState);
+        DataTable GetShowShipCompnay();
+        System.Drawing.Image GetSysImage(int sysId);
+        Sys_shop GetShopById(int shopId);
+        string GetOrderState(int state);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        string SendSmsMessage(List<SendItemStateEntity> listSendState,IList<Bill_order> orderList, int templateType);
+        IBatchSendItemPresenter Presenter { get; set; }
+    }
+}

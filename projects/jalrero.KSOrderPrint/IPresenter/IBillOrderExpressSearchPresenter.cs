@@ -1,0 +1,23 @@
+// IBillOrderExpressSearchPresenter: the presenter interface of BillOrderExpressSearchPresenter, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IService;
+using jalrero.KSOrderPrint.View;
+
+namespace jalrero.KSOrderPrint.IPresenter
+{
+    public interface IBillOrderExpressSearchPresenter
+    {
+        void Start(IList<Bill_order> orderList);
+        string GetLogisticsCompanyName(int logisticsCompanyId);
+        IList<ExpressMessageData> SearchExpressMessage(IList<Bill_order> orderList, int noExpressTime, int noReceiveTime, int noChangeTime, ref string message);
+        void Stop();
+        BillOrderExpressSearchView View { get; }
+    }
+}

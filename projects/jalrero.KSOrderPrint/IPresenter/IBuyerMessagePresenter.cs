@@ -1,0 +1,13 @@
+// IBuyerMessagePresenter: the presenter interface of BuyerMessagePresenter, written from it and its callers (no part holds it).
+using jalrero.KSOrderPrint.IService;
+using jalrero.KSOrderPrint.View;
+
+namespace jalrero.KSOrderPrint.IPresenter
+{
+    public interface IBuyerMessagePresenter
+    {
+        void Start();
+        void SetBuyerMessage(bool showMessage);
+        BuyerMessageView View { get; set; }
+    }
+}

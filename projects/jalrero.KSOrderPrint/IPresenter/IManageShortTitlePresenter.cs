@@ -1,0 +1,20 @@
+// IManageShortTitlePresenter: the presenter interface of ManageShortTitlePresenter, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using jalrero.KSOrderPrint.Common;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IService;
+using jalrero.KSOrderPrint.View;
+
+namespace jalrero.KSOrderPrint.IPresenter
+{
+    public interface IManageShortTitlePresenter
+    {
+        void Start();
+        IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop);
+        void DeleteOrder(int id);
+        void Update(Bill_orderProduct product);
+        void Update(Bill_orderProduct product, bool isDel);
+        void Dispose();
+        ManageShortTitleView View { get; }
+    }
+}

@@ -1,0 +1,34 @@
+// IBatchDeleteOrderListService: the service interface of BatchDeleteOrderListService, written from it and its callers (no part holds it).
+using Aop.Api.Domain;
+using Gardafen.Tool.CommonUtil.Rsa;
+using Jalrero.OrderCommon.Api.Request.Ezg;
+using Jalrero.OrderCommon.Log.instance;
+using Jalrero.OrderCommon.TopSdk.Request.Order;
+using KSSDK.Common;
+using KSSDK;
+using Renrafen.CommonUtil;
+using Renrafen.Tools;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System;
+using jalrero.KSOrderPrint.Common;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IDao;
+
+namespace jalrero.KSOrderPrint.IService
+{
+    public interface IBatchDeleteOrderListService
+    {
+        void DeleteOrderList(string time, int shopid);
+        void DeleteOrderList(IList<Bill_order> billOrdersList);
+        void Stop();
+        IList<Bill_order> GetOrderList(string time, int shopid);
+        int GetOrderListCount(string time, int shopid);
+        void DeleteOrder(object order);
+        void PrintLog(IList<Bill_order> orders, string operation);
+        IList<IList<T>> GetBlockList<T>(IList<T> list, int blockSize);
+        event ProgressChanged CheckProgressChanged;
+        event DeleteFinished UpdateFinished;
+    }
+}

@@ -1,0 +1,18 @@
+// IBatchEditPrintInfoService: the service interface of BatchEditPrintInfoService, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IDao;
+
+namespace jalrero.KSOrderPrint.IService
+{
+    public interface IBatchEditPrintInfoService
+    {
+        IList<Bill_orderProduct> GetOrderProductList(int orderId);
+        IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo);
+        IList<Sys_shipTemplate> GetSysShipTemplatesList();
+        void UpdateBill(IList<Bill_order> billOrders);
+    }
+}

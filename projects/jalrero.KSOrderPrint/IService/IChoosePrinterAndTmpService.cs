@@ -1,0 +1,17 @@
+// IChoosePrinterAndTmpService: the service interface of ChoosePrinterAndTmpService, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Interface;
+using System.Collections.Generic;
+using System.Collections;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IDao;
+
+namespace jalrero.KSOrderPrint.IService
+{
+    public interface IChoosePrinterAndTmpService
+    {
+        IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();
+        void UpdateOrders(IList<Bill_order> billOrders);
+    }
+}

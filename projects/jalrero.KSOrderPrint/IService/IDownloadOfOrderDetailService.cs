@@ -1,0 +1,26 @@
+// IDownloadOfOrderDetailService: the service interface of DownloadOfOrderDetailService, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using jalrero.KSOrderPrint.Common;
+using jalrero.KSOrderPrint.DbEntity.Enum;
+using jalrero.KSOrderPrint.DbEntity.ViewEntity;
+
+namespace jalrero.KSOrderPrint.IService
+{
+    public interface IDownloadOfOrderDetailService
+    {
+        IList<BeanWithImg> GetShop();
+        Sys_shop GetShop(int shopId);
+        DownloadMessage DownloadOrderDetail(OrderConditionEntity orderConditionEntity);
+        void Stop();
+        void FirtInitProgressBared(int count);
+        event DownloadDetailProgressChanged ProgressChanged;
+        event DownloadOrderEnded DownloadEnded;
+        event InitProgressBar InitProgressBared;
+        IDownloadBaseService DownloadBaseService { get; }
+        string ToolCode { get; set; }
+    }
+}

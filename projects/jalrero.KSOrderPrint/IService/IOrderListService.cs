@@ -1,0 +1,64 @@
+// IOrderListService: the service interface of OrderListService, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.DzmdInfo;
+using KSSDK.Request;
+using KSSDK.Response;
+using Newtonsoft.Json;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System;
+using jalrero.KSOrderPrint.Common;
+using jalrero.KSOrderPrint.DbEntity.ViewEntity;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IDao;
+
+namespace jalrero.KSOrderPrint.IService
+{
+    public interface IOrderListService
+    {
+        IList<BeanWithImg> GetShop();
+        IList<Sys_shop> GetAllShop();
+        IList<Bean> GetAllExpressCompany();
+        OrderAndProductDetailEntity GetOrderDetailInfoByOrderId(int orderId);
+        Bill_order SaveOrderDetail(Bill_order billOrder);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        bool SaveProductShortName(Bill_itemShortName orderProductShrtName);
+        void SaveProductDetail(Bill_orderProduct product);
+        OrderGridColumnAndDataEntity GetOrderListColumnAndData(OrderListSearchConditionEntity orderListSearchCondition);
+        IList<Bill_order> GetOrderListColumnAndDataByHighCondition(OrderListHighSearchConditionEntity highSearchCondition);
+        void AbandonOrder(IList<int> codeList);
+        void RecoveryOrder(IList<int> codeList);
+        IList<Bean> GetProvince(int sysId);
+        IList<Bean> GetAllCityByProvinceId(int sysId, int provinceId);
+        IList<Bean> GetAllDistrictByCityId(int sysId, int cityId);
+        IList<DeliveryDetails> GetPackageDeliveryInfo(string logistisctNo, int shipCompanyId, ref string message);
+        IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes);
+        IList<Bill_orderProduct> GetOrderProductListByOrderCode(string orderCode);
+        bool SetLogistiscOrDeliveryPrintState(IList<int> orderIdList, bool isPrinted, bool isLogistisc);
+        Bill_order GetOrder(int id);
+        void SaveOrder(Bill_order bill_order);
+        Bill_order GetBillOrderById(int orderId);
+        OrderGridColumnAndDataEntity GetUniteBillorderList(int shopId);
+        IList<Bill_order> GetOrdersByState();
+        IList<Bill_order> GetOrdersByPageCondition(string printTime, string printIndex);
+        IList<Bill_order> GetOrderListByIds(IList<int> ids);
+        void GetBillOrderHistoryCount(ref int totalCount, ref int monthCount);
+        int GetTotalPageCount(OrderListSearchConditionEntity orderListSearchCondition, out int orderCount);
+        IList<Bill_order> GetAfterSaleOrders(IList<Bill_order> orderList);
+        void DelOrder();
+        bool SetDeliveryState(IList<int> Arr, bool IsDelivery);
+        IList<string> CheckOrderState(Dictionary<int, IList<string>> Orders);
+        IList<IList<T>> GetBlockList<T>(IList<T> list, int blockSize);
+        bool UpdateReceiverMsg(ref Bill_order order, string newReceivername, string newReceivermobile, string newReceiverstreetaddress, ref string errorMsg);
+    }
+}

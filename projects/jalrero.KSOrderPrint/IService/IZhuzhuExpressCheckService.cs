@@ -1,0 +1,17 @@
+// IZhuzhuExpressCheckService: the service interface of ZhuzhuExpressCheckService, written from it and its callers (no part holds it).
+using KD.response;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Text;
+using System;
+using jalrero.KSOrderPrint.DbEntity;
+
+namespace jalrero.KSOrderPrint.IService
+{
+    public interface IZhuzhuExpressCheckService
+    {
+        bool UpdateLogisticsNos(IList<string> LogisticsNos, string companyVale, string renrafenUserName, string zffs, string appid, ref string message);
+        IList<ZhuzhuExpressMessageData> GetZhuzhuExpressData(Dictionary<string, IList<string>> dicOrder);
+    }
+}
