@@ -57,7 +57,7 @@ namespace jalrero.KSOrderPrint.Service
             {
                 // Resolved by name from the enum member's text, so renaming that member changes
                 // which service is found.
-                _downloadBaseService = ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.快速.ToString());
+                _downloadBaseService = ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.DownloadOfDYOrderDetailService.ToString());
                 // Handlers are added on every get and never removed, so a reused instance raises
                 // each event once per read.
                 _downloadBaseService.ProgressChanged += _downloadBaseService_ProgressChanged;

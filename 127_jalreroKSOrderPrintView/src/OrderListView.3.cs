@@ -18,7 +18,7 @@ using jalrero.OrderCommon.Common;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Controls;
 using Renrafen.ToolBox.Tool;
-using RenrafenCommonUtil;
+using Renrafen.CommonUtil;
 using DataConvert = Renrafen.CommonUtil.DataConvert;
 using Log = Renrafen.CommonUtil.Log;
 

@@ -24,7 +24,7 @@ using Jalrero.OrderCommon.Common.Enums;
 using jalrero.KSOrderPrint.Presenter.Common;
 using Jalrero.OrderCommon.CityLink.Bus.Common;
 using jalrero.KSOrderPrint.DbUpdateScript;
-using RenrafenCommonUtil;
+using Renrafen.CommonUtil;
 namespace jalrero.KSOrderPrint.Presenter
 {
     public partial class OrdersPrintPresenter : CommonBasePresenter, IOrdersPrintPresenter

@@ -28,7 +28,7 @@ namespace jalrero.KSOrderPrint.Presenter
 
     using DevExpress.XtraEditors;
     using Renrafen.ToolBox.Tool;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using Jalrero.OrderCommon.LogisticsTmp;
     using jalrero.Tool.syn;
 	using System.Web;

@@ -6,7 +6,7 @@ using jalrero.KSOrderPrint.IPresenter;
 using jalrero.KSOrderPrint.IService;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common.Service;
-using RenrafenCommonUtil;
+using Renrafen.CommonUtil;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using static Renrafen.ToolBox.Tool.ToolServer;

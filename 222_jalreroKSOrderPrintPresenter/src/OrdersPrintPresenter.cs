@@ -34,7 +34,7 @@ using KdnQueryTrace;
 using Jalrero.OrderCommon.LogisticsTmp;
 using System.Threading;
 using E_WayBill;
-using RenrafenCommonUtil;
+using Renrafen.CommonUtil;
 using jalrero.KSOrderPrint.DbEntity.ExtendClass;
 using jalrero.KSOrderPrint.Util;
 using jalrero.OrderCommon.DeliveryTmp.DbEntity;

@@ -7,7 +7,7 @@ namespace jalrero.KSOrderPrint.Dao
     using Renrafen.CommonUtil;
     using Renrafen.ToolBox.Common;
     using Renrafen.ToolBox.DbEntity;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -9,3 +9,4 @@ namespace jalrero.OrderCommon.Common { }
 namespace jalrero.OrderCommon.Common.PublicControl { }
 namespace jalrero.KSOrderPrint.IView { }
 namespace jalrero.KSOrderPrint.View.Properties { }
+namespace Renrafen.ToolBox.Interface { }

@@ -2,7 +2,6 @@
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
 using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;

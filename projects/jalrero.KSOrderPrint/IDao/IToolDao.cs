@@ -1,7 +1,5 @@
 // IToolDao: the dao interface of ToolDao, written from it and its callers (no part holds it).
 using Jalrero.OrderCommon.Common;
-using Renrafen.BaseDataUtil.Download;
-using Renrafen.BaseDataUtil.UpLoad;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
@@ -10,11 +8,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System;
-using jalrero.KSOrderPrint.Common.MarketShopAnglicize;
-using jalrero.KSOrderPrint.Common.Throttle;
 using jalrero.KSOrderPrint.Common;
 using jalrero.KSOrderPrint.DbEntity;
-using jalrero.KSOrderPrint.Tool;
 
 namespace jalrero.KSOrderPrint.IDao
 {

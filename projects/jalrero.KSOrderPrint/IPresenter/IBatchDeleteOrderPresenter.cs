@@ -16,6 +16,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         DialogResult Start(IList<int> orderCode);
         void OnDelete();
         void Dispose();
-        BatchDeleteOrderView View { get; }
     }
 }

@@ -19,6 +19,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void PrintView(IList<Bill_orderProduct> productList,string printName);
         void Print(IList<Bill_orderProduct> productList, string printName);
         IOrdersPrintPresenter OrdersPrintPresenter { get; }
-        BillOfLoadingView View { get; set; }
     }
 }

@@ -23,7 +23,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         string GetLogisticsCompanyName(int logisticsCompanyId);
         void StopSend();
         IList<Bill_order> GetAfterSaleOrders(IList<Bill_order> orderList);
-        BillOrderExpressCheckView View { get; }
         IOrderListPresenter OrderListPresenter { get; }
     }
 }

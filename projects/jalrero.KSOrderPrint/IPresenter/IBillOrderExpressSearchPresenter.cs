@@ -18,6 +18,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         string GetLogisticsCompanyName(int logisticsCompanyId);
         IList<ExpressMessageData> SearchExpressMessage(IList<Bill_order> orderList, int noExpressTime, int noReceiveTime, int noChangeTime, ref string message);
         void Stop();
-        BillOrderExpressSearchView View { get; }
     }
 }

@@ -13,6 +13,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void Dispose();
         Dictionary<string, string> GetColumns(out IList<Bill_column> columnList, out string sortType);
         void SaveColumns(string columns, string sortType);
-        BilllOrderSortSettingView View { get; }
     }
 }

@@ -8,6 +8,5 @@ namespace jalrero.KSOrderPrint.IPresenter
     {
         void Start();
         void SetBuyerMessage(bool showMessage);
-        BuyerMessageView View { get; set; }
     }
 }

@@ -22,6 +22,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void OnDownloadDelevery(IList<BeanWithImg> beanWithImgs);
         void ShowManageDelevery();
         IDownloadDeleveryByShopPresenter DownloadDeleveryByShopPresenter { get; }
-        ChooseDiffPeopleView View { get; set; }
     }
 }

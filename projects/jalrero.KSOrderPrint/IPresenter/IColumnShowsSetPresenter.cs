@@ -13,6 +13,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         IList<Bill_column> GetColumns(string gridCode, out IList<Bill_gridColumn> billGridColumns);
         void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode);
         void Dispose();
-        ColumnShowsSetView View { get; }
     }
 }

@@ -12,6 +12,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void Start(string templateFile);
         void OnGetSettings(out LogisiticsBillPrintSettingDTO dto, out Exception ex);
         void WritePrintCnt(LogisiticsBillPrintSettingDTO dto);
-        DeleverBillSetCnteView View { get; }
     }
 }

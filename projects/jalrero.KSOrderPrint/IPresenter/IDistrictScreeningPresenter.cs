@@ -20,6 +20,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void UpdateDistrictScreening(Bill_districtScreening bill_districtScreening);
         void DeleteDistrictScreening(int id);
         bool CheckIsRepeat(Bill_districtScreening bill_districtScreening);
-        DistrictScreeningView View { get; }
     }
 }

@@ -12,6 +12,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         DialogResult Satrt(IList<BeanWithImg> beanWithImgs);
         void DownloadDelevery(int shoId);
         void Dispose();
-        DownloadDeleveryByShopView View { get; }
     }
 }

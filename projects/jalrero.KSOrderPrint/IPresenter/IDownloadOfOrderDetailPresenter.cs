@@ -20,7 +20,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         bool Check();
         void CreateNewShop();
         OrderConditionEntity GetConditionValue(int shopId);
-        DownloadOfOrderDetailView View { get; set; }
         IOrderConditionPrensernter OrderConditionPrensernter { get; set; }
     }
 }

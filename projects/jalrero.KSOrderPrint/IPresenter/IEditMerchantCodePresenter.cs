@@ -10,6 +10,5 @@ namespace jalrero.KSOrderPrint.IPresenter
     public interface IEditMerchantCodePresenter
     {
         void Start();
-        EditMerchantCodeView View { get; set; }
     }
 }

@@ -17,6 +17,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void Delete(Sys_invoiceTmp invoiceTmp);
         InvoiceBillPrintSettingEntity OnGetSettings();
         void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
-        InvoiceTemplateManageView View { get; }
     }
 }

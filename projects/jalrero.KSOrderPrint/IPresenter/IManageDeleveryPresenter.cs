@@ -22,7 +22,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         void SetDefult(int id);
         Bill_deliveryAddress GetBillDeliveryAddress(int id);
         void OnUpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
-        ManageDeleveryView View { get; }
         IDownloadDeleveryByShopPresenter DownloadDeleveryByShopPresenter { get; }
     }
 }

@@ -15,6 +15,5 @@ namespace jalrero.KSOrderPrint.IPresenter
         void Update(Bill_orderProduct product);
         void Update(Bill_orderProduct product, bool isDel);
         void Dispose();
-        ManageShortTitleView View { get; }
     }
 }

@@ -122,17 +122,11 @@ namespace jalrero.KSOrderPrint.IPresenter
         bool UpdateReceiverMsg(ref Bill_order order, string newReceivername, string newReceivermobile, string newReceiverstreetaddress,ref string errorMsg);
         IEncryptAndDecryptDataPresenter EncryptAndDecryptDataPresenter { get; }
         IDistrictScreeningPresenter DistrictScreeningPresenter { get; }
-        IWayBillCodeSharePresenter WayBillCodeSharePresenter { get; }
         IEditMerchantCodePresenter EditMerchantCodePresenter { get; }
         IKdnServiceSetPresenter KdnServiceSetPresenter { get; }
-        IAddDzmdInfoPresenter AddDzmdInfoPresenter { get; }
         IExpressTransferSetPresenter ExpressTransferSetPresenter { get; }
         IPreferentialPresenter PreferentialPresenter { get; }
-        ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
-        IBatchEditPrintInfoPresenter BatchEditPrintInfoPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
-        IBatchEditSalerInfoPresenter BatchEditSalerInfoPresenter { get; }
-        IBatchEditSellerNotePresenter BatchEditSellerNotePresenter { get; }
         IBatchDeleteOrderPresenter BatchDeleteOrderPresenter { get; }
         IExportOrderPresenter ExportOrderPresenter { get; }
         IBatchSendItemPresenter BatchSendItemPresenter { get; }
@@ -152,7 +146,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         IManageShortTitlePresenter ManageShortTitlePresenter { get; }
         IColumnShowsSetPresenter ColumnShowSetPresenter { get; }
         IManageDeleveryPresenter ManageDeleveryPresenter { get; }
-        IBatchDeleteOrderListPresenter BatchDeleteOrderListPresenter { get; }
         IBillOrderExpressSearchPresenter BillOrderExpressSearchPresenter { get; }
         IBillOrderExpressCheckPresenter BillOrderExpressCheckPresenter { get; }
     }

@@ -1,54 +1,23 @@
 // IOrdersPrintPresenter: the presenter interface of OrdersPrintPresenter, written from it and its callers (no part holds it).
-using BeltaRel2.Utils;
-using ConsolePrint;
 using DevExpress.XtraEditors;
-using E_WayBill;
-using FQSDK.Domain.RW;
-using IdentitySearchSdk;
-using Jalrero.OrderCommon.CityLink.Bus.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
-using Jalrero.OrderCommon.Common.Enum;
-using Jalrero.OrderCommon.Common.Enums;
-using Jalrero.OrderCommon.Common.Service;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.DeliveryTmp;
-using Jalrero.OrderCommon.DzmdInfo.API.CNWaybillCodeGet.Request;
-using Jalrero.OrderCommon.DzmdInfo.API.KdnWaybillCodeGet.Request;
-using Jalrero.OrderCommon.DzmdInfo.API.PddWaybillCodeGet.Request;
-using Jalrero.OrderCommon.DzmdInfo.API.TmsWaybillCodeGet.Request;
-using Jalrero.OrderCommon.DzmdInfo.API.WdWaybillCodeGet.Request;
-using Jalrero.OrderCommon.DzmdInfo.API.WjWaybillCodeGet.Request;
-using Jalrero.OrderCommon.DzmdInfo.Common.OtherEntity;
 using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
 using Jalrero.OrderCommon.DzmdInfo.Common;
-using Jalrero.OrderCommon.DzmdInfo.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
-using Jalrero.OrderCommon.DzmdInfo.IView;
 using Jalrero.OrderCommon.DzmdInfo;
 using Jalrero.OrderCommon.LogisticsTmp.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.View;
 using Jalrero.OrderCommon.LogisticsTmp;
 using Jalrero.OrderCommon.SmsTmp.DbEntity;
-using Jalrero.OrderCommon.SmsTmp.Enums;
 using Jalrero.OrderCommon.SmsTmp;
-using KdnQueryTrace;
 using Newtonsoft.Json;
 using Renrafen.CommonUtil;
-using Renrafen.Plugin.Kdn.Dal;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Service.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool;
-using Renrafen.View.Common.Utility;
-using RenrafenCommonUtil;
-using SDK.SDK.ANSDK;
-using SDK.SDK.BSSDK;
-using SDK.SDK.FQSDK;
-using SDK.SDK.YTOSDK;
-using SDK.SDK.YunDaSDK;
-using SDK.SDK.ZTOSDK;
 using System.Collections.Generic;
 using System.Collections;
 using System.Data.SQLite;
@@ -65,26 +34,16 @@ using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;
 using Top.Api.Util;
-using TopSdk.Request;
-using TopSdk;
 using YunDaSDK;
 using jalrero.Common;
 using jalrero.DbEntity;
 using jalrero.KSOrderPrint.Common;
-using jalrero.KSOrderPrint.DbEntity.Constant;
 using jalrero.KSOrderPrint.DbEntity.Enum;
-using jalrero.KSOrderPrint.DbEntity.ExtendClass;
 using jalrero.KSOrderPrint.DbEntity.ViewEntity;
 using jalrero.KSOrderPrint.DbEntity;
-using jalrero.KSOrderPrint.DbUpdateScript;
 using jalrero.KSOrderPrint.IService;
 using jalrero.KSOrderPrint.IView;
-using jalrero.KSOrderPrint.Presenter.Common;
-using jalrero.KSOrderPrint.Util;
-using jalrero.KSOrderPrint.View.ExpressPrint;
 using jalrero.KSOrderPrint.View;
-using jalrero.OrderCommon.DeliveryTmp.DbEntity;
-using jalrero.Tool.syn;
 using jalrero.Tool;
 
 namespace jalrero.KSOrderPrint.IPresenter
@@ -106,34 +65,20 @@ namespace jalrero.KSOrderPrint.IPresenter
         void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
         void StartBatchEditView(IList<Bill_order> billOrderList);
         JDProvinceNoDeleveryView JdProvinceNoDeleveryView { get; set; }
-        BatchEditPrintInfoView BatchEditPrintInfoView { get; set; }
-        ProvincesOrderListView ProvincesOrderListView { get; set; }
-        LogisticsSinglePrintView LogisticsSinglePrintView { get; set; }
-        LogisticsPluralityPrintView LogisticsPluralityPrintView { get; set; }
-        DeliveryPrintView DeliveryPrintView { get; set; }
-        DeliveryAndLogisticsSinglePrintView DeliveryAndLogisticsSinglePrintView { get; }
-        DeliveryAndLogisticsPluralityPrintView DeliveryAndLogisticsPluralityPrintView { get; }
-        LogisticsPrintSetView LogisticsPrintSetView { get; set; }
-        ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
         ISetAlphaInfoPresenter SetAlphaInfoPresenter { get; }
         jalrero.KSOrderPrint.IPresenter.IEditMerchantCodePresenter EditMerchantCodePresenter { get; }
-        ICNWaybillCodeGetPresenter CNWaybillCodeGetPresenter { get; }
         IWdWaybillCodeGetPresenter WdWaybillCodeGetPresenter { get; }
         IKdnWaybillCodeGetPresenter KdnWaybillCodeGetPresenter { get; }
-        IPddWaybillCodeGetPresenter PddWaybillCodeGetPresenter { get; }
         IWjWaybillCodeGetPresenter WjWaybillCodeGetPresenter { get; }
         ITmsWaybillCodeGetPresenter TmsWaybillCodeGetPresenter { get; }
         ILogisticsAddressReachablePresenter LogisticsAddressReachablePresenter { get; }
-        ILogisticsSplitSinglePrintPresenter LogisticsSplitSinglePrintPresenter { get; }
         jalrero.KSOrderPrint.IPresenter.IOrderListPresenter OrderListPresenter { get; }
-        IOrderPrintByCaiNiaoPresenter OrderPrintByCaiNiaoPresenter { get; }
         IDefaultProvincePresenter DefaultProvincePresenter { get; }
         IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
         IChooseSalerPresenter _ChooseSalerPresenter { get; }
         IChoosePrinterAndTmpPresenter _ChoosePrinterAndTmpPresenter { get; }
         IPrintSetPresenter PrintSetPresenter { get; }
         IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
-        jalrero.KSOrderPrint.IPresenter.IAddDzmdInfoPresenter AddDzmdInfoPresenter { get; }
         IAddKdInfoPresenter AddKdInfoPresenter { get; }
         void LogisticsPrinted(IList<Bill_order> _billOrderList, bool isUnite);
         object[] SaveLogisticCompany(params object[] parms);
@@ -154,7 +99,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         void LogisticsPrintedViewJD(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode);
         void ShowJDShop();
         IList<Bill_order> GetLogisticsJD(IList<Bill_order> orderList, int shopID, string merchantCode, out string errorMessage, bool isPrint, bool isGetNewCode);
-        OrderParasViewEntity GetOrderParas(Bill_order order, int shopID, string ordercodes, bool isFenxiao);
         string GetNewDzmdCodeLogic(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite);
         void DeliveryPrintedView(IList<Bill_order> billOrderList, bool isUnite);
@@ -173,7 +117,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         void StartInvoiceTemplateManageView();
         void StartInvoiceTemplateManageView(string shipTemplateName);
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
-        Bill_deliveryAddress GetDeliveryAddress(Bill_order billOrder);
         void PrintAlphaDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
         string AlphaNewWaybillCodeGet(IList<Bill_order> billOrderList, ref IList<Bill_order> updatedOrderList);
         string JdAlphaWaybillUnbind(IList<Bill_order> _billOrderList,ref IList<Bill_order> updatedOrderList);

@@ -27,7 +27,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         void ShowPddSetShopView();
         Jalrero.OrderCommon.DzmdInfo.IPresenter.ISetShopPresenter SetShopPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
-        PrintSetView View { get; }
         IOrdersPrintPresenter OrdersPrintPresenter { get; }
     }
 }

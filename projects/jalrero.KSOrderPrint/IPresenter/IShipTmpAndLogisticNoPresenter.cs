@@ -51,7 +51,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         bool AutoCreate { get; }
         bool UniteLogisticNo { get; }
         Sys_shipTemplate ShipTemplate { get; set; }
-        ShipTmpAndLogisticNoView LogisticNoView { get; set; }
         Jalrero.OrderCommon.LogisticsTmp.IPresenter.IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.ISendGoodsAddressPresenter sendGoodsAddressPresenter { get; set; }

@@ -18,8 +18,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         string GetLogisticsCompanyName(int companyId);
         IList<ZhuzhuExpressMessageData> GetZhuzhuExpressData(Dictionary<string, IList<string>> dicOrder);
         IList<Bill_order> GetAfterSaleOrders(IList<Bill_order> orderList);
-        ZhuzhuExpresUpdateView View { get; }
-        ZhuzhuExpresQureyView QureyView { get; }
         jalrero.KSOrderPrint.IPresenter.IOrderListPresenter OrderListPresenter { get; }
     }
 }

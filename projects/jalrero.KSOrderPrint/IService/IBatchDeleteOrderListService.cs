@@ -1,13 +1,7 @@
 // IBatchDeleteOrderListService: the service interface of BatchDeleteOrderListService, written from it and its callers (no part holds it).
-using Aop.Api.Domain;
-using Gardafen.Tool.CommonUtil.Rsa;
-using Jalrero.OrderCommon.Api.Request.Ezg;
-using Jalrero.OrderCommon.Log.instance;
-using Jalrero.OrderCommon.TopSdk.Request.Order;
 using KSSDK.Common;
 using KSSDK;
 using Renrafen.CommonUtil;
-using Renrafen.Tools;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

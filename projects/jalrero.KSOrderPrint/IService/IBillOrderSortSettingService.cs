@@ -1,6 +1,5 @@
 // IBillOrderSortSettingService: the service interface of BillOrderSortSettingService, written from it and its callers (no part holds it).
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Interface;
 using Renrafen.ToolBox.Tool;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,6 +1,5 @@
 // IChooseDiffPeopleService: the service interface of ChooseDiffPeopleService, written from it and its callers (no part holds it).
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Interface;
 using Renrafen.ToolBox.Tool;
 using System.Data;
 using jalrero.KSOrderPrint.DbEntity;

@@ -1,7 +1,6 @@
 // IChoosePrinterAndTmpService: the service interface of ChoosePrinterAndTmpService, written from it and its callers (no part holds it).
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Interface;
 using System.Collections.Generic;
 using System.Collections;
 using jalrero.KSOrderPrint.DbEntity;

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.Text.RegularExpressions;
+using Renrafen.CommonUtil;
 
 namespace jalrero.KSOrderPrint.Common
 {
