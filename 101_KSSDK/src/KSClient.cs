@@ -44,7 +44,7 @@ namespace KSSDK
         /// </summary>
         public KSClient(string _serverUrl, string _appkey, string _app_secret, string _access_token, string _signSecret)
         {
-            this.serverUrl = _serverUrl;
+            this.serverUrl = SdkSupport.MarketUrl.Of("ks", _serverUrl).TrimEnd('/');
             this.appkey = _appkey;
             this.app_secret = _app_secret;
             this.access_token = _access_token;

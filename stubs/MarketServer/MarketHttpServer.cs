@@ -27,6 +27,7 @@ namespace MarketServer
             _platforms["yto"] = new Yto(data);
             _platforms["taobao"] = new Taobao(data);
             _platforms["paipai"] = new Paipai(data);
+            _platforms["ks"] = new Ks(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
