@@ -171,7 +171,7 @@ namespace MarketServer
                 order["orderNote"] = new JObject { ["sellerNote"] = new JArray((string)p["note"] ?? "") };
                 if (p["flag"] != null)
                 {
-                    order["orderFlag"] = new JObject { ["flag"] = p["flag"] };
+                    order["orderFlag"] = new JObject { ["flag"] = new JArray((string)p["flag"]) };
                 }
                 Data.Save(P, "orders", orders);
             }

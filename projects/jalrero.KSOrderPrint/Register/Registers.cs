@@ -1,0 +1,41 @@
+// The tool's registers (no KS part holds them): each Dao, service and presenter of the tool that builds, bound to its interface,
+// as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/KSORDER/.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.KSOrderPrint.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.KSOrderPrint.Dao.EncryptAndDecryptDataDao>().As<jalrero.KSOrderPrint.IDao.IEncryptAndDecryptDataDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.KSOrderPrint.IDao.IInvoiceTmpDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.UserConfigDao>().As<jalrero.KSOrderPrint.IDao.IUserConfigDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.KSOrderPrint.Service.BuyerMessageService>().As<jalrero.KSOrderPrint.IService.IBuyerMessageService>();
+            builder.Register<jalrero.KSOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.KSOrderPrint.IService.IDownloadOfOrderDetailService>();
+            builder.Register<jalrero.KSOrderPrint.Service.EncryptAndDecryptDataService>().As<jalrero.KSOrderPrint.IService.IEncryptAndDecryptDataService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ExportOrderService>().As<jalrero.KSOrderPrint.IService.IExportOrderService>();
+            builder.Register<jalrero.KSOrderPrint.Service.GetGoodsPrintService>().As<jalrero.KSOrderPrint.IService.IGetGoodsPrintService>();
+            builder.Register<jalrero.KSOrderPrint.Service.InvoiceTmpService>().As<jalrero.KSOrderPrint.IService.IInvoiceTemService>();
+            builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>();
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Service;
+using Xunit;
+
+namespace jalrero.KSOrderPrint.Tests
+{
+    /// <summary>
+    /// The shell's registration of the loading service, with a relation table holding no related tools in place of the database one.
+    /// </summary>
+    public class LoaderRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<NoRelToolDao>().As<IAssemblyLoaderDao>();
+            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
+        }
+    }
+
+    internal class NoRelToolDao : IAssemblyLoaderDao
+    {
+        public IList<Tool_rel> GetRelTools(string toolCode)
+        {
+            return new List<Tool_rel>();
+        }
+    }
+
+    public class ToolFolderTests
+    {
+        /// <summary>
+        /// Runs in a fresh domain based on the test folder, the way the program runs from its own folder.
+        /// </summary>
+        [Fact]
+        public void KSOrderFolderIsLoadedAndItsPresentersResolve()
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
+            try
+            {
+                domain.DoCallBack(LoadToolAndResolveItsPresenters);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void LoadToolAndResolveItsPresenters()
+        {
+            try
+            {
+                LoadTool();
+            }
+            catch (Exception e)
+            {
+                // xunit's assertion exceptions do not cross the domain boundary.
+                throw new InvalidOperationException(e.ToString());
+            }
+        }
+
+        private static void LoadTool()
+        {
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
+            IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("KSORDER");
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.KSOrderPrint");
+            Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
+
+            // The shell opens the tool through the one type whose direct base is ToolViewBase.
+            Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            Assert.Equal("jalrero.KSOrderPrint.View.ToolView", viewType.FullName);
+
+            // Every presenter interface of the tool that its registers registered resolves, with what it takes.
+            Type[] presenters = tool.GetTypes()
+                .Where(t => t.IsInterface && t.Namespace == "jalrero.KSOrderPrint.IPresenter" && ObjectGetter.Container.IsRegistered(t))
+                .ToArray();
+            Assert.NotEmpty(presenters);
+            foreach (Type presenter in presenters)
+            {
+                Assert.IsAssignableFrom(presenter, ObjectGetter.Container.Resolve(presenter));
+            }
+        }
+    }
+}
