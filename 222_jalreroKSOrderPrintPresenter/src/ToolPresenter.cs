@@ -29,12 +29,12 @@ namespace jalrero.KSOrderPrint.Presenter
     {
         private const string _Password = "REYdISDSH0rHVgO=";
         private jalrero.KSOrderPrint.IService.IToolService _service;
-        private IInvoiceTemService _invoiceTemService;
+        private Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService _invoiceTemService;
         private Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService _shipTemplateService;
         private IPrintSetService _printSetService;
         private jalrero.KSOrderPrint.IService.IShipTemplateService _shipTempervice;
         private jalrero.KSOrderPrint.IService.IToolService _toolService;
-        public ToolPresenter(jalrero.KSOrderPrint.IService.IToolService service, IInvoiceTemService invoiceTemService, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService,
+        public ToolPresenter(jalrero.KSOrderPrint.IService.IToolService service, Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService invoiceTemService, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService,
             IPrintSetService printSetService, jalrero.KSOrderPrint.IService.IShipTemplateService shipTempervice, jalrero.KSOrderPrint.IService.IToolService toolService)
         {
             this._service = service;

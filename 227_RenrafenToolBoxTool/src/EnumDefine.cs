@@ -42,6 +42,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 店铺
         /// </summary>
-        ShopData
+        ShopData,
+        /// <summary>
+        /// 地区数据
+        /// </summary>
+        AreaData
     }
 }

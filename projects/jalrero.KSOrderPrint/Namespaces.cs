@@ -7,6 +7,10 @@ namespace jalrero.DbEntity { }
 namespace jalrero.Controls { }
 namespace jalrero.OrderCommon.Common { }
 namespace jalrero.OrderCommon.Common.PublicControl { }
-namespace jalrero.KSOrderPrint.IView { }
 namespace jalrero.KSOrderPrint.View.Properties { }
 namespace Renrafen.ToolBox.Interface { }
+namespace jalrero.KSOrderPrint.Tool { }
+namespace jalrero.KSOrderPrint.Common.Throttle { }
+namespace jalrero.KSOrderPrint.Common.MarketShopAnglicize { }
+namespace Renrafen.BaseDataUtil.UpLoad { }
+namespace Renrafen.BaseDataUtil.Download { }

@@ -1,4 +1,4 @@
-// IDownloadBaseService: the service interface of DownloadOfDYOrderDetailService, written from it and its callers (no part holds it).
+// IDownloadBaseService: the download interface of DownloadOfDYOrderDetailService, written from its callers (DownloadOfOrderDetailService) (no part holds it).
 using KSSDK.Common;
 using KSSDK.Request;
 using KSSDK.Response;
@@ -21,23 +21,10 @@ namespace jalrero.KSOrderPrint.IService
     public interface IDownloadBaseService
     {
         DownloadMessage Download(OrderConditionEntity orderConditionEntity);
-        IList<IList<T>> GetBlockList<T>(IList<T> list, int blockSize);
-        IList<IList<T>> SplitList<T>(IList<T> list, int num);
         void Stop();
-        DownloadMessage StartThreadSave(OrderConditionEntity orderConditionEntity, int shopid);
-        void StartIncrementThread(DownloadMessage message, int type, Dictionary<DateTime, DateTime> dic, int shopid, bool IsCover);
-        void StartIncrementThread(object obj);
-        void SaveIncrementOrderDetail(DownloadMessage message, KSSDK.Request.OpenOrderCursorListRequest request, int shopId, bool isCover);
-        void ReturnOrderListResponse(KSSDK.Request.OpenOrderCursorListRequest request, out KSSDK.Response.OpenOrderCursorListResponse response, int shopId);
         event DownloadDetailProgressChanged ProgressChanged;
         event DownloadOrderEnded DownloadEnded;
         event InitProgressBar InitProgressBared;
-        DownloadMessage message { get; set; }
-        DateTime S { get; set; }
-        DateTime E { get; set; }
-        int type { get; set; }
-        int Shopid { get; set; }
-        bool isConver { get; set; }
         string ToolCode { get; set; }
     }
 }

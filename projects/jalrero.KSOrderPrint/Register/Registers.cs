@@ -12,6 +12,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.EncryptAndDecryptDataDao>().As<jalrero.KSOrderPrint.IDao.IEncryptAndDecryptDataDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.KSOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.UserConfigDao>().As<jalrero.KSOrderPrint.IDao.IUserConfigDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ToolDao>().As<jalrero.KSOrderPrint.IDao.IToolDao>();
         }
     }
 
@@ -33,6 +34,7 @@ namespace jalrero.KSOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
+            // ToolPresenter (IToolPresenter) is not bound yet: it takes IToolService, whose ToolService is left out of the build.
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>();
