@@ -9,6 +9,7 @@ namespace jalrero.KSOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
+            // The Daos of the batch, print and set-up services (IBatchSendItemDao, IOrdersPrintDao, ...) have no implementation in any part yet.
             builder.Register<jalrero.KSOrderPrint.Dao.EncryptAndDecryptDataDao>().As<jalrero.KSOrderPrint.IDao.IEncryptAndDecryptDataDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.KSOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.UserConfigDao>().As<jalrero.KSOrderPrint.IDao.IUserConfigDao>();
@@ -20,12 +21,27 @@ namespace jalrero.KSOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
+            builder.Register<jalrero.KSOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.KSOrderPrint.IService.IBatchDeleteOrderService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BatchEditPrintInfoService>().As<jalrero.KSOrderPrint.IService.IBatchEditPrintInfoService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BatchEditSalerInfoService>().As<jalrero.KSOrderPrint.IService.IBatchEditSalerInfoService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.KSOrderPrint.IService.IBatchEditSellerNoteService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BillOfLoadingService>().As<jalrero.KSOrderPrint.IService.IBillOfLoadingService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.KSOrderPrint.IService.IBillOrderSortSettingService>();
             builder.Register<jalrero.KSOrderPrint.Service.BuyerMessageService>().As<jalrero.KSOrderPrint.IService.IBuyerMessageService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ChooseDiffPeopleService>().As<jalrero.KSOrderPrint.IService.IChooseDiffPeopleService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.KSOrderPrint.IService.IChoosePrinterAndTmpService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ChooseSalerService>().As<jalrero.KSOrderPrint.IService.IChooseSalerService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ColumnShowsSetService>().As<jalrero.KSOrderPrint.IService.IColumnShowsSetService>();
             builder.Register<jalrero.KSOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.KSOrderPrint.IService.IDownloadOfOrderDetailService>();
             builder.Register<jalrero.KSOrderPrint.Service.EncryptAndDecryptDataService>().As<jalrero.KSOrderPrint.IService.IEncryptAndDecryptDataService>();
             builder.Register<jalrero.KSOrderPrint.Service.ExportOrderService>().As<jalrero.KSOrderPrint.IService.IExportOrderService>();
             builder.Register<jalrero.KSOrderPrint.Service.GetGoodsPrintService>().As<jalrero.KSOrderPrint.IService.IGetGoodsPrintService>();
             builder.Register<jalrero.KSOrderPrint.Service.InvoiceTmpService>().As<jalrero.KSOrderPrint.IService.IInvoiceTemService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ManageDeleveryService>().As<jalrero.KSOrderPrint.IService.IManageDeleveryService>();
+            builder.Register<jalrero.KSOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.KSOrderPrint.IService.IOrdersPrintDeliveryService>();
+            builder.Register<jalrero.KSOrderPrint.Service.OrdersPrintLogisticsSingleService>().As<jalrero.KSOrderPrint.IService.IOrdersPrintLogisticsSingleService>();
+            builder.Register<jalrero.KSOrderPrint.Service.PrintSetService>().As<jalrero.KSOrderPrint.IService.IPrintSetService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ShipTemplateService>().As<jalrero.KSOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
         }
     }

@@ -1,0 +1,20 @@
+// IBatchSendItemDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
+using System.Text;
+using System;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.IDao;
+using jalrero.Tool;
+
+namespace jalrero.KSOrderPrint.IDao
+{
+    public interface IBatchSendItemDao
+    {
+        IList<Bill_order> GetBillOrder(IList<int> listOrderId);
+        void UpdateBillOrder(IList<Bill_order> billOrders);
+        void UpdateOrder(Bill_order order);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+    }
+}
