@@ -89,11 +89,18 @@ namespace MarketServer
         private string BuyerServiceInfo(MarketCall call)
         {
             JObject shop = Shop(call);
+            string buyer = (string)Param(call)["buyerOpenId"];
+            if (!string.IsNullOrEmpty(buyer) && buyer != (string)shop["openId"])
+            {
+                throw new MarketError("100", "buyerOpenId与授权店铺不符: " + buyer);
+            }
             if (shop["serviceEndTime"] == null)
             {
                 return Ok(null);
             }
-            return Ok(new JObject { ["buyerOpenId"] = shop["openId"], ["endTime"] = (string)shop["serviceEndTime"], ["packageName"] = shop["packageName"] });
+            long end = (long)shop["serviceEndTime"];
+            long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+            return Ok(new JObject { ["authorized"] = true, ["inService"] = end > now, ["endTime"] = end.ToString(), ["packageName"] = shop["packageName"] });
         }
 
         /// <summary>

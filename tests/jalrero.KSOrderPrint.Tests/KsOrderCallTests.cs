@@ -21,7 +21,7 @@ namespace jalrero.KSOrderPrint.Tests
 
         public KsOrderCallTests()
         {
-            _site.Put("ks", "shops", "[{\"openId\":\"OPEN-1\",\"sellerId\":\"9001\",\"name\":\"ks-demo\",\"access_token\":\"" + Token + "\"}," +
+            _site.Put("ks", "shops", "[{\"openId\":\"OPEN-1\",\"sellerId\":\"9001\",\"name\":\"ks-demo\",\"access_token\":\"" + Token + "\",\"serviceEndTime\":" + (_now + 86400000L * 30) + ",\"packageName\":\"标准版\"}," +
                                       "{\"openId\":\"OPEN-2\",\"sellerId\":\"9002\",\"name\":\"other\",\"access_token\":\"KS-TOKEN-2\"}]");
             _site.Put("ks", "orders", "[" + Order("OPEN-1", "1001", "WAIT_DELIVERY", 60) + "," + Order("OPEN-1", "1002", "WAIT_DELIVERY", 30) + "," +
                                        Order("OPEN-1", "1003", "WAIT_CONSIGN", 20) + "," + Order("OPEN-2", "2001", "WAIT_DELIVERY", 10) + "]");
@@ -84,6 +84,19 @@ namespace jalrero.KSOrderPrint.Tests
         }
 
         [Fact]
+        public void ShopSetUpReadsTheSellerAndItsServiceOrder()
+        {
+            Assert.Equal("9001", Client(Token).Execute(new OpenUserSellerGetRequest()).data.sellerId);
+            OpenServiceMarketBuyerServiceInfoResponse service = Client(Token).Execute(new OpenServiceMarketBuyerServiceInfoRequest { buyerOpenId = "OPEN-1" });
+            Assert.Equal(1, service.result);
+            Assert.Equal("标准版", service.Data.packageName);
+            Assert.True(service.Data.inService);
+            // no service order: no data; another shop's openId: refused
+            Assert.Null(Client("KS-TOKEN-2").Execute(new OpenServiceMarketBuyerServiceInfoRequest { buyerOpenId = "OPEN-2" }).Data);
+            Assert.NotEqual(1, Client(Token).Execute(new OpenServiceMarketBuyerServiceInfoRequest { buyerOpenId = "OPEN-2" }).result);
+        }
+
+        [Fact]
         public void RefusedCallsAnswerTheErrorTheProgramReads()
         {
             // shipped already, or not the token's shop: refused, the order unchanged
@@ -96,7 +109,6 @@ namespace jalrero.KSOrderPrint.Tests
             OpenUserSellerGetResponse seller = Client("NO-SUCH").Execute(new OpenUserSellerGetRequest());
             Assert.NotEqual(1, seller.result);
             Assert.Contains("TOKEN过期", seller.Body);
-            Assert.Equal("9001", Client(Token).Execute(new OpenUserSellerGetRequest()).data.sellerId);
         }
 
         public void Dispose()
