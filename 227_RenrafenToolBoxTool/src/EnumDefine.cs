@@ -46,6 +46,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 用户数（淘宝/天猫/拍拍订单工具初始化时需要更新）
         /// </summary>
-        UserCount
+        UserCount,
+        /// <summary>
+        /// 地区数据
+        /// </summary>
+        AreaData
     }
 }
