@@ -108,6 +108,7 @@ namespace Renrafen.DataUtil
         internal static string ToParameterSql(string sql, object[] parms, IList<DbParameter> listParameter)
         {
             sql = ToSqliteSchemaViews(sql);
+            sql = sql == null ? null : IdentityKey.Replace(sql, "integer primary key autoincrement");
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -134,6 +135,9 @@ namespace Renrafen.DataUtil
                 return name;
             });
         }
+
+        /// <summary>SQL Server CE's "int identity(1,1) primary key" (or "int primary key identity(1,1)") as SQLite's auto-numbered key.</summary>
+        private static readonly Regex IdentityKey = new Regex(@"\bint\s+(identity\s*\(\s*1\s*,\s*1\s*\)\s*primary\s+key|primary\s+key\s+identity\s*\(\s*1\s*,\s*1\s*\))", RegexOptions.IgnoreCase);
 
         private static readonly Regex SchemaView = new Regex(@"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS|INDEXES)\b", RegexOptions.IgnoreCase);
 
