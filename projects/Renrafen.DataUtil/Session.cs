@@ -108,7 +108,7 @@ namespace Renrafen.DataUtil
         internal static string ToParameterSql(string sql, object[] parms, IList<DbParameter> listParameter)
         {
             sql = ToSqliteSchemaViews(sql);
-            sql = sql == null ? null : IdentityKey.Replace(sql, "integer primary key autoincrement");
+            sql = sql == null ? null : AlterColumn.Replace(IdentityKey.Replace(sql, "integer primary key autoincrement"), "select 0");
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -138,6 +138,9 @@ namespace Renrafen.DataUtil
 
         /// <summary>SQL Server CE's "int identity(1,1) primary key" (or "int primary key identity(1,1)") as SQLite's auto-numbered key.</summary>
         private static readonly Regex IdentityKey = new Regex(@"\bint\s+(identity\s*\(\s*1\s*,\s*1\s*\)\s*primary\s+key|primary\s+key\s+identity\s*\(\s*1\s*,\s*1\s*\))", RegexOptions.IgnoreCase);
+
+        /// <summary>SQL Server CE's "alter table t alter column c ..." (a column's type or default): SQLite neither has nor needs it (its columns take any type), so it runs as a no-op.</summary>
+        private static readonly Regex AlterColumn = new Regex(@"^\s*alter\s+table\s+[^\s;]+\s+alter\s+column\b[^;]*;?\s*$", RegexOptions.IgnoreCase);
 
         private static readonly Regex SchemaView = new Regex(@"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS|INDEXES)\b", RegexOptions.IgnoreCase);
 

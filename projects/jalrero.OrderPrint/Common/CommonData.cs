@@ -19,10 +19,11 @@ namespace jalrero.OrderPrint.Common
             _toolCode = toolViewBase.Code;
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
-            // The express-slip template and e-waybill modules shipped with the tool keep their tables in this database.
+            // The express-slip template, delivery-note template and e-waybill modules shipped with the tool keep their tables in this database.
             Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
         }
 
         /// <summary>工具代码</summary>
