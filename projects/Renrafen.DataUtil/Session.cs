@@ -146,7 +146,8 @@ namespace Renrafen.DataUtil
 
         /// <summary>
         /// The SQL Server CE schema views that the tools' SQL asks (INFORMATION_SCHEMA.TABLES, COLUMNS, INDEXES),
-        /// as subqueries over SQLite's own catalogue; names compare without regard to case, as in SQL Server CE.
+        /// as subqueries over SQLite's own catalogue; names compare without regard to case, as in SQL Server CE
+        /// (DATA_TYPE without its length, which is CHARACTER_MAXIMUM_LENGTH; an index row per column, the primary key's too).
         /// </summary>
         internal static string ToSqliteSchemaViews(string sql)
         {
@@ -161,9 +162,11 @@ namespace Renrafen.DataUtil
                     case "TABLES":
                         return "(select name collate nocase as TABLE_NAME, 'TABLE' as TABLE_TYPE from sqlite_master where type='table')";
                     case "COLUMNS":
-                        return "(select m.name collate nocase as TABLE_NAME, c.name collate nocase as COLUMN_NAME, c.type as DATA_TYPE from sqlite_master m, pragma_table_info(m.name) c where m.type='table')";
+                        return "(select m.name collate nocase as TABLE_NAME, c.name collate nocase as COLUMN_NAME, lower(trim(case when instr(c.type, '(') > 0 then substr(c.type, 1, instr(c.type, '(') - 1) else c.type end)) as DATA_TYPE, "
+                            + "case when instr(c.type, '(') > 0 then cast(substr(c.type, instr(c.type, '(') + 1) as integer) end as CHARACTER_MAXIMUM_LENGTH from sqlite_master m, pragma_table_info(m.name) c where m.type='table')";
                     default:
-                        return "(select tbl_name collate nocase as TABLE_NAME, name collate nocase as INDEX_NAME from sqlite_master where type='index')";
+                        return "(select m.tbl_name collate nocase as TABLE_NAME, m.name collate nocase as INDEX_NAME, i.name collate nocase as COLUMN_NAME, 'false' as PRIMARY_KEY from sqlite_master m, pragma_index_info(m.name) i where m.type='index' "
+                            + "union all select m.name collate nocase, 'PK_' || m.name collate nocase, c.name collate nocase, 'true' from sqlite_master m, pragma_table_info(m.name) c where m.type='table' and c.pk > 0)";
                 }
             });
         }
