@@ -108,6 +108,7 @@ namespace Renrafen.DataUtil
         internal static string ToParameterSql(string sql, object[] parms, IList<DbParameter> listParameter)
         {
             sql = ToSqliteSchemaViews(sql);
+            sql = sql == null ? null : AlterColumn.Replace(IdentityKey.Replace(sql, "integer primary key autoincrement"), "select 0");
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -135,11 +136,18 @@ namespace Renrafen.DataUtil
             });
         }
 
+        /// <summary>SQL Server CE's "int identity(1,1) primary key" (or "int primary key identity(1,1)") as SQLite's auto-numbered key.</summary>
+        private static readonly Regex IdentityKey = new Regex(@"\bint\s+(identity\s*\(\s*1\s*,\s*1\s*\)\s*primary\s+key|primary\s+key\s+identity\s*\(\s*1\s*,\s*1\s*\))", RegexOptions.IgnoreCase);
+
+        /// <summary>SQL Server CE's "alter table t alter column c ..." (a column's type or default): SQLite neither has nor needs it (its columns take any type), so it runs as a no-op.</summary>
+        private static readonly Regex AlterColumn = new Regex(@"^\s*alter\s+table\s+[^\s;]+\s+alter\s+column\b[^;]*;?\s*$", RegexOptions.IgnoreCase);
+
         private static readonly Regex SchemaView = new Regex(@"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS|INDEXES)\b", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// The SQL Server CE schema views that the tools' SQL asks (INFORMATION_SCHEMA.TABLES, COLUMNS, INDEXES),
-        /// as subqueries over SQLite's own catalogue; names compare without regard to case, as in SQL Server CE.
+        /// as subqueries over SQLite's own catalogue; names compare without regard to case, as in SQL Server CE
+        /// (DATA_TYPE without its length, which is CHARACTER_MAXIMUM_LENGTH; an index row per column, the primary key's too).
         /// </summary>
         internal static string ToSqliteSchemaViews(string sql)
         {
@@ -154,9 +162,11 @@ namespace Renrafen.DataUtil
                     case "TABLES":
                         return "(select name collate nocase as TABLE_NAME, 'TABLE' as TABLE_TYPE from sqlite_master where type='table')";
                     case "COLUMNS":
-                        return "(select m.name collate nocase as TABLE_NAME, c.name collate nocase as COLUMN_NAME, c.type as DATA_TYPE from sqlite_master m, pragma_table_info(m.name) c where m.type='table')";
+                        return "(select m.name collate nocase as TABLE_NAME, c.name collate nocase as COLUMN_NAME, lower(trim(case when instr(c.type, '(') > 0 then substr(c.type, 1, instr(c.type, '(') - 1) else c.type end)) as DATA_TYPE, "
+                            + "case when instr(c.type, '(') > 0 then cast(substr(c.type, instr(c.type, '(') + 1) as integer) end as CHARACTER_MAXIMUM_LENGTH from sqlite_master m, pragma_table_info(m.name) c where m.type='table')";
                     default:
-                        return "(select tbl_name collate nocase as TABLE_NAME, name collate nocase as INDEX_NAME from sqlite_master where type='index')";
+                        return "(select m.tbl_name collate nocase as TABLE_NAME, m.name collate nocase as INDEX_NAME, i.name collate nocase as COLUMN_NAME, 'false' as PRIMARY_KEY from sqlite_master m, pragma_index_info(m.name) i where m.type='index' "
+                            + "union all select m.name collate nocase, 'PK_' || m.name collate nocase, c.name collate nocase, 'true' from sqlite_master m, pragma_table_info(m.name) c where m.type='table' and c.pk > 0)";
                 }
             });
         }
