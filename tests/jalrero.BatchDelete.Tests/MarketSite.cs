@@ -14,15 +14,31 @@ namespace Renrafen.Tests
     public sealed class MarketSite : IDisposable
     {
         private readonly MarketHttpServer _server;
+        private readonly string _claim;
 
         public MarketSite()
         {
             this.DataDir = Path.Combine(Path.GetTempPath(), "market-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(this.DataDir);
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            // Test processes run side by side and Mono's listener shares a port it binds: a port is this site's only once
+            // its claim file is created (atomically, across processes).
+            int port;
+            while (true)
+            {
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                _claim = Path.Combine(Path.GetTempPath(), "marketsite-port-" + port);
+                try
+                {
+                    File.Open(_claim, FileMode.CreateNew).Dispose();
+                    break;
+                }
+                catch (IOException)
+                {
+                }
+            }
             _server = new MarketHttpServer(new DataStore(this.DataDir), port);
             _server.Start();
 
@@ -48,6 +64,7 @@ namespace Renrafen.Tests
         public void Dispose()
         {
             _server.Stop();
+            File.Delete(_claim);
             Environment.SetEnvironmentVariable("MARKETSERVER_URL", null);
             Directory.Delete(this.DataDir, true);
         }
