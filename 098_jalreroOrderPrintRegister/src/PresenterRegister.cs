@@ -31,12 +31,12 @@ namespace jalrero.OrderPrint.Register
             // three registers. Each link must be registered for the presenter to resolve.
 //[not built]             builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
-//[not built]             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 //[not built]             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 //[not built]             builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 //[not built]             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
-//[not built]             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 //[not built]             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 //[not built]             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 //[not built]             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
@@ -59,7 +59,7 @@ namespace jalrero.OrderPrint.Register
             // 选择发货人
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             // 下载详情
-//[not built]             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             //查询条件
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             // The presenter and interface names are spelled the same way as in ServiceRegister,

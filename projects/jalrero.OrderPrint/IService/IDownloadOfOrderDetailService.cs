@@ -12,7 +12,7 @@ using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderPrint.IService
 {
-    public interface IDownloadOfOrderDetailService
+    public interface IDownloadOfOrderDetailService : ICommonServiceBase
     {
         System.Collections.Generic.IList<BeanWithImg> GetShop();
         Sys_shop GetShop(int shopId);
