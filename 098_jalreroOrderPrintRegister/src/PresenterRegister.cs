@@ -39,7 +39,7 @@ namespace jalrero.OrderPrint.Register
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 //[not built]             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 //[not built]             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
-//[not built]             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             // 选择不同人
 //[not built]             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             // 添加标旗
@@ -55,7 +55,7 @@ namespace jalrero.OrderPrint.Register
             // 指定发货单模板 手动输入物流单号
 //[not built]             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             // 选择打印机和选择模版
-//[not built]             builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
             // 选择发货人
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             // 下载详情
