@@ -38,7 +38,7 @@ namespace jalrero.OrderPrint.Register
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 //[not built]             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
-//[not built]             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             // 选择不同人
 //[not built]             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
