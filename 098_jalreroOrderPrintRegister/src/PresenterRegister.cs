@@ -37,7 +37,7 @@ namespace jalrero.OrderPrint.Register
 //[not built]             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
-//[not built]             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             // 选择不同人
@@ -76,7 +76,7 @@ namespace jalrero.OrderPrint.Register
 //[not built]             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
             // 订单历史列表
-//[not built]             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 
             // 批量获取物流单
             builder.Register<BatchUpdateLogisticsInfoPresenter>().As<IBatchUpdateLogisticsInfoPresenter>();
