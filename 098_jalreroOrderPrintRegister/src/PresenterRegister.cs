@@ -47,7 +47,7 @@ namespace jalrero.OrderPrint.Register
             //批量打印宝贝明细
 //[not built]             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //批量互评
-//[not built]             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             // 打印格式设置
 //[not built]             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //发货单模板管理
