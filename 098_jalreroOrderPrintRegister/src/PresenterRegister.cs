@@ -33,15 +33,15 @@ namespace jalrero.OrderPrint.Register
 
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 //[not built]             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
-//[not built]             builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
-//[not built]             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             // 选择不同人
-//[not built]             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             // 添加标旗
 //[not built]             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //批量打印宝贝明细
@@ -67,7 +67,7 @@ namespace jalrero.OrderPrint.Register
             // not affect this line, because the binding is by type.
 //[not built]             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
             // 下载并合并宝贝信息
-//[not built]             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             // 打印包裹单号
 //[not built]             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
@@ -83,7 +83,7 @@ namespace jalrero.OrderPrint.Register
             //单据生成设置
 //[not built]             builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
             //修改商家编码
-//[not built]             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             //偏远地区设置
 //[not built]             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             //偏远地区
