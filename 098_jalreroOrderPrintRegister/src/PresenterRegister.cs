@@ -65,7 +65,7 @@ namespace jalrero.OrderPrint.Register
             // The presenter and interface names are spelled the same way as in ServiceRegister,
             // where DeleverBillSetCntService is registered. Renaming the service side alone would
             // not affect this line, because the binding is by type.
-//[not built]             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
             // 下载并合并宝贝信息
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
@@ -81,7 +81,7 @@ namespace jalrero.OrderPrint.Register
             // 批量获取物流单
             builder.Register<BatchUpdateLogisticsInfoPresenter>().As<IBatchUpdateLogisticsInfoPresenter>();
             //单据生成设置
-//[not built]             builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
             //修改商家编码
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             //偏远地区设置
