@@ -87,7 +87,7 @@ namespace jalrero.OrderPrint.Register
             //偏远地区设置
 //[not built]             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             //偏远地区
-//[not built]             builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
+            builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 
             // This is the only binding for IDeliveryMappingPresenter. It pairs with the
             // DeliveryMapping service and data-access registrations in the other files.
