@@ -91,7 +91,7 @@ namespace jalrero.OrderPrint.Register
 
             // This is the only binding for IDeliveryMappingPresenter. It pairs with the
             // DeliveryMapping service and data-access registrations in the other files.
-//[not built]             builder.Register<DeliveryMappingPresenter>().As<IDeliveryMappingPresenter>();
+            builder.Register<DeliveryMappingPresenter>().As<IDeliveryMappingPresenter>();
         }
     }
 }
