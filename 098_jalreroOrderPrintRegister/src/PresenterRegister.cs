@@ -51,7 +51,7 @@ namespace jalrero.OrderPrint.Register
             // 打印格式设置
 //[not built]             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //发货单模板管理
-//[not built]             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             // 指定发货单模板 手动输入物流单号
 //[not built]             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             // 选择打印机和选择模版

@@ -5,5 +5,7 @@ namespace jalrero.OrderPrint.IService
     {
         string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
         void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        jalrero.OrderPrint.DbEntity.InvoiceBillPrintSettingEntity ReadPrintCnt();
+        void SaveSettings(jalrero.OrderPrint.DbEntity.InvoiceBillPrintSettingEntity printSettingEntity);
     }
 }

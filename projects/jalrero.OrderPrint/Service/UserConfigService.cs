@@ -1,6 +1,9 @@
 // UserConfigService: the tool's user-settings service that ServiceRegister registers and its presenters call (no part of this tool holds it;
 // the other order tools each have their own copy), written from its callers over the tool's UserConfigDao.
+using System.Reflection;
 using Renrafen.ToolBox.Common;
+using jalrero.OrderPrint.Common;
+using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.IDao;
 using jalrero.OrderPrint.IService;
 
@@ -29,6 +32,39 @@ namespace jalrero.OrderPrint.Service
         public void SetUserConfig(string sectionGroup, string section, string configKey, string configValue)
         {
             _dao.SetUserConfig(sectionGroup, section, configKey, configValue);
+        }
+    
+        /// <summary>
+        /// 读取发货单打印设置（与发货单内容设置同一组配置：AppConfig/Logistics）
+        /// </summary>
+        public InvoiceBillPrintSettingEntity ReadPrintCnt()
+        {
+            InvoiceBillPrintSettingEntity entity = new InvoiceBillPrintSettingEntity();
+            CopySettings(ObjectGetter.GetService<IDeleverBillSetCntService>().ReadPrintCnt(), entity);
+            return entity;
+        }
+
+        /// <summary>
+        /// 保存发货单打印设置
+        /// </summary>
+        public void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity)
+        {
+            LogisiticsBillPrintSettingDTO dto = new LogisiticsBillPrintSettingDTO();
+            CopySettings(printSettingEntity, dto);
+            ObjectGetter.GetService<IDeleverBillSetCntService>().WritePrintCnt(dto);
+        }
+
+        // The entity and the DTO hold the same settings under the same names.
+        private static void CopySettings(object from, object to)
+        {
+            foreach (PropertyInfo property in from.GetType().GetProperties())
+            {
+                PropertyInfo target = to.GetType().GetProperty(property.Name);
+                if (target != null && target.CanWrite && target.PropertyType == property.PropertyType)
+                {
+                    target.SetValue(to, property.GetValue(from, null), null);
+                }
+            }
         }
     }
 }
