@@ -164,6 +164,34 @@ namespace jalrero.OrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 导出订单: the dialog writes the presenter's export table of the chosen orders to an Excel file, the field
+        /// names in the first row and a row per product after it.
+        /// </summary>
+        [Fact]
+        public void ExportWritesTheChosenOrdersToAnExcelFile()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                int id = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2, "袜子", 5m, 2);
+                site.AddOrder("1002", "李四", 30m, "帽子", 30m, 1);
+                IExportOrderPresenter presenter = ObjectGetter.GetPresenter<IExportOrderPresenter>();
+                presenter.ExportOrderIdList = new List<int> { id };
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+
+                jalrero.OrderPrint.View.ExportOrderView.WriteExcel(presenter.GetExportOrderTable(), file);
+
+                using (System.IO.FileStream stream = System.IO.File.OpenRead(file))
+                {
+                    NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal("订单编号", sheet.GetRow(0).GetCell(0).StringCellValue);
+                    Assert.Equal(2, sheet.LastRowNum);
+                    Assert.Equal("1001", sheet.GetRow(2).GetCell(0).StringCellValue);
+                }
+                System.IO.File.Delete(file);
+            }
+        }
+
         private static T Field<T>(object owner, string name) where T : class
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

@@ -199,11 +199,17 @@ namespace jalrero.OrderPrint.View
             Close();
         }
 
-        // 新增发货人：this tool's presenter opens the sender address book, after which the list is read again.
+        // 新增发货人: the address book's add form, saved through the address book presenter (this tool's ChooseDiffPeoplePresenter
+        // hands none to the view).
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            Presenter.ShowManageDelevery();
-            Presenter.Refresh();
+            using (AddAddressView addAddressView = new AddAddressView(0) { Presenter = Renrafen.ToolBox.Common.ObjectGetter.GetPresenter<IManageDeleveryPresenter>() })
+            {
+                if (addAddressView.ShowDialog() == DialogResult.OK)
+                {
+                    Presenter.Refresh();
+                }
+            }
         }
 
         private void btnOk_Click(object sender, EventArgs e)
