@@ -54,7 +54,7 @@ namespace jalrero.OrderPrint.Register
             // 获取发货单数据
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             //选择打印机 选择模版
-//[not built]             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
 
             //选择发货人
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
@@ -66,10 +66,10 @@ namespace jalrero.OrderPrint.Register
             builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
 
             //拍拍
-//[not built]             builder.Register<DownloadOfPaipaiOrderDetailDao>().As<IDownloadOfPaipaiOrderDetailDao>();
+            builder.Register<DownloadOfPaipaiOrderDetailDao>().As<IDownloadOfPaipaiOrderDetailDao>();
 
             //淘宝
-//[not built]             builder.Register<DownloadOfTaobaoOrderDetailDao>().As<IDownloadOfTaobaoOrderDetailDao>();
+            builder.Register<DownloadOfTaobaoOrderDetailDao>().As<IDownloadOfTaobaoOrderDetailDao>();
 
             //批量下载宝贝信息
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();

@@ -21,11 +21,11 @@ namespace jalrero.OrderPrint.Register
         {
 
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-//[not built]             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
-//[not built]             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
@@ -36,9 +36,9 @@ namespace jalrero.OrderPrint.Register
             // 添加标旗
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             // 批量打印宝贝明细
-//[not built]             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             // 批量互评
-//[not built]             builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // 发货单获取
             builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             // 获取发货单模板
@@ -52,19 +52,19 @@ namespace jalrero.OrderPrint.Register
             // 选择发货人
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
             // 下载子类具体实现
-//[not built]             builder.Register<DownloadOfPaipaiOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.Paipai.ToString());
+            builder.Register<DownloadOfPaipaiOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.DownloadOfPaipaiOrderDetailService.ToString());
             // Both marketplace downloaders are registered under IDownloadBaseService. Each is
             // keyed by the string form of a DownloadOrderSysTypeEnum member. A resolver must ask
             // for the same string, such as "Taobao", so renaming an enum member changes the key
             // and breaks that lookup. Registering another downloader under an existing name would
             // replace the earlier one for that name.
-//[not built]             builder.Register<DownloadOfTaobaoOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.Taobao.ToString());
+            builder.Register<DownloadOfTaobaoOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.DownloadOfTaobaoOrderDetailService.ToString());
             // 下载宝贝详细
-//[not built]             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
             // 电子发货单数量设置
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             // 多宝贝合并下载
-//[not built]             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             // 面单打印
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             // 物流面单打印

@@ -11,7 +11,9 @@ namespace jalrero.OrderPrint.DbEntity
         WAIT_BUYER_CONFIRM_GOODS = 2,  
         TRADE_FINISHED = 3,  
         TRADE_CLOSED = 4,  
-        InRefund = 5
+        InRefund = 5,
+        SELLER_CONSIGNED_PART = WAIT_SELLER_SEND_GOODS, TRADE_BUYER_SIGNED = TRADE_FINISHED, // Taobao states stored as these (the download's conversion)
+        等待付款 = WAIT_BUYER_PAY, 待发货 = WAIT_SELLER_SEND_GOODS, 已发货 = WAIT_BUYER_CONFIRM_GOODS, 交易成功 = TRADE_FINISHED, 未付款关闭 = TRADE_CLOSED, 已付款关闭 = TRADE_CLOSED
     }
     
     public enum LogisticsTypeEnum

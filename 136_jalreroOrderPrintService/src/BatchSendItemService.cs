@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.DbEntity.Enum;
 using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.Common;
 using jalrero.OrderPrint.IDao;

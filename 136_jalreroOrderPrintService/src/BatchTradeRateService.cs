@@ -284,7 +284,7 @@ namespace jalrero.OrderPrint.Service
                     item.Appraisestate = 2;
                     entity.AppraiseState = item.Appraisestate;
                 }
-                item.Modifytime = new DateTime?(DateTime.Now);
+                item.Modifytime = DateTime.Now;
                 this._tradeRateDao.UpdateOrder(item);
             }
         }

@@ -71,7 +71,7 @@ namespace jalrero.OrderPrint.Service
         public IDownloadBaseService DownloadBaseService
         {
             get {
-                _downloadBaseService= ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.System.ToString());
+                _downloadBaseService= ObjectGetter.GetServiceByName<IDownloadBaseService>((GetShop(shopId) != null && GetShop(shopId).Sysid == 2 ? DownloadOrderSysTypeEnum.DownloadOfPaipaiOrderDetailService : DownloadOrderSysTypeEnum.DownloadOfTaobaoOrderDetailService).ToString());
                 _downloadBaseService.ProgressChanged += new IService.DownloadDetailProgressChanged(_downloadBaseService_ProgressChanged);
                 _downloadBaseService.ProgressChanged1 += new IService.DownloadDetailProgressChanged1(_downloadBaseService_ProgressChanged);
                 _downloadBaseService.DownloadEnded += new IService.DownloadOrderEnded(_downloadBaseService_DownloadEnded);

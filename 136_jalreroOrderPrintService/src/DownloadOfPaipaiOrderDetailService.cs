@@ -234,7 +234,7 @@ namespace jalrero.OrderPrint.Service
             int pageSize = 20;
             string orderDateType = null;
             // Any value other than CreateTime searches by update time.
-            if (orderConditionEntity.CreateOrUpdate == DownloadTypeEnum.CreateTime.ToString())
+            if (orderConditionEntity.CreateOrUpdate == DownloadTypeEnum.Create.ToString())
             {
                 orderDateType = "CREATE";
             }
@@ -468,7 +468,7 @@ namespace jalrero.OrderPrint.Service
             DownloadMessage message = new DownloadMessage();
             int pageSize = 20;
             string orderDateType = null;
-            if (orderConditionEntity.CreateOrUpdate == DownloadTypeEnum.CreateTime.ToString())
+            if (orderConditionEntity.CreateOrUpdate == DownloadTypeEnum.Create.ToString())
             {
                 orderDateType = "CREATE";
             }

@@ -20,7 +20,7 @@ namespace jalrero.OrderPrint.Dao
         public IList<Sys_invoiceTmp> GetAllSysInvoiceTmp()
         {
             // Only templates that are not deleted and are shown.
-            return new InvoiceTmpDao().GetAllInvoiceTem("del=0 and show=1");
+            return new Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao().GetAllInvoiceTem("del=0 and show=1");
 
         }
         /// <summary>

@@ -13,7 +13,7 @@ namespace MarketServer
     /// "StateCode","CategoryId","ClassId","ItemPrice" (fen),"StockCount","PicLink","LastToSaleTime","LastToStoreTime","ValidDuration"}],
     /// shopcategories.json [{"SellerUin","CategoryId","ParentId","Desc"}].
     /// </summary>
-    public class Paipai : Platform
+    public partial class Paipai : Platform
     {
         private const string P = "paipai";
 
@@ -33,6 +33,7 @@ namespace MarketServer
             Handlers["Item.GetSellerSearchItemList"] = SellerSearchItemList;
             Handlers["Item.UploadEditItemState"] = UploadEditItemState;
             Handlers["Shop.GetShopCategoryList"] = ShopCategoryList;
+            AddDealHandlers();
         }
 
         public override string MethodOf(MarketCall call)

@@ -11,7 +11,10 @@ namespace MarketServer
     /// trades.json [{"tid","seller_nick","status","type","created","modified","pay_time","buyer_nick","buyer_message","seller_memo","seller_flag",
     /// "receiver_name","receiver_state","receiver_city","receiver_district","receiver_address","receiver_mobile","payment","post_fee",
     /// "orders":[{"oid","title","num","price","outer_iid","sku_properties_name","status"}]}] (times yyyy-MM-dd HH:mm:ss);
-    /// companies.json [{"id","code","name","reg_mail_no"}] (the logistics companies, shared by every seller).
+    /// companies.json [{"id","code","name","reg_mail_no"}] (the logistics companies, shared by every seller);
+    /// addresses.json [{"nick","contact_id","contact_name","province","city","country" (the district),"addr","zip_code","phone","mobile_phone","seller_company","memo"}]
+    /// (the sellers' address book); an item's SKUs are its "skus" in items.json [{"sku_id","properties","properties_name","quantity","price","outer_id"}].
+    /// A seller's rate is kept with the trade (seller_rate true, rates [{"result","content","created"}]).
     /// A ship call marks the trade and its orders WAIT_BUYER_CONFIRM_GOODS and keeps the waybill with the trade (shipping).
     /// </summary>
     public partial class Taobao
@@ -30,6 +33,12 @@ namespace MarketServer
             Handlers["taobao.logistics.offline.send"] = call => LogisticsSend(call, true);
             Handlers["taobao.logistics.online.send"] = call => LogisticsSend(call, true);
             Handlers["taobao.logistics.dummy.send"] = call => LogisticsSend(call, false);
+            Handlers["taobao.ixvonex.ascp.logistics.offline.send"] = PackagesSend;
+            Handlers["taobao.logistics.orders.detail.get"] = LogisticsOrdersDetailGet;
+            Handlers["taobao.logistics.address.search"] = LogisticsAddressSearch;
+            Handlers["taobao.item.skus.get"] = ItemSkusGet;
+            Handlers["taobao.traderate.add"] = TradeRateAdd;
+            Handlers["taobao.traderate.list.add"] = TradeRateAdd;
         }
 
         /// <summary>
@@ -167,6 +176,91 @@ namespace MarketServer
                 Data.Save(P, "trades", trades);
             }
             return Answer(call, new JObject { ["shipping"] = new JObject { ["is_success"] = true } });
+        }
+
+        /// <summary>
+        /// Ships with the packages the tool sends (consign_pkgs: [{"CompanyCode","OutSid"}], the first one is the trade's waybill),
+        /// as the offline send does with out_sid and company_code.
+        /// </summary>
+        private string PackagesSend(MarketCall call)
+        {
+            JObject package = (JArray.Parse(call.Form["consign_pkgs"] ?? "[]").FirstOrDefault() as JObject) ?? new JObject();
+            call.Form["out_sid"] = (string)package["OutSid"];
+            call.Form["company_code"] = (string)package["CompanyCode"];
+            return LogisticsSend(call, true);
+        }
+
+        /// <summary>
+        /// The waybill a shipped trade keeps: {"shippings":[{"tid","company_name","out_sid","delivery_start"}]}, none before shipping.
+        /// </summary>
+        private string LogisticsOrdersDetailGet(MarketCall call)
+        {
+            JObject trade = Trade(Data.Load<JArray>(P, "trades"), Seller(call), call.Form["tid"]);
+            JObject shipping = trade["shipping"] as JObject;
+            JArray shippings = new JArray();
+            if (shipping != null)
+            {
+                shippings.Add(Fields(new JObject { ["tid"] = trade["tid"], ["company_name"] = shipping["company_name"], ["out_sid"] = shipping["out_sid"], ["delivery_start"] = trade["consign_time"] }, call.Form["fields"]));
+            }
+            return Answer(call, new JObject { ["shippings"] = shippings });
+        }
+
+        private string LogisticsAddressSearch(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            return Answer(call, new JObject { ["addresses"] = new JArray(Data.Load<JArray>(P, "addresses").OfType<JObject>().Where(a => (string)a["nick"] == (string)shop["nick"]).Select(a => a.DeepClone())) });
+        }
+
+        /// <summary>
+        /// The SKUs of the seller's items asked (num_iids, comma list), each with its item's num_iid.
+        /// </summary>
+        private string ItemSkusGet(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            HashSet<string> numIids = List(call.Form["num_iids"]);
+            JArray skus = new JArray();
+            foreach (JObject item in Data.Load<JArray>(P, "items").OfType<JObject>().Where(i => (string)i["nick"] == (string)shop["nick"] && numIids.Contains((string)i["num_iid"])))
+            {
+                foreach (JObject sku in (item["skus"] as JArray ?? new JArray()).OfType<JObject>())
+                {
+                    JObject one = Fields(sku, call.Form["fields"]);
+                    one["num_iid"] = item["num_iid"];
+                    skus.Add(one);
+                }
+            }
+            return Answer(call, new JObject { ["skus"] = skus });
+        }
+
+        /// <summary>
+        /// The seller rates the buyer of a trade (result good, neutral or bad): once, and only after shipping.
+        /// </summary>
+        private string TradeRateAdd(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            if (call.Form["role"] != "seller" || !new[] { "good", "neutral", "bad" }.Contains(call.Form["result"]))
+            {
+                throw new MarketError("41|isv.invalid-parameter", "role must be seller and result good, neutral or bad");
+            }
+            lock (Data.Sync)
+            {
+                JArray trades = Data.Load<JArray>(P, "trades");
+                JObject trade = Trade(trades, shop, call.Form["tid"]);
+                if ((bool?)trade["seller_rate"] == true)
+                {
+                    throw new MarketError("15|isv.trade-rate-exist", "卖家已评价");
+                }
+                if (!new[] { "WAIT_BUYER_CONFIRM_GOODS", "TRADE_BUYER_SIGNED", "TRADE_FINISHED" }.Contains((string)trade["status"]))
+                {
+                    throw new MarketError("15|isv.trade-rate-state-error", "交易当前状态不能评价：" + (string)trade["status"]);
+                }
+                trade["seller_rate"] = true;
+                JArray rates = trade["rates"] as JArray ?? new JArray();
+                rates.Add(new JObject { ["result"] = call.Form["result"], ["content"] = call.Form["content"], ["created"] = Now });
+                trade["rates"] = rates;
+                trade["modified"] = Now;
+                Data.Save(P, "trades", trades);
+                return Answer(call, new JObject { ["trade_rate"] = new JObject { ["tid"] = trade["tid"], ["created"] = Now } });
+            }
         }
 
         /// <summary>

@@ -48,46 +48,6 @@ namespace Open.Paipai.Business
         }
     }
 
-    /// <summary>Deal</summary>
-    public class Deal
-    {
-        /// <summary>GetDealDetail</summary>
-        public Open.Paipai.Response.DealDetailResponse GetDealDetail(Open.Paipai.Request.DealDetailRequest request, Open.Paipai.Request.PaiPaiToken token)
-        {
-            return PaipaiSender.Send<Open.Paipai.Response.DealDetailResponse>("Deal.GetDealDetail", request, token);
-        }
-        
-        /// <summary>SellerSearchDealList</summary>
-        public Open.Paipai.Response.SellerSearchDealListResponse SellerSearchDealList(Open.Paipai.Request.SellerSearchDealListRequest request, Open.Paipai.Request.PaiPaiToken token)
-        {
-            return PaipaiSender.Send<Open.Paipai.Response.SellerSearchDealListResponse>("Deal.SellerSearchDealList", request, token);
-        }
-        
-        /// <summary>SellerGetLeaveWordFromDeal</summary>
-        public Open.Paipai.Response.SellerGetLeaveWordFromDealResponse SellerGetLeaveWordFromDeal(Open.Paipai.Request.SellerGetLeaveWordFromDealRequest request, Open.Paipai.Request.PaiPaiToken token)
-        {
-            return PaipaiSender.Send<Open.Paipai.Response.SellerGetLeaveWordFromDealResponse>("Deal.SellerGetLeaveWordFromDeal", request, token);
-        }
-        
-        /// <summary>GetDealRefundDetailInfo</summary>
-        public Open.Paipai.Response.GetDealRefundDetailInfoResponse GetDealRefundDetailInfo(Open.Paipai.Request.GetDealRefundDetailInfoRequest request, Open.Paipai.Request.PaiPaiToken token)
-        {
-            return PaipaiSender.Send<Open.Paipai.Response.GetDealRefundDetailInfoResponse>("Deal.GetDealRefundDetailInfo", request, token);
-        }
-        
-        /// <summary>GetSellerConsignDealItemResponse</summary>
-        public Open.Paipai.Response.SellerConsignDealItemResponse GetSellerConsignDealItemResponse(Open.Paipai.Request.SellerConsignDealItemRequest request, Open.Paipai.Request.PaiPaiToken token)
-        {
-            return PaipaiSender.Send<Open.Paipai.Response.SellerConsignDealItemResponse>("Deal.GetSellerConsignDealItemResponse", request, token);
-        }
-        
-        /// <summary>ModifySellerNote</summary>
-        public Open.Paipai.Response.ModifySellerNoteResponse ModifySellerNote(Open.Paipai.Request.ModifySellerNoteRequest request, Open.Paipai.Request.PaiPaiToken token)
-        {
-            return PaipaiSender.Send<Open.Paipai.Response.ModifySellerNoteResponse>("Deal.ModifySellerNote", request, token);
-        }
-    }
-
     /// <summary>Evaluation</summary>
     public class Evaluation
     {

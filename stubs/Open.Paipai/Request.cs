@@ -22,8 +22,22 @@ namespace Open.Paipai.Request
     /// <summary>DealDetailRequest</summary>
     public class DealDetailRequest
     {
+        /// <summary>构造：卖家QQ号、订单编号、是否带商品列表（1 带）</summary>
+        public DealDetailRequest(long sellerUin, string dealCode, int listItem)
+        {
+            this.SellerUin = sellerUin;
+            this.DealCode = dealCode;
+            this.ListItem = listItem;
+        }
+
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
+
+        /// <summary>订单编号</summary>
+        public string DealCode { get; set; }
+
+        /// <summary>是否带商品列表（1 带）</summary>
+        public int ListItem { get; set; }
     }
 
     /// <summary>EvaluateDealRequest</summary>
@@ -31,6 +45,15 @@ namespace Open.Paipai.Request
     {
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
+
+        /// <summary>订单编号</summary>
+        public string DealList { get; set; }
+
+        /// <summary>评价等级</summary>
+        public long EvalLevel { get; set; }
+
+        /// <summary>评价内容</summary>
+        public string EvalContent { get; set; }
     }
 
     /// <summary>FindSpuListBySpuInfoRequest</summary>
@@ -121,6 +144,12 @@ namespace Open.Paipai.Request
     /// <summary>GetWuliuAddressRequest</summary>
     public class GetWuliuAddressRequest
     {
+        /// <summary>构造：卖家QQ号（调用时以网店的卖家QQ号代替）</summary>
+        public GetWuliuAddressRequest(string userUin)
+        {
+            this.UserUin = userUin;
+        }
+
         /// <summary>卖家QQ号</summary>
         public string UserUin { get; set; }
     }
@@ -128,8 +157,26 @@ namespace Open.Paipai.Request
     /// <summary>ModifySellerNoteRequest</summary>
     public class ModifySellerNoteRequest
     {
+        /// <summary>构造：卖家QQ号、订单编号、备注、备注颜色（RED、YELLOW、GREEN、BLUE、PINK，空为无）</summary>
+        public ModifySellerNoteRequest(long sellerUin, string dealCode, string dealNote, string dealNoteType)
+        {
+            this.SellerUin = sellerUin;
+            this.DealCode = dealCode;
+            this.DealNote = dealNote;
+            this.DealNoteType = dealNoteType;
+        }
+
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
+
+        /// <summary>订单编号</summary>
+        public string DealCode { get; set; }
+
+        /// <summary>备注</summary>
+        public string DealNote { get; set; }
+
+        /// <summary>备注颜色</summary>
+        public string DealNoteType { get; set; }
     }
 
     /// <summary>ReceiverAddressListRequest</summary>
@@ -140,8 +187,30 @@ namespace Open.Paipai.Request
     /// <summary>SellerConsignDealItemRequest</summary>
     public class SellerConsignDealItemRequest
     {
+        /// <summary>构造：卖家QQ号、订单编号、物流公司名（"NO" 为无需物流）、运单号、到货天数</summary>
+        public SellerConsignDealItemRequest(long sellerUin, string dealCode, string logisticsName, string logisticsCode, int arriveDays)
+        {
+            this.SellerUin = sellerUin;
+            this.DealCode = dealCode;
+            this.LogisticsName = logisticsName;
+            this.LogisticsCode = logisticsCode;
+            this.ArriveDays = arriveDays;
+        }
+
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
+
+        /// <summary>订单编号</summary>
+        public string DealCode { get; set; }
+
+        /// <summary>物流公司名</summary>
+        public string LogisticsName { get; set; }
+
+        /// <summary>运单号</summary>
+        public string LogisticsCode { get; set; }
+
+        /// <summary>到货天数</summary>
+        public int ArriveDays { get; set; }
     }
 
     /// <summary>SellerGetLeaveWordFromDealRequest</summary>
@@ -154,8 +223,36 @@ namespace Open.Paipai.Request
     /// <summary>SellerSearchDealListRequest</summary>
     public class SellerSearchDealListRequest
     {
+        /// <summary>构造：页码、每页条数、买家QQ号、订单编号、订单状态、评价状态、卖家QQ号、时间类型（CREATE/UPDATE）、起止时间、是否带商品列表；null 为不限</summary>
+        public SellerSearchDealListRequest(int? pageIndex, int? pageSize, long? buyerUin, string dealCode, string dealState, string dealRateState,
+            long? sellerUin, string timeType, string timeBegin, string timeEnd, int? listItem)
+        {
+            this.PageIndex = pageIndex;
+            this.PageSize = pageSize;
+            this.BuyerUin = buyerUin;
+            this.DealCode = dealCode;
+            this.DealState = dealState;
+            this.DealRateState = dealRateState;
+            this.SellerUin = sellerUin ?? 0;
+            this.TimeType = timeType;
+            this.TimeBegin = timeBegin;
+            this.TimeEnd = timeEnd;
+            this.ListItem = listItem;
+        }
+
         /// <summary>卖家QQ号</summary>
         public long SellerUin { get; set; }
+
+        public int? PageIndex { get; set; }
+        public int? PageSize { get; set; }
+        public long? BuyerUin { get; set; }
+        public string DealCode { get; set; }
+        public string DealState { get; set; }
+        public string DealRateState { get; set; }
+        public string TimeType { get; set; }
+        public string TimeBegin { get; set; }
+        public string TimeEnd { get; set; }
+        public int? ListItem { get; set; }
     }
 
     /// <summary>SellerSearchItemListRequest</summary>

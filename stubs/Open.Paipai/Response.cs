@@ -19,6 +19,44 @@ namespace Open.Paipai.Response
     /// <summary>DealDetailResponse</summary>
     public class DealDetailResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        /// <summary>订单编号</summary>
+        public string DealCode { get; set; }
+        /// <summary>订单状态（DS_WAIT_BUYER_PAY、DS_WAIT_SELLER_DELIVERY、DS_WAIT_BUYER_RECEIVE、DS_DEAL_END_NORMAL、...）</summary>
+        public string DealState { get; set; }
+        public long SellerUin { get; set; }
+        public long BuyerUin { get; set; }
+        public string BuyerName { get; set; }
+        /// <summary>买家留言</summary>
+        public string BuyerRemark { get; set; }
+        /// <summary>卖家备注及其颜色（RED、YELLOW、...、UN_LABEL）</summary>
+        public string DealNote { get; set; }
+        public string DealNoteType { get; set; }
+        public string DealRateState { get; set; }
+        public string DealDetailLink { get; set; }
+        /// <summary>金额（分）</summary>
+        public long DealPayFeeTotal { get; set; }
+        public long Freight { get; set; }
+        public long CouponFee { get; set; }
+        /// <summary>时间（yyyy-MM-dd HH:mm:ss）</summary>
+        public string CreateTime { get; set; }
+        public string PayTime { get; set; }
+        public string DealEndTime { get; set; }
+        public string SellerConsignmentTime { get; set; }
+        public string TenpayCode { get; set; }
+        /// <summary>TRANSPORT_NONE、TRANSPORT_MAIL、TRANSPORT_EXPRESS、TRANSPORT_EMS</summary>
+        public string TransportType { get; set; }
+        public string ReceiverName { get; set; }
+        /// <summary>收货地址（省 市 区 详细地址）</summary>
+        public string ReceiverAddress { get; set; }
+        public string ReceiverPostcode { get; set; }
+        public string ReceiverPhone { get; set; }
+        public string ReceiverMobile { get; set; }
+        public string InvoiceTitle { get; set; }
+        /// <summary>物流公司与运单号</summary>
+        public string WuliuCompany { get; set; }
+        public string WuliuCode { get; set; }
+        /// <summary>商品</summary>
+        public List<ItemDetail> ItemList { get; set; }
     }
 
     /// <summary>EvaluateDealResponse</summary>
@@ -94,6 +132,8 @@ namespace Open.Paipai.Response
     /// <summary>GetWuliuAddressResponse</summary>
     public class GetWuliuAddressResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        /// <summary>卖家的发货地址</summary>
+        public List<Address> AddressList { get; set; }
     }
 
     /// <summary>ModifySellerNoteResponse</summary>
@@ -119,6 +159,14 @@ namespace Open.Paipai.Response
     /// <summary>SellerSearchDealListResponse</summary>
     public class SellerSearchDealListResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        /// <summary>符合条件的订单总数</summary>
+        public long CountTotal { get; set; }
+
+        /// <summary>总页数</summary>
+        public long PageTotal { get; set; }
+
+        /// <summary>本页订单</summary>
+        public List<Deal> DealList { get; set; }
     }
 
     /// <summary>SellerSearchItemListResponse</summary>
@@ -179,6 +227,121 @@ namespace Open.Paipai.Response
     {
         /// <summary>上传后的图片</summary>
         public List<Picture> Pictures { get; set; }
+    }
+
+    /// <summary>
+    /// 订单：订单列表中的一笔（字段同订单详情，商品在 ItemListNew）；也是订单接口的客户端（其方法把请求发往开放平台）
+    /// </summary>
+    public class Deal
+    {
+        /// <summary>订单编号</summary>
+        public string DealCode { get; set; }
+        /// <summary>订单状态（DS_WAIT_BUYER_PAY、DS_WAIT_SELLER_DELIVERY、DS_WAIT_BUYER_RECEIVE、DS_DEAL_END_NORMAL、...）</summary>
+        public string DealState { get; set; }
+        public long SellerUin { get; set; }
+        public long BuyerUin { get; set; }
+        public string BuyerName { get; set; }
+        /// <summary>买家留言</summary>
+        public string BuyerRemark { get; set; }
+        /// <summary>卖家备注及其颜色（RED、YELLOW、...、UN_LABEL）</summary>
+        public string DealNote { get; set; }
+        public string DealNoteType { get; set; }
+        public string DealRateState { get; set; }
+        public string DealDetailLink { get; set; }
+        /// <summary>金额（分）</summary>
+        public long DealPayFeeTotal { get; set; }
+        public long Freight { get; set; }
+        public long CouponFee { get; set; }
+        /// <summary>时间（yyyy-MM-dd HH:mm:ss）</summary>
+        public string CreateTime { get; set; }
+        public string PayTime { get; set; }
+        public string DealEndTime { get; set; }
+        public string SellerConsignmentTime { get; set; }
+        public string TenpayCode { get; set; }
+        /// <summary>TRANSPORT_NONE、TRANSPORT_MAIL、TRANSPORT_EXPRESS、TRANSPORT_EMS</summary>
+        public string TransportType { get; set; }
+        public string ReceiverName { get; set; }
+        /// <summary>收货地址（省 市 区 详细地址）</summary>
+        public string ReceiverAddress { get; set; }
+        public string ReceiverPostcode { get; set; }
+        public string ReceiverPhone { get; set; }
+        public string ReceiverMobile { get; set; }
+        /// <summary>货到付款单号</summary>
+        public string PPCodId { get; set; }
+        /// <summary>商品</summary>
+        public List<ItemDetail> ItemListNew { get; set; }
+
+        /// <summary>GetDealDetail</summary>
+        public DealDetailResponse GetDealDetail(Open.Paipai.Request.DealDetailRequest request, Open.Paipai.Request.PaiPaiToken token)
+        {
+            return Open.Paipai.Business.PaipaiSender.Send<DealDetailResponse>("Deal.GetDealDetail", request, token);
+        }
+
+        /// <summary>SellerSearchDealList</summary>
+        public SellerSearchDealListResponse SellerSearchDealList(Open.Paipai.Request.SellerSearchDealListRequest request, Open.Paipai.Request.PaiPaiToken token)
+        {
+            return Open.Paipai.Business.PaipaiSender.Send<SellerSearchDealListResponse>("Deal.SellerSearchDealList", request, token);
+        }
+
+        /// <summary>SellerGetLeaveWordFromDeal</summary>
+        public SellerGetLeaveWordFromDealResponse SellerGetLeaveWordFromDeal(Open.Paipai.Request.SellerGetLeaveWordFromDealRequest request, Open.Paipai.Request.PaiPaiToken token)
+        {
+            return Open.Paipai.Business.PaipaiSender.Send<SellerGetLeaveWordFromDealResponse>("Deal.SellerGetLeaveWordFromDeal", request, token);
+        }
+
+        /// <summary>GetDealRefundDetailInfo</summary>
+        public GetDealRefundDetailInfoResponse GetDealRefundDetailInfo(Open.Paipai.Request.GetDealRefundDetailInfoRequest request, Open.Paipai.Request.PaiPaiToken token)
+        {
+            return Open.Paipai.Business.PaipaiSender.Send<GetDealRefundDetailInfoResponse>("Deal.GetDealRefundDetailInfo", request, token);
+        }
+
+        /// <summary>GetSellerConsignDealItemResponse</summary>
+        public SellerConsignDealItemResponse GetSellerConsignDealItemResponse(Open.Paipai.Request.SellerConsignDealItemRequest request, Open.Paipai.Request.PaiPaiToken token)
+        {
+            return Open.Paipai.Business.PaipaiSender.Send<SellerConsignDealItemResponse>("Deal.GetSellerConsignDealItemResponse", request, token);
+        }
+
+        /// <summary>ModifySellerNote</summary>
+        public ModifySellerNoteResponse ModifySellerNote(Open.Paipai.Request.ModifySellerNoteRequest request, Open.Paipai.Request.PaiPaiToken token)
+        {
+            return Open.Paipai.Business.PaipaiSender.Send<ModifySellerNoteResponse>("Deal.ModifySellerNote", request, token);
+        }
+    }
+
+    /// <summary>订单中的一件商品（价格为分）</summary>
+    public class ItemDetail
+    {
+        public string DealSubCode { get; set; }
+        public string ItemCode { get; set; }
+        public string ItemLocalCode { get; set; }
+        public string StockLocalCode { get; set; }
+        public string ItemName { get; set; }
+        /// <summary>库存属性（规格）</summary>
+        public string StockAttr { get; set; }
+        public string ItemPic80 { get; set; }
+        public long? ItemDealPrice { get; set; }
+        public long? ItemAdjustPrice { get; set; }
+        public long? ItemDealCount { get; set; }
+        public string ItemDealState { get; set; }
+        public string RefundState { get; set; }
+        public string RefundStateDesc { get; set; }
+        /// <summary>交易属性位（以 _ 分隔）</summary>
+        public string TradePropertymask { get; set; }
+    }
+
+    /// <summary>卖家的发货地址</summary>
+    public class Address
+    {
+        public long AddressId { get; set; }
+        /// <summary>联系人</summary>
+        public string Sname { get; set; }
+        public string ProvinceName { get; set; }
+        public string CityName { get; set; }
+        public string DistrictName { get; set; }
+        public string DetailAddress { get; set; }
+        public string Postcode { get; set; }
+        public string Telephone { get; set; }
+        public string Mobile { get; set; }
     }
 
     /// <summary>订购关系</summary>

@@ -280,6 +280,9 @@ namespace Top.Api.Request
     /// <summary>ItemSkusGetRequest</summary>
     public class ItemSkusGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemSkusGetResponse>
     {
+        public string Fields { get; set; }
+        /// <summary>商品数字ID，逗号分隔</summary>
+        public string NumIids { get; set; }
     }
 
     /// <summary>ItemUpdateDelistingRequest</summary>
@@ -401,11 +404,22 @@ namespace Top.Api.Request
     /// <summary>IxvonexAscpLogisticsOfflineSendRequest</summary>
     public class IxvonexAscpLogisticsOfflineSendRequest : Top.Api.BaseTopRequest<Top.Api.Response.IxvonexAscpLogisticsOfflineSendResponse>
     {
+        public string Tid { get; set; }
+        /// <summary>包裹（运单号、快递公司编码）</summary>
+        public List<TopConsignPkgRequestDomain> ConsignPkgs_ { get; set; }
+
+        /// <summary>包裹</summary>
+        public class TopConsignPkgRequestDomain
+        {
+            public string CompanyCode { get; set; }
+            public string OutSid { get; set; }
+        }
     }
 
     /// <summary>IxvonexEinvoiceApplyGetRequest</summary>
     public class IxvonexEinvoiceApplyGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.IxvonexEinvoiceApplyGetResponse>
     {
+        public string PlatformTid { get; set; }
     }
 
     /// <summary>JushitaJdpUserAddRequest</summary>
@@ -456,6 +470,7 @@ namespace Top.Api.Request
     /// <summary>LogisticsDummySendRequest</summary>
     public class LogisticsDummySendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsDummySendResponse>
     {
+        public long? Tid { get; set; }
     }
 
     /// <summary>LogisticsOfflineSendRequest</summary>
@@ -471,11 +486,16 @@ namespace Top.Api.Request
     /// <summary>LogisticsOnlineSendRequest</summary>
     public class LogisticsOnlineSendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOnlineSendResponse>
     {
+        public long? Tid { get; set; }
+        public string OutSid { get; set; }
+        public string CompanyCode { get; set; }
     }
 
     /// <summary>LogisticsOrdersDetailGetRequest</summary>
     public class LogisticsOrdersDetailGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOrdersDetailGetResponse>
     {
+        public string Fields { get; set; }
+        public long? Tid { get; set; }
     }
 
     /// <summary>LogisticsPartnersGetRequest</summary>
@@ -515,6 +535,8 @@ namespace Top.Api.Request
     /// <summary>QimenEventProduceRequest</summary>
     public class QimenEventProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenEventProduceResponse>
     {
+        public string Status { get; set; }
+        public string Tid { get; set; }
     }
 
     /// <summary>QimenTradeUserAddRequest</summary>
@@ -714,6 +736,8 @@ namespace Top.Api.Request
         public string Fields { get; set; }
         /// <summary>Tid</summary>
         public long? Tid { get; set; }
+        /// <summary>是否返回收货人的OAID（"true"）</summary>
+        public string IncludeOaid { get; set; }
     }
 
     /// <summary>TradeGetRequest</summary>
@@ -726,6 +750,10 @@ namespace Top.Api.Request
     /// <summary>TradeMemoUpdateRequest</summary>
     public class TradeMemoUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeMemoUpdateResponse>
     {
+        public long? Tid { get; set; }
+        public string Memo { get; set; }
+        /// <summary>旗帜 0-5</summary>
+        public long? Flag { get; set; }
     }
 
     /// <summary>TradeShippingaddressUpdateRequest</summary>
@@ -736,11 +764,23 @@ namespace Top.Api.Request
     /// <summary>TraderateAddRequest</summary>
     public class TraderateAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TraderateAddResponse>
     {
+        public long? Tid { get; set; }
+        /// <summary>good、neutral、bad</summary>
+        public string Result { get; set; }
+        /// <summary>seller 或 buyer</summary>
+        public string Role { get; set; }
+        public string Content { get; set; }
     }
 
     /// <summary>TraderateListAddRequest</summary>
     public class TraderateListAddRequest : Top.Api.BaseTopRequest<Top.Api.Response.TraderateListAddResponse>
     {
+        public long? Tid { get; set; }
+        /// <summary>good、neutral、bad</summary>
+        public string Result { get; set; }
+        /// <summary>seller 或 buyer</summary>
+        public string Role { get; set; }
+        public string Content { get; set; }
     }
 
     /// <summary>TradesSoldGetRequest</summary>
@@ -760,6 +800,8 @@ namespace Top.Api.Request
         public long? PageNo { get; set; }
         /// <summary>PageSize</summary>
         public long? PageSize { get; set; }
+        /// <summary>为 true 时返回 has_next 而不返回总数</summary>
+        public bool? UseHasNext { get; set; }
     }
 
     /// <summary>TradesSoldIncrementGetRequest</summary>
@@ -779,6 +821,8 @@ namespace Top.Api.Request
         public long? PageNo { get; set; }
         /// <summary>PageSize</summary>
         public long? PageSize { get; set; }
+        /// <summary>为 true 时返回 has_next 而不返回总数</summary>
+        public bool? UseHasNext { get; set; }
     }
 
     /// <summary>TradesSoldIncrementvGetRequest</summary>

@@ -264,6 +264,7 @@ namespace Top.Api.Response
     /// <summary>ItemSkusGetResponse</summary>
     public class ItemSkusGetResponse : Top.Api.TopResponse
     {
+        public List<Top.Api.Domain.Sku> Skus { get; set; }
     }
 
     /// <summary>ItemUpdateDelistingResponse</summary>
@@ -322,6 +323,7 @@ namespace Top.Api.Response
     /// <summary>IxvonexEinvoiceApplyGetResponse</summary>
     public class IxvonexEinvoiceApplyGetResponse : Top.Api.TopResponse
     {
+        public List<Top.Api.Domain.Apply> ApplyList { get; set; }
     }
 
     /// <summary>JushitaJdpUserAddResponse</summary>
@@ -351,6 +353,7 @@ namespace Top.Api.Response
     /// <summary>LogisticsAddressSearchResponse</summary>
     public class LogisticsAddressSearchResponse : Top.Api.TopResponse
     {
+        public List<Top.Api.Domain.AddressResult> Addresses { get; set; }
     }
 
     /// <summary>LogisticsCompaniesGetResponse</summary>
@@ -387,6 +390,7 @@ namespace Top.Api.Response
     /// <summary>LogisticsOrdersDetailGetResponse</summary>
     public class LogisticsOrdersDetailGetResponse : Top.Api.TopResponse
     {
+        public List<Top.Api.Domain.Shipping> Shippings { get; set; }
     }
 
     /// <summary>LogisticsPartnersGetResponse</summary>
@@ -419,6 +423,7 @@ namespace Top.Api.Response
     /// <summary>QimenEventProduceResponse</summary>
     public class QimenEventProduceResponse : Top.Api.TopResponse
     {
+        public bool IsSuccess { get; set; }
     }
 
     /// <summary>QimenTradeUserAddResponse</summary>
@@ -626,11 +631,15 @@ namespace Top.Api.Response
     /// <summary>TradesSoldGetResponse</summary>
     public class TradesSoldGetResponse : Top.Api.TopResponse
     {
+        public List<Top.Api.Domain.Trade> Trades { get; set; }
+        public long TotalResults { get; set; }
     }
 
     /// <summary>TradesSoldIncrementGetResponse</summary>
     public class TradesSoldIncrementGetResponse : Top.Api.TopResponse
     {
+        public List<Top.Api.Domain.Trade> Trades { get; set; }
+        public long TotalResults { get; set; }
     }
 
     /// <summary>TradesSoldIncrementvGetResponse</summary>

@@ -8,6 +8,8 @@ namespace Top.Api.Domain
     /// <summary>商品SKU（订单工具保存SKU简称时读取其属性名称）</summary>
     public class Sku
     {
+        public long SkuId { get; set; }
+        public long NumIid { get; set; }
         public string Properties { get; set; }
         /// <summary>SKU属性名称，如 "1627207:28341:颜色:黑色"</summary>
         public string PropertiesName { get; set; }
@@ -143,5 +145,32 @@ namespace Top.Api.Domain
     public class Shipping
     {
         public bool IsSuccess { get; set; }
+        public string CompanyName { get; set; }
+        public string OutSid { get; set; }
+    }
+
+    /// <summary>卖家地址库中的地址（发货/退货地址）</summary>
+    public class AddressResult
+    {
+        public long ContactId { get; set; }
+        public string ContactName { get; set; }
+        public string Province { get; set; }
+        public string City { get; set; }
+        /// <summary>区县</summary>
+        public string Country { get; set; }
+        public string Addr { get; set; }
+        public string ZipCode { get; set; }
+        public string Phone { get; set; }
+        public string MobilePhone { get; set; }
+        public string SellerCompany { get; set; }
+        public string Memo { get; set; }
+    }
+
+    /// <summary>电子发票申请（抬头、发票种类、税号）</summary>
+    public class Apply
+    {
+        public string PayerName { get; set; }
+        public long InvoiceKind { get; set; }
+        public string PayerRegisterNo { get; set; }
     }
 }

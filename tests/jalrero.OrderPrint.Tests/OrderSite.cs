@@ -28,9 +28,10 @@ namespace jalrero.OrderPrint.Tests
         private readonly string _dir;
         public readonly Session Db;
 
-        public OrderSite()
+        /// <param name="container">the shell's container, when the job calls the marketplace through ToolServer; a new one otherwise</param>
+        public OrderSite(IContainer container = null)
         {
-            ObjectGetter.Container = new Container();
+            ObjectGetter.Container = container ?? new Container();
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")
                 .Where(f => Path.GetFileName(f).StartsWith("Jalrero.OrderCommon.") || Path.GetFileName(f) == "jalrero.OrderPrint.dll"))
             {

@@ -18,6 +18,7 @@ namespace jalrero.OrderPrint.DbEntity.Enum
         /// <summary>
         /// 重量下载订单(首次下载)
         /// </summary>
-        Push = 2
+        Push = 2,
+        ReDown = 3
     }
 }

@@ -47,6 +47,7 @@ namespace jalrero.OrderPrint.DbEntity.Enum
         /// 退款取消，卖家没有同意付款
         /// 5
         /// </summary>
-        REFUND_CANCEL = 5
+        REFUND_CANCEL = 5,
+        未退款 = NO_RREFUND, 买家已经申请退款_等待卖家同意 = WAIT_SELLER_AGREE, 卖家拒绝退款 = SELLER_DONT_AGREE, 卖家已经同意退款_等待买家退货 = SELLER_AGREE, 买家已经退货_等待卖家确认收货 = WAIT_SELLER_REVEIVE_PRODUCT, 退款成功 = REFUND_SUCCESS, 关闭退款 = REFUND_CANCEL
     }
 }

@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.DbEntity.ViewEntity;
+using jalrero.OrderPrint.IService;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Xunit;
+
+namespace jalrero.OrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's marketplace jobs as the shell runs them: the shell's container, database and ToolServer with the registers of the
+    /// tool and its modules, the tool's database; Taobao and Paipai sellers whose shops and orders the marketplace stand-in holds.
+    /// </summary>
+    public class MarketJobTests
+    {
+        private static readonly string Hours2Ago = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+
+        /// <summary>
+        /// A downloaded Taobao order: the seller note and flag go back to the trade; shipping (a waybill entered by hand) marks the
+        /// trade shipped in the stand-in and the order shipped in the tool.
+        /// </summary>
+        [Fact]
+        public void TaobaoNoteAndShipGoBackToTheStandIn()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7101,\"nick\":\"tb-orders\",\"type\":\"C\",\"session\":\"TOKEN-7101\"}]");
+                market.Put("taobao", "companies", "[{\"id\":1,\"code\":\"OTHER\",\"name\":\"其他\"}]");
+                market.Put("taobao", "trades", "[" + Trade("3001", "tb-orders", "WAIT_SELLER_SEND_GOODS", "张三") + "]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    Bill_order order = StoredOrder(site, AddShop(1, "tb-orders", "TOKEN-7101"), "3001");
+
+                    order.Orderremark = "周五前发";
+                    order.Orderremarkflag = 2;
+                    Assert.True(ObjectGetter.GetService<IBatchEditSellerNoteService>().UploadRemark(order));
+                    JObject trade = TradeIn(market, "3001");
+                    Assert.Equal("周五前发", (string)trade["seller_memo"]);
+                    Assert.Equal(2, (int)trade["seller_flag"]);
+
+                    order.Logisticsno = "YT100200";
+                    Assert.Equal(string.Empty, OffThread(() => ObjectGetter.GetService<IBatchSendItemService>().ScanCodeSendItem(order)));
+                    trade = TradeIn(market, "3001");
+                    Assert.Equal("WAIT_BUYER_CONFIRM_GOODS", (string)trade["status"]);
+                    Assert.Equal("YT100200", (string)trade["shipping"]["out_sid"]);
+                    Assert.Equal((int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS, site.Order(order.Id).State);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 订单下载 of a Paipai shop: a deal waiting for shipping is stored from the list, a shipped one from its detail (with its
+        /// courier); the tool's states, receiver, money in yuan and products.
+        /// </summary>
+        [Fact]
+        public void PaipaiDealsAreDownloadedFromTheListAndTheDetail()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("paipai", "shops", "[{\"uin\":\"10021\",\"accessToken\":\"PP-TOKEN\"}]");
+                market.Put("paipai", "deals", "[" + Deal("PD01", "DS_WAIT_SELLER_DELIVERY", "孙七") + "," + Deal("PD02", "DS_WAIT_BUYER_RECEIVE", "周八") + "]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    int shopId = AddShop(2, "10021", "PP-TOKEN");
+
+                    Download(shopId, null, 2);
+
+                    IList<Bill_order> orders = site.Db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
+                    Assert.Equal(new[] { "PD01", "PD02" }, orders.Select(o => o.Ordercode).ToArray());
+                    Assert.Equal(new[] { (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS, (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS }, orders.Select(o => o.State).ToArray());
+                    Assert.Equal("孙七", orders[0].Buyername);
+                    Assert.Equal(45m, orders[0].Payment);
+                    Assert.Equal("SF9001", orders[1].Logisticsno);
+                    Bill_orderProduct product = site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", orders[0].Id).Single();
+                    Assert.Equal("拍拍帽子", product.Productname);
+                    Assert.Equal(20m, product.Price);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A Paipai shop whose auth code the marketplace does not know (a Taobao one opens the shell's re-authorisation window):
+        /// the download's count ends not ok, so the download window stops, and nothing is stored.
+        /// </summary>
+        [Fact]
+        public void UnknownAuthCodeStopsTheDownloadWithoutOrders()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("paipai", "shops", "[{\"uin\":\"10031\",\"accessToken\":\"PP-TOKEN-31\"}]");
+                market.Put("paipai", "deals", "[" + Deal("PD31", "DS_WAIT_SELLER_DELIVERY", "孙七").Replace("10021", "10031") + "]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    int shopId = AddShop(2, "10031", "EXPIRED-TOKEN");
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    int totalPage = 0;
+
+                    DownloadMessage message = OffThread(() => download.GetOrderTotalResults(Condition(shopId, null), ref totalPage));
+
+                    Assert.False(message.IsOk);
+                    Assert.Equal(0, message.TotalResults);
+                    Assert.Empty(site.Db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId));
+                }
+            }
+        }
+
+        /// <summary>
+        /// A Taobao order of the shop as the download stores it, shipped offline (logistics type 0).
+        /// </summary>
+        private static Bill_order StoredOrder(OrderSite site, int shopId, string tid)
+        {
+            int id = site.AddOrder(tid, "张三", 50m, "红色T恤", 20m, 2);
+            site.Db.ExecuteNonQuery("update bill_order set shopid=" + shopId + ", logisticstype=0 where id=" + id);
+            return site.Order(id);
+        }
+
+        private static string Trade(string tid, string nick, string status, string receiver)
+        {
+            return "{\"tid\":" + tid + ",\"seller_nick\":\"" + nick + "\",\"status\":\"" + status + "\",\"type\":\"fixed\",\"created\":\"" + Hours2Ago + "\",\"modified\":\"" + Hours2Ago
+                + "\",\"pay_time\":\"" + Hours2Ago + "\",\"buyer_nick\":\"buyer" + tid + "\",\"receiver_name\":\"" + receiver + "\",\"receiver_state\":\"浙江省\",\"receiver_city\":\"杭州市\","
+                + "\"receiver_district\":\"西湖区\",\"receiver_address\":\"文三路1号\",\"receiver_mobile\":\"13900000000\",\"payment\":\"50.00\",\"post_fee\":\"10.00\",\"total_fee\":\"40.00\","
+                + "\"orders\":[{\"oid\":" + tid + "1,\"title\":\"红色T恤\",\"num\":2,\"price\":\"20.00\",\"num_iid\":600001,\"outer_iid\":\"TS-R\",\"status\":\"" + status + "\"}]}";
+        }
+
+        private static string Deal(string code, string state, string receiver)
+        {
+            return "{\"SellerUin\":\"10021\",\"DealCode\":\"" + code + "\",\"DealState\":\"" + state + "\",\"CreateTime\":\"" + Hours2Ago + "\",\"PayTime\":\"" + Hours2Ago
+                + "\",\"BuyerUin\":20001,\"BuyerName\":\"pp-buyer\",\"ReceiverName\":\"" + receiver + "\",\"ReceiverAddress\":\"广东省 深圳市 南山区 科技园1号\",\"ReceiverMobile\":\"13700000000\","
+                + "\"DealPayFeeTotal\":4500,\"Freight\":500,\"TransportType\":\"TRANSPORT_EXPRESS\",\"DealRateState\":\"DEAL_RATE_BUYER_NO_SELLER_NO\","
+                + (state == "DS_WAIT_BUYER_RECEIVE" ? "\"WuliuCompany\":\"顺丰速运\",\"WuliuCode\":\"SF9001\"," : string.Empty)
+                + "\"ItemList\":[{\"DealSubCode\":\"" + code + "-1\",\"ItemCode\":\"PPI01\",\"ItemName\":\"拍拍帽子\",\"ItemLocalCode\":\"H1\",\"ItemDealPrice\":2000,\"ItemDealCount\":2,\"ItemDealState\":\"" + state + "\"}]}";
+        }
+
+        private static JObject TradeIn(MarketSite market, string tid)
+        {
+            return JArray.Parse(market.Read("taobao", "trades")).OfType<JObject>().Single(t => (string)t["tid"] == tid);
+        }
+
+        private static OrderConditionEntity Condition(int shopId, string state)
+        {
+            return new OrderConditionEntity { ShopId = shopId, State = state, CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now };
+        }
+
+        /// <summary>
+        /// The download as its window runs it (the total, then the orders), to the stored count of orders.
+        /// </summary>
+        private static void Download(int shopId, string state, int expected)
+        {
+            IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+            int totalPage = 0;
+            DownloadMessage total = OffThread(() => download.GetOrderTotalResults(Condition(shopId, state), ref totalPage));
+            Assert.True(total.IsOk, total.ErrorMessage);
+            Assert.Equal(expected, total.TotalResults);
+            DownloadMessage message = OffThread(() => download.DownloadOrderDetail(Condition(shopId, state)));
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Session db = new Session(DbTypeEnum.Sqlite, Common.CommonData.ConnString);
+            Pump(() => db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Count == expected);
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers
+        /// run into that container and the tool's database opened.
+        /// </summary>
+        private static OrderSite StartShellWithTool()
+        {
+            Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            IContainer container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            ObjectGetter.Container = container;
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            Call(programPresenter, "InitialToolServer");
+            return new OrderSite(container);
+        }
+
+        /// <summary>
+        /// A shop saved in the shell as its set-up saves it (platform, seller account, the auth code encrypted); a new id each test.
+        /// </summary>
+        private static int AddShop(int sysId, string account, string token)
+        {
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = sysId;
+            shop.Name = "测试店 " + account + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            shop.Username = account;
+            shop.Remark = account;
+            shop.Authcode = RijndaelCrypt.EncryptTo(token);
+            shop.R2_expires_in = DateTime.Now.AddDays(30);
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+        }
+
+        /// <summary>
+        /// Runs the job on a worker, as the tool's windows do, while this thread runs its messages (the calls through ToolServer.InvokeLabel).
+        /// </summary>
+        private static T OffThread<T>(Func<T> job)
+        {
+            T result = default(T);
+            Exception error = null;
+            bool done = false;
+            Thread worker = new Thread(() =>
+            {
+                try
+                {
+                    result = job();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                done = true;
+            });
+            worker.Start();
+            Pump(() => done);
+            if (error != null)
+            {
+                throw new InvalidOperationException(error.ToString());
+            }
+            return result;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}
