@@ -28,6 +28,38 @@ namespace jalrero.OrderPrint.Tests
         private static readonly string Hours2Ago = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
 
         /// <summary>
+        /// 订单下载 of a Taobao shop stores the seller's trades of the asked states (other states and sellers' stay out) with the
+        /// tool's states, receiver and products.
+        /// </summary>
+        [Fact]
+        public void TaobaoTradesOfTheAskedStatesAreDownloaded()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7301,\"nick\":\"tb-down\",\"type\":\"C\",\"session\":\"TOKEN-7301\"},{\"user_id\":7302,\"nick\":\"other\",\"session\":\"TOKEN-7302\"}]");
+                market.Put("taobao", "trades", "[" + Trade("3201", "tb-down", "WAIT_SELLER_SEND_GOODS", "张三") + "," + Trade("3202", "tb-down", "WAIT_BUYER_CONFIRM_GOODS", "李四") + ","
+                    + Trade("3203", "tb-down", "TRADE_CLOSED", "王五") + "," + Trade("3204", "other", "WAIT_SELLER_SEND_GOODS", "赵六") + "]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    // The order modules' database: the tool's own (the tool folder's DB/nsdata.sdf), as the tool's start opens it.
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    int shopId = AddShop(1, "tb-down", "TOKEN-7301");
+
+                    Download(shopId, "WAIT_SELLER_SEND_GOODS;WAIT_BUYER_CONFIRM_GOODS", 2);
+
+                    IList<Bill_order> orders = site.Db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
+                    Assert.Equal(new[] { "3201", "3202" }, orders.Select(o => o.Ordercode).ToArray());
+                    Assert.Equal(new[] { (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS, (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS }, orders.Select(o => o.State).ToArray());
+                    Assert.Equal("张三", orders[0].Receivername);
+                    Bill_orderProduct product = site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", orders[0].Id).Single();
+                    Assert.Equal("红色T恤", product.Productname);
+                    Assert.Equal(2, product.Nums);
+                }
+            }
+        }
+
+        /// <summary>
         /// A downloaded Taobao order: the seller note and flag go back to the trade; shipping (a waybill entered by hand) marks the
         /// trade shipped in the stand-in and the order shipped in the tool.
         /// </summary>
@@ -154,7 +186,7 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
-        /// The download as its window runs it (the total, then the orders), to the stored count of orders.
+        /// The download as its window runs it (the total, then the orders), until the orders (of one product each) are stored.
         /// </summary>
         private static void Download(int shopId, string state, int expected)
         {
@@ -166,7 +198,8 @@ namespace jalrero.OrderPrint.Tests
             DownloadMessage message = OffThread(() => download.DownloadOrderDetail(Condition(shopId, state)));
             Assert.True(message.IsOk, message.ErrorMessage);
             Session db = new Session(DbTypeEnum.Sqlite, Common.CommonData.ConnString);
-            Pump(() => db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Count == expected);
+            // The orders are saved by the download's workers, each with its one product.
+            Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct p join bill_order o on p.bill_order_id=o.id where o.shopid=" + shopId) == expected);
         }
 
         /// <summary>
