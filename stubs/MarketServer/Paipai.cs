@@ -11,7 +11,8 @@ namespace MarketServer
     /// Data (paipai/): shops.json [{"uin","accessToken","nick"}],
     /// items.json [{"SellerUin","ItemCode","ItemName","ItemLocalCode","ItemState":"IS_FOR_SALE"|"IS_IN_STORE"|"IS_SALE_ON_TIME"|"IS_SOLD_OUT",
     /// "StateCode","CategoryId","ClassId","ItemPrice" (fen),"StockCount","PicLink","LastToSaleTime","LastToStoreTime","ValidDuration"}],
-    /// shopcategories.json [{"SellerUin","CategoryId","ParentId","Desc"}].
+    /// shopcategories.json [{"SellerUin","CategoryId","ParentId","Desc"}], subscribes.json (the sellers' subscriptions of the app)
+    /// [{"uin","ChargeItemId","Deadline"}] (none: not subscribed); deals and addresses: see PaipaiDeals.cs.
     /// </summary>
     public partial class Paipai : Platform
     {
@@ -33,6 +34,7 @@ namespace MarketServer
             Handlers["Item.GetSellerSearchItemList"] = SellerSearchItemList;
             Handlers["Item.UploadEditItemState"] = UploadEditItemState;
             Handlers["Shop.GetShopCategoryList"] = ShopCategoryList;
+            Handlers["Appstore.GetSubscribeList"] = SubscribeList;
             AddDealHandlers();
         }
 
@@ -116,6 +118,21 @@ namespace MarketServer
                 Data.Save(P, "items", items);
             }
             return new JObject { ["ErrCode"] = "0", ["ErrMsg"] = string.Empty }.ToString();
+        }
+
+        /// <summary>
+        /// The seller's subscriptions of the app; a seller without one is answered 1008 (not subscribed).
+        /// </summary>
+        private string SubscribeList(MarketCall call)
+        {
+            string uin = SellerUin(call);
+            JArray subscriptions = new JArray(Data.Load<JArray>(P, "subscribes").OfType<JObject>().Where(s => (string)s["uin"] == uin)
+                .Select(s => new JObject { ["ChargeItemId"] = s["ChargeItemId"], ["Deadline"] = s["Deadline"] }));
+            if (subscriptions.Count == 0)
+            {
+                throw new MarketError("1008", "未订购本应用");
+            }
+            return new JObject { ["ErrCode"] = "0", ["AppUserSubscribeList"] = subscriptions }.ToString();
         }
 
         private string ShopCategoryList(MarketCall call)
