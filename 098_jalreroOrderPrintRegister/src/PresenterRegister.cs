@@ -29,10 +29,10 @@ namespace jalrero.OrderPrint.Register
 
             // This presenter, its service and its data-access class form a chain that spans all
             // three registers. Each link must be registered for the presenter to resolve.
-//[not built]             builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
-//[not built]             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
@@ -49,11 +49,11 @@ namespace jalrero.OrderPrint.Register
             //批量互评
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             // 打印格式设置
-//[not built]             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //发货单模板管理
 //[not built]             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             // 指定发货单模板 手动输入物流单号
-//[not built]             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             // 选择打印机和选择模版
             builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
             // 选择发货人
@@ -70,10 +70,10 @@ namespace jalrero.OrderPrint.Register
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             // 打印包裹单号
-//[not built]             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 
             //增加订单备注
-//[not built]             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
             // 订单历史列表
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();

@@ -68,7 +68,7 @@ namespace jalrero.OrderPrint.Register
             // 面单打印
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             // 物流面单打印
-//[not built]             builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
             // 单张物流面单打印
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             // 基础打印方法

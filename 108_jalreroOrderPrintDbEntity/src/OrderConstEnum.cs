@@ -11,7 +11,8 @@ namespace jalrero.OrderPrint.DbEntity
         WAIT_BUYER_CONFIRM_GOODS = 2,  
         TRADE_FINISHED = 3,  
         TRADE_CLOSED = 4,  
-        InRefund = 5
+        InRefund = 5,
+        SENDED = WAIT_BUYER_CONFIRM_GOODS, REFUNDING = InRefund, TRADED = TRADE_FINISHED, WAIT_BUYER_EVALUATE = TRADE_FINISHED
     }
     
     public enum LogisticsTypeEnum

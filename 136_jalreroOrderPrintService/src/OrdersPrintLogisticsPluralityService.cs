@@ -29,6 +29,8 @@ namespace jalrero.OrderPrint.Service
             _ordersPrintDao = OrdersPrintDao;
             _printLogisticsBaseService = _PrintLogisticsBaseService;
             _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
         }
 
         /// <summary>

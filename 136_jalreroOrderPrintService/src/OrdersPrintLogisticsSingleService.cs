@@ -31,6 +31,15 @@ namespace jalrero.OrderPrint.Service
         private IPrintLogisticsBaseService _printLogisticsBaseService;
         private ICaiNiaoPrintSetService _caiNiaoPrintSetService;
 
+        public OrdersPrintLogisticsSingleService(IOrdersPrintDao ordersPrintDao, IPrintLogisticsBaseService printLogisticsBaseService, ICaiNiaoPrintSetService caiNiaoPrintSetService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printLogisticsBaseService = printLogisticsBaseService;
+            _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// Uses the order map and template stored by the last print or preview call.
         /// </summary>

@@ -182,7 +182,7 @@ namespace jalrero.OrderPrint.View
                         {
                             // This looks for the in-process server entry of the component's CLSID.
                             // If it is absent, nothing is printed unless the user installs it.
-                            if (!jalrero.OrderPrint.Common.ComRegisterState.GetComRegisterState(@"CLSID\{09896DB8-1189-44B5-BADC-D6DB5286AC57}\InprocServer32"))
+                            if (!Jalrero.OrderCommon.Common.ComRegisterState.GetComRegisterState(@"CLSID\{09896DB8-1189-44B5-BADC-D6DB5286AC57}\InprocServer32"))
                             {
                                 if (DevExpress.XtraEditors.XtraMessageBox.Show("您目前还没有安装新版菜鸟的组件，如不安装无法使用，是否现在安装？",
                                         "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
@@ -288,7 +288,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else
                         {
-                            if (!jalrero.OrderPrint.Common.ComRegisterState.GetComRegisterState(@"CLSID\{09896DB8-1189-44B5-BADC-D6DB5286AC57}\InprocServer32"))
+                            if (!Jalrero.OrderCommon.Common.ComRegisterState.GetComRegisterState(@"CLSID\{09896DB8-1189-44B5-BADC-D6DB5286AC57}\InprocServer32"))
                             {
                                 if (DevExpress.XtraEditors.XtraMessageBox.Show("您目前还没有安装新版菜鸟的组件，如不安装无法使用，是否现在安装？",
                                         "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)

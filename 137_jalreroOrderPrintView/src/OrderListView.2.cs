@@ -734,7 +734,7 @@ namespace jalrero.OrderPrint.View
             if (!_isTurnPage)
             {
                 InitPage(true);
-                _pageCount = OrderListPresenter.GetTotalPageCount(orderSearchCondition, ref _orderCount);
+                _pageCount = OrderListPresenter.GetTotalPageCount(orderSearchCondition, out _orderCount);
             }
             _isTurnPage = false;
 

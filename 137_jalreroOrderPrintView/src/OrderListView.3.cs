@@ -28,7 +28,7 @@ namespace jalrero.OrderPrint.View
 
             // Counts the pages first so that _orderCount is known before deciding whether to
             // refresh order states. _orderCount is filled through the ref argument.
-            _pageCount = OrderListPresenter.GetTotalPageCount(searchCondition,ref _orderCount); 
+            _pageCount = OrderListPresenter.GetTotalPageCount(searchCondition,out _orderCount); 
 
             //查询出来的数据小于5000时，检验需要修改订单状态的订单
             if (_orderCount < 5000)
@@ -37,7 +37,7 @@ namespace jalrero.OrderPrint.View
                 // progress bar. Order states can change here, so the page and order counts are
                 // taken again right after.
                 ExcuteUseProgessBar.Excute("更新订单状态", UpdateOrderStatus);
-                _pageCount = OrderListPresenter.GetTotalPageCount(searchCondition,ref _orderCount); 
+                _pageCount = OrderListPresenter.GetTotalPageCount(searchCondition,out _orderCount); 
             }
 
             // The message and page number go inside the condition object, so the presenter reads

@@ -14,6 +14,7 @@ using jalrero.OrderPrint.DbEntity.Enum;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
 using jalrero.OrderPrint.IPresenter;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
+using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using grproLib;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;

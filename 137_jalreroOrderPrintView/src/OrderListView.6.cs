@@ -17,6 +17,7 @@ using jalrero.OrderPrint.DbEntity.Enum;
 using DevExpress.XtraEditors;
 using jalrero.OrderPrint.IPresenter;
 using jalrero.Tool;
+using ToolServer = Renrafen.ToolBox.Tool.ToolServer;
 namespace jalrero.OrderPrint.View
 {
     /// <summary>

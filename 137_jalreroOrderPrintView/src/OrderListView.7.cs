@@ -429,7 +429,7 @@ namespace jalrero.OrderPrint.View
                             // the DGVBackColor setting picks whole row, first cell, or the
                             // print-status cell, with an empty setting treated as the print-status
                             // cell.
-                            if (DataConvert.ToInt(cmbOrderState.SelectedValue) == (int)OrderStateEnum.Pay)
+                            if (DataConvert.ToInt(cmbOrderState.SelectedValue) == 0)
                             {
 
                                 string dgvBackStyle = ConfigData.GetUserConfig("AppConfig", "DGVBackColor", "DGVBackColor", "");
@@ -989,7 +989,7 @@ namespace jalrero.OrderPrint.View
         ///<param name="specialChar">指定的替换字符</param>
         /// </summary>
         /// <returns></returns>
-        private static string ReplaceWithSpecialChar(string value, int startLen, int endLen, char specialChar)
+        private string ReplaceWithSpecialChar(string value, int startLen, int endLen, char specialChar)
         {
             try
             {

@@ -337,16 +337,5 @@ namespace jalrero.OrderPrint.View
             OrderListPresenter.ShowDeliveryMappingView();
         }
 
-        /// <summary>
-        /// 释放资源
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

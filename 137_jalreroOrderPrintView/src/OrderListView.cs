@@ -114,7 +114,7 @@ namespace jalrero.OrderPrint.View
         /// <summary>
         /// This field is static, so one value is shared by every instance of this view.
         /// </summary>
-        public static OrderAndProductDetailEntity preOrderEntity;
+        public OrderAndProductDetailEntity preOrderEntity;
         /// <summary>
         /// 存放不满足包邮设置的订单
         /// </summary>
@@ -138,7 +138,6 @@ namespace jalrero.OrderPrint.View
 
         private Timer _timerStartPreferential;
 
-        private System.ComponentModel.IContainer components;
         private DevExpress.XtraBars.BarAndDockingController barAndDockingController1;
         private System.Windows.Forms.SplitContainer splitContainerForAll;
         private System.Windows.Forms.SplitContainer splitContainerForBaseInfo;
@@ -469,7 +468,7 @@ namespace jalrero.OrderPrint.View
             {
                 return true;
             }
-            IList<BeanWithImg> Bean = cmbShop.DataSource;
+            IList<BeanWithImg> Bean = cmbShop.DataSource as IList<BeanWithImg>;
             if (shopListImg == null && Bean == null)
             {
                 return false;

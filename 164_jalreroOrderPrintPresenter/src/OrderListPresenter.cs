@@ -970,32 +970,32 @@ namespace jalrero.OrderPrint.Presenter
 
             Bean bean2 = new Bean();
             bean2.Name = "待发货订单";
-            bean2.Value = ((int)OrderStateEnum.WAIT_SELLER_SEND_GOODS).ToString();
+            bean2.Value = "0";
             list.Add(bean2);
 
             var bean3 = new Bean();
             bean3.Name = "待付款订单";
-            bean3.Value = ((int)OrderStateEnum.WAIT_BUYER_PAY).ToString();
+            bean3.Value = "1";
             list.Add(bean3);
 
             var bean4 = new Bean();
             bean4.Name = "已发货订单";
-            bean4.Value = ((int)OrderStateEnum.SENDED).ToString();
+            bean4.Value = "2";
             list.Add(bean4);
 
             var bean5 = new Bean();
             bean5.Name = "退款中订单";
-            bean5.Value = ((int)OrderStateEnum.REFUNDING).ToString();
+            bean5.Value = "3";
             list.Add(bean5);
 
             var bean6 = new Bean();
             bean6.Name = "待评价订单";
-            bean6.Value = ((int)OrderStateEnum.WAIT_BUYER_EVALUATE).ToString();
+            bean6.Value = "4";
             list.Add(bean6);
 
             var bean7 = new Bean();
             bean7.Name = "已作废订单";
-            bean7.Value = ((int)OrderStateEnum.TRADED).ToString();
+            bean7.Value = "5";
             list.Add(bean7);
 
             return list;

@@ -32,14 +32,6 @@ namespace jalrero.OrderPrint.Presenter
         /// </summary>
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         public delegate void WriteToConsoleCallback(IntPtr str);
-        /// <summary>
-        /// 初始化行码动画打印
-        /// </summary>
-        public delegate int InitPrinterManager(char[] url);
-        /// <summary>
-        /// 释放行码动画打印
-        /// </summary>
-        public delegate int ClosePrinterManager();
 #endregion
         #region 公共方法
 

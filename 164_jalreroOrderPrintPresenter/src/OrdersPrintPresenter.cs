@@ -6,6 +6,7 @@ using Renrafen.CommonUtil.Service;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.CommonDbEntity;
 using Renrafen.ToolBox.Tool;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.Common.Print;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.Common.DbEntity;

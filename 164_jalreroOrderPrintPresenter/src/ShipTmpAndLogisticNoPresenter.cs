@@ -132,7 +132,7 @@ namespace jalrero.OrderPrint.Presenter
         public Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors)
         {
             errors = string.Empty;
-            return LogisticNoView.AutoCreateLogisticNo(listOrder, isUnite, needSaveLogisticNo, ref errors);
+            return LogisticNoView.AutoCreateLogisticNo(listOrder, isUnite, needSaveLogisticNo, out errors);
         }
         /// <summary>
         /// 获取已创建的订单，以创建运单信息分组返回
@@ -141,7 +141,7 @@ namespace jalrero.OrderPrint.Presenter
         public Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors)
         {
             errors = string.Empty;
-            return LogisticNoView.AutoSaveLogisticCompany(listOrder, isUnite, needSaveLogisticNo, ref errors);
+            return LogisticNoView.AutoSaveLogisticCompany(listOrder, isUnite, needSaveLogisticNo, out errors);
         }
         /// <summary>
         /// 保存配送单对应的所有订单信息到数据库

@@ -16,3 +16,31 @@ namespace Renrafen.ToolBox.DataBase.ServerUtil { }
 namespace Jalrero.OrderCommon.DzmdInfo.DTO { }
 
 namespace Renrafen.ToolBox.Orm { }
+
+namespace DalreTro.Domain { }
+
+namespace jalrero.Common.Cryptography { }
+
+namespace jalrero.Common { }
+
+namespace Cainiao.CPNO { }
+
+namespace OblaLia.Model { }
+
+namespace OblaLia.Ms.Requests { }
+
+namespace OblaLia.Ms.Requests.RequestModel { }
+
+namespace TopSdk.Request { }
+
+namespace PicksDistributionLib { }
+
+namespace RenrafenCommonUtil { }
+
+namespace Jalrero.OrderCommon.Common.ApiPublicInterface { }
+
+namespace Jalrero.OrderCommon.Common.IDao { }
+
+namespace Jalrero.OrderCommon.Common.CommonFunction { }
+
+namespace Jalrero.OrderCommon.Common.IPresenter { }

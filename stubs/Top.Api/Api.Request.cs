@@ -479,7 +479,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>LogisticsPartnersGetRequest</summary>
-    public class LogisticsPartnersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsPartnersGetResponse>
+    public partial class LogisticsPartnersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsPartnersGetResponse>
     {
     }
 
@@ -513,7 +513,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>QimenEventProduceRequest</summary>
-    public class QimenEventProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenEventProduceResponse>
+    public partial class QimenEventProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenEventProduceResponse>
     {
     }
 
@@ -666,7 +666,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>TmcMessageProduceRequest</summary>
-    public class TmcMessageProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessageProduceResponse>
+    public partial class TmcMessageProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessageProduceResponse>
     {
     }
 
@@ -703,12 +703,12 @@ namespace Top.Api.Request
     }
 
     /// <summary>TopOaidMergeRequest</summary>
-    public class TopOaidMergeRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidMergeResponse>
+    public partial class TopOaidMergeRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidMergeResponse>
     {
     }
 
     /// <summary>TradeFullinfoGetRequest</summary>
-    public class TradeFullinfoGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeFullinfoGetResponse>
+    public partial class TradeFullinfoGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeFullinfoGetResponse>
     {
         /// <summary>Fields</summary>
         public string Fields { get; set; }
@@ -729,7 +729,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>TradeShippingaddressUpdateRequest</summary>
-    public class TradeShippingaddressUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeShippingaddressUpdateResponse>
+    public partial class TradeShippingaddressUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeShippingaddressUpdateResponse>
     {
     }
 

@@ -390,7 +390,7 @@ namespace Top.Api.Response
     }
 
     /// <summary>LogisticsPartnersGetResponse</summary>
-    public class LogisticsPartnersGetResponse : Top.Api.TopResponse
+    public partial class LogisticsPartnersGetResponse : Top.Api.TopResponse
     {
     }
 
@@ -417,7 +417,7 @@ namespace Top.Api.Response
     }
 
     /// <summary>QimenEventProduceResponse</summary>
-    public class QimenEventProduceResponse : Top.Api.TopResponse
+    public partial class QimenEventProduceResponse : Top.Api.TopResponse
     {
     }
 
@@ -554,7 +554,7 @@ namespace Top.Api.Response
     }
 
     /// <summary>TmcMessageProduceResponse</summary>
-    public class TmcMessageProduceResponse : Top.Api.TopResponse
+    public partial class TmcMessageProduceResponse : Top.Api.TopResponse
     {
     }
 
@@ -581,13 +581,13 @@ namespace Top.Api.Response
     }
 
     /// <summary>TopOaidDecryptResponse</summary>
-    public class TopOaidDecryptResponse : Top.Api.TopResponse
+    public partial class TopOaidDecryptResponse : Top.Api.TopResponse
     {
         public System.Collections.Generic.List<Top.Api.Domain.Receiver> ReceiverList { get; set; }
     }
 
     /// <summary>TopOaidMergeResponse</summary>
-    public class TopOaidMergeResponse : Top.Api.TopResponse
+    public partial class TopOaidMergeResponse : Top.Api.TopResponse
     {
     }
 

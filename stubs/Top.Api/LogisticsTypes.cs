@@ -2,7 +2,7 @@
 namespace Top.Api.Domain
 {
     /// <summary>物流公司网点（推荐物流）</summary>
-    public class LogisticsPartner
+    public partial class LogisticsPartner
     {
     }
 

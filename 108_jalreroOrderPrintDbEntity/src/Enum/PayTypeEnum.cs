@@ -30,6 +30,7 @@ namespace jalrero.OrderPrint.DbEntity.Enum
         /// <summary>
         /// 便利店付款
         /// </summary>
-        StorePay = 5
+        StorePay = 5,
+        在线付款 = Paypal, 货到付款 = ReceivePay, 线下支付 = 6, 窝窝囤 = 7, 第三方支付 = 8, 其它 = 9
     }
 }

@@ -23,6 +23,8 @@ namespace jalrero.OrderPrint.DbEntity.Enum
                     return "网银付款" ;
                 case PayTypeEnum.StorePay:
                     return "便利店付款";
+                case PayTypeEnum.线下支付: case PayTypeEnum.窝窝囤: case PayTypeEnum.第三方支付: case PayTypeEnum.其它:
+                    return PayType.ToString();
                 default:
                     return "";
             }

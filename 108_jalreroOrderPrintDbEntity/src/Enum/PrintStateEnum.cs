@@ -18,6 +18,7 @@ namespace jalrero.OrderPrint.DbEntity.Enum
         /// <summary>
         /// 未打印
         /// </summary>
-        WaitPrint = 0
+        WaitPrint = 0,
+        全部 = All, 未打印 = WaitPrint, 已打印 = HadPrinted
     }
 }

@@ -47,6 +47,7 @@ namespace jalrero.OrderPrint.DbEntity.Enum
         /// 退款取消，卖家没有同意付款
         /// 5
         /// </summary>
-        REFUND_CANCEL = 5
+        REFUND_CANCEL = 5,
+        全部 = -2, 无退款 = NO_RREFUND, 退款中 = WAIT_SELLER_AGREE, 部分退款 = 6, 已退款 = REFUND_SUCCESS, 关闭 = REFUND_CANCEL, 退款失败 = SELLER_DONT_AGREE
     }
 }

@@ -25,6 +25,8 @@ namespace jalrero.OrderPrint.DbEntity.Enum
                     return "退款成功";
                 case RefundStateEnum.REFUND_CANCEL:
                     return "退款取消";
+                case RefundStateEnum.全部: case RefundStateEnum.部分退款:
+                    return refundState == RefundStateEnum.全部 ? "全部退款状态" : "部分退款";
                 default:
                     return "";
             }

@@ -34,6 +34,7 @@ namespace jalrero.OrderPrint.DbEntity.Enum
         /// <summary>
         /// 紫色
         /// </summary>
-        Purple = 5
+        Purple = 5,
+        全部 = None, 灰色 = Gray, 红色 = Red, 黄色 = Yellow, 绿色 = Green, 蓝色 = Blue, 紫色 = Purple
     }
 }

@@ -9,6 +9,7 @@ using Jalrero.OrderCommon.DzmdInfo.Common.Enum;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IService;
 using Jalrero.OrderCommon.DzmdInfo.View;
+using PddLogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.PddLogisticsCompanyGetter;
 using OBLALIA.Response.dzmd;
 using Renrafen.ApiClient;
 using Renrafen.ApiClient.Request.Login;

@@ -47,7 +47,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
             builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();
             builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();
-//[not built]             builder.Register<WayBillCodeSharePresenter>().As<IWayBillCodeSharePresenter>();
+            builder.Register<WayBillCodeSharePresenter>().As<IWayBillCodeSharePresenter>();
 //[not built]             builder.Register<CNWaybillCodeGetPresenter>().As<ICNWaybillCodeGetPresenter>();
 //[not built]             builder.Register<MELLEDORWaybillCodeGetPresenter>().As<IDYXDWaybillCodeGetPresenter>();
 

@@ -10,6 +10,8 @@ using Jalrero.OrderCommon.DzmdInfo.Common.Enum;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using LogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.LogisticsCompanyGetter;
+using PddLogisticsCompanyGetter = Jalrero.OrderCommon.DzmdInfo.Common.Enum.PddLogisticsCompanyGetter;
 
 namespace Jalrero.OrderCommon.DzmdInfo.View
 {

@@ -39,6 +39,14 @@ namespace FQSDK
             return Post("OrderConfirmService", request, clientCode, checkWord);
         }
 
+        /// <summary>
+        /// 筛单（收件地址能否派送）
+        /// </summary>
+        public static string OrderFilter(OrderFilterRequest request, string clientCode, string checkWord)
+        {
+            return Post("OrderFilterService", request, clientCode, checkWord);
+        }
+
         public static object Xml2Object(Type type, string xml)
         {
             using (StringReader reader = new StringReader(xml))

@@ -1,5 +1,5 @@
 // Validator: the tool's input check that ManageShortTitleView calls (Validator.Numeric); no part of this tool holds it. Written like the other
-// order tools' own copies (e.g. jalrero.XPOrderPrint.Common.Validator, part 196), with only the member this tool calls.
+// order tools' own copies (e.g. jalrero.XPOrderPrint.Common.Validator, part 196), with only the members this tool calls.
 using System.Text.RegularExpressions;
 
 namespace jalrero.OrderPrint.Common
@@ -12,6 +12,14 @@ namespace jalrero.OrderPrint.Common
         public static bool Numeric(string value)
         {
             return Regex.IsMatch(value, @"^\d+(?:\.\d+){0,1}$");
+        }
+
+        /// <summary>
+        /// The pattern comes from the caller and matching ignores case (LogisticNoTool checks a waybill number with its courier's pattern).
+        /// </summary>
+        public static bool ValidateCustom(string value, string pattern)
+        {
+            return Regex.IsMatch(value, pattern, RegexOptions.IgnoreCase);
         }
     }
 }

@@ -132,9 +132,9 @@ namespace jalrero.OrderPrint.IPresenter
         string GetConvertStr(string strContent);
         void GetOrderFilterResult(IList<Bill_order> _billOrderList, ref IList<Bill_order> rightList, ref IList<Bill_order> wrongList);
         void LogisticsPrintedViewJD(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode);
-        Bill_deliveryAddress GetDeliveryAddress(Bill_order billOrder);
+        jalrero.OrderPrint.DbEntity.Bill_deliveryAddress GetDeliveryAddress(Bill_order billOrder);
         IList<Bill_order> GetLogisticsJD(IList<Bill_order> orderList, Int32 shopID, string merchantCode, out string errorMessage, bool isPrint, bool isGetNewCode);
-        OrderParasViewEntity GetOrderParas(Bill_order order, int shopID, string ordercodes, bool isFenxiao);
+        jalrero.OrderPrint.DbEntity.ViewEntity.OrderParasViewEntity GetOrderParas(Bill_order order, int shopID, string ordercodes, bool isFenxiao);
         void ShowJDShop();
         bool GetOneOrderDecrypt(Bill_order order, string scene, ref string ErrorMsg);
         void RepeatPrint(Bill_order order);
@@ -162,7 +162,7 @@ namespace jalrero.OrderPrint.IPresenter
         void StartInvoiceTemplateManageView();
         void StartInvoiceTemplateManageView(string shipTemplateName);
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
-        List<string> NoasdpAds { get; set; }
+        List<string> NoasdpAds { get; }
         string GetAccount(string kdName);
         string Cancel(IList<jalrero.OrderPrint.DbEntity.Bill_order> _billOrderList, ref IList<jalrero.OrderPrint.DbEntity.Bill_order> updatedOrderList);
         string CreateBSOrder(IList<int> orderIdList);

@@ -15,7 +15,7 @@ namespace jalrero.OrderPrint
 {
     public interface IPrintSetPresenter
     {
-        ISetShopPresenter SetShopPresenter { get; set; }
+        ISetShopPresenter SetShopPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
         PrintSetView View { get; }
         IOrdersPrintPresenter OrdersPrintPresenter { get; }

@@ -1,0 +1,11 @@
+// RedrawStyleTypeEnum: how UcCustomizeComboBox draws its rows (members from the combo box and OrderPrint's OrderListView designer).
+namespace Jalrero.OrderCommon.Common.DbEntity.Enum
+{
+    public enum RedrawStyleTypeEnum
+    {
+        Normal = 0,
+        WithImg = 1,
+        DistrictScreeningWrokCreation = 2,
+        POUP = 3
+    }
+}
