@@ -85,7 +85,7 @@ namespace jalrero.OrderPrint.Register
             //修改商家编码
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             //偏远地区设置
-//[not built]             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             //偏远地区
             builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 

@@ -250,7 +250,7 @@ namespace jalrero.OrderPrint.Presenter
             string[] files = System.IO.Directory.GetFiles(sourcePath);
             foreach (string f in files)
             {
-                string f1 = f.Substring(f.LastIndexOf("\\") + 1);
+                string f1 = Path.GetFileName(f);
                 string tofile = targetPath + "\\" + f1;
 
                 if (File.Exists(tofile))
@@ -267,7 +267,7 @@ namespace jalrero.OrderPrint.Presenter
             string[] imgFiles = System.IO.Directory.GetFiles(sourceImg);
             foreach (string f in imgFiles)
             {
-                string f1 = f.Substring(f.LastIndexOf("\\") + 1);
+                string f1 = Path.GetFileName(f);
                 string tofile = targetImg + "\\" + f1;
 
                 if (File.Exists(tofile))

@@ -119,11 +119,8 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + m
             //提货单打印
 
             string delSql = "delete from bill_column where columnName = '提货单打印状态'";
-            // The timestamp here uses DateTime.Now.ToString() with no format, so its text follows
-            // the current culture. Most other inserts in this class use the fixed format
-            // yyyy-MM-dd HH:mm:ss.
             string sqlInsertDFH = @"insert into bill_column (columnName,columnCode,modifyTime,width)values('提货单打印状态','isBillOfLoadingPrinted','"
-                + DateTime.Now.ToString() + "',100)";
+                + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',100)";
              
           
             try

@@ -22,7 +22,7 @@ namespace Renrafen.CommonUtil
 
         public override string ToString()
         {
-            return Name;
+            return Name ?? string.Empty;
         }
     }
 

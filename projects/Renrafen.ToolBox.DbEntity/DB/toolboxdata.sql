@@ -220,3 +220,17 @@ INSERT INTO sys_sysInfo (id, name, del) VALUES (59, '快手', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (61, '美团团好货', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (63, '饿了么', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1066, '抖音厂家代发', 0);
+
+-- 快递公司（订单工具的快递单模板和订单明细的快递公司）：id 为程序中各快递公司的ID（Jalrero.OrderCommon.Common 的 LogisticsCompanyGetter），与快递单模板的 shipCompanyId 对应
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (1, 'EMS', 'EMS', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (2, '申通快递', 'STO', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (3, '圆通速递', 'YTO', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (4, '中通快递', 'ZTO', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (5, '宅急送', 'ZJS', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (6, '天天快递', 'TTKDEX', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (7, '百世快递', 'HTKY', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (10, '顺丰速运', 'SF', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (12, '韵达快递', 'YUNDA', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (52, '邮政快递包裹', 'POSTB', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (59, '京东快递', 'JD', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (67, '安能物流', 'AN', 0);
