@@ -37,6 +37,7 @@ namespace jalrero.OrderPrint.Tests
             switch (call.MethodName)
             {
                 case "GetShopById": result = (int)call.Args[0] == _shop.Id ? _shop : null; break;
+                case "GetShopsBySys": result = new List<Sys_shop>(((int[])call.Args[0]).Contains(_shop.Sysid) ? new[] { _shop } : new Sys_shop[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "SetUserConfig": result = null; break;
                 default: throw new NotSupportedException(call.MethodName);
