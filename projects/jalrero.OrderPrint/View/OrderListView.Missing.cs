@@ -1430,7 +1430,6 @@ namespace jalrero.OrderPrint.View
                 if (dgvOrderList.Rows[i].Selected)
                 {
                     int Id = DataConvert.ToInt(dgvOrderList.Rows[i].Cells["colOrderId"].Value);
-                    string orderCode = DataConvert.ToString(dgvOrderList.Rows[i].Cells["orderCode"].Value);
                     order = dgvOrderList.Rows[i].Tag as Bill_order;
                     if (order != null)
                     {
