@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using grproLib;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.IService;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
@@ -16,7 +19,7 @@ namespace jalrero.OrderPrint.Tests
 {
     /// <summary>
     /// What the shell hands a tool through ToolServer: its shops (ShopData) and the user's settings
-    /// (ConfigData, every setting at its default).
+    /// (ConfigData, every setting at its default), and no base data (BaseData: no district or courier is found).
     /// </summary>
     internal class Shell : RealProxy
     {
@@ -28,6 +31,7 @@ namespace jalrero.OrderPrint.Tests
         {
             ToolServer.ShopData = (IShopData)new Shell(typeof(IShopData), shop).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData), shop).GetTransparentProxy();
+            ToolServer.BaseData = (IBaseData)new Shell(typeof(IBaseData), shop).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -40,6 +44,7 @@ namespace jalrero.OrderPrint.Tests
                 case "GetShopsBySys": result = new List<Sys_shop>(((int[])call.Args[0]).Contains(_shop.Sysid) ? new[] { _shop } : new Sys_shop[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "SetUserConfig": result = null; break;
+                case "GetDistrictById": case "GetShipCompanyById": result = null; break;
                 default: throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -81,6 +86,46 @@ namespace jalrero.OrderPrint.Tests
                 Assert.Contains("ordernos = 1001", text);
                 Assert.Contains("itemName = 袜子", text);
                 Assert.Contains("shopName = 小店", text);
+            }
+        }
+
+        /// <summary>
+        /// Express slips printed through the tool's single-printer print service (as 打印快递单 hands them on) with a base template
+        /// leave a Print/ file with the order's receiver and the sender, one record per print number.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrintWritesTheReceiverAndSenderOfEachOrder()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                // The order-common database (templates and their labels) as the tool's start opens it: CommonData.Initial("ORDERCOMMON").
+                string common = "Data source=" + Path.Combine(Path.GetTempPath(), "ordercommon-" + Guid.NewGuid().ToString("N") + ".sdf");
+                Session.CreateDbIfNotExists(DbTypeEnum.Sqlite, common, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "logisticstmp.sql"));
+                typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+                ToolServer.SetDdConnString("ORDERCOMMON", common);
+                int id = site.AddOrder("2001", "李雷", 30m, "帽子", 30m, 1);
+                Bill_order order = site.Order(id);
+                order.Receiverdistrict = "浙江省 杭州市 西湖区";
+                order.Receiverstreetaddress = "文三路1号";
+                order.Logisticsprinter = "打印机2";
+                string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+                Directory.CreateDirectory(reportDir);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERPRINT", "Report", "顺丰速运.grf"), Path.Combine(reportDir, "顺丰速运.grf"), true);
+                IOrdersPrintLogisticsSingleService service = ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>();
+                var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+                var template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Id = 1, ShipTemplateName = "顺丰速运", Width = 2300, Height = 1270 };
+                string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+                DateTime before = DateTime.Now.AddSeconds(-1);
+                string message = string.Empty;
+
+                service.LogisticsPrinted(orders, template, false, null, ref message);
+
+                string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+                Assert.Contains("Printer: 打印机2", text);
+                Assert.Contains("receiverName = 李雷", text);
+                Assert.Contains("文三路1号", text);
+                Assert.DoesNotContain("Record 2", text);
             }
         }
     }
