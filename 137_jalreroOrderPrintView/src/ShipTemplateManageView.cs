@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using jalrero.OrderPrint.DbEntity;
+using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.Common;
 using grproLib;

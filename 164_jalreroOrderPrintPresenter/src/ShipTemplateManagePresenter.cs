@@ -5,6 +5,7 @@ using jalrero.OrderPrint.View;
 using Renrafen.ToolBox.Common;
 using RenrafenCommonUtil;
 using jalrero.OrderPrint.DbEntity;
+using Jalrero.OrderCommon.Common.DbEntity;
 
 namespace jalrero.OrderPrint.Presenter
 {
@@ -58,17 +59,17 @@ namespace jalrero.OrderPrint.Presenter
             this.View.InitalView();
         }
 
-        public IList<jalrero.OrderPrint.DbEntity.ShipTemplateEntity> GetUsesShipTemplate(bool? show)
+        public IList<Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity> GetUsesShipTemplate(bool? show)
         {
             return _service.GetUsesShipTemplate(show);
         }
 
-        public string SaveShipTemplateAndLables(jalrero.OrderPrint.DbEntity.ShipTemplateEntity entity)
+        public string SaveShipTemplateAndLables(Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity entity)
         {
             return _service.SaveShipTemplateAndLables(entity);
         }
 
-        public string SaveShipTemplate(jalrero.OrderPrint.DbEntity.ShipTemplateEntity entity)
+        public string SaveShipTemplate(Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity entity)
         {
             // This calls the same service method as SaveShipTemplateAndLables, so saving a
             // template also saves its labels.
@@ -86,7 +87,7 @@ namespace jalrero.OrderPrint.Presenter
         #region IShipTemplateManagePresenter 成员
 
 
-        public IList<jalrero.OrderPrint.DbEntity.Sys_shipTemplate> GetAllShipTemplate(bool? show)
+        public IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetAllShipTemplate(bool? show)
         {
             return _service.GetAllShipTemplate(show); 
         }
@@ -95,7 +96,7 @@ namespace jalrero.OrderPrint.Presenter
 
         #region IShipTemplateManagePresenter 成员
 
-        public jalrero.OrderPrint.DbEntity.ShipTemplateEntity GetReducationData(int templateId, int prototypeId)
+        public Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity GetReducationData(int templateId, int prototypeId)
         {
             return _service.GetReducationData(templateId, prototypeId);
         }

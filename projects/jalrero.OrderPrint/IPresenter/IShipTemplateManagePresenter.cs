@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using System;
 using jalrero.OrderPrint.DbEntity;
+using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
 using jalrero.OrderPrint.View;
@@ -16,12 +17,12 @@ namespace jalrero.OrderPrint
         ShipTemplateManageView View { get; }
         void Start();
         void Refresh();
-        IList<jalrero.OrderPrint.DbEntity.ShipTemplateEntity> GetUsesShipTemplate(bool? show);
-        string SaveShipTemplateAndLables(jalrero.OrderPrint.DbEntity.ShipTemplateEntity entity);
-        string SaveShipTemplate(jalrero.OrderPrint.DbEntity.ShipTemplateEntity entity);
+        IList<Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity> GetUsesShipTemplate(bool? show);
+        string SaveShipTemplateAndLables(Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity entity);
+        string SaveShipTemplate(Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity entity);
         void DeleteShipTemplateById(int templateId);
-        IList<jalrero.OrderPrint.DbEntity.Sys_shipTemplate> GetAllShipTemplate(bool? show);
-        jalrero.OrderPrint.DbEntity.ShipTemplateEntity GetReducationData(int templateId, int prototypeId);
+        IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity GetReducationData(int templateId, int prototypeId);
         Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
         Sys_shipTemplate GetShipTemplateById(int id);
     }
