@@ -499,7 +499,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>LogisticsPartnersGetRequest</summary>
-    public class LogisticsPartnersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsPartnersGetResponse>
+    public partial class LogisticsPartnersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsPartnersGetResponse>
     {
     }
 
@@ -533,7 +533,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>QimenEventProduceRequest</summary>
-    public class QimenEventProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenEventProduceResponse>
+    public partial class QimenEventProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.QimenEventProduceResponse>
     {
         public string Status { get; set; }
         public string Tid { get; set; }
@@ -688,7 +688,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>TmcMessageProduceRequest</summary>
-    public class TmcMessageProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessageProduceResponse>
+    public partial class TmcMessageProduceRequest : Top.Api.BaseTopRequest<Top.Api.Response.TmcMessageProduceResponse>
     {
     }
 
@@ -725,12 +725,12 @@ namespace Top.Api.Request
     }
 
     /// <summary>TopOaidMergeRequest</summary>
-    public class TopOaidMergeRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidMergeResponse>
+    public partial class TopOaidMergeRequest : Top.Api.BaseTopRequest<Top.Api.Response.TopOaidMergeResponse>
     {
     }
 
     /// <summary>TradeFullinfoGetRequest</summary>
-    public class TradeFullinfoGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeFullinfoGetResponse>
+    public partial class TradeFullinfoGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeFullinfoGetResponse>
     {
         /// <summary>Fields</summary>
         public string Fields { get; set; }
@@ -757,7 +757,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>TradeShippingaddressUpdateRequest</summary>
-    public class TradeShippingaddressUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeShippingaddressUpdateResponse>
+    public partial class TradeShippingaddressUpdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.TradeShippingaddressUpdateResponse>
     {
     }
 

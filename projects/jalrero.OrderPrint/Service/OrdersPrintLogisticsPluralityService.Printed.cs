@@ -1,9 +1,8 @@
-// OrdersPrintLogisticsPluralityService.Printed: the print run of one printer's waybills that LogisticsPrinted calls for each printer of its map,
-// which no part holds; written from the class's fields and its single-print sibling (OrdersPrintLogisticsSingleService): cainiao orders go to the
-// cloud print service, the others through the report of the orders' shipping template.
+// The half of OrdersPrintLogisticsPluralityService that no part holds (the KS, PDD, DDDD ... tools' copies lack it too): printing and previewing
+// the express slips of one printer's orders, e-waybills through the cloud print service (as OrdersPrintLogisticsSingleService does, platform 1)
+// and the other templates through the report.
 using System.Collections.Generic;
 using System.Linq;
-using grproLib;
 using jalrero.OrderPrint.DbEntity;
 
 namespace jalrero.OrderPrint.Service
@@ -11,30 +10,53 @@ namespace jalrero.OrderPrint.Service
     public partial class OrdersPrintLogisticsPluralityService
     {
         /// <summary>
-        /// Prints the waybills of one printer (the map's key): its orders grouped by waybill number; a failure of the cloud print
-        /// service comes back in message.
+        /// Prints the express slips that LogisticsPrinted handed for one printer (print number -> orders).
         /// </summary>
         private void Printed(string printerName, ref string message)
         {
-            _dicPrintNoAndOrderList = _dicPrinterNameAndSinglePrint[printerName];
-            IList<Bill_order> first = _dicPrintNoAndOrderList.Values.FirstOrDefault(orders => orders.Count > 0);
+            Print(_dicPrinterNameAndSinglePrint[printerName], printerName, true, ref message);
+        }
+
+        /// <summary>
+        /// 物流打印预览（打印机取第一张单的打印机）
+        /// </summary>
+        public void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, ref string message)
+        {
+            Bill_order first = dicPrintNoAndOrderList.Values.Where(l => l != null && l.Count > 0).Select(l => l[0]).FirstOrDefault();
+            if (first != null)
+            {
+                Print(dicPrintNoAndOrderList, first.Logisticsprinter, false, ref message);
+            }
+        }
+
+        private void Print(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, string printerName, bool isPrint, ref string message)
+        {
+            Bill_order first = dicPrintNoAndOrderList.Values.Where(l => l != null && l.Count > 0).Select(l => l[0]).FirstOrDefault();
             if (first == null)
             {
                 return;
             }
-            if (first[0].IsCaiNiaoPrint)
+            // The report's record fetch reads this map.
+            _dicPrintNoAndOrderList = dicPrintNoAndOrderList;
+            if (first.IsCaiNiaoPrint && (first.Logisticsprinttmpname ?? string.Empty).Contains("电子面单"))
             {
-                Dictionary<string, IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>> cainiaoOrders = _dicPrintNoAndOrderList.ToDictionary(
-                    group => group.Key, group => (IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>)group.Value.Select(ConvertToCommonOrder).ToList());
-                _caiNiaoPrintSetService.CaiNiaoPrintNew(cainiaoOrders, true, printerName, 1, ref message);
+                Dictionary<string, IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>> orders = new Dictionary<string, IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>>();
+                foreach (string printNo in dicPrintNoAndOrderList.Keys)
+                {
+                    orders.Add(printNo, dicPrintNoAndOrderList[printNo].Select(ConvertToCommonOrder).ToList());
+                }
+                _caiNiaoPrintSetService.CaiNiaoPrintNew(orders, isPrint, printerName, 1, ref message);
                 return;
             }
-            if (Report == null)
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate shipTemp = _ordersPrintDao.GetShipTemp(dicPrintNoAndOrderList);
+            if (isPrint)
             {
-                Report = new GridppReport();
-                Report.FetchRecord += Report_FetchRecord;
+                _printLogisticsBaseService.Print(Report, printerName, shipTemp);
             }
-            _printLogisticsBaseService.Print(Report, printerName, _ordersPrintDao.GetShipTemp(_dicPrintNoAndOrderList));
+            else
+            {
+                _printLogisticsBaseService.PrintView(Report, printerName, shipTemp);
+            }
         }
     }
 }
