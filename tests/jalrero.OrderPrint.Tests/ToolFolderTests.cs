@@ -112,15 +112,8 @@ namespace jalrero.OrderPrint.Tests
             }
 
             // The order list that OnOpenTool starts: its presenter resolves with the services it takes and builds its view, the
-            // list the tool's tab shows. Its service takes the Taobao order-detail dao, which comes with the Taobao marketplace
-            // calls (another branch): until that is in, the presenter fails for its service alone.
+            // list the tool's tab shows.
             Type listPresenterType = tool.GetType("jalrero.OrderPrint.IPresenter.IOrderListPresenter", true);
-            if (!ObjectGetter.Container.IsRegistered(tool.GetType("jalrero.OrderPrint.IDao.IDownloadOfTaobaoOrderDetailDao", true)))
-            {
-                Exception e = Assert.ThrowsAny<Exception>(() => ObjectGetter.Container.Resolve(listPresenterType));
-                Assert.Contains("jalrero.OrderPrint.Service.OrderListService", e.ToString());
-                return;
-            }
             Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
             object listPresenter = ObjectGetter.Container.Resolve(listPresenterType);
             object view = listPresenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(listPresenter, null);
