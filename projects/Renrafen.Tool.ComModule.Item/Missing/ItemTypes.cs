@@ -138,7 +138,14 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public BaseInfoJingDongViewEntity BaseInfoJingDongViewEntity { get; set; }
     }
 
-    public class ItemJingDongTablesInfo { }
+    /// <summary>
+    /// 京东商品保存到工具数据库的各表数据（天猫商品的表及京东商品表、SKU图片）
+    /// </summary>
+    public class ItemJingDongTablesInfo : ItemTmallTablesInfo
+    {
+        public Sp_jdItem SpJdItem { get; set; }
+        public IList<Sp_jdSkuPic> SpJdSkuPicList { get; set; }
+    }
 
     /// <summary>
     /// 京东商品的基本信息
@@ -158,7 +165,12 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public int SysSortId { get; set; }
     }
 
-    public class ItemTmallViewEntity { }
+    /// <summary>
+    /// 天猫商品编辑的全部信息（与淘宝商品同样的表）
+    /// </summary>
+    public class ItemTmallViewEntity : ItemTaobaoViewEntity
+    {
+    }
 
     /// <summary>
     /// 阿里巴巴商品的基本信息
@@ -169,7 +181,13 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public Sp_ixvonexItem sp_IxvonexItem { get; set; }
     }
 
-    public class ItemIxvonexTablesInfo { }
+    /// <summary>
+    /// 阿里巴巴商品保存到工具数据库的各表数据（天猫商品的表及阿里巴巴商品表）
+    /// </summary>
+    public class ItemIxvonexTablesInfo : ItemTaobaoTablesInfo
+    {
+        public Sp_ixvonexItem SpIxvonexItem { get; set; }
+    }
 
     /// <summary>
     /// 商品的一张图片（完整路径或网址，及其顺序）
