@@ -16,6 +16,7 @@ namespace Renrafen.ToolBox.Tool
         // 调用方使用的同义写法（淘宝属性页即基础属性）
         Basic = BaseProperty,
         淘宝属性 = BaseProperty,
+        Keyprops = BaseProperty,
     }
 
     /// <summary>

@@ -231,10 +231,51 @@ namespace Renrafen.Tool.ComModule.Item.IView
         void Check();
     }
 
-    public interface IPropertyIxvonexView { }
-    public interface ISellInfoIxvonexView { }
+    /// <summary>
+    /// 阿里巴巴商品属性页
+    /// </summary>
+    public interface IPropertyIxvonexView
+    {
+        IPropertyIxvonexPresenter PropertyIxvonexPresenter { get; set; }
+        void ShowNewSysSysSort(Bean bean);
+        Dictionary<string, List<string>> GetSelectedProSpefic();
+        void LoadProperty(IList<Sp_property> PropertyList);
+        void LoadAliItem(Sp_ixvonexItem ixvonexItem);
+        bool Check();
+        void InitIxvonexInfo(BaseInfoIxvonexViewEntity viewEntity);
+        void InitDgvProperty(int sortId);
+        void ChangeLabelText(string labelText);
+        BaseInfoIxvonexViewEntity GetBaseInfoIxvonexViewEntity();
+        Sp_ixvonexItem GetSpIxvonexItem();
+        string getSortId();
+        IList<Sp_property> GetPropertyList();
+    }
+
+    /// <summary>
+    /// 阿里巴巴商品交易信息页
+    /// </summary>
+    public interface ISellInfoIxvonexView
+    {
+        ISellInfoIxvonexPresenter SellInfoIxvonexPresenter { get; set; }
+        void LoadSpecificCountInfo(Dictionary<string, List<string>> resultDic);
+        void LoadSepcificSkuInfo(Dictionary<string, List<string>> resultDic);
+        void SaveCurrentInfo();
+        void InitIxvonexInfo(BaseInfoIxvonexViewEntity viewEntity, IList<Sp_sellProperty> spSellPropertyList, int itemId);
+        Sp_ixvonexItem GetSpIxvonexItem();
+        bool Check();
+        IList<Sp_sellProperty> GetSellPropertyList();
+    }
     public interface IPropertyJingDongView { }
-    public interface ISellPropertyJingDongView { }
+    /// <summary>
+    /// 京东商品销售属性页
+    /// </summary>
+    public interface ISellPropertyJingDongView
+    {
+        ISellPropertyJingDongPresenter SellPropertyJingDongPresenter { get; set; }
+        IList<ProNameValue> GetColorProList();
+        void ShowView(SellPropertyJingDongViewEntity viewEntity, IList<Sys_sysProperty> sys_SysProList);
+        SellPropertyJingDongViewEntity GetSellPropertyJingDongViewEntity();
+    }
 
     /// <summary>
     /// 京东商品编辑页

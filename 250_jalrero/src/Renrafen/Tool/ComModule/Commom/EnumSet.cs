@@ -18,6 +18,7 @@ namespace Renrafen.Tool.ComModule.Commom
         MovePicture = 1,            //移动图片
         ItemMainPic = 2,            //商品主图
         Item = 3,                   //商品图片
-        item_pic = 4                //商品主图（下载后存入工具图片目录）
+        item_pic = 4,               //商品主图（下载后存入工具图片目录）
+        POST_PIC = 5                //阿里巴巴商品的图片
     }
 }
