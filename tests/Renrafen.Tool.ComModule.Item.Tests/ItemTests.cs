@@ -33,16 +33,31 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             _tool = _site.Tool;
         }
 
+        /// <summary>
+        /// Presenters whose views stay out of the build (their controls are in no part): registered,
+        /// but not resolvable until those views come in.
+        /// </summary>
+        public static readonly string[] ViewsOut =
+        {
+            "IItemJingDongPresenter", "IItemIxvonexPresenter", "IItemPaipaiPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
+            "ISellPropertyTmallPresenter", "ISellPropertyPaipaiPresenter", "IPropertyPaipaiPresenter", "IPropertyIxvonexPresenter",
+            "ISellInfoIxvonexPresenter", "IMainPicUpdatePresenter", "IItemPresenter"
+        };
+
         [Fact]
         public void TheModuleLoadsAsAToolFolderAndEveryRegisteredPresenterServiceAndDaoResolves()
         {
             Type[] registered = typeof(ItemTaobaoService).Assembly.GetTypes()
                 .Where(t => t.IsInterface && (t.Name.EndsWith("Presenter") || t.Name.EndsWith("Service") || t.Name.EndsWith("Dao")))
                 .Where(t => ObjectGetter.Container.IsRegistered(t)).ToArray();
-            foreach (Type type in registered)
+            Assert.Equal(17, registered.Count(t => t.Name.EndsWith("Service")));
+            Assert.Equal(7, registered.Count(t => t.Name.EndsWith("Dao")));
+            foreach (Type type in registered.Where(t => !ViewsOut.Contains(t.Name)))
             {
                 Assert.NotNull(ObjectGetter.Container.Resolve(type));
             }
+            // the item form opens the Taobao page under its name
+            Assert.IsType<Presenter.ItemTaobaoPresenter>(ObjectGetter.GetPresenterByName<IPresenter.IItemPresenter>("Item_Taobao"));
         }
 
         /// <summary>

@@ -28,14 +28,15 @@ namespace Renrafen.Tool.ComModule.Item.Dao
         {
             // Passing null or an empty list does nothing and opens no transaction.
             if (list == null || list.Count <= 0) { return; };
+            Session session = Session;
             try
             {
-                Session.BeginTransaction();
+                session.BeginTransaction();
                 foreach (Cp_item item in list)
                 {
-                    Session.UpdateByKey<Cp_item>(item);
+                    session.UpdateByKey<Cp_item>(item);
                 }
-                Session.Commit();
+                session.Commit();
             }
             catch (Exception ex)
             {
@@ -43,7 +44,7 @@ namespace Renrafen.Tool.ComModule.Item.Dao
                 // The transaction is rolled back after logging so that none of the rows in the
                 // list stay updated. Rethrowing with "throw ex" resets the stack trace to this
                 // point.
-                Session.Rollback();
+                session.Rollback();
                 throw ex;
             }
         }

@@ -60,6 +60,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         private ISellPropertyTaobaoPresenter _sellPropertyPresenter;
         private IDescPresenter _descPresenter;
         private IEditFoodSecurityPresenter _foodSecurityPresenter;
+        private bool _isFoodSecurity;
 
         public ItemTaobaoPresenter(IItemTaobaoService itemTaobaoService, IItemTaobaoView itemTaobaoView)
         {
@@ -198,9 +199,12 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             DescPresenter.OnClearATag();
         }
 
+        /// <summary>
+        /// 食品安全信息：只有类目须填写时才保存
+        /// </summary>
         public Sp_foodSecurity GetFoodSecurity()
         {
-            return FoodSecurityPresenter.GetFoodSecurityViewEntity();
+            return _isFoodSecurity ? FoodSecurityPresenter.GetFoodSecurityViewEntity() : null;
         }
 
         public PropertyTaobaoViewEntity GetPropertyViewEntity()
@@ -239,13 +243,20 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             SellPropertyPresenter.Check(price);
         }
 
+        /// <summary>
+        /// 商品有食品安全信息时显示
+        /// </summary>
         public void LoadFoodSecurity(Sp_foodSecurity foodSecurity)
         {
-            FoodSecurityPresenter.ShowView(foodSecurity);
+            if (foodSecurity != null)
+            {
+                FoodSecurityPresenter.ShowView(foodSecurity);
+            }
         }
 
         public void SetFoodSecurityViewState(bool isFoodSecurity)
         {
+            _isFoodSecurity = isFoodSecurity;
             _view.SetFoodSecurityViewState(isFoodSecurity);
         }
     }
@@ -414,6 +425,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         private ISellPropertyTmallPresenter _sellPropertyPresenter;
         private IDescPresenter _descPresenter;
         private IEditFoodSecurityPresenter _foodSecurityPresenter;
+        private bool _isFoodSecurity;
 
         public ItemTmallPresenter(IItemTmallService itemTmallService, IItemTmallView itemTmallView)
         {
@@ -520,9 +532,12 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             set { DescPresenter.BodyHtml = value; }
         }
 
+        /// <summary>
+        /// 食品安全信息：只有类目须填写时才保存
+        /// </summary>
         public Sp_foodSecurity GetFoodSecurity()
         {
-            return FoodSecurityPresenter.GetFoodSecurityViewEntity();
+            return _isFoodSecurity ? FoodSecurityPresenter.GetFoodSecurityViewEntity() : null;
         }
 
         public void OnRemoveUselessPictures()
@@ -540,13 +555,20 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             SellPropertyPresenter.ShowView(FileXml, viewEntity);
         }
 
+        /// <summary>
+        /// 商品有食品安全信息时显示
+        /// </summary>
         public void LoadFoodSecurity(Sp_foodSecurity foodSecurity)
         {
-            FoodSecurityPresenter.ShowView(foodSecurity);
+            if (foodSecurity != null)
+            {
+                FoodSecurityPresenter.ShowView(foodSecurity);
+            }
         }
 
         public void SetFoodSecurityViewState(bool isFoodSecurity)
         {
+            _isFoodSecurity = isFoodSecurity;
             _view.SetFoodSecurityViewState(isFoodSecurity);
         }
 

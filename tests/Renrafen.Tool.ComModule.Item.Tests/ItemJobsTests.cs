@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Renrafen.DataUtil;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.Item.IPresenter;
+using Renrafen.Tool.ComModule.Item.Service;
+using Renrafen.Tool.ComModule.ItemCheck.Service;
+using Renrafen.Tool.ComModule.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace Renrafen.Tool.ComModule.Item.Tests
+{
+    /// <summary>
+    /// The module's jobs through its presenters as its registers join them, with ItemCheck's
+    /// registers beside it as in a tool folder: the Taobao item page, the description editor, the
+    /// Paipai colour/size transfer and the Tmall product editor.
+    /// </summary>
+    public class ItemJobsTests : IDisposable
+    {
+        private readonly ModuleSite _site;
+        private readonly Session _tool;
+
+        public ItemJobsTests()
+        {
+            _site = new ModuleSite(typeof(ItemTaobaoService).Assembly);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CheckTaobaoService).Assembly).Build(ObjectGetter.Container);
+            _tool = _site.Tool;
+            foreach (string[] e in new[] { new[] { "yflx", "1", "卖家承担运费" }, new[] { "sjsj", "0", "立即上架" }, new[] { "cslx", "b", "一口价" } })
+            {
+                Sys_sysEnumItem item = new Sys_sysEnumItem { Value = e[1], Enumitemname = e[2] };
+                item.EntityCustom["sysId"] = 1;
+                item.EntityCustom["enumTypeCode"] = e[0];
+                _site.Shell.Insert(item);
+            }
+        }
+
+        private static T Presenter<T>()
+        {
+            T presenter = ObjectGetter.GetPresenter<T>();
+            ((ICommonPresenterBase)presenter).ToolCode = ModuleSite.ToolCode;
+            return presenter;
+        }
+
+        private static TextBox Box(Control view, string text)
+        {
+            return Controls(view).OfType<TextBox>().First(t => t.Text == text);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        [Fact]
+        public void ATaobaoItemOpenedOnItsPageIsSavedOnlyWhenItPassesTheTaobaoCheck()
+        {
+            Sys_shop shop = _site.Shell.Insert(new Sys_shop { Name = "测试店铺", Sysid = 1 });
+            Sp_item item = _tool.Insert(new Sp_item { Shopid = shop.Id, Sysid = 1, Del = 0, State = 1, Name = "纯棉短袖T恤", Neworold = "5", Province = "浙江", City = "杭州",
+                Selltype = "b", Price = 59, Nums = 10, Shipway = "1", Useshiptpl = "false", Onsell = "0", SellPoint = "" });
+            _tool.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = ModuleSite.SortId, Syssortname = "T恤", Syssortpath = "女装" });
+            _tool.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>全棉面料，透气舒适</p>" });
+            _tool.Insert(new Sp_pictures { Itemid = item.Id, Picindex = 0, Url = "http://img.example/1.jpg" });
+            int items = _tool.GetCount<Sp_item>(null);
+
+            IItemPresenter presenter = ObjectGetter.GetPresenterByName<IItemPresenter>("Item_Taobao");
+            presenter.ToolCode = ModuleSite.ToolCode;
+            presenter.Start(shop, false);
+            presenter.FillView(item.Id);
+            Assert.Equal("<p>全棉面料，透气舒适</p>", ((IItemTaobaoPresenter)presenter).BodyHtml);
+
+            // a title over Taobao's 60 bytes: the check stops the save, the test copy goes
+            TextBox title = Box(presenter.ItemView, "纯棉短袖T恤");
+            title.Text = new string('衣', 31);
+            Assert.False(presenter.Update(item.Id));
+            Assert.Equal("纯棉短袖T恤", _tool.GetEntityByKey<Sp_item>(item.Id).Name);
+            Assert.Equal(items, _tool.GetCount<Sp_item>(null));
+
+            title.Text = "纯棉短袖T恤 新款";
+            ((IItemTaobaoPresenter)presenter).BodyHtml = "<p>全棉面料，新款</p>";
+            Assert.True(presenter.Update(item.Id));
+            Assert.Equal("纯棉短袖T恤 新款", _tool.GetEntityByKey<Sp_item>(item.Id).Name);
+            Assert.Equal("<p>全棉面料，新款</p>", _tool.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content);
+            Assert.Equal(items, _tool.GetCount<Sp_item>(null));
+        }
+
+        private static Form View(object presenter)
+        {
+            return (Form)presenter.GetType().GetField("_view", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(presenter);
+        }
+
+        /// <summary>
+        /// What the user does once the dialog is up.
+        /// </summary>
+        private static Exception[] OnShown(Form view, Action action)
+        {
+            Exception[] error = new Exception[1];
+            view.Shown += (s, e) => view.BeginInvoke(new Action(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    error[0] = ex;
+                }
+                view.Close();
+            }));
+            return error;
+        }
+
+        [Fact]
+        public void TheDescriptionEditorHandsBackTheEditedDescriptionAndClearsLinks()
+        {
+            IEditDescPresenter editor = Presenter<IEditDescPresenter>();
+            string edited = null;
+            editor.EditComplete += desc => edited = desc;
+            Form view = View(editor);
+            Exception[] error = OnShown(view, editor.OnOK);
+            editor.ShowView("<p>全棉面料</p>");
+            Assert.Null(error[0]);
+            Assert.Equal("<p>全棉面料</p>", edited);
+
+            IDescPresenter desc = Presenter<IDescPresenter>();
+            desc.BodyHtml = "<p><a href=\"http://shop.example\">全棉</a>面料</p>";
+            desc.OnClearATag();
+            Assert.DoesNotContain("<a", desc.BodyHtml);
+            Assert.Contains("面料", desc.BodyHtml);
+        }
+
+        [Fact]
+        public void APaipaiItemsColoursAndSizesAreItsCustomPropertiesAndAreReplacedTogether()
+        {
+            Sp_item item = _tool.Insert(new Sp_item { Sysid = 2, Name = "拍拍T恤", Del = 0 });
+            _tool.Insert(new Sp_customProperty { Itemid = item.Id, Custompropertyname = "颜色", AllowPic = 1 });
+            _tool.Insert(new Sp_customProperty { Itemid = item.Id, Custompropertyname = "尺码", AllowPic = 0 });
+            _tool.Insert(new Sp_customPropertyValue { Itemid = item.Id, Custompropertyname = "颜色", Custompropertyvalue = "红色", Custompropertyvalueid = 28326 });
+            _tool.Insert(new Sp_customPropertyValue { Itemid = item.Id, Custompropertyname = "尺码", Custompropertyvalue = "XL", Custompropertyvalueid = 28317 });
+            ITranPaipaiSellPropPresenter presenter = Presenter<ITranPaipaiSellPropPresenter>();
+
+            Assert.Equal("红色", presenter.GetOldProductColor(item.Id).Single().Custompropertyvalue);
+            Assert.Equal("XL", presenter.GetOldSizePropList(item.Id).Single().Custompropertyvalue);
+            Assert.Equal("28326", presenter.GetColorValueId(item.Id, "红色"));
+            Assert.Null(presenter.GetColorValueId(item.Id, "蓝色"));
+
+            presenter.SaveChangeProductSellProperty(new[] { new Sp_customPropertyValue { Custompropertyname = "颜色", Custompropertyvalue = "蓝色" } },
+                new[] { new Sp_customPropertyValue { Custompropertyname = "尺码", Custompropertyvalue = "L" }, new Sp_customPropertyValue { Custompropertyname = "尺码", Custompropertyvalue = "M" } }, item.Id);
+            Assert.Equal(new[] { "蓝色" }, presenter.GetOldProductColor(item.Id).Select(v => v.Custompropertyvalue));
+            Assert.Equal(new[] { "L", "M" }, presenter.GetOldSizePropList(item.Id).Select(v => v.Custompropertyvalue).OrderBy(v => v));
+        }
+
+        [Fact]
+        public void TmallProductsAreEditedOneAfterAnotherAndTheEditedOnesReported()
+        {
+            Cp_item first = _tool.Insert(new Cp_item { ItemId = 1 });
+            Cp_item second = _tool.Insert(new Cp_item { ItemId = 2 });
+            IProductTmallPresenter presenter = Presenter<IProductTmallPresenter>();
+            IList<int> reported = null;
+            presenter.ItemEditComplete += ids => reported = ids.ToList();
+            Form view = View(presenter);
+            Func<Cp_item> shown = () => (Cp_item)((PropertyGrid)view.Controls[0]).SelectedObject;
+            Exception[] error = OnShown(view, () => { presenter.Save(true, shown()); presenter.Save(true, shown()); });
+
+            presenter.InitializeProductProperty(new[] { first.Id, second.Id }, first.Id, false);
+
+            Assert.Null(error[0]);
+            Assert.Equal(new[] { first.Id, second.Id }, reported);
+        }
+
+        public void Dispose()
+        {
+            _site.Dispose();
+        }
+    }
+}
