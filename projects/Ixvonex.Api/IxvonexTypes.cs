@@ -74,6 +74,8 @@ namespace Ixvonex.Api.Domain
     [Serializable]
     public class ProductImage : IxvonexObject
     {
+        [XmlElement("originalImageURI")]
+        public string OriginalImageURI { get; set; }
     }
 
     /// <summary>
@@ -125,7 +127,13 @@ namespace Ixvonex.Api.Domain
         public string RetailPrice { get; set; }
 
         [XmlElement("unitPrice")]
-        public string UnitPrice { get; set; }
+        public UnitPrice UnitPrice { get; set; }
+
+        [XmlArray("priceRanges"), XmlArrayItem("priceRange")]
+        public List<PriceRange> PriceRanges { get; set; }
+
+        [XmlArray("productFeatureList"), XmlArrayItem("productFeature")]
+        public List<ProductFeature> ProductFeatureList { get; set; }
 
         [XmlElement("termOfferProcess")]
         public string TermOfferProcess { get; set; }

@@ -68,6 +68,8 @@ namespace Open.Paipai.Request
     /// <summary>GetItemRequest</summary>
     public class GetItemRequest
     {
+        /// <summary>商品编码</summary>
+        public string ItemCode { get; set; }
     }
 
     /// <summary>GetPaiPaiALbumInfoRequest</summary>

@@ -50,9 +50,15 @@ namespace Open.Paipai.Response
     {
     }
 
-    /// <summary>GetItemResponse</summary>
+    /// <summary>GetItemResponse：商品名称、价格（元）、库存、商家编码、主图、描述</summary>
     public class GetItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        public string ItemName { get; set; }
+        public string ItemPrice { get; set; }
+        public long StockCount { get; set; }
+        public string ItemLocalCode { get; set; }
+        public string PicLink { get; set; }
+        public string DetailInfo { get; set; }
     }
 
     /// <summary>GetPaiPaiALbumInfoResponse</summary>

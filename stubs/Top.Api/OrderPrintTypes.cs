@@ -11,6 +11,9 @@ namespace Top.Api.Domain
         public string Properties { get; set; }
         /// <summary>SKU属性名称，如 "1627207:28341:颜色:黑色"</summary>
         public string PropertiesName { get; set; }
+        public string Price { get; set; }
+        public long Quantity { get; set; }
+        public string OuterId { get; set; }
     }
 
     /// <summary>交易（订单）：状态如 WAIT_BUYER_PAY、WAIT_SELLER_SEND_GOODS、WAIT_BUYER_CONFIRM_GOODS、TRADE_FINISHED、TRADE_CLOSED</summary>

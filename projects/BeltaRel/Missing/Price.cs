@@ -34,5 +34,19 @@ namespace BeltaRel.Response.Price
     /// </summary>
     public class WarePriceGetResponse : JdResponse
     {
+        [JsonProperty("price_changes")]
+        public List<PriceChange> PriceChanges { get; set; }
+    }
+
+    /// <summary>
+    /// SKU的价格
+    /// </summary>
+    public class PriceChange
+    {
+        [JsonProperty("sku_id")]
+        public string SkuId { get; set; }
+
+        [JsonProperty("price")]
+        public string Price { get; set; }
     }
 }

@@ -725,6 +725,8 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareGetResponse : JdResponse
     {
+        [JsonProperty("ware")]
+        public BeltaRel.Domain.Ware.Ware Ware { get; set; }
     }
 
     /// <summary>
@@ -798,6 +800,11 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WarePropimgsSearchResponse : JdResponse
     {
+        [JsonProperty("total")]
+        public int Total { get; set; }
+
+        [JsonProperty("ware_propimg")]
+        public List<BeltaRel.Domain.Ware.WarePropimg> WarePropimg { get; set; }
     }
 
     /// <summary>

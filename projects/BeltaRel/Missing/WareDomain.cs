@@ -1,5 +1,6 @@
-// The ware (item) data type of this marketplace client that no part holds, written from what the item-list download (Renrafen.Tool.ComModule.RefreshItemList) reads.
+// The ware (item) data types of this marketplace client that no part holds, written from what the item-list download (Renrafen.Tool.ComModule.RefreshItemList) and the detail download (Renrafen.Tool.ComModule.Download) read.
 
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace BeltaRel.Domain.Ware
@@ -44,5 +45,44 @@ namespace BeltaRel.Domain.Ware
 
         [JsonProperty("category_id")]
         public long CategoryId { get; set; }
+
+        [JsonProperty("attributes")]
+        public string Attributes { get; set; }
+
+        [JsonProperty("cubage")]
+        public string Cubage { get; set; }
+
+        [JsonProperty("weight")]
+        public string Weight { get; set; }
+
+        [JsonProperty("desc")]
+        public string Desc { get; set; }
+
+        [JsonProperty("skus")]
+        public List<Sku> Skus { get; set; }
+    }
+
+    /// <summary>
+    /// 商品的一个SKU（360buy.ware.get 的 skus 一项）：属性（"属性id:值id^..."）、颜色、尺码、京东价、库存
+    /// </summary>
+    public class Sku
+    {
+        [JsonProperty("sku_id")]
+        public long SkuId { get; set; }
+
+        [JsonProperty("attributes")]
+        public string Attributes { get; set; }
+
+        [JsonProperty("color_value")]
+        public string ColorValue { get; set; }
+
+        [JsonProperty("size_value")]
+        public string SizeValue { get; set; }
+
+        [JsonProperty("jd_price")]
+        public string JdPrice { get; set; }
+
+        [JsonProperty("stock_num")]
+        public long StockNum { get; set; }
     }
 }

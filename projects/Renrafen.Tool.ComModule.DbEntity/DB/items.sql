@@ -74,7 +74,8 @@ CREATE TABLE IF NOT EXISTS sp_item (
   aftersaleid integer,
   marketprice decimal(18,2),
   attachimages nvarchar(4000) null,
-  is3d nvarchar(50) null
+  is3d nvarchar(50) null,
+  synchdetail integer
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,

@@ -1,9 +1,7 @@
-// Renrafen.Tool.ComModule.Download.Register.DaoRegister: registers the module's Daos (the part has no Dao register) and DownloadService, whose line stands in ServiceRegister (out of the build with the detail services it names).
+// Renrafen.Tool.ComModule.Download.Register.DaoRegister: registers the module's Daos (the part has no Dao register).
 using Autofac.Builder;
 using Renrafen.Tool.ComModule.Download.Dao;
 using Renrafen.Tool.ComModule.Download.IDao;
-using Renrafen.Tool.ComModule.Download.IService;
-using Renrafen.Tool.ComModule.Download.Service;
 using Renrafen.ToolBox.Common;
 
 namespace Renrafen.Tool.ComModule.Download.Register
@@ -14,7 +12,8 @@ namespace Renrafen.Tool.ComModule.Download.Register
         {
             builder.Register<DownloadDao>().As<IDownloadDao>();
             builder.Register<DownloadDetailIxvonexDao>().As<IDownloadDetailIxvonexDao>();
-            builder.Register<DownloadService>().As<IDownloadService>();
+            builder.Register<DownloadDetailTaobaoDao>().As<IDownloadDetailTaobaoDao>();
+            builder.Register<DownloadDetailPaipaiDao>().As<IDownloadDetailPaipaiDao>();
         }
     }
 }

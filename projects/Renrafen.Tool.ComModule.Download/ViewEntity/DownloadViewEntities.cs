@@ -1,5 +1,6 @@
 // Renrafen.Tool.ComModule.Download.ViewEntity: what a detail download is given (shop, items), its progress and its result, written from the detail download services and their Daos.
 using System.Collections.Generic;
+using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 
@@ -28,6 +29,11 @@ namespace Renrafen.Tool.ComModule.Download.ViewEntity
         public bool DownloadAllDetail { get; set; }
 
         public bool OnlyDownloadMajorImg { get; set; }
+
+        /// <summary>
+        /// 下载任务（下载的商品记在该任务下）
+        /// </summary>
+        public int taskId { get; set; }
     }
 
     /// <summary>
@@ -57,16 +63,29 @@ namespace Renrafen.Tool.ComModule.Download.ViewEntity
     }
 
     /// <summary>
-    /// 淘宝商品详情（保存淘宝商品详情的Dao的参数；该Dao与淘宝详情下载不在任何部分中）
+    /// 淘宝商品详情（保存淘宝商品详情的Dao的参数）：一件商品的各表数据
     /// </summary>
     public class ItemDetailTaobaoViewEntity
     {
+        public Sp_item SpItem { get; set; }
+
+        public Sp_itemContent SpItemContent { get; set; }
+
+        public IList<Sp_pictures> SpPicturesList { get; set; }
+
+        public IList<Sp_shopSort> SpShopSortList { get; set; }
+
+        public Sp_sysSort SpSysSort { get; set; }
+
+        public IList<Sp_property> SpPropertyList { get; set; }
+
+        public IList<Sp_sellProperty> SpSellPropertyList { get; set; }
     }
 
     /// <summary>
-    /// 拍拍商品详情（保存拍拍商品详情的Dao的参数；该Dao与拍拍详情下载不在任何部分中）
+    /// 拍拍商品详情（保存拍拍商品详情的Dao的参数）：一件商品的各表数据
     /// </summary>
-    public class ItemDetailPaipaiViewEntity
+    public class ItemDetailPaipaiViewEntity : ItemDetailTaobaoViewEntity
     {
     }
 }

@@ -19,6 +19,8 @@ namespace Renrafen.Tool.ComModule.Commom
         ItemMainPic = 2,            //商品主图
         Item = 3,                   //商品图片
         item_pic = 4,               //商品主图（下载后存入工具图片目录）
-        POST_PIC = 5                //阿里巴巴商品的图片
+        POST_PIC = 5,               //阿里巴巴商品的图片
+        DEFAULT = 6,                //下载的商品图片
+        Ixvonex = 7                 //下载的阿里巴巴商品图片
     }
 }
