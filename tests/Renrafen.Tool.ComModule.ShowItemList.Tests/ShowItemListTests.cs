@@ -77,10 +77,10 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
         [Fact]
         public void EveryPresenterOfTheModulesRegistersResolves()
         {
-            // PrenterRegister's lines but BatchRemovePresenter, whose view (BatchRemoveView) waits for the Commom.HtmlEditor control
+            // every line of PrenterRegister
             Type[] registered =
             {
-                typeof(INameRestorePresent), typeof(IShowItemListPresenter), typeof(IHandlePicturePresenter), typeof(IDescPictureHandlePresenter),
+                typeof(IBatchRemovePresenter), typeof(INameRestorePresent), typeof(IShowItemListPresenter), typeof(IHandlePicturePresenter), typeof(IDescPictureHandlePresenter),
                 typeof(IMainPictureWaterMarkPresenter), typeof(ICreateMobileDescPresenter), typeof(IProgressBarWithCancelPresenter),
                 typeof(IShowMobileDescPresenter), typeof(IReplacePicPresenter), typeof(IShowTmallProductListPresenter), typeof(IUploadTmallProductResultListPresenter)
             };
@@ -199,6 +199,55 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             Assert.Equal(new object[] { "转入商品", "上衣,新品", "http://item/1", true }, new object[] { moved.ItemName, moved.ShopSortNames, moved.ShowUrl, moved.Integrity });
             ShowItemListItemViewEntity gone = rows.Single(r => r.ItemId == 998);
             Assert.Equal(new object[] { "已删的源", "http://saved/2", false }, new object[] { gone.ItemName, gone.ShowUrl, gone.Integrity });
+        }
+
+        /// <summary>
+        /// The batch text removal as the tool opens it: each item's new description in the HTML
+        /// editor of the dialog, the edited text saved over the item's description.
+        /// </summary>
+        [Fact]
+        public void BatchRemovalShowsTheNewDescriptionInTheEditorAndSavesTheEditedOne()
+        {
+            Sp_item item = AddItem("纯棉T恤", "T1", 39, 1);
+            _session.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>全棉 包邮</p>" });
+            IBatchRemovePresenter presenter = ObjectGetter.GetPresenter<IBatchRemovePresenter>();
+            presenter.ToolCode = ModuleSite.ToolCode;
+            Sp_itemContentDescViewEntity entry = new Sp_itemContentDescViewEntity { ItemId = item.Id, ItemName = item.Name, OldItemDesc = "<p>全棉 包邮</p>", NewItemDesc = "<p>全棉</p>" };
+            Form dialog = (Form)presenter.GetType().GetField("_batchRemoveView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(presenter);
+            string shown = null;
+            Exception error = null;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (!dialog.Visible)
+                {
+                    return;
+                }
+                timer.Stop();
+                try
+                {
+                    shown = Controls(dialog).OfType<Commom.HtmlEditor.HtmlEditor>().Single().BodyHtml;
+                    presenter.Update(item.Id, "<p>全棉面料</p>");
+                    entry.ItemName = "(已保存)" + entry.ItemName; // as the view marks a saved item, so it closes without asking
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                dialog.Close();
+            };
+            timer.Start();
+
+            presenter.Start(new List<Sp_itemContentDescViewEntity> { entry });
+
+            Assert.Null(error);
+            Assert.Equal("<p>全棉</p>", shown);
+            Assert.Equal("<p>全棉面料</p>", _session.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
     }
 }
