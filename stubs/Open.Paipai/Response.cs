@@ -50,11 +50,11 @@ namespace Open.Paipai.Response
     {
     }
 
-    /// <summary>GetItemResponse：商品名称、价格（元）、库存、商家编码、主图、描述</summary>
+    /// <summary>GetItemResponse：商品名称、价格（分）、库存、商家编码、主图、描述</summary>
     public class GetItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
         public string ItemName { get; set; }
-        public string ItemPrice { get; set; }
+        public long ItemPrice { get; set; }
         public long StockCount { get; set; }
         public string ItemLocalCode { get; set; }
         public string PicLink { get; set; }

@@ -237,7 +237,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
             failMsg = string.Empty;
             Sp_item spItem = NewItem(viewEntity, onlineKey);
             spItem.Name = response.ItemName;
-            spItem.Price = DataConvert.ToDecimal(response.ItemPrice);
+            spItem.Price = response.ItemPrice / 100m; // 拍拍的价格以分计
             spItem.Nums = DataConvert.ToInt(response.StockCount);
             spItem.Code = response.ItemLocalCode;
             spItem.Photo = response.PicLink;
