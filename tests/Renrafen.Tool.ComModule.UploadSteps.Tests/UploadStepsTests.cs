@@ -95,7 +95,7 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
                 .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
             Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IItemRepeatedCheckBarPrensenter" },
                 registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
-            Assert.Equal(18, registered.Count);
+            Assert.Equal(21, registered.Count);
             foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
@@ -175,6 +175,31 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
             Assert.Equal(1, Get<ITaskService>().GetFailTaskDetail(task.Id));
             Assert.Equal(1, Get<TmallService.ITaskService>().GetFailTaskDetail(task.Id));
             Assert.Equal(0, Get<ITaskService>().GetFailTaskDetail(task.Id + 1));
+        }
+
+        /// <summary>
+        /// The default-value step's job through the Tmall steps' service: a shop keeps one set of
+        /// default values (saved again, it is replaced), and they are written onto the task's items
+        /// (deleted items left alone).
+        /// </summary>
+        [Fact]
+        public void AShopsDefaultValuesAreKeptOnceAndWrittenOntoTheTasksItems()
+        {
+            TmallService.IFirstSetDefaultValueService service = Get<TmallService.IFirstSetDefaultValueService>();
+            Assert.Equal(string.Empty, service.SaveSpDefaultValue(new Sp_defaultValue { Shopid = _shop.Id, Shipway = "1", Shipslow = 5, Province = "浙江", City = "杭州" }));
+            Assert.Equal(string.Empty, service.SaveSpDefaultValue(new Sp_defaultValue { Shopid = _shop.Id, Shipway = "1", Shipslow = 8, Shipfast = 12, Province = "浙江", City = "宁波" }));
+            Assert.Equal(1, _session.GetCount<Sp_defaultValue>("shopId={0}", _shop.Id));
+            Sp_defaultValue values = service.GetDefaulValue(_shop.Id);
+            Assert.Equal(new object[] { 8m, 12m, "宁波" }, new object[] { values.Shipslow, values.Shipfast, values.City });
+
+            Sp_task task = _session.Insert(new Sp_task { Shopid = _shop.Id, Sysid = 1 });
+            Sp_item item = _session.Insert(new Sp_item { Taskid = task.Id, Shopid = _shop.Id, Sysid = 1, Name = "T恤", Del = 0 });
+            Sp_item deleted = _session.Insert(new Sp_item { Taskid = task.Id, Shopid = _shop.Id, Sysid = 1, Name = "旧T恤", Del = 1 });
+            service.InsertDefValueToSpItem(task, values);
+
+            Sp_item saved = _session.GetEntityByKey<Sp_item>(item.Id);
+            Assert.Equal(new object[] { "1", 8m, 12m, "浙江", "宁波" }, new object[] { saved.Shipway, saved.Shipslow, saved.Shipfast, saved.Province, saved.City });
+            Assert.Equal(string.Empty, _session.GetEntityByKey<Sp_item>(deleted.Id).City);
         }
     }
 }

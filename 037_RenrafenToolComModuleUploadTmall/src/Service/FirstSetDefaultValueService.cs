@@ -8,6 +8,7 @@ using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tool.ComModule.ItemCheck.Common;
 using Renrafen.Tool.ComModule.UploadItemStep.IService;
+using IFirstSetDefaultValueService = Renrafen.Tool.ComModule.UploadTmallItemStep.IService.IFirstSetDefaultValueService;
 using static Renrafen.ToolBox.Tool.ToolServer;
 
 

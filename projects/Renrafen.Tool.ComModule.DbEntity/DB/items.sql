@@ -388,3 +388,20 @@ CREATE TABLE IF NOT EXISTS cp_sellproPic (
   pic nvarchar(2000),
   props nvarchar(2000)
 );
+
+CREATE TABLE IF NOT EXISTS sp_defaultValue (
+  id integer primary key autoincrement,
+  shopid int null,
+  shipway nvarchar(50) null,
+  shipslow decimal(18,2) null,
+  shipfast decimal(18,2) null,
+  shipems decimal(18,2) null,
+  shiptplid int null,
+  shopsorttype int null,
+  shopsortid int null,
+  province nvarchar(2000) null,
+  city nvarchar(2000) null,
+  sendgoodsaddressid int null,
+  weight numeric(18,4) null,
+  modifytime datetime null
+);

@@ -14,6 +14,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Register
             builder.Register<ItemRepeatedCheckBarDao>().As<IItemRepeatedCheckBarDao>();
             builder.Register<SecondItemRepeatedCheckDao>().As<ISecondItemRepeatedCheckDao>();
             builder.Register<FourthPicMoveCheckDao>().As<IFourthPicMoveCheckDao>();
+            builder.Register<FirstSetDefaultValueDao>().As<IFirstSetDefaultValueDao>();
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Register
             builder.Register<TaskService>().As<ITaskService>();
             builder.Register<ItemRepeatedCheckBarService>().As<IItemRepeatedCheckBarService>();
             builder.Register<ThirdItemDetailCheckService>().As<IThirdItemDetailCheckService>();
+            builder.Register<FirstSetDefaultValueService>().As<IFirstSetDefaultValueService>();
         }
     }
 }
