@@ -33,6 +33,7 @@ namespace MarketServer
             Handlers["Item.GetSellerSearchItemList"] = SellerSearchItemList;
             Handlers["Item.UploadEditItemState"] = UploadEditItemState;
             Handlers["Shop.GetShopCategoryList"] = ShopCategoryList;
+            Handlers["Item.GetItem"] = call => PaipaiItems.GetItem(Data, call);
         }
 
         public override string MethodOf(MarketCall call)

@@ -61,5 +61,31 @@ namespace Renrafen.Tool.ComModule.ItemSmall.Tests
                 Assert.Equal(new[] { 5, 6 }, _site.Tool.GetEntityListByWhere<Sp_shopSort>("itemId={0}", item.Id).Select(s => s.Shopsortid).OrderBy(i => i).ToArray());
             }
         }
+
+        [Fact]
+        public void ThePaipaiDetailDownloadRecordsEachWaitingItemsResultAndKeepsItsPriceInYuan()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("paipai", "items", "[{\"SellerUin\":\"10001\",\"ItemCode\":\"PP01\",\"ItemName\":\"拍拍T恤\",\"ItemLocalCode\":\"P-1\",\"ItemState\":\"IS_FOR_SALE\","
+                    + "\"ItemPrice\":3990,\"StockCount\":4,\"PicLink\":\"http://img.example/pp01.jpg\",\"DetailInfo\":\"<p>拍拍</p>\"}]");
+                Sys_shop shop = ItemSite.AddShop(2, "10001");
+                IDownloadDetailService service = ObjectGetter.GetServiceByName<IDownloadDetailService>("DownloadDetail_Paipai");
+                service.ToolCode = ItemSite.ToolCode;
+                DownloadEndViewEntity end = null;
+                service.DownloadEnd += e => end = e;
+
+                service.StartDownload(new DownloadItemInfoViewEntity { SourceShop = shop, OnlineKeyList = new[] { "PP01", "PP99" }, RecordDownload = true, DownloadAllDetail = true });
+
+                Assert.True(ItemSite.WaitFor(() => end != null));
+                Assert.Equal(new[] { 2, 1, 1 }, new[] { end.TotalCount, end.SuccessCount, end.FailCount });
+                Sp_item item = _site.Tool.GetFristEntityByWhere<Sp_item>("onlineKey={0}", "PP01");
+                Assert.Equal(new object[] { "拍拍T恤", 39.9m, 4, "P-1" }, new object[] { item.Name, item.Price, item.Nums, item.Code });
+                Assert.Equal("<p>拍拍</p>", _site.Tool.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content);
+                // each waiting item keeps its result: 1 done, 2 failed
+                Assert.Equal(new[] { "PP01:1", "PP99:2" }, _site.Tool.GetEntityListByWhere<Sp_waitDownloadItem>("shopId={0}", shop.Id)
+                    .Select(w => w.Onlinekey + ":" + w.Downloadstate).OrderBy(s => s).ToArray());
+            }
+        }
     }
 }
