@@ -36,6 +36,7 @@ namespace MarketServer
             Handlers["Shop.GetShopCategoryList"] = ShopCategoryList;
             Handlers["Appstore.GetSubscribeList"] = SubscribeList;
             AddDealHandlers();
+            Handlers["Item.GetItem"] = call => PaipaiItems.GetItem(Data, call);
         }
 
         public override string MethodOf(MarketCall call)

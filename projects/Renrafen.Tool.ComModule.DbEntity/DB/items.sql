@@ -74,7 +74,8 @@ CREATE TABLE IF NOT EXISTS sp_item (
   aftersaleid integer,
   marketprice decimal(18,2),
   attachimages nvarchar(4000) null,
-  is3d nvarchar(50) null
+  is3d nvarchar(50) null,
+  synchdetail integer
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
@@ -386,4 +387,21 @@ CREATE TABLE IF NOT EXISTS cp_sellproPic (
   sysid int,
   pic nvarchar(2000),
   props nvarchar(2000)
+);
+
+CREATE TABLE IF NOT EXISTS sp_defaultValue (
+  id integer primary key autoincrement,
+  shopid int null,
+  shipway nvarchar(50) null,
+  shipslow decimal(18,2) null,
+  shipfast decimal(18,2) null,
+  shipems decimal(18,2) null,
+  shiptplid int null,
+  shopsorttype int null,
+  shopsortid int null,
+  province nvarchar(2000) null,
+  city nvarchar(2000) null,
+  sendgoodsaddressid int null,
+  weight numeric(18,4) null,
+  modifytime datetime null
 );

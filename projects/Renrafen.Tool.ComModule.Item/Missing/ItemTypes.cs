@@ -138,7 +138,14 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public BaseInfoJingDongViewEntity BaseInfoJingDongViewEntity { get; set; }
     }
 
-    public class ItemJingDongTablesInfo { }
+    /// <summary>
+    /// 京东商品保存到工具数据库的各表数据（天猫商品的表及京东商品表、SKU图片）
+    /// </summary>
+    public class ItemJingDongTablesInfo : ItemTmallTablesInfo
+    {
+        public Sp_jdItem SpJdItem { get; set; }
+        public IList<Sp_jdSkuPic> SpJdSkuPicList { get; set; }
+    }
 
     /// <summary>
     /// 京东商品的基本信息
@@ -158,7 +165,12 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public int SysSortId { get; set; }
     }
 
-    public class ItemTmallViewEntity { }
+    /// <summary>
+    /// 天猫商品编辑的全部信息（与淘宝商品同样的表）
+    /// </summary>
+    public class ItemTmallViewEntity : ItemTaobaoViewEntity
+    {
+    }
 
     /// <summary>
     /// 阿里巴巴商品的基本信息
@@ -169,7 +181,13 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public Sp_ixvonexItem sp_IxvonexItem { get; set; }
     }
 
-    public class ItemIxvonexTablesInfo { }
+    /// <summary>
+    /// 阿里巴巴商品保存到工具数据库的各表数据（天猫商品的表及阿里巴巴商品表）
+    /// </summary>
+    public class ItemIxvonexTablesInfo : ItemTaobaoTablesInfo
+    {
+        public Sp_ixvonexItem SpIxvonexItem { get; set; }
+    }
 
     /// <summary>
     /// 商品的一张图片（完整路径或网址，及其顺序）
@@ -213,10 +231,51 @@ namespace Renrafen.Tool.ComModule.Item.IView
         void Check();
     }
 
-    public interface IPropertyIxvonexView { }
-    public interface ISellInfoIxvonexView { }
+    /// <summary>
+    /// 阿里巴巴商品属性页
+    /// </summary>
+    public interface IPropertyIxvonexView
+    {
+        IPropertyIxvonexPresenter PropertyIxvonexPresenter { get; set; }
+        void ShowNewSysSysSort(Bean bean);
+        Dictionary<string, List<string>> GetSelectedProSpefic();
+        void LoadProperty(IList<Sp_property> PropertyList);
+        void LoadAliItem(Sp_ixvonexItem ixvonexItem);
+        bool Check();
+        void InitIxvonexInfo(BaseInfoIxvonexViewEntity viewEntity);
+        void InitDgvProperty(int sortId);
+        void ChangeLabelText(string labelText);
+        BaseInfoIxvonexViewEntity GetBaseInfoIxvonexViewEntity();
+        Sp_ixvonexItem GetSpIxvonexItem();
+        string getSortId();
+        IList<Sp_property> GetPropertyList();
+    }
+
+    /// <summary>
+    /// 阿里巴巴商品交易信息页
+    /// </summary>
+    public interface ISellInfoIxvonexView
+    {
+        ISellInfoIxvonexPresenter SellInfoIxvonexPresenter { get; set; }
+        void LoadSpecificCountInfo(Dictionary<string, List<string>> resultDic);
+        void LoadSepcificSkuInfo(Dictionary<string, List<string>> resultDic);
+        void SaveCurrentInfo();
+        void InitIxvonexInfo(BaseInfoIxvonexViewEntity viewEntity, IList<Sp_sellProperty> spSellPropertyList, int itemId);
+        Sp_ixvonexItem GetSpIxvonexItem();
+        bool Check();
+        IList<Sp_sellProperty> GetSellPropertyList();
+    }
     public interface IPropertyJingDongView { }
-    public interface ISellPropertyJingDongView { }
+    /// <summary>
+    /// 京东商品销售属性页
+    /// </summary>
+    public interface ISellPropertyJingDongView
+    {
+        ISellPropertyJingDongPresenter SellPropertyJingDongPresenter { get; set; }
+        IList<ProNameValue> GetColorProList();
+        void ShowView(SellPropertyJingDongViewEntity viewEntity, IList<Sys_sysProperty> sys_SysProList);
+        SellPropertyJingDongViewEntity GetSellPropertyJingDongViewEntity();
+    }
 
     /// <summary>
     /// 京东商品编辑页
