@@ -114,7 +114,7 @@ namespace jalrero.KSOrderPrint.View
             // The order is passed by ref so the presenter can replace or fill it before saving.
             // Any message it returns is shown even when the call succeeds, and a failure stops the
             // save here.
-            bool IsSuccess = OrderListPresenter.UpdateReceiverMsg(ref order, receiver, receiverPhone, receiverAddress, out outMsg);
+            bool IsSuccess = OrderListPresenter.UpdateReceiverMsg(ref order, receiver, receiverPhone, receiverAddress, ref outMsg);
             if (!string.IsNullOrEmpty(outMsg))
             {
                 XtraMessageBox.Show(outMsg, "提示");

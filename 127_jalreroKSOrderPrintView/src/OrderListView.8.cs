@@ -463,7 +463,7 @@ namespace jalrero.KSOrderPrint.View
             BatchPrintLogistics();
         }
 
-        private void tsShowReceiverInfo_Click(object sender, EventArgs e)
+        private void btnShowReceiverInfo_Click(object sender, EventArgs e)
         {
             Bill_order order = null;
             if (dgvOrderList.SelectedRows.Count > 0)

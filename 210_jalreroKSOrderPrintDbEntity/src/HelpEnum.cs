@@ -101,7 +101,12 @@ namespace jalrero.KSOrderPrint.DbEntity
         /// <summary>
         /// 售后订单
         /// </summary>
-        售后订单 = 90
+        售后订单 = 90,
+        未知 = 未知状态,
+        未付款 = 待付款,
+        已完成 = 订单成功,
+        交易失败 = 订单失败,
+        售后中 = 售后订单
     }
     /// <summary>
     /// 评价状态

@@ -1,6 +1,8 @@
 using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using IPrintSetPresenter = jalrero.KSOrderPrint.IPresenter.IPrintSetPresenter;
+using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 using jalrero.KSOrderPrint.Common;
 using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.DbEntity.Enum;

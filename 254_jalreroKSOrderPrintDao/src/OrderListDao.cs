@@ -1419,7 +1419,7 @@ namespace jalrero.KSOrderPrint.Dao
                 var order = new Bill_order();
                 // Candidates are sorted by receiver name so that orders for the same person appear
                 // next to each other.
-                Common.Reverser<Bill_order> reverser = new Common.Reverser<Bill_order>(order.GetType(), "Receivername", Common.ReverserInfo.Direction.Ascending);
+                Common.Reverser<Bill_order> reverser = new Common.Reverser<Bill_order>(order.GetType(), "Receivername", Common.ReverserInfo.Direction.ASC);
                 ((List<Bill_order>)billOrderList).Sort(reverser);
             }
 

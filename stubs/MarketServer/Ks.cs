@@ -11,7 +11,7 @@ namespace MarketServer
     /// query or by POST in the form; the answer is {"result":1,"data":...}, {"result":&lt;code&gt;,"error_msg":...} when refused.
     /// Data (ks/): shops.json [{"openId","sellerId","name","access_token","serviceEndTime" (ms),"packageName"}],
     /// orders.json [{"sellerOpenId", then the order's detail as open.order.detail answers it: "orderBaseInfo":{"oid","status"
-    /// (WAIT_DELIVERY|WAIT_CONSIGN|WAIT_COMMENT|PAID_CANCEL),"createTime","updateTime" (ms),"totalFee" (fen),...},"orderItemInfo",
+    /// (Kuaishou's codes: 10 待付款, 30 待发货, 40 已发货, 50 已收货, 70 交易成功, 80 交易关闭),"createTime","updateTime" (ms),"totalFee" (fen),...},"orderItemInfo",
     /// "orderAddress","orderNote":{"sellerNote"},"orderLogisticsInfo":[{"expressNo","expressCode"}]}].
     /// </summary>
     public class Ks : Platform
@@ -23,10 +23,12 @@ namespace MarketServer
         /// </summary>
         private static readonly Dictionary<string, string> StatusOfView = new Dictionary<string, string>
         {
-            ["3"] = "WAIT_DELIVERY",
-            ["4"] = "WAIT_CONSIGN",
-            ["5"] = "WAIT_COMMENT",
-            ["9"] = "PAID_CANCEL"
+            ["2"] = "10",
+            ["3"] = "30",
+            ["4"] = "40",
+            ["5"] = "50",
+            ["6"] = "70",
+            ["7"] = "80"
         };
 
         public Ks(DataStore data) : base(data)
@@ -201,12 +203,12 @@ namespace MarketServer
                 JArray orders = Data.Load<JArray>(P, "orders");
                 JObject order = Order(orders, shop, (string)p["orderId"]);
                 JObject info = (JObject)order["orderBaseInfo"];
-                if ((string)info["status"] != "WAIT_DELIVERY")
+                if ((string)info["status"] != "30")
                 {
                     throw new MarketError("100", "订单状态不是待发货: " + (string)info["status"]);
                 }
                 long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
-                info["status"] = "WAIT_CONSIGN";
+                info["status"] = "40";
                 info["sendTime"] = now.ToString();
                 info["updateTime"] = now.ToString();
                 order["orderLogisticsInfo"] = new JArray(new JObject { ["expressNo"] = p["expressNo"], ["expressCode"] = p["expressCode"] });

@@ -23,8 +23,8 @@ namespace jalrero.KSOrderPrint.Tests
         {
             _site.Put("ks", "shops", "[{\"openId\":\"OPEN-1\",\"sellerId\":\"9001\",\"name\":\"ks-demo\",\"access_token\":\"" + Token + "\",\"serviceEndTime\":" + (_now + 86400000L * 30) + ",\"packageName\":\"标准版\"}," +
                                       "{\"openId\":\"OPEN-2\",\"sellerId\":\"9002\",\"name\":\"other\",\"access_token\":\"KS-TOKEN-2\"}]");
-            _site.Put("ks", "orders", "[" + Order("OPEN-1", "1001", "WAIT_DELIVERY", 60) + "," + Order("OPEN-1", "1002", "WAIT_DELIVERY", 30) + "," +
-                                       Order("OPEN-1", "1003", "WAIT_CONSIGN", 20) + "," + Order("OPEN-2", "2001", "WAIT_DELIVERY", 10) + "]");
+            _site.Put("ks", "orders", "[" + Order("OPEN-1", "1001", "30", 60) + "," + Order("OPEN-1", "1002", "30", 30) + "," +
+                                       Order("OPEN-1", "1003", "40", 20) + "," + Order("OPEN-2", "2001", "30", 10) + "]");
         }
 
         private string Order(string seller, string oid, string status, int minutesAgo)
@@ -77,7 +77,7 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Equal(1, sent.result);
 
             OpenOrderDetailResponse detail = Client(Token).Execute(new OpenOrderDetailRequest { oid = "1001" });
-            Assert.Equal("WAIT_CONSIGN", detail.Data.orderBaseInfo.status);
+            Assert.Equal("40", detail.Data.orderBaseInfo.status);
             Assert.Equal("加急", detail.Data.orderNote.sellerNote.Single());
             Assert.Equal("YT100200300", detail.Data.orderLogisticsInfo.Single().expressNo);
             Assert.Contains("YT100200300", _site.Read("ks", "orders"));
@@ -103,7 +103,7 @@ namespace jalrero.KSOrderPrint.Tests
             OpenSellerOrderGoodsDeliverResponse again = Client(Token).Execute(new OpenSellerOrderGoodsDeliverRequest { orderId = "1003", expressNo = "X1", expressCode = "6" });
             Assert.NotEqual(1, again.result);
             Assert.NotEqual(1, Client(Token).Execute(new OpenOrderDetailRequest { oid = "2001" }).result);
-            Assert.Equal("WAIT_DELIVERY", (string)JArray.Parse(_site.Read("ks", "orders")).Single(o => (string)o["orderBaseInfo"]["oid"] == "2001")["orderBaseInfo"]["status"]);
+            Assert.Equal("30", (string)JArray.Parse(_site.Read("ks", "orders")).Single(o => (string)o["orderBaseInfo"]["oid"] == "2001")["orderBaseInfo"]["status"]);
 
             // an unknown token: the body holds the text on which APIKSOrderService asks for a new authorization
             OpenUserSellerGetResponse seller = Client("NO-SUCH").Execute(new OpenUserSellerGetRequest());

@@ -22,6 +22,17 @@ namespace jalrero.KSOrderPrint.DbEntity.Enum
         退款已成功 = 50,
         退款已到账 = 60,
         退款失败 = 70,
+        // the names by which the order list's filters take these states
+        未知 = NO_RREFUND,
+        退款中 = 买家仅退款申请,
+        商品未寄出 = 商品回寄信息待买家更新,
+        商品已寄出 = 商品回寄信息待卖家确认,
+        卖家拒绝收货 = 平台介入买家退货退款申请,
+        退货关闭 = 退款失败,
+        退款关闭 = 退款失败,
+        退货成功 = 退款已成功,
+        退款成功 = 退款已成功,
+        已经退款 = 退款已到账
     }
 
     /// <summary>
@@ -44,7 +55,11 @@ namespace jalrero.KSOrderPrint.DbEntity.Enum
         /// <summary>
         /// 信用凭证支付
         /// </summary>
-        CERTIFICATE = 9
+        CERTIFICATE = 9,
+        担保 = UNIFY,
+        即时 = STEPPAY,
+        货到付款 = COD,
+        白条 = CERTIFICATE
     }
 
     public enum RemarkColorEnum
@@ -58,7 +73,14 @@ namespace jalrero.KSOrderPrint.DbEntity.Enum
         Yellow=2,
         Green=3,
         Blue=4,
-        Purple=5
+        Purple=5,
+        全部 = None,
+        灰色 = Gray,
+        红色 = Red,
+        黄色 = Yellow,
+        绿色 = Green,
+        蓝色 = Blue,
+        紫色 = Purple
     }
 
 
@@ -101,6 +123,9 @@ namespace jalrero.KSOrderPrint.DbEntity.Enum
         All = -1,
         HadPrinted = 1,
         WaitPrint = 0,
+        全部 = All,
+        未打印 = WaitPrint,
+        已打印 = HadPrinted
     }
 
     /// <summary>

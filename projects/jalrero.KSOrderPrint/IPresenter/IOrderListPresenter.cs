@@ -135,7 +135,7 @@ namespace jalrero.KSOrderPrint.IPresenter
         IBillOfLoadingPresenter BillOfLoadingPresenter { get; }
         IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         IDefaultProvincePresenter DefaultProvincePresenter { get; set; }
-        IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
+        Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
         IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
         IDownloadOfOrderDetailPresenter DownloadOfOrderDetailPresenter { get; }
         IModifyKdInfoPresenter ModifyKdInfoPresenter { get; }

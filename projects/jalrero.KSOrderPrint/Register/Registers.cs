@@ -14,6 +14,10 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.KSOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.UserConfigDao>().As<jalrero.KSOrderPrint.IDao.IUserConfigDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ToolDao>().As<jalrero.KSOrderPrint.IDao.IToolDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.PrintSetDao>().As<jalrero.KSOrderPrint.IDao.IPrintSetDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ShipTemplateDao>().As<jalrero.KSOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.OrderListDao>().As<jalrero.KSOrderPrint.IDao.IOrderListDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.DownloadOfBRINERENDetailDao>().As<jalrero.KSOrderPrint.IDao.IDownloadOfBRINERENDetailDao>();
         }
     }
 
@@ -43,6 +47,8 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.PrintSetService>().As<jalrero.KSOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.KSOrderPrint.Service.ShipTemplateService>().As<jalrero.KSOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.KSOrderPrint.Service.OrderListService>().As<jalrero.KSOrderPrint.IService.IOrderListService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ToolService>().As<jalrero.KSOrderPrint.IService.IToolService>();
         }
     }
 
@@ -50,7 +56,7 @@ namespace jalrero.KSOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            // ToolPresenter (IToolPresenter) is not bound yet: it takes IToolService, whose ToolService is left out of the build.
+            builder.Register<jalrero.KSOrderPrint.Presenter.ToolPresenter>().As<jalrero.KSOrderPrint.IPresenter.IToolPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>();

@@ -109,5 +109,11 @@ namespace jalrero.KSOrderPrint.DbEntity.ViewEntity
             get;
             set;
         }
+
+        /// <summary>
+        /// 批次打印校验：打印批次时间、订单序号（MissedOrderView）
+        /// </summary>
+        public string printTime { get; set; }
+        public string printIndex { get; set; }
     }
 }
