@@ -230,7 +230,7 @@ namespace jalrero.KSOrderPrint.Service
                 this._message = SaveOrderDetailByCode(orderConditionEntity);
 
             }
-            else if (orderConditionEntity.CreateOrUpdate == DownloadTypeEnum.按创建时间.ToString())
+            else if (orderConditionEntity.CreateOrUpdate == DownloadTypeEnum.Create.ToString())
             {//按照创建时间进行下载
                 this._message = StartThreadSave(orderConditionEntity, _sysShop.Id);
             }

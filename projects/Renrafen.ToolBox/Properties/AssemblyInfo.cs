@@ -6,3 +6,4 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: InternalsVisibleTo("Renrafen.ToolBox.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]

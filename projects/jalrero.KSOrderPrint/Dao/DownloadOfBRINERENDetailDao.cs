@@ -13,6 +13,11 @@ namespace jalrero.KSOrderPrint.Dao
 {
     public class DownloadOfBRINERENDetailDao : CommonBaseDao, IDownloadOfBRINERENDetailDao
     {
+        /// <summary>
+        /// 工具编码
+        /// </summary>
+        public string ToolCode { get; set; }
+
         public bool SaveOrderDetail(OrderDetailData detail, Sys_shop shop, OrderDetailData listOrder)
         {
             OrderDetailData data = detail ?? listOrder;

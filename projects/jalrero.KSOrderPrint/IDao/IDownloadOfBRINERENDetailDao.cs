@@ -5,7 +5,7 @@ using Renrafen.ToolBox.DbEntity;
 
 namespace jalrero.KSOrderPrint.IDao
 {
-    public interface IDownloadOfBRINERENDetailDao
+    public interface IDownloadOfBRINERENDetailDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         bool SaveOrderDetail(OrderDetailData detail, Sys_shop shop, OrderDetailData listOrder);
     }

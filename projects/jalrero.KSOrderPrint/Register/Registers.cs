@@ -47,6 +47,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.PrintSetService>().As<jalrero.KSOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.KSOrderPrint.Service.ShipTemplateService>().As<jalrero.KSOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.KSOrderPrint.Service.DownloadOfDYOrderDetailService>().As<jalrero.KSOrderPrint.IService.IDownloadBaseService>().Named(jalrero.KSOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfDYOrderDetailService.ToString());
             builder.Register<jalrero.KSOrderPrint.Service.OrderListService>().As<jalrero.KSOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.KSOrderPrint.Service.ToolService>().As<jalrero.KSOrderPrint.IService.IToolService>();
         }

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using jalrero.KSOrderPrint.Common;
+using jalrero.KSOrderPrint.DbEntity;
+using jalrero.KSOrderPrint.DbEntity.ViewEntity;
+using jalrero.KSOrderPrint.IService;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.KSOrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
+    /// makes (CommonData.Initial with DB/ksorder.sql), for a Kuaishou shop (openId OPEN-1) of the shell, against the marketplace stand-in.
+    /// </summary>
+    public sealed class KsJobTests : IDisposable
+    {
+        private const string Token = "KS-TOKEN-1";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ks-" + Guid.NewGuid().ToString("N"));
+        private readonly MarketSite _market = new MarketSite();
+        private readonly Session _db;
+        private readonly int _shopId;
+        private readonly long _now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+
+        private class KsToolView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        public KsJobTests()
+        {
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            Directory.CreateDirectory(_dir);
+            CommonData.Initial(new KsToolView { Code = "KSORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "KSORDER");
+            _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 59;
+            shop.Name = "快手一号";
+            shop.Appkey = "OPEN-1";
+            shop.Authcode = RijndaelCrypt.EncryptTo(Token);
+            shop.R2_expires_in = DateTime.Now.AddDays(7);
+            shop.OrderDeadLine = DateTime.Now.AddDays(30);
+            Session shellDb = new Session();
+            shellDb.Insert(shop);
+            _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("appkey={0}", "OPEN-1").Id;
+            _market.Put("ks", "shops", "[{\"openId\":\"OPEN-1\",\"sellerId\":\"9001\",\"name\":\"快手一号\",\"access_token\":\"" + Token + "\"}]");
+            _market.Put("ks", "orders", "[" + Order("5001", "30", 30) + "," + Order("5002", "40", 20) + "," + Order("5003", "30", 60 * 24 * 3) + "]");
+        }
+
+        private string Order(string oid, string status, int minutesAgo)
+        {
+            string time = (_now - minutesAgo * 60000L).ToString();
+            return "{\"sellerOpenId\":\"OPEN-1\",\"orderBaseInfo\":{\"oid\":\"" + oid + "\",\"status\":\"" + status + "\",\"createTime\":\"" + time + "\",\"payTime\":\"" + time +
+                   "\",\"updateTime\":\"" + time + "\",\"totalFee\":\"2990\",\"expressFee\":\"500\",\"buyerNick\":\"买家" + oid + "\",\"remark\":\"尽快发货\"}," +
+                   "\"orderItemInfo\":{\"itemId\":\"88\",\"itemTitle\":\"保温杯\",\"skuDesc\":\"白色\",\"num\":\"1\",\"price\":\"2490\",\"goodsCode\":\"BWB-1\"}," +
+                   "\"orderAddress\":{\"consignee\":\"张三\",\"mobile\":\"13800000000\",\"province\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"address\":\"文三路100号\"}," +
+                   "\"orderNote\":{\"sellerNote\":[]}}";
+        }
+
+        private DownloadMessage DownloadByCreateTime(string viewStatus)
+        {
+            return ObjectGetter.GetService<IDownloadOfOrderDetailService>().DownloadOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                State = viewStatus,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.Create.ToString()
+            });
+        }
+
+        [Fact]
+        public void DownloadByCreateTime_SavesTheShopsOrdersOfTheAskedStatusInTheSpan_AndTheListShowsThemByState()
+        {
+            DownloadMessage message = DownloadByCreateTime("3");
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("5001", order.Ordercode);
+            Assert.Equal((int)OrderStateEnum.已付款, order.State);
+            Assert.Equal("张三", order.Receivername);
+            Assert.Equal("浙江省 杭州市 西湖区", order.Receiverdistrict);
+            Assert.Equal(29.9m, order.Payment);
+            Assert.Equal(5m, order.Postfee);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+            Assert.Equal("保温杯", product.Productname);
+            Assert.Equal(24.9m, product.Price);
+
+            // the list's 待发货订单 (3) shows it, its 待签收订单 (4) does not
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            OrderListSearchConditionEntity search = new OrderListSearchConditionEntity { shopId = 0, orderState = 3, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1 };
+            Assert.Equal(new[] { "5001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+            search.orderState = 4;
+            Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
+        }
+
+        public void Dispose()
+        {
+            _market.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
