@@ -59,7 +59,7 @@ namespace Renrafen.DataUtil
                 return connString;
             }
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
-            builder.ConnectionString = connString;
+            builder.ConnectionString = System.Text.RegularExpressions.Regex.Replace(connString, @"(?i)(^|;)\s*password\s*=[^;]*", "$1"); // a password of any characters (the Kuaishou tool's) is not parsed
             SQLiteConnectionStringBuilder result = new SQLiteConnectionStringBuilder();
             foreach (string key in builder.Keys)
             {

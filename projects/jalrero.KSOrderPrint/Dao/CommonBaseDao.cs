@@ -26,5 +26,13 @@ namespace jalrero.KSOrderPrint.Dao
                 return new Session(SysHelper.DbType, CommonData.ConnString);
             }
         }
+
+        /// <summary>
+        /// 单引号加倍，值可放进 '...' 的 SQL 字面量
+        /// </summary>
+        protected static string EscapeSql(string value)
+        {
+            return string.IsNullOrEmpty(value) ? value : value.Replace("'", "''");
+        }
     }
 }

@@ -46,6 +46,11 @@ namespace jalrero.KSOrderPrint.DbEntity
             set { this.entityCus["isContain"] = value; }
             get { return DataConvert.ToBoolean(this.entityCus["isContain"]); }
         }
+        public string FilterName
+        {
+            set { this.entityCus["filterName"] = value; }
+            get { return DataConvert.ToString(this.entityCus["filterName"]); }
+        }
         public string FilterValue
         {
             set { this.entityCus["filterValue"] = value; }

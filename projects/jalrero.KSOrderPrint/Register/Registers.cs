@@ -16,6 +16,8 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.ToolDao>().As<jalrero.KSOrderPrint.IDao.IToolDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.PrintSetDao>().As<jalrero.KSOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ShipTemplateDao>().As<jalrero.KSOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.KSOrderPrint.IDao.IColumnShowsSetDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.KSOrderPrint.IDao.IDistrictScreeningDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.OrderListDao>().As<jalrero.KSOrderPrint.IDao.IOrderListDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.DownloadOfBRINERENDetailDao>().As<jalrero.KSOrderPrint.IDao.IDownloadOfBRINERENDetailDao>();
         }
@@ -48,6 +50,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.ShipTemplateService>().As<jalrero.KSOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.KSOrderPrint.Service.DownloadOfDYOrderDetailService>().As<jalrero.KSOrderPrint.IService.IDownloadBaseService>().Named(jalrero.KSOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfDYOrderDetailService.ToString());
+            builder.Register<jalrero.KSOrderPrint.Service.DistrictScreeningService>().As<jalrero.KSOrderPrint.IService.IDistrictScreeningService>();
             builder.Register<jalrero.KSOrderPrint.Service.OrderListService>().As<jalrero.KSOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.KSOrderPrint.Service.ToolService>().As<jalrero.KSOrderPrint.IService.IToolService>();
         }
@@ -60,6 +63,8 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.ToolPresenter>().As<jalrero.KSOrderPrint.IPresenter.IToolPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDistrictScreeningPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.OrderListPresenter>().As<jalrero.KSOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>();
         }
     }
