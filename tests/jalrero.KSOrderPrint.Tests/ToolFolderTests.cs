@@ -84,7 +84,9 @@ namespace jalrero.KSOrderPrint.Tests
             Type[] presenters = tool.GetTypes()
                 .Where(t => t.IsInterface && t.Namespace == "jalrero.KSOrderPrint.IPresenter" && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.NotEmpty(presenters);
+            // among them the start presenter the tool view opens and the order list it starts
+            Assert.Contains(presenters, t => t.Name == "IStartOrderPrintPresenter");
+            Assert.Contains(presenters, t => t.Name == "IOrderListPresenter");
             foreach (Type presenter in presenters)
             {
                 Assert.IsAssignableFrom(presenter, ObjectGetter.Container.Resolve(presenter));
