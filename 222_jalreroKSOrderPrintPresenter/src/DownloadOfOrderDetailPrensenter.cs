@@ -9,6 +9,7 @@ using jalrero.KSOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 
 namespace jalrero.KSOrderPrint.Presenter
 {

@@ -40,3 +40,5 @@ namespace jalrero.KSOrderPrint.Common.Action { }
 namespace jalrero.KSOrderPrint.IPresenter.Extension { }
 namespace Renrafen.Utility { }
 namespace KSSDK.Data { }
+namespace jalrero.DbEntity.ViewEntity_DataAccess { }
+namespace jalrero.DbEntity.ViewEntity { }

@@ -10,7 +10,7 @@ using jalrero.KSOrderPrint.DbEntity.ViewEntity;
 
 namespace jalrero.KSOrderPrint.IService
 {
-    public interface IDownloadOfOrderDetailService
+    public interface IDownloadOfOrderDetailService : Renrafen.ToolBox.Common.ICommonServiceBase
     {
         IList<BeanWithImg> GetShop();
         Sys_shop GetShop(int shopId);

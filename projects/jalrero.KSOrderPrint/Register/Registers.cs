@@ -63,6 +63,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.ToolPresenter>().As<jalrero.KSOrderPrint.IPresenter.IToolPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDistrictScreeningPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderListPresenter>().As<jalrero.KSOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>();
