@@ -106,7 +106,11 @@ namespace jalrero.KSOrderPrint.DbEntity
         未付款 = 待付款,
         已完成 = 订单成功,
         交易失败 = 订单失败,
-        售后中 = 售后订单
+        售后中 = 售后订单,
+        WaitBuyerPay = 待付款,
+        WaitSendItem = 已付款,
+        SendCompeletState = 已发货,
+        CloseTrace = 订单失败
     }
     /// <summary>
     /// 评价状态

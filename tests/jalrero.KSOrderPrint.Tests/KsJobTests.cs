@@ -118,6 +118,35 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
         }
 
+        [Fact]
+        public void Ship_SendsTheWaybillToKuaishou_WhichMarksTheOrderShipped_AndTheOrderIsShippedHere()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompanyid = 2;
+            order.Logisticsno = "STO0001";
+            _db.UpdateByKey(order);
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(new[] { order.Id }));
+
+            // the service reports through the shell's label on this thread: its messages are pumped while waiting
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+            Assert.NotNull(result);
+            Assert.True(result.Single().Success, result.Single().Errors);
+            Assert.Equal((int)OrderStateEnum.已发货, _db.GetEntityByKey<Bill_order>(order.Id).State);
+            Newtonsoft.Json.Linq.JToken shipped = Newtonsoft.Json.Linq.JArray.Parse(_market.Read("ks", "orders")).Single(o => (string)o["orderBaseInfo"]["oid"] == "5001");
+            Assert.Equal("40", (string)shipped["orderBaseInfo"]["status"]);
+            Assert.Equal("STO0001", (string)shipped["orderLogisticsInfo"][0]["expressNo"]);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -16,6 +16,9 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.ToolDao>().As<jalrero.KSOrderPrint.IDao.IToolDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.PrintSetDao>().As<jalrero.KSOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ShipTemplateDao>().As<jalrero.KSOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BatchEditPrintInfoDao>().As<jalrero.KSOrderPrint.IDao.IBatchEditPrintInfoDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.KSOrderPrint.IDao.IChooseDiffPeopleDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BatchSendItemDao>().As<jalrero.KSOrderPrint.IDao.IBatchSendItemDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.KSOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.KSOrderPrint.IDao.IDistrictScreeningDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.OrderListDao>().As<jalrero.KSOrderPrint.IDao.IOrderListDao>();
@@ -50,6 +53,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.ShipTemplateService>().As<jalrero.KSOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.KSOrderPrint.Service.DownloadOfDYOrderDetailService>().As<jalrero.KSOrderPrint.IService.IDownloadBaseService>().Named(jalrero.KSOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfDYOrderDetailService.ToString());
+            builder.Register<jalrero.KSOrderPrint.Service.BatchSendItemService>().As<jalrero.KSOrderPrint.IService.IBatchSendItemService>();
             builder.Register<jalrero.KSOrderPrint.Service.DistrictScreeningService>().As<jalrero.KSOrderPrint.IService.IDistrictScreeningService>();
             builder.Register<jalrero.KSOrderPrint.Service.OrderListService>().As<jalrero.KSOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.KSOrderPrint.Service.ToolService>().As<jalrero.KSOrderPrint.IService.IToolService>();
