@@ -93,6 +93,18 @@ namespace jalrero.KSOrderPrint.Tests
             });
         }
 
+        /// <summary>
+        /// The services report through the shell's label on this thread: its messages are pumped while waiting.
+        /// </summary>
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
         [Fact]
         public void DownloadByCreateTime_SavesTheShopsOrdersOfTheAskedStatusInTheSpan_AndTheListShowsThemByState()
         {
@@ -133,18 +145,38 @@ namespace jalrero.KSOrderPrint.Tests
 
             ship.SendItem(ship.GetNeedSendItemOrderList(new[] { order.Id }));
 
-            // the service reports through the shell's label on this thread: its messages are pumped while waiting
-            DateTime deadline = DateTime.Now.AddSeconds(20);
-            while (!finished.WaitOne(50) && DateTime.Now < deadline)
-            {
-                System.Windows.Forms.Application.DoEvents();
-            }
+            Pump(finished);
             Assert.NotNull(result);
             Assert.True(result.Single().Success, result.Single().Errors);
             Assert.Equal((int)OrderStateEnum.已发货, _db.GetEntityByKey<Bill_order>(order.Id).State);
             Newtonsoft.Json.Linq.JToken shipped = Newtonsoft.Json.Linq.JArray.Parse(_market.Read("ks", "orders")).Single(o => (string)o["orderBaseInfo"]["oid"] == "5001");
             Assert.Equal("40", (string)shipped["orderBaseInfo"]["status"]);
             Assert.Equal("STO0001", (string)shipped["orderLogisticsInfo"][0]["expressNo"]);
+        }
+
+        [Fact]
+        public void SellerNote_IsSavedWithItsFlag_AndDelete_RemovesTheOrderWithItsProducts()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            IBatchEditSellerNoteService note = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            Bill_order edited = note.GetBillOrders(new[] { order.Id }).Single();
+            edited.Orderremark = "送小礼品";
+            edited.Orderremarkflag = 1;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            note.UpdateFinished += () => finished.Set();
+
+            note.Update(new List<Bill_order> { edited });
+
+            Pump(finished);
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(order.Id);
+            Assert.Equal("送小礼品", saved.Orderremark);
+            Assert.Equal(1, saved.Orderremarkflag);
+
+            ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new[] { order.Id });
+
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+            Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("1=1"));
         }
 
         public void Dispose()
