@@ -1,4 +1,4 @@
-// Stand-in for the Kuaishou (快手小店) open platform: the seller of a token, the buyer's service order, orders by view status and time with a cursor, an order's detail, the seller's note and the goods' delivery.
+// Stand-in for the Kuaishou (快手小店) open platform: the seller of a token, the buyer's service order, orders by view status and time with a cursor, an order's detail, the seller's note, the goods' delivery and the security logs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,9 @@ namespace MarketServer
             Handlers["open.order.detail"] = Detail;
             Handlers["open.seller.order.note.add"] = NoteAdd;
             Handlers["open.seller.order.goods.deliver"] = Deliver;
+            Handlers["open.security.log.open"] = SecurityLog;
+            Handlers["open.security.log.order"] = SecurityLog;
+            Handlers["open.security.log.sql"] = SecurityLog;
         }
 
         public override string MethodOf(MarketCall call)
@@ -213,6 +216,22 @@ namespace MarketServer
                 info["updateTime"] = now.ToString();
                 order["orderLogisticsInfo"] = new JArray(new JObject { ["expressNo"] = p["expressNo"], ["expressCode"] = p["expressCode"] });
                 Data.Save(P, "orders", orders);
+            }
+            return Ok(null);
+        }
+
+        /// <summary>
+        /// The security logs of a shop's order reads, exports/prints and SQL (open.security.log.open/order/sql): kept with their method and
+        /// the shop in ks/securitylogs.json.
+        /// </summary>
+        private string SecurityLog(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            lock (Data.Sync)
+            {
+                JArray logs = Data.Load<JArray>(P, "securitylogs");
+                logs.Add(new JObject { ["method"] = MethodOf(call), ["openId"] = shop["openId"], ["param"] = Param(call), ["time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                Data.Save(P, "securitylogs", logs);
             }
             return Ok(null);
         }
