@@ -8,6 +8,7 @@ namespace jalrero.KSOrderPrint.Dao
     using Renrafen.ToolBox.Common;
     using Renrafen.ToolBox.DbEntity;
     using static Renrafen.ToolBox.Tool.ToolServer;
+    using Renrafen.ToolBox.Tool;
     using System;
     using System.Collections.Generic;
     using System.Data;

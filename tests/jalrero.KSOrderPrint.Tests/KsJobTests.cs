@@ -179,6 +179,20 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("1=1"));
         }
 
+        [Fact]
+        public void Export_WritesTheChosenOrdersFieldsByTheirNames()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+
+            System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new[] { order.Id });
+
+            System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("5001", row["订单编号"]);
+            Assert.Equal("浙江省 杭州市 西湖区", row["收货人所在地区"]);
+            Assert.Equal("保温杯", row["商品名称"]);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -20,6 +20,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.KSOrderPrint.IDao.IChooseDiffPeopleDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.KSOrderPrint.IDao.IBatchDeleteOrderDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.BatchEditSellerNoteDao>().As<jalrero.KSOrderPrint.IDao.IBatchEditSellerNoteDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ExportOrderDao>().As<jalrero.KSOrderPrint.IDao.IExportOrderDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.BatchSendItemDao>().As<jalrero.KSOrderPrint.IDao.IBatchSendItemDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.KSOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.KSOrderPrint.IDao.IDistrictScreeningDao>();
