@@ -18,8 +18,8 @@ namespace jalrero.PDDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
            
-            //[not built] builder.Register<ToolPresenter>().As<IToolPresenter>();
-            //[not built] builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
 
 
 

@@ -87,7 +87,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
 
-            //[not built] builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ToolService>().As<IToolService>();
 
             //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
 

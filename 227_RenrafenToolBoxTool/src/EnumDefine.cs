@@ -50,6 +50,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 地区数据
         /// </summary>
-        AreaData
+        AreaData,
+        /// <summary>
+        /// 交易（拼多多订单工具初始化时需要更新）
+        /// </summary>
+        交易
     }
 }

@@ -192,10 +192,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IList<Bill_order> GetOrderListByOrderCodes(IList<string> ordercodes);
         bool CheckIsExit(string toolName);
         IList<string> GetNoDeliveryOrder(Dictionary<int, IList<Bill_order>> dicOrderList);
-        ProvincesOrderListView ProvincesOrderListView { get; set; }
-        LogisticsSinglePrintView LogisticsSinglePrintView { get; set; }
-        LogisticsPluralityPrintView LogisticsPluralityPrintView { get; set; }
-        LogisticsPrintSetView LogisticsPrintSetView { get; set; }
         IWdWaybillCodeGetPresenter WdWaybillCodeGetPresenter { get; }
         IKdnWaybillCodeGetPresenter KdnWaybillCodeGetPresenter { get; }
         ITmsWaybillCodeGetPresenter TmsWaybillCodeGetPresenter { get; }
