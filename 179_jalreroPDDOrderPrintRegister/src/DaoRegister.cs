@@ -70,7 +70,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
 
-            //[not built] builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
+            builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
 
             builder.Register<BatchMigrationOrderListDao>().As<IBatchMigrationOrderListDao>();
 

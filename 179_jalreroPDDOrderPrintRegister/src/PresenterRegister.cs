@@ -95,7 +95,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
 
-            //[not built] builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
+            builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 
             //[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
 

@@ -24,13 +24,13 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
 
-            //[not built] builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
 
             //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
 
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
-            //[not built] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
 
             //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
 
@@ -101,9 +101,9 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 
-            //[not built] builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
 
-            //[not built] builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
+            builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
 
             //[not built] builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
 
@@ -111,7 +111,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<RemoteAreaSetService>().As<IRemoteAreaSetService>();
 
-            //[not built] builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+            builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
         }
 
     }

@@ -45,6 +45,9 @@ using Jalrero.OrderCommon.PrintInfo.View;
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using IPrintSetPresenter = jalrero.PDDOrderPrint.IPresenter.IPrintSetPresenter;
+using IInvoiceTemplateManagePresenter = jalrero.PDDOrderPrint.IPresenter.IInvoiceTemplateManagePresenter;
+using Trace = System.Diagnostics.Trace;
 
 namespace jalrero.PDDOrderPrint.Presenter
 {
@@ -2154,7 +2157,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             try
             {
                 OrderListSearchConditionEntity orderListSearchCondition = parms[0] as OrderListSearchConditionEntity;
-                totalPageCount = _orderListService.GetTotalPageCount(orderListSearchCondition, ref orderCount);
+                totalPageCount = _orderListService.GetTotalPageCount(orderListSearchCondition, out orderCount);
             }
             catch (Exception ex)
             {
@@ -2180,7 +2183,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             try
             {
                 OrderListHighSearchConditionEntity orderListSearchCondition = parms[0] as OrderListHighSearchConditionEntity;
-                totalPageCount = _orderListService.GetHighTotalPageCount(orderListSearchCondition, ref orderCount);
+                totalPageCount = _orderListService.GetHighTotalPageCount(orderListSearchCondition, out orderCount);
             }
             catch (Exception ex)
             {
@@ -3353,7 +3356,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             {
                 var request = new PddOrderPromiseInfoGetRequest();
                 request.promise_id = p.promise_id;
-                var response = PDD.NewOrder.PddOrderPromiseInfoGet(request, p.shopid);
+                var response = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.PddOrderPromiseInfoGet(request, p.shopid);
                 if (response != null && response.promiseinfo != null && response.promiseinfo.promise_info != null && response.promiseinfo.promise_info.promise_id > 0)
                 {
                     result.Add(response.promiseinfo.promise_info);
@@ -3624,7 +3627,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             request.order_sn = ordercode;
             request.ship_code = com.Value;
             request.tracking_number = logisticsnumber;
-            var response = PDD.NewOrder.PddOpenLogisticsPreCheck(request, shopid);
+            var response = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.PddOpenLogisticsPreCheck(request, shopid);
             if (response != null)
             {
                 if (response.errorResponse != null && !string.IsNullOrEmpty(response.errorResponse.error_msg))
@@ -3708,7 +3711,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             request.order_sn = order.Ordercode;
             request.receiver_name = name;
             request.receiver_phone = phone;
-            var response = PDD.NewOrder.PddOrderUpdateAddress(request, order.Shopid);
+            var response = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.PddOrderUpdateAddress(request, order.Shopid);
             if (response == null || response.Response == null || !response.Response.Success)
             {
                 Log.WriteLog("修改地址信息到商家后台失败!" + (response == null ? "" : response.Body));

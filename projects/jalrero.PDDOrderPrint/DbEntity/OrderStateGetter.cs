@@ -24,7 +24,10 @@ namespace jalrero.PDDOrderPrint.DbEntity
         等待确认收货 = 2,
         交易成功 = 3,
         交易关闭 = 4,
-        InRefund = 5
+        InRefund = 5,
+        // the names the order list's high search uses: shipped and waiting for the buyer to receive, and shipped (trade done)
+        WaitBuyerReceive = 等待确认收货,
+        Sended = 交易成功
     }
     /// <summary>
     /// 获取订单状态相关描述

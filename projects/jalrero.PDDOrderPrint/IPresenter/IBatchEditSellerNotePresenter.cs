@@ -17,6 +17,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
     public interface IBatchEditSellerNotePresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
+        DialogResult Start(IList<Bill_order> billOrdersList);
         void OnUpdateRemark( IList<Bill_order> billOrders);
         void Stop();
         Sys_shop GetSysShop(int shopId);

@@ -16,6 +16,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         IOrderConditionPrensernter OrderConditionPrensernter { get; set; }
         bool Start(string orderCodes, int shopId,bool autoCloseWindow, bool downloadInvoice,out int downloadNum);
+        bool Start(string orderCodes, int shopId, bool onlyRefreshSelectedOrders, out int downloadNum);
         void Stop();
         void Dispose();
         void DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);

@@ -14,6 +14,8 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         IList<int> ExportOrderIdList { get; set; }
         void Start();
+        void Start(bool isDelete);
+        void StartWaitSendOrder();
         void SettintExportColumns();
         void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
         DataTable GetExportOrderTable();

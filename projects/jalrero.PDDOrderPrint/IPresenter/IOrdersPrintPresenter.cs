@@ -167,6 +167,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         string CreateBSOrder(IList<int> orderIdList);
         void SaveWaybillCountRecord(string ordercode, string logisticsno, int logisticscompanyid, string logisticscompany, int sysId, string sourceFrom, int operationType);
         string Cancel(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        string CancelMailNo(IList<Bill_order> orderList, ref IList<Bill_order> updatedOrderList);
         void GetBill(Bill_order bill,Bill_orders order,int shopID);
         void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
         void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);

@@ -16,6 +16,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void Dispose();
         void InitalDistrictDic();
         IList<Bean> GetProvince();
+        Dictionary<string, IList<Bean>> GetProvinceCityData();
         IList<Bean> GetCityByProvinceId(string provinceId);
         IList<Bean> GetDistrictByCityId(string cityId);
         bool CheckRepeat(IList<Bill_remoteArea> remoteAreaList);

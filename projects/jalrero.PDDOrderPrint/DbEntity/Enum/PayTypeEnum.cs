@@ -15,6 +15,11 @@ namespace jalrero.PDDOrderPrint.DbEntity.Enum
         UNIFY = 6,
         STEPPAY = 7,
         COD = 8,
-        CERTIFICATE = 9
+        CERTIFICATE = 9,
+        // the names the order list's trade-type filter uses: a paid trade is the unified flow, cash on delivery the COD flow; same-city and distribution sales have no platform flow of their own
+        Payment = UNIFY,
+        CashOnDelivery = COD,
+        TcSales = 10,
+        FxSales = 11
     }
 }

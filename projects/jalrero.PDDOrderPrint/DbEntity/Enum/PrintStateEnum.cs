@@ -21,6 +21,14 @@ namespace jalrero.PDDOrderPrint.DbEntity.Enum
         /// <summary>
         /// 未打印
         /// </summary>
-        WaitPrint = 0
+        WaitPrint = 0,
+        /// <summary>
+        /// 未打印（订单列表的打印状态筛选所用的名称）
+        /// </summary>
+        UnPrinted = WaitPrint,
+        /// <summary>
+        /// 已打印（订单列表的打印状态筛选所用的名称）
+        /// </summary>
+        Printed = HadPrinted
     }
 }
