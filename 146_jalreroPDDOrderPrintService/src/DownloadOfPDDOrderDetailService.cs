@@ -184,7 +184,7 @@ namespace jalrero.PDDOrderPrint.Service
             DownloadMessage message = new DownloadMessage();
             try
             {
-                GetMessageByTSTest(message, orderConditionEntity);
+                GetMessageByTSTest(ref message, orderConditionEntity);
             }
             catch (Exception ex)
             {
@@ -201,7 +201,7 @@ namespace jalrero.PDDOrderPrint.Service
         /// </summary>
         /// <param name="message"></param>
         /// <param name="orderConditionEntity"></param>
-        private void GetMessageByTSTest(DownloadMessage message, OrderConditionEntity orderConditionEntity)
+        private void GetMessageByTSTest(ref DownloadMessage message, OrderConditionEntity orderConditionEntity)
         {
             int page = 1;
             int pagePage = 1;

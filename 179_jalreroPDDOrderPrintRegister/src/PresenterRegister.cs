@@ -64,7 +64,7 @@ namespace jalrero.PDDOrderPrint.Register
             // The class names on this line and the next are spelled differently from their
             // interfaces. Resolution goes by the interface type as written, so renaming a class
             // alone does not affect callers.
-            //[not built] builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
 
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
 

@@ -25,6 +25,7 @@ namespace MarketServer
             Handlers["pdd.pop.auth.token.refresh"] = TokenRefresh;
             Handlers["pdd.order.number.list.get"] = OrderNumberList;
             Handlers["pdd.order.list.get"] = OrderList;
+            Handlers["pdd.order.number.list.increment.get"] = OrderNumberListIncrement;
             Handlers["pdd.order.information.get"] = OrderInformation;
             Handlers["pdd.logistics.online.send"] = OnlineSend;
         }
@@ -173,6 +174,22 @@ namespace MarketServer
                 ["total_count"] = orders.Count,
                 ["has_next"] = page * pageSize < orders.Count,
                 ["order_list"] = new JArray(orders.Skip((page - 1) * pageSize).Take(pageSize).Select(o => o.DeepClone()))
+            }).ToString();
+        }
+
+        /// <summary>
+        /// The shop's orders changed within the asked update time range (the download's increment), a page of them with has_next.
+        /// </summary>
+        private string OrderNumberListIncrement(MarketCall call)
+        {
+            int page, pageSize;
+            Page(call, out page, out pageSize);
+            List<JObject> orders = Orders(call);
+            return Answer("order_sn_increment_get_response", new JObject
+            {
+                ["total_count"] = orders.Count,
+                ["has_next"] = page * pageSize < orders.Count,
+                ["order_sn_list"] = new JArray(orders.Skip((page - 1) * pageSize).Take(pageSize).Select(o => o.DeepClone()))
             }).ToString();
         }
 

@@ -19,7 +19,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         bool Start(string orderCodes, int shopId, bool onlyRefreshSelectedOrders, out int downloadNum);
         void Stop();
         void Dispose();
-        void DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
+        DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
         DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity,ref int totalPage,int NowNum ,int AllNum);
         bool Check();
         void CreateNewShop();

@@ -275,7 +275,11 @@ namespace jalrero.PDDOrderPrint.View
 
         public void LoadOrderListGridColumns(IList<Bill_gridColumn> gridColumns, IList<Bill_column> columns)
         {
-            _gridColumns = gridColumns ?? new List<Bill_gridColumn>();
+            if (gridColumns == null || gridColumns.Count == 0)
+            {
+                return;
+            }
+            _gridColumns = gridColumns;
             grdOrders.Columns.Clear();
             foreach (Bill_gridColumn gridColumn in _gridColumns.OrderBy(c => c.Sortindex))
             {
@@ -292,6 +296,16 @@ namespace jalrero.PDDOrderPrint.View
         {
             _orders = orders ?? new List<Bill_order>();
             grdOrders.Rows.Clear();
+            if (grdOrders.Columns.Count == 0)
+            {
+                // 合并订单的查询不带列设置：按订单的主要字段显示
+                grdOrders.Columns.Add("orderCode", "订单编号");
+                grdOrders.Columns.Add("receiverName", "收货人");
+                grdOrders.Columns.Add("state", "订单状态");
+                grdOrders.Columns.Add("payment", "实付金额");
+                grdOrders.Columns.Add("logisticsNo", "运单号");
+                grdOrders.Columns.Add("orderRemark", "卖家备注");
+            }
             foreach (Bill_order order in _orders)
             {
                 int index = grdOrders.Rows.Add();

@@ -17,9 +17,17 @@ namespace Renrafen.ToolBox.Business.Service.Shop
     /// Pinduoduo shops: the pasted authorization code is exchanged for the access token, which can
     /// be refreshed with the refresh token.
     /// </summary>
-    class ShopPDDService : ShopAuthCodeService, IShopPDDService
+    class ShopPDDService : ShopService, IShopPDDService
     {
         public ShopPDDService(IShopSetDao shopSetDao) : base(shopSetDao) { }
+
+        /// <summary>
+        /// 基本检查（账号、名称、重复）；授权码由界面换成令牌（AppKey），界面自己检查
+        /// </summary>
+        public string CheckShop(ShopViewEntity shop)
+        {
+            return CheckDefault(shop);
+        }
 
         public void PddPopAuthTokenCreate(string code, out string userName, out string token,
           out bool needOrder, out string errMsg, out DateTime expires_in, out string refresh_token,
