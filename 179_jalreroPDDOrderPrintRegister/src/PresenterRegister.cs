@@ -27,7 +27,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
-            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
             //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
@@ -97,7 +97,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 
-            //[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
 
             builder.Register<UploadExtraLogisticsPresnter>().As<IUploadExtraLogisticsPresnter>();
         }

@@ -24,8 +24,8 @@ namespace jalrero.PDDOrderPrint.Tests
             MarketSite site = new MarketSite();
             site.Put("pdd", "shops", "[{\"owner_id\":\"9001\",\"owner_name\":\"小店\",\"code\":\"auth-1\",\"access_token\":\"tok-1\",\"refresh_token\":\"r-1\"}]");
             site.Put("pdd", "orders", "[" +
-                "{\"owner_id\":\"9001\",\"order_sn\":\"A1\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-01 10:00:00\",\"receiver_name\":\"张三\",\"item_list\":[{\"goods_name\":\"杯子\",\"goods_count\":2}]}," +
-                "{\"owner_id\":\"9001\",\"order_sn\":\"A2\",\"order_status\":1,\"refund_status\":4,\"confirm_time\":\"2026-12-02 10:00:00\",\"receiver_name\":\"李四\"}," +
+                "{\"owner_id\":\"9001\",\"order_sn\":\"A1\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-01 10:00:00\",\"updated_at\":\"2026-12-01 10:00:00\",\"receiver_name\":\"张三\",\"item_list\":[{\"goods_name\":\"杯子\",\"goods_count\":2}]}," +
+                "{\"owner_id\":\"9001\",\"order_sn\":\"A2\",\"order_status\":1,\"refund_status\":4,\"confirm_time\":\"2026-12-02 10:00:00\",\"updated_at\":\"2026-12-05 10:00:00\",\"receiver_name\":\"李四\"}," +
                 "{\"owner_id\":\"9001\",\"order_sn\":\"A3\",\"order_status\":2,\"refund_status\":1,\"confirm_time\":\"2026-12-03 10:00:00\",\"receiver_name\":\"王五\"}," +
                 "{\"owner_id\":\"7\",\"order_sn\":\"B1\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-01 10:00:00\"}]");
             return site;
@@ -71,6 +71,31 @@ namespace jalrero.PDDOrderPrint.Tests
                 OrderGetResponse other = Client("tok-1").Execute(new OrderGetRequest { OrderSN = "B1" });
                 Assert.Null(other.OrderInfoGetResponse);
                 Assert.NotNull(other.errorResponse);
+            }
+        }
+
+        /// <summary>
+        /// The download's increment (pdd.order.number.list.increment.get): the shop's orders of a status updated within the range, a page at a time.
+        /// </summary>
+        [Fact]
+        public void IncrementDownloadListsTheOrdersUpdatedWithinTheRangePageByPage()
+        {
+            using (Site())
+            {
+                OrderNumberListIncrementGetRequest request = new OrderNumberListIncrementGetRequest
+                {
+                    OrderStatus = 1, Refund_Status = 5, Page = 1, PageSize = 1,
+                    Start_Updated_At = new System.DateTime(2026, 11, 30), End_Updated_At = new System.DateTime(2026, 12, 6)
+                };
+                OrderNumberListIncrementGetResponse page1 = Client("tok-1").Execute(request);
+                Assert.Equal(2, page1.IncrementResponse.TotalCount);
+                Assert.True(page1.IncrementResponse.Has_Next);
+                Assert.Equal("A1", page1.IncrementResponse.OrderList.Single().Order_Sn);
+
+                request.End_Updated_At = new System.DateTime(2026, 12, 3);
+                OrderNumberListIncrementGetResponse early = Client("tok-1").Execute(request);
+                Assert.Equal(1, early.IncrementResponse.TotalCount);
+                Assert.False(early.IncrementResponse.Has_Next);
             }
         }
 

@@ -110,11 +110,11 @@ namespace jalrero.PDDOrderPrint.Tests
                     unresolved.Add(type.Name);
                 }
             }
-            // The one left: the extra-waybill upload takes the order list presenter, which stays out of the build.
-            Assert.Equal("IUploadExtraLogisticsPresnter", string.Join(",", unresolved));
-            // The shell's open goes ToolView -> ToolPresenter -> StartOrderPrintPresenter.
+            Assert.Equal(string.Empty, string.Join(",", unresolved));
+            // The shell's open goes ToolView -> ToolPresenter -> StartOrderPrintPresenter -> OrderListPresenter.
             Assert.Contains(registered, t => t.Name == "IToolPresenter");
             Assert.Contains(registered, t => t.Name == "IStartOrderPrintPresenter");
+            Assert.Contains(registered, t => t.Name == "IOrderListPresenter");
             Assert.Equal("DownloadOfPDDOrderDetailService",
                 ObjectGetter.GetServiceByName<jalrero.PDDOrderPrint.IService.IDownloadBaseService>("PDD").GetType().Name);
         }

@@ -7,7 +7,7 @@ using Top.Api.Response;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Common
 {
-    public static class GetDzmdApiInfo
+    public static partial class GetDzmdApiInfo
     {
         /// <summary>
         /// The shop's e-waybill subscriptions of the courier (cainiao.waybill.ii.search): none when the shop has not subscribed it.
