@@ -25,7 +25,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
-            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 

@@ -20,7 +20,7 @@ namespace jalrero.PDDOrderPrint.Register
         {
             //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
 
-            //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
 
             //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
 
