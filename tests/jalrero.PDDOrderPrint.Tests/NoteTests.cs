@@ -21,7 +21,7 @@ namespace jalrero.PDDOrderPrint.Tests
     public class NoteTests
     {
         /// <summary>
-        /// 修改备注 (the seller note dialog's service, as the tool's registers join it): every chosen order gets its note and flag in the
+        /// 修改备注 (the seller note dialog's service, as the tool's registers join it): every chosen order gets its note (remark) and flag (remarktag) in the
         /// tool's order table, made by the tool's own upgrade script, and the service reports the end; an order not chosen keeps its note.
         /// </summary>
         [Fact]
@@ -48,7 +48,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 db.ReloadDbSchema();
                 foreach (string code in new[] { "A1", "A2", "A3" })
                 {
-                    db.Insert(new Bill_order { Ordercode = code, Shopid = 1, State = 1, Isdelete = 0, Orderremark = "旧" });
+                    db.Insert(new Bill_order { Ordercode = code, Shopid = 1, State = 1, Isdelete = 0, Remark = "旧" });
                 }
                 IList<int> ids = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A2')").Select(o => o.Id).ToList();
                 // The service reports through the shell's ToolServer.InvokeLabel (made by ToolServer.Initial in the program).
@@ -61,16 +61,16 @@ namespace jalrero.PDDOrderPrint.Tests
                 IList<Bill_order> orders = service.GetBillOrders(ids, out products);
                 foreach (Bill_order order in orders)
                 {
-                    order.Orderremark = "加急";
-                    order.Orderremarkflag = 1;
+                    order.Remark = "加急";
+                    order.RemarkTag = 1;
                 }
                 service.Update(orders);
 
                 Assert.True(finished.WaitOne(10000));
                 Dictionary<string, Bill_order> saved = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode);
-                Assert.Equal("加急", saved["A1"].Orderremark);
-                Assert.Equal(1, saved["A2"].Orderremarkflag);
-                Assert.Equal("旧", saved["A3"].Orderremark);
+                Assert.Equal("加急", saved["A1"].Remark);
+                Assert.Equal(1, saved["A2"].RemarkTag);
+                Assert.Equal("旧", saved["A3"].Remark);
             }
             finally
             {
