@@ -37,7 +37,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 
-            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
             //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 

@@ -32,7 +32,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
 
-            //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
 
             //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
 

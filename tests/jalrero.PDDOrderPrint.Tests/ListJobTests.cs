@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Autofac;
+using jalrero.PDDOrderPrint.Common;
+using jalrero.PDDOrderPrint.DbEntity;
+using jalrero.PDDOrderPrint.IService;
+using jalrero.PDDOrderPrint.View;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Xunit;
+
+namespace jalrero.PDDOrderPrint.Tests
+{
+    public class ListJobTests
+    {
+        /// <summary>
+        /// The tool's order database as the tool opens it (CommonData.Initial, its upgrade script, three orders of shop 1), and the container that
+        /// the registers of the tool and of the modules it ships fill, as the shell's tool loading fills it.
+        /// </summary>
+        private static Session OpenToolDb(string dir)
+        {
+            ObjectGetter.Container = new Container();
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")
+                .Where(f => Path.GetFileName(f).StartsWith("Jalrero.OrderCommon.") || Path.GetFileName(f) == "jalrero.PDDOrderPrint.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(AssemblyName.GetAssemblyName(file))).Build(ObjectGetter.Container);
+            }
+            Directory.CreateDirectory(dir);
+            CommonData.Initial(new ToolView { Code = "PDDORDER" }, "Data source=" + Path.Combine(dir, "nsdata.sdf"));
+            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml(UpdateDbSql.GetUpdateSql(0));
+            foreach (XmlNode sql in xml.SelectNodes("root/version/sql"))
+            {
+                db.ExecuteNonQuery(sql.InnerText.Trim());
+            }
+            db.ReloadDbSchema();
+            foreach (string code in new[] { "A1", "A2", "A3" })
+            {
+                db.Insert(new Bill_order { Ordercode = code, Shopid = 1, State = 1, Isdelete = 0, Remark = "旧" });
+            }
+            return db;
+        }
+
+        private static void Close(string dir)
+        {
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// 删除 (the delete dialog's service, as the registers join it): the chosen orders leave the tool's order table, the others stay.
+        /// </summary>
+        [Fact]
+        public void DeleteRemovesTheChosenOrders()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                IList<int> ids = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')").Select(o => o.Id).ToList();
+
+                ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(ids);
+
+                Assert.Equal(new[] { "A2" }, db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).ToArray());
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
+
+        /// <summary>
+        /// 修改备注 (the seller note dialog's service, as the tool's registers join it): every chosen order gets its note (remark) and flag (remarktag) in the
+        /// tool's order table, made by the tool's own upgrade script, and the service reports the end; an order not chosen keeps its note.
+        /// </summary>
+        [Fact]
+        public void SellerNoteIsSavedOnEveryChosenOrder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                IList<int> ids = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A2')").Select(o => o.Id).ToList();
+                // The service reports through the shell's ToolServer.InvokeLabel (made by ToolServer.Initial in the program).
+                typeof(Renrafen.ToolBox.Tool.ToolServer).GetField("_invokeLabel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Label());
+
+                IBatchEditSellerNoteService service = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+                ManualResetEvent finished = new ManualResetEvent(false);
+                service.UpdateFinished += delegate { finished.Set(); };
+                Dictionary<int, string> products;
+                IList<Bill_order> orders = service.GetBillOrders(ids, out products);
+                foreach (Bill_order order in orders)
+                {
+                    order.Remark = "加急";
+                    order.RemarkTag = 1;
+                }
+                service.Update(orders);
+
+                Assert.True(finished.WaitOne(10000));
+                Dictionary<string, Bill_order> saved = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode);
+                Assert.Equal("加急", saved["A1"].Remark);
+                Assert.Equal(1, saved["A2"].RemarkTag);
+                Assert.Equal("旧", saved["A3"].Remark);
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
+    }
+}
