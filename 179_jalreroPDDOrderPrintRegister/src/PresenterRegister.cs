@@ -39,7 +39,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
-            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
             //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 

@@ -34,7 +34,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
 
-            //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
 
             //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 

@@ -3,21 +3,57 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Autofac;
 using jalrero.PDDOrderPrint.Common;
 using jalrero.PDDOrderPrint.DbEntity;
+using jalrero.PDDOrderPrint.IPresenter;
 using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
 using Xunit;
 
 namespace jalrero.PDDOrderPrint.Tests
 {
+    /// <summary>
+    /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData) and the settings at their defaults (ConfigData).
+    /// </summary>
+    internal class Shell : RealProxy
+    {
+        private static readonly Sys_shop Shop = new Sys_shop { Id = 1, Name = "pdd9001", Sysid = 26 };
+
+        private Shell(Type type) : base(type) { }
+
+        public static void Start()
+        {
+            ToolServer.ShopData = (IShopData)new Shell(typeof(IShopData)).GetTransparentProxy();
+            ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData)).GetTransparentProxy();
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            IMethodCallMessage call = (IMethodCallMessage)msg;
+            object result;
+            switch (call.MethodName)
+            {
+                case "GetShopsBySys": result = new List<Sys_shop> { Shop }; break;
+                case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
+                case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
+                case "SetUserConfig": result = null; break;
+                default: throw new NotSupportedException(call.MethodName);
+            }
+            return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
     public class ListJobTests
     {
         /// <summary>
@@ -53,6 +89,38 @@ namespace jalrero.PDDOrderPrint.Tests
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// 导出 (the export dialog's presenter, as the registers join it): a row per product line of the chosen orders; export-and-delete
+        /// then removes those orders.
+        /// </summary>
+        [Fact]
+        public void ExportGivesARowPerProductLineOfTheChosenOrdersAndCanDeleteThem()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                Shell.Start();
+                Dictionary<string, int> ids = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode, o => o.Id);
+                foreach (string name in new[] { "陶瓷杯", "帆布袋" })
+                {
+                    db.Insert(new Bill_orderProduct { Bill_order_id = ids["A1"], Ordercode = "A1", Productname = name, Nums = 1 });
+                }
+                db.Insert(new Bill_orderProduct { Bill_order_id = ids["A3"], Ordercode = "A3", Productname = "雨伞", Nums = 2 });
+                IExportOrderPresenter presenter = ObjectGetter.GetPresenter<IExportOrderPresenter>();
+                presenter.ExportOrderIdList = new List<int> { ids["A1"], ids["A2"] };
+
+                Assert.Equal(2, presenter.GetExportOrderTable().Rows.Count);
+
+                presenter.DeleteOrder();
+                Assert.Equal(new[] { "A3" }, db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).ToArray());
+            }
+            finally
+            {
+                Close(dir);
+            }
         }
 
         /// <summary>

@@ -19,5 +19,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void SettintExportColumns();
         void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
         DataTable GetExportOrderTable();
+        DataTable GetWaitSendOrderTable();
+        void DeleteOrder();
     }
 }
