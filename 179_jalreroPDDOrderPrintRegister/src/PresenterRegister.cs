@@ -18,16 +18,16 @@ namespace jalrero.PDDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
            
-            //[not built] builder.Register<ToolPresenter>().As<IToolPresenter>();
-            //[not built] builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
 
 
 
             //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
-            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
-            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
             //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
@@ -37,9 +37,9 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 
-            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
-            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
             //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
@@ -64,7 +64,7 @@ namespace jalrero.PDDOrderPrint.Register
             // The class names on this line and the next are spelled differently from their
             // interfaces. Resolution goes by the interface type as written, so renaming a class
             // alone does not affect callers.
-            //[not built] builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
 
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
 
@@ -95,9 +95,9 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
 
-            //[not built] builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
+            builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 
-            //[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
 
             builder.Register<UploadExtraLogisticsPresnter>().As<IUploadExtraLogisticsPresnter>();
         }

@@ -20,21 +20,21 @@ namespace jalrero.PDDOrderPrint.Register
         {
             //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
 
-            //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
 
             //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
 
-            //[not built] builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
 
             //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
 
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
-            //[not built] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
 
-            //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
 
-            //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
 
             //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 
@@ -87,7 +87,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
 
-            //[not built] builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ToolService>().As<IToolService>();
 
             //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
 
@@ -101,9 +101,9 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 
-            //[not built] builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
 
-            //[not built] builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
+            builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
 
             //[not built] builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
 
@@ -111,7 +111,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<RemoteAreaSetService>().As<IRemoteAreaSetService>();
 
-            //[not built] builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+            builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
         }
 
     }

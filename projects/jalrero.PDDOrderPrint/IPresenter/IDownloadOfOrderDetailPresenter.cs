@@ -16,9 +16,10 @@ namespace jalrero.PDDOrderPrint.IPresenter
     {
         IOrderConditionPrensernter OrderConditionPrensernter { get; set; }
         bool Start(string orderCodes, int shopId,bool autoCloseWindow, bool downloadInvoice,out int downloadNum);
+        bool Start(string orderCodes, int shopId, bool onlyRefreshSelectedOrders, out int downloadNum);
         void Stop();
         void Dispose();
-        void DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
+        DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
         DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity,ref int totalPage,int NowNum ,int AllNum);
         bool Check();
         void CreateNewShop();
