@@ -2,7 +2,7 @@ using DevExpress.XtraEditors;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.DbEntity.ViewEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -463,7 +463,7 @@ namespace jalrero.JdOrderPrint.View
                 if (orderSearchCondition.unite == 1)
                 {
                     this.InitPage(true);
-                    orderSearchCondition.pageSize = DataConvert.ToInt(this.cmbpageSize.SelectedValue);
+                    orderSearchCondition.pageSize = _pageSize;
                 }
             }
             // The page count is recomputed only for fresh searches outside unite mode; page turns
@@ -472,7 +472,7 @@ namespace jalrero.JdOrderPrint.View
             {
                 if (orderSearchCondition.unite != 1)
                 {
-                    _pageCount = this.OrderListPresenter.GetTotalPageCount(orderSearchCondition, ref _orderCount);
+                    _pageCount = this.OrderListPresenter.GetTotalPageCount(orderSearchCondition, out _orderCount);
                 }
             }
             // Cleared here, so every later call counts as a fresh search unless a page turn sets
@@ -514,7 +514,7 @@ namespace jalrero.JdOrderPrint.View
             // Paging is reset before the count is taken, so _pageNum is already the first page
             // when it is copied below.
             this.InitPage(true); 
-            this._pageCount=this.OrderListPresenter.GetTotalPageCount(searchCondition, ref _orderCount);
+            this._pageCount=this.OrderListPresenter.GetTotalPageCount(searchCondition, out _orderCount);
             searchCondition.message = "待发货订单中存在可合并订单，是否优先处理？";
             searchCondition.pageNum = this._pageNum;
             this.OrderListPresenter.SearchColumnsAndData(searchCondition);

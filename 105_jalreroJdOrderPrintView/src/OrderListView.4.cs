@@ -45,7 +45,7 @@ namespace jalrero.JdOrderPrint.View
 					string code = Renrafen.CommonUtil.DataConvert.ToString(this.dgvOrderList.Rows[i].Cells["orderCode"].Value);
 					// The state is re-read from the database, so a row whose grid copy is stale is
 					// still judged by its current state.
-					Bill_order billOrderById = OrderListView.OrderListPresenter.GetBillOrderById(orderId);
+					Bill_order billOrderById = this.OrderListPresenter.GetBillOrderById(orderId);
 					bill_order = (this.dgvOrderList.Rows[i].Tag as Bill_order);
 					bill_order.State = billOrderById.State;
 					if (bill_order != null)
@@ -118,37 +118,37 @@ namespace jalrero.JdOrderPrint.View
 				XtraMessageBox.Show("只有交易完成且卖家未评价的订单才能进行“批量评价”操作", "操作提示");
 				return;
 			}
-			OrderListView.OrderListPresenter.OnBatchTradeRateItem(num2, list);
+			this.OrderListPresenter.OnBatchTradeRateItem(num2, list);
 		}
 
 		private void tsPrintSetting_Click(object sender, EventArgs e)
 		{
-			OrderListView.OrderListPresenter.OnPrintSet();
+			this.OrderListPresenter.OnPrintSet();
 		}
 
 		private void tsManageLogistics_Click(object sender, EventArgs e)
 		{
-			OrderListView.OrderListPresenter.OnShipTemplateManage();
+			this.OrderListPresenter.OnShipTemplateManage();
 		}
 
 		private void tsManagerDelivery_Click(object sender, EventArgs e)
 		{
-			OrderListView.OrderListPresenter.OnInvoiceTmpManage();
+			this.OrderListPresenter.OnInvoiceTmpManage();
 		}
 
 		private void tsManagerSender_Click(object sender, EventArgs e)
 		{
-			OrderListView.OrderListPresenter.OnManageDelevery();
+			this.OrderListPresenter.OnManageDelevery();
 		}
 
 		private void tsProductShortName_Click(object sender, EventArgs e)
 		{
-			OrderListView.OrderListPresenter.OnManageShortTitle();
+			this.OrderListPresenter.OnManageShortTitle();
 		}
 
 		private void tsColumnVisableSetting_Click(object sender, EventArgs e)
 		{
-			OrderListView.OrderListPresenter.OnColumnShowSetting();
+			this.OrderListPresenter.OnColumnShowSetting();
 		}
 
 		private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
@@ -197,13 +197,13 @@ namespace jalrero.JdOrderPrint.View
 				{
 					return;
 				}
-				OrderListView.OrderListPresenter.OnBatchEditPrintInfo(selectCode);
+				this.OrderListPresenter.OnBatchEditPrintInfo(selectCode);
 			}
 			// selectCode stays null when the abandoned-order check fails, so this refresh runs
 			// only after a real edit.
 			if (selectCode != null && selectCode.Count > 0)
 			{
-				IEnumerable<Bill_order> orderListByIds = OrderListView.OrderListPresenter.GetOrderListByIds(selectCode);
+				IEnumerable<Bill_order> orderListByIds = this.OrderListPresenter.GetOrderListByIds(selectCode);
 				// Every row is compared with every reloaded order. The break after a match moves
 				// straight on to the next row.
 				for (int i = 0; i < this.dgvOrderList.Rows.Count; i++)
@@ -316,7 +316,7 @@ namespace jalrero.JdOrderPrint.View
 			{
 				return;
 			}
-			OrderListView.OrderListPresenter.OnBatchEditSellerNote(selectCode);
+			this.OrderListPresenter.OnBatchEditSellerNote(selectCode);
 		}
 
 		private void tsSellerInfo_Click(object sender, EventArgs e)
@@ -336,7 +336,7 @@ namespace jalrero.JdOrderPrint.View
 			{
 				return;
 			}
-			OrderListView.OrderListPresenter.OnBatchEditSalerInfo(selectCode);
+			this.OrderListPresenter.OnBatchEditSalerInfo(selectCode);
 		}
 
 		/// <summary>
@@ -414,7 +414,7 @@ namespace jalrero.JdOrderPrint.View
 			}
 			// Orders in state 1 that already have a printed shipping slip are collected. Deleting
 			// them loses their waybill number, so the user must confirm first.
-			foreach (Bill_order current in OrderListView.OrderListPresenter.GetOrderListByIds(selectCode))
+			foreach (Bill_order current in this.OrderListPresenter.GetOrderListByIds(selectCode))
 			{
 				if (current.State == 1 && current.Islogisticsprinted == 1)
 				{
@@ -430,13 +430,13 @@ namespace jalrero.JdOrderPrint.View
 			{
 				if (XtraMessageBox.Show("选择的订单中存在已打印但未发货的订单，删除后将会丢失运单号，是否继续？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
 				{
-					OrderListView.OrderListPresenter.OnBatchDeleteOrder(selectCode);
+					this.OrderListPresenter.OnBatchDeleteOrder(selectCode);
 					Renrafen.CommonUtil.Log.WriteLog("京东平台：手动删除订单，操作时间：" + DateTime.Now.ToString() + ",删除的订单编号:" + text);
 				}
 			}
 			else
 			{
-				OrderListView.OrderListPresenter.OnBatchDeleteOrder(selectCode);
+				this.OrderListPresenter.OnBatchDeleteOrder(selectCode);
 				Renrafen.CommonUtil.Log.WriteLog("京东平台：手动删除订单，操作时间：" + DateTime.Now.ToString());
 			}
 		}
@@ -448,7 +448,7 @@ namespace jalrero.JdOrderPrint.View
 
 		public OrderAndProductDetailEntity getPreOrderEntity()
 		{
-			return this.preOrderEntity;
+			return OrderListView.preOrderEntity;
 		}
 
 		/// <summary>
@@ -456,7 +456,7 @@ namespace jalrero.JdOrderPrint.View
 		/// </summary>
 		public void LoadOrderAndProductDetails(OrderAndProductDetailEntity orderAndProductDetailEntity)
 		{
-			this.preOrderEntity = orderAndProductDetailEntity;
+			OrderListView.preOrderEntity = orderAndProductDetailEntity;
 			if (orderAndProductDetailEntity.billOrder != null)
 			{
 				// The detail controls are editable only for orders in state 1 or 2.
@@ -590,7 +590,7 @@ namespace jalrero.JdOrderPrint.View
 				this.txtCustomer_1.Text = orderAndProductDetailEntity.billOrder.Buyercustom1;
 				this.txtCustomer_2.Text = orderAndProductDetailEntity.billOrder.Buyercustom2;
 				this.txtCustomer_3.Text = orderAndProductDetailEntity.billOrder.Buyercustom3;
-				Bill_LogisticsNoCount logisticsNoCountByOrderCode = OrderListView.OrderListPresenter.GetLogisticsNoCountByOrderCode(orderAndProductDetailEntity.billOrder.Ordercode);
+				Bill_LogisticsNoCount logisticsNoCountByOrderCode = this.OrderListPresenter.GetLogisticsNoCountByOrderCode(orderAndProductDetailEntity.billOrder.Ordercode);
 				if (logisticsNoCountByOrderCode != null)
 				{
 					this.txtSplitCode.Text = logisticsNoCountByOrderCode.LogisticsNo;
@@ -739,7 +739,7 @@ namespace jalrero.JdOrderPrint.View
 		/// </summary>
 		public void LoadOrderListGridColumns(IList<Bill_gridColumn> billGridColumnList, IList<Bill_column> billColumnList)
 		{
-			this._shopList = OrderListView.OrderListPresenter.GetAllShop();
+			this._shopList = this.OrderListPresenter.GetAllShop();
 			this.dgvOrderList.Rows.Clear();
 			this._allColumns.Clear();
 			// The loop runs backwards so RemoveAt does not shift the indices still to be visited.

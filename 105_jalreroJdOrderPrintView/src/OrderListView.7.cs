@@ -19,7 +19,7 @@ using jalrero.JdOrderPrint.View.UIModel;
 using jalrero.OrderCommon;
 using jalrero.OrderCommon.Common.Print.IPresenter;
 using jalrero.OrderCommon.PublicPrintMethod;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.JdOrderPrint.View
 {

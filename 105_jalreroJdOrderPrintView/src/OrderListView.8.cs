@@ -841,15 +841,5 @@ namespace jalrero.JdOrderPrint.View
         {
             OrderListPresenter.ShowPrintInfo(SysHelper.CurrSysId);
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            // Designer components are released only on an explicit Dispose, not from a finaliser.
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

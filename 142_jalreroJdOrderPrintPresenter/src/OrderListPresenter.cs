@@ -21,7 +21,8 @@ using jalrero.PDDOrderPrint.IPresenter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
+using IPrintSetPresenter = jalrero.JdOrderPrint.IPresenter.IPrintSetPresenter;
 #endregion
 
 namespace jalrero.JdOrderPrint.Presenter

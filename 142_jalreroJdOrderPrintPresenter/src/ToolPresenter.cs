@@ -78,7 +78,7 @@ namespace jalrero.JdOrderPrint.Presenter
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, Renrafen.ToolBox.Tool.ToolViewBase toolView)
         {
             string fileName = CurrentDomainDirectory + @"DB\nsdata.sdf";
-            string password = @"DB_PASSWORD_BASE64";
+            string password = @"";
             string strConnect = string.Format(@"Temp File Max Size = 2048;
                                     Data source={0};Password = {1};Max Database Size = 2048; Max Buffer Size = 2048", fileName, Encoding.UTF8.GetString(System.Convert.FromBase64String(password)));
 

@@ -141,9 +141,7 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + (
             Session.Insert(entity);
 
             string sql = "delete from bill_column where columnName = '提货单打印状态'";
-            // DateTime.Now.ToString() with no format uses the current culture, unlike the fixed
-            // format used elsewhere in this class.
-            string insertColumnSql = "insert into bill_column (columnName,columnCode,modifyTime,width)values('提货单打印状态','isBillOfLoadingPrinted','" + DateTime.Now.ToString() + "'" + ",100)";
+            string insertColumnSql = "insert into bill_column (columnName,columnCode,modifyTime,width)values('提货单打印状态','isBillOfLoadingPrinted','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'" + ",100)";
             try
             {
                 Session.ExecuteNonQuery(sql);
@@ -164,13 +162,13 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + (
             string sql1 = "delete from bill_exportField where fieldName ='发货时间'";
             // Sort positions 33, 34 and 35 are fixed values, not read from the table, so they can
             // collide with positions that are already in use.
-            string insertsql1 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('发货时间','deliverytime',1,33,'" + DateTime.Now.ToString() + "')";
+            string insertsql1 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('发货时间','deliverytime',1,33,'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
 
             string sql2 = "delete from bill_exportField where fieldName ='店铺名称'";
-            string insertsql2 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('店铺名称','shopName',1,34,'" + DateTime.Now.ToString() + "')";
+            string insertsql2 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('店铺名称','shopName',1,34,'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
 
             string sql3 = "delete from bill_exportField where fieldName ='付款方式'";
-            string insertsql3 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('付款方式','payacounttype',1,35,'" + DateTime.Now.ToString() + "')";
+            string insertsql3 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('付款方式','payacounttype',1,35,'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
 
             try
             {

@@ -50,6 +50,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 地区数据
         /// </summary>
-        AreaData
+        AreaData,
+        /// <summary>
+        /// 物流公司，即物流接口数据（京东订单工具初始化时需要更新）
+        /// </summary>
+        LogisticsCompany = ShipInfo
     }
 }

@@ -18,7 +18,8 @@ namespace jalrero.JdOrderPrint.DbEntity
         WAIT_BUYER_CONFIRM_GOODS = 2,//(等待买家确认收货,即:卖家已发货)
         TRADE_FINISHED = 3,//(完成)
         TRADE_CLOSED = 4,//(关闭)
-        LOCKED = 5//(已锁定，如拆分子单时的原单)
+        LOCKED = 5,//(已锁定，如拆分子单时的原单)
+        DaiFaHuo = WAIT_SELLER_SEND_GOODS, YiFaHuo = WAIT_BUYER_CONFIRM_GOODS, JiaoYiChengGong = TRADE_FINISHED, JiaoYiGuanBi = TRADE_CLOSED, YiSuoDing = LOCKED //订单列表的中文名（拼音）
 
     }
 }

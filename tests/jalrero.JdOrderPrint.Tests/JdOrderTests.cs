@@ -148,15 +148,16 @@ namespace jalrero.JdOrderPrint.Tests
         private static Session OpenToolDb()
         {
             string file = Path.Combine(Path.GetTempPath(), "jdorder-" + Guid.NewGuid().ToString("N") + ".sdf");
-            CommonData.Initial(new TestToolView { Code = "JDORDER" }, "Data source=" + file);
-            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Session db = new Session(DbTypeEnum.Sqlite, "Data source=" + file);
             XmlDocument xDoc = new XmlDocument();
             xDoc.LoadXml(UpdateDbSql.GetUpdateSql());
             foreach (XmlNode sql in xDoc.SelectNodes("root/version/sql"))
             {
                 db.ExecuteNonQuery(sql.InnerText.Trim());
             }
-            return db;
+            // As ToolPresenter.OnInitialTool: the tool's tables first, then CommonData (which adds the shipped modules' tables).
+            CommonData.Initial(new TestToolView { Code = "JDORDER" }, "Data source=" + file);
+            return new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
         }
 
         /// <summary>

@@ -15,7 +15,8 @@ namespace jalrero.JdOrderPrint.DbEntity.Enum
         SinceTheMention = 3,//自提
         OnlinePay = 4,//在线支付
         CompanyPay = 5,//公司转帐
-        BankPay = 6  //银行转帐    
+        BankPay = 6,  //银行转帐    
+        All = 7, StagesAll = 8, StagesUp = 9, StagesNo = 10, OnlepayGo = 11, WebBank = 12 //订单列表高级查询的付款方式
     }
     public class PayTypeGetter
     {

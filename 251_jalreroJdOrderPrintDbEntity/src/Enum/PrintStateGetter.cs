@@ -12,7 +12,8 @@ namespace jalrero.JdOrderPrint.DbEntity.Enum
         /// </summary>
         All = -1,
         HadPrinted = 1,//已打印
-        WaitPrint = 0//未打印
+        WaitPrint = 0,//未打印
+        Yes = HadPrinted, No = WaitPrint
     }
     public class PrintStateGetter
     {

@@ -11,7 +11,7 @@ namespace jalrero.JdOrderPrint.DbEntity.Enum
         /// -1 is the all-colours filter label, not a remark colour. Gray is 0, so an unset int
         /// reads as gray.
         /// </summary>
-        None = -1,
+        None = -1, All = None, White = Gray,
         Gray = 0,
         Red = 1,
         Yellow = 2,

@@ -18,6 +18,7 @@ namespace jalrero.JdOrderPrint.DbEntity.ViewEntity
         public int orderTimeValue { get; set; }
         public int sortingStyle { get; set; }
         public int pageNum { get; set; }
+        public int pageSize { get; set; }
         public string message { get; set; }
         public int unite { get; set; }
         public string combinationSort { get; set; }

@@ -6,6 +6,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         Normal = 0,
         WithImg = 1,
         DistrictScreeningWrokCreation = 2,
-        POUP = 3
+        POUP = 3,
+        orderState = Normal, orderAddress = DistrictScreeningWrokCreation // the JD order list designer's names (part 105)
     }
 }

@@ -180,6 +180,7 @@ INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('DYDDORDER', '
 -- Tools built into bin/Tool/ (installed with the program): their version row lets the shell run the tool's own database script.
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('BATCHDEL', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('ORDERPRINT', '1.00.01', NULL);
+INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('JDORDER', '1.00.01', NULL);
 -- 网店平台（添加网店时可选）：id 为网店的系统ID（Sys_shop.Sysid），名称取自程序中各平台的系统ID与名称（SysEnum、网店设置）
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1, '淘宝', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (2, '拍拍', 0);
@@ -220,3 +221,16 @@ INSERT INTO sys_sysInfo (id, name, del) VALUES (59, '快手', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (61, '美团团好货', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (63, '饿了么', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1066, '抖音厂家代发', 0);
+-- 快递公司（基础数据，程序的物流接口数据更新前即可选用）及其在京东平台的物流公司编号（sysId 9）
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (1, '顺丰速运', 'shunfeng', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (2, '中通快递', 'zhongtong', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (3, '圆通速递', 'yuantong', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (4, '韵达快递', 'yunda', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (1, 9, '顺丰快递', '467', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (2, 9, '中通速递', '1499', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (3, 9, '圆通快递', '463', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (4, 9, '韵达快递', '1327', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (1, 1, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (2, 2, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (3, 3, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (4, 4, 0);

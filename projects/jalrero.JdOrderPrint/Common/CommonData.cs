@@ -1,5 +1,7 @@
 // CommonData: the tool's shared data (tool code, tool view, database connection) that ToolPresenter.OnInitialTool sets and the Daos read;
 // no part of this tool holds it. Written like the other order tools' own copies (jalrero.OrderPrint.Common.CommonData).
+using Jalrero.OrderCommon.Common;
+using Renrafen.DataUtil;
 using Renrafen.ToolBox.Tool;
 
 namespace jalrero.JdOrderPrint.Common
@@ -17,6 +19,11 @@ namespace jalrero.JdOrderPrint.Common
             _toolCode = toolViewBase.Code;
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
+            // The express-slip template, delivery-note template and e-waybill modules shipped with the tool keep their tables in this database.
+            Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
         }
 
         /// <summary>工具代码</summary>

@@ -493,6 +493,114 @@ namespace jalrero.JdOrderPrint.DbEntity
             get { return DataConvert.ToString(this.entityCus["invoiceCode"]); }
             set { this.entityCus["invoiceCode"] = value; }
         }
+
+        public DateTime Logisticsprinttime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["logisticsprinttime"]); }
+            set { this.entityCus["logisticsprinttime"] = value; }
+        }
+
+        public int PrintCount
+        {
+            get { return DataConvert.ToInt(this.entityCus["printcount"]); }
+            set { this.entityCus["printcount"] = value; }
+        }
+
+        public int Logisticstype
+        {
+            get { return DataConvert.ToInt(this.entityCus["logisticstype"]); }
+            set { this.entityCus["logisticstype"] = value; }
+        }
+
+        public int IsBillOfLoadingPrinted
+        {
+            get { return DataConvert.ToInt(this.entityCus["isBillOfLoadingPrinted"]); }
+            set { this.entityCus["isBillOfLoadingPrinted"] = value; }
+        }
+
+        public DateTime Receipttime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["receipttime"]); }
+            set { this.entityCus["receipttime"] = value; }
+        }
+
+        public int PrintedShopId
+        {
+            get { return DataConvert.ToInt(this.entityCus["printedShopId"]); }
+            set { this.entityCus["printedShopId"] = value; }
+        }
+
+        public DateTime Deliveryprinttime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["deliveryprinttime"]); }
+            set { this.entityCus["deliveryprinttime"] = value; }
+        }
+
+        public string PrintBatchTime
+        {
+            get { return DataConvert.ToString(this.entityCus["printBatchTime"]); }
+            set { this.entityCus["printBatchTime"] = value; }
+        }
+
+        public string Deliveryprintno
+        {
+            get { return DataConvert.ToString(this.entityCus["deliveryprintno"]); }
+            set { this.entityCus["deliveryprintno"] = value; }
+        }
+
+        public string Buyeraddress
+        {
+            get { return DataConvert.ToString(this.entityCus["buyeraddress"]); }
+            set { this.entityCus["buyeraddress"] = value; }
+        }
+
+        public string ShortAddress
+        {
+            get { return DataConvert.ToString(this.entityCus["shortAddress"]); }
+            set { this.entityCus["shortAddress"] = value; }
+        }
+
+        public string Salercustom1
+        {
+            get { return DataConvert.ToString(this.entityCus["salercustom1"]); }
+            set { this.entityCus["salercustom1"] = value; }
+        }
+
+        public int Refundstate
+        {
+            get { return DataConvert.ToInt(this.entityCus["refundstate"]); }
+            set { this.entityCus["refundstate"] = value; }
+        }
+
+        public string Logisticsprinter
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticsprinter"]); }
+            set { this.entityCus["logisticsprinter"] = value; }
+        }
+
+        public string KcSaleCheckCode
+        {
+            get { return DataConvert.ToString(this.entityCus["kcSaleCheckCode"]); }
+            set { this.entityCus["kcSaleCheckCode"] = value; }
+        }
+
+        public int Appraisestate
+        {
+            get { return DataConvert.ToInt(this.entityCus["appraisestate"]); }
+            set { this.entityCus["appraisestate"] = value; }
+        }
+
+        public string KcSaleCheckInCode
+        {
+            get { return DataConvert.ToString(this.entityCus["kcSaleCheckInCode"]); }
+            set { this.entityCus["kcSaleCheckInCode"] = value; }
+        }
+
+        public bool IsCaiNiaoPrint
+        {
+            get { return DataConvert.ToBoolean(this.entityCus["IsCaiNiaoPrint"]); }
+            set { this.entityCus["IsCaiNiaoPrint"] = value; }
+        }
     }
 
     /// <summary>Row of "bill_orderProduct": one product line of an order.</summary>
@@ -600,6 +708,42 @@ namespace jalrero.JdOrderPrint.DbEntity
             get { return DataConvert.ToDecimal(this.entityCus["totalprice"]); }
             set { this.entityCus["totalprice"] = value; }
         }
+
+        public int ShopId
+        {
+            get { return DataConvert.ToInt(this.entityCus["shopId"]); }
+            set { this.entityCus["shopId"] = value; }
+        }
+
+        public string Logisticsno
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticsno"]); }
+            set { this.entityCus["logisticsno"] = value; }
+        }
+
+        public string Logisticscompanyid
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticscompanyid"]); }
+            set { this.entityCus["logisticscompanyid"] = value; }
+        }
+
+        public string Logisticscompany
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticscompany"]); }
+            set { this.entityCus["logisticscompany"] = value; }
+        }
+
+        public int SplitNums
+        {
+            get { return DataConvert.ToInt(this.entityCus["splitNums"]); }
+            set { this.entityCus["splitNums"] = value; }
+        }
+
+        public string SplitDesc
+        {
+            get { return DataConvert.ToString(this.entityCus["splitDesc"]); }
+            set { this.entityCus["splitDesc"] = value; }
+        }
     }
 
     /// <summary>Row of "bill_gridColumn": a column of a grid.</summary>
@@ -669,6 +813,30 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToInt(this.entityCus["id"]); }
             set { this.entityCus["id"] = value; }
+        }
+
+        public int Width
+        {
+            get { return DataConvert.ToInt(this.entityCus["width"]); }
+            set { this.entityCus["width"] = value; }
+        }
+
+        public string Columnname
+        {
+            get { return DataConvert.ToString(this.entityCus["columnname"]); }
+            set { this.entityCus["columnname"] = value; }
+        }
+
+        public string Columncode
+        {
+            get { return DataConvert.ToString(this.entityCus["columncode"]); }
+            set { this.entityCus["columncode"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
         }
     }
 
@@ -874,6 +1042,12 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToInt(this.entityCus["id"]); }
             set { this.entityCus["id"] = value; }
+        }
+
+        public string LogisticsNo
+        {
+            get { return DataConvert.ToString(this.entityCus["logisticsNo"]); }
+            set { this.entityCus["logisticsNo"] = value; }
         }
     }
 }

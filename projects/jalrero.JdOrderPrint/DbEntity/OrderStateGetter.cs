@@ -30,5 +30,29 @@ namespace jalrero.JdOrderPrint.DbEntity
                     return 0;
             }
         }
+
+        /// <summary>
+        /// 订单状态的名称（订单列表的状态列）
+        /// </summary>
+        public static string GetOrderStateByState(int state)
+        {
+            return GetOrderStateByEnum((OrderStateEnum)state);
+        }
+
+        /// <summary>
+        /// 订单状态的名称
+        /// </summary>
+        public static string GetOrderStateByEnum(OrderStateEnum state)
+        {
+            switch (state)
+            {
+                case OrderStateEnum.WAIT_SELLER_SEND_GOODS: return "待发货";
+                case OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS: return "已发货";
+                case OrderStateEnum.TRADE_FINISHED: return "交易成功";
+                case OrderStateEnum.TRADE_CLOSED: return "交易关闭";
+                case OrderStateEnum.LOCKED: return "已锁定";
+                default: return "";
+            }
+        }
     }
 }

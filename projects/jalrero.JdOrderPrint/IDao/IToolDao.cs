@@ -17,6 +17,8 @@ namespace jalrero.JdOrderPrint.IDao
         void updateBaseDate10009();
         void updateBaseDate10033();
         void updateBaseDate10010();
+        void InsertOrUpdateEntity<T>(T entity) where T : BaseEntity;
+        void DeleteDataWhichHasDel<T>(string delFieldName) where T : BaseEntity;
         void DeleteDataWhichHasDel(string tableName, string delFieldName);
         DateTime GetLastUpdateTime(string tableName);
         void UpdateLastUpdateTime(string tableName, DateTime lastUpdateTime);

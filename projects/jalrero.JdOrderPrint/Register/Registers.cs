@@ -1,9 +1,11 @@
 // The tool's registers (no part of this tool holds them): each built Dao and service bound to its interface, as the other order tools'
-// DaoRegister/ServiceRegister do; the shell's ContainerBuilderFactory runs them when it loads Tool/JDORDER/.
+// DaoRegister/ServiceRegister/PresenterRegister do; the shell's ContainerBuilderFactory runs them when it loads Tool/JDORDER/.
 using Autofac.Builder;
 using jalrero.JdOrderPrint.Dao;
 using jalrero.JdOrderPrint.IDao;
+using jalrero.JdOrderPrint.IPresenter;
 using jalrero.JdOrderPrint.IService;
+using jalrero.JdOrderPrint.Presenter;
 using jalrero.JdOrderPrint.Service;
 using Renrafen.ToolBox.Common;
 
@@ -23,6 +25,9 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             builder.Register<ToolDao>().As<IToolDao>();
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
+            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<DistrictScreeningDao>().As<IDistrictScreeningDao>();
         }
     }
 
@@ -32,6 +37,24 @@ namespace jalrero.JdOrderPrint.Register
         {
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
             builder.Register<UserConfigService>().As<IUserConfigService>();
+            builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<BearkOrderSplitPresenter>().As<IBearkOrderSplitPresenter>();
+            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
         }
     }
 }

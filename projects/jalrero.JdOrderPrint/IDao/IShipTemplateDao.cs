@@ -1,0 +1,36 @@
+// IShipTemplateDao: the express-template dao that ShipTemplateService and PrintSetService take; no part of this tool holds it or its
+// implementer. Written from ShipTemplateService's calls.
+using System.Collections.Generic;
+using System.Data;
+using Jalrero.OrderCommon.Common.DbEntity;
+using jalrero.JdOrderPrint.DbEntity;
+
+namespace jalrero.JdOrderPrint.IDao
+{
+    public interface IShipTemplateDao
+    {
+        IList<Bill_logisticsNo> GetAllBillLogisticsNo();
+        IList<Sys_invoiceTmp> GetInvoiceTmp();
+        IList<Sys_shipTemplate> GetShipTemplate();
+        IList<Sys_shipTemplateLable> GetSysShipTemplateLable(int shipTemplateId);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        IList<Bill_printerToTemplate> GetAllPrinterToTmps();
+        List<ShipTemplateEntity> GetShipTemplateEntity(bool? show);
+        List<Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        IList<Bill_printerToTemplate> GetPrinterToTem();
+        void SaveShipTemplate(Sys_shipTemplate template);
+        string SaveShipTemplateAndLables(ShipTemplateEntity entity);
+        void DeleteShipTemplateById(int templateId);
+        ShipTemplateEntity GetReducationData(int prototypeId);
+        DataTable GetShowShipCompnay();
+        Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
+        Sys_shipTemplate GetShipTemplateById(int id);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
+        void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+        void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
+        void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
+        bool IsDzmd(string shipCompanyname);
+        IList<Sys_shipTemplate> GetJDandPTtemplate();
+        DataTable GetShipCompanyIds();
+    }
+}

@@ -1,0 +1,15 @@
+// IBatchEditSellerNotePresenter: the presenter interface that OrderListPresenter opens its dialog through, written from its calls (no part of this tool holds it or its presenter).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.JdOrderPrint.DbEntity;
+using Renrafen.CommonUtil;
+
+namespace jalrero.JdOrderPrint.IPresenter
+{
+    public interface IBatchEditSellerNotePresenter
+    {
+        DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
+        bool UploadRemark(Bill_order billOrder);
+        void Dispose();
+    }
+}

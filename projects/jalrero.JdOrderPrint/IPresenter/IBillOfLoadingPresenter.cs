@@ -1,0 +1,13 @@
+// IBillOfLoadingPresenter: the presenter interface of BillOfLoadingPresenter, written from its calls in OrderListPresenter (no part of this tool holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.JdOrderPrint.DbEntity;
+using Renrafen.CommonUtil;
+
+namespace jalrero.JdOrderPrint.IPresenter
+{
+    public interface IBillOfLoadingPresenter
+    {
+        void Start(IList<Bill_order> selectedOrders);
+    }
+}
