@@ -1,13 +1,17 @@
-// IDownloadOfOrderDetailPresenter: the presenter interface that OrderListPresenter opens its dialog through, written from its calls (no part of this tool holds it or its presenter).
-using System.Collections.Generic;
-using System.Windows.Forms;
-using jalrero.JdOrderPrint.DbEntity;
-using Renrafen.CommonUtil;
+// IDownloadOfOrderDetailPresenter: the presenter interface of the order download dialog, written from OrderListPresenter's and
+// DownloadOfOrderDetailView's calls (no part of this tool holds it).
+using jalrero.JdOrderPrint.DbEntity.ViewEntity;
 
 namespace jalrero.JdOrderPrint.IPresenter
 {
     public interface IDownloadOfOrderDetailPresenter
     {
         bool Start(string orderCodes, int shopId, bool onlyRefreshSelectedOrders, out int totalCount);
+        void Stop();
+        bool Check();
+        void CreateNewShop();
+        OrderConditionEntity GetConditionValue(int shopId);
+        void DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
+        void Dispose();
     }
 }

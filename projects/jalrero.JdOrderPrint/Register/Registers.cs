@@ -55,6 +55,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             builder.Register<BearkOrderSplitPresenter>().As<IBearkOrderSplitPresenter>();
             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<DownloadOfOrderDetailPresenter>().As<IDownloadOfOrderDetailPresenter>();
         }
     }
 }
