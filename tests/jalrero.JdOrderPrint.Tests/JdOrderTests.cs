@@ -115,6 +115,46 @@ namespace jalrero.JdOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 订单列表 as the list's presenter searches it (waiting orders of all shops, the 待发货 grid's columns from the tool's first rows), and
+        /// 删除订单 of the listed orders: an order and its products go, the others stay.
+        /// </summary>
+        [Fact]
+        public void ListShowsTheWaitingOrdersWithTheirGridAndDeleteRemovesAnOrderWithItsProducts()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "["
+                    + Order("6001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[{\"skuId\":\"9001\",\"skuName\":\"T恤\",\"jdPrice\":\"20.00\",\"itemTotal\":\"2\"}]") + ","
+                    + Order("6002", 8001, "WAIT_SELLER_STOCK_OUT", now, "李四", "[]") + ","
+                    + Order("6003", 8001, "WAIT_GOODS_RECEIVE_CONFIRM", now, "王五", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT,WAIT_GOODS_RECEIVE_CONFIRM", CreateOrUpdate = "Create",
+                    StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                }));
+                Assert.True(message.IsOk, message.ErrorMessage);
+
+                IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+                OrderGridColumnAndDataEntity grid = list.GetOrderListColumnAndData(new OrderListSearchConditionEntity
+                {
+                    shopId = shopId, orderState = 1, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1, pageNum = 1
+                });
+                Assert.Equal(new[] { "6001", "6002" }, grid.billOrderList.Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+                Assert.Equal("orderCode", grid.billGridColumnList.OrderBy(c => c.Sortindex).First().Columncode);
+
+                Bill_order deleted = grid.billOrderList.Single(o => o.Ordercode == "6001");
+                ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { deleted.Id });
+                Assert.Equal(new[] { "6002", "6003" }, toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+                Assert.Empty(toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", deleted.Id));
+            }
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time

@@ -1,6 +1,7 @@
 // UpdateDbSql: the upgrade script of the tool's database (DB/nsdata.sdf) that ToolPresenter.OnInitialTool hands to UpgradeToolDb; no part
 // of this tool holds it. The tables are those of the tool's entities (DbEntity/OrderEntities.cs) with the columns they read and write;
-// bill_remoteArea, bill_districtScreening and the others that ToolService makes itself are not here, the order modules' tables are the modules'.
+// bill_remoteArea, bill_districtScreening and the others that ToolService makes itself are not here, the order modules' tables (bill_LogisticsNoCount
+// of the e-waybill module, ...) are the modules'.
 // Its first rows are the order list's columns, the columns of its three grids and the export's fields, which the list, the export and
 // ToolDao's column updates read.
 namespace jalrero.JdOrderPrint.Common
@@ -22,7 +23,6 @@ namespace jalrero.JdOrderPrint.Common
                             <sql allowFail=""true"">create table if not exists bill_skuShortName (id integer primary key autoincrement, code nvarchar(500) null, itemshortname nvarchar(500) null, itemname nvarchar(500) null, modifytime datetime null, skuId nvarchar(500) null, weight nvarchar(500) null)</sql>
                             <sql allowFail=""true"">create table if not exists bill_exportField (id integer primary key autoincrement, canexport bit null, fieldname nvarchar(500) null, sortindex int null, fieldcode nvarchar(500) null, modifytime datetime null)</sql>
                             <sql allowFail=""true"">create table if not exists bill_printSet (id integer primary key autoincrement, usemultiprinter bit null, modifytime datetime null, logisticsprinters nvarchar(500) null, defaultlogisticsid int null, defaultinvoicetmpid int null, invoicetmpprinter nvarchar(500) null, fixlogisticsprintertotmp bit null)</sql>
-                            <sql allowFail=""true"">create table if not exists bill_LogisticsNoCount (id integer primary key autoincrement, logisticsNo nvarchar(500) null)</sql>
                             <!-- first rows: the columns of the order list (bill_column), of its three grids 待发货/已发货/所有 (bill_gridColumn) and of the order export (bill_exportField) -->
                             <sql allowFail=""true"">insert into bill_column (columnname, columncode, width, modifytime) select '订单编号', 'orderCode', 100, datetime('now') where not exists (select 1 from bill_column where columncode='orderCode')</sql>
                             <sql allowFail=""true"">insert into bill_column (columnname, columncode, width, modifytime) select '订单状态', 'state', 100, datetime('now') where not exists (select 1 from bill_column where columncode='state')</sql>

@@ -9,6 +9,7 @@ namespace jalrero.JdOrderPrint.IPresenter
     public interface IBatchDeleteOrderPresenter
     {
         DialogResult Start(IList<int> orderCode);
+        void OnDelete();
         void Dispose();
     }
 }

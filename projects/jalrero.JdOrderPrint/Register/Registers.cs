@@ -28,6 +28,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<DistrictScreeningDao>().As<IDistrictScreeningDao>();
+            builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
         }
     }
 
@@ -43,6 +44,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
         }
     }
 
@@ -56,6 +58,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BearkOrderSplitPresenter>().As<IBearkOrderSplitPresenter>();
             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             builder.Register<DownloadOfOrderDetailPresenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
         }
     }
 }
