@@ -18,7 +18,7 @@ using BeltaRel.domain.order;
 
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 
 namespace jalrero.JdOrderPrint.Dao
 {

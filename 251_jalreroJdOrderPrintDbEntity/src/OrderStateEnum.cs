@@ -19,7 +19,8 @@ namespace jalrero.JdOrderPrint.DbEntity
         TRADE_FINISHED = 3,//(完成)
         TRADE_CLOSED = 4,//(关闭)
         LOCKED = 5,//(已锁定，如拆分子单时的原单)
-        DaiFaHuo = WAIT_SELLER_SEND_GOODS, YiFaHuo = WAIT_BUYER_CONFIRM_GOODS, JiaoYiChengGong = TRADE_FINISHED, JiaoYiGuanBi = TRADE_CLOSED, YiSuoDing = LOCKED //订单列表的中文名（拼音）
+        DaiFaHuo = WAIT_SELLER_SEND_GOODS, YiFaHuo = WAIT_BUYER_CONFIRM_GOODS, JiaoYiChengGong = TRADE_FINISHED, JiaoYiGuanBi = TRADE_CLOSED, YiSuoDing = LOCKED, //订单列表的中文名（拼音）
+        待发货 = WAIT_SELLER_SEND_GOODS, 已发货 = WAIT_BUYER_CONFIRM_GOODS, 发货中 = LOCKED, 打印 = 6, 已打印 = 7 //发货服务的中文名
 
     }
 }

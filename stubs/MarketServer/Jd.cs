@@ -33,6 +33,7 @@ namespace MarketServer
             Handlers["360buy.order.fbp.get"] = OrderGet;
             Handlers["360buy.order.print.data.get"] = OrderPrintDataGet;
             Handlers["360buy.order.sop.outstorage"] = SopOutstorage;
+            Handlers["360buy.order.shipment"] = OrderShipment;
         }
 
         public override string MethodOf(MarketCall call)
@@ -177,6 +178,39 @@ namespace MarketServer
                 Data.Save(P, "orders", orders);
             }
             return Answer(call, new JObject { ["modified"] = DateTime.Now.ToString(TimeFormat) });
+        }
+
+        /// <summary>
+        /// 360buy.order.shipment: the seller's waiting order ships with the courier and waybill (orderState WAIT_GOODS_RECEIVE_CONFIRM);
+        /// an order already shipped, or a call without courier or waybill, answers success false with the platform's Chinese reason.
+        /// </summary>
+        private string OrderShipment(MarketCall call)
+        {
+            JObject param = Param(call);
+            JObject shop = Shop(call);
+            string reason = string.Empty;
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = Order(orders, shop, param);
+                if (string.IsNullOrEmpty((string)param["logistics_id"]) || string.IsNullOrEmpty((string)param["waybill"]))
+                {
+                    reason = "物流公司和运单号不能为空";
+                }
+                else if ((string)order["orderState"] != "WAIT_SELLER_STOCK_OUT")
+                {
+                    reason = (string)order["orderId"] + "订单已出库";
+                }
+                else
+                {
+                    order["orderState"] = "WAIT_GOODS_RECEIVE_CONFIRM";
+                    order["logisticsId"] = (string)param["logistics_id"];
+                    order["waybill"] = (string)param["waybill"];
+                    order["modified"] = DateTime.Now.ToString(TimeFormat);
+                    Data.Save(P, "orders", orders);
+                }
+            }
+            return Answer(call, new JObject { ["orderShipmentResult"] = new JObject { ["success"] = reason.Length == 0, ["chineseErrCode"] = reason } });
         }
 
         private JObject Order(MarketCall call, JObject shop, JObject param)

@@ -17,6 +17,7 @@ using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The tests share the shell's database, the program's container and the tool's CommonData: one at a time.
@@ -152,6 +153,53 @@ namespace jalrero.JdOrderPrint.Tests
                 ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { deleted.Id });
                 Assert.Equal(new[] { "6002", "6003" }, toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
                 Assert.Empty(toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", deleted.Id));
+            }
+        }
+
+        /// <summary>
+        /// 批量发货 through the tool's ship service: an order with its courier (the shell's 顺丰, JD's company 467) and waybill ships, the
+        /// stand-in marks it shipped and the tool stores it as 已发货; an order that the platform has already shipped fails with its reason.
+        /// </summary>
+        [Fact]
+        public void ShipMarksTheOrderShippedAtTheStandInAndInTheTool()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("7001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[]") + ","
+                    + Order("7002", 8001, "WAIT_SELLER_STOCK_OUT", now, "李四", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                }));
+                Assert.True(message.IsOk, message.ErrorMessage);
+                // 7002 is shipped on the platform meanwhile.
+                JArray platform = JArray.Parse(market.Read("jd", "orders"));
+                platform.Single(o => (string)o["orderId"] == "7002")["orderState"] = "WAIT_GOODS_RECEIVE_CONFIRM";
+                market.Put("jd", "orders", platform.ToString());
+
+                IList<Bill_order> orders = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
+                foreach (Bill_order order in orders)
+                {
+                    order.Logisticscompanyid = 1;
+                    order.Logisticsno = "SF100" + order.Ordercode;
+                }
+                IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ship.SendItemFinished += list => states = list;
+                OffThread(() => { ship.SendItem(orders); while (states == null) { Thread.Sleep(50); } return states; });
+
+                Assert.True(states.Single(st => st.orderId == orders[0].Id).Success);
+                Assert.Equal("7002订单已出库", states.Single(st => st.orderId == orders[1].Id).Errors);
+                JObject shipped = JArray.Parse(market.Read("jd", "orders")).OfType<JObject>().Single(o => (string)o["orderId"] == "7001");
+                Assert.Equal("WAIT_GOODS_RECEIVE_CONFIRM", (string)shipped["orderState"]);
+                Assert.Equal("467", (string)shipped["logisticsId"]);
+                Assert.Equal("SF1007001", (string)shipped["waybill"]);
+                Assert.Equal((int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS, toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "7001").Single().State);
             }
         }
 

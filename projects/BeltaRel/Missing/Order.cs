@@ -236,6 +236,11 @@ namespace BeltaRel.Request.Order
 
         public string Waybill { get; set; }
 
+        /// <summary>
+        /// 包裹数（发货服务记入订单的运单历史）
+        /// </summary>
+        public string PackageNum { get; set; }
+
         public override string ApiName
         {
             get { return "360buy.order.shipment"; }

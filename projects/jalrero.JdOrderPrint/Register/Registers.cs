@@ -45,6 +45,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
         }
     }
 
