@@ -14,7 +14,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Controls;
 using Renrafen.CommonUtil;
 using jalrero.JdOrderPrint.DbEntity.Enum;
-using Renrafen.CommonUtil.FileUtil;
+using static Renrafen.CommonUtil.FileUtil;
 using System.Diagnostics;
 using jalrero.JdOrderPrint.Common;
 using RenrafenCommon;

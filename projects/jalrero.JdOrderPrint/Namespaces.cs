@@ -19,3 +19,4 @@ namespace Renrafen.ToolBox.OrderWindow { }
 namespace Renrafen.ToolBox.Plugin { }
 namespace Renrafen.ToolBox.Login { }
 namespace RenrafenCommonUtil { }
+namespace RenrafenCommon { }

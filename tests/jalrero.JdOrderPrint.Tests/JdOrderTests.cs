@@ -185,7 +185,7 @@ namespace jalrero.JdOrderPrint.Tests
                 IList<Bill_order> orders = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
                 foreach (Bill_order order in orders)
                 {
-                    order.Logisticscompanyid = 1;
+                    order.Logisticscompanyid = 10;
                     order.Logisticsno = "SF100" + order.Ordercode;
                 }
                 IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();

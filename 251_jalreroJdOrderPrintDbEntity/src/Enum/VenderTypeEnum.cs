@@ -14,6 +14,7 @@ namespace jalrero.JdOrderPrint.DbEntity.Enum
         FBP = 1,
         LBP = 2,
         SOPL = 5,
-        POP, SOP_SC, SOP_DZ
+        POP, SOP_SC, SOP_DZ,
+        京东自营 = 10, 商家自营 = 11, pop = 12 //发货窗口按网店类型检查包裹数的名称
     }
 }

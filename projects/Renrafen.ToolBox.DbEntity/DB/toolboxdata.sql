@@ -221,16 +221,13 @@ INSERT INTO sys_sysInfo (id, name, del) VALUES (59, '快手', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (61, '美团团好货', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (63, '饿了么', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1066, '抖音厂家代发', 0);
--- 快递公司（基础数据，程序的物流接口数据更新前即可选用）及其在京东平台的物流公司编号（sysId 9）
-INSERT INTO sys_shipCompany (id, name, code, del) VALUES (1, '顺丰速运', 'shunfeng', 0);
-INSERT INTO sys_shipCompany (id, name, code, del) VALUES (2, '中通快递', 'zhongtong', 0);
+-- 快递公司（基础数据，程序的物流接口数据更新前即可选用；id 与物流模板模块 logisticstmp.sql 中模板的快递公司相同）及其在京东平台的物流公司编号（sysId 9）
 INSERT INTO sys_shipCompany (id, name, code, del) VALUES (3, '圆通速递', 'yuantong', 0);
-INSERT INTO sys_shipCompany (id, name, code, del) VALUES (4, '韵达快递', 'yunda', 0);
-INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (1, 9, '顺丰快递', '467', 0);
-INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (2, 9, '中通速递', '1499', 0);
-INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (3, 9, '圆通快递', '463', 0);
-INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (4, 9, '韵达快递', '1327', 0);
-INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (1, 1, 0);
-INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (2, 2, 0);
-INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (3, 3, 0);
-INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (4, 4, 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (10, '顺丰速运', 'shunfeng', 0);
+INSERT INTO sys_shipCompany (id, name, code, del) VALUES (12, '韵达快递', 'yunda', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (1, 9, '圆通快递', '463', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (2, 9, '顺丰快递', '467', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (3, 9, '韵达快递', '1327', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (3, 1, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (10, 2, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (12, 3, 0);

@@ -1,8 +1,11 @@
-// IBatchSendItemPresenter: the presenter interface that OrderListPresenter opens its dialog through, written from its calls (no part of this tool holds it or its presenter).
+// IBatchSendItemPresenter: the presenter interface of the ship dialogs (批量发货, 扫码发货), written from BatchSendItemPresenter and its
+// callers (OrderListPresenter, BatchSendItemView, ScanCodeSendItemView); no part of this tool holds it.
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using jalrero.JdOrderPrint.DbEntity;
-using Renrafen.CommonUtil;
+using Renrafen.ToolBox.DbEntity;
 
 namespace jalrero.JdOrderPrint.IPresenter
 {
@@ -10,6 +13,14 @@ namespace jalrero.JdOrderPrint.IPresenter
     {
         void Start(int cannotSendCount, IList<Bill_order> orderList);
         void Start(int cannotSendCount, IList<Bill_order> orderList, bool isBuyerConfirmGoods);
+        void SendItem(IList<Bill_order> listOrder);
+        void StopSend();
+        void ShowKdnRecommand();
+        DataTable GetShowShipCompnay();
+        Image GetSysImage(int sysId);
+        Sys_shop GetShopById(int shopId);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        string ScanCodeSendItem(Bill_order order);
         DialogResult StartScanCodeView();
         string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType);
         void Dispose();

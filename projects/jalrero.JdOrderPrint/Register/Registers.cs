@@ -60,6 +60,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             builder.Register<DownloadOfOrderDetailPresenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
         }
     }
 }
