@@ -34,6 +34,8 @@ namespace MarketServer
             Handlers["360buy.order.print.data.get"] = OrderPrintDataGet;
             Handlers["360buy.order.sop.outstorage"] = SopOutstorage;
             Handlers["360buy.order.shipment"] = OrderShipment;
+            Handlers["360buy.order.vender.remark.update"] = VenderRemarkUpdate;
+            Handlers["jingdong.order.venderRemark.queryByOrderId"] = VenderRemarkQuery;
         }
 
         public override string MethodOf(MarketCall call)
@@ -211,6 +213,33 @@ namespace MarketServer
                 }
             }
             return Answer(call, new JObject { ["orderShipmentResult"] = new JObject { ["success"] = reason.Length == 0, ["chineseErrCode"] = reason } });
+        }
+
+        /// <summary>
+        /// 360buy.order.vender.remark.update: the seller's note of the order (venderRemark) is replaced.
+        /// </summary>
+        private string VenderRemarkUpdate(MarketCall call)
+        {
+            JObject param = Param(call);
+            JObject shop = Shop(call);
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = Order(orders, shop, param);
+                order["venderRemark"] = (string)param["remark"] ?? string.Empty;
+                order["modified"] = DateTime.Now.ToString(TimeFormat);
+                Data.Save(P, "orders", orders);
+            }
+            return Answer(call, new JObject { ["modified"] = DateTime.Now.ToString(TimeFormat) });
+        }
+
+        /// <summary>
+        /// jingdong.order.venderRemark.queryByOrderId: the order's seller note with its flag (venderRemarkFlag, 0 when none).
+        /// </summary>
+        private string VenderRemarkQuery(MarketCall call)
+        {
+            JObject order = Order(call, Shop(call), Param(call));
+            return Answer(call, new JObject { ["venderRemarkQueryResult"] = new JObject { ["venderRemark"] = new JObject { ["remark"] = (string)order["venderRemark"] ?? string.Empty, ["flag"] = (string)order["venderRemarkFlag"] ?? "0" } } });
         }
 
         private JObject Order(MarketCall call, JObject shop, JObject param)

@@ -203,6 +203,38 @@ namespace jalrero.JdOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 卖家备注 saved in the order detail goes to JD through the note presenter (the stand-in keeps it), and a later download reads
+        /// the note back from JD's note query.
+        /// </summary>
+        [Fact]
+        public void SellerNoteIsSentToJdAndReadBackByTheDownload()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("8001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                Func<OrderConditionEntity> condition = () => new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                };
+                Assert.True(OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(condition())).IsOk);
+
+                Bill_order order = toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "8001").Single();
+                order.Orderremark = "周五前发顺丰";
+                Assert.True(OffThread(() => ObjectGetter.GetPresenter<jalrero.JdOrderPrint.IPresenter.IBatchEditSellerNotePresenter>().UploadRemark(order)));
+                Assert.Equal("周五前发顺丰", (string)JArray.Parse(market.Read("jd", "orders")).Single()["venderRemark"]);
+
+                toolDb.ExecuteNonQuery("update bill_order set orderremark='' where ordercode='8001'");
+                Assert.True(OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(condition())).IsOk);
+                Assert.Equal("周五前发顺丰", toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "8001").Single().Orderremark);
+            }
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time

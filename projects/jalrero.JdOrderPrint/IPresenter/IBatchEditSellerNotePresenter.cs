@@ -10,6 +10,7 @@ namespace jalrero.JdOrderPrint.IPresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
         bool UploadRemark(Bill_order billOrder);
+        string OnUpdateRemark(string remark, int flag);
         void Dispose();
     }
 }

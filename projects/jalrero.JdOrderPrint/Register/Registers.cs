@@ -61,6 +61,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<DownloadOfOrderDetailPresenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
         }
     }
 }
