@@ -55,6 +55,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 交易（拼多多订单工具初始化时需要更新）
         /// </summary>
-        交易
+        交易,
+        /// <summary>
+        /// 物流公司，即物流接口数据（京东订单工具初始化时需要更新）
+        /// </summary>
+        LogisticsCompany = ShipInfo
     }
 }

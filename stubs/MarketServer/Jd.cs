@@ -33,6 +33,9 @@ namespace MarketServer
             Handlers["360buy.order.fbp.get"] = OrderGet;
             Handlers["360buy.order.print.data.get"] = OrderPrintDataGet;
             Handlers["360buy.order.sop.outstorage"] = SopOutstorage;
+            Handlers["360buy.order.shipment"] = OrderShipment;
+            Handlers["360buy.order.vender.remark.update"] = VenderRemarkUpdate;
+            Handlers["jingdong.order.venderRemark.queryByOrderId"] = VenderRemarkQuery;
         }
 
         public override string MethodOf(MarketCall call)
@@ -177,6 +180,66 @@ namespace MarketServer
                 Data.Save(P, "orders", orders);
             }
             return Answer(call, new JObject { ["modified"] = DateTime.Now.ToString(TimeFormat) });
+        }
+
+        /// <summary>
+        /// 360buy.order.shipment: the seller's waiting order ships with the courier and waybill (orderState WAIT_GOODS_RECEIVE_CONFIRM);
+        /// an order already shipped, or a call without courier or waybill, answers success false with the platform's Chinese reason.
+        /// </summary>
+        private string OrderShipment(MarketCall call)
+        {
+            JObject param = Param(call);
+            JObject shop = Shop(call);
+            string reason = string.Empty;
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = Order(orders, shop, param);
+                if (string.IsNullOrEmpty((string)param["logistics_id"]) || string.IsNullOrEmpty((string)param["waybill"]))
+                {
+                    reason = "物流公司和运单号不能为空";
+                }
+                else if ((string)order["orderState"] != "WAIT_SELLER_STOCK_OUT")
+                {
+                    reason = (string)order["orderId"] + "订单已出库";
+                }
+                else
+                {
+                    order["orderState"] = "WAIT_GOODS_RECEIVE_CONFIRM";
+                    order["logisticsId"] = (string)param["logistics_id"];
+                    order["waybill"] = (string)param["waybill"];
+                    order["modified"] = DateTime.Now.ToString(TimeFormat);
+                    Data.Save(P, "orders", orders);
+                }
+            }
+            return Answer(call, new JObject { ["orderShipmentResult"] = new JObject { ["success"] = reason.Length == 0, ["chineseErrCode"] = reason } });
+        }
+
+        /// <summary>
+        /// 360buy.order.vender.remark.update: the seller's note of the order (venderRemark) is replaced.
+        /// </summary>
+        private string VenderRemarkUpdate(MarketCall call)
+        {
+            JObject param = Param(call);
+            JObject shop = Shop(call);
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = Order(orders, shop, param);
+                order["venderRemark"] = (string)param["remark"] ?? string.Empty;
+                order["modified"] = DateTime.Now.ToString(TimeFormat);
+                Data.Save(P, "orders", orders);
+            }
+            return Answer(call, new JObject { ["modified"] = DateTime.Now.ToString(TimeFormat) });
+        }
+
+        /// <summary>
+        /// jingdong.order.venderRemark.queryByOrderId: the order's seller note with its flag (venderRemarkFlag, 0 when none).
+        /// </summary>
+        private string VenderRemarkQuery(MarketCall call)
+        {
+            JObject order = Order(call, Shop(call), Param(call));
+            return Answer(call, new JObject { ["venderRemarkQueryResult"] = new JObject { ["venderRemark"] = new JObject { ["remark"] = (string)order["venderRemark"] ?? string.Empty, ["flag"] = (string)order["venderRemarkFlag"] ?? "0" } } });
         }
 
         private JObject Order(MarketCall call, JObject shop, JObject param)

@@ -17,6 +17,7 @@ using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The tests share the shell's database, the program's container and the tool's CommonData: one at a time.
@@ -115,6 +116,125 @@ namespace jalrero.JdOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 订单列表 as the list's presenter searches it (waiting orders of all shops, the 待发货 grid's columns from the tool's first rows), and
+        /// 删除订单 of the listed orders: an order and its products go, the others stay.
+        /// </summary>
+        [Fact]
+        public void ListShowsTheWaitingOrdersWithTheirGridAndDeleteRemovesAnOrderWithItsProducts()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "["
+                    + Order("6001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[{\"skuId\":\"9001\",\"skuName\":\"T恤\",\"jdPrice\":\"20.00\",\"itemTotal\":\"2\"}]") + ","
+                    + Order("6002", 8001, "WAIT_SELLER_STOCK_OUT", now, "李四", "[]") + ","
+                    + Order("6003", 8001, "WAIT_GOODS_RECEIVE_CONFIRM", now, "王五", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT,WAIT_GOODS_RECEIVE_CONFIRM", CreateOrUpdate = "Create",
+                    StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                }));
+                Assert.True(message.IsOk, message.ErrorMessage);
+
+                IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+                OrderGridColumnAndDataEntity grid = list.GetOrderListColumnAndData(new OrderListSearchConditionEntity
+                {
+                    shopId = shopId, orderState = 1, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1, pageNum = 1
+                });
+                Assert.Equal(new[] { "6001", "6002" }, grid.billOrderList.Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+                Assert.Equal("orderCode", grid.billGridColumnList.OrderBy(c => c.Sortindex).First().Columncode);
+
+                Bill_order deleted = grid.billOrderList.Single(o => o.Ordercode == "6001");
+                ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { deleted.Id });
+                Assert.Equal(new[] { "6002", "6003" }, toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+                Assert.Empty(toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", deleted.Id));
+            }
+        }
+
+        /// <summary>
+        /// 批量发货 through the tool's ship service: an order with its courier (the shell's 顺丰, JD's company 467) and waybill ships, the
+        /// stand-in marks it shipped and the tool stores it as 已发货; an order that the platform has already shipped fails with its reason.
+        /// </summary>
+        [Fact]
+        public void ShipMarksTheOrderShippedAtTheStandInAndInTheTool()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("7001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[]") + ","
+                    + Order("7002", 8001, "WAIT_SELLER_STOCK_OUT", now, "李四", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                }));
+                Assert.True(message.IsOk, message.ErrorMessage);
+                // 7002 is shipped on the platform meanwhile.
+                JArray platform = JArray.Parse(market.Read("jd", "orders"));
+                platform.Single(o => (string)o["orderId"] == "7002")["orderState"] = "WAIT_GOODS_RECEIVE_CONFIRM";
+                market.Put("jd", "orders", platform.ToString());
+
+                IList<Bill_order> orders = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).OrderBy(o => o.Ordercode).ToList();
+                foreach (Bill_order order in orders)
+                {
+                    order.Logisticscompanyid = 10;
+                    order.Logisticsno = "SF100" + order.Ordercode;
+                }
+                IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ship.SendItemFinished += list => states = list;
+                OffThread(() => { ship.SendItem(orders); while (states == null) { Thread.Sleep(50); } return states; });
+
+                Assert.True(states.Single(st => st.orderId == orders[0].Id).Success);
+                Assert.Equal("7002订单已出库", states.Single(st => st.orderId == orders[1].Id).Errors);
+                JObject shipped = JArray.Parse(market.Read("jd", "orders")).OfType<JObject>().Single(o => (string)o["orderId"] == "7001");
+                Assert.Equal("WAIT_GOODS_RECEIVE_CONFIRM", (string)shipped["orderState"]);
+                Assert.Equal("467", (string)shipped["logisticsId"]);
+                Assert.Equal("SF1007001", (string)shipped["waybill"]);
+                Assert.Equal((int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS, toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "7001").Single().State);
+            }
+        }
+
+        /// <summary>
+        /// 卖家备注 saved in the order detail goes to JD through the note presenter (the stand-in keeps it), and a later download reads
+        /// the note back from JD's note query.
+        /// </summary>
+        [Fact]
+        public void SellerNoteIsSentToJdAndReadBackByTheDownload()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("8001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                Func<OrderConditionEntity> condition = () => new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                };
+                Assert.True(OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(condition())).IsOk);
+
+                Bill_order order = toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "8001").Single();
+                order.Orderremark = "周五前发顺丰";
+                Assert.True(OffThread(() => ObjectGetter.GetPresenter<jalrero.JdOrderPrint.IPresenter.IBatchEditSellerNotePresenter>().UploadRemark(order)));
+                Assert.Equal("周五前发顺丰", (string)JArray.Parse(market.Read("jd", "orders")).Single()["venderRemark"]);
+
+                toolDb.ExecuteNonQuery("update bill_order set orderremark='' where ordercode='8001'");
+                Assert.True(OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(condition())).IsOk);
+                Assert.Equal("周五前发顺丰", toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "8001").Single().Orderremark);
+            }
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time
@@ -148,15 +268,16 @@ namespace jalrero.JdOrderPrint.Tests
         private static Session OpenToolDb()
         {
             string file = Path.Combine(Path.GetTempPath(), "jdorder-" + Guid.NewGuid().ToString("N") + ".sdf");
-            CommonData.Initial(new TestToolView { Code = "JDORDER" }, "Data source=" + file);
-            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Session db = new Session(DbTypeEnum.Sqlite, "Data source=" + file);
             XmlDocument xDoc = new XmlDocument();
             xDoc.LoadXml(UpdateDbSql.GetUpdateSql());
             foreach (XmlNode sql in xDoc.SelectNodes("root/version/sql"))
             {
                 db.ExecuteNonQuery(sql.InnerText.Trim());
             }
-            return db;
+            // As ToolPresenter.OnInitialTool: the tool's tables first, then CommonData (which adds the shipped modules' tables).
+            CommonData.Initial(new TestToolView { Code = "JDORDER" }, "Data source=" + file);
+            return new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
         }
 
         /// <summary>

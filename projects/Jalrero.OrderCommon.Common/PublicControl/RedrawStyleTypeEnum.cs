@@ -7,6 +7,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         WithImg = 1,
         DistrictScreeningWrokCreation = 2,
         POUP = 3,
-        ComboBox = 4
+        ComboBox = 4,
+        orderState = Normal, orderAddress = DistrictScreeningWrokCreation // the JD order list designer's names (part 105)
     }
 }

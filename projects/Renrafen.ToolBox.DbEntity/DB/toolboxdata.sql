@@ -182,6 +182,7 @@ INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('BATCHDEL', '1.00.0
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('ORDERPRINT', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('KSORDER', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('PDDORDER', '1.00.01', NULL);
+INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('JDORDER', '1.00.01', NULL);
 -- 网店平台（添加网店时可选）：id 为网店的系统ID（Sys_shop.Sysid），名称取自程序中各平台的系统ID与名称（SysEnum、网店设置）
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1, '淘宝', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (2, '拍拍', 0);
@@ -236,3 +237,9 @@ INSERT INTO sys_shipCompany (id, name, code, del) VALUES (12, '韵达快递', 'Y
 INSERT INTO sys_shipCompany (id, name, code, del) VALUES (52, '邮政快递包裹', 'POSTB', 0);
 INSERT INTO sys_shipCompany (id, name, code, del) VALUES (59, '京东快递', 'JD', 0);
 INSERT INTO sys_shipCompany (id, name, code, del) VALUES (67, '安能物流', 'AN', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (1, 9, '圆通快递', '463', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (2, 9, '顺丰快递', '467', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (3, 9, '韵达快递', '1327', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (3, 1, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (10, 2, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (12, 3, 0);
