@@ -1,4 +1,5 @@
 using jalrero.DOUYINOrderPrint.IDao;
+using Renrafen.CommonUtil;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using Renrafen.DataUtil;
 using System;

@@ -13,7 +13,6 @@ using Renrafen.ToolBox.Biz;
 
 using Renrafen.ToolBox.Template;
 using jalrero.DOUYINOrderPrint.Common;
-using jalrero.DOUYINOrderPrint.Common.Log;
 using jalrero.DOUYINOrderPrint.Common.MyControl;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.IPresenter;

@@ -35,6 +35,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
         }
     }
 }

@@ -1,0 +1,14 @@
+// IColumnShowsSetPresenter: the presenter interface of ColumnShowsSetPresenter, written from it and OrderListPresenter's calls (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DOUYINOrderPrint.DbEntity;
+
+namespace jalrero.DOUYINOrderPrint.IPresenter
+{
+    public interface IColumnShowsSetPresenter
+    {
+        DialogResult Start();
+        void Dispose();
+    }
+}

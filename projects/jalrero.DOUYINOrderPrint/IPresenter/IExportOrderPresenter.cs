@@ -1,0 +1,14 @@
+// IExportOrderPresenter: the presenter interface of ExportOrderPresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DOUYINOrderPrint.DbEntity;
+
+namespace jalrero.DOUYINOrderPrint.IPresenter
+{
+    public interface IExportOrderPresenter
+    {
+        IList<int> ExportOrderIdList { get; set; }
+        void Start();
+    }
+}

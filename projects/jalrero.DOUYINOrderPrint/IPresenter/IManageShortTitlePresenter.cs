@@ -1,0 +1,15 @@
+// IManageShortTitlePresenter: the presenter interface of ManageShortTitlePresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DOUYINOrderPrint.DbEntity;
+
+namespace jalrero.DOUYINOrderPrint.IPresenter
+{
+    public interface IManageShortTitlePresenter
+    {
+        void Start();
+        void Dispose();
+        IList<Bill_itemShortName> GetItemShortByEmptyProductId();
+    }
+}

@@ -1,0 +1,17 @@
+// PresenterRegister: binds this tool's presenter classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
+// the tool has no register part of its own. Written as the other order tools' registers; only the classes that are built.
+using Autofac.Builder;
+using jalrero.DOUYINOrderPrint.Presenter;
+using jalrero.DOUYINOrderPrint.IPresenter;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DOUYINOrderPrint.Register
+{
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<BacthAddressConfirmPresenter>().As<IBacthAddressConfirmPresenter>();
+        }
+    }
+}
