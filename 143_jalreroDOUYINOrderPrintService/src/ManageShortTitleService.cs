@@ -281,7 +281,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                     }
                     //拉取商品详情
                     Dictionary<long, int> parameters = new Dictionary<long, int>();
-                    parameters.Add(p.product_id, shopId);
+                    parameters.Add(DataConvert.ToLong(p.product_id), shopId);
                     //开启新线程解析
                     Thread t = new Thread(new ParameterizedThreadStart(RequestDetailsInterface));
                     t.IsBackground = true;

@@ -116,7 +116,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// <param name="wheresql"></param>
         /// <param name="parms"></param>
         /// <returns></returns>
-        public bill_RefundMsg GetMsgByWhere(string wheresql, object[] parms)
+        public bill_RefundMsg GetMsgByWhere(string wheresql, params object[] parms)
         {
             // The where text and its parms are passed on as given; parms must match the
             // placeholders in wheresql.
@@ -128,7 +128,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// <param name="wheresql"></param>
         /// <param name="parms"></param>
         /// <returns></returns>
-        public IList<bill_RefundMsg> GetListMsgByWhere(string wheresql, object[] parms)
+        public IList<bill_RefundMsg> GetListMsgByWhere(string wheresql, params object[] parms)
         {
             return _Service.GetListMsgByWhere(wheresql, parms);
         }

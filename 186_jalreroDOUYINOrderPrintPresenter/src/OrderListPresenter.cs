@@ -50,7 +50,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         private IBatchTradeRatePresenter _batchTradeRatePresenter;
         private IDownloadOfOrderDetailPresenter _downloadOfOrderDetailPresenter;
         private IExportOrderPresenter _exportOrderPresenter;
-        private IPrintSetPresenter _printSetPresenter;
+        private jalrero.DOUYINOrderPrint.IPresenter.IPrintSetPresenter _printSetPresenter;
         private IBillOfLoadingPresenter _billOfLoadingPresenter;
         private IBillOrderSortSettingPresenter _billOrderSortSettingPresenter;
         private IZhuzhuExpresCheckPresenter _zhuzhuExpressCheckPresenter;
@@ -377,13 +377,13 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             }
         }
 
-        public IPrintSetPresenter PrintSetPresenter
+        public jalrero.DOUYINOrderPrint.IPresenter.IPrintSetPresenter PrintSetPresenter
         {
             get
             {
                 if (_printSetPresenter == null)
                 {
-                    _printSetPresenter = ObjectGetter.GetPresenter<IPrintSetPresenter>();
+                    _printSetPresenter = ObjectGetter.GetPresenter<jalrero.DOUYINOrderPrint.IPresenter.IPrintSetPresenter>();
                 }
                 return _printSetPresenter;
             }
@@ -2291,7 +2291,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
 
             // The service may swap the order list and fills the other outputs through ref. The
             // caller reads these outputs by their position in returnData.
-            _orderListService.CheckAddress(ref order, IsPrinted, ref checkAddresswaitTod, ref addressOrderCount, ref addressOrderStr);
+            _orderListService.CheckAddress(ref order, IsPrinted, out checkAddresswaitTod, out addressOrderCount, out addressOrderStr);
 
             returnData.Add(order);
             returnData.Add(checkAddresswaitTod);
@@ -2333,7 +2333,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 // or close-trade polling for the same shop. A failed call adds zero to the totals.
                 try
                 {
-                    _orderListService.Polling_Refund(shop.Appkey, StartTime, ref currTradeCount);
+                    _orderListService.Polling_Refund(shop.Appkey, StartTime, out currTradeCount);
                 }
                 catch (Exception ex)
                 {
@@ -2343,7 +2343,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
 
                 try
                 {
-                    _orderListService.TradeAddress(shop.Id, shop.Appkey, StartTime, ref currAddressCount, ref currAddressOrder);
+                    _orderListService.TradeAddress(shop.Id, shop.Appkey, StartTime, out currAddressCount, out currAddressOrder);
                 }
                 catch (Exception ex)
                 {
@@ -2354,7 +2354,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
 
                 try
                 {
-                    _orderListService.Polling_Cancal(shop.Appkey, StartTime, ref currCancalCount);
+                    _orderListService.Polling_Cancal(shop.Appkey, StartTime, out currCancalCount);
                 }
                 catch (Exception ex)
                 {
@@ -2509,7 +2509,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// <param name="wheresql"></param>
         /// <param name="parms"></param>
         /// <returns></returns>
-        public bill_RefundMsg GetMsgByWhere(string wheresql, object[] parms)
+        public bill_RefundMsg GetMsgByWhere(string wheresql, params object[] parms)
         {
             return _ConfirmPresenter.GetMsgByWhere(wheresql, parms);
         }

@@ -392,7 +392,7 @@ namespace jalrero.DOUYINOrderPrint.View
             // With an empty selection, the presenter is not asked and both messages stay empty.
             if (lists.Count > 0)
             {
-                IList<Bill_order> afterSaleOrders = OrderListPresenter.GetAfterSaleOrders(lists, ref lists_Cancellation);//获取售后的订单列表
+                IList<Bill_order> afterSaleOrders = OrderListPresenter.GetAfterSaleOrders(lists, out lists_Cancellation);//获取售后的订单列表
                 //移出售后订单
                 foreach (Bill_order order in afterSaleOrders)
                 {

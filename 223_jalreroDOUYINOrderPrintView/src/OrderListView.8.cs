@@ -168,7 +168,7 @@ namespace jalrero.DOUYINOrderPrint.View
             if (!_isTurnPage)
             {
                 InitPage(true);
-                _pageCount = OrderListPresenter.GetTotalPageCount(searchCondition, ref _orderCount);
+                _pageCount = OrderListPresenter.GetTotalPageCount(searchCondition, out _orderCount);
             }
             _isTurnPage = false;
 
@@ -196,7 +196,7 @@ namespace jalrero.DOUYINOrderPrint.View
           OrderListSearchConditionEntity orderListSearchCondition)
         {
             InitPage(true);
-            _pageCount = OrderListPresenter.GetTotalPageCount(orderListSearchCondition, ref _orderCount);
+            _pageCount = OrderListPresenter.GetTotalPageCount(orderListSearchCondition, out _orderCount);
             orderListSearchCondition.pageNum = _pageNum;
             // Unlike the parameterless search, this overload sends the merge prompt text along
             // with the condition and always starts at page 1.
@@ -670,7 +670,7 @@ namespace jalrero.DOUYINOrderPrint.View
             IList<Bill_order> refundAfterSaleOrders = new List<Bill_order>();
             // Orders reported back are taken out of both lists. After-sale and cancelled orders
             // are gathered separately so that each case gets its own message.
-            IList<Bill_order> afterSaleOrders = OrderListPresenter.GetAfterSaleOrders(selectedOrders, ref refundAfterSaleOrders);
+            IList<Bill_order> afterSaleOrders = OrderListPresenter.GetAfterSaleOrders(selectedOrders, out refundAfterSaleOrders);
             if (afterSaleOrders != null && afterSaleOrders.Count > 0)
             {
                 foreach (Bill_order order in afterSaleOrders)

@@ -571,7 +571,7 @@ namespace jalrero.DOUYINOrderPrint.View
         {
             // The entity is stored even when billOrder is null. In that case the detail fields
             // keep the previous order's values.
-            this.preOrderEntity = orderAndProductDetailEntity;
+            preOrderEntity = orderAndProductDetailEntity;
             if (orderAndProductDetailEntity.billOrder != null)
             {
 

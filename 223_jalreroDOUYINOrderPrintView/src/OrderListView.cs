@@ -455,7 +455,7 @@ namespace jalrero.DOUYINOrderPrint.View
         private void StartRefundThread()
         {
             object obj = null;
-            OrderListPresenter.PollingSerivce(ref obj);
+            OrderListPresenter.PollingSerivce(out obj);
             if (obj != null)
             {
                 while (!this.IsHandleCreated) { };
@@ -669,7 +669,7 @@ namespace jalrero.DOUYINOrderPrint.View
             {
                 return true;
             }
-            IList<BeanWithImg> oldShopList = cmbShop.DataSource;
+            IList<BeanWithImg> oldShopList = (IList<BeanWithImg>)cmbShop.DataSource;
             if (oldShopList == null && shopListImg == null)
             {
                 return false;

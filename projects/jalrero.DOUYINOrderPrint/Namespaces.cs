@@ -54,7 +54,6 @@ namespace jalrero.DOUYINOrderPrint.IPresenter.MelledorTipsIPresenter { }
 namespace jalrero.DOUYINOrderPrint.IView { }
 namespace jalrero.DOUYINOrderPrint.Model { }
 namespace jalrero.DOUYINOrderPrint.Service.Service { }
-namespace jalrero.DOUYINOrderPrint.View.Properties { }
 namespace jalrero.DbDao { }
 namespace jalrero.DbEntity { }
 namespace jalrero.DouYinOrderCommon { }

@@ -85,7 +85,14 @@ namespace JALDATRO.Request
             query_aftersale_info = 13,
             query_receipt_info = 14,
             light_print_waybill = 15,
-            DELETE = 16
+            DELETE = 16,
+            PRINT = print_order,
+            PRINTORDER = print_order,
+            PRINT_BATCH = print_order_list,
+            EXPORT = export_order_list,
+            DELETEORDER = delete_order,
+            DELETULE_SINGLE = delete_order,
+            DECRYPT = query_private
         }
     }
 }

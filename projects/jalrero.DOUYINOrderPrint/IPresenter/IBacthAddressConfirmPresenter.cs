@@ -15,7 +15,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         void ChangeAddress(ref IList<Bill_order> orderlist, ref IList<Bill_order> ChangeOrder, bool IsRemoveOrder);
         bill_RefundMsg GetMsgByOrderCode(string ordercode, string Type);
         bill_RefundMsg GetMsgByOrderCode(string ordercode);
-        bill_RefundMsg GetMsgByWhere(string wheresql, object[] parms);
-        IList<bill_RefundMsg> GetListMsgByWhere(string wheresql, object[] parms);
+        bill_RefundMsg GetMsgByWhere(string wheresql, params object[] parms);
+        IList<bill_RefundMsg> GetListMsgByWhere(string wheresql, params object[] parms);
     }
 }

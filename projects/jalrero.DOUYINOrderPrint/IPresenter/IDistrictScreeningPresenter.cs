@@ -14,5 +14,10 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         Dictionary<bool, string> GetProvinceId();
         Bill_districtScreening GetDistrictScreening(int id);
         IList<Bean> GetAllDistrictScreening();
+        IList<Bean> GetProvince();
+        void InsertDistrictScreening(Bill_districtScreening bill_districtScreening);
+        void UpdateDistrictScreening(Bill_districtScreening bill_districtScreening);
+        void DeleteDistrictScreening(int id);
+        bool CheckIsRepeat(Bill_districtScreening bill_districtScreening);
     }
 }

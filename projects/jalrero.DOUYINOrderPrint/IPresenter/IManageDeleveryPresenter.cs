@@ -8,7 +8,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
 {
     public interface IManageDeleveryPresenter
     {
-        void Start(out Bill_deliveryAddress billDeliveryAddress);
+        void Start();
         void Dispose();
     }
 }

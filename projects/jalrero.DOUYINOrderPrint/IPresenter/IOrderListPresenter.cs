@@ -15,6 +15,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     {
         void showBuyerMessage();
         void Start();
+        void Dispose();
         void LoadOrderDetails(int orderId);
         bool SaveOrderDetail(Bill_order billOrder);
         IList<Sys_shop> GetAllShop();
@@ -23,6 +24,8 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         void SearchColumnsAndData(OrderListSearchConditionEntity orderListSearchCondition);
         int GetTotalPageCount(OrderListSearchConditionEntity orderListSearchCondition, out int orderCount);
         void SettingLocationCity(int sysId);
+        IList<Bean> GetAllCityByProvinceId(int provinceId);
+        IList<Bean> GetAllDistrictByCityId(int cityId);
         void ShowHighSearchView();
         void MissedOrderSearchView();
         void ShowExportView(IList<int> exportOrderIdList);
@@ -109,7 +112,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         IList<string> GetCancalMsgCode();
         void ShowAddressConfirm();
         void EditAddressConfirm(IList<Bill_order> order);
-        bill_RefundMsg GetMsgByWhere(string wheresql, object[] parms);
+        bill_RefundMsg GetMsgByWhere(string wheresql, params object[] parms);
         void ShowDistrictScreeningView();
         Bill_districtScreening GetDistrictScreening(int id);
         OrderAndProductDetailEntity GetOrderDetailInfoByOrderId(int orderId);

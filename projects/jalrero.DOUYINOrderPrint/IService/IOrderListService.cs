@@ -80,5 +80,7 @@ namespace jalrero.DOUYINOrderPrint.IService
         IList<IList<T>> SplitList<T>(IList<T> list, int num);
         IList<IList<T>> GetBlockList<T>(IList<T> list, int blockSize);
         jalrero.DOUYINOrderPrint.Service.OrderListService.ChangeAddress SerializeAddress(string Receiver, string Name, string Tel);
+        bool UpdateReceiverMsg(ref Bill_order order, string newReceivername, string newReceivermobile, string newReceiverstreetaddress, ref string errorMsg);
+        void UpdateMismatchEncryptOrder(IList<Bill_order> billOrderList, Dictionary<string, int> noMatchEncryptOrderCodes);
     }
 }

@@ -12,6 +12,9 @@ namespace jalrero.DOUYINOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<BacthAddressConfirmPresenter>().As<IBacthAddressConfirmPresenter>();
+//[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+//[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
         }
     }
 }

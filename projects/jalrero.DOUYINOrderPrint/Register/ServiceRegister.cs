@@ -22,6 +22,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
         }
     }
 }
