@@ -15,6 +15,8 @@ namespace jalrero.DOUYINOrderPrint.Register
 //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 //[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
         }
     }
 }

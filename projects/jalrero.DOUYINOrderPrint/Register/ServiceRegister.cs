@@ -24,6 +24,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
         }
     }
 }

@@ -1,0 +1,20 @@
+// IDownloadOfOrderDetailService: the service interface of DownloadOfOrderDetailService, written from it and DownloadOfOrderDetailPrensenter's calls (no part holds it).
+using System.Collections.Generic;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
+
+namespace jalrero.DOUYINOrderPrint.IService
+{
+    public interface IDownloadOfOrderDetailService : ICommonServiceBase
+    {
+        event DownloadDetailProgressChanged ProgressChanged;
+        event DownloadOrderEnded DownloadEnded;
+        IList<BeanWithImg> GetShop();
+        Sys_shop GetShop(int shopId);
+        DownloadMessage DownloadOrderDetail(OrderConditionEntity orderConditionEntity);
+        DownloadMessage GetOrderTotalResults(OrderConditionEntity orderConditionEntity);
+        void Stop();
+    }
+}
