@@ -29,69 +29,69 @@ namespace jalrero.OrderPrint.Register
 
             // This presenter, its service and its data-access class form a chain that spans all
             // three registers. Each link must be registered for the presenter to resolve.
-//[not built]             builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
-//[not built]             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
-//[not built]             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
-//[not built]             builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
-//[not built]             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
-//[not built]             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
-//[not built]             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
-//[not built]             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
-//[not built]             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             // 选择不同人
-//[not built]             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             // 添加标旗
 //[not built]             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //批量打印宝贝明细
 //[not built]             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //批量互评
-//[not built]             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             // 打印格式设置
-//[not built]             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //发货单模板管理
 //[not built]             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             // 指定发货单模板 手动输入物流单号
-//[not built]             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             // 选择打印机和选择模版
-//[not built]             builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
             // 选择发货人
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             // 下载详情
-//[not built]             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             //查询条件
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             // The presenter and interface names are spelled the same way as in ServiceRegister,
             // where DeleverBillSetCntService is registered. Renaming the service side alone would
             // not affect this line, because the binding is by type.
-//[not built]             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
             // 下载并合并宝贝信息
-//[not built]             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             // 打印包裹单号
-//[not built]             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 
             //增加订单备注
-//[not built]             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
             // 订单历史列表
-//[not built]             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 
             // 批量获取物流单
             builder.Register<BatchUpdateLogisticsInfoPresenter>().As<IBatchUpdateLogisticsInfoPresenter>();
             //单据生成设置
-//[not built]             builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
             //修改商家编码
-//[not built]             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             //偏远地区设置
 //[not built]             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             //偏远地区
-//[not built]             builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
+            builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 
             // This is the only binding for IDeliveryMappingPresenter. It pairs with the
             // DeliveryMapping service and data-access registrations in the other files.
-//[not built]             builder.Register<DeliveryMappingPresenter>().As<IDeliveryMappingPresenter>();
+            builder.Register<DeliveryMappingPresenter>().As<IDeliveryMappingPresenter>();
         }
     }
 }
