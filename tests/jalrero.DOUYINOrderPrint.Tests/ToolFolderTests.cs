@@ -40,7 +40,7 @@ namespace jalrero.DOUYINOrderPrint.Tests
         /// Runs in a fresh domain based on the test folder, the way the program runs from its own folder (Tool/DYXDORDER/ beside it).
         /// </summary>
         [Fact]
-        public void DyxdOrderFolderIsLoaded_ItsStartIsToolView_AndItsPresentersResolve()
+        public void DyxdOrderFolderIsLoaded_ItsStartIsToolView_AndItsPresentersResolve_TheOrderListAmongThem()
         {
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
@@ -74,7 +74,8 @@ namespace jalrero.DOUYINOrderPrint.Tests
                     .Where(t => t.IsInterface && (t.Namespace == "jalrero.DOUYINOrderPrint.IPresenter" || t.Namespace == "jalrero.DOUYINOrderPrint.IService")
                         && ObjectGetter.Container.IsRegistered(t))
                     .ToArray();
-                Assert.Contains(registered, t => t.Name == "IManageShortTitlePresenter");
+                Assert.Contains(registered, t => t.Name == "IOrderListPresenter");
+                Assert.Contains(registered, t => t.Name == "IDownloadOfOrderDetailPresenter");
                 foreach (Type type in registered)
                 {
                     Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));

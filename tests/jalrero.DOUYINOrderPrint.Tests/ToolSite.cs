@@ -49,8 +49,13 @@ namespace jalrero.DOUYINOrderPrint.Tests
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new DouyinToolView { Code = "DYXDORDER" }, "Data source=" + Path.Combine(_dir, "nsdata.sdf"));
             // the order modules' data in the same database, as Jalrero.OrderCommon.Common.CommonData.Initial sets it (its own
-            // start reads a Windows path of the calling assembly)
-            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "DYXDORDER");
+            // start reads a Windows path of the calling assembly); on the test's copy of the module and on the tool folder's
+            // (Tool/DYXDORDER/ beside the test), which the shell's container loads the modules from
+            string toolFolderCommon = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "DYXDORDER", "Jalrero.OrderCommon.Common.dll");
+            foreach (Assembly module in new[] { typeof(Jalrero.OrderCommon.Common.CommonData).Assembly, Assembly.LoadFrom(toolFolderCommon) })
+            {
+                module.GetType("Jalrero.OrderCommon.Common.CommonData").GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "DYXDORDER");
+            }
             Db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             foreach (string sql in File.ReadAllText(Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "douyinorder.sql")).Split(';'))
             {

@@ -1,4 +1,4 @@
-// RedrawStyleTypeEnum: how UcCustomizeComboBox draws its rows (members from the combo box and OrderPrint's OrderListView designer).
+// RedrawStyleTypeEnum: how UcCustomizeComboBox draws its rows (members from the combo box and the OrderPrint and Douyin OrderListView designers).
 namespace Jalrero.OrderCommon.Common.DbEntity.Enum
 {
     public enum RedrawStyleTypeEnum
@@ -6,6 +6,8 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         Normal = 0,
         WithImg = 1,
         DistrictScreeningWrokCreation = 2,
-        POUP = 3
+        POUP = 3,
+        NoBorderDown = 4,
+        NoBorderPending = 5
     }
 }

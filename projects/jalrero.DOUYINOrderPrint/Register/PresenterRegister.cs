@@ -12,8 +12,8 @@ namespace jalrero.DOUYINOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<BacthAddressConfirmPresenter>().As<IBacthAddressConfirmPresenter>();
-//[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
-//[not built] builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
