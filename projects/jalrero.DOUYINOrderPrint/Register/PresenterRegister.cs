@@ -17,6 +17,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
         }
     }
 }
