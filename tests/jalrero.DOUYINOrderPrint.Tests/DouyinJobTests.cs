@@ -124,6 +124,24 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        [Fact]
+        public void DeleteOrders_RemovesTheOrderAndItsProducts()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+
+                ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { order.Id });
+
+                Assert.Empty(site.Db.GetEntityListByWhere<Bill_order>("1=1"));
+                Assert.Empty(site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
+            }
+        }
+
         /// <summary>
         /// The send reports through the program's window thread (ToolServer.InvokeLabel): the test thread runs its messages meanwhile.
         /// </summary>

@@ -1,4 +1,4 @@
-// IBatchDeleteOrderPresenter: the presenter interface of BatchDeleteOrderPresenter, written from it and OrderListPresenter's calls (no part holds it).
+// IBatchDeleteOrderPresenter: the presenter interface of BatchDeleteOrderPresenter, written from it and its callers (OrderListPresenter, BatchDeleteOrderView) (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -9,6 +9,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     public interface IBatchDeleteOrderPresenter
     {
         DialogResult Start(IList<int> orderCode);
+        void OnDelete();
         void Dispose();
     }
 }

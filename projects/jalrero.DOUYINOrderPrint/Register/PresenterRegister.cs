@@ -18,6 +18,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
         }
     }
 }

@@ -25,6 +25,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
         }
     }
 }
