@@ -142,6 +142,32 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        [Fact]
+        public void SellerNote_IsSavedAndSentToThePlatformWithItsFlag()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                order.Orderremark = "送小样";
+                order.Orderremarkflag = 2;
+
+                IBatchEditSellerNoteService service = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.UpdateFinished += delegate { done.Set(); };
+                service.Update(new List<Bill_order> { order });
+                Assert.True(Finished(done));
+
+                Assert.Equal("送小样", site.Db.GetEntityByKey<Bill_order>(order.Id).Orderremark);
+                JObject sent = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
+                Assert.Equal("送小样", (string)sent["seller_words"]);
+                Assert.Equal(2, (int)sent["seller_remark_stars"]);
+            }
+        }
+
         /// <summary>
         /// The send reports through the program's window thread (ToolServer.InvokeLabel): the test thread runs its messages meanwhile.
         /// </summary>

@@ -216,6 +216,7 @@ namespace Renrafen.ToolBox.Tool.SysAPI
         /// 商品信息列表
         /// </summary>
         ProductListResponse PorductList(ProductListRequest request, int shopId);
+        JALDATRO.Response.OrderRemarkResponse OrderRemark(JALDATRO.Request.OrderRemarkRequest request, int shopId);
 
         /// <summary>
         /// 商品信息详情

@@ -19,6 +19,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
         }
     }
 }

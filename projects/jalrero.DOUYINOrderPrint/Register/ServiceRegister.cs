@@ -26,6 +26,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
         }
     }
 }

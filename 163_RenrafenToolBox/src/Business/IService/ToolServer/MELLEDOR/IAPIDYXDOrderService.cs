@@ -48,6 +48,7 @@ namespace Renrafen.ToolBox.Business.IService.ToolServer.MELLEDOR
 
         //获取商品列表
         ProductListResponse PorductList(ProductListRequest request, int shopId);
+        OrderRemarkResponse OrderRemark(OrderRemarkRequest request, int shopId);
 
         ProductDetailResponse ProductDetail(ProductDetailRequest request, int shopId);
 

@@ -131,6 +131,10 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer.MELLEDOR
         {
             return _service.PorductList(request, shopId);
         }
+        public JALDATRO.Response.OrderRemarkResponse OrderRemark(JALDATRO.Request.OrderRemarkRequest request, int shopId)
+        {
+            return _service.OrderRemark(request, shopId);
+        }
         /// <summary>
         /// 根据商品SKUid批量查询货品信息列表详情
         /// </summary>

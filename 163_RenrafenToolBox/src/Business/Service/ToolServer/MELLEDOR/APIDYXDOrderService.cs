@@ -205,6 +205,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
         {
             return ResponseData<ProductListResponse, ProductListRequest>(request, shopId);
         }
+        public OrderRemarkResponse OrderRemark(OrderRemarkRequest request, int shopId)
+        {
+            return ResponseData<OrderRemarkResponse, OrderRemarkRequest>(request, shopId);
+        }
         /// <summary>
         /// 请求：查询单个商品详情方法
         /// </summary>
