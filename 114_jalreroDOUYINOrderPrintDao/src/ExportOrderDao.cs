@@ -205,10 +205,10 @@ namespace jalrero.DOUYINOrderPrint.Dao
                         isEconde = false;
 
                         string decryptData = string.Empty;
-                        // The decrypted text returned through the out parameter is discarded here;
+                        // The decrypted text returned through the ref parameter is discarded here;
                         // the order object is passed in so the call can fill it in place before
                         // the row values are read.
-                        _encryptAndDecryptDataDao.GetOneOrderDecrypt(order, out decryptData);
+                        _encryptAndDecryptDataDao.GetOneOrderDecrypt(order, ref decryptData);
                         break;
                     }
                 }

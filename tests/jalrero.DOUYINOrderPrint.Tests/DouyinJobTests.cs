@@ -168,6 +168,28 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        [Fact]
+        public void ExportOrders_GivesARowPerOrderProductWithTheChosenFields()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                // the e-waybill module's tables (its split waybill numbers go into the export), as the tool's start applies its script
+                Jalrero.OrderCommon.Common.ModuleTables.Apply(site.Db, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+
+                System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new List<int> { order.Id });
+
+                System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("4001", row["订单编号"]);
+                Assert.Equal("保温杯", row["商品名称"]);
+                Assert.Equal("1", row["数量"].ToString());
+            }
+        }
+
         /// <summary>
         /// The send reports through the program's window thread (ToolServer.InvokeLabel): the test thread runs its messages meanwhile.
         /// </summary>

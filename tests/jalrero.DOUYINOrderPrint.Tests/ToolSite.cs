@@ -59,10 +59,13 @@ namespace jalrero.DOUYINOrderPrint.Tests
             Db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             foreach (string sql in File.ReadAllText(Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "douyinorder.sql")).Split(';'))
             {
+                // its tables and first rows (the statements after the comments)
                 int create = sql.IndexOf("create table", StringComparison.Ordinal);
-                if (create >= 0)
+                int insert = sql.IndexOf("insert into", StringComparison.Ordinal);
+                int start = create >= 0 && (insert < 0 || create < insert) ? create : insert;
+                if (start >= 0)
                 {
-                    Db.ExecuteNonQuery(sql.Substring(create));
+                    Db.ExecuteNonQuery(sql.Substring(start));
                 }
             }
             Sys_shop shop = new Sys_shop();

@@ -1,5 +1,5 @@
 // The enums and getters of this tool's order list (search conditions, grid columns, notices), written from their callers (OrderListPresenter,
-// OrderListView, DistributeOrderView, the daos); no part of any tool holds these members. Values are the ones the callers store or compare:
+// OrderListView, DistributeOrderView, the daos, ExportOrderDao); no part of any tool holds these members. Values are the ones the callers store or compare:
 // print state -1/0/1 as the Dao's condition, unite -1 (the list's "not filtered") / 0 / 1, the SMS module's template types 2 and 3,
 // Douyin's pay_type 0 (货到付款), the order states of OrderStateEnum that the list's EnumOrderState names stand for.
 using jalrero.DOUYINOrderPrint.DbEntity;
@@ -52,6 +52,15 @@ namespace jalrero.DOUYINOrderPrint.DbEntity.Enum
         Surface = 2,
         Express = 3,
         EMS = 4
+    }
+
+    public enum OrderShippingTypeEnum
+    {
+        NotConveyance = ShippingTypeEnum.DoNotTransport,
+        Post = ShippingTypeEnum.SellerBear,
+        EmbedConvenyance = ShippingTypeEnum.Surface,
+        OrdinaryExpress = ShippingTypeEnum.Express,
+        EmsPost = ShippingTypeEnum.EMS
     }
 
     public enum UniteEnum

@@ -1,4 +1,4 @@
-// IExportOrderPresenter: the presenter interface of ExportOrderPresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+// IExportOrderPresenter: the presenter interface of ExportOrderPresenter, written from it and its callers (OrderListPresenter, the export views) (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -10,5 +10,8 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     {
         IList<int> ExportOrderIdList { get; set; }
         void Start();
+        void SettintExportColumns();
+        void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
+        System.Data.DataTable GetExportOrderTable();
     }
 }

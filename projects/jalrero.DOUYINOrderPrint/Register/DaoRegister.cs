@@ -37,6 +37,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
+            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
         }
     }
 }

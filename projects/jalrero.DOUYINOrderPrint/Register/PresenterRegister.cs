@@ -20,6 +20,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
         }
     }
 }

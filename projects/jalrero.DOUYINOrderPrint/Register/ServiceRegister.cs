@@ -27,6 +27,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
         }
     }
 }
