@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using jalrero.DOUYINOrderPrint.Dao;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
+using jalrero.DOUYINOrderPrint.IPresenter;
 using jalrero.DOUYINOrderPrint.IService;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
@@ -187,6 +188,24 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Assert.Equal("4001", row["订单编号"]);
                 Assert.Equal("保温杯", row["商品名称"]);
                 Assert.Equal("1", row["数量"].ToString());
+            }
+        }
+
+        [Fact]
+        public void ColumnSettings_KeepTheChosenColumnsOfATab()
+        {
+            using (new ToolSite())
+            {
+                IColumnShowsSetPresenter presenter = ObjectGetter.GetPresenter<IColumnShowsSetPresenter>();
+                IList<Bill_gridColumn> shown;
+                presenter.GetColumns("YFH", out shown);
+                Assert.Contains(shown, c => c.Columncode == "logisticsNo");
+
+                presenter.InsertOrUpdateOrDelete(shown.Where(c => c.Columncode != "logisticsNo").ToList(), "YFH");
+
+                presenter.GetColumns("YFH", out shown);
+                Assert.DoesNotContain(shown, c => c.Columncode == "logisticsNo");
+                Assert.Contains(shown, c => c.Columncode == "orderCode");
             }
         }
 

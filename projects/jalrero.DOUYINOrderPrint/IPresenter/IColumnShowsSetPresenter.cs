@@ -1,4 +1,4 @@
-// IColumnShowsSetPresenter: the presenter interface of ColumnShowsSetPresenter, written from it and OrderListPresenter's calls (no part holds it).
+// IColumnShowsSetPresenter: the presenter interface of ColumnShowsSetPresenter, written from it and its callers (OrderListPresenter, ColumnShowsSetView) (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -10,5 +10,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     {
         DialogResult Start();
         void Dispose();
+        IList<Bill_column> GetColumns(string gridCode, out IList<Bill_gridColumn> billGridColumns);
+        void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode);
     }
 }

@@ -21,6 +21,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
         }
     }
 }
