@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using jalrero.DOUYINOrderPrint.Dao;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
+using jalrero.DOUYINOrderPrint.IPresenter;
 using jalrero.DOUYINOrderPrint.IService;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
@@ -121,6 +122,90 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 // the service keeps the states of its earlier sends in the list it reports
                 Assert.False(states.Last().Success);
                 Assert.Contains("订单状态不允许发货", states.Last().Errors);
+            }
+        }
+
+        [Fact]
+        public void DeleteOrders_RemovesTheOrderAndItsProducts()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+
+                ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { order.Id });
+
+                Assert.Empty(site.Db.GetEntityListByWhere<Bill_order>("1=1"));
+                Assert.Empty(site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
+            }
+        }
+
+        [Fact]
+        public void SellerNote_IsSavedAndSentToThePlatformWithItsFlag()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                order.Orderremark = "送小样";
+                order.Orderremarkflag = 2;
+
+                IBatchEditSellerNoteService service = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.UpdateFinished += delegate { done.Set(); };
+                service.Update(new List<Bill_order> { order });
+                Assert.True(Finished(done));
+
+                Assert.Equal("送小样", site.Db.GetEntityByKey<Bill_order>(order.Id).Orderremark);
+                JObject sent = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
+                Assert.Equal("送小样", (string)sent["seller_words"]);
+                Assert.Equal(2, (int)sent["seller_remark_stars"]);
+            }
+        }
+
+        [Fact]
+        public void ExportOrders_GivesARowPerOrderProductWithTheChosenFields()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                Bill_order order = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                // the e-waybill module's tables (its split waybill numbers go into the export), as the tool's start applies its script
+                Jalrero.OrderCommon.Common.ModuleTables.Apply(site.Db, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+
+                System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new List<int> { order.Id });
+
+                System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("4001", row["订单编号"]);
+                Assert.Equal("保温杯", row["商品名称"]);
+                Assert.Equal("1", row["数量"].ToString());
+            }
+        }
+
+        [Fact]
+        public void ColumnSettings_KeepTheChosenColumnsOfATab()
+        {
+            using (new ToolSite())
+            {
+                IColumnShowsSetPresenter presenter = ObjectGetter.GetPresenter<IColumnShowsSetPresenter>();
+                IList<Bill_gridColumn> shown;
+                presenter.GetColumns("YFH", out shown);
+                Assert.Contains(shown, c => c.Columncode == "logisticsNo");
+
+                presenter.InsertOrUpdateOrDelete(shown.Where(c => c.Columncode != "logisticsNo").ToList(), "YFH");
+
+                presenter.GetColumns("YFH", out shown);
+                Assert.DoesNotContain(shown, c => c.Columncode == "logisticsNo");
+                Assert.Contains(shown, c => c.Columncode == "orderCode");
             }
         }
 

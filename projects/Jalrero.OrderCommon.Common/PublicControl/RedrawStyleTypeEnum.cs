@@ -1,4 +1,4 @@
-// RedrawStyleTypeEnum: how UcCustomizeComboBox draws its rows (members from the combo box and OrderPrint's OrderListView designer).
+// RedrawStyleTypeEnum: how UcCustomizeComboBox draws its rows (members from the combo box and the OrderPrint, JD, KS and Douyin OrderListView designers).
 namespace Jalrero.OrderCommon.Common.DbEntity.Enum
 {
     public enum RedrawStyleTypeEnum
@@ -8,6 +8,8 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         DistrictScreeningWrokCreation = 2,
         POUP = 3,
         ComboBox = 4,
-        orderState = Normal, orderAddress = DistrictScreeningWrokCreation // the JD order list designer's names (part 105)
+        orderState = Normal, orderAddress = DistrictScreeningWrokCreation, // the JD order list designer's names (part 105)
+        NoBorderDown = 5,
+        NoBorderPending = 6
     }
 }

@@ -19,6 +19,15 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<ToolService>().As<IToolService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
         }
     }
 }
