@@ -45,7 +45,7 @@ namespace jalrero.OrderPrint.Register
             // 添加标旗
 //[not built]             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //批量打印宝贝明细
-//[not built]             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //批量互评
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             // 打印格式设置

@@ -157,7 +157,7 @@ namespace jalrero.OrderPrint.Presenter
                 foreach (var item in _billOrderList as IList<Bill_order>)
                 {
                     // The shop is looked up but the value is not used below.
-                    Sys_shop shop = ToolServer.ShopData.GetShopById(item.Shopid);
+                    Renrafen.ToolBox.DbEntity.Sys_shop shop = ToolServer.ShopData.GetShopById(item.Shopid);
 
                     QimenEventProduceRequest ped = new QimenEventProduceRequest();
                     ped.Tid = item.Ordercode;
