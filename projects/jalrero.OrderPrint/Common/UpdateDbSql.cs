@@ -21,7 +21,7 @@ namespace jalrero.OrderPrint.Common
         }
 
         /// <summary>
-        /// 1.00.01：订单、订单商品、发货人、打印设置、列设置、导出字段、简称、评价模板、网店默认设置；导出字段的首批记录（订单导出可选的字段，按此顺序）
+        /// 1.00.01：订单、订单商品、发货人、打印设置、列设置、导出字段、简称、评价模板、网店默认设置；导出字段的首批记录（订单导出可选的字段，按此顺序）；订单列表（六个）与其必有的列（订单编号、数量、买家昵称、快递、收件人与地址电话，OrderListDao.ReturnSYColumn 所列）的首批记录
         /// </summary>
         private static string GetUpdateSqlOf10001()
         {
@@ -150,6 +150,9 @@ namespace jalrero.OrderPrint.Common
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '买家联系电话', 'buyerphone', 1, 29, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '买家联系电话')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '收货人所在地区', 'receiverdistrict', 1, 30, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '收货人所在地区')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '下单时间', 'tradetime', 1, 31, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '下单时间')</sql>
+                            <sql allowFail=""true"">insert into bill_grid (gridname, gridcode, modifytime) select n, c, '2014-07-03 17:30:32' from (select '待发货订单列表' n, 'DFH' c union all select '待付款订单列表', 'DFK' union all select '已发货订单列表', 'YFH' union all select '已退款订单列表', 'TKZ' union all select '待评价订单列表', 'DPJ' union all select '所有订单列表', 'SY') where not exists (select 1 from bill_grid where gridcode = c)</sql>
+                            <sql allowFail=""true"">insert into bill_column (width, columnname, columncode, modifytime) select 0, n, c, '2014-07-03 17:30:32' from (select '订单编号' n, 'orderCode' c, 1 i union all select '数量', 'nums', 2 union all select '买家昵称', 'buyerNick', 3 union all select '快递公司', 'logisticsCompany', 4 union all select '运单号', 'logisticsNo', 5 union all select '收件人', 'receiverName', 6 union all select '收货人所在地区', 'receiverDistrict', 7 union all select '街道地址', 'receiverStreetAddress', 8 union all select '电话', 'receiverPhone', 9 union all select '手机', 'receiverMobile', 10) where not exists (select 1 from bill_column where columncode = c)</sql>
+                            <sql allowFail=""true"">insert into bill_gridColumn (gridname, gridcode, columnname, columncode, sortindex, modifytime) select g.n, g.c, k.n, k.c, k.i, '2014-07-03 17:30:32' from (select '待发货订单列表' n, 'DFH' c union all select '待付款订单列表', 'DFK' union all select '已发货订单列表', 'YFH' union all select '已退款订单列表', 'TKZ' union all select '待评价订单列表', 'DPJ' union all select '所有订单列表', 'SY') g, (select '订单编号' n, 'orderCode' c, 1 i union all select '数量', 'nums', 2 union all select '买家昵称', 'buyerNick', 3 union all select '快递公司', 'logisticsCompany', 4 union all select '运单号', 'logisticsNo', 5 union all select '收件人', 'receiverName', 6 union all select '收货人所在地区', 'receiverDistrict', 7 union all select '街道地址', 'receiverStreetAddress', 8 union all select '电话', 'receiverPhone', 9 union all select '手机', 'receiverMobile', 10) k where not exists (select 1 from bill_gridColumn where gridcode = g.c and columncode = k.c)</sql>
                         </version>";
         }
     }
