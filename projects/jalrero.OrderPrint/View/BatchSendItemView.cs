@@ -139,7 +139,7 @@ namespace jalrero.OrderPrint.View
                     // Every row gets the template's courier, including rows with no entry in the
                     // returned dictionary. Only rows whose order code is in the dictionary get a
                     // new number, taken from the first order in that code's list.
-                    int shipCompanyId = ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid;
+                    int shipCompanyId = batchEditView.CurrentShipTemplate.Shipcompanyid;
                     Dictionary<string, IList<Bill_order>> dic = batchEditView.dicOrderCodeAndOrder;
                     DataGridViewComboBoxCell cell;
                     foreach (DataGridViewRow rows in dgvOrders.Rows)
