@@ -29,6 +29,8 @@ namespace jalrero.OrderPrint.Tests
         {
             using (OrderSite site = new OrderSite())
             {
+                // A grid of its own in place of the first rows the tool's script gives.
+                site.Db.ExecuteNonQuery("delete from bill_grid; delete from bill_column; delete from bill_gridColumn");
                 site.Db.ExecuteNonQuery("insert into bill_grid(gridname,gridcode,modifytime) values('待发货订单列表','DFH',getdate())");
                 foreach (string[] c in new[] { new[] { "订单编号", "ordercode" }, new[] { "买家昵称", "buyernick" }, new[] { "收货人", "receivername" } })
                 {

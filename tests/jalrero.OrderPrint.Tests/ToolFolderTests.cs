@@ -121,6 +121,11 @@ namespace jalrero.OrderPrint.Tests
             object listView = view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
             Assert.Equal("jalrero.OrderPrint.View.OrderListView", listView.GetType().FullName);
             Assert.Same(listPresenter, listView.GetType().GetProperty("OrderListPresenter").GetValue(listView, null));
+
+            // Its Start fills the courier choices through the waybill presenter, which asks the batch-ship presenter for them.
+            object waybillPresenter = listPresenter.GetType().GetProperty("ShipTmpAndLogisticNoPresenter").GetValue(listPresenter, null);
+            object batchSendPresenter = waybillPresenter.GetType().GetProperty("BatchSendItemPresenter").GetValue(waybillPresenter, null);
+            Assert.Equal("jalrero.OrderPrint.Presenter.BatchSendItemPresenter", batchSendPresenter.GetType().FullName);
         }
     }
 }
