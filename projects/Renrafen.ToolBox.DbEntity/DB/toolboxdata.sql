@@ -243,3 +243,24 @@ INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (3, 9, '韵�
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (3, 1, 0);
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (10, 2, 0);
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (12, 3, 0);
+-- 淘宝（sysId 1）的物流公司编码：发货时快递公司按这些行换成淘宝的公司编码（没有对应行时发 OTHER）
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (4, 1, 'EMS', 'EMS', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (5, 1, '申通快递', 'STO', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (6, 1, '圆通速递', 'YTO', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (7, 1, '中通快递', 'ZTO', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (8, 1, '宅急送', 'ZJS', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (9, 1, '天天快递', 'TTKDEX', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (10, 1, '百世快递', 'HTKY', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (11, 1, '顺丰速运', 'SF', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (12, 1, '韵达快递', 'YUNDA', 0);
+INSERT INTO sys_sysShipCompany (id, sysId, name, value, del) VALUES (13, 1, '邮政快递包裹', 'POSTB', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (1, 4, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (2, 5, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (3, 6, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (4, 7, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (5, 8, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (6, 9, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (7, 10, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (10, 11, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (12, 12, 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (52, 13, 0);
