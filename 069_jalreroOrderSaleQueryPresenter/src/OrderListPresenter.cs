@@ -20,6 +20,8 @@ namespace jalrero.OrderSaleQuery.Presenter
     using Renrafen.ToolBox.DbEntity;
     using System.Web;
     using DevExpress.XtraEditors;
+    using IPrintSetPresenter = global::jalrero.OrderSaleQuery.IPresenter.IPrintSetPresenter;
+    using IInvoiceTemplateManagePresenter = global::jalrero.OrderSaleQuery.IPresenter.IInvoiceTemplateManagePresenter;
 
     /// <summary>
     /// 订单列表处理

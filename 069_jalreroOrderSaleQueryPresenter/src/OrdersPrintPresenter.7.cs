@@ -3,7 +3,7 @@ using jalrero.OrderSaleQuery.IService;
 using jalrero.OrderSaleQuery.View;
 using Renrafen.App.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using jalrero.OrderSaleQuery.DbEntity;
 using jalrero.OrderSaleQuery.IPresenter;
 using jalrero.OrderSaleQuery.View;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using jalrero.OrderSaleQuery.Common;
 using System;

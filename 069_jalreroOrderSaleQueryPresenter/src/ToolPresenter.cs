@@ -15,6 +15,7 @@ using Jalrero.OrderCommon.LogisticsTmp.IService;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
+using IInvoiceTemService = Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService;
 
 namespace jalrero.OrderSaleQuery.Presenter
 {

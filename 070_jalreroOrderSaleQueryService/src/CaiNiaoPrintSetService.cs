@@ -6,6 +6,7 @@ using jalrero.OrderSaleQuery.IDao;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using Jalrero.OrderCommon.LogisticsTmp.IDao;
+using IShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.IDao.IShipTemplateDao;
 
 namespace jalrero.OrderSaleQuery.Service
 {

@@ -1,7 +1,7 @@
 using System;
 using jalrero.OrderSaleQuery.IService;
 using jalrero.OrderSaleQuery.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderSaleQuery.Service
 {

@@ -5,7 +5,7 @@ using jalrero.OrderSaleQuery.IService;
 using jalrero.OrderSaleQuery.DbEntity;
 using grproLib;
 using System.Data;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderSaleQuery.Service
 {

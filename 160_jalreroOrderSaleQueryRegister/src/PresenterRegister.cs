@@ -40,13 +40,13 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
-            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
-            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
 
             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
 
@@ -64,7 +64,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             // This is the single presenter for order printing. The separate delivery and logistics
             // print services are chosen inside the services, not by registering more presenters.
-            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
