@@ -44,7 +44,7 @@ namespace jalrero.OrderSaleQuery.Register
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
 
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
 
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
 
@@ -54,13 +54,13 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
 
-            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            //[not built] builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
 
             builder.Register<ToolDao>().As<IToolDao>();
-            builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
+            //[not built] builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
             // Each interface has exactly one implementation here. Registering a second class for
             // the same interface would make Autofac's default resolution return the later one.
-            builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
+            //[not built] builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
         }
     }
 }

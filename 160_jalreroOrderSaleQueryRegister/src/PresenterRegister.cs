@@ -20,54 +20,54 @@ namespace jalrero.OrderSaleQuery.Register
         {
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
-            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
-            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
-            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
-            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
-            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 
-            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
-            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
-            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
             //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
-            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
-            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
             //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
 
-            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
 
             // Ship templates and logistic numbers share this one presenter. It has no service of
             // the same name, so its service interfaces are whatever its constructor asks for.
-            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
-            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
-            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
+            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
 
-            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
-            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             // This is the single presenter for order printing. The separate delivery and logistics
             // print services are chosen inside the services, not by registering more presenters.
             //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
-            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
-            builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
-            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            //[not built] builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
+            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<OrderListService>().As<IOrderListService>();
 
-            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
@@ -33,15 +33,15 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<ExportOrderService>().As<IExportOrderService>();
 
-            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
 
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
-            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
 
-            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
 
             // The interface name here is IInvoiceTemService, not IInvoiceTmpService. Consumers
             // must ask for it under that exact name.
@@ -49,7 +49,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
 
-            builder.Register<PrintSetService>().As<IPrintSetService>();
+            //[not built] builder.Register<PrintSetService>().As<IPrintSetService>();
 
             builder.Register<UserConfigService>().As<IUserConfigService>();
 
@@ -59,23 +59,23 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
 
-            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
 
             // One print data access interface serves these three printing services. Each one is
             // resolved through its own interface, so a caller picks the delivery, multi-logistics
             // or single-logistics path by the interface it asks for.
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
-            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             
             // The base print services are registered under their own interfaces as well, so they
             // can be resolved directly as well as being used by the services above.
-            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
-            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
-            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
-            builder.Register<OrderEnterService>().As<IOrderEnterService>();
+            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            //[not built] builder.Register<OrderEnterService>().As<IOrderEnterService>();
         }
     }
 }

@@ -44,6 +44,10 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         ShopData,
         /// <summary>
+        /// 店铺（订单查询工具的叫法）
+        /// </summary>
+        SzSoftShop = ShopData,
+        /// <summary>
         /// 用户数（淘宝/天猫/拍拍订单工具初始化时需要更新）
         /// </summary>
         UserCount,

@@ -16,6 +16,7 @@ namespace Renrafen.CommonUtil
         SQLite = Sqlite,
         SqLite = Sqlite,
         SQLiteDATA = Sqlite,
+        SqlServer2005 = SqlServer,
         Sqlserver = SqlServer,
         SQLServer = SqlServer,
         SQLSERVER = SqlServer,

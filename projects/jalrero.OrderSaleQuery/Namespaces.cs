@@ -10,7 +10,6 @@ namespace jalrero.OrderCommon.Common { }
 namespace jalrero.OrderCommon.Common.PublicControl { }
 namespace jalrero.OrderCommon.Common.Enum { }
 namespace jalrero.OrderSaleQuery.IService.Dzmd { }
-namespace jalrero.OrderSaleQuery.Presenter.Common { }
 namespace jalrero.OrderSaleQuery.Common.WuliuBill { }
 namespace jalrero.OrderSaleQuery.Common.Entity { }
 namespace Jalrero.OrderCommon.Common.Tool { }
@@ -72,7 +71,6 @@ namespace jalrero.Common.DalFactory { }
 namespace jalrero.Controls.DistributionWindow { }
 namespace jalrero.OrderSaleQuery.Common.LogiCloud { }
 namespace jalrero.OrderSaleQuery.DbEntity.Database { }
-namespace jalrero.OrderSaleQuery.DbEntity.Enum { }
 namespace jalrero.OrderSaleQuery.Domain { }
 namespace jalrero.OrderSaleQuery.IPView { }
 namespace jalrero.OrderSaleQuery.View.Properties { }

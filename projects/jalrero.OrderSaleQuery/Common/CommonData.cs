@@ -26,6 +26,9 @@ namespace jalrero.OrderSaleQuery.Common
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
         }
 
+        /// <summary>共用的数据库会话（未设置时 CommonBaseDao 按 ConnString 每次新建）</summary>
+        public static Session Session { get; set; }
+
         /// <summary>工具代码</summary>
         public static string ToolCode { get { return _toolCode; } }
 

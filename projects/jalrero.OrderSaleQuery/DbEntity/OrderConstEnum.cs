@@ -12,7 +12,18 @@ namespace jalrero.OrderSaleQuery.DbEntity
         WAIT_BUYER_CONFIRM_GOODS = 2,  
         TRADE_FINISHED = 3,  
         TRADE_CLOSED = 4,  
-        InRefund = 5
+        InRefund = 5,
+
+        // The names this tool's order list and detail view give the same states
+        WaitBuyerPaid = WAIT_BUYER_PAY,
+        PaidButNotShipped = WAIT_SELLER_SEND_GOODS,
+        HaveBeenShipped = WAIT_BUYER_CONFIRM_GOODS,
+        WaitingPay = WAIT_BUYER_PAY,
+        WaitingSend = WAIT_SELLER_SEND_GOODS,
+        AlreadySend = WAIT_BUYER_CONFIRM_GOODS,
+        WaitingValuation = TRADE_FINISHED,
+        Abolished = TRADE_CLOSED,
+        Refunding = InRefund
     }
     
     public enum LogisticsTypeEnum
@@ -21,6 +32,8 @@ namespace jalrero.OrderSaleQuery.DbEntity
         DummySend=1,
         OnlineSend=2,
         LimitSend=3,
+        // the name this tool's order list gives the send that needs no logistics
+        NoLogistics = DummySend,
     }
 
     /// <summary>

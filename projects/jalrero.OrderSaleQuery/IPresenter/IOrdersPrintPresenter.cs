@@ -72,6 +72,12 @@ namespace jalrero.OrderSaleQuery.IPresenter
         IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
         IAddDzmdInfoPresenter AddDzmdInfoPresenter { get; }
         IAddKdInfoPresenter AddKdInfoPresenter { get; }
+        void StartLogisticsSingleView(IList<Bill_order> billOrderList);
+        void StartLogisticsPluralityView(IList<Bill_order> billOrderList);
+        void StartDeliveryAndLogisticsSingleView(IList<Bill_order> billOrderList);
+        void StartDeliveryAndLogisticsPluralityView(IList<Bill_order> billOrderList);
+        void StartDeliveryView(IList<Bill_order> billOrderList);
+        void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
         void LogisticsPrinted(IList<Bill_order> _billOrderList, bool isUnite);
         void Dispose();
         Sys_shop GetShopById(int shopId);

@@ -24,7 +24,6 @@ namespace jalrero.OrderSaleQuery.IService
         DataTable GetShowShipCompnay();
         Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
         Sys_shipTemplate GetShipTemplateById(int id);
-        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
         void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
         void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
         IList<Bill_printerToTemplate> GetAllPrinterToTmps();

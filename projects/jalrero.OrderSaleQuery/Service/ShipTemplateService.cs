@@ -149,10 +149,6 @@ namespace jalrero.OrderSaleQuery.Service
             return _dao.GetShipTemplateById(id);
         }
 
-        public void UpdateOrderLogisticNo(IList<Bill_order> listOrder)
-        {
-            _dao.UpdateOrderLogisticNo(listOrder);
-        }
 
         public void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo)
         {
