@@ -49,11 +49,11 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
 
-            //[not built] builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
 
             builder.Register<UserConfigService>().As<IUserConfigService>();
 
-            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
 
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 

@@ -92,3 +92,4 @@ namespace Jalrero.OrderCommon.Common.LogisCenter.Common { }
 namespace Jalrero.OrderCommon.Common.LogisCenter.IDal { }
 namespace Renrafen.App.Common { }
 namespace Renrafen.ToolBox.Tool.ExpressApi.ExpressService { }
+namespace Interop.CaiNiaoPrint { }
