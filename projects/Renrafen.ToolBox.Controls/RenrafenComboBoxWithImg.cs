@@ -17,6 +17,9 @@ namespace Renrafen.ToolBox.Controls
             this.ItemHeight = 18;
         }
 
+        // An item with an image and no name (the order query tool's remark flags) has no text: Mono cannot create the window of a null text.
+        public override string Text { get { return base.Text ?? string.Empty; } set { base.Text = value; } }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             e.DrawBackground();

@@ -221,3 +221,10 @@ INSERT INTO sys_sysInfo (id, name, del) VALUES (59, '快手', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (61, '美团团好货', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (63, '饿了么', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1066, '抖音厂家代发', 0);
+-- 快递公司（基础数据；订单查询工具的订单列表按它列出快递公司）：id 为各快递公司在程序中的编号（订单工具的 LogisticsCompanyEnum）
+INSERT OR IGNORE INTO sys_shipCompany (id, name, code, del) VALUES (1, 'EMS', 'EMS', 0);
+INSERT OR IGNORE INTO sys_shipCompany (id, name, code, del) VALUES (2, '申通快递', 'STO', 0);
+INSERT OR IGNORE INTO sys_shipCompany (id, name, code, del) VALUES (3, '圆通速递', 'YTO', 0);
+INSERT OR IGNORE INTO sys_shipCompany (id, name, code, del) VALUES (4, '中通快递', 'ZTO', 0);
+INSERT OR IGNORE INTO sys_shipCompany (id, name, code, del) VALUES (10, '顺丰速运', 'SF', 0);
+INSERT OR IGNORE INTO sys_shipCompany (id, name, code, del) VALUES (12, '韵达快递', 'YUNDA', 0);
