@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text.RegularExpressions;
+using Autofac;
+using jalrero.OrderSaleQuery.Common;
+using jalrero.OrderSaleQuery.DbEntity;
+using jalrero.OrderSaleQuery.DbEntity.ViewEntity;
+using jalrero.OrderSaleQuery.IService;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace jalrero.OrderSaleQuery.Tests
+{
+    /// <summary>
+    /// The shell's shops and settings as the tool reads them through ToolServer: the shops given, every setting at its default.
+    /// </summary>
+    public class ShellData : RealProxy
+    {
+        private readonly IList<Sys_shop> _shops;
+
+        private ShellData(Type type, IList<Sys_shop> shops) : base(type)
+        {
+            _shops = shops;
+        }
+
+        public static void Start(params Sys_shop[] shops)
+        {
+            ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
+            ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            IMethodCallMessage call = (IMethodCallMessage)msg;
+            object result;
+            switch (call.MethodName)
+            {
+                case "GetShops": result = _shops; break;
+                case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
+                default: throw new NotSupportedException(call.MethodName);
+            }
+            return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them: it reads the orders that the order tools keep in their own
+    /// databases (Tool/ORDERPRINT/DB/nsdata.sdf for Taobao, Tool/ZYORDER/... for Tmall shops), one database per platform, beside its own
+    /// (the export fields). The databases get the tables of the tool's script (UpdateDbSql), as the shell's UpgradeToolDb gives them.
+    /// </summary>
+    public class OrderQueryJobTests : IDisposable
+    {
+        private readonly string _toolDir;
+        private readonly List<string> _made = new List<string>();
+
+        public OrderQueryJobTests()
+        {
+            // The order modules find an order tool's database beside the folder they were loaded from (SessionHelper).
+            _toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            ShellData.Start(Shop(7, 1, 0), Shop(8, 1, 0), Shop(9, 1, 1));
+            CommonData.Session = MakeDb(Path.Combine(_toolDir, "ORDERQUERY", "DB", "nsdata.sdf"));
+        }
+
+        public void Dispose()
+        {
+            CommonData.Session = null;
+            foreach (string dir in _made)
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        private Session MakeDb(string file)
+        {
+            string dir = Path.GetDirectoryName(Path.GetDirectoryName(file));
+            if (!Directory.Exists(dir))
+            {
+                _made.Add(dir);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            Session session = new Session(DbTypeEnum.Sqlite, "Data Source=" + file);
+            foreach (Match m in Regex.Matches(UpdateDbSql.GetUpdateSql(), "<sql[^>]*>(.*?)</sql>", RegexOptions.Singleline))
+            {
+                session.ExecuteNonQuery(m.Groups[1].Value);
+            }
+            return session;
+        }
+
+        private Session OrderDb(string tool)
+        {
+            return MakeDb(Path.Combine(_toolDir, tool, "DB", "nsdata.sdf"));
+        }
+
+        private static int AddOrder(Session db, int shopId, string code, string nick, string receiver, string mobile, string product)
+        {
+            db.ExecuteNonQuery("insert into bill_order (shopid, ordercode, buyernick, buyername, receivername, receivermobile, productname, state, isdelete) values ({0}, {1}, {2}, {3}, {4}, {5}, {6}, 1, 0)",
+                shopId, code, nick, nick, receiver, mobile, product);
+            int id = db.ExecuteScalarToInt("select max(id) from bill_order");
+            db.ExecuteNonQuery("insert into bill_orderProduct (bill_order_id, ordercode, productname, nums) values ({0}, {1}, {2}, 2)", id, code, product);
+            return id;
+        }
+
+        private static Sys_shop Shop(int id, int sysId, int isTmall)
+        {
+            return new Sys_shop { Id = id, Sysid = sysId, Istmall = isTmall };
+        }
+
+        [Fact]
+        public void QueryFindsTheShopsOrdersByItsConditions()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            AddOrder(taobao, 7, "T1002", "小红", "李红", "13900000002", "盘子");
+            AddOrder(taobao, 8, "T2001", "小明", "王小明", "13800000001", "碗");
+
+            IOrderListService service = ObjectGetter.GetService<IOrderListService>();
+            IList<Bill_order> found = service.GetBillListBy(Shop(7, 1, 0), "小明", "", "", "", "");
+            Assert.Equal(new[] { "T1001" }, found.Select(o => o.Ordercode).ToArray());
+
+            // The grid gets the found orders with the tool's columns.
+            OrderGridColumnAndDataEntity grid = service.GetOrderListColumnAndData(found);
+            Assert.Equal("T1001", grid.billOrderList.Single().Ordercode);
+        }
+
+        [Fact]
+        public void OrderDetailReadsTheOrderAndItsItemsFromItsPlatformsDatabase()
+        {
+            int id = AddOrder(OrderDb("ORDERPRINT"), 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+
+            OrderAndProductDetailEntity detail = ObjectGetter.GetService<IOrderListService>().GetOrderDetailInfoByOrderId(1, id);
+            Assert.Equal("T1001", detail.billOrder.Ordercode);
+            Assert.Equal("杯子", detail.billOrderProductList.Single().Productname);
+        }
+
+        [Fact]
+        public void ExportTurnsTheChosenOrdersOfEachPlatformIntoTheExportFieldsTable()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int second = AddOrder(taobao, 7, "T1002", "小红", "李红", "13900000002", "盘子");
+            int tmall = AddOrder(OrderDb("ZYORDER"), 9, "M3001", "阿强", "张强", "13700000003", "锅");
+
+            // (The export keeps each order's database by the order's id alone, so two platforms' orders of the same id cannot go in one export.)
+            DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(
+                new Dictionary<int, IList<int>> { { 1, new List<int> { second } }, { 0, new List<int> { tmall } } });
+            Assert.Contains("订单编号", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new[] { "M3001", "T1002" }, table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["订单编号"])).OrderBy(c => c).ToArray());
+        }
+    }
+}
