@@ -157,5 +157,39 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Contains("订单编号", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "M3001", "T1002" }, table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["订单编号"])).OrderBy(c => c).ToArray());
         }
+
+        [Fact]
+        public void WithNoShopEveryPlatformOfTheShopsIsQueriedAndATmallShopReadsTheTmallDatabase()
+        {
+            AddOrder(OrderDb("ORDERPRINT"), 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            AddOrder(OrderDb("ZYORDER"), 9, "M3001", "小明", "张强", "13700000003", "锅");
+            IOrderListService service = ObjectGetter.GetService<IOrderListService>();
+
+            // No shop chosen: the platforms of the shell's shops (Taobao here) and the Tmall database (0), in that order.
+            Assert.Equal(new[] { 1, 0 }, service.GetAllSysId().ToArray());
+            Assert.Equal(new[] { "T1001", "M3001" }, service.GetBillListBy(null, "小明", "", "", "", "").Select(o => o.Ordercode).ToArray());
+
+            // A Tmall shop's orders are in the Tmall database, whatever its platform id says.
+            Assert.Equal("M3001", service.GetBillListBy(Shop(9, 1, 1), "", "", "", "", "").Single().Ordercode);
+            // A platform whose order tool has no database yet gives no list (the order list then stays as it was).
+            Assert.Null(service.GetBillListBy(Shop(5, 26, 0), "", "", "", "", ""));
+        }
+
+        [Fact]
+        public void TheConditionsMatchPartsOfTheirFieldsAndTheNameMatchesBuyerOrReceiver()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            AddOrder(taobao, 7, "T1002", "小红", "李红", "13900000002", "盘子");
+            IOrderListService service = ObjectGetter.GetService<IOrderListService>();
+            Func<string, string, string, string, string[]> find = (name, code, phone, nick) =>
+                service.GetBillListBy(Shop(7, 1, 0), nick, name, code, "", phone).Select(o => o.Ordercode).ToArray();
+
+            Assert.Equal(new[] { "T1001" }, find("王小", "", "", ""));
+            Assert.Equal(new[] { "T1002" }, find("小红", "", "", ""));
+            Assert.Equal(new[] { "T1001", "T1002" }, find("", "T100", "", ""));
+            Assert.Equal(new[] { "T1002" }, find("", "", "0002", ""));
+            Assert.Empty(find("", "T1001", "", "小红"));
+        }
     }
 }
