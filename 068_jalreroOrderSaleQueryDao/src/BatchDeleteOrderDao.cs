@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using jalrero.OrderSaleQuery.IDao;
 using jalrero.OrderSaleQuery.DbEntity;
 using Open.Paipai.Util;
+using Log = Open.Paipai.Util.Log;
 using jalrero.OrderSaleQuery.DbEntity;
 using System.IO;
 using Renrafen.CommonUtil;

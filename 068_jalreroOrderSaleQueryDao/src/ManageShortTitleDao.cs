@@ -4,6 +4,7 @@ using System.Linq;
 using jalrero.OrderSaleQuery.IDao;
 using jalrero.OrderSaleQuery.DbEntity;
 using Open.Paipai.Util;
+using Log = Open.Paipai.Util.Log;
 using System.Data.SqlClient;
 using Renrafen.CommonUtil;
 using jalrero.OrderSaleQuery.Common;
