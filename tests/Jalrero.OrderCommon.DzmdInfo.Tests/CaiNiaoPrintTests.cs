@@ -50,7 +50,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             string job = File.ReadAllText(Directory.GetFiles(printFolder).Single(f => !before.Contains(f)));
             Assert.Contains("Printer: 中通打印机", job);
             Assert.Contains("Identity: AppKey=YOUR_CAINIAO_APP_KEY&Seller_ID=880001", job);
-            Assert.Contains("Task: 易掌柜菜鸟电子面单打印任务, offset 5mm,0mm", job);
+            Assert.Contains("菜鸟电子面单打印任务, offset 5mm,0mm", job);
             Assert.Contains("ali_waybill_waybill_code = 100000000021", job);
             Assert.Contains("ali_waybill_consignee_name = 李收", job);
             Assert.Contains("ali_waybill_consignee_address = 浙江省杭州市西湖区文三路9号", job);

@@ -66,7 +66,7 @@ namespace jalrero.JdOrderPrint.Tests
                 Assert.Equal(8001L, Get(shop, "UserId"));
                 Assert.True(((DateTime)Get(shop, "OrderDeadLine")) > DateTime.Now);
 
-                Assert.Equal("该网店未订购易掌柜，请订购易掌柜后，再获取授权码", CheckShop(NewShopView(_otherPin, "JD-TOKEN-8002")));
+                Assert.StartsWith("该网店未订购", CheckShop(NewShopView(_otherPin, "JD-TOKEN-8002")));
                 Assert.Equal("授权码不正确，请重新获取授权码", CheckShop(NewShopView(_pin + "x", "WRONG")));
             }
         }

@@ -9,7 +9,7 @@ using Renrafen.ToolBox.Common;
 namespace Renrafen.ToolBox.View
 {
     /// <summary>
-    /// 快递鸟授信提醒：显示授信额度和会员编号，“立即开通”以保存的易掌柜账号提交订购
+    /// 快递鸟授信提醒：显示授信额度和会员编号，“立即开通”以保存的账号提交订购
     /// </summary>
     public class KdnCustomMessaeShowView : XtraForm
     {

@@ -184,6 +184,11 @@ namespace jalrero.OrderPrint.View
                 return;
             }
             Bill_deliveryAddress address = (_id > 0 ? Presenter.GetBillDeliveryAddress(_id) : null) ?? new Bill_deliveryAddress();
+            if (_id <= 0)
+            {
+                // A sender typed in here belongs to no shop (the sender lists show it as 本地发货人).
+                address.Shopid = 0;
+            }
             address.Contact = _boxes["Contact"].Text.Trim();
             address.Deliveryname = address.Contact;
             address.Mobile = _boxes["Mobile"].Text.Trim();
