@@ -9,7 +9,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool.ToolScript;
 using jalrero.BatchEdit.DbEntity;
 using Renrafen.ToolBox.Tool.ToolClient;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 using jalrero.BatchEdit.Common;
 

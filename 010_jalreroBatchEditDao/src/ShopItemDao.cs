@@ -5,6 +5,7 @@ using System.Text;
 using jalrero.BatchEdit.IDao;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.DataUtil;
+using Renrafen.CommonUtil;
 
 namespace jalrero.BatchEdit.Dao
 {

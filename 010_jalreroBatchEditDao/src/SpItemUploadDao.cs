@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using jalrero.BatchEdit.IDao;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.DataUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.ToolExtend;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;

@@ -3,7 +3,7 @@ using jalrero.BatchEdit.IDao;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.ToolExtend;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;

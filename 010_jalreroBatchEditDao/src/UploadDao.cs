@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Renrafen.DataUtil;
+using Renrafen.CommonUtil;
 using jalrero.Tool.DbEntity;
 using jalrero.BatchEdit.Common;
 using jalrero.ComModule.DbEntity;

@@ -7,7 +7,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using jalrero.BatchEdit.DbEntity.Enum;
 using jalrero.BatchEdit.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.BatchEdit.DbEntity;
 using System.Windows.Forms;
 

@@ -11,7 +11,7 @@ using jalrero.BatchEdit.IPresenter;
 using jalrero.BatchEdit.DbEntity.Enum;
 using jalrero.BatchEdit.Common;
 using jalrero.BatchEdit.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.BatchEdit.DbEntity.Bean;
 using Renrafen.CommonUtil;
 

@@ -12,7 +12,7 @@ using System.IO;
 using DevExpress.XtraEditors;
 using jalrero.BatchEdit.Common;
 using jalrero.BatchEdit.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.BatchEdit.DbEntity.Enum;
 using System.Reflection;
 namespace jalrero.BatchEdit.Presenter
@@ -103,7 +103,7 @@ namespace jalrero.BatchEdit.Presenter
 
             //下面是通知宿主需要更新的数据类型
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
-            needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.ProductSiteShop);
+            needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.ShopData);
 
             //工具数据初始化    
             CommonData.Initial(toolView, connStr);

@@ -18,6 +18,8 @@ using Renrafen.Tool.ComModule.Batch.ViewEntity;
 using Renrafen.Tool.ComModule.Upload.IPresenter;
 using Renrafen.Tool.ComModule.Upload.ViewEntity;
 using Renrafen.Tool.ComModule.PicMove.IPresenter;
+using IUploadPresenter = jalrero.BatchEdit.IPresenter.IUploadPresenter;
+using ItemEditObjForUpload = jalrero.BatchEdit.IPresenter.ItemEditObjForUpload;
 
 namespace jalrero.BatchEdit.Presenter
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.DbEntity;
+using UploadTypeEnum = jalrero.BatchEdit.DbEntity.Enum.UploadTypeEnum;
 using jalrero.BatchEdit.DbEntity.Enum;
 using jalrero.BatchEdit.IDao;
 using jalrero.BatchEdit.IService;

@@ -241,6 +241,7 @@ namespace Top.Api.Request
     /// <summary>ItemImgUploadRequest</summary>
     public class ItemImgUploadRequest : Top.Api.BaseTopRequest<Top.Api.Response.ItemImgUploadResponse>
     {
+        public long? Id { get; set; }
         public long? NumIid { get; set; }
         public Top.Api.Util.FileItem Image { get; set; }
         public bool? IsMajor { get; set; }

@@ -6,9 +6,12 @@ using System.Collections.Generic;
 namespace Top.Api.Domain
 {
     /// <summary>商品SKU（订单工具保存SKU简称时读取其属性名称）</summary>
-    public class Sku
+    public partial class Sku
     {
         public string Properties { get; set; }
+        public string Price { get; set; }
+        public long Quantity { get; set; }
+        public string OuterId { get; set; }
         /// <summary>SKU属性名称，如 "1627207:28341:颜色:黑色"</summary>
         public string PropertiesName { get; set; }
     }

@@ -74,7 +74,10 @@ CREATE TABLE IF NOT EXISTS sp_item (
   aftersaleid integer,
   marketprice decimal(18,2),
   attachimages nvarchar(4000) null,
-  is3d nvarchar(50) null
+  is3d nvarchar(50) null,
+  listtime datetime,
+  delisttime datetime,
+  synchdetail int
 );
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
@@ -332,7 +335,10 @@ CREATE TABLE IF NOT EXISTS sp_waitDownloadItem (
   id integer primary key autoincrement,
   downloadstate integer,
   onlinekey nvarchar(4000),
-  shopid integer
+  shopid integer,
+  name nvarchar(4000),
+  detailurl nvarchar(4000),
+  taskid int
 );
 CREATE TABLE IF NOT EXISTS qq_precedence (
   id integer primary key autoincrement,
@@ -350,7 +356,10 @@ CREATE TABLE IF NOT EXISTS sp_task (
   remark nvarchar(4000),
   datatype integer,
   uploadstate int default 0,
-  modifytime datetime
+  modifytime datetime,
+  shopaccount nvarchar(200),
+  istmall int,
+  createtime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
   id integer primary key autoincrement,
@@ -387,3 +396,23 @@ CREATE TABLE IF NOT EXISTS cp_sellproPic (
   pic nvarchar(2000),
   props nvarchar(2000)
 );
+CREATE TABLE IF NOT EXISTS historydata (
+  id integer primary key autoincrement,
+  shopid int,
+  sysid int,
+  onlinekey nvarchar(100),
+  itemname nvarchar(200),
+  itemcode nvarchar(100),
+  detailurl nvarchar(500),
+  modifytime datetime
+);
+CREATE TABLE IF NOT EXISTS shop_item (id integer primary key autoincrement, shopid int null, sysid int null,
+  onlinekey nvarchar(100) null, name nvarchar(200) null, code nvarchar(100) null, state int null,
+  onsell nvarchar(10) null, onselldate datetime null, onsellhour nvarchar(10) null, onsellmin nvarchar(10) null,
+  listtime datetime null, delisttime datetime null, validdate nvarchar(10) null,
+  shopsortids nvarchar(1000) null, shopsortnames nvarchar(2000) null,
+  syssortid int null, syssortkeys nvarchar(100) null, syssortname nvarchar(200) null,
+  photo nvarchar(500) null, isrmd nvarchar(10) null, nums int null, price decimal(18,2) null, showurl nvarchar(500) null,
+  shipway nvarchar(50) null, shipwayname nvarchar(100) null, useshiptpl nvarchar(10) null, shiptplid nvarchar(50) null,
+  shipslow decimal(18,2) null, shipfast decimal(18,2) null, shipems decimal(18,2) null,
+  del int null default 0, modifydate datetime null);
