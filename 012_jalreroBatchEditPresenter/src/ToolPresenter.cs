@@ -99,6 +99,7 @@ namespace jalrero.BatchEdit.Presenter
                                     + Encoding.UTF8.GetString(Convert.FromBase64String(CommonConst.CryptKey))
                                     + ";Max Database Size = 2048; Max Buffer Size = 2048";
             //下面语句帮助工具进行数据库初始化,参数1：工具代码，参数2：数据库连接文本，参数3：数据库更新Sql
+            ItemTables.Create(connStr);
             UpgradeToolDb.UpgardeToolDb(toolView.Code, connStr,UpdateDbSql.GetUpdateSql());
 
             //下面是通知宿主需要更新的数据类型
