@@ -82,6 +82,7 @@ namespace jalrero.BatchEdit.Dao
             if (sp_foodSecurity == null || string.IsNullOrEmpty(sp_foodSecurity.Factory))
                 return;
             sp_foodSecurity.Itemid = itemId;
+            sp_foodSecurity.Id = 0;
             session.Insert(sp_foodSecurity);
         }
 
@@ -92,6 +93,7 @@ namespace jalrero.BatchEdit.Dao
             foreach (Sp_sellProperty item in iList)
             {
                 item.Itemid = itemId;
+                item.Id = 0;
                 session.Insert(item);
             }
         }
@@ -107,6 +109,7 @@ namespace jalrero.BatchEdit.Dao
                     item.Name = item.Name.Substring(0,100);
                 }
                 item.Itemid = itemId;
+                item.Id = 0;
                 session.Insert(item);
             }
         }
@@ -116,6 +119,7 @@ namespace jalrero.BatchEdit.Dao
             if (sp_sysSort == null)
                 return;
             sp_sysSort.Itemid = itemId;
+            sp_sysSort.Id = 0;
             session.Insert(sp_sysSort);
         }
 
@@ -126,6 +130,7 @@ namespace jalrero.BatchEdit.Dao
             foreach (Sp_shopSort item in spShopSortList)
             {
                 item.Itemid = itemId;
+                item.Id = 0;
                 session.Insert(item);
             }
         }
@@ -135,6 +140,7 @@ namespace jalrero.BatchEdit.Dao
             if (sp_itemContent == null)
                 return;
             sp_itemContent.Itemid = itemId;
+            sp_itemContent.Id = 0;
             session.Insert(sp_itemContent);
         }
 
@@ -145,6 +151,7 @@ namespace jalrero.BatchEdit.Dao
             foreach (Sp_pictures item in spPicturesList)
             {
                 item.Itemid = itemId;
+                item.Id = 0;
                 session.Insert(item);
             }
         }

@@ -220,3 +220,5 @@ INSERT INTO sys_sysInfo (id, name, del) VALUES (59, '快手', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (61, '美团团好货', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (63, '饿了么', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1066, '抖音厂家代发', 0);
+INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, 0, '服饰', '16', '0', '服饰', 1, 0, 1, 0, 0);
+INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, (SELECT id FROM sys_sysSort WHERE sysId = 1 AND keys = '16'), 'T恤', '50000436', '16', '服饰>>T恤', 2, 0, 1, 0, 0);
