@@ -131,7 +131,8 @@ namespace MarketServer
             }
             HashSet<string> keep = new HashSet<string>(fields.Split(',').Select(f => f.Trim().Split('.')[0]));
             JObject result = new JObject();
-            foreach (JProperty property in item.Properties().Where(p => keep.Contains(p.Name)))
+            // a list is asked by its element's name (sku -> skus, item_img -> item_imgs, prop_img -> prop_imgs)
+            foreach (JProperty property in item.Properties().Where(p => keep.Contains(p.Name) || (p.Value is JArray && keep.Contains(p.Name.TrimEnd('s')))))
             {
                 result[property.Name] = property.Value.DeepClone();
             }

@@ -222,3 +222,5 @@ INSERT INTO sys_sysInfo (id, name, del) VALUES (63, '饿了么', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1066, '抖音厂家代发', 0);
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, 0, '服饰', '16', '0', '服饰', 1, 0, 1, 0, 0);
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, (SELECT id FROM sys_sysSort WHERE sysId = 1 AND keys = '16'), 'T恤', '50000436', '16', '服饰>>T恤', 2, 0, 1, 0, 0);
+INSERT INTO sys_sysAddress (sysId, addrCode, address, parentId, parentCode, levels, del) VALUES (1, '浙江', '浙江', 0, '', 1, 0);
+INSERT INTO sys_sysAddress (sysId, addrCode, address, parentId, parentCode, levels, del) VALUES (1, '杭州', '杭州', (SELECT id FROM sys_sysAddress WHERE sysId = 1 AND addrCode = '浙江'), '浙江', 2, 0);
