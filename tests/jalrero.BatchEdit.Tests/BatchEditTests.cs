@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.BatchEdit.Common;
+using jalrero.BatchEdit.DbEntity.Enum;
+using jalrero.BatchEdit.IPresenter;
+using jalrero.BatchEdit.IService;
+using jalrero.BatchEdit.View;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.ItemCheck.IService;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+using UploadTypeEnum = jalrero.BatchEdit.DbEntity.Enum.UploadTypeEnum;
+
+// The tests share the tool's database and the program's container: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.BatchEdit.Tests
+{
+    /// <summary>
+    /// BatchEdit as the shell runs it: the shell's container, database and ToolServer, the registers of the tool's folder,
+    /// the tool initialised by its ToolPresenter; a Taobao shop whose items the marketplace stand-in holds.
+    /// </summary>
+    public class BatchEditTests
+    {
+        private const string Items = "["
+            + "{\"num_iid\":301,\"nick\":\"tb-edit\",\"title\":\"纯棉T恤\",\"outer_id\":\"T1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"39.00\",\"cid\":50000436,\"seller_cids\":\",9001,\","
+            + "\"desc\":\"<p>纯棉T恤，舒适透气</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3011,\"url\":\"http://img.example/301.jpg\",\"position\":0}]},"
+            + "{\"num_iid\":302,\"nick\":\"tb-edit\",\"title\":\"牛仔裤\",\"outer_id\":\"J2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"129.00\",\"cid\":50000436,\"seller_cids\":\",9001,\","
+            + "\"desc\":\"<p>直筒牛仔裤，耐穿</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3021,\"url\":\"http://img.example/302.jpg\",\"position\":0}]}]";
+
+        [Fact]
+        public void TheToolFolderLoadsAndItsStepsResolve()
+        {
+            StartShellWithTool();
+            foreach (Type presenter in new[] { typeof(IStartBatchEditPresenter), typeof(IFirstStepSelectShopPresenter), typeof(ISecondStepSelectEditItemPresenter),
+                typeof(IDownLoadItemDetailPresemter), typeof(IThirdStepEditItemPresenter), typeof(IUploadPresenter), typeof(IUploadResultPresenter), typeof(IOperateTipViewPresenter) })
+            {
+                Assert.NotNull(ObjectGetter.Container.Resolve(presenter));
+            }
+            // A Taobao shop's details are downloaded by the Taobao service, its changes sent by the Taobao update service.
+            Assert.Equal("DownLoadItemDetailTaobaoService", ObjectGetter.GetServiceByName<IDownLoadItemDetailService>(SysInfoEnum.JalreRo.ToString()).GetType().Name);
+            Assert.Equal("ItemUpdateTaobaoService", ObjectGetter.GetServiceByName<IUploadBaseService>(new UploadTypeInfo().GetUploadTypeEnumByType((int)UploadTypeEnum.TaobaoItemUloader).ToString()).GetType().Name);
+        }
+
+        [Fact]
+        public void TheChosenItemsDetailsAreDownloadedIntoTheTaskAndItsOriginal()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sp_task task = NewTask(market);
+
+                Download(task, "301");
+
+                IList<Sp_item> items = ObjectGetter.GetService<IUploadService>().GetSpItemListByTaskId(task.Id);
+                Sp_item item = Assert.Single(items);
+                Assert.Equal("纯棉T恤", item.Name);
+                Assert.Equal("T1", item.Code);
+                Assert.Equal("浙江", item.Provincename);
+                // The original is kept in the task below, to compare the changes against.
+                Assert.Equal("纯棉T恤", Assert.Single(ObjectGetter.GetService<IUploadService>().GetSpItemListByTaskId(task.Id - 1)).Name);
+            }
+        }
+
+        [Fact]
+        public void SubmittedChangesAreWrittenToTheShopsItems()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sp_task task = NewTask(market);
+                Download(task, "301", "302");
+                IUploadService upload = ObjectGetter.GetService<IUploadService>();
+                Sp_item edited = upload.GetSpItemListByTaskId(task.Id).Single(i => i.Onlinekey == "301");
+                edited.Name = "纯棉T恤 2027新款";
+                edited.Price = 35.5m;
+                new Session(DbTypeEnum.Access, CommonData.ConnString).UpdateByKey(edited, edited.Id);
+
+                upload.InsertUploadTaskDetail(upload.GetSpItemListByTaskId(task.Id));
+                int success = -1, fail = -1;
+                upload.UploadEnded += (s, f) => { success = s; fail = f; };
+                upload.StartUpload(task.Id);
+                Pump(() => success >= 0);
+
+                JObject item = (JObject)JArray.Parse(market.Read("taobao", "items")).Single(i => (string)i["num_iid"] == "301");
+                Assert.Equal("纯棉T恤 2027新款", (string)item["title"]);
+                Assert.Equal(35.5m, (decimal)item["price"]);
+                Assert.Equal(0, fail);
+                Assert.Equal(2, upload.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, task.Id));
+            }
+        }
+
+        [Fact]
+        public void TheLastOperationIsToldByTheStepTheTaskReached()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sp_task task = NewTask(market);
+                ISpTaskService tasks = ObjectGetter.GetService<ISpTaskService>();
+                Assert.Contains("还没选择商品", tasks.GetLastOperateInfo(task));
+                task.Uploadstate = (int)Sp_task.UploadStateEnum.eSelectItem;
+                Assert.Contains("正在选择网店", tasks.GetLastOperateInfo(task));
+                task.Uploadstate = (int)Sp_task.UploadStateEnum.eUploadData;
+                // Nothing waits or failed: the task cannot go on.
+                Assert.Equal("上传过程出现异常，请重新开始", tasks.GetLastOperateInfo(task));
+                Assert.Equal(string.Empty, tasks.GetLastOperateInfo(null));
+            }
+        }
+
+        /// <summary>
+        /// The stand-in's shop and items; the shell and tool started; a new task for the shop, as the first step makes it.
+        /// </summary>
+        private static Sp_task NewTask(MarketSite market)
+        {
+            market.Put("taobao", "shops", "[{\"user_id\":8001,\"nick\":\"tb-edit\",\"type\":\"C\",\"session\":\"TOKEN-8001\"}]");
+            market.Put("taobao", "items", Items);
+            int shopId = StartShellWithTool();
+            Sys_shop shop = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetEntityByKey<Sys_shop>(shopId);
+            ObjectGetter.GetService<ISpTaskService>().DeleteAllTask();
+            CommonData.Task = ObjectGetter.GetService<ISpTaskService>().AddTask(shop);
+            return CommonData.Task;
+        }
+
+        /// <summary>
+        /// The Taobao detail download of these items (as the second step hands them on), to its end.
+        /// </summary>
+        private static void Download(Sp_task task, params string[] onlinekeys)
+        {
+            IList<Sp_waitDownloadItem> wait = onlinekeys.Select(k => new Sp_waitDownloadItem { Onlinekey = k, Shopid = task.Shopid, Sysid = task.Sysid, Taskid = task.Id }).ToList();
+            ObjectGetter.GetService<IShopItemService>().AddWaitDownLoadItem(wait);
+            IDownLoadItemDetailService download = ObjectGetter.GetServiceByName<IDownLoadItemDetailService>(SysInfoEnum.JalreRo.ToString());
+            bool ended = false;
+            download.DownloadEnd += () => ended = true;
+            download.StartDownload(wait);
+            Pump(() => ended);
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder with its database, the registers of the tool and its modules run into its
+        /// container and the tool initialised; a Taobao shop of tb-edit saved in the shell. Answers the shop's id.
+        /// </summary>
+        private static int StartShellWithTool()
+        {
+            Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            Call(programPresenter, "InitialToolServer");
+            // The tool folder as the shell loads it: every assembly there, the tool and the modules it ships.
+            foreach (string dll in Directory.GetFiles(Path.GetDirectoryName(typeof(ToolView).Assembly.Location), "*.dll")
+                .Where(f => Path.GetFileName(f).StartsWith("jalrero.BatchEdit") || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.")))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.LoadFrom(dll)).Build(ObjectGetter.Container);
+            }
+
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 1;
+            shop.Name = "tb-edit";
+            shop.Username = "tb-edit";
+            shop.Authcode = RijndaelCrypt.EncryptTo("TOKEN-8001");
+            shop.R2_expires_in = DateTime.Now.AddDays(30);
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+
+            IList<ToolBaseDataTypeEnum> baseData;
+            ObjectGetter.GetPresenter<IToolPresenter>().OnInitialTool(out baseData, new ToolView { Code = "BATCHEDIT" });
+            return shopId;
+        }
+
+        /// <summary>
+        /// Runs this thread's messages (the workers' calls through ToolServer.InvokeLabel) until the condition holds.
+        /// </summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}
