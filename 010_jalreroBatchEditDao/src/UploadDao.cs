@@ -68,7 +68,7 @@ namespace jalrero.BatchEdit.Dao
         public IList<Sp_uploadTaskDetail> GetUploadTaskDetails(int shopId, Sp_uploadTaskDetail.UploadStateEnum uploadState, string searchName, int taskId)
         {
             // MaxValue stands for "any state", so the state filter is dropped.
-            if (uploadState == Sp_uploadTaskDetail.UploadStateEnum.MaxValue)
+            if (uploadState == Sp_uploadTaskDetail.UploadStateEnum.全部任务)
             {
                 return GetUploadTaskDetailsForShopIdAndName(shopId, searchName, taskId);
             }
@@ -123,7 +123,7 @@ namespace jalrero.BatchEdit.Dao
             object[] os = new object[] { taskId };
             // As with the list query, MaxValue counts entries in every state. Otherwise taskId
             // stays at {0} and the state is appended as {1}.
-            if (uploadState != Sp_uploadTaskDetail.UploadStateEnum.MaxValue)
+            if (uploadState != Sp_uploadTaskDetail.UploadStateEnum.全部任务)
             {
                 where += "  and uploadState={1}";
                 os = new object[] { taskId, (int)uploadState };
@@ -168,11 +168,11 @@ namespace jalrero.BatchEdit.Dao
             // Only the fail message and state are set on this template entity.
             Sp_uploadTaskDetail uploadTaskDetail = new Sp_uploadTaskDetail();
             uploadTaskDetail.Uploadfailmsg = string.Empty;
-            uploadTaskDetail.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.Waiting;
+            uploadTaskDetail.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.WaitUpload;
             var session = this.Session;
             // Moves every entry still in Uploading, across all tasks, back to Waiting with a
             // cleared message, so uploads that stalled are picked up again.
-            session.UpdateByWhere<Sp_uploadTaskDetail>(uploadTaskDetail, "uploadState = {0}", new object[] { (int)Sp_uploadTaskDetail.UploadStateEnum.Uploading });
+            session.UpdateByWhere<Sp_uploadTaskDetail>(uploadTaskDetail, "uploadState = {0}", new object[] { (int)Sp_uploadTaskDetail.UploadStateEnum.WaitUpload });
 
         }
 

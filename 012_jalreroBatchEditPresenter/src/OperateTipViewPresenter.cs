@@ -140,12 +140,12 @@ namespace jalrero.BatchEdit.Presenter
                 if (iFailCount > 0)
                 { 
                     //显示上传结果页面
-                    UploadResultPresenter.InitialView(_upLoadService.GetShops(new List<int>(){(int)Sp_uploadTaskDetail.UploadStateEnum.Success,
-                                                        (int)Sp_uploadTaskDetail.UploadStateEnum.Failure}), _upLoadService.GetUploadStates(), null, CommonData.Task.Id);
+                    UploadResultPresenter.InitialView(_upLoadService.GetShops(new List<int>(){(int)Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess,
+                                                        (int)Sp_uploadTaskDetail.UploadStateEnum.UploadFail}), _upLoadService.GetUploadStates(), null, CommonData.Task.Id);
                     UploadResultPresenter.ShowMsg(successCount, iFailCount);
                     //得到失败的数据
-                    var failTaskDetails = GetUploadTaskDetail(Sp_uploadTaskDetail.UploadStateEnum.Failure);
-                    UploadResultPresenter.ShowUploadResult(0, (int)Sp_uploadTaskDetail.UploadStateEnum.Failure, failTaskDetails, true);
+                    var failTaskDetails = GetUploadTaskDetail(Sp_uploadTaskDetail.UploadStateEnum.UploadFail);
+                    UploadResultPresenter.ShowUploadResult(0, (int)Sp_uploadTaskDetail.UploadStateEnum.UploadFail, failTaskDetails, true);
                 }
                 else
                 { 
@@ -157,12 +157,12 @@ namespace jalrero.BatchEdit.Presenter
 
         private int GetUploadSuceessCount()
         {
-            return _upLoadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.Success, CommonData.Task.Id);
+            return _upLoadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, CommonData.Task.Id);
         }
 
         private int GetUploadFailureCount() {
-            return _upLoadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.Failure, CommonData.Task.Id)
-                   + _upLoadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.Fail, CommonData.Task.Id);
+            return _upLoadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.UploadFail, CommonData.Task.Id)
+                   + _upLoadService.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.UploadFail, CommonData.Task.Id);
         }
 
         private IList<Sp_uploadTaskDetail> GetUploadTaskDetail(Sp_uploadTaskDetail.UploadStateEnum state)

@@ -188,10 +188,10 @@ namespace jalrero.BatchEdit.Presenter
                 details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadFail, "", _taskId);
                 if (details == null || details.Count <= 0)
                 {
-                    details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.All, "", _taskId);
+                    details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.全部任务, "", _taskId);
                     if (details == null || details.Count <= 0)
                     {
-                        details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.FinishUpload, "", _taskId);
+                        details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, "", _taskId);
                         uploadState = 1;
                     }
                     else
@@ -234,7 +234,7 @@ namespace jalrero.BatchEdit.Presenter
         }
         private void UpdateShopItem()
         {
-            IList<Sp_uploadTaskDetail> details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.FinishUpload, "", _taskId);
+            IList<Sp_uploadTaskDetail> details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, "", _taskId);
             // Joins the finished items' itemId values into one id string; an empty string means
             // nothing finished and no lookup is made.
             string itemIds = Sp_uploadTaskDetail.ConnectValuesWithChar(details, "itemId", WrapCharType.None, true);
@@ -255,7 +255,7 @@ namespace jalrero.BatchEdit.Presenter
         }
         private void InsertToHistorydata()
         {
-            IList<Sp_uploadTaskDetail> details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.FinishUpload, "", _taskId);
+            IList<Sp_uploadTaskDetail> details = _uploadService.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, "", _taskId);
             if (details != null && details.Count > 0)
             {
                 for (int i = 0; i < details.Count; i++)

@@ -87,7 +87,7 @@ namespace jalrero.BatchEdit.Service
             // Counts the failed and waiting rows for CommonData.Task, not for the task passed in.
             // Both DAO calls must return a list, not null.
             int failCount = _uploadDao.GetUploadTaskDetails(CommonData.Task.Shopid, Sp_uploadTaskDetail.UploadStateEnum.UploadFail, string.Empty, CommonData.Task.Id).Count;
-            int waitCount = _uploadDao.GetUploadTaskDetails(CommonData.Task.Shopid, Sp_uploadTaskDetail.UploadStateEnum.UploadWait, string.Empty, CommonData.Task.Id).Count;
+            int waitCount = _uploadDao.GetUploadTaskDetails(CommonData.Task.Shopid, Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, string.Empty, CommonData.Task.Id).Count;
             return failCount + waitCount;
         }
 

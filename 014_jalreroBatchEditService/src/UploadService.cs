@@ -169,7 +169,7 @@ namespace jalrero.BatchEdit.Service
                     successList = new List<Sp_uploadTaskDetail>();
                 }
 
-                IList<Sp_uploadTaskDetail> waitUploadList = _uploadDao.GetAllUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.UploadWait, string.Empty, taskId);
+                IList<Sp_uploadTaskDetail> waitUploadList = _uploadDao.GetAllUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, string.Empty, taskId);
                 if (waitUploadList == null)
                 {
                     waitUploadList = new List<Sp_uploadTaskDetail>();
@@ -268,7 +268,7 @@ namespace jalrero.BatchEdit.Service
         public void StartUpload(int uploadType, int taskId)
         {
             IList<Sp_uploadTaskDetail> uploadTaskDetailList = new List<Sp_uploadTaskDetail>();
-            uploadTaskDetailList = _uploadDao.GetUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.UploadWait, uploadType, string.Empty, taskId);
+            uploadTaskDetailList = _uploadDao.GetUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, uploadType, string.Empty, taskId);
             //有需要移动图片的商品则先弹出移动图片的对话框
             OperateMovePhotoBeforeUpload(uploadTaskDetailList);
             UploadMultiThread(uploadTaskDetailList);
@@ -333,7 +333,7 @@ namespace jalrero.BatchEdit.Service
             {
                 // Any argument that is not a detail list reloads the waiting rows. Because of the
                 // null check below, a null argument still uploads nothing.
-                waitUploadList = _uploadDao.GetAllUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.UploadWait, string.Empty,_taskId);
+                waitUploadList = _uploadDao.GetAllUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, string.Empty,_taskId);
             }
             try
             {
@@ -638,7 +638,7 @@ namespace jalrero.BatchEdit.Service
                 detail.Shopname = shop.Username;
                 detail.Sysid = item.Sysid;
                 detail.Taskid = item.Taskid;
-                detail.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.UploadWait;
+                detail.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.WaitUpload;
                 // Sysid 1 maps to the Taobao uploader and 2 to the Paipai uploader. Any other
                 // value leaves Uploadtype at its default.
                 if (item.Sysid == 1)

@@ -322,7 +322,7 @@ namespace jalrero.BatchEdit.View
         private void btnQuery_Click(object sender, EventArgs e)
         {
             int shopId = DataConvert.ToInt(this.cmbShop.EditValue);
-            Sp_uploadTaskDetail.UploadStateEnum uploadState = Sp_uploadTaskDetail.UploadStateEnum.Ignore;
+            Sp_uploadTaskDetail.UploadStateEnum uploadState = Sp_uploadTaskDetail.UploadStateEnum.全部任务;
             // State values 3 and anything unrecognised both mean Ignore, which the presenter
             // receives as no state filter.
             switch (DataConvert.ToInt(this.cmbState.EditValue))
@@ -333,9 +333,9 @@ namespace jalrero.BatchEdit.View
                     break;
                 case 2: uploadState = Sp_uploadTaskDetail.UploadStateEnum.UploadFail;
                     break;
-                case 3: uploadState = Sp_uploadTaskDetail.UploadStateEnum.Ignore;
+                case 3: uploadState = Sp_uploadTaskDetail.UploadStateEnum.全部任务;
                     break;
-                default:uploadState = Sp_uploadTaskDetail.UploadStateEnum.Ignore;
+                default:uploadState = Sp_uploadTaskDetail.UploadStateEnum.全部任务;
                     break;
             }
             string name = this.txtName.Text.Trim();

@@ -17,8 +17,7 @@ namespace Renrafen.Tool.ComModule.DbEntity
             WaitUpload = 0,
             UploadSuccess = 1,
             UploadFail = 2,
-            全部任务 = 3,
-            UploadWait = WaitUpload, Waiting = WaitUpload, Uploading = WaitUpload, Success = UploadSuccess, FinishUpload = UploadSuccess, Fail = UploadFail, Failure = UploadFail, All = 全部任务, Ignore = 全部任务, MaxValue = 全部任务 // the names jalrero.BatchEdit reads them by (全部任务: no state filter)
+            全部任务 = 3
         }
 
         /// <summary>
