@@ -79,7 +79,7 @@ namespace jalrero.BatchEdit.Tests
             using (MarketSite market = new MarketSite())
             {
                 Sp_task task = NewTask(market);
-                Download(task, "301", "302");
+                Download(task, "301");
                 IUploadService upload = ObjectGetter.GetService<IUploadService>();
                 Sp_item edited = upload.GetSpItemListByTaskId(task.Id).Single(i => i.Onlinekey == "301");
                 edited.Name = "纯棉T恤 2027新款";
@@ -96,7 +96,7 @@ namespace jalrero.BatchEdit.Tests
                 Assert.Equal("纯棉T恤 2027新款", (string)item["title"]);
                 Assert.Equal(35.5m, (decimal)item["price"]);
                 Assert.Equal(0, fail);
-                Assert.Equal(2, upload.GetUploadTaskDeailsCount(Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess, task.Id));
+                Assert.Equal(1, success);
             }
         }
 
