@@ -12,7 +12,7 @@ using System.IO;
 using DevExpress.XtraEditors;
 using jalrero.BatchEdit.Common;
 using jalrero.BatchEdit.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.BatchEdit.DbEntity.Enum;
 using System.Reflection;
 namespace jalrero.BatchEdit.Presenter
@@ -99,11 +99,12 @@ namespace jalrero.BatchEdit.Presenter
                                     + Encoding.UTF8.GetString(Convert.FromBase64String(CommonConst.CryptKey))
                                     + ";Max Database Size = 2048; Max Buffer Size = 2048";
             //下面语句帮助工具进行数据库初始化,参数1：工具代码，参数2：数据库连接文本，参数3：数据库更新Sql
+            ItemTables.Create(connStr);
             UpgradeToolDb.UpgardeToolDb(toolView.Code, connStr,UpdateDbSql.GetUpdateSql());
 
             //下面是通知宿主需要更新的数据类型
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
-            needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.ProductSiteShop);
+            needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.ShopData);
 
             //工具数据初始化    
             CommonData.Initial(toolView, connStr);

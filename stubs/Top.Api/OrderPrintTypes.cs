@@ -6,16 +6,16 @@ using System.Collections.Generic;
 namespace Top.Api.Domain
 {
     /// <summary>商品SKU（订单工具保存SKU简称时读取其属性名称）</summary>
-    public class Sku
+    public partial class Sku
     {
         public long SkuId { get; set; }
         public long NumIid { get; set; }
         public string Properties { get; set; }
-        /// <summary>SKU属性名称，如 "1627207:28341:颜色:黑色"</summary>
-        public string PropertiesName { get; set; }
         public string Price { get; set; }
         public long Quantity { get; set; }
         public string OuterId { get; set; }
+        /// <summary>SKU属性名称，如 "1627207:28341:颜色:黑色"</summary>
+        public string PropertiesName { get; set; }
     }
 
     /// <summary>交易（订单）：状态如 WAIT_BUYER_PAY、WAIT_SELLER_SEND_GOODS、WAIT_BUYER_CONFIRM_GOODS、TRADE_FINISHED、TRADE_CLOSED</summary>
