@@ -9,7 +9,7 @@ using jalrero.ToTaoBaoDataPackage.DbEntity;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.ToTaoBaoDataPackage.Common;
 using Renrafen.CommonUtil;
 using DevExpress.XtraEditors;

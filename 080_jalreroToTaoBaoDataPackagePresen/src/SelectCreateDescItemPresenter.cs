@@ -6,7 +6,7 @@ using jalrero.ToTaoBaoDataPackage.IService;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.DbEntity;
 using jalrero.ToTaoBaoDataPackage.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.ToTaoBaoDataPackage.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;

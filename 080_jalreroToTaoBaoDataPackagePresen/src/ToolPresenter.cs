@@ -6,7 +6,7 @@ using jalrero.ToTaoBaoDataPackage.IView;
 using jalrero.ToTaoBaoDataPackage.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using System.IO;

@@ -13,12 +13,12 @@ namespace jalrero.ToTaoBaoDataPackage.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
+            //[not built] builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
             builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
-            builder.Register<SPTaskDao>().As<ISPTaskDao>();
-            builder.Register<CreateResultDao>().As<ICreateResultDao>();
-            builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
-            builder.Register<PicMoveDao>().As<IPicMoveDao>();
+            //[not built] builder.Register<SPTaskDao>().As<ISPTaskDao>();
+            //[not built] builder.Register<CreateResultDao>().As<ICreateResultDao>();
+            //[not built] builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
+            //[not built] builder.Register<PicMoveDao>().As<IPicMoveDao>();
 
         }
     }

@@ -16,15 +16,15 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             // Registered with no lifetime set, so each resolve gets a new presenter rather than
             // one shared across screens.
             builder.Register<ToolPresenter>().As<IToolPresenter>();
-            builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
-            builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
-            builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
-            builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
+            //[not built] builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
+            //[not built] builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
+            //[not built] builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
+            //[not built] builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
             builder.Register<SelectShopAndItemPresenter>().As<ISelectShopAndItemPresenter>();
             builder.Register<StartWirelessDescPresenter>().As<IStartWirelessDescPresenter>();
-            builder.Register<CreateResultPresenter>().As<ICreateResultPresenter>();
-            builder.Register<PicMoveCheckPrensenter>().As<IPicMoveCheckPrensenter>();
-            builder.Register<PicMovePresenter>().As<IPicMovePresenter>();
+            //[not built] builder.Register<CreateResultPresenter>().As<ICreateResultPresenter>();
+            //[not built] builder.Register<PicMoveCheckPrensenter>().As<IPicMoveCheckPrensenter>();
+            //[not built] builder.Register<PicMovePresenter>().As<IPicMovePresenter>();
             builder.Register<DownLoadResultPresenter>().As<IDownLoadResultPresenter>();
         }
     }

@@ -14,20 +14,20 @@ namespace jalrero.ToTaoBaoDataPackage.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
+            //[not built] builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
             builder.Register<SelectDescItemService>().As<ISelectDescItemService>();
             builder.Register<SPTaskService>().As<ISPTaskService>();
-            builder.Register<CreateResultService>().As<ICreateResultService>();
-            builder.Register<PicMoveCheckService>().As<IPicMoveCheckService>();
-            builder.Register<PicMoveService>().As<IPicMoveService>();
+            //[not built] builder.Register<CreateResultService>().As<ICreateResultService>();
+            //[not built] builder.Register<PicMoveCheckService>().As<IPicMoveCheckService>();
+            //[not built] builder.Register<PicMoveService>().As<IPicMoveService>();
             // Both host services share IPicMoveBaseService, so they are told apart by name; the
             // name is the PicSpaceTypeEnum member's text, and renaming an enum member changes the
             // key callers must resolve by.
-            builder.Register<TaobaoPicsMoveService>().As<IPicMoveBaseService>()
-                    .Named(PicMoveViewEntity.PicSpaceTypeEnum.Taobao.ToString());
+            //[not built] builder.Register<TaobaoPicsMoveService>().As<IPicMoveBaseService>()
+                    //[not built] .Named(PicMoveViewEntity.PicSpaceTypeEnum.Taobao.ToString());
             // A new image host needs its own enum member and a registration named after it here.
-            builder.Register<PicTransWeiboService>().As<IPicMoveBaseService>()
-        .Named(PicMoveViewEntity.PicSpaceTypeEnum.Weibo.ToString());
+            //[not built] builder.Register<PicTransWeiboService>().As<IPicMoveBaseService>()
+        //[not built] .Named(PicMoveViewEntity.PicSpaceTypeEnum.Weibo.ToString());
 
         }
     }
