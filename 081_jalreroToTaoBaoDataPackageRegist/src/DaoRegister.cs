@@ -13,10 +13,10 @@ namespace jalrero.ToTaoBaoDataPackage.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            //[not built] builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
+            builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
             builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
             //[not built] builder.Register<SPTaskDao>().As<ISPTaskDao>();
-            //[not built] builder.Register<CreateResultDao>().As<ICreateResultDao>();
+            builder.Register<CreateResultDao>().As<ICreateResultDao>();
             //[not built] builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
             //[not built] builder.Register<PicMoveDao>().As<IPicMoveDao>();
 

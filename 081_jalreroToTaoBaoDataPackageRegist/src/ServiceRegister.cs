@@ -17,7 +17,7 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             //[not built] builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
             builder.Register<SelectDescItemService>().As<ISelectDescItemService>();
             builder.Register<SPTaskService>().As<ISPTaskService>();
-            //[not built] builder.Register<CreateResultService>().As<ICreateResultService>();
+            builder.Register<CreateResultService>().As<ICreateResultService>();
             //[not built] builder.Register<PicMoveCheckService>().As<IPicMoveCheckService>();
             //[not built] builder.Register<PicMoveService>().As<IPicMoveService>();
             // Both host services share IPicMoveBaseService, so they are told apart by name; the

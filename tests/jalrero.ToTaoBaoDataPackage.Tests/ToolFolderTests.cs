@@ -93,9 +93,9 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
             Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
             Assert.Equal("jalrero.ToTaoBaoDataPackage.View.ToolView", viewType.FullName);
 
-            // The tool's entry presenter and the item-choosing service resolve with what they take (the task steps
+            // The tool's entry presenter, its item-choosing and result services and the Dao that saves a downloaded item resolve with what they take (the task steps
             // need the task Dao, which is left out of the build: see the project file).
-            foreach (string name in new[] { "IPresenter.IToolPresenter", "IService.ISelectDescItemService", "IDao.ISelectDescItemDao" })
+            foreach (string name in new[] { "IPresenter.IToolPresenter", "IService.ISelectDescItemService", "IService.ICreateResultService", "IDao.IDownLoadItemDetailDao" })
             {
                 Type type = tool.GetType("jalrero.ToTaoBaoDataPackage." + name, true);
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
