@@ -15,10 +15,10 @@ namespace jalrero.ToTaoBaoDataPackage.Register
         {
             builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
             builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
-            builder.Register<SPTaskDao>().As<ISPTaskDao>();
+            //[not built] builder.Register<SPTaskDao>().As<ISPTaskDao>();
             builder.Register<CreateResultDao>().As<ICreateResultDao>();
-            builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
-            builder.Register<PicMoveDao>().As<IPicMoveDao>();
+            //[not built] builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
+            //[not built] builder.Register<PicMoveDao>().As<IPicMoveDao>();
 
         }
     }
