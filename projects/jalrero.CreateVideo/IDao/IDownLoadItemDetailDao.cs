@@ -1,0 +1,19 @@
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tool.ComModule.DbEntity;
+using System.Collections.Generic;
+using System;
+using jalrero.CreateVideo.DbEntity;
+using jalrero.CreateVideo.IDao;
+
+namespace jalrero.CreateVideo.IDao
+{
+    /// <summary>
+    /// DownLoadItemDetailDao的接口（由其实现类和调用处写出）
+    /// </summary>
+    public interface IDownLoadItemDetailDao
+    {
+        void UpdateSpWaitDownloadItem(Sp_waitDownloadItem spWaitDownloadItem);
+        void AddSpGenerateItem(Renrafen.ToolBox.DbEntity.Sys_shop shop,Sp_item item);
+    }
+}

@@ -1,0 +1,14 @@
+// Namespaces that this tool's files import with a using directive but take no type from: declared empty here
+// so that those directives resolve (an empty declaration adds nothing to the program and is not seen by other assemblies).
+
+namespace AviFile { }
+
+namespace jalrero.CreateVideo.DbEntity.Enum { }
+
+namespace jalrero.CreateVideo.Common.Enum { }
+
+namespace Renrafen.Tool.ComModule.DbFactory { }
+
+namespace Renrafen.ToolBox.DbFactory { }
+
+namespace jalrero.Controls { }
