@@ -15,7 +15,7 @@ namespace jalrero.ToTaoBaoDataPackage.Register
         {
             builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
             builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
-            //[not built] builder.Register<SPTaskDao>().As<ISPTaskDao>();
+            builder.Register<SPTaskDao>().As<ISPTaskDao>();
             builder.Register<CreateResultDao>().As<ICreateResultDao>();
             //[not built] builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
             //[not built] builder.Register<PicMoveDao>().As<IPicMoveDao>();

@@ -10,6 +10,7 @@ using Renrafen.DataUtil.Interface;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.CommonUtil;
+using Historydata = jalrero.ToTaoBaoDataPackage.DbEntity.Historydata;
 
 namespace jalrero.ToTaoBaoDataPackage.Dao
 {
