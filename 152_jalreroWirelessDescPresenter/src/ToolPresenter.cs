@@ -83,7 +83,7 @@ namespace jalrero.WirelessDesc.Presenter
             ToolServer.UpgradeToolDb.UpgardeToolDb(toolView.Code, connectionString, UpdateDbSql.GetUpdateSql());
             //此语句主要是为了解决环境数据库即然已经存在了，以前的版本由于程序设计问题，有可能类型不对，需要更改的问题结束
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
-            needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.Shop);
+            needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.ShopData);
 
             CommonData.Initial(toolView, connectionString);
         }

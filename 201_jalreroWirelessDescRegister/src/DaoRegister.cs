@@ -15,10 +15,10 @@ namespace jalrero.WirelessDesc.Register {
         /// </summary>
         public void AddRegister (ContainerBuilder builder) {
             //注册Dao层类实现
-            builder.Register<DownLoadItemDetailDao> ().As<IDownLoadItemDetailDao> ();
+            //[not built] builder.Register<DownLoadItemDetailDao> ().As<IDownLoadItemDetailDao> ();
             builder.Register<SelectDescItemDao> ().As<ISelectDescItemDao> ();
             builder.Register<SPTaskDao> ().As<ISPTaskDao> ();
-            builder.Register<CreateResultDao> ().As<ICreateResultDao> ();
+            //[not built] builder.Register<CreateResultDao> ().As<ICreateResultDao> ();
         }
     }
 }

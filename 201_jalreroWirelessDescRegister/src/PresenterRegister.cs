@@ -16,19 +16,19 @@ namespace jalrero.WirelessDesc.Register {
         public void AddRegister (ContainerBuilder builder) {
             //注册Presenter层类实现
             builder.Register<ToolPresenter> ().As<IToolPresenter> ();
-            builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
-            builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
-            builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
-            builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
-            builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
-            builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();
+            //[not built] builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
+            //[not built] builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
+            //[not built] builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
+            //[not built] builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
+            //[not built] builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
+            //[not built] builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();
             // Each registration adds a separate mapping; listing an interface twice would make the
             // later entry win when it is resolved singly.
             builder.Register<StartWirelessDescPresenter> ().As<IStartWirelessDescPresenter> ();
-            builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
-            builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
-            builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
-            builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
+            //[not built] builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
+            //[not built] builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
+            //[not built] builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
+            //[not built] builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
         }
     }
 }

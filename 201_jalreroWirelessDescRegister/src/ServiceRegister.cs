@@ -15,12 +15,12 @@ namespace jalrero.WirelessDesc.Register {
         /// </summary>
         public void AddRegister (ContainerBuilder builder) {
             //注册Service层类
-            builder.Register<CreateMobileDescService> ().As<ICreateMobileDescService> ();
-            builder.Register<DownLoadItemService> ().As<IDownLoadItemService> ();
-            builder.Register<SelectDescItemService> ().As<ISelectDescItemService> ();
+            //[not built] builder.Register<CreateMobileDescService> ().As<ICreateMobileDescService> ();
+            //[not built] builder.Register<DownLoadItemService> ().As<IDownLoadItemService> ();
+            //[not built] builder.Register<SelectDescItemService> ().As<ISelectDescItemService> ();
             builder.Register<SPTaskService> ().As<ISPTaskService> ();
-            builder.Register<CreateResultService> ().As<ICreateResultService> ();
-            builder.Register<UploadItemBarService> ().As<IUploadItemBarService> ();
+            //[not built] builder.Register<CreateResultService> ().As<ICreateResultService> ();
+            //[not built] builder.Register<UploadItemBarService> ().As<IUploadItemBarService> ();
         }
     }
 }

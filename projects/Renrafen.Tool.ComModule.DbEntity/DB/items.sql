@@ -351,7 +351,10 @@ CREATE TABLE IF NOT EXISTS sp_task (
   remark nvarchar(4000),
   datatype integer,
   uploadstate int default 0,
-  modifytime datetime
+  modifytime datetime,
+  shopaccount nvarchar(4000),
+  istmall int,
+  createtime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
   id integer primary key autoincrement,
@@ -404,4 +407,34 @@ CREATE TABLE IF NOT EXISTS sp_defaultValue (
   sendgoodsaddressid int null,
   weight numeric(18,4) null,
   modifytime datetime null
+);
+CREATE TABLE IF NOT EXISTS sp_taskParms (
+  id integer primary key autoincrement,
+  taskid int,
+  itemstate int,
+  genaratewhenhas int,
+  createtime datetime,
+  modifytime datetime
+);
+CREATE TABLE IF NOT EXISTS sp_generateItem (
+  id integer primary key autoincrement,
+  taskid int,
+  shopid int,
+  sysid int,
+  onlinekey nvarchar(4000),
+  name nvarchar(4000),
+  detailurl nvarchar(4000),
+  generatestate int default 0,
+  modifytime datetime
+);
+CREATE TABLE IF NOT EXISTS historydata (
+  id integer primary key autoincrement,
+  shopid int,
+  sysid int,
+  onlinekey nvarchar(4000),
+  itemcode nvarchar(4000),
+  itemname nvarchar(4000),
+  detailurl nvarchar(4000),
+  sszgusername nvarchar(4000),
+  modifytime datetime
 );

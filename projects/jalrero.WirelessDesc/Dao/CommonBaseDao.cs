@@ -1,0 +1,43 @@
+// Written after the Create Video tool's copy (part 042) of this tool's data layer, which no part holds for this tool.
+using System;
+using Renrafen.DataUtil;
+using Renrafen.DataUtil.DbFactory;
+using jalrero.WirelessDesc.Common;
+
+namespace jalrero.WirelessDesc.Dao
+{
+    /// <summary>
+    /// dao公用类
+    /// </summary>
+    public class CommonBaseDao
+    {
+        /// <summary>
+        /// The ToolCode check runs before any connection is made, so every DAO call fails fast when
+        /// it is empty. Each read builds a new Session, so calls made through this property never
+        /// share a transaction.
+        /// </summary>
+        protected Session Session
+        {
+            get {
+                string toolCode = CommonData.ToolCode;
+                if (string.IsNullOrEmpty(toolCode))
+                {
+                    throw new Exception("ToolCode不可以为空");
+                }
+                return new Session(Renrafen.CommonUtil.DbTypeEnum.SqlServer, CommonData.ConnString);
+            }
+        }
+
+        /// <summary>
+        /// 转义sql字符串中的单引号
+        /// </summary>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        protected static string EscapeSql(string value)
+        {
+            // Doubles single quotes for values placed inside quoted SQL literals; null passes
+            // through as null.
+            return value == null ? null : value.Replace("'", "''");
+        }
+    }
+}
