@@ -20,8 +20,8 @@ namespace jalrero.WirelessDesc.Register {
             //[not built] builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
             //[not built] builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
             //[not built] builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
-            //[not built] builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
-            //[not built] builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();
+            builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
+            builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();
             // Each registration adds a separate mapping; listing an interface twice would make the
             // later entry win when it is resolved singly.
             builder.Register<StartWirelessDescPresenter> ().As<IStartWirelessDescPresenter> ();

@@ -17,7 +17,7 @@ namespace jalrero.WirelessDesc.Register {
             //注册Service层类
             //[not built] builder.Register<CreateMobileDescService> ().As<ICreateMobileDescService> ();
             //[not built] builder.Register<DownLoadItemService> ().As<IDownLoadItemService> ();
-            //[not built] builder.Register<SelectDescItemService> ().As<ISelectDescItemService> ();
+            builder.Register<SelectDescItemService> ().As<ISelectDescItemService> ();
             builder.Register<SPTaskService> ().As<ISPTaskService> ();
             //[not built] builder.Register<CreateResultService> ().As<ICreateResultService> ();
             //[not built] builder.Register<UploadItemBarService> ().As<IUploadItemBarService> ();

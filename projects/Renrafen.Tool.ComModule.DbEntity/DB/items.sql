@@ -333,7 +333,10 @@ CREATE TABLE IF NOT EXISTS sp_waitDownloadItem (
   id integer primary key autoincrement,
   downloadstate integer,
   onlinekey nvarchar(4000),
-  shopid integer
+  shopid integer,
+  taskid int,
+  name nvarchar(4000),
+  detailurl nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS qq_precedence (
   id integer primary key autoincrement,
