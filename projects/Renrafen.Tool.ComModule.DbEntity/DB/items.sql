@@ -441,3 +441,13 @@ CREATE TABLE IF NOT EXISTS historydata (
   sszgusername nvarchar(4000),
   modifytime datetime
 );
+CREATE TABLE IF NOT EXISTS shop_item (id integer primary key autoincrement, shopid int null, sysid int null,
+  onlinekey nvarchar(100) null, name nvarchar(200) null, code nvarchar(100) null, state int null,
+  onsell nvarchar(10) null, onselldate datetime null, onsellhour nvarchar(10) null, onsellmin nvarchar(10) null,
+  listtime datetime null, delisttime datetime null, validdate nvarchar(10) null,
+  shopsortids nvarchar(1000) null, shopsortnames nvarchar(2000) null,
+  syssortid int null, syssortkeys nvarchar(100) null, syssortname nvarchar(200) null,
+  photo nvarchar(500) null, isrmd nvarchar(10) null, nums int null, price decimal(18,2) null, showurl nvarchar(500) null,
+  shipway nvarchar(50) null, shipwayname nvarchar(100) null, useshiptpl nvarchar(10) null, shiptplid nvarchar(50) null,
+  shipslow decimal(18,2) null, shipfast decimal(18,2) null, shipems decimal(18,2) null,
+  del int null default 0, modifydate datetime null);

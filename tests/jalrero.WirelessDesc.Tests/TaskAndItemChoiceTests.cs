@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.WirelessDesc.Common;
+using jalrero.WirelessDesc.DbEntity;
+using jalrero.WirelessDesc.IPresenter;
+using jalrero.WirelessDesc.IService;
+using jalrero.WirelessDesc.View;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.RefreshItemList.IPresenter;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tests share the tool's database and the program's container: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.WirelessDesc.Tests
+{
+    /// <summary>
+    /// The Mobile Description tool as the shell runs it: the shell's container, database and ToolServer, the tool's and its
+    /// RefreshItemList module's registers, the tool initialised by its ToolPresenter; a Taobao shop whose items the stand-in holds.
+    /// </summary>
+    public class TaskAndItemChoiceTests
+    {
+        [Fact]
+        public void ANewTaskForTheShopRefreshesItsItemsAndTheChosenOnSaleItemsWaitForTheirDetails()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7101,\"nick\":\"tb-desc\",\"type\":\"C\",\"session\":\"TOKEN-7101\"}]");
+                market.Put("taobao", "items", "["
+                    + "{\"num_iid\":301,\"nick\":\"tb-desc\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16},"
+                    + "{\"num_iid\":302,\"nick\":\"tb-desc\",\"title\":\"蓝色裤子\",\"outer_id\":\"B2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16},"
+                    + "{\"num_iid\":303,\"nick\":\"tb-desc\",\"title\":\"红色帽子\",\"outer_id\":\"C3\",\"approve_status\":\"instock\",\"num\":2,\"price\":\"9.00\",\"cid\":16}]");
+                int shopId = StartShellWithTool("tb-desc", "TOKEN-7101");
+
+                // The first screen's next step: a new task for the shop (on-sale items, never re-made), then the shop's items refreshed.
+                ISelectShopAndItemPresenter choose = ObjectGetter.GetPresenter<ISelectShopAndItemPresenter>();
+                ObjectGetter.GetService<ISPTaskService>().DeleteAllTask();
+                CommonData.Task = choose.AddTask(ToolServer.ShopData.GetShopById(shopId), 1, 0);
+                Assert.Equal(1, choose.GetSpTaskParmsById(CommonData.Task.Id).Itemstate);
+                Refresh(shopId);
+
+                ISelectDescItemService items = ObjectGetter.GetService<ISelectDescItemService>();
+                IList<Shop_item> onSale = items.GetShopItem(shopId, 1, "", "", false);
+                Assert.Equal(new[] { "301", "302" }, onSale.Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
+                Assert.Equal(new[] { "302" }, items.GetShopItem(shopId, 1, "B2", "", false).Select(i => i.Onlinekey).ToArray());
+
+                // The chosen items are kept to wait for their details; the task's resume prompt counts them.
+                items.AddWaitDownLoadItem(onSale.Select(i => new Sp_waitDownloadItem { Onlinekey = i.Onlinekey, Shopid = shopId, Sysid = 1, Taskid = CommonData.Task.Id, Name = i.Name, Downloadstate = 0 }).ToList());
+                Sp_task task = ObjectGetter.GetService<ISPTaskService>().GetSpTask();
+                task.Uploadstate = (int)AmebaTypeEnum.AFTERSELECTCREATE;
+                ObjectGetter.GetService<ISPTaskService>().UpdateTask(task);
+                string tip = ObjectGetter.GetService<ISPTaskService>().GetLastOperateInfo(ObjectGetter.GetService<ISPTaskService>().GetSpTask());
+                Assert.Contains("还有2条商品未下载", tip);
+            }
+        }
+
+        private static void Refresh(int shopId)
+        {
+            IRefreshItemListPresenter refresh = ObjectGetter.GetPresenter<IRefreshItemListPresenter>();
+            refresh.ToolCode = CommonData.ToolCode;
+            bool refreshed = false;
+            refresh.RefreshFinished += () => refreshed = true;
+            refresh.StartByShopId(shopId);
+            Pump(() => refreshed);
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder with its database, the tool's registers run into its container and the
+        /// tool initialised; a Taobao shop of the seller is saved in the shell. Answers the shop's id.
+        /// </summary>
+        private static int StartShellWithTool(string nick, string token)
+        {
+            string dir = AppConfig.CurrentDomainDirectory;
+            Directory.CreateDirectory(Path.Combine(dir, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            Call(programPresenter, "InitialToolServer");
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(ToolView).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(IRefreshItemListPresenter).Assembly).Build(ObjectGetter.Container);
+
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 1;
+            shop.Name = "测试店 " + nick;
+            shop.Username = nick;
+            shop.Remark = nick;
+            shop.Authcode = RijndaelCrypt.EncryptTo(token);
+            shop.R2_expires_in = DateTime.Now.AddDays(30);
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+
+            IList<ToolBaseDataTypeEnum> baseData;
+            ObjectGetter.GetPresenter<IToolPresenter>().OnInitialTool(out baseData, new ToolView { Code = "MOBILEDESC" });
+            return shopId;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}
