@@ -1,4 +1,4 @@
-// Written after the Create Video tool's copy (part 045) of this view, which no part holds for this tool.
+// Written after the Create Video tool's copy (part 045) of this view, which no part holds for this tool (its texts name this tool's job).
 namespace jalrero.WirelessDesc.View
 {
     partial class SelectCreateDescItemView
@@ -138,7 +138,7 @@ namespace jalrero.WirelessDesc.View
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(244, 14);
             this.label2.TabIndex = 35;
-            this.label2.Text = "共6步，当前第2步，选择待制作主图视频商品";
+            this.label2.Text = "共6步，当前第2步，选择待生成手机详情的商品";
             // 
             // splitContainer2
             // 

@@ -1,4 +1,4 @@
-// Written after the Create Video tool's copy (part 045) of this view, which no part holds for this tool.
+// Written after the Create Video tool's copy (part 045) of this view, which no part holds for this tool (its texts name this tool's job).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -477,7 +477,7 @@ namespace jalrero.WirelessDesc.View
             // Nothing is sent to the presenter when the chosen grid is empty.
             if (itemList.Count == 0)
             {
-                XtraMessageBox.Show("请选择要制作主图视频的商品", "操作提示");
+                XtraMessageBox.Show("请选择要生成手机详情的商品", "操作提示");
                 return;
             }
 
@@ -588,7 +588,7 @@ namespace jalrero.WirelessDesc.View
             SortGridRowHeaderIndex(this.dgvChooseItem);
         }
 
-        #region 已选择待制作主图视频的商品
+        #region 已选择待生成手机详情的商品
         /// <summary>
         /// 单元格鼠标按下事件
         /// </summary>
@@ -662,7 +662,7 @@ namespace jalrero.WirelessDesc.View
         private void btnBack_Click(object sender, EventArgs e)
         {
             // The wizard restarts only after OK.
-            DialogResult vResult = DevExpress.XtraEditors.XtraMessageBox.Show("重新开始时，当前的生成进度将丢失。您确定要重新开始制作主图视频吗？", "操作提示", MessageBoxButtons.OKCancel);
+            DialogResult vResult = DevExpress.XtraEditors.XtraMessageBox.Show("重新开始时，当前的生成进度将丢失。您确定要重新开始生成手机详情吗？", "操作提示", MessageBoxButtons.OKCancel);
 
             if (vResult == System.Windows.Forms.DialogResult.OK)
             {
