@@ -413,6 +413,25 @@ CREATE TABLE IF NOT EXISTS sp_defaultValue (
   weight numeric(18,4) null,
   modifytime datetime null
 );
+CREATE TABLE IF NOT EXISTS sp_taskParms (
+  id integer primary key autoincrement,
+  taskid int,
+  itemstate int,
+  genaratewhenhas int,
+  createtime datetime,
+  modifytime datetime
+);
+CREATE TABLE IF NOT EXISTS sp_generateItem (
+  id integer primary key autoincrement,
+  taskid int,
+  shopid int,
+  sysid int,
+  onlinekey nvarchar(4000),
+  name nvarchar(4000),
+  detailurl nvarchar(4000),
+  generatestate int default 0,
+  modifytime datetime
+);
 CREATE TABLE IF NOT EXISTS historydata (
   id integer primary key autoincrement,
   shopid int,
@@ -421,6 +440,7 @@ CREATE TABLE IF NOT EXISTS historydata (
   itemname nvarchar(200),
   itemcode nvarchar(100),
   detailurl nvarchar(500),
+  sszgusername nvarchar(4000),
   modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS shop_item (id integer primary key autoincrement, shopid int null, sysid int null,
