@@ -8,7 +8,7 @@ using Renrafen.DataUtil;
 using Renrafen.ToolBox.Entities.IUpdate;
 using Renrafen.ToolBox.Entities;
 using Renrafen.ToolBox.Entities.Util;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.Util;
 using Renrafen.ToolBox.Common.Entities;
 using Renrafen.ToolBox.TaoBao;

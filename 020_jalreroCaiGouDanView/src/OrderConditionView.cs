@@ -6,7 +6,7 @@ using jalrero.CaiGouDan.DbEntity.ViewEntity;
 using jalrero.CaiGouDan.IPresenter;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
-using static Renrafen.ToolBox.Tool.ToolServer.Taobao;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.CaiGouDan.View
 {

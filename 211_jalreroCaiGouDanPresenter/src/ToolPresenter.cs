@@ -12,7 +12,7 @@ using Jalrero.OrderCommon.DeliveryTmp.IService;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.CaiGouDan.Common;
 using jalrero.CaiGouDan.DbEntity;
 using jalrero.CaiGouDan.IPresenter;

@@ -1,0 +1,21 @@
+// PresenterRegister: the registers of this tool's presenters, which no part of this tool holds; written after the order tools' registers (098_jalreroOrderPrintRegister).
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using jalrero.CaiGouDan.IPresenter;
+using jalrero.CaiGouDan.Presenter;
+
+namespace jalrero.CaiGouDan.Register
+{
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            //[not built] builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+// ServiceRegister: the registers of this tool's services, which no part of this tool holds; written after the order tools' registers (098_jalreroOrderPrintRegister).
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using jalrero.CaiGouDan.IService;
+using jalrero.CaiGouDan.Service;
+
+namespace jalrero.CaiGouDan.Register
+{
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            //[not built] builder.Register<DownloadOfTaobaoFenxiaoOrderDetailService>().As<IDownloadBaseService>().Named(jalrero.CaiGouDan.DbEntity.Enum.DownloadOrderSysTypeEnum.淘宝.ToString());
+            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+        }
+    }
+}
