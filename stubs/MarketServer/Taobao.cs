@@ -48,6 +48,7 @@ namespace MarketServer
             Handlers["taobao.aftersale.get"] = call => SellerList(call, "aftersales", "after_sales");
             Handlers["taobao.vas.subscribe.get"] = VasSubscribeGet;
             AddTradeHandlers();
+            Handlers["cainiao.reachable.batchjudge"] = ReachableBatchjudge;
         }
 
         /// <summary>

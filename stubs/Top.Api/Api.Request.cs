@@ -35,7 +35,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>CainiaoReachableBatchjudgeRequest</summary>
-    public class CainiaoReachableBatchjudgeRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoReachableBatchjudgeResponse>
+    public partial class CainiaoReachableBatchjudgeRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoReachableBatchjudgeResponse>
     {
     }
 

@@ -37,7 +37,7 @@ namespace Top.Api.Response
     }
 
     /// <summary>CainiaoReachableBatchjudgeResponse</summary>
-    public class CainiaoReachableBatchjudgeResponse : Top.Api.TopResponse
+    public partial class CainiaoReachableBatchjudgeResponse : Top.Api.TopResponse
     {
     }
 

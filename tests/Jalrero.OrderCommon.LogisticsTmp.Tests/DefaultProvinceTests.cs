@@ -22,5 +22,15 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
             presenter.SaveProvinces(2, "");
             Assert.Empty(presenter.GetNotNullUsesShipTemplate());
         }
+
+        /// <summary>
+        /// 立即打印's smart check (智能检测是否可派送) gets its presenter from the module's registers (its check shows a wait window and
+        /// asks the marketplace, so only the resolve is tested here).
+        /// </summary>
+        [Fact]
+        public void TheSmartCheckPresenterResolvesThroughTheRegisters()
+        {
+            Assert.IsType<Presenter.LogisticsAddressReachablePresenter>(ObjectGetter.GetPresenter<ILogisticsAddressReachablePresenter>());
+        }
     }
 }

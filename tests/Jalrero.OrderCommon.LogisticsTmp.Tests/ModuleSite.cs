@@ -17,25 +17,6 @@ using Xunit;
 
 namespace Jalrero.OrderCommon.LogisticsTmp.Tests
 {
-    /// <summary>
-    /// 测试用注册：模块DaoRegister.cs中已编译的类的那几行（DaoRegister.cs注册的ShipTemplateManagePresenter等不在编译中）
-    /// The lines of the module's DaoRegister.cs that name classes built today; DaoRegister.cs itself is out of the
-    /// build while the presenters it also registers (ShipTemplateManagePresenter, LogisticsSplitSinglePrintPresenter, ...) are.
-    /// </summary>
-    public class DaoRegisterLines : IRegisterBase
-    {
-        public void AddRegister(ContainerBuilder builder)
-        {
-            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
-            builder.Register<DzmdSetPrintContentDao>().As<IDzmdSetPrintContentDao>();
-            builder.Register<DefaultProvinceDao>().As<IDefaultProvinceDao>();
-            builder.Register<LogisticsSplitSinglePrintDao>().As<ILogisticsSplitSinglePrintDao>();
-            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
-            builder.Register<DzmdSetPrintContentPresenter>().As<IDzmdSetPrintContentPresenter>();
-            builder.Register<DefaultProvincePresenter>().As<IDefaultProvincePresenter>();
-        }
-    }
-
     [CollectionDefinition("order-common db", DisableParallelization = true)]
     public class OrderCommonDbCollection
     {
@@ -60,7 +41,6 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
 
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(ShipTemplateService).Assembly).Build(ObjectGetter.Container);
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(DaoRegisterLines).Assembly).Build(ObjectGetter.Container);
         }
 
         public void Dispose()

@@ -37,15 +37,15 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Register
         {
 
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.PrintSetPresenter>().As<IPrintSetPresenter>();
-            builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.ShipTemplateManagePresenter>().As<IShipTemplateManagePresenter>();
+//[not built]             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.ShipTemplateManagePresenter>().As<IShipTemplateManagePresenter>();
 
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.DzmdSetPrintContentPresenter>().As<IDzmdSetPrintContentPresenter>();
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.DefaultProvincePresenter>().As<IDefaultProvincePresenter>();
 
-            builder.Register<LogisticsSplitSinglePrintPresenter>().As<ILogisticsSplitSinglePrintPresenter>();
+//[not built]             builder.Register<LogisticsSplitSinglePrintPresenter>().As<ILogisticsSplitSinglePrintPresenter>();
             builder.Register<LogisticsAddressReachablePresenter>().As<ILogisticsAddressReachablePresenter>();
 
-            builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.PddZdyShipTemplateManagePresenter>().As<IPddZdyShipTemplateManagePresenter>();
+            builder.Register<Jalrero.OrderCommon.LogisticsTmp.PddZdyShipTemplateManagePresenter>().As<IPddZdyShipTemplateManagePresenter>();
         }
     }
 }

@@ -17,6 +17,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Register
             builder.Register<DzmdSetPrintContentService>().As<IDzmdSetPrintContentService>();
             builder.Register<DefaultProvinceService>().As<IDefaultProvinceService>();
             builder.Register<LogisticsSplitSinglePrintService>().As<ILogisticsSplitSinglePrintService>();
+            builder.Register<LogisticsAddressReachableService>().As<ILogisticsAddressReachableService>();
         }
     }
 }
