@@ -93,6 +93,37 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 立即打印 with 智能检测是否可派送: an order to a place the marketplace lists as unreachable for the template's courier is held back
+        /// with its reason; one to another place passes.
+        /// </summary>
+        [Fact]
+        public void TheSmartCheckHoldsBackAnOrderToAnUnreachablePlace()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7401,\"nick\":\"tb-reach\",\"type\":\"C\",\"session\":\"TOKEN-7401\"}]");
+                market.Put("taobao", "unreachable", "[{\"province\":\"西藏自治区\",\"city\":\"\"}]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    int shopId = AddShop(1, "tb-reach", "TOKEN-7401");
+                    new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).ExecuteNonQuery("update sys_shop set orderDeadLine={0} where id={1}", DateTime.Now.AddDays(30), shopId);
+                    var far = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders { Shopid = shopId, Receiverdistrict = "西藏自治区 拉萨市 城关区", Receiverdistrictid = 1, Orderremark = "", Buyermessage = "" };
+                    var near = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders { Shopid = shopId, Receiverdistrict = "浙江省 杭州市 西湖区", Receiverdistrictid = 1, Orderremark = "", Buyermessage = "" };
+
+                    object[] result = ObjectGetter.GetPresenter<Jalrero.OrderCommon.LogisticsTmp.IPresenter.ILogisticsAddressReachablePresenter>().SmartCheckProvinceWithBill(
+                        new[] { far, near }, new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Id = 1, Shipcompanyid = 3 });
+
+                    var passed = (Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, bool>)result[2];
+                    Assert.False(passed[far]);
+                    Assert.Contains("西藏自治区", ((Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, string>)result[0])[far]);
+                    Assert.True(passed[near]);
+                }
+            }
+        }
+
+        /// <summary>
         /// 订单下载 of a Paipai shop: a deal waiting for shipping is stored from the list, a shipped one from its detail (with its
         /// courier); the tool's states, receiver, money in yuan and products.
         /// </summary>
