@@ -28,47 +28,47 @@ namespace jalrero.OrderCRM.Register
             //打印订单
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>(); 
             // 订单列表
-            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //更新库存数据
-            builder.Register<UpdateSysDataPresenter>().As<IUpdateSysDatePresenter>();
+            //[not built] builder.Register<UpdateSysDataPresenter>().As<IUpdateSysDatePresenter>();
             //SMS管理
-            builder.Register<SMSCManagePresenter>().As<ISMSCManagePresenter>();
+            //[not built] builder.Register<SMSCManagePresenter>().As<ISMSCManagePresenter>();
             //发送记录
-            builder.Register<SMSSendLogPresenter>().As<ISMSSendLogPresenter>();
+            //[not built] builder.Register<SMSSendLogPresenter>().As<ISMSSendLogPresenter>();
             //会员管理
-            builder.Register<SMSMemberManagePresenter>().As<ISMSMemberManagePresenter>();
+            //[not built] builder.Register<SMSMemberManagePresenter>().As<ISMSMemberManagePresenter>();
             //等级设置
-            builder.Register<SMSMemberGradeSetPresenter>().As<ISMSMemberGradeSetPresenter>();
+            //[not built] builder.Register<SMSMemberGradeSetPresenter>().As<ISMSMemberGradeSetPresenter>();
             //分组管理
-            builder.Register<SMSMemberGroupManagePresenter>().As<ISMSMemberGroupManagePresenter>();
+            //[not built] builder.Register<SMSMemberGroupManagePresenter>().As<ISMSMemberGroupManagePresenter>();
             //新增分组
-            builder.Register<SMSAddMemberGroupPresenter>().As<ISMSAddMemberGroupPresenter>();
+            //[not built] builder.Register<SMSAddMemberGroupPresenter>().As<ISMSAddMemberGroupPresenter>();
             //导入会员
-            builder.Register<ImportMemberInfoPresenter>().As<IImportMemberInfoPresenter>();
+            //[not built] builder.Register<ImportMemberInfoPresenter>().As<IImportMemberInfoPresenter>();
             //新建消息
-            builder.Register<SMSMessageSendPresenter>().As<ISMSMessageSendPresenter>();
+            //[not built] builder.Register<SMSMessageSendPresenter>().As<ISMSMessageSendPresenter>();
             // 选择模版
             builder.Register<SMSTemplateSelectedPresenter>().As<ISMSTemplateSelectedPresenter>();
             // 自建模版
-            builder.Register<SMSTemplateCreatedPresenter>().As<ISMSTemplateCreatedPresenter>();
+            //[not built] builder.Register<SMSTemplateCreatedPresenter>().As<ISMSTemplateCreatedPresenter>();
             //营销助手模板管理
-            builder.Register<SMSMarketIngTemplateManagePresenter>().As<ISMSMarkKetingTemplateManagePresenter>();
+            //[not built] builder.Register<SMSMarketIngTemplateManagePresenter>().As<ISMSMarkKetingTemplateManagePresenter>();
             //添加儿子模版
-            builder.Register<SMSTemplateChildManagePresenter>().As<ISMSTemplateChildManagePresenter>();
+            //[not built] builder.Register<SMSTemplateChildManagePresenter>().As<ISMSTemplateChildManagePresenter>();
             //儿子模版管理
             builder.Register<SMSTemplateManagePresenter>().As<ISMSTemplateManagePresenter>();
             // 订单发送
-            builder.Register<SMSBillMessageSendPresenter>().As<ISMSBillMessageSendPresenter>();
+            //[not built] builder.Register<SMSBillMessageSendPresenter>().As<ISMSBillMessageSendPresenter>();
             //首页
-            builder.Register<CrmHomePagePresenter>().As<ICrmHomePagePresenter>();
+            //[not built] builder.Register<CrmHomePagePresenter>().As<ICrmHomePagePresenter>();
             //签名
-            builder.Register<SMSSignatureManagerPresenter>().As<ISMSSignatureManagerPresenter>();
+            //[not built] builder.Register<SMSSignatureManagerPresenter>().As<ISMSSignatureManagerPresenter>();
             //crm批量导出
-            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             //sms首页
-            builder.Register<SMSHomePagePresenter>().As<ISMSHomePagePresenter>();
+            //[not built] builder.Register<SMSHomePagePresenter>().As<ISMSHomePagePresenter>();
             //群发
-            builder.Register<SMSMassPresenter>().As<ISMSMassPresenter>();
+            //[not built] builder.Register<SMSMassPresenter>().As<ISMSMassPresenter>();
             
         }
  

@@ -24,25 +24,25 @@ namespace jalrero.OrderCRM.Register
         public void AddRegister(ContainerBuilder builder)
         {
             //订单列表
-            builder.Register<OrderListService>().As<IOrderListService>();
+            //[not built] builder.Register<OrderListService>().As<IOrderListService>();
 
             //用户配置
             builder.Register<UserConfigService>().As<IUserConfigService>();
 
             //工具菜单中的快捷菜单
-            builder.Register<ToolService>().As<IToolService>();
+            //[not built] builder.Register<ToolService>().As<IToolService>();
 
             //更新库存信息
-            builder.Register<UpdateSysDataService>().As<IUpdateSysDataService>();
+            //[not built] builder.Register<UpdateSysDataService>().As<IUpdateSysDataService>();
 
             //发送记录
-            builder.Register<SMSSendLogService>().As<ISMSSendLogService>();
+            //[not built] builder.Register<SMSSendLogService>().As<ISMSSendLogService>();
 
             //会员管理
             builder.Register<SMSMemberManageService>().As<ISMSMemberManageService>();
 
             //等级设置
-            builder.Register<SMSMemberGradeSetService>().As<ISMSMemberGradeSetService>();
+            //[not built] builder.Register<SMSMemberGradeSetService>().As<ISMSMemberGradeSetService>();
 
             //分组管理
             builder.Register<SMSMemberGroupManageService>().As<ISMSMemberGroupManageService>();
@@ -54,25 +54,25 @@ namespace jalrero.OrderCRM.Register
             builder.Register<ImportMemberInfoService>().As<IImportMemberInfoService>();
 
             // 自建模版
-            builder.Register<SMSTemplateCreatedService>().As<ISMSTemplateCreatedService>();
+            //[not built] builder.Register<SMSTemplateCreatedService>().As<ISMSTemplateCreatedService>();
 
             // 选择模版
-            builder.Register<SMSTemplateSelectedService>().As<ISMSTemplateSelectedService>();
+            //[not built] builder.Register<SMSTemplateSelectedService>().As<ISMSTemplateSelectedService>();
 
             //新建消息
-            builder.Register<SMSMessageSendService>().As<ISMSMessageSendService>();
+            //[not built] builder.Register<SMSMessageSendService>().As<ISMSMessageSendService>();
 
             //订单发送
-            builder.Register<SMSBillMessageSendService>().As<ISMSBillMessageSendService>();
+            //[not built] builder.Register<SMSBillMessageSendService>().As<ISMSBillMessageSendService>();
 
             // 添加儿子模版
-            builder.Register<SMSTemplateChildManageService>().As<ISMSTemplateChildManageService>();
+            //[not built] builder.Register<SMSTemplateChildManageService>().As<ISMSTemplateChildManageService>();
 
             //Crm首页
             builder.Register<CrmHomePageService>().As<ICrmHomePageService>();
 
             //签名管理
-            builder.Register<SMSSignatureManagerService>().As<ISMSSignatureManagerService>();
+            //[not built] builder.Register<SMSSignatureManagerService>().As<ISMSSignatureManagerService>();
 
             //CRM订单批量导出
             builder.Register<ExportOrderService>().As<IExportOrderService>();

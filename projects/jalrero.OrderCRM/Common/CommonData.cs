@@ -1,0 +1,35 @@
+// CommonData: the tool's shared data (tool code, tool view, database connection) that ToolPresenter.OnInitialTool sets and the Daos read;
+// no part of this tool holds it. Copied from projects/jalrero.OrderSaleQuery/Common/CommonData.cs and fitted to this tool (it ships no order module tables).
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.OrderCRM.Common
+{
+    public static class CommonData
+    {
+        private static string _toolCode = string.Empty;
+        private static ToolViewBase _toolViewBase = null;
+
+        /// <summary>
+        /// 初始化：记下工具代码、工具视图，并把数据库连接字符串登记到 ToolServer
+        /// </summary>
+        public static void Initial(ToolViewBase toolViewBase, string connString)
+        {
+            _toolCode = toolViewBase.Code;
+            _toolViewBase = toolViewBase;
+            ToolServer.SetDdConnString(_toolCode, connString);
+        }
+
+        /// <summary>共用的数据库会话（未设置时 CommonBaseDao 按 ConnString 每次新建）</summary>
+        public static Session Session { get; set; }
+
+        /// <summary>工具代码</summary>
+        public static string ToolCode { get { return _toolCode; } }
+
+        /// <summary>工具视图</summary>
+        public static ToolViewBase ToolView { get { return _toolViewBase; } }
+
+        /// <summary>数据库连接字符串（按工具代码从 ToolServer 读取）</summary>
+        public static string ConnString { get { return ToolServer.GetDbConnString(_toolCode); } }
+    }
+}
