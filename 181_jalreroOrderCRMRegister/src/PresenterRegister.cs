@@ -48,7 +48,7 @@ namespace jalrero.OrderCRM.Register
             //新建消息
             //[not built] builder.Register<SMSMessageSendPresenter>().As<ISMSMessageSendPresenter>();
             // 选择模版
-            builder.Register<SMSTemplateSelectedPresenter>().As<ISMSTemplateSelectedPresenter>();
+            //[not built] builder.Register<SMSTemplateSelectedPresenter>().As<ISMSTemplateSelectedPresenter>(); // takes ISMSTemplateSelectedService, whose SMSTemplateSelectedService is left out
             // 自建模版
             //[not built] builder.Register<SMSTemplateCreatedPresenter>().As<ISMSTemplateCreatedPresenter>();
             //营销助手模板管理

@@ -27,10 +27,10 @@ namespace jalrero.OrderCRM.Register
             //[not built] builder.Register<OrderListService>().As<IOrderListService>();
 
             //用户配置
-            builder.Register<UserConfigService>().As<IUserConfigService>();
+            //[not built] builder.Register<UserConfigService>().As<IUserConfigService>(); // takes IUserConfigDao, whose UserConfigDao is left out
 
             //工具菜单中的快捷菜单
-            //[not built] builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ToolService>().As<IToolService>();
 
             //更新库存信息
             //[not built] builder.Register<UpdateSysDataService>().As<IUpdateSysDataService>();
@@ -51,7 +51,7 @@ namespace jalrero.OrderCRM.Register
             builder.Register<SMSAddMemberGroupService>().As<ISMSAddMemberGroupService>();
 
             //导入会员
-            builder.Register<ImportMemberInfoService>().As<IImportMemberInfoService>();
+            //[not built] builder.Register<ImportMemberInfoService>().As<IImportMemberInfoService>(); // takes IUpdateSysDataDao, whose UpdateSysDataDao is left out
 
             // 自建模版
             //[not built] builder.Register<SMSTemplateCreatedService>().As<ISMSTemplateCreatedService>();
