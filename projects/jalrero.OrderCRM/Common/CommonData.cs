@@ -1,5 +1,6 @@
 // CommonData: the tool's shared data (tool code, tool view, database connection) that ToolPresenter.OnInitialTool sets and the Daos read;
-// no part of this tool holds it. Copied from projects/jalrero.OrderSaleQuery/Common/CommonData.cs and fitted to this tool (it ships no order module tables).
+// no part of this tool holds it. Copied from projects/jalrero.OrderSaleQuery/Common/CommonData.cs and fitted to this tool.
+using Jalrero.OrderCommon.Common;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Tool;
 
@@ -18,6 +19,11 @@ namespace jalrero.OrderCRM.Common
             _toolCode = toolViewBase.Code;
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
+            // The express-slip template, delivery-note template and e-waybill modules shipped with the tool keep their tables in this database.
+            Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
         }
 
         /// <summary>共用的数据库会话（未设置时 CommonBaseDao 按 ConnString 每次新建）</summary>
