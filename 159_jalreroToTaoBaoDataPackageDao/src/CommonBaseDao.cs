@@ -25,9 +25,20 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
                 {
                     throw new Exception("ToolCode不可以为空");
                 }
-                return new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                lock (_itemTablesApplied)
+                {
+                    //首次打开工具数据库时建立商品表（已有的表不变）
+                    if (_itemTablesApplied.Add(CommonData.ConnString))
+                    {
+                        session.ExecuteNonQuery(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "items.sql")));
+                    }
+                }
+                return session;
             }
         }
+
+        private static readonly System.Collections.Generic.HashSet<string> _itemTablesApplied = new System.Collections.Generic.HashSet<string>();
 
         /// <summary>
         /// Doubles single quotes so the value can sit inside a quoted literal, e.g. O'Neil becomes

@@ -59,7 +59,15 @@ namespace Renrafen.DataUtil
                 return connString;
             }
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
-            builder.ConnectionString = System.Text.RegularExpressions.Regex.Replace(connString, @"(?i)(^|;)\s*password\s*=[^;]*", "$1"); // a password of any characters (the Kuaishou tool's) is not parsed
+            try
+            {
+                builder.ConnectionString = System.Text.RegularExpressions.Regex.Replace(connString, @"(?i)(^|;)\s*password\s*=[^;]*", "$1"); // a password of any characters (the Kuaishou tool's) is not parsed
+            }
+            catch (ArgumentException)
+            {
+                // A password that holds ';' and '=' (the item tools') cannot be cut out: only the file is taken.
+                builder.ConnectionString = "Data Source=" + System.Text.RegularExpressions.Regex.Match(connString, @"(?i)data\s*source\s*=\s*([^;]*)").Groups[1].Value.Trim();
+            }
             SQLiteConnectionStringBuilder result = new SQLiteConnectionStringBuilder();
             foreach (string key in builder.Keys)
             {
