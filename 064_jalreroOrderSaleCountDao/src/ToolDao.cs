@@ -7,7 +7,7 @@ using jalrero.OrderCommon.LogisticsTmp;
 using jalrero.OrderCommon.DeliveryTmp;
 using jalrero.OrderSaleCount.Common;
 using jalrero.OrderSaleCount.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.OrderSaleCount.Dao
 {

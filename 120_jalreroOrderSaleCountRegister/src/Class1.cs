@@ -32,42 +32,42 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            builder.Register<Presenter.BatchEditPrintInfoPresenter>().As<IPresenter.IBatchEditPrintInfoPresenter>();
+            //[not built] builder.Register<Presenter.BatchEditPrintInfoPresenter>().As<IPresenter.IBatchEditPrintInfoPresenter>();
 
             /// <summary>
             /// 批量修改卖家留言
             /// </summary>
-            builder.Register<Presenter.BatchEditSellerNotePresenter>().As<IPresenter.IBatchEditSellerNotePresenter>();
+            //[not built] builder.Register<Presenter.BatchEditSellerNotePresenter>().As<IPresenter.IBatchEditSellerNotePresenter>();
 
             /// <summary>
             /// 订单管理列表
             /// </summary>
-            builder.Register<Presenter.OrderListPresenter>().As<IPresenter.IOrderListPresenter>();
+            //[not built] builder.Register<Presenter.OrderListPresenter>().As<IPresenter.IOrderListPresenter>();
 
             /// <summary>
             /// 批量修改备忘
             /// </summary>
-            builder.Register<Presenter.BatchEditSalerInfoPresenter>().As<IPresenter.IBatchEditSalerInfoPresenter>();
+            //[not built] builder.Register<Presenter.BatchEditSalerInfoPresenter>().As<IPresenter.IBatchEditSalerInfoPresenter>();
 
             /// <summary>
             /// 快递单管理
             /// </summary>
-            builder.Register<Presenter.ManageDeleveryPresenter>().As<IPresenter.IManageDeleveryPresenter>();
+            //[not built] builder.Register<Presenter.ManageDeleveryPresenter>().As<IPresenter.IManageDeleveryPresenter>();
 
             /// <summary>
             /// 管理简称
             /// </summary>
-            builder.Register<Presenter.ManageShortTitlePresenter>().As<IPresenter.IManageShortTitlePresenter>();
+            //[not built] builder.Register<Presenter.ManageShortTitlePresenter>().As<IPresenter.IManageShortTitlePresenter>();
 
             /// <summary>
             /// 列显示
             /// </summary>
-            builder.Register<Presenter.ColumnShowsSetPresenter>().As<IPresenter.IColumnShowsSetPresenter>();
+            //[not built] builder.Register<Presenter.ColumnShowsSetPresenter>().As<IPresenter.IColumnShowsSetPresenter>();
 
             /// <summary>
             /// 批量删除订单
             /// </summary>
-            builder.Register<Presenter.BatchDeleteOrderPresenter>().As<IPresenter.IBatchDeleteOrderPresenter>();
+            //[not built] builder.Register<Presenter.BatchDeleteOrderPresenter>().As<IPresenter.IBatchDeleteOrderPresenter>();
 
             /// <summary>
             /// 导出订单
@@ -77,77 +77,77 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单留言
             /// </summary>
-            builder.Register<Presenter.BuyerMessagePresenter>().As<IPresenter.IBuyerMessagePresenter>();
+            //[not built] builder.Register<Presenter.BuyerMessagePresenter>().As<IPresenter.IBuyerMessagePresenter>();
 
             /// <summary>
             /// 批量物流公司
             /// </summary>
-            builder.Register<Presenter.ChooseDiffPeoplePresenter>().As<IPresenter.IChooseDiffPeoplePresenter>();
+            //[not built] builder.Register<Presenter.ChooseDiffPeoplePresenter>().As<IPresenter.IChooseDiffPeoplePresenter>();
 
             /// <summary>
             /// 货运单打印
             /// </summary>
-            builder.Register<Presenter.BillOfLoadingPresenter>().As<IPresenter.IBillOfLoadingPresenter>();
+            //[not built] builder.Register<Presenter.BillOfLoadingPresenter>().As<IPresenter.IBillOfLoadingPresenter>();
 
             /// <summary>
             /// 批量发商品
             /// </summary>
-            builder.Register<Presenter.BatchSendItemPresenter>().As<IPresenter.IBatchSendItemPresenter>();
+            //[not built] builder.Register<Presenter.BatchSendItemPresenter>().As<IPresenter.IBatchSendItemPresenter>();
 
             /// <summary>
             /// 批量评价
             /// </summary>
-            builder.Register<Presenter.BatchTradeRatePresenter>().As<IPresenter.IBatchTradeRatePresenter>();
+            //[not built] builder.Register<Presenter.BatchTradeRatePresenter>().As<IPresenter.IBatchTradeRatePresenter>();
 
             /// <summary>
             /// 打印设置
             /// </summary>
-            builder.Register<Presenter.PrintSetPresenter>().As<IPresenter.IPrintSetPresenter>();
+            //[not built] builder.Register<Presenter.PrintSetPresenter>().As<IPresenter.IPrintSetPresenter>();
 
             /// <summary>
             /// 发货单模板管理
             /// </summary>
-            builder.Register<Presenter.InvoiceTemplateManagePresenter>().As<IPresenter.IInvoiceTemplateManagePresenter>();
+            //[not built] builder.Register<Presenter.InvoiceTemplateManagePresenter>().As<IPresenter.IInvoiceTemplateManagePresenter>();
 
             /// <summary>
             /// 物流模板和物流单号设置窗体
             /// </summary>
-            builder.Register<Presenter.ShipTmpAndLogisticNoPresenter>().As<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            //[not built] builder.Register<Presenter.ShipTmpAndLogisticNoPresenter>().As<IPresenter.IShipTmpAndLogisticNoPresenter>();
 
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            builder.Register<Presenter.ChoosePrinterAndTmpPresenter>().As<IPresenter.IChoosePrinterAndTmpPresenter>();
+            //[not built] builder.Register<Presenter.ChoosePrinterAndTmpPresenter>().As<IPresenter.IChoosePrinterAndTmpPresenter>();
 
             /// <summary>
             /// 批量修改卖家
             /// </summary>
-            builder.Register<Presenter.ChooseSalerPresenter>().As<IPresenter.IChooseSalerPresenter>();
+            //[not built] builder.Register<Presenter.ChooseSalerPresenter>().As<IPresenter.IChooseSalerPresenter>();
 
             /// <summary>
             /// 发货单打印设置打印份数
             /// </summary>
-            builder.Register<Presenter.DeleverBillSetCntPresenter>().As<IPresenter.IDeleverBillSetCntPresenter>();
+            //[not built] builder.Register<Presenter.DeleverBillSetCntPresenter>().As<IPresenter.IDeleverBillSetCntPresenter>();
 
             /// <summary>
             /// 按店铺提取单号
             /// </summary>
-            builder.Register<Presenter.DownloadDeleveryByShopPresenter>().As<IPresenter.IDownloadDeleveryByShopPresenter>();
+            //[not built] builder.Register<Presenter.DownloadDeleveryByShopPresenter>().As<IPresenter.IDownloadDeleveryByShopPresenter>();
 
             /// <summary>
             /// 打印快递单
             /// </summary>
-            builder.Register<Presenter.OrdersPrintPresenter>().As<IPresenter.IOrdersPrintPresenter>();
+            //[not built] builder.Register<Presenter.OrdersPrintPresenter>().As<IPresenter.IOrdersPrintPresenter>();
 
             /// <summary>
             /// 新增打单默认发件人
             /// </summary>
-            builder.Register<Presenter.AddDzmdInfoPresenter>().As<IPresenter.IAddDzmdInfoPresenter>();
+            //[not built] builder.Register<Presenter.AddDzmdInfoPresenter>().As<IPresenter.IAddDzmdInfoPresenter>();
 
             /// <summary>
             /// 订单录入
             /// </summary>
-            builder.Register<Presenter.OrderEnterPresenter>().As<IPresenter.IOrderEnterPresenter>();
+            //[not built] builder.Register<Presenter.OrderEnterPresenter>().As<IPresenter.IOrderEnterPresenter>();
 
             /// <summary>
             /// 检查并更新
@@ -166,7 +166,7 @@ namespace jalrero.OrderSaleCount.Register
 
             // Counterpart of SearchExpressCountDao and SearchExpressCountService registered in the
             // other two register classes.
-            builder.Register<Presenter.SearchExpressCountPresenter>().As<IPresenter.ISearchExpressCountPresenter>();
+            //[not built] builder.Register<Presenter.SearchExpressCountPresenter>().As<IPresenter.ISearchExpressCountPresenter>();
 
             // Counterpart of SearchOrderPayCountDao and SearchOrderPayCountService registered in
             // the other two register classes.
@@ -185,7 +185,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量删除订单
             /// </summary>
-            builder.Register<Presenter.BatchDeleteOrderListPresenter>().As<IPresenter.IBatchDeleteOrderListPresenter>();
+            //[not built] builder.Register<Presenter.BatchDeleteOrderListPresenter>().As<IPresenter.IBatchDeleteOrderListPresenter>();
         }
     }
 
@@ -204,17 +204,17 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            builder.Register<Dao.BatchEditPrintInfoDao>().As<IDao.IBatchEditPrintInfoDao>();
+            //[not built] builder.Register<Dao.BatchEditPrintInfoDao>().As<IDao.IBatchEditPrintInfoDao>();
 
             /// <summary>
             /// 批量修改卖家留言
             /// </summary>
-            builder.Register<Dao.BatchEditSellerNoteDao>().As<IDao.IBatchEditSellerNoteDao>();
+            //[not built] builder.Register<Dao.BatchEditSellerNoteDao>().As<IDao.IBatchEditSellerNoteDao>();
 
             /// <summary>
             /// 批量修改备忘
             /// </summary>
-            builder.Register<Dao.BatchEditSalerInfoDao>().As<IDao.IBatchEditSalerInfoDao>();
+            //[not built] builder.Register<Dao.BatchEditSalerInfoDao>().As<IDao.IBatchEditSalerInfoDao>();
 
             /// <summary>
             /// 订单管理列表
@@ -224,12 +224,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单管理
             /// </summary>
-            builder.Register<Dao.ManageDeleveryDao>().As<IDao.IManageDeleveryDao>();
+            //[not built] builder.Register<Dao.ManageDeleveryDao>().As<IDao.IManageDeleveryDao>();
 
             /// <summary>
             /// 管理简称
             /// </summary>
-            builder.Register<Dao.ManageShortTitleDao>().As<IDao.IManageShortTitleDao>();
+            //[not built] builder.Register<Dao.ManageShortTitleDao>().As<IDao.IManageShortTitleDao>();
 
             /// <summary>
             /// 列显示设置
@@ -264,12 +264,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递物流配置
             /// </summary>
-            builder.Register<Dao.ShipTemplateDao>().As<IDao.IShipTemplateDao>();
+            //[not built] builder.Register<Dao.ShipTemplateDao>().As<IDao.IShipTemplateDao>();
 
             /// <summary>
             /// 用户配置
             /// </summary>
-            builder.Register<Dao.UserConfigDao>().As<IDao.IUserConfigDao>();
+            //[not built] builder.Register<Dao.UserConfigDao>().As<IDao.IUserConfigDao>();
 
             /// <summary>
             /// 模板库
@@ -279,7 +279,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            builder.Register<Dao.ChoosePrinterAndTmpDao>().As<IDao.IChoosePrinterAndTmpDao>();
+            //[not built] builder.Register<Dao.ChoosePrinterAndTmpDao>().As<IDao.IChoosePrinterAndTmpDao>();
 
             /// <summary>
             /// 批量修改卖家
@@ -289,12 +289,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择物流公司
             /// </summary>
-            builder.Register<Dao.ChooseDiffPeopleDao>().As<IDao.IChooseDiffPeopleDao>();
+            //[not built] builder.Register<Dao.ChooseDiffPeopleDao>().As<IDao.IChooseDiffPeopleDao>();
 
             /// <summary>
             /// 货运单打印
             /// </summary>
-            builder.Register<Dao.BillOfLoadingDao>().As<IDao.IBillOfLoadingDao>();
+            //[not built] builder.Register<Dao.BillOfLoadingDao>().As<IDao.IBillOfLoadingDao>();
 
             /// <summary>
             /// 按店铺抓取单号
@@ -304,7 +304,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 打印物流单
             /// </summary>
-            builder.Register<Dao.OrdersPrintDao>().As<IDao.IOrdersPrintDao>();
+            //[not built] builder.Register<Dao.OrdersPrintDao>().As<IDao.IOrdersPrintDao>();
 
             // Data access for the statistics tool screen, paired with ToolPresenter and
             // ToolService.
@@ -313,12 +313,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单录入
             /// </summary>
-            builder.Register<Dao.OrderEnterDao>().As<IDao.IOrderEnterDao>();
+            //[not built] builder.Register<Dao.OrderEnterDao>().As<IDao.IOrderEnterDao>();
 
             /// <summary>
             /// 检查并更新
             /// </summary>
-            builder.Register<Dao.UpdateSysDataDao>().As<IDao.IUpdateSysDataDao>();
+            //[not built] builder.Register<Dao.UpdateSysDataDao>().As<IDao.IUpdateSysDataDao>();
 
             // Data access for the batch freight-fee edit screen, which sits under the summary for
             // that screen in the other two register classes.
@@ -361,17 +361,17 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            builder.Register<Service.BatchEditPrintInfoService>().As<IService.IBatchEditPrintInfoService>();
+            //[not built] builder.Register<Service.BatchEditPrintInfoService>().As<IService.IBatchEditPrintInfoService>();
 
             /// <summary>
             /// 批量修改卖家留言
             /// </summary>
-            builder.Register<Service.BatchEditSellerNoteService>().As<IService.IBatchEditSellerNoteService>();
+            //[not built] builder.Register<Service.BatchEditSellerNoteService>().As<IService.IBatchEditSellerNoteService>();
 
             /// <summary>
             /// 批量修改备忘
             /// </summary>
-            builder.Register<Service.BatchEditSalerInfoService>().As<IService.IBatchEditSalerInfoService>();
+            //[not built] builder.Register<Service.BatchEditSalerInfoService>().As<IService.IBatchEditSalerInfoService>();
 
             /// <summary>
             /// 订单管理列表
@@ -381,12 +381,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单管理
             /// </summary>
-            builder.Register<Service.ManageDeleveryService>().As<IService.IManageDeleveryService>();
+            //[not built] builder.Register<Service.ManageDeleveryService>().As<IService.IManageDeleveryService>();
 
             /// <summary>
             /// 管理简称
             /// </summary>
-            builder.Register<Service.ManageShortTitleService>().As<IService.IManageShortTitleService>();
+            //[not built] builder.Register<Service.ManageShortTitleService>().As<IService.IManageShortTitleService>();
 
             /// <summary>
             /// 列显示设置
@@ -411,7 +411,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量物流公司
             /// </summary>
-            builder.Register<Service.ChooseDiffPeopleService>().As<IService.IChooseDiffPeopleService>();
+            //[not built] builder.Register<Service.ChooseDiffPeopleService>().As<IService.IChooseDiffPeopleService>();
 
             /// <summary>
             /// 货运单打印
@@ -421,22 +421,22 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量发商品
             /// </summary>
-            builder.Register<Service.BatchSendItemService>().As<IService.IBatchSendItemService>();
+            //[not built] builder.Register<Service.BatchSendItemService>().As<IService.IBatchSendItemService>();
 
             /// <summary>
             /// 批量评价
             /// </summary>
-            builder.Register<Service.BatchTradeRateService>().As<IService.IBatchTradeRateService>();
+            //[not built] builder.Register<Service.BatchTradeRateService>().As<IService.IBatchTradeRateService>();
 
             /// <summary>
             /// 模板库
             /// </summary>
-            builder.Register<Service.InvoiceTmpService>().As<IService.IInvoiceTemService>();
+            //[not built] builder.Register<Service.InvoiceTmpService>().As<IService.IInvoiceTemService>();
 
             /// <summary>
             /// 快递物流配置
             /// </summary>
-            builder.Register<Service.ShipTemplateService>().As<IService.IShipTemplateService>();
+            //[not built] builder.Register<Service.ShipTemplateService>().As<IService.IShipTemplateService>();
 
             /// <summary>
             /// 打印设置
@@ -461,22 +461,22 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 发货单打印设置打印份数
             /// </summary>
-            builder.Register<Service.DeleverBillSetCntService>().As<IService.IDeleverBillSetCntService>();
+            //[not built] builder.Register<Service.DeleverBillSetCntService>().As<IService.IDeleverBillSetCntService>();
 
             /// <summary>
             /// 按店铺提取单号
             /// </summary>
-            builder.Register<Service.DownloadDeleveryByShopService>().As<IService.IDownloadDeleveryByShopService>();
+            //[not built] builder.Register<Service.DownloadDeleveryByShopService>().As<IService.IDownloadDeleveryByShopService>();
 
             /// <summary>
             /// 快递单打印——快递网点打印快递单
             /// </summary>
-            builder.Register<Service.OrdersPrintDeliveryService>().As<IService.IOrdersPrintDeliveryService>();
+            //[not built] builder.Register<Service.OrdersPrintDeliveryService>().As<IService.IOrdersPrintDeliveryService>();
 
             /// <summary>
             /// 快递单打印——物流打单插件-单个物流单超过四个沙箱数据
             /// </summary>
-            builder.Register<Service.OrdersPrintLogisticsPluralityService>().As<IService.IOrdersPrintLogisticsPluralityService>();
+            //[not built] builder.Register<Service.OrdersPrintLogisticsPluralityService>().As<IService.IOrdersPrintLogisticsPluralityService>();
 
             /// <summary>
             /// 快递单打印——物流打单插件-单个物流单不超过四个沙箱数据
@@ -486,12 +486,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单打印父类
             /// </summary>
-            builder.Register<Service.PrintDeleverBaseService>().As<IService.IPrintDeleverBaseService>();
+            //[not built] builder.Register<Service.PrintDeleverBaseService>().As<IService.IPrintDeleverBaseService>();
 
             /// <summary>
             /// 调用物流打印插件打印
             /// </summary>
-            builder.Register<Service.PrintLogisticsBaseService>().As<IService.IPrintLogisticsBaseService>();
+            //[not built] builder.Register<Service.PrintLogisticsBaseService>().As<IService.IPrintLogisticsBaseService>();
 
             /// <summary>
             /// 统计工具
@@ -506,22 +506,22 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 商品拣货单服务基类
             /// </summary>
-            builder.Register<Service.GetGoodsPrintBaseService>().As<IService.IGetGoodsPrintBaseService>();
+            //[not built] builder.Register<Service.GetGoodsPrintBaseService>().As<IService.IGetGoodsPrintBaseService>();
 
             /// <summary>
             /// 菜鸟打印设置
             /// </summary>
-            builder.Register<Service.CaiNiaoPrintSetService>().As<IService.ICaiNiaoPrintSetService>();
+            //[not built] builder.Register<Service.CaiNiaoPrintSetService>().As<IService.ICaiNiaoPrintSetService>();
 
             /// <summary>
             /// 订单录入
             /// </summary>
-            builder.Register<Service.OrderEnterService>().As<IService.IOrderEnterService>();
+            //[not built] builder.Register<Service.OrderEnterService>().As<IService.IOrderEnterService>();
 
             /// <summary>
             /// 检查并更新
             /// </summary>
-            builder.Register<Service.UpdateSysDataService>().As<IService.IUpdateSysDataService>();
+            //[not built] builder.Register<Service.UpdateSysDataService>().As<IService.IUpdateSysDataService>();
 
             /// <summary>
             /// 批量修改物流费

@@ -49,6 +49,10 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         SzSoftShop = ShopData,
         /// <summary>
+        /// 发货信息（销售统计工具的叫法）
+        /// </summary>
+        Shipper = ShipInfo,
+        /// <summary>
         /// 用户数（淘宝/天猫/拍拍订单工具初始化时需要更新）
         /// </summary>
         UserCount,

@@ -33,5 +33,6 @@ namespace Renrafen.CommonUtil
         Mssql2008 = SqlServer,
         HSQL = SqlServerCe,
         DbServer = SqlServer,
+        MywaySqlServer = SqlServer,
     }
 }

@@ -1,0 +1,28 @@
+// SendItemStateEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/SendItemStateEntity.cs (the same class of another order tool) and fitted to this tool.
+namespace jalrero.OrderSaleCount.DbEntity
+{
+    /// <summary>
+    /// Per-order result of a send-goods call; Errors carries the failure text when Success is
+    /// false.
+    /// </summary>
+    public class SendItemStateEntity
+    {
+        public int orderId
+        {
+            get;
+            set;
+        }
+
+        public bool Success
+        {
+            get;
+            set;
+        }
+
+        public string Errors
+        {
+            get;
+            set;
+        }
+    }
+}

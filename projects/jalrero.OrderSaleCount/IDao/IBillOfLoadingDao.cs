@@ -1,0 +1,16 @@
+// IBillOfLoadingDao: the interface of the order query tool's BillOfLoadingDao (no part holds it), written from its implementer's public members.
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using jalrero.OrderSaleCount.Common;
+using jalrero.OrderSaleCount.DbEntity;
+using jalrero.OrderSaleCount.IDao;
+
+namespace jalrero.OrderSaleCount.IDao
+{
+    public interface IBillOfLoadingDao
+    {
+        IList<Bill_orderProduct> GetBillProdect(string orderIds);
+        IList<Bill_orderProduct> GetBillProdect(int sysId, string orderIds);
+    }
+}

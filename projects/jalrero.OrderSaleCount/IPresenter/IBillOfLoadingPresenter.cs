@@ -1,0 +1,19 @@
+// IBillOfLoadingPresenter: the interface of the order query tool's BillOfLoadingPresenter (no part holds it), written from its implementer's public members.
+using System.Collections.Generic;
+using System;
+using jalrero.OrderSaleCount.DbEntity;
+using jalrero.OrderSaleCount.IPresenter;
+using jalrero.OrderSaleCount.IService;
+using jalrero.OrderSaleCount.View;
+
+namespace jalrero.OrderSaleCount.IPresenter
+{
+    public interface IBillOfLoadingPresenter
+    {
+        jalrero.OrderSaleCount.IPresenter.IOrdersPrintPresenter OrdersPrintPresenter { get; }
+        void Start(IList<Bill_order> selectedOrders);
+        IList<string> GetPrinters();
+        void GetBillProdect(IList<Bill_order> selectedOrders);
+        void Print(IList<Bill_orderProduct> productList, string printName);
+    }
+}

@@ -1,0 +1,16 @@
+// IChooseSalerService: the interface of the order query tool's ChooseSalerService (no part holds it), written from its implementer's public members.
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using jalrero.OrderSaleCount.DbEntity;
+using jalrero.OrderSaleCount.IDao;
+using jalrero.OrderSaleCount.IService;
+
+namespace jalrero.OrderSaleCount.IService
+{
+    public interface IChooseSalerService
+    {
+        Bill_deliveryAddress GetDefaultAddress();
+        void SaveOrder(IList<Bill_order> orders);
+        Bill_deliveryAddress GetDeliveryAddress(int id);
+    }
+}

@@ -1,0 +1,18 @@
+// IManageShortTitleService: the interface of the order query tool's ManageShortTitleService (no part holds it), written from its implementer's public members.
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using jalrero.OrderSaleCount.DbEntity;
+using jalrero.OrderSaleCount.IDao;
+using jalrero.OrderSaleCount.IService;
+
+namespace jalrero.OrderSaleCount.IService
+{
+    public interface IManageShortTitleService
+    {
+        IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop);
+        void DeleteOrder(int id);
+        void Update(Bill_orderProduct product);
+        void Update(Bill_orderProduct product, bool isDel);
+    }
+}
