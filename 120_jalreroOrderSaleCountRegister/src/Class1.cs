@@ -264,7 +264,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递物流配置
             /// </summary>
-            //[not built] builder.Register<Dao.ShipTemplateDao>().As<IDao.IShipTemplateDao>();
+            builder.Register<Dao.ShipTemplateDao>().As<IDao.IShipTemplateDao>();
 
             /// <summary>
             /// 用户配置
@@ -416,7 +416,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 货运单打印
             /// </summary>
-            builder.Register<Service.BillOfLoadingService>().As<IService.IBillOfLoadingService>();
+            //[not built] builder.Register<Service.BillOfLoadingService>().As<IService.IBillOfLoadingService>();
 
             /// <summary>
             /// 批量发商品
@@ -436,7 +436,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递物流配置
             /// </summary>
-            //[not built] builder.Register<Service.ShipTemplateService>().As<IService.IShipTemplateService>();
+            builder.Register<Service.ShipTemplateService>().As<IService.IShipTemplateService>();
 
             /// <summary>
             /// 打印设置
@@ -446,12 +446,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 用户配置
             /// </summary>
-            builder.Register<Service.UserConfigService>().As<IService.IUserConfigService>();
+            //[not built] builder.Register<Service.UserConfigService>().As<IService.IUserConfigService>();
 
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            builder.Register<Service.ChoosePrinterAndTmpService>().As<IService.IChoosePrinterAndTmpService>();
+            //[not built] builder.Register<Service.ChoosePrinterAndTmpService>().As<IService.IChoosePrinterAndTmpService>();
 
             /// <summary>
             /// 批量修改卖家

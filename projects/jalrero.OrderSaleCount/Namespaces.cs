@@ -97,3 +97,4 @@ namespace Renrafen.Util.Common { }
 namespace jalrero.Tool.DbEntity { }
 namespace jalrero.OrderCommon.LogisticsTmp { }
 namespace jalrero.OrderCommon.DeliveryTmp { }
+namespace Renrafen.ToolBox.Common.CommonImpl { }

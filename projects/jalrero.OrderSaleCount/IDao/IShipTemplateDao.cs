@@ -1,29 +1,18 @@
-// IShipTemplateDao: the interface of the order query tool's ShipTemplateDao (no part holds it), written from its implementer's public members.
+// IShipTemplateDao: written from its implementer ShipTemplateDao.cs (no part holds it).
 using Jalrero.OrderCommon.Common.DbEntity;
-using Jalrero.OrderCommon.DzmdInfo;
-using Jalrero.OrderCommon.LogisticsTmp.Dao;
-using Open.Paipai.Item;
-using Open.Paipai.Util;
-using Renrafen.CommonUtil;
-using Renrafen.DataUtil;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Data;
-using System.Net.Sockets;
-using System.Text;
-using jalrero.OrderSaleCount.Common;
 using jalrero.OrderSaleCount.DbEntity;
 using jalrero.OrderSaleCount.IDao;
-using jalrero.Tool;
 
 namespace jalrero.OrderSaleCount.IDao
 {
     public interface IShipTemplateDao
     {
-        void UpdateOrderLogisticNo(IList<Bill_order> listOrder, int sysId);
-        void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
-        Sys_shipTemplate GetShipTemplateById(int id);
         IList<Bill_logisticsNo> GetAllBillLogisticsNo();
+        IList<Sys_invoiceTmp> GetInvoiceTmp();
+        IList<Sys_shipTemplate> GetShipTemplate();
+        IList<Sys_shipTemplateLable> GetSysShipTemplateLable(int shipTemplateId);
         IList<Bill_printerToTemplate> GetAllPrinterToTmp();
         IList<Bill_printerToTemplate> GetAllPrinterToTmps();
         List<ShipTemplateEntity> GetShipTemplateEntity(bool? show);
@@ -33,14 +22,14 @@ namespace jalrero.OrderSaleCount.IDao
         IList<Sys_shipTemplate> GetShipTemplateNoSystem();
         IList<Bill_printerToTemplate> GetPrinterToTem();
         void SaveShipTemplate(Sys_shipTemplate template);
-        string SaveShipTemplateAndLables(ShipTemplateEntity entity);
+        string SaveShipTemplateAndLables(Jalrero.OrderCommon.Common.DbEntity.ShipTemplateEntity entity);
         void DeleteShipTemplateById(int templateId);
         DataTable GetShowShipCompnay();
-        IList<Sys_shipTemplate> GetShipTemplate();
-        IList<Sys_invoiceTmp> GetInvoiceTmp();
-        IList<Sys_shipTemplateLable> GetSysShipTemplateLable(int shipTemplateId);
-        bool IsDzmd(string shipCompanyname);
+        Sys_shipTemplate GetShipTemplateById(int id);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
+        void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
         void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
         void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
+        bool IsDzmd(string shipCompanyname);
     }
 }

@@ -1,4 +1,4 @@
-// IShipTemplateService: the interface of the order query tool's ShipTemplateService (no part holds it), written from its implementer's public members.
+// IShipTemplateService: written from its implementer ShipTemplateService.cs (no part holds it).
 using Jalrero.OrderCommon.Common.DbEntity;
 using System.Collections.Generic;
 using System.Data;
@@ -24,6 +24,7 @@ namespace jalrero.OrderSaleCount.IService
         DataTable GetShowShipCompnay();
         Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
         Sys_shipTemplate GetShipTemplateById(int id);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
         void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
         void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
         IList<Bill_printerToTemplate> GetAllPrinterToTmps();

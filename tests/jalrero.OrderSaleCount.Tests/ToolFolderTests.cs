@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Register;
+using Renrafen.ToolBox.Service;
+using Xunit;
+
+namespace Renrafen.ToolBox.Register
+{
+    /// <summary>
+    /// The shell's registration of the loading service, with a relation table holding no related
+    /// tools in place of the database one.
+    /// </summary>
+    public class LoaderRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<NoRelToolDao>().As<IAssemblyLoaderDao>();
+            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
+        }
+    }
+
+    internal class NoRelToolDao : IAssemblyLoaderDao
+    {
+        public IList<Tool_rel> GetRelTools(string toolCode)
+        {
+            return new List<Tool_rel>();
+        }
+    }
+}
+
+namespace jalrero.OrderSaleCount.Tests
+{
+    public class ToolFolderTests
+    {
+        /// <summary>
+        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
+        /// folder, so the loaded tool and container are not left behind.
+        /// </summary>
+        [Fact]
+        public void SaleCountFolderIsLoadedWithItsModulesAndItsRegisteredClassesResolve()
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
+            try
+            {
+                domain.DoCallBack(LoadToolAndResolveItsPresenters);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void LoadToolAndResolveItsPresenters()
+        {
+            try
+            {
+                LoadTool();
+            }
+            catch (Exception e)
+            {
+                // xunit's assertion exceptions do not cross the domain boundary.
+                throw new InvalidOperationException(e.ToString());
+            }
+        }
+
+        private static void LoadTool()
+        {
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
+            IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
+
+            // The tool folder holds the tool and the order modules it ships with; all get loaded.
+            IList<Assembly> assemblies = service.GetToolAsemblys("SALESTATICS");
+            assemblies = assemblies.Where(a => a.GetName().Name.StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)).ToList();
+            Assert.Equal(new[] { "Jalrero.OrderCommon.Common", "Jalrero.OrderCommon.DeliveryTmp", "Jalrero.OrderCommon.DzmdInfo", "Jalrero.OrderCommon.LogisticsTmp",
+                                 "Jalrero.OrderCommon.PrintInfo", "Jalrero.OrderCommon.SmsTmp", "Jalrero.OrderCommon.SubPlatformModule", "jalrero.OrderSaleCount" },
+                assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.OrderSaleCount");
+
+            // The shell opens the tool through the one type whose direct base is ToolViewBase.
+            Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            Assert.Equal("jalrero.OrderSaleCount.View.ToolView", viewType.FullName);
+
+            // Every Dao, service and presenter interface of the tool that its registers registered resolves, with what it takes.
+            Type[] registered = tool.GetTypes()
+                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t))
+                .ToArray();
+            Assert.Contains(registered, t => t.Name == "ISearchDistrictDataPresenter");
+            List<string> unresolved = new List<string>();
+            foreach (Type type in registered)
+            {
+                try
+                {
+                    Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
+                }
+                catch (DependencyResolutionException e)
+                {
+                    unresolved.Add(type.Name + ": " + e.Message);
+                }
+            }
+            Assert.True(unresolved.Count == 0, string.Join(" | ", unresolved));
+        }
+    }
+}
