@@ -76,16 +76,15 @@ namespace jalrero.RepeatItem.Dao
                     // five costs five page fetches.
                     item.Salesnum = GetSaleCount(spTask.Shopid, shopItemDb.Name, shopItemDb.Onlinekey);
                     item.Repeattype = repeatType;
-                    // The times come from the group's lead item shopItem, not from each listing
-                    // shopItemDb, so every row in the group shares them.
-                    item.Createtime = shopItem.Crtdate;
+                    // The times come from each listing shopItemDb: the keep rules compare them within the group.
+                    item.Createtime = shopItemDb.Crtdate;
                     if (item.Itemstate == 1)
                     {
-                        item.Modifytime = shopItem.Listtime;
+                        item.Modifytime = shopItemDb.Listtime;
                     }
                     else
                     {
-                        item.Modifytime = shopItem.Modifydate;
+                        item.Modifytime = shopItemDb.Modifydate.GetValueOrDefault();
                     }
                     Session.Insert<Sp_repeatItem>(item);
                 }

@@ -116,18 +116,19 @@ namespace jalrero.RepeatItem.Service
                 {
                     // The null check must come first, because the following branches read
                     // saleItem.Salesnum. An item that loses to the current best is added to
-                    // reList, but an item that replaces the best does not push the old best into
-                    // reList.
+                    // reList, and so is the old best that an item replaces.
                     if (item.Itemstate == 1 && saleItem == null)
                     {
                         saleItem = item;
                     }
                     else if (item.Itemstate == 1 && item.Salesnum > saleItem.Salesnum)
                     {
+                        reList.Add(saleItem);
                         saleItem = item;
                     }
                     else if (item.Itemstate == 1 && item.Salesnum == saleItem.Salesnum && item.Modifytime > saleItem.Modifytime)
                     {
+                        reList.Add(saleItem);
                         saleItem = item;
                     }
                     else if (item.Itemstate == 0 && noSaleItem == null)
@@ -136,6 +137,7 @@ namespace jalrero.RepeatItem.Service
                     }
                     else if (item.Itemstate == 0 && item.Modifytime > noSaleItem.Modifytime)
                     {
+                        reList.Add(noSaleItem);
                         noSaleItem = item;
                     }
                     else
@@ -177,10 +179,12 @@ namespace jalrero.RepeatItem.Service
                 }
                 else if (item.Itemstate == 1 && item.Salesnum > saleItem.Salesnum)
                 {
+                    reList.Add(saleItem);
                     saleItem = item;
                 }
                 else if (item.Itemstate == 1 && item.Salesnum == saleItem.Salesnum && item.Modifytime > saleItem.Modifytime)
                 {
+                    reList.Add(saleItem);
                     saleItem = item;
                 }
                 else if (item.Itemstate == 0 && noSaleItem == null)
@@ -189,6 +193,7 @@ namespace jalrero.RepeatItem.Service
                 }
                 else if (item.Itemstate == 0 && item.Modifytime > noSaleItem.Modifytime)
                 {
+                    reList.Add(noSaleItem);
                     noSaleItem = item;
                 }
                 else

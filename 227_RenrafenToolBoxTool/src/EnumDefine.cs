@@ -49,6 +49,10 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         SzSoftShop = ShopData,
         /// <summary>
+        /// 店铺（重复商品检测、手机详情工具的叫法）
+        /// </summary>
+        Shop = ShopData,
+        /// <summary>
         /// 用户数（淘宝/天猫/拍拍订单工具初始化时需要更新）
         /// </summary>
         UserCount,
