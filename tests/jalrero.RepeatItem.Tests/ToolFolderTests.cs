@@ -18,6 +18,8 @@ using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.RefreshItemList.IPresenter;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.Tests;
 using Renrafen.ToolBox.Tool;
 using Xunit;
 
@@ -41,6 +43,8 @@ namespace jalrero.RepeatItem.Tests
             Assert.NotNull(ObjectGetter.GetPresenter<IRefreshItemListPresenter>());
             // The tool's database is made by its upgrade script: a record of a task and its items are read back by the result's service.
             Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            // The tool's database is kept from run to run.
+            session.DeleteByWhere<Sp_repeatRecord>("taskId = {0}", 42);
             Sp_repeatRecord record = new Sp_repeatRecord { Taskid = 42, Itemname = "红色T恤", Repeattype = 0, Repeatnum = 2 };
             record = session.Insert(record);
             session.Insert(new Sp_repeatItem { Repeatrecordid = record.Id, Onlinekey = "101", Itemname = "红色T恤" });
@@ -50,6 +54,30 @@ namespace jalrero.RepeatItem.Tests
             Assert.Equal(new[] { 42 }, result.GetRepeatRecordListByTaskId(42).Select(r => r.Taskid).ToArray());
             Assert.Equal(new[] { "101", "102" }, result.GetRepeatRecordListByRecordId(record.Id).Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
             Assert.NotNull(ObjectGetter.GetPresenter<ICheckResultPresenter>());
+        }
+
+        [Fact]
+        public void RefreshTakesTheShopsItemsFromTheStandInIntoTheToolDatabase()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7101,\"nick\":\"tb-dup\",\"type\":\"C\",\"session\":\"TOKEN-7101\"}]");
+                market.Put("taobao", "items", "["
+                    + "{\"num_iid\":301,\"nick\":\"tb-dup\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16},"
+                    + "{\"num_iid\":302,\"nick\":\"tb-dup\",\"title\":\"红色T恤\",\"outer_id\":\"A2\",\"approve_status\":\"instock\",\"num\":2,\"price\":\"19.90\",\"cid\":16}]");
+                StartShellWithTool();
+                Sys_shop shop = new Sys_shop { Sysid = 1, Name = "测试店", Username = "tb-dup", Remark = "tb-dup", Authcode = RijndaelCrypt.EncryptTo("TOKEN-7101") };
+                shop.R2_expires_in = DateTime.Now.AddDays(30);
+                shop.W2_expires_in = DateTime.Now.AddDays(30);
+                int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                int taskId = session.Insert(new Sp_task { Shopid = shopId, Sysid = 1, Uploadstate = 0 }).Id;
+
+                ObjectGetter.GetPresenter<IRefreshShopItemListPresenter>().Start(taskId);
+
+                Pump(() => session.GetEntityListByWhere<Shop_item>("shopId = {0}", shopId).Count == 2);
+                Assert.Equal(new[] { "301", "302" }, session.GetEntityListByWhere<Shop_item>("shopId = {0}", shopId).Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
+            }
         }
 
         [Fact]
