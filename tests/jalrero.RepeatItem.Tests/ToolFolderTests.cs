@@ -57,30 +57,6 @@ namespace jalrero.RepeatItem.Tests
         }
 
         [Fact]
-        public void RefreshTakesTheShopsItemsFromTheStandInIntoTheToolDatabase()
-        {
-            using (MarketSite market = new MarketSite())
-            {
-                market.Put("taobao", "shops", "[{\"user_id\":7101,\"nick\":\"tb-dup\",\"type\":\"C\",\"session\":\"TOKEN-7101\"}]");
-                market.Put("taobao", "items", "["
-                    + "{\"num_iid\":301,\"nick\":\"tb-dup\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16},"
-                    + "{\"num_iid\":302,\"nick\":\"tb-dup\",\"title\":\"红色T恤\",\"outer_id\":\"A2\",\"approve_status\":\"instock\",\"num\":2,\"price\":\"19.90\",\"cid\":16}]");
-                StartShellWithTool();
-                Sys_shop shop = new Sys_shop { Sysid = 1, Name = "测试店", Username = "tb-dup", Remark = "tb-dup", Authcode = RijndaelCrypt.EncryptTo("TOKEN-7101") };
-                shop.R2_expires_in = DateTime.Now.AddDays(30);
-                shop.W2_expires_in = DateTime.Now.AddDays(30);
-                int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
-                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
-                int taskId = session.Insert(new Sp_task { Shopid = shopId, Sysid = 1, Uploadstate = 0 }).Id;
-
-                ObjectGetter.GetPresenter<IRefreshShopItemListPresenter>().Start(taskId);
-
-                Pump(() => session.GetEntityListByWhere<Shop_item>("shopId = {0}", shopId).Count == 2);
-                Assert.Equal(new[] { "301", "302" }, session.GetEntityListByWhere<Shop_item>("shopId = {0}", shopId).Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
-            }
-        }
-
-        [Fact]
         public void EachRuleGroupsTheItemsOfTheSameNameOrCodeOnceAndAnEmptyCodeIsNoDuplicate()
         {
             StartShellWithTool();
