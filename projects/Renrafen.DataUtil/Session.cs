@@ -84,6 +84,8 @@ namespace Renrafen.DataUtil
                 }
                 result[key] = value;
             }
+            // Like the compact database the code was written for, a locked file is waited for (the downloads save from several threads).
+            result.BusyTimeout = 5000;
             return result.ConnectionString;
         }
 

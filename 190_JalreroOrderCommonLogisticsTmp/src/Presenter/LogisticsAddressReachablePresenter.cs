@@ -245,6 +245,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                     DicReason = entity.DicReason;
                 }
                 IList<Bill_orders> result = new List<Bill_orders>();
+                // The workers write into the same dictionaries, which are not safe for two writers at once.
+                lock (_lock)
                 for (int i = 0; i < _billOrderList.Count; i++)
                 {
                     try
