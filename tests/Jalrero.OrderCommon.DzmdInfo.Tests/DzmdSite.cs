@@ -124,10 +124,16 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             {
                 _marketData = Path.Combine(Path.GetTempPath(), "dzmd-market-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(_marketData);
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                // a port is this process's only once its claim file is created (tests/jalrero.BatchDelete.Tests/MarketSite.cs)
+                int port;
+                do
+                {
+                    TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                    probe.Stop();
+                }
+                while (!Claim(Path.Combine(Path.GetTempPath(), "marketsite-port-" + port)));
                 _market = new MarketServer.MarketHttpServer(new MarketServer.DataStore(_marketData), port);
                 _market.Start();
                 // the setting as the program's .exe.config holds it. The SDK clients' HttpUtility brings in System.Web, whose configuration
@@ -138,6 +144,19 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
                 settings["MarketServer.Url"] = _market.Url;
             }
             return _marketData;
+        }
+
+        private static bool Claim(string file)
+        {
+            try
+            {
+                File.Open(file, FileMode.CreateNew).Dispose();
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         private static object Call(Type type, string method)

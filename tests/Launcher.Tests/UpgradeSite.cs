@@ -98,13 +98,27 @@ namespace Launcher.Tests
             File.WriteAllBytes(path, data);
         }
 
+        /// <summary>
+        /// Test processes run side by side and Mono's listener shares a port it binds: a port is this site's only once its
+        /// claim file is created, as the marketplace site claims its ports (tests/jalrero.BatchDelete.Tests/MarketSite.cs).
+        /// </summary>
         private static int FreePort()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                try
+                {
+                    File.Open(Path.Combine(Path.GetTempPath(), "marketsite-port-" + port), FileMode.CreateNew).Dispose();
+                    return port;
+                }
+                catch (IOException)
+                {
+                }
+            }
         }
     }
 }

@@ -67,15 +67,30 @@ namespace Renrafen.ToolBox.Tests
         public void Dispose()
         {
             _server.Stop();
+            File.Delete(Path.Combine(Path.GetTempPath(), "marketsite-port-" + new Uri(this.Domain).Port));
         }
 
+        /// <summary>
+        /// Test processes run side by side and Mono's listener shares a port it binds: a port is this site's only once its
+        /// claim file is created, as the marketplace site claims its ports (tests/jalrero.BatchDelete.Tests/MarketSite.cs).
+        /// </summary>
         private static int FreePort()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                try
+                {
+                    File.Open(Path.Combine(Path.GetTempPath(), "marketsite-port-" + port), FileMode.CreateNew).Dispose();
+                    return port;
+                }
+                catch (IOException)
+                {
+                }
+            }
         }
     }
 }
