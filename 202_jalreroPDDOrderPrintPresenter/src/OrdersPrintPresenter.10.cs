@@ -52,7 +52,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             // Records older than two months from now are removed before each print run.
             _orderListService.DeleteCount(strTime);
             int[] stystem = new int[] { 9 };
-            IList<Sys_shop> findJdShopIds = Tool.ToolServer.ShopData.GetShopsBySys(stystem);
+            IList<Sys_shop> findJdShopIds = ToolServer.ShopData.GetShopsBySys(stystem);
             // System id 9 selects the JD shops. Printing JD labels cannot go on without at least
             // one.
             if (findJdShopIds == null || findJdShopIds.Count <= 0)
@@ -63,7 +63,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     LogisticsSinglePrintView.ShowJDShopTip();
                     // The shop list is read again after the setup dialog, and printing stops if
                     // the user still has not added a JD shop.
-                    findJdShopIds = Tool.ToolServer.ShopData.GetShopsBySys(stystem);
+                    findJdShopIds = ToolServer.ShopData.GetShopsBySys(stystem);
                     if (findJdShopIds == null || findJdShopIds.Count <= 0)
                     {
                         return;
@@ -85,15 +85,15 @@ namespace jalrero.PDDOrderPrint.Presenter
             var saveOrderDict = new Dictionary<string, IList<Bill_order>>();
             string errorMessage = string.Empty;
             //商家编码
-            string selectedJdShopId = Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "PDD-JDShopId", "");
-            string merchantCode = Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", selectedJdShopId + "-PDD-JDMerchantCode", "");
-            string promieseType= Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", selectedJdShopId + "-PDD-JDMerchantPromiseType", "");
+            string selectedJdShopId = ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "PDD-JDShopId", "");
+            string merchantCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", selectedJdShopId + "-PDD-JDMerchantCode", "");
+            string promieseType= ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", selectedJdShopId + "-PDD-JDMerchantPromiseType", "");
             // The merchant code is required by both the waybill and ship calls. The user gets one
             // chance to enter it, otherwise printing stops.
             if (string.IsNullOrEmpty(merchantCode))
             {
                 EditMerchantCodePresenter.Start();
-                merchantCode = Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", selectedJdShopId + "-PDD-JDMerchantCode", "");
+                merchantCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", selectedJdShopId + "-PDD-JDMerchantCode", "");
                 if (string.IsNullOrEmpty(merchantCode))
                 {
                     return;
@@ -435,7 +435,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 // An empty or non-numeric promise type is converted by DataConvert.ToInt.
                 request.PromiseTimeType = DataConvert.ToInt(promieseType);
 
-                var result = Tool.ToolServer.JD.Wuliu.EtmsWaybillSend(request, jdId);
+                var result = ToolServer.JD.Wuliu.EtmsWaybillSend(request, jdId);
                 if (result != null)
                 {
                     var info = result.ResultInfo;
@@ -536,7 +536,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 request.PreNum = "1";
                 request.CustomerCode = merchantCode;
                 errorMessage = string.Empty;
-                BeltaRel.Response.Delivery.EtmsWaybillcodeGetResponse response = Tool.ToolServer.JD.Wuliu.EtmsWaybillcodeGet(request, shopID);
+                BeltaRel.Response.Delivery.EtmsWaybillcodeGetResponse response = ToolServer.JD.Wuliu.EtmsWaybillcodeGet(request, shopID);
                 if (response != null && response.ResultInfo != null)
                 {
                     var deliveryIds = response.ResultInfo.DeliveryIdList;
@@ -631,7 +631,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                         request.PreNum = "1";
                         request.CustomerCode = merchantCode;
                         errorMessage = string.Empty;
-                        BeltaRel.Response.Delivery.EtmsWaybillcodeGetResponse response = Tool.ToolServer.JD.Wuliu.EtmsWaybillcodeGet(request, shopID);
+                        BeltaRel.Response.Delivery.EtmsWaybillcodeGetResponse response = ToolServer.JD.Wuliu.EtmsWaybillcodeGet(request, shopID);
                         if (response != null && response.ResultInfo != null)
                         {
                             var deliveryIds = response.ResultInfo.DeliveryIdList;
@@ -700,9 +700,9 @@ namespace jalrero.PDDOrderPrint.Presenter
             Sys_sysDistrict parent = null;
             if (order != null)
             {
-                shop = Tool.ToolServer.ShopData.GetShopById(order.Shopid);
+                shop = ToolServer.ShopData.GetShopById(order.Shopid);
                 //省市区
-                district = Tool.ToolServer.BaseData.GetDistrictById(order.Receiverdistrictid);
+                district = ToolServer.BaseData.GetDistrictById(order.Receiverdistrictid);
                 deliveryAddressinfo = _manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
                 if (string.IsNullOrEmpty(order.Receivermobile))
                 {
@@ -748,7 +748,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             }
             if (district != null)
             {
-                parent = Tool.ToolServer.BaseData.GetDistrictById(district.Parentid);
+                parent = ToolServer.BaseData.GetDistrictById(district.Parentid);
                 if (parent != null)
                 {
                     // A parent with Parentid 0 is a province, so the district is a city with no
@@ -865,7 +865,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             request.SalePlat = "0010001";
             request.GoodsType = "1";
             request.CustomerCode = customercode;
-            request.SendTime = Tool.ToolServer.Taobao.TaobaoTime;
+            request.SendTime = ToolServer.Taobao.TaobaoTime;
             // The batch check fills messagelist with undeliverable orders and their reasons. Those
             // orders are removed after it and shown to the user.
             ExcuteUseProgessBar.Excute("京东快递匹配", new ExcuteDelegate(CheckJD), request, orderlist, messagelist, selectedJdShopId, promieseType);

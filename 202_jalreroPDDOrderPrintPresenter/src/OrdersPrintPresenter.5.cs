@@ -1,3 +1,4 @@
+using Renrafen.ToolBox.Tool;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,6 +10,7 @@ using jalrero.PDDOrderPrint.IView;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Tool.ToolEntity;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using System;

@@ -15,7 +15,7 @@ using System.Windows.Forms;
 using Top.Api;
 using Top.Api.Domain;
 using Top.Api.Response;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.PDDOrderPrint.Presenter
 {
