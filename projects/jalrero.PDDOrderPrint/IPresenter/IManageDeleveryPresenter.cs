@@ -26,6 +26,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void Delete(int id);
         void SetDefult(int id);
         Bill_deliveryAddress GetBillDeliveryAddress(int id);
+        Bill_deliveryAddress GetDeliveryInfoByShopId(int id);
         void OnUpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
     }
 }

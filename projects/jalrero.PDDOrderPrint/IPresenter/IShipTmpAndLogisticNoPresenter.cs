@@ -45,7 +45,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         bool IsDzmd(string shipCompanyname);
         DataTable GetShowShipCompnay();
         IList<string> GetPrinters();
-        IList<Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        IList<Sys_shipTemplate> GetAllShipTemplate(bool? show = null);
         IList<Bill_printerToTemplate> GetAllPrinterToTmp();
         Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
         void UpdateOrderLogisticNo(IList<Bill_order> listOrder);

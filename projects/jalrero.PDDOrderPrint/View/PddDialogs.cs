@@ -1,6 +1,6 @@
 // The small dialogs that this tool's OrderListPresenter opens and that no part of any order tool holds (PrintTipSetView, SetNumsCountShowView,
 // VerifyToolTipView, MissedOrderView, IsDeliveryOrdersView, BatchPageSizeSetView, SetBillOrderUnitView, OrderImportView, SearchMessageShow,
-// ShowNumsCountTip), written from the presenter's calls in their plainest form: a caption, what the calls hand in or read back, OK/Cancel.
+// ShowNumsCountTip; and PddtipsView, OnlineCreateTipsView, PDDVerifyTokenView that its OrdersPrintPresenter opens), written from the presenter's calls in their plainest form: a caption, what the calls hand in or read back, OK/Cancel.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -166,6 +166,30 @@ namespace jalrero.PDDOrderPrint.View
             entity.printTime = DataConvert.ToString(cmbBatchTime.SelectedValue);
             entity.printIndex = txtPrintIndex.Text.Trim();
             return entity;
+        }
+    }
+
+    public class PddtipsView : PddDialogBase
+    {
+        public PddtipsView() : base("拼多多提示", string.Empty, false) { }
+    }
+
+    public class OnlineCreateTipsView : PddDialogBase
+    {
+        public OnlineCreateTipsView() : base("在线打印", "正在生成待发货数据，请稍候。", false) { }
+    }
+
+    /// <summary>
+    /// 拼多多验证页：显示要在浏览器中打开的验证地址
+    /// </summary>
+    public class PDDVerifyTokenView : PddDialogBase
+    {
+        public PDDVerifyTokenView() : base("拼多多验证", string.Empty, false) { }
+
+        public string url
+        {
+            get { return lblMessage.Text; }
+            set { lblMessage.Text = value; }
         }
     }
 }
