@@ -21,5 +21,6 @@ namespace jalrero.KSOrderPrint.View.Properties
         internal static Bitmap delivery { get { return Blank(); } }
         internal static Bitmap qq { get { return Blank(); } }
         internal static Bitmap ww { get { return Blank(); } }
+        internal static Bitmap 热门 { get { return Blank(); } }
     }
 }
