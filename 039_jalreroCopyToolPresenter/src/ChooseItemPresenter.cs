@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 using jalrero.CopyTool.IPresenter;
 using jalrero.CopyTool.IService;

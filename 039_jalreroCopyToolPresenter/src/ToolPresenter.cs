@@ -8,7 +8,7 @@ using Renrafen.Tool.ComModule.Commom;
 using Renrafen.Tool.ComModule.UploadItemStep.Common;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.CopyTool.Common;
 using jalrero.CopyTool.IPresenter;
 using DevExpress.XtraEditors;
@@ -92,6 +92,7 @@ namespace jalrero.CopyTool.Presenter
                                     Data source=" + appConfig + ";Password = " + Encoding.UTF8.GetString(Convert.FromBase64String("")) + ";Max Database Size = 2048; Max Buffer Size = 2048";
 
             //初始化数据库
+            ItemTables.Create(connString);
             UpgradeToolDb.UpgardeToolDb(toolView.Code, connString, UpdateDbSql.GetUpdateSql());
 
             //初始化各类目需要上传的基础数据

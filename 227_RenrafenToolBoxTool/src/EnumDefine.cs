@@ -72,6 +72,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 物流公司，即物流接口数据（京东订单工具初始化时需要更新）
         /// </summary>
-        LogisticsCompany = ShipInfo
+        LogisticsCompany = ShipInfo,
+        /// <summary>
+        /// 商品类目（复制商品工具初始化时需要更新）
+        /// </summary>
+        Sort = PrdSort
     }
 }

@@ -302,6 +302,7 @@ CREATE TABLE IF NOT EXISTS sp_jdSkuPic (
   url nvarchar(4000)
 );
 CREATE TABLE IF NOT EXISTS sp_childTask (
+  fromshopid integer,
   fromfile nvarchar(4000),
   frompicfolder nvarchar(4000),
   fromsysid integer,
@@ -353,6 +354,7 @@ CREATE TABLE IF NOT EXISTS sp_task (
   id integer primary key autoincrement,
   shopid int,
   sysid int,
+  num int,
   remark nvarchar(4000),
   datatype integer,
   uploadstate int default 0,
@@ -441,6 +443,8 @@ CREATE TABLE IF NOT EXISTS historydata (
   itemcode nvarchar(100),
   detailurl nvarchar(500),
   sszgusername nvarchar(4000),
+  tosysid int,
+  toshopid int,
   modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS shop_item (id integer primary key autoincrement, shopid int null, sysid int null,
