@@ -67,6 +67,7 @@ namespace Renrafen.Tool.ComModule.Download.Presenter
             Sys_shop shop = ToolServer.ShopData.GetShopById(task.Shopid);
             DownloadItemInfoViewEntity viewEntity = new DownloadItemInfoViewEntity();
             viewEntity.SourceShop = shop;
+            viewEntity.taskId = taskId;
             viewEntity.RecordDownload = true;
             viewEntity.DownloadAllDetail = true;
             _downloadDetailService = ObjectGetter.GetServiceByName<IDownloadDetailService>(GetDownloadDetailEnum(shop.Sysid).ToString());

@@ -192,6 +192,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
             spItem.Photo = item.PicUrl;
             IEnumerable<Top.Api.Domain.ItemImg> imgs = (item.ItemImgs ?? new List<Top.Api.Domain.ItemImg>()).OrderBy(i => i.Position);
             Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(viewEntity.SourceShop.Sysid, DataConvert.ToString(item.Cid));
+            if (sort != null) { spItem.Syssortid = sort.Id; spItem.Syssortkeys = sort.Keys; spItem.Syssortname = sort.Name; }
             return new ItemDetailTaobaoViewEntity
             {
                 SpItem = spItem,
