@@ -658,8 +658,9 @@ namespace Renrafen.Tool.ComModule.TransDetail.Presenter
         {
             try
             {
-                // Clearing the flag first suppresses later end calls from other threads and stops
-                // remaining work.
+                // Two threads can both pass the check in FireAutoTransEndSafe before either call
+                // runs here: only the first call ends the transfer; clearing the flag stops the rest.
+                if (!_inExc) return;
                 _inExc = false;
                 if (AutoTransEnd != null)
                 {
