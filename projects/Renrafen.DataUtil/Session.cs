@@ -84,8 +84,10 @@ namespace Renrafen.DataUtil
                 }
                 result[key] = value;
             }
-            // Like the compact database the code was written for, a locked file is waited for (the downloads save from several threads).
+            // Like the compact database the code was written for, a locked file is waited for (the downloads save from several threads),
+            // and a transaction locks nothing before it writes (the daos begin one on a session that they then drop).
             result.BusyTimeout = 5000;
+            result.DefaultIsolationLevel = System.Data.IsolationLevel.ReadCommitted;
             return result.ConnectionString;
         }
 
