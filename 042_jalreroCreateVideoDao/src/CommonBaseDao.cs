@@ -23,9 +23,20 @@ namespace jalrero.CreateVideo.Dao
                 {
                     throw new Exception("ToolCode不可以为空");
                 }
-                return new Session(Renrafen.CommonUtil.DbTypeEnum.SqlServer, CommonData.ConnString);
+                Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqlServer, CommonData.ConnString);
+                lock (_itemTablesApplied)
+                {
+                    //首次打开工具数据库时建立商品与任务表（已有的表不变）
+                    if (_itemTablesApplied.Add(CommonData.ConnString))
+                    {
+                        session.ExecuteNonQuery(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "items.sql")));
+                    }
+                }
+                return session;
             }
         }
+
+        private static readonly System.Collections.Generic.HashSet<string> _itemTablesApplied = new System.Collections.Generic.HashSet<string>();
 
         /// <summary>
         /// 转义sql字符串中的单引号

@@ -34,7 +34,7 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public Sp_item GetBySp_item(int itemId)
         {
-            return Session.GetFristEntityByWhere<Sp_item>("id={0} and renrafenUserName={1}", new object[] { itemId, CurrentLoginUser.UserName }, true);
+            return Session.GetFristEntityByWhere<Sp_item>("id={0} and sszgusername={1}", new object[] { itemId, CurrentLoginUser.UserName }, true);
         }
 
 
@@ -44,7 +44,7 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public void UpdateSp_itemById(Sp_item spitem)
         {
-            Session.UpdateByWhere<Sp_item>(spitem, "id={0} and renrafenUserName={1}", new object[] { spitem.Id, CurrentLoginUser.UserName });
+            Session.UpdateByWhere<Sp_item>(spitem, "id={0} and sszgusername={1}", new object[] { spitem.Id, CurrentLoginUser.UserName });
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public IList<Sp_item> GetSp_ItemList()
         {
-            return Session.GetEntityListByWhere<Sp_item>("renrafenUserName={0}", new object[] { CurrentLoginUser.UserName });
+            return Session.GetEntityListByWhere<Sp_item>("sszgusername={0}", new object[] { CurrentLoginUser.UserName });
         }
 
         /// <summary>
@@ -94,13 +94,13 @@ namespace jalrero.CreateVideo.Dao
                 // The stored row is reloaded so that only the three sync and shop-sort fields are
                 // copied from the argument. Every other column keeps its saved value. If no row
                 // matches, the product update is skipped, but the pictures are still replaced.
-                Sp_item spItem = Session.GetFristEntityByWhere<Sp_item>("id={0} and renrafenUserName={1}", new object[] { item.Id, CurrentLoginUser.UserName });
+                Sp_item spItem = Session.GetFristEntityByWhere<Sp_item>("id={0} and sszgusername={1}", new object[] { item.Id, CurrentLoginUser.UserName });
                 if (spItem != null)
                 {
                     spItem.Synchdetail = item.Synchdetail;
                     spItem.Synchstate = item.Synchstate;
                     spItem.Shopsortnames = item.Shopsortnames;
-                    Session.UpdateByWhere<Sp_item>(spItem, "id={0} and renrafenUserName={1}", new object[] { spItem.Id, CurrentLoginUser.UserName });
+                    Session.UpdateByWhere<Sp_item>(spItem, "id={0} and sszgusername={1}", new object[] { spItem.Id, CurrentLoginUser.UserName });
                 }
                 // Only pictures with picindex 10 or higher are replaced. Rows below 10 are left as
                 // they are. The new rows are inserted exactly as given, and their indices are not

@@ -19,13 +19,13 @@ namespace jalrero.CreateVideo.Register
         {
             // Each data-access class is mapped to one interface. Services that depend on these
             // interfaces resolve only if this register has run before the container is built.
-            //[not built] builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
-            //[not built] builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
-            //[not built] builder.Register<SPTaskDao>().As<ISPTaskDao>();
+            builder.Register<DownLoadItemDetailDao>().As<IDownLoadItemDetailDao>();
+            builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
+            builder.Register<SPTaskDao>().As<ISPTaskDao>();
             // CreateResultDao and CreateVideoDao are separate interfaces. Keep each one paired
             // with its own class so that injections do not swap.
             //[not built] builder.Register<CreateResultDao>().As<ICreateResultDao>();
-            //[not built] builder.Register<CreateVideoDao>().As<ICreateVideoDao>();
+            builder.Register<CreateVideoDao>().As<ICreateVideoDao>();
         }
     }
 }

@@ -22,22 +22,22 @@ namespace jalrero.CreateVideo.Register
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             // The interface names are spelled exactly as declared, including Presemter and
             // Prensenter. Write them the same way here or the interfaces will not match.
-            //[not built] builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
+            builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
             //[not built] builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
             builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
-            //[not built] builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
+            builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
             builder.Register<SelectShopAndItemPresenter>().As<ISelectShopAndItemPresenter>();
             builder.Register<StartWirelessDescPresenter>().As<IStartWirelessDescPresenter>();
             // Each presenter maps to one interface. A second mapping of the same interface
             // elsewhere would replace this one for default resolution.
-            //[not built] builder.Register<CreateVideoDetailsPresenter>().As<ICreateVideoDetailsPresenter>();
-            //[not built] builder.Register<EditPicAndAddAudioPresenter>().As<IEditPicAndAddAudioPresenter>();
-            //[not built] builder.Register<ExprotProgressPresenter>().As<IExprotProgressPresenter>();
-            //[not built] builder.Register<ExprotVideoPresenter>().As<IExprotVideoPresenter>();
-            //[not built] builder.Register<SetMultipleVideoPicPresenter>().As<ISetMultipleVideoPicPresenter>();
-            //[not built] builder.Register<SetVideoPicAndAudioPresenter>().As<ISetVideoPicAndAudioPresenter>();
-            //[not built] builder.Register<VideoDetailsPresenter>().As<IVideoDetailsPresenter>();
-            //[not built] builder.Register<VideoSettingPresenter>().As<IVideoSettingPresenter>();
+            builder.Register<CreateVideoDetailsPresenter>().As<ICreateVideoDetailsPresenter>();
+            builder.Register<EditPicAndAddAudioPresenter>().As<IEditPicAndAddAudioPresenter>();
+            builder.Register<ExprotProgressPresenter>().As<IExprotProgressPresenter>();
+            builder.Register<ExprotVideoPresenter>().As<IExprotVideoPresenter>();
+            builder.Register<SetMultipleVideoPicPresenter>().As<ISetMultipleVideoPicPresenter>();
+            builder.Register<SetVideoPicAndAudioPresenter>().As<ISetVideoPicAndAudioPresenter>();
+            builder.Register<VideoDetailsPresenter>().As<IVideoDetailsPresenter>();
+            builder.Register<VideoSettingPresenter>().As<IVideoSettingPresenter>();
         }
     }
 }

@@ -18,19 +18,19 @@ namespace jalrero.CreateVideo.Register
         public void AddRegister(ContainerBuilder builder)
         {
             //业务注册
-            //[not built] builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
+            builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
             // Consumers must ask for the interface. Each class is exposed only as the interface
             // named after it, so resolving a service by its concrete class is not covered here.
             builder.Register<SelectDescItemService>().As<ISelectDescItemService>();
             builder.Register<SPTaskService>().As<ISPTaskService>();
-            //[not built] builder.Register<CreateVideoDetailsService>().As<ICreateVideoDetailsService>();
-            //[not built] builder.Register<EditPicAndAddAudioService>().As<IEditPicAndAddAudioService>();
+            builder.Register<CreateVideoDetailsService>().As<ICreateVideoDetailsService>();
+            builder.Register<EditPicAndAddAudioService>().As<IEditPicAndAddAudioService>();
             // If another register also maps an interface listed here, Autofac uses whichever
             // registration runs last, so register order decides which class is built.
-            //[not built] builder.Register<ExprotVideoService>().As<IExprotVideoService>();
+            builder.Register<ExprotVideoService>().As<IExprotVideoService>();
             //[not built] builder.Register<SetMultipleVideoPicService>().As<ISetMultipleVideoPicService>();
-            //[not built] builder.Register<SetVideoPicAndAudioService>().As<ISetVideoPicAndAudioService>();
-            //[not built] builder.Register<VideoDetailsService>().As<IVideoDetailsService>();
+            builder.Register<SetVideoPicAndAudioService>().As<ISetVideoPicAndAudioService>();
+            builder.Register<VideoDetailsService>().As<IVideoDetailsService>();
             builder.Register<VideoSettingService>().As<IVideoSettingService>();
         }
     }

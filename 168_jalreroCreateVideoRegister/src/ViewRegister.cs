@@ -18,17 +18,17 @@ namespace jalrero.CreateVideo.Register
         {
             // Views are built from the container like the other layers, so any constructor
             // dependency a view declares must also be registered.
-            //[not built] builder.Register<CreateVideoProgressView>().As<ICreateVideoProgressView>();
-            //[not built] builder.Register<EditPicAndAddAudioView>().As<IEditPicAndAddAudioView>();
-            //[not built] builder.Register<ExprotProgressView>().As<IExprotProgressView>();
+            builder.Register<CreateVideoProgressView>().As<ICreateVideoProgressView>();
+            builder.Register<EditPicAndAddAudioView>().As<IEditPicAndAddAudioView>();
+            builder.Register<ExprotProgressView>().As<IExprotProgressView>();
             // ExprotProgressView and ExprotVideoView pair with their presenters below. Renaming
             // either side means changing both registers.
-            //[not built] builder.Register<ExprotVideoView>().As<IExprotVideoView>();
-            //[not built] builder.Register<SetMultipleVideoPicView>().As<ISetMultipleVideoPicView>();
-            //[not built] builder.Register<SetSingleVideoPicView>().As<ISetSingleVideoPicView>();
-            //[not built] builder.Register<SetVideoPicAndAudioView>().As<ISetVideoPicAndAudioView>();
-            //[not built] builder.Register<VideoDetailsView>().As<IVideoDetailsView>();
-            //[not built] builder.Register<VideoSettingView>().As<IVideoSettingView>();
+            builder.Register<ExprotVideoView>().As<IExprotVideoView>();
+            builder.Register<SetMultipleVideoPicView>().As<ISetMultipleVideoPicView>();
+            builder.Register<SetSingleVideoPicView>().As<ISetSingleVideoPicView>();
+            builder.Register<SetVideoPicAndAudioView>().As<ISetVideoPicAndAudioView>();
+            builder.Register<VideoDetailsView>().As<IVideoDetailsView>();
+            builder.Register<VideoSettingView>().As<IVideoSettingView>();
         }      
     }
 }

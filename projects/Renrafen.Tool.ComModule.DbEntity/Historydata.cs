@@ -7,7 +7,7 @@ namespace Renrafen.Tool.ComModule.DbEntity
     /// <summary>
     /// 已修改过的网店商品（选择商品时可排除）
     /// </summary>
-    public class Historydata : BaseEntity
+    public partial class Historydata : BaseEntity
     {
         private EntityCustom entityCus = null;
 

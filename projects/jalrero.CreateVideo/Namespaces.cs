@@ -5,8 +5,6 @@ namespace AviFile { }
 
 namespace jalrero.CreateVideo.DbEntity.Enum { }
 
-namespace jalrero.CreateVideo.Common.Enum { }
-
 namespace Renrafen.Tool.ComModule.DbFactory { }
 
 namespace Renrafen.ToolBox.DbFactory { }

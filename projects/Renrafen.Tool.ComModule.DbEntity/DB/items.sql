@@ -347,7 +347,8 @@ CREATE TABLE IF NOT EXISTS qq_precedence (
 CREATE TABLE IF NOT EXISTS sp_wirelessDesc (
   id integer primary key autoincrement,
   itemid int,
-  wireless_desc ntext
+  wireless_desc ntext,
+  modifytime datetime
 );
 CREATE TABLE IF NOT EXISTS sp_task (
   id integer primary key autoincrement,
@@ -453,3 +454,12 @@ CREATE TABLE IF NOT EXISTS shop_item (id integer primary key autoincrement, shop
   shipway nvarchar(50) null, shipwayname nvarchar(100) null, useshiptpl nvarchar(10) null, shiptplid nvarchar(50) null,
   shipslow decimal(18,2) null, shipfast decimal(18,2) null, shipems decimal(18,2) null,
   del int null default 0, modifydate datetime null);
+CREATE TABLE IF NOT EXISTS videodetails (
+  id integer primary key autoincrement,
+  itemid int,
+  onlinekey nvarchar(100),
+  name nvarchar(200),
+  videopath nvarchar(1000),
+  videoid nvarchar(100),
+  createtime datetime
+);

@@ -1,4 +1,5 @@
 // jalrero.CreateVideo.DbEntity.Sp_taskParms: entity of table sp_taskparms of the tool's database, written from its callers (SPTaskDao).
+using System;
 using Renrafen.CommonUtil;
 
 namespace jalrero.CreateVideo.DbEntity
@@ -39,6 +40,18 @@ namespace jalrero.CreateVideo.DbEntity
         {
             get { return DataConvert.ToInt(entityCus["genaratewhenhas"]); }
             set { entityCus["genaratewhenhas"] = value; }
+        }
+
+        public DateTime Createtime
+        {
+            get { return DataConvert.ToDateTime(entityCus["createtime"]); }
+            set { entityCus["createtime"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
         }
     }
 }

@@ -1,3 +1,4 @@
+using jalrero.CreateVideo.ViewEntity;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
@@ -30,5 +31,11 @@ namespace jalrero.CreateVideo.IDao
         IList<Sp_pictures> GetSpPicturesByPicIndexList(int itemId);
         void UpdateSppictures(Sp_pictures spPic);
         void UpdateSppictures(List<Sp_pictures> spPicList);
+        VideoDetails GetVideoDetailsByOnlinkey(string onlinekey);
+        IList<VideoDetails> GetVideoDetailsList();
+        void InserVideoDetails(VideoDetails videoDetails);
+        IList<VideoDetails> GetVideoDetails(string searchName);
+        void InsertHistoryDataByTransferList(IList<VideoDetails> list);
+        ItemPicViewEntity GetItemContentWithPicsByIds(int itemId);
     }
 }

@@ -15,5 +15,6 @@ namespace jalrero.CreateVideo.IDao
     {
         void UpdateSpWaitDownloadItem(Sp_waitDownloadItem spWaitDownloadItem);
         void AddSpGenerateItem(Renrafen.ToolBox.DbEntity.Sys_shop shop,Sp_item item);
+        void SaveItemDetail(ItemDetailTaobaoViewEntity viewEntity);
     }
 }

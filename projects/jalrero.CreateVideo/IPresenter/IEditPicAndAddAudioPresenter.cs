@@ -1,3 +1,4 @@
+using jalrero.CreateVideo.ViewEntity;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -24,5 +25,7 @@ namespace jalrero.CreateVideo.IPresenter
         IList<Sp_item> GetSpItemList();
         void BatchUpdateAudio(int itemId, string audioPath);
         string ToolCode { get; set; }
+        IDictionary<int, ItemPicViewEntity> OnReplacePic();
+        void OnShowReplacePicView(IDictionary<int, ItemPicViewEntity> resultList, int itemId);
     }
 }

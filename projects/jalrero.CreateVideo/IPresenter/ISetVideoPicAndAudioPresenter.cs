@@ -1,3 +1,4 @@
+using jalrero.CreateVideo.ViewEntity;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -17,5 +18,8 @@ namespace jalrero.CreateVideo.IPresenter
     {
         string GetAudioPathSpItemById(int id);
         void UpdateSpItemAndSpPictures(Sp_item item,IList<Sp_pictures> listpic);
+        void Start(IDictionary<int, ItemPicViewEntity> dicItemPicViewEntity, int itemId);
+        void ReplaceVideoPic(ItemPicViewEntity _currViewEntity, ref string iamgeLocation);
+        void FromNewAllSetPic(ItemPicViewEntity currViewEntity);
     }
 }

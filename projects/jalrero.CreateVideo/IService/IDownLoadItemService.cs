@@ -27,5 +27,7 @@ namespace jalrero.CreateVideo.IService
         void DownloadItem(object items);
         void StopDownload();
         string ToolCode { get; }
+        event ProgressChangedEventHandler DownloadItemInfoProgressChanged;
+        event DownloadEndEventHandler DownloadEnd;
     }
 }

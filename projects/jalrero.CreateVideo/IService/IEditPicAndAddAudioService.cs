@@ -1,3 +1,4 @@
+using jalrero.CreateVideo.ViewEntity;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.Commom;
 using Renrafen.Tool.ComModule.DbEntity;
@@ -22,5 +23,6 @@ namespace jalrero.CreateVideo.IService
         IList<Sp_item> GetSerachLikeNameSpitem(string searchName);
         void UpdateSpItem();
         void BatchUpdateAudio(int itemId, string audioPath);
+        IDictionary<int, ItemPicViewEntity> ReplacePic();
     }
 }

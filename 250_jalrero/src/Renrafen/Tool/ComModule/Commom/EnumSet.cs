@@ -22,6 +22,7 @@ namespace Renrafen.Tool.ComModule.Commom
         POST_PIC = 5,               //阿里巴巴商品的图片
         DEFAULT = 6,                //下载的商品图片
         Ixvonex = 7,                //下载的阿里巴巴商品图片
-        PaipaiImage = 8             //拍拍订单商品图片（下载后存入工具图片目录）
+        PaipaiImage = 8,            //拍拍订单商品图片（下载后存入工具图片目录）
+        PropPicture = 9             //下载的商品图片（生成主图视频工具）
     }
 }
