@@ -133,8 +133,6 @@ namespace jalrero.CreateVideo.Service
             {
                 sb.Append("file '").Append(picture.Replace("'", "'\\''")).Append("'\nduration ").Append(SecondsPerPicture).Append('\n');
             }
-            //concat的最后一张图片要再写一次，其时长才算数
-            sb.Append("file '").Append(pictures[pictures.Count - 1].Replace("'", "'\\''")).Append("'\n");
             File.WriteAllText(list, sb.ToString(), new UTF8Encoding(false));
 
             string filter = string.Format("scale={0}:{0}:force_original_aspect_ratio=decrease,pad={0}:{0}:(ow-iw)/2:(oh-ih)/2:color=white,format=yuv420p", VideoSize);

@@ -24,7 +24,7 @@ namespace jalrero.CreateVideo.View
             : base("商品", "背景音乐")
         {
             _txtSearch.Width = 120;
-            _txtAudio.Width = 220;
+            _txtAudio.Width = 200;
             AddControl(_txtSearch);
             AddButton("搜索", delegate { BindItems(EditPicAndAddAudioPresenter.SearchSpitemLikeName(_txtSearch.Text)); });
             AddButton("删除", btnDelete_Click);

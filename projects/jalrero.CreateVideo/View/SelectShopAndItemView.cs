@@ -122,7 +122,9 @@ namespace jalrero.CreateVideo.View
                 return;
             }
             Sys_shop shop = ToolServer.ShopData.GetShopById(DataConvert.ToInt(bean.Value));
-            CommonData.Task = this.SelectShopAndItemPresenter.AddTask(shop, _cmbState.SelectedIndex, _chkGenarateWhenHas.Checked ? 1 : 0);
+            //商品状态：出售中1，仓库中0(与刷新商品列表写入的state一致)
+            int state = _cmbState.SelectedIndex == 0 ? 1 : 0;
+            CommonData.Task = this.SelectShopAndItemPresenter.AddTask(shop, state, _chkGenarateWhenHas.Checked ? 1 : 0);
             this.SelectShopAndItemPresenter.RefreshItemList();
         }
     }

@@ -44,7 +44,7 @@ namespace jalrero.CreateVideo.View
         {
             SimpleButton button = new SimpleButton();
             button.Text = text;
-            button.Size = new System.Drawing.Size(100, 25);
+            button.Size = new System.Drawing.Size(84, 25);
             button.Click += click;
             _buttons.Controls.Add(button);
             return button;
