@@ -42,69 +42,23 @@ namespace jalrero.CreateVideo.Tests
     public class ToolFolderTests
     {
         /// <summary>
-        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
-        /// folder, so the loaded tool and container are not left behind.
+        /// Runs in this domain: the test folder's own copies of the tool and its module are loaded first, which the loading of
+        /// the tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
-        public void VideoFolderIsLoadedWithItsModuleAndOpensThroughItsToolView()
+        public void VideoFolderIsLoadedWithItsModuleAndItsRegisteredClassesResolve()
         {
-            RunInShellDomain(LoadToolOnly);
-        }
-
-        [Fact(Skip = "SPTaskDao and SelectDescItemDao are out of the build (they need Sp_task/Sp_waitDownloadItem members of Renrafen.Tool.ComModule.DbEntity), so ISPTaskDao/ISelectDescItemDao have no registration yet")]
-        public void VideoFolderRegisteredClassesResolve()
-        {
-            RunInShellDomain(LoadToolAndResolve);
-        }
-
-        private static void RunInShellDomain(CrossAppDomainDelegate callBack)
-        {
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
-            try
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
-                domain.DoCallBack(callBack);
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
             }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void LoadToolOnly()
-        {
-            try
-            {
-                LoadTool();
-            }
-            catch (Exception e)
-            {
-                // xunit's assertion exceptions do not cross the domain boundary.
-                throw new InvalidOperationException(e.ToString());
-            }
-        }
-
-        private static void LoadToolAndResolve()
-        {
-            try
-            {
-                Resolve(LoadTool());
-            }
-            catch (Exception e)
-            {
-                throw new InvalidOperationException(e.ToString());
-            }
-        }
-
-        private static Assembly LoadTool()
-        {
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
 
-            // The tool folder holds the tool and the item module it ships with; both get loaded.
+            // The tool folder holds the tool, the item module it ships with and FFMpegCore, which the video service encodes with.
             IList<Assembly> assemblies = service.GetToolAsemblys("CREATEVIDEO_YZG");
+            Assert.Contains(assemblies, a => a.GetName().Name == "FFMpegCore");
             assemblies = assemblies.Where(a => a.GetName().Name.StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase) || a.GetName().Name.StartsWith("Renrafen.Tool.ComModule.")).ToList();
             Assert.Equal(new[] { "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.CreateVideo" },
                 assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
@@ -113,17 +67,11 @@ namespace jalrero.CreateVideo.Tests
             // The shell opens the tool through the one type whose direct base is ToolViewBase.
             Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
             Assert.Equal("jalrero.CreateVideo.View.ToolView", viewType.FullName);
-            return tool;
-        }
 
-        private static void Resolve(Assembly tool)
-        {
-
-            // Every Dao, service and presenter interface of the tool that its registers registered resolves, with what it takes.
-            Type[] registered = tool.GetTypes()
-                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t))
-                .ToArray();
+            // Every dao, service, presenter and view interface of the tool that its registers registered resolves, with what it takes.
+            Type[] registered = tool.GetTypes().Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToArray();
             Assert.Contains(registered, t => t.Name == "IStartWirelessDescPresenter");
+            Assert.Contains(registered, t => t.Name == "ICreateVideoDetailsService");
             List<string> unresolved = new List<string>();
             foreach (Type type in registered)
             {
