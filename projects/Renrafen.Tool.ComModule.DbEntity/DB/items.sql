@@ -460,6 +460,5 @@ CREATE TABLE IF NOT EXISTS videodetails (
   onlinekey nvarchar(100),
   name nvarchar(200),
   videopath nvarchar(1000),
-  videoid nvarchar(100),
   createtime datetime
 );

@@ -46,15 +46,6 @@ namespace jalrero.CreateVideo.DbEntity
             set { entityCus["videopath"] = value; }
         }
 
-        /// <summary>
-        /// 上传后平台给出的视频编号（未上传时为空）
-        /// </summary>
-        public string VideoId
-        {
-            get { return DataConvert.ToString(entityCus["videoid"]); }
-            set { entityCus["videoid"] = value; }
-        }
-
         public DateTime Createtime
         {
             get { return DataConvert.ToDateTime(entityCus["createtime"]); }

@@ -18,7 +18,7 @@ namespace jalrero.CreateVideo.View
         private readonly TextBox _txtExportPath = new TextBox();
 
         public VideoDetailsView()
-            : base("商品", "视频文件", "视频编号")
+            : base("商品", "视频文件")
         {
             _txtSearch.Width = 120;
             _txtExportPath.Width = 220;
@@ -54,7 +54,7 @@ namespace jalrero.CreateVideo.View
             if (videoDetailsList == null) return;
             foreach (VideoDetails video in videoDetailsList)
             {
-                AddRow(video.ItemId, video.Name, video.VideoPath, video.VideoId);
+                AddRow(video.ItemId, video.Name, video.VideoPath);
             }
         }
     }
