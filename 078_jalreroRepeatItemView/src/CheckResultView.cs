@@ -205,36 +205,36 @@ namespace jalrero.RepeatItem.View
 
             });
             // The link text is written into each row when the list is loaded. A new row without it
-            // shows an empty link.
+            // shows an empty link. Each link column joins the grid before its colours are set (Mono sets them only on a column in a grid).
             DataGridViewLinkColumn checkColumn = new DataGridViewLinkColumn();
             checkColumn.Name = "colDelete";
             checkColumn.HeaderText = "删除";
+            dgvRepeatItemList.Columns.Add(checkColumn);
             checkColumn.ActiveLinkColor = Color.Red;
             checkColumn.LinkColor = Color.Blue;
             checkColumn.Width = 60;
             checkColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             checkColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
-            dgvRepeatItemList.Columns.Add(checkColumn);
 
             DataGridViewLinkColumn checkColumnEditName = new DataGridViewLinkColumn();
             checkColumnEditName.Name = "colEditName";
             checkColumnEditName.HeaderText = "改名";
+            dgvRepeatItemList.Columns.Add(checkColumnEditName);
             checkColumnEditName.ActiveLinkColor = Color.Red;
             checkColumnEditName.LinkColor = Color.Blue;
             checkColumnEditName.Width = 60;
             checkColumnEditName.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             checkColumnEditName.SortMode = DataGridViewColumnSortMode.NotSortable;
-            dgvRepeatItemList.Columns.Add(checkColumnEditName);
 
             DataGridViewLinkColumn checkColumnEditCode = new DataGridViewLinkColumn();
             checkColumnEditCode.Name = "colEditCode";
             checkColumnEditCode.HeaderText = "改编码";
+            dgvRepeatItemList.Columns.Add(checkColumnEditCode);
             checkColumnEditCode.ActiveLinkColor = Color.Red;
             checkColumnEditCode.LinkColor = Color.Blue;
             checkColumnEditCode.Width = 60;
             checkColumnEditCode.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             checkColumnEditCode.SortMode = DataGridViewColumnSortMode.NotSortable;
-            dgvRepeatItemList.Columns.Add(checkColumnEditCode);
 
 
 

@@ -13,12 +13,12 @@ namespace jalrero.RepeatItem.Register
         {
             // An interface left unregistered here fails only when something that depends on it is
             // resolved, not at startup.
-            //[not built] builder.Register<jalrero.RepeatItem.Dao.ChooseShopDao>().As<jalrero.RepeatItem.IDao.IChooseShopDao>();
+            builder.Register<jalrero.RepeatItem.Dao.ChooseShopDao>().As<jalrero.RepeatItem.IDao.IChooseShopDao>();
             builder.Register<jalrero.RepeatItem.Dao.RefreshItemListDao>().As<jalrero.RepeatItem.IDao.IRefreshItemListDao>();
-            //[not built] builder.Register<jalrero.RepeatItem.Dao.RepeatProductCheckDao>().As<jalrero.RepeatItem.IDao.IRepeatProductCheckDao>();
+            builder.Register<jalrero.RepeatItem.Dao.RepeatProductCheckDao>().As<jalrero.RepeatItem.IDao.IRepeatProductCheckDao>();
             builder.Register<jalrero.RepeatItem.Dao.CheckResultDao>().As<jalrero.RepeatItem.IDao.ICheckResultDao>();
-            //[not built] builder.Register<jalrero.RepeatItem.Dao.DeleteRepeatProductDao>().As<jalrero.RepeatItem.IDao.IDeleteRepeatProductDao>();
-            //[not built] builder.Register<jalrero.RepeatItem.Dao.EditProductDao>().As<jalrero.RepeatItem.IDao.IEditProductDao>();
+            builder.Register<jalrero.RepeatItem.Dao.DeleteRepeatProductDao>().As<jalrero.RepeatItem.IDao.IDeleteRepeatProductDao>();
+            builder.Register<jalrero.RepeatItem.Dao.EditProductDao>().As<jalrero.RepeatItem.IDao.IEditProductDao>();
         }
     }
 }

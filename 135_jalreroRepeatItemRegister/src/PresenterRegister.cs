@@ -15,7 +15,7 @@ namespace jalrero.RepeatItem.Register
             // Presenters are resolved through these interfaces. A class renamed or moved must be
             // updated here, or resolving its interface fails.
             builder.Register<jalrero.RepeatItem.Presenter.ToolPresenter>().As<jalrero.RepeatItem.IPresenter.IToolPresenter>();
-            //[not built] builder.Register<jalrero.RepeatItem.Presenter.ChooseShopPresenter>().As<jalrero.RepeatItem.IPresenter.IChooseShopPresenter>();
+            builder.Register<jalrero.RepeatItem.Presenter.ChooseShopPresenter>().As<jalrero.RepeatItem.IPresenter.IChooseShopPresenter>();
             builder.Register<jalrero.RepeatItem.Presenter.RefreshShopItemListPresenter>().As<jalrero.RepeatItem.IPresenter.IRefreshShopItemListPresenter>();
             builder.Register<jalrero.RepeatItem.Presenter.RepeatProductCheckPresenter>().As<jalrero.RepeatItem.IPresenter.IRepeatProductCheckPresenter>();
             builder.Register<jalrero.RepeatItem.Presenter.CheckResultPresenter>().As<jalrero.RepeatItem.IPresenter.ICheckResultPresenter>();

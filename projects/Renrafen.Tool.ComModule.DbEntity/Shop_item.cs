@@ -7,7 +7,7 @@ namespace Renrafen.Tool.ComModule.DbEntity
     /// <summary>
     /// 网店商品（刷新商品列表时从网店下载，del=1表示已删除）
     /// </summary>
-    public class Shop_item : BaseEntity
+    public partial class Shop_item : BaseEntity
     {
         private EntityCustom entityCus = null;
 

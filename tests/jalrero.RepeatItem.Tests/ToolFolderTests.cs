@@ -21,6 +21,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Tool;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The tests share the tool's database and the program's container: one at a time.
@@ -35,25 +36,88 @@ namespace jalrero.RepeatItem.Tests
     public class ToolFolderTests
     {
         [Fact]
-        public void TheFolderLoadsItsPresentersResolveAndTheCheckResultIsReadFromTheToolDatabase()
+        public void NextStepOnAShopRefreshesItsItemsFromTheStandInAndShowsTheDuplicatesFound()
         {
-            StartShellWithTool();
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "items", "[" + TaobaoItem(301, "红色T恤", "A1", "onsale") + "," + TaobaoItem(302, "红色T恤", "A2", "instock") + ","
+                    + TaobaoItem(303, "蓝色裤子", "A1", "onsale") + "," + TaobaoItem(304, "绿色帽子", "", "onsale") + "]");
+                int shopId = StartShellWithShop(market);
+                IChooseShopPresenter choose = ObjectGetter.GetPresenter<IChooseShopPresenter>();
+                choose.DeleteSpTask();
+                choose.Start();
+                ComboBox shops = (ComboBox)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("cmbShop", true).Single();
+                Assert.Contains(shops.Items.Cast<BeanWithImg>(), b => DataConvert.ToInt(b.Value) == shopId);
 
-            Assert.NotNull(ObjectGetter.GetPresenter<IRefreshShopItemListPresenter>());
-            Assert.NotNull(ObjectGetter.GetPresenter<IRefreshItemListPresenter>());
-            // The tool's database is made by its upgrade script: a record of a task and its items are read back by the result's service.
-            Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
-            // The tool's database is kept from run to run.
-            session.DeleteByWhere<Sp_repeatRecord>("taskId = {0}", 42);
-            Sp_repeatRecord record = new Sp_repeatRecord { Taskid = 42, Itemname = "红色T恤", Repeattype = 0, Repeatnum = 2 };
-            record = session.Insert(record);
-            session.Insert(new Sp_repeatItem { Repeatrecordid = record.Id, Onlinekey = "101", Itemname = "红色T恤" });
-            session.Insert(new Sp_repeatItem { Repeatrecordid = record.Id, Onlinekey = "102", Itemname = "红色T恤" });
+                choose.OnNextStep(shopId);
 
-            ICheckResultService result = ObjectGetter.GetService<ICheckResultService>();
-            Assert.Equal(new[] { 42 }, result.GetRepeatRecordListByTaskId(42).Select(r => r.Taskid).ToArray());
-            Assert.Equal(new[] { "101", "102" }, result.GetRepeatRecordListByRecordId(record.Id).Select(i => i.Onlinekey).OrderBy(k => k).ToArray());
-            Assert.NotNull(ObjectGetter.GetPresenter<ICheckResultPresenter>());
+                // The refresh hands on to the check, whose end shows the result view with the groups it wrote.
+                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is CheckResultView);
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Sp_task task = session.GetEntityListByWhere<Sp_task>("shopId = {0}", shopId).Single();
+                Assert.Equal(1, task.Uploadstate);
+                Assert.Equal(2, task.Num);
+                IList<Sp_repeatRecord> records = session.GetEntityListByWhere<Sp_repeatRecord>("taskId = {0}", task.Id);
+                Assert.Equal(new[] { "0:红色T恤", "1:A1" }, records.Select(r => r.Repeattype + ":" + (r.Repeattype == 0 ? r.Itemname : r.Itemcode)).OrderBy(r => r).ToArray());
+                DataGridView grid = (DataGridView)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvRepeatRecordList", true).Single();
+                Assert.Equal(2, grid.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void DeletingAChosenDuplicateDeletesItOnTheStandInAndEndsItsGroup()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "items", "[" + TaobaoItem(401, "黄色围巾", "B1", "onsale") + "," + TaobaoItem(402, "黄色围巾", "B2", "onsale") + "]");
+                int shopId = StartShellWithShop(market);
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                int taskId, recordId;
+                int deleted = InsertGroup(shopId, "黄色围巾", out taskId, out recordId, "401", "402");
+                ICheckResultPresenter result = ObjectGetter.GetPresenter<ICheckResultPresenter>();
+                result.Start(taskId);
+                IDeleteRepeatProductPresenter delete = ObjectGetter.GetPresenter<IDeleteRepeatProductPresenter>();
+                delete.CheckResultPresenter = result;
+
+                delete.DeleteRepeateProductList(new List<int> { deleted });
+
+                // The end of the deletion takes the group, now a single item, off the result view.
+                DataGridView grid = (DataGridView)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvRepeatRecordList", true).Single();
+                Pump(() => grid.Rows.Count == 0);
+                Assert.DoesNotContain("402", market.Read("taobao", "items"));
+                Assert.Contains("401", market.Read("taobao", "items"));
+                Assert.Empty(session.GetEntityListByWhere<Sp_repeatRecord>("id = {0}", recordId));
+                Sp_task task = session.GetEntityByKey<Sp_task>(taskId);
+                Assert.Equal(2, task.Uploadstate);
+                Assert.Equal(0, task.Num);
+            }
+        }
+
+        [Fact]
+        public void RenamingADuplicateRenamesItOnTheStandInAndEndsItsGroup()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "items", "[" + TaobaoItem(501, "灰色手套", "C1", "onsale") + "," + TaobaoItem(502, "灰色手套", "C2", "onsale") + "]");
+                int shopId = StartShellWithShop(market);
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                int taskId, recordId;
+                int renamed = InsertGroup(shopId, "灰色手套", out taskId, out recordId, "501", "502");
+                ICheckResultPresenter result = ObjectGetter.GetPresenter<ICheckResultPresenter>();
+                result.Start(taskId);
+                IProductEditPresenter edit = ObjectGetter.GetPresenter<IProductEditPresenter>();
+                edit.CheckResultPresenter = result;
+                Sp_repeatItem item = session.GetEntityByKey<Sp_repeatItem>(renamed);
+                item.Itemname = "灰色加绒手套";
+
+                edit.SaveAndUpLoadName(item);
+
+                Assert.Equal(new[] { "灰色加绒手套", "灰色手套" }, JArray.Parse(market.Read("taobao", "items")).Select(i => (string)i["title"]).OrderBy(t => t, StringComparer.Ordinal).ToArray());
+                Assert.Equal("灰色加绒手套", session.GetEntityListByWhere<Shop_item>("shopId = {0} and onlineKey = {1}", shopId, "502").Single().Name);
+                Assert.Empty(session.GetEntityListByWhere<Sp_repeatRecord>("id = {0}", recordId));
+                DataGridView grid = (DataGridView)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvRepeatRecordList", true).Single();
+                Assert.Equal(0, grid.Rows.Count);
+            }
         }
 
         [Fact]
@@ -99,6 +163,45 @@ namespace jalrero.RepeatItem.Tests
             Pump(() => done);
             Assert.Equal(dao.Records.Count, dao.RepeatNum);
             return dao.Records.OrderBy(r => r).ToArray();
+        }
+
+        private static string TaobaoItem(long numIid, string title, string outerId, string status)
+        {
+            return "{\"num_iid\":" + numIid + ",\"nick\":\"tb-dup\",\"title\":\"" + title + "\",\"outer_id\":\"" + outerId + "\",\"approve_status\":\"" + status
+                + "\",\"num\":5,\"price\":\"19.90\",\"cid\":16}";
+        }
+
+        /// <summary>
+        /// The shell and the tool started as StartShellWithTool does, with a Taobao shop of the stand-in in the shell's shops.
+        /// </summary>
+        private static int StartShellWithShop(MarketSite market)
+        {
+            market.Put("taobao", "shops", "[{\"user_id\":7101,\"nick\":\"tb-dup\",\"type\":\"C\",\"session\":\"TOKEN-7101\"}]");
+            StartShellWithTool();
+            Sys_shop shop = new Sys_shop { Sysid = 1, Name = "测试店", Username = "tb-dup", Remark = "tb-dup", Authcode = RijndaelCrypt.EncryptTo("TOKEN-7101") };
+            shop.R2_expires_in = DateTime.Now.AddDays(30);
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+        }
+
+        /// <summary>
+        /// A checked task of the shop with one group of the same name: its record, one item row and one shop item row per
+        /// listing; the last listing's item id is returned.
+        /// </summary>
+        private static int InsertGroup(int shopId, string name, out int taskId, out int recordId, params string[] onlinekeys)
+        {
+            Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            taskId = session.Insert(new Sp_task { Shopid = shopId, Sysid = 1, Uploadstate = 1, Num = 1 }).Id;
+            recordId = session.Insert(new Sp_repeatRecord { Taskid = taskId, Sysid = 1, Shopid = shopId, Itemname = name, Repeattype = 0, Repeatnum = onlinekeys.Length }).Id;
+            int itemId = 0;
+            foreach (string onlinekey in onlinekeys)
+            {
+                // The tool's database is kept from run to run: the tool finds a shop item by its online key.
+                session.DeleteByWhere<Shop_item>("onlineKey = {0}", onlinekey);
+                session.Insert(new Shop_item { Shopid = shopId, Sysid = 1, Onlinekey = onlinekey, Name = name, State = 1 });
+                itemId = session.Insert(new Sp_repeatItem { Repeatrecordid = recordId, Onlinekey = onlinekey, Itemname = name, Itemstate = 1 }).Id;
+            }
+            return itemId;
         }
 
         private static Shop_item ShopItem(int id, string onlinekey, string name, string code)
@@ -151,8 +254,18 @@ namespace jalrero.RepeatItem.Tests
             Call(programPresenter, "SetupDatabase");
             // ToolServer's label for cross-thread calls is made on this thread, which pumps its messages below.
             Call(programPresenter, "InitialToolServer");
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(ToolView).Assembly).Build(ObjectGetter.Container);
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(IRefreshItemListPresenter).Assembly).Build(ObjectGetter.Container);
+            // The tool folder as the shell loads it (Tool/DUPLICATE: the tool and the refresh module it ships); the shell registers a
+            // folder's assemblies when it first loads them, and this test's container is a new one.
+            Type loader = shell.GetType("Renrafen.ToolBox.IService.IAssemblyLoaderService");
+            IList<Assembly> folder = (IList<Assembly>)loader.GetMethod("GetToolAsemblys").Invoke(ObjectGetter.Container.Resolve(loader), new object[] { "DUPLICATE" });
+            Assert.Equal(new[] { "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.RepeatItem" }, folder.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            if (!ObjectGetter.Container.IsRegistered(typeof(IToolPresenter)))
+            {
+                foreach (Assembly assembly in folder)
+                {
+                    ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+                }
+            }
 
             Assert.NotNull(ObjectGetter.GetPresenter<IToolPresenter>());
             // The tool's database as ToolPresenter.OnInitialTool opens it (its password literal is no Base64 and throws there:

@@ -355,6 +355,7 @@ CREATE TABLE IF NOT EXISTS sp_task (
   sysid int,
   remark nvarchar(4000),
   datatype integer,
+  num int default 0,
   uploadstate int default 0,
   modifytime datetime,
   shopaccount nvarchar(200),
@@ -452,4 +453,4 @@ CREATE TABLE IF NOT EXISTS shop_item (id integer primary key autoincrement, shop
   photo nvarchar(500) null, isrmd nvarchar(10) null, nums int null, price decimal(18,2) null, showurl nvarchar(500) null,
   shipway nvarchar(50) null, shipwayname nvarchar(100) null, useshiptpl nvarchar(10) null, shiptplid nvarchar(50) null,
   shipslow decimal(18,2) null, shipfast decimal(18,2) null, shipems decimal(18,2) null,
-  del int null default 0, modifydate datetime null);
+  del int null default 0, crtdate datetime null, modifydate datetime null);
