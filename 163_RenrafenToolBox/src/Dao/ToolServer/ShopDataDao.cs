@@ -543,6 +543,7 @@ namespace Renrafen.ToolBox.Dao.ToolServer
         /// <param name="shopId"></param>
         public void SaveShopSort(IList<Sys_shopSort> listShopSort, int shopId)
         {
+            Session Session = this.Session; // the transaction is begun, written and ended on one session (each read of the property opens a new one)
             if (listShopSort == null)
             {
                 return;
