@@ -30,8 +30,9 @@ using Xunit;
 namespace jalrero.RepeatItem.Tests
 {
     /// <summary>
-    /// The tool as the shell runs it (the shell's container, database and ToolServer, the registers of the tool and of its
-    /// RefreshItemList module, the tool initialised by its ToolPresenter), then the rules of its check and of its deletion.
+    /// The tool as the shell runs it (the shell's container, database and ToolServer, the tool folder loaded by the shell's loader
+    /// with the registers of the tool and of its RefreshItemList module, the tool's database as its ToolPresenter makes it), its
+    /// jobs against the marketplace stand-in, then the rules of its check and of its deletion.
     /// </summary>
     public class ToolFolderTests
     {
