@@ -1,4 +1,4 @@
-// Renrafen.Tool.ComModule.DbEntity.Sp_task (ImportTool half): the task's remark (the import tool writes "导入商品" there and names its picture folder by it) and the number of the data package's lines, written from jalrero.ImportTool's ImportPackageDao and TaskListDao.
+// Renrafen.Tool.ComModule.DbEntity.Sp_task (ImportTool and RepeatItem half): the task's remark (the import tool writes "导入商品" there and names its picture folder by it; the duplicate check its own) and a number (the data package's lines; the duplicate groups still open), written from jalrero.ImportTool's ImportPackageDao and TaskListDao and jalrero.RepeatItem's daos.
 using Renrafen.CommonUtil;
 
 namespace Renrafen.Tool.ComModule.DbEntity
