@@ -7,6 +7,7 @@ using Renrafen.Util.Common;
 using jalrero.OrderSaleCount.Common;
 using jalrero.OrderSaleCount.DbEntity;
 using jalrero.OrderSaleCount.IDao;
+using Sys_shipTemplate = Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate;
 
 namespace jalrero.OrderSaleCount.Dao
 {

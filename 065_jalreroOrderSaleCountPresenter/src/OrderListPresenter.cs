@@ -17,6 +17,7 @@ using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 using Jalrero.OrderCommon.DeliveryTmp;
 using System.Web;
+using IPrintSetPresenter = jalrero.OrderSaleCount.IPresenter.IPrintSetPresenter;
 
 namespace jalrero.OrderSaleCount.Presenter
 {

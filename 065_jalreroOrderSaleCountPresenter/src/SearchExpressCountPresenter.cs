@@ -27,7 +27,7 @@ namespace jalrero.OrderSaleCount.Presenter
         }
         private object GetExpressCount(params object[] parms)
         {
-            return _searchExpressCountService.GetExpressCount(ref _orderCount, DataConvert.ToString(parms[0]), DataConvert.ToString(parms[1]),DataConvert.ToBoolean(parms[2]));
+            return _searchExpressCountService.GetExpressCount(out _orderCount, DataConvert.ToString(parms[0]), DataConvert.ToString(parms[1]),DataConvert.ToBoolean(parms[2]));
         }
     }
 }

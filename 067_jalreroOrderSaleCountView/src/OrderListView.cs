@@ -126,7 +126,7 @@ namespace jalrero.OrderSaleCount.View
 
             if (cmbShop.DataSource != null)
             {
-                cmbShop.DataSource.Clear();
+                ((System.Collections.IList)cmbShop.DataSource).Clear();
             }
 
             if (sysListImg != null)
@@ -156,7 +156,7 @@ namespace jalrero.OrderSaleCount.View
 
             if (cmbShop.DataSource != null)
             {
-                cmbShop.DataSource.Clear();
+                ((System.Collections.IList)cmbShop.DataSource).Clear();
             }
 
             if (shopListImg != null)
@@ -178,7 +178,7 @@ namespace jalrero.OrderSaleCount.View
         {
             if (cmbShop.DataSource != null)
             {
-                cmbShop.DataSource.Clear();
+                ((System.Collections.IList)cmbShop.DataSource).Clear();
             }
             cmbShop.DataSource = new List<BeanWithImg>();
             cmbShop.DataSource = searchType;
@@ -608,7 +608,7 @@ namespace jalrero.OrderSaleCount.View
                 drawingCurve.LineColor2 = Color.FromArgb(250, 120, 150);
                 // Mode 0 passes 0 and draws two curves. The fee and courier charts pass 1 with a
                 // single series and are titled as bar charts.
-                picScales.Image = drawingCurve.CreatBitmap(0, out _pointList);
+                picScales.Image = drawingCurve.CreatBitmap(0, ref _pointList);
                 int rowindex = 0;
                 dgvOrderList.Rows.Clear();
                 foreach (ScalesStatisticsData data in result)
@@ -672,7 +672,7 @@ namespace jalrero.OrderSaleCount.View
                 drawingCurve.BackColor = Color.White;
                 drawingCurve.LineColor1 = Color.FromArgb(56, 146, 227);
                 drawingCurve.LineColor2 = Color.FromArgb(250, 120, 150);
-                picScales.Image = drawingCurve.CreatBitmap(1, out _pointList);
+                picScales.Image = drawingCurve.CreatBitmap(1, ref _pointList);
                 int rowindex = 0;
                 dgvOrderList.Rows.Clear();
                 foreach (ExpressStatisticsData data in result)
@@ -712,7 +712,7 @@ namespace jalrero.OrderSaleCount.View
             // Here and in the other order queries the end date goes out one day later than picked
             // (day 10 is sent as day 11). SearchScalesData and SearchExpressData send the picked
             // day itself, so keep each call matched to how its presenter method reads the bound.
-            IList<ExpressCountData> result = OrderListPresenter.OnSearchExpressCount(ref prointCount, starTime.Value.ToString("yyyy-MM-dd"), endTime.Value.AddDays(1).ToString("yyyy-MM-dd"), _isExpressStatistics);
+            IList<ExpressCountData> result = OrderListPresenter.OnSearchExpressCount(out prointCount, starTime.Value.ToString("yyyy-MM-dd"), endTime.Value.AddDays(1).ToString("yyyy-MM-dd"), _isExpressStatistics);
             if (result != null && result.Count > 0)
             {
                 _currDt = result;
@@ -748,7 +748,7 @@ namespace jalrero.OrderSaleCount.View
                 drawingCurve.BackColor = Color.White;
                 drawingCurve.LineColor1 = Color.FromArgb(56, 146, 227);
                 drawingCurve.LineColor2 = Color.FromArgb(250, 120, 150);
-                picScales.Image = drawingCurve.CreatBitmap(1, out _pointList);
+                picScales.Image = drawingCurve.CreatBitmap(1, ref _pointList);
                 int rowindex = 0;
                 dgvOrderList.Rows.Clear();
                 foreach (ExpressCountData data in result)
@@ -821,7 +821,7 @@ namespace jalrero.OrderSaleCount.View
                 drawingCurePie.Totoal = orderAmount;
                 // _mybitmap keeps the drawn pie for colour hit tests and _currWidth keeps its
                 // width; both belong to the latest pie.
-                picScales.Image = _mybitmap = drawingCurePie.CreatBitMap(out _pieMessageList, out _currWidth);
+                picScales.Image = _mybitmap = drawingCurePie.CreatBitMap(ref _pieMessageList, ref _currWidth);
                 int rowindex = 0;
                 dgvOrderList.Rows.Clear();
                 foreach (orderPayData item in result)
@@ -880,7 +880,7 @@ namespace jalrero.OrderSaleCount.View
                 drawingCurePie.Title = starTime.Value.ToString("yyyy-MM-dd") + "到" + endTime.Value.ToString("yyyy-MM-dd") + "下单数饼图(当前时段总共生成" + sumOrder + "单(仅统计待付款、待发货、已发货、已完成的订单))";
                 drawingCurePie.CircleData = districtData;
                 drawingCurePie.Totoal = sumOrder;
-                picScales.Image = _mybitmap = drawingCurePie.CreatBitMap(out _pieMessageList, out _currWidth);
+                picScales.Image = _mybitmap = drawingCurePie.CreatBitMap(ref _pieMessageList, ref _currWidth);
                 int rowindex = 0;
                 dgvOrderList.Rows.Clear();
                 foreach (DistrictStatisticsData item in result)

@@ -42,7 +42,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单管理列表
             /// </summary>
-            //[not built] builder.Register<Presenter.OrderListPresenter>().As<IPresenter.IOrderListPresenter>();
+            builder.Register<Presenter.OrderListPresenter>().As<IPresenter.IOrderListPresenter>();
 
             /// <summary>
             /// 批量修改备忘
@@ -166,7 +166,7 @@ namespace jalrero.OrderSaleCount.Register
 
             // Counterpart of SearchExpressCountDao and SearchExpressCountService registered in the
             // other two register classes.
-            //[not built] builder.Register<Presenter.SearchExpressCountPresenter>().As<IPresenter.ISearchExpressCountPresenter>();
+            builder.Register<Presenter.SearchExpressCountPresenter>().As<IPresenter.ISearchExpressCountPresenter>();
 
             // Counterpart of SearchOrderPayCountDao and SearchOrderPayCountService registered in
             // the other two register classes.
@@ -318,7 +318,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 检查并更新
             /// </summary>
-            //[not built] builder.Register<Dao.UpdateSysDataDao>().As<IDao.IUpdateSysDataDao>();
+            builder.Register<Dao.UpdateSysDataDao>().As<IDao.IUpdateSysDataDao>();
 
             // Data access for the batch freight-fee edit screen, which sits under the summary for
             // that screen in the other two register classes.
@@ -521,7 +521,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 检查并更新
             /// </summary>
-            //[not built] builder.Register<Service.UpdateSysDataService>().As<IService.IUpdateSysDataService>();
+            builder.Register<Service.UpdateSysDataService>().As<IService.IUpdateSysDataService>();
 
             /// <summary>
             /// 批量修改物流费

@@ -9,7 +9,7 @@ namespace jalrero.OrderSaleCount.DbEntity
     public class ExpressCountData
     {
         public string ExpressCompany { get; set; }
-        public long ExpressCount { get; set; }
-        public long OrderCount { get; set; }
+        public int ExpressCount { get; set; }
+        public int OrderCount { get; set; }
     }
 }

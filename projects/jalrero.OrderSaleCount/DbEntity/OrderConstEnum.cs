@@ -23,7 +23,9 @@ namespace jalrero.OrderSaleCount.DbEntity
         AlreadySend = WAIT_BUYER_CONFIRM_GOODS,
         WaitingValuation = TRADE_FINISHED,
         Abolished = TRADE_CLOSED,
-        Refunding = InRefund
+        Refunding = InRefund,
+        // the names the statistics view's high search gives the states
+        Start = WAIT_BUYER_PAY, PadOrder = WAIT_SELLER_SEND_GOODS, PrintedLogistics = 6, PrintedDelivery = 7, PrintedDeliveryAndLogistics = 8, Sended = WAIT_BUYER_CONFIRM_GOODS
     }
     
     public enum LogisticsTypeEnum

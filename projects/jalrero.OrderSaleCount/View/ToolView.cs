@@ -1,6 +1,10 @@
 // ToolView: the type the shell creates for this tool (the first type deriving directly from ToolViewBase); the tool has none of its own, so this (copied from projects/jalrero.OrderPrint/View/ToolView.cs and fitted to this tool)
-// one hands initialisation, opening and closing to the tool's own ToolPresenter (IToolPresenter), as the BatchDelete tool's ToolView does.
+// one hands initialisation, opening and closing to the tool's own ToolPresenter (IToolPresenter), as the BatchDelete tool's ToolView does;
+// first it makes the tables of the tool's database (DB/nsdata.sdf: its script DB/salestatics.sql and those of the order modules it ships).
 using System.Collections.Generic;
+using System.IO;
+using Renrafen.DataUtil;
+using Jalrero.OrderCommon.Common;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using jalrero.OrderSaleCount.IPresenter;
@@ -8,7 +12,7 @@ using jalrero.OrderSaleCount.IPresenter;
 namespace jalrero.OrderSaleCount.View
 {
     /// <summary>
-    /// 淘宝/天猫/拍拍订单工具界面：外壳程序打开工具时创建它，初始化、打开、关闭交由工具入口Presenter处理
+    /// 销售统计工具界面：外壳程序打开工具时创建它，初始化、打开、关闭交由工具入口Presenter处理
     /// </summary>
     public class ToolView : ToolViewBase
     {
@@ -50,6 +54,12 @@ namespace jalrero.OrderSaleCount.View
         /// <param name="needUpdateBaseDataTypeList">工具所需的基础数据类型列表</param>
         public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList)
         {
+            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolView).Assembly.Location), "DB"), "nsdata.sdf");
+            Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, "Data source=" + dbFile);
+            ModuleTables.Apply(session, typeof(ToolView).Assembly, "salestatics.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
             ToolPresenter.OnInitialTool(out needUpdateBaseDataTypeList, this);
         }
 

@@ -32,6 +32,8 @@ namespace jalrero.OrderSaleCount.DbEntity.Enum
         /// 便利店付款
         /// </summary>
         StorePay = 5,
-        在线付款 = Paypal, 货到付款 = ReceivePay, 线下支付 = 6, 窝窝囤 = 7, 第三方支付 = 8, 其它 = 9
+        在线付款 = Paypal, 货到付款 = ReceivePay, 线下支付 = 6, 窝窝囤 = 7, 第三方支付 = 8, 其它 = 9,
+        // the trade types the statistics view lists
+        PayTypeSample = 10, PayTypeGuarantee = 11, PayTypeInstallment = 12, PayTypeQualifiers = 13
     }
 }

@@ -22,6 +22,8 @@ namespace jalrero.OrderSaleCount.DbEntity.Enum
         WaitPrint = 0,
         全部 = All, 未打印 = WaitPrint, 已打印 = HadPrinted,
         // the names this tool's order list gives the same states
-        AllUnprinted = WaitPrint, ExpressPrinted = HadPrinted
+        AllUnprinted = WaitPrint, ExpressPrinted = HadPrinted,
+        // the names the statistics view's high search gives them
+        ALL = All, PrintedLogistis = HadPrinted, PrintedDelevery = 2
     }
 }

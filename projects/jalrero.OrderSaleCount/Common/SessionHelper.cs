@@ -1,8 +1,0 @@
-// SessionHelper of the order query tool: the tool's Daos open each platform's order database by its sysId through it (GetSessionBySysId);
-// no part holds this tool's copy, so it is the order modules' Jalrero.OrderCommon.Common.SessionHelper under the tool's namespace.
-namespace jalrero.OrderSaleCount.Common
-{
-    public class SessionHelper : Jalrero.OrderCommon.Common.SessionHelper
-    {
-    }
-}
