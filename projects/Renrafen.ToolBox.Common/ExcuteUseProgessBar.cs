@@ -29,6 +29,7 @@ namespace Renrafen.ToolBox.Common
         {
             object result = null;
             System.Exception error = null;
+            bool done = false;
             using (ProgressForm form = new ProgressForm(caption))
             {
                 Thread worker = new Thread(() =>
@@ -43,12 +44,19 @@ namespace Renrafen.ToolBox.Common
                     }
                     finally
                     {
-                        form.BeginInvoke(new MethodInvoker(form.Close));
+                        done = true;
                     }
                 });
                 worker.IsBackground = true;
-                form.Shown += (sender, e) => worker.Start();
-                form.ShowDialog();
+                // The window closes on a timer's tick once the method is done: a wait shown while the main window is still being laid out
+                // (a statistics view resized at start) gets no Shown and no further message under Mono, so a posted close is never read.
+                using (System.Windows.Forms.Timer poll = new System.Windows.Forms.Timer())
+                {
+                    poll.Interval = 50;
+                    poll.Tick += (sender, e) => { if (done) form.Close(); };
+                    form.Load += (sender, e) => { worker.Start(); poll.Start(); };
+                    form.ShowDialog();
+                }
             }
             if (error != null)
             {

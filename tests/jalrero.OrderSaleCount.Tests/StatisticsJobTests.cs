@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.OrderSaleCount.Common;
+using jalrero.OrderSaleCount.DbEntity;
+using jalrero.OrderSaleCount.IService;
+using jalrero.OrderSaleCount.View;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace jalrero.OrderSaleCount.Tests
+{
+    /// <summary>
+    /// The shell's shops, settings and base data as the tool reads them through ToolServer: the shops given, every setting at its
+    /// default, no district by id (an order's area is then read from its address).
+    /// </summary>
+    public class ShellData : RealProxy
+    {
+        private readonly IList<Sys_shop> _shops;
+
+        private ShellData(Type type, IList<Sys_shop> shops) : base(type)
+        {
+            _shops = shops;
+        }
+
+        public static void Start(params Sys_shop[] shops)
+        {
+            ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
+            ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
+            ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            IMethodCallMessage call = (IMethodCallMessage)msg;
+            object result;
+            switch (call.MethodName)
+            {
+                case "GetShops": result = _shops; break;
+                case "GetShopsBySys": result = _shops.Where(s => ((int[])call.Args[0]).Contains(s.Sysid)).ToList(); break;
+                case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
+                case "GetDistrictById": result = null; break;
+                default: throw new NotSupportedException(call.MethodName);
+            }
+            return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them: 数据更新 copies the orders that the Taobao order tool downloaded
+    /// (Tool/ORDERPRINT/DB/nsdata.sdf, found by the order modules beside the folder they were loaded from) into the tool's own database
+    /// (with the tables of its DB/salestatics.sql, as its start makes them), over which the statistics run.
+    /// </summary>
+    public class StatisticsJobTests : IDisposable
+    {
+        private readonly string _toolDir;
+        private readonly string _ownDir;
+        private readonly List<string> _made = new List<string>();
+
+        public StatisticsJobTests()
+        {
+            _toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            ShellData.Start(new Sys_shop { Id = 7, Sysid = 1, Name = "小店" });
+            typeof(ToolServer).GetField("_invokeLabel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Label());
+            _ownDir = Path.Combine(Path.GetTempPath(), "salestatics-" + Guid.NewGuid().ToString("N"));
+            _made.Add(_ownDir);
+            string own = Path.Combine(_ownDir, "nsdata.sdf");
+            CommonData.Initial(new ToolView { Code = "SALESTATICS" }, "Data source=" + own);
+            MakeDb(own);
+        }
+
+        public void Dispose()
+        {
+            foreach (string dir in _made)
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        private Session MakeDb(string file)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            Session session = new Session(DbTypeEnum.Sqlite, "Data Source=" + file);
+            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "SALESTATICS", "DB", "salestatics.sql");
+            session.ExecuteNonQuery(File.ReadAllText(script, Encoding.UTF8));
+            return session;
+        }
+
+        /// <summary>
+        /// The Taobao order tool's database with the orders it downloaded: code, state (0 unpaid, 2 shipped, 3 finished), day, payment,
+        /// province, and one item line.
+        /// </summary>
+        private void DownloadedOrders(params object[][] orders)
+        {
+            string dir = Path.Combine(_toolDir, "ORDERPRINT");
+            if (!Directory.Exists(dir))
+            {
+                _made.Add(dir);
+            }
+            string file = Path.Combine(dir, "DB", "nsdata.sdf");
+            if (File.Exists(file))
+            {
+                File.Delete(file);
+            }
+            Session db = MakeDb(file);
+            foreach (object[] o in orders)
+            {
+                db.ExecuteNonQuery("insert into bill_order (shopid, ordercode, state, tradetime, payment, postfee, receiverdistrict, isdelete) values (7, {0}, {1}, {2}, {3}, 10, {4}, 0)",
+                    o[0], o[1], o[2], o[3], o[4]);
+                int id = db.ExecuteScalarToInt("select max(id) from bill_order");
+                db.ExecuteNonQuery("insert into bill_orderProduct (bill_order_id, ordercode, productname, nums, price) values ({0}, {1}, {2}, {3}, 10)", id, o[0], o[5], o[6]);
+            }
+        }
+
+        private void UpdateData()
+        {
+            IUpdateSysDataService service = ObjectGetter.GetService<IUpdateSysDataService>();
+            bool finished = false;
+            service.UpdateFiniShed += delegate { finished = true; };
+            service.UpdateSysData(service.GetData(), "2026-12-01 00:00:00", "2026-12-20 00:00:00");
+            Assert.True(finished);
+        }
+
+        [Fact]
+        public void UpdateCopiesTheDownloadedOrdersAndTheSalesAreCountedByDayOverShippedAndFinishedOrders()
+        {
+            DownloadedOrders(new object[] { "T1", 2, "2026-12-10 09:00:00", 59.5m, "江苏 南京 玄武区", "盘子", 1 },
+                             new object[] { "T2", 3, "2026-12-11 10:00:00", 46m, "浙江 宁波 海曙区", "碗", 3 },
+                             new object[] { "T3", 0, "2026-12-11 11:00:00", 29.5m, "上海 上海 浦东新区", "杯子", 1 });
+            UpdateData();
+
+            IList<ScalesStatisticsData> days = ObjectGetter.GetService<IOrderListService>().SearchScalesData("2026-12-10", "2026-12-12", 7);
+            Assert.Equal(new[] { "2026-12-10", "2026-12-11", "2026-12-12" }, days.Select(d => d.SearchTime).ToArray());
+            Assert.Equal(new long[] { 1, 1, 0 }, days.Select(d => (long)d.OrderCount).ToArray());
+            Assert.Equal(new[] { 59.5m, 46m, 0m }, days.Select(d => d.OrderAmount).ToArray());
+            // another shop's statistics hold none of them
+            Assert.Equal(0, ObjectGetter.GetService<IOrderListService>().SearchScalesData("2026-12-10", "2026-12-12", 8).Sum(d => (long)d.OrderCount));
+        }
+
+        [Fact]
+        public void AreasShareTheOrdersOfTheSpanAndTheExportTurnsThemIntoATable()
+        {
+            DownloadedOrders(new object[] { "T1", 2, "2026-12-10 09:00:00", 59.5m, "江苏 南京 玄武区", "盘子", 1 },
+                             new object[] { "T2", 3, "2026-12-11 10:00:00", 46m, "浙江 宁波 海曙区", "碗", 3 },
+                             new object[] { "T3", 0, "2026-12-11 11:00:00", 29.5m, "浙江 杭州 西湖区", "杯子", 1 },
+                             new object[] { "T4", 2, "2026-12-15 11:00:00", 10m, "上海 上海 浦东新区", "杯子", 1 });
+            UpdateData();
+
+            IList<DistrictStatisticsData> areas = ObjectGetter.GetService<ISearchDistrictDataService>().GetDistrictStatisticsData("2026-12-10", "2026-12-12");
+            Assert.Equal(new[] { "江苏:1", "浙江:2" }, areas.Select(a => a.DistrictName + ":" + a.BuyerCount).OrderBy(a => a, StringComparer.Ordinal).ToArray());
+
+            DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(4, areas);
+            Assert.Equal(2, table.Rows.Count);
+        }
+    }
+}
