@@ -49,6 +49,7 @@ namespace MarketServer
             Handlers["taobao.vas.subscribe.get"] = VasSubscribeGet;
             AddTradeHandlers();
             AddBatchEditHandlers();
+            AddCaiGouDanHandlers();
             Handlers["cainiao.reachable.batchjudge"] = ReachableBatchjudge;
         }
 

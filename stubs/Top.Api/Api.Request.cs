@@ -120,12 +120,12 @@ namespace Top.Api.Request
     }
 
     /// <summary>FenxiaoDealerRequisitionorderGetRequest</summary>
-    public class FenxiaoDealerRequisitionorderGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoDealerRequisitionorderGetResponse>
+    public partial class FenxiaoDealerRequisitionorderGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoDealerRequisitionorderGetResponse>
     {
     }
 
     /// <summary>FenxiaoDealerRequisitionorderQueryRequest</summary>
-    public class FenxiaoDealerRequisitionorderQueryRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoDealerRequisitionorderQueryResponse>
+    public partial class FenxiaoDealerRequisitionorderQueryRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoDealerRequisitionorderQueryResponse>
     {
     }
 
@@ -145,7 +145,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>FenxiaoOrdersGetRequest</summary>
-    public class FenxiaoOrdersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoOrdersGetResponse>
+    public partial class FenxiaoOrdersGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoOrdersGetResponse>
     {
     }
 
@@ -155,7 +155,7 @@ namespace Top.Api.Request
     }
 
     /// <summary>FenxiaoProductsGetRequest</summary>
-    public class FenxiaoProductsGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoProductsGetResponse>
+    public partial class FenxiaoProductsGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.FenxiaoProductsGetResponse>
     {
     }
 

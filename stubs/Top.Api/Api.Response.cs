@@ -178,12 +178,12 @@ namespace Top.Api.Response
     }
 
     /// <summary>FenxiaoDealerRequisitionorderGetResponse</summary>
-    public class FenxiaoDealerRequisitionorderGetResponse : Top.Api.TopResponse
+    public partial class FenxiaoDealerRequisitionorderGetResponse : Top.Api.TopResponse
     {
     }
 
     /// <summary>FenxiaoDealerRequisitionorderQueryResponse</summary>
-    public class FenxiaoDealerRequisitionorderQueryResponse : Top.Api.TopResponse
+    public partial class FenxiaoDealerRequisitionorderQueryResponse : Top.Api.TopResponse
     {
     }
 
@@ -205,7 +205,7 @@ namespace Top.Api.Response
     }
 
     /// <summary>FenxiaoOrdersGetResponse</summary>
-    public class FenxiaoOrdersGetResponse : Top.Api.TopResponse
+    public partial class FenxiaoOrdersGetResponse : Top.Api.TopResponse
     {
     }
 
@@ -215,7 +215,7 @@ namespace Top.Api.Response
     }
 
     /// <summary>FenxiaoProductsGetResponse</summary>
-    public class FenxiaoProductsGetResponse : Top.Api.TopResponse
+    public partial class FenxiaoProductsGetResponse : Top.Api.TopResponse
     {
     }
 

@@ -42,36 +42,17 @@ namespace jalrero.CaiGouDan.Tests
     public class ToolFolderTests
     {
         /// <summary>
-        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
-        /// folder, so the loaded tool and container are not left behind.
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
         public void PurchaseOrderFolderIsLoadedWithItsModulesAndItsRegisteredClassesResolve()
         {
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
-            try
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
-                domain.DoCallBack(LoadToolAndResolveItsPresenters);
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
             }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void LoadToolAndResolveItsPresenters()
-        {
-            try
-            {
-                LoadTool();
-            }
-            catch (Exception e)
-            {
-                // xunit's assertion exceptions do not cross the domain boundary.
-                throw new InvalidOperationException(e.ToString());
-            }
+            LoadTool();
         }
 
         private static void LoadTool()
@@ -87,12 +68,23 @@ namespace jalrero.CaiGouDan.Tests
                                  "Jalrero.OrderCommon.PrintInfo", "Jalrero.OrderCommon.SmsTmp", "Jalrero.OrderCommon.SubPlatformModule", "jalrero.CaiGouDan" },
                 assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.CaiGouDan");
+            // The shell registers a folder's assemblies when it first loads them; when an earlier test of this process (the download job,
+            // started in the shell) has loaded them already, they are registered into this test's container as the shell did then.
+            if (!tool.GetTypes().Any(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)))
+            {
+                foreach (Assembly assembly in assemblies)
+                {
+                    ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+                }
+            }
 
             // Every Dao, service and presenter interface of the tool that its registers registered resolves, with what it takes.
+            // (the platform's download service is registered under the platform's name only: the download job resolves it by that name.)
             Type[] registered = tool.GetTypes()
-                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t) && t.Name != "IDownloadBaseService")
                 .ToArray();
             Assert.Contains(registered, t => t.Name == "IDownloadOfOrderDetailService");
+            Assert.Contains(registered, t => t.Name == "IDownloadOfTaobaoFenxiaoOrderDetailDao");
             List<string> unresolved = new List<string>();
             foreach (Type type in registered)
             {

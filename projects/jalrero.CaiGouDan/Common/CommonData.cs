@@ -19,8 +19,10 @@ namespace jalrero.CaiGouDan.Common
             _toolCode = toolViewBase.Code;
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
-            // The express-slip template, delivery-note template and e-waybill modules shipped with the tool keep their tables in this database.
+            // The tool's own tables (its script DB/caigoudan.sql: the purchase orders) and those of the express-slip template, delivery-note
+            // template and e-waybill modules shipped with the tool are kept in this database.
             Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
+            ModuleTables.Apply(session, typeof(CommonData).Assembly, "caigoudan.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");

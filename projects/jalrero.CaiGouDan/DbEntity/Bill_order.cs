@@ -1411,5 +1411,48 @@ namespace jalrero.CaiGouDan.DbEntity
 			}
 			return l;
 		}
-    }
+    
+		// the purchase-order fields that the distribution download sets (no part holds them)
+		public long FenxiaoId
+		{
+			get { return DataConvert.ToLong(entityCus["fenxiaoId"]); }
+			set { entityCus["fenxiaoId"] = value; }
+		}
+
+		public long TcOrderId
+		{
+			get { return DataConvert.ToLong(entityCus["tcOrderId"]); }
+			set { entityCus["tcOrderId"] = value; }
+		}
+
+		public string TradeType
+		{
+			get { return DataConvert.ToString(entityCus["tradeType"]); }
+			set { entityCus["tradeType"] = value; }
+		}
+
+		public string DistributorFrom
+		{
+			get { return DataConvert.ToString(entityCus["distributorFrom"]); }
+			set { entityCus["distributorFrom"] = value; }
+		}
+
+		public decimal BuyerPayment
+		{
+			get { return DataConvert.ToDecimal(entityCus["buyerPayment"]); }
+			set { entityCus["buyerPayment"] = value; }
+		}
+
+		public DateTime EndTime
+		{
+			get { return DataConvert.ToDateTime(entityCus["endTime"]); }
+			set { entityCus["endTime"] = value; }
+		}
+
+		public string PurchaseMessage
+		{
+			get { return DataConvert.ToString(entityCus["purchaseMessage"]); }
+			set { entityCus["purchaseMessage"] = value; }
+		}
+	}
 }

@@ -12,7 +12,7 @@ namespace jalrero.CaiGouDan.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<ToolDao>().As<IToolDao>();
-            //[not built] builder.Register<DownloadOfTaobaoFenxiaoOrderDetailDao>().As<IDownloadOfTaobaoFenxiaoOrderDetailDao>();
+            builder.Register<DownloadOfTaobaoFenxiaoOrderDetailDao>().As<IDownloadOfTaobaoFenxiaoOrderDetailDao>();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace jalrero.CaiGouDan.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
-            //[not built] builder.Register<DownloadOfTaobaoFenxiaoOrderDetailService>().As<IDownloadBaseService>().Named(jalrero.CaiGouDan.DbEntity.Enum.DownloadOrderSysTypeEnum.淘宝.ToString());
+            builder.Register<DownloadOfTaobaoFenxiaoOrderDetailService>().As<IDownloadBaseService>().Named(jalrero.CaiGouDan.DbEntity.Enum.DownloadOrderSysTypeEnum.淘宝.ToString());
             //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
         }
     }

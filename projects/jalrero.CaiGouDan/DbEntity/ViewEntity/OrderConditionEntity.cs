@@ -8,6 +8,12 @@ namespace jalrero.CaiGouDan.DbEntity.ViewEntity
     /// </summary>
     public class OrderConditionEntity
     {
+        // the purchase-order conditions that the download view sets and the download service reads (no part holds them)
+        public int TradeType { get; set; }
+        public string DealerState { get; set; }
+        public string FenxOrderCodes { get; set; }
+        public string DealerOrderCodes { get; set; }
+
         /// <summary>
         /// 店铺id
         /// </summary>

@@ -1,0 +1,118 @@
+// Stand-in for the Taobao open platform: the distribution (fenxiao) calls of the Tmall purchase order tool (the supplier's purchase orders with
+// paging, its dealer requisition orders, the distribution products' pictures).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// purchaseorders.json [{"fenxiao_id","id","tc_order_id","supplier_username" (the seller's nick),"distributor_username","status","trade_type","pay_type","shipping",
+    /// "created","modified","pay_time","buyer_nick","total_fee","post_fee","distributor_payment","buyer_payment","supplier_memo","supplier_flag",
+    /// "receiver":{"name","mobile_phone","phone","state","city","district","address","zip"},"order_messages":[{"message_title","message_content","message_time"}],
+    /// "sub_purchase_orders":[{"id","fenxiao_id","tc_order_id","item_id","sku_id","title","num","price","total_fee","buyer_payment","item_outer_id","sku_outer_id","sku_properties","status"}]}];
+    /// dealerorders.json [{"dealer_order_id","supplier_nick","applier_nick","order_status" (1-9),"modified_time","pay_time","total_price","logistics_fee",
+    /// "receiver":{…},"dealer_order_details":[{"dealer_detail_id","dealer_order_id","product_id","product_title","sku_id","sku_number","quantity","final_price","price_count"}]}];
+    /// fenxiaoproducts.json [{"pid","supplier_username","pictures"}]. Times yyyy-MM-dd HH:mm:ss.
+    /// </summary>
+    public partial class Taobao
+    {
+        private void AddCaiGouDanHandlers()
+        {
+            Handlers["taobao.fenxiao.orders.get"] = FenxiaoOrdersGet;
+            Handlers["taobao.fenxiao.dealer.requisitionorder.get"] = DealerRequisitionorderGet;
+            Handlers["taobao.fenxiao.dealer.requisitionorder.query"] = DealerRequisitionorderQuery;
+            Handlers["taobao.fenxiao.products.get"] = FenxiaoProductsGet;
+        }
+
+        /// <summary>
+        /// The supplier's purchase orders: one by purchase_order_id (fenxiao_id) or tc_order_id, else those whose time (created, or modified
+        /// for time_type update_time_type) lies in [start_created, end_created] with one of the asked statuses, newest first, a page of them
+        /// (page_size up to 50).
+        /// </summary>
+        private string FenxiaoOrdersGet(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            string timeField = call.Form["time_type"] == "update_time_type" ? "modified" : "created";
+            DateTime start = ParseTime(call.Form["start_created"], DateTime.MinValue);
+            DateTime end = ParseTime(call.Form["end_created"], DateTime.MaxValue);
+            if (start > end)
+            {
+                throw new MarketError("41|isv.invalid-parameter:start_created", "start_created is after end_created");
+            }
+            HashSet<string> statuses = List(call.Form["status"]);
+            string fenxiaoId = call.Form["purchase_order_id"];
+            string tcOrderId = call.Form["tc_order_id"];
+            List<JObject> orders = Data.Load<JArray>(P, "purchaseorders").OfType<JObject>()
+                .Where(o => (string)o["supplier_username"] == (string)shop["nick"])
+                .Where(o => fenxiaoId == null || (string)o["fenxiao_id"] == fenxiaoId)
+                .Where(o => tcOrderId == null || (string)o["tc_order_id"] == tcOrderId)
+                .Where(o => fenxiaoId != null || tcOrderId != null || InSpan((string)o[timeField], start, end))
+                .Where(o => statuses.Count == 0 || statuses.Contains((string)o["status"] ?? string.Empty))
+                .OrderByDescending(o => ParseTime((string)o[timeField], DateTime.MinValue)).ToList();
+            JArray page = Page(call, orders, 50);
+            return Answer(call, new JObject { ["purchase_orders"] = page, ["total_results"] = orders.Count });
+        }
+
+        /// <summary>
+        /// The supplier's dealer requisition orders (identity 1: as supplier) modified in [start_date, end_date], of the asked order_status.
+        /// </summary>
+        private string DealerRequisitionorderGet(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            DateTime start = ParseTime(call.Form["start_date"], DateTime.MinValue);
+            DateTime end = ParseTime(call.Form["end_date"], DateTime.MaxValue);
+            string status = call.Form["order_status"];
+            List<JObject> orders = Data.Load<JArray>(P, "dealerorders").OfType<JObject>()
+                .Where(o => (string)o["supplier_nick"] == (string)shop["nick"])
+                .Where(o => InSpan((string)o["modified_time"], start, end))
+                .Where(o => status == null || (string)o["order_status"] == status)
+                .OrderByDescending(o => ParseTime((string)o["modified_time"], DateTime.MinValue)).ToList();
+            return Answer(call, new JObject { ["dealer_orders"] = Page(call, orders, 50), ["total_results"] = orders.Count });
+        }
+
+        /// <summary>
+        /// The supplier's dealer requisition orders of the given ids (dealer_order_ids, comma list).
+        /// </summary>
+        private string DealerRequisitionorderQuery(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            HashSet<string> ids = List(call.Form["dealer_order_ids"]);
+            JArray orders = new JArray(Data.Load<JArray>(P, "dealerorders").OfType<JObject>()
+                .Where(o => (string)o["supplier_nick"] == (string)shop["nick"] && ids.Contains((string)o["dealer_order_id"]))
+                .Select(o => o.DeepClone()));
+            return Answer(call, new JObject { ["dealer_orders"] = orders });
+        }
+
+        /// <summary>
+        /// The supplier's distribution products of the given pids (comma list), with the asked fields.
+        /// </summary>
+        private string FenxiaoProductsGet(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            HashSet<string> pids = List(call.Form["pids"]);
+            JArray products = new JArray(Data.Load<JArray>(P, "fenxiaoproducts").OfType<JObject>()
+                .Where(p => (string)p["supplier_username"] == (string)shop["nick"] && (pids.Count == 0 || pids.Contains((string)p["pid"])))
+                .Select(p => Fields(p, call.Form["fields"])));
+            return Answer(call, new JObject { ["products"] = products, ["total_results"] = products.Count });
+        }
+
+        private static bool InSpan(string text, DateTime start, DateTime end)
+        {
+            DateTime time = ParseTime(text, DateTime.MinValue);
+            return time >= start && time <= end;
+        }
+
+        private static JArray Page(MarketCall call, List<JObject> list, long maxSize)
+        {
+            long pageNo = ParseLong(call.Form["page_no"], 1);
+            long pageSize = ParseLong(call.Form["page_size"], maxSize);
+            if (pageNo < 1 || pageSize < 1 || pageSize > maxSize)
+            {
+                throw new MarketError("41|isv.invalid-parameter", "page_no must be 1 or more and page_size 1 to " + maxSize);
+            }
+            return new JArray(list.Skip((int)((pageNo - 1) * pageSize)).Take((int)pageSize).Select(o => o.DeepClone()));
+        }
+    }
+}

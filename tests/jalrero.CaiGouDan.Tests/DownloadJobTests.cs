@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.CaiGouDan.Common;
+using jalrero.CaiGouDan.DbEntity;
+using jalrero.CaiGouDan.DbEntity.ViewEntity;
+using jalrero.CaiGouDan.IService;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace jalrero.CaiGouDan.Tests
+{
+    /// <summary>
+    /// The tool's purchase-order download as the shell runs it: the shell's container, database and ToolServer with the registers of the
+    /// tool and of the modules it ships, the tool's database opened as CommonData.Initial opens it, the marketplace stand-in in-process.
+    /// </summary>
+    public class DownloadJobTests
+    {
+        /// <summary>
+        /// The tool has no start view yet: the tool code and database are handed to CommonData through this one.
+        /// </summary>
+        private class NoStartView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        private static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title)
+        {
+            string time = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+            return "{\"fenxiao_id\":" + fenxiaoId + ",\"id\":" + fenxiaoId + ",\"tc_order_id\":9" + fenxiaoId + ",\"supplier_username\":\"" + supplier
+                + "\",\"distributor_username\":\"dist-1\",\"status\":\"" + status + "\",\"trade_type\":\"AGENT\",\"pay_type\":\"ALIPAY_SURETY\",\"shipping\":\"express\",\"created\":\"" + time + "\",\"modified\":\"" + time
+                + "\",\"pay_time\":\"" + time + "\",\"buyer_nick\":\"buyer\",\"total_fee\":\"40.00\",\"post_fee\":\"10.00\",\"distributor_payment\":\"30.00\",\"buyer_payment\":\"50.00\""
+                + ",\"receiver\":{\"name\":\"" + receiver + "\",\"mobile_phone\":\"13800000001\",\"state\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"address\":\"文三路1号\",\"zip\":\"310000\"}"
+                + ",\"sub_purchase_orders\":[{\"id\":1" + fenxiaoId + ",\"fenxiao_id\":" + fenxiaoId + ",\"item_id\":5001,\"sku_id\":0,\"title\":\"" + title
+                + "\",\"num\":2,\"price\":\"15.00\",\"total_fee\":\"30.00\",\"buyer_payment\":\"40.00\",\"item_outer_id\":\"CG-1\",\"status\":\"" + status + "\"}]}";
+        }
+
+        /// <summary>
+        /// 下载采购单 of a Tmall supplier's shop stores its purchase orders of the asked states (others' and other states stay out) with the
+        /// tool's state, receiver and products.
+        /// </summary>
+        [Fact]
+        public void PurchaseOrdersOfTheAskedStatesAreDownloaded()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7401,\"nick\":\"tm-supplier\",\"type\":\"B\",\"session\":\"TOKEN-7401\"},{\"user_id\":7402,\"nick\":\"other\",\"session\":\"TOKEN-7402\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4101", "tm-supplier", "WAIT_SELLER_SEND_GOODS", "张三", "采购杯子") + ","
+                    + PurchaseOrder("4102", "tm-supplier", "TRADE_CLOSED", "李四", "采购盘子") + "," + PurchaseOrder("4103", "other", "WAIT_SELLER_SEND_GOODS", "王五", "采购碗") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-supplier", "TOKEN-7401");
+
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 1, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;", CreateOrUpdate = "新建时间",
+                        StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    DownloadMessage message = OffThread(() => download.DownloadOrderDetail(condition));
+                    Assert.True(message.IsOk, message.ErrorMessage);
+
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 1);
+                    Bill_order order = db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Single();
+                    Assert.Equal("4101", order.Ordercode);
+                    Assert.Equal(4101L, order.FenxiaoId);
+                    Assert.Equal(1, order.State);
+                    Assert.Equal("张三", order.Receivername);
+                    Bill_orderProduct product = db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+                    Assert.Equal("采购杯子", product.Productname);
+                    Assert.Equal(2, product.Nums);
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers run
+        /// into that container and the tool's database opened in a folder of its own.
+        /// </summary>
+        private static string StartShellWithTool()
+        {
+            Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            IContainer container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            ObjectGetter.Container = container;
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            Call(programPresenter, "InitialToolServer");
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")
+                .Where(f => Path.GetFileName(f).StartsWith("Jalrero.OrderCommon.") || Path.GetFileName(f) == "jalrero.CaiGouDan.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(AssemblyName.GetAssemblyName(file))).Build(container);
+            }
+            string dir = Path.Combine(Path.GetTempPath(), "caigoudan-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            CommonData.Initial(new NoStartView { Code = "CAIGOUDAN" }, "Data source=" + Path.Combine(dir, "nsdata.sdf"));
+            return dir;
+        }
+
+        /// <summary>
+        /// A Tmall shop saved in the shell as its set-up saves it (the auth code encrypted); a new id each test.
+        /// </summary>
+        private static int AddShop(string account, string token)
+        {
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 1;
+            shop.Istmall = 1;
+            shop.Name = "采购店 " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            shop.Username = account;
+            shop.Remark = account;
+            shop.Authcode = RijndaelCrypt.EncryptTo(token);
+            shop.R2_expires_in = DateTime.Now.AddDays(30);
+            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+        }
+
+        /// <summary>
+        /// Runs the job on a worker, as the tool's windows do, while this thread runs its messages (the calls through ToolServer.InvokeLabel).
+        /// </summary>
+        private static T OffThread<T>(Func<T> job)
+        {
+            T result = default(T);
+            Exception error = null;
+            bool done = false;
+            Thread worker = new Thread(() =>
+            {
+                try
+                {
+                    result = job();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                done = true;
+            });
+            worker.Start();
+            Pump(() => done);
+            if (error != null)
+            {
+                throw new InvalidOperationException(error.ToString());
+            }
+            return result;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}
