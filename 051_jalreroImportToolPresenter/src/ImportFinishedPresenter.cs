@@ -8,7 +8,7 @@ using Renrafen.Tool.ComModule.UploadItemStep.IPrensenter;
 using Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Net;

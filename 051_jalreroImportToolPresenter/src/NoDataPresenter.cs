@@ -1,7 +1,7 @@
 using jalrero.ImportTool.IPresenter;
 using jalrero.ImportTool.View;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 namespace jalrero.ImportTool.Presenter

@@ -4,7 +4,7 @@ using jalrero.ImportTool.IService;
 using Renrafen.Tool.ComModule.Import.ViewEntity;
 using System;
 using jalrero.ImportTool.View;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Windows.Forms;
 using Renrafen.Tool.ComModule.Import.IPresenter;
 using jalrero.ImportTool.Common;

@@ -13,7 +13,7 @@ namespace jalrero.ImportTool.Presenter
     using TmallStep = Renrafen.Tool.ComModule.UploadTmallItemStep.IPrensenter;
     using Renrafen.ToolBox.Common;
     using Renrafen.ToolBox.DbEntity;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using Renrafen.ToolBox.Tool;
     using System;
     using System.Collections.Generic;
     using System.Data;

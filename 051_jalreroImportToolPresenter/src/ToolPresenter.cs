@@ -4,7 +4,7 @@ using Renrafen.Tool.ComModule.Commom;
 using Renrafen.Tool.ComModule.UploadItemStep.Common;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.ImportTool.Common;
 using jalrero.ImportTool.IPresenter;
 using System.Collections.Generic;
@@ -68,6 +68,7 @@ namespace jalrero.ImportTool.Presenter
             string connstr = @"Temp File Max Size = 2048;
                                     Data source=" + dbpath + ";Password = " + Encoding.UTF8.GetString(Convert.FromBase64String("")) + ";Max Database Size = 2048; Max Buffer Size = 2048";
 
+            ItemTables.Create(connstr);
             UpgradeToolDb.UpgardeToolDb(toolView.Code, connstr, UpdateDbSql.GetUpdateSql());
 
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();

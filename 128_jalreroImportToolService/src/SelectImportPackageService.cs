@@ -6,7 +6,7 @@ using System;
 using System.IO;
 using System.Text;
 using Renrafen.CommonUtil;
-using Renrafen.Tool.ComModule.ServerModel;
+using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Renrafen.Tool.ComModule.Import.ViewEntity;
 using Renrafen.ToolBox.DbEntity;

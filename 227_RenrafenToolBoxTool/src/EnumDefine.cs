@@ -45,6 +45,10 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         ShopData,
         /// <summary>
+        /// 淘宝商品类目（导入商品工具的叫法）
+        /// </summary>
+        Sz_item_cat = PrdSort,
+        /// <summary>
         /// 店铺（订单查询工具的叫法）
         /// </summary>
         SzSoftShop = ShopData,

@@ -29,6 +29,7 @@ namespace Renrafen.CommonUtil
         SqlCe = SqlServerCe,
         Mysql = MySql,
         MYSQL = MySql,
+        MySql5 = MySql,
         ACCESS = Access,
         Mssql2008 = SqlServer,
         HSQL = SqlServerCe,

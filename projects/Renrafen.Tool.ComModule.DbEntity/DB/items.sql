@@ -354,6 +354,7 @@ CREATE TABLE IF NOT EXISTS sp_task (
   shopid int,
   sysid int,
   remark nvarchar(4000),
+  num int,
   datatype integer,
   uploadstate int default 0,
   modifytime datetime,

@@ -9,7 +9,9 @@ namespace Renrafen.Tool.ComModule.Import.ViewEntity
         none = 0,
         Taobao = 1,
         Paipai = 2,
-        WholeSale1688 = 7
+        WholeSale1688 = 7,
+        // the import tool's names (SelectImportpackageService.GetFileSysEnum): the same platforms, JD as 9 as in the other modules; Baobaowang is only a start value there, numbered by no part
+        未知格式文件 = none, 淘宝 = Taobao, 拍拍 = Paipai, 京东 = 9, Baobaowang = -1
     }
 
     /// <summary>
