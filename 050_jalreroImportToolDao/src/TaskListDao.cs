@@ -24,9 +24,8 @@ namespace jalrero.ImportTool.Dao
         /// <param name="taskId"></param>
         public void DeleteTask(int taskId)
         {
-            // The session is captured once so BeginTransaction, Commit and Rollback act on the
-            // same connection; the deletes below that read the Session property each get a new
-            // session instead.
+            // The session is captured once so BeginTransaction, the deletes, Commit and Rollback act
+            // on the same connection (another connection's write waits on this transaction's lock).
             Session session = Session;
             try
             {
@@ -42,8 +41,8 @@ namespace jalrero.ImportTool.Dao
                 // The task row is read before the transaction opens.
                 session.BeginTransaction();
                 //先删除任务、子任务
-                Session.DeleteByKey<Sp_task>(taskId);
-                Session.DeleteByWhere<Sp_childTask>("taskId={0}", taskId);
+                session.DeleteByKey<Sp_task>(taskId);
+                session.DeleteByWhere<Sp_childTask>("taskId={0}", taskId);
                 //查询任务中的商品
                 IList<int> itemIdList = session.GetIdListByWhere<Sp_item>("taskId={0}", taskId);
                 // The ids are joined into a comma list for the "in (...)" deletes, e.g. 3, 7, 9
@@ -58,8 +57,8 @@ namespace jalrero.ImportTool.Dao
                 if (!string.IsNullOrEmpty(itemIds))
                 {
                     //删除任务中的商品
-                    Session.ExecuteNonQuery("delete from sp_item where taskId={0}", taskId);
-                    Session.ExecuteNonQuery("delete from Sp_waitDownloadItem where taskId ={0}", taskId);
+                    session.ExecuteNonQuery("delete from sp_item where taskId={0}", taskId);
+                    session.ExecuteNonQuery("delete from Sp_waitDownloadItem where taskId ={0}", taskId);
                     //删除商品自定义属性
                     session.ExecuteNonQuery("delete from Sp_customProperty where itemId in (" + itemIds + ")");
                     session.ExecuteNonQuery("delete from Sp_customPropertyValue where itemId in  (" + itemIds + ")");

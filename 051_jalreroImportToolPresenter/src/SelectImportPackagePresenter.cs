@@ -315,7 +315,7 @@ namespace jalrero.ImportTool.Presenter
                     //快捷导入系统选择
                     System.Collections.Generic.IList<Sys_sysInfo> sysList = _selectImportpackageService.GetAimSysList(csvSysEnum);
                     string picUrl = string.Empty;
-                    string[] rootFile = System.IO.Directory.GetDirectories(fileName.Substring(0, fileName.LastIndexOf("\\")));
+                    string[] rootFile = System.IO.Directory.GetDirectories(fileName.Substring(0, fileName.LastIndexOf(Path.DirectorySeparatorChar)));
                     if (rootFile.Length == 1)
                     {
                         picUrl = rootFile[0];

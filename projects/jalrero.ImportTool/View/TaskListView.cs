@@ -40,10 +40,9 @@ namespace jalrero.ImportTool.View
             _grdTask.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             _grdTask.AutoGenerateColumns = false;
             AddColumn("Id", "任务", 60);
-            AddColumn("Shopaccount", "店铺", 160);
-            AddColumn("Num", "商品数", 80);
+            AddColumn("Shopid", "网店编号", 80);
             AddColumn("Uploadstate", "上传步骤", 80);
-            AddColumn("Createtime", "导入时间", 160);
+            AddColumn("Modifytime", "修改时间", 160);
             _btnUpload.Name = "btnUpload";
             _btnUpload.Text = "继续上传";
             _btnUpload.Location = new System.Drawing.Point(20, 295);
