@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using jalrero.ImportTool.Common;
+using jalrero.ImportTool.IPresenter;
+using jalrero.ImportTool.IService;
+using jalrero.ImportTool.View;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.Import.ViewEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace jalrero.ImportTool.Tests
+{
+    /// <summary>
+    /// The tool as the shell runs it (the shell's container, database and ToolServer, the registers of the tool and of its modules,
+    /// the tool initialised by its ToolPresenter): a Taobao data package imported as the package view's 下一步 starts it, a task
+    /// deleted, and the checks of a chosen package.
+    /// </summary>
+    public class ImportJobTests
+    {
+        private const string Header = "version 1.00\r\ntitle,cid,price,num,description,picture,outer_id\r\n宝贝名称,宝贝类目,宝贝价格,宝贝数量,宝贝描述,新图片,商家编码\r\n";
+
+        [Fact]
+        public void APackageIsImportedSortedAndConvertedIntoATaskOfTheShopWithItsItemsAndPictures()
+        {
+            int shopId = StartShellWithTool();
+            string dir = NewFolder();
+            File.WriteAllText(Path.Combine(dir, "items.csv"), Header
+                + "纯棉T恤,50000436,39.00,20,<p>纯棉</p>,tshirt1:1:0:|;,IMP-001\r\n"
+                // a row whose price is no number and whose last columns are missing: imported with price 0
+                + "条纹T恤,50000436,价格待定,15\r\n", new UTF8Encoding(true));
+            Directory.CreateDirectory(Path.Combine(dir, "pics"));
+            File.WriteAllBytes(Path.Combine(dir, "pics", "tshirt1.tbi"), new byte[] { 1, 2, 3 });
+            int lastTask = Tasks().Select(t => t.Id).DefaultIfEmpty(0).Max();
+
+            ObjectGetter.GetPresenter<ISelectImportPackagePresenter>().OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+            Pump(() => ImportPackageForm.GetInstance().Controls.OfType<ImportFinishedView>().Any());
+
+            Assert.Contains("共2个商品，成功2个", ImportPackageForm.GetInstance().Controls.OfType<ImportFinishedView>().Single().Controls["lblResult"].Text);
+            // The import task is gone; the task of the shop it was converted into is listed for upload, holding the items.
+            Sp_task task = ObjectGetter.GetService<ITaskListService>().GetTaskList().Single(t => t.Id > lastTask);
+            Assert.Equal(shopId, task.Shopid);
+            Assert.Equal(new[] { task.Id }, Tasks().Where(t => t.Id > lastTask).Select(t => t.Id).ToArray());
+            IList<Sp_item> items = ObjectGetter.GetService<ITaskListService>().getItemidsByTaskId(task.Id);
+            Assert.Equal(new[] { "条纹T恤:0:15", "纯棉T恤:39:20" }, items.Select(i => i.Name + ":" + i.Price.ToString("0.##") + ":" + i.Nums).OrderBy(s => s, StringComparer.Ordinal).ToArray());
+            Sp_pictures picture = ToolDb().GetEntityListByWhere<Sp_pictures>("itemId={0}", items.Single(i => i.Name == "纯棉T恤").Id).Single();
+            Assert.Equal("tshirt1.jpg", Path.GetFileName(picture.Localpath.Replace('\\', '/')));
+            ImportPackageForm.GetInstance().Dispose();
+        }
+
+        [Fact]
+        public void DeletingATaskRemovesItWithItsItemsAndTheirDetails()
+        {
+            StartShellWithTool();
+            Session db = ToolDb();
+            Sp_task task = db.Insert(new Sp_task { Shopid = 1, Datatype = 1, Modifytime = DateTime.Now });
+            Sp_item item = db.Insert(new Sp_item { Taskid = task.Id, Name = "待删除" });
+            db.Insert(new Sp_itemContent { Itemid = item.Id });
+            Sp_item other = db.Insert(new Sp_item { Taskid = task.Id + 1000, Name = "别的任务" });
+
+            ObjectGetter.GetPresenter<ITaskListPresenter>().DeleteTask(task.Id);
+
+            Assert.DoesNotContain(Tasks(), t => t.Id == task.Id);
+            Assert.Empty(db.GetEntityListByWhere<Sp_item>("taskId={0}", task.Id));
+            Assert.Empty(db.GetEntityListByWhere<Sp_itemContent>("itemId={0}", item.Id));
+            Assert.NotNull(db.GetEntityByKey<Sp_item>(other.Id));
+        }
+
+        [Fact]
+        public void APackageIsRefusedWithTheToolsMessageUnlessItIsANonEmptyCsvOfAKnownPlatform()
+        {
+            StartShellWithTool();
+            ISelectImportpackageService service = ObjectGetter.GetService<ISelectImportpackageService>();
+            string dir = NewFolder();
+            Func<string, string, string> check = (name, text) =>
+            {
+                string file = Path.Combine(dir, name);
+                if (text != null)
+                {
+                    File.WriteAllText(file, text, new UTF8Encoding(true));
+                }
+                string msg;
+                SysEnum sys;
+                bool ok = service.CheckFile(text == null && name == "" ? "" : file, out msg, out sys);
+                return ok ? "ok:" + (int)sys : msg;
+            };
+
+            Assert.Equal("请选择数据包文件", check("", null));
+            Assert.Equal("选择的文件不存在，请重新选择", check("none.csv", null));
+            Assert.Equal("数据包必须为CSV格式", check("items.txt", Header + "纯棉T恤,1,2,3,4,5,6\r\n"));
+            Assert.Equal("请选择格式正确的淘宝或拍拍数据包", check("other.csv", "name,price,count\r\nT恤,1,2\r\n"));
+            Assert.Equal("数据包不能为空，请重新选择", check("empty.csv", "宝贝名称,宝贝价格,宝贝数量\r\n"));
+            // Taobao behind its version line, Paipai behind its app lines, JD by its column; the platforms to import into leave out
+            // the package's own.
+            Assert.Equal("ok:1", check("taobao.csv", Header + "纯棉T恤,1,2,3,4,5,6\r\n"));
+            Assert.Equal("ok:2", check("paipai.csv", "appname,x\r\nloginid,y\r\n产品ID,商品名称,价格\r\n1,T恤,2\r\n"));
+            Assert.Equal("ok:9", check("jd.csv", "商品名称,价格,库存\r\nT恤,1,2\r\n"));
+            Assert.Equal(new[] { 2, 7 }, service.GetAimSysList(SysEnum.淘宝).Select(s => s.Id).ToArray());
+        }
+
+        private static IList<Sp_task> Tasks()
+        {
+            return ToolDb().GetEntityListByWhere<Sp_task>("1=1");
+        }
+
+        private static Session ToolDb()
+        {
+            return new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+        }
+
+        private static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "importtool-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder with its database and ToolServer, a Taobao shop in it, the registers of the tool
+        /// and its modules run into its container and the tool initialised by its ToolPresenter; the shop's id.
+        /// </summary>
+        private static int StartShellWithTool()
+        {
+            Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            // ToolServer's label for cross-thread calls is made on this thread, which pumps its messages below.
+            Call(programPresenter, "InitialToolServer");
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.ImportTool.dll") || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.")))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(AssemblyName.GetAssemblyName(file))).Build(ObjectGetter.Container);
+            }
+
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 1;
+            shop.Name = "导入测试店";
+            shop.Username = "tb-import";
+            int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+
+            IList<ToolBaseDataTypeEnum> baseData;
+            ObjectGetter.GetPresenter<IToolPresenter>().OnInitialTool(out baseData, new ToolView { Code = "IMPORTTOOL" });
+            return shopId;
+        }
+
+        /// <summary>
+        /// Runs this thread's messages (the workers' calls through ToolServer.InvokeLabel) until the condition holds.
+        /// </summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}
