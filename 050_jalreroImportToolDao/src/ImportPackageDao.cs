@@ -22,11 +22,11 @@ namespace jalrero.ImportTool.Dao
             int taskId = 0;
             Renrafen.Tool.ComModule.DbEntity.Sp_task addSp_task = new Renrafen.Tool.ComModule.DbEntity.Sp_task();
             Renrafen.Tool.ComModule.DbEntity.Sp_childTask addSp_childTask = new Renrafen.Tool.ComModule.DbEntity.Sp_childTask();
+            // One session holds the transaction, its inserts, Commit and Rollback (another connection's write waits on its lock).
+            Session session = Session;
             try
             {
-                // Each read of Session makes a new session, so the later Commit and Rollback run
-                // on sessions other than the one this transaction was begun on.
-                Session.BeginTransaction();
+                session.BeginTransaction();
                 Sys_shop sys_shop = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(shopId);
                 addSp_task.Createtime = DateTime.Now;
                 addSp_task.Datatype = 0;
@@ -44,7 +44,7 @@ namespace jalrero.ImportTool.Dao
                 // Remark is also the folder name under pic\ImportTool that DeleteTask removes, so
                 // all tasks made here share that folder.
                 addSp_task.Remark = "导入商品";
-                addSp_task = Session.Insert<Renrafen.Tool.ComModule.DbEntity.Sp_task>(addSp_task);
+                addSp_task = session.Insert<Renrafen.Tool.ComModule.DbEntity.Sp_task>(addSp_task);
                 taskId = addSp_task.Id;
                 addSp_childTask.Taskid = taskId;
                 addSp_childTask.Fromfile = csvfilePath;
@@ -53,12 +53,12 @@ namespace jalrero.ImportTool.Dao
                 addSp_childTask.Toshopid = shopId;
                 addSp_childTask.Tosysid = sys_shop.Sysid;
                 addSp_childTask.Modifytime = DateTime.Now;
-                Session.Insert<Renrafen.Tool.ComModule.DbEntity.Sp_childTask>(addSp_childTask);
-                Session.Commit();
+                session.Insert<Renrafen.Tool.ComModule.DbEntity.Sp_childTask>(addSp_childTask);
+                session.Commit();
             }
             catch (Exception e)
             {
-                Session.Rollback();
+                session.Rollback();
                 Log.WriteLog(e);
             }
             // 0 means the task was not created; callers must check for it.
