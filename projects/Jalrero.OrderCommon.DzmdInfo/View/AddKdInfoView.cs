@@ -1,6 +1,7 @@
 // The courier-account dialog that AddKdInfoPresenter opens for one courier code (no part holds it): the account, password, send site and
 // month code of one of the courier's three account slots, kept in the user settings where GetKdnAccount reads them.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -11,6 +12,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
     public class AddKdInfoView : XtraForm
     {
         private static readonly string[] SlotSuffixes = { "", "02", "03" };
+        // The key prefix of a courier's account as PrintCommonPresenter.GetAccount (courier names of the outlet-account path) and
+        // GetKdnAccount (KdnWaybillCodeGetPresenter.GetKdCode's short codes) read it; other codes are their own prefix.
+        private static readonly Dictionary<string, string> KeyPrefixes = new Dictionary<string, string> { { "圆通", "yt" }, { "圆通海外G", "ytg" }, { "中通", "zt" }, { "申通", "st" }, { "韵达", "yd" }, { "安能", "an" }, { "百世", "bs" }, { "百世供应链", "gyl" }, { "YTO", "yt" }, { "ZTO", "zt" }, { "YUNDA", "yd" }, { "AN", "an" } };
+
+        private string Key { get { return KeyPrefixes.ContainsKey(_cpCode) ? KeyPrefixes[_cpCode] : _cpCode; } }
 
         private readonly ComboBox cmbSlot;
         private readonly TextBox txtAccount;
@@ -59,7 +65,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         protected void InitialData()
         {
             this.Controls["lblCpCode"].Text = "快递：" + _cpCode;
-            int slot = Renrafen.CommonUtil.DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", _cpCode + "Account", "0"));
+            int slot = Renrafen.CommonUtil.DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", Key + "Account", "0"));
             cmbSlot.SelectedIndex = slot >= 2 && slot <= 3 ? slot - 1 : 0;
             ShowSlot();
         }
@@ -67,11 +73,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         private void ShowSlot()
         {
             string suffix = SlotSuffixes[Math.Max(cmbSlot.SelectedIndex, 0)];
-            txtAccount.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", _cpCode + "Account" + suffix, "");
-            txtPassword.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", _cpCode + "Password" + suffix, "");
-            txtSendSite.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", _cpCode + "SendSite" + suffix, "");
-            txtMonthCode.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", _cpCode + "MonthCode" + suffix, "");
-            string current = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", _cpCode + "Account", "0");
+            txtAccount.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "Account" + suffix, "");
+            txtPassword.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "Password" + suffix, "");
+            txtSendSite.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "SendSite" + suffix, "");
+            txtMonthCode.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "MonthCode" + suffix, "");
+            string current = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", Key + "Account", "0");
             chkDefault.Checked = current == (cmbSlot.SelectedIndex + 1).ToString() || (cmbSlot.SelectedIndex == 0 && current == "0");
         }
 
@@ -87,13 +93,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 return false;
             }
             string suffix = SlotSuffixes[Math.Max(cmbSlot.SelectedIndex, 0)];
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", _cpCode + "Account" + suffix, txtAccount.Text.Trim());
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", _cpCode + "Password" + suffix, txtPassword.Text.Trim());
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", _cpCode + "SendSite" + suffix, txtSendSite.Text.Trim());
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", _cpCode + "MonthCode" + suffix, txtMonthCode.Text.Trim());
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "Account" + suffix, txtAccount.Text.Trim());
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "Password" + suffix, txtPassword.Text.Trim());
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "SendSite" + suffix, txtSendSite.Text.Trim());
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "MonthCode" + suffix, txtMonthCode.Text.Trim());
             if (chkDefault.Checked)
             {
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", _cpCode + "Account", (cmbSlot.SelectedIndex + 1).ToString());
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", Key + "Account", (cmbSlot.SelectedIndex + 1).ToString());
             }
             return true;
         }
