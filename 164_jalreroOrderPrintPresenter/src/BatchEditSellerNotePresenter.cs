@@ -89,9 +89,9 @@ namespace jalrero.OrderPrint.Presenter
 
         void _batchEditSellerNoteService_UpdateFinished()
         {
-            // DialogResult is set before Close so ShowDialog in Start returns OK.
-            View.DialogResult = DialogResult.OK;
+            // Flag is cleared first: setting DialogResult can close the dialog at once (Mono raises its closing events there), where a set Flag asks whether to stop.
             View.Flag = false;
+            View.DialogResult = DialogResult.OK;
             View.Close();
         }
 

@@ -598,7 +598,8 @@ namespace jalrero.OrderCommon.Common.PublicControl
         /// 鼠标按下事件
         /// </summary>
         /// <param name="e"></param>
-        protected override void OnMouseClick(MouseEventArgs e)
+        // On the press, not the click: Mono's combo box opens its own list on the press (base.OnMouseDown), which then takes the release.
+        protected override void OnMouseDown(MouseEventArgs e)
         {
             // A click that lands on the box just after the drop-down closed over it sends an Enter
             // key press and up (virtual key 13, flag 2 = key up) instead of reopening the list;
