@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo.View;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
 using jalrero.OrderPrint.IService;
@@ -88,6 +90,64 @@ namespace jalrero.OrderPrint.Tests
                     Assert.Equal("WAIT_BUYER_CONFIRM_GOODS", (string)trade["status"]);
                     Assert.Equal("YT100200", (string)trade["shipping"]["out_sid"]);
                     Assert.Equal((int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS, site.Order(order.Id).State);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 批量评价 of a finished Taobao order: the rating goes to the trade in the stand-in and the tool's finished event reports it done.
+        /// </summary>
+        [Fact]
+        public void TaobaoRateGoesBackToTheStandIn()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7102,\"nick\":\"tb-rate\",\"type\":\"C\",\"session\":\"TOKEN-7102\"}]");
+                market.Put("taobao", "trades", "[" + Trade("3011", "tb-rate", "TRADE_FINISHED", "张三") + "]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    Bill_order order = StoredOrder(site, AddShop(1, "tb-rate", "TOKEN-7102"), "3011");
+                    IBatchTradeRateService rate = ObjectGetter.GetService<IBatchTradeRateService>();
+                    List<TradeRateStateEntity> states = null;
+                    TradeRateFinished finished = list => states = list;
+                    rate.TradeRateFinished += finished;
+                    try
+                    {
+                        rate.TradeRate(new List<Bill_order> { order }, AppraiseLevelEnum.good, "好买家");
+                        Pump(() => states != null);
+                    }
+                    finally
+                    {
+                        rate.TradeRateFinished -= finished;
+                    }
+
+                    Assert.True(states.Single().Success);
+                    Assert.True((bool)TradeIn(market, "3011")["seller_rate"]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 快递账号设置 as the outlet-account e-waybill fetch opens it for 圆通 (no account kept): the account typed there is the one that
+        /// fetch reads, and the dialog of 电子面单网点账号设置 (the courier's code, YTO) shows the same account.
+        /// </summary>
+        [Fact]
+        public void CourierAccountTypedInItsDialogIsTheOneTheWaybillFetchReads()
+        {
+            using (new MarketSite())
+            using (StartShellWithTool())
+            {
+                using (AddKdInfoView dialog = new AddKdInfoView("圆通"))
+                {
+                    dialog.Controls["txtAccount"].Text = "yto-7103";
+                    dialog.Controls["txtPassword"].Text = "pw-7103";
+                    Assert.True(dialog.SaveAccount());
+                }
+
+                Assert.Equal("yto-7103/pw-7103", ObjectGetter.GetPresenter<IPrintCommonPresenter>().GetAccount("圆通"));
+                using (AddKdInfoView dialog = new AddKdInfoView("YTO"))
+                {
+                    Assert.Equal("yto-7103", dialog.Controls["txtAccount"].Text);
                 }
             }
         }

@@ -69,6 +69,28 @@ namespace jalrero.OrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// The export fields that the tool adds at its first start (商品价格, 发货时间, 店铺名称, 付款方式) are read back by the
+        /// export with the others: the export table has their columns.
+        /// </summary>
+        [Fact]
+        public void ExportReadsTheFieldsTheToolAddsAtItsStart()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Renrafen.ToolBox.DbEntity.Sys_shop { Id = 1, Sysid = 1, Name = "测试店" });
+                int id = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
+                IToolDao tool = ObjectGetter.GetDao<IToolDao>();
+                tool.InsertBaseData();
+                tool.updateBaseDate10033();
+
+                DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new List<int> { id });
+
+                Assert.Equal("测试店", table.Rows.Cast<DataRow>().Single()["店铺名称"]);
+                Assert.True(table.Columns.Contains("付款方式"));
+            }
+        }
+
         [Fact]
         public void SellerNoteAndFlagAreStoredOnTheOrder()
         {
