@@ -1,6 +1,6 @@
 using Renrafen.ToolBox;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.OrderCRM.IDao;
 
 namespace jalrero.OrderCRM.Dao

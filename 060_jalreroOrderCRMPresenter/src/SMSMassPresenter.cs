@@ -5,7 +5,7 @@ using jalrero.OrderCRM.IService;
 using jalrero.OrderCRM.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Windows.Forms;
 using System.Collections.Generic;
 namespace jalrero.OrderCRM.Presenter

@@ -14,7 +14,7 @@ using jalrero.DbEntity;
 using jalrero.OrderCommon.SmsTmp;
 using jalrero.Tool;
 using jalrero.Tool.Tool;
-using Renrafen.ToolBox.Tool.ToolServer.SMS;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.DataUtil.ToolBox.Dao;
 using Renrafen.ToolBox.ApiClient.SoaApi;
 using SmsSdk.Response.User;

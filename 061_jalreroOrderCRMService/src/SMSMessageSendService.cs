@@ -6,8 +6,8 @@ namespace jalrero.OrderCRM.Service
     using Renrafen.CommonUtil;
     using Renrafen.ToolBox.Common;
     using Renrafen.ToolBox.DbEntity;
-    using Renrafen.ToolBox.Tool.ToolServer.SMS;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using System.Collections.Generic;
     using System.Text.RegularExpressions;

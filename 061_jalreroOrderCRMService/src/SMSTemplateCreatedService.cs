@@ -5,7 +5,7 @@ namespace jalrero.OrderCRM.Service
     using jalrero.OrderCRM.IService;
     using Renrafen.CommonUtil;
     using Renrafen.ToolBox.Common;
-    using Renrafen.ToolBox.Tool.ToolServer.SMS;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using SmsSdk.Response.Templ;
     using System;
     using System.Collections.Generic;

@@ -9,7 +9,7 @@ using jalrero.OrderCRM.DbEntity;
 using jalrero.OrderCRM.IPresenter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;

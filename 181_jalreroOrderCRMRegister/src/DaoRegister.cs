@@ -23,11 +23,11 @@ namespace jalrero.OrderCRM.Register
             //订单列表
             builder.Register<OrderListDao>().As<IOrderListDao>();
             //用户配置
-            //[not built] builder.Register<UserConfigDao>().As<IUserConfigDao>();
+            builder.Register<UserConfigDao>().As<IUserConfigDao>();
             //工具菜单中的快捷菜单
             builder.Register<ToolDao>().As<IToolDao>();
             //全局库存
-            //[not built] builder.Register<UpdateSysDataDao>().As<IUpdateSysDataDao>();
+            builder.Register<UpdateSysDataDao>().As<IUpdateSysDataDao>();
             //发送记录
             builder.Register<SMSSendLogDao>().As<ISMSSendLogDao>();
             //会员管理
@@ -41,7 +41,7 @@ namespace jalrero.OrderCRM.Register
             //导入会员
             builder.Register<ImportMemberInfoDao>().As<IImportMemberInfoDao>();
             // These two lines back the self-built template and selected template services.
-            //[not built] builder.Register<SMSTemplateCreatedDao>().As<ISMSTemplateCreatedDao>();
+            builder.Register<SMSTemplateCreatedDao>().As<ISMSTemplateCreatedDao>();
             // Selected template data access, paired with the line above.
             builder.Register<SMSTemplateSelectedDao>().As<ISMSTemplateSelectedDao>();
             //新建消息

@@ -28,11 +28,11 @@ namespace jalrero.OrderCRM.Register
             //打印订单
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>(); 
             // 订单列表
-            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //更新库存数据
             //[not built] builder.Register<UpdateSysDataPresenter>().As<IUpdateSysDatePresenter>();
             //SMS管理
-            //[not built] builder.Register<SMSCManagePresenter>().As<ISMSCManagePresenter>();
+            builder.Register<SMSCManagePresenter>().As<ISMSCManagePresenter>();
             //发送记录
             //[not built] builder.Register<SMSSendLogPresenter>().As<ISMSSendLogPresenter>();
             //会员管理
@@ -46,15 +46,15 @@ namespace jalrero.OrderCRM.Register
             //导入会员
             //[not built] builder.Register<ImportMemberInfoPresenter>().As<IImportMemberInfoPresenter>();
             //新建消息
-            //[not built] builder.Register<SMSMessageSendPresenter>().As<ISMSMessageSendPresenter>();
+            builder.Register<SMSMessageSendPresenter>().As<ISMSMessageSendPresenter>();
             // 选择模版
-            //[not built] builder.Register<SMSTemplateSelectedPresenter>().As<ISMSTemplateSelectedPresenter>(); // takes ISMSTemplateSelectedService, whose SMSTemplateSelectedService is left out
+            builder.Register<SMSTemplateSelectedPresenter>().As<ISMSTemplateSelectedPresenter>();
             // 自建模版
             //[not built] builder.Register<SMSTemplateCreatedPresenter>().As<ISMSTemplateCreatedPresenter>();
             //营销助手模板管理
-            //[not built] builder.Register<SMSMarketIngTemplateManagePresenter>().As<ISMSMarkKetingTemplateManagePresenter>();
+            builder.Register<SMSMarketIngTemplateManagePresenter>().As<ISMSMarkKetingTemplateManagePresenter>();
             //添加儿子模版
-            //[not built] builder.Register<SMSTemplateChildManagePresenter>().As<ISMSTemplateChildManagePresenter>();
+            builder.Register<SMSTemplateChildManagePresenter>().As<ISMSTemplateChildManagePresenter>();
             //儿子模版管理
             builder.Register<SMSTemplateManagePresenter>().As<ISMSTemplateManagePresenter>();
             // 订单发送
@@ -66,9 +66,9 @@ namespace jalrero.OrderCRM.Register
             //crm批量导出
             //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             //sms首页
-            //[not built] builder.Register<SMSHomePagePresenter>().As<ISMSHomePagePresenter>();
+            builder.Register<SMSHomePagePresenter>().As<ISMSHomePagePresenter>();
             //群发
-            //[not built] builder.Register<SMSMassPresenter>().As<ISMSMassPresenter>();
+            builder.Register<SMSMassPresenter>().As<ISMSMassPresenter>();
             
         }
  

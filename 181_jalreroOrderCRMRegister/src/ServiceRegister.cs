@@ -24,25 +24,25 @@ namespace jalrero.OrderCRM.Register
         public void AddRegister(ContainerBuilder builder)
         {
             //订单列表
-            //[not built] builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
 
             //用户配置
-            //[not built] builder.Register<UserConfigService>().As<IUserConfigService>(); // takes IUserConfigDao, whose UserConfigDao is left out
+            builder.Register<UserConfigService>().As<IUserConfigService>();
 
             //工具菜单中的快捷菜单
             builder.Register<ToolService>().As<IToolService>();
 
             //更新库存信息
-            //[not built] builder.Register<UpdateSysDataService>().As<IUpdateSysDataService>();
+            builder.Register<UpdateSysDataService>().As<IUpdateSysDataService>();
 
             //发送记录
-            //[not built] builder.Register<SMSSendLogService>().As<ISMSSendLogService>();
+            builder.Register<SMSSendLogService>().As<ISMSSendLogService>();
 
             //会员管理
             builder.Register<SMSMemberManageService>().As<ISMSMemberManageService>();
 
             //等级设置
-            //[not built] builder.Register<SMSMemberGradeSetService>().As<ISMSMemberGradeSetService>();
+            builder.Register<SMSMemberGradeSetService>().As<ISMSMemberGradeSetService>();
 
             //分组管理
             builder.Register<SMSMemberGroupManageService>().As<ISMSMemberGroupManageService>();
@@ -51,28 +51,28 @@ namespace jalrero.OrderCRM.Register
             builder.Register<SMSAddMemberGroupService>().As<ISMSAddMemberGroupService>();
 
             //导入会员
-            //[not built] builder.Register<ImportMemberInfoService>().As<IImportMemberInfoService>(); // takes IUpdateSysDataDao, whose UpdateSysDataDao is left out
+            builder.Register<ImportMemberInfoService>().As<IImportMemberInfoService>();
 
             // 自建模版
-            //[not built] builder.Register<SMSTemplateCreatedService>().As<ISMSTemplateCreatedService>();
+            builder.Register<SMSTemplateCreatedService>().As<ISMSTemplateCreatedService>();
 
             // 选择模版
-            //[not built] builder.Register<SMSTemplateSelectedService>().As<ISMSTemplateSelectedService>();
+            builder.Register<SMSTemplateSelectedService>().As<ISMSTemplateSelectedService>();
 
             //新建消息
-            //[not built] builder.Register<SMSMessageSendService>().As<ISMSMessageSendService>();
+            builder.Register<SMSMessageSendService>().As<ISMSMessageSendService>();
 
             //订单发送
-            //[not built] builder.Register<SMSBillMessageSendService>().As<ISMSBillMessageSendService>();
+            builder.Register<SMSBillMessageSendService>().As<ISMSBillMessageSendService>();
 
             // 添加儿子模版
-            //[not built] builder.Register<SMSTemplateChildManageService>().As<ISMSTemplateChildManageService>();
+            builder.Register<SMSTemplateChildManageService>().As<ISMSTemplateChildManageService>();
 
             //Crm首页
             builder.Register<CrmHomePageService>().As<ICrmHomePageService>();
 
             //签名管理
-            //[not built] builder.Register<SMSSignatureManagerService>().As<ISMSSignatureManagerService>();
+            builder.Register<SMSSignatureManagerService>().As<ISMSSignatureManagerService>();
 
             //CRM订单批量导出
             builder.Register<ExportOrderService>().As<IExportOrderService>();

@@ -236,7 +236,8 @@ namespace SmsSdk.Parser
 
         public bool HasReturnField(object name)
         {
-            return json.Contains(name);
+            // a list property named by its XmlArray alone has no item name
+            return name != null && json.Contains(name);
         }
 
         public object GetPrimitiveObject(object name)

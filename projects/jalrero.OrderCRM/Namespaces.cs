@@ -113,3 +113,4 @@ namespace Renrafen.ToolBox.Data { }
 namespace Renrafen.ToolBox.ApiClient.SoaApi { }
 namespace Renrafen.ApiClient.Request.Version { }
 namespace Renrafen.ApiClient.Response.Version { }
+namespace Renrafen.ToolBox.Tool.Taobao { }

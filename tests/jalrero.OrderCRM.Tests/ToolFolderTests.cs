@@ -42,40 +42,16 @@ namespace jalrero.OrderCRM.Tests
     public class ToolFolderTests
     {
         /// <summary>
-        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
-        /// folder, so the loaded tool and container are not left behind.
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
         public void CustomerFolderIsLoadedWithItsModulesAndItsRegisteredClassesResolve()
         {
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
-            try
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
-                domain.DoCallBack(LoadToolAndResolveItsPresenters);
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
             }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void LoadToolAndResolveItsPresenters()
-        {
-            try
-            {
-                LoadTool();
-            }
-            catch (Exception e)
-            {
-                // xunit's assertion exceptions do not cross the domain boundary.
-                throw new InvalidOperationException(e.ToString());
-            }
-        }
-
-        private static void LoadTool()
-        {
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
@@ -93,23 +69,19 @@ namespace jalrero.OrderCRM.Tests
             Assert.Equal("jalrero.OrderCRM.View.ToolView", viewType.FullName);
 
             // Every Dao, service and presenter interface of the tool that its registers registered resolves, with what it takes.
-            Type[] registered = tool.GetTypes()
-                .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t))
-                .ToArray();
+            Type[] registered = tool.GetTypes().Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToArray();
             Assert.Contains(registered, t => t.Name == "IToolPresenter");
-            List<string> unresolved = new List<string>();
             foreach (Type type in registered)
             {
-                try
-                {
-                    Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
-                }
-                catch (DependencyResolutionException e)
-                {
-                    unresolved.Add(type.Name + ": " + e.Message);
-                }
+                Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
             }
-            Assert.True(unresolved.Count == 0, string.Join(" | ", unresolved));
+
+            // OnOpenTool starts the order list presenter, whose view is the SMS menu view inside the tool's main view.
+            object listPresenter = ObjectGetter.Container.Resolve(tool.GetType("jalrero.OrderCRM.IPresenter.IOrderListPresenter", true));
+            object view = listPresenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(listPresenter, null);
+            Assert.Equal("jalrero.OrderCRM.View.OrderListAndDetailView", view.GetType().FullName);
+            object listView = view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
+            Assert.Same(listPresenter, listView.GetType().GetProperty("OrderListPresenter").GetValue(listView, null));
         }
     }
 }

@@ -24,6 +24,8 @@ namespace jalrero.OrderCRM.Common
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
+            // The tool's own tables (members, templates, tags, signatures, bound SMS account).
+            ModuleTables.Apply(session, typeof(CommonData).Assembly, "ordercrm.sql");
         }
 
         /// <summary>共用的数据库会话（未设置时 CommonBaseDao 按 ConnString 每次新建）</summary>

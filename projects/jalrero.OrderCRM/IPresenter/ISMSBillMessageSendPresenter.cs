@@ -14,7 +14,7 @@ namespace jalrero.OrderCRM.IPresenter
     public interface ISMSBillMessageSendPresenter
     {
         int OrderState { get; set; }
-        UserControl DisplayView { get; set; }
+        UserControl DisplayView { get; }
         void Start(int orderState);
         IList<Bill_order> GetBillOrderList(int shopid, string orderCode, string receicverName, string tradeTime, int orderState, string mobile);
         string GetShopNameByShopId(int shopId);

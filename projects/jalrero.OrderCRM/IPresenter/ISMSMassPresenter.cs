@@ -13,9 +13,9 @@ namespace jalrero.OrderCRM.IPresenter
 {
     public interface ISMSMassPresenter
     {
-        ISMSSignatureManagerPresenter SmsSignatureManagerPresenter { get; set; }
-        ISMSTemplateSelectedPresenter SmsTemplateSelectedPresenter { get; set; }
-        ISMSMessageSendPresenter SmsMessageSendPresenter { get; set; }
+        ISMSSignatureManagerPresenter SmsSignatureManagerPresenter { get; }
+        ISMSTemplateSelectedPresenter SmsTemplateSelectedPresenter { get; }
+        ISMSMessageSendPresenter SmsMessageSendPresenter { get; }
         event UpdateSmsUserMessage UpdateSmsUserMessageed;
         System.Windows.Forms.UserControl Start(string userName, IOrderListPresenter orderListPresenter);
         IList<Sys_MemberInfo> GetMemberInfoList(int type, int isblack, int grade, string memberName, string mobile, string groupName, System.DateTime sendTime);

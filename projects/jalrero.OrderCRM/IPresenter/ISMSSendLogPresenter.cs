@@ -13,7 +13,7 @@ namespace jalrero.OrderCRM.IPresenter
 {
     public interface ISMSSendLogPresenter
     {
-        IExportOrderPresenter ExportOrderPresenter { get; set; }
+        IExportOrderPresenter ExportOrderPresenter { get; }
         IList<Bean> GetSendBatch(int templateType);
         Dictionary<int, IList<SMSSendLog>> GetSendLog(string sendMobile, string SendState, string sendTime, string templateType, string sendBatchNo);
         UserControl Start(string userName);

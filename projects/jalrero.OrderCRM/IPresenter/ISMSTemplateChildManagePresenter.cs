@@ -14,7 +14,7 @@ namespace jalrero.OrderCRM.IPresenter
     {
         bool IsChange { get; set; }
         event UpdateSmsUserMessage UpdateSmsUserMessageed;
-        UserControl DisplayView { get; set; }
+        UserControl DisplayView { get; }
         void Start(int templateType);
         jalrero.OrderCRM.DbEntity.Sys_SmsTemplate OnStartSelectTemplateView();
         void InsertOrUpdateTemplate(jalrero.OrderCRM.DbEntity.Sys_SmsTemplate template, bool isWork, string shopIdStr);

@@ -11,5 +11,9 @@ namespace jalrero.OrderCRM.IService
         string SendMessage(IList<string> mobileList, Sys_SmsTemplate template, string userName);
         string SendMessage(IList<Sys_MemberInfo> memberList, Sys_SmsTemplate template, string userName);
         string SendMessage(IList<Bill_order> orderList, Sys_SmsTemplate template, string userName);
+        int GetUserMessageCount(string userName);
+        event UpdateUserMessage UpdateUserMessageed;
+        string GetTurnUrl(string userName);
+        Sys_UserInfo GetUserInfo();
     }
 }
