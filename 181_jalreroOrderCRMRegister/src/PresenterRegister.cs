@@ -30,13 +30,13 @@ namespace jalrero.OrderCRM.Register
             // 订单列表
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //更新库存数据
-            //[not built] builder.Register<UpdateSysDataPresenter>().As<IUpdateSysDatePresenter>();
+            builder.Register<UpdateSysDataPresenter>().As<IUpdateSysDatePresenter>();
             //SMS管理
             builder.Register<SMSCManagePresenter>().As<ISMSCManagePresenter>();
             //发送记录
             //[not built] builder.Register<SMSSendLogPresenter>().As<ISMSSendLogPresenter>();
             //会员管理
-            //[not built] builder.Register<SMSMemberManagePresenter>().As<ISMSMemberManagePresenter>();
+            builder.Register<SMSMemberManagePresenter>().As<ISMSMemberManagePresenter>();
             //等级设置
             //[not built] builder.Register<SMSMemberGradeSetPresenter>().As<ISMSMemberGradeSetPresenter>();
             //分组管理

@@ -1,7 +1,7 @@
 // The tool's enums that no part holds, written from their callers: TemplateProductIdEnum and OrderStateEnum (switched over by TemplateProductIdGettter
 // and OrderStateGetter, part 059; order states 0-5 as GetGetOrderStateByState numbers them), the template types (2 发货, 3 好评, 6 群发: the numbers
 // the tool's SQL and SMSTemplateManageView use), the states of a template or signature at the SMS service (-1 unsent: the column default of
-// ToolDao.UpdateSql11006; 1 passed: the state it sets on the approved signatures), and the member enums of UpdateSysDataDao.
+// ToolDao.UpdateSql11006; 1 passed: the state it sets on the approved signatures), and the member enums of UpdateSysDataDao (the values that the member Daos and views use).
 namespace jalrero.OrderCRM.DbEntity
 {
     /// <summary>
@@ -120,18 +120,21 @@ namespace jalrero.OrderCRM.DbEntity
         LVMANYUAN = 1
     }
 
+    /// <summary>
+    /// 是否黑名单：0 是，1 否（SMSMemberManageDao.UpdateMemberBlcklist 与会员管理的“是否黑名单”选项的取值）
+    /// </summary>
     public enum IsBlacklist
     {
-        not = 0,
-        yes = 1
+        yes = 0,
+        not = 1
     }
 
     /// <summary>
-    /// 会员分组类型（0 系统分组，1 自定义分组）
+    /// 会员分组类型（0 手动分组，1 按条件分组：SMSAddMemberGroupDao 为其找出符合条件的会员）
     /// </summary>
     public enum GroupType
     {
-        GROUPTYPESYS = 0,
+        GROUPTYPEHAND = 0,
         GROUPTYPECUSTOM = 1
     }
 

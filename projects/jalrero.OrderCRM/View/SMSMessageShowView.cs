@@ -15,7 +15,8 @@ namespace jalrero.OrderCRM.View
         {
             Label lbl = new Label { Location = new Point(15, 15), Size = new Size(330, 40), Text = "短信内容须带签名，营销短信会加上“退订回复T”；发送前请确认短信余额。" };
             chkNotShow = new CheckBox { Location = new Point(15, 60), AutoSize = true, Text = "不再提示", Name = "chkNotShow" };
-            Button btnOk = new Button { Location = new Point(265, 58), Size = new Size(80, 26), Text = "知道了", DialogResult = DialogResult.OK };
+            Button btnOk = new Button { Location = new Point(265, 58), Size = new Size(80, 26), Text = "知道了" };
+            btnOk.Click += (s, e) => Close();
             Controls.AddRange(new Control[] { lbl, chkNotShow, btnOk });
             AcceptButton = btnOk;
             Text = "短信提示";
