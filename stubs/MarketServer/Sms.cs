@@ -9,7 +9,7 @@ namespace MarketServer
     /// <summary>
     /// Form posts with a "method" value. Accounts are sms/users.json ([{account, totalCount, leftCount, sendCount, serviceStatus, isGet, buyTime}]);
     /// every text sent is kept in sms/messages.json with its receiver and text, templates in sms/templates.json.
-    /// Answers are JSON: the called member's object, or {"status":{"status_code", "status_reason"}} for a refusal.
+    /// Answers are JSON: the called member's fields with "status" {"status_code":"0"}, or the status with its code and reason for a refusal.
     /// </summary>
     public class Sms : Platform
     {
@@ -31,7 +31,21 @@ namespace MarketServer
 
         public override string Error(MarketCall call, string code, string message)
         {
-            return new JObject(new JProperty("status", new JObject(new JProperty("status_code", code), new JProperty("status_reason", message)))).ToString();
+            return new JObject(Status(code, message)).ToString();
+        }
+
+        private static JProperty Status(string code, string message)
+        {
+            return new JProperty("status", new JObject(new JProperty("status_code", code), new JProperty("status_reason", message)));
+        }
+
+        /// <summary>
+        /// A successful answer: its fields and the status 0.
+        /// </summary>
+        private static string Ok(JObject answer)
+        {
+            answer.Add(Status("0", string.Empty));
+            return answer.ToString();
         }
 
         private JObject Account(JArray users, string account)
@@ -67,7 +81,7 @@ namespace MarketServer
                 {
                     throw new MarketError("002", "用户服务未启用");
                 }
-                return UserAnswer(user).ToString();
+                return Ok(UserAnswer(user));
             }
         }
 
@@ -111,7 +125,7 @@ namespace MarketServer
                 user["sendCount"] = ((int?)user["sendCount"] ?? 0) + cost;
                 Data.Save("sms", "messages", messages);
                 Data.Save("sms", "users", users);
-                return new JObject(new JProperty("smsSendMsg", new JArray(mobiles.Select(m => new JObject(new JProperty("success", "true"), new JProperty("msg", "")))))).ToString();
+                return Ok(new JObject(new JProperty("smsSendMsg", new JArray(mobiles.Select(m => new JObject(new JProperty("success", "true"), new JProperty("msg", "")))))));
             }
         }
 
@@ -136,10 +150,10 @@ namespace MarketServer
                     new JProperty("mobile", m["mobile"]), new JProperty("content", m["content"]), new JProperty("modifyTime", m["modifyTime"]),
                     new JProperty("state", m["state"]), new JProperty("errorMsg", m["errorMsg"]), new JProperty("productId", m["productId"]),
                     new JProperty("cTemp", m["cTemp"]), new JProperty("pTemp", m["pTemp"]), new JProperty("batchNo", m["batchNo"]))));
-                return new JObject(new JProperty("sendRecordItem", new JObject(
+                return Ok(new JObject(new JProperty("sendRecordItem", new JObject(
                     new JProperty("totalCount", records.Count.ToString()),
                     new JProperty("totalPage", ((records.Count + size - 1) / size).ToString()),
-                    new JProperty("sendRecords", pageRecords)))).ToString();
+                    new JProperty("sendRecords", pageRecords)))));
             }
         }
 
@@ -156,14 +170,14 @@ namespace MarketServer
                 {
                     JObject claimed = UserAnswer(user);
                     claimed["smsUser"]["isGet"] = "已领取";
-                    return claimed.ToString();
+                    return Ok(claimed);
                 }
                 int count = ToInt(call.Form["count"], 0);
                 user["totalCount"] = ((int?)user["totalCount"] ?? 0) + count;
                 user["leftCount"] = ((int?)user["leftCount"] ?? 0) + count;
                 user["isGet"] = "true";
                 Data.Save("sms", "users", users);
-                return UserAnswer(user).ToString();
+                return Ok(UserAnswer(user));
             }
         }
 
@@ -176,12 +190,12 @@ namespace MarketServer
             {
                 JObject user = Account(Data.Load<JArray>("sms", "users"), call.Form["smsUserName"]);
                 string buyTime = (string)user["buyTime"];
-                return new JObject(new JProperty("code", string.IsNullOrEmpty(buyTime) ? "0" : "1"), new JProperty("modifytime", buyTime ?? string.Empty)).ToString();
+                return Ok(new JObject(new JProperty("code", string.IsNullOrEmpty(buyTime) ? "0" : "1"), new JProperty("modifytime", buyTime ?? string.Empty)));
             }
         }
 
         /// <summary>
-        /// A template handed in for approval: kept with the next id and the state 0 (待审核); the answer carries its id.
+        /// A template handed in for approval: kept with the next id and the state 2 (in review); the answer carries its id.
         /// </summary>
         private string TemplateUpdate(MarketCall call)
         {
@@ -197,14 +211,15 @@ namespace MarketServer
                 int id = templates.OfType<JObject>().Select(t => (int?)t["Id"] ?? 0).DefaultIfEmpty(0).Max() + 1;
                 templates.Add(new JObject(new JProperty("Id", id), new JProperty("account", call.Form["smsUserName"]),
                     new JProperty("productId", call.Form["templateProductId"] ?? string.Empty), new JProperty("smsType", call.Form["smsType"] ?? string.Empty),
-                    new JProperty("Content", context), new JProperty("Status", "0"), new JProperty("Desc", string.Empty)));
+                    new JProperty("Content", context), new JProperty("Status", "2"), new JProperty("Desc", string.Empty)));
                 Data.Save("sms", "templates", templates);
-                return new JObject(new JProperty("Id", id.ToString(CultureInfo.InvariantCulture))).ToString();
+                return Ok(new JObject(new JProperty("Id", id.ToString(CultureInfo.InvariantCulture))));
             }
         }
 
         /// <summary>
-        /// A template's (or signature's) state as kept in sms/templates.json (Status: 0 待审核, 1 通过, 2 未通过, Desc the reason).
+        /// A template's (or signature's) state as kept in sms/templates.json (Status: 1 passed, 2 or 3 in review, 4 or 5 refused with Desc the reason,
+        /// -1 gone); the data's Status is changed by hand to pass or refuse it.
         /// </summary>
         private string TemplateQuery(MarketCall call)
         {
@@ -216,8 +231,8 @@ namespace MarketServer
                 {
                     throw new MarketError("006", "模板不存在");
                 }
-                return new JObject(new JProperty("Id", (string)template["Id"]), new JProperty("Content", template["Content"]),
-                    new JProperty("Status", (string)template["Status"]), new JProperty("Desc", template["Desc"])).ToString();
+                return Ok(new JObject(new JProperty("Id", (string)template["Id"]), new JProperty("Content", template["Content"]),
+                    new JProperty("Status", (string)template["Status"]), new JProperty("Desc", template["Desc"])));
             }
         }
 
