@@ -123,6 +123,26 @@ namespace jalrero.OrderCRM.Tests
         }
 
         [Fact]
+        public void AHandedInTemplateGoesToTheGatewaySignedWithItsTagsAsTheGatewaysVariablesAndWaitsInReview()
+        {
+            // The order list's header keeps the bound account for the template services.
+            SendUserMessageHelper.SMSUserName = Account;
+            Sys_SmsTemplate template = Template("【示例商家】[收货人姓名]您好，订单[订单编号]已付款退订回复T");
+            template.TemplateType = 7;
+            template.TemplateProductId = "160711";
+            string msg;
+
+            Sys_SmsTemplate handedIn = ObjectGetter.GetService<ISMSTemplateSelectedService>().AuditingTempalte(template, out msg, false);
+
+            // The order-notice tags (the tool's sys_templatetags rows of type 7) go as their codes; the tool keeps the bare text.
+            JObject kept = (JObject)JArray.Parse(_market.Read("sms", "templates")).Single();
+            Assert.Equal("【示例商家】${receiveryname}您好，订单${ordercode}已付款", (string)kept["Content"]);
+            Assert.Equal((string)kept["Id"], handedIn.TemplateId);
+            Assert.Equal((int)SmsTemplateState.Auditing, handedIn.State);
+            Assert.Equal("[收货人姓名]您好，订单[订单编号]已付款", handedIn.TemplateMessage);
+        }
+
+        [Fact]
         public void NothingIsSentWithoutMembersOrWhenTheBalanceIsShort()
         {
             ISMSMessageSendService service = ObjectGetter.GetService<ISMSMessageSendService>();
