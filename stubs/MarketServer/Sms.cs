@@ -130,7 +130,18 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// The account's texts, newest first, filtered by batch, day (queryDate: yyyy-MM-dd), receiver, template and product; paged.
+        /// The program's template types by number (the send history's pTemp filter) and the name its texts carry.
+        /// </summary>
+        private static readonly string[] TemplateTypes = { "", "催付短信", "发货短信", "好评短信", "营销短信", "延迟发货短信", "指定号码发送", "下单提醒" };
+
+        /// <summary>
+        /// Days back of the send history's period (queryDate 0, 1, 2, 3).
+        /// </summary>
+        private static readonly int[] Periods = { 3, 7, 15, 30 };
+
+        /// <summary>
+        /// The account's texts, newest first, filtered by state (status 0: failed ones), batch, period (queryDate), receiver, template type
+        /// (pTemp, its name or number) and product; paged.
         /// </summary>
         private string Records(MarketCall call)
         {
@@ -142,9 +153,9 @@ namespace MarketServer
                 var records = Data.Load<JArray>("sms", "messages").OfType<JObject>()
                     .Where(m => (string)m["account"] == call.Form["account"])
                     .Where(m => Matches(call.Form["batchNo"], (string)m["batchNo"]) && Matches(call.Form["mobile"], (string)m["mobile"])
-                                && Matches(call.Form["cTemp"], (string)m["cTemp"]) && Matches(call.Form["pTemp"], (string)m["pTemp"])
-                                && Matches(call.Form["productId"], (string)m["productId"])
-                                && (string.IsNullOrEmpty(call.Form["queryDate"]) || ((string)m["modifyTime"]).StartsWith(call.Form["queryDate"].Split(' ')[0])))
+                                && Matches(call.Form["cTemp"], (string)m["cTemp"]) && Matches(TypeName(call.Form["pTemp"]), (string)m["pTemp"])
+                                && Matches(call.Form["productId"], (string)m["productId"]) && (call.Form["status"] != "0" || !(bool)m["state"])
+                                && DateTime.Parse((string)m["modifyTime"], CultureInfo.InvariantCulture) >= Since(call.Form["queryDate"]))
                     .Reverse().ToList();
                 JArray pageRecords = new JArray(records.Skip((page - 1) * size).Take(size).Select(m => new JObject(
                     new JProperty("mobile", m["mobile"]), new JProperty("content", m["content"]), new JProperty("modifyTime", m["modifyTime"]),
@@ -234,6 +245,22 @@ namespace MarketServer
                 return Ok(new JObject(new JProperty("Id", (string)template["Id"]), new JProperty("Content", template["Content"]),
                     new JProperty("Status", (string)template["Status"]), new JProperty("Desc", template["Desc"])));
             }
+        }
+
+        private static string TypeName(string pTemp)
+        {
+            int number;
+            if (int.TryParse(pTemp, out number))
+            {
+                return number > 0 && number < TemplateTypes.Length ? TemplateTypes[number] : null;
+            }
+            return pTemp;
+        }
+
+        private static DateTime Since(string queryDate)
+        {
+            int period;
+            return int.TryParse(queryDate, out period) && period >= 0 && period < Periods.Length ? DateTime.Today.AddDays(-Periods[period]) : DateTime.MinValue;
         }
 
         private static bool Matches(string filter, string value)

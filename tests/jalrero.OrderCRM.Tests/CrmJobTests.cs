@@ -114,12 +114,15 @@ namespace jalrero.OrderCRM.Tests
             string shopName = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetEntityByKey<Sys_shop>(shopId).Name;
             // 买家旺旺 is the member's nick (nothing when it has none), 店铺名称 its shop's name; a tag that members have no value for stays.
             Assert.Equal(new[] { "13900000011", "13900000012" }, sent.Select(m => (string)m["mobile"]).ToArray());
-            Assert.StartsWith("buyer0您好，" + shopName + "上新了，单号[订单编号]", (string)sent[0]["content"]);
+            // A marketing text ends with the opt-out words.
+            Assert.Equal("buyer0您好，" + shopName + "上新了，单号[订单编号]退订回复T", (string)sent[0]["content"]);
             Assert.StartsWith("您好，" + shopName + "上新了", (string)sent[1]["content"]);
             Assert.Equal(8, (int)JArray.Parse(_market.Read("sms", "users"))[0]["leftCount"]);
 
-            // The send history that the home page counts: today's texts of the account.
-            Assert.Equal(2, ObjectGetter.GetService<ISMSSendLogService>().GetSmsSendLogTotalCount(Account, "", DateTime.Today.ToString("yyyy-MM-dd")));
+            // The send history that the home page counts: the account's texts of the last 3 days (period 0), by template type (4 营销短信).
+            ISMSSendLogService log = ObjectGetter.GetService<ISMSSendLogService>();
+            Assert.Equal(2, log.GetSmsSendLogTotalCount(Account, "4", "0"));
+            Assert.Equal(0, log.GetSmsSendLogTotalCount(Account, "1", "0"));
         }
 
         [Fact]
@@ -167,7 +170,7 @@ namespace jalrero.OrderCRM.Tests
         }
 
         /// <summary>
-        /// A mass-text template (type 6, the tool's marketing templates) as the send view hands it on, signed.
+        /// A mass-text template (type 4, 营销短信) as the send view hands it on, signed.
         /// </summary>
         private static Sys_SmsTemplate Template(string message)
         {

@@ -1,6 +1,6 @@
 // The tool's enums that no part holds, written from their callers: TemplateProductIdEnum and OrderStateEnum (switched over by TemplateProductIdGettter
-// and OrderStateGetter, part 059; order states 0-5 as GetGetOrderStateByState numbers them), the template types (2 发货, 3 好评, 6 群发: the numbers
-// the tool's SQL and SMSTemplateManageView use), the states of a template or signature at the SMS service (-1 unsent: the column default of
+// and OrderStateGetter, part 059; order states 0-5 as GetGetOrderStateByState numbers them), the template types (2 发货, 3 好评, 4 营销短信（短信群发）: the numbers
+// of TemplateTypeGetter and the send log's type list), the states of a template or signature at the SMS service (-1 unsent: the column default of
 // ToolDao.UpdateSql11006; 1 passed: the state it sets on the approved signatures), and the member enums of UpdateSysDataDao (the values that the member Daos and views use).
 namespace jalrero.OrderCRM.DbEntity
 {
@@ -29,7 +29,7 @@ namespace jalrero.OrderCRM.DbEntity
     {
         发货 = 2,
         好评 = 3,
-        Mass = 6
+        Mass = 4
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 // SMSHomePageView: the tool's home page (首页) that SMSHomePagePresenter shows in the menu view; no part holds it (nor a copy in another tool),
-// written in its plainest form from the presenter's calls: today's sent count, whether order notices are on, and the ways into 订单通知 and 短信群发.
+// written in its plainest form from the presenter's calls: the texts sent in the last 3 days, whether order notices are on, and the ways into 订单通知 and 短信群发.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -31,12 +31,12 @@ namespace jalrero.OrderCRM.View
         public ISMSHomePagePresenter Presenter { get; set; }
 
         /// <summary>
-        /// 显示今天的发送条数和订单通知（模板类型 2：发货通知）是否开启
+        /// 显示最近3天的发送条数（发送记录的时间选项 0）和订单通知（模板类型 2：发货通知）是否开启
         /// </summary>
         public void InitView()
         {
-            int count = Presenter.GetSendLogTotoalCount("", DateTime.Today.ToString("yyyy-MM-dd"));
-            lblSendCount.Text = "今日已发送短信：" + count + " 条";
+            int count = Presenter.GetSendLogTotoalCount("", "0");
+            lblSendCount.Text = "最近3天已发送短信：" + count + " 条";
             lblOrderNotice.Text = "发货通知：" + (Presenter.GetIsFunctionWork(2) ? "已开启" : "未开启");
         }
 
