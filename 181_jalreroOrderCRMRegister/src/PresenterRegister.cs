@@ -34,7 +34,7 @@ namespace jalrero.OrderCRM.Register
             //SMS管理
             builder.Register<SMSCManagePresenter>().As<ISMSCManagePresenter>();
             //发送记录
-            //[not built] builder.Register<SMSSendLogPresenter>().As<ISMSSendLogPresenter>();
+            builder.Register<SMSSendLogPresenter>().As<ISMSSendLogPresenter>();
             //会员管理
             builder.Register<SMSMemberManagePresenter>().As<ISMSMemberManagePresenter>();
             //等级设置
