@@ -193,7 +193,7 @@ namespace jalrero.JdOrderPrint.Tests
                 ship.SendItemFinished += list => states = list;
                 OffThread(() => { ship.SendItem(orders); while (states == null) { Thread.Sleep(50); } return states; });
 
-                Assert.True(states.Single(st => st.orderId == orders[0].Id).Success);
+                Assert.True(states.Single(st => st.orderId == orders[0].Id).Success, states.Single(st => st.orderId == orders[0].Id).Errors);
                 Assert.Equal("7002订单已出库", states.Single(st => st.orderId == orders[1].Id).Errors);
                 JObject shipped = JArray.Parse(market.Read("jd", "orders")).OfType<JObject>().Single(o => (string)o["orderId"] == "7001");
                 Assert.Equal("WAIT_GOODS_RECEIVE_CONFIRM", (string)shipped["orderState"]);
