@@ -813,6 +813,7 @@ namespace Renrafen.DataUtil
                         }
                         htPk.Add(tableName, pkList);
                     }
+                    pkList = (IList<string>)htPk[tableName];
                 }
             }
             return pkList;

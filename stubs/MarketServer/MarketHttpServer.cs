@@ -46,7 +46,8 @@ namespace MarketServer
         {
             ["tokens.example"] = "taobao",
             ["taobao.vendor.example"] = "taobao",
-            ["pdd.xingfan.example"] = "douyin"
+            ["pdd.xingfan.example"] = "douyin",
+            ["api.ordertool.example"] = "pdd"
         };
 
         public void Start()

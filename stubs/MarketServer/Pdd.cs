@@ -1,5 +1,5 @@
 // Stand-in for the Pinduoduo open platform: the shop's token for an authorization code (and its refresh), orders by status with paging
-// (by confirm/update time too), one order's detail, the online ship.
+// (by confirm/update time too), one order's detail and status, the online ship; and the order tool's relay of the waiting orders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +28,9 @@ namespace MarketServer
             Handlers["pdd.order.number.list.increment.get"] = OrderNumberListIncrement;
             Handlers["pdd.order.information.get"] = OrderInformation;
             Handlers["pdd.logistics.online.send"] = OnlineSend;
+            Handlers["pdd.order.status.get"] = OrderStatus;
+            // the order tool's own relay (api.ordertool.example/Handlers/pddApi.ashx, see MarketHttpServer.Hosts)
+            Handlers["orderGet"] = RelayOrderGet;
         }
 
         public override string MethodOf(MarketCall call)
@@ -190,6 +193,44 @@ namespace MarketServer
                 ["total_count"] = orders.Count,
                 ["has_next"] = page * pageSize < orders.Count,
                 ["order_sn_list"] = new JArray(orders.Skip((page - 1) * pageSize).Take(pageSize).Select(o => o.DeepClone()))
+            }).ToString();
+        }
+
+        /// <summary>
+        /// The status of each asked order (order_sns, comma separated) of the token's shop; an order that is not the shop's is left out.
+        /// </summary>
+        private string OrderStatus(MarketCall call)
+        {
+            string owner = OwnerId(call);
+            HashSet<string> asked = new HashSet<string>((call.Form["order_sns"] ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+            return Answer("order_status_get_response", new JObject
+            {
+                ["order_status_list"] = new JArray(Data.Load<JArray>(P, "orders").OfType<JObject>()
+                    .Where(o => (string)o["owner_id"] == owner && asked.Contains((string)o["order_sn"]))
+                    .Select(o => new JObject { ["orderSn"] = o["order_sn"], ["order_status"] = o["order_status"], ["refund_status"] = o["refund_status"] }))
+            }).ToString();
+        }
+
+        /// <summary>
+        /// The order tool's relay (type=orderGet): the waiting orders (order_status 1) of the shop mall_id (owner_id), sorted by confirm time,
+        /// a page (page, pageSize) at a time, in the increment's answer shape; a mall that authorised no shop is refused.
+        /// </summary>
+        private string RelayOrderGet(MarketCall call)
+        {
+            string mall = call.Form["mall_id"];
+            if (!Data.Load<JArray>(P, "shops").OfType<JObject>().Any(s => !string.IsNullOrEmpty(mall) && (string)s["owner_id"] == mall))
+            {
+                throw new MarketError("10019", "店铺未授权：" + mall);
+            }
+            int page = (int)Taobao.ParseLong(call.Form["page"], 1), pageSize = (int)Taobao.ParseLong(call.Form["pageSize"], 100);
+            List<JObject> orders = Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .Where(o => (string)o["owner_id"] == mall && (string)o["order_status"] == "1")
+                .OrderBy(o => (string)o["confirm_time"]).ToList();
+            return Answer("order_sn_increment_get_response", new JObject
+            {
+                ["total_count"] = orders.Count,
+                ["has_next"] = page * pageSize < orders.Count,
+                ["order_sn_list"] = new JArray(orders.Skip((Math.Max(page, 1) - 1) * pageSize).Take(pageSize).Select(o => o.DeepClone()))
             }).ToString();
         }
 

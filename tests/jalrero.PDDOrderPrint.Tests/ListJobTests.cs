@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -11,6 +12,7 @@ using System.Xml;
 using Autofac;
 using jalrero.PDDOrderPrint.Common;
 using jalrero.PDDOrderPrint.DbEntity;
+using jalrero.PDDOrderPrint.DbEntity.ViewEntity;
 using jalrero.PDDOrderPrint.IPresenter;
 using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
@@ -19,16 +21,18 @@ using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.Tool.SysAPI;
 using Xunit;
 
 namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
-    /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData) and the settings at their defaults (ConfigData).
+    /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
+    /// platform time (Taobao) and the shell's Pinduoduo calls (PDD.NewOrder), which answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
     {
-        private static readonly Sys_shop Shop = new Sys_shop { Id = 1, Name = "pdd9001", Sysid = 26 };
+        private static readonly Sys_shop Shop = new Sys_shop { Id = 1, Name = "pdd9001", Sysid = 26, UserId = 9001, Appkey = "t9001" };
 
         private Shell(Type type) : base(type) { }
 
@@ -36,6 +40,9 @@ namespace jalrero.PDDOrderPrint.Tests
         {
             ToolServer.ShopData = (IShopData)new Shell(typeof(IShopData)).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData)).GetTransparentProxy();
+            ToolServer.Taobao = (IAPITaobao)new Shell(typeof(IAPITaobao)).GetTransparentProxy();
+            ToolServer.PDD = (IAPIPDD)new Shell(typeof(IAPIPDD)).GetTransparentProxy();
+            ToolServer.BaseData = (IBaseData)new Shell(typeof(IBaseData)).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -48,7 +55,9 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "SetUserConfig": result = null; break;
-                default: throw new NotSupportedException(call.MethodName);
+                case "get_TaobaoTime": result = DateTime.Now; break;
+                case "get_NewOrder": result = new Shell(typeof(IAPINewPDDOrder)).GetTransparentProxy(); break;
+                default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
         }
@@ -89,6 +98,67 @@ namespace jalrero.PDDOrderPrint.Tests
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// 下载订单 → 仅下载全部待发货订单 (the download service by the name the download dialog asks for, "Create"): the waiting orders that the
+        /// tool's relay (pddApi.ashx, reached through the program's proxy setting) holds for the shop's mall are saved with their products.
+        /// </summary>
+        [Fact]
+        public void DownloadSavesTheWaitingOrdersThatTheRelayHoldsForTheShop()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            {
+                try
+                {
+                    string address = "\"receiver_phone\":\"13800000000\",\"province\":\"浙江省\",\"city\":\"杭州市\",\"town\":\"西湖区\",\"address\":\"文三路1号\",\"remark\":\"\",\"buyer_memo\":\"\",\"gift_list\":[],\"extra_delivery_list\":[]";
+                    site.Put("pdd", "shops", "[{\"owner_id\":\"9001\",\"owner_name\":\"pddshop\",\"code\":\"c9001\",\"access_token\":\"t9001\",\"refresh_token\":\"r9001\"}]");
+                    site.Put("pdd", "orders", "[" +
+                        "{\"owner_id\":\"9001\",\"order_sn\":\"P1\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-13 12:00:00\",\"receiver_name\":\"张三\"," + address + ",\"item_list\":[{\"goods_name\":\"杯子\",\"goods_spec\":\"白色\",\"goods_count\":2,\"goods_price\":10}]}," +
+                        "{\"owner_id\":\"9001\",\"order_sn\":\"P2\",\"order_status\":2,\"refund_status\":1,\"confirm_time\":\"2026-12-13 11:00:00\",\"receiver_name\":\"李四\"," + address + ",\"item_list\":[]}," +
+                        "{\"owner_id\":\"7\",\"order_sn\":\"Q1\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-13 10:00:00\",\"receiver_name\":\"王五\"," + address + ",\"item_list\":[]}]");
+                    WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                    Session db = OpenToolDb(dir);
+                    db.ExecuteNonQuery("delete from bill_order");
+                    Shell.Start();
+                    // As the tool's ToolPresenter does with CommonData.Initial("ORDERCOMMON"): the order modules' database (here the tool's) with their tables.
+                    Type common = typeof(Jalrero.OrderCommon.Common.CommonData);
+                    common.GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+                    ToolServer.SetDdConnString("ORDERCOMMON", CommonData.ConnString);
+                    XmlDocument xml = new XmlDocument();
+                    xml.LoadXml((string)common.Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql", Type.EmptyTypes).Invoke(null, null));
+                    foreach (XmlNode sql in xml.SelectNodes("root/version/sql"))
+                    {
+                        try
+                        {
+                            db.ExecuteNonQuery(sql.InnerText.Trim());
+                        }
+                        catch (System.Data.SQLite.SQLiteException)
+                        {
+                            // a column that the tool's own script made already
+                        }
+                    }
+                    ObjectGetter.GetService<IToolService>().CreateSkuShortName();
+
+                    IDownloadBaseService download = ObjectGetter.GetServiceByName<IDownloadBaseService>("PDD");
+                    OrderConditionEntity condition = new OrderConditionEntity { ShopId = 1, CreateOrUpdate = "Create", IsSortProperty = true };
+                    download.Download(condition);
+                    DownloadMessage message = download.GetOrderTotalResults(condition);
+
+                    Assert.Equal(1, message.SuceesTotal);
+                    Bill_order order = db.GetEntityListByWhere<Bill_order>("1=1").Single();
+                    Assert.Equal("P1", order.Ordercode);
+                    Assert.Equal(1, order.State);
+                    Assert.Equal("杯子", db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Productname);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    Close(dir);
+                }
+            }
         }
 
         /// <summary>
