@@ -1906,10 +1906,7 @@ namespace jalrero.PDDOrderPrint.Dao
                         // example, a code of A'B becomes 'A''B'.
                         string ssqlh = "delete from bill_orderProduct where bill_order_id =" + orderId.ToString() + " and ordercode='" + (orderCode ?? string.Empty).Replace("'", "''") + "'";
 
-                        // This runs through the Session property, not the local session variable.
-                        // Whether it joins the open transaction depends on the Session property
-                        // returning the same object.
-                        Session.ExecuteNonQuery(ssqlh);
+                        session.ExecuteNonQuery(ssqlh);
 
                         foreach (Bill_orderProduct item in orderProductList)
                         {

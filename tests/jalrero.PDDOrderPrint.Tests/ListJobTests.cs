@@ -102,7 +102,8 @@ namespace jalrero.PDDOrderPrint.Tests
 
         /// <summary>
         /// 下载订单 → 仅下载全部待发货订单 (the download service by the name the download dialog asks for, "Create"): the waiting orders that the
-        /// tool's relay (pddApi.ashx, reached through the program's proxy setting) holds for the shop's mall are saved with their products.
+        /// tool's relay (pddApi.ashx, reached through the program's proxy setting) holds for the shop's mall are saved with their products;
+        /// a second download updates them.
         /// </summary>
         [Fact]
         public void DownloadSavesTheWaitingOrdersThatTheRelayHoldsForTheShop()
@@ -152,6 +153,13 @@ namespace jalrero.PDDOrderPrint.Tests
                     Assert.Equal("P1", order.Ordercode);
                     Assert.Equal(1, order.State);
                     Assert.Equal("杯子", db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Productname);
+
+                    // Downloaded again, the stored order is updated and its products replaced in one transaction.
+                    download.Download(condition);
+                    System.Threading.Tasks.Task<DownloadMessage> again = System.Threading.Tasks.Task.Run(() => download.GetOrderTotalResults(condition));
+                    Assert.True(again.Wait(30000), "the second download did not end");
+                    Assert.Equal(1, again.Result.SuceesTotal);
+                    Assert.Equal(order.Id, db.GetEntityListByWhere<Bill_orderProduct>("1=1").Single().Bill_order_id);
                 }
                 finally
                 {
