@@ -52,9 +52,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             Application.Idle += fill;
             presenter.Start("ZTO");
 
-            // the second slot, now the one the e-waybill calls use (GetKdnAccount reads <cp>Account02 when kdDefaultInfo is 2)
-            Assert.Equal("2", ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ZTOAccount", ""));
-            Assert.Equal("zt-account", ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "ZTOAccount02", ""));
+            // the second slot, now the one the e-waybill calls use (GetKdnAccount reads <short code>Account02, zt for ZTO, when kdDefaultInfo is 2)
+            Assert.Equal("2", ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", ""));
+            Assert.Equal("zt-account", ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "ztAccount02", ""));
             AddKdInfoView again = presenter.View;
             Assert.Equal("zt-account", again.Controls["txtAccount"].Text);
             Assert.Equal("zt-pwd", again.Controls["txtPassword"].Text);
