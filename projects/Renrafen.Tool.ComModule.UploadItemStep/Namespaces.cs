@@ -3,4 +3,4 @@
 
 namespace Renrafen.Tool.ComModule.UploadItemStep.IView { }
 namespace Renrafen.Tool.ComModule.UploadItemStep.DaoFactory { }
-namespace Renrafen.Tool.ComModule.ItemCheck.DbEntity { }
+namespace Renrafen.Tool.ComModule.ItemCheck.DbEntity.ItemCategary { }

@@ -7,6 +7,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Common
     {
         None = 0,
         SetDefaultValue=1,
+        已上传 = SetDefaultValue, // the default-value step is done (OnNext): the task resumes at the repeat check
         ItemRepeatedCheck=2,
         ItemRepeatedCheckedResult=3,
         ItemDetailCheck=4,

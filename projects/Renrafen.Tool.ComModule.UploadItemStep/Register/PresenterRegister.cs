@@ -11,6 +11,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<ItemRepeatedCheckBarPrensenter>().As<IItemRepeatedCheckBarPrensenter>();
+            builder.Register<FirstSetDefaultValuePrensenter>().As<IFirstSetDefaultValuePrensenter>();
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<TaskService>().As<ITaskService>();
+            builder.Register<FirstSetDefaultValueService>().As<IFirstSetDefaultValueService>();
             builder.Register<ItemRepeatedCheckBarService>().As<IItemRepeatedCheckBarService>();
             builder.Register<SecondItemRepeatedCheckService>().As<ISecondItemRepeatedCheckService>();
             builder.Register<FourthNextSetItemInfoService>().As<IFourthNextSetItemInfoService>();
