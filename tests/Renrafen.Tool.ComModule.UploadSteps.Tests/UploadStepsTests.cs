@@ -93,9 +93,9 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
         {
             List<Type> registered = new[] { TaobaoSteps, TmallSteps }.SelectMany(a => a.GetTypes())
                 .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
-            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IItemRepeatedCheckBarPrensenter" },
+            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IItemRepeatedCheckBarPrensenter" },
                 registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
-            Assert.Equal(21, registered.Count);
+            Assert.Equal(23, registered.Count);
             foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
@@ -175,6 +175,35 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
             Assert.Equal(1, Get<ITaskService>().GetFailTaskDetail(task.Id));
             Assert.Equal(1, Get<TmallService.ITaskService>().GetFailTaskDetail(task.Id));
             Assert.Equal(0, Get<ITaskService>().GetFailTaskDetail(task.Id + 1));
+        }
+
+        /// <summary>
+        /// The wizard's first step through its presenter, as the view's 下一步 drives it: the Taobao
+        /// rules reject bad fees and a missing place (other platforms are not checked), and the
+        /// saved defaults are written onto the task's items.
+        /// </summary>
+        [Fact]
+        public void TheDefaultValueStepChecksSavesAndWritesTheDefaultsOntoTheTask()
+        {
+            Sp_task task = _session.Insert(new Sp_task { Shopid = _shop.Id, Sysid = 1 });
+            Sp_item item = _session.Insert(new Sp_item { Taskid = task.Id, Shopid = _shop.Id, Sysid = 1, Name = "T恤", Del = 0 });
+            IFirstSetDefaultValuePrensenter presenter = ObjectGetter.GetPresenter<IFirstSetDefaultValuePrensenter>();
+            presenter.ToolCode = ToolCode;
+            presenter.Start(task.Id);
+
+            Sp_defaultValue bad = new Sp_defaultValue { Shopid = _shop.Id, Shipway = "1", Shipslow = 0, Shipfast = 10, Shipems = 20 };
+            Assert.Equal("输入平邮错误，平邮必须为0.01至999,999元|省份不能为空|城市不能为空|",
+                presenter.Check(bad, task.Sysid).Replace(Environment.NewLine, "|"));
+            Assert.Equal(string.Empty, presenter.Check(bad, 9));
+
+            Sp_defaultValue good = new Sp_defaultValue { Shopid = _shop.Id, Shipway = "1", Shipslow = 8, Shipfast = 10, Shipems = 20, Province = "浙江", City = "杭州" };
+            Assert.Equal(string.Empty, presenter.Check(good, task.Sysid));
+            Assert.Equal(string.Empty, presenter.SaveSpDefaultValue(good));
+            presenter.InsertDefValueToSpItem();
+
+            Sp_item saved = _session.GetEntityByKey<Sp_item>(item.Id);
+            Assert.Equal(new object[] { "1", 8m, "浙江", "杭州" }, new object[] { saved.Shipway, saved.Shipslow, saved.Province, saved.City });
+            presenter.Dispose();
         }
 
         /// <summary>

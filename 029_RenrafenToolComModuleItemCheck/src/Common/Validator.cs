@@ -181,7 +181,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
 
 
 
-        // 是否全角字符
+        // 是否半角字符（不含全角字符）
         public static bool IsDBC(string str)
         {
             // Starts true, so an empty string returns true.
@@ -190,9 +190,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
             for (int i = 0; i < cs.Length; i++)
             {
                 char c = cs[i];
-                // Every character must lie strictly between U+FF00 and U+FF5F; the first one
-                // outside that range ends the loop.
-                if (c <= '\xFF00' || c >= '\xFF5F')
+                // No character may lie strictly between U+FF00 and U+FF5F (the full-width forms);
+                // the first one inside that range ends the loop.
+                if (c > '\xFF00' && c < '\xFF5F')
                 {
                     IsDBC = false;
                     break;
