@@ -93,9 +93,9 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
         {
             List<Type> registered = new[] { TaobaoSteps, TmallSteps }.SelectMany(a => a.GetTypes())
                 .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
-            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IItemRepeatedCheckBarPrensenter" },
+            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IItemRepeatedCheckBarPrensenter" },
                 registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
-            Assert.Equal(23, registered.Count);
+            Assert.Equal(24, registered.Count);
             foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));

@@ -12,6 +12,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Register
         {
             builder.Register<ItemRepeatedCheckBarPrensenter>().As<IItemRepeatedCheckBarPrensenter>();
             builder.Register<FirstSetDefaultValuePrensenter>().As<IFirstSetDefaultValuePrensenter>();
+            builder.Register<FifthItemUploadPrensenter>().As<IFifthItemUploadPrensenter>();
         }
     }
 }

@@ -1,0 +1,194 @@
+// Renrafen.Tool.ComModule.UploadItemStep.View.FifthItemUploadView (designer half): the Tmall step's copy (037) in this namespace.
+namespace Renrafen.Tool.ComModule.UploadItemStep.View
+{
+    partial class FifthItemUploadView
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.btnBeforeStep = new DevExpress.XtraEditors.SimpleButton();
+            this.btnReUpload = new DevExpress.XtraEditors.SimpleButton();
+            this.pictureEdit2 = new DevExpress.XtraEditors.PictureEdit();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.pictureEdit1 = new DevExpress.XtraEditors.PictureEdit();
+            this.label1 = new System.Windows.Forms.Label();
+            this.splitContainer2 = new System.Windows.Forms.SplitContainer();
+            this.plSetTmp = new System.Windows.Forms.Panel();
+            this.lblMsg = new System.Windows.Forms.Label();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEdit2.Properties)).BeginInit();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEdit1.Properties)).BeginInit();
+            this.splitContainer2.Panel1.SuspendLayout();
+            this.splitContainer2.Panel2.SuspendLayout();
+            this.splitContainer2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // btnBeforeStep
+            // 
+            this.btnBeforeStep.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.btnBeforeStep.Location = new System.Drawing.Point(295, 15);
+            this.btnBeforeStep.Name = "btnBeforeStep";
+            this.btnBeforeStep.Size = new System.Drawing.Size(75, 23);
+            this.btnBeforeStep.TabIndex = 12;
+            this.btnBeforeStep.Text = "返回首页";
+            this.btnBeforeStep.Click += new System.EventHandler(this.btnBeforeStep_Click);
+            // 
+            // btnReUpload
+            // 
+            this.btnReUpload.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.btnReUpload.Location = new System.Drawing.Point(398, 15);
+            this.btnReUpload.Name = "btnReUpload";
+            this.btnReUpload.Size = new System.Drawing.Size(75, 23);
+            this.btnReUpload.TabIndex = 0;
+            this.btnReUpload.Text = "重新上传";
+            this.btnReUpload.Click += new System.EventHandler(this.btnReUpload_Click);
+            // 
+            // pictureEdit2
+            // 
+            this.pictureEdit2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pictureEdit2.Location = new System.Drawing.Point(0, 0);
+            this.pictureEdit2.Name = "pictureEdit2";
+            this.pictureEdit2.Size = new System.Drawing.Size(950, 1);
+            this.pictureEdit2.TabIndex = 11;
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            this.splitContainer1.IsSplitterFixed = true;
+            this.splitContainer1.Location = new System.Drawing.Point(0, 0);
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainer1.Panel1
+            // 
+            this.splitContainer1.Panel1.Controls.Add(this.pictureEdit1);
+            this.splitContainer1.Panel1.Controls.Add(this.label1);
+            this.splitContainer1.Panel1MinSize = 40;
+            // 
+            // splitContainer1.Panel2
+            // 
+            this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
+            this.splitContainer1.Panel2MinSize = 50;
+            this.splitContainer1.Size = new System.Drawing.Size(950, 600);
+            this.splitContainer1.SplitterDistance = 40;
+            this.splitContainer1.TabIndex = 2;
+            // 
+            // pictureEdit1
+            // 
+            this.pictureEdit1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pictureEdit1.Location = new System.Drawing.Point(0, 39);
+            this.pictureEdit1.Name = "pictureEdit1";
+            this.pictureEdit1.Size = new System.Drawing.Size(950, 1);
+            this.pictureEdit1.TabIndex = 10;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label1.Location = new System.Drawing.Point(23, 14);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(175, 12);
+            this.label1.TabIndex = 10;
+            this.label1.Text = "共8步，当前第8步，商品上传";
+            // 
+            // splitContainer2
+            // 
+            this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer2.FixedPanel = System.Windows.Forms.FixedPanel.Panel2;
+            this.splitContainer2.IsSplitterFixed = true;
+            this.splitContainer2.Location = new System.Drawing.Point(0, 0);
+            this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainer2.Panel1
+            // 
+            this.splitContainer2.Panel1.Controls.Add(this.plSetTmp);
+            // 
+            // splitContainer2.Panel2
+            // 
+            this.splitContainer2.Panel2.Controls.Add(this.lblMsg);
+            this.splitContainer2.Panel2.Controls.Add(this.btnBeforeStep);
+            this.splitContainer2.Panel2.Controls.Add(this.btnReUpload);
+            this.splitContainer2.Panel2.Controls.Add(this.pictureEdit2);
+            this.splitContainer2.Panel2MinSize = 50;
+            this.splitContainer2.Size = new System.Drawing.Size(950, 556);
+            this.splitContainer2.SplitterDistance = 499;
+            this.splitContainer2.TabIndex = 0;
+            // 
+            // plSetTmp
+            // 
+            this.plSetTmp.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.plSetTmp.Location = new System.Drawing.Point(0, 0);
+            this.plSetTmp.Name = "plSetTmp";
+            this.plSetTmp.Size = new System.Drawing.Size(950, 499);
+            this.plSetTmp.TabIndex = 35;
+            // 
+            // lblMsg
+            // 
+            this.lblMsg.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.lblMsg.AutoSize = true;
+            this.lblMsg.ForeColor = System.Drawing.Color.DarkViolet;
+            this.lblMsg.Location = new System.Drawing.Point(488, 19);
+            this.lblMsg.Name = "lblMsg";
+            this.lblMsg.Size = new System.Drawing.Size(367, 14);
+            this.lblMsg.TabIndex = 13;
+            this.lblMsg.Text = "提醒：如果没有选中商品则全部重新上传，反之只上传选中部分商品";
+            // 
+            // FifthItemUploadView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.splitContainer1);
+            this.Name = "FifthItemUploadView";
+            this.Size = new System.Drawing.Size(950, 600);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEdit2.Properties)).EndInit();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel1.PerformLayout();
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEdit1.Properties)).EndInit();
+            this.splitContainer2.Panel1.ResumeLayout(false);
+            this.splitContainer2.Panel2.ResumeLayout(false);
+            this.splitContainer2.Panel2.PerformLayout();
+            this.splitContainer2.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+        private DevExpress.XtraEditors.SimpleButton btnBeforeStep;
+        private DevExpress.XtraEditors.SimpleButton btnReUpload;
+        private DevExpress.XtraEditors.PictureEdit pictureEdit2;
+        private System.Windows.Forms.SplitContainer splitContainer1;
+        private DevExpress.XtraEditors.PictureEdit pictureEdit1;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.SplitContainer splitContainer2;
+        private System.Windows.Forms.Panel plSetTmp;
+        private System.Windows.Forms.Label lblMsg;
+    }
+}
