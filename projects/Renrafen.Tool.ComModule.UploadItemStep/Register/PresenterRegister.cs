@@ -11,6 +11,8 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<ItemRepeatedCheckBarPrensenter>().As<IItemRepeatedCheckBarPrensenter>();
+            builder.Register<FirstSetDefaultValuePrensenter>().As<IFirstSetDefaultValuePrensenter>();
+            builder.Register<FifthItemUploadPrensenter>().As<IFifthItemUploadPrensenter>();
         }
     }
 }
