@@ -16,10 +16,10 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             // Registered with no lifetime set, so each resolve gets a new presenter rather than
             // one shared across screens.
             builder.Register<ToolPresenter>().As<IToolPresenter>();
-            //[not built] builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
+            builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
             //[not built] builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
             //[not built] builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
-            //[not built] builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
+            builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
             builder.Register<SelectShopAndItemPresenter>().As<ISelectShopAndItemPresenter>();
             builder.Register<StartWirelessDescPresenter>().As<IStartWirelessDescPresenter>();
             //[not built] builder.Register<CreateResultPresenter>().As<ICreateResultPresenter>();

@@ -14,7 +14,7 @@ namespace jalrero.ToTaoBaoDataPackage.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            //[not built] builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
+            builder.Register<DownLoadItemService>().As<IDownLoadItemService>();
             builder.Register<SelectDescItemService>().As<ISelectDescItemService>();
             builder.Register<SPTaskService>().As<ISPTaskService>();
             builder.Register<CreateResultService>().As<ICreateResultService>();

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Renrafen.Tool.ComModule.DbEntity;
+
 namespace jalrero.ToTaoBaoDataPackage.IPresenter
 {
     /// <summary>
@@ -6,5 +9,8 @@ namespace jalrero.ToTaoBaoDataPackage.IPresenter
     public interface ISelectCreateDescItemPresenter
     {
         void Start();
+        void SearchShopItem(string itemNameOrCode, string sortId, bool excludeCreateDesc);
+        void SaveAndStartDownLoad(IList<Sp_waitDownloadItem> listWaitDownLoadItem);
+        void GoHomePage();
     }
 }
