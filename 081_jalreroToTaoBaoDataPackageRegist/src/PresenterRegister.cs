@@ -18,7 +18,7 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
             //[not built] builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
-            //[not built] builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
+            builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
             builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
             builder.Register<SelectShopAndItemPresenter>().As<ISelectShopAndItemPresenter>();
             builder.Register<StartWirelessDescPresenter>().As<IStartWirelessDescPresenter>();

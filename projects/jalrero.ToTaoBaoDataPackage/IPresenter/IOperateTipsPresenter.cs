@@ -8,5 +8,7 @@ namespace jalrero.ToTaoBaoDataPackage.IPresenter
     public interface IOperateTipsPresenter
     {
         void ShowView(Sp_task task);
+        void StartNewTask();
+        void StartNextStep();
     }
 }

@@ -34,10 +34,6 @@ namespace jalrero.ToTaoBaoDataPackage.Presenter
 
         public void DownLoadEndEvent()
         {
-            Sp_task spTask = CommonData.Task;
-            spTask.Uploadstate = 4;
-            spTask.Modifytime = DateTime.Now;
-            _spTaskService.UpdateTask(spTask);
             ObjectGetter.GetPresenter<IDownLoadResultPresenter>().Start();
         }
 

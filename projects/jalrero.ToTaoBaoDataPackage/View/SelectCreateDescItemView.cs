@@ -32,9 +32,8 @@ namespace jalrero.ToTaoBaoDataPackage.View
         {
             _lblTitle.AutoSize = true;
             _lblTitle.Location = new System.Drawing.Point(20, 15);
-            _dgvListingItem.Location = new System.Drawing.Point(20, 40);
+            _dgvListingItem.Location = new System.Drawing.Point(20, 45);
             _dgvListingItem.Size = new System.Drawing.Size(900, 420);
-            _dgvListingItem.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
             _dgvListingItem.AllowUserToAddRows = false;
             _dgvListingItem.RowHeadersVisible = false;
             _dgvListingItem.Columns.Add(new DataGridViewCheckBoxColumn { Name = "checkBox", HeaderText = "选择", Width = 50 });
@@ -47,12 +46,10 @@ namespace jalrero.ToTaoBaoDataPackage.View
             }
             _dgvListingItem.Columns["ItemNameListing"].Width = 420;
             _btnPrev.Text = "上一步";
-            _btnPrev.Location = new System.Drawing.Point(740, 470);
-            _btnPrev.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            _btnPrev.Location = new System.Drawing.Point(740, 10);
             _btnPrev.Click += new EventHandler(btnPrev_Click);
             _btnNext.Text = "下一步";
-            _btnNext.Location = new System.Drawing.Point(845, 470);
-            _btnNext.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            _btnNext.Location = new System.Drawing.Point(845, 10);
             _btnNext.Click += new EventHandler(btnCreateDesc_Click);
             this.Controls.Add(_lblTitle);
             this.Controls.Add(_dgvListingItem);

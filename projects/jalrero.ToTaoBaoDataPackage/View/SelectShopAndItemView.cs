@@ -19,6 +19,7 @@ namespace jalrero.ToTaoBaoDataPackage.View
         private readonly ListBox _lstShop = new ListBox();
         private readonly SimpleButton _btnAddShop = new SimpleButton();
         private readonly SimpleButton _btnNext = new SimpleButton();
+        private readonly ComboBox _cmbState = new ComboBox();
         private readonly Panel _plSelect = new Panel();
         private readonly Panel _plRefresh = new Panel();
 
@@ -38,6 +39,10 @@ namespace jalrero.ToTaoBaoDataPackage.View
             _lstShop.Location = new System.Drawing.Point(20, 45);
             _lstShop.Size = new System.Drawing.Size(360, 200);
             _lstShop.DoubleClick += new EventHandler(btnNext_Click);
+            _cmbState.DropDownStyle = ComboBoxStyle.DropDownList;
+            _cmbState.Items.AddRange(new object[] { "出售中的商品", "仓库中的商品" });
+            _cmbState.SelectedIndex = 0;
+            _cmbState.Location = new System.Drawing.Point(20, 290);
             _btnAddShop.Text = "增加网店";
             _btnAddShop.Location = new System.Drawing.Point(20, 255);
             _btnAddShop.Click += new EventHandler(btnAddShop_Click);
@@ -49,6 +54,7 @@ namespace jalrero.ToTaoBaoDataPackage.View
             _plSelect.Controls.Add(_lstShop);
             _plSelect.Controls.Add(_btnAddShop);
             _plSelect.Controls.Add(_btnNext);
+            _plSelect.Controls.Add(_cmbState);
             _plRefresh.Dock = DockStyle.Fill;
             _plRefresh.Visible = false;
             this.Controls.Add(_plRefresh);
@@ -120,7 +126,7 @@ namespace jalrero.ToTaoBaoDataPackage.View
                 return;
             }
             Sys_shop sysShop = ToolServer.ShopData.GetShopById(DataConvert.ToInt(shop.Value));
-            CommonData.Task = this.SelectShopAndItemPresenter.AddTask(sysShop, 0, 0);
+            CommonData.Task = this.SelectShopAndItemPresenter.AddTask(sysShop, _cmbState.SelectedIndex == 0 ? 1 : 0, 0);
             this.SelectShopAndItemPresenter.RefreshItemList();
         }
     }
