@@ -23,7 +23,7 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             builder.Register<SelectShopAndItemPresenter>().As<ISelectShopAndItemPresenter>();
             builder.Register<StartWirelessDescPresenter>().As<IStartWirelessDescPresenter>();
             //[not built] builder.Register<CreateResultPresenter>().As<ICreateResultPresenter>();
-            //[not built] builder.Register<PicMoveCheckPrensenter>().As<IPicMoveCheckPrensenter>();
+            builder.Register<PicMoveCheckPrensenter>().As<IPicMoveCheckPrensenter>();
             //[not built] builder.Register<PicMovePresenter>().As<IPicMovePresenter>();
             builder.Register<DownLoadResultPresenter>().As<IDownLoadResultPresenter>();
         }
