@@ -42,36 +42,18 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
     public class ToolFolderTests
     {
         /// <summary>
-        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
-        /// folder, so the loaded tool and container are not left behind.
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
         public void DataPackageFolderIsLoadedWithItsItemModulesAndItsBuiltClassesResolve()
         {
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
-            try
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)
+                                                                                                          || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.", StringComparison.Ordinal)))
             {
-                domain.DoCallBack(LoadToolAndResolveItsClasses);
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
             }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void LoadToolAndResolveItsClasses()
-        {
-            try
-            {
-                LoadTool();
-            }
-            catch (Exception e)
-            {
-                // xunit's assertion exceptions do not cross the domain boundary.
-                throw new InvalidOperationException(e.ToString());
-            }
+            LoadTool();
         }
 
         private static void LoadTool()
@@ -93,9 +75,9 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
             Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
             Assert.Equal("jalrero.ToTaoBaoDataPackage.View.ToolView", viewType.FullName);
 
-            // The tool's entry presenter, its item-choosing and result services and the Dao that saves a downloaded item resolve with what they take (the task steps
-            // need the task Dao, which is left out of the build: see the project file).
-            foreach (string name in new[] { "IPresenter.IToolPresenter", "IService.ISelectDescItemService", "IService.ICreateResultService", "IDao.IDownLoadItemDetailDao" })
+            // The tool's steps resolve with what they take: the entry presenter, the shop, item-choosing, download, result and export steps.
+            foreach (string name in new[] { "IPresenter.IToolPresenter", "IPresenter.IStartWirelessDescPresenter", "IPresenter.IOperateTipsPresenter", "IPresenter.ISelectShopAndItemPresenter",
+                                            "IPresenter.ISelectCreateDescItemPresenter", "IPresenter.IDownLoadItemDetailPresemter", "IPresenter.IDownLoadResultPresenter", "IPresenter.IPicMoveCheckPrensenter" })
             {
                 Type type = tool.GetType("jalrero.ToTaoBaoDataPackage." + name, true);
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));

@@ -1,4 +1,4 @@
-// Renrafen.Tool.ComModule.Commom.GetItemPromoPrice: the promotion prices of a Taobao item's SKUs, named by the data-package tool's DownLoadItemService; written after the video tool's copy.
+// Renrafen.Tool.ComModule.Commom.GetItemPromoPrice: the promotion prices of a Taobao item's SKUs, in the namespace that this tool's DownLoadItemService names; written after the video tool's copy and kept in this tool's assembly (in the shared Commom library it would clash with the other tools' own copies).
 using System.Collections.Generic;
 
 namespace Renrafen.Tool.ComModule.Commom
