@@ -1,4 +1,4 @@
-// Renrafen.Tool.ComModule.DbEntity.CommonEnum: the marketplace (sysId) and upload-type codes that the upload steps store in sp_uploadTaskDetail; the numbers are those the Tmall step's FourthPicMoveCheckDao writes. 亿起发 and its Jb51 types are numbered by no part: they take numbers no other code uses.
+// Renrafen.Tool.ComModule.DbEntity.CommonEnum: the marketplace (sysId) and upload-type codes that the upload steps store in sp_uploadTaskDetail; the upload types take the codes the Upload module reads them by (UploadTypeInfo: 0 new Taobao, 1 new Paipai, 12/13 Paipai/Taobao overwrite). 亿起发 and its Jb51 types are numbered by no part: they take numbers no other code uses.
 namespace Renrafen.Tool.ComModule.DbEntity
 {
     public static class CommonEnum
@@ -20,10 +20,10 @@ namespace Renrafen.Tool.ComModule.DbEntity
         public enum UploadType
         {
             NO = 0,
-            Taobao = 1,
-            Paipai = 6,
-            TaobaoCover = 12,
-            PaipaiCover = 13,
+            Taobao = 0,
+            Paipai = 1,
+            TaobaoCover = 13,
+            PaipaiCover = 12,
             Jingdong = 14,
             JingdongCover = 15,
             Jb51 = 19,

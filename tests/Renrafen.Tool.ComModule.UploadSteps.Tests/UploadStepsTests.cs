@@ -93,9 +93,10 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
         {
             List<Type> registered = new[] { TaobaoSteps, TmallSteps }.SelectMany(a => a.GetTypes())
                 .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
-            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IItemRepeatedCheckBarPrensenter" },
+            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IFourthNextSetItemInfoPrensenter",
+                "IFourthPicMoveCheckPrensenter", "IItemRepeatedCheckBarPrensenter", "ISecondItemRepeatedCheckPrensenter", "IThirdItemDetailCheckPrensenter" },
                 registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
-            Assert.Equal(24, registered.Count);
+            Assert.Equal(30, registered.Count);
             foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
@@ -162,6 +163,9 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
             Assert.Equal(new[] { byName.Id, fresh.Id }, rows.Select(r => r.Itemid).OrderBy(i => i));
             Assert.Equal((int)CommonEnum.UploadType.TaobaoCover, rows.Single(r => r.Itemid == byName.Id).Uploadtype);
             Assert.Equal((int)CommonEnum.UploadType.Taobao, rows.Single(r => r.Itemid == fresh.Id).Uploadtype);
+            // the upload module reads the rows' types as the Taobao overwrite and the new Taobao item
+            Assert.Equal(new[] { UploadTypeEnum.MODIFY_ITEM_TAOBAO, UploadTypeEnum.NEW_ITEM_TAOBAO },
+                rows.OrderBy(r => r.Itemid == fresh.Id).Select(r => new Upload.UploadTypeInfo().GetUploadTypeEnumByType(r.Uploadtype)).ToArray());
             Assert.All(rows, r => Assert.Equal("测试店铺", r.Shopname));
             Assert.Equal("1001", _session.GetEntityByKey<Sp_item>(byName.Id).Onlinekey);
 
@@ -175,6 +179,58 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
             Assert.Equal(1, Get<ITaskService>().GetFailTaskDetail(task.Id));
             Assert.Equal(1, Get<TmallService.ITaskService>().GetFailTaskDetail(task.Id));
             Assert.Equal(0, Get<ITaskService>().GetFailTaskDetail(task.Id + 1));
+        }
+
+        /// <summary>
+        /// The registers of the modules that a tool folder ships with the steps (the item check, the
+        /// item list, the picture move).
+        /// </summary>
+        private static void ShipModules()
+        {
+            foreach (Type module in new[] { typeof(ItemCheck.IPresenter.IItemCheckPresenter), typeof(ShowItemList.IPresenter.IShowItemListPresenter),
+                typeof(PicMove.IPresenter.IPicMovePresenter), typeof(RefreshItemList.IPresenter.IRefreshItemListPresenter) })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(module.Assembly).Build(ObjectGetter.Container);
+            }
+        }
+
+        /// <summary>
+        /// The repeat step through its presenter, with no duplicates: it goes straight on to the item
+        /// check, whose end opens the detail step (the task keeps that step).
+        /// </summary>
+        [Fact]
+        public void WithoutDuplicatesTheRepeatStepChecksTheItemsAndOpensTheDetailStep()
+        {
+            ShipModules();
+            Sp_item byName, byCode, fresh;
+            Sp_task task = AddTask(out byName, out byCode, out fresh);
+            ISecondItemRepeatedCheckPrensenter presenter = ObjectGetter.GetPresenter<ISecondItemRepeatedCheckPrensenter>();
+            presenter.ToolCode = ToolCode;
+
+            presenter.Start(task, new List<CheckRepeatSpitemViewEntity>());
+
+            PumpUntil(() => _session.GetEntityByKey<Sp_task>(task.Id).Uploadstate == (int)UploadItemStep.Common.UploadStateEnum.ItemDetailCheck);
+        }
+
+        /// <summary>
+        /// The picture step through its presenter, with no picture to move: it builds the task's upload
+        /// rows and hands on to the item-info step, which stops on the overwrite row.
+        /// </summary>
+        [Fact]
+        public void WithNoPictureToMoveThePictureStepBuildsTheUploadRowsAndGoesOn()
+        {
+            ShipModules();
+            Sp_item byName, byCode, fresh;
+            Sp_task task = AddTask(out byName, out byCode, out fresh);
+            Get<ISecondItemRepeatedCheckService>().DelOrUpdateSpItem(new List<int>(),
+                new Dictionary<int, string> { { byName.Id, "1001" } }, new Dictionary<int, string> { { byName.Id, "http://item/1001" } });
+            IFourthPicMoveCheckPrensenter presenter = ObjectGetter.GetPresenter<IFourthPicMoveCheckPrensenter>();
+            presenter.ToolCode = ToolCode;
+
+            presenter.Start(task);
+
+            Assert.Equal(3, _session.GetCount<Sp_uploadTaskDetail>("taskId={0}", task.Id));
+            Assert.Equal((int)UploadItemStep.Common.UploadStateEnum.PicMoveCheckResutl, _session.GetEntityByKey<Sp_task>(task.Id).Uploadstate);
         }
 
         /// <summary>

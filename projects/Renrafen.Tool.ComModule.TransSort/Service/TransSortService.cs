@@ -148,6 +148,7 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         {
             Sp_task spTask = new Sp_task();
             spTask.Shopid = spChildTask.Toshopid;
+            spTask.Sysid = spChildTask.Tosysid;
             _newTaskId = _transSortDao.CreateTransferTask(spTask, spChildTask);
             return _newTaskId;
         }

@@ -1,4 +1,4 @@
-// The Taobao steps' presenters: the part has no presenter register (the copy and import tools get IItemRepeatedCheckBarPrensenter from ObjectGetter); the presenters that are built and whose services are built.
+// The Taobao steps' presenters: the part has no presenter register (the copy and import tools get IItemRepeatedCheckBarPrensenter from ObjectGetter); the wizard's steps in order.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.UploadItemStep.Prensenter;
@@ -12,6 +12,10 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Register
         {
             builder.Register<ItemRepeatedCheckBarPrensenter>().As<IItemRepeatedCheckBarPrensenter>();
             builder.Register<FirstSetDefaultValuePrensenter>().As<IFirstSetDefaultValuePrensenter>();
+            builder.Register<SecondItemRepeatedCheckPrensenter>().As<ISecondItemRepeatedCheckPrensenter>();
+            builder.Register<ThirdItemDetailCheckPrensenter>().As<IThirdItemDetailCheckPrensenter>();
+            builder.Register<FourthPicMoveCheckPrensenter>().As<IFourthPicMoveCheckPrensenter>();
+            builder.Register<FourthNextSetItemInfoPrensenter>().As<IFourthNextSetItemInfoPrensenter>();
             builder.Register<FifthItemUploadPrensenter>().As<IFifthItemUploadPrensenter>();
         }
     }

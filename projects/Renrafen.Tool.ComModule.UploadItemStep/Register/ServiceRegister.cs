@@ -14,6 +14,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Register
             builder.Register<FirstSetDefaultValueService>().As<IFirstSetDefaultValueService>();
             builder.Register<ItemRepeatedCheckBarService>().As<IItemRepeatedCheckBarService>();
             builder.Register<SecondItemRepeatedCheckService>().As<ISecondItemRepeatedCheckService>();
+            builder.Register<FourthPicMoveCheckService>().As<IFourthPicMoveCheckService>();
             builder.Register<FourthNextSetItemInfoService>().As<IFourthNextSetItemInfoService>();
         }
     }
