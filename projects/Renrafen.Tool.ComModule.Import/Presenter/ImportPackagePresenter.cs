@@ -1,4 +1,5 @@
 // Renrafen.Tool.ComModule.Import.Presenter.ImportPackagePresenter: runs one import task (its child task names the file, its picture folder and platform) and shows its progress; missing from the part, written from IImportPackagePresenter and its caller in the import tool.
+using System.IO;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using Renrafen.Tool.ComModule.DbEntity;
@@ -48,14 +49,14 @@ namespace Renrafen.Tool.ComModule.Import.Presenter
         }
 
         /// <summary>
-        /// 导入任务的数据包：子任务记着文件、图片目录和平台，图片存到 pic\ImportTool\任务备注\
+        /// 导入任务的数据包：子任务记着文件、图片目录和平台，图片存到 pic/ImportTool/任务号/
         /// </summary>
         public void Start(int taskId)
         {
             _taskId = taskId;
-            Sp_task task = _importPackageService.GetTask(taskId);
             Sp_childTask childTask = _importPackageService.GetChildTaskByTaskId(taskId);
-            string tempPhotoFolder = AppConfig.CurrentDomainDirectory + "pic\\ImportTool\\" + task.EntityCustom.GetString("remark") + "\\";
+            // one folder a task: the import task's folder (its remark) is deleted with it once its items are transferred to the shop's task, which keeps these pictures
+            string tempPhotoFolder = Path.Combine(AppConfig.CurrentDomainDirectory, "pic", "ImportTool", taskId.ToString());
             ((ImportPackageView)DisplayView).InitialView("正在导入数据包，请稍候", 1, 0);
             _importPackageService.StartImport(taskId, (SysEnum)childTask.Fromsysid, childTask.Fromfile, childTask.Frompicfolder, tempPhotoFolder);
         }

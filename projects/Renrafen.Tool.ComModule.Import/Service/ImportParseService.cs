@@ -105,7 +105,7 @@ namespace Renrafen.Tool.ComModule.Import.Service
                 Sp_pictures picture = new Sp_pictures();
                 picture.Itemid = productId;
                 picture.Picindex = i;
-                picture.Localpath = target;
+                picture.Localpath = target.Substring(AppConfig.CurrentDomainDirectory.Length); // relative to the program's folder, as the item check and the upload read it
                 _importPackageDao.AddPicture(picture);
             }
         }
