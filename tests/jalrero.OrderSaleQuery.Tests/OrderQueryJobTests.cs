@@ -45,6 +45,7 @@ namespace jalrero.OrderSaleQuery.Tests
             switch (call.MethodName)
             {
                 case "GetShops": result = _shops; break;
+                case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 default: throw new NotSupportedException(call.MethodName);
             }
@@ -156,6 +157,25 @@ namespace jalrero.OrderSaleQuery.Tests
                 new Dictionary<int, IList<int>> { { 1, new List<int> { second } }, { 0, new List<int> { tmall } } });
             Assert.Contains("订单编号", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "M3001", "T1002" }, table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["订单编号"])).OrderBy(c => c).ToArray());
+        }
+
+        /// <summary>
+        /// The export fields that the tool adds at its start (ToolDao: 商品价格, 发货时间, 店铺名称, 付款方式, 付款时间) are read back by the
+        /// export with the others.
+        /// </summary>
+        [Fact]
+        public void ExportReadsTheFieldsTheToolAddsAtItsStart()
+        {
+            int id = AddOrder(OrderDb("ORDERPRINT"), 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            jalrero.OrderSaleQuery.IDao.IToolDao tool = ObjectGetter.GetDao<jalrero.OrderSaleQuery.IDao.IToolDao>();
+            tool.InsertBaseData();
+            tool.updateBaseDate10032();
+            tool.updateBaseDate10033();
+
+            DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(
+                new Dictionary<int, IList<int>> { { 1, new List<int> { id } } });
+            Assert.True(table.Columns.Contains("店铺名称"));
+            Assert.Equal("T1001", table.Rows.Cast<DataRow>().Single()["订单编号"]);
         }
 
         [Fact]

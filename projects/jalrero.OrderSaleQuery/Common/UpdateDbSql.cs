@@ -7,6 +7,8 @@ namespace jalrero.OrderSaleQuery.Common
     /// the versions newer than the tool's last version. The tables are those of the tool's entities (jalrero.OrderSaleQuery.DbEntity), with
     /// the columns they read; bill_remoteArea, bill_districtScreening, bill_skuShortName, user_deliveryMapping and bill_LogisticsNoCount
     /// are made by ToolService itself (CreateRemoteArea, ...), the order modules' tables by the modules (their DB/*.sql).
+    /// ToolDao adds export fields with DateTime.Now as text of the current culture, which SQLite cannot read back as a date: a trigger
+    /// stores the insert time in SQLite's date form (else the export, which reads the fields, fails on them).
     /// </summary>
     public static class UpdateDbSql
     {
@@ -45,6 +47,10 @@ namespace jalrero.OrderSaleQuery.Common
                             <sql allowFail=""true"">
                             create table if not exists bill_exportField (id integer primary key autoincrement, fieldname nvarchar(500) null, fieldcode nvarchar(500)
                             null, canexport bit null, sortindex int null, modifytime datetime null)
+                            </sql>
+                            <sql allowFail=""true"">
+                            create trigger if not exists bill_exportField_modifytime after insert on bill_exportField when new.modifytime not like '____-__-__%'
+                            begin update bill_exportField set modifytime = datetime('now', 'localtime') where id = new.id; end
                             </sql>
                             <sql allowFail=""true"">
                             create table if not exists bill_grid (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null,
