@@ -559,11 +559,9 @@ namespace jalrero.BatchEdit.View
                 }
             }
             otherWidth += this.grdUploadResult.RenrafenDataGridView.RowHeadersWidth;
-            this._dgvcName.Width = 0;
-            // Name's width was just set to 0, so this is the grid width minus 17 minus every
-            // visible column's minimum width (Name's own minimum included) and the row header
-            // width. For example, a 958-wide grid with 700 of other widths gives Name 958 + 0 - 17
-            // - 700 = 241.
+            this._dgvcName.Width = this._dgvcName.MinimumWidth;
+            // Name's width was just set to its minimum, so this is the grid width minus 17 minus every
+            // other visible column's minimum width and the row header width.
             this._dgvcName.Width = dataWidth + this._dgvcName.Width - 17 - otherWidth; 
         }
 

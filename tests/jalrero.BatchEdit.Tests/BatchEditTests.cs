@@ -100,6 +100,32 @@ namespace jalrero.BatchEdit.Tests
             }
         }
 
+        /// <summary>
+        /// The result page after 提交修改 (no edit types handed on) with a failed item: its tool strip offers the batch edits of the items'
+        /// platform (the Batch module's IBatchEditPresenter), and the page's resize keeps the name column at least its minimum width.
+        /// </summary>
+        [Fact]
+        public void TheResultPageOffersThePlatformsBatchEditsForTheFailedItems()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sp_task task = NewTask(market);
+                Download(task, "301");
+                IUploadService upload = ObjectGetter.GetService<IUploadService>();
+                upload.InsertUploadTaskDetail(upload.GetSpItemListByTaskId(task.Id));
+                IUploadResultPresenter result = ObjectGetter.GetPresenter<IUploadResultPresenter>();
+                result.InitialView(new List<Bean>(), new List<Bean>(), null, task.Id);
+                result.ShowMsg(0, 1);
+                result.ShowUploadResult(0, (int)Sp_uploadTaskDetail.UploadStateEnum.WaitUpload,
+                    result.GetUploadResult(0, Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, "", task.Id), false);
+
+                ToolStrip strip = (ToolStrip)result.UploadResultView.Controls.Find("toolStrip", true).Single();
+                ToolStripDropDownButton edit = strip.Items.OfType<ToolStripDropDownButton>().Single();
+                Assert.Equal(new[] { "Name", "Price", "Nums", "AuctionPoint" }, edit.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+                result.UploadResultView.Width += 100;
+            }
+        }
+
         [Fact]
         public void TheLastOperationIsToldByTheStepTheTaskReached()
         {
