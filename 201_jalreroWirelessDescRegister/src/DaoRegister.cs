@@ -15,10 +15,10 @@ namespace jalrero.WirelessDesc.Register {
         /// </summary>
         public void AddRegister (ContainerBuilder builder) {
             //注册Dao层类实现
-            //[not built] builder.Register<DownLoadItemDetailDao> ().As<IDownLoadItemDetailDao> ();
+            builder.Register<DownLoadItemDetailDao> ().As<IDownLoadItemDetailDao> ();
             builder.Register<SelectDescItemDao> ().As<ISelectDescItemDao> ();
             builder.Register<SPTaskDao> ().As<ISPTaskDao> ();
-            //[not built] builder.Register<CreateResultDao> ().As<ICreateResultDao> ();
+            builder.Register<CreateResultDao> ().As<ICreateResultDao> ();
         }
     }
 }

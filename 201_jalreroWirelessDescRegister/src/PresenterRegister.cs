@@ -16,8 +16,8 @@ namespace jalrero.WirelessDesc.Register {
         public void AddRegister (ContainerBuilder builder) {
             //注册Presenter层类实现
             builder.Register<ToolPresenter> ().As<IToolPresenter> ();
-            //[not built] builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
-            //[not built] builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
+            builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
+            builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
             //[not built] builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
             //[not built] builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
             builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
@@ -25,7 +25,7 @@ namespace jalrero.WirelessDesc.Register {
             // Each registration adds a separate mapping; listing an interface twice would make the
             // later entry win when it is resolved singly.
             builder.Register<StartWirelessDescPresenter> ().As<IStartWirelessDescPresenter> ();
-            //[not built] builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
+            builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
             //[not built] builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
             //[not built] builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
             //[not built] builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();

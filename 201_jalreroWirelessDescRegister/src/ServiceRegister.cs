@@ -15,11 +15,11 @@ namespace jalrero.WirelessDesc.Register {
         /// </summary>
         public void AddRegister (ContainerBuilder builder) {
             //注册Service层类
-            //[not built] builder.Register<CreateMobileDescService> ().As<ICreateMobileDescService> ();
-            //[not built] builder.Register<DownLoadItemService> ().As<IDownLoadItemService> ();
+            builder.Register<CreateMobileDescService> ().As<ICreateMobileDescService> ();
+            builder.Register<DownLoadItemService> ().As<IDownLoadItemService> ();
             builder.Register<SelectDescItemService> ().As<ISelectDescItemService> ();
             builder.Register<SPTaskService> ().As<ISPTaskService> ();
-            //[not built] builder.Register<CreateResultService> ().As<ICreateResultService> ();
+            builder.Register<CreateResultService> ().As<ICreateResultService> ();
             //[not built] builder.Register<UploadItemBarService> ().As<IUploadItemBarService> ();
         }
     }

@@ -4,3 +4,11 @@
 namespace Renrafen.Tool.Common { }
 
 namespace Renrafen.ToolBox.HttpProxy { }
+
+namespace Renrafen.Tool.ComModule.DbFactory { }
+
+namespace jalrero.ComModule.Export { }
+
+namespace jalrero.Tool { }
+
+namespace jalrero.Tool.Common { }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using jalrero.WirelessDesc.IDao;
 using Renrafen.Tool.ComModule.DbEntity;
-using Historydata = jalrero.WirelessDesc.DbEntity.Historydata;
+using Historydata = Renrafen.Tool.ComModule.DbEntity.Historydata;
 using Renrafen.DataUtil;
 using jalrero.WirelessDesc.DbEntity;
 using Renrafen.CommonUtil;

@@ -30,5 +30,11 @@ namespace jalrero.WirelessDesc.DbEntity
             get { return DataConvert.ToString(entityCus["wireless_desc"]); }
             set { entityCus["wireless_desc"] = value; }
         }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
     }
 }

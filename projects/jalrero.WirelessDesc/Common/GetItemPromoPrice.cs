@@ -1,0 +1,29 @@
+// jalrero.WirelessDesc.Common.GetItemPromoPrice: the promotion prices of a Taobao item's SKUs, written from its caller (DownLoadItemService).
+using System.Collections.Generic;
+
+namespace jalrero.WirelessDesc.Common
+{
+    /// <summary>
+    /// 淘宝商品的促销价信息（下载商品详情时取各SKU的促销价）
+    /// </summary>
+    public class GetItemPromoPrice
+    {
+        /// <summary>
+        /// 一个商品的促销价：销售属性串 -> 该SKU的价格
+        /// </summary>
+        public class TaobaoPromoPriceEntity
+        {
+            public Dictionary<string, AvailSKU> availSKUs { get; set; }
+        }
+
+        /// <summary>
+        /// 一个SKU的原价与促销价
+        /// </summary>
+        public class AvailSKU
+        {
+            public string price { get; set; }
+
+            public string promoPrice { get; set; }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+// jalrero.WirelessDesc.IPresenter: the interfaces of the result step's presenters (CreateResultPresenter, ReCreateDescPresenter, UploadItemBarPresenter, UploadResultPresenter, ExportMobileDescPrensenter), written from their implementations and callers.
+using System.Collections.Generic;
+using Renrafen.Tool.ComModule.DbEntity;
+
+namespace jalrero.WirelessDesc.IPresenter
+{
+    /// <summary>上传完成</summary>
+    public delegate void UploadItemFinished();
+
+    public interface IReCreateDescPresenter
+    {
+        void Start(ICreateResultPresenter presenter, IList<string> listOnlineKeys);
+        void Stop();
+    }
+
+    public interface IUploadItemBarPresenter
+    {
+        event UploadItemFinished UploadItemFinished;
+        void IncrementUpdate(List<string> onlinekeyList);
+        void Stop();
+    }
+
+    public interface IUploadResultPresenter
+    {
+        void ShowView(IList<Sp_uploadTaskDetail> uploadTaskDetails);
+        void Start();
+    }
+
+    public interface IExportMobileDescPrensenter
+    {
+        void Start(List<int> itemIdList, int sysId, string outputFilePath);
+    }
+}
