@@ -66,6 +66,38 @@ namespace jalrero.WirelessDesc.Tests
             }
         }
 
+        [Fact]
+        public void NextStepDownloadsTheChosenItemsDetailsAndMakesTheirMobileDescriptionsFromTheirDescs()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7102,\"nick\":\"tb-mdesc\",\"type\":\"C\",\"session\":\"TOKEN-7102\"}]");
+                market.Put("taobao", "items", "["
+                    + "{\"num_iid\":401,\"nick\":\"tb-mdesc\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16,"
+                    + "\"desc\":\"<p>红色T恤 纯棉</p><img src='http://picture.market.stand-in/none.png'><p>尺码 M</p>\"},"
+                    + "{\"num_iid\":402,\"nick\":\"tb-mdesc\",\"title\":\"蓝色裤子\",\"outer_id\":\"B2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16,\"desc\":\"\"}]");
+                int shopId = StartShellWithTool("tb-mdesc", "TOKEN-7102");
+                ObjectGetter.GetService<ISPTaskService>().DeleteAllTask();
+                CommonData.Task = ObjectGetter.GetPresenter<ISelectShopAndItemPresenter>().AddTask(ToolServer.ShopData.GetShopById(shopId), 1, 0);
+                Refresh(shopId);
+                int taskId = CommonData.Task.Id;
+                IList<Sp_waitDownloadItem> chosen = ObjectGetter.GetService<ISelectDescItemService>().GetShopItem(shopId, 1, "", "", false)
+                    .Select(i => new Sp_waitDownloadItem { Onlinekey = i.Onlinekey, Shopid = shopId, Sysid = 1, Taskid = taskId, Name = i.Name, Downloadstate = 0 }).ToList();
+
+                // 下一步: the details are downloaded, the descriptions made, and the result screen shows.
+                ObjectGetter.GetPresenter<ISelectCreateDescItemPresenter>().SaveAndStartDownLoad(chosen);
+                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is CreateResultView);
+
+                ICreateResultService results = ObjectGetter.GetService<ICreateResultService>();
+                GenerateResultViewEntity counts = results.GetGenerateResult(taskId);
+                Assert.Equal(1, counts.SuccessCount);
+                Assert.Equal(1, counts.FailCount);
+                // The text between the pictures becomes txt parts; a picture that could not be fetched is left out.
+                System.Data.DataRow made = results.GetWiressDesc(taskId).Select("onlinekey='401'").Single();
+                Assert.Equal("<wapDesc><txt>红色T恤 纯棉</txt><txt>尺码 M</txt></wapDesc>", made["wireless_desc"]);
+            }
+        }
+
         private static void Refresh(int shopId)
         {
             IRefreshItemListPresenter refresh = ObjectGetter.GetPresenter<IRefreshItemListPresenter>();

@@ -614,6 +614,7 @@ namespace jalrero.WirelessDesc.Service
             }
             //宝贝描述
             itemDetailViewEntity.SpItemContent = GetSpItemContent(itemGetResponse.Item.Desc);
+            itemDetailViewEntity.SpWireLessDesc = GetSpItemWirelessDesc(itemGetResponse.Item.WirelessDesc);
             //宝贝分类信息
             itemDetailViewEntity.SpShopSortList = GetSpShopSortList(lstSysShopSort, shopId);
             //系统平台分类信息
