@@ -5,6 +5,7 @@ using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.Common;
 using jalrero.KSOrderPrint.IDao;
 using grproLib;
+using Jalrero.OrderCommon.LogisticsTmp.Common;
 using Renrafen.CommonUtil;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.KSOrderPrint.IService;
@@ -217,7 +218,7 @@ namespace jalrero.KSOrderPrint.Service
                 // The shop lookup result is used without a null check, so every order's shop id
                 // must resolve to a shop.
                 Renrafen.ToolBox.DbEntity.Sys_shop shop = ShopData.GetShopById(order.Shopid);
-                string sysName = shop.Sysid;
+                string sysName = shop.Sysid.ToString();
                 // Orders that return a null product list produce no rows.
                 IList<Bill_orderProduct> orderProductList = _ordersPrintDao.GetBillOrderProducts(order.Id);
 

@@ -2,6 +2,7 @@ namespace jalrero.KSOrderPrint.View
 {
     using DevExpress.XtraEditors;
     using jalrero.KSOrderPrint.Common;
+    using Jalrero.OrderCommon.Common;
     using jalrero.KSOrderPrint.DbEntity;
     using jalrero.KSOrderPrint.IPresenter;
     using Renrafen.CommonUtil;

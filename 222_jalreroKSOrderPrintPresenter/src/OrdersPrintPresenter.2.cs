@@ -347,8 +347,8 @@ namespace jalrero.KSOrderPrint.Presenter
             foreach (string shopId in shopLogisticNoList.Keys)
             {
                 IList<Bill_orders> tmpOrderList = new List<Bill_orders>();
-                IList<Bill_order> shopList = shopLogisticNoList[shopId];
-                foreach (Bill_order order in shopList)
+                IList<Bill_order> shopOrderList = shopLogisticNoList[shopId];
+                foreach (Bill_order order in shopOrderList)
                 {
                     // Sets the flag on the source order before converting it, so the flag is set
                     // before GetConvertOrder reads the order.
@@ -360,7 +360,7 @@ namespace jalrero.KSOrderPrint.Presenter
                 {
                     billOrderList.Add(shopId, tmpOrderList);
                 }
-                foreach (Bill_order order in shopList)
+                foreach (Bill_order order in shopOrderList)
                 {
                     if (!shopIdList.Contains(order.Shopid))
                     {

@@ -8,6 +8,7 @@ using Jalrero.OrderCommon.Common;
 using jalrero.KSOrderPrint.Common;
 using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.IService;
+using jalrero.KSOrderPrint.IPresenter;
 using jalrero.KSOrderPrint.View;
 using Renrafen.ToolBox.Service.Common;
 using Renrafen.View.Common.Utility;
@@ -190,7 +191,7 @@ namespace jalrero.KSOrderPrint.Presenter
                             }
                             else if (retValue == "PRINTRIGHT")
                             {
-                                Dictionary<Bill_order, LogisticsPartner> dic = ProvincesOrderListView.ReturnDic;
+                                Dictionary<Bill_order, bool> dic = ProvincesOrderListView.ReturnDic;
                                 // Removal uses wrongOrderList from the screening, not the dialog's
                                 // ReturnDic. Orders whose request failed are in neither list, so
                                 // they stay in the batch.

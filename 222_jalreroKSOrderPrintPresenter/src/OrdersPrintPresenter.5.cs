@@ -479,7 +479,7 @@ namespace jalrero.KSOrderPrint.Presenter
             // The printed flag is set after printing, by reloading each order by id and saving it,
             // so the saved order keeps fields set by other calls.
             printNameAndSinglePrintInfo = _ChooseSalerPresenter.SaveOrder(printNameAndSinglePrintInfo);
-            _ordersPrintLogisticsPluralityService.LogisticsPrinted(printNameAndSinglePrintInfo, out errorMsg);
+            _ordersPrintLogisticsPluralityService.LogisticsPrinted(printNameAndSinglePrintInfo, ref errorMsg);
             foreach (string printNo in printNameAndSinglePrintInfo.Keys)
             {
                 foreach (string companyId in printNameAndSinglePrintInfo[printNo].Keys)

@@ -714,7 +714,7 @@ namespace jalrero.KSOrderPrint.Presenter
 
             // Waybill numbers and the related fields are filled into the Bill_orders copies. They
             // are copied back onto the Bill_order objects further down.
-            TmsWaybillCodeGetPresenter.TMSPrint(dicPluralityLogisticNOGroup, isCaiNiaoPrint, sysId);
+            TmsWaybillCodeGetPresenter.TMSPrint(dicPluralityLogisticNOGroup, isCaiNiaoPrint, sysId, false, null);
 
             // A comma-separated history of print times is kept. When it already holds more than 5
             // entries, or adding a 19-character timestamp would reach 200, the oldest entry is

@@ -26,6 +26,7 @@ using Newtonsoft.Json;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.KSOrderPrint.Common;
 using System.Linq;
@@ -76,7 +77,7 @@ namespace jalrero.KSOrderPrint.Presenter
         private IChoosePrinterAndTmpPresenter _choosePrinterAndTmpPresenter;
         private IChooseSalerPresenter _chooseSalerPresenter;
         private IInvoiceTemplateManagePresenter _invoiceTemplateManagePresenter;
-        private IPrintSetPresenter _printSetPresenter;
+        private jalrero.KSOrderPrint.IPresenter.IPrintSetPresenter _printSetPresenter;
         private IShipTmpAndLogisticNoPresenter _shipTmpAndLogisticNoPresenter;
         private jalrero.KSOrderPrint.IPresenter.IAddDzmdInfoPresenter _addDzmdInfoPresenter;
         private IDefaultProvincePresenter _defaultProvincePresenter;
@@ -575,13 +576,13 @@ namespace jalrero.KSOrderPrint.Presenter
         /// <summary>
         /// 获取打印设置的抽象
         /// </summary>
-        public IPrintSetPresenter PrintSetPresenter
+        public jalrero.KSOrderPrint.IPresenter.IPrintSetPresenter PrintSetPresenter
         {
             get
             {
                 if (_printSetPresenter == null)
                 {
-                    _printSetPresenter = ObjectGetter.GetPresenter<IPrintSetPresenter>();
+                    _printSetPresenter = ObjectGetter.GetPresenter<jalrero.KSOrderPrint.IPresenter.IPrintSetPresenter>();
                 }
                 return _printSetPresenter;
             }

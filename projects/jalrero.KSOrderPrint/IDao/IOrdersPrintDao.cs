@@ -21,8 +21,6 @@ namespace jalrero.KSOrderPrint.IDao
         IList<Bill_itemShortName> GetAllShortName();
         void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount);
         Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode);
-        IList<Bill_LogisticsNoCount> GetLogisticsNoCountList();
-        Bill_LogisticsNoCount GetLogisticsNoCountByOrderCode(string orderCode);
         void SaveWaybillCount(Bill_waybillCount waybillCount);
         Bill_waybillCount GetWaybillCount(string logisticsNo, int operationType);
         void DeleteCount(string time);

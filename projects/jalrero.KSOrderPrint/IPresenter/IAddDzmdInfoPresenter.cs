@@ -1,8 +1,9 @@
-// IAddDzmdInfoPresenter: the e-waybill set-up presenter that the order list opens, written from its call there (no part of this tool holds it or an implementation).
+// IAddDzmdInfoPresenter: the e-waybill set-up presenter that the order list opens, written from its calls there and in OrdersPrintPresenter (no part of this tool holds it or an implementation).
 namespace jalrero.KSOrderPrint.IPresenter
 {
     public interface IAddDzmdInfoPresenter
     {
         void Start();
+        void BuyDzOrderPrint();
     }
 }

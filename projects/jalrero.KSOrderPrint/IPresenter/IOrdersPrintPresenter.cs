@@ -121,11 +121,6 @@ namespace jalrero.KSOrderPrint.IPresenter
         string AlphaNewWaybillCodeGet(IList<Bill_order> billOrderList, ref IList<Bill_order> updatedOrderList);
         string JdAlphaWaybillUnbind(IList<Bill_order> _billOrderList,ref IList<Bill_order> updatedOrderList);
         void ShowAlphaSetView();
-        IList<Bill_order> billOrderList { get; set; }
-        Dictionary<Bill_order, bool> DicList { get; set; }
-        Dictionary<Bill_order, LogisticsPartner> DicInfo { get; set; }
-        Dictionary<Bill_order, string> DicReason { get; set; }
-        int wrongNums { get; set; }
         string CancelMailNo(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         void SaveWaybillCountRecord(string ordercode, string logisticsno, int logisticscompanyid, string logisticscompany, int sysId, string sourceFrom, int operationType);
         string Cancel(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);

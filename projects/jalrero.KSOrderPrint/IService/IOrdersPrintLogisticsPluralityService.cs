@@ -15,5 +15,6 @@ namespace jalrero.KSOrderPrint.IService
     {
         void LogisticsPrinted(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterNameAndSinglePrint, ref string message);
         Bill_orders ConvertToCommonOrder(Bill_order bill_order);
+        void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, out string message);
     }
 }
