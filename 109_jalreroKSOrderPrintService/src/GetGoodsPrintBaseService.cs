@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using jalrero.KSOrderPrint.Common;
-using Jalrero.OrderCommon.LogisticsTmp.Common;
 using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.IService;
 using jalrero.KSOrderPrint.View;

@@ -40,6 +40,8 @@ namespace jalrero.KSOrderPrint.Service
             _ordersPrintDao = OrdersPrintDao;
             _printLogisticsBaseService = _PrintLogisticsBaseService;
             _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
         }
         /// <summary>
         /// 物流打印

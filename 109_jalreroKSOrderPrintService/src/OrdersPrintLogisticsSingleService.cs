@@ -30,6 +30,15 @@ namespace jalrero.KSOrderPrint.Service
 
         #endregion
 
+        public OrdersPrintLogisticsSingleService(IOrdersPrintDao ordersPrintDao, IPrintLogisticsBaseService printLogisticsBaseService, ICaiNiaoPrintSetService caiNiaoPrintSetService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printLogisticsBaseService = printLogisticsBaseService;
+            _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// Callback that reads dicPrintNoAndOrderList and _shipTemp, so both must be assigned
         /// before Print or PrintView runs.

@@ -5,7 +5,6 @@ using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.Common;
 using jalrero.KSOrderPrint.IDao;
 using grproLib;
-using Jalrero.OrderCommon.LogisticsTmp.Common;
 using Renrafen.CommonUtil;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.KSOrderPrint.IService;

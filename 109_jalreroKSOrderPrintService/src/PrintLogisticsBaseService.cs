@@ -10,7 +10,6 @@ using CommonUtil = Renrafen.CommonUtil;
 
 //打印库
 using grproLib;
-using Jalrero.OrderCommon.LogisticsTmp.Common;
 
 
 using jalrero.KSOrderPrint.DbEntity;

@@ -6,6 +6,7 @@ using jalrero.KSOrderPrint.IService;
 using jalrero.KSOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
 using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.KSOrderPrint.Presenter

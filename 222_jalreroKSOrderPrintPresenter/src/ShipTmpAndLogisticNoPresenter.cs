@@ -179,7 +179,7 @@ namespace jalrero.KSOrderPrint.Presenter
         public Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors)
         {
             errors = string.Empty;
-            return LogisticNoView.AutoCreateLogisticNo(listOrder, isUnite, needSaveLogisticNo,ref errors);
+            return LogisticNoView.AutoCreateLogisticNo(listOrder, isUnite, needSaveLogisticNo, out errors);
         }
 
         public Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors) 
@@ -187,7 +187,7 @@ namespace jalrero.KSOrderPrint.Presenter
             // Same precondition as AutoCreateLogisticNo. errors starts empty, and the view fills
             // it by ref.
             errors = string.Empty;
-            return LogisticNoView.AutoSaveLogisticCompany(listOrder, isUnite, needSaveLogisticNo, ref errors);
+            return LogisticNoView.AutoSaveLogisticCompany(listOrder, isUnite, needSaveLogisticNo, out errors);
         }
 
 

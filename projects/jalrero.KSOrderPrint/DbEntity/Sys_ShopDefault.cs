@@ -60,6 +60,30 @@ namespace jalrero.KSOrderPrint.DbEntity
 			}
 		}
 		/// <summary>
+		/// 店铺名称
+		/// </summary>
+		public string Shopname
+		{
+			get { return DataConvert.ToString(entityCus["shopname"]);}
+			set { entityCus["shopname"] = value; }
+		}
+		/// <summary>
+		/// 默认发货地址Id
+		/// </summary>
+		public int deliveryAddressId
+		{
+			get { return DataConvert.ToInt(entityCus["deliveryAddressId"]);}
+			set { entityCus["deliveryAddressId"] = value; }
+		}
+		/// <summary>
+		/// 默认发货人
+		/// </summary>
+		public string Peopleinfo
+		{
+			get { return DataConvert.ToString(entityCus["peopleinfo"]);}
+			set { entityCus["peopleinfo"] = value; }
+		}
+		/// <summary>
 		/// 备注
 		/// </summary>
 		public string Remark

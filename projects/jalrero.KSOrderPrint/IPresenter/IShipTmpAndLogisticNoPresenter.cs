@@ -50,7 +50,7 @@ namespace jalrero.KSOrderPrint.IPresenter
         int AutoType { get; }
         bool AutoCreate { get; }
         bool UniteLogisticNo { get; }
-        Sys_shipTemplate ShipTemplate { get; set; }
+        Sys_shipTemplate ShipTemplate { get; }
         Jalrero.OrderCommon.LogisticsTmp.IPresenter.IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.ISendGoodsAddressPresenter sendGoodsAddressPresenter { get; set; }

@@ -9,7 +9,11 @@ namespace jalrero.KSOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            // The Daos of the batch, print and set-up services (IBatchSendItemDao, IOrdersPrintDao, ...) have no implementation in any part yet.
+            // The Daos of the batch and set-up services (IBillOfLoadingDao, IManageShortTitleDao, ...) have no implementation in any part yet.
+            builder.Register<jalrero.KSOrderPrint.Dao.OrdersPrintDao>().As<jalrero.KSOrderPrint.IDao.IOrdersPrintDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ChooseSalerDao>().As<jalrero.KSOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.KSOrderPrint.IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.KSOrderPrint.IDao.IManageDeleveryDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.EncryptAndDecryptDataDao>().As<jalrero.KSOrderPrint.IDao.IEncryptAndDecryptDataDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.KSOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.UserConfigDao>().As<jalrero.KSOrderPrint.IDao.IUserConfigDao>();
@@ -60,6 +64,10 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.DistrictScreeningService>().As<jalrero.KSOrderPrint.IService.IDistrictScreeningService>();
             builder.Register<jalrero.KSOrderPrint.Service.OrderListService>().As<jalrero.KSOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.KSOrderPrint.Service.ToolService>().As<jalrero.KSOrderPrint.IService.IToolService>();
+            builder.Register<jalrero.KSOrderPrint.Service.PrintDeleverBaseService>().As<jalrero.KSOrderPrint.IService.IPrintDeleverBaseService>();
+            builder.Register<jalrero.KSOrderPrint.Service.PrintLogisticsBaseService>().As<jalrero.KSOrderPrint.IService.IPrintLogisticsBaseService>();
+            builder.Register<jalrero.KSOrderPrint.Service.GetGoodsPrintBaseService>().As<jalrero.KSOrderPrint.IService.IGetGoodsPrintBaseService>();
+            builder.Register<jalrero.KSOrderPrint.Service.OrdersPrintLogisticsPluralityService>().As<jalrero.KSOrderPrint.IService.IOrdersPrintLogisticsPluralityService>();
         }
     }
 
@@ -74,6 +82,12 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDistrictScreeningPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderListPresenter>().As<jalrero.KSOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.KSOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.KSOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.KSOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.KSOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.KSOrderPrint.IPresenter.IManageDeleveryPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ChooseDiffPeoplePresenter>().As<jalrero.KSOrderPrint.IPresenter.IChooseDiffPeoplePresenter>();
         }
     }
 }
