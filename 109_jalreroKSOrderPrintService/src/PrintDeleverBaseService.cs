@@ -217,7 +217,7 @@ namespace jalrero.KSOrderPrint.Service
                 // The shop lookup result is used without a null check, so every order's shop id
                 // must resolve to a shop.
                 Renrafen.ToolBox.DbEntity.Sys_shop shop = ShopData.GetShopById(order.Shopid);
-                string sysName = shop.Sysid;
+                string sysName = shop.Sysid.ToString();
                 // Orders that return a null product list produce no rows.
                 IList<Bill_orderProduct> orderProductList = _ordersPrintDao.GetBillOrderProducts(order.Id);
 
