@@ -34,7 +34,7 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public Sp_item GetBySp_item(int itemId)
         {
-            return Session.GetFristEntityByWhere<Sp_item>("id={0} and sszgusername={1}", new object[] { itemId, CurrentLoginUser.UserName }, true);
+            return Session.GetFristEntityByWhere<Sp_item>("id={0} and renrafenUserName={1}", new object[] { itemId, CurrentLoginUser.UserName }, true);
         }
 
 
@@ -44,7 +44,7 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public void UpdateSp_itemById(Sp_item spitem)
         {
-            Session.UpdateByWhere<Sp_item>(spitem, "id={0} and sszgusername={1}", new object[] { spitem.Id, CurrentLoginUser.UserName });
+            Session.UpdateByWhere<Sp_item>(spitem, "id={0} and renrafenUserName={1}", new object[] { spitem.Id, CurrentLoginUser.UserName });
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public IList<Sp_item> GetSp_ItemList()
         {
-            return Session.GetEntityListByWhere<Sp_item>("sszgusername={0}", new object[] { CurrentLoginUser.UserName });
+            return Session.GetEntityListByWhere<Sp_item>("renrafenUserName={0}", new object[] { CurrentLoginUser.UserName });
         }
 
         /// <summary>
@@ -62,21 +62,21 @@ namespace jalrero.CreateVideo.Dao
         /// <param name="id"></param>
         public void DeleteSpitemById(int id)
         {
-            Session session = this.Session;//事务与其中的语句用同一连接
+            Session Session = this.Session;//事务与其中的语句用同一连接
             try
             {
-                session.BeginTransaction();
+                Session.BeginTransaction();
                 // Both deletes share one transaction, so a product is never removed while its
                 // video records stay. On failure the transaction is rolled back and the error is
                 // only logged, so the caller gets no exception.
-                session.DeleteByWhere<Sp_item>("id={0}", new object[] { id });
-                session.DeleteByWhere<VideoDetails>("itemId={0}", new object[] { id });
-                session.Commit();
+                Session.DeleteByWhere<Sp_item>("id={0}", new object[] { id });
+                Session.DeleteByWhere<VideoDetails>("itemId={0}", new object[] { id });
+                Session.Commit();
 
             }
             catch (Exception ex)
             {
-                session.Rollback();
+                Session.Rollback();
                 Log.WriteLog(ex);
             }
         }
@@ -89,34 +89,34 @@ namespace jalrero.CreateVideo.Dao
         /// <returns></returns>
         public void UpdateSpItemAndSpPictures(Sp_item item, IList<Sp_pictures> listpic)
         {
-            Session session = this.Session;//事务与其中的语句用同一连接
+            Session Session = this.Session;//事务与其中的语句用同一连接
             try
             {
-                session.BeginTransaction();
+                Session.BeginTransaction();
                 // The stored row is reloaded so that only the three sync and shop-sort fields are
                 // copied from the argument. Every other column keeps its saved value. If no row
                 // matches, the product update is skipped, but the pictures are still replaced.
-                Sp_item spItem = session.GetFristEntityByWhere<Sp_item>("id={0} and sszgusername={1}", new object[] { item.Id, CurrentLoginUser.UserName });
+                Sp_item spItem = Session.GetFristEntityByWhere<Sp_item>("id={0} and renrafenUserName={1}", new object[] { item.Id, CurrentLoginUser.UserName });
                 if (spItem != null)
                 {
                     spItem.Synchdetail = item.Synchdetail;
                     spItem.Synchstate = item.Synchstate;
                     spItem.Shopsortnames = item.Shopsortnames;
-                    session.UpdateByWhere<Sp_item>(spItem, "id={0} and sszgusername={1}", new object[] { spItem.Id, CurrentLoginUser.UserName });
+                    Session.UpdateByWhere<Sp_item>(spItem, "id={0} and renrafenUserName={1}", new object[] { spItem.Id, CurrentLoginUser.UserName });
                 }
                 // Only pictures with picindex 10 or higher are replaced. Rows below 10 are left as
                 // they are. The new rows are inserted exactly as given, and their indices are not
                 // checked.
-                session.DeleteByWhere<Sp_pictures>("itemId={0} and picindex >=10 ", new object[] { item.Id });
+                Session.DeleteByWhere<Sp_pictures>("itemId={0} and picindex >=10 ", new object[] { item.Id });
                 foreach (Sp_pictures pic in listpic)
                 {
-                    session.Insert<Sp_pictures>(pic);
+                    Session.Insert<Sp_pictures>(pic);
                 }
-                session.Commit();
+                Session.Commit();
             }
             catch (Exception ex)
             {
-                session.Rollback();
+                Session.Rollback();
                 Log.WriteLog(ex);
             }
 
@@ -407,25 +407,25 @@ namespace jalrero.CreateVideo.Dao
         /// </summary>
         public void UpdateSppictures(List<Sp_pictures> spPicList)
         {
-            Session session = this.Session;//事务与其中的语句用同一连接
+            Session Session = this.Session;//事务与其中的语句用同一连接
             try
             {
-                session.BeginTransaction();
-                session.DeleteByWhere<Sp_pictures>("itemId={0}", new object[] { spPicList[0].Itemid });
+                Session.BeginTransaction();
+                Session.DeleteByWhere<Sp_pictures>("itemId={0}", new object[] { spPicList[0].Itemid });
                 foreach (Sp_pictures item in spPicList)
                 {
                     // Clones are inserted, not the caller's objects. A null clone is skipped.
                     Sp_pictures pic = item.Clone();
                     if (pic != null)
                     {
-                        session.Insert<Sp_pictures>(pic);
+                        Session.Insert<Sp_pictures>(pic);
                     }
                 }
-                session.Commit();
+                Session.Commit();
             }
             catch (Exception ex)
             {
-                session.Rollback();
+                Session.Rollback();
                 Log.WriteLog(ex);
             }
         }

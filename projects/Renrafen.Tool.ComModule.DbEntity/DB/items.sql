@@ -35,6 +35,7 @@ CREATE TABLE IF NOT EXISTS sp_item (
   photo nvarchar(2000) null,
   syssortid int null,
   sszgusername nvarchar(2000) null,
+  renrafenUserName nvarchar(2000) null,
   crtdate datetime null,
   shorttitle nvarchar(2000) null,
   auctionpoint nvarchar(2000) null,
@@ -79,6 +80,9 @@ CREATE TABLE IF NOT EXISTS sp_item (
   delisttime datetime,
   synchdetail integer
 );
+-- the video tool's dao (part 042) reads the owner under its other name: kept equal to sszgusername
+CREATE TRIGGER IF NOT EXISTS sp_item_owner_insert AFTER INSERT ON sp_item BEGIN UPDATE sp_item SET renrafenUserName = new.sszgusername WHERE id = new.id; END;
+CREATE TRIGGER IF NOT EXISTS sp_item_owner_update AFTER UPDATE OF sszgusername ON sp_item BEGIN UPDATE sp_item SET renrafenUserName = new.sszgusername WHERE id = new.id; END;
 CREATE TABLE IF NOT EXISTS cp_item (
   id integer primary key autoincrement,
   itemid int null,
