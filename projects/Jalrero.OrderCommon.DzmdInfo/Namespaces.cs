@@ -250,3 +250,7 @@ namespace JALDATRO.Search { }
 namespace Fqsdk { }
 
 namespace Interop.CaiNiaoPrint { }
+
+namespace RenrafenPrintExpress { }
+
+namespace RenrafenPrintExpress.BaoWangPrintEntity { }

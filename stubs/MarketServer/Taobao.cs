@@ -51,6 +51,7 @@ namespace MarketServer
             AddBatchEditHandlers();
             AddCaiGouDanHandlers();
             Handlers["cainiao.reachable.batchjudge"] = ReachableBatchjudge;
+            AddCainiaoHandlers();
         }
 
         /// <summary>

@@ -12,11 +12,15 @@ namespace Top.Api.Request
     /// <summary>CainiaoCloudprintCustomaresGetRequest</summary>
     public class CainiaoCloudprintCustomaresGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintCustomaresGetResponse>
     {
+        /// <summary>模板编号</summary>
+        public Nullable<long> TemplateId { get; set; }
     }
 
     /// <summary>CainiaoCloudprintIsvResourcesGetRequest</summary>
     public class CainiaoCloudprintIsvResourcesGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.CainiaoCloudprintIsvResourcesGetResponse>
     {
+        /// <summary>资源类型 (TEMPLATE, CUSTOM_AREA)</summary>
+        public string IsvResourceType { get; set; }
     }
 
     /// <summary>CainiaoCloudprintIsvtemplatesGetRequest</summary>

@@ -14,11 +14,37 @@ namespace Top.Api.Response
     /// <summary>CainiaoCloudprintCustomaresGetResponse</summary>
     public class CainiaoCloudprintCustomaresGetResponse : Top.Api.TopResponse
     {
+        /// <summary>结果</summary>
+        public CloudPrintBaseResultDomain<CustomAreaResultDomain> Result { get; set; }
+
+        /// <summary>自定义区</summary>
+        public class CustomAreaResultDomain
+        {
+            public string CustomAreaUrl { get; set; }
+        }
     }
 
     /// <summary>CainiaoCloudprintIsvResourcesGetResponse</summary>
     public class CainiaoCloudprintIsvResourcesGetResponse : Top.Api.TopResponse
     {
+        /// <summary>结果</summary>
+        public IsvResourcesResultDomain Result { get; set; }
+
+        /// <summary>结果：成功与否、资源</summary>
+        public class IsvResourcesResultDomain
+        {
+            public bool Success { get; set; }
+
+            public List<IsvResourceDoDomain> ResourceList { get; set; }
+        }
+
+        /// <summary>服务商资源：名称、地址</summary>
+        public class IsvResourceDoDomain
+        {
+            public string ResourceName { get; set; }
+
+            public string ResourceUrl { get; set; }
+        }
     }
 
     /// <summary>CainiaoCloudprintIsvtemplatesGetResponse</summary>
@@ -29,11 +55,57 @@ namespace Top.Api.Response
     /// <summary>CainiaoCloudprintMystdtemplatesGetResponse</summary>
     public class CainiaoCloudprintMystdtemplatesGetResponse : Top.Api.TopResponse
     {
+        /// <summary>结果</summary>
+        public CloudPrintBaseResultDomain<UserTemplateResultDomain> Result { get; set; }
+
+        /// <summary>一家快递的用户模板</summary>
+        public class UserTemplateResultDomain
+        {
+            public string CpCode { get; set; }
+
+            public List<UserTemplateDoDomain> UserStdTemplates { get; set; }
+        }
+
+        /// <summary>用户模板：编号、地址</summary>
+        public class UserTemplateDoDomain
+        {
+            public long UserStdTemplateId { get; set; }
+
+            public string UserStdTemplateUrl { get; set; }
+        }
     }
 
     /// <summary>CainiaoCloudprintStdtemplatesGetResponse</summary>
     public class CainiaoCloudprintStdtemplatesGetResponse : Top.Api.TopResponse
     {
+        /// <summary>结果</summary>
+        public CloudPrintBaseResultDomain<StandardTemplateResultDomain> Result { get; set; }
+
+        /// <summary>一家快递的标准模板</summary>
+        public class StandardTemplateResultDomain
+        {
+            public string CpCode { get; set; }
+
+            public List<StandardTemplateDoDomain> StandardTemplates { get; set; }
+        }
+
+        /// <summary>标准模板：编号、名称、地址</summary>
+        public class StandardTemplateDoDomain
+        {
+            public long StandardTemplateId { get; set; }
+
+            public string StandardTemplateName { get; set; }
+
+            public string StandardTemplateUrl { get; set; }
+        }
+    }
+
+    /// <summary>云打印接口的结果：成功与否、数据</summary>
+    public class CloudPrintBaseResultDomain<T>
+    {
+        public bool Success { get; set; }
+
+        public List<T> Datas { get; set; }
     }
 
     /// <summary>CainiaoReachableBatchjudgeResponse</summary>

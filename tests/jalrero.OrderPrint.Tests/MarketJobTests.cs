@@ -10,6 +10,7 @@ using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.View;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
+using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
@@ -148,6 +149,45 @@ namespace jalrero.OrderPrint.Tests
                 using (AddKdInfoView dialog = new AddKdInfoView("YTO"))
                 {
                     Assert.Equal("yto-7103", dialog.Controls["txtAccount"].Text);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 回收菜鸟运单号 of an order whose cainiao number the seller was handed out: the stand-in marks the number recycled and the
+        /// order loses it; recycling it again is refused with the platform's reason.
+        /// </summary>
+        [Fact]
+        public void RecycledCainiaoNumberIsMarkedInTheStandInAndLeavesTheOrder()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7501,\"nick\":\"tb-cn\",\"type\":\"C\",\"session\":\"TOKEN-7501\"}]");
+                market.Put("taobao", "accounts", "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"tb-cn\",\"Balance\":10}]");
+                market.Put("taobao", "waybills", "{\"numbers\":[{\"ShipperCode\":\"YTO\",\"LogisticCode\":\"100000000007\",\"OrderCode\":\"3501\",\"CustomerName\":\"tb-cn\",\"Cancelled\":false}]}");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    // The order modules' database: the tool's own, as the tool's start opens it.
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    int shopId = AddShop(1, "tb-cn", "TOKEN-7501");
+                    Bill_order order = site.Order(site.AddOrder("3501", "张三", 20m, "红色T恤", 10m, 2));
+                    order.Shopid = shopId;
+                    order.Logisticsno = "100000000007";
+                    order.Logisticscompanyid = 3;
+                    order.Logisticscompany = "圆通速递";
+                    order.PrintedShopId = shopId;
+                    order.Islogisticsprinted = 1;
+                    site.Db.UpdateByKey(order);
+                    IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+
+                    IList<Bill_order> updated = new List<Bill_order>();
+                    Assert.Equal("", presenter.Cancel(new List<Bill_order> { order }, ref updated));
+
+                    Assert.True((bool)JObject.Parse(market.Read("taobao", "waybills"))["numbers"][0]["Cancelled"]);
+                    Assert.Equal("", site.Order(order.Id).Logisticsno);
+                    order.Logisticsno = "100000000007";
+                    Assert.StartsWith("取消电子面单：100000000007失败，原因：", presenter.Cancel(new List<Bill_order> { order }, ref updated));
                 }
             }
         }

@@ -20,7 +20,7 @@ using WaybillBranchAccountDomain = Top.Api.Response.CainiaoWaybillIiSearchRespon
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         /// <summary>
         /// 检查菜鸟是否拥有物流权限
@@ -869,7 +869,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// </summary>
         /// <param name="parms"></param>
         /// <returns></returns>
-        private string GetInfoDZMD(params object[] parms)
+        private string GetInfoDZMDCopy(params object[] parms)
         {
             // The "as" casts give null if a caller passes the wrong type, and the dictionaries are
             // then used without a check. The first item must be non-null, because its Keys are

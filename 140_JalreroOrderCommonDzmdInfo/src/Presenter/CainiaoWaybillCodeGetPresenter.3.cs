@@ -28,7 +28,7 @@ using Top.Api.Response;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         /// <summary>
         /// Requests waybill numbers for a batch of order groups. Each inner list is one group of

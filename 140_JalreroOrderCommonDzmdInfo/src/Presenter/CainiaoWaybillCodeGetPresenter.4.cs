@@ -12,7 +12,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
     /// 电子面单的获取和修改主要是菜鸟的物流
     /// Presenter
     /// </summary>
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         /// <summary>
         /// 修改电子面单 
@@ -126,7 +126,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <param name="shopId">店铺ID</param>
         /// <param name="IsJoin">是否拼单</param>
         /// <returns></returns>
-        public Bill_orders GetLogisticsID(Bill_orders order, bool isJoin, int shopID, string ordercodes, bool isFenxiao, int sysId)
+        public Bill_orders GetLogisticsIDCopy(Bill_orders order, bool isJoin, int shopID, string ordercodes, bool isFenxiao, int sysId)
         {
             string SendName = string.Empty;
             string strdetails = string.Empty;
@@ -502,7 +502,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <param name="isFenxiao"></param>
         /// <param name="sysId"></param>
         /// <param name="isPrintedDic"></param>
-        public void GetLogisticsSplitID(IList<IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>> orders, bool isJoin, int shopID, bool isFenxiao, int sysId, Dictionary<string, bool> isPrintedDic)
+        public void GetLogisticsSplitIDCopy(IList<IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>> orders, bool isJoin, int shopID, bool isFenxiao, int sysId, Dictionary<string, bool> isPrintedDic)
         {
             //新的获取电子面单逻辑(tid+订单编号)
             Jalrero.OrderCommon.Common.DbEntity.Bill_orders dbOrder;

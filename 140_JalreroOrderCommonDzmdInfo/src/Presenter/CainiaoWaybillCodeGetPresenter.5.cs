@@ -24,7 +24,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
    /// <summary>
     ///  获取菜鸟物流单号
     /// </summary>
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         public Bill_orders GetLogisticsSplitID(Bill_orders order, Boolean isJoin, int shopID, string ordercodes,Boolean isFenxiao,int sysId,Dictionary<string,bool> isPrintedDic,Dictionary<string,int> ordercodeAndNumDic)
         {

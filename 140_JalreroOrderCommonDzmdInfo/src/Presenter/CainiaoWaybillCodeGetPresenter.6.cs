@@ -19,7 +19,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
     /// <summary>
     /// 面单获取
     /// </summary>
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         /// <summary>
         /// 重新获取面单号
@@ -30,7 +30,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <param name="isJoin">是否是菜鸟合并</param>
         /// <param name="sysId">订单来源</param>
         /// <returns>订单</returns>
-        public Bill_orders GetNewDzmdCode(Bill_orders order, string orderCodes, int shopId, bool isJoin, int sysId)
+        public Bill_orders GetNewDzmdCodeCopy(Bill_orders order, string orderCodes, int shopId, bool isJoin, int sysId)
         {
             #region 参数
             int splitnums = 0;

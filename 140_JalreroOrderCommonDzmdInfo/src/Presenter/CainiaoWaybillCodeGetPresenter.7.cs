@@ -9,7 +9,7 @@ using Renrafen.ToolBox.Tool;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         /// <summary>
         /// 参数赋值

@@ -13,7 +13,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
     /// Presenter side of the electronic waybill request: turns the per-courier service options
     /// saved in user settings into the logistics_services JSON fragment.
     /// </summary>
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
 
         /// <summary>

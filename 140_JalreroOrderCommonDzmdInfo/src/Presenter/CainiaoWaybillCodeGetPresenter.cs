@@ -40,7 +40,7 @@ using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {
-    public partial class CainiaoWaybillCodeGetPresenter
+    public partial class OrderPrintByCaiNiaoPresenter
     {
         List<EventWaitHandle> _waits;
 
@@ -58,7 +58,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// The two service dependencies are passed in. The other presenters are created lazily on
         /// first use through ObjectGetter.
         /// </summary>
-        public CainiaoWaybillCodeGetPresenter(IOrderPrintByCaiNiaoService orderPrintByCaiNiaoService, ISplitRecordService splitRecordService)
+        public OrderPrintByCaiNiaoPresenter(IOrderPrintByCaiNiaoService orderPrintByCaiNiaoService, ISplitRecordService splitRecordService)
         {
             _service = orderPrintByCaiNiaoService;
             _splitRecordService = splitRecordService;

@@ -9,6 +9,7 @@ using Jalrero.OrderCommon.DzmdInfo.Service;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Interface;
+using Renrafen.ToolBox.Tool;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;

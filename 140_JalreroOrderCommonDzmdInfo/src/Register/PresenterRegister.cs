@@ -27,7 +27,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<ModifyKdInfoPresenter>().As<IModifyKdInfoPresenter>();
 //[not built]             builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
             builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
-//[not built]             builder.Register<OrderPrintByCaiNiaoPresenter>().As<IOrderPrintByCaiNiaoPresenter>();
+            builder.Register<OrderPrintByCaiNiaoPresenter>().As<IOrderPrintByCaiNiaoPresenter>();
             builder.Register<ShowMessagePresenter>().As<IShowMessagePresenter>();
 //[not built]             builder.Register<SetShopPresenter>().As<ISetShopPresenter>();
             builder.Register<ExpressTransferSetPresenter>().As<IExpressTransferSetPresenter>();

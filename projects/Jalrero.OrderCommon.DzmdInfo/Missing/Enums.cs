@@ -27,6 +27,51 @@ namespace Jalrero.OrderCommon.DzmdInfo
     }
 
     /// <summary>
+    /// The platform ids (sysId) by which OrderPrintByCaiNiaoPresenter names an order's source channel (GetSourceFrom): the shell's SysEnum numbers.
+    /// </summary>
+    public enum RiseBaseSystemID
+    {
+        TAOBAO = 1,
+        AMAZON = 5,
+        IXVONEX = 7,
+        JD = 9,
+        YHD = 10,
+        SN = 12,
+        DD = 13,
+        MLS = 15,
+        WD = 18,
+        WPH = 19,
+        PELBETEC = 20,
+        Z800 = 21,
+        YZSC = 22,
+        JP = 24,
+        PP = 26,
+        MDSC = 32,
+        FL = 34,
+        CCJ = 37,
+        BB = 38
+    }
+
+    /// <summary>
+    /// The shop platforms whose shops OrderPrintByCaiNiaoPresenter looks up for a cainiao account: Taobao, and the Tmall supplier
+    /// platform (11, the sysId its cancel comment sets beside Taobao's 1).
+    /// </summary>
+    public enum EnumSysType
+    {
+        Taobao = 1,
+        Tmall = 11
+    }
+
+    /// <summary>
+    /// The Pinduoduo platforms whose numbers OrderPrintByCaiNiaoPresenter also saves for the shipping list: Pinduoduo and its factory dispatch.
+    /// </summary>
+    public enum SysPlat
+    {
+        PinduoduoV3 = 26,
+        PinduoduoV4 = 57
+    }
+
+    /// <summary>
     /// Outside systems that share the courier-tracking push (KdnWaybillCodeGetPresenter keeps a copy of each number for them).
     /// No order tool of this program has such an id, so they take ids that no platform uses.
     /// </summary>

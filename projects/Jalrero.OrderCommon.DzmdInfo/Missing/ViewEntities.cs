@@ -304,3 +304,41 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
         public string User_id { get; set; }
     }
 }
+
+namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
+{
+    using WaybillApplySubscriptionInfoDomain = Top.Api.Response.CainiaoWaybillIiSearchResponse.WaybillApplySubscriptionInfoDomain;
+    using WaybillBranchAccountDomain = Top.Api.Response.CainiaoWaybillIiSearchResponse.WaybillBranchAccountDomain;
+
+    /// <summary>
+    /// One batch of orders that OrderPrintByCaiNiaoPresenter hands to its print thread, with the cainiao account it gets their numbers from.
+    /// </summary>
+    public class PrintEntity
+    {
+        public List<WaybillApplySubscriptionInfoDomain> SearchList { get; set; }
+
+        public WaybillBranchAccountDomain Domain { get; set; }
+
+        public bool IsFenxiao { get; set; }
+
+        public bool IsJoin { get; set; }
+
+        public bool IsCaiNiaoPrint { get; set; }
+
+        public int ShopID { get; set; }
+
+        public IList<Bill_orders> OrderList { get; set; }
+
+        public int SysId { get; set; }
+
+        public string SendAddress { get; set; }
+
+        public bool IsSplit { get; set; }
+
+        public Dictionary<string, bool> isPrintDic { get; set; }
+
+        public Dictionary<int, List<WaybillApplySubscriptionInfoDomain>> dicSearchList { get; set; }
+
+        public Dictionary<int, WaybillBranchAccountDomain> dicBranchList { get; set; }
+    }
+}
