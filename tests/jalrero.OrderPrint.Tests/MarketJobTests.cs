@@ -193,6 +193,41 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 短信提醒 of shipped orders with the type-2 template (as the SMS tool saves it, for the order's shop): each receiver gets the
+        /// template filled with the order's fields through the SMS gateway stand-in.
+        /// </summary>
+        [Fact]
+        public void ShipReminderGoesThroughTheSmsGatewayWithTheTemplateFilled()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("sms", "users", "[{\"account\":\"sms-7601\",\"leftCount\":50}]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    ObjectGetter.GetDao<Jalrero.OrderCommon.SmsTmp.IDao.ISMSTemplateManageDao>().InsertOrUpdateSmsTemplate(new Jalrero.OrderCommon.SmsTmp.DbEntity.Sys_SmsDefualtTemplate
+                    {
+                        TemplateType = 2, ShopId = "1", IsWork = "True", TemplateSkuName = "发货提醒", ModifyTime = DateTime.Now,
+                        TemplateMessage = "【店】[收货人姓名]您好，订单[订单编号]已由[快递公司]发出，单号[快递单号]"
+                    });
+                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("APPConfig", "SMSC", "SMSCUSER", "sms-7601");
+                    Bill_order order = site.Order(site.AddOrder("3601", "张三", 20m, "红色T恤", 10m, 2));
+                    order.Receivermobile = "13900000001";
+                    order.Logisticscompany = "圆通速递";
+                    order.Logisticsno = "YT3601";
+
+                    string message = OffThread(() => ObjectGetter.GetPresenter<IBatchSendItemPresenter>().SendSmsMessage(null, new List<Bill_order> { order }, 2));
+
+                    Assert.Equal("", message);
+                    JObject sent = (JObject)Assert.Single(JArray.Parse(market.Read("sms", "messages")));
+                    Assert.Equal("13900000001", (string)sent["mobile"]);
+                    Assert.Equal("【店】张三您好，订单3601已由圆通速递发出，单号YT3601", (string)sent["content"]);
+                }
+            }
+        }
+
+        /// <summary>
         /// 立即打印 with 智能检测是否可派送: an order to a place the marketplace lists as unreachable for the template's courier is held back
         /// with its reason; one to another place passes.
         /// </summary>
