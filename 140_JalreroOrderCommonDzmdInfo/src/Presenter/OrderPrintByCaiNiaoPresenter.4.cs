@@ -451,7 +451,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
         public Sys_shipTemplate GetTemplateByShipTemplateId(int shipTemplateId)
         {
-            return GetTemplateByShipTemplateId(shipTemplateId);
+            return _service.GetTemplateByShipTemplateId(shipTemplateId);
         }
     }
 }
