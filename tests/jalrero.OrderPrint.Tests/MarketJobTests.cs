@@ -10,6 +10,7 @@ using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.View;
 using jalrero.OrderPrint.DbEntity;
 using jalrero.OrderPrint.DbEntity.ViewEntity;
+using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
@@ -148,6 +149,80 @@ namespace jalrero.OrderPrint.Tests
                 using (AddKdInfoView dialog = new AddKdInfoView("YTO"))
                 {
                     Assert.Equal("yto-7103", dialog.Controls["txtAccount"].Text);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 回收菜鸟运单号 of an order whose cainiao number the seller was handed out: the stand-in marks the number recycled and the
+        /// order loses it; recycling it again is refused with the platform's reason.
+        /// </summary>
+        [Fact]
+        public void RecycledCainiaoNumberIsMarkedInTheStandInAndLeavesTheOrder()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7501,\"nick\":\"tb-cn\",\"type\":\"C\",\"session\":\"TOKEN-7501\"}]");
+                market.Put("taobao", "accounts", "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"tb-cn\",\"Balance\":10}]");
+                market.Put("taobao", "waybills", "{\"numbers\":[{\"ShipperCode\":\"YTO\",\"LogisticCode\":\"100000000007\",\"OrderCode\":\"3501\",\"CustomerName\":\"tb-cn\",\"Cancelled\":false}]}");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    // The order modules' database: the tool's own, as the tool's start opens it.
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    int shopId = AddShop(1, "tb-cn", "TOKEN-7501");
+                    Bill_order order = site.Order(site.AddOrder("3501", "张三", 20m, "红色T恤", 10m, 2));
+                    order.Shopid = shopId;
+                    order.Logisticsno = "100000000007";
+                    order.Logisticscompanyid = 3;
+                    order.Logisticscompany = "圆通速递";
+                    order.PrintedShopId = shopId;
+                    order.Islogisticsprinted = 1;
+                    site.Db.UpdateByKey(order);
+                    IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+
+                    IList<Bill_order> updated = new List<Bill_order>();
+                    Assert.Equal("", presenter.Cancel(new List<Bill_order> { order }, ref updated));
+
+                    Assert.True((bool)JObject.Parse(market.Read("taobao", "waybills"))["numbers"][0]["Cancelled"]);
+                    Assert.Equal("", site.Order(order.Id).Logisticsno);
+                    order.Logisticsno = "100000000007";
+                    Assert.StartsWith("取消电子面单：100000000007失败，原因：", presenter.Cancel(new List<Bill_order> { order }, ref updated));
+                }
+            }
+        }
+
+        /// <summary>
+        /// 短信提醒 of shipped orders with the type-2 template (as the SMS tool saves it, for the order's shop): each receiver gets the
+        /// template filled with the order's fields through the SMS gateway stand-in.
+        /// </summary>
+        [Fact]
+        public void ShipReminderGoesThroughTheSmsGatewayWithTheTemplateFilled()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("sms", "users", "[{\"account\":\"sms-7601\",\"leftCount\":50}]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    ObjectGetter.GetDao<Jalrero.OrderCommon.SmsTmp.IDao.ISMSTemplateManageDao>().InsertOrUpdateSmsTemplate(new Jalrero.OrderCommon.SmsTmp.DbEntity.Sys_SmsDefualtTemplate
+                    {
+                        TemplateType = 2, ShopId = "1", IsWork = "True", TemplateSkuName = "发货提醒", ModifyTime = DateTime.Now,
+                        TemplateMessage = "【店】[收货人姓名]您好，订单[订单编号]已由[快递公司]发出，单号[快递单号]"
+                    });
+                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("APPConfig", "SMSC", "SMSCUSER", "sms-7601");
+                    Bill_order order = site.Order(site.AddOrder("3601", "张三", 20m, "红色T恤", 10m, 2));
+                    order.Receivermobile = "13900000001";
+                    order.Logisticscompany = "圆通速递";
+                    order.Logisticsno = "YT3601";
+
+                    string message = OffThread(() => ObjectGetter.GetPresenter<IBatchSendItemPresenter>().SendSmsMessage(null, new List<Bill_order> { order }, 2));
+
+                    Assert.Equal("", message);
+                    JObject sent = (JObject)Assert.Single(JArray.Parse(market.Read("sms", "messages")));
+                    Assert.Equal("13900000001", (string)sent["mobile"]);
+                    Assert.Equal("【店】张三您好，订单3601已由圆通速递发出，单号YT3601", (string)sent["content"]);
                 }
             }
         }
