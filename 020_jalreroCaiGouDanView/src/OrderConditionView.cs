@@ -42,7 +42,7 @@ namespace jalrero.CaiGouDan.View
         {
             cobCreateOrUpdate.DataSource = null;
             IList<Renrafen.CommonUtil.Bean> list = new List<Renrafen.CommonUtil.Bean>();
-            list.Add(new Renrafen.CommonUtil.Bean("按成交时间下载", "Create"));
+            list.Add(new Renrafen.CommonUtil.Bean("按成交时间下载", DownloadTypeEnum.新建时间.ToString()));
             list.Add(new Renrafen.CommonUtil.Bean("按更新时间下载", "Update"));
             cobCreateOrUpdate.DataSource = list;
             cobCreateOrUpdate.DisplayMember = "Name";
@@ -124,7 +124,7 @@ namespace jalrero.CaiGouDan.View
         public OrderConditionEntity GetConditionValue(int sysId)
         {
             OrderConditionEntity order = new OrderConditionEntity();
-            // The value is always "Create" or "Update", taken from the list bound in Init.
+            // The value is always "新建时间" (DownloadTypeEnum, as the download service compares it) or "Update", taken from the list bound in Init.
             order.CreateOrUpdate = cobCreateOrUpdate.SelectedValue.ToString();
             order.TradeType = DataConvert.ToInt(cobTradeType.SelectedValue);
             order.StartTime = DataConvert.ToDateTime(dtStartTime.Value);

@@ -13,6 +13,8 @@ namespace jalrero.CaiGouDan.Register
         {
             //[not built] builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
