@@ -36,11 +36,12 @@ namespace jalrero.CaiGouDan.Tests
             public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
         }
 
-        private static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title)
+        private static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title, int createdDaysAgo = 0)
         {
             string time = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+            string created = DateTime.Now.AddHours(-2).AddDays(-createdDaysAgo).ToString("yyyy-MM-dd HH:mm:ss");
             return "{\"fenxiao_id\":" + fenxiaoId + ",\"id\":" + fenxiaoId + ",\"tc_order_id\":9" + fenxiaoId + ",\"supplier_username\":\"" + supplier
-                + "\",\"distributor_username\":\"dist-1\",\"status\":\"" + status + "\",\"trade_type\":\"AGENT\",\"pay_type\":\"ALIPAY_SURETY\",\"shipping\":\"express\",\"created\":\"" + time + "\",\"modified\":\"" + time
+                + "\",\"distributor_username\":\"dist-1\",\"status\":\"" + status + "\",\"trade_type\":\"AGENT\",\"pay_type\":\"ALIPAY_SURETY\",\"shipping\":\"express\",\"created\":\"" + created + "\",\"modified\":\"" + time
                 + "\",\"pay_time\":\"" + time + "\",\"buyer_nick\":\"buyer\",\"total_fee\":\"40.00\",\"post_fee\":\"10.00\",\"distributor_payment\":\"30.00\",\"buyer_payment\":\"50.00\""
                 + ",\"receiver\":{\"name\":\"" + receiver + "\",\"mobile_phone\":\"13800000001\",\"state\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"address\":\"文三路1号\",\"zip\":\"310000\"}"
                 + ",\"sub_purchase_orders\":[{\"id\":1" + fenxiaoId + ",\"fenxiao_id\":" + fenxiaoId + ",\"item_id\":5001,\"sku_id\":0,\"title\":\"" + title
@@ -92,6 +93,46 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// 开始下载 in the download dialog (its conditions: 按成交时间下载, the last 3 days, 代销采购单) for a Tmall supplier shop stores the purchase
+        /// orders made in those days and leaves out one made before them that was only changed in them (asked by trade time, as chosen).
+        /// </summary>
+        [Fact]
+        public void TheDownloadDialogAsksByTradeTimeWhenChosen()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7403,\"nick\":\"tm-dialog\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7403\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4201", "tm-dialog", "WAIT_SELLER_SEND_GOODS", "赵六", "采购勺子") + ","
+                    + PurchaseOrder("4202", "tm-dialog", "WAIT_SELLER_SEND_GOODS", "钱七", "采购筷子", 10) + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-dialog", "TOKEN-7403", 11);
+                    Presenter.DownloadOfOrderDetailPrensenter presenter = (Presenter.DownloadOfOrderDetailPrensenter)ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+                    View.DownloadOfOrderDetailView view = presenter.View;
+                    view.Show();
+                    view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, shopId);
+                    view.InitOrderCodes(string.Empty, false, true);
+                    Control conditions = presenter.OrderConditionPrensernter.DisplayView;
+                    ((ComboBox)conditions.Controls.Find("cobCreateOrUpdate", true).Single()).SelectedIndex = 0;
+                    ((ComboBox)conditions.Controls.Find("cobTradeType", true).Single()).SelectedIndex = 1;
+
+                    Control start = view.Controls.Find("btnStart", true).Single();
+                    typeof(View.DownloadOfOrderDetailView).GetMethod("btnStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { start, EventArgs.Empty });
+                    Pump(() => start.Enabled);
+                    view.Close();
+
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Assert.Equal(new[] { "4201" }, db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).ToArray());
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers run
         /// into that container and the tool's database opened in a folder of its own.
         /// </summary>
@@ -118,10 +159,10 @@ namespace jalrero.CaiGouDan.Tests
         /// <summary>
         /// A Tmall shop saved in the shell as its set-up saves it (the auth code encrypted); a new id each test.
         /// </summary>
-        private static int AddShop(string account, string token)
+        private static int AddShop(string account, string token, int sysId = 1)
         {
             Sys_shop shop = new Sys_shop();
-            shop.Sysid = 1;
+            shop.Sysid = sysId;
             shop.Istmall = 1;
             shop.Name = "采购店 " + Guid.NewGuid().ToString("N").Substring(0, 6);
             shop.Username = account;
