@@ -111,8 +111,9 @@ namespace jalrero.CaiGouDan.Service
 
             // _tatolCount comes from GetOrderTotalResults and stays 0 on the by-code path. In that
             // case the end event is raised here, because no worker does it. Otherwise the worker
-            // that saves the last counted order raises it.
-            if (_tatolCount == 0)
+            // that saves the last counted order raises it, or this does when that order was saved
+            // before _requestFinish was set.
+            if (_tatolCount == 0 || !_FirstIn)
             {
                 if (_message.IsOk)
                 {
