@@ -27,7 +27,7 @@ namespace jalrero.CaiGouDan.Tests
     public class DownloadJobTests
     {
         /// <summary>
-        /// The tool has no start view yet: the tool code and database are handed to CommonData through this one.
+        /// A start view that hands the tool code and a database of the test's own to CommonData (the tool's ToolView keeps it in the tool folder).
         /// </summary>
         private class NoStartView : ToolViewBase
         {
@@ -124,6 +124,52 @@ namespace jalrero.CaiGouDan.Tests
 
                     Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
                     Assert.Equal(new[] { "4201" }, db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).ToArray());
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tool's list (StartOrderPrintPresenter -> OrderListPresenter -> OrderListView) shows the downloaded purchase orders of the chosen
+        /// state with their state name, and the chosen order's products.
+        /// </summary>
+        [Fact]
+        public void TheListShowsTheDownloadedPurchaseOrdersOfTheChosenState()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7404,\"nick\":\"tm-list\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7404\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4301", "tm-list", "WAIT_SELLER_SEND_GOODS", "孙八", "采购茶壶") + ","
+                    + PurchaseOrder("4302", "tm-list", "TRADE_FINISHED", "周九", "采购茶杯") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-list", "TOKEN-7404", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;TRADE_FINISHED;", CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 2);
+
+                    // It opens on 等待发货; 所有采购单 lists both.
+                    ObjectGetter.GetPresenter<IPresenter.IStartOrderPrintPresenter>().Start();
+                    Control list = CommonData.ToolView.GetCurrentDisplayView();
+                    DataGridView orders = (DataGridView)list.Controls.Find("gridOrders", true).Single();
+                    Assert.Equal("4301", orders.Rows.Cast<DataGridViewRow>().Single().Cells["ordercode"].Value.ToString());
+                    Assert.Equal("等待发货", orders.Rows[0].Cells["state"].Value);
+                    orders.Rows[0].Selected = true;
+                    DataGridView products = (DataGridView)list.Controls.Find("gridProducts", true).Single();
+                    Assert.Equal("采购茶壶", products.Rows.Cast<DataGridViewRow>().Single().Cells["productname"].Value);
+
+                    ((ComboBox)list.Controls.Find("cmbOrderState", true).Single()).SelectedValue = "-1";
+                    ((Button)list.Controls.Find("btnSearch", true).Single()).PerformClick();
+                    Assert.Equal(new[] { "4301", "4302" }, orders.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ordercode"].Value.ToString()).OrderBy(c => c).ToArray());
                 }
                 finally
                 {

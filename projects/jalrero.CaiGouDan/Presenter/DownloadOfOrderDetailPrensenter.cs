@@ -113,7 +113,7 @@ namespace jalrero.CaiGouDan.Presenter
         public void CreateNewShop()
         {
             IList<BeanWithImg> beans = _downloadOfOrderDetailService.GetShop();
-            if (!ToolServer.ShopData.AddNewShopBySys(new int[] { 1 }))
+            if (!ToolServer.ShopData.AddNewShopBySys(new int[] { 11 }))
             {
                 return;
             }

@@ -13,6 +13,8 @@ namespace jalrero.CaiGouDan.Register
         {
             builder.Register<ToolDao>().As<IToolDao>();
             builder.Register<DownloadOfTaobaoFenxiaoOrderDetailDao>().As<IDownloadOfTaobaoFenxiaoOrderDetailDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace jalrero.CaiGouDan.Register
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
-            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
         }

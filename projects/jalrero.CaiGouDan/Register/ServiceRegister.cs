@@ -13,7 +13,10 @@ namespace jalrero.CaiGouDan.Register
         {
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
             builder.Register<DownloadOfTaobaoFenxiaoOrderDetailService>().As<IDownloadBaseService>().Named(jalrero.CaiGouDan.DbEntity.Enum.DownloadOrderSysTypeEnum.淘宝.ToString());
-            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
         }
     }
 }

@@ -8,6 +8,7 @@ namespace jalrero.CaiGouDan.DbEntity.Enum
         LineTransferPay = 2,
         BeforeSavePay = 3,
         ImmediatelyPay = 4,
-        FirstPay = 5
+        FirstPay = 5,
+        Ali = Paypal, Bank = LineTransferPay, Weixin = 6, YeePay = 7, Cash = 8, Other = 9 // the names OrderListPresenter's condition lists use (the last four no purchase order carries)
     }
 }

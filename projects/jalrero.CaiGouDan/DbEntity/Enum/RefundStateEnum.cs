@@ -50,6 +50,7 @@ namespace jalrero.CaiGouDan.DbEntity.Enum
         /// </summary>
         REFUND_CANCEL = 5,
         未退款 = NO_RREFUND, 买家已经申请退款_等待卖家同意 = WAIT_SELLER_AGREE, 卖家拒绝退款 = SELLER_DONT_AGREE, 卖家已经同意退款_等待买家退货 = SELLER_AGREE, 买家已经退货_等待卖家确认收货 = WAIT_SELLER_REVEIVE_PRODUCT, 退款成功 = REFUND_SUCCESS, 关闭退款 = REFUND_CANCEL,
-        全部 = -2, 无退款 = NO_RREFUND, 退款中 = WAIT_SELLER_AGREE, 部分退款 = 6, 已退款 = REFUND_SUCCESS, 关闭 = REFUND_CANCEL, 退款失败 = SELLER_DONT_AGREE
+        全部 = -2, 无退款 = NO_RREFUND, 退款中 = WAIT_SELLER_AGREE, 部分退款 = 6, 已退款 = REFUND_SUCCESS, 关闭 = REFUND_CANCEL, 退款失败 = SELLER_DONT_AGREE,
+        Default = 全部, No = NO_RREFUND, WaitSellerAgreeAgreement = WAIT_SELLER_AGREE, SellerRefuseBuyer = SELLER_DONT_AGREE, WaitSellerConfirmGoods = WAIT_SELLER_REVEIVE_PRODUCT, Refunded = REFUND_SUCCESS, Closed = REFUND_CANCEL // the names OrderListPresenter's condition lists use
     }
 }

@@ -29,6 +29,7 @@ namespace jalrero.CaiGouDan.DbEntity.Enum
         /// </summary>
         EMS = 4,
         SELF_PICKUP = 5,
-        LOGISTICS = 6
+        LOGISTICS = 6,
+        ExpressCompany = LOGISTICS, Ems = EMS, FlatOrder = Surface, SignedExpress = SellerBear // the names OrderListPresenter's condition lists use
     }
 }

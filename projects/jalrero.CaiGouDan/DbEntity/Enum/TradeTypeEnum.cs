@@ -11,7 +11,8 @@ namespace jalrero.CaiGouDan.DbEntity.Enum
         /// <summary>
         /// 代销采购单
         /// </summary>
-        SellOrder = 1
+        SellOrder = 1,
+        Type0 = BuyOrder, Type1 = SellOrder // the names OrderListPresenter's condition lists use
     }
 
     public class TradeTypeGetter

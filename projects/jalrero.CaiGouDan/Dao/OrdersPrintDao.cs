@@ -1,0 +1,37 @@
+// OrdersPrintDao: what the delivery-note print (PrintDeleverBaseService) reads of a purchase order: its messages (bill_orderMessage), products, sender address and
+// product short names; no part of this tool holds it, written after the Taobao tool's OrdersPrintDao (part 174) for this tool's tables.
+using System.Collections.Generic;
+using System.Linq;
+using jalrero.CaiGouDan.DbEntity;
+using jalrero.CaiGouDan.IDao;
+
+namespace jalrero.CaiGouDan.Dao
+{
+    public class OrdersPrintDao : CommonBaseDao, IOrdersPrintDao
+    {
+        public string ToolCode { get; set; }
+
+        /// <summary>
+        /// 采购单留言（按时间连在一起）
+        /// </summary>
+        public string GetMessage(int orderId)
+        {
+            return string.Join(" ", Session.GetEntityListByWhere<Bill_orderMessage>("orderId = {0} order by messageTime", orderId).Select(m => m.MessageContent));
+        }
+
+        public IList<Bill_orderProduct> GetBillOrderProducts(int orderId)
+        {
+            return Session.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", orderId);
+        }
+
+        public Bill_deliveryAddress GetDeliveryAddress(int deliveryAddressId)
+        {
+            return Session.GetEntityByKey<Bill_deliveryAddress>(deliveryAddressId);
+        }
+
+        public IList<Bill_itemShortName> GetAllShortName()
+        {
+            return Session.GetEntityListByWhere<Bill_itemShortName>();
+        }
+    }
+}

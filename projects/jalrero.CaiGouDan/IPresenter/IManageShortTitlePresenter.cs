@@ -1,0 +1,13 @@
+// IManageShortTitlePresenter: the interface of a dialog presenter that OrderListPresenter opens; no part of this tool holds it or an implementer, written from OrderListPresenter's calls.
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.CaiGouDan.DbEntity;
+
+namespace jalrero.CaiGouDan.IPresenter
+{
+    public interface IManageShortTitlePresenter
+    {
+        void Start();
+        void Dispose();
+    }
+}
