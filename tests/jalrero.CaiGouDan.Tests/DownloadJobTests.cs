@@ -179,6 +179,58 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// 打印发货单 of a downloaded purchase order through the tool's print service (template from Tool/ORDERCOMMON/Report, records filled when
+        /// the report asks for them) leaves a Print/ file with the purchase order's receiver, code, product and the distributor's message.
+        /// </summary>
+        [Fact]
+        public void ADownloadedPurchaseOrdersDeliveryNoteIsPrinted()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7405,\"nick\":\"tm-print\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7405\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4401", "tm-print", "WAIT_SELLER_SEND_GOODS", "吴十", "采购花瓶") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-print", "TOKEN-7405", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;", CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 1);
+                    Bill_order order = db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Single();
+
+                    string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+                    Directory.CreateDirectory(reportDir);
+                    File.WriteAllText(Path.Combine(reportDir, "采购发货单测试.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                        + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+                    IPrintDeleverBaseService print = ObjectGetter.GetService<IPrintDeleverBaseService>();
+                    grproLib.GridppReport report = new grproLib.GridppReport();
+                    var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+                    report.FetchRecord += () => print.ReportFetchRecord(report, orders);
+                    string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+                    DateTime before = DateTime.Now.AddSeconds(-1);
+
+                    print.Print(report, "打印机1", "采购发货单测试");
+
+                    string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+                    Assert.Contains("Printer: 打印机1", text);
+                    Assert.Contains("receiverName = 吴十", text);
+                    Assert.Contains("ordernos = 4401", text);
+                    Assert.Contains("itemName = 采购花瓶", text);
+                    Assert.DoesNotContain("Record 2", text);
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers run
         /// into that container and the tool's database opened in a folder of its own.
         /// </summary>
