@@ -1,5 +1,5 @@
 // Stand-in for the Taobao open platform: the distribution (fenxiao) calls of the Tmall purchase order tool (the supplier's purchase orders with
-// paging, its dealer requisition orders, the distribution products' pictures).
+// paging, its dealer requisition orders, the distribution products' pictures, the offline send of a purchase order).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +24,51 @@ namespace MarketServer
             Handlers["taobao.fenxiao.dealer.requisitionorder.get"] = DealerRequisitionorderGet;
             Handlers["taobao.fenxiao.dealer.requisitionorder.query"] = DealerRequisitionorderQuery;
             Handlers["taobao.fenxiao.products.get"] = FenxiaoProductsGet;
+            Func<MarketCall, string> tradeSend = Handlers["taobao.logistics.offline.send"];
+            Handlers["taobao.logistics.offline.send"] = call => PurchaseOrderSend(call) ?? tradeSend(call);
+        }
+
+        /// <summary>
+        /// The offline send of the supplier's purchase order whose fenxiao_id is the tid (null when the tid is no purchase order of the
+        /// shop: a trade's send then): it needs out_sid and a known company_code and a purchase order waiting to be sent, which it marks
+        /// sent (WAIT_BUYER_CONFIRM_GOODS, its sub orders too) with the company and waybill number.
+        /// </summary>
+        private string PurchaseOrderSend(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "purchaseorders");
+                JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["supplier_username"] == (string)shop["nick"] && (string)o["fenxiao_id"] == call.Form["tid"]);
+                if (order == null)
+                {
+                    return null;
+                }
+                if (string.IsNullOrEmpty(call.Form["out_sid"]))
+                {
+                    throw new MarketError("40|missing-parameter:out_sid", "Missing required arguments:out_sid");
+                }
+                JObject company = Data.Load<JArray>(P, "companies").OfType<JObject>().FirstOrDefault(c => string.Equals((string)c["code"], call.Form["company_code"], StringComparison.OrdinalIgnoreCase));
+                if (company == null)
+                {
+                    throw new MarketError("15|isv.logistics-company-not-exist", "物流公司不存在：" + call.Form["company_code"]);
+                }
+                if ((string)order["status"] != "WAIT_SELLER_SEND_GOODS")
+                {
+                    throw new MarketError("15|isv.logistics-offline-service-error:B04", "该采购单不能发货，当前状态：" + (string)order["status"]);
+                }
+                order["status"] = "WAIT_BUYER_CONFIRM_GOODS";
+                foreach (JObject sub in (order["sub_purchase_orders"] as JArray ?? new JArray()).OfType<JObject>())
+                {
+                    sub["status"] = "WAIT_BUYER_CONFIRM_GOODS";
+                }
+                order["consign_time"] = Now;
+                order["modified"] = Now;
+                order["logistics_company_name"] = company["name"];
+                order["logistics_id"] = call.Form["out_sid"];
+                Data.Save(P, "purchaseorders", orders);
+            }
+            return Answer(call, new JObject { ["shipping"] = new JObject { ["is_success"] = true } });
         }
 
         /// <summary>

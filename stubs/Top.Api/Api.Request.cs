@@ -477,6 +477,9 @@ namespace Top.Api.Request
     /// <summary>LogisticsOfflineSendRequest</summary>
     public class LogisticsOfflineSendRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsOfflineSendResponse>
     {
+        public long? Tid { get; set; }
+        public string OutSid { get; set; }
+        public string CompanyCode { get; set; }
     }
 
     /// <summary>LogisticsOnlineConfirmRequest</summary>

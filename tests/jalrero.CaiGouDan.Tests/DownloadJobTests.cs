@@ -231,6 +231,49 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// 发货 of a downloaded purchase order (the list's send dialog, its presenter and service) sends it with the courier and waybill number:
+        /// the stand-in marks it sent and the tool's copy becomes 已发货 with the waybill; a second send is refused by the tool's own rule.
+        /// </summary>
+        [Fact]
+        public void ADownloadedPurchaseOrderIsShippedBack()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7406,\"nick\":\"tm-ship\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7406\"}]");
+                market.Put("taobao", "companies", "[{\"id\":101,\"code\":\"YTO\",\"name\":\"圆通速递\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4501", "tm-ship", "WAIT_SELLER_SEND_GOODS", "郑一", "采购台灯") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-ship", "TOKEN-7406", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;", CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 1);
+                    IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId);
+
+                    Presenter.BatchSendItemPresenter send = (Presenter.BatchSendItemPresenter)ObjectGetter.GetPresenter<IPresenter.IBatchSendItemPresenter>();
+                    Assert.Equal(string.Empty, send.SendItem(orders, new[] { "YTO" }, new[] { "YT1234567" }));
+
+                    Assert.Contains("\"status\": \"WAIT_BUYER_CONFIRM_GOODS\"", market.Read("taobao", "purchaseorders"));
+                    Assert.Contains("YT1234567", market.Read("taobao", "purchaseorders"));
+                    Bill_order sent = db.GetEntityByKey<Bill_order>(orders[0].Id);
+                    Assert.Equal(2, sent.State);
+                    Assert.Equal("YT1234567", sent.Logisticsno);
+                    Assert.Contains("不是等待发货", send.SendItem(new List<Bill_order> { sent }, new[] { "YTO" }, new[] { "YT1234567" }));
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers run
         /// into that container and the tool's database opened in a folder of its own.
         /// </summary>

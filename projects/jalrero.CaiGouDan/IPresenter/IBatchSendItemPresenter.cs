@@ -1,4 +1,4 @@
-// IBatchSendItemPresenter: the interface of a dialog presenter that OrderListPresenter opens; no part of this tool holds it or an implementer, written from OrderListPresenter's calls.
+// IBatchSendItemPresenter: the 发货 dialog presenter that OrderListPresenter opens (its implementer BatchSendItemPresenter is written beside it; no part holds either), written from OrderListPresenter's calls.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.CaiGouDan.DbEntity;

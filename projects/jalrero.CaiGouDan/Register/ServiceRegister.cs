@@ -16,6 +16,7 @@ namespace jalrero.CaiGouDan.Register
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
         }
     }

@@ -1,5 +1,5 @@
 // OrderListView: the purchase-order list that OrderListAndDetailView holds and OrderListPresenter fills; no part of this tool holds it (the Taobao tool's, part 137, is a
-// grid of many pages and menus), written from OrderListPresenter's calls in its plainest form: the conditions, 下载采购单 and 搜索, the list and the chosen order's products.
+// grid of many pages and menus), written from OrderListPresenter's calls in its plainest form: the conditions, 下载采购单, 搜索 and 发货, the list and the chosen order's products.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,6 +22,7 @@ namespace jalrero.CaiGouDan.View
         private readonly TextBox txtKeyWord = new TextBox();
         private readonly Button btnDownload = new Button();
         private readonly Button btnSearch = new Button();
+        private readonly Button btnSend = new Button();
         private readonly DataGridView gridOrders = new DataGridView();
         private readonly DataGridView gridProducts = new DataGridView();
         private readonly Label lblMessage = new Label();
@@ -52,7 +53,10 @@ namespace jalrero.CaiGouDan.View
             btnDownload.Text = "下载采购单";
             btnDownload.Width = 90;
             btnDownload.Click += btnDownload_Click;
-            conditions.Controls.AddRange(new Control[] { cmbShop, cmbOrderState, cmbPrintState, cmbOrderTime, txtKeyWord, btnSearch, btnDownload });
+            btnSend.Name = "btnSend";
+            btnSend.Text = "发货";
+            btnSend.Click += (s, e) => OrderListPresenter.OnBatchSendItem(0, GetSelectedOrders());
+            conditions.Controls.AddRange(new Control[] { cmbShop, cmbOrderState, cmbPrintState, cmbOrderTime, txtKeyWord, btnSearch, btnDownload, btnSend });
 
             foreach (DataGridView grid in new[] { gridOrders, gridProducts })
             {
