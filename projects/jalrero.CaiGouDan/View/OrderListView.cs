@@ -94,6 +94,8 @@ namespace jalrero.CaiGouDan.View
         public void InitcmbOrderState(IList<Bean> orderStateList)
         {
             cmbOrderState.DataSource = orderStateList;
+            // OrderListPresenter.Start lists 等待发货 first
+            cmbOrderState.SelectedValue = ((int)OrderStateEnum.WaitForBuyerAccepte).ToString();
         }
 
         public void InitcmbPrintState(IList<Bean> printStateList)
