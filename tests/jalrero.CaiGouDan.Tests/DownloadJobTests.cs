@@ -27,7 +27,7 @@ namespace jalrero.CaiGouDan.Tests
     public class DownloadJobTests
     {
         /// <summary>
-        /// The tool has no start view yet: the tool code and database are handed to CommonData through this one.
+        /// A start view that hands the tool code and a database of the test's own to CommonData (the tool's ToolView keeps it in the tool folder).
         /// </summary>
         private class NoStartView : ToolViewBase
         {
@@ -36,11 +36,12 @@ namespace jalrero.CaiGouDan.Tests
             public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
         }
 
-        private static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title)
+        private static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title, int createdDaysAgo = 0)
         {
             string time = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+            string created = DateTime.Now.AddHours(-2).AddDays(-createdDaysAgo).ToString("yyyy-MM-dd HH:mm:ss");
             return "{\"fenxiao_id\":" + fenxiaoId + ",\"id\":" + fenxiaoId + ",\"tc_order_id\":9" + fenxiaoId + ",\"supplier_username\":\"" + supplier
-                + "\",\"distributor_username\":\"dist-1\",\"status\":\"" + status + "\",\"trade_type\":\"AGENT\",\"pay_type\":\"ALIPAY_SURETY\",\"shipping\":\"express\",\"created\":\"" + time + "\",\"modified\":\"" + time
+                + "\",\"distributor_username\":\"dist-1\",\"status\":\"" + status + "\",\"trade_type\":\"AGENT\",\"pay_type\":\"ALIPAY_SURETY\",\"shipping\":\"express\",\"created\":\"" + created + "\",\"modified\":\"" + time
                 + "\",\"pay_time\":\"" + time + "\",\"buyer_nick\":\"buyer\",\"total_fee\":\"40.00\",\"post_fee\":\"10.00\",\"distributor_payment\":\"30.00\",\"buyer_payment\":\"50.00\""
                 + ",\"receiver\":{\"name\":\"" + receiver + "\",\"mobile_phone\":\"13800000001\",\"state\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"address\":\"文三路1号\",\"zip\":\"310000\"}"
                 + ",\"sub_purchase_orders\":[{\"id\":1" + fenxiaoId + ",\"fenxiao_id\":" + fenxiaoId + ",\"item_id\":5001,\"sku_id\":0,\"title\":\"" + title
@@ -92,6 +93,187 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// 开始下载 in the download dialog (its conditions: 按成交时间下载, the last 3 days, 代销采购单) for a Tmall supplier shop stores the purchase
+        /// orders made in those days and leaves out one made before them that was only changed in them (asked by trade time, as chosen).
+        /// </summary>
+        [Fact]
+        public void TheDownloadDialogAsksByTradeTimeWhenChosen()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7403,\"nick\":\"tm-dialog\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7403\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4201", "tm-dialog", "WAIT_SELLER_SEND_GOODS", "赵六", "采购勺子") + ","
+                    + PurchaseOrder("4202", "tm-dialog", "WAIT_SELLER_SEND_GOODS", "钱七", "采购筷子", 10) + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-dialog", "TOKEN-7403", 11);
+                    Presenter.DownloadOfOrderDetailPrensenter presenter = (Presenter.DownloadOfOrderDetailPrensenter)ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+                    View.DownloadOfOrderDetailView view = presenter.View;
+                    view.Show();
+                    view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, shopId);
+                    view.InitOrderCodes(string.Empty, false, true);
+                    Control conditions = presenter.OrderConditionPrensernter.DisplayView;
+                    ((ComboBox)conditions.Controls.Find("cobCreateOrUpdate", true).Single()).SelectedIndex = 0;
+                    ((ComboBox)conditions.Controls.Find("cobTradeType", true).Single()).SelectedIndex = 1;
+
+                    Control start = view.Controls.Find("btnStart", true).Single();
+                    typeof(View.DownloadOfOrderDetailView).GetMethod("btnStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { start, EventArgs.Empty });
+                    Pump(() => start.Enabled);
+                    view.Close();
+
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Assert.Equal(new[] { "4201" }, db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).ToArray());
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tool's list (StartOrderPrintPresenter -> OrderListPresenter -> OrderListView) shows the downloaded purchase orders of the chosen
+        /// state with their state name, and the chosen order's products.
+        /// </summary>
+        [Fact]
+        public void TheListShowsTheDownloadedPurchaseOrdersOfTheChosenState()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7404,\"nick\":\"tm-list\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7404\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4301", "tm-list", "WAIT_SELLER_SEND_GOODS", "孙八", "采购茶壶") + ","
+                    + PurchaseOrder("4302", "tm-list", "TRADE_FINISHED", "周九", "采购茶杯") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-list", "TOKEN-7404", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;TRADE_FINISHED;", CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 2);
+
+                    // It opens on 等待发货; 所有采购单 lists both.
+                    ObjectGetter.GetPresenter<IPresenter.IStartOrderPrintPresenter>().Start();
+                    Control list = CommonData.ToolView.GetCurrentDisplayView();
+                    DataGridView orders = (DataGridView)list.Controls.Find("gridOrders", true).Single();
+                    Assert.Equal("4301", orders.Rows.Cast<DataGridViewRow>().Single().Cells["ordercode"].Value.ToString());
+                    Assert.Equal("等待发货", orders.Rows[0].Cells["state"].Value);
+                    orders.Rows[0].Selected = true;
+                    DataGridView products = (DataGridView)list.Controls.Find("gridProducts", true).Single();
+                    Assert.Equal("采购茶壶", products.Rows.Cast<DataGridViewRow>().Single().Cells["productname"].Value);
+
+                    ((ComboBox)list.Controls.Find("cmbOrderState", true).Single()).SelectedValue = "-1";
+                    ((Button)list.Controls.Find("btnSearch", true).Single()).PerformClick();
+                    Assert.Equal(new[] { "4301", "4302" }, orders.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ordercode"].Value.ToString()).OrderBy(c => c).ToArray());
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 打印发货单 of a downloaded purchase order through the tool's print service (template from Tool/ORDERCOMMON/Report, records filled when
+        /// the report asks for them) leaves a Print/ file with the purchase order's receiver, code, product and the distributor's message.
+        /// </summary>
+        [Fact]
+        public void ADownloadedPurchaseOrdersDeliveryNoteIsPrinted()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7405,\"nick\":\"tm-print\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7405\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4401", "tm-print", "WAIT_SELLER_SEND_GOODS", "吴十", "采购花瓶") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-print", "TOKEN-7405", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;", CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 1);
+                    Bill_order order = db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Single();
+
+                    string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+                    Directory.CreateDirectory(reportDir);
+                    File.WriteAllText(Path.Combine(reportDir, "采购发货单测试.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                        + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+                    IPrintDeleverBaseService print = ObjectGetter.GetService<IPrintDeleverBaseService>();
+                    grproLib.GridppReport report = new grproLib.GridppReport();
+                    var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+                    report.FetchRecord += () => print.ReportFetchRecord(report, orders);
+                    string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+                    DateTime before = DateTime.Now.AddSeconds(-1);
+
+                    print.Print(report, "打印机1", "采购发货单测试");
+
+                    string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+                    Assert.Contains("Printer: 打印机1", text);
+                    Assert.Contains("receiverName = 吴十", text);
+                    Assert.Contains("ordernos = 4401", text);
+                    Assert.Contains("itemName = 采购花瓶", text);
+                    Assert.DoesNotContain("Record 2", text);
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 发货 of a downloaded purchase order (the list's send dialog, its presenter and service) sends it with the courier and waybill number:
+        /// the stand-in marks it sent and the tool's copy becomes 已发货 with the waybill; a second send is refused by the tool's own rule.
+        /// </summary>
+        [Fact]
+        public void ADownloadedPurchaseOrderIsShippedBack()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7406,\"nick\":\"tm-ship\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7406\"}]");
+                market.Put("taobao", "companies", "[{\"id\":101,\"code\":\"YTO\",\"name\":\"圆通速递\"}]");
+                market.Put("taobao", "purchaseorders", "[" + PurchaseOrder("4501", "tm-ship", "WAIT_SELLER_SEND_GOODS", "郑一", "采购台灯") + "]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-ship", "TOKEN-7406", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 1, State = "WAIT_SELLER_SEND_GOODS;", CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Pump(() => db.ExecuteScalarToInt("select count(*) from bill_orderProduct") == 1);
+                    IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId);
+
+                    Presenter.BatchSendItemPresenter send = (Presenter.BatchSendItemPresenter)ObjectGetter.GetPresenter<IPresenter.IBatchSendItemPresenter>();
+                    Assert.Equal(string.Empty, send.SendItem(orders, new[] { "YTO" }, new[] { "YT1234567" }));
+
+                    Assert.Contains("\"status\": \"WAIT_BUYER_CONFIRM_GOODS\"", market.Read("taobao", "purchaseorders"));
+                    Assert.Contains("YT1234567", market.Read("taobao", "purchaseorders"));
+                    Bill_order sent = db.GetEntityByKey<Bill_order>(orders[0].Id);
+                    Assert.Equal(2, sent.State);
+                    Assert.Equal("YT1234567", sent.Logisticsno);
+                    Assert.Contains("不是等待发货", send.SendItem(new List<Bill_order> { sent }, new[] { "YTO" }, new[] { "YT1234567" }));
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers run
         /// into that container and the tool's database opened in a folder of its own.
         /// </summary>
@@ -118,10 +300,10 @@ namespace jalrero.CaiGouDan.Tests
         /// <summary>
         /// A Tmall shop saved in the shell as its set-up saves it (the auth code encrypted); a new id each test.
         /// </summary>
-        private static int AddShop(string account, string token)
+        private static int AddShop(string account, string token, int sysId = 1)
         {
             Sys_shop shop = new Sys_shop();
-            shop.Sysid = 1;
+            shop.Sysid = sysId;
             shop.Istmall = 1;
             shop.Name = "采购店 " + Guid.NewGuid().ToString("N").Substring(0, 6);
             shop.Username = account;
