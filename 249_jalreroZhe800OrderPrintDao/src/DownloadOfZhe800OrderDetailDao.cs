@@ -101,9 +101,6 @@ namespace jalrero.Zhe800OrderPrint.Dao
                 foreach (var product in products)
                 {
                     billProductModel = new Bill_orderProduct();
-                    // The line item Id is taken from the marketplace product id, not generated
-                    // locally.
-                    billProductModel.Id =DataConvert.ToInt(product.Id);
                     
                     // Photos are cached per SKU for the life of this DAO. The first image seen for
                     // a SKU is reused by every later line and order with that SKU.

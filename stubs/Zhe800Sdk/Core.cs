@@ -39,7 +39,8 @@ namespace Zhe800Sdk
                 object value = pi.GetValue(this, null);
                 if (value != null)
                 {
-                    result[pi.Name] = value is string || value.GetType().IsPrimitive ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)
+                    JsonPropertyAttribute wire = (JsonPropertyAttribute)Attribute.GetCustomAttribute(pi, typeof(JsonPropertyAttribute));
+                    result[wire != null ? wire.PropertyName : pi.Name] = value is string || value.GetType().IsPrimitive ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)
                         : value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") : JsonConvert.SerializeObject(value);
                 }
             }
@@ -58,9 +59,11 @@ namespace Zhe800Sdk
         public string Body { get; set; }
 
         /// <summary>错误码</summary>
+        [JsonProperty("error_code")]
         public string ErrCode { get; set; }
 
         /// <summary>错误信息</summary>
+        [JsonProperty("error_msg")]
         public string ErrMsg { get; set; }
 
         /// <summary>是否出错</summary>
@@ -74,7 +77,7 @@ namespace Zhe800Sdk
 
 namespace Zhe800Sdk
 {
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>客户端：把请求以表单 POST 到服务地址（移到市场替身 MarketServer.Url 的 zhe800/ 下，见 MarketUrl），按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
     public class DefaultClient
     {
         private readonly string _serverUrl;
@@ -116,7 +119,7 @@ namespace Zhe800Sdk
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(string.IsNullOrEmpty(_serverUrl) ? _serverUrl : SdkSupport.MarketUrl.Of("zhe800", _serverUrl), form);
             }
             catch (Exception ex)
             {

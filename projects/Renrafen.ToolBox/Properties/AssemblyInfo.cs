@@ -7,3 +7,7 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Renrafen.ToolBox.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.Zhe800OrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.MLSOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.WMOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.MDOrderPrint.Tests")]

@@ -44,7 +44,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
 
         public T ExecuteWithRetryTime<T>(Zhe800Sdk.IRequest<T> request) where T : Zhe800Sdk.MResponse
         {
-            return base.ExecuteWithRetryTime<T>(request, null, 0);
+            return base.ExecuteWithRetryTime<T>(request, defaultAuthcode, 0);
         }
 
         public T ExecuteWithRetryTime<T>(Zhe800Sdk.IRequest<T> request, string authCode) where T : Zhe800Sdk.MResponse
