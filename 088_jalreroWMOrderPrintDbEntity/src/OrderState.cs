@@ -32,7 +32,8 @@ namespace jalrero.WMOrderPrint.DbEntity
         [StringValue("TRADE_CLOSED")]
         交易关闭 = 4,
         [StringValue("IN_REFUND")]
-        InRefund = 5
+        InRefund = 5,
+        TRADE_NO_CREATE_PAY = 等待付款, WAIT_SELLER_SEND_GOODS = 等待发货, WAIT_BUYER_CONFIRM_GOODS = 等待确认收货, TRADE_FINISHED = 交易成功, TRADE_CLOSED = 交易关闭, TRADE_CLOSED_BY_TAOBAO = 交易关闭 // the Taobao names the download's conversion (DownloadOfWMOrderDetailDao) uses
     }
 
     public class OrderStateGetter

@@ -41,7 +41,8 @@ namespace jalrero.WMOrderPrint.DbEntity
         /// 已拒绝退款
         /// </summary>
         [StringValue("SELLER_REFUSE_BUYER")]
-        已拒绝退款 = 6
+        已拒绝退款 = 6,
+        NODONE = NO_RREFUND, REFUNDING = 退款处理中, ALIREFUND_SUCCESS = 退款成功, ALIREFUND_CLOSED = 退款关闭, SELLER_ALLOW_CANCEL = 退款取消, ALIREFUND_SELLER_NOT_DELIVERY = 退款审核中 // the Taobao names the download's conversion (DownloadOfWMOrderDetailDao) uses
     }
 }
 

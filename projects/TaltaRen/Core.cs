@@ -224,7 +224,9 @@ namespace TaltaRen
             }
             form["sign"] = Sign(form, appSecret);
 
-            string body = FormPost.Post(serverUrl, form);
+            // 地址移到市场替身（MarketServer.Url）下，平台取地址的域名（dopen.weimob.com → weimob，open.mengdian.com → mengdian）
+            string[] host = new Uri(serverUrl).Host.Split('.');
+            string body = FormPost.Post(MarketUrl.Of(host.Length > 1 ? host[host.Length - 2] : host[0], serverUrl), form);
             rsp = Parse<T>(body);
             rsp.ReqUrl = serverUrl;
             return rsp;

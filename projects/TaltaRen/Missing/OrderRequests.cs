@@ -386,8 +386,97 @@ namespace TaltaRen.Domain.Order
     /// <summary>
     /// 订单全量信息
     /// </summary>
+    /// <summary>
+    /// 订单全量信息（分页查询与按单号查询的一项）：订单、收货人、物流与商品。
+    /// </summary>
     public class OrderFullInfoList : MObject
     {
+        [XmlElement("order_no")]
+        public string Order_No { get; set; }
+
+        [XmlElement("order_id")]
+        public string Order_Id { get; set; }
+
+        [XmlElement("order_status")]
+        public string Order_Status { get; set; }
+
+        [XmlElement("pay_status")]
+        public string Pay_Status { get; set; }
+
+        [XmlElement("delivery_status")]
+        public string Delivery_Status { get; set; }
+
+        [XmlElement("order_source")]
+        public string Order_Source { get; set; }
+
+        [XmlElement("is_supplier_delivery")]
+        public string Is_Supplier_Delivery { get; set; }
+
+        [XmlElement("real_amount")]
+        public string Real_Amount { get; set; }
+
+        [XmlElement("delivery_amount")]
+        public string Delivery_Amount { get; set; }
+
+        [XmlElement("create_time")]
+        public string Create_Time { get; set; }
+
+        [XmlElement("pay_time")]
+        public string Pay_Time { get; set; }
+
+        [XmlElement("delivery_time")]
+        public string Delivery_Time { get; set; }
+
+        [XmlElement("order_flag_memo")]
+        public string Order_Flag_Memo { get; set; }
+
+        [XmlElement("remark")]
+        public string Remark { get; set; }
+
+        [XmlElement("receiver_name")]
+        public string Receiver_Name { get; set; }
+
+        [XmlElement("receiver_tel")]
+        public string Receiver_Tel { get; set; }
+
+        [XmlElement("receiver_address")]
+        public string Receiver_Address { get; set; }
+
+        [XmlElement("express_no")]
+        public string Express_No { get; set; }
+
+        [XmlElement("carrier_name")]
+        public string Carrier_Name { get; set; }
+
+        [XmlArray("detail_goods")]
+        public List<FullOrderDetailesGoods> DetailGoods { get; set; }
+    }
+
+    /// <summary>
+    /// 订单全量信息中的一件商品。
+    /// </summary>
+    public class FullOrderDetailesGoods : MObject
+    {
+        [XmlElement("order_detail_id")]
+        public string Order_Detail_Id { get; set; }
+
+        [XmlElement("sku_code")]
+        public string Sku_Code { get; set; }
+
+        [XmlElement("sku_name")]
+        public string Sku_Name { get; set; }
+
+        [XmlElement("qty")]
+        public string Qty { get; set; }
+
+        [XmlElement("price")]
+        public string Price { get; set; }
+
+        [XmlElement("return_type")]
+        public string Return_Type { get; set; }
+
+        [XmlElement("return_status")]
+        public string Return_Status { get; set; }
     }
 
     /// <summary>
