@@ -4,7 +4,7 @@ using Renrafen.ToolBox.Common;
 using RenrafenCommonUtil;
 using Jalrero.OrderCommon.Common;
 using jalrero.MDOrderPrint.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.DzmdInfo;
 using Renrafen.ToolBox.Tool;
 using jalrero.MDOrderPrint.IService;

@@ -1,0 +1,27 @@
+// The Dao interfaces of this tool, written from their implementers (part 054, Dao/BatchEditSellerNoteDao.cs); no part of this tool holds them.
+using System.Collections.Generic;
+using jalrero.MDOrderPrint.DbEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using TaltaRen.Domain.Order;
+
+namespace jalrero.MDOrderPrint.IDao
+{
+    public interface IDownloadOfWMDetailDao : ICommonDaoBase
+    {
+        void SaveOrderDetail(OrderFullInfoList orderInfo, Sys_shop shop, bool isCover);
+        void SaveOrderDetail(OrderListInfo orderModel, Sys_shop shop, bool isCover);
+    }
+
+    public interface IChoosePrinterAndTmpDao
+    {
+        void UpdateOrders(IList<Bill_order> billOrders);
+    }
+
+    public interface IBatchEditSellerNoteDao
+    {
+        IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
+        IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
+        void Update(Bill_order billOrder);
+    }
+}

@@ -1,0 +1,41 @@
+// The service interfaces and delegates of this tool, written from their implementers and callers in part 055 (no part of this tool holds them).
+using System.Collections.Generic;
+using jalrero.MDOrderPrint.DbEntity;
+using jalrero.MDOrderPrint.DbEntity.ViewEntity;
+
+namespace jalrero.MDOrderPrint.IService
+{
+    public delegate void DownloadDetailProgressChanged(int downloadedCount, int sucCount, string downloadProgressInfo);
+    public delegate void DownloadOrderEnded(int successCount, int failCount);
+    public delegate void CheckProgressChanged(int curValue, string progressInfo);
+    public delegate void UpdateFinished();
+
+    public interface IDownloadBaseService
+    {
+        DownloadMessage Download(OrderConditionEntity orderConditionEntity);
+        DownloadMessage GetOrderTotalResults(OrderConditionEntity orderConditionEntity);
+        void Stop();
+        event DownloadDetailProgressChanged ProgressChanged;
+        event DownloadOrderEnded DownloadEnded;
+        string ToolCode { get; set; }
+    }
+
+    public interface IBatchEditSellerNoteService
+    {
+        IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo);
+        IList<Bill_order> GetBillOrders(IList<int> orderCode);
+        void Update(IList<Bill_order> billOrdersList);
+        void Stop();
+        bool UploadRemark(Bill_order billOrder);
+        event CheckProgressChanged CheckProgressChanged;
+        event UpdateFinished UpdateFinished;
+    }
+
+    /// <summary>
+    /// 订单列表服务（WMApiService 取订单的商品）
+    /// </summary>
+    public interface IOrderListService
+    {
+        IList<Bill_orderProduct> GetOrderProductListByOrderCode(string orderCode);
+    }
+}
