@@ -35,6 +35,7 @@ namespace MarketServer
             _platforms["zhe800"] = new Zhe800(data);
             _platforms["weimob"] = new Weimob(data);
             _platforms["mengdian"] = new Mengdian(data);
+            _platforms["meilishuo"] = new Meilishuo(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
