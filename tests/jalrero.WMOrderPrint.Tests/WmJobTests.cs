@@ -8,6 +8,7 @@ using Autofac.Builder;
 using jalrero.WMOrderPrint.Common;
 using jalrero.WMOrderPrint.DbEntity;
 using jalrero.WMOrderPrint.DbEntity.ViewEntity;
+using jalrero.WMOrderPrint.IDao;
 using jalrero.WMOrderPrint.IService;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -125,6 +126,22 @@ namespace jalrero.WMOrderPrint.Tests
 
             Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "W9001", IsCoverProperty = true });
             Assert.Single(_db.GetEntityListByWhere<Bill_order>("1=1"));
+        }
+
+        [Fact]
+        public void ExportOrderTable_HasARowPerLineOfTheChosenOrders_InTheChosenFields()
+        {
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "W8001", IsCoverProperty = true }).IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+
+            System.Data.DataTable table = ObjectGetter.GetDao<IExportOrderDao>().GetExportOrderTable(new List<int> { order.Id });
+
+            System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("W8001", row["订单编号"]);
+            Assert.Equal("待发货", row["订单状态"]);
+            Assert.Equal("保温杯", row["商品名称"]);
+            Assert.Equal("2", row["数量"]);
+            Assert.Equal("浙江省 杭州市 西湖区文三路100号", row["收货人详细地址"]);
         }
 
         public void Dispose()
