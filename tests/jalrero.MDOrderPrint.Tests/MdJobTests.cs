@@ -139,8 +139,11 @@ namespace jalrero.MDOrderPrint.Tests
             Sys_shop shop = ToolServer.ShopData.GetShopById(_shopId);
             WMApiService api = new WMApiService(null);
 
-            Assert.Equal("缺少发货人信息，请先设置默认发货人信息", api.DealItem(shop, order, null, 1));
-            Bill_deliveryAddress sender = new Bill_deliveryAddress { Province = "浙江省", City = "杭州市", District = "余杭区", Streetaddress = "仓前街道1号", Deliveryname = "李四", Telephone = "0571-1234567" };
+            // the sender is the default delivery address, as the sender service gives it: none yet
+            IChooseSalerService senders = ObjectGetter.GetService<IChooseSalerService>();
+            Assert.Equal("缺少发货人信息，请先设置默认发货人信息", api.DealItem(shop, order, senders.GetDefaultAddress(), 1));
+            _db.Insert(new Bill_deliveryAddress { Province = "浙江省", City = "杭州市", District = "余杭区", Streetaddress = "仓前街道1号", Deliveryname = "李四", Telephone = "0571-1234567", Isdefault = true });
+            Bill_deliveryAddress sender = senders.GetDefaultAddress();
             Assert.Equal(string.Empty, api.DealItem(shop, order, sender, 1));
 
             JObject stored = JArray.Parse(_market.Read("mengdian", "orders")).OfType<JObject>().Single(o => (string)o["order_no"] == "M8001");

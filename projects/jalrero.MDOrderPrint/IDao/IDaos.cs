@@ -1,4 +1,4 @@
-// The Dao interfaces of this tool, written from their implementers (part 054, Dao/BatchEditSellerNoteDao.cs); no part of this tool holds them.
+// The Dao interfaces of this tool, written from their implementers (part 054, Dao/BatchEditSellerNoteDao.cs, Dao/ChooseSalerDao.cs); no part of this tool holds them.
 using System.Collections.Generic;
 using jalrero.MDOrderPrint.DbEntity;
 using Renrafen.ToolBox.Common;
@@ -11,6 +11,13 @@ namespace jalrero.MDOrderPrint.IDao
     {
         void SaveOrderDetail(OrderFullInfoList orderInfo, Sys_shop shop, bool isCover);
         void SaveOrderDetail(OrderListInfo orderModel, Sys_shop shop, bool isCover);
+    }
+
+    public interface IChooseSalerDao
+    {
+        Bill_deliveryAddress GetDefaultAddress();
+        void SaveOrder(IList<Bill_order> orders);
+        Bill_deliveryAddress GetDeliveryAddress(int id);
     }
 
     public interface IChoosePrinterAndTmpDao

@@ -31,6 +31,13 @@ namespace jalrero.MDOrderPrint.IService
         event UpdateFinished UpdateFinished;
     }
 
+    public interface IChooseSalerService
+    {
+        Bill_deliveryAddress GetDefaultAddress();
+        void SaveOrder(IList<Bill_order> orders);
+        Bill_deliveryAddress GetDeliveryAddress(int id);
+    }
+
     /// <summary>
     /// 订单列表服务（WMApiService 取订单的商品）
     /// </summary>

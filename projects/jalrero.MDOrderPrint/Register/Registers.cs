@@ -12,6 +12,7 @@ namespace jalrero.MDOrderPrint.Register
             builder.Register<jalrero.MDOrderPrint.Dao.DownloadOfWMOrderDetailDao>().As<jalrero.MDOrderPrint.IDao.IDownloadOfWMDetailDao>();
             builder.Register<jalrero.MDOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.MDOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.MDOrderPrint.Dao.BatchEditSellerNoteDao>().As<jalrero.MDOrderPrint.IDao.IBatchEditSellerNoteDao>();
+            builder.Register<jalrero.MDOrderPrint.Dao.ChooseSalerDao>().As<jalrero.MDOrderPrint.IDao.IChooseSalerDao>();
         }
     }
 
@@ -21,6 +22,7 @@ namespace jalrero.MDOrderPrint.Register
         {
             builder.Register<jalrero.MDOrderPrint.Service.DownloadOfWMOrderDetailService>().As<jalrero.MDOrderPrint.IService.IDownloadBaseService>();
             builder.Register<jalrero.MDOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.MDOrderPrint.IService.IBatchEditSellerNoteService>();
+            builder.Register<jalrero.MDOrderPrint.Service.ChooseSalerService>().As<jalrero.MDOrderPrint.IService.IChooseSalerService>();
         }
     }
 }
