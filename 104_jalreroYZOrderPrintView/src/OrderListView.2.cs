@@ -27,7 +27,7 @@ namespace jalrero.YZOrderPrint.View
             // total into _orderCount by ref.
             InitPage(true);
             _pageCount =
-                    OrderListPresenter.GetTotalPageCount(searchEntity, ref _orderCount);
+                    OrderListPresenter.GetTotalPageCount(searchEntity, out _orderCount);
             searchEntity.message = "待发货订单中存在可合并订单，是否优先处理？";
             searchEntity.pageNum = _pageNum;
             OrderListPresenter.SearchColumnsAndData(searchEntity);

@@ -605,7 +605,7 @@ namespace jalrero.YZOrderPrint.View
         {
             string message = string.Empty;
             IList<Bill_order> aftersaleOrder = new List<Bill_order>();
-            aftersaleOrder = OrderListPresenter.GetAfterSaleOrders(selectedOrders, out message);
+            aftersaleOrder = OrderListPresenter.GetAfterSaleOrders(selectedOrders, ref message);
             // A message containing "数据不存在" means there are no after-sale orders, not a failure.
             // Any other message leaves both lists untouched.
             if (!string.IsNullOrEmpty(message) && !message.Contains("数据不存在"))

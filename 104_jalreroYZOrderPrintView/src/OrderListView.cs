@@ -742,7 +742,7 @@ namespace jalrero.YZOrderPrint.View
             {
                 // The page and order counts are recomputed only for a new search. Page turns reuse
                 // the last _pageCount and _orderCount.
-                _pageCount = OrderListPresenter.GetTotalPageCount(searchEntity, ref _orderCount);
+                _pageCount = OrderListPresenter.GetTotalPageCount(searchEntity, out _orderCount);
             }
             // The page-turn flag is consumed by this search, so the next call counts as a new
             // search unless it is set again.

@@ -1149,8 +1149,8 @@ namespace jalrero.YZOrderPrint.Service
                 kdtId = shop.UserId.ToString();
             }
             #region 通过服务端
-            var url = "http://orders.example/api/getYzTradeOrderList.ashx?tid=" + EncodeQueryValue(code) + "&kdtId=" + EncodeQueryValue(kdtId) + "&renrafenPsw=" + EncodeQueryValue(jalrero.YZOrderPrint.Common.GetResponse.GetSszgpassword()) + "";
-            string s = jalrero.YZOrderPrint.Common.GetResponse.doGet(url);
+            var url = "http://orders.example/api/getYzTradeOrderList.ashx?tid=" + EncodeQueryValue(code) + "&kdtId=" + EncodeQueryValue(kdtId) + "&renrafenPsw=" + EncodeQueryValue(Jalrero.OrderCommon.Common.GetResponse.GetSszgpassword()) + "";
+            string s = Jalrero.OrderCommon.Common.GetResponse.doGet(url);
             OrderDetailGetResponse response = null;
             try
             {
@@ -1205,8 +1205,8 @@ namespace jalrero.YZOrderPrint.Service
             {
                 url = url + "s_create=" + EncodeQueryValue(sTime.ToString()) + "&e_create=" + EncodeQueryValue(eTime.ToString()) + "";
             }
-            url = url + "&kdtId=" + EncodeQueryValue(ktdId) + "&state=" + EncodeQueryValue(status) + "&page=" + pageNo + "&pageSize=" + pageSize + "&&renrafenPsw=" + EncodeQueryValue(jalrero.YZOrderPrint.Common.GetResponse.GetSszgpassword()) + "";
-            string s = jalrero.YZOrderPrint.Common.GetResponse.doGet(url);
+            url = url + "&kdtId=" + EncodeQueryValue(ktdId) + "&state=" + EncodeQueryValue(status) + "&page=" + pageNo + "&pageSize=" + pageSize + "&&renrafenPsw=" + EncodeQueryValue(Jalrero.OrderCommon.Common.GetResponse.GetSszgpassword()) + "";
+            string s = Jalrero.OrderCommon.Common.GetResponse.doGet(url);
             return s;
         }
 

@@ -29,6 +29,8 @@ using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.View;
 using Jalrero.OrderCommon.DzmdInfo;
 using System.Drawing.Printing;
+using IPrintSetPresenter = jalrero.YZOrderPrint.IPresenter.IPrintSetPresenter;
+using IInvoiceTemplateManagePresenter = jalrero.YZOrderPrint.IPresenter.IInvoiceTemplateManagePresenter;
 
 namespace jalrero.YZOrderPrint.Presenter
 {

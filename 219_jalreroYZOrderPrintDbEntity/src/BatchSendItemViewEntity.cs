@@ -181,6 +181,7 @@ namespace jalrero.YZOrderPrint.DbEntity {
         交易成功 = 3,
         交易关闭 = 4,
         InRefund =5,
+        WaitPay = 等待付款, WaitingSend = 等待发货, SendOut = 等待确认收货, TradeSuccess = 交易成功, Abandon = 交易关闭, Refunding = InRefund,
     }
     public enum ShopSysIdEnum : int
     {

@@ -16,6 +16,7 @@ namespace jalrero.YZOrderPrint.DbEntity.Enum
         /// 更新下载
         /// </summary>
         Update = 1,
+        CreateTime = Create,
 
         #endregion 直接生成
     }

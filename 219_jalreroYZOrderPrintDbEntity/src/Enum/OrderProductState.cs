@@ -110,6 +110,7 @@ namespace jalrero.YZOrderPrint.DbEntity.Enum
         /// 有赞E卡通支付
         /// </summary>
         ECARD=11,
+        BankCard = BANKCARDPAY, AliPay = ALIPAY, Cash = CODPAY, Voucher = COUPONPAY, OpenAccount = 12, PreOrder = 13, Chargeback = 14, Installment = 15, Other = 16,
         #endregion 直接生成
     }
 
@@ -129,6 +130,7 @@ namespace jalrero.YZOrderPrint.DbEntity.Enum
         /// 未打印
         /// </summary>
         WaitPrint = 0,
+        UnPrint = WaitPrint, Printed = HadPrinted,
     }
 
     /// <summary>
@@ -167,6 +169,7 @@ namespace jalrero.YZOrderPrint.DbEntity.Enum
         /// 部分退款成功
         /// </summary>
         部分退款成功 = 7,
+        All = -2, PartRefunds = 部分退款成功, FullRefund = 退款成功, CloseRefund = 退款关闭,
     }
 
     /// <summary>
@@ -201,6 +204,7 @@ namespace jalrero.YZOrderPrint.DbEntity.Enum
         /// 紫色
         /// </summary>
         Purple = 5,
+        All = None,
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         POUP = 3,
         ComboBox = 4,
         orderState = Normal, orderAddress = DistrictScreeningWrokCreation, // the JD order list designer's names (part 105)
+        CNType = Normal, CNTypeNull = DistrictScreeningWrokCreation, // the Youzan order list designer's names (part 104)
         NoBorderDown = 5,
         NoBorderPending = 6
     }

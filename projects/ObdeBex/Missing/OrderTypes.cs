@@ -356,10 +356,159 @@ namespace ObdeBex.Response.Order
     }
 
     /// <summary>
-    /// 订单详情（调用方传给保存方法）
+    /// 订单详情（调用方传给保存方法）：订单、买家、收货地址、备注、金额与商品明细
     /// </summary>
     public class OrderDetailOrder
     {
+        [JsonProperty("order_info")]
+        public OrderInfo OrderInfo { get; set; }
+
+        [JsonProperty("buyer_info")]
+        public BuyerInfo BuyerInfo { get; set; }
+
+        [JsonProperty("address_info")]
+        public AddressInfo AddressInfo { get; set; }
+
+        [JsonProperty("remark_info")]
+        public RemarkInfo RemarkInfo { get; set; }
+
+        [JsonProperty("pay_info")]
+        public PayInfo PayInfo { get; set; }
+
+        [JsonProperty("orders")]
+        public List<OrderItem> Orders { get; set; }
+    }
+
+    /// <summary>
+    /// 订单：订单号、状态、退款状态（无退款时没有）、时间（yyyy-MM-dd HH:mm:ss）、配送方式（0 快递，1 到店自提，2 同城配送）
+    /// </summary>
+    public class OrderInfo
+    {
+        [JsonProperty("tid")]
+        public string Tid { get; set; }
+
+        [JsonProperty("status")]
+        public string Status { get; set; }
+
+        [JsonProperty("refund_state")]
+        public int? RefundState { get; set; }
+
+        [JsonProperty("created")]
+        public string Created { get; set; }
+
+        [JsonProperty("update_time")]
+        public string UpdateTime { get; set; }
+
+        [JsonProperty("pay_time")]
+        public string PayTime { get; set; }
+
+        [JsonProperty("consign_time")]
+        public string ConsignTime { get; set; }
+
+        [JsonProperty("express_type")]
+        public int ExpressType { get; set; }
+
+        [JsonProperty("pay_type")]
+        public int PayType { get; set; }
+    }
+
+    public class BuyerInfo
+    {
+        [JsonProperty("buyer_nick")]
+        public string BuyerNick { get; set; }
+
+        [JsonProperty("buyer_phone")]
+        public string BuyerPhone { get; set; }
+    }
+
+    public class AddressInfo
+    {
+        [JsonProperty("receiver_name")]
+        public string ReceiverName { get; set; }
+
+        [JsonProperty("receiver_tel")]
+        public string ReceiverTel { get; set; }
+
+        [JsonProperty("delivery_province")]
+        public string DeliveryProvince { get; set; }
+
+        [JsonProperty("delivery_city")]
+        public string DeliveryCity { get; set; }
+
+        [JsonProperty("delivery_district")]
+        public string DeliveryDistrict { get; set; }
+
+        [JsonProperty("delivery_address")]
+        public string DeliveryAddress { get; set; }
+
+        [JsonProperty("delivery_postal_code")]
+        public string DeliveryPostalCode { get; set; }
+    }
+
+    /// <summary>
+    /// 买家留言、卖家备注与星标（旗帜）
+    /// </summary>
+    public class RemarkInfo
+    {
+        [JsonProperty("buyer_message")]
+        public string BuyerMessage { get; set; }
+
+        [JsonProperty("trade_memo")]
+        public string TradeMemo { get; set; }
+
+        [JsonProperty("star")]
+        public int Star { get; set; }
+    }
+
+    /// <summary>
+    /// 金额（元）
+    /// </summary>
+    public class PayInfo
+    {
+        [JsonProperty("payment")]
+        public decimal Payment { get; set; }
+
+        [JsonProperty("post_fee")]
+        public decimal PostFee { get; set; }
+
+        [JsonProperty("total_fee")]
+        public decimal TotalFee { get; set; }
+    }
+
+    /// <summary>
+    /// 订单中的一个商品（子订单）
+    /// </summary>
+    public class OrderItem
+    {
+        [JsonProperty("oid")]
+        public string Oid { get; set; }
+
+        [JsonProperty("item_id")]
+        public string ItemId { get; set; }
+
+        [JsonProperty("title")]
+        public string Title { get; set; }
+
+        [JsonProperty("num")]
+        public int Num { get; set; }
+
+        [JsonProperty("price")]
+        public decimal Price { get; set; }
+
+        [JsonProperty("payment")]
+        public decimal Payment { get; set; }
+
+        [JsonProperty("outer_item_id")]
+        public string OuterItemId { get; set; }
+
+        [JsonProperty("outer_sku_id")]
+        public string OuterSkuId { get; set; }
+
+        [JsonProperty("sku_properties_name")]
+        public string SkuPropertiesName { get; set; }
+
+        [JsonProperty("pic_path")]
+        public string PicPath { get; set; }
     }
 
     /// <summary>
@@ -409,7 +558,7 @@ namespace ObdeBex.Response.Logistics
     public class LogisticsTraceSearchResponse : MResponse
     {
         [JsonProperty("data")]
-        public LogisticsTraceSearchResponseChild Response { get; set; }
+        public TradeLogisticsTrack Response { get; set; }
     }
 }
 

@@ -1,0 +1,32 @@
+// IBatchSendItemService: written from its implementer BatchSendItemService (beside it), the members it holds.
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System;
+using jalrero.YZOrderPrint.DbEntity;
+using jalrero.YZOrderPrint.IDao;
+using jalrero.YZOrderPrint.IService;
+
+namespace jalrero.YZOrderPrint.IService
+{
+    public interface IBatchSendItemService
+    {
+        IList<Bill_order> GetNeedSendItemOrderList(IList<int> listOrderId);
+        void UpdateBillOrder(IList<Bill_order> billOrders);
+        void SendItem(IList<Bill_order> listOrder, int disType);
+        void Stop();
+        Image GetSysImage(int sysId);
+        Sys_shop GetShopById(int shopId);
+        string GetOrderState(int state);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        Dictionary<int, Bill_deliveryAddress> GetDeliveryInfoById();
+        Bill_deliveryAddress GetDeliveryInfoByShopId(int shopId);
+        event SendItemProgressChanged SendItemProgressChanged;
+        event SendItemFinished SendItemFinished;
+    }
+}
+

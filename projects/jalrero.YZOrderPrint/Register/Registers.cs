@@ -1,0 +1,49 @@
+// The tool's registers (no part of this tool holds them): each Dao, service and presenter of the tool that builds and whose constructor's
+// parts resolve, bound to its interface, as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it
+// loads Tool/YOUZORDER/. The print presenter (IOrdersPrintPresenter) and the dialogs' presenters that no part holds are not registered.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.YZOrderPrint.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.YZOrderPrint.Dao.OrderListDao>().As<jalrero.YZOrderPrint.IDao.IOrderListDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.DownloadOfYZDetailDao>().As<jalrero.YZOrderPrint.IDao.IDownloadOfYZDetailDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BatchEditSellerNoteDao>().As<jalrero.YZOrderPrint.IDao.IBatchEditSellerNoteDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BatchSendItemDao>().As<jalrero.YZOrderPrint.IDao.IBatchSendItemDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.YZOrderPrint.IDao.IDistrictScreeningDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.PrintSetDao>().As<jalrero.YZOrderPrint.IDao.IPrintSetDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.YZOrderPrint.IDao.IColumnShowsSetDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.YZOrderPrint.Service.OrderListService>().As<jalrero.YZOrderPrint.IService.IOrderListService>();
+            builder.Register<jalrero.YZOrderPrint.Service.DownloadOfYZOrderDetailService>().As<jalrero.YZOrderPrint.IService.IDownloadBaseService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.YZOrderPrint.IService.IBatchEditSellerNoteService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BatchSendItemService>().As<jalrero.YZOrderPrint.IService.IBatchSendItemService>();
+            builder.Register<jalrero.YZOrderPrint.Service.DistrictScreeningService>().As<jalrero.YZOrderPrint.IService.IDistrictScreeningService>();
+            builder.Register<jalrero.YZOrderPrint.Service.PrintSetService>().As<jalrero.YZOrderPrint.IService.IPrintSetService>();
+            builder.Register<jalrero.YZOrderPrint.Service.ColumnShowsSetService>().As<jalrero.YZOrderPrint.IService.IColumnShowsSetService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BuyerMessageService>().As<jalrero.YZOrderPrint.IService.IBuyerMessageService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.YZOrderPrint.Presenter.OrderListPresenter>().As<jalrero.YZOrderPrint.IPresenter.IOrderListPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.DownloadOfOrderDetailPresenter>().As<jalrero.YZOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.YZOrderPrint.IPresenter.IDistrictScreeningPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchSendItemPresenter>();
+        }
+    }
+}
