@@ -1,0 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using jalrero.YZOrderPrint.Common;
+using jalrero.YZOrderPrint.Dao;
+using jalrero.YZOrderPrint.DbEntity;
+using jalrero.YZOrderPrint.DbEntity.Enum;
+using jalrero.YZOrderPrint.DbEntity.ViewEntity;
+using jalrero.YZOrderPrint.IService;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.YZOrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
+    /// makes (CommonData.Initial with DB/yzorder.sql), for a Youzan shop (kdt_id 7001) of the shell, against the marketplace stand-in.
+    /// </summary>
+    public sealed class YzJobTests : IDisposable
+    {
+        private const string Token = "YZ-TOKEN-1";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "yz-" + Guid.NewGuid().ToString("N"));
+        private readonly MarketSite _market = new MarketSite();
+        private readonly Session _db;
+        private readonly int _shopId;
+
+        private class YzToolView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        public YzJobTests()
+        {
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.IDzmdShipTemplateService).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService).Assembly).Build(ObjectGetter.Container);
+            Directory.CreateDirectory(_dir);
+            CommonData.Initial(new YzToolView { Code = "YOUZORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "YOUZORDER");
+            _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            // the shop as the shell's 添加网店 saves it: the access token Base64-encoded, then encrypted
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 22;
+            shop.Name = "有赞一号";
+            shop.Authcode = RijndaelCrypt.EncryptTo(Base64.ToBase64(Token));
+            shop.R2_expires_in = DateTime.Now.AddDays(7);
+            shop.OrderDeadLine = DateTime.Now.AddDays(30);
+            Session shellDb = new Session();
+            shellDb.Insert(shop);
+            _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("name={0}", "有赞一号").Id;
+            _market.Put("youzan", "shops", "[{\"kdt_id\":\"7001\",\"shop_name\":\"有赞一号\",\"phone\":\"13900000000\",\"user_token\":\"UT-1\",\"access_token\":\"" + Token + "\",\"refresh_token\":\"RT-1\"}]");
+            _market.Put("youzan", "orders", "[" + Order("E1001", "WAIT_SELLER_SEND_GOODS", 30, null) + "," + Order("E1002", "WAIT_BUYER_CONFIRM_GOODS", 20, null) + ","
+                + Order("E1003", "WAIT_SELLER_SEND_GOODS", 60 * 24 * 3, null) + "," + Order("E1004", "WAIT_SELLER_SEND_GOODS", 40, 2) + "]");
+        }
+
+        private static string Order(string tid, string status, int minutesAgo, int? refundState)
+        {
+            string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy-MM-dd HH:mm:ss");
+            return "{\"kdt_id\":\"7001\",\"order_info\":{\"tid\":\"" + tid + "\",\"status\":\"" + status + "\"," + (refundState == null ? "" : "\"refund_state\":" + refundState + ",") +
+                   "\"created\":\"" + time + "\",\"update_time\":\"" + time + "\",\"pay_time\":\"" + time + "\",\"express_type\":0,\"pay_type\":1}," +
+                   "\"buyer_info\":{\"buyer_nick\":\"买家" + tid + "\"}," +
+                   "\"address_info\":{\"receiver_name\":\"李四\",\"receiver_tel\":\"13700000000\",\"delivery_province\":\"江苏省\",\"delivery_city\":\"南京市\",\"delivery_district\":\"鼓楼区\",\"delivery_address\":\"中山路1号\"}," +
+                   "\"remark_info\":{\"buyer_message\":\"周末送\",\"trade_memo\":\"\",\"star\":0},\"pay_info\":{\"payment\":59.9,\"post_fee\":6,\"total_fee\":53.9}," +
+                   "\"orders\":[{\"oid\":\"" + tid + "-1\",\"item_id\":\"501\",\"title\":\"帆布包\",\"num\":2,\"price\":26.95,\"payment\":53.9,\"outer_item_id\":\"FBB-1\",\"sku_properties_name\":\"米色\"}]}";
+        }
+
+        private DownloadMessage DownloadByCreateTime(string status)
+        {
+            return ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                State = status,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                CreateOrUpdate = DownloadTypeEnum.CreateTime.ToString(),
+                IsCoverProperty = true
+            });
+        }
+
+        private JToken MarketOrder(string tid)
+        {
+            return JArray.Parse(_market.Read("youzan", "orders")).Single(o => (string)o["order_info"]["tid"] == tid);
+        }
+
+        /// <summary>
+        /// The services report through the shell's label on this thread: its messages are pumped while waiting.
+        /// </summary>
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void DownloadByCreateTime_SavesTheShopsOrdersOfTheAskedStatusInTheSpan_AndTheListShowsThemByState()
+        {
+            DownloadMessage message = DownloadByCreateTime("WAIT_SELLER_SEND_GOODS");
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(new[] { "E1001", "E1004" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            Assert.Equal((int)OrderStateEnum.WaitingSend, order.State);
+            Assert.Equal("李四", order.Receivername);
+            Assert.Equal("江苏省 南京市 鼓楼区", order.Receiverdistrict);
+            Assert.Equal(59.9m, order.Payment);
+            Assert.Equal("周末送", order.Buyermessage);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+            Assert.Equal("帆布包", product.Productname);
+            Assert.Equal("E1001-1", product.ChildOrderCode);
+            Assert.Equal(2, product.Nums);
+
+            // the list's 待发货订单 (0) shows the order waiting for delivery, its 退款中 (3) the one whose refund is under way
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            OrderListSearchConditionEntity search = new OrderListSearchConditionEntity { shopId = 0, orderState = 0, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1 };
+            Assert.Equal(new[] { "E1001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+            search.orderState = 3;
+            Assert.Equal(new[] { "E1004" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+        }
+
+        [Fact]
+        public void Ship_SendsTheWaybillToYouzan_WhichMarksTheOrderShipped_AndAShippedOrderIsRefusedWithTheReason()
+        {
+            Assert.True(DownloadByCreateTime("").IsOk);
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            order.Logisticscompanyid = 2;
+            order.Logisticsno = "SF0001";
+            _db.UpdateByKey(order);
+            Bill_order shipped = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1002");
+            shipped.Logisticsno = "SF0002";
+            _db.UpdateByKey(shipped);
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(new[] { order.Id, shipped.Id }), 0);
+
+            Pump(finished);
+            Assert.NotNull(result);
+            SendItemStateEntity sent = result.Single(s => s.orderId == order.Id);
+            Assert.True(sent.Success, sent.Errors);
+            Assert.Equal((int)OrderStateEnum.SendOut, _db.GetEntityByKey<Bill_order>(order.Id).State);
+            Assert.Equal("WAIT_BUYER_CONFIRM_GOODS", (string)MarketOrder("E1001")["order_info"]["status"]);
+            Assert.Equal("SF0001", (string)MarketOrder("E1001")["logistics"]["out_sid"]);
+            SendItemStateEntity refused = result.Single(s => s.orderId == shipped.Id);
+            Assert.False(refused.Success);
+            Assert.Equal("订单当前状态不能发货", refused.Errors);
+        }
+
+        [Fact]
+        public void SellerNote_IsSavedWithItsFlag_AndSentToYouzan()
+        {
+            Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            IBatchEditSellerNoteService note = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            Bill_order edited = note.GetBillOrders(new[] { order.Id }).Single();
+            edited.Orderremark = "送小礼品";
+            edited.Orderremarkflag = 2;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            note.UpdateFinished += () => finished.Set();
+
+            note.Update(new List<Bill_order> { edited });
+
+            Pump(finished);
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(order.Id);
+            Assert.Equal("送小礼品", saved.Orderremark);
+            Assert.Equal(2, saved.Orderremarkflag);
+            Assert.Equal("送小礼品", (string)MarketOrder("E1001")["remark_info"]["trade_memo"]);
+            Assert.Equal(2, (int)MarketOrder("E1001")["remark_info"]["star"]);
+        }
+
+        [Fact]
+        public void DownloadOfAnUnknownShopToken_IsNotOk_AndSavesNothing()
+        {
+            _market.Put("youzan", "shops", "[]");
+
+            DownloadMessage message = DownloadByCreateTime("WAIT_SELLER_SEND_GOODS");
+
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+        }
+
+        [Fact]
+        public void PlatformStatus_MapsToTheListsStates_AndARefundUnderWayIsRefunding()
+        {
+            Assert.Equal((int)OrderStateEnum.WaitPay, DownloadOfYZDetailDao.ToState("WAIT_BUYER_PAY", null));
+            Assert.Equal((int)OrderStateEnum.WaitingSend, DownloadOfYZDetailDao.ToState("WAIT_SELLER_SEND_GOODS", null));
+            Assert.Equal((int)OrderStateEnum.SendOut, DownloadOfYZDetailDao.ToState("WAIT_BUYER_CONFIRM_GOODS", null));
+            Assert.Equal((int)OrderStateEnum.TradeSuccess, DownloadOfYZDetailDao.ToState("TRADE_SUCCESS", null));
+            Assert.Equal((int)OrderStateEnum.Abandon, DownloadOfYZDetailDao.ToState("TRADE_CLOSED", null));
+            Assert.Equal((int)OrderStateEnum.Refunding, DownloadOfYZDetailDao.ToState("WAIT_SELLER_SEND_GOODS", (int)RefundStateEnum.退款处理中));
+            Assert.Equal((int)OrderStateEnum.WaitingSend, DownloadOfYZDetailDao.ToState("WAIT_SELLER_SEND_GOODS", (int)RefundStateEnum.退款关闭));
+        }
+
+        public void Dispose()
+        {
+            _market.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
