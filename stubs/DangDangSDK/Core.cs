@@ -141,9 +141,14 @@ namespace DangDangSDK
             return result;
         }
 
-        /// <summary>以授权码执行请求（retryTimes 为已重试次数，本实现只发送一次）</summary>
+        /// <summary>以授权码执行请求（retryTimes 为已重试次数，本实现只发送一次）；没有给出授权码时用派生客户端的 defaultAuthcode</summary>
         public T ExecuteWithRetryTime<T>(DangDangSDK.IRequest<T> request, string authCode, int retryTimes) where T : DangDangSDK.MResponse
         {
+            if (authCode == null)
+            {
+                PropertyInfo property = this.GetType().GetProperty("defaultAuthcode", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                authCode = property == null ? null : property.GetValue(this, null) as string;
+            }
             return Execute(request, authCode);
         }
 
@@ -153,7 +158,8 @@ namespace DangDangSDK
             {
                 throw new InvalidOperationException("未设置服务地址");
             }
-            var req = (HttpWebRequest)WebRequest.Create(url);
+            // the Dangdang open platform's address moved to the marketplace stand-in (MarketServer.Url, platform "dangdang")
+            var req = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("dangdang", url));
             req.Method = "POST";
             req.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
             byte[] data = Encoding.UTF8.GetBytes(string.Join("&", form.Select(kv => kv.Key + "=" + Uri.EscapeDataString(kv.Value ?? string.Empty))));

@@ -1,0 +1,40 @@
+// DownloadMessage: this tool's own copy of the order tools' DownloadMessage (the Kuaishou tool's, projects/jalrero.KSOrderPrint; no part of this tool holds it).
+namespace jalrero.DDOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Outcome of an order download: an overall flag, error text, and the total and successful
+    /// order counts.
+    /// </summary>
+    public class DownloadMessage
+    {
+        public bool IsOk
+        {
+            get;
+            set;
+        }
+
+        public string ErrorMessage
+        {
+            get;
+            set;
+        }
+
+        public string OrderCode
+        {
+            get;
+            set;
+        }
+
+        public long TotalResults
+        {
+            get;
+            set;
+        }
+
+        public long SuceesTotal
+        {
+            get;
+            set;
+        }
+    }
+}
