@@ -8,3 +8,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YZOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.DDOrderPrint.Tests")]
