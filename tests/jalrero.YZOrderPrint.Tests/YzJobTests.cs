@@ -174,7 +174,7 @@ namespace jalrero.YZOrderPrint.Tests
         }
 
         [Fact]
-        public void SellerNote_IsSavedWithItsFlag_AndSentToYouzan()
+        public void SellerNote_IsSavedWithItsFlag_AndSentToYouzan_AndDelete_RemovesTheOrderWithItsProducts()
         {
             Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
             Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
@@ -193,6 +193,11 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Equal(2, saved.Orderremarkflag);
             Assert.Equal("送小礼品", (string)MarketOrder("E1001")["remark_info"]["trade_memo"]);
             Assert.Equal(2, (int)MarketOrder("E1001")["remark_info"]["star"]);
+
+            ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new[] { order.Id });
+
+            Assert.Null(_db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001"));
+            Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
         }
 
         [Fact]

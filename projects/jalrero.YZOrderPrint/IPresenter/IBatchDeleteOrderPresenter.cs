@@ -1,13 +1,9 @@
-// IBatchDeleteOrderPresenter: the presenter interface of BatchDeleteOrderPresenter, written from it and its callers (no part holds it).
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common;
+// IBatchDeleteOrderPresenter: the presenter interface that OrderListPresenter opens its dialog through, written from its calls (no part of this tool holds it or its presenter).
+// This tool's copy of the JD tool's (projects/jalrero.JdOrderPrint), in this tool's namespace.
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
-using System;
 using jalrero.YZOrderPrint.DbEntity;
-using jalrero.YZOrderPrint.IService;
-using jalrero.YZOrderPrint.View;
+using Renrafen.CommonUtil;
 
 namespace jalrero.YZOrderPrint.IPresenter
 {

@@ -17,6 +17,7 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.YZOrderPrint.IDao.IDistrictScreeningDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.PrintSetDao>().As<jalrero.YZOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.YZOrderPrint.IDao.IColumnShowsSetDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.YZOrderPrint.IDao.IBatchDeleteOrderDao>();
         }
     }
 
@@ -32,6 +33,7 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Service.PrintSetService>().As<jalrero.YZOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.YZOrderPrint.Service.ColumnShowsSetService>().As<jalrero.YZOrderPrint.IService.IColumnShowsSetService>();
             builder.Register<jalrero.YZOrderPrint.Service.BuyerMessageService>().As<jalrero.YZOrderPrint.IService.IBuyerMessageService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.YZOrderPrint.IService.IBatchDeleteOrderService>();
         }
     }
 
@@ -44,6 +46,7 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.YZOrderPrint.IPresenter.IDistrictScreeningPresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
         }
     }
 }
