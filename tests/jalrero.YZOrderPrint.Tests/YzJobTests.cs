@@ -55,7 +55,7 @@ namespace jalrero.YZOrderPrint.Tests
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.IDzmdShipTemplateService).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService).Assembly).Build(ObjectGetter.Container);
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService).Assembly).Build(ObjectGetter.Container);
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new YzToolView { Code = "YOUZORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));

@@ -1,13 +1,13 @@
 // BatchSendItemPresenter: the presenter of the batch ship dialog (BatchSendItemView, part 104) that the order list's 发货 opens; no part of this
 // tool holds it: written after the Kuaishou tool's (part 222, whose delivery-reminder SMS it keeps) on this tool's view, which sends with a delivery kind (快递 / 无需物流), and its
-// BatchSendItemService; the couriers come from the order modules' ship templates (IDzmdShipTemplateService).
+// BatchSendItemService; the couriers come from the express-slip module's ship templates (IShipTemplateService).
 using System.Collections.Generic;
 using System.Data;
 using jalrero.YZOrderPrint.DbEntity;
 using jalrero.YZOrderPrint.IPresenter;
 using jalrero.YZOrderPrint.IService;
 using jalrero.YZOrderPrint.View;
-using Jalrero.OrderCommon.DzmdInfo.IService;
+using Jalrero.OrderCommon.LogisticsTmp.IService;
 using Jalrero.OrderCommon.SmsTmp.IService;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
@@ -18,12 +18,12 @@ namespace jalrero.YZOrderPrint.Presenter
     public class BatchSendItemPresenter : IBatchSendItemPresenter, IPresenterBase
     {
         private readonly IBatchSendItemService _batchSendItemService;
-        private readonly IDzmdShipTemplateService _shipTemplateService;
+        private readonly IShipTemplateService _shipTemplateService;
         private readonly ISmsSendMessageService _smsSendMessageService;
         private IList<Bill_order> _billOrderList;
         private BatchSendItemView _batchSendItemView;
 
-        public BatchSendItemPresenter(IBatchSendItemService batchSendItemService, IDzmdShipTemplateService shipTemplateService, ISmsSendMessageService smsSendMessageService)
+        public BatchSendItemPresenter(IBatchSendItemService batchSendItemService, IShipTemplateService shipTemplateService, ISmsSendMessageService smsSendMessageService)
         {
             _smsSendMessageService = smsSendMessageService;
             _batchSendItemService = batchSendItemService;
