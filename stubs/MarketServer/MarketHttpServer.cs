@@ -36,6 +36,8 @@ namespace MarketServer
             _platforms["weimob"] = new Weimob(data);
             _platforms["mengdian"] = new Mengdian(data);
             _platforms["meilishuo"] = new Meilishuo(data);
+            _platforms["youzan"] = new Youzan(data);
+            _platforms["dangdang"] = new Dangdang(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
@@ -52,7 +54,8 @@ namespace MarketServer
             ["tokens.example"] = "taobao",
             ["taobao.vendor.example"] = "taobao",
             ["pdd.xingfan.example"] = "douyin",
-            ["api.ordertool.example"] = "pdd"
+            ["api.ordertool.example"] = "pdd",
+            ["relay.vendor.example"] = "youzan"
         };
 
         public void Start()

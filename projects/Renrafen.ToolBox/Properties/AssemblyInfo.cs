@@ -11,3 +11,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.MLSOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.WMOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.MDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.YZOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.DDOrderPrint.Tests")]
