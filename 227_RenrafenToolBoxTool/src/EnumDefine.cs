@@ -80,6 +80,10 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 商品类目（复制商品工具初始化时需要更新）
         /// </summary>
-        Sort = PrdSort
+        Sort = PrdSort,
+        /// <summary>
+        /// 全部基础数据（萌推订单工具初始化时需要更新）
+        /// </summary>
+        All
     }
 }

@@ -67,7 +67,7 @@ namespace jalrero.MTOrderPrint.View
             {
                 return true;
             }
-            IList<BeanWithImg> currentList = cmbShop.DataSource;
+            IList<BeanWithImg> currentList = cmbShop.DataSource as IList<BeanWithImg>;
             if (shopListImg == null && currentList == null)
             {
                 return false;

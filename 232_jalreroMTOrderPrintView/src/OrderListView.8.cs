@@ -3,7 +3,7 @@ using jalrero.MTOrderPrint.DbEntity;
 using jalrero.MTOrderPrint.IPresenter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Controls;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -210,7 +210,7 @@ namespace jalrero.MTOrderPrint.View
 			IList<Bill_order> list = new List<Bill_order>();
 			// The call fills list as well as returning the sorted selection; both are passed by
 			// reference to GetAfterSaleOrders, which may change either before printing.
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(isBillrint: true, isPrint: false, isDzmdCanclCode: false, ref list);
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(true, false, false, ref list);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -248,7 +248,7 @@ namespace jalrero.MTOrderPrint.View
 			bool flag2 = false;
 			bool flag3 = true;
 			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(isBillrint: false, isPrint: true, isDzmdCanclCode: false, ref list);
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref list);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -338,7 +338,7 @@ namespace jalrero.MTOrderPrint.View
 			bool flag2 = false;
 			bool flag3 = false;
 			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(isBillrint: false, isPrint: true, isDzmdCanclCode: false, ref list);
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref list);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -421,7 +421,7 @@ namespace jalrero.MTOrderPrint.View
 			bool flag2 = false;
 			bool flag3 = true;
 			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(isBillrint: false, isPrint: true, isDzmdCanclCode: false, ref list);
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref list);
 			if (selectedOrderWithSort == null)
 			{
 				return;

@@ -5,7 +5,7 @@ using jalrero.MTOrderPrint.DbEntity;
 using jalrero.MTOrderPrint.IService;
 using jalrero.MTOrderPrint.View;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.IO;
 using System.Reflection;
 using System.Data;

@@ -4,7 +4,7 @@ using jalrero.MTOrderPrint.IService;
 using jalrero.MTOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using Renrafen.CommonUtil;
 using Jalrero.OrderCommon.SmsTmp.IService;

@@ -8,7 +8,7 @@ using jalrero.MTOrderPrint.DbEntity;
 using jalrero.MTOrderPrint.DbEntity.ViewEntity;
 using jalrero.MTOrderPrint.IPresenter;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.Common;
 using Renrafen.ToolBox.DbEntity;
 

@@ -1,4 +1,6 @@
 using System;
+using IPrintSetPresenter = jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter;
+using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
@@ -1916,7 +1918,7 @@ namespace jalrero.MTOrderPrint.Presenter
         /// <summary>
         /// 查询总页数
         /// </summary>
-        public int GetTotalPageCount(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, out int orderCount, int unite,int shipCompnayId)
+        public int GetTotalPageCount(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, ref int orderCount, int unite,int shipCompnayId)
         {
             return _orderListService.GetTotalPageCount( shopId,  orderState,  printState,  keyWord,  orderTimeValue,  sortingStyle,  unitState,out  orderCount,  unite, shipCompnayId);
         }

@@ -18,7 +18,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Common.Interface;
 using Renrafen.ToolBox.Data;
 using Renrafen.ToolBox.Data.QueryTmp;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

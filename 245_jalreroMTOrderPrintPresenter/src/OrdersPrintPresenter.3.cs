@@ -15,7 +15,7 @@ using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.Common;
 using DevExpress.XtraEditors;
 using System.Collections;

@@ -10,7 +10,7 @@ using jalrero.MTOrderPrint.IService;
 using jalrero.MTOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -7,7 +7,7 @@ using jalrero.MTOrderPrint.View;
 using jalrero.MTOrderPrint.IService;
 using jalrero.MTOrderPrint.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 
 namespace jalrero.MTOrderPrint.Presenter
