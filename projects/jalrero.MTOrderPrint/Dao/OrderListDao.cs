@@ -2294,6 +2294,9 @@ namespace jalrero.MTOrderPrint.Dao
             condition.pageNum = pageNum;
             condition.unite = unite;
             condition.shipCompanyId = shipCompnayId;
+            // no combined sort and every info field, as the list's own defaults
+            condition.combinationSort = "-1";
+            condition.infoName = "-1";
             return condition;
         }
     }
