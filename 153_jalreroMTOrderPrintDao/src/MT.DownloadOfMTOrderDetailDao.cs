@@ -142,7 +142,7 @@ namespace jalrero.MTOrderPrint.Dao
                 // state.
                 if (mtOrder.RefundStatus == "1" || mtOrder.RefundStatus == "2")
                 {
-                    mtOrder.Status = " 5";
+                    mtOrder.Status = "5";
                 }
                 orderDbEntity.State = OrderStateGetter.GetOrderStateByState(mtOrder.Status.ToString());
                 // Marketplace amounts come in cents, so 12345 becomes 123.45. The same scaling

@@ -13,7 +13,7 @@ namespace MarketServer
     /// {"ret":"0","message":"SUCCESS","payload":...}, {"ret":&lt;code&gt;,"message":&lt;text&gt;} when refused ("access_token过期或者有误" for an
     /// unknown token, the text the program looks for).
     /// Data (mt/): shops.json [{"shop_id","shop_name","access_token"}]; orders.json [{"shop_id", then the order as the platform gives it:
-    /// "order_id","process_status" (1 待发货, 2 已发货待签收, 3 已签收),"refund_status" (1 无售后, 2 售后处理中, 3 退款中, 4 退款成功),
+    /// "order_id","process_status" (1 待发货, 2 已发货待签收, 3 已签收),"refund_status" (0 无售后; 1 and 2 an after-sale in progress, which the tool lists as 售后订单),
     /// "success_time","create_at","update_at" ("yyyy-MM-dd HH:mm:ss"),"receiver_name","receiver_tel","province","city","district",
     /// "address_detail","payment_total" (fen),"payment_express","remark","buyer_remark","goods_list":[{"goods_id","goods_sku_id","goods_name",
     /// "goods_spec_desc","goods_quantity","goods_unit_price" (fen),"out_goods_sn","out_sku_sn"}]}]; companies.json [{"id","name"}].
@@ -87,7 +87,7 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// A state filter of the request: 0 or 5 (and a missing one) ask for every state.
+        /// A state filter of the request: 0 or 5 (and a missing one) ask for every state, another value for the orders in that state.
         /// </summary>
         private static bool StateMatches(MarketCall call, string name, JToken value)
         {

@@ -1,4 +1,5 @@
-// OrderStateGetter: this tool's copy of the CJDD tool's (part 157); no part holds this tool's.
+// OrderStateGetter: this tool's copy of the CJDD tool's (part 157), with the Mengtui states' names (1 待发货, 2 已发货 for the platform's
+// process_status 2 and 3, 5 售后订单 for an order in after-sale); no part holds this tool's.
 using Renrafen.CommonUtil;
 
 namespace jalrero.MTOrderPrint.DbEntity
@@ -44,16 +45,14 @@ namespace jalrero.MTOrderPrint.DbEntity
         /// <returns></returns>
         public static string GetGetOrderStateByEnum(OrderStateEnum orderState)
         {
-            // Members 0 to 2 map to distribution and upload labels rather than their enum names,
-            // so this text differs from the member names.
             switch (orderState)
             {
                 case OrderStateEnum.等待付款:
-                    return "取消分配";
+                    return "待付款";
                 case OrderStateEnum.等待发货:
-                    return "待回传";
+                    return "待发货";
                 case OrderStateEnum.等待确认收货:
-                    return "已回传";
+                    return "已发货";
                 case OrderStateEnum.交易成功:
                     return "交易成功";
                 case OrderStateEnum.交易关闭:
@@ -72,15 +71,14 @@ namespace jalrero.MTOrderPrint.DbEntity
         /// <returns></returns>
         public static string GetGetOrderStateByState(int orderState)
         {
-            // Differs from the enum overload for 1, which gives "已分配" here instead of "待回传".
             switch (orderState)
             {
                 case 0:
-                    return "取消分配";
+                    return "待付款";
                 case 1:
-                    return "已分配";
+                    return "待发货";
                 case 2:
-                    return "已回传";
+                    return "已发货";
                 case 3:
                     return "交易成功";
                 case 4:
