@@ -268,6 +268,13 @@ INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (7,
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (10, 11, 0);
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (12, 12, 0);
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) VALUES (52, 13, 0);
+-- 萌推（sysId 49）的物流公司：发货时快递公司按这些行换成萌推的物流公司名称（萌推订单工具以名称发货）
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (49, '中通快递', '1', 0);
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (49, '圆通速递', '2', 0);
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (49, '韵达快递', '3', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 4, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '中通快递';
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 3, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '圆通速递';
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 12, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '韵达快递';
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, 0, '服饰', '16', '0', '服饰', 1, 0, 1, 0, 0);
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, (SELECT id FROM sys_sysSort WHERE sysId = 1 AND keys = '16'), 'T恤', '50000436', '16', '服饰>>T恤', 2, 0, 1, 0, 0);
 INSERT INTO sys_sysAddress (sysId, addrCode, address, parentId, parentCode, levels, del) VALUES (1, '浙江', '浙江', 0, '', 1, 0);

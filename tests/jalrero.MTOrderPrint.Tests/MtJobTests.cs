@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using jalrero.MTOrderPrint.Common;
+using jalrero.MTOrderPrint.DbEntity;
+using jalrero.MTOrderPrint.DbEntity.ViewEntity;
+using jalrero.MTOrderPrint.IService;
+using jalrero.MTOrderPrint.Service;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.MTOrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its upgrade
+    /// script (UpdateDbSql) makes, for a Mengtui shop (7001) of the shell, against the marketplace stand-in.
+    /// </summary>
+    public sealed class MtJobTests : IDisposable
+    {
+        private const string Token = "MT-TOKEN-1";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "mt-" + Guid.NewGuid().ToString("N"));
+        private readonly MarketSite _market = new MarketSite();
+        private readonly Session _db;
+        private readonly int _shopId;
+
+        private class MtToolView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        public MtJobTests()
+        {
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            // the SMS module shipped in the tool folder, whose sending service the download takes (the shell registers the folder's modules)
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService).Assembly).Build(ObjectGetter.Container);
+            Directory.CreateDirectory(_dir);
+            string conn = "Data Source=" + Path.Combine(_dir, "nsdata.db");
+            _db = new Session(DbTypeEnum.Sqlite, conn);
+            // the tool's tables and first rows, as the shell's UpgradeToolDb runs the script that the tool's start hands it before the start
+            // initialises the tool's data
+            XmlDocument script = new XmlDocument();
+            script.LoadXml(UpdateDbSql.GetUpdateSql((int)DbTypeEnum.Sqlite));
+            foreach (XmlNode sql in script.SelectNodes("//sql"))
+            {
+                _db.ExecuteNonQuery(sql.InnerText);
+            }
+            CommonData.Initial(new MtToolView { Code = "MTORDER" }, conn);
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "MTORDER");
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 49;
+            shop.Name = "萌推一号";
+            shop.Appkey = "7001";
+            shop.Authcode = RijndaelCrypt.EncryptTo(Token);
+            shop.R2_expires_in = DateTime.Now.AddDays(7);
+            shop.OrderDeadLine = DateTime.Now.AddDays(30);
+            Session shellDb = new Session();
+            shellDb.Insert(shop);
+            _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("appkey={0}", "7001").Id;
+            _market.Put("mt", "shops", "[{\"shop_id\":\"7001\",\"shop_name\":\"萌推一号\",\"access_token\":\"" + Token + "\"}]");
+            _market.Put("mt", "companies", "[{\"id\":\"1\",\"name\":\"中通快递\"},{\"id\":\"2\",\"name\":\"圆通速递\"}]");
+            _market.Put("mt", "orders", "[" + Order("MT1001", "1", "0", 60) + "," + Order("MT1002", "2", "0", 120) + "," + Order("MT1003", "1", "1", 90) + "]");
+        }
+
+        private static string Order(string id, string status, string refund, int minutesAgo)
+        {
+            string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy-MM-dd HH:mm:ss");
+            return "{\"shop_id\":\"7001\",\"order_id\":\"" + id + "\",\"process_status\":\"" + status + "\",\"refund_status\":\"" + refund + "\",\"success_time\":\"" + time +
+                   "\",\"create_at\":\"" + time + "\",\"update_at\":\"" + time + "\",\"receiver_name\":\"张三\",\"receiver_tel\":\"13800000000\",\"province\":\"浙江省\"," +
+                   "\"city\":\"杭州市\",\"district\":\"西湖区\",\"address_detail\":\"文三路100号\",\"payment_total\":\"2990\",\"payment_express\":\"500\",\"payment_mall_discount\":\"0\"," +
+                   "\"ship_deadline\":\"" + time + "\",\"remark\":\"\",\"buyer_remark\":\"尽快发货\",\"goods_list\":[{\"goods_id\":\"G88\",\"goods_sku_id\":\"S881\",\"goods_name\":\"保温杯\"," +
+                   "\"goods_spec_desc\":\"白色\",\"goods_quantity\":\"1\",\"goods_unit_price\":\"2490\",\"out_goods_sn\":\"BWB-1\"}]}";
+        }
+
+        /// <summary>
+        /// 仅下载全部待发货订单: the shop's unshipped orders, as the download presenter starts it (GetOrderTotalResults does the download).
+        /// </summary>
+        private DownloadMessage DownloadUnshipped()
+        {
+            return ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetOrderTotalResults(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.NotDeliver.ToString()
+            });
+        }
+
+        private Bill_order Saved(string orderCode)
+        {
+            return _db.GetEntityListByWhere<Bill_order>("orderCode={0}", orderCode).Single();
+        }
+
+        /// <summary>
+        /// The services report through the shell's label on this thread: its messages are pumped while waiting.
+        /// </summary>
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void DownloadUnshipped_SavesTheShopsUnshippedOrdersInYuan_AndTheListShowsThem()
+        {
+            DownloadMessage message = DownloadUnshipped();
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(new[] { "MT1001", "MT1003" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            Bill_order order = Saved("MT1001");
+            Assert.Equal((int)OrderStateEnum.等待发货, order.State);
+            Assert.Equal("张三", order.Receivername);
+            Assert.Equal(29.9m, order.Payment);
+            Assert.Equal(5m, order.Postfee);
+            Assert.Equal("尽快发货", order.Buyermessage);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", "MT1001").Single();
+            Assert.Equal("保温杯", product.Productname);
+            Assert.Equal(24.9m, product.Price);
+            Assert.Equal(1, product.Nums);
+
+            // the list (all shops, every state) shows both, with its columns
+            OrderGridColumnAndDataEntity list = ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(0, -1, -1, "", -1, 0, 0, 1, -1, -1);
+            Assert.Equal(new[] { "MT1001", "MT1003" }, list.billOrderList.Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            Assert.Contains(list.billGridColumnList, c => c.Columncode == "orderCode");
+        }
+
+        [Fact]
+        public void AnOrderInAfterSale_IsSavedAsAnAfterSaleOrder()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+
+            Assert.Equal((int)OrderStateEnum.InRefund, Saved("MT1003").State);
+            Assert.Equal("售后订单", OrderStateGetter.GetGetOrderStateByState(Saved("MT1003").State));
+        }
+
+        [Fact]
+        public void Ship_SendsTheCarriersMengtuiNameAndTheTrackingNumberBeforeItsDash_AndMengtuiMarksTheOrderShipped()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            order.Logisticscompanyid = 4; // 中通快递
+            order.Logisticsno = "ZT7788-2";
+            Sys_shop shop = ToolServer.ShopData.GetShopById(_shopId);
+
+            string result = new MTApiService(ObjectGetter.GetService<IOrderListService>()).DealItem(shop, order);
+
+            Assert.Equal(string.Empty, result);
+            JToken shipped = JArray.Parse(_market.Read("mt", "orders")).Single(o => (string)o["order_id"] == "MT1001");
+            Assert.Equal("2", (string)shipped["process_status"]);
+            Assert.Equal("中通快递", (string)shipped["express_id"]);
+            Assert.Equal("ZT7788", (string)shipped["tracking_num"]);
+        }
+
+        [Fact]
+        public void Ship_WithACarrierMengtuiDoesNotKnow_SendsNothingAndSaysSo()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            order.Logisticscompanyid = 1; // EMS: no Mengtui row
+            order.Logisticsno = "EMS001";
+
+            string result = new MTApiService(ObjectGetter.GetService<IOrderListService>()).DealItem(ToolServer.ShopData.GetShopById(_shopId), order);
+
+            Assert.Contains("物流信息对应不上", result);
+            Assert.Equal("1", (string)JArray.Parse(_market.Read("mt", "orders")).Single(o => (string)o["order_id"] == "MT1001")["process_status"]);
+        }
+
+        [Fact]
+        public void SellerNote_IsSavedWithItsFlag_AndDelete_RemovesTheOrderWithItsProducts()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            IBatchEditSellerNoteService note = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            Bill_order edited = note.GetBillOrders(new[] { order.Id }).Single();
+            edited.Orderremark = "送小礼品";
+            edited.Orderremarkflag = 1;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            note.UpdateFinished += () => finished.Set();
+
+            note.Update(new List<Bill_order> { edited });
+
+            Pump(finished);
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(order.Id);
+            Assert.Equal("送小礼品", saved.Orderremark);
+            Assert.Equal(1, saved.Orderremarkflag);
+
+            ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new[] { order.Id });
+
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "MT1001"));
+            Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", "MT1001"));
+        }
+
+        [Fact]
+        public void Export_WritesTheChosenOrdersFieldsByTheirNames()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+
+            System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new[] { order.Id });
+
+            System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("MT1001", row["订单编号"]);
+            Assert.Equal("保温杯", row["商品名称"]);
+        }
+
+        public void Dispose()
+        {
+            _market.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
