@@ -3,7 +3,7 @@ using jalrero.VPHOrderPrint.IPresenter;
 using jalrero.VPHOrderPrint.View;
 using jalrero.VPHOrderPrint.IService;
 using jalrero.VPHOrderPrint.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.VPHOrderPrint.Presenter
 {

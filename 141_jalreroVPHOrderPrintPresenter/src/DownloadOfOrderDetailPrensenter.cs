@@ -10,7 +10,7 @@ using jalrero.VPHOrderPrint.DbEntity.ViewEntity;
 using jalrero.VPHOrderPrint.DbEntity;
 using jalrero.VPHOrderPrint.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool; using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.VPHOrderPrint.Presenter
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.VPHOrderPrint.DbEntity.ViewEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.VPHOrderPrint.IPresenter;
 using System.Collections;
 

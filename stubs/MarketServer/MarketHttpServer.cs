@@ -33,6 +33,7 @@ namespace MarketServer
             _platforms["ks"] = new Ks(data);
             _platforms["sms"] = new Sms(data);
             _platforms["mt"] = new Mengtui(data);
+            _platforms["vip"] = new Vipshop(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

@@ -29,6 +29,8 @@ namespace vipapis
             {
                 throw new GalriniaException("未设置网关地址");
             }
+            // the gateway address is moved to the marketplace stand-in (appSettings MarketServer.Url), keeping its path
+            appUrl = SdkSupport.MarketUrl.Of("vip", appUrl);
             string body = args.ToString(Formatting.None);
             var query = new Dictionary<string, string>();
             query["service"] = service;

@@ -125,9 +125,65 @@ namespace vipapis.delivery
         }
     }
 
-    /// <summary>DvdOrder：直发订单</summary>
+    /// <summary>DvdOrder：直发订单（订单号、状态码、下单时间、收货人与地址、金额与运费、备注，由唯品会订单工具的下载读取）</summary>
     public class DvdOrder
     {
+        [JsonProperty("order_id")]
+        private string order_id;
+
+        [JsonProperty("order_status")]
+        private int? order_status;
+
+        [JsonProperty("add_time")]
+        private string add_time;
+
+        [JsonProperty("buyer")]
+        private string buyer;
+
+        [JsonProperty("mobile")]
+        private string mobile;
+
+        [JsonProperty("tel")]
+        private string tel;
+
+        [JsonProperty("state")]
+        private string state;
+
+        [JsonProperty("city")]
+        private string city;
+
+        [JsonProperty("county")]
+        private string county;
+
+        [JsonProperty("address")]
+        private string address;
+
+        [JsonProperty("postcode")]
+        private string postcode;
+
+        [JsonProperty("amount")]
+        private string amount;
+
+        [JsonProperty("carriage")]
+        private string carriage;
+
+        [JsonProperty("remark")]
+        private string remark;
+
+        public string GetOrder_id() { return order_id; }
+        public int? GetOrder_status() { return order_status; }
+        public string GetAdd_time() { return add_time; }
+        public string GetBuyer() { return buyer; }
+        public string GetMobile() { return mobile; }
+        public string GetTel() { return tel; }
+        public string GetState() { return state; }
+        public string GetCity() { return city; }
+        public string GetCounty() { return county; }
+        public string GetAddress() { return address; }
+        public string GetPostcode() { return postcode; }
+        public string GetAmount() { return amount; }
+        public string GetCarriage() { return carriage; }
+        public string GetRemark() { return remark; }
     }
 
     /// <summary>Ship：一条发货信息</summary>

@@ -1,0 +1,64 @@
+// Reverser: this tool's copy of the Pinduoduo tool's common class of the same name (part 191); the Mengtui tool was made from that tool and its parts hold none.
+namespace jalrero.VPHOrderPrint.Common
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Reflection;
+
+    public class Reverser<T> : IComparer<T>
+    {
+        private Type type;
+        private ReverserInfo info;
+
+        public Reverser(Type type, string name, ReverserInfo.Direction direction)
+        {
+            this.type = type;
+            this.info.name = name;
+            if (direction != ReverserInfo.Direction.ASC)
+            {
+                this.info.direction = direction;
+            }
+        }
+
+        public Reverser(string className, string name, ReverserInfo.Direction direction)
+        {
+            try
+            {
+                this.type = Type.GetType(className, true);
+                this.info.name = name;
+                this.info.direction = direction;
+            }
+            catch (Exception exception)
+            {
+                throw new Exception(exception.Message);
+            }
+        }
+
+        public Reverser(T t, string name, ReverserInfo.Direction direction)
+        {
+            this.type = t.GetType();
+            this.info.name = name;
+            this.info.direction = direction;
+        }
+
+        int IComparer<T>.Compare(T t1, T t2)
+        {
+            object obj2 = this.type.InvokeMember(this.info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t1, null);
+            object obj3 = this.type.InvokeMember(this.info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t2, null);
+            if (this.info.direction != ReverserInfo.Direction.ASC)
+            {
+                this.Swap(ref obj2, ref obj3);
+            }
+            return new CaseInsensitiveComparer().Compare(obj2, obj3);
+        }
+
+        private void Swap(ref object x, ref object y)
+        {
+            object obj2 = null;
+            obj2 = x;
+            x = y;
+            y = obj2;
+        }
+    }
+}

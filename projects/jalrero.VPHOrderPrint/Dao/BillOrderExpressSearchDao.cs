@@ -1,0 +1,19 @@
+// BillOrderExpressSearchDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none.
+using jalrero.VPHOrderPrint.IDao;
+using jalrero.VPHOrderPrint.DbEntity;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.VPHOrderPrint.Dao
+{
+    public class BillOrderExpressSearchDao:CommonBaseDao,IBillOrderExpressSearchDao,IDaoBase
+    {
+        /// <summary>
+        /// Unlike the check dao, a null order throws here.
+        /// </summary>
+        public void UpdateLogisticsMessage(Bill_order order)
+        {
+            // Null keys are compared as empty strings.
+            base.Session.UpdateByWhere<Bill_order>(order, "logisticsNo={0} and orderCode={1}", new object[] { order.Logisticsno ?? string.Empty, order.Ordercode ?? string.Empty });
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// UserConfigDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none.
+using Renrafen.HC.Data;
+using Jalrero.OrderCommon.Common;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.Data;
+
+namespace jalrero.VPHOrderPrint.Dao
+{
+    /// <summary>
+    /// Thin data-access wrapper: both methods pass straight through to ToolServer.ConfigData, so
+    /// settings are addressed by group, section and key there.
+    /// </summary>
+    public class UserConfigDao:CommonBaseDao, jalrero.VPHOrderPrint.IDao.IUserConfigDao
+    {
+        /// <summary>
+        /// Returns defaultConfigValue when the stored setting is absent, as resolved by
+        /// ToolServer.ConfigData.
+        /// </summary>
+        public string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue)
+        {
+            return ToolServer.ConfigData.GetUserConfig(sectionGroup, section, configKey, defaultConfigValue);
+        }
+
+        public void SetUserConfig(string sectionGroup, string section, string configKey, string configValue)
+        {
+            ToolServer.ConfigData.SetUserConfig(sectionGroup, section, configKey, configValue);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// IBatchEditSellerNotePresenter: written from its implementer (BatchEditSellerNotePresenter.cs): its public members.
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using jalrero.VPHOrderPrint.DbEntity;
+using jalrero.VPHOrderPrint.IPresenter;
+using jalrero.VPHOrderPrint.IService;
+using jalrero.VPHOrderPrint.View;
+
+namespace jalrero.VPHOrderPrint.IPresenter
+{
+    public interface IBatchEditSellerNotePresenter
+    {
+        BatchEditSellerNoteView View { get; }
+        DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
+        void OnUpdateRemark(IList<Bill_order> billOrders);
+        void Stop();
+        Sys_shop GetSysShop(int shopId);
+        Image GetSysImg(int sysId);
+        bool UploadRemark(Bill_order billOrder);
+        void Dispose();
+    }
+}

@@ -1,0 +1,28 @@
+// IManageShortTitlePresenter: written from its implementer (ManageShortTitlePresenter.cs): its public members.
+using DevExpress.XtraEditors;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using jalrero.VPHOrderPrint.DbEntity;
+using jalrero.VPHOrderPrint.IPresenter;
+using jalrero.VPHOrderPrint.IService;
+using jalrero.VPHOrderPrint.View;
+
+namespace jalrero.VPHOrderPrint.IPresenter
+{
+    public interface IManageShortTitlePresenter
+    {
+        void Start();
+        IList<Bill_orderProduct> GetBillOrderProducts(int id, string code,out Dictionary<string,string>dicShop);
+        void DeleteOrder(int id);
+        void Update(Bill_orderProduct product);
+        void Update(Bill_orderProduct product, bool isDel);
+        void Dispose();
+        void DownloadItemList(IList<int> shopIds, string downloadType);
+        IList<Bill_itemShortName> GetItemList(string downloadType, string text, int shopId,int pageNum,int pageSize );
+        void UpdateItemShort(Bill_itemShortName itemShort);
+        IList<Bill_itemShortName> GetItemShortByCode(string code);
+        int GetItemListCount(string downloadType, string text, int shopId, int pageSize, out int orderCount);
+    }
+}

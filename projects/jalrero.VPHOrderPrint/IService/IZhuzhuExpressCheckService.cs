@@ -1,0 +1,23 @@
+// IZhuzhuExpressCheckService: written from its implementer (ZhuzhuExpressCheckService.cs): its public members.
+using Pdd.Api.Request;
+using Pdd.Api.Util.RPC;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Map;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System;
+using jalrero.VPHOrderPrint.DbEntity;
+using jalrero.VPHOrderPrint.IDao;
+using jalrero.VPHOrderPrint.IService;
+
+namespace jalrero.VPHOrderPrint.IService
+{
+    public interface IZhuzhuExpressCheckService
+    {
+        bool UpdateLogisticsNos(IList<string> LogisticsNos, string companyVale, string renrafenUserName, string zffs, string appid,ref string message);
+        IList<jalrero.VPHOrderPrint.DbEntity.ZhuzhuExpressMessageData> GetZhuzhuExpressData(Dictionary<string, IList<string>> dicOrder);
+    }
+}

@@ -1,0 +1,64 @@
+// Registers: the tool's registers (no part of this tool holds them): each dao, service and presenter of the tool with the interface it implements, as the other order tools' registers do; the download service also under its DownloadOrderSysTypeEnum name.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.VPHOrderPrint.Register
+{
+    /// <summary>
+    /// 注册此工具的数据访问、服务与控制器
+    /// </summary>
+    public class Registers : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.VPHOrderPrint.Dao.BackUpOrderDataDao>().As<jalrero.VPHOrderPrint.IDao.IBackUpOrderDataDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.VPHOrderPrint.IDao.IBatchDeleteOrderDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BatchDeleteOrderListDao>().As<jalrero.VPHOrderPrint.IDao.IBatchDeleteOrderListDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BatchEditSalerInfoDao>().As<jalrero.VPHOrderPrint.IDao.IBatchEditSalerInfoDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BatchEditSellerNoteDao>().As<jalrero.VPHOrderPrint.IDao.IBatchEditSellerNoteDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BatchSendItemDao>().As<jalrero.VPHOrderPrint.IDao.IBatchSendItemDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BatchTradeRateDao>().As<jalrero.VPHOrderPrint.IDao.IBatchTradeRateDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BillOfLoadingDao>().As<jalrero.VPHOrderPrint.IDao.IBillOfLoadingDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BillOrderExpressCheckDao>().As<jalrero.VPHOrderPrint.IDao.IBillOrderExpressCheckDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BillOrderExpressSearchDao>().As<jalrero.VPHOrderPrint.IDao.IBillOrderExpressSearchDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.VPHOrderPrint.IDao.IBillOrderSortSettingDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.VPHOrderPrint.IDao.IChooseDiffPeopleDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ChooseSalerDao>().As<jalrero.VPHOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.VPHOrderPrint.IDao.IColumnShowsSetDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.VPHOrderPrint.IDao.IDistrictScreeningDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.DownloadOfVPHOrderDetailDao>().As<jalrero.VPHOrderPrint.IDao.IDownloadOfVPHDetailDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.VPHOrderPrint.IDao.IDownloadDeleveryByShopDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ExportOrderDao>().As<jalrero.VPHOrderPrint.IDao.IExportOrderDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.VPHOrderPrint.IDao.IInvoiceTmpDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.JDWaybillDao>().As<jalrero.VPHOrderPrint.IDao.IJDWaybillDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.VPHOrderPrint.IDao.IManageDeleveryDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ManageShortTitleDao>().As<jalrero.VPHOrderPrint.IDao.IManageShortTitleDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.OrderListDao>().As<jalrero.VPHOrderPrint.IDao.IOrderListDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.OrdersPrintDao>().As<jalrero.VPHOrderPrint.IDao.IOrdersPrintDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.PrintSetDao>().As<jalrero.VPHOrderPrint.IDao.IPrintSetDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ShipTemplateDao>().As<jalrero.VPHOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ToolDao>().As<jalrero.VPHOrderPrint.IDao.IToolDao>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.UserConfigDao>().As<jalrero.VPHOrderPrint.IDao.IUserConfigDao>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BillOrderExpressCheckService>().As<jalrero.VPHOrderPrint.IService.IBillOrderExpressCheckService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BillOrderExpressSearchService>().As<jalrero.VPHOrderPrint.IService.IBillOrderExpressSearchService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BuyerMessageService>().As<jalrero.VPHOrderPrint.IService.IBuyerMessageService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ChooseDiffPeopleService>().As<jalrero.VPHOrderPrint.IService.IChooseDiffPeopleService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ChooseSalerService>().As<jalrero.VPHOrderPrint.IService.IChooseSalerService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ColumnShowsSetService>().As<jalrero.VPHOrderPrint.IService.IColumnShowsSetService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.DistrictScreeningService>().As<jalrero.VPHOrderPrint.IService.IDistrictScreeningService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.VPHOrderPrint.IService.IDownloadOfOrderDetailService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.DownloadOfVPHOrderDetailService>().As<jalrero.VPHOrderPrint.IService.IDownloadBaseService>().Named(jalrero.VPHOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.Untaobao.ToString());
+            builder.Register<jalrero.VPHOrderPrint.Service.ExportOrderService>().As<jalrero.VPHOrderPrint.IService.IExportOrderService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.GetGoodsPrintService>().As<jalrero.VPHOrderPrint.IService.IGetGoodsPrintService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ManageDeleveryService>().As<jalrero.VPHOrderPrint.IService.IManageDeleveryService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.VPHOrderPrint.IService.IOrdersPrintDeliveryService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.OrdersPrintLogisticsSingleService>().As<jalrero.VPHOrderPrint.IService.IOrdersPrintLogisticsSingleService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.PrintSetService>().As<jalrero.VPHOrderPrint.IService.IPrintSetService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ShipTemplateService>().As<jalrero.VPHOrderPrint.IService.IShipTemplateService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ToolService>().As<jalrero.VPHOrderPrint.IService.IToolService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBuyerMessagePresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IDistrictScreeningPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.VPHOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
+        }
+    }
+}

@@ -1,0 +1,195 @@
+// The small dialogs that this tool's OrderListPresenter opens and that no part of any order tool holds (PrintTipSetView, SetNumsCountShowView,
+// VerifyToolTipView, MissedOrderView, IsDeliveryOrdersView, BatchPageSizeSetView, SetBillOrderUnitView, OrderImportView, SearchMessageShow,
+// ShowNumsCountTip; and PddtipsView, OnlineCreateTipsView, PDDVerifyTokenView that its OrdersPrintPresenter opens), written from the presenter's calls in their plainest form: a caption, what the calls hand in or read back, OK/Cancel.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+using jalrero.VPHOrderPrint.DbEntity.ViewEntity;
+using jalrero.VPHOrderPrint.IPresenter;
+
+namespace jalrero.VPHOrderPrint.View
+{
+    /// <summary>
+    /// 对话框的共同外观：标题、提示文字、确定/取消
+    /// </summary>
+    public class PddDialogBase : XtraForm
+    {
+        protected Label lblMessage;
+
+        public PddDialogBase(string caption, string message, bool withCancel)
+        {
+            Text = caption;
+            ClientSize = new Size(380, 150);
+            StartPosition = FormStartPosition.CenterParent;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            lblMessage = new Label { Text = message, Location = new Point(15, 15), Size = new Size(350, 70) };
+            Controls.Add(lblMessage);
+            SimpleButton btnOk = new SimpleButton { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(withCancel ? 195 : 290, 110), Size = new Size(75, 25) };
+            Controls.Add(btnOk);
+            AcceptButton = btnOk;
+            if (withCancel)
+            {
+                SimpleButton btnCancel = new SimpleButton { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(290, 110), Size = new Size(75, 25) };
+                Controls.Add(btnCancel);
+                CancelButton = btnCancel;
+            }
+            Icon = ToolServer.ToolBoxIcon;
+        }
+    }
+
+    public class PrintTipSetView : PddDialogBase
+    {
+        public PrintTipSetView() : base("打印提示设置", "打印前提示：打印快递单、发货单前确认所选订单。", false) { }
+    }
+
+    public class SetNumsCountShowView : PddDialogBase
+    {
+        public SetNumsCountShowView() : base("订单量设置", string.Empty, false) { }
+
+        public void InitView()
+        {
+            lblMessage.Text = "当前订单量使用情况以网店订购的服务为准。";
+        }
+    }
+
+    public class ShowNumsCountTip : PddDialogBase
+    {
+        public ShowNumsCountTip() : base("订单量提示", "当前订单量使用情况以网店订购的服务为准。", false) { }
+    }
+
+    public class IsDeliveryOrdersView : PddDialogBase
+    {
+        public IsDeliveryOrdersView() : base("发送发货消息", "确定给所选订单的买家发送发货消息吗？", true) { }
+    }
+
+    public class BatchPageSizeSetView : PddDialogBase
+    {
+        public BatchPageSizeSetView() : base("批量打印设置", string.Empty, true) { }
+
+        public void InitView()
+        {
+            lblMessage.Text = "确定按当前的每页订单数批量打印吗？";
+        }
+    }
+
+    public class SetBillOrderUnitView : PddDialogBase
+    {
+        public SetBillOrderUnitView() : base("合并订单设置", string.Empty, false) { }
+
+        public void InitView()
+        {
+            lblMessage.Text = "同一买家、同一收货地址的待发货订单可以合并打印。";
+        }
+    }
+
+    public class OrderImportView : PddDialogBase
+    {
+        public IOrderListPresenter Presenter { get; private set; }
+
+        public OrderImportView() : base("导入订单", "导入订单", false) { }
+
+        public void InitView(IOrderListPresenter presenter)
+        {
+            Presenter = presenter;
+        }
+    }
+
+    public class SearchMessageShow : PddDialogBase
+    {
+        public SearchMessageShow() : base("合并订单提示", string.Empty, true) { }
+
+        public void InitView(string message, bool unite)
+        {
+            lblMessage.Text = (string.IsNullOrEmpty(message) ? string.Empty : message + Environment.NewLine) + (unite ? "有可以合并的订单，是否按合并订单显示？" : "是否显示全部订单？");
+        }
+    }
+
+    /// <summary>
+    /// 验证提示：点击“验证”时调用打开验证窗口的方法
+    /// </summary>
+    public class VerifyToolTipView : XtraForm
+    {
+        private Action<object[]> _open;
+
+        public VerifyToolTipView(bool isShowText)
+        {
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.Manual;
+            ShowInTaskbar = false;
+            ClientSize = new Size(220, 60);
+            Text = "验证";
+            LinkLabel link = new LinkLabel { Text = isShowText ? "收件人信息已加密，点击验证后查看" : "点击验证", Location = new Point(10, 20), AutoSize = true };
+            link.LinkClicked += delegate { if (_open != null) { _open(new object[0]); } Close(); };
+            Controls.Add(link);
+        }
+
+        public void SetViewMessage(Action<object[]> open)
+        {
+            _open = open;
+        }
+    }
+
+    /// <summary>
+    /// 漏单查询：选择打印批次、填写打印序号
+    /// </summary>
+    public class MissedOrderView : PddDialogBase
+    {
+        private ComboBox cmbBatchTime;
+        private TextBox txtPrintIndex;
+
+        public MissedOrderView() : base("漏单查询", string.Empty, true)
+        {
+            ClientSize = new Size(380, 150);
+            Controls.Add(new Label { Text = "打印批次", Location = new Point(15, 23), AutoSize = true });
+            cmbBatchTime = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(90, 20), Width = 270, DisplayMember = "Name", ValueMember = "Value" };
+            Controls.Add(cmbBatchTime);
+            Controls.Add(new Label { Text = "打印序号", Location = new Point(15, 63), AutoSize = true });
+            txtPrintIndex = new TextBox { Location = new Point(90, 60), Width = 270 };
+            Controls.Add(txtPrintIndex);
+            lblMessage.Visible = false;
+        }
+
+        public void InitalView(IList<Bean> printBatchTimes)
+        {
+            cmbBatchTime.DataSource = new List<Bean>(printBatchTimes ?? new List<Bean>());
+        }
+
+        public OrderMissedViewEntity GetAllCondition()
+        {
+            OrderMissedViewEntity entity = new OrderMissedViewEntity();
+            entity.printTime = DataConvert.ToString(cmbBatchTime.SelectedValue);
+            entity.printIndex = txtPrintIndex.Text.Trim();
+            return entity;
+        }
+    }
+
+    public class PddtipsView : PddDialogBase
+    {
+        public PddtipsView() : base("拼多多提示", string.Empty, false) { }
+    }
+
+    public class OnlineCreateTipsView : PddDialogBase
+    {
+        public OnlineCreateTipsView() : base("在线打印", "正在生成待发货数据，请稍候。", false) { }
+    }
+
+    /// <summary>
+    /// 拼多多验证页：显示要在浏览器中打开的验证地址
+    /// </summary>
+    public class PDDVerifyTokenView : PddDialogBase
+    {
+        public PDDVerifyTokenView() : base("拼多多验证", string.Empty, false) { }
+
+        public string url
+        {
+            get { return lblMessage.Text; }
+            set { lblMessage.Text = value; }
+        }
+    }
+}
