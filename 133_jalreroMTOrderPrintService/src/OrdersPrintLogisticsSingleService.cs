@@ -25,6 +25,15 @@ namespace jalrero.MTOrderPrint.Service
         private IPrintLogisticsBaseService _printLogisticsBaseService;
         private ICaiNiaoPrintSetService _caiNiaoPrintSetService;
 
+        public OrdersPrintLogisticsSingleService(IOrdersPrintDao ordersPrintDao, IPrintLogisticsBaseService printLogisticsBaseService, ICaiNiaoPrintSetService caiNiaoPrintSetService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printLogisticsBaseService = printLogisticsBaseService;
+            _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         void Report_FetchRecord()
         {
             _printLogisticsBaseService.ReportFetchRecord(Report, _dicPrintNoAndOrderList, _shipTemp);

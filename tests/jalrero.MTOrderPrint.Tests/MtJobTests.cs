@@ -229,6 +229,64 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.Equal("保温杯", row["商品名称"]);
         }
 
+        /// <summary>
+        /// A Grid++Report template of the order modules' folder (Tool/ORDERCOMMON/Report, where the print services load it by name) with the given fields.
+        /// </summary>
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        /// <summary>
+        /// The one file that a print job added to the program folder's Print/.
+        /// </summary>
+        private static string PrintedBy(Action job)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            job();
+            return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+        }
+
+        [Fact]
+        public void PrintDelivery_WritesTheDownloadedOrdersFields()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            WriteTemplate("萌推发货单", "receiverName", "ordernos", "itemName", "shopName");
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "打印机1", "萌推发货单"));
+
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("ordernos = MT1001", text);
+            Assert.Contains("itemName = 保温杯", text);
+        }
+
+        [Fact]
+        public void PrintExpressSlip_WritesTheReceiverOfTheDownloadedOrder()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            order.Logisticsprinter = "打印机2";
+            order.Logisticsprinttmpname = "萌推快递单";
+            WriteTemplate("萌推快递单", "receiverName", "receiverAddress");
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+            var template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Id = 1, ShipTemplateName = "萌推快递单", Width = 2300, Height = 1270 };
+            string message = string.Empty;
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(orders, template, false, null, ref message));
+
+            Assert.Contains("Printer: 打印机2", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("文三路100号", text);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -59,6 +59,8 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Service.OrderListService>().As<jalrero.MTOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.MTOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.MTOrderPrint.IService.IOrdersPrintDeliveryService>();
             builder.Register<jalrero.MTOrderPrint.Service.OrdersPrintLogisticsSingleService>().As<jalrero.MTOrderPrint.IService.IOrdersPrintLogisticsSingleService>();
+            builder.Register<jalrero.MTOrderPrint.Service.PrintDeleverBaseService>().As<jalrero.MTOrderPrint.IService.IPrintDeleverBaseService>();
+            builder.Register<jalrero.MTOrderPrint.Service.PrintLogisticsBaseService>().As<jalrero.MTOrderPrint.IService.IPrintLogisticsBaseService>();
             builder.Register<jalrero.MTOrderPrint.Service.PrintSetService>().As<jalrero.MTOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.MTOrderPrint.Service.ShipTemplateService>().As<jalrero.MTOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.MTOrderPrint.Service.ToolService>().As<jalrero.MTOrderPrint.IService.IToolService>();

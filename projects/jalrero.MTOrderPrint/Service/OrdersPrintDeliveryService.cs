@@ -1,4 +1,5 @@
 // OrdersPrintDeliveryService: this tool's copy of the Pinduoduo tool's service of the same name (part 146); the Mengtui tool was made from that tool and its parts hold none.
+// It is handed its dao, print service and report in its constructor, as the Kuaishou tool's own.
 using System.Collections.Generic;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
@@ -21,6 +22,14 @@ namespace jalrero.MTOrderPrint.Service
         /// Grid++Report callback that fills the report's rows from the batch stored in
         /// _dicPrintNoAndOrderList, so that field must be set before printing starts.
         /// </summary>
+        public OrdersPrintDeliveryService(IOrdersPrintDao ordersPrintDao, IPrintDeleverBaseService printDeleverBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printDeleverBaseService = printDeleverBaseService;
+            Report = new grproLib.GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         private void Report_FetchRecord()
         {
             _printDeleverBaseService.ReportFetchRecord(Report, _dicPrintNoAndOrderList);
