@@ -13,3 +13,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.MDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YZOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.MTOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.VPHOrderPrint.Tests")]
