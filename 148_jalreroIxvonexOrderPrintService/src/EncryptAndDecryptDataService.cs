@@ -9,7 +9,7 @@ using Renrafen.ToolBox.Tool.IService;
 using Renrafen.ToolBox;
 using Renrafen.ToolBox.Common;
 using jalrero.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 
 namespace jalrero.IxvonexOrderPrint.Service

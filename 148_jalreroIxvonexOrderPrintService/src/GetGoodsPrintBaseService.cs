@@ -4,7 +4,7 @@ using jalrero.IxvonexOrderPrint.Common;
 using jalrero.IxvonexOrderPrint.DbEntity;
 using jalrero.IxvonexOrderPrint.IService;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.IO;
 using grproLib;
 using jalrero.IxvonexOrderPrint.View;

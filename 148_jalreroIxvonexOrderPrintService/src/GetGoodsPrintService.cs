@@ -3,7 +3,7 @@ using jalrero.IxvonexOrderPrint.DbEntity;
 using Renrafen.CommonUtil;
 using jalrero.IxvonexOrderPrint.Common;
 using Renrafen.ToolBox.PrintPrinting;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using grproLib;
 using Renrafen.ToolBox;
 using jalrero.IxvonexOrderPrint.View;

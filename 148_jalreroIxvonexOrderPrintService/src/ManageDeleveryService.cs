@@ -3,7 +3,7 @@ using Renrafen.CommonUtil;
 using jalrero.IxvonexOrderPrint.IDao;
 using jalrero.IxvonexOrderPrint.DbEntity;
 using jalrero.IxvonexOrderPrint.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 using jalrero.IxvonexOrderPrint.Common;
 

@@ -21,6 +21,7 @@ using DalreTro.Domain;
 using jalrero.IxvonexOrderPrint.IService;
 using System.Data;
 using Jalrero.OrderCommon.Common;
+using GetResponse = jalrero.IxvonexOrderPrint.Common.GetResponse;
 
 namespace jalrero.IxvonexOrderPrint.Service
 {

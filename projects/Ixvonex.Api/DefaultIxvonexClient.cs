@@ -86,8 +86,14 @@ namespace Ixvonex.Api
 
         /// <summary>
         /// 网关地址把参数路径接在 /openapi/ 之后；转发服务（.ashx）把参数路径和转发密码放在查询串中。
+        /// 地址移到市场替身 MarketServer.Url 的 ixvonex/ 下（见 MarketUrl），路径与查询串不变。
         /// </summary>
         private string GetRequestUrl(string urlPath)
+        {
+            return MarketUrl.Of("ixvonex", GetVendorUrl(urlPath));
+        }
+
+        private string GetVendorUrl(string urlPath)
         {
             string url = serverUrl ?? string.Empty;
             if (url.IndexOf(".ashx", StringComparison.OrdinalIgnoreCase) >= 0)

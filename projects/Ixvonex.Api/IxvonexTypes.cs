@@ -342,6 +342,9 @@ namespace Ixvonex.Api
     {
         [XmlElement("Status")]
         public Status Status { get; set; }
+
+        [XmlElement("result")]
+        public OldOrderListResult Result { get; set; }
     }
 
     /// <summary>

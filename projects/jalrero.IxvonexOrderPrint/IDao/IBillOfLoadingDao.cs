@@ -1,0 +1,15 @@
+// IBillOfLoadingDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System;
+using jalrero.IxvonexOrderPrint.DbEntity;
+using jalrero.IxvonexOrderPrint.IDao;
+
+namespace jalrero.IxvonexOrderPrint.IDao
+{
+    public interface IBillOfLoadingDao
+    {
+        IList<Bill_orderProduct> GetBillProdect(string orderIds);
+    }
+}

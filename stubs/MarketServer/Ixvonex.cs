@@ -1,0 +1,212 @@
+// Stand-in for the 1688 open platform (阿里巴巴 and its 淘工厂 C2M channel), as the program reaches it through the vendor's forwarding handler: the seller's orders by status and time with paging, an order's detail, the offline-logistics send (发货), and the C2M orders' list, detail, receiver and send.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// The Ixvonex.Api client posts the request's fields with access_token, _aop_timestamp and _aop_signature to
+    /// …/DefaultIxvonexClientHandler.ashx (or …DefaultAliC2MClientHandler.ashx) with apiPath=param2/1/&lt;namespace&gt;/&lt;api name&gt;/&lt;app key&gt; in the query
+    /// (or to the gateway's /openapi/param2/1/…); the answer is {"Status":{"Code":"200"},"Responses":[{"Result":…}]}, and
+    /// {"Status":{"Code":&lt;code&gt;,"Message":…}} when refused. Times are the platform's yyyyMMddHHmmssfff+0800.
+    /// Data (ixvonex/): shops.json [{"memberId","loginId","access_token"}];
+    /// orders.json [1688 order details as ixvonex.trade.ec.getOrder.sellerView answers them: {"baseInfo":{"id","sellerID" (the shop's memberId),"status"
+    /// (waitbuyerpay, waitsellersend, waitbuyerreceive, success, cancel),"createTime","modifyTime","totalAmount","shippingFee","buyerLoginId",
+    /// "refundStatus","receiverInfo":{"toFullName","toMobile","toArea",…}},"productItems":[{"subItemID","name","price","quantity","skuID","status"}],
+    /// "nativeLogistics":{"province","city","area","address","contactPerson","mobile","logisticsItems":[…]}}];
+    /// c2morders.json [C2M orders as ixvonex.ascp.trade.sellerView.get answers them: {"sellerMemberId","baseInfo":{"orderId","status","gmtCreate",…},
+    /// "productItems":[…],"receiver":{"name","mobile","address",…}}].
+    /// </summary>
+    public class Ixvonex : Platform
+    {
+        private const string P = "ixvonex";
+        private const string TimeFormat = "yyyyMMddHHmmssfff";
+
+        public Ixvonex(DataStore data) : base(data)
+        {
+            Handlers["ixvonex.trade.ec.getOrderList.sellerView"] = OrderList;
+            Handlers["ixvonex.trade.getSellerOrderList"] = OrderList;
+            Handlers["ixvonex.trade.ec.getOrder.sellerView"] = OrderGet;
+            Handlers["ixvonex.logistics.OpDeliverySendOrder.offline"] = SendOffline;
+        }
+
+        /// <summary>
+        /// The api name: the last but one piece of apiPath (forwarding handler) or of the gateway path.
+        /// </summary>
+        public override string MethodOf(MarketCall call)
+        {
+            string apiPath = call.Form["apiPath"] ?? call.Path;
+            string[] pieces = apiPath.Trim('/').Split('/');
+            return pieces.Length >= 2 ? pieces[pieces.Length - 2] : apiPath;
+        }
+
+        public override string Error(MarketCall call, string code, string message)
+        {
+            return new JObject { ["Status"] = new JObject { ["Code"] = code, ["Message"] = message }, ["Success"] = false }.ToString();
+        }
+
+        private static string Ok(JObject result)
+        {
+            return new JObject
+            {
+                ["Status"] = new JObject { ["Code"] = "200", ["Message"] = "" },
+                ["Success"] = true,
+                ["Responses"] = new JArray { new JObject { ["Result"] = result } }
+            }.ToString();
+        }
+
+        /// <summary>
+        /// The shop whose access token the call carries; refused as the platform refuses an unknown token when there is none.
+        /// </summary>
+        private JObject Shop(MarketCall call)
+        {
+            string token = call.Form["access_token"];
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>().FirstOrDefault(s => !string.IsNullOrEmpty(token) && (string)s["access_token"] == token);
+            if (shop == null)
+            {
+                throw new MarketError("401", "Request need user authorized");
+            }
+            return shop;
+        }
+
+        internal static DateTime? TimeOf(string text)
+        {
+            DateTime time;
+            if (string.IsNullOrEmpty(text) || text.Length < TimeFormat.Length ||
+                !DateTime.TryParseExact(text.Substring(0, TimeFormat.Length), TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
+            {
+                return null;
+            }
+            return time;
+        }
+
+        internal static string TextOf(DateTime time)
+        {
+            return time.ToString(TimeFormat) + "+0800";
+        }
+
+        /// <summary>
+        /// Whether the value lies in [start, end]; an empty bound does not limit.
+        /// </summary>
+        internal static bool InSpan(string value, string start, string end)
+        {
+            DateTime? from = TimeOf(start), to = TimeOf(end), at = TimeOf(value);
+            if (from == null && to == null)
+            {
+                return true;
+            }
+            return at != null && (from == null || at >= from) && (to == null || at <= to);
+        }
+
+        /// <summary>
+        /// The shop's orders of the asked status and refund status whose create time (or, with no create span, modify time) lies in the span,
+        /// newest first, one page of pageSize (page counts from 1); totalRecord is the count of all that match.
+        /// </summary>
+        private string OrderList(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            string status = call.Form["orderStatus"];
+            string refund = call.Form["refundStatus"];
+            bool byCreate = !string.IsNullOrEmpty(call.Form["createStartTime"]) || !string.IsNullOrEmpty(call.Form["createEndTime"]);
+            List<JObject> found = Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .Where(o => (string)o["baseInfo"]?["sellerID"] == (string)shop["memberId"])
+                .Where(o => string.IsNullOrEmpty(status) || (string)o["baseInfo"]["status"] == status)
+                .Where(o => string.IsNullOrEmpty(refund) || (string)o["baseInfo"]["refundStatus"] == refund)
+                .Where(o => byCreate
+                    ? InSpan((string)o["baseInfo"]["createTime"], call.Form["createStartTime"], call.Form["createEndTime"])
+                    : InSpan((string)o["baseInfo"]["modifyTime"], call.Form["modifyStartTime"], call.Form["modifyEndTime"]))
+                .OrderByDescending(o => TimeOf((string)o["baseInfo"]["createTime"]))
+                .ToList();
+            int page, pageSize;
+            if (!int.TryParse(call.Form["page"], out page) || page < 1)
+            {
+                page = 1;
+            }
+            if (!int.TryParse(call.Form["pageSize"], out pageSize) || pageSize < 1)
+            {
+                pageSize = 20;
+            }
+            return Ok(new JObject
+            {
+                ["success"] = "true",
+                ["totalRecord"] = found.Count.ToString(),
+                ["result"] = new JArray(found.Skip((page - 1) * pageSize).Take(pageSize))
+            });
+        }
+
+        private JObject FindOrder(JObject shop, string orderId, out JArray orders)
+        {
+            orders = Data.Load<JArray>(P, "orders");
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["baseInfo"]?["id"] == orderId && (string)o["baseInfo"]["sellerID"] == (string)shop["memberId"]);
+            if (order == null)
+            {
+                throw new MarketError("500", "订单不存在: " + orderId);
+            }
+            return order;
+        }
+
+        private string OrderGet(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JArray orders;
+            return Ok(new JObject { ["success"] = "true", ["result"] = FindOrder(shop, call.Form["orderId"], out orders) });
+        }
+
+        /// <summary>
+        /// sendGoods [{"sourceId": order id, "sendGoodEntries":[{"sourceEntryId": sub-order id, "amount"}]}], extBody {"logisticsCompanyNo","logisticsBillNo"}:
+        /// an order waiting to be sent is marked sent to the buyer (waitbuyerreceive) with the waybill among its logistics items; any other is refused.
+        /// </summary>
+        private string SendOffline(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JArray goods = JArray.Parse(call.Form["sendGoods"] ?? "[]");
+            JObject ext = string.IsNullOrEmpty(call.Form["extBody"]) ? new JObject() : JObject.Parse(call.Form["extBody"]);
+            if (goods.Count == 0 || string.IsNullOrEmpty((string)ext["logisticsBillNo"]))
+            {
+                throw new MarketError("400", "发货单信息或运单号为空");
+            }
+            lock (Data.Sync)
+            {
+                JArray orders = null;
+                List<JObject> sent = new List<JObject>();
+                foreach (JObject good in goods.OfType<JObject>())
+                {
+                    JObject order = FindOrder(shop, (string)good["sourceId"], out orders);
+                    if ((string)order["baseInfo"]["status"] != "waitsellersend")
+                    {
+                        return Ok(new JObject { ["success"] = false, ["errorMessage"] = "订单状态不是等待卖家发货: " + (string)good["sourceId"] });
+                    }
+                    sent.Add(order);
+                }
+                orders = Data.Load<JArray>(P, "orders");
+                string now = TextOf(DateTime.Now);
+                string logisticsId = "LP" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                foreach (JObject good in goods.OfType<JObject>())
+                {
+                    JObject order = orders.OfType<JObject>().First(o => (string)o["baseInfo"]["id"] == (string)good["sourceId"]);
+                    order["baseInfo"]["status"] = "waitbuyerreceive";
+                    order["baseInfo"]["allDeliveredTime"] = now;
+                    order["baseInfo"]["modifyTime"] = now;
+                    JObject logistics = order["nativeLogistics"] as JObject ?? new JObject();
+                    JArray items = logistics["logisticsItems"] as JArray ?? new JArray();
+                    items.Add(new JObject
+                    {
+                        ["id"] = logisticsId,
+                        ["logisticsCompanyNo"] = ext["logisticsCompanyNo"],
+                        ["logisticsBillNo"] = ext["logisticsBillNo"],
+                        ["subItemIds"] = string.Join(",", (good["sendGoodEntries"] as JArray ?? new JArray()).Select(e => (string)e["sourceEntryId"])),
+                        ["status"] = "alreadysend",
+                        ["deliveredTime"] = now
+                    });
+                    logistics["logisticsItems"] = items;
+                    order["nativeLogistics"] = logistics;
+                }
+                Data.Save(P, "orders", orders);
+                return Ok(new JObject { ["success"] = true, ["logisticsId"] = logisticsId });
+            }
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using jalrero.IxvonexOrderPrint.Common;
+using jalrero.IxvonexOrderPrint.DbEntity;
+using jalrero.IxvonexOrderPrint.DbEntity.ViewEntity;
+using jalrero.IxvonexOrderPrint.IDao;
+using jalrero.IxvonexOrderPrint.IService;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.IxvonexOrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
+    /// makes (CommonData.Initial with DB/ixvonexorder.sql), for a 1688 shop (member M-1) of the shell, against the marketplace stand-in.
+    /// </summary>
+    public sealed class IxvonexJobTests : IDisposable
+    {
+        private const string Token = "ALI-TOKEN-1";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ixvonex-" + Guid.NewGuid().ToString("N"));
+        private readonly MarketSite _market = new MarketSite();
+        private readonly Session _db;
+        private readonly int _shopId;
+
+        private class IxvonexToolView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        public IxvonexJobTests()
+        {
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            Directory.CreateDirectory(_dir);
+            CommonData.Initial(new IxvonexToolView { Code = "IXVONEXORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "IXVONEXORDER");
+            _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 7;
+            shop.Name = "阿里一号";
+            shop.Username = "M-1";
+            shop.Authcode = RijndaelCrypt.EncryptTo(Token);
+            shop.R2_expires_in = DateTime.Now.AddDays(7);
+            shop.OrderDeadLine = DateTime.Now.AddDays(30);
+            Session shellDb = new Session();
+            shellDb.Insert(shop);
+            _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("username={0}", "M-1").Id;
+            _market.Put("ixvonex", "shops", "[{\"memberId\":\"M-1\",\"loginId\":\"阿里一号\",\"access_token\":\"" + Token + "\"}]");
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9002", "waitbuyerreceive", 20) + "," + Order("9003", "waitsellersend", 60 * 24 * 3) + "]");
+        }
+
+        private static string Order(string id, string status, int minutesAgo)
+        {
+            string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyyMMddHHmmssfff") + "+0800";
+            return "{\"baseInfo\":{\"id\":\"" + id + "\",\"sellerID\":\"M-1\",\"buyerLoginId\":\"买家" + id + "\",\"status\":\"" + status + "\",\"businessType\":\"cn\",\"createTime\":\"" + time +
+                   "\",\"modifyTime\":\"" + time + "\",\"payTime\":\"" + time + "\",\"totalAmount\":\"29.9\",\"shippingFee\":\"5\",\"sellerMemo\":\"尽快发货\",\"buyerContact\":{\"phone\":\"0571-1\",\"name\":\"张三\"}}," +
+                   "\"productItems\":[{\"subItemID\":\"" + id + "01\",\"name\":\"保温杯\",\"price\":\"24.9\",\"quantity\":\"1\",\"itemAmount\":\"24.9\",\"skuID\":\"88\",\"productID\":\"77\",\"cargoNumber\":\"BWB-1\",\"status\":\"" + status + "\"}]," +
+                   "\"nativeLogistics\":{\"province\":\"浙江省\",\"city\":\"杭州市\",\"area\":\"西湖区\",\"address\":\"文三路100号\",\"contactPerson\":\"张三\",\"mobile\":\"13800000000\",\"zip\":\"310000\"}," +
+                   "\"orderRateInfo\":{\"buyerRateStatus\":\"5\",\"sellerRateStatus\":\"5\"}}";
+        }
+
+        private DownloadMessage DownloadByCreateTime(string status)
+        {
+            return ObjectGetter.GetService<IDownloadOfOrderDetailService>().DownloadOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                State = status,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.Create.ToString()
+            });
+        }
+
+        /// <summary>
+        /// The services report through the shell's label on this thread: its messages are pumped while waiting.
+        /// </summary>
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void DownloadByCreateTime_SavesTheShopsOrdersOfTheAskedStatusInTheSpan_AndTheListShowsThemByState()
+        {
+            DownloadMessage message = DownloadByCreateTime("waitsellersend");
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("9001", order.Ordercode);
+            Assert.Equal((int)OrderStateEnum.waitsellersend, order.State);
+            Assert.Equal("张三", order.Receivername);
+            Assert.Equal("浙江省 杭州市 西湖区", order.Receiverdistrict);
+            Assert.Equal(29.9m, order.Payment);
+            Assert.Equal(5m, order.Postfee);
+            Assert.Equal(1, order.Billtype);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+            Assert.Equal("保温杯", product.Productname);
+            Assert.Equal("900101", product.ChildOrderCode);
+
+            // the list's 待发货 (0: state 1) shows it, its 已发货 (2: state 2) does not
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            OrderListSearchConditionEntity search = new OrderListSearchConditionEntity { shopId = 0, orderState = 0, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1 };
+            Assert.Equal(new[] { "9001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+            search.orderState = 2;
+            Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
+        }
+
+        [Fact]
+        public void Ship_SendsTheWaybillTo1688_WhichMarksTheOrderSent_AndTheOrderIsShippedHere()
+        {
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompanyid = 2;
+            order.Logisticsno = "STO0001";
+            _db.UpdateByKey(order);
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(new[] { order.Id }));
+
+            Pump(finished);
+            Assert.NotNull(result);
+            Assert.True(result.Single().Success, result.Single().Errors);
+            Assert.Equal((int)OrderStateEnum.waitbuyerreceive, _db.GetEntityByKey<Bill_order>(order.Id).State);
+            JToken sent = JArray.Parse(_market.Read("ixvonex", "orders")).Single(o => (string)o["baseInfo"]["id"] == "9001");
+            Assert.Equal("waitbuyerreceive", (string)sent["baseInfo"]["status"]);
+            Assert.Equal("STO0001", (string)sent["nativeLogistics"]["logisticsItems"][0]["logisticsBillNo"]);
+            Assert.Equal("900101", (string)sent["nativeLogistics"]["logisticsItems"][0]["subItemIds"]);
+        }
+
+        [Fact]
+        public void Ship_OfAnOrderThe1688SideHasSentAlready_FailsWithThePlatformsReason_AndTheOrderStaysUnshipped()
+        {
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticsno = "STO0002";
+            _db.UpdateByKey(order);
+            JArray orders = JArray.Parse(_market.Read("ixvonex", "orders"));
+            orders.Single(o => (string)o["baseInfo"]["id"] == "9001")["baseInfo"]["status"] = "waitbuyerreceive";
+            _market.Put("ixvonex", "orders", orders.ToString());
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(new[] { order.Id }));
+
+            Pump(finished);
+            Assert.False(result.Single().Success);
+            Assert.Contains("订单状态不是等待卖家发货", result.Single().Errors);
+            Assert.Equal((int)OrderStateEnum.waitsellersend, _db.GetEntityByKey<Bill_order>(order.Id).State);
+        }
+
+        [Fact]
+        public void Note_IsSavedWithTheOrder_AndKeptOverTheSellerMemoOnTheNextDownload_AndDelete_RemovesTheOrderWithItsProducts()
+        {
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("尽快发货", order.Orderremark);
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            Bill_order edited = list.GetOrder(order.Id);
+            edited.Orderremark = "送小礼品";
+
+            list.SaveOrderDetail(edited);
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+
+            Assert.Equal("送小礼品", _db.GetEntityByKey<Bill_order>(order.Id).Orderremark);
+
+            ObjectGetter.GetDao<IBatchDeleteOrderDao>().Delete(new[] { order.Id });
+
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+            Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("1=1"));
+        }
+
+        [Fact]
+        public void Export_WritesTheChosenOrdersFieldsByTheirNames()
+        {
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+
+            System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new[] { order.Id }, true);
+
+            System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("9001", row["订单编号"]);
+            Assert.Equal("等待卖家发货", row["订单状态"]);
+            Assert.Equal("保温杯", row["商品名称"]);
+        }
+
+        public void Dispose()
+        {
+            _market.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
