@@ -115,7 +115,7 @@ namespace DalreTro.Domain.Logistics
     public class QueryTraceResult
     {
         [XmlElement("logisticsTrace")]
-        public List<LogisticsTrace> DataList { get; set; }
+        public List<Ixvonex.Api.Domain.LogisticsTrace> DataList { get; set; }
 
         [XmlElement("success")]
         public bool Success { get; set; }
@@ -128,18 +128,6 @@ namespace DalreTro.Domain.Logistics
     }
 
     /// <summary>
-    /// 一个运单的跟踪信息。
-    /// </summary>
-    public class LogisticsTrace
-    {
-        [XmlElement("logisticsBillNo")]
-        public string LogisticsBillNo { get; set; }
-
-        [XmlElement("logisticsSteps")]
-        public List<LogisticsStep> LogisticsSteps { get; set; }
-    }
-
-    /// <summary>
     /// 跟踪信息中的一步。
     /// </summary>
     public class LogisticsStep
@@ -149,5 +137,20 @@ namespace DalreTro.Domain.Logistics
 
         [XmlElement("remark")]
         public string Remark { get; set; }
+    }
+}
+
+namespace Ixvonex.Api.Domain
+{
+    /// <summary>
+    /// 一个运单的跟踪信息（物流跟踪查询结果 QueryTraceResult 的一项，C2M 订单工具以此名读取）。
+    /// </summary>
+    public class LogisticsTrace
+    {
+        [XmlElement("logisticsBillNo")]
+        public string LogisticsBillNo { get; set; }
+
+        [XmlElement("logisticsSteps")]
+        public List<DalreTro.Domain.Logistics.LogisticsStep> LogisticsSteps { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace Ixvonex.Api
+namespace Ixvonex.Api.Domain
 {
     /// <summary>
     /// 旧版订单列表查询的结果。

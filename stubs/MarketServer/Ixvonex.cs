@@ -34,13 +34,14 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// The api name: the last but one piece of apiPath (forwarding handler) or of the gateway path.
+        /// The api name: the piece after param2/1/&lt;namespace&gt;/ in apiPath (forwarding handler) or in the gateway path.
         /// </summary>
         public override string MethodOf(MarketCall call)
         {
             string apiPath = call.Form["apiPath"] ?? call.Path;
-            string[] pieces = apiPath.Trim('/').Split('/');
-            return pieces.Length >= 2 ? pieces[pieces.Length - 2] : apiPath;
+            List<string> pieces = apiPath.Split('/').ToList();
+            int param = pieces.FindIndex(p => p.StartsWith("param"));
+            return param >= 0 && pieces.Count > param + 3 ? pieces[param + 3] : apiPath;
         }
 
         public override string Error(MarketCall call, string code, string message)

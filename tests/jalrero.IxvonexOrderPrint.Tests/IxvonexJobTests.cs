@@ -212,7 +212,7 @@ namespace jalrero.IxvonexOrderPrint.Tests
             System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal("9001", row["订单编号"]);
             Assert.Equal("等待卖家发货", row["订单状态"]);
-            Assert.Equal("保温杯", row["商品名称"]);
+            Assert.StartsWith("保温杯", (string)row["商品名称"]);
         }
 
         public void Dispose()

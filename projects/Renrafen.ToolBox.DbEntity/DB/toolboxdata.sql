@@ -177,6 +177,8 @@ INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, 
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('ELMORDER', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('DYDDORDER', '抖音厂家代发', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('DYDDORDER', 'JALRERO_TOOL', 0);
+INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('IXVONEXORDER', '阿里巴巴订单', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
+INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('IXVONEXORDER', 'JALRERO_TOOL', 0);
 -- Tools built into bin/Tool/ (installed with the program): their version row lets the shell run the tool's own database script.
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('BATCHDEL', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('ORDERPRINT', '1.00.01', NULL);
@@ -186,6 +188,7 @@ INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('JDORDER', '1.00.01
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('ORDERQUERY', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('DUPLICATE', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('IMPORTTOOL', '1.00.01', NULL);
+INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('IXVONEXORDER', '1.00.01', NULL);
 -- 网店平台（添加网店时可选）：id 为网店的系统ID（Sys_shop.Sysid），名称取自程序中各平台的系统ID与名称（SysEnum、网店设置）
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1, '淘宝', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (2, '拍拍', 0);

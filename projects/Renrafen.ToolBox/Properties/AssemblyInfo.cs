@@ -7,3 +7,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Renrafen.ToolBox.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.IxvonexOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.AliC2MOrderPrint.Tests")]

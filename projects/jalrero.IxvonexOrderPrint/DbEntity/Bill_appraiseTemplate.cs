@@ -1,4 +1,4 @@
-// Bill_appraiseTemplate: the KS tool's own copy of the order tools' Bill_appraiseTemplate (no KS part holds it), with the members the KS files use.
+// Bill_appraiseTemplate: this tool's own copy (after the Kuaishou tool's) of the order tools' Bill_appraiseTemplate (no part of this tool holds it), with the members this tool's files use.
 using System;
 using System.Data;
 using System.Collections.Generic;

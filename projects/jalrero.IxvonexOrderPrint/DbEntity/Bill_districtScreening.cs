@@ -1,4 +1,4 @@
-// Bill_districtScreening: the KS tool's own copy of the order tools' Bill_districtScreening (no KS part holds it), with the members the KS files use.
+// Bill_districtScreening: this tool's own copy (after the Kuaishou tool's) of the order tools' Bill_districtScreening (no part of this tool holds it), with the members this tool's files use.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_orderProduct: the KS tool's own copy of the order tools' Bill_orderProduct (no KS part holds it), with the members the KS files use.
+// Bill_orderProduct: this tool's own copy (after the Kuaishou tool's) of the order tools' Bill_orderProduct (no part of this tool holds it), with the members this tool's files use.
 using Renrafen.CommonUtil;
 
 using System;

@@ -1,4 +1,4 @@
-// ExpressMessageData: the KS tool's own copy of the order tools' ExpressMessageData (no KS part holds it), with the members the KS files use.
+// ExpressMessageData: this tool's own copy (after the Kuaishou tool's) of the order tools' ExpressMessageData (no part of this tool holds it), with the members this tool's files use.
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
 

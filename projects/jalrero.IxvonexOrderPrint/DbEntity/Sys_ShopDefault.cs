@@ -1,4 +1,4 @@
-// Sys_ShopDefault: the KS tool's own copy of the order tools' Sys_ShopDefault (no KS part holds it), with the members the KS files use.
+// Sys_ShopDefault: this tool's own copy (after the Kuaishou tool's) of the order tools' Sys_ShopDefault (no part of this tool holds it), with the members this tool's files use.
 using Renrafen.CommonUtil;
 
 using System;

@@ -1,4 +1,4 @@
-// ZhuzhuExpressMessageData: the KS tool's own copy of the order tools' ZhuzhuExpressMessageData (no KS part holds it), with the members the KS files use.
+// ZhuzhuExpressMessageData: this tool's own copy (after the Kuaishou tool's) of the order tools' ZhuzhuExpressMessageData (no part of this tool holds it), with the members this tool's files use.
 namespace jalrero.IxvonexOrderPrint.DbEntity
 {
     /// <summary>

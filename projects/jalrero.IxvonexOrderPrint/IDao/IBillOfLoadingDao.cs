@@ -1,4 +1,4 @@
-// IBillOfLoadingDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+// IBillOfLoadingDao: the dao interface its callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it or its implementation.
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// IShipTemplateDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+// IShipTemplateDao: the dao interface its callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it or its implementation.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.Dao;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;

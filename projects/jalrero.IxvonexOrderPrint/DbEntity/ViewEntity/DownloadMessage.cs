@@ -1,4 +1,4 @@
-// DownloadMessage: the KS tool's own copy of the order tools' DownloadMessage (no KS part holds it), with the members the KS files use.
+// DownloadMessage: this tool's own copy (after the Kuaishou tool's) of the order tools' DownloadMessage (no part of this tool holds it), with the members this tool's files use.
 namespace jalrero.IxvonexOrderPrint.DbEntity.ViewEntity
 {
     /// <summary>

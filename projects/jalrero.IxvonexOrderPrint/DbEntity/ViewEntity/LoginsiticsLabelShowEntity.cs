@@ -1,4 +1,4 @@
-// LoginsiticsLabelShowEntity: the KS tool's own copy of the order tools' LoginsiticsLabelShowEntity (no KS part holds it), with the members the KS files use.
+// LoginsiticsLabelShowEntity: this tool's own copy (after the Kuaishou tool's) of the order tools' LoginsiticsLabelShowEntity (no part of this tool holds it), with the members this tool's files use.
 namespace jalrero.IxvonexOrderPrint.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// OrderConditionEntity: the KS tool's own copy of the order tools' OrderConditionEntity (no KS part holds it), with the members the KS files use.
+// OrderConditionEntity: this tool's own copy (after the Kuaishou tool's) of the order tools' OrderConditionEntity (no part of this tool holds it), with the members this tool's files use.
 using System;
 using jalrero.OrderPrint.DbEntity;
 

@@ -1,4 +1,4 @@
-// OrderGridColumnAndDataEntity: the KS tool's own copy of the order tools' OrderGridColumnAndDataEntity (no KS part holds it), with the members the KS files use.
+// OrderGridColumnAndDataEntity: this tool's own copy (after the Kuaishou tool's) of the order tools' OrderGridColumnAndDataEntity (no part of this tool holds it), with the members this tool's files use.
 using System.Collections.Generic;
 
 namespace jalrero.IxvonexOrderPrint.DbEntity.ViewEntity

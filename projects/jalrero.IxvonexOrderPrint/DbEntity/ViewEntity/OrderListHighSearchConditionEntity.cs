@@ -1,4 +1,4 @@
-// OrderListHighSearchConditionEntity: the KS tool's own copy of the order tools' OrderListHighSearchConditionEntity (no KS part holds it), with the members the KS files use.
+// OrderListHighSearchConditionEntity: this tool's own copy (after the Kuaishou tool's) of the order tools' OrderListHighSearchConditionEntity (no part of this tool holds it), with the members this tool's files use.
 using System;
 
 namespace jalrero.IxvonexOrderPrint.DbEntity.ViewEntity

@@ -1,4 +1,4 @@
-// OrderListSearchConditionEntity: the KS tool's own copy of the order tools' OrderListSearchConditionEntity (no KS part holds it), with the members the KS files use.
+// OrderListSearchConditionEntity: this tool's own copy (after the Kuaishou tool's) of the order tools' OrderListSearchConditionEntity (no part of this tool holds it), with the members this tool's files use.
 using System;
 using System.Collections.Generic;
 
