@@ -13,7 +13,7 @@ using IBatchSendItemService = jalrero.AliC2MOrderPrint.IService.IBatchSendItemSe
 using System.Threading;
 using IOrderListService = jalrero.AliC2MOrderPrint.IService.IOrderListService;
 using IBatchSendSubItemDao = jalrero.AliC2MOrderPrint.IDao.IBatchSendSubItemDao;
-using IBatchSendSubItemService = jalrero.AliC2MOrderPrint.IService.IBatchSendSubItemService;
+using IBatchSendSubItemService = jalrero.AliC2MOrderPrint.IService.IBatchSendSubItemServer;
 using Jalrero.OrderCommon.DzmdInfo;
 using jalrero.DbEntity;
 using Newtonsoft.Json;

@@ -1289,8 +1289,8 @@ namespace jalrero.AliC2MOrderPrint.Dao
             #endregion
             #region 数据源
             // Only the where text is passed, with no page size, so every matching row is returned.
-            IList<Bill_order> orderlist = Session.GetEntityListByWhere<Bill_order>(whereSql, new object[0], true);
-            return orderlist;
+            IList<Bill_order> orderList = Session.GetEntityListByWhere<Bill_order>(whereSql, new object[0], true);
+            return orderList;
             #endregion
             #endregion
         }

@@ -17,8 +17,9 @@ namespace MarketServer
     /// (waitbuyerpay, waitsellersend, waitbuyerreceive, success, cancel),"createTime","modifyTime","totalAmount","shippingFee","buyerLoginId",
     /// "refundStatus","receiverInfo":{"toFullName","toMobile","toArea",…}},"productItems":[{"subItemID","name","price","quantity","skuID","status"}],
     /// "nativeLogistics":{"province","city","area","address","contactPerson","mobile","logisticsItems":[…]}}];
-    /// c2morders.json [C2M orders as ixvonex.ascp.trade.sellerView.get answers them: {"sellerMemberId","baseInfo":{"orderId","status","gmtCreate",…},
-    /// "productItems":[…],"receiver":{"name","mobile","address",…}}].
+    /// c2morders.json [C2M (淘工厂) orders as ixvonex.ascp.trade.sellerView.get answers them, with the shop's memberId beside:
+    /// {"sellerMemberId","baseInfo":{"id","status" (as above),"createTime","modifyTime","totalAmount","shippingFee","buyerContact":{"name","mobile","address",…}},
+    /// "productItems":[{"subItemID","name","price","quantity","status"}]}].
     /// </summary>
     public class Ixvonex : Platform
     {
@@ -31,6 +32,9 @@ namespace MarketServer
             Handlers["ixvonex.trade.getSellerOrderList"] = OrderList;
             Handlers["ixvonex.trade.ec.getOrder.sellerView"] = OrderGet;
             Handlers["ixvonex.logistics.OpDeliverySendOrder.offline"] = SendOffline;
+            Handlers["ixvonex.ascp.trade.sellerView.getList"] = C2MOrderList;
+            Handlers["ixvonex.ascp.trade.sellerView.get"] = C2MOrderGet;
+            Handlers["ixvonex.ascp.delivery.offline"] = C2MDeliveryOffline;
         }
 
         /// <summary>
@@ -207,6 +211,90 @@ namespace MarketServer
                 }
                 Data.Save(P, "orders", orders);
                 return Ok(new JObject { ["success"] = true, ["logisticsId"] = logisticsId });
+            }
+        }
+            private JObject FindC2MOrder(JArray orders, JObject shop, string orderId)
+        {
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["baseInfo"]?["id"] == orderId && (string)o["sellerMemberId"] == (string)shop["memberId"]);
+            if (order == null)
+            {
+                throw new MarketError("500", "订单不存在: " + orderId);
+            }
+            return order;
+        }
+
+        /// <summary>
+        /// The shop's C2M orders of the asked status whose modify time lies in the span, newest first, one page; totalRecord counts all that match.
+        /// </summary>
+        private string C2MOrderList(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            string status = call.Form["orderStatus"];
+            List<JObject> found = Data.Load<JArray>(P, "c2morders").OfType<JObject>()
+                .Where(o => (string)o["sellerMemberId"] == (string)shop["memberId"])
+                .Where(o => string.IsNullOrEmpty(status) || (string)o["baseInfo"]["status"] == status)
+                .Where(o => InSpan((string)o["baseInfo"]["modifyTime"], call.Form["modifyStartTime"], call.Form["modifyEndTime"]))
+                .OrderByDescending(o => TimeOf((string)o["baseInfo"]["modifyTime"]))
+                .ToList();
+            int page, pageSize;
+            if (!int.TryParse(call.Form["page"], out page) || page < 1)
+            {
+                page = 1;
+            }
+            if (!int.TryParse(call.Form["pageSize"], out pageSize) || pageSize < 1)
+            {
+                pageSize = 20;
+            }
+            JArray result = new JArray();
+            foreach (JObject order in found.Skip((page - 1) * pageSize).Take(pageSize))
+            {
+                JObject item = (JObject)order.DeepClone();
+                item.Remove("sellerMemberId");
+                result.Add(item);
+            }
+            return Ok(new JObject { ["totalRecord"] = found.Count, ["result"] = result });
+        }
+
+        private string C2MOrderGet(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject item = (JObject)FindC2MOrder(Data.Load<JArray>(P, "c2morders"), shop, call.Form["orderId"]).DeepClone();
+            item.Remove("sellerMemberId");
+            return Ok(new JObject { ["totalRecord"] = 1, ["result"] = item });
+        }
+
+        /// <summary>
+        /// sourceId (the order), cpCode and mailNo (the courier and waybill), sendGoodEntries [{"sourceEntryId","amount"}]: a C2M order waiting to be
+        /// sent is marked sent to the buyer (waitbuyerreceive) with the waybill; any other is refused (success "false" with the reason).
+        /// </summary>
+        private string C2MDeliveryOffline(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            if (string.IsNullOrEmpty(call.Form["mailNo"]))
+            {
+                throw new MarketError("400", "运单号为空");
+            }
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "c2morders");
+                JObject order = FindC2MOrder(orders, shop, call.Form["sourceId"]);
+                if ((string)order["baseInfo"]["status"] != "waitsellersend")
+                {
+                    return Ok(new JObject { ["success"] = "false", ["errorMessage"] = "订单状态不是等待卖家发货: " + call.Form["sourceId"] });
+                }
+                string now = TextOf(DateTime.Now);
+                order["baseInfo"]["status"] = "waitbuyerreceive";
+                order["baseInfo"]["allDeliveredTime"] = now;
+                order["baseInfo"]["modifyTime"] = now;
+                JArray entries = JArray.Parse(string.IsNullOrEmpty(call.Form["sendGoodEntries"]) ? "[]" : call.Form["sendGoodEntries"]);
+                order["logistics"] = new JObject
+                {
+                    ["cpCode"] = call.Form["cpCode"],
+                    ["mailNo"] = call.Form["mailNo"],
+                    ["subItemIds"] = string.Join(",", entries.Select(e => (string)e["sourceEntryId"]))
+                };
+                Data.Save(P, "c2morders", orders);
+                return Ok(new JObject { ["success"] = "true" });
             }
         }
     }

@@ -1,0 +1,46 @@
+// OrderStateGetter / LogisticsTypeGetter: the texts of this tool's order states (OrderStateEnum) and sending kinds (LogisticsTypeEnum) that the
+// order list, the high search and the export show; no part of this tool holds them, written from those callers and the enums' own comments.
+namespace jalrero.AliC2MOrderPrint.DbEntity
+{
+    public class OrderStateGetter
+    {
+        public static string GetGetOrderStateByEnum(OrderStateEnum orderState)
+        {
+            return GetGetOrderStateByState((int)orderState);
+        }
+
+        /// <summary>
+        /// 订单状态名称（未定义的状态为空）
+        /// </summary>
+        public static string GetGetOrderStateByState(int orderState)
+        {
+            switch ((OrderStateEnum)orderState)
+            {
+                case OrderStateEnum.waitbuyerpay: return "等待买家付款";
+                case OrderStateEnum.Init: return "新订单";
+                case OrderStateEnum.Send: return "已发货";
+                case OrderStateEnum.success: return "交易成功";
+                case OrderStateEnum.cancel: return "交易关闭";
+                case OrderStateEnum.InventoryLock: return "已产生售后";
+                case OrderStateEnum.Exception: return "异常";
+                case OrderStateEnum.flawOrder: return "缺货";
+                case OrderStateEnum.Lock: return "已锁定";
+            }
+            return "";
+        }
+    }
+
+    public class LogisticsTypeGetter
+    {
+        public static string GetLogisticsType(int type)
+        {
+            switch ((LogisticsTypeEnum)type)
+            {
+                case LogisticsTypeEnum.DummySend: return "虚拟发送";
+                case LogisticsTypeEnum.OnlineSend: return "在线发送";
+                case LogisticsTypeEnum.LimitSend: return "受限发送";
+            }
+            return "线下发送";
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// OrderAndProductDetailEntity: this tool's own copy (after the Kuaishou tool's) of the order tools' OrderAndProductDetailEntity (no part of this tool holds it), with the members this tool's files use.
+using System.Collections.Generic;
+
+namespace jalrero.AliC2MOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// One order with its product lines; exposed as public fields, so both may be null unless the
+    /// producer sets them.
+    /// </summary>
+    public class OrderAndProductDetailEntity
+    {
+        /// <summary>
+        /// 订单
+        /// </summary>
+        public Bill_order billOrder;
+
+        /// <summary>
+        /// 订单商品列表
+        /// </summary>
+        public IList<Bill_orderProduct> billOrderProductList;
+    }
+}
