@@ -18,8 +18,8 @@ namespace MarketServer
     /// "refundStatus","receiverInfo":{"toFullName","toMobile","toArea",…}},"productItems":[{"subItemID","name","price","quantity","skuID","status"}],
     /// "nativeLogistics":{"province","city","area","address","contactPerson","mobile","logisticsItems":[…]}}];
     /// c2morders.json [C2M (淘工厂) orders as ixvonex.ascp.trade.sellerView.get answers them, with the shop's memberId beside:
-    /// {"sellerMemberId","baseInfo":{"id","status" (as above),"createTime","modifyTime","totalAmount","shippingFee","buyerContact":{"name","mobile","address",…}},
-    /// "productItems":[{"subItemID","name","price","quantity","status"}]}].
+    /// {"sellerMemberId","baseInfo":{"id","status" (as above),"createTime","modifyTime","totalAmount","shippingFee" (fen),"buyerContact":{"name","mobile","address",…}},
+    /// "productItems":[{"subItemID","name","itemAmount" (fen),"quantity","status"}]}].
     /// </summary>
     public class Ixvonex : Platform
     {

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using jalrero.AliC2MOrderPrint.Common;
+using jalrero.AliC2MOrderPrint.DbEntity;
+using jalrero.AliC2MOrderPrint.DbEntity.ViewEntity;
+using jalrero.AliC2MOrderPrint.IDao;
+using jalrero.AliC2MOrderPrint.IService;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.AliC2MOrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
+    /// makes (CommonData.Initial with DB/c2morder.sql), for a 1688 C2M (淘工厂) shop (member M-1) of the shell, against the marketplace stand-in.
+    /// </summary>
+    public sealed class C2MJobTests : IDisposable
+    {
+        private const string Token = "C2M-TOKEN-1";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "c2m-" + Guid.NewGuid().ToString("N"));
+        private readonly MarketSite _market = new MarketSite();
+        private readonly Session _db;
+        private readonly int _shopId;
+
+        private class C2MToolView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        public C2MJobTests()
+        {
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            Directory.CreateDirectory(_dir);
+            CommonData.Initial(new C2MToolView { Code = "C2MORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "C2MORDER");
+            _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 51;
+            shop.Name = "淘工厂一号";
+            shop.Username = "M-1";
+            shop.Authcode = RijndaelCrypt.EncryptTo(Token);
+            shop.R2_expires_in = DateTime.Now.AddDays(7);
+            shop.OrderDeadLine = DateTime.Now.AddDays(30);
+            Session shellDb = new Session();
+            shellDb.Insert(shop);
+            _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("username={0}", "M-1").Id;
+            _market.Put("ixvonex", "shops", "[{\"memberId\":\"M-1\",\"loginId\":\"阿里一号\",\"access_token\":\"" + Token + "\"}]");
+            _market.Put("ixvonex", "c2morders", "[" + Order("7001", "waitsellersend", 30) + "," + Order("7002", "waitbuyerreceive", 20) + "," + Order("7003", "waitsellersend", 60 * 24 * 3) + "]");
+        }
+
+        private static string Order(string id, string status, int minutesAgo)
+        {
+            string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyyMMddHHmmssfff") + "+0800";
+            return "{\"sellerMemberId\":\"M-1\",\"baseInfo\":{\"id\":\"" + id + "\",\"status\":\"" + status + "\",\"createTime\":\"" + time + "\",\"modifyTime\":\"" + time + "\",\"payTime\":\"" + time +
+                   "\",\"totalAmount\":\"3990\",\"shippingFee\":\"0\",\"remark\":\"工厂直发\",\"buyerContact\":{\"name\":\"李四\",\"mobile\":\"13900000000\",\"province\":\"广东省\",\"city\":\"广州市\",\"area\":\"天河区\",\"address\":\"体育西路1号\",\"zip\":\"510000\"}}," +
+                   "\"productItems\":[{\"subItemID\":\"" + id + "01\",\"name\":\"帆布包\",\"itemAmount\":\"3990\",\"quantity\":\"1\",\"skuID\":\"66\",\"cargoNumber\":\"FBB-1\",\"status\":\"" + status + "\"}]}";
+        }
+
+        /// <summary>
+        /// The download of the dialog's 按修改时间 choice: the shop's orders of the state modified in the last day (amounts in fen).
+        /// </summary>
+        private DownloadMessage DownloadByModifyTime(string status)
+        {
+            return ObjectGetter.GetService<IDownloadOfOrderDetailService>().DownloadOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                State = status,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.Update.ToString()
+            });
+        }
+
+        /// <summary>
+        /// The services report through the shell's label on this thread: its messages are pumped while waiting.
+        /// </summary>
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void DownloadByModifyTime_SavesTheShopsOrdersOfTheAskedStatusInTheSpan_AndTheListShowsThemByState()
+        {
+            DownloadMessage message = DownloadByModifyTime("waitsellersend");
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("7001", order.Ordercode);
+            Assert.Equal((int)OrderStateEnum.Init, order.State);
+            Assert.Equal("李四", order.Receivername);
+            Assert.Equal(39.9m, order.Payment);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+            Assert.Equal("帆布包", product.Productname);
+            Assert.Equal("700101", product.ChildOrderCode);
+
+            // the list's 待发货 (0: state 1) shows it, its 已发货 (2: state 2) does not
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            OrderListSearchConditionEntity search = new OrderListSearchConditionEntity { shopId = 0, orderState = 0, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1 };
+            Assert.Equal(new[] { "7001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+            search.orderState = 2;
+            Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
+        }
+
+        [Fact]
+        public void Ship_SendsTheWaybillToC2M_WhichMarksTheOrderSent_AndTheOrderIsShippedHere()
+        {
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompanyid = 2;
+            order.Logisticsno = "YTO0001";
+            _db.UpdateByKey(order);
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(new[] { order.Id }));
+
+            Pump(finished);
+            Assert.NotNull(result);
+            Assert.True(result.Single().Success, result.Single().Errors);
+            Assert.Equal((int)OrderStateEnum.Send, _db.GetEntityByKey<Bill_order>(order.Id).State);
+            JToken sent = JArray.Parse(_market.Read("ixvonex", "c2morders")).Single(o => (string)o["baseInfo"]["id"] == "7001");
+            Assert.Equal("waitbuyerreceive", (string)sent["baseInfo"]["status"]);
+            Assert.Equal("YTO0001", (string)sent["logistics"]["mailNo"]);
+            Assert.Equal("700101", (string)sent["logistics"]["subItemIds"]);
+        }
+
+        [Fact]
+        public void SplitShip_OfAnOrderTheC2MSideHasSentAlready_FailsWithThePlatformsReason_AndTheOrderStaysUnshipped()
+        {
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticsno = "YTO0002";
+            _db.UpdateByKey(order);
+            JArray orders = JArray.Parse(_market.Read("ixvonex", "c2morders"));
+            orders.Single(o => (string)o["baseInfo"]["id"] == "7001")["baseInfo"]["status"] = "waitbuyerreceive";
+            _market.Put("ixvonex", "c2morders", orders.ToString());
+            IBatchSendSubItemServer ship = ObjectGetter.GetService<IBatchSendSubItemServer>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(new List<Bill_order> { _db.GetEntityByKey<Bill_order>(order.Id) });
+
+            Pump(finished);
+            Assert.False(result.Single().Success);
+            Assert.Contains("订单状态不是等待卖家发货", result.Single().Errors);
+            Assert.Equal((int)OrderStateEnum.Init, _db.GetEntityByKey<Bill_order>(order.Id).State);
+        }
+
+        public void Dispose()
+        {
+            _market.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
