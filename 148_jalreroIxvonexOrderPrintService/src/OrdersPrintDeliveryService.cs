@@ -36,6 +36,14 @@ namespace jalrero.IxvonexOrderPrint.Service
         //打印发货单服务层对象
         private IPrintDeleverBaseService _printDeleverBaseService;
 
+        public OrdersPrintDeliveryService(IOrdersPrintDao ordersPrintDao, IPrintDeleverBaseService printDeleverBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printDeleverBaseService = printDeleverBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         // 绑定报表数据
         private void Report_FetchRecord()
         {
