@@ -215,6 +215,37 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.StartsWith("保温杯", (string)row["商品名称"]);
         }
 
+        /// <summary>
+        /// A Grid++Report template of the order modules' folder (Tool/ORDERCOMMON/Report, where the print services load it by name) with the given fields.
+        /// </summary>
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        [Fact]
+        public void PrintDelivery_WritesTheDownloadedOrdersFields()
+        {
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            WriteTemplate("阿里发货单", "receiverName", "ordernos", "itemName", "shopName");
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+
+            ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "打印机1", "阿里发货单");
+
+            string text = File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("ordernos = 9001", text);
+            Assert.Contains("itemName = 保温杯", text);
+            Assert.Contains("shopName = 阿里一号", text);
+        }
+
         public void Dispose()
         {
             _market.Dispose();
