@@ -1,4 +1,4 @@
-// Stand-in for the 1688 open platform (阿里巴巴 and its 淘工厂 C2M channel), as the program reaches it through the vendor's forwarding handler: the seller's orders by status and time with paging, an order's detail, the offline-logistics send (发货), and the C2M orders' list, detail, receiver and send.
+// Stand-in for the 1688 open platform (阿里巴巴 and its 淘工厂 C2M channel), as the program reaches it through the vendor's forwarding handler: the seller's orders by status and time with paging, an order's detail and waybills, the offline-logistics send (发货), and the C2M orders' list, detail, receiver and send.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,6 +31,7 @@ namespace MarketServer
             Handlers["ixvonex.trade.ec.getOrderList.sellerView"] = OrderList;
             Handlers["ixvonex.trade.getSellerOrderList"] = OrderList;
             Handlers["ixvonex.trade.ec.getOrder.sellerView"] = OrderGet;
+            Handlers["ixvonex.trade.ec.getLogisticsInfos.sellerView"] = LogisticsInfos;
             Handlers["ixvonex.logistics.OpDeliverySendOrder.offline"] = SendOffline;
             Handlers["ixvonex.ascp.trade.sellerView.getList"] = C2MOrderList;
             Handlers["ixvonex.ascp.trade.sellerView.get"] = C2MOrderGet;
@@ -158,6 +159,30 @@ namespace MarketServer
             JObject shop = Shop(call);
             JArray orders;
             return Ok(new JObject { ["success"] = "true", ["result"] = FindOrder(shop, call.Form["orderId"], out orders) });
+        }
+
+        /// <summary>
+        /// The waybills of an order: its logistics items (as the send keeps them) with the sub-orders they carry.
+        /// </summary>
+        private string LogisticsInfos(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JArray orders;
+            JObject order = FindOrder(shop, call.Form["orderId"], out orders);
+            JArray result = new JArray();
+            foreach (JObject item in (order["nativeLogistics"]?["logisticsItems"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                result.Add(new JObject
+                {
+                    ["logisticsId"] = item["id"],
+                    ["logisticsBillNo"] = item["logisticsBillNo"],
+                    ["orderEntryIds"] = item["subItemIds"],
+                    ["status"] = item["status"],
+                    ["logisticsCompanyId"] = item["logisticsCompanyId"],
+                    ["logisticsCompanyName"] = item["logisticsCompanyName"]
+                });
+            }
+            return Ok(new JObject { ["result"] = result });
         }
 
         /// <summary>
