@@ -15,3 +15,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.DDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.MTOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.VPHOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.IxvonexOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.AliC2MOrderPrint.Tests")]
