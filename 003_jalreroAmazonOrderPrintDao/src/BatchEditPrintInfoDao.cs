@@ -56,7 +56,7 @@ namespace jalrero.AmazonOrderPrint.Dao
 
         public IList<Sys_shipTemplate> GetSysShipTemplatesList()
         {
-            ShipTemplateDao dao = new ShipTemplateDao();
+            Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao dao = new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao();
             // Only ship templates not marked deleted.
             string whereStr = " del=0";
             return dao.GetSysShipTemplatesList(whereStr);

@@ -21,7 +21,7 @@ namespace jalrero.AmazonOrderPrint.Dao
         {
             // Only templates not deleted and marked for display.
             string whereStr = "del=0 and show=1";
-            return new InvoiceTmpDao().GetAllInvoiceTem(whereStr);
+            return new Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao().GetAllInvoiceTem(whereStr);
         }
 
         /// <summary>

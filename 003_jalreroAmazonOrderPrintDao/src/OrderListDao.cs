@@ -8,8 +8,8 @@ using Renrafen.ToolBox.Common;
 using jalrero.AmazonOrderPrint.IDao;
 using jalrero.DbEntity;
 using System.Data;
-using Renrafen.ToolBox.Tool.ToolServer;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
+using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using jalrero.AmazonOrderPrint.Common;
 
 namespace jalrero.AmazonOrderPrint.Dao
@@ -280,28 +280,28 @@ namespace jalrero.AmazonOrderPrint.Dao
             switch (orderTimeValue)
             {
                 case 1:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 3:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 7:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 15:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 2:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 6:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 14:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 30:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case -2:
                     break;

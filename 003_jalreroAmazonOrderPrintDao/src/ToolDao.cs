@@ -4,7 +4,7 @@ using jalrero.AmazonOrderPrint.IDao;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 namespace jalrero.AmazonOrderPrint.Dao
 {

@@ -2,7 +2,7 @@ using jalrero.AmazonOrderPrint.DbEntity;
 using jalrero.AmazonOrderPrint.IDao;
 using jalrero.AmazonOrderPrint.IService;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -21,5 +21,6 @@ namespace jalrero.AmazonOrderPrint.DbEntity
         /// 买家自提
         /// </summary>
         LimitSend=3,
+        Undefine = -1 // the order list's value for an order not yet sent
     }
 }

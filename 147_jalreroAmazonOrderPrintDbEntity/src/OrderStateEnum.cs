@@ -29,6 +29,8 @@ namespace jalrero.AmazonOrderPrint.DbEntity
         /// <summary>
         /// 在退款中
         /// </summary>
-        InRefund
+        InRefund,
+        UnPay = WAIT_BUYER_PAY, UnPrint = WAIT_SELLER_SEND_GOODS, Printed = WAIT_BUYER_CONFIRM_GOODS, UnConfirmInvoice = TRADE_FINISHED, Cancel = TRADE_CLOSED, Venchet = InRefund, // the names the order list's state filter reads (download: Pending 0, Unshipped 1, Shipped 2, InvoiceUnconfirmed 3, Canceled 4)
+        NoProcess = 0, Process = 1, Approved = 2, NoInvoice = 3, Lock = 4, Deleted = 5, arrived = 0, waitemsend = 2, sended = 3, tradesucess = 4, tradefail = 5 // the names the send and rate dialogs read for the states 0 to 5
     }
 }

@@ -679,7 +679,7 @@ namespace jalrero.AmazonOrderPrint.View
                 return null;
             }
             string sMsg = "";
-            var dicBillorderList = Presenter.AutoCreateLogisticNo(_billOrdersList, chkMergePrint.Checked, ref sMsg);
+            var dicBillorderList = Presenter.AutoCreateLogisticNo(_billOrdersList, chkMergePrint.Checked, out sMsg);
             if (!string.IsNullOrEmpty(sMsg))
             {
                 XtraMessageBox.Show(sMsg, "操作提示");

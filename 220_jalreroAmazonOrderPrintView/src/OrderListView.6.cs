@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.AmazonOrderPrint.DbEntity;
 
 namespace jalrero.AmazonOrderPrint.View
@@ -212,7 +212,7 @@ namespace jalrero.AmazonOrderPrint.View
         /// <param name="isLogistics">快递单</param>
         /// <param name="isDelivertAndLogistics">发货单快递单</param>
         /// <returns></returns>
-        private Dictionary<IList<Bill_order>, IList<Bill_order>> GetSelectedOrderWithSort(bool isDelivery, bool isLogistics, bool isDelivertAndLogistics)
+        private Dictionary<IList<Bill_order>, IList<Bill_order>> GetSelectedOrderWithSort(bool isDelivery, bool isLogistics, bool isDelivertAndLogistics = false)
         {
             // The work runs behind a progress bar. The result comes back as object and is cast
             // back here, so the cast gives null if the worker returns another type.

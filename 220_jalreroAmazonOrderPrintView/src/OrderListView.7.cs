@@ -1,3 +1,4 @@
+using OrderState = jalrero.AmazonOrderPrint.DbEntity.OrderState;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -25,7 +26,7 @@ using jalrero.AmazonOrderPrint.View.Noweigth;
 using jalrero.AmazonOrderPrint.View.RuleSetting;
 using jalrero.AmazonOrderPrint.View.Set;
 using FadeInForm;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.Express;
 using Jalrero.OrderCommon.Model;
 using Renrafen.Model;

@@ -5,7 +5,6 @@ namespace jalrero.AmazonOrderPrint.View
         /// <summary> 
         /// 必需的设计器变量。
         /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         #region 组件设计器生成的代码
 

@@ -80,6 +80,7 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 商品类目（复制商品工具初始化时需要更新）
         /// </summary>
-        Sort = PrdSort
+        Sort = PrdSort,
+        Other = None // the Amazon order tool's start names no base data so (its patch update)
     }
 }

@@ -5,7 +5,7 @@ using jalrero.AmazonOrderPrint.IService;
 using jalrero.AmazonOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.AmazonOrderPrint.Presenter
 {

@@ -2,7 +2,7 @@ using jalrero.AmazonOrderPrint.IPresenter;
 using jalrero.AmazonOrderPrint.IService;
 using jalrero.AmazonOrderPrint.View;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.AmazonOrderPrint.Presenter
 {

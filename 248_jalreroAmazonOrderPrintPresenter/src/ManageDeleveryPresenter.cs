@@ -6,7 +6,7 @@ using jalrero.AmazonOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 
 namespace jalrero.AmazonOrderPrint.Presenter

@@ -2,7 +2,7 @@ using jalrero.AmazonOrderPrint.DbEntity;
 using jalrero.AmazonOrderPrint.IPresenter;
 using jalrero.AmazonOrderPrint.IService;
 using jalrero.AmazonOrderPrint.View;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Collections.Generic;
 
 namespace jalrero.AmazonOrderPrint.Presenter

@@ -1,3 +1,5 @@
+using IPrintSetPresenter = jalrero.AmazonOrderPrint.IPresenter.IPrintSetPresenter;
+using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -9,7 +11,7 @@ using jalrero.AmazonOrderPrint.IPresenter;
 using jalrero.AmazonOrderPrint.IPresenter.ICustomPresenter;
 using jalrero.AmazonOrderPrint.DbEntity.ViewEntity;
 using jalrero.AmazonOrderPrint.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil.ImageExpand;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;

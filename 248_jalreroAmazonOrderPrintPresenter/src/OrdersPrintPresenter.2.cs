@@ -353,10 +353,10 @@ namespace jalrero.AmazonOrderPrint.Presenter
                // GetInfoFromAPIDZMD fills the Bill_orders in orderCaiNiaoMap in place with waybill
                // numbers, routing fields and any ErrorMsg. The copy-back below reads those
                // results.
-               OrderPrintByCaiNiaoPresenter.GetInfoFromAPIDZMD(orderCaiNiaoMap, _caiNiaoEntity.SearchList, isMultiSearch: false
-                , isBranch: _caiNiaoEntity.Branch, shopId: _caiNiaoEntity.shopID, isFenxiaoShop: _caiNiaoEntity.IsFenxiao,
-                isCaiNiaoPrint: isCaiNiaoPrint, sysId:sysId,_sendAddress:_caiNiaoEntity.SendAddress,
-                dicSEarchList: _caiNiaoEntity.dicSearchList, dicBranchList: _caiNiaoEntity.dicBranchList);
+               OrderPrintByCaiNiaoPresenter.GetInfoFromAPIDZMD(orderCaiNiaoMap, _caiNiaoEntity.SearchList, false
+                , _caiNiaoEntity.Branch, _caiNiaoEntity.shopID, _caiNiaoEntity.IsFenxiao,
+                isCaiNiaoPrint, sysId,_caiNiaoEntity.SendAddress,
+                _caiNiaoEntity.dicSearchList, _caiNiaoEntity.dicBranchList);
                 #region 保存订单菜鸟电子面单抓取的物流单号
                 // msg here is the result of AutoSaveLogisticCompany. A non-empty msg skips saving
                 // results and is shown instead.

@@ -8,7 +8,7 @@ using jalrero.Tool.ToolMethod;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.VO;
 using Renrafen.ToolBox.Tool.ToolView;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using jalrero.AmazonOrderPrint.View;
 using Jalrero.OrderCommon.Common;

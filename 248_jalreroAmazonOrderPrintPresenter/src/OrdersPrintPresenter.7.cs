@@ -8,7 +8,7 @@ using jalrero.Common;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.AmazonOrderPrint.Presenter
 {

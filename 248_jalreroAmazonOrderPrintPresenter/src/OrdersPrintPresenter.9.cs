@@ -11,7 +11,7 @@ using Jalrero.OrderCommon.DeliveryTmp;
 using Jalrero.OrderCommon.Service;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Top.Api.Request;
 using Top.Api.Response;
 using Top.Api.Util;
@@ -22,14 +22,6 @@ namespace jalrero.AmazonOrderPrint.Presenter
 {
     public partial class OrdersPrintPresenter : CommonBasePresenter, IOrdersPrintPresenter
     {
-        ///<summary>
-        /// 异步执行关闭打印
-        ///</summary>
-        public delegate int ClosePrinterManager();
-        ///<summary>
-        /// 异步执行关打印软件
-        ///</summary>
-        public delegate int InitPrinterManager(char[] url);
      
         /// <summary>
         /// JobID回调的委托

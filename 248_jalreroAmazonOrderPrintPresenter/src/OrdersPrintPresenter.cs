@@ -1,3 +1,4 @@
+using IPrintSetPresenter = jalrero.AmazonOrderPrint.IPresenter.IPrintSetPresenter;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using IPrintSetPresenter = jalrero.AmazonOrderPrint.IPresenter.IPrintSetPresenter;
 #region Using Directives
 
 using jalrero.AmazonOrderPrint.DbEntity;

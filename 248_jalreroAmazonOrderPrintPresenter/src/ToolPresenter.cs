@@ -9,7 +9,7 @@ using jalrero.AmazonOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.AmazonOrderPrint.Common;
 using Renrafen.CommonUtil;
 using Renrafen.CommonUtil.Provider;

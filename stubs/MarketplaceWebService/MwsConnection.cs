@@ -1,4 +1,4 @@
-// Stand-in for the transport of the Amazon MWS client libraries (shared by the MarketplaceWebService, MarketplaceWebServiceOrders and MarketplaceWebServiceProducts stand-ins): signed (signature version 2, HmacSHA256) POST to the service, XML answer read back; the host of the caller's ServiceURL is replaced by the MWS_ENDPOINT setting (default http://127.0.0.1:8767).
+// Stand-in for the transport of the Amazon MWS client libraries (shared by the MarketplaceWebService, MarketplaceWebServiceOrders and MarketplaceWebServiceProducts stand-ins): signed (signature version 2, HmacSHA256) POST to the service, XML answer read back; the host of the caller's ServiceURL is replaced by the MWS_ENDPOINT setting (default: the marketplace stand-in's amazon/ address, MarketUrl.Root + "amazon"), whose path goes before the service's path.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,8 +39,6 @@ namespace MarketplaceWebService.Internal
         /// <summary>环境变量名：服务地址（协议+主机+端口），替换调用方 ServiceURL 中的主机</summary>
         public const string EndpointSetting = "MWS_ENDPOINT";
 
-        private const string DefaultEndpoint = "http://127.0.0.1:8767";
-
         /// <summary>直接是字符串列表的请求属性，其列表项在参数名中的名称（如 OrderStatus.Status.1）；子对象中的列表为 Name.n（如 ASINList.ASIN.1）</summary>
         private static readonly Dictionary<string, string> ListItemNames = new Dictionary<string, string>
         {
@@ -62,18 +60,18 @@ namespace MarketplaceWebService.Internal
         }
 
         /// <summary>
-        /// 实际请求的地址：ServiceURL 的路径不变，协议和主机取自 MWS_ENDPOINT
+        /// 实际请求的地址：协议、主机和路径前缀取自 MWS_ENDPOINT（未设置时为市场服务的 amazon/），其后为 ServiceURL 的路径
         /// </summary>
         public static Uri ResolveUrl(string serviceUrl)
         {
             string endpoint = Environment.GetEnvironmentVariable(EndpointSetting);
             if (string.IsNullOrEmpty(endpoint))
             {
-                endpoint = DefaultEndpoint;
+                endpoint = SdkSupport.MarketUrl.Root + "amazon";
             }
             Uri service = new Uri(serviceUrl);
             Uri host = new Uri(endpoint);
-            return new UriBuilder(host.Scheme, host.Host, host.Port, service.AbsolutePath).Uri;
+            return new UriBuilder(host.Scheme, host.Host, host.Port, host.AbsolutePath.TrimEnd('/') + service.AbsolutePath).Uri;
         }
 
         /// <summary>

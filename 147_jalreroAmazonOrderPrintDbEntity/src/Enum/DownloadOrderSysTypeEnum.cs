@@ -8,6 +8,7 @@ namespace jalrero.AmazonOrderPrint.DbEntity.Enum
     public enum DownloadOrderSysTypeEnum
     {
         DownloadOfAmazonOrderDetailService=0,
-        DownloadOfPaipaiOrderDetailService=1
+        DownloadOfPaipaiOrderDetailService=1,
+        Amazon = DownloadOfAmazonOrderDetailService, Paipai = DownloadOfPaipaiOrderDetailService, MD = DownloadOfAmazonOrderDetailService // the names the register and the download service read (MD: the download service's default, this tool's platform)
     }
 }

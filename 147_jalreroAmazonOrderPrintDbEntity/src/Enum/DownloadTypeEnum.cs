@@ -8,6 +8,7 @@ namespace jalrero.AmazonOrderPrint.DbEntity.Enum
     public enum DownloadTypeEnum
     {
         Create,
-        Update
+        Update,
+        CreateTime = Create, UpdateTime = Update // the names the Paipai download reads
     }
 }

@@ -12,6 +12,7 @@ namespace jalrero.AmazonOrderPrint.DbEntity.Enum
         BaiduPaypal,   
         ReceivePay,
         InternetBankPay,
-        StorePay
+        StorePay,
+        CashOnDelivery = ReceivePay, OnlinePayment = InternetBankPay, OtherType = StorePay // the names the order list's pay filter reads (download: COD 3, Other 4, CVS 5)
     }
 }

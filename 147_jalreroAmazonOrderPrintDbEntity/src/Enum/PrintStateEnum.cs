@@ -17,7 +17,8 @@ namespace jalrero.AmazonOrderPrint.DbEntity.Enum
         /// <summary>
         /// 等待打印。取消出库的也就是等待打印的状态
         /// </summary>
-        WaitPrint=0
+        WaitPrint=0,
+        NoPrint = WaitPrint, Printed = HadPrinted // the names the order list's print filter reads
     }
 }
 #endif

@@ -14,6 +14,7 @@ namespace jalrero.AmazonOrderPrint.DbEntity.Enum
         WAIT_SELLER_REVEIVE_PRODUCT,
         REFUND_SUCCESS,
         REFUND_CANCEL,
+        All = NO_RREFUND, NoRefund = NO_RREFUND, Refunding = WAIT_SELLER_AGREE, RefundRefuse = SELLER_DONT_AGREE, RefundAgree = SELLER_AGREE, RefundSuccessful = REFUND_SUCCESS, RefundClosed = REFUND_CANCEL // the names the order list's refund filter reads
 
 
     }

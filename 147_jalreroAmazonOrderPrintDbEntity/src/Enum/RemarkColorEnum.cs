@@ -39,6 +39,7 @@ namespace jalrero.AmazonOrderPrint.DbEntity.Enum
         /// <summary>
         /// 紫色
         /// </summary>
-        Purple = 5
+        Purple = 5,
+        All = None, Orange = 6 // the names the order list's flag filter reads (the flag colours 0 to 5 and orange)
     }
 }

@@ -1,0 +1,22 @@
+// DeliveryDetails: the Amazon tool's own copy of the order tools' DeliveryDetails (no Amazon part holds it), copied from the Taobao tool's (part 108), whose download this tool's follows.
+namespace jalrero.AmazonOrderPrint.DbEntity
+{
+    /// <summary>
+    /// One step of a parcel's tracking history. It holds public fields rather than properties, so
+    /// anything that binds only to properties will not see them.
+    /// </summary>
+    public class DeliveryDetails {
+    /**
+     * 时间，原始格式
+     */
+    public string time;
+    /**
+     * 格式化后时间
+     */
+    public string ftime;
+    /**
+     * 本次物流的所在地
+     */
+    public string context;
+}
+}

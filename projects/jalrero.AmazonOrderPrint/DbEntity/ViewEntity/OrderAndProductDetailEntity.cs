@@ -1,0 +1,22 @@
+// OrderAndProductDetailEntity: the Amazon tool's own copy of the order tools' OrderAndProductDetailEntity (no Amazon part holds it), copied from the Taobao tool's (part 108).
+using System.Collections.Generic;
+
+namespace jalrero.AmazonOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// One order with its product lines; exposed as public fields, so both may be null unless the
+    /// producer sets them.
+    /// </summary>
+    public class OrderAndProductDetailEntity
+    {
+        /// <summary>
+        /// 订单
+        /// </summary>
+        public Bill_order billOrder;
+
+        /// <summary>
+        /// 订单商品列表
+        /// </summary>
+        public IList<Bill_orderProduct> billOrderProductList;
+    }
+}

@@ -1,0 +1,15 @@
+// IBatchDeleteOrderDao: the dao interface its Amazon callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Amazon part holds it (its implementations are in part 003).
+using System;
+using Renrafen.ToolBox.Winform;
+using Renrafen.CommonUtil;
+using jalrero.AmazonOrderPrint.Common;
+using jalrero.AmazonOrderPrint.DbEntity;
+using System.Collections.Generic;
+
+namespace jalrero.AmazonOrderPrint.IDao
+{
+    public interface IBatchDeleteOrderDao
+    {
+        void Delete(IList<int> orderCodeId);
+    }
+}

@@ -1,0 +1,16 @@
+// IAddDzmdInfoPresenter: the e-waybill set-up presenter that the order list opens, written from its calls there and in OrdersPrintPresenter (no part of this tool holds it or an implementation).
+using System.Windows.Forms;
+using FQSDK;
+using jalrero.AmazonOrderPrint.View;
+using jalrero.AmazonOrderPrint.Common;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+
+namespace jalrero.AmazonOrderPrint.IPresenter
+{
+    public interface IAddDzmdInfoPresenter
+    {
+        void Start();
+        void BuyDzOrderPrint();
+    }
+}

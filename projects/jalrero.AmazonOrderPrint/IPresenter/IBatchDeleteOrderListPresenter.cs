@@ -1,0 +1,20 @@
+// IBatchDeleteOrderListPresenter: the presenter that the order list opens to delete a shop's orders, written from its call there (no part of this tool holds it or an implementation).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using jalrero.AmazonOrderPrint.View;
+using jalrero.AmazonOrderPrint.DbEntity;
+using Renrafen.ToolBox.Common;
+using jalrero.AmazonOrderPrint.IService;
+using Renrafen.CommonUtil;
+
+namespace jalrero.AmazonOrderPrint.IPresenter
+{
+    public interface IBatchDeleteOrderListPresenter
+    {
+        void Start(int shopid);
+        void Stop();
+        void OnDeleteOrderList(string deadLineTime);
+        void Dispose();
+    }
+}

@@ -1,0 +1,18 @@
+// IColumnShowsSetPresenter: the presenter interface of ColumnShowsSetPresenter, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.AmazonOrderPrint.DbEntity;
+using jalrero.AmazonOrderPrint.IService;
+using jalrero.AmazonOrderPrint.View;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.AmazonOrderPrint.IPresenter
+{
+    public interface IColumnShowsSetPresenter
+    {
+        DialogResult Start();
+        IList<Bill_column> GetColumns(string gridCode, out IList<Bill_gridColumn> billGridColumns);
+        void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode);
+        void Dispose();
+    }
+}

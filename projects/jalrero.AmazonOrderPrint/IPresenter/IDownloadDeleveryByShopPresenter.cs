@@ -1,0 +1,18 @@
+// IDownloadDeleveryByShopPresenter: the presenter interface of DownloadDeleveryByShopPresenter, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.AmazonOrderPrint.IService;
+using jalrero.AmazonOrderPrint.View;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using static Renrafen.ToolBox.Tool.ToolServer;
+
+namespace jalrero.AmazonOrderPrint.IPresenter
+{
+    public interface IDownloadDeleveryByShopPresenter
+    {
+        DialogResult Satrt(IList<BeanWithImg> beanWithImgs);
+        void DownloadDelevery(int shoId);
+        void Dispose();
+    }
+}
