@@ -359,7 +359,7 @@ namespace jalrero.AmazonOrderPrint.Dao
             // "and" left by every earlier filter.
             if (orderState == 5)
             {
-                sql_1 += " isDelete = 1";
+                sql_1 += " isDelete = 1 ";
             }
             else if (orderState == -1)
             {
@@ -367,7 +367,7 @@ namespace jalrero.AmazonOrderPrint.Dao
             }
             else
             {
-                sql_1 += " isDelete = 0";
+                sql_1 += " isDelete = 0 ";
             }
             // unitState 1 or 2 groups rows for merged handling, by receiver or by product. Only
             // unitState 0 reads the user's sort settings below.

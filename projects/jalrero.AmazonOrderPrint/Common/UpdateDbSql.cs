@@ -1,3 +1,5 @@
+// UpdateDbSql: the Amazon tool's database script, copied from the Taobao tool's (projects/jalrero.OrderPrint/Common/UpdateDbSql.cs), whose
+// tables this tool's entities are; with a trigger on bill_column as on bill_exportField.
 namespace jalrero.AmazonOrderPrint.Common
 {
     /// <summary>
@@ -6,8 +8,8 @@ namespace jalrero.AmazonOrderPrint.Common
     /// the versions newer than the tool's last version. The tables are those of the tool's entities (jalrero.AmazonOrderPrint.DbEntity), with
     /// the columns they read; bill_remoteArea, bill_districtScreening, bill_skuShortName, user_deliveryMapping and bill_LogisticsNoCount
     /// are made by ToolService itself (CreateRemoteArea, ...), the order modules' tables by the modules (their DB/*.sql).
-    /// ToolDao adds export fields with DateTime.Now as text of the current culture, which SQL Server CE took as a date: here a trigger
-    /// stores the insert time in the form SQLite reads back as a date (else the export, which reads the fields, fails on them).
+    /// ToolDao adds export fields and order-list columns with DateTime.Now as text of the current culture, which SQL Server CE took as a date:
+    /// here triggers store the insert time in the form SQLite reads back as a date (else the export and the order list, which read them, fail).
     /// </summary>
     public static class UpdateDbSql
     {
@@ -50,6 +52,10 @@ namespace jalrero.AmazonOrderPrint.Common
                             <sql allowFail=""true"">
                             create trigger if not exists bill_exportField_modifytime after insert on bill_exportField when new.modifytime not like '____-__-__%'
                             begin update bill_exportField set modifytime = datetime('now', 'localtime') where id = new.id; end
+                            </sql>
+                            <sql allowFail=""true"">
+                            create trigger if not exists bill_column_modifytime after insert on bill_column when new.modifytime not like '____-__-__%'
+                            begin update bill_column set modifytime = datetime('now', 'localtime') where id = new.id; end
                             </sql>
                             <sql allowFail=""true"">
                             create table if not exists bill_grid (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null,
