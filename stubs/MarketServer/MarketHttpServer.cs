@@ -32,6 +32,7 @@ namespace MarketServer
             _platforms["jd"] = new Jd(data);
             _platforms["ks"] = new Ks(data);
             _platforms["sms"] = new Sms(data);
+            _platforms["amazon"] = new Amazon(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
@@ -163,7 +164,8 @@ namespace MarketServer
                 Platform = slash < 0 ? path : path.Substring(0, slash),
                 Path = slash < 0 ? string.Empty : path.Substring(slash + 1),
                 Form = form,
-                Body = body
+                Body = body,
+                Host = request.Url.Authority
             };
         }
     }

@@ -17,6 +17,8 @@ namespace MarketServer
         public NameValueCollection Form { get; set; }
 
         public string Body { get; set; }
+
+        public string Host { get; set; }
     }
 
     /// <summary>

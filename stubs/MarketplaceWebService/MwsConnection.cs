@@ -206,7 +206,13 @@ namespace MarketplaceWebService.Internal
             using (var ms = new MemoryStream())
             {
                 resp.GetResponseStream().CopyTo(ms);
-                return new MwsReply { StatusCode = (int)resp.StatusCode, Body = ms.ToArray(), Headers = resp.Headers };
+                MwsReply reply = new MwsReply { StatusCode = (int)resp.StatusCode, Body = ms.ToArray(), Headers = resp.Headers };
+                // the marketplace stand-in answers a refused call with HTTP 200 and the ErrorResponse in the body
+                if (reply.StatusCode == 200 && reply.Text.TrimStart().StartsWith("<ErrorResponse", StringComparison.Ordinal))
+                {
+                    reply.StatusCode = 400;
+                }
+                return reply;
             }
         }
 
