@@ -405,6 +405,7 @@ namespace jalrero.AmazonOrderPrint.Dao
                 totalPrice = 0;
                 Bill_orderProduct orderProduct = null;
                 orderProduct = new Bill_orderProduct();
+                orderProduct.Refundstate = -1;
                 // Shipping is counted only for items that report a shipped quantity. Unshipped
                 // items add nothing to Postfee.
                 if (item.IsSetQuantityShipped())

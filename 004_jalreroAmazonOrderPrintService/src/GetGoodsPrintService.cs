@@ -17,6 +17,13 @@ namespace jalrero.AmazonOrderPrint.Service
         private IList<Bill_orderProduct> ProductList;
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
 
+        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
+        {
+            _getGoodsPrintBaseService = getGoodsPrintBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// 定义在触发打印机引擎取报表记录集时的处理程序
         /// 给报表赋值

@@ -29,6 +29,14 @@ namespace jalrero.AmazonOrderPrint.Service
         private IOrdersPrintDao _ordersPrintDao;
         private IPrintDeleverBaseService _printDeleverBaseService;
 
+        public OrdersPrintDeliveryService(IOrdersPrintDao ordersPrintDao, IPrintDeleverBaseService printDeleverBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printDeleverBaseService = printDeleverBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// 定义在触发打印机引擎取报表记录集时的处理程序
         /// 给报表赋值

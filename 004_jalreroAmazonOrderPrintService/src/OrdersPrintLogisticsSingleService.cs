@@ -43,6 +43,14 @@ namespace jalrero.AmazonOrderPrint.Service
         /// </summary>
         private IPrintLogisticsBaseService _printLogisticsBaseService;
 
+        public OrdersPrintLogisticsSingleService(IOrdersPrintDao ordersPrintDao, IPrintLogisticsBaseService printLogisticsBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printLogisticsBaseService = printLogisticsBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// 菜鸟打印
         /// </summary>

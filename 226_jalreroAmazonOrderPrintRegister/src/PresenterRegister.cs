@@ -41,16 +41,16 @@ namespace jalrero.AmazonOrderPrint.Register
               .As<jalrero.AmazonOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
 
             //管理物流方式
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.ManageDeleveryPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IManageDeleveryPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.ManageDeleveryPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IManageDeleveryPresenter>();
 
             //管理商品简写
             //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.ManageShortTitlePresenter>()
               //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IManageShortTitlePresenter>();
 
             //设置订单列表显示列
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.ColumnShowsSetPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.ColumnShowsSetPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IColumnShowsSetPresenter>();
 
             //批量删除订单
             builder.Register<jalrero.AmazonOrderPrint.Presenter.BatchDeleteOrderPresenter>()
@@ -61,12 +61,12 @@ namespace jalrero.AmazonOrderPrint.Register
               .As<jalrero.AmazonOrderPrint.IPresenter.IExportOrderPresenter>();
 
             //亚马逊买家留言
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.BuyerMessagePresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IBuyerMessagePresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.BuyerMessagePresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IBuyerMessagePresenter>();
 
             //选择个性化公共人员Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.ChooseDiffPeoplePresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.Presenter.IChooseDiffPeoplePresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.ChooseDiffPeoplePresenter>()
+              .As<jalrero.AmazonOrderPrint.Presenter.IChooseDiffPeoplePresenter>();
 
             //批量获取波次单详情Presenter
             //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.BillOfLoadingPresenter>()
@@ -85,8 +85,8 @@ namespace jalrero.AmazonOrderPrint.Register
               //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IPrintSetPresenter>();
 
             //发票模板管理Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.InvoiceTemplateManagePresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.InvoiceTemplateManagePresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
 
             // Ship template and logistics number editing share one presenter; it has no separate
             // Dao here and reaches shipping data through the services it takes.
@@ -110,31 +110,31 @@ namespace jalrero.AmazonOrderPrint.Register
               .As<jalrero.AmazonOrderPrint.IPresenter.IOrderConditionPrensernter>();
 
             //移动发货单Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.DeleverBillSetCntPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.DeleverBillSetCntPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
 
             //获取物流方式Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.DownloadDeleveryByShopPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.DownloadDeleveryByShopPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             //订单打印
             builder.Register<jalrero.AmazonOrderPrint.Presenter.OrdersPrintPresenter>()
               .As<jalrero.AmazonOrderPrint.IPresenter.IOrdersPrintPresenter>();
 
             //添加定制信息Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.AddDzmdInfoPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.AddDzmdInfoPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
 
             //用于订单批量删除不显示的订单
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.BatchDeleteOrderListPresenter>()
-                //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.BatchDeleteOrderListPresenter>()
+                .As<jalrero.AmazonOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
 
             //波次单订单排序设置
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.BillOrderSortSettingPresenter>()
-                //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.BillOrderSortSettingPresenter>()
+                .As<jalrero.AmazonOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
 
             //编辑商家SKU
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.EditMerchantCodePresenter>()
-                //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IEditMerchantCodePresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.EditMerchantCodePresenter>()
+                .As<jalrero.AmazonOrderPrint.IPresenter.IEditMerchantCodePresenter>();
         }
 
     }

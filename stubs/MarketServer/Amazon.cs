@@ -117,15 +117,15 @@ namespace MarketServer
             return values;
         }
 
-        private static DateTime? Time(MarketCall call, string name)
-        {
-            string value = call.Form[name];
-            return string.IsNullOrEmpty(value) ? (DateTime?)null : DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
-        }
-
+        /// <summary>A time of the data (the JSON reader takes an ISO time as a date) in UTC.</summary>
         private static DateTime TimeOf(JObject order, string name)
         {
-            return DateTime.Parse((string)order[name] ?? "2000-01-01T00:00:00Z", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+            JToken value = order[name];
+            if (value != null && value.Type == JTokenType.Date)
+            {
+                return ((DateTime)value).ToUniversalTime();
+            }
+            return DateTime.Parse((string)value ?? "2000-01-01T00:00:00Z", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
         }
 
         private List<JObject> OrdersOf(JObject shop)
@@ -146,7 +146,7 @@ namespace MarketServer
             JObject obj = token as JObject;
             if (obj == null)
             {
-                return new XElement(name, (string)token);
+                return new XElement(name, token.Type == JTokenType.Date ? ((DateTime)token).ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture) : (string)token);
             }
             return new XElement(name, obj.Properties().Select(p => p.Value is JArray
                 ? new XElement(p.Name, ((JArray)p.Value).Select(i => Xml(p.Name.TrimEnd('s'), i)))
@@ -169,7 +169,7 @@ namespace MarketServer
                 ["statuses"] = new JArray(List(call, "OrderStatus.Status.").ToArray()),
                 ["skip"] = 0
             };
-            if (query["after"].Type == JTokenType.Null)
+            if (string.IsNullOrEmpty((string)query["after"]))
             {
                 throw new MarketError("InvalidParameterValue", "Either CreatedAfter or LastUpdatedAfter must be given.");
             }
@@ -195,7 +195,7 @@ namespace MarketServer
         {
             string field = (string)query["field"];
             DateTime after = DateTime.Parse((string)query["after"], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
-            DateTime? before = query["before"].Type == JTokenType.Null ? (DateTime?)null
+            DateTime? before = string.IsNullOrEmpty((string)query["before"]) ? (DateTime?)null
                 : DateTime.Parse((string)query["before"], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
             List<string> statuses = query["statuses"].Values<string>().ToList();
             List<JObject> found = OrdersOf(shop)

@@ -10,6 +10,8 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IAddDzmdInfoPresenter
     {
+        AddDzmdInfoView View { get; set; }
+        OrdertipsView OrdertipsView { get; set; }
         void Start();
         void BuyDzOrderPrint();
     }

@@ -12,6 +12,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IBatchDeleteOrderListPresenter
     {
+        BatchDeleteOrderListView View { get; }
         void Start(int shopid);
         void Stop();
         void OnDeleteOrderList(string deadLineTime);

@@ -19,6 +19,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IBillOrderSortSettingPresenter
     {
+        BilllOrderSortSettingView View { get; }
         void Start();
         void Dispose();
         Dictionary<string, string> GetColumns(out IList<Bill_column> columnList, out string sortType);

@@ -7,6 +7,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IBuyerMessagePresenter
     {
+        BuyerMessageView View { get; }
         void Start();
         void SetBuyerMessage(bool showMessage);
     }

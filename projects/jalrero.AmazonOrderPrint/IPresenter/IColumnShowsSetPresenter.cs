@@ -10,6 +10,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IColumnShowsSetPresenter
     {
+        ColumnShowsSetView View { get; }
         DialogResult Start();
         IList<Bill_column> GetColumns(string gridCode, out IList<Bill_gridColumn> billGridColumns);
         void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode);

@@ -8,6 +8,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IDeleverBillSetCntPresenter
     {
+        DeleverBillSetCnteView View { get; }
         void Start(string templateFile);
         void OnGetSettings(out LogisiticsBillPrintSettingDTO dto, out Exception ex);
         void WritePrintCnt(LogisiticsBillPrintSettingDTO dto);

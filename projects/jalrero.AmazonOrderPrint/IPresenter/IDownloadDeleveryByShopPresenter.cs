@@ -11,6 +11,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IDownloadDeleveryByShopPresenter
     {
+        DownloadDeleveryByShopView View { get; }
         DialogResult Satrt(IList<BeanWithImg> beanWithImgs);
         void DownloadDelevery(int shoId);
         void Dispose();

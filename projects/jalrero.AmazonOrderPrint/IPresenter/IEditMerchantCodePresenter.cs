@@ -8,6 +8,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IEditMerchantCodePresenter
     {
+        EditMerchantCodeView View { get; set; }
         void Start();
     }
 }

@@ -10,6 +10,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IInvoiceTemplateManagePresenter
     {
+        InvoiceTemplateManageView View { get; }
         void Start();
         void Start(string shipTemplateName );
         IList<Sys_invoiceTmp> GetAllInvoiceTem();

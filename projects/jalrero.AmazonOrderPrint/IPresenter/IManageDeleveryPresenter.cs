@@ -12,6 +12,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IManageDeleveryPresenter
     {
+        ManageDeleveryView View { get; }
         IDownloadDeleveryByShopPresenter DownloadDeleveryByShopPresenter { get; }
         void Start(out Bill_deliveryAddress billDeliveryAddress);
         void Start();

@@ -1,4 +1,4 @@
-// IChooseDiffPeoplePresenter: the presenter interface of ChooseDiffPeoplePresenter, written from it and its callers (no part holds it).
+// IChooseDiffPeoplePresenter: the presenter interface of ChooseDiffPeoplePresenter, in the Presenter namespace where the register and ChooseSalerPresenter name it; written from it and its callers (no part holds it).
 using System.Collections.Generic;
 using jalrero.AmazonOrderPrint.IService;
 using Renrafen.ToolBox.Common;
@@ -8,11 +8,14 @@ using System.Data;
 using Renrafen.CommonUtil;
 using System.Windows.Forms;
 
-namespace jalrero.AmazonOrderPrint.IPresenter
+using jalrero.AmazonOrderPrint.IPresenter;
+
+namespace jalrero.AmazonOrderPrint.Presenter
 {
     public interface IChooseDiffPeoplePresenter
     {
         IDownloadDeleveryByShopPresenter DownloadDeleveryByShopPresenter { get; }
+        ChooseDiffPeopleView View { get; set; }
         void Start(out Bill_deliveryAddress billDeliveryAddress,IList<int> shopIdList);
         void Refresh();
         DataTable GetPeopleByShopId();
