@@ -440,7 +440,7 @@ namespace jalrero.AmazonOrderPrint.View
             ManageDeleveryView view = new ManageDeleveryView();
             view.Presenter = this.ManDeleveryPresenter;
             Bill_deliveryAddress deli=null;
-            view.Presenter.Start(ref deli);
+            view.Presenter.Start(out deli);
             if (deli != null)
             {
                 IList<Bill_deliveryAddress> listDelivers= Presenter.GetDelivers();

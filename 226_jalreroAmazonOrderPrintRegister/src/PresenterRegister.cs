@@ -81,8 +81,8 @@ namespace jalrero.AmazonOrderPrint.Register
               //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IBatchTradeRatePresenter>();
 
             //打印设置显示Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.PrintSetPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.PrintSetPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IPrintSetPresenter>();
 
             //发票模板管理Presenter
             builder.Register<jalrero.AmazonOrderPrint.Presenter.InvoiceTemplateManagePresenter>()

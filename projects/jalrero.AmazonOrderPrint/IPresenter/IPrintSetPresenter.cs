@@ -15,6 +15,7 @@ namespace jalrero.AmazonOrderPrint.IPresenter
 {
     public interface IPrintSetPresenter
     {
+        PrintSetView View { get; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.ISetShopPresenter SetShopPresenter { get; }
         IBuyerMessagePresenter BuyerMessagePresenter { get; }
         IOrdersPrintPresenter OrdersPrintPresenter { get; }
