@@ -8,8 +8,8 @@ using Renrafen.ToolBox.Common;
 using jalrero.AmazonOrderPrint.IDao;
 using jalrero.DbEntity;
 using System.Data;
-using Renrafen.ToolBox.Tool.ToolServer;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
+using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using jalrero.AmazonOrderPrint.Common;
 
 namespace jalrero.AmazonOrderPrint.Dao
@@ -280,28 +280,28 @@ namespace jalrero.AmazonOrderPrint.Dao
             switch (orderTimeValue)
             {
                 case 1:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 3:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 7:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 15:
-                    sql_1 += "TradeTime > '" + TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "TradeTime > '" + Taobao.TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 2:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-1).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 6:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-3).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 14:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-7).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case 30:
-                    sql_1 += "payTime > '" + TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
+                    sql_1 += "payTime > '" + Taobao.TaobaoTime.AddDays(-15).ToString("yyyy-MM-dd") + "' and ";
                     break;
                 case -2:
                     break;
@@ -359,7 +359,7 @@ namespace jalrero.AmazonOrderPrint.Dao
             // "and" left by every earlier filter.
             if (orderState == 5)
             {
-                sql_1 += " isDelete = 1";
+                sql_1 += " isDelete = 1 ";
             }
             else if (orderState == -1)
             {
@@ -367,7 +367,7 @@ namespace jalrero.AmazonOrderPrint.Dao
             }
             else
             {
-                sql_1 += " isDelete = 0";
+                sql_1 += " isDelete = 0 ";
             }
             // unitState 1 or 2 groups rows for merged handling, by receiver or by product. Only
             // unitState 0 reads the user's sort settings below.

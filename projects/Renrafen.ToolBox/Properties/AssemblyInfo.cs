@@ -17,3 +17,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.VPHOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.IxvonexOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.AliC2MOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.AmazonOrderPrint.Tests")]
