@@ -77,6 +77,12 @@ namespace CaldeRel.Domain
 
         [JsonProperty("backstatus")]
         public string BackStatus { get; set; }
+
+        [JsonProperty("expresscode")]
+        public string ExpressCode { get; set; }
+
+        [JsonProperty("expressname")]
+        public string ExpressName { get; set; }
     }
 
     /// <summary>

@@ -33,6 +33,8 @@ namespace KD.Api.Response
 
         public string ErrMessage { get; set; }
 
+        public string Success { get; set; }
+
         [JsonIgnore]
         public string body { get; set; }
     }
