@@ -46,7 +46,7 @@ namespace BRINEREN.Api
             parameters[TIMESTAMP] = timeStamp;
             parameters[SIGNATURE] = BrinerenUtil.getSignature(appSecret, appKey, timeStamp);
 
-            string url = serverUrl.TrimEnd('/') + "/" + request.GetApiName().TrimStart('/');
+            string url = MarketUrl.Of("haoshiqi", serverUrl.TrimEnd('/') + "/" + request.GetApiName().TrimStart('/'));
             string body;
             if ("POST".Equals(request.GetMethod(), StringComparison.OrdinalIgnoreCase))
             {

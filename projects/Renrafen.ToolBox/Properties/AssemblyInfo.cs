@@ -7,3 +7,6 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Renrafen.ToolBox.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.JPOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.BRINERENOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.ZZPTOrderPrint.Tests")]
