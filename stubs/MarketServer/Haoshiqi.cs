@@ -13,9 +13,9 @@ namespace MarketServer
     /// method's fields, to the method's path (GET in the query, POST in the form); the answer is {"errno":0,"errmsg":"","data":...},
     /// {"errno":&lt;code&gt;,"errmsg":...} when refused.
     /// Data (haoshiqi/): shops.json [{"appId","privateKey","name"}], orders.json [{"appId", then the order as orderinfo answers it: "id",
-    /// "status" (1 待发货, 2 部分发货, 3 已发货, 4 已签收, 5 交易完成),"delivery_status","created_at","user_name","pay_price","total_price",
+    /// "status" (1 待发货, 2 部分发货, 3 已发货, 4 已签收, 5 交易完成),"delivery_status","created_at" (unix seconds),"user_name","pay_price",
     /// "delivery_price" (fen),"consignee","consignee_phone","delivery_province","delivery_city","delivery_district","delivery_detail_address",
-    /// "note","sku_list":[{"id","product_id","goods_title","goods_img","unit_price","amount"}]}].
+    /// "note","sku_list":[{"id" (the sub-order),"sku_id","sku_name","product_id","merchant_item_code","unit_price" (fen),"amount"}]}].
     /// </summary>
     public class Haoshiqi : Platform
     {
@@ -95,7 +95,7 @@ namespace MarketServer
             page = Math.Max(1, page);
             List<JObject> orders = Data.Load<JArray>(P, "orders").OfType<JObject>()
                 .Where(o => (string)o["appId"] == (string)shop["appId"] && WaitsForDelivery(o))
-                .OrderBy(o => (string)o["created_at"])
+                .OrderBy(o => (long?)o["created_at"] ?? 0)
                 .ToList();
             return Ok(new JObject
             {
