@@ -109,7 +109,7 @@ namespace ZZPTSDK
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(string.IsNullOrEmpty(_serverUrl) ? _serverUrl : SdkSupport.MarketUrl.Of("zzpt", _serverUrl), form);
             }
             catch (Exception ex)
             {

@@ -19,6 +19,9 @@ namespace ZZPTSDK.request
     {
         /// <summary>卖家授权码</summary>
         public string UserId { get; set; }
+
+        /// <summary>订单号</summary>
+        public string Sn { get; set; }
     }
 
     /// <summary>OrderLogisticsShipRequest</summary>
@@ -26,6 +29,18 @@ namespace ZZPTSDK.request
     {
         /// <summary>卖家授权码</summary>
         public string UserId { get; set; }
+
+        /// <summary>订单号</summary>
+        public string Sn { get; set; }
+
+        /// <summary>物流公司代码</summary>
+        public string DeliverCode { get; set; }
+
+        /// <summary>物流公司名称</summary>
+        public string DeliverName { get; set; }
+
+        /// <summary>物流单号</summary>
+        public string DeliverSn { get; set; }
     }
 
     /// <summary>OrdersGetRequest</summary>
@@ -33,6 +48,21 @@ namespace ZZPTSDK.request
     {
         /// <summary>卖家授权码</summary>
         public string UserId { get; set; }
+
+        /// <summary>页码（从 1 起）</summary>
+        public int Page { get; set; }
+
+        /// <summary>每页条数</summary>
+        public int PageNum { get; set; }
+
+        /// <summary>创建时间起</summary>
+        public DateTime? StartTime { get; set; }
+
+        /// <summary>创建时间止</summary>
+        public DateTime? EndTime { get; set; }
+
+        /// <summary>发货状态：0 未发货，1 已发货；不设时不分</summary>
+        public int? Deliver { get; set; }
     }
 
     /// <summary>UserInfosGetRequest</summary>

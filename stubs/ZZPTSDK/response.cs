@@ -21,6 +21,7 @@ namespace ZZPTSDK.response
     /// <summary>OrderGetResponse</summary>
     public class OrderGetResponse : ZZPTSDK.BaseResponse
     {
+        public ZZPTSDK.Object.Order.Order Order { get; set; }
     }
 
     /// <summary>OrderLogisticsShipResponse</summary>
@@ -31,6 +32,9 @@ namespace ZZPTSDK.response
     /// <summary>OrdersGetResponse</summary>
     public class OrdersGetResponse : ZZPTSDK.BaseResponse
     {
+        public List<ZZPTSDK.Object.Order.Order> OrderList { get; set; }
+
+        public int TotalNum { get; set; }
     }
 
     /// <summary>UserInfoResponse</summary>
@@ -72,5 +76,61 @@ namespace ZZPTSDK.response
     {
         /// <summary>入驻平台列表</summary>
         public List<UserInfoResponse> responseList { get; set; }
+    }
+}
+
+namespace ZZPTSDK.Object.Order
+{
+    /// <summary>订单：其字段为本程序的订单保存所读（Dao DownLoadOrderDetailDao）</summary>
+    public class Order
+    {
+        public string Sn { get; set; }
+
+        /// <summary>发货状态：0 未发货，1 已发货</summary>
+        public int Deliver { get; set; }
+
+        public DateTime CreateTime { get; set; }
+
+        public DateTime? PayTime { get; set; }
+
+        /// <summary>实付金额（元）</summary>
+        public decimal Amount { get; set; }
+
+        public decimal ShipFee { get; set; }
+
+        public string BuyerName { get; set; }
+
+        public string ReceiverName { get; set; }
+
+        public string ReceiverMobile { get; set; }
+
+        public string Province { get; set; }
+
+        public string City { get; set; }
+
+        public string District { get; set; }
+
+        public string Address { get; set; }
+
+        public string Memo { get; set; }
+
+        public string SellerMemo { get; set; }
+
+        public List<OrderItem> Items { get; set; }
+    }
+
+    public class OrderItem
+    {
+        public string GoodsId { get; set; }
+
+        public string GoodsName { get; set; }
+
+        public string SkuName { get; set; }
+
+        public int Num { get; set; }
+
+        public decimal Price { get; set; }
+
+        public string OuterId { get; set; }
     }
 }

@@ -1,0 +1,126 @@
+namespace jalrero.ZZPTOrderPrint.DbEntity
+{
+    public enum ShopSysIdEnum
+    {
+        Taobao = 1,
+        Paipai = 2
+    }
+ 
+    /// <summary>
+    /// 物流状态
+    /// </summary>
+    public enum LogisticsStateEnum
+    {
+        /// <summary>
+        /// -1 means no tracking data. 0, 7 and 8 are three separate in-transit codes that all mean
+        /// in transit.
+        /// </summary>
+        无物流信息 = -1,
+        在途1 = 0,
+        揽件 = 1,
+        疑难 = 2,
+        签收 = 3,
+        退签或异常签收 = 4,
+        派件 = 5,
+        退回 = 6,
+        在途2 = 7,
+        在途3 = 8,
+    }
+
+    /// <summary>
+    /// 异常状态
+    /// </summary>
+    public enum LogisticsUnusualStateEnum
+    {
+        正常件 = 0,
+        异常件 = 1,
+        退回件 = 2,
+        疑难件 = 3,
+        /// <summary>
+        /// 4 has the same name and value as in LogisticsStateEnum, so that state can be cast across
+        /// directly.
+        /// </summary>
+        退签或异常签收 = 4
+    }
+
+    /// <summary>
+    /// 物流订单发送方式
+    /// </summary>
+    public enum LogisticsTypeEnum
+    {
+        /// <summary>
+        /// 线下发送
+        /// </summary>
+        OfflineSend = 0,
+        /// <summary>
+        /// 虚拟发送
+        /// </summary>
+        DummySend = 1,
+        /// <summary>
+        /// 在线发送
+        /// </summary>
+        OnlineSend = 2,
+        /// <summary>
+        /// 受限发送
+        /// </summary>
+        LimitSend = 3
+    }
+    /// <summary>
+    /// 订单状态
+    /// </summary>
+    public enum OrderStateEnum
+    {
+        // The order tools' common states as the Taobao tool numbers them, the ship marking an order 已发货; the print and
+        // warehouse states that the ship service names (已打印 as the Jd tool numbers it) follow them.
+        等待付款 = 0,
+        待发货 = 1,
+        已发货 = 2,
+        交易成功 = 3,
+        交易关闭 = 4,
+        退款中 = 5,
+        已打印 = 7,
+        未打印 = 8,
+        等待出库 = 9,
+        已通知 = 10
+    }
+    /// <summary>
+    /// 评价状态
+    /// </summary>
+    public enum AppraiseStateEnum
+    {
+        /// <summary>
+        /// Values act as bit flags: buyer rated is 1, seller rated is 2, both is 3, which equals 1
+        /// | 2.
+        /// </summary>
+        RATE_UNBUYER_UNSELLER = 0,
+        RATE_BUYER = 1,
+        RATE_SELLER =2,
+        RATE_BUYER_SELLER=3
+    }
+    /// <summary>
+    /// 评价分数
+    /// </summary>
+    public enum AppraiseLevelEnum
+    {
+        /// <summary>
+        /// 超级满意
+        /// </summary>
+        five = 5,
+        /// <summary>
+        /// 满意
+        /// </summary>
+        four = 4,
+        /// <summary>
+        /// 一般
+        /// </summary>
+        three = 3,
+        /// <summary>
+        /// 不满意
+        /// </summary>
+        two = 2,
+        /// <summary>
+        /// 很不满意
+        /// </summary>
+        one = 1
+    }
+}
