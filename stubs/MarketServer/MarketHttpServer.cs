@@ -34,6 +34,7 @@ namespace MarketServer
             _platforms["sms"] = new Sms(data);
             _platforms["juanpi"] = new Juanpi(data);
             _platforms["haoshiqi"] = new Haoshiqi(data);
+            _platforms["zzpt"] = new Zzpt(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
