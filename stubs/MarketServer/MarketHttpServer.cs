@@ -42,6 +42,9 @@ namespace MarketServer
             _platforms["vip"] = new Vipshop(data);
             _platforms["ixvonex"] = new Ixvonex(data);
             _platforms["amazon"] = new Amazon(data);
+            _platforms["juanpi"] = new Juanpi(data);
+            _platforms["haoshiqi"] = new Haoshiqi(data);
+            _platforms["zzpt"] = new Zzpt(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

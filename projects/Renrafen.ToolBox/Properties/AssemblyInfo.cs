@@ -18,3 +18,6 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.IxvonexOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.AliC2MOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.AmazonOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.JPOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.BRINERENOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.ZZPTOrderPrint.Tests")]
