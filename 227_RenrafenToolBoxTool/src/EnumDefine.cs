@@ -84,7 +84,7 @@ namespace Renrafen.ToolBox.Tool
         /// <summary>
         /// 全部基础数据（萌推订单工具初始化时需要更新）
         /// </summary>
-        All
+        All,
         Other = None // the Amazon order tool's start names no base data so (its patch update)
     }
 }
