@@ -17,7 +17,8 @@ using jalrero.SnOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using IPrintSetPresenter = jalrero.SnOrderPrint.IPresenter.IPrintSetPresenter;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.SnOrderPrint.Presenter
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace suning_api_sdk.BizRequest.CustomCommonRequest
 {
     /// <summary>DecryptGetRequest</summary>
-    public class DecryptGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCommonResponse.DecryptGetResponse>
+    public partial class DecryptGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCommonResponse.DecryptGetResponse>
     {
     }
 

@@ -5,17 +5,17 @@ using System.Collections.Generic;
 namespace suning_api_sdk.BizRequest.CustomCustomRequest
 {
     /// <summary>OrderQueryRequest</summary>
-    public class OrderQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.OrderQueryResponse>
+    public partial class OrderQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.OrderQueryResponse>
     {
     }
 
     /// <summary>orderGetGetRequest</summary>
-    public class orderGetGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.orderGetGetResponse>
+    public partial class orderGetGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.orderGetGetResponse>
     {
     }
 
     /// <summary>orderQueryQueryRequest</summary>
-    public class orderQueryQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.orderQueryQueryResponse>
+    public partial class orderQueryQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomCustomResponse.orderQueryQueryResponse>
     {
     }
 }

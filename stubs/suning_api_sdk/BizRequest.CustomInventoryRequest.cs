@@ -25,7 +25,7 @@ namespace suning_api_sdk.BizRequest.CustomInventoryRequest
     }
 
     /// <summary>InvaddressQueryRequest</summary>
-    public class InvaddressQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomInventoryResponse.InvaddressQueryResponse>
+    public partial class InvaddressQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomInventoryResponse.InvaddressQueryResponse>
     {
     }
 

@@ -110,12 +110,12 @@ namespace suning_api_sdk.BizRequest.CustomItemRequest
     }
 
     /// <summary>ItemDetailQueryRequest</summary>
-    public class ItemDetailQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomItemResponse.ItemDetailQueryResponse>
+    public partial class ItemDetailQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomItemResponse.ItemDetailQueryResponse>
     {
     }
 
     /// <summary>ItemGetRequest</summary>
-    public class ItemGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomItemResponse.ItemGetResponse>
+    public partial class ItemGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomItemResponse.ItemGetResponse>
     {
     }
 
@@ -175,7 +175,7 @@ namespace suning_api_sdk.BizRequest.CustomItemRequest
     }
 
     /// <summary>ProductdetailQueryRequest</summary>
-    public class ProductdetailQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomItemResponse.ProductdetailQueryResponse>
+    public partial class ProductdetailQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomItemResponse.ProductdetailQueryResponse>
     {
     }
 

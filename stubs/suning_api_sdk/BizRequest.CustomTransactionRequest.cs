@@ -40,7 +40,7 @@ namespace suning_api_sdk.BizRequest.CustomTransactionRequest
     }
 
     /// <summary>LogisticsnewsQueryRequest</summary>
-    public class LogisticsnewsQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.LogisticsnewsQueryResponse>
+    public partial class LogisticsnewsQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.LogisticsnewsQueryResponse>
     {
     }
 
@@ -50,12 +50,12 @@ namespace suning_api_sdk.BizRequest.CustomTransactionRequest
     }
 
     /// <summary>OrderGetRequest</summary>
-    public class OrderGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderGetResponse>
+    public partial class OrderGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderGetResponse>
     {
     }
 
     /// <summary>OrderQueryRequest</summary>
-    public class OrderQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderQueryResponse>
+    public partial class OrderQueryRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderQueryResponse>
     {
     }
 
@@ -75,32 +75,32 @@ namespace suning_api_sdk.BizRequest.CustomTransactionRequest
     }
 
     /// <summary>OrderdeliveryAddRequest</summary>
-    public class OrderdeliveryAddRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderdeliveryAddResponse>
+    public partial class OrderdeliveryAddRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderdeliveryAddResponse>
     {
     }
 
     /// <summary>OrderdeliveryModifyRequest</summary>
-    public class OrderdeliveryModifyRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderdeliveryModifyResponse>
+    public partial class OrderdeliveryModifyRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderdeliveryModifyResponse>
     {
     }
 
     /// <summary>OrdernoteGetRequest</summary>
-    public class OrdernoteGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrdernoteGetResponse>
+    public partial class OrdernoteGetRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrdernoteGetResponse>
     {
     }
 
     /// <summary>OrdernoteModifyRequest</summary>
-    public class OrdernoteModifyRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrdernoteModifyResponse>
+    public partial class OrdernoteModifyRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrdernoteModifyResponse>
     {
     }
 
     /// <summary>OrderselfdistAddRequest</summary>
-    public class OrderselfdistAddRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderselfdistAddResponse>
+    public partial class OrderselfdistAddRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.OrderselfdistAddResponse>
     {
     }
 
     /// <summary>SeaOrderDeliveryAddRequest</summary>
-    public class SeaOrderDeliveryAddRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.SeaOrderDeliveryAddResponse>
+    public partial class SeaOrderDeliveryAddRequest : suning_api_sdk.BizRequest.BaseRequest<suning_api_sdk.BizResponse.CustomTransactionResponse.SeaOrderDeliveryAddResponse>
     {
     }
 

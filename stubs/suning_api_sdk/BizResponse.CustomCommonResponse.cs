@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace suning_api_sdk.BizResponse.CustomCommonResponse
 {
     /// <summary>DecryptGetResponse</summary>
-    public class DecryptGetResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class DecryptGetResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 

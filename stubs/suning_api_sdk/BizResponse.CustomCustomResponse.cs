@@ -5,17 +5,17 @@ using System.Collections.Generic;
 namespace suning_api_sdk.BizResponse.CustomCustomResponse
 {
     /// <summary>OrderQueryResponse</summary>
-    public class OrderQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class OrderQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
     /// <summary>orderGetGetResponse</summary>
-    public class orderGetGetResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class orderGetGetResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
     /// <summary>orderQueryQueryResponse</summary>
-    public class orderQueryQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class orderQueryQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 }

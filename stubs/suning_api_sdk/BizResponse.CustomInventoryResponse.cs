@@ -25,7 +25,7 @@ namespace suning_api_sdk.BizResponse.CustomInventoryResponse
     }
 
     /// <summary>InvaddressQueryResponse</summary>
-    public class InvaddressQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class InvaddressQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 

@@ -98,12 +98,12 @@ namespace suning_api_sdk.BizResponse.CustomItemResponse
     }
 
     /// <summary>ItemDetailQueryResponse</summary>
-    public class ItemDetailQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class ItemDetailQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
     /// <summary>ItemGetResponse</summary>
-    public class ItemGetResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class ItemGetResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
@@ -163,7 +163,7 @@ namespace suning_api_sdk.BizResponse.CustomItemResponse
     }
 
     /// <summary>ProductdetailQueryResponse</summary>
-    public class ProductdetailQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class ProductdetailQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 

@@ -40,7 +40,7 @@ namespace suning_api_sdk.BizResponse.CustomTransactionResponse
     }
 
     /// <summary>LogisticsnewsQueryResponse</summary>
-    public class LogisticsnewsQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class LogisticsnewsQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
@@ -50,12 +50,12 @@ namespace suning_api_sdk.BizResponse.CustomTransactionResponse
     }
 
     /// <summary>OrderGetResponse</summary>
-    public class OrderGetResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class OrderGetResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
     /// <summary>OrderQueryResponse</summary>
-    public class OrderQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class OrderQueryResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 
@@ -85,7 +85,7 @@ namespace suning_api_sdk.BizResponse.CustomTransactionResponse
     }
 
     /// <summary>OrdernoteGetResponse</summary>
-    public class OrdernoteGetResponse : suning_api_sdk.BizResponse.ISuningResponse
+    public partial class OrdernoteGetResponse : suning_api_sdk.BizResponse.ISuningResponse
     {
     }
 

@@ -90,7 +90,7 @@ namespace suning_api_sdk
         JSON,
     }
 
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>客户端：把请求以表单 POST 到服务地址（地址移到市场替身 MarketServer.Url 的 suning/ 下，见 MarketUrl），按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
     public class DefaultSuningClient
     {
         private readonly string _serverUrl;
@@ -125,7 +125,7 @@ namespace suning_api_sdk
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(SdkSupport.MarketUrl.Of("suning", _serverUrl), form);
             }
             catch (Exception ex)
             {

@@ -4,23 +4,13 @@ using System.Collections.Generic;
 namespace suning_api_sdk.Models
 {
     /// <summary>分页信息</summary>
-    public class RespHead
+    public class RespHead : ResponseHead
     {
-        /// <summary>总页数</summary>
-        public int pageTotal { get; set; }
-
-        /// <summary>总条数</summary>
-        public int totalSize { get; set; }
     }
 
     /// <summary>业务错误</summary>
-    public class RespError
+    public class RespError : ResponseError
     {
-        /// <summary>错误码</summary>
-        public string error_code { get; set; }
-
-        /// <summary>错误信息</summary>
-        public string error_msg { get; set; }
     }
 }
 

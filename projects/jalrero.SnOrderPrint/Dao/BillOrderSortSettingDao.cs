@@ -1,0 +1,40 @@
+// BillOrderSortSettingDao: this tool's copy of the 1号店 tool's BillOrderSortSettingDao (part 091), which no Suning part holds; its interface is written from the Suning callers.
+using System.Collections.Generic;
+using Renrafen.ToolBox.Common;
+using jalrero.SnOrderPrint.IDao;
+using Renrafen.DataUtil;
+using jalrero.SnOrderPrint.DbEntity;
+
+// ReSharper disable once CheckNamespace
+namespace jalrero.SnOrderPrint.Dao
+{
+    /// <summary>
+    /// 发货单列排序设置
+    /// </summary>
+    public class BillOrderSortSettingDao : CommonBaseDao, SnOrderPrint.IDao.IBillOrderSortSettingDao
+    {
+        /// <summary>
+        /// 获取列
+        /// </summary>
+        /// <returns></returns>
+        public IList<Bill_column> GetAllColumn()
+        {
+            IList<Bill_column> entities = Session.GetAllEntity<Bill_column>();
+            return entities;
+        }
+
+
+
+        /// <summary>
+        /// 根据列code获取列
+        /// </summary>
+        public Bill_column GetColumnByColumnCode(string code)
+        {
+            var lwhere = " columncode={0}";
+            // Only columnName and columnCode are loaded; other fields of the result stay at their
+            // defaults.
+            Bill_column billcolumn = Session.GetFristEntityByWhere<Bill_column>(lwhere, new object[] { code }, new string[] {"columnName", "columnCode"});
+            return billcolumn;
+        }
+    }
+}

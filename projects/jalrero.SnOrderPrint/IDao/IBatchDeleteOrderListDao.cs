@@ -1,0 +1,17 @@
+// IBatchDeleteOrderListDao: the interface of BatchDeleteOrderListDao, written from it and its callers (no part holds it).
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.IDao;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using System;
+using System.Collections.Generic;
+
+namespace jalrero.SnOrderPrint.IDao
+{
+    public interface IBatchDeleteOrderListDao
+    {
+        IList<Bill_order> GetOrderList(string time, int shopid);
+        void DeleteOrder(Bill_order order);
+    }
+}

@@ -1,0 +1,19 @@
+// IBatchEditPrintInfoDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Suning part holds it or its implementation.
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.LogisticsTmp.Dao;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System;
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.IDao;
+
+namespace jalrero.SnOrderPrint.IDao
+{
+    public interface IBatchEditPrintInfoDao
+    {
+        IList<Bill_order> GetBillOrders(IList<int> orderCode);
+        IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
+        IList<Bill_orderProduct> GetBillOrderProduct(string orderCode);
+    }
+}

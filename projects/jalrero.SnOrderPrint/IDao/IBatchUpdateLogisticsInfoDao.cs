@@ -1,0 +1,12 @@
+// IBatchUpdateLogisticsInfoDao: the interface of BatchUpdateLogisticsInfoDao (224_jalreroSnOrderPrintDao/src/BatchUpdateLogisticsInfoDao.cs), written from that implementer; no part holds it.
+using Renrafen.CommonUtil;
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.IDao;
+
+namespace jalrero.SnOrderPrint.IDao
+{
+    public interface IBatchUpdateLogisticsInfoDao
+    {
+        void Update(Bill_order order);
+    }
+}

@@ -1,0 +1,17 @@
+// IChoosePrinterAndTmpDao: the interface of ChoosePrinterAndTmpDao (224_jalreroSnOrderPrintDao/src/ChoosePrinterAndTmpDao.cs), written from that implementer; no part holds it.
+using Jalrero.OrderCommon.DeliveryTmp.Dao;
+using Open.Paipai.Util;
+using System.Collections.Generic;
+using System.Linq;
+using System;
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.IDao;
+
+namespace jalrero.SnOrderPrint.IDao
+{
+    public interface IChoosePrinterAndTmpDao
+    {
+        IList<Jalrero.OrderCommon.Common.DbEntity.Sys_invoiceTmp> GetAllSysInvoiceTmp();
+        void UpdateOrders(IList<Bill_order> billOrders);
+    }
+}

@@ -1,0 +1,8 @@
+// IAddDzmdInfoPresenter: the e-waybill set-up presenter that the order list opens, written from its calls there and in OrdersPrintPresenter (no part of this tool holds it or an implementation).
+namespace jalrero.SnOrderPrint.IPresenter
+{
+    public interface IAddDzmdInfoPresenter
+    {
+        void Start();
+    }
+}

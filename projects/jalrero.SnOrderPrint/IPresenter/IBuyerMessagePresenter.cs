@@ -1,0 +1,11 @@
+// IBuyerMessagePresenter: the presenter interface of BuyerMessagePresenter, written from it and its callers (no part holds it).
+using jalrero.SnOrderPrint.IService;
+using jalrero.SnOrderPrint.View;
+
+namespace jalrero.SnOrderPrint.IPresenter
+{
+    public interface IBuyerMessagePresenter
+    {
+        void Start();
+    }
+}

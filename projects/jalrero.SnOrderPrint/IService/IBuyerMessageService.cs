@@ -1,0 +1,11 @@
+// IBuyerMessageService: the interface of BuyerMessageService (182_jalreroSnOrderPrintService/src/BuyerMessageService.cs), written from that implementer; no part holds it.
+using Renrafen.ToolBox.Tool;
+using jalrero.SnOrderPrint.IService;
+
+namespace jalrero.SnOrderPrint.IService
+{
+    public interface IBuyerMessageService
+    {
+        void SetBuyerMessage(bool showMessage);
+    }
+}

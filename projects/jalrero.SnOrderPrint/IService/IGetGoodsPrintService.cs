@@ -1,0 +1,15 @@
+// IGetGoodsPrintService: the interface of GetGoodsPrintService (182_jalreroSnOrderPrintService/src/GetGoodsPrintService.cs), written from that implementer; no part holds it.
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using grproLib;
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.IService;
+
+namespace jalrero.SnOrderPrint.IService
+{
+    public interface IGetGoodsPrintService
+    {
+        void GetGoodsPrintedView(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName);
+        void GetGoodsPrinted(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName);
+    }
+}

@@ -1,0 +1,74 @@
+// The tool's registers (no Suning part holds them): each Dao, service and presenter of the tool that builds, bound to its interface,
+// as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/SUNINGORDER/.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.SnOrderPrint.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.SnOrderPrint.Dao.BackUpOrderDataDao>().As<jalrero.SnOrderPrint.IDao.IBackUpOrderDataDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.SnOrderPrint.IDao.IBatchDeleteOrderDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchEditSalerInfoDao>().As<jalrero.SnOrderPrint.IDao.IBatchEditSalerInfoDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchSendItemDao>().As<jalrero.SnOrderPrint.IDao.IBatchSendItemDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchUpdateLogisticsInfoDao>().As<jalrero.SnOrderPrint.IDao.IBatchUpdateLogisticsInfoDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BillOfLoadingDao>().As<jalrero.SnOrderPrint.IDao.IBillOfLoadingDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.SnOrderPrint.IDao.IChooseDiffPeopleDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.SnOrderPrint.IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ChooseSalerDao>().As<jalrero.SnOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.DownloadOfSnOrderDetailDao>().As<jalrero.SnOrderPrint.IDao.IDownloadOfSnOrderDetailDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ExportOrderDao>().As<jalrero.SnOrderPrint.IDao.IExportOrderDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.SnOrderPrint.IDao.IManageDeleveryDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.OrderListDao>().As<jalrero.SnOrderPrint.IDao.IOrderListDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ToolDao>().As<jalrero.SnOrderPrint.IDao.IToolDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.PrintSetDao>().As<jalrero.SnOrderPrint.IDao.IPrintSetDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.SnOrderPrint.IDao.IColumnShowsSetDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ShipTemplateDao>().As<jalrero.SnOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchEditSellerNoteDao>().As<jalrero.SnOrderPrint.IDao.IBatchEditSellerNoteDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchEditPrintInfoDao>().As<jalrero.SnOrderPrint.IDao.IBatchEditPrintInfoDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BatchDeleteOrderListDao>().As<jalrero.SnOrderPrint.IDao.IBatchDeleteOrderListDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.SnOrderPrint.IDao.IDownloadDeleveryByShopDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.SnOrderPrint.IDao.IBillOrderSortSettingDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.SnOrderPrint.Service.BackUpOrderDataService>().As<jalrero.SnOrderPrint.IService.IBackUpOrderDataService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BatchDeleteOrderListService>().As<jalrero.SnOrderPrint.IService.IBatchDeleteOrderListService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BatchEditSalerInfoService>().As<jalrero.SnOrderPrint.IService.IBatchEditSalerInfoService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.SnOrderPrint.IService.IBatchEditSellerNoteService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BatchSendItemService>().As<jalrero.SnOrderPrint.IService.IBatchSendItemService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BatchUpdateLogisticsInfoService>().As<jalrero.SnOrderPrint.IService.IBatchUpdateLogisticsInfoService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.SnOrderPrint.IService.IBillOrderSortSettingService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BuyerMessageService>().As<jalrero.SnOrderPrint.IService.IBuyerMessageService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ChooseDiffPeopleService>().As<jalrero.SnOrderPrint.IService.IChooseDiffPeopleService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.SnOrderPrint.IService.IChoosePrinterAndTmpService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ChooseSalerService>().As<jalrero.SnOrderPrint.IService.IChooseSalerService>();
+            builder.Register<jalrero.SnOrderPrint.Service.DownloadDeleveryByShopService>().As<jalrero.SnOrderPrint.IService.IDownloadDeleveryByShopService>();
+            builder.Register<jalrero.SnOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.SnOrderPrint.IService.IDownloadOfOrderDetailService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ExportOrderService>().As<jalrero.SnOrderPrint.IService.IExportOrderService>();
+            builder.Register<jalrero.SnOrderPrint.Service.GetGoodsPrintService>().As<jalrero.SnOrderPrint.IService.IGetGoodsPrintService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ManageDeleveryService>().As<jalrero.SnOrderPrint.IService.IManageDeleveryService>();
+            builder.Register<jalrero.SnOrderPrint.Service.OrderListService>().As<jalrero.SnOrderPrint.IService.IOrderListService>();
+            builder.Register<jalrero.SnOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.SnOrderPrint.IService.IOrdersPrintDeliveryService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ToolService>().As<jalrero.SnOrderPrint.IService.IToolService>();
+            builder.Register<jalrero.SnOrderPrint.Service.PrintSetService>().As<jalrero.SnOrderPrint.IService.IPrintSetService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ColumnShowsSetService>().As<jalrero.SnOrderPrint.IService.IColumnShowsSetService>();
+            builder.Register<jalrero.SnOrderPrint.Service.DownloadOfSnOrderDetailService>().As<jalrero.SnOrderPrint.IService.IDownloadBaseService>().Named(jalrero.SnOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfOrderDetailSuning.ToString());
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.SnOrderPrint.Presenter.ToolPresenter>().As<jalrero.SnOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.OrderListPresenter>().As<jalrero.SnOrderPrint.IPresenter.IOrderListPresenter>();
+        }
+    }
+}
