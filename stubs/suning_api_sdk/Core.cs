@@ -96,6 +96,7 @@ namespace suning_api_sdk
         private readonly string _serverUrl;
         private readonly string _appKey;
         private readonly string _format;
+        private readonly string _token;
 
         /// <summary>构造</summary>
         public DefaultSuningClient(string serverUrl, string appKey, string appSecret, RespFormat format, string token)
@@ -103,6 +104,7 @@ namespace suning_api_sdk
             _serverUrl = serverUrl;
             _appKey = appKey;
             _format = Convert.ToString(format);
+            _token = token;
         }
 
         /// <summary>执行请求</summary>
@@ -121,6 +123,10 @@ namespace suning_api_sdk
             if (!string.IsNullOrEmpty(session))
             {
                 form["session"] = session;
+            }
+            if (!string.IsNullOrEmpty(_token))
+            {
+                form["access_token"] = _token;
             }
             string body;
             try

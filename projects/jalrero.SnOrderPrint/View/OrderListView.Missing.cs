@@ -54,6 +54,12 @@ namespace jalrero.SnOrderPrint.View
 {
     public partial class OrderListView
     {
+        public OrderListView()
+        {
+            InitializeComponent();
+            InitFrozenColumn();
+        }
+
         /// <summary>
         /// 地址打码时一并隐去的中文数字（门牌、楼层等）
         /// </summary>
@@ -2832,6 +2838,30 @@ namespace jalrero.SnOrderPrint.View
                 XtraMessageBox.Show("选择的订单中包含有" + refCodes.Count + "条售后订单，将会被自动过滤。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             return new List<IList<Bill_order>> { used, notUsed };
+        }
+        /// <summary>
+        /// Adds the checkbox column and the fixed left-hand columns. Hidden columns hold the order
+        /// id, shop id, state and other keys that the methods here read by name, so this must run
+        /// before any grid load. Every column is frozen, which keeps the block in place when the
+        /// grid scrolls horizontally.
+        /// </summary>
+        private void InitFrozenColumn()
+        {
+            this.dgvOrderList.AddCheckBoxColumn();
+            this.dgvOrderList.CheckBoxColumnVisible = true;
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colOrderId", HeaderText = "colOrderId", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colOrderShopId", HeaderText = "ShopId", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colSate", HeaderText = "OrderSate", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colAppraiseState", HeaderText = "AppraiseState", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colSysId", HeaderText = "sysid", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colbuyerNick", HeaderText = "buyerNick", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colSendGoodsTime", HeaderText = "colSendGoodsTime", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable }); ;
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "collogisticsNo", HeaderText = "logisticsNo", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "isDelete", HeaderText = "isDelete", Visible = false, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.NotSortable });
+            this.dgvOrderList.Columns.Add(new DataGridViewImageColumn { Name = "colremark", HeaderText = "备注", Visible = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, Width = 40, SortMode = DataGridViewColumnSortMode.Automatic });
+            this.dgvOrderList.Columns.Add(new DataGridViewImageColumn { Name = "colSysType", HeaderText = "平台", Visible = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Width = 40, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.Automatic });
+            this.dgvOrderList.Columns.Add(new DataGridViewLinkColumn { Name = "colZxcl", HeaderText = "", Visible = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Width = 70, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.Automatic });
+            this.dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn { Name = "colShop", HeaderText = "网店", Visible = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.None, Frozen = true, Resizable = DataGridViewTriState.False, SortMode = DataGridViewColumnSortMode.Automatic });
         }
     }
 }
