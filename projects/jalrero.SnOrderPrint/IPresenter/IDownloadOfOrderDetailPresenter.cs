@@ -16,5 +16,10 @@ namespace jalrero.SnOrderPrint.IPresenter
         bool Start(string orderCodes, int shopId, bool autoCloseWindow, out int downloadNum);
         void Stop();
         void Dispose();
+        DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
+        bool Check();
+        void CreateNewShop();
+        OrderConditionEntity GetConditionValue(int shopId);
+        IOrderConditionPrensernter OrderConditionPrensernter { get; set; }
     }
 }

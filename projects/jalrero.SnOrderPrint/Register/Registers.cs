@@ -69,6 +69,8 @@ namespace jalrero.SnOrderPrint.Register
         {
             builder.Register<jalrero.SnOrderPrint.Presenter.ToolPresenter>().As<jalrero.SnOrderPrint.IPresenter.IToolPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.OrderListPresenter>().As<jalrero.SnOrderPrint.IPresenter.IOrderListPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.SnOrderPrint.IPresenter.IOrderConditionPrensernter>();
         }
     }
 }
