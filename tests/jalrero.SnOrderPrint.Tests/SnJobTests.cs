@@ -1,0 +1,289 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using jalrero.SnOrderPrint.Common;
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.DbEntity.Enum;
+using jalrero.SnOrderPrint.DbEntity.ViewEntity;
+using jalrero.SnOrderPrint.IService;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.SnOrderPrint.Tests
+{
+    /// <summary>
+    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
+    /// makes (CommonData.Initial with DB/snorder.sql), for a Suning shop of the shell, against the marketplace stand-in.
+    /// </summary>
+    public sealed class SnJobTests : IDisposable
+    {
+        private const string Token = "SN-TOKEN-1";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "sn-" + Guid.NewGuid().ToString("N"));
+        private readonly MarketSite _market = new MarketSite();
+        private readonly Session _db;
+        private readonly int _shopId;
+
+        private class SnToolView : ToolViewBase
+        {
+            public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList) { needUpdateBaseDataTypeList = null; }
+            public override void OpenTool() { }
+            public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
+        }
+
+        public SnJobTests()
+        {
+            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
+            {
+                if (File.Exists(dbFile))
+                {
+                    File.Delete(dbFile);
+                }
+            }
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            Directory.CreateDirectory(_dir);
+            CommonData.Initial(new SnToolView { Code = "SUNINGORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "SUNINGORDER");
+            _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Sys_shop shop = new Sys_shop();
+            shop.Sysid = 12;
+            shop.Name = "苏宁一号";
+            shop.Username = "sn1001";
+            shop.Authcode = RijndaelCrypt.EncryptTo(Token);
+            shop.R2_expires_in = DateTime.Now.AddDays(7);
+            Session shellDb = new Session();
+            shellDb.Insert(shop);
+            _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("username={0}", "sn1001").Id;
+            _market.Put("suning", "shops", "[{\"sellerId\":\"sn1001\",\"name\":\"苏宁一号\",\"access_token\":\"" + Token + "\"}]");
+            _market.Put("suning", "orders", "[" + Order("SN1", "10", 2, "张三") + "," + Order("SN2", "20", 3, "李四") + "," + Order("SN3", "5", 4, "王五") + ","
+                                                + Order("SN4", "30", 5, "赵六") + "," + Order("SN5", "40", 6, "钱七") + "]");
+        }
+
+        /// <summary>
+        /// A Suning order as the order queries answer it: the receiver masked, the plain receiver only behind the decryption.
+        /// </summary>
+        private static string Order(string code, string status, int hoursAgo, string receiver)
+        {
+            JObject order = new JObject
+            {
+                ["sellerId"] = "sn1001",
+                ["orderCode"] = code,
+                ["orderTotalStatus"] = status,
+                ["orderSaleTime"] = DateTime.Now.AddHours(-hoursAgo).ToString("yyyy-MM-dd HH:mm:ss"),
+                ["userName"] = "buyer-" + code,
+                ["provinceName"] = "江苏省",
+                ["cityName"] = "南京市",
+                ["districtName"] = "玄武区",
+                ["customerName"] = receiver.Substring(0, 1) + "**",
+                ["mobNum"] = "138****0000",
+                ["customerAddress"] = "****",
+                ["sid"] = "SID-" + code,
+                ["buyerOrdRemark"] = "尽快发货",
+                ["orderDetail"] = new JArray(new JObject
+                {
+                    ["orderLineNumber"] = code + "-1",
+                    ["orderLineStatus"] = status,
+                    ["productCode"] = "P100",
+                    ["itemCode"] = "I100",
+                    ["productName"] = "保温杯",
+                    ["saleNum"] = "2",
+                    ["unitPrice"] = "24.90",
+                    ["payAmount"] = "49.80",
+                    ["transportFee"] = "5",
+                    ["returnOrderFlag"] = "0",
+                    ["paymentList"] = new JArray(new JObject { ["paycode"] = "0" })
+                }),
+                ["receiver"] = new JObject { ["customerName"] = receiver, ["mobNum"] = "13800000000", ["customerAddress"] = "江苏省南京市玄武区中山路100号" }
+            };
+            return order.ToString();
+        }
+
+        private DownloadMessage Download(string states)
+        {
+            return ObjectGetter.GetService<IDownloadOfOrderDetailService>().DownloadOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                State = states,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                CreateOrUpdate = DownloadTypeEnum.CreateTypeDownload.ToString()
+            });
+        }
+
+        private Bill_order Saved(string code)
+        {
+            return _db.GetFristEntityByWhere<Bill_order>("ordercode={0}", code);
+        }
+
+        private JToken AtSuning(string code)
+        {
+            return JArray.Parse(_market.Read("suning", "orders")).Single(o => (string)o["orderCode"] == code);
+        }
+
+        /// <summary>
+        /// The services report through the shell's label on this thread: its messages are pumped while waiting.
+        /// </summary>
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void Download_SavesTheOrdersOfTheAskedState_WithTheDecryptedReceiver_AndTheListShowsThemByState()
+        {
+            DownloadMessage message = Download("10;");
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("SN1", order.Ordercode);
+            Assert.Equal("张三", order.Receivername);
+            Assert.Equal("13800000000", order.Receivermobile);
+            Assert.Equal("中山路100号", order.Receiverstreetaddress);
+            Assert.Equal(49.80m, order.Payment);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", "SN1").Single();
+            Assert.Equal("保温杯", product.Productname);
+            Assert.Equal(2, product.Nums);
+            Assert.Equal("SN1-1", product.OrderLineNumber);
+
+            // the list's 待发货订单 (1) shows it, its 已发货订单 (2) does not
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            Assert.Equal(new[] { "SN1" }, list.GetOrderListColumnAndData(0, 1, -1, "", -1, 0, 0, 1, -1, -1).billOrderList.Select(o => o.Ordercode).ToArray());
+            Assert.Empty(list.GetOrderListColumnAndData(0, 2, -1, "", -1, 0, 0, 1, -1, -1).billOrderList);
+        }
+
+        [Fact]
+        public void Download_MapsSuningsOrderStatesToTheListsStates()
+        {
+            Assert.True(Download(null).IsOk);
+
+            Assert.Equal((int)OrderState.WaitSendGoods, Saved("SN1").State);
+            Assert.Equal((int)OrderState.WaitBuyerReceive, Saved("SN2").State);
+            Assert.Equal((int)OrderState.WaitBuyerPay, Saved("SN3").State);
+            Assert.Equal((int)OrderState.Success, Saved("SN4").State);
+            Assert.Equal((int)OrderState.Closed, Saved("SN5").State);
+            Assert.Equal("待发货", OrderStateGetter.GetGetOrderStateByState(Saved("SN1").State));
+            Assert.Equal("已发货", OrderStateGetter.GetGetOrderStateByState(Saved("SN2").State));
+        }
+
+        [Fact]
+        public void SellerNote_IsSentToSuningAndSavedHere()
+        {
+            Assert.True(Download("10;").IsOk);
+            IBatchEditSellerNoteService note = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            Bill_order edited = note.GetBillOrders(new[] { Saved("SN1").Id }).Single();
+            edited.Orderremark = "送小礼品";
+            edited.Orderremarkflag = 1;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            note.UpdateFinished += () => finished.Set();
+
+            note.Update(new List<Bill_order> { edited });
+
+            Pump(finished);
+            Assert.Equal("送小礼品", Saved("SN1").Orderremark);
+            Assert.Equal("送小礼品", (string)AtSuning("SN1")["sellerOrdRemark"]);
+            Assert.Equal("1", (string)AtSuning("SN1")["colorMarkFlag"]);
+        }
+
+        private List<SendItemStateEntity> Ship(Bill_order order)
+        {
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+            ship.SendItem(new List<Bill_order> { order }, 1);
+            Pump(finished);
+            Assert.NotNull(result);
+            return result;
+        }
+
+        [Fact]
+        public void Ship_SendsTheWaybillToSuning_WhichMarksTheOrderShipped_AndTheOrderIsShippedHere()
+        {
+            Assert.True(Download("10;").IsOk);
+            Bill_order order = Saved("SN1");
+            order.Logisticsno = "STO0001";
+            _db.UpdateByKey(order);
+
+            SendItemStateEntity state = Ship(Saved("SN1")).Single();
+
+            Assert.True(state.Success, state.Errors);
+            Assert.Equal((int)OrderState.WaitBuyerReceive, Saved("SN1").State);
+            Assert.Equal("20", (string)AtSuning("SN1")["orderTotalStatus"]);
+            Assert.Equal("STO0001", (string)AtSuning("SN1")["orderDetail"][0]["expressno"]);
+        }
+
+        [Fact]
+        public void Ship_OfAnOrderThatSuningNoLongerHoldsWaiting_FailsWithTheReason_AndTheOrderStaysUnshipped()
+        {
+            Assert.True(Download("10;").IsOk);
+            Bill_order order = Saved("SN1");
+            order.Logisticsno = "STO0001";
+            _db.UpdateByKey(order);
+            JArray orders = JArray.Parse(_market.Read("suning", "orders"));
+            orders.Single(o => (string)o["orderCode"] == "SN1")["orderTotalStatus"] = "40";
+            _market.Put("suning", "orders", orders.ToString());
+
+            SendItemStateEntity state = Ship(Saved("SN1")).Single();
+
+            Assert.False(state.Success);
+            Assert.False(string.IsNullOrEmpty(state.Errors));
+            Assert.Equal((int)OrderState.WaitSendGoods, Saved("SN1").State);
+        }
+
+        [Fact]
+        public void Export_WritesTheChosenOrdersFieldsByTheirNames()
+        {
+            Assert.True(Download("10;").IsOk);
+
+            System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new[] { Saved("SN1").Id });
+
+            System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("SN1", row["订单编号"]);
+            Assert.Equal("保温杯", row["商品名称"]);
+        }
+
+        [Fact]
+        public void DeleteOrderList_RemovesTheOrders()
+        {
+            Assert.True(Download("10;").IsOk);
+            IBatchDeleteOrderListService delete = ObjectGetter.GetService<IBatchDeleteOrderListService>();
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            delete.UpdateFinished += (count, info) => finished.Set();
+
+            delete.DeleteOrderList(new List<Bill_order> { Saved("SN1") });
+
+            Pump(finished);
+            Assert.Null(Saved("SN1"));
+        }
+
+        public void Dispose()
+        {
+            _market.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
