@@ -1,0 +1,40 @@
+// DownloadMessage: the 1号店 tool's own copy of the order tools' DownloadMessage (no 1号店 part holds it), with the members the 1号店 files use.
+namespace jalrero.YHDOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Outcome of an order download: an overall flag, error text, and the total and successful
+    /// order counts.
+    /// </summary>
+    public class DownloadMessage
+    {
+        public bool IsOk
+        {
+            get;
+            set;
+        }
+
+        public string ErrorMessage
+        {
+            get;
+            set;
+        }
+
+        public string OrderCode
+        {
+            get;
+            set;
+        }
+
+        public long TotalResults
+        {
+            get;
+            set;
+        }
+
+        public long SuceesTotal
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// OrderAndProductDetailEntity: the 1号店 tool's own copy of the order tools' OrderAndProductDetailEntity (no 1号店 part holds it), with the members the 1号店 files use.
+using System.Collections.Generic;
+
+namespace jalrero.YHDOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// One order with its product lines; exposed as public fields, so both may be null unless the
+    /// producer sets them.
+    /// </summary>
+    public class OrderAndProductDetailEntity
+    {
+        /// <summary>
+        /// 订单
+        /// </summary>
+        public Bill_order billOrder;
+
+        /// <summary>
+        /// 订单商品列表
+        /// </summary>
+        public IList<Bill_orderProduct> billOrderProductList;
+    }
+}

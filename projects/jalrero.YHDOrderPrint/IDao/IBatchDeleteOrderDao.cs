@@ -1,0 +1,17 @@
+// IBatchDeleteOrderDao: the interface of BatchDeleteOrderDao (091_jalreroYHDOrderPrintDao/src/BatchDeleteOrderDao.cs), written from that implementer; no part holds it.
+using System.Data;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System.IO;
+using System;
+using jalrero.YHDOrderPrint.DbEntity;
+using jalrero.YHDOrderPrint.IDao;
+
+namespace jalrero.YHDOrderPrint.IDao
+{
+    public interface IBatchDeleteOrderDao
+    {
+        void Delete(IList<int> orderCodeId);
+    }
+}
