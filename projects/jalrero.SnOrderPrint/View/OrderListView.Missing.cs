@@ -54,6 +54,20 @@ namespace jalrero.SnOrderPrint.View
 {
     public partial class OrderListView
     {
+        /// <summary>
+        /// Binds a filter box to its entries (name shown, value handed to the search), as the other tools' boxes are filled.
+        /// </summary>
+        private static void BindBeans(ComboBox combo, IList<Bean> beans)
+        {
+            if (beans == null)
+            {
+                return;
+            }
+            combo.DisplayMember = "Name";
+            combo.ValueMember = "Value";
+            combo.DataSource = beans;
+        }
+
         public OrderListView()
         {
             InitializeComponent();
@@ -77,7 +91,8 @@ namespace jalrero.SnOrderPrint.View
             int shopId = DataConvert.ToInt(cmbShop.SelectedValue);
             int orderState = DataConvert.ToInt(cmbOrderState.SelectedValue);
             int printState = DataConvert.ToInt(cmbPrintState.SelectedValue);
-            string keyWord = txtSearchCondition.Text.Trim().Replace("，", ",");
+            // The box's hint (its text until the user types) is no keyword.
+            string keyWord = txtSearchCondition.Text == "订单编号/运单号/商品名称/商家编码/收货人/买家昵称/手机号/多个订单号(运单号)用,分割" ? string.Empty : txtSearchCondition.Text.Trim().Replace("，", ",");
             int orderTimeValue = DataConvert.ToInt(cmbOrderTime.SelectedValue);
             int sortingStyle = cmbSorting.SelectedIndex;
             int unitState = DataConvert.ToInt(cmbSearchCondition.SelectedValue);
@@ -1423,6 +1438,7 @@ namespace jalrero.SnOrderPrint.View
         /// <param name="orderStateList"></param>
         public void InitcmbOrderState(IList<Bean> orderStateList)
         {
+            BindBeans(this.cmbOrderState, orderStateList);
             if (orderStateList != null)
             {
                 this.cmbOrderState.SelectedValue = "0";
@@ -1447,6 +1463,7 @@ namespace jalrero.SnOrderPrint.View
             dataSource.Add(new Bean("按快递单打印状态排序", "5"));
             dataSource.Add(new Bean("按发货单打印状态排序", "6"));
             dataSource.Add(new Bean("按发票名称排序", "7"));
+            BindBeans(this.cmbSorting, dataSource);
             this.cmbSorting.SelectedIndexChanged += new System.EventHandler(this.cmbSorting_SelectedIndexChanged);
         }
         /// <summary>
@@ -1461,6 +1478,7 @@ namespace jalrero.SnOrderPrint.View
             dataSource.Add(new Bean("相同收件人订单排在一起", "1"));
             dataSource.Add(new Bean("相同商品订单排在一起", "2"));
             dataSource.Add(new Bean("自定义排序", "3"));
+            BindBeans(this.cmbSearchCondition, dataSource);
             this.cmbSearchCondition.SelectedIndexChanged += new System.EventHandler(this.cmbSearchCondition_SelectedIndexChanged);
         }
         /// <summary>
@@ -1478,6 +1496,7 @@ namespace jalrero.SnOrderPrint.View
             dataSource.Add(new Bean("仅显示无卖家备注订单", "4"));
             dataSource.Add(new Bean("仅显示数量大于1的订单", "5"));
             dataSource.Add(new Bean("仅显示数量等于1订单", "6"));
+            BindBeans(this.cmbUnite, dataSource);
             this.cmbUnite.SelectedIndexChanged += new System.EventHandler(this.cmbUnite_SelectedIndexChanged);
         }
         /// <summary>
@@ -1486,6 +1505,7 @@ namespace jalrero.SnOrderPrint.View
         /// <param name="printStateList"></param>
         public void InitcmbPrintState(IList<Bean> printStateList)
         {
+            BindBeans(this.cmbPrintState, printStateList);
             if (printStateList != null)
             {
                 this.cmbPrintState.SelectedValue = "-1";
@@ -1498,6 +1518,7 @@ namespace jalrero.SnOrderPrint.View
         /// <param name="allOrderTimeList"></param>
         public void InitcmbOrderTime(IList<Bean> allOrderTimeList)
         {
+            BindBeans(this.cmbOrderTime, allOrderTimeList);
             if (allOrderTimeList != null)
             {
                 this.cmbOrderTime.SelectedValue = "-1";
@@ -1782,6 +1803,7 @@ namespace jalrero.SnOrderPrint.View
 		/// <param name="shipCompanyList"></param>
 		public void InitcmbShipCompany(IList<Bean> shipCompanyList)
 		{
+            BindBeans(this.cmbship, shipCompanyList);
 			if (shipCompanyList != null) {
 				// "-1" is the default value. It is set before the handler is attached, so no
 				// search is triggered.
