@@ -71,6 +71,7 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.OrderListPresenter>().As<jalrero.SnOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.SnOrderPrint.IPresenter.IOrderConditionPrensernter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchSendItemPresenter>();
         }
     }
 }
