@@ -8,3 +8,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Autofac.Builder;
+using jalrero.YHDOrderPrint.DbEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Service;
+using Xunit;
+
+namespace jalrero.YHDOrderPrint.Tests
+{
+    /// <summary>
+    /// The shell's registration of the loading service, with a relation table holding no related tools in place of the database one.
+    /// </summary>
+    public class LoaderRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<NoRelToolDao>().As<IAssemblyLoaderDao>();
+            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
+        }
+    }
+
+    internal class NoRelToolDao : IAssemblyLoaderDao
+    {
+        public IList<Tool_rel> GetRelTools(string toolCode)
+        {
+            return new List<Tool_rel>();
+        }
+    }
+
+    public class YhdToolTests
+    {
+        /// <summary>
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds.
+        /// </summary>
+        [Fact]
+        public void YhdOrderFolderIsLoadedAndItsDaosResolve()
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
+            {
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
+            }
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
+            IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("YHDORDER");
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.YHDOrderPrint");
+            Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
+
+            Type[] daos = tool.GetTypes()
+                .Where(t => t.IsInterface && t.Namespace == "jalrero.YHDOrderPrint.IDao" && ObjectGetter.Container.IsRegistered(t))
+                .ToArray();
+            Assert.Contains(daos, t => t.Name == "IBatchSendItemDao");
+            Assert.Contains(daos, t => t.Name == "IExportOrderDao");
+            foreach (Type dao in daos)
+            {
+                Assert.IsAssignableFrom(dao, ObjectGetter.Container.Resolve(dao));
+            }
+        }
+
+        [Fact]
+        public void YhdOrderStatuses_MapToTheListsStates_AndUnknownOnesWaitForPayment()
+        {
+            Assert.Equal(1, OrderStateGetter.GetOrderStateByStatus("ORDER_WAIT_SEND"));
+            Assert.Equal(1, OrderStateGetter.GetOrderStateByStatus("ORDER_PAYED"));
+            Assert.Equal(2, OrderStateGetter.GetOrderStateByStatus("ORDER_ON_SENDING"));
+            Assert.Equal(3, OrderStateGetter.GetOrderStateByStatus("ORDER_FINISH"));
+            Assert.Equal(4, OrderStateGetter.GetOrderStateByStatus("ORDER_CANCEL"));
+            Assert.Equal(0, OrderStateGetter.GetOrderStateByStatus("SOMETHING_NEW"));
+            Assert.Equal("已发货", OrderStateGetter.GetGetOrderStateByState(OrderStateGetter.GetOrderStateByStatus("ORDER_ON_SENDING")));
+        }
+    }
+}
