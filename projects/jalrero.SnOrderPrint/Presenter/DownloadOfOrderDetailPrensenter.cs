@@ -125,7 +125,9 @@ namespace jalrero.SnOrderPrint.Presenter
             View.InitialProgressBar("正在下载订单", 50, 0);
             _isStart = true;
             DownloadMessage message = _downloadOfOrderDetailService.DownloadOrderDetail(orderConditionEntity);
-            // This tool's download service reports its totals through its DownloadEnded event.
+            // This tool's download service reports its totals through its DownloadEnded event; the saved count it gave there is
+            // the message's success total, which the dialog shows.
+            message.SuceesTotal = _downloadNum;
             return message;
         }
 
