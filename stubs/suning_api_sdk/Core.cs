@@ -90,12 +90,13 @@ namespace suning_api_sdk
         JSON,
     }
 
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>客户端：把请求以表单 POST 到服务地址（地址移到市场替身 MarketServer.Url 的 suning/ 下，见 MarketUrl），按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
     public class DefaultSuningClient
     {
         private readonly string _serverUrl;
         private readonly string _appKey;
         private readonly string _format;
+        private readonly string _token;
 
         /// <summary>构造</summary>
         public DefaultSuningClient(string serverUrl, string appKey, string appSecret, RespFormat format, string token)
@@ -103,6 +104,7 @@ namespace suning_api_sdk
             _serverUrl = serverUrl;
             _appKey = appKey;
             _format = Convert.ToString(format);
+            _token = token;
         }
 
         /// <summary>执行请求</summary>
@@ -122,10 +124,14 @@ namespace suning_api_sdk
             {
                 form["session"] = session;
             }
+            if (!string.IsNullOrEmpty(_token))
+            {
+                form["access_token"] = _token;
+            }
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(SdkSupport.MarketUrl.Of("suning", _serverUrl), form);
             }
             catch (Exception ex)
             {

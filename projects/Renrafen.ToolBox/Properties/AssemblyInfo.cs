@@ -21,3 +21,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.JPOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.BRINERENOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.ZZPTOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]

@@ -1,0 +1,12 @@
+// IBatchSendItemPresenter: the ship (发货) dialog's presenter, as the order list calls it (Start, SendSmsMessage); no Suning part holds it.
+using System.Collections.Generic;
+using jalrero.SnOrderPrint.DbEntity;
+
+namespace jalrero.SnOrderPrint.IPresenter
+{
+    public interface IBatchSendItemPresenter
+    {
+        void Start(int cannotSendCount, IList<Bill_order> orderList);
+        string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType);
+    }
+}
