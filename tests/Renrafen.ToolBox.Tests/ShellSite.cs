@@ -22,6 +22,7 @@ namespace Renrafen.ToolBox.Tests
     public sealed class ShellSite : IDisposable
     {
         private readonly SignInHttpServer _server;
+        private readonly string _dbFile;
 
         public ShellSite()
         {
@@ -49,6 +50,9 @@ namespace Renrafen.ToolBox.Tests
                     File.Delete(dbFile);
                 }
             }
+            // and a file of its own: connections that the previous site's shell left open keep theirs
+            _dbFile = Path.Combine(dir, "DB", "toolboxdata-" + Guid.NewGuid().ToString("N") + ".sdf");
+            AppConfig.SqlServerCe_Conn = "Data Source=" + _dbFile;
             ObjectGetter.Container = Program.BuildContainer();
             Presenter.ProgramPresenter.SetupDatabase();
             Presenter.ProgramPresenter.InitialToolServer();
@@ -67,6 +71,7 @@ namespace Renrafen.ToolBox.Tests
         public void Dispose()
         {
             _server.Stop();
+            File.Delete(_dbFile);
             File.Delete(Path.Combine(Path.GetTempPath(), "marketsite-port-" + new Uri(this.Domain).Port));
         }
 
