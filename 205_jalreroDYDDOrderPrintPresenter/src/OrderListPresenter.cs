@@ -1,6 +1,7 @@
 using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using IPrintSetPresenter = jalrero.DYDDOrderPrint.IPresenter.IPrintSetPresenter;
 using Jalrero.OrderCommon.PrintInfo.IPresenter;
 using Renrafen.CommonUtil;
 using jalrero.Common;
@@ -16,7 +17,7 @@ using jalrero.Tool;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;
 using System.Data;

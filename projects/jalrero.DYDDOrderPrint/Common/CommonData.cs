@@ -1,0 +1,31 @@
+// CommonData: the tool's shared data (tool code, tool view, database connection) that the tool's start sets and the Daos read (CommonBaseDao);
+// no part of this tool holds it. Written like the Taobao tool's copy.
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.DYDDOrderPrint.Common
+{
+    public static class CommonData
+    {
+        private static string _toolCode = string.Empty;
+        private static ToolViewBase _toolViewBase = null;
+
+        /// <summary>
+        /// 初始化：记下工具代码、工具视图，并把数据库连接字符串登记到 ToolServer
+        /// </summary>
+        public static void Initial(ToolViewBase toolViewBase, string connString)
+        {
+            _toolCode = toolViewBase.Code;
+            _toolViewBase = toolViewBase;
+            ToolServer.SetDdConnString(_toolCode, connString);
+        }
+
+        /// <summary>工具代码</summary>
+        public static string ToolCode { get { return _toolCode; } }
+
+        /// <summary>工具视图</summary>
+        public static ToolViewBase ToolView { get { return _toolViewBase; } }
+
+        /// <summary>数据库连接字符串（按工具代码从 ToolServer 读取）</summary>
+        public static string ConnString { get { return ToolServer.GetDbConnString(_toolCode); } }
+    }
+}

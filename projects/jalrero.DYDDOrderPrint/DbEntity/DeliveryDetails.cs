@@ -1,0 +1,15 @@
+using System;
+
+namespace jalrero.DYDDOrderPrint.DbEntity
+{
+    /// <summary>
+    /// One tracking entry; fields are public so a deserializer can fill them by name.
+    /// </summary>
+    public class DeliveryDetails
+    {
+        public String time;
+        public String context;
+        public String ftime;
+    }
+
+}

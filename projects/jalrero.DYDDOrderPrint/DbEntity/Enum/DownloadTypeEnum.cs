@@ -1,0 +1,13 @@
+using System;
+
+namespace jalrero.DYDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// Tells whether a downloaded order is inserted or an existing one is updated.
+    /// </summary>
+    public enum DownloadTypeEnum
+    {
+        Create=0,
+        Update=1
+    }
+}

@@ -1,0 +1,30 @@
+using jalrero.DYDDOrderPrint.DbEntity;
+using System;
+
+namespace jalrero.DYDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 退款状态
+    /// </summary>
+    public enum RefundStateEnum
+    {
+        /// <summary>
+        /// Value 1 is skipped, so a stored 1 matches no named member; -1 marks no refund.
+        /// </summary>
+        NO_RREFUND=-1,
+        退款审核中 = 0,
+        退款处理中 = 2,
+        退款关闭 = 3,
+        退款成功 = 4,
+        退款取消 = 5,
+        已拒绝退款 = 6,
+        // the names that this tool's order list (OrderListPresenter) uses
+        All = -2,
+        NoRefund = NO_RREFUND,
+        WaitSellerAgree = 退款审核中,
+        WaitSellerConfirm = 退款处理中,
+        NoReturnGood = 已拒绝退款,
+        Refunded = 退款成功,
+        Cancelled = 退款取消
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace jalrero.DYDDOrderPrint.DbEntity
+{
+    /// <summary>
+    /// Review result for one order. Errors carries the failure text when Success is false.
+    /// </summary>
+    public class TradeRateStateEntity
+    {
+        public int orderId { get; set; }
+
+        public Boolean Success { get; set; }
+
+        public int AppraiseState { get; set; }
+
+        public String Errors { get; set; }
+    }
+}

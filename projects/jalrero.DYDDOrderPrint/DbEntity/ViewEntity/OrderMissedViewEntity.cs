@@ -1,0 +1,14 @@
+using System;
+
+namespace jalrero.DYDDOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Print time and print index are both kept as strings, with no parsing here.
+    /// </summary>
+    public class OrderMissedViewEntity
+    {
+        public String printTime { get; set; }
+        public String printIndex { get; set; }
+
+    }
+}

@@ -1,0 +1,13 @@
+// IBatchDeleteOrderListPresenter: the presenter interface of BatchDeleteOrderListPresenter, written from it and OrderListPresenter's calls (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DYDDOrderPrint.DbEntity;
+
+namespace jalrero.DYDDOrderPrint.IPresenter
+{
+    public interface IBatchDeleteOrderListPresenter
+    {
+        void Start(int shopid);
+    }
+}

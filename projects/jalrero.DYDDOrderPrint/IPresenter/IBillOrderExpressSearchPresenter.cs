@@ -1,0 +1,13 @@
+// IBillOrderExpressSearchPresenter: the presenter interface of BillOrderExpressSearchPresenter, written from OrderListPresenter's calls (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DYDDOrderPrint.DbEntity;
+
+namespace jalrero.DYDDOrderPrint.IPresenter
+{
+    public interface IBillOrderExpressSearchPresenter
+    {
+        void Start(IList<Bill_order> orderList);
+    }
+}

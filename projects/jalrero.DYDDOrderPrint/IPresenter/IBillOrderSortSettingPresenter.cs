@@ -1,0 +1,14 @@
+// IBillOrderSortSettingPresenter: the presenter interface of BillOrderSortSettingPresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DYDDOrderPrint.DbEntity;
+
+namespace jalrero.DYDDOrderPrint.IPresenter
+{
+    public interface IBillOrderSortSettingPresenter
+    {
+        void Start();
+        void Dispose();
+    }
+}

@@ -1,0 +1,13 @@
+// IBuyerMessagePresenter: the presenter interface of BuyerMessagePresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DYDDOrderPrint.DbEntity;
+
+namespace jalrero.DYDDOrderPrint.IPresenter
+{
+    public interface IBuyerMessagePresenter
+    {
+        void Start();
+    }
+}

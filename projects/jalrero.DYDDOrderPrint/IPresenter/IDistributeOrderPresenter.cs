@@ -1,0 +1,15 @@
+// IDistributeOrderPresenter: the presenter interface of DistributeOrderPresenter, written from it and OrderListPresenter's calls (no part holds it).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.ToolBox.Common;
+using jalrero.DYDDOrderPrint.DbEntity;
+
+namespace jalrero.DYDDOrderPrint.IPresenter
+{
+    public interface IDistributeOrderPresenter
+    {
+        void Start(IList<Bill_order> orderList);
+        void Dispose();
+        bool CancleDistributeOrder(Dictionary<int, List<Bill_order>> dicOrder, ref Dictionary<string, string> dicError);
+    }
+}

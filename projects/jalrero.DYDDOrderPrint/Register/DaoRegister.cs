@@ -1,0 +1,26 @@
+// DaoRegister: binds this tool's dao classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
+// the tool has no register part of its own. Written as the other order tools' registers (e.g. part 179); only the classes that are built.
+using Autofac.Builder;
+using jalrero.DYDDOrderPrint.Dao;
+using jalrero.DYDDOrderPrint.IDao;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DYDDOrderPrint.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<EncryptAndDecryptDataDao>().As<IEncryptAndDecryptDataDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
+            builder.Register<UserConfigDao>().As<IUserConfigDao>();
+            builder.Register<ToolDao>().As<IToolDao>();
+            builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
+            builder.Register<DownloadOfDYDDOrderDetailDao>().As<IDownloadOfDYDDDetailDao>();
+            builder.Register<EncryptAndDecryptDataDao>().As<IDecryptAndEncryptMsgDao>();
+            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// PresenterRegister: binds this tool's presenter classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
+// the tool has no register part of its own. Written as the other order tools' registers; only the classes that are built.
+using Autofac.Builder;
+using jalrero.DYDDOrderPrint.Presenter;
+using jalrero.DYDDOrderPrint.IPresenter;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DYDDOrderPrint.Register
+{
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// ServiceRegister: binds this tool's service classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
+// the tool has no register part of its own. Written as the other order tools' registers (e.g. part 179); only the classes that are built.
+using Autofac.Builder;
+using jalrero.DYDDOrderPrint.Service;
+using jalrero.DYDDOrderPrint.IService;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DYDDOrderPrint.Register
+{
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<DownloadOfDYDDOrderDetailService>().As<IDownloadBaseService>();
+            builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+// BatchDeleteOrderService: the order delete service that BatchDeleteOrderPresenter takes; no part of this tool holds it, written after the Kuaishou tool's copy (part 109).
+using System.Collections.Generic;
+using jalrero.DYDDOrderPrint.DbEntity;
+using jalrero.DYDDOrderPrint.IService;
+using jalrero.DYDDOrderPrint.IDao;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DYDDOrderPrint.Service
+{
+    /// <summary>
+    /// Passes the given order ids to the DAO to delete them in one call.
+    /// </summary>
+    public class BatchDeleteOrderService : IBatchDeleteOrderService, IServiceBase
+    {
+        private IBatchDeleteOrderDao _deleteOrderDao;
+
+        public BatchDeleteOrderService(IBatchDeleteOrderDao deleteOrderDao)
+        {
+            _deleteOrderDao = deleteOrderDao;
+        }
+
+        /// <summary>
+        /// The list is passed on as given; an empty or null list is left to the DAO.
+        /// </summary>
+        public void Delete(IList<int> orderCode)
+        {
+
+            _deleteOrderDao.Delete(orderCode);
+        }
+    }
+}

@@ -1,0 +1,2336 @@
+namespace jalrero.DYDDOrderPrint.View
+{
+    partial class OrderListView
+    {
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle7 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OrderListView));
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle13 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle14 = new System.Windows.Forms.DataGridViewCellStyle();
+            this.barAndDockingController1 = new DevExpress.XtraBars.BarAndDockingController(this.components);
+            this.splitContainerForAll = new System.Windows.Forms.SplitContainer();
+            this.lblSelectCount = new System.Windows.Forms.Label();
+            this.btnResetPageSize = new DevExpress.XtraEditors.SimpleButton();
+            this.txtPage = new DevExpress.XtraEditors.TextEdit();
+            this.lblPageMessage = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl6 = new DevExpress.XtraEditors.LabelControl();
+            this.btnNext = new DevExpress.XtraEditors.SimpleButton();
+            this.btnturn = new DevExpress.XtraEditors.SimpleButton();
+            this.btnPrev = new DevExpress.XtraEditors.SimpleButton();
+            this.dgvOrderList = new Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.tsMain = new System.Windows.Forms.ToolStrip();
+            this.tsbDownload = new System.Windows.Forms.ToolStripButton();
+            this.tsdBatchEdit = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsPrintInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSellerRemark = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSellerInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbSetLogisticsPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbSetLogisticsNotPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbSetDeliveryPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbSetDeliveryNotPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsdPrintLogistics = new System.Windows.Forms.ToolStripButton();
+            this.toolStripDropDownButton1 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsdPrintDelivery = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintBillOfLoading = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsdPrintTogher = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbBatchSendGoods = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsPageBatchSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator16 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsPageScanCodeSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSplitBtDelete = new System.Windows.Forms.ToolStripDropDownButton();
+            this.删除订单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ToolStripMenuItemDeleteOrders = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsdSysSetting = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsPrintSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsManageLogistics = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsManagerDelivery = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCanDzmdManage = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsManagerSender = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsProductShortName = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsDefaultProvince = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.tstipSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsColumnVisableSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintedLogisticsNo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetDzmdAccount = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsExpressTransferSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetSFAccount = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsWaybillCount = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsTMSInfoSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsNotPddInfoSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsKdnServiceSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.ToolSearchExpress = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetJDCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetAlphaInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsExpressCheck = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator15 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsPrintLog = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsWaybillShare = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnShipSorting = new System.Windows.Forms.ToolStripMenuItem();
+            this.panelSearch = new System.Windows.Forms.Panel();
+            this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
+            this.btnSearchMissedOrder = new DevExpress.XtraEditors.SimpleButton();
+            this.btnHighSearch = new DevExpress.XtraEditors.SimpleButton();
+            this.btnSearch = new DevExpress.XtraEditors.SimpleButton();
+            this.txtSearchCondition = new DevExpress.XtraEditors.TextEdit();
+            this.cmbShop = new Renrafen.ToolBox.Controls.RenrafenComboBoxWithImg();
+            this.btSortSetting = new DevExpress.XtraEditors.SimpleButton();
+            this.cmbDistrictScreening = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbOrderState = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbship = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbPrintState = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbSorting = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbOrderTime = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbUnite = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.cmbSearchCondition = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox(this.components);
+            this.TabControl = new DevExpress.XtraTab.XtraTabControl();
+            this.tabBaseInfo = new DevExpress.XtraTab.XtraTabPage();
+            this.splitContainerForBaseInfo = new System.Windows.Forms.SplitContainer();
+            this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+            this.txtBuyerMessage = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
+            this.txtOrderCode = new DevExpress.XtraEditors.TextEdit();
+            this.lblOrderCode = new DevExpress.XtraEditors.LabelControl();
+            this.lblExpressCompany = new DevExpress.XtraEditors.LabelControl();
+            this.txtlogisticsNo = new DevExpress.XtraEditors.TextEdit();
+            this.lblLogisticsNo = new DevExpress.XtraEditors.LabelControl();
+            this.lblStreeAddress = new DevExpress.XtraEditors.LabelControl();
+            this.txtCellPhone = new DevExpress.XtraEditors.TextEdit();
+            this.lblCellPhone = new DevExpress.XtraEditors.LabelControl();
+            this.lblReceiver = new DevExpress.XtraEditors.LabelControl();
+            this.txtReceiver = new DevExpress.XtraEditors.TextEdit();
+            this.cmbExpressCompany = new System.Windows.Forms.ComboBox();
+            this.lblCity = new DevExpress.XtraEditors.LabelControl();
+            this.btnSettingCity = new DevExpress.XtraEditors.SimpleButton();
+            this.txtCity = new DevExpress.XtraEditors.TextEdit();
+            this.lblPayTotalPrice = new DevExpress.XtraEditors.LabelControl();
+            this.txtPayTotalPrice = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+            this.txtCreatTime = new DevExpress.XtraEditors.TextEdit();
+            this.lblSellerRemark = new DevExpress.XtraEditors.LabelControl();
+            this.txtSellerRemark = new DevExpress.XtraEditors.MemoEdit();
+            this.txtPostFee = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.txtPreferential = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+            this.txtTotalPrice = new DevExpress.XtraEditors.TextEdit();
+            this.txtStreetAddress = new DevExpress.XtraEditors.TextEdit();
+            this.lbDetail = new DevExpress.XtraEditors.LabelControl();
+            this.txtStreetName = new DevExpress.XtraEditors.TextEdit();
+            this.btnShowPlaintext = new DevExpress.XtraEditors.SimpleButton();
+            this.dgvOrderProduct = new System.Windows.Forms.DataGridView();
+            this.colId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colShopId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.bill_orderId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.lblImage = new System.Windows.Forms.DataGridViewImageColumn();
+            this.colProductName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colProductShortName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colSellProp = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colProductCode = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colProductonlinekey = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colOnlineKey = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colNums = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colPreferential = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colTotalPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ProductState = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.RefundState = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.logisticsName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.logisticscode = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.logisticstime = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.btnRedownloadOrder = new DevExpress.XtraEditors.SimpleButton();
+            this.btnSave = new DevExpress.XtraEditors.SimpleButton();
+            this.contextMenuOrderProduct = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tsCopyProductName = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPruIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPurOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsNewDownloadTask1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsNewUploadTask1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuItem13 = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsStockSearch = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsPurchaseIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPurchaseOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsSaleOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSaleIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbLogisticsTmp = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmStockDeliveryTmpSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbStocksSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem6 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbSysSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintLogistics = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintDelivery = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintTogher = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.批量修改ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEditPrintInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEditSellerRemark = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchSenderInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsSetLogisticsPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetLogisticsNotPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsSetDeliveryPrinted = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsDeliveryNotPrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.设置订单已发货ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSmsSend = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEovalute = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchCheckOrderDelivery = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsbExport = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsCancelPddWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCancelWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCancelMailNo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintSplitLogistics = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsGetNewWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCreateGYLOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsSelectAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsReverseSelect = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsClearSelect = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsMenuSelectOrderForOnePerson = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.txMenuCopyOrderCode = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCopylogisticsNo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsReDownloadOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsDeleteOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsAbandonOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsRecoveryOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuOrder = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tsDistributeOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCancelDistributeOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsPrintRefundOrder = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchAfterSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchProductSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsTradeAddress = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsCancelDYWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
+            ((System.ComponentModel.ISupportInitialize)(this.barAndDockingController1)).BeginInit();
+            this.splitContainerForAll.Panel1.SuspendLayout();
+            this.splitContainerForAll.Panel2.SuspendLayout();
+            this.splitContainerForAll.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPage.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderList)).BeginInit();
+            this.panel1.SuspendLayout();
+            this.tsMain.SuspendLayout();
+            this.panelSearch.SuspendLayout();
+            this.tableLayoutPanel3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSearchCondition.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.TabControl)).BeginInit();
+            this.TabControl.SuspendLayout();
+            this.tabBaseInfo.SuspendLayout();
+            this.splitContainerForBaseInfo.Panel1.SuspendLayout();
+            this.splitContainerForBaseInfo.Panel2.SuspendLayout();
+            this.splitContainerForBaseInfo.SuspendLayout();
+            this.tableLayoutPanel2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerMessage.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCode.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtlogisticsNo.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCellPhone.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiver.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCity.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPayTotalPrice.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCreatTime.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSellerRemark.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPostFee.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPreferential.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTotalPrice.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtStreetAddress.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtStreetName.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderProduct)).BeginInit();
+            this.contextMenuOrderProduct.SuspendLayout();
+            this.contextMenuOrder.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // barAndDockingController1
+            // 
+            this.barAndDockingController1.PaintStyleName = "OfficeXP";
+            // 
+            // splitContainerForAll
+            // 
+            this.splitContainerForAll.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainerForAll.IsSplitterFixed = true;
+            this.splitContainerForAll.Location = new System.Drawing.Point(0, 0);
+            this.splitContainerForAll.Name = "splitContainerForAll";
+            this.splitContainerForAll.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainerForAll.Panel1
+            // 
+            this.splitContainerForAll.Panel1.Controls.Add(this.lblSelectCount);
+            this.splitContainerForAll.Panel1.Controls.Add(this.btnResetPageSize);
+            this.splitContainerForAll.Panel1.Controls.Add(this.txtPage);
+            this.splitContainerForAll.Panel1.Controls.Add(this.lblPageMessage);
+            this.splitContainerForAll.Panel1.Controls.Add(this.labelControl6);
+            this.splitContainerForAll.Panel1.Controls.Add(this.btnNext);
+            this.splitContainerForAll.Panel1.Controls.Add(this.btnturn);
+            this.splitContainerForAll.Panel1.Controls.Add(this.btnPrev);
+            this.splitContainerForAll.Panel1.Controls.Add(this.dgvOrderList);
+            this.splitContainerForAll.Panel1.Controls.Add(this.panel1);
+            // 
+            // splitContainerForAll.Panel2
+            // 
+            this.splitContainerForAll.Panel2.Controls.Add(this.TabControl);
+            this.splitContainerForAll.Panel2.Controls.Add(this.btnRedownloadOrder);
+            this.splitContainerForAll.Panel2.Controls.Add(this.btnSave);
+            this.splitContainerForAll.Size = new System.Drawing.Size(965, 556);
+            this.splitContainerForAll.SplitterDistance = 301;
+            this.splitContainerForAll.TabIndex = 1;
+            this.splitContainerForAll.Paint += new System.Windows.Forms.PaintEventHandler(this.splitContainerForAll_Paint);
+            // 
+            // lblSelectCount
+            // 
+            this.lblSelectCount.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblSelectCount.AutoSize = true;
+            this.lblSelectCount.ForeColor = System.Drawing.Color.Blue;
+            this.lblSelectCount.Location = new System.Drawing.Point(863, 280);
+            this.lblSelectCount.Name = "lblSelectCount";
+            this.lblSelectCount.Size = new System.Drawing.Size(98, 14);
+            this.lblSelectCount.TabIndex = 77;
+            this.lblSelectCount.Text = "当前选中0条订单";
+            // 
+            // btnResetPageSize
+            // 
+            this.btnResetPageSize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnResetPageSize.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.btnResetPageSize.Appearance.Options.UseForeColor = true;
+            this.btnResetPageSize.Location = new System.Drawing.Point(211, 275);
+            this.btnResetPageSize.Name = "btnResetPageSize";
+            this.btnResetPageSize.Size = new System.Drawing.Size(111, 23);
+            this.btnResetPageSize.TabIndex = 76;
+            this.btnResetPageSize.Text = "重置每页显示数量";
+            this.btnResetPageSize.Click += new System.EventHandler(this.btnResetPageSize_Click);
+            // 
+            // txtPage
+            // 
+            this.txtPage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.txtPage.Location = new System.Drawing.Point(112, 277);
+            this.txtPage.Name = "txtPage";
+            this.txtPage.Properties.MaxLength = 255;
+            this.txtPage.Size = new System.Drawing.Size(48, 21);
+            this.txtPage.TabIndex = 75;
+            this.txtPage.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtPage_KeyPress);
+            // 
+            // lblPageMessage
+            // 
+            this.lblPageMessage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblPageMessage.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.lblPageMessage.Appearance.Options.UseForeColor = true;
+            this.lblPageMessage.Location = new System.Drawing.Point(328, 280);
+            this.lblPageMessage.Name = "lblPageMessage";
+            this.lblPageMessage.Size = new System.Drawing.Size(232, 14);
+            this.lblPageMessage.TabIndex = 74;
+            this.lblPageMessage.Text = "共0页,当前第0页,每页0条订单,总共0条订单";
+            // 
+            // labelControl6
+            // 
+            this.labelControl6.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl6.Location = new System.Drawing.Point(651, 280);
+            this.labelControl6.Name = "labelControl6";
+            this.labelControl6.Size = new System.Drawing.Size(0, 14);
+            this.labelControl6.TabIndex = 73;
+            // 
+            // btnNext
+            // 
+            this.btnNext.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnNext.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.btnNext.Appearance.Options.UseForeColor = true;
+            this.btnNext.Location = new System.Drawing.Point(58, 276);
+            this.btnNext.Name = "btnNext";
+            this.btnNext.Size = new System.Drawing.Size(48, 23);
+            this.btnNext.TabIndex = 72;
+            this.btnNext.Text = "下一页";
+            this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
+            // 
+            // btnturn
+            // 
+            this.btnturn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnturn.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.btnturn.Appearance.Options.UseForeColor = true;
+            this.btnturn.Location = new System.Drawing.Point(166, 276);
+            this.btnturn.Name = "btnturn";
+            this.btnturn.Size = new System.Drawing.Size(39, 23);
+            this.btnturn.TabIndex = 71;
+            this.btnturn.Text = "跳转";
+            this.btnturn.Click += new System.EventHandler(this.btnturn_Click);
+            // 
+            // btnPrev
+            // 
+            this.btnPrev.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnPrev.Appearance.ForeColor = System.Drawing.Color.DarkViolet;
+            this.btnPrev.Appearance.Options.UseForeColor = true;
+            this.btnPrev.Location = new System.Drawing.Point(4, 276);
+            this.btnPrev.Name = "btnPrev";
+            this.btnPrev.Size = new System.Drawing.Size(48, 23);
+            this.btnPrev.TabIndex = 70;
+            this.btnPrev.Text = "上一页";
+            this.btnPrev.Click += new System.EventHandler(this.btnPrev_Click);
+            // 
+            // dgvOrderList
+            // 
+            this.dgvOrderList.AllowUserToAddRows = false;
+            this.dgvOrderList.AllowUserToDeleteRows = false;
+            dataGridViewCellStyle6.BackColor = System.Drawing.SystemColors.Info;
+            this.dgvOrderList.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle6;
+            this.dgvOrderList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgvOrderList.BackgroundColor = System.Drawing.SystemColors.Window;
+            this.dgvOrderList.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.dgvOrderList.CheckBoxColumnVisible = true;
+            this.dgvOrderList.CheckedChangedWithRowSelected = true;
+            dataGridViewCellStyle7.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle7.BackColor = System.Drawing.SystemColors.Control;
+            dataGridViewCellStyle7.Font = new System.Drawing.Font("Tahoma", 9F);
+            dataGridViewCellStyle7.ForeColor = System.Drawing.SystemColors.WindowText;
+            dataGridViewCellStyle7.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            dataGridViewCellStyle7.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle7.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.dgvOrderList.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle7;
+            this.dgvOrderList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.dgvOrderList.DispalyTotalInfo = true;
+            this.dgvOrderList.Location = new System.Drawing.Point(3, 74);
+            this.dgvOrderList.Margin = new System.Windows.Forms.Padding(2);
+            this.dgvOrderList.MinimumSize = new System.Drawing.Size(298, 122);
+            this.dgvOrderList.Name = "dgvOrderList";
+            this.dgvOrderList.ReadOnly = true;
+            this.dgvOrderList.RowHeadersWidth = 50;
+            this.dgvOrderList.RowTemplate.Height = 18;
+            this.dgvOrderList.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.dgvOrderList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvOrderList.Size = new System.Drawing.Size(958, 200);
+            this.dgvOrderList.TabIndex = 42;
+            this.dgvOrderList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgvOrderList_MouseDown);
+            this.dgvOrderList.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrderList_CellMouseDown);
+            this.dgvOrderList.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dgvOrderList_ColumnWidthChanged);
+            this.dgvOrderList.SelectionChanged += new System.EventHandler(this.dgvOrderList_SelectionChanged);
+            // 
+            // panel1
+            // 
+            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panel1.Controls.Add(this.tsMain);
+            this.panel1.Controls.Add(this.panelSearch);
+            this.panel1.Location = new System.Drawing.Point(0, 1);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(965, 68);
+            this.panel1.TabIndex = 41;
+            // 
+            // tsMain
+            // 
+            this.tsMain.AutoSize = false;
+            this.tsMain.Dock = System.Windows.Forms.DockStyle.None;
+            this.tsMain.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.tsMain.ImageScalingSize = new System.Drawing.Size(48, 48);
+            this.tsMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsbDownload,
+            this.tsdBatchEdit,
+            this.toolStripSeparator3,
+            this.tsdPrintLogistics,
+            this.toolStripDropDownButton1,
+            this.tsdPrintTogher,
+            this.toolStripSeparator4,
+            this.tsbBatchSendGoods,
+            this.toolStripSplitBtDelete,
+            this.toolStripSeparator5,
+            this.tsdSysSetting});
+            this.tsMain.Location = new System.Drawing.Point(1, 0);
+            this.tsMain.Name = "tsMain";
+            this.tsMain.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
+            this.tsMain.Size = new System.Drawing.Size(566, 66);
+            this.tsMain.TabIndex = 39;
+            this.tsMain.Text = "toolStrip1";
+            // 
+            // tsbDownload
+            // 
+            this.tsbDownload.AutoSize = false;
+            this.tsbDownload.AutoToolTip = false;
+            this.tsbDownload.Image = ((System.Drawing.Image)(resources.GetObject("tsbDownload.Image")));
+            this.tsbDownload.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbDownload.Name = "tsbDownload";
+            this.tsbDownload.Size = new System.Drawing.Size(60, 65);
+            this.tsbDownload.Text = "下载订单";
+            this.tsbDownload.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsbDownload.ToolTipText = "将网店中的商品、订单等数据下载到本系统中，以便管理";
+            this.tsbDownload.Click += new System.EventHandler(this.tsbDownload_Click);
+            // 
+            // tsdBatchEdit
+            // 
+            this.tsdBatchEdit.AutoSize = false;
+            this.tsdBatchEdit.AutoToolTip = false;
+            this.tsdBatchEdit.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.tsdBatchEdit.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsPrintInfo,
+            this.tsSellerRemark,
+            this.tsSellerInfo,
+            this.toolStripSeparator8,
+            this.tsbSetLogisticsPrinted,
+            this.tsbSetLogisticsNotPrinted,
+            this.tsbSetDeliveryPrinted,
+            this.tsbSetDeliveryNotPrinted,
+            this.tsBatchDelete});
+            this.tsdBatchEdit.Image = ((System.Drawing.Image)(resources.GetObject("tsdBatchEdit.Image")));
+            this.tsdBatchEdit.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdBatchEdit.Name = "tsdBatchEdit";
+            this.tsdBatchEdit.Size = new System.Drawing.Size(67, 65);
+            this.tsdBatchEdit.Text = "批量修改";
+            this.tsdBatchEdit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.tsdBatchEdit.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            // 
+            // tsPrintInfo
+            // 
+            this.tsPrintInfo.Name = "tsPrintInfo";
+            this.tsPrintInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsPrintInfo.Text = "打印信息";
+            this.tsPrintInfo.Click += new System.EventHandler(this.tsPrintInfo_Click);
+            // 
+            // tsSellerRemark
+            // 
+            this.tsSellerRemark.Name = "tsSellerRemark";
+            this.tsSellerRemark.Size = new System.Drawing.Size(172, 22);
+            this.tsSellerRemark.Text = "卖家备注";
+            this.tsSellerRemark.Click += new System.EventHandler(this.tsSellerRemark_Click);
+            // 
+            // tsSellerInfo
+            // 
+            this.tsSellerInfo.Name = "tsSellerInfo";
+            this.tsSellerInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsSellerInfo.Text = "发货人信息";
+            this.tsSellerInfo.Click += new System.EventHandler(this.tsSellerInfo_Click);
+            // 
+            // toolStripSeparator8
+            // 
+            this.toolStripSeparator8.Name = "toolStripSeparator8";
+            this.toolStripSeparator8.Size = new System.Drawing.Size(169, 6);
+            // 
+            // tsbSetLogisticsPrinted
+            // 
+            this.tsbSetLogisticsPrinted.Name = "tsbSetLogisticsPrinted";
+            this.tsbSetLogisticsPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetLogisticsPrinted.Text = "设置快递单已打印";
+            this.tsbSetLogisticsPrinted.Click += new System.EventHandler(this.tsbSetLogisticsPrinted_Click);
+            // 
+            // tsbSetLogisticsNotPrinted
+            // 
+            this.tsbSetLogisticsNotPrinted.Name = "tsbSetLogisticsNotPrinted";
+            this.tsbSetLogisticsNotPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetLogisticsNotPrinted.Text = "设置快递单未打印";
+            this.tsbSetLogisticsNotPrinted.Click += new System.EventHandler(this.tsbSetLogisticsNotPrinted_Click);
+            // 
+            // tsbSetDeliveryPrinted
+            // 
+            this.tsbSetDeliveryPrinted.Name = "tsbSetDeliveryPrinted";
+            this.tsbSetDeliveryPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetDeliveryPrinted.Text = "设置发货单已打印";
+            this.tsbSetDeliveryPrinted.Click += new System.EventHandler(this.tsbSetDeliveryPrinted_Click);
+            // 
+            // tsbSetDeliveryNotPrinted
+            // 
+            this.tsbSetDeliveryNotPrinted.Name = "tsbSetDeliveryNotPrinted";
+            this.tsbSetDeliveryNotPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsbSetDeliveryNotPrinted.Text = "设置发货单未打印";
+            this.tsbSetDeliveryNotPrinted.Click += new System.EventHandler(this.tsbSetDeliveryNotPrinted_Click);
+            // 
+            // tsBatchDelete
+            // 
+            this.tsBatchDelete.Name = "tsBatchDelete";
+            this.tsBatchDelete.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchDelete.Text = "批量删除";
+            this.tsBatchDelete.Visible = false;
+            this.tsBatchDelete.Click += new System.EventHandler(this.tsBatchDelete_Click);
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Size = new System.Drawing.Size(6, 66);
+            // 
+            // tsdPrintLogistics
+            // 
+            this.tsdPrintLogistics.AutoSize = false;
+            this.tsdPrintLogistics.AutoToolTip = false;
+            this.tsdPrintLogistics.Image = ((System.Drawing.Image)(resources.GetObject("tsdPrintLogistics.Image")));
+            this.tsdPrintLogistics.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdPrintLogistics.Name = "tsdPrintLogistics";
+            this.tsdPrintLogistics.Size = new System.Drawing.Size(72, 63);
+            this.tsdPrintLogistics.Text = "打印快递单";
+            this.tsdPrintLogistics.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdPrintLogistics.Click += new System.EventHandler(this.tsdPrintLogistics_Click);
+            // 
+            // toolStripDropDownButton1
+            // 
+            this.toolStripDropDownButton1.AutoSize = false;
+            this.toolStripDropDownButton1.AutoToolTip = false;
+            this.toolStripDropDownButton1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.toolStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsdPrintDelivery,
+            this.tsPrintBillOfLoading});
+            this.toolStripDropDownButton1.Image = global::jalrero.DYDDOrderPrint.View.Properties.Resources.delivery;
+            this.toolStripDropDownButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
+            this.toolStripDropDownButton1.Size = new System.Drawing.Size(80, 65);
+            this.toolStripDropDownButton1.Text = "打印发货单";
+            this.toolStripDropDownButton1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolStripDropDownButton1.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            // 
+            // tsdPrintDelivery
+            // 
+            this.tsdPrintDelivery.Name = "tsdPrintDelivery";
+            this.tsdPrintDelivery.Size = new System.Drawing.Size(136, 22);
+            this.tsdPrintDelivery.Text = "打印发货单";
+            this.tsdPrintDelivery.Click += new System.EventHandler(this.tsdPrintDelivery_Click);
+            // 
+            // tsPrintBillOfLoading
+            // 
+            this.tsPrintBillOfLoading.Name = "tsPrintBillOfLoading";
+            this.tsPrintBillOfLoading.Size = new System.Drawing.Size(136, 22);
+            this.tsPrintBillOfLoading.Text = "打印提货单";
+            this.tsPrintBillOfLoading.Click += new System.EventHandler(this.tsPrintBillOfLoading_Click);
+            // 
+            // tsdPrintTogher
+            // 
+            this.tsdPrintTogher.AutoSize = false;
+            this.tsdPrintTogher.AutoToolTip = false;
+            this.tsdPrintTogher.Image = ((System.Drawing.Image)(resources.GetObject("tsdPrintTogher.Image")));
+            this.tsdPrintTogher.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdPrintTogher.Name = "tsdPrintTogher";
+            this.tsdPrintTogher.Size = new System.Drawing.Size(54, 63);
+            this.tsdPrintTogher.Text = "套   打";
+            this.tsdPrintTogher.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdPrintTogher.Click += new System.EventHandler(this.tsdPrintTogher_Click);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            this.toolStripSeparator4.Size = new System.Drawing.Size(6, 66);
+            // 
+            // tsbBatchSendGoods
+            // 
+            this.tsbBatchSendGoods.AutoSize = false;
+            this.tsbBatchSendGoods.AutoToolTip = false;
+            this.tsbBatchSendGoods.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsPageBatchSendGoods,
+            this.toolStripSeparator16,
+            this.tsPageScanCodeSendGoods});
+            this.tsbBatchSendGoods.Image = ((System.Drawing.Image)(resources.GetObject("tsbBatchSendGoods.Image")));
+            this.tsbBatchSendGoods.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbBatchSendGoods.Name = "tsbBatchSendGoods";
+            this.tsbBatchSendGoods.Size = new System.Drawing.Size(70, 65);
+            this.tsbBatchSendGoods.Text = "批量发货";
+            this.tsbBatchSendGoods.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsbBatchSendGoods.ToolTipText = "可以对待发货的订单进行批量/扫描发货";
+            // 
+            // tsPageBatchSendGoods
+            // 
+            this.tsPageBatchSendGoods.Image = global::jalrero.DYDDOrderPrint.View.Properties.Resources.批量发货;
+            this.tsPageBatchSendGoods.Name = "tsPageBatchSendGoods";
+            this.tsPageBatchSendGoods.Size = new System.Drawing.Size(156, 54);
+            this.tsPageBatchSendGoods.Text = "批量发货";
+            this.tsPageBatchSendGoods.Click += new System.EventHandler(this.tsPageBatchSendGoods_Click);
+            // 
+            // toolStripSeparator16
+            // 
+            this.toolStripSeparator16.Name = "toolStripSeparator16";
+            this.toolStripSeparator16.Size = new System.Drawing.Size(153, 6);
+            // 
+            // tsPageScanCodeSendGoods
+            // 
+            this.tsPageScanCodeSendGoods.Image = global::jalrero.DYDDOrderPrint.View.Properties.Resources.扫码发货;
+            this.tsPageScanCodeSendGoods.Name = "tsPageScanCodeSendGoods";
+            this.tsPageScanCodeSendGoods.Size = new System.Drawing.Size(156, 54);
+            this.tsPageScanCodeSendGoods.Text = "扫码发货";
+            this.tsPageScanCodeSendGoods.Click += new System.EventHandler(this.tsPageScanCodeSendGoods_Click);
+            // 
+            // toolStripSplitBtDelete
+            // 
+            this.toolStripSplitBtDelete.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.删除订单ToolStripMenuItem,
+            this.ToolStripMenuItemDeleteOrders});
+            this.toolStripSplitBtDelete.Image = ((System.Drawing.Image)(resources.GetObject("toolStripSplitBtDelete.Image")));
+            this.toolStripSplitBtDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripSplitBtDelete.Name = "toolStripSplitBtDelete";
+            this.toolStripSplitBtDelete.Size = new System.Drawing.Size(69, 63);
+            this.toolStripSplitBtDelete.Text = "删除订单";
+            this.toolStripSplitBtDelete.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolStripSplitBtDelete.Click += new System.EventHandler(this.toolStripSplitBtDelete_Click);
+            // 
+            // 删除订单ToolStripMenuItem
+            // 
+            this.删除订单ToolStripMenuItem.Name = "删除订单ToolStripMenuItem";
+            this.删除订单ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
+            this.删除订单ToolStripMenuItem.Text = "删除订单";
+            this.删除订单ToolStripMenuItem.Click += new System.EventHandler(this.toolStripSplitBtDelete_ButtonClick);
+            // 
+            // ToolStripMenuItemDeleteOrders
+            // 
+            this.ToolStripMenuItemDeleteOrders.Name = "ToolStripMenuItemDeleteOrders";
+            this.ToolStripMenuItemDeleteOrders.Size = new System.Drawing.Size(148, 22);
+            this.ToolStripMenuItemDeleteOrders.Text = "删除历史订单";
+            this.ToolStripMenuItemDeleteOrders.Click += new System.EventHandler(this.ToolStripMenuItemDeleteOrders_Click);
+            // 
+            // toolStripSeparator5
+            // 
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            this.toolStripSeparator5.Size = new System.Drawing.Size(6, 66);
+            // 
+            // tsdSysSetting
+            // 
+            this.tsdSysSetting.AutoSize = false;
+            this.tsdSysSetting.AutoToolTip = false;
+            this.tsdSysSetting.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsPrintSetting,
+            this.toolStripSeparator6,
+            this.tsManageLogistics,
+            this.tsManagerDelivery,
+            this.tsCanDzmdManage,
+            this.tsManagerSender,
+            this.tsProductShortName,
+            this.tsDefaultProvince,
+            this.toolStripSeparator7,
+            this.tstipSet,
+            this.tsColumnVisableSetting,
+            this.tsPrintedLogisticsNo,
+            this.tsSetDzmdAccount,
+            this.tsExpressTransferSet,
+            this.tsSetSFAccount,
+            this.tsWaybillCount,
+            this.tsTMSInfoSet,
+            this.tsNotPddInfoSet,
+            this.tsKdnServiceSet,
+            this.ToolSearchExpress,
+            this.tsSetJDCode,
+            this.tsSetAlphaInfo,
+            this.tsExpressCheck,
+            this.toolStripSeparator15,
+            this.tsPrintLog,
+            this.tsWaybillShare,
+            this.btnShipSorting});
+            this.tsdSysSetting.Image = ((System.Drawing.Image)(resources.GetObject("tsdSysSetting.Image")));
+            this.tsdSysSetting.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsdSysSetting.Name = "tsdSysSetting";
+            this.tsdSysSetting.Size = new System.Drawing.Size(70, 65);
+            this.tsdSysSetting.Text = "系统设置";
+            this.tsdSysSetting.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsdSysSetting.ToolTipText = "可以设置打印相关信息\r\n\r\n可以管理快递单/发货单/提货单/发货人/商品简称库等相关信息\r\n\r\n可以对列表的列显示和位置进行设置，列表单" +
+    "击表头可以按照该列进行排序\r\n";
+            // 
+            // tsPrintSetting
+            // 
+            this.tsPrintSetting.Name = "tsPrintSetting";
+            this.tsPrintSetting.Size = new System.Drawing.Size(280, 22);
+            this.tsPrintSetting.Text = "打印设置";
+            this.tsPrintSetting.Click += new System.EventHandler(this.tsPrintSetting_Click);
+            // 
+            // toolStripSeparator6
+            // 
+            this.toolStripSeparator6.Name = "toolStripSeparator6";
+            this.toolStripSeparator6.Size = new System.Drawing.Size(277, 6);
+            // 
+            // tsManageLogistics
+            // 
+            this.tsManageLogistics.Name = "tsManageLogistics";
+            this.tsManageLogistics.Size = new System.Drawing.Size(280, 22);
+            this.tsManageLogistics.Text = "快递单模板管理";
+            this.tsManageLogistics.Click += new System.EventHandler(this.tsManageLogistics_Click);
+            // 
+            // tsManagerDelivery
+            // 
+            this.tsManagerDelivery.Name = "tsManagerDelivery";
+            this.tsManagerDelivery.Size = new System.Drawing.Size(280, 22);
+            this.tsManagerDelivery.Text = "发/提货单模板管理";
+            this.tsManagerDelivery.Click += new System.EventHandler(this.tsManagerDelivery_Click);
+            // 
+            // tsCanDzmdManage
+            // 
+            this.tsCanDzmdManage.Name = "tsCanDzmdManage";
+            this.tsCanDzmdManage.Size = new System.Drawing.Size(280, 22);
+            this.tsCanDzmdManage.Text = "可用面单数管理";
+            this.tsCanDzmdManage.Click += new System.EventHandler(this.tsCanDzmdManage_Click);
+            // 
+            // tsManagerSender
+            // 
+            this.tsManagerSender.Name = "tsManagerSender";
+            this.tsManagerSender.Size = new System.Drawing.Size(280, 22);
+            this.tsManagerSender.Text = "发货人管理";
+            this.tsManagerSender.Click += new System.EventHandler(this.tsManagerSender_Click);
+            // 
+            // tsProductShortName
+            // 
+            this.tsProductShortName.Name = "tsProductShortName";
+            this.tsProductShortName.Size = new System.Drawing.Size(280, 22);
+            this.tsProductShortName.Text = "商品简称库";
+            this.tsProductShortName.Click += new System.EventHandler(this.tsProductShortName_Click);
+            // 
+            // tsDefaultProvince
+            // 
+            this.tsDefaultProvince.Name = "tsDefaultProvince";
+            this.tsDefaultProvince.Size = new System.Drawing.Size(280, 22);
+            this.tsDefaultProvince.Text = "按省份默认快递";
+            this.tsDefaultProvince.Click += new System.EventHandler(this.tsDefaultProvince_Click);
+            // 
+            // toolStripSeparator7
+            // 
+            this.toolStripSeparator7.Name = "toolStripSeparator7";
+            this.toolStripSeparator7.Size = new System.Drawing.Size(277, 6);
+            // 
+            // tstipSet
+            // 
+            this.tstipSet.Name = "tstipSet";
+            this.tstipSet.Size = new System.Drawing.Size(280, 22);
+            this.tstipSet.Text = "弹窗提示设置";
+            this.tstipSet.Click += new System.EventHandler(this.tstipSet_Click);
+            // 
+            // tsColumnVisableSetting
+            // 
+            this.tsColumnVisableSetting.Name = "tsColumnVisableSetting";
+            this.tsColumnVisableSetting.Size = new System.Drawing.Size(280, 22);
+            this.tsColumnVisableSetting.Text = "列表显示设置";
+            this.tsColumnVisableSetting.Click += new System.EventHandler(this.tsColumnVisableSetting_Click);
+            // 
+            // tsPrintedLogisticsNo
+            // 
+            this.tsPrintedLogisticsNo.Name = "tsPrintedLogisticsNo";
+            this.tsPrintedLogisticsNo.Size = new System.Drawing.Size(280, 22);
+            this.tsPrintedLogisticsNo.Text = "已拆单面单号查询";
+            this.tsPrintedLogisticsNo.Click += new System.EventHandler(this.tsPrintedLogisticsNo_Click);
+            // 
+            // tsSetDzmdAccount
+            // 
+            this.tsSetDzmdAccount.Name = "tsSetDzmdAccount";
+            this.tsSetDzmdAccount.Size = new System.Drawing.Size(280, 22);
+            this.tsSetDzmdAccount.Text = "电子面单网点账号设置";
+            this.tsSetDzmdAccount.Click += new System.EventHandler(this.tsSetDzmdAccount_Click);
+            // 
+            // tsExpressTransferSet
+            // 
+            this.tsExpressTransferSet.Name = "tsExpressTransferSet";
+            this.tsExpressTransferSet.Size = new System.Drawing.Size(280, 22);
+            this.tsExpressTransferSet.Text = "安能快递盲区转件设置";
+            this.tsExpressTransferSet.Click += new System.EventHandler(this.tsExpressTransferSet_Click);
+            // 
+            // tsSetSFAccount
+            // 
+            this.tsSetSFAccount.Name = "tsSetSFAccount";
+            this.tsSetSFAccount.Size = new System.Drawing.Size(280, 22);
+            this.tsSetSFAccount.Text = "顺丰月结账号设置";
+            this.tsSetSFAccount.Click += new System.EventHandler(this.tsSetSFAccount_Click);
+            // 
+            // tsWaybillCount
+            // 
+            this.tsWaybillCount.Name = "tsWaybillCount";
+            this.tsWaybillCount.Size = new System.Drawing.Size(280, 22);
+            this.tsWaybillCount.Text = "单号使用统计";
+            this.tsWaybillCount.Click += new System.EventHandler(this.tsWaybillCount_Click);
+            // 
+            // tsTMSInfoSet
+            // 
+            this.tsTMSInfoSet.Name = "tsTMSInfoSet";
+            this.tsTMSInfoSet.Size = new System.Drawing.Size(280, 22);
+            this.tsTMSInfoSet.Text = "菜鸟物流云信息设置";
+            this.tsTMSInfoSet.Click += new System.EventHandler(this.tsTMSInfoSet_Click);
+            // 
+            // tsNotPddInfoSet
+            // 
+            this.tsNotPddInfoSet.Name = "tsNotPddInfoSet";
+            this.tsNotPddInfoSet.Size = new System.Drawing.Size(280, 22);
+            this.tsNotPddInfoSet.Text = "无拼多多店电子面单账号设置（推荐）";
+            this.tsNotPddInfoSet.Click += new System.EventHandler(this.tsNotPddInfoSet_Click);
+            // 
+            // tsKdnServiceSet
+            // 
+            this.tsKdnServiceSet.Name = "tsKdnServiceSet";
+            this.tsKdnServiceSet.Size = new System.Drawing.Size(280, 22);
+            this.tsKdnServiceSet.Text = "网点服务设置";
+            this.tsKdnServiceSet.Click += new System.EventHandler(this.tsKdnServiceSet_Click);
+            // 
+            // ToolSearchExpress
+            // 
+            this.ToolSearchExpress.Name = "ToolSearchExpress";
+            this.ToolSearchExpress.Size = new System.Drawing.Size(280, 22);
+            this.ToolSearchExpress.Text = "虚假发货预防";
+            this.ToolSearchExpress.Click += new System.EventHandler(this.ToolSearchExpress_Click);
+            // 
+            // tsSetJDCode
+            // 
+            this.tsSetJDCode.Name = "tsSetJDCode";
+            this.tsSetJDCode.Size = new System.Drawing.Size(280, 22);
+            this.tsSetJDCode.Text = "京东商家编码设置";
+            this.tsSetJDCode.Click += new System.EventHandler(this.tsSetJDCode_Click);
+            // 
+            // tsSetAlphaInfo
+            // 
+            this.tsSetAlphaInfo.Name = "tsSetAlphaInfo";
+            this.tsSetAlphaInfo.Size = new System.Drawing.Size(280, 22);
+            this.tsSetAlphaInfo.Text = "京东无界电子面单配置 ";
+            this.tsSetAlphaInfo.Click += new System.EventHandler(this.tsSetAlphaInfo_Click);
+            // 
+            // tsExpressCheck
+            // 
+            this.tsExpressCheck.Name = "tsExpressCheck";
+            this.tsExpressCheck.Size = new System.Drawing.Size(280, 22);
+            this.tsExpressCheck.Text = "物流批量查询";
+            this.tsExpressCheck.Click += new System.EventHandler(this.tsExpressCheck_Click);
+            // 
+            // toolStripSeparator15
+            // 
+            this.toolStripSeparator15.Name = "toolStripSeparator15";
+            this.toolStripSeparator15.Size = new System.Drawing.Size(277, 6);
+            // 
+            // tsPrintLog
+            // 
+            this.tsPrintLog.Name = "tsPrintLog";
+            this.tsPrintLog.Size = new System.Drawing.Size(280, 22);
+            this.tsPrintLog.Text = "打印日志";
+            this.tsPrintLog.Click += new System.EventHandler(this.tsPrintLog_Click);
+            // 
+            // tsWaybillShare
+            // 
+            this.tsWaybillShare.Name = "tsWaybillShare";
+            this.tsWaybillShare.Size = new System.Drawing.Size(280, 22);
+            this.tsWaybillShare.Text = "电子面单分享";
+            this.tsWaybillShare.Click += new System.EventHandler(this.tsWaybillShare_Click);
+            // 
+            // btnShipSorting
+            // 
+            this.btnShipSorting.Name = "btnShipSorting";
+            this.btnShipSorting.Size = new System.Drawing.Size(280, 22);
+            this.btnShipSorting.Text = "快递分拣策略";
+            this.btnShipSorting.Click += new System.EventHandler(this.btnShipSorting_Click);
+            // 
+            // panelSearch
+            // 
+            this.panelSearch.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panelSearch.Controls.Add(this.tableLayoutPanel3);
+            this.panelSearch.Location = new System.Drawing.Point(567, 1);
+            this.panelSearch.Name = "panelSearch";
+            this.panelSearch.Size = new System.Drawing.Size(397, 65);
+            this.panelSearch.TabIndex = 40;
+            // 
+            // tableLayoutPanel3
+            // 
+            this.tableLayoutPanel3.ColumnCount = 11;
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 21.82741F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 2F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20.30457F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 2F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 19.79696F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 19.28934F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 2F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 18.78173F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 46F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 77F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 111F));
+            this.tableLayoutPanel3.Controls.Add(this.btnSearchMissedOrder, 9, 1);
+            this.tableLayoutPanel3.Controls.Add(this.btnHighSearch, 10, 1);
+            this.tableLayoutPanel3.Controls.Add(this.btnSearch, 8, 1);
+            this.tableLayoutPanel3.Controls.Add(this.txtSearchCondition, 0, 1);
+            this.tableLayoutPanel3.Controls.Add(this.cmbShop, 9, 0);
+            this.tableLayoutPanel3.Controls.Add(this.btSortSetting, 8, 0);
+            this.tableLayoutPanel3.Controls.Add(this.cmbDistrictScreening, 4, 1);
+            this.tableLayoutPanel3.Controls.Add(this.cmbOrderState, 0, 0);
+            this.tableLayoutPanel3.Controls.Add(this.cmbship, 2, 0);
+            this.tableLayoutPanel3.Controls.Add(this.cmbPrintState, 4, 0);
+            this.tableLayoutPanel3.Controls.Add(this.cmbSorting, 5, 0);
+            this.tableLayoutPanel3.Controls.Add(this.cmbOrderTime, 7, 0);
+            this.tableLayoutPanel3.Controls.Add(this.cmbUnite, 5, 1);
+            this.tableLayoutPanel3.Controls.Add(this.cmbSearchCondition, 7, 1);
+            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel3.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel3.Name = "tableLayoutPanel3";
+            this.tableLayoutPanel3.RowCount = 2;
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel3.Size = new System.Drawing.Size(397, 65);
+            this.tableLayoutPanel3.TabIndex = 0;
+            // 
+            // btnSearchMissedOrder
+            // 
+            this.btnSearchMissedOrder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSearchMissedOrder.Location = new System.Drawing.Point(210, 37);
+            this.btnSearchMissedOrder.Name = "btnSearchMissedOrder";
+            this.btnSearchMissedOrder.Size = new System.Drawing.Size(71, 23);
+            this.btnSearchMissedOrder.TabIndex = 47;
+            this.btnSearchMissedOrder.Text = "漏单查询";
+            this.btnSearchMissedOrder.Click += new System.EventHandler(this.btnSearchMissedOrder_Click);
+            // 
+            // btnHighSearch
+            // 
+            this.btnHighSearch.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.btnHighSearch.Location = new System.Drawing.Point(287, 37);
+            this.btnHighSearch.Name = "btnHighSearch";
+            this.btnHighSearch.Size = new System.Drawing.Size(65, 23);
+            this.btnHighSearch.TabIndex = 36;
+            this.btnHighSearch.Text = "高级查询";
+            this.btnHighSearch.Click += new System.EventHandler(this.btnHighSearch_Click);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.btnSearch.Location = new System.Drawing.Point(169, 37);
+            this.btnSearch.Name = "btnSearch";
+            this.btnSearch.Size = new System.Drawing.Size(35, 23);
+            this.btnSearch.TabIndex = 35;
+            this.btnSearch.Text = "查询";
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            // 
+            // txtSearchCondition
+            // 
+            this.txtSearchCondition.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel3.SetColumnSpan(this.txtSearchCondition, 4);
+            this.txtSearchCondition.EditValue = "订单编号/运单号/商品名称/商家编码/收货人/买家昵称/手机号/多个订单号(运单号)用,分割";
+            this.txtSearchCondition.Location = new System.Drawing.Point(3, 38);
+            this.txtSearchCondition.Name = "txtSearchCondition";
+            this.txtSearchCondition.Properties.NullText = "订单编号/商品名称/商家编码/收货人";
+            this.txtSearchCondition.Size = new System.Drawing.Size(63, 21);
+            this.txtSearchCondition.TabIndex = 37;
+            this.txtSearchCondition.ToolTip = "订单编号/商品名称/商家编码/收货人/买家昵称/手机号/多个订单号(运单号)用,分割";
+            this.txtSearchCondition.MouseEnter += new System.EventHandler(this.txtSearchCondition_MouseEnter);
+            this.txtSearchCondition.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearchCondition_KeyDown);
+            // 
+            // cmbShop
+            // 
+            this.cmbShop.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel3.SetColumnSpan(this.cmbShop, 2);
+            this.cmbShop.DataSource = null;
+            this.cmbShop.DisplayMember = "Name";
+            this.cmbShop.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
+            this.cmbShop.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbShop.FormattingEnabled = true;
+            this.cmbShop.Location = new System.Drawing.Point(210, 5);
+            this.cmbShop.Name = "cmbShop";
+            this.cmbShop.Size = new System.Drawing.Size(184, 22);
+            this.cmbShop.TabIndex = 32;
+            this.cmbShop.ValueMember = "Value";
+            // 
+            // btSortSetting
+            // 
+            this.btSortSetting.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.btSortSetting.Location = new System.Drawing.Point(169, 4);
+            this.btSortSetting.Name = "btSortSetting";
+            this.btSortSetting.Size = new System.Drawing.Size(35, 23);
+            this.btSortSetting.TabIndex = 48;
+            this.btSortSetting.Text = "排序";
+            this.btSortSetting.ToolTip = "多条件排序设置";
+            this.btSortSetting.Click += new System.EventHandler(this.btSortSetting_Click);
+            // 
+            // cmbDistrictScreening
+            // 
+            this.cmbDistrictScreening.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbDistrictScreening.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderDown;
+            this.cmbDistrictScreening.DataSourceImg = null;
+            this.cmbDistrictScreening.DisplayMember = "Value";
+            this.cmbDistrictScreening.DropDownWidth = 26;
+            this.cmbDistrictScreening.FormattingEnabled = true;
+            this.cmbDistrictScreening.itemListHeight = 0;
+            this.cmbDistrictScreening.itemListWidth = 0;
+            this.cmbDistrictScreening.Location = new System.Drawing.Point(72, 38);
+            this.cmbDistrictScreening.Name = "cmbDistrictScreening";
+            this.cmbDistrictScreening.Size = new System.Drawing.Size(25, 20);
+            this.cmbDistrictScreening.TabIndex = 79;
+            this.cmbDistrictScreening.ValueMember = "Value";
+            // 
+            // cmbOrderState
+            // 
+            this.cmbOrderState.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbOrderState.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbOrderState.DataSourceImg = null;
+            this.cmbOrderState.DisplayMember = "Name";
+            this.cmbOrderState.FormattingEnabled = true;
+            this.cmbOrderState.itemListHeight = 0;
+            this.cmbOrderState.itemListWidth = 0;
+            this.cmbOrderState.Location = new System.Drawing.Point(3, 6);
+            this.cmbOrderState.Name = "cmbOrderState";
+            this.cmbOrderState.Size = new System.Drawing.Size(28, 20);
+            this.cmbOrderState.TabIndex = 80;
+            this.cmbOrderState.ValueMember = "Value";
+            // 
+            // cmbship
+            // 
+            this.cmbship.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbship.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbship.DataSourceImg = null;
+            this.cmbship.DisplayMember = "Name";
+            this.cmbship.FormattingEnabled = true;
+            this.cmbship.itemListHeight = 0;
+            this.cmbship.itemListWidth = 0;
+            this.cmbship.Location = new System.Drawing.Point(39, 6);
+            this.cmbship.Name = "cmbship";
+            this.cmbship.Size = new System.Drawing.Size(25, 20);
+            this.cmbship.TabIndex = 81;
+            this.cmbship.ValueMember = "Value";
+            // 
+            // cmbPrintState
+            // 
+            this.cmbPrintState.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbPrintState.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbPrintState.DataSourceImg = null;
+            this.cmbPrintState.DisplayMember = "Name";
+            this.cmbPrintState.FormattingEnabled = true;
+            this.cmbPrintState.itemListHeight = 0;
+            this.cmbPrintState.itemListWidth = 0;
+            this.cmbPrintState.Location = new System.Drawing.Point(72, 6);
+            this.cmbPrintState.Name = "cmbPrintState";
+            this.cmbPrintState.Size = new System.Drawing.Size(25, 20);
+            this.cmbPrintState.TabIndex = 82;
+            this.cmbPrintState.ValueMember = "Value";
+            // 
+            // cmbSorting
+            // 
+            this.cmbSorting.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbSorting.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbSorting.DataSourceImg = null;
+            this.cmbSorting.DisplayMember = "Name";
+            this.cmbSorting.FormattingEnabled = true;
+            this.cmbSorting.itemListHeight = 0;
+            this.cmbSorting.itemListWidth = 0;
+            this.cmbSorting.Location = new System.Drawing.Point(103, 6);
+            this.cmbSorting.Name = "cmbSorting";
+            this.cmbSorting.Size = new System.Drawing.Size(24, 20);
+            this.cmbSorting.TabIndex = 83;
+            this.cmbSorting.ValueMember = "Value";
+            // 
+            // cmbOrderTime
+            // 
+            this.cmbOrderTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbOrderTime.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbOrderTime.DataSourceImg = null;
+            this.cmbOrderTime.DisplayMember = "Name";
+            this.cmbOrderTime.FormattingEnabled = true;
+            this.cmbOrderTime.itemListHeight = 0;
+            this.cmbOrderTime.itemListWidth = 0;
+            this.cmbOrderTime.Location = new System.Drawing.Point(135, 6);
+            this.cmbOrderTime.Name = "cmbOrderTime";
+            this.cmbOrderTime.Size = new System.Drawing.Size(23, 20);
+            this.cmbOrderTime.TabIndex = 84;
+            this.cmbOrderTime.ValueMember = "Value";
+            // 
+            // cmbUnite
+            // 
+            this.cmbUnite.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbUnite.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbUnite.DataSourceImg = null;
+            this.cmbUnite.DisplayMember = "Name";
+            this.cmbUnite.FormattingEnabled = true;
+            this.cmbUnite.itemListHeight = 0;
+            this.cmbUnite.itemListWidth = 0;
+            this.cmbUnite.Location = new System.Drawing.Point(103, 38);
+            this.cmbUnite.Name = "cmbUnite";
+            this.cmbUnite.Size = new System.Drawing.Size(24, 20);
+            this.cmbUnite.TabIndex = 85;
+            this.cmbUnite.ValueMember = "Value";
+            // 
+            // cmbSearchCondition
+            // 
+            this.cmbSearchCondition.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbSearchCondition.CType = Jalrero.OrderCommon.Common.DbEntity.Enum.RedrawStyleTypeEnum.NoBorderPending;
+            this.cmbSearchCondition.DataSourceImg = null;
+            this.cmbSearchCondition.DisplayMember = "Name";
+            this.cmbSearchCondition.FormattingEnabled = true;
+            this.cmbSearchCondition.itemListHeight = 0;
+            this.cmbSearchCondition.itemListWidth = 0;
+            this.cmbSearchCondition.Location = new System.Drawing.Point(135, 38);
+            this.cmbSearchCondition.Name = "cmbSearchCondition";
+            this.cmbSearchCondition.Size = new System.Drawing.Size(23, 20);
+            this.cmbSearchCondition.TabIndex = 86;
+            this.cmbSearchCondition.ValueMember = "Value";
+            // 
+            // TabControl
+            // 
+            this.TabControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.TabControl.Location = new System.Drawing.Point(3, 3);
+            this.TabControl.Name = "TabControl";
+            this.TabControl.SelectedTabPage = this.tabBaseInfo;
+            this.TabControl.Size = new System.Drawing.Size(958, 222);
+            this.TabControl.TabIndex = 40;
+            this.TabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.tabBaseInfo});
+            this.TabControl.Text = "订单详情";
+            // 
+            // tabBaseInfo
+            // 
+            this.tabBaseInfo.Controls.Add(this.splitContainerForBaseInfo);
+            this.tabBaseInfo.Name = "tabBaseInfo";
+            this.tabBaseInfo.Size = new System.Drawing.Size(949, 190);
+            this.tabBaseInfo.Text = "基本信息";
+            // 
+            // splitContainerForBaseInfo
+            // 
+            this.splitContainerForBaseInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainerForBaseInfo.Location = new System.Drawing.Point(0, 0);
+            this.splitContainerForBaseInfo.Name = "splitContainerForBaseInfo";
+            this.splitContainerForBaseInfo.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainerForBaseInfo.Panel1
+            // 
+            this.splitContainerForBaseInfo.Panel1.Controls.Add(this.tableLayoutPanel2);
+            // 
+            // splitContainerForBaseInfo.Panel2
+            // 
+            this.splitContainerForBaseInfo.Panel2.Controls.Add(this.dgvOrderProduct);
+            this.splitContainerForBaseInfo.Size = new System.Drawing.Size(949, 190);
+            this.splitContainerForBaseInfo.SplitterDistance = 115;
+            this.splitContainerForBaseInfo.SplitterWidth = 1;
+            this.splitContainerForBaseInfo.TabIndex = 0;
+            // 
+            // tableLayoutPanel2
+            // 
+            this.tableLayoutPanel2.ColumnCount = 12;
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 72F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30.06279F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 46F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 66F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 23.31699F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 23.31699F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 65F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 11.6516F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 55F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 11.6516F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 331F));
+            this.tableLayoutPanel2.Controls.Add(this.txtBuyerMessage, 0, 3);
+            this.tableLayoutPanel2.Controls.Add(this.labelControl5, 0, 3);
+            this.tableLayoutPanel2.Controls.Add(this.txtOrderCode, 1, 0);
+            this.tableLayoutPanel2.Controls.Add(this.lblOrderCode, 0, 0);
+            this.tableLayoutPanel2.Controls.Add(this.lblExpressCompany, 3, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtlogisticsNo, 6, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblLogisticsNo, 5, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblStreeAddress, 3, 3);
+            this.tableLayoutPanel2.Controls.Add(this.txtCellPhone, 6, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblCellPhone, 5, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblReceiver, 3, 2);
+            this.tableLayoutPanel2.Controls.Add(this.txtReceiver, 4, 2);
+            this.tableLayoutPanel2.Controls.Add(this.cmbExpressCompany, 4, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblCity, 7, 2);
+            this.tableLayoutPanel2.Controls.Add(this.btnSettingCity, 11, 2);
+            this.tableLayoutPanel2.Controls.Add(this.txtCity, 8, 2);
+            this.tableLayoutPanel2.Controls.Add(this.lblPayTotalPrice, 9, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtPayTotalPrice, 10, 0);
+            this.tableLayoutPanel2.Controls.Add(this.labelControl2, 7, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtCreatTime, 8, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblSellerRemark, 0, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtSellerRemark, 1, 1);
+            this.tableLayoutPanel2.Controls.Add(this.txtPostFee, 8, 0);
+            this.tableLayoutPanel2.Controls.Add(this.labelControl1, 7, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtPreferential, 6, 0);
+            this.tableLayoutPanel2.Controls.Add(this.labelControl3, 5, 0);
+            this.tableLayoutPanel2.Controls.Add(this.labelControl4, 3, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtTotalPrice, 4, 0);
+            this.tableLayoutPanel2.Controls.Add(this.txtStreetAddress, 6, 3);
+            this.tableLayoutPanel2.Controls.Add(this.lbDetail, 5, 3);
+            this.tableLayoutPanel2.Controls.Add(this.txtStreetName, 4, 3);
+            this.tableLayoutPanel2.Controls.Add(this.btnShowPlaintext, 9, 3);
+            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel2.Name = "tableLayoutPanel2";
+            this.tableLayoutPanel2.RowCount = 4;
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel2.Size = new System.Drawing.Size(949, 115);
+            this.tableLayoutPanel2.TabIndex = 0;
+            // 
+            // txtBuyerMessage
+            // 
+            this.txtBuyerMessage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtBuyerMessage, 2);
+            this.txtBuyerMessage.Location = new System.Drawing.Point(75, 89);
+            this.txtBuyerMessage.Name = "txtBuyerMessage";
+            this.txtBuyerMessage.Properties.MaxLength = 255;
+            this.txtBuyerMessage.Size = new System.Drawing.Size(114, 21);
+            this.txtBuyerMessage.TabIndex = 88;
+            // 
+            // labelControl5
+            // 
+            this.labelControl5.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl5.Location = new System.Drawing.Point(21, 92);
+            this.labelControl5.Name = "labelControl5";
+            this.labelControl5.Size = new System.Drawing.Size(48, 14);
+            this.labelControl5.TabIndex = 87;
+            this.labelControl5.Text = "买家留言";
+            // 
+            // txtOrderCode
+            // 
+            this.txtOrderCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtOrderCode, 2);
+            this.txtOrderCode.Location = new System.Drawing.Point(75, 3);
+            this.txtOrderCode.Name = "txtOrderCode";
+            this.txtOrderCode.Properties.ReadOnly = true;
+            this.txtOrderCode.Size = new System.Drawing.Size(114, 21);
+            this.txtOrderCode.TabIndex = 19;
+            // 
+            // lblOrderCode
+            // 
+            this.lblOrderCode.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblOrderCode.Location = new System.Drawing.Point(21, 7);
+            this.lblOrderCode.Name = "lblOrderCode";
+            this.lblOrderCode.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderCode.TabIndex = 16;
+            this.lblOrderCode.Text = "订单编号";
+            // 
+            // lblExpressCompany
+            // 
+            this.lblExpressCompany.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblExpressCompany.Location = new System.Drawing.Point(207, 35);
+            this.lblExpressCompany.Name = "lblExpressCompany";
+            this.lblExpressCompany.Size = new System.Drawing.Size(48, 14);
+            this.lblExpressCompany.TabIndex = 36;
+            this.lblExpressCompany.Text = "快递公司";
+            // 
+            // txtlogisticsNo
+            // 
+            this.txtlogisticsNo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtlogisticsNo.Location = new System.Drawing.Point(384, 31);
+            this.txtlogisticsNo.Name = "txtlogisticsNo";
+            this.txtlogisticsNo.Properties.MaxLength = 255;
+            this.txtlogisticsNo.Size = new System.Drawing.Size(52, 21);
+            this.txtlogisticsNo.TabIndex = 70;
+            // 
+            // lblLogisticsNo
+            // 
+            this.lblLogisticsNo.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblLogisticsNo.Location = new System.Drawing.Point(342, 35);
+            this.lblLogisticsNo.Name = "lblLogisticsNo";
+            this.lblLogisticsNo.Size = new System.Drawing.Size(36, 14);
+            this.lblLogisticsNo.TabIndex = 69;
+            this.lblLogisticsNo.Text = "运单号";
+            // 
+            // lblStreeAddress
+            // 
+            this.lblStreeAddress.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblStreeAddress.Location = new System.Drawing.Point(207, 92);
+            this.lblStreeAddress.Name = "lblStreeAddress";
+            this.lblStreeAddress.Size = new System.Drawing.Size(48, 14);
+            this.lblStreeAddress.TabIndex = 74;
+            this.lblStreeAddress.Text = "街道地址";
+            // 
+            // txtCellPhone
+            // 
+            this.txtCellPhone.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtCellPhone.Location = new System.Drawing.Point(384, 59);
+            this.txtCellPhone.Name = "txtCellPhone";
+            this.txtCellPhone.Properties.MaxLength = 255;
+            this.txtCellPhone.Size = new System.Drawing.Size(52, 21);
+            this.txtCellPhone.TabIndex = 68;
+            // 
+            // lblCellPhone
+            // 
+            this.lblCellPhone.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCellPhone.Location = new System.Drawing.Point(342, 63);
+            this.lblCellPhone.Name = "lblCellPhone";
+            this.lblCellPhone.Size = new System.Drawing.Size(36, 14);
+            this.lblCellPhone.TabIndex = 67;
+            this.lblCellPhone.Text = "手机号";
+            // 
+            // lblReceiver
+            // 
+            this.lblReceiver.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblReceiver.Location = new System.Drawing.Point(219, 63);
+            this.lblReceiver.Name = "lblReceiver";
+            this.lblReceiver.Size = new System.Drawing.Size(36, 14);
+            this.lblReceiver.TabIndex = 65;
+            this.lblReceiver.Text = "收货人";
+            // 
+            // txtReceiver
+            // 
+            this.txtReceiver.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtReceiver.Location = new System.Drawing.Point(261, 59);
+            this.txtReceiver.Name = "txtReceiver";
+            this.txtReceiver.Properties.MaxLength = 255;
+            this.txtReceiver.Size = new System.Drawing.Size(52, 21);
+            this.txtReceiver.TabIndex = 66;
+            // 
+            // cmbExpressCompany
+            // 
+            this.cmbExpressCompany.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbExpressCompany.FormattingEnabled = true;
+            this.cmbExpressCompany.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbExpressCompany.Location = new System.Drawing.Point(261, 32);
+            this.cmbExpressCompany.Name = "cmbExpressCompany";
+            this.cmbExpressCompany.Size = new System.Drawing.Size(52, 20);
+            this.cmbExpressCompany.TabIndex = 64;
+            // 
+            // lblCity
+            // 
+            this.lblCity.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblCity.Location = new System.Drawing.Point(453, 63);
+            this.lblCity.Name = "lblCity";
+            this.lblCity.Size = new System.Drawing.Size(48, 14);
+            this.lblCity.TabIndex = 71;
+            this.lblCity.Text = "所在城市";
+            // 
+            // btnSettingCity
+            // 
+            this.btnSettingCity.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.btnSettingCity.Location = new System.Drawing.Point(620, 59);
+            this.btnSettingCity.Name = "btnSettingCity";
+            this.btnSettingCity.Size = new System.Drawing.Size(43, 22);
+            this.btnSettingCity.TabIndex = 73;
+            this.btnSettingCity.Text = "设置";
+            this.btnSettingCity.Click += new System.EventHandler(this.btnSettingCity_Click);
+            // 
+            // txtCity
+            // 
+            this.txtCity.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtCity, 3);
+            this.txtCity.Location = new System.Drawing.Point(507, 59);
+            this.txtCity.Name = "txtCity";
+            this.txtCity.Properties.ReadOnly = true;
+            this.txtCity.Size = new System.Drawing.Size(107, 21);
+            this.txtCity.TabIndex = 72;
+            // 
+            // lblPayTotalPrice
+            // 
+            this.lblPayTotalPrice.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblPayTotalPrice.Location = new System.Drawing.Point(537, 7);
+            this.lblPayTotalPrice.Name = "lblPayTotalPrice";
+            this.lblPayTotalPrice.Size = new System.Drawing.Size(48, 14);
+            this.lblPayTotalPrice.TabIndex = 24;
+            this.lblPayTotalPrice.Text = "实付总价";
+            // 
+            // txtPayTotalPrice
+            // 
+            this.txtPayTotalPrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtPayTotalPrice, 2);
+            this.txtPayTotalPrice.Location = new System.Drawing.Point(591, 3);
+            this.txtPayTotalPrice.Name = "txtPayTotalPrice";
+            this.txtPayTotalPrice.Properties.ReadOnly = true;
+            this.txtPayTotalPrice.Size = new System.Drawing.Size(355, 21);
+            this.txtPayTotalPrice.TabIndex = 27;
+            // 
+            // labelControl2
+            // 
+            this.labelControl2.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl2.Location = new System.Drawing.Point(453, 35);
+            this.labelControl2.Name = "labelControl2";
+            this.labelControl2.Size = new System.Drawing.Size(48, 14);
+            this.labelControl2.TabIndex = 77;
+            this.labelControl2.Text = "下单时间";
+            // 
+            // txtCreatTime
+            // 
+            this.txtCreatTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtCreatTime, 3);
+            this.txtCreatTime.Location = new System.Drawing.Point(507, 31);
+            this.txtCreatTime.Name = "txtCreatTime";
+            this.txtCreatTime.Properties.ReadOnly = true;
+            this.txtCreatTime.Size = new System.Drawing.Size(107, 21);
+            this.txtCreatTime.TabIndex = 78;
+            // 
+            // lblSellerRemark
+            // 
+            this.lblSellerRemark.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lblSellerRemark.Location = new System.Drawing.Point(21, 35);
+            this.lblSellerRemark.Name = "lblSellerRemark";
+            this.lblSellerRemark.Size = new System.Drawing.Size(48, 14);
+            this.lblSellerRemark.TabIndex = 5;
+            this.lblSellerRemark.Text = "卖家备注";
+            // 
+            // txtSellerRemark
+            // 
+            this.txtSellerRemark.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtSellerRemark, 2);
+            this.txtSellerRemark.Location = new System.Drawing.Point(75, 31);
+            this.txtSellerRemark.Name = "txtSellerRemark";
+            this.txtSellerRemark.Properties.MaxLength = 500;
+            this.txtSellerRemark.Properties.ScrollBars = System.Windows.Forms.ScrollBars.None;
+            this.tableLayoutPanel2.SetRowSpan(this.txtSellerRemark, 2);
+            this.txtSellerRemark.Size = new System.Drawing.Size(114, 50);
+            this.txtSellerRemark.TabIndex = 0;
+            // 
+            // txtPostFee
+            // 
+            this.txtPostFee.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPostFee.Location = new System.Drawing.Point(507, 3);
+            this.txtPostFee.Name = "txtPostFee";
+            this.txtPostFee.Properties.ReadOnly = true;
+            this.txtPostFee.Size = new System.Drawing.Size(23, 21);
+            this.txtPostFee.TabIndex = 84;
+            // 
+            // labelControl1
+            // 
+            this.labelControl1.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl1.Location = new System.Drawing.Point(477, 7);
+            this.labelControl1.Name = "labelControl1";
+            this.labelControl1.Size = new System.Drawing.Size(24, 14);
+            this.labelControl1.TabIndex = 83;
+            this.labelControl1.Text = "运费";
+            // 
+            // txtPreferential
+            // 
+            this.txtPreferential.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtPreferential.Location = new System.Drawing.Point(384, 3);
+            this.txtPreferential.Name = "txtPreferential";
+            this.txtPreferential.Properties.ReadOnly = true;
+            this.txtPreferential.Size = new System.Drawing.Size(52, 21);
+            this.txtPreferential.TabIndex = 82;
+            // 
+            // labelControl3
+            // 
+            this.labelControl3.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl3.Location = new System.Drawing.Point(330, 7);
+            this.labelControl3.Name = "labelControl3";
+            this.labelControl3.Size = new System.Drawing.Size(48, 14);
+            this.labelControl3.TabIndex = 81;
+            this.labelControl3.Text = "优惠金额";
+            // 
+            // labelControl4
+            // 
+            this.labelControl4.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.labelControl4.Location = new System.Drawing.Point(231, 7);
+            this.labelControl4.Name = "labelControl4";
+            this.labelControl4.Size = new System.Drawing.Size(24, 14);
+            this.labelControl4.TabIndex = 85;
+            this.labelControl4.Text = "总价";
+            // 
+            // txtTotalPrice
+            // 
+            this.txtTotalPrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtTotalPrice.Location = new System.Drawing.Point(261, 3);
+            this.txtTotalPrice.Name = "txtTotalPrice";
+            this.txtTotalPrice.Properties.ReadOnly = true;
+            this.txtTotalPrice.Size = new System.Drawing.Size(52, 21);
+            this.txtTotalPrice.TabIndex = 86;
+            // 
+            // txtStreetAddress
+            // 
+            this.txtStreetAddress.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tableLayoutPanel2.SetColumnSpan(this.txtStreetAddress, 3);
+            this.txtStreetAddress.Location = new System.Drawing.Point(384, 89);
+            this.txtStreetAddress.Name = "txtStreetAddress";
+            this.txtStreetAddress.Properties.MaxLength = 255;
+            this.txtStreetAddress.Size = new System.Drawing.Size(146, 21);
+            this.txtStreetAddress.TabIndex = 75;
+            // 
+            // lbDetail
+            // 
+            this.lbDetail.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.lbDetail.Location = new System.Drawing.Point(330, 92);
+            this.lbDetail.Name = "lbDetail";
+            this.lbDetail.Size = new System.Drawing.Size(48, 14);
+            this.lbDetail.TabIndex = 90;
+            this.lbDetail.Text = "详细地址";
+            // 
+            // txtStreetName
+            // 
+            this.txtStreetName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtStreetName.Location = new System.Drawing.Point(261, 89);
+            this.txtStreetName.Name = "txtStreetName";
+            this.txtStreetName.Properties.MaxLength = 255;
+            this.txtStreetName.Size = new System.Drawing.Size(52, 21);
+            this.txtStreetName.TabIndex = 91;
+            // 
+            // btnShowPlaintext
+            // 
+            this.btnShowPlaintext.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.tableLayoutPanel2.SetColumnSpan(this.btnShowPlaintext, 2);
+            this.btnShowPlaintext.Location = new System.Drawing.Point(536, 88);
+            this.btnShowPlaintext.Name = "btnShowPlaintext";
+            this.btnShowPlaintext.Size = new System.Drawing.Size(78, 22);
+            this.btnShowPlaintext.TabIndex = 89;
+            this.btnShowPlaintext.Text = "展示信息";
+            this.btnShowPlaintext.Click += new System.EventHandler(this.btnShowPlaintext_Click);
+            // 
+            // dgvOrderProduct
+            // 
+            this.dgvOrderProduct.AllowUserToAddRows = false;
+            this.dgvOrderProduct.AllowUserToDeleteRows = false;
+            this.dgvOrderProduct.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dgvOrderProduct.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dgvOrderProduct.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvOrderProduct.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colId,
+            this.colShopId,
+            this.bill_orderId,
+            this.lblImage,
+            this.colProductName,
+            this.colProductShortName,
+            this.colSellProp,
+            this.colProductCode,
+            this.colProductonlinekey,
+            this.colOnlineKey,
+            this.colPrice,
+            this.colNums,
+            this.colPreferential,
+            this.colTotalPrice,
+            this.ProductState,
+            this.RefundState,
+            this.logisticsName,
+            this.logisticscode,
+            this.logisticstime});
+            dataGridViewCellStyle13.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+            dataGridViewCellStyle13.BackColor = System.Drawing.SystemColors.Window;
+            dataGridViewCellStyle13.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle13.ForeColor = System.Drawing.SystemColors.ControlText;
+            dataGridViewCellStyle13.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            dataGridViewCellStyle13.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle13.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
+            this.dgvOrderProduct.DefaultCellStyle = dataGridViewCellStyle13;
+            this.dgvOrderProduct.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvOrderProduct.Location = new System.Drawing.Point(0, 0);
+            this.dgvOrderProduct.Name = "dgvOrderProduct";
+            this.dgvOrderProduct.RowHeadersVisible = false;
+            this.dgvOrderProduct.RowTemplate.Height = 23;
+            this.dgvOrderProduct.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
+            this.dgvOrderProduct.Size = new System.Drawing.Size(949, 74);
+            this.dgvOrderProduct.TabIndex = 0;
+            this.dgvOrderProduct.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvOrderProduct_CellEndEdit);
+            this.dgvOrderProduct.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgvOrderProduct_DataError);
+            // 
+            // colId
+            // 
+            this.colId.HeaderText = "id";
+            this.colId.Name = "colId";
+            this.colId.Visible = false;
+            // 
+            // colShopId
+            // 
+            this.colShopId.HeaderText = "ShopId";
+            this.colShopId.Name = "colShopId";
+            this.colShopId.Visible = false;
+            // 
+            // bill_orderId
+            // 
+            this.bill_orderId.HeaderText = "bill_orderId";
+            this.bill_orderId.Name = "bill_orderId";
+            this.bill_orderId.Visible = false;
+            // 
+            // lblImage
+            // 
+            this.lblImage.HeaderText = "商品图片";
+            this.lblImage.ImageLayout = System.Windows.Forms.DataGridViewImageCellLayout.Zoom;
+            this.lblImage.MinimumWidth = 70;
+            this.lblImage.Name = "lblImage";
+            this.lblImage.Width = 70;
+            // 
+            // colProductName
+            // 
+            this.colProductName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.colProductName.HeaderText = "商品名称";
+            this.colProductName.MinimumWidth = 80;
+            this.colProductName.Name = "colProductName";
+            this.colProductName.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colProductName.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colProductShortName
+            // 
+            this.colProductShortName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            dataGridViewCellStyle14.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(128)))));
+            this.colProductShortName.DefaultCellStyle = dataGridViewCellStyle14;
+            this.colProductShortName.HeaderText = "商品简称(双击可编辑)";
+            this.colProductShortName.MaxInputLength = 100;
+            this.colProductShortName.MinimumWidth = 150;
+            this.colProductShortName.Name = "colProductShortName";
+            this.colProductShortName.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colProductShortName.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colSellProp
+            // 
+            this.colSellProp.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.colSellProp.HeaderText = "商品销售属性";
+            this.colSellProp.MinimumWidth = 150;
+            this.colSellProp.Name = "colSellProp";
+            this.colSellProp.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colSellProp.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colProductCode
+            // 
+            this.colProductCode.HeaderText = "商家编码";
+            this.colProductCode.Name = "colProductCode";
+            // 
+            // colProductonlinekey
+            // 
+            this.colProductonlinekey.HeaderText = "商品Id";
+            this.colProductonlinekey.Name = "colProductonlinekey";
+            this.colProductonlinekey.Visible = false;
+            // 
+            // colOnlineKey
+            // 
+            this.colOnlineKey.HeaderText = "商品skuId";
+            this.colOnlineKey.Name = "colOnlineKey";
+            // 
+            // colPrice
+            // 
+            this.colPrice.HeaderText = "单价";
+            this.colPrice.MinimumWidth = 100;
+            this.colPrice.Name = "colPrice";
+            this.colPrice.ReadOnly = true;
+            this.colPrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.colPrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            // 
+            // colNums
+            // 
+            this.colNums.HeaderText = "数量";
+            this.colNums.MinimumWidth = 100;
+            this.colNums.Name = "colNums";
+            this.colNums.ReadOnly = true;
+            // 
+            // colPreferential
+            // 
+            this.colPreferential.HeaderText = "优惠";
+            this.colPreferential.Name = "colPreferential";
+            this.colPreferential.ReadOnly = true;
+            this.colPreferential.Visible = false;
+            // 
+            // colTotalPrice
+            // 
+            this.colTotalPrice.HeaderText = "总价";
+            this.colTotalPrice.MinimumWidth = 100;
+            this.colTotalPrice.Name = "colTotalPrice";
+            this.colTotalPrice.ReadOnly = true;
+            // 
+            // ProductState
+            // 
+            this.ProductState.HeaderText = "发货状态";
+            this.ProductState.Name = "ProductState";
+            // 
+            // RefundState
+            // 
+            this.RefundState.HeaderText = "退款状态";
+            this.RefundState.Name = "RefundState";
+            // 
+            // logisticsName
+            // 
+            this.logisticsName.HeaderText = "快递公司";
+            this.logisticsName.MinimumWidth = 100;
+            this.logisticsName.Name = "logisticsName";
+            // 
+            // logisticscode
+            // 
+            this.logisticscode.HeaderText = "运单号";
+            this.logisticscode.MinimumWidth = 100;
+            this.logisticscode.Name = "logisticscode";
+            // 
+            // logisticstime
+            // 
+            this.logisticstime.HeaderText = "发货时间";
+            this.logisticstime.MinimumWidth = 150;
+            this.logisticstime.Name = "logisticstime";
+            this.logisticstime.Width = 150;
+            // 
+            // btnRedownloadOrder
+            // 
+            this.btnRedownloadOrder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnRedownloadOrder.Enabled = false;
+            this.btnRedownloadOrder.Location = new System.Drawing.Point(855, 224);
+            this.btnRedownloadOrder.Name = "btnRedownloadOrder";
+            this.btnRedownloadOrder.Size = new System.Drawing.Size(106, 23);
+            this.btnRedownloadOrder.TabIndex = 38;
+            this.btnRedownloadOrder.Text = "重新下载该订单";
+            this.btnRedownloadOrder.Click += new System.EventHandler(this.btnRedownloadOrder_Click);
+            // 
+            // btnSave
+            // 
+            this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSave.Enabled = false;
+            this.btnSave.Location = new System.Drawing.Point(796, 224);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(53, 23);
+            this.btnSave.TabIndex = 37;
+            this.btnSave.Text = "保存";
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            // 
+            // contextMenuOrderProduct
+            // 
+            this.contextMenuOrderProduct.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsCopyProductName});
+            this.contextMenuOrderProduct.Name = "contextMenuOrderProduct";
+            this.contextMenuOrderProduct.Size = new System.Drawing.Size(149, 26);
+            // 
+            // tsCopyProductName
+            // 
+            this.tsCopyProductName.Name = "tsCopyProductName";
+            this.tsCopyProductName.Size = new System.Drawing.Size(148, 22);
+            this.tsCopyProductName.Text = "复制商品名称";
+            this.tsCopyProductName.Click += new System.EventHandler(this.tsCopyProductName_Click);
+            // 
+            // tsPruIn
+            // 
+            this.tsPruIn.Name = "tsPruIn";
+            this.tsPruIn.Size = new System.Drawing.Size(160, 22);
+            this.tsPruIn.Text = "新建采购入库单";
+            // 
+            // tsPurOut
+            // 
+            this.tsPurOut.Name = "tsPurOut";
+            this.tsPurOut.Size = new System.Drawing.Size(160, 22);
+            this.tsPurOut.Text = "新建采购退货单";
+            // 
+            // tsSOut
+            // 
+            this.tsSOut.Name = "tsSOut";
+            this.tsSOut.Size = new System.Drawing.Size(160, 22);
+            this.tsSOut.Text = "新建销售出库单";
+            // 
+            // tsSIn
+            // 
+            this.tsSIn.Name = "tsSIn";
+            this.tsSIn.Size = new System.Drawing.Size(160, 22);
+            this.tsSIn.Text = "新建退货入库单";
+            // 
+            // toolStripSeparator13
+            // 
+            this.toolStripSeparator13.Name = "toolStripSeparator13";
+            this.toolStripSeparator13.Size = new System.Drawing.Size(157, 6);
+            // 
+            // tsNewDownloadTask1
+            // 
+            this.tsNewDownloadTask1.Name = "tsNewDownloadTask1";
+            this.tsNewDownloadTask1.Size = new System.Drawing.Size(160, 22);
+            this.tsNewDownloadTask1.Text = "新建下载任务";
+            // 
+            // tsNewUploadTask1
+            // 
+            this.tsNewUploadTask1.Name = "tsNewUploadTask1";
+            this.tsNewUploadTask1.Size = new System.Drawing.Size(160, 22);
+            this.tsNewUploadTask1.Text = "新建上传任务";
+            // 
+            // toolStripSeparator14
+            // 
+            this.toolStripSeparator14.Name = "toolStripSeparator14";
+            this.toolStripSeparator14.Size = new System.Drawing.Size(157, 6);
+            // 
+            // toolStripMenuItem13
+            // 
+            this.toolStripMenuItem13.Name = "toolStripMenuItem13";
+            this.toolStripMenuItem13.Size = new System.Drawing.Size(160, 22);
+            this.toolStripMenuItem13.Text = "新建网店";
+            // 
+            // tsStockSearch
+            // 
+            this.tsStockSearch.AutoSize = false;
+            this.tsStockSearch.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsStockSearch.Name = "tsStockSearch";
+            this.tsStockSearch.Size = new System.Drawing.Size(170, 22);
+            this.tsStockSearch.Text = "库存查询";
+            // 
+            // toolStripMenuItem3
+            // 
+            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
+            this.toolStripMenuItem3.Size = new System.Drawing.Size(121, 6);
+            // 
+            // tsPurchaseIn
+            // 
+            this.tsPurchaseIn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsPurchaseIn.Name = "tsPurchaseIn";
+            this.tsPurchaseIn.Size = new System.Drawing.Size(124, 22);
+            this.tsPurchaseIn.Text = "采购入库";
+            // 
+            // tsPurchaseOut
+            // 
+            this.tsPurchaseOut.Name = "tsPurchaseOut";
+            this.tsPurchaseOut.Size = new System.Drawing.Size(124, 22);
+            this.tsPurchaseOut.Text = "采购退货";
+            // 
+            // toolStripMenuItem4
+            // 
+            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
+            this.toolStripMenuItem4.Size = new System.Drawing.Size(121, 6);
+            // 
+            // tsSaleOut
+            // 
+            this.tsSaleOut.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsSaleOut.Name = "tsSaleOut";
+            this.tsSaleOut.Size = new System.Drawing.Size(124, 22);
+            this.tsSaleOut.Text = "销售出库";
+            // 
+            // tsSaleIn
+            // 
+            this.tsSaleIn.Name = "tsSaleIn";
+            this.tsSaleIn.Size = new System.Drawing.Size(124, 22);
+            this.tsSaleIn.Text = "销售退货";
+            // 
+            // tsbLogisticsTmp
+            // 
+            this.tsbLogisticsTmp.AutoSize = false;
+            this.tsbLogisticsTmp.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsbLogisticsTmp.Name = "tsbLogisticsTmp";
+            this.tsbLogisticsTmp.Size = new System.Drawing.Size(170, 22);
+            this.tsbLogisticsTmp.Text = "快递单模板设置";
+            this.tsbLogisticsTmp.ToolTipText = "个性化设置可供打印的快递单模板";
+            // 
+            // tsmStockDeliveryTmpSet
+            // 
+            this.tsmStockDeliveryTmpSet.Name = "tsmStockDeliveryTmpSet";
+            this.tsmStockDeliveryTmpSet.Size = new System.Drawing.Size(160, 22);
+            this.tsmStockDeliveryTmpSet.Text = "发货单模板设置";
+            // 
+            // tsbStocksSetting
+            // 
+            this.tsbStocksSetting.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsbStocksSetting.Name = "tsbStocksSetting";
+            this.tsbStocksSetting.Size = new System.Drawing.Size(160, 22);
+            this.tsbStocksSetting.Text = "进销存设置";
+            // 
+            // toolStripMenuItem6
+            // 
+            this.toolStripMenuItem6.Name = "toolStripMenuItem6";
+            this.toolStripMenuItem6.Size = new System.Drawing.Size(157, 6);
+            // 
+            // tsbSysSetting
+            // 
+            this.tsbSysSetting.Name = "tsbSysSetting";
+            this.tsbSysSetting.Size = new System.Drawing.Size(160, 22);
+            this.tsbSysSetting.Text = "系统设置";
+            this.tsbSysSetting.ToolTipText = "系统设置";
+            // 
+            // tsPrintLogistics
+            // 
+            this.tsPrintLogistics.Name = "tsPrintLogistics";
+            this.tsPrintLogistics.Size = new System.Drawing.Size(228, 22);
+            this.tsPrintLogistics.Tag = "disabledControl";
+            this.tsPrintLogistics.Text = "打印快递单";
+            this.tsPrintLogistics.Click += new System.EventHandler(this.tsPrintLogistics_Click);
+            // 
+            // tsPrintDelivery
+            // 
+            this.tsPrintDelivery.Name = "tsPrintDelivery";
+            this.tsPrintDelivery.Size = new System.Drawing.Size(228, 22);
+            this.tsPrintDelivery.Tag = "disabledControl";
+            this.tsPrintDelivery.Text = "打印发货单";
+            this.tsPrintDelivery.Visible = false;
+            this.tsPrintDelivery.Click += new System.EventHandler(this.tsPrintDelivery_Click);
+            // 
+            // tsPrintTogher
+            // 
+            this.tsPrintTogher.Name = "tsPrintTogher";
+            this.tsPrintTogher.Size = new System.Drawing.Size(228, 22);
+            this.tsPrintTogher.Tag = "disabledControl";
+            this.tsPrintTogher.Text = "套打";
+            this.tsPrintTogher.Visible = false;
+            this.tsPrintTogher.Click += new System.EventHandler(this.tsPrintTogher_Click);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(225, 6);
+            // 
+            // 批量修改ToolStripMenuItem
+            // 
+            this.批量修改ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsBatchEditPrintInfo,
+            this.tsBatchEditSellerRemark,
+            this.tsBatchSenderInfo,
+            this.toolStripSeparator11,
+            this.tsSetLogisticsPrinted,
+            this.tsSetLogisticsNotPrinted,
+            this.tsSetDeliveryPrinted,
+            this.tsDeliveryNotPrint,
+            this.设置订单已发货ToolStripMenuItem});
+            this.批量修改ToolStripMenuItem.Name = "批量修改ToolStripMenuItem";
+            this.批量修改ToolStripMenuItem.Size = new System.Drawing.Size(228, 22);
+            this.批量修改ToolStripMenuItem.Tag = "disabledControl";
+            this.批量修改ToolStripMenuItem.Text = "批量修改";
+            // 
+            // tsBatchEditPrintInfo
+            // 
+            this.tsBatchEditPrintInfo.Name = "tsBatchEditPrintInfo";
+            this.tsBatchEditPrintInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchEditPrintInfo.Text = "打印信息";
+            this.tsBatchEditPrintInfo.Click += new System.EventHandler(this.tsBatchEditPrintInfo_Click);
+            // 
+            // tsBatchEditSellerRemark
+            // 
+            this.tsBatchEditSellerRemark.Name = "tsBatchEditSellerRemark";
+            this.tsBatchEditSellerRemark.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchEditSellerRemark.Text = "卖家备注";
+            this.tsBatchEditSellerRemark.Click += new System.EventHandler(this.tsBatchEditSellerRemark_Click);
+            // 
+            // tsBatchSenderInfo
+            // 
+            this.tsBatchSenderInfo.Name = "tsBatchSenderInfo";
+            this.tsBatchSenderInfo.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchSenderInfo.Text = "发货人信息";
+            this.tsBatchSenderInfo.Click += new System.EventHandler(this.tsBatchSenderInfo_Click);
+            // 
+            // toolStripSeparator11
+            // 
+            this.toolStripSeparator11.Name = "toolStripSeparator11";
+            this.toolStripSeparator11.Size = new System.Drawing.Size(169, 6);
+            // 
+            // tsSetLogisticsPrinted
+            // 
+            this.tsSetLogisticsPrinted.Name = "tsSetLogisticsPrinted";
+            this.tsSetLogisticsPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsSetLogisticsPrinted.Text = "设置快递单已打印";
+            this.tsSetLogisticsPrinted.Click += new System.EventHandler(this.tsSetLogisticsPrinted_Click);
+            // 
+            // tsSetLogisticsNotPrinted
+            // 
+            this.tsSetLogisticsNotPrinted.Name = "tsSetLogisticsNotPrinted";
+            this.tsSetLogisticsNotPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsSetLogisticsNotPrinted.Text = "设置快递单未打印";
+            this.tsSetLogisticsNotPrinted.Click += new System.EventHandler(this.tsSetLogisticsNotPrinted_Click);
+            // 
+            // tsSetDeliveryPrinted
+            // 
+            this.tsSetDeliveryPrinted.Name = "tsSetDeliveryPrinted";
+            this.tsSetDeliveryPrinted.Size = new System.Drawing.Size(172, 22);
+            this.tsSetDeliveryPrinted.Text = "设置发货单已打印";
+            this.tsSetDeliveryPrinted.Click += new System.EventHandler(this.tsSetDeliveryPrinted_Click);
+            // 
+            // tsDeliveryNotPrint
+            // 
+            this.tsDeliveryNotPrint.Name = "tsDeliveryNotPrint";
+            this.tsDeliveryNotPrint.Size = new System.Drawing.Size(172, 22);
+            this.tsDeliveryNotPrint.Text = "设置发货单未打印";
+            this.tsDeliveryNotPrint.Click += new System.EventHandler(this.tsDeliveryNotPrint_Click);
+            // 
+            // 设置订单已发货ToolStripMenuItem
+            // 
+            this.设置订单已发货ToolStripMenuItem.Name = "设置订单已发货ToolStripMenuItem";
+            this.设置订单已发货ToolStripMenuItem.Size = new System.Drawing.Size(172, 22);
+            this.设置订单已发货ToolStripMenuItem.Text = "设置订单已发货";
+            this.设置订单已发货ToolStripMenuItem.Click += new System.EventHandler(this.tsSetListOrderGoods_Click);
+            // 
+            // tsBatchSendGoods
+            // 
+            this.tsBatchSendGoods.Name = "tsBatchSendGoods";
+            this.tsBatchSendGoods.Size = new System.Drawing.Size(228, 22);
+            this.tsBatchSendGoods.Tag = "disabledControl";
+            this.tsBatchSendGoods.Text = "批量发货";
+            this.tsBatchSendGoods.Click += new System.EventHandler(this.tsBatchSendGoods_Click);
+            // 
+            // toolStripSmsSend
+            // 
+            this.toolStripSmsSend.Name = "toolStripSmsSend";
+            this.toolStripSmsSend.Size = new System.Drawing.Size(228, 22);
+            this.toolStripSmsSend.Tag = "disabledControl";
+            this.toolStripSmsSend.Text = "批量发货提醒";
+            this.toolStripSmsSend.Click += new System.EventHandler(this.toolStripSmsSend_Click);
+            // 
+            // tsBatchEovalute
+            // 
+            this.tsBatchEovalute.Name = "tsBatchEovalute";
+            this.tsBatchEovalute.Size = new System.Drawing.Size(228, 22);
+            this.tsBatchEovalute.Tag = "disabledControl";
+            this.tsBatchEovalute.Text = "批量评价";
+            this.tsBatchEovalute.Visible = false;
+            this.tsBatchEovalute.Click += new System.EventHandler(this.tsBatchEovalute_Click);
+            // 
+            // tsBatchCheckOrderDelivery
+            // 
+            this.tsBatchCheckOrderDelivery.Name = "tsBatchCheckOrderDelivery";
+            this.tsBatchCheckOrderDelivery.Size = new System.Drawing.Size(228, 22);
+            this.tsBatchCheckOrderDelivery.Tag = "disabledControl";
+            this.tsBatchCheckOrderDelivery.Text = "批量更新订单状态";
+            this.tsBatchCheckOrderDelivery.Click += new System.EventHandler(this.tsBatchCheckOrderDelivery_Click);
+            // 
+            // tsbExport
+            // 
+            this.tsbExport.Name = "tsbExport";
+            this.tsbExport.Size = new System.Drawing.Size(228, 22);
+            this.tsbExport.Text = "导出订单";
+            this.tsbExport.Click += new System.EventHandler(this.tsbExport_Click);
+            // 
+            // toolStripSeparator12
+            // 
+            this.toolStripSeparator12.Name = "toolStripSeparator12";
+            this.toolStripSeparator12.Size = new System.Drawing.Size(225, 6);
+            // 
+            // tsCancelPddWaybillCode
+            // 
+            this.tsCancelPddWaybillCode.Name = "tsCancelPddWaybillCode";
+            this.tsCancelPddWaybillCode.Size = new System.Drawing.Size(228, 22);
+            this.tsCancelPddWaybillCode.Tag = "disabledControl";
+            this.tsCancelPddWaybillCode.Text = "回收拼多多运单号";
+            this.tsCancelPddWaybillCode.Click += new System.EventHandler(this.tsCancelPddWaybillCode_Click);
+            // 
+            // tsCancelWaybillCode
+            // 
+            this.tsCancelWaybillCode.Name = "tsCancelWaybillCode";
+            this.tsCancelWaybillCode.Size = new System.Drawing.Size(228, 22);
+            this.tsCancelWaybillCode.Tag = "disabledControl";
+            this.tsCancelWaybillCode.Text = "回收菜鸟运单号";
+            this.tsCancelWaybillCode.Click += new System.EventHandler(this.tsCancelWaybillCode_Click);
+            // 
+            // tsCancelMailNo
+            // 
+            this.tsCancelMailNo.Name = "tsCancelMailNo";
+            this.tsCancelMailNo.Size = new System.Drawing.Size(228, 22);
+            this.tsCancelMailNo.Tag = "disabledControl";
+            this.tsCancelMailNo.Text = "回收网点运单号";
+            this.tsCancelMailNo.Click += new System.EventHandler(this.tsCancelMailNo_Click);
+            // 
+            // tsPrintSplitLogistics
+            // 
+            this.tsPrintSplitLogistics.Name = "tsPrintSplitLogistics";
+            this.tsPrintSplitLogistics.Size = new System.Drawing.Size(228, 22);
+            this.tsPrintSplitLogistics.Tag = "disabledControl";
+            this.tsPrintSplitLogistics.Text = "打印多个运单号（拆单）";
+            this.tsPrintSplitLogistics.Click += new System.EventHandler(this.tsPrintSplitLogistics_Click);
+            // 
+            // tsGetNewWaybillCode
+            // 
+            this.tsGetNewWaybillCode.Name = "tsGetNewWaybillCode";
+            this.tsGetNewWaybillCode.Size = new System.Drawing.Size(228, 22);
+            this.tsGetNewWaybillCode.Tag = "disabledControl";
+            this.tsGetNewWaybillCode.Text = "获取新的运单号（换货单）";
+            this.tsGetNewWaybillCode.Click += new System.EventHandler(this.tsGetNewWaybillCode_Click);
+            // 
+            // tsCreateGYLOrder
+            // 
+            this.tsCreateGYLOrder.Name = "tsCreateGYLOrder";
+            this.tsCreateGYLOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsCreateGYLOrder.Tag = "disabledControl";
+            this.tsCreateGYLOrder.Text = "创建百世供应链订单";
+            this.tsCreateGYLOrder.Click += new System.EventHandler(this.tsCreateGYLOrder_Click);
+            // 
+            // toolStripSeparator10
+            // 
+            this.toolStripSeparator10.Name = "toolStripSeparator10";
+            this.toolStripSeparator10.Size = new System.Drawing.Size(225, 6);
+            // 
+            // tsSelectAll
+            // 
+            this.tsSelectAll.Name = "tsSelectAll";
+            this.tsSelectAll.Size = new System.Drawing.Size(228, 22);
+            this.tsSelectAll.Text = "全选";
+            this.tsSelectAll.Click += new System.EventHandler(this.tsSelectAll_Click);
+            // 
+            // tsReverseSelect
+            // 
+            this.tsReverseSelect.Name = "tsReverseSelect";
+            this.tsReverseSelect.Size = new System.Drawing.Size(228, 22);
+            this.tsReverseSelect.Text = "反选";
+            this.tsReverseSelect.Click += new System.EventHandler(this.tsReverseSelect_Click);
+            // 
+            // tsClearSelect
+            // 
+            this.tsClearSelect.Name = "tsClearSelect";
+            this.tsClearSelect.Size = new System.Drawing.Size(228, 22);
+            this.tsClearSelect.Text = "全不选";
+            this.tsClearSelect.Click += new System.EventHandler(this.tsClearSelect_Click);
+            // 
+            // tsMenuSelectOrderForOnePerson
+            // 
+            this.tsMenuSelectOrderForOnePerson.Name = "tsMenuSelectOrderForOnePerson";
+            this.tsMenuSelectOrderForOnePerson.Size = new System.Drawing.Size(228, 22);
+            this.tsMenuSelectOrderForOnePerson.Tag = "disabledControl";
+            this.tsMenuSelectOrderForOnePerson.Text = "选中该买家所有订单";
+            this.tsMenuSelectOrderForOnePerson.Click += new System.EventHandler(this.tsMenuSelectOrderForOnePerson_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(225, 6);
+            // 
+            // txMenuCopyOrderCode
+            // 
+            this.txMenuCopyOrderCode.Name = "txMenuCopyOrderCode";
+            this.txMenuCopyOrderCode.Size = new System.Drawing.Size(228, 22);
+            this.txMenuCopyOrderCode.Text = "复制订单编号";
+            this.txMenuCopyOrderCode.Click += new System.EventHandler(this.txMenuCopyOrderCode_Click);
+            // 
+            // tsCopylogisticsNo
+            // 
+            this.tsCopylogisticsNo.Name = "tsCopylogisticsNo";
+            this.tsCopylogisticsNo.Size = new System.Drawing.Size(228, 22);
+            this.tsCopylogisticsNo.Tag = "disabledControl";
+            this.tsCopylogisticsNo.Text = "复制运单号";
+            this.tsCopylogisticsNo.Click += new System.EventHandler(this.tsCopylogisticsNo_Click);
+            // 
+            // tsReDownloadOrder
+            // 
+            this.tsReDownloadOrder.Name = "tsReDownloadOrder";
+            this.tsReDownloadOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsReDownloadOrder.Text = "重新下载选中订单";
+            this.tsReDownloadOrder.Click += new System.EventHandler(this.tsReDownloadOrder_Click);
+            // 
+            // toolStripSeparator9
+            // 
+            this.toolStripSeparator9.Name = "toolStripSeparator9";
+            this.toolStripSeparator9.Size = new System.Drawing.Size(225, 6);
+            // 
+            // tsDeleteOrder
+            // 
+            this.tsDeleteOrder.Name = "tsDeleteOrder";
+            this.tsDeleteOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsDeleteOrder.Text = "删除订单";
+            this.tsDeleteOrder.Click += new System.EventHandler(this.tsDeleteOrder_Click);
+            // 
+            // tsAbandonOrder
+            // 
+            this.tsAbandonOrder.Name = "tsAbandonOrder";
+            this.tsAbandonOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsAbandonOrder.Tag = "disabledControl";
+            this.tsAbandonOrder.Text = "作废订单";
+            this.tsAbandonOrder.Click += new System.EventHandler(this.tsAbandonOrder_Click);
+            // 
+            // tsRecoveryOrder
+            // 
+            this.tsRecoveryOrder.Name = "tsRecoveryOrder";
+            this.tsRecoveryOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsRecoveryOrder.Tag = "disabledControl";
+            this.tsRecoveryOrder.Text = "恢复订单";
+            this.tsRecoveryOrder.Click += new System.EventHandler(this.tsRecoveryOrder_Click);
+            // 
+            // contextMenuOrder
+            // 
+            this.contextMenuOrder.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsDistributeOrder,
+            this.tsCancelDistributeOrder,
+            this.tsPrintLogistics,
+            this.tsPrintDelivery,
+            this.tsPrintTogher,
+            this.tsPrintRefundOrder,
+            this.toolStripSeparator1,
+            this.批量修改ToolStripMenuItem,
+            this.tsBatchSendGoods,
+            this.tsBatchAfterSendGoods,
+            this.tsBatchProductSendGoods,
+            this.toolStripSmsSend,
+            this.tsBatchEovalute,
+            this.tsBatchCheckOrderDelivery,
+            this.tsTradeAddress,
+            this.tsbExport,
+            this.toolStripSeparator12,
+            this.tsCancelPddWaybillCode,
+            this.tsCancelWaybillCode,
+            this.tsCancelDYWaybillCode,
+            this.tsCancelMailNo,
+            this.tsPrintSplitLogistics,
+            this.tsGetNewWaybillCode,
+            this.tsCreateGYLOrder,
+            this.toolStripSeparator10,
+            this.tsSelectAll,
+            this.tsReverseSelect,
+            this.tsClearSelect,
+            this.tsMenuSelectOrderForOnePerson,
+            this.toolStripSeparator2,
+            this.txMenuCopyOrderCode,
+            this.tsCopylogisticsNo,
+            this.tsReDownloadOrder,
+            this.toolStripSeparator9,
+            this.tsDeleteOrder,
+            this.tsAbandonOrder,
+            this.tsRecoveryOrder});
+            this.contextMenuOrder.Name = "contextMenuOrder";
+            this.contextMenuOrder.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.contextMenuOrder.Size = new System.Drawing.Size(229, 760);
+            // 
+            // tsDistributeOrder
+            // 
+            this.tsDistributeOrder.Name = "tsDistributeOrder";
+            this.tsDistributeOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsDistributeOrder.Tag = "distrControl";
+            this.tsDistributeOrder.Text = "分配代发订单";
+            this.tsDistributeOrder.Visible = false;
+            this.tsDistributeOrder.Click += new System.EventHandler(this.tsDistributeOrder_Click);
+            // 
+            // tsCancelDistributeOrder
+            // 
+            this.tsCancelDistributeOrder.Name = "tsCancelDistributeOrder";
+            this.tsCancelDistributeOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsCancelDistributeOrder.Tag = "distrControl";
+            this.tsCancelDistributeOrder.Text = "取消分配代发订单";
+            this.tsCancelDistributeOrder.Visible = false;
+            this.tsCancelDistributeOrder.Click += new System.EventHandler(this.tsCancelDistributeOrder_Click);
+            // 
+            // tsPrintRefundOrder
+            // 
+            this.tsPrintRefundOrder.Name = "tsPrintRefundOrder";
+            this.tsPrintRefundOrder.Size = new System.Drawing.Size(228, 22);
+            this.tsPrintRefundOrder.Tag = "disabledControl";
+            this.tsPrintRefundOrder.Text = "打印快递单(不过滤售后订单)";
+            this.tsPrintRefundOrder.Click += new System.EventHandler(this.tsPrintRefundOrder_Click);
+            // 
+            // tsBatchAfterSendGoods
+            // 
+            this.tsBatchAfterSendGoods.Name = "tsBatchAfterSendGoods";
+            this.tsBatchAfterSendGoods.Size = new System.Drawing.Size(228, 22);
+            this.tsBatchAfterSendGoods.Tag = "disabledControl";
+            this.tsBatchAfterSendGoods.Text = "批量发货(不过滤售后订单)";
+            this.tsBatchAfterSendGoods.Click += new System.EventHandler(this.tsBatchAfterSendGoods_Click);
+            // 
+            // tsBatchProductSendGoods
+            // 
+            this.tsBatchProductSendGoods.Name = "tsBatchProductSendGoods";
+            this.tsBatchProductSendGoods.Size = new System.Drawing.Size(228, 22);
+            this.tsBatchProductSendGoods.Tag = "disabledControl";
+            this.tsBatchProductSendGoods.Text = "拆单/合并发货";
+            this.tsBatchProductSendGoods.Click += new System.EventHandler(this.tsBatchProductSendGoods_Click);
+            // 
+            // tsTradeAddress
+            // 
+            this.tsTradeAddress.Name = "tsTradeAddress";
+            this.tsTradeAddress.Size = new System.Drawing.Size(228, 22);
+            this.tsTradeAddress.Tag = "disabledControl";
+            this.tsTradeAddress.Text = "批量查看/审核地址变更订单";
+            this.tsTradeAddress.Click += new System.EventHandler(this.tsTradeAddress_Click);
+            // 
+            // tsCancelDYWaybillCode
+            // 
+            this.tsCancelDYWaybillCode.Name = "tsCancelDYWaybillCode";
+            this.tsCancelDYWaybillCode.Size = new System.Drawing.Size(228, 22);
+            this.tsCancelDYWaybillCode.Tag = "disabledControl";
+            this.tsCancelDYWaybillCode.Text = "回收抖音运单号";
+            this.tsCancelDYWaybillCode.Click += new System.EventHandler(this.tsCancelDYWaybillCode_Click);
+            // 
+            // OrderListView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.splitContainerForAll);
+            this.Name = "OrderListView";
+            this.Size = new System.Drawing.Size(965, 556);
+            ((System.ComponentModel.ISupportInitialize)(this.barAndDockingController1)).EndInit();
+            this.splitContainerForAll.Panel1.ResumeLayout(false);
+            this.splitContainerForAll.Panel1.PerformLayout();
+            this.splitContainerForAll.Panel2.ResumeLayout(false);
+            this.splitContainerForAll.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.txtPage.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderList)).EndInit();
+            this.panel1.ResumeLayout(false);
+            this.tsMain.ResumeLayout(false);
+            this.tsMain.PerformLayout();
+            this.panelSearch.ResumeLayout(false);
+            this.tableLayoutPanel3.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.txtSearchCondition.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.TabControl)).EndInit();
+            this.TabControl.ResumeLayout(false);
+            this.tabBaseInfo.ResumeLayout(false);
+            this.splitContainerForBaseInfo.Panel1.ResumeLayout(false);
+            this.splitContainerForBaseInfo.Panel2.ResumeLayout(false);
+            this.splitContainerForBaseInfo.ResumeLayout(false);
+            this.tableLayoutPanel2.ResumeLayout(false);
+            this.tableLayoutPanel2.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerMessage.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCode.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtlogisticsNo.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCellPhone.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiver.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCity.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPayTotalPrice.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCreatTime.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSellerRemark.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPostFee.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPreferential.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtTotalPrice.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtStreetAddress.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtStreetName.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvOrderProduct)).EndInit();
+            this.contextMenuOrderProduct.ResumeLayout(false);
+            this.contextMenuOrder.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+    }
+}
