@@ -13,6 +13,7 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     public interface IDistrictScreeningPresenter
     {
         DistrictScreeningView View { get; }
+        ICommonMethodsPresenter CommonMethodsPresenter { get; }
         DialogResult Start();
         void Dispose();
         IList<Bean> GetProvince();

@@ -16,6 +16,12 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
             builder.Register<ToolDao>().As<IToolDao>();
+            builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
+            builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
+            builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
+            builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
+            builder.Register<DistrictScreeningDao>().As<IDistrictScreeningDao>();
+            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
             builder.Register<DownloadOfDYDDOrderDetailDao>().As<IDownloadOfDYDDDetailDao>();
             builder.Register<EncryptAndDecryptDataDao>().As<IDecryptAndEncryptMsgDao>();

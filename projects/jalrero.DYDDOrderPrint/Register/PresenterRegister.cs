@@ -12,6 +12,8 @@ namespace jalrero.DYDDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
+            builder.Register<CommonMethodsPresenter>().As<ICommonMethodsPresenter>();
             builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();

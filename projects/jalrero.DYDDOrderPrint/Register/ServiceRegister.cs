@@ -14,6 +14,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<DownloadOfDYDDOrderDetailService>().As<IDownloadBaseService>();
             builder.Register<ToolService>().As<IToolService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<CommonMethodsService>().As<ICommonMethodsService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
