@@ -52,3 +52,4 @@ insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modify
 insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '运单号', '运单号', 1, 19, '2026-01-01 00:00:00' where not exists (select 1 from bill_exportField where fieldname = '运单号');
 insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '买家留言', '买家留言', 1, 20, '2026-01-01 00:00:00' where not exists (select 1 from bill_exportField where fieldname = '买家留言');
 create table if not exists bill_MallMaskShop (id integer primary key autoincrement, shopId int null, mallMaskId nvarchar(500) null, mallMaskName nvarchar(500) null, modifytime datetime null);
+create table if not exists bill_districtScreening (id integer primary key autoincrement, isContain bit null, filterName nvarchar(500) null, filterValue ntext null);

@@ -482,7 +482,7 @@ namespace jalrero.DYDDOrderPrint.View
             if (orderStateList != null)
             {
                 cmbOrderState.DrawPanel(orderStateList);
-                cmbOrderState.SelectedValue = "0";
+                cmbOrderState.SelectedValue = "1"; // this tool's states: -1 all, 1 awaiting ship-back, 2 shipped back, 3 distribution cancelled
             }
             cmbOrderState.SelectedIndexChanged += new EventHandler(cmbOrderState_SelectedIndexChanged);
         }
