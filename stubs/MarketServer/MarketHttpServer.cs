@@ -32,6 +32,7 @@ namespace MarketServer
             _platforms["jd"] = new Jd(data);
             _platforms["ks"] = new Ks(data);
             _platforms["sms"] = new Sms(data);
+            DYDDOrderPrint.AddTo(_platforms["douyin"], data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
