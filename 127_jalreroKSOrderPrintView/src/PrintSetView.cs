@@ -132,7 +132,7 @@ namespace jalrero.KSOrderPrint.View
             #endregion
 
             #region 加载店铺备注提醒
-            bool b = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("KSOrderPrint", "SetBuyerMessage", "Show", "true"));
+            bool b = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("OrderPrint", "SetBuyerMessage", "Show", "true"));
             chkNotMess.Checked = b;
             #endregion
 
@@ -492,9 +492,9 @@ namespace jalrero.KSOrderPrint.View
             ManageDeleveryView view = new ManageDeleveryView();
             view.Presenter = ManDeleveryPresenter;
             Bill_deliveryAddress  delivery = null;
-            // Start fills delivery through ref. If it stays null, the sender list is not reloaded
+            // Start fills delivery through out. If it stays null, the sender list is not reloaded
             // and the current selection is kept.
-            view.Presenter.Start(ref delivery);
+            view.Presenter.Start(out delivery);
             if (delivery != null)
             {
                 IList<Bill_deliveryAddress> listDelivers = Presenter.GetDelivers();

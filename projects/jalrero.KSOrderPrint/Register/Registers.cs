@@ -88,6 +88,9 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.KSOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.KSOrderPrint.IPresenter.IManageDeleveryPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.ChooseDiffPeoplePresenter>().As<jalrero.KSOrderPrint.IPresenter.IChooseDiffPeoplePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.KSOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.InvoiceTemplateManagePresenter>().As<jalrero.KSOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.KSOrderPrint.IPresenter.IBuyerMessagePresenter>();
         }
     }
 }
