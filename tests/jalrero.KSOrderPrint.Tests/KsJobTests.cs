@@ -252,6 +252,32 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Contains("receiverMobile = 13800000000", text);
         }
 
+        [Fact]
+        public void PrintSettings_SavedThroughThePrintSetPresenter_AreThePrinterAndTemplateTheExpressSlipPrintsWith()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            IPresenter.IPrintSetPresenter printSet = ObjectGetter.GetPresenter<IPresenter.IPrintSetPresenter>();
+            int templateId = printSet.GetUserShipTemplate().First().Id;
+
+            printSet.SavePrintSet(new Bill_printSet { Usemultiprinter = false, Logisticsprinters = "PrintToFile", Defaultlogisticsid = templateId, Modifytime = DateTime.Now });
+
+            IPresenter.IShipTmpAndLogisticNoPresenter printView = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            Bill_printSet saved = printView.GetPrintSet();
+            Assert.False(saved.Usemultiprinter);
+            var template = printView.GetShipTemplateById(saved.Defaultlogisticsid);
+            order.Logisticsprinter = saved.Logisticsprinters;
+            WriteTemplate(template.ShipTemplateName, "receiverName");
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+            string message = string.Empty;
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(orders, template, false, null, ref message));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("receiverName = 张三", text);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

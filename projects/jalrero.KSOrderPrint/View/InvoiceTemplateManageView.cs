@@ -1,4 +1,4 @@
-// InvoiceTemplateManageView: the delivery-note template manager (发货单模板管理) of InvoiceTemplateManagePresenter, the Taobao tool's copy (after part 238) in this namespace.
+// InvoiceTemplateManageView: the delivery-note template manager (发货单模板管理) of InvoiceTemplateManagePresenter, the Taobao tool's copy (after part 238) in this namespace (the designer's OcxState, which no resource holds, is left out).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -471,7 +471,6 @@ namespace jalrero.KSOrderPrint.View
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InvoiceTemplateManageView));
             this.tvTemplate = new System.Windows.Forms.TreeView();
             this.label1 = new System.Windows.Forms.Label();
             this.btnNew = new DevExpress.XtraEditors.SimpleButton();
@@ -575,7 +574,6 @@ namespace jalrero.KSOrderPrint.View
             this.axGRDesigner1.Enabled = true;
             this.axGRDesigner1.Location = new System.Drawing.Point(0, 0);
             this.axGRDesigner1.Name = "axGRDesigner1";
-            this.axGRDesigner1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axGRDesigner1.OcxState")));
             this.axGRDesigner1.Size = new System.Drawing.Size(858, 573);
             this.axGRDesigner1.TabIndex = 5;
             // 
