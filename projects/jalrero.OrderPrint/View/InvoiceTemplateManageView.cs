@@ -1,4 +1,4 @@
-// InvoiceTemplateManageView: the delivery-note template manager (发货单模板管理) of InvoiceTemplateManagePresenter, after the BB tool's copy (part 238).
+// InvoiceTemplateManageView: the delivery-note template manager (发货单模板管理) of InvoiceTemplateManagePresenter, after the BB tool's copy (part 238). (The designer's OcxState, which no resource holds, is left out.)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -575,7 +575,6 @@ namespace jalrero.OrderPrint.View
             this.axGRDesigner1.Enabled = true;
             this.axGRDesigner1.Location = new System.Drawing.Point(0, 0);
             this.axGRDesigner1.Name = "axGRDesigner1";
-            this.axGRDesigner1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axGRDesigner1.OcxState")));
             this.axGRDesigner1.Size = new System.Drawing.Size(858, 573);
             this.axGRDesigner1.TabIndex = 5;
             // 
