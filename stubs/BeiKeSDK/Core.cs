@@ -74,7 +74,7 @@ namespace BeiKe.Api.Response
 
 namespace BeiKeSDK
 {
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>客户端：把请求以表单 POST 到服务地址（移到市场替身 MarketServer.Url 的 beike/ 下，见 MarketUrl），按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
     public class DefaultClient
     {
         private readonly string _serverUrl;
@@ -84,6 +84,13 @@ namespace BeiKeSDK
         /// <summary>构造</summary>
         public DefaultClient()
         {
+        }
+
+        /// <summary>以服务地址和应用信息构造</summary>
+        public DefaultClient(string serverUrl, string appKey, string appSecret)
+        {
+            _serverUrl = serverUrl;
+            _appKey = appKey;
         }
 
         /// <summary>执行请求</summary>
@@ -106,7 +113,7 @@ namespace BeiKeSDK
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(string.IsNullOrEmpty(_serverUrl) ? _serverUrl : SdkSupport.MarketUrl.Of("beike", _serverUrl), form);
             }
             catch (Exception ex)
             {

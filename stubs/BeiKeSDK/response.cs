@@ -12,6 +12,11 @@ namespace BeiKeSDK.response
     /// <summary>OrderGetResponse</summary>
     public class OrderGetResponse : BeiKe.Api.Response.BeiKeResponse
     {
+        /// <summary>订单</summary>
+        public BeiKeSDK.Object.Order.Order Data { get; set; }
+
+        /// <summary>返回的原始报文</summary>
+        public string body { get { return Body; } }
     }
 
     /// <summary>OrderLogisticsShipResponse</summary>
@@ -22,5 +27,7 @@ namespace BeiKeSDK.response
     /// <summary>OrdersGetResponse</summary>
     public class OrdersGetResponse : BeiKe.Api.Response.BeiKeResponse
     {
+        /// <summary>订单总数和本页订单</summary>
+        public BeiKeSDK.Object.Order.OrderPage Data { get; set; }
     }
 }

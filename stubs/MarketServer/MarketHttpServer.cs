@@ -36,6 +36,8 @@ namespace MarketServer
             _platforms["weimob"] = new Weimob(data);
             _platforms["mengdian"] = new Mengdian(data);
             _platforms["meilishuo"] = new Meilishuo(data);
+            _platforms["beike"] = new Beike(data);
+            _platforms["fanli"] = new Fanli(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

@@ -11,3 +11,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.MLSOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.WMOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.MDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.PelvoNo.Tests")]

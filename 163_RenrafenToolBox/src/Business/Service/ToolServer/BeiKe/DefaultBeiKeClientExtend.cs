@@ -25,6 +25,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.BeiKe
         public string defaultAuthcode { get; set; }
 
         internal DefaultBeiKeClientExtend(string serverUrl, string appKey, string appSecret, string defaultSession)
+            : base(serverUrl, appKey, appSecret)
         {
             // The auth code is kept in plain text here. The shop record only holds it encrypted.
             this.defaultAuthcode = defaultSession;
@@ -38,6 +39,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.BeiKe
         }
 
         internal DefaultBeiKeClientExtend(string serverUrl, string appKey, string appSecret, string defaultSession, string format)
+            : base(serverUrl, appKey, appSecret)
         {
             this.defaultAuthcode = defaultSession;
 
@@ -56,9 +58,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.BeiKe
         public T ExecuteWithRetryTime<T>(global::BeiKe.Api.Request.IBeiKeRequest<T> request)
             where T : global::BeiKe.Api.Response.BeiKeResponse
         {
-            // Runs the request through the base retry overload with no auth code and a zero
+            // Runs the request through the base retry overload with the shop's auth code and a zero
             // argument.
-            return this.ExecuteWithRetryTime<T>(request, null, 0);
+            return this.ExecuteWithRetryTime<T>(request, this.defaultAuthcode, 0);
         }
 
         public T ExecuteWithRetryTime<T>(global::BeiKe.Api.Request.IBeiKeRequest<T> request, string authCode) where T : global::BeiKe.Api.Response.BeiKeResponse

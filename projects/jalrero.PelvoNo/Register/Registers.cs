@@ -1,0 +1,27 @@
+// The tool's registers (no part of this tool holds them): each Dao and service of the tool that builds, bound to its interface,
+// as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/BKYPORDER/.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.PelvoNo.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.PelvoNo.Dao.DownloadOfEVVELINOrderDetailDao>().As<jalrero.PelvoNo.IDao.IDownloadOfEVVELINDetailDao>();
+            builder.Register<jalrero.PelvoNo.Dao.ChooseSalerDao>().As<jalrero.PelvoNo.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.PelvoNo.Dao.PrintSetDao>().As<jalrero.PelvoNo.IDao.IPrintSetDao>();
+            builder.Register<jalrero.PelvoNo.Dao.ChoosePrinterAndTmpDao>().As<jalrero.PelvoNo.IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<jalrero.PelvoNo.Dao.DownloadDeleveryByShopDao>().As<jalrero.PelvoNo.IDao.IDownloadDeleveryByShopDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.PelvoNo.Service.DownloadOfEVVELINOrderDetailService>().As<jalrero.PelvoNo.IService.IDownloadBaseService>();
+        }
+    }
+}

@@ -1,0 +1,120 @@
+// Stand-in for the Fanli (返利网) open platform as its relay handler answers it: the shop's orders by status and creation time with paging, and an order's detail.
+using System;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// The Pelrenix.Api client sends a GET to fanli//Handlers/RenrafenPelrenixClientHandler.ashx with method (order/trade/getlist,
+    /// order/trade/getone), appKey, userKey, userEncryptKey and params (JSON: orderStatus, startCreated, endCreated, page, count; orderCode);
+    /// the answer is {"success":"true","responseCode":"00000","totalResults","hasNext","result"}, {"success":"false","responseCode","responseDesc"} when refused.
+    /// Data (fanli/): shops.json [{"userKey","userEncryptKey","name"}], orders.json [{"userKey", then the order as the detail answers it:
+    /// "orderCode","orderStatus" (0 待支付, 5 已支付, 17 部分发货, 18 全部发货, 20 已关闭, 25 已取消, 30 已完成 ...),"orderTime","paySuccessTime"
+    /// ("yyyy-MM-dd HH:mm:ss"),"orderPayment","expressFee","couponAmount","buyerId","orderRemark","sellerRemark","receiverName","receiverMoblie",
+    /// "receiverProvince","receiverCity","receiverDistrict","receiverAddress","receiverPostCode",
+    /// "orderItems":[{"skuId","skuName","productCode","productName","originPrice","payAmount","quantity"}]}].
+    /// </summary>
+    public class Fanli : Platform
+    {
+        private const string P = "fanli";
+
+        public Fanli(DataStore data) : base(data)
+        {
+            Handlers["order/trade/getlist"] = OrderList;
+            Handlers["order/trade/getone"] = OrderOne;
+        }
+
+        public override string MethodOf(MarketCall call)
+        {
+            return call.Form["method"];
+        }
+
+        public override string Error(MarketCall call, string code, string message)
+        {
+            return new JObject { ["success"] = "false", ["responseCode"] = code, ["responseDesc"] = message }.ToString();
+        }
+
+        /// <summary>The shop whose user key and secret the call carries; refused with the text the program looks for to renew it.</summary>
+        private JObject Shop(MarketCall call)
+        {
+            string key = call.Form["userKey"], secret = call.Form["userEncryptKey"];
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>()
+                .FirstOrDefault(s => !string.IsNullOrEmpty(key) && (string)s["userKey"] == key && (string)s["userEncryptKey"] == secret);
+            if (shop == null)
+            {
+                throw new MarketError("10001", "授权令牌无效");
+            }
+            return shop;
+        }
+
+        private static JObject Params(MarketCall call)
+        {
+            string json = call.Form["params"];
+            return string.IsNullOrEmpty(json) ? new JObject() : JObject.Parse(json);
+        }
+
+        private static DateTime? Time(string text)
+        {
+            DateTime time;
+            return DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out time) ? time : (DateTime?)null;
+        }
+
+        private static JObject Order(JObject stored)
+        {
+            JObject order = (JObject)stored.DeepClone();
+            order.Remove("userKey");
+            return order;
+        }
+
+        private System.Collections.Generic.IEnumerable<JObject> Orders(JObject shop, JObject p)
+        {
+            DateTime? start = Time((string)p["startCreated"]), end = Time((string)p["endCreated"]);
+            return Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .Where(o => (string)o["userKey"] == (string)shop["userKey"])
+                .Where(o => (start == null || Time((string)o["orderTime"]) >= start) && (end == null || Time((string)o["orderTime"]) <= end));
+        }
+
+        /// <summary>The shop's orders of orderStatus (empty: every status) created in [startCreated, endCreated], newest first, page by page.</summary>
+        private string OrderList(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject p = Params(call);
+            string status = (string)p["orderStatus"];
+            int page, count;
+            if (!int.TryParse((string)p["page"], out page) || page < 1)
+            {
+                page = 1;
+            }
+            if (!int.TryParse((string)p["count"], out count) || count < 1)
+            {
+                count = 20;
+            }
+            var orders = Orders(shop, p).Where(o => string.IsNullOrEmpty(status) || (string)o["orderStatus"] == status)
+                .OrderByDescending(o => Time((string)o["orderTime"])).ToList();
+            return new JObject
+            {
+                ["success"] = "true",
+                ["responseCode"] = "00000",
+                ["totalResults"] = orders.Count,
+                ["hasNext"] = page * count < orders.Count,
+                ["result"] = new JArray(orders.Skip((page - 1) * count).Take(count).Select(Order))
+            }.ToString();
+        }
+
+        /// <summary>The shop's order orderCode, created in [startCreated, endCreated].</summary>
+        private string OrderOne(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject p = Params(call);
+            string code = (string)p["orderCode"];
+            JObject order = Orders(shop, p).FirstOrDefault(o => (string)o["orderCode"] == code);
+            if (order == null)
+            {
+                throw new MarketError("20001", "订单不存在: " + code);
+            }
+            return new JObject { ["success"] = "true", ["responseCode"] = "00000", ["result"] = Order(order) }.ToString();
+        }
+    }
+}
