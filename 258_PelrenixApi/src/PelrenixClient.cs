@@ -291,7 +291,7 @@ namespace Pelrenix.Api
         */
         private static HttpWebRequest GetWebRequest(String url, String method)
         {
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("fanli", url));
             req.Method = method;
             req.KeepAlive = true;
             req.UserAgent = "Top4Net";

@@ -12,3 +12,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.WMOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.MDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.PelvoNo.Tests")]
+[assembly: InternalsVisibleTo("jalrero.TalvoVia.Tests")]
