@@ -1,4 +1,4 @@
-// Stand-in for the Fanli (返利网) open platform as its relay handler answers it: the shop's orders by status and creation time with paging, and an order's detail.
+// Stand-in for the Fanli (返利网) open platform as its relay handler answers it: the seller, the shop's orders by status and creation time with paging, and an order's detail.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -7,8 +7,8 @@ using Newtonsoft.Json.Linq;
 namespace MarketServer
 {
     /// <summary>
-    /// The Pelrenix.Api client sends a GET to fanli//Handlers/RenrafenPelrenixClientHandler.ashx with method (order/trade/getlist,
-    /// order/trade/getone), appKey, userKey, userEncryptKey and params (JSON: orderStatus, startCreated, endCreated, page, count; orderCode);
+    /// The Pelrenix.Api client sends a GET to fanli//Handlers/RenrafenPelrenixClientHandler.ashx with method (seller/getSellerInfo,
+    /// order/trade/getlist, order/trade/getone), appKey, userKey, userEncryptKey and params (JSON: orderStatus, startCreated, endCreated, page, count; orderCode);
     /// the answer is {"success":"true","responseCode":"00000","totalResults","hasNext","result"}, {"success":"false","responseCode","responseDesc"} when refused.
     /// Data (fanli/): shops.json [{"userKey","userEncryptKey","name"}], orders.json [{"userKey", then the order as the detail answers it:
     /// "orderCode","orderStatus" (0 待支付, 5 已支付, 17 部分发货, 18 全部发货, 20 已关闭, 25 已取消, 30 已完成 ...),"orderTime","paySuccessTime"
@@ -24,6 +24,7 @@ namespace MarketServer
         {
             Handlers["order/trade/getlist"] = OrderList;
             Handlers["order/trade/getone"] = OrderOne;
+            Handlers["seller/getSellerInfo"] = SellerInfo;
         }
 
         public override string MethodOf(MarketCall call)
@@ -76,6 +77,20 @@ namespace MarketServer
                 .Where(o => (start == null || Time((string)o["orderTime"]) >= start) && (end == null || Time((string)o["orderTime"]) <= end));
         }
 
+        /// <summary>The seller of the user key (the shell's shop check and 添加网店).</summary>
+        private string SellerInfo(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            return new JObject
+            {
+                ["success"] = "true",
+                ["responseCode"] = "00000",
+                ["responseDesc"] = "",
+                ["totalResults"] = 1,
+                ["result"] = new JObject { ["id"] = shop["userKey"], ["sellerName"] = shop["name"], ["shopName"] = shop["name"] }
+            }.ToString();
+        }
+
         /// <summary>The shop's orders of orderStatus (empty: every status) created in [startCreated, endCreated], newest first, page by page.</summary>
         private string OrderList(MarketCall call)
         {
@@ -97,6 +112,7 @@ namespace MarketServer
             {
                 ["success"] = "true",
                 ["responseCode"] = "00000",
+                ["responseDesc"] = "",
                 ["totalResults"] = orders.Count,
                 ["hasNext"] = page * count < orders.Count,
                 ["result"] = new JArray(orders.Skip((page - 1) * count).Take(count).Select(Order))
@@ -114,7 +130,7 @@ namespace MarketServer
             {
                 throw new MarketError("20001", "订单不存在: " + code);
             }
-            return new JObject { ["success"] = "true", ["responseCode"] = "00000", ["result"] = Order(order) }.ToString();
+            return new JObject { ["success"] = "true", ["responseCode"] = "00000", ["responseDesc"] = "", ["result"] = Order(order) }.ToString();
         }
     }
 }
