@@ -24,3 +24,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DYDDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.PelvoNo.Tests")]
+[assembly: InternalsVisibleTo("jalrero.TalvoVia.Tests")]
