@@ -37,7 +37,7 @@ namespace FCCSDK
         /// </summary>
         protected T Send<T>(string method) where T : FCCResponse
         {
-            string url = ConfigurationManager.AppSettings["FCCSDK.ServerUrl"];
+            string url = ConfigurationManager.AppSettings["FCCSDK.ServerUrl"] ?? SdkSupport.MarketUrl.Root + "fcc/api";
             var form = new Dictionary<string, string> { { "method", method } };
             foreach (PropertyInfo pi in this.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -85,7 +85,7 @@ namespace FCCSDK
     }
 
     /// <summary>OrderGetRequest：获取订单</summary>
-    public class OrderGetRequest : FCCRequest
+    public partial class OrderGetRequest : FCCRequest
     {
         /// <summary>密码</summary>
         public string Userpwd { get; set; }
@@ -98,7 +98,7 @@ namespace FCCSDK
     }
 
     /// <summary>OrderGetResponse</summary>
-    public class OrderGetResponse : FCCResponse
+    public partial class OrderGetResponse : FCCResponse
     {
     }
 

@@ -483,6 +483,7 @@ namespace BeltaRel.Response.Order
     {
         [JsonProperty("order_print_data_get_result")]
         public BeltaRel.Domain.Order.OrderPrintDataGetResult OrderPrintDataGetResult { get; set; }
+        [JsonProperty("apiOrderPrintData")] public BeltaRel.Domain.Order.OrderPrintData ApiOrderPrintData { get; set; }
     }
 
     /// <summary>

@@ -861,6 +861,7 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareSkusGetResponse : JdResponse
     {
+        [JsonProperty("skus")] public List<BeltaRel.Domain.Ware.Sku> Skus { get; set; }
     }
 
     /// <summary>

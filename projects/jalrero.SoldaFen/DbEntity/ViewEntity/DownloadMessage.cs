@@ -1,0 +1,40 @@
+// DownloadMessage: the KS tool's own copy of the order tools' DownloadMessage (no KS part holds it), with the members the KS files use.
+namespace jalrero.SoldaFen.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Outcome of an order download: an overall flag, error text, and the total and successful
+    /// order counts.
+    /// </summary>
+    public class DownloadMessage
+    {
+        public bool IsOk
+        {
+            get;
+            set;
+        }
+
+        public string ErrorMessage
+        {
+            get;
+            set;
+        }
+
+        public string OrderCode
+        {
+            get;
+            set;
+        }
+
+        public long TotalResults
+        {
+            get;
+            set;
+        }
+
+        public long SuceesTotal
+        {
+            get;
+            set;
+        }
+    }
+}
