@@ -393,7 +393,7 @@ namespace jalrero.PelvaRix.Service
              try
              {
                  // The value read here is never used below.
-                 long timeStamp = ToolServer.Taobao.TaobaoTime;
+                 long timeStamp = GetTimeStamp(ToolServer.Taobao.TaobaoTime);
                  DateTime startTime = orderConditionEntity.StartTime;
                  DateTime endTime = orderConditionEntity.EndTime;
 

@@ -55,7 +55,7 @@ namespace jalrero.PelvaRix.Service
        {
            get
            {
-               _downloadBaseService = ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.GALLATOR.ToString());
+               _downloadBaseService = ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.DownloadOfGALLATOROrderDetailService.ToString());
                _downloadBaseService.ProgressChanged += new DownloadDetailProgressChanged(_downloadBaseService_ProgressChanged);
                _downloadBaseService.DownloadEnded += new DownloadOrderEnded(_downloadBaseService_DownloadEnded);
                _downloadBaseService.InitProgressBared += new InitProgressBar(_downloadBaseService_InitProgressBared);

@@ -1,0 +1,30 @@
+// The tool's registers (no PelvaRix part holds them): each Dao and service of the tool that builds, bound to its interface,
+// as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/PelvaRix/.
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.PelvaRix.Register
+{
+    public class DaoRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.PelvaRix.Dao.DownloadOfGALLATOROrderDetailDao>().As<jalrero.PelvaRix.IDao.IDownloadOfGALLATORDetailDao>();
+            builder.Register<jalrero.PelvaRix.Dao.DecryptAndEncryptMsgDao>().As<jalrero.PelvaRix.IDao.IDecryptAndEncryptMsgDao>();
+            builder.Register<jalrero.PelvaRix.Dao.DistrictScreeningDao>().As<jalrero.PelvaRix.IDao.IDistrictScreeningDao>();
+            builder.Register<jalrero.PelvaRix.Dao.ManageDeleveryDao>().As<jalrero.PelvaRix.IDao.IManageDeleveryDao>();
+            builder.Register<jalrero.PelvaRix.Dao.ManageShortTitleDao>().As<jalrero.PelvaRix.IDao.IManageShortTitleDao>();
+            builder.Register<jalrero.PelvaRix.Dao.UserConfigDao>().As<jalrero.PelvaRix.IDao.IUserConfigDao>();
+            builder.Register<jalrero.PelvaRix.Dao.DownloadDeleveryByShopDao>().As<jalrero.PelvaRix.IDao.IDownloadDeleveryByShopDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.PelvaRix.Service.DownloadOfOrderDetailService>().As<jalrero.PelvaRix.IService.IDownloadOfOrderDetailService>();
+            builder.Register<jalrero.PelvaRix.Service.DownloadOfGALLATOROrderDetailService>().As<jalrero.PelvaRix.IService.IDownloadBaseService>().Named(jalrero.PelvaRix.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfGALLATOROrderDetailService.ToString());
+        }
+    }
+}
