@@ -49,6 +49,7 @@ namespace MarketServer
             DYDDOrderPrint.AddTo(_platforms["douyin"], data);
             _platforms["beike"] = new Beike(data);
             _platforms["fanli"] = new Fanli(data);
+            _platforms["fcc"] = new Fcc(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

@@ -26,3 +26,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.DYDDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.PelvoNo.Tests")]
 [assembly: InternalsVisibleTo("jalrero.TalvoVia.Tests")]
+[assembly: InternalsVisibleTo("jalrero.SoldaFen.Tests")]
+[assembly: InternalsVisibleTo("jalrero.PelvaRix.Tests")]
