@@ -23,3 +23,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.ZZPTOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.BBOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.SelveFenOrderPrint.Tests")]
