@@ -1,4 +1,4 @@
-// IBatchDeleteOrderDao: the dao interface of BatchDeleteOrderDao, written from it and its callers (no part holds it).
+// IBatchDeleteOrderDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchDeleteOrderDao.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IBatchDeleteOrderListDao: the interface of BatchDeleteOrderListDao, written from it and its callers (no part holds it).
+// IBatchDeleteOrderListDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchDeleteOrderListDao.
 using jalrero.SelveFenOrderPrint.DbEntity;
 using jalrero.SelveFenOrderPrint.IDao;
 using Renrafen.CommonUtil;

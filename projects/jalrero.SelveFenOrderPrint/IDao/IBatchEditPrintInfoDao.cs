@@ -1,4 +1,4 @@
-// IBatchEditPrintInfoDao: the dao interface of BatchEditPrintInfoDao, written from it and its callers (no part holds it).
+// IBatchEditPrintInfoDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchEditPrintInfoDao.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IBatchEditSellerNoteDao: the dao interface of BatchEditSellerNoteDao, written from it and its callers (no part holds it).
+// IBatchEditSellerNoteDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchEditSellerNoteDao.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,4 +1,4 @@
-// IBillOfLoadingDao: the dao interface of BillOfLoadingDao, written from it and its callers (no part holds it).
+// IBillOfLoadingDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBillOfLoadingDao.
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// IBillOrderSortSettingDao: the dao interface of BillOrderSortSettingDao, written from it and its callers (no part holds it).
+// IBillOrderSortSettingDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBillOrderSortSettingDao.
 using System.Collections.Generic;
 using System.Data;
 using System;

@@ -1,4 +1,4 @@
-// IChooseSalerDao: the dao interface of ChooseSalerDao, written from it and its callers (no part holds it).
+// IChooseSalerDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IChooseSalerDao.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,4 +1,4 @@
-// IPrintSetDao: the dao interface of PrintSetDao, written from it and its callers (no part holds it).
+// IPrintSetDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IPrintSetDao.
 using System.Collections.Generic;
 using System.Data;
 using System;

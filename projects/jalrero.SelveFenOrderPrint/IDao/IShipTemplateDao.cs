@@ -1,4 +1,4 @@
-// IShipTemplateDao: the interface of ShipTemplateDao, written from it and its callers (no part holds it).
+// IShipTemplateDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IShipTemplateDao.
 using System;
 using System.Collections.Generic;
 using System.Data;
