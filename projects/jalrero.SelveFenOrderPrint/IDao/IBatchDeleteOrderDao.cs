@@ -1,4 +1,4 @@
-// IBatchDeleteOrderDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchDeleteOrderDao.
+// IBatchDeleteOrderDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IBatchDeleteOrderDao that they call.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;

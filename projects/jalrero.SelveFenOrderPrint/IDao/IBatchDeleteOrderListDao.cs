@@ -1,4 +1,4 @@
-// IBatchDeleteOrderListDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchDeleteOrderListDao.
+// IBatchDeleteOrderListDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IBatchDeleteOrderListDao that they call.
 using jalrero.SelveFenOrderPrint.DbEntity;
 using jalrero.SelveFenOrderPrint.IDao;
 using Renrafen.CommonUtil;
@@ -12,7 +12,6 @@ namespace jalrero.SelveFenOrderPrint.IDao
     public interface IBatchDeleteOrderListDao
     {
         IList<Bill_order> GetOrderList(string time, int shopid);
-        int GetOrderListCount(string time, int shopid);
         void DeleteOrder(Bill_order order);
     }
 }

@@ -1,4 +1,4 @@
-// IBatchEditPrintInfoDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBatchEditPrintInfoDao.
+// IBatchEditPrintInfoDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IBatchEditPrintInfoDao that they call.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
 using System.Collections.Generic;

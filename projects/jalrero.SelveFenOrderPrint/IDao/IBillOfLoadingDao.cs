@@ -1,4 +1,4 @@
-// IBillOfLoadingDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IBillOfLoadingDao.
+// IBillOfLoadingDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IBillOfLoadingDao that they call.
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;

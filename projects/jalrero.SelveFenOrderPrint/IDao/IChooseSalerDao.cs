@@ -1,4 +1,4 @@
-// IChooseSalerDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IChooseSalerDao.
+// IChooseSalerDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IChooseSalerDao that they call.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

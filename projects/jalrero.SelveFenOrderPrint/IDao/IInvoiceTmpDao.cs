@@ -1,4 +1,4 @@
-// IInvoiceTmpDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IInvoiceTmpDao.
+// IInvoiceTmpDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IInvoiceTmpDao that they call.
 using Jalrero.OrderCommon.Common.DbEntity;
 using System.Collections.Generic;
 using System.Data;

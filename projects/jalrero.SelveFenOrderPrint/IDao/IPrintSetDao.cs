@@ -1,4 +1,4 @@
-// IPrintSetDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the same members as the Mengtui order tool's IPrintSetDao.
+// IPrintSetDao: the dao interface that this tool's services call (no part holds it, nor its implementer); the members of the Mengtui order tool's IPrintSetDao that they call.
 using System.Collections.Generic;
 using System.Data;
 using System;
