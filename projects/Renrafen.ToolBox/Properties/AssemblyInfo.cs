@@ -28,3 +28,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.TalvoVia.Tests")]
 [assembly: InternalsVisibleTo("jalrero.SoldaFen.Tests")]
 [assembly: InternalsVisibleTo("jalrero.PelvaRix.Tests")]
+[assembly: InternalsVisibleTo("jalrero.BBOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.SelveFenOrderPrint.Tests")]

@@ -1,0 +1,10 @@
+// The progress and finish delegates of the tool's long-running services (seller note, delete),
+// written from the services that raise them (no part holds them); after the other order tools' own copies.
+
+namespace jalrero.SelveFenOrderPrint.IService
+{
+    public delegate void CheckProgressChanged(int curValue, string progressInfo);
+    public delegate void UpdateFinished();
+    public delegate void ProgressChanged(int curValue, string progressInfo);
+    public delegate void DeleteFinished(int curValue, string progressInfo);
+}
