@@ -97,7 +97,7 @@ namespace ELMSDK.Response
         public int Status { get; set; }
 
         [JsonProperty("ext")]
-        public string Ext { get; set; }
+        public OrderExt Ext { get; set; }
 
         [JsonProperty("total_fee")]
         public decimal TotalFee { get; set; }
@@ -121,7 +121,19 @@ namespace ELMSDK.Response
         public string Remark { get; set; }
 
         [JsonProperty("pay_type")]
-        public string PayType { get; set; }
+        public int PayType { get; set; }
+    }
+
+    /// <summary>
+    /// 订单的扩展状态：整单取消、部分退款（0 为无）。
+    /// </summary>
+    public class OrderExt
+    {
+        [JsonProperty("online_cancel_status")]
+        public int OnlineCancelStatus { get; set; }
+
+        [JsonProperty("part_refund_status")]
+        public int PartRefundStatus { get; set; }
     }
 
     /// <summary>

@@ -1,0 +1,52 @@
+// PackageDeliveryInfo: this tool's copy of the same class of the Taobao order tool (108_jalreroOrderPrintDbEntity); no part holds this tool's.
+using System.Collections;
+
+namespace jalrero.ELMDDOrderPrint.DbEntity
+{
+    /// <summary>
+    /// Tracking result with public fields. Here ischeck, status and state are ints and condition is
+    /// text.
+    /// </summary>
+    public class PackageDeliveryInfo
+    {
+    public string message;
+    /**
+     * 表单号
+     */
+    public string nu;
+    /**
+     * 是否查询到
+     */
+    public int ischeck;
+    /**
+     * 快递公司编码
+     */
+    public string com;
+    /**
+     * 更新时间
+     */
+    public string updatetime;
+    /**
+     * 包裹状态
+     */
+    public int status;
+    /**
+     * 状态值
+     */
+    public string condition;
+    /**
+     * 三态 :
+     * 1、在途中
+     * 2、签收
+     * 3、问题件
+     * 4、待发货
+     */
+    public int state;
+    /// <summary>
+    /// An untyped list. The element type is set by whatever fills it, so readers must cast each
+    /// item.
+    /// </summary>
+    public ArrayList data;
+}
+
+}

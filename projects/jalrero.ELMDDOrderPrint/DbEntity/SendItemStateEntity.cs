@@ -1,0 +1,24 @@
+// SendItemStateEntity: this tool's copy of the Pinduoduo tool's entity of the same name (part 173); the Mengtui tool was made from that tool and its parts hold none.
+using System;
+
+namespace jalrero.ELMDDOrderPrint.DbEntity
+{
+    /// <summary>
+    /// 订单发货状态
+    /// </summary>
+    public class SendItemStateEntity
+    {
+        /// <summary>
+        /// 订单号
+        /// </summary>
+        public int orderId { get; set; }
+        /// <summary>
+        /// 是否成功
+        /// </summary>
+        public Boolean Success { get; set; }
+        /// <summary>
+        /// 失败描述
+        /// </summary>
+        public string Errors { get; set; }
+    }
+}

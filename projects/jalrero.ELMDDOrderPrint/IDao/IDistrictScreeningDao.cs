@@ -1,0 +1,21 @@
+// IDistrictScreeningDao: the dao interface of DistrictScreeningDao, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.ELMDDOrderPrint.DbEntity;
+using jalrero.ELMDDOrderPrint.IDao;
+
+namespace jalrero.ELMDDOrderPrint.IDao
+{
+    public interface IDistrictScreeningDao
+    {
+        Bill_districtScreening GetDistrictScreening(int id);
+        IList<Bean> GetAllDistrictScreening();
+        void InsertDistrictScreening(Bill_districtScreening bill_districtScreening);
+        void UpdateDistrictScreening(Bill_districtScreening bill_districtScreening);
+        void DeleteDistrictScreening(int id);
+        bool CheckIsRepeat(Bill_districtScreening bill_districtScreening);
+    }
+}

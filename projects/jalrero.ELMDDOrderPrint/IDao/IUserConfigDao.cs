@@ -1,0 +1,14 @@
+// IUserConfigDao: the interface of UserConfigDao, written from it and its callers (no part holds it).
+using Renrafen.HC.Data;
+using Jalrero.OrderCommon.Common;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.Data;
+
+namespace jalrero.ELMDDOrderPrint.IDao
+{
+    public interface IUserConfigDao
+    {
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
+    }
+}

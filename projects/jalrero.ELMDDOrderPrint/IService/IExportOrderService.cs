@@ -1,0 +1,13 @@
+// IExportOrderService: the service interface of ExportOrderService, written from its caller ExportOrderPresenter (no part holds it).
+using System.Collections.Generic;
+using System.Data;
+using jalrero.ELMDDOrderPrint.DbEntity;
+
+namespace jalrero.ELMDDOrderPrint.IService
+{
+    public interface IExportOrderService
+    {
+        IList<Bill_exportField> GetAllExportField();
+        void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
+    }
+}
