@@ -19,7 +19,7 @@ using NORDANEX.Response.Product;
 using Pop.IOpenApi.Response;
 using jalrero.PELBETECOrderPrint.Common;
 using jalrero.PELBETECOrderPrint.IDao;
-using RenrafenCommonUtil;
+using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 
 namespace jalrero.PELBETECOrderPrint.Dao

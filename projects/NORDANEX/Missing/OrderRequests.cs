@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using Newtonsoft.Json;
 using NORDANEX.Response.Order;
 
 namespace NORDANEX.Request.Order
@@ -139,5 +140,12 @@ namespace NORDANEX.Response.Order
     /// </summary>
     public class Data : OpenApiOrderDetailResDtos
     {
+        /// <summary>订单金额（分），详情读它的名字</summary>
+        [XmlIgnore, JsonIgnore]
+        public long ShopOrderPrice { get { return shopOrderPrice; } }
+
+        /// <summary>订单商品，详情读它的名字</summary>
+        [XmlIgnore, JsonIgnore]
+        public IList<NORDANEX.Response.Order.ItemOrderInfo> ItemOrderInfos { get { return ItemOrderInfo; } }
     }
 }
