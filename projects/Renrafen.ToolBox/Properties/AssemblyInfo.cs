@@ -23,3 +23,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.ZZPTOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.ELMDDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.PELBETECOrderPrint.Tests")]
