@@ -44,7 +44,7 @@ namespace ELMSDK
         /// <param name="_app_secret">AppSecret</param>
         public ELMClient(string _serverUrl, string _app_id, string _app_secret)
         {
-            serverUrl = _serverUrl;
+            serverUrl = SdkSupport.MarketUrl.Of("eleme", _serverUrl);
             app_id = _app_id;
             app_secret = _app_secret;
         }

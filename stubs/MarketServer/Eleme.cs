@@ -1,0 +1,82 @@
+// Stand-in for the Eleme (饿了么) open platform as ELMSDK's client calls it: the order list of a store by create time, status and page, and one order.
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MarketServer
+{
+    /// <summary>
+    /// ELMSDK's client posts a form with cmd (order.list, order.get), source (the app id), ticket, timestamp, sign and body (the request's
+    /// fields as JSON); the answer is {"body":{"errno":0,"error":"success","data":...}}, {"body":{"errno":&lt;code&gt;,"error":...}} when refused.
+    /// Data (eleme/): apps.json [{"source"}] (the app ids it takes); orders.json [{"baidu_shop_id", then the order as order.get answers it:
+    /// "order":{"order_id","status","create_time" (seconds since 1970),"total_fee","user_fee","send_fee" (fen),"remark","pay_type",
+    /// "ext":{"online_cancel_status","part_refund_status"}},"user":{...},"shop":{...},"products":[[{...}]]}].
+    /// </summary>
+    public class Eleme : Platform
+    {
+        private const string P = "eleme";
+
+        public Eleme(DataStore data) : base(data)
+        {
+            Handlers["order.list"] = OrderList;
+            Handlers["order.get"] = OrderGet;
+        }
+
+        public override string MethodOf(MarketCall call)
+        {
+            return call.Form["cmd"];
+        }
+
+        public override string Error(MarketCall call, string code, string message)
+        {
+            return new JObject { ["body"] = new JObject { ["errno"] = int.TryParse(code, out int n) ? n : 1, ["error"] = message, ["data"] = null } }.ToString();
+        }
+
+        private static string Ok(JToken data)
+        {
+            return new JObject { ["body"] = new JObject { ["errno"] = 0, ["error"] = "success", ["data"] = data } }.ToString();
+        }
+
+        /// <summary>
+        /// The request's fields, once the call's app id is one of the platform's apps.
+        /// </summary>
+        private JObject Body(MarketCall call)
+        {
+            string source = call.Form["source"];
+            if (string.IsNullOrEmpty(source) || !Data.Load<JArray>(P, "apps").OfType<JObject>().Any(a => (string)a["source"] == source))
+            {
+                throw new MarketError("20253", "source无效");
+            }
+            return JObject.Parse(string.IsNullOrEmpty(call.Form["body"]) ? "{}" : call.Form["body"]);
+        }
+
+        private string OrderList(MarketCall call)
+        {
+            JObject body = Body(call);
+            string shop = (string)body["baidu_shop_id"] ?? (string)body["shop_id"];
+            long start = (long?)body["start_time"] ?? 0, end = (long?)body["end_time"] ?? long.MaxValue;
+            string status = (string)body["status"];
+            int page = System.Math.Max(1, (int?)body["page"] ?? 1), size = (int?)body["page_size"] ?? 0;
+            size = size > 0 ? size : 20;
+            JObject[] orders = Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .Where(o => (string)o["baidu_shop_id"] == shop)
+                .Where(o => { long t = (long?)o["order"]["create_time"] ?? 0; return t >= start && t <= end; })
+                .Where(o => string.IsNullOrEmpty(status) || (string)o["order"]["status"] == status)
+                .ToArray();
+            JArray list = new JArray(orders.Skip((page - 1) * size).Take(size).Select(o => new JObject { ["order_id"] = o["order"]["order_id"] }));
+            return Ok(new JObject { ["total"] = orders.Length.ToString(), ["list"] = list });
+        }
+
+        private string OrderGet(MarketCall call)
+        {
+            string id = (string)Body(call)["order_id"];
+            JObject order = Data.Load<JArray>(P, "orders").OfType<JObject>().FirstOrDefault(o => (string)o["order"]["order_id"] == id);
+            if (order == null)
+            {
+                throw new MarketError("20213", "订单不存在: " + id);
+            }
+            JObject data = (JObject)order.DeepClone();
+            data.Remove("baidu_shop_id");
+            return Ok(data);
+        }
+    }
+}
