@@ -30,3 +30,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.PelvaRix.Tests")]
 [assembly: InternalsVisibleTo("jalrero.BBOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.SelveFenOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.ELMDDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.PELBETECOrderPrint.Tests")]
