@@ -35,5 +35,6 @@ namespace Renrafen.CommonUtil
         HSQL = SqlServerCe,
         DbServer = SqlServer,
         MywaySqlServer = SqlServer,
+        MySqlProvider = MySql,
     }
 }

@@ -377,6 +377,71 @@ namespace ShopeeSDK.Response
 
         [JsonProperty("items")]
         public List<ordersDetailItem> items { get; set; }
+
+        [JsonProperty("order_status")]
+        public string order_status { get; set; }
+
+        [JsonProperty("total_amount")]
+        public string total_amount { get; set; }
+
+        [JsonProperty("create_time")]
+        public string create_time { get; set; }
+
+        [JsonProperty("update_time")]
+        public string update_time { get; set; }
+
+        [JsonProperty("pay_time")]
+        public string pay_time { get; set; }
+
+        [JsonProperty("message_to_seller")]
+        public string message_to_seller { get; set; }
+
+        [JsonProperty("note")]
+        public string note { get; set; }
+
+        [JsonProperty("actual_shipping_cost")]
+        public string actual_shipping_cost { get; set; }
+
+        [JsonProperty("tracking_no")]
+        public string tracking_no { get; set; }
+
+        [JsonProperty("shipping_carrier")]
+        public string shipping_carrier { get; set; }
+
+        [JsonProperty("buyer_username")]
+        public string buyer_username { get; set; }
+
+        [JsonProperty("recipient_address")]
+        public recipientAddress recipient_address { get; set; }
+    }
+
+    /// <summary>
+    /// 订单的收件地址
+    /// </summary>
+    public class recipientAddress
+    {        [JsonProperty("name")]
+        public string name { get; set; }
+
+        [JsonProperty("phone")]
+        public string phone { get; set; }
+
+        [JsonProperty("zipcode")]
+        public string zipcode { get; set; }
+
+        [JsonProperty("country")]
+        public string country { get; set; }
+
+        [JsonProperty("state")]
+        public string state { get; set; }
+
+        [JsonProperty("city")]
+        public string city { get; set; }
+
+        [JsonProperty("district")]
+        public string district { get; set; }
+
+        [JsonProperty("full_address")]
+        public string full_address { get; set; }
     }
 
     /// <summary>
@@ -386,6 +451,27 @@ namespace ShopeeSDK.Response
     {
         [JsonProperty("item_id")]
         public string item_id { get; set; }
+
+        [JsonProperty("item_name")]
+        public string item_name { get; set; }
+
+        [JsonProperty("item_sku")]
+        public string item_sku { get; set; }
+
+        [JsonProperty("variation_id")]
+        public string variation_id { get; set; }
+
+        [JsonProperty("variation_name")]
+        public string variation_name { get; set; }
+
+        [JsonProperty("variation_sku")]
+        public string variation_sku { get; set; }
+
+        [JsonProperty("variation_quantity_purchased")]
+        public string variation_quantity_purchased { get; set; }
+
+        [JsonProperty("variation_original_price")]
+        public string variation_original_price { get; set; }
     }
 
     /// <summary>

@@ -1,0 +1,36 @@
+// TradeRateStateEntity: this tool's copy of the KS tool's TradeRateStateEntity (projects/jalrero.KSOrderPrint); no part of this tool holds it.
+namespace jalrero.XPOrderPrint.DbEntity
+{
+    /// <summary>
+    /// Per-order result of a rating call.
+    /// </summary>
+    public class TradeRateStateEntity
+    {
+        public int orderId
+        {
+            get;
+            set;
+        }
+
+        public bool Success
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Holds an AppraiseStateEnum value as a plain int.
+        /// </summary>
+        public int AppraiseState
+        {
+            get;
+            set;
+        }
+
+        public string Errors
+        {
+            get;
+            set;
+        }
+    }
+}
