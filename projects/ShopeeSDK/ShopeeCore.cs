@@ -85,7 +85,7 @@ namespace ShopeeSDK
 {
     /// <summary>
     /// 客户端：业务参数加 partner_id、shopid、timestamp 组成 JSON 正文 POST 到请求的地址
-    /// （没有完整地址时为服务地址 + API 路径），Authorization 头为 HMAC-SHA256(地址|正文, 密钥) 的十六进制。
+    /// （没有完整地址时为服务地址 + API 路径；平台地址换成 MarketUrl 的本机替身地址），Authorization 头为 HMAC-SHA256(地址|正文, 密钥) 的十六进制。
     /// </summary>
     public class ShopeeClient
     {
@@ -139,6 +139,7 @@ namespace ShopeeSDK
             {
                 url = (serverUrl ?? string.Empty).TrimEnd('/') + request.GetApiName();
             }
+            url = MarketUrl.Of("xp", url);
 
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             req.Method = "POST";
