@@ -1,4 +1,4 @@
-// Stand-in for the Shopee (虾皮) partner API: the shop's info, orders by status and creation time or by update time with paging, and the orders' details.
+// Stand-in for the Shopee (虾皮) partner API: the shop's info, orders by status and creation time or by update time with paging, the orders' details and an item's pictures.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +13,8 @@ namespace MarketServer
     /// gives it: "ordersn","order_status" (UNPAID, READY_TO_SHIP, SHIPPED, COMPLETED, CANCELLED, ...),"create_time","update_time","pay_time"
     /// (Unix seconds),"total_amount","actual_shipping_cost","message_to_seller","note","tracking_no","shipping_carrier","buyer_username",
     /// "recipient_address":{"name","phone","zipcode","country","state","city","district","full_address"},"items":[{"item_id","item_name",
-    /// "item_sku","variation_id","variation_name","variation_sku","variation_quantity_purchased","variation_original_price"}]}].
+    /// "item_sku","variation_id","variation_name","variation_sku","variation_quantity_purchased","variation_original_price"}]}];
+    /// items.json [{"shopid","item_id","images":[url,...]}].
     /// </summary>
     public class Shopee : Platform
     {
@@ -25,6 +26,7 @@ namespace MarketServer
             Handlers["api/v1/orders/get"] = OrdersByStatus;
             Handlers["api/v1/orders/basics"] = OrdersList;
             Handlers["api/v1/orders/detail"] = Detail;
+            Handlers["api/v1/item/get"] = ItemGet;
         }
 
         public override string MethodOf(MarketCall call)
@@ -136,6 +138,19 @@ namespace MarketServer
                 return order;
             }));
             return new JObject { ["orders"] = orders, ["request_id"] = Guid.NewGuid().ToString("N") }.ToString();
+        }
+   
+        private string ItemGet(MarketCall call)
+        {
+            JObject body = Body(call);
+            JObject shop = Shop(body);
+            string itemId = (string)body["item_id"];
+            JObject item = Data.Load<JArray>(P, "items").OfType<JObject>().FirstOrDefault(i => (string)i["shopid"] == (string)shop["shopid"] && (string)i["item_id"] == itemId);
+            if (item == null)
+            {
+                throw new MarketError("error_not_exists", "Item not found: " + itemId);
+            }
+            return new JObject { ["item"] = new JObject { ["item_id"] = item["item_id"], ["images"] = item["images"] ?? new JArray() }, ["request_id"] = Guid.NewGuid().ToString("N") }.ToString();
         }
     }
 }

@@ -23,3 +23,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.ZZPTOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.XPOrderPrint.Tests")]
