@@ -3,7 +3,7 @@ using System.Configuration;
 namespace ZALLEFEN.Api
 {
     /// <summary>
-    /// 应用的秘钥串与请求地址；请求地址取设置 ZALLEFEN.ServerUrl（appSettings）
+    /// 应用的秘钥串与请求地址；请求地址取设置 ZALLEFEN.ServerUrl（appSettings），未设置时为本机的平台替身（MarketUrl.Root + "jg"）
     /// </summary>
     public class JGAppInfo
     {
@@ -14,6 +14,9 @@ namespace ZALLEFEN.Api
         public static string AppSecret = "YOUR_SIGN_SECRET";
 
         /// <summary>请求地址</summary>
-        public static string ReqURL = ConfigurationManager.AppSettings["ZALLEFEN.ServerUrl"];
+        public static string ReqURL
+        {
+            get { return ConfigurationManager.AppSettings["ZALLEFEN.ServerUrl"] ?? SdkSupport.MarketUrl.Root + "jg"; }
+        }
     }
 }

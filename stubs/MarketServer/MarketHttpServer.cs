@@ -47,6 +47,7 @@ namespace MarketServer
             _platforms["zzpt"] = new Zzpt(data);
             _platforms["suning"] = new Suning(data);
             _platforms["xp"] = new Shopee(data);
+            _platforms["jg"] = new Jingua(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

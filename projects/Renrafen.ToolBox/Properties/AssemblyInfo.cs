@@ -24,3 +24,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.SnOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.YHDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.XPOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.JGOrderPrint.Tests")]
