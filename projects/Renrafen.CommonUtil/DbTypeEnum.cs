@@ -36,5 +36,6 @@ namespace Renrafen.CommonUtil
         DbServer = SqlServer,
         MywaySqlServer = SqlServer,
         DBType_SQLServer = SqlServer,
+        MySqlProvider = MySql,
     }
 }

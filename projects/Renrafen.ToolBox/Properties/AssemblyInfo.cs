@@ -32,3 +32,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.SelveFenOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.ELMDDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.PELBETECOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.XPOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.JGOrderPrint.Tests")]
