@@ -80,7 +80,7 @@ namespace jalrero.DDDDOrderPrint.Service
                 // again, so each access can stack another subscription on the same or a new
                 // instance; a single call like Download or Stop reads it once, but repeated reads
                 // can fire each event more than once.
-                _downloadBaseService = ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.Dddd.ToString());
+                _downloadBaseService = ObjectGetter.GetServiceByName<IDownloadBaseService>(DownloadOrderSysTypeEnum.DownloadOfCJDDOrderDetailService.ToString());
                 _downloadBaseService.ProgressChanged += _downloadBaseService_ProgressChanged;
                 _downloadBaseService.DownloadEnded += _downloadBaseService_DownloadEnded;
                 _downloadBaseService.InitProgressBared += _downloadBaseService_InitProgressBared;  //初始进度条最大值

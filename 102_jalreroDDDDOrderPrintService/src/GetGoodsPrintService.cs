@@ -3,7 +3,7 @@ using Renrafen.ToolBox.Tool.Win32;
 using jalrero.DDDDOrderPrint.IDao;
 using jalrero.DDDDOrderPrint.DbEntity;
 using jalrero.DDDDOrderPrint.IService;
-using Renrafen.CommonUtil.DbUtil;
+using static Renrafen.CommonUtil.DbUtil;
 using Renrafen.CommonUtil.CommonDll;
 using Renrafen.CommonUtil.CommonDll.Util;
 using Renrafen.ToolBox.Common;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using grproLib;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.DDDDOrderPrint.IService;
 using jalrero.DDDDOrderPrint.DbEntity;
 using jalrero.DDDDOrderPrint.DbEntity.ViewEntity;

@@ -78,6 +78,10 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         LogisticsCompany = ShipInfo,
         /// <summary>
+        /// 快递公司数据（拼多多厂家代打订单工具初始化时需要更新）
+        /// </summary>
+        SysLogistics = LogisticsCompany,
+        /// <summary>
         /// 商品类目（复制商品工具初始化时需要更新）
         /// </summary>
         Sort = PrdSort,

@@ -53,6 +53,7 @@ namespace MarketServer
             _platforms["eleme"] = new Eleme(data);
             _platforms["xp"] = new Shopee(data);
             _platforms["jg"] = new Jingua(data);
+            DDDDOrderPrint.AddTo(_platforms["pdd"], data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

@@ -1,0 +1,46 @@
+namespace jalrero.DDDDOrderPrint.Common
+{
+    public class LogisiticsBillPrintSettingDTO
+    {
+        public bool showTitle { get; set; }
+        public string titlecCntent { get; set; }
+        public bool showPage { get; set; }
+        public bool showTradeCode { get; set; }
+        public bool showSendTime { get; set; }
+        public bool showBuyerName { get; set; }
+        public bool showBuyerAccount { get; set; }
+        public bool showBuyerMobile { get; set; }
+        public bool showBuyerPhone { get; set; }
+        public bool showBuyerAddress { get; set; }
+        public bool showBuyerMessage { get; set; }
+        public bool showSellerName { get; set; }
+        public bool showSellerAccount { get; set; }
+        public bool showSellerMobile { get; set; }
+        public bool showSellerPhone { get; set; }
+        public bool showSellerShop { get; set; }
+        public bool showSellerMessage { get; set; }
+        public string titleSize { get; set; }
+        public string contentSize { get; set; }
+        public bool showSalerAddress { get; set; }
+        public bool showShipCompany { get; set; }
+        public bool showLogisticsNo { get; set; }
+        public bool showMemo { get; set; }
+        public string memo { get; set; }
+        public string paperSize { get; set; }
+        public string copiesPerPerper { get; set; }
+        public string printCopies { get; set; }
+        public bool showCopyTitle { get; set; }
+        public string copyTitle1 { get; set; }
+        public string copyTitle2 { get; set; }
+        public string copyTitle3 { get; set; }
+        public string copyTitle4 { get; set; }
+
+        public string paperWidth { get; set; }    //纸张宽度
+        public string paperHigh { get; set; }    //纸张高度
+
+        public string printOffsetL { get; set; }    //打印偏移量左
+        public string printOffsetR { get; set; }    //打印偏移量右
+        public string printOffsetT { get; set; }    //打印偏移量顶部
+        public string printOffsetB { get; set; }    //打印偏移量底部
+    }
+}

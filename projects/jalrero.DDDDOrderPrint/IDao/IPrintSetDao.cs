@@ -1,0 +1,15 @@
+// IPrintSetDao: the dao interface of PrintSetDao, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.DDDDOrderPrint.DbEntity;
+using jalrero.DDDDOrderPrint.IDao;
+
+namespace jalrero.DDDDOrderPrint.IDao
+{
+    public interface IPrintSetDao
+    {
+        Bill_printSet GetPrintSet();
+        void SavePrintSet(Bill_printSet entity);
+    }
+}

@@ -1,0 +1,16 @@
+// IGetGoodsPrintService: the service interface of GetGoodsPrintService, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using System.Data;
+using System;
+using grproLib;
+using jalrero.DDDDOrderPrint.DbEntity;
+using jalrero.DDDDOrderPrint.IService;
+
+namespace jalrero.DDDDOrderPrint.IService
+{
+    public interface IGetGoodsPrintService
+    {
+        void GetGoodsPrintedView(IList<Bill_orderProduct> billOrderProductList, string txtPrinter,string TempName);
+        void GetGoodsPrinted(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName);
+    }
+}

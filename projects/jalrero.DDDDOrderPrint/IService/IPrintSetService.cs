@@ -1,0 +1,21 @@
+// IPrintSetService: the service interface of PrintSetService, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing.Printing;
+using System.Linq;
+using System;
+using jalrero.DDDDOrderPrint.DbEntity;
+using jalrero.DDDDOrderPrint.IDao;
+using jalrero.DDDDOrderPrint.IService;
+
+namespace jalrero.DDDDOrderPrint.IService
+{
+    public interface IPrintSetService
+    {
+        Bill_printSet GetPrintSet();
+        void SavePrintSet(Bill_printSet entity);
+        List<string> GetCurrentPrinters();
+    }
+}

@@ -1,0 +1,43 @@
+// ServiceRegister: binds this tool's service classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
+// the tool has no register part of its own. Written as the other order tools' registers (e.g. part 179); only the classes that are built and whose
+// daos are built (the lines marked //[no dao] take a dao whose class is in no part of this tool).
+using Autofac.Builder;
+using jalrero.DDDDOrderPrint.DbEntity.Enum;
+using jalrero.DDDDOrderPrint.Service;
+using jalrero.DDDDOrderPrint.IService;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.DDDDOrderPrint.Register
+{
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<ToolService>().As<IToolService>();
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<DownloadOfCJDDOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.DownloadOfCJDDOrderDetailService.ToString());
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            //[no dao] builder.Register<OrderListService>().As<IOrderListService>();
+            //[no dao] builder.Register<PrintSetService>().As<IPrintSetService>();
+            //[no dao] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            //[no dao] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            //[no dao] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            //[no dao] builder.Register<BatchMigrationOrderListService>().As<IBatchMigrationOrderListService>();
+            //[no dao] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            //[no dao] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            //[no dao] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
+            //[no dao] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            //[no dao] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            //[no dao] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            //[no dao] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            //[no dao] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            //[no dao] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+        }
+    }
+}
