@@ -232,6 +232,30 @@ namespace jalrero.DDDDOrderPrint.Tests
             Assert.Equal(new[] { "NEW" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).ToArray());
             Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("1=1"));
         }
+        /// <summary>
+        /// 短标题管理 (the short-title service as its presenter calls it): the short title given to a product goes to every order line
+        /// of that outer code; a line of another code keeps its own.
+        /// </summary>
+        [Fact]
+        public void ShortTitleGoesToEveryLineOfTheProductsOuterCode()
+        {
+            foreach (string[] line in new[] { new[] { "S1", "G1" }, new[] { "S2", "G1" }, new[] { "S3", "G2" } })
+            {
+                _db.Insert(new Bill_order { Ordercode = line[0], Shopid = 1, Outercode = line[1], Isdelete = 0 });
+                _db.Insert(new Bill_orderProduct { Bill_order_id = Stored(line[0]).Id, Ordercode = line[0], Productname = "杯子" + line[1], Outercode = line[1], Nums = 1 });
+            }
+            IManageShortTitleService service = ObjectGetter.GetService<IManageShortTitleService>();
+            Dictionary<string, string> shops;
+            Bill_orderProduct product = service.GetBillOrderProducts(1, "G1", out shops).First(p => p.Outercode == "G1");
+            product.Shorttitle = "杯";
+
+            service.Update(product, false);
+
+            Dictionary<string, string> titles = _db.GetEntityListByWhere<Bill_orderProduct>("1=1").ToDictionary(p => p.Ordercode, p => p.Shorttitle ?? string.Empty);
+            Assert.Equal("杯", titles["S1"]);
+            Assert.Equal("杯", titles["S2"]);
+            Assert.Equal(string.Empty, titles["S3"]);
+        }
     }
 
     /// <summary>

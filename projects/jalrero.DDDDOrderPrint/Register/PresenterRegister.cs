@@ -15,7 +15,7 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             //[no OrderListService] builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             //[no PrintSetService/ShipTemplateService] builder.Register<ToolPresenter>().As<IToolPresenter>();
-            //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
