@@ -233,6 +233,36 @@ namespace jalrero.DDDDOrderPrint.Tests
             Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("1=1"));
         }
         /// <summary>
+        /// 修改备注 (the seller note service): every chosen order gets its note and flag in the tool's order table and the service reports
+        /// the end; an order not chosen keeps its note.
+        /// </summary>
+        [Fact]
+        public void SellerNoteIsSavedOnEveryChosenOrder()
+        {
+            foreach (string code in new[] { "N1", "N2", "N3" })
+            {
+                _db.Insert(new Bill_order { Ordercode = code, Shopid = 1, Orderremark = "旧", Isdelete = 0 });
+            }
+            typeof(ToolServer).GetField("_invokeLabel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Windows.Forms.Label());
+            IBatchEditSellerNoteService service = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            ManualResetEvent finished = new ManualResetEvent(false);
+            service.UpdateFinished += delegate { finished.Set(); };
+            IList<Bill_order> orders = service.GetBillOrders(new List<int> { Stored("N1").Id, Stored("N2").Id });
+            foreach (Bill_order order in orders)
+            {
+                order.Orderremark = "加急";
+                order.Orderremarkflag = 1;
+            }
+
+            service.Update(orders);
+
+            Assert.True(finished.WaitOne(30000), "the note update did not finish");
+            Assert.Equal("加急", Stored("N1").Orderremark);
+            Assert.Equal(1, Stored("N2").Orderremarkflag);
+            Assert.Equal("旧", Stored("N3").Orderremark);
+        }
+
+        /// <summary>
         /// 短标题管理 (the short-title service as its presenter calls it): the short title given to a product goes to every order line
         /// of that outer code; a line of another code keeps its own.
         /// </summary>

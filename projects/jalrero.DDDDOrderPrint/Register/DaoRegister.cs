@@ -19,6 +19,7 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
+            builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             //[no dao] builder.Register<OrderListService>().As<IOrderListService>();
             //[no dao] builder.Register<PrintSetService>().As<IPrintSetService>();
-            //[no dao] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             //[no dao] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             //[no dao] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
             //[no dao] builder.Register<BatchMigrationOrderListService>().As<IBatchMigrationOrderListService>();
