@@ -69,6 +69,7 @@ namespace jalrero.DDDDOrderPrint.Tests
             Type[] registered = tool.GetTypes().Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToArray();
             Assert.Contains(registered, t => t.Name == "IDownloadOfPDDDetailDao");
             Assert.Contains(registered, t => t.Name == "IBatchDeleteOrderListPresenter");
+            Assert.Contains(registered, t => t.Name == "IToolPresenter");
             List<string> unresolved = new List<string>();
             foreach (Type type in registered)
             {

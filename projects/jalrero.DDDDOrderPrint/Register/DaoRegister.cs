@@ -20,6 +20,8 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
             builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
+            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
         }
     }
 }

@@ -14,7 +14,7 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
             //[no OrderListService] builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
-            //[no PrintSetService/ShipTemplateService] builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();

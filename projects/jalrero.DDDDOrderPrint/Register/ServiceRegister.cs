@@ -22,7 +22,8 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             //[no dao] builder.Register<OrderListService>().As<IOrderListService>();
-            //[no dao] builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             //[no dao] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             //[no dao] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
