@@ -38,19 +38,19 @@ namespace jalrero.OrderCRM.Register
             //会员管理
             builder.Register<SMSMemberManagePresenter>().As<ISMSMemberManagePresenter>();
             //等级设置
-            //[not built] builder.Register<SMSMemberGradeSetPresenter>().As<ISMSMemberGradeSetPresenter>();
+            builder.Register<SMSMemberGradeSetPresenter>().As<ISMSMemberGradeSetPresenter>();
             //分组管理
-            //[not built] builder.Register<SMSMemberGroupManagePresenter>().As<ISMSMemberGroupManagePresenter>();
+            builder.Register<SMSMemberGroupManagePresenter>().As<ISMSMemberGroupManagePresenter>();
             //新增分组
-            //[not built] builder.Register<SMSAddMemberGroupPresenter>().As<ISMSAddMemberGroupPresenter>();
+            builder.Register<SMSAddMemberGroupPresenter>().As<ISMSAddMemberGroupPresenter>();
             //导入会员
-            //[not built] builder.Register<ImportMemberInfoPresenter>().As<IImportMemberInfoPresenter>();
+            builder.Register<ImportMemberInfoPresenter>().As<IImportMemberInfoPresenter>();
             //新建消息
             builder.Register<SMSMessageSendPresenter>().As<ISMSMessageSendPresenter>();
             // 选择模版
             builder.Register<SMSTemplateSelectedPresenter>().As<ISMSTemplateSelectedPresenter>();
             // 自建模版
-            //[not built] builder.Register<SMSTemplateCreatedPresenter>().As<ISMSTemplateCreatedPresenter>();
+            builder.Register<SMSTemplateCreatedPresenter>().As<ISMSTemplateCreatedPresenter>();
             //营销助手模板管理
             builder.Register<SMSMarketIngTemplateManagePresenter>().As<ISMSMarkKetingTemplateManagePresenter>();
             //添加儿子模版
@@ -58,13 +58,13 @@ namespace jalrero.OrderCRM.Register
             //儿子模版管理
             builder.Register<SMSTemplateManagePresenter>().As<ISMSTemplateManagePresenter>();
             // 订单发送
-            //[not built] builder.Register<SMSBillMessageSendPresenter>().As<ISMSBillMessageSendPresenter>();
+            builder.Register<SMSBillMessageSendPresenter>().As<ISMSBillMessageSendPresenter>();
             //首页
-            //[not built] builder.Register<CrmHomePagePresenter>().As<ICrmHomePagePresenter>();
+            builder.Register<CrmHomePagePresenter>().As<ICrmHomePagePresenter>();
             //签名
-            //[not built] builder.Register<SMSSignatureManagerPresenter>().As<ISMSSignatureManagerPresenter>();
+            builder.Register<SMSSignatureManagerPresenter>().As<ISMSSignatureManagerPresenter>();
             //crm批量导出
-            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             //sms首页
             builder.Register<SMSHomePagePresenter>().As<ISMSHomePagePresenter>();
             //群发

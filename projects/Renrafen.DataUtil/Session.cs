@@ -119,7 +119,7 @@ namespace Renrafen.DataUtil
         /// </summary>
         internal static string ToParameterSql(string sql, object[] parms, IList<DbParameter> listParameter)
         {
-            sql = ToSqliteSchemaViews(sql);
+            sql = ToIsoDates(ToSqliteSchemaViews(sql));
             sql = sql == null ? null : AlterColumn.Replace(IdentityKey.Replace(sql, "integer primary key autoincrement"), "select 0");
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
@@ -548,7 +548,9 @@ namespace Renrafen.DataUtil
         public int ExecuteNonQuery(string sql, params object[] parms)
         {
             List<DbParameter> listParameter = new List<DbParameter>();
-            return _dbHelper.ExecuteNonQuery(ToParameterSql(sql, parms, listParameter), listParameter);
+            int count = _dbHelper.ExecuteNonQuery(ToParameterSql(sql, parms, listParameter), listParameter);
+            ReloadDbSchemaAfter(sql);
+            return count;
         }
 
         public object ExecuteScalar(string sql)

@@ -135,7 +135,7 @@ namespace MarketServer
         private static readonly string[] TemplateTypes = { "", "催付短信", "发货短信", "好评短信", "营销短信", "延迟发货短信", "指定号码发送", "下单提醒" };
 
         /// <summary>
-        /// Days back of the send history's period (queryDate 0, 1, 2, 3).
+        /// Days back of the send history's period (queryDate 0, 1, 2, 3; a day yyyy-MM-dd, as the home page asks, is the texts since that day).
         /// </summary>
         private static readonly int[] Periods = { 3, 7, 15, 30 };
 
@@ -260,6 +260,11 @@ namespace MarketServer
         private static DateTime Since(string queryDate)
         {
             int period;
+            DateTime day;
+            if (DateTime.TryParseExact(queryDate, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out day))
+            {
+                return day;
+            }
             return int.TryParse(queryDate, out period) && period >= 0 && period < Periods.Length ? DateTime.Today.AddDays(-Periods[period]) : DateTime.MinValue;
         }
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Autofac;
 using jalrero.OrderCRM.Common;
 using jalrero.OrderCRM.DbEntity;
+using jalrero.OrderCRM.IPresenter;
 using jalrero.OrderCRM.IService;
 using jalrero.OrderCRM.View;
 using Newtonsoft.Json.Linq;
@@ -157,6 +158,224 @@ namespace jalrero.OrderCRM.Tests
 
             Assert.StartsWith("当前短信余额不足，剩余10,待发短信数12条", error);
             Assert.False(File.Exists(Path.Combine(_market.DataDir, "sms", "messages.json")));
+        }
+
+        [Fact]
+        public void ImportedOrdersMakeMembersAndTheSameOrderTwiceCountsOnce()
+        {
+            IImportMemberInfoPresenter import = ObjectGetter.GetPresenter<IImportMemberInfoPresenter>();
+            import.UpdateMemberInfo(Orders(Order("张三", "13900000011", 59m, -2), Order("张三", "13900000011", 41m, -1), Order("李四", "13900000012", 88m, -1)));
+            import.UpdateMemberInfo(Orders(Order("张三", "13900000011", 41m, -1)));
+
+            IList<Sys_MemberInfo> members = Members();
+            Assert.Equal(new[] { "张三", "李四" }, members.Select(m => m.MemberName).ToArray());
+            Assert.Equal(2, members[0].PayCount);
+            Assert.Equal(100m, members[0].PayAccount);
+            Assert.Equal(DateTime.Today.AddDays(-1).AddHours(12), members[0].RecentlyTime);
+            Assert.Equal(0, members[0].ShopId);
+        }
+
+        [Fact]
+        public void AConditionGroupTakesTheMembersThatMeetItAlsoLaterOnesAndLetsThemGoWhenDeleted()
+        {
+            IImportMemberInfoPresenter import = ObjectGetter.GetPresenter<IImportMemberInfoPresenter>();
+            import.UpdateMemberInfo(Orders(Order("张三", "13900000011", 59m, -2), Order("张三", "13900000011", 41m, -1), Order("李四", "13900000012", 88m, -1)));
+            ISMSAddMemberGroupPresenter add = ObjectGetter.GetPresenter<ISMSAddMemberGroupPresenter>();
+            Sys_MemberGruop group = new Sys_MemberGruop();
+            group.GroupName = "复购";
+            group.GroupType = (int)GroupType.GROUPTYPECUSTOM;
+            group.TradeCount = "> 1";
+            group.TradeAccount = "";
+            group.RecentlyStartTime = DateTime.Today.AddDays(-7);
+            group.RecentlyEndTime = DateTime.Today.AddDays(1);
+            Assert.False(add.CheckGroupNameRepeat("复购"));
+            add.AddMemberGroup(group);
+            Assert.True(add.CheckGroupNameRepeat("复购"));
+
+            Assert.Equal(new[] { "复购", "" }, Members().Select(m => m.GroupName ?? "").ToArray());
+            // A member who meets the conditions later joins on the next import.
+            import.UpdateMemberInfo(Orders(Order("李四", "13900000012", 10m, 0)));
+            ISMSMemberGroupManagePresenter manage = ObjectGetter.GetPresenter<ISMSMemberGroupManagePresenter>();
+            Assert.Equal(2, manage.GetMemberGoupCount("复购"));
+
+            manage.DeleteMemberGroup(manage.GetMemberGroupList().Single().Id, "复购");
+            Assert.Empty(manage.GetMemberGroupList());
+            Assert.All(Members(), m => Assert.Equal("", m.GroupName));
+        }
+
+        [Fact]
+        public void TheAmountSetsAMembersGradeAndTheOrderCountCanOnlyRaiseIt()
+        {
+            ObjectGetter.GetPresenter<IImportMemberInfoPresenter>().UpdateMemberInfo(Orders(Order("张三", "13900000011", 59m, -2), Order("张三", "13900000011", 41m, -1),
+                Order("李四", "13900000012", 88m, -1), Order("王五", "13900000013", 10m, -6), Order("王五", "13900000013", 10m, -5), Order("王五", "13900000013", 10m, -4),
+                Order("王五", "13900000013", 10m, -3), Order("王五", "13900000013", 10m, -2), Order("王五", "13900000013", 10m, -1)));
+            ISMSMemberGradeSetPresenter grades = ObjectGetter.GetPresenter<ISMSMemberGradeSetPresenter>();
+            Assert.Empty(grades.GetMemberGradeList());
+            decimal[] amounts = { 50m, 100m, 500m, 1000m };
+            int[] counts = { 2, 5, 10, 20 };
+            grades.UpdateMemberGrade(Enumerable.Range(0, 4).Select(i => Grade(i + 2, amounts[i], counts[i])).ToList(), true);
+
+            Assert.True(grades.UpdateHistoryMemberInfo());
+
+            // 张三 100 in 2 orders: grade 3 by amount; 李四 88 in 1: grade 2; 王五 60 in 6 orders: grade 2 by amount, 3 by count.
+            Assert.Equal(new[] { 3, 2, 3 }, Members().Select(m => m.MemberGrades).ToArray());
+        }
+
+        [Fact]
+        public void ASignatureGoesToTheGatewayAndItsReviewStateIsReadBackOnlyWithABoundAccount()
+        {
+            ISMSSignatureManagerPresenter signatures = ObjectGetter.GetPresenter<ISMSSignatureManagerPresenter>();
+            Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("APPConfig", "SMSC", "SMSCUSER", "");
+            Assert.False(signatures.SaveSignature("测试签名"));
+            Assert.Null(signatures.CheckIsHave("测试签名"));
+
+            Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("APPConfig", "SMSC", "SMSCUSER", Account);
+            SendUserMessageHelper.SMSUserName = Account;
+            Assert.True(signatures.SaveSignature("测试签名"));
+
+            JArray kept = JArray.Parse(_market.Read("sms", "templates"));
+            Assert.Equal("测试签名", (string)kept.Single()["Content"]);
+            Sys_SmsSignature saved = signatures.CheckIsHave("测试签名");
+            Assert.Equal((int)SmsSignatureState.Auditing, saved.State);
+            Assert.Contains("测试签名", signatures.GetAllSignatureList().Select(b => b.Name));
+            // Passed at the gateway: the check reads state 1 back.
+            kept[0]["Status"] = "1";
+            _market.Put("sms", "templates", kept.ToString());
+            Assert.Equal((int)SmsSignatureState.AuditPass, signatures.CheckIsHave("测试签名").State);
+
+            signatures.DeleteSignatureById(saved.Id);
+            Assert.Null(signatures.CheckIsHave("测试签名"));
+        }
+
+        [Fact]
+        public void AnOwnTemplateBecomesTheDefaultOnceAndIsHandedInForReview()
+        {
+            SendUserMessageHelper.SMSUserName = Account;
+            ISMSTemplateCreatedPresenter created = ObjectGetter.GetPresenter<ISMSTemplateCreatedPresenter>();
+            Sys_SmsTemplate template = Template("【示例商家】您好，新品上架退订回复T");
+            template.TemplateSkuId = 5;
+            template.TemplateProductId = "";
+            Assert.True(created.CheckTemplateRepeat(5, "您好，新品上架"));
+
+            created.InsertTempalte(template, false);
+
+            // Kept bare (no signature, no opt-out words), as the default of its type, not yet handed in.
+            Assert.False(created.CheckTemplateRepeat(5, "您好，新品上架"));
+            Sys_SmsTemplate kept = ObjectGetter.GetService<ISMSTemplateCreatedService>().GetTemplate((int)TemplateType.Mass, 5);
+            Assert.Equal("您好，新品上架", kept.TemplateMessage);
+            Assert.Equal((int)SmsTemplateState.NotAuditing, kept.State);
+            string msg;
+            Assert.True(created.UpdateTemplateAuditing(kept.Id, out msg));
+            Assert.StartsWith("【示例商家】您好，新品上架", (string)JArray.Parse(_market.Read("sms", "templates")).Single()["Content"]);
+            Assert.Equal((int)SmsTemplateState.Auditing, ObjectGetter.GetService<ISMSTemplateCreatedService>().GetTemplateById(kept.Id).State);
+        }
+
+        [Fact]
+        public void AnOrderNoticeGoesToTheReceiversOfTheOrdersInTheChosenState()
+        {
+            int shopId = AddShop();
+            ISMSBillMessageSendPresenter bills = ObjectGetter.GetPresenter<ISMSBillMessageSendPresenter>();
+            IList<Bill_order> orders;
+            using (OrderDb db = new OrderDb())
+            {
+                db.Add(shopId, "90001", "张三", "13900000011", "buyer0", 59m, DateTime.Now.AddHours(-5));
+                db.Add(shopId, "90002", "李四", "13900000012", "buyer1", 41m, DateTime.Now.AddDays(-5));
+                // 近3天, waiting for shipping (state 1), every shop.
+                orders = bills.GetBillOrderList(0, "", "", DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss"), 1, "");
+                Assert.Empty(bills.GetBillOrderList(0, "", "", DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss"), 0, ""));
+            }
+            Assert.Equal(new[] { "90001" }, orders.Select(o => o.Ordercode).ToArray());
+            Assert.Equal(new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetEntityByKey<Sys_shop>(shopId).Name, bills.GetShopNameByShopId(orders[0].Shopid));
+            Sys_SmsTemplate template = Template("[收货人姓名]您好，订单[订单编号]已收到");
+            template.TemplateType = 5;
+
+            string error = OffThread(() => ObjectGetter.GetService<ISMSMessageSendService>().SendMessage(orders, template, Account));
+
+            Assert.Equal("", error);
+            JObject sent = (JObject)JArray.Parse(_market.Read("sms", "messages")).Single();
+            Assert.Equal("13900000011", (string)sent["mobile"]);
+            Assert.Contains("张三您好，订单90001已收到", (string)sent["content"]);
+        }
+
+        [Fact]
+        public void TheListedTextsAreExportedWithTheTextsEachCostsAndFailedOnesAsNumbersOnly()
+        {
+            _market.Put("sms", "messages", "[" + Sent("13900000011", new string('好', 70), 0) + "," + Sent("13900000012", new string('好', 71), 0) + "]");
+            IList<SMSSendLog> logs = ObjectGetter.GetService<ISMSSendLogService>().GetSendLog(Account, "", "1", "0", "-1", "")
+                .Values.SelectMany(p => p).OrderBy(l => l.SendMobile).ToList();
+            IExportOrderPresenter export = ObjectGetter.GetPresenter<IExportOrderPresenter>();
+            export.ExportOrderIdList = logs;
+            export.SendState = 1;
+
+            System.Data.DataTable table = export.GetExportOrderTable();
+
+            Assert.Equal(new[] { "13900000011", "13900000012" }, table.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["手机号"]).ToArray());
+            // One text for each 70 characters begun.
+            Assert.Equal(new[] { "1", "2" }, table.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToString(r["短信扣除数量"])).ToArray());
+            export.SendState = 0;
+            Assert.Equal(new[] { "手机号" }, export.GetExportOrderTable().Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName).ToArray());
+            export.ExportOrderIdList = new List<SMSSendLog>();
+            Assert.Null(export.GetExportOrderTable());
+        }
+
+        [Fact]
+        public void TheHomePageCountsYesterdaysTextsAndTheFreeTextsAreClaimedOnce()
+        {
+            _market.Put("sms", "messages", "[" + Sent("13900000011", "您好", -1) + "," + Sent("13900000012", "您好", -1) + "," + Sent("13900000013", "您好", 0) + "]");
+            ICrmHomePageService home = ObjectGetter.GetService<ICrmHomePageService>();
+
+            Assert.Equal(2, home.GetSendLogCount(Account));
+
+            SmsUserMessage claimed = home.GetFreeToReceive(Account, 20);
+            Assert.Equal("30", claimed.LeftCount);
+            Assert.Equal("已领取", home.GetFreeToReceive(Account, 20).IsGet);
+            Assert.Equal(30, (int)JArray.Parse(_market.Read("sms", "users"))[0]["leftCount"]);
+        }
+
+        /// <summary>
+        /// A text as the gateway stand-in keeps it, sent days (0 today, -1 yesterday) ago.
+        /// </summary>
+        private static string Sent(string mobile, string content, int days)
+        {
+            return new JObject(new JProperty("account", Account), new JProperty("batchNo", "1"), new JProperty("mobile", mobile), new JProperty("content", content),
+                new JProperty("pTemp", "营销短信"), new JProperty("modifyTime", DateTime.Today.AddDays(days).AddHours(DateTime.Now.Hour / 2).ToString("yyyy-MM-dd HH:mm:ss")),
+                new JProperty("state", true), new JProperty("errorMsg", "")).ToString();
+        }
+
+        private static Bill_order Order(string receiver, string mobile, decimal payment, int days)
+        {
+            Bill_order order = new Bill_order();
+            order.Receivername = receiver;
+            order.Receivermobile = mobile;
+            order.Payment = payment;
+            order.Tradetime = DateTime.Today.AddDays(days).AddHours(12);
+            return order;
+        }
+
+        /// <summary>
+        /// The orders as the import dialog hands them on, one key a row.
+        /// </summary>
+        private static Dictionary<string, Bill_order> Orders(params Bill_order[] orders)
+        {
+            return Enumerable.Range(0, orders.Length).ToDictionary(i => "row" + i, i => orders[i]);
+        }
+
+        private static Sys_MemberGrade Grade(int code, decimal amount, int count)
+        {
+            Sys_MemberGrade grade = new Sys_MemberGrade();
+            grade.GradeCode = code;
+            grade.GradeName = "等级" + code;
+            grade.PayAccount = amount;
+            grade.PayCount = count;
+            return grade;
+        }
+
+        /// <summary>
+        /// 会员管理's list of every member (any shop, grade and group), by mobile.
+        /// </summary>
+        private static IList<Sys_MemberInfo> Members()
+        {
+            return ObjectGetter.GetService<ISMSMemberManageService>().GetMemberInfoList(-1, (int)IsBlacklist.not, 0, new DateTime(), "", "", "", 1).OrderBy(m => m.Mobile).ToList();
         }
 
         private static Sys_MemberInfo Member(string name, string mobile, string nick, int shopId)

@@ -1,5 +1,5 @@
 // SMSSendLogView: the send history page (发送记录) that SMSSendLogPresenter shows; no part holds it (nor a copy in another tool), written in its
-// plainest form from the presenter's calls: the state, period, template type and batch choices, a mobile box, 查询 and the list of texts.
+// plainest form from the presenter's calls: the state, period, template type and batch choices, a mobile box, 查询, the list of texts and 导出.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -21,6 +21,8 @@ namespace jalrero.OrderCRM.View
         private readonly ComboBox cmbSendBatch = Choice(570, "cmbSendBatch");
         private readonly TextBox txtMobile = new TextBox { Location = new Point(60, 45), Size = new Size(150, 21), Name = "txtMobile" };
         private readonly Button btnQuery = new Button { Location = new Point(230, 43), Size = new Size(80, 25), Text = "查询", Name = "btnQuery" };
+        private readonly Button btnExport = new Button { Location = new Point(320, 43), Size = new Size(80, 25), Text = "导出", Name = "btnExport" };
+        private IList<SMSSendLog> _logs = new List<SMSSendLog>();
         private readonly DataGridView dgvSendLog = new DataGridView { Location = new Point(10, 80), Size = new Size(760, 380), Name = "dgvSendLog", ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
 
         public SMSSendLogView()
@@ -31,8 +33,9 @@ namespace jalrero.OrderCRM.View
             }
             dgvSendLog.Columns["SendMessage"].Width = 300;
             Controls.AddRange(new Control[] { Caption(10, 12, "状态"), cmbSendState, Caption(180, 12, "时间"), cmbSendTime, Caption(350, 12, "类型"), cmbTemplateType,
-                Caption(520, 12, "批次"), cmbSendBatch, Caption(10, 48, "手机"), txtMobile, btnQuery, dgvSendLog });
+                Caption(520, 12, "批次"), cmbSendBatch, Caption(10, 48, "手机"), txtMobile, btnQuery, btnExport, dgvSendLog });
             btnQuery.Click += (s, e) => Query();
+            btnExport.Click += (s, e) => Export();
             Name = "SMSSendLogView";
             Size = new Size(780, 470);
         }
@@ -80,10 +83,21 @@ namespace jalrero.OrderCRM.View
         {
             Dictionary<int, IList<SMSSendLog>> pages = presenter.GetSendLog(txtMobile.Text.Trim(), ValueOf(cmbSendState), ValueOf(cmbSendTime), ValueOf(cmbTemplateType), ValueOf(cmbSendBatch));
             dgvSendLog.Rows.Clear();
-            foreach (SMSSendLog log in pages.Values.Where(p => p != null).SelectMany(p => p))
+            _logs = pages.Values.Where(p => p != null).SelectMany(p => p).ToList();
+            foreach (SMSSendLog log in _logs)
             {
                 dgvSendLog.Rows.Add(log.SendMobile, log.SendMessage, log.SendTime, log.SendState, log.TemplateType, log.BatchNo);
             }
+        }
+
+        /// <summary>
+        /// 导出所列的短信（ExportOrderPresenter）：失败的只导出手机号
+        /// </summary>
+        private void Export()
+        {
+            presenter.ExportOrderPresenter.ExportOrderIdList = _logs;
+            presenter.ExportOrderPresenter.SendState = DataConvert.ToInt(ValueOf(cmbSendState));
+            presenter.ExportOrderPresenter.Start();
         }
     }
 }
