@@ -57,6 +57,7 @@ namespace jalrero.OrderCRM.View
 
         private void btnSave_Click(object sender, EventArgs e)
         {
+            dgvGrade.EndEdit();
             bool isCreat = _grades.Count == 0;
             IList<Sys_MemberGrade> grades = new List<Sys_MemberGrade>();
             for (int i = 0; i < dgvGrade.Rows.Count; i++)
