@@ -6,7 +6,7 @@ using Renrafen.DataUtil;
 using System.Data;
 using jalrero.WeldeNo.Common;
 using jalrero.WeldeNo.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Pop;
 namespace jalrero.WeldeNo.Dao
 {

@@ -1,7 +1,7 @@
 namespace jalrero.WeldeNo.Dao
 {
     using jalrero.WeldeNo.IDao;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
 
     /// <summary>
     /// Thin data-access wrapper; all reading and writing of saved user settings goes through the

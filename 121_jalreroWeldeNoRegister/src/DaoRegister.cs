@@ -22,34 +22,34 @@ namespace jalrero.WeldeNo.Register
             // Each line pairs one concrete Dao with exactly one interface. The concrete type must
             // implement the interface named in As, or the mapping fails when that interface is
             // requested.
-            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
-            builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
-            builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
+            //[not built] builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            //[not built] builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
+            //[not built] builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             builder.Register<OrderListDao>().As<IOrderListDao>();
             builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
             builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
             builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
-            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
-            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
-            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
-            builder.Register<PrintSetDao>().As<IPrintSetDao>();
-            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
+            //[not built] builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            //[not built] builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
+            //[not built] builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            //[not built] builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
-            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
-            builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
-            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            //[not built] builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            //[not built] builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
+            //[not built] builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
             builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
             builder.Register<ToolDao>().As<IToolDao>();
             builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
             builder.Register<FieldUpOnDao>().As<IFieldUpOnDao>();
-            builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
+            //[not built] builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
             // BatchDeleteOrderListDao and BatchDeleteOrderDao sit behind separate interfaces.
             // Renaming one must not merge them into a single mapping.
-            builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
+            //[not built] builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
         }
     }
 }

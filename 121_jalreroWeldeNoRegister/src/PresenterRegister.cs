@@ -22,43 +22,43 @@ namespace jalrero.WeldeNo.Register
             // must implement that interface.
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
-            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
-            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
-            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
-            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
-            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
-            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
-            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
-            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
-            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             // BuyerMessagePresenter has no Dao counterpart in DaoRegister. Any collaborators it
             // takes must therefore come from the Service or other registrations.
-            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
-            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
-            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
-            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
-            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
-            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
-            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
-            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
-            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
-            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             // DeleverBillSetCntPresenter, AddDzmdInfoPresenter, LogisticsNoCountPresenter,
             // CancelLogiscticsNoPresenter and EditMerchantCodePresenter have no Dao mapping under
             // matching names. Keep their interface names exactly as spelled, including Delever and
             // Logisctics, because these are the real type names.
-            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
-            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             // The one IOrdersPrintPresenter mapping stands in front of several order-printing
             // services registered in ServiceRegister.
-            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
-            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
-            builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
-            builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
-            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
-            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
-            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            //[not built] builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
+            //[not built] builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
+            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
         }
     }
 }

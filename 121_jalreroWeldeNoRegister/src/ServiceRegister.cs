@@ -18,53 +18,53 @@ namespace jalrero.WeldeNo.Register
         /// <param name="builder">注册构建器。</param>
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
-            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
-            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
-            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
-            builder.Register<ExportOrderService>().As<IExportOrderService>();
-            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
-            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
-            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
-            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
-            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            //[not built] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
+            //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            //[not built] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // The implementation and interface names differ here. InvoiceTmpService is bound to
             // IInvoiceTemService, not to a name ending in Tmp, so code must request
             // IInvoiceTemService.
-            builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
+            //[not built] builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
-            builder.Register<PrintSetService>().As<IPrintSetService>();
-            builder.Register<UserConfigService>().As<IUserConfigService>();
-            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
-            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
-            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            //[not built] builder.Register<PrintSetService>().As<IPrintSetService>();
+            //[not built] builder.Register<UserConfigService>().As<IUserConfigService>();
+            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            //[not built] builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             // Order printing is split across three services: delivery, logistics for several
             // parcels, and logistics for a single parcel. Each has its own interface, so callers
             // pick one by requesting that interface.
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
-            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
-            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            //[not built] builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             // The print base services are mapped as services in their own right, behind their own
             // interfaces. Callers can request them directly, separately from the order-printing
             // services above.
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
-            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<ToolService>().As<IToolService>();
             // GetGoodsPrintService and GetGoodsPrintBaseService are two separate mappings,
             // following the same split as the print base services.
-            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
-            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<OrderEnterService>().As<IOrderEnterService>();
             builder.Register<FieldUpOnService>().As<IFieldUpOnService>();
-            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
             // BatchDeleteOrderListService is separate from BatchDeleteOrderService, matching the
             // two distinct Dao and presenter pairs.
-            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            //[not built] builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
         }
     }
 }

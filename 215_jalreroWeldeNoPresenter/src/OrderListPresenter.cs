@@ -14,6 +14,8 @@ using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
 using ToolServer = Renrafen.ToolBox.Tool.ToolServer;
+using IPrintSetPresenter = jalrero.WeldeNo.IPresenter.IPrintSetPresenter;
+using IInvoiceTemplateManagePresenter = jalrero.WeldeNo.IPresenter.IInvoiceTemplateManagePresenter;
 
 using jalrero.WeldeNo.View.Logistics.Ali;
 using jalrero.WeldeNo.View.Logistics.System;

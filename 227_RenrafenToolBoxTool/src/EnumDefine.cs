@@ -85,6 +85,7 @@ namespace Renrafen.ToolBox.Tool
         /// 全部基础数据（萌推订单工具初始化时需要更新）
         /// </summary>
         All,
+        PlatformInfo, // 平台信息（自由订单工具初始化时需要更新）
         Other = None // the Amazon order tool's start names no base data so (its patch update)
     }
 }

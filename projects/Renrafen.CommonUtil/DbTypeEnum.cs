@@ -32,6 +32,7 @@ namespace Renrafen.CommonUtil
         MySql5 = MySql,
         ACCESS = Access,
         Mssql2008 = SqlServer,
+        sqlserver = SqlServer,
         HSQL = SqlServerCe,
         DbServer = SqlServer,
         MywaySqlServer = SqlServer,

@@ -25,7 +25,8 @@ namespace Jalrero.OrderCommon.Common
         public enum Direction
         {
             Up,   //升序
-            Down  //降序
+            Down, //降序
+            Positive = Up // the order entry tool's name for ascending (jalrero.WeldeNo OrderListDao)
         }
 
         public string name;

@@ -1,0 +1,37 @@
+// LogisticsCompanyGetter (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/LogisticsCompanyGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
+using System;
+
+namespace jalrero.WeldeNo.DbEntity.Enum
+{
+    public class LogisticsCompanyGetter
+    {
+        /// <summary>
+        /// Maps a carrier id to its code string; any unlisted id, including 0, falls back to "SF",
+        /// so an unknown carrier is never reported as such.
+        /// </summary>
+        public static string GetLogisticsCompany(int companyId)
+        {
+            switch (companyId)
+            {
+                case (int)LogisticsCompanyEnum.SF: return "SF";
+                case (int)LogisticsCompanyEnum.EMS: return "EMS";
+                case (int)LogisticsCompanyEnum.EYB: return "EYB";
+                case (int)LogisticsCompanyEnum.ZJS: return "ZJS";
+                case (int)LogisticsCompanyEnum.YTO: return "YTO";
+                case (int)LogisticsCompanyEnum.ZTO: return "ZTO";
+                case (int)LogisticsCompanyEnum.HTKY: return "HTKY";
+                case (int)LogisticsCompanyEnum.UC: return "UC";
+                case (int)LogisticsCompanyEnum.STO: return "STO";
+                case (int)LogisticsCompanyEnum.TTKDEX: return "TTKDEX";
+                case (int)LogisticsCompanyEnum.QFKD: return "QFKD";
+                case (int)LogisticsCompanyEnum.FAST: return "FAST";
+                case (int)LogisticsCompanyEnum.POSTB: return "POSTB";
+                case (int)LogisticsCompanyEnum.YUNDA: return "YUNDA";
+                case (int)LogisticsCompanyEnum.DBKD: return "DBKD";
+                // 54 has no member in LogisticsCompanyEnum and is matched by its raw value here.
+                case 54: return "GTO";
+                default: return "SF";
+            }
+        }
+    }
+}

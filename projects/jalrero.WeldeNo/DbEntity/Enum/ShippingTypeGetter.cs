@@ -1,0 +1,30 @@
+// ShippingTypeGetter (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/ShippingTypeGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
+using System;
+
+namespace jalrero.WeldeNo.DbEntity.Enum
+{
+    public class ShippingTypeGetter
+    {
+        /// <summary>
+        /// Label for a ShippingTypeEnum; an undefined value gives an empty string.
+        /// </summary>
+        public static string GetShipingTypeByCode(ShippingTypeEnum shipingType)
+        {
+            switch (shipingType)
+            {
+                case ShippingTypeEnum.DoNotTransport:
+                    return "无需物流";
+                case ShippingTypeEnum.SellerBear:
+                    return "卖家包邮";
+                case ShippingTypeEnum.Surface:
+                    return "平邮" ;
+                case ShippingTypeEnum.Express:
+                    return "快递";
+                case ShippingTypeEnum.EMS:
+                    return "EMS";
+                default:
+                    return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,74 @@
+// LoginsiticsLabelShowEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/ViewEntity/LoginsiticsLabelShowEntity.cs.
+namespace jalrero.WeldeNo.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Flags for which product and order fields appear on a logistics label; Nums and BillNum are
+    /// flags too, not counts.
+    /// </summary>
+    public class LoginsiticsLabelShowEntity
+    {
+        public bool ProNameIsShow
+        {
+            get;
+            set;
+        }
+        public bool ProShortNameIsShow
+        {
+            get;
+            set;
+        }
+        public bool ProCodeIsShow
+        {
+            get;
+            set;
+        }
+
+        public bool ProSellPropertyIsShow
+        {
+            get;
+            set;
+        }
+
+        public bool Nums
+        {
+            get;
+            set;
+        }
+
+        public bool ProNumsIsShow
+        {
+            get;
+            set;
+        }
+
+        public bool BillNum
+        {
+            get;
+            set;
+        }
+
+        public bool BuyerNickname
+        {
+            get;
+            set;
+        }
+
+        public bool ShopName
+        {
+            get;
+            set;
+        }
+
+        public bool BuyerMessage
+        {
+            get;
+            set;
+        }
+
+        public bool SalerMessage
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// IChooseSalerDao: the interface of ChooseSalerDao (no part holds it), written from its implementer's public members.
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.IDao;
+
+namespace jalrero.WeldeNo.IDao
+{
+    public interface IChooseSalerDao
+    {
+        Bill_deliveryAddress GetDefaultAddress();
+        void SaveOrder(IList<Bill_order> orders);
+        Bill_deliveryAddress GetDeliveryAddress(int id);
+    }
+}

@@ -1,0 +1,28 @@
+// IChoosePrinterAndTmpPresenter: the interface of ChoosePrinterAndTmpPresenter (no part holds it), written from its implementer's public members.
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.IService;
+using jalrero.WeldeNo.View;
+
+namespace jalrero.WeldeNo.IPresenter
+{
+    public interface IChoosePrinterAndTmpPresenter
+    {
+        IDeleverBillSetCntPresenter Presenter { get; }
+        void Dispose();
+        IList<string> GetPrinters();
+        IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();
+        string GetLastDeliverPrintNo();
+        void SaveLastDeliverPrintNo(string lastDeliverPrintNo);
+        int InvoiceTmpId { get; }
+        string Printer { get; }
+        string InvoiceTmp { get; }
+        Dictionary<string, IList<Bill_order>> SaveAndUniteOrder(IList<Bill_order> orders, bool isUpdate, bool isUnit);
+        string Check();
+    }
+}

@@ -1,0 +1,22 @@
+// IInvoiceTemplateManagePresenter: the interface of InvoiceTemplateManagePresenter (no part holds it), written from its implementer's public members.
+using Jalrero.OrderCommon.Common.DbEntity;
+using System.Collections.Generic;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.IService;
+using jalrero.WeldeNo.View;
+
+namespace jalrero.WeldeNo.IPresenter
+{
+    public interface IInvoiceTemplateManagePresenter
+    {
+        void Start();
+        void Start( string shipTemplateName);
+        IList<Sys_invoiceTmp> GetAllInvoiceTem();
+        IList<Sys_invoiceTmp> GetBaseTemplate();
+        void Save(Sys_invoiceTmp invoiceTmp);
+        void Delete(Sys_invoiceTmp invoiceTmp);
+        InvoiceBillPrintSettingEntity OnGetSettings();
+        void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
+    }
+}

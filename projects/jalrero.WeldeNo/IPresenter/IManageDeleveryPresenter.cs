@@ -1,0 +1,30 @@
+// IManageDeleveryPresenter: the interface of ManageDeleveryPresenter (no part holds it), written from its implementer's public members.
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.IService;
+using jalrero.WeldeNo.View;
+
+namespace jalrero.WeldeNo.IPresenter
+{
+    public interface IManageDeleveryPresenter
+    {
+        IDownloadDeleveryByShopPresenter DownloadDeleveryByShopPresenter { get; }
+        void Start(out Bill_deliveryAddress billDeliveryAddress);
+        void Start();
+        void Refresh();
+        Sys_shop GetSysShop(int shopId);
+        IList<BeanWithImg> GetSysShop();
+        void OnDownloadDelevery(IList<BeanWithImg> beanWithImgs);
+        void Dispose();
+        void Delete(int id);
+        void SetDefult(int id);
+        Bill_deliveryAddress GetBillDeliveryAddress(int id);
+        void OnUpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
+    }
+}

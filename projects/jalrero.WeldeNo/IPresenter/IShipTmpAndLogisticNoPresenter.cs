@@ -1,0 +1,54 @@
+// IShipTmpAndLogisticNoPresenter: the interface of ShipTmpAndLogisticNoPresenter (no part holds it), written from its implementer's public members.
+using DevExpress.XtraEditors;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using Renrafen.ToolBox.Common;
+using System.Collections.Generic;
+using System.Data;
+using jalrero.WeldeNo.Common;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.IService;
+using jalrero.WeldeNo.View;
+
+namespace jalrero.WeldeNo.IPresenter
+{
+    public interface IShipTmpAndLogisticNoPresenter
+    {
+        IPrintSetPresenter PrintSetPresenter { get; }
+        IBatchSendItemPresenter BatchSendItemPresenter { get; }
+        string Printer { get; }
+        int AutoType { get; }
+        bool AutoCreate { get; }
+        bool UniteLogisticNo { get; }
+        Sys_shipTemplate ShipTemplate { get; set; }
+        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite,bool needSaveLogisticNo, out string errors);
+        Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
+        void SaveLogisticOrder(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterAndOrders);
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        Dictionary<string, List<Bill_order>> UniteOrder(List<Bill_order> listOrder);
+        void SavePrinterAndTmp(Bill_printSet billPrintSet);
+        string Check();
+        bool IsDzmd(string shipCompanyname);
+        DataTable GetShowShipCompnay();
+        IList<string> GetPrinters();
+        IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> GetAllPrinterToTmp();
+        Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
+        void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
+        void SaveShipTemplate(Sys_shipTemplate template);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        Bill_printSet GetPrintSet();
+        IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
+        void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint);
+        IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
+        ISendGoodsAddressPresenter sendGoodsAddressPresenter { get; set; }
+        void CanDzmdManage(int Id);
+        void SendGoodsAddressManage(int templateId);
+        Sys_shipTemplate GetShipTemplateById(int id);
+        void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+    }
+}

@@ -1,0 +1,22 @@
+// The progress and finish delegates of the tool's long-running services (seller note, delete, send, trade rate, logistics update, order download), (copied from projects/jalrero.OrderPrint/IService/Delegates.cs and fitted to this tool)
+// written from the services that raise them and the presenters that handle them (no part holds them).
+using System.Collections.Generic;
+using jalrero.WeldeNo.DbEntity;
+
+namespace jalrero.WeldeNo.IService
+{
+    public delegate void CheckProgressChanged(int curValue, string progressInfo);
+    public delegate void UpdateFinished();
+    public delegate void ProgressChanged(int curValue, string progressInfo);
+    public delegate void DeleteFinished(int curValue, string progressInfo);
+    public delegate void SendItemProgressChanged(int curValue, string progressInfo);
+    public delegate void SendItemFinished(List<SendItemStateEntity> listSendState);
+    public delegate void TradeRateProgressChanged(int curValue, string progressInfo);
+    public delegate void TradeRateFinished(List<TradeRateStateEntity> listState);
+    public delegate void UpdateItemProgressChanged(int curValue, string progressInfo);
+    public delegate void UpdateItemFinished(List<SendItemStateEntity> updateStateEntity);
+    public delegate void DownloadDetailProgressChanged(int downloadedCount, int sucCount, string downloadProgressInfo);
+    public delegate void DownloadDetailProgressChanged1(int page, int pageSize, int downloadedCount, int sucCount, string downloadProgressInfo, int totalpage);
+    public delegate void DownloadOrderEnded(int successCount, int failCount);
+    public delegate void InitProgressBar(int count);
+}
