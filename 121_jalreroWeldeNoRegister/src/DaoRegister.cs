@@ -33,8 +33,8 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             //[not built] builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             //[not built] builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
-            //[not built] builder.Register<PrintSetDao>().As<IPrintSetDao>();
-            //[not built] builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();

@@ -24,7 +24,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
-            //[not built] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
             //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
@@ -37,7 +37,7 @@ namespace jalrero.WeldeNo.Register
             // IInvoiceTemService.
             //[not built] builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
-            //[not built] builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
             //[not built] builder.Register<UserConfigService>().As<IUserConfigService>();
             //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
             //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();

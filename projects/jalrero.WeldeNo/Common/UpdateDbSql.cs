@@ -5,10 +5,10 @@ namespace jalrero.WeldeNo.Common
     /// 工具数据库升级脚本：一个root元素，每个版本一个version元素，其中的sql元素按顺序执行
     /// Upgrade script of the tool's database (DB/nsdata.sdf), handed by ToolPresenter.OnInitialTool to UpgradeToolDb: the shell runs
     /// the versions newer than the tool's last version. The tables are those of the tool's entities (jalrero.WeldeNo.DbEntity), with
-    /// the columns they read; bill_remoteArea, bill_districtScreening, bill_skuShortName, user_deliveryMapping and bill_LogisticsNoCount
-    /// are made by ToolService itself (CreateRemoteArea, ...), the order modules' tables by the modules (their DB/*.sql).
-    /// ToolDao adds export fields with DateTime.Now as text of the current culture, which SQLite cannot read back as a date: a trigger
-    /// stores the insert time in SQLite's date form (else the export, which reads the fields, fails on them).
+    /// the columns they read; bill_fieldUpOn and the columns ToolDao adds at the start (printCount, encrypted receiver, ...)
+    /// are made by ToolDao itself (CreateTableFieldUpOn, InsertOrderFiled, ...), the order modules' tables by the modules (their DB/*.sql).
+    /// ToolDao adds export fields and list columns with DateTime.Now as text of the current culture, which SQLite cannot read back as a date: triggers
+    /// store the insert time in SQLite's date form (else the export and the order list, which read them, fail on them).
     /// </summary>
     public static class UpdateDbSql
     {
@@ -24,7 +24,7 @@ namespace jalrero.WeldeNo.Common
         }
 
         /// <summary>
-        /// 1.00.01：订单、订单商品、发货人、打印设置、列设置、导出字段、简称、评价模板、网店默认设置；导出字段的首批记录（订单导出可选的字段，按此顺序）
+        /// 1.00.01：订单、订单商品、商品库（录入订单选用）、发货人、打印设置、列设置、导出字段、简称、评价模板、网店默认设置；导出字段的首批记录（订单导出可选的字段，按此顺序）；订单列表各页（所有订单、待打印/已打印快递单、发货单）的首批列
         /// </summary>
         private static string GetUpdateSqlOf10001()
         {
@@ -51,6 +51,14 @@ namespace jalrero.WeldeNo.Common
                             <sql allowFail=""true"">
                             create trigger if not exists bill_exportField_modifytime after insert on bill_exportField when new.modifytime not like '____-__-__%'
                             begin update bill_exportField set modifytime = datetime('now', 'localtime') where id = new.id; end
+                            </sql>
+                            <sql allowFail=""true"">
+                            create trigger if not exists bill_column_modifytime after insert on bill_column when new.modifytime not like '____-__-__%'
+                            begin update bill_column set modifytime = datetime('now', 'localtime') where id = new.id; end
+                            </sql>
+                            <sql allowFail=""true"">
+                            create trigger if not exists bill_gridColumn_modifytime after insert on bill_gridColumn when new.modifytime not like '____-__-__%'
+                            begin update bill_gridColumn set modifytime = datetime('now', 'localtime') where id = new.id; end
                             </sql>
                             <sql allowFail=""true"">
                             create table if not exists bill_grid (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null,
@@ -157,6 +165,29 @@ namespace jalrero.WeldeNo.Common
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '买家联系电话', 'buyerphone', 1, 29, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '买家联系电话')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '收货人所在地区', 'receiverdistrict', 1, 30, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '收货人所在地区')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '下单时间', 'tradetime', 1, 31, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '下单时间')</sql>
+                            <sql allowFail=""true"">
+                            create table if not exists bill_product (id integer primary key autoincrement, productname nvarchar(500) null, outercode nvarchar(500)
+                            null, billoutercode nvarchar(500) null, sellproperty nvarchar(500) null, price decimal(18,2) null, nums int null, adjustfee decimal(18,2)
+                            null, payment decimal(18,2) null, position nvarchar(500) null)
+                            </sql>
+                            <sql>
+                            insert into bill_grid (gridname, gridcode, modifytime) select n, c, datetime('now', 'localtime') from (select '所有订单' n, 'SY' c
+                            union all select '待打印(快递单)', 'DDY(KDD)' union all select '已打印(快递单)', 'YDY(KDD)' union all select '待打印(发货单)', 'DDY(FHD)'
+                            union all select '已打印(发货单)', 'YDY(FHD)' union all select '待发货订单', 'DFH') where not exists (select 1 from bill_grid)
+                            </sql>
+                            <sql>
+                            insert into bill_column (columnname, columncode, width, modifytime) select n, c, w, datetime('now', 'localtime') from (select '订单编号' n,
+                            'orderCode' c, 130 w union all select '买家昵称', 'buyerNick', 90 union all select '收货人', 'receiverName', 70 union all select '手机号',
+                            'receiverMobile', 100 union all select '所在地区', 'receiverDistrict', 140 union all select '街道地址', 'receiverStreetAddress', 180
+                            union all select '商品名称', 'productName', 160 union all select '数量', 'nums', 50 union all select '实付金额', 'payment', 70 union all
+                            select '快递公司', 'logisticsCompany', 80 union all select '运单号', 'logisticsNo', 110 union all select '快递单打印', 'isLogisticsPrinted', 70
+                            union all select '发货单打印', 'isDeliveryPrinted', 70 union all select '卖家备注', 'orderRemark', 120 union all select '买家留言',
+                            'buyerMessage', 120 union all select '下单时间', 'tradeTime', 130) where not exists (select 1 from bill_column)
+                            </sql>
+                            <sql>
+                            insert into bill_gridColumn (gridname, gridcode, columnname, columncode, sortindex, modifytime) select g.gridname, g.gridcode,
+                            c.columnname, c.columncode, c.id, datetime('now', 'localtime') from bill_grid g, bill_column c where not exists (select 1 from bill_gridColumn)
+                            </sql>
                         </version>";
         }
     }

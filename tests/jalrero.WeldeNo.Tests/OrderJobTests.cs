@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using jalrero.WeldeNo.Common;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.DbEntity.ViewEntity;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.IService;
+using jalrero.WeldeNo.View;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace jalrero.WeldeNo.Tests
+{
+    /// <summary>
+    /// The tool's jobs as the shell runs them: the shell's container, database and ToolServer with the registers of the tool and of the
+    /// modules it ships, then the tool's own start (ToolView.InitialTool: its ToolPresenter makes the tool's database from UpdateDbSql
+    /// and runs its column and field set-up), then its presenters and services.
+    /// </summary>
+    public class OrderJobTests
+    {
+        /// <summary>
+        /// 录入订单: an order entered through the order entry presenter is listed under 待打印(快递单) and, once its express slip is marked
+        /// printed, under 已打印(快递单) only; an abandoned order shows under 已作废订单 only.
+        /// </summary>
+        [Fact]
+        public void AnEnteredOrderIsListedByItsPrintState()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("张三", "杯子", 2);
+            string abandoned = EnterOrder("李四", "盘子", 1);
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            int id = list.GetOrderByOrderCode(code).Id;
+            list.AbandonOrder(new List<int> { list.GetOrderByOrderCode(abandoned).Id });
+
+            Assert.Contains(code, Listed(list, 0));
+            Assert.DoesNotContain(abandoned, Listed(list, 0));
+            Assert.DoesNotContain(code, Listed(list, 1));
+
+            Assert.True(list.SetLogistiscOrDeliveryPrintState(new List<int> { id }, true, true));
+            Assert.DoesNotContain(code, Listed(list, 0));
+            Assert.Contains(code, Listed(list, 1));
+            Assert.Contains(abandoned, Listed(list, 4));
+            Assert.DoesNotContain(code, Listed(list, 4));
+        }
+
+        /// <summary>
+        /// 打印发货单: the delivery-note print service fills the template's fields from an entered order (receiver, order number, product,
+        /// count) and prints it through Grid++Report to the chosen printer (the print stand-in writes it under Print/).
+        /// </summary>
+        [Fact]
+        public void AnEnteredOrdersDeliveryNoteIsPrinted()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("王五", "花瓶", 3);
+            Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
+
+            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(reportDir);
+            File.WriteAllText(Path.Combine(reportDir, "自由订单发货单测试.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+            IPrintDeleverBaseService print = ObjectGetter.GetService<IPrintDeleverBaseService>();
+            grproLib.GridppReport report = new grproLib.GridppReport();
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+            report.FetchRecord += () => print.ReportFetchRecord(report, orders);
+            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            print.Print(report, "打印机2", "自由订单发货单测试");
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+            Assert.Contains("Printer: 打印机2", text);
+            Assert.Contains("receiverName = 王五", text);
+            Assert.Contains("ordernos = " + code, text);
+            Assert.Contains("itemName = 花瓶", text);
+            Assert.Contains("nums = 3", text);
+        }
+
+        /// <summary>
+        /// The order codes of the list of one state (所有订单 -1, 待打印(快递单) 0, 已打印(快递单) 1 ... 已作废订单 4) of the tool's own orders.
+        /// </summary>
+        private static IList<string> Listed(IOrderListService list, int orderState)
+        {
+            OrderListSearchConditionEntity condition = new OrderListSearchConditionEntity
+            {
+                shopId = 0, orderState = orderState, printType = (int)QueryTimeMode.AllTime, unite = 0, combinationSort = "0", sortingStyle = 0, pageNum = 1
+            };
+            return list.GetOrderListColumnAndData(condition).billOrderList.Select(o => o.Ordercode).ToList();
+        }
+
+        /// <summary>
+        /// An order with one product entered as the order entry view hands it to its presenter (a new order code, not printed).
+        /// </summary>
+        private static string EnterOrder(string receiver, string product, int nums)
+        {
+            Bill_order order = new Bill_order
+            {
+                Ordercode = CommonHelper.GetNewOrderCode(new Random().Next(1000)), Receivername = receiver, Receivermobile = "13800000001",
+                Receiverdistrict = "浙江省 杭州市 西湖区", Receiverstreetaddress = "文三路1号", Tradetime = DateTime.Now, Isdelete = 0,
+                Isdeliveryprinted = 0, Islogisticsprinted = 0
+            };
+            Bill_orderProduct item = new Bill_orderProduct { Productname = product, Nums = nums, Price = 10, Refundstate = -1 };
+            ObjectGetter.GetPresenter<IOrderEnterPresenter>().InsertBillOrderAndProduct(
+                new Dictionary<string, Bill_order> { { "1", order } }, new Dictionary<string, IList<Bill_orderProduct>> { { "1", new List<Bill_orderProduct> { item } } });
+            return order.Ordercode;
+        }
+
+        /// <summary>
+        /// The shell started in this test's folder, the tool's and its modules' registers run into its container, then the tool's start.
+        /// </summary>
+        private static void StartShellWithTool()
+        {
+            Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
+            Assembly shell = Assembly.Load("Renrafen.ToolBox");
+            IContainer container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), "BuildContainer");
+            ObjectGetter.Container = container;
+            Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");
+            Call(programPresenter, "SetupDatabase");
+            Call(programPresenter, "InitialToolServer");
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll")
+                .Where(f => Path.GetFileName(f).StartsWith("Jalrero.OrderCommon.") || Path.GetFileName(f) == "jalrero.WeldeNo.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(AssemblyName.GetAssemblyName(file))).Build(container);
+            }
+            IList<ToolBaseDataTypeEnum> baseData;
+            new ToolView { Code = "ZYORDER" }.InitialTool(out baseData);
+        }
+
+        private static object Call(Type type, string method)
+        {
+            return type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+    }
+}

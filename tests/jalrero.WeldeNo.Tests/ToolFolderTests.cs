@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Register;
+using Renrafen.ToolBox.Service;
+using Xunit;
+
+namespace Renrafen.ToolBox.Register
+{
+    /// <summary>
+    /// The shell's registration of the loading service, with a relation table holding no related
+    /// tools in place of the database one.
+    /// </summary>
+    public class LoaderRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<NoRelToolDao>().As<IAssemblyLoaderDao>();
+            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
+        }
+    }
+
+    internal class NoRelToolDao : IAssemblyLoaderDao
+    {
+        public IList<Tool_rel> GetRelTools(string toolCode)
+        {
+            return new List<Tool_rel>();
+        }
+    }
+}
+
+namespace jalrero.WeldeNo.Tests
+{
+    public class ToolFolderTests
+    {
+        /// <summary>
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
+        /// </summary>
+        [Fact]
+        public void OrderEntryToolFolderIsLoadedWithItsModulesAndItsRegisteredClassesResolve()
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
+            {
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
+            }
+            LoadTool();
+        }
+
+        private static void LoadTool()
+        {
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
+            IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
+
+            // The tool folder holds the tool and the order modules it ships with; all get loaded.
+            IList<Assembly> assemblies = service.GetToolAsemblys("ZYORDER");
+            assemblies = assemblies.Where(a => a.GetName().Name.StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)).ToList();
+            Assert.Equal(new[] { "Jalrero.OrderCommon.Common", "Jalrero.OrderCommon.DeliveryTmp", "Jalrero.OrderCommon.DzmdInfo", "Jalrero.OrderCommon.LogisticsTmp",
+                                 "Jalrero.OrderCommon.PrintInfo", "Jalrero.OrderCommon.SmsTmp", "Jalrero.OrderCommon.SubPlatformModule", "jalrero.WeldeNo" },
+                assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.WeldeNo");
+            // The shell registers a folder's assemblies when it first loads them; when an earlier test of this process (a job test,
+            // started in the shell) has loaded them already, they are registered into this test's container as the shell did then.
+            if (!tool.GetTypes().Any(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)))
+            {
+                foreach (Assembly assembly in assemblies)
+                {
+                    ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+                }
+            }
+
+            // Every Dao, service and presenter interface of the tool that its registers registered resolves, with what it takes.
+            Type[] registered = tool.GetTypes().Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToArray();
+            Assert.Contains(registered, t => t.Name == "IToolPresenter");
+            Assert.Contains(registered, t => t.Name == "IOrderEnterPresenter");
+            Assert.Contains(registered, t => t.Name == "IPrintDeleverBaseService");
+            List<string> unresolved = new List<string>();
+            foreach (Type type in registered)
+            {
+                try
+                {
+                    Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
+                }
+                catch (DependencyResolutionException e)
+                {
+                    unresolved.Add(type.Name + ": " + e.Message);
+                }
+            }
+            Assert.True(unresolved.Count == 0, string.Join(" | ", unresolved));
+        }
+    }
+}
