@@ -24,7 +24,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
             //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
             //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
-            //[not built] builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
             //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();

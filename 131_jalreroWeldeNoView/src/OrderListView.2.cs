@@ -190,9 +190,9 @@ namespace jalrero.WeldeNo.View
             }
             if (!this._isTurnPage)
             {
-                // The order count is filled through ref, and both the page count and the order
+                // The order count is filled through out, and both the page count and the order
                 // count drive the label below.
-                this._pageCount = this.OrderListPresenter.GetTotalPageCount(orderListSearchConditionEntity, ref this._orderCount);
+                this._pageCount = this.OrderListPresenter.GetTotalPageCount(orderListSearchConditionEntity, out this._orderCount);
             }
             this._isTurnPage = false;
             this.OrderListPresenter.SearchColumnsAndData(orderListSearchConditionEntity);
@@ -251,7 +251,7 @@ namespace jalrero.WeldeNo.View
         public void SearchData(OrderListSearchConditionEntity orderListSearchConditionEntity)
         {
             this.InitPage(true);
-            this._pageCount = this.OrderListPresenter.GetTotalPageCount(orderListSearchConditionEntity, ref this._orderCount);
+            this._pageCount = this.OrderListPresenter.GetTotalPageCount(orderListSearchConditionEntity, out this._orderCount);
             orderListSearchConditionEntity.pageNum = this._pageNum;
             orderListSearchConditionEntity.message = "待发货订单中存在可合并订单，是否优先处理？";
             this.OrderListPresenter.SearchColumnsAndData(orderListSearchConditionEntity);

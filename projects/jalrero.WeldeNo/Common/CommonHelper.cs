@@ -28,10 +28,20 @@ namespace jalrero.WeldeNo.Common
 namespace jalrero.WeldeNo
 {
     /// <summary>
-    /// The same helper under the tool's root namespace: the dao and the order entry view name it unqualified while they import both
-    /// jalrero.WeldeNo.Common and Jalrero.OrderCommon.Common (whose CommonHelper has no order code); the root namespace is looked in first.
+    /// The helper under the tool's root namespace, which is looked in before the imported ones: the dao and the order entry view name
+    /// CommonHelper unqualified for the new order code while they import both jalrero.WeldeNo.Common and Jalrero.OrderCommon.Common,
+    /// and the order list makes one with a platform id as the order modules' CommonHelper is made; this one is both.
     /// </summary>
-    public class CommonHelper : Common.CommonHelper
+    public class CommonHelper : Jalrero.OrderCommon.Common.CommonHelper
     {
+        public CommonHelper(int sysid)
+            : base(sysid)
+        {
+        }
+
+        public static string GetNewOrderCode(int index)
+        {
+            return Common.CommonHelper.GetNewOrderCode(index);
+        }
     }
 }

@@ -29,7 +29,9 @@ namespace jalrero.WeldeNo.DbEntity
         等待发货 = WAIT_SELLER_SEND_GOODS,
         等待确认收货 = WAIT_BUYER_CONFIRM_GOODS,
         交易成功 = TRADE_FINISHED,
-        交易关闭 = TRADE_CLOSED
+        交易关闭 = TRADE_CLOSED,
+        // the print and record states of the order list's advanced search (their own values after the trade states)
+        PrintedOrder = 6, UnPrintOrder = 7, UnPrintDelivery = 8, PrintedDelivery = 9, TradeCancel = 10, AbandonOrder = 11
     }
     
     public enum LogisticsTypeEnum

@@ -7,6 +7,6 @@ namespace jalrero.WeldeNo.IPresenter
 {
     public interface IBatchDeleteOrderListPresenter
     {
-        void Start(int shopId);
+        void Start();
     }
 }

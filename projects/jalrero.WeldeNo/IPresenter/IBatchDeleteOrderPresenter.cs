@@ -13,7 +13,7 @@ namespace jalrero.WeldeNo.IPresenter
 {
     public interface IBatchDeleteOrderPresenter
     {
-        void Start(IList<int> orderCode);
+        System.Windows.Forms.DialogResult Start(IList<int> orderCode);
         void OnDelete();
         void Dispose();
     }

@@ -1,4 +1,4 @@
-// IOrdersPrintPresenter: the interface of OrdersPrintPresenter, which no part of this tool holds; its members are those OrdersPrintPresenter implements and its callers use.
+// IOrdersPrintPresenter: the interface of OrdersPrintPresenter, which no part of this tool holds; its members are those OrdersPrintPresenter implements (parts 215) and those the order list calls.
 using BSDzmd;
 using BeltaRel2;
 using DevExpress.XtraEditors;
@@ -79,5 +79,27 @@ namespace jalrero.WeldeNo.IPresenter
         void LogisticsPrinted(IList<jalrero.WeldeNo.DbEntity.Bill_order> _billOrderList, Boolean isUnite);
         void LogisticsPrintedView(IList<jalrero.WeldeNo.DbEntity.Bill_order> _billOrderList, Boolean isUnite, bool isLogisticsAndDelivery);
         void LogisticsPrintedViewDzmd(String kdName, IList<jalrero.WeldeNo.DbEntity.Bill_order> _billOrderList, Boolean isUnite, bool isLogisticsAndDelivery, Boolean isView, Boolean isSingle);
+        // the print and e-waybill calls of the order list (OrderListPresenter), whose implementing halves are in no part
+        string Cancel(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string CancelMailNo(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string GetNewDzmdCodeLogic(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string TMSDisCard(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string TMSNewWaybillCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string AlphaNewWaybillCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string CancelDYWaybill(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        string PddWaybillNewCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPdd);
+        string PddWaybillDisCard(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPdd);
+        void MELLEDORNewWaybillGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
+        void StartDeliveryView(IList<Bill_order> orders);
+        void StartLogisticsPluralityView(IList<Bill_order> orders);
+        void StartLogisticsSingleView(IList<Bill_order> orders);
+        void StartDeliveryAndLogisticsPluralityView(IList<Bill_order> orders);
+        void StartDeliveryAndLogisticsSingleView(IList<Bill_order> orders);
+        string CreateBSOrder(IList<int> orderIdList);
+        void RepeatPrint(Bill_order order);
+        void RepeatView(Bill_order order);
+        void ShowTMSSetView();
+        void ShowAlphaSetView();
+        void ShowNotPddSetView();
     }
 }

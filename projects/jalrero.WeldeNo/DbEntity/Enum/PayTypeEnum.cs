@@ -32,6 +32,8 @@ namespace jalrero.WeldeNo.DbEntity.Enum
         /// 便利店付款
         /// </summary>
         StorePay = 5,
-        在线付款 = Paypal, 货到付款 = ReceivePay, 线下支付 = 6, 窝窝囤 = 7, 第三方支付 = 8, 其它 = 9
+        在线付款 = Paypal, 货到付款 = ReceivePay, 线下支付 = 6, 窝窝囤 = 7, 第三方支付 = 8, 其它 = 9,
+        // the trade types of the orders this tool enters (担保交易, 银行转账, 邮局汇款, 货到付款 by EMS), as its order list names them
+        OrderGuarantee = Paypal, OrderTransfer = InternetBankPay, OrderPOST = 11, OrderEMS = ReceivePay
     }
 }

@@ -22,6 +22,8 @@ namespace jalrero.WeldeNo.DbEntity.Enum
         WaitPrint = 0,
         全部 = All, 未打印 = WaitPrint, 已打印 = HadPrinted,
         // the names this tool's order list gives the same states
-        AllUnprinted = WaitPrint, ExpressPrinted = HadPrinted
+        AllUnprinted = WaitPrint, ExpressPrinted = HadPrinted,
+        // the names this tool's order list gives them
+        ShowAll = All, NowNotPrinted = WaitPrint, NowPrinted = HadPrinted
     }
 }

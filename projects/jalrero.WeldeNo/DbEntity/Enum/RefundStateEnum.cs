@@ -50,6 +50,8 @@ namespace jalrero.WeldeNo.DbEntity.Enum
         /// </summary>
         REFUND_CANCEL = 5,
         未退款 = NO_RREFUND, 买家已经申请退款_等待卖家同意 = WAIT_SELLER_AGREE, 卖家拒绝退款 = SELLER_DONT_AGREE, 卖家已经同意退款_等待买家退货 = SELLER_AGREE, 买家已经退货_等待卖家确认收货 = WAIT_SELLER_REVEIVE_PRODUCT, 退款成功 = REFUND_SUCCESS, 关闭退款 = REFUND_CANCEL,
-        全部 = -2, 无退款 = NO_RREFUND, 退款中 = WAIT_SELLER_AGREE, 部分退款 = 6, 已退款 = REFUND_SUCCESS, 关闭 = REFUND_CANCEL, 退款失败 = SELLER_DONT_AGREE
+        全部 = -2, 无退款 = NO_RREFUND, 退款中 = WAIT_SELLER_AGREE, 部分退款 = 6, 已退款 = REFUND_SUCCESS, 关闭 = REFUND_CANCEL, 退款失败 = SELLER_DONT_AGREE,
+        // the names this tool's order list gives them
+        RefundAll = 全部, WaitBuyerApply = WAIT_SELLER_AGREE, WaitBuyerShipped = SELLER_AGREE, WaitBuyerConfirm = WAIT_SELLER_REVEIVE_PRODUCT, WaitSellerConfirm = SELLER_DONT_AGREE, RefundSuccess = REFUND_SUCCESS
     }
 }

@@ -38,6 +38,8 @@ namespace jalrero.WeldeNo.DbEntity.Enum
         Purple = 5,
         全部 = None, 灰色 = Gray, 红色 = Red, 黄色 = Yellow, 绿色 = Green, 蓝色 = Blue, 紫色 = Purple,
         // the names this tool's order list gives the flags (in the order of its flag images 备注_0..备注_5)
-        All = None, First = Gray, Second = Red, Third = Yellow, Fourth = Green, Fifth = Blue, Sixth = Purple
+        All = None, First = Gray, Second = Red, Third = Yellow, Fourth = Green, Fifth = Blue, Sixth = Purple,
+        // the names this tool's order list gives them
+        RemarkGray = Gray, RemarkRed = Red, RemarkYellow = Yellow, RemarkGreen = Green, RemarkBlue = Blue, RemarkPurple = Purple
     }
 }

@@ -1,0 +1,26 @@
+// OrderMissedViewEntity (this tool's copy after the purchase order tool's, projects/jalrero.CaiGouDan): copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderMissedViewEntity.cs (the same class of another order tool) and fitted to this tool.
+namespace jalrero.WeldeNo.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Print time and print index are kept as strings.
+    /// </summary>
+    public class OrderMissedViewEntity
+    {
+        /// <summary>
+        /// 打印时间
+        /// </summary>
+        public string printTime
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 打印索引号
+        /// </summary>
+        public string printIndex
+        {
+            get;
+            set;
+        }
+    }
+}
