@@ -83,13 +83,35 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// The order codes of the list of one state (所有订单 -1, 待打印(快递单) 0, 已打印(快递单) 1 ... 已作废订单 4) of the tool's own orders.
+        /// The order list's 仅显示数量大于1的订单 / 仅显示数量等于1订单 (the unite box's values 2 and 3, OrderListUnite Good/Bad) keep the orders of
+        /// more than one piece, or of one piece, to themselves.
         /// </summary>
-        private static IList<string> Listed(IOrderListService list, int orderState)
+        [Fact]
+        public void TheListKeepsOrdersByTheirPieceCountWhenAsked()
+        {
+            StartShellWithTool();
+            string two = EnterOrder("赵六", "勺子", 2);
+            string one = EnterOrder("钱七", "筷子", 1);
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+
+            IList<string> many = Listed(list, -1, 2);
+            IList<string> single = Listed(list, -1, 3);
+
+            Assert.Contains(two, many);
+            Assert.DoesNotContain(one, many);
+            Assert.Contains(one, single);
+            Assert.DoesNotContain(two, single);
+        }
+
+        /// <summary>
+        /// The order codes of the list of one state (所有订单 -1, 待打印(快递单) 0, 已打印(快递单) 1 ... 已作废订单 4) of the tool's own orders, with
+        /// the unite box's choice (0: all).
+        /// </summary>
+        private static IList<string> Listed(IOrderListService list, int orderState, int unite = 0)
         {
             OrderListSearchConditionEntity condition = new OrderListSearchConditionEntity
             {
-                shopId = 0, orderState = orderState, printType = (int)QueryTimeMode.AllTime, unite = 0, combinationSort = "0", sortingStyle = 0, pageNum = 1
+                shopId = 0, orderState = orderState, printType = (int)QueryTimeMode.AllTime, unite = unite, combinationSort = "0", sortingStyle = 0, pageNum = 1
             };
             return list.GetOrderListColumnAndData(condition).billOrderList.Select(o => o.Ordercode).ToList();
         }
@@ -101,7 +123,7 @@ namespace jalrero.WeldeNo.Tests
         {
             Bill_order order = new Bill_order
             {
-                Ordercode = CommonHelper.GetNewOrderCode(new Random().Next(1000)), Receivername = receiver, Receivermobile = "13800000001",
+                Ordercode = CommonHelper.GetNewOrderCode(new Random().Next(1000)), Receivername = receiver, Receivermobile = "13800000001", Nums = nums,
                 Receiverdistrict = "浙江省 杭州市 西湖区", Receiverstreetaddress = "文三路1号", Tradetime = DateTime.Now, Isdelete = 0,
                 Isdeliveryprinted = 0, Islogisticsprinted = 0
             };
