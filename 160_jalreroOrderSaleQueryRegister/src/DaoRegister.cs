@@ -44,7 +44,7 @@ namespace jalrero.OrderSaleQuery.Register
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
 
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
 
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
 
@@ -60,7 +60,7 @@ namespace jalrero.OrderSaleQuery.Register
             //[not built] builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
             // Each interface has exactly one implementation here. Registering a second class for
             // the same interface would make Autofac's default resolution return the later one.
-            //[not built] builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
+            builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
         }
     }
 }

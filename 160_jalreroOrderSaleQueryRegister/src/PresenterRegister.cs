@@ -21,7 +21,7 @@ namespace jalrero.OrderSaleQuery.Register
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
             //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
-            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
@@ -30,13 +30,13 @@ namespace jalrero.OrderSaleQuery.Register
             //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
-            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 
-            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
-            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
             //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
@@ -48,7 +48,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
 
-            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
 
             // Ship templates and logistic numbers share this one presenter. It has no service of
             // the same name, so its service interfaces are whatever its constructor asks for.
@@ -58,16 +58,16 @@ namespace jalrero.OrderSaleQuery.Register
 
             //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
 
-            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
             //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             // This is the single presenter for order printing. The separate delivery and logistics
             // print services are chosen inside the services, not by registering more presenters.
             //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
-            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             //[not built] builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
-            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }
 }

@@ -33,7 +33,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<ExportOrderService>().As<IExportOrderService>();
 
-            //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
 
@@ -53,7 +53,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<UserConfigService>().As<IUserConfigService>();
 
-            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
 
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 
