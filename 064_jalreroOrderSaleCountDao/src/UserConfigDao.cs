@@ -1,6 +1,6 @@
 using Renrafen.ToolBox.Common.CommonImpl;
 using jalrero.OrderSaleCount.IDao;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 namespace jalrero.OrderSaleCount.Dao
 {
     public class UserConfigDao : CommonBaseDao, IUserConfigDao

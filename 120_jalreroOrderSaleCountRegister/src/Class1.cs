@@ -37,7 +37,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改卖家留言
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchEditSellerNotePresenter>().As<IPresenter.IBatchEditSellerNotePresenter>();
+            builder.Register<Presenter.BatchEditSellerNotePresenter>().As<IPresenter.IBatchEditSellerNotePresenter>();
 
             /// <summary>
             /// 订单管理列表
@@ -47,27 +47,27 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改备忘
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchEditSalerInfoPresenter>().As<IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<Presenter.BatchEditSalerInfoPresenter>().As<IPresenter.IBatchEditSalerInfoPresenter>();
 
             /// <summary>
             /// 快递单管理
             /// </summary>
-            //[not built] builder.Register<Presenter.ManageDeleveryPresenter>().As<IPresenter.IManageDeleveryPresenter>();
+            builder.Register<Presenter.ManageDeleveryPresenter>().As<IPresenter.IManageDeleveryPresenter>();
 
             /// <summary>
             /// 管理简称
             /// </summary>
-            //[not built] builder.Register<Presenter.ManageShortTitlePresenter>().As<IPresenter.IManageShortTitlePresenter>();
+            builder.Register<Presenter.ManageShortTitlePresenter>().As<IPresenter.IManageShortTitlePresenter>();
 
             /// <summary>
             /// 列显示
             /// </summary>
-            //[not built] builder.Register<Presenter.ColumnShowsSetPresenter>().As<IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<Presenter.ColumnShowsSetPresenter>().As<IPresenter.IColumnShowsSetPresenter>();
 
             /// <summary>
             /// 批量删除订单
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchDeleteOrderPresenter>().As<IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<Presenter.BatchDeleteOrderPresenter>().As<IPresenter.IBatchDeleteOrderPresenter>();
 
             /// <summary>
             /// 导出订单
@@ -77,12 +77,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单留言
             /// </summary>
-            //[not built] builder.Register<Presenter.BuyerMessagePresenter>().As<IPresenter.IBuyerMessagePresenter>();
+            builder.Register<Presenter.BuyerMessagePresenter>().As<IPresenter.IBuyerMessagePresenter>();
 
             /// <summary>
             /// 批量物流公司
             /// </summary>
-            //[not built] builder.Register<Presenter.ChooseDiffPeoplePresenter>().As<IPresenter.IChooseDiffPeoplePresenter>();
+            builder.Register<Presenter.ChooseDiffPeoplePresenter>().As<IPresenter.IChooseDiffPeoplePresenter>();
 
             /// <summary>
             /// 货运单打印
@@ -122,7 +122,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改卖家
             /// </summary>
-            //[not built] builder.Register<Presenter.ChooseSalerPresenter>().As<IPresenter.IChooseSalerPresenter>();
+            builder.Register<Presenter.ChooseSalerPresenter>().As<IPresenter.IChooseSalerPresenter>();
 
             /// <summary>
             /// 发货单打印设置打印份数
@@ -142,7 +142,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 新增打单默认发件人
             /// </summary>
-            //[not built] builder.Register<Presenter.AddDzmdInfoPresenter>().As<IPresenter.IAddDzmdInfoPresenter>();
+            builder.Register<Presenter.AddDzmdInfoPresenter>().As<IPresenter.IAddDzmdInfoPresenter>();
 
             /// <summary>
             /// 订单录入
@@ -185,7 +185,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量删除订单
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchDeleteOrderListPresenter>().As<IPresenter.IBatchDeleteOrderListPresenter>();
+            builder.Register<Presenter.BatchDeleteOrderListPresenter>().As<IPresenter.IBatchDeleteOrderListPresenter>();
         }
     }
 
@@ -204,17 +204,17 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            //[not built] builder.Register<Dao.BatchEditPrintInfoDao>().As<IDao.IBatchEditPrintInfoDao>();
+            builder.Register<Dao.BatchEditPrintInfoDao>().As<IDao.IBatchEditPrintInfoDao>();
 
             /// <summary>
             /// 批量修改卖家留言
             /// </summary>
-            //[not built] builder.Register<Dao.BatchEditSellerNoteDao>().As<IDao.IBatchEditSellerNoteDao>();
+            builder.Register<Dao.BatchEditSellerNoteDao>().As<IDao.IBatchEditSellerNoteDao>();
 
             /// <summary>
             /// 批量修改备忘
             /// </summary>
-            //[not built] builder.Register<Dao.BatchEditSalerInfoDao>().As<IDao.IBatchEditSalerInfoDao>();
+            builder.Register<Dao.BatchEditSalerInfoDao>().As<IDao.IBatchEditSalerInfoDao>();
 
             /// <summary>
             /// 订单管理列表
@@ -224,12 +224,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单管理
             /// </summary>
-            //[not built] builder.Register<Dao.ManageDeleveryDao>().As<IDao.IManageDeleveryDao>();
+            builder.Register<Dao.ManageDeleveryDao>().As<IDao.IManageDeleveryDao>();
 
             /// <summary>
             /// 管理简称
             /// </summary>
-            //[not built] builder.Register<Dao.ManageShortTitleDao>().As<IDao.IManageShortTitleDao>();
+            builder.Register<Dao.ManageShortTitleDao>().As<IDao.IManageShortTitleDao>();
 
             /// <summary>
             /// 列显示设置
@@ -269,7 +269,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 用户配置
             /// </summary>
-            //[not built] builder.Register<Dao.UserConfigDao>().As<IDao.IUserConfigDao>();
+            builder.Register<Dao.UserConfigDao>().As<IDao.IUserConfigDao>();
 
             /// <summary>
             /// 模板库
@@ -289,12 +289,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择物流公司
             /// </summary>
-            //[not built] builder.Register<Dao.ChooseDiffPeopleDao>().As<IDao.IChooseDiffPeopleDao>();
+            builder.Register<Dao.ChooseDiffPeopleDao>().As<IDao.IChooseDiffPeopleDao>();
 
             /// <summary>
             /// 货运单打印
             /// </summary>
-            //[not built] builder.Register<Dao.BillOfLoadingDao>().As<IDao.IBillOfLoadingDao>();
+            builder.Register<Dao.BillOfLoadingDao>().As<IDao.IBillOfLoadingDao>();
 
             /// <summary>
             /// 按店铺抓取单号
@@ -361,17 +361,17 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            //[not built] builder.Register<Service.BatchEditPrintInfoService>().As<IService.IBatchEditPrintInfoService>();
+            builder.Register<Service.BatchEditPrintInfoService>().As<IService.IBatchEditPrintInfoService>();
 
             /// <summary>
             /// 批量修改卖家留言
             /// </summary>
-            //[not built] builder.Register<Service.BatchEditSellerNoteService>().As<IService.IBatchEditSellerNoteService>();
+            builder.Register<Service.BatchEditSellerNoteService>().As<IService.IBatchEditSellerNoteService>();
 
             /// <summary>
             /// 批量修改备忘
             /// </summary>
-            //[not built] builder.Register<Service.BatchEditSalerInfoService>().As<IService.IBatchEditSalerInfoService>();
+            builder.Register<Service.BatchEditSalerInfoService>().As<IService.IBatchEditSalerInfoService>();
 
             /// <summary>
             /// 订单管理列表
@@ -381,12 +381,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单管理
             /// </summary>
-            //[not built] builder.Register<Service.ManageDeleveryService>().As<IService.IManageDeleveryService>();
+            builder.Register<Service.ManageDeleveryService>().As<IService.IManageDeleveryService>();
 
             /// <summary>
             /// 管理简称
             /// </summary>
-            //[not built] builder.Register<Service.ManageShortTitleService>().As<IService.IManageShortTitleService>();
+            builder.Register<Service.ManageShortTitleService>().As<IService.IManageShortTitleService>();
 
             /// <summary>
             /// 列显示设置
@@ -411,12 +411,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量物流公司
             /// </summary>
-            //[not built] builder.Register<Service.ChooseDiffPeopleService>().As<IService.IChooseDiffPeopleService>();
+            builder.Register<Service.ChooseDiffPeopleService>().As<IService.IChooseDiffPeopleService>();
 
             /// <summary>
             /// 货运单打印
             /// </summary>
-            //[not built] builder.Register<Service.BillOfLoadingService>().As<IService.IBillOfLoadingService>();
+            builder.Register<Service.BillOfLoadingService>().As<IService.IBillOfLoadingService>();
 
             /// <summary>
             /// 批量发商品
@@ -446,7 +446,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 用户配置
             /// </summary>
-            //[not built] builder.Register<Service.UserConfigService>().As<IService.IUserConfigService>();
+            builder.Register<Service.UserConfigService>().As<IService.IUserConfigService>();
 
             /// <summary>
             /// 批量选择打印机和模板

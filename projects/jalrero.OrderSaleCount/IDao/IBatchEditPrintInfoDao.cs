@@ -1,4 +1,4 @@
-// IBatchEditPrintInfoDao: the interface of the order query tool's BatchEditPrintInfoDao (no part holds it), written from its implementer's public members.
+// IBatchEditPrintInfoDao: the interface of this tool's BatchEditPrintInfoDao (no part holds it), written from its implementer's public members (part 064-066).
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
 using Open.Paipai.Trade;
@@ -23,7 +23,5 @@ namespace jalrero.OrderSaleCount.IDao
         IList<Bill_orderProduct> GetBillOrderProduct(string orderCode);
         IList<Sys_shipTemplate> GetSysShipTemplatesList();
         void UpdateBill(IList<Bill_order> billOrders);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode);
-        IList<Bill_orderProduct> GetBillOrderProduct(int sysId, int orderId);
     }
 }

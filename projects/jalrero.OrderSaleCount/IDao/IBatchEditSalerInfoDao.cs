@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoDao: the interface of the order query tool's BatchEditSalerInfoDao (no part holds it), written from its implementer's public members.
+// IBatchEditSalerInfoDao: the interface of this tool's BatchEditSalerInfoDao (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -14,7 +14,5 @@ namespace jalrero.OrderSaleCount.IDao
         IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
         IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
         Bill_deliveryAddress GetBillDeliveryAddress(int addressId);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCodeId);
-        IList<Bill_orderProduct> GetBillOrderProduct(int sysId, int orderId);
     }
 }

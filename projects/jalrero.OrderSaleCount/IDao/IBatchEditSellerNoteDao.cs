@@ -1,4 +1,4 @@
-// IBatchEditSellerNoteDao: the interface of the order query tool's BatchEditSellerNoteDao (no part holds it), written from its implementer's public members.
+// IBatchEditSellerNoteDao: the interface of this tool's BatchEditSellerNoteDao (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -14,8 +14,5 @@ namespace jalrero.OrderSaleCount.IDao
         IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
         IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
         void Update(Bill_order billOrder);
-        void UpdateNew(Bill_order billOrder);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode);
-        IList<Bill_orderProduct> GetBillOrderProduct(int sysId, int orderId);
     }
 }

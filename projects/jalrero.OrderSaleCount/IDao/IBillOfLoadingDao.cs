@@ -1,4 +1,4 @@
-// IBillOfLoadingDao: the interface of the order query tool's BillOfLoadingDao (no part holds it), written from its implementer's public members.
+// IBillOfLoadingDao: the interface of this tool's BillOfLoadingDao (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -11,6 +11,5 @@ namespace jalrero.OrderSaleCount.IDao
     public interface IBillOfLoadingDao
     {
         IList<Bill_orderProduct> GetBillProdect(string orderIds);
-        IList<Bill_orderProduct> GetBillProdect(int sysId, string orderIds);
     }
 }

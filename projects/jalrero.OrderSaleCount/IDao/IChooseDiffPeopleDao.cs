@@ -1,4 +1,4 @@
-// IChooseDiffPeopleDao: the interface of the order query tool's ChooseDiffPeopleDao (no part holds it), written from its implementer's public members.
+// IChooseDiffPeopleDao: the interface of this tool's ChooseDiffPeopleDao (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using System.Data;
@@ -15,6 +15,5 @@ namespace jalrero.OrderSaleCount.IDao
         DataTable GetPeopleByShopId();
         DataTable GetShopDefaultByShopId(int shopId);
         void UpdateShopDefault(Sys_ShopDefault shopDefault);
-        void UpdateShopDefault(int sysId, Sys_ShopDefault shopDefault);
     }
 }

@@ -1,4 +1,4 @@
-// IManageDeleveryDao: the interface of the order query tool's ManageDeleveryDao (no part holds it), written from its implementer's public members.
+// IManageDeleveryDao: the interface of this tool's ManageDeleveryDao (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
@@ -13,11 +13,10 @@ namespace jalrero.OrderSaleCount.IDao
 {
     public interface IManageDeleveryDao
     {
-        IList<Bill_deliveryAddress> GetBillDeliveryAddressesList(int sysId);
+        IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
         void Delete(int id);
         void SetDefult(int id);
-        Bill_deliveryAddress GetBillDeliveryAddress(int id, int sysId);
+        Bill_deliveryAddress GetBillDeliveryAddress(int id);
         void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
-        Bill_deliveryAddress GetDeliveryInfoByShopId(int shopId, int sysId);
     }
 }

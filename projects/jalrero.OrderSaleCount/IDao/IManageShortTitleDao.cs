@@ -1,4 +1,4 @@
-// IManageShortTitleDao: the interface of the order query tool's ManageShortTitleDao (no part holds it), written from its implementer's public members.
+// IManageShortTitleDao: the interface of this tool's ManageShortTitleDao (no part holds it), written from its implementer's public members (part 064-066).
 using Jalrero.OrderCommon.Common.DbEntity;
 using Open.Paipai.Util;
 using Renrafen.CommonUtil;
@@ -20,7 +20,7 @@ namespace jalrero.OrderSaleCount.IDao
         IList<Bill_orderProduct> GetBillOrderProducts(int id, string code);
         void DeleteOrder(int id);
         void Update(Bill_orderProduct product, bool isDel);
-        void Update(Bill_orderProduct product);
+        void Update(Dictionary<string, Bill_itemShortName> dicProductCode, Dictionary<string, string> dicProductName);
         IList<Bill_order> GetOrder();
     }
 }

@@ -1,4 +1,4 @@
-// IBatchEditSellerNotePresenter: the interface of the order query tool's BatchEditSellerNotePresenter (no part holds it), written from its implementer's public members.
+// IBatchEditSellerNotePresenter: the interface of this tool's BatchEditSellerNotePresenter (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
@@ -17,7 +17,6 @@ namespace jalrero.OrderSaleCount.IPresenter
     public interface IBatchEditSellerNotePresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
-        DialogResult Start(Dictionary<int, List<int>> orderCodeDic, out IList<Bill_order> billOrders);
         void OnUpdateRemark(IList<Bill_order> billOrders);
         void Stop();
         Sys_shop GetSysShop(int shopId);

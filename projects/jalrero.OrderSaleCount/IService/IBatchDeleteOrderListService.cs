@@ -14,6 +14,8 @@ namespace jalrero.OrderSaleCount.IService
 {
     public interface IBatchDeleteOrderListService
     {
+        event ProgressDeleteChanged CheckProgressChanged;
+        event DeleteFinished UpdateFinished;
         void DeleteOrderList(string time, int shopid, int count);
         void Stop();
         int GetOrderListCount(string time, int shopid);

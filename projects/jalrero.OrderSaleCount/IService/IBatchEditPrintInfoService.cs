@@ -1,4 +1,4 @@
-// IBatchEditPrintInfoService: the interface of the order query tool's BatchEditPrintInfoService (no part holds it), written from its implementer's public members.
+// IBatchEditPrintInfoService: the interface of this tool's BatchEditPrintInfoService (no part holds it), written from its implementer's public members (part 064-066).
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
@@ -14,7 +14,6 @@ namespace jalrero.OrderSaleCount.IService
     {
         IList<Bill_orderProduct> GetOrderProductList(int orderId);
         IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode, out Dictionary<int, string> dicInfo);
         IList<Sys_shipTemplate> GetSysShipTemplatesList();
         void UpdateBill(IList<Bill_order> billOrders);
     }

@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoService: the interface of the order query tool's BatchEditSalerInfoService (no part holds it), written from its implementer's public members.
+// IBatchEditSalerInfoService: the interface of this tool's BatchEditSalerInfoService (no part holds it), written from its implementer's public members (part 064-066).
 using Jalrero.OrderCommon.LogisticsTmp;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
@@ -18,6 +18,5 @@ namespace jalrero.OrderSaleCount.IService
     public interface IBatchEditSalerInfoService
     {
         IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo, out Dictionary<int, Bill_deliveryAddress> billDeliveryAddresses);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode, out Dictionary<int, string> dicInfo, out Dictionary<int, Bill_deliveryAddress> billDeliveryAddresses);
     }
 }

@@ -1,4 +1,4 @@
-// IBatchEditSellerNoteService: the interface of the order query tool's BatchEditSellerNoteService (no part holds it), written from its implementer's public members.
+// IBatchEditSellerNoteService: the interface of this tool's BatchEditSellerNoteService (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -16,12 +16,10 @@ namespace jalrero.OrderSaleCount.IService
     {
         IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo);
         IList<Bill_order> GetBillOrders(IList<int> orderCode);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode, out Dictionary<int, string> dicInfo);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode);
         void Update(IList<Bill_order> billOrdersList);
         void Stop();
         bool UploadRemark(Bill_order billOrder);
         event CheckProgressChanged CheckProgressChanged;
-        event UpdateFinished UpdateFinished;
+        event UpdateDataFinished UpdateFinished;
     }
 }

@@ -1,4 +1,4 @@
-// IChooseDiffPeopleService: the interface of the order query tool's ChooseDiffPeopleService (no part holds it), written from its implementer's public members.
+// IChooseDiffPeopleService: the interface of this tool's ChooseDiffPeopleService (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.ToolBox.Common;
 using System.Data;
 using jalrero.OrderSaleCount.DbEntity;
@@ -12,7 +12,6 @@ namespace jalrero.OrderSaleCount.IService
         Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
         DataTable GetPeopleByShopId();
         void UpdateShopDefault(Sys_ShopDefault shopDefault);
-        void UpdateShopDefault(int sysId, Sys_ShopDefault shopDefault);
         DataTable GetShopDefaultByShopId(int shopId);
     }
 }

@@ -1,4 +1,4 @@
-// IManageShortTitleService: the interface of the order query tool's ManageShortTitleService (no part holds it), written from its implementer's public members.
+// IManageShortTitleService: the interface of this tool's ManageShortTitleService (no part holds it), written from its implementer's public members (part 064-066).
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ namespace jalrero.OrderSaleCount.IService
     {
         IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop);
         void DeleteOrder(int id);
-        void Update(Bill_orderProduct product);
         void Update(Bill_orderProduct product, bool isDel);
+        void Update(Dictionary<string, Bill_itemShortName> dicProductCode, Dictionary<string, string> dicProdcuctName);
     }
 }
