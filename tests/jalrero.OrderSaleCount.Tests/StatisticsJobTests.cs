@@ -166,5 +166,56 @@ namespace jalrero.OrderSaleCount.Tests
             DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(4, areas);
             Assert.Equal(2, table.Rows.Count);
         }
+
+        private Session OwnDbWith(params string[][] orders)
+        {
+            Session own = new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+            foreach (string[] o in orders)
+            {
+                own.ExecuteNonQuery("insert into bill_order (shopid, ordercode, tradetime, isdelete) values ({0}, {1}, {2}, 0)", o[0], o[1], o[2]);
+                own.ExecuteNonQuery("insert into bill_orderProduct (bill_order_id, ordercode, productname, outercode, nums) values ({0}, {1}, {2}, {3}, 1)",
+                    own.ExecuteScalarToInt("select max(id) from bill_order"), o[1], o[3], o[4]);
+            }
+            return own;
+        }
+
+        /// <summary>
+        /// 数据更新 → 删除历史数据: the shop's orders made before the deadline go, with their items, on the service's worker, which
+        /// reports the end; later orders and other shops' stay.
+        /// </summary>
+        [Fact]
+        public void DeleteHistoryRemovesTheShopsOrdersBeforeTheDeadlineWithTheirItems()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-06-01 09:00:00", "杯子", "A" }, new[] { "7", "T2", "2026-12-10 09:00:00", "碗", "B" },
+                                    new[] { "8", "T3", "2026-06-01 09:00:00", "盘子", "C" });
+            IBatchDeleteOrderListService service = ObjectGetter.GetService<IBatchDeleteOrderListService>();
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            service.UpdateFinished += delegate { finished.Set(); };
+
+            int count = service.GetOrderListCount("2026-09-01 00:00:00", 7);
+            Assert.Equal(1, count);
+            service.DeleteOrderList("2026-09-01 00:00:00", 7, count);
+            Assert.True(finished.WaitOne(20000));
+
+            Assert.Equal(new[] { "T2", "T3" }, own.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+            Assert.Equal(new[] { "T2", "T3" }, own.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Ordercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+        }
+
+        /// <summary>
+        /// 设置 → 关联商品: giving an item the code of another relates them: the order items under the old code take the new one and the
+        /// name is kept under the new code.
+        /// </summary>
+        [Fact]
+        public void RelatingItemsGivesTheItemsOfTheOldCodeTheNewCode()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" }, new[] { "7", "T2", "2026-12-10 09:00:00", "大杯子", "SKU-2" });
+
+            ObjectGetter.GetService<IManageShortTitleService>().Update(
+                new Dictionary<string, Bill_itemShortName> { { "SKU-2", new Bill_itemShortName { Code = "SKU-1", Itemname = "大杯子" } } }, new Dictionary<string, string>());
+
+            Assert.Equal(new[] { "大杯子:SKU-1", "杯子:SKU-1" },
+                own.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Productname + ":" + p.Outercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+            Assert.Equal("大杯子:SKU-1", own.GetEntityListByWhere<Bill_itemShortName>("1=1").Select(n => n.Itemname + ":" + n.Code).Single());
+        }
     }
 }

@@ -211,5 +211,36 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal(new[] { "T1002" }, find("", "", "0002", ""));
             Assert.Empty(find("", "T1001", "", "小红"));
         }
+
+        /// <summary>
+        /// 批量修改 → 卖家备注: the chosen orders are read from their platform's database and the note and flag written back there by
+        /// the service's workers, which report the end.
+        /// </summary>
+        [Fact]
+        public void SellerNoteIsWrittenToTheOrdersOfTheirPlatformsDatabase()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int first = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int second = AddOrder(taobao, 8, "T2001", "小红", "李红", "13900000002", "盘子");
+            AddOrder(taobao, 7, "T1002", "小刚", "赵刚", "13700000003", "碗");
+            typeof(ToolServer).GetField("_invokeLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Windows.Forms.Label());
+
+            IBatchEditSellerNoteService service = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            Dictionary<int, string> products;
+            IList<Bill_order> orders = service.GetBillOrders(1, new List<int> { first, second }, out products);
+            Assert.Equal(new[] { "T1001", "T2001" }, orders.Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            foreach (Bill_order order in orders)
+            {
+                order.Orderremark = "先打电话";
+                order.Orderremarkflag = 1;
+            }
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            service.UpdateFinished += delegate { finished.Set(); };
+            service.Update(orders);
+            Assert.True(finished.WaitOne(20000));
+
+            Assert.Equal(new[] { "T1001:1:先打电话", "T1002:0:", "T2001:1:先打电话" },
+                taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.Orderremarkflag + ":" + o.Orderremark).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+        }
     }
 }
