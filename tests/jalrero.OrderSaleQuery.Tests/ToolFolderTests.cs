@@ -42,40 +42,16 @@ namespace jalrero.OrderSaleQuery.Tests
     public class ToolFolderTests
     {
         /// <summary>
-        /// Runs in a fresh domain based on the test folder, the way the program runs from its own
-        /// folder, so the loaded tool and container are not left behind.
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
         public void OrderQueryFolderIsLoadedWithItsModulesAndItsRegisteredClassesResolve()
         {
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
-            try
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
-                domain.DoCallBack(LoadToolAndResolveItsPresenters);
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
             }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void LoadToolAndResolveItsPresenters()
-        {
-            try
-            {
-                LoadTool();
-            }
-            catch (Exception e)
-            {
-                // xunit's assertion exceptions do not cross the domain boundary.
-                throw new InvalidOperationException(e.ToString());
-            }
-        }
-
-        private static void LoadTool()
-        {
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
