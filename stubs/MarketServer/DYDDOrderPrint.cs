@@ -1,5 +1,5 @@
 // Stand-in for the Douyin open platform's factory (distribution) order calls that the Douyin factory order tool (DYDDORDER) downloads through
-// the JALDATRO client (iop.orderList, iop.orderInfo); added to the Douyin platform's handlers, answering in its shape.
+// the JALDATRO client (iop.orderList, iop.orderInfo) and ships through (iop.waybillReturn, iop.waybillUpdate); added to the Douyin platform's handlers, answering in its shape.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -11,6 +11,8 @@ namespace MarketServer
     /// "distr_order_id","user_id","user_name","distr_time","update_time" (unix seconds),"distr_status","product_name","product_count",
     /// "product_id","product_price","sku_spec","out_sku_id","province","city","district","street",...].
     /// iop.orderList takes start_update_time/end_update_time, distr_status, page (from 0) and size; iop.orderInfo takes distr_order_id.
+    /// iop.waybillReturn (an order of distr_status 1) and iop.waybillUpdate (1 or 2; its delivery_id, where given, must be the order's) keep
+    /// track_no and company_code, set distr_status 2 (shipped) and answer the order's delivery_id.
     /// </summary>
     public static class DYDDOrderPrint
     {
@@ -20,6 +22,8 @@ namespace MarketServer
         {
             douyin.Handlers["iop.orderList"] = call => OrderList(data, call);
             douyin.Handlers["iop.orderInfo"] = call => OrderInfo(data, call);
+            douyin.Handlers["iop.waybillReturn"] = call => Waybill(data, call, true);
+            douyin.Handlers["iop.waybillUpdate"] = call => Waybill(data, call, false);
         }
 
         private static JObject Params(MarketCall call)
@@ -61,7 +65,7 @@ namespace MarketServer
                     && (start <= 0 || Updated(o) >= start) && (end <= 0 || Updated(o) <= end)
                     && (string.IsNullOrEmpty(status) || status == (string)o["distr_status"]))
                 .OrderByDescending(Updated).ToList();
-            return Success(new JObject { ["total"] = orders.Count, ["orderList"] = new JArray(orders.Skip(page * size).Take(size)) });
+            return Success(new JObject { ["total"] = orders.Count, ["order_list"] = new JArray(orders.Skip(page * size).Take(size)) });
         }
 
         private static long Updated(JObject order)
@@ -80,6 +84,41 @@ namespace MarketServer
                 throw new MarketError("40004", "订单不存在");
             }
             return Success(order);
+        }
+
+        private static string Waybill(DataStore data, MarketCall call, bool isReturn)
+        {
+            string shopId = ShopId(data, call);
+            JObject p = Params(call);
+            JArray orders = data.Load<JArray>(P, "distr_orders");
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["shop_id"] == shopId && (string)o["distr_order_id"] == (string)p["distr_order_id"]);
+            if (order == null)
+            {
+                throw new MarketError("40004", "订单不存在");
+            }
+            string status = (string)order["distr_status"];
+            if (status != "1" && (isReturn || status != "2"))
+            {
+                throw new MarketError("40010", "订单状态不允许回传物流单号");
+            }
+            string deliveryId = (string)p["delivery_id"];
+            if (!isReturn && !string.IsNullOrEmpty(deliveryId) && !string.IsNullOrEmpty((string)order["delivery_id"]) && deliveryId != (string)order["delivery_id"])
+            {
+                throw new MarketError("40011", "delivery_id 与订单不符");
+            }
+            if (string.IsNullOrEmpty((string)p["track_no"]) || string.IsNullOrEmpty((string)p["company_code"]))
+            {
+                throw new MarketError("40001", "track_no 与 company_code 不能为空");
+            }
+            if (string.IsNullOrEmpty((string)order["delivery_id"]))
+            {
+                order["delivery_id"] = "DL" + (string)order["distr_order_id"];
+            }
+            order["track_no"] = (string)p["track_no"];
+            order["company_code"] = (string)p["company_code"];
+            order["distr_status"] = 2;
+            data.Save(P, "distr_orders", orders);
+            return Success(new JObject { ["return_result"] = true, ["delivery_id"] = order["delivery_id"] });
         }
     }
 }

@@ -27,6 +27,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<EncryptAndDecryptDataDao>().As<IDecryptAndEncryptMsgDao>();
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
         }
     }
 }

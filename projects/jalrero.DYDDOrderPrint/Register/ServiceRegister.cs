@@ -24,6 +24,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
         }
     }
 }

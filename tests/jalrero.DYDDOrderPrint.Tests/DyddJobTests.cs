@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using jalrero.DYDDOrderPrint.DbEntity;
+using jalrero.DYDDOrderPrint.DbEntity.ViewEntity;
+using jalrero.DYDDOrderPrint.IService;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Xunit;
+
+// The tool's CommonData, the shell's settings and container are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace jalrero.DYDDOrderPrint.Tests
+{
+    public class DyddJobTests
+    {
+        private const string Shops = "[{\"shop_id\":\"9001\",\"shop_name\":\"厂家一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]";
+
+        private static string Order(string id, int status, long updated)
+        {
+            return "{\"shop_id\":\"9001\",\"distr_order_id\":\"" + id + "\",\"user_id\":7001,\"user_name\":\"抖店甲\",\"distr_time\":" + (updated - 100) + ",\"update_time\":" + updated
+                + ",\"distr_status\":" + status + ",\"product_name\":\"保温杯\",\"product_count\":2,\"product_id\":\"77\",\"product_price\":1990,\"sku_spec\":\"白色\",\"out_sku_id\":\"BWB-1\","
+                + "\"receiver_id\":\"R1\",\"province\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"street\":\"文三路\"}";
+        }
+
+        private static DateTime Local(long unixSeconds)
+        {
+            return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(unixSeconds);
+        }
+
+        private static Bill_order Download(ToolSite site, string state, long start, long end)
+        {
+            DownloadMessage message = ObjectGetter.GetService<IDownloadBaseService>().GetOrderTotalResults(new OrderConditionEntity
+            {
+                ShopId = site.ShopId, State = state, StartTime = Local(start), EndTime = Local(end), CreateOrUpdate = "Update"
+            });
+            Assert.True(message.IsOk, "download: " + message.ErrorMessage);
+            return site.Db.GetEntityListByWhere<Bill_order>("1=1").SingleOrDefault();
+        }
+
+        [Fact]
+        public void DownloadBySpan_SavesTheAskedStateOfTheSpan_AndTheListCountsIt()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "," + Order("5002", 2, 1765000000) + "," + Order("5003", 1, 1700000000) + "]");
+
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+
+                Assert.Equal("5001", order.Ordercode);
+                Assert.Equal((int)OrderStateEnum.等待发货, order.State);
+                Assert.Equal("7001", order.Buyercustom1);
+                // the list's 待发货 tab (0): unprinted orders of state 1, all couriers (-1)
+                int count;
+                ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 0, printState = 0, shipCompanyId = -1 }, out count);
+                Assert.Equal(1, count);
+            }
+        }
+
+        [Fact]
+        public void SendItem_ReturnsTheWaybillToThePlatform_AndMarksTheOrderShipped()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                order.Logisticsno = "YT100200300";
+                // the courier id whose platform code (yuantong) the order module's getter gives
+                order.Logisticscompanyid = 3;
+
+                IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.SendItemFinished += delegate (List<SendItemStateEntity> list) { states = list; done.Set(); };
+                service.SendItem(new List<Bill_order> { order });
+
+                // the service reports on the UI thread: pump its messages while waiting, for at most 30 s
+                for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                }
+                Assert.True(done.WaitOne(0));
+                Assert.True(states.Single().Success, states.Single().Errors);
+                JObject shipped = JArray.Parse(market.Read("douyin", "distr_orders")).OfType<JObject>().Single();
+                Assert.Equal(2, (int)shipped["distr_status"]);
+                Assert.Equal("YT100200300", (string)shipped["track_no"]);
+                Assert.Equal("yuantong", (string)shipped["company_code"]);
+                Assert.Equal((int)OrderStateEnum.发货成功, site.Db.GetEntityByKey<Bill_order>(order.Id).State);
+            }
+        }
+    }
+}
