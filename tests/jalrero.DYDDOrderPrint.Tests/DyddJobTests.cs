@@ -55,9 +55,9 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.Equal("5001", order.Ordercode);
                 Assert.Equal((int)OrderStateEnum.等待发货, order.State);
                 Assert.Equal("7001", order.Buyercustom1);
-                // the list's 待发货 tab (0): unprinted orders of state 1, all couriers (-1)
+                // the list's 待回传订单 (1): unprinted orders of distr_status 1, all couriers (-1)
                 int count;
-                ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 0, printState = 0, shipCompanyId = -1 }, out count);
+                ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 1, printState = 0, shipCompanyId = -1 }, out count);
                 Assert.Equal(1, count);
             }
         }

@@ -293,7 +293,8 @@ namespace jalrero.DYDDOrderPrint.Dao
                     SQLStrBuilder.Append(" state = 1 and ");
                     break;
                 case 1:
-                    SQLStrBuilder.Append(" state = 0 and ");
+                    // the list's 待回传订单 (OrderListPresenter.GetOrderStates: 1 待回传, 2 已回传, 3 已取消分配) is the platform's distr_status 1
+                    SQLStrBuilder.Append(" state = 1 and ");
                     break;
                 case 2:
                     SQLStrBuilder.Append(" state = 2 and ");
