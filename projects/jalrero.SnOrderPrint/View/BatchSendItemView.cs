@@ -1,4 +1,5 @@
-// BatchSendItemView: this tool's copy of the Douyin tool's (projects/jalrero.DOUYINOrderPrint), which no Suning part holds.
+// BatchSendItemView: this tool's copy of the Douyin tool's (projects/jalrero.DOUYINOrderPrint), which no Suning part holds; the courier is
+// chosen in a box above the list for the selected rows (all rows at first): a combo box cell of the grid opens no list under Mono.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,7 +14,7 @@ namespace jalrero.SnOrderPrint.View
     public class BatchSendItemView : XtraForm
     {
         private DataGridView dgvOrders;
-        private DataGridViewComboBoxColumn colCompany;
+        private ComboBox cmbCompany;
         private Label lblInfo;
         private ProgressBar progressBar;
         private SimpleButton btnSend;
@@ -26,20 +27,23 @@ namespace jalrero.SnOrderPrint.View
             Text = "批量发货";
             ClientSize = new Size(720, 420);
             StartPosition = FormStartPosition.CenterParent;
-            dgvOrders = new DataGridView { Location = new Point(10, 35), Size = new Size(700, 300), AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false };
+            dgvOrders = new DataGridView { Location = new Point(10, 35), Size = new Size(700, 300), AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "orderCode", HeaderText = "订单编号", ReadOnly = true, Width = 140 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "receiverName", HeaderText = "收货人", ReadOnly = true, Width = 80 });
-            colCompany = new DataGridViewComboBoxColumn { Name = "company", HeaderText = "快递公司", Width = 120, DisplayMember = "Name", ValueMember = "Id" };
-            dgvOrders.Columns.Add(colCompany);
+            dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "company", HeaderText = "快递公司", ReadOnly = true, Width = 120 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "logisticsNo", HeaderText = "运单号", Width = 140 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "result", HeaderText = "发货结果", ReadOnly = true, Width = 200 });
-            lblInfo = new Label { Location = new Point(10, 10), Size = new Size(700, 20) };
+            lblInfo = new Label { Location = new Point(10, 10), Size = new Size(480, 20) };
+            cmbCompany = new ComboBox { Location = new Point(560, 7), Width = 150, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name" };
+            cmbCompany.SelectionChangeCommitted += delegate { SetCompany((Sys_shipCompany)cmbCompany.SelectedItem); };
             progressBar = new ProgressBar { Location = new Point(10, 345), Size = new Size(700, 18) };
             btnSend = new SimpleButton { Text = "发货", Location = new Point(550, 380), Size = new Size(75, 28) };
             SimpleButton btnClose = new SimpleButton { Text = "关闭", Location = new Point(635, 380), Size = new Size(75, 28) };
             btnSend.Click += delegate { Send(); };
             btnClose.Click += delegate { Close(); };
             Controls.Add(lblInfo);
+            Controls.Add(new Label { Text = "快递公司：", Location = new Point(490, 10), Size = new Size(70, 20) });
+            Controls.Add(cmbCompany);
             Controls.Add(dgvOrders);
             Controls.Add(progressBar);
             Controls.Add(btnSend);
@@ -53,7 +57,9 @@ namespace jalrero.SnOrderPrint.View
         public void BindView(int cannotSendCount, IList<Bill_order> orderList, IList<Sys_shipCompany> companies)
         {
             _orders = orderList;
-            colCompany.DataSource = new List<Sys_shipCompany>(companies ?? new List<Sys_shipCompany>());
+            List<Sys_shipCompany> companyList = new List<Sys_shipCompany>(companies ?? new List<Sys_shipCompany>());
+            cmbCompany.DataSource = companyList;
+            cmbCompany.SelectedIndex = -1;
             dgvOrders.Rows.Clear();
             foreach (Bill_order order in orderList)
             {
@@ -62,12 +68,11 @@ namespace jalrero.SnOrderPrint.View
                 row.Tag = order;
                 row.Cells["orderCode"].Value = order.Ordercode;
                 row.Cells["receiverName"].Value = order.Receivername;
-                if (order.Logisticscompanyid > 0 && ((List<Sys_shipCompany>)colCompany.DataSource).Exists(c => c.Id == order.Logisticscompanyid))
-                {
-                    row.Cells["company"].Value = order.Logisticscompanyid;
-                }
+                SetCompany(row, companyList.Find(c => c.Id == order.Logisticscompanyid));
                 row.Cells["logisticsNo"].Value = order.Logisticsno;
             }
+            // a courier chosen first goes to every order; click a row (Ctrl/Shift for more) to choose for it alone
+            dgvOrders.SelectAll();
             lblInfo.Text = "共" + orderList.Count + "个订单可以发货" + (cannotSendCount > 0 ? "，" + cannotSendCount + "个选中的订单不能发货" : "");
             progressBar.Value = 0;
             btnSend.Enabled = true;
@@ -80,7 +85,7 @@ namespace jalrero.SnOrderPrint.View
             foreach (DataGridViewRow row in dgvOrders.Rows)
             {
                 Bill_order order = (Bill_order)row.Tag;
-                Sys_shipCompany company = ((List<Sys_shipCompany>)colCompany.DataSource).Find(c => object.Equals(c.Id, row.Cells["company"].Value));
+                Sys_shipCompany company = row.Cells["company"].Tag as Sys_shipCompany;
                 string logisticsNo = row.Cells["logisticsNo"].Value == null ? string.Empty : row.Cells["logisticsNo"].Value.ToString().Trim();
                 if (company == null || logisticsNo.Length == 0)
                 {
@@ -94,6 +99,23 @@ namespace jalrero.SnOrderPrint.View
             }
             btnSend.Enabled = false;
             Presenter.SendItem(toSend);
+        }
+
+        private void SetCompany(Sys_shipCompany company)
+        {
+            foreach (DataGridViewRow row in dgvOrders.Rows)
+            {
+                if (row.Selected)
+                {
+                    SetCompany(row, company);
+                }
+            }
+        }
+
+        private static void SetCompany(DataGridViewRow row, Sys_shipCompany company)
+        {
+            row.Cells["company"].Tag = company;
+            row.Cells["company"].Value = company == null ? null : company.Name;
         }
 
         public void InitialView(string info, int count)
