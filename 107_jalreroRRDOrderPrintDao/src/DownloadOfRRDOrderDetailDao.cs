@@ -11,6 +11,7 @@ using Renrafen.ToolBox.Tool;
 using jalrero.RRDOrderPrint.Common;
 using Jalrero.OrderCommon.Common;
 using Rrd.Api.Object.Order;
+using Order = Rrd.Api.Object.Order.Order;
 using System.Collections;
 using KD.Api.Response;
 using System.Threading;

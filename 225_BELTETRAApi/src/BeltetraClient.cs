@@ -251,7 +251,7 @@ namespace BELTETRA.Api
         //创建请求
         private static HttpWebRequest GetWebRequest(string url, string method, string userKey, string orgName, string userEncryptKey)
         {
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(SdkSupport.MarketUrl.Of("cct", url));
             req.Method = method;
             req.KeepAlive = true;
             req.UserAgent = "Top4Net";

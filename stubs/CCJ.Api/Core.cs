@@ -45,6 +45,20 @@ namespace CCJ.Api.Request
             }
             return result;
         }
+
+        /// <summary>业务参数：名、值交替给出，空值不发送</summary>
+        protected static IDictionary<string, string> Fields(params object[] nameValues)
+        {
+            var result = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < nameValues.Length; i += 2)
+            {
+                if (nameValues[i + 1] != null && Convert.ToString(nameValues[i + 1], System.Globalization.CultureInfo.InvariantCulture) != string.Empty)
+                {
+                    result[(string)nameValues[i]] = Convert.ToString(nameValues[i + 1], System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+            return result;
+        }
     }
 }
 
@@ -80,7 +94,7 @@ namespace CCJ.Api.Response
 
 namespace CCJ.Api
 {
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>客户端：把请求以表单 POST 到服务地址下的接口路径（移到市场替身 MarketServer.Url 的 ccj/ 下，见 MarketUrl），按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
     public class CcjClient
     {
         private readonly string _serverUrl;
@@ -122,7 +136,7 @@ namespace CCJ.Api
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(SdkSupport.MarketUrl.Of("ccj", _serverUrl.TrimEnd('/') + "/" + request.GetApiName()), form);
             }
             catch (Exception ex)
             {

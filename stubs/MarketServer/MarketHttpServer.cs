@@ -53,6 +53,9 @@ namespace MarketServer
             _platforms["eleme"] = new Eleme(data);
             _platforms["xp"] = new Shopee(data);
             _platforms["jg"] = new Jingua(data);
+            _platforms["rrd"] = new Rrd(data);
+            _platforms["cct"] = new Chuchutong(data);
+            _platforms["ccj"] = new Chuchujie(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
@@ -186,7 +189,8 @@ namespace MarketServer
                 Path = slash < 0 ? string.Empty : path.Substring(slash + 1),
                 Form = form,
                 Body = body,
-                Host = request.Url.Authority
+                Host = request.Url.Authority,
+                Headers = request.Headers
             };
         }
     }

@@ -19,6 +19,8 @@ namespace MarketServer
         public string Body { get; set; }
 
         public string Host { get; set; }
+
+        public NameValueCollection Headers { get; set; }
     }
 
     /// <summary>

@@ -40,12 +40,12 @@ namespace Rrd.Api.Request
     }
 
     /// <summary>WeibaWxrrdTradeDetailRequest</summary>
-    public class WeibaWxrrdTradeDetailRequest : Rrd.Api.Request.BaseRequest<Rrd.Api.Response.WeibaWxrrdTradeDetailResponse>
+    public partial class WeibaWxrrdTradeDetailRequest : Rrd.Api.Request.BaseRequest<Rrd.Api.Response.WeibaWxrrdTradeDetailResponse>
     {
     }
 
     /// <summary>WeibaWxrrdTradeListsRequest</summary>
-    public class WeibaWxrrdTradeListsRequest : Rrd.Api.Request.BaseRequest<Rrd.Api.Response.WeibaWxrrdTradeListsResponse>
+    public partial class WeibaWxrrdTradeListsRequest : Rrd.Api.Request.BaseRequest<Rrd.Api.Response.WeibaWxrrdTradeListsResponse>
     {
     }
 

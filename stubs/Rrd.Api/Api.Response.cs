@@ -40,12 +40,12 @@ namespace Rrd.Api.Response
     }
 
     /// <summary>WeibaWxrrdTradeDetailResponse</summary>
-    public class WeibaWxrrdTradeDetailResponse : Rrd.Api.Response.RrdResponse
+    public partial class WeibaWxrrdTradeDetailResponse : Rrd.Api.Response.RrdResponse
     {
     }
 
     /// <summary>WeibaWxrrdTradeListsResponse</summary>
-    public class WeibaWxrrdTradeListsResponse : Rrd.Api.Response.RrdResponse
+    public partial class WeibaWxrrdTradeListsResponse : Rrd.Api.Response.RrdResponse
     {
     }
 

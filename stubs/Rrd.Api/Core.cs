@@ -74,7 +74,7 @@ namespace Rrd.Api.Response
 
 namespace Rrd.Api
 {
-    /// <summary>客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
+    /// <summary>客户端：把请求以表单 POST 到服务地址（移到市场替身 MarketServer.Url 的 rrd/ 下，见 MarketUrl），按 JSON 解析返回；连接失败时返回带错误信息的结果</summary>
     public class RrdClient
     {
         private readonly string _serverUrl;
@@ -116,7 +116,7 @@ namespace Rrd.Api
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(SdkSupport.MarketUrl.Of("rrd", _serverUrl), form);
             }
             catch (Exception ex)
             {

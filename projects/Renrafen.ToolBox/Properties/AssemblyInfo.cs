@@ -34,3 +34,7 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.PELBETECOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.XPOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.JGOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.RRDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.CCJOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.PQDOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.BELTETRAOrderPrint.Tests")]

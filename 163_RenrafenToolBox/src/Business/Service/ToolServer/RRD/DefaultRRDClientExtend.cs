@@ -43,11 +43,11 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         }
 
         /// <summary>
-        /// Delegates to the base three-argument overload with a null session and 0.
+        /// Delegates to the base three-argument overload with the shop's session (defaultAuthcode) and 0.
         /// </summary>
         public T ExecuteWithRetryTime<T>(IRrdRequest<T> request) where T : RrdResponse
         {
-            return this.ExecuteWithRetryTime<T>(request, null, 0);
+            return this.ExecuteWithRetryTime<T>(request, this.defaultAuthcode, 0);
         }
 
         public T ExecuteWithRetryTime<T>(IRrdRequest<T> request, string authCode) where T : RrdResponse
