@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using jalrero.BELTETRAOrderPrint.IDao;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 using jalrero.BELTETRAOrderPrint.DbEntity;
 using Renrafen.CommonUtil;

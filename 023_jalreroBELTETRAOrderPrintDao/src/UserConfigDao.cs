@@ -1,6 +1,6 @@
 using jalrero.BELTETRAOrderPrint.IDao;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.BELTETRAOrderPrint.Dao
 {

@@ -18,7 +18,7 @@ namespace MarketServer
     /// 3 已签收, 4 已完成, 8 已取消),"status_refund" (0 none, 1 before shipping, 2 after, 3 refunded),"ctime","pay_time","send_time" ("yyyy-MM-dd HH:mm:ss"),
     /// "order_pay_price","total_price","express_price" (yuan),"buyer_nickname","comment","seller_note","express_company","express_id"},
     /// "goods":[{"goods_id","goods_title","goods_no","outer_id","price","amount","refund_status_text","prop":[{"name","value"}]}],
-    /// "address":{"nickname","phone","province","city","district","address","postcode"}}], goods.json [{"appKey", then the goods as
+    /// "address":{"nickname","phone","province","city","district","street","address" (the whole address),"postcode"}}], goods.json [{"appKey", then the goods as
     /// get_goodsinfo_for_key answers it: "goods_id","goods_title","goods_code","goods_status","create_time","update_time"}].
     /// </summary>
     public class Chuchutong : Platform

@@ -1,0 +1,12 @@
+// SysHelper: this platform's system id (SysEnum.BELTETRA) that the tool's files read; written after the Kuaishou tool's copy (no part of this tool holds it).
+
+namespace jalrero.BELTETRAOrderPrint.Common
+{
+    public class SysHelper
+    {
+        /// <summary>
+        /// 当前系统的id：楚楚通（SysEnum.BELTETRA），按它换算平台的快递公司名
+        /// </summary>
+        public static int CurrSysId = 35;
+    }
+}
