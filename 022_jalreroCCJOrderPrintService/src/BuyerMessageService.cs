@@ -1,5 +1,5 @@
 using jalrero.CCJOrderPrint.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.CCJOrderPrint.Service
 {

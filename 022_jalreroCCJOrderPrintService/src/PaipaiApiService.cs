@@ -1,6 +1,6 @@
 using jalrero.CCJOrderPrint.IService;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer; using Renrafen.ToolBox.Tool;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 using Pop;

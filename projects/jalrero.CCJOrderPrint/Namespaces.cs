@@ -1,0 +1,6 @@
+// Namespaces that this tool's files import with a using directive but take no type from: declared empty here
+// so that those directives resolve (an empty declaration adds nothing to the program and is not seen by other assemblies).
+
+namespace jalrero.CCJOrderPrint.Common.Bases.Service { }
+namespace Renrafen.ToolBox.Comm { }
+namespace Pop { }
