@@ -31,12 +31,12 @@ namespace PQDSDK
         public string Store_Id { get; set; }
 
         /// <summary>
-        /// 把请求的公共属性以表单 POST 到设置 PQDSDK.ServerUrl（appSettings）指向的地址，按 JSON 解析返回；
+        /// 把请求的公共属性以表单 POST 到设置 PQDSDK.ServerUrl（appSettings）指向的地址（未设时为市场替身的 pqd/api，见 MarketUrl），按 JSON 解析返回；
         /// 未设置地址或连接失败时返回 Code 为 "0" 并带错误信息的结果
         /// </summary>
         protected T Send<T>(string method) where T : PQDResponse
         {
-            string url = ConfigurationManager.AppSettings["PQDSDK.ServerUrl"];
+            string url = ConfigurationManager.AppSettings["PQDSDK.ServerUrl"] ?? SdkSupport.MarketUrl.Root + "pqd/api";
             var form = new Dictionary<string, string> { { "method", method } };
             foreach (PropertyInfo pi in this.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -88,6 +88,21 @@ namespace PQDSDK
     /// <summary>OrderGetRequest：获取订单</summary>
     public class OrderGetRequest : PQDRequest
     {
+        /// <summary>订单号（给出时只取这一单）</summary>
+        public string Order_sn { get; set; }
+
+        /// <summary>下单时间起</summary>
+        public DateTime? Starttime { get; set; }
+
+        /// <summary>下单时间止</summary>
+        public DateTime? Endtime { get; set; }
+
+        /// <summary>页码（从 1 起）</summary>
+        public int? Page { get; set; }
+
+        /// <summary>每页条数</summary>
+        public int? PageNum { get; set; }
+
         /// <summary>发送请求，取订单</summary>
         public OrderGetResponse GetOrder()
         {
@@ -98,6 +113,43 @@ namespace PQDSDK
     /// <summary>OrderGetResponse</summary>
     public class OrderGetResponse : PQDResponse
     {
+        /// <summary>本页订单</summary>
+        [JsonProperty("order_list")]
+        public IList<Order> OrderList { get; set; }
+    }
+
+    /// <summary>订单（状态 0 待付款、1 待发货、2 已发货、3 已完成、4 已关闭、5 退款中）</summary>
+    public class Order
+    {
+        public string Order_sn { get; set; }
+        public string Order_status { get; set; }
+        public string Add_time { get; set; }
+        public string Pay_time { get; set; }
+        public string Shipping_time { get; set; }
+        public decimal Order_amount { get; set; }
+        public decimal Shipping_fee { get; set; }
+        public string Postscript { get; set; }
+        public string Consignee { get; set; }
+        public string Mobile { get; set; }
+        public string Province { get; set; }
+        public string City { get; set; }
+        public string District { get; set; }
+        public string Address { get; set; }
+        public string Shipping_name { get; set; }
+        public string Invoice_no { get; set; }
+        [JsonProperty("goods_list")]
+        public IList<OrderGoods> GoodsList { get; set; }
+    }
+
+    /// <summary>订单商品</summary>
+    public class OrderGoods
+    {
+        public string Goods_id { get; set; }
+        public string Goods_name { get; set; }
+        public string Goods_sn { get; set; }
+        public string Goods_attr { get; set; }
+        public decimal Goods_price { get; set; }
+        public int Goods_number { get; set; }
     }
 
     /// <summary>SendGoodRequest：发货（修改物流单号）</summary>

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Service;
+using Xunit;
+
+namespace jalrero.PQDOrderPrint.Tests
+{
+    /// <summary>
+    /// The shell's registration of the loading service, with a relation table holding no related tools in place of the database one.
+    /// </summary>
+    public class LoaderRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<NoRelToolDao>().As<IAssemblyLoaderDao>();
+            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
+        }
+    }
+
+    internal class NoRelToolDao : IAssemblyLoaderDao
+    {
+        public IList<Tool_rel> GetRelTools(string toolCode)
+        {
+            return new List<Tool_rel>();
+        }
+    }
+
+    public class ToolFolderTests
+    {
+        /// <summary>
+        /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
+        /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
+        /// </summary>
+        [Fact]
+        public void PQDOrderFolderIsLoadedAndItsServicesResolve()
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
+            {
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
+            }
+            LoadTool();
+        }
+
+        private static void LoadTool()
+        {
+            ObjectGetter.Container = new Container();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
+            IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("PQDORDER");
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.PQDOrderPrint");
+            Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
+
+            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
+            Type[] parts = tool.GetTypes()
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.PQDOrderPrint.IService" || t.Namespace == "jalrero.PQDOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .ToArray();
+            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
+            foreach (Type part in parts)
+            {
+                Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));
+            }
+        }
+    }
+}
