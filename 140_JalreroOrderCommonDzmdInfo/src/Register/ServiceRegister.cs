@@ -19,7 +19,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<DzmdShipTemplateService>().As<IDzmdShipTemplateService>();
-//[not built]             builder.Register<SendGoodsAddressService>().As<ISendGoodsAddressService>();
+            builder.Register<SendGoodsAddressService>().As<ISendGoodsAddressService>();
             builder.Register<LogisticsNoCountService>().As<ILogisticsNoCountService>();
             builder.Register<OrderPrintByCaiNiaoService>().As<IOrderPrintByCaiNiaoService>();
             builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
