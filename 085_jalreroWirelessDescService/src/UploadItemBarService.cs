@@ -13,6 +13,7 @@ using Renrafen.CommonUtil;
 using Top.Api.Request;
 using RENRAFEN.Schema.Fields;
 using RENRAFEN.Schema.Values;
+using Field = RENRAFEN.Schema.Fields.Field;
 
 namespace jalrero.WirelessDesc.Service
 {

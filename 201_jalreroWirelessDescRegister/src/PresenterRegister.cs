@@ -19,7 +19,7 @@ namespace jalrero.WirelessDesc.Register {
             builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
             builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
             //[not built] builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
-            //[not built] builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
+            builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
             builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
             builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();
             // Each registration adds a separate mapping; listing an interface twice would make the
@@ -27,8 +27,8 @@ namespace jalrero.WirelessDesc.Register {
             builder.Register<StartWirelessDescPresenter> ().As<IStartWirelessDescPresenter> ();
             builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
             //[not built] builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
-            //[not built] builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
-            //[not built] builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
+            builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
+            builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace jalrero.WirelessDesc.Register {
             builder.Register<SelectDescItemService> ().As<ISelectDescItemService> ();
             builder.Register<SPTaskService> ().As<ISPTaskService> ();
             builder.Register<CreateResultService> ().As<ICreateResultService> ();
-            //[not built] builder.Register<UploadItemBarService> ().As<IUploadItemBarService> ();
+            builder.Register<UploadItemBarService> ().As<IUploadItemBarService> ();
         }
     }
 }

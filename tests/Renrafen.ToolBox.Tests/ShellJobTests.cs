@@ -132,6 +132,9 @@ namespace Renrafen.ToolBox.Tests
             // 主菜单“批量删除商品”给出的是菜单编码，打开的是同名功能工具 BATCHDEL（测试目录中未安装）
             presenter.OpenTool("TaobaoItemDelForTool", "批量删除商品");
             Assert.Contains("（BATCHDEL）", shown.Errors.Last());
+            // 菜单“商品搬家”是复制商品工具 COPYTOOL 的另一名称
+            presenter.OpenTool("ItemCopyForTool", "商品搬家");
+            Assert.Contains("（COPYTOOL）", shown.Errors.Last());
         }
 
         internal static ShopViewEntity NewWmShop(string account, string name)

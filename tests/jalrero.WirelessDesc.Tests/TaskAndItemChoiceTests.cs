@@ -71,22 +71,7 @@ namespace jalrero.WirelessDesc.Tests
         {
             using (MarketSite market = new MarketSite())
             {
-                market.Put("taobao", "shops", "[{\"user_id\":7102,\"nick\":\"tb-mdesc\",\"type\":\"C\",\"session\":\"TOKEN-7102\"}]");
-                market.Put("taobao", "items", "["
-                    + "{\"num_iid\":401,\"nick\":\"tb-mdesc\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16,"
-                    + "\"desc\":\"<p>红色T恤 纯棉</p><img src='http://picture.market.stand-in/none.png'><p>尺码 M</p>\"},"
-                    + "{\"num_iid\":402,\"nick\":\"tb-mdesc\",\"title\":\"蓝色裤子\",\"outer_id\":\"B2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16,\"desc\":\"\"}]");
-                int shopId = StartShellWithTool("tb-mdesc", "TOKEN-7102");
-                ObjectGetter.GetService<ISPTaskService>().DeleteAllTask();
-                CommonData.Task = ObjectGetter.GetPresenter<ISelectShopAndItemPresenter>().AddTask(ToolServer.ShopData.GetShopById(shopId), 1, 0);
-                Refresh(shopId);
-                int taskId = CommonData.Task.Id;
-                IList<Sp_waitDownloadItem> chosen = ObjectGetter.GetService<ISelectDescItemService>().GetShopItem(shopId, 1, "", "", false)
-                    .Select(i => new Sp_waitDownloadItem { Onlinekey = i.Onlinekey, Shopid = shopId, Sysid = 1, Taskid = taskId, Name = i.Name, Downloadstate = 0 }).ToList();
-
-                // 下一步: the details are downloaded, the descriptions made, and the result screen shows.
-                ObjectGetter.GetPresenter<ISelectCreateDescItemPresenter>().SaveAndStartDownLoad(chosen);
-                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is CreateResultView);
+                int taskId = MakeDescriptions(market, 7102, "tb-mdesc");
 
                 ICreateResultService results = ObjectGetter.GetService<ICreateResultService>();
                 GenerateResultViewEntity counts = results.GetGenerateResult(taskId);
@@ -96,6 +81,49 @@ namespace jalrero.WirelessDesc.Tests
                 System.Data.DataRow made = results.GetWiressDesc(taskId).Select("onlinekey='401'").Single();
                 Assert.Equal("<wapDesc><txt>红色T恤 纯棉</txt><txt>尺码 M</txt></wapDesc>", made["wireless_desc"]);
             }
+        }
+
+        [Fact]
+        public void UploadSavesTheMadeMobileDescriptionToTheItemOnTheMarketplaceAndListsItsResult()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                int taskId = MakeDescriptions(market, 7103, "tb-mup");
+
+                // 上传: the item's increment schema is fetched and its descForMobile sent; the upload result screen follows.
+                ObjectGetter.GetPresenter<ICreateResultPresenter>().IncrementUpdate(new List<string> { "401" });
+                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is UploadResultView);
+
+                Newtonsoft.Json.Linq.JArray items = Newtonsoft.Json.Linq.JArray.Parse(market.Read("taobao", "items"));
+                Assert.Equal("<wapDesc><txt>红色T恤 纯棉</txt><txt>尺码 M</txt></wapDesc>", (string)items.Single(i => (string)i["num_iid"] == "401")["wireless_desc"]);
+                Assert.Null(items.Single(i => (string)i["num_iid"] == "402")["wireless_desc"]);
+                Sp_uploadTaskDetail detail = ObjectGetter.GetService<ICreateResultService>().GetTaskDetail(taskId).Single();
+                Assert.Equal(1, detail.Uploadstate);
+            }
+        }
+
+        /// <summary>
+        /// A new task of a Taobao shop with two on-sale items (one with a desc), both chosen, 下一步 run to the result screen. Answers the task's id.
+        /// </summary>
+        private static int MakeDescriptions(MarketSite market, int userId, string nick)
+        {
+            market.Put("taobao", "shops", "[{\"user_id\":" + userId + ",\"nick\":\"" + nick + "\",\"type\":\"C\",\"session\":\"TOKEN-" + userId + "\"}]");
+            market.Put("taobao", "items", "["
+                + "{\"num_iid\":401,\"nick\":\"" + nick + "\",\"title\":\"红色T恤\",\"outer_id\":\"A1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16,"
+                + "\"desc\":\"<p>红色T恤 纯棉</p><img src='http://picture.market.stand-in/none.png'><p>尺码 M</p>\"},"
+                + "{\"num_iid\":402,\"nick\":\"" + nick + "\",\"title\":\"蓝色裤子\",\"outer_id\":\"B2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16,\"desc\":\"\"}]");
+            int shopId = StartShellWithTool(nick, "TOKEN-" + userId);
+            ObjectGetter.GetService<ISPTaskService>().DeleteAllTask();
+            CommonData.Task = ObjectGetter.GetPresenter<ISelectShopAndItemPresenter>().AddTask(ToolServer.ShopData.GetShopById(shopId), 1, 0);
+            Refresh(shopId);
+            int taskId = CommonData.Task.Id;
+            IList<Sp_waitDownloadItem> chosen = ObjectGetter.GetService<ISelectDescItemService>().GetShopItem(shopId, 1, "", "", false)
+                .Select(i => new Sp_waitDownloadItem { Onlinekey = i.Onlinekey, Shopid = shopId, Sysid = 1, Taskid = taskId, Name = i.Name, Downloadstate = 0 }).ToList();
+
+            // 下一步: the details are downloaded, the descriptions made, and the result screen shows.
+            ObjectGetter.GetPresenter<ISelectCreateDescItemPresenter>().SaveAndStartDownLoad(chosen);
+            Pump(() => CommonData.ToolView.GetCurrentDisplayView() is CreateResultView);
+            return taskId;
         }
 
         private static void Refresh(int shopId)

@@ -386,7 +386,8 @@ CREATE TABLE IF NOT EXISTS sp_uploadTaskDetail (
   createtime datetime,
   modifytime datetime,
   del int default 0,
-  sszgusername nvarchar(200)
+  sszgusername nvarchar(200),
+  completedtime datetime
 );
 CREATE TABLE IF NOT EXISTS cp_pic (
   id integer primary key autoincrement,

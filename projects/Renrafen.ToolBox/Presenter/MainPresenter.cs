@@ -105,6 +105,12 @@ namespace Renrafen.ToolBox.Presenter
             OpenSysTool(SysToolEnum.Tool_ShopSet);
         }
 
+        /// <summary>主菜单中以另一名称打开的功能工具：菜单名称 -> FunToolGetter 的名称</summary>
+        private static readonly Dictionary<string, string> MenuToolNames = new Dictionary<string, string>
+        {
+            { "商品搬家", "复制商品" }, { "导入发布商品", "导入商品" }, { "制作分销数据包", "制作数据包" }
+        };
+
         public void OpenTool(string toolCode, string toolName, params string[] args)
         {
             if (string.IsNullOrEmpty(toolCode))
@@ -114,9 +120,10 @@ namespace Renrafen.ToolBox.Presenter
             toolCode = toolCode.Trim();
 
             // 主菜单给出的是菜单编码和工具名称：名称与某个功能工具（FunToolGetter）相同时，打开该工具的编码
+            string funToolName = toolName != null && MenuToolNames.ContainsKey(toolName) ? MenuToolNames[toolName] : toolName;
             foreach (FunToolEnum funTool in Enum.GetValues(typeof(FunToolEnum)))
             {
-                if (!string.IsNullOrEmpty(toolName) && FunToolGetter.GetFunToolName(funTool) == toolName)
+                if (!string.IsNullOrEmpty(toolName) && FunToolGetter.GetFunToolName(funTool) == funToolName)
                 {
                     toolCode = funTool.ToString();
                     break;

@@ -250,5 +250,22 @@ namespace jalrero.WirelessDesc.Dao
         {
             Session.DeleteByWhere<Sp_uploadTaskDetail>("id={0}", id);
         }
+
+        // The upload's calls (UploadItemBarService).
+        public Sp_uploadTaskDetail GetTaskDetailByItemId(int itemId)
+        {
+            IList<Sp_uploadTaskDetail> list = Session.GetEntityListByWhere<Sp_uploadTaskDetail>("itemid={0}", itemId);
+            return list == null || list.Count == 0 ? null : list[list.Count - 1];
+        }
+
+        public void UpdateTaskDetail(Sp_uploadTaskDetail taskDetail)
+        {
+            Session.UpdateByKey<Sp_uploadTaskDetail>(taskDetail);
+        }
+
+        public Sp_sysSort GetEntityByItemId(int itemId)
+        {
+            return Session.GetFristEntityByWhere<Sp_sysSort>("itemid={0}", itemId);
+        }
     }
 }

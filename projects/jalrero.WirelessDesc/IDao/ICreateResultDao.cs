@@ -26,5 +26,8 @@ namespace jalrero.WirelessDesc.IDao
         IList<Sp_uploadTaskDetail> GetTaskDetail(int taskId);
         IList<Sp_uploadTaskDetail> GetTaskDetailByCondition(int shopid, int state, string itemname, int taskId);
         void DeleteTaskDetail(int id);
+        Sp_uploadTaskDetail GetTaskDetailByItemId(int itemId);
+        void UpdateTaskDetail(Sp_uploadTaskDetail taskDetail);
+        Sp_sysSort GetEntityByItemId(int itemId);
     }
 }

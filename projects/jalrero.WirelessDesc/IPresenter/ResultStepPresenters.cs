@@ -24,6 +24,14 @@ namespace jalrero.WirelessDesc.IPresenter
     {
         void ShowView(IList<Sp_uploadTaskDetail> uploadTaskDetails);
         void Start();
+        void OnQueryUploadResult(int shopId, int uploadState, string itemName, int taskId);
+        void DeleteItem(IList<int> selectItemIds);
+        void ShowExportCSV();
+        void OnPictureMove(IList<int> itemIds);
+        void GoHomePage();
+        void OnViewItem(int itemId);
+        Sp_item GetSpItemById(int itemid);
+        void IncrementUpdate(List<string> onlinekeyList);
     }
 
     public interface IExportMobileDescPrensenter
