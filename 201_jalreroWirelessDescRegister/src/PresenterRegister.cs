@@ -18,7 +18,7 @@ namespace jalrero.WirelessDesc.Register {
             builder.Register<ToolPresenter> ().As<IToolPresenter> ();
             builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
             builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
-            //[not built] builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
+            builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
             builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
             builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
             builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();

@@ -12,3 +12,5 @@ namespace jalrero.ComModule.Export { }
 namespace jalrero.Tool { }
 
 namespace jalrero.Tool.Common { }
+
+namespace jalrero.ComModule.Export.View { }

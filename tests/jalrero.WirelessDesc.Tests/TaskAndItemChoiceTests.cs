@@ -102,6 +102,26 @@ namespace jalrero.WirelessDesc.Tests
             }
         }
 
+        [Fact]
+        public void ExportWritesTheMadeItemsWithTheirMobileDescriptionsToACsvPackage()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                MakeDescriptions(market, 7104, "tb-mexp");
+                string file = Path.Combine(market.DataDir, "mobile.csv");
+
+                // 导出CSV → 导出: the task's made items go through the Export module's presenter; the export result follows.
+                ICreateResultPresenter result = ObjectGetter.GetPresenter<ICreateResultPresenter>();
+                result.StartExport(result.GetExportItem(), file);
+                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is ExportCSVView);
+
+                string csv = File.ReadAllText(file);
+                Assert.Contains("红色T恤", csv);
+                Assert.Contains("尺码 M", csv);
+                Assert.True(Directory.Exists(Path.Combine(market.DataDir, "mobile")));
+            }
+        }
+
         /// <summary>
         /// A new task of a Taobao shop with two on-sale items (one with a desc), both chosen, 下一步 run to the result screen. Answers the task's id.
         /// </summary>
@@ -137,7 +157,7 @@ namespace jalrero.WirelessDesc.Tests
         }
 
         /// <summary>
-        /// The shell started in this test's folder with its database, the tool's registers run into its container and the
+        /// The shell started in this test's folder with its database, the tool's and its modules' registers run into its container and the
         /// tool initialised; a Taobao shop of the seller is saved in the shell. Answers the shop's id.
         /// </summary>
         private static int StartShellWithTool(string nick, string token)
@@ -151,6 +171,7 @@ namespace jalrero.WirelessDesc.Tests
             Call(programPresenter, "InitialToolServer");
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(ToolView).Assembly).Build(ObjectGetter.Container);
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(IRefreshItemListPresenter).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Renrafen.Tool.ComModule.Export.IPresenter.IExportPackagePresenter).Assembly).Build(ObjectGetter.Container);
 
             Sys_shop shop = new Sys_shop();
             shop.Sysid = 1;

@@ -48,7 +48,7 @@ namespace jalrero.WirelessDesc.Tests
         [Fact]
         public void MobileDescFolderIsLoadedWithItsModuleAndItsRegisteredClassesResolve()
         {
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase) || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.RefreshItemList", StringComparison.Ordinal)))
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase) || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.RefreshItemList", StringComparison.Ordinal) || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.PicMove", StringComparison.Ordinal) || Path.GetFileName(f).StartsWith("Renrafen.Tool.ComModule.Export", StringComparison.Ordinal)))
             {
                 Assembly.Load(AssemblyName.GetAssemblyName(file));
             }
@@ -61,9 +61,9 @@ namespace jalrero.WirelessDesc.Tests
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
 
-            // The tool folder holds the tool and the item module it ships with; both get loaded.
+            // The tool folder holds the tool and the item modules it ships with; all get loaded.
             IList<Assembly> assemblies = service.GetToolAsemblys("MOBILEDESC");
-            Assert.Equal(new[] { "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.WirelessDesc" },
+            Assert.Equal(new[] { "Renrafen.Tool.ComModule.Export", "Renrafen.Tool.ComModule.PicMove", "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.WirelessDesc" },
                 assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.WirelessDesc");
 

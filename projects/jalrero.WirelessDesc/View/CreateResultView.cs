@@ -1,4 +1,4 @@
-// jalrero.WirelessDesc.View.CreateResultView: the result screen after the mobile descriptions are made, which no part holds; the plainest form of the calls CreateResultPresenter makes (ShowView, InitalData, RefreshGenerateItem) and of the presenter calls its buttons need.
+// jalrero.WirelessDesc.View.CreateResultView: the result screen after the mobile descriptions are made, which no part holds; the plainest form of the calls CreateResultPresenter makes (ShowView, InitalData, RefreshGenerateItem) and of the presenter calls its buttons need (view, home, upload, export).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -13,7 +13,7 @@ using jalrero.WirelessDesc.IPresenter;
 namespace jalrero.WirelessDesc.View
 {
     /// <summary>
-    /// 生成结果界面：各状态的商品数、商品列表；查看手机详情、返回首页
+    /// 生成结果界面：各状态的商品数、商品列表；查看手机详情、返回首页、上传到网店、导出CSV
     /// </summary>
     public class CreateResultView : XtraUserControl
     {
@@ -22,6 +22,8 @@ namespace jalrero.WirelessDesc.View
         private readonly DataGridView _grid = new DataGridView();
         private readonly SimpleButton _btnView = new SimpleButton();
         private readonly SimpleButton _btnHome = new SimpleButton();
+        private readonly SimpleButton _btnUpload = new SimpleButton();
+        private readonly SimpleButton _btnExport = new SimpleButton();
 
         public ICreateResultPresenter CreateResultPresenter { get; set; }
 
@@ -55,7 +57,15 @@ namespace jalrero.WirelessDesc.View
             _btnHome.Location = new System.Drawing.Point(140, 465);
             _btnHome.Size = new System.Drawing.Size(90, 30);
             _btnHome.Click += (s, e) => CreateResultPresenter.GoHomePage();
-            this.Controls.AddRange(new Control[] { _lblResult, _cmbState, _grid, _btnView, _btnHome });
+            _btnUpload.Text = "上传到网店";
+            _btnUpload.Location = new System.Drawing.Point(240, 465);
+            _btnUpload.Size = new System.Drawing.Size(100, 30);
+            _btnUpload.Click += (s, e) => Upload();
+            _btnExport.Text = "导出CSV";
+            _btnExport.Location = new System.Drawing.Point(350, 465);
+            _btnExport.Size = new System.Drawing.Size(90, 30);
+            _btnExport.Click += (s, e) => CreateResultPresenter.ShowExportCSV();
+            this.Controls.AddRange(new Control[] { _lblResult, _cmbState, _grid, _btnView, _btnHome, _btnUpload, _btnExport });
             this.Size = new System.Drawing.Size(950, 535);
         }
 
@@ -106,6 +116,19 @@ namespace jalrero.WirelessDesc.View
             {
                 _grid.Rows.Add(entity.OnlineKey, entity.ItemName, entity.itemCode, entity.GenerateStateName);
             }
+        }
+
+        /// <summary>
+        /// 把生成成功的手机详情上传到网店的商品
+        /// </summary>
+        private void Upload()
+        {
+            List<string> keys = new List<string>();
+            foreach (ItemWirelessDescViewEntity entity in CreateResultPresenter.Search(GenerateItemStateEnum.Success, string.Empty))
+            {
+                keys.Add(entity.OnlineKey);
+            }
+            CreateResultPresenter.IncrementUpdate(keys);
         }
 
         private void ViewResult()

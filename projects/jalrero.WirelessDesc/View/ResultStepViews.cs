@@ -1,4 +1,4 @@
-// jalrero.WirelessDesc.View: the export-path dialog and the upload bar that CreateResultPresenter holds (no part holds them); the plainest form of its calls. The upload bar after the item check's UploadTmallProductBarView.
+// jalrero.WirelessDesc.View: the export-path dialog, the export result and the upload bar that the result step's presenters hold (no part holds them); the plainest form of their calls. The upload bar after the item check's UploadTmallProductBarView.
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using jalrero.WirelessDesc.Common;
@@ -12,10 +12,80 @@ namespace jalrero.WirelessDesc.View
     /// </summary>
     public class SetExportPathView : Form
     {
+        private readonly TextBox _txtPath = new TextBox();
+        private readonly SimpleButton _btnBrowse = new SimpleButton();
+        private readonly SimpleButton _btnExport = new SimpleButton();
+
         public ICreateResultPresenter CreateResultPresenter { get; set; }
 
+        public SetExportPathView()
+        {
+            this.Text = "导出CSV";
+            this.ClientSize = new System.Drawing.Size(470, 90);
+            _txtPath.Location = new System.Drawing.Point(15, 15);
+            _txtPath.Size = new System.Drawing.Size(360, 22);
+            _btnBrowse.Text = "浏览";
+            _btnBrowse.Location = new System.Drawing.Point(385, 13);
+            _btnBrowse.Size = new System.Drawing.Size(70, 25);
+            _btnBrowse.Click += (s, e) =>
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog { Filter = "CSV文件|*.csv", FileName = _txtPath.Text })
+                {
+                    if (dialog.ShowDialog(this) == DialogResult.OK)
+                    {
+                        _txtPath.Text = dialog.FileName;
+                    }
+                }
+            };
+            _btnExport.Text = "导出";
+            _btnExport.Location = new System.Drawing.Point(385, 50);
+            _btnExport.Size = new System.Drawing.Size(70, 25);
+            _btnExport.Click += (s, e) => CreateResultPresenter.StartExport(CreateResultPresenter.GetExportItem(), _txtPath.Text.Trim());
+            this.Controls.AddRange(new Control[] { _txtPath, _btnBrowse, _btnExport });
+        }
+
+        /// <summary>
+        /// 默认导出到“我的文档”下的 手机详情.csv
+        /// </summary>
         public void InialData()
         {
+            _txtPath.Text = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "手机详情.csv");
+        }
+    }
+
+    /// <summary>
+    /// 导出结果：成功、失败的商品数；返回首页
+    /// </summary>
+    public class ExportCSVView : XtraUserControl
+    {
+        private readonly Label _lblResult = new Label();
+        private readonly SimpleButton _btnHome = new SimpleButton();
+
+        public Presenter.ExportMobileDescPrensenter ExportMobileDescPrensenter { get; set; }
+
+        public ExportCSVView()
+        {
+            _lblResult.Location = new System.Drawing.Point(20, 20);
+            _lblResult.Size = new System.Drawing.Size(600, 20);
+            _btnHome.Text = "返回首页";
+            _btnHome.Location = new System.Drawing.Point(20, 60);
+            _btnHome.Size = new System.Drawing.Size(90, 30);
+            _btnHome.Click += (s, e) => ExportMobileDescPrensenter.GoHomePage();
+            this.Controls.AddRange(new Control[] { _lblResult, _btnHome });
+            this.Size = new System.Drawing.Size(950, 535);
+        }
+
+        public void ShowView()
+        {
+            if (CommonData.ToolView != null)
+            {
+                CommonData.ToolView.DisplayView(this);
+            }
+        }
+
+        public void InitalData(int successCount, int failureCount)
+        {
+            _lblResult.Text = "导出完成：成功" + successCount + "条，失败" + failureCount + "条";
         }
     }
 
