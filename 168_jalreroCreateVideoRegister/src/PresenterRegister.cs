@@ -23,7 +23,7 @@ namespace jalrero.CreateVideo.Register
             // The interface names are spelled exactly as declared, including Presemter and
             // Prensenter. Write them the same way here or the interfaces will not match.
             builder.Register<DownLoadItemDetailPresemter>().As<IDownLoadItemDetailPresemter>();
-            //[not built] builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
+            builder.Register<ExportMobileDescPrensenter>().As<IExportMobileDescPrensenter>();
             builder.Register<OperateTipsPresenter>().As<IOperateTipsPresenter>();
             builder.Register<SelectCreateDescItemPresenter>().As<ISelectCreateDescItemPresenter>();
             builder.Register<SelectShopAndItemPresenter>().As<ISelectShopAndItemPresenter>();

@@ -31,7 +31,7 @@ namespace jalrero.CopyTool.Tests
     public class CopyToolTests
     {
         private const string Items = "["
-            + "{\"num_iid\":701,\"nick\":\"tb-from\",\"title\":\"纯棉T恤\",\"outer_id\":\"T1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"39.00\",\"cid\":50000436,"
+            + "{\"num_iid\":701,\"nick\":\"tb-from\",\"title\":\"纯棉T恤\",\"outer_id\":\"T1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"39.00\",\"cid\":50000436,\"stuff_status\":\"new\",\"type\":\"fixed\",\"valid_thru\":14,"
             + "\"desc\":\"<p>纯棉T恤</p>\",\"item_imgs\":[{\"id\":7011,\"url\":\"http://img.example/701.jpg\",\"position\":0}]},"
             + "{\"num_iid\":702,\"nick\":\"tb-from\",\"title\":\"牛仔裤\",\"outer_id\":\"J2\",\"approve_status\":\"instock\",\"num\":3,\"price\":\"129.00\",\"cid\":50000436,"
             + "\"desc\":\"<p>牛仔裤</p>\",\"item_imgs\":[{\"id\":7021,\"url\":\"http://img.example/702.jpg\",\"position\":0}]}]";
@@ -62,6 +62,11 @@ namespace jalrero.CopyTool.Tests
                 Assert.Equal(new[] { "牛仔裤", "纯棉T恤" }, copies.Select(i => i.Name).ToArray());
                 Assert.Equal(new[] { 129m, 39m }, copies.Select(i => i.Price).ToArray());
                 Assert.All(copies, i => Assert.Equal(shops[1], i.Shopid));
+                // The item check of the upload wants the source's condition, sell type, period and sale state (none given for J2).
+                Assert.Equal(new[] { "", "5" }, copies.Select(i => i.Neworold).ToArray());
+                Assert.Equal("b", copies[1].Selltype);
+                Assert.Equal("14", copies[1].Validdate);
+                Assert.Equal(new[] { "2", "0" }, copies.Select(i => i.Onsell).ToArray());
 
                 // The copy is kept in the history of this pair of shops and listed as a task from the source to the target.
                 Assert.Equal(new[] { "701", "702" }, session.GetEntityListByWhere<Historydata>("shopid={0} and toShopId={1}", shops[0], shops[1])

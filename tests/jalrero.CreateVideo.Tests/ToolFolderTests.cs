@@ -56,11 +56,11 @@ namespace jalrero.CreateVideo.Tests
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IAssemblyLoaderService service = ObjectGetter.GetService<IAssemblyLoaderService>();
 
-            // The tool folder holds the tool, the item module it ships with and FFMpegCore, which the video service encodes with.
+            // The tool folder holds the tool, the item modules it ships with and FFMpegCore, which the video service encodes with.
             IList<Assembly> assemblies = service.GetToolAsemblys("CREATEVIDEO_YZG");
             Assert.Contains(assemblies, a => a.GetName().Name == "FFMpegCore");
             assemblies = assemblies.Where(a => a.GetName().Name.StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase) || a.GetName().Name.StartsWith("Renrafen.Tool.ComModule.")).ToList();
-            Assert.Equal(new[] { "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.CreateVideo" },
+            Assert.Equal(new[] { "Renrafen.Tool.ComModule.Export", "Renrafen.Tool.ComModule.RefreshItemList", "jalrero.CreateVideo" },
                 assemblies.Select(a => a.GetName().Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.CreateVideo");
 

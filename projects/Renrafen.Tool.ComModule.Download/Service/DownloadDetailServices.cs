@@ -173,7 +173,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
         {
             Top.Api.Request.ItemSellerGetRequest request = new Top.Api.Request.ItemSellerGetRequest
             {
-                Fields = "num_iid,title,price,num,outer_id,desc,pic_url,item_imgs,cid,props,skus,seller_cids",
+                Fields = "num_iid,title,price,num,outer_id,desc,pic_url,item_imgs,cid,props,skus,seller_cids,stuff_status,type,valid_thru,approve_status",
                 NumIid = DataConvert.ToLong(onlineKey)
             };
             Top.Api.Response.ItemSellerGetResponse response = ToolServer.Taobao.Item.ItemSellerGet(request, viewEntity.SourceShop.Id);
@@ -190,6 +190,13 @@ namespace Renrafen.Tool.ComModule.Download.Service
             spItem.Nums = DataConvert.ToInt(item.Num);
             spItem.Code = item.OuterId;
             spItem.Photo = item.PicUrl;
+            // 成色、出售方式、有效期、上下架，如批量修改工具的淘宝详情下载所取（上传前的商品检测要它们）
+            spItem.Neworold = item.StuffStatus == "new" ? "5" : item.StuffStatus == "unused" ? "8" : item.StuffStatus == "second" ? "6" : string.Empty;
+            spItem.Selltype = item.Type == "fixed" ? "b" : item.Type == "auction" ? "a" : string.Empty;
+            spItem.Selltypename = item.Type == "fixed" ? "一口价" : item.Type == "auction" ? "拍卖" : string.Empty;
+            spItem.Validdate = DataConvert.ToString(item.ValidThru);
+            spItem.State = item.ApproveStatus == "onsale" ? 1 : 0;
+            spItem.Onsell = item.ApproveStatus == "onsale" ? "0" : "2";
             IEnumerable<Top.Api.Domain.ItemImg> imgs = (item.ItemImgs ?? new List<Top.Api.Domain.ItemImg>()).OrderBy(i => i.Position);
             Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(viewEntity.SourceShop.Sysid, DataConvert.ToString(item.Cid));
             if (sort != null) { spItem.Syssortid = sort.Id; spItem.Syssortkeys = sort.Keys; spItem.Syssortname = sort.Name; }
