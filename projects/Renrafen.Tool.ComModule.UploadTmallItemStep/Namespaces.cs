@@ -3,7 +3,6 @@
 
 namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Entity { }
 namespace Renrafen.ToolBox.DbService { }
-namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Properties { }
 namespace Renrafen.Tool.ComModule.Upload.Common { }
 namespace Renrafen.Tool.ComModule.ShowItemList.Common { }
 namespace Renrafen.ToolBox.Engine { }
