@@ -26,7 +26,7 @@ namespace jalrero.WirelessDesc.Register {
             // later entry win when it is resolved singly.
             builder.Register<StartWirelessDescPresenter> ().As<IStartWirelessDescPresenter> ();
             builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
-            //[not built] builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
+            builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
             builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
             builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
         }

@@ -122,6 +122,23 @@ namespace jalrero.WirelessDesc.Tests
             }
         }
 
+        [Fact]
+        public void ReMakingAnItemClearsItsDescriptionAndMakesItAgainBehindItsProgressDialog()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                int taskId = MakeDescriptions(market, 7105, "tb-mre");
+                ICreateResultService results = ObjectGetter.GetService<ICreateResultService>();
+
+                // 重新生成 with 401 selected: the dialog shows while the description is made again and closes at the end.
+                ObjectGetter.GetPresenter<ICreateResultPresenter>().GenerateMobileDesc(new List<string> { "401" });
+
+                Assert.Equal(1, results.GetGenerateResult(taskId).SuccessCount);
+                System.Data.DataRow made = results.GetWiressDesc(taskId).Select("onlinekey='401'").Single();
+                Assert.Equal("<wapDesc><txt>红色T恤 纯棉</txt><txt>尺码 M</txt></wapDesc>", made["wireless_desc"]);
+            }
+        }
+
         /// <summary>
         /// A new task of a Taobao shop with two on-sale items (one with a desc), both chosen, 下一步 run to the result screen. Answers the task's id.
         /// </summary>

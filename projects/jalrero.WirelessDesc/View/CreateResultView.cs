@@ -1,4 +1,4 @@
-// jalrero.WirelessDesc.View.CreateResultView: the result screen after the mobile descriptions are made, which no part holds; the plainest form of the calls CreateResultPresenter makes (ShowView, InitalData, RefreshGenerateItem) and of the presenter calls its buttons need (view, home, upload, export).
+// jalrero.WirelessDesc.View.CreateResultView: the result screen after the mobile descriptions are made, which no part holds; the plainest form of the calls CreateResultPresenter makes (ShowView, InitalData, RefreshGenerateItem) and of the presenter calls its buttons need (view, home, upload, export, re-make).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -13,7 +13,7 @@ using jalrero.WirelessDesc.IPresenter;
 namespace jalrero.WirelessDesc.View
 {
     /// <summary>
-    /// 生成结果界面：各状态的商品数、商品列表；查看手机详情、返回首页、上传到网店、导出CSV
+    /// 生成结果界面：各状态的商品数、商品列表；查看手机详情、返回首页、上传到网店、导出CSV、重新生成
     /// </summary>
     public class CreateResultView : XtraUserControl
     {
@@ -24,6 +24,7 @@ namespace jalrero.WirelessDesc.View
         private readonly SimpleButton _btnHome = new SimpleButton();
         private readonly SimpleButton _btnUpload = new SimpleButton();
         private readonly SimpleButton _btnExport = new SimpleButton();
+        private readonly SimpleButton _btnReCreate = new SimpleButton();
 
         public ICreateResultPresenter CreateResultPresenter { get; set; }
 
@@ -65,7 +66,11 @@ namespace jalrero.WirelessDesc.View
             _btnExport.Location = new System.Drawing.Point(350, 465);
             _btnExport.Size = new System.Drawing.Size(90, 30);
             _btnExport.Click += (s, e) => CreateResultPresenter.ShowExportCSV();
-            this.Controls.AddRange(new Control[] { _lblResult, _cmbState, _grid, _btnView, _btnHome, _btnUpload, _btnExport });
+            _btnReCreate.Text = "重新生成";
+            _btnReCreate.Location = new System.Drawing.Point(450, 465);
+            _btnReCreate.Size = new System.Drawing.Size(90, 30);
+            _btnReCreate.Click += (s, e) => ReCreate();
+            this.Controls.AddRange(new Control[] { _lblResult, _cmbState, _grid, _btnView, _btnHome, _btnUpload, _btnExport, _btnReCreate });
             this.Size = new System.Drawing.Size(950, 535);
         }
 
@@ -129,6 +134,22 @@ namespace jalrero.WirelessDesc.View
                 keys.Add(entity.OnlineKey);
             }
             CreateResultPresenter.IncrementUpdate(keys);
+        }
+
+        /// <summary>
+        /// 重新生成所选商品的手机详情
+        /// </summary>
+        private void ReCreate()
+        {
+            List<string> keys = new List<string>();
+            foreach (DataGridViewRow row in _grid.SelectedRows)
+            {
+                keys.Add(Convert.ToString(row.Cells[0].Value));
+            }
+            if (keys.Count > 0)
+            {
+                CreateResultPresenter.GenerateMobileDesc(keys);
+            }
         }
 
         private void ViewResult()
