@@ -18,17 +18,17 @@ namespace jalrero.WirelessDesc.Register {
             builder.Register<ToolPresenter> ().As<IToolPresenter> ();
             builder.Register<CreateMobileDescPresenter> ().As<ICreateMobileDescPresenter> ();
             builder.Register<DownLoadItemDetailPresemter> ().As<IDownLoadItemDetailPresemter> ();
-            //[not built] builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
-            //[not built] builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
+            builder.Register<ExportMobileDescPrensenter> ().As<IExportMobileDescPrensenter> ();
+            builder.Register<OperateTipsPresenter> ().As<IOperateTipsPresenter> ();
             builder.Register<SelectCreateDescItemPresenter> ().As<ISelectCreateDescItemPresenter> ();
             builder.Register<SelectShopAndItemPresenter> ().As<ISelectShopAndItemPresenter> ();
             // Each registration adds a separate mapping; listing an interface twice would make the
             // later entry win when it is resolved singly.
             builder.Register<StartWirelessDescPresenter> ().As<IStartWirelessDescPresenter> ();
             builder.Register<CreateResultPresenter> ().As<ICreateResultPresenter> ();
-            //[not built] builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
-            //[not built] builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
-            //[not built] builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
+            builder.Register<ReCreateDescPresenter> ().As<IReCreateDescPresenter> ();
+            builder.Register<UploadItemBarPresenter> ().As<IUploadItemBarPresenter> ();
+            builder.Register<UploadResultPresenter> ().As<IUploadResultPresenter> ();
         }
     }
 }
