@@ -9,7 +9,7 @@ namespace MarketServer
 {
     /// <summary>
     /// The client posts method (order.searchList, ...), access_token and param_json (the request's fields); the answer is
-    /// {"err_no":0,"message":"success","data":...}, with err_no and message of the refusal otherwise.
+    /// {"err_no":0,"message":"success","data":...}, with err_no (and code) and message of the refusal otherwise.
     /// The vendor's pages (host pdd.xingfan.example, through the program's proxy setting) answer the shop's service version
     /// (DouYinAuthGetHandler.ashx: {"errMsg":"","data":{...}}) and its token (ShopAuthCodeHandler.ashx: "ADDACCABB" + token).
     /// Data (douyin/): shops.json [{"shop_id","shop_name","code","access_token","refresh_token","service":{"Id","SpecValue","ActionType","ServiceEndTime"}}],
@@ -45,7 +45,7 @@ namespace MarketServer
 
         public override string Error(MarketCall call, string code, string message)
         {
-            return new JObject { ["err_no"] = code, ["message"] = message, ["data"] = null }.ToString();
+            return new JObject { ["err_no"] = code, ["code"] = code, ["message"] = message, ["data"] = null }.ToString();
         }
 
         private static string Success(JToken data)

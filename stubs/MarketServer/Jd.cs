@@ -1,4 +1,4 @@
-// Stand-in for the JD (京东) open platform: the shop set-up's seller info and subscription, the order search by state/time with paging, an order's detail, the SOP ship (出库).
+// Stand-in for the JD (京东) open platform: the shop set-up's code-for-token exchange (OAuth), seller info and subscription, the order search by state/time with paging, an order's detail, the SOP ship (出库).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,7 +10,8 @@ namespace MarketServer
     /// <summary>
     /// The BeltaRel client posts method, access_token and 360buy_param_json (the request's parameters as JSON);
     /// the answer is {"&lt;method, dots as _&gt;_responce":{"code":"0",...}} or {"error_response":{"code","zh_desc","en_desc"}}.
-    /// Data (jd/): shops.json [{"vender_id","pin","shop_name","col_type","access_token"}] (the access token is the auth code typed into 添加网店 → 京东),
+    /// The vendor's page sop.example/Shop/GetShopAuthCode turns the copied code into the auth code; the OAuth token address (GET oauth/token?code=...) answers {"code":0,"access_token","refresh_token","expires_in","uid","user_nick",...}, or {"code","error_description"}.
+    /// Data (jd/): shops.json [{"vender_id","pin","shop_name","col_type","access_token","code"}] (添加网店 → 京东 takes "code=&lt;code&gt;", exchanged for the access token, or the access token itself),
     /// subscribes.json [{"pin","item_code","end_date":"yyyy-MM-dd HH:mm:ss"}],
     /// orders.json [{"orderId","vender_id","orderState":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
     /// "orderStartTime","modified", the other fields of an order by JD's names ("consigneeInfo":{"fullname","mobile","telephone","province",...},
@@ -36,11 +37,50 @@ namespace MarketServer
             Handlers["360buy.order.shipment"] = OrderShipment;
             Handlers["360buy.order.vender.remark.update"] = VenderRemarkUpdate;
             Handlers["jingdong.order.venderRemark.queryByOrderId"] = VenderRemarkQuery;
+            Handlers["oauth/token"] = OauthToken;
+            Handlers["sop.example/Shop/GetShopAuthCode"] = ShopAuthCode;
         }
 
         public override string MethodOf(MarketCall call)
         {
-            return call.Form["method"];
+            return call.Form["method"] ?? call.Path;
+        }
+
+        /// <summary>
+        /// The vendor's page (host sop.example, through the program's proxy setting) that hands the shell the authorization the
+        /// seller copied (GetCode: the shop's "code"): {"IsError":false,"AuthCode":"code=&lt;code&gt;"}, or IsError with SubErrorMessage.
+        /// </summary>
+        private string ShopAuthCode(MarketCall call)
+        {
+            string code = call.Form["GetCode"];
+            bool known = Data.Load<JArray>(P, "shops").OfType<JObject>().Any(s => !string.IsNullOrEmpty(code) && (string)s["code"] == code);
+            return known ? new JObject { ["IsError"] = false, ["AuthCode"] = "code=" + code }.ToString()
+                : new JObject { ["IsError"] = true, ["ErrorCode"] = "1", ["SubErrorMessage"] = "授权验证码无效" }.ToString();
+        }
+
+        /// <summary>
+        /// OAuth: the shop whose code the call carries gets its access token (user_nick: its pin); an unknown code answers code 402.
+        /// </summary>
+        private string OauthToken(MarketCall call)
+        {
+            string code = call.Form["code"];
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>()
+                .FirstOrDefault(s => !string.IsNullOrEmpty(code) && (string)s["code"] == code);
+            if (shop == null)
+            {
+                return new JObject { ["code"] = 402, ["error_description"] = "授权码无效：" + code }.ToString();
+            }
+            return new JObject
+            {
+                ["code"] = 0,
+                ["access_token"] = shop["access_token"],
+                ["refresh_token"] = shop["refresh_token"] ?? shop["access_token"],
+                ["expires_in"] = 365 * 24 * 3600,
+                ["token_type"] = "bearer",
+                ["time"] = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds,
+                ["uid"] = shop["vender_id"],
+                ["user_nick"] = shop["pin"]
+            }.ToString();
         }
 
         public override string Error(MarketCall call, string code, string message)

@@ -70,7 +70,8 @@ namespace MarketServer
             ["taobao.vendor.example"] = "taobao",
             ["pdd.xingfan.example"] = "douyin",
             ["api.ordertool.example"] = "pdd",
-            ["relay.vendor.example"] = "youzan"
+            ["relay.vendor.example"] = "youzan",
+            ["sop.example"] = "jd"
         };
 
         public void Start()

@@ -1,5 +1,8 @@
 using System.Net;
+using System.Reflection;
 using Renrafen.Tests;
+using Renrafen.ToolBox.Business.IPresenter.Shop;
+using Renrafen.ToolBox.Business.View.Shop;
 using Renrafen.ToolBox.Business.IService.Shop;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.ViewEntity;
@@ -43,5 +46,38 @@ namespace Renrafen.ToolBox.Tests
                 }
             }
         }
-    }
+    
+        /// <summary>
+        /// 添加网店 → 抖音 with the copied authorization (code=...): the view exchanges the code at the platform's token address
+        /// (moved to the stand-in) for the shop's tokens and id; a code of no shop gets the platform's own message.
+        /// </summary>
+        [Fact]
+        public void ShopView_ExchangesTheCodeForTheShopsTokens()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (MarketSite market = new MarketSite())
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(System.Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"code\":\"C-9001\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                ShopMELLEDORView view = new ShopMELLEDORView { Presenter = ObjectGetter.GetPresenter<IShopMELLEDORPresenter>() };
+                MethodInfo checkToken = typeof(ShopMELLEDORView).GetMethod("CheckToken", BindingFlags.NonPublic | BindingFlags.Instance);
+                try
+                {
+                    ShopViewEntity shop = new ShopViewEntity { SysId = 50, Acount = "抖店一号", ShopName = "抖店一号", AuthCode = "C-9001" };
+                    Assert.Equal("", checkToken.Invoke(view, new object[] { shop }));
+                    Assert.Equal("AT-9001", shop.AuthCode);
+                    Assert.Equal("RT-9001", shop.AppSecret);
+                    Assert.Equal("9001", shop.AppKey);
+
+                    ShopViewEntity other = new ShopViewEntity { SysId = 50, Acount = "抖店一号", ShopName = "抖店一号", AuthCode = "C-NONE" };
+                    Assert.Equal("code无效", checkToken.Invoke(view, new object[] { other }));
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    view.Dispose();
+                }
+            }
+        }
+}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -68,6 +69,37 @@ namespace jalrero.JdOrderPrint.Tests
 
                 Assert.StartsWith("该网店未订购", CheckShop(NewShopView(_otherPin, "JD-TOKEN-8002")));
                 Assert.Equal("授权码不正确，请重新获取授权码", CheckShop(NewShopView(_pin + "x", "WRONG")));
+            }
+        }
+
+        /// <summary>
+        /// 添加网店 → 京东 with the copied code: the vendor's page (through the program's proxy setting) turns it into the auth code,
+        /// which the view exchanges at JD's OAuth address (the tokenurl setting, moved to the stand-in) for the shop's access token.
+        /// </summary>
+        [Fact]
+        public void JdShopViewExchangesTheCopiedCodeForTheAccessToken()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (MarketSite market = new MarketSite())
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                market.Put("jd", "shops", "[{\"vender_id\":8001,\"pin\":\"" + _pin + "\",\"shop_name\":\"京东测试店\",\"access_token\":\"JD-TOKEN-8001\",\"code\":\"CODE-8001\"}]");
+                StartShell();
+                Form view = (Form)Activator.CreateInstance(Assembly.Load("Renrafen.ToolBox").GetType("Renrafen.ToolBox.Business.View.Shop.ShopJDView"), true);
+                try
+                {
+                    ((Control)view.GetType().GetField("txtAcount", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = _pin;
+                    ((Control)view.GetType().GetField("txtGetCode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = "CODE-8001";
+                    object[] args = new object[4];
+                    Assert.True((bool)view.GetType().GetMethod("BaseCheck", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, args));
+                    Assert.Equal("JD-TOKEN-8001", args[0]);
+                    Assert.Equal(_pin, args[1]);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    view.Dispose();
+                }
             }
         }
 

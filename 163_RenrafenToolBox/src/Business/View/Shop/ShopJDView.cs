@@ -540,7 +540,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                     for (int i = 1; i <= 3; i++)
                     {
                         //系统繁忙时，多尝试三次
-                        httpWebRequest = UrlUtil.GetHttpWebRequest(serverUrl);
+                        httpWebRequest = UrlUtil.GetHttpWebRequest(SdkSupport.MarketUrl.Of("jd", serverUrl));
 
                         httpWebRequest.Method = "GET";
                         httpWebRequest.KeepAlive = false;

@@ -218,7 +218,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 // param_json is inserted into the query string without URL encoding, so its quotes
                 // and braces are sent as given. The timestamp's space is not encoded either.
                 string url = string.Format("https://openapi-fxg.jinritemai.com/token/create?app_key={0}&method=token.create&param_json={1}&timestamp={2}&v=2&sign={3}", app_key, param, timestamp, sign);
-                RetrunJson = HttpGet(url);
+                RetrunJson = HttpGet(SdkSupport.MarketUrl.Of("douyin", url));
 
                 JObject Result = (JObject)JsonConvert.DeserializeObject(RetrunJson);
                 if (Result["err_no"] != null && Result["message"] != null)
