@@ -59,7 +59,7 @@ namespace BeltaRel.domain.order
     public class GetMobileListResult : JdObject
     {
         [JsonProperty("code")]
-        public string code { get; set; }
+        public int code { get; set; }
 
         [JsonProperty("message")]
         public string message { get; set; }

@@ -16,7 +16,8 @@ namespace MarketServer
     /// orders.json [{"orderId","vender_id","orderState":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
     /// "orderStartTime","modified", the other fields of an order by JD's names ("consigneeInfo":{"fullname","mobile","telephone","province",...},
     /// "itemInfoList":[{"skuId","wareId","skuName","outerSkuId","jdPrice","itemTotal"}], "orderPayment", ...)}];
-    /// the ship call sets orderState WAIT_GOODS_RECEIVE_CONFIRM, logisticsId and waybill.
+    /// the ship call sets orderState WAIT_GOODS_RECEIVE_CONFIRM, logisticsId and waybill; an order whose consigneeInfo carries masked
+    /// numbers ("desenMobile", "desenTelephone") has its plain ones in "mobileList":{"customerPhone","consMobilePhone"} (getMobileList).
     /// The FBP search and detail (which the order tool asks for shops that are not POP/SOP_SC/SOP_DZ) answer from the same orders.
     /// </summary>
     public class Jd : Platform
@@ -37,6 +38,7 @@ namespace MarketServer
             Handlers["360buy.order.shipment"] = OrderShipment;
             Handlers["360buy.order.vender.remark.update"] = VenderRemarkUpdate;
             Handlers["jingdong.order.venderRemark.queryByOrderId"] = VenderRemarkQuery;
+            Handlers["jingdong.order.getMobileList"] = OrderGetMobileList;
             Handlers["oauth/token"] = OauthToken;
             Handlers["sop.example/Shop/GetShopAuthCode"] = ShopAuthCode;
         }
@@ -280,6 +282,25 @@ namespace MarketServer
         {
             JObject order = Order(call, Shop(call), Param(call));
             return Answer(call, new JObject { ["venderRemarkQueryResult"] = new JObject { ["venderRemark"] = new JObject { ["remark"] = (string)order["venderRemark"] ?? string.Empty, ["flag"] = (string)order["venderRemarkFlag"] ?? "0" } } });
+        }
+
+        /// <summary>
+        /// jingdong.order.getMobileList: the phone numbers of the seller's asked orders (orderId: a list), by order id
+        /// (the order's mobileList, else its receiver's mobile and telephone); an order of no such seller is left out.
+        /// </summary>
+        private string OrderGetMobileList(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            HashSet<string> ids = new HashSet<string>((Param(call)["orderId"] as JArray ?? new JArray()).Select(i => (string)i));
+            JObject data = new JObject();
+            foreach (JObject order in Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .Where(o => ids.Contains((string)o["orderId"]) && (string)o["vender_id"] == (string)shop["vender_id"]))
+            {
+                JObject consignee = order["consigneeInfo"] as JObject ?? new JObject();
+                data[(string)order["orderId"]] = order["mobileList"] as JObject
+                    ?? new JObject { ["customerPhone"] = consignee["mobile"], ["consMobilePhone"] = consignee["telephone"] };
+            }
+            return Answer(call, new JObject { ["result"] = new JObject { ["code"] = 200, ["message"] = "成功", ["data"] = data } });
         }
 
         private JObject Order(MarketCall call, JObject shop, JObject param)

@@ -11,6 +11,7 @@ using Autofac;
 using jalrero.JdOrderPrint.Common;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.DbEntity.ViewEntity;
+using jalrero.JdOrderPrint.IPresenter;
 using jalrero.JdOrderPrint.IService;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -185,6 +186,39 @@ namespace jalrero.JdOrderPrint.Tests
                 ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { deleted.Id });
                 Assert.Equal(new[] { "6002", "6003" }, toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
                 Assert.Empty(toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", deleted.Id));
+            }
+        }
+
+        /// <summary>
+        /// 导出订单 through the tool's export presenter: an order that JD gave with masked numbers is exported with its numbers asked
+        /// from JD (jingdong.order.getMobileList) when its shop is one of the setting ExportShop.
+        /// </summary>
+        [Fact]
+        public void ExportAsksJdForTheMaskedNumbersOfTheOrders()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("8001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[{\"skuId\":\"9001\",\"skuName\":\"T恤\",\"jdPrice\":\"20.00\",\"itemTotal\":\"1\"}]")
+                    .Replace("\"mobile\":\"13800000000\"", "\"mobile\":\"138****0000\",\"desenMobile\":\"138****0000\"")
+                    .Replace("\"itemInfoList\"", "\"mobileList\":{\"customerPhone\":\"13812345678\",\"consMobilePhone\":\"13812345678\"},\"itemInfoList\"") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).ExecuteNonQuery(
+                    "insert into sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) values ({0}, {1}, {2}, {3}, 0)", "AppConfig", "JalreroJD", "ExportShop", _pin);
+                DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                }));
+                Assert.True(message.IsOk, message.ErrorMessage);
+
+                IExportOrderPresenter export = ObjectGetter.GetPresenter<jalrero.JdOrderPrint.IPresenter.IExportOrderPresenter>();
+                export.ExportOrderIdList = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Id).ToList();
+                System.Data.DataTable table = export.GetExportOrderTable();
+                Assert.Equal("8001", table.Rows[0]["订单编号"]);
+                Assert.Equal("13812345678", table.Rows[0]["收货人手机电话"]);
             }
         }
 

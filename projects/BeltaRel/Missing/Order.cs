@@ -604,7 +604,7 @@ namespace BeltaRel.request.order
     {
         public string appName { get; set; }
 
-        public string[] orderId { get; set; }
+        public long[] orderId { get; set; }
 
         public override string ApiName
         {

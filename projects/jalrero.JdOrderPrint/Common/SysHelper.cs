@@ -14,5 +14,10 @@ namespace jalrero.JdOrderPrint.Common
         /// The tool database is a SQLite file (Session over SQLite).
         /// </summary>
         public static DbTypeEnum DbType = DbTypeEnum.Sqlite;
+
+        /// <summary>
+        /// The name this tool gives itself when it asks JD for an order's phone numbers (jingdong.order.getMobileList appName).
+        /// </summary>
+        public static string appName = "京东订单";
     }
 }

@@ -29,6 +29,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<DistrictScreeningDao>().As<IDistrictScreeningDao>();
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
+            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
         }
     }
 
@@ -46,6 +47,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
         }
     }
 
@@ -62,6 +64,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
         }
     }
 }
