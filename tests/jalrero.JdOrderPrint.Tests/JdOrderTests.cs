@@ -206,7 +206,9 @@ namespace jalrero.JdOrderPrint.Tests
                 StartShell();
                 Session toolDb = OpenToolDb();
                 int shopId = AddShop(_pin, "JD-TOKEN-8001");
-                new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).ExecuteNonQuery(
+                Session shellDb = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+                shellDb.ExecuteNonQuery("delete from sys_sysConfig where sectionGroup={0} and sectionName={1} and configKey={2}", "AppConfig", "JalreroJD", "ExportShop");
+                shellDb.ExecuteNonQuery(
                     "insert into sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) values ({0}, {1}, {2}, {3}, 0)", "AppConfig", "JalreroJD", "ExportShop", _pin);
                 DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
                 {
