@@ -466,7 +466,7 @@ namespace jalrero.PDDOrderPrint.View
         /// <param name="taskInfo"></param>
         /// <param name="maxValue"></param>
         /// <param name="minValue"></param>
-        public void InitialView(string taskInfo, int maxValue, int minValue)
+        public void InitialView(string taskInfo, int maxValue, int minValue = 0)
         {
             btnCancel.Enabled = false;
             renrafenProgressBar.Show();

@@ -257,7 +257,7 @@ namespace jalrero.PDDOrderPrint.View
         /// <param name="taskInfo"></param>
         /// <param name="maxValue"></param>
         /// <param name="minValue"></param>
-        public void InitialView(string taskInfo, int maxValue, int minValue)
+        public void InitialView(string taskInfo, int maxValue, int minValue = 0)
         {
             // IsTradeRate is what the cancel button and FormClosing consult before stopping a run.
             IsTradeRate = true;

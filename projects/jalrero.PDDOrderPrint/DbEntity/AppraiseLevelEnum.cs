@@ -25,6 +25,8 @@ namespace jalrero.PDDOrderPrint.DbEntity
         four = 4,
         three = 3,
         two = 2,
-        one = 1      
+        one = 1,
+        // the names the trade-rate view uses
+        ONE = one, TWO = two, THREE = three, FOUR = four, FIVE = five
     }
 }

@@ -27,7 +27,12 @@ namespace jalrero.PDDOrderPrint.DbEntity
         InRefund = 5,
         // the names the order list's high search uses: shipped and waiting for the buyer to receive, and shipped (trade done)
         WaitBuyerReceive = 等待确认收货,
-        Sended = 交易成功
+        Sended = 交易成功,
+        // the scan-ship view's names of the states the ship service writes (1 waiting, 2 shipped, 5 refunded: "退款设为退款订单")
+        订单今日发货 = 等待发货,
+        已经发货 = 等待确认收货,
+        退款或无法发货 = InRefund,
+        退款订单 = InRefund
     }
     /// <summary>
     /// 获取订单状态相关描述
