@@ -185,7 +185,10 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.True(DownloadByCreateTime("3").IsOk);
             Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
 
-            System.Data.DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new[] { order.Id });
+            // as the list's 导出订单 hands the chosen orders to the export presenter (part 222)
+            jalrero.KSOrderPrint.IPresenter.IExportOrderPresenter export = ObjectGetter.GetPresenter<jalrero.KSOrderPrint.IPresenter.IExportOrderPresenter>();
+            export.ExportOrderIdList = new[] { order.Id };
+            System.Data.DataTable table = export.GetExportOrderTable();
 
             System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal("5001", row["订单编号"]);

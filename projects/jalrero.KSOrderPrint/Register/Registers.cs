@@ -76,6 +76,7 @@ namespace jalrero.KSOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.KSOrderPrint.Presenter.ToolPresenter>().As<jalrero.KSOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.KSOrderPrint.IPresenter.IExportOrderPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
