@@ -78,6 +78,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.ToolPresenter>().As<jalrero.KSOrderPrint.IPresenter.IToolPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.KSOrderPrint.IPresenter.IExportOrderPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchSendItemPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
