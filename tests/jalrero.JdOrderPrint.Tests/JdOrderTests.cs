@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -10,6 +11,7 @@ using Autofac;
 using jalrero.JdOrderPrint.Common;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.DbEntity.ViewEntity;
+using jalrero.JdOrderPrint.IPresenter;
 using jalrero.JdOrderPrint.IService;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -68,6 +70,37 @@ namespace jalrero.JdOrderPrint.Tests
 
                 Assert.StartsWith("该网店未订购", CheckShop(NewShopView(_otherPin, "JD-TOKEN-8002")));
                 Assert.Equal("授权码不正确，请重新获取授权码", CheckShop(NewShopView(_pin + "x", "WRONG")));
+            }
+        }
+
+        /// <summary>
+        /// 添加网店 → 京东 with the copied code: the vendor's page (through the program's proxy setting) turns it into the auth code,
+        /// which the view exchanges at JD's OAuth address (the tokenurl setting, moved to the stand-in) for the shop's access token.
+        /// </summary>
+        [Fact]
+        public void JdShopViewExchangesTheCopiedCodeForTheAccessToken()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (MarketSite market = new MarketSite())
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                market.Put("jd", "shops", "[{\"vender_id\":8001,\"pin\":\"" + _pin + "\",\"shop_name\":\"京东测试店\",\"access_token\":\"JD-TOKEN-8001\",\"code\":\"CODE-8001\"}]");
+                StartShell();
+                Form view = (Form)Activator.CreateInstance(Assembly.Load("Renrafen.ToolBox").GetType("Renrafen.ToolBox.Business.View.Shop.ShopJDView"), true);
+                try
+                {
+                    ((Control)view.GetType().GetField("txtAcount", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = _pin;
+                    ((Control)view.GetType().GetField("txtGetCode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = "CODE-8001";
+                    object[] args = new object[4];
+                    Assert.True((bool)view.GetType().GetMethod("BaseCheck", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, args));
+                    Assert.Equal("JD-TOKEN-8001", args[0]);
+                    Assert.Equal(_pin, args[1]);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    view.Dispose();
+                }
             }
         }
 
@@ -153,6 +186,41 @@ namespace jalrero.JdOrderPrint.Tests
                 ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { deleted.Id });
                 Assert.Equal(new[] { "6002", "6003" }, toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
                 Assert.Empty(toolDb.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", deleted.Id));
+            }
+        }
+
+        /// <summary>
+        /// 导出订单 through the tool's export presenter: an order that JD gave with masked numbers is exported with its numbers asked
+        /// from JD (jingdong.order.getMobileList) when its shop is one of the setting ExportShop.
+        /// </summary>
+        [Fact]
+        public void ExportAsksJdForTheMaskedNumbersOfTheOrders()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("8001", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[{\"skuId\":\"9001\",\"skuName\":\"T恤\",\"jdPrice\":\"20.00\",\"itemTotal\":\"1\"}]")
+                    .Replace("\"mobile\":\"13800000000\"", "\"mobile\":\"138****0000\",\"desenMobile\":\"138****0000\"")
+                    .Replace("\"itemInfoList\"", "\"mobileList\":{\"customerPhone\":\"13812345678\",\"consMobilePhone\":\"13812345678\"},\"itemInfoList\"") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                Session shellDb = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+                shellDb.ExecuteNonQuery("delete from sys_sysConfig where sectionGroup={0} and sectionName={1} and configKey={2}", "AppConfig", "JalreroJD", "ExportShop");
+                shellDb.ExecuteNonQuery(
+                    "insert into sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) values ({0}, {1}, {2}, {3}, 0)", "AppConfig", "JalreroJD", "ExportShop", _pin);
+                DownloadMessage message = OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                }));
+                Assert.True(message.IsOk, message.ErrorMessage);
+
+                IExportOrderPresenter export = ObjectGetter.GetPresenter<jalrero.JdOrderPrint.IPresenter.IExportOrderPresenter>();
+                export.ExportOrderIdList = toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Id).ToList();
+                System.Data.DataTable table = export.GetExportOrderTable();
+                Assert.Equal("8001", table.Rows[0]["订单编号"]);
+                Assert.Equal("13812345678", table.Rows[0]["收货人手机电话"]);
             }
         }
 
