@@ -50,7 +50,7 @@ namespace jalrero.PDDOrderPrint.Dao
 
         public IList<Sys_shipTemplate> GetSysShipTemplatesList()
         {
-            return new ShipTemplateDao().GetSysShipTemplatesList(" del=0");
+            return new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao().GetSysShipTemplatesList(" del=0");
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace jalrero.PDDOrderPrint.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-            //[not built] builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
             builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
             builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             builder.Register<OrderListDao>().As<IOrderListDao>();

@@ -18,7 +18,7 @@ namespace jalrero.PDDOrderPrint.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-            //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
 
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
 
@@ -42,7 +42,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
-            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
 
             //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
 

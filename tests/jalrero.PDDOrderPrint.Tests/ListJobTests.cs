@@ -28,7 +28,8 @@ namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
     /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
-    /// platform time (Taobao) and the shell's Pinduoduo calls (PDD.NewOrder), which answer nothing here.
+    /// platform time (Taobao), the courier's Pinduoduo code (its id here) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
+    /// status are sent to the stand-in with the shop's token, the others answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
     {
@@ -57,9 +58,17 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "SetUserConfig": result = null; break;
                 case "get_TaobaoTime": result = DateTime.Now; break;
                 case "get_NewOrder": result = new Shell(typeof(IAPINewPDDOrder)).GetTransparentProxy(); break;
+                case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString() }; break;
+                case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
+                case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
                 default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+        }
+
+        private static OBLALIA.PDDClient Market()
+        {
+            return new OBLALIA.PDDClient("http://relay.vendor.example/Handlers/DefaultPDDClientHandler.ashx", "key", "secret", Shop.Appkey, string.Empty);
         }
     }
 
@@ -259,6 +268,98 @@ namespace jalrero.PDDOrderPrint.Tests
             finally
             {
                 Close(dir);
+            }
+        }
+
+        private static Renrafen.Tests.MarketSite ShipSite()
+        {
+            Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite();
+            site.Put("pdd", "shops", "[{\"owner_id\":\"9001\",\"owner_name\":\"pddshop\",\"code\":\"c9001\",\"access_token\":\"t9001\",\"refresh_token\":\"r9001\"}]");
+            site.Put("pdd", "orders", "[{\"owner_id\":\"9001\",\"order_sn\":\"A1\",\"order_status\":1,\"refund_status\":1}," +
+                "{\"owner_id\":\"9001\",\"order_sn\":\"A2\",\"order_status\":1,\"refund_status\":4}," +
+                "{\"owner_id\":\"9001\",\"order_sn\":\"A3\",\"order_status\":2,\"refund_status\":1}]");
+            return site;
+        }
+
+        /// <summary>
+        /// 批量发货 (the ship service, as the registers join it): each order goes to the platform with its courier and waybill; the one shipped
+        /// there (the stand-in writes its waybill and order_status 2) is stored as shipped (2), the one the platform refuses (in after-sale)
+        /// keeps its state and is reported failed.
+        /// </summary>
+        [Fact]
+        public void ShipSendsEachOrderAndStoresTheShippedOnesAsShipped()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            using (Renrafen.Tests.MarketSite site = ShipSite())
+            {
+                try
+                {
+                    Session db = OpenToolDb(dir);
+                    Shell.Start();
+                    typeof(ToolServer).GetField("_invokeLabel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Label());
+                    IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+                    ManualResetEvent finished = new ManualResetEvent(false);
+                    List<SendItemStateEntity> results = null;
+                    service.SendItemFinished += delegate (List<SendItemStateEntity> states) { results = states; finished.Set(); };
+                    IList<Bill_order> orders = service.GetNeedSendItemOrderList(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A2')").Select(o => o.Id).ToList());
+                    foreach (Bill_order order in orders)
+                    {
+                        order.Logisticscompanyid = 115;
+                        order.Logisticsno = "YT" + order.Ordercode;
+                    }
+
+                    service.SendItem(orders);
+
+                    Assert.True(finished.WaitOne(30000));
+                    Dictionary<string, Bill_order> saved = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode);
+                    Assert.Equal(2, saved["A1"].State);
+                    Assert.Equal("YTA1", saved["A1"].Logisticsno);
+                    Assert.Equal(1, saved["A2"].State);
+                    Assert.False(results.Single(r => r.orderId == saved["A2"].Id).Success);
+                    Newtonsoft.Json.Linq.JObject shipped = Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders")).OfType<Newtonsoft.Json.Linq.JObject>().First();
+                    Assert.Equal("2", (string)shipped["order_status"]);
+                    Assert.Equal("YTA1", (string)shipped["tracking_number"]);
+                }
+                finally
+                {
+                    Close(dir);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 扫描发货's look-up by waybill: the waiting orders found are refreshed from the platform: one in after-sale becomes a refund order (5),
+        /// which the scan dialog does not ship; one shipped on the platform becomes shipped (2); one still waiting stays waiting (1).
+        /// </summary>
+        [Fact]
+        public void ScanLookUpMarksAfterSaleOrdersRefundedAndPlatformShippedOnesShipped()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            using (ShipSite())
+            {
+                try
+                {
+                    Session db = OpenToolDb(dir);
+                    Shell.Start();
+                    IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+                    IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("1=1");
+                    foreach (Bill_order order in orders)
+                    {
+                        order.Logisticscompanyid = 115;
+                        order.Logisticsno = "YT9";
+                    }
+                    service.UpdateBillOrder(orders);
+
+                    Dictionary<string, int> states = service.GetOrderByLogisticNo("YT9").ToDictionary(o => o.Ordercode, o => o.State);
+
+                    Assert.Equal(1, states["A1"]);
+                    Assert.Equal(5, states["A2"]);
+                    Assert.Equal(2, states["A3"]);
+                }
+                finally
+                {
+                    Close(dir);
+                }
             }
         }
     }

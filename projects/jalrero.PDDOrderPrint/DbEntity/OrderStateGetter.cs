@@ -32,7 +32,11 @@ namespace jalrero.PDDOrderPrint.DbEntity
         订单今日发货 = 等待发货,
         已经发货 = 等待确认收货,
         退款或无法发货 = InRefund,
-        退款订单 = InRefund
+        退款订单 = InRefund,
+        // label-only (the ship service's GetOrderState reads them; nothing writes or stores them): C#'s own numbers, after the known states
+        打印结束,
+        发货结束,
+        错误订单
     }
     /// <summary>
     /// 获取订单状态相关描述
