@@ -106,3 +106,6 @@ namespace Pop { }
 namespace jalrero.YHDOrderPrint.IView { }
 namespace jalrero.Common.SystemEnum { }
 namespace Pop.Dto { }
+namespace Yhd.Api.Configuration { }
+namespace Yhd.Api.Object.Shop { }
+namespace Renrafen.ToolBox.DbEntity.Base { }

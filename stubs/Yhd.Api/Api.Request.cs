@@ -7,6 +7,11 @@ namespace Yhd.Api.Request
     /// <summary>GeneralProductsSearchRequest</summary>
     public class GeneralProductsSearchRequest : Yhd.Api.Request.BaseRequest<Yhd.Api.Response.GeneralProductsSearchResponse>
     {
+        /// <summary>商品名称</summary>
+        public string ProductCname { get; set; }
+
+        /// <summary>商品ID（多个用逗号隔开）</summary>
+        public string ProductIdList { get; set; }
     }
 
     /// <summary>LogisticsDummySendRequest</summary>
@@ -27,6 +32,8 @@ namespace Yhd.Api.Request
     /// <summary>OrderDetailGetRequest</summary>
     public class OrderDetailGetRequest : Yhd.Api.Request.BaseRequest<Yhd.Api.Response.OrderDetailGetResponse>
     {
+        /// <summary>订单号</summary>
+        public string OrderCode { get; set; }
     }
 
     /// <summary>OrderMerchantRemarkUpdateRequest</summary>
@@ -37,6 +44,8 @@ namespace Yhd.Api.Request
     /// <summary>OrdersDetailGetRequest</summary>
     public class OrdersDetailGetRequest : Yhd.Api.Request.BaseRequest<Yhd.Api.Response.OrdersDetailGetResponse>
     {
+        /// <summary>订单号（多个用逗号隔开）</summary>
+        public string OrderCodeList { get; set; }
     }
 
     /// <summary>OrdersGetRequest</summary>
@@ -79,5 +88,7 @@ namespace Yhd.Api.Request
     /// <summary>SerialChildproductsGetRequest</summary>
     public class SerialChildproductsGetRequest : Yhd.Api.Request.BaseRequest<Yhd.Api.Response.SerialChildproductsGetResponse>
     {
+        /// <summary>套装商品ID（多个用逗号隔开）</summary>
+        public string ProductIdList { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace Yhd.Api.Response
     /// <summary>GeneralProductsSearchResponse</summary>
     public class GeneralProductsSearchResponse : Yhd.Api.Response.YhdResponse
     {
+        /// <summary>商品列表</summary>
+        public Yhd.Api.Object.Product.ProductList ProductList { get; set; }
     }
 
     /// <summary>LogisticsDummySendResponse</summary>
@@ -27,6 +29,8 @@ namespace Yhd.Api.Response
     /// <summary>OrderDetailGetResponse</summary>
     public class OrderDetailGetResponse : Yhd.Api.Response.YhdResponse
     {
+        /// <summary>订单详情</summary>
+        public Yhd.Api.Object.Order.OrderInfo OrderInfo { get; set; }
     }
 
     /// <summary>OrderMerchantRemarkUpdateResponse</summary>
@@ -37,11 +41,15 @@ namespace Yhd.Api.Response
     /// <summary>OrdersDetailGetResponse</summary>
     public class OrdersDetailGetResponse : Yhd.Api.Response.YhdResponse
     {
+        /// <summary>订单详情列表</summary>
+        public Yhd.Api.Object.Order.OrderInfoList OrderInfoList { get; set; }
     }
 
     /// <summary>OrdersGetResponse</summary>
     public class OrdersGetResponse : Yhd.Api.Response.YhdResponse
     {
+        /// <summary>订单列表</summary>
+        public Yhd.Api.Object.Order.OrderList OrderList { get; set; }
     }
 
     /// <summary>SbyUserAppGetResponse</summary>
@@ -59,5 +67,7 @@ namespace Yhd.Api.Response
     /// <summary>SerialChildproductsGetResponse</summary>
     public class SerialChildproductsGetResponse : Yhd.Api.Response.YhdResponse
     {
+        /// <summary>套装子商品列表</summary>
+        public Yhd.Api.Object.Product.SerialChildsProdList SerialChildProdList { get; set; }
     }
 }

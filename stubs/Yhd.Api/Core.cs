@@ -71,15 +71,21 @@ namespace Yhd.Api.Response
         {
             get { return !string.IsNullOrEmpty(this.ErrCode); }
         }
+        /// <summary>出错条数</summary>
+        public int? ErrorCount { get; set; }
+
+        /// <summary>结果条数</summary>
+        public int? TotalCount { get; set; }
+
         /// <summary>错误明细</summary>
-        public Yhd.Api.Object.ErrInfoList ErrInfoList { get; set; }
+        public Yhd.Api.Object.ErrDetailInfoList ErrInfoList { get; set; }
     }
 }
 
 namespace Yhd.Api
 {
     /// <summary>
-    /// 客户端：把请求以表单 POST 到服务地址，按 JSON 解析返回（外层只有 response 时取其内容）；
+    /// 客户端：把请求以表单 POST 到服务地址（移到市场替身 MarketServer.Url 的 yhd/ 下，见 MarketUrl），按 JSON 解析返回（外层只有 response 时取其内容）；
     /// 签名 sign 为 MD5(密钥 + 按参数名排序的“名值” + 密钥) 的大写十六进制；连接失败时返回带错误信息的结果
     /// </summary>
     public class YhdClient
@@ -127,7 +133,7 @@ namespace Yhd.Api
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(string.IsNullOrEmpty(_serverUrl) ? _serverUrl : SdkSupport.MarketUrl.Of("yhd", _serverUrl), form);
             }
             catch (Exception ex)
             {

@@ -720,6 +720,17 @@ namespace jalrero.YHDOrderPrint.DbEntity
                 entityCus["discountfee"] = value;
             }
         }
+        public string Coupons
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["coupons"]);
+            }
+            set
+            {
+                entityCus["coupons"] = value;
+            }
+        }
         public string Invoicename
         {
             get

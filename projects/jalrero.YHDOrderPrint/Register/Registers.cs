@@ -1,6 +1,6 @@
 // The tool's registers (no 1号店 part holds them): each Dao of the tool that builds, bound to its interface, as the other order tools'
-// registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/YHDORDER/. No part holds a presenter or service of its
-// order list that builds (the download service needs order models that the Yhd.Api stand-in lacks), so there are none to register.
+// registers do, and its order download service; the shell's ContainerBuilderFactory finds them when it loads Tool/YHDORDER/. No part
+// holds a presenter of its order list, so there is none to register.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 
@@ -31,6 +31,15 @@ namespace jalrero.YHDOrderPrint.Register
             builder.Register<jalrero.YHDOrderPrint.Dao.PrintSetDao>().As<jalrero.YHDOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ShipTemplateDao>().As<jalrero.YHDOrderPrint.IDao.IShipTemplateDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ToolDao>().As<jalrero.YHDOrderPrint.IDao.IToolDao>();
+            builder.Register<jalrero.YHDOrderPrint.Dao.DownloadOfYhdOrderDetailDao>().As<jalrero.YHDOrderPrint.IDao.IDownloadOfYhdOrderDetailDao>();
+        }
+    }
+
+    public class ServiceRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.YHDOrderPrint.Service.DownloadOfYhdOrderDetailService>().As<jalrero.YHDOrderPrint.IService.IDownloadBaseService>();
         }
     }
 }
