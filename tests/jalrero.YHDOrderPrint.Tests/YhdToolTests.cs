@@ -63,6 +63,8 @@ namespace jalrero.YHDOrderPrint.Tests
             {
                 Assert.IsAssignableFrom(dao, ObjectGetter.Container.Resolve(dao));
             }
+            Type download = tool.GetType("jalrero.YHDOrderPrint.IService.IDownloadBaseService");
+            Assert.IsAssignableFrom(download, ObjectGetter.Container.Resolve(download));
         }
 
         [Fact]
