@@ -66,3 +66,12 @@ namespace jalrero.DYDDOrderPrint.Common.OrderDecryption.Common { }
 namespace jalrero.DYDDOrderPrint.Common.OrderEncryption { }
 namespace jalrero.DYDDOrderPrint.Common.OrderEncryption.Request.OrderEncryption { }
 namespace jalrero.DYDDOrderPrint.Common.OrderEncryption.Response { }
+namespace Jalrero.OrderCommon.PrintInfo.DbEntity { }
+namespace Renrafen.Xml { }
+namespace TopSdk { }
+namespace TopSdk.Request { }
+namespace TopSdk.Response { }
+namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Domain { }
+namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Response.DeliveryOrderPrint { }
+namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Response.OmsOrderResponse { }
+namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Request.OmsOrderListGet { }

@@ -69,6 +69,8 @@ namespace jalrero.DYDDOrderPrint.Tests
             // among them the order list that the tool view starts and the district screening its start reads
             Assert.Contains(presenters, t => t.Name == "IOrderListPresenter");
             Assert.Contains(presenters, t => t.Name == "IDistrictScreeningPresenter");
+            // and the list's 批量发货 dialog (its template, print-info and export pieces with it)
+            Assert.Contains(presenters, t => t.Name == "IBatchSendItemPresenter");
             foreach (Type presenter in presenters)
             {
                 Assert.IsAssignableFrom(presenter, ObjectGetter.Container.Resolve(presenter));

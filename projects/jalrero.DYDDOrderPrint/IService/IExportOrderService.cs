@@ -11,5 +11,6 @@ namespace jalrero.DYDDOrderPrint.IService
         IList<Bill_exportField> GetAllExportField();
         void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
         DataTable GetExportOrderTable(IList<int> orderIdList);
+        DataTable GetExportOrderTable(IList<Bill_order> listOrder);
     }
 }

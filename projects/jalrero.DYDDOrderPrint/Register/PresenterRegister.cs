@@ -19,6 +19,9 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
         }
     }
 }

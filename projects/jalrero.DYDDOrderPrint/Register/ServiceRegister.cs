@@ -25,6 +25,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
         }
     }
 }

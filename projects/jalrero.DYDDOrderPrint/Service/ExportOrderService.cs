@@ -40,5 +40,10 @@ namespace jalrero.DYDDOrderPrint.Service
         {
             return _dao.GetExportOrderTable(orderIdList);
         }
+
+        public DataTable GetExportOrderTable(IList<Bill_order> listOrder)
+        {
+            return _dao.GetExportOrderTable(listOrder);
+        }
     }
 }

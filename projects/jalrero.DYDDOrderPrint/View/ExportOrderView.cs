@@ -16,6 +16,11 @@ namespace jalrero.DYDDOrderPrint.View
     {
         public IExportOrderPresenter ExportOrderPresenter { get; set; }
 
+        /// <summary>
+        /// 0: the order list's orders (ExportOrderIdList); 1: the ship dialog's orders (_listOrder)
+        /// </summary>
+        public int type;
+
         public ExportOrderView()
         {
             Text = "导出订单";
@@ -38,14 +43,14 @@ namespace jalrero.DYDDOrderPrint.View
             Icon = ToolServer.ToolBoxIcon;
             Load += delegate
             {
-                int count = ExportOrderPresenter.ExportOrderIdList == null ? 0 : ExportOrderPresenter.ExportOrderIdList.Count;
+                int count = Count();
                 lblInfo.Text = "共选择了" + count + "个订单，导出为Excel文件。";
             };
         }
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            if (ExportOrderPresenter.ExportOrderIdList == null || ExportOrderPresenter.ExportOrderIdList.Count < 1)
+            if (Count() < 1)
             {
                 XtraMessageBox.Show("请选择要导出的订单！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -56,11 +61,20 @@ namespace jalrero.DYDDOrderPrint.View
                 {
                     return;
                 }
-                DataTable table = ExportOrderPresenter.GetExportOrderTable();
+                DataTable table = type == 1 ? ExportOrderPresenter.GetExportListOrderTable() : ExportOrderPresenter.GetExportOrderTable();
                 WriteExcel(table, dialog.FileName);
                 XtraMessageBox.Show("导出成功，共" + table.Rows.Count + "行。", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Close();
             }
+        }
+
+        private int Count()
+        {
+            if (type == 1)
+            {
+                return ExportOrderPresenter._listOrder == null ? 0 : ExportOrderPresenter._listOrder.Count;
+            }
+            return ExportOrderPresenter.ExportOrderIdList == null ? 0 : ExportOrderPresenter.ExportOrderIdList.Count;
         }
 
         /// <summary>
