@@ -16,6 +16,8 @@ namespace MarketServer
             _folder = Path.GetFullPath(folder);
         }
 
+        public string Folder { get { return _folder; } }
+
         /// <summary>
         /// One lock for every change: a handler reads, changes and writes back inside it.
         /// </summary>

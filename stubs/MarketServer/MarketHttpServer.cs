@@ -15,8 +15,11 @@ namespace MarketServer
 
         private readonly Dictionary<string, Platform> _platforms = new Dictionary<string, Platform>(StringComparer.OrdinalIgnoreCase);
 
+        private readonly Pictures _pictures;
+
         public MarketHttpServer(DataStore data, int port)
         {
+            _pictures = new Pictures(data, _platforms);
             _platforms["kdniao"] = new Kdniao(data);
             _platforms["tms"] = new Tms(data);
             _platforms["anneng"] = new Anneng(data);
@@ -105,6 +108,10 @@ namespace MarketServer
             try
             {
                 MarketCall call = ReadCall(context.Request);
+                if (_pictures.Serve(context, call))
+                {
+                    return;
+                }
                 string answer = Answer(call);
                 if (!_platforms.ContainsKey(call.Platform))
                 {
