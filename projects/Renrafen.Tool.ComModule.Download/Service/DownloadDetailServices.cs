@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Renrafen.CommonUtil;
+using Renrafen.Tool.ComModule.Commom;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.Tool.ComModule.Download.IDao;
 using Renrafen.Tool.ComModule.Download.IService;
@@ -204,7 +205,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
             {
                 SpItem = spItem,
                 SpItemContent = viewEntity.DownloadAllDetail ? new Sp_itemContent { Content = item.Desc } : null,
-                SpPicturesList = (viewEntity.OnlyDownloadMajorImg ? imgs.Take(1) : imgs).Select((i, index) => new Sp_pictures { Url = i.Url, Picindex = index, Keys = DataConvert.ToString(i.Id) }).ToList(),
+                SpPicturesList = (viewEntity.OnlyDownloadMajorImg ? imgs.Take(1) : imgs).Select((i, index) => new Sp_pictures { Url = i.Url, Localpath = LocalCopy(i.Url, onlineKey), Picindex = index, Keys = DataConvert.ToString(i.Id) }).ToList(),
                 SpSysSort = sort == null ? null : new Sp_sysSort { Syssortid = sort.Id, Syssortname = sort.Name, Syssortpath = sort.Path, Sysid = viewEntity.SourceShop.Sysid },
                 SpPropertyList = (item.Props ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(p => new Sp_property { Propertyid = DataConvert.ToInt(p.Split(':')[0]), Value = p, Issellpro = 0 }).ToList(),
@@ -213,6 +214,16 @@ namespace Renrafen.Tool.ComModule.Download.Service
                 SpShopSortList = (item.SellerCids ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(c => new Sp_shopSort { Shopid = viewEntity.SourceShop.Id, Shopsortid = DataConvert.ToInt(c) }).ToList()
             };
+        }
+
+        /// <summary>
+        /// 图片下载到工具的图片目录（如1688详情下载），返回相对程序目录的路径；下载不了时为null，图片只留网址
+        /// </summary>
+        private string LocalCopy(string url, string onlineKey)
+        {
+            ImageOperator imgOpe = new ImageOperator();
+            string file = string.IsNullOrEmpty(url) ? string.Empty : imgOpe.DownLoadPicture(url, null, 60000, 60000);
+            return string.IsNullOrEmpty(file) ? null : imgOpe.TransPicture(file, ToolCode, onlineKey);
         }
 
         protected override void SaveItemDetail(ItemDetailTaobaoViewEntity itemDetail) { _dao.SaveItemDetail(itemDetail); }
