@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -10,10 +13,13 @@ using jalrero.CopyTool.Common;
 using jalrero.CopyTool.IPresenter;
 using jalrero.CopyTool.IService;
 using jalrero.CopyTool.View;
+using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tests;
 using Renrafen.Tool.ComModule.DbEntity;
+using Renrafen.Tool.ComModule.Upload.IPresenter;
+using Renrafen.Tool.ComModule.UploadItemStep.IService;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
@@ -75,6 +81,60 @@ namespace jalrero.CopyTool.Tests
                 Assert.Equal(shops[0], child.Fromshopid);
                 Assert.Equal(shops[1], child.Toshopid);
                 CommonForm.GetInstance().Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheCopiedItemsAreUploadedToTheTargetShopWithThePicturesFetchedFromTheSourcesAddresses()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (MarketSite market = new MarketSite())
+            {
+                // The source's pictures at their own address, reached through the proxy setting (the stand-in) as the program reaches them.
+                Directory.CreateDirectory(Path.Combine(market.DataDir, "pictures", "img.example"));
+                using (Bitmap bitmap = new Bitmap(8, 8))
+                {
+                    bitmap.Save(Path.Combine(market.DataDir, "pictures", "img.example", "701.jpg"), ImageFormat.Jpeg);
+                }
+                WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"), true);
+                try
+                {
+                    int[] shops = StartShellWithTool(market);
+                    ObjectGetter.GetPresenter<ISetShopPresenter>().OnNextStep(shops[0], shops[1]);
+                    Pump(() => CommonForm.GetInstance().Controls.OfType<ChooseItemView>().Any());
+                    ObjectGetter.GetPresenter<IChooseItemPresenter>().OnNextStep(new List<Sp_waitDownloadItem> { new Sp_waitDownloadItem { Onlinekey = "701", Name = "纯棉T恤", Modifytime = DateTime.Now } });
+                    Pump(() => CommonForm.GetInstance().Controls.OfType<CopyFinishedView>().Any());
+                    Session session = new Session(DbTypeEnum.SqlServer, CommonData.ConnString);
+                    Sp_task task = session.GetEntityListByWhere<Sp_task>("shopid={0} and datatype=1", shops[1]).Single();
+
+                    // The upload wizard: its first step writes the shop's default freight and place onto the items, its picture step lists
+                    // them for upload, its last step uploads them.
+                    IFirstSetDefaultValueService defaults = ObjectGetter.GetService<IFirstSetDefaultValueService>();
+                    defaults.ToolCode = "COPYTOOL";
+                    defaults.InsertDefValueToSpItem(task, new Sp_defaultValue { Shopid = shops[1], Shipway = "1", Province = "浙江", City = "杭州" });
+                    IFourthPicMoveCheckService pictureStep = ObjectGetter.GetService<IFourthPicMoveCheckService>();
+                    pictureStep.ToolCode = "COPYTOOL";
+                    pictureStep.InsertUploadTaskDetailList(task.Id);
+                    IUploadPresenter upload = ObjectGetter.GetPresenter<IUploadPresenter>();
+                    upload.ToolCode = "COPYTOOL";
+                    UploadEndEventArgs ended = null;
+                    upload.UploadEnd += e => ended = e;
+                    upload.Start(null, task.Id);
+                    Pump(() => ended != null);
+
+                    Sp_uploadTaskDetail row = session.GetEntityListByWhere<Sp_uploadTaskDetail>("taskid={0}", task.Id).Single();
+                    Assert.Equal(string.Empty, row.Uploadfailmsg ?? string.Empty);
+                    Assert.Equal(1, ended.SuccessCount);
+                    JObject added = JArray.Parse(market.Read("taobao", "items")).OfType<JObject>().Single(i => (string)i["nick"] == "tb-to");
+                    Assert.Equal(new[] { "纯棉T恤", "T1", "39", "5", "<p>纯棉T恤</p>", "new", "14" },
+                        new[] { "title", "outer_id", "price", "num", "desc", "stuff_status", "valid_thru" }.Select(k => (string)added[k]).ToArray());
+                    Assert.Single((JArray)added["item_imgs"]);
+                    CommonForm.GetInstance().Dispose();
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
             }
         }
 
