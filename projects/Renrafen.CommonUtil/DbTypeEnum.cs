@@ -38,5 +38,6 @@ namespace Renrafen.CommonUtil
         MywaySqlServer = SqlServer,
         DBType_SQLServer = SqlServer,
         MySqlProvider = MySql,
+        MSSqlServer = SqlServer,
     }
 }

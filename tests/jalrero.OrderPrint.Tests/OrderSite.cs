@@ -45,7 +45,8 @@ namespace jalrero.OrderPrint.Tests
             xDoc.LoadXml(UpdateDbSql.GetUpdateSql());
             foreach (XmlNode sql in xDoc.SelectNodes("root/version/sql"))
             {
-                Db.ExecuteNonQuery(sql.InnerText.Trim());
+                try { Db.ExecuteNonQuery(sql.InnerText.Trim()); }
+                catch (Exception) when (sql.Attributes["allowFail"]?.Value == "true") { } // as UpgradeToolDb: a later version's table or column that is there already
             }
             Db.ReloadDbSchema();
         }

@@ -1,27 +1,16 @@
 namespace jalrero.OrderPrint.Common
 {
     /// <summary>
-    /// 工具数据库升级脚本：一个root元素，每个版本一个version元素，其中的sql元素按顺序执行
-    /// Upgrade script of the tool's database (DB/nsdata.sdf), handed by ToolPresenter.OnInitialTool to UpgradeToolDb: the shell runs
-    /// the versions newer than the tool's last version. The tables are those of the tool's entities (jalrero.OrderPrint.DbEntity), with
+    /// 工具数据库升级脚本的首个版本（建表）：其余版本在 part 212 的 PddCheck.cs 里，GetUpdateSql 把这个版本排在最前
+    /// The first version of the tool database's upgrade script (DB/nsdata.sdf), which the first commit's GetUpdateSql (PddCheck.cs, part 212)
+    /// puts before its own versions (those only alter tables that the shipped database held). The tables are those of the tool's entities (jalrero.OrderPrint.DbEntity), with
     /// the columns they read; bill_remoteArea, bill_districtScreening, bill_skuShortName, user_deliveryMapping and bill_LogisticsNoCount
     /// are made by ToolService itself (CreateRemoteArea, ...), the order modules' tables by the modules (their DB/*.sql).
     /// ToolDao adds export fields with DateTime.Now as text of the current culture, which SQL Server CE took as a date: here a trigger
     /// stores the insert time in the form SQLite reads back as a date (else the export, which reads the fields, fails on them).
     /// </summary>
-    public static class UpdateDbSql
+    public static partial class UpdateDbSql
     {
-        /// <summary>
-        /// 获取升级脚本
-        /// </summary>
-        public static string GetUpdateSql()
-        {
-            string strReturn = "<?xml version=\"1.0\" encoding=\"utf-8\"?><root>";
-            strReturn += GetUpdateSqlOf10001();
-            strReturn += "</root>";
-            return strReturn;
-        }
-
         /// <summary>
         /// 1.00.01：订单、订单商品、发货人、打印设置、列设置、导出字段、简称、评价模板、网店默认设置；导出字段的首批记录（订单导出可选的字段，按此顺序）；订单列表（六个）与其必有的列（订单编号、数量、买家昵称、快递、收件人与地址电话，OrderListDao.ReturnSYColumn 所列）的首批记录
         /// </summary>

@@ -547,7 +547,7 @@ namespace jalrero.OrderPrint.Common
     /// <summary>
     /// 更新客户数据库
     /// </summary>
-    public static class UpdateDbSql
+    public static partial class UpdateDbSql
     {
         /// <summary>
         /// 返回需要更新的T SQL语句
@@ -560,7 +560,7 @@ namespace jalrero.OrderPrint.Common
             // a column already exists, is allowed to fail.
             string sUpdateSql = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
                                 "<root>" +
-                                GetUpdateSqlOf10006() +
+                                GetUpdateSqlOf10001() + GetUpdateSqlOf10006() +
                                 GetUpdateSqlOf10024() + GetUpdateSqlOf10025() + GetUpdateSqlOf10031() + GetUpdateSqlOf10036() + GetUpdateSqlOf10045() + GetUpdateSqlOf10056() + GetUpdateSqlOf10086() + GetUpdateSqlOf10089() + GetUpdateSqlOf10094() +
  "</root>";
             return sUpdateSql;
