@@ -49,13 +49,13 @@ namespace jalrero.PDDOrderPrint.Register
             //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
 
-            //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
             //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
             //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
-            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
             //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 

@@ -54,7 +54,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<PrintSetService>().As<IPrintSetService>();
 
-            //[not built] builder.Register<UserConfigService>().As<IUserConfigService>();
+            builder.Register<UserConfigService>().As<IUserConfigService>();
             //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
             //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 

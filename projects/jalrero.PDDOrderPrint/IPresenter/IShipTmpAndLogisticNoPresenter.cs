@@ -27,9 +27,8 @@ namespace jalrero.PDDOrderPrint.IPresenter
         string Printer { get; }
         int AutoType { get; }
         bool AutoCreate { get; }
-        bool UniteLogisticNo { get; set; }
-        Sys_shipTemplate ShipTemplate { get; set; }
-        List<string> NoasdpAds { get; set; }
+        bool UniteLogisticNo { get; }
+        Sys_shipTemplate ShipTemplate { get; }
         void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
         void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
         Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
@@ -37,9 +36,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void SaveLogisticOrder(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterAndOrders);
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
         Dictionary<string, List<Bill_order>> UniteOrder(List<Bill_order> listOrder);
-        List<Bill_order> GetUnbindeOrder(IList<Bill_order> orderList);
-        void GetMerge(Bill_order firstOrder, IList<Bill_order> listOrder, ref List<Bill_order> canMergeList);
-        Dictionary<string, List<Bill_order>> OaidMerge(List<Bill_order> listOrder);
         void SavePrinterAndTmp(Bill_printSet billPrintSet);
         string Check(ref string cpCode);
         bool IsDzmd(string shipCompanyname);
