@@ -285,6 +285,17 @@ INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (49, '韵达快�
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 4, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '中通快递';
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 3, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '圆通速递';
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 12, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '韵达快递';
+-- 拼多多（sysId 26）的物流公司编号：发货时快递公司按这些行换成拼多多的 logistics_id（没有对应行时不发货）
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '申通快递', '1', 0);
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '圆通速递', '85', 0);
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '中通快递', '115', 0);
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '顺丰速运', '44', 0);
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '韵达快递', '121', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 2, id, 0 FROM sys_sysShipCompany WHERE sysId = 26 AND name = '申通快递';
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 3, id, 0 FROM sys_sysShipCompany WHERE sysId = 26 AND name = '圆通速递';
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 4, id, 0 FROM sys_sysShipCompany WHERE sysId = 26 AND name = '中通快递';
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 10, id, 0 FROM sys_sysShipCompany WHERE sysId = 26 AND name = '顺丰速运';
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 12, id, 0 FROM sys_sysShipCompany WHERE sysId = 26 AND name = '韵达快递';
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, 0, '服饰', '16', '0', '服饰', 1, 0, 1, 0, 0);
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, (SELECT id FROM sys_sysSort WHERE sysId = 1 AND keys = '16'), 'T恤', '50000436', '16', '服饰>>T恤', 2, 0, 1, 0, 0);
 INSERT INTO sys_sysAddress (sysId, addrCode, address, parentId, parentCode, levels, del) VALUES (1, '浙江', '浙江', 0, '', 1, 0);
