@@ -67,6 +67,7 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { OrderListPresenter.PrintDelivery(SelectedOrders()); } });
             AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { OrderListPresenter.PrintLogistics(SelectedOrders()); } });
             AddButton(jobs, "发货", delegate { if (HasSelection()) { OrderListPresenter.OnBatchSendItem(0, SelectedOrders(), false); } });
+            AddButton(jobs, "扫描发货", delegate { OrderListPresenter.OnScanCodeSendItem(); });
             AddButton(jobs, "导出", delegate { OrderListPresenter.ShowExportView(SelectedIds(), false); });
             AddButton(jobs, "删除", delegate { if (HasSelection()) { OrderListPresenter.OnBatchDeleteOrder(SelectedIds()); } });
             cmbExpressCompany = AddCombo(jobs, 110);
