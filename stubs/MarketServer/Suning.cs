@@ -11,7 +11,9 @@ namespace MarketServer
     /// <summary>
     /// The suning_api_sdk client posts method (the request's class name less "Request"), app_key, format, access_token and the request's
     /// fields (objects and lists as JSON); the answer is the response object itself, {"respError":{"error_code","error_msg"}} when refused.
-    /// Data (suning/): shops.json [{"sellerId","name","access_token"}], orders.json [{"sellerId", the order as the order queries answer it:
+    /// The shop set-up's token exchange (form post to api/oauth/token: code, ...) answers {"access_token","expires_in","refresh_token","re_expires_in",
+    /// "suning_user_name" (sellerId)}, {"error","error_description"} for an unknown code.
+    /// Data (suning/): shops.json [{"sellerId","name","access_token","code","refresh_token"}], orders.json [{"sellerId", the order as the order queries answer it:
     /// "orderCode","orderTotalStatus" (Suning's codes: 5 待付款, 10 待发货, 20 已发货, 21 部分发货, 30 交易成功, 40 交易关闭),"orderSaleTime"
     /// ("yyyy-MM-dd HH:mm:ss"),"userName","provinceName","cityName","districtName","customerName","mobNum","customerAddress" (masked),"sid",
     /// "buyerOrdRemark","sellerOrdRemark","orderDetail":[{"orderLineNumber","orderLineStatus","productCode","itemCode","productName","saleNum",
@@ -44,16 +46,35 @@ namespace MarketServer
             Handlers["ItemDetailQuery"] = ItemGet;
             Handlers["ProductdetailQuery"] = ItemGet;
             Handlers["InvaddressQuery"] = InvaddressQuery;
+            Handlers["api/oauth/token"] = Token;
         }
 
         public override string MethodOf(MarketCall call)
         {
-            return call.Form["method"];
+            return call.Form["method"] ?? call.Path;
         }
 
         public override string Error(MarketCall call, string code, string message)
         {
             return new JObject { ["respError"] = new JObject { ["error_code"] = code, ["error_msg"] = message } }.ToString();
+        }
+
+        private string Token(MarketCall call)
+        {
+            string code = call.Form["code"];
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>().FirstOrDefault(s => !string.IsNullOrEmpty(code) && (string)s["code"] == code);
+            if (shop == null)
+            {
+                return new JObject { ["error"] = "invalid_grant", ["error_description"] = "code无效" }.ToString();
+            }
+            return new JObject
+            {
+                ["access_token"] = shop["access_token"],
+                ["expires_in"] = 30 * 24 * 3600,
+                ["refresh_token"] = shop["refresh_token"],
+                ["re_expires_in"] = 90 * 24 * 3600,
+                ["suning_user_name"] = shop["sellerId"]
+            }.ToString();
         }
 
         /// <summary>

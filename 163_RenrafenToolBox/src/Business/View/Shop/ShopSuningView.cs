@@ -615,7 +615,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
 
                         //改成post请求
                         byte[] data = System.Text.Encoding.ASCII.GetBytes(url.Replace("https://open.suning.com/api/oauth/token?", ""));
-                        r = (HttpWebRequest)HttpWebRequest.Create("https://open.suning.com/api/oauth/token/");
+                        r = (HttpWebRequest)HttpWebRequest.Create(SdkSupport.MarketUrl.Of("suning", "https://open.suning.com/api/oauth/token/"));
                         r.Method = "POST";
                         r.ContentType = "application/x-www-form-urlencoded";
                         r.ContentLength = data.Length;
