@@ -116,6 +116,9 @@ namespace jalrero.WeldeNo.Tests
             return list.GetOrderListColumnAndData(condition).billOrderList.Select(o => o.Ordercode).ToList();
         }
 
+        /// <summary>The row index of each entered order, so that two orders entered within one millisecond get different codes.</summary>
+        private static int entered;
+
         /// <summary>
         /// An order with one product entered as the order entry view hands it to its presenter (a new order code, not printed).
         /// </summary>
@@ -123,7 +126,7 @@ namespace jalrero.WeldeNo.Tests
         {
             Bill_order order = new Bill_order
             {
-                Ordercode = CommonHelper.GetNewOrderCode(new Random().Next(1000)), Receivername = receiver, Receivermobile = "13800000001", Nums = nums,
+                Ordercode = CommonHelper.GetNewOrderCode(++entered), Receivername = receiver, Receivermobile = "13800000001", Nums = nums,
                 Receiverdistrict = "浙江省 杭州市 西湖区", Receiverstreetaddress = "文三路1号", Tradetime = DateTime.Now, Isdelete = 0,
                 Isdeliveryprinted = 0, Islogisticsprinted = 0
             };
