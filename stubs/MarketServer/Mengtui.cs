@@ -12,7 +12,8 @@ namespace MarketServer
     /// The RALVENIX client posts type (the method), client_id, timestamp, access_token, sign and the request's fields as a form; the answer is
     /// {"ret":"0","message":"SUCCESS","payload":...}, {"ret":&lt;code&gt;,"message":&lt;text&gt;} when refused ("access_token过期或者有误" for an
     /// unknown token, the text the program looks for).
-    /// Data (mt/): shops.json [{"shop_id","shop_name","access_token"}]; orders.json [{"shop_id", then the order as the platform gives it:
+    /// The shop set-up's token exchange (GET api/open/oauth/token?code=...) answers the shop's access_token, expires_in and refresh_token as payload.
+    /// Data (mt/): shops.json [{"shop_id","shop_name","access_token","code","refresh_token"}]; orders.json [{"shop_id", then the order as the platform gives it:
     /// "order_id","process_status" (1 待发货, 2 已发货待签收, 3 已签收),"refund_status" (0 无售后; 1 and 2 an after-sale in progress, which the tool lists as 售后订单),
     /// "success_time","create_at","update_at" ("yyyy-MM-dd HH:mm:ss"),"receiver_name","receiver_tel","province","city","district",
     /// "address_detail","payment_total" (fen),"payment_express","remark","buyer_remark","goods_list":[{"goods_id","goods_sku_id","goods_name",
@@ -37,11 +38,12 @@ namespace MarketServer
             Handlers["mt.order.status.get"] = StatusGet;
             Handlers["mt.order.logistics.deliver"] = Deliver;
             Handlers["mt.logistics.companies.get"] = Companies;
+            Handlers["api/open/oauth/token"] = Token;
         }
 
         public override string MethodOf(MarketCall call)
         {
-            return call.Form["type"];
+            return call.Form["type"] ?? call.Path;
         }
 
         public override string Error(MarketCall call, string code, string message)
@@ -52,6 +54,17 @@ namespace MarketServer
         private static string Ok(JToken payload)
         {
             return new JObject { ["ret"] = "0", ["message"] = "SUCCESS", ["payload"] = payload }.ToString();
+        }
+
+        private string Token(MarketCall call)
+        {
+            string code = call.Form["code"];
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>().FirstOrDefault(s => !string.IsNullOrEmpty(code) && (string)s["code"] == code);
+            if (shop == null)
+            {
+                throw new MarketError("10002", "code无效");
+            }
+            return Ok(new JObject { ["access_token"] = shop["access_token"], ["expires_in"] = 30 * 24 * 3600, ["refresh_token"] = shop["refresh_token"] });
         }
 
         private JObject Shop(MarketCall call)

@@ -1,13 +1,17 @@
 using System;
+using System.Net;
 using System.Reflection;
 using Renrafen.Tests;
+using Renrafen.ToolBox.Business.IPresenter.Shop;
 using Renrafen.ToolBox.Business.View.Shop;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.ViewEntity;
 using Xunit;
 
 namespace Renrafen.ToolBox.Tests
 {
     /// <summary>
-    /// 添加网店 → 苏宁 with the copied code: the view exchanges it at the platform's token address (moved to the
+    /// 添加网店 → 萌推 / 苏宁 / 抖音厂家代发 with the copied code: each view exchanges it at the platform's token address (moved to the
     /// stand-in) for the shop's tokens; a code of no shop is refused.
     /// </summary>
     public class ShopTokenTests : IClassFixture<ShellSite>
@@ -20,6 +24,23 @@ namespace Renrafen.ToolBox.Tests
         {
             view.GetType().GetMethod("GetAcessToken", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, args);
             return args;
+        }
+
+        [Fact]
+        public void MengtuiShopView_ExchangesTheCodeForTheShopsToken()
+        {
+            using (MarketSite market = new MarketSite())
+            using (ShopMTView view = new ShopMTView())
+            {
+                market.Put("mt", "shops", "[{\"shop_id\":\"7001\",\"shop_name\":\"萌推一号\",\"code\":\"C-7001\",\"access_token\":\"AT-7001\",\"refresh_token\":\"RT-7001\"}]");
+                object[] args = Exchange(view, "C-7001", null, null, false, null, DateTime.MinValue, null, DateTime.MinValue);
+                Assert.Equal("AT-7001", args[2]);
+                Assert.Equal("RT-7001", args[6]);
+
+                args = Exchange(view, "C-NONE", null, null, false, null, DateTime.MinValue, null, DateTime.MinValue);
+                Assert.Equal("", args[2]);
+                Assert.True((bool)args[3]);
+            }
         }
 
         [Fact]
@@ -36,6 +57,33 @@ namespace Renrafen.ToolBox.Tests
 
                 args = Exchange(view, "C-NONE", null, null, false, null, 0, null, 0, null, null);
                 Assert.Equal("", args[2]);
+            }
+        }
+
+        [Fact]
+        public void DouyinFactoryShopView_ExchangesTheCodeForTheShopsTokens()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (MarketSite market = new MarketSite())
+            using (ShopDYXDCJDDView view = new ShopDYXDCJDDView { Presenter = ObjectGetter.GetPresenter<IShopDYXDCJDDPresenter>() })
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"厂家一号\",\"code\":\"C-9001\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                MethodInfo checkToken = typeof(ShopDYXDCJDDView).GetMethod("CheckToken", BindingFlags.NonPublic | BindingFlags.Instance);
+                try
+                {
+                    ShopViewEntity shop = new ShopViewEntity { SysId = 1066, Acount = "厂家一号", ShopName = "厂家一号", AuthCode = "C-9001" };
+                    Assert.Equal("", checkToken.Invoke(view, new object[] { shop }));
+                    Assert.Equal("AT-9001", shop.AuthCode);
+                    Assert.Equal("9001", shop.AppKey);
+
+                    ShopViewEntity other = new ShopViewEntity { SysId = 1066, Acount = "厂家一号", ShopName = "厂家一号", AuthCode = "C-NONE" };
+                    Assert.Equal("code无效", checkToken.Invoke(view, new object[] { other }));
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
             }
         }
     }

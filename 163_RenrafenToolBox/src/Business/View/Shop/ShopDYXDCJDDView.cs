@@ -194,7 +194,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 string _param = "{\"code\":\"" + code + "\",\"grant_type\":\"authorization_code\"}";
                 string sign = GetSign(client_key, client_secret, _param, _t);
                 string url = String.Format("https://openapi-fxg.jinritemai.com/token/create?app_key={0}&method=token.create&param_json={1}&timestamp={2}&v=2&sign={3}", client_key, _param, _t, sign);
-                resultData = HttpGet(url);
+                resultData = HttpGet(SdkSupport.MarketUrl.Of("douyin", url));
                 JObject json = (JObject)JsonConvert.DeserializeObject(resultData);
 
                 if (json["err_no"]!=null && json["message"]!=null)

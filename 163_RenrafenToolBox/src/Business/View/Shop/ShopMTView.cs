@@ -438,7 +438,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 string returnStr = string.Empty;
 
 
-                returnStr = doGet(url);
+                returnStr = doGet(SdkSupport.MarketUrl.Of("mt", url));
 
                 if (!string.IsNullOrEmpty(returnStr))
 
