@@ -136,6 +136,39 @@ namespace jalrero.VPHOrderPrint.Tests
             Assert.False(states.ContainsKey("V1004"));
         }
 
+        [Fact]
+        public void ExportThroughItsPresenter_GivesARowPerChosenOrder()
+        {
+            Assert.True(Download("10;22;").IsOk);
+            jalrero.VPHOrderPrint.IPresenter.IExportOrderPresenter export = ObjectGetter.GetPresenter<jalrero.VPHOrderPrint.IPresenter.IExportOrderPresenter>();
+            Bill_order chosen = Orders().Single(o => o.Ordercode == "V1002");
+            _db.Insert(new Bill_orderProduct { Bill_order_id = chosen.Id, Ordercode = "V1002", Productname = "围巾", Nums = 1 });
+            export.ExportOrderIdList = new List<int> { chosen.Id };
+
+            System.Data.DataTable table = export.GetExportOrderTable();
+
+            Assert.Equal("V1002", table.Rows.Cast<System.Data.DataRow>().Single()["订单编号"]);
+        }
+
+        [Fact]
+        public void BatchDelete_RemovesTheChosenOrders_AndReportsTheCount()
+        {
+            Assert.True(Download("10;22;").IsOk);
+            IBatchDeleteOrderService delete = ObjectGetter.GetService<IBatchDeleteOrderService>();
+            string finished = null;
+            delete.UpdateFinished += (cur, info) => finished = info;
+
+            delete.DeleteOrderList(Orders());
+
+            for (int i = 0; i < 100 && finished == null; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Equal("共 2 条订单,已删除 2 条，剩余 0条!", finished);
+            Assert.Empty(Orders());
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -39,5 +39,16 @@ namespace jalrero.VPHOrderPrint.Dao
                 }
             }
         }
+    
+
+        /// <summary>
+        /// Deletes one order with its products; the batch delete service's two workers call it order by order.
+        /// </summary>
+        public void DeleteOrder(Bill_order order)
+        {
+            Session session = base.Session;
+            session.DeleteByWhere<Bill_orderProduct>(" bill_order_id={0}", new object[] { order.Id });
+            session.DeleteByKey<Bill_order>(order.Id);
+        }
     }
 }

@@ -12,5 +12,6 @@ namespace jalrero.VPHOrderPrint.IDao
     public interface IBatchDeleteOrderDao
     {
         void Delete(IList<int> orderCodeId);
+        void DeleteOrder(Bill_order order);
     }
 }

@@ -39,6 +39,7 @@ namespace jalrero.VPHOrderPrint.Register
             builder.Register<jalrero.VPHOrderPrint.Dao.ShipTemplateDao>().As<jalrero.VPHOrderPrint.IDao.IShipTemplateDao>();
             builder.Register<jalrero.VPHOrderPrint.Dao.ToolDao>().As<jalrero.VPHOrderPrint.IDao.IToolDao>();
             builder.Register<jalrero.VPHOrderPrint.Dao.UserConfigDao>().As<jalrero.VPHOrderPrint.IDao.IUserConfigDao>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.VPHOrderPrint.IService.IBatchDeleteOrderService>();
             builder.Register<jalrero.VPHOrderPrint.Service.BillOrderExpressCheckService>().As<jalrero.VPHOrderPrint.IService.IBillOrderExpressCheckService>();
             builder.Register<jalrero.VPHOrderPrint.Service.BillOrderExpressSearchService>().As<jalrero.VPHOrderPrint.IService.IBillOrderExpressSearchService>();
             builder.Register<jalrero.VPHOrderPrint.Service.BuyerMessageService>().As<jalrero.VPHOrderPrint.IService.IBuyerMessageService>();
@@ -59,6 +60,7 @@ namespace jalrero.VPHOrderPrint.Register
             builder.Register<jalrero.VPHOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBuyerMessagePresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IDistrictScreeningPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.VPHOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IExportOrderPresenter>();
         }
     }
 }
