@@ -5,7 +5,7 @@ using jalrero.YHDOrderPrint.DbEntity;
 using jalrero.YHDOrderPrint.Common;
 using jalrero.YHDOrderPrint.Common.Dao;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.YHDOrderPrint.Dao
 {

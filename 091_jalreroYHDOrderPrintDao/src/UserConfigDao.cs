@@ -1,6 +1,6 @@
 using jalrero.YHDOrderPrint.IDao;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.ORSSESSIONID;
 using YhdSdk;
 

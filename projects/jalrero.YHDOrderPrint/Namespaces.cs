@@ -109,3 +109,5 @@ namespace Pop.Dto { }
 namespace Yhd.Api.Configuration { }
 namespace Yhd.Api.Object.Shop { }
 namespace Renrafen.ToolBox.DbEntity.Base { }
+namespace Renrafen.ToolBox.Tool.ORSSESSIONID { }
+namespace jalrero.YHDOrderPrint.Common.Dao { }

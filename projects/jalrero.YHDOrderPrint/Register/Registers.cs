@@ -19,6 +19,7 @@ namespace jalrero.YHDOrderPrint.Register
             builder.Register<jalrero.YHDOrderPrint.Dao.BatchTradeRateDao>().As<jalrero.YHDOrderPrint.IDao.IBatchTradeRateDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.BillOfLoadingDao>().As<jalrero.YHDOrderPrint.IDao.IBillOfLoadingDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.YHDOrderPrint.IDao.IBillOrderSortSettingDao>();
+            builder.Register<jalrero.YHDOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.YHDOrderPrint.IDao.IChooseDiffPeopleDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.YHDOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ChooseSalerDao>().As<jalrero.YHDOrderPrint.IDao.IChooseSalerDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.YHDOrderPrint.IDao.IColumnShowsSetDao>();
@@ -31,6 +32,7 @@ namespace jalrero.YHDOrderPrint.Register
             builder.Register<jalrero.YHDOrderPrint.Dao.PrintSetDao>().As<jalrero.YHDOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ShipTemplateDao>().As<jalrero.YHDOrderPrint.IDao.IShipTemplateDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.ToolDao>().As<jalrero.YHDOrderPrint.IDao.IToolDao>();
+            builder.Register<jalrero.YHDOrderPrint.Dao.UserConfigDao>().As<jalrero.YHDOrderPrint.IDao.IUserConfigDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.DownloadOfYhdOrderDetailDao>().As<jalrero.YHDOrderPrint.IDao.IDownloadOfYhdOrderDetailDao>();
         }
     }

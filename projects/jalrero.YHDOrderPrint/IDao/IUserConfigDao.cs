@@ -1,0 +1,9 @@
+// IUserConfigDao: the interface of UserConfigDao (091_jalreroYHDOrderPrintDao/src/UserConfigDao.cs), written from that implementer; no part holds it.
+namespace jalrero.YHDOrderPrint.IDao
+{
+    public interface IUserConfigDao
+    {
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
+    }
+}
