@@ -116,7 +116,7 @@ namespace BBSdk
             string body;
             try
             {
-                body = Post(_serverUrl, form);
+                body = Post(SdkSupport.MarketUrl.Of("beibei", _serverUrl), form);
             }
             catch (Exception ex)
             {

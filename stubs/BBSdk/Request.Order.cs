@@ -12,10 +12,21 @@ namespace BBSdk.Request.Order
     /// <summary>OrderDetailGetRequest</summary>
     public class OrderDetailGetRequest : BBSdk.BaseRequest<BBSdk.Response.Order.OrderDetailGetResponse>
     {
+        /// <summary>订单号</summary>
+        public string Oid { get; set; }
     }
 
     /// <summary>OrderListGetRequest</summary>
     public class OrderListGetRequest : BBSdk.BaseRequest<BBSdk.Response.Order.OrderListGetResponse>
     {
+        /// <summary>时间条件的字段（如 pay_time）</summary>
+        public string TimeRange { get; set; }
+        public DateTime? StartTime { get; set; }
+        public DateTime? EndTime { get; set; }
+        /// <summary>订单状态，0 为全部</summary>
+        public int Status { get; set; }
+        /// <summary>页码（0 与 1 都是第一页）</summary>
+        public int Page { get; set; }
+        public int PageSize { get; set; }
     }
 }

@@ -12,10 +12,15 @@ namespace BBSdk.Response.Order
     /// <summary>OrderDetailGetResponse</summary>
     public class OrderDetailGetResponse : BBSdk.MResponse
     {
+        [Newtonsoft.Json.JsonProperty("data")] public BBSdk.Domain.Order.OrderDetailInfo OrderDetail { get; set; }
     }
 
     /// <summary>OrderListGetResponse</summary>
     public class OrderListGetResponse : BBSdk.MResponse
     {
+        /// <summary>符合条件的订单总数</summary>
+        [Newtonsoft.Json.JsonProperty("count")] public int Count { get; set; }
+        /// <summary>本页订单</summary>
+        [Newtonsoft.Json.JsonProperty("data")] public List<BBSdk.Domain.Order.OrderDetailInfo> Info { get; set; }
     }
 }

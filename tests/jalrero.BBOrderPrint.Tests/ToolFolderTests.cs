@@ -39,10 +39,10 @@ namespace jalrero.BBOrderPrint.Tests
         /// <summary>
         /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
-        /// The tool has no presenter, Dao or register in any part: the folder loads with the order modules it ships.
+        /// No part holds the tool's presenters: the folder loads with the order modules it ships and its download service resolves.
         /// </summary>
         [Fact]
-        public void BBOrderFolderIsLoadedWithItsOrderModules()
+        public void BBOrderFolderIsLoadedAndItsDownloadResolves()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -54,6 +54,8 @@ namespace jalrero.BBOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.BBOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
             Assert.NotEmpty(tool.GetTypes());
+
+            Assert.IsAssignableFrom<jalrero.BBOrderPrint.IService.IDownloadBaseService>(ObjectGetter.Container.Resolve(typeof(jalrero.BBOrderPrint.IService.IDownloadBaseService)));
         }
     }
 }
