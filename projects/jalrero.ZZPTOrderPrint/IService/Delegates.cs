@@ -9,4 +9,6 @@ namespace jalrero.ZZPTOrderPrint.IService
     public delegate void DownloadEnded(int successCount, int failCount);
     public delegate void SendItemProgressChanged(int curValue, string progressInfo);
     public delegate void SendItemFinished(List<SendItemStateEntity> listSendState);
+    public delegate void ProgressChanged(int curValue, string progressInfo); // BatchDeleteOrderListPresenter's handlers
+    public delegate void DeleteFinished(int curValue, string progressInfo);
 }
