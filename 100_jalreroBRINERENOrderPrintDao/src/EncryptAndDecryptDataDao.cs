@@ -8,7 +8,6 @@ using JALDATRO.Common;
 using JALDATRO.Request;
 using JALDATRO.Response;
 using jalrero.BRINERENOrderPrint.IDao;
-using Renrafen.ToolBox.Tool.ToolServer.MELLEDOR;
 using Renrafen.ToolBox.Tool;
 using DevExpress.XtraEditors;
 

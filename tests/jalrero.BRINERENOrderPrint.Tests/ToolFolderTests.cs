@@ -54,6 +54,7 @@ namespace jalrero.BRINERENOrderPrint.Tests
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
             Assert.IsAssignableFrom<jalrero.BRINERENOrderPrint.IService.IDownloadOfOrderDetailService>(ObjectGetter.Container.Resolve(typeof(jalrero.BRINERENOrderPrint.IService.IDownloadOfOrderDetailService)));
+            Assert.IsAssignableFrom<jalrero.BRINERENOrderPrint.IService.IEncryptAndDecryptDataService>(ObjectGetter.Container.Resolve(typeof(jalrero.BRINERENOrderPrint.IService.IEncryptAndDecryptDataService)));
         }
     }
 }

@@ -17,6 +17,7 @@ namespace jalrero.BRINERENOrderPrint.Register
             builder.Register<jalrero.BRINERENOrderPrint.Dao.ExportOrderDao>().As<jalrero.BRINERENOrderPrint.IDao.IExportOrderDao>();
             builder.Register<jalrero.BRINERENOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.BRINERENOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.BRINERENOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.BRINERENOrderPrint.IDao.IManageDeleveryDao>();
+            builder.Register<jalrero.BRINERENOrderPrint.Dao.EncryptAndDecryptDataDao>().As<jalrero.BRINERENOrderPrint.IDao.IEncryptAndDecryptDataDao>();
         }
     }
 
@@ -27,6 +28,7 @@ namespace jalrero.BRINERENOrderPrint.Register
             // DownloadOfOrderDetailService asks for the platform's download by this name.
             builder.Register<jalrero.BRINERENOrderPrint.Service.DownloadOfBRINERENOrderDetailService>().As<jalrero.BRINERENOrderPrint.IService.IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.BRINEREN.ToString());
             builder.Register<jalrero.BRINERENOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.BRINERENOrderPrint.IService.IDownloadOfOrderDetailService>();
+            builder.Register<jalrero.BRINERENOrderPrint.Service.EncryptAndDecryptDataService>().As<jalrero.BRINERENOrderPrint.IService.IEncryptAndDecryptDataService>();
         }
     }
 }
