@@ -906,7 +906,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
             parameterList.Add("renrafenPassword",result );//加密后值
             parameterList.Add("type", "GetExpressList");
             parameterList.Add("info", JsonConvert.SerializeObject(shipEntity));
-            return GetResponse.DoPost("http://pdd.example/api/ELMExpressInfoHandler.ashx", parameterList);
+            return GetResponse.DoPost(SdkSupport.MarketUrl.Of("eleme", "http://pdd.example/api/ELMExpressInfoHandler.ashx"), parameterList);
         }
         private static readonly Object _lockDown = new Object();
         private static IDictionary<string, string> _shortNameDic = new Dictionary<string, string>();

@@ -4,6 +4,8 @@ using System.Linq;
 using Renrafen.ApiClient;
 using jalrero.Common;
 using ELMSDK.Request;
+using ELMSDK.Response;
+using jalrero.ELMDDOrderPrint.Common;
 using jalrero.ELMDDOrderPrint.DbEntity;
 using Renrafen.CommonUtil;
 using ELMSDK;

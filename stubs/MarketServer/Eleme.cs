@@ -1,4 +1,4 @@
-// Stand-in for the Eleme (饿了么) open platform as ELMSDK's client calls it: the order list of a store by create time, status and page, and one order.
+// Stand-in for the Eleme (饿了么) open platform as ELMSDK's client calls it: the order list of a store by create time, status and page, one order, its ship report (common.lpdsp.updstatus) and the vendor's record of shipped orders (ELMExpressInfoHandler.ashx).
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -19,11 +19,14 @@ namespace MarketServer
         {
             Handlers["order.list"] = OrderList;
             Handlers["order.get"] = OrderGet;
+            Handlers["common.lpdsp.updstatus"] = UpdStatus;
+            Handlers["ELMExpressInfoHandler.ashx"] = ExpressInfo;
         }
 
         public override string MethodOf(MarketCall call)
         {
-            return call.Form["cmd"];
+            string cmd = call.Form["cmd"];
+            return string.IsNullOrEmpty(cmd) ? call.Path.Substring(call.Path.LastIndexOf('/') + 1) : cmd;
         }
 
         public override string Error(MarketCall call, string code, string message)
@@ -77,6 +80,48 @@ namespace MarketServer
             JObject data = (JObject)order.DeepClone();
             data.Remove("baidu_shop_id");
             return Ok(data);
+        }
+    
+
+        /// <summary>
+        /// The waybill status report (common.lpdsp.updstatus): DELIVERY_SHIPPING marks the order shipped (status 9, 已取件) and keeps the
+        /// courier and waybill number it names (extInfo) on the order as "delivery".
+        /// </summary>
+        private string UpdStatus(MarketCall call)
+        {
+            JObject body = Body(call);
+            string id = (string)body["order_id"];
+            JObject req = body["UpdateWaybillStatusReq"] as JObject;
+            JArray orders = Data.Load<JArray>(P, "orders");
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["order"]["order_id"] == id);
+            if (order == null || req == null)
+            {
+                throw new MarketError("20213", "订单不存在: " + id);
+            }
+            if ((string)req["statusCode"] == "DELIVERY_SHIPPING")
+            {
+                order["order"]["status"] = 9;
+                order["delivery"] = req["extInfo"];
+                Data.Save(P, "orders", orders);
+            }
+            return Ok(new JObject { ["success"] = true, ["resultCode"] = "0", ["resultMsg"] = "" });
+        }
+
+        /// <summary>
+        /// The vendor's record of shipped orders (ELMExpressInfoHandler.ashx, type GetExpressList, info = [{"ShopId","OrderId"}]): the
+        /// records of eleme/express.json [{"ShopId","OrderId","ExpressId","ExpressName","ExpressNo","CreateTime"}] of those orders as
+        /// {"data":[...]}, or {"errMsg":...} when it holds none.
+        /// </summary>
+        private string ExpressInfo(MarketCall call)
+        {
+            if (call.Form["type"] != "GetExpressList")
+            {
+                return new JObject { ["errMsg"] = "未知的type: " + call.Form["type"] }.ToString();
+            }
+            JArray asked = JArray.Parse(call.Form["info"] ?? "[]");
+            JArray found = new JArray(Data.Load<JArray>(P, "express").OfType<JObject>()
+                .Where(e => asked.OfType<JObject>().Any(a => (string)a["ShopId"] == (string)e["ShopId"] && (string)a["OrderId"] == (string)e["OrderId"])));
+            return found.Count == 0 ? new JObject { ["errMsg"] = "无发货记录" }.ToString() : new JObject { ["data"] = found }.ToString();
         }
     }
 }

@@ -22,6 +22,7 @@ namespace jalrero.ELMDDOrderPrint.IDao
         IList<Bill_exportField> GetAllExportField();
         void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
         DataTable GetExportOrderTable(IList<int> orderIdList, bool isExportOrder);
+        DataTable GetExportOrderTable(IList<Bill_order> listOrder);
         void GetData(Bill_order order, Bill_orderProduct billOrderProduct, ref System.Data.DataTable resultDt);
     }
 }

@@ -33,5 +33,11 @@ namespace jalrero.ELMDDOrderPrint.IDao
         Bill_itemShortName GetItemShortByCode(string code, string type);
         Bill_itemShortName GetOrderItemShortByCode(string code);
         Bill_skuShortName GetOrderSkuShortByCode(string code,string skuId);
+        // the forms in which this tool's ManageShortTitleService calls it
+        int GetItemListCount(string type, string text, int shopId);
+        void UpdateItemShort(int shopId);
+        void Update(Bill_itemShortName itemShortName, string type);
+        Bill_itemShortName GetItemShortForItemShortName(string productId);
+        Bill_itemShortName GetItemShortForitemMainShortName(string productId);
     }
 }

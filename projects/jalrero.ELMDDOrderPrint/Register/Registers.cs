@@ -19,6 +19,8 @@ namespace jalrero.ELMDDOrderPrint.Register
             builder.Register<jalrero.ELMDDOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.ELMDDOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.ELMDDOrderPrint.Dao.UserConfigDao>().As<jalrero.ELMDDOrderPrint.IDao.IUserConfigDao>();
             builder.Register<jalrero.ELMDDOrderPrint.Service.InvoiceTmpService>().As<jalrero.ELMDDOrderPrint.IService.IInvoiceTemService>();
+            builder.Register<jalrero.ELMDDOrderPrint.Service.ExportOrderService>().As<jalrero.ELMDDOrderPrint.IService.IExportOrderService>();
+            builder.Register<jalrero.ELMDDOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.ELMDDOrderPrint.IService.IDownloadOfOrderDetailService>();
             builder.Register<jalrero.ELMDDOrderPrint.Service.DownloadOfELMDDOrderDetailService>().As<jalrero.ELMDDOrderPrint.IService.IDownloadBaseService>().Named("DownloadELMDD");
         }
     }

@@ -94,6 +94,8 @@ namespace jalrero.ELMDDOrderPrint.DbEntity.Enum
     /// </summary>
     public enum DownloadOrderSysTypeEnum
     {
-        MT = 0
+        MT = 0,
+        // the name under which Registers registers the Eleme download service, which DownloadOfOrderDetailService asks for
+        DownloadELMDD
     }
 }

@@ -15,6 +15,7 @@ namespace jalrero.ELMDDOrderPrint.Common
             _toolCode = toolViewBase.Code;
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
+            Jalrero.OrderCommon.Common.ModuleTables.Apply(new Renrafen.DataUtil.Session(Renrafen.CommonUtil.AppConfig.DbType, connString), typeof(CommonData).Assembly, "elmorder.sql");
         }
         /// <summary>
         /// 工具代码
