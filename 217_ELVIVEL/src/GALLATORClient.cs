@@ -39,7 +39,7 @@ namespace ELVIVEL
         /// <param name="_access_token">授权会话码</param>
         public GALLATORClient(String _serverUrl, String _app_id, String _app_secret, String _access_token)
         {
-            this.serverUrl = _serverUrl;
+            this.serverUrl = SdkSupport.MarketUrl.Of("gallator", _serverUrl);
             this.app_id = _app_id;
             this.app_secret = _app_secret;
             this.access_token = _access_token;
@@ -54,7 +54,7 @@ namespace ELVIVEL
         /// <param name="_isTest">是否是用于测试</param>
         public GALLATORClient(String _serverUrl, String _app_id, String _app_secret, bool _isTest)
         {
-            this.serverUrl = _serverUrl;
+            this.serverUrl = SdkSupport.MarketUrl.Of("gallator", _serverUrl);
             this.app_id = _app_id;
             this.app_secret = _app_secret;
             if (_isTest) {

@@ -54,7 +54,7 @@ namespace jalrero.PelvaRix.Tests
         {
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
-            IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("PelvaRix");
+            IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("MTTHHORDER");
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.PelvaRix");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
