@@ -17,8 +17,8 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             builder.Register<SelectDescItemDao>().As<ISelectDescItemDao>();
             builder.Register<SPTaskDao>().As<ISPTaskDao>();
             builder.Register<CreateResultDao>().As<ICreateResultDao>();
-            //[not built] builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
-            //[not built] builder.Register<PicMoveDao>().As<IPicMoveDao>();
+            builder.Register<PicMoveCheckDao>().As<IPicMoveCheckDao>();
+            builder.Register<PicMoveDao>().As<IPicMoveDao>();
 
         }
     }
