@@ -24,7 +24,7 @@ namespace jalrero.CreateVideo.Register
             builder.Register<SPTaskDao>().As<ISPTaskDao>();
             // CreateResultDao and CreateVideoDao are separate interfaces. Keep each one paired
             // with its own class so that injections do not swap.
-            //[not built] builder.Register<CreateResultDao>().As<ICreateResultDao>();
+            builder.Register<CreateResultDao>().As<ICreateResultDao>();
             builder.Register<CreateVideoDao>().As<ICreateVideoDao>();
         }
     }
