@@ -99,3 +99,16 @@ namespace jalrero.ELMDDOrderPrint.DbEntity.Enum
         DownloadELMDD
     }
 }
+
+namespace jalrero.ELMDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// How UcCustomizeComboBox draws its rows (the names it and UcCustomizePanel use; after the order modules' copy)
+    /// </summary>
+    public enum RedrawStyleTypeEnum
+    {
+        Normal = 0,
+        WithImg = 1,
+        DistrictScreeningWrokCreation = 2
+    }
+}
