@@ -22,43 +22,44 @@ namespace jalrero.XPOrderPrint.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
-            builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
-            builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
-            builder.Register<OrderListDao>().As<IOrderListDao>();
-            builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
-            builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
-            builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
-            builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
-            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
-            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
-            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
-            builder.Register<PrintSetDao>().As<IPrintSetDao>();
-            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
-            builder.Register<UserConfigDao>().As<IUserConfigDao>();
-            builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
-            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
-            builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
-            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            // [not built]: the class, or a dao it takes, is in no part of this tool
+            //[not built] builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            //[not built] builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
+            //[not built] builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
+            //[not built] builder.Register<OrderListDao>().As<IOrderListDao>();
+            //[not built] builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
+            //[not built] builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
+            //[not built] builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
+            //[not built] builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
+            //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
+            //[not built] builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            //[not built] builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
+            //[not built] builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            //[not built] builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            //[not built] builder.Register<UserConfigDao>().As<IUserConfigDao>();
+            //[not built] builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
+            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            //[not built] builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            //[not built] builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
+            //[not built] builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
 
             // This data-access class is registered under a plain interface, not by name, unlike
             // its matching service, which is keyed by platform.
             builder.Register<DownloadOfPDDOrderDetailDao>().As<IDownloadOfPDDDetailDao>();
-            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
+            //[not built] builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
 
-            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            //[not built] builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
 
-            builder.Register<ToolDao>().As<IToolDao>();
+            //[not built] builder.Register<ToolDao>().As<IToolDao>();
 
-            builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
-            builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
-            builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
+            //[not built] builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
+            //[not built] builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
+            //[not built] builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
 
-            builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
+            //[not built] builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
             // This interface has its own registration here. Its consumers need it present in the
             // container before they can be resolved.
-            builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
+            //[not built] builder.Register<JDWaybillDao>().As<IJDWaybillDao>();
         }
     }
 }

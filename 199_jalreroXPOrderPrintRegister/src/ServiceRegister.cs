@@ -25,28 +25,29 @@ namespace jalrero.XPOrderPrint.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
-            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
-            builder.Register<OrderListService>().As<IOrderListService>();
-            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
-            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
-            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
-            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
-            builder.Register<ExportOrderService>().As<IExportOrderService>();
-            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
-            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
-            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
-            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
-            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            // [not built]: the class, or a dao it takes, is in no part of this tool
+            //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            //[not built] builder.Register<OrderListService>().As<IOrderListService>();
+            //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            //[not built] builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            //[not built] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
+            //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            //[not built] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // The interface name differs from the class name. The generic arguments decide what
             // resolves.
-            builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
-            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
-            builder.Register<PrintSetService>().As<IPrintSetService>();
-            builder.Register<UserConfigService>().As<IUserConfigService>();
-            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            //[not built] builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
+            //[not built] builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            //[not built] builder.Register<PrintSetService>().As<IPrintSetService>();
+            //[not built] builder.Register<UserConfigService>().As<IUserConfigService>();
+            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 
 
 
@@ -58,31 +59,31 @@ namespace jalrero.XPOrderPrint.Register
 
             // This is registered separately from the named downloader above, so it resolves
             // through its own interface without a key.
-            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            //[not built] builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
 
-            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
-            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
-            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
-            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
-            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            //[not built] builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            //[not built] builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            //[not built] builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             // The base printing services are registered alongside the concrete ones, so either can
             // be requested by its own interface.
-            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
-            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
-            builder.Register<ToolService>().As<IToolService>();
+            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            //[not built] builder.Register<ToolService>().As<IToolService>();
 
-            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             // Like the print services above, the base service here has its own interface mapping
             // next to the derived one.
-            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
-            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
-            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
-            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            //[not built] builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            //[not built] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
+            //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 
 
-            builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
-            builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
-            builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
+            //[not built] builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            //[not built] builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
+            //[not built] builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
         }
     }
 }

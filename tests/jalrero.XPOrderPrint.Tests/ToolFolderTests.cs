@@ -53,6 +53,8 @@ namespace jalrero.XPOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.XPOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.DzmdInfo");
             Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "XPORDER", "DB", "xporder.sql")));
+            // its registers join its download service (by the name they give it) with its dao and the SMS module shipped beside it
+            Assert.IsType<jalrero.XPOrderPrint.Service.DownloadOfPDDOrderDetailService>(ObjectGetter.GetServiceByName<jalrero.XPOrderPrint.IService.IDownloadBaseService>("Pinduoduo"));
 
             // no part holds the tool's start (a ToolViewBase), so the shell cannot open it yet
             Assert.DoesNotContain(tool.GetTypes(), t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));

@@ -11,3 +11,14 @@ namespace jalrero.XPOrderPrint.DbEntity.Enum
         WaitConsignment
     }
 }
+
+namespace jalrero.XPOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 订单下载服务的名字（ServiceRegister 以此注册下载服务）
+    /// </summary>
+    public enum DownloadOrderSysTypeEnum
+    {
+        Pinduoduo = 0
+    }
+}
