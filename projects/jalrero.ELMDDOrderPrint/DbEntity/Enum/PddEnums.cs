@@ -94,6 +94,21 @@ namespace jalrero.ELMDDOrderPrint.DbEntity.Enum
     /// </summary>
     public enum DownloadOrderSysTypeEnum
     {
-        MT = 0
+        MT = 0,
+        // the name under which Registers registers the Eleme download service, which DownloadOfOrderDetailService asks for
+        DownloadELMDD
+    }
+}
+
+namespace jalrero.ELMDDOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// How UcCustomizeComboBox draws its rows (the names it and UcCustomizePanel use; after the order modules' copy)
+    /// </summary>
+    public enum RedrawStyleTypeEnum
+    {
+        Normal = 0,
+        WithImg = 1,
+        DistrictScreeningWrokCreation = 2
     }
 }
