@@ -97,6 +97,10 @@ namespace Top.Api.Response
             public string StandardTemplateName { get; set; }
 
             public string StandardTemplateUrl { get; set; }
+
+            public string BrandCode { get; set; }
+
+            public long StandardWaybillType { get; set; }
         }
     }
 
@@ -193,6 +197,8 @@ namespace Top.Api.Response
         /// <summary>网点账号：网点、品牌、单号余量与已用数量、发货地址</summary>
         public class WaybillBranchAccountDomain
         {
+            public List<string> CustomerCodeList { get; set; }
+
             public string BranchCode { get; set; }
 
             public string BranchName { get; set; }

@@ -48,7 +48,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();
             builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();
             builder.Register<WayBillCodeSharePresenter>().As<IWayBillCodeSharePresenter>();
-//[not built]             builder.Register<CNWaybillCodeGetPresenter>().As<ICNWaybillCodeGetPresenter>();
+            builder.Register<CNWaybillCodeGetPresenter>().As<ICNWaybillCodeGetPresenter>();
 //[not built]             builder.Register<MELLEDORWaybillCodeGetPresenter>().As<IDYXDWaybillCodeGetPresenter>();
 
         }

@@ -27,7 +27,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<ShipSortingService>().As<IShipSortingService>();
 
             builder.Register<SplitRecordService>().As<ISplitRecordService>();
-//[not built]             builder.Register<MELLEDORPrintSetService>().As<IDYXDPrintSetService>();
+            builder.Register<MELLEDORPrintSetService>().As<IDYXDPrintSetService>();
 
             builder.Register<TempDZMDShareUseLogService>().As<ITempDZMDShareUseLogService>();
 

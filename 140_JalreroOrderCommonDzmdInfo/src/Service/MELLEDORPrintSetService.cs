@@ -19,6 +19,8 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Threading;
 using Jalrero.OrderCommon.Common.DbEntity.Enum;
+using PrintResultEntity = Jalrero.OrderCommon.Common.DbEntity.PrintResultEntity;
+using PrintSubmitResultEntity = Jalrero.OrderCommon.Common.DbEntity.PrintSubmitResultEntity;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Service
 {

@@ -79,7 +79,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         拼多多组件 = pddtool,
         抖店组件 = dytool,
         // PrintToolGetter gives no stored name for this component (京东组件 is jdtool), so it is a value of its own
-        聚水潭组件
+        聚水潭组件,
+        // the print modes MELLEDORPrintSetService switches on (stored by name), and the component names SocketPrinterHelper asks for
+        CNDZMD_K4, DYDZMD_K9, CaiNiaoPrintTool = cainiaotool, PddPrintTool = pddtool, JDPrintTool = jdtool, DouyinPrintTool = dytool
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
