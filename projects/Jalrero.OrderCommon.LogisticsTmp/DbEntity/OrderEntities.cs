@@ -155,6 +155,12 @@ namespace Jalrero.OrderCommon.LogisticsTmp.DbEntity
             set { this.entityCus["ordercode"] = value; }
         }
 
+        public string ChildOrderCode
+        {
+            get { return DataConvert.ToString(this.entityCus["childordercode"]); }
+            set { this.entityCus["childordercode"] = value; }
+        }
+
         public string Productname
         {
             get { return DataConvert.ToString(this.entityCus["productname"]); }
