@@ -20,7 +20,7 @@ namespace jalrero.PDDOrderPrint.Dao
             {
                 where = "del=0 and isShow=1";
             }
-            return new InvoiceTmpDao().GetAllInvoiceTem(where);
+            return new Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao().GetAllInvoiceTem(where);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace jalrero.PDDOrderPrint.Register
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
 
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
 
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
 

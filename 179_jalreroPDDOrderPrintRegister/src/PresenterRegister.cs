@@ -23,7 +23,7 @@ namespace jalrero.PDDOrderPrint.Register
 
 
 
-            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
 
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
@@ -74,7 +74,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 
-            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
             //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 

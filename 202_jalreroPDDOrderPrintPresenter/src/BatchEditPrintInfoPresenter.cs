@@ -9,6 +9,7 @@ using jalrero.PDDOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using jalrero.PDDOrderPrint.Common;
 
 namespace jalrero.PDDOrderPrint.Presenter

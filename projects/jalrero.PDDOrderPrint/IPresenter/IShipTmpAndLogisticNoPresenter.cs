@@ -38,6 +38,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         Dictionary<string, List<Bill_order>> UniteOrder(List<Bill_order> listOrder);
         void SavePrinterAndTmp(Bill_printSet billPrintSet);
         string Check(ref string cpCode);
+        string Check();
         bool IsDzmd(string shipCompanyname);
         DataTable GetShowShipCompnay();
         IList<string> GetPrinters();

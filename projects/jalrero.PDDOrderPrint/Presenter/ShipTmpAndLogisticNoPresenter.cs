@@ -318,6 +318,13 @@ namespace jalrero.PDDOrderPrint.Presenter
         /// 检查用户输入
         /// </summary>
         /// <returns></returns>
+        // the form this tool's batch print-info editor calls (no company code wanted back)
+        public string Check()
+        {
+            string cpCode = string.Empty;
+            return Check(ref cpCode);
+        }
+
         public string Check(ref string cpCode)
         {
             // Returns the view's validation text. A view must be attached first.
