@@ -281,6 +281,23 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Contains("receiverName = 张三", text);
         }
 
+        [Fact]
+        public void SortSetting_SavedThroughItsPresenter_ComesBackAsTheChosenColumns_WhichLeaveTheAvailableOnes()
+        {
+            IPresenter.IBillOrderSortSettingPresenter sortSetting = ObjectGetter.GetPresenter<IPresenter.IBillOrderSortSettingPresenter>();
+            IList<Bill_column> available;
+            string sortType;
+            sortSetting.GetColumns(out available, out sortType);
+            string[] codes = available.Take(2).Select(c => c.Columncode).ToArray();
+
+            sortSetting.SaveColumns(string.Join(",", codes) + ",", "desc");
+
+            Dictionary<string, string> chosen = sortSetting.GetColumns(out available, out sortType);
+            Assert.Equal(codes, chosen.Keys.ToArray());
+            Assert.Equal("desc", sortType);
+            Assert.DoesNotContain(available, c => codes.Contains(c.Columncode));
+        }
+
         public void Dispose()
         {
             _market.Dispose();

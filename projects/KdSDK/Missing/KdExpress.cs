@@ -129,7 +129,7 @@ namespace KD.Api.Request
         public string RenrafenUserName { get; set; }
     }
 
-    public class YunZhuZhuFlCreateRequest : KdFormRequest<YunZhuZhuFlCreateResponse>
+    public class YunZhuZhuFlCreateRequest : KdFormRequest<KD.response.YunZhuZhuFlCreateResponse>
     {
         public string Outerid { get; set; }
 
@@ -142,7 +142,7 @@ namespace KD.Api.Request
         public string Appid { get; set; }
     }
 
-    public class YunZhuZhuFlQueryRequest : KdFormRequest<YunZhuZhuFlQueryResponse>
+    public class YunZhuZhuFlQueryRequest : KdFormRequest<KD.response.YunZhuZhuFlQueryResponse>
     {
         public string Kdgs { get; set; }
 
@@ -253,7 +253,13 @@ namespace KD.Api.Response
     public class UpdateUseCountResponse : KdResponse
     {
     }
+}
 
+namespace KD.response
+{
+    using KD.Api.Response;
+
+    // in KD.response, where the order tools' express-check services (using KD.response) look for them
     public class YunZhuZhuFlCreateResponse : KdResponse
     {
         public string Code { get; set; }
@@ -281,11 +287,6 @@ namespace KD.Api.Response
 
         public string Zuixinshijian { get; set; }
     }
-}
-
-namespace KD.response
-{
-    using KD.Api.Response;
 
     /// <summary>
     /// 圆通物流查询结果：Result 为轨迹

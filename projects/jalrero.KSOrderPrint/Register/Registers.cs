@@ -28,6 +28,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.BatchSendItemDao>().As<jalrero.KSOrderPrint.IDao.IBatchSendItemDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.KSOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.KSOrderPrint.IDao.IDistrictScreeningDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.KSOrderPrint.IDao.IBillOrderSortSettingDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.OrderListDao>().As<jalrero.KSOrderPrint.IDao.IOrderListDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.DownloadOfBRINERENDetailDao>().As<jalrero.KSOrderPrint.IDao.IDownloadOfBRINERENDetailDao>();
         }
@@ -43,6 +44,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.KSOrderPrint.IService.IBatchEditSellerNoteService>();
             builder.Register<jalrero.KSOrderPrint.Service.BillOfLoadingService>().As<jalrero.KSOrderPrint.IService.IBillOfLoadingService>();
             builder.Register<jalrero.KSOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.KSOrderPrint.IService.IBillOrderSortSettingService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ZhuzhuExpressCheckService>().As<jalrero.KSOrderPrint.IService.IZhuzhuExpressCheckService>();
             builder.Register<jalrero.KSOrderPrint.Service.BuyerMessageService>().As<jalrero.KSOrderPrint.IService.IBuyerMessageService>();
             builder.Register<jalrero.KSOrderPrint.Service.ChooseDiffPeopleService>().As<jalrero.KSOrderPrint.IService.IChooseDiffPeopleService>();
             builder.Register<jalrero.KSOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.KSOrderPrint.IService.IChoosePrinterAndTmpService>();
@@ -94,6 +96,9 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.KSOrderPrint.IPresenter.IPrintSetPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.InvoiceTemplateManagePresenter>().As<jalrero.KSOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.KSOrderPrint.IPresenter.IBuyerMessagePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.KSOrderPrint.IPresenter.IEditMerchantCodePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.KSOrderPrint.IPresenter.IColumnShowsSetPresenter>();
         }
     }
 }
