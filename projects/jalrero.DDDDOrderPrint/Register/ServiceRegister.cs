@@ -39,6 +39,10 @@ namespace jalrero.DDDDOrderPrint.Register
             //[no dao] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
+            //[no dao] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
         }
     }
 }
