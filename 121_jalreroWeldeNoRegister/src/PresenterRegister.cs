@@ -26,14 +26,14 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
-            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            //[no service: ChooseDiffPeopleService is in no part of this tool] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
             //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             // BuyerMessagePresenter has no Dao counterpart in DaoRegister. Any collaborators it
             // takes must therefore come from the Service or other registrations.
-            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();

@@ -27,7 +27,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
-            //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             //[not built] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
