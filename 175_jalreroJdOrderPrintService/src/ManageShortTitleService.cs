@@ -201,6 +201,12 @@ namespace jalrero.JdOrderPrint.Service
                 // The page count is total divided by page size, rounded up. For example, 45
                 // products at 20 per page gives 2.25, so 3 pages.
                 long downpageNum = DataConvert.ToLong(Math.Ceiling(count / DataConvert.ToDecimal(parms.PageSize)));
+                for (int page = 1; page <= downpageNum && result != null && result.WareInfos != null; page++)
+                {
+                    StartSave(result.WareInfos, shopId);
+                    parms.PageNo = (page + 1).ToString();
+                    result = page < downpageNum ? ToolServer.JD.Item.WareReadSearch4Valid(parms, shopId) : null;
+                }
             }
 
         }

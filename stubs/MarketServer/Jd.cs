@@ -19,6 +19,7 @@ namespace MarketServer
     /// the ship call sets orderState WAIT_GOODS_RECEIVE_CONFIRM, logisticsId and waybill; an order whose consigneeInfo carries masked
     /// numbers ("desenMobile", "desenTelephone") has its plain ones in "mobileList":{"customerPhone","consMobilePhone"} (getMobileList).
     /// The FBP search and detail (which the order tool asks for shops that are not POP/SOP_SC/SOP_DZ) answer from the same orders.
+/// wares.json [{"ware_id","vender_id","title","ware_status" (the status value the ware search asks, "8" when absent)}]: the ware search of the short titles (简称管理).
     /// </summary>
     public class Jd : Platform
     {
@@ -41,6 +42,7 @@ namespace MarketServer
             Handlers["jingdong.order.getMobileList"] = OrderGetMobileList;
             Handlers["oauth/token"] = OauthToken;
             Handlers["sop.example/Shop/GetShopAuthCode"] = ShopAuthCode;
+            Handlers["jingdong.ware.read.searchWare4Valid"] = WareSearch4Valid;
         }
 
         public override string MethodOf(MarketCall call)
@@ -301,6 +303,25 @@ namespace MarketServer
                     ?? new JObject { ["customerPhone"] = consignee["mobile"], ["consMobilePhone"] = consignee["telephone"] };
             }
             return Answer(call, new JObject { ["result"] = new JObject { ["code"] = 200, ["message"] = "成功", ["data"] = data } });
+        }
+
+        /// <summary>
+        /// jingdong.ware.read.searchWare4Valid: the seller's wares of the asked status (wareStatusValue), a page of them (pageNo from 1, pageSize), with the count of all.
+        /// </summary>
+        private string WareSearch4Valid(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject param = Param(call);
+            string status = (string)param["wareStatusValue"];
+            List<JObject> wares = Data.Load<JArray>(P, "wares").OfType<JObject>()
+                .Where(w => (string)w["vender_id"] == (string)shop["vender_id"] && (string.IsNullOrEmpty(status) || ((string)w["ware_status"] ?? "8") == status)).ToList();
+            int page = (int)ParseLong((string)param["pageNo"], 1);
+            int pageSize = (int)ParseLong((string)param["pageSize"], 20);
+            if (page < 1 || pageSize < 1 || pageSize > 100)
+            {
+                throw new MarketError("60", "pageNo 须从 1 起，pageSize 须在 1 到 100 之间");
+            }
+            return Answer(call, new JObject { ["total"] = wares.Count, ["ware_infos"] = new JArray(wares.Skip((page - 1) * pageSize).Take(pageSize)) });
         }
 
         private JObject Order(MarketCall call, JObject shop, JObject param)

@@ -303,6 +303,36 @@ namespace jalrero.JdOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 简称管理 → 下载商品 through the tool's short title presenter: the shop's on-sale wares of every page (JD's ware search, 20 a
+        /// page) are stored by item with their titles, a ware whose code has a SKU short name takes it; the list pages them.
+        /// </summary>
+        [Fact]
+        public void ShortTitleDownloadStoresEveryPageOfTheShopsWares()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "wares", "[" + string.Join(",", Enumerable.Range(1, 25).Select(i => "{\"ware_id\":" + (900 + i) + ",\"vender_id\":8001,\"title\":\"商品" + i + "\"}"))
+                    + ",{\"ware_id\":990,\"vender_id\":8001,\"title\":\"下架\",\"ware_status\":\"2\"},{\"ware_id\":991,\"vender_id\":8002,\"title\":\"别家\"}]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                toolDb.Insert(new Bill_itemShortName { Code = "903", Itemname = "商品3", Itemshortname = "短3", Onlinekey = "ezg_sku", Shopid = shopId });
+
+                IManageShortTitlePresenter presenter = ObjectGetter.GetPresenter<IManageShortTitlePresenter>();
+                presenter.DownloadItemList(new List<int> { shopId }, "ezg_name");
+
+                int count = 0;
+                Assert.Equal(2, presenter.GetItemListCount("ezg_name", "", shopId, 20, ref count));
+                Assert.Equal(25, count);
+                IList<Bill_itemShortName> items = toolDb.GetEntityListByWhere<Bill_itemShortName>("onlinekey={0}", "ezg_name");
+                Assert.Equal(Enumerable.Range(901, 25).Select(i => i.ToString()).ToArray(), items.Select(i => i.Code).OrderBy(c => c).ToArray());
+                Assert.Equal("短3", items.Single(i => i.Code == "903").Itemshortname);
+                Assert.Equal("商品7", items.Single(i => i.Code == "907").Itemname);
+            }
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time

@@ -812,6 +812,11 @@ namespace BeltaRel.Response.Ware
     /// </summary>
     public class WareReadSearchWare4ValidResponse : JdResponse
     {
+        [JsonProperty("total")]
+        public int Total { get; set; }
+
+        [JsonProperty("ware_infos")]
+        public List<BeltaRel.Domain.Ware.Ware> WareInfos { get; set; }
     }
 
     /// <summary>

@@ -974,6 +974,24 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["skuId"] = value; }
         }
 
+        public int ShopId
+        {
+            get { return DataConvert.ToInt(this.entityCus["shopId"]); }
+            set { this.entityCus["shopId"] = value; }
+        }
+
+        public string OnlineKey
+        {
+            get { return DataConvert.ToString(this.entityCus["onlineKey"]); }
+            set { this.entityCus["onlineKey"] = value; }
+        }
+
+        public string ItemSpecName
+        {
+            get { return DataConvert.ToString(this.entityCus["itemSpecName"]); }
+            set { this.entityCus["itemSpecName"] = value; }
+        }
+
         public string Weight
         {
             get { return DataConvert.ToString(this.entityCus["weight"]); }

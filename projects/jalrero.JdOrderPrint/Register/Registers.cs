@@ -48,6 +48,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
         }
     }
 
@@ -65,6 +66,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
         }
     }
 }

@@ -1,0 +1,17 @@
+// Validator: the tool's input check that ManageShortTitleView calls (Validator.Numeric); no part of this tool holds it. Written like the other
+// order tools' own copies (e.g. jalrero.XPOrderPrint.Common.Validator, part 196), with only the member this tool calls.
+using System.Text.RegularExpressions;
+
+namespace jalrero.JdOrderPrint.Common
+{
+    public class Validator
+    {
+        /// <summary>
+        /// 数字和小数点（"1.5" 通过，"1." 和 ".5" 不通过）
+        /// </summary>
+        public static bool Numeric(string value)
+        {
+            return Regex.IsMatch(value, @"^\d+(?:\.\d+){0,1}$");
+        }
+    }
+}
