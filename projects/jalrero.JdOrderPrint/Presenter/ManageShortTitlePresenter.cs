@@ -1,6 +1,7 @@
 // ManageShortTitlePresenter: the presenter of the short title dialog (简称管理) that OrderListPresenter opens; no part of this tool holds it,
-// written after the Taobao tool's copy (part 164), with the JD shops (system 2) in the shop list.
+// written after the Taobao tool's copy (part 164), with the JD shops (SysHelper.CurrSysId) in the shop list.
 using System.Collections.Generic;
+using jalrero.JdOrderPrint.Common;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.IPresenter;
 using jalrero.JdOrderPrint.IService;
@@ -37,7 +38,7 @@ namespace jalrero.JdOrderPrint.Presenter
 
         public void Start()
         {
-            View.BindShop(ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 2 }));
+            View.BindShop(ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { SysHelper.CurrSysId }));
             View.ShowDialog();
         }
 
