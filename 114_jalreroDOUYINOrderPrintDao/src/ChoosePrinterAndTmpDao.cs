@@ -21,7 +21,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
         /// <returns></returns>
         public IList<Sys_invoiceTmp> GetAllSysInvoiceTmp()
         {
-            return new InvoiceTmpDao().GetAllInvoiceTem("del=0 and show=1");
+            return new Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao().GetAllInvoiceTem("del=0 and show=1");
         }
 
         /// <summary>

@@ -143,6 +143,36 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 删除历史订单 through the tool's presenter (all shops, as before its dialog names one): the orders placed before the deadline go with their products, a later one stays.
+        /// </summary>
+        [Fact]
+        public void DeleteOrderHistory_RemovesTheShopsOrdersBeforeTheDeadline()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "," + Order4001.Replace("\"4001", "\"4002").Replace("1765000000", "1767000000") + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001;4002", CreateOrUpdate = "Create" });
+                Assert.Equal(2, site.Db.GetEntityListByWhere<Bill_order>("1=1").Count);
+                int gone = site.Db.GetEntityListByWhere<Bill_order>("ordercode={0}", "4001").Single().Id;
+
+                Presenter.BatchDeleteOrderListPresenter presenter = (Presenter.BatchDeleteOrderListPresenter)ObjectGetter.GetPresenter<IBatchDeleteOrderListPresenter>();
+                presenter.OnDeleteOrderList("2025-12-20 00:00:00");
+                // The service reports its end through the shell's InvokeLabel (this thread's messages).
+                for (int i = 0; i < 300 && presenter.View.Flag; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+
+                Assert.False(presenter.View.Flag);
+                Assert.Equal("4002", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+                Assert.Empty(site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", gone));
+            }
+        }
+
         [Fact]
         public void SellerNote_IsSavedAndSentToThePlatformWithItsFlag()
         {

@@ -38,6 +38,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
             builder.Register<ExportOrderDao>().As<IExportOrderDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<DistributeOrderDao>().As<IDistributeOrderDao>();
         }
     }
 }

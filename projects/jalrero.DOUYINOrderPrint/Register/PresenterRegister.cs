@@ -22,6 +22,9 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
         }
     }
 }

@@ -28,6 +28,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
         }
     }
 }

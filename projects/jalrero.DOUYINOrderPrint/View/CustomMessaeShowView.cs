@@ -1,5 +1,5 @@
 // CustomMessaeShowView (its designer half): the pop-up in the screen's lower right corner whose notices (address changes, after-sales, cancellations)
-// part 223's half fills into flowLayoutPanel1; no part holds this half, written in the plainest form that half needs.
+// part 223's half fills into flowLayoutPanel1; the first commit's designer half lies in ChooseDiffPeopleView.Designer.cs, out with ChooseDiffPeopleView: this plainest form stands in meanwhile.
 using System.Windows.Forms;
 
 namespace jalrero.DOUYINOrderPrint.View
