@@ -22,6 +22,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }
 }
