@@ -14,6 +14,7 @@ using Renrafen.ToolBox.Tool;
 using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;
+using AddressResult = Top.Api.Domain.AddressResult;
 
 namespace jalrero.OrderSaleCount.Service
 {

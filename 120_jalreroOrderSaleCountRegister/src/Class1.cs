@@ -132,7 +132,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 按店铺提取单号
             /// </summary>
-            //[not built] builder.Register<Presenter.DownloadDeleveryByShopPresenter>().As<IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<Presenter.DownloadDeleveryByShopPresenter>().As<IPresenter.IDownloadDeleveryByShopPresenter>();
 
             /// <summary>
             /// 打印快递单
@@ -466,7 +466,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 按店铺提取单号
             /// </summary>
-            //[not built] builder.Register<Service.DownloadDeleveryByShopService>().As<IService.IDownloadDeleveryByShopService>();
+            builder.Register<Service.DownloadDeleveryByShopService>().As<IService.IDownloadDeleveryByShopService>();
 
             /// <summary>
             /// 快递单打印——快递网点打印快递单

@@ -60,7 +60,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
-            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             // This is the single presenter for order printing. The separate delivery and logistics
             // print services are chosen inside the services, not by registering more presenters.

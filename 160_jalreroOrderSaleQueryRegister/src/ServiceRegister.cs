@@ -59,7 +59,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
 
-            //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
 
             // One print data access interface serves these three printing services. Each one is
             // resolved through its own interface, so a caller picks the delivery, multi-logistics
