@@ -94,9 +94,10 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
             List<Type> registered = new[] { TaobaoSteps, TmallSteps }.SelectMany(a => a.GetTypes())
                 .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
             Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IFourthNextSetItemInfoPrensenter",
-                "IFourthPicMoveCheckPrensenter", "IItemRepeatedCheckBarPrensenter", "ISecondItemRepeatedCheckPrensenter", "IThirdItemDetailCheckPrensenter" },
+                "IFourthPicMoveCheckPrensenter", "IItemRepeatedCheckBarPrensenter", "IItemRepeatedCheckBarPrensenter", "ISecondItemRepeatedCheckPrensenter",
+                "ISecondItemRepeatedCheckPrensenter", "IThirdItemDetailCheckPrensenter", "IThirdItemDetailCheckPrensenter" },
                 registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
-            Assert.Equal(30, registered.Count);
+            Assert.Equal(34, registered.Count);
             foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
