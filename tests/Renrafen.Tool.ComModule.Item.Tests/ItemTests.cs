@@ -39,7 +39,7 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         /// </summary>
         public static readonly string[] ViewsOut =
         {
-            "IItemJingDongPresenter", "IItemIxvonexPresenter", "IItemPaipaiPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
+            "IItemJingDongPresenter", "IItemPaipaiPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
             "ISellPropertyTmallPresenter", "ISellPropertyPaipaiPresenter", "IPropertyPaipaiPresenter", "IPropertyIxvonexPresenter",
             "ISellInfoIxvonexPresenter", "IMainPicUpdatePresenter", "IItemPresenter"
         };

@@ -20,6 +20,7 @@ namespace Renrafen.Tool.ComModule.Item.Register
             builder.Register<DescView>().As<IDescView>();
             builder.Register<EditDescView>().As<IEditDescView>();
             builder.Register<IxvonexDescView>().As<IIxvonexDescView>();
+            builder.Register<ItemIxvonexView>().As<IItemIxvonexView>();
             builder.Register<EditFoodSecurityView>().As<IEditFoodSecurityView>();
             builder.Register<ProductTmallView>().As<IProductTmallView>();
         }
