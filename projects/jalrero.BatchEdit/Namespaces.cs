@@ -22,3 +22,5 @@ namespace jalrero.BatchEdit.DbEntity.Bean { }
 namespace Pop { }
 
 namespace Renrafen.Tool.ComModule.Batch.Common { }
+
+namespace Open.Paipai.Request.DTO { }

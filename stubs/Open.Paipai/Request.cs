@@ -378,13 +378,13 @@ namespace Open.Paipai.Request
     public class UploadItemStockImageRequest
     {
         /// <summary>构造</summary>
-        public UploadItemStockImageRequest(UploadItemStockImageDTO dto)
+        public UploadItemStockImageRequest(DTO.UploadItemStockImageDTO dto)
         {
             this.DTO = dto;
         }
 
         /// <summary>请求参数</summary>
-        public UploadItemStockImageDTO DTO { get; set; }
+        public DTO.UploadItemStockImageDTO DTO { get; set; }
     }
 
     /// <summary>UploadPaiPaiAlbumImageRequest</summary>

@@ -32,6 +32,10 @@ namespace Open.Paipai.Request
         public int Status { get; set; }
     }
 
+}
+
+namespace Open.Paipai.Request.DTO
+{
     /// <summary>库存图片上传参数</summary>
     public class UploadItemStockImageDTO
     {
