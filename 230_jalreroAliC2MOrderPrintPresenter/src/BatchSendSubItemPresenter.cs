@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;
+using Jalrero.OrderCommon.LogisticsTmp.IService;
 using jalrero.AliC2MOrderPrint.View;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.SmsTmp.IService;

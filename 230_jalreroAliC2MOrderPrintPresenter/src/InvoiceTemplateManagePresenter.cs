@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IService;
+using Jalrero.OrderCommon.DeliveryTmp.DbEntity;
+using Jalrero.OrderCommon.DeliveryTmp.IService;
 using jalrero.AliC2MOrderPrint.View;
 
 namespace jalrero.AliC2MOrderPrint.Presenter

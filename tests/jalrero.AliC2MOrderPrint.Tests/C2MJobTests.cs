@@ -130,6 +130,32 @@ namespace jalrero.AliC2MOrderPrint.Tests
             Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
         }
 
+        /// <summary>
+        /// 开始下载 in the download dialog (DownloadOfOrderDetailPrensenter and its condition view at their defaults: the shop's orders
+        /// waiting to be sent, changed in the last three days) stores those orders and not the sent one.
+        /// </summary>
+        [Fact]
+        public void DownloadDialog_StoresTheShopsWaitingOrdersOfTheLastThreeDays()
+        {
+            IPresenter.IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+            View.DownloadOfOrderDetailView view = presenter.View;
+            view.Show();
+            view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, _shopId);
+            view.InitOrderCodes(string.Empty, false);
+            System.Windows.Forms.Control start = view.Controls.Find("btnStart", true).Single();
+
+            typeof(View.DownloadOfOrderDetailView).GetMethod("btnStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { start, EventArgs.Empty });
+
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!start.Enabled && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            view.Close();
+            Assert.Equal(new[] { "7001", "7003" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+        }
+
         [Fact]
         public void Ship_SendsTheWaybillToC2M_WhichMarksTheOrderSent_AndTheOrderIsShippedHere()
         {

@@ -14,7 +14,7 @@ using Renrafen.CommonUtil;
 
 namespace jalrero.AliC2MOrderPrint.IService
 {
-    public interface IDownloadOfOrderDetailService
+    public interface IDownloadOfOrderDetailService : ICommonServiceBase
     {
         IList<Renrafen.CommonUtil.BeanWithImg> GetShop();
         Sys_shop GetShop(int shopId);

@@ -1,6 +1,6 @@
 // The tool's registers (no part of this tool holds them): each Dao and service of the tool that builds, bound to its interface, as the other
-// order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/C2MORDER/. No presenter of this tool builds
-// (their views or the order list presenter are in no part of this tool).
+// order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/C2MORDER/; and the presenters that build
+// (the order list presenter, which would open the others, is in no part of this tool).
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 
@@ -30,6 +30,18 @@ namespace jalrero.AliC2MOrderPrint.Register
             builder.Register<jalrero.AliC2MOrderPrint.Service.OrderListService>().As<jalrero.AliC2MOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.AliC2MOrderPrint.Service.BatchSendItemService>().As<jalrero.AliC2MOrderPrint.IService.IBatchSendItemService>();
             builder.Register<jalrero.AliC2MOrderPrint.Service.BatchSendSubItemServer>().As<jalrero.AliC2MOrderPrint.IService.IBatchSendSubItemServer>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.AliC2MOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.AliC2MOrderPrint.IPresenter.IOrderConditionPrensernter>();
+            builder.Register<jalrero.AliC2MOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.AliC2MOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
+            builder.Register<jalrero.AliC2MOrderPrint.Presenter.BatchSendSubItemPresenter>().As<jalrero.AliC2MOrderPrint.IPresenter.IBatchSendSubItemPresenter>();
+            builder.Register<jalrero.AliC2MOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.AliC2MOrderPrint.IPresenter.IEditMerchantCodePresenter>();
+            builder.Register<jalrero.AliC2MOrderPrint.Presenter.InvoiceTemplateManagePresenter>().As<jalrero.AliC2MOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
         }
     }
 }
