@@ -4,6 +4,7 @@ namespace KD.Api.Request
     using System.Collections.Generic;
     using System.Reflection;
     using KD.Api.Response;
+    using KD.response;
     using Newtonsoft.Json;
 
     /// <summary>
@@ -253,6 +254,13 @@ namespace KD.Api.Response
     public class UpdateUseCountResponse : KdResponse
     {
     }
+
+}
+
+// The use-count service's answers, in the namespace where their callers (parts 102, 109, 133, 143) name them.
+namespace KD.response
+{
+    using KD.Api.Response;
 
     public class YunZhuZhuFlCreateResponse : KdResponse
     {

@@ -64,6 +64,8 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Service.PrintSetService>().As<jalrero.MTOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.MTOrderPrint.Service.ShipTemplateService>().As<jalrero.MTOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.MTOrderPrint.Service.ToolService>().As<jalrero.MTOrderPrint.IService.IToolService>();
+            builder.Register<jalrero.MTOrderPrint.Service.ManageShortTitleService>().As<jalrero.MTOrderPrint.IService.IManageShortTitleService>();
+            builder.Register<jalrero.MTOrderPrint.Service.ZhuzhuExpressCheckService>().As<jalrero.MTOrderPrint.IService.IZhuzhuExpressCheckService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
