@@ -1,6 +1,7 @@
 using Ixvonex.Api;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using DalreTro.Domain.CategoryGetCatListByParentId;
 
 namespace DalreTro.Response
 {
