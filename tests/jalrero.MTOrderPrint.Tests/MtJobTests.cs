@@ -216,6 +216,25 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", "MT1001"));
         }
 
+        /// <summary>
+        /// 管理发货人 (the list's OnManageDelevery → ManageDeleveryPresenter): a sender added, made the default in place of the old one, deleted.
+        /// </summary>
+        [Fact]
+        public void Senders_AreAdded_TheChosenOneIsTheOnlyDefault_AndDeleted()
+        {
+            IPresenter.IManageDeleveryPresenter senders = ObjectGetter.GetPresenter<IPresenter.IManageDeleveryPresenter>();
+            senders.OnUpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Contact = "王五", Deliveryname = "王五", Mobile = "13800000000", City = "杭州市", Isdefault = true, Modifytime = DateTime.Now });
+            senders.OnUpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Contact = "赵六", Deliveryname = "赵六", Mobile = "13900000000", City = "宁波市", Modifytime = DateTime.Now });
+            int second = _db.GetFristEntityByWhere<Bill_deliveryAddress>("contact={0}", "赵六").Id;
+
+            senders.SetDefult(second);
+
+            Assert.Equal(new[] { "赵六" }, _db.GetEntityListByWhere<Bill_deliveryAddress>("isDefault=1").Select(a => a.Contact).ToArray());
+            Assert.Equal("宁波市", senders.GetBillDeliveryAddress(second).City);
+            senders.Delete(second);
+            Assert.Equal(new[] { "王五" }, _db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Select(a => a.Contact).ToArray());
+        }
+
         [Fact]
         public void Export_WritesTheChosenOrdersFieldsByTheirNames()
         {

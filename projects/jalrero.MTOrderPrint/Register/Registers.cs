@@ -65,10 +65,12 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Service.ShipTemplateService>().As<jalrero.MTOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.MTOrderPrint.Service.ToolService>().As<jalrero.MTOrderPrint.IService.IToolService>();
             builder.Register<jalrero.MTOrderPrint.Service.ManageShortTitleService>().As<jalrero.MTOrderPrint.IService.IManageShortTitleService>();
+            builder.Register<jalrero.MTOrderPrint.Service.ManageDeleveryService>().As<jalrero.MTOrderPrint.IService.IManageDeleveryService>();
             builder.Register<jalrero.MTOrderPrint.Service.ZhuzhuExpressCheckService>().As<jalrero.MTOrderPrint.IService.IZhuzhuExpressCheckService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.MTOrderPrint.IPresenter.IManageDeleveryPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.MTOrderPrint.IPresenter.IBuyerMessagePresenter>();
