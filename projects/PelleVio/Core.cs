@@ -252,7 +252,7 @@ namespace PelleVio.Parser
 namespace PelleVio.Util
 {
     /// <summary>
-    /// HTTP 表单请求（普通表单与带文件的 multipart 表单）。
+    /// HTTP 表单请求（普通表单与带文件的 multipart 表单），发往市场替身（MarketUrl.Of("weidian", ...)）。
     /// </summary>
     public class WebUtils
     {
@@ -303,7 +303,7 @@ namespace PelleVio.Util
 
         private static HttpWebRequest CreateRequest(string url)
         {
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(MarketUrl.Of("weidian", url));
             req.Method = "POST";
             req.Timeout = 100000;
             return req;

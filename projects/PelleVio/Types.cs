@@ -40,13 +40,160 @@ namespace PelleVio.Domain.Order
     /// </summary>
     public class RefundInfo : PelleVio.Response.Wei.RefundInfo
     {
+        [XmlElement("refund_status")]
+        public string RefundStatus { get; set; }
     }
 
     /// <summary>
-    /// 订单（调用方的字段在订单保存处按需要增加）。
+    /// 订单详情：订单、收货人、商品与优惠（字段为订单保存处读取的那些）。
     /// </summary>
     public class VOrder : VObject
     {
+        [XmlElement("order_id")]
+        public string OrderId { get; set; }
+
+        [XmlElement("status")]
+        public string Status { get; set; }
+
+        [XmlElement("order_type")]
+        public string OrderType { get; set; }
+
+        [XmlElement("group_status")]
+        public string Group_status { get; set; }
+
+        [XmlElement("is_wei_order")]
+        public string IsWeiOrder { get; set; }
+
+        [XmlElement("express_no")]
+        public string ExpressNo { get; set; }
+
+        [XmlElement("express")]
+        public string Express { get; set; }
+
+        [XmlElement("express_note")]
+        public string ExpressNote { get; set; }
+
+        [XmlElement("express_fee")]
+        public string ExpressFee { get; set; }
+
+        [XmlElement("total_fee")]
+        public string TotalFee { get; set; }
+
+        [XmlElement("price")]
+        public string Price { get; set; }
+
+        [XmlElement("quantity")]
+        public string Quantity { get; set; }
+
+        [XmlElement("note")]
+        public string Note { get; set; }
+
+        [XmlElement("seller_id")]
+        public string SellerId { get; set; }
+
+        [XmlElement("seller_name")]
+        public string SellerName { get; set; }
+
+        [XmlElement("discount")]
+        public string Discount { get; set; }
+
+        [XmlElement("discount_amount")]
+        public string DiscountAmount { get; set; }
+
+        [XmlElement("discount_info")]
+        public string DescountInfo { get; set; }
+
+        [XmlElement("user_phone")]
+        public string UserPhone { get; set; }
+
+        [XmlElement("add_time")]
+        public string AddTime { get; set; }
+
+        [XmlElement("pay_time")]
+        public string PayTime { get; set; }
+
+        [XmlElement("send_time")]
+        public string SendTime { get; set; }
+
+        [XmlElement("order_type_des")]
+        public string OrderTypeDes { get; set; }
+
+        [XmlElement("return_code")]
+        public string ReturnCode { get; set; }
+
+        [XmlElement("argue_flag")]
+        public string ArgueFlag { get; set; }
+
+        [XmlElement("status_desc")]
+        public string StatusDesc { get; set; }
+
+        [XmlElement("confirm_expire")]
+        public string ConfirmExpire { get; set; }
+
+        [XmlElement("f_seller_id")]
+        public string FSellerId { get; set; }
+
+        [XmlElement("f_shop_name")]
+        public string FShopName { get; set; }
+
+        [XmlElement("f_phone")]
+        public string FPhone { get; set; }
+
+        [XmlElement("fx_fee_value")]
+        public string FxFeeValue { get; set; }
+
+        [XmlElement("modify_price_enable")]
+        public string ModifyPriceEnable { get; set; }
+
+        [XmlElement("original_total_price")]
+        public string OriginalTotalPrice { get; set; }
+
+        [XmlElement("buyer_info")]
+        public VBuyerInfo BuyerInfo { get; set; }
+
+        [XmlArray("items")]
+        [XmlArrayItem("item")]
+        public System.Collections.Generic.List<VItem> Items { get; set; }
+
+        [XmlArray("discount_list")]
+        [XmlArrayItem("discount")]
+        public System.Collections.Generic.List<VDiscount> discount_list { get; set; }
+    }
+
+    /// <summary>
+    /// 订单的收货人。
+    /// </summary>
+    public class VBuyerInfo : VObject
+    {
+        [XmlElement("name")]
+        public string Name { get; set; }
+
+        [XmlElement("phone")]
+        public string Phone { get; set; }
+
+        [XmlElement("post")]
+        public string Post { get; set; }
+
+        [XmlElement("province")]
+        public string Province { get; set; }
+
+        [XmlElement("city")]
+        public string City { get; set; }
+
+        [XmlElement("region")]
+        public string Region { get; set; }
+
+        [XmlElement("self_address")]
+        public string SelfAddRess { get; set; }
+    }
+
+    /// <summary>
+    /// 订单的一项优惠。
+    /// </summary>
+    public class VDiscount : VObject
+    {
+        [XmlElement("discount_price")]
+        public string Discount_price { get; set; }
     }
 }
 

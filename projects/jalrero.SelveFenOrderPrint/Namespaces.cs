@@ -78,3 +78,15 @@ namespace jalrero.SelveFenOrderPrint.Util { }
 namespace jalrero.SelveFenOrderPrint.View.ExpressPrint { }
 namespace jalrero.OrderCommon.DeliveryTmp.DbEntity { }
 namespace jalrero.Tool.syn { }
+namespace Renrafen.ToolBox.Divid { }
+namespace Taobao.Top.Link.Open { }
+namespace Taobao.Top.Link.Open.Util { }
+namespace Taobao.Top.Link.Open.Exceptions { }
+namespace Taobao.Top.Api { }
+namespace Taobao.Top.Api.Request { }
+namespace Taobao.Top.Api.Domain { }
+namespace Taobao.Top.Api.Response { }
+namespace Taobao.Top.Api.Exceptions { }
+namespace PelleVio.Request.Item { }
+namespace PelleVio.Response.Item { }
+namespace PelleVio.Domain.Item { }

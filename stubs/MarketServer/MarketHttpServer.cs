@@ -62,6 +62,7 @@ namespace MarketServer
             _platforms["ccj"] = new Chuchujie(data);
             _platforms["pqd"] = new Pqd(data);
             _platforms["yhd"] = new Yhd(data);
+            _platforms["weidian"] = new Weidian(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

@@ -214,9 +214,10 @@ namespace PelleVio.Domain.Order
     public class VOrderList : VObject
     {
         [XmlElement("total_num")]
-        public string TotalNum { get; set; }
+        public long TotalNum { get; set; }
 
         [XmlArray("orders")]
+        [XmlArrayItem("order")]
         public List<VOrderSimple> Orders { get; set; }
     }
 

@@ -1,4 +1,4 @@
-// The progress and finish delegates of the tool's long-running services (seller note, delete),
+// The progress and finish delegates of the tool's long-running services (seller note, delete, download),
 // written from the services that raise them (no part holds them); after the other order tools' own copies.
 
 namespace jalrero.SelveFenOrderPrint.IService
@@ -7,4 +7,6 @@ namespace jalrero.SelveFenOrderPrint.IService
     public delegate void UpdateFinished();
     public delegate void ProgressChanged(int curValue, string progressInfo);
     public delegate void DeleteFinished(int curValue, string progressInfo);
+    public delegate void DownloadProgressChanged(int downloadedCount, int sucCount, string downloadProgressInfo);
+    public delegate void DownloadEnded(int successCount, int failCount);
 }

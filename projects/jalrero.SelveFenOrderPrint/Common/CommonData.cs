@@ -1,0 +1,45 @@
+// CommonData: the tool's shared data (tool code, tool view, database connection) that the Daos read;
+// no part of this tool holds it. Written like the other order tools' own copies (as projects/jalrero.OrderPrint does).
+using System.IO;
+using Jalrero.OrderCommon.Common;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.SelveFenOrderPrint.Common
+{
+    public static class CommonData
+    {
+        private static string _toolCode = string.Empty;
+        private static ToolViewBase _toolViewBase = null;
+
+        /// <summary>
+        /// 初始化：记下工具代码、工具视图，并把数据库连接字符串登记到 ToolServer
+        /// </summary>
+        public static void Initial(ToolViewBase toolViewBase, string connString)
+        {
+            _toolCode = toolViewBase.Code;
+            _toolViewBase = toolViewBase;
+            ToolServer.SetDdConnString(_toolCode, connString);
+            // The tool's own tables; the express-slip template, delivery-note template and e-waybill modules shipped with it keep theirs in the
+            // order modules' database (DB/nsdata.sdf beside them, Jalrero.OrderCommon.Common.CommonData) and read some from the tool's.
+            Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
+            ModuleTables.Apply(session, typeof(CommonData).Assembly, "weidianorder.sql");
+            string commonDb = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ModuleTables).Assembly.Location), "DB"), "nsdata.sdf");
+            foreach (Session moduleSession in new[] { session, new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, "Data Source=" + commonDb) })
+            {
+                ModuleTables.Apply(moduleSession, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
+                ModuleTables.Apply(moduleSession, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+                ModuleTables.Apply(moduleSession, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
+            }
+        }
+
+        /// <summary>工具代码</summary>
+        public static string ToolCode { get { return _toolCode; } }
+
+        /// <summary>工具视图</summary>
+        public static ToolViewBase ToolView { get { return _toolViewBase; } }
+
+        /// <summary>数据库连接字符串（按工具代码从 ToolServer 读取）</summary>
+        public static string ConnString { get { return ToolServer.GetDbConnString(_toolCode); } }
+    }
+}
