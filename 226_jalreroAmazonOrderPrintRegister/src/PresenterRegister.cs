@@ -45,8 +45,8 @@ namespace jalrero.AmazonOrderPrint.Register
               .As<jalrero.AmazonOrderPrint.IPresenter.IManageDeleveryPresenter>();
 
             //管理商品简写
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.ManageShortTitlePresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.ManageShortTitlePresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IManageShortTitlePresenter>();
 
             //设置订单列表显示列
             builder.Register<jalrero.AmazonOrderPrint.Presenter.ColumnShowsSetPresenter>()

@@ -67,8 +67,8 @@ namespace jalrero.AmazonOrderPrint.Register
                 .As<jalrero.AmazonOrderPrint.IService.IBatchSendItemService>();
 
             //订单评价显示service
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Service.BatchTradeRateService>()
-                //[not built] .As<jalrero.AmazonOrderPrint.IService.IBatchTradeRateService>();
+            builder.Register<jalrero.AmazonOrderPrint.Service.BatchTradeRateService>()
+                .As<jalrero.AmazonOrderPrint.IService.IBatchTradeRateService>();
 
             //发票模板管理Service
             builder.Register<jalrero.AmazonOrderPrint.Service.InvoiceTmpService>()

@@ -54,6 +54,9 @@ namespace Open.Paipai.Request
 
         /// <summary>评价内容</summary>
         public string EvalContent { get; set; }
+
+        /// <summary>回复内容</summary>
+        public string ReplyContent { get; set; }
     }
 
     /// <summary>FindSpuListBySpuInfoRequest</summary>
@@ -190,7 +193,7 @@ namespace Open.Paipai.Request
     public class SellerConsignDealItemRequest
     {
         /// <summary>构造：卖家QQ号、订单编号、物流公司名（"NO" 为无需物流）、运单号、到货天数</summary>
-        public SellerConsignDealItemRequest(long sellerUin, string dealCode, string logisticsName, string logisticsCode, int arriveDays)
+        public SellerConsignDealItemRequest(long sellerUin, string dealCode, string logisticsName, string logisticsCode, long arriveDays)
         {
             this.SellerUin = sellerUin;
             this.DealCode = dealCode;
@@ -212,7 +215,7 @@ namespace Open.Paipai.Request
         public string LogisticsCode { get; set; }
 
         /// <summary>到货天数</summary>
-        public int ArriveDays { get; set; }
+        public long ArriveDays { get; set; }
     }
 
     /// <summary>SellerGetLeaveWordFromDealRequest</summary>
