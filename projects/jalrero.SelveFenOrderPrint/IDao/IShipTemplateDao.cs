@@ -1,7 +1,8 @@
-// IShipTemplateDao: the dao interface that PrintSetService takes (no part holds it, nor its implementer); the service calls none of its members.
+// IShipTemplateDao: the dao interface that PrintSetService and OrderListService take (no part holds it, nor its implementer); OrderListService reads the couriers' ids.
 namespace jalrero.SelveFenOrderPrint.IDao
 {
     public interface IShipTemplateDao
     {
+        System.Data.DataTable GetCompanyIds();
     }
 }
