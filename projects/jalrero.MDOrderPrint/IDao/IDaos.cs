@@ -1,4 +1,4 @@
-// The Dao interfaces of this tool, written from their implementers (part 054, Dao/BatchEditSellerNoteDao.cs, Dao/ChooseSalerDao.cs); no part of this tool holds them.
+// The Dao interfaces of this tool, written from their implementers (part 054, Dao/BatchEditSellerNoteDao.cs, Dao/ChooseSalerDao.cs) or, with no implementer, from their callers; no part of this tool holds them.
 using System.Collections.Generic;
 using jalrero.MDOrderPrint.DbEntity;
 using Renrafen.ToolBox.Common;
@@ -30,5 +30,12 @@ namespace jalrero.MDOrderPrint.IDao
         IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
         IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
         void Update(Bill_order billOrder);
+    }
+
+    /// <summary>
+    /// DownloadDeleveryByShopService 接收的 Dao（服务不调用它的成员；没有部分持有它的实现）。
+    /// </summary>
+    public interface IDownloadDeleveryByShopDao
+    {
     }
 }

@@ -45,4 +45,9 @@ namespace jalrero.MDOrderPrint.IService
     {
         IList<Bill_orderProduct> GetOrderProductListByOrderCode(string orderCode);
     }
+
+    public interface IDownloadDeleveryByShopService
+    {
+        void DownloadDelevery(int shopId);
+    }
 }
