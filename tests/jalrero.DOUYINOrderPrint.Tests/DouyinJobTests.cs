@@ -168,6 +168,13 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 }
 
                 Assert.False(presenter.View.Flag);
+                // The worker raises its finish once more on its way out (through InvokeLabel): pump until it has ended, so no call of it reaches the next test's site.
+                Dictionary<int, Thread> workers = (Dictionary<int, Thread>)typeof(jalrero.DOUYINOrderPrint.Service.BatchDeleteOrderListService).GetField("_threadList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+                for (int i = 0; i < 300 && workers.Values.Any(t => t.IsAlive); i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(100);
+                }
                 Assert.Equal("4002", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
                 Assert.Empty(site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", gone));
             }
