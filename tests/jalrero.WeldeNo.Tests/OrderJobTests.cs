@@ -15,6 +15,8 @@ using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using Xunit;
+// The tests start the shell into the static ObjectGetter container and the tool's one database: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace jalrero.WeldeNo.Tests
 {
