@@ -90,11 +90,6 @@ namespace jalrero.BBOrderPrint.DbEntity
             set { this.entityCus["mobile"] = value; }
             get { return DataConvert.ToString(this.entityCus["mobile"]); }
         }
-        public string Companyname
-        {
-            set { this.entityCus["companyname"] = value; }
-            get { return DataConvert.ToString(this.entityCus["companyname"]); }
-        }
         /// <summary>
         /// Read through DataConvert.ToBoolean, so the stored value must convert to true or false.
         /// </summary>
@@ -108,11 +103,6 @@ namespace jalrero.BBOrderPrint.DbEntity
             set { this.entityCus["remark"] = value; }
             get { return DataConvert.ToString(this.entityCus["remark"]); }
         }
-        public string Addressonlinekey
-        {
-            set { this.entityCus["addressonlinekey"] = value; }
-            get { return DataConvert.ToString(this.entityCus["addressonlinekey"]); }
-        }
         public DateTime Modifytime
         {
             set { this.entityCus["modifytime"] = value; }
@@ -122,24 +112,6 @@ namespace jalrero.BBOrderPrint.DbEntity
         {
             set { this.entityCus["deliveryname"] = value; }
             get { return DataConvert.ToString(this.entityCus["deliveryname"]); }
-        }
-        /// <summary>
-        /// Custom1 to Custom3 are free text fields; this class gives them no fixed meaning.
-        /// </summary>
-        public string Custom1
-        {
-            set { this.entityCus["custom1"] = value; }
-            get { return DataConvert.ToString(this.entityCus["custom1"]); }
-        }
-        public string Custom2
-        {
-            set { this.entityCus["custom2"] = value; }
-            get { return DataConvert.ToString(this.entityCus["custom2"]); }
-        }
-        public string Custom3
-        {
-            set { this.entityCus["custom3"] = value; }
-            get { return DataConvert.ToString(this.entityCus["custom3"]); }
         }
         #endregion
 
