@@ -2,3 +2,7 @@
 // so that those directives resolve (an empty declaration adds nothing to the program and is not seen by other assemblies).
 
 namespace Renrafen.ToolBox.DbEntity.QueryObject { }
+namespace jalrero.DbEntity { }
+namespace jalrero.Tool { }
+namespace Jalrero.OrderCommon.SmsTmp { }
+namespace Jalrero.OrderCommon.LogisticsTmp { }

@@ -5,7 +5,9 @@ using System.Linq;
 using jalrero.PelvoNo.Common;
 using jalrero.PelvoNo.DbEntity;
 using jalrero.PelvoNo.DbEntity.ViewEntity;
+using jalrero.PelvoNo.IPresenter;
 using jalrero.PelvoNo.IService;
+using jalrero.PelvoNo.View;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tests;
@@ -20,8 +22,8 @@ using Xunit;
 namespace jalrero.PelvoNo.Tests
 {
     /// <summary>
-    /// The tool's download job through its service as its registers join it in the shell's container, over the tool database that
-    /// DB/bkyporder.sql makes, for a Beike youpin shop of the shell (auth code B-SESSION-1), against the marketplace stand-in.
+    /// The tool's jobs through its start, presenters and services as its registers join them in the shell's container, over the tool database
+    /// that DB/bkyporder.sql makes, for a Beike youpin shop of the shell (auth code B-SESSION-1), against the marketplace stand-in.
     /// </summary>
     public sealed class BeikeJobTests : IDisposable
     {
@@ -122,6 +124,68 @@ namespace jalrero.PelvoNo.Tests
             Assert.Single(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
             // B901 is another shop's: refused by the stand-in, so it is kept as a failed code
             Assert.Equal("B901;", ToolServer.ConfigData.GetUserConfig("AppConfig", "BBFailCode", "BBCode", ""));
+        }
+
+        /// <summary>
+        /// The tool opens as the shell opens it (the type that derives directly from ToolViewBase, initialised and opened: its database in its
+        /// folder's DB/) on its order list, and the list's presenter downloads the chosen shop's orders and lists them, the shop among the
+        /// Beike shops, the delivery-note templates for 发货单设置.
+        /// </summary>
+        [Fact]
+        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoIt()
+        {
+            string toolDb = Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.db");
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(toolDb);
+            Type start = typeof(CommonData).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase));
+            ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(start);
+            toolView.Code = "BKYPORDER";
+            toolView.Caption = "贝壳优品";
+            IList<ToolBaseDataTypeEnum> baseData;
+            toolView.InitialTool(out baseData);
+            toolView.OpenTool();
+
+            Assert.IsType<OrderListView>(toolView.GetCurrentDisplayView());
+            Assert.Equal(toolDb, new System.Data.SQLite.SQLiteConnectionStringBuilder(CommonData.ConnString).DataSource);
+            IToolPresenter presenter = ((ToolView)toolView).ToolPresenter;
+            Assert.Contains(presenter.GetShop(), shop => shop.Value == _shopId.ToString());
+            Assert.Contains(presenter.GetAllSysInvoiceTmp(), tmp => tmp.Tmpname == "发货单");
+            DownloadMessage message = presenter.DownLoadOfOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId, State = "2", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+            });
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(1, message.TotalResults);
+            Assert.Equal("B001", presenter.GetOrderList(_shopId).Single().Ordercode);
+            Assert.Empty(presenter.GetOrderList(_shopId + 1));
+        }
+
+        /// <summary>
+        /// 发货单设置: the delivery-note settings are read with their defaults and kept for the user as saved; a stored value that is no
+        /// boolean comes back as the presenter's error, with no settings.
+        /// </summary>
+        [Fact]
+        public void TheDeliveryNoteSettingsAreKeptForTheUser_AndAnUnreadableOneIsReportedNotThrown()
+        {
+            IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IDeleverBillSetCntPresenter>();
+            LogisiticsBillPrintSettingDTO dto;
+            Exception ex;
+            presenter.OnGetSettings(out dto, out ex);
+            Assert.Null(ex);
+            Assert.Equal("发货单", dto.titlecCntent);
+            Assert.True(dto.showTitle);
+            dto.titlecCntent = "贝壳发货单";
+            dto.showTitle = false;
+            presenter.WritePrintCnt(dto);
+
+            presenter.OnGetSettings(out dto, out ex);
+            Assert.Equal("贝壳发货单", dto.titlecCntent);
+            Assert.False(dto.showTitle);
+
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "Logistics", "ShowTitle", "是");
+            presenter.OnGetSettings(out dto, out ex);
+            Assert.IsType<FormatException>(ex);
+            Assert.Null(dto);
         }
 
         public void Dispose()

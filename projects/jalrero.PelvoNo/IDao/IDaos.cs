@@ -1,4 +1,4 @@
-// The Dao interfaces of this tool, written from their implementers in part 016 (no part of this tool holds them).
+// The Dao interfaces of this tool, written from their implementers in part 016 and Dao/OrderListDao.cs (no part of this tool holds them).
 using System.Collections.Generic;
 using BeiKeSDK.Object.Order;
 using jalrero.PelvoNo.DbEntity;
@@ -36,5 +36,10 @@ namespace jalrero.PelvoNo.IDao
     public interface IDownloadDeleveryByShopDao
     {
         void InsertDeliveryAddresses(List<Bill_deliveryAddress> billDeliveryAddress);
+    }
+
+    public interface IOrderListDao
+    {
+        IList<Bill_order> GetOrderList(int shopId);
     }
 }

@@ -1,4 +1,4 @@
-// The tool's registers (no part of this tool holds them): each Dao and service of the tool that builds, bound to its interface,
+// The tool's registers (no part of this tool holds them): each Dao, service and presenter of the tool that builds, bound to its interface,
 // as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/BKYPORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
@@ -14,6 +14,7 @@ namespace jalrero.PelvoNo.Register
             builder.Register<jalrero.PelvoNo.Dao.PrintSetDao>().As<jalrero.PelvoNo.IDao.IPrintSetDao>();
             builder.Register<jalrero.PelvoNo.Dao.ChoosePrinterAndTmpDao>().As<jalrero.PelvoNo.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.PelvoNo.Dao.DownloadDeleveryByShopDao>().As<jalrero.PelvoNo.IDao.IDownloadDeleveryByShopDao>();
+            builder.Register<jalrero.PelvoNo.Dao.OrderListDao>().As<jalrero.PelvoNo.IDao.IOrderListDao>();
         }
     }
 
@@ -22,6 +23,16 @@ namespace jalrero.PelvoNo.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.PelvoNo.Service.DownloadOfEVVELINOrderDetailService>().As<jalrero.PelvoNo.IService.IDownloadBaseService>();
+            builder.Register<jalrero.PelvoNo.Service.DeleverBillSetCntService>().As<jalrero.PelvoNo.IService.IDeleverBillSetCntService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.PelvoNo.Presenter.ToolPresenter>().As<jalrero.PelvoNo.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.PelvoNo.Presenter.DeleverBillSetCntPresenter>().As<jalrero.PelvoNo.IPresenter.IDeleverBillSetCntPresenter>();
         }
     }
 }

@@ -1,0 +1,23 @@
+// IToolPresenter: the interface of the tool's ToolPresenter, which ToolView and the order list view call (no part of this tool holds it).
+using System.Collections.Generic;
+using Jalrero.OrderCommon.Common.DbEntity;
+using jalrero.PelvoNo.DbEntity;
+using jalrero.PelvoNo.DbEntity.ViewEntity;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.PelvoNo.IPresenter
+{
+    public interface IToolPresenter
+    {
+        void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView);
+        void OnOpenTool();
+        void OnCloseTool(bool beforeAppExit, out bool cancelClose, ToolViewBase toolView);
+        IList<BeanWithImg> GetShop();
+        bool CreateNewShop();
+        IList<Bill_order> GetOrderList(int shopId);
+        DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity);
+        IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();
+        void ShowDeleverBillSetCntView(string templateFile);
+    }
+}
