@@ -13,7 +13,7 @@ using jalrero.Common;
 
 namespace jalrero.PelvaRix.View
 {
-    public class OrderListView : DevExpress.XtraEditors.XtraUserControl
+    public partial class OrderListView : DevExpress.XtraEditors.XtraUserControl
     {
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraEditors.TextEdit txtReceiver;

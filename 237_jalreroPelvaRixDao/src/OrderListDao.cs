@@ -14,7 +14,6 @@ using System.Data;
 using jalrero.PelvaRix.Common;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
-using Jalrero.OrderCommon.LogisticsTmp.DbEntity;
 using Jalrero.OrderCommon.DeliveryTmp.Dao;
 using Jalrero.OrderCommon.DeliveryTmp.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.DbEntity;

@@ -1,4 +1,5 @@
-// Stand-in for the GALLATOR (美团团好货) open platform as ELVIVEL's GALLATORClient calls it: a store's orders by creation time and status, page by page, and one order.
+// Stand-in for the GALLATOR (美团团好货) open platform as ELVIVEL's GALLATORClient calls it: a store's orders by creation time and status, page by page,
+// one order, the ship (order/perform) and the receiver decryption (order/batchDecrypt).
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -12,6 +13,11 @@ namespace MarketServer
     /// detail give it: "order_view_id","status" (2 已支付, 3 已发货, 4 已完成, 7 已关闭),"ctime" (seconds),"recipient_name","recipient_phone",
     /// "province","city","town","detail_address","total_price","after_sale_status","product_list":[{"spu_id","spu_name","sku_id","sku_code",
     /// "product_count","unit_price"}]}].
+    /// A masked receiver comes with its cipher texts "encrypt_recipient_name", "encrypt_recipient_phone", "encrypt_detail_address": this platform's
+    /// cipher text is the Base64 of the UTF-8 plain text, which order/batchDecrypt ({"poi_id","cipher_info_list":"[{order_view_id,cipher_text}]"})
+    /// turns back for the store's order that holds it ({"data":{"plain_info_list":[{order_view_id,cipher_text,plain_text,error_code,error_msg}]}}).
+    /// order/perform ({"order_view_id","express_info_list":"[{expressCode,expressNo}]"}) ships a paid order (status 2): it keeps
+    /// "express_info_list" and "send_time" and sets status 3; another status is refused.
     /// </summary>
     public class Gallator : Platform
     {
@@ -22,6 +28,8 @@ namespace MarketServer
         {
             Handlers["order/list"] = OrderList;
             Handlers["order/detail"] = OrderDetail;
+            Handlers["order/perform"] = OrderPerform;
+            Handlers["order/batchDecrypt"] = OrderBatchDecrypt;
         }
 
         public override string MethodOf(MarketCall call)
@@ -98,6 +106,66 @@ namespace MarketServer
                 throw new MarketError("1008", "订单不存在: " + id);
             }
             return Ok(shop, new JArray(Bare(order)), false, "");
+        }
+    
+        /// <summary>
+        /// Ships the order (order ids are the platform's own, so the order is found by its id alone): a paid order (status 2) keeps its
+        /// couriers and waybills and becomes shipped (3).
+        /// </summary>
+        private string OrderPerform(MarketCall call)
+        {
+            string id = call.Form["order_view_id"];
+            JArray orders = Data.Load<JArray>(P, "orders");
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["order_view_id"] == id);
+            if (order == null)
+            {
+                throw new MarketError("1008", "订单不存在: " + id);
+            }
+            if ((string)order["status"] != "2")
+            {
+                throw new MarketError("1012", "订单状态不允许发货: " + id);
+            }
+            JArray express = JArray.Parse(call.Form["express_info_list"] ?? "[]");
+            if (express.Count == 0 || express.Any(e => string.IsNullOrEmpty((string)e["expressNo"]) || string.IsNullOrEmpty((string)e["expressCode"])))
+            {
+                throw new MarketError("1013", "物流信息不完整");
+            }
+            order["express_info_list"] = express;
+            order["send_time"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+            order["status"] = 3;
+            Data.Save(P, "orders", orders);
+            return new JObject { ["code"] = 0, ["message"] = "ok" }.ToString();
+        }
+
+        /// <summary>
+        /// Decrypts the cipher texts of the store's orders; a text that the named order does not hold answers that entry's error.
+        /// </summary>
+        private string OrderBatchDecrypt(MarketCall call)
+        {
+            JObject shop = Poi(call);
+            JObject[] orders = Data.Load<JArray>(P, "orders").OfType<JObject>().Where(o => (string)o["poi_id"] == (string)shop["poi_id"]).ToArray();
+            JArray plain = new JArray();
+            foreach (JObject cipher in JArray.Parse(call.Form["cipher_info_list"] ?? "[]").OfType<JObject>())
+            {
+                string id = (string)cipher["order_view_id"];
+                string text = (string)cipher["cipher_text"];
+                JObject order = orders.FirstOrDefault(o => (string)o["order_view_id"] == id);
+                bool held = order != null && !string.IsNullOrEmpty(text) &&
+                    new[] { "encrypt_recipient_name", "encrypt_recipient_phone", "encrypt_detail_address" }.Any(f => (string)order[f] == text);
+                JObject entry = new JObject { ["order_view_id"] = id, ["cipher_text"] = text };
+                if (held)
+                {
+                    entry["plain_text"] = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(text));
+                    entry["error_code"] = 0;
+                }
+                else
+                {
+                    entry["error_code"] = 2001;
+                    entry["error_msg"] = "密文与订单不符";
+                }
+                plain.Add(entry);
+            }
+            return new JObject { ["code"] = 0, ["msg"] = "ok", ["data"] = new JObject { ["plain_info_list"] = plain } }.ToString();
         }
     }
 }

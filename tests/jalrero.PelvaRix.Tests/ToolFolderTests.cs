@@ -58,12 +58,13 @@ namespace jalrero.PelvaRix.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.PelvaRix");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool holds no start (ToolViewBase) and no presenter; every dao and service interface that its registers registered resolves.
+            // Every presenter, service and dao interface that its registers registered resolves, with what it takes.
             Type[] services = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.PelvaRix.IService" || t.Namespace == "jalrero.PelvaRix.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && new[] { "jalrero.PelvaRix.IPresenter", "jalrero.PelvaRix.IService", "jalrero.PelvaRix.IDao" }.Contains(t.Namespace) && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(services, t => t.Name == "IDownloadOfOrderDetailService");
-            Assert.Contains(services, t => t.Name == "IDownloadOfGALLATORDetailDao");
+            Assert.Contains(services, t => t.Name == "IToolPresenter");
+            Assert.Contains(services, t => t.Name == "IOrderListPresenter");
+            Assert.Contains(services, t => t.Name == "IExportOrderPresenter");
             foreach (Type service in services)
             {
                 Assert.IsAssignableFrom(service, ObjectGetter.Container.Resolve(service));

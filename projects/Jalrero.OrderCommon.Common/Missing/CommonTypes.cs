@@ -26,7 +26,8 @@ namespace Jalrero.OrderCommon.Common
         {
             Up,   //升序
             Down, //降序
-            Positive = Up // the order entry tool's name for ascending (jalrero.WeldeNo OrderListDao)
+            Positive = Up, // the order entry tool's name for ascending (jalrero.WeldeNo OrderListDao)
+            Asc = Up // the GALLATOR tool's name for it (jalrero.PelvaRix OrderListDao)
         }
 
         public string name;
