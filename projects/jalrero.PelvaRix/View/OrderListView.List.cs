@@ -171,6 +171,7 @@ namespace jalrero.PelvaRix.View
                 dgvOrderList.Rows[row].Tag = order;
             }
             lblPage.Text = "第" + _pageNum + "/" + Math.Max(_pageCount, 1) + "页，共" + orderCount + "条订单";
+            dgvOrderList_SelectionChanged(dgvOrderList, EventArgs.Empty);
         }
 
         /// <summary>
