@@ -98,6 +98,56 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 批量修改 → 打印信息: with a printer, the 顺丰速运 template and a start number, 确定 puts the courier, the template and a
+        /// waybill counted on from the start number on every chosen order, in the database and in what goes back to the list.
+        /// </summary>
+        [Fact]
+        public void PrintInfoEditPutsTheCourierAndWaybillOnTheOrders()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Renrafen.ToolBox.DbEntity.Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                // The order-common database with the base templates, as the tool's start opens it (see PrintTests).
+                string common = "Data source=" + System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ordercommon-" + Guid.NewGuid().ToString("N") + ".sdf");
+                Renrafen.DataUtil.Session.CreateDbIfNotExists(Renrafen.CommonUtil.DbTypeEnum.Sqlite, common, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "logisticstmp.sql"));
+                typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+                Renrafen.ToolBox.Tool.ToolServer.SetDdConnString("ORDERCOMMON", common);
+                int first = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
+                int second = site.AddOrder("1002", "李四", 30m, "帽子", 30m, 1);
+                IBatchEditPrintInfoPresenter presenter = ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>();
+                // What the user does in the dialog once it shows: printer, template, start number, 拆分打印, 确定.
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    jalrero.OrderPrint.View.BatchEditPrintInfoView view = Application.OpenForms.OfType<jalrero.OrderPrint.View.BatchEditPrintInfoView>().FirstOrDefault();
+                    if (view == null) return;
+                    user.Stop();
+                    ComboBox printer = Field<ComboBox>(view.ViewShip, "cmbPrinter");
+                    printer.SelectedIndex = printer.Items.Add("打印机1");
+                    Field<ComboBox>(view.ViewShip, "cmbShipTemplate").Text = "顺丰速运";
+                    Field<TextBox>(view.ViewShip, "txtLogisticNo").Text = "100000000001";
+                    Field<CheckBox>(view, "chkMergePrint").Checked = false;
+                    view.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                };
+                user.Start();
+                IList<Bill_order> handedBack;
+
+                Assert.Equal(DialogResult.OK, presenter.Start(new List<int> { first, second }, out handedBack));
+
+                Assert.Equal(new[] { first, second }, handedBack.Select(o => o.Id).OrderBy(i => i).ToArray());
+                Assert.All(new[] { site.Order(first), site.Order(second) }, o =>
+                {
+                    Assert.Equal("顺丰速运", o.Logisticscompany);
+                    Assert.Equal("顺丰速运", o.Logisticsprinttmpname);
+                    Assert.Equal("打印机1", o.Logisticsprinter);
+                });
+                Assert.Equal("100000000001", site.Order(first).Logisticsno);
+                Assert.NotEqual("", site.Order(second).Logisticsno);
+                Assert.NotEqual(site.Order(first).Logisticsno, site.Order(second).Logisticsno);
+            }
+        }
+
+        /// <summary>
         /// 删除历史订单: every order of the shop traded before the deadline goes, the later ones and the other
         /// shop's stay.
         /// </summary>
