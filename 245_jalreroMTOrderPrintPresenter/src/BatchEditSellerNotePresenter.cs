@@ -99,9 +99,9 @@ namespace jalrero.MTOrderPrint.Presenter
 
         private void _batchEditSellerNoteService_UpdateFinished()
         {
-            // DialogResult is set before Close so that ShowDialog in Start returns OK.
-            View.DialogResult = DialogResult.OK;
+            // Flag is cleared first: setting DialogResult can close the dialog at once (Mono raises its closing events there), where a set Flag asks whether to stop.
             View.Flag = false;
+            View.DialogResult = DialogResult.OK;
             View.Close();
         }
 

@@ -206,6 +206,32 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 批量修改 → 卖家备注 (BatchEditSellerNotePresenter.Start, the dialog shown): once the typed note is saved and sent, the dialog
+        /// closes by itself with OK, without asking whether to stop a running edit.
+        /// </summary>
+        [Fact]
+        public void SellerNoteDialog_ClosesByItselfWhenTheNoteIsDone()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                int id = site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Id;
+                bool asked;
+                IList<Bill_order> handedBack;
+
+                System.Windows.Forms.DialogResult result = SellerNoteDialogUser.Run(
+                    () => ObjectGetter.GetPresenter<IBatchEditSellerNotePresenter>().Start(new List<int> { id }, out handedBack), "送小样", "RB_2", out asked);
+
+                Assert.False(asked);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, result);
+                Assert.Equal("送小样", (string)JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single()["seller_words"]);
+            }
+        }
+
         [Fact]
         public void ExportOrders_GivesARowPerOrderProductWithTheChosenFields()
         {

@@ -173,6 +173,26 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Equal("订单当前状态不能发货", refused.Errors);
         }
 
+        /// <summary>
+        /// 修改备注 (BatchEditSellerNotePresenter.Start, the dialog shown): once the typed note is saved and sent, the dialog closes by
+        /// itself with OK, without asking whether to stop a running edit.
+        /// </summary>
+        [Fact]
+        public void SellerNoteDialog_ClosesByItselfWhenTheNoteIsDone()
+        {
+            Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
+            int id = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001").Id;
+            bool asked;
+            IList<Bill_order> handedBack;
+
+            System.Windows.Forms.DialogResult result = Renrafen.Tests.SellerNoteDialogUser.Run(
+                () => ObjectGetter.GetPresenter<IPresenter.IBatchEditSellerNotePresenter>().Start(new List<int> { id }, out handedBack), "送小礼品", null, out asked);
+
+            Assert.False(asked);
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, result);
+            Assert.Equal("送小礼品", (string)MarketOrder("E1001")["remark_info"]["trade_memo"]);
+        }
+
         [Fact]
         public void SellerNote_IsSavedWithItsFlag_AndSentToYouzan_AndDelete_RemovesTheOrderWithItsProducts()
         {
