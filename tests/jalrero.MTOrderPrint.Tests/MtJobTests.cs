@@ -217,6 +217,30 @@ namespace jalrero.MTOrderPrint.Tests
         }
 
         /// <summary>
+        /// 批量修改 → 卖家备注 (the list's OnBatchEditSellerNote → BatchEditSellerNotePresenter.Start, the dialog shown): the note and flag
+        /// typed and 确定 are saved where the list and the detail read them (Orderremark, Orderremarkflag), the buyer's message stays, and
+        /// the dialog closes by itself with OK once they are, without asking whether to stop a running edit.
+        /// </summary>
+        [Fact]
+        public void SellerNoteDialog_SavesTheNoteWhereTheListReadsIt_AndClosesByItselfWhenDone()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            int id = Saved("MT1001").Id;
+            bool asked;
+            IList<Bill_order> handedBack;
+
+            System.Windows.Forms.DialogResult result = SellerNoteDialogUser.Run(
+                () => ObjectGetter.GetPresenter<IPresenter.IBatchEditSellerNotePresenter>().Start(new List<int> { id }, out handedBack), "送小礼品", "RB_3", out asked);
+
+            Assert.False(asked);
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, result);
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(id);
+            Assert.Equal("送小礼品", saved.Orderremark);
+            Assert.Equal(3, saved.Orderremarkflag);
+            Assert.Equal("尽快发货", saved.Buyermessage);
+        }
+
+        /// <summary>
         /// 管理发货人 (the list's OnManageDelevery → ManageDeleveryPresenter): a sender added, made the default in place of the old one, deleted.
         /// </summary>
         [Fact]

@@ -48,7 +48,7 @@ namespace jalrero.MTOrderPrint.View
                 row.Cells["orderCode"].Value = result.Ordercode;//订单号
                 row.Cells["productName"].Value = result.Productname;
                 row.Cells["buyerNick"].Value = result.Buyernick;
-                row.Cells["notePhoto"].Value = GetImg(result.RemarkTag); //备注图片
+                row.Cells["notePhoto"].Value = GetImg(result.Orderremarkflag); //备注图片
                 row.Cells["note"].Value = result.Orderremark;//备注 
             }
             // Runs after all rows are added. Only visible rows are numbered, so the numbers stay
@@ -113,72 +113,35 @@ namespace jalrero.MTOrderPrint.View
             }
             foreach (Bill_order result in _billOrdersList)
             {
-                result.Remark = remark;
-                // When the stored user setting "RemarkConver" is true, the buyer message is
-                // replaced outright instead of appended to. The setting is written by
-                // ckbCover_CheckedChanged.
-                if (DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "PDD", "RemarkConver", "")))
-                {
-                    result.Buyermessage = remark;//修改买家备注                     
-                }
-                else
-                {
-                    // The note is appended to the segment after the last "/" only, and only if
-                    // that segment does not already contain it. For example, "a/b" with note "c"
-                    // becomes "a/bc", and running again leaves "a/bc" unchanged. An empty note is
-                    // never appended, because every string contains "". Buyermessage must be
-                    // non-null for every order.
-                    if (result.Buyermessage.Contains("/"))
-                    {
-                        //获取原来订单里面备注，最后/符号之后的 内容
-                        string ggg = result.Buyermessage.Remove(0, result.Buyermessage.LastIndexOf("/") + 1);
-
-                        //获取原来订单里面备注，最后/符号之前的 内容
-
-                        string Gaarrt = result.Buyermessage.Remove(result.Buyermessage.LastIndexOf("/"));
-                        if (!(ggg.Contains(remark)))
-                        {
-                            ggg += remark;
-                        }
-                        result.Buyermessage = Gaarrt + "/" + ggg;//修改买家备注
-                    }
-                    else//数据自动换行后
-                    {
-
-                        // Without a "/", the whole message is checked for the note, so a repeat
-                        // run adds nothing.
-                        if (!result.Buyermessage.Contains(remark))
-                        {
-                            result.Buyermessage = result.Buyermessage + remark;//修改买家备注
-                        }
-                    }
-                }
+                // This tool keeps the seller note and its flag in Orderremark/Orderremarkflag (its list, detail and download read them there),
+                // apart from the buyer's message.
+                result.Orderremark = remark;
 
                 // Every order gets the same flag. If no radio button is checked the flag is 0;
                 // RB_1 starts checked.
                 if (this.RB_1.Checked)
                 {
-                    result.RemarkTag = 1;
+                    result.Orderremarkflag = 1;
                 }
                 else if (this.RB_2.Checked)
                 {
-                    result.RemarkTag = 2;
+                    result.Orderremarkflag = 2;
                 }
                 else if (this.RB_3.Checked)
                 {
-                    result.RemarkTag = 3;
+                    result.Orderremarkflag = 3;
                 }
                 else if (this.RB_4.Checked)
                 {
-                    result.RemarkTag = 4;
+                    result.Orderremarkflag = 4;
                 }
                 else if (this.RB_5.Checked)
                 {
-                    result.RemarkTag = 5;
+                    result.Orderremarkflag = 5;
                 }
                 else
                 {
-                    result.RemarkTag = 0;
+                    result.Orderremarkflag = 0;
                 }
             }
             // Flag is set before the presenter starts sending, so closing the form from now on
