@@ -55,6 +55,8 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.Equal("5001", order.Ordercode);
                 Assert.Equal((int)OrderStateEnum.等待发货, order.State);
                 Assert.Equal("7001", order.Buyercustom1);
+                // its product's 退款状态 as the list's product grid shows it: the platform's data carries no refund
+                Assert.Equal("无退款", DbEntity.Enum.RefundStateGetter.GetRefundStateNameByState(site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Refundstate));
                 // the list's 待回传订单 (1): unprinted orders of distr_status 1, all couriers (-1)
                 int count;
                 ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 1, printState = 0, shipCompanyId = -1 }, out count);
