@@ -91,6 +91,31 @@ namespace jalrero.CreateVideo.Tests
             Assert.Empty(ObjectGetter.GetService<IVideoDetailsService>().GetVideoDetailsList());
         }
 
+        /// <summary>
+        /// 设置视频图片及添加背景音乐: the step's 背景音乐 column shows the music file added to an item (添加背景音乐), and nothing before it,
+        /// though the item's field that keeps the music holds its shop categories from the download.
+        /// </summary>
+        [Fact]
+        public void ThePictureAndMusicStepListsAnItemsMusicAndNotItsCategories()
+        {
+            StartShellWithTool();
+            Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Sp_item item = session.GetEntityByKey<Sp_item>(AddItem("纯棉T恤 白色", "600001"));
+            item.Shopsortnames = "服装";
+            session.UpdateByKey(item);
+            IEditPicAndAddAudioPresenter step = ObjectGetter.GetPresenter<IEditPicAndAddAudioPresenter>();
+            EditPicAndAddAudioView view = (EditPicAndAddAudioView)((Presenter.EditPicAndAddAudioPresenter)step)._editPicAndAddAudioView;
+            ListView list = (ListView)typeof(StepView).GetField("List", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+
+            view.ShowView(step.GetSpItemList());
+
+            Assert.Equal("", list.Items[0].SubItems[1].Text);
+            string music = WriteWav(Path.Combine(NewFolder(), "music.wav"), 1);
+            ((TextBox)typeof(EditPicAndAddAudioView).GetField("_txtAudio", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = music;
+            typeof(EditPicAndAddAudioView).GetMethod("btnAddAudio_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+            Assert.Equal(music, list.Items[0].SubItems[1].Text);
+        }
+
         [Fact]
         public void MadeVideosAreExportedUnderTheItemsNamesAndAMissingFileCountsAsFailed()
         {

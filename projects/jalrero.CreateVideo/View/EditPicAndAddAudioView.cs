@@ -50,7 +50,7 @@ namespace jalrero.CreateVideo.View
             if (listSp_item == null) return;
             foreach (Sp_item item in listSp_item)
             {
-                AddRow(item.Id, item.Name, item.Shopsortnames);
+                AddRow(item.Id, item.Name, System.IO.File.Exists(item.Shopsortnames) ? item.Shopsortnames : ""); // Shopsortnames holds the shop categories until a music file is added there
             }
         }
 

@@ -39,7 +39,7 @@ namespace jalrero.CreateVideo.View
             _items = presenter.GetSp_ItemList();
             foreach (Sp_item item in _items)
             {
-                AddRow(item.Id, item.Name, item.Shopsortnames);
+                AddRow(item.Id, item.Name, System.IO.File.Exists(item.Shopsortnames) ? item.Shopsortnames : ""); // Shopsortnames holds the shop categories until a music file is added there
             }
         }
     }
