@@ -27,7 +27,7 @@ namespace CaldeRel
     }
 
     /// <summary>
-    /// HTTP 表单请求。
+    /// HTTP 表单请求，发往市场替身（MarketUrl.Of("juanpi", ...)）。
     /// </summary>
     public class WebUtils
     {
@@ -36,7 +36,7 @@ namespace CaldeRel
         /// </summary>
         public string DoPost(string url, IDictionary<string, string> parameters)
         {
-            return FormPost.Post(url, parameters);
+            return FormPost.Post(MarketUrl.Of("juanpi", url), parameters);
         }
     }
 }

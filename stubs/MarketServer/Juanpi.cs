@@ -1,4 +1,4 @@
-// Stand-in for the Juanpi (卷皮) ERP interface: orders by status and create/modify time with paging, and one order's detail.
+// Stand-in for the Juanpi (卷皮) ERP interface: the app's token (erpapi/authorize), orders by status and create/modify time with paging, and one order's detail.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,8 @@ namespace MarketServer
     /// the answer is {"code":"200","msg":"success","data":...}, {"code":&lt;code&gt;,"msg":...} when refused.
     /// Data (juanpi/): shops.json [{"appkey","session","name"}], orders.json [{"appkey", then the order as order_info answers it: "orderno",
     /// "status" (2 待发货, 3 已发货, 5 交易完成, 6 交易关闭, 9 待发货(拼团成功)),"createtime","modifytime" ("yyyy-MM-dd HH:mm:ss"),"paytime","payamount",
-    /// "buyername","buyerphone","buyerarea","buyeraddress","remark","sellremark","goodslist":[{"goodsid","skuid","goodsno","goodsname","goodsnum","goodsprice"}]}].
+    /// "buyername","buyerphone","buyerarea","buyeraddress","remark","sellremark","goodslist":[{"goodsid","skuid","goodsno","goodsname","goodsnum","goodsprice"}]}];
+    /// tokens.json [{"secret","scope","token","expire"}], the tokens that erpapi/authorize gave out (its form: secret, scope, type; no method).
     /// </summary>
     public class Juanpi : Platform
     {
@@ -21,11 +22,30 @@ namespace MarketServer
         {
             Handlers["order_list"] = OrderList;
             Handlers["order_info"] = OrderInfo;
+            Handlers["erpapi/authorize"] = Authorize;
         }
 
         public override string MethodOf(MarketCall call)
         {
-            return call.Form["method"];
+            return call.Form["method"] ?? call.Path;
+        }
+
+        /// <summary>
+        /// A new token for the app's secret and the asked scope, valid for 7 days, kept in tokens.json:
+        /// {"status":1,"data":{"token","expire" (Unix seconds)}}; refused without a secret.
+        /// </summary>
+        private string Authorize(MarketCall call)
+        {
+            if (string.IsNullOrEmpty(call.Form["secret"]))
+            {
+                throw new MarketError("10001", "secret不能为空");
+            }
+            long expire = (long)(DateTime.UtcNow.AddDays(7) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+            JObject token = new JObject { ["secret"] = call.Form["secret"], ["scope"] = call.Form["scope"], ["token"] = Guid.NewGuid().ToString("N"), ["expire"] = expire };
+            JArray tokens = Data.Load<JArray>(P, "tokens");
+            tokens.Add(token);
+            Data.Save(P, "tokens", tokens);
+            return new JObject { ["status"] = 1, ["data"] = new JObject { ["token"] = token["token"], ["expire"] = expire } }.ToString();
         }
 
         public override string Error(MarketCall call, string code, string message)

@@ -7,7 +7,9 @@ using jalrero.JPOrderPrint.Common;
 using jalrero.JPOrderPrint.DbEntity;
 using jalrero.JPOrderPrint.DbEntity.Enum;
 using jalrero.JPOrderPrint.DbEntity.ViewEntity;
+using jalrero.JPOrderPrint.IPresenter;
 using jalrero.JPOrderPrint.IService;
+using jalrero.JPOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tests;
@@ -22,8 +24,8 @@ using Xunit;
 namespace jalrero.JPOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's download through its service as its registers join it in the shell's container, over the tool database that
-    /// DB/jporder.sql makes, for a Juanpi shop (app key JP-KEY-1) of the shell, against the marketplace stand-in.
+    /// The tool's jobs through its start, presenters and services as its registers join them in the shell's container, over the tool database
+    /// that DB/jporder.sql makes, for a Juanpi shop (app key JP-KEY-1) of the shell, against the marketplace stand-in.
     /// </summary>
     public sealed class JpJobTests : IDisposable
     {
@@ -131,6 +133,98 @@ namespace jalrero.JPOrderPrint.Tests
             Download("2,", false, null);
 
             Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+        }
+
+        /// <summary>
+        /// The tool opens as the shell opens it (the type that derives directly from ToolViewBase, initialised and opened: its database in its
+        /// folder's DB/) on its order list, whose presenter downloads the chosen shop's orders and lists them by list (待发货 is the local state 1,
+        /// 已发货 2) and order code, the shop among the Juanpi shops, the delivery-note templates for 发货单设置.
+        /// </summary>
+        [Fact]
+        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoItsLists()
+        {
+            string toolDb = Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.db");
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(toolDb);
+            Type start = typeof(CommonData).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase));
+            ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(start);
+            toolView.Code = "JPORDER";
+            toolView.Caption = "卷皮网订单";
+            IList<ToolBaseDataTypeEnum> baseData;
+            toolView.InitialTool(out baseData);
+            toolView.OpenTool();
+
+            Assert.IsType<OrderListView>(toolView.GetCurrentDisplayView());
+            Assert.Equal(toolDb, new System.Data.SQLite.SQLiteConnectionStringBuilder(CommonData.ConnString).DataSource);
+            IToolPresenter presenter = ((ToolView)toolView).ToolPresenter;
+            Assert.Contains(presenter.GetShop(), shop => shop.Value == _shopId.ToString());
+            Assert.Contains(presenter.GetAllInvoiceTem(), tmp => tmp.Tmpname == "发货单");
+            Assert.Equal(new[] { "SY", "DFH", "YFH" }, presenter.GetBillGrids().Select(g => g.Gridcode));
+            DownloadMessage message = presenter.DownLoadOfOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId, State = "", CreateOrUpdate = DownloadTypeEnum.下载订单.ToString(), StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+            });
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(2, message.TotalResults);
+
+            Assert.Equal(new[] { "J5002", "J5001" }, presenter.GetOrderList(_shopId, "SY", "").Select(o => o.Ordercode));
+            Assert.Equal("J5001", presenter.GetOrderList(_shopId, "DFH", null).Single().Ordercode);
+            Assert.Equal("J5002", presenter.GetOrderList(0, "YFH", "").Single().Ordercode);
+            Assert.Equal("J5001", presenter.GetOrderList(0, "SY", "5001").Single().Ordercode);
+            Assert.Empty(presenter.GetOrderList(_shopId + 1, "SY", ""));
+        }
+
+        /// <summary>
+        /// 列表字段设置: each list shows the columns its script set, the others are offered; a saved layout replaces that list's columns in
+        /// its order and leaves the other lists' as they were.
+        /// </summary>
+        [Fact]
+        public void TheColumnSettingsOfAListReplaceItsColumnsInTheirOrder_AndLeaveTheOtherLists()
+        {
+            IColumnShowsSetPresenter presenter = ObjectGetter.GetPresenter<IColumnShowsSetPresenter>();
+            IList<Bill_gridColumn> shown;
+            IList<Bill_column> offered = presenter.GetColumns("DFH", out shown);
+            Assert.Equal("orderCode", shown.First().Columncode);
+            Assert.Contains(offered, c => c.Columncode == "logisticsNo");
+            Assert.DoesNotContain(offered, c => c.Columncode == "orderCode");
+
+            Bill_gridColumn logisticsNo = new Bill_gridColumn { Gridcode = "DFH", Gridname = "待发货订单", Columncode = "logisticsNo", Columnname = "运单号", Sortindex = 0 };
+            Bill_gridColumn orderCode = shown.First().Clone();
+            orderCode.Sortindex = 1;
+            presenter.InsertOrUpdateOrDelete(new List<Bill_gridColumn> { logisticsNo, orderCode }, "DFH");
+
+            IToolPresenter toolPresenter = ObjectGetter.GetPresenter<IToolPresenter>();
+            Assert.Equal(new[] { "logisticsNo", "orderCode" }, toolPresenter.GetGridColumns("DFH").Select(c => c.Columncode));
+            Assert.Contains(presenter.GetColumns("DFH", out shown), c => c.Columncode == "buyerNick");
+            Assert.Equal(shown.Count, toolPresenter.GetGridColumns("DFH").Count);
+            Assert.Equal(12, toolPresenter.GetGridColumns("SY").Count);
+        }
+
+        /// <summary>
+        /// 发货单设置: the delivery-note settings are read with their defaults and kept for the user as saved; a stored value that is no
+        /// boolean comes back as the presenter's error, with no settings.
+        /// </summary>
+        [Fact]
+        public void TheDeliveryNoteSettingsAreKeptForTheUser_AndAnUnreadableOneIsReportedNotThrown()
+        {
+            IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IDeleverBillSetCntPresenter>();
+            LogisiticsBillPrintSettingDTO dto;
+            Exception ex;
+            presenter.OnGetSettings(out dto, out ex);
+            Assert.Null(ex);
+            Assert.Equal("发货单", dto.titlecCntent);
+            dto.titlecCntent = "卷皮发货单";
+            dto.showTitle = false;
+            presenter.WritePrintCnt(dto);
+
+            presenter.OnGetSettings(out dto, out ex);
+            Assert.Equal("卷皮发货单", dto.titlecCntent);
+            Assert.False(dto.showTitle);
+
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "Logistics", "ShowTitle", "是");
+            presenter.OnGetSettings(out dto, out ex);
+            Assert.IsType<FormatException>(ex);
+            Assert.Null(dto);
         }
 
         public void Dispose()

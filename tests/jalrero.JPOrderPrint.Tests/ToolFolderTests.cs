@@ -41,7 +41,7 @@ namespace jalrero.JPOrderPrint.Tests
         /// tool folder's copies then finds.
         /// </summary>
         [Fact]
-        public void JPOrderFolderIsLoadedAndItsDownloadResolves()
+        public void JPOrderFolderIsLoadedAndItsPartsResolve()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -50,10 +50,20 @@ namespace jalrero.JPOrderPrint.Tests
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("JPORDER");
-            Assert.Contains(assemblies, a => a.GetName().Name == "jalrero.JPOrderPrint");
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.JPOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            Assert.IsAssignableFrom<jalrero.JPOrderPrint.IService.IDownloadBaseService>(ObjectGetter.Container.Resolve(typeof(jalrero.JPOrderPrint.IService.IDownloadBaseService)));
+            // Every presenter, service and Dao interface that its registers registered resolves, with what it takes.
+            Type[] parts = tool.GetTypes()
+                .Where(t => t.IsInterface && new[] { "jalrero.JPOrderPrint.IPresenter", "jalrero.JPOrderPrint.IService", "jalrero.JPOrderPrint.IDao" }.Contains(t.Namespace) && ObjectGetter.Container.IsRegistered(t))
+                .ToArray();
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
+            Assert.Contains(parts, t => t.Name == "IColumnShowsSetPresenter");
+            Assert.Contains(parts, t => t.Name == "IDeleverBillSetCntPresenter");
+            foreach (Type part in parts)
+            {
+                Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));
+            }
         }
     }
 }

@@ -1,5 +1,5 @@
 // CommonData: the tool's shared data (tool code, tool view, database connection) that ToolPresenter.OnInitialTool sets and the Daos read;
-// no part of this tool holds it; nothing of the tool's own sets it, as no part holds its start presenter. Written like the other order tools' own copies (as projects/jalrero.OrderPrint does).
+// no part of this tool holds it. Written like the other order tools' own copies (as projects/jalrero.OrderPrint does).
 using System.IO;
 using Jalrero.OrderCommon.Common;
 using Renrafen.DataUtil;
