@@ -6,6 +6,8 @@ need=()
 command -v mono >/dev/null 2>&1 || need+=(mono-complete)
 command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb xauth)
 command -v ffmpeg >/dev/null 2>&1 || need+=(ffmpeg)
+# a CJK font whose line fits the grids' 18-pixel rows (with Droid Sans Fallback alone, Mono draws no Chinese text in them)
+fc-list 2>/dev/null | grep -qi wqy-microhei || need+=(fonts-wqy-microhei)
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}"
 fi
