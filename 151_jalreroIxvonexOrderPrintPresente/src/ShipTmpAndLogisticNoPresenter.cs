@@ -16,6 +16,7 @@ using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using DalreTro.Response;
 using jalrero.IxvonexOrderPrint.Common;
+using IPrintSetPresenter = jalrero.IxvonexOrderPrint.IPresenter.IPrintSetPresenter;
 
 namespace jalrero.IxvonexOrderPrint.Presenter
 {

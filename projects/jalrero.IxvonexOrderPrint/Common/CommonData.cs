@@ -21,7 +21,8 @@ namespace jalrero.IxvonexOrderPrint.Common
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
             // The tool's own tables; the express-slip template, delivery-note template and e-waybill modules shipped with it keep theirs in the
-            // order modules' database (DB/nsdata.sdf beside them, Jalrero.OrderCommon.Common.CommonData) and read some from the tool's.
+            // order modules' database (DB/nsdata.sdf beside them, Jalrero.OrderCommon.Common.CommonData: in the tool's folder, the tool's own) and read
+            // some from the tool's.
             Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
             ModuleTables.Apply(session, typeof(CommonData).Assembly, "ixvonexorder.sql");
             string commonDb = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ModuleTables).Assembly.Location), "DB"), "nsdata.sdf");

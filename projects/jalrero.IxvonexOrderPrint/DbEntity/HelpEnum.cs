@@ -93,7 +93,16 @@ namespace jalrero.IxvonexOrderPrint.DbEntity
         /// <summary>
         /// 交易关闭（买家取消）
         /// </summary>
-        cancelBuyerFree = 5
+        cancelBuyerFree = 5,
+        /// <summary>
+        /// The names BatchTradeRateService (part 148) gives the states it shows: the sending stages of this tool's orders.
+        /// </summary>
+        Send_GoodsAwaiting = waitsellersend,
+        Send_GoodsConsigning = waitsellersend,
+        Send_GoodsIng = waitbuyerreceive,
+        Send_GoodsFinished = success,
+        Send_GoodsPayOff = waitbuyerpay,
+        Invalided = cancel1688
     }
 
     /// <summary>
@@ -165,7 +174,12 @@ namespace jalrero.IxvonexOrderPrint.DbEntity
         RATE_UNBUYER_UNSELLER = 0,
         RATE_BUYER = 1,
         RATE_SELLER =2,
-        RATE_BUYER_SELLER=3
+        RATE_BUYER_SELLER=3,
+        /// <summary>
+        /// The names BatchTradeRateService gives a rated order: the seller's rating added to the buyer's (both) or alone.
+        /// </summary>
+        Appraise_BuyerRealted = RATE_BUYER_SELLER,
+        Appraise_Available = RATE_SELLER
     }
     /// <summary>
     /// 评价分数

@@ -1,4 +1,4 @@
-// The tool's registers (no part of this tool holds them): each Dao, service and presenter of the tool that builds, bound to its interface,
+// The tool's registers (no part of this tool holds them): each Dao, service and presenter of the tool, bound to its interface,
 // as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/IXVONEXORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
@@ -29,6 +29,9 @@ namespace jalrero.IxvonexOrderPrint.Register
             builder.Register<jalrero.IxvonexOrderPrint.Dao.BatchSendItemDao>().As<jalrero.IxvonexOrderPrint.IDao.IBatchSendItemDao>();
             builder.Register<jalrero.IxvonexOrderPrint.Dao.OrdersPrintDao>().As<jalrero.IxvonexOrderPrint.IDao.IOrdersPrintDao>();
             builder.Register<jalrero.IxvonexOrderPrint.Dao.ShipTemplateDao>().As<jalrero.IxvonexOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.IxvonexOrderPrint.Dao.PrintSetDao>().As<jalrero.IxvonexOrderPrint.IDao.IPrintSetDao>();
+            builder.Register<jalrero.IxvonexOrderPrint.Dao.BatchTradeRateDao>().As<jalrero.IxvonexOrderPrint.IDao.IBatchTradeRateDao>();
+            builder.Register<jalrero.IxvonexOrderPrint.Dao.BillOfLoadingDao>().As<jalrero.IxvonexOrderPrint.IDao.IBillOfLoadingDao>();
         }
     }
 
@@ -36,7 +39,13 @@ namespace jalrero.IxvonexOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            // BillOfLoadingService (提货单) is not registered: its IBillOfLoadingDao has no implementation in any part of this tool.
+            builder.Register<jalrero.IxvonexOrderPrint.Service.BillOfLoadingService>().As<jalrero.IxvonexOrderPrint.IService.IBillOfLoadingService>();
+            builder.Register<jalrero.IxvonexOrderPrint.Service.BatchTradeRateService>().As<jalrero.IxvonexOrderPrint.IService.IBatchTradeRateService>();
+            builder.Register<jalrero.IxvonexOrderPrint.Service.UserConfigService>().As<jalrero.IxvonexOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.IxvonexOrderPrint.Service.ShipTemplateService>().As<jalrero.IxvonexOrderPrint.IService.IShipTemplateService>();
+            builder.Register<jalrero.IxvonexOrderPrint.Service.PrintSetService>().As<jalrero.IxvonexOrderPrint.IService.IPrintSetService>();
+            builder.Register<jalrero.IxvonexOrderPrint.Service.ChooseSalerService>().As<jalrero.IxvonexOrderPrint.IService.IChooseSalerService>();
+            builder.Register<jalrero.IxvonexOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.IxvonexOrderPrint.IService.IChoosePrinterAndTmpService>();
             builder.Register<jalrero.IxvonexOrderPrint.Service.BatchSendItemService>().As<jalrero.IxvonexOrderPrint.IService.IBatchSendItemService>();
             builder.Register<jalrero.IxvonexOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.IxvonexOrderPrint.IService.IDeleverBillSetCntService>();
             builder.Register<jalrero.IxvonexOrderPrint.Service.DistrictScreeningService>().As<jalrero.IxvonexOrderPrint.IService.IDistrictScreeningService>();
@@ -62,8 +71,21 @@ namespace jalrero.IxvonexOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            // The order list presenter (IOrderListPresenter) that the start presenter starts is in no part of this tool.
             builder.Register<jalrero.IxvonexOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IStartOrderPrintPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.OrderListPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IOrderListPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IExportOrderPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IManageDeleveryPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.IxvonexOrderPrint.Presenter.BatchTradeRatePresenter>().As<jalrero.IxvonexOrderPrint.IPresenter.IBatchTradeRatePresenter>();
         }
     }
 }

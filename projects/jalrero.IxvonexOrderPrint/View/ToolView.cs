@@ -1,6 +1,7 @@
 // ToolView: the type the shell creates for this tool (the first type deriving directly from ToolViewBase); no part of this tool holds it, nor
-// the tool presenter that the other order tools' views hand this to. Initialising opens the tool's database (DB/nsdata.db beside it, its tables
-// from DB/ixvonexorder.sql) for its Daos; opening starts the tool's start presenter, whose order list presenter is in no part of this tool.
+// the tool presenter that the other order tools' views hand this to. Initialising opens the tool's database (DB/nsdata.sdf beside it, where the
+// order modules look for the orders of platform 7; its tables from DB/ixvonexorder.sql) for its Daos; opening starts the tool's start presenter,
+// which shows the order list in the tool's tab.
 using System.Collections.Generic;
 using System.IO;
 using jalrero.IxvonexOrderPrint.Common;
@@ -20,7 +21,7 @@ namespace jalrero.IxvonexOrderPrint.View
         /// </summary>
         public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList)
         {
-            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolView).Assembly.Location), "DB"), "nsdata.db");
+            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolView).Assembly.Location), "DB"), "nsdata.sdf");
             CommonData.Initial(this, "Data Source=" + dbFile + ";Pooling=true;FailIfMissing=false");
             Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
