@@ -1,4 +1,4 @@
-// Stand-in for the 1688 open platform (阿里巴巴 and its 淘工厂 C2M channel), as the program reaches it through the vendor's forwarding handler: the seller's orders by status and time with paging, an order's detail and waybills, the offline-logistics send (发货), and the C2M orders' list, detail, receiver and send.
+// Stand-in for the 1688 open platform (阿里巴巴 and its 淘工厂 C2M channel), as the program reaches it through the vendor's forwarding handler: the seller's orders by status and time with paging, an order's detail and waybills, the offline-logistics send (发货), the seller's rating of finished orders (批量评价), and the C2M orders' list, detail, receiver and send.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,6 +33,7 @@ namespace MarketServer
             Handlers["ixvonex.trade.ec.getOrder.sellerView"] = OrderGet;
             Handlers["ixvonex.trade.ec.getLogisticsInfos.sellerView"] = LogisticsInfos;
             Handlers["ixvonex.logistics.OpDeliverySendOrder.offline"] = SendOffline;
+            Handlers["trade.order.batch.rate"] = BatchRate;
             Handlers["ixvonex.ascp.trade.sellerView.getList"] = C2MOrderList;
             Handlers["ixvonex.ascp.trade.sellerView.get"] = C2MOrderGet;
             Handlers["ixvonex.ascp.delivery.offline"] = C2MDeliveryOffline;
@@ -238,6 +239,44 @@ namespace MarketServer
                 return Ok(new JObject { ["success"] = true, ["logisticsId"] = logisticsId });
             }
         }
+        /// <summary>
+        /// The seller's rating of the shop's orders ({"orderId":[{"starLevel","content"}]}): each finished order not yet rated by the seller
+        /// gets the rating (orderRateInfo.sellerRateStatus 4, its starLevel and content kept under sellerRate); the others are answered in
+        /// failedOrders {"orderId":"reason"}.
+        /// </summary>
+        private string BatchRate(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject rates = JObject.Parse(call.Form["orders"] ?? "{}");
+            JObject failed = new JObject();
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                foreach (JProperty rate in rates.Properties())
+                {
+                    JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["baseInfo"]?["id"] == rate.Name && (string)o["baseInfo"]["sellerID"] == (string)shop["memberId"]);
+                    JObject rateInfo = order == null ? null : order["orderRateInfo"] as JObject ?? new JObject();
+                    if (order == null || (string)order["baseInfo"]["status"] != "success")
+                    {
+                        failed[rate.Name] = "订单不存在或交易未成功";
+                    }
+                    else if ((string)rateInfo["sellerRateStatus"] == "4")
+                    {
+                        failed[rate.Name] = "卖家已评价";
+                    }
+                    else
+                    {
+                        JObject detail = (rate.Value as JArray ?? new JArray()).OfType<JObject>().FirstOrDefault() ?? new JObject();
+                        rateInfo["sellerRateStatus"] = "4";
+                        rateInfo["sellerRate"] = new JObject { ["starLevel"] = detail["starLevel"], ["content"] = detail["content"] };
+                        order["orderRateInfo"] = rateInfo;
+                    }
+                }
+                Data.Save(P, "orders", orders);
+            }
+            return Ok(new JObject { ["success"] = "true", ["failedOrders"] = failed.Count == 0 ? "" : failed.ToString(Newtonsoft.Json.Formatting.None) });
+        }
+
             private JObject FindC2MOrder(JArray orders, JObject shop, string orderId)
         {
             JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["baseInfo"]?["id"] == orderId && (string)o["sellerMemberId"] == (string)shop["memberId"]);

@@ -246,6 +246,107 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.Contains("shopName = 阿里一号", text);
         }
 
+        [Fact]
+        public void OpeningTheTool_ShowsItsListWithTheShopsWaitingOrders()
+        {
+            Assert.True(DownloadByCreateTime("").IsOk);
+
+            ObjectGetter.GetPresenter<IPresenter.IStartOrderPrintPresenter>().Start();
+
+            View.OrderListView list = (View.OrderListView)CommonData.ToolView.GetCurrentDisplayView();
+            Assert.Equal(new[] { "9001" }, list.dgvOrderList.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((Bill_order)r.Tag).Ordercode).ToArray());
+        }
+
+        /// <summary>
+        /// The express-slip print as its dialog runs it: the sender and template choosers started on the dialog's own controls (the default
+        /// sender, the print settings' template with its next waybill number), then the print.
+        /// </summary>
+        private Presenter.OrdersPrintPresenter StartExpressSlipPrint(IList<Bill_order> orders)
+        {
+            _db.Insert(new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000000", Province = "上海", City = "上海市", District = "青浦区", Streetaddress = "华新镇1号", Isdefault = true, Modifytime = DateTime.Now });
+            IPresenter.IShipTmpAndLogisticNoPresenter shipTemplates = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = shipTemplates.GetAllShipTemplate(true).First(t => !t.IsDzmd);
+            // the template's next number is kept per printer: the printer the chooser shows (the first one this machine lists, if any)
+            string printer = ObjectGetter.GetService<IPrintSetService>().GetCurrentPrinters().FirstOrDefault() ?? string.Empty;
+            ObjectGetter.GetService<IPrintSetService>().SavePrintSet(new Bill_printSet { Logisticsprinters = printer, Defaultlogisticsid = template.Id, Modifytime = DateTime.Now });
+            shipTemplates.SaveShipTmpLogisticNo(new Jalrero.OrderCommon.Common.DbEntity.Bill_logisticsNo { Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName, Printers = printer, Curlogisticsno = "SF0009", Autoadd = 1, Modifytime = DateTime.Now });
+            WriteTemplate(template.ShipTemplateName, "receiverName", "senderName", "logisticsNo");
+            Presenter.OrdersPrintPresenter print = (Presenter.OrdersPrintPresenter)ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+            View.LogisticsSinglePrintView dialog = new View.LogisticsSinglePrintView { Presenter = print };
+            print.ChooseSalerPresenter.Start(dialog.ChooseSalerView1, orders.Select(o => o.Shopid).ToList());
+            print.ShipTmpAndLogisticNoPresenter.Start(dialog.ShipTmpAndLogisticNoView, true, false, false);
+            return print;
+        }
+
+        private static string[] PrintedFiles(Action print)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            print();
+            return Directory.GetFiles(dir).Except(before).OrderBy(f => f).Select(File.ReadAllText).ToArray();
+        }
+
+        [Fact]
+        public void ExpressSlips_TakeTheTemplatesNextWaybillNumbers_WithTheDefaultSender_AndTheNumberAfterThemIsKept()
+        {
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9005", "waitsellersend", 40).Replace("张三", "李四") + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Presenter.OrdersPrintPresenter print = StartExpressSlipPrint(orders);
+            string error = null;
+
+            string text = PrintedFiles(() => error = print.LogisticsPrinted(orders, false)).Single();
+
+            Assert.Empty(error);
+            Assert.Contains("senderName = 王发货", text);
+            Assert.Equal(new[] { "SF0009", "SF0010" }, _db.GetEntityListByWhere<Bill_order>("islogisticsprinted = 1 order by ordercode").Select(o => o.Logisticsno).ToArray());
+            Assert.Contains("logisticsNo = SF0010", text);
+            Assert.Equal("SF0011", ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>().GetLogisticsNoByTemplateId(orders[0].Logisticsprinttmpid, orders[0].Logisticsprinter).Curlogisticsno);
+        }
+
+        [Fact]
+        public void MergedPrint_GivesTheOrdersOfOneReceiverOneWaybill_AndOneDeliveryNote()
+        {
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9005", "waitsellersend", 40) + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Presenter.OrdersPrintPresenter print = StartExpressSlipPrint(orders);
+            View.ChoosePrinterAndTmpView deliveryChooser = new View.ChoosePrinterAndTmpView();
+            print.ChoosePrinterAndTmpPresenter.Start(deliveryChooser);
+            WriteTemplate(print.ChoosePrinterAndTmpPresenter.InvoiceTmp, "ordernos");
+
+            string[] texts = PrintedFiles(() => { print.LogisticsPrinted(orders, true); print.DeliveryPrinted(orders, true); });
+
+            Assert.Equal(new[] { "SF0009" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Logisticsno).Distinct().ToArray());
+            Assert.Contains("ordernos = 9001,9005", texts[1]);
+            Assert.All(_db.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.Isdeliveryprinted));
+        }
+
+        [Fact]
+        public void Rating_RatesTheFinishedOrderOn1688_AndMarksItRated_WhileAnOrderRatedThereAlreadyFailsWithTheReason()
+        {
+            _market.Put("ixvonex", "orders", "[" + Order("9004", "success", 30) + "," + Order("9006", "success", 40).Replace("\"sellerRateStatus\":\"5\"", "\"sellerRateStatus\":\"4\"") + "]");
+            Assert.True(DownloadByCreateTime("success").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            int ratedThereState = orders[1].Appraisestate;
+            IBatchTradeRateService rating = ObjectGetter.GetService<IBatchTradeRateService>();
+            List<TradeRateStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            rating.TradeRateFinished += states => { result = states; finished.Set(); };
+
+            rating.TradeRate(orders, AppraiseLevelEnum.five, "好买家");
+
+            Pump(finished);
+            Assert.True(result[0].Success, result[0].Errors);
+            Assert.Equal((int)AppraiseStateEnum.Appraise_Available, _db.GetEntityByKey<Bill_order>(orders[0].Id).Appraisestate);
+            JToken rated = JArray.Parse(_market.Read("ixvonex", "orders")).Single(o => (string)o["baseInfo"]["id"] == "9004");
+            Assert.Equal("好买家", (string)rated["orderRateInfo"]["sellerRate"]["content"]);
+            Assert.False(result[1].Success);
+            Assert.Equal("卖家已评价", result[1].Errors);
+            Assert.Equal(ratedThereState, _db.GetEntityByKey<Bill_order>(orders[1].Id).Appraisestate);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -377,12 +377,15 @@ namespace jalrero.IxvonexOrderPrint.Presenter
         /// </summary>
         private static IList<Bean> GetAllRemarkColors()
         {
-            IList<Bean> list = new List<Bean>();
-            foreach (RemarkColorEnum color in new[] { RemarkColorEnum.灰色, RemarkColorEnum.红色, RemarkColorEnum.黄色, RemarkColorEnum.绿色, RemarkColorEnum.蓝色, RemarkColorEnum.紫色 })
+            return new List<Bean>
             {
-                list.Add(new Bean(color.ToString(), ((int)color).ToString()));
-            }
-            return list;
+                new Bean("灰色", ((int)RemarkColorEnum.灰色).ToString()),
+                new Bean("红色", ((int)RemarkColorEnum.红色).ToString()),
+                new Bean("黄色", ((int)RemarkColorEnum.黄色).ToString()),
+                new Bean("绿色", ((int)RemarkColorEnum.绿色).ToString()),
+                new Bean("蓝色", ((int)RemarkColorEnum.蓝色).ToString()),
+                new Bean("紫色", ((int)RemarkColorEnum.紫色).ToString())
+            };
         }
     }
 }

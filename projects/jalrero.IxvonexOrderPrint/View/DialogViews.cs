@@ -752,7 +752,9 @@ namespace jalrero.IxvonexOrderPrint.View
             dgvOrders.Columns.Add("appraise", "评价状态");
             Panel top = new Panel { Dock = DockStyle.Top, Height = 72 };
             top.Controls.Add(new Label { Text = "评价", Location = new Point(10, 11), AutoSize = true });
-            top.Controls.AddRange(new Control[] { cmbLevel, cmbContent, lblInfo, btnRate });
+            Button btnClose = new Button { Text = "关闭", Location = new Point(580, 8), Width = 75 };
+            btnClose.Click += delegate { Close(); };
+            top.Controls.AddRange(new Control[] { cmbLevel, cmbContent, lblInfo, btnRate, btnClose });
             Controls.Add(dgvOrders);
             Controls.Add(top);
             cmbLevel.DisplayMember = "Name";

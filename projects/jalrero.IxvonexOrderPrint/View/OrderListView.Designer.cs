@@ -38,7 +38,7 @@ namespace jalrero.IxvonexOrderPrint.View
         private Button btnPrev;
         private Button btnNext;
         private Label lblPageMessage;
-        private SplitContainer splitContainerForAll;
+        private Panel panelDetail;
         public RenrafenDataGridViewWithCheckBox dgvOrderList;
         private TableLayoutPanel tableDetail;
         private TextBox txtOrderCode;
@@ -134,7 +134,15 @@ namespace jalrero.IxvonexOrderPrint.View
             };
             dgvOrderList.SelectionChanged += dgvOrderList_SelectionChanged;
 
-            tableDetail = new TableLayoutPanel { Dock = DockStyle.Left, Width = 620, ColumnCount = 4, RowCount = 8 };
+            tableDetail = new TableLayoutPanel { Dock = DockStyle.Left, Width = 620, ColumnCount = 4, RowCount = 7 };
+            tableDetail.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 70));
+            tableDetail.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            tableDetail.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 70));
+            tableDetail.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            for (int i = 0; i < 7; i++)
+            {
+                tableDetail.RowStyles.Add(new RowStyle(SizeType.Absolute, 29));
+            }
             txtOrderCode = new TextBox { ReadOnly = true, Dock = DockStyle.Fill };
             txtBuyerNick = new TextBox { ReadOnly = true, Width = 140 };
             pbIM = new PictureBox { Size = new Size(16, 16), Cursor = Cursors.Hand };
@@ -170,12 +178,12 @@ namespace jalrero.IxvonexOrderPrint.View
             dgvOrderProduct.Columns.Add("colNums", "数量");
             dgvOrderProduct.Columns.Add("colTotalPrice", "金额");
 
-            splitContainerForAll = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 300 };
-            splitContainerForAll.Panel1.Controls.Add(dgvOrderList);
-            splitContainerForAll.Panel2.Controls.Add(dgvOrderProduct);
-            splitContainerForAll.Panel2.Controls.Add(tableDetail);
+            panelDetail = new Panel { Dock = DockStyle.Bottom, Height = 215 };
+            panelDetail.Controls.Add(dgvOrderProduct);
+            panelDetail.Controls.Add(tableDetail);
 
-            Controls.Add(splitContainerForAll);
+            Controls.Add(dgvOrderList);
+            Controls.Add(panelDetail);
             Controls.Add(panelSearch);
             Controls.Add(tsMain);
             Size = new Size(1100, 650);
