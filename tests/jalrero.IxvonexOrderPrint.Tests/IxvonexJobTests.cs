@@ -29,7 +29,10 @@ namespace jalrero.IxvonexOrderPrint.Tests
     public sealed class IxvonexJobTests : IDisposable
     {
         private const string Token = "ALI-TOKEN-1";
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ixvonex-" + Guid.NewGuid().ToString("N"));
+        /// <summary>
+        /// The tool's database folder where the order modules look for platform 7's orders: IXVONEXORDER/DB beside the modules' folder.
+        /// </summary>
+        private readonly string _dir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "IXVONEXORDER", "DB");
         private readonly MarketSite _market = new MarketSite();
         private readonly Session _db;
         private readonly int _shopId;
@@ -55,7 +58,7 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
             Directory.CreateDirectory(_dir);
-            CommonData.Initial(new IxvonexToolView { Code = "IXVONEXORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            CommonData.Initial(new IxvonexToolView { Code = "IXVONEXORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.sdf"));
             typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "IXVONEXORDER");
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             Sys_shop shop = new Sys_shop();
@@ -345,6 +348,42 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.False(result[1].Success);
             Assert.Equal("卖家已评价", result[1].Errors);
             Assert.Equal(ratedThereState, _db.GetEntityByKey<Bill_order>(orders[1].Id).Appraisestate);
+        }
+
+        [Fact]
+        public void NewEwaybillNumbers_ComeFromKdniaoForOrdersOfAnEwaybillTemplate_AndAreStoredWithThem()
+        {
+            // the e-waybill module the tool ships, registered as the shell registers the tool folder's assemblies
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            // the order modules' tables in the tool's database, as the tool's start upgrades it (Jalrero.OrderCommon.Common.CommonData.Initial)
+            string updates = (string)typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql").Invoke(null, null);
+            ToolServer.UpgradeToolDb.UpgardeToolDb("IXVONEXORDER", CommonData.ConnString, updates);
+            // a kdniao member and the Yunda account at kdniao, as 快递鸟注册 and 快递账号设置 keep them
+            _market.Put("kdniao", "members", "[{\"MemberCode\":\"ixv\",\"EBusinessID\":\"1200001\",\"AppKey\":\"k-1200001\"}]");
+            _market.Put("kdniao", "accounts", "[{\"ShipperCode\":\"YUNDA\",\"CustomerName\":\"yd-kdn\",\"CustomerPwd\":\"yd-pwd\",\"Balance\":5}]");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "yd-kdn_EBusinessID", "1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "yd-kdn_AppKey", "k-1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "1");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydAccount", "yd-kdn");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydPassword", "yd-pwd");
+            _db.Insert(new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "系统-电子面单-韵达快递", Shipcompanyid = 12, Shipcompanyname = "韵达快递", IsDzmd = true, Show = true, Modifytime = DateTime.Now });
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_deliveryAddress sender = new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000000", Province = "上海", City = "上海市", District = "青浦区", Streetaddress = "华新镇1号", Isdefault = true, Modifytime = DateTime.Now };
+            _db.Insert(sender);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompanyid = 12;
+            order.Logisticsprinttmpname = "系统-电子面单-韵达快递";
+            order.Deliveryaddressid = _db.GetFristEntityByWhere<Bill_deliveryAddress>("contact={0}", "王发货").Id;
+            _db.UpdateByKey(order);
+            IList<Bill_order> updated = new List<Bill_order>();
+
+            string error = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>().GetNewDzmdCodeLogic(new List<Bill_order> { order }, ref updated);
+
+            Assert.Empty(error);
+            Assert.Equal("9001", updated.Single().Ordercode);
+            string number = _db.GetEntityByKey<Bill_order>(order.Id).Logisticsno;
+            Assert.Equal(updated.Single().Logisticsno, number);
+            Assert.Contains(number, _market.Read("kdniao", "waybills"));
         }
 
         public void Dispose()
