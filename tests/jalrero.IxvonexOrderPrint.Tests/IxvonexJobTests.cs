@@ -264,11 +264,11 @@ namespace jalrero.IxvonexOrderPrint.Tests
         /// The express-slip print as its dialog runs it: the sender and template choosers started on the dialog's own controls (the default
         /// sender, the print settings' template with its next waybill number), then the print.
         /// </summary>
-        private Presenter.OrdersPrintPresenter StartExpressSlipPrint(IList<Bill_order> orders)
+        private Presenter.OrdersPrintPresenter StartExpressSlipPrint(IList<Bill_order> orders, Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = null)
         {
             _db.Insert(new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000000", Province = "上海", City = "上海市", District = "青浦区", Streetaddress = "华新镇1号", Isdefault = true, Modifytime = DateTime.Now });
             IPresenter.IShipTmpAndLogisticNoPresenter shipTemplates = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>();
-            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = shipTemplates.GetAllShipTemplate(true).First(t => !t.IsDzmd);
+            template = template ?? shipTemplates.GetAllShipTemplate(true).First(t => !t.IsDzmd);
             // the template's next number is kept per printer: the printer the chooser shows (the first one this machine lists, if any)
             string printer = ObjectGetter.GetService<IPrintSetService>().GetCurrentPrinters().FirstOrDefault() ?? string.Empty;
             ObjectGetter.GetService<IPrintSetService>().SavePrintSet(new Bill_printSet { Logisticsprinters = printer, Defaultlogisticsid = template.Id, Modifytime = DateTime.Now });
@@ -350,23 +350,34 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.Equal(ratedThereState, _db.GetEntityByKey<Bill_order>(orders[1].Id).Appraisestate);
         }
 
-        [Fact]
-        public void NewEwaybillNumbers_ComeFromKdniaoForOrdersOfAnEwaybillTemplate_AndAreStoredWithThem()
+        /// <summary>
+        /// The e-waybill module the tool ships, registered as the shell registers the tool folder's assemblies, its tables in the tool's
+        /// database (as the tool's start upgrades it: Jalrero.OrderCommon.Common.CommonData.Initial), a kdniao member with its Yunda account
+        /// as 快递鸟注册 and 快递账号设置 keep them, and the system e-waybill template for Yunda.
+        /// </summary>
+        private Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate KdniaoYundaEwaybill()
         {
-            // the e-waybill module the tool ships, registered as the shell registers the tool folder's assemblies
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
-            // the order modules' tables in the tool's database, as the tool's start upgrades it (Jalrero.OrderCommon.Common.CommonData.Initial)
             string updates = (string)typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql").Invoke(null, null);
             ToolServer.UpgradeToolDb.UpgardeToolDb("IXVONEXORDER", CommonData.ConnString, updates);
-            // a kdniao member and the Yunda account at kdniao, as 快递鸟注册 and 快递账号设置 keep them
             _market.Put("kdniao", "members", "[{\"MemberCode\":\"ixv\",\"EBusinessID\":\"1200001\",\"AppKey\":\"k-1200001\"}]");
             _market.Put("kdniao", "accounts", "[{\"ShipperCode\":\"YUNDA\",\"CustomerName\":\"yd-kdn\",\"CustomerPwd\":\"yd-pwd\",\"Balance\":5}]");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "EBusinessID", "1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "AppKey", "k-1200001");
             ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "yd-kdn_EBusinessID", "1200001");
             ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "yd-kdn_AppKey", "k-1200001");
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "1");
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydAccount", "yd-kdn");
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydPassword", "yd-pwd");
-            _db.Insert(new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "系统-电子面单-韵达快递", Shipcompanyid = 12, Shipcompanyname = "韵达快递", IsDzmd = true, Show = true, Modifytime = DateTime.Now });
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "系统-电子面单-韵达快递", Shipcompanyid = 12, Shipcompanyname = "韵达快递", IsDzmd = true, Show = true, Modifytime = DateTime.Now };
+            _db.Insert(template);
+            return _db.GetFristEntityByWhere<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate>("shipTemplateName={0}", template.ShipTemplateName);
+        }
+
+        [Fact]
+        public void NewEwaybillNumbers_ComeFromKdniaoForOrdersOfAnEwaybillTemplate_AndAreStoredWithThem()
+        {
+            KdniaoYundaEwaybill();
             Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
             Bill_deliveryAddress sender = new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000000", Province = "上海", City = "上海市", District = "青浦区", Streetaddress = "华新镇1号", Isdefault = true, Modifytime = DateTime.Now };
             _db.Insert(sender);
@@ -384,6 +395,29 @@ namespace jalrero.IxvonexOrderPrint.Tests
             string number = _db.GetEntityByKey<Bill_order>(order.Id).Logisticsno;
             Assert.Equal(updated.Single().Logisticsno, number);
             Assert.Contains(number, _market.Read("kdniao", "waybills"));
+        }
+
+        [Fact]
+        public void ExpressSlipsOfAnEwaybillTemplate_GoToTheCainiaoPrintComponentWithTheNumbersKdniaoGives_WhichAreKeptWithTheOrders()
+        {
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = KdniaoYundaEwaybill();
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9005", "waitsellersend", 40).Replace("张三", "李四") + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Presenter.OrdersPrintPresenter print = StartExpressSlipPrint(orders, template);
+            Assert.Equal("电子面单", print.CheckShipTmpAndLogisticNo());
+            string error = null;
+
+            string[] texts = PrintedFiles(() => error = print.LogisticsPrintedDzmd(orders, false, false));
+
+            Assert.Empty(error);
+            IList<Bill_order> printed = _db.GetEntityListByWhere<Bill_order>("islogisticsprinted = 1 order by ordercode");
+            Assert.Equal(new[] { "9001", "9005" }, printed.Select(o => o.Ordercode).ToArray());
+            Assert.All(printed, o => Assert.Contains(o.Logisticsno, _market.Read("kdniao", "waybills")));
+            // one job of the cainiao print component, a page per order with its number
+            Assert.Contains("ali_waybill_waybill_code = " + printed[0].Logisticsno, texts.Single());
+            Assert.Contains("ali_waybill_waybill_code = " + printed[1].Logisticsno, texts.Single());
+            Assert.NotNull(ObjectGetter.GetService<IOrderListService>().GetSplitRecord("9001", printed[0].Logisticsno, "WD"));
         }
 
         public void Dispose()

@@ -9,6 +9,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using grproLib;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo.IService;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.IxvonexOrderPrint.Common;
 using jalrero.IxvonexOrderPrint.DbEntity;
@@ -176,7 +177,9 @@ namespace jalrero.IxvonexOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 电子面单模板的快递单：记下发货人与快递公司、模板，由快递鸟电子面单接口取运单号并打印；返回取号失败的订单的原因
+        /// 电子面单模板的快递单（同淘宝、C2M 工具）：记下发货人与快递公司、模板，由快递鸟电子面单接口取运单号，
+        /// 取到的运单号写回订单并记一条 WD 分单记录；取号失败的订单不打印（其原因返回）。其余订单如淘宝工具的默认设置
+        /// （云打印、非网点账号模板）交菜鸟打印组件打出（订单模块的 ICaiNiaoPrintSetService），非预览时记为已打印。
         /// </summary>
         public string LogisticsPrintedDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView)
         {
@@ -191,18 +194,74 @@ namespace jalrero.IxvonexOrderPrint.Presenter
             Dictionary<string, IList<Bill_orders>> converted = new Dictionary<string, IList<Bill_orders>>();
             foreach (KeyValuePair<string, IList<Bill_order>> pair in dicPrintNoAndOrderList)
             {
-                converted[pair.Key] = GetConvertOrder(pair.Value);
+                if (pair.Value.Count > 0)
+                {
+                    converted[pair.Key] = GetConvertOrder(pair.Value);
+                }
             }
             KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, false, converted, SysHelper.CurrSysId, isView, false, null);
             string errors = string.Empty;
-            foreach (IList<Bill_orders> orders in converted.Values)
+            Dictionary<string, IList<Bill_orders>> toPrint = new Dictionary<string, IList<Bill_orders>>();
+            List<int> printedIds = new List<int>();
+            foreach (KeyValuePair<string, IList<Bill_order>> pair in dicPrintNoAndOrderList)
             {
-                foreach (Bill_orders order in orders)
+                IList<Bill_orders> results;
+                if (!converted.TryGetValue(pair.Key, out results))
                 {
-                    if (!string.IsNullOrEmpty(order.ErrorMsg))
+                    continue;
+                }
+                List<Bill_orders> okOrders = new List<Bill_orders>();
+                foreach (Bill_order order in pair.Value)
+                {
+                    Bill_orders printed = null;
+                    foreach (Bill_orders result in results)
                     {
-                        errors += order.ErrorMsg + "\r\n";
+                        if (result.Ordercode == order.Ordercode)
+                        {
+                            order.Logisticsno = result.Logisticsno;
+                            order.ShortAddress = result.ShortAddress;
+                            order.PackageCenterName = result.PackageCenterName;
+                            order.PackageCenterCode = result.PackageCenterCode;
+                            order.ErrorMsg = result.ErrorMsg;
+                            printed = result;
+                        }
                     }
+                    if (printed == null || !string.IsNullOrEmpty(order.ErrorMsg) || string.IsNullOrEmpty(order.Logisticsno))
+                    {
+                        errors += (string.IsNullOrEmpty(order.ErrorMsg) ? "订单" + order.Ordercode + "没有取到电子面单号" : order.ErrorMsg) + "\r\n";
+                        continue;
+                    }
+                    // the print component takes the seller of the shop the order is printed for
+                    if (printed.CN_ShopID == 0 && printed.PrintedShopId == 0)
+                    {
+                        printed.CN_ShopID = order.Shopid;
+                    }
+                    okOrders.Add(printed);
+                    if (!isView)
+                    {
+                        if (_orderListService.GetSplitRecord(order.Ordercode, order.Logisticsno, "WD") == null)
+                        {
+                            _orderListService.InsertOrUpdate(new Bill_SplitRecord { OrderCode = order.Ordercode, WaybillCode = order.Logisticsno, PrintType = "WD", IsSinglePrinted = 1, CreateTime = DateTime.Now });
+                        }
+                        printedIds.Add(order.Id);
+                    }
+                }
+                if (okOrders.Count > 0)
+                {
+                    toPrint[pair.Key] = okOrders;
+                }
+            }
+            if (toPrint.Count > 0)
+            {
+                string message = string.Empty;
+                ObjectGetter.GetService<ICaiNiaoPrintSetService>().CaiNiaoPrintNew(toPrint, !isView, ShipTmpAndLogisticNoPresenter.Printer, SysHelper.CurrSysId, ref message);
+                if (!string.IsNullOrEmpty(message))
+                {
+                    return errors + message;
+                }
+                if (printedIds.Count > 0)
+                {
+                    _orderListService.SetLogistiscOrDeliveryPrintState(printedIds, true, true);
                 }
             }
             return errors;
