@@ -29,7 +29,10 @@ namespace jalrero.IxvonexOrderPrint.Tests
     public sealed class IxvonexJobTests : IDisposable
     {
         private const string Token = "ALI-TOKEN-1";
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ixvonex-" + Guid.NewGuid().ToString("N"));
+        /// <summary>
+        /// The tool's database folder where the order modules look for platform 7's orders: IXVONEXORDER/DB beside the modules' folder.
+        /// </summary>
+        private readonly string _dir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "IXVONEXORDER", "DB");
         private readonly MarketSite _market = new MarketSite();
         private readonly Session _db;
         private readonly int _shopId;
@@ -55,7 +58,7 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
             Directory.CreateDirectory(_dir);
-            CommonData.Initial(new IxvonexToolView { Code = "IXVONEXORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            CommonData.Initial(new IxvonexToolView { Code = "IXVONEXORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.sdf"));
             typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "IXVONEXORDER");
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             Sys_shop shop = new Sys_shop();
@@ -244,6 +247,177 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.Contains("ordernos = 9001", text);
             Assert.Contains("itemName = 保温杯", text);
             Assert.Contains("shopName = 阿里一号", text);
+        }
+
+        [Fact]
+        public void OpeningTheTool_ShowsItsListWithTheShopsWaitingOrders()
+        {
+            Assert.True(DownloadByCreateTime("").IsOk);
+
+            ObjectGetter.GetPresenter<IPresenter.IStartOrderPrintPresenter>().Start();
+
+            View.OrderListView list = (View.OrderListView)CommonData.ToolView.GetCurrentDisplayView();
+            Assert.Equal(new[] { "9001" }, list.dgvOrderList.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((Bill_order)r.Tag).Ordercode).ToArray());
+        }
+
+        /// <summary>
+        /// The express-slip print as its dialog runs it: the sender and template choosers started on the dialog's own controls (the default
+        /// sender, the print settings' template with its next waybill number), then the print.
+        /// </summary>
+        private Presenter.OrdersPrintPresenter StartExpressSlipPrint(IList<Bill_order> orders, Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = null)
+        {
+            _db.Insert(new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000000", Province = "上海", City = "上海市", District = "青浦区", Streetaddress = "华新镇1号", Isdefault = true, Modifytime = DateTime.Now });
+            IPresenter.IShipTmpAndLogisticNoPresenter shipTemplates = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            template = template ?? shipTemplates.GetAllShipTemplate(true).First(t => !t.IsDzmd);
+            // the template's next number is kept per printer: the printer the chooser shows (the first one this machine lists, if any)
+            string printer = ObjectGetter.GetService<IPrintSetService>().GetCurrentPrinters().FirstOrDefault() ?? string.Empty;
+            ObjectGetter.GetService<IPrintSetService>().SavePrintSet(new Bill_printSet { Logisticsprinters = printer, Defaultlogisticsid = template.Id, Modifytime = DateTime.Now });
+            shipTemplates.SaveShipTmpLogisticNo(new Jalrero.OrderCommon.Common.DbEntity.Bill_logisticsNo { Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName, Printers = printer, Curlogisticsno = "SF0009", Autoadd = 1, Modifytime = DateTime.Now });
+            WriteTemplate(template.ShipTemplateName, "receiverName", "senderName", "logisticsNo");
+            Presenter.OrdersPrintPresenter print = (Presenter.OrdersPrintPresenter)ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+            View.LogisticsSinglePrintView dialog = new View.LogisticsSinglePrintView { Presenter = print };
+            print.ChooseSalerPresenter.Start(dialog.ChooseSalerView1, orders.Select(o => o.Shopid).ToList());
+            print.ShipTmpAndLogisticNoPresenter.Start(dialog.ShipTmpAndLogisticNoView, true, false, false);
+            return print;
+        }
+
+        private static string[] PrintedFiles(Action print)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            print();
+            return Directory.GetFiles(dir).Except(before).OrderBy(f => f).Select(File.ReadAllText).ToArray();
+        }
+
+        [Fact]
+        public void ExpressSlips_TakeTheTemplatesNextWaybillNumbers_WithTheDefaultSender_AndTheNumberAfterThemIsKept()
+        {
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9005", "waitsellersend", 40).Replace("张三", "李四") + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Presenter.OrdersPrintPresenter print = StartExpressSlipPrint(orders);
+            string error = null;
+
+            string text = PrintedFiles(() => error = print.LogisticsPrinted(orders, false)).Single();
+
+            Assert.Empty(error);
+            Assert.Contains("senderName = 王发货", text);
+            Assert.Equal(new[] { "SF0009", "SF0010" }, _db.GetEntityListByWhere<Bill_order>("islogisticsprinted = 1 order by ordercode").Select(o => o.Logisticsno).ToArray());
+            Assert.Contains("logisticsNo = SF0010", text);
+            Assert.Equal("SF0011", ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>().GetLogisticsNoByTemplateId(orders[0].Logisticsprinttmpid, orders[0].Logisticsprinter).Curlogisticsno);
+        }
+
+        [Fact]
+        public void MergedPrint_GivesTheOrdersOfOneReceiverOneWaybill_AndOneDeliveryNote()
+        {
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9005", "waitsellersend", 40) + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Presenter.OrdersPrintPresenter print = StartExpressSlipPrint(orders);
+            View.ChoosePrinterAndTmpView deliveryChooser = new View.ChoosePrinterAndTmpView();
+            print.ChoosePrinterAndTmpPresenter.Start(deliveryChooser);
+            WriteTemplate(print.ChoosePrinterAndTmpPresenter.InvoiceTmp, "ordernos");
+
+            string[] texts = PrintedFiles(() => { print.LogisticsPrinted(orders, true); print.DeliveryPrinted(orders, true); });
+
+            Assert.Equal(new[] { "SF0009" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Logisticsno).Distinct().ToArray());
+            Assert.Contains("ordernos = 9001,9005", texts[1]);
+            Assert.All(_db.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.Isdeliveryprinted));
+        }
+
+        [Fact]
+        public void Rating_RatesTheFinishedOrderOn1688_AndMarksItRated_WhileAnOrderRatedThereAlreadyFailsWithTheReason()
+        {
+            _market.Put("ixvonex", "orders", "[" + Order("9004", "success", 30) + "," + Order("9006", "success", 40).Replace("\"sellerRateStatus\":\"5\"", "\"sellerRateStatus\":\"4\"") + "]");
+            Assert.True(DownloadByCreateTime("success").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            int ratedThereState = orders[1].Appraisestate;
+            IBatchTradeRateService rating = ObjectGetter.GetService<IBatchTradeRateService>();
+            List<TradeRateStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            rating.TradeRateFinished += states => { result = states; finished.Set(); };
+
+            rating.TradeRate(orders, AppraiseLevelEnum.five, "好买家");
+
+            Pump(finished);
+            Assert.True(result[0].Success, result[0].Errors);
+            Assert.Equal((int)AppraiseStateEnum.Appraise_Available, _db.GetEntityByKey<Bill_order>(orders[0].Id).Appraisestate);
+            JToken rated = JArray.Parse(_market.Read("ixvonex", "orders")).Single(o => (string)o["baseInfo"]["id"] == "9004");
+            Assert.Equal("好买家", (string)rated["orderRateInfo"]["sellerRate"]["content"]);
+            Assert.False(result[1].Success);
+            Assert.Equal("卖家已评价", result[1].Errors);
+            Assert.Equal(ratedThereState, _db.GetEntityByKey<Bill_order>(orders[1].Id).Appraisestate);
+        }
+
+        /// <summary>
+        /// The e-waybill module the tool ships, registered as the shell registers the tool folder's assemblies, its tables in the tool's
+        /// database (as the tool's start upgrades it: Jalrero.OrderCommon.Common.CommonData.Initial), a kdniao member with its Yunda account
+        /// as 快递鸟注册 and 快递账号设置 keep them, and the system e-waybill template for Yunda.
+        /// </summary>
+        private Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate KdniaoYundaEwaybill()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            string updates = (string)typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql").Invoke(null, null);
+            ToolServer.UpgradeToolDb.UpgardeToolDb("IXVONEXORDER", CommonData.ConnString, updates);
+            _market.Put("kdniao", "members", "[{\"MemberCode\":\"ixv\",\"EBusinessID\":\"1200001\",\"AppKey\":\"k-1200001\"}]");
+            _market.Put("kdniao", "accounts", "[{\"ShipperCode\":\"YUNDA\",\"CustomerName\":\"yd-kdn\",\"CustomerPwd\":\"yd-pwd\",\"Balance\":5}]");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "EBusinessID", "1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "AppKey", "k-1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "yd-kdn_EBusinessID", "1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "KdnAccounts", "yd-kdn_AppKey", "k-1200001");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "1");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydAccount", "yd-kdn");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydPassword", "yd-pwd");
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "系统-电子面单-韵达快递", Shipcompanyid = 12, Shipcompanyname = "韵达快递", IsDzmd = true, Show = true, Modifytime = DateTime.Now };
+            _db.Insert(template);
+            return _db.GetFristEntityByWhere<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate>("shipTemplateName={0}", template.ShipTemplateName);
+        }
+
+        [Fact]
+        public void NewEwaybillNumbers_ComeFromKdniaoForOrdersOfAnEwaybillTemplate_AndAreStoredWithThem()
+        {
+            KdniaoYundaEwaybill();
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            Bill_deliveryAddress sender = new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000000", Province = "上海", City = "上海市", District = "青浦区", Streetaddress = "华新镇1号", Isdefault = true, Modifytime = DateTime.Now };
+            _db.Insert(sender);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompanyid = 12;
+            order.Logisticsprinttmpname = "系统-电子面单-韵达快递";
+            order.Deliveryaddressid = _db.GetFristEntityByWhere<Bill_deliveryAddress>("contact={0}", "王发货").Id;
+            _db.UpdateByKey(order);
+            IList<Bill_order> updated = new List<Bill_order>();
+
+            string error = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>().GetNewDzmdCodeLogic(new List<Bill_order> { order }, ref updated);
+
+            Assert.Empty(error);
+            Assert.Equal("9001", updated.Single().Ordercode);
+            string number = _db.GetEntityByKey<Bill_order>(order.Id).Logisticsno;
+            Assert.Equal(updated.Single().Logisticsno, number);
+            Assert.Contains(number, _market.Read("kdniao", "waybills"));
+        }
+
+        [Fact]
+        public void ExpressSlipsOfAnEwaybillTemplate_GoToTheCainiaoPrintComponentWithTheNumbersKdniaoGives_WhichAreKeptWithTheOrders()
+        {
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = KdniaoYundaEwaybill();
+            _market.Put("ixvonex", "orders", "[" + Order("9001", "waitsellersend", 30) + "," + Order("9005", "waitsellersend", 40).Replace("张三", "李四") + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Presenter.OrdersPrintPresenter print = StartExpressSlipPrint(orders, template);
+            Assert.Equal("电子面单", print.CheckShipTmpAndLogisticNo());
+            string error = null;
+
+            string[] texts = PrintedFiles(() => error = print.LogisticsPrintedDzmd(orders, false, false));
+
+            Assert.Empty(error);
+            IList<Bill_order> printed = _db.GetEntityListByWhere<Bill_order>("islogisticsprinted = 1 order by ordercode");
+            Assert.Equal(new[] { "9001", "9005" }, printed.Select(o => o.Ordercode).ToArray());
+            Assert.All(printed, o => Assert.Contains(o.Logisticsno, _market.Read("kdniao", "waybills")));
+            // one job of the cainiao print component, a page per order with its number
+            Assert.Contains("ali_waybill_waybill_code = " + printed[0].Logisticsno, texts.Single());
+            Assert.Contains("ali_waybill_waybill_code = " + printed[1].Logisticsno, texts.Single());
+            Assert.NotNull(ObjectGetter.GetService<IOrderListService>().GetSplitRecord("9001", printed[0].Logisticsno, "WD"));
         }
 
         public void Dispose()
