@@ -121,6 +121,7 @@ namespace Renrafen.DataUtil
         {
             sql = ToIsoDates(ToSqliteSchemaViews(sql));
             sql = sql == null ? null : AlterColumn.Replace(IdentityKey.Replace(sql, "integer primary key autoincrement"), "select 0");
+            sql = sql == null ? null : ToSqliteTop(IndexKind.Replace(DateAddPart.Replace(sql, "dateadd('$1',"), "index"));
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -153,6 +154,36 @@ namespace Renrafen.DataUtil
 
         /// <summary>SQL Server CE's "alter table t alter column c ..." (a column's type or default): SQLite neither has nor needs it (its columns take any type), so it runs as a no-op.</summary>
         private static readonly Regex AlterColumn = new Regex(@"^\s*alter\s+table\s+[^\s;]+\s+alter\s+column\b[^;]*;?\s*$", RegexOptions.IgnoreCase);
+
+        /// <summary>SQL Server CE's date part of dateadd(m, n, date), a bare word, as the text that the DATEADD function (SqlCeFunctions) takes.</summary>
+        private static readonly Regex DateAddPart = new Regex(@"\bdateadd\s*\(\s*([a-z]+)\s*,", RegexOptions.IgnoreCase);
+
+        /// <summary>SQL Server CE's "create nonclustered index" (or clustered): a SQLite index is the one kind.</summary>
+        private static readonly Regex IndexKind = new Regex(@"\b(non)?clustered\s+index\b", RegexOptions.IgnoreCase);
+
+        private static readonly Regex Top = new Regex(@"\bselect\s+top\s*(?:\(\s*(\d+)\s*\)|(\d+)\b)", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// SQL Server CE's "select top(n) ..." (or "top n") as SQLite's "select ... limit n": the limit closes that select, at the parenthesis
+        /// that ends its subquery or at the end of the statement.
+        /// </summary>
+        internal static string ToSqliteTop(string sql)
+        {
+            for (Match m = Top.Match(sql); m.Success; m = Top.Match(sql))
+            {
+                int end = m.Index + m.Length, depth = 0;
+                for (bool quoted = false; end < sql.Length; end++)
+                {
+                    char c = sql[end];
+                    if (c == '\'') quoted = !quoted;
+                    else if (quoted) continue;
+                    else if (c == '(') depth++;
+                    else if ((c == ')' && depth-- == 0) || (c == ';' && depth == 0)) break;
+                }
+                sql = sql.Substring(0, m.Index) + "select" + sql.Substring(m.Index + m.Length, end - m.Index - m.Length) + " limit " + (m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value) + sql.Substring(end);
+            }
+            return sql;
+        }
 
         private static readonly Regex SchemaView = new Regex(@"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS|INDEXES)\b", RegexOptions.IgnoreCase);
 
@@ -583,9 +614,17 @@ namespace Renrafen.DataUtil
 
         #region 增删改
         /// <summary>
-        /// 插入实体：写入实体中已赋值且表中存在的字段；自增字段值为空或 0 时由数据库生成，并写回实体
+        /// 插入实体：写入实体中已赋值且表中存在的字段；自增字段的值由数据库生成，并写回实体
         /// </summary>
         public T Insert<T>(T entity) where T : BaseEntity
+        {
+            return Insert(entity, false);
+        }
+
+        /// <summary>
+        /// keepKey: an auto-numbered key that the entity holds (not 0) is written as it is (InsertOrUpdateByKey: the row of that key).
+        /// </summary>
+        private T Insert<T>(T entity, bool keepKey) where T : BaseEntity
         {
             if (entity == null) return entity;
             EntityCustom ec = entity.EntityCustom;
@@ -599,7 +638,7 @@ namespace Renrafen.DataUtil
                 if (tf.AutoIncrease)
                 {
                     autoField = tf;
-                    if (DataConvert.ToInt(ec[tf.FieldName]) == 0) continue;
+                    if (!keepKey || DataConvert.ToInt(ec[tf.FieldName]) == 0) continue;
                 }
                 if (!ec.ContainsField(tf.FieldName)) continue;
                 string name = "@v" + listParameter.Count;
@@ -620,7 +659,7 @@ namespace Renrafen.DataUtil
             try
             {
                 _dbHelper.ExecuteNonQuery(sql, listParameter);
-                if (autoField != null && DataConvert.ToInt(ec[autoField.FieldName]) == 0)
+                if (autoField != null && (!keepKey || DataConvert.ToInt(ec[autoField.FieldName]) == 0))
                 {
                     ec[autoField.FieldName] = _dbHelper.GetLastInsertId(ec.Name, autoField.FieldName);
                 }
@@ -727,7 +766,7 @@ namespace Renrafen.DataUtil
             {
                 return UpdateByKey(entity, keyValues);
             }
-            return Insert(entity);
+            return Insert(entity, true);
         }
 
         /// <summary>

@@ -94,6 +94,11 @@ namespace Renrafen.DataUtil.Tests
             _session.InsertOrUpdateByKey(read);
             _session.InsertOrUpdateByKey(new Sys_ShopDefault { Shopid = 3, Shopname = "C" });
             Assert.Equal(3, _session.GetAllEntity<Sys_ShopDefault>().Count);
+            // Insert numbers an entity copied with another database's id anew (and hands the number back); a key not there yet is inserted as given.
+            Assert.Equal(4, _session.GetEntityByKey<Sys_ShopDefault>(_session.Insert(new Sys_ShopDefault { Id = a.Id, Shopid = 4 }).Id).Shopid);
+            Assert.Equal("A2", _session.GetEntityByKey<Sys_ShopDefault>(a.Id).Shopname);
+            _session.InsertOrUpdateByKey(new Sys_ShopDefault { Id = 90, Shopid = 5 });
+            Assert.Equal(5, _session.GetEntityByKey<Sys_ShopDefault>(90).Shopid);
             Assert.Equal("A2", _session.GetEntityByKey<Sys_ShopDefault>(a.Id).Shopname);
         }
 
@@ -136,7 +141,28 @@ namespace Renrafen.DataUtil.Tests
             _session.InsertList<Sys_ShopDefault>(new List<Sys_ShopDefault> { new Sys_ShopDefault { Shopid = 1 }, new Sys_ShopDefault { Shopid = 2 } });
             Assert.Equal(new[] { 1, 2 }, _session.GetIdListByWhere<Sys_ShopDefault>("shopid>{0}", 0));
         }
-    
+
+        /// <summary>
+        /// The order modules' SQL Server CE statements: CommonDao.DeletePrintLog's (print records older than two months go, the oldest hundred
+        /// at a time) and an upgrade's nonclustered index.
+        /// </summary>
+        [Fact]
+        public void SqlServerCeDateAddTopAndNonclusteredIndexRunOnSqlite()
+        {
+            _session.ExecuteNonQuery("create table bill_printInfo (id integer primary key autoincrement, printTime datetime null)");
+            _session.ExecuteNonQuery("CREATE NONCLUSTERED INDEX printTime ON bill_printInfo(printTime)");
+            for (int i = 0; i < 120; i++)
+            {
+                _session.ExecuteNonQuery("insert into bill_printInfo (printTime) values ({0})", DateTime.Now.AddMonths(-3).AddMinutes(i).ToString("yyyy-MM-dd HH:mm:ss"));
+            }
+            _session.ExecuteNonQuery("insert into bill_printInfo (printTime) values ({0})", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+
+            Assert.Equal(120, (Int32)_session.ExecuteScalar("select count(id) from bill_printInfo where printTime<dateadd(m,-2,getdate())"));
+            Assert.Equal(100, _session.ExecuteNonQuery("delete from bill_printInfo where id in (select top(100) id from bill_printInfo where printTime<dateadd(m,-2,getdate()) order by printTime ASC)"));
+            Assert.Equal(21, _session.ExecuteScalarToInt("select count(*) from bill_printInfo"));
+            Assert.Equal(101, _session.ExecuteScalarToInt("select min(id) from bill_printInfo"));
+            Assert.Equal(1, _session.ExecuteScalarToInt("SELECT count(*) FROM INFORMATION_SCHEMA.INDEXES WHERE TABLE_NAME='bill_printInfo' and index_name='printTime'"));
+        }
 
         [Fact]
         public void SqlServerCeSchemaViewsAskSqlitesCatalogue()

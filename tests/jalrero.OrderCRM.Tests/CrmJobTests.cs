@@ -297,6 +297,27 @@ namespace jalrero.OrderCRM.Tests
             Assert.Contains("张三您好，订单90001已收到", (string)sent["content"]);
         }
 
+        /// <summary>
+        /// 延迟发货提醒 → 查询 with 全部: the Youzan tool keeps its orders in DB/nsdata.db, beside the order modules' own DB/nsdata.sdf; its
+        /// shop's waiting orders are listed with the Taobao shop's.
+        /// </summary>
+        [Fact]
+        public void TheNoticeQueryOfEveryShopReadsAToolThatKeepsItsOrdersInNsdataDb()
+        {
+            int taobao = AddShop();
+            int youzan = AddShop(22);
+            IList<Bill_order> orders;
+            using (OrderDb tb = new OrderDb())
+            using (OrderDb yz = new OrderDb("YOUZORDER", "nsdata.db"))
+            {
+                new Session(AppConfig.DbType, "Data source=" + Path.Combine(Path.GetDirectoryName(yz.DbFile), "nsdata.sdf")).ExecuteNonQuery("create table sys_shipTemplate (id integer primary key autoincrement)");
+                tb.Add(taobao, "7001001", "张三", "13900000011", "buyer0", 59m, DateTime.Now.AddHours(-5));
+                yz.Add(youzan, "7004001", "赵六", "13900000014", "buyer3", 53.9m, DateTime.Now.AddHours(-3));
+                orders = ObjectGetter.GetPresenter<ISMSBillMessageSendPresenter>().GetBillOrderList(0, "", "", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"), 1, "");
+            }
+            Assert.Equal(new[] { "7001001:" + taobao, "7004001:" + youzan }, orders.Select(o => o.Ordercode + ":" + o.Shopid).OrderBy(c => c).ToArray());
+        }
+
         [Fact]
         public void TheListedTextsAreExportedWithTheTextsEachCostsAndFailedOnesAsNumbersOnly()
         {
@@ -404,10 +425,10 @@ namespace jalrero.OrderCRM.Tests
         /// <summary>
         /// A Taobao shop (platform 1) saved in the shell; a new id each test.
         /// </summary>
-        private static int AddShop()
+        private static int AddShop(int sysId = 1)
         {
             Sys_shop shop = new Sys_shop();
-            shop.Sysid = 1;
+            shop.Sysid = sysId;
             shop.Name = "测试店" + Guid.NewGuid().ToString("N").Substring(0, 6);
             shop.Username = shop.Name;
             shop.Isdelete = 0;
@@ -469,16 +490,18 @@ namespace jalrero.OrderCRM.Tests
     }
 
     /// <summary>
-    /// The Taobao order tool's database where the member update reads it (Tool/ORDERPRINT/DB/nsdata.sdf beside the shell), with the order
-    /// columns that the update reads, as the order download stores them; removed afterwards.
+    /// An order tool's database where the member update reads it (the Taobao tool's ORDERPRINT/DB/nsdata.sdf, unless named, in the folder
+    /// beside the one that the order modules were loaded from), with the order columns that the update reads, as the order download stores
+    /// them; removed afterwards.
     /// </summary>
     internal sealed class OrderDb : IDisposable
     {
-        private readonly string _file = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERPRINT", "DB", "nsdata.sdf");
+        private readonly string _file;
         private readonly Session _db;
 
-        public OrderDb()
+        public OrderDb(string tool = "ORDERPRINT", string dbFile = "nsdata.sdf")
         {
+            _file = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), tool, "DB", dbFile);
             Directory.CreateDirectory(Path.GetDirectoryName(_file));
             File.Delete(_file);
             _db = new Session(AppConfig.DbType, "Data source=" + _file + ";");
@@ -492,10 +515,15 @@ namespace jalrero.OrderCRM.Tests
                 shopId, orderCode, receiver, mobile, nick, payment, tradeTime.ToString("yyyy-MM-dd HH:mm:ss"));
         }
 
+        public string DbFile
+        {
+            get { return _file; }
+        }
+
         public void Dispose()
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
-            File.Delete(_file);
+            Directory.Delete(Path.GetDirectoryName(_file), true);
         }
     }
 }

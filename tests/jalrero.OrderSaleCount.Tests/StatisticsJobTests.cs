@@ -106,12 +106,17 @@ namespace jalrero.OrderSaleCount.Tests
         /// </summary>
         private void DownloadedOrders(params object[][] orders)
         {
-            string dir = Path.Combine(_toolDir, "ORDERPRINT");
+            DownloadedOrders("ORDERPRINT", "nsdata.sdf", 7, orders);
+        }
+
+        private void DownloadedOrders(string tool, string dbFile, int shopId, params object[][] orders)
+        {
+            string dir = Path.Combine(_toolDir, tool);
             if (!Directory.Exists(dir))
             {
                 _made.Add(dir);
             }
-            string file = Path.Combine(dir, "DB", "nsdata.sdf");
+            string file = Path.Combine(dir, "DB", dbFile);
             if (File.Exists(file))
             {
                 File.Delete(file);
@@ -119,8 +124,8 @@ namespace jalrero.OrderSaleCount.Tests
             Session db = MakeDb(file);
             foreach (object[] o in orders)
             {
-                db.ExecuteNonQuery("insert into bill_order (shopid, ordercode, state, tradetime, payment, postfee, receiverdistrict, isdelete) values (7, {0}, {1}, {2}, {3}, 10, {4}, 0)",
-                    o[0], o[1], o[2], o[3], o[4]);
+                db.ExecuteNonQuery("insert into bill_order (shopid, ordercode, state, tradetime, payment, postfee, receiverdistrict, isdelete) values ({5}, {0}, {1}, {2}, {3}, 10, {4}, 0)",
+                    o[0], o[1], o[2], o[3], o[4], shopId);
                 int id = db.ExecuteScalarToInt("select max(id) from bill_order");
                 db.ExecuteNonQuery("insert into bill_orderProduct (bill_order_id, ordercode, productname, nums, price) values ({0}, {1}, {2}, {3}, 10)", id, o[0], o[5], o[6]);
             }
@@ -149,6 +154,26 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Equal(new[] { 59.5m, 46m, 0m }, days.Select(d => d.OrderAmount).ToArray());
             // another shop's statistics hold none of them
             Assert.Equal(0, ObjectGetter.GetService<IOrderListService>().SearchScalesData("2026-12-10", "2026-12-12", 8).Sum(d => (long)d.OrderCount));
+        }
+
+        /// <summary>
+        /// Two platforms' orders of the same id (each order tool numbers its own): each is copied under a number of the tool's database,
+        /// its items relinked to it. Suning's tool keeps its orders in DB/nsdata.db, beside the order modules' own DB/nsdata.sdf.
+        /// </summary>
+        [Fact]
+        public void UpdateCopiesThePlatformsOrdersOfTheSameIdEachUnderItsOwnNumberWithItsItems()
+        {
+            ShellData.Start(new Sys_shop { Id = 7, Sysid = 1, Name = "小店" }, new Sys_shop { Id = 8, Sysid = 12, Name = "苏宁店" });
+            DownloadedOrders(new object[] { "T1", 2, "2026-12-10 09:00:00", 59.5m, "江苏 南京 玄武区", "盘子", 1 });
+            DownloadedOrders("SUNINGORDER", "nsdata.db", 8, new object[] { "S1", 2, "2026-12-11 10:00:00", 46m, "浙江 宁波 海曙区", "碗", 3 });
+            new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_toolDir, "SUNINGORDER", "DB", "nsdata.sdf")).ExecuteNonQuery("create table sys_shipTemplate (id integer primary key autoincrement)");
+            UpdateData();
+
+            Session own = new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+            IList<Bill_order> orders = own.GetEntityListByWhere<Bill_order>("1=1 order by ordercode");
+            Assert.Equal(new[] { "S1", "T1" }, orders.Select(o => o.Ordercode).ToArray());
+            Assert.NotEqual(orders[0].Id, orders[1].Id);
+            Assert.Equal(orders.Select(o => o.Ordercode + ":" + o.Id), own.GetEntityListByWhere<Bill_orderProduct>("1=1 order by ordercode").Select(p => p.Ordercode + ":" + p.Bill_order_id));
         }
 
         [Fact]

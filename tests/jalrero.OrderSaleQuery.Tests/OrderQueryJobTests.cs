@@ -65,7 +65,7 @@ namespace jalrero.OrderSaleQuery.Tests
 
         public OrderQueryJobTests()
         {
-            // The order modules find an order tool's database beside the folder they were loaded from (SessionHelper).
+            // The order modules find an order tool's database beside the folder they were loaded from (OrderDbSessionHelper).
             _toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
@@ -193,6 +193,23 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal("M3001", service.GetBillListBy(Shop(9, 1, 1), "", "", "", "", "").Single().Ordercode);
             // A platform whose order tool has no database yet gives no list (the order list then stays as it was).
             Assert.Null(service.GetBillListBy(Shop(5, 26, 0), "", "", "", "", ""));
+        }
+
+        /// <summary>
+        /// Suning's tool keeps its orders in DB/nsdata.db, beside the order modules' own DB/nsdata.sdf: the search by order number reads
+        /// them there, alone and with every platform's.
+        /// </summary>
+        [Fact]
+        public void TheOrdersOfAToolThatKeepsThemInNsdataDbAreFoundByTheirNumber()
+        {
+            ShellData.Start(Shop(7, 1, 0), Shop(10, 12, 0));
+            AddOrder(OrderDb("ORDERPRINT"), 7, "7001001", "小明", "王小明", "13800000001", "杯子");
+            AddOrder(MakeDb(Path.Combine(_toolDir, "SUNINGORDER", "DB", "nsdata.db")), 10, "7003001", "苏宁买家", "李苏", "13800000003", "保温杯");
+            new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_toolDir, "SUNINGORDER", "DB", "nsdata.sdf")).ExecuteNonQuery("create table sys_shipTemplate (id integer primary key autoincrement)");
+            IOrderListService service = ObjectGetter.GetService<IOrderListService>();
+
+            Assert.Equal("7003001", service.GetBillListBy(Shop(10, 12, 0), "", "", "7003001", "", "").Single().Ordercode);
+            Assert.Equal(new[] { "7001001", "7003001" }, service.GetBillListBy(null, "", "", "700", "", "").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
         }
 
         [Fact]
