@@ -48,7 +48,7 @@ namespace Renrafen.Tool.ComModule.Tests
             }
             Session.CreateDbIfNotExists(AppConfig.DbType, AppConfig.SqlServerCe_Conn, Path.Combine(dir, "DB", "toolboxdata.sql"));
             this.Shell = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
-            this.Shell.Insert(new Sys_sysSort { Id = SortId, Sysid = 1, Name = "T恤", Path = "女装" });
+            this.Shell.InsertOrUpdateByKey(new Sys_sysSort { Id = SortId, Sysid = 1, Name = "T恤", Path = "女装" }); // a category of the base data, under its own id
 
             IContainer container = new Container();
             ObjectGetter.Container = container;

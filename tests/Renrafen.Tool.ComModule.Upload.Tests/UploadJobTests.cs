@@ -97,7 +97,7 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
             Session shellDb = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
             if (shellDb.GetEntityByKey<Sys_sysSort>(Renrafen.Tool.ComModule.Tests.ModuleSite.SortId) == null)
             {
-                shellDb.Insert(new Sys_sysSort { Id = Renrafen.Tool.ComModule.Tests.ModuleSite.SortId, Sysid = 1, Name = "T恤", Path = "女装", Keys = "16" });
+                shellDb.InsertOrUpdateByKey(new Sys_sysSort { Id = Renrafen.Tool.ComModule.Tests.ModuleSite.SortId, Sysid = 1, Name = "T恤", Path = "女装", Keys = "16" });
             }
             Sys_shop shop = new Sys_shop { Sysid = 1, Name = "测试店 " + nick, Username = nick, Remark = nick, Authcode = RijndaelCrypt.EncryptTo(token),
                 R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) };
