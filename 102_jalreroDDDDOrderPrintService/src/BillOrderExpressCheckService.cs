@@ -279,7 +279,7 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             else
             {
-                response = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid));
+                response = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
                 flag = true;
             }
 

@@ -16,7 +16,6 @@ using Renrafen.ToolBox.Tool;
 using OBLALIA.Response;
 using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbService;
-using Jalrero.OrderCommon.Common.DbEntity.Enum;
 
 namespace jalrero.DDDDOrderPrint.Service
 {
@@ -260,7 +259,7 @@ namespace jalrero.DDDDOrderPrint.Service
                                 }
                                 else
                                 {
-                                    contextResponse = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString((order.Logisticscompanyid)));
+                                    contextResponse = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString((order.Logisticscompanyid)), "desc");
                                     isNewApi = true;
                                 }                         
                                

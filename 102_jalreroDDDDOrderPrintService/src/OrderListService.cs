@@ -1347,9 +1347,9 @@ namespace jalrero.DDDDOrderPrint.Service
         public Dictionary<int, List<string>> GetDeliveryOrdersExpressMessage()
         {
             Dictionary<int, List<string>> dic = new Dictionary<int, List<string>>();
-            int unHandleTime = StringHelper.ToInt(ToolServer.ConfigData.GetUserConfig(AppConst.System, "PDDExpressSearch", "NoExpressTime", ""));
-            int noReceiveTime = StringHelper.ToInt(ToolServer.ConfigData.GetUserConfig(AppConst.System, "PDDExpressSearch", "NoReceiveTime", ""));
-            int noChangeTime = StringHelper.ToInt(ToolServer.ConfigData.GetUserConfig(AppConst.System, "PDDExpressSearch", "NoChangeTime", ""));
+            int unHandleTime = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig(AppConst.System, "PDDExpressSearch", "NoExpressTime", ""));
+            int noReceiveTime = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig(AppConst.System, "PDDExpressSearch", "NoReceiveTime", ""));
+            int noChangeTime = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig(AppConst.System, "PDDExpressSearch", "NoChangeTime", ""));
             string errorMessage = string.Empty;
             int count = 0;
             IList<Bill_order> orderList = _dao.GetOrderList(1, ref count, false);

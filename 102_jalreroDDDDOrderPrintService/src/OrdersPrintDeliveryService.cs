@@ -34,6 +34,14 @@ namespace jalrero.DDDDOrderPrint.Service
 
         private readonly IPrintDeleverBaseService _printDeleverBaseService = null;
 
+        public OrdersPrintDeliveryService(IOrdersPrintDao ordersPrintDao, IPrintDeleverBaseService printDeleverBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printDeleverBaseService = printDeleverBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// Record-fetch handler for the report; it reads the dictionary stored by the last print or
         /// preview call, which therefore has to be set before the report asks for records.

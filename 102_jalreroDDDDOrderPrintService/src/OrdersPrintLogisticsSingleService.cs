@@ -35,6 +35,15 @@ namespace jalrero.DDDDOrderPrint.Service
 
         #endregion variables
 
+        public OrdersPrintLogisticsSingleService(IOrdersPrintDao ordersPrintDao, IPrintLogisticsBaseService printLogisticsBaseService, ICaiNiaoPrintSetService caiNiaoPrintSetService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printLogisticsBaseService = printLogisticsBaseService;
+            _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
         /// Grid++Report record callback that fills the report rows from the orders queued in
         /// _dicPrintNoAndOrderList.

@@ -23,7 +23,10 @@ namespace jalrero.DDDDOrderPrint.DbEntity
         等待确认收货 = 2,
         交易成功 = 3,
         交易关闭 = 4,
-        InRefund = 5
+        InRefund = 5,
+        // the same states under the names the ship and rating services read them by (BatchSendItemService, TradeRateService: 0..4)
+        全部订单 = 0, 未发货 = 1, 已发货 = 2, 已签收 = 3, 已关闭 = 4,
+        WaitSellerPay = 0, WaitSellerSend = 1, WaitBuyerConfirm = 2, Cancel = 3, Success = 4
     }
     /// <summary>
     /// 获取订单状态相关描述

@@ -10,7 +10,6 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.Tool.SdKdata;
 using Renrafen.CommonUtil;
-using static Renrafen.ToolBox.Common.AlertHelper;
 using Renrafen.ToolBox.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
 using BeltaRel.request.delivery;
@@ -359,7 +358,7 @@ namespace jalrero.DDDDOrderPrint.Presenter
 
             // All groups are requested in one call. The results are keyed the same way as trades,
             // which the matching below relies on.
-            PddWaybillCodeGetPresenter.PddCJDDWaybillPrint(billOrdersResult, false, sysId, false);
+            PddWaybillCodeGetPresenter.PddCJDDWaybillPrint(billOrdersResult, false, sysId, false, null);
 
             #region 生产厂家打印超过6次提示。电子面单存储6个打印时间
             var time = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MLSPrintTime", "MLSPrintTime", "");
@@ -828,7 +827,7 @@ namespace jalrero.DDDDOrderPrint.Presenter
                 logisticsCompanyId = trades[key][0].Logisticscompanyid;
                 shopId = trades[key][0].PrintedShopId;
             }
-            PddWaybillCodeGetPresenter.PddWaybillPrintCheck(logisticsCompanyId, shopId, ref errMsg);
+            PddWaybillCodeGetPresenter.PddWaybillPrintCheck(logisticsCompanyId, shopId, ref errMsg, null);
             if (string.IsNullOrEmpty(errMsg))
             {
                 paySuccess = true;

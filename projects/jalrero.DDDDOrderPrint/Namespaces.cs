@@ -17,6 +17,7 @@ namespace Pop { }
 namespace Renrafen.ApiClient.IxvonexCaiGouApi { }
 namespace Renrafen.ApiClient.IxvonexCaiGouStdApi { }
 namespace Renrafen.ToolBox.Common.Authorization { }
+namespace Renrafen.ToolBox.FrameDao { }
 namespace Renrafen.ToolBox.Tool.SdKdata { }
 namespace Renrafen.ToolBox.Tool.Win32 { }
 namespace Renrafen.ToolBox.Ui { }

@@ -20,6 +20,7 @@ namespace jalrero.DDDDOrderPrint.IDao
         string ToolCode { get; set; }
         IList<Bill_exportField> GetAllExportField();
         void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
+        DataTable GetExportOrderTable(IList<int> orderIdList);
         DataTable GetWaitSendOrderTable(IList<int> orderIdList);
         Bill_LogisticsNoCount GetLogisticsNoCountByOrderCode(string orderCode);
     }

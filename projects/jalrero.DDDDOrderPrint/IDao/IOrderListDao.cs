@@ -1,21 +1,9 @@
-// IOrderListDao: the interface of OrderListDao, written from it and its callers (no part holds it).
-using jalrero.DDDDOrderPrint.Common;
-using jalrero.DDDDOrderPrint.DbEntity;
-using jalrero.DDDDOrderPrint.DbEntity.ViewEntity;
-using jalrero.DDDDOrderPrint.IDao;
-using Jalrero.OrderCommon.Common.DbEntity;
-using Jalrero.OrderCommon.Common.Extension;
-using Jalrero.OrderCommon.DzmdInfo.Dao;
-using OBLALIA.Request;
-using OBLALIA.Response;
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.DbEntity;
-using System;
+// IOrderListDao: the interface of OrderListDao, written from its caller OrderListService (no part holds it).
 using System.Collections.Generic;
 using System.Data;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
+using jalrero.DDDDOrderPrint.DbEntity;
+using jalrero.DDDDOrderPrint.DbEntity.ViewEntity;
+using Jalrero.OrderCommon.Common.DbEntity;
 
 namespace jalrero.DDDDOrderPrint.IDao
 {
@@ -26,12 +14,9 @@ namespace jalrero.DDDDOrderPrint.IDao
         void SaveOrder(Bill_order bill_order);
         void SaveProductDetail(Bill_orderProduct product);
         bool SaveProductShortName(Bill_itemShortName orderProductShortName);
-        bool SaveProductSkuShortName(Bill_skuShortName orderProductShortName);
-        IList<KmsSearchText> KmsSearchBatch(string keyword, int shopid);
-        OrderGridColumnAndDataEntity GetOrderListColumnAndData(OrderListSearchConditionEntity orderListSearchCondition);
-        int GetTotalPageCount(OrderListSearchConditionEntity orderListSearchCondition, out int orderCount);
+        OrderGridColumnAndDataEntity GetOrderListColumnAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum, int unite, int shipCompnayId);
+        int GetTotalPageCount(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, out int orderCount, int unite, int shipCompnayId);
         OrderGridColumnAndDataEntity GetUniteBillorderList(int shopId);
-        int GetTotalPageCountByHighCondition(OrderListHighSearchConditionEntity highSearchCondition, out int orderCount);
         IList<Bill_order> GetOrderListColumnAndDataByHighCondition(OrderListHighSearchConditionEntity highSearchCondition);
         IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes);
         IList<Bill_order> GetOrderListByIds(IList<int> ids);
@@ -63,9 +48,6 @@ namespace jalrero.DDDDOrderPrint.IDao
         void DeleteSplitRecordAll();
         Bill_RefundOrder GetRefundOrder(string ordercode);
         void InsertRefundOrder(Bill_RefundOrder refundOrder);
-        IList<Bill_order> GetPromiseList(int pageindex, int pagesize);
-        void updatePromise(IList<Bill_order> list);
-        void updatePromiseToSql(List<string> sqls);
-        void ExecuteToSql(string sql);
+        IList<Bill_MallMaskShop> GetMallMaskShop();
     }
 }

@@ -23,6 +23,8 @@ namespace jalrero.DDDDOrderPrint.IPresenter
     public interface IBatchSendItemPresenter
     {
         IBatchSendItemPresenter Presenter { get; set; }
+        void Start(int cannotSendCount, IList<Bill_order> orderList);
+        void SendItem(IList<Bill_order> listOrder);
         void SendItemResponse(object _billOrderList);
         void StopSend();
         void UpdateBillOrder(IList<Bill_order> billOrders);

@@ -22,9 +22,8 @@ namespace jalrero.DDDDOrderPrint.IService
     {
         event SendItemProgressChanged SendItemProgressChanged;
         event SendItemFinished SendItemFinished;
-        IList<Bill_order> GetNeedSendItemOrderList(IList<int> listOrderId);
         void UpdateBillOrder(IList<Bill_order> billOrders);
-        void StartSend(Object billOrders);
+        void SendItem(IList<Bill_order> listOrder);
         void Stop();
         Image GetSysImage(int sysId);
         Sys_shop GetShopById(int shopId);

@@ -22,6 +22,16 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();
+            builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
+            builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
+            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
+            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
         }
     }
 }

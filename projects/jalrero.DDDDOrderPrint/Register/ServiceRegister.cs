@@ -21,28 +21,33 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
-            //[no dao] builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
+            builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             //[no dao] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
-            //[no dao] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
             //[no dao] builder.Register<BatchMigrationOrderListService>().As<IBatchMigrationOrderListService>();
             //[no dao] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
             //[no dao] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             //[no dao] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
             //[no dao] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             //[no dao] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            //[no dao] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
-            //[no dao] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
-            //[no dao] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
-            //[no dao] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
-            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
-            //[no dao] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
         }
     }
 }

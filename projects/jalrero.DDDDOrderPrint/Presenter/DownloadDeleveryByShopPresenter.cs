@@ -1,0 +1,67 @@
+// DownloadDeleveryByShopPresenter: the presenter of 抓取 in the sender address dialog (the shop's addresses from its platform); no part of this tool holds it, this tool's copy of the Mengtui tool's (part 245, a tool made from the Pinduoduo one).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using jalrero.DDDDOrderPrint.IPresenter;
+using jalrero.DDDDOrderPrint.IService;
+using jalrero.DDDDOrderPrint.View;
+
+namespace jalrero.DDDDOrderPrint.Presenter
+{
+    /// <summary>
+    /// Presenter for downloading deliveries one shop at a time; the view is created on first use.
+    /// </summary>
+    public class DownloadDeleveryByShopPresenter : IDownloadDeleveryByShopPresenter
+    {
+        private readonly IDownloadDeleveryByShopService _downloadDeleveryByShopService;
+
+        private DownloadDeleveryByShopView _downloadDeleveryByShopView;
+
+        public DownloadDeleveryByShopPresenter(IDownloadDeleveryByShopService downloadDeleveryByShopService)
+        {
+            _downloadDeleveryByShopService = downloadDeleveryByShopService;
+        }
+
+        #region properties
+
+        public DownloadDeleveryByShopView View 
+        {
+            get
+            {
+                if (_downloadDeleveryByShopView == null)
+                {
+                    _downloadDeleveryByShopView=new DownloadDeleveryByShopView();
+                    _downloadDeleveryByShopView.Presenter = this;
+                }
+                return _downloadDeleveryByShopView;
+            }
+        }
+
+        #endregion properties
+
+        /// <summary>
+        /// The returned value is the dialog result of the view.
+        /// </summary>
+        public DialogResult Satrt(IList<BeanWithImg> beanWithImgs)
+        {
+            View.BindView(beanWithImgs);
+            return View.ShowDialog();
+        }
+
+        public void DownloadDelevery(int shoId)
+        {
+            _downloadDeleveryByShopService.DownloadDelevery(shoId);
+        }
+
+        /// <summary>
+        /// The view is not disposed here, only unlinked from this presenter; Dispose assumes the
+        /// view was created.
+        /// </summary>
+        public void Dispose()
+        {
+            _downloadDeleveryByShopView.Presenter = null;
+            _downloadDeleveryByShopView = null;
+        }
+    }
+}
