@@ -3,7 +3,7 @@ using jalrero.DDDDOrderPrint.Common;
 using jalrero.DDDDOrderPrint.IService;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using ConfigData = Renrafen.ToolBox.Tool.ToolServer.ConfigData;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.DDDDOrderPrint.Service
 {

@@ -1,5 +1,5 @@
 // Stand-in for the Pinduoduo open platform's factory (代打) order calls that the Pinduoduo factory order tool (CJDDORDER) makes through the
-// OBLALIA client: the distributed orders by update time with paging, one order, and the waybill return (回传, the factory's ship); added to
+// OBLALIA client: the shop's role, the distributed orders by update time with paging, one order, and the waybill return (回传, the factory's ship); added to
 // the Pinduoduo platform's handlers, answering in its shape.
 using System;
 using System.Linq;
@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 namespace MarketServer
 {
     /// <summary>
-    /// Data (pdd/): fds_orders.json [the platform's factory order objects: "owner_id" (the factory shop's, as in shops.json), "mall_mask_id",
+    /// Data (pdd/): shops.json entries of factory shops carry "mall_role": 2; fds_orders.json [the platform's factory order objects: "owner_id" (the factory shop's, as in shops.json), "mall_mask_id",
     /// "mall_mask_name","order_mask_sn","status" (1 待回传, 2 已回传, 4 已关闭),"updated_time" (unix milliseconds),"allow_time","goods_name",
     /// "goods_number","goods_spec","product_sn","product_price","out_sku_sn","province","city","district","remark",...]; a waybill return writes
     /// "waybill_code", "wp_code", status 2 and updated_time.
@@ -23,6 +23,7 @@ namespace MarketServer
             pdd.Handlers["pdd.fds.order.list.get"] = call => OrderList(data, call);
             pdd.Handlers["pdd.fds.order.get"] = call => OrderGet(data, call);
             pdd.Handlers["pdd.fds.waybill.return"] = call => WaybillReturn(data, call);
+            pdd.Handlers["pdd.fds.role.get"] = call => RoleGet(data, call);
         }
 
         private static JObject Params(MarketCall call, string field)
@@ -40,6 +41,16 @@ namespace MarketServer
                 throw new MarketError("10019", "access_token 已过期或无效");
             }
             return (string)shop["owner_id"];
+        }
+
+        /// <summary>
+        /// The shop's role on the platform ("mall_role" of its shops.json entry: 2 a factory, which alone may take distributed orders).
+        /// </summary>
+        private static string RoleGet(DataStore data, MarketCall call)
+        {
+            string owner = OwnerId(data, call);
+            JObject shop = data.Load<JArray>(P, "shops").OfType<JObject>().First(s => (string)s["owner_id"] == owner);
+            return new JObject { ["pdd_fds_role_get_response"] = new JObject { ["mall_role"] = (int?)shop["mall_role"] ?? 0 } }.ToString();
         }
 
         private static string OrderList(DataStore data, MarketCall call)

@@ -46,6 +46,8 @@ namespace jalrero.DDDDOrderPrint.Tests
             ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData)).GetTransparentProxy();
             ToolServer.Taobao = (IAPITaobao)new Shell(typeof(IAPITaobao)).GetTransparentProxy();
             ToolServer.CJDD = (IAPIPDDCJDD)new Shell(typeof(IAPIPDDCJDD)).GetTransparentProxy();
+            ToolServer.RenrafenData = (IRenrafenData)new Shell(typeof(IRenrafenData)).GetTransparentProxy();
+            ToolServer.BaseData = (IBaseData)new Shell(typeof(IBaseData)).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -63,7 +65,10 @@ namespace jalrero.DDDDOrderPrint.Tests
             {
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
-                case "SetUserConfig": result = null; break;
+                case "SetUserConfig": case "UploadFunDataNum": result = null; break;
+                case "GetShopsBySys": result = new List<Sys_shop> { Shop }; break;
+                case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg(Shop.Name, Shop.Id.ToString(), null) }; break;
+                case "GetDistrictById": result = null; break;
                 case "get_TaobaoTime": result = DateTime.Now; break;
                 case "get_Order": result = new Shell(typeof(IAPIPDDCJDDOrder)).GetTransparentProxy(); break;
                 default: throw new NotSupportedException(call.MethodName);
@@ -76,7 +81,7 @@ namespace jalrero.DDDDOrderPrint.Tests
     /// The factory's jobs through the tool's own classes as its registers join them, against the marketplace stand-in: download (with the
     /// platform's status mapping), the waybill return (回传, its ship) and the delete of old orders.
     /// </summary>
-    public sealed class JobTests : IDisposable
+    public sealed partial class JobTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cjddorder-" + Guid.NewGuid().ToString("N"));
         private readonly MarketSite _site = new MarketSite();
@@ -117,7 +122,7 @@ namespace jalrero.DDDDOrderPrint.Tests
 
         private static string Order(string sn, int status, long updated, string goods)
         {
-            return "{\"owner_id\":\"9001\",\"mall_mask_id\":\"m1\",\"mall_mask_name\":\"甲店\",\"order_mask_sn\":\"" + sn + "\",\"status\":" + status
+            return "{\"owner_id\":\"9001\",\"allow_time\":" + updated + ",\"mall_mask_id\":\"m1\",\"mall_mask_name\":\"甲店\",\"order_mask_sn\":\"" + sn + "\",\"status\":" + status
                 + ",\"updated_time\":" + updated + ",\"province\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\"," + goods + "}";
         }
 
@@ -289,7 +294,7 @@ namespace jalrero.DDDDOrderPrint.Tests
     }
 
     /// <summary>
-    /// A tool view that only carries the tool code (the tool has no start of its own, see the project file).
+    /// A tool view that carries the tool code and shows what the tool displays in it.
     /// </summary>
     internal class TestToolView : ToolViewBase
     {

@@ -115,8 +115,9 @@ namespace jalrero.DDDDOrderPrint.Presenter
         void _batchEditSellerNoteService_UpdateFinished()
         {
             // Setting DialogResult before Close makes the dialog return OK to Start.
-            View.DialogResult = DialogResult.OK;
+            // the edit is over before the dialog's result closes it (its closing asks while Flag is set)
             View.Flag = false;
+            View.DialogResult = DialogResult.OK;
             View.Close();
         }
 

@@ -158,14 +158,15 @@ namespace jalrero.DDDDOrderPrint.Presenter
         public void DeliveryPrinted(IList<Bill_order> billOrderList, string printer, string tempName, bool isView)
         {
             Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList = new Dictionary<string, IList<Bill_order>>();
-            int printNo = 1;
+            IList<Bill_order> saved = new List<Bill_order>();
             foreach (Bill_order order in billOrderList)
             {
                 Bill_order newOrder = _orderListService.GetOrder(order.Id);
                 newOrder.Deliveryaddressid = order.Deliveryaddressid;
-                dicPrintNoAndOrderList.Add((printNo++).ToString(), new List<Bill_order> { newOrder });
+                saved.Add(newOrder);
+                dicPrintNoAndOrderList.Add(saved.Count.ToString(), new List<Bill_order> { newOrder });
             }
-            _chooseSalerService.SaveOrder(billOrderList);
+            _chooseSalerService.SaveOrder(saved);
             if (isView)
             {
                 _ordersPrintDeliveryService.DeliveryPrintedView(dicPrintNoAndOrderList, printer, tempName);

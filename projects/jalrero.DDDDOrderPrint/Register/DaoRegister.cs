@@ -32,6 +32,14 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
             builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<BatchMigrationOrderListDao>().As<IBatchMigrationOrderListDao>();
+            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
+            builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
+            builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
+            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
+            builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
         }
     }
 }

@@ -17,8 +17,8 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
-            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
-            //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();

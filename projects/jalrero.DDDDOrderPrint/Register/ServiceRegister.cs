@@ -1,6 +1,5 @@
 // ServiceRegister: binds this tool's service classes to their interfaces for the shell's container (the shell runs every IRegisterBase of the tool folder);
-// the tool has no register part of its own. Written as the other order tools' registers (e.g. part 179); only the classes that are built and whose
-// daos are built (the lines marked //[no dao] take a dao whose class is in no part of this tool).
+// the tool has no register part of its own. Written as the other order tools' registers (e.g. part 179).
 using Autofac.Builder;
 using jalrero.DDDDOrderPrint.DbEntity.Enum;
 using jalrero.DDDDOrderPrint.Service;
@@ -27,23 +26,25 @@ namespace jalrero.DDDDOrderPrint.Register
             builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<BatchMigrationOrderListService>().As<IBatchMigrationOrderListService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
-            //[no dao] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-            //[no dao] builder.Register<BatchMigrationOrderListService>().As<IBatchMigrationOrderListService>();
-            //[no dao] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
-            //[no dao] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
-            //[no dao] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
-            //[no dao] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
-            //[no dao] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
-            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();

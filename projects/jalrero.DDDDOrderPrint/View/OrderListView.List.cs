@@ -116,18 +116,20 @@ namespace jalrero.DDDDOrderPrint.View
             dgvOrderList.Rows.Clear();
             foreach (Bill_order order in orders ?? new List<Bill_order>())
             {
-                DataGridViewRow row = dgvOrderList.Rows[dgvOrderList.Rows.Add()];
+                DataGridViewRow row = new DataGridViewRow();
+                row.CreateCells(dgvOrderList);
                 FillRow(row, order);
+                dgvOrderList.Rows.Add(row);
             }
             lblMessage.Text = "共" + dgvOrderList.Rows.Count + "个订单";
         }
 
-        private static void FillRow(DataGridViewRow row, Bill_order order)
+        private void FillRow(DataGridViewRow row, Bill_order order)
         {
             row.Tag = order;
-            foreach (DataGridViewCell cell in row.Cells)
+            for (int i = 0; i < dgvOrderList.Columns.Count; i++)
             {
-                cell.Value = CellValue(order, cell.OwningColumn.Name);
+                row.Cells[i].Value = CellValue(order, dgvOrderList.Columns[i].Name);
             }
         }
 
