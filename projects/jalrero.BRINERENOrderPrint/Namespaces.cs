@@ -82,3 +82,10 @@ namespace jalrero.OrderCommon.DeliveryTmp.DbEntity { }
 namespace jalrero.Tool.syn { }
 namespace BrinerenSdk.Interface.ClassModel { }
 namespace Jalrero.OrderCommon.Common.Interface { }
+namespace ANSDK.AnJi.Request { }
+namespace BSSDK.BaiShi.Request { }
+namespace FQSDK.FangQi.Request { }
+namespace YTOSDK.Yto.Request { }
+namespace YunDaSDK.YunDa.Request { }
+namespace ZTOSDK.ZTO.Request { }
+namespace Jalrero.OrderCommon.Common.ObjectExtension { }

@@ -118,7 +118,8 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// Ships each order of param that waits for delivery: it is shipped (status 3, delivery_status 2) with the courier and waybill given;
+        /// Ships each order of param that waits for delivery: it is shipped (status 3, delivery_status 2) with the courier and waybill given,
+        /// or, with subOrderIds, those of its sub-orders (each sku_list entry gets the waybill as "delivery_no"; status 2 until all are);
         /// an unknown or already shipped order, or one without a waybill number, is counted failed with its note.
         /// </summary>
         private string PushDeliveryMsg(MarketCall call)
@@ -147,8 +148,16 @@ namespace MarketServer
                         notes.Add(order == null ? "订单不存在: " + id : !WaitsForDelivery(order) ? "订单不是待发货状态: " + id : "物流单号不能为空: " + id);
                         continue;
                     }
-                    order["status"] = "3";
-                    order["delivery_status"] = "2";
+                    // With subOrderIds only those sub-orders (sku_list ids) are shipped: the order is partly shipped (status 2) until all are.
+                    List<string> subOrders = ((string)delivery["subOrderIds"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                    JArray skus = order["sku_list"] as JArray ?? new JArray();
+                    foreach (JObject sku in skus.OfType<JObject>().Where(k => subOrders.Count == 0 || subOrders.Contains((string)k["id"])))
+                    {
+                        sku["delivery_no"] = delivery["deliveryNo"];
+                    }
+                    bool all = skus.OfType<JObject>().All(k => k["delivery_no"] != null);
+                    order["status"] = all ? "3" : "2";
+                    order["delivery_status"] = all ? "2" : "1";
                     order["delivery_com_code"] = delivery["deliveryComCode"];
                     order["delivery_no"] = delivery["deliveryNo"];
                     success++;

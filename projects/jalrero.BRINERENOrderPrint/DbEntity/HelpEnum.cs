@@ -66,51 +66,16 @@ namespace jalrero.BRINERENOrderPrint.DbEntity
         LimitSend = 3
     }
     /// <summary>
-    /// 订单状态
+    /// 订单状态：下载时好食期的订单状态转成的值（DownloadOfBRINERENOrderDetailDao.OrderStateConvert；配送状态2为2）
     /// </summary>
     public enum OrderStateEnum
     {
-        /// <summary>
-        /// 未知状态
-        /// </summary>
-        未知状态 =0,
-        /// <summary>
-        /// 待付款
-        /// </summary>
-        待付款 = 10,
-        /// <summary>
-        /// 已付款
-        /// </summary>
-        已付款 = 30,
-        /// <summary>
-        /// 已发货
-        /// </summary>
-        已发货 = 40,
-        /// <summary>
-        /// 已签收
-        /// </summary>
-        已签收 = 50,// 淘宝是：等待评价
-        /// <summary>
-        /// 订单成功
-        /// </summary>
-        订单成功 = 70,
-        /// <summary>
-        /// 订单失败
-        /// </summary>
-        订单失败 = 80,
-        /// <summary>
-        /// 售后订单
-        /// </summary>
-        售后订单 = 90,
-        未知 = 未知状态,
-        未付款 = 待付款,
-        已完成 = 订单成功,
-        交易失败 = 订单失败,
-        售后中 = 售后订单,
-        WaitBuyerPay = 待付款,
-        WaitSendItem = 已付款,
-        SendCompeletState = 已发货,
-        CloseTrace = 订单失败
+        待发货 = 0,
+        部分发货 = 1,
+        全部发货 = 2,
+        已发货 = 3,
+        已签收 = 4,
+        交易完成 = 5
     }
     /// <summary>
     /// 评价状态

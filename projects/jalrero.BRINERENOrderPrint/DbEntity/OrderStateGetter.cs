@@ -1,4 +1,4 @@
-// OrderStateGetter / LogisticsTypeGetter: the texts of this tool's order states (OrderStateEnum) and sending kinds (LogisticsTypeEnum) that the
+// OrderStateGetter / LogisticsTypeGetter: the texts of this tool's order states (OrderStateEnum, as its download stores them) and sending kinds (LogisticsTypeEnum) that the
 // order list, the high search and the export show; no part of this tool holds them, written from those callers and the enums' own comments.
 namespace jalrero.BRINERENOrderPrint.DbEntity
 {
@@ -16,14 +16,12 @@ namespace jalrero.BRINERENOrderPrint.DbEntity
         {
             switch ((OrderStateEnum)orderState)
             {
-                case OrderStateEnum.未知状态: return "未知状态";
-                case OrderStateEnum.待付款: return "待付款";
-                case OrderStateEnum.已付款: return "已付款";
+                case OrderStateEnum.待发货: return "待发货";
+                case OrderStateEnum.部分发货: return "部分发货";
+                case OrderStateEnum.全部发货: return "已发货";
                 case OrderStateEnum.已发货: return "已发货";
                 case OrderStateEnum.已签收: return "已签收";
-                case OrderStateEnum.订单成功: return "订单成功";
-                case OrderStateEnum.订单失败: return "订单失败";
-                case OrderStateEnum.售后订单: return "售后订单";
+                case OrderStateEnum.交易完成: return "交易完成";
             }
             return "";
         }

@@ -34,6 +34,5 @@ namespace jalrero.BRINERENOrderPrint.IDao
         void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
         void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
         bool IsDzmd(string shipCompanyname);
-        DataTable GetCompanyIds();
     }
 }

@@ -1,10 +1,15 @@
-// The tool's registers (no part of this tool holds them): each Dao and service of the tool that builds and whose Daos have an implementer,
-// bound to its interface as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/HSQORDER/.
-// PrintSetService, ShipTemplateService, ToolService and UserConfigService are not registered: their Daos (IPrintSetDao, IShipTemplateDao,
-// IToolDao, IUserConfigDao) have no implementer in any part of this tool.
+// The tool's registers (no part of this tool holds them): each dao, service and presenter of the tool that builds, bound to its interface as the
+// other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/HSQORDER/. ToolService is not registered:
+// its dao (IToolDao, the tool's database upgrades and base data) has no implementer in any part of this tool, and the tool's start does not use it.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 using jalrero.BRINERENOrderPrint.DbEntity.Enum;
+using jalrero.BRINERENOrderPrint.Dao;
+using jalrero.BRINERENOrderPrint.IDao;
+using jalrero.BRINERENOrderPrint.IPresenter;
+using jalrero.BRINERENOrderPrint.IService;
+using jalrero.BRINERENOrderPrint.Presenter;
+using jalrero.BRINERENOrderPrint.Service;
 
 namespace jalrero.BRINERENOrderPrint.Register
 {
@@ -12,12 +17,19 @@ namespace jalrero.BRINERENOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<jalrero.BRINERENOrderPrint.Dao.DownloadOfBRINERENOrderDetailDao>().As<jalrero.BRINERENOrderPrint.IDao.IDownloadOfBRINERENDetailDao>();
-            builder.Register<jalrero.BRINERENOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.BRINERENOrderPrint.IDao.IDownloadDeleveryByShopDao>();
-            builder.Register<jalrero.BRINERENOrderPrint.Dao.ExportOrderDao>().As<jalrero.BRINERENOrderPrint.IDao.IExportOrderDao>();
-            builder.Register<jalrero.BRINERENOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.BRINERENOrderPrint.IDao.IInvoiceTmpDao>();
-            builder.Register<jalrero.BRINERENOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.BRINERENOrderPrint.IDao.IManageDeleveryDao>();
-            builder.Register<jalrero.BRINERENOrderPrint.Dao.EncryptAndDecryptDataDao>().As<jalrero.BRINERENOrderPrint.IDao.IEncryptAndDecryptDataDao>();
+            builder.Register<DownloadOfBRINERENOrderDetailDao>().As<IDownloadOfBRINERENDetailDao>();
+            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
+            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
+            builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
+            builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
+            builder.Register<EncryptAndDecryptDataDao>().As<IEncryptAndDecryptDataDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
+            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<UserConfigDao>().As<IUserConfigDao>();
         }
     }
 
@@ -26,9 +38,45 @@ namespace jalrero.BRINERENOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             // DownloadOfOrderDetailService asks for the platform's download by this name.
-            builder.Register<jalrero.BRINERENOrderPrint.Service.DownloadOfBRINERENOrderDetailService>().As<jalrero.BRINERENOrderPrint.IService.IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.BRINEREN.ToString());
-            builder.Register<jalrero.BRINERENOrderPrint.Service.DownloadOfOrderDetailService>().As<jalrero.BRINERENOrderPrint.IService.IDownloadOfOrderDetailService>();
-            builder.Register<jalrero.BRINERENOrderPrint.Service.EncryptAndDecryptDataService>().As<jalrero.BRINERENOrderPrint.IService.IEncryptAndDecryptDataService>();
+            builder.Register<DownloadOfBRINERENOrderDetailService>().As<IDownloadBaseService>().Named(DownloadOrderSysTypeEnum.BRINEREN.ToString());
+            builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
+            builder.Register<EncryptAndDecryptDataService>().As<IEncryptAndDecryptDataService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<UserConfigService>().As<IUserConfigService>();
+            builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
         }
     }
 }
