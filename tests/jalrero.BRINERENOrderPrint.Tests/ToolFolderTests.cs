@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Autofac;
 using Autofac.Builder;
+using jalrero.BRINERENOrderPrint.IPresenter;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao;
@@ -41,7 +42,7 @@ namespace jalrero.BRINERENOrderPrint.Tests
         /// tool folder's copies then finds.
         /// </summary>
         [Fact]
-        public void HSQOrderFolderIsLoadedAndItsDownloadResolves()
+        public void HSQOrderFolderIsLoaded_ItsStartIsTheToolView_AndItsPresentersResolve()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -55,6 +56,15 @@ namespace jalrero.BRINERENOrderPrint.Tests
 
             Assert.IsAssignableFrom<jalrero.BRINERENOrderPrint.IService.IDownloadOfOrderDetailService>(ObjectGetter.Container.Resolve(typeof(jalrero.BRINERENOrderPrint.IService.IDownloadOfOrderDetailService)));
             Assert.IsAssignableFrom<jalrero.BRINERENOrderPrint.IService.IEncryptAndDecryptDataService>(ObjectGetter.Container.Resolve(typeof(jalrero.BRINERENOrderPrint.IService.IEncryptAndDecryptDataService)));
+            Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.BRINERENOrderPrint");
+            Assert.Equal("jalrero.BRINERENOrderPrint.View.ToolView", tool.GetTypes().First(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).FullName);
+            // the start and every presenter its order list opens, with the services and order modules' services they take
+            foreach (Type presenter in new[] { typeof(IToolPresenter), typeof(IOrderListPresenter), typeof(IOrdersPrintPresenter), typeof(IBatchSendItemPresenter),
+                typeof(IBatchProductSendItemPresenter), typeof(IBatchTradeRatePresenter), typeof(IBillOfLoadingPresenter), typeof(IPrintSetPresenter),
+                typeof(IManageDeleveryPresenter), typeof(IExportOrderPresenter), typeof(IInvoiceTemplateManagePresenter), typeof(IShipTmpAndLogisticNoPresenter) })
+            {
+                Assert.True(presenter.IsInstanceOfType(ObjectGetter.Container.Resolve(presenter)), presenter.Name);
+            }
         }
     }
 }

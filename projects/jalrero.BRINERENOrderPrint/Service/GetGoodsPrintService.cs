@@ -25,7 +25,7 @@ namespace jalrero.BRINERENOrderPrint.Service
                 {
                     rowNumber++;
                     table.Rows.Add(rowNumber, product.Photo, product.Nums, product.Price,
-                        string.IsNullOrEmpty(product.Productsellproperty) ? product.Productname : product.Productname + "(" + product.Productsellproperty + ")",
+                        string.IsNullOrEmpty(product.Productsellproperty) || product.Productsellproperty == product.Productname ? product.Productname : product.Productname + "(" + product.Productsellproperty + ")",
                         product.Adjustfee, product.Totalprice, copy, ToolServer.ConfigData.GetUserConfig("AppConfig", "Logistics", "CopyTitle" + copy, "第" + copy + "联"),
                         product.Productsellproperty, string.IsNullOrEmpty(product.Outercode) ? product.Skuoutercode : product.Outercode, product.Shorttitle);
                 }

@@ -1,7 +1,7 @@
 // ReportPrint: how this tool's print services hand their rows to a Grid++Report template of the order modules' folder
 // (Tool/ORDERCOMMON/Report/<name>.grf, where the other order tools' print services load them), as the Kuaishou tool's GetGoodsPrintBaseService
 // prints: the template loaded, the rows fed in its FetchRecord (the LogisticsTmp module's GridReportUtil), the printer named, printed
-// or shown in the module's print preview.
+// or shown in the module's print preview (Esc closes it).
 using System.Data;
 using System.IO;
 using grproLib;
@@ -30,8 +30,15 @@ namespace jalrero.BRINERENOrderPrint.Service
             report.FetchRecord += () => GridReportUtil.FillRecordToReport(report, rows);
             if (preview)
             {
-                using (ReportPrintViewer view = new ReportPrintViewer { printName = printerName })
+                using (ReportPrintViewer view = new ReportPrintViewer { printName = printerName, KeyPreview = true })
                 {
+                    view.KeyDown += (sender, e) =>
+                    {
+                        if (e.KeyCode == System.Windows.Forms.Keys.Escape)
+                        {
+                            view.Close();
+                        }
+                    };
                     view.AttachReport(report);
                     view.ShowDialog();
                 }

@@ -65,7 +65,7 @@ namespace jalrero.BRINERENOrderPrint.View
             };
             dgvSenders.SelectionChanged += delegate
             {
-                if (dgvSenders.SelectedRows.Count == 1)
+                if (dgvSenders.SelectedRows.Count == 1 && dgvSenders.SelectedRows[0].Tag != null)
                 {
                     Show((Bill_deliveryAddress)dgvSenders.SelectedRows[0].Tag);
                 }

@@ -46,8 +46,8 @@ namespace jalrero.BRINERENOrderPrint.View
             FlowLayoutPanel searchRow = NewRow(cmbSearchCondition, txtKeyWord, NewButton("查询", (s, e) => SearchData(1)), NewButton("上一页", (s, e) => SearchData(_pageNum - 1)),
                 NewButton("下一页", (s, e) => SearchData(_pageNum + 1)), lblPage, Caption("订单编号(多个用;分隔)"), txtOrderCodes, NewButton("下载订单", btnDownload_Click));
             FlowLayoutPanel actionRow = NewRow(NewButton("发货", (s, e) => OnOrders(OrderListPresenter.OnBatchSendItem)), NewButton("拆单发货", (s, e) => OnOrders(OrderListPresenter.OnBatchProductSendItem)),
-                NewButton("打印快递单", (s, e) => OnOrders(ids => OrderListPresenter.PrintLogistics(ids, false))), NewButton("合并打印快递单", (s, e) => OnOrders(ids => OrderListPresenter.PrintLogistics(ids, true))),
-                NewButton("打印发货单", (s, e) => OnOrders(OrderListPresenter.PrintDelivery)), NewButton("提货单", (s, e) => OnOrders(OrderListPresenter.BillOfLoading)),
+                NewButton("打印快递单", (s, e) => OnPrint(ids => OrderListPresenter.PrintLogistics(ids, false))), NewButton("合并打印快递单", (s, e) => OnPrint(ids => OrderListPresenter.PrintLogistics(ids, true))),
+                NewButton("打印发货单", (s, e) => OnPrint(OrderListPresenter.PrintDelivery)), NewButton("提货单", (s, e) => OnOrders(OrderListPresenter.BillOfLoading)),
                 NewButton("评价", (s, e) => OnOrders(OrderListPresenter.OnBatchTradeRateItem)), NewButton("导出订单", (s, e) => OnOrders(OrderListPresenter.ShowExportView)),
                 NewButton("删除订单", btnDelete_Click), NewButton("打印设置", (s, e) => OrderListPresenter.OnPrintSet()), NewButton("发货人", (s, e) => OrderListPresenter.OnManageDelevery()));
             actionRow.Height = 64;
@@ -194,7 +194,10 @@ namespace jalrero.BRINERENOrderPrint.View
                 List<Bill_order> orders = new List<Bill_order>();
                 foreach (DataGridViewRow row in dgvOrderList.SelectedRows)
                 {
-                    orders.Insert(0, (Bill_order)row.Tag);
+                    if (row.Tag != null)
+                    {
+                        orders.Insert(0, (Bill_order)row.Tag);
+                    }
                 }
                 return orders;
             }
@@ -217,6 +220,25 @@ namespace jalrero.BRINERENOrderPrint.View
             }
             job(ids);
             SearchData(Math.Min(_pageNum, Math.Max(_pageCount, 1)));
+        }
+
+        /// <summary>
+        /// 打印：打印设置中开启提醒时，先提醒选中订单的买家留言和卖家备注
+        /// </summary>
+        private void OnPrint(Action<IList<int>> print)
+        {
+            if (DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("OrderPrint", "SetBuyerMessage", "Show", "true")))
+            {
+                foreach (Bill_order order in SelectedOrders)
+                {
+                    if (!string.IsNullOrEmpty(order.Buyermessage) || !string.IsNullOrEmpty(order.Orderremark))
+                    {
+                        XtraMessageBox.Show("订单" + order.Ordercode + "有买家留言或卖家备注：" + order.Buyermessage + " " + order.Orderremark, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        break;
+                    }
+                }
+            }
+            OnOrders(print);
         }
 
         private void dgvOrderList_SelectionChanged(object sender, EventArgs e)

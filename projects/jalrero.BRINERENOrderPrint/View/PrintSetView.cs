@@ -1,6 +1,6 @@
 // PrintSetView: the print settings dialog (打印设置) of PrintSetPresenter (part 169; no part of this tool holds the view), in its plainest form
 // after the other order tools' PrintSetView: the default express template and the express printer, the default delivery-note template and its
-// printer (the printers installed, or one typed), the default sender, whether delivery notes show the buyer's message; 管理发货人 and
+// printer (the printers installed, or one typed), the default sender, whether a print reminds of the orders' buyer messages and notes; 管理发货人 and
 // 发货单模板 open the senders' and the delivery-note module's template dialogs; 保存 keeps them (bill_printSet, the default sender).
 using System;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ namespace jalrero.BRINERENOrderPrint.View
         private readonly ComboBox cmbInvoiceTmp = NewCombo(85, "Tmpname", "Id");
         private readonly ComboBox cmbInvoicePrinter = new ComboBox { Location = new Point(130, 120), Width = 220 };
         private readonly ComboBox cmbDeliver = NewCombo(155, "Contact", "Id");
-        private readonly CheckBox chkBuyerMessage = new CheckBox { Text = "发货单显示买家留言", Location = new Point(130, 190), AutoSize = true };
+        private readonly CheckBox chkBuyerMessage = new CheckBox { Text = "打印前提醒买家留言和卖家备注", Location = new Point(130, 190), AutoSize = true };
         private Bill_printSet _printSet;
 
         public IPrintSetPresenter Presenter { get; set; }
