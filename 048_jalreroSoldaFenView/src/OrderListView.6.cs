@@ -8,7 +8,7 @@ using DevExpress.Utils;
 using jalrero.SoldaFen.DbEntity;
 using jalrero.SoldaFen.IPresenter;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.SoldaFen.View
 {

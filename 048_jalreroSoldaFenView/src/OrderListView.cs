@@ -39,7 +39,6 @@ using jalrero.SoldaFen.Common;
 using jalrero.SoldaFen.View.OrderList;
 using jalrero.SoldaFen.DbEntity.AreasCodePrint;
 using jalrero.Controls.Images;
-using OrderGoods = TopSdk.Top.Api.Domain.OrderGoods;
 namespace jalrero.SoldaFen.View
 {
     public partial class OrderListView : DevExpress.XtraEditors.XtraUserControl

@@ -1,4 +1,5 @@
-// The FCCSDK members that the FCC order tool (jalrero.SoldaFen) calls: the order query's conditions and its orders and goods, written from its callers.
+// The FCCSDK members that the FCC order tool (jalrero.SoldaFen) calls: the order query's conditions and its orders and goods, the ship's order,
+// courier and waybill number, written from its callers.
 using System;
 using System.Collections.Generic;
 
@@ -24,6 +25,19 @@ namespace FCCSDK
 
         /// <summary>每页条数</summary>
         public int PageNum { get; set; }
+    }
+
+    /// <summary>SendGoodRequest：一张订单的发货信息（订单号、快递公司、运单号）</summary>
+    public partial class SendGoodRequest
+    {
+        /// <summary>订单号</summary>
+        public string Order_sn { get; set; }
+
+        /// <summary>快递公司名称</summary>
+        public string Express_name { get; set; }
+
+        /// <summary>运单号</summary>
+        public string Express_no { get; set; }
     }
 
     /// <summary>OrderGetResponse：订单列表和总数</summary>

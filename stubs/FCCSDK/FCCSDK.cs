@@ -103,7 +103,7 @@ namespace FCCSDK
     }
 
     /// <summary>SendGoodRequest：发货</summary>
-    public class SendGoodRequest : FCCRequest
+    public partial class SendGoodRequest : FCCRequest
     {
         /// <summary>密码</summary>
         public string Password { get; set; }

@@ -1,4 +1,5 @@
-// Stand-in for the FCC (非常采购) order interface: the orders of an account by order number, by creation time and delivery state, page by page.
+// Stand-in for the FCC (非常采购) order interface: the orders of an account by order number, by creation time and delivery state, page by page;
+// the ship of one order (its courier and waybill number).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,7 +10,7 @@ namespace MarketServer
 {
     /// <summary>
     /// The FCCSDK client posts method, Username, Userpwd (or Password), TimeStamp and the request's fields as a form to fcc/api;
-    /// the answer is {"OrderList":[...],"TotalNum":"n"}, {"ErrMsg":&lt;text&gt;} when refused.
+    /// the answer is {"OrderList":[...],"TotalNum":"n"} ({"Result":"true"} for a ship), {"ErrMsg":&lt;text&gt;} when refused.
     /// Data (fcc/): shops.json [{"username","password"}]; orders.json [{"username", then the order as the platform gives it: "SN","OrderState",
     /// "CreateTime" ("yyyy-MM-dd HH:mm:ss"),"Consignee","Province","City","District","Street","Tel","UserPhone","UserNickName","UserRemark",
     /// "CourierNumber","ShippingType","ShippingFee","GoodsAmount","GoodsList":[{"SN","Name","Price","Count","SalesPropertys","ImageUrl","Url"}]}].
@@ -21,6 +22,7 @@ namespace MarketServer
         public Fcc(DataStore data) : base(data)
         {
             Handlers["order.get"] = OrderGet;
+            Handlers["order.sendgood"] = SendGood;
         }
 
         public override string MethodOf(MarketCall call)
@@ -92,6 +94,37 @@ namespace MarketServer
                 return copy;
             }));
             return new JObject { ["OrderList"] = list, ["TotalNum"] = found.Count.ToString() }.ToString();
+        }
+
+        /// <summary>
+        /// Ships the account's order Order_sn, which must wait for shipping (OrderState "2"): it becomes "3" with ShippingType = Express_name and
+        /// CourierNumber = Express_no (both required).
+        /// </summary>
+        private string SendGood(MarketCall call)
+        {
+            JObject shop = Account(call);
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["username"] == (string)shop["username"] && (string)o["SN"] == call.Form["Order_sn"]);
+                if (order == null)
+                {
+                    throw new MarketError("404", "订单不存在");
+                }
+                if ((string)order["OrderState"] != "2")
+                {
+                    throw new MarketError("409", "订单状态不允许发货");
+                }
+                if (string.IsNullOrEmpty(call.Form["Express_name"]) || string.IsNullOrEmpty(call.Form["Express_no"]))
+                {
+                    throw new MarketError("400", "快递公司和运单号不能为空");
+                }
+                order["OrderState"] = "3";
+                order["ShippingType"] = call.Form["Express_name"];
+                order["CourierNumber"] = call.Form["Express_no"];
+                Data.Save(P, "orders", orders);
+            }
+            return new JObject { ["Result"] = "true" }.ToString();
         }
     }
 }

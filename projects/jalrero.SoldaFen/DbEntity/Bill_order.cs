@@ -1921,6 +1921,44 @@ namespace jalrero.SoldaFen.DbEntity
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
         }
 
+
+        // The members that the order list, its detail and the print service read and no earlier file of this tool gave the order.
+        public string FShopName
+        {
+            get { return DataConvert.ToString(entityCus["fShopName"]); }
+            set { entityCus["fShopName"] = value; }
+        }
+
+        public decimal CouponPrice
+        {
+            get { return DataConvert.ToDecimal(entityCus["couponPrice"]); }
+            set { entityCus["couponPrice"] = value; }
+        }
+
+        public string OtherCouponPrice
+        {
+            get { return DataConvert.ToString(entityCus["otherCouponPrice"]); }
+            set { entityCus["otherCouponPrice"] = value; }
+        }
+
+        public string OrderTypeDes
+        {
+            get { return DataConvert.ToString(entityCus["orderTypeDes"]); }
+            set { entityCus["orderTypeDes"] = value; }
+        }
+
+        public DateTime OutBoundDate
+        {
+            get { return DataConvert.ToDateTime(entityCus["outBoundDate"]); }
+            set { entityCus["outBoundDate"] = value; }
+        }
+
+        public string Buyerimaccount
+        {
+            get { return DataConvert.ToString(entityCus["buyerimaccount"]); }
+            set { entityCus["buyerimaccount"] = value; }
+        }
+
         /// <summary>
         /// Builds one order per table row by copying every column into the store under the column's
         /// own name. No property setter runs, so values stay in the form the table holds them, and

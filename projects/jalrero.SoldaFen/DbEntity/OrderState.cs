@@ -1,22 +1,23 @@
-// OrderState: the values of the order list's state box (OrderListPresenter.GetOrderStates: 2 待付款订单 .. 8 订单失败) by the names with which
-// OrderListDao turns them into bill_order.state (2 -> 10 待付款, 3 -> 30 待发货, 4 -> 40 已发货, 5 -> 50 已签收, 6 -> 70 订单成功, 7 -> 90 售后, 8 -> 80 订单失败)
-// and into the grid layout (2 DFK, 3 DFH, 4 YFH); no part holds it. The names it also tests and that the box never gives follow after 8.
+// OrderState: the stored order states (Bill_order.State) by the names with which the order list, its detail, the send dialog and the
+// seller-info dialog compare them; no part of this tool holds it. The values are those of the download's state conversion
+// (DownLoadOrderDetailDao.OrderStateConvert: the platform's 1..5 become 0..4, -1 becomes 5): 0 待付款, 1 待发货, 2 已发货, 3 交易成功,
+// 4 退货中, 5 交易关闭. The names after the first group are the ones the files written after the Amazon tool's use.
 namespace jalrero.SoldaFen.DbEntity
 {
-    public enum OrderState
+    public static class OrderState
     {
-        待付款 = 1,
-        已付款 = 2,
-        待发货 = 3,
-        已发货 = 4,
-        已退款 = 5,
-        退款成功 = 6,
-        交易成功 = 7,
-        等待买家确认收货 = 8,
-        最终退款成功 = 9,
-        已退货 = 10,
-        收货后退款 = 11,
-        换货中 = 12,
-        全部已关闭 = 13
+        public const int POST_TRADE_WAITBUYERCONFIRM = 0;
+        public const int POST_TRADE_WAITSELLERSENDGOODS = 1;
+        public const int POST_CODE_SAVED = 1;
+        public const int POST_TRADE_WAITBUYERRECEIVEGOODS = 2;
+        public const int POST_ORDER_SUCCESS = 2;
+        public const int POST_TRADE_WAITSELLERAGREEAGREEMENT = 3;
+        public const int POST_TRADE_WAITGOODRETURN_PROCEED_WITH_RETURN_GOODS = 4;
+        public const int POST_TRADE_CLOSED = 5;
+
+        public const int WaitSend = 1;
+        public const int HaveSend = 2;
+        public const int Success = 3;
+        public const int Close = 5;
     }
 }

@@ -15,7 +15,7 @@ using Jalrero.OrderCommon.LogisticsTmp.Entity;
 
 namespace jalrero.SoldaFen.IDao
 {
-    public interface IOrdersPrintDao
+    public interface IOrdersPrintDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId);
         IList<Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);

@@ -13,7 +13,6 @@ namespace jalrero.SoldaFen.IPresenter
         IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop);
         void DeleteOrder(int id);
         void Update(Bill_orderProduct product);
-        void Update(Bill_orderProduct product, bool isDel);
         void Dispose();
         void SaveProductShortName(Bill_itemShortName itemShortName);
     }

@@ -6,14 +6,13 @@ using jalrero.SoldaFen.DbEntity.ViewEntity;
 
 namespace jalrero.SoldaFen.IService
 {
-    public interface IDownloadOfOrderDetailService
+    public interface IDownloadOfOrderDetailService : Renrafen.ToolBox.Common.ICommonServiceBase
     {
         IList<BeanWithImg> GetShop();
         Sys_shop GetShop(int shopId);
         DownloadMessage Download(OrderConditionEntity orderConditionEntity);
         void Stop();
         DownloadMessage GetOrderTotalResults(OrderConditionEntity orderConditionEntity);
-        string ToolCode { get; set; }
         event DownloadProgressChanged ProgressChanged;
         event DownloadEnded DownloadEnded;
     }

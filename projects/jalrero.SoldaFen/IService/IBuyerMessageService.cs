@@ -1,0 +1,11 @@
+// IBuyerMessageService: the service interface of BuyerMessageService, written from it and its callers (no part holds it).
+using Renrafen.ToolBox.Data;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.SoldaFen.IService
+{
+    public interface IBuyerMessageService
+    {
+        void SetBuyerMessage(bool showMessage);
+    }
+}

@@ -1,0 +1,79 @@
+// ManageShortTitlePresenter: no part of this tool holds it; written after the Amazon tool's ManageShortTitlePresenter (part 248), the tool its files follow.
+using jalrero.SoldaFen.DbEntity;
+using jalrero.SoldaFen.IPresenter;
+using jalrero.SoldaFen.IService;
+using jalrero.SoldaFen.View;
+using static Renrafen.ToolBox.Tool.ToolServer;
+using System.Collections.Generic;
+
+namespace jalrero.SoldaFen.Presenter
+{
+    public class ManageShortTitlePresenter:IManageShortTitlePresenter
+    {
+        private ManageShortTitleView _manageShortTitleView;
+        private IManageShortTitleService _manageShortTitleService;
+
+        public ManageShortTitlePresenter(IManageShortTitleService manageShortTitleService)
+        {
+            _manageShortTitleService = manageShortTitleService;
+        }
+
+        #region IManageShortTitlePresenter 成员
+
+        public ManageShortTitleView View
+        {
+            get
+            {
+                if(_manageShortTitleView==null)
+                {
+                    _manageShortTitleView = new ManageShortTitleView();
+                    _manageShortTitleView.Present = this;
+                }
+                return _manageShortTitleView;
+            }
+        }
+
+        public void Start()
+        {
+            int[] sysIds = { 31 }; // the FCC shops (the shell's SysEnum.FCC)
+            var shops = ShopData.GetShopBeanImgsBySys(sysIds);
+            this.View.BindShop(shops);
+            this.View.ShowDialog();
+
+        }
+
+        public IList<Bill_orderProduct> GetBillOrderProducts(int id, string code,out Dictionary<string,string> dicShop)
+        {
+            return _manageShortTitleService.GetBillOrderProducts(id, code, out dicShop);
+        }
+
+        public void DeleteOrder(int id)
+        {
+            _manageShortTitleService.DeleteOrder(id);
+        }
+
+        public void Update(Bill_orderProduct product)
+        {
+            _manageShortTitleService.Update(product);
+        }
+
+        public void SaveProductShortName(Bill_itemShortName itemShortName)
+        {
+            _manageShortTitleService.SaveProductShortName(itemShortName);
+        }
+
+        #endregion
+
+        #region IPresenterBase 成员
+
+        public void Dispose()
+        {
+            _manageShortTitleView.Present = null;
+            _manageShortTitleView.Dispose();
+            _manageShortTitleView = null;
+        }
+
+        #endregion
+
+    }
+}
