@@ -131,32 +131,6 @@ namespace Renrafen.ToolBox.Business.View.Shop
 namespace Renrafen.ToolBox.Business.View.Shop
 {
     /// <summary>
-    /// FCC网店设置窗口
-    /// </summary>
-    internal class ShopFCCView : Renrafen.ToolBox.View.ShopEditViewBase, Renrafen.ToolBox.Business.IView.Shop.IShopFCCView
-    {
-        public ShopFCCView()
-        {
-            this.Text = "配置FCC网店";
-        }
-
-        public Renrafen.ToolBox.Business.IPresenter.Shop.IShopFCCPresenter Presenter { get; set; }
-
-        protected override int SysId
-        {
-            get { return 31; }
-        }
-
-        protected override Renrafen.ToolBox.IPresenter.IShopPresenter ShopPresenter
-        {
-            get { return this.Presenter; }
-        }
-    }
-}
-
-namespace Renrafen.ToolBox.Business.View.Shop
-{
-    /// <summary>
     /// PQD网店设置窗口
     /// </summary>
     internal class ShopPQDView : Renrafen.ToolBox.View.ShopEditViewBase, Renrafen.ToolBox.Business.IView.Shop.IShopPQDView

@@ -198,30 +198,20 @@ namespace jalrero.SoldaFen.Dao
             string sql_1 = string.Empty;
             string sql_2 = string.Empty;
 
-            // The grid layout key is chosen from orderState. Abandoned (4), recycled (5) and all
-            // (-1) share the 'SY' layout, and unknown states fall back to 'DFH'.
+            // The grid layout key is chosen from orderState: 待付款 (0) DFK, 待发货 (1) DFH, 已发货 (2) YFH, the others the 'SY' layout.
             switch (orderState)
             {
-                case -1:
-                    sql_2 += "gridCode = 'SY'";
-                    break;
                 case 0:
-                    sql_2 += "gridCode = 'DFH'";
-                    break;
-                case 1:
                     sql_2 += "gridCode = 'DFK'";
                     break;
-                case 3:
+                case 1:
+                    sql_2 += "gridCode = 'DFH'";
+                    break;
+                case 2:
                     sql_2 += "gridCode = 'YFH'";
                     break;
-                case 4://已废弃
-                    sql_2 += "gridCode = 'SY'";
-                    break;
-                case 5://已回收
-                    sql_2 += "gridCode = 'SY'";
-                    break;
                 default:
-                    sql_2 += "gridCode = 'DFH'";
+                    sql_2 += "gridCode = 'SY'";
                     break;
             }
             sql_2 += " order by sortIndex";
@@ -236,28 +226,11 @@ namespace jalrero.SoldaFen.Dao
                 sql_1 += " shopId = " + shopId + " and ";
             }
 
-            // orderState maps to the stored state differently here: 0 means state 1 and 1 means
-            // state 0. Recycled orders (5) are state 3 with appraiseState 0 or 1. orderState 3
-            // adds no state filter.
-            switch (orderState)
+            // orderState is the stored state itself (0 待付款, 1 待发货, 2 已发货, 3 交易成功, 4 退货中); 5 lists the abandoned
+            // orders (isDelete below) and -1 every order.
+            if (orderState >= 0 && orderState <= 4)
             {
-                case 0:
-                    sql_1 += " state = 1 and ";
-                    break;
-                case 1:
-                    sql_1 += " state = 0 and ";
-                    break;
-                case 2:
-                    sql_1 += " state = 2 and ";
-                    break;
-                case 4://已废弃
-                    sql_1 += " state = 4 and ";
-                    break;
-                case 5://已回收
-                    sql_1 += " state = 3 and (appraiseState = 0 or appraiseState = 1) and ";
-                    break;
-                case -1:
-                    break;
+                sql_1 += " state = " + orderState + " and ";
             }
 
             // printState 0-3 covers the four combinations of waybill-printed and delivery-printed.
