@@ -89,9 +89,10 @@ namespace jalrero.SoldaFen.Presenter
 
         private void _batchEditSellerNoteService_UpdateFinished()
         {
+            // The update is over before DialogResult is set: Mono closes the dialog as soon as it is set, and its closing check reads Flag.
             // Setting DialogResult before Close makes the ShowDialog call in Start return OK.
-            View.DialogResult = DialogResult.OK;
             View.Flag = false;
+            View.DialogResult = DialogResult.OK;
             View.Close();
         }
 

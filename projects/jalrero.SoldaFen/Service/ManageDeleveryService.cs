@@ -56,7 +56,7 @@ namespace jalrero.SoldaFen.Service
         /// </summary>
         public IList<BeanWithImg> GetSysShop()
         {
-            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 1, 2 });
+            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 31 }); // the FCC shops (the shell's SysEnum.FCC)
         }
         #endregion
         /// <summary>

@@ -30,7 +30,7 @@ namespace jalrero.SoldaFen.Service
         {
             // Lists only shops whose system id is 5, with an "all shops" entry at index 0 whose
             // Value is "0".
-            IList<BeanWithImg> _allBeanWithImgBySys = ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 5 });
+            IList<BeanWithImg> _allBeanWithImgBySys = ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 31 }); // the FCC shops (the shell's SysEnum.FCC)
             _allBeanWithImgBySys.Insert(0, new BeanWithImg() { Img = null, Name = "全部网店", Value = "0" });
             return _allBeanWithImgBySys;
         }
