@@ -472,7 +472,6 @@ namespace jalrero.SoldaFen.View
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InvoiceTemplateManageView));
             this.tvTemplate = new System.Windows.Forms.TreeView();
             this.label1 = new System.Windows.Forms.Label();
             this.btnNew = new DevExpress.XtraEditors.SimpleButton();
@@ -576,7 +575,6 @@ namespace jalrero.SoldaFen.View
             this.axGRDesigner1.Enabled = true;
             this.axGRDesigner1.Location = new System.Drawing.Point(0, 0);
             this.axGRDesigner1.Name = "axGRDesigner1";
-            this.axGRDesigner1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axGRDesigner1.OcxState")));
             this.axGRDesigner1.Size = new System.Drawing.Size(858, 573);
             this.axGRDesigner1.TabIndex = 5;
             // 
