@@ -79,7 +79,7 @@ namespace jalrero.SoldaFen.Presenter
             Service.DeleteOrderList(buyOrder);
             // The log line is written right after DeleteOrderList returns, which may be before the
             // delete has actually finished.
-            Log.WriteLog("亚马逊平台：删除历史订单，删除" + deadLineTime + "之前的所有订单，总订单数:" + count+ "。操作时间：" + DateTime.Now);
+            Log.WriteLog("非常采购平台：删除历史订单，删除" + deadLineTime + "之前的所有订单，总订单数:" + count+ "。操作时间：" + DateTime.Now);
         }
 
         private void _batchDeleteOrderListService_UpdateFinished(int curValue, string progressInfo)

@@ -1293,7 +1293,7 @@ namespace jalrero.SoldaFen.Presenter
         public void ShowWaybillCount()
         {
             // The count view is started with a fixed argument of 5.
-            this.WaybillCountPresenter.Start(5);
+            this.WaybillCountPresenter.Start(31);
         }
 
         public string CreateBSOrder(IList<int> orderIdList)

@@ -365,11 +365,11 @@ namespace jalrero.SoldaFen.Presenter
             {
                 // The 中通 and 顺丰 couriers use one waybill presenter and all other couriers use
                 // another. Both fill waybill numbers and errors into requestIConvertOrders.
-                KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, isLogisticsAndDelivery, requestIConvertOrders, 5, isView, false, null);
+                KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, isLogisticsAndDelivery, requestIConvertOrders, 31, isView, false, null);
             }
             else
             {
-                WdWaybillCodeGetPresenter.LogisticsPrintedViewDzmd(kdName, isUnite, isLogisticsAndDelivery, requestIConvertOrders, 5, isView, false);
+                WdWaybillCodeGetPresenter.LogisticsPrintedViewDzmd(kdName, isUnite, isLogisticsAndDelivery, requestIConvertOrders, 31, isView, false);
             }
 
             //将获取的单号赋值给订单对象

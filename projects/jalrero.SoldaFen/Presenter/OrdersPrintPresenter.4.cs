@@ -264,7 +264,7 @@ namespace jalrero.SoldaFen.Presenter
                 if (kdCompanyName == "中通" || kdCompanyName == "顺丰")//网点接口
                 {
                     Jalrero.OrderCommon.Common.DbEntity.Bill_orders convertOrder = GetConvertOrder(item);//略转换
-                    bool flag = KdnWaybillCodeGetPresenter.KdWaybillCancel(convertOrder, 5, ref resMsg);
+                    bool flag = KdnWaybillCodeGetPresenter.KdWaybillCancel(convertOrder, 31, ref resMsg);
                     if (flag)
                     {
                         //撤销运单号成功，更新数据库
@@ -286,7 +286,7 @@ namespace jalrero.SoldaFen.Presenter
                         // updatedOrder grows across items, so each call passes every order cleared
                         // so far in this run.
                         ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                        SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 5, kdCompanyName + "网点接口", 2);
+                        SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 31, kdCompanyName + "网点接口", 2);
                     }
                 }
                 else//取账号密码
@@ -400,7 +400,7 @@ namespace jalrero.SoldaFen.Presenter
                                     }
                                 }
                                 ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 5, "圆通网点接口", 2);
+                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 31, "圆通网点接口", 2);
                             }
                             else
                             {
@@ -438,7 +438,7 @@ namespace jalrero.SoldaFen.Presenter
                                     }
                                 }
                                 ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 5, "中通网点接口", 2);
+                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 31, "中通网点接口", 2);
                             }
                             else
                             {
@@ -473,7 +473,7 @@ namespace jalrero.SoldaFen.Presenter
                                     }
                                 }
                                 ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 5, "安能网点接口", 2);
+                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 31, "安能网点接口", 2);
                             }
                             else
                             {
@@ -511,7 +511,7 @@ namespace jalrero.SoldaFen.Presenter
                                     }
                                 }
                                 ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 5, "百世供应链接口", 2);
+                                SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 31, "百世供应链接口", 2);
                             }
                             else
                             {
@@ -565,7 +565,7 @@ namespace jalrero.SoldaFen.Presenter
                                 }
                             }
                             ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                            SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 5, "韵达网点接口", 2);
+                            SaveWaybillCountRecord(item.Ordercode, logisticNo, item.Logisticscompanyid, logisticName, 31, "韵达网点接口", 2);
                         }
                     }
 
@@ -714,7 +714,7 @@ namespace jalrero.SoldaFen.Presenter
                     updatedOrderList = updatedOrder;
                     // Logged with the values of the distinct order captured before clearing, since
                     // the cleared objects are the looked-up copies.
-                    SaveWaybillCountRecord(order.Ordercode, order.Logisticsno, order.Logisticscompanyid, order.Logisticscompany, 5, "淘宝菜鸟接口", 2);
+                    SaveWaybillCountRecord(order.Ordercode, order.Logisticsno, order.Logisticscompanyid, order.Logisticscompany, 31, "淘宝菜鸟接口", 2);
                 }
                 else
                 {

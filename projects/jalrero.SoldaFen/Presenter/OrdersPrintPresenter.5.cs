@@ -137,11 +137,11 @@ namespace jalrero.SoldaFen.Presenter
                     // KdnName when no known courier matches, goes through the branch fetcher.
                     if (KdnName == "中通" || KdnName == "顺丰")
                     {
-                        kdnOrder = KdnWaybillCodeGetPresenter.GetNewDzmdCodeByKdn(kdnConvertOrder, 5);
+                        kdnOrder = KdnWaybillCodeGetPresenter.GetNewDzmdCodeByKdn(kdnConvertOrder, 31);
                     }
                     else
                     {
-                        kdnOrder = WdWaybillCodeGetPresenter.GetNewDzmdCodeByWD(KdnName, kdnConvertOrder, 5);
+                        kdnOrder = WdWaybillCodeGetPresenter.GetNewDzmdCodeByWD(KdnName, kdnConvertOrder, 31);
                     }
                     // An empty ErrorMsg is the only success signal. On failure, the message is
                     // appended to the returned string and the order is left unchanged.
@@ -394,7 +394,7 @@ namespace jalrero.SoldaFen.Presenter
                 // The Cainiao fetch receives the accumulated duplicate-order ids and the account
                 // flag. The trailing 5 is the same argument given to the branch fetchers.
                 Bill_orders convertOrder = GetConvertOrder(bill);
-                Bill_orders order = OrderPrintByCaiNiaoPresenter.GetNewDzmdCode(convertOrder, strWrongOrderIds, bill.PrintedShopId, isHaveAccount, 5);
+                Bill_orders order = OrderPrintByCaiNiaoPresenter.GetNewDzmdCode(convertOrder, strWrongOrderIds, bill.PrintedShopId, isHaveAccount, 31);
                 if (!string.IsNullOrEmpty(order.ErrorMsg))
                 {
                     strAllFailed = strAllFailed + order.ErrorMsg + "；";

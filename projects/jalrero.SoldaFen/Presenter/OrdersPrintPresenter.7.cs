@@ -485,7 +485,7 @@ namespace jalrero.SoldaFen.Presenter
                     updatedOrderList = errorOrderList;
                     // Each successful cancel is also logged through SaveWaybillCountRecord, with
                     // this order's number, waybill and courier.
-                    SaveWaybillCountRecord(order.Ordercode, order.Logisticsno, order.Logisticscompanyid, order.Logisticscompany, 5, "淘宝菜鸟接口", 2);
+                    SaveWaybillCountRecord(order.Ordercode, order.Logisticsno, order.Logisticscompanyid, order.Logisticscompany, 31, "淘宝菜鸟接口", 2);
                 }
                 else
                 {
@@ -537,7 +537,7 @@ namespace jalrero.SoldaFen.Presenter
                 Bill_orders _order = GetConvertOrder(order);
                 // Each de-duplicated order gets its own platform request. One failure does not
                 // stop the others.
-                Bill_orders result = TmsWaybillCodeGetPresenter.tmsNewWaybillGet(_order,5);
+                Bill_orders result = TmsWaybillCodeGetPresenter.tmsNewWaybillGet(_order, 31);
                 if (!string.IsNullOrEmpty(result.ErrorMsg))
                 {
                     //获取物流单失败

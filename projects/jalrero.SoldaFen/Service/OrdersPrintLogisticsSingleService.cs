@@ -130,12 +130,12 @@ namespace jalrero.SoldaFen.Service
             {
                 if (isHasYunCaiNiao == "true")
                 {
-                    // True selects real printing; the preview method passes false. The 5 is passed
-                    // through unchanged.
-                    _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, true, fPrinter, 5, ref message);
+                    // True selects real printing; the preview method passes false. 31 is this
+                    // tool's system id (FCC).
+                    _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, true, fPrinter, 31, ref message);
                     return;
                 }
-                _caiNiaoPrintSetService.CaiNiaoPrint(dicCaiNiaoPrintOrderList, true, fPrinter, 5);
+                _caiNiaoPrintSetService.CaiNiaoPrint(dicCaiNiaoPrintOrderList, true, fPrinter, 31);
                 return;
             }
 
@@ -147,7 +147,7 @@ namespace jalrero.SoldaFen.Service
                 {
                     if (isCaiNiaoPrint)
                     {
-                        _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, true, fPrinter, 5, ref message);
+                        _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, true, fPrinter, 31, ref message);
                         return;
                     }
 
@@ -216,10 +216,10 @@ namespace jalrero.SoldaFen.Service
             {
                 if (isHasYunCaiNiao == "true")
                 {
-                    _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, false, fPrinter, 5, ref message);
+                    _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, false, fPrinter, 31, ref message);
                     return;
                 }
-                _caiNiaoPrintSetService.CaiNiaoPrint(dicCaiNiaoPrintOrderList, false, fPrinter, 5);
+                _caiNiaoPrintSetService.CaiNiaoPrint(dicCaiNiaoPrintOrderList, false, fPrinter, 31);
                 return;
             }
 
@@ -229,7 +229,7 @@ namespace jalrero.SoldaFen.Service
                 {
                     if (isCaiNiaoPrint)
                     {
-                        _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, false, fPrinter, 5, ref message);
+                        _caiNiaoPrintSetService.CaiNiaoPrintNew(dicCaiNiaoPrintOrderList, false, fPrinter, 31, ref message);
                         return;
                     }
 

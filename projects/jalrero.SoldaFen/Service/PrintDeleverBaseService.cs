@@ -357,7 +357,7 @@ namespace jalrero.SoldaFen.Service
                             }
                             else
                             {
-                                dr["logisticstype"] = "卓越亚马逊配送";
+                                dr["logisticstype"] = "平台配送";
                             }
 
                             dr["nums"] = orderProduct.Nums;

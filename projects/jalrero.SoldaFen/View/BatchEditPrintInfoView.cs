@@ -492,7 +492,7 @@ namespace jalrero.SoldaFen.View
                            {
                                Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, blShunfeng, blCaiNiao,
                                 false, false, false,
-                                5); 
+                                31);
                            }
                        }
                        else
@@ -512,7 +512,7 @@ namespace jalrero.SoldaFen.View
                            {
                                Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, blShunfeng, blCaiNiao,
                                 false, false, false,
-                                5); 
+                                31);
                            }
                        }
                     }
@@ -520,7 +520,7 @@ namespace jalrero.SoldaFen.View
                     {
                         Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, blShunfeng, blCaiNiao,
                                 false, false, false,
-                                5);
+                                31);
                     }
                 }
              
@@ -607,7 +607,7 @@ namespace jalrero.SoldaFen.View
                             {
                                 Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, blShunfeng, blCaiNiao,
                                 true, false, false,
-                                5); 
+                                31);
                             }
                         }
                         else
@@ -626,7 +626,7 @@ namespace jalrero.SoldaFen.View
                             {
                                 Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, blShunfeng, blCaiNiao,
                                 true, false, false,
-                                5); 
+                                31);
                             }
                         }
                       
@@ -635,7 +635,7 @@ namespace jalrero.SoldaFen.View
                     {
                         Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, blShunfeng, blCaiNiao,
                                 true, false, false,
-                                5);
+                                31);
                     }
 
                 }

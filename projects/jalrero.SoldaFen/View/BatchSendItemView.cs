@@ -36,7 +36,6 @@ namespace jalrero.SoldaFen.View
         private DataGridViewTextBoxColumn stateId;
         private DataGridViewTextBoxColumn sort;
         private DataGridViewImageColumn Sys;
-        private DataGridViewLinkColumn tradeOnline;
         private DataGridViewTextBoxColumn shop;
         private DataGridViewTextBoxColumn orderCode;
         private DataGridViewTextBoxColumn state;
@@ -54,7 +53,6 @@ namespace jalrero.SoldaFen.View
         /// Checked by closing and cancel. BindView and RefreshOrderView reset it to false.
         /// </summary>
         public bool IsSendItem;
-        private CheckBox chkSendAndInvoice;
         private LinkLabel linkLabel1;
         /// <summary>
         /// Shop and platform-image caches filled by GetSysImg.
@@ -351,9 +349,6 @@ namespace jalrero.SoldaFen.View
                 {
                     // Send stays disabled after the hand-off. Only BindView turns it back on.
                     this.btnSend.Enabled = false;
-                    // The checkbox is stored as "True" or "False" under
-                    // AppConfig/Invoice/IsInvoice before the send begins.
-                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "Invoice", "IsInvoice", this.chkSendAndInvoice.Checked.ToString());
                     this.Presenter.SendItem(sendItemList);
                 }
             }
@@ -438,24 +433,9 @@ namespace jalrero.SoldaFen.View
                     row2.Cells["logisticsType"].Value = order.Logisticstype;
                     row2.Cells["productNums"].Value = order.Nums;
                     row2.Cells["del"].Value = "删除";
-                    // The online shipping link is filled only here. Rows added by scanning get
-                    // none.
-                    string str = "https://mai.amazon.cn/gp/orders-v2/confirm-shipment/ref=au_myocws_cont_myo?ie=UTF8&orderID=";
-                    row2.Cells["tradeOnline"].Value = str + order.Ordercode;
                     row2.Tag = order;
                     this.BindShipTemplate(order, row2, showShipCompnay);
                 }
-            }
-        }
-
-        /// <summary>
-        /// Opens the row's shipping link with the system's default handler.
-        /// </summary>
-        private void dgvOrders_CellContentClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (this.dgvOrders.Columns[e.ColumnIndex].Name == "tradeOnline")
-            {
-                System.Diagnostics.Process.Start(this.dgvOrders.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
             }
         }
 
@@ -542,7 +522,6 @@ namespace jalrero.SoldaFen.View
             this.txtLogisticNo = new TextBox();
             this.btnAdd = new SimpleButton();
             this.label2 = new Label();
-            this.chkSendAndInvoice = new CheckBox();
             this.linkLabel1 = new LinkLabel();
             this.orderId = new DataGridViewTextBoxColumn();
             this.logisticsType = new DataGridViewTextBoxColumn();
@@ -550,7 +529,6 @@ namespace jalrero.SoldaFen.View
             this.stateId = new DataGridViewTextBoxColumn();
             this.sort = new DataGridViewTextBoxColumn();
             this.Sys = new DataGridViewImageColumn();
-            this.tradeOnline = new DataGridViewLinkColumn();
             this.shop = new DataGridViewTextBoxColumn();
             this.orderCode = new DataGridViewTextBoxColumn();
             this.state = new DataGridViewTextBoxColumn();
@@ -577,7 +555,7 @@ namespace jalrero.SoldaFen.View
             this.dgvOrders.BackgroundColor = SystemColors.Window;
             this.dgvOrders.BorderStyle = BorderStyle.Fixed3D;
             this.dgvOrders.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dgvOrders.Columns.AddRange(new DataGridViewColumn[] { this.orderId, this.logisticsType, this.shopId, this.stateId, this.sort, this.Sys, this.tradeOnline, this.shop, this.orderCode, this.state, this.Errors, this.logisticsCompany, this.logisticsNo, this.productName, this.buyerNick, this.receiverName, this.isLogisticsPrinted, this.productNums, this.del });
+            this.dgvOrders.Columns.AddRange(new DataGridViewColumn[] { this.orderId, this.logisticsType, this.shopId, this.stateId, this.sort, this.Sys, this.shop, this.orderCode, this.state, this.Errors, this.logisticsCompany, this.logisticsNo, this.productName, this.buyerNick, this.receiverName, this.isLogisticsPrinted, this.productNums, this.del });
             this.dgvOrders.Location = new Point(10, 0x23);
             this.dgvOrders.MultiSelect = false;
             this.dgvOrders.Name = "dgvOrders";
@@ -587,7 +565,6 @@ namespace jalrero.SoldaFen.View
             this.dgvOrders.Size = new Size(0x33d, 0x18f);
             this.dgvOrders.TabIndex = 1;
             this.dgvOrders.CellMouseDown += new DataGridViewCellMouseEventHandler(this.dgvOrders_CellMouseDown);
-            this.dgvOrders.CellContentClick += new DataGridViewCellEventHandler(this.dgvOrders_CellContentClick);
             this.btnSend.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnSend.Location = new Point(0x2a9, 0x20d);
             this.btnSend.Name = "btnSend";
@@ -658,15 +635,6 @@ namespace jalrero.SoldaFen.View
             this.label2.Size = new Size(0xc7, 14);
             this.label2.TabIndex = 0x11;
             this.label2.Text = "可将运单号匹配的订单添加到列表中";
-            this.chkSendAndInvoice.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.chkSendAndInvoice.Checked = true;
-            this.chkSendAndInvoice.CheckState = CheckState.Checked;
-            this.chkSendAndInvoice.Location = new Point(0x210, 0x210);
-            this.chkSendAndInvoice.Name = "chkSendAndInvoice";
-            this.chkSendAndInvoice.Size = new Size(0x8a, 0x12);
-            this.chkSendAndInvoice.TabIndex = 60;
-            this.chkSendAndInvoice.Text = "确认发货（含发票）";
-            this.chkSendAndInvoice.UseVisualStyleBackColor = true;
             this.linkLabel1.AutoSize = true;
             this.linkLabel1.Location = new Point(0x265, 11);
             this.linkLabel1.Name = "linkLabel1";
@@ -699,11 +667,6 @@ namespace jalrero.SoldaFen.View
             this.Sys.Name = "Sys";
             this.Sys.ReadOnly = true;
             this.Sys.Width = 0x2d;
-            this.tradeOnline.HeaderText = "在线物流";
-            this.tradeOnline.Name = "tradeOnline";
-            this.tradeOnline.Resizable = DataGridViewTriState.True;
-            this.tradeOnline.SortMode = DataGridViewColumnSortMode.Automatic;
-            this.tradeOnline.Width = 80;
             this.shop.HeaderText = "网店";
             this.shop.Name = "shop";
             this.shop.ReadOnly = true;
@@ -757,7 +720,6 @@ namespace jalrero.SoldaFen.View
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x354, 0x233);
             base.Controls.Add(this.linkLabel1);
-            base.Controls.Add(this.chkSendAndInvoice);
             base.Controls.Add(this.label2);
             base.Controls.Add(this.btnAdd);
             base.Controls.Add(this.txtLogisticNo);

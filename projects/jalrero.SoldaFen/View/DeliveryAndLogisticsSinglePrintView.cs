@@ -643,12 +643,12 @@ namespace jalrero.SoldaFen.View
                                 // The fifth argument is false for a real print. The preview
                                 // handler passes true in the same position with otherwise
                                 // identical arguments.
-                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 5);
+                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 31);
                             }
                             else
                             {
 
-                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 5);
+                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 31);
                             }
                         }
                     }
@@ -670,12 +670,12 @@ namespace jalrero.SoldaFen.View
                         {
                             if (tmpPrintType == "ByShop")//如果按照店铺进行打印
                             {
-                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 5);
+                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 31);
                             }
                             else
                             {
 
-                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 5);
+                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 31);
                             }
                         }
                     }
@@ -684,12 +684,12 @@ namespace jalrero.SoldaFen.View
                 {
                     if (tmpPrintType == "ByShop")//如果按照店铺进行打印
                     {
-                        Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 5);
+                        Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 31);
                     }
                     else
                     {
 
-                        Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 5);
+                        Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, false, true, true, 31);
                     }
                 }
 
@@ -767,12 +767,12 @@ namespace jalrero.SoldaFen.View
                             {
                                 // Passing true in the fifth position makes this the preview
                                 // variant of the call used in btnPrintLogistics_Click.
-                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 5);
+                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 31);
                             }
                             else
                             {
 
-                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 5);
+                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 31);
                             }
                             return;
                         }
@@ -795,12 +795,12 @@ namespace jalrero.SoldaFen.View
                         {
                             if (tmpPrintType == "ByShop")//如果按照店铺进行打印
                             {
-                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 5);
+                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 31);
                             }
                             else
                             {
 
-                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 5);
+                                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 31);
                             }
                             return;
                         }
@@ -810,12 +810,12 @@ namespace jalrero.SoldaFen.View
                 {
                     if (tmpPrintType == "ByShop")//如果按照店铺进行打印
                     {
-                        Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 5);
+                        Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 31);
                     }
                     else
                     {
 
-                        Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 5);
+                        Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, true, true, true, 31);
                     }
                     return;
                 }

@@ -221,11 +221,11 @@ namespace jalrero.SoldaFen.View
                     string CaiNiaoPrintType = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop");
                     if (CaiNiaoPrintType == "ByShop")
                     {
-                        Presenter.LogisticsPrintedDzmd(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, false, false, false,5);
+                        Presenter.LogisticsPrintedDzmd(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, false, false, false, 31);
                     }
                     else
                     {
-                        Presenter.TMSPrint(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, false, false, false, 5);
+                        Presenter.TMSPrint(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, false, false, false, 31);
                     }
                    
                 }
@@ -326,11 +326,11 @@ namespace jalrero.SoldaFen.View
                     {
                         // Same calls as in btnOk_Click, except that the fifth argument is true
                         // here, which asks for a preview.
-                        Presenter.LogisticsPrintedDzmd(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, true, false, false,5);
+                        Presenter.LogisticsPrintedDzmd(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, true, false, false, 31);
                     }
                     else
                     {
-                        Presenter.TMSPrint(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, true, false, false, 5);
+                        Presenter.TMSPrint(this._billOrderList, this.chkMergePrint.Checked, isSf, isCaiNiao, true, false, false, 31);
                     }
                     
                 }

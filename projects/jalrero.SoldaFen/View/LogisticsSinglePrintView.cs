@@ -291,7 +291,7 @@ namespace jalrero.SoldaFen.View {
                     {//按网店
                         if (isOnlyGet)
                         {//点击获取单号按钮
-                            this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, false, false, 5);
+                            this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, false, false, 31);
                         }
                         else if (isHasNewCainao)
                         {//点击批量打印按钮
@@ -300,11 +300,11 @@ namespace jalrero.SoldaFen.View {
                             {
                                 if (isPrint)
                                 {
-                                    this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 5);
+                                    this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 31);
                                 }
                                 else
                                 {
-                                    this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 5);
+                                    this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 31);
                                 }
                             }
                         }
@@ -312,11 +312,11 @@ namespace jalrero.SoldaFen.View {
                         {//旧菜鸟组件的打印方式
                             if (isPrint)
                             {
-                                this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 5);
+                                this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 31);
                             }
                             else
                             {
-                                this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 5);
+                                this.Presenter.LogisticsPrintedDzmd(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 31);
                             }
                         }
                     }
@@ -324,7 +324,7 @@ namespace jalrero.SoldaFen.View {
                     {//按照淘宝或京东，以前的用法                        
                         if (isOnlyGet)
                         {//点击获取单号按钮
-                            this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, false, false, 5);
+                            this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, false, false, 31);
                         }
                         else if (isHasNewCainao)
                         {//点击批量打印按钮
@@ -333,11 +333,11 @@ namespace jalrero.SoldaFen.View {
                             {
                                 if (isPrint)
                                 {
-                                    this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 5);
+                                    this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 31);
                                 }
                                 else
                                 {
-                                    this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 5);
+                                    this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 31);
                                 }
                             }
                         }
@@ -345,11 +345,11 @@ namespace jalrero.SoldaFen.View {
                         {//旧菜鸟组件的打印方式
                             if (isPrint)
                             {
-                                this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 5);
+                                this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, false, true, false, 31);
                             }
                             else
                             {
-                                this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 5);
+                                this.Presenter.TMSPrint(_billOrderList, this.chkMergePrint.Checked, hasECheck, isHasNewCainao, true, true, false, 31);
                             }
                         }
                     }
