@@ -24,6 +24,7 @@ namespace jalrero.SoldaFen.Register
             builder.Register<BatchEditSalerInfoDao>().As<jalrero.SoldaFen.IDao.IBatchEditSalerInfoDao>();
             builder.Register<BatchEditSellerNoteDao>().As<jalrero.SoldaFen.IDao.IBatchEditSellerNoteDao>();
             builder.Register<BatchSendItemDao>().As<jalrero.SoldaFen.IDao.IBatchSendItemDao>();
+            builder.Register<BillOfLoadingDao>().As<jalrero.SoldaFen.IDao.IBillOfLoadingDao>();
             builder.Register<BillOrderSortSettingDao>().As<jalrero.SoldaFen.IDao.IBillOrderSortSettingDao>();
             builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
             builder.Register<ChoosePrinterAndTmpDao>().As<jalrero.SoldaFen.IDao.IChoosePrinterAndTmpDao>();
@@ -50,6 +51,7 @@ namespace jalrero.SoldaFen.Register
             builder.Register<BatchEditSalerInfoService>().As<jalrero.SoldaFen.IService.IBatchEditSalerInfoService>();
             builder.Register<BatchEditSellerNoteService>().As<jalrero.SoldaFen.IService.IBatchEditSellerNoteService>();
             builder.Register<BatchSendItemService>().As<jalrero.SoldaFen.IService.IBatchSendItemService>();
+            builder.Register<BillOfLoadingService>().As<jalrero.SoldaFen.IService.IBillOfLoadingService>();
             builder.Register<BillOrderSortSettingService>().As<jalrero.SoldaFen.IService.IBillOrderSortSettingService>();
             builder.Register<BuyerMessageService>().As<jalrero.SoldaFen.IService.IBuyerMessageService>();
             builder.Register<ChooseDiffPeopleService>().As<jalrero.SoldaFen.IService.IChooseDiffPeopleService>();
@@ -92,6 +94,7 @@ namespace jalrero.SoldaFen.Register
             builder.Register<BatchEditSalerInfoPresenter>().As<jalrero.SoldaFen.IPresenter.IBatchEditSalerInfoPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<jalrero.SoldaFen.IPresenter.IBatchEditSellerNotePresenter>();
             builder.Register<BatchSendItemPresenter>().As<jalrero.SoldaFen.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<jalrero.SoldaFen.IPresenter.IBillOfLoadingPresenter>();
             builder.Register<BillOrderSortSettingPresenter>().As<jalrero.SoldaFen.IPresenter.IBillOrderSortSettingPresenter>();
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             builder.Register<ChoosePrinterAndTmpPresenter>().As<jalrero.SoldaFen.IPresenter.IChoosePrinterAndTmpPresenter>();
