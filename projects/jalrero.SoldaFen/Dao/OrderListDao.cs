@@ -444,16 +444,13 @@ namespace jalrero.SoldaFen.Dao
         public IList<Bill_order> GetOrderListColumnAndDataByHighCondition(OrderListHighSearchConditionEntity highSearchCondition)
         {
             // State values here go straight through to the stored state, unlike the mapped values
-            // in GetOrderListColumnAndData.
+            // in GetOrderListColumnAndData. Only the conditions this tool's HighSearchView fills are read
+            // (it sets no pay type, pay time or rating state).
             string sql_1 = string.Empty;
 
             if (highSearchCondition.shopId != 0)
             {
                 sql_1 += " shopId = " + highSearchCondition.shopId + " and ";
-            }
-            if (highSearchCondition.payType != -1)
-            {
-                sql_1 += " payAcountType = " + highSearchCondition.payType + " and ";
             }
             switch (highSearchCondition.orderState)
             {
@@ -514,18 +511,6 @@ namespace jalrero.SoldaFen.Dao
                     sql_1 += "(isBillOfLoadingPrinted = 0 or isBillOfLoadingPrinted is null) and ";
                 }
             }
-            //评价状态
-            if (highSearchCondition.evaluateState == 0)
-            {
-                // evaluateState 0 means appraiseState 0 or 1, and 1 means 2 or 3. Any other value
-                // adds no filter.
-                sql_1 += " (appraiseState = 0 or appraiseState =1) and ";
-            }
-            else if (highSearchCondition.evaluateState == 1)
-            {
-                sql_1 += " (appraiseState = 3 or appraiseState=2 ) and ";
-            }
-
             if (!string.IsNullOrEmpty(highSearchCondition.orderCode))
             {
                 sql_1 += " orderCode like '%" + EscapeSqlValue(highSearchCondition.orderCode) + "%' and ";
@@ -588,10 +573,6 @@ namespace jalrero.SoldaFen.Dao
             if (highSearchCondition.orderTimeState != -1)
             {
                 sql_1 += " TradeTime between '" + EscapeSqlValue(Convert.ToString(highSearchCondition.orderStartTime)) + "' and '" + EscapeSqlValue(Convert.ToString(highSearchCondition.orderEndTime)) + "' and ";
-            }
-            if (highSearchCondition.payTimeState != -1)
-            {
-                sql_1 += " payTime between '" + EscapeSqlValue(Convert.ToString(highSearchCondition.payStartTime)) + "' and '" + EscapeSqlValue(Convert.ToString(highSearchCondition.payEndTime)) + "' and ";
             }
             if (highSearchCondition.sendtTimeState != -1)
             {

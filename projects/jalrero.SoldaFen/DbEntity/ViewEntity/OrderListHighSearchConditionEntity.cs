@@ -11,12 +11,11 @@ namespace jalrero.SoldaFen.DbEntity.ViewEntity
     {
         /// <summary>
         /// Public fields rather than properties; serialisers that only map properties will skip
-        /// these four.
+        /// these.
         /// </summary>
         public string addressProvince;
         public string addressCity;
         public string addressDistrict;
-        public string scanSearch;
         public int orderType;
 
 
@@ -29,25 +28,9 @@ namespace jalrero.SoldaFen.DbEntity.ViewEntity
             set;
         }
         /// <summary>
-        /// 支付方式 -1 代表全部
-        /// </summary>
-        public int payType
-        {
-            get;
-            set;
-        }
-        /// <summary>
         /// 订单状态 -1代表全部
         /// </summary>
         public int orderState
-        {
-            get;
-            set;
-        }
-        /// <summary>
-        /// 退款状态 -1代表全部
-        /// </summary>
-        public int refundState
         {
             get;
             set;
@@ -69,22 +52,6 @@ namespace jalrero.SoldaFen.DbEntity.ViewEntity
             set;
         }
         /// <summary>
-        /// 是否评价 -1代表全部
-        /// </summary>
-        public int evaluateState
-        {
-            get;
-            set;
-        }
-        /// <summary>
-        /// 备注颜色 -1代表全部
-        /// </summary>
-        public int remarkColor
-        {
-            get;
-            set;
-        }
-        /// <summary>
         /// 修改过地址 -1代表全部
         /// </summary>
         public int billOfLoading
@@ -99,12 +66,6 @@ namespace jalrero.SoldaFen.DbEntity.ViewEntity
         /// 要搜索的订单编号 null代表为用户添加查询条件
         /// </summary>
         public string orderCode
-        {
-            get;
-            set;
-        }
-
-        public string nums
         {
             get;
             set;
@@ -207,28 +168,6 @@ namespace jalrero.SoldaFen.DbEntity.ViewEntity
         }
 
         public DateTime orderEndTime
-        {
-            get;
-            set;
-        }
-
-        /// <summary>
-        /// 要搜索的下单时间限定值 -1 代表全部
-        /// </summary>
-        public int payTimeState
-        {
-            // Despite its summary, this filters pay time through payStartTime and payEndTime.
-            get;
-            set;
-        }
-
-        public DateTime payStartTime
-        {
-            get;
-            set;
-        }
-
-        public DateTime payEndTime
         {
             get;
             set;
