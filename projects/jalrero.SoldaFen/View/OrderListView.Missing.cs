@@ -457,17 +457,13 @@ namespace jalrero.SoldaFen.View
         }
 
         /// <summary>
-        /// 选中的订单都是已打印的电子面单时返回它们，否则提示并返回null
+        /// The selected orders, or null after the tool's message when one of them has no waybill number yet
+        /// (the Amazon tool's handlers, part 220 .7; their printed-shop test, on an int's text, never stops one).
         /// </summary>
         private IList<Bill_order> GetSelectedDzmdOrders(string action)
         {
             IList<Bill_order> notPrinted = new List<Bill_order>();
             IList<Bill_order> orders = GetSelectedOrderWithSort(false, true, false, ref notPrinted);
-            if (orders == null || orders.Count == 0)
-            {
-                XtraMessageBox.Show("请先选择操作的订单!", "操作提示", MessageBoxButtons.OK);
-                return null;
-            }
             foreach (Bill_order order in orders)
             {
                 if (string.IsNullOrEmpty(order.Logisticsno))
@@ -475,17 +471,12 @@ namespace jalrero.SoldaFen.View
                     XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单" + action + "操作！");
                     return null;
                 }
-                if (order.PrintedShopId <= 0)
-                {
-                    XtraMessageBox.Show("已选中订单中包含有普通打印而非电子面单打印的订单，不能进行电子面单" + action + "操作！");
-                    return null;
-                }
             }
             return orders;
         }
 
         /// <summary>
-        /// 取消电子面单号
+        /// 取消电子面单号：branch-account numbers go through 回收网点运单号
         /// </summary>
         private void tsCancelWaybillCode_Click(object sender, EventArgs e)
         {
@@ -494,17 +485,25 @@ namespace jalrero.SoldaFen.View
             {
                 return;
             }
+            foreach (Bill_order order in orders)
+            {
+                if (order.Logisticsprinttmpname.Contains("网点账号"))
+                {
+                    XtraMessageBox.Show("已选中订单中包含有网点账号电子面单打印的订单，请选择取消网点账号电子面单操作！");
+                    return;
+                }
+            }
             if (XtraMessageBox.Show("取消的电子面单号次数达到限制时将不再能进行取消" + Environment.NewLine + "确定要取消已选中订单的电子面单号吗？", "操作提示", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
             {
                 return;
             }
-            if (ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop") == "ByAccount")
+            if (ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop") == "ByShop")
             {
-                OrderListPresenter.TMSDisCard(orders);
+                OrderListPresenter.Cancel(orders);
             }
             else
             {
-                OrderListPresenter.Cancel(orders);
+                OrderListPresenter.TMSDisCard(orders);
             }
         }
 
@@ -518,17 +517,27 @@ namespace jalrero.SoldaFen.View
             {
                 return;
             }
+            bool isWd = false;
+            foreach (Bill_order order in orders)
+            {
+                if (order.Logisticsprinttmpname.Contains("网点账号"))
+                {
+                    isWd = true;
+                    break;
+                }
+            }
             if (XtraMessageBox.Show("确定要重新获取一个新的电子面单号吗？", "操作提示", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
             {
                 return;
             }
-            if (ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop") == "ByAccount")
+            string shopType = ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop");
+            if (shopType == "ByShop" || shopType == "ByKdn" || isWd)
             {
-                OrderListPresenter.TMSNewWaybillGet(orders);
+                OrderListPresenter.GetNewDzmdCode(orders);
             }
             else
             {
-                OrderListPresenter.GetNewDzmdCode(orders);
+                OrderListPresenter.TMSNewWaybillGet(orders);
             }
         }
 
