@@ -17,8 +17,7 @@ namespace FCCSDK
         [JsonIgnore]
         public string Body { get; set; }
 
-        /// <summary>错误信息（连接失败或返回无法解析时）</summary>
-        [JsonIgnore]
+        /// <summary>错误信息：平台返回的 ErrMsg，或连接失败、返回无法解析时的原因</summary>
         public string ErrMsg { get; set; }
     }
 

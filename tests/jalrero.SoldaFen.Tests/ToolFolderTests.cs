@@ -41,7 +41,7 @@ namespace jalrero.SoldaFen.Tests
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
-        public void FCCOrderFolderIsLoadedAndItsServicesResolve()
+        public void FCCOrderFolderIsLoadedAndItsPresentersResolve()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -58,14 +58,21 @@ namespace jalrero.SoldaFen.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.SoldaFen");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool holds no start (ToolViewBase) and no presenter; every dao and service interface that its registers registered resolves.
-            Type[] services = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.SoldaFen.IService" || t.Namespace == "jalrero.SoldaFen.IDao") && ObjectGetter.Container.IsRegistered(t))
+            // The shell opens the tool through the one type whose direct base is ToolViewBase.
+            Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            Assert.Equal("jalrero.SoldaFen.View.ToolView", viewType.FullName);
+
+            // Every presenter, service and dao interface of the tool that its registers registered resolves, with what it takes;
+            // among them the start presenter the tool view opens, the order list it starts and the download.
+            Type[] registered = tool.GetTypes()
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.SoldaFen.IPresenter" || t.Namespace == "jalrero.SoldaFen.IService" || t.Namespace == "jalrero.SoldaFen.IDao") && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(services, t => t.Name == "IDownloadOfOrderDetailService");
-            foreach (Type service in services)
+            Assert.Contains(registered, t => t.Name == "IStartOrderPrintPresenter");
+            Assert.Contains(registered, t => t.Name == "IOrderListPresenter");
+            Assert.Contains(registered, t => t.Name == "IDownloadOfOrderDetailService");
+            foreach (Type type in registered)
             {
-                Assert.IsAssignableFrom(service, ObjectGetter.Container.Resolve(service));
+                Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
             }
         }
     }
