@@ -215,9 +215,9 @@ namespace jalrero.SoldaFen.View
                     view.BindShipTemplate();
                     if (view.ShowDialog() == DialogResult.OK)
                     {
-                        // The dialog shares this presenter, so the template it chose is read back
-                        // from it. Every row, including unsendable ones, gets this courier.
-                        int shipcompanyid = this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid;
+                        // The courier the dialog chose (its own CurrentShipTemplate, as the PDD tool's
+                        // BatchSendItemView reads it). Every row, including unsendable ones, gets it.
+                        int shipcompanyid = view.CurrentShipTemplate.Shipcompanyid;
                         Dictionary<string, IList<Bill_order>> dicOrderCodeAndOrder = view.dicOrderCodeAndOrder;
                         foreach (DataGridViewRow row2 in (IEnumerable) this.dgvOrders.Rows)
                         {
