@@ -72,6 +72,10 @@ namespace Renrafen.ToolBox.Tool
         /// 交易（拼多多订单工具初始化时需要更新）
         /// </summary>
         交易,
+        /// <summary>
+        /// 在线订单（自主平台订单工具的叫法）
+        /// </summary>
+        OnLineOrder = 交易,
         PicCategoryNeedRefresh,
         /// <summary>
         /// 物流公司，即物流接口数据（京东订单工具初始化时需要更新）

@@ -82,3 +82,8 @@ namespace jalrero.OrderCommon.DeliveryTmp.DbEntity { }
 namespace jalrero.Tool.syn { }
 namespace Jalrero.OrderCommon.Common.Interface { }
 namespace jalrero.DbEntity.Common { }
+namespace Renrafen.ZZPTOrderPrint.Common { }
+namespace jalrero.ZZPTOrderPrint.DbEntity.YTOSDKEntity.Response { }
+namespace jalrero.ZZPTOrderPrint.DbEntity.BSSDKEntity { }
+namespace jalrero.ZZPTOrderPrint.DbEntity.YunDaSDKEntity.Response { }
+namespace jalrero.ZZPTOrderPrint.DbEntity.YunDaSDKEntity.Request { }

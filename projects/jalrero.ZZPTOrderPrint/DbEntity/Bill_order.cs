@@ -1879,6 +1879,38 @@ namespace jalrero.ZZPTOrderPrint.DbEntity
             }
         }
 
+        // The fields the delivery note prints (PrintDeleverBaseService, after the Weidian tool's order, part 122): the out-bound time, the
+        // deliver-before flag, the delivery type and the reselling shop's name and phone; this platform's download sets none of them.
+        public DateTime OutBoundDate
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["outBoundDate"]); }
+            set { this.entityCus["outBoundDate"] = value; }
+        }
+
+        public int BfDeliGoodGlag
+        {
+            get { return DataConvert.ToInt(this.entityCus["bfDeliGoodGlag"]); }
+            set { this.entityCus["bfDeliGoodGlag"] = value; }
+        }
+
+        public string DeliveryType
+        {
+            get { return DataConvert.ToString(this.entityCus["deliveryType"]); }
+            set { this.entityCus["deliveryType"] = value; }
+        }
+
+        public string FShopName
+        {
+            get { return DataConvert.ToString(this.entityCus["fShopName"]); }
+            set { this.entityCus["fShopName"] = value; }
+        }
+
+        public string FPhone
+        {
+            get { return DataConvert.ToString(this.entityCus["fPhone"]); }
+            set { this.entityCus["fPhone"] = value; }
+        }
+
         /// <summary>
         /// Copies the order by cloning its store. The initializer runs the constructor first, so a
         /// fresh "bill_order" store is built and then replaced by the clone. How deep the copy goes

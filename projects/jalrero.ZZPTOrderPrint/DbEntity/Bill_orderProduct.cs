@@ -218,6 +218,15 @@ namespace jalrero.ZZPTOrderPrint.DbEntity
 			}
 		}
 		/// <summary>
+		/// skuonlinekey商品规格线上标识（发货单按它取商品简称）
+		/// </summary>
+		public string Skuonlinekey
+		{
+			get { return DataConvert.ToString(entityCus["skuonlinekey"]); }
+			set { entityCus["skuonlinekey"] = value; }
+		}
+
+		/// <summary>
 		/// sku外部编码商家设置的SKU
 		/// </summary>
 		public string Skuoutercode

@@ -224,3 +224,25 @@ namespace jalrero.ZZPTOrderPrint.DbEntity.Enum
         更新订单 = 1
     }
 }
+
+namespace jalrero.ZZPTOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 网店平台：京东快递打印（OrdersPrintPresenter，part 162）读取的京东网店，平台编号9（外壳的 SysEnum.JD）；no part holds it
+    /// </summary>
+    public enum ShopModule
+    {
+        JD = 9
+    }
+}
+
+namespace jalrero.ZZPTOrderPrint.DbEntity.Enum
+{
+    /// <summary>
+    /// 物流公司编号与代码（京东快递打印读取）：the order modules' getter (Jalrero.OrderCommon.Common) under this tool's name, as the
+    /// e-waybill module's LogisticsCompanyGetter takes it; no part of this tool holds it
+    /// </summary>
+    public class LogisticsCompanyGetter : Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter
+    {
+    }
+}
