@@ -21,7 +21,7 @@ namespace MarketServer
     /// The FBP search and detail (which the order tool asks for shops that are not POP/SOP_SC/SOP_DZ) answer from the same orders.
 /// wares.json [{"ware_id","vender_id","title","ware_status" (the status value the ware search asks, "8" when absent)}]: the ware search of the short titles (简称管理).
     /// </summary>
-    public class Jd : Platform
+    public partial class Jd : Platform
     {
         private const string P = "jd";
         private const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
@@ -43,6 +43,7 @@ namespace MarketServer
             Handlers["oauth/token"] = OauthToken;
             Handlers["sop.example/Shop/GetShopAuthCode"] = ShopAuthCode;
             Handlers["jingdong.ware.read.searchWare4Valid"] = WareSearch4Valid;
+            AddEtmsHandlers();
         }
 
         public override string MethodOf(MarketCall call)

@@ -1,5 +1,6 @@
 // Stand-in for a seller's own shop platform (自主平台) as ZZPTSDK's client calls it at the shop's address: orders by create time and delivery
-// state with paging, one order, and the logistics ship.
+// state with paging, one order, and the logistics ship; and, for the shell's shop set-up, the vendor's list of the platforms it serves and
+// the seller's login at a platform.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,7 +13,8 @@ namespace MarketServer
     /// ZZPTSDK's client posts a form with method (the request's name: OrdersGet, OrderGet, OrderLogisticsShip), app_key (the shop's
     /// secret), UserId (its authorization code) and the request's fields; the answer is the response object itself,
     /// {"Code":"1","Msg":"成功",...}, {"Code":&lt;code&gt;,"Msg":...} when refused.
-    /// Data (zzpt/): shops.json [{"appKey","userId","name"}], orders.json [{"userId", then the order as OrderGet answers it: "Sn",
+    /// Data (zzpt/): shops.json [{"appKey","userId","name"}, with "userName","password" for the seller's login], platforms.json [{"PlatName",
+    /// "AppKey","ApiDomain","PlatSite","Status" (above 1 to be listed),"PayType" (1 free, 2 paid),"ServiceId","ServiceCode","MbrName"}], orders.json [{"userId", then the order as OrderGet answers it: "Sn",
     /// "Deliver" (0 未发货, 1 已发货),"CreateTime","PayTime" ("yyyy-MM-dd HH:mm:ss"),"Amount","ShipFee" (yuan),"BuyerName","ReceiverName",
     /// "ReceiverMobile","Province","City","District","Address","Memo","SellerMemo","Items":[{"GoodsId","GoodsName","SkuName","Num","Price","OuterId"}]}].
     /// </summary>
@@ -25,6 +27,8 @@ namespace MarketServer
             Handlers["OrdersGet"] = OrdersGet;
             Handlers["OrderGet"] = OrderGet;
             Handlers["OrderLogisticsShip"] = OrderLogisticsShip;
+            Handlers["UserInfosGet"] = UserInfosGet;
+            Handlers["Login"] = Login;
         }
 
         public override string MethodOf(MarketCall call)
@@ -142,6 +146,33 @@ namespace MarketServer
                 Data.Save(P, "orders", orders);
             }
             return Ok().ToString();
+        }
+
+        /// <summary>
+        /// The vendor's list of the own platforms it serves (the shell's shop set-up lists those above status 1).
+        /// </summary>
+        private string UserInfosGet(MarketCall call)
+        {
+            JObject answer = Ok();
+            answer["responseList"] = Data.Load<JArray>(P, "platforms");
+            return answer.ToString();
+        }
+
+        /// <summary>
+        /// A seller's login at a platform: the seller of that platform's app key (the call's app_key) with that user name and password; its
+        /// seller id is the shop's authorization code (userId). Refused otherwise.
+        /// </summary>
+        private string Login(MarketCall call)
+        {
+            JObject shop = Data.Load<JArray>(P, "shops").OfType<JObject>().FirstOrDefault(s => (string)s["appKey"] == call.Form["app_key"]
+                && !string.IsNullOrEmpty(call.Form["UserName"]) && (string)s["userName"] == call.Form["UserName"] && (string)s["password"] == call.Form["UserPwd"]);
+            if (shop == null)
+            {
+                throw new MarketError("103", "账号或密码错误");
+            }
+            JObject answer = Ok();
+            answer["Seller"] = new JObject { ["sellerId"] = shop["userId"] };
+            return answer.ToString();
         }
     }
 }

@@ -30,6 +30,7 @@ namespace jalrero.ZZPTOrderPrint.IPresenter
         Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
         Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
         Dictionary<string, List<Bill_order>> UniteOrder(List<Bill_order> listOrder);
+        Dictionary<string, IList<Bill_order>> GroupByPrintNo(IList<Bill_order> listOrder, bool isUnite);
         IList<Sys_shipTemplate> GetAllShipTemplate(bool? show);
         IList<string> GetPrinters();
         void UpdateOrderLogisticNo(IList<Bill_order> listOrder);

@@ -3,7 +3,6 @@
 // dialog (single printer, with the delivery note when asked), the express-slip print and preview, the delivery-note print, and the views and
 // presenters the JD half uses.
 using System.Collections.Generic;
-using System.Drawing;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.ZZPTOrderPrint.DbEntity;
 using jalrero.ZZPTOrderPrint.IPresenter;
@@ -170,23 +169,11 @@ namespace jalrero.ZZPTOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 打印发货单：按发货单号分组（合并时同一收货人一张），打印（或预览）后记为已打印发货单
+        /// 打印发货单：按发货单号分组（合并时同一收货人一张，已打印的保留其单号），打印（或预览）后记为已打印发货单
         /// </summary>
         public void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite, string printer, string invoiceTmpName, bool isView)
         {
-            Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList = new Dictionary<string, IList<Bill_order>>();
-            long deliverPrintNo = Renrafen.CommonUtil.DataConvert.ToLong(ToolServer.ConfigData.GetUserConfig("AppConfig", "Basic", "DeliverPrintNo", "000000000"));
-            IEnumerable<List<Bill_order>> groups = isUnite ? ShipTmpAndLogisticNoPresenter.UniteOrder(new List<Bill_order>(billOrderList)).Values : ToGroups(billOrderList);
-            foreach (List<Bill_order> orders in groups)
-            {
-                string printNo = orders[0].Isdeliveryprinted == 1 && !string.IsNullOrEmpty(orders[0].Deliveryprintno) ? orders[0].Deliveryprintno : string.Format("{0:d9}", ++deliverPrintNo);
-                foreach (Bill_order order in orders)
-                {
-                    order.Deliveryprintno = printNo;
-                }
-                dicPrintNoAndOrderList[printNo] = orders;
-            }
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "Basic", "DeliverPrintNo", string.Format("{0:d9}", deliverPrintNo));
+            Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList = ShipTmpAndLogisticNoPresenter.GroupByPrintNo(billOrderList, isUnite);
             if (isView)
             {
                 _ordersPrintDeliveryService.DeliveryPrintedView(dicPrintNoAndOrderList, printer, invoiceTmpName);
@@ -198,14 +185,6 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                 order.Isdeliveryprinted = 1;
                 order.Deliveryprinttime = System.DateTime.Now;
                 _orderListService.SaveOrder(order);
-            }
-        }
-
-        private static IEnumerable<List<Bill_order>> ToGroups(IList<Bill_order> billOrderList)
-        {
-            foreach (Bill_order order in billOrderList)
-            {
-                yield return new List<Bill_order> { order };
             }
         }
 

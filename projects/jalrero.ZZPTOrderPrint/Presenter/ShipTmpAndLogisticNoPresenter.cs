@@ -1,6 +1,8 @@
 // ShipTmpAndLogisticNoPresenter: the express-slip template, printer and waybill numbers of the print dialogs (选择快递单模板和运单号) that
 // OrdersPrintPresenter (part 162) asks; no part of this tool holds it: the Kuaishou tool's (part 222) with the members this tool's print calls.
 using System.Collections.Generic;
+using System.Linq;
+using Renrafen.CommonUtil;
 using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.ZZPTOrderPrint.DbEntity;
@@ -89,6 +91,49 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                 }
             }
             return dictLogisticOrders;
+        }
+
+        /// <summary>
+        /// 按发货单号分组（快递单、发货单共用）：已打印发货单的订单保留其发货单号，其余的（合并时同一收货人的一组）取下一个九位的发货单号（用户的流水号 AppConfig/Basic/DeliverPrintNo）
+        /// </summary>
+        public Dictionary<string, IList<Bill_order>> GroupByPrintNo(IList<Bill_order> listOrder, bool isUnite)
+        {
+            Dictionary<string, IList<Bill_order>> result = new Dictionary<string, IList<Bill_order>>();
+            List<Bill_order> newOrders = new List<Bill_order>();
+            foreach (Bill_order order in listOrder)
+            {
+                if (!string.IsNullOrEmpty(order.Deliveryprintno) && order.Isdeliveryprinted == 1)
+                {
+                    Add(result, order.Deliveryprintno, order);
+                }
+                else
+                {
+                    order.Deliveryprintno = string.Empty;
+                    newOrders.Add(order);
+                }
+            }
+            IEnumerable<List<Bill_order>> newGroups = isUnite ? UniteOrder(newOrders).Values : newOrders.Select(o => new List<Bill_order> { o });
+            long deliverPrintNo = DataConvert.ToLong(GetUserConfig("AppConfig", "Basic", "DeliverPrintNo", "000000000"));
+            foreach (List<Bill_order> orders in newGroups)
+            {
+                deliverPrintNo++;
+                foreach (Bill_order order in orders)
+                {
+                    order.Deliveryprintno = string.Format("{0:d9}", deliverPrintNo);
+                    Add(result, order.Deliveryprintno, order);
+                }
+            }
+            SaveUserConfig("AppConfig", "Basic", "DeliverPrintNo", string.Format("{0:d9}", deliverPrintNo));
+            return result;
+        }
+
+        private static void Add(Dictionary<string, IList<Bill_order>> groups, string key, Bill_order order)
+        {
+            if (!groups.ContainsKey(key))
+            {
+                groups[key] = new List<Bill_order>();
+            }
+            groups[key].Add(order);
         }
 
         public IList<Sys_shipTemplate> GetAllShipTemplate(bool? show)

@@ -277,7 +277,7 @@ namespace jalrero.ZZPTOrderPrint.View
         }
 
         /// <summary>
-        /// 发货：所选订单中只发待发货的
+        /// 发货：所选订单中只发待发货的，它们须已有快递公司和运单号（打印快递单时分配）
         /// </summary>
         private void btnBatchSendGoods_Click(object sender, EventArgs e)
         {
@@ -287,6 +287,12 @@ namespace jalrero.ZZPTOrderPrint.View
                 return;
             }
             IList<Bill_order> waitSend = orders.Where(o => o.State == (int)OrderStateEnum.待发货).ToList();
+            Bill_order unset = waitSend.FirstOrDefault(o => string.IsNullOrEmpty(o.Logisticsno) || o.Logisticscompanyid <= 0);
+            if (unset != null)
+            {
+                XtraMessageBox.Show("订单编号" + unset.Ordercode + "没有设置物流公司或运单号，无法发货，请先设置", "操作提示");
+                return;
+            }
             OrderListPresenter.OnBatchSendItem(orders.Count - waitSend.Count, waitSend);
         }
 

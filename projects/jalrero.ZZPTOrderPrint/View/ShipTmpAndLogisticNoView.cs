@@ -1,8 +1,7 @@
 // ShipTmpAndLogisticNoView: the express-slip template, printer and waybill-number part of the print dialogs, of ShipTmpAndLogisticNoPresenter; no
-// part of this tool holds it, written after the Kuaishou tool's (part 127) with the controls its code and presenter touch. It groups the orders
-// by delivery print number (one per order, or one per receiver when merged: the running number AppConfig/Basic/DeliverPrintNo), puts the
-// template's courier, template and printer on them and, with 自动生成运单号, hands each group the next waybill number from the typed one on
-// (LogisticNoTool; the number after the last one is kept for the template).
+// part of this tool holds it, written after the Kuaishou tool's (part 127) with the controls its code and presenter touch. It puts the
+// template's courier, template and printer on the orders grouped by delivery print number and, with 自动生成运单号, hands each group the next
+// waybill number from the typed one on (LogisticNoTool; the number after the last one is kept for the template).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,7 +88,7 @@ namespace jalrero.ZZPTOrderPrint.View
                 errors = "没有要生成运单号的订单";
                 return null;
             }
-            Dictionary<string, IList<Bill_order>> groups = GroupByPrintNo(listOrder, isUnite);
+            Dictionary<string, IList<Bill_order>> groups = ShipTmpAndLogisticNoPresenter.GroupByPrintNo(listOrder, isUnite);
             string startLogisticNo = txtLogisticNo.Text.Trim();
             int index = 0;
             foreach (string key in groups.Keys)
@@ -133,56 +132,13 @@ namespace jalrero.ZZPTOrderPrint.View
         public Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors)
         {
             errors = string.Empty;
-            Dictionary<string, IList<Bill_order>> groups = GroupByPrintNo(listOrder, isUnite);
+            Dictionary<string, IList<Bill_order>> groups = ShipTmpAndLogisticNoPresenter.GroupByPrintNo(listOrder, isUnite);
             foreach (string key in groups.Keys)
             {
                 SetLogisticCompany(groups[key], needSaveLogisticNo);
             }
             Save(groups, needSaveLogisticNo);
             return groups;
-        }
-
-        /// <summary>
-        /// 按发货单号分组：已打印发货单的订单保留其发货单号，其余的（合并时同一收货人的一组）取下一个九位的发货单号
-        /// </summary>
-        private Dictionary<string, IList<Bill_order>> GroupByPrintNo(IList<Bill_order> listOrder, bool isUnite)
-        {
-            Dictionary<string, IList<Bill_order>> result = new Dictionary<string, IList<Bill_order>>();
-            List<Bill_order> newOrders = new List<Bill_order>();
-            foreach (Bill_order order in listOrder)
-            {
-                if (!string.IsNullOrEmpty(order.Deliveryprintno) && order.Isdeliveryprinted == 1)
-                {
-                    Add(result, order.Deliveryprintno, order);
-                }
-                else
-                {
-                    order.Deliveryprintno = string.Empty;
-                    newOrders.Add(order);
-                }
-            }
-            IEnumerable<List<Bill_order>> newGroups = isUnite ? ShipTmpAndLogisticNoPresenter.UniteOrder(newOrders).Values : newOrders.Select(o => new List<Bill_order> { o });
-            long deliverPrintNo = DataConvert.ToLong(ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "Basic", "DeliverPrintNo", "000000000"));
-            foreach (List<Bill_order> orders in newGroups)
-            {
-                deliverPrintNo++;
-                foreach (Bill_order order in orders)
-                {
-                    order.Deliveryprintno = string.Format("{0:d9}", deliverPrintNo);
-                    Add(result, order.Deliveryprintno, order);
-                }
-            }
-            ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "Basic", "DeliverPrintNo", string.Format("{0:d9}", deliverPrintNo));
-            return result;
-        }
-
-        private static void Add(Dictionary<string, IList<Bill_order>> groups, string key, Bill_order order)
-        {
-            if (!groups.ContainsKey(key))
-            {
-                groups[key] = new List<Bill_order>();
-            }
-            groups[key].Add(order);
         }
 
         /// <summary>
