@@ -65,7 +65,7 @@ namespace jalrero.ZZPTOrderPrint.View
         }
 
         /// <summary>
-        /// 选择了模板，自动生成运单号时填了起始运单号
+        /// 选择了模板；不是电子面单模板（其运单号由快递公司给出）时，自动生成运单号须填起始运单号
         /// </summary>
         public string Check()
         {
@@ -73,7 +73,7 @@ namespace jalrero.ZZPTOrderPrint.View
             {
                 return "请选择快递单模板！";
             }
-            if (AutoCreate && string.IsNullOrEmpty(txtLogisticNo.Text.Trim()))
+            if (AutoCreate && !CurrentShipTemplate.IsDzmd && string.IsNullOrEmpty(txtLogisticNo.Text.Trim()))
             {
                 return "请填写起始运单号！";
             }
