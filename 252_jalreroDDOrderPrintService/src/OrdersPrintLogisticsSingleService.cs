@@ -24,7 +24,7 @@ using jalrero.Common;
 
 namespace jalrero.DDOrderPrint.Service
 {
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
     {
 
         protected GridppReport Report;

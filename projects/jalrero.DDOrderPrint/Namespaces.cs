@@ -3,7 +3,11 @@
 
 namespace jalrero.Tool { }
 namespace jalrero.Tool.PrinterTool { }
-namespace jalrero.Common { }
 namespace RenrafenCommonUtil { }
 namespace jalrero.DDOrderPrint.Service.Business { }
 namespace jalrero.DDOrderPrint.IPresenter { }
+namespace Jalrero.Api.Requests { }
+namespace Jalrero.Api.Responses.Waybill { }
+namespace Jalrero.ApiClient.Request.Waybill { }
+namespace Renrafen.ApiClient.Response.Waybill { }
+namespace Renrafen.ApiClient.Request.Waybill { }

@@ -58,17 +58,17 @@ namespace jalrero.DDOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.DDOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // No part holds a view or presenter of this tool: it has no type that the shell could open.
-            Assert.DoesNotContain(tool.GetTypes(), t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            // The type the shell opens: the tool's ToolView, the first one deriving directly from ToolViewBase.
+            Assert.Equal("ToolView", tool.GetTypes().First(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).Name);
 
-            // Every service interface of the tool that its registers registered resolves, with what it takes; the download by its name.
-            Type[] services = tool.GetTypes()
-                .Where(t => t.IsInterface && t.Namespace == "jalrero.DDOrderPrint.IService" && ObjectGetter.Container.IsRegistered(t))
+            // Every service and presenter interface of the tool resolves, with what it takes (the order modules' too); the download by its name.
+            Type[] interfaces = tool.GetTypes()
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.DDOrderPrint.IService" || t.Namespace == "jalrero.DDOrderPrint.IPresenter"))
                 .ToArray();
-            Assert.Contains(services, t => t.Name == "IDownloadOfOrderDetailService");
-            foreach (Type service in services)
+            Assert.Contains(interfaces, t => t.Name == "IOrderListPresenter");
+            foreach (Type type in interfaces.Where(t => t.Name != "IDownloadBaseService"))
             {
-                Assert.IsAssignableFrom(service, ObjectGetter.Container.Resolve(service));
+                Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
             }
             Assert.NotNull(ObjectGetter.Container.Resolve<jalrero.DDOrderPrint.IService.IDownloadBaseService>("DangDia"));
         }

@@ -6,9 +6,9 @@ namespace jalrero.DDOrderPrint.Common
     public class SysHelper
     {
         /// <summary>
-        /// 当前系统（京东，网店表的 sysid 9）：本工具的网店
+        /// 当前系统（当当，网店表的 sysid 13）：本工具的网店
         /// </summary>
-        public static int CurrSysId = 9;
+        public static int CurrSysId = 13;
 
         /// <summary>
         /// The tool database is a SQLite file (Session over SQLite).

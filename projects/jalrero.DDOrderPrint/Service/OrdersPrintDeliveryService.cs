@@ -1,0 +1,52 @@
+// OrdersPrintDeliveryService: this tool's copy of the Pinduoduo tool's service of the same name (part 146); the Dangdang tool's parts hold none.
+// It is handed its dao, print service and report in its constructor, as the Kuaishou tool's own.
+using System.Collections.Generic;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using jalrero.DDOrderPrint.DbEntity;
+using jalrero.DDOrderPrint.IDao;
+using jalrero.DDOrderPrint.IService;
+
+namespace jalrero.DDOrderPrint.Service
+{
+    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    {
+        protected grproLib.GridppReport Report;
+
+        private Dictionary<string, IList<Bill_order>> _dicPrintNoAndOrderList;
+        private IOrdersPrintDao _ordersPrintDao;
+
+        private IPrintDeleverBaseService _printDeleverBaseService;
+
+        /// <summary>
+        /// Grid++Report callback that fills the report's rows from the batch stored in
+        /// _dicPrintNoAndOrderList, so that field must be set before printing starts.
+        /// </summary>
+        public OrdersPrintDeliveryService(IOrdersPrintDao ordersPrintDao, IPrintDeleverBaseService printDeleverBaseService)
+        {
+            _ordersPrintDao = ordersPrintDao;
+            _printDeleverBaseService = printDeleverBaseService;
+            Report = new grproLib.GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
+        private void Report_FetchRecord()
+        {
+            _printDeleverBaseService.ReportFetchRecord(Report, _dicPrintNoAndOrderList);
+        }
+
+        public void DeliveryPrinted(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, string txtPrinter, string tempName)
+        {
+            // Store the batch before printing, because the record-fetch callback reads this field
+            // rather than the arguments.
+            _dicPrintNoAndOrderList = dicPrintNoAndOrderList;
+            _printDeleverBaseService.Print(Report, txtPrinter, tempName);
+        }
+
+        public void DeliveryPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, string txtPrinter, string TempName)
+        {
+            _dicPrintNoAndOrderList = dicPrintNoAndOrderList;
+            _printDeleverBaseService.PrintView(Report, txtPrinter, TempName);
+        }
+    }
+}
