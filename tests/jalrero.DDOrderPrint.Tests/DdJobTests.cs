@@ -24,13 +24,17 @@ using Xunit;
 namespace jalrero.DDOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its script
-    /// makes (CommonData.Initial with DB/ddorder.sql), for a Dangdang shop (shop_id 8001) of the shell, against the marketplace stand-in.
+    /// The tool's jobs through its services as its registers join them in the shell's container (with the order modules' its folder
+    /// ships), over the tool database that its script makes (CommonData.Initial with DB/ddorder.sql) where the order modules find it, for a
+    /// Dangdang shop (shop_id 8001) of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class DdJobTests : IDisposable
+    public sealed partial class DdJobTests : IDisposable
     {
         private const string Token = "DD-TOKEN-1";
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "dd-" + Guid.NewGuid().ToString("N"));
+        /// <summary>
+        /// The tool's database folder where the order modules look for platform 13's orders: DANGDANGORDER/DB beside the modules' folder.
+        /// </summary>
+        private readonly string _dir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "DANGDANGORDER", "DB");
         private readonly MarketSite _market = new MarketSite();
         private readonly Session _db;
         private readonly Sys_shop _shop;
@@ -54,9 +58,14 @@ namespace jalrero.DDOrderPrint.Tests
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            // the tool's registers and those of the order modules shipped in its folder, as the shell loads the folder
+            foreach (Assembly assembly in new[] { typeof(CommonData).Assembly, typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly,
+                typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+            }
             Directory.CreateDirectory(_dir);
-            CommonData.Initial(new DdToolView { Code = "DANGDANGORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            CommonData.Initial(new DdToolView { Code = "DANGDANGORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.sdf"));
             typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "DANGDANGORDER");
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             // the shop as the shell keeps it: the access token encrypted, valid for a week

@@ -27,6 +27,7 @@ namespace jalrero.DDOrderPrint.Common
             string commonDb = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ModuleTables).Assembly.Location), "DB"), "nsdata.sdf");
             foreach (Session moduleSession in new[] { session, new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, "Data Source=" + commonDb) })
             {
+                ModuleTables.Apply(moduleSession, typeof(CommonData).Assembly, "ddordercommon.sql");
                 ModuleTables.Apply(moduleSession, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
                 ModuleTables.Apply(moduleSession, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
                 ModuleTables.Apply(moduleSession, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");

@@ -198,6 +198,7 @@ namespace jalrero.DDOrderPrint.View
         private readonly CheckBox chkDdSend = new CheckBox { Text = "当当配送", Location = new Point(490, 11), AutoSize = true };
         private readonly Button btnClose = new Button { Text = "关闭", Location = new Point(665, 8), Width = 75 };
         private IList<Bill_order> _orderList = new List<Bill_order>();
+        private readonly List<Bean> _companies = new List<Bean>();
 
         /// <summary>
         /// 正在发货（发货期间不能关闭）
@@ -229,7 +230,7 @@ namespace jalrero.DDOrderPrint.View
         public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
         {
             _orderList = listOrder;
-            List<Bean> companies = new List<Bean>();
+            List<Bean> companies = _companies;
             foreach (DataRow row in Presenter.GetShowShipCompnay().Rows)
             {
                 companies.Add(new Bean(DataConvert.ToString(row["Shipcompanyname"]), DataConvert.ToString(row["Shipcompanyid"])));
@@ -298,7 +299,7 @@ namespace jalrero.DDOrderPrint.View
                     return;
                 }
                 _orderList[i].Logisticscompanyid = DataConvert.ToInt(company.Value);
-                _orderList[i].Logisticscompany = company.FormattedValue as string;
+                _orderList[i].Logisticscompany = _companies.Find(c => c.Value == DataConvert.ToString(company.Value)).Name;
                 _orderList[i].Logisticsno = logisticsNo;
             }
             Presenter.SendItem(_orderList, 1);

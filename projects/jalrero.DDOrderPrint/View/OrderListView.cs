@@ -31,8 +31,8 @@ namespace jalrero.DDOrderPrint.View
         {
             InitializeComponent();
             InitFrozenColumn();
+            lblImage.DefaultCellStyle.NullValue = null;
             txtSearchCondition.Text = SearchPrompt;
-            txtSearchCondition.Enter += delegate { if (txtSearchCondition.Text == SearchPrompt) txtSearchCondition.Text = string.Empty; };
         }
 
         public IOrderListPresenter OrderListPresenter { get; set; }
@@ -143,9 +143,15 @@ namespace jalrero.DDOrderPrint.View
             }
         }
 
+        /// <summary>
+        /// 鼠标进入搜索框时，如果是初始文字内容，则清空
+        /// </summary>
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
         {
-            txtSearchCondition.ToolTip = SearchPrompt;
+            if (txtSearchCondition.Text == SearchPrompt)
+            {
+                txtSearchCondition.Text = string.Empty;
+            }
         }
 
         /// <summary>
@@ -345,31 +351,6 @@ namespace jalrero.DDOrderPrint.View
             ClearOrderProductDetail();
         }
 
-        /// <summary>
-        /// 列表中的订单（按列表次序）
-        /// </summary>
-        public IList<Bill_order> GetListOrders()
-        {
-            List<Bill_order> orders = new List<Bill_order>();
-            foreach (DataGridViewRow row in dgvOrderList.Rows)
-            {
-                orders.Add((Bill_order)row.Tag);
-            }
-            return orders;
-        }
-
-        /// <summary>
-        /// 选中这些订单（其余的不选）
-        /// </summary>
-        public void SelectOrders(IList<int> orderIds)
-        {
-            dgvOrderList.ClearSelection();
-            foreach (DataGridViewRow row in dgvOrderList.Rows)
-            {
-                row.Selected = orderIds.Contains(DataConvert.ToInt(row.Cells["colOrderId"].Value));
-            }
-        }
-
         private void dgvOrderList_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
             if (!e.Column.Frozen && OrderListPresenter != null)
@@ -404,9 +385,15 @@ namespace jalrero.DDOrderPrint.View
             }
         }
 
+        /// <summary>
+        /// 订单详情（下方）保持250像素高
+        /// </summary>
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
-            TabControl.Height = splitContainerForAll.Panel2.Height - 35;
+            if (splitContainerForAll.Height > 250 + splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
         #endregion
 
@@ -488,6 +475,7 @@ namespace jalrero.DDOrderPrint.View
             }
             bool editable = order.Isdelete != 1 && (order.State == (int)OrderStateEnum.WaitSend || order.State == (int)OrderStateEnum.WaitPay);
             btnSave.Enabled = order.Isdelete != 1;
+            btnRedownloadOrder.Enabled = true;
             btnSettingCity.Enabled = txtReceiver.Enabled = txtStreetAddress.Enabled = txtCellPhone.Enabled = txtPhone.Enabled = txtZipCode.Enabled = editable;
         }
 
@@ -505,6 +493,7 @@ namespace jalrero.DDOrderPrint.View
                 textBox.Text = string.Empty;
             }
             txtCity.Tag = null;
+            btnSave.Enabled = btnRedownloadOrder.Enabled = false;
             dgvOrderProduct.Rows.Clear();
             dgvPackageFollowing.Rows.Clear();
         }
@@ -758,6 +747,18 @@ namespace jalrero.DDOrderPrint.View
             return orders;
         }
 
+        /// <summary>
+        /// Runs a job on the chosen orders, when they are chosen and none of them is voided (GetSelectedNormalOrders says why not).
+        /// </summary>
+        private void ForSelectedOrders(Action<IList<Bill_order>> job)
+        {
+            IList<Bill_order> orders = GetSelectedNormalOrders();
+            if (orders != null)
+            {
+                job(orders);
+            }
+        }
+
         private void tsSelectAll_Click(object sender, EventArgs e)
         {
             dgvOrderList.SelectAll();
@@ -854,11 +855,7 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsPrintInfo_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.OnBatchEditPrintInfo(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.OnBatchEditPrintInfo);
         }
 
         private void tsBatchEditPrintInfo_Click(object sender, EventArgs e)
@@ -868,11 +865,7 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsSellerRemark_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.OnBatchEditSellerNote(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.OnBatchEditSellerNote);
         }
 
         private void tsBatchEditSellerRemark_Click(object sender, EventArgs e)
@@ -882,11 +875,7 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsSellerInfo_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.OnBatchEditSalerInfo(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.OnBatchEditSalerInfo);
         }
 
         private void tsBatchSenderInfo_Click(object sender, EventArgs e)
@@ -948,11 +937,7 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsdPrintLogistics_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.PrintLogistics(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.PrintLogistics);
         }
 
         private void tsPrintLogistics_Click(object sender, EventArgs e)
@@ -962,11 +947,7 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsdPrintDelivery_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.PrintDelivery(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.PrintDelivery);
         }
 
         private void tsPrintDelivery_Click(object sender, EventArgs e)
@@ -976,11 +957,7 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsdPrintTogher_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.PrintDeliveryAndLogistics(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.PrintDeliveryAndLogistics);
         }
 
         private void tsPrintTogher_Click(object sender, EventArgs e)
@@ -990,20 +967,12 @@ namespace jalrero.DDOrderPrint.View
 
         private void tsPrintBillOfLoading_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.BillOfLoading(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.BillOfLoading);
         }
 
         private void tsPrintSplitLogistics_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.PrintSplitLogistics(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.PrintSplitLogistics);
         }
 
         /// <summary>
@@ -1011,11 +980,7 @@ namespace jalrero.DDOrderPrint.View
         /// </summary>
         private void tsGetNewWaybillCode_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.GetNewDzmdCode(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.GetNewDzmdCode);
         }
 
         /// <summary>
@@ -1119,11 +1084,7 @@ namespace jalrero.DDOrderPrint.View
         /// </summary>
         private void toolStripSmsSend_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedNormalOrders();
-            if (orders != null)
-            {
-                OrderListPresenter.SendSmsMessage(orders);
-            }
+            ForSelectedOrders(OrderListPresenter.SendSmsMessage);
         }
 
         /// <summary>
