@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using jalrero.BBOrderPrint.DbEntity;
 using jalrero.BBOrderPrint.IPresenter;
 using DevExpress.XtraEditors;
-using jalrero.Controls.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Jalrero.Common;
 using System.Collections;
 using System.Drawing;
 using Renrafen.CommonUtil;

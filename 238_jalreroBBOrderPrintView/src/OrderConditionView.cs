@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;
-using static Renrafen.ToolBox.Tool.ToolServer.Taobao;
+using static jalrero.BBOrderPrint.Common.Taobao;
 using jalrero.BBOrderPrint.DbEntity.ViewEntity;
 using DevExpress.XtraEditors;
 

@@ -6,7 +6,6 @@ using System.Collections;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Security;
 using Renrafen.ToolBox.Controls;
 using jalrero.Controls;
 using jalrero.BBOrderPrint.IPresenter;
@@ -14,7 +13,6 @@ using jalrero.BBOrderPrint.Common;
 using jalrero.BBOrderPrint.DbEntity;
 using DevExpress.XtraTab;
 using Renrafen.ToolBox.Common;
-using OrderCommon.Common;
 using jalrero.Common;
 
 namespace jalrero.BBOrderPrint.View

@@ -8,8 +8,6 @@ using jalrero.BBOrderPrint.DbEntity;
 using jalrero.BBOrderPrint.IPresenter;
 using DevExpress.XtraEditors;
 using jalrero.Controls;
-using jalrero.Controls.Common;
-using jalrero.Controls.form;
 using jalrero.DbEntity;
 using Jalrero.OrderCommon.Common;
 using Renrafen.ToolBox.Controls;

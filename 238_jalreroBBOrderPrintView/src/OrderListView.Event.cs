@@ -8,7 +8,7 @@ using jalrero.BBOrderPrint.DbEntity;
 using jalrero.BBOrderPrint.IPresenter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Controls;
 
 namespace jalrero.BBOrderPrint.View

@@ -14,7 +14,7 @@ using jalrero.BBOrderPrint.DbEntity;
 using System.Web;
 using jalrero.BBOrderPrint.IPresenter;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 #endregion
 

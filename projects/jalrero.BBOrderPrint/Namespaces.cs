@@ -18,7 +18,6 @@ namespace jalrero.JalreroTool.DBHelperExcuteSQL { }
 namespace jalrero.CgCommon { }
 namespace jalrero.BBOrderPrint.View.Order.ChildView { }
 namespace jalrero.BBOrderPrint.View.Util { }
-namespace jalrero.BBOrderPrint.View.Common { }
 namespace jalrero.BBOrderPrint.DbEntity.Merge { }
 namespace jalrero.Controls.Winform.Control { }
 namespace jalrero.BBOrderPrint.Common.Config { }

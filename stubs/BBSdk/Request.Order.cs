@@ -7,6 +7,12 @@ namespace BBSdk.Request.Order
     /// <summary>OrderDeliverRequest</summary>
     public class OrderDeliverRequest : BBSdk.BaseRequest<BBSdk.Response.Order.OrderDeliverResponse>
     {
+        /// <summary>订单号</summary>
+        public string Oid { get; set; }
+        /// <summary>快递公司代码</summary>
+        public string Company { get; set; }
+        /// <summary>运单号</summary>
+        public string OutSid { get; set; }
     }
 
     /// <summary>OrderDetailGetRequest</summary>

@@ -30,7 +30,6 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
         }
 
-        #region 字段
 
 
         public int Id
@@ -90,6 +89,11 @@ namespace jalrero.BBOrderPrint.DbEntity
             set { this.entityCus["mobile"] = value; }
             get { return DataConvert.ToString(this.entityCus["mobile"]); }
         }
+        public string Companyname
+        {
+            set { this.entityCus["companyname"] = value; }
+            get { return DataConvert.ToString(this.entityCus["companyname"]); }
+        }
         /// <summary>
         /// Read through DataConvert.ToBoolean, so the stored value must convert to true or false.
         /// </summary>
@@ -103,6 +107,7 @@ namespace jalrero.BBOrderPrint.DbEntity
             set { this.entityCus["remark"] = value; }
             get { return DataConvert.ToString(this.entityCus["remark"]); }
         }
+        
         public DateTime Modifytime
         {
             set { this.entityCus["modifytime"] = value; }
@@ -113,10 +118,26 @@ namespace jalrero.BBOrderPrint.DbEntity
             set { this.entityCus["deliveryname"] = value; }
             get { return DataConvert.ToString(this.entityCus["deliveryname"]); }
         }
-        #endregion
+        /// <summary>
+        /// Custom1 to Custom3 are free text fields; this class gives them no fixed meaning.
+        /// </summary>
+        public string Custom1
+        {
+            set { this.entityCus["custom1"] = value; }
+            get { return DataConvert.ToString(this.entityCus["custom1"]); }
+        }
+        public string Custom2
+        {
+            set { this.entityCus["custom2"] = value; }
+            get { return DataConvert.ToString(this.entityCus["custom2"]); }
+        }
+        public string Custom3
+        {
+            set { this.entityCus["custom3"] = value; }
+            get { return DataConvert.ToString(this.entityCus["custom3"]); }
+        }
 
 
-        #region 方法
         /// <summary>
         /// 克隆方法，创建当前记录的一个副本
         /// </summary>
@@ -178,7 +199,6 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
             return entityList;
         }
-        #endregion
 
     }
 }

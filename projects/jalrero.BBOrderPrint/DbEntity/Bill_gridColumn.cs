@@ -29,13 +29,26 @@ namespace jalrero.BBOrderPrint.DbEntity
                 return this.entityCus;
             }
         }
-        #region 字段
 
 
         public int Id
         {
             set { this.entityCus["id"] = value; }
             get { return DataConvert.ToInt(this.entityCus["id"]); }
+        }
+        /// <summary>
+        /// Gridname and Gridcode repeat the grid's own keys, and Columnname and Columncode use the
+        /// same keys as Bill_column.
+        /// </summary>
+        public string Gridname
+        {
+            set { this.entityCus["gridname"] = value; }
+            get { return DataConvert.ToString(this.entityCus["gridname"]); }
+        }
+        public string Gridcode
+        {
+            set { this.entityCus["gridcode"] = value; }
+            get { return DataConvert.ToString(this.entityCus["gridcode"]); }
         }
         public string Columnname
         {
@@ -47,15 +60,22 @@ namespace jalrero.BBOrderPrint.DbEntity
             set { this.entityCus["columncode"] = value; }
             get { return DataConvert.ToString(this.entityCus["columncode"]); }
         }
+        /// <summary>
+        /// Sortindex is read as a whole number; it sets column order only where a caller sorts by
+        /// it.
+        /// </summary>
+        public int Sortindex
+        {
+            set { this.entityCus["sortindex"] = value; }
+            get { return DataConvert.ToInt(this.entityCus["sortindex"]); }
+        }
         public DateTime Modifytime
         {
             set { this.entityCus["modifytime"] = value; }
             get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
         }
-        #endregion
 
 
-        #region 方法
         /// <summary>
         /// 克隆方法，创建当前记录的一个副本
         /// </summary>
@@ -115,7 +135,6 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
             return entityList;
         }
-        #endregion
 
     }
 }

@@ -15,6 +15,25 @@ namespace jalrero.BBOrderPrint.DbEntity
     /// </summary>
     public class Bill_order : BaseEntity 
     {
+        /// <summary>
+        /// 物流方式（logisticstype 的值，名称见 LogisticsTypeGetter：1 为无需物流，即暂无物流）
+        /// </summary>
+        public enum LogisticsType
+        {
+            自己联系物流 = 0,
+            暂无物流 = 1,
+            在线发货 = 2,
+            限时物流 = 3
+        }
+
+        /// <summary>
+        /// 订单列表状态下拉框中订单记录的类别：作废订单（其值为 OrderStats.作废订单）
+        /// </summary>
+        public enum OrderState
+        {
+            Abandon = OrderStats.作废订单
+        }
+
         private EntityCustom entityCus;
 
         public Bill_order()
@@ -111,6 +130,42 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
         }
 
+        public string ErrorMsg
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["errorMsg"]);
+            }
+            set
+            {
+                entityCus["errorMsg"] = value;
+            }
+        }
+
+        public string PackageCenterCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["packageCenterCode"]);
+            }
+            set
+            {
+                entityCus["packageCenterCode"] = value;
+            }
+        }
+
+        public string PackageCenterName
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["packageCenterName"]);
+            }
+            set
+            {
+                entityCus["packageCenterName"] = value;
+            }
+        }
+
         public string Ordercode
         {
             get
@@ -145,6 +200,17 @@ namespace jalrero.BBOrderPrint.DbEntity
                 entityCus["tradetime"] = value;
             }
         }
+        public string Buyeraccount
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyeraccount"]);
+            }
+            set
+            {
+                entityCus["buyeraccount"] = value;
+            }
+        }
         public string Buyernick
         {
             get
@@ -176,6 +242,28 @@ namespace jalrero.BBOrderPrint.DbEntity
             set
             {
                 entityCus["buyeraddress"] = value;
+            }
+        }
+        public string Buyerphone
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyerphone"]);
+            }
+            set
+            {
+                entityCus["buyerphone"] = value;
+            }
+        }
+        public string Buyeremail
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyeremail"]);
+            }
+            set
+            {
+                entityCus["buyeremail"] = value;
             }
         }
 
@@ -395,6 +483,25 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
         }
 
+        /// <summary>
+        /// The key is all lower case, "arrivedays".
+        /// </summary>
+        
+
+        /// <summary>
+        /// The key is all lower case, "printcount".
+        /// </summary>
+        public int PrintCount
+        {
+            get
+            {
+                return DataConvert.ToInt(entityCus["printcount"]);
+            }
+            set
+            {
+                entityCus["printcount"] = value;
+            }
+        }
         public string Logisticsno
         {
             get
@@ -523,6 +630,39 @@ namespace jalrero.BBOrderPrint.DbEntity
                 entityCus["detailurl"] = value;
             }
         }
+        public string Buyercustom1
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyercustom1"]);
+            }
+            set
+            {
+                entityCus["buyercustom1"] = value;
+            }
+        }
+        public string Buyercustom2
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyercustom2"]);
+            }
+            set
+            {
+                entityCus["buyercustom2"] = value;
+            }
+        }
+        public string Buyercustom3
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyercustom3"]);
+            }
+            set
+            {
+                entityCus["buyercustom3"] = value;
+            }
+        }
         public string Salercustom1
         {
             get
@@ -545,6 +685,17 @@ namespace jalrero.BBOrderPrint.DbEntity
                 entityCus["isdeliveryprinted"] = value;
             }
         }
+        public string Sellercompany
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["sellercompany"]);
+            }
+            set
+            {
+                entityCus["sellercompany"] = value;
+            }
+        }
         public string Deliveryprintno
         {
             get
@@ -556,6 +707,17 @@ namespace jalrero.BBOrderPrint.DbEntity
                 entityCus["deliveryprintno"] = value;
             }
         }
+        public decimal Servicepayment
+        {
+            get
+            {
+                return DataConvert.ToDecimal(entityCus["servicepayment"]);
+            }
+            set
+            {
+                entityCus["servicepayment"] = value;
+            }
+        }
         public decimal Discountfee
         {
             get
@@ -565,6 +727,17 @@ namespace jalrero.BBOrderPrint.DbEntity
             set
             {
                 entityCus["discountfee"] = value;
+            }
+        }
+        public string Invoicename
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["invoicename"]);
+            }
+            set
+            {
+                entityCus["invoicename"] = value;
             }
         }
         public int Islogisticsprinted
@@ -598,6 +771,39 @@ namespace jalrero.BBOrderPrint.DbEntity
             set
             {
                 entityCus["deliveryprinttime"] = value;
+            }
+        }
+        public string Invoicerequirement
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["invoicerequirement"]);
+            }
+            set
+            {
+                entityCus["invoicerequirement"] = value;
+            }
+        }
+        public string Buyerselectedinvoicecategory
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyerselectedinvoicecategory"]);
+            }
+            set
+            {
+                entityCus["buyerselectedinvoicecategory"] = value;
+            }
+        }
+        public string Invoiceinformation
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["invoiceinformation"]);
+            }
+            set
+            {
+                entityCus["invoiceinformation"] = value;
             }
         }
         public int Refundstate
@@ -645,6 +851,18 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
         }
 
+        public string DealType
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["dealType"]);
+            }
+            set
+            {
+                entityCus["dealType"] = value;
+            }
+        }
+
         public string PPCod
         {
             get
@@ -669,6 +887,128 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
         }
 
+        public int IsPackage
+        {
+            get
+            {
+                return DataConvert.ToInt(entityCus["isPackage"]);
+            }
+            set
+            {
+                entityCus["isPackage"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 电子面单模板URL
+        /// </summary>
+        public string TemplateUrl
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["templateUrl"]);
+            }
+            set
+            {
+                entityCus["templateUrl"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 电子面单
+        /// </summary>
+        public string IsvUrl
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["isvUrl"]);
+            }
+            set
+            {
+                entityCus["isvUrl"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 电子面单路由编码
+        /// </summary>
+        public string RouteCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["routeCode"]);
+            }
+            set
+            {
+                entityCus["routeCode"] = value;
+            }
+        }
+
+        public int PrintPageIndex
+        {
+            get
+            {
+                return DataConvert.ToInt(entityCus["printPageIndex"]);
+            }
+            set
+            {
+                entityCus["printPageIndex"] = value;
+            }
+        }
+        /// <summary>
+        /// Kept as text, not DateTime, so it is stored and compared as the string it was given.
+        /// </summary>
+        public string PrintBatchTime
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["printBatchTime"]);
+            }
+            set
+            {
+                entityCus["printBatchTime"] = value;
+            }
+        }
+
+        /// <summary>
+        /// The key is all lower case, "encrypteddata".
+        /// </summary>
+        public string EncryptedData
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["encrypteddata"]);
+            }
+            set
+            {
+                entityCus["encrypteddata"] = value;
+            }
+        }
+
+        public string Signature
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["signature"]);
+            }
+            set
+            {
+                entityCus["signature"] = value;
+            }
+        }
+
+        public string Ver
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["ver"]);
+            }
+            set
+            {
+                entityCus["ver"] = value;
+            }
+        }
+
         public string SellShopName
         {
             get
@@ -681,6 +1021,551 @@ namespace jalrero.BBOrderPrint.DbEntity
             }
         }
 
+
+        /// <summary>
+        /// 保价金额
+        /// </summary>
+        public decimal InsuredAmount
+        {
+            get
+            {
+                return DataConvert.ToDecimal(entityCus["insuredAmount"]);
+            }
+            set
+            {
+                entityCus["insuredAmount"] = value;
+            }
+
+        }
+
+        /// <summary>
+        /// 重量
+        /// </summary>
+        public decimal Weight
+        {
+            get
+            {
+                return DataConvert.ToDecimal(entityCus["weight"]);
+            }
+            set
+            {
+                entityCus["weight"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 汇通快运服务类型
+        /// </summary>
+        public string HTKYServiceType
+        {
+            // This key starts with upper-case letters, "HTKYServiceType", unlike most keys here,
+            // which start in lower case.
+            get
+            {
+                return DataConvert.ToString(entityCus["HTKYServiceType"]);
+            }
+            set
+            {
+                entityCus["HTKYServiceType"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 汇通快运配送地点
+        /// </summary>
+        public string HTKYDestAddress
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["HTKYDestAddress"]);
+            }
+            set
+            {
+                entityCus["HTKYDestAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 始发站
+        /// </summary>
+        public string StartStation
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["startStation"]);
+            }
+            set
+            {
+                entityCus["startStation"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 终点站
+        /// </summary>
+        public string EndStation
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["endStation"]);
+            }
+            set
+            {
+                entityCus["endStation"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 发件日期
+        /// </summary>
+        public DateTime DeliveryTime
+        {
+            // The key "deliveryTime" differs from Deliverytime's "deliverytime" only in letter
+            // case. Whether the two properties share one value depends on how EntityCustom
+            // compares keys, so do not treat them as interchangeable.
+            get
+            {
+                return DataConvert.ToDateTime(entityCus["deliveryTime"]);
+            }
+            set
+            {
+                entityCus["deliveryTime"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 买家旺旺
+        /// </summary>
+        public string BuyerShopName
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["buyerShopName"]);
+            }
+            set
+            {
+                entityCus["buyerShopName"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 申通省市地址
+        /// </summary>
+        public string STODesteAddress
+        {
+            // The key keeps the property's spelling and case exactly, "STODesteAddress".
+            get
+            {
+                return DataConvert.ToString(entityCus["STODesteAddress"]);
+            }
+            set
+            {
+                entityCus["STODesteAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 顺丰路由代码
+        /// </summary>
+        public string SFPromptArea
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["SFPromptArea"]);
+            }
+            set
+            {
+                entityCus["SFPromptArea"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 顺丰服务类型
+        /// </summary>
+        public string SFServiceTypeE
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["SFServiceTypeE"]);
+            }
+            set
+            {
+                entityCus["SFServiceTypeE"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 寄件客户发送时间
+        /// </summary>
+        public DateTime SFSendTime
+        {
+            get
+            {
+                return DataConvert.ToDateTime(entityCus["SFSendTime"]);
+            }
+            set
+            {
+                entityCus["SFSendTime"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 原寄地代码
+        /// </summary>
+        public string CityCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["cityCode"]);
+            }
+            set
+            {
+                entityCus["cityCode"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 目的地代码
+        /// </summary>
+        public string ReCityCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["reCityCode"]);
+            }
+            set
+            {
+                entityCus["reCityCode"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 顺丰产品类型
+        /// </summary>
+        public string SFServiceTypeC
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["SFServiceTypeC"]);
+            }
+            set
+            {
+                entityCus["SFServiceTypeC"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 月结卡号
+        /// </summary>
+        public string MonthAccount
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["monthAccount"]);
+            }
+            set
+            {
+                entityCus["monthAccount"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 商品价格
+        /// </summary>
+        public decimal ItemPrice
+        {
+            get
+            {
+                return DataConvert.ToDecimal(entityCus["itemPrice"]);
+            }
+            set
+            {
+                entityCus["itemPrice"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 卡号
+        /// </summary>
+        public string CardNumber
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["cardNumber"]);
+            }
+            set
+            {
+                entityCus["cardNumber"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 收货部
+        /// </summary>
+        public string AcceptingUnit
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["acceptingUnit"]);
+            }
+            set
+            {
+                entityCus["acceptingUnit"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 交货日期
+        /// </summary>
+        public DateTime AcceptingDate
+        {
+            get
+            {
+                return DataConvert.ToDateTime(entityCus["acceptingDate"]);
+            }
+            set
+            {
+                entityCus["acceptingDate"] = value;
+            }
+        }
+
+
+        /// <summary>
+        /// 物品件数
+        /// </summary>
+        public int ItemNums
+        {
+            get
+            {
+                return DataConvert.ToInt(entityCus["itemNums"]);
+            }
+            set
+            {
+                entityCus["itemNums"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 优速大头笔用
+        /// </summary>
+        
+
+        /// <summary>
+        /// 简便地址
+        /// </summary>
+        public string ShortAddress
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["shortAddress"]);
+            }
+            set
+            {
+                entityCus["shortAddress"] = value;
+            }
+
+        }
+
+        /// <summary>
+        /// 揽件码
+        /// </summary>
+        public string KcSaleCheckInCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["kcSaleCheckInCode"]);
+            }
+            set
+            {
+                entityCus["kcSaleCheckInCode"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 派件码
+        /// </summary>
+        public string KcSaleCheckCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["kcSaleCheckCode"]);
+            }
+            set
+            {
+                entityCus["kcSaleCheckCode"] = value;
+            }
+        }
+
+
+
+        /// <summary>
+        /// 中通站点名
+        /// </summary>
+        public string ZTOSiteName
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["ZTOSiteName"]);
+            }
+            set
+            {
+                entityCus["ZTOSiteName"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 省份
+        /// </summary>
+        public string JoinProvince
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["joinProvince"]);
+            }
+            set
+            {
+                entityCus["joinProvince"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 市
+        /// </summary>
+        public string JoinCity
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["joinCity"]);
+            }
+            set
+            {
+                entityCus["joinCity"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 县区
+        /// </summary>
+        public string JoinArea
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["joinArea"]);
+            }
+            set
+            {
+                entityCus["joinArea"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 详细地址
+        /// </summary>
+        public string JoinDetailAddress
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["joinDetailAddress"]);
+            }
+            set
+            {
+                entityCus["joinDetailAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// Free text, stored as given; this class applies no format to it.
+        /// </summary>
+        public string PrintConfig
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["printConfig"]);
+            }
+            set
+            {
+                entityCus["printConfig"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 快递分拨中心标記字
+        /// </summary>
+        public string ShippingBranchCode
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["shippingBranchCode"]);
+            }
+            set
+            {
+                entityCus["shippingBranchCode"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 快递分拨中心简写
+        /// </summary>
+        public string ShippingBranchName
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["shippingBranchName"]);
+            }
+            set
+            {
+                entityCus["shippingBranchName"] = value;
+            }
+        }
+
+
+        /// <summary>
+        /// 对接菜鸟平台店铺ID
+        /// </summary>
+        public int CN_ShopID
+        {
+            // The property name has an underscore but the key "CNShopID" does not; columns must
+            // use the key.
+            get
+            {
+                return DataConvert.ToInt(entityCus["CNShopID"]);
+            }
+            set
+            {
+                entityCus["CNShopID"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 是否菜鸟分销单
+        /// </summary>
+        public bool CN_IsFenxiao
+        {
+            // Stored under "CNIsFenxiao", without the underscore in the property name.
+            get
+            {
+                return DataConvert.ToBoolean(entityCus["CNIsFenxiao"]);
+            }
+            set
+            {
+                entityCus["CNIsFenxiao"] = value;
+            }
+        }
+        /// <summary>
+        /// 菜鸟是否加入物流
+        /// </summary>
+        public bool CN_IsJoin
+        {
+            // Stored under "CNIsJoin", without the underscore in the property name.
+            get
+            {
+                return DataConvert.ToBoolean(entityCus["CNIsJoin"]);
+            }
+            set
+            {
+                entityCus["CNIsJoin"] = value;
+            }
+        }
 
         /// <summary>
         /// 是否菜鸟系统打印
@@ -713,6 +1598,184 @@ namespace jalrero.BBOrderPrint.DbEntity
                 entityCus["orderCodes"] = value;
             }
         }
+
+        /// <summary>
+        /// 面单号
+        /// </summary>
+        public string JdLogisticsNo
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["jdLogisticsNo"]);
+            }
+            set
+            {
+                entityCus["jdLogisticsNo"] = value;
+            }
+        }
+
+        /// <summary>
+        /// The key is "roadName", not "road". Table columns and joins must use "roadName".
+        /// </summary>
+        public string Road
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["roadName"]);
+            }
+            set
+            {
+                entityCus["roadName"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 三段码组成1 编码：原寄地（始发分拣中心）三段码+道口号。
+        /// </summary>
+        public string originalCrossCodeAndTabletrolleyCode
+        {
+            // This property is stored under "startNum", whose name has nothing in common with the
+            // property name. Table columns and joins must use "startNum".
+            get
+            {
+                return DataConvert.ToString(entityCus["startNum"]);
+            }
+            set
+            {
+                entityCus["startNum"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 三段码组成2 编码：目的地（目的分拣中心）三段码+道口号。
+        /// </summary>
+        public string destinationCrossCodeAndTabletrolleyCode
+        {
+            // This property is stored under "endNum". Table columns and joins must use that key.
+            get
+            {
+                return DataConvert.ToString(entityCus["endNum"]);
+            }
+            set
+            {
+                entityCus["endNum"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 京东产品类型
+        /// </summary>
+        public int JDPromiseType
+        {
+            // The key is all lower case, "jdpromisetype", unlike the property name.
+            get
+            {
+                return DataConvert.ToInt(entityCus["jdpromisetype"]);
+            }
+            set
+            {
+                entityCus["jdpromisetype"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 京东运输类型
+        /// </summary>
+        public int JDTransType
+        {
+            // The key is all lower case, "jdtranstype".
+            get
+            {
+                return DataConvert.ToInt(entityCus["jdtranstype"]);
+            }
+            set
+            {
+                entityCus["jdtranstype"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 目的站简称
+        /// </summary>
+        public string SiteName
+        {
+            // The key is all lower case, "sitename".
+            get
+            {
+                return DataConvert.ToString(entityCus["sitename"]);
+            }
+            set
+            {
+                entityCus["sitename"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 京东包裹单号
+        /// </summary>
+        public string JDPackgeNum
+        {
+            // The key is "jdpackageNum", while the property name is spelled JDPackgeNum; go by the
+            // key when naming columns.
+            get
+            {
+                return DataConvert.ToString(entityCus["jdpackageNum"]);
+            }
+            set
+            {
+                entityCus["jdpackageNum"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 收货人 索引姓名
+        /// </summary>
+        public string IndexReceiverName
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["IndexReceiverName"]);
+            }
+            set
+            {
+                entityCus["IndexReceiverName"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 收货人 索引手机号
+        /// </summary>
+        public string IndexReceiverPhone
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["IndexReceiverPhone"]);
+            }
+            set
+            {
+                entityCus["IndexReceiverPhone"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 收货人 索引地址
+        /// </summary>
+        public string IndexReceiverAddress
+        {
+            get
+            {
+                return DataConvert.ToString(entityCus["IndexReceiverAddress"]);
+            }
+            set
+            {
+                entityCus["IndexReceiverAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 是否打印过解密
+        /// </summary>
+        
 
         /// <summary>
         /// Copies the order by cloning its store. The initializer runs the constructor first, so a

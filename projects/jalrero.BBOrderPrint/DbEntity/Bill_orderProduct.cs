@@ -75,14 +75,7 @@ namespace jalrero.BBOrderPrint.DbEntity
 		/// <summary>
 		/// 订单号
 		/// </summary>
-		public string Ids
-		{
-			get { return DataConvert.ToString(entityCus["ids"]);}
-			set
-			{
-				entityCus["ids"] = value;
-			}
-		}
+		
 		/// <summary>
 		/// 商品名称
 		/// </summary>
@@ -125,6 +118,19 @@ namespace jalrero.BBOrderPrint.DbEntity
 			set
 			{
 				entityCus["photo"] = value;
+			}
+		}
+		/// <summary>
+		/// 0正常 2退单 1买家已申请退款 
+		/// </summary>
+		public int Productstate
+		{
+			// Shown meanings per the summary: 0 normal, 1 buyer applied for refund, 2 returned;
+			// other values are stored unchanged.
+			get { return DataConvert.ToInt(entityCus["productstate"]);}
+			set
+			{
+				entityCus["productstate"] = value;
 			}
 		}
 		/// <summary>
@@ -202,6 +208,39 @@ namespace jalrero.BBOrderPrint.DbEntity
 			set
 			{
 				entityCus["outercode"] = value;
+			}
+		}
+		/// <summary>
+		/// sku外部编码商家设置的SKU
+		/// </summary>
+		public string Skuoutercode
+		{
+			get { return DataConvert.ToString(entityCus["skuoutercode"]);}
+			set
+			{
+				entityCus["skuoutercode"] = value;
+			}
+		}
+		/// <summary>
+		/// 关联 
+		/// </summary>
+		public string Publish
+		{
+			get { return DataConvert.ToString(entityCus["publish"]);}
+			set
+			{
+				entityCus["publish"] = value;
+			}
+		}
+		/// <summary>
+		/// 实付金额
+		/// </summary>
+		public decimal Pricing
+		{
+			get { return DataConvert.ToDecimal(entityCus["pricing"]);}
+			set
+			{
+				entityCus["pricing"] = value;
 			}
 		}
 		/// <summary>

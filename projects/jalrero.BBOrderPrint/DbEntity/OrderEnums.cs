@@ -1,5 +1,6 @@
 // The tool's order, rating, print and shipping states (no part of this tool holds them), written from their getters in part 257
-// with the values of the other order tools' enums of the same names (the values are stored as integers).
+// with the values of the other order tools' enums of the same names (the values are stored as integers), and the names under which
+// the order list (part 238) reads them.
 namespace jalrero.BBOrderPrint.DbEntity
 {
     /// <summary>
@@ -25,19 +26,45 @@ namespace jalrero.BBOrderPrint.DbEntity
         RATE_SELLER = 2,
         RATE_BUYER_SELLER = 3
     }
+
+    /// <summary>
+    /// 订单处理状态：OrderListView 以这些名字读 bill_order.state 的值（OrderStateEnum）——已确认（已付款待发货）、已打印（打印后仍待发货，
+    /// 删除时提示丢失运单号的那一种，与其列表删除检查的 state 1 同值）、可评价（交易成功）
+    /// </summary>
+    public enum OrderState
+    {
+        Confirmed = OrderStateEnum.等待发货,
+        Printed = OrderStateEnum.等待发货,
+        TradeRate = OrderStateEnum.交易成功
+    }
+
+    /// <summary>
+    /// 订单列表的订单状态下拉框的值（OrderListPresenter.GetOrderStates，OrderListDao 按它们筛选）：待打印（待发货）为 0，列表只在它下面
+    /// 按打印状态着色；作废订单为 5（右键菜单只给恢复）；交易关闭为 6（批量修改、打印、发货不可用）
+    /// </summary>
+    public enum OrderStats
+    {
+        全部订单 = -1,
+        待打印 = 0,
+        待付款 = 1,
+        已发货 = 2,
+        退款中 = 3,
+        交易成功 = 4,
+        作废订单 = 5,
+        交易关闭 = 6
+    }
+
+    /// <summary>
+    /// 短信模板的业务类型（发货提醒等），其值为短信模板模块的模板类型
+    /// </summary>
+    public enum SmsMessageBizCode
+    {
+        Send = 2
+    }
 }
 
 namespace jalrero.BBOrderPrint.DbEntity.Enum
 {
-    /// <summary>
-    /// 打印状态
-    /// </summary>
-    public enum PrintStateEnum
-    {
-        All = -1,
-        WaitPrint = 0,
-        HadPrinted = 1
-    }
 
     /// <summary>
     /// 物流方式

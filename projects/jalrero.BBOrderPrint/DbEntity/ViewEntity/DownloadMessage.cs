@@ -30,11 +30,5 @@ namespace jalrero.BBOrderPrint.DbEntity.ViewEntity
             get;
             set;
         }
-
-        public long SuceesTotal
-        {
-            get;
-            set;
-        }
     }
 }

@@ -1,0 +1,231 @@
+// OrdersPrintDao: the Dao of this tool's print services (no part of this tool holds it), after the PDD order tool's copy (part 124) in this tool's namespaces.
+using System.Collections.Generic;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.LogisticsTmp.Dao;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.DbEntity.ViewEntity;
+using jalrero.BBOrderPrint.IDao;
+using Jalrero.OrderCommon.DzmdInfo.Dao;
+using LogisticsShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao;
+
+namespace jalrero.BBOrderPrint.Dao
+{
+    /// <summary>
+    /// 订单打印类
+    /// </summary>
+    public class OrdersPrintDao : CommonBaseDao, IOrdersPrintDao
+    {
+
+        /// <summary>
+        /// 获取商品需要显示的或是不显示的
+        /// </summary>
+        /// <param name="shipTemplateId">运单模板id</param>
+        /// <returns>返回运单模板中 需要显示的或是不显示的</returns>
+        public LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId)
+        {
+            var loginsiticsLabelShowEntity = new LoginsiticsLabelShowEntity();
+            var sysShipTemplateLable = new LogisticsShipTemplateDao();
+            // Each field is looked up by its display name, so renaming a label in the template
+            // breaks the match; when no row is found the flag keeps its default value on the new
+            // entity.
+            var templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "商家编码");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProCodeIsShow = templateLable.Show;
+            }
+
+            // The same variable is reused for every lookup, so the null check must follow each
+            // query before the next one overwrites it.
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "商品名称");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProNameIsShow = templateLable.Show;
+            }
+
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "数量/总计");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProNumsIsShow = templateLable.Show;
+            }
+
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "销售属性（仅显示值）");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProSellPropertyIsShow = templateLable.Show;
+            }
+
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "商品简称");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProShortNameIsShow = templateLable.Show;
+            }
+            return loginsiticsLabelShowEntity;
+        }
+
+        /// <summary>
+        /// 获取模版中的静态数据字段
+        /// </summary>
+        /// <param name="shipTemplateId">运单模板id</param>
+        /// <returns>返回模版中的静态数据字段集合</returns>
+        public IList<Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId)
+        {
+            var shipTemplateLable = new LogisticsShipTemplateDao();
+            // Only labels whose name begins with the print-directly prefix count as static fields;
+            // the like pattern relies on that naming rule.
+            return
+                shipTemplateLable.GetTemplateStaticInfos("name like '直接打印%' and sys_shipTemplate_id= {0}",
+                    shipTemplateId);
+        }
+
+        /// <summary>
+        ///  根据Id获取订单发货地址
+        /// </summary>
+        /// <param name="deliveryAddressId">发货地址Id</param>
+        /// <returns>返回订单发货地址实体</returns>
+        public Bill_deliveryAddress GetDeliveryAddress(int deliveryAddressId)
+        {
+            return Session.GetEntityByKey<Bill_deliveryAddress>(deliveryAddressId);
+        }
+
+        /// <summary>
+        /// 根据订单id获取该订单下的商品列表
+        /// </summary>
+        /// <param name="orderId">订单id</param>
+        /// <returns>返回该订单下的商品列表</returns>
+        public IList<Bill_orderProduct> GetBillOrderProducts(int orderId)
+        {
+            // Sorting by outer code and then sell property keeps the same products together on the
+            // printed label.
+            return
+                Session.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0} order by outerCode,productSellProperty",
+                    orderId);
+        }
+
+        /// <summary>
+        /// 获取所有商品简称
+        /// </summary>
+        /// <returns></returns>
+        public IList<Bill_itemShortName> GetAllShortName()
+        {
+            // The always-true condition returns every short-name row through the filtered list
+            // call.
+            return Session.GetEntityListByWhere<Bill_itemShortName>("0={0}", 0);
+        }
+
+        /// <summary>
+        /// 物流工具编码
+        /// </summary>
+        public string ToolCode { get; set; }
+
+        /// <summary>
+        /// 获取物流工具打印内容
+        /// </summary>
+        /// <param name="id">打电子面单获取的面单Id</param>
+        /// <returns>返回物流工具信息</returns>
+        public string SelectDzmdPrdInfo(string id)
+        {
+            var dao = new DzmdSetPrintContentDao();
+            return dao.SelectDzmdPrdInfo(id);
+        }
+
+        /// <summary>
+        /// 获取订单使用的运单模版
+        /// </summary>
+        /// <param name="dicPrinterNameAndSinglePrint">网点
+        ///  订单List</param>
+        /// <returns>返回订单使用的运单模版</returns>
+        public Sys_shipTemplate GetShipTemp(Dictionary<string, IList<Bill_order>> dicPrinterNameAndSinglePrint)
+        {
+            var dao = new LogisticsShipTemplateDao();
+            Sys_shipTemplate shipTemplate = null;
+            // Only the first printer group is used, and the template comes from its first order; a
+            // group with an empty list throws, and an empty dictionary returns null.
+            foreach (string printerName in dicPrinterNameAndSinglePrint.Keys)
+            {
+                shipTemplate =
+                    dao.GetShipTemplateById(dicPrinterNameAndSinglePrint[printerName][0].Logisticsprinttmpid);
+                break;
+            }
+            return shipTemplate;
+        }
+
+        /// <summary>
+        /// 更新物流单号残次计数设置
+        /// </summary>
+        /// <param name="bill_LogisticsNoCount"></param>
+        public void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount)
+        {
+            // An Id above zero marks a stored row; zero or a negative Id is treated as new and
+            // inserted.
+            if (bill_LogisticsNoCount.Id > 0)
+            {
+
+                Session.UpdateByKey(bill_LogisticsNoCount);
+            }
+            else
+            {
+
+                Session.Insert(bill_LogisticsNoCount);
+            }
+        }
+
+        /// <summary>
+        /// 根据订单号获取该类物流单
+        /// </summary>
+        /// <param name="orderCode"></param>
+        /// <returns></returns>
+        public Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode)
+        {
+            var sql = "ordercode={0}";
+            // Returns the first match for the order code, or whatever the session yields when none
+            // exists.
+            return Session.GetFristEntityByWhere<Bill_LogisticsNoCount>(sql, orderCode);
+        }
+
+        /// <summary>
+        /// 保存物流单单号(计数模式)
+        /// </summary>
+        /// <param name="waybillCount"></param>
+        public void SaveWaybillCount(Bill_waybillCount waybillCount)
+        {
+            new WaybillCountDao().SaveWaybillCount(waybillCount);
+        }
+
+        /// <summary>
+        /// 根据物流商id获取该物流单
+        /// </summary>
+        /// <param name="logisticsNo">运单号</param>
+        /// <param name="operationType">进行操作的物流商id</param>
+        /// <returns></returns>
+        public Bill_waybillCount GetWaybillCount(string logisticsNo, int operationType)
+        {
+            return new WaybillCountDao().GetWaybillCount(logisticsNo, operationType);
+        }
+
+        /// <summary>
+        /// 根据物流商id和时间判断是否存在
+        /// </summary>
+        /// <param name="logisticsNo">运单号</param>
+        /// <param name="operationType">进行操作的物流商id</param>
+        /// <param name="str"></param>
+        /// <returns></returns>
+        public bool GetWaybillCount(string logisticsNo, int operationType, string str)
+        {
+            return new WaybillCountDao().GetWaybillCount(logisticsNo, operationType, str);
+        }
+
+        /// <summary>
+        /// 删除物流单
+        /// </summary>
+        public void Delete()
+        {
+            new WaybillCountDao().Delete();
+        }
+
+    }
+}

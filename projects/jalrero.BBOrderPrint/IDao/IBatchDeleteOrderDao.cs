@@ -1,0 +1,16 @@
+// IBatchDeleteOrderDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IDao;
+
+namespace jalrero.BBOrderPrint.IDao
+{
+    public interface IBatchDeleteOrderDao
+    {
+        void Delete(IList<int> orderCodeId);
+    }
+}

@@ -1,0 +1,95 @@
+// IOrderListPresenter: the presenter interface of OrderListPresenter, written from it and its callers (no part holds it).
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using Newtonsoft.Json;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System;
+using jalrero.BBOrderPrint.Common;
+using jalrero.BBOrderPrint.DbEntity.Enum;
+using jalrero.BBOrderPrint.DbEntity.ViewEntity;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IService;
+using jalrero.BBOrderPrint.View;
+
+namespace jalrero.BBOrderPrint.IPresenter
+{
+    public interface IOrderListPresenter
+    {
+        void showBuyerMessage();
+        void Start();
+        void LoadOrderDetails(int orderId);
+        bool SaveOrderDetail(Bill_order billOrder);
+        IList<Sys_shop> GetAllShop();
+        bool SaveProductShortName(Bill_itemShortName orderProductShrtName);
+        void SaveProductDetail(Bill_orderProduct product);
+        void SearchColumnsAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum, string message, int unite);
+        int GetTotalPageCount(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, out int orderCount);
+        void SettingLocationCity(int sysId);
+        void FollowLogistisc();
+        void ShowHighSearchView();
+        void MissedOrderSearchView();
+        void ShowExportView(IList<int> exportOrderIdList);
+        void OnBatchEditPrintInfo(IList<int> codeList);
+        void OnBatchEditSellerNote(IList<int> codeList);
+        void OnBatchEditSalerInfo(IList<int> codeList);
+        void OnBatchDeleteOrder(IList<int> codeList);
+        void AbandonOrder(IList<int> codeList);
+        void RecoveryOrder(IList<int> codeList);
+        bool SetLogistiscOrDeliveryPrintState(IList<int> orderIdList, bool isPrinted, bool isLogistisc);
+        void OnBatchSendItem(int cannotSendCount, IList<Bill_order> orderList);
+        void OnBatchTradeRateItem(int cannotTradeRateCount, IList<int> orderIdList);
+        void OnPrintSet();
+        void OnShipTemplateManage();
+        void ShowDefaultProvince();
+        void OnInvoiceTmpManage();
+        void OnManageShortTitle();
+        void OnColumnShowSetting();
+        void OnManageDelevery();
+        void OnBatchDeleteOrderList(int shopid);
+        void DownloadOrder(string orderCodes,int shopId,bool onlyRefreshSelectedOrders);
+        Bill_order GetBillOrder(string orderId);
+        IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes);
+        void UpdateBillColumn(Bill_column column);
+        void CanDzmdManage();
+        void BillOfLoading(IList<Bill_order> selectedOrders);
+        void Cancel(IList<Bill_order> _billOrderList);
+        void CancelMailNo(IList<Bill_order> _billOrderList);
+        void GetNewDzmdCode(IList<Bill_order> _billOrderList);
+        void ModifyKdInfo();
+        void ShowLogisticsNoCount(int sysId);
+        Bill_order GetBillOrderById(int orderId);
+        void SendSmsMessage(IList<Bill_order> orderList, SmsMessageBizCode bizCode);
+        DialogResult ShowUniteMessage(string message,bool unite);
+        IList<Bill_order> GetOrderListByIds(IList<int> ids);
+        void GetBillOrderHistoryCount(ref int totalCount, ref int monthCount);
+        void TooltipViewShow(Point point,int totalCount,int monthCount);
+        void CloseTooltipView();
+        void SetBillOrderSort();
+        void SetBillOrderUnite();
+        DialogResult OnStartPageSizeView();
+        void PrintDelivery(IList<Bill_order> selectedOrders);
+        void PrintLogistics(IList<Bill_order> selectedOrders);
+        void PrintDeliveryAndLogistics(IList<Bill_order> selectedOrders);
+        void ShowOutletsSearchPage(string address, int companyId);
+        void PrintSplitLogistics(IList<Bill_order> selectedOrders);
+        void ShowExperessTransferSet();
+        void ShowSFSet();
+        void ShowWaybillCount();
+        string CreateBSOrder(IList<int> orderIdList);
+        void TMSDisCard(IList<Bill_order> _billOrderList);
+        void TMSNewWaybillGet(IList<Bill_order> _billOrderList);
+        void ShowTMSSetView();
+        void PddWaybillNewGet(IList<Bill_order> _billOrderList,bool isPddNot);
+        void PddWaybillDisCard(IList<Bill_order> _billOrderList, bool isPddNot);
+        IList<Bean> GetAllCityByProvinceId(int provinceId);
+        IList<Bean> GetAllDistrictByCityId(int cityId);
+    }
+}

@@ -1,0 +1,92 @@
+// IOrdersPrintPresenter: the presenter interface of OrdersPrintPresenter, written from it and its callers (no part holds it).
+using DevExpress.XtraEditors;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.Common;
+using Jalrero.OrderCommon.DeliveryTmp;
+using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
+using Jalrero.OrderCommon.DzmdInfo.Common;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo;
+using Jalrero.OrderCommon.LogisticsTmp.DbEntity;
+using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using Jalrero.OrderCommon.LogisticsTmp.View;
+using Jalrero.OrderCommon.LogisticsTmp;
+using Jalrero.OrderCommon.SmsTmp.DbEntity;
+using Jalrero.OrderCommon.SmsTmp;
+using Newtonsoft.Json;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Collections;
+using System.Data.SQLite;
+using System.Drawing;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Windows.Forms;
+using System;
+using Top.Api.Domain;
+using Top.Api.Request;
+using Top.Api.Response;
+using Top.Api.Util;
+using YunDaSDK;
+using jalrero.Common;
+using jalrero.DbEntity;
+using jalrero.BBOrderPrint.Common;
+using jalrero.BBOrderPrint.DbEntity.Enum;
+using jalrero.BBOrderPrint.DbEntity.ViewEntity;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IService;
+using jalrero.BBOrderPrint.View;
+using jalrero.Tool;
+
+namespace jalrero.BBOrderPrint.IPresenter
+{
+    public interface IOrdersPrintPresenter
+    {
+        Boolean CheckIsExit(string toolName);
+        void StartSplitLogisticsSingleView(IList<Bill_order> selectedOrders);
+        void TMSPrint(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        void StartLogisticsSingleView(IList<Bill_order> billOrderList);
+        void StartLogisticsPluralityView(IList<Bill_order> billOrderList);
+        void StartDeliveryAndLogisticsSingleView(IList<Bill_order> billOrderList);
+        void StartDeliveryAndLogisticsPluralityView(IList<Bill_order> billOrderList);
+        void StartDeliveryView(IList<Bill_order> billOrderList);
+        void LogisticsPrinted(IList<Bill_order> _billOrderList, bool isUnite);
+        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        void LogisticsPrintedView(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView,bool isSingle);
+        string CreateBSOrder(IList<int> orderIdList);
+        string TMSDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        string TMSNewWaybillCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        void ShowTMSSetView();
+        void PddWaybillPrint(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, bool isPddNot);
+        string PddWaybillDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList, bool isPddNot);
+        string PddWaybillNewCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList, bool isPddNot);
+        string GetNewDzmdCodeLogic(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite);
+        void DeliveryPrintedView(IList<Bill_order> billOrderList, bool isUnite);
+        void DeliveryAndLogisticChangeView(IList<Bill_order> billOrderList);
+        Sys_shop GetShopById(int shopId);
+        Image GetSysImg(int sysId);
+        string CheckSaler();
+        string CheckShipTmpAndLogisticNo();
+        string CheckPrinterAndTmp();
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        string CancelMailNo(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        string Cancel(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        void CreatNewShop();
+        IList<Bill_order> GetOrderListByOrderCodes(IList<string> ordercodes);
+        void LogisticsChangeView(IList<Bill_order> billOrderList);
+        void LogisticsPluralityPrinted(Dictionary<string, Dictionary<string, IList<Bill_order>>> printNameAndSinglePrintInfo);
+        void LogisticsPluralityPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
+        void StartInvoiceTemplateManageView();
+        void StartInvoiceTemplateManageView(string shipTemplateName);
+        void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
+    }
+}

@@ -1,0 +1,29 @@
+// IBatchTradeRateService: the service interface of BatchTradeRateService, written from it and its callers (no part holds it).
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IDao;
+
+namespace jalrero.BBOrderPrint.IService
+{
+    public interface IBatchTradeRateService
+    {
+        
+        void TradeRate(IList<Bill_order> listOrder, AppraiseLevelEnum level, string content);
+        string TradeRate(Sys_shop shop, Bill_order order, AppraiseLevelEnum level, string content);
+        void Stop();
+        IList<Bill_appraiseTemplate> GetAppraiseTemplate();
+        void SaveTemplate(Bill_appraiseTemplate template);
+        void DeleteTemplateById(int templateId);
+        IList<BatchTradeRateViewEntity> GetListBatchTradeRateViewEntity(IList<int> listOrderId);
+        
+        event TradeRateProgressChanged TradeRateProgressChanged;
+        event TradeRateFinished TradeRateFinished;
+    }
+}

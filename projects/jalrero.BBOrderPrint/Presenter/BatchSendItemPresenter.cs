@@ -1,0 +1,310 @@
+// BatchSendItemPresenter.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it).
+using System;
+using System.Collections.Generic;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IPresenter;
+using jalrero.BBOrderPrint.IService;
+using jalrero.BBOrderPrint.View;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using System.Data;
+using Top.Api.Request;
+using Top.Api.Response;
+using Jalrero.OrderCommon.SmsTmp.IService;
+
+namespace jalrero.BBOrderPrint.Presenter
+{
+    /// <summary>
+    /// Presenter for the batch shipping dialog; it owns the view, forwards ship and stop requests
+    /// to the send service and reacts to its progress and finish events.
+    /// </summary>
+    public class BatchSendItemPresenter:IBatchSendItemPresenter
+    {
+        private IList<Bill_order> _billOrderList;
+        private System.Threading.Thread thread;
+        IBatchSendItemService _batchSendItemService;
+        IBatchEditPrintInfoService _batchEditPrintInfoService;
+        private IShipTemplateService _shipTemplateService;
+        private ISmsSendMessageService _smsSendMessageService;
+        BatchSendItemView _batchSendItemView;
+
+        private IShipTmpAndLogisticNoPresenter _shipTmpAndLogisticNoPresenter;
+
+        public BatchSendItemPresenter(IBatchSendItemService batchSendItemService, IBatchEditPrintInfoService batchEditPrintInfoService, IShipTemplateService shipTemplateService,IShipTmpAndLogisticNoPresenter shipTmpAndLogisticNoPresente,ISmsSendMessageService smsSendMessageService)
+        {
+            _batchSendItemService = batchSendItemService;
+            _batchEditPrintInfoService = batchEditPrintInfoService;
+            _shipTemplateService = shipTemplateService;
+            _smsSendMessageService = smsSendMessageService;
+            _shipTmpAndLogisticNoPresenter = shipTmpAndLogisticNoPresente;
+            //绑定处理器类
+            _batchSendItemService.SendItemProgressChanged += new SendItemProgressChanged(__batchSendItemService_SendItemProgressChanged);
+            _batchSendItemService.SendItemFinished += new SendItemFinished(__batchSendItemService_SendItemFinshed);
+        }
+
+        public IBatchSendItemPresenter Presenter { get; set; }
+
+        /// <summary>
+        /// 批量发货窗体 属性
+        /// </summary>
+        private BatchSendItemView View
+        {
+            get
+            {
+                if (_batchSendItemView == null)
+                {
+                    // The view is created on first use and reused afterwards, with this presenter
+                    // and the tracking-number presenter wired in before any binding happens.
+                    _batchSendItemView = new BatchSendItemView
+                    {
+                        Presenter = this,
+                        ShipTmpAndLogisticNoPresenter = _shipTmpAndLogisticNoPresenter
+                    };
+                }
+
+                return _batchSendItemView;
+            }
+        }
+
+        /// <summary>
+        /// 启动批量发货功能
+        /// </summary>
+        public void Start(int cannotSendCount, IList<Bill_order> orderList)
+        {
+            //绑定界面
+            View.BindView(cannotSendCount, orderList);
+            //分配订单列表
+            _billOrderList = orderList;
+            //显示界面
+            View.ShowDialog();
+        }
+
+        /// <summary>
+        /// 发货
+        /// </summary>
+        /// <param name="listOrder"></param>
+        public void SendItem(IList<Bill_order> listOrder)
+        {
+            // The progress bar is sized to the number of orders in this batch, starting at zero.
+            View.InitialView("正在发货请稍候......", listOrder.Count, 0);
+            // The flag is set before the service starts, so the view treats the dialog as busy
+            // from the first progress event.
+            View.IsSendItem = true;
+            _batchSendItemService.SendItem(listOrder);
+        }
+
+        /// <summary>
+        /// 停止发货
+        /// </summary>
+        public void StopSend()
+        {
+            // The view leaves the sending state before the service is told to stop.
+            View.IsSendItem = false;
+            _batchSendItemService.Stop();
+        }
+
+        /// <summary>
+        /// 系统发货进度条显示
+        /// </summary>
+        /// <param name="curValue"></param>
+        /// <param name="progressInfo"></param>
+        public void __batchSendItemService_SendItemProgressChanged(int curValue, string progressInfo)
+        {
+            View.SetProgress(curValue, progressInfo);
+        }
+
+        /// <summary>
+        /// 系统发货完成
+        /// </summary>
+        /// <param name="listSendState"></param>
+        public void __batchSendItemService_SendItemFinshed(List<SendItemStateEntity> listSendState)
+        {
+            //更新界面状态
+            View.IsSendItem = false;
+              
+            //刷新订单列表
+            View.RefreshOrderView(listSendState);
+
+           // 发送物流单号提示短信
+            string message = SendSmsMessage(listSendState, _billOrderList, 2);
+
+            if (!string.IsNullOrEmpty(message))
+            {
+                // Only a low SMS balance or a partial reminder failure is shown to the user; every
+                // other non-empty result, including the no-data text, is only written to the log.
+                if (message.Contains("短信余额不足") || message.Contains("部分发货提醒失败"))
+                {
+                    View.ShowMessage(message);
+                }
+                else
+                {
+                    Log.WriteLog(message);
+                }
+            }
+
+            //数据统计
+            int successCount = 0;
+            int failCount = 0;
+
+            for (int i = 0; i < listSendState.Count; i++)
+            {
+                if (listSendState[i].Success)
+                {
+                    successCount++;
+                }
+            }
+
+            // Every returned state that is not a success counts as a failure, so success plus fail
+            // always equals the state count; for example 10 states with 7 successes give 3
+            // failures.
+            failCount = listSendState.Count - successCount;
+
+            ToolServer.RenrafenData.UploadFunDataNum("IxvonexOrderPrint", "订单发货数量", successCount + failCount, successCount, failCount, DateTime.Now);
+
+        }
+
+        /// <summary>
+        /// 获取发货单模版
+        /// </summary>
+        /// <returns></returns>
+        public DataTable GetShowShipCompnay()
+        {
+            return _shipTemplateService.GetShowShipCompnay();
+        }
+
+        /// <summary>
+        /// 获取物流logo
+        /// </summary>
+        /// <param name="sysId"></param>
+        /// <returns></returns>
+        public System.Drawing.Image GetSysImage(int sysId)
+        {
+            return _batchSendItemService.GetSysImage(sysId);
+        }
+
+        public Sys_shop GetShopById(int shopId)
+        {
+            return _batchSendItemService.GetShopById(shopId);
+        }
+        /// <summary>
+        /// 获取订单状态
+        /// </summary>
+        /// <param name="state"></param>
+        /// <returns></returns>
+        public string GetOrderState(int state)
+        {
+            return _batchSendItemService.GetOrderState(state);
+        }
+        /// <summary>
+        ///根据物流单号查询订单 
+        /// </summary>
+        /// <param name="logisticNo"></param>
+        /// <returns></returns>
+        public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return _batchSendItemService.GetOrderByLogisticNo(logisticNo);
+        }
+
+        /// <summary>
+        /// 发送物流单号提示短信
+        /// </summary>
+        /// <param name="orderList"></param>
+        /// <returns></returns>
+        public string SendSmsMessage(List<SendItemStateEntity> listSendState,IList<Bill_order> orderList, int templateType)
+        {
+            // Type 2 labels the progress bar as a shipping reminder; every other value is labelled
+            // as a rating reminder.
+            string progressName = string.Empty;
+            //物流单号提示
+            if (templateType == 2)
+            {
+                progressName = "发送发货提醒短信";
+            }
+            else//好评提示
+            {
+                progressName = "发送好评提醒短信";
+            }
+            
+            return DataConvert.ToString(ExcuteUseProgessBar.Excute(progressName, SendSmsMessage, listSendState, orderList, templateType));
+        }
+
+        /// <summary>
+        /// 发送物流单号提示短信
+        /// </summary>
+        /// <param name="orderList"></param>
+        /// <returns></returns>
+        private object SendSmsMessage(params object[] parms)
+        {
+            //返回提示结果
+            string str = "";
+            List<SendItemStateEntity> listSendState = parms[0] as List<SendItemStateEntity>;
+            IList<Bill_order> orderList = parms[1] as IList<Bill_order>;
+            int templateType = DataConvert.ToInt(parms[2]); 
+            if (orderList != null && orderList.Count > 0)
+            {
+                //需要发短信的订单列表
+                IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders> orderSmsList = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
+                foreach (Bill_order order in orderList)
+                {
+                    //判断发货状态
+                    if (listSendState != null && listSendState.Count > 0)
+                    {
+                        // An order with no matching state is still texted; only an order whose
+                        // state says failure is skipped.
+                        SendItemStateEntity sendSate = listSendState.Find(p => { return p.orderId == order.Id; });
+
+                        if (sendSate != null && sendSate.Success == false)
+                        {
+                            continue;
+                        }
+                        else
+                        {
+                            Jalrero.OrderCommon.Common.DbEntity.Bill_orders m = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
+                            m.Ordercode = order.Ordercode;
+                            m.Receivermobile = order.Receivermobile;
+                            m.Buyernick = order.Buyernick;
+                            m.Logisticscompany = order.Logisticscompany;
+                            m.Logisticsno = order.Logisticsno;
+                            m.Shopid = order.Shopid;
+                            m.Deliverytime = order.Deliverytime;
+                            m.Receivername = order.Receivername;
+                            orderSmsList.Add(m);
+                        }
+                    }
+                    else
+                    {
+                        Jalrero.OrderCommon.Common.DbEntity.Bill_orders m = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
+                        m.Ordercode = order.Ordercode;
+                        m.Receivermobile = order.Receivermobile;
+                        m.Buyernick = order.Buyernick;
+                        m.Logisticscompany = order.Logisticscompany;
+                        m.Logisticsno = order.Logisticsno;
+                        m.Shopid = order.Shopid;
+                        m.Deliverytime = order.Deliverytime;
+                        m.Receivername = order.Receivername;
+                        orderSmsList.Add(m);
+                    }
+
+                }
+                if (orderSmsList != null && orderSmsList.Count > 0)
+                {
+                    str = _smsSendMessageService.SendSmsMessage(orderSmsList, templateType);
+                }
+                else
+                {
+                    // Both an empty order list and a list where every order failed give the same
+                    // "no data" result.
+                    str = "无发送数据";
+                }
+            }
+            else
+            {
+                str = "无发送数据";
+            }
+            return str;
+        }
+
+    }
+}

@@ -1,0 +1,66 @@
+// ExportOrderPresenter.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it).
+using System.Collections.Generic;
+using System.Data;
+using jalrero.BBOrderPrint.IPresenter;
+using jalrero.BBOrderPrint.IService;
+using jalrero.BBOrderPrint.View;
+using jalrero.BBOrderPrint.DbEntity;
+using Renrafen.ToolBox.Common;
+using static Renrafen.ToolBox.Tool.ToolServer;
+
+namespace jalrero.BBOrderPrint.Presenter
+{
+    /// <summary>
+    /// 导出订单的Presenter
+    /// </summary>
+    public class ExportOrderPresenter : CommonBasePresenter, IExportOrderPresenter
+    {
+        /// <summary>
+        /// 导出的ORDER的ID列表
+        /// </summary>
+        public IList<int> ExportOrderIdList { get; set; }
+
+        private IExportOrderService _exportOrderService;
+
+        public ExportOrderPresenter(IExportOrderService exportOrderService)
+        {
+            _exportOrderService = exportOrderService;
+        }
+
+        /// <summary>
+        /// A new view is created on each call and nothing here disposes it.
+        /// </summary>
+        public void Start()
+        {
+            ExportOrderView exportOrderView=new ExportOrderView();
+            exportOrderView.ExportOrderPresenter = this;
+            exportOrderView.ShowDialog();
+        }
+
+        /// <summary>
+        /// 设置导出的列
+        /// </summary>
+        public void SettintExportColumns()
+        {
+            ExportColumnSetView view = new ExportColumnSetView();
+            view.ExportOrderPresenter = this;
+            view.LoadAllColumns(_exportOrderService.GetAllExportField());
+            view.ShowDialog();
+        }
+
+        public void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList)
+        {
+            _exportOrderService.SaveExportField(hiddenFieldList, choosedFieldList);
+        }
+
+        /// <summary>
+        /// 得到可以导出的数据表
+        /// </summary>
+        /// <returns></returns>
+        public DataTable GetExportOrderTable()
+        {
+           return  _exportOrderService.GetExportOrderTable(ExportOrderIdList);
+        }
+
+    }
+}

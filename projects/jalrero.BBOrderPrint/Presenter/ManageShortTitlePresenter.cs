@@ -1,0 +1,74 @@
+// ManageShortTitlePresenter.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it).
+using System.Collections.Generic;
+using jalrero.BBOrderPrint.Common;
+using jalrero.BBOrderPrint.IPresenter;
+using jalrero.BBOrderPrint.IService;
+using jalrero.BBOrderPrint.View;
+using jalrero.BBOrderPrint.DbEntity;
+using static Renrafen.ToolBox.Tool.ToolServer;
+
+namespace jalrero.BBOrderPrint.Presenter
+{
+    /// <summary>
+    /// Presenter for managing product short titles, limited to shops of the current system.
+    /// </summary>
+    public class ManageShortTitlePresenter : IManageShortTitlePresenter
+    {   
+        private ManageShortTitleView _manageShortTitleView;
+        private IManageShortTitleService _manageShortTitleService;
+
+        public ManageShortTitlePresenter(IManageShortTitleService manageShortTitleService)
+        {
+           _manageShortTitleService=manageShortTitleService; 
+        }
+        public ManageShortTitleView View
+        {
+            get
+            {
+                if (_manageShortTitleView == null)
+                {
+                    _manageShortTitleView=new ManageShortTitleView();
+                    _manageShortTitleView.Present = this;
+                }
+                return _manageShortTitleView;
+            }
+        }
+        /// <summary>
+        /// 开启
+        /// </summary>
+        public void Start()
+        {
+            var shops = ShopData.GetShopBeanImgsBySys(new[] {SysHelper.CurrSysId});
+            View.BindShop(shops);
+            View.ShowDialog();
+        }
+
+        /// <summary>
+        /// Besides the product list, the service also fills dicShop through the out parameter.
+        /// </summary>
+        public IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop)
+        {
+            return _manageShortTitleService.GetBillOrderProducts(id,code,out dicShop);
+        }
+
+        public void Update(Bill_orderProduct product)
+        {
+            _manageShortTitleService.Update(product);
+        }
+
+        public void Update(Bill_orderProduct product, bool isDel)
+        {
+            _manageShortTitleService.Update(product, isDel);
+        }
+
+        /// <summary>
+        /// Assumes Start or View ran first, otherwise the field is null.
+        /// </summary>
+        public void Dispose()
+        {
+            _manageShortTitleView.Present = null;
+            _manageShortTitleView.Dispose();
+            _manageShortTitleView = null;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// ChooseDiffPeopleService.cs: this tool's copy of the Kuaishou tool's file of the same name (part 109), for the Beibei tool (no part of this tool holds it).
+using System.Data;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IDao;
+using jalrero.BBOrderPrint.IService;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Interface;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.BBOrderPrint.Service
+{
+    /// <summary>
+    /// Passes address, people and shop default requests straight to the DAO given to the
+    /// constructor.
+    /// </summary>
+    public class ChooseDiffPeopleService : IChooseDiffPeopleService, IServiceBase
+    {
+        private IChooseDiffPeopleDao _chooseDiffPeopleDao;
+        /// <summary>
+        /// The DAO is set only by the constructor.
+        /// </summary>
+        public Bill_deliveryAddress GetDefaultAddressByShopId(int shopId)
+        {
+            return _chooseDiffPeopleDao.GetDefaultAddressByShopId(shopId);
+        }
+
+        public ChooseDiffPeopleService(IChooseDiffPeopleDao chooseDiffPeopleDao)
+        {
+            _chooseDiffPeopleDao = chooseDiffPeopleDao;
+        }
+
+        public DataTable GetPeopleByShopId()
+        {
+            return _chooseDiffPeopleDao.GetPeopleByShopId();
+        }
+
+        public void UpdateShopDefault(Sys_ShopDefault shopDefault)
+        {
+            _chooseDiffPeopleDao.UpdateShopDefault(shopDefault);
+        }
+
+        public DataTable GetShopDefaultByShopId(int shopId)
+        {
+            return _chooseDiffPeopleDao.GetShopDefaultByShopId(shopId);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// ChoosePrinterAndTmpService.cs: this tool's copy of the Kuaishou tool's file of the same name (part 109), for the Beibei tool (no part of this tool holds it).
+using System.Collections.Generic;
+using System.Collections;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IDao;
+using jalrero.BBOrderPrint.IService;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Interface;
+
+namespace jalrero.BBOrderPrint.Service
+{
+    /// <summary>
+    /// Passes the invoice template list and order updates straight to its DAO, without checking
+    /// them.
+    /// </summary>
+    public class ChoosePrinterAndTmpService : IChoosePrinterAndTmpService, IServiceBase
+    {
+        private readonly IChoosePrinterAndTmpDao _choosePrinterAndTmpDao;
+        public ChoosePrinterAndTmpService(IChoosePrinterAndTmpDao choosePrinterAndTmpDao)
+        {
+            _choosePrinterAndTmpDao = choosePrinterAndTmpDao;
+        }
+        public IList<Sys_invoiceTmp> GetAllSysInvoiceTmp()
+        {
+            return _choosePrinterAndTmpDao.GetAllSysInvoiceTmp();
+        }
+
+        public void UpdateOrders(IList<Bill_order> billOrders)
+        {
+            _choosePrinterAndTmpDao.UpdateOrders(billOrders);
+        }
+    }
+}
