@@ -36,7 +36,7 @@ namespace jalrero.BBOrderPrint.IPresenter
         void TMSSendGoodsAddressManage(int templateId);
         void PDDSendGoodsAddressManage(int templateId);
         void NotPDDSendGoodsAddressManage(int templateId);
-        Sys_shipTemplate ShipTemplate { get; }
+        Sys_shipTemplate ShipTemplate { get; set; }
         Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
         Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
         string Check();

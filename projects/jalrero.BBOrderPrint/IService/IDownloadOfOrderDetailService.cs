@@ -15,5 +15,6 @@ namespace jalrero.BBOrderPrint.IService
         void Stop();
         event DownloadDetailProgressChanged ProgressChanged;
         event DownloadOrderEnded DownloadEnded;
+        event InitProgressBar InitProgressBared;
     }
 }

@@ -43,6 +43,8 @@ namespace jalrero.BBOrderPrint.Presenter
             _downloadOfOrderDetailService = downloadOfOrderDetailService;
             _downloadOfOrderDetailService.ProgressChanged += _downloadOfOrderDetailService_ProgressChanged;
             _downloadOfOrderDetailService.DownloadEnded += _downloadOfOrderDetailService_DownloadEnded;
+            _downloadOfOrderDetailService.InitProgressBared +=
+                new InitProgressBar(_downloadOfOrderDetailService_InitProgressBared);
             RegisterService(downloadOfOrderDetailService);
         }
 
@@ -163,6 +165,10 @@ namespace jalrero.BBOrderPrint.Presenter
             // The service reports the successes so far, giving a running count while the download is in progress.
             _downloadNum = sucCount;
             View.SetCurrentProgress(downloadedCount, downloadProgressInfo);
+        }
+        void _downloadOfOrderDetailService_InitProgressBared(int count)
+        {
+            View.InitialProgressBar("正在下载订单", count, 0);
         }
 
         public bool Check()

@@ -1,4 +1,7 @@
-// OrderConditionPrensernter.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it).
+// OrderConditionPrensernter.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it);
+// it hands the download the chosen states as Beibei's order statuses.
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.BBOrderPrint.DbEntity.ViewEntity;
 using jalrero.BBOrderPrint.IPresenter;
@@ -37,7 +40,19 @@ namespace jalrero.BBOrderPrint.Presenter
         /// </summary>
         public OrderConditionEntity GetConditionValue(int sysId)
         {
-            return View.GetConditionValue(sysId);
+            OrderConditionEntity condition = View.GetConditionValue(sysId);
+            // The view names its states 1 待发货, 2 已发货, 3 交易成功, 4 交易关闭 (0: all); the download asks Beibei by Beibei's
+            // order statuses (OrderStateGetter.GetOrderStateByState: 2 待发货, 3 已发货, 4 交易成功, 5 and 6 交易关闭).
+            if (condition.State != "0")
+            {
+                List<string> statuses = new List<string>();
+                foreach (string state in condition.State.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    statuses.Add(state == "4" ? "5;6" : (int.Parse(state) + 1).ToString());
+                }
+                condition.State = string.Join(";", statuses);
+            }
+            return condition;
         }
 
         /// <summary>

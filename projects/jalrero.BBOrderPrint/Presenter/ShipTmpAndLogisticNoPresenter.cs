@@ -122,16 +122,22 @@ namespace jalrero.BBOrderPrint.Presenter
             }
         }
 
+        private Sys_shipTemplate _shipTemplate;
+
         /// <summary>
-        /// 当前发货模板
+        /// 当前发货模板：打印窗体中选的模板；没有打印窗体时，是发货窗体的批量修改（BatchEditShipInfoView）交来的模板
         /// </summary>
         public Sys_shipTemplate ShipTemplate
         {
             get
             {
                 if (LogisticNoView == null)
-                    return null;
+                    return _shipTemplate;
                 return this.LogisticNoView.CurrentShipTemplate;
+            }
+            set
+            {
+                _shipTemplate = value;
             }
         }
 

@@ -10,7 +10,9 @@ namespace jalrero.BBOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.BBOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.BBOrderPrint.IDao.IBatchDeleteOrderDao>();
+            builder.Register<jalrero.BBOrderPrint.Dao.BatchDeleteOrderListDao>().As<jalrero.BBOrderPrint.IDao.IBatchDeleteOrderListDao>();
             builder.Register<jalrero.BBOrderPrint.Dao.BatchEditPrintInfoDao>().As<jalrero.BBOrderPrint.IDao.IBatchEditPrintInfoDao>();
+            builder.Register<jalrero.BBOrderPrint.Dao.BatchEditSellerNoteDao>().As<jalrero.BBOrderPrint.IDao.IBatchEditSellerNoteDao>();
             builder.Register<jalrero.BBOrderPrint.Dao.BatchSendItemDao>().As<jalrero.BBOrderPrint.IDao.IBatchSendItemDao>();
             builder.Register<jalrero.BBOrderPrint.Dao.BatchTradeRateDao>().As<jalrero.BBOrderPrint.IDao.IBatchTradeRateDao>();
             builder.Register<jalrero.BBOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.BBOrderPrint.IDao.IBillOrderSortSettingDao>();
@@ -35,8 +37,10 @@ namespace jalrero.BBOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
+            builder.Register<jalrero.BBOrderPrint.Service.BatchDeleteOrderListService>().As<jalrero.BBOrderPrint.IService.IBatchDeleteOrderListService>();
             builder.Register<jalrero.BBOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.BBOrderPrint.IService.IBatchDeleteOrderService>();
             builder.Register<jalrero.BBOrderPrint.Service.BatchEditPrintInfoService>().As<jalrero.BBOrderPrint.IService.IBatchEditPrintInfoService>();
+            builder.Register<jalrero.BBOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.BBOrderPrint.IService.IBatchEditSellerNoteService>();
             builder.Register<jalrero.BBOrderPrint.Service.BatchSendItemService>().As<jalrero.BBOrderPrint.IService.IBatchSendItemService>();
             builder.Register<jalrero.BBOrderPrint.Service.BatchTradeRateService>().As<jalrero.BBOrderPrint.IService.IBatchTradeRateService>();
             builder.Register<jalrero.BBOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.BBOrderPrint.IService.IBillOrderSortSettingService>();
@@ -69,7 +73,9 @@ namespace jalrero.BBOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
+            builder.Register<jalrero.BBOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.BBOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
             builder.Register<jalrero.BBOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.BBOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<jalrero.BBOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.BBOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
             builder.Register<jalrero.BBOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.BBOrderPrint.IPresenter.IBatchSendItemPresenter>();
             builder.Register<jalrero.BBOrderPrint.Presenter.BatchTradeRatePresenter>().As<jalrero.BBOrderPrint.IPresenter.IBatchTradeRatePresenter>();
             builder.Register<jalrero.BBOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.BBOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();

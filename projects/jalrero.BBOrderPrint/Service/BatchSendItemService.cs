@@ -103,6 +103,14 @@ namespace jalrero.BBOrderPrint.Service
                 // The stored order is reloaded by order code, and that copy is the one shipped and
                 // updated, not the object passed in.
                 Bill_order oldOrder = _dao.GetBill_order(order.Ordercode);
+                // The courier and waybill number are the ones the ship window gives (its grid), stored with the order once it ships.
+                oldOrder.Logisticscompanyid = order.Logisticscompanyid;
+                oldOrder.Logisticsno = order.Logisticsno;
+                Sys_shipCompany shipCompany = ToolServer.BaseData.GetShipCompanyById(order.Logisticscompanyid);
+                if (shipCompany != null)
+                {
+                    oldOrder.Logisticscompany = shipCompany.Name;
+                }
                 string error = string.Empty;
                 error = DealItem(shop, oldOrder);
                 // DealItem signals failure with a non-empty message. The order state and times

@@ -1,6 +1,6 @@
 // DownloadOfOrderDetailService: the download dialog's service, after the Kuaishou tool's class of this name (part 109): the tool's Beibei
-// shops (with 全部网店 first) and the download, handed to the tool's download service (DownloadOfBBOrderDetailService, part 235), whose
-// progress and end it passes on; no part of this tool holds it.
+// shops (with 全部网店 first) and the download, handed to the tool's download service (DownloadOfBBOrderDetailService, part 235) after its
+// count, whose progress and end it passes on; no part of this tool holds it.
 using System.Collections.Generic;
 using jalrero.BBOrderPrint.Common;
 using jalrero.BBOrderPrint.DbEntity.ViewEntity;
@@ -37,7 +37,19 @@ namespace jalrero.BBOrderPrint.Service
         /// </summary>
         public DownloadMessage DownloadOrderDetail(OrderConditionEntity orderConditionEntity)
         {
+            // The download counts its orders first (GetOrderTotalResults, which the download's total then is); the progress bar is
+            // sized to that count.
+            DownloadMessage total = DownloadBaseService.GetOrderTotalResults(orderConditionEntity);
+            FirtInitProgressBared(DataConvert.ToInt(total.TotalResults));
             return DownloadBaseService.Download(orderConditionEntity);
+        }
+
+        public void FirtInitProgressBared(int count)
+        {
+            if (InitProgressBared != null)
+            {
+                InitProgressBared(count);
+            }
         }
 
         public void Stop()
@@ -78,6 +90,8 @@ namespace jalrero.BBOrderPrint.Service
         public event DownloadDetailProgressChanged ProgressChanged;
 
         public event DownloadOrderEnded DownloadEnded;
+
+        public event InitProgressBar InitProgressBared;
 
         public string ToolCode { get; set; }
     }

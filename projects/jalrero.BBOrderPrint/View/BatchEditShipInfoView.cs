@@ -1,4 +1,4 @@
-// BatchEditShipInfoView.cs: this tool's copy of the Pinduoduo tool's file of the same name (part 236), for the Beibei tool (no part of this tool holds it); it asks this tool's LogisticNoTool, whose new number is a ref argument.
+// BatchEditShipInfoView.cs: this tool's copy of the Pinduoduo tool's file of the same name (part 236), for the Beibei tool (no part of this tool holds it); it asks this tool's LogisticNoTool, whose new number is a ref argument, and hands the chosen courier to the presenter (ShipTemplate), where the ship window reads it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -205,6 +205,8 @@ namespace jalrero.BBOrderPrint.View
                 dicOrderCodeAndOrder = AutoCreateLogisticNo(this.listOrder, isUnite, false, out errorMsg);
             }
 
+            // The chosen courier goes to the presenter, where the ship window reads it (ShipTemplate).
+            ShipTmpAndLogisticNoPresenter.ShipTemplate = CurrentShipTemplate;
             // The dialog closes with OK even when some numbers failed; those failures are left in
             // errorMsg for the caller.
             this.DialogResult = DialogResult.OK;
