@@ -344,5 +344,16 @@ namespace jalrero.BBOrderPrint.DbEntity
                 entityCus["skuonlinekey"] = value;
             }
         }
-}
+
+		/// <summary>
+		/// 订单号
+		/// </summary>
+		public string Ids
+		{
+			get { return DataConvert.ToString(entityCus["ids"]);}
+			set
+			{
+				entityCus["ids"] = value;
+			}
+		}}
 }

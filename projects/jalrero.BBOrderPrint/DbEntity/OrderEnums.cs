@@ -29,13 +29,16 @@ namespace jalrero.BBOrderPrint.DbEntity
 
     /// <summary>
     /// 订单处理状态：OrderListView 以这些名字读 bill_order.state 的值（OrderStateEnum）——已确认（已付款待发货）、已打印（打印后仍待发货，
-    /// 删除时提示丢失运单号的那一种，与其列表删除检查的 state 1 同值）、可评价（交易成功）
+    /// 删除时提示丢失运单号的那一种，与其列表删除检查的 state 1 同值）、可评价（交易成功）；批量修改发货人时不改的已发货、交易成功、交易关闭
     /// </summary>
     public enum OrderState
     {
         Confirmed = OrderStateEnum.等待发货,
         Printed = OrderStateEnum.等待发货,
-        TradeRate = OrderStateEnum.交易成功
+        TradeRate = OrderStateEnum.交易成功,
+        HaveSend = OrderStateEnum.等待确认收货,
+        Success = OrderStateEnum.交易成功,
+        Close = OrderStateEnum.交易关闭
     }
 
     /// <summary>

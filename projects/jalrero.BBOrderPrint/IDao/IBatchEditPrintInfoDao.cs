@@ -13,5 +13,9 @@ namespace jalrero.BBOrderPrint.IDao
     public interface IBatchEditPrintInfoDao
     {
 
+        IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
+        IList<Bill_orderProduct> GetBillOrderProduct(string orderCode);
+        IList<Bill_order> GetBillOrders(IList<int> orderCode);
+        void UpdateBill(IList<Bill_order> billOrders);
     }
 }

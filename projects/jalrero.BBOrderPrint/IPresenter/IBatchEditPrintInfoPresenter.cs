@@ -21,5 +21,7 @@ namespace jalrero.BBOrderPrint.IPresenter
         void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
         void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
         bool CheckIsExit();
+        Sys_shop GetSysShop(int shopId);
+        void OnUpdateBill(IList<Bill_order> billOrders);
     }
 }

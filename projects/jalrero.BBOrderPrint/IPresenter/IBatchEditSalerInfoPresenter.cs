@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoPresenter: the batch seller-info presenter that the order list opens, written from its calls there (no part of this tool holds it or an implementation).
+// IBatchEditSalerInfoPresenter: the batch seller-info presenter that the order list opens, written from its calls there and its dialog's (BatchEditSalerInfoView, after the Amazon tool's interface); no part of this tool holds it.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.BBOrderPrint.DbEntity;
@@ -9,5 +9,9 @@ namespace jalrero.BBOrderPrint.IPresenter
     {
         DialogResult Start(IList<int> orderCodeId, out IList<Bill_order> billOrders);
         void Dispose();
+        Renrafen.ToolBox.DbEntity.Sys_shop GetSysShop(int shopId);
+        System.Drawing.Image GetSysImg(int sysId);
+        void OnUpdateAddredd(IList<Bill_order> orderList);
+        string Check();
     }
 }

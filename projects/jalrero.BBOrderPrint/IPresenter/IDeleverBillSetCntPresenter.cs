@@ -11,6 +11,7 @@ namespace jalrero.BBOrderPrint.IPresenter
     {
         void Start(string templateFile);
         void OnGetSettings(out LogisiticsBillPrintSettingDTO dto, out Exception ex);
+        void WritePrintCnt(LogisiticsBillPrintSettingDTO dto);
         
     }
 }

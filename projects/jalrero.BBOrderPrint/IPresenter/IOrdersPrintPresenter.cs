@@ -88,5 +88,6 @@ namespace jalrero.BBOrderPrint.IPresenter
         void StartInvoiceTemplateManageView();
         void StartInvoiceTemplateManageView(string shipTemplateName);
         void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
+        void StartBatchEditView(IList<Bill_order> billOrderList);
     }
 }

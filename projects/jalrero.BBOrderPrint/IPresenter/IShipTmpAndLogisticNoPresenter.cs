@@ -44,5 +44,6 @@ namespace jalrero.BBOrderPrint.IPresenter
         void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
         void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+        string Printer { get; }
     }
 }

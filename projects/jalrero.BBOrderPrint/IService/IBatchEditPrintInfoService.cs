@@ -11,5 +11,7 @@ namespace jalrero.BBOrderPrint.IService
     public interface IBatchEditPrintInfoService
     {
 
+        IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo);
+        void UpdateBill(IList<Bill_order> billOrders);
     }
 }

@@ -14,5 +14,7 @@ namespace jalrero.BBOrderPrint.IService
     public interface IGetGoodsPrintService
     {
 
+        void GetGoodsPrinted(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName);
+        void GetGoodsPrintedView(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName);
     }
 }

@@ -808,5 +808,62 @@ namespace jalrero.BBOrderPrint.Presenter
             // instance again.
             LogisticsPrintSetView.ShowDialog();
         }
-    }
+    
+        private BatchEditPrintInfoView _batchEditPrintInfoView;
+
+        public BatchEditPrintInfoView BatchEditPrintInfoView
+        {
+            get
+            {
+                return (_batchEditPrintInfoView ?? (_batchEditPrintInfoView = new BatchEditPrintInfoView()));
+            }
+            set
+            {
+                _batchEditPrintInfoView = value;
+            }
+        }
+
+        /// <summary>
+        /// 进入批量改单界面
+        /// </summary>
+        /// <param name="billOrderList"></param>
+        public void StartBatchEditView(IList<Bill_order> billOrderList)
+        {
+            // Same distinct-shop-id collection. This method opens no dialog itself; it only fills
+            // the chooser parts of BatchEditPrintInfoView.
+            IList<int> shopidlist = new List<int>();
+            for (int i = 0; i < billOrderList.Count; i++)
+            {
+                if (!shopidlist.Contains(billOrderList[i].Shopid))
+                {
+                    shopidlist.Add(billOrderList[i].Shopid);
+                }
+            }
+            //选择销售人员
+            _ChooseSalerPresenter.Start(BatchEditPrintInfoView.ChooseSalerView1, shopidlist);
+
+            // Uses the same DefaultProvinceCheck rule as the single-logistics dialog, so batch
+            // edit preselects the same template for the same first order.
+            if (Renrafen.CommonUtil.DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "DefaultProvinceCheck", "DefaultProvinceCheck", "false")) != true)
+            {
+                //选择网点status和物流单号
+
+                ShipTmpAndLogisticNoPresenter.Start(BatchEditPrintInfoView.ViewShip, true, false, false);
+            }
+            else
+            {
+                //获取默认模板id
+                int idTem = getTempIdByBillorder(billOrderList[0]);
+                if (idTem == 0)
+                {
+                    //选择网点status和物流单号
+                    ShipTmpAndLogisticNoPresenter.Start(BatchEditPrintInfoView.ViewShip, true, false, false);
+                }
+                else
+                {
+                    //选择网点status和物流单号
+                    ShipTmpAndLogisticNoPresenter.Start(BatchEditPrintInfoView.ViewShip, true, false, false, idTem);
+                }
+            }
+        }}
 }

@@ -24,5 +24,92 @@ namespace jalrero.BBOrderPrint.Service
             _dao = dao;
         }
 
-    }
+    
+
+        private IList<Bill_orderProduct> billOrderProductsList;
+
+        /// <summary>
+        /// 根据订单号获取订单集合
+        /// </summary>
+        /// <param name="orderCode"></param>
+        /// <returns></returns>
+        public IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo)
+        {
+            // dicInfo is always a new dictionary, even when null is returned.
+            dicInfo = new Dictionary<int, string>();
+            IList<Bill_order> billOrders = null;
+            try
+            {
+                billOrders = _dao.GetBillOrders(orderCode);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog("获取订单表失败:" + ex);
+            }
+
+            // Null here means the order query threw or returned nothing. The error is only logged.
+            if (billOrders == null)
+            {
+                return null;
+            }
+
+            foreach (var item in billOrders)
+            {
+                try
+                {
+                    billOrderProductsList = _dao.GetBillOrderProduct(item.Id);
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("获取订单商品表失败:" + ex);
+                }
+
+                if (billOrderProductsList != null && billOrderProductsList.Count > 0)
+                {
+                    // One product gives its plain name. Several products give "[多件] A ;B " after
+                    // the trailing ';' is trimmed, with a space left before each ';'.
+                    if (billOrderProductsList.Count == 1)
+                    {
+                        productName = billOrderProductsList[0].Productname;
+                    }
+
+                    if (billOrderProductsList.Count > 1)
+                    {
+                        productName = "[多件] ";
+                        foreach (var orderProduct in billOrderProductsList)
+                        {
+                            productName = productName + orderProduct.Productname + " ;";
+                        }
+                    }
+
+                    dicInfo[item.Id] = productName.TrimEnd(';');
+                }
+                else
+                {
+                    // Orders without products map to an empty string, so every returned order has
+                    // an entry in dicInfo.
+                    dicInfo[item.Id] = "";
+                }
+            }
+
+            return billOrders;
+        }
+
+        /// <summary>
+        /// 修改订单
+        /// </summary>
+        /// <param name="billOrders"></param>
+        public void UpdateBill(IList<Bill_order> billOrders)
+        {
+            // A failed update is only logged with its message, and callers get no signal that it
+            // failed.
+            try
+            {
+                _dao.UpdateBill(billOrders);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog("修改 billOrders 失败" + ex.Message);
+            }
+        }}
 }

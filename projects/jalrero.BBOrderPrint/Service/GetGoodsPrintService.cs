@@ -1,44 +1,63 @@
-// GetGoodsPrintService.cs: this tool's copy of the Kuaishou tool's file of the same name (part 109), for the Beibei tool (no part of this tool holds it).
+// GetGoodsPrintService.cs: this tool's copy of the Amazon tool's file of the same name (part 004; the Kuaishou tool's copy (part 109) never makes its report nor takes its base service), for the Beibei tool (no part of this tool holds it).
 using System.Collections.Generic;
-using System.Windows.Forms;
-using jalrero.BBOrderPrint.Common;
+using grproLib;
 using jalrero.BBOrderPrint.DbEntity;
-using jalrero.BBOrderPrint.IDao;
 using jalrero.BBOrderPrint.IService;
-using jalrero.BBOrderPrint.View;
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool;
 
 namespace jalrero.BBOrderPrint.Service
 {
     /// <summary>
-    ///     打印提货单
+    /// Pick-list printing entry point. It keeps the products to print in a field, so the
+    /// fetch-record handler can read them when the report engine asks for data.
     /// </summary>
     public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
-        /// <summary>
-        ///     获取报表对象
-        /// </summary>
-        protected grproLib.GridppReport Report;
-        /// <summary>
-        /// 订单商品列表
-        /// </summary>
+        protected GridppReport Report;
+        // 商品对象集
         private IList<Bill_orderProduct> ProductList;
-        /// <summary>
-        /// Never assigned here; it must be supplied before either print method is called.
-        /// </summary>
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
 
+        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
+        {
+            _getGoodsPrintBaseService = getGoodsPrintBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         /// <summary>
-        ///     获取商品明细
+        /// 定义在触发打印机引擎取报表记录集时的处理程序
+        /// 给报表赋值
         /// </summary>
         private void Report_FetchRecord()
         {
-            // Feeds the current ProductList to the report, so ProductList must be set before
-            // printing starts.
+            // Runs when the report engine requests records. It reads whatever ProductList holds at
+            // that moment.
             _getGoodsPrintBaseService.ReportFetchRecord(Report, ProductList);
         }
-
+        /// <summary>
+        /// 提货单打印预览
+        /// </summary>
+        /// <param name="billOrderProductList">打印的订单</param>
+        /// <param name="txtPrinter">指定打印机</param>
+        /// <param name="TempName">指定打印模板</param>
+        public void GetGoodsPrintedView(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName)
+        {
+            // Must be set before preview starts, because the engine pulls records through
+            // Report_FetchRecord during the call.
+            ProductList = billOrderProductList;
+            _getGoodsPrintBaseService.PrintView(Report, txtPrinter, TempName);
+        }
+        /// <summary>
+        /// 提货单直接打印
+        /// </summary>
+        /// <param name="billOrderProductList">打印的订单</param>
+        /// <param name="txtPrinter">指定打印机</param>
+        /// <param name="TempName">指定打印模板</param>
+        public void GetGoodsPrinted(IList<Bill_orderProduct> billOrderProductList, string txtPrinter, string TempName)
+        {
+            // Set before printing for the same reason as in preview.
+            ProductList = billOrderProductList;
+            _getGoodsPrintBaseService.Print(Report, txtPrinter, TempName);
+        }
     }
 }

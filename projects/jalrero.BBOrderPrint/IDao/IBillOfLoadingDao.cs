@@ -1,0 +1,15 @@
+// IBillOfLoadingDao.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/IDao), for the Beibei tool (no part of this tool holds it).
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IDao;
+
+namespace jalrero.BBOrderPrint.IDao
+{
+    public interface IBillOfLoadingDao
+    {
+        IList<Bill_orderProduct> GetBillProdect(string orderIds);
+    }
+}
