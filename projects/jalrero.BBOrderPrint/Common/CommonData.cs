@@ -1,5 +1,5 @@
 // CommonData: the tool's shared data (tool code, tool view, database connection) that ToolPresenter.OnInitialTool sets and the Daos read;
-// no part of this tool holds it; nothing of the tool's own sets it, as no part holds its start presenter. Written like the other order tools' own copies (as projects/jalrero.OrderPrint does).
+// no part of this tool holds it. Written like the other order tools' own copies (as projects/jalrero.OrderPrint does).
 using System.IO;
 using Jalrero.OrderCommon.Common;
 using Renrafen.DataUtil;
@@ -21,7 +21,8 @@ namespace jalrero.BBOrderPrint.Common
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
             // The tool's own tables; the express-slip template, delivery-note template and e-waybill modules shipped with it keep theirs in the
-            // order modules' database (DB/nsdata.sdf beside them, Jalrero.OrderCommon.Common.CommonData) and read some from the tool's.
+            // order modules' database (DB/nsdata.sdf beside them, Jalrero.OrderCommon.Common.CommonData: in the program, the tool's own) and
+            // read some from the tool's.
             Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
             ModuleTables.Apply(session, typeof(CommonData).Assembly, "bborder.sql");
             string commonDb = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ModuleTables).Assembly.Location), "DB"), "nsdata.sdf");

@@ -1,6 +1,7 @@
 // ToolPresenter: the start of the Beibei order tool (no part of this tool holds it), after the Kuaishou tool's (part 222): it opens the
-// tool's SQLite database DB/nsdata.db beside the assembly (CommonData makes its tables from DB/bborder.sql), registers the connection for
-// the Daos and the order modules, and opens the order list through its presenter.
+// tool's SQLite database DB/nsdata.sdf beside the assembly (CommonData makes its tables from DB/bborder.sql), registers the connection for
+// the Daos and the order modules, and opens the order list through its presenter. The file is the one where the order modules open the
+// orders of platform 38 (SessionHelper.GetSessionBySysId: <the tool folder that the setting AppConfig/Basic/38 names>/DB/nsdata.sdf).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,7 @@ namespace jalrero.BBOrderPrint.Presenter
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView)
         {
             SysHelper.DbType = DbTypeEnum.SQLite;
-            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "DB"), "nsdata.db");
+            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "DB"), "nsdata.sdf");
             string connString = "Data Source=" + dbFile + ";Version=3;Pooling=true;FailIfMissing=false";
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
             needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.AreaData);
