@@ -39,10 +39,10 @@ namespace jalrero.BBOrderPrint.Tests
         /// <summary>
         /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
-        /// No part holds the tool's presenters: the folder loads with the order modules it ships and its download service resolves.
+        /// The folder loads with the order modules it ships, and the shell's start of the tool (IToolPresenter) resolves.
         /// </summary>
         [Fact]
-        public void BBOrderFolderIsLoadedAndItsDownloadResolves()
+        public void BBOrderFolderIsLoadedAndItsStartResolves()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -55,7 +55,7 @@ namespace jalrero.BBOrderPrint.Tests
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
             Assert.NotEmpty(tool.GetTypes());
 
-            Assert.IsAssignableFrom<jalrero.BBOrderPrint.IService.IDownloadBaseService>(ObjectGetter.Container.Resolve(typeof(jalrero.BBOrderPrint.IService.IDownloadBaseService)));
+            Assert.IsAssignableFrom<jalrero.BBOrderPrint.IPresenter.IToolPresenter>(ObjectGetter.Container.Resolve(typeof(jalrero.BBOrderPrint.IPresenter.IToolPresenter)));
         }
     }
 }

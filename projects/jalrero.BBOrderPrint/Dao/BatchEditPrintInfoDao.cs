@@ -72,5 +72,6 @@ namespace jalrero.BBOrderPrint.Dao
                 // Each order is saved by its key, one statement per order.
                 Session.UpdateByKey<Bill_order>(order);
             }
-        }}
+        }
+    }
 }

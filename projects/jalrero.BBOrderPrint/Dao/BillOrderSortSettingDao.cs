@@ -1,4 +1,4 @@
-// BillOrderSortSettingDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); no KS part holds it (BillOrderSortSettingService takes it).
+// BillOrderSortSettingDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124) (BillOrderSortSettingService takes it), for the Beibei tool (no part of this tool holds it).
 using System.Collections.Generic;
 using jalrero.BBOrderPrint.IDao;
 using jalrero.BBOrderPrint.DbEntity;

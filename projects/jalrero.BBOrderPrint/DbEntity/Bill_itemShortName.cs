@@ -1,4 +1,4 @@
-// Bill_itemShortName: the Kuaishou tool's own copy of the order tools' Bill_itemShortName (no KS part holds it), with the members the KS files use.
+// Bill_itemShortName.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/DbEntity), for the Beibei tool (no part of this tool holds it).
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -355,5 +355,6 @@ namespace jalrero.BBOrderPrint.DbEntity
 			{
 				entityCus["ids"] = value;
 			}
-		}}
+		}
+	}
 }

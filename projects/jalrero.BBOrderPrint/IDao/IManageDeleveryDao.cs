@@ -1,4 +1,4 @@
-// IManageDeleveryDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+// IManageDeleveryDao.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/IDao), for the Beibei tool (no part of this tool holds it).
 using Renrafen.ToolBox.Tool;
 using System.Collections.Generic;
 using System.Data;

@@ -865,5 +865,6 @@ namespace jalrero.BBOrderPrint.Presenter
                     ShipTmpAndLogisticNoPresenter.Start(BatchEditPrintInfoView.ViewShip, true, false, false, idTem);
                 }
             }
-        }}
+        }
+    }
 }

@@ -111,5 +111,6 @@ namespace jalrero.BBOrderPrint.Service
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
             }
-        }}
+        }
+    }
 }

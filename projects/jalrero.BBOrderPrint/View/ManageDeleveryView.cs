@@ -1,6 +1,7 @@
-// ManageDeleveryView: the sender address book (管理发货人) of ManageDeleveryPresenter, and AddAddressView, its add/edit form; no part of any
-// order tool holds them, written in their plainest form from the presenter's calls (BindView, CId, Delete, SetDefult, GetBillDeliveryAddress,
-// OnUpdateOrInsertDeliveryAddresses, GetSysShop).
+// ManageDeleveryView.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/View; no part of any order
+// tool holds it, written there plainly from the presenter's calls), for the Beibei tool (no part of this tool holds it): the sender address
+// book (管理发货人) and AddAddressView, its add/edit form, here without the download of the shop's addresses (从网店下载): Beibei's SDK
+// (BBSdk) has no address call.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

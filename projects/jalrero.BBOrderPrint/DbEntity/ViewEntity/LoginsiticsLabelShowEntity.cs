@@ -1,4 +1,4 @@
-// LoginsiticsLabelShowEntity: the Kuaishou tool's own copy of the order tools' LoginsiticsLabelShowEntity (no KS part holds it), with the members the KS files use.
+// LoginsiticsLabelShowEntity.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/DbEntity/ViewEntity), for the Beibei tool (no part of this tool holds it).
 namespace jalrero.BBOrderPrint.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// OrderListHighSearchConditionEntity: the Kuaishou tool's own copy of the order tools' OrderListHighSearchConditionEntity (no KS part holds it), with the members the KS files use.
+// OrderListHighSearchConditionEntity.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/DbEntity/ViewEntity), for the Beibei tool (no part of this tool holds it).
 using System;
 
 namespace jalrero.BBOrderPrint.DbEntity.ViewEntity

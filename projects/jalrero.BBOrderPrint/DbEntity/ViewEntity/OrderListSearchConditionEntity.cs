@@ -1,4 +1,4 @@
-// OrderListSearchConditionEntity: the Kuaishou tool's own copy of the order tools' OrderListSearchConditionEntity (no KS part holds it), with the members the KS files use.
+// OrderListSearchConditionEntity.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/DbEntity/ViewEntity), for the Beibei tool (no part of this tool holds it).
 using System;
 using System.Collections.Generic;
 
