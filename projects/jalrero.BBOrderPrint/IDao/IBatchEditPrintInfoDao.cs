@@ -1,0 +1,21 @@
+// IBatchEditPrintInfoDao.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/IDao), for the Beibei tool (no part of this tool holds it).
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.LogisticsTmp.Dao;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System;
+using jalrero.BBOrderPrint.DbEntity;
+using jalrero.BBOrderPrint.IDao;
+
+namespace jalrero.BBOrderPrint.IDao
+{
+    public interface IBatchEditPrintInfoDao
+    {
+
+        IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
+        IList<Bill_orderProduct> GetBillOrderProduct(string orderCode);
+        IList<Bill_order> GetBillOrders(IList<int> orderCode);
+        void UpdateBill(IList<Bill_order> billOrders);
+    }
+}
