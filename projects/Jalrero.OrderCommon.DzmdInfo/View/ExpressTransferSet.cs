@@ -18,7 +18,6 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             this.ClientSize = new Size(320, 110);
             this.StartPosition = FormStartPosition.CenterParent;
             chkTransfer = new CheckBox { Name = "chkTransfer", Text = "盲区订单转件（超区时改用必达接口）", Location = new Point(20, 20), AutoSize = true };
-            chkTransfer.Checked = ToolServer.ConfigData.GetUserConfig("AppConfig", "ExpressTransfer", "ExpressTransferSet", "") == "true";
             Button btnSave = new Button { Name = "btnSave", Text = "保存", Location = new Point(210, 65) };
             btnSave.Click += (s, e) =>
             {
@@ -26,6 +25,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 this.Close();
             };
             this.Controls.AddRange(new Control[] { chkTransfer, btnSave });
+        }
+
+        /// <summary>
+        /// The presenter calls Show() and then ShowDialog(): Show reads the saved setting into the box (the form itself is shown modal).
+        /// </summary>
+        public new void Show()
+        {
+            chkTransfer.Checked = ToolServer.ConfigData.GetUserConfig("AppConfig", "ExpressTransfer", "ExpressTransferSet", "") == "true";
         }
     }
 }
