@@ -65,6 +65,7 @@ namespace MarketServer
             _platforms["beibei"] = new Beibei(data);
             _platforms["gallator"] = new Gallator(data);
             _platforms["weidian"] = new Weidian(data);
+            _platforms["mogujie"] = new Mogujie(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).

@@ -58,14 +58,14 @@ namespace jalrero.PELBETECOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.PELBETECOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // Its start form is in no part (nor any presenter or main view): the folder holds no type that the shell could open.
-            Assert.DoesNotContain(tool.GetTypes(), t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            // The shell opens the first type that derives directly from ToolViewBase: the start form of part 113.
+            Assert.Equal("jalrero.PELBETECOrderPrint.View.ToolView", tool.GetTypes().First(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).FullName);
 
-            // Every dao and service interface of the tool that its registers registered resolves, with what it takes; the download service among them.
+            // Every dao, service and presenter interface of the tool that its registers registered resolves, with what it takes; the start presenter among them.
             Type[] services = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.PELBETECOrderPrint.IService" || t.Namespace == "jalrero.PELBETECOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.PELBETECOrderPrint.IService" || t.Namespace == "jalrero.PELBETECOrderPrint.IDao" || t.Namespace == "jalrero.PELBETECOrderPrint.IPresenter") && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(services, t => t.Name == "IDownloadOfPELBETECDetailDao");
+            Assert.Contains(services, t => t.Name == "IToolPresenter");
             foreach (Type service in services)
             {
                 Assert.IsAssignableFrom(service, ObjectGetter.Container.Resolve(service));

@@ -12,7 +12,7 @@ namespace jalrero.PELBETECOrderPrint.Common
         private static ToolViewBase _toolViewBase = null;
 
         /// <summary>
-        /// 初始化：记下工具代码、工具视图，并把数据库连接字符串登记到 ToolServer
+        /// 初始化：记下工具代码、工具视图，把数据库连接字符串登记到 ToolServer，并建工具的表（DB/mgjorder.sql）
         /// </summary>
         public static void Initial(ToolViewBase toolViewBase, string connString)
         {
@@ -21,6 +21,7 @@ namespace jalrero.PELBETECOrderPrint.Common
             ToolServer.SetDdConnString(_toolCode, connString);
             // The express-slip template, delivery-note template and e-waybill modules shipped with the tool keep their tables in this database.
             Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
+            ModuleTables.Apply(session, typeof(CommonData).Assembly, "mgjorder.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
             ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
