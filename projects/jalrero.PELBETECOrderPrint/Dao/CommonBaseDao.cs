@@ -1,4 +1,4 @@
-// CommonBaseDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none.
+// CommonBaseDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mogujie tool was made from that tool and its parts hold none.
 using jalrero.PELBETECOrderPrint.Common;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;

@@ -1,5 +1,5 @@
-// OrderStateGetter: this tool's copy of the CJDD tool's (part 157), with the Mengtui states' names (1 待发货, 2 已发货 for the platform's
-// process_status 2 and 3, 5 售后订单 for an order in after-sale); no part holds this tool's.
+// OrderStateGetter: this tool's copy of the CJDD tool's (part 157), with the states' names this tool keeps (1 待发货, 2 已发货 for the platform's
+// orderStatus 2 and 3, 5 售后订单 for an order in after-sale); no part holds this tool's.
 using Renrafen.CommonUtil;
 
 namespace jalrero.PELBETECOrderPrint.DbEntity

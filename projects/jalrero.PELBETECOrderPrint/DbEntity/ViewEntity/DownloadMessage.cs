@@ -1,4 +1,4 @@
-// DownloadMessage: this tool's copy of the Pinduoduo tool's entity of the same name (part 173); the Mengtui tool was made from that tool and its parts hold none.
+// DownloadMessage: this tool's copy of the Pinduoduo tool's entity of the same name (part 173); the Mogujie tool was made from that tool and its parts hold none.
 namespace jalrero.PELBETECOrderPrint.DbEntity.ViewEntity
 {
     /// <summary>
