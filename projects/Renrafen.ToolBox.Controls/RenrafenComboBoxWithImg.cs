@@ -8,7 +8,7 @@ namespace Renrafen.ToolBox.Controls
     /// 带图片的下拉框：数据项有 Img 属性（如 BeanWithImg）时在文字前画出图片
     /// Combo box drawing each item's image (an "Img" property of the bound item) before its text.
     /// </summary>
-    public class RenrafenComboBoxWithImg : ComboBox
+    public partial class RenrafenComboBoxWithImg : ComboBox
     {
         public RenrafenComboBoxWithImg()
         {

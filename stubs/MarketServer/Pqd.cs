@@ -1,4 +1,5 @@
-// Stand-in for the Pinquduo (拼趣多) store API as PQDSDK's client calls it: the store's orders, one by its number or by create time with paging.
+// Stand-in for the Pinquduo (拼趣多) store API as PQDSDK's client calls it: the store's orders, one by its number or by create time with paging,
+// and the ship (发货) of a waiting order with its courier and waybill number.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,7 +9,7 @@ using Newtonsoft.Json.Linq;
 namespace MarketServer
 {
     /// <summary>
-    /// PQDSDK's client posts a form to pqd/api with method (order.get) and the request's fields, Store_Id (the store's authorization) among them;
+    /// PQDSDK's client posts a form to pqd/api with method (order.get, order.sendgood) and the request's fields, Store_Id (the store's authorization) among them;
     /// the answer is {"Code":"1","Msg":"",...}, {"Code":"0","Msg":...} when refused.
     /// Data (pqd/): shops.json [{"store_id","name"}], orders.json [{"store_id", then the order as order.get answers it: "order_sn","order_status"
     /// (0 待付款, 1 待发货, 2 已发货, 3 已完成, 4 已关闭, 5 退款中),"add_time","pay_time","shipping_time" ("yyyy-MM-dd HH:mm:ss"),"order_amount",
@@ -22,6 +23,15 @@ namespace MarketServer
         public Pqd(DataStore data) : base(data)
         {
             Handlers["order.get"] = OrderGet;
+            Handlers["order.sendgood"] = SendGood;
+        }
+
+        private static void CheckStore(DataStore data, string store)
+        {
+            if (string.IsNullOrEmpty(store) || !data.Load<JArray>(P, "shops").OfType<JObject>().Any(s => (string)s["store_id"] == store))
+            {
+                throw new MarketError("401", "店铺授权无效");
+            }
         }
 
         public override string MethodOf(MarketCall call)
@@ -47,10 +57,7 @@ namespace MarketServer
         private string OrderGet(MarketCall call)
         {
             string store = call.Form["Store_Id"];
-            if (string.IsNullOrEmpty(store) || !Data.Load<JArray>(P, "shops").OfType<JObject>().Any(s => (string)s["store_id"] == store))
-            {
-                throw new MarketError("401", "店铺授权无效");
-            }
+            CheckStore(Data, store);
             string sn = call.Form["Order_sn"];
             DateTime? start = Time(call.Form["Starttime"]);
             DateTime? end = Time(call.Form["Endtime"]);
@@ -75,6 +82,37 @@ namespace MarketServer
                 return order;
             }));
             return new JObject { ["Code"] = "1", ["Msg"] = "", ["order_list"] = list }.ToString();
+        }
+
+        /// <summary>
+        /// Ships the store's order Order_sn: only a waiting one (order_status 1) with a Shipping_name and an Invoice_no; it becomes 2 (已发货)
+        /// with those and the shipping_time.
+        /// </summary>
+        private string SendGood(MarketCall call)
+        {
+            string store = call.Form["Store_Id"];
+            CheckStore(Data, store);
+            string shipping = call.Form["Shipping_name"], invoice = call.Form["Invoice_no"];
+            if (string.IsNullOrEmpty(shipping) || string.IsNullOrEmpty(invoice))
+            {
+                throw new MarketError("40001", "物流公司和运单号不能为空");
+            }
+            JArray orders = Data.Load<JArray>(P, "orders");
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["store_id"] == store && (string)o["order_sn"] == call.Form["Order_sn"]);
+            if (order == null)
+            {
+                throw new MarketError("40004", "订单不存在");
+            }
+            if ((string)order["order_status"] != "1")
+            {
+                throw new MarketError("40005", "订单不是待发货状态");
+            }
+            order["order_status"] = "2";
+            order["shipping_name"] = shipping;
+            order["invoice_no"] = invoice;
+            order["shipping_time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            Data.Save(P, "orders", orders);
+            return new JObject { ["Code"] = "1", ["Msg"] = "" }.ToString();
         }
     }
 }

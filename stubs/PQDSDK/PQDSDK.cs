@@ -155,6 +155,15 @@ namespace PQDSDK
     /// <summary>SendGoodRequest：发货（修改物流单号）</summary>
     public class SendGoodRequest : PQDRequest
     {
+        /// <summary>订单号</summary>
+        public string Order_sn { get; set; }
+
+        /// <summary>物流公司名</summary>
+        public string Shipping_name { get; set; }
+
+        /// <summary>运单号</summary>
+        public string Invoice_no { get; set; }
+
         /// <summary>发送请求，发货</summary>
         public SendGoodResponse SendGood()
         {
