@@ -173,6 +173,7 @@ namespace jalrero.PQDOrderPrint.View
         private readonly Button btnSend = new Button { Text = "发货", Location = new Point(580, 8), Width = 75 };
         private readonly Button btnClose = new Button { Text = "关闭", Location = new Point(665, 8), Width = 75 };
         private IList<Bill_order> _orderList = new List<Bill_order>();
+        private IList<Bean> _companies = new List<Bean>();
 
         public IBatchSendItemPresenter Presenter { get; set; }
 
@@ -184,7 +185,7 @@ namespace jalrero.PQDOrderPrint.View
             Icon = ToolServer.ToolBoxIcon;
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "orderCode", HeaderText = "订单编号", ReadOnly = true, Width = 130 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "receiverName", HeaderText = "收货人", ReadOnly = true });
-            dgvOrders.Columns.Add(new DataGridViewComboBoxColumn { Name = "logisticsCompany", HeaderText = "快递公司", DisplayMember = "Name", ValueMember = "Value", Width = 120 });
+            dgvOrders.Columns.Add(new DataGridViewComboBoxColumn { Name = "logisticsCompany", HeaderText = "快递公司", Width = 120 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "logisticsNo", HeaderText = "运单号", Width = 130 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "state", HeaderText = "发货结果", ReadOnly = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill });
             Panel top = new Panel { Dock = DockStyle.Top, Height = 36 };
@@ -204,17 +205,21 @@ namespace jalrero.PQDOrderPrint.View
         public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
         {
             _orderList = listOrder;
-            IList<Bean> companies = Presenter.GetShipCompanies();
-            cmbCompany.DataSource = new List<Bean>(companies);
-            ((DataGridViewComboBoxColumn)dgvOrders.Columns["logisticsCompany"]).DataSource = companies;
+            _companies = Presenter.GetShipCompanies();
+            cmbCompany.DataSource = new List<Bean>(_companies);
+            DataGridViewComboBoxColumn companyColumn = (DataGridViewComboBoxColumn)dgvOrders.Columns["logisticsCompany"];
+            foreach (Bean company in _companies)
+            {
+                companyColumn.Items.Add(company.Name);
+            }
             foreach (Bill_order order in listOrder)
             {
                 int index = dgvOrders.Rows.Add(order.Ordercode, order.Receivername, null, order.Logisticsno, string.Empty);
-                foreach (Bean company in companies)
+                foreach (Bean company in _companies)
                 {
                     if (company.Value == order.Logisticscompanyid.ToString())
                     {
-                        dgvOrders.Rows[index].Cells["logisticsCompany"].Value = company.Value;
+                        dgvOrders.Rows[index].Cells["logisticsCompany"].Value = company.Name;
                     }
                 }
             }
@@ -229,7 +234,7 @@ namespace jalrero.PQDOrderPrint.View
             string logisticsNo = txtFirstNo.Text.Trim();
             foreach (DataGridViewRow row in dgvOrders.Rows)
             {
-                row.Cells["logisticsCompany"].Value = DataConvert.ToString(cmbCompany.SelectedValue);
+                row.Cells["logisticsCompany"].Value = cmbCompany.Text;
                 if (logisticsNo.Length > 0)
                 {
                     row.Cells["logisticsNo"].Value = logisticsNo;
@@ -272,14 +277,22 @@ namespace jalrero.PQDOrderPrint.View
             {
                 DataGridViewRow row = dgvOrders.Rows[i];
                 string logisticsNo = DataConvert.ToString(row.Cells["logisticsNo"].Value).Trim();
-                DataGridViewComboBoxCell company = (DataGridViewComboBoxCell)row.Cells["logisticsCompany"];
-                if (company.Value == null || string.IsNullOrEmpty(logisticsNo))
+                string companyName = DataConvert.ToString(row.Cells["logisticsCompany"].Value);
+                Bean company = null;
+                foreach (Bean bean in _companies)
+                {
+                    if (bean.Name == companyName)
+                    {
+                        company = bean;
+                    }
+                }
+                if (company == null || string.IsNullOrEmpty(logisticsNo))
                 {
                     XtraMessageBox.Show("订单" + _orderList[i].Ordercode + "请选择快递公司并填写运单号！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
                 _orderList[i].Logisticscompanyid = DataConvert.ToInt(company.Value);
-                _orderList[i].Logisticscompany = company.FormattedValue as string;
+                _orderList[i].Logisticscompany = company.Name;
                 _orderList[i].Logisticsno = logisticsNo;
             }
             btnSend.Enabled = false;

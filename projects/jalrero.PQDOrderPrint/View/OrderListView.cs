@@ -200,6 +200,7 @@ namespace jalrero.PQDOrderPrint.View
         {
             InitializeComponent();
             InitFrozenColumn();
+            lblImage.DefaultCellStyle.NullValue = null;
             txtSearchCondition.Text = SearchPrompt;
         }
 
