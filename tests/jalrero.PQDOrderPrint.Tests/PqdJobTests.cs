@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using jalrero.PQDOrderPrint.Common;
 using jalrero.PQDOrderPrint.DbEntity;
 using jalrero.PQDOrderPrint.DbEntity.ViewEntity;
@@ -20,15 +21,20 @@ using Xunit;
 namespace jalrero.PQDOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's download job through its service as its registers join it in the shell's container, over the tool database that
-    /// DB/pqdorder.sql makes, for a Pinquduo store of the shell (store P-STORE-1), against the marketplace stand-in.
+    /// The tool's jobs through its services and presenters as its registers join them in the shell's container, over the tool database that
+    /// DB/pqdorder.sql and the order modules' scripts make, for a Pinquduo store of the shell (store P-STORE-1), against the marketplace stand-in.
     /// </summary>
-    public sealed class PqdJobTests : IDisposable
+    public sealed partial class PqdJobTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "pqd-" + Guid.NewGuid().ToString("N"));
+        /// <summary>
+        /// The tool's database folder where the order modules look for platform 36's orders (its system setting AppConfig/Basic/36):
+        /// PQDORDER/DB beside the modules' folder.
+        /// </summary>
+        private readonly string _dir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "PQDORDER", "DB");
         private readonly MarketSite _market = new MarketSite();
         private readonly Session _db;
         private readonly int _shopId;
+        private readonly PqdToolView _toolView = new PqdToolView { Code = "PQDORDER" };
 
         private class PqdToolView : ToolViewBase
         {
@@ -49,9 +55,18 @@ namespace jalrero.PQDOrderPrint.Tests
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            foreach (Assembly assembly in new[] { typeof(CommonData).Assembly, typeof(Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService).Assembly,
+                typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly, typeof(Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService).Assembly })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+            }
+            if (Directory.Exists(_dir))
+            {
+                Directory.Delete(_dir, true);
+            }
             Directory.CreateDirectory(_dir);
-            CommonData.Initial(new PqdToolView { Code = "PQDORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
+            CommonData.Initial(_toolView, "Data Source=" + Path.Combine(_dir, "nsdata.sdf"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "PQDORDER");
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             Sys_shop shop = new Sys_shop();
             shop.Sysid = 36;
@@ -115,6 +130,7 @@ namespace jalrero.PQDOrderPrint.Tests
         public void Dispose()
         {
             _market.Dispose();
+            Directory.Delete(_dir, true);
         }
     }
 }

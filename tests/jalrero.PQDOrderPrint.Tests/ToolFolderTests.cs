@@ -41,7 +41,7 @@ namespace jalrero.PQDOrderPrint.Tests
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
-        public void PQDOrderFolderIsLoadedAndItsServicesResolve()
+        public void PQDOrderFolderIsLoadedWithItsModulesAndItsRegisteredClassesResolve()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -56,13 +56,14 @@ namespace jalrero.PQDOrderPrint.Tests
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(LoaderRegister).Assembly).Build(ObjectGetter.Container);
             IList<Assembly> assemblies = ObjectGetter.GetService<IAssemblyLoaderService>().GetToolAsemblys("PQDORDER");
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.PQDOrderPrint");
-            Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
+            Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.DzmdInfo");
 
-            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
-            Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.PQDOrderPrint.IService" || t.Namespace == "jalrero.PQDOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
-                .ToArray();
-            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
+            // The shell opens the tool by its first type deriving directly from ToolViewBase; every Dao, service and presenter interface that
+            // the tool's registers registered resolves, with what it takes.
+            Assert.Equal("ToolView", tool.GetTypes().First(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).Name);
+            Type[] parts = tool.GetTypes().Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToArray();
+            Assert.Contains(parts, t => t.Name == "IOrderListPresenter");
+            Assert.Contains(parts, t => t.Name == "IBillOrderSortSettingService");
             foreach (Type part in parts)
             {
                 Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));

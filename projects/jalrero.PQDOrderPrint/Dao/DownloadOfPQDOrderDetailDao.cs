@@ -73,6 +73,7 @@ namespace jalrero.PQDOrderPrint.Dao
                 line.Nums = goods.Goods_number;
                 line.Totalprice = line.Price * line.Nums;
                 line.Refundstate = -1;
+                line.Shopid = shop.Id;
                 total += line.Totalprice;
                 products.Add(line);
                 names += line.Productname + ",";
