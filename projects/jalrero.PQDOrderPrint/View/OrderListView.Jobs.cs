@@ -111,11 +111,15 @@ namespace jalrero.PQDOrderPrint.View
         }
 
         /// <summary>
-        /// 重新从数据库读取这些订单并刷新它们的行
+        /// 重新从数据库读取这些订单并刷新它们的行（及所选订单的详情）
         /// </summary>
         public void RefreshOrders(IList<int> orderIds)
         {
             BatchEditRefresh(OrderListPresenter.GetOrderListByIds(orderIds));
+            if (orderIds.Contains(_orderId))
+            {
+                OrderListPresenter.LoadOrderDetails(_orderId);
+            }
         }
 
         private static IList<int> IdsOf(IList<Bill_order> orders)
