@@ -259,6 +259,8 @@ namespace jalrero.PQDOrderPrint.View
         {
             BindBeans(cmbSorting, new List<Bean> { new Bean("按下单时间排序", "0"), new Bean("按付款时间排序", "1"), new Bean("按交易类型排序", "2"), new Bean("按收货人所在地区排序", "3"),
                 new Bean("按配送方式排序", "4"), new Bean("按快递单打印状态排序", "5"), new Bean("按发货单打印状态排序", "6") }, "0");
+            // the designer half wires this box to its own handler
+            cmbSorting.SelectedIndexChanged -= cmbCondition_SelectedIndexChanged;
         }
 
         /// <summary>
