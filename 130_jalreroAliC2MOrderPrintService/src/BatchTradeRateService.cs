@@ -1,3 +1,4 @@
+using CommonUtil = Renrafen.CommonUtil;
 using System;
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -256,7 +256,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         /// <param name="billOrders">.订单集合</param>
         public void UpdateBillOrder(IList<Bill_order> billOrders)
         {
-            var _count = _batchSendItemService.UpdateBillOrder(billOrders);
+            _batchSendItemService.UpdateBillOrder(billOrders);
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;
 using Jalrero.OrderCommon.LogisticsTmp.IService;
+using IShipTemplateService = Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService;
 using jalrero.AliC2MOrderPrint.View;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.SmsTmp.IService;

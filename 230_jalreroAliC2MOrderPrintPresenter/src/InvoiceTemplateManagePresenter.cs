@@ -4,6 +4,8 @@ using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IService;
 using Jalrero.OrderCommon.DeliveryTmp.DbEntity;
 using Jalrero.OrderCommon.DeliveryTmp.IService;
+using IInvoiceTemService = Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService;
+using IUserConfigService = Jalrero.OrderCommon.DeliveryTmp.IService.IUserConfigService;
 using jalrero.AliC2MOrderPrint.View;
 
 namespace jalrero.AliC2MOrderPrint.Presenter

@@ -359,7 +359,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             {
                 // The couriers fill waybill results into the converted Bill_orders copies, not the
                 // original orders. The merge step below copies them back by Ordercode.
-                KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, isLogisticsAndDelivery, DzmdSplitGroup, 51, isView, false);
+                KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, isLogisticsAndDelivery, DzmdSplitGroup, 51, isView, false, null);
             }
             else
             {

@@ -4,7 +4,7 @@ using System.Linq;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.View;
 using DevExpress.XtraEditors;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;

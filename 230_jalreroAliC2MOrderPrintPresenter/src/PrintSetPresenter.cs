@@ -3,6 +3,7 @@ using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;
 using jalrero.AliC2MOrderPrint.View;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using IPrintSetPresenter = jalrero.AliC2MOrderPrint.IPresenter.IPrintSetPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using System.Collections.Generic;
 using Jalrero.OrderCommon.Common.DbEntity;

@@ -11,6 +11,7 @@ using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.View;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using IPrintSetPresenter = jalrero.AliC2MOrderPrint.IPresenter.IPrintSetPresenter;
 using Renrafen.ToolBox.Tool;
 using jalrero.AliC2MOrderPrint.Common;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
@@ -409,9 +410,9 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                                         List<Bill_order> itemOrders = GetUnbindeOrder(currentMergetList);
                                         string phone = !string.IsNullOrEmpty(firstOrderInfo.Receivermobile) ? firstOrderInfo.Receivermobile : firstOrderInfo.Receiverphone;
                                         dicAccountAndOrders[firstOrderInfo.Buyeraccount + "_" + firstOrderInfo.Shopid.ToString() + "_" + phone + "_" + firstOrderInfo.Receivername + "_" + firstOrderInfo.Receiverdistrict + "_" + firstOrderInfo.Receiverstreetaddress + "_" + firstOrderInfo.OAID] = itemOrders;
-                                        foreach (Bill_order item in itemOrders)
+                                        foreach (Bill_order itemOrder in itemOrders)
                                         {
-                                            currentMergetList.Remove(item);
+                                            currentMergetList.Remove(itemOrder);
                                         }
                                     } while (currentMergetList.Count > 100);
 
@@ -530,7 +531,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             List<Bill_order> mergeList = new List<Bill_order>();
             Bill_order firstOrder = orderList[0];
             orderList.Remove(firstOrder);
-            List<IList<Bill_order>> billOrderArrayList = TextHelper.GetBlockList<Bill_order>(orderList, 99);
+            IList<IList<Bill_order>> billOrderArrayList = TextHelper.GetBlockList<Bill_order>(orderList, 99);
             foreach (var item in billOrderArrayList)
             {
                 GetMerge(firstOrder, item, ref mergeList);

@@ -336,12 +336,12 @@ namespace jalrero.AliC2MOrderPrint.View
                                 {
                                     if (isPrint)
                                     {
-                                        isAlreadyPrint = Presenter.LogisticsPrintedDzmd(_billOrderList,
+                                        Presenter.LogisticsPrintedDzmd(_billOrderList,
                                             this.chkMergePrint.Checked, isSF,  isToolPrint, false, true, false, 51);
                                     }
                                     else
                                     {
-                                        isAlreadyPrint = Presenter.LogisticsPrintedDzmd(_billOrderList,
+                                        Presenter.LogisticsPrintedDzmd(_billOrderList,
                                             this.chkMergePrint.Checked, isSF, isToolPrint, true, true, false, 51);
                                     }
                                 }
@@ -374,12 +374,12 @@ namespace jalrero.AliC2MOrderPrint.View
                                 {
                                     if (isPrint)
                                     {
-                                        isAlreadyPrint = Presenter.TMSPrint(_billOrderList,
+                                        Presenter.TMSPrint(_billOrderList,
                                             this.chkMergePrint.Checked, isSF,  isToolPrint, false, true, false, 51);
                                     }
                                     else
                                     {
-                                        isAlreadyPrint = Presenter.TMSPrint(_billOrderList,
+                                        Presenter.TMSPrint(_billOrderList,
                                             this.chkMergePrint.Checked, isSF,  isToolPrint, true, true, false, 51);
                                     }
                                 }

@@ -14,7 +14,7 @@ using jalrero.DbEntity;
 using jalrero.OrderCommon.Common;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 namespace jalrero.AliC2MOrderPrint.View
 {
     public partial class OrderListView : DevExpress.XtraEditors.XtraUserControl

@@ -10,6 +10,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         ComboBox = 4,
         orderState = Normal, orderAddress = DistrictScreeningWrokCreation, // the JD order list designer's names (part 105)
         CNType = Normal, CNTypeNull = DistrictScreeningWrokCreation, // the Youzan order list designer's names (part 104)
+        Default = Normal, CheckBox = DistrictScreeningWrokCreation, // the 1688 C2M order list designer's names (part 246)
         NoBorderDown = 5,
         NoBorderPending = 6
     }

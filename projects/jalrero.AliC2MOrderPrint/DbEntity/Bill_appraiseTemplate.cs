@@ -1,4 +1,4 @@
-// Bill_appraiseTemplate: this tool's own copy (after the Kuaishou tool's) of the order tools' Bill_appraiseTemplate (no part of this tool holds it), with the members this tool's files use.
+// Bill_appraiseTemplate: no part of this tool holds it; written after the Taobao order tool's Bill_appraiseTemplate (108_jalreroOrderPrintDbEntity/src/Bill_appraiseTemplate.cs), in this tool's namespace.
 using System;
 using System.Data;
 using System.Collections.Generic;
@@ -37,6 +37,24 @@ namespace jalrero.AliC2MOrderPrint.DbEntity
         {
             set { this.entityCus["id"] = value; }
             get { return DataConvert.ToInt(this.entityCus["id"]); }
+        }
+        public int Appraiselevel
+        {
+            set { this.entityCus["appraiselevel"] = value; }
+            get { return DataConvert.ToInt(this.entityCus["appraiselevel"]); }
+        }
+        public string Appraisecontent
+        {
+            set { this.entityCus["appraisecontent"] = value; }
+            get { return DataConvert.ToString(this.entityCus["appraisecontent"]); }
+        }
+        /// <summary>
+        /// The column key is "isdefault" in lower case, while the property name is IsDefault.
+        /// </summary>
+        public bool IsDefault
+        {
+            set { this.entityCus["isdefault"] = value; }
+            get { return DataConvert.ToBoolean(this.entityCus["isdefault"]); }
         }
         public DateTime Modifytime
         {

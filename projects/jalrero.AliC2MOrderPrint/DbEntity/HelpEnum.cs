@@ -105,7 +105,14 @@ namespace jalrero.AliC2MOrderPrint.DbEntity
         /// <summary>
         /// 已锁定
         /// </summary>
-        Lock = 8
+        Lock = 8,
+        // the names by which the batch rating (BatchTradeRateService) tests these states
+        等待买家付款 = waitbuyerpay,
+        买家已付款 = Init,
+        卖家已发货 = Send,
+        等待买家收货 = Send,
+        交易已成功 = success,
+        交易已关闭 = cancel
     }
 
     /// <summary>
@@ -146,7 +153,9 @@ namespace jalrero.AliC2MOrderPrint.DbEntity
         SF = 3,
         YTO = 4,
         EMS = 5,
-        StandardPackage = 6
+        StandardPackage = 6,
+        加密详细收货地址 = 1008, // the order list's decrypt buttons (OrderListView.8: 手机号 2001, 收货地址 1008)
+        加密手机号 = 2001
     }
 
     /// <summary>

@@ -68,5 +68,9 @@ namespace jalrero.AliC2MOrderPrint.IService
         void CreatePrintIndex();
         void CreateLogisticsIndex();
         bool GetOrderListDecrypt(Bill_order order, ref string ErrorMsg);
+    
+    
+    
+    
     }
 }

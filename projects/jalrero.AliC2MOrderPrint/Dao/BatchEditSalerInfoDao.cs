@@ -1,0 +1,57 @@
+// BatchEditSalerInfoDao: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoDao (174_jalreroOrderPrintDao/src/BatchEditSalerInfoDao.cs), in this tool's namespace.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using jalrero.AliC2MOrderPrint.DbEntity;
+using jalrero.AliC2MOrderPrint.IDao;
+
+namespace jalrero.AliC2MOrderPrint.Dao
+{
+    /// <summary>
+    /// Reads orders, their products and delivery addresses for the batch seller info editor.
+    /// </summary>
+    public class BatchEditSalerInfoDao:CommonBaseDao,IBatchEditSalerInfoDao
+    {
+        /// <summary>
+        /// 查询订单
+        /// </summary>
+        /// <param name="orderCodeId"></param>
+        /// <returns></returns>
+        public IList<Bill_order> GetBillOrders(IList<int> orderCodeId)
+        {
+            // Returns null for a null or empty id list.
+            if (orderCodeId == null || orderCodeId.Count < 1)
+            {
+                return null;
+            }
+            string where = " id in (";
+            foreach (int code in orderCodeId)
+            {
+                where += code + ",";
+            }
+            where = where.TrimEnd(',') + ")";
+            return Session.GetEntityListByWhere<Bill_order>(where);
+        }
+
+        /// <summary>
+        /// 查询订单中商品信息
+        /// </summary>
+        /// <param name="orderId"></param>
+        /// <returns></returns>
+        public IList<Bill_orderProduct> GetBillOrderProduct(int orderId)
+        {
+            return Session.GetEntityListByWhere<Bill_orderProduct>(" bill_order_id={0}", new object[]{orderId}, new string[]{"productName"});
+        }
+
+        /// <summary>
+        /// 获取详细地址
+        /// </summary>
+        /// <param name="addressId"></param>
+        /// <returns></returns>
+        public Bill_deliveryAddress GetBillDeliveryAddress(int addressId)
+        {
+            // Returns the first match, or nothing when the address id is unknown.
+            return Session.GetFristEntityByWhere<Bill_deliveryAddress>("id={0}", addressId);
+        }
+    }
+}

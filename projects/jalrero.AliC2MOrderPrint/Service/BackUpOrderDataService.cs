@@ -1,0 +1,57 @@
+// BackUpOrderDataService: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataService (133_jalreroMTOrderPrintService/src/BackUpOrderDataService.cs), in this tool's namespace.
+using System.Data;
+using jalrero.AliC2MOrderPrint.IDao;
+using jalrero.AliC2MOrderPrint.IService;
+
+namespace jalrero.AliC2MOrderPrint.Service
+{
+    /// <summary>
+    /// 订单数据备份
+    /// </summary>
+    public class BackUpOrderDataService : IBackUpOrderDataService, Renrafen.ToolBox.Common.IServiceBase
+    {
+        private IBackUpOrderDataDao _dao;
+
+        public BackUpOrderDataService(IBackUpOrderDataDao dao)
+        {
+            _dao = dao;
+        }
+
+        #region 根据订单时间获取备份的数据
+        /// <summary>
+        /// 根据订单时间获取备份的数据
+        /// </summary>
+        /// <param name="outTime">订单时间</param>
+        /// <param name="pageNum">页码</param>
+        /// <param name="pageSize">每条数量</param>
+        public DataTable GetBackUpOrderData(string outTime, int pageNum, int pageSize)
+        {
+            return _dao.GetBackUpOrderData(outTime,pageNum,pageSize);
+        }
+        #endregion
+
+        #region 根据订单时间获取备份的数据总量
+        /// <summary>
+        /// 根据订单时间获取备份的数据总量
+        /// </summary>
+        /// <param name="outTime">订单时间</param>
+        public int GetBackUpOrderDataTotalCount(string outTime)
+        {
+            return _dao.GetBackUpOrderDataTotalCount(outTime);
+        }
+        #endregion
+
+        #region 删除备份的数据
+        /// <summary>
+        /// 删除备份的数据
+        /// </summary>
+        /// <param name="outTime">订单时间</param>
+        /// <param name="pageNum">页码</param>
+        /// <param name="pageSize">每条数量</param>
+        public void DeleteOrders(string outTime, int pageNum, int pageSize)
+        {
+            _dao.DeleteOrders(outTime, pageNum, pageSize);
+        }
+        #endregion
+    }
+}
