@@ -11,6 +11,7 @@ namespace jalrero.AliC2MOrderPrint.IPresenter
 {
     public interface IOrderListPresenter
     {
+        void Start();
             void AbandonOrder(IList<int> codeList);
         void BillOfLoading(IList<Bill_order> selectedOrders);
         void CanDzmdManage();

@@ -1,9 +1,11 @@
 // ToolView: the type the shell creates for this tool (the first type deriving directly from ToolViewBase); no part of this tool holds it.
-// Initialising opens the tool's database (DB/nsdata.db beside it, its tables from DB/c2morder.sql) for its Daos. Opening has nothing to show:
-// the tool's main view (OrderListView) is left out, as the order list presenter it needs is in no part of this tool.
+// Initialising opens the tool's database (DB/nsdata.db beside it, its tables from DB/c2morder.sql) for its Daos. Opening starts the order list
+// presenter, which shows the tool's main view (OrderListView) in the tool's tab, as the Taobao tool's StartOrderPrintPresenter does.
 using System.Collections.Generic;
 using System.IO;
 using jalrero.AliC2MOrderPrint.Common;
+using jalrero.AliC2MOrderPrint.IPresenter;
+using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 
 namespace jalrero.AliC2MOrderPrint.View
@@ -30,6 +32,7 @@ namespace jalrero.AliC2MOrderPrint.View
         /// </summary>
         public override void OpenTool()
         {
+            ObjectGetter.GetPresenter<IOrderListPresenter>().Start();
         }
 
         /// <summary>
