@@ -58,6 +58,8 @@ namespace jalrero.AliC2MOrderPrint.Tests
             CommonData.Initial(new C2MToolView { Code = "C2MORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
             typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "C2MORDER");
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            // The order modules' own tables (courier sorting, waybill counts…), which the tool's start has Jalrero.OrderCommon.Common make.
+            typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { _db });
             Sys_shop shop = new Sys_shop();
             shop.Sysid = 51;
             shop.Name = "淘工厂一号";
@@ -128,6 +130,27 @@ namespace jalrero.AliC2MOrderPrint.Tests
             Assert.Equal(new[] { "7001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
             search.orderState = 2;
             Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
+        }
+
+        /// <summary>
+        /// The tool's start (ToolView.OpenTool) shows its order list in the tool's tab: the 待发货 orders of its shops, each row with the
+        /// order's shop, state, masked receiver and goods.
+        /// </summary>
+        [Fact]
+        public void OpeningTheTool_ListsTheShopsWaitingOrders()
+        {
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            C2MToolView toolView = (C2MToolView)CommonData.ToolView;
+
+            new View.ToolView().OpenTool();
+
+            View.OrderListView list = toolView.GetCurrentDisplayView().Controls.OfType<View.OrderListView>().Single();
+            System.Windows.Forms.DataGridViewRow row = list.dgvOrderList.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single();
+            Assert.Equal("7001", row.Cells["orderCode"].Value);
+            Assert.Equal("淘工厂一号", row.Cells["colShop"].Value);
+            Assert.Equal("新订单", row.Cells["state"].Value);
+            Assert.Equal("李*", row.Cells["receiverName"].Value);
+            Assert.Equal("帆布包,", row.Cells["productName"].Value);
         }
 
         /// <summary>
