@@ -151,7 +151,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 {
                     // Every row gets the template's company, including rows the edit dialog
                     // returned no number for.
-                    int logisticscompanyId = ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid;
+                    int logisticscompanyId = batchEditShipInfoView.CurrentShipTemplate.Shipcompanyid;
                     Dictionary<string, IList<Bill_order>> dic = batchEditShipInfoView.dicOrderCodeAndOrder;
                     foreach (DataGridViewRow dr2 in dgvOrders.Rows)
                     {
