@@ -25,7 +25,7 @@ namespace jalrero.AliC2MOrderPrint.Service
     /// Prints batch delivery slips through Grid++Report. The rows come from the batch map saved
     /// before each print.
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService,IOrdersPrintDeliveryService
+    public partial class OrdersPrintDeliveryService : CommonBaseService,IOrdersPrintDeliveryService
     {
         protected GridppReport Report;
         private Dictionary<string, IList<Bill_order>> _dicPrintNoAndOrderList;

@@ -1,4 +1,5 @@
-// GetGoodsPrintService: no part of this tool holds it; written after the 1688 order tool's GetGoodsPrintService (148_jalreroIxvonexOrderPrintService/src/GetGoodsPrintService.cs), in this tool's namespace.
+// GetGoodsPrintService: no part of this tool holds it; written after the 1688 order tool's GetGoodsPrintService (148_jalreroIxvonexOrderPrintService/src/GetGoodsPrintService.cs), in this tool's namespace;
+// its constructor (which the 1688 and Taobao tools' copies lack, so their Report is never made) after the Amazon tool's (004_jalreroAmazonOrderPrintService/src/GetGoodsPrintService.cs).
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using Renrafen.CommonUtil;
@@ -14,12 +15,16 @@ namespace jalrero.AliC2MOrderPrint.Service
 {
    public  class GetGoodsPrintService:CommonBaseService,IGetGoodsPrintService
     {
-       /// <summary>
-       /// Report and _getGoodsPrintBaseService are never assigned in this class.
-       /// </summary>
        protected GridppReport Report;//打印
         private IList<Bill_orderProduct> ProductList;//商品信息列表
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
+
+        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
+        {
+            _getGoodsPrintBaseService = getGoodsPrintBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
         /// <summary>
         /// 报表数据获取
         /// </summary>
