@@ -26,7 +26,7 @@ namespace jalrero.AliC2MOrderPrint.Tests
     /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
     /// makes (CommonData.Initial with DB/c2morder.sql), for a 1688 C2M (淘工厂) shop (member M-1) of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class C2MJobTests : IDisposable
+    public sealed partial class C2MJobTests : IDisposable
     {
         private const string Token = "C2M-TOKEN-1";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "c2m-" + Guid.NewGuid().ToString("N"));
@@ -201,6 +201,8 @@ namespace jalrero.AliC2MOrderPrint.Tests
             JToken sent = JArray.Parse(_market.Read("ixvonex", "c2morders")).Single(o => (string)o["baseInfo"]["id"] == "7001");
             Assert.Equal("waitbuyerreceive", (string)sent["baseInfo"]["status"]);
             Assert.Equal("YTO0001", (string)sent["logistics"]["mailNo"]);
+            // the courier (the shell's 申通快递, id 2) goes as the C2M channel's code, from the shell's rows for sysId 51
+            Assert.Equal("STO", (string)sent["logistics"]["cpCode"]);
             Assert.Equal("700101", (string)sent["logistics"]["subItemIds"]);
         }
 

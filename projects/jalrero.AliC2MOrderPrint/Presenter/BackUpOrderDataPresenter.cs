@@ -1,4 +1,4 @@
-// BackUpOrderDataPresenter: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataPresenter (245_jalreroMTOrderPrintPresenter/src/BackUpOrderDataPresenter.cs), in this tool's namespace.
+// BackUpOrderDataPresenter: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataPresenter (245_jalreroMTOrderPrintPresenter/src/BackUpOrderDataPresenter.cs), in this tool's namespace. The file of moved orders is named for this tool (the Meituan copy names it 拼多多订单迁移表).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;
@@ -125,7 +125,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                         // The file name carries a second-resolution timestamp and the row count,
                         // so two batches written in the same second with equal counts produce the
                         // same name.
-                        string fileName = path + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "拼多多订单迁移表(数量" + dataTable.Rows.Count + ").xls";
+                        string fileName = path + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "淘工厂订单迁移表(数量" + dataTable.Rows.Count + ").xls";
                         message = View.Export(dataTable, fileName);
                         if (!string.IsNullOrEmpty(message))
                         {

@@ -847,6 +847,11 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         {
             ExportOrderPresenter.ExportOrderIdList = exportOrderIdList;
             ExportOrderPresenter.Start(isDelete);
+            // 删除并导出: the list is queried again, without the orders the dialog deleted.
+            if (isDelete)
+            {
+                _orderListView.SearchData();
+            }
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ namespace jalrero.AliC2MOrderPrint.View
         private ComboBox cmbOutTime;
         private TextBox txtPath;
         private Button btnStart;
+        private Button btnCancel;
         private Label lblTime;
         private Label lblOutTime;
         private Label lblPath;
@@ -91,11 +92,13 @@ namespace jalrero.AliC2MOrderPrint.View
             cmbOutTime = new ComboBox { Name = "cmbOutTime", Location = new System.Drawing.Point(130, 42), Size = new System.Drawing.Size(120, 22), DropDownStyle = ComboBoxStyle.DropDownList };
             lblPath = new Label { Text = "保存到文件夹", Location = new System.Drawing.Point(12, 75), AutoSize = true };
             txtPath = new TextBox { Name = "txtPath", Location = new System.Drawing.Point(130, 72), Size = new System.Drawing.Size(250, 22) };
-            btnStart = new Button { Name = "btnStart", Text = "开始迁移", Location = new System.Drawing.Point(305, 105) };
+            btnStart = new Button { Name = "btnStart", Text = "开始迁移", Location = new System.Drawing.Point(224, 105) };
             btnStart.Click += btnStart_Click;
+            btnCancel = new Button { Name = "btnCancel", Text = "取消", Location = new System.Drawing.Point(305, 105), DialogResult = DialogResult.Cancel };
+            CancelButton = btnCancel;
             SuspendLayout();
             ClientSize = new System.Drawing.Size(392, 140);
-            Controls.AddRange(new Control[] { lblTime, cmbTime, lblOutTime, cmbOutTime, lblPath, txtPath, btnStart });
+            Controls.AddRange(new Control[] { lblTime, cmbTime, lblOutTime, cmbOutTime, lblPath, txtPath, btnStart, btnCancel });
             Name = "BackUpOrderDataView";
             Text = "订单数据迁移";
             StartPosition = FormStartPosition.CenterParent;
