@@ -48,8 +48,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         public void Start()
         {
             // ShowDialog below blocks until the form closes, so Start returns only after the user
-            // is done.
-            ExpressTransferSetView.Show();
+            // is done. (A Show() before it made WinForms refuse the modal showing of a visible form.)
             ExpressTransferSetView.ShowDialog();
         }
         #endregion

@@ -83,6 +83,8 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
                 case 45:
                     return "XPORDER";
 
+                case 51:
+                    return "C2MORDER"; // the 1688 C2M (淘工厂) order tool's folder
                 case 50:
                     return "MELLEDOROrder";
 
