@@ -289,8 +289,10 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// sourceId (the order), cpCode and mailNo (the courier and waybill), sendGoodEntries [{"sourceEntryId","amount"}]: a C2M order waiting to be
-        /// sent is marked sent to the buyer (waitbuyerreceive) with the waybill; any other is refused (success "false" with the reason).
+        /// sourceId (the order), cpCode and mailNo (the courier and waybill), sendGoodEntries [{"sourceEntryId","amount"}]: the entries' products of a
+        /// C2M order waiting to be sent are marked sent with the waybill ("logistics" holds the last send); once all its products are sent (no entry
+        /// names all of them), the order is sent to the buyer (waitbuyerreceive). An order not waiting, or an entry already sent, is refused
+        /// (success "false" with the reason).
         /// </summary>
         private string C2MDeliveryOffline(MarketCall call)
         {
@@ -308,10 +310,25 @@ namespace MarketServer
                     return Ok(new JObject { ["success"] = "false", ["errorMessage"] = "订单状态不是等待卖家发货: " + call.Form["sourceId"] });
                 }
                 string now = TextOf(DateTime.Now);
-                order["baseInfo"]["status"] = "waitbuyerreceive";
-                order["baseInfo"]["allDeliveredTime"] = now;
-                order["baseInfo"]["modifyTime"] = now;
                 JArray entries = JArray.Parse(string.IsNullOrEmpty(call.Form["sendGoodEntries"]) ? "[]" : call.Form["sendGoodEntries"]);
+                List<string> sending = entries.Select(e => (string)e["sourceEntryId"]).ToList();
+                List<JObject> items = (order["productItems"] as JArray ?? new JArray()).OfType<JObject>().ToList();
+                JObject sentBefore = items.FirstOrDefault(i => sending.Contains((string)i["subItemID"]) && i["mailNo"] != null);
+                if (sentBefore != null)
+                {
+                    return Ok(new JObject { ["success"] = "false", ["errorMessage"] = "子订单已发货: " + (string)sentBefore["subItemID"] });
+                }
+                foreach (JObject item in items.Where(i => sending.Count == 0 || sending.Contains((string)i["subItemID"])))
+                {
+                    item["status"] = "waitbuyerreceive";
+                    item["mailNo"] = call.Form["mailNo"];
+                }
+                if (items.All(i => i["mailNo"] != null))
+                {
+                    order["baseInfo"]["status"] = "waitbuyerreceive";
+                    order["baseInfo"]["allDeliveredTime"] = now;
+                }
+                order["baseInfo"]["modifyTime"] = now;
                 order["logistics"] = new JObject
                 {
                     ["cpCode"] = call.Form["cpCode"],

@@ -151,6 +151,8 @@ namespace jalrero.AliC2MOrderPrint.Tests
             Assert.Equal("新订单", row.Cells["state"].Value);
             Assert.Equal("李*", row.Cells["receiverName"].Value);
             Assert.Equal("帆布包,", row.Cells["productName"].Value);
+            // the start's 20-second timer (the order module's offer window) would fire in a later test
+            ((System.Windows.Forms.Timer)typeof(View.OrderListView).GetField("_timerStartPreferential", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).Stop();
         }
 
         /// <summary>

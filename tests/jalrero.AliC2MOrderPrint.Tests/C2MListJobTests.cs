@@ -202,6 +202,50 @@ namespace jalrero.AliC2MOrderPrint.Tests
         }
 
         /// <summary>
+        /// 子订单批量发货 ships a row's sub-orders (Buyercustom2) with its waybill and courier code; the C2M side sends the order to the buyer once
+        /// all its sub-orders are sent.
+        /// </summary>
+        [Fact]
+        public void SplitShip_SendsEachRowsSubOrderWithItsWaybill_AndThePlatformSendsTheOrderOnceAllAreSent()
+        {
+            JObject twoGoods = JObject.Parse(Order("7005", "waitsellersend", 30));
+            JObject second = (JObject)twoGoods["productItems"][0].DeepClone();
+            second["subItemID"] = "700502";
+            second["skuID"] = "67";
+            second["name"] = "卡套";
+            ((JArray)twoGoods["productItems"]).Add(second);
+            _market.Put("ixvonex", "c2morders", "[" + twoGoods.ToString() + "]");
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            int orderId = _db.GetEntityListByWhere<Bill_order>("1=1").Single().Id;
+            Func<string, string, JToken> sendRow = (subOrder, waybill) =>
+            {
+                Bill_order row = _db.GetEntityByKey<Bill_order>(orderId);
+                row.Buyercustom2 = subOrder;
+                row.Logisticsno = waybill;
+                row.Logisticscompanyid = 2;
+                IBatchSendSubItemServer ship = ObjectGetter.GetService<IBatchSendSubItemServer>();
+                List<SendItemStateEntity> result = null;
+                System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+                ship.SendItemFinished += states => { result = states; finished.Set(); };
+                ship.SendItem(new List<Bill_order> { row });
+                Pump(finished);
+                Assert.True(result.Single().Success, result.Single().Errors);
+                return JArray.Parse(_market.Read("ixvonex", "c2morders")).Single();
+            };
+
+            JToken afterFirst = sendRow("700501", "STO-A");
+            Assert.Equal("waitsellersend", (string)afterFirst["baseInfo"]["status"]);
+            Assert.Equal("STO-A", (string)afterFirst["productItems"][0]["mailNo"]);
+            Assert.Null(afterFirst["productItems"][1]["mailNo"]);
+            Assert.Equal("700501", (string)afterFirst["logistics"]["subItemIds"]);
+
+            JToken afterSecond = sendRow("700502", "STO-B");
+            Assert.Equal("waitbuyerreceive", (string)afterSecond["baseInfo"]["status"]);
+            Assert.Equal("STO-B", (string)afterSecond["productItems"][1]["mailNo"]);
+            Assert.Equal("STO", (string)afterSecond["logistics"]["cpCode"]);
+        }
+
+        /// <summary>
         /// 订单数据迁移: the sent orders older than the chosen age go into an Excel file of the chosen folder and leave the database.
         /// </summary>
         [Fact]
