@@ -246,6 +246,26 @@ namespace jalrero.AliC2MOrderPrint.Tests
         }
 
         /// <summary>
+        /// 代销/微供发货人管理: a shop's agent sender (旺旺名称, name, mobile; kept as SynchState 2) is listed for its shop, found as a repeat of its
+        /// 旺旺名称, and deleted.
+        /// </summary>
+        [Fact]
+        public void AgentSender_IsListedForItsShop_FoundAsARepeat_AndDeleted()
+        {
+            IManageSpDeliveryInfoService agents = ObjectGetter.GetService<IManageSpDeliveryInfoService>();
+
+            agents.Update(new Bill_deliveryAddress { Shopid = _shopId, Contact = "ww-agent", Deliveryname = "Li Agent", Mobile = "13700000000", SynchState = 2 });
+
+            Bill_deliveryAddress agent = agents.GetDeliveryNameList(_shopId, "").Single();
+            Assert.Equal("Li Agent", agent.Deliveryname);
+            // false: the name is taken in that shop (the add dialog then answers 该旺旺名称已存在！)
+            Assert.False(agents.CheckSpNameRepeat("ww-agent", _shopId));
+            Assert.True(agents.CheckSpNameRepeat("ww-other", _shopId));
+            agents.DeleteDeliveryInfo(agent.Contact, agent.SynchState, agent.Shopid);
+            Assert.Empty(agents.GetDeliveryNameList(_shopId, ""));
+        }
+
+        /// <summary>
         /// 订单数据迁移: the sent orders older than the chosen age go into an Excel file of the chosen folder and leave the database.
         /// </summary>
         [Fact]
