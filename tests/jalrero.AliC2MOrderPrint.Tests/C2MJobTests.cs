@@ -26,7 +26,7 @@ namespace jalrero.AliC2MOrderPrint.Tests
     /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
     /// makes (CommonData.Initial with DB/c2morder.sql), for a 1688 C2M (淘工厂) shop (member M-1) of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class C2MJobTests : IDisposable
+    public sealed partial class C2MJobTests : IDisposable
     {
         private const string Token = "C2M-TOKEN-1";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "c2m-" + Guid.NewGuid().ToString("N"));
@@ -58,6 +58,8 @@ namespace jalrero.AliC2MOrderPrint.Tests
             CommonData.Initial(new C2MToolView { Code = "C2MORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
             typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "C2MORDER");
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            // The order modules' own tables (courier sorting, waybill counts…), which the tool's start has Jalrero.OrderCommon.Common make.
+            typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { _db });
             Sys_shop shop = new Sys_shop();
             shop.Sysid = 51;
             shop.Name = "淘工厂一号";
@@ -131,6 +133,29 @@ namespace jalrero.AliC2MOrderPrint.Tests
         }
 
         /// <summary>
+        /// The tool's start (ToolView.OpenTool) shows its order list in the tool's tab: the 待发货 orders of its shops, each row with the
+        /// order's shop, state, masked receiver and goods.
+        /// </summary>
+        [Fact]
+        public void OpeningTheTool_ListsTheShopsWaitingOrders()
+        {
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            C2MToolView toolView = (C2MToolView)CommonData.ToolView;
+
+            new View.ToolView().OpenTool();
+
+            View.OrderListView list = toolView.GetCurrentDisplayView().Controls.OfType<View.OrderListView>().Single();
+            System.Windows.Forms.DataGridViewRow row = list.dgvOrderList.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single();
+            Assert.Equal("7001", row.Cells["orderCode"].Value);
+            Assert.Equal("淘工厂一号", row.Cells["colShop"].Value);
+            Assert.Equal("新订单", row.Cells["state"].Value);
+            Assert.Equal("李*", row.Cells["receiverName"].Value);
+            Assert.Equal("帆布包,", row.Cells["productName"].Value);
+            // the start's 20-second timer (the order module's offer window) would fire in a later test
+            ((System.Windows.Forms.Timer)typeof(View.OrderListView).GetField("_timerStartPreferential", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).Stop();
+        }
+
+        /// <summary>
         /// 开始下载 in the download dialog (DownloadOfOrderDetailPrensenter and its condition view at their defaults: the shop's orders
         /// waiting to be sent, changed in the last three days) stores those orders and not the sent one.
         /// </summary>
@@ -178,6 +203,8 @@ namespace jalrero.AliC2MOrderPrint.Tests
             JToken sent = JArray.Parse(_market.Read("ixvonex", "c2morders")).Single(o => (string)o["baseInfo"]["id"] == "7001");
             Assert.Equal("waitbuyerreceive", (string)sent["baseInfo"]["status"]);
             Assert.Equal("YTO0001", (string)sent["logistics"]["mailNo"]);
+            // the courier (the shell's 申通快递, id 2) goes as the C2M channel's code, from the shell's rows for sysId 51
+            Assert.Equal("STO", (string)sent["logistics"]["cpCode"]);
             Assert.Equal("700101", (string)sent["logistics"]["subItemIds"]);
         }
 
