@@ -10,9 +10,8 @@ using jalrero.YHDOrderPrint.DbEntity.ViewEntity;
 using jalrero.YHDOrderPrint.IDao;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
-using Renrafen.ToolBox.Tool.ToolServer.Taobao;
-using YhdSdk.Dao.DefaultImpl;
+using static Renrafen.ToolBox.Tool.ToolServer;
+using static jalrero.YHDOrderPrint.Common.Taobao;
 
 namespace jalrero.YHDOrderPrint.Dao
 {
@@ -426,7 +425,7 @@ namespace jalrero.YHDOrderPrint.Dao
             }
             else
             {
-                join += " isDelete = 0";
+                join += " isDelete = 0 ";
             }
 
             // Receiver and Product grouping add their own ORDER BY here; the sort block below only
@@ -435,7 +434,7 @@ namespace jalrero.YHDOrderPrint.Dao
             {
                 case (int)SplitType.Receiver:
                     // Unlike the product case there is no leading space, so this relies on the
-                    // isDelete clause ending right before it, as in "isDelete = 0order by ...".
+                    // isDelete clause ending in a space or a bracket, as in "isDelete = 0 order by ...".
                     join += "order by receivername,receivermobile";
                     break;
                 case (int)SplitType.Product:

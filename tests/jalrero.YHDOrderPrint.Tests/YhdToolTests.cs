@@ -42,7 +42,7 @@ namespace jalrero.YHDOrderPrint.Tests
         /// tool folder's copies then finds.
         /// </summary>
         [Fact]
-        public void YhdOrderFolderIsLoadedAndItsDaosResolve()
+        public void YhdOrderFolderIsLoadedAndItsPartsResolve()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -54,17 +54,18 @@ namespace jalrero.YHDOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.YHDOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            Type[] daos = tool.GetTypes()
-                .Where(t => t.IsInterface && t.Namespace == "jalrero.YHDOrderPrint.IDao" && ObjectGetter.Container.IsRegistered(t))
+            // Every presenter, service and Dao interface that its registers registered resolves, with what it takes.
+            Type[] parts = tool.GetTypes()
+                .Where(t => t.IsInterface && new[] { "jalrero.YHDOrderPrint.IPresenter", "jalrero.YHDOrderPrint.IService", "jalrero.YHDOrderPrint.IDao" }.Contains(t.Namespace) && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(daos, t => t.Name == "IBatchSendItemDao");
-            Assert.Contains(daos, t => t.Name == "IExportOrderDao");
-            foreach (Type dao in daos)
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
+            Assert.Contains(parts, t => t.Name == "IManageShortTitlePresenter");
+            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
+            Assert.Contains(parts, t => t.Name == "IOrderListDao");
+            foreach (Type part in parts)
             {
-                Assert.IsAssignableFrom(dao, ObjectGetter.Container.Resolve(dao));
+                Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));
             }
-            Type download = tool.GetType("jalrero.YHDOrderPrint.IService.IDownloadBaseService");
-            Assert.IsAssignableFrom(download, ObjectGetter.Container.Resolve(download));
         }
 
         [Fact]

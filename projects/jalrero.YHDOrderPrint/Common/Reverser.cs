@@ -1,4 +1,5 @@
-// Reverser<T>/ReverserInfo: this tool's copy of the KS tool's comparer (part 250's jalrero/KSOrderPrint/Common/Reverser.cs), by which OrderListDao sorts; no 1号店 part holds it.
+// Reverser<T>/ReverserInfo: this tool's copy of the KS tool's comparer (part 250's jalrero/KSOrderPrint/Common/Reverser.cs), by which OrderListDao sorts (Direction.Asc, as it
+// names ascending); no 1号店 part holds it.
 using System;
 using System.Collections.Generic;
 
@@ -125,7 +126,8 @@ namespace jalrero.YHDOrderPrint.Common
             // </summary>
             DESC,
             Ascending = ASC,
-            Descending = DESC
+            Descending = DESC,
+            Asc = ASC
         }
 
         // <summary>

@@ -1,6 +1,6 @@
 // The tool's registers (no 1号店 part holds them): each Dao of the tool that builds, bound to its interface, as the other order tools'
-// registers do, and its order download service; the shell's ContainerBuilderFactory finds them when it loads Tool/YHDORDER/. No part
-// holds a presenter of its order list, so there is none to register.
+// registers do, its services and presenters (the start's ToolPresenter, written, and the short titles'); the shell's ContainerBuilderFactory
+// finds them when it loads Tool/YHDORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 
@@ -34,6 +34,7 @@ namespace jalrero.YHDOrderPrint.Register
             builder.Register<jalrero.YHDOrderPrint.Dao.ToolDao>().As<jalrero.YHDOrderPrint.IDao.IToolDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.UserConfigDao>().As<jalrero.YHDOrderPrint.IDao.IUserConfigDao>();
             builder.Register<jalrero.YHDOrderPrint.Dao.DownloadOfYhdOrderDetailDao>().As<jalrero.YHDOrderPrint.IDao.IDownloadOfYhdOrderDetailDao>();
+            builder.Register<jalrero.YHDOrderPrint.Dao.OrderListDao>().As<jalrero.YHDOrderPrint.IDao.IOrderListDao>();
         }
     }
 
@@ -42,6 +43,16 @@ namespace jalrero.YHDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.YHDOrderPrint.Service.DownloadOfYhdOrderDetailService>().As<jalrero.YHDOrderPrint.IService.IDownloadBaseService>();
+            builder.Register<jalrero.YHDOrderPrint.Service.ManageShortTitleService>().As<jalrero.YHDOrderPrint.IService.IManageShortTitleService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.YHDOrderPrint.Presenter.ToolPresenter>().As<jalrero.YHDOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.YHDOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.YHDOrderPrint.IPresenter.IManageShortTitlePresenter>();
         }
     }
 }
