@@ -197,6 +197,7 @@ INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('SUNINGORDER', '1.0
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('DYDDORDER', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('CJDDORDER', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('ZYORDER', '1.00.01', NULL);
+INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('VIPORDER', '1.00.01', NULL);
 -- 网店平台（添加网店时可选）：id 为网店的系统ID（Sys_shop.Sysid），名称取自程序中各平台的系统ID与名称（SysEnum、网店设置）
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1, '淘宝', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (2, '拍拍', 0);

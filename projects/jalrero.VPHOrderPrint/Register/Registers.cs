@@ -57,6 +57,9 @@ namespace jalrero.VPHOrderPrint.Register
             builder.Register<jalrero.VPHOrderPrint.Service.PrintSetService>().As<jalrero.VPHOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.VPHOrderPrint.Service.ShipTemplateService>().As<jalrero.VPHOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.VPHOrderPrint.Service.ToolService>().As<jalrero.VPHOrderPrint.IService.IToolService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.OrderListService>().As<jalrero.VPHOrderPrint.IService.IOrderListService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ToolPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.OrderListPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBuyerMessagePresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IDistrictScreeningPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.VPHOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();

@@ -29,5 +29,8 @@ namespace jalrero.VPHOrderPrint.View.Properties
         internal static Bitmap send { get { return Blank(); } }
         internal static Bitmap delete { get { return Blank(); } }
         internal static Bitmap setting { get { return Blank(); } }
+        internal static Bitmap edit { get { return Blank(); } }
+        internal static Bitmap togther { get { return Blank(); } }
+        internal static Bitmap delivery { get { return Blank(); } }
     }
 }
