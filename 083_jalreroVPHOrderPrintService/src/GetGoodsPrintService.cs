@@ -15,7 +15,7 @@ namespace jalrero.VPHOrderPrint.Service
     /// <summary>
     /// 备货单打印Service
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         /// <summary>
         /// 报表

@@ -15,7 +15,7 @@ namespace jalrero.VPHOrderPrint.Service
     /// <summary>
     /// 订单打印发货Service实现
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
     {
         /// <summary>
         /// 报表

@@ -17,7 +17,7 @@ namespace jalrero.VPHOrderPrint.Service
     /// <summary>
     /// 订单打印单品Service实现
     /// </summary>
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
     {
         /// <summary>
         /// 报表

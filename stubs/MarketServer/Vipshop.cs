@@ -1,4 +1,4 @@
-// Stand-in for the Vipshop (唯品会) open platform gateway: the vendor's direct-delivery orders by add time and status with paging.
+// Stand-in for the Vipshop (唯品会) open platform gateway: the vendor's direct-delivery orders by add time and status with paging, and their shipping.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -11,7 +11,8 @@ namespace MarketServer
     /// arguments as a JSON body; the answer is {"returnCode":"0","result":...}, {"returnCode":&lt;code&gt;,"returnMessage":&lt;text&gt;} when refused.
     /// Data (vip/): shops.json [{"vendor_id","access_token"}] (vendor_id is the shop's 备注 in the program); orders.json [{"vendor_id",
     /// "order_id","order_status" (0 待付款, 10 待发货, 22 已发货, 25/60 交易完成, 97 交易关闭, 49 已退款),"add_time" ("yyyy-MM-dd HH:mm:ss"),
-    /// "buyer","mobile","tel","state","city","county","address","postcode","amount","carriage" (yuan),"remark"}].
+    /// "buyer","mobile","tel","state","city","county","address","postcode","amount","carriage" (yuan),"remark"}]; a ship keeps
+    /// "carrier_code","carrier_name","transport_no","ship_time" and sets order_status 22.
     /// </summary>
     public class Vipshop : Platform
     {
@@ -20,6 +21,7 @@ namespace MarketServer
         public Vipshop(DataStore data) : base(data)
         {
             Handlers["getOrderList"] = OrderList;
+            Handlers["ship"] = Ship;
         }
 
         public override string MethodOf(MarketCall call)
@@ -77,6 +79,43 @@ namespace MarketServer
             int limit = Math.Max(1, Math.Min(200, (int?)args["limit"] ?? 50));
             JArray list = new JArray(orders.Skip((page - 1) * limit).Take(limit).Select(o => { JObject c = (JObject)o.DeepClone(); c.Remove("vendor_id"); return c; }));
             return new JObject { ["returnCode"] = "0", ["result"] = new JObject { ["total"] = orders.Count, ["dvd_order_list"] = list } }.ToString();
+        }
+
+        /// <summary>
+        /// Ships the vendor's orders of ship_list [{"order_id","carrier_code","carrier_name","transport_no"}]: an order of status 10 (待发货) gets
+        /// the carrier and waybill and status 22 (已发货); an unknown order, one not waiting to ship or one without a waybill is refused. Answers
+        /// {"success_num","fail_data":[{"order_id","error_msg"}]}.
+        /// </summary>
+        private string Ship(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject args = string.IsNullOrEmpty(call.Body) ? new JObject() : JObject.Parse(call.Body);
+            if (args["vendor_id"] != null && (string)args["vendor_id"] != (string)shop["vendor_id"])
+            {
+                throw new MarketError("vipapis.vendor-not-authorized", "vendor_id与授权不符: " + (string)args["vendor_id"]);
+            }
+            JArray orders = Data.Load<JArray>(P, "orders");
+            int success = 0;
+            JArray fails = new JArray();
+            foreach (JObject ship in (args["ship_list"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                string orderId = (string)ship["order_id"];
+                JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["vendor_id"] == (string)shop["vendor_id"] && (string)o["order_id"] == orderId);
+                string error = order == null ? "订单不存在" : (string)order["order_status"] != "10" ? "订单状态不是待发货" : string.IsNullOrEmpty((string)ship["transport_no"]) ? "运单号不能为空" : null;
+                if (error != null)
+                {
+                    fails.Add(new JObject { ["order_id"] = orderId, ["error_msg"] = error });
+                    continue;
+                }
+                order["order_status"] = 22;
+                order["carrier_code"] = ship["carrier_code"];
+                order["carrier_name"] = ship["carrier_name"];
+                order["transport_no"] = ship["transport_no"];
+                order["ship_time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                success++;
+            }
+            Data.Save(P, "orders", orders);
+            return new JObject { ["returnCode"] = "0", ["result"] = new JObject { ["success_num"] = success, ["fail_data"] = fails } }.ToString();
         }
     }
 }

@@ -186,9 +186,42 @@ namespace vipapis.delivery
         public string GetRemark() { return remark; }
     }
 
-    /// <summary>Ship：一条发货信息</summary>
+    /// <summary>Ship：一条发货信息（订单号、承运商编码与名称、运单号），由唯品会订单工具的发货服务填写</summary>
     public class Ship
     {
+        [JsonProperty("order_id")]
+        private string order_id;
+
+        [JsonProperty("carrier_code")]
+        private string carrier_code;
+
+        [JsonProperty("carrier_name")]
+        private string carrier_name;
+
+        [JsonProperty("transport_no")]
+        private string transport_no;
+
+        public string GetOrder_id() { return order_id; }
+        public void SetOrder_id(string value) { order_id = value; }
+        public string GetCarrier_code() { return carrier_code; }
+        public void SetCarrier_code(string value) { carrier_code = value; }
+        public string GetCarrier_name() { return carrier_name; }
+        public void SetCarrier_name(string value) { carrier_name = value; }
+        public string GetTransport_no() { return transport_no; }
+        public void SetTransport_no(string value) { transport_no = value; }
+    }
+
+    /// <summary>ShipFailDetail：发货失败的订单与原因</summary>
+    public class ShipFailDetail
+    {
+        [JsonProperty("order_id")]
+        private string order_id;
+
+        [JsonProperty("error_msg")]
+        private string error_msg;
+
+        public string GetOrder_id() { return order_id; }
+        public string GetError_msg() { return error_msg; }
     }
 
     /// <summary>GetOrderDetailResponse</summary>
@@ -209,8 +242,16 @@ namespace vipapis.delivery
         public List<DvdOrder> GetDvd_order_list() { return dvd_order_list; }
     }
 
-    /// <summary>ShipResult</summary>
+    /// <summary>ShipResult：发货成功的单数与失败的订单</summary>
     public class ShipResult
     {
+        [JsonProperty("success_num")]
+        private int? success_num;
+
+        [JsonProperty("fail_data")]
+        private List<ShipFailDetail> fail_data;
+
+        public int? GetSuccess_num() { return success_num; }
+        public List<ShipFailDetail> GetFail_data() { return fail_data; }
     }
 }

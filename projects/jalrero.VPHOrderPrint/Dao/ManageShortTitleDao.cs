@@ -1,4 +1,4 @@
-// ManageShortTitleDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none.
+// ManageShortTitleDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none. Its product-based short-title save (Update of a Bill_orderProduct) is the Mengtui tool's copy's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -676,6 +676,86 @@ namespace jalrero.VPHOrderPrint.Dao
             // Used for each order line when rebuilding locations. Returns the first row for the
             // code and SKU pair, or null.
             return base.Session.GetFristEntityByWhere<Bill_skuShortName>("code={0} and skuid={1}", code,skuId);
+        }
+
+        /// <summary>
+        /// Copies the short title to every order product with the same online key and to its
+        /// short-name record, creating that record when none exists. An empty title is ignored
+        /// unless isDel is set, which clears the title.
+        /// </summary>
+        public void Update(Bill_orderProduct product, bool isDel)
+        {
+
+            if (string.IsNullOrEmpty(product.Shorttitle) && !isDel)
+            {
+                return;
+            }
+            if (!string.IsNullOrEmpty(product.Productonlinekey))
+            {
+                IList<Bill_itemShortName> ItemShortnameList = Session.GetEntityListByWhere<Bill_itemShortName>("onlineKey={0}", product.Productonlinekey);
+                IList<Bill_orderProduct> billOrderProducts = Session.GetEntityListByWhere<Bill_orderProduct>("productOnlineKey={0}", product.Productonlinekey);
+                // Every order product with this key gets the new title, not only the one passed
+                // in.
+                if (billOrderProducts.Count > 0)
+                {
+                    foreach (Bill_orderProduct item in billOrderProducts)
+                    {
+                        item.Shorttitle = product.Shorttitle;
+                        Session.UpdateByKey<Bill_orderProduct>(item);
+                    }
+                }
+
+                if (ItemShortnameList != null && ItemShortnameList.Count > 0)
+                {
+                    foreach (Bill_itemShortName temp in ItemShortnameList)
+                    {
+                        temp.Itemshortname = product.Shorttitle;
+                        temp.Modifytime = DateTime.Now;
+                        // Only the first matching short-name record is updated; the method returns
+                        // either way, so no new record is inserted when one exists.
+                        try
+                        {
+                            Session.UpdateByKey<Bill_itemShortName>(temp);
+                            return;
+                        }
+                        catch (Exception ex)
+                        {
+                            // A failed update is logged and swallowed, so the caller sees no
+                            // error.
+                            Log.WriteLog(ex.ToString());
+                            return;
+                        }
+                    }
+                }
+            }
+
+
+            // Reached when the product has no online key or no short-name record exists yet; then
+            // a new record is inserted.
+            try
+            {
+                Bill_itemShortName item = new Bill_itemShortName();
+                item.Modifytime = DateTime.Now;
+                item.Code = product.Outercode;
+                item.Itemname = product.Productname;
+                item.Itemshortname = product.Shorttitle;
+                item.Onlinekey = product.Productonlinekey;
+                Session.Insert<Bill_itemShortName>(item);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(ex.ToString());
+            }
+
+
+        }
+
+        /// <summary>
+        /// Normal save, where an empty short title leaves the stored data unchanged.
+        /// </summary>
+        public void Update(Bill_orderProduct product)
+        {
+            Update(product, false);
         }
     }
 }

@@ -307,12 +307,12 @@ namespace jalrero.VPHOrderPrint.Dao
             else
             {
                 string sortColumn = string.Empty;
-                string sortType = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDorderprint", "SortType", "");
+                string sortType = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "VPHOrderPrint", "SortType", "");
                 if (string.IsNullOrEmpty(sortType))
                 {
                     sortType = "ASC";
                 }
-                string configSortColumn = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDorderprint", "SortColumn", "");
+                string configSortColumn = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "VPHOrderPrint", "SortColumn", "");
                 if (!string.IsNullOrEmpty(configSortColumn))
                 {
                     sortColumn = "order by ";

@@ -15,6 +15,8 @@ namespace jalrero.VPHOrderPrint.IDao
         IList<Bill_orderProduct> GetBillOrderProducts(int id, string code);
         void DeleteOrder(int id);
         void Update(Bill_itemShortName itemShortName, bool isDel);
+        void Update(Bill_orderProduct product, bool isDel);
+        void Update(Bill_orderProduct product);
         void UpdateBySku(Bill_skuShortName itemShortName, bool isDel);
         void UpdateOrder(IList<Bill_orderProduct> billOrderProductList, string UpdateField);
         void UpdateOrderLocation(IList<Bill_orderProduct> billOrderProductList,string Location);

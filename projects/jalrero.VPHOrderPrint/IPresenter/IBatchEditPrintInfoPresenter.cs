@@ -1,37 +1,16 @@
-// IBatchEditPrintInfoPresenter: the interface of BatchEditPrintInfoPresenter, written from it and its callers (no part holds it).
-using System;
+// IBatchEditPrintInfoPresenter: the interface of BatchEditPrintInfoPresenter (批量修改 → 打印信息), written from it and its callers (the order
+// list, BatchEditPrintInfoView; no part holds it).
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using jalrero.VPHOrderPrint.DbEntity;
-using jalrero.VPHOrderPrint.IPresenter;
-using jalrero.VPHOrderPrint.IService;
-using jalrero.VPHOrderPrint.View;
-using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity;
-using static Renrafen.ToolBox.Tool.ToolServer;
-using jalrero.VPHOrderPrint.Common;
 
 namespace jalrero.VPHOrderPrint.IPresenter
 {
     public interface IBatchEditPrintInfoPresenter
     {
-        IOrderListPresenter orderListPresenter { get; }
-        IChooseSalerPresenter chooseSalerPresenter { get; }
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
-        void OnUpdateBill(IList<Bill_order> billOrders);
-        Sys_shop GetSysShop(int shopId);
-        Image GetSysImg(int sysId);
         string Check();
-        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors);
-        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
-        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        string OnUpdateBill(IList<Bill_order> billOrders, bool isUnite);
         void Dispose();
-        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
-        void SavePrintSet();
-        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
-        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
-        IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes);
-        bool CheckIsExit();
     }
 }

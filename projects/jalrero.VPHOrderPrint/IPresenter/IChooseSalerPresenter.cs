@@ -1,29 +1,15 @@
-// IChooseSalerPresenter: the presenter interface of ChooseSalerPresenter, written from it and its callers (no part holds it).
-using DevExpress.XtraEditors;
-using Renrafen.ToolBox.Common;
+// IChooseSalerPresenter: the presenter interface of ChooseSalerPresenter, written from it and its callers (the print presenters, ChooseSalerView; no part holds it).
 using System.Collections.Generic;
-using System.Data;
-using System;
+using DevExpress.XtraEditors;
 using jalrero.VPHOrderPrint.DbEntity;
-using jalrero.VPHOrderPrint.IPresenter;
-using jalrero.VPHOrderPrint.IService;
-using jalrero.VPHOrderPrint.View;
 
 namespace jalrero.VPHOrderPrint.IPresenter
 {
     public interface IChooseSalerPresenter
     {
-        void Start(XtraUserControl chooseSalerView,IList<int> shopIdList);
-        void ChooseDiffPeople(out Bill_deliveryAddress billDeliveryAddress);
-        DataTable GetShopDefault(int shopId);
-        Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
-        Dictionary<string, Dictionary<string, IList<Bill_order>>> SaveOrder(Dictionary<string, Dictionary<string, IList<Bill_order>>> printNameAndSinglePrintInfo);
+        void Start(XtraUserControl chooseSalerView, IList<int> shopIdList);
         IList<Bill_order> SaveOrder(IList<Bill_order> orderList, bool isSave);
-        Dictionary<string, IList<Bill_order>> SaveOrder(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
         string Check();
-        void Dispose();
-        void OnChooseDeliver(out Bill_deliveryAddress bill);
-        Bill_deliveryAddress GetDefaultAddress();
-        Bill_deliveryAddress GetDeliveryAddress(int id);
+        void OnChooseDeliver();
     }
 }

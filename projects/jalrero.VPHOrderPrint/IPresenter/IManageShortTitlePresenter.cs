@@ -19,10 +19,5 @@ namespace jalrero.VPHOrderPrint.IPresenter
         void Update(Bill_orderProduct product);
         void Update(Bill_orderProduct product, bool isDel);
         void Dispose();
-        void DownloadItemList(IList<int> shopIds, string downloadType);
-        IList<Bill_itemShortName> GetItemList(string downloadType, string text, int shopId,int pageNum,int pageSize );
-        void UpdateItemShort(Bill_itemShortName itemShort);
-        IList<Bill_itemShortName> GetItemShortByCode(string code);
-        int GetItemListCount(string downloadType, string text, int shopId, int pageSize, out int orderCount);
     }
 }

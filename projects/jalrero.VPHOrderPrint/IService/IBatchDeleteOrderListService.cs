@@ -1,15 +1,6 @@
-// IBatchDeleteOrderListService: the service interface of BatchDeleteOrderListService, written from it and its callers (no part holds it).
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool;
+// IBatchDeleteOrderListService: the service interface of BatchDeleteOrderListService, written from it and its caller BatchDeleteOrderListPresenter (no part holds it).
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
-using System.Threading;
-using System;
 using jalrero.VPHOrderPrint.DbEntity;
-using jalrero.VPHOrderPrint.IDao;
-using jalrero.VPHOrderPrint.IService;
 
 namespace jalrero.VPHOrderPrint.IService
 {
@@ -17,11 +8,8 @@ namespace jalrero.VPHOrderPrint.IService
     {
         event ProgressChanged CheckProgressChanged;
         event DeleteFinished UpdateFinished;
+        IList<Bill_order> GetOrderList(string time);
         void DeleteOrderList(IList<Bill_order> billOrdersList);
-        void DeleteOrderList(string time, int shopid);
         void Stop();
-        IList<Bill_order> GetOrderList(string time, int shopid);
-        int GetOrderListCount(string time, int shopid);
-        void DeleteOrder(object order);
     }
 }

@@ -1,20 +1,6 @@
-// IBatchSendItemService: the interface of BatchSendItemService, written from it and its callers (no part holds it).
-using System;
+// IBatchSendItemService: the service interface of BatchSendItemService, written from it and its caller BatchSendItemPresenter (no part holds it).
 using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
-using System.Text;
-using System.Threading;
 using jalrero.VPHOrderPrint.DbEntity;
-using jalrero.VPHOrderPrint.IDao;
-using jalrero.VPHOrderPrint.IService;
-using Jalrero.OrderCommon.PrintInfo.Dao;
-using OBLALIA.Request;
-using OBLALIA.Response;
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool;
 
 namespace jalrero.VPHOrderPrint.IService
 {
@@ -22,16 +8,7 @@ namespace jalrero.VPHOrderPrint.IService
     {
         event SendItemProgressChanged SendItemProgressChanged;
         event SendItemFinished SendItemFinished;
-        IList<Bill_order> GetNeedSendItemOrderList(IList<int> listOrderId);
-        void UpdateBillOrder(IList<Bill_order> billOrders);
-        void SendItem(IList<Bill_order> listOrder, bool IsExtra = false);
-        void StartSend(Object billOrders);
+        void SendItem(IList<Bill_order> listOrder);
         void Stop();
-        Image GetSysImage(int sysId);
-        Sys_shop GetShopById(int shopId);
-        string GetOrderState(int state);
-        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
-        Bill_orderProduct GetOrderProduct(int id);
-        string ScanCodeSendItem(Bill_order order);
     }
 }

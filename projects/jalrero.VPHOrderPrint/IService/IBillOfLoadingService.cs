@@ -1,13 +1,6 @@
-// IBillOfLoadingService: the service interface of BillOfLoadingService, written from it and its callers (no part holds it).
-using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool;
+// IBillOfLoadingService: the interface of BillOfLoadingService, written from it and its caller BillOfLoadingPresenter (no part holds it).
 using System.Collections.Generic;
-using System.Data;
-using System;
 using jalrero.VPHOrderPrint.DbEntity;
-using jalrero.VPHOrderPrint.IDao;
-using jalrero.VPHOrderPrint.IService;
 
 namespace jalrero.VPHOrderPrint.IService
 {

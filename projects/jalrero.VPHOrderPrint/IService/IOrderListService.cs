@@ -24,6 +24,7 @@ namespace jalrero.VPHOrderPrint.IService
         IList<Bill_order> GetOrdersByState();
         IList<Bill_order> GetOrdersByPageCondition(string printTime, string printIndex);
         IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
         IList<Bill_order> GetOrderListByIds(IList<int> ids);
         IList<Bill_orderProduct> GetOrderProductListByOrderCode(string orderCode);
         void AbandonOrder(IList<int> codeList);

@@ -1,6 +1,7 @@
 // ToolPresenter: the start of the Vipshop order tool (no part of this tool holds it), after the Mengtui tool's ToolPresenter (part 245), whose
 // services this tool's copy: it opens the tool's SQLite database DB/nsdata.sdf beside the assembly, runs its upgrade script (UpdateDbSql) and
-// the tables its ToolDao makes itself, registers the connection for the Daos (CommonData), then opens the order list through its presenter.
+// the tables its ToolDao makes itself, registers the connection for the Daos (CommonData), copies its report layouts to the order module's
+// Report folder (as the Taobao tool's start does), then opens the order list through its presenter.
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -42,6 +43,25 @@ namespace jalrero.VPHOrderPrint.Presenter
             _service.CreateRemoteArea();
             _service.CreateDistrictScreening();
             _service.CreateExpressReconciliation();
+            CopyReport();
+        }
+
+        /// <summary>
+        /// 复制本工具的报表模板（提货单）到订单模块的报表目录，打印服务从那里读取
+        /// </summary>
+        private static void CopyReport()
+        {
+            string sourcePath = Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "Report");
+            string targetPath = Path.Combine(Path.Combine(Path.Combine(AppConfig.CurrentDomainDirectory, "Tool"), "ORDERCOMMON"), "Report");
+            if (!Directory.Exists(sourcePath))
+            {
+                return;
+            }
+            Directory.CreateDirectory(targetPath);
+            foreach (string file in Directory.GetFiles(sourcePath, "*.grf"))
+            {
+                File.Copy(file, Path.Combine(targetPath, Path.GetFileName(file)), true);
+            }
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Registers: the tool's registers (no part of this tool holds them): each dao, service and presenter of the tool with the interface it implements, as the other order tools' registers do; the download service also under its DownloadOrderSysTypeEnum name.
+// Registers: the tool's registers (no part of this tool holds them): each dao, service and presenter of the tool with the interface it implements, as the other order tools' registers do; the download service under its DownloadOrderSysTypeEnum name.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 
@@ -58,6 +58,39 @@ namespace jalrero.VPHOrderPrint.Register
             builder.Register<jalrero.VPHOrderPrint.Service.ShipTemplateService>().As<jalrero.VPHOrderPrint.IService.IShipTemplateService>();
             builder.Register<jalrero.VPHOrderPrint.Service.ToolService>().As<jalrero.VPHOrderPrint.IService.IToolService>();
             builder.Register<jalrero.VPHOrderPrint.Service.OrderListService>().As<jalrero.VPHOrderPrint.IService.IOrderListService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BatchDeleteOrderListService>().As<jalrero.VPHOrderPrint.IService.IBatchDeleteOrderListService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.VPHOrderPrint.IService.IBillOrderSortSettingService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BatchSendItemService>().As<jalrero.VPHOrderPrint.IService.IBatchSendItemService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.VPHOrderPrint.IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<jalrero.VPHOrderPrint.Service.UserConfigService>().As<jalrero.VPHOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.VPHOrderPrint.IService.IChoosePrinterAndTmpService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.VPHOrderPrint.IService.IDeleverBillSetCntService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.PrintDeleverBaseService>().As<jalrero.VPHOrderPrint.IService.IPrintDeleverBaseService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.PrintLogisticsBaseService>().As<jalrero.VPHOrderPrint.IService.IPrintLogisticsBaseService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.GetGoodsPrintBaseService>().As<jalrero.VPHOrderPrint.IService.IGetGoodsPrintBaseService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BillOfLoadingService>().As<jalrero.VPHOrderPrint.IService.IBillOfLoadingService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Service.ManageShortTitleService>().As<jalrero.VPHOrderPrint.IService.IManageShortTitleService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BatchEditSellerNoteService>().As<jalrero.VPHOrderPrint.IService.IBatchEditSellerNoteService>();
+            builder.Register<jalrero.VPHOrderPrint.Service.BatchEditSalerInfoService>().As<jalrero.VPHOrderPrint.IService.IBatchEditSalerInfoService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IManageDeleveryPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.VPHOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BatchEditSalerInfoPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.BatchEditPrintInfoPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBatchEditPrintInfoPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.VPHOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.ToolPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IToolPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.OrderListPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.VPHOrderPrint.IPresenter.IBuyerMessagePresenter>();

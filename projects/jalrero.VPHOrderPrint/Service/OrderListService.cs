@@ -109,6 +109,11 @@ namespace jalrero.VPHOrderPrint.Service
             return _dao.GetOrderListByOrderCodes(orderCodes);
         }
 
+        public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return _dao.GetOrderByLogisticNo(logisticNo);
+        }
+
         public IList<Bill_order> GetOrderListByIds(IList<int> ids)
         {
             return _dao.GetOrderListByIds(ids);

@@ -460,7 +460,7 @@ namespace jalrero.VPHOrderPrint.View
 
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
-            int distance = splitContainerForAll.Height - 250;
+            int distance = splitContainerForAll.Height - 255;
             if (distance > splitContainerForAll.Panel1MinSize && distance != splitContainerForAll.SplitterDistance)
             {
                 splitContainerForAll.SplitterDistance = distance;
@@ -1221,14 +1221,36 @@ namespace jalrero.VPHOrderPrint.View
             }
         }
 
+        /// <summary>
+        /// 创建百世供应链订单：所选订单须是百世（汇通）快递且有运单号
+        /// </summary>
         private void tsCreateGYLOrder_Click(object sender, EventArgs e)
         {
-            IList<int> ids = GetSelectCode();
-            if (ids != null)
+            IList<Bill_order> orders = GetSelectedOrders();
+            if (orders == null)
             {
-                string message = OrderListPresenter.CreateBSOrder(ids);
-                XtraMessageBox.Show(string.IsNullOrEmpty(message) ? "创建百世供应链订单成功" : message, "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
+            string info = string.Empty;
+            IList<int> orderIds = new List<int>();
+            foreach (Bill_order order in orders)
+            {
+                if (!DataConvert.ToString(order.Logisticscompany).Contains("汇通"))
+                {
+                    info = "当前订单中包含有非百世快递的订单，无法创建百世供应链订单！";
+                }
+                if (string.IsNullOrEmpty(order.Logisticsno))
+                {
+                    info = "当前订单没有运单号，无法创建百世供应链订单！";
+                }
+                orderIds.Add(order.Id);
+            }
+            if (string.IsNullOrEmpty(info))
+            {
+                string result = OrderListPresenter.CreateBSOrder(orderIds);
+                info = string.IsNullOrEmpty(result) ? "创建百世供应链订单成功" : result;
+            }
+            ShowErrorMsg(info);
         }
 
         public void ShowErrorMsg(string message)

@@ -78,13 +78,27 @@ namespace jalrero.VPHOrderPrint.View
         }
     }
 
+    /// <summary>
+    /// 合并功能设置（after the Youzan tool's, part 104）：是否自动分拣可合并订单、是否提示；配置中存的是勾选的反值
+    /// </summary>
     public class SetBillOrderUnitView : PddDialogBase
     {
-        public SetBillOrderUnitView() : base("合并订单设置", string.Empty, false) { }
+        private readonly CheckBox chkUnite = new CheckBox { Text = "启动自动分拣可合并订单", Location = new Point(20, 20), AutoSize = true };
+        private readonly CheckBox chkDisplay = new CheckBox { Text = "有可合并订单时提示", Location = new Point(20, 50), AutoSize = true };
+
+        public SetBillOrderUnitView() : base("合并功能设置", string.Empty, false)
+        {
+            lblMessage.Visible = false;
+            Controls.Add(chkUnite);
+            Controls.Add(chkDisplay);
+        }
 
         public void InitView()
         {
-            lblMessage.Text = "同一买家、同一收货地址的待发货订单可以合并打印。";
+            chkUnite.Checked = !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "VPHUnite", "VPHIsUnite", ""));
+            chkDisplay.Checked = !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "VPHUniteShow", "VPHUniteShow", ""));
+            chkUnite.CheckedChanged += delegate { ToolServer.ConfigData.SetUserConfig("AppConfig", "VPHUnite", "VPHIsUnite", DataConvert.ToString(!chkUnite.Checked)); };
+            chkDisplay.CheckedChanged += delegate { ToolServer.ConfigData.SetUserConfig("AppConfig", "VPHUniteShow", "VPHUniteShow", DataConvert.ToString(!chkDisplay.Checked)); };
         }
     }
 
