@@ -1,4 +1,5 @@
-// Stand-in for the Vipshop (唯品会) open platform gateway: the vendor's direct-delivery orders by add time and status with paging, and their shipping.
+// Stand-in for the Vipshop (唯品会) open platform gateway: the vendor's direct-delivery orders by add time and status with paging, an order's
+// goods, and their shipping.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -11,7 +12,8 @@ namespace MarketServer
     /// arguments as a JSON body; the answer is {"returnCode":"0","result":...}, {"returnCode":&lt;code&gt;,"returnMessage":&lt;text&gt;} when refused.
     /// Data (vip/): shops.json [{"vendor_id","access_token"}] (vendor_id is the shop's 备注 in the program); orders.json [{"vendor_id",
     /// "order_id","order_status" (0 待付款, 10 待发货, 22 已发货, 25/60 交易完成, 97 交易关闭, 49 已退款),"add_time" ("yyyy-MM-dd HH:mm:ss"),
-    /// "buyer","mobile","tel","state","city","county","address","postcode","amount","carriage" (yuan),"remark"}]; a ship keeps
+    /// "buyer","mobile","tel","state","city","county","address","postcode","amount","carriage" (yuan),"remark","goods":[{"good_name","size",
+    /// "amount" (count),"price","barcode"}]}]; a ship keeps
     /// "carrier_code","carrier_name","transport_no","ship_time" and sets order_status 22.
     /// </summary>
     public class Vipshop : Platform
@@ -21,6 +23,7 @@ namespace MarketServer
         public Vipshop(DataStore data) : base(data)
         {
             Handlers["getOrderList"] = OrderList;
+            Handlers["getOrderDetail"] = OrderDetail;
             Handlers["ship"] = Ship;
         }
 
@@ -79,6 +82,26 @@ namespace MarketServer
             int limit = Math.Max(1, Math.Min(200, (int?)args["limit"] ?? 50));
             JArray list = new JArray(orders.Skip((page - 1) * limit).Take(limit).Select(o => { JObject c = (JObject)o.DeepClone(); c.Remove("vendor_id"); return c; }));
             return new JObject { ["returnCode"] = "0", ["result"] = new JObject { ["total"] = orders.Count, ["dvd_order_list"] = list } }.ToString();
+        }
+
+        /// <summary>
+        /// The goods of the vendor's order order_id, page (from 1) of limit (at most 200), as {"total","orders_detail"}.
+        /// </summary>
+        private string OrderDetail(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject args = string.IsNullOrEmpty(call.Body) ? new JObject() : JObject.Parse(call.Body);
+            JObject order = Data.Load<JArray>(P, "orders").OfType<JObject>()
+                .FirstOrDefault(o => (string)o["vendor_id"] == (string)shop["vendor_id"] && (string)o["order_id"] == (string)args["order_id"]);
+            if (order == null)
+            {
+                throw new MarketError("vipapis.order-not-found", "订单不存在: " + (string)args["order_id"]);
+            }
+            JArray goods = order["goods"] as JArray ?? new JArray();
+            int page = Math.Max(1, (int?)args["page"] ?? 1);
+            int limit = Math.Max(1, Math.Min(200, (int?)args["limit"] ?? 50));
+            JArray list = new JArray(goods.Skip((page - 1) * limit).Take(limit));
+            return new JObject { ["returnCode"] = "0", ["result"] = new JObject { ["total"] = goods.Count, ["orders_detail"] = list } }.ToString();
         }
 
         /// <summary>

@@ -224,9 +224,42 @@ namespace vipapis.delivery
         public string GetError_msg() { return error_msg; }
     }
 
-    /// <summary>GetOrderDetailResponse</summary>
+    /// <summary>DvdOrderDetail：订单的一行商品（商品名称、尺码、数量、单价、条码），由唯品会订单工具的下载保存为订单商品</summary>
+    public class DvdOrderDetail
+    {
+        [JsonProperty("good_name")]
+        private string good_name;
+
+        [JsonProperty("size")]
+        private string size;
+
+        [JsonProperty("amount")]
+        private int? amount;
+
+        [JsonProperty("price")]
+        private string price;
+
+        [JsonProperty("barcode")]
+        private string barcode;
+
+        public string GetGood_name() { return good_name; }
+        public string GetSize() { return size; }
+        public int? GetAmount() { return amount; }
+        public string GetPrice() { return price; }
+        public string GetBarcode() { return barcode; }
+    }
+
+    /// <summary>GetOrderDetailResponse：订单的商品行与总数</summary>
     public class GetOrderDetailResponse
     {
+        [JsonProperty("total")]
+        private int? total;
+
+        [JsonProperty("orders_detail")]
+        private List<DvdOrderDetail> orders_detail;
+
+        public int? GetTotal() { return total; }
+        public List<DvdOrderDetail> GetOrders_detail() { return orders_detail; }
     }
 
     /// <summary>GetOrderListResponse：订单列表与总数</summary>

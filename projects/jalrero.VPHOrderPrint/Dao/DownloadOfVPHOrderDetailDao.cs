@@ -1,12 +1,16 @@
 // DownloadOfVPHOrderDetailDao: saves a downloaded Vipshop order into the tool's bill_order (no part holds it); written after the other order
-// tools' download daos (e.g. the Mengtui tool's, part 153): a new order is inserted, a downloaded one updated; Vipshop's status codes are
-// those of the download dialog's boxes (0 待付款, 10 待发货, 22 已发货, 25/60 交易完成, 97 交易关闭, 49 已退款).
+// tools' download daos (e.g. the Mengtui tool's, part 153): a new order is inserted, a downloaded one updated, each with its goods (the order's
+// detail lines, asked through the shell's Vipshop API, getOrderDetail) as its bill_orderProduct rows; Vipshop's status codes are those of the
+// download dialog's boxes (0 待付款, 10 待发货, 22 已发货, 25/60 交易完成, 97 交易关闭, 49 已退款).
 using System;
+using System.Collections.Generic;
 using jalrero.VPHOrderPrint.DbEntity;
 using jalrero.VPHOrderPrint.IDao;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using vipapis.delivery;
 
 namespace jalrero.VPHOrderPrint.Dao
 {
@@ -79,13 +83,63 @@ namespace jalrero.VPHOrderPrint.Dao
                 bill.Buyermessage = order.GetRemark();
                 bill.Downloadtime = DateTime.Now;
                 bill.Modifytime = DateTime.Now;
+                IList<DvdOrderDetail> goods = GetGoods(order.GetOrder_id(), shop.Id);
+                List<string> names = new List<string>();
+                bill.Nums = 0;
+                foreach (DvdOrderDetail good in goods)
+                {
+                    names.Add(good.GetGood_name());
+                    bill.Nums += DataConvert.ToInt(good.GetAmount());
+                }
+                bill.Productname = string.Join(";", names.ToArray());
                 if (find == null)
                 {
                     session.Insert(bill);
+                    bill = session.GetFristEntityByWhere<Bill_order>("orderCode={0}", order.GetOrder_id());
                 }
                 else
                 {
                     session.UpdateByKey(bill);
+                    session.ExecuteNonQuery("delete from bill_orderProduct where bill_order_id=" + bill.Id);
+                }
+                foreach (DvdOrderDetail good in goods)
+                {
+                    Bill_orderProduct product = new Bill_orderProduct();
+                    product.Bill_order_id = bill.Id;
+                    product.Ordercode = bill.Ordercode;
+                    product.Productname = good.GetGood_name();
+                    product.Productsellproperty = good.GetSize();
+                    product.Outercode = good.GetBarcode();
+                    product.Nums = DataConvert.ToInt(good.GetAmount());
+                    product.Price = DataConvert.ToDecimal(good.GetPrice());
+                    product.Totalprice = product.Price * product.Nums;
+                    product.Modifytime = DateTime.Now;
+                    session.Insert(product);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 订单的商品行（唯品会订单明细，按页取完）；取不到时为空
+        /// </summary>
+        private static IList<DvdOrderDetail> GetGoods(string orderId, int shopId)
+        {
+            List<DvdOrderDetail> goods = new List<DvdOrderDetail>();
+            DvdDeliveryServiceHelper.getOrderDetail_args request = new DvdDeliveryServiceHelper.getOrderDetail_args();
+            request.SetOrder_id(orderId);
+            request.SetLimit(50);
+            for (int page = 1; ; page++)
+            {
+                request.SetPage(page);
+                GetOrderDetailResponse response = ToolServer.VPH.Order.GetOrderListByCode(request, shopId);
+                if (response == null || response.GetOrders_detail() == null || response.GetOrders_detail().Count == 0)
+                {
+                    return goods;
+                }
+                goods.AddRange(response.GetOrders_detail());
+                if (goods.Count >= DataConvert.ToInt(response.GetTotal()))
+                {
+                    return goods;
                 }
             }
         }

@@ -64,6 +64,8 @@ namespace jalrero.VPHOrderPrint.Dao
             if (ordDb != null)
             {
                 ordDb.Buyermessage = billOrder.Buyermessage;
+                ordDb.Orderremark = billOrder.Orderremark;
+                ordDb.Orderremarkflag = billOrder.Orderremarkflag;
                 ordDb.Logisticscompanyid = billOrder.Logisticscompanyid;
                 ordDb.Logisticscompany = billOrder.Logisticscompany;
                 ordDb.Logisticsno = billOrder.Logisticsno;
@@ -171,94 +173,12 @@ namespace jalrero.VPHOrderPrint.Dao
             }
         }
 
+        /// <summary>
+        /// 加密收货信息的检索文本：唯品会订单的收货信息不加密（此 Dao 抄自的拼多多工具在这里向拼多多的解密检索接口查询），没有检索文本
+        /// </summary>
         public IList<KmsSearchText> KmsSearchBatch(string keyword, int shopid)
         {
-            bool isNumber = true;
-            if (!string.IsNullOrEmpty(keyword))
-            {
-                if (keyword.IndexOf(",") > 0)
-                {
-                    foreach (string item in keyword.Split(','))
-                    {
-                        string text = item;
-                        for (int i = 0; i < text.Length; i++)
-                        {
-                            if (!char.IsNumber(text[i]))
-                            {
-                                isNumber = false;
-                                break;
-                            }
-                        }
-                    }
-                }
-                else
-                {
-                    string text = keyword;
-                    for (int i = 0; i < text.Length; i++)
-                    {
-                        if (!char.IsNumber(text[i]))
-                        {
-                            isNumber = false;
-                            break;
-                        }
-                    }
-                }
-            }
-
-            IList<KmsSearchText> kmsSearchTextLst = null;
-            IList<SearchInput> inputList = new List<SearchInput>();
-            if (keyword.IndexOf(",") > 0)
-            {
-                foreach (var item in keyword.Split(','))
-                {
-                    if (!string.IsNullOrEmpty(item))
-                    {
-                        SearchInput searchInput = new SearchInput();
-                        if (isNumber)
-                        {
-                            if (item.Length > 3)
-                            {
-                                searchInput.Input = item.Substring(3, item.Length - 3);
-                                searchInput.Type = "phone";
-                            }
-                        }
-                        else
-                        {
-                            searchInput.Input = item;
-                            searchInput.Type = "simple";
-                        }
-                        inputList.Add(searchInput);
-                    }
-                }
-            }
-            else
-            {
-                SearchInput searchInput = new SearchInput();
-                if (isNumber)
-                {
-                    if (keyword.Length > 3)
-                    {
-                        keyword = keyword.Substring(3, keyword.Length - 3);
-                        searchInput.Input = keyword;
-                        searchInput.Type = "phone";
-                    }
-                }
-                else
-                {
-                    searchInput.Input = keyword;
-                    searchInput.Type = "simple";
-                }
-                inputList.Add(searchInput);
-            }
-
-            PddOpenKmsSearchBatchRequest ps = new PddOpenKmsSearchBatchRequest();
-            ps.InputList = inputList;
-            var pddOpenKmsSearchBatchResponse = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.PddOpenKmsSearchBatch(ps, shopid);
-            if (pddOpenKmsSearchBatchResponse != null && pddOpenKmsSearchBatchResponse.Response != null && pddOpenKmsSearchBatchResponse.Response.TextList != null)
-            {
-                kmsSearchTextLst = pddOpenKmsSearchBatchResponse.Response.TextList;
-            }
-            return kmsSearchTextLst;
+            return null;
         }
         /// <summary>
         /// 根据条件查询订单列表及对应列表
@@ -1763,7 +1683,7 @@ namespace jalrero.VPHOrderPrint.Dao
             {
                 string sql = string.Empty;
                 string sql1 = string.Empty;
-                IList<Sys_shop> sysShopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { (int)SysList.pdd });
+                IList<Sys_shop> sysShopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { SysHelper.CurrSysId });
                 if (sysShopList != null && sysShopList.Count > 0)
                 {
                     IList<Bill_order> localShopList = session.GetEntityListByWhere<Bill_order>("1=1 group by shopid having count(shopid) >0", null, new string[] { "shopid" });

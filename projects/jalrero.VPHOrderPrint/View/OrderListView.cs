@@ -32,6 +32,7 @@ namespace jalrero.VPHOrderPrint.View
         {
             InitializeComponent();
             InitFrozenColumn();
+            splitContainerForAll.Panel2.Resize += delegate { PlaceDetailButtons(); };
             txtSearchCondition.Text = SearchPrompt;
         }
 
@@ -458,6 +459,9 @@ namespace jalrero.VPHOrderPrint.View
             }
         }
 
+        /// <summary>
+        /// 订单详情区保持设计时的高度（251）
+        /// </summary>
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
             int distance = splitContainerForAll.Height - 255;
@@ -465,6 +469,17 @@ namespace jalrero.VPHOrderPrint.View
             {
                 splitContainerForAll.SplitterDistance = distance;
             }
+        }
+
+        /// <summary>
+        /// 订单详情与其下的保存、重新下载按钮保持设计时的位置和高度（按钮距右边的距离不变；Mono 下它们的右锚定不随容器移动）
+        /// </summary>
+        private void PlaceDetailButtons()
+        {
+            int width = splitContainerForAll.Panel2.ClientSize.Width;
+            TabControl.Height = 222;
+            btnSave.Location = new Point(width - (965 - 796), 224);
+            btnRedownloadOrder.Location = new Point(width - (965 - 855), 224);
         }
         #endregion
 
