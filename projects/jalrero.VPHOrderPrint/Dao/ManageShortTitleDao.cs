@@ -690,6 +690,15 @@ namespace jalrero.VPHOrderPrint.Dao
             {
                 return;
             }
+            // Vipshop's order detail carries no product id, so this tool's order products have no
+            // online key: their title goes to every order product of the same merchant code (or
+            // name, without a code) and to the short-name record of that code, as the
+            // short-name path above does.
+            if (string.IsNullOrEmpty(product.Productonlinekey))
+            {
+                Update(new Bill_itemShortName { Code = product.Outercode, Itemname = product.Productname, Itemshortname = product.Shorttitle }, isDel);
+                return;
+            }
             if (!string.IsNullOrEmpty(product.Productonlinekey))
             {
                 IList<Bill_itemShortName> ItemShortnameList = Session.GetEntityListByWhere<Bill_itemShortName>("onlineKey={0}", product.Productonlinekey);

@@ -33,6 +33,8 @@ namespace jalrero.VPHOrderPrint.View
             InitializeComponent();
             InitFrozenColumn();
             splitContainerForAll.Panel2.Resize += delegate { PlaceDetailButtons(); };
+            splitContainerForAll.Panel1.Resize += delegate { PlaceListAndSearch(); };
+            panel1.Resize += delegate { PlaceListAndSearch(); };
             txtSearchCondition.Text = SearchPrompt;
         }
 
@@ -474,6 +476,16 @@ namespace jalrero.VPHOrderPrint.View
         /// <summary>
         /// 订单详情与其下的保存、重新下载按钮保持设计时的位置和高度（按钮距右边的距离不变；Mono 下它们的右锚定不随容器移动）
         /// </summary>
+        /// <summary>
+        /// 条件区与订单列表保持在上半部分之内（与设计时同样的边距）：Mono 下它们的右锚定、下锚定越出容器，查询、漏单查询、排序按钮和列表的滚动条被挡住
+        /// </summary>
+        private void PlaceListAndSearch()
+        {
+            Size size = splitContainerForAll.Panel1.ClientSize;
+            panelSearch.Width = Math.Max(0, panel1.ClientSize.Width - panelSearch.Left);
+            dgvOrderList.Size = new Size(Math.Max(0, size.Width - dgvOrderList.Left - 4), Math.Max(0, size.Height - dgvOrderList.Top - 2));
+        }
+
         private void PlaceDetailButtons()
         {
             int width = splitContainerForAll.Panel2.ClientSize.Width;
@@ -914,14 +926,19 @@ namespace jalrero.VPHOrderPrint.View
             {
                 return;
             }
-            Dictionary<int, string> codesByShop = new Dictionary<int, string>();
+            // 每个网店一次，订单编号以分号隔开（末尾不带分号：只有一个编号时下载服务按原样查询该编号）
+            Dictionary<int, List<string>> codesByShop = new Dictionary<int, List<string>>();
             foreach (Bill_order order in orders)
             {
-                codesByShop[order.Shopid] = (codesByShop.ContainsKey(order.Shopid) ? codesByShop[order.Shopid] : string.Empty) + order.Ordercode + ";";
+                if (!codesByShop.ContainsKey(order.Shopid))
+                {
+                    codesByShop[order.Shopid] = new List<string>();
+                }
+                codesByShop[order.Shopid].Add(order.Ordercode);
             }
-            foreach (KeyValuePair<int, string> pair in codesByShop)
+            foreach (KeyValuePair<int, List<string>> pair in codesByShop)
             {
-                OrderListPresenter.DownloadOrder(pair.Value, pair.Key, true);
+                OrderListPresenter.DownloadOrder(string.Join(";", pair.Value.ToArray()), pair.Key, true);
             }
         }
 
