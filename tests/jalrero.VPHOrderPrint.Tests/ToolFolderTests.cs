@@ -38,8 +38,8 @@ namespace jalrero.VPHOrderPrint.Tests
     {
         /// <summary>
         /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
-        /// tool folder's copies then finds. The tool has no start view (its main view, order list and tool presenters are in no part);
-        /// the presenters that its registers register resolve, the download presenter among them.
+        /// tool folder's copies then finds. The presenters that its registers register resolve: the download presenter, the tool's
+        /// start (IToolPresenter) and the order list's presenter among them.
         /// </summary>
         [Fact]
         public void VipOrderFolderIsLoadedAndItsPresentersResolve()
@@ -58,6 +58,8 @@ namespace jalrero.VPHOrderPrint.Tests
                 .Where(t => t.IsInterface && t.Namespace == "jalrero.VPHOrderPrint.IPresenter" && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
             Assert.Contains(presenters, t => t.Name == "IDownloadOfOrderDetailPresenter");
+            Assert.Contains(presenters, t => t.Name == "IToolPresenter");
+            Assert.Contains(presenters, t => t.Name == "IOrderListPresenter");
             foreach (Type presenter in presenters)
             {
                 Assert.IsAssignableFrom(presenter, ObjectGetter.Container.Resolve(presenter));

@@ -38,17 +38,17 @@ namespace jalrero.VPHOrderPrint.Presenter
             _ordersPrintLogisticsSingleService = ordersPrintLogisticsSingleService;
         }
 
-        private IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter
+        public IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter
         {
             get { return _shipTmpAndLogisticNoPresenter ?? (_shipTmpAndLogisticNoPresenter = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>()); }
         }
 
-        private IChooseSalerPresenter ChooseSalerPresenter
+        public IChooseSalerPresenter ChooseSalerPresenter
         {
             get { return _chooseSalerPresenter ?? (_chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>()); }
         }
 
-        private IChoosePrinterAndTmpPresenter ChoosePrinterAndTmpPresenter
+        public IChoosePrinterAndTmpPresenter ChoosePrinterAndTmpPresenter
         {
             get { return _choosePrinterAndTmpPresenter ?? (_choosePrinterAndTmpPresenter = ObjectGetter.GetPresenter<IChoosePrinterAndTmpPresenter>()); }
         }
