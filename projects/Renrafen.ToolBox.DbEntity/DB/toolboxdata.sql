@@ -75,6 +75,8 @@ INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, de
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', 'SMSApiTrace', 'false', 0);
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '38', 'BBORDER', 0);
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '36', 'PQDORDER', 0);
+-- 唯品会（系统ID 19）的订单库在 bin/Tool/VIPORDER/：订单公共模块按系统ID找库时（SessionHelper.GetSessionBySysId，bin/Tool/ 之下）先读此项，否则取 PathGetter 的 VPHORDER
+INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '19', 'VIPORDER', 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO', '网店助手', '', 0, 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO_TOOL', '工具', 'JALRERO', 1, 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('IMPORTTOOL', '导入商品', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
@@ -199,6 +201,7 @@ INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('SUNINGORDER', '1.0
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('DYDDORDER', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('CJDDORDER', '1.00.01', NULL);
 INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('ZYORDER', '1.00.01', NULL);
+INSERT INTO tool_version (toolCode, curVer, lastVer) VALUES ('VIPORDER', '1.00.01', NULL);
 -- 网店平台（添加网店时可选）：id 为网店的系统ID（Sys_shop.Sysid），名称取自程序中各平台的系统ID与名称（SysEnum、网店设置）
 INSERT INTO sys_sysInfo (id, name, del) VALUES (1, '淘宝', 0);
 INSERT INTO sys_sysInfo (id, name, del) VALUES (2, '拍拍', 0);
