@@ -278,6 +278,9 @@ namespace jalrero.IxvonexOrderPrint.Tests
             View.LogisticsSinglePrintView dialog = new View.LogisticsSinglePrintView { Presenter = print };
             print.ChooseSalerPresenter.Start(dialog.ChooseSalerView1, orders.Select(o => o.Shopid).ToList());
             print.ShipTmpAndLogisticNoPresenter.Start(dialog.ShipTmpAndLogisticNoView, true, false, false);
+            // an e-waybill slip asks for a printer: the one the user picks, where this machine lists none
+            System.Windows.Forms.ComboBox printers = (System.Windows.Forms.ComboBox)dialog.ShipTmpAndLogisticNoView.GetType().GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ShipTmpAndLogisticNoView);
+            if (template.IsDzmd && printers.SelectedIndex < 0) printers.SelectedIndex = printers.Items.Add("打印机1");
             return print;
         }
 
