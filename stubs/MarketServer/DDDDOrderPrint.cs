@@ -26,13 +26,13 @@ namespace MarketServer
             pdd.Handlers["pdd.fds.role.get"] = call => RoleGet(data, call);
         }
 
-        private static JObject Params(MarketCall call, string field)
+        internal static JObject Params(MarketCall call, string field)
         {
             string json = call.Form[field];
             return string.IsNullOrEmpty(json) ? new JObject() : JObject.Parse(json);
         }
 
-        private static string OwnerId(DataStore data, MarketCall call)
+        internal static string OwnerId(DataStore data, MarketCall call)
         {
             string token = call.Form["access_token"];
             JObject shop = data.Load<JArray>(P, "shops").OfType<JObject>().FirstOrDefault(s => !string.IsNullOrEmpty(token) && (string)s["access_token"] == token);
@@ -77,7 +77,7 @@ namespace MarketServer
             return (long?)order["updated_time"] ?? 0;
         }
 
-        private static JObject Find(JArray orders, string owner, JObject p)
+        internal static JObject Find(JArray orders, string owner, JObject p)
         {
             JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["owner_id"] == owner
                 && (string)o["order_mask_sn"] == (string)p["order_mask_sn"] && (string)o["mall_mask_id"] == (string)p["mall_mask_id"]);

@@ -57,6 +57,7 @@ namespace MarketServer
             _platforms["xp"] = new Shopee(data);
             _platforms["jg"] = new Jingua(data);
             DDDDOrderPrint.AddTo(_platforms["pdd"], data);
+            PddWaybill.AddTo(_platforms["pdd"], data);
             _platforms["rrd"] = new Rrd(data);
             _platforms["cct"] = new Chuchutong(data);
             _platforms["ccj"] = new Chuchujie(data);

@@ -550,7 +550,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             OBLALIA.Request.dzmd.PddCloudprintStdtemplatesGetRequest request = new OBLALIA.Request.dzmd.PddCloudprintStdtemplatesGetRequest();
 
             request.WpCode = cpCode;
-            var response = PDD.NewOrder.PddCloudprintStdtemplatesGet(request, token, refreshToken);
+            var response = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.PddCloudprintStdtemplatesGet(request, token, refreshToken);
 
 
             string templateUrl = string.Empty;
@@ -646,7 +646,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
             request.WpCode = cpcode;
 
-            OBLALIA.Response.dzmd.PddWaybillSearchResponse response = PDD.NewOrder.PddWaybillSearch(request, token, refreshToken);
+            OBLALIA.Response.dzmd.PddWaybillSearchResponse response = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.PddWaybillSearch(request, token, refreshToken);
 
             if (response != null && response.Response != null && response.Response.waybill_apply_subscription_cols != null && response.Response.waybill_apply_subscription_cols.Count > 0)
             {

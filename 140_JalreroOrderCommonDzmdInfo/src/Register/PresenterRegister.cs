@@ -44,7 +44,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
             builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
 //[not built]             builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();
-//[not built]             builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
+            builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
             builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();
             builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();
             builder.Register<WayBillCodeSharePresenter>().As<IWayBillCodeSharePresenter>();

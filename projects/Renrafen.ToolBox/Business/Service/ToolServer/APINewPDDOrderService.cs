@@ -124,9 +124,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
             return Execute<OBLALIA.Response.dzmd.PddWaybillQueryByWaybillcodeResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
         }
 
+        /// <summary>
+        /// 电子面单订购关系：拼多多店铺和厂家代打店铺（CJDD，e-waybill module's PddCJDDWaybillPrintCheck）都查
+        /// </summary>
         public OBLALIA.Response.dzmd.PddWaybillSearchResponse PddWaybillSearch(OBLALIA.Request.dzmd.PddWaybillSearchRequest request, int shopId)
         {
-            return Execute<OBLALIA.Response.dzmd.PddWaybillSearchResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
+            return Execute<OBLALIA.Response.dzmd.PddWaybillSearchResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId, false, false), request);
         }
 
         public OBLALIA.Response.dzmd.PddWaybillUpdateResponse PddWaybillUpdate(OBLALIA.Request.dzmd.PddWaybillUpdateRequest request, int shopId)
