@@ -133,12 +133,26 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// Cancels the number that the factory was handed out for the distributed order order_mask_sn (pdd_fds_waybill_cancel_request).
+        /// Cancels the number that the factory was handed out for the distributed order order_mask_sn (pdd_fds_waybill_cancel_request);
+        /// an order returned with it (回传) waits for a waybill again (status 1).
         /// </summary>
         private static string FdsWaybillCancel(DataStore data, MarketCall call)
         {
+            string owner = DDDDOrderPrint.OwnerId(data, call);
             JObject p = DDDDOrderPrint.Params(call, "pdd_fds_waybill_cancel_request");
-            Cancel(data, DDDDOrderPrint.OwnerId(data, call), (string)p["wp_code"], (string)p["waybill_code"], (string)p["order_mask_sn"]);
+            lock (data.Sync)
+            {
+                JArray orders = data.Load<JArray>(P, "fds_orders");
+                JObject order = DDDDOrderPrint.Find(orders, owner, p);
+                Cancel(data, owner, (string)p["wp_code"], (string)p["waybill_code"], (string)p["order_mask_sn"]);
+                if ((string)order["waybill_code"] == (string)p["waybill_code"])
+                {
+                    order["status"] = 1;
+                    order.Remove("waybill_code");
+                    order["updated_time"] = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                    data.Save(P, "fds_orders", orders);
+                }
+            }
             return new JObject { ["pdd_fds_waybill_cancel_response"] = new JObject { ["return_result"] = true } }.ToString();
         }
 

@@ -109,9 +109,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
             return Execute<OBLALIA.Response.dzmd.PddCloudprintStdtemplatesGetResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
         }
 
+        /// <summary>
+        /// 取消电子面单：拼多多店铺和厂家代打店铺（CJDD 的取消拼多多电子面单）都取消
+        /// </summary>
         public OBLALIA.Response.dzmd.PddWaybillCancelResponse PddWaybillCancel(OBLALIA.Request.dzmd.PddWaybillCancelRequest request, int shopId)
         {
-            return Execute<OBLALIA.Response.dzmd.PddWaybillCancelResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
+            return Execute<OBLALIA.Response.dzmd.PddWaybillCancelResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId, false, false), request);
         }
 
         public OBLALIA.Response.dzmd.PddWaybillGetResponse PddWaybillGet(OBLALIA.Request.dzmd.PddWaybillGetRequest request, int shopId)
