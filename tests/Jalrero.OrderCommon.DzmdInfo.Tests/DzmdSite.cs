@@ -88,14 +88,17 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
         }
 
         /// <summary>
-        /// A new database of the order tool of platform sysId (1: ORDERPRINT, nsdata.sdf; 59: KSORDER, whose database is nsdata.db) where
+        /// A new database of the order tool of platform sysId (1: ORDERPRINT, nsdata.sdf; 59: KSORDER, whose database is nsdata.db; 57: the
+        /// folder that the setting AppConfig/Basic/57 names, CJDDORDER) where
         /// SessionHelper.GetSessionBySysId opens it (beside the folder of the order-common assembly: Tool/&lt;code&gt;/DB in the program), with the
         /// tool's own order and sender-address tables, opened through it.
         /// </summary>
         public static Session NewOrderDb(int sysId = 1)
         {
             string toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
-            string dbFile = Path.Combine(toolDir, Jalrero.OrderCommon.Common.DbEntity.Enum.PathGetter.GetPathBySysId(sysId), "DB", sysId == 59 ? "nsdata.db" : "nsdata.sdf");
+            string folder = ToolServer.ConfigData.GetSysConfig("AppConfig", "Basic", sysId.ToString(), "");
+            folder = string.IsNullOrEmpty(folder) ? Jalrero.OrderCommon.Common.DbEntity.Enum.PathGetter.GetPathBySysId(sysId) : folder;
+            string dbFile = Path.Combine(toolDir, folder, "DB", sysId == 59 ? "nsdata.db" : "nsdata.sdf");
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
             File.Delete(dbFile);
@@ -104,7 +107,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
                 + " logisticscompany nvarchar(50), logisticsprinttmpname nvarchar(50), receivername nvarchar(50), receivermobile nvarchar(50), receiverphone nvarchar(50),"
                 + " receiverdistrict nvarchar(100), receiverdistrictid int, receiverstreetaddress nvarchar(200), deliveryaddressid int, islogisticsprinted int, isPackage int,"
                 + " shortAddress nvarchar(100), packageCenterCode nvarchar(100), packageCenterName nvarchar(100), kcSaleCheckCode nvarchar(200), kcSaleCheckInCode nvarchar(200),"
-                + " productname nvarchar(200), postfee decimal(18,2), payment decimal(18,2), printConfig nvarchar(200), printPageIndex int, printBatchTime nvarchar(50), printCount int, CNShopID int);"
+                + " productname nvarchar(200), postfee decimal(18,2), payment decimal(18,2), printConfig nvarchar(200), printPageIndex int, printBatchTime nvarchar(50), printCount int, CNShopID int,"
+                + " buyercustom1 nvarchar(50), printedShopId int, encrypteddata nvarchar(500), signature nvarchar(500));"
                 + "create table bill_deliveryAddress (id integer primary key autoincrement, shopid int, contact nvarchar(50), deliveryname nvarchar(50), province nvarchar(50),"
                 + " city nvarchar(50), district nvarchar(50), streetaddress nvarchar(200), telephone nvarchar(50), mobile nvarchar(50), isdefault bit)");
             return Jalrero.OrderCommon.Common.SessionHelper.GetSessionBySysId(sysId);
