@@ -109,9 +109,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
             return Execute<OBLALIA.Response.dzmd.PddCloudprintStdtemplatesGetResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
         }
 
+        /// <summary>
+        /// 取消电子面单：拼多多店铺和厂家代打店铺（CJDD 的取消拼多多电子面单）都取消
+        /// </summary>
         public OBLALIA.Response.dzmd.PddWaybillCancelResponse PddWaybillCancel(OBLALIA.Request.dzmd.PddWaybillCancelRequest request, int shopId)
         {
-            return Execute<OBLALIA.Response.dzmd.PddWaybillCancelResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
+            return Execute<OBLALIA.Response.dzmd.PddWaybillCancelResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId, false, false), request);
         }
 
         public OBLALIA.Response.dzmd.PddWaybillGetResponse PddWaybillGet(OBLALIA.Request.dzmd.PddWaybillGetRequest request, int shopId)
@@ -124,9 +127,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
             return Execute<OBLALIA.Response.dzmd.PddWaybillQueryByWaybillcodeResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
         }
 
+        /// <summary>
+        /// 电子面单订购关系：拼多多店铺和厂家代打店铺（CJDD，e-waybill module's PddCJDDWaybillPrintCheck）都查
+        /// </summary>
         public OBLALIA.Response.dzmd.PddWaybillSearchResponse PddWaybillSearch(OBLALIA.Request.dzmd.PddWaybillSearchRequest request, int shopId)
         {
-            return Execute<OBLALIA.Response.dzmd.PddWaybillSearchResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId), request);
+            return Execute<OBLALIA.Response.dzmd.PddWaybillSearchResponse>(DefaultPDDClientExtendFactory.GetPDDClient(shopId, false, false), request);
         }
 
         public OBLALIA.Response.dzmd.PddWaybillUpdateResponse PddWaybillUpdate(OBLALIA.Request.dzmd.PddWaybillUpdateRequest request, int shopId)
