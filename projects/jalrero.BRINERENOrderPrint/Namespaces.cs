@@ -89,3 +89,9 @@ namespace YTOSDK.Yto.Request { }
 namespace YunDaSDK.YunDa.Request { }
 namespace ZTOSDK.ZTO.Request { }
 namespace Jalrero.OrderCommon.Common.ObjectExtension { }
+
+namespace Jalrero.OrderCommon.DzmdInfo.Model { }
+
+namespace Jalrero.OrderCommon.DzmdInfo.Util { }
+
+namespace Jalrero.OrderCommon.DzmdInfo.Enums { }

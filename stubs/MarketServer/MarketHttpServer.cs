@@ -50,6 +50,7 @@ namespace MarketServer
             _platforms["zzpt"] = new Zzpt(data);
             _platforms["suning"] = new Suning(data);
             DYDDOrderPrint.AddTo(_platforms["douyin"], data);
+            DouyinWaybill.AddTo(_platforms["douyin"], data);
             _platforms["beike"] = new Beike(data);
             _platforms["fanli"] = new Fanli(data);
             _platforms["fcc"] = new Fcc(data);

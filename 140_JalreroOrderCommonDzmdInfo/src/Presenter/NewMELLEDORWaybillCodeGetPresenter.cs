@@ -29,6 +29,8 @@ using CommonUtil = Renrafen.CommonUtil;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 {
+    using System.Linq;
+
     public partial class NewMELLEDORWaybillCodeGetPresenter
     {
         private static Jalrero.OrderCommon.PrintInfo.IDao.IPrintInfoDao _printInfodao = null;
@@ -664,7 +666,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     {
                         dmdwdList.Clear();
                         DZMDWaybillDelivery bestDmdwd = new DZMDWaybillDelivery();
-                        List<Sys_shop> dyShopInfo = ShopData.GetShopsBySys(new int[] { 50 });
+                        IList<Sys_shop> dyShopInfo = ShopData.GetShopsBySys(new int[] { 50 });
                         //有的抖音店铺未开通，有的未开通足够份数的单号，有的未填写寄件地址，都应该选择一个最合适的店铺
                         foreach (var item in dyShopInfo)
                         {

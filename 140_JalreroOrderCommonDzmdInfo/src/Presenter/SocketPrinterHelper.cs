@@ -52,6 +52,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 case SocketEnum.WebSocketNM:
                     socketPrinter = new NMSocketSharpPrinter(printToolEnum);
                     break;
+                case SocketEnum.Socket7:
+                    socketPrinter = new Socket7Printer(printToolEnum);
+                    break;
             }
             return socketPrinter;
         }

@@ -25,7 +25,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<SendGoodsAddressPresenter>().As<ISendGoodsAddressPresenter>();
             builder.Register<AddKdInfoPresenter>().As<IAddKdInfoPresenter>();
             builder.Register<ModifyKdInfoPresenter>().As<IModifyKdInfoPresenter>();
-//[not built]             builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
+            builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
             builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
             builder.Register<OrderPrintByCaiNiaoPresenter>().As<IOrderPrintByCaiNiaoPresenter>();
             builder.Register<ShowMessagePresenter>().As<IShowMessagePresenter>();
@@ -41,7 +41,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<KdnServiceSetPresenter>().As<IKdnServiceSetPresenter>();
             builder.Register<KdnRegPresenter>().As<IKdnRegPresenter>();
 //[not built]             builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();
-//[not built]             builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
+            builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
             builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
 //[not built]             builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();
 //[not built]             builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
@@ -49,7 +49,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();
             builder.Register<WayBillCodeSharePresenter>().As<IWayBillCodeSharePresenter>();
             builder.Register<CNWaybillCodeGetPresenter>().As<ICNWaybillCodeGetPresenter>();
-//[not built]             builder.Register<MELLEDORWaybillCodeGetPresenter>().As<IDYXDWaybillCodeGetPresenter>();
+            builder.Register<MELLEDORWaybillCodeGetPresenter>().As<IDYXDWaybillCodeGetPresenter>();
 
         }
     }

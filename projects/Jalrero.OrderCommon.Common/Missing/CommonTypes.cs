@@ -27,7 +27,8 @@ namespace Jalrero.OrderCommon.Common
             Up,   //升序
             Down, //降序
             Positive = Up, // the order entry tool's name for ascending (jalrero.WeldeNo OrderListDao)
-            Asc = Up // the GALLATOR tool's name for it (jalrero.PelvaRix OrderListDao)
+            Asc = Up, // the GALLATOR tool's name for it (jalrero.PelvaRix OrderListDao)
+            ASC = Up // the e-waybill module's (MELLEDORWaybillCodeGetPresenter)
         }
 
         public string name;
@@ -82,7 +83,10 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         // PrintToolGetter gives no stored name for this component (京东组件 is jdtool), so it is a value of its own
         聚水潭组件,
         // the print modes MELLEDORPrintSetService switches on (stored by name), and the component names SocketPrinterHelper asks for
-        CNDZMD_K4, DYDZMD_K9, CaiNiaoPrintTool = cainiaotool, PddPrintTool = pddtool, JDPrintTool = jdtool, DouyinPrintTool = dytool
+        CNDZMD_K4, DYDZMD_K9, CaiNiaoPrintTool = cainiaotool, PddPrintTool = pddtool, JDPrintTool = jdtool, DouyinPrintTool = dytool,
+        // the e-waybill presenters' names: the Douyin and cainiao components (NewMELLEDORWaybillCodeGetPresenter, the Haoshiqi tool's "pddTool"
+        // setting), the two modes the older Douyin presenter hands MELLEDORPrintSetService, and the cainiao print control of Interop.CaiNiaoPrint
+        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
@@ -95,7 +99,10 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         JD,
         JDWJ,
         WD,
-        DY
+        DY,
+        MELLEDOR = DY,
+        // what the Haoshiqi tool hands the Douyin e-waybill presenter
+        单据内容
     }
 
     /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>
@@ -105,7 +112,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         FMPage6X4,
         FMPage7X4,
         FMPage8X4,
-        PageFangDaSecond10X15
+        PageFangDaSecond10X15,
+        // the cainiao print control's page (NewCaiNiaoWaybillAndPrint)
+        Simplified
     }
 }
 

@@ -283,7 +283,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
     {
         All,
         Kernel32,
-        WebSocketNM
+        WebSocketNM,
+        // the framework's own socket (Socket7Printer), which the Douyin e-waybill print asks for
+        Socket7
     }
 
     /// <summary>Font size of a self-defined e-waybill template.</summary>

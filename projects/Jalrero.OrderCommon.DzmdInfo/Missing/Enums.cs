@@ -72,6 +72,28 @@ namespace Jalrero.OrderCommon.DzmdInfo
     }
 
     /// <summary>
+    /// The platform ids (sysId, the shell's SysEnum numbers) by which TmsWaybillCodeGetPresenter names an order's channel (sourceFrom).
+    /// </summary>
+    public enum OrderSys
+    {
+        Amazon = 5,
+        Ixvonex = 7,
+        YHD = 10,
+        SN = 12,
+        DDLD = 13,
+        WPH = 19,
+        PELBETEC = 20
+    }
+
+    /// <summary>
+    /// What a record of the e-waybill number count (PrintCommonPresenter.SaveWaybillCountRecord) tells: numbers taken are 1, cancelled 2.
+    /// </summary>
+    public enum WaybillCountOperationType
+    {
+        Cancel = 2
+    }
+
+    /// <summary>
     /// Outside systems that share the courier-tracking push (KdnWaybillCodeGetPresenter keeps a copy of each number for them).
     /// No order tool of this program has such an id, so they take ids that no platform uses.
     /// </summary>

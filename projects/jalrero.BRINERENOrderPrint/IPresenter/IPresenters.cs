@@ -37,6 +37,8 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void BillOfLoading(IList<int> orderIdList);
         void PrintDelivery(IList<int> orderIdList);
         void PrintLogistics(IList<int> orderIdList, bool isUnite);
+        void CancelDYWaybill(IList<int> orderIdList);
+        void MELLEDORNewWaybillGet(IList<int> orderIdList);
     }
 
     public interface IOrdersPrintPresenter
@@ -45,6 +47,13 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void StartLogisticsPluralityView(IList<Bill_order> billOrderList);
         void StartInvoiceTemplateManageView(string shipTemplateName);
         void PrintDelivery(IList<Bill_order> billOrderList);
+        string CancelDYWaybill(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
+        void MELLEDORNewWaybillGet(IList<Bill_order> billOrderList, ref IList<Bill_order> updatedOrderList);
+    }
+
+    public interface IChooseSalerPresenter
+    {
+        IList<Bill_order> SaveOrder(IList<Bill_order> orderList, bool isSave);
     }
 
     public interface IShipTmpAndLogisticNoPresenter

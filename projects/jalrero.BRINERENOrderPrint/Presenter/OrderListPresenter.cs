@@ -233,5 +233,24 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 printSetPresenter.StartLogisticSinglePrinter(orders);
             }
         }
+
+        /// <summary>
+        /// 回收抖音电子面单号（失败的在提示中列出）
+        /// </summary>
+        public void CancelDYWaybill(IList<int> orderIdList)
+        {
+            IList<Bill_order> updated = null;
+            string errors = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().CancelDYWaybill(_orderListService.GetOrderListByIds(orderIdList), ref updated);
+            XtraMessageBox.Show(string.IsNullOrEmpty(errors) ? "回收成功" : errors, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+
+        /// <summary>
+        /// 为选中订单的运单重新取抖音电子面单号
+        /// </summary>
+        public void MELLEDORNewWaybillGet(IList<int> orderIdList)
+        {
+            IList<Bill_order> updated = null;
+            ObjectGetter.GetPresenter<IOrdersPrintPresenter>().MELLEDORNewWaybillGet(_orderListService.GetOrderListByIds(orderIdList), ref updated);
+        }
     }
 }

@@ -2,12 +2,13 @@
 // Mengtui tools' OrdersPrintPresenter in its plainest form: express slips (单个/合并打印, with the express template and printer of the print
 // settings, through the template presenter and OrdersPrintLogisticsSingleService) and delivery notes (the delivery-note template and printer of
 // the print settings, through OrdersPrintDeliveryService), each order then marked printed; the delivery-note templates are managed in the
-// delivery-note module's manager.
+// delivery-note module's manager. An e-waybill template of the Douyin e-waybill source goes to part 169's PrintedDYDzmd.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.Common.DbEntity.Enum;
 using jalrero.BRINERENOrderPrint.DbEntity;
 using jalrero.BRINERENOrderPrint.IPresenter;
 using jalrero.BRINERENOrderPrint.IService;
@@ -25,8 +26,10 @@ namespace jalrero.BRINERENOrderPrint.Presenter
         private IShipTmpAndLogisticNoPresenter _shipTmpAndLogisticNoPresenter;
 
         public OrdersPrintPresenter(IOrderListService orderListService, IOrdersPrintLogisticsSingleService ordersPrintLogisticsSingleService,
-            IOrdersPrintDeliveryService ordersPrintDeliveryService, IPrintSetService printSetService, IInvoiceTemService invoiceTemService)
+            IOrdersPrintDeliveryService ordersPrintDeliveryService, IPrintSetService printSetService, IInvoiceTemService invoiceTemService,
+            IEncryptAndDecryptDataService encryptAndDecryptDataService)
         {
+            _encryptAndDecryptDataService = encryptAndDecryptDataService;
             _orderListService = orderListService;
             _ordersPrintLogisticsSingleService = ordersPrintLogisticsSingleService;
             _ordersPrintDeliveryService = ordersPrintDeliveryService;
@@ -72,6 +75,13 @@ namespace jalrero.BRINERENOrderPrint.Presenter
             if (template == null || string.IsNullOrEmpty(printer))
             {
                 XtraMessageBox.Show("请先在【打印设置】中选择默认快递单模板和快递单打印机！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            // an e-waybill template while the e-waybill source is Douyin's (电子面单设置: ByMELLEDOR): the numbers come from Douyin and print
+            // through the print component of the "pddTool" setting
+            if (template.IsDzmd && Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop") == "ByMELLEDOR")
+            {
+                PrintedDYDzmd(billOrderList, isUnite, false, false, PrintToolGetter.GetPrintTool(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "pddTool", "pddToolValue", "")));
                 return;
             }
             string errors;

@@ -67,6 +67,7 @@ namespace jalrero.BRINERENOrderPrint.Register
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();

@@ -2,7 +2,7 @@
 // Kuaishou and Mengtui tools' OrderListView (parts 127, 232): the shop choice with 添加网店, the list's conditions (order state, print state,
 // order time, note, keyword and its field) with paging, 下载订单 (all orders waiting for delivery, or the codes typed), the list of orders,
 // the chosen order's products and its seller note and flag (保存备注), and the jobs on the chosen orders: 发货, 拆单发货, 打印快递单,
-// 合并打印快递单, 打印发货单, 提货单, 评价, 导出订单, 删除订单; 打印设置 and 发货人 open the settings dialogs.
+// 合并打印快递单, 打印发货单, 获取新单号 and 回收单号 (Douyin e-waybill numbers), 提货单, 评价, 导出订单, 删除订单; 打印设置 and 发货人 open the settings dialogs.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -47,7 +47,8 @@ namespace jalrero.BRINERENOrderPrint.View
                 NewButton("下一页", (s, e) => SearchData(_pageNum + 1)), lblPage, Caption("订单编号(多个用;分隔)"), txtOrderCodes, NewButton("下载订单", btnDownload_Click));
             FlowLayoutPanel actionRow = NewRow(NewButton("发货", (s, e) => OnOrders(OrderListPresenter.OnBatchSendItem)), NewButton("拆单发货", (s, e) => OnOrders(OrderListPresenter.OnBatchProductSendItem)),
                 NewButton("打印快递单", (s, e) => OnPrint(ids => OrderListPresenter.PrintLogistics(ids, false))), NewButton("合并打印快递单", (s, e) => OnPrint(ids => OrderListPresenter.PrintLogistics(ids, true))),
-                NewButton("打印发货单", (s, e) => OnPrint(OrderListPresenter.PrintDelivery)), NewButton("提货单", (s, e) => OnOrders(OrderListPresenter.BillOfLoading)),
+                NewButton("打印发货单", (s, e) => OnPrint(OrderListPresenter.PrintDelivery)), NewButton("获取新单号", (s, e) => OnOrders(OrderListPresenter.MELLEDORNewWaybillGet)),
+                NewButton("回收单号", (s, e) => OnOrders(OrderListPresenter.CancelDYWaybill)), NewButton("提货单", (s, e) => OnOrders(OrderListPresenter.BillOfLoading)),
                 NewButton("评价", (s, e) => OnOrders(OrderListPresenter.OnBatchTradeRateItem)), NewButton("导出订单", (s, e) => OnOrders(OrderListPresenter.ShowExportView)),
                 NewButton("删除订单", btnDelete_Click), NewButton("打印设置", (s, e) => OrderListPresenter.OnPrintSet()), NewButton("发货人", (s, e) => OrderListPresenter.OnManageDelevery()));
             actionRow.Height = 64;
