@@ -23,7 +23,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
 {
     /// <summary>
     /// The program as the shell starts it (its container, database and ToolServer), with the module loaded the way the shell loads a
-    /// tool folder: its assembly in Tool/&lt;code&gt;/, registered by ContainerBuilderFactory into the shell's container.
+    /// tool folder: its assembly (with the print-record module it ships beside) in Tool/&lt;code&gt;/, registered by ContainerBuilderFactory into the shell's container.
     /// </summary>
     public sealed class DzmdSite
     {
@@ -78,8 +78,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             // The tool folder that ships the module, as an order tool's build puts it there.
             string toolDir = Path.Combine(dir, "Tool", "DZMDINFO");
             Directory.CreateDirectory(toolDir);
-            string module = typeof(AddKdInfoPresenter).Assembly.Location;
-            File.Copy(module, Path.Combine(toolDir, Path.GetFileName(module)), true);
+            foreach (string module in new[] { typeof(AddKdInfoPresenter).Assembly.Location, typeof(Jalrero.OrderCommon.PrintInfo.Dao.PrintInfoDao).Assembly.Location })
+            {
+                File.Copy(module, Path.Combine(toolDir, Path.GetFileName(module)), true);
+            }
             foreach (Assembly assembly in AssemblyLoader.Singleton.LoadAssembliesOnlyInPath(toolDir, true, true))
             {
                 ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);

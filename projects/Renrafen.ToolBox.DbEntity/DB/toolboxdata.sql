@@ -73,6 +73,8 @@ CREATE TABLE IF NOT EXISTS sp_task (id integer primary key autoincrement, dataTy
 -- 首次启动的数据：系统配置、工具分类、内置工具（bin/Tool/<工具编码>/）
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Url', 'IPUrl', 'http://127.0.0.1:8765/', 0);
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', 'SMSApiTrace', 'false', 0);
+-- the order folder of a platform that the order modules' SessionHelper has no case for (Haoshiqi, 39: HSQORDER)
+INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '39', 'HSQORDER', 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO', '网店助手', '', 0, 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO_TOOL', '工具', 'JALRERO', 1, 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('IMPORTTOOL', '导入商品', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);

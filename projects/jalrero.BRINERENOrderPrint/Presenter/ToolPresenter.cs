@@ -1,6 +1,6 @@
 // ToolPresenter: the start of the Haoshiqi (好食期) order tool (no part of this tool holds it), the shortest after the Mengtui tool's
-// ToolPresenter (part 245): it opens the tool's SQLite database DB/nsdata.db beside the assembly (CommonData, its tables from
-// DB/hsqorder.sql) and the order modules' database (express and delivery-note templates), then the order list through its OrderListPresenter.
+// ToolPresenter (part 245): it opens the tool's SQLite database DB/nsdata.sdf beside the assembly (CommonData, its tables from
+// DB/hsqorder.sql; the file where the order modules' SessionHelper finds a platform's orders and senders) and the order modules' database (express and delivery-note templates), then the order list through its OrderListPresenter.
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -21,7 +21,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
         /// </summary>
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView)
         {
-            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "DB"), "nsdata.db");
+            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "DB"), "nsdata.sdf");
             CommonData.Initial(toolView, "Data Source=" + dbFile + ";Pooling=true;FailIfMissing=false");
             Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
