@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.IO;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Newtonsoft.Json.Linq;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace Jalrero.OrderCommon.DzmdInfo.Tests
+{
+    /// <summary>
+    /// Cainiao TMS e-waybill numbers through TmsWaybillCodeGetPresenter as the order tools' 仅获取单号 calls it (the Fei Chang Cai Gou and
+    /// Kuaishou tools' OrdersPrintPresenter, with the shop-less cainiao type): the branch account of the provider id, the next number of
+    /// the courier onto the order, and its discard.
+    /// </summary>
+    public class TmsWaybillTests
+    {
+        [Fact]
+        public void AProvidersOrderGetsItsBranchsNextNumberAndItsDiscardFreesIt()
+        {
+            DzmdSite.Start();
+            string data = Path.Combine(DzmdSite.MarketData(), "tms");
+            Directory.CreateDirectory(data);
+            File.WriteAllText(Path.Combine(data, "accounts.json"), "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"TMS-PROVIDER-1\",\"CpType\":2,\"BranchCode\":\"B9\",\"BranchName\":\"青浦网点\",\"Balance\":3,"
+                + "\"Addresses\":[{\"Province\":\"上海\",\"City\":\"上海市\",\"District\":\"青浦区\",\"Detail\":\"华新镇1号\"}]}]");
+            File.Delete(Path.Combine(data, "waybills.json"));
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "TMSTOKEN", "TMSTOKENVALUE", "TMS-PROVIDER-1");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "TMSBranchAddress", "TMSBranchAddressValue", "");
+            Session db = DzmdSite.NewOrderDb();
+            db.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile, isdefault) values (0, '王发货', '上海', '上海市', '青浦区', '华新镇1号', '13900000000', 1)");
+            db.ExecuteNonQuery("insert into bill_order (ordercode, shopid, logisticscompanyid, logisticsprinttmpname, receivername, receivermobile, receiverdistrict, receiverstreetaddress, deliveryaddressid, productname, payment)"
+                + " values ('T7001', 0, 3, '圆通电子面单', '李收', '13700000000', '浙江省 杭州市 西湖区', '文三路9号', 1, '红色T恤', 20)");
+            ITmsWaybillCodeGetPresenter presenter = ObjectGetter.GetPresenter<ITmsWaybillCodeGetPresenter>();
+
+            presenter.TMSPrint(new Dictionary<string, IList<Bill_orders>> { { "1", new List<Bill_orders> { db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "T7001") } } }, false, 1, false, null);
+
+            Assert.Equal("100000000001", db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "T7001").Logisticsno);
+            JObject kept = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(data, "waybills.json")))["numbers"][0];
+            Assert.Equal(new[] { "T7001", "李收" }, new[] { (string)kept["OrderCode"], (string)kept["Receiver"]["name"] });
+            Assert.Equal(string.Empty, presenter.tmsWaybillDiscard("YTO", "100000000001"));
+            Assert.True((bool)JObject.Parse(File.ReadAllText(Path.Combine(data, "waybills.json")))["numbers"][0]["Cancelled"]);
+            Assert.NotEqual(string.Empty, presenter.tmsWaybillDiscard("YTO", "100000000001"));
+        }
+    }
+}
