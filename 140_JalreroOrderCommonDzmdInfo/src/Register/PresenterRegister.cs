@@ -43,7 +43,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();
             builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
             builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
-//[not built]             builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();
+            builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();
 //[not built]             builder.Register<PddWaybillCodeGetPresenter>().As<IPddWaybillCodeGetPresenter>();
             builder.Register<KdnWaybillCodeGetPresenter>().As<IKdnWaybillCodeGetPresenter>();
             builder.Register<WdWaybillCodeGetPresenter>().As<IWdWaybillCodeGetPresenter>();

@@ -116,6 +116,8 @@ namespace BeltaRel.response.alpha
     /// </summary>
     public class VendorBigshotQueryResponse : JdResponse
     {
+        [JsonProperty("resultInfo")]
+        public VendorBigshotQueryResponseChild ResultInfo { get; set; }
     }
 
     /// <summary>
@@ -123,6 +125,8 @@ namespace BeltaRel.response.alpha
     /// </summary>
     public class VendorStockQueryResponse : JdResponse
     {
+        [JsonProperty("resultInfo")]
+        public VendorStockQueryResponseChild ResultInfo { get; set; }
     }
 
     /// <summary>
@@ -137,5 +141,163 @@ namespace BeltaRel.response.alpha
     /// </summary>
     public class WaybillReceiveResponse : JdResponse
     {
+        /// <summary>
+        /// The numbers handed out (resultInfo.data.waybillCodeList), none when the call was refused.
+        /// </summary>
+        [JsonIgnore]
+        public List<string> WaybillCodeList
+        {
+            get
+            {
+                Newtonsoft.Json.Linq.JToken list = Json == null ? null : Json.SelectToken("resultInfo.data.waybillCodeList");
+                return list == null ? null : list.ToObject<List<string>>();
+            }
+        }
+    }
+}
+
+namespace BeltaRel.domain.alpha
+{
+    /// <summary>
+    /// The merchant's account with a courier in the JD alpha (无界) e-waybill service, as the e-waybill presenter (WjWaybillCodeGetPresenter) fills it from the settings.
+    /// </summary>
+    public class AlphaAccountInfo
+    {
+        public int providerId { get; set; }
+
+        public string providerCode { get; set; }
+
+        public string branchCode { get; set; }
+
+        public string vendorCode { get; set; }
+
+        public string vendorName { get; set; }
+
+        public string settlementCode { get; set; }
+
+        public string expressPayMethod { get; set; }
+
+        public string expressType { get; set; }
+
+        public bool isSF { get; set; }
+
+        public string orderCode { get; set; }
+    }
+
+    /// <summary>
+    /// An address with its contact as the alpha waybill request sends it (fromAddress).
+    /// </summary>
+    public class AlphaDeliveryDetail
+    {
+        public string provinceId { get; set; }
+
+        public string provinceName { get; set; }
+
+        public string cityId { get; set; }
+
+        public string cityName { get; set; }
+
+        public string countryId { get; set; }
+
+        public string countryName { get; set; }
+
+        public string address { get; set; }
+
+        public string contact { get; set; }
+
+        public string phone { get; set; }
+
+        public string mobile { get; set; }
+    }
+
+    /// <summary>
+    /// The receiver's address and contact (toAddress).
+    /// </summary>
+    public class AlphaReceiverDetail : AlphaDeliveryDetail
+    {
+    }
+
+    /// <summary>
+    /// 大头笔: the routing marks of one waybill (jingdong.ldop.alpha.vendor.bigshot.query).
+    /// </summary>
+    public class BigShotDTO
+    {
+        public string WaybillCode { get; set; }
+
+        public string BigShotName { get; set; }
+
+        public string SecondSectionCode { get; set; }
+
+        public string ThirdSectionCode { get; set; }
+
+        public string GatherCenterName { get; set; }
+
+        public string GatherCenterCode { get; set; }
+
+        public string BranchName { get; set; }
+
+        public string BranchCode { get; set; }
+
+        public string FromBranchName { get; set; }
+
+        public string FromCrossCode { get; set; }
+
+        public string FromTabletrolleyCode { get; set; }
+
+        public string ToBranchName { get; set; }
+
+        public string ToCrossCode { get; set; }
+
+        public string ToTabletrolleyCode { get; set; }
+
+        public string Road { get; set; }
+
+        public string OrderSign { get; set; }
+
+        public string PackageNo { get; set; }
+    }
+
+    /// <summary>
+    /// The numbers left to a merchant at a courier's branch (jingdong.ldop.alpha.vendor.stock.query).
+    /// </summary>
+    public class WaybillStockDTO
+    {
+        public string ProviderCode { get; set; }
+
+        public string BranchCode { get; set; }
+
+        public int Amount { get; set; }
+    }
+}
+
+namespace BeltaRel.response.alpha
+{
+    using System.Collections.Generic;
+    using BeltaRel.domain.alpha;
+
+    /// <summary>
+    /// The result of a routing-mark query: 0 answered (data), 1 or -1 refused (statusMessage).
+    /// </summary>
+    public class VendorBigshotQueryResponseChild
+    {
+        public int StatusCode { get; set; }
+
+        public string StatusMessage { get; set; }
+
+        [Newtonsoft.Json.JsonProperty("data")]
+        public BigShotDTO BigShotDTOList { get; set; }
+    }
+
+    /// <summary>
+    /// The result of a stock query: 0 answered (data, one entry a branch), 1 or -1 refused.
+    /// </summary>
+    public class VendorStockQueryResponseChild
+    {
+        public int StatusCode { get; set; }
+
+        public string StatusMessage { get; set; }
+
+        [Newtonsoft.Json.JsonProperty("data")]
+        public List<WaybillStockDTO> WaybillStockDTOList { get; set; }
     }
 }

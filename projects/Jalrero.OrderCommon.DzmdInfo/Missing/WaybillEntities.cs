@@ -1,5 +1,8 @@
-// View entities of the Douyin and TMS e-waybill presenters (MELLEDORWaybillCodeGetPresenter, TmsWaybillCodeGetPresenter) that no part holds,
+// View entities of the Douyin, TMS and JD alpha e-waybill presenters (MELLEDORWaybillCodeGetPresenter, TmsWaybillCodeGetPresenter,
+// WjWaybillCodeGetPresenter) that no part holds,
 // written from what those presenters set and read.
+using System.Collections.Generic;
+using BeltaRel.domain.alpha;
 using Jalrero.OrderCommon.Common.DbEntity;
 
 namespace Jalrero.OrderCommon.DzmdInfo.Common
@@ -126,5 +129,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
         public Bill_delivery DeliveryAddress { get; set; }
 
         public string CpCode { get; set; }
+    }
+
+    /// <summary>
+    /// One print group of a JD alpha e-waybill run (WjWaybillCodeGetPresenter): its orders, the flags of the run and the merchant's accounts
+    /// (the one chosen, or one a shop when several shops print).
+    /// </summary>
+    public class AlphaPrintEntity
+    {
+        public bool isCaiNiaoTool { get; set; }
+
+        public IList<Bill_orders> OrderList { get; set; }
+
+        public bool IsSplit { get; set; }
+
+        public Dictionary<string, bool> isPrintDic { get; set; }
+
+        public AlphaAccountInfo Info { get; set; }
+
+        public Dictionary<int, AlphaAccountInfo> DicAccount { get; set; }
     }
 }
