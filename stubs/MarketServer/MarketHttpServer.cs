@@ -57,6 +57,7 @@ namespace MarketServer
             _platforms["fcc"] = new Fcc(data);
             _platforms["eleme"] = new Eleme(data);
             _platforms["xp"] = new Shopee(data);
+            ShopeeWaybill.AddTo(_platforms["xp"], data);
             _platforms["jg"] = new Jingua(data);
             DDDDOrderPrint.AddTo(_platforms["pdd"], data);
             _platforms["rrd"] = new Rrd(data);

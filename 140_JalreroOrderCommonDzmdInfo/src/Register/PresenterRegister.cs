@@ -40,7 +40,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
 //[not built]             builder.Register<JDSuperZoneSetPresenter>().As<IJDSuperZoneSetPresenter>();
             builder.Register<KdnServiceSetPresenter>().As<IKdnServiceSetPresenter>();
             builder.Register<KdnRegPresenter>().As<IKdnRegPresenter>();
-//[not built]             builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();
+            builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();
             builder.Register<TmsWaybillCodeGetPresenter>().As<ITmsWaybillCodeGetPresenter>();
             builder.Register<PrintCommonPresenter>().As<IPrintCommonPresenter>();
             builder.Register<WjWaybillCodeGetPresenter>().As<IWjWaybillCodeGetPresenter>();

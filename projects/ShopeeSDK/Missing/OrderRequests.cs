@@ -344,9 +344,16 @@ namespace ShopeeSDK.Response
     }
 
     /// <summary>
-    /// GetShopInfoResponse 接口的响应
+    /// GetShopInfoResponse 接口的响应（e-waybill 模块以 ShopInfoResponse 之名读它）
     /// </summary>
-    public class GetShopInfoResponse : ShopeeResponse
+    public class GetShopInfoResponse : ShopInfoResponse
+    {
+    }
+
+    /// <summary>
+    /// 店铺信息：所在站点、状态和跨境主店下的站点店铺
+    /// </summary>
+    public class ShopInfoResponse : ShopeeResponse
     {
         [JsonProperty("country")]
         public string Country { get; set; }
