@@ -50,11 +50,14 @@ namespace MarketServer
             _platforms["zzpt"] = new Zzpt(data);
             _platforms["suning"] = new Suning(data);
             DYDDOrderPrint.AddTo(_platforms["douyin"], data);
+            DouyinWaybill.AddTo(_platforms["douyin"], data);
+            JdAlpha.AddTo(_platforms["jd"], data);
             _platforms["beike"] = new Beike(data);
             _platforms["fanli"] = new Fanli(data);
             _platforms["fcc"] = new Fcc(data);
             _platforms["eleme"] = new Eleme(data);
             _platforms["xp"] = new Shopee(data);
+            ShopeeWaybill.AddTo(_platforms["xp"], data);
             _platforms["jg"] = new Jingua(data);
             DDDDOrderPrint.AddTo(_platforms["pdd"], data);
             PddWaybill.AddTo(_platforms["pdd"], data);

@@ -79,6 +79,8 @@ INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, de
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '19', 'VIPORDER', 0);
 -- the order tool folder of platform 57 (拼多多厂家代打, CJDDORDER), which Jalrero.OrderCommon.Common.SessionHelper reads before PathGetter (which has no 57)
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '57', 'CJDDORDER', 0);
+-- the order folder of a platform that the order modules' SessionHelper has no case for (Haoshiqi, 39: HSQORDER)
+INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '39', 'HSQORDER', 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO', '网店助手', '', 0, 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO_TOOL', '工具', 'JALRERO', 1, 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('IMPORTTOOL', '导入商品', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
