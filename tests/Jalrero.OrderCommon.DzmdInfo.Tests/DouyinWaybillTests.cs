@@ -42,7 +42,6 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
         {
             int orderShopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(new Sys_shop { Sysid = 39, Name = "好食期 " + orderCode, Username = "hsq" }).Id;
             Session db = DzmdSite.NewOrderDb();
-            db.ExecuteNonQuery("alter table bill_order add column printedShopId int");
             db.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile, isdefault) values (0, '王发货', '上海', '上海市', '青浦区', '华新镇1号', '13900000000', 1)");
             db.ExecuteNonQuery("insert into bill_order (ordercode, shopid, logisticscompanyid, logisticsprinttmpname, receivername, receivermobile, receiverdistrict, receiverstreetaddress, deliveryaddressid, productname, payment)"
                 + " values ('" + orderCode + "', " + orderShopId + ", 3, '圆通电子面单', '李收', '13700000000', '浙江省 杭州市 西湖区', '文三路9号', 1, '红色T恤', 20)");
