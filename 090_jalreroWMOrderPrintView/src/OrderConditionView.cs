@@ -8,7 +8,7 @@ namespace jalrero.WMOrderPrint.View
     using jalrero.WMOrderPrint.DbEntity.ViewEntity;
     using jalrero.WMOrderPrint.IPresenter;
     using Renrafen.CommonUtil;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using jalrero.Common;
     using jalrero.WMOrderPrint.Common.Util;
     using System.Collections.Generic;
@@ -130,7 +130,7 @@ namespace jalrero.WMOrderPrint.View
         {
             OrderConditionEntity entity = new OrderConditionEntity();
             // The range always applies to creation time.
-            entity.CreateOrUpdate = "Create";
+            entity.CreateOrUpdate = "create";
             entity.StartTime = DataConvert.ToDateTime(this.dtStartTime.Value);
             // An end date of today or later is clamped to the current time, so a future end never
             // reaches the query. Only the date part is compared, so an earlier time today is

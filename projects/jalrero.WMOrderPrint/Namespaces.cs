@@ -3,3 +3,5 @@
 
 namespace RenrafenCommonUtil { }
 namespace Renrafen.ToolBox.Data { }
+namespace jalrero.Common { }
+namespace jalrero.WMOrderPrint.Common.Util { }

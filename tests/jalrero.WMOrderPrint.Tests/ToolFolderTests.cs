@@ -58,10 +58,12 @@ namespace jalrero.WMOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.WMOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
+            // Every presenter, service and Dao interface that its registers registered resolves, with what it takes.
             Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.WMOrderPrint.IService" || t.Namespace == "jalrero.WMOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && new[] { "jalrero.WMOrderPrint.IPresenter", "jalrero.WMOrderPrint.IService", "jalrero.WMOrderPrint.IDao" }.Contains(t.Namespace) && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
+            Assert.Contains(parts, t => t.Name == "IOrderConditionPrensernter");
             Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
             foreach (Type part in parts)
             {

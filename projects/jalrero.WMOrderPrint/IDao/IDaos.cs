@@ -1,4 +1,4 @@
-// The Dao interfaces of this tool, written from their implementers in part 087 (no part of this tool holds them).
+// The Dao interfaces of this tool, written from their implementers in part 087 and Dao/ (no part of this tool holds them).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -39,6 +39,11 @@ namespace jalrero.WMOrderPrint.IDao
     {
         string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
         void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
+    }
+
+    public interface IOrderListDao
+    {
+        IList<Bill_order> GetOrderList(int shopId);
     }
 
     public interface IToolDao

@@ -1,4 +1,4 @@
-// The tool's registers (no part of this tool holds them): each Dao and service of the tool that builds, bound to its interface,
+// The tool's registers (no part of this tool holds them): each Dao, service and presenter of the tool that builds, bound to its interface,
 // as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/MENGDIANORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
@@ -15,6 +15,7 @@ namespace jalrero.WMOrderPrint.Register
             builder.Register<jalrero.WMOrderPrint.Dao.PrintSetDao>().As<jalrero.WMOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.WMOrderPrint.Dao.UserConfigDao>().As<jalrero.WMOrderPrint.IDao.IUserConfigDao>();
             builder.Register<jalrero.WMOrderPrint.Dao.ToolDao>().As<jalrero.WMOrderPrint.IDao.IToolDao>();
+            builder.Register<jalrero.WMOrderPrint.Dao.OrderListDao>().As<jalrero.WMOrderPrint.IDao.IOrderListDao>();
         }
     }
 
@@ -23,6 +24,18 @@ namespace jalrero.WMOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.WMOrderPrint.Service.DownloadOfWMOrderDetailService>().As<jalrero.WMOrderPrint.IService.IDownloadBaseService>();
+            builder.Register<jalrero.WMOrderPrint.Service.ExportOrderService>().As<jalrero.WMOrderPrint.IService.IExportOrderService>();
+            builder.Register<jalrero.WMOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.WMOrderPrint.IService.IBillOrderSortSettingService>();
+            builder.Register<jalrero.WMOrderPrint.Service.PrintSetService>().As<jalrero.WMOrderPrint.IService.IPrintSetService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.WMOrderPrint.Presenter.ToolPresenter>().As<jalrero.WMOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.WMOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.WMOrderPrint.IPresenter.IOrderConditionPrensernter>();
         }
     }
 }
