@@ -27,7 +27,7 @@ namespace jalrero.WMOrderPrint.View
             _presenter = presenter;
             _shopId = shopId;
             Text = "下载订单";
-            ClientSize = new Size(660, 170);
+            ClientSize = new Size(780, 170);
             StartPosition = FormStartPosition.CenterParent;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
