@@ -202,6 +202,20 @@ namespace jalrero.WMOrderPrint.Tests
         }
 
         /// <summary>
+        /// 下载供应商代发订单: a reseller's (分销) order that the supplier delivers comes only when the dialog asks for such orders.
+        /// </summary>
+        [Fact]
+        public void ASupplierDeliveredResellerOrder_ComesOnlyWhenAskedFor()
+        {
+            _market.Put("weimob", "orders", "[" + Order("S1", "W8005", "1", 10, "分销", "0").Replace("\"order_id\"", "\"is_supplier_delivery\":\"true\",\"order_id\"") + "]");
+
+            Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "W8005", IsCoverProperty = true });
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+            Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "W8005", IsCoverProperty = true, Is_Supplier_Delivery = true });
+            Assert.Equal("W8005", _db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+        }
+
+        /// <summary>
         /// 导出字段设置: the chosen fields alone are exported, in the chosen order.
         /// </summary>
         [Fact]
