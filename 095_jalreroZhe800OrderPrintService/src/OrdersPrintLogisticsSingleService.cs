@@ -14,7 +14,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 namespace jalrero.Zhe800OrderPrint.Service
 {
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
     {
         #region 成员数据
 

@@ -4,6 +4,7 @@
 namespace jalrero.Common { }
 namespace jalrero.DbEntity { }
 namespace JalreroCommon { }
+namespace Jalrero.OrderCommon.Common.Common { }
 namespace Renrafen.DbEntity { }
 namespace Renrafen.DataBase { }
 namespace Renrafen.ToolBox.DbEntity.Tool { }
