@@ -58,11 +58,14 @@ namespace jalrero.Zhe800OrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.Zhe800OrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
+            // The shell opens the first type that derives directly from ToolViewBase: the tool's written start.
+            Assert.Equal("jalrero.Zhe800OrderPrint.View.ToolView", tool.GetTypes().First(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).FullName);
+
+            // Every dao, service and presenter interface that its registers registered resolves, with what it takes; the start presenter among them.
             Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.Zhe800OrderPrint.IService" || t.Namespace == "jalrero.Zhe800OrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.Zhe800OrderPrint.IService" || t.Namespace == "jalrero.Zhe800OrderPrint.IDao" || t.Namespace == "jalrero.Zhe800OrderPrint.IPresenter") && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
             foreach (Type part in parts)
             {
                 Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));

@@ -8,7 +8,9 @@ using Autofac.Builder;
 using jalrero.Zhe800OrderPrint.Common;
 using jalrero.Zhe800OrderPrint.DbEntity;
 using jalrero.Zhe800OrderPrint.DbEntity.ViewEntity;
+using jalrero.Zhe800OrderPrint.IPresenter;
 using jalrero.Zhe800OrderPrint.IService;
+using Sys_shipTemplate = Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tests;
@@ -26,8 +28,8 @@ using Xunit;
 namespace jalrero.Zhe800OrderPrint.Tests
 {
     /// <summary>
-    /// The tool's download job through its service as its registers join it in the shell's container, over the tool database that
-    /// DB/zhe800order.sql makes, for a Zhe800 shop of the shell (session Z-SESSION-1), against the marketplace stand-in.
+    /// The tool's jobs through its start and its services as its registers (and its order modules') join them in the shell's container, over
+    /// the tool database that DB/zhe800order.sql makes, for a Zhe800 shop of the shell (session Z-SESSION-1), against the marketplace stand-in.
     /// </summary>
     public sealed class Zhe800JobTests : IDisposable
     {
@@ -55,7 +57,12 @@ namespace jalrero.Zhe800OrderPrint.Tests
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            // the tool's registers and those of the order modules shipped in its folder, as the shell loads the folder
+            foreach (Assembly assembly in new[] { typeof(CommonData).Assembly, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly,
+                typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+            }
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new Zhe800ToolView { Code = "ZHE800ORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
@@ -127,6 +134,129 @@ namespace jalrero.Zhe800OrderPrint.Tests
             Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
             Assert.Equal((int)OrderStateEnum.等待发货, order.State);
             Assert.Single(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
+        }
+
+        /// <summary>
+        /// The tool as the shell opens it (the type that derives directly from ToolViewBase, initialised and opened: its database in its folder's
+        /// DB/), on its order list; its ToolPresenter, which the list calls.
+        /// </summary>
+        private IToolPresenter Open()
+        {
+            string toolDb = Path.Combine(Path.GetDirectoryName(typeof(CommonData).Assembly.Location), "DB", "nsdata.db");
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(toolDb);
+            Type start = typeof(CommonData).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase));
+            ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(start);
+            toolView.Code = "ZHE800ORDER";
+            toolView.Caption = "折800订单";
+            IList<ToolBaseDataTypeEnum> baseData;
+            toolView.InitialTool(out baseData);
+            toolView.OpenTool();
+
+            Assert.IsType<View.OrderListView>(toolView.GetCurrentDisplayView());
+            Assert.Equal(toolDb, new System.Data.SQLite.SQLiteConnectionStringBuilder(CommonData.ConnString).DataSource);
+            return ((View.ToolView)toolView).ToolPresenter;
+        }
+
+        /// <summary>
+        /// The opened tool with the shop's order 8001 downloaded (by its code) and listed.
+        /// </summary>
+        private IList<Bill_order> OpenWithOrder8001(out IToolPresenter presenter)
+        {
+            presenter = Open();
+            Assert.True(presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = _shopId, IsSearchByCode = true, OrderCodes = "8001", IsCoverProperty = true }).IsOk);
+            return presenter.GetOrderList(_shopId);
+        }
+
+        private static void AddSender(bool isDefault)
+        {
+            Bill_deliveryAddress sender = new Bill_deliveryAddress { Contact = "李四", Province = "浙江省", City = "杭州市", District = "滨江区", Streetaddress = "江南大道1号", Mobile = "13900000000", Isdefault = isDefault, Modifytime = DateTime.Now };
+            new Session(DbTypeEnum.Sqlite, CommonData.ConnString).Insert(sender);
+        }
+
+        [Fact]
+        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoIt()
+        {
+            IToolPresenter presenter = Open();
+
+            Assert.Contains(presenter.GetShop(), shop => shop.Value == _shopId.ToString());
+            DownloadMessage message = presenter.DownLoadOfOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId, State = "1", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+            });
+            Assert.True(message.IsOk, message.ErrorMessage);
+            // newest first
+            Assert.Equal(new[] { "8004", "8001" }, presenter.GetOrderList(_shopId).Select(o => o.Ordercode).ToArray());
+            Assert.Empty(presenter.GetOrderList(_shopId + 1));
+        }
+
+        [Fact]
+        public void SetDefaultSender_WithoutADefaultLeavesTheOrders_WithOneGivesThemItsAddress()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithOrder8001(out presenter);
+            AddSender(false);
+            Assert.Null(presenter.SetDefaultSaler(orders));
+            Assert.Equal(0, presenter.GetOrderList(_shopId).Single().Deliveryaddressid);
+
+            AddSender(true);
+            Bill_deliveryAddress sender = presenter.SetDefaultSaler(orders);
+
+            Bill_order order = presenter.GetOrderList(_shopId).Single();
+            Assert.Equal(sender.Id, order.Deliveryaddressid);
+            Assert.Equal("浙江省杭州市滨江区江南大道1号", order.Deliveryaddress);
+        }
+
+        /// <summary>
+        /// 打印快递单 on a template of the order modules: one slip per order with its receiver, code and sender (grproLib writes it under
+        /// Print/), the order then kept as printed with that template and printer; 预览 prints nothing and marks nothing.
+        /// </summary>
+        [Fact]
+        public void PrintExpressSlip_WritesTheOrdersReceiverCodeAndSender_AndMarksItPrinted()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithOrder8001(out presenter);
+            AddSender(true);
+            presenter.SetDefaultSaler(orders);
+            Sys_shipTemplate template = presenter.GetShipTemplates().First(t => t.ShipTemplateName == "顺丰速运");
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "顺丰速运.grf"), "<Report><DetailGrid>" + string.Concat(new[] { "receiverName", "receiverAddress", "receiverMobile", "billNo", "senderName", "senderAddress" }
+                .Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+
+            presenter.PrintLogistics(orders, template, "打印机1", false);
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("receiverMobile = 13800000000", text);
+            Assert.Contains("billNo = 8001", text);
+            Assert.Contains("senderName = 李四", text);
+            Assert.Contains("senderAddress = 浙江省杭州市滨江区 江南大道1号", text);
+            Bill_order order = presenter.GetOrderList(_shopId).Single();
+            Assert.Equal(1, order.Islogisticsprinted);
+            Assert.Equal("顺丰速运", order.Logisticsprinttmpname);
+            Assert.Equal("打印机1", order.Logisticsprinter);
+        }
+
+        /// <summary>
+        /// 评价 keeps the rating on the order (the Zhe800 client has no rating call): rated by the seller, by both where the buyer had rated.
+        /// </summary>
+        [Fact]
+        public void TradeRate_MarksTheOrdersRatedByTheSeller_ByBothWhereTheBuyerHadRated()
+        {
+            IToolPresenter presenter = Open();
+            Assert.True(presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = _shopId, IsSearchByCode = true, OrderCodes = "8001;8003", IsCoverProperty = true }).IsOk);
+            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            db.ExecuteNonQuery("update bill_order set appraisestate = 1 where ordercode = {0}", "8003");
+
+            Assert.Equal(2, presenter.TradeRate(presenter.GetOrderList(_shopId).Select(o => o.Id).ToList()));
+
+            Assert.Equal(2, db.GetFristEntityByWhere<Bill_order>("ordercode={0}", "8001").Appraisestate);
+            Assert.Equal(3, db.GetFristEntityByWhere<Bill_order>("ordercode={0}", "8003").Appraisestate);
         }
 
         public void Dispose()
