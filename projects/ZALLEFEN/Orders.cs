@@ -26,10 +26,45 @@ namespace ZALLEFEN.Response
     }
 
     /// <summary>
-    /// 订单列表中的一个订单（订单保存时按需要增加字段）。
+    /// 订单列表中的一个订单：订单保存（金瓜订单工具的 DownLoadOrderDetailDao）读取的字段。
     /// </summary>
     public class Order
     {
+        /// <summary>订单号</summary>
+        [JsonProperty("sn")]
+        public string Sn { get; set; }
+
+        /// <summary>订单状态</summary>
+        [JsonProperty("state")]
+        public string State { get; set; }
+
+        /// <summary>下单时间</summary>
+        [JsonProperty("createTime")]
+        public string CreateTime { get; set; }
+
+        /// <summary>付款时间</summary>
+        [JsonProperty("payTime")]
+        public string PayTime { get; set; }
+
+        /// <summary>订单金额</summary>
+        [JsonProperty("amount")]
+        public string Amount { get; set; }
+
+        /// <summary>收货人</summary>
+        [JsonProperty("consignee")]
+        public string Consignee { get; set; }
+
+        /// <summary>收货人手机</summary>
+        [JsonProperty("mobile")]
+        public string Mobile { get; set; }
+
+        /// <summary>收货地址</summary>
+        [JsonProperty("address")]
+        public string Address { get; set; }
+
+        /// <summary>买家留言</summary>
+        [JsonProperty("remark")]
+        public string Remark { get; set; }
     }
 }
 

@@ -11,7 +11,7 @@ namespace MarketServer
     /// the answer is {"ErrorMsg":"","ResultMsg":...}, {"ErrorMsg":&lt;text&gt;} when refused ("无效的accessToken" for an unknown token, the text the
     /// program looks for).
     /// Data (jg/): shops.json [{"shop_id","name","access_token"}]; orders.json [{"shop_id","sn","state","createTime" ("yyyy-MM-dd HH:mm:ss"), then
-    /// the order's other fields as the platform gives them}].
+    /// the order's other fields as the platform gives them: "payTime","amount","consignee","mobile","address","remark"}].
     /// </summary>
     public class Jingua : Platform
     {
