@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using BELTETRA.Api.Request;
-using BELTETRA.Api.Response;
 using jalrero.BELTETRAOrderPrint.Common;
 using jalrero.BELTETRAOrderPrint.DbEntity;
-using jalrero.BELTETRAOrderPrint.IDao;
+using jalrero.BELTETRAOrderPrint.DbEntity.ViewEntity;
+using jalrero.BELTETRAOrderPrint.IPresenter;
+using jalrero.BELTETRAOrderPrint.IService;
+using jalrero.BELTETRAOrderPrint.View;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -22,9 +23,9 @@ using Xunit;
 namespace jalrero.BELTETRAOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's part holds daos only: its download job's saving, of the orders that the shell's Chuchutong API (ToolServer.BELTETRA) gets from
-    /// the marketplace stand-in for a shop of the shell (key K1), by its Dao as its register joins it in the shell's container, over the tool
-    /// database that DB/cctorder.sql makes.
+    /// The tool's jobs: its start and the download through its written service (the shell's Chuchutong API, ToolServer.BELTETRA, against the
+    /// marketplace stand-in for a shop of the shell, key K1) and the part's Dao, as its registers join them in the shell's container, over the
+    /// tool database that DB/cctorder.sql makes.
     /// </summary>
     public sealed class CctJobTests : IDisposable
     {
@@ -81,25 +82,25 @@ namespace jalrero.BELTETRAOrderPrint.Tests
         }
 
         /// <summary>
-        /// The download's saving: each order of the list that the shell's API gets is saved by the tool's Dao.
+        /// The download job through the tool's download service as its registers join it in the shell's container.
         /// </summary>
-        private OrdersGetResponse DownloadAndSave(OrdersGetRequest request)
+        private static DownloadMessage Download(OrderConditionEntity condition)
         {
-            OrdersGetResponse response = ToolServer.BELTETRA.Order.OrderListGet(request, _shop.Id);
-            IDownloadOfBELTETRADetailDao dao = ObjectGetter.GetDao<IDownloadOfBELTETRADetailDao>();
-            foreach (Info info in response.Info ?? new List<Info>())
-            {
-                dao.SaveOrderDetail(info, _shop, true);
-            }
-            return response;
+            return ObjectGetter.GetService<IDownloadBaseService>().Download(condition);
+        }
+
+        private OrderConditionEntity LastDay(string state)
+        {
+            return new OrderConditionEntity { ShopId = _shop.Id, State = state, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now, IsCoverProperty = true };
         }
 
         [Fact]
         public void Download_SavesTheShopsOrdersOfTheStatusInTheSpan_WithTheirGoodsAndReceiver()
         {
-            OrdersGetResponse response = DownloadAndSave(new OrdersGetRequest { OrderStatus = "1", StartTime = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"), EndTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), CurPage = 0, PageSize = 50 });
+            DownloadMessage message = Download(LastDay("1"));
 
-            Assert.Equal("0", response.Code);
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(2, message.TotalResults);
             // orders to ship of this shop in the last day: C8001, C8004; C8002 is unpaid, C8003 older, C9001 another shop's
             IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).ToList();
             Assert.Equal(new[] { "C8001", "C8004" }, orders.Select(o => o.Ordercode).ToArray());
@@ -122,21 +123,55 @@ namespace jalrero.BELTETRAOrderPrint.Tests
         {
             _market.Put("cct", "shops", "[{\"appKey\":\"K1\",\"appSecret\":\"OTHER\",\"name\":\"楚楚通一号\"}]");
 
-            OrdersGetResponse response = DownloadAndSave(new OrdersGetRequest { OrderCode = "C8001" });
+            DownloadMessage message = Download(new OrderConditionEntity { ShopId = _shop.Id, IsSearchByCode = true, OrderCodes = "C8001" });
 
-            Assert.NotEqual("0", response.Code);
-            Assert.Contains("权限验证失败", response.message);
+            Assert.False(message.IsOk);
+            Assert.Contains("权限验证失败", message.ErrorMessage);
             Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
         }
 
         [Fact]
         public void Conversion_ARefundOfTheOrderOrOfAGoodsLineMarksTheOrderInRefund()
         {
-            DownloadAndSave(new OrdersGetRequest { OrderCode = "C8004" });
+            Download(new OrderConditionEntity { ShopId = _shop.Id, IsSearchByCode = true, OrderCodes = "C8004;" });
 
             Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
             Assert.Equal((int)OrderStateEnum.InRefund, order.State);
             Assert.Equal(2, _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Refundstate);
+        }
+
+        /// <summary>
+        /// The tool opens as the shell opens it (the type that derives directly from ToolViewBase, initialised and opened: its database in its
+        /// folder's DB/) on its order list, whose presenter downloads every state of the shop's last week and lists the orders by state and
+        /// keyword.
+        /// </summary>
+        [Fact]
+        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoItsList()
+        {
+            string toolDb = Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.db");
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(toolDb);
+            Type start = typeof(CommonData).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase));
+            ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(start);
+            toolView.Code = "CCTORDER";
+            toolView.Caption = "楚楚通订单";
+            IList<ToolBaseDataTypeEnum> baseData;
+            toolView.InitialTool(out baseData);
+            toolView.OpenTool();
+
+            Assert.IsType<OrderListView>(toolView.GetCurrentDisplayView());
+            Assert.Equal(toolDb, new System.Data.SQLite.SQLiteConnectionStringBuilder(CommonData.ConnString).DataSource);
+            IToolPresenter presenter = ((ToolView)toolView).ToolPresenter;
+            Assert.Contains(presenter.GetShop(), shop => shop.Value == _shop.Id.ToString());
+            OrderConditionEntity week = LastDay("");
+            week.StartTime = DateTime.Now.AddDays(-7);
+            DownloadMessage message = presenter.DownLoadOfOrderDetail(week);
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(new[] { "C8001", "C8002", "C8003", "C8004" }, presenter.GetOrderList(_shop.Id, -1, "").Select(o => o.Ordercode).OrderBy(c => c));
+            Assert.Equal(new[] { "C8001", "C8003" }, presenter.GetOrderList(0, (int)OrderStateEnum.等待发货, "").Select(o => o.Ordercode).OrderBy(c => c));
+            Assert.Equal("C8002", presenter.GetOrderList(_shop.Id, -1, "8002").Single().Ordercode);
+            Assert.Empty(presenter.GetOrderList(_shop.Id + 1, -1, ""));
         }
 
         public void Dispose()

@@ -41,7 +41,7 @@ namespace jalrero.BELTETRAOrderPrint.Tests
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
-        public void CCTOrderFolderIsLoadedAndItsDaosResolve()
+        public void CCTOrderFolderIsLoaded_WithItsStartAndItsRegisteredParts()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -58,10 +58,14 @@ namespace jalrero.BELTETRAOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.BELTETRAOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool has no view or presenter to open; every Dao interface that its registers registered resolves, with what it takes.
+            // The shell's start (the type deriving directly from ToolViewBase); every presenter, service and Dao interface that its registers
+            // registered resolves, with what it takes.
+            Assert.Equal("jalrero.BELTETRAOrderPrint.View.ToolView", tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).FullName);
             Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.BELTETRAOrderPrint.IService" || t.Namespace == "jalrero.BELTETRAOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && new[] { "jalrero.BELTETRAOrderPrint.IPresenter", "jalrero.BELTETRAOrderPrint.IService", "jalrero.BELTETRAOrderPrint.IDao" }.Contains(t.Namespace) && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
+            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
             Assert.Contains(parts, t => t.Name == "IDownloadOfBELTETRADetailDao");
             foreach (Type part in parts)
             {

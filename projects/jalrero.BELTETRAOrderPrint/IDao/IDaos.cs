@@ -27,6 +27,14 @@ namespace jalrero.BELTETRAOrderPrint.IDao
         void DeleteTemplateById(int templateId);
     }
 
+    /// <summary>
+    /// 订单列表：ToolPresenter 为订单列表视图读取本工具的订单（本工具的部件中没有它）
+    /// </summary>
+    public interface IOrderListDao
+    {
+        IList<Bill_order> GetOrderList(int shopId, int state, string keyWord);
+    }
+
     public interface IUserConfigDao
     {
         string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);

@@ -1,0 +1,38 @@
+// OrderListDao: the list of the tool's orders that its order list view shows; no part of this tool holds it, after the Jingua tool's
+// OrderListDao (the other order tools' OrderListDao reduced to the plain list's conditions).
+using System.Collections.Generic;
+using jalrero.BELTETRAOrderPrint.DbEntity;
+using jalrero.BELTETRAOrderPrint.IDao;
+
+namespace jalrero.BELTETRAOrderPrint.Dao
+{
+    public class OrderListDao : CommonBaseDao, IOrderListDao
+    {
+        /// <summary>
+        /// 订单列表：网店（0 为全部网店）、订单状态（-1 为全部）、关键字（订单号、收货人、手机或商品名称的一部分），按下单时间倒序
+        /// </summary>
+        public IList<Bill_order> GetOrderList(int shopId, int state, string keyWord)
+        {
+            string where = "1=1";
+            List<object> parms = new List<object>();
+            if (shopId > 0)
+            {
+                parms.Add(shopId);
+                where += " and shopid={" + (parms.Count - 1) + "}";
+            }
+            if (state >= 0)
+            {
+                parms.Add(state);
+                where += " and state={" + (parms.Count - 1) + "}";
+            }
+            if (!string.IsNullOrEmpty(keyWord))
+            {
+                parms.Add("%" + keyWord + "%");
+                int n = parms.Count - 1;
+                where += " and (ordercode like {" + n + "} or receivername like {" + n + "} or receivermobile like {" + n + "} or productname like {" + n + "})";
+            }
+            where += " order by tradetime desc";
+            return Session.GetEntityListByWhere<Bill_order>(where, parms.ToArray());
+        }
+    }
+}
