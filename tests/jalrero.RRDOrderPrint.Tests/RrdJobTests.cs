@@ -5,6 +5,7 @@ using System.Linq;
 using jalrero.RRDOrderPrint.Common;
 using jalrero.RRDOrderPrint.DbEntity;
 using jalrero.RRDOrderPrint.DbEntity.ViewEntity;
+using jalrero.RRDOrderPrint.IPresenter;
 using jalrero.RRDOrderPrint.IService;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -20,7 +21,8 @@ using Xunit;
 namespace jalrero.RRDOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's download job through its service as its registers join it in the shell's container, over the tool database that
+    /// The tool's download job through its service, and its main view's list jobs through its ToolPresenter (list, note, void/restore,
+    /// clearing), as its registers join them in the shell's container, over the tool database that
     /// DB/rrdorder.sql makes, for a Renrendian shop of the shell (session R-SESSION-1), against the marketplace stand-in.
     /// </summary>
     public sealed class RrdJobTests : IDisposable
@@ -130,6 +132,63 @@ namespace jalrero.RRDOrderPrint.Tests
             Assert.Equal((int)Jalrero.OrderCommon.Common.OrderStateType.等待确认收货, shipped.State);
             Assert.Equal("YT5005", shipped.Logisticsno);
             Assert.Equal("BWB-1", _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", shipped.Id).Single().Outercode);
+        }
+
+        private IToolPresenter Presenter
+        {
+            get { return ObjectGetter.GetPresenter<IToolPresenter>(); }
+        }
+
+        private string[] Listed(int orderState, string keyWord)
+        {
+            return Presenter.GetOrderList(_shopId, orderState, keyWord).Select(o => o.Ordercode).OrderBy(c => c).ToArray();
+        }
+
+        [Fact]
+        public void List_ByTheViewsStateAndKeyword_WithVoidedOrdersOnlyUnderAll_AndRestored()
+        {
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "R8001;R8002;R8004", IsCoverProperty = true }).IsOk);
+
+            // the list dao's state values: 0 lists 等待发货 (state 1), 1 lists 等待审核 (state 0), 5 the orders in refund, -1 all
+            Assert.Equal(new[] { "R8001" }, Listed(0, ""));
+            Assert.Equal(new[] { "R8002" }, Listed(1, ""));
+            Assert.Equal(new[] { "R8004" }, Listed(5, ""));
+            Assert.Equal(new[] { "R8001", "R8004" }, Listed(-1, "R8001,R8004"));
+
+            int id = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "R8001").Id;
+            Presenter.AbandonOrder(new List<int> { id });
+            Assert.Empty(Listed(0, ""));
+            Assert.Equal(new[] { "R8001", "R8002", "R8004" }, Listed(-1, ""));
+            Presenter.RecoveryOrder(new List<int> { id });
+            Assert.Equal(new[] { "R8001" }, Listed(0, ""));
+        }
+
+        [Fact]
+        public void SellerNote_IsKeptOnTheOrder_WhoseOtherFieldsStay()
+        {
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "R8001", IsCoverProperty = true }).IsOk);
+            Bill_order order = Presenter.GetOrderList(_shopId, -1, "").Single();
+            order.Productname = "changed in the row only";
+
+            Presenter.SaveSellerNote(order, "周一发");
+
+            Bill_order stored = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "R8001");
+            Assert.Equal("周一发", stored.Orderremark);
+            Assert.Equal("保温杯,", stored.Productname);
+        }
+
+        [Fact]
+        public void ClearOrderData_DeletesTheOrdersOfShopsNoLongerBound_WithTheirGoods()
+        {
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "R8001;R8004", IsCoverProperty = true }).IsOk);
+            Bill_order unbound = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "R8004");
+            unbound.Shopid = 9999;
+            _db.UpdateByKey(unbound);
+
+            Presenter.DelOrder();
+
+            Assert.Equal(new[] { "R8001" }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).ToArray());
+            Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", unbound.Id));
         }
 
         public void Dispose()

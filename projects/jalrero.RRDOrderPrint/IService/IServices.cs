@@ -16,3 +16,19 @@ namespace jalrero.RRDOrderPrint.IService
         string ToolCode { get; set; }
     }
 }
+
+namespace jalrero.RRDOrderPrint.IService
+{
+    /// <summary>
+    /// 订单列表服务（written after the Chuchujie tool's IOrderListService, part 022, with the members this tool's main view calls）
+    /// </summary>
+    public interface IOrderListService
+    {
+        System.Collections.Generic.IList<Renrafen.CommonUtil.BeanWithImg> GetShop();
+        OrderGridColumnAndDataEntity GetOrderListColumnAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum, int unite);
+        jalrero.RRDOrderPrint.DbEntity.Bill_order SaveOrderDetail(jalrero.RRDOrderPrint.DbEntity.Bill_order billOrder);
+        void AbandonOrder(System.Collections.Generic.IList<int> codeList);
+        void RecoveryOrder(System.Collections.Generic.IList<int> codeList);
+        void DelOrder();
+    }
+}

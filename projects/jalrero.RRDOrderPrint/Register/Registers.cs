@@ -1,4 +1,4 @@
-// The tool's registers (no part of this tool holds them): its Dao and service bound to their interfaces, as the other order tools'
+// The tool's registers (no part of this tool holds them): its Daos, services and start presenter bound to their interfaces, as the other order tools'
 // registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/RRDORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
@@ -10,6 +10,7 @@ namespace jalrero.RRDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.RRDOrderPrint.Dao.DownloadOfRRDOrderDetailDao>().As<jalrero.RRDOrderPrint.IDao.IDownloadOfRRDDetailDao>();
+            builder.Register<jalrero.RRDOrderPrint.Dao.OrderListDao>().As<jalrero.RRDOrderPrint.IDao.IOrderListDao>();
         }
     }
 
@@ -18,6 +19,15 @@ namespace jalrero.RRDOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.RRDOrderPrint.Service.DownloadOfRRDOrderDetailService>().As<jalrero.RRDOrderPrint.IService.IDownloadBaseService>();
+            builder.Register<jalrero.RRDOrderPrint.Service.OrderListService>().As<jalrero.RRDOrderPrint.IService.IOrderListService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.RRDOrderPrint.Presenter.ToolPresenter>().As<jalrero.RRDOrderPrint.IPresenter.IToolPresenter>();
         }
     }
 }
