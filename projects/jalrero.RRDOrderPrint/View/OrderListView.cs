@@ -125,7 +125,10 @@ namespace jalrero.RRDOrderPrint.View
             List<Bill_order> orders = new List<Bill_order>();
             foreach (DataGridViewRow row in gridOrders.SelectedRows)
             {
-                orders.Add((Bill_order)row.Tag);
+                if (row.Tag != null)
+                {
+                    orders.Add((Bill_order)row.Tag);
+                }
             }
             return orders;
         }
