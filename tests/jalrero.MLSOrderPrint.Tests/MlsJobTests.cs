@@ -8,6 +8,7 @@ using Autofac.Builder;
 using jalrero.MLSOrderPrint.Common;
 using jalrero.MLSOrderPrint.DbEntity;
 using jalrero.MLSOrderPrint.DbEntity.ViewEntity;
+using jalrero.MLSOrderPrint.IPresenter;
 using jalrero.MLSOrderPrint.IService;
 using jalrero.MLSOrderPrint.Service;
 using Newtonsoft.Json.Linq;
@@ -134,6 +135,42 @@ namespace jalrero.MLSOrderPrint.Tests
             Assert.Equal("YT0001", (string)stored["expressId"]);
             Assert.Equal(company.Name, (string)stored["expressCompany"]);
             Assert.Equal("订单不是待发货状态，不能发货", api.DealItem(shop, order));
+        }
+
+        private IToolPresenter Presenter
+        {
+            get { return ObjectGetter.GetPresenter<IToolPresenter>(); }
+        }
+
+        [Fact]
+        public void ShipFromTheList_TheOrderIsDownloadedAgain_AndListedShippedWithItsWaybill()
+        {
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "7001;7004", IsCoverProperty = true }).IsOk);
+            Assert.Equal(new[] { "7001", "7004" }, Presenter.GetOrderList(_shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            Assert.Empty(Presenter.GetOrderList(_shopId + 1));
+            Sys_shipCompany company = Presenter.GetShipCompanys().First();
+
+            Assert.Equal(string.Empty, Presenter.SendOrder(Presenter.GetOrderList(_shopId).Single(o => o.Ordercode == "7001"), company.Id, "YT0002"));
+
+            Bill_order shipped = Presenter.GetOrderList(0).Single(o => o.Ordercode == "7001");
+            Assert.Equal((int)OrderStateEnum.等待确认收货, shipped.State);
+            Assert.Equal("YT0002", shipped.Logisticsno);
+        }
+
+        [Fact]
+        public void PrintSettings_AreKeptInOneRow()
+        {
+            IPrintSetService service = ObjectGetter.GetService<IPrintSetService>();
+            Assert.Null(service.GetPrintSet());
+
+            Presenter.SavePrintSet(new Bill_printSet { Logisticsprinters = "PrintToFile", Modifytime = DateTime.Now });
+            Bill_printSet saved = service.GetPrintSet();
+            saved.Invoicetmpprinter = "PrintToFile";
+            Presenter.SavePrintSet(saved);
+
+            Bill_printSet kept = _db.GetEntityListByWhere<Bill_printSet>("1=1").Single();
+            Assert.Equal("PrintToFile", kept.Logisticsprinters);
+            Assert.Equal("PrintToFile", kept.Invoicetmpprinter);
         }
 
         public void Dispose()

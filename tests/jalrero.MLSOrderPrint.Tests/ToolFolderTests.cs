@@ -58,11 +58,12 @@ namespace jalrero.MLSOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.MLSOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
+            // Every presenter, service and Dao interface that its registers registered resolves, with what it takes.
             Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.MLSOrderPrint.IService" || t.Namespace == "jalrero.MLSOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && new[] { "jalrero.MLSOrderPrint.IPresenter", "jalrero.MLSOrderPrint.IService", "jalrero.MLSOrderPrint.IDao" }.Contains(t.Namespace) && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
+            Assert.Contains(parts, t => t.Name == "IPrintSetService");
             foreach (Type part in parts)
             {
                 Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));

@@ -1,4 +1,4 @@
-// IDownloadBaseService, IOrderListService and the download delegates: the interfaces of this tool's services, written from their implementers
+// IDownloadBaseService, IOrderListService, IPrintSetService and the download delegates: the interfaces of this tool's services, written from their implementers
 // and callers in part 057 (no part of this tool holds them).
 using System.Collections.Generic;
 using jalrero.MLSOrderPrint.DbEntity;
@@ -25,5 +25,16 @@ namespace jalrero.MLSOrderPrint.IService
     public interface IOrderListService
     {
         IList<Bill_orderProduct> GetOrderProductListByOrderCode(string orderCode);
+        IList<Bill_order> GetOrderList(int shopId);
+    }
+
+    /// <summary>
+    /// 打印设置服务（PrintSetService）
+    /// </summary>
+    public interface IPrintSetService
+    {
+        Bill_printSet GetPrintSet();
+        void SavePrintSet(Bill_printSet entity);
+        List<string> GetCurrentPrinters();
     }
 }

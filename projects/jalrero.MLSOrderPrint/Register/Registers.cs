@@ -1,4 +1,4 @@
-// The tool's registers (no part of this tool holds them): its download Dao and service, bound to their interfaces, as the other order tools'
+// The tool's registers (no part of this tool holds them): its Daos, services and start presenter, bound to their interfaces, as the other order tools'
 // registers do; the shell's ContainerBuilderFactory finds them when it loads Tool/MLSORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
@@ -10,6 +10,9 @@ namespace jalrero.MLSOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.MLSOrderPrint.Dao.DownloadOfMLSOrderDetailDao>().As<jalrero.MLSOrderPrint.IDao.IDownloadOfMLSDetailDao>();
+            builder.Register<jalrero.MLSOrderPrint.Dao.OrderListDao>().As<jalrero.MLSOrderPrint.IDao.IOrderListDao>();
+            builder.Register<jalrero.MLSOrderPrint.Dao.PrintSetDao>().As<jalrero.MLSOrderPrint.IDao.IPrintSetDao>();
+            builder.Register<jalrero.MLSOrderPrint.Dao.ShipTemplateDao>().As<jalrero.MLSOrderPrint.IDao.IShipTemplateDao>();
         }
     }
 
@@ -18,6 +21,16 @@ namespace jalrero.MLSOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<jalrero.MLSOrderPrint.Service.DownloadOfMLSOrderDetailService>().As<jalrero.MLSOrderPrint.IService.IDownloadBaseService>();
+            builder.Register<jalrero.MLSOrderPrint.Service.OrderListService>().As<jalrero.MLSOrderPrint.IService.IOrderListService>();
+            builder.Register<jalrero.MLSOrderPrint.Service.PrintSetService>().As<jalrero.MLSOrderPrint.IService.IPrintSetService>();
+        }
+    }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.MLSOrderPrint.Presenter.ToolPresenter>().As<jalrero.MLSOrderPrint.IPresenter.IToolPresenter>();
         }
     }
 }
