@@ -1,4 +1,4 @@
-// The Dao interface of this tool, written from its implementer (part 107, DownloadOfRRDOrderDetailDao.cs); no part of this tool holds it.
+// The Dao interface of this tool's download (part 107, DownloadOfRRDOrderDetailDao.cs), written from its implementer; no part of this tool holds it.
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Rrd.Api.Object.Order;

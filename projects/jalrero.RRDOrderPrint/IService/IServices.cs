@@ -1,4 +1,4 @@
-// The service interface and delegates of this tool, written from their implementer in part 183 (no part of this tool holds them).
+// The service interfaces and delegates of this tool, written from their implementers (part 183 and the written OrderListService); no part of this tool holds them.
 using jalrero.RRDOrderPrint.DbEntity.ViewEntity;
 
 namespace jalrero.RRDOrderPrint.IService
