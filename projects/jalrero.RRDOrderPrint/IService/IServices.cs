@@ -1,4 +1,4 @@
-// The service interface and delegates of this tool, written from their implementer in part 183 (no part of this tool holds them).
+// The service interfaces and delegates of this tool, written from their implementers (part 183 and the written OrderListService); no part of this tool holds them.
 using jalrero.RRDOrderPrint.DbEntity.ViewEntity;
 
 namespace jalrero.RRDOrderPrint.IService
@@ -14,5 +14,21 @@ namespace jalrero.RRDOrderPrint.IService
         event DownloadDetailProgressChanged ProgressChanged;
         event DownloadOrderEnded DownloadEnded;
         string ToolCode { get; set; }
+    }
+}
+
+namespace jalrero.RRDOrderPrint.IService
+{
+    /// <summary>
+    /// 订单列表服务（written after the Chuchujie tool's IOrderListService, part 022, with the members this tool's main view calls）
+    /// </summary>
+    public interface IOrderListService
+    {
+        System.Collections.Generic.IList<Renrafen.CommonUtil.BeanWithImg> GetShop();
+        OrderGridColumnAndDataEntity GetOrderListColumnAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum, int unite);
+        jalrero.RRDOrderPrint.DbEntity.Bill_order SaveOrderDetail(jalrero.RRDOrderPrint.DbEntity.Bill_order billOrder);
+        void AbandonOrder(System.Collections.Generic.IList<int> codeList);
+        void RecoveryOrder(System.Collections.Generic.IList<int> codeList);
+        void DelOrder();
     }
 }
