@@ -23,10 +23,10 @@ namespace jalrero.XPOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             // [not built]: the class, or a dao it takes, is in no part of this tool
-            //[not built] builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
-            //[not built] builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
             //[not built] builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
-            //[not built] builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.Register<OrderListDao>().As<IOrderListDao>();
             //[not built] builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
             //[not built] builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
             //[not built] builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
@@ -34,12 +34,12 @@ namespace jalrero.XPOrderPrint.Register
             //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             //[not built] builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             //[not built] builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
-            //[not built] builder.Register<PrintSetDao>().As<IPrintSetDao>();
+            builder.Register<PrintSetDao>().As<IPrintSetDao>();
             //[not built] builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             //[not built] builder.Register<UserConfigDao>().As<IUserConfigDao>();
             //[not built] builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
             //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
-            //[not built] builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             //[not built] builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
             //[not built] builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
 
@@ -50,10 +50,10 @@ namespace jalrero.XPOrderPrint.Register
 
             //[not built] builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
 
-            //[not built] builder.Register<ToolDao>().As<IToolDao>();
+            builder.Register<ToolDao>().As<IToolDao>();
 
             //[not built] builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
-            //[not built] builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
+            builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
             //[not built] builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
 
             //[not built] builder.Register<BillOrderExpressCheckDao>().As<IBillOrderExpressCheckDao>();

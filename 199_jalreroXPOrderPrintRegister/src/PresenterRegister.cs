@@ -22,47 +22,48 @@ namespace jalrero.XPOrderPrint.Register
         /// </summary>
         public void AddRegister(ContainerBuilder builder)
         {
+            // [not built]: the presenter is in no part of this tool and no job of its order list needs it
             // Each presenter appears once here. A second registration for the same interface would
             // leave the choice between them to the container's rules, so add new screens as new
             // interface/class pairs.
             builder.Register<ToolPresenter>().As<IToolPresenter>();
-            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            //[not built] builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
             builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
-            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
-            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
-            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
-            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
-            builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
-            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
-            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
-            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
-            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
+            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
-            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
-            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
-            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
-            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
-            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             // The interface and class names are spelled differently here. The generic arguments,
             // not the names, decide the pairing, so keep both spellings when renaming either type.
-            builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
+            //[not built] builder.Register<DownloadOfOrderDetailPrensenter>().As<IDownloadOfOrderDetailPresenter>();
             // Same as above: the class and interface keep their own spelling, and renaming one
             // without the other breaks compilation of this registration.
-            builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
-            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
-            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            //[not built] builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
+            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
-            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
-            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
             builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
-            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
-            builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
-            builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
-            builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
-            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            //[not built] builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
+            //[not built] builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
+            //[not built] builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
+            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }
 }

@@ -26,10 +26,10 @@ namespace jalrero.XPOrderPrint.Register
         public void AddRegister(ContainerBuilder builder)
         {
             // [not built]: the class, or a dao it takes, is in no part of this tool
-            //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-            //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
-            //[not built] builder.Register<OrderListService>().As<IOrderListService>();
+            builder.Register<OrderListService>().As<IOrderListService>();
             //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             //[not built] builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             //[not built] builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
@@ -44,10 +44,10 @@ namespace jalrero.XPOrderPrint.Register
             // resolves.
             //[not built] builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             //[not built] builder.Register<ShipTemplateService>().As<IShipTemplateService>();
-            //[not built] builder.Register<PrintSetService>().As<IPrintSetService>();
+            builder.Register<PrintSetService>().As<IPrintSetService>();
             //[not built] builder.Register<UserConfigService>().As<IUserConfigService>();
             //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 
 
 
@@ -70,14 +70,14 @@ namespace jalrero.XPOrderPrint.Register
             // be requested by its own interface.
             //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
             //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
-            //[not built] builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ToolService>().As<IToolService>();
 
             //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             // Like the print services above, the base service here has its own interface mapping
             // next to the derived one.
             //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             //[not built] builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
-            //[not built] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
+            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
             //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 
 

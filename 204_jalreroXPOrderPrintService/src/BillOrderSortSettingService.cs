@@ -4,7 +4,7 @@ using System.Linq;
 using jalrero.XPOrderPrint.IDao;
 using jalrero.XPOrderPrint.IService;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.XPOrderPrint.DbEntity;
 
 namespace jalrero.XPOrderPrint.Service

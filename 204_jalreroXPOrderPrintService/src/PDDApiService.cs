@@ -5,7 +5,7 @@ using jalrero.XPOrderPrint.IService;
 using OBLALIA.Request;
 using OBLALIA.Response;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
 
 namespace jalrero.XPOrderPrint.Service
