@@ -41,7 +41,7 @@ namespace jalrero.XPOrderPrint.Tests
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
-        public void XPOrderFolderIsLoadedWithItsModules_AndHoldsNoStartForTheShell()
+        public void XPOrderFolderIsLoadedWithItsModules_AndStartsThroughItsToolView()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -56,8 +56,9 @@ namespace jalrero.XPOrderPrint.Tests
             // its registers join its download service (by the name they give it) with its dao and the SMS module shipped beside it
             Assert.IsType<jalrero.XPOrderPrint.Service.DownloadOfPDDOrderDetailService>(ObjectGetter.GetServiceByName<jalrero.XPOrderPrint.IService.IDownloadBaseService>("Pinduoduo"));
 
-            // no part holds the tool's start (a ToolViewBase), so the shell cannot open it yet
-            Assert.DoesNotContain(tool.GetTypes(), t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            // the shell starts the tool through its ToolView, which opens the order list through the registered ToolPresenter
+            Assert.Equal("ToolView", tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).Name);
+            Assert.IsType<jalrero.XPOrderPrint.Presenter.ToolPresenter>(ObjectGetter.GetPresenter<jalrero.XPOrderPrint.IPresenter.IToolPresenter>());
         }
     }
 }

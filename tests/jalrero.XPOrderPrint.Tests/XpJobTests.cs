@@ -7,6 +7,9 @@ using jalrero.XPOrderPrint.Common;
 using jalrero.XPOrderPrint.Dao;
 using jalrero.XPOrderPrint.DbEntity;
 using jalrero.XPOrderPrint.DbEntity.ViewEntity;
+using jalrero.XPOrderPrint.IPresenter;
+using jalrero.XPOrderPrint.IService;
+using jalrero.XPOrderPrint.Presenter;
 using jalrero.XPOrderPrint.Service;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -22,7 +25,7 @@ using Xunit;
 namespace jalrero.XPOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's download through its service and dao (no part holds the register that would join them) over the tables of its
+    /// The tool's jobs through its registered presenters and services (its registers in the shell's container) over the tables of its
     /// script DB/xporder.sql, for a Shopee shop (shopid 5001) of the shell, against the marketplace stand-in.
     /// </summary>
     public sealed class XpJobTests : IDisposable
@@ -52,6 +55,7 @@ namespace jalrero.XPOrderPrint.Tests
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(OrderListPresenter).Assembly).Build(ObjectGetter.Container);
             Directory.CreateDirectory(_dir);
             string conn = "Data Source=" + Path.Combine(_dir, "nsdata.db");
             _db = new Session(DbTypeEnum.Sqlite, conn);
@@ -122,6 +126,124 @@ namespace jalrero.XPOrderPrint.Tests
             Assert.Equal(2, product.Nums);
             Assert.Equal(15m, product.Price);
             Assert.Equal("http://127.0.0.1/cup.jpg", product.Photo);
+        }
+
+        private IOrderListPresenter List
+        {
+            get { return ObjectGetter.GetPresenter<IOrderListPresenter>(); }
+        }
+
+        /// <summary>
+        /// 下载订单 as the list gives it (待发货订单 of the chosen shop), through the list's presenter.
+        /// </summary>
+        private void DownloadWaiting()
+        {
+            DownloadMessage message = List.DownloadOrder(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                SysId = 45,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now,
+                IsCoverProperty = true,
+                CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.WaitConsignment.ToString()
+            });
+            Assert.True(message.IsOk, message.ErrorMessage);
+        }
+
+        private IList<int> Ids(params string[] orderCodes)
+        {
+            return orderCodes.Select(c => Saved(c).Id).ToList();
+        }
+
+        /// <summary>
+        /// 查询 (a shop's orders of a state, newest first) and 排序设置 (the chosen column and direction order the list).
+        /// </summary>
+        [Fact]
+        public void OrderList_ListsAShopsOrdersOfAState_InTheOrderOfTheSortSetting()
+        {
+            DownloadWaiting();
+
+            Assert.Equal(new[] { "XP1001", "XP1003" }, List.GetOrderList(_shopId, 1).Select(o => o.Ordercode).ToArray());
+            Assert.Empty(List.GetOrderList(_shopId, 2));
+            Assert.Empty(List.GetOrderList(_shopId + 1, -1));
+
+            ObjectGetter.GetPresenter<IBillOrderSortSettingPresenter>().SaveColumns("orderCode", "ASC");
+            Assert.Equal(new[] { "XP1001", "XP1003" }, List.GetOrderList(0, -1).Select(o => o.Ordercode).ToArray());
+            ObjectGetter.GetPresenter<IBillOrderSortSettingPresenter>().SaveColumns("orderCode", "DESC");
+            Assert.Equal(new[] { "XP1003", "XP1001" }, List.GetOrderList(0, -1).Select(o => o.Ordercode).ToArray());
+        }
+
+        /// <summary>
+        /// 修改备注: the note and flag of the chosen orders are saved (the service saves on its own threads).
+        /// </summary>
+        [Fact]
+        public void SellerNote_SavesTheNoteAndFlagOfTheChosenOrders()
+        {
+            DownloadWaiting();
+            IBatchEditSellerNoteService service = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+            IList<Bill_order> orders = service.GetBillOrders(Ids("XP1001", "XP1003"));
+            foreach (Bill_order order in orders)
+            {
+                order.Orderremark = "fragile";
+                order.Orderremarkflag = (int)OrderRremark.BLUE;
+            }
+
+            service.Update(orders);
+
+            for (int i = 0; i < 50 && Saved("XP1003").Orderremark != "fragile"; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.All(new[] { Saved("XP1001"), Saved("XP1003") }, o => Assert.Equal("fragile|" + (int)OrderRremark.BLUE, o.Orderremark + "|" + o.Orderremarkflag));
+        }
+
+        /// <summary>
+        /// 打印信息 (courier and waybill number) and 发货人 (the default sender; none set is told, not saved).
+        /// </summary>
+        [Fact]
+        public void PrintInfoAndSender_AreSavedOnTheChosenOrders()
+        {
+            DownloadWaiting();
+            IList<Bill_order> orders = List.GetOrderList(_shopId, 1).Where(o => o.Ordercode == "XP1001").ToList();
+            orders[0].Logisticscompany = "顺丰速运";
+            orders[0].Logisticscompanyid = 10;
+            orders[0].Logisticsno = "SF1234567";
+            ObjectGetter.GetService<IBatchEditPrintInfoService>().UpdateBill(orders);
+
+            Assert.Equal("没有默认发货人，请先设置默认发货人！", List.SetSaler(Ids("XP1001")));
+            Assert.Equal(0, Saved("XP1001").Deliveryaddressid);
+            _db.ExecuteNonQuery("insert into bill_deliveryAddress (contact, province, city, district, streetaddress, isdefault) values ('Lee', 'Selangor', 'Klang', 'Port', 'No 9', 1)");
+            Assert.Equal("已将发货人（Lee）设置到1个订单", List.SetSaler(Ids("XP1001")));
+
+            Bill_order saved = Saved("XP1001");
+            Assert.Equal("顺丰速运|SF1234567", saved.Logisticscompany + "|" + saved.Logisticsno);
+            Assert.Equal("Selangor Klang Port No 9", saved.Deliveryaddress);
+            Assert.Equal(0, Saved("XP1003").Deliveryaddressid);
+        }
+
+        /// <summary>
+        /// 发货 goes through the tool's ship service PDDApiService (the Pinduoduo API): a Shopee shop has no client there, so the order is
+        /// told as failed and stays waiting.
+        /// </summary>
+        [Fact]
+        public void Ship_OfAShopeeShopThroughThePinduoduoService_IsToldAsFailed_AndTheOrderStaysWaiting()
+        {
+            DownloadWaiting();
+
+            string message = List.SendItem(Ids("XP1001"));
+
+            Assert.StartsWith("发货成功0个，失败1个", message);
+            Assert.Contains("XP1001", message);
+            Assert.Equal(1, Saved("XP1001").State);
+        }
+
+        /// <summary>
+        /// 打印面单 prints through the Cainiao print component (Tool/ORDERCOMMON/PrinterManager.dll): without it the dialog stops.
+        /// </summary>
+        [Fact]
+        public void WaybillPrint_FindsNoPrintComponent_WhereTheToolFolderHoldsNone()
+        {
+            Assert.False(ObjectGetter.GetPresenter<IOrdersPrintPresenter>().CheckIsExit());
         }
 
         /// <summary>
