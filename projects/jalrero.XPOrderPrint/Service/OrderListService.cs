@@ -1,7 +1,7 @@
 // OrderListService: the service of the tool's order list (IOrderListService, which its ship service PDDApiService takes), written after the
 // Pinduoduo tool's service of the same name (part 146) with the members its callers use: the list of a shop and state in the order that
 // 排序设置 keeps (BillOrderSortSettingService: only codes of the tool's columns), the chosen orders, an order's goods, and an order marked sent
-// after its ship; no part of this tool holds it.
+// after its ship or saved after its waybill print; no part of this tool holds it.
 using System;
 using System.Collections.Generic;
 using jalrero.XPOrderPrint.DbEntity;
