@@ -1,4 +1,4 @@
-namespace jalrero.OrderPrint.View
+namespace Jalrero.OrderCommon.LogisticsTmp.View
 {
     partial class ShipTemplateManageView
     {

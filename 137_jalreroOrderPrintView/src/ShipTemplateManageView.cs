@@ -3,17 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using jalrero.OrderPrint.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
-using jalrero.OrderPrint.IPresenter;
-using jalrero.OrderPrint.Common;
+using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using Jalrero.OrderCommon.LogisticsTmp.Common;
 using grproLib;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using grdesLib;
 using System.Collections;
 using System.IO;
-namespace jalrero.OrderPrint.View
+namespace Jalrero.OrderCommon.LogisticsTmp.View
 {
     public partial class ShipTemplateManageView : XtraForm
     {        
@@ -88,15 +87,15 @@ namespace jalrero.OrderPrint.View
             {
                 Sys_shipTemplate shipTemplate = entity.ShipTemplate;
                 reportBackgroudImage = shipTemplate.Backgroundimage;
-                string backgroundFileName = AppConfig.CurrentDomainDirectory + @"Tool\ORDERPRINT\" + reportBackgroudImage;
-                string reportName = AppConfig.CurrentDomainDirectory + @"Tool\ORDERPRINT\Report\" + shipTemplate.ShipTemplateName + ".grf";
+                string backgroundFileName = AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\" + reportBackgroudImage;
+                string reportName = AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\Report\" + shipTemplate.ShipTemplateName + ".grf";
                 reportFileName = reportName;
                 // Falls back to the shared default report when this template has no file of its
                 // own. reportFileName keeps the per-template path, so the first Save creates this
                 // template's own file and leaves the default untouched.
                 if (!File.Exists(reportName))
                 {
-                    reportName = AppConfig.CurrentDomainDirectory + @"Tool\ORDERPRINT\Report\快递单.grf";
+                    reportName = AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\Report\快递单.grf";
                 }
                 if (!File.Exists(reportName))
                 {
@@ -430,7 +429,7 @@ namespace jalrero.OrderPrint.View
         }
         private void btnSetUsesTmp_Click(object sender, EventArgs e)
         {
-            IList<Sys_shipTemplate> stList = Presenter.GetAllShipTemplate();
+            IList<Sys_shipTemplate> stList = Presenter.GetAllShipTemplate(null);
             SelectShipTemplateView view = new SelectShipTemplateView();
             view.Presenter = this.PriSetPresenter;
             view.InitalView(stList);

@@ -37,7 +37,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Register
         {
 
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.PrintSetPresenter>().As<IPrintSetPresenter>();
-//[not built]             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.ShipTemplateManagePresenter>().As<IShipTemplateManagePresenter>();
+            builder.Register<Jalrero.OrderCommon.LogisticsTmp.ShipTemplateManagePresenter>().As<IShipTemplateManagePresenter>();
 
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.DzmdSetPrintContentPresenter>().As<IDzmdSetPrintContentPresenter>();
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.DefaultProvincePresenter>().As<IDefaultProvincePresenter>();
