@@ -12,6 +12,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
         public void ATemplatesDefaultProvincesAreKeptAndOnlyTemplatesWithProvincesAreDefaults()
         {
             IDefaultProvincePresenter presenter = ObjectGetter.GetPresenter<IDefaultProvincePresenter>();
+            // 按省份默认快递 lists the shown templates through the template manager's presenter.
+            Assert.Equal(2, presenter.GetUsesShipTemplate(true).Count);
 
             presenter.SaveProvinces(2, "江苏;浙江;上海");
 
