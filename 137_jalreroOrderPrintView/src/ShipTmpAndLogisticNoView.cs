@@ -2025,7 +2025,7 @@ namespace jalrero.OrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2144,7 +2144,7 @@ namespace jalrero.OrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2162,7 +2162,7 @@ namespace jalrero.OrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
