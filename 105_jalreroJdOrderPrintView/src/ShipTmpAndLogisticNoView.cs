@@ -2425,7 +2425,7 @@ namespace jalrero.JdOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2460,7 +2460,7 @@ namespace jalrero.JdOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2479,7 +2479,7 @@ namespace jalrero.JdOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }

@@ -2822,7 +2822,7 @@ namespace jalrero.WeldeNo.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    this.cmbShipTemplate.DisplayMember = "Name";
+                    this.cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     this.cmbShipTemplate.ValueMember = "Id";
                     this.cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2885,7 +2885,7 @@ namespace jalrero.WeldeNo.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    this.cmbShipTemplate.DisplayMember = "Name";
+                    this.cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     this.cmbShipTemplate.ValueMember = "Id";
                     this.cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2906,7 +2906,7 @@ namespace jalrero.WeldeNo.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    this.cmbShipTemplate.DisplayMember = "Name";
+                    this.cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     this.cmbShipTemplate.ValueMember = "Id";
                     this.cmbShipTemplate.DataSource = listShipTemplate;
                 }

@@ -2138,7 +2138,7 @@ namespace jalrero.BBOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2270,7 +2270,7 @@ namespace jalrero.BBOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2289,7 +2289,7 @@ namespace jalrero.BBOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }

@@ -2034,7 +2034,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2153,7 +2153,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2171,7 +2171,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }

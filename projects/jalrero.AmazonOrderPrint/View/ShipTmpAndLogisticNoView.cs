@@ -2426,7 +2426,7 @@ namespace jalrero.AmazonOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2461,7 +2461,7 @@ namespace jalrero.AmazonOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
@@ -2480,7 +2480,7 @@ namespace jalrero.AmazonOrderPrint.View
                 else
                 {
                     listShipTemplate = ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true);
-                    cmbShipTemplate.DisplayMember = "Name";
+                    cmbShipTemplate.DisplayMember = "ShipTemplateName";
                     cmbShipTemplate.ValueMember = "Id";
                     cmbShipTemplate.DataSource = listShipTemplate;
                 }
