@@ -16,7 +16,7 @@ namespace jalrero.MDOrderPrint.Service
     /// service. The list is kept in a field so that the report's record-fetch callback can reach
     /// it.
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         protected GridppReport Report;
         private IList<Bill_orderProduct> ProductList;

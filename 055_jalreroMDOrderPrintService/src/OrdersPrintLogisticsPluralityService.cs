@@ -41,6 +41,8 @@ namespace jalrero.MDOrderPrint.Service
             _ordersPrintDao = OrdersPrintDao;
             _printLogisticsBaseService = _PrintLogisticsBaseService;
             _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
         }
         #endregion
 

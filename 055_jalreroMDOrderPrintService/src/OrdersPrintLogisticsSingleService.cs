@@ -20,7 +20,7 @@ namespace jalrero.MDOrderPrint.Service
     /// <summary>
     /// 物流打印：单个订单打印
     /// </summary>
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
     {
         protected GridppReport Report;
 

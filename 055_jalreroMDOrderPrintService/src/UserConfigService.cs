@@ -6,7 +6,7 @@ using jalrero.MDOrderPrint.IDao;
 using jalrero.MDOrderPrint.DbEntity;
 using jalrero.MDOrderPrint.Common;
 using Renrafen.ToolBox.DbEntity;
-using jalrero.Common;
+using Jalrero.OrderCommon.DeliveryTmp.DbEntity;
 using grproLib;
 using Jalrero.OrderCommon.DzmdInfo;
 

@@ -11,3 +11,4 @@ namespace Renrafen.ToolBox.Operation { }
 namespace TaltaRen.Domain.Common { }
 namespace TaltaRen.Domain.Shop { }
 namespace TaltaRen.Services { }
+namespace jalrero.DbEntity { }

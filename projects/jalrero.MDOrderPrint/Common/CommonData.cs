@@ -12,14 +12,19 @@ namespace jalrero.MDOrderPrint.Common
         private static ToolViewBase _toolViewBase = null;
 
         /// <summary>
-        /// 初始化：记下工具代码、工具视图，把数据库连接字符串登记到 ToolServer，并建工具的表（DB/mdorder.sql）
+        /// 初始化：记下工具代码、工具视图，把数据库连接字符串登记到 ToolServer，并建工具的表（DB/mdorder.sql）和随工具的订单模块的表
         /// </summary>
         public static void Initial(ToolViewBase toolViewBase, string connString)
         {
             _toolCode = toolViewBase.Code;
             _toolViewBase = toolViewBase;
             ToolServer.SetDdConnString(_toolCode, connString);
-            ModuleTables.Apply(new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString), typeof(CommonData).Assembly, "mdorder.sql");
+            Session session = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString);
+            ModuleTables.Apply(session, typeof(CommonData).Assembly, "mdorder.sql");
+            // The express-slip template, e-waybill and delivery-note template modules shipped with the tool keep their tables in this database.
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+            ModuleTables.Apply(session, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
         }
 
         /// <summary>工具代码</summary>

@@ -1,5 +1,7 @@
 // The service interfaces and delegates of this tool, written from their implementers and callers in part 055 (no part of this tool holds them).
 using System.Collections.Generic;
+using System.Data;
+using Jalrero.OrderCommon.DeliveryTmp.DbEntity;
 using jalrero.MDOrderPrint.DbEntity;
 using jalrero.MDOrderPrint.DbEntity.ViewEntity;
 
@@ -49,5 +51,34 @@ namespace jalrero.MDOrderPrint.IService
     public interface IDownloadDeleveryByShopService
     {
         void DownloadDelevery(int shopId);
+    }
+
+    public interface IExportOrderService
+    {
+        string ToolCode { get; set; }
+        IList<Bill_exportField> GetAllExportField();
+        void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
+        DataTable GetExportOrderTable(IList<int> orderIdList);
+    }
+
+    public interface IUserConfigService
+    {
+        InvoiceBillPrintSettingEntity ReadPrintCnt();
+        void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
+    }
+
+    public interface IToolService
+    {
+        void StartUpdateBaseData();
+        void InsertBaseData();
+        string GetUpdateSql();
+        void updateBaseDate10031();
+        void updateBaseDate10032();
+        void InsertBaseData10033();
+        void UpdateSqlofbill_order_index();
+        void UpdateSqlofLogisticsNoCount();
+        void InsertOrderFiled();
     }
 }
