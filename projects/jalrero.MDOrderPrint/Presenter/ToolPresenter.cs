@@ -1,6 +1,6 @@
 // ToolPresenter: the start of the Mengdian order tool (no part of this tool holds it, nor any view or presenter of it), after the Weimob
-// tool's ToolPresenter: it opens the tool's SQLite database DB/nsdata.db beside the assembly (CommonData, its tables from DB/mdorder.sql and the
-// shipped order modules' scripts, which the modules' daos read as this tool's database), starts the tool's base-data update (ToolService), then
+// tool's ToolPresenter: it opens the tool's SQLite database DB/nsdata.sdf beside the assembly (CommonData, its tables from DB/mdorder.sql and the
+// shipped order modules' scripts; the order modules open the same file, their database beside them, as the Vipshop tool's start does), starts the tool's base-data update (ToolService), then
 // shows the plain order list view (OrderListView) and serves it with the tool's services: the Mengdian shops (sys 32), the orders of its
 // OrderListDao, the download (DownloadOfWMOrderDetailService), the seller note (BatchEditSellerNoteService), ship through the Mengdian api
 // (WMApiService with the sender of ChooseSalerService), the export (ExportOrderService), the bill of loading (GetGoodsPrintService), the express
@@ -68,14 +68,14 @@ namespace jalrero.MDOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 加载工具：订单模块以本工具代码登记（它们的模板、运单计数等在本工具数据库中），工具数据库，报表模板，更新快递单基础数据；需要更新地区数据
+        /// 加载工具：工具数据库（订单模块的数据库是同一个文件：模板、运单计数等），报表模板，更新快递单基础数据；需要更新地区数据
         /// </summary>
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView)
         {
             _toolView = toolView;
-            Jalrero.OrderCommon.Common.CommonData.Initial(toolView.Code);
-            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "DB"), "nsdata.db");
+            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "DB"), "nsdata.sdf");
             CommonData.Initial(toolView, "Data Source=" + dbFile + ";Pooling=true;FailIfMissing=false");
+            Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
             CopyReport();
             _toolService.StartUpdateBaseData();
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
