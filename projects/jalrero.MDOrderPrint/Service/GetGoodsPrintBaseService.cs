@@ -1,4 +1,4 @@
-// GetGoodsPrintBaseService: this tool's copy of the Mengtui tool's print service of the same name (part 133), which GetGoodsPrintService (提货单) hands the report to (no part of this tool holds it).
+// GetGoodsPrintBaseService: this tool's copy (after the Vipshop tool's) of the Mengtui tool's print service of the same name (part 133), which GetGoodsPrintService (提货单) hands the report to (no part of this tool holds it).
 using jalrero.MDOrderPrint.Common;
 using jalrero.MDOrderPrint.DbEntity;
 using jalrero.MDOrderPrint.IService;
@@ -27,7 +27,8 @@ namespace jalrero.MDOrderPrint.Service
         public void ReportFetchRecord(GridppReport Report, IList<Bill_orderProduct> billOrderProductList)
         {
             DataTable goodsPrintData = GetGoodsPrintDt(billOrderProductList);
-            GridReportUtil.FillRecordToReport(Report, goodsPrintData.DefaultView);
+            // The order modules' table overload: the pick list has no billId column, which their view overload renumbers.
+            GridReportUtil.FillRecordToReport(Report, goodsPrintData);
         }
 
         /// <summary>
