@@ -76,7 +76,7 @@ namespace jalrero.MDOrderPrint.Tests
                 + Order("S1", "M8004", "1", 10, "旺铺", "2") + "," + Order("S1", "M8005", "1", 10, "分销", "0") + "," + Order("S2", "M9001", "1", 10, "旺铺", "0") + "]");
         }
 
-        private static string Order(string seller, string no, string payStatus, int minutesAgo, string source, string returnType)
+        internal static string Order(string seller, string no, string payStatus, int minutesAgo, string source, string returnType)
         {
             string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy-MM-dd HH:mm:ss");
             return "{\"seller_id\":\"" + seller + "\",\"order_no\":\"" + no + "\",\"order_id\":\"id-" + no + "\",\"order_status\":\"0\",\"pay_status\":\"" + payStatus +

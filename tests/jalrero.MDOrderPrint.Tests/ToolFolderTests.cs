@@ -58,11 +58,13 @@ namespace jalrero.MDOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.MDOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
+            // Every presenter, Dao and service interface that its registers registered resolves, with what it takes (the print services with the
+            // e-waybill module's service, registered from the module the folder holds).
             Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.MDOrderPrint.IService" || t.Namespace == "jalrero.MDOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.MDOrderPrint.IPresenter" || t.Namespace == "jalrero.MDOrderPrint.IService" || t.Namespace == "jalrero.MDOrderPrint.IDao") && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
+            Assert.Contains(parts, t => t.Name == "IToolPresenter");
+            Assert.Contains(parts, t => t.Name == "IOrdersPrintLogisticsPluralityService");
             foreach (Type part in parts)
             {
                 Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));
