@@ -1,4 +1,4 @@
-// OrdersPrintDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none.
+// OrdersPrintDao: this tool's copy (after the Vipshop tool's) of the Pinduoduo tool's dao of the same name (part 124), with the members this tool's print services call; no part of this tool holds it.
 using System.Collections.Generic;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
@@ -120,75 +120,8 @@ namespace jalrero.MDOrderPrint.Dao
         }
         #endregion
 
-        #region 获取商品的简称
-
-        /// <summary>
-        /// 获取商品的简称
-        /// </summary>
-        /// <param name="onlineKey">商品线上的唯一标识</param>
-        /// <returns>该商品的简称</returns>
-        public string GetShortTitleByOnlineKey(string onlineKey)
-        {
-            // Returns an empty string rather than null when no short name exists, so callers can
-            // concatenate without a null check.
-            var itemShortName = Session.GetFristEntityByWhere<Bill_itemShortName>("onlineKey={0}", onlineKey);
-            if (itemShortName != null)
-            {
-                return itemShortName.Itemshortname;
-            }
-            return string.Empty;
-        }
-
-        /// <summary>
-        /// 获取商品的简称
-        /// </summary>
-        /// <param name="billProductEnt">商品实体</param>
-        /// <returns>该商品的简称</returns>
-        public string GetShortTitleByOnlineKey(Bill_orderProduct billProductEnt)
-        {
-            // An order code takes priority; only when it is empty does the lookup fall back to the
-            // product name, which may match a different order's product with the same name.
-            if (!string.IsNullOrEmpty(billProductEnt.Ordercode))
-            {
-                // The first row with this order code supplies the short title; if no row exists
-                // the result is null and reading its Shorttitle throws.
-                Bill_orderProduct itemShortName =Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0}", billProductEnt.Ordercode);
-                if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
-                {
-                    return itemShortName.Shorttitle;
-                }
-            }
-            else
-            {
-                Bill_orderProduct itemShortName = Session.GetFristEntityByWhere<Bill_orderProduct>("Productname = {0}",billProductEnt.Productname);
-                if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
-                {
-                    return itemShortName.Shorttitle;
-                }
-            }
-            return string.Empty;
-        }
-
-        #endregion
-
-        #region 获取所有商品简称
-
-        /// <summary>
-        /// 获取所有商品简称
-        /// </summary>
-        /// <returns></returns>
-        public IList<Bill_itemShortName> GetAllShortName()
-        {
-            // The always-true condition returns every short-name row through the filtered list
-            // call.
-            return Session.GetEntityListByWhere<Bill_itemShortName>("0={0}", 0);
-        }
-        #endregion
         #region 物流工具
 
-        /// <summary>
-        /// 物流工具编码
-        /// </summary>
         public string ToolCode { get; set; }
 
         /// <summary>
@@ -324,16 +257,6 @@ namespace jalrero.MDOrderPrint.Dao
 
         #endregion
 
-        #region 删除物流单
-        /// <summary>
-        /// 删除物流单
-        /// </summary>
-        public void Delete()
-        {
-            new WaybillCountDao().Delete();
-        }
-
-        #endregion
 
         #endregion
     }

@@ -1,4 +1,4 @@
-// Bill_LogisticsNoCount: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity); no part holds this tool's.
+// Bill_LogisticsNoCount: this tool's copy (after the Vipshop tool's) of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity), which the express print services take; no part of this tool holds it.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

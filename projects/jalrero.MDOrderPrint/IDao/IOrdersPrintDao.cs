@@ -1,12 +1,8 @@
 // IOrdersPrintDao: the interface of OrdersPrintDao, written from it and its callers (no part holds it).
 using System.Collections.Generic;
 using Jalrero.OrderCommon.Common.DbEntity;
-using Jalrero.OrderCommon.LogisticsTmp.Dao;
 using jalrero.MDOrderPrint.DbEntity;
 using jalrero.MDOrderPrint.DbEntity.ViewEntity;
-using jalrero.MDOrderPrint.IDao;
-using Jalrero.OrderCommon.DzmdInfo.Dao;
-using LogisticsShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao;
 
 namespace jalrero.MDOrderPrint.IDao
 {
@@ -16,10 +12,6 @@ namespace jalrero.MDOrderPrint.IDao
         IList<Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);
         Bill_deliveryAddress GetDeliveryAddress(int deliveryAddressId);
         IList<Bill_orderProduct> GetBillOrderProducts(int orderId);
-        string GetShortTitleByOnlineKey(string onlineKey);
-        string GetShortTitleByOnlineKey(Bill_orderProduct billProductEnt);
-        IList<Bill_itemShortName> GetAllShortName();
-        string ToolCode { get; set; }
         string SelectDzmdPrdInfo(string id);
         Sys_shipTemplate GetShipTemp(Dictionary<string, IList<Bill_order>> dicPrinterNameAndSinglePrint);
         void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount);
@@ -28,6 +20,5 @@ namespace jalrero.MDOrderPrint.IDao
         Bill_waybillCount GetWaybillCount(string logisticsNo, int operationType);
         void DeleteCount(string time);
         bool GetWaybillCount(string logisticsNo, int operationType, string str);
-        void Delete();
     }
 }

@@ -1,4 +1,4 @@
-// LoginsiticsLabelShowEntity: this tool's copy of the Pinduoduo tool's entity of the same name (part 173); the Mengtui tool was made from that tool and its parts hold none.
+// LoginsiticsLabelShowEntity: this tool's copy (after the Vipshop tool's) of the Pinduoduo tool's entity of the same name (part 173), which OrdersPrintDao fills; no part of this tool holds it.
 namespace jalrero.MDOrderPrint.DbEntity.ViewEntity
 {
     /// <summary>
