@@ -7,10 +7,10 @@ using jalrero.BatchEdit.IDao;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using System.Text.RegularExpressions;
-using Renrafen.Tool.ComModule.Commom;
+using Renrafen.Tool.ComModule.TransDetail.Dao;
 namespace jalrero.BatchEdit.Dao
 {
     /// <summary>

@@ -16,8 +16,8 @@ namespace jalrero.BatchEdit.Register
         {
             // Download services are keyed by SysInfoEnum member names, so renaming a member
             // changes the key that callers must resolve by.
-            builder.Register<DownLoadItemDetailPaipaiService>().As<IDownLoadItemDetailService>().Named(SysInfoEnum.Taobao.ToString());
-            builder.Register<DownLoadItemDetailTaobaoService>().As<IDownLoadItemDetailService>().Named(SysInfoEnum.Paipai.ToString());
+            builder.Register<DownLoadItemDetailPaipaiService>().As<IDownLoadItemDetailService>().Named(SysInfoEnum.GuanjiaCn.ToString());
+            builder.Register<DownLoadItemDetailTaobaoService>().As<IDownLoadItemDetailService>().Named(SysInfoEnum.JalreRo.ToString());
             builder.Register<ShopItemService>().As<IShopItemService>();
             builder.Register<SpTaskService>().As<ISpTaskService>();
             // Upload services are keyed by UploadTypeEnum names, not SysInfoEnum names, so a

@@ -13,7 +13,7 @@ namespace Renrafen.Tool.ComModule.Commom
         /// <summary>
         /// 把图片复制到 Pictures\工具编码\(商品在线编号或local)\ 下，返回相对程序目录的路径；图片已在该目录下时原样返回
         /// </summary>
-        /// <param name="sourcePath">图片文件（完整路径或相对程序目录的路径）</param>
+        /// <param name="sourcePath">图片文件（完整路径或相对程序目录的路径）或图片地址（先下载）</param>
         /// <param name="toolCode">工具编码</param>
         /// <param name="onlineKey">商品在线编号</param>
         /// <param name="type">图片用途</param>
@@ -21,6 +21,10 @@ namespace Renrafen.Tool.ComModule.Commom
         public string TransPicture(string sourcePath, string toolCode, string onlineKey, TransPictureType type, bool isRemapFilePath = false)
         {
             string baseDir = AppConfig.CurrentDomainDirectory;
+            if (sourcePath.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || sourcePath.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                sourcePath = DownLoadPicture(sourcePath, null, 30000, 30000);
+            }
             string fullSource = Path.IsPathRooted(sourcePath) ? sourcePath : Path.Combine(baseDir, sourcePath);
             string folder = Path.Combine("Pictures", toolCode, isRemapFilePath && !string.IsNullOrEmpty(onlineKey) ? onlineKey : "local");
             string fullFolder = Path.GetFullPath(Path.Combine(baseDir, folder));

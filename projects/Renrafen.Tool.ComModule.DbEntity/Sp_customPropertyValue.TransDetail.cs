@@ -17,9 +17,9 @@ namespace Renrafen.Tool.ComModule.DbEntity
         /// <summary>
         /// 属性:Custompropertyvalueid(获取/设置)
         /// </summary>
-        public int Custompropertyvalueid
+        public string Custompropertyvalueid
         {
-            get { return DataConvert.ToInt(entityCus["custompropertyvalueid"]); }
+            get { return DataConvert.ToString(entityCus["custompropertyvalueid"]); }
             set { entityCus["custompropertyvalueid"] = value; }
         }
         /// <summary>

@@ -17,5 +17,14 @@ namespace Renrafen.Tool.ComModule.DbEntity
             get { return DataConvert.ToDateTime(entityCus["delisttime"]); }
             set { entityCus["delisttime"] = value; }
         }
+
+        /// <summary>
+        /// 拍拍商品是否用新库存（库存带销售属性）：1 是，0 否
+        /// </summary>
+        public int Ispaipainewstock
+        {
+            get { return DataConvert.ToInt(entityCus["ispaipainewstock"]); }
+            set { entityCus["ispaipainewstock"] = value; }
+        }
     }
 }

@@ -94,8 +94,31 @@ namespace Open.Paipai.Request
     /// <summary>GetItemRequest</summary>
     public class GetItemRequest
     {
+        /// <summary>构造</summary>
+        public GetItemRequest()
+        {
+        }
+
+        /// <summary>构造</summary>
+        public GetItemRequest(GetItemDTO dto)
+        {
+            this.DTO = dto;
+        }
+
         /// <summary>商品编码</summary>
         public string ItemCode { get; set; }
+
+        /// <summary>请求参数</summary>
+        public GetItemDTO DTO { get; set; }
+    }
+
+    /// <summary>获取商品参数：商品编码，是否要描述、解析后的属性、扩展信息（1 要）</summary>
+    public class GetItemDTO
+    {
+        public string ItemCode { get; set; }
+        public int NeedDetailInfo { get; set; }
+        public int NeedParseAttr { get; set; }
+        public int NeedExtendInfo { get; set; }
     }
 
     /// <summary>GetPaiPaiALbumInfoRequest</summary>

@@ -88,15 +88,78 @@ namespace Open.Paipai.Response
     {
     }
 
-    /// <summary>GetItemResponse：商品名称、价格（分）、库存、商家编码、主图、描述</summary>
+    /// <summary>GetItemResponse：商品详情（价格、运费以分计；有效期以秒计）、图片、属性、库存、扩展信息</summary>
     public class GetItemResponse : Open.Paipai.Response.PaiPaiResponse
     {
+        public string ItemCode { get; set; }
         public string ItemName { get; set; }
         public long ItemPrice { get; set; }
         public long StockCount { get; set; }
         public string ItemLocalCode { get; set; }
         public string PicLink { get; set; }
+        public string PicLink1 { get; set; }
+        public string PicLink2 { get; set; }
+        public string PicLink3 { get; set; }
+        public string PicLink4 { get; set; }
         public string DetailInfo { get; set; }
+        public string ItemState { get; set; }
+        public long StateCode { get; set; }
+        public string CategoryId { get; set; }
+        public long ClassId { get; set; }
+        public string Attr2 { get; set; }
+        public string CustomAttr { get; set; }
+        public long SecondHandItem { get; set; }
+        public long ProvinceId { get; set; }
+        public long CityId { get; set; }
+        public long BuyLimit { get; set; }
+        public long ValidDuration { get; set; }
+        public long SellerPayFreight { get; set; }
+        public long MailPrice { get; set; }
+        public long ExpressPrice { get; set; }
+        public long EmsPrice { get; set; }
+        public string LastToSaleTime { get; set; }
+        public string LastToStoreTime { get; set; }
+        public string PayType { get; set; }
+        public long WindowItem { get; set; }
+        public long Guarantee7Days { get; set; }
+        public long InvoiceItem { get; set; }
+        public long GuaranteeRepair { get; set; }
+        public List<Stock> StockList { get; set; } = new List<Stock>();
+        public List<ParsedAttr> ParsedAttrList { get; set; } = new List<ParsedAttr>();
+        public List<Extend> ExtendInfoList { get; set; }
+    }
+
+    /// <summary>库存：库存属性（名:值|…）、新库存的销售属性（pid:vid?别名|…）、价格（分）、数量</summary>
+    public class Stock
+    {
+        public string SaleAttr { get; set; }
+        public string StockAttr { get; set; }
+        public long StockPrice { get; set; }
+        public long StockCount { get; set; }
+        public string StockLocalCode { get; set; }
+        public string StockDesc { get; set; }
+        public long SkuId { get; set; }
+    }
+
+    /// <summary>解析后的类目属性及其选项</summary>
+    public class ParsedAttr
+    {
+        public long AttrId { get; set; }
+        public List<AttrOption> AttrOptionList { get; set; } = new List<AttrOption>();
+    }
+
+    /// <summary>属性选项</summary>
+    public class AttrOption
+    {
+        public long AttrOptionId { get; set; }
+        public string AttrOptionName { get; set; }
+    }
+
+    /// <summary>扩展信息（3005：自定义图片，k|图片;…）</summary>
+    public class Extend
+    {
+        public long ExtendCode { get; set; }
+        public string ExtendValue { get; set; }
     }
 
     /// <summary>GetPaiPaiALbumInfoResponse</summary>

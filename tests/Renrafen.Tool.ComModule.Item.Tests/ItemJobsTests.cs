@@ -139,8 +139,8 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             Sp_item item = _tool.Insert(new Sp_item { Sysid = 2, Name = "拍拍T恤", Del = 0 });
             _tool.Insert(new Sp_customProperty { Itemid = item.Id, Custompropertyname = "颜色", AllowPic = 1 });
             _tool.Insert(new Sp_customProperty { Itemid = item.Id, Custompropertyname = "尺码", AllowPic = 0 });
-            _tool.Insert(new Sp_customPropertyValue { Itemid = item.Id, Custompropertyname = "颜色", Custompropertyvalue = "红色", Custompropertyvalueid = 28326 });
-            _tool.Insert(new Sp_customPropertyValue { Itemid = item.Id, Custompropertyname = "尺码", Custompropertyvalue = "XL", Custompropertyvalueid = 28317 });
+            _tool.Insert(new Sp_customPropertyValue { Itemid = item.Id, Custompropertyname = "颜色", Custompropertyvalue = "红色", Custompropertyvalueid = "28326" });
+            _tool.Insert(new Sp_customPropertyValue { Itemid = item.Id, Custompropertyname = "尺码", Custompropertyvalue = "XL", Custompropertyvalueid = "28317" });
             ITranPaipaiSellPropPresenter presenter = Presenter<ITranPaipaiSellPropPresenter>();
 
             Assert.Equal("红色", presenter.GetOldProductColor(item.Id).Single().Custompropertyvalue);

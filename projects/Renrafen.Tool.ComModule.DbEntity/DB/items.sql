@@ -78,7 +78,8 @@ CREATE TABLE IF NOT EXISTS sp_item (
   is3d nvarchar(50) null,
   listtime datetime,
   delisttime datetime,
-  synchdetail integer
+  synchdetail integer,
+  ispaipainewstock integer
 );
 -- the video tool's dao (part 042) reads the owner under its other name: kept equal to sszgusername
 CREATE TRIGGER IF NOT EXISTS sp_item_owner_insert AFTER INSERT ON sp_item BEGIN UPDATE sp_item SET renrafenUserName = new.sszgusername WHERE id = new.id; END;

@@ -51,3 +51,26 @@ namespace jalrero.BatchEdit.DbEntity
         public Sp_sysSort SpSysSort { get; set; }
     }
 }
+
+namespace jalrero.BatchEdit.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// 一个拍拍商品下载后的详情（写入工具数据库的各表；库存行由拍拍的库存列表生成）
+    /// </summary>
+    public class ItemDetailPaipaiViewEntity
+    {
+        public Sp_item SpItem { get; set; }
+
+        public IList<Sp_property> SpPropertyList { get; set; }
+
+        public IList<Sp_pictures> SpPicturesList { get; set; }
+
+        public Sp_itemContent SpItemContent { get; set; }
+
+        public IList<Sp_shopSort> SpShopSortList { get; set; }
+
+        public Sp_sysSort SpSysSort { get; set; }
+
+        public List<Open.Paipai.Response.Stock> StockList { get; set; }
+    }
+}

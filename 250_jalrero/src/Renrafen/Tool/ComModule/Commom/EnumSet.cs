@@ -24,6 +24,7 @@ namespace Renrafen.Tool.ComModule.Commom
         Ixvonex = 7,                //下载的阿里巴巴商品图片
         PaipaiImage = 8,            //拍拍订单商品图片（下载后存入工具图片目录）
         PropPicture = 9,            //下载的商品图片（生成主图视频工具）
-        Add = 10                    //下载的商品图片（制作数据包工具）
+        Add = 10,                   //下载的商品图片（制作数据包工具）
+        _600 = 11                   //下载的拍拍商品图片（批量修改工具）
     }
 }
