@@ -126,6 +126,38 @@ namespace jalrero.BatchEdit.Tests
             }
         }
 
+        /// <summary>
+        /// A Paipai shop's item (Item.GetItem) is downloaded by the Paipai service into the task and its original: the base data
+        /// (prices in fen), the main picture fetched from its address, and one stock row for each of its stocks (new-format stock
+        /// with sale attributes).
+        /// </summary>
+        [Fact]
+        public void APaipaiShopsItemDetailsAreDownloadedWithTheirStocks()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Directory.CreateDirectory(Path.Combine(market.DataDir, "pictures", "127.0.0.1", "pp"));
+                File.WriteAllBytes(Path.Combine(market.DataDir, "pictures", "127.0.0.1", "pp", "401.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+                string picture = Environment.GetEnvironmentVariable("MARKETSERVER_URL") + "pp/401.jpg";
+                market.Put("paipai", "items", "[{\"SellerUin\":\"10051\",\"ItemCode\":\"PPI401\",\"ItemName\":\"拍拍帽子\",\"ItemLocalCode\":\"H1\",\"ItemState\":\"IS_FOR_SALE\","
+                    + "\"StateCode\":1,\"ItemPrice\":1990,\"StockCount\":7,\"PicLink\":\"" + picture + "\",\"DetailInfo\":\"<p>遮阳帽</p>\",\"PayType\":\"PT_TENPAY\",\"SellerPayFreight\":1,"
+                    + "\"StockList\":[{\"SaleAttr\":\"31:101\",\"StockAttr\":\"颜色:红色\",\"StockPrice\":1990,\"StockCount\":3,\"SkuId\":501},"
+                    + "{\"SaleAttr\":\"31:102\",\"StockAttr\":\"颜色:蓝色\",\"StockPrice\":2190,\"StockCount\":4,\"SkuId\":502}]}]");
+                Sp_task task = NewTask(market, 2);
+
+                Download(task, "PPI401");
+
+                IUploadService upload = ObjectGetter.GetService<IUploadService>();
+                Sp_item item = Assert.Single(upload.GetSpItemListByTaskId(task.Id));
+                Assert.Equal(new object[] { "拍拍帽子", "H1", 19.9m, 7, 1, "1" }, new object[] { item.Name, item.Code, item.Price, item.Nums, item.Ispaipainewstock, item.Onsell });
+                Assert.Equal(picture, item.Photo);
+                Session tool = new Session(DbTypeEnum.Access, CommonData.ConnString);
+                IList<Sp_sellProperty> stocks = tool.GetEntityListByWhere<Sp_sellProperty>("itemId={0}", item.Id).OrderBy(p => p.Id).ToList();
+                Assert.Equal(new[] { "颜色:红色 3 19.9 31:101", "颜色:蓝色 4 21.9 31:102" }, stocks.Select(p => p.Name + " " + p.Nums + " " + p.Price + " " + p.Saleattr).ToArray());
+                Assert.Equal("拍拍帽子", Assert.Single(upload.GetSpItemListByTaskId(task.Id - 1)).Name);
+            }
+        }
+
         [Fact]
         public void TheLastOperationIsToldByTheStepTheTaskReached()
         {
@@ -146,11 +178,11 @@ namespace jalrero.BatchEdit.Tests
         /// <summary>
         /// The stand-in's shop and items; the shell and tool started; a new task for the shop, as the first step makes it.
         /// </summary>
-        private static Sp_task NewTask(MarketSite market)
+        private static Sp_task NewTask(MarketSite market, int sysId = 1)
         {
             market.Put("taobao", "shops", "[{\"user_id\":8001,\"nick\":\"tb-edit\",\"type\":\"C\",\"session\":\"TOKEN-8001\"}]");
             market.Put("taobao", "items", Items);
-            int shopId = StartShellWithTool();
+            int shopId = sysId == 1 ? StartShellWithTool() : StartShellWithTool(sysId, "10051", "PP-TOKEN-51");
             Sys_shop shop = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetEntityByKey<Sys_shop>(shopId);
             ObjectGetter.GetService<ISpTaskService>().DeleteAllTask();
             CommonData.Task = ObjectGetter.GetService<ISpTaskService>().AddTask(shop);
@@ -162,9 +194,11 @@ namespace jalrero.BatchEdit.Tests
         /// </summary>
         private static void Download(Sp_task task, params string[] onlinekeys)
         {
+            // As DownLoadItemDetailPresemter picks the service by the shop's platform.
+            string service = task.Sysid == (int)SysInfoEnum.JalreRo ? SysInfoEnum.JalreRo.ToString() : SysInfoEnum.GuanjiaCn.ToString();
             IList<Sp_waitDownloadItem> wait = onlinekeys.Select(k => new Sp_waitDownloadItem { Onlinekey = k, Shopid = task.Shopid, Sysid = task.Sysid, Taskid = task.Id }).ToList();
             ObjectGetter.GetService<IShopItemService>().AddWaitDownLoadItem(wait);
-            IDownLoadItemDetailService download = ObjectGetter.GetServiceByName<IDownLoadItemDetailService>(SysInfoEnum.JalreRo.ToString());
+            IDownLoadItemDetailService download = ObjectGetter.GetServiceByName<IDownLoadItemDetailService>(service);
             bool ended = false;
             download.DownloadEnd += () => ended = true;
             download.StartDownload(wait);
@@ -175,7 +209,7 @@ namespace jalrero.BatchEdit.Tests
         /// The shell started in this test's folder with its database, the registers of the tool and its modules run into its
         /// container and the tool initialised; a Taobao shop of tb-edit saved in the shell. Answers the shop's id.
         /// </summary>
-        private static int StartShellWithTool()
+        private static int StartShellWithTool(int sysId = 1, string account = "tb-edit", string token = "TOKEN-8001")
         {
             Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
             Assembly shell = Assembly.Load("Renrafen.ToolBox");
@@ -191,10 +225,10 @@ namespace jalrero.BatchEdit.Tests
             }
 
             Sys_shop shop = new Sys_shop();
-            shop.Sysid = 1;
-            shop.Name = "tb-edit";
-            shop.Username = "tb-edit";
-            shop.Authcode = RijndaelCrypt.EncryptTo("TOKEN-8001");
+            shop.Sysid = sysId;
+            shop.Name = account;
+            shop.Username = account;
+            shop.Authcode = RijndaelCrypt.EncryptTo(token);
             shop.R2_expires_in = DateTime.Now.AddDays(30);
             shop.W2_expires_in = DateTime.Now.AddDays(30);
             int shopId = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
