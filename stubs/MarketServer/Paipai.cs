@@ -37,6 +37,10 @@ namespace MarketServer
             Handlers["Appstore.GetSubscribeList"] = SubscribeList;
             AddDealHandlers();
             Handlers["Item.GetItem"] = call => PaipaiItems.GetItem(Data, call);
+            Handlers["Item.UploadEditItem"] = call => PaipaiItems.UploadEditItem(Data, call, SellerUin(call));
+            Handlers["Item.UploadEditItemContent"] = call => PaipaiItems.UploadEditItemContent(Data, call, SellerUin(call));
+            Handlers["Item.UploadEditItemPic"] = call => PaipaiItems.UploadEditItemPic(Data, call, SellerUin(call));
+            Handlers["Item.UploadItemStockImage"] = call => PaipaiItems.UploadItemStockImage(Data, call, SellerUin(call));
         }
 
         public override string MethodOf(MarketCall call)

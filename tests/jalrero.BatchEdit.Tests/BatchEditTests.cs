@@ -136,13 +136,7 @@ namespace jalrero.BatchEdit.Tests
         {
             using (MarketSite market = new MarketSite())
             {
-                Directory.CreateDirectory(Path.Combine(market.DataDir, "pictures", "127.0.0.1", "pp"));
-                File.WriteAllBytes(Path.Combine(market.DataDir, "pictures", "127.0.0.1", "pp", "401.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
-                string picture = Environment.GetEnvironmentVariable("MARKETSERVER_URL") + "pp/401.jpg";
-                market.Put("paipai", "items", "[{\"SellerUin\":\"10051\",\"ItemCode\":\"PPI401\",\"ItemName\":\"拍拍帽子\",\"ItemLocalCode\":\"H1\",\"ItemState\":\"IS_FOR_SALE\","
-                    + "\"StateCode\":1,\"ItemPrice\":1990,\"StockCount\":7,\"PicLink\":\"" + picture + "\",\"DetailInfo\":\"<p>遮阳帽</p>\",\"PayType\":\"PT_TENPAY\",\"SellerPayFreight\":1,"
-                    + "\"StockList\":[{\"SaleAttr\":\"31:101\",\"StockAttr\":\"颜色:红色\",\"StockPrice\":1990,\"StockCount\":3,\"SkuId\":501},"
-                    + "{\"SaleAttr\":\"31:102\",\"StockAttr\":\"颜色:蓝色\",\"StockPrice\":2190,\"StockCount\":4,\"SkuId\":502}]}]");
+                string picture = PutPaipaiItem(market);
                 Sp_task task = NewTask(market, 2);
 
                 Download(task, "PPI401");
@@ -156,6 +150,57 @@ namespace jalrero.BatchEdit.Tests
                 Assert.Equal(new[] { "颜色:红色 3 19.9 31:101", "颜色:蓝色 4 21.9 31:102" }, stocks.Select(p => p.Name + " " + p.Nums + " " + p.Price + " " + p.Saleattr).ToArray());
                 Assert.Equal("拍拍帽子", Assert.Single(upload.GetSpItemListByTaskId(task.Id - 1)).Name);
             }
+        }
+
+        /// <summary>
+        /// 提交修改 of a downloaded Paipai item: the Paipai update service sends the changed name and the stocks, then the description.
+        /// </summary>
+        [Fact]
+        public void SubmittedChangesOfAPaipaiItemAreWrittenToTheShopsItem()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                PutPaipaiItem(market);
+                market.Put("paipai", "shops", "[{\"uin\":\"10051\",\"accessToken\":\"PP-TOKEN-51\"}]");
+                Sp_task task = NewTask(market, 2);
+                Download(task, "PPI401");
+                IUploadService upload = ObjectGetter.GetService<IUploadService>();
+                Session tool = new Session(DbTypeEnum.Access, CommonData.ConnString);
+                Sp_item edited = Assert.Single(upload.GetSpItemListByTaskId(task.Id));
+                edited.Name = "拍拍遮阳帽";
+                tool.UpdateByKey(edited, edited.Id);
+                Sp_sellProperty red = tool.GetEntityListByWhere<Sp_sellProperty>("itemId={0}", edited.Id).OrderBy(p => p.Id).First();
+                red.Price = 17.5m;
+                tool.UpdateByKey(red, red.Id);
+
+                upload.InsertUploadTaskDetail(upload.GetSpItemListByTaskId(task.Id));
+                int success = -1, fail = -1;
+                upload.UploadEnded += (s, f) => { success = s; fail = f; };
+                upload.StartUpload(task.Id);
+                Pump(() => success >= 0);
+
+                JObject item = (JObject)JArray.Parse(market.Read("paipai", "items")).Single();
+                Assert.Equal(new object[] { 1, 0 }, new object[] { success, fail });
+                Assert.Equal("拍拍遮阳帽", (string)item["ItemName"]);
+                Assert.Equal(new long[] { 1750, 2190 }, item["StockList"].Select(t => (long)t["StockPrice"]).ToArray());
+                Assert.Equal(1750, (long)item["ItemPrice"]);
+                Assert.Contains("遮阳帽", (string)item["DetailInfo"]);
+            }
+        }
+
+        /// <summary>
+        /// A Paipai item of seller 10051 in the stand-in, with two stocks and a main picture that the stand-in serves; answers the picture's address.
+        /// </summary>
+        private static string PutPaipaiItem(MarketSite market)
+        {
+            Directory.CreateDirectory(Path.Combine(market.DataDir, "pictures", "127.0.0.1", "pp"));
+            File.WriteAllBytes(Path.Combine(market.DataDir, "pictures", "127.0.0.1", "pp", "401.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            string picture = Environment.GetEnvironmentVariable("MARKETSERVER_URL") + "pp/401.jpg";
+            market.Put("paipai", "items", "[{\"SellerUin\":\"10051\",\"ItemCode\":\"PPI401\",\"ItemName\":\"拍拍帽子\",\"ItemLocalCode\":\"H1\",\"ItemState\":\"IS_FOR_SALE\","
+                + "\"StateCode\":1,\"ItemPrice\":1990,\"StockCount\":7,\"PicLink\":\"" + picture + "\",\"DetailInfo\":\"<p>遮阳帽</p>\",\"PayType\":\"PT_TENPAY\",\"SellerPayFreight\":1,"
+                + "\"StockList\":[{\"SaleAttr\":\"31:101\",\"StockAttr\":\"颜色:红色\",\"StockPrice\":1990,\"StockCount\":3,\"SkuId\":501},"
+                + "{\"SaleAttr\":\"31:102\",\"StockAttr\":\"颜色:蓝色\",\"StockPrice\":2190,\"StockCount\":4,\"SkuId\":502}]}]");
+            return picture;
         }
 
         [Fact]
