@@ -714,7 +714,7 @@ namespace jalrero.ELMDDOrderPrint.Service
             dic.Add("type", "AddOrUpdateExpressList");
             dic.Add("info", Newtonsoft.Json.JsonConvert.SerializeObject(shipEntity));
 
-            Jalrero.OrderCommon.Common.GetResponse.DoPost("https://api.orderprint.example/api/ELMExpressInfoHandler.ashx", dic);
+            Jalrero.OrderCommon.Common.GetResponse.DoPost(SdkSupport.MarketUrl.Of("eleme", "https://api.orderprint.example/api/ELMExpressInfoHandler.ashx"), dic);
         }
         
         /// <summary>

@@ -21,6 +21,13 @@ namespace jalrero.ELMDDOrderPrint.Service
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
         #endregion
 
+        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
+        {
+            _getGoodsPrintBaseService = getGoodsPrintBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         #region 报表记录事件(遍历明细)
 
         // 报表取记录时触发

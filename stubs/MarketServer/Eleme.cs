@@ -1,4 +1,4 @@
-// Stand-in for the Eleme (饿了么) open platform as ELMSDK's client calls it: the order list of a store by create time, status and page, one order, its ship report (common.lpdsp.updstatus) and the vendor's record of shipped orders (ELMExpressInfoHandler.ashx).
+// Stand-in for the Eleme (饿了么) open platform as ELMSDK's client calls it: the order list of a store by create time, status and page, one order, its status, a store's authorization, its ship report (common.lpdsp.updstatus) and the vendor's record of shipped orders (ELMExpressInfoHandler.ashx: read, and added to by a ship).
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -9,7 +9,8 @@ namespace MarketServer
     /// fields as JSON); the answer is {"body":{"errno":0,"error":"success","data":...}}, {"body":{"errno":&lt;code&gt;,"error":...}} when refused.
     /// Data (eleme/): apps.json [{"source"}] (the app ids it takes); orders.json [{"baidu_shop_id", then the order as order.get answers it:
     /// "order":{"order_id","status","create_time" (seconds since 1970),"total_fee","user_fee","send_fee" (fen),"remark","pay_type",
-    /// "ext":{"online_cancel_status","part_refund_status"}},"user":{...},"shop":{...},"products":[[{...}]]}].
+    /// "ext":{"online_cancel_status","part_refund_status"}},"user":{...},"shop":{...},"products":[[{...}]]}]; shops.json [{"baidu_shop_id"}]
+    /// (the stores that authorized the app); express.json the vendor's shipped-order records.
     /// </summary>
     public class Eleme : Platform
     {
@@ -19,6 +20,8 @@ namespace MarketServer
         {
             Handlers["order.list"] = OrderList;
             Handlers["order.get"] = OrderGet;
+            Handlers["order.status.get"] = OrderStatusGet;
+            Handlers["shop.status.get"] = ShopStatusGet;
             Handlers["common.lpdsp.updstatus"] = UpdStatus;
             Handlers["ELMExpressInfoHandler.ashx"] = ExpressInfo;
         }
@@ -84,6 +87,33 @@ namespace MarketServer
     
 
         /// <summary>
+        /// An order's status (order.status.get: {"status"}).
+        /// </summary>
+        private string OrderStatusGet(MarketCall call)
+        {
+            string id = (string)Body(call)["order_id"];
+            JObject order = Data.Load<JArray>(P, "orders").OfType<JObject>().FirstOrDefault(o => (string)o["order"]["order_id"] == id);
+            if (order == null)
+            {
+                throw new MarketError("20213", "订单不存在: " + id);
+            }
+            return Ok(new JObject { ["status"] = order["order"]["status"] });
+        }
+
+        /// <summary>
+        /// Whether the app may act for a store (shop.status.get): one of eleme/shops.json [{"baidu_shop_id"}], else refused.
+        /// </summary>
+        private string ShopStatusGet(MarketCall call)
+        {
+            string shop = (string)Body(call)["baidu_shop_id"];
+            if (!Data.Load<JArray>(P, "shops").OfType<JObject>().Any(s => (string)s["baidu_shop_id"] == shop))
+            {
+                throw new MarketError("20254", "门店未授权: " + shop);
+            }
+            return Ok("ok");
+        }
+
+        /// <summary>
         /// The waybill status report (common.lpdsp.updstatus): DELIVERY_SHIPPING marks the order shipped (status 9, 已取件) and keeps the
         /// courier and waybill number it names (extInfo) on the order as "delivery".
         /// </summary>
@@ -114,6 +144,10 @@ namespace MarketServer
         /// </summary>
         private string ExpressInfo(MarketCall call)
         {
+            if (call.Form["type"] == "AddOrUpdateExpressList")
+            {
+                return AddExpress(call);
+            }
             if (call.Form["type"] != "GetExpressList")
             {
                 return new JObject { ["errMsg"] = "未知的type: " + call.Form["type"] }.ToString();
@@ -122,6 +156,24 @@ namespace MarketServer
             JArray found = new JArray(Data.Load<JArray>(P, "express").OfType<JObject>()
                 .Where(e => asked.OfType<JObject>().Any(a => (string)a["ShopId"] == (string)e["ShopId"] && (string)a["OrderId"] == (string)e["OrderId"])));
             return found.Count == 0 ? new JObject { ["errMsg"] = "无发货记录" }.ToString() : new JObject { ["data"] = found }.ToString();
+        }
+
+        /// <summary>
+        /// A ship's record (type AddOrUpdateExpressList, info = [{"ShopId","OrderId","ExpressId","ExpressName","ExpressNo"}]): each order's record
+        /// in eleme/express.json is put in or replaced, with the time it came as its CreateTime.
+        /// </summary>
+        private string AddExpress(MarketCall call)
+        {
+            JArray records = Data.Load<JArray>(P, "express");
+            foreach (JObject item in JArray.Parse(call.Form["info"] ?? "[]").OfType<JObject>())
+            {
+                records.OfType<JObject>().Where(e => (string)e["ShopId"] == (string)item["ShopId"] && (string)e["OrderId"] == (string)item["OrderId"]).ToList().ForEach(e => e.Remove());
+                item["ExpressId"] = (string)item["ExpressId"];
+                item["CreateTime"] = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                records.Add(item);
+            }
+            Data.Save(P, "express", records);
+            return new JObject { ["data"] = true }.ToString();
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data.
+// Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data, and a waybill's trace.
 using System;
 using System.Linq;
 using System.Security.Cryptography;
@@ -23,6 +23,7 @@ namespace MarketServer
             Handlers["1147"] = WaybillCancel;
             Handlers["reg"] = Register;
             Handlers["KdLogisticsNoPush.ashx"] = LogisticsNoPush;
+            Handlers["KdExpressGet.ashx"] = ExpressGet;
         }
 
         public override string MethodOf(MarketCall call)
@@ -91,6 +92,28 @@ namespace MarketServer
         /// <summary>
         /// A number pushed for tracking is kept with its sender and receiver (kdniao/pushes.json).
         /// </summary>
+        /// <summary>
+        /// A waybill's trace (KdExpressGet.ashx: LogisticCode, ShipperCode, Order "desc" for the newest step first) from kdniao/traces.json
+        /// [{"LogisticCode","State" (2 在途, 3 签收, 4 问题件),"Traces":[{"Time","Context"}]}] (steps oldest first); none for a waybill it does not hold.
+        /// </summary>
+        private string ExpressGet(MarketCall call)
+        {
+            string code = call.Form["LogisticCode"];
+            JObject trace = Data.Load<JArray>("kdniao", "traces").OfType<JObject>().FirstOrDefault(t => (string)t["LogisticCode"] == code);
+            JArray steps = trace == null ? new JArray() : (JArray)(trace["Traces"] ?? new JArray()).DeepClone();
+            if (call.Form["Order"] == "desc")
+            {
+                steps = new JArray(steps.Reverse());
+            }
+            return new JObject
+            {
+                ["Nu"] = code,
+                ["State"] = trace == null ? "0" : (string)trace["State"],
+                ["Success"] = "true",
+                ["Data"] = steps
+            }.ToString();
+        }
+
         private string LogisticsNoPush(MarketCall call)
         {
             if (string.IsNullOrEmpty(call.Form["LogisticCode"]))

@@ -61,6 +61,15 @@ namespace jalrero.ELMDDOrderPrint.DbEntity
             set { entityCus["code"] = value; }
         }
 
+        /// <summary>
+        /// 商品ID（商品简称按商品管理时的键，简称管理界面显示它）
+        /// </summary>
+        public string productId
+        {
+            get { return DataConvert.ToString(entityCus["productid"]); }
+            set { entityCus["productid"] = value; }
+        }
+
         public string Onlinekey
         {
             get { return DataConvert.ToString(entityCus["onlinekey"]); }

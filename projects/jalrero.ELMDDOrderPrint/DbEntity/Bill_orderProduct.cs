@@ -289,6 +289,52 @@ namespace jalrero.ELMDDOrderPrint.DbEntity
             get { return DataConvert.ToDecimal(entityCus["discount"]); }
             set { entityCus["discount"] = value; }
         }
+
+        // What the sub-order ship (BatchSendSubItemView) reads of a product beside its columns; BatchSendItemDao.GetOrderProduct fills them.
+        /// <summary>
+        /// 多子订单ids（可发货的子订单编号）
+        /// </summary>
+        public string itemids
+        {
+            get { return DataConvert.ToString(entityCus["itemids"]); }
+            set { entityCus["itemids"] = value; }
+        }
+
+        /// <summary>
+        /// 捆绑组合ID
+        /// </summary>
+        public string pack_id
+        {
+            get { return DataConvert.ToString(entityCus["pack_id"]); }
+            set { entityCus["pack_id"] = value; }
+        }
+
+        /// <summary>
+        /// 物流单号
+        /// </summary>
+        public string logistics_code
+        {
+            get { return DataConvert.ToString(entityCus["logistics_code"]); }
+            set { entityCus["logistics_code"] = value; }
+        }
+
+        /// <summary>
+        /// 物流公司ID
+        /// </summary>
+        public string logistics_companyId
+        {
+            get { return DataConvert.ToString(entityCus["logistics_companyId"]); }
+            set { entityCus["logistics_companyId"] = value; }
+        }
+
+        /// <summary>
+        /// 店铺Id
+        /// </summary>
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["Shopid"]); }
+            set { entityCus["Shopid"] = value; }
+        }
 		
 		/// <summary>
 		/// The copy gets its own EntityCustom from entityCus.Clone().

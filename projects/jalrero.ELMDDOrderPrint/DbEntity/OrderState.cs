@@ -1,22 +1,38 @@
-// OrderState: the values of the order list's state box (OrderListPresenter.GetOrderStates: 2 待付款订单 .. 8 订单失败) by the names with which
-// OrderListDao turns them into bill_order.state (2 -> 10 待付款, 3 -> 30 待发货, 4 -> 40 已发货, 5 -> 50 已签收, 6 -> 70 订单成功, 7 -> 90 售后, 8 -> 80 订单失败)
-// and into the grid layout (2 DFK, 3 DFH, 4 YFH); no part holds it. The names it also tests and that the box never gives follow after 8.
+// OrderState: the states that OrderListService writes (no part holds it): an order's (OrderStateConvert, the bill_order.state values of
+// OrderStateEnum: 1 待发货, 2 已发货, 3 交易成功, 4 交易关闭, 5 售后) and a sub-order's refund state from the platform's refund status
+// (CheckAfterSaleOrders, the bill_orderProduct.refundstate values that the download gives the same statuses: 10/30 -> 2, 20 -> 4, 40/50 -> 5).
 namespace jalrero.ELMDDOrderPrint.DbEntity
 {
     public enum OrderState
     {
-        待付款 = 1,
-        已付款 = 2,
-        待发货 = 3,
-        已发货 = 4,
-        已退款 = 5,
-        退款成功 = 6,
-        交易成功 = 7,
-        等待买家确认收货 = 8,
-        最终退款成功 = 9,
-        已退货 = 10,
-        收货后退款 = 11,
-        换货中 = 12,
-        全部已关闭 = 13
+        SentGoods = OrderStateEnum.等待发货,
+        Delivered = OrderStateEnum.等待确认收货,
+        OrderFinished = OrderStateEnum.交易成功,
+        Closure = OrderStateEnum.交易关闭,
+        AfterSales = OrderStateEnum.InRefund,
+        ReturnGoods = OrderStateEnum.InRefund,
+        StopToReceive = 2,
+        ReturnExpress = 4,
+        ReturnRefund = 5
+    }
+
+    /// <summary>
+    /// 待发货订单的状态分类（OrderListService.GetOrdersList 的键）：已发货、超时待发货、售后，取订单状态的值
+    /// </summary>
+    public enum OrderStateForSup
+    {
+        ToDeliver = OrderStateEnum.等待发货,
+        SendOut = OrderStateEnum.等待确认收货,
+        IsRefund = OrderStateEnum.InRefund
+    }
+
+    /// <summary>
+    /// 子订单发货界面的订单状态：待发货、已发货，以及只发了部分子订单的部分发货（子订单发货写入的值，同抖音工具）
+    /// </summary>
+    public enum EnumOrderState
+    {
+        待发货 = OrderStateEnum.等待发货,
+        已发货 = OrderStateEnum.等待确认收货,
+        部分发货 = 101
     }
 }

@@ -31,7 +31,14 @@ namespace jalrero.ELMDDOrderPrint.DbEntity
         Sended = 交易成功,
         // the names this tool's order list uses for its state filter: not yet shipped, shipped
         Uncleared = 等待发货,
-        Cleared = 等待确认收货
+        Cleared = 等待确认收货,
+        // the Eleme ship states that BatchSendItemService reads: an order waiting to ship is one whose courier is matched (the scan-ship asks
+        // the platform for its current state, then writes 0..5 from it); the others are never stored and read as no text
+        USE_ELM_AUTO_SEND = 等待发货,
+        NOT_USE_ELM_AUTO_SEND = 6,
+        CANT_USE_ELM_AUTO_SEND = 7,
+        CAN_NOT_QUERY = 8,
+        INTERFACE_COULDNOT_SEND = 9
     }
     /// <summary>
     /// 获取订单状态相关描述

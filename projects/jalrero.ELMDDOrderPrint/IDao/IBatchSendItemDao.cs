@@ -1,14 +1,6 @@
-// IBatchSendItemDao: the interface of BatchSendItemDao, written from it and its callers (no part holds it).
-using System;
+// IBatchSendItemDao: the interface of BatchSendItemDao, written from it and its callers (BatchSendItemService, BatchProductSendItemService; no part holds it).
 using System.Collections.Generic;
-using System.Text;
-using jalrero.ELMDDOrderPrint.IDao;
 using jalrero.ELMDDOrderPrint.DbEntity;
-using System.Data;
-using Renrafen.CommonUtil;
-using jalrero.ELMDDOrderPrint.Common;
-using Renrafen.DataUtil;
-using Renrafen.ToolBox.Common;
 
 namespace jalrero.ELMDDOrderPrint.IDao
 {
@@ -18,6 +10,8 @@ namespace jalrero.ELMDDOrderPrint.IDao
         void UpdateBillOrder(IList<Bill_order> billOrders);
         void UpdateOrder(Bill_order order);
         IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
-        Bill_orderProduct GetOrderProduct(int id);
+        IList<Bill_order> GetOrderList(string orderCode);
+        IList<Bill_orderProduct> GetOrderProduct(string orderCode);
+        string GetLogisticNo(string orderCode);
     }
 }

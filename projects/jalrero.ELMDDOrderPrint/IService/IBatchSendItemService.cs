@@ -1,20 +1,8 @@
 // IBatchSendItemService: the interface of BatchSendItemService, written from it and its callers (no part holds it).
-using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
-using System.Text;
-using System.Threading;
 using jalrero.ELMDDOrderPrint.DbEntity;
-using jalrero.ELMDDOrderPrint.IDao;
-using jalrero.ELMDDOrderPrint.IService;
-using Jalrero.OrderCommon.PrintInfo.Dao;
-using OBLALIA.Request;
-using OBLALIA.Response;
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool;
 
 namespace jalrero.ELMDDOrderPrint.IService
 {
@@ -24,6 +12,7 @@ namespace jalrero.ELMDDOrderPrint.IService
         event SendItemFinished SendItemFinished;
         IList<Bill_order> GetNeedSendItemOrderList(IList<int> listOrderId);
         void UpdateBillOrder(IList<Bill_order> billOrders);
+        void SendItem(IList<Bill_order> listOrder);
         void Stop();
         Image GetSysImage(int sysId);
         Sys_shop GetShopById(int shopId);

@@ -1,17 +1,7 @@
-// IChooseDiffPeopleService: the service interface of ChooseDiffPeopleService, written from it and its callers (no part holds it).
-using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool;
-using System.Data;
-using jalrero.ELMDDOrderPrint.DbEntity;
-using jalrero.ELMDDOrderPrint.IDao;
-
+// IChooseDiffPeopleService: the sender choice service that BatchSendItemService is handed and keeps (no part holds it); the service calls none of its members.
 namespace jalrero.ELMDDOrderPrint.IService
 {
     public interface IChooseDiffPeopleService
     {
-        Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
-        DataTable GetPeopleByShopId();
-        void UpdateShopDefault(Sys_ShopDefault shopDefault);
-        DataTable GetShopDefaultByShopId(int shopId);
     }
 }

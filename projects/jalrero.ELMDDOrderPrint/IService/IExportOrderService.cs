@@ -1,4 +1,4 @@
-// IExportOrderService: the service interface of ExportOrderService, written from its caller ExportOrderPresenter (no part holds it).
+// IExportOrderService: the service interface of ExportOrderService, written from it and its caller ExportOrderPresenter (no part holds it).
 using System.Collections.Generic;
 using System.Data;
 using jalrero.ELMDDOrderPrint.DbEntity;
@@ -9,5 +9,7 @@ namespace jalrero.ELMDDOrderPrint.IService
     {
         IList<Bill_exportField> GetAllExportField();
         void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
+        DataTable GetExportOrderTable(IList<int> orderIdList, bool isExportOrder);
+        DataTable GetExportOrderTable(IList<Bill_order> listOrder);
     }
 }

@@ -30,6 +30,9 @@ namespace jalrero.ELMDDOrderPrint.IService
         IList<jalrero.ELMDDOrderPrint.DbEntity.Bill_order> GetOrderByLogisticNo(string logisticNo);
         bool SaveProductShortName(jalrero.ELMDDOrderPrint.DbEntity.Bill_itemShortName orderProductShrtName);
         void SaveProductDetail(jalrero.ELMDDOrderPrint.DbEntity.Bill_orderProduct product);
+        OrderGridColumnAndDataEntity GetOrderListColumnAndData(OrderListSearchConditionEntity orderListSearchCondition);
+        int GetTotalPageCount(OrderListSearchConditionEntity orderListSearchCondition, out int orderCount);
+        int UpdateBillOrder(IList<Bill_order> orderList);
         IList<jalrero.ELMDDOrderPrint.DbEntity.Bill_order> GetOrderListColumnAndDataByHighCondition(OrderListHighSearchConditionEntity highSearchCondition);
         void AbandonOrder(IList<int> codeList);
         void RecoveryOrder(IList<int> codeList);
