@@ -58,8 +58,8 @@ namespace jalrero.ELMDDOrderPrint.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.ELMDDOrderPrint");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // Its start form is in no part (nor any presenter or main view): the folder holds no type that the shell could open.
-            Assert.DoesNotContain(tool.GetTypes(), t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            // The type that the shell opens: the written start.
+            Assert.Equal("ToolView", tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase)).Name);
 
             // Every dao and service interface of the tool that its registers registered resolves, with what it takes; the download service among them.
             Type[] services = tool.GetTypes()
