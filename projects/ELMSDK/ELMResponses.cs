@@ -242,6 +242,15 @@ namespace ELMSDK.Response
     }
 
     /// <summary>
+    /// 拣货完成（order.pickcomplete）的响应。
+    /// </summary>
+    public class OrderPickCompleteResponse : ELMResponse
+    {
+        [JsonProperty("body")]
+        public OrderConfirmBody Body { get; set; }
+    }
+
+    /// <summary>
     /// 订单状态（order.status.get）的响应。
     /// </summary>
     public class OrderStatusGetResponse : ELMResponse

@@ -1,8 +1,9 @@
 // DownloadOfOrderDetailPresenter: the presenter of the order download dialog (DownloadOfOrderDetailView, part 242) that the order list opens;
 // no part of this tool holds it, written after the Kuaishou and Douyin tools' DownloadOfOrderDetailPrensenter (parts 222, 205): the shops and
 // the condition panel (OrderConditionPrensernter), the download through DownloadOfOrderDetailService on the dialog's worker thread, its
-// progress and its end (the failed order codes that the download keeps under ELMDDFailCode let the dialog download them again).
+// progress and its end on the dialog's own thread (the failed order codes that the download keeps under ELMDDFailCode let the dialog download them again).
 using System.Collections.Generic;
+using System.Windows.Forms;
 using jalrero.ELMDDOrderPrint.Common;
 using jalrero.ELMDDOrderPrint.DbEntity.ViewEntity;
 using jalrero.ELMDDOrderPrint.IPresenter;
@@ -24,8 +25,8 @@ namespace jalrero.ELMDDOrderPrint.Presenter
         public DownloadOfOrderDetailPresenter(IDownloadOfOrderDetailService downloadOfOrderDetailService)
         {
             _downloadOfOrderDetailService = downloadOfOrderDetailService;
-            _downloadOfOrderDetailService.ProgressChanged += (page, pageSize, downloadedCount, sucCount, info) => View.SetCurrentProgress(page, pageSize, downloadedCount, info);
-            _downloadOfOrderDetailService.InitProgressBared += count => View.InitialProgressBar("正在下载订单", count, 0);
+            _downloadOfOrderDetailService.ProgressChanged += (page, pageSize, downloadedCount, sucCount, info) => OnView(() => View.SetCurrentProgress(page, pageSize, downloadedCount, info));
+            _downloadOfOrderDetailService.InitProgressBared += count => OnView(() => View.InitialProgressBar("正在下载订单", count, 0));
         }
 
         private DownloadOfOrderDetailView View
@@ -38,6 +39,21 @@ namespace jalrero.ELMDDOrderPrint.Presenter
                     _view.Prensernter = this;
                 }
                 return _view;
+            }
+        }
+
+        /// <summary>
+        /// 在下载窗口的界面线程上更新它（下载在窗口的工作线程中进行）
+        /// </summary>
+        private void OnView(MethodInvoker update)
+        {
+            if (View.IsHandleCreated && View.InvokeRequired)
+            {
+                View.Invoke(update);
+            }
+            else
+            {
+                update();
             }
         }
 
@@ -81,7 +97,7 @@ namespace jalrero.ELMDDOrderPrint.Presenter
         /// </summary>
         public void DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity)
         {
-            View.InitialProgressBar("正在下载订单", 50, 0);
+            OnView(() => View.InitialProgressBar("正在下载订单", 50, 0));
             int total = 0;
             if (!orderConditionEntity.IsSearchByCode)
             {
@@ -92,7 +108,7 @@ namespace jalrero.ELMDDOrderPrint.Presenter
             total = System.Math.Max(total, DataConvert.ToInt(message.TotalResults));
             _downloadNum += success;
             bool failed = !string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "ELMDDFailCode", "ELMDDCode", ""));
-            View.DownloadFinish(success, total, total - success, failed);
+            OnView(() => View.DownloadFinish(success, total, total - success, failed));
         }
 
         public void Stop()
