@@ -13,20 +13,13 @@ namespace jalrero.ELMDDOrderPrint.Service
     /// Keeps the last product list so the report's fetch-record callback can read it when the
     /// report asks for records.
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         #region 变量定义
         protected GridppReport Report;
         IList<Bill_orderProduct> ProductList;                                //订单信息集合
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
         #endregion
-
-        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
-        {
-            _getGoodsPrintBaseService = getGoodsPrintBaseService;
-            Report = new GridppReport();
-            Report.FetchRecord += Report_FetchRecord;
-        }
 
         #region 报表记录事件(遍历明细)
 
