@@ -315,6 +315,26 @@ namespace jalrero.ELMDDOrderPrint.Tests
             Assert.Equal(new object[] { "E1002", "YT900" }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
         }
 
+        /// <summary>
+        /// 发货地址: a sender address is added and changed, one is made the default, and one is deleted.
+        /// </summary>
+        [Fact]
+        public void SenderAddresses_AreAddedChangedMadeDefaultAndDeleted()
+        {
+            IManageDeleveryPresenter addresses = ObjectGetter.GetPresenter<IManageDeleveryPresenter>();
+            addresses.Save(new Bill_deliveryAddress { Shopid = _shop.Id, Contact = "李四", Streetaddress = "文一路2号" });
+            addresses.Save(new Bill_deliveryAddress { Shopid = _shop.Id, Contact = "王五", Streetaddress = "文二路3号" });
+            Bill_deliveryAddress first = addresses.GetAddresses().Single(a => a.Contact == "李四");
+            first.Mobile = "13900000000";
+            addresses.Save(first);
+            addresses.SetDefult(first.Id);
+            addresses.Delete(addresses.GetAddresses().Single(a => a.Contact == "王五").Id);
+
+            Bill_deliveryAddress kept = addresses.GetAddresses().Single();
+            Assert.Equal("13900000000", kept.Mobile);
+            Assert.True(kept.Isdefault);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

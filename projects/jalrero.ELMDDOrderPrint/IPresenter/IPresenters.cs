@@ -1,5 +1,5 @@
 // The presenter interfaces of this tool (no part holds them), written from what its views call on them (part 242: the download, condition,
-// ship, sub-order ship and short title views; the written start, order list and export) and what their presenters call on each other.
+// ship, sub-order ship and short title views; the written start, order list, sender addresses and export) and what their presenters call on each other.
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -32,6 +32,7 @@ namespace jalrero.ELMDDOrderPrint.IPresenter
         void SendSubItem(IList<int> orderIds);
         string CheckExpress(IList<int> orderIds, bool shipped);
         void ManageShortTitle();
+        void ManageDelivery();
         void PrintGoods(IList<int> orderIds);
         void ExportOrders(IList<int> orderIds);
         void SetExportColumns();
@@ -105,6 +106,16 @@ namespace jalrero.ELMDDOrderPrint.IPresenter
         void Update(Bill_itemShortName itemShortName, string type);
         Bill_itemShortName GetItemShortForItemShortName(string productId);
         Bill_itemShortName GetItemShortForitemMainShortName(string productId);
+    }
+
+    public interface IManageDeleveryPresenter
+    {
+        void Start();
+        IList<Bill_deliveryAddress> GetAddresses();
+        IList<BeanWithImg> GetSysShop();
+        void Save(Bill_deliveryAddress address);
+        void Delete(int id);
+        void SetDefult(int id);
     }
 
     public interface IExportOrderPresenter

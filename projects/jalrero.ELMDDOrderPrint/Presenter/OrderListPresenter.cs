@@ -1,7 +1,7 @@
 // OrderListPresenter: the presenter of the tool's main view (OrderListView); no part of this tool holds it, written plainly after the other
 // order tools' OrderListPresenter: the Eleme shops, the orders of the tool's OrderListService, and each job of the tool's services and
 // dialogs: download (DownloadOfOrderDetailPresenter), ship and sub-order ship (BatchSendItemPresenter, BatchProductSendItemPresenter), the
-// express check of OnStartButtonView (BillOrderExpressCheckService), short titles, the pick list print (GetGoodsPrintService), export and
+// express check of OnStartButtonView (BillOrderExpressCheckService), short titles, sender addresses, the pick list print (GetGoodsPrintService), export and
 // its fields, the courier and waybill of orders (OrderListService.UpdateBillOrder), abandon and recover.
 using System.Collections.Generic;
 using System.Data;
@@ -138,6 +138,11 @@ namespace jalrero.ELMDDOrderPrint.Presenter
         public void ManageShortTitle()
         {
             ObjectGetter.GetPresenter<IManageShortTitlePresenter>().Start();
+        }
+
+        public void ManageDelivery()
+        {
+            ObjectGetter.GetPresenter<IManageDeleveryPresenter>().Start();
         }
 
         /// <summary>

@@ -26,6 +26,7 @@ namespace jalrero.ELMDDOrderPrint.Register
             builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>().SingletonScoped();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>().SingletonScoped();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>().SingletonScoped();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>().SingletonScoped();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();

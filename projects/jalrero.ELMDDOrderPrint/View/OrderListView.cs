@@ -1,6 +1,6 @@
 // OrderListView: the tool's main view; no part of this tool holds it, written in its plainest form after the other order tools' order list (the
 // Kuaishou and Douyin tools' OrderListView, parts 127, 223): the shop choice with 添加网店; the orders with 订单状态 and 关键字; and one button
-// for each dialog and job: 下载订单, 设置运单号, 发货, 拆单发货, 虚假发货预防 (OnStartButtonView: 预发货检测 / 异常物流跟踪), 商品简称,
+// for each dialog and job: 下载订单, 设置运单号, 发货, 拆单发货, 虚假发货预防 (OnStartButtonView: 预发货检测 / 异常物流跟踪), 商品简称, 发货地址,
 // 打印提货单, 导出订单, 导出字段设置, 作废订单 and 恢复订单, each calling the tool's OrderListPresenter.
 using System;
 using System.Collections.Generic;
@@ -32,6 +32,7 @@ namespace jalrero.ELMDDOrderPrint.View
                 NewButton("拆单发货", (s, e) => OnSelected("请选择要发货的订单！", ids => Presenter.SendSubItem(ids))),
                 NewButton("虚假发货预防", btnExpressCheck_Click),
                 NewButton("商品简称", (s, e) => { Presenter.ManageShortTitle(); SearchData(); }),
+                NewButton("发货地址", (s, e) => Presenter.ManageDelivery()),
                 NewButton("打印提货单", (s, e) => OnSelected("请选择要打印的订单！", ids => Presenter.PrintGoods(ids))),
                 NewButton("导出订单", (s, e) => OnSelected("请选择要导出的订单！", ids => Presenter.ExportOrders(ids))),
                 NewButton("导出字段设置", (s, e) => Presenter.SetExportColumns()),
