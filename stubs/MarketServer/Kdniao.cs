@@ -90,9 +90,6 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// A number pushed for tracking is kept with its sender and receiver (kdniao/pushes.json).
-        /// </summary>
-        /// <summary>
         /// A waybill's trace (KdExpressGet.ashx: LogisticCode, ShipperCode, Order "desc" for the newest step first) from kdniao/traces.json
         /// [{"LogisticCode","State" (2 在途, 3 签收, 4 问题件),"Traces":[{"Time","Context"}]}] (steps oldest first); none for a waybill it does not hold.
         /// </summary>
@@ -114,6 +111,9 @@ namespace MarketServer
             }.ToString();
         }
 
+        /// <summary>
+        /// A number pushed for tracking is kept with its sender and receiver (kdniao/pushes.json).
+        /// </summary>
         private string LogisticsNoPush(MarketCall call)
         {
             if (string.IsNullOrEmpty(call.Form["LogisticCode"]))
