@@ -13,7 +13,7 @@ namespace jalrero.ELMDDOrderPrint.Service
     /// Keeps the last product list so the report's fetch-record callback can read it when the
     /// report asks for records.
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         #region 变量定义
         protected GridppReport Report;
