@@ -95,6 +95,7 @@ namespace Renrafen.ToolBox.Tool
         All,
         PlatformInfo, // 平台信息（自由订单工具初始化时需要更新）
         Other = None, // the Amazon order tool's start names no base data so (its patch update)
-        AllBaseData = All // the FCC order tool's start names all the base data so
+        AllBaseData = All, // the FCC order tool's start names all the base data so
+        Express = LogisticsCompany // the Fanli order tool's start names the courier data so (更新物流公司基础数据)
     }
 }

@@ -18,7 +18,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool.ToolMoudle.InterfaceSdk.Logistics;
 using System.Threading;
 using Top.Api;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Top.Api.Request;
 using Top.Api.Response;
 using Jalrero.OrderCommon.ODIConfig;

@@ -7,8 +7,10 @@ using jalrero.TalvoVia.IService;
 using jalrero.TalvoVia.DbEntity.ViewEntity;
 using System.Windows.Forms;
 using jalrero.TalvoVia.DbEntity;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.TalvoVia.Common;
 
 namespace jalrero.TalvoVia.Presenter

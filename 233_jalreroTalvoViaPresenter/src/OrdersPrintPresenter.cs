@@ -1,3 +1,4 @@
+using IPrintSetPresenter = jalrero.TalvoVia.IPresenter.IPrintSetPresenter;
 using System.Collections.Generic;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
@@ -20,14 +21,14 @@ using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
 using jalrero.TalvoVia.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.DzmdInfo.Common;
 using System.Runtime.InteropServices;
 using Renrafen.ToolBox.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using jalrero.TalvoVia.DbEntity;
-using ParmsHelper = Jalrero.OrderCommon.LogisticsTmp.IPresenter.Parms.ParmsHelper;
 using jalrero.TalvoVia.DbEntity.Enum;
 
 namespace jalrero.TalvoVia.Presenter

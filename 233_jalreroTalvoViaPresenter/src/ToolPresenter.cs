@@ -1,3 +1,4 @@
+using IInvoiceTemService = Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService;
 using System;
 using System.Collections.Generic;
 using jalrero.TalvoVia.IPresenter;
@@ -8,7 +9,7 @@ using jalrero.TalvoVia.Common;
 using Renrafen.ToolBox.Common;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.DeliveryTmp.IService;
 using Jalrero.OrderCommon.LogisticsTmp.IService;

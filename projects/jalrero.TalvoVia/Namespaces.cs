@@ -8,3 +8,6 @@ namespace Renrafen.DbEntity { }
 namespace Renrafen.DataBase { }
 namespace Renrafen.ToolBox.DbEntity.Tool { }
 namespace Renrafen.ToolBox.DbEntity.QueryObject { }
+namespace Renrafen.ToolBox.Tool.Taobao { }
+namespace Renrafen.ToolBox.Tool.ToolMoudle.InterfaceSdk.Logistics { }
+namespace Jalrero.OrderCommon.ODIConfig { }

@@ -8,7 +8,8 @@ namespace MarketServer
 {
     /// <summary>
     /// The Pelrenix.Api client sends a GET to fanli//Handlers/RenrafenPelrenixClientHandler.ashx with method (seller/getSellerInfo,
-    /// order/trade/getlist, order/trade/getone), appKey, userKey, userEncryptKey and params (JSON: orderStatus, startCreated, endCreated, page, count; orderCode);
+    /// order/trade/getlist, order/trade/getone, order/delivery/add), appKey, userKey, userEncryptKey and params (JSON: orderStatus, startCreated, endCreated, page, count; orderCode;
+    /// deliveryItem {orderCode, expressCompany, expressNo});
     /// the answer is {"success":"true","responseCode":"00000","totalResults","hasNext","result"}, {"success":"false","responseCode","responseDesc"} when refused.
     /// Data (fanli/): shops.json [{"userKey","userEncryptKey","name"}], orders.json [{"userKey", then the order as the detail answers it:
     /// "orderCode","orderStatus" (0 待支付, 5 已支付, 17 部分发货, 18 全部发货, 20 已关闭, 25 已取消, 30 已完成 ...),"orderTime","paySuccessTime"
@@ -25,6 +26,7 @@ namespace MarketServer
             Handlers["order/trade/getlist"] = OrderList;
             Handlers["order/trade/getone"] = OrderOne;
             Handlers["seller/getSellerInfo"] = SellerInfo;
+            Handlers["order/delivery/add"] = DeliveryAdd;
         }
 
         public override string MethodOf(MarketCall call)
@@ -131,6 +133,40 @@ namespace MarketServer
                 throw new MarketError("20001", "订单不存在: " + code);
             }
             return new JObject { ["success"] = "true", ["responseCode"] = "00000", ["responseDesc"] = "", ["result"] = Order(order) }.ToString();
+        }
+
+        /// <summary>
+        /// Ships the shop's order deliveryItem.orderCode, which must be paid and not yet (fully) shipped (orderStatus 5 or 17): it becomes 18 (全部发货)
+        /// with expressCompany and expressNo (both required) and deliverTime now.
+        /// </summary>
+        private string DeliveryAdd(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JObject item = Params(call)["deliveryItem"] as JObject ?? new JObject();
+            string code = (string)item["orderCode"], company = (string)item["expressCompany"], number = (string)item["expressNo"];
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["userKey"] == (string)shop["userKey"] && (string)o["orderCode"] == code);
+                if (order == null)
+                {
+                    throw new MarketError("20001", "订单不存在: " + code);
+                }
+                if ((string)order["orderStatus"] != "5" && (string)order["orderStatus"] != "17")
+                {
+                    throw new MarketError("20002", "订单状态不允许发货: " + code);
+                }
+                if (string.IsNullOrEmpty(company) || string.IsNullOrEmpty(number))
+                {
+                    throw new MarketError("20003", "快递公司和运单号不能为空");
+                }
+                order["orderStatus"] = 18;
+                order["expressCompany"] = company;
+                order["expressNo"] = number;
+                order["deliverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                Data.Save(P, "orders", orders);
+            }
+            return new JObject { ["success"] = "true", ["responseCode"] = "00000", ["responseDesc"] = "", ["result"] = code }.ToString();
         }
     }
 }

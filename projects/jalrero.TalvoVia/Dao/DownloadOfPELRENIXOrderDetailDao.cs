@@ -104,23 +104,24 @@ namespace jalrero.TalvoVia.Dao
         }
 
         /// <summary>
-        /// 返利网订单状态（0 待支付，5 已支付，17 部分发货，18 全部发货，20 已关闭，25 已取消，30 已完成，35 部分完成，40 全部收货；
-        /// 27、28 售后）转为本工具的订单状态；其他为 0
+        /// 返利网订单状态（0 待支付，5 已支付，17 部分发货，18 全部发货，20 已关闭，25 已取消，27、28 售后，30 已完成，35 部分完成，40 全部收货）
+        /// 转为本工具的订单状态（OrderState）；其他为待付款
         /// </summary>
         private static int OrderStateConvert(int status)
         {
             switch (status)
             {
-                case 0: return (int)EOrderState.PendingPayment;
                 case 5:
-                case 17: return (int)EOrderState.WaitSend;
-                case 18: return (int)EOrderState.Delivered;
+                case 17: return OrderState.POST_TRADE_WAITSELLERSENDGOODS;
+                case 18: return OrderState.POST_TRADE_WAITBUYERRECEIVEGOODS;
                 case 30:
                 case 35:
-                case 40: return (int)EOrderState.Succeed;
+                case 40: return OrderState.POST_TRADE_WAITSELLERAGREEAGREEMENT;
+                case 27:
+                case 28: return OrderState.POST_TRADE_WAITGOODRETURN_PROCEED_WITH_RETURN_GOODS;
                 case 20:
-                case 25: return (int)EOrderState.AgoCancel;
-                default: return 0;
+                case 25: return OrderState.POST_TRADE_CLOSED;
+                default: return OrderState.POST_TRADE_WAITBUYERCONFIRM;
             }
         }
     }

@@ -1,4 +1,4 @@
-// Bill_order: the Fanli tool's own copy of the order tools' Bill_order (no part of this tool holds it), after the KS tool's copy.
+// Bill_order: the KS tool's own copy of the order tools' Bill_order (no KS part holds it), with the members the KS files use.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -88,28 +88,6 @@ namespace jalrero.TalvoVia.DbEntity
                 entityCus["outercode"] = value;
             }
         }
-
-		public int Billtype
-		{
-			get { return DataConvert.ToInt(entityCus["billtype"]); }
-			set { entityCus["billtype"] = value; }
-		}
-
-		public int Buyerimtype
-		{
-			get { return DataConvert.ToInt(entityCus["buyerimtype"]); }
-			set { entityCus["buyerimtype"] = value; }
-		}
-
-		/// <summary>
-		/// 优惠金额（平台给的文字）
-		/// </summary>
-		public string Coupons
-		{
-			get { return DataConvert.ToString(entityCus["coupons"]); }
-			set { entityCus["coupons"] = value; }
-		}
-
         public int Shopid
         {
             get
@@ -169,6 +147,14 @@ namespace jalrero.TalvoVia.DbEntity
             }
         }
 
+        /// <summary>
+        /// 单据类型
+        /// </summary>
+        public int Billtype
+        {
+            get { return DataConvert.ToInt(entityCus["billtype"]); }
+            set { entityCus["billtype"] = value; }
+        }
         public string Ordercode
         {
             get
@@ -1933,6 +1919,44 @@ namespace jalrero.TalvoVia.DbEntity
         public static string ConnectValuesWithChar(IList<Bill_order> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
+        }
+
+
+        // The members that the order list, its detail and the print service read and no earlier file of this tool gave the order.
+        public string FShopName
+        {
+            get { return DataConvert.ToString(entityCus["fShopName"]); }
+            set { entityCus["fShopName"] = value; }
+        }
+
+        public decimal CouponPrice
+        {
+            get { return DataConvert.ToDecimal(entityCus["couponPrice"]); }
+            set { entityCus["couponPrice"] = value; }
+        }
+
+        public string OtherCouponPrice
+        {
+            get { return DataConvert.ToString(entityCus["otherCouponPrice"]); }
+            set { entityCus["otherCouponPrice"] = value; }
+        }
+
+        public string OrderTypeDes
+        {
+            get { return DataConvert.ToString(entityCus["orderTypeDes"]); }
+            set { entityCus["orderTypeDes"] = value; }
+        }
+
+        public DateTime OutBoundDate
+        {
+            get { return DataConvert.ToDateTime(entityCus["outBoundDate"]); }
+            set { entityCus["outBoundDate"] = value; }
+        }
+
+        public string Buyerimaccount
+        {
+            get { return DataConvert.ToString(entityCus["buyerimaccount"]); }
+            set { entityCus["buyerimaccount"] = value; }
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Bill_orderProduct: the Fanli tool's own copy of the order tools' Bill_orderProduct (no part of this tool holds it), after the KS tool's copy.
+// Bill_orderProduct: the KS tool's own copy of the order tools' Bill_orderProduct (no KS part holds it), with the members the KS files use.
 using Renrafen.CommonUtil;
 
 using System;
@@ -196,6 +196,28 @@ namespace jalrero.TalvoVia.DbEntity
 			}
 		}
 		/// <summary>
+		/// SKU线上编号
+		/// </summary>
+		public string Skuonlinekey
+		{
+			get { return DataConvert.ToString(entityCus["skuonlinekey"]);}
+			set
+			{
+				entityCus["skuonlinekey"] = value;
+			}
+		}
+		/// <summary>
+		/// 商品链接
+		/// </summary>
+		public string DetailUrl
+		{
+			get { return DataConvert.ToString(entityCus["detailurl"]);}
+			set
+			{
+				entityCus["detailurl"] = value;
+			}
+		}
+		/// <summary>
 		/// 商品简称 
 		/// </summary>
 		public string Shorttitle
@@ -217,15 +239,6 @@ namespace jalrero.TalvoVia.DbEntity
 				entityCus["outercode"] = value;
 			}
 		}
-		/// <summary>
-		/// SKU 的平台编号
-		/// </summary>
-		public string Skuonlinekey
-		{
-			get { return DataConvert.ToString(entityCus["skuonlinekey"]); }
-			set { entityCus["skuonlinekey"] = value; }
-		}
-
 		/// <summary>
 		/// sku外部编码商家设置的SKU
 		/// </summary>

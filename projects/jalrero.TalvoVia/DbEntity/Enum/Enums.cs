@@ -1,29 +1,35 @@
-// The enums that this tool's Dao and service use and no part holds, written from their callers (DownloadOfPELRENIXOrderDetailDao,
-// DownloadOfPELRENIXOrderDetailService), with the values of the other order tools' copies (the states of their OrderStateEnum).
+// The enums that this tool's download, its list and its print presenter use and no part holds, written from their callers
+// (DownloadOfPELRENIXOrderDetailService and its Dao, OrdersPrintPresenter of part 233).
 namespace jalrero.TalvoVia.DbEntity.Enum
 {
     /// <summary>
-    /// 下载方式：按创建时间、按修改时间
+    /// 下载方式：按创建时间、按修改时间（下载条件 OrderConditionEntity.CreateOrUpdate 存其名称）
     /// </summary>
     public enum DownloadTypeEnum
     {
         Create = 0,
         Update = 1
     }
+
+    /// <summary>
+    /// 电子面单使用记录的操作类型（bill_waybillCount.operationType，回收为 2）
+    /// </summary>
+    public enum WaybillCountEnum
+    {
+        cancel = 2
+    }
+
+    /// <summary>
+    /// 快递单打印状态（Bill_order.Islogisticsprinted）
+    /// </summary>
+    public enum PrintLogisticOrderStatus
+    {
+        YesPrint = 1
+    }
 }
 
 namespace jalrero.TalvoVia.DbEntity
 {
-    /// <summary>订单状态（本工具的 bill_order.state）</summary>
-    public enum EOrderState
-    {
-        PendingPayment = 0, //等待付款
-        WaitSend = 1,       //等待发货
-        Delivered = 2,      //已发货（等待确认收货）
-        Succeed = 3,        //交易成功
-        AgoCancel = 4       //交易关闭（付款后取消）
-    }
-
     /// <summary>单据类型</summary>
     public enum BillType
     {

@@ -1,0 +1,24 @@
+// OrderGridColumnAndDataEntity: this tool's copy of the order tools' OrderGridColumnAndDataEntity (no part of this tool holds it), after the KS tool's copy (projects/jalrero.KSOrderPrint).
+using System.Collections.Generic;
+
+namespace jalrero.TalvoVia.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Bundle for the order grid: column definitions, order rows, and the merge data used when
+    /// Unite is true.
+    /// </summary>
+    public class OrderGridColumnAndDataEntity
+    {
+        public IList<Bill_gridColumn> billGridColumnList { get; set; }
+
+        public IList<Bill_column> billColumnList { get; set; }
+
+        public IList<Bill_order> billOrderList { get; set; }
+
+        public Dictionary<string, string> dicUnite { get; set; }
+        /// <summary>
+        /// 是否合并单子
+        /// </summary>
+        public bool Unite { get; set; }
+    }
+}

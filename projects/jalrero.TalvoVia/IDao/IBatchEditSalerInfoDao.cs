@@ -1,0 +1,15 @@
+// IBatchEditSalerInfoDao: the dao interface its Amazon callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Amazon part holds it (its implementations are in part 003).
+using System.Collections.Generic;
+using jalrero.TalvoVia.DbEntity;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.TalvoVia.IDao
+{
+    public interface IBatchEditSalerInfoDao
+    {
+        IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
+        IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
+        Bill_deliveryAddress GetBillDeliveryAddress(int addressId);
+    }
+}

@@ -1,0 +1,18 @@
+// IManageDeleveryDao: the dao interface its Amazon callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Amazon part holds it (its implementations are in part 003).
+using System;
+using System.Collections.Generic;
+using jalrero.Common;
+using jalrero.TalvoVia.DbEntity;
+
+namespace jalrero.TalvoVia.IDao
+{
+    public interface IManageDeleveryDao
+    {
+        IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
+        void Delete(int id);
+        void SetDefult(int id);
+        Bill_deliveryAddress GetBillDeliveryAddress(int id);
+        void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
+        Bill_deliveryAddress GetDeliveryInfoByShopId(int shopId);
+    }
+}

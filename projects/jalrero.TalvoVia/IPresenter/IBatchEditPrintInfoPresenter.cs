@@ -1,0 +1,40 @@
+// IBatchEditPrintInfoPresenter: the batch print-info presenter that the order list opens, written from its calls there and in BatchEditPrintInfoView, after the Taobao tool's (no part of this tool holds it or an implementation).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.TalvoVia.DbEntity;
+using Renrafen.ToolBox.Common;
+using jalrero.TalvoVia.View;
+using Renrafen.ToolBox.DbEntity;
+using System.Drawing;
+using Renrafen.ToolBox.Tool;
+using System.Drawing.Imaging;
+using jalrero.TalvoVia.Common;
+using System.Collections;
+using System;
+using Jalrero.OrderCommon.Common;
+using jalrero.TalvoVia.IService;
+
+namespace jalrero.TalvoVia.IPresenter
+{
+    public interface IBatchEditPrintInfoPresenter
+    {
+        IOrdersPrintPresenter ordersPrintPresenter { get; }
+        IOrderListPresenter orderListPresenter { get; }
+        IChooseSalerPresenter chooseSalerPresenter { get; }
+        DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
+        void OnUpdateBill(IList<Bill_order> billOrders);
+        Sys_shop GetSysShop(int shopId);
+        Image GetSysImg(int sysId);
+        string Check();
+        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        void Dispose();
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        void SavePrintSet();
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
+        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes);
+        bool CheckIsExit();
+    }
+}

@@ -1,0 +1,20 @@
+// IManageDeleveryService: the service interface of ManageDeleveryService, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using jalrero.TalvoVia.IDao;
+using jalrero.TalvoVia.DbEntity;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.TalvoVia.IService
+{
+    public interface IManageDeleveryService
+    {
+        IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
+        void Delete(int id);
+        void SetDefult(int id);
+        Bill_deliveryAddress GetBillDeliveryAddress(int id);
+        void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
+        IList<BeanWithImg> GetSysShop();
+        Bill_deliveryAddress GetDeliveryInfoByShopId(int shopId);
+    }
+}

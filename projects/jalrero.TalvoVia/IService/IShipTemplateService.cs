@@ -1,0 +1,38 @@
+// IShipTemplateService: no part of this tool holds it; written after the Amazon tool's IShipTemplateService (projects/jalrero.AmazonOrderPrint), the tool its files follow.
+// IShipTemplateService: the service interface of ShipTemplateService, written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using jalrero.TalvoVia.DbEntity;
+using jalrero.TalvoVia.Common;
+using jalrero.TalvoVia.IDao;
+using System.Data;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.TalvoVia.IService
+{
+    public interface IShipTemplateService
+    {
+        IList<Bill_logisticsNo> GetAllBillLogisticsNo();
+        IList<Sys_invoiceTmp> GetInvoiceTmp();
+        IDictionary<Sys_shipTemplate, IList<Sys_shipTemplateLable>> GetShipTemplate();
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        IList<ShipTemplateEntity> GetUsesShipTemplate(bool? show);
+        IList<Sys_shipTemplate> GetAllShipTemplate(bool? show = null);
+        IList<Bill_printerToTemplate> GetPrinterToTem();
+        void SaveShipTemplate(IList<Sys_shipTemplate> listShipTemplate);
+        string SaveShipTemplateAndLables(ShipTemplateEntity entity);
+        void DeleteShipTemplateById(int templateId);
+        ShipTemplateEntity GetReducationData(int templateId, int prototypeId);
+        DataTable GetShowShipCompnay();
+        Bill_logisticsNo GetLogisticsNoByTemplateId(int templateId, string printer);
+        Sys_shipTemplate GetShipTemplateById(int id);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
+        void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
+        void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmps();
+        bool IsDzmd(string shipCompanyname);
+        void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+    }
+}

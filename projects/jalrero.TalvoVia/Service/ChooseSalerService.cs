@@ -1,0 +1,36 @@
+// ChooseSalerService: no part of this tool holds it; written after the Amazon tool's ChooseSalerService (part 004), the tool its files follow.
+using System.Collections.Generic;
+using jalrero.TalvoVia.IService;
+using jalrero.TalvoVia.IDao;
+using jalrero.TalvoVia.DbEntity;
+
+namespace jalrero.TalvoVia.Service
+{
+    public class ChooseSalerService : IChooseSalerService
+    {
+        private IChooseSalerDao _chooseSalerDao;
+        public ChooseSalerService(IChooseSalerDao chooseSalerDao)
+        {
+            _chooseSalerDao = chooseSalerDao;
+        }
+        #region IChooseSalerService 成员
+
+        public Bill_deliveryAddress GetDefaultAddress()
+        {
+            return _chooseSalerDao.GetDefaultAddress();
+        }
+
+        public void SaveOrder(IList<Bill_order> orders)
+        {
+            // Saving the orders, including any ship-from address set on them, is done entirely by
+            // the DAO.
+            _chooseSalerDao.SaveOrder(orders);
+        }
+
+        public Bill_deliveryAddress GetDeliveryAddress(int id)
+        {
+            return _chooseSalerDao.GetDeliveryAddress(id);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,42 @@
+// ColumnShowsSetService: no part of this tool holds it; written after the Amazon tool's ColumnShowsSetService (part 004), the tool its files follow.
+using jalrero.TalvoVia.DbEntity;
+using jalrero.TalvoVia.IDao;
+using jalrero.TalvoVia.IService;
+using System.Collections.Generic;
+
+namespace jalrero.TalvoVia.Service
+{
+    /// <summary>
+    /// Passes grid and column display settings straight through to the data layer, with no checks
+    /// or changes of its own.
+    /// </summary>
+    public class ColumnShowsSetService : IColumnShowsSetService
+    {
+        IColumnShowsSetDao _columnShowsSetDao;
+        public ColumnShowsSetService(IColumnShowsSetDao columnShowsSetDao)
+        {
+            _columnShowsSetDao = columnShowsSetDao;
+        }
+
+        public IList<Bill_grid> GetBillGrids()
+        {
+            return _columnShowsSetDao.GetBillGrids();
+        }
+
+        public IList<Bill_column> GetColumns(string gridCode, out IList<Bill_gridColumn> billGridColumns)
+        {
+            return _columnShowsSetDao.GetColumns(gridCode, out billGridColumns);
+        }
+
+        public void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode)
+        {
+            _columnShowsSetDao.InsertOrUpdateOrDelete(billGridColumns, gridcode);
+
+        }
+
+        public void UpdateBillColumn(Bill_column column)
+        {
+            _columnShowsSetDao.UpdateBillColumn(column);
+        }
+    }
+}

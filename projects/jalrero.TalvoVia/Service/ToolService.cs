@@ -1,0 +1,257 @@
+// ToolService: no part of this tool holds it; written after the Amazon tool's ToolService (part 004), with the members that this tool's
+// ToolPresenter calls, and the UpdateData half that the Amazon tool's copy (projects/jalrero.AmazonOrderPrint) took from part 136.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Renrafen.ApiClient.Request.Ship;
+using Renrafen.ApiClient.Response.Ship;
+using Renrafen.ToolBox.Common;
+using jalrero.TalvoVia.IDao;
+using jalrero.TalvoVia.IService;
+using Renrafen.CommonUtil;
+
+namespace jalrero.TalvoVia.Service
+{
+    /// <summary>
+    /// 工具相关的服务接口
+    /// </summary>
+    public partial class ToolService : IToolService
+    {
+        /// <summary>
+        /// 工具相关的数据操作接口
+        /// </summary>
+        IToolDao _dao;
+
+        /// <summary>
+        /// 初始化工具服务接口
+        /// </summary>
+        /// <param name="dao"></param>
+        public ToolService(IToolDao dao)
+        {
+            _dao = dao;
+        }
+
+        /// <summary>
+        /// 启动更新基础数据的线程
+        /// </summary>
+        public void StartUpdateBaseData()
+        {
+            // A background thread does not keep the process alive when the application closes, so
+            // the update may be cut short.
+            ThreadStart updateThreadStart = new ThreadStart(UpdateBaseData);
+            Thread updateThread = new Thread(updateThreadStart);
+            updateThread.IsBackground = true;
+            updateThread.Start();
+        }
+
+
+        /// <summary>
+        /// 更新基础数据
+        /// </summary>
+        private void UpdateBaseData()
+        {
+            try
+            {
+                // Short pause before the update begins.
+                Thread.Sleep(200);
+                //更新快递模版信息
+                UpdateData<ShipTemplateGetUpdateRequest, GetSysShipTemplateListResponse, SysShipTemplateDTO, Sys_shipTemplate>("sys_shipTemplate");
+                //更新微店的快递模版
+                _dao.UpdateShipTemplateName();
+                //更新快递模版物流信息
+                UpdateData<ShipTemplateLableGetUpdateRequest, GetSysShipTemplateLableListResponse, SysShipTemplateLableDTO, Sys_shipTemplateLable>("sys_shipTemplateLable");
+            }
+            catch (System.Exception ex)
+            {
+                Log.WriteLog("更新快递单模版信息时出现异常", ex);
+            }
+            finally
+            {                
+                // The thread is ended in every case, including after an exception was logged.
+                Thread.CurrentThread.Abort();
+            }
+        }
+
+        /// <summary>
+        /// 获取类型的属性字典（属性名小写为键）
+        /// </summary>
+        private Dictionary<string, PropertyInfo> GetPropertyInfoDic(Type type)
+        {
+            Dictionary<string, PropertyInfo> dic = new Dictionary<string, PropertyInfo>();
+            if (type != null)
+            {
+                PropertyInfo[] des = type.GetProperties();
+                if (des != null)
+                {
+                    for (int i = 0; i < des.Length; i++)
+                    {
+                        dic[des[i].Name.ToLower()] = des[i];
+                    }
+                }
+            }
+            return dic;
+        }
+
+        /// <summary>
+        /// 复制属性
+        /// </summary>
+        /// <param name="source"></param>
+        /// <param name="sourcePropertys"></param>
+        /// <param name="des"></param>
+        /// <param name="desProDic"></param>
+        private void CopyProperties(object source, PropertyInfo[] sourcePropertys, object des, Dictionary<string, PropertyInfo> desProDic)
+        {
+            if (source == null || des == null || sourcePropertys == null || desProDic == null)
+            {
+                return;
+            }
+            object sourceVaule = null;
+            object desVaule = null;
+            string sourceName = null;
+            for (int i = 0; i < sourcePropertys.Length; i++)
+            {
+                sourceName = sourcePropertys[i].Name.ToLower();
+                if (desProDic.ContainsKey(sourceName))
+                {
+                    sourceVaule = sourcePropertys[i].GetValue(source, null);
+                    try
+                    {
+                        desVaule = Convert.ChangeType(sourceVaule, desProDic[sourceName].PropertyType);
+                    }
+                    catch (Exception ex)
+                    {
+                        desVaule = null;
+                        Log.WriteLog("转换数据失败，" + ex.Message);
+                    }
+                    desProDic[sourceName].SetValue(des, desVaule, null);
+                }
+            }
+        }
+
+
+
+
+        /// <summary>
+        /// 升级数据库10031（提货单打印状态列）
+        /// </summary>
+        public void updateBaseDate10031()
+        {
+            _dao.updateBaseDate10031();
+        }
+
+        /// <summary>
+        /// 升级数据库10032（导出字段付款时间）
+        /// </summary>
+        public void updateBaseDate10032()
+        {
+            _dao.updateBaseDate10032();
+        }
+
+        /// <summary>
+        /// 升级数据库10033（导出字段发货时间、店铺名称、付款方式）
+        /// </summary>
+        public void InsertBaseData10033()
+        {
+            _dao.updateBaseDate10033();
+        }
+
+        /// <summary>
+        /// 插入价格数据
+        /// </summary>
+        public void InsertBaseData()
+        {
+            _dao.InsertBaseData();
+        }
+
+        /// <summary>
+        /// 增加快递单表发货单次数 2015.04.24
+        /// </summary>
+        public void UpdateSqlofLogisticsNoCount()
+        {
+
+            _dao.UpdateSqlofLogisticsNoCount();
+        }
+
+        /// <summary>
+        /// 增加快递单字段（用户名等） 2016-09-21
+        /// </summary>
+        public void InsertOrderFiled()
+        {
+            _dao.InsertOrderFiled();
+        }
+
+        /// <summary>
+        /// 更新某个表的方法
+        /// </summary>
+        private void UpdateData<T1, T2, T3, T4>(string tableName)
+            where T1 : Renrafen.ApiClient.Request.BaseGetUpdateRequest<T2>
+            where T2 : Renrafen.ApiClient.Response.BaseGetResponse<T3>
+            where T3 : Renrafen.ApiClient.BaseDTO
+            where T4 : BaseEntity
+        {
+            //创建获取更新数据的请求
+            T1 request = (T1)Activator.CreateInstance(typeof(T1), "");
+
+            request.DomainName = _dao.GetLoginDomainName();
+            request.IsGZip = true;
+            request.Sequence = CurrentLoginUser.Sequence;
+            // Only rows changed since this table's last saved update time are asked for, so the
+            // refresh is incremental.
+            request.StartTime = _dao.GetLastUpdateTime(tableName);
+
+            //调用获取更新数据的接口
+            T2 response = request.GetResponse();
+            if (response.IsError)
+            {
+                Log.WriteLog("更新" + tableName + "数据时出现异常" + response.ErrorMessage);
+                return;
+            }
+
+            // With no changed rows, only the time mark is moved forward, so the next refresh
+            // starts from the server's LastUpdateTime.
+            if (response.NodeList == null || response.NodeList.Count <= 0)
+            {
+                _dao.UpdateLastUpdateTime(tableName, DataConvert.ToDateTime(response.LastUpdateTime));
+                return;
+            }
+
+            int length = 0;
+            //接口返回对象的字段
+            PropertyInfo[] sourcePropertys = typeof(T3).GetProperties();
+
+            Dictionary<string, PropertyInfo> desDic = GetPropertyInfoDic(typeof(T4));
+
+            T4 entity = null;
+            length = response.NodeList.Count;
+            for (int i = 0; i < length; i++)
+            {
+                // Each node becomes a new entity and is upserted one at a time, with no
+                // transaction across the batch.
+                entity = Activator.CreateInstance<T4>();
+                CopyProperties(response.NodeList[i], sourcePropertys, entity, desDic);
+                _dao.InsertOrUpdateEntity(entity);
+            }
+
+             string delstate = string.Empty;
+             // The first property named "del" or "isdelete" (case ignored) is used as the delete
+             // flag. If there is none, an empty name is passed on.
+             foreach (KeyValuePair<string, System.Reflection.PropertyInfo> k in desDic)
+             {
+                 if (k.Key.ToLower() == "del" || k.Key.ToLower() == "isdelete")
+                 {
+                     delstate = k.Key;
+                     break;
+                 }
+             }
+
+            //删除DEL="1"的记录
+            _dao.DeleteDataWhichHasDel<T4>(delstate);
+
+
+            //结束的时间保存下来
+            _dao.UpdateLastUpdateTime(tableName, DataConvert.ToDateTime(response.LastUpdateTime));
+        }
+    }
+}

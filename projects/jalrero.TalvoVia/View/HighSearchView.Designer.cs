@@ -1,0 +1,821 @@
+// HighSearchView: no part of this tool holds it; written after the FCC tool's HighSearchView (part 048), the sister tool whose presenters this tool's follow.
+namespace jalrero.TalvoVia.View
+{
+    partial class HighSearchView
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        private void InitializeComponent()
+        {
+            this.groupBoxStateCondition = new System.Windows.Forms.GroupBox();
+            this.cb_d = new System.Windows.Forms.ComboBox();
+            this.cmbBillOfLoading = new System.Windows.Forms.ComboBox();
+            this.cb_city = new System.Windows.Forms.ComboBox();
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.cb_p = new System.Windows.Forms.ComboBox();
+            this.cmbOrderType = new System.Windows.Forms.ComboBox();
+            this.label28 = new System.Windows.Forms.Label();
+            this.label27 = new System.Windows.Forms.Label();
+            this.label25 = new System.Windows.Forms.Label();
+            this.lblOrderType = new DevExpress.XtraEditors.LabelControl();
+            this.cmbSendPrintState = new System.Windows.Forms.ComboBox();
+            this.cmbOrderState = new System.Windows.Forms.ComboBox();
+            this.lblSendPrintState = new DevExpress.XtraEditors.LabelControl();
+            this.lblOrderState = new DevExpress.XtraEditors.LabelControl();
+            this.cmbExpressPrintState = new System.Windows.Forms.ComboBox();
+            this.lblExpressPrintState = new DevExpress.XtraEditors.LabelControl();
+            this.lblSearchShop = new DevExpress.XtraEditors.LabelControl();
+            this.groupBoxBaseInfo = new System.Windows.Forms.GroupBox();
+            this.txtSellerRemark = new DevExpress.XtraEditors.TextEdit();
+            this.txtReceiverPhone = new DevExpress.XtraEditors.TextEdit();
+            this.txtProductName = new DevExpress.XtraEditors.TextEdit();
+            this.lblSellerRemark = new DevExpress.XtraEditors.LabelControl();
+            this.lblReceiverPhone = new DevExpress.XtraEditors.LabelControl();
+            this.lblProductName = new DevExpress.XtraEditors.LabelControl();
+            this.txtLogisticsNo = new DevExpress.XtraEditors.TextEdit();
+            this.txtBuyerMessage = new DevExpress.XtraEditors.TextEdit();
+            this.txtReceiver = new DevExpress.XtraEditors.TextEdit();
+            this.txtBuyerNick = new DevExpress.XtraEditors.TextEdit();
+            this.lblLogisticsNo = new DevExpress.XtraEditors.LabelControl();
+            this.lblBuyerMessage = new DevExpress.XtraEditors.LabelControl();
+            this.blReceiver = new DevExpress.XtraEditors.LabelControl();
+            this.lblBuyerNick = new DevExpress.XtraEditors.LabelControl();
+            this.txtReceiverAddress = new DevExpress.XtraEditors.TextEdit();
+            this.txtProductCode = new DevExpress.XtraEditors.TextEdit();
+            this.txtOrderCode = new DevExpress.XtraEditors.TextEdit();
+            this.lblReceiverAddress = new DevExpress.XtraEditors.LabelControl();
+            this.lblProductCode = new DevExpress.XtraEditors.LabelControl();
+            this.lblOrderCode = new DevExpress.XtraEditors.LabelControl();
+            this.groupBoxTimeCondition = new System.Windows.Forms.GroupBox();
+            this.sendEndTimepick = new System.Windows.Forms.DateTimePicker();
+            this.orderEndTimepick = new System.Windows.Forms.DateTimePicker();
+            this.sendStartTimepick = new System.Windows.Forms.DateTimePicker();
+            this.orderStartTimepick = new System.Windows.Forms.DateTimePicker();
+            this.labelControl25 = new DevExpress.XtraEditors.LabelControl();
+            this.lblOrderEndTime = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl22 = new DevExpress.XtraEditors.LabelControl();
+            this.lblOrderStartTime = new DevExpress.XtraEditors.LabelControl();
+            this.cmbSendTime = new System.Windows.Forms.ComboBox();
+            this.cmbOrderTime = new System.Windows.Forms.ComboBox();
+            this.lblSendTime = new DevExpress.XtraEditors.LabelControl();
+            this.lblOrderTime = new DevExpress.XtraEditors.LabelControl();
+            this.btnOK = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.cmbShop = new Renrafen.ToolBox.Controls.RenrafenComboBoxWithImg();
+            this.printEndTimepick = new System.Windows.Forms.DateTimePicker();
+            this.printStartTimepick = new System.Windows.Forms.DateTimePicker();
+            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.cmbPrintTime = new System.Windows.Forms.ComboBox();
+            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+            this.groupBoxProvinceInfo = new System.Windows.Forms.GroupBox();
+            this.flpProvince = new System.Windows.Forms.FlowLayoutPanel();
+            this.groupBoxStateCondition.SuspendLayout();
+            this.groupBoxBaseInfo.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSellerRemark.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiverPhone.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtProductName.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtLogisticsNo.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerMessage.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiver.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerNick.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiverAddress.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtProductCode.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCode.Properties)).BeginInit();
+            this.groupBoxTimeCondition.SuspendLayout();
+            this.groupBoxProvinceInfo.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // groupBoxStateCondition
+            // 
+            this.groupBoxStateCondition.Controls.Add(this.cb_d);
+            this.groupBoxStateCondition.Controls.Add(this.cmbBillOfLoading);
+            this.groupBoxStateCondition.Controls.Add(this.cb_city);
+            this.groupBoxStateCondition.Controls.Add(this.labelControl1);
+            this.groupBoxStateCondition.Controls.Add(this.cb_p);
+            this.groupBoxStateCondition.Controls.Add(this.cmbOrderType);
+            this.groupBoxStateCondition.Controls.Add(this.label28);
+            this.groupBoxStateCondition.Controls.Add(this.label27);
+            this.groupBoxStateCondition.Controls.Add(this.label25);
+            this.groupBoxStateCondition.Controls.Add(this.lblOrderType);
+            this.groupBoxStateCondition.Controls.Add(this.cmbSendPrintState);
+            this.groupBoxStateCondition.Controls.Add(this.cmbOrderState);
+            this.groupBoxStateCondition.Controls.Add(this.lblSendPrintState);
+            this.groupBoxStateCondition.Controls.Add(this.lblOrderState);
+            this.groupBoxStateCondition.Controls.Add(this.cmbExpressPrintState);
+            this.groupBoxStateCondition.Controls.Add(this.lblExpressPrintState);
+            this.groupBoxStateCondition.Location = new System.Drawing.Point(9, 285);
+            this.groupBoxStateCondition.Name = "groupBoxStateCondition";
+            this.groupBoxStateCondition.Size = new System.Drawing.Size(719, 110);
+            this.groupBoxStateCondition.TabIndex = 0;
+            this.groupBoxStateCondition.TabStop = false;
+            this.groupBoxStateCondition.Text = "状态条件";
+            // 
+            // cb_d
+            // 
+            this.cb_d.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cb_d.FormattingEnabled = true;
+            this.cb_d.Location = new System.Drawing.Point(566, 76);
+            this.cb_d.Name = "cb_d";
+            this.cb_d.Size = new System.Drawing.Size(137, 20);
+            this.cb_d.TabIndex = 59;
+            // 
+            // cmbBillOfLoading
+            // 
+            this.cmbBillOfLoading.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbBillOfLoading.FormattingEnabled = true;
+            this.cmbBillOfLoading.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbBillOfLoading.Location = new System.Drawing.Point(326, 21);
+            this.cmbBillOfLoading.Name = "cmbBillOfLoading";
+            this.cmbBillOfLoading.Size = new System.Drawing.Size(137, 20);
+            this.cmbBillOfLoading.TabIndex = 45;
+            // 
+            // cb_city
+            // 
+            this.cb_city.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cb_city.FormattingEnabled = true;
+            this.cb_city.Location = new System.Drawing.Point(326, 76);
+            this.cb_city.Name = "cb_city";
+            this.cb_city.Size = new System.Drawing.Size(137, 20);
+            this.cb_city.TabIndex = 58;
+            this.cb_city.SelectedIndexChanged += new System.EventHandler(this.cb_city_SelectedIndexChanged);
+            // 
+            // labelControl1
+            // 
+            this.labelControl1.Location = new System.Drawing.Point(245, 24);
+            this.labelControl1.Name = "labelControl1";
+            this.labelControl1.Size = new System.Drawing.Size(72, 14);
+            this.labelControl1.TabIndex = 44;
+            this.labelControl1.Text = "提货打印状态";
+            // 
+            // cb_p
+            // 
+            this.cb_p.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cb_p.FormattingEnabled = true;
+            this.cb_p.Location = new System.Drawing.Point(91, 76);
+            this.cb_p.Name = "cb_p";
+            this.cb_p.Size = new System.Drawing.Size(137, 20);
+            this.cb_p.TabIndex = 57;
+            this.cb_p.SelectedIndexChanged += new System.EventHandler(this.cb_p_SelectedIndexChanged);
+            // 
+            // cmbOrderType
+            // 
+            this.cmbOrderType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbOrderType.FormattingEnabled = true;
+            this.cmbOrderType.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbOrderType.Location = new System.Drawing.Point(566, 48);
+            this.cmbOrderType.Name = "cmbOrderType";
+            this.cmbOrderType.Size = new System.Drawing.Size(137, 20);
+            this.cmbOrderType.TabIndex = 43;
+            this.cmbOrderType.Visible = false;
+            // 
+            // label28
+            // 
+            this.label28.AutoSize = true;
+            this.label28.ForeColor = System.Drawing.Color.Black;
+            this.label28.Location = new System.Drawing.Point(242, 79);
+            this.label28.Name = "label28";
+            this.label28.Size = new System.Drawing.Size(79, 14);
+            this.label28.TabIndex = 56;
+            this.label28.Text = "收货人所在市";
+            // 
+            // label27
+            // 
+            this.label27.AutoSize = true;
+            this.label27.Location = new System.Drawing.Point(6, 79);
+            this.label27.Name = "label27";
+            this.label27.Size = new System.Drawing.Size(79, 14);
+            this.label27.TabIndex = 54;
+            this.label27.Text = "收货人所在省";
+            // 
+            // label25
+            // 
+            this.label25.AutoSize = true;
+            this.label25.Location = new System.Drawing.Point(469, 79);
+            this.label25.Name = "label25";
+            this.label25.Size = new System.Drawing.Size(91, 14);
+            this.label25.TabIndex = 55;
+            this.label25.Text = "收货人所在地区";
+            // 
+            // lblOrderType
+            // 
+            this.lblOrderType.Location = new System.Drawing.Point(509, 51);
+            this.lblOrderType.Name = "lblOrderType";
+            this.lblOrderType.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderType.TabIndex = 41;
+            this.lblOrderType.Text = "订单类型";
+            this.lblOrderType.Visible = false;
+            // 
+            // cmbSendPrintState
+            // 
+            this.cmbSendPrintState.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbSendPrintState.FormattingEnabled = true;
+            this.cmbSendPrintState.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbSendPrintState.Location = new System.Drawing.Point(326, 48);
+            this.cmbSendPrintState.Name = "cmbSendPrintState";
+            this.cmbSendPrintState.Size = new System.Drawing.Size(137, 20);
+            this.cmbSendPrintState.TabIndex = 39;
+            // 
+            // cmbOrderState
+            // 
+            this.cmbOrderState.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbOrderState.FormattingEnabled = true;
+            this.cmbOrderState.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbOrderState.Location = new System.Drawing.Point(91, 21);
+            this.cmbOrderState.Name = "cmbOrderState";
+            this.cmbOrderState.Size = new System.Drawing.Size(137, 20);
+            this.cmbOrderState.TabIndex = 38;
+            // 
+            // lblSendPrintState
+            // 
+            this.lblSendPrintState.Location = new System.Drawing.Point(245, 51);
+            this.lblSendPrintState.Name = "lblSendPrintState";
+            this.lblSendPrintState.Size = new System.Drawing.Size(72, 14);
+            this.lblSendPrintState.TabIndex = 37;
+            this.lblSendPrintState.Text = "发货打印状态";
+            // 
+            // lblOrderState
+            // 
+            this.lblOrderState.Location = new System.Drawing.Point(34, 24);
+            this.lblOrderState.Name = "lblOrderState";
+            this.lblOrderState.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderState.TabIndex = 36;
+            this.lblOrderState.Text = "订单状态";
+            // 
+            // cmbExpressPrintState
+            // 
+            this.cmbExpressPrintState.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbExpressPrintState.FormattingEnabled = true;
+            this.cmbExpressPrintState.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbExpressPrintState.Location = new System.Drawing.Point(91, 48);
+            this.cmbExpressPrintState.Name = "cmbExpressPrintState";
+            this.cmbExpressPrintState.Size = new System.Drawing.Size(137, 20);
+            this.cmbExpressPrintState.TabIndex = 35;
+            // 
+            // lblExpressPrintState
+            // 
+            this.lblExpressPrintState.Location = new System.Drawing.Point(13, 51);
+            this.lblExpressPrintState.Name = "lblExpressPrintState";
+            this.lblExpressPrintState.Size = new System.Drawing.Size(72, 14);
+            this.lblExpressPrintState.TabIndex = 1;
+            this.lblExpressPrintState.Text = "快递打印状态";
+            // 
+            // lblSearchShop
+            // 
+            this.lblSearchShop.Location = new System.Drawing.Point(42, 12);
+            this.lblSearchShop.Name = "lblSearchShop";
+            this.lblSearchShop.Size = new System.Drawing.Size(48, 14);
+            this.lblSearchShop.TabIndex = 1;
+            this.lblSearchShop.Text = "查询网店";
+            // 
+            // groupBoxBaseInfo
+            // 
+            this.groupBoxBaseInfo.Controls.Add(this.txtSellerRemark);
+            this.groupBoxBaseInfo.Controls.Add(this.txtReceiverPhone);
+            this.groupBoxBaseInfo.Controls.Add(this.txtProductName);
+            this.groupBoxBaseInfo.Controls.Add(this.lblSellerRemark);
+            this.groupBoxBaseInfo.Controls.Add(this.lblReceiverPhone);
+            this.groupBoxBaseInfo.Controls.Add(this.lblProductName);
+            this.groupBoxBaseInfo.Controls.Add(this.txtLogisticsNo);
+            this.groupBoxBaseInfo.Controls.Add(this.txtBuyerMessage);
+            this.groupBoxBaseInfo.Controls.Add(this.txtReceiver);
+            this.groupBoxBaseInfo.Controls.Add(this.txtBuyerNick);
+            this.groupBoxBaseInfo.Controls.Add(this.lblLogisticsNo);
+            this.groupBoxBaseInfo.Controls.Add(this.lblBuyerMessage);
+            this.groupBoxBaseInfo.Controls.Add(this.blReceiver);
+            this.groupBoxBaseInfo.Controls.Add(this.lblBuyerNick);
+            this.groupBoxBaseInfo.Controls.Add(this.txtReceiverAddress);
+            this.groupBoxBaseInfo.Controls.Add(this.txtProductCode);
+            this.groupBoxBaseInfo.Controls.Add(this.txtOrderCode);
+            this.groupBoxBaseInfo.Controls.Add(this.lblReceiverAddress);
+            this.groupBoxBaseInfo.Controls.Add(this.lblProductCode);
+            this.groupBoxBaseInfo.Controls.Add(this.lblOrderCode);
+            this.groupBoxBaseInfo.Location = new System.Drawing.Point(10, 401);
+            this.groupBoxBaseInfo.Name = "groupBoxBaseInfo";
+            this.groupBoxBaseInfo.Size = new System.Drawing.Size(719, 114);
+            this.groupBoxBaseInfo.TabIndex = 2;
+            this.groupBoxBaseInfo.TabStop = false;
+            this.groupBoxBaseInfo.Text = "基本信息";
+            // 
+            // txtSellerRemark
+            // 
+            this.txtSellerRemark.Location = new System.Drawing.Point(566, 83);
+            this.txtSellerRemark.Name = "txtSellerRemark";
+            this.txtSellerRemark.Size = new System.Drawing.Size(137, 21);
+            this.txtSellerRemark.TabIndex = 25;
+            // 
+            // txtReceiverPhone
+            // 
+            this.txtReceiverPhone.Location = new System.Drawing.Point(566, 52);
+            this.txtReceiverPhone.Name = "txtReceiverPhone";
+            this.txtReceiverPhone.Size = new System.Drawing.Size(137, 21);
+            this.txtReceiverPhone.TabIndex = 23;
+            // 
+            // txtProductName
+            // 
+            this.txtProductName.Location = new System.Drawing.Point(420, 21);
+            this.txtProductName.Name = "txtProductName";
+            this.txtProductName.Size = new System.Drawing.Size(95, 21);
+            this.txtProductName.TabIndex = 22;
+            // 
+            // lblSellerRemark
+            // 
+            this.lblSellerRemark.Location = new System.Drawing.Point(512, 86);
+            this.lblSellerRemark.Name = "lblSellerRemark";
+            this.lblSellerRemark.Size = new System.Drawing.Size(48, 14);
+            this.lblSellerRemark.TabIndex = 21;
+            this.lblSellerRemark.Text = "卖家备注";
+            // 
+            // lblReceiverPhone
+            // 
+            this.lblReceiverPhone.Location = new System.Drawing.Point(468, 55);
+            this.lblReceiverPhone.Name = "lblReceiverPhone";
+            this.lblReceiverPhone.Size = new System.Drawing.Size(89, 14);
+            this.lblReceiverPhone.TabIndex = 19;
+            this.lblReceiverPhone.Text = "收货人手机/电话";
+            // 
+            // lblProductName
+            // 
+            this.lblProductName.Location = new System.Drawing.Point(363, 24);
+            this.lblProductName.Name = "lblProductName";
+            this.lblProductName.Size = new System.Drawing.Size(48, 14);
+            this.lblProductName.TabIndex = 18;
+            this.lblProductName.Text = "商品名称";
+            // 
+            // txtLogisticsNo
+            // 
+            this.txtLogisticsNo.Location = new System.Drawing.Point(324, 56);
+            this.txtLogisticsNo.Name = "txtLogisticsNo";
+            this.txtLogisticsNo.Size = new System.Drawing.Size(133, 21);
+            this.txtLogisticsNo.TabIndex = 17;
+            // 
+            // txtBuyerMessage
+            // 
+            this.txtBuyerMessage.Location = new System.Drawing.Point(324, 83);
+            this.txtBuyerMessage.Name = "txtBuyerMessage";
+            this.txtBuyerMessage.Size = new System.Drawing.Size(133, 21);
+            this.txtBuyerMessage.TabIndex = 16;
+            // 
+            // txtReceiver
+            // 
+            this.txtReceiver.Location = new System.Drawing.Point(586, 21);
+            this.txtReceiver.Name = "txtReceiver";
+            this.txtReceiver.Size = new System.Drawing.Size(117, 21);
+            this.txtReceiver.TabIndex = 15;
+            // 
+            // txtBuyerNick
+            // 
+            this.txtBuyerNick.Location = new System.Drawing.Point(245, 21);
+            this.txtBuyerNick.Name = "txtBuyerNick";
+            this.txtBuyerNick.Size = new System.Drawing.Size(76, 21);
+            this.txtBuyerNick.TabIndex = 14;
+            // 
+            // lblLogisticsNo
+            // 
+            this.lblLogisticsNo.Location = new System.Drawing.Point(279, 59);
+            this.lblLogisticsNo.Name = "lblLogisticsNo";
+            this.lblLogisticsNo.Size = new System.Drawing.Size(36, 14);
+            this.lblLogisticsNo.TabIndex = 13;
+            this.lblLogisticsNo.Text = "运单号";
+            // 
+            // lblBuyerMessage
+            // 
+            this.lblBuyerMessage.Location = new System.Drawing.Point(263, 86);
+            this.lblBuyerMessage.Name = "lblBuyerMessage";
+            this.lblBuyerMessage.Size = new System.Drawing.Size(48, 14);
+            this.lblBuyerMessage.TabIndex = 12;
+            this.lblBuyerMessage.Text = "买家留言";
+            // 
+            // blReceiver
+            // 
+            this.blReceiver.Location = new System.Drawing.Point(537, 24);
+            this.blReceiver.Name = "blReceiver";
+            this.blReceiver.Size = new System.Drawing.Size(36, 14);
+            this.blReceiver.TabIndex = 11;
+            this.blReceiver.Text = "收货人";
+            // 
+            // lblBuyerNick
+            // 
+            this.lblBuyerNick.Location = new System.Drawing.Point(196, 24);
+            this.lblBuyerNick.Name = "lblBuyerNick";
+            this.lblBuyerNick.Size = new System.Drawing.Size(36, 14);
+            this.lblBuyerNick.TabIndex = 10;
+            this.lblBuyerNick.Text = "用户名";
+            // 
+            // txtReceiverAddress
+            // 
+            this.txtReceiverAddress.Location = new System.Drawing.Point(91, 83);
+            this.txtReceiverAddress.Name = "txtReceiverAddress";
+            this.txtReceiverAddress.Size = new System.Drawing.Size(137, 21);
+            this.txtReceiverAddress.TabIndex = 8;
+            // 
+            // txtProductCode
+            // 
+            this.txtProductCode.Location = new System.Drawing.Point(91, 52);
+            this.txtProductCode.Name = "txtProductCode";
+            this.txtProductCode.Size = new System.Drawing.Size(137, 21);
+            this.txtProductCode.TabIndex = 7;
+            // 
+            // txtOrderCode
+            // 
+            this.txtOrderCode.Location = new System.Drawing.Point(91, 21);
+            this.txtOrderCode.Name = "txtOrderCode";
+            this.txtOrderCode.Size = new System.Drawing.Size(80, 21);
+            this.txtOrderCode.TabIndex = 6;
+            // 
+            // lblReceiverAddress
+            // 
+            this.lblReceiverAddress.Location = new System.Drawing.Point(25, 86);
+            this.lblReceiverAddress.Name = "lblReceiverAddress";
+            this.lblReceiverAddress.Size = new System.Drawing.Size(60, 14);
+            this.lblReceiverAddress.TabIndex = 4;
+            this.lblReceiverAddress.Text = "收货人地址";
+            // 
+            // lblProductCode
+            // 
+            this.lblProductCode.Location = new System.Drawing.Point(37, 55);
+            this.lblProductCode.Name = "lblProductCode";
+            this.lblProductCode.Size = new System.Drawing.Size(48, 14);
+            this.lblProductCode.TabIndex = 3;
+            this.lblProductCode.Text = "商家编码";
+            // 
+            // lblOrderCode
+            // 
+            this.lblOrderCode.Location = new System.Drawing.Point(37, 24);
+            this.lblOrderCode.Name = "lblOrderCode";
+            this.lblOrderCode.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderCode.TabIndex = 2;
+            this.lblOrderCode.Text = "订单编号";
+            // 
+            // groupBoxTimeCondition
+            // 
+            this.groupBoxTimeCondition.Controls.Add(this.printEndTimepick);
+            this.groupBoxTimeCondition.Controls.Add(this.printStartTimepick);
+            this.groupBoxTimeCondition.Controls.Add(this.labelControl2);
+            this.groupBoxTimeCondition.Controls.Add(this.labelControl3);
+            this.groupBoxTimeCondition.Controls.Add(this.cmbPrintTime);
+            this.groupBoxTimeCondition.Controls.Add(this.labelControl4);
+            this.groupBoxTimeCondition.Controls.Add(this.sendEndTimepick);
+            this.groupBoxTimeCondition.Controls.Add(this.orderEndTimepick);
+            this.groupBoxTimeCondition.Controls.Add(this.sendStartTimepick);
+            this.groupBoxTimeCondition.Controls.Add(this.orderStartTimepick);
+            this.groupBoxTimeCondition.Controls.Add(this.labelControl25);
+            this.groupBoxTimeCondition.Controls.Add(this.lblOrderEndTime);
+            this.groupBoxTimeCondition.Controls.Add(this.labelControl22);
+            this.groupBoxTimeCondition.Controls.Add(this.lblOrderStartTime);
+            this.groupBoxTimeCondition.Controls.Add(this.cmbSendTime);
+            this.groupBoxTimeCondition.Controls.Add(this.cmbOrderTime);
+            this.groupBoxTimeCondition.Controls.Add(this.lblSendTime);
+            this.groupBoxTimeCondition.Controls.Add(this.lblOrderTime);
+            this.groupBoxTimeCondition.Location = new System.Drawing.Point(9, 173);
+            this.groupBoxTimeCondition.Name = "groupBoxTimeCondition";
+            this.groupBoxTimeCondition.Size = new System.Drawing.Size(719, 106);
+            this.groupBoxTimeCondition.TabIndex = 3;
+            this.groupBoxTimeCondition.TabStop = false;
+            this.groupBoxTimeCondition.Text = "时间条件";
+            // 
+            // sendEndTimepick
+            // 
+            this.sendEndTimepick.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.sendEndTimepick.Enabled = false;
+            this.sendEndTimepick.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.sendEndTimepick.Location = new System.Drawing.Point(566, 47);
+            this.sendEndTimepick.Name = "sendEndTimepick";
+            this.sendEndTimepick.Size = new System.Drawing.Size(145, 21);
+            this.sendEndTimepick.TabIndex = 55;
+            // 
+            // orderEndTimepick
+            // 
+            this.orderEndTimepick.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.orderEndTimepick.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.orderEndTimepick.Location = new System.Drawing.Point(566, 19);
+            this.orderEndTimepick.Name = "orderEndTimepick";
+            this.orderEndTimepick.Size = new System.Drawing.Size(145, 21);
+            this.orderEndTimepick.TabIndex = 54;
+            // 
+            // sendStartTimepick
+            // 
+            this.sendStartTimepick.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.sendStartTimepick.Enabled = false;
+            this.sendStartTimepick.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.sendStartTimepick.Location = new System.Drawing.Point(326, 47);
+            this.sendStartTimepick.Name = "sendStartTimepick";
+            this.sendStartTimepick.Size = new System.Drawing.Size(145, 21);
+            this.sendStartTimepick.TabIndex = 52;
+            // 
+            // orderStartTimepick
+            // 
+            this.orderStartTimepick.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.orderStartTimepick.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.orderStartTimepick.Location = new System.Drawing.Point(326, 19);
+            this.orderStartTimepick.Name = "orderStartTimepick";
+            this.orderStartTimepick.Size = new System.Drawing.Size(145, 21);
+            this.orderStartTimepick.TabIndex = 51;
+            // 
+            // labelControl25
+            // 
+            this.labelControl25.Location = new System.Drawing.Point(509, 50);
+            this.labelControl25.Name = "labelControl25";
+            this.labelControl25.Size = new System.Drawing.Size(48, 14);
+            this.labelControl25.TabIndex = 48;
+            this.labelControl25.Text = "结束时间";
+            // 
+            // lblOrderEndTime
+            // 
+            this.lblOrderEndTime.Location = new System.Drawing.Point(509, 23);
+            this.lblOrderEndTime.Name = "lblOrderEndTime";
+            this.lblOrderEndTime.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderEndTime.TabIndex = 46;
+            this.lblOrderEndTime.Text = "结束时间";
+            // 
+            // labelControl22
+            // 
+            this.labelControl22.Location = new System.Drawing.Point(269, 50);
+            this.labelControl22.Name = "labelControl22";
+            this.labelControl22.Size = new System.Drawing.Size(48, 14);
+            this.labelControl22.TabIndex = 45;
+            this.labelControl22.Text = "开始时间";
+            // 
+            // lblOrderStartTime
+            // 
+            this.lblOrderStartTime.Location = new System.Drawing.Point(269, 23);
+            this.lblOrderStartTime.Name = "lblOrderStartTime";
+            this.lblOrderStartTime.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderStartTime.TabIndex = 43;
+            this.lblOrderStartTime.Text = "开始时间";
+            // 
+            // cmbSendTime
+            // 
+            this.cmbSendTime.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbSendTime.FormattingEnabled = true;
+            this.cmbSendTime.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbSendTime.Location = new System.Drawing.Point(91, 47);
+            this.cmbSendTime.Name = "cmbSendTime";
+            this.cmbSendTime.Size = new System.Drawing.Size(137, 20);
+            this.cmbSendTime.TabIndex = 42;
+            this.cmbSendTime.SelectedIndexChanged += new System.EventHandler(this.cmbSendTime_SelectedIndexChanged);
+            // 
+            // cmbOrderTime
+            // 
+            this.cmbOrderTime.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbOrderTime.FormattingEnabled = true;
+            this.cmbOrderTime.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbOrderTime.Location = new System.Drawing.Point(91, 20);
+            this.cmbOrderTime.Name = "cmbOrderTime";
+            this.cmbOrderTime.Size = new System.Drawing.Size(137, 20);
+            this.cmbOrderTime.TabIndex = 40;
+            this.cmbOrderTime.SelectedIndexChanged += new System.EventHandler(this.cmbOrderTime_SelectedIndexChanged);
+            // 
+            // lblSendTime
+            // 
+            this.lblSendTime.Location = new System.Drawing.Point(37, 50);
+            this.lblSendTime.Name = "lblSendTime";
+            this.lblSendTime.Size = new System.Drawing.Size(48, 14);
+            this.lblSendTime.TabIndex = 8;
+            this.lblSendTime.Text = "发货时间";
+            // 
+            // lblOrderTime
+            // 
+            this.lblOrderTime.Location = new System.Drawing.Point(37, 23);
+            this.lblOrderTime.Name = "lblOrderTime";
+            this.lblOrderTime.Size = new System.Drawing.Size(48, 14);
+            this.lblOrderTime.TabIndex = 6;
+            this.lblOrderTime.Text = "下单时间";
+            // 
+            // btnOK
+            // 
+            this.btnOK.Location = new System.Drawing.Point(530, 521);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.TabIndex = 4;
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(637, 521);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 5;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // cmbShop
+            // 
+            this.cmbShop.DataSource = null;
+            this.cmbShop.DisplayMember = "Name";
+            this.cmbShop.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
+            this.cmbShop.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbShop.FormattingEnabled = true;
+            this.cmbShop.Location = new System.Drawing.Point(99, 8);
+            this.cmbShop.Name = "cmbShop";
+            this.cmbShop.Size = new System.Drawing.Size(137, 22);
+            this.cmbShop.TabIndex = 33;
+            this.cmbShop.ValueMember = "Value";
+            // 
+            // printEndTimepick
+            // 
+            this.printEndTimepick.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.printEndTimepick.Enabled = false;
+            this.printEndTimepick.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.printEndTimepick.Location = new System.Drawing.Point(565, 74);
+            this.printEndTimepick.Name = "printEndTimepick";
+            this.printEndTimepick.Size = new System.Drawing.Size(146, 21);
+            this.printEndTimepick.TabIndex = 67;
+            // 
+            // printStartTimepick
+            // 
+            this.printStartTimepick.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.printStartTimepick.Enabled = false;
+            this.printStartTimepick.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.printStartTimepick.Location = new System.Drawing.Point(325, 74);
+            this.printStartTimepick.Name = "printStartTimepick";
+            this.printStartTimepick.Size = new System.Drawing.Size(146, 21);
+            this.printStartTimepick.TabIndex = 66;
+            // 
+            // labelControl2
+            // 
+            this.labelControl2.Location = new System.Drawing.Point(508, 77);
+            this.labelControl2.Name = "labelControl2";
+            this.labelControl2.Size = new System.Drawing.Size(48, 14);
+            this.labelControl2.TabIndex = 65;
+            this.labelControl2.Text = "结束时间";
+            // 
+            // labelControl3
+            // 
+            this.labelControl3.Location = new System.Drawing.Point(268, 77);
+            this.labelControl3.Name = "labelControl3";
+            this.labelControl3.Size = new System.Drawing.Size(48, 14);
+            this.labelControl3.TabIndex = 64;
+            this.labelControl3.Text = "开始时间";
+            // 
+            // cmbPrintTime
+            // 
+            this.cmbPrintTime.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbPrintTime.FormattingEnabled = true;
+            this.cmbPrintTime.Items.AddRange(new object[] {
+            "待发货订单"});
+            this.cmbPrintTime.Location = new System.Drawing.Point(91, 74);
+            this.cmbPrintTime.Name = "cmbPrintTime";
+            this.cmbPrintTime.Size = new System.Drawing.Size(137, 20);
+            this.cmbPrintTime.TabIndex = 63;
+            this.cmbPrintTime.SelectedIndexChanged += new System.EventHandler(this.cmbPrintTime_SelectedIndexChanged);
+            // 
+            // labelControl4
+            // 
+            this.labelControl4.Location = new System.Drawing.Point(1, 77);
+            this.labelControl4.Name = "labelControl4";
+            this.labelControl4.Size = new System.Drawing.Size(84, 14);
+            this.labelControl4.TabIndex = 62;
+            this.labelControl4.Text = "快递单打印时间";
+            // 
+            // groupBoxProvinceInfo
+            // 
+            this.groupBoxProvinceInfo.Controls.Add(this.flpProvince);
+            this.groupBoxProvinceInfo.Location = new System.Drawing.Point(9, 32);
+            this.groupBoxProvinceInfo.Name = "groupBoxProvinceInfo";
+            this.groupBoxProvinceInfo.Size = new System.Drawing.Size(719, 141);
+            this.groupBoxProvinceInfo.TabIndex = 35;
+            this.groupBoxProvinceInfo.TabStop = false;
+            this.groupBoxProvinceInfo.Text = "省份信息";
+            // 
+            // flpProvince
+            // 
+            this.flpProvince.Location = new System.Drawing.Point(6, 15);
+            this.flpProvince.Name = "flpProvince";
+            this.flpProvince.Size = new System.Drawing.Size(707, 120);
+            this.flpProvince.TabIndex = 0;
+            // 
+            // HighSearchView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(734, 551);
+            this.Controls.Add(this.groupBoxProvinceInfo);
+            this.Controls.Add(this.cmbShop);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.groupBoxTimeCondition);
+            this.Controls.Add(this.groupBoxBaseInfo);
+            this.Controls.Add(this.lblSearchShop);
+            this.Controls.Add(this.groupBoxStateCondition);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "HighSearchView";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "高级查询";
+            this.groupBoxStateCondition.ResumeLayout(false);
+            this.groupBoxStateCondition.PerformLayout();
+            this.groupBoxBaseInfo.ResumeLayout(false);
+            this.groupBoxBaseInfo.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtSellerRemark.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiverPhone.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtProductName.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtLogisticsNo.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerMessage.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiver.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerNick.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtReceiverAddress.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtProductCode.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOrderCode.Properties)).EndInit();
+            this.groupBoxTimeCondition.ResumeLayout(false);
+            this.groupBoxTimeCondition.PerformLayout();
+            this.groupBoxProvinceInfo.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.GroupBox groupBoxStateCondition;
+        private DevExpress.XtraEditors.LabelControl lblSearchShop;
+        private System.Windows.Forms.GroupBox groupBoxBaseInfo;
+        private System.Windows.Forms.GroupBox groupBoxTimeCondition;
+        private DevExpress.XtraEditors.SimpleButton btnOK;
+        private DevExpress.XtraEditors.SimpleButton btnCancel;
+        private Renrafen.ToolBox.Controls.RenrafenComboBoxWithImg cmbShop;
+        private DevExpress.XtraEditors.LabelControl lblExpressPrintState;
+        private System.Windows.Forms.ComboBox cmbExpressPrintState;
+        private System.Windows.Forms.ComboBox cmbOrderType;
+        private DevExpress.XtraEditors.LabelControl lblOrderType;
+        private System.Windows.Forms.ComboBox cmbSendPrintState;
+        private System.Windows.Forms.ComboBox cmbOrderState;
+        private DevExpress.XtraEditors.LabelControl lblSendPrintState;
+        private DevExpress.XtraEditors.LabelControl lblOrderState;
+        private DevExpress.XtraEditors.LabelControl lblReceiverAddress;
+        private DevExpress.XtraEditors.LabelControl lblProductCode;
+        private DevExpress.XtraEditors.LabelControl lblOrderCode;
+        private DevExpress.XtraEditors.TextEdit txtReceiverAddress;
+        private DevExpress.XtraEditors.TextEdit txtProductCode;
+        private DevExpress.XtraEditors.TextEdit txtOrderCode;
+        private DevExpress.XtraEditors.TextEdit txtSellerRemark;
+        private DevExpress.XtraEditors.TextEdit txtReceiverPhone;
+        private DevExpress.XtraEditors.TextEdit txtProductName;
+        private DevExpress.XtraEditors.LabelControl lblSellerRemark;
+        private DevExpress.XtraEditors.LabelControl lblReceiverPhone;
+        private DevExpress.XtraEditors.LabelControl lblProductName;
+        private DevExpress.XtraEditors.TextEdit txtLogisticsNo;
+        private DevExpress.XtraEditors.TextEdit txtBuyerMessage;
+        private DevExpress.XtraEditors.TextEdit txtReceiver;
+        private DevExpress.XtraEditors.TextEdit txtBuyerNick;
+        private DevExpress.XtraEditors.LabelControl lblLogisticsNo;
+        private DevExpress.XtraEditors.LabelControl lblBuyerMessage;
+        private DevExpress.XtraEditors.LabelControl blReceiver;
+        private DevExpress.XtraEditors.LabelControl lblBuyerNick;
+        private DevExpress.XtraEditors.LabelControl lblSendTime;
+        private DevExpress.XtraEditors.LabelControl lblOrderTime;
+        private System.Windows.Forms.ComboBox cmbSendTime;
+        private System.Windows.Forms.ComboBox cmbOrderTime;
+        private DevExpress.XtraEditors.LabelControl labelControl22;
+        private DevExpress.XtraEditors.LabelControl lblOrderStartTime;
+        private DevExpress.XtraEditors.LabelControl labelControl25;
+        private DevExpress.XtraEditors.LabelControl lblOrderEndTime;
+        private System.Windows.Forms.DateTimePicker orderStartTimepick;
+        private System.Windows.Forms.DateTimePicker sendStartTimepick;
+        private System.Windows.Forms.DateTimePicker sendEndTimepick;
+        private System.Windows.Forms.DateTimePicker orderEndTimepick;
+        private System.Windows.Forms.ComboBox cmbBillOfLoading;
+        private DevExpress.XtraEditors.LabelControl labelControl1;
+        private System.Windows.Forms.ComboBox cb_d;
+        private System.Windows.Forms.ComboBox cb_city;
+        private System.Windows.Forms.ComboBox cb_p;
+        private System.Windows.Forms.Label label28;
+        private System.Windows.Forms.Label label27;
+        private System.Windows.Forms.Label label25;
+        private System.Windows.Forms.DateTimePicker printEndTimepick;
+        private System.Windows.Forms.DateTimePicker printStartTimepick;
+        private DevExpress.XtraEditors.LabelControl labelControl2;
+        private DevExpress.XtraEditors.LabelControl labelControl3;
+        private System.Windows.Forms.ComboBox cmbPrintTime;
+        private DevExpress.XtraEditors.LabelControl labelControl4;
+        private System.Windows.Forms.GroupBox groupBoxProvinceInfo;
+        private System.Windows.Forms.FlowLayoutPanel flpProvince;
+    }
+}

@@ -1,0 +1,13 @@
+// Info: no part of this tool holds it; written after the Amazon tool's Info (projects/jalrero.AmazonOrderPrint), the tool its files follow.
+// Info: the id/name pair of an e-waybill account that ShipTmpAndLogisticNoView lists (no part holds this tool's; after the Taobao tool's copy, projects/jalrero.OrderPrint/View).
+namespace jalrero.TalvoVia.View
+{
+    /// <summary>
+    /// 电子面单账号：编号与名称
+    /// </summary>
+    public class Info
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+    }
+}
