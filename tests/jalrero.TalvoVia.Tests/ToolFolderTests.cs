@@ -41,7 +41,7 @@ namespace jalrero.TalvoVia.Tests
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
         /// </summary>
         [Fact]
-        public void FanliOrderFolderIsLoadedAndItsServicesResolve()
+        public void FanliOrderFolderIsLoadedAndItsPresentersResolve()
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("jalrero.", StringComparison.OrdinalIgnoreCase)))
             {
@@ -58,14 +58,22 @@ namespace jalrero.TalvoVia.Tests
             Assembly tool = assemblies.Single(a => a.GetName().Name == "jalrero.TalvoVia");
             Assert.Contains(assemblies, a => a.GetName().Name == "Jalrero.OrderCommon.Common");
 
-            // The tool has no view or presenter to open; every Dao and service interface that its registers registered resolves, with what it takes.
-            Type[] parts = tool.GetTypes()
-                .Where(t => t.IsInterface && (t.Namespace == "jalrero.TalvoVia.IService" || t.Namespace == "jalrero.TalvoVia.IDao") && ObjectGetter.Container.IsRegistered(t))
+            // The shell opens the tool through the one type whose direct base is ToolViewBase.
+            Type viewType = tool.GetTypes().Single(t => t.BaseType == typeof(Renrafen.ToolBox.Tool.ToolViewBase));
+            Assert.Equal("jalrero.TalvoVia.View.ToolView", viewType.FullName);
+
+            // Every presenter, service and dao interface of the tool that its registers registered resolves, with what it takes;
+            // among them the start presenter the tool view opens, the order list it starts and the download.
+            Type[] registered = tool.GetTypes()
+                .Where(t => t.IsInterface && (t.Namespace == "jalrero.TalvoVia.IPresenter" || t.Namespace == "jalrero.TalvoVia.IService" || t.Namespace == "jalrero.TalvoVia.IDao") && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
-            Assert.Contains(parts, t => t.Name == "IDownloadBaseService");
-            foreach (Type part in parts)
+            Assert.Contains(registered, t => t.Name == "IStartOrderPrintPresenter");
+            Assert.Contains(registered, t => t.Name == "IOrderListPresenter");
+            Assert.Contains(registered, t => t.Name == "IDownloadOfOrderDetailService");
+            Assert.Contains(registered, t => t.Name == "IBatchTradeRatePresenter");
+            foreach (Type type in registered)
             {
-                Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));
+                Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
             }
         }
     }

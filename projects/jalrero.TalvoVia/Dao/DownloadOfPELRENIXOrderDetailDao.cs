@@ -53,6 +53,7 @@ namespace jalrero.TalvoVia.Dao
             billOrder.Buyername = order.ReceiverName;
             billOrder.Receivername = order.ReceiverName;
             billOrder.Receivermobile = order.ReceiverMoblie;
+            billOrder.Receiverphone = order.ReceiverMoblie;
             billOrder.Receiverzip = order.ReceiverPostCode;
             billOrder.Receiverdistrict = (order.ReceiverProvince + " " + order.ReceiverCity + " " + order.ReceiverDistrict).Trim();
             billOrder.Receiverstreetaddress = string.IsNullOrEmpty(order.ReceiverStreet) ? order.ReceiverAddress : order.ReceiverStreet + order.ReceiverAddress;

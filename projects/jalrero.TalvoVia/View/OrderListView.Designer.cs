@@ -135,6 +135,7 @@ namespace jalrero.TalvoVia.View
             this.tsDeliveryNotPrints = new System.Windows.Forms.ToolStripMenuItem();
             this.tsBatchSendGoods = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSmsSend = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiBatchEovalute = new System.Windows.Forms.ToolStripMenuItem();
             this.tsbExport = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.tsCancelWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
@@ -1374,6 +1375,7 @@ namespace jalrero.TalvoVia.View
             this.tsDeliveryNotPrint,
             this.tsBatchSendGoods,
             this.toolStripSmsSend,
+            this.tsmiBatchEovalute,
             this.tsbExport,
             this.toolStripSeparator5,
             this.tsCancelWaybillCode,
@@ -1506,6 +1508,13 @@ namespace jalrero.TalvoVia.View
             this.toolStripSmsSend.Size = new System.Drawing.Size(220, 22);
             this.toolStripSmsSend.Text = "批量发货提醒";
             this.toolStripSmsSend.Click += new System.EventHandler(this.toolStripSmsSend_Click);
+            // 
+            // tsmiBatchEovalute
+            // 
+            this.tsmiBatchEovalute.Name = "tsmiBatchEovalute";
+            this.tsmiBatchEovalute.Size = new System.Drawing.Size(220, 22);
+            this.tsmiBatchEovalute.Text = "批量评价";
+            this.tsmiBatchEovalute.Click += new System.EventHandler(this.tsbBatchEovalute_Click);
             // 
             // tsbExport
             // 

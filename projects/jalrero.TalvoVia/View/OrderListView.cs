@@ -198,6 +198,7 @@ namespace jalrero.TalvoVia.View
         private DataGridViewTextBoxColumn colTotalPrice;
         private DataGridViewTextBoxColumn DetailUrl;
         private ToolStripMenuItem toolStripSmsSend;
+        private ToolStripMenuItem tsmiBatchEovalute;
         private ComboBox cmbUnite;
         private DevExpress.XtraEditors.SimpleButton simpleButton1;
         private ToolStripMenuItem tsPrintSplitLogistics;
