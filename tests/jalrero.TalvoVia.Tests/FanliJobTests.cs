@@ -68,6 +68,13 @@ namespace jalrero.TalvoVia.Tests
             string conn = "Data Source=" + Path.Combine(_dir, "nsdata.sdf");
             _db = new Session(DbTypeEnum.Sqlite, conn);
             CommonData.Initial(new FanliToolView { Code = "FLWORDER" }, conn);
+            // the order modules' own tables are in the tool's database here (in the program: the same DB/nsdata.sdf beside them)
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "FLWORDER");
+            Type commonScript = typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql");
+            ToolServer.UpgradeToolDb.UpgardeToolDb("ORDERCOMMON", conn, (string)commonScript.GetMethod("GetUpdateSql").Invoke(null, null));
+            commonScript.GetMethod("UpdataDBStructure").Invoke(null, new object[] { _db });
+            // and the column the common module's start adds to it (CommonDao.CreateSplitRecordTable)
+            _db.ExecuteNonQuery("alter table bill_SplitRecord add column waybillCode nvarchar(100)");
             Sys_shop shop = new Sys_shop();
             shop.Sysid = 34;
             shop.Name = "返利一号";
@@ -292,6 +299,33 @@ namespace jalrero.TalvoVia.Tests
             Pump(finished);
             Assert.Equal("暂不支持该平台", states.Single().Errors);
             Assert.Equal(0, _db.GetEntityByKey<Bill_order>(order.Id).Appraisestate);
+        }
+
+        /// <summary>
+        /// 获取新的运单号 of an order printed with a branch-account (网点账号) template: a new number (order code + E000n) from the courier stand-in with
+        /// the sender and receiver that the order modules read from this tool's database by its system id 34, kept on the order.
+        /// </summary>
+        [Fact]
+        public void BranchAccountWaybill_IsFetchedFromTheCourier_AndKeptOnTheOrder()
+        {
+            Bill_order order = Downloaded("F001");
+            _db.Insert(new Bill_deliveryAddress { Shopid = _shopId, Contact = "李发货", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "文一路1号", Mobile = "13900000000" });
+            order.Deliveryaddressid = _db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id;
+            order.Logisticsprinttmpname = "系统-电子面单-韵达快递(网点账号)";
+            order.Logisticsno = "";
+            _db.UpdateByKey(order);
+            _market.Put("yunda", "accounts", "[{\"ShipperCode\":\"YUNDA\",\"CustomerName\":\"yd-fanli\",\"CustomerPwd\":\"ydpwd\"}]");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydAccount", "yd-fanli");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ydPassword", "ydpwd");
+            IList<Bill_order> updated = new List<Bill_order>();
+
+            string errors = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().GetNewDzmdCodeLogic(new List<Bill_order> { _db.GetEntityByKey<Bill_order>(order.Id) }, ref updated);
+
+            Assert.Equal("", errors);
+            JObject number = (JObject)JObject.Parse(_market.Read("yunda", "waybills"))["numbers"].Single();
+            Assert.Equal("F001E0001", (string)number["OrderCode"]);
+            Assert.Equal("张三", (string)number["Receiver"]["name"]);
+            Assert.Equal((string)number["LogisticCode"], _db.GetEntityByKey<Bill_order>(order.Id).Logisticsno);
         }
 
         public void Dispose()

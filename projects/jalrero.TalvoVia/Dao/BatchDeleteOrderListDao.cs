@@ -1,4 +1,4 @@
-// BatchDeleteOrderListDao: no part of this tool holds it; written after the FCC tool's BatchDeleteOrderListDao (part 046), the sister tool whose presenters this tool's follow.
+// BatchDeleteOrderListDao: no part of this tool holds it; written after the FCC tool's BatchDeleteOrderListDao (part 046), the sister tool whose written classes this tool's follow.
 using System;
 using System.Collections.Generic;
 using jalrero.TalvoVia.DbEntity;

@@ -1,4 +1,4 @@
-// BatchTradeRateDao: no part of this tool holds it; written after the FCC tool's BatchTradeRateDao (part 046), the sister tool whose presenters this tool's follow.
+// BatchTradeRateDao: no part of this tool holds it; written after the FCC tool's BatchTradeRateDao (part 046), the sister tool whose written classes this tool's follow.
 using System;
 using System.Collections.Generic;
 using jalrero.TalvoVia.DbEntity;

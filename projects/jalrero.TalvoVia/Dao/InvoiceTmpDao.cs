@@ -1,4 +1,4 @@
-// InvoiceTmpDao: no part of this tool holds it; written after the FCC tool's InvoiceTmpDao (part 046), the sister tool whose presenters this tool's follow.
+// InvoiceTmpDao: no part of this tool holds it; written after the FCC tool's InvoiceTmpDao (part 046), the sister tool whose written classes this tool's follow.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DeliveryTmp;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// OrdersPrintDao: no part of this tool holds it; written after the FCC tool's OrdersPrintDao (part 046), the sister tool whose presenters this tool's follow.
+// OrdersPrintDao: no part of this tool holds it; written after the FCC tool's OrdersPrintDao (part 046), the sister tool whose written classes this tool's follow.
 using System.Collections.Generic;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;

@@ -1,4 +1,4 @@
-// BatchTradeRateViewEntity: the Amazon tool's own copy of the order tools' BatchTradeRateViewEntity (no Amazon part holds it), copied from the Taobao tool's (part 108), whose download this tool's follows.
+// BatchTradeRateViewEntity: this tool's copy of the Amazon tool's BatchTradeRateViewEntity (projects/jalrero.AmazonOrderPrint, after the Taobao tool's of part 108); no part of this tool holds it.
 using System.Drawing;
 
 namespace jalrero.TalvoVia.DbEntity

@@ -1,4 +1,4 @@
-// Bill_LogisticsNoCount: the KS tool's own copy of the order tools' Bill_LogisticsNoCount (no KS part holds it), with the members the KS files use.
+// Bill_LogisticsNoCount: this tool's copy of the order tools' Bill_LogisticsNoCount (no part of this tool holds it), after the KS tool's copy (the entities of the FCC tool's written classes, which this tool's follow).
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_appraiseTemplate: the Amazon tool's own copy of the order tools' Bill_appraiseTemplate (no Amazon part holds it), copied from the Taobao tool's (part 108), whose download this tool's follows.
+// Bill_appraiseTemplate: this tool's copy of the Amazon tool's Bill_appraiseTemplate (projects/jalrero.AmazonOrderPrint, after the Taobao tool's of part 108); no part of this tool holds it.
 using System;
 using System.Data;
 using System.Collections.Generic;

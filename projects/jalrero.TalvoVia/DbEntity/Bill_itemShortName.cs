@@ -1,4 +1,4 @@
-// Bill_itemShortName: the KS tool's own copy of the order tools' Bill_itemShortName (no KS part holds it), with the members the KS files use.
+// Bill_itemShortName: this tool's copy of the order tools' Bill_itemShortName (no part of this tool holds it), after the KS tool's copy (the entities of the FCC tool's written classes, which this tool's follow).
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_orderProduct: the KS tool's own copy of the order tools' Bill_orderProduct (no KS part holds it), with the members the KS files use.
+// Bill_orderProduct: this tool's copy of the order tools' Bill_orderProduct (no part of this tool holds it), after the KS tool's copy (the entities of the FCC tool's written classes, which this tool's follow).
 using Renrafen.CommonUtil;
 
 using System;

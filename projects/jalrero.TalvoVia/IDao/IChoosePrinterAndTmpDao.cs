@@ -1,4 +1,4 @@
-// IChoosePrinterAndTmpDao: the dao interface its Amazon callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Amazon part holds it (its implementations are in part 003).
+// IChoosePrinterAndTmpDao: the dao interface its callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it (the Amazon tool's implementations, which this tool's follow, are in part 003).
 using System.Collections.Generic;
 using jalrero.TalvoVia.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity;

@@ -1,4 +1,4 @@
-// IChooseSalerDao: the dao interface its KS callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no KS part holds it or its implementation.
+// IChooseSalerDao: the dao interface of ChooseSalerDao, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,4 +1,4 @@
-// IManageDeleveryDao: the dao interface its Amazon callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Amazon part holds it (its implementations are in part 003).
+// IManageDeleveryDao: the dao interface its callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it (the Amazon tool's implementations, which this tool's follow, are in part 003).
 using System;
 using System.Collections.Generic;
 using jalrero.Common;

@@ -1,5 +1,5 @@
 // IShipTemplateDao: no part of this tool holds it; written after the Amazon tool's IShipTemplateDao (projects/jalrero.AmazonOrderPrint), the tool its files follow.
-// IShipTemplateDao: the dao interface its Amazon callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no Amazon part holds it (its implementations are in part 003).
+// IShipTemplateDao: the dao interface its callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it (the Amazon tool's implementations, which this tool's follow, are in part 003).
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
 using System;

@@ -1,4 +1,4 @@
-// The progress and finish delegates of the tool's long-running services (seller note, delete, send, trade rate, order download),
+// The progress and finish delegates of the tool's long-running services (seller note, delete, send, trade rate),
 // written from the services that raise them and the presenters that handle them (no part holds them).
 using System.Collections.Generic;
 using jalrero.TalvoVia.DbEntity;
@@ -13,7 +13,4 @@ namespace jalrero.TalvoVia.IService
     public delegate void SendItemFinished(List<SendItemStateEntity> listSendState);
     public delegate void TradeRateProgressChanged(int curValue, string progressInfo);
     public delegate void TradeRateFinished(List<TradeRateStateEntity> listState);
-    public delegate void DownloadProgressChanged(int downloadedCount, int sucCount, string downloadProgressInfo);
-    public delegate void DownloadEnded(int successCount, int failCount);
-    public delegate void InitProgressBar(int count);
 }

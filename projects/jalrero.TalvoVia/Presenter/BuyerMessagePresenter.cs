@@ -1,4 +1,4 @@
-// BuyerMessagePresenter: no part of this tool holds it; written after the FCC tool's BuyerMessagePresenter (part 197), the sister tool whose presenters this tool's follow.
+// BuyerMessagePresenter: no part of this tool holds it; written after the FCC tool's BuyerMessagePresenter (part 197), the sister tool whose written classes this tool's follow.
 using jalrero.TalvoVia.IPresenter;
 using jalrero.TalvoVia.IService;
 using jalrero.TalvoVia.View;

@@ -1,4 +1,4 @@
-// OrderConditionPrensernter: no part of this tool holds it; written after the FCC tool's OrderConditionPrensernter (part 197), the sister tool whose presenters this tool's follow.
+// OrderConditionPrensernter: no part of this tool holds it; written after the FCC tool's OrderConditionPrensernter (part 197), the sister tool whose written classes this tool's follow.
 using jalrero.TalvoVia.DbEntity.ViewEntity;
 using jalrero.TalvoVia.IPresenter;
 using jalrero.TalvoVia.View;

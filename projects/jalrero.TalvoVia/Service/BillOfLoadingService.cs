@@ -1,4 +1,4 @@
-// BillOfLoadingService: no part of this tool holds it; written after the KS tool's BillOfLoadingService (part 109), whose entities this tool's are (it sums by name and sale property: the FCC download leaves the SKU code empty, which the Amazon copy keys by).
+// BillOfLoadingService: no part of this tool holds it; written after the KS tool's BillOfLoadingService (part 109), whose entities this tool's are, as the FCC tool's copy (it sums the goods by name and sale property).
 using System.Collections.Generic;
 using jalrero.TalvoVia.IService;
 using Renrafen.ToolBox.Common;

@@ -1,4 +1,4 @@
-// OrderListView: no part of this tool holds it; written after the FCC tool's OrderListView (part 048), the sister tool whose presenters this tool's follow.
+// OrderListView: no part of this tool holds it; written after the FCC tool's OrderListView (part 048), the sister tool whose written classes this tool's follow.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

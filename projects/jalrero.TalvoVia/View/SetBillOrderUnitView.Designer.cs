@@ -1,4 +1,4 @@
-// SetBillOrderUnitView: no part of this tool holds it; written after the FCC tool's SetBillOrderUnitView (part 048), the sister tool whose presenters this tool's follow.
+// SetBillOrderUnitView: no part of this tool holds it; written after the FCC tool's SetBillOrderUnitView (part 048), the sister tool whose written classes this tool's follow.
 namespace jalrero.TalvoVia.View
 {
     partial class SetBillOrderUnitView

@@ -9,7 +9,7 @@ using jalrero.TalvoVia.IPresenter;
 namespace jalrero.TalvoVia.View
 {
     /// <summary>
-    /// 亚马逊订单工具界面：外壳程序打开工具时创建它，初始化、打开、关闭交由工具入口Presenter处理
+    /// 返利网订单工具界面：外壳程序打开工具时创建它，初始化、打开、关闭交由工具入口Presenter处理
     /// </summary>
     public class ToolView : ToolViewBase
     {

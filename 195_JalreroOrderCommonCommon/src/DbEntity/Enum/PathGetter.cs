@@ -74,6 +74,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
                 case 31:
                     return "FCCORDER";
 
+                case 34:
+                    return "FLWORDER";
+
                 case 47:
                     return "BKYPORDER";
 

@@ -1,4 +1,4 @@
-// LoginsiticsLabelShowEntity: the KS tool's own copy of the order tools' LoginsiticsLabelShowEntity (no KS part holds it), with the members the KS files use.
+// LoginsiticsLabelShowEntity: this tool's copy of the order tools' LoginsiticsLabelShowEntity (no part of this tool holds it), after the KS tool's copy (the entities of the FCC tool's written classes, which this tool's follow).
 namespace jalrero.TalvoVia.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// OrderListHighSearchConditionEntity: the KS tool's own copy of the order tools' OrderListHighSearchConditionEntity (no KS part holds it), with the members the KS files use.
+// OrderListHighSearchConditionEntity: this tool's copy of the order tools' OrderListHighSearchConditionEntity (no part of this tool holds it), after the KS tool's copy (the entities of the FCC tool's written classes, which this tool's follow).
 using System;
 
 namespace jalrero.TalvoVia.DbEntity.ViewEntity

@@ -1,4 +1,4 @@
-// OrderMissedViewEntity: no part of this tool holds it; written after the FCC tool's OrderMissedViewEntity (part 047), the sister tool whose presenters this tool's follow.
+// OrderMissedViewEntity: no part of this tool holds it; written after the FCC tool's OrderMissedViewEntity (part 047), the sister tool whose written classes this tool's follow.
 using System.Drawing.Printing;
 
 namespace jalrero.TalvoVia.DbEntity.ViewEntity
