@@ -1,6 +1,6 @@
 // DownloadOfOrderDetailView: no part of this tool holds it; written after the Amazon tool's DownloadOfOrderDetailView (projects/jalrero.AmazonOrderPrint), the tool its files follow.
 // DownloadOfOrderDetailView: the order download dialog (订单下载) of DownloadOfOrderDetailPrensenter, written after the JD tool's copy (part 105) with
-// the paged progress and total-count finish of the DDDD tool's (part 111); a retried download takes the failed codes that the download service keeps under SuningFailCode.
+// the paged progress and total-count finish of the DDDD tool's (part 111); a retried download takes the failed codes that the download service keeps under PELRENIXFailCode.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -315,10 +315,11 @@ namespace jalrero.TalvoVia.View
             _lastTime = condition.EndTime;
             condition.ShopId = shopId;
             ToolServer.ConfigData.SetUserConfig("AppConfig", "Taobao", "IsCoverProperty", DataConvert.ToString(chkIsCoverProperty.Checked));
+            condition.IsCoverProperty = chkIsCoverProperty.Checked;
             // A retry takes its order codes from the failed-code list the download service keeps in user config.
             if (_isReload)
             {
-                condition.OrderCodes = ToolServer.ConfigData.GetUserConfig("AppConfig", "SuningFailCode", "SuningCode", "");
+                condition.OrderCodes = ToolServer.ConfigData.GetUserConfig("AppConfig", "PELRENIXFailCode", "PELRENIXCode", "");
                 condition.IsSearchByCode = true;
             }
             else if (rdDownloadByOrderCodes.Checked)
@@ -468,7 +469,7 @@ namespace jalrero.TalvoVia.View
             // Any change of mode clears the retry state and the saved failed-order codes, so the
             // retry button is off until the next run reports failures.
             _isReload = false;
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "SuningFailCode", "SuningCode", "");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "PELRENIXFailCode", "PELRENIXCode", "");
             btnDownFailOrder.Enabled = false;
         }
 
