@@ -220,7 +220,7 @@ namespace jalrero.TalvoVia.Service
                 {
                     bool isOk = false;
                     // Leading and trailing ';' are trimmed first, so "A;" counts as a single code.
-                    // In that case the untrimmed string is sent as-is in the single-code branch.
+                    // In that case the trimmed code is sent in the single-code branch.
                     if (orderConditionEntity.OrderCodes.Trim(';').IndexOf(";") >= 0)
                     {
                         string tempStr = orderConditionEntity.OrderCodes.Trim(';');
@@ -248,7 +248,7 @@ namespace jalrero.TalvoVia.Service
                     }
                     else
                     {
-                        isOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        isOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';'), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (isOk) { downloadMessage.TotalResults = 1; }
                         else { downloadMessage.TotalResults = 0; faileCode = orderConditionEntity.OrderCodes; }
                         FireProgressChanged(1, (int)downloadMessage.TotalResults, "已下载1个订单"); // 触发下载进度改变事件

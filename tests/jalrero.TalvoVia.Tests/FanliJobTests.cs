@@ -172,6 +172,20 @@ namespace jalrero.TalvoVia.Tests
             Assert.Single(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
         }
 
+        /// <summary>下载失败订单: the codes that failed are kept ("F404;") and a download of them, once Fanli holds the order, saves it.</summary>
+        [Fact]
+        public void DownloadOfTheFailedCodes_SavesTheOrderThatFailedBefore()
+        {
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "F404;F001", IsCoverProperty = true }).IsOk);
+            string failed = ToolServer.ConfigData.GetUserConfig("AppConfig", "PELRENIXFailCode", "PELRENIXCode", "");
+            Assert.Equal("F404;", failed);
+            _market.Put("fanli", "orders", "[" + Order("F-KEY-1", "F404", 5, 30) + "]");
+
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = failed, IsCoverProperty = true }).IsOk);
+
+            Assert.Single(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "F404"));
+        }
+
         /// <summary>
         /// The Fanli statuses as the download stores them (0 待支付 → 待付款 0, 5 已支付 → 待发货 1, 25 已取消 → 交易关闭 5, 30 已完成 → 交易成功 3) and the
         /// list's state filter: 待发货订单 (1), 待付款订单 (0), 已完成订单 (3), 所有订单 (-1).
