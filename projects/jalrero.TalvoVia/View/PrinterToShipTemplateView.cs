@@ -1,7 +1,8 @@
 // PrinterToShipTemplateView: no part of this tool holds it; written after the Amazon tool's PrinterToShipTemplateView (projects/jalrero.AmazonOrderPrint), the tool its files follow.
 // The window that PrintSetView's 打印机分配 opens (no part holds it): for each chosen printer, the express template it prints;
-// listPrinterToTemplate holds the assignment (one Bill_printerToTemplate per printer with a template) after OK.
+// listPrinterToTemplate holds the assignment (one Bill_printerToTemplate per printer with a template), saved through the presenter on OK.
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -58,9 +59,12 @@ namespace jalrero.TalvoVia.View
                     Sys_shipTemplate template = row.Value.SelectedItem as Sys_shipTemplate;
                     if (template != null)
                     {
-                        listPrinterToTemplate.Add(new Bill_printerToTemplate { Printers = row.Key, Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName });
+                        // a printer already assigned keeps its row (its Id), so the save updates it
+                        Bill_printerToTemplate saved = (listPrinterToTmp ?? new List<Bill_printerToTemplate>()).FirstOrDefault(p => p.Printers == row.Key);
+                        listPrinterToTemplate.Add(new Bill_printerToTemplate { Id = saved == null ? 0 : saved.Id, Printers = row.Key, Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName });
                     }
                 }
+                Presenter.SavePrinterToTmp(listPrinterToTemplate);
                 this.DialogResult = DialogResult.OK;
             };
             this.Controls.Add(ok);
