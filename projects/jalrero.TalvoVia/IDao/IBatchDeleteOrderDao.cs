@@ -1,0 +1,14 @@
+// IBatchDeleteOrderDao: the dao interface its callers use, written like the Taobao order tool's (projects/jalrero.OrderPrint/IDao); no part of this tool holds it (the Amazon tool's implementations, which this tool's follow, are in part 003).
+using System;
+using Renrafen.CommonUtil;
+using jalrero.TalvoVia.Common;
+using jalrero.TalvoVia.DbEntity;
+using System.Collections.Generic;
+
+namespace jalrero.TalvoVia.IDao
+{
+    public interface IBatchDeleteOrderDao
+    {
+        void Delete(IList<int> orderCodeId);
+    }
+}
