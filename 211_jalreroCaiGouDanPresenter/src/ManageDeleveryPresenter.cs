@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.CaiGouDan.DbEntity;
 using jalrero.CaiGouDan.IPresenter;
 using jalrero.CaiGouDan.IService;

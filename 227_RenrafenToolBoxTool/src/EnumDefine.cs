@@ -94,6 +94,7 @@ namespace Renrafen.ToolBox.Tool
         /// </summary>
         All,
         PlatformInfo, // 平台信息（自由订单工具初始化时需要更新）
+        Employee, // 员工（天猫采购单工具初始化时需要更新）
         Other = None, // the Amazon order tool's start names no base data so (its patch update)
         AllBaseData = All // the FCC order tool's start names all the base data so
     }

@@ -7,6 +7,7 @@ namespace jalrero.CaiGouDan.IPresenter
         void SearchColumnsAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int unite);
         void LoadOrderDetails(int orderId);
         void OnBatchSendItem(int cannotSendCount, System.Collections.Generic.IList<jalrero.CaiGouDan.DbEntity.Bill_order> orderList);
+        void OnManageDelevery();
         void DownloadOrder(string orderCodes, int shopId, bool onlyRefreshSelectedOrders, bool isDaixiao);
         System.Collections.Generic.IList<Renrafen.CommonUtil.Bean> GetAllCityByProvinceId(int provinceId);
         System.Collections.Generic.IList<Renrafen.CommonUtil.Bean> GetAllDistrictByCityId(int cityId);

@@ -15,6 +15,11 @@ namespace jalrero.CaiGouDan.Register
             builder.Register<DownloadOfTaobaoFenxiaoOrderDetailDao>().As<IDownloadOfTaobaoFenxiaoOrderDetailDao>();
             builder.Register<OrderListDao>().As<IOrderListDao>();
             builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<UserConfigDao>().As<IUserConfigDao>();
+            builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
+            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
         }
     }
 }

@@ -18,6 +18,13 @@ namespace jalrero.CaiGouDan.Register
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<ToolService>().As<IToolService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<UserConfigService>().As<IUserConfigService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
         }
     }
 }

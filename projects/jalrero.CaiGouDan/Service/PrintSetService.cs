@@ -17,5 +17,13 @@ namespace jalrero.CaiGouDan.Service
         {
             return new Renrafen.DataUtil.Session(DbTypeEnum.SQLSERVER, CommonData.ConnString).GetEntityListByWhere<Bill_printSet>().FirstOrDefault();
         }
+
+        /// <summary>
+        /// 保存打印机设置（无此记录时新增）
+        /// </summary>
+        public void SavePrintSet(Bill_printSet entity)
+        {
+            new Renrafen.DataUtil.Session(DbTypeEnum.SQLSERVER, CommonData.ConnString).InsertOrUpdateByKey(entity);
+        }
     }
 }

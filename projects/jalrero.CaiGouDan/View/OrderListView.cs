@@ -1,5 +1,5 @@
 // OrderListView: the purchase-order list that OrderListAndDetailView holds and OrderListPresenter fills; no part of this tool holds it (the Taobao tool's, part 137, is a
-// grid of many pages and menus), written from OrderListPresenter's calls in its plainest form: the conditions, 下载采购单, 搜索 and 发货, the list and the chosen order's products.
+// grid of many pages and menus), written from OrderListPresenter's calls in its plainest form: the conditions, 下载采购单, 搜索, 发货 and 管理发货人, the list and the chosen order's products.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -23,6 +23,7 @@ namespace jalrero.CaiGouDan.View
         private readonly Button btnDownload = new Button();
         private readonly Button btnSearch = new Button();
         private readonly Button btnSend = new Button();
+        private readonly Button btnManageDelevery = new Button();
         private readonly DataGridView gridOrders = new DataGridView();
         private readonly DataGridView gridProducts = new DataGridView();
         private readonly Label lblMessage = new Label();
@@ -56,7 +57,11 @@ namespace jalrero.CaiGouDan.View
             btnSend.Name = "btnSend";
             btnSend.Text = "发货";
             btnSend.Click += (s, e) => OrderListPresenter.OnBatchSendItem(0, GetSelectedOrders());
-            conditions.Controls.AddRange(new Control[] { cmbShop, cmbOrderState, cmbPrintState, cmbOrderTime, txtKeyWord, btnSearch, btnDownload, btnSend });
+            btnManageDelevery.Name = "btnManageDelevery";
+            btnManageDelevery.Text = "管理发货人";
+            btnManageDelevery.Width = 90;
+            btnManageDelevery.Click += (s, e) => OrderListPresenter.OnManageDelevery();
+            conditions.Controls.AddRange(new Control[] { cmbShop, cmbOrderState, cmbPrintState, cmbOrderTime, txtKeyWord, btnSearch, btnDownload, btnSend, btnManageDelevery });
 
             foreach (DataGridView grid in new[] { gridOrders, gridProducts })
             {

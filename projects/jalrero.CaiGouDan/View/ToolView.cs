@@ -1,33 +1,40 @@
-// ToolView: the type the shell creates for this tool (the first type deriving directly from ToolViewBase); no part holds it. The tool's ToolPresenter (part 211) stays out of
-// the build (its services have no implementer in any part), so this one does what its OnInitialTool and OnOpenTool need for the list: the tool's database DB/nsdata.sdf
-// in the tool's folder (CommonData.Initial), then the purchase-order list through StartOrderPrintPresenter.
+// ToolView: the type the shell creates for this tool (the first type deriving directly from ToolViewBase); no part of this tool holds it, so this one
+// hands initialisation, opening and closing to the tool's ToolPresenter (part 211), as the Zhuanzhuan tool's ToolView does.
 using System.Collections.Generic;
-using System.IO;
-using jalrero.CaiGouDan.Common;
 using jalrero.CaiGouDan.IPresenter;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 
 namespace jalrero.CaiGouDan.View
 {
+    /// <summary>
+    /// 天猫采购单工具界面：外壳程序打开工具时创建它，初始化、打开、关闭交由工具入口Presenter处理
+    /// </summary>
     public class ToolView : ToolViewBase
     {
+        private IToolPresenter _toolPresenter;
+
+        /// <summary>
+        /// 获取工具入口Presenter（从容器中取得）
+        /// </summary>
+        public IToolPresenter ToolPresenter
+        {
+            get { return _toolPresenter ?? (_toolPresenter = ObjectGetter.GetPresenter<IToolPresenter>()); }
+        }
+
         public override void InitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList)
         {
-            needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
-            string dbDir = Path.Combine(Path.GetDirectoryName(typeof(ToolView).Assembly.Location), "DB");
-            Directory.CreateDirectory(dbDir);
-            CommonData.Initial(this, "Data source=" + Path.Combine(dbDir, "nsdata.sdf"));
+            ToolPresenter.OnInitialTool(out needUpdateBaseDataTypeList, this);
         }
 
         public override void OpenTool()
         {
-            ObjectGetter.GetPresenter<IStartOrderPrintPresenter>().Start();
+            ToolPresenter.OnOpenTool();
         }
 
         public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms)
         {
-            cancelClose = false;
+            ToolPresenter.OnCloseTool(beforeAppExit, out cancelClose, this);
         }
     }
 }

@@ -1,0 +1,44 @@
+// DownloadDeleveryByShopDao: no part of this tool holds it; written after the FCC tool's DownloadDeleveryByShopDao (projects/jalrero.SoldaFen), itself after the Amazon tool's, with this tool's namespace.
+using System;
+using System.Collections.Generic;
+using jalrero.CaiGouDan.IDao;
+using jalrero.CaiGouDan.DbEntity;
+
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.CaiGouDan.Dao
+{
+    /// <summary>
+    /// Stores downloaded delivery addresses, skipping any whose online key is already stored.
+    /// </summary>
+    public class DownloadDeleveryByShopDao : CommonBaseDao, IDownloadDeleveryByShopDao
+    {
+        #region IDownloadDeleveryByShopDao 成员
+
+        public void InsertDeliveryAddresses(List<Bill_deliveryAddress> billDeliveryAddress)
+        {
+            if (billDeliveryAddress==null||billDeliveryAddress.Count<1)
+            {
+                return;
+            }
+            // If the stored list is not a List, the as cast gives null and nothing is inserted.
+            List<Bill_deliveryAddress> list = Session.GetAllEntity<Bill_deliveryAddress>() as List<Bill_deliveryAddress>;
+            if (list == null)
+            {
+                return;
+            }
+            foreach (Bill_deliveryAddress address in billDeliveryAddress)
+            {
+                // New addresses are not added to the list, so duplicates inside one batch are all
+                // inserted.
+                if (list.FindIndex(p=>p.Addressonlinekey==address.Addressonlinekey)<0)
+                {
+                    Session.Insert<Bill_deliveryAddress>(address);
+                }
+            }
+
+        }
+
+        #endregion
+    }
+}
