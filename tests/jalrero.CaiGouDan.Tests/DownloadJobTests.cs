@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
@@ -265,6 +266,74 @@ namespace jalrero.CaiGouDan.Tests
                     Assert.Equal(2, sent.State);
                     Assert.Equal("YT1234567", sent.Logisticsno);
                     Assert.Contains("不是等待发货", send.SendItem(new List<Bill_order> { sent }, new[] { "YTO" }, new[] { "YT1234567" }));
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tool's start as the shell runs it (ToolView -> ToolPresenter.OnInitialTool): the tool's database beside its assembly gets its
+        /// tables from the tool's upgrade script and the purchase-order fields that ToolDao adds, and the shell is asked for the staff data.
+        /// </summary>
+        [Fact]
+        public void TheToolsStartMakesItsDatabaseThroughItsToolPresenter()
+        {
+            string dir = StartShellWithTool();
+            try
+            {
+                string db = Path.Combine(Path.GetDirectoryName(typeof(View.ToolView).Assembly.Location), "DB", "nsdata.sdf");
+                File.Delete(db);
+                IList<ToolBaseDataTypeEnum> baseData;
+                new View.ToolView { Code = "CAIGOUDAN" }.InitialTool(out baseData);
+
+                Assert.Equal(new[] { ToolBaseDataTypeEnum.Employee }, baseData);
+                Assert.Equal(db, Regex.Match(CommonData.ConnString, @"Data source=([^;]*)").Groups[1].Value.Replace('\\', '/'));
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Assert.Equal(1, session.ExecuteScalarToInt("select count(*) from INFORMATION_SCHEMA.columns where table_name='bill_order' and column_name='encryptedData'"));
+                Assert.Equal(0, session.ExecuteScalarToInt("select count(*) from bill_deliveryAddress"));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// 管理发货人: a sender typed in is kept, 设为默认 leaves it the only default, 从网店下载 stores the shop's addresses from the stand-in
+        /// (once, however often they are fetched) and 删除 removes one.
+        /// </summary>
+        [Fact]
+        public void SendersAreKeptDownloadedFromTheShopAndDeleted()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7407,\"nick\":\"tm-sender\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7407\"}]");
+                market.Put("taobao", "addresses", "[{\"nick\":\"tm-sender\",\"contact_id\":88001,\"contact_name\":\"王发货\",\"province\":\"浙江省\",\"city\":\"杭州市\","
+                    + "\"country\":\"西湖区\",\"addr\":\"天目山路9号\",\"zip_code\":\"310012\",\"mobile_phone\":\"13900000009\"},{\"nick\":\"other\",\"contact_id\":88002,\"contact_name\":\"别人\"}]");
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-sender", "TOKEN-7407", 11);
+                    IPresenter.IManageDeleveryPresenter senders = ObjectGetter.GetPresenter<IPresenter.IManageDeleveryPresenter>();
+                    senders.OnUpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Contact = "本地李", Mobile = "13711112222", Isdefault = true, Modifytime = DateTime.Now });
+                    Assert.Contains(senders.GetSysShop(), b => b.Value == shopId.ToString());
+                    senders.DownloadDeleveryByShopPresenter.DownloadDelevery(shopId);
+                    senders.DownloadDeleveryByShopPresenter.DownloadDelevery(shopId);
+
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    IList<Bill_deliveryAddress> all = db.GetAllEntity<Bill_deliveryAddress>();
+                    Bill_deliveryAddress fetched = all.Single(a => a.Shopid == shopId);
+                    Assert.Equal(new[] { "本地李", "王发货" }, all.Select(a => a.Contact).OrderBy(c => c).ToArray());
+                    Assert.Equal("天目山路9号", fetched.Streetaddress);
+                    Assert.Equal("88001", fetched.Addressonlinekey);
+
+                    senders.SetDefult(fetched.Id);
+                    Assert.Equal(new[] { "王发货" }, db.GetEntityListByWhere<Bill_deliveryAddress>("isDefault=1").Select(a => a.Contact).ToArray());
+                    senders.Delete(fetched.Id);
+                    Assert.Equal(new[] { "本地李" }, db.GetAllEntity<Bill_deliveryAddress>().Select(a => a.Contact).ToArray());
                 }
                 finally
                 {
