@@ -8,7 +8,7 @@ using jalrero.AmazonOrderPrint.DbEntity.Enum;
 using jalrero.AmazonOrderPrint.IDao;
 using jalrero.AmazonOrderPrint.IService;
 using Jalrero.OrderCommon.Common.DbEntity;
-using Jalrero.OrderCommon.LogisticsTmp.IDao;
+using IShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.IDao.IShipTemplateDao;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;

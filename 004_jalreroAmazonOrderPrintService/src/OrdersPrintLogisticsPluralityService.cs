@@ -5,6 +5,7 @@ using jalrero.AmazonOrderPrint.IDao;
 using jalrero.AmazonOrderPrint.IService;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.IService;
+using ICaiNiaoPrintSetService = Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService;
 using grproLib;
 using Renrafen.ToolBox.Common;
 

@@ -9,6 +9,7 @@ using jalrero.AmazonOrderPrint.IService;
 using grproLib;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.IService;
+using ICaiNiaoPrintSetService = Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;

@@ -69,16 +69,16 @@ namespace jalrero.AmazonOrderPrint.Register
               .As<jalrero.AmazonOrderPrint.Presenter.IChooseDiffPeoplePresenter>();
 
             //批量获取波次单详情Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.BillOfLoadingPresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.BillOfLoadingPresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IBillOfLoadingPresenter>();
 
             //订单发货显示Presenter
             builder.Register<jalrero.AmazonOrderPrint.Presenter.BatchSendItemPresenter>()
               .As<jalrero.AmazonOrderPrint.IPresenter.IBatchSendItemPresenter>();
 
             //订单评论显示Presenter
-            //[not built] builder.Register<jalrero.AmazonOrderPrint.Presenter.BatchTradeRatePresenter>()
-              //[not built] .As<jalrero.AmazonOrderPrint.IPresenter.IBatchTradeRatePresenter>();
+            builder.Register<jalrero.AmazonOrderPrint.Presenter.BatchTradeRatePresenter>()
+              .As<jalrero.AmazonOrderPrint.IPresenter.IBatchTradeRatePresenter>();
 
             //打印设置显示Presenter
             builder.Register<jalrero.AmazonOrderPrint.Presenter.PrintSetPresenter>()
