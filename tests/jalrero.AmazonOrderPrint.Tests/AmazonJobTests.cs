@@ -11,6 +11,7 @@ using jalrero.AmazonOrderPrint.Common;
 using jalrero.AmazonOrderPrint.DbEntity;
 using jalrero.AmazonOrderPrint.DbEntity.Enum;
 using jalrero.AmazonOrderPrint.IDao;
+using jalrero.AmazonOrderPrint.IPresenter;
 using jalrero.AmazonOrderPrint.IService;
 using MarketplaceWebServiceOrders.Model;
 using Newtonsoft.Json.Linq;
@@ -236,6 +237,64 @@ namespace jalrero.AmazonOrderPrint.Tests
             Assert.Contains("receiverName = 张三", text);
             Assert.Contains("ordernos = 171-0001", text);
             Assert.Contains("itemName = 保温杯", text);
+        }
+
+        /// <summary>
+        /// 打印提货单 (BillOfLoadingPresenter): the selected orders' goods summed per item are printed, and the orders are marked printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoading_PrintsTheSelectedOrdersGoodsSummedPerItem_AndMarksTheOrders()
+        {
+            IList<Bill_order> orders = Download("Unshipped", "Shipped");
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+            IBillOfLoadingPresenter presenter = ObjectGetter.GetPresenter<IBillOfLoadingPresenter>();
+            IList<Bill_orderProduct> goods = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
+
+            presenter.Print(goods, "打印机1");
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
+            Assert.Contains("itemName = 保温杯", text);
+            Assert.Contains("nums = 4", text);
+            Assert.DoesNotContain("Record 2", text);
+            Assert.Equal(new[] { 1, 1 }, _db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.IsBillOfLoadingPrinted).ToArray());
+        }
+
+        /// <summary>
+        /// 批量评价 (BatchTradeRatePresenter): its templates are kept and deleted; rating an order of an Amazon shop ends with the service's
+        /// answer for a platform without rating, and the order stays unrated.
+        /// </summary>
+        [Fact]
+        public void TradeRate_KeepsTemplates_AndAnAmazonOrderIsNotRated()
+        {
+            Bill_order order = Download("Unshipped").Single();
+            // The presenter takes the SMS module's sender, which the shell registers from the tool folder with the tool.
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService).Assembly).Build(ObjectGetter.Container);
+            IBatchTradeRatePresenter presenter = ObjectGetter.GetPresenter<IBatchTradeRatePresenter>();
+            presenter.SaveTemplate(new Bill_appraiseTemplate { Appraiselevel = (int)AppraiseLevelEnum.good, Appraisecontent = "谢谢惠顾", Modifytime = DateTime.Now });
+            Bill_appraiseTemplate saved = presenter.GetAllTemplate().Single();
+            Assert.Equal("谢谢惠顾", saved.Appraisecontent);
+            presenter.DeleteTemplateById(saved.Id);
+            Assert.Empty(presenter.GetAllTemplate());
+
+            IBatchTradeRateService service = ObjectGetter.GetService<IBatchTradeRateService>();
+            List<TradeRateStateEntity> result = null;
+            service.TradeRateFinished += states => result = states;
+            service.TradeRate(new List<Bill_order> { order }, AppraiseLevelEnum.good, "谢谢惠顾");
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (result == null && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+
+            Assert.Equal("暂不支持该平台", result.Single().Errors);
+            Assert.False(result.Single().Success);
+            Assert.Equal(0, _db.GetEntityByKey<Bill_order>(order.Id).Appraisestate);
         }
 
         /// <summary>
