@@ -26,5 +26,12 @@ namespace jalrero.SelveFenOrderPrint.DbEntity
         ///  已关闭
         /// </summary>
         close=6,
+        // The ship service (part 138) marks a shipped order SendOut and names the print and interception states below, which no part defines.
+        SendOut=ship,
+        屏蔽=7,
+        未打印=8,
+        未发货拦截=9,
+        未发货未拦截=10,
+        已打印=11,
     }
 }

@@ -7,14 +7,14 @@ using jalrero.SelveFenOrderPrint.IDao;
 using System.Windows.Forms;
 using jalrero.SelveFenOrderPrint.Common;
 using jalrero.SelveFenOrderPrint.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Jalrero.OrderCommon.Common.DbEntity;
 
 using Renrafen.CommonUtil;
 
 namespace jalrero.SelveFenOrderPrint.Service
 {
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
     {
         protected GridppReport Report;
         private Dictionary<string, IList<Bill_order>> _dicPrintNoAndOrderList;

@@ -11,7 +11,7 @@ using Renrafen.CommonUtil;
 using grproLib;
 using System.Net;
 using System.IO;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using jalrero.SelveFenOrderPrint.IDao;
 using jalrero.SelveFenOrderPrint.IService;
 using jalrero.SelveFenOrderPrint.Common;

@@ -21,7 +21,7 @@ using Renrafen.ApiClient.Request.ItemCat;
 using Jalrero.OrderCommon.Common.Manager;
 using Renrafen.ApiClient.Request.Tmc;
 using Renrafen.ApiClient.Response.Tmc;
-using Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using Jalrero.OrderCommon.Common.Tools.Common;
 
 namespace jalrero.SelveFenOrderPrint.Service

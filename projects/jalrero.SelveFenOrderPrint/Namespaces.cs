@@ -90,3 +90,5 @@ namespace Taobao.Top.Api.Exceptions { }
 namespace PelleVio.Request.Item { }
 namespace PelleVio.Response.Item { }
 namespace PelleVio.Domain.Item { }
+namespace TopSdk { }
+namespace Pop { }

@@ -1,5 +1,5 @@
 // Stand-in for the Weidian (口袋微店) open platform as PelleVio's client calls it: the order list by time and state with paging, one order,
-// and one goods item.
+// and one goods item, and the ship of an order.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,6 +26,7 @@ namespace MarketServer
             Handlers["selvefen.order.list.get"] = OrderList;
             Handlers["selvefen.order.get"] = OrderGet;
             Handlers["selvefen.item.get"] = ItemGet;
+            Handlers["selvefen.order.deliver"] = OrderDeliver;
         }
 
         private static JObject Public(MarketCall call)
@@ -111,6 +112,34 @@ namespace MarketServer
             JObject detail = (JObject)order.DeepClone();
             detail.Remove("access_token");
             return Ok(detail);
+        }
+
+        /// <summary>
+        /// Ships a paid order (status "pay"): it becomes "ship" with the express_type, express_no and express_custom sent, updated now;
+        /// an order of another status is refused.
+        /// </summary>
+        private string OrderDeliver(MarketCall call)
+        {
+            string token = Token(call);
+            JObject p = Param(call);
+            string id = (string)p["order_id"];
+            JArray orders = Data.Load<JArray>(P, "orders");
+            JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["access_token"] == token && (string)o["order_id"] == id);
+            if (order == null)
+            {
+                throw new MarketError("10003", "订单不存在: " + id);
+            }
+            if ((string)order["status"] != "pay")
+            {
+                throw new MarketError("10020", "订单状态不是待发货: " + id);
+            }
+            order["status"] = "ship";
+            order["express_type"] = p["express_type"];
+            order["express_no"] = p["express_no"];
+            order["express_custom"] = p["express_custom"];
+            order["update_time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            Data.Save(P, "orders", orders);
+            return Ok(new JObject { ["order_id"] = id });
         }
 
         private string ItemGet(MarketCall call)

@@ -10,3 +10,10 @@ namespace jalrero.SelveFenOrderPrint.IService
     public delegate void DownloadProgressChanged(int downloadedCount, int sucCount, string downloadProgressInfo);
     public delegate void DownloadEnded(int successCount, int failCount);
 }
+
+namespace jalrero.SelveFenOrderPrint.IService
+{
+    // The ship service's progress and finish events (BatchSendItemService, part 138).
+    public delegate void SendItemProgressChanged(int curValue, string progressInfo);
+    public delegate void SendItemFinished(System.Collections.Generic.List<jalrero.SelveFenOrderPrint.DbEntity.SendItemStateEntity> listSendState);
+}
