@@ -49,4 +49,12 @@ namespace jalrero.SelveFenOrderPrint.Register
             builder.Register<jalrero.SelveFenOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.SelveFenOrderPrint.IService.IOrdersPrintDeliveryService>();
         }
     }
+
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<jalrero.SelveFenOrderPrint.Presenter.ToolPresenter>().As<jalrero.SelveFenOrderPrint.IPresenter.IToolPresenter>();
+        }
+    }
 }
