@@ -39,7 +39,7 @@ namespace jalrero.SelveFenOrderPrint.Tests
         /// <summary>
         /// Runs in this domain: the test folder's own copies of the tool and its modules are loaded first, which the loading of the
         /// tool folder's copies then finds (a second domain would leave this one's later calls to them unresolved under Mono).
-        /// The tool has no view or presenter in any part; every service interface that its register registered resolves.
+        /// Every service interface that its registers registered resolves, the ship among them, and so does its written ToolPresenter.
         /// </summary>
         [Fact]
         public void WeidianOrderFolderIsLoadedAndItsServicesResolve()
@@ -57,6 +57,8 @@ namespace jalrero.SelveFenOrderPrint.Tests
                 .Where(t => t.IsInterface && t.Namespace == "jalrero.SelveFenOrderPrint.IService" && ObjectGetter.Container.IsRegistered(t))
                 .ToArray();
             Assert.Contains(parts, t => t.Name == "IBuyerMessageService");
+            Assert.Contains(parts, t => t.Name == "IBatchSendItemService");
+            Assert.NotNull(ObjectGetter.Container.Resolve(tool.GetType("jalrero.SelveFenOrderPrint.IPresenter.IToolPresenter")));
             foreach (Type part in parts)
             {
                 Assert.IsAssignableFrom(part, ObjectGetter.Container.Resolve(part));
