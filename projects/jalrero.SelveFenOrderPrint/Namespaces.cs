@@ -92,3 +92,12 @@ namespace PelleVio.Response.Item { }
 namespace PelleVio.Domain.Item { }
 namespace TopSdk { }
 namespace Pop { }
+namespace Jalrero.OrderCommon.Common.DaoImpl { }
+namespace Renrafen.ApiClient.Request.ItemCat { }
+namespace Renrafen.ApiClient.Response.ItemCat { }
+namespace Renrafen.ApiClient.Request.Tmc { }
+namespace Renrafen.ApiClient.Response.Tmc { }
+namespace RenrafenCommonUtil.FrmCommonInterface { }
+namespace Jalrero.OrderCommon.Common.Manager { }
+namespace Jalrero.OrderCommon.Common.Tools.Common { }
+namespace jalrero.SelveFenOrderPrint.Common.DaoImpl { }

@@ -141,8 +141,9 @@ namespace jalrero.SelveFenOrderPrint.Tests
         }
 
         /// <summary>
-        /// The shell's start of the tool (its first ToolViewBase type) shows the written order list through the ToolPresenter, whose list
-        /// takes the orders of the tool's own dao by state (1 待发货, 2 已发货) and keyword.
+        /// The shell's start of the tool (its first ToolViewBase type) upgrades its database through its ToolService (the export's pay time)
+        /// and shows the written order list through the ToolPresenter, whose list takes the orders of the tool's own dao by state (1 待发货,
+        /// 2 已发货) and keyword.
         /// </summary>
         [Fact]
         public void TheToolOpensOnItsOrderList_ListingTheOrdersByStateAndKeyword()
@@ -156,7 +157,9 @@ namespace jalrero.SelveFenOrderPrint.Tests
             Assert.IsType<View.OrderListView>(toolView.GetCurrentDisplayView());
             IToolPresenter presenter = ((View.ToolView)toolView).ToolPresenter;
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
-            new Session(DbTypeEnum.Sqlite, CommonData.ConnString).ExecuteNonQuery("delete from bill_order");
+            Session toolDb = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            Assert.Contains(toolDb.GetEntityListByWhere<Bill_exportField>(), f => f.Fieldname == "付款时间" && f.Fieldcode == "payTime");
+            toolDb.ExecuteNonQuery("delete from bill_order");
             Assert.Contains(presenter.GetShop(), shop => shop.Value == _shopId.ToString());
             Assert.True(presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = _shopId, StartTime = DateTime.Now.AddDays(-5), EndTime = DateTime.Now, CreateOrUpdate = "Create" }).IsOk);
 

@@ -1,6 +1,7 @@
 // ToolPresenter: the start of the Weidian order tool (no part of this tool holds it, nor any view or presenter of it), after the Zhe800 and Weimob
 // tools' ToolPresenter: it opens the tool's SQLite database DB/nsdata.db beside the assembly (CommonData, its tables from DB/weidianorder.sql)
-// and the order modules' data, then shows the plain order list view (OrderListView) and serves it through the tool's services (part 138): the
+// and the order modules' data, upgrades it through its ToolService (the order's columns and indexes, the waybill-count table, the list's
+// and the export's added fields, the express-slip templates' base data in the background), then shows the plain order list view (OrderListView) and serves it through the tool's services (part 138): the
 // Weidian shops (sys 18) and the list (OrderListService), the download (DownloadOfOrderDetailService), courier and waybill
 // (BatchEditPrintInfoService), the ship (BatchSendItemService), the seller's note (BatchEditSellerNoteService), the default sender
 // (ChooseSalerService), the delivery note (OrdersPrintDeliveryService on the order modules' templates, InvoiceTmpService, PrintSetService), the
@@ -45,6 +46,7 @@ namespace jalrero.SelveFenOrderPrint.Presenter
         private readonly IBatchDeleteOrderService _deleteOrderService;
         private readonly IBatchDeleteOrderListService _deleteOrderListService;
         private readonly IBuyerMessageService _buyerMessageService;
+        private readonly IToolService _toolService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
@@ -52,7 +54,7 @@ namespace jalrero.SelveFenOrderPrint.Presenter
             IBatchSendItemService sendItemService, IBatchEditSellerNoteService sellerNoteService, IChooseSalerService chooseSalerService,
             IOrdersPrintDeliveryService printDeliveryService, IInvoiceTemService invoiceTmpService, IPrintSetService printSetService,
             IBillOfLoadingService billOfLoadingService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService,
-            IBatchDeleteOrderListService deleteOrderListService, IBuyerMessageService buyerMessageService)
+            IBatchDeleteOrderListService deleteOrderListService, IBuyerMessageService buyerMessageService, IToolService toolService)
         {
             _orderListService = orderListService;
             _downloadService = downloadService;
@@ -68,6 +70,7 @@ namespace jalrero.SelveFenOrderPrint.Presenter
             _deleteOrderService = deleteOrderService;
             _deleteOrderListService = deleteOrderListService;
             _buyerMessageService = buyerMessageService;
+            _toolService = toolService;
             _sendItemService.SendItemFinished += states => JobFinished("发货完成：成功" + states.Count(s => s.Success) + "条，失败" + states.Count(s => !s.Success) + "条。" +
                 string.Join("；", states.Where(s => !s.Success).Select(s => s.Errors).ToArray()));
             _sellerNoteService.UpdateFinished += () => JobFinished("卖家备注已保存。");
@@ -86,7 +89,7 @@ namespace jalrero.SelveFenOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 加载工具时执行的操作：工具数据库与订单模块的数据，需要更新物流公司与地区数据
+        /// 加载工具时执行的操作：工具数据库与订单模块的数据，升级工具数据库，需要更新物流公司与地区数据
         /// </summary>
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView)
         {
@@ -97,6 +100,15 @@ namespace jalrero.SelveFenOrderPrint.Presenter
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
             needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.LogisticsCompany);
             needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.AreaData);
+            _toolService.updateBaseDate10017();
+            _toolService.UpdateSqlofOrder();
+            _toolService.UpdateSqlofLogisticsNoCount();
+            _toolService.updateBaseDate10009();
+            _toolService.updateBaseDate10010();
+            _toolService.InsertColumnPrintCount();
+            _toolService.InsertPrintCount();
+            _toolService.InsertOrderFiled();
+            _toolService.StartUpdateBaseData();
         }
 
         /// <summary>

@@ -24,6 +24,7 @@ namespace jalrero.SelveFenOrderPrint.Register
             builder.Register<jalrero.SelveFenOrderPrint.Dao.InvoiceTmpDao>().As<jalrero.SelveFenOrderPrint.IDao.IInvoiceTmpDao>();
             builder.Register<jalrero.SelveFenOrderPrint.Dao.PrintSetDao>().As<jalrero.SelveFenOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.SelveFenOrderPrint.Dao.ShipTemplateDao>().As<jalrero.SelveFenOrderPrint.IDao.IShipTemplateDao>();
+            builder.Register<jalrero.SelveFenOrderPrint.Dao.ToolDao>().As<jalrero.SelveFenOrderPrint.IDao.IToolDao>();
         }
     }
 
@@ -47,6 +48,7 @@ namespace jalrero.SelveFenOrderPrint.Register
             builder.Register<jalrero.SelveFenOrderPrint.Service.PrintSetService>().As<jalrero.SelveFenOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.SelveFenOrderPrint.Service.PrintDeleverBaseService>().As<jalrero.SelveFenOrderPrint.IService.IPrintDeleverBaseService>();
             builder.Register<jalrero.SelveFenOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.SelveFenOrderPrint.IService.IOrdersPrintDeliveryService>();
+            builder.Register<jalrero.SelveFenOrderPrint.Service.ToolService>().As<jalrero.SelveFenOrderPrint.IService.IToolService>();
         }
     }
 
