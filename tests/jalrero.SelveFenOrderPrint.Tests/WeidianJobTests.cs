@@ -330,6 +330,24 @@ namespace jalrero.SelveFenOrderPrint.Tests
             Assert.Equal(2, line.Nums);
         }
 
+        /// <summary>
+        /// 排序设置 orders the list by the chosen columns (after them by the order time); 导出字段设置 keeps only the chosen fields in the export.
+        /// </summary>
+        [Fact]
+        public void SortAndExportFieldSettings_OrderTheListAndChooseTheExportedFields()
+        {
+            IToolPresenter presenter = ObjectGetter.GetPresenter<IToolPresenter>();
+            IList<Bill_order> orders = DownloadAll(presenter);
+
+            presenter.SaveSort("ordercode", "DESC");
+            IList<Bill_exportField> fields = presenter.GetAllExportField();
+            presenter.SaveExportField(fields.Where(f => f.Fieldname != "订单编号").ToList(), fields.Where(f => f.Fieldname == "订单编号").ToList());
+
+            Assert.Equal(new[] { "79003", "79002", "79001" }, presenter.GetOrderList(_shopId, 0, null).Select(o => o.Ordercode));
+            Assert.Equal(new[] { "订单编号" }, presenter.GetExportOrderTable(Ids(orders[0])).Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+            presenter.SaveSort("", "");
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -1,7 +1,7 @@
 // OrderListDao: the tool's order list (its downloaded bill_order rows and their lines) that OrderListService (part 138) serves; no part of this
 // tool holds it. Written after the other order tools' OrderListDao (the Amazon tool's, part 003, and the Weimob tool's) with the members the
 // service calls; the list's conditions are those OrderListService documents (订单状态 0 全部, 1 待发货, 2 已发货, 3 已放弃, 4 已完成,
-// 5 退款中; 打印状态 0 全部, 1 已打印, 2 未打印), a page holding PageSize orders.
+// 5 退款中; 打印状态 0 全部, 1 已打印, 2 未打印), first in the order of 排序设置 (the Weimob tool's), a page holding PageSize orders.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,6 +11,7 @@ using jalrero.SelveFenOrderPrint.DbEntity;
 using jalrero.SelveFenOrderPrint.DbEntity.ViewEntity;
 using jalrero.SelveFenOrderPrint.IDao;
 using Renrafen.DataUtil;
+using Renrafen.ToolBox.Tool;
 
 namespace jalrero.SelveFenOrderPrint.Dao
 {
@@ -62,6 +63,24 @@ namespace jalrero.SelveFenOrderPrint.Dao
             return where;
         }
 
+        /// <summary>
+        /// 排序设置的列（BillOrderSortSettingService 记在用户设置中；只取订单表的列，用表中的写法），后接逗号；没有时为空串
+        /// </summary>
+        private static string SortColumns(Session session)
+        {
+            string sortType = ToolServer.ConfigData.GetUserConfig("AppConfig", "SelveFenOrderPrint", "SortType", "").Trim().ToUpper() == "DESC" ? " desc," : " asc,";
+            DataTable billOrderTable = session.GetDataTable("select * from bill_order where 1=0");
+            string sortColumns = string.Empty;
+            foreach (string column in ToolServer.ConfigData.GetUserConfig("AppConfig", "SelveFenOrderPrint", "SortColumn", "").Split(','))
+            {
+                if (column.Trim().Length > 0 && billOrderTable.Columns.Contains(column.Trim()))
+                {
+                    sortColumns += billOrderTable.Columns[column.Trim()].ColumnName + sortType;
+                }
+            }
+            return sortColumns;
+        }
+
         private static string Param(List<object> parms, object value)
         {
             parms.Add(value);
@@ -83,8 +102,8 @@ namespace jalrero.SelveFenOrderPrint.Dao
         {
             List<object> parms = new List<object>();
             string where = ListWhere(shopId, orderState, printState, keyWord, orderType, shipCompanyId, parms);
-            where += " order by " + (orderTimeValue == 1 ? "paytime" : "tradetime") + (sortingStyle == 1 ? " asc" : " desc");
             Session session = Session;
+            where += " order by " + SortColumns(session) + (orderTimeValue == 1 ? "paytime" : "tradetime") + (sortingStyle == 1 ? " asc" : " desc");
             OrderGridColumnAndDataEntity entity = new OrderGridColumnAndDataEntity();
             entity.billOrderList = session.GetEntityListByWhere<Bill_order>(where, parms.ToArray(), Math.Max(1, pageNum), PageSize);
             entity.billColumnList = session.GetEntityListByWhere<Bill_column>();

@@ -33,5 +33,11 @@ namespace jalrero.SelveFenOrderPrint.IPresenter
         void AbandonOrders(IList<int> orderIds, bool recover);
         int DeleteHistoryOrders(System.DateTime before, int shopId);
         void SetBuyerMessage(bool showMessage);
+        IList<Bill_column> GetAllColumn();
+        Dictionary<string, string> GetSortColumn();
+        string GetSortType();
+        void SaveSort(string columns, string sortType);
+        IList<Bill_exportField> GetAllExportField();
+        void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
     }
 }

@@ -5,7 +5,7 @@
 // Weidian shops (sys 18) and the list (OrderListService), the download (DownloadOfOrderDetailService), courier and waybill
 // (BatchEditPrintInfoService), the ship (BatchSendItemService), the seller's note (BatchEditSellerNoteService), the default sender
 // (ChooseSalerService), the delivery note (OrdersPrintDeliveryService on the order modules' templates, InvoiceTmpService, PrintSetService), the
-// bill of loading (BillOfLoadingService), the export (ExportOrderService), delete, void and recover, the history delete
+// bill of loading (BillOfLoadingService), the export and its fields (ExportOrderService), the sort (BillOrderSortSettingService), delete, void and recover, the history delete
 // (BatchDeleteOrderListService) and the buyer-message setting (BuyerMessageService).
 using System;
 using System.Collections.Generic;
@@ -47,6 +47,7 @@ namespace jalrero.SelveFenOrderPrint.Presenter
         private readonly IBatchDeleteOrderListService _deleteOrderListService;
         private readonly IBuyerMessageService _buyerMessageService;
         private readonly IToolService _toolService;
+        private readonly IBillOrderSortSettingService _sortSettingService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
@@ -54,7 +55,8 @@ namespace jalrero.SelveFenOrderPrint.Presenter
             IBatchSendItemService sendItemService, IBatchEditSellerNoteService sellerNoteService, IChooseSalerService chooseSalerService,
             IOrdersPrintDeliveryService printDeliveryService, IInvoiceTemService invoiceTmpService, IPrintSetService printSetService,
             IBillOfLoadingService billOfLoadingService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService,
-            IBatchDeleteOrderListService deleteOrderListService, IBuyerMessageService buyerMessageService, IToolService toolService)
+            IBatchDeleteOrderListService deleteOrderListService, IBuyerMessageService buyerMessageService, IToolService toolService,
+            IBillOrderSortSettingService sortSettingService)
         {
             _orderListService = orderListService;
             _downloadService = downloadService;
@@ -71,6 +73,7 @@ namespace jalrero.SelveFenOrderPrint.Presenter
             _deleteOrderListService = deleteOrderListService;
             _buyerMessageService = buyerMessageService;
             _toolService = toolService;
+            _sortSettingService = sortSettingService;
             _sendItemService.SendItemFinished += states => JobFinished("发货完成：成功" + states.Count(s => s.Success) + "条，失败" + states.Count(s => !s.Success) + "条。" +
                 string.Join("；", states.Where(s => !s.Success).Select(s => s.Errors).ToArray()));
             _sellerNoteService.UpdateFinished += () => JobFinished("卖家备注已保存。");
@@ -330,6 +333,42 @@ namespace jalrero.SelveFenOrderPrint.Presenter
         public void SetBuyerMessage(bool showMessage)
         {
             _buyerMessageService.SetBuyerMessage(showMessage);
+        }
+
+        /// <summary>
+        /// 排序设置：可排序的列、选中的列（代码与名称）、排序方式
+        /// </summary>
+        public IList<Bill_column> GetAllColumn()
+        {
+            return _sortSettingService.GetAllColumn();
+        }
+
+        public Dictionary<string, string> GetSortColumn()
+        {
+            return _sortSettingService.GetSortColumn();
+        }
+
+        public string GetSortType()
+        {
+            return _sortSettingService.GetSortType();
+        }
+
+        public void SaveSort(string columns, string sortType)
+        {
+            _sortSettingService.SaveColumns(columns, sortType);
+        }
+
+        /// <summary>
+        /// 导出字段设置
+        /// </summary>
+        public IList<Bill_exportField> GetAllExportField()
+        {
+            return _exportOrderService.GetAllExportField();
+        }
+
+        public void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList)
+        {
+            _exportOrderService.SaveExportField(hiddenFieldList, choosedFieldList);
         }
     }
 }

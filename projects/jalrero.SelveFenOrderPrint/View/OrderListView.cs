@@ -2,7 +2,7 @@
 // order tools' order list (the Zhe800 and Weimob tools' OrderListView): the shop choice with 添加网店, the list of the tool's orders (OrderListService)
 // with its state and keyword, the download conditions with 下载订单, and one button for each other job of its services on the chosen orders, each
 // calling the tool's ToolPresenter; small dialogs (Ask) only for the input the list cannot give (courier and waybill, note and flag, delivery-note
-// template and printer, the history date).
+// template and printer, the history date, the sort columns, the export fields).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -44,7 +44,8 @@ namespace jalrero.SelveFenOrderPrint.View
             FlowLayoutPanel jobRow = NewRow(NewButton("打印信息", btnPrintInfo_Click), NewButton("发货", btnSendItem_Click), NewButton("卖家备注", btnSellerNote_Click),
                 NewButton("设为默认发货人", btnDefaultSaler_Click), NewButton("打印发货单", btnPrintDelivery_Click), NewButton("提货单", btnBillOfLoading_Click),
                 NewButton("导出订单", btnExport_Click), NewButton("删除订单", btnDelete_Click), NewButton("作废订单", (s, e) => Abandon(false)),
-                NewButton("恢复订单", (s, e) => Abandon(true)), NewButton("删除历史订单", btnDeleteHistory_Click));
+                NewButton("恢复订单", (s, e) => Abandon(true)), NewButton("删除历史订单", btnDeleteHistory_Click), NewButton("排序设置", btnSortSetting_Click),
+                NewButton("导出字段设置", btnExportField_Click));
             cmbShop.SelectedIndexChanged += (s, e) => SearchData();
             chkBuyerMessage.CheckedChanged += (s, e) => Presenter.SetBuyerMessage(chkBuyerMessage.Checked);
             foreach (string header in new[] { "订单编号", "订单状态", "买家", "收货人", "收货地址", "商品名称", "数量", "实付金额", "下单时间", "物流公司", "运单号", "发货人", "发货单", "卖家备注", "买家留言" })
@@ -99,7 +100,12 @@ namespace jalrero.SelveFenOrderPrint.View
         /// </summary>
         private bool Ask(string title, params object[] captionControls)
         {
-            using (Form form = new Form { Text = title, Width = 420, Height = 110 + captionControls.Length / 2 * 32, StartPosition = FormStartPosition.CenterParent })
+            int height = 110;
+            for (int i = 1; i < captionControls.Length; i += 2)
+            {
+                height += Math.Max(32, ((Control)captionControls[i]).Height + 8);
+            }
+            using (Form form = new Form { Text = title, Width = 420, Height = height, StartPosition = FormStartPosition.CenterParent })
             {
                 TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
                 for (int i = 0; i + 1 < captionControls.Length; i += 2)
@@ -395,6 +401,44 @@ namespace jalrero.SelveFenOrderPrint.View
             {
                 int count = Presenter.DeleteHistoryOrders(dtpBefore.Value, ShopId);
                 lblMessage.Text = count > 0 ? "正在删除" + count + "个订单..." : "没有该时间前的订单。";
+            }
+        }
+
+        /// <summary>
+        /// 排序设置：勾选排序的列及排序方式；列表按其排列
+        /// </summary>
+        private void btnSortSetting_Click(object sender, EventArgs e)
+        {
+            CheckedListBox lstColumns = new CheckedListBox { DisplayMember = "Columnname", Width = 240, Height = 200, CheckOnClick = true };
+            Dictionary<string, string> sortColumns = Presenter.GetSortColumn();
+            foreach (Bill_column column in Presenter.GetAllColumn())
+            {
+                lstColumns.Items.Add(column, sortColumns.ContainsKey(column.Columncode));
+            }
+            ComboBox cmbSortType = NewCombo(100, "升序", "ASC", "降序", "DESC");
+            cmbSortType.CreateControl();
+            cmbSortType.SelectedValue = Presenter.GetSortType() == "DESC" ? "DESC" : "ASC";
+            if (Ask("排序设置", "排序的列", lstColumns, "排序方式", cmbSortType))
+            {
+                Presenter.SaveSort(string.Join(",", lstColumns.CheckedItems.Cast<Bill_column>().Select(c => c.Columncode).ToArray()), DataConvert.ToString(cmbSortType.SelectedValue));
+                SearchData();
+            }
+        }
+
+        /// <summary>
+        /// 导出字段设置：勾选导出的字段
+        /// </summary>
+        private void btnExportField_Click(object sender, EventArgs e)
+        {
+            CheckedListBox lstFields = new CheckedListBox { DisplayMember = "Fieldname", Width = 240, Height = 260, CheckOnClick = true };
+            foreach (Bill_exportField field in Presenter.GetAllExportField())
+            {
+                lstFields.Items.Add(field, field.Canexport);
+            }
+            if (Ask("导出字段设置", "导出的字段", lstFields))
+            {
+                List<Bill_exportField> chosen = lstFields.CheckedItems.Cast<Bill_exportField>().ToList();
+                Presenter.SaveExportField(lstFields.Items.Cast<Bill_exportField>().Except(chosen).ToList(), chosen);
             }
         }
     }
