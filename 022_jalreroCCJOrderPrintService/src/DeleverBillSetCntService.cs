@@ -1,7 +1,7 @@
 using System;
 using jalrero.CCJOrderPrint.IService;
 using jalrero.CCJOrderPrint.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using System.Windows.Forms;
 

@@ -11,7 +11,7 @@ namespace jalrero.CCJOrderPrint.Service
     /// 描述：取货单打印服务
 
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService,IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService,IGetGoodsPrintService
     {
         protected GridppReport Report;
         private IList<Bill_orderProduct> ProductList;

@@ -5,6 +5,7 @@ using jalrero.CCJOrderPrint.IDao;
 using jalrero.CCJOrderPrint.IService;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
+using jalrero.CCJOrderPrint.Common;
 
 namespace jalrero.CCJOrderPrint.Service
 {

@@ -15,7 +15,7 @@ namespace jalrero.CCJOrderPrint.Service
     /// Prints or previews delivery slips through Grid++Report, handing the record fetching to
     /// IPrintDeleverBaseService.
     /// </summary>
-    public class OrdersPrintDeliveryService:CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    public partial class OrdersPrintDeliveryService:CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
     {
 
         protected GridppReport Report;

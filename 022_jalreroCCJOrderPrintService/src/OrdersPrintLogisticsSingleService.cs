@@ -18,7 +18,7 @@ using jalrero.CCJOrderPrint.Common;
 
 namespace jalrero.CCJOrderPrint.Service
 {
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
     {
         protected GridppReport Report;
         Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList;

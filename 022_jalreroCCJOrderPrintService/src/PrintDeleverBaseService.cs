@@ -255,7 +255,7 @@ namespace jalrero.CCJOrderPrint.Service
             foreach (Bill_order order in orderEntites)
             {
                 Sys_shop shop = ToolServer.ShopData.GetShopById(order.Shopid);
-                string sysName = shop.Sysid;
+                string sysName = shop.Sysid.ToString();
                 IList<Bill_orderProduct> products = _ordersPrintDao.GetBillOrderProducts(order.Id);
                 if (products == null)
                 {

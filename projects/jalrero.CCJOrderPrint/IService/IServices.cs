@@ -45,11 +45,4 @@ namespace jalrero.CCJOrderPrint.IService
         void Save(Sys_invoiceTmp invoiceTmp);
         void Delete(Sys_invoiceTmp invoiceTmp);
     }
-
-    /// <summary>
-    /// 订单列表服务：CCJApiService 以它构造（不调用其成员；其实现 OrderListService 的 Dao 不在本工具的部件中）
-    /// </summary>
-    public interface IOrderListService
-    {
-    }
 }

@@ -1,0 +1,74 @@
+// LoginsiticsLabelShowEntity.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/DbEntity/ViewEntity), for the Chuchujie tool (no part of this tool holds it).
+namespace jalrero.CCJOrderPrint.DbEntity.ViewEntity
+{
+    /// <summary>
+    /// Flags for which product and order fields appear on a logistics label; Nums and BillNum are
+    /// flags too, not counts.
+    /// </summary>
+    public class LoginsiticsLabelShowEntity
+    {
+        public bool ProNameIsShow
+        {
+            get;
+            set;
+        }
+        public bool ProShortNameIsShow
+        {
+            get;
+            set;
+        }
+        public bool ProCodeIsShow
+        {
+            get;
+            set;
+        }
+
+        public bool ProSellPropertyIsShow
+        {
+            get;
+            set;
+        }
+
+        public bool Nums
+        {
+            get;
+            set;
+        }
+
+        public bool ProNumsIsShow
+        {
+            get;
+            set;
+        }
+
+        public bool BillNum
+        {
+            get;
+            set;
+        }
+
+        public bool BuyerNickname
+        {
+            get;
+            set;
+        }
+
+        public bool ShopName
+        {
+            get;
+            set;
+        }
+
+        public bool BuyerMessage
+        {
+            get;
+            set;
+        }
+
+        public bool SalerMessage
+        {
+            get;
+            set;
+        }
+    }
+}

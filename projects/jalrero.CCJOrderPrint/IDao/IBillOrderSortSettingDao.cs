@@ -1,0 +1,15 @@
+// IBillOrderSortSettingDao.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/IDao), for the Chuchujie tool (no part of this tool holds it).
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.CCJOrderPrint.DbEntity;
+using jalrero.CCJOrderPrint.IDao;
+
+namespace jalrero.CCJOrderPrint.IDao
+{
+    public interface IBillOrderSortSettingDao
+    {
+        IList<Bill_column> GetAllColumn();
+        Bill_column GetColumnByColumnCode(string code);
+    }
+}

@@ -1,0 +1,18 @@
+// IChooseDiffPeopleDao.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/IDao), for the Chuchujie tool (no part of this tool holds it).
+using Renrafen.CommonUtil;
+using System.Collections.Generic;
+using System.Data;
+using System;
+using jalrero.CCJOrderPrint.DbEntity;
+using jalrero.CCJOrderPrint.IDao;
+
+namespace jalrero.CCJOrderPrint.IDao
+{
+    public interface IChooseDiffPeopleDao
+    {
+        Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
+        System.Data.DataTable GetPeopleByShopId();
+        System.Data.DataTable GetShopDefaultByShopId(int shopId);
+        void UpdateShopDefault(Sys_ShopDefault shopDefault);
+    }
+}

@@ -1,0 +1,17 @@
+// IChooseSalerDao.cs: this tool's copy of the Kuaishou tool's file of the same name (projects/jalrero.KSOrderPrint/IDao), for the Chuchujie tool (no part of this tool holds it).
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System;
+using jalrero.CCJOrderPrint.DbEntity;
+using jalrero.CCJOrderPrint.IDao;
+
+namespace jalrero.CCJOrderPrint.IDao
+{
+    public interface IChooseSalerDao
+    {
+        Bill_deliveryAddress GetDefaultAddress();
+        void SaveOrder(IList<Bill_order> orders);
+        Bill_deliveryAddress GetDeliveryAddress(int id);
+    }
+}
