@@ -5,7 +5,9 @@ using System.Linq;
 using jalrero.CCJOrderPrint.Common;
 using jalrero.CCJOrderPrint.DbEntity;
 using jalrero.CCJOrderPrint.DbEntity.ViewEntity;
+using jalrero.CCJOrderPrint.IPresenter;
 using jalrero.CCJOrderPrint.IService;
+using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.CCJOrderPrint.Service;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
@@ -22,9 +24,9 @@ using Xunit;
 namespace jalrero.CCJOrderPrint.Tests
 {
     /// <summary>
-    /// The tool's download and ship jobs through its services as its registers join them in the shell's container (the ship
-    /// service, which no register of its parts holds, as its callers make it), over the tool database that DB/ccjorder.sql makes, for a
-    /// Chuchujie shop of the shell (key J1), against the marketplace stand-in.
+    /// The tool's jobs through its start (ToolView, ToolPresenter, the order list) and its services as its registers (and its order modules')
+    /// join them in the shell's container, over the tool database that DB/ccjorder.sql makes, for a Chuchujie shop of the shell (key J1),
+    /// against the marketplace stand-in.
     /// </summary>
     public sealed class CcjJobTests : IDisposable
     {
@@ -52,7 +54,12 @@ namespace jalrero.CCJOrderPrint.Tests
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            // the tool's registers and those of the order modules shipped in its folder, as the shell loads the folder
+            foreach (System.Reflection.Assembly assembly in new[] { typeof(CommonData).Assembly, typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly,
+                typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(assembly).Build(ObjectGetter.Container);
+            }
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new CcjToolView { Code = "CCJORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
             _db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
@@ -124,6 +131,213 @@ namespace jalrero.CCJOrderPrint.Tests
             Assert.Equal("2", (string)stored["status"]);
             Assert.Equal("YT0001", (string)stored["express_id"]);
             Assert.Contains("待发货", api.DealItem(shop, order));
+        }
+
+        /// <summary>
+        /// The database of the opened tool (its folder's DB/nsdata.db).
+        /// </summary>
+        private static Session ToolDb
+        {
+            get { return new Session(DbTypeEnum.Sqlite, CommonData.ConnString); }
+        }
+
+        /// <summary>
+        /// The tool as the shell opens it (the type that derives directly from ToolViewBase, initialised and opened: its database in its folder's
+        /// DB/), on its order list; its ToolPresenter, which the list calls.
+        /// </summary>
+        private IToolPresenter Open()
+        {
+            string toolDb = Path.Combine(Path.GetDirectoryName(typeof(CommonData).Assembly.Location), "DB", "nsdata.db");
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(toolDb);
+            Type start = typeof(CommonData).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase));
+            ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(start);
+            toolView.Code = "CCJORDER";
+            toolView.Caption = "楚楚街订单";
+            IList<ToolBaseDataTypeEnum> baseData;
+            toolView.InitialTool(out baseData);
+            toolView.OpenTool();
+
+            Assert.IsType<View.OrderListView>(toolView.GetCurrentDisplayView());
+            Assert.Equal(toolDb, new System.Data.SQLite.SQLiteConnectionStringBuilder(CommonData.ConnString).DataSource);
+            return ((View.ToolView)toolView).ToolPresenter;
+        }
+
+        /// <summary>
+        /// The opened tool with the shop's orders J8001 and J8003 downloaded (by their codes) and listed (全部订单).
+        /// </summary>
+        private IList<Bill_order> OpenWithTwoOrders(out IToolPresenter presenter)
+        {
+            presenter = Open();
+            Assert.True(presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = _shopId, IsSearchByCode = true, OrderCodes = "J8001;J8003", IsCoverProperty = true }).IsOk);
+            return presenter.GetOrderList(_shopId, (int)OrderStats.全部订单, "").OrderBy(o => o.Ordercode).ToList();
+        }
+
+        private static void Pump(System.Threading.WaitHandle finished)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!finished.WaitOne(50) && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// A Grid++Report template of the order modules' folder (Tool/ORDERCOMMON/Report, where the print services load it by name) with the given fields.
+        /// </summary>
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        /// <summary>
+        /// The print file that the action writes under Print/.
+        /// </summary>
+        private static string Printed(Action print)
+        {
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+            print();
+            return File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
+        }
+
+        [Fact]
+        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoIt_ListedByStateAndKeyWord()
+        {
+            IToolPresenter presenter = Open();
+
+            Assert.Contains(presenter.GetShop(), shop => shop.Value == _shopId.ToString());
+            DownloadMessage message = presenter.DownLoadOfOrderDetail(new OrderConditionEntity
+            {
+                ShopId = _shopId, State = "", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+            });
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(3, message.TotalResults);
+            Assert.Equal(new[] { "J8001", "J8002", "J8004" }, presenter.GetOrderList(_shopId, (int)OrderStats.全部订单, "").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            Assert.Equal(new[] { "J8001" }, presenter.GetOrderList(_shopId, (int)OrderStats.待打印, "").Select(o => o.Ordercode).ToArray());
+            Assert.Equal(new[] { "J8002" }, presenter.GetOrderList(_shopId, (int)OrderStats.待付款, "").Select(o => o.Ordercode).ToArray());
+            Assert.Equal(new[] { "J8004" }, presenter.GetOrderList(_shopId, (int)OrderStats.全部订单, "J8004").Select(o => o.Ordercode).ToArray());
+            Assert.Empty(presenter.GetOrderList(_shopId + 1, (int)OrderStats.全部订单, ""));
+        }
+
+        [Fact]
+        public void ShipFromTheList_KeepsTheWaybillOnTheOrder_WhichChuchujieMarksShipped_AndASecondShipIsRefused()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+            int companyId = DataConvert.ToInt(presenter.GetAllExpressCompany().First().Value);
+            List<SendItemStateEntity> states = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+
+            presenter.SendItem(new[] { orders[0] }, companyId, "YT0001", s => { states = s; finished.Set(); });
+
+            Pump(finished);
+            Assert.True(states.Single().Success, states.Single().Errors);
+            Bill_order order = ToolDb.GetFristEntityByWhere<Bill_order>("ordercode={0}", "J8001");
+            Assert.Equal(2, order.State);
+            Assert.Equal("YT0001", order.Logisticsno);
+            Assert.Equal(companyId, order.Logisticscompanyid);
+            JObject stored = (JObject)JArray.Parse(_market.Read("ccj", "orders")).OfType<JObject>().Single(o => (string)o["order"]["order_id"] == "J8001")["order"];
+            Assert.Equal("YT0001", (string)stored["express_id"]);
+
+            // a second send of J8001, which Chuchujie has shipped: the send fails with its answer
+            finished.Reset();
+            presenter.SendItem(new[] { orders[0] }, companyId, "YT0001", s => { states = s; finished.Set(); });
+            Pump(finished);
+            Assert.False(states.Last().Success);
+            Assert.Contains("待发货", states.Last().Errors);
+        }
+
+        [Fact]
+        public void SellerNote_KeepsTheNoteAndFlagOnEveryChosenOrder()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+
+            presenter.EditSellerNote(orders, "先打电话", 2, () => finished.Set());
+
+            Pump(finished);
+            Assert.All(ToolDb.GetEntityListByWhere<Bill_order>("1=1"), o => { Assert.Equal("先打电话", o.Orderremark); Assert.Equal(2, o.Orderremarkflag); });
+        }
+
+        [Fact]
+        public void Export_GivesARowForEachGoodsLineOfTheChosenOrders_InTheExportFields()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+
+            System.Data.DataTable table = presenter.GetExportOrderTable(new[] { orders[1].Id });
+
+            System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("J8003", row["订单编号"]);
+            Assert.Equal("buyer1", row["买家昵称"]);
+        }
+
+        [Fact]
+        public void DeleteAndAbandon_DeleteRemovesTheOrderWithItsLines_AbandonMovesItToTheAbandonedUntilRecovered()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+
+            presenter.DeleteOrders(new[] { orders[1].Id });
+
+            Assert.Equal(new[] { "J8001" }, ToolDb.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode));
+            Assert.Single(ToolDb.GetEntityListByWhere<Bill_orderProduct>("1=1"));
+
+            presenter.AbandonOrders(new[] { orders[0].Id }, true);
+            Assert.Empty(presenter.GetOrderList(_shopId, (int)OrderStats.待打印, ""));
+            Assert.Single(presenter.GetOrderList(_shopId, (int)OrderStats.作废订单, ""));
+            presenter.AbandonOrders(new[] { orders[0].Id }, false);
+            Assert.Single(presenter.GetOrderList(_shopId, (int)OrderStats.待打印, ""));
+        }
+
+        /// <summary>
+        /// 打印发货单: one note per order with its receiver, buyer memo and goods (grproLib writes it under Print/), the order then marked
+        /// printed; 打印拣货单 writes the goods lines of the chosen orders.
+        /// </summary>
+        [Fact]
+        public void PrintDeliveryNoteAndPickingList_WriteTheOrdersReceiverAndGoods_AndTheNoteMarksTheOrderPrinted()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+            WriteTemplate("发货单", "ordernos", "receiverName", "buyerMemo", "itemName", "nums");
+            WriteTemplate("提货单", "itemName", "itemSkuCode", "nums");
+
+            string note = Printed(() => presenter.PrintDelivery(new[] { orders[0] }, "打印机1", "发货单", false));
+
+            Assert.Contains("Printer: 打印机1", note);
+            Assert.Contains("ordernos = J8001", note);
+            Assert.Contains("receiverName = 张三", note);
+            Assert.Contains("buyerMemo = 尽快发货", note);
+            Assert.Contains("itemName = 保温杯(颜色:白色)", note);
+            Assert.Equal(1, ToolDb.GetFristEntityByWhere<Bill_order>("ordercode={0}", "J8001").Isdeliveryprinted);
+            Assert.Equal(0, ToolDb.GetFristEntityByWhere<Bill_order>("ordercode={0}", "J8003").Isdeliveryprinted);
+
+            string picking = Printed(() => presenter.PrintGoods(orders, "打印机1", false));
+
+            Assert.Contains("itemSkuCode = BWB-1", picking);
+            Assert.Contains("nums = 2", picking);
+        }
+
+        [Fact]
+        public void PrintExpressSlip_WritesTheOrdersReceiver_AndMarksItPrintedWithTheTemplate()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+            Sys_shipTemplate template = presenter.GetShipTemplates().First(t => t.ShipTemplateName == "顺丰速运");
+            WriteTemplate("顺丰速运", "receiverName", "receiverMobile");
+
+            string slip = Printed(() => presenter.PrintLogistics(new[] { orders[0] }, template, "打印机1", false));
+
+            Assert.Contains("receiverName = 张三", slip);
+            Assert.Contains("receiverMobile = 13800000000", slip);
+            Bill_order order = ToolDb.GetFristEntityByWhere<Bill_order>("ordercode={0}", "J8001");
+            Assert.Equal(1, order.Islogisticsprinted);
+            Assert.Equal("顺丰速运", order.Logisticsprinttmpname);
         }
 
         public void Dispose()

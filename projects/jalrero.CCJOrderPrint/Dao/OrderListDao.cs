@@ -208,7 +208,7 @@ namespace jalrero.CCJOrderPrint.Dao
         /// </summary>
         public IList<Bill_orderProduct> GetOrderProductListByOrderCode(string orderCode)
         {
-            return Session.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", new object[] { orderCode }, "id");
+            return Session.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", orderCode);
         }
 
         /// <summary>

@@ -139,8 +139,16 @@ namespace jalrero.CCJOrderPrint.Presenter
             return data.billOrderList ?? new List<Bill_order>();
         }
 
+        /// <summary>
+        /// 下载订单：先取总数（取不到时报告其错误），再下载
+        /// </summary>
         public DownloadMessage DownLoadOfOrderDetail(OrderConditionEntity orderConditionEntity)
         {
+            DownloadMessage message = _downloadService.GetOrderTotalResults(orderConditionEntity);
+            if (!message.IsOk)
+            {
+                return message;
+            }
             return _downloadService.DownloadOrderDetail(orderConditionEntity);
         }
 

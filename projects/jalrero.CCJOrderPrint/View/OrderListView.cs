@@ -98,6 +98,7 @@ namespace jalrero.CCJOrderPrint.View
         {
             cmbShop.DataSource = Presenter.GetShop();
             cmbListState.DataSource = Enum.GetValues(typeof(OrderStats)).Cast<OrderStats>().Select(s => new Bean { Name = s.ToString(), Value = ((int)s).ToString() }).ToList();
+            cmbListState.SelectedValue = ((int)OrderStats.全部订单).ToString();
             cmbState.DataSource = new List<Bean> { new Bean { Name = "全部", Value = "" }, new Bean { Name = "待付款", Value = "0" }, new Bean { Name = "待发货", Value = "1" },
                 new Bean { Name = "已发货", Value = "2" }, new Bean { Name = "已完成", Value = "4" } };
             dtpEnd.Value = DateTime.Now;
