@@ -340,6 +340,40 @@ namespace jalrero.CCJOrderPrint.Tests
             Assert.Equal("顺丰速运", order.Logisticsprinttmpname);
         }
 
+        [Fact]
+        public void AddSenders_TheDefaultOneIsWhatSetDefaultSalerGivesTheOrders()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+            Assert.Null(presenter.SetDefaultSaler(orders));
+            presenter.AddSender(new Bill_deliveryAddress { Contact = "李四", Province = "浙江省", City = "杭州市", District = "滨江区", Streetaddress = "江南大道1号", Isdefault = true });
+            presenter.AddSender(new Bill_deliveryAddress { Contact = "王五", Province = "上海市", City = "上海市", District = "徐汇区", Streetaddress = "漕溪路2号", Isdefault = true });
+
+            Bill_deliveryAddress sender = presenter.SetDefaultSaler(orders);
+
+            Assert.Equal("王五", sender.Contact);
+            Assert.All(ToolDb.GetEntityListByWhere<Bill_order>("1=1"), o => { Assert.Equal(sender.Id, o.Deliveryaddressid); Assert.Equal("上海市上海市徐汇区漕溪路2号", o.Deliveryaddress); });
+        }
+
+        [Fact]
+        public void DeleteOrdersBefore_RemovesTheShopsOrdersPlacedBeforeTheTime()
+        {
+            IToolPresenter presenter;
+            OpenWithTwoOrders(out presenter);
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+
+            // J8003 was placed three days ago, J8001 half an hour ago
+            Assert.Equal(1, presenter.DeleteOrdersBefore(DateTime.Now.AddDays(-1), _shopId, (count, info) => finished.Set()));
+
+            Pump(finished);
+            for (int i = 0; i < 100 && ToolDb.GetEntityListByWhere<Bill_order>("1=1").Count > 1; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Equal(new[] { "J8001" }, ToolDb.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode));
+        }
+
         public void Dispose()
         {
             _market.Dispose();

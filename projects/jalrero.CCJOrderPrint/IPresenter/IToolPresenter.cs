@@ -32,5 +32,7 @@ namespace jalrero.CCJOrderPrint.IPresenter
         string PrintLogistics(IList<Bill_order> orders, Sys_shipTemplate shipTemplate, string printer, bool isPreview);
         Bill_deliveryAddress SetDefaultSaler(IList<Bill_order> orders);
         void TradeRate(IList<Bill_order> orders, string content, TradeRateFinished finished);
+        void AddSender(Bill_deliveryAddress address);
+        int DeleteOrdersBefore(System.DateTime time, int shopId, DeleteFinished finished);
     }
 }

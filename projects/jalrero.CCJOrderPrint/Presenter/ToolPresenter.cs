@@ -4,7 +4,8 @@
 // the tool's own service (part 022): the shops and the list (OrderListService), the download (DownloadOfOrderDetailService), the ship
 // (BatchSendItemService, which CCJApiService sends to Chuchujie), the seller note (BatchEditSellerNoteService), the export (ExportOrderService),
 // the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (GetGoodsPrintService), the express
-// slips (OrdersPrintLogisticsSingleService), the default sender (ChooseSalerService) and the rating (BatchTradeRateService).
+// slips (OrdersPrintLogisticsSingleService), the senders (ManageDeleveryService) and the default one (ChooseSalerService), the rating
+// (BatchTradeRateService) and the delete of the orders placed before a time (BatchDeleteOrderListService).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -39,13 +40,18 @@ namespace jalrero.CCJOrderPrint.Presenter
         private readonly IShipTemplateService _shipTemplateService;
         private readonly IChooseSalerService _chooseSalerService;
         private readonly IBatchTradeRateService _tradeRateService;
+        private readonly IManageDeleveryService _manageDeleveryService;
+        private readonly IBatchDeleteOrderListService _deleteOrderListService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
         public ToolPresenter(IToolService toolService, IOrderListService orderListService, IDownloadOfOrderDetailService downloadService, IBatchSendItemService sendItemService,
             IBatchEditSellerNoteService sellerNoteService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService, IPrintSetService printSetService,
-            IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService)
+            IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService,
+            IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService)
         {
+            _manageDeleveryService = manageDeleveryService;
+            _deleteOrderListService = deleteOrderListService;
             _toolService = toolService;
             _orderListService = orderListService;
             _downloadService = downloadService;
@@ -325,6 +331,31 @@ namespace jalrero.CCJOrderPrint.Presenter
             _tradeRateService.TradeRateFinished -= finished;
             _tradeRateService.TradeRateFinished += finished;
             _tradeRateService.TradeRate(orders, AppraiseLevelEnum.good, content);
+        }
+
+        /// <summary>
+        /// 添加发货人；设为默认时它成为唯一的默认发货人
+        /// </summary>
+        public void AddSender(Bill_deliveryAddress address)
+        {
+            address.Modifytime = DateTime.Now;
+            _manageDeleveryService.UpdateOrInsertDeliveryAddresses(address);
+            if (address.Isdefault)
+            {
+                _manageDeleveryService.SetDefult(_manageDeleveryService.GetBillDeliveryAddressesList().Max(a => a.Id));
+            }
+        }
+
+        /// <summary>
+        /// 删除网店（0 为全部网店）下单时间早于 time 的订单（后台线程，结束时回调 finished）；返回要删除的订单数
+        /// </summary>
+        public int DeleteOrdersBefore(DateTime time, int shopId, DeleteFinished finished)
+        {
+            IList<Bill_order> orders = _deleteOrderListService.GetOrderList(time.ToString("yyyy-MM-dd HH:mm:ss"), shopId);
+            _deleteOrderListService.UpdateFinished -= finished;
+            _deleteOrderListService.UpdateFinished += finished;
+            _deleteOrderListService.DeleteOrderList(orders);
+            return orders.Count;
         }
     }
 }

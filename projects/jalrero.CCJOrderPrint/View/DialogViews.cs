@@ -1,9 +1,11 @@
-// The two small dialogs of the order list (no part of this tool holds any view): ShipInfoView asks 发货 for the express company and the waybill
-// number, SellerNoteView asks 备注 for the seller note and its flag; laid out plainly after the Weimob tool's dialogs.
+// The small dialogs of the order list (no part of this tool holds any view): ShipInfoView asks 发货 for the express company and the waybill
+// number, SellerNoteView asks 备注 for the seller note and its flag, SenderView asks 添加发货人 for the sender; laid out plainly after the
+// Weimob tool's dialogs.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using jalrero.CCJOrderPrint.DbEntity;
 using Renrafen.CommonUtil;
 
 namespace jalrero.CCJOrderPrint.View
@@ -71,6 +73,34 @@ namespace jalrero.CCJOrderPrint.View
         public int Flag
         {
             get { return (int)numFlag.Value; }
+        }
+    }
+
+    public class SenderView : XtraForm
+    {
+        private readonly TextBox txtContact = new TextBox { Width = 200 };
+        private readonly TextBox txtProvince = new TextBox { Width = 200 };
+        private readonly TextBox txtCity = new TextBox { Width = 200 };
+        private readonly TextBox txtDistrict = new TextBox { Width = 200 };
+        private readonly TextBox txtStreet = new TextBox { Width = 200 };
+        private readonly TextBox txtMobile = new TextBox { Width = 200 };
+        private readonly CheckBox chkDefault = new CheckBox { Text = "默认发货人", AutoSize = true, Checked = true };
+
+        public SenderView()
+        {
+            Text = "添加发货人";
+            ShipInfoView.Layout(this, new Control[] { new Label { Text = "联系人", AutoSize = true }, txtContact, new Label { Text = "省", AutoSize = true }, txtProvince,
+                new Label { Text = "市", AutoSize = true }, txtCity, new Label { Text = "区", AutoSize = true }, txtDistrict, new Label { Text = "街道地址", AutoSize = true }, txtStreet,
+                new Label { Text = "手机", AutoSize = true }, txtMobile, chkDefault });
+        }
+
+        public Bill_deliveryAddress Address
+        {
+            get
+            {
+                return new Bill_deliveryAddress { Contact = txtContact.Text.Trim(), Province = txtProvince.Text.Trim(), City = txtCity.Text.Trim(), District = txtDistrict.Text.Trim(),
+                    Streetaddress = txtStreet.Text.Trim(), Mobile = txtMobile.Text.Trim(), Isdefault = chkDefault.Checked };
+            }
         }
     }
 }

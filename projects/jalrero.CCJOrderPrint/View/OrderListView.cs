@@ -47,7 +47,8 @@ namespace jalrero.CCJOrderPrint.View
                 NewButton("下载订单", btnDownload_Click));
             FlowLayoutPanel jobRow = Row(NewButton("发货", btnSendItem_Click), NewButton("备注", btnSellerNote_Click), NewButton("导出", btnExport_Click),
                 NewButton("删除", btnDelete_Click), NewButton("作废", (s, e) => Abandon(true)), NewButton("恢复", (s, e) => Abandon(false)),
-                NewButton("设为默认发货人", btnDefaultSaler_Click), NewButton("好评", btnTradeRate_Click));
+                NewButton("添加发货人", btnAddSender_Click), NewButton("设为默认发货人", btnDefaultSaler_Click), NewButton("好评", btnTradeRate_Click),
+                NewButton("删除起始时间前的订单", btnDeleteBefore_Click));
             FlowLayoutPanel printRow = Row(Caption("打印机"), cmbPrinter, chkPreview, Caption("发货单"), cmbDeliveryTmp, NewButton("打印发货单", btnPrintDelivery_Click),
                 NewButton("打印拣货单", btnPrintGoods_Click), Caption("快递单"), cmbShipTmp, NewButton("打印快递单", btnPrintLogistics_Click));
             cmbShop.SelectedIndexChanged += (s, e) => SearchData();
@@ -315,6 +316,30 @@ namespace jalrero.CCJOrderPrint.View
                 return;
             }
             SearchData();
+        }
+
+        private void btnAddSender_Click(object sender, EventArgs e)
+        {
+            using (SenderView view = new SenderView())
+            {
+                if (view.ShowDialog(this) == DialogResult.OK)
+                {
+                    Presenter.AddSender(view.Address);
+                }
+            }
+        }
+
+        private void btnDeleteBefore_Click(object sender, EventArgs e)
+        {
+            string question = "确定删除" + (ShopId > 0 ? cmbShop.Text : "全部网店") + "下单时间早于" + dtpStart.Text + "的订单吗？";
+            if (XtraMessageBox.Show(question, "提示信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+            {
+                return;
+            }
+            if (Presenter.DeleteOrdersBefore(dtpStart.Value, ShopId, (count, info) => SearchData()) == 0)
+            {
+                ShowInfo("没有要删除的订单！");
+            }
         }
 
         private void btnTradeRate_Click(object sender, EventArgs e)
