@@ -28,17 +28,6 @@ namespace jalrero.CCJOrderPrint.Dao
             return base.Session.GetEntityListByWhere<Bill_order>(select, new object[0], new string[] { "Ordercode", "id" }, 1, 0x1388, true);
         }
 
-        public int GetOrderListCount(string time, int shopid)
-        {
-            string sql = "select Count(id) from bill_order where ";
-            if (shopid > 0)
-            {
-                sql = sql + "shopId=" + shopid.ToString() + " and ";
-            }
-            sql = sql + "TradeTime<'" + EscapeSqlValue(time) + "'";
-            return base.Session.ExecuteScalarToInt(sql);
-        }
-
         /// <summary>
         /// Deletes the products and then the order inside one transaction, so a failure rolls back
         /// both. Errors are logged and not rethrown, so the caller cannot tell that a delete

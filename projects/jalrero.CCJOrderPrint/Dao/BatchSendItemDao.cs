@@ -31,11 +31,6 @@ namespace jalrero.CCJOrderPrint.Dao
             Session.UpdateByKey(order);
         }
 
-        public Bill_order GetBill_order(string orderCode)
-        {
-            return Session.GetFristEntityByWhere<Bill_order>("orderCode={0}", orderCode);
-        }
-
         public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
         {
             return Session.GetEntityListByWhere<Bill_order>("logisticsNo={0}", logisticNo);

@@ -133,7 +133,7 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + s
         /// 增加列表列
         /// </summary>
         /// <returns></returns>
-        public void AddColumn()
+        private void AddColumn()
         {
             // Each block inserts a column only if no row has that name, so repeated calls add
             // nothing new.

@@ -1,4 +1,4 @@
-// DownloadDeleveryByShopDao: this tool's copy of the Pinduoduo tool's dao of the same name (part 124); the Mengtui tool was made from that tool and its parts hold none.
+// DownloadDeleveryByShopDao: the dao that DownloadDeleveryByShopService (part 022) takes, after the Pinduoduo tool's (part 124); that service calls none of its members (its DownloadDelevery is empty in the part), so it holds none.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,30 +12,5 @@ namespace jalrero.CCJOrderPrint.Dao
 {
     public class DownloadDeleveryByShopDao : CommonBaseDao, IDownloadDeleveryByShopDao, IDaoBase
     {
-        /// <summary>
-        /// Inserts only addresses whose online key is not yet stored; null or empty input does
-        /// nothing.
-        /// </summary>
-        public void InsertDeliveryAddresses(List<Bill_deliveryAddress> billDeliveryAddress)
-        {
-            if (billDeliveryAddress == null || billDeliveryAddress.Count < 1)
-            {
-                return;
-            }
-            // If the library returns a non-List collection the cast yields null and nothing is
-            // inserted.
-            List<Bill_deliveryAddress> listaall = Session.GetAllEntity<Bill_deliveryAddress>() as List<Bill_deliveryAddress>;
-            if (listaall == null) return;
-
-            foreach (Bill_deliveryAddress address in billDeliveryAddress)
-            {
-                // Checks only against rows loaded up front, so duplicate keys within the input are
-                // all inserted.
-                if (listaall.FindIndex(p => p.Addressonlinekey == address.Addressonlinekey)<0)
-                {
-                    Session.Insert(address);
-                }
-            }
-        }
     }
 }

@@ -80,16 +80,5 @@ namespace jalrero.CCJOrderPrint.Dao
             }
         }
 
-        public Bill_deliveryAddress GetDeliveryInfoByShopId(int shopId)
-        {
-            // Prefers the shop's default address, and falls back to any address of that shop when
-            // none is flagged default. Returns null when the shop has no address at all.
-            var entity = Session.GetFristEntityByWhere<Bill_deliveryAddress>("shopId={0} and isDefault=1", shopId);
-            if (entity == null)
-            {
-                entity = Session.GetFristEntityByWhere<Bill_deliveryAddress>("shopId={0}", shopId);
-            }
-            return entity;
-        }
     }
 }

@@ -123,61 +123,6 @@ namespace jalrero.CCJOrderPrint.Dao
 
         #region 获取商品的简称
 
-        /// <summary>
-        /// 买家在该店铺、该订单类型下的特殊发件人（特殊发货信息管理所存：联系人为买家昵称，synchState 为订单类型）；没有时为 null
-        /// </summary>
-        public Bill_deliveryAddress GetDeliverySpAddress(string buyerNick, int billType, int shopId)
-        {
-            return Session.GetFristEntityByWhere<Bill_deliveryAddress>("contact={0} and synchState={1} and shopid={2}", buyerNick, billType, shopId);
-        }
-
-        /// <summary>
-        /// 获取商品的简称
-        /// </summary>
-        /// <param name="onlineKey">商品线上的唯一标识</param>
-        /// <returns>该商品的简称</returns>
-        public string GetShortTitleByOnlineKey(string onlineKey)
-        {
-            // Returns an empty string rather than null when no short name exists, so callers can
-            // concatenate without a null check.
-            var itemShortName = Session.GetFristEntityByWhere<Bill_itemShortName>("onlineKey={0}", onlineKey);
-            if (itemShortName != null)
-            {
-                return itemShortName.Itemshortname;
-            }
-            return string.Empty;
-        }
-
-        /// <summary>
-        /// 获取商品的简称
-        /// </summary>
-        /// <param name="billProductEnt">商品实体</param>
-        /// <returns>该商品的简称</returns>
-        public string GetShortTitleByOnlineKey(Bill_orderProduct billProductEnt)
-        {
-            // An order code takes priority; only when it is empty does the lookup fall back to the
-            // product name, which may match a different order's product with the same name.
-            if (!string.IsNullOrEmpty(billProductEnt.Ordercode))
-            {
-                // The first row with this order code supplies the short title; if no row exists
-                // the result is null and reading its Shorttitle throws.
-                Bill_orderProduct itemShortName =Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0}", billProductEnt.Ordercode);
-                if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
-                {
-                    return itemShortName.Shorttitle;
-                }
-            }
-            else
-            {
-                Bill_orderProduct itemShortName = Session.GetFristEntityByWhere<Bill_orderProduct>("Productname = {0}",billProductEnt.Productname);
-                if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
-                {
-                    return itemShortName.Shorttitle;
-                }
-            }
-            return string.Empty;
-        }
-
         #endregion
 
         #region 获取所有商品简称
@@ -347,16 +292,6 @@ namespace jalrero.CCJOrderPrint.Dao
         #endregion
     
 
-        public IList<Bill_LogisticsNoCount> GetLogisticsNoCountList()
-        {
-            // Rows whose logisticsno is null or empty are meant to be left out of this list.
-            return Session.GetEntityListByWhere<Bill_LogisticsNoCount>("logisticsno <> null or logisticsno <> ''");
-        }
 
-
-        public Bill_LogisticsNoCount GetLogisticsNoCountByOrderCode(string orderCode)
-        {
-            return Session.GetFristEntityByWhere<Bill_LogisticsNoCount>("ordercode={0}", orderCode);
-        }
     }
 }

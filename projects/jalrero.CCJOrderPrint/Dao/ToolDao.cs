@@ -18,14 +18,6 @@ namespace jalrero.CCJOrderPrint.Dao
         private string _loginDomainName = string.Empty;
 
         /// <summary>
-        /// 待发货订单列表的列：销售属性（放在最后）
-        /// </summary>
-        public void updateBaseDate10012()
-        {
-            AddGridColumn("待发货订单列表", "销售属性", "productSellPropertys");
-        }
-
-        /// <summary>
         /// 导出字段：商品价格；列：ppcod码
         /// </summary>
         public void InsertBaseData()
@@ -104,29 +96,6 @@ namespace jalrero.CCJOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("插入导出字段" + name + "失败", ex);
-            }
-        }
-
-        /// <summary>
-        /// 订单与订单商品的索引（已有的跳过）
-        /// </summary>
-        public void UpdateSqlofOrder()
-        {
-            string[][] indexes = new[]
-            {
-                new[] { "bill_order", "orderCode" },
-                new[] { "bill_order", "shopid" },
-                new[] { "bill_order", "receiverName" },
-                new[] { "bill_order", "receiverMobile" },
-                new[] { "bill_orderProduct", "orderCode" },
-                new[] { "bill_orderProduct", "bill_order_id" }
-            };
-            foreach (string[] index in indexes)
-            {
-                if (Session.ExecuteScalarToInt("select count(*) from INFORMATION_SCHEMA.INDEXES where TABLE_NAME = {0} and INDEX_NAME = {1}", index[0], index[0] + "_" + index[1]) <= 0)
-                {
-                    ExecuteNonQuery("CREATE NONCLUSTERED INDEX " + index[0] + "_" + index[1] + " ON " + index[0] + "(" + index[1] + ")");
-                }
             }
         }
 

@@ -1,227 +1,158 @@
-// Bill_deliveryAddress: this tool's copy of the Pinduoduo tool's entity of the same name (part 173); the Mengtui tool was made from that tool and its parts hold none.
+// Bill_deliveryAddress: this tool's copy of the Beibei tool's (the Taobao tool's entity, 108_jalreroOrderPrintDbEntity), for the Chuchujie tool (no part of this tool holds it).
 using System;
 using System.Data;
 using System.Collections.Generic;
-using System.Collections;
 using Renrafen.CommonUtil;
-
 
 namespace jalrero.CCJOrderPrint.DbEntity
 {
-    /// <summary>
-    /// Sender address record for a shop, with contact, region parts, phones, a default flag and
-    /// three free custom fields.
-    /// </summary>
-    public class Bill_deliveryAddress : BaseEntity    
-    {
-        #region Members
 
+    /// <summary>
+    /// Record for a shipping address, backed by an EntityCustom bound to the "bill_deliveryAddress"
+    /// table; each property maps to the lower-case column named in its accessor.
+    /// </summary>
+    public class Bill_deliveryAddress : BaseEntity
+    {
         EntityCustom entityCus;
         public Bill_deliveryAddress()
         {
-            // The name passed here links this record to its table, so it must match the table name
-            // used by the database queries.
-            entityCus = new EntityCustom("bill_deliveryAddress");
+            this.entityCus = new EntityCustom("bill_deliveryAddress");
         }
 
-        #endregion
-
+        /// <summary>
+        /// Returns the live store, so values set through it appear in the properties.
+        /// </summary>
         public override EntityCustom EntityCustom
         {
             get
             {
-                return entityCus;
+                return this.entityCus;
             }
         }
 
-        #region Methods
 
-        /// <summary>
-        /// get or set id.
-        /// </summary>
+
         public int Id
         {
-            get { return DataConvert.ToInt(entityCus["id"]); }
-            set { entityCus["id"] = value; }
+            set { this.entityCus["id"] = value; }
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
         }
         /// <summary>
-        /// get or set shopid.
+        /// Shopid links the address to a shop, read as a whole number.
         /// </summary>
         public int Shopid
         {
-            // Shopid ties the address to a shop; a missing value reads back as the DataConvert
-            // fallback.
-            get { return DataConvert.ToInt(entityCus["shopid"]); }
-            set { entityCus["shopid"] = value; }
+            set { this.entityCus["shopid"] = value; }
+            get { return DataConvert.ToInt(this.entityCus["shopid"]); }
         }
-        /// <summary>
-        /// get or set contact.<br />
-        /// 联系人
-        /// </summary>
         public string Contact
         {
-            get { return DataConvert.ToString(entityCus["contact"]); }
-            set { entityCus["contact"] = value; }
+            set { this.entityCus["contact"] = value; }
+            get { return DataConvert.ToString(this.entityCus["contact"]); }
         }
-        /// <summary>
-        /// get or set province.<br />
-        /// 省
-        /// </summary>
         public string Province
         {
-            // Province, city, district and street address are kept as separate fields, so code
-            // that needs a full address must join them.
-            get { return DataConvert.ToString(entityCus["province"]); }
-            set { entityCus["province"] = value; }
+            set { this.entityCus["province"] = value; }
+            get { return DataConvert.ToString(this.entityCus["province"]); }
         }
-        /// <summary>
-        /// get or set city.<br />
-        /// 市
-        /// </summary>
         public string City
         {
-            get { return DataConvert.ToString(entityCus["city"]); }
-            set { entityCus["city"] = value; }
+            set { this.entityCus["city"] = value; }
+            get { return DataConvert.ToString(this.entityCus["city"]); }
         }
-        /// <summary>
-        /// get or set district.<br />
-        /// 区
-        /// </summary>
         public string District
         {
-            get { return DataConvert.ToString(entityCus["district"]); }
-            set { entityCus["district"] = value; }
+            set { this.entityCus["district"] = value; }
+            get { return DataConvert.ToString(this.entityCus["district"]); }
         }
-        /// <summary>
-        /// get or set streetaddress.<br />
-        /// 详细地址
-        /// </summary>
         public string Streetaddress
         {
-            get { return DataConvert.ToString(entityCus["streetaddress"]); }
-            set { entityCus["streetaddress"] = value; }
+            set { this.entityCus["streetaddress"] = value; }
+            get { return DataConvert.ToString(this.entityCus["streetaddress"]); }
         }
         /// <summary>
-        /// get or set zip.<br />
-        /// 邮编
+        /// Zip, Telephone and Mobile are kept as strings, so leading zeros and separators are kept
+        /// as they are.
         /// </summary>
         public string Zip
         {
-            get { return DataConvert.ToString(entityCus["zip"]); }
-            set { entityCus["zip"] = value; }
+            set { this.entityCus["zip"] = value; }
+            get { return DataConvert.ToString(this.entityCus["zip"]); }
         }
-        /// <summary>
-        /// get or set telephone.<br />
-        /// 固话
-        /// </summary>
         public string Telephone
         {
-            get { return DataConvert.ToString(entityCus["telephone"]); }
-            set { entityCus["telephone"] = value; }
+            set { this.entityCus["telephone"] = value; }
+            get { return DataConvert.ToString(this.entityCus["telephone"]); }
         }
-        /// <summary>
-        /// get or set mobile.<br />
-        /// 手机
-        /// </summary>
         public string Mobile
         {
-            get { return DataConvert.ToString(entityCus["mobile"]); }
-            set { entityCus["mobile"] = value; }
+            set { this.entityCus["mobile"] = value; }
+            get { return DataConvert.ToString(this.entityCus["mobile"]); }
         }
-        /// <summary>
-        /// get or set companyname.<br />
-        /// 公司名称
-        /// </summary>
         public string Companyname
         {
-            get { return DataConvert.ToString(entityCus["companyname"]); }
-            set { entityCus["companyname"] = value; }
+            set { this.entityCus["companyname"] = value; }
+            get { return DataConvert.ToString(this.entityCus["companyname"]); }
         }
         /// <summary>
-        /// get or set isdefault.
+        /// Read through DataConvert.ToBoolean, so the stored value must convert to true or false.
         /// </summary>
         public bool Isdefault
         {
-            // Isdefault is only stored here; nothing in this record stops two addresses of one
-            // shop from both being marked as default.
-            get { return DataConvert.ToBoolean(entityCus["isdefault"]); }
-            set { entityCus["isdefault"] = value; }
+            set { this.entityCus["isdefault"] = value; }
+            get { return DataConvert.ToBoolean(this.entityCus["isdefault"]); }
         }
-        /// <summary>
-        /// get or set remark.<br />
-        /// 备注
-        /// </summary>
         public string Remark
         {
-            get { return DataConvert.ToString(entityCus["remark"]); }
-            set { entityCus["remark"] = value; }
+            set { this.entityCus["remark"] = value; }
+            get { return DataConvert.ToString(this.entityCus["remark"]); }
         }
-        /// <summary>
-        /// get or set addressonlinekey.
-        /// </summary>
-        public string Addressonlinekey
-        {
-            // This key is read and written as plain text; this record does not check or parse it.
-            get { return DataConvert.ToString(entityCus["addressonlinekey"]); }
-            set { entityCus["addressonlinekey"] = value; }
-        }
-        /// <summary>
-        /// get or set modifytime.
-        /// </summary>
+        
         public DateTime Modifytime
         {
-            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
-            set { entityCus["modifytime"] = value; }
+            set { this.entityCus["modifytime"] = value; }
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
         }
-        /// <summary>
-        /// get or set deliveryname.
-        /// </summary>
         public string Deliveryname
         {
-            get { return DataConvert.ToString(entityCus["deliveryname"]); }
-            set { entityCus["deliveryname"] = value; }
+            set { this.entityCus["deliveryname"] = value; }
+            get { return DataConvert.ToString(this.entityCus["deliveryname"]); }
         }
         /// <summary>
-        /// get or set custom1.
+        /// Custom1 to Custom3 are free text fields; this class gives them no fixed meaning.
         /// </summary>
         public string Custom1
         {
-            // The custom fields have no fixed meaning in this record, and whatever text is set is
-            // stored as it is.
-            get { return DataConvert.ToString(entityCus["custom1"]); }
-            set { entityCus["custom1"] = value; }
+            set { this.entityCus["custom1"] = value; }
+            get { return DataConvert.ToString(this.entityCus["custom1"]); }
         }
-        /// <summary>
-        /// get or set custom2.
-        /// </summary>
         public string Custom2
         {
-            get { return DataConvert.ToString(entityCus["custom2"]); }
-            set { entityCus["custom2"] = value; }
+            set { this.entityCus["custom2"] = value; }
+            get { return DataConvert.ToString(this.entityCus["custom2"]); }
         }
-        /// <summary>
-        /// get or set custom3.
-        /// </summary>
         public string Custom3
         {
-            get { return DataConvert.ToString(entityCus["custom3"]); }
-            set { entityCus["custom3"] = value; }
+            set { this.entityCus["custom3"] = value; }
+            get { return DataConvert.ToString(this.entityCus["custom3"]); }
         }
 
+
         /// <summary>
-        /// The copy gets a cloned field store, so an address can be edited in a form and then
-        /// thrown away without changing the original.
+        /// 克隆方法，创建当前记录的一个副本
         /// </summary>
         public Bill_deliveryAddress Clone()
         {
-            Bill_deliveryAddress bill_deliveryAddress = new Bill_deliveryAddress();
-            bill_deliveryAddress.entityCus = entityCus.Clone();
-            return bill_deliveryAddress;
+            Bill_deliveryAddress clone = new Bill_deliveryAddress();
+            // A cloned store keeps the copy separate, so editing one address does not change the
+            // other.
+            clone.entityCus = this.entityCus.Clone();
+            return clone;
         }
 
         /// <summary>
-        /// Null or empty input gives null; other cases are handed to ValuesConnectUtil using each
-        /// record's field store.
+        /// Joins the named field across all addresses with connectChar; a null or empty list gives
+        /// null, so callers must check for null before using the result.
         /// </summary>
         public static string ConnectValuesWithChar(IList<Bill_deliveryAddress> list, string fieldName, char connectChar, WrapCharType wrapCharType, bool trim)
         {
@@ -229,16 +160,18 @@ namespace jalrero.CCJOrderPrint.DbEntity
             {
                 return null;
             }
-            IList<EntityCustom> listvo = new List<EntityCustom>();
+
+            IList<EntityCustom> entityCusList = new List<EntityCustom>();
             for (int i = 0; i < list.Count; i++)
             {
-                listvo.Add(list[i].EntityCustom);
+                entityCusList.Add(list[i].EntityCustom);
             }
-            return ValuesConnectUtil.ConnectValuesWithChar(listvo, fieldName, connectChar, wrapCharType, trim);
+
+            return ValuesConnectUtil.ConnectValuesWithChar(entityCusList, fieldName, connectChar, wrapCharType, trim);
         }
 
         /// <summary>
-        /// Uses a comma as the joining character.
+        /// Uses a comma as the separator.
         /// </summary>
         public static string ConnectValuesWithChar(IList<Bill_deliveryAddress> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
@@ -246,13 +179,14 @@ namespace jalrero.CCJOrderPrint.DbEntity
         }
 
         /// <summary>
-        /// Columns are copied by name, so a query alias that differs from a property key leaves
-        /// that property at its fallback value.
+        /// One record per row, with each column copied by its name; unmatched columns are still
+        /// stored, and an empty table gives an empty list.
         /// </summary>
         public static IList<Bill_deliveryAddress> TransDataTableToEntityList(DataTable dt)
         {
             IList<Bill_deliveryAddress> entityList = new List<Bill_deliveryAddress>();
             Bill_deliveryAddress entity = null;
+
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 entity = new Bill_deliveryAddress();
@@ -260,10 +194,11 @@ namespace jalrero.CCJOrderPrint.DbEntity
                 {
                     entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
                 }
+
                 entityList.Add(entity);
             }
             return entityList;
         }
-        #endregion
+
     }
 }

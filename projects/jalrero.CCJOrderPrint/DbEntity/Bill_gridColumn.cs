@@ -1,4 +1,4 @@
-// Bill_gridColumn: the BB tool's own copy (after the Juanpi tool's) of the order tools' Bill_gridColumn (no BB part holds it); OrderGridColumnAndDataEntity (257) carries it.
+// Bill_gridColumn: this tool's copy (after the Beibei and Juanpi tools') of the order tools' Bill_gridColumn (no part of this tool holds it); OrderGridColumnAndDataEntity (257) carries it.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_printSet: the BB tool's own copy of the order tools' Bill_printSet (no BB part holds it), with the members the BB files use.
+// Bill_printSet: this tool's copy (after the Beibei tool's) of the order tools' Bill_printSet (no part of this tool holds it), with the members this tool's files use.
 using Renrafen.CommonUtil;
 
 using System;

@@ -1,4 +1,4 @@
-// Sys_ShopDefault: the BB tool's own copy of the order tools' Sys_ShopDefault (no BB part holds it), with the members the BB files use.
+// Sys_ShopDefault: this tool's copy (after the Beibei tool's) of the order tools' Sys_ShopDefault (no part of this tool holds it), with the members this tool's files use.
 using Renrafen.CommonUtil;
 
 using System;

@@ -1,4 +1,4 @@
-// TradeRateStateEntity: the BB tool's own copy of the order tools' TradeRateStateEntity (no BB part holds it), with the members the BB files use.
+// TradeRateStateEntity: this tool's copy (after the Beibei tool's) of the order tools' TradeRateStateEntity (no part of this tool holds it), with the members this tool's files use.
 namespace jalrero.CCJOrderPrint.DbEntity
 {
     /// <summary>

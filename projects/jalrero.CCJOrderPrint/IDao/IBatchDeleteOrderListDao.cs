@@ -12,7 +12,6 @@ namespace jalrero.CCJOrderPrint.IDao
     public interface IBatchDeleteOrderListDao
     {
         IList<Bill_order> GetOrderList(string time, int shopid);
-        int GetOrderListCount(string time, int shopid);
         void DeleteOrder(Bill_order order);
     }
 }

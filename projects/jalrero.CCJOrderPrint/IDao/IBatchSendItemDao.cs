@@ -15,7 +15,6 @@ namespace jalrero.CCJOrderPrint.IDao
         IList<Bill_order> GetBillOrder(IList<int> listOrderId);
         void UpdateBillOrder(IList<Bill_order> billOrders);
         void UpdateOrder(Bill_order order);
-        Bill_order GetBill_order(string orderCode);
         IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
     }
 }

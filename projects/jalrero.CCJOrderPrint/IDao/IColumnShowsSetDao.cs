@@ -15,6 +15,5 @@ namespace jalrero.CCJOrderPrint.IDao
         IList<Bill_column> GetColumns(string gridCode, out IList<Bill_gridColumn> billGridColumns);
         void InsertOrUpdateOrDelete(IList<Bill_gridColumn> billGridColumns, string gridcode);
         void UpdateBillColumn(Bill_column column);
-        void AddColumn();
     }
 }

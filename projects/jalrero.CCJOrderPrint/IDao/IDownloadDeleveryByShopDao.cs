@@ -9,6 +9,5 @@ namespace jalrero.CCJOrderPrint.IDao
 {
     public interface IDownloadDeleveryByShopDao
     {
-        void InsertDeliveryAddresses(List<Bill_deliveryAddress> billDeliveryAddress);
     }
 }

@@ -16,6 +16,5 @@ namespace jalrero.CCJOrderPrint.IDao
         void SetDefult(int id);
         Bill_deliveryAddress GetBillDeliveryAddress(int id);
         void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
-        Bill_deliveryAddress GetDeliveryInfoByShopId(int shopId);
     }
 }

@@ -18,9 +18,6 @@ namespace jalrero.CCJOrderPrint.IDao
         IList<Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);
         Bill_deliveryAddress GetDeliveryAddress(int deliveryAddressId);
         IList<Bill_orderProduct> GetBillOrderProducts(int orderId);
-        string GetShortTitleByOnlineKey(string onlineKey);
-        string GetShortTitleByOnlineKey(Bill_orderProduct billProductEnt);
-        Bill_deliveryAddress GetDeliverySpAddress(string buyerNick, int billType, int shopId);
         IList<Bill_itemShortName> GetAllShortName();
         void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount);
         Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode);
@@ -45,7 +42,5 @@ namespace jalrero.CCJOrderPrint.IDao
     
     
     
-            Bill_LogisticsNoCount GetLogisticsNoCountByOrderCode(string orderCode);
-        IList<Bill_LogisticsNoCount> GetLogisticsNoCountList();
     }
 }

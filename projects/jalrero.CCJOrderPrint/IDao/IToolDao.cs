@@ -6,14 +6,12 @@ namespace jalrero.CCJOrderPrint.IDao
 {
     public interface IToolDao
     {
-        void updateBaseDate10012();
         void InsertBaseData();
         void UpdateShipTemplateName();
         string GetUpdateSql();
         void updateBaseDate10031();
         void updateBaseDate10032();
         void updateBaseDate10033();
-        void UpdateSqlofOrder();
         void UpdateSqlofLogisticsNoCount();
         void InsertOrderFiled();
         string GetLoginDomainName();
