@@ -297,7 +297,7 @@ namespace jalrero.CCJOrderPrint.Tests
 
         /// <summary>
         /// 打印发货单: one note per order with its receiver, buyer memo and goods (grproLib writes it under Print/), the order then marked
-        /// printed; 打印拣货单 writes the goods lines of the chosen orders.
+        /// printed; 打印拣货单 writes the goods of the chosen orders, the same goods summed into one line.
         /// </summary>
         [Fact]
         public void PrintDeliveryNoteAndPickingList_WriteTheOrdersReceiverAndGoods_AndTheNoteMarksTheOrderPrinted()
@@ -320,7 +320,8 @@ namespace jalrero.CCJOrderPrint.Tests
             string picking = Printed(() => presenter.PrintGoods(orders, "打印机1", false));
 
             Assert.Contains("itemSkuCode = BWB-1", picking);
-            Assert.Contains("nums = 2", picking);
+            Assert.Contains("nums = 4", picking);
+            Assert.DoesNotContain("Record 2", picking);
         }
 
         [Fact]

@@ -3,7 +3,7 @@
 // DB/ccjorder.sql), upgrades it through its ToolService, then shows the plain order list view (OrderListView) and serves it, each job through
 // the tool's own service (part 022): the shops and the list (OrderListService), the download (DownloadOfOrderDetailService), the ship
 // (BatchSendItemService, which CCJApiService sends to Chuchujie), the seller note (BatchEditSellerNoteService), the export (ExportOrderService),
-// the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (GetGoodsPrintService), the express
+// the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (BillOfLoadingService, GetGoodsPrintService), the express
 // slips (OrdersPrintLogisticsSingleService), the senders (ManageDeleveryService) and the default one (ChooseSalerService), the rating
 // (BatchTradeRateService) and the delete of the orders placed before a time (BatchDeleteOrderListService).
 using System;
@@ -42,14 +42,16 @@ namespace jalrero.CCJOrderPrint.Presenter
         private readonly IBatchTradeRateService _tradeRateService;
         private readonly IManageDeleveryService _manageDeleveryService;
         private readonly IBatchDeleteOrderListService _deleteOrderListService;
+        private readonly IBillOfLoadingService _billOfLoadingService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
         public ToolPresenter(IToolService toolService, IOrderListService orderListService, IDownloadOfOrderDetailService downloadService, IBatchSendItemService sendItemService,
             IBatchEditSellerNoteService sellerNoteService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService, IPrintSetService printSetService,
             IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService,
-            IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService)
+            IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService, IBillOfLoadingService billOfLoadingService)
         {
+            _billOfLoadingService = billOfLoadingService;
             _manageDeleveryService = manageDeleveryService;
             _deleteOrderListService = deleteOrderListService;
             _toolService = toolService;
@@ -254,15 +256,11 @@ namespace jalrero.CCJOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 打印（或预览）选中订单的拣货单（提货单模板），其行为订单的商品
+        /// 打印（或预览）选中订单的拣货单（提货单模板）：BillOfLoadingService 把同一商品（名称和销售属性）的数量合为一行
         /// </summary>
         public void PrintGoods(IList<Bill_order> orders, string printer, bool isPreview)
         {
-            List<Bill_orderProduct> products = new List<Bill_orderProduct>();
-            foreach (Bill_order order in orders)
-            {
-                products.AddRange(_orderListService.GetOrderProductListByOrderCode(order.Ordercode));
-            }
+            IList<Bill_orderProduct> products = _billOfLoadingService.GetBillProdect(orders);
             IGetGoodsPrintService printService = ObjectGetter.GetService<IGetGoodsPrintService>();
             if (isPreview)
             {
