@@ -322,6 +322,12 @@ namespace jalrero.CCJOrderPrint.Tests
             Assert.Contains("itemSkuCode = BWB-1", picking);
             Assert.Contains("nums = 4", picking);
             Assert.DoesNotContain("Record 2", picking);
+
+            // 份数 2: the picking list prints its line twice
+            presenter.SetPrintCopies(2);
+            Assert.Equal(2, presenter.GetPrintCopies());
+            Assert.Contains("Record 2", Printed(() => presenter.PrintGoods(orders, "打印机1", false)));
+            presenter.SetPrintCopies(1);
         }
 
         [Fact]

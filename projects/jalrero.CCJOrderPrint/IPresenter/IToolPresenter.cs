@@ -33,6 +33,8 @@ namespace jalrero.CCJOrderPrint.IPresenter
         Bill_deliveryAddress SetDefaultSaler(IList<Bill_order> orders);
         void TradeRate(IList<Bill_order> orders, string content, TradeRateFinished finished);
         void AddSender(Bill_deliveryAddress address);
+        int GetPrintCopies();
+        void SetPrintCopies(int copies);
         int DeleteOrdersBefore(System.DateTime time, int shopId, DeleteFinished finished);
     }
 }

@@ -3,7 +3,7 @@
 // DB/ccjorder.sql), upgrades it through its ToolService, then shows the plain order list view (OrderListView) and serves it, each job through
 // the tool's own service (part 022): the shops and the list (OrderListService), the download (DownloadOfOrderDetailService), the ship
 // (BatchSendItemService, which CCJApiService sends to Chuchujie), the seller note (BatchEditSellerNoteService), the export (ExportOrderService),
-// the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (BillOfLoadingService, GetGoodsPrintService), the express
+// the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (BillOfLoadingService, GetGoodsPrintService) and its copies (DeleverBillSetCntService), the express
 // slips (OrdersPrintLogisticsSingleService), the senders (ManageDeleveryService) and the default one (ChooseSalerService), the rating
 // (BatchTradeRateService) and the delete of the orders placed before a time (BatchDeleteOrderListService).
 using System;
@@ -43,14 +43,17 @@ namespace jalrero.CCJOrderPrint.Presenter
         private readonly IManageDeleveryService _manageDeleveryService;
         private readonly IBatchDeleteOrderListService _deleteOrderListService;
         private readonly IBillOfLoadingService _billOfLoadingService;
+        private readonly IDeleverBillSetCntService _deleverBillSetCntService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
         public ToolPresenter(IToolService toolService, IOrderListService orderListService, IDownloadOfOrderDetailService downloadService, IBatchSendItemService sendItemService,
             IBatchEditSellerNoteService sellerNoteService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService, IPrintSetService printSetService,
             IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService,
-            IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService, IBillOfLoadingService billOfLoadingService)
+            IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService, IBillOfLoadingService billOfLoadingService,
+            IDeleverBillSetCntService deleverBillSetCntService)
         {
+            _deleverBillSetCntService = deleverBillSetCntService;
             _billOfLoadingService = billOfLoadingService;
             _manageDeleveryService = manageDeleveryService;
             _deleteOrderListService = deleteOrderListService;
@@ -354,6 +357,21 @@ namespace jalrero.CCJOrderPrint.Presenter
             _deleteOrderListService.UpdateFinished += finished;
             _deleteOrderListService.DeleteOrderList(orders);
             return orders.Count;
+        }
+
+        /// <summary>
+        /// 打印份数（发货单打印设置的 PrintCopies，拣货单按它打几联）
+        /// </summary>
+        public int GetPrintCopies()
+        {
+            return DataConvert.ToInt(_deleverBillSetCntService.ReadPrintCnt().printCopies);
+        }
+
+        public void SetPrintCopies(int copies)
+        {
+            LogisiticsBillPrintSettingDTO setting = _deleverBillSetCntService.ReadPrintCnt();
+            setting.printCopies = copies.ToString();
+            _deleverBillSetCntService.WritePrintCnt(setting);
         }
     }
 }

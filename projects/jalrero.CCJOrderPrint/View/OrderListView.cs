@@ -36,6 +36,7 @@ namespace jalrero.CCJOrderPrint.View
         private readonly ComboBox cmbDeliveryTmp = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
         private readonly ComboBox cmbShipTmp = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "ShipTemplateName", Width = 120 };
         private readonly CheckBox chkPreview = new CheckBox { Text = "预览", AutoSize = true };
+        private readonly NumericUpDown numCopies = new NumericUpDown { Minimum = 1, Maximum = 4, Width = 40 };
         private readonly DataGridView gridOrders = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersVisible = false };
         private readonly Label lblMessage = new Label { Dock = DockStyle.Bottom };
 
@@ -50,7 +51,7 @@ namespace jalrero.CCJOrderPrint.View
                 NewButton("添加发货人", btnAddSender_Click), NewButton("设为默认发货人", btnDefaultSaler_Click), NewButton("好评", btnTradeRate_Click),
                 NewButton("删除起始时间前的订单", btnDeleteBefore_Click));
             FlowLayoutPanel printRow = Row(Caption("打印机"), cmbPrinter, chkPreview, Caption("发货单"), cmbDeliveryTmp, NewButton("打印发货单", btnPrintDelivery_Click),
-                NewButton("打印拣货单", btnPrintGoods_Click), Caption("快递单"), cmbShipTmp, NewButton("打印快递单", btnPrintLogistics_Click));
+                Caption("份数"), numCopies, NewButton("打印拣货单", btnPrintGoods_Click), Caption("快递单"), cmbShipTmp, NewButton("打印快递单", btnPrintLogistics_Click));
             cmbShop.SelectedIndexChanged += (s, e) => SearchData();
             foreach (string header in new[] { "订单编号", "订单状态", "买家", "收货人", "收货地址", "商品名称", "数量", "实付金额", "下单时间", "物流单号", "发货单", "快递单", "卖家备注", "作废" })
             {
@@ -107,6 +108,8 @@ namespace jalrero.CCJOrderPrint.View
             cmbPrinter.DataSource = Presenter.GetPrinters().ToList();
             cmbDeliveryTmp.DataSource = new List<string> { "发货单", "简洁发货单" };
             cmbShipTmp.DataSource = Presenter.GetShipTemplates().ToList();
+            numCopies.Value = Math.Max(1, Math.Min(4, Presenter.GetPrintCopies()));
+            numCopies.ValueChanged += (s, e) => Presenter.SetPrintCopies((int)numCopies.Value);
             SearchData();
         }
 
