@@ -297,7 +297,8 @@ namespace jalrero.CCJOrderPrint.Tests
 
         /// <summary>
         /// 打印发货单: one note per order with its receiver, buyer memo and goods (grproLib writes it under Print/), the order then marked
-        /// printed; 打印拣货单 writes the goods of the chosen orders, the same goods summed into one line.
+        /// printed; 打印拣货单 writes the goods of the chosen orders, the same goods summed into one line, as many times as 份数, with
+        /// the short title 商品简称 gave them.
         /// </summary>
         [Fact]
         public void PrintDeliveryNoteAndPickingList_WriteTheOrdersReceiverAndGoods_AndTheNoteMarksTheOrderPrinted()
@@ -305,7 +306,7 @@ namespace jalrero.CCJOrderPrint.Tests
             IToolPresenter presenter;
             IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
             WriteTemplate("发货单", "ordernos", "receiverName", "buyerMemo", "itemName", "nums");
-            WriteTemplate("提货单", "itemName", "itemSkuCode", "nums");
+            WriteTemplate("提货单", "itemName", "itemSkuCode", "nums", "shortTitle");
 
             string note = Printed(() => presenter.PrintDelivery(new[] { orders[0] }, "打印机1", "发货单", false));
 
@@ -328,6 +329,11 @@ namespace jalrero.CCJOrderPrint.Tests
             Assert.Equal(2, presenter.GetPrintCopies());
             Assert.Contains("Record 2", Printed(() => presenter.PrintGoods(orders, "打印机1", false)));
             presenter.SetPrintCopies(1);
+
+            // 商品简称: the goods of that code take it, and the picking list shows it
+            presenter.SetShortTitle(new[] { orders[0] }, "杯");
+            Assert.All(ToolDb.GetEntityListByWhere<Bill_orderProduct>("1=1"), p => Assert.Equal("杯", p.Shorttitle));
+            Assert.Contains("shortTitle = 杯", Printed(() => presenter.PrintGoods(orders, "打印机1", false)));
         }
 
         [Fact]

@@ -34,6 +34,7 @@ namespace jalrero.CCJOrderPrint.IPresenter
         void TradeRate(IList<Bill_order> orders, string content, TradeRateFinished finished);
         void AddSender(Bill_deliveryAddress address);
         int GetPrintCopies();
+        void SetShortTitle(IList<Bill_order> orders, string shortTitle);
         void SetPrintCopies(int copies);
         int DeleteOrdersBefore(System.DateTime time, int shopId, DeleteFinished finished);
     }

@@ -5,7 +5,8 @@
 // (BatchSendItemService, which CCJApiService sends to Chuchujie), the seller note (BatchEditSellerNoteService), the export (ExportOrderService),
 // the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (BillOfLoadingService, GetGoodsPrintService) and its copies (DeleverBillSetCntService), the express
 // slips (OrdersPrintLogisticsSingleService), the senders (ManageDeleveryService) and the default one (ChooseSalerService), the rating
-// (BatchTradeRateService) and the delete of the orders placed before a time (BatchDeleteOrderListService).
+// (BatchTradeRateService), the goods' short titles (ManageShortTitleService) and the delete of the orders placed before a time
+// (BatchDeleteOrderListService).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -44,6 +45,7 @@ namespace jalrero.CCJOrderPrint.Presenter
         private readonly IBatchDeleteOrderListService _deleteOrderListService;
         private readonly IBillOfLoadingService _billOfLoadingService;
         private readonly IDeleverBillSetCntService _deleverBillSetCntService;
+        private readonly IManageShortTitleService _manageShortTitleService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
@@ -51,8 +53,9 @@ namespace jalrero.CCJOrderPrint.Presenter
             IBatchEditSellerNoteService sellerNoteService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService, IPrintSetService printSetService,
             IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService,
             IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService, IBillOfLoadingService billOfLoadingService,
-            IDeleverBillSetCntService deleverBillSetCntService)
+            IDeleverBillSetCntService deleverBillSetCntService, IManageShortTitleService manageShortTitleService)
         {
+            _manageShortTitleService = manageShortTitleService;
             _deleverBillSetCntService = deleverBillSetCntService;
             _billOfLoadingService = billOfLoadingService;
             _manageDeleveryService = manageDeleveryService;
@@ -372,6 +375,21 @@ namespace jalrero.CCJOrderPrint.Presenter
             LogisiticsBillPrintSettingDTO setting = _deleverBillSetCntService.ReadPrintCnt();
             setting.printCopies = copies.ToString();
             _deleverBillSetCntService.WritePrintCnt(setting);
+        }
+
+        /// <summary>
+        /// 商品简称：选中订单的商品（及商家编码或名称相同的商品）都用这个简称，并记入商品简称表
+        /// </summary>
+        public void SetShortTitle(IList<Bill_order> orders, string shortTitle)
+        {
+            foreach (Bill_order order in orders)
+            {
+                foreach (Bill_orderProduct product in _orderListService.GetOrderProductListByOrderCode(order.Ordercode))
+                {
+                    product.Shorttitle = shortTitle;
+                    _manageShortTitleService.Update(product, false);
+                }
+            }
         }
     }
 }

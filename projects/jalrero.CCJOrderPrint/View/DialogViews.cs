@@ -1,5 +1,5 @@
 // The small dialogs of the order list (no part of this tool holds any view): ShipInfoView asks 发货 for the express company and the waybill
-// number, SellerNoteView asks 备注 for the seller note and its flag, SenderView asks 添加发货人 for the sender; laid out plainly after the
+// number, SellerNoteView asks 备注 for the seller note and its flag, SenderView asks 添加发货人 for the sender, ShortTitleView asks 商品简称 for the short title; laid out plainly after the
 // Weimob tool's dialogs.
 using System.Collections.Generic;
 using System.Drawing;
@@ -101,6 +101,22 @@ namespace jalrero.CCJOrderPrint.View
                 return new Bill_deliveryAddress { Contact = txtContact.Text.Trim(), Province = txtProvince.Text.Trim(), City = txtCity.Text.Trim(), District = txtDistrict.Text.Trim(),
                     Streetaddress = txtStreet.Text.Trim(), Mobile = txtMobile.Text.Trim(), Isdefault = chkDefault.Checked };
             }
+        }
+    }
+
+    public class ShortTitleView : XtraForm
+    {
+        private readonly TextBox txtShortTitle = new TextBox { Width = 200 };
+
+        public ShortTitleView()
+        {
+            Text = "商品简称";
+            ShipInfoView.Layout(this, new Control[] { new Label { Text = "简称", AutoSize = true }, txtShortTitle });
+        }
+
+        public string ShortTitle
+        {
+            get { return txtShortTitle.Text.Trim(); }
         }
     }
 }

@@ -49,7 +49,7 @@ namespace jalrero.CCJOrderPrint.View
             FlowLayoutPanel jobRow = Row(NewButton("发货", btnSendItem_Click), NewButton("备注", btnSellerNote_Click), NewButton("导出", btnExport_Click),
                 NewButton("删除", btnDelete_Click), NewButton("作废", (s, e) => Abandon(true)), NewButton("恢复", (s, e) => Abandon(false)),
                 NewButton("添加发货人", btnAddSender_Click), NewButton("设为默认发货人", btnDefaultSaler_Click), NewButton("好评", btnTradeRate_Click),
-                NewButton("删除起始时间前的订单", btnDeleteBefore_Click));
+                NewButton("商品简称", btnShortTitle_Click), NewButton("删除起始时间前的订单", btnDeleteBefore_Click));
             FlowLayoutPanel printRow = Row(Caption("打印机"), cmbPrinter, chkPreview, Caption("发货单"), cmbDeliveryTmp, NewButton("打印发货单", btnPrintDelivery_Click),
                 Caption("份数"), numCopies, NewButton("打印拣货单", btnPrintGoods_Click), Caption("快递单"), cmbShipTmp, NewButton("打印快递单", btnPrintLogistics_Click));
             cmbShop.SelectedIndexChanged += (s, e) => SearchData();
@@ -328,6 +328,22 @@ namespace jalrero.CCJOrderPrint.View
                 if (view.ShowDialog(this) == DialogResult.OK)
                 {
                     Presenter.AddSender(view.Address);
+                }
+            }
+        }
+
+        private void btnShortTitle_Click(object sender, EventArgs e)
+        {
+            IList<Bill_order> orders = SelectedOrders();
+            if (orders == null)
+            {
+                return;
+            }
+            using (ShortTitleView view = new ShortTitleView())
+            {
+                if (view.ShowDialog(this) == DialogResult.OK && view.ShortTitle.Length > 0)
+                {
+                    Presenter.SetShortTitle(orders, view.ShortTitle);
                 }
             }
         }
