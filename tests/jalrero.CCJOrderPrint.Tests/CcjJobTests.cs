@@ -205,7 +205,7 @@ namespace jalrero.CCJOrderPrint.Tests
         }
 
         [Fact]
-        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoIt_ListedByStateAndKeyWord()
+        public void TheToolOpensOnItsOrderList_WhoseDownloadBringsTheShopsOrdersIntoIt_ListedByStateAndKeyWordInTheSavedSort()
         {
             IToolPresenter presenter = Open();
 
@@ -221,6 +221,13 @@ namespace jalrero.CCJOrderPrint.Tests
             Assert.Equal(new[] { "J8002" }, presenter.GetOrderList(_shopId, (int)OrderStats.待付款, "").Select(o => o.Ordercode).ToArray());
             Assert.Equal(new[] { "J8004" }, presenter.GetOrderList(_shopId, (int)OrderStats.全部订单, "J8004").Select(o => o.Ordercode).ToArray());
             Assert.Empty(presenter.GetOrderList(_shopId + 1, (int)OrderStats.全部订单, ""));
+
+            // 排序设置: the list in the saved column's order
+            Assert.Contains(presenter.GetSortColumns(), c => c.Columncode == "orderCode");
+            presenter.SaveSort("orderCode", true);
+            Assert.Equal(new[] { "J8004", "J8002", "J8001" }, presenter.GetOrderList(_shopId, (int)OrderStats.全部订单, "").Select(o => o.Ordercode).ToArray());
+            presenter.SaveSort("orderCode", false);
+            Assert.Equal(new[] { "J8001", "J8002", "J8004" }, presenter.GetOrderList(_shopId, (int)OrderStats.全部订单, "").Select(o => o.Ordercode).ToArray());
         }
 
         [Fact]

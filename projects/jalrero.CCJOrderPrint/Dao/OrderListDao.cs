@@ -186,7 +186,7 @@ namespace jalrero.CCJOrderPrint.Dao
         }
 
         /// <summary>
-        /// 订单列表（本工具的订单列表服务以各个条件调用）：条件合为查询条件实体
+        /// 订单列表（本工具的订单列表服务以各个条件调用）：条件合为查询条件实体，不按组合条件排序（排序设置的列在前）
         /// </summary>
         public OrderGridColumnAndDataEntity GetOrderListColumnAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum)
         {
@@ -200,7 +200,7 @@ namespace jalrero.CCJOrderPrint.Dao
 
         private static OrderListSearchConditionEntity SearchEntity(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum)
         {
-            return new OrderListSearchConditionEntity { shopId = shopId, orderState = orderState, printState = printState, keyWord = keyWord, orderTimeValue = orderTimeValue, sortingStyle = sortingStyle, unite = unitState, pageNum = pageNum };
+            return new OrderListSearchConditionEntity { shopId = shopId, orderState = orderState, printState = printState, keyWord = keyWord, orderTimeValue = orderTimeValue, sortingStyle = sortingStyle, unite = unitState, pageNum = pageNum, combinationSort = "0" };
         }
 
         /// <summary>
@@ -442,7 +442,7 @@ namespace jalrero.CCJOrderPrint.Dao
                                     {
                                         foreach (DataRow row in tableinfo.Rows)
                                         {
-                                            if (row["name"].ToString()==column)
+                                            if (string.Equals(row["name"].ToString(), column, StringComparison.OrdinalIgnoreCase))
                                             {
                                                 isExitsColumn = true;
                                                 break;
@@ -464,7 +464,7 @@ namespace jalrero.CCJOrderPrint.Dao
                         bool isExitsColumn = false;
                         foreach (DataRow row in tableinfo.Rows)
                         {
-                            if (row["name"].ToString() == sortColumn)
+                            if (string.Equals(row["name"].ToString(), sortColumn, StringComparison.OrdinalIgnoreCase))
                             {
                                 isExitsColumn = true;
                                 break;

@@ -34,6 +34,8 @@ namespace jalrero.CCJOrderPrint.IPresenter
         void TradeRate(IList<Bill_order> orders, string content, TradeRateFinished finished);
         void AddSender(Bill_deliveryAddress address);
         int GetPrintCopies();
+        IList<Bill_column> GetSortColumns();
+        void SaveSort(string columnCode, bool descending);
         void SetShortTitle(IList<Bill_order> orders, string shortTitle);
         void SetPrintCopies(int copies);
         int DeleteOrdersBefore(System.DateTime time, int shopId, DeleteFinished finished);

@@ -5,7 +5,7 @@
 // (BatchSendItemService, which CCJApiService sends to Chuchujie), the seller note (BatchEditSellerNoteService), the export (ExportOrderService),
 // the delete (BatchDeleteOrderService), the delivery notes (OrdersPrintDeliveryService), the picking list (BillOfLoadingService, GetGoodsPrintService) and its copies (DeleverBillSetCntService), the express
 // slips (OrdersPrintLogisticsSingleService), the senders (ManageDeleveryService) and the default one (ChooseSalerService), the rating
-// (BatchTradeRateService), the goods' short titles (ManageShortTitleService) and the delete of the orders placed before a time
+// (BatchTradeRateService), the goods' short titles (ManageShortTitleService), the list's sort (BillOrderSortSettingService) and the delete of the orders placed before a time
 // (BatchDeleteOrderListService).
 using System;
 using System.Collections.Generic;
@@ -46,6 +46,7 @@ namespace jalrero.CCJOrderPrint.Presenter
         private readonly IBillOfLoadingService _billOfLoadingService;
         private readonly IDeleverBillSetCntService _deleverBillSetCntService;
         private readonly IManageShortTitleService _manageShortTitleService;
+        private readonly IBillOrderSortSettingService _sortSettingService;
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
@@ -53,8 +54,10 @@ namespace jalrero.CCJOrderPrint.Presenter
             IBatchEditSellerNoteService sellerNoteService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService, IPrintSetService printSetService,
             IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService,
             IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService, IBillOfLoadingService billOfLoadingService,
-            IDeleverBillSetCntService deleverBillSetCntService, IManageShortTitleService manageShortTitleService)
+            IDeleverBillSetCntService deleverBillSetCntService, IManageShortTitleService manageShortTitleService,
+            IBillOrderSortSettingService sortSettingService)
         {
+            _sortSettingService = sortSettingService;
             _manageShortTitleService = manageShortTitleService;
             _deleverBillSetCntService = deleverBillSetCntService;
             _billOfLoadingService = billOfLoadingService;
@@ -390,6 +393,19 @@ namespace jalrero.CCJOrderPrint.Presenter
                     _manageShortTitleService.Update(product, false);
                 }
             }
+        }
+
+        /// <summary>
+        /// 排序设置：可排序的列，保存后订单列表按该列升序或降序排列
+        /// </summary>
+        public IList<Bill_column> GetSortColumns()
+        {
+            return _sortSettingService.GetAllColumn();
+        }
+
+        public void SaveSort(string columnCode, bool descending)
+        {
+            _sortSettingService.SaveColumns(columnCode, descending ? "DESC" : "ASC");
         }
     }
 }

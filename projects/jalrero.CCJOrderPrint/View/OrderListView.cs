@@ -27,6 +27,8 @@ namespace jalrero.CCJOrderPrint.View
         private readonly ComboBox cmbShop = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name", ValueMember = "Value", Width = 150 };
         private readonly ComboBox cmbListState = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name", ValueMember = "Value", Width = 90 };
         private readonly TextBox txtKeyWord = new TextBox { Width = 120 };
+        private readonly ComboBox cmbSort = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Columnname", ValueMember = "Columncode", Width = 100 };
+        private readonly CheckBox chkDesc = new CheckBox { Text = "降序", AutoSize = true };
         private readonly DateTimePicker dtpStart = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Width = 140 };
         private readonly DateTimePicker dtpEnd = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Width = 140 };
         private readonly CheckBox chkModified = new CheckBox { Text = "按修改时间", AutoSize = true };
@@ -43,7 +45,7 @@ namespace jalrero.CCJOrderPrint.View
         public OrderListView()
         {
             FlowLayoutPanel shopRow = Row(Caption("网店"), cmbShop, NewButton("添加网店", btnCreateNewShop_Click), Caption("状态"), cmbListState, Caption("关键字"), txtKeyWord,
-                NewButton("查询", (s, e) => SearchData()));
+                NewButton("查询", (s, e) => SearchData()), Caption("排序"), cmbSort, chkDesc, NewButton("保存排序", btnSaveSort_Click));
             FlowLayoutPanel downloadRow = Row(Caption("下单时间"), dtpStart, Caption("至"), dtpEnd, chkModified, Caption("订单状态"), cmbState, Caption("订单编号"), txtOrderCodes,
                 NewButton("下载订单", btnDownload_Click));
             FlowLayoutPanel jobRow = Row(NewButton("发货", btnSendItem_Click), NewButton("备注", btnSellerNote_Click), NewButton("导出", btnExport_Click),
@@ -108,6 +110,7 @@ namespace jalrero.CCJOrderPrint.View
             cmbPrinter.DataSource = Presenter.GetPrinters().ToList();
             cmbDeliveryTmp.DataSource = new List<string> { "发货单", "简洁发货单" };
             cmbShipTmp.DataSource = Presenter.GetShipTemplates().ToList();
+            cmbSort.DataSource = Presenter.GetSortColumns().ToList();
             numCopies.Value = Math.Max(1, Math.Min(4, Presenter.GetPrintCopies()));
             numCopies.ValueChanged += (s, e) => Presenter.SetPrintCopies((int)numCopies.Value);
             SearchData();
@@ -329,6 +332,15 @@ namespace jalrero.CCJOrderPrint.View
                 {
                     Presenter.AddSender(view.Address);
                 }
+            }
+        }
+
+        private void btnSaveSort_Click(object sender, EventArgs e)
+        {
+            if (cmbSort.SelectedValue != null)
+            {
+                Presenter.SaveSort(cmbSort.SelectedValue.ToString(), chkDesc.Checked);
+                SearchData();
             }
         }
 
