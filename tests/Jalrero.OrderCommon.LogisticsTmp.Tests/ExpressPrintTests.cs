@@ -12,6 +12,9 @@ using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Xunit;
 
+// The shell's settings and container are static and shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Jalrero.OrderCommon.LogisticsTmp.Tests
 {
     /// <summary>

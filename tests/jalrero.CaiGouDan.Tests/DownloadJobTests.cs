@@ -19,6 +19,9 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Xunit;
 
+// The shell's settings and container are static and shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace jalrero.CaiGouDan.Tests
 {
     /// <summary>

@@ -18,6 +18,9 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Xunit;
 
+// The shell's settings and container are static and shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace jalrero.OrderSaleQuery.Tests
 {
     /// <summary>
