@@ -220,6 +220,26 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Empty(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
         }
 
+        /// <summary>
+        /// 导出订单: the export presenter's table holds a row per order line with the chosen export fields in their saved order.
+        /// </summary>
+        [Fact]
+        public void Export_GivesARowPerOrderLine_WithTheChosenFieldsInTheirOrder()
+        {
+            Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
+            int id = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001").Id;
+            IPresenter.IExportOrderPresenter export = ObjectGetter.GetPresenter<IPresenter.IExportOrderPresenter>();
+            IList<Bill_exportField> fields = _db.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex");
+            Bill_exportField[] chosen = { fields.Single(f => f.Fieldcode == "productName"), fields.Single(f => f.Fieldcode == "orderCode") };
+            export.SaveExportField(fields.Except(chosen).ToList(), chosen.ToList());
+            export.ExportOrderIdList = new List<int> { id };
+
+            System.Data.DataTable table = export.GetExportOrderTable();
+
+            Assert.Equal(new[] { "商品名称", "订单编号" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName).ToArray());
+            Assert.Equal(new object[] { "帆布包", "E1001" }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
+        }
+
         [Fact]
         public void DownloadOfAnUnknownShopToken_IsNotOk_AndSavesNothing()
         {

@@ -18,6 +18,7 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Dao.PrintSetDao>().As<jalrero.YZOrderPrint.IDao.IPrintSetDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.YZOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.YZOrderPrint.IDao.IBatchDeleteOrderDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.ExportOrderDao>().As<jalrero.YZOrderPrint.IDao.IExportOrderDao>();
         }
     }
 
@@ -34,6 +35,7 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Service.ColumnShowsSetService>().As<jalrero.YZOrderPrint.IService.IColumnShowsSetService>();
             builder.Register<jalrero.YZOrderPrint.Service.BuyerMessageService>().As<jalrero.YZOrderPrint.IService.IBuyerMessageService>();
             builder.Register<jalrero.YZOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.YZOrderPrint.IService.IBatchDeleteOrderService>();
+            builder.Register<jalrero.YZOrderPrint.Service.ExportOrderService>().As<jalrero.YZOrderPrint.IService.IExportOrderService>();
         }
     }
 
@@ -47,6 +49,7 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchSendItemPresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.YZOrderPrint.IPresenter.IExportOrderPresenter>();
         }
     }
 }
