@@ -43,7 +43,7 @@ namespace jalrero.OrderPrint.Register
             // 选择不同人
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             // 添加标旗
-//[not built]             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //批量打印宝贝明细
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //批量互评

@@ -9,7 +9,7 @@ namespace jalrero.OrderPrint.Service
     /// Holds the current product list so the report's fetch callback can read it when the report
     /// asks for records.
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         protected GridppReport Report;
         private IList<Bill_orderProduct> ProductList;

@@ -128,5 +128,38 @@ namespace jalrero.OrderPrint.Tests
                 Assert.DoesNotContain("Record 2", text);
             }
         }
+
+        /// <summary>
+        /// 打印提货单 (BillOfLoadingPresenter.Print, as its dialog's 打印 calls it): the chosen orders' products summed by product are printed
+        /// with the 提货单 layout to a Print/ file, and each order is marked as having its bill of loading printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingPrintsTheSummedProductsAndMarksTheOrdersPrinted()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                int first = site.AddOrder("3001", "张三", 40m, "T恤", 20m, 2);
+                int second = site.AddOrder("3002", "李四", 60m, "T恤", 20m, 3);
+                string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+                Directory.CreateDirectory(reportDir);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERPRINT", "Report", "提货单.grf"), Path.Combine(reportDir, "提货单.grf"), true);
+                IList<Bill_order> orders = new List<Bill_order> { site.Order(first), site.Order(second) };
+                IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
+                string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+                DateTime before = DateTime.Now.AddSeconds(-1);
+
+                ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "打印机3");
+
+                string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+                Assert.Contains("Printer: 打印机3", text);
+                Assert.Contains("itemName = T恤", text);
+                Assert.Contains("nums = 5", text);
+                Assert.DoesNotContain("Record 2", text);
+                Assert.Equal(1, site.Order(first).IsBillOfLoadingPrinted);
+                Assert.Equal(1, site.Order(second).IsBillOfLoadingPrinted);
+                Assert.Equal("张三", site.Order(first).Receivername);
+            }
+        }
     }
 }
