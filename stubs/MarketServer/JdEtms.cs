@@ -18,6 +18,8 @@ namespace MarketServer
         {
             Handlers["jingdong.area.province.get"] = AreaProvinceGet;
             Handlers["jingdong.area.city.get"] = AreaCityGet;
+            Handlers["jingdong.area.county.get"] = AreaCountyGet;
+            Handlers["jingdong.vender.shipaddress.query"] = VenderShipaddressQuery;
             Handlers["jingdong.etms.range.check"] = EtmsRangeCheck;
             Handlers["jingdong.etms.waybillcode.get"] = EtmsWaybillcodeGet;
             Handlers["jingdong.etms.waybill.send"] = EtmsWaybillSend;
@@ -38,6 +40,23 @@ namespace MarketServer
         {
             long parentId = ParseLong((string)Param(call)["parent_id"], -1);
             return Answer(call, new JObject { ["cityAreas"] = Areas(parentId) });
+        }
+
+        private string AreaCountyGet(MarketCall call)
+        {
+            long parentId = ParseLong((string)Param(call)["parent_id"], -1);
+            return Answer(call, new JObject { ["countyAreas"] = Areas(parentId) });
+        }
+
+        /// <summary>
+        /// The calling shop's sender addresses, shipaddresses.json [{"vender_id","id","contact","phone","zip_code","full_address","full_area_id","default_address_flag","modify_time"}].
+        /// </summary>
+        private string VenderShipaddressQuery(MarketCall call)
+        {
+            JObject shop = Shop(call);
+            JArray list = new JArray(Data.Load<JArray>(P, "shipaddresses").OfType<JObject>()
+                .Where(a => (string)a["vender_id"] == (string)shop["vender_id"]));
+            return Answer(call, new JObject { ["result"] = new JObject { ["ship_address_s"] = list } });
         }
 
         /// <summary>

@@ -31,5 +31,7 @@ namespace BeltaRel.response.vender
     /// </summary>
     public class VenderShipaddressQueryResponse : JdResponse
     {
+        [JsonProperty("result")]
+        public BeltaRel.domain.vender.ReturnAddressResult Result { get; set; }
     }
 }

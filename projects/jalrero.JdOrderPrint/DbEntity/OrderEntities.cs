@@ -350,6 +350,12 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["deliveryType"] = value; }
         }
 
+        public string Deliveryaddress
+        {
+            get { return DataConvert.ToString(this.entityCus["deliveryaddress"]); }
+            set { this.entityCus["deliveryaddress"] = value; }
+        }
+
         public int Deliveryaddressid
         {
             get { return DataConvert.ToInt(this.entityCus["deliveryaddressid"]); }
@@ -837,29 +843,6 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
             set { this.entityCus["modifytime"] = value; }
-        }
-    }
-
-    /// <summary>Row of "bill_deliveryAddress": a sender address of a shop.</summary>
-    public class Bill_deliveryAddress : BaseEntity
-    {
-        private EntityCustom entityCus = new EntityCustom("bill_deliveryAddress");
-
-        public override EntityCustom EntityCustom
-        {
-            get { return this.entityCus; }
-        }
-
-        public int Id
-        {
-            get { return DataConvert.ToInt(this.entityCus["id"]); }
-            set { this.entityCus["id"] = value; }
-        }
-
-        public bool Isdefault
-        {
-            get { return DataConvert.ToBoolean(this.entityCus["isdefault"]); }
-            set { this.entityCus["isdefault"] = value; }
         }
     }
 

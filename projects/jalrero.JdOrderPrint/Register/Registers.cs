@@ -30,6 +30,12 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<DistrictScreeningDao>().As<IDistrictScreeningDao>();
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
             builder.Register<ExportOrderDao>().As<IExportOrderDao>();
+            builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
+            builder.Register<RemoteAreaSetDao>().As<IRemoteAreaSetDao>();
+            builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
+            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
         }
     }
 
@@ -49,6 +55,14 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<RemoteAreaSetService>().As<IRemoteAreaSetService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
         }
     }
 
@@ -67,6 +81,14 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
         }
     }
 }
