@@ -333,6 +333,63 @@ namespace jalrero.JdOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 发货人管理 → 从网店下载 through the tool's download presenter: the shop's sender addresses (JD's ship address query) are stored
+        /// with province, city and district named from JD's area ids and taken off the street address; a second download adds none twice.
+        /// </summary>
+        [Fact]
+        public void SenderDownloadStoresTheShopsShipAddressesByArea()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "areas", "[{\"id\":1,\"name\":\"北京\",\"parentId\":0},{\"id\":72,\"name\":\"朝阳区\",\"parentId\":1},{\"id\":2799,\"name\":\"三环以内\",\"parentId\":72}]");
+                market.Put("jd", "shipaddresses", "[{\"vender_id\":8001,\"id\":\"501\",\"contact\":\"张三\",\"phone\":\"13800000001\",\"zip_code\":\"100020\","
+                    + "\"full_address\":\"北京朝阳区三环以内建国路1号\",\"full_area_id\":\"1,72,2799\",\"default_address_flag\":\"1\"},{\"vender_id\":8002,\"id\":\"601\",\"contact\":\"别家\",\"full_area_id\":\"1\",\"full_address\":\"北京\"}]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+
+                IDownloadDeleveryByShopPresenter presenter = ObjectGetter.GetPresenter<IDownloadDeleveryByShopPresenter>();
+                presenter.DownloadDelevery(shopId);
+                presenter.DownloadDelevery(shopId);
+
+                Bill_deliveryAddress address = toolDb.GetAllEntity<Bill_deliveryAddress>().Single();
+                Assert.Equal(new[] { "张三", "北京", "朝阳区", "三环以内", "建国路1号", "13800000001", "501" },
+                    new[] { address.Contact, address.Province, address.City, address.District, address.Streetaddress, address.Mobile, address.Addressonlinekey });
+                Assert.True(address.Isdefault);
+                Assert.Equal(shopId, address.Shopid);
+            }
+        }
+
+        /// <summary>
+        /// 偏远地区设置 and 排序 through the tool's presenters: the special address is kept in its marker row (not listed as an area), an
+        /// area covered by one already chosen is refused; the sort columns and direction are kept where the order list reads them.
+        /// </summary>
+        [Fact]
+        public void RemoteAreasAndSortAreKeptWhereTheListReadsThem()
+        {
+            StartShell();
+            OpenToolDb();
+            ObjectGetter.GetService<IToolService>().CreateRemoteArea();
+            IRemoteAreaSetPresenter remote = ObjectGetter.GetPresenter<IRemoteAreaSetPresenter>();
+            Assert.True(remote.CheckRepeat(new List<Bill_remoteArea> { new Bill_remoteArea { ProvinceId = "5", CityId = "0", DistrictId = "0" }, new Bill_remoteArea { ProvinceId = "5", CityId = "7", DistrictId = "0" } }));
+            remote.InsertOrUpdateByKey(new List<Bill_remoteArea> { new Bill_remoteArea { ProvinceId = "5", CityId = "7", DistrictId = "0" } });
+            remote.UpdateSpecialAddress("新疆,西藏");
+            remote.UpdateSpecialAddress("西藏");
+            Assert.Equal("7", remote.GetRemoteAreaList().Single().CityId);
+            Assert.Equal("西藏", remote.GetSpecialAddress().SpecialAddress);
+
+            IBillOrderSortSettingPresenter sort = ObjectGetter.GetPresenter<IBillOrderSortSettingPresenter>();
+            sort.SaveColumns("payTime,buyerNick,", "DESC");
+            IList<Bill_column> rest;
+            string sortType;
+            Assert.Equal(new[] { "payTime", "buyerNick" }, sort.GetColumns(out rest, out sortType).Keys.ToArray());
+            Assert.Equal("DESC", sortType);
+            Assert.DoesNotContain(rest, c => c.Columncode == "payTime");
+            Assert.Equal("DESC", ToolServer.ConfigData.GetUserConfig("AppConfig", "JdOrderPrint", "SortType", ""));
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time

@@ -1,4 +1,4 @@
-// Sys_ShopDefault: the KS tool's own copy of the order tools' Sys_ShopDefault (no KS part holds it), with the members the KS files use.
+// Sys_ShopDefault: the order tools' Sys_ShopDefault (a shop's default sender and courier), which no part of this tool holds; the Kuaishou tool's copy in this namespace.
 using Renrafen.CommonUtil;
 
 using System;
