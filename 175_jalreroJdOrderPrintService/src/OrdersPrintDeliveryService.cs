@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using jalrero.JdOrderPrint.Common.PrintCommon;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.IDao;
 using jalrero.JdOrderPrint.IService;
@@ -12,7 +11,7 @@ namespace jalrero.JdOrderPrint.Service
     /// Prints delivery slips for orders grouped by print batch number, either to a printer or as a
     /// preview; the actual printing is handed to _printDeleverBaseService.
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
     {
 
         protected GridppReport Report;

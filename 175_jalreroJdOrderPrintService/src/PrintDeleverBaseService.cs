@@ -225,7 +225,7 @@ namespace jalrero.JdOrderPrint.Service
                 }
 
                 Sys_shop shop = ToolServer.ShopData.GetShopById(order.Shopid);
-                string systemName = shop.Sysid;
+                string systemName = shop.Sysid.ToString();
 
                 IList<Bill_orderProduct> productList = _ordersPrintDao.GetBillOrderProducts(order.Id);
                 // A null product list skips the whole order, so it adds no rows and does not

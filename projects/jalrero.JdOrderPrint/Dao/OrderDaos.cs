@@ -71,6 +71,26 @@ namespace jalrero.JdOrderPrint.Dao
     /// </summary>
     public class OrdersPrintDao : CommonBaseDao, IOrdersPrintDao
     {
+        public string ToolCode { get; set; }
+
+        /// <summary>
+        /// 订单的商品，按商家编码、销售属性排列（发货单上同款相邻）
+        /// </summary>
+        public IList<Bill_orderProduct> GetBillOrderProducts(int orderId)
+        {
+            return Session.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0} order by outerCode,productSellProperty", orderId);
+        }
+
+        public Bill_deliveryAddress GetDeliveryAddress(int deliveryAddressId)
+        {
+            return Session.GetEntityByKey<Bill_deliveryAddress>(deliveryAddressId);
+        }
+
+        public IList<Bill_itemShortName> GetAllShortName()
+        {
+            return Session.GetAllEntity<Bill_itemShortName>();
+        }
+
         /// <summary>
         /// 商品（及 SKU）的简称：先按 SKU，再按商品；没有时为空串
         /// </summary>

@@ -350,6 +350,18 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["deliveryType"] = value; }
         }
 
+        public decimal Servicepayment
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["servicepayment"]); }
+            set { this.entityCus["servicepayment"] = value; }
+        }
+
+        public decimal Discountfee
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["discountfee"]); }
+            set { this.entityCus["discountfee"] = value; }
+        }
+
         public string Deliveryaddress
         {
             get { return DataConvert.ToString(this.entityCus["deliveryaddress"]); }
@@ -623,6 +635,12 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToInt(this.entityCus["id"]); }
             set { this.entityCus["id"] = value; }
+        }
+
+        public int Refundstate
+        {
+            get { return DataConvert.ToInt(this.entityCus["refundstate"]); }
+            set { this.entityCus["refundstate"] = value; }
         }
 
         public decimal Adjustfee

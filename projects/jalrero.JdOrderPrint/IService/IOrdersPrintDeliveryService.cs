@@ -2,7 +2,6 @@
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
 using grproLib;
-using jalrero.JdOrderPrint.Common.PrintCommon;
 using jalrero.JdOrderPrint.DbEntity;
 
 namespace jalrero.JdOrderPrint.IService

@@ -63,6 +63,8 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
         }
     }
 
