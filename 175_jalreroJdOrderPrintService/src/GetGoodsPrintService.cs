@@ -14,7 +14,7 @@ namespace jalrero.JdOrderPrint.Service
     /// <summary>
     /// 实物面单打印服务
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         /// <summary>
         /// This is the Grid++Report object that the base service previews or prints into.

@@ -427,6 +427,38 @@ namespace jalrero.JdOrderPrint.Tests
             Assert.Contains("saleAddress = 北京朝阳区三环以内 建国路1号", text);
         }
 
+        /// <summary>
+        /// 打印提货单 through the tool's bill-of-loading presenter: the chosen orders' products are summed by name and property, printed
+        /// (grproLib to Print/) with template 提货单, and the orders are marked printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingSumsTheProductsPrintsThemAndMarksTheOrders()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            Bill_order first = toolDb.Insert(new Bill_order { Ordercode = "9101" });
+            Bill_order second = toolDb.Insert(new Bill_order { Ordercode = "9102" });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = first.Id, Productname = "保温杯", Nums = 2, Price = 20m });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = second.Id, Productname = "保温杯", Nums = 3, Price = 20m });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = second.Id, Productname = "茶叶", Nums = 1, Price = 50m });
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { first, second });
+            Assert.Equal(5, products.Single(p => p.Productname == "保温杯").Nums);
+            ObjectGetter.GetPresenter<IBillOfLoadingPresenter>().Print(products, "打印机1");
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
+            Assert.Contains("itemName = 保温杯", text);
+            Assert.Contains("nums = 5", text);
+            Assert.Contains("itemName = 茶叶", text);
+            Assert.Equal(new[] { 1, 1 }, toolDb.GetEntityListByWhere<Bill_order>("ordercode in ('9101','9102')").Select(o => o.IsBillOfLoadingPrinted).ToArray());
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time

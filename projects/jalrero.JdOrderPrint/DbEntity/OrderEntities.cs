@@ -643,6 +643,13 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["refundstate"] = value; }
         }
 
+        /// <summary>提货单：合并的同款商品所属订单的 id（逗号分隔）</summary>
+        public string Ids
+        {
+            get { return DataConvert.ToString(this.entityCus["ids"]); }
+            set { this.entityCus["ids"] = value; }
+        }
+
         public decimal Adjustfee
         {
             get { return DataConvert.ToDecimal(this.entityCus["adjustfee"]); }

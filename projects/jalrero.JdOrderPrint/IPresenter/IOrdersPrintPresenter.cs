@@ -1,4 +1,4 @@
-// IOrdersPrintPresenter: the presenter interface of OrdersPrintPresenter, written from its calls in OrderListPresenter (no part of this tool holds it).
+// IOrdersPrintPresenter: the presenter interface of OrdersPrintPresenter, written from its calls in OrderListPresenter and BillOfLoadingPresenter (no part of this tool holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.JdOrderPrint.DbEntity;
@@ -24,6 +24,7 @@ namespace jalrero.JdOrderPrint.IPresenter
         void StartDeliveryAndLogisticsPluralityView(IList<Bill_order> billOrderList);
         void StartDeliveryAndLogisticsSingleView(IList<Bill_order> billOrderList);
         void StartDeliveryView(IList<Bill_order> billOrderList);
+        void StartInvoiceTemplateManageView(string shipTemplateName);
         void StartLogisticsPluralityView(IList<Bill_order> billOrderList);
         void StartLogisticsSingleView(IList<Bill_order> billOrderList);
         void StartSplitLogisticsSingleView(IList<Bill_order> selectedOrders);

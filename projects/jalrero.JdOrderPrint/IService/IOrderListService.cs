@@ -24,6 +24,7 @@ namespace jalrero.JdOrderPrint.IService
         void DelOrder();
         OrderAndProductDetailEntity GetOrderDetailInfoByOrderId(int orderId);
         Bill_order SaveOrderDetail(Bill_order billOrder);
+        void SaveOrder(Bill_order billOrder);
         bool SaveProductShortName(Bill_itemShortName orderProductShrtName, bool isClear);
         OrderGridColumnAndDataEntity GetOrderListColumnAndData(OrderListSearchConditionEntity searchCondition);
         int GetTotalPageCount(OrderListSearchConditionEntity searchCondition, out int orderCount);

@@ -36,6 +36,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
+            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
         }
     }
 
@@ -65,6 +66,9 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
         }
     }
 
@@ -91,6 +95,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
         }
     }
 }

@@ -171,6 +171,7 @@ namespace jalrero.JdOrderPrint.Service
         public void DelOrder() { _dao.DelOrder(); }
         public OrderAndProductDetailEntity GetOrderDetailInfoByOrderId(int orderId) { return _dao.GetOrderDetailInfoByOrderId(orderId); }
         public Bill_order SaveOrderDetail(Bill_order billOrder) { return _dao.SaveOrderDetail(billOrder); }
+        public void SaveOrder(Bill_order billOrder) { _dao.SaveOrder(billOrder); }
         public bool SaveProductShortName(Bill_itemShortName orderProductShrtName, bool isClear) { return _dao.SaveProductShortName(orderProductShrtName, isClear); }
         public OrderGridColumnAndDataEntity GetOrderListColumnAndData(OrderListSearchConditionEntity searchCondition) { return _dao.GetOrderListColumnAndData(searchCondition); }
         public int GetTotalPageCount(OrderListSearchConditionEntity searchCondition, out int orderCount) { return _dao.GetTotalPageCount(searchCondition, out orderCount); }
