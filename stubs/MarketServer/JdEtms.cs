@@ -1,5 +1,5 @@
 // Stand-in for JD's courier service (京东快递, ETMS) as the BeltaRel client calls it for JD e-waybills: the area lists, the delivery range check,
-// the waybill numbers of a merchant code and the waybill's hand-over (取件).
+// the waybill numbers of a merchant code and the waybill's hand-over (取件); with the area lists, the seller's sender addresses (jingdong.vender.shipaddress.query, shipaddresses.json).
 using System;
 using System.Collections.Generic;
 using System.Linq;
