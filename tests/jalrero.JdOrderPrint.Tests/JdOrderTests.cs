@@ -333,6 +333,132 @@ namespace jalrero.JdOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 发货人管理 → 从网店下载 through the tool's download presenter: the shop's sender addresses (JD's ship address query) are stored
+        /// with province, city and district named from JD's area ids and taken off the street address; a second download adds none twice.
+        /// </summary>
+        [Fact]
+        public void SenderDownloadStoresTheShopsShipAddressesByArea()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "areas", "[{\"id\":1,\"name\":\"北京\",\"parentId\":0},{\"id\":72,\"name\":\"朝阳区\",\"parentId\":1},{\"id\":2799,\"name\":\"三环以内\",\"parentId\":72}]");
+                market.Put("jd", "shipaddresses", "[{\"vender_id\":8001,\"id\":\"501\",\"contact\":\"张三\",\"phone\":\"13800000001\",\"zip_code\":\"100020\","
+                    + "\"full_address\":\"北京朝阳区三环以内建国路1号\",\"full_area_id\":\"1,72,2799\",\"default_address_flag\":\"1\"},{\"vender_id\":8002,\"id\":\"601\",\"contact\":\"别家\",\"full_area_id\":\"1\",\"full_address\":\"北京\"}]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+
+                IDownloadDeleveryByShopPresenter presenter = ObjectGetter.GetPresenter<IDownloadDeleveryByShopPresenter>();
+                presenter.DownloadDelevery(shopId);
+                presenter.DownloadDelevery(shopId);
+
+                Bill_deliveryAddress address = toolDb.GetAllEntity<Bill_deliveryAddress>().Single();
+                Assert.Equal(new[] { "张三", "北京", "朝阳区", "三环以内", "建国路1号", "13800000001", "501" },
+                    new[] { address.Contact, address.Province, address.City, address.District, address.Streetaddress, address.Mobile, address.Addressonlinekey });
+                Assert.True(address.Isdefault);
+                Assert.Equal(shopId, address.Shopid);
+            }
+        }
+
+        /// <summary>
+        /// 偏远地区设置 and 排序 through the tool's presenters: the special address is kept in its marker row (not listed as an area), an
+        /// area covered by one already chosen is refused; the sort columns and direction are kept where the order list reads them.
+        /// </summary>
+        [Fact]
+        public void RemoteAreasAndSortAreKeptWhereTheListReadsThem()
+        {
+            StartShell();
+            OpenToolDb();
+            ObjectGetter.GetService<IToolService>().CreateRemoteArea();
+            IRemoteAreaSetPresenter remote = ObjectGetter.GetPresenter<IRemoteAreaSetPresenter>();
+            Assert.True(remote.CheckRepeat(new List<Bill_remoteArea> { new Bill_remoteArea { ProvinceId = "5", CityId = "0", DistrictId = "0" }, new Bill_remoteArea { ProvinceId = "5", CityId = "7", DistrictId = "0" } }));
+            remote.InsertOrUpdateByKey(new List<Bill_remoteArea> { new Bill_remoteArea { ProvinceId = "5", CityId = "7", DistrictId = "0" } });
+            remote.UpdateSpecialAddress("新疆,西藏");
+            remote.UpdateSpecialAddress("西藏");
+            Assert.Equal("7", remote.GetRemoteAreaList().Single().CityId);
+            Assert.Equal("西藏", remote.GetSpecialAddress().SpecialAddress);
+
+            IBillOrderSortSettingPresenter sort = ObjectGetter.GetPresenter<IBillOrderSortSettingPresenter>();
+            sort.SaveColumns("payTime,buyerNick,", "DESC");
+            IList<Bill_column> rest;
+            string sortType;
+            Assert.Equal(new[] { "payTime", "buyerNick" }, sort.GetColumns(out rest, out sortType).Keys.ToArray());
+            Assert.Equal("DESC", sortType);
+            Assert.DoesNotContain(rest, c => c.Columncode == "payTime");
+            Assert.Equal("DESC", ToolServer.ConfigData.GetUserConfig("AppConfig", "JdOrderPrint", "SortType", ""));
+        }
+
+        /// <summary>
+        /// 打印发货单 through the tool's delivery print service (grproLib writes the filled fields to Print/): an order's receiver,
+        /// its products not in refund (refund state 5, closed, prints; 2, refunding, does not), its shop and its sender address.
+        /// </summary>
+        [Fact]
+        public void DeliveryPrintWritesTheOrdersReceiverProductsAndSender()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            int shopId = AddShop(_pin, "JD-TOKEN-8001");
+            Bill_deliveryAddress sender = toolDb.Insert(new Bill_deliveryAddress { Shopid = shopId, Contact = "张三", Province = "北京", City = "朝阳区", District = "三环以内", Streetaddress = "建国路1号", Mobile = "138" });
+            Bill_order order = toolDb.Insert(new Bill_order { Shopid = shopId, Ordercode = "9001", Receivername = "李四", Receiverdistrict = "黄浦区", Receiverstreetaddress = "南京路2号", Deliveryaddressid = sender.Id });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "保温杯", Nums = 2, Price = 20m });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "已退款", Nums = 1, Price = 1m, Refundstate = 5 });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "退款中", Nums = 1, Price = 1m, Refundstate = 2 });
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "京东发货单.grf"), "<Report><DetailGrid>" + string.Concat(new[] { "receiverName", "buyerAddress", "ordernos", "itemName", "shopName", "saleName", "saleAddress" }
+                .Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+
+            ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, "打印机1", "京东发货单");
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 李四", text);
+            Assert.Contains("buyerAddress = 黄浦区南京路2号", text);
+            Assert.Contains("ordernos = 9001", text);
+            Assert.Contains("itemName = 保温杯", text);
+            Assert.Contains("itemName = 已退款", text);
+            Assert.DoesNotContain("退款中", text);
+            Assert.Contains("shopName = 京东 " + _pin, text);
+            Assert.Contains("saleAddress = 北京朝阳区三环以内 建国路1号", text);
+        }
+
+        /// <summary>
+        /// 打印提货单 through the tool's bill-of-loading presenter: the chosen orders' products are summed by name and property, printed
+        /// (grproLib to Print/) with template 提货单, and the orders are marked printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingSumsTheProductsPrintsThemAndMarksTheOrders()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            Bill_order first = toolDb.Insert(new Bill_order { Ordercode = "9101" });
+            Bill_order second = toolDb.Insert(new Bill_order { Ordercode = "9102" });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = first.Id, Productname = "保温杯", Nums = 2, Price = 20m });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = second.Id, Productname = "保温杯", Nums = 3, Price = 20m });
+            toolDb.Insert(new Bill_orderProduct { Bill_order_id = second.Id, Productname = "茶叶", Nums = 1, Price = 50m });
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { first, second });
+            Assert.Equal(5, products.Single(p => p.Productname == "保温杯").Nums);
+            ObjectGetter.GetPresenter<IBillOfLoadingPresenter>().Print(products, "打印机1");
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
+            Assert.Contains("itemName = 保温杯", text);
+            Assert.Contains("nums = 5", text);
+            Assert.Contains("itemName = 茶叶", text);
+            Assert.Equal(new[] { 1, 1 }, toolDb.GetEntityListByWhere<Bill_order>("ordercode in ('9101','9102')").Select(o => o.IsBillOfLoadingPrinted).ToArray());
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time

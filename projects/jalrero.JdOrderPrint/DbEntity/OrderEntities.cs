@@ -350,6 +350,24 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["deliveryType"] = value; }
         }
 
+        public decimal Servicepayment
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["servicepayment"]); }
+            set { this.entityCus["servicepayment"] = value; }
+        }
+
+        public decimal Discountfee
+        {
+            get { return DataConvert.ToDecimal(this.entityCus["discountfee"]); }
+            set { this.entityCus["discountfee"] = value; }
+        }
+
+        public string Deliveryaddress
+        {
+            get { return DataConvert.ToString(this.entityCus["deliveryaddress"]); }
+            set { this.entityCus["deliveryaddress"] = value; }
+        }
+
         public int Deliveryaddressid
         {
             get { return DataConvert.ToInt(this.entityCus["deliveryaddressid"]); }
@@ -619,6 +637,19 @@ namespace jalrero.JdOrderPrint.DbEntity
             set { this.entityCus["id"] = value; }
         }
 
+        public int Refundstate
+        {
+            get { return DataConvert.ToInt(this.entityCus["refundstate"]); }
+            set { this.entityCus["refundstate"] = value; }
+        }
+
+        /// <summary>提货单：合并的同款商品所属订单的 id（逗号分隔）</summary>
+        public string Ids
+        {
+            get { return DataConvert.ToString(this.entityCus["ids"]); }
+            set { this.entityCus["ids"] = value; }
+        }
+
         public decimal Adjustfee
         {
             get { return DataConvert.ToDecimal(this.entityCus["adjustfee"]); }
@@ -837,29 +868,6 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
             set { this.entityCus["modifytime"] = value; }
-        }
-    }
-
-    /// <summary>Row of "bill_deliveryAddress": a sender address of a shop.</summary>
-    public class Bill_deliveryAddress : BaseEntity
-    {
-        private EntityCustom entityCus = new EntityCustom("bill_deliveryAddress");
-
-        public override EntityCustom EntityCustom
-        {
-            get { return this.entityCus; }
-        }
-
-        public int Id
-        {
-            get { return DataConvert.ToInt(this.entityCus["id"]); }
-            set { this.entityCus["id"] = value; }
-        }
-
-        public bool Isdefault
-        {
-            get { return DataConvert.ToBoolean(this.entityCus["isdefault"]); }
-            set { this.entityCus["isdefault"] = value; }
         }
     }
 
