@@ -9,7 +9,7 @@ namespace jalrero.SnOrderPrint.Service
     /// <summary>
     /// 获取货品打印服务
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
 
         #region 属性变量

@@ -12,7 +12,7 @@ namespace jalrero.SnOrderPrint.Service
     /// <summary>
     ///订单 打印服务类
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
     {
         /// <summary>
         /// 打印设计

@@ -1,7 +1,6 @@
-// IBatchEditPrintInfoPresenter: the batch print-info presenter that the order list opens, written from its calls there and in BatchEditPrintInfoView, after the Taobao tool's (no part of this tool holds it or an implementation).
+// IBatchEditPrintInfoPresenter: the interface of BatchEditPrintInfoPresenter (批量修改 → 打印信息), written from it and its callers (the order
+// list, BatchEditPrintInfoView; no part holds it).
 using System.Collections.Generic;
-using System.Drawing;
-using Renrafen.ToolBox.DbEntity;
 using System.Windows.Forms;
 using jalrero.SnOrderPrint.DbEntity;
 
@@ -10,8 +9,8 @@ namespace jalrero.SnOrderPrint.IPresenter
     public interface IBatchEditPrintInfoPresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
+        string Check();
+        string OnUpdateBill(IList<Bill_order> billOrders, bool isUnite);
         void Dispose();
-        Image GetSysImg(int sysId);
-        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
     }
 }

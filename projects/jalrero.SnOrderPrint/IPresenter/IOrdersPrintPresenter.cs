@@ -1,4 +1,4 @@
-// IOrdersPrintPresenter: the presenter interface of OrdersPrintPresenter, written from it and its callers (no part holds it).
+// IOrdersPrintPresenter: the presenter interface of OrdersPrintPresenter, written from it and its callers (the order list, the print dialogs; no part holds it).
 using DevExpress.XtraEditors;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common;
@@ -70,5 +70,14 @@ namespace jalrero.SnOrderPrint.IPresenter
         string Cancel(IList<Bill_order> _billOrderList, out IList<Bill_order> updatedOrderList);
         void RepeatPrint(Bill_order order);
         void RepeatView(Bill_order order);
+        void StartInvoiceTemplateManageView(string shipTemplateName);
+        void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite);
+        void DeliveryPrintedView(IList<Bill_order> billOrderList, bool isUnite);
+        string LogisticsPrinted(IList<Bill_order> billOrderList, bool isUnite);
+        string LogisticsPrintedView(IList<Bill_order> billOrderList, bool isUnite);
+        string LogisticsPrintedDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView);
+        string CheckSaler();
+        string CheckShipTmpAndLogisticNo();
+        string CheckPrinterAndTmp();
     }
 }

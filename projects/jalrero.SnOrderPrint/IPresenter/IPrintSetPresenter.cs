@@ -1,8 +1,13 @@
-// IPrintSetPresenter: the tool's own print set-up presenter, as the order list calls it (PrintSetPresenter.Start); no part holds it or its implementation.
+// IPrintSetPresenter: the presenter interface of PrintSetPresenter (打印设置), written from it and its callers (no part holds it).
+using System.Collections.Generic;
+using jalrero.SnOrderPrint.DbEntity;
+
 namespace jalrero.SnOrderPrint.IPresenter
 {
     public interface IPrintSetPresenter
     {
         void Start();
+        void SavePrintSet(Bill_printSet entity);
+        void SaveDefaultDeliver(int deliverId);
     }
 }

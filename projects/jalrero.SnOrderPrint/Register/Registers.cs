@@ -31,6 +31,8 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Dao.BatchDeleteOrderListDao>().As<jalrero.SnOrderPrint.IDao.IBatchDeleteOrderListDao>();
             builder.Register<jalrero.SnOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.SnOrderPrint.IDao.IDownloadDeleveryByShopDao>();
             builder.Register<jalrero.SnOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.SnOrderPrint.IDao.IBillOrderSortSettingDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.OrdersPrintDao>().As<jalrero.SnOrderPrint.IDao.IOrdersPrintDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.UserConfigDao>().As<jalrero.SnOrderPrint.IDao.IUserConfigDao>();
         }
     }
 
@@ -59,6 +61,14 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Service.ToolService>().As<jalrero.SnOrderPrint.IService.IToolService>();
             builder.Register<jalrero.SnOrderPrint.Service.PrintSetService>().As<jalrero.SnOrderPrint.IService.IPrintSetService>();
             builder.Register<jalrero.SnOrderPrint.Service.ColumnShowsSetService>().As<jalrero.SnOrderPrint.IService.IColumnShowsSetService>();
+            builder.Register<jalrero.SnOrderPrint.Service.OrdersPrintLogisticsSingleService>().As<jalrero.SnOrderPrint.IService.IOrdersPrintLogisticsSingleService>();
+            builder.Register<jalrero.SnOrderPrint.Service.PrintDeleverBaseService>().As<jalrero.SnOrderPrint.IService.IPrintDeleverBaseService>();
+            builder.Register<jalrero.SnOrderPrint.Service.PrintLogisticsBaseService>().As<jalrero.SnOrderPrint.IService.IPrintLogisticsBaseService>();
+            builder.Register<jalrero.SnOrderPrint.Service.GetGoodsPrintBaseService>().As<jalrero.SnOrderPrint.IService.IGetGoodsPrintBaseService>();
+            builder.Register<jalrero.SnOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.SnOrderPrint.IService.IBatchDeleteOrderService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ShipTemplateService>().As<jalrero.SnOrderPrint.IService.IShipTemplateService>();
+            builder.Register<jalrero.SnOrderPrint.Service.UserConfigService>().As<jalrero.SnOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.SnOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.SnOrderPrint.IService.IDeleverBillSetCntService>();
             builder.Register<jalrero.SnOrderPrint.Service.DownloadOfSnOrderDetailService>().As<jalrero.SnOrderPrint.IService.IDownloadBaseService>().Named(jalrero.SnOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfOrderDetailSuning.ToString());
         }
     }
@@ -72,6 +82,18 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.SnOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.SnOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.SnOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.SnOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.SnOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchEditPrintInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchEditPrintInfoPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchEditSalerInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.SnOrderPrint.IPresenter.IManageDeleveryPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
         }
     }
 }
