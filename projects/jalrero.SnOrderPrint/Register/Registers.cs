@@ -94,6 +94,7 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.SnOrderPrint.IPresenter.IManageDeleveryPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.SnOrderPrint.IPresenter.IBuyerMessagePresenter>();
         }
     }
 }
