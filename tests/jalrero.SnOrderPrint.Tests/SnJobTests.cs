@@ -273,6 +273,83 @@ namespace jalrero.SnOrderPrint.Tests
             Assert.Null(Saved("SN1"));
         }
 
+        /// <summary>
+        /// A Grid++Report template of the order modules' folder (Tool/ORDERCOMMON/Report, where the print services load it by name) with the given fields.
+        /// </summary>
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        private static string[] PrintedFiles(Action print)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            print();
+            return Directory.GetFiles(dir).Except(before).OrderBy(f => f).Select(File.ReadAllText).ToArray();
+        }
+
+        [Fact]
+        public void PrintDelivery_WritesTheDownloadedOrdersFieldsAndGoods()
+        {
+            Assert.True(Download("10;").IsOk);
+            WriteTemplate("苏宁发货单", "receiverName", "ordernos", "itemName");
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { Saved("SN1") } } };
+
+            string text = PrintedFiles(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "打印机1", "苏宁发货单")).Single();
+
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("ordernos = SN1", text);
+            Assert.Contains("itemName = 保温杯", text);
+        }
+
+        /// <summary>
+        /// The express-slip print as its dialog runs it: the sender and template choosers started on the dialog's own controls (the default
+        /// sender, the print settings' template with its next waybill number), then the print through the tool's print presenter.
+        /// </summary>
+        [Fact]
+        public void ExpressSlips_TakeTheTemplatesNextWaybillNumbers_WithTheDefaultSender()
+        {
+            Assert.True(Download("10;20;").IsOk);
+            IList<Bill_order> orders = new List<Bill_order> { Saved("SN1"), Saved("SN2") };
+            // the e-waybill module the tool folder holds, registered as the shell registers the folder's assemblies
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            _db.Insert(new Bill_deliveryAddress { Contact = "张发货", Mobile = "13900000000", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "文三路99号", Isdefault = true, Modifytime = DateTime.Now });
+            IPresenter.IShipTmpAndLogisticNoPresenter shipTemplates = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = shipTemplates.GetAllShipTemplate(true).First(t => !t.IsDzmd);
+            string printer = ObjectGetter.GetService<IPrintSetService>().GetCurrentPrinters().FirstOrDefault() ?? string.Empty;
+            ObjectGetter.GetService<IPrintSetService>().SavePrintSet(new Bill_printSet { Logisticsprinters = printer, Defaultlogisticsid = template.Id, Modifytime = DateTime.Now });
+            shipTemplates.SaveShipTmpLogisticNo(new Jalrero.OrderCommon.Common.DbEntity.Bill_logisticsNo { Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName, Printers = printer, Curlogisticsno = "SF0009", Autoadd = 1, Modifytime = DateTime.Now });
+            WriteTemplate(template.ShipTemplateName, "receiverName", "senderName", "logisticsNo");
+            Presenter.OrdersPrintPresenter print = (Presenter.OrdersPrintPresenter)ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+            View.LogisticsSinglePrintView dialog = new View.LogisticsSinglePrintView { Presenter = print };
+            print.ChooseSalerPresenter.Start(dialog.ChooseSalerView1, orders.Select(o => o.Shopid).ToList());
+            print.ShipTmpAndLogisticNoPresenter.Start(dialog.ShipTmpAndLogisticNoView, true, false, false);
+            string error = null;
+
+            string text = PrintedFiles(() => error = print.LogisticsPrinted(orders, false)).Single();
+
+            Assert.Empty(error);
+            Assert.Contains("senderName = 张发货", text);
+            Assert.Equal(new[] { "SF0009", "SF0010" }, _db.GetEntityListByWhere<Bill_order>("islogisticsprinted = 1 order by ordercode").Select(o => o.Logisticsno).ToArray());
+            Assert.Contains("logisticsNo = SF0010", text);
+        }
+
+        [Fact]
+        public void DeleteSelectedOrders_RemovesOnlyThoseOrders()
+        {
+            Assert.True(Download("10;20;").IsOk);
+
+            ObjectGetter.GetService<IBatchDeleteOrderService>().Delete(new List<int> { Saved("SN1").Id });
+
+            Assert.Null(Saved("SN1"));
+            Assert.NotNull(Saved("SN2"));
+        }
+
         public void Dispose()
         {
             _market.Dispose();
