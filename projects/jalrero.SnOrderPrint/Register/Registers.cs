@@ -95,6 +95,8 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.SnOrderPrint.IPresenter.IManageDeleveryPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.SnOrderPrint.IPresenter.IBuyerMessagePresenter>();
+            builder.Register<jalrero.SnOrderPrint.Service.BillOfLoadingService>().As<jalrero.SnOrderPrint.IService.IBillOfLoadingService>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBillOfLoadingPresenter>();
         }
     }
 }
