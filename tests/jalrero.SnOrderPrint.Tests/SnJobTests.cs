@@ -340,6 +340,19 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void BillOfLoading_PrintsTheChosenOrdersGoodsSummed()
+        {
+            Assert.True(Download("10;20;").IsOk);
+            WriteTemplate("提货单", "itemName", "nums");
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { Saved("SN1"), Saved("SN2") });
+
+            string text = PrintedFiles(() => ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "打印机1")).Single();
+
+            Assert.Contains("itemName = 保温杯", text);
+            Assert.Contains("nums = 4", text);
+        }
+
+        [Fact]
         public void DeleteSelectedOrders_RemovesOnlyThoseOrders()
         {
             Assert.True(Download("10;20;").IsOk);
