@@ -88,6 +88,30 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             Assert.Equal(items, _tool.GetCount<Sp_item>(null));
         }
 
+        [Fact]
+        public void APaipaiItemOpensOnItsPageAndItsEditedTitleAndStocksAreSaved()
+        {
+            Sys_shop shop = _site.Shell.Insert(new Sys_shop { Name = "拍拍店铺", Sysid = 2 });
+            Sp_item item = _tool.Insert(new Sp_item { Shopid = shop.Id, Sysid = 2, Del = 0, State = 1, Name = "拍拍T恤", Price = 39, Nums = 5, Code = "PP1" });
+            _tool.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>拍拍描述</p>" });
+            _tool.Insert(new Sp_pictures { Itemid = item.Id, Picindex = 0, Url = "http://img.example/p.jpg" });
+            _tool.Insert(new Sp_sellProperty { Itemid = item.Id, Sellproinfos = "颜色:红色", Price = 39, Nums = 5, Code = "PP1-R" });
+
+            IItemPresenter presenter = ObjectGetter.GetPresenterByName<IItemPresenter>("Item_Paipai");
+            presenter.ToolCode = ModuleSite.ToolCode;
+            presenter.Start(shop, false);
+            presenter.FillView(item.Id);
+            Assert.Equal("<p>拍拍描述</p>", ((IItemPaipaiPresenter)presenter).BodyHtml);
+            DataGridView stocks = Controls(presenter.ItemView).OfType<DataGridView>().Single(g => g.Columns.Count == 4);
+            Assert.Equal("颜色:红色", stocks.Rows[0].Cells[0].Value);
+
+            Box(presenter.ItemView, "拍拍T恤").Text = "拍拍T恤 新款";
+            stocks.Rows[0].Cells[2].Value = 8;
+            Assert.True(presenter.Update(item.Id));
+            Assert.Equal("拍拍T恤 新款", _tool.GetEntityByKey<Sp_item>(item.Id).Name);
+            Assert.Equal(8, _tool.GetFristEntityByWhere<Sp_sellProperty>("itemId={0}", item.Id).Nums);
+        }
+
         private static Form View(object presenter)
         {
             return (Form)presenter.GetType().GetField("_view", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(presenter);

@@ -39,8 +39,8 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         /// </summary>
         public static readonly string[] ViewsOut =
         {
-            "IItemJingDongPresenter", "IItemPaipaiPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
-            "ISellPropertyTmallPresenter", "ISellPropertyPaipaiPresenter", "IPropertyPaipaiPresenter", "IPropertyIxvonexPresenter",
+            "IItemJingDongPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
+            "ISellPropertyTmallPresenter", "IPropertyIxvonexPresenter",
             "ISellInfoIxvonexPresenter", "IMainPicUpdatePresenter", "IItemPresenter"
         };
 

@@ -36,6 +36,12 @@ namespace Renrafen.Tool.ComModule.Item.IView
     public interface IItemPaipaiView
     {
         IItemPaipaiPresenter ItemPaipaiPresenter { get; set; }
+        void InitializeView(ItemPaipaiInitializeInfo initializeInfo);
+        void SetControls(int shopId);
+        void FillPrice(string price);
+        void FillPrice(decimal minPrice, decimal maxPrice);
+        void FillNums(string nums);
+        void ChangePriceAndNumsEnabled(bool enabled);
         void FillView(ItemPaipaiViewEntity viewEntity);
         ItemPaipaiViewEntity GetItemViewEntity();
         void SetShopSort(IList<Sys_shopSort> sysShopSortList);

@@ -299,6 +299,17 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         {
             _sysShop = sys_shop;
             PropertyPresenter.ChangeSysSort += OnChangeSysSort;
+            SellPropertyPresenter.AutoFillPrice += _view.FillPrice;
+            SellPropertyPresenter.AutoFillPriceByMinMaxPrice += _view.FillPrice;
+            SellPropertyPresenter.AutoFillNums += _view.FillNums;
+            SellPropertyPresenter.ChangePriceAndNumsEnabled += _view.ChangePriceAndNumsEnabled;
+            _view.InitializeView(new ItemPaipaiInitializeInfo
+            {
+                ProvinceList = ItemSaveCheck.Cities(sys_shop, "0"),
+                PropertyPaipaiView = PropertyPresenter.PropertyPaipaiView,
+                SellPropertyPaipaiView = SellPropertyPresenter.SellPropertyPaipaiView
+            });
+            _view.SetControls(sys_shop.Id);
             _view.LoadDescView(DescPresenter.DescView);
         }
 
@@ -360,7 +371,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
 
         public void OnShowSellProperty(int sortId)
         {
-            _view.ShowSellProperty(sortId);
+            SellPropertyPresenter.OnShowSellProperty(sortId);
         }
 
         public void OnEditDesc()
@@ -399,12 +410,12 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
 
         public void LoadProperty(PropertyPaipaiViewEntity viewEntity)
         {
-            _view.LoadProperty(viewEntity);
+            PropertyPresenter.LoadProperty(viewEntity);
         }
 
         public void LoadSellProperty(SellPropertyPaipaiViewEntity viewEntity)
         {
-            _view.LoadSellProperty(viewEntity);
+            SellPropertyPresenter.LoadSellProperty(viewEntity);
         }
 
         public void CheckPropertyAndSellProperty(string price)

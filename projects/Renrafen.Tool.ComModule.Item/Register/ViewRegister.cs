@@ -15,6 +15,9 @@ namespace Renrafen.Tool.ComModule.Item.Register
         {
             builder.Register<ItemFormView>().As<IItemFormView>();
             builder.Register<ItemTaobaoView>().As<IItemTaobaoView>();
+            builder.Register<ItemPaipaiView>().As<IItemPaipaiView>();
+            builder.Register<PropertyPaipaiView>().As<IPropertyPaipaiView>();
+            builder.Register<SellPropertyPaipaiView>().As<ISellPropertyPaipaiView>();
             builder.Register<PropertyTaobaoView>().As<IPropertyTaobaoView>();
             builder.Register<SellPropertyTaobaoView>().As<ISellPropertyTaobaoView>();
             builder.Register<DescView>().As<IDescView>();
