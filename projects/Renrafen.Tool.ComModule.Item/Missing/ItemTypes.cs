@@ -155,7 +155,16 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public Sp_jdItem Sp_jdItem { get; set; }
     }
 
-    public class PropertyJingDongViewEntity { }
+    /// <summary>
+    /// 京东商品的属性：网店、类目、店铺分类与属性值
+    /// </summary>
+    public class PropertyJingDongViewEntity
+    {
+        public int ShopId { get; set; }
+        public Sp_sysSort SysSort { get; set; }
+        public IList<int> SpShopSortIdList { get; set; }
+        public List<PropertyJingDongItem> PropertyList { get; set; }
+    }
 
     /// <summary>
     /// 京东商品的销售属性
