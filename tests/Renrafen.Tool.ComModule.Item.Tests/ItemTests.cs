@@ -39,7 +39,7 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         /// </summary>
         public static readonly string[] ViewsOut =
         {
-            "IItemJingDongPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
+            "IItemJingDongPresenter", "IItemTmallPresenter",
             "ISellPropertyTmallPresenter", "IPropertyIxvonexPresenter",
             "ISellInfoIxvonexPresenter", "IMainPicUpdatePresenter", "IItemPresenter"
         };

@@ -172,6 +172,16 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     public class SellPropertyJingDongViewEntity : ViewEntityBase
     {
         public int SysSortId { get; set; }
+        public IList<Sp_property> SellPropertyList { get; set; }
+        public IList<Sp_sellProperty> SellPropertyValueList { get; set; }
+    }
+
+    /// <summary>
+    /// 商品所属平台（sys_sysInfo 的 id）
+    /// </summary>
+    public enum SourceSysTypeEnum
+    {
+        JDG = 9
     }
 
     /// <summary>

@@ -17,6 +17,7 @@ namespace Renrafen.Tool.ComModule.Item.Register
             builder.Register<ItemTaobaoView>().As<IItemTaobaoView>();
             builder.Register<ItemPaipaiView>().As<IItemPaipaiView>();
             builder.Register<PropertyPaipaiView>().As<IPropertyPaipaiView>();
+            builder.Register<SellPropertyJingDongView>().As<ISellPropertyJingDongView>();
             builder.Register<SellPropertyPaipaiView>().As<ISellPropertyPaipaiView>();
             builder.Register<PropertyTaobaoView>().As<IPropertyTaobaoView>();
             builder.Register<SellPropertyTaobaoView>().As<ISellPropertyTaobaoView>();
