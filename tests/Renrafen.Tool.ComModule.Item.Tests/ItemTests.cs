@@ -39,9 +39,9 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         /// </summary>
         public static readonly string[] ViewsOut =
         {
-            "IItemJingDongPresenter", "IItemTmallPresenter",
+            "IItemTmallPresenter",
             "ISellPropertyTmallPresenter", "IPropertyIxvonexPresenter",
-            "ISellInfoIxvonexPresenter", "IMainPicUpdatePresenter", "IItemPresenter"
+            "ISellInfoIxvonexPresenter", "IItemPresenter"
         };
 
         [Fact]

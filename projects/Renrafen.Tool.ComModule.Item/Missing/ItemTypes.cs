@@ -136,6 +136,10 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     {
         public Sys_shop SysShop { get; set; }
         public BaseInfoJingDongViewEntity BaseInfoJingDongViewEntity { get; set; }
+        public PropertyJingDongViewEntity PropertyJingDongViewEntity { get; set; }
+        public SellPropertyJingDongViewEntity SellPropertyJingDongViewEntity { get; set; }
+        public MainPicJingDongViewEntity MainPicJingDongViewEntity { get; set; }
+        public string Content { get; set; }
     }
 
     /// <summary>

@@ -18,6 +18,8 @@ namespace Renrafen.Tool.ComModule.Item.Register
             builder.Register<ItemPaipaiView>().As<IItemPaipaiView>();
             builder.Register<PropertyPaipaiView>().As<IPropertyPaipaiView>();
             builder.Register<SellPropertyJingDongView>().As<ISellPropertyJingDongView>();
+            builder.Register<ItemJingDongView>().As<IItemJingDongView>();
+            builder.Register<MainPicUpdateView>().As<IMainPicUpdateView>();
             builder.Register<SellPropertyPaipaiView>().As<ISellPropertyPaipaiView>();
             builder.Register<PropertyTaobaoView>().As<IPropertyTaobaoView>();
             builder.Register<SellPropertyTaobaoView>().As<ISellPropertyTaobaoView>();
