@@ -112,6 +112,26 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             Assert.Equal(8, _tool.GetFristEntityByWhere<Sp_sellProperty>("itemId={0}", item.Id).Nums);
         }
 
+        [Fact]
+        public void AJingDongItemOpensOnItsPageWithItsSellPropertiesAndDescription()
+        {
+            Sys_shop shop = _site.Shell.Insert(new Sys_shop { Name = "京东店铺", Sysid = 9 });
+            Sp_item item = _tool.Insert(new Sp_item { Shopid = shop.Id, Sysid = 9, Del = 0, State = 1, Name = "京东T恤", Price = 49, Nums = 6 });
+            _tool.Insert(new Sp_jdItem { Itemid = item.Id, Itemname = "京东T恤", Jdprice = 49, Stocknum = 6 });
+            _tool.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>京东描述</p>" });
+            _tool.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = ModuleSite.SortId, Syssortname = "T恤" });
+            _tool.Insert(new Sp_sellProperty { Itemid = item.Id, Sellproinfos = "1:1", Price = 49, Nums = 6 });
+
+            IItemPresenter presenter = ObjectGetter.GetPresenterByName<IItemPresenter>("Item_Jingdong");
+            presenter.ToolCode = ModuleSite.ToolCode;
+            presenter.Start(shop, false);
+            presenter.FillView(item.Id);
+
+            Assert.Equal("<p>京东描述</p>", ((IItemJingDongPresenter)presenter).BodyHtml);
+            Assert.Contains(Controls(presenter.ItemView), c => c.Text == "京东T恤");
+            Assert.Equal(item.Id, ((IItemJingDongPresenter)presenter).GetMainPicJingDongViewEntity().ItemId);
+        }
+
         private static Form View(object presenter)
         {
             return (Form)presenter.GetType().GetField("_view", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(presenter);

@@ -55,10 +55,35 @@ namespace Renrafen.Tool.ComModule.Item.Service
 
         public ItemJingDongViewEntity GetItemDetail(int itemId)
         {
+            Sys_shop shop = _dao.GetSysShop(itemId);
+            Sp_sysSort sysSort = _dao.GetSysSortId(itemId) ?? new Sp_sysSort();
+            IList<Sp_property> sellProperties = _dao.GetSpropertySellList(itemId);
+            Sp_itemContent content = _dao.GetContent(itemId);
             return new ItemJingDongViewEntity
             {
-                SysShop = _dao.GetSysShop(itemId),
-                BaseInfoJingDongViewEntity = new BaseInfoJingDongViewEntity { Sp_jdItem = _dao.GetSp_jdItem(itemId) }
+                SysShop = shop,
+                BaseInfoJingDongViewEntity = new BaseInfoJingDongViewEntity { Sp_jdItem = _dao.GetSp_jdItem(itemId) },
+                PropertyJingDongViewEntity = new PropertyJingDongViewEntity
+                {
+                    ShopId = shop == null ? 0 : shop.Id,
+                    SysSort = sysSort,
+                    SpShopSortIdList = _dao.GetSpShopSort(itemId),
+                    PropertyList = _dao.GetSpPropertyList(itemId).Where(p => p.Issellpro != 1)
+                        .Select(p => new PropertyJingDongItem { PropertyId = p.Propertyid, Name = p.Name, Value = p.Value }).ToList()
+                },
+                SellPropertyJingDongViewEntity = new SellPropertyJingDongViewEntity
+                {
+                    SysSortId = sysSort.Syssortid,
+                    SellPropertyList = sellProperties,
+                    SellPropertyValueList = _dao.GetSpSellPropertyList(itemId)
+                },
+                MainPicJingDongViewEntity = new MainPicJingDongViewEntity
+                {
+                    ItemId = itemId,
+                    spPropertyList = sellProperties,
+                    SpJdSkuPicJingDongViewEntity = _dao.GetSp_jdSkuPicList(itemId).ToDictionary(p => p.Id)
+                },
+                Content = content == null ? null : content.Content
             };
         }
 
