@@ -39,9 +39,9 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         /// </summary>
         public static readonly string[] ViewsOut =
         {
-            "IItemJingDongPresenter", "IItemPaipaiPresenter", "IItemTmallPresenter", "ISellPropertyJingDongPresenter",
-            "ISellPropertyTmallPresenter", "ISellPropertyPaipaiPresenter", "IPropertyPaipaiPresenter", "IPropertyIxvonexPresenter",
-            "ISellInfoIxvonexPresenter", "IMainPicUpdatePresenter", "IItemPresenter"
+            "IItemTmallPresenter",
+            "ISellPropertyTmallPresenter", "IPropertyIxvonexPresenter",
+            "ISellInfoIxvonexPresenter", "IItemPresenter"
         };
 
         [Fact]

@@ -136,6 +136,10 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     {
         public Sys_shop SysShop { get; set; }
         public BaseInfoJingDongViewEntity BaseInfoJingDongViewEntity { get; set; }
+        public PropertyJingDongViewEntity PropertyJingDongViewEntity { get; set; }
+        public SellPropertyJingDongViewEntity SellPropertyJingDongViewEntity { get; set; }
+        public MainPicJingDongViewEntity MainPicJingDongViewEntity { get; set; }
+        public string Content { get; set; }
     }
 
     /// <summary>
@@ -155,7 +159,16 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public Sp_jdItem Sp_jdItem { get; set; }
     }
 
-    public class PropertyJingDongViewEntity { }
+    /// <summary>
+    /// 京东商品的属性：网店、类目、店铺分类与属性值
+    /// </summary>
+    public class PropertyJingDongViewEntity
+    {
+        public int ShopId { get; set; }
+        public Sp_sysSort SysSort { get; set; }
+        public IList<int> SpShopSortIdList { get; set; }
+        public List<PropertyJingDongItem> PropertyList { get; set; }
+    }
 
     /// <summary>
     /// 京东商品的销售属性
@@ -163,6 +176,16 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     public class SellPropertyJingDongViewEntity : ViewEntityBase
     {
         public int SysSortId { get; set; }
+        public IList<Sp_property> SellPropertyList { get; set; }
+        public IList<Sp_sellProperty> SellPropertyValueList { get; set; }
+    }
+
+    /// <summary>
+    /// 商品所属平台（sys_sysInfo 的 id）
+    /// </summary>
+    public enum SourceSysTypeEnum
+    {
+        JDG = 9
     }
 
     /// <summary>
