@@ -7,6 +7,8 @@ using jalrero.MTOrderPrint.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
 using System.Windows.Forms;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using IInvoiceTemService = Jalrero.OrderCommon.DeliveryTmp.IService.IInvoiceTemService;
+using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 namespace jalrero.MTOrderPrint.Presenter
 {
     /// <summary>

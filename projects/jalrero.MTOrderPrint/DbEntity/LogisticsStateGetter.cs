@@ -42,4 +42,22 @@ namespace jalrero.MTOrderPrint.DbEntity
             }
         }
     }
+
+    /// <summary>
+    /// 物流异常状态名称（物流查询的异常列）; after the DDDD order tool's (157_jalreroDDDDOrderPrintDbEntity/src/LogisticsStateGetter.cs).
+    /// </summary>
+    public class LogisticsUnusualStateGetter
+    {
+        public static string GetLogisticsUnusualStateByInt(int state)
+        {
+            switch (state)
+            {
+                case 1: return "异常件";
+                case 2: return "退回件";
+                case 3: return "疑难件";
+                case 4: return "退签或异常签收";
+                default: return "正常件";
+            }
+        }
+    }
 }

@@ -1,4 +1,4 @@
-// IZhuzhuExpresCheckPresenter: the presenter interface of the Zhuzhu express check, written from its callers OrderListPresenter and ZhuzhuExpresQureyView (no part holds it or an implementer).
+// IZhuzhuExpresCheckPresenter: the presenter interface of the Zhuzhu express check, written from its callers OrderListPresenter, ZhuzhuExpresQureyView and ZhuzhuExpresUpdateView and its implementer ZhuzhuExpresCheckPresenter.
 using System.Collections.Generic;
 using jalrero.MTOrderPrint.DbEntity;
 
@@ -11,5 +11,6 @@ namespace jalrero.MTOrderPrint.IPresenter
         string GetLogisticsCompanyName(int companyId);
         IList<ZhuzhuExpressMessageData> GetZhuzhuExpressData(Dictionary<string, IList<string>> dicOrder);
         IList<Bill_order> GetAfterSaleOrders(IList<Bill_order> orderList);
+        bool UpdateLogisticsNos(IList<string> LogisticsNos, string companyVale, string renrafenUserName, string zffs, string appid, ref string message);
     }
 }

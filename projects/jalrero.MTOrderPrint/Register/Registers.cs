@@ -82,6 +82,21 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Presenter.OrderListPresenter>().As<jalrero.MTOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.MTOrderPrint.IPresenter.IStartOrderPrintPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ToolPresenter>().As<jalrero.MTOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.ChooseDiffPeopleService>().As<jalrero.MTOrderPrint.IService.IChooseDiffPeopleService>();
+            builder.Register<jalrero.MTOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.MTOrderPrint.IService.IChoosePrinterAndTmpService>();
+            builder.Register<jalrero.MTOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.MTOrderPrint.IService.IDeleverBillSetCntService>();
+            builder.Register<jalrero.MTOrderPrint.Service.DownloadDeleveryByShopService>().As<jalrero.MTOrderPrint.IService.IDownloadDeleveryByShopService>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BackUpOrderDataPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBackUpOrderDataPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BatchEditSalerInfoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BillOrderExpressSearchPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOrderExpressSearchPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ChooseDiffPeoplePresenter>().As<jalrero.MTOrderPrint.IPresenter.IChooseDiffPeoplePresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.MTOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.MTOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }
 }

@@ -1,0 +1,33 @@
+// ChoosePrinterAndTmpService: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpService (136_jalreroOrderPrintService/src/ChoosePrinterAndTmpService.cs), in this tool's namespace.
+namespace jalrero.MTOrderPrint.Service
+{
+    using Jalrero.OrderCommon.Common.DbEntity;
+    using jalrero.MTOrderPrint.DbEntity;
+    using jalrero.MTOrderPrint.IDao;
+    using jalrero.MTOrderPrint.IService;
+    using Renrafen.ToolBox.Common;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Passes print template reads and order saves straight through to the DAO.
+    /// </summary>
+    public class ChoosePrinterAndTmpService : IChoosePrinterAndTmpService, IServiceBase
+    {
+        private readonly IChoosePrinterAndTmpDao _choosePrinterAndTmpDao;
+
+        public ChoosePrinterAndTmpService(IChoosePrinterAndTmpDao choosePrinterAndTmpDao)
+        {
+            this._choosePrinterAndTmpDao = choosePrinterAndTmpDao;
+        }
+
+        public IList<Sys_invoiceTmp> GetAllSysInvoiceTmp()
+        {
+            return this._choosePrinterAndTmpDao.GetAllSysInvoiceTmp();
+        }
+
+        public void UpdateOrders(IList<Bill_order> billOrders)
+        {
+            this._choosePrinterAndTmpDao.UpdateOrders(billOrders);
+        }
+    }
+}
