@@ -18,6 +18,8 @@ using Jalrero.OrderCommon.DzmdInfo.View;
 using Jalrero.OrderCommon.DzmdInfo.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.IService;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using IShipTemplateService = jalrero.MTOrderPrint.IService.IShipTemplateService;
+using IPrintSetPresenter = jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter;
 
 namespace jalrero.MTOrderPrint.Presenter
 {

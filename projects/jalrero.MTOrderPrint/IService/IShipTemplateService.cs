@@ -23,6 +23,8 @@ namespace jalrero.MTOrderPrint.IService
         IList<Bill_printerToTemplate> GetAllPrinterToTmp();
         IList<ShipTemplateEntity> GetUsesShipTemplate(bool? show);
         IList<Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        Sys_shipTemplate GetTemplateByName(string shipTemplateName);
+        void UpdateShiptemplatePrintInfo(string printInfo, string shiptemplatename);
         IList<Bill_printerToTemplate> GetPrinterToTem();
         void SaveShipTemplate(IList<Sys_shipTemplate> listShipTemplate);
         string SaveShipTemplateAndLables(ShipTemplateEntity entity);

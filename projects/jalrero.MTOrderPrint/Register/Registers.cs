@@ -97,6 +97,7 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
         }
     }
 }
