@@ -24,6 +24,7 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.MTOrderPrint.IDao.IBillOrderSortSettingDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.MTOrderPrint.IDao.IChooseDiffPeopleDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChooseSalerDao>().As<jalrero.MTOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.MTOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.MTOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.MTOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.MTOrderPrint.IDao.IDistrictScreeningDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.MTOrderPrint.IDao.IDownloadDeleveryByShopDao>();
@@ -97,6 +98,8 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.GetGoodsPrintService>().As<jalrero.MTOrderPrint.IService.IGetGoodsPrintService>();
+            builder.Register<jalrero.MTOrderPrint.Service.UserConfigService>().As<jalrero.MTOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
         }
     }
