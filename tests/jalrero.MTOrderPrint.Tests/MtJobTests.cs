@@ -311,6 +311,22 @@ namespace jalrero.MTOrderPrint.Tests
         }
 
         [Fact]
+        public void BillOfLoading_SumsTheSameGoodsOfTheChosenOrders_AndPrintsThem()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            IList<Bill_order> orders = new List<Bill_order> { Saved("MT1001"), Saved("MT1003") };
+            WriteTemplate("提货单", "itemName", "productSellProperty", "nums");
+
+            IList<Bill_orderProduct> goods = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
+            string text = PrintedBy(() => ObjectGetter.GetService<IGetGoodsPrintService>().GetGoodsPrinted(goods, "打印机3", "提货单"));
+
+            Assert.Equal(2, goods.Single().Nums);
+            Assert.Contains("Printer: 打印机3", text);
+            Assert.Contains("nums = 2", text);
+            Assert.Contains("productSellProperty = 白色", text);
+        }
+
+        [Fact]
         public void PrintExpressSlip_WritesTheReceiverOfTheDownloadedOrder()
         {
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
