@@ -60,4 +60,21 @@ namespace jalrero.MTOrderPrint.DbEntity
             }
         }
     }
+
+    /// <summary>
+    /// 物流跟踪状态 by name, as the express-check dialog tests bill_order.expressState (the numbers GetLogisticsStateByInt names; Travel2/3
+    /// after the C2M tool's ListStateEnums.cs).
+    /// </summary>
+    public enum LogisticsState
+    {
+        Travel1 = 0,
+        Gathre = 1,
+        Doubt = 2,
+        Signin = 3,
+        Signin_exception = 4,
+        Send = 5,
+        Send_Retrace = 6,
+        Travel2 = 7,
+        Travel3 = 8
+    }
 }

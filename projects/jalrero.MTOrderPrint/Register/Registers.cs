@@ -98,6 +98,8 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.BatchSendItemService>().As<jalrero.MTOrderPrint.IService.IBatchSendItemService>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BillOrderExpressCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOrderExpressCheckPresenter>();
             builder.Register<jalrero.MTOrderPrint.Service.GetGoodsPrintService>().As<jalrero.MTOrderPrint.IService.IGetGoodsPrintService>();
             builder.Register<jalrero.MTOrderPrint.Service.UserConfigService>().As<jalrero.MTOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
