@@ -24,6 +24,7 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.MTOrderPrint.IDao.IBillOrderSortSettingDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.MTOrderPrint.IDao.IChooseDiffPeopleDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChooseSalerDao>().As<jalrero.MTOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.MTOrderPrint.Dao.BatchEditPrintInfoDao>().As<jalrero.MTOrderPrint.IDao.IBatchEditPrintInfoDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.MTOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.MTOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.MTOrderPrint.IDao.IDistrictScreeningDao>();
@@ -98,6 +99,7 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchSendItemPresenter>();
             builder.Register<jalrero.MTOrderPrint.Service.BatchSendItemService>().As<jalrero.MTOrderPrint.IService.IBatchSendItemService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BillOrderExpressCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOrderExpressCheckPresenter>();
             builder.Register<jalrero.MTOrderPrint.Service.GetGoodsPrintService>().As<jalrero.MTOrderPrint.IService.IGetGoodsPrintService>();
