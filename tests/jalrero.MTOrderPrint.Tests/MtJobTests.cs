@@ -178,6 +178,28 @@ namespace jalrero.MTOrderPrint.Tests
         }
 
         [Fact]
+        public void BatchShip_ShipsEachOrderAtMengtui_MarksTheShippedOneSent_AndReportsTheOneWithoutAWaybill()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            IBatchSendItemService send = ObjectGetter.GetService<IBatchSendItemService>();
+            Bill_order ready = Saved("MT1001");
+            ready.Logisticscompanyid = 4; // 中通快递
+            ready.Logisticsno = "ZT9900";
+            Bill_order noWaybill = Saved("MT1003");
+            List<SendItemStateEntity> states = null;
+            var finished = new System.Threading.ManualResetEvent(false);
+            send.SendItemFinished += list => { states = list; finished.Set(); };
+
+            send.SendItem(new List<Bill_order> { ready, noWaybill });
+            Pump(finished);
+
+            Assert.True(states.Single(s => s.orderId == ready.Id).Success);
+            Assert.Equal("请先设置快递公司和运单号", states.Single(s => s.orderId == noWaybill.Id).Errors);
+            Assert.Equal("2", (string)JArray.Parse(_market.Read("mt", "orders")).Single(o => (string)o["order_id"] == "MT1001")["process_status"]);
+            Assert.Equal((int)OrderStateEnum.等待确认收货, Saved("MT1001").State);
+        }
+
+        [Fact]
         public void Ship_WithACarrierMengtuiDoesNotKnow_SendsNothingAndSaysSo()
         {
             Assert.True(DownloadUnshipped().IsOk);
