@@ -42,4 +42,39 @@ namespace jalrero.MTOrderPrint.DbEntity
             }
         }
     }
+
+    /// <summary>
+    /// 物流异常状态名称（物流查询的异常列）; after the DDDD order tool's (157_jalreroDDDDOrderPrintDbEntity/src/LogisticsStateGetter.cs).
+    /// </summary>
+    public class LogisticsUnusualStateGetter
+    {
+        public static string GetLogisticsUnusualStateByInt(int state)
+        {
+            switch (state)
+            {
+                case 1: return "异常件";
+                case 2: return "退回件";
+                case 3: return "疑难件";
+                case 4: return "退签或异常签收";
+                default: return "正常件";
+            }
+        }
+    }
+
+    /// <summary>
+    /// 物流跟踪状态 by name, as the express-check dialog tests bill_order.expressState (the numbers GetLogisticsStateByInt names; Travel2/3
+    /// after the C2M tool's ListStateEnums.cs).
+    /// </summary>
+    public enum LogisticsState
+    {
+        Travel1 = 0,
+        Gathre = 1,
+        Doubt = 2,
+        Signin = 3,
+        Signin_exception = 4,
+        Send = 5,
+        Send_Retrace = 6,
+        Travel2 = 7,
+        Travel3 = 8
+    }
 }

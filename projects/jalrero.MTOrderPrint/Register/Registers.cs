@@ -24,6 +24,8 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.MTOrderPrint.IDao.IBillOrderSortSettingDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChooseDiffPeopleDao>().As<jalrero.MTOrderPrint.IDao.IChooseDiffPeopleDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ChooseSalerDao>().As<jalrero.MTOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.MTOrderPrint.Dao.BatchEditPrintInfoDao>().As<jalrero.MTOrderPrint.IDao.IBatchEditPrintInfoDao>();
+            builder.Register<jalrero.MTOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.MTOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.MTOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.DistrictScreeningDao>().As<jalrero.MTOrderPrint.IDao.IDistrictScreeningDao>();
             builder.Register<jalrero.MTOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.MTOrderPrint.IDao.IDownloadDeleveryByShopDao>();
@@ -82,6 +84,27 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Presenter.OrderListPresenter>().As<jalrero.MTOrderPrint.IPresenter.IOrderListPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.StartOrderPrintPresenter>().As<jalrero.MTOrderPrint.IPresenter.IStartOrderPrintPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ToolPresenter>().As<jalrero.MTOrderPrint.IPresenter.IToolPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.ChooseDiffPeopleService>().As<jalrero.MTOrderPrint.IService.IChooseDiffPeopleService>();
+            builder.Register<jalrero.MTOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.MTOrderPrint.IService.IChoosePrinterAndTmpService>();
+            builder.Register<jalrero.MTOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.MTOrderPrint.IService.IDeleverBillSetCntService>();
+            builder.Register<jalrero.MTOrderPrint.Service.DownloadDeleveryByShopService>().As<jalrero.MTOrderPrint.IService.IDownloadDeleveryByShopService>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BackUpOrderDataPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBackUpOrderDataPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BatchEditSalerInfoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BillOrderExpressSearchPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOrderExpressSearchPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ChooseDiffPeoplePresenter>().As<jalrero.MTOrderPrint.IPresenter.IChooseDiffPeoplePresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.MTOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.MTOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.MTOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.BatchSendItemService>().As<jalrero.MTOrderPrint.IService.IBatchSendItemService>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BillOrderExpressCheckPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBillOrderExpressCheckPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.GetGoodsPrintService>().As<jalrero.MTOrderPrint.IService.IGetGoodsPrintService>();
+            builder.Register<jalrero.MTOrderPrint.Service.UserConfigService>().As<jalrero.MTOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
         }
     }
 }
