@@ -4,16 +4,10 @@ using System.Linq;
 using jalrero.KSOrderPrint.IService;
 using jalrero.KSOrderPrint.IDao;
 using System.Threading;
-using Gardafen.Tool.CommonUtil.Rsa;
-using Jalrero.OrderCommon.TopSdk.Request.Order;
 using Renrafen.CommonUtil;
 using jalrero.KSOrderPrint.DbEntity;
 using KSSDK.Common;
-using Aop.Api.Domain;
 using KSSDK;
-using Jalrero.OrderCommon.Log.instance;
-using Jalrero.OrderCommon.Api.Request.Ezg;
-using Renrafen.Tools;
 using jalrero.KSOrderPrint.Common;
 
 namespace jalrero.KSOrderPrint.Service

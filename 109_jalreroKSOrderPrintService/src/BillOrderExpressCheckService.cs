@@ -299,7 +299,7 @@ namespace jalrero.KSOrderPrint.Service
                 // through to the "查询失败" message below.
                 if (!IsTurn)
                 {
-                    context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid));
+                    context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
 
                     if (context == null || context.Data == null || context.Data.Count <= 0)
                     {
@@ -338,7 +338,7 @@ namespace jalrero.KSOrderPrint.Service
             }
             else
             {
-                context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid));
+                context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
                 // Any of these four markers counts as "no data" and triggers the fallback. Under
                 // IsTurn the empty result is kept and flagged for state mapping instead.
                 if (context == null || context.Message == "暂无物流信息" || context.ErrCode == "100" || context.ErrMessage == "暂无物流信息")

@@ -237,7 +237,7 @@ namespace jalrero.KSOrderPrint.Service
                                 {
                                     if (!IsTurn)
                                     {
-                                        innerRespose = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid));
+                                        innerRespose = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
                                         if (innerRespose == null || innerRespose.Data == null || innerRespose.Data.Count <= 0)
                                         {
                                             string  logistcszisBy = LogisticsCompanyGetter.GetLogisticsCompanyById(order.Logisticscompanyid);
@@ -268,7 +268,7 @@ namespace jalrero.KSOrderPrint.Service
                                 }
                                 else
                                 {
-                                    innerRespose = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid));
+                                    innerRespose = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
                                     // Each of these four conditions means no usable data came
                                     // back, and only these trigger the fallback.
                                     if (innerRespose == null || innerRespose.Message == "暂无物流信息" || innerRespose.ErrCode == "100" || innerRespose.ErrMessage == "暂无物流信息")

@@ -75,7 +75,7 @@ namespace jalrero.KSOrderPrint.Presenter
         /// </summary>
         private object SearchExpressMessage(params object[] parms)
         {
-            return _service.SearchExpressMessage(parms[0] as IList<Bill_order>, DataConvert.ToInt(parms[1]), DataConvert.ToInt(parms[2]), DataConvert.ToInt(parms[3]), out _message);
+            return _service.SearchExpressMessage(parms[0] as IList<Bill_order>, DataConvert.ToInt(parms[1]), DataConvert.ToInt(parms[2]), DataConvert.ToInt(parms[3]), ref _message);
         }
         /// <summary>
         /// 开启拼多多订单更新功能

@@ -108,6 +108,11 @@ namespace jalrero.KSOrderPrint.DbEntity
             set { this.entityCus["remark"] = value; }
             get { return DataConvert.ToString(this.entityCus["remark"]); }
         }
+        public string Addressonlinekey
+        {
+            set { this.entityCus["addressonlinekey"] = value; }
+            get { return DataConvert.ToString(this.entityCus["addressonlinekey"]); }
+        }
         public DateTime Modifytime
         {
             set { this.entityCus["modifytime"] = value; }

@@ -23,8 +23,5 @@ namespace jalrero.KSOrderPrint.IService
         void DeleteTemplateById(int templateId);
         event TradeRateProgressChanged TradeRateProgressChanged;
         event TradeRateFinished TradeRateFinished;
-        IList<Bill_order> listOrder { get; set; }
-        AppraiseLevelEnum level { get; set; }
-        string content { get; set; }
     }
 }

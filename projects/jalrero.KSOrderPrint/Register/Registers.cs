@@ -9,7 +9,7 @@ namespace jalrero.KSOrderPrint.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            // The Daos of the batch and set-up services (IBillOfLoadingDao, IManageShortTitleDao, ...) have no implementation in any part yet.
+            // The Daos that no KS part holds are written after the Douyin tool's (part 114), in Dao/.
             builder.Register<jalrero.KSOrderPrint.Dao.OrdersPrintDao>().As<jalrero.KSOrderPrint.IDao.IOrdersPrintDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ChooseSalerDao>().As<jalrero.KSOrderPrint.IDao.IChooseSalerDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.KSOrderPrint.IDao.IChoosePrinterAndTmpDao>();
@@ -31,6 +31,11 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.KSOrderPrint.IDao.IBillOrderSortSettingDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.OrderListDao>().As<jalrero.KSOrderPrint.IDao.IOrderListDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.DownloadOfBRINERENDetailDao>().As<jalrero.KSOrderPrint.IDao.IDownloadOfBRINERENDetailDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BillOfLoadingDao>().As<jalrero.KSOrderPrint.IDao.IBillOfLoadingDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BatchDeleteOrderListDao>().As<jalrero.KSOrderPrint.IDao.IBatchDeleteOrderListDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BillOrderExpressCheckDao>().As<jalrero.KSOrderPrint.IDao.IBillOrderExpressCheckDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.KSOrderPrint.IDao.IDownloadDeleveryByShopDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.ManageShortTitleDao>().As<jalrero.KSOrderPrint.IDao.IManageShortTitleDao>();
         }
     }
 
@@ -70,6 +75,12 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.PrintLogisticsBaseService>().As<jalrero.KSOrderPrint.IService.IPrintLogisticsBaseService>();
             builder.Register<jalrero.KSOrderPrint.Service.GetGoodsPrintBaseService>().As<jalrero.KSOrderPrint.IService.IGetGoodsPrintBaseService>();
             builder.Register<jalrero.KSOrderPrint.Service.OrdersPrintLogisticsPluralityService>().As<jalrero.KSOrderPrint.IService.IOrdersPrintLogisticsPluralityService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BatchDeleteOrderListService>().As<jalrero.KSOrderPrint.IService.IBatchDeleteOrderListService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BillOrderExpressCheckService>().As<jalrero.KSOrderPrint.IService.IBillOrderExpressCheckService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BillOrderExpressSearchService>().As<jalrero.KSOrderPrint.IService.IBillOrderExpressSearchService>();
+            builder.Register<jalrero.KSOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.KSOrderPrint.IService.IDeleverBillSetCntService>();
+            builder.Register<jalrero.KSOrderPrint.Service.DownloadDeleveryByShopService>().As<jalrero.KSOrderPrint.IService.IDownloadDeleveryByShopService>();
+            builder.Register<jalrero.KSOrderPrint.Service.ManageShortTitleService>().As<jalrero.KSOrderPrint.IService.IManageShortTitleService>();
         }
     }
 
@@ -99,6 +110,12 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.KSOrderPrint.IPresenter.IEditMerchantCodePresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.KSOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BillOrderExpressSearchPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOrderExpressSearchPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.KSOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.KSOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }
 }
