@@ -14,7 +14,7 @@ namespace jalrero.KSOrderPrint.Service
     /// <summary>
     ///     打印提货单
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         /// <summary>
         ///     获取报表对象

@@ -298,6 +298,73 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.DoesNotContain(available, c => codes.Contains(c.Columncode));
         }
 
+        [Fact]
+        public void BillOfLoading_SumsTheChosenOrdersProducts_AndPrintMarksTheOrdersPrinted()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            IPresenter.IBillOfLoadingPresenter billOfLoading = ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>();
+
+            WriteTemplate("提货单", "itemName", "nums");
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { order });
+
+            string text = PrintedBy(() => billOfLoading.Print(products, "PrintToFile"));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("保温杯", text);
+            Assert.Equal(1, _db.GetEntityByKey<Bill_order>(order.Id).IsBillOfLoadingPrinted);
+        }
+
+        [Fact]
+        public void ShortTitle_SavedForAProduct_GoesToEveryLineOfItsMerchantCode_AndIntoTheShortTitleLibrary()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("1=1").Single();
+            product.Shorttitle = "杯子";
+
+            ObjectGetter.GetService<IManageShortTitleService>().Update(product);
+
+            Assert.Equal("杯子", _db.GetEntityByKey<Bill_orderProduct>(product.Id).Shorttitle);
+            Assert.Equal("杯子", _db.GetEntityListByWhere<Bill_itemShortName>("code={0}", "BWB-1").Single().Itemshortname);
+        }
+
+        [Fact]
+        public void DeliveryNoteSettings_WrittenThroughThePresenter_AreReadBack()
+        {
+            IPresenter.IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDeleverBillSetCntPresenter>();
+            LogisiticsBillPrintSettingDTO dto;
+            Exception error;
+            presenter.OnGetSettings(out dto, out error);
+            Assert.Null(error);
+            dto.titlecCntent = "快手发货单";
+            dto.showPage = false;
+
+            presenter.WritePrintCnt(dto);
+
+            presenter.OnGetSettings(out dto, out error);
+            Assert.Equal("快手发货单", dto.titlecCntent);
+            Assert.False(dto.showPage);
+        }
+
+        [Fact]
+        public void BatchDeleteList_DeletesTheGivenOrders_AndReportsTheCount()
+        {
+            _market.Put("ks", "orders", "[" + Order("5001", "30", 30) + "," + Order("5004", "30", 40) + "]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1");
+            Assert.Equal(2, orders.Count);
+            IBatchDeleteOrderListService delete = ObjectGetter.GetService<IBatchDeleteOrderListService>();
+            int deleted = -1;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            delete.UpdateFinished += (count, text) => { deleted = count; finished.Set(); };
+
+            delete.DeleteOrderList(orders);
+
+            Pump(finished);
+            Assert.Equal(2, deleted);
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+        }
+
         public void Dispose()
         {
             _market.Dispose();
