@@ -365,6 +365,23 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
         }
 
+        [Fact]
+        public void ExpressSearch_AsksTheCourierForTheWaybillsTrace_AndGivesItsStateAndNewestStepFirst()
+        {
+            _market.Put("kdniao", "traces", "[{\"LogisticCode\":\"TT900\",\"State\":\"3\",\"Traces\":[{\"Time\":\"2026-12-01 10:00:00\",\"Context\":\"揽件\"},{\"Time\":\"2026-12-02 09:00:00\",\"Context\":\"已签收\"}]}]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompany = "天天快递";
+            order.Logisticscompanyid = 8;
+            order.Logisticsno = "TT900";
+            string message = string.Empty;
+
+            ExpressMessageData data = ObjectGetter.GetService<IBillOrderExpressSearchService>().SearchExpressMessage(new List<Bill_order> { order }, 24, 72, 24, ref message).Single();
+
+            Assert.Equal((int)LogisticsStateEnum.签收, data.ExpressState);
+            Assert.Equal("2026-12-02 09:00:00 已签收", data.MessageList[0]);
+        }
+
         public void Dispose()
         {
             _market.Dispose();
