@@ -63,9 +63,11 @@ namespace jalrero.KSOrderPrint.View
                 cmbShop.DataSource = beanWithImgs;
             }
 
-            // This runs even when beanWithImgs is null, so the combo must already hold at least
-            // one item.
-            cmbShop.SelectedIndex = 0;
+            // The first shop is chosen; with no shop whose addresses can be fetched the combo stays empty.
+            if (cmbShop.Items.Count > 0)
+            {
+                cmbShop.SelectedIndex = 0;
+            }
         }
         /// <summary>
         /// 确定按钮点击
