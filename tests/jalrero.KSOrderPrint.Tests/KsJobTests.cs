@@ -382,6 +382,25 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Equal("2026-12-02 09:00:00 已签收", data.MessageList[0]);
         }
 
+        [Fact]
+        public void ExpressCheck_SavesTheWaybillsStateAndNewestStepOnTheOrder()
+        {
+            _market.Put("kdniao", "traces", "[{\"LogisticCode\":\"TT900\",\"State\":\"3\",\"Traces\":[{\"Time\":\"2026-12-01 10:00:00\",\"Context\":\"揽件\"},{\"Time\":\"2026-12-02 09:00:00\",\"Context\":\"已签收\"}]}]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompany = "天天快递";
+            order.Logisticscompanyid = 8;
+            order.Logisticsno = "TT900";
+            _db.UpdateByKey(order);
+            string message = string.Empty;
+
+            ObjectGetter.GetService<IBillOrderExpressCheckService>().UpdateLogisticsMessage(new List<Bill_order> { order }, ref message);
+
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(order.Id);
+            Assert.Equal((int)LogisticsStateEnum.签收, saved.ExpressState);
+            Assert.StartsWith("2026-12-0", saved.ExpressMessage);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -112,6 +112,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.KSOrderPrint.IPresenter.IColumnShowsSetPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOfLoadingPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BillOrderExpressSearchPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOrderExpressSearchPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BillOrderExpressCheckPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBillOrderExpressCheckPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DeleverBillSetCntPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDeleverBillSetCntPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.KSOrderPrint.IPresenter.IManageShortTitlePresenter>();
