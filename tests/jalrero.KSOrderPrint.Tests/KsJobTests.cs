@@ -298,6 +298,109 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.DoesNotContain(available, c => codes.Contains(c.Columncode));
         }
 
+        [Fact]
+        public void BillOfLoading_SumsTheChosenOrdersProducts_AndPrintMarksTheOrdersPrinted()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            IPresenter.IBillOfLoadingPresenter billOfLoading = ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>();
+
+            WriteTemplate("提货单", "itemName", "nums");
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { order });
+
+            string text = PrintedBy(() => billOfLoading.Print(products, "PrintToFile"));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("保温杯", text);
+            Assert.Equal(1, _db.GetEntityByKey<Bill_order>(order.Id).IsBillOfLoadingPrinted);
+        }
+
+        [Fact]
+        public void ShortTitle_SavedForAProduct_GoesToEveryLineOfItsMerchantCode_AndIntoTheShortTitleLibrary()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_orderProduct product = _db.GetEntityListByWhere<Bill_orderProduct>("1=1").Single();
+            product.Shorttitle = "杯子";
+
+            ObjectGetter.GetService<IManageShortTitleService>().Update(product);
+
+            Assert.Equal("杯子", _db.GetEntityByKey<Bill_orderProduct>(product.Id).Shorttitle);
+            Assert.Equal("杯子", _db.GetEntityListByWhere<Bill_itemShortName>("code={0}", "BWB-1").Single().Itemshortname);
+        }
+
+        [Fact]
+        public void DeliveryNoteSettings_WrittenThroughThePresenter_AreReadBack()
+        {
+            IPresenter.IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDeleverBillSetCntPresenter>();
+            LogisiticsBillPrintSettingDTO dto;
+            Exception error;
+            presenter.OnGetSettings(out dto, out error);
+            Assert.Null(error);
+            dto.titlecCntent = "快手发货单";
+            dto.showPage = false;
+
+            presenter.WritePrintCnt(dto);
+
+            presenter.OnGetSettings(out dto, out error);
+            Assert.Equal("快手发货单", dto.titlecCntent);
+            Assert.False(dto.showPage);
+        }
+
+        [Fact]
+        public void BatchDeleteList_DeletesTheGivenOrders_AndReportsTheCount()
+        {
+            _market.Put("ks", "orders", "[" + Order("5001", "30", 30) + "," + Order("5004", "30", 40) + "]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1");
+            Assert.Equal(2, orders.Count);
+            IBatchDeleteOrderListService delete = ObjectGetter.GetService<IBatchDeleteOrderListService>();
+            int deleted = -1;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            delete.UpdateFinished += (count, text) => { deleted = count; finished.Set(); };
+
+            delete.DeleteOrderList(orders);
+
+            Pump(finished);
+            Assert.Equal(2, deleted);
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("1=1"));
+        }
+
+        [Fact]
+        public void ExpressSearch_AsksTheCourierForTheWaybillsTrace_AndGivesItsStateAndNewestStepFirst()
+        {
+            _market.Put("kdniao", "traces", "[{\"LogisticCode\":\"TT900\",\"State\":\"3\",\"Traces\":[{\"Time\":\"2026-12-01 10:00:00\",\"Context\":\"揽件\"},{\"Time\":\"2026-12-02 09:00:00\",\"Context\":\"已签收\"}]}]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompany = "天天快递";
+            order.Logisticscompanyid = 8;
+            order.Logisticsno = "TT900";
+            string message = string.Empty;
+
+            ExpressMessageData data = ObjectGetter.GetService<IBillOrderExpressSearchService>().SearchExpressMessage(new List<Bill_order> { order }, 24, 72, 24, ref message).Single();
+
+            Assert.Equal((int)LogisticsStateEnum.签收, data.ExpressState);
+            Assert.Equal("2026-12-02 09:00:00 已签收", data.MessageList[0]);
+        }
+
+        [Fact]
+        public void ExpressCheck_SavesTheWaybillsStateAndNewestStepOnTheOrder()
+        {
+            _market.Put("kdniao", "traces", "[{\"LogisticCode\":\"TT900\",\"State\":\"3\",\"Traces\":[{\"Time\":\"2026-12-01 10:00:00\",\"Context\":\"揽件\"},{\"Time\":\"2026-12-02 09:00:00\",\"Context\":\"已签收\"}]}]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            order.Logisticscompany = "天天快递";
+            order.Logisticscompanyid = 8;
+            order.Logisticsno = "TT900";
+            _db.UpdateByKey(order);
+            string message = string.Empty;
+
+            ObjectGetter.GetService<IBillOrderExpressCheckService>().UpdateLogisticsMessage(new List<Bill_order> { order }, ref message);
+
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(order.Id);
+            Assert.Equal((int)LogisticsStateEnum.签收, saved.ExpressState);
+            Assert.StartsWith("2026-12-0", saved.ExpressMessage);
+        }
+
         public void Dispose()
         {
             _market.Dispose();
