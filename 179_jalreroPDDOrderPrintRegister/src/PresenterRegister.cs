@@ -29,9 +29,9 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
-            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
-            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
 
             //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
@@ -72,15 +72,15 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
-            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
-            //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 
             //[not built] builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
 
-            //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
 
             //[not built] builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
 
@@ -93,7 +93,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
 
-            //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
+            builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
 
             builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 

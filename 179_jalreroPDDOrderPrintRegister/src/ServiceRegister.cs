@@ -22,11 +22,11 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
 
-            //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
 
             builder.Register<OrderListService>().As<IOrderListService>();
 
-            //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
 
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
@@ -76,30 +76,30 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
 
-            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
 
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
 
             // The base print services on this line and the next are bound under their own
             // interfaces, separately from the specific print services above. Code that depends on
             // a base interface gets this class, not a subclass.
-            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
 
-            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
 
             builder.Register<ToolService>().As<IToolService>();
 
-            //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
 
             // The base goods-print service has its own binding, separate from
             // GetGoodsPrintService, for the same reason as the print base services above.
-            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
 
-            //[not built] builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
 
             //[not built] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
 
-            //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
 

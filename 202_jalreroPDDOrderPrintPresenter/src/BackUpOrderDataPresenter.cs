@@ -4,6 +4,7 @@ using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;

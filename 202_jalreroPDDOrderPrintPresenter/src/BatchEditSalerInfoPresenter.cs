@@ -5,6 +5,7 @@ using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
 using static Renrafen.ToolBox.Tool.ToolServer;
 using System;
 using System.Collections.Generic;

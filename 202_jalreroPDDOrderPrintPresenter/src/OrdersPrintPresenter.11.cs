@@ -326,7 +326,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 //执行打印WMS
                 if (isPddNot)
                 {
-                    PddWaybillCodeGetPresenter.NotPddWaybillPrint(dicLogisticsWMS, isCaiNiaoPrint, sysId, false);
+                    PddWaybillCodeGetPresenter.NotPddWaybillPrint(dicLogisticsWMS, isCaiNiaoPrint, sysId, false, null);
                 }
                 else
                 {
@@ -391,7 +391,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     }
                     // Tracking numbers and per-order errors are written onto the Bill_orders
                     // inside dicLogisticsWMS, and the copy-back loop below reads them from there.
-                    PddWaybillCodeGetPresenter.PddWaybillPrint(dicLogisticsWMS, isCaiNiaoPrint, sysId, false);
+                    PddWaybillCodeGetPresenter.PddWaybillPrint(dicLogisticsWMS, isCaiNiaoPrint, sysId, false, null);
                 }
 
                 #region 记录指定时间段的批量打印单量

@@ -55,7 +55,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             }
 
             // The check reports only through msg; an empty msg means the service is enabled.
-            PddWaybillCodeGetPresenter.PddWaybillPrintCheck(logisticsCompanyId, shopId, ref msg);
+            PddWaybillCodeGetPresenter.PddWaybillPrintCheck(logisticsCompanyId, shopId, ref msg, null);
 
             if (string.IsNullOrEmpty(msg))
             {

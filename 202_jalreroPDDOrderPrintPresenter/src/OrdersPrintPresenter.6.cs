@@ -33,7 +33,7 @@ namespace jalrero.PDDOrderPrint.Presenter
         /// entry. Orders with an empty Logisticsno are never queried. orderList must really be a
         /// List&lt;Bill_order&gt;, because the cast to List for FindAll throws otherwise.
         /// </summary>
-        private IList<string> GetDeliveryMessage(string code, IList<Bill_order> orderList, int shopId, ref IList<Bill_order> NoorderCodeList)
+        private IList<string> GetDeliveryMessage(string code, IList<Bill_order> orderList, int shopId, out IList<Bill_order> NoorderCodeList)
         {
             NoorderCodeList = new List<Bill_order>();
             IList<string> result = new List<string>();

@@ -92,7 +92,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     }
                     else if (result == "PRINTRIGHT")
                     {
-                        Dictionary<int, int> dicFail = ProvincesOrderListView.ReturnDic;
+                        Dictionary<Bill_order, bool> dicFail = ProvincesOrderListView.ReturnDic;
                         foreach (Bill_order odr in failOrder)
                         {
                             foreach (Bill_order result_order in _billOrderList)
@@ -174,7 +174,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 // The waybill call writes its results into the Bill_orders objects held in
                 // dicOrders. The loop below copies them back onto the matching Bill_order by
                 // Ordercode.
-                KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, isLogisticsAndDelivery, dicOrders, 26, isView,false);
+                KdnWaybillCodeGetPresenter.LogisticsPrintKdn(isUnite, isLogisticsAndDelivery, dicOrders, 26, isView,false, null);
             }
             else
             {

@@ -21,6 +21,7 @@ using static Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api.Domain;
 using jalrero.PDDOrderPrint.Common;
 using jalrero.PDDOrderPrint.DbEntity;
+using Bill_deliveryAddress = jalrero.PDDOrderPrint.DbEntity.Bill_deliveryAddress;
 using jalrero.PDDOrderPrint.IPresenter;
 using jalrero.PDDOrderPrint.IService;
 using jalrero.PDDOrderPrint.View;

@@ -220,7 +220,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             }
             // Waybill numbers and label data are written into the converted orders in dicMpOrders.
             // The loop further down copies them back to the matching Bill_order by Ordercode.
-            TmsWaybillCodeGetPresenter.TMSPrint(dicMpOrders, isCaiNiaoPrint, sysId);
+            TmsWaybillCodeGetPresenter.TMSPrint(dicMpOrders, isCaiNiaoPrint, sysId, false, null);
             // The print-time history is a comma list of timestamps. The current time is always
             // appended.
             string yearMonthDay = ConfigData.GetUserConfig("AppConfig", "MLSPrintTime", "MLSPrintTime", ""); ;

@@ -4,6 +4,25 @@ using System.Collections.Generic;
 
 namespace Top.Api.Domain
 {
+    /// <summary>面单详情查询条件（taobao.wlb.waybill.i.querydetail）</summary>
+    public class WaybillDetailQueryRequest
+    {
+        public string CpCode { get; set; }
+
+        public long? QueryBy { get; set; }
+
+        public List<string> WaybillCodes { get; set; }
+    }
+
+    /// <summary>面单详情</summary>
+    public class WaybillDetailQueryInfo
+    {
+        public string WaybillCode { get; set; }
+
+        /// <summary>揽收时间（空为未揽收）</summary>
+        public string PickupTime { get; set; }
+    }
+
     /// <summary>卖家信息（taobao.user.seller.get）</summary>
     public class User
     {

@@ -447,6 +447,11 @@ namespace Top.Api.Request
     /// <summary>LogisticsAddressReachableRequest</summary>
     public class LogisticsAddressReachableRequest : Top.Api.BaseTopRequest<Top.Api.Response.LogisticsAddressReachableResponse>
     {
+        /// <summary>服务类型</summary>
+        public long? ServiceType { get; set; }
+
+        /// <summary>区县编码</summary>
+        public string AreaCode { get; set; }
     }
 
     /// <summary>LogisticsAddressReachablebatchGetRequest</summary>
@@ -902,6 +907,8 @@ namespace Top.Api.Request
     /// <summary>WlbWaybillIQuerydetailRequest</summary>
     public class WlbWaybillIQuerydetailRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIQuerydetailResponse>
     {
+        /// <summary>快递公司与要查询的面单号</summary>
+        public Top.Api.Domain.WaybillDetailQueryRequest WaybillDetailQueryRequest_ { get; set; }
     }
 
     /// <summary>WlbWaybillISearchRequest</summary>

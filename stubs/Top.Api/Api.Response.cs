@@ -778,6 +778,11 @@ namespace Top.Api.Response
     /// <summary>WlbWaybillIQuerydetailResponse</summary>
     public class WlbWaybillIQuerydetailResponse : Top.Api.TopResponse
     {
+        /// <summary>不存在的面单号</summary>
+        public List<string> InexistentWaybillCodes { get; set; }
+
+        /// <summary>面单详情</summary>
+        public List<Top.Api.Domain.WaybillDetailQueryInfo> WaybillDetails { get; set; }
     }
 
     /// <summary>WlbWaybillISearchResponse</summary>

@@ -1127,5 +1127,14 @@ namespace jalrero.PDDOrderPrint.DbEntity
             }
             return list;
         }
+
+        /// <summary>
+        /// 解密后的虚拟号分机号（网关解密返回，仅用于本次打印，不存库）
+        /// </summary>
+        public string virtual_identify_number { get; set; }
+        /// <summary>
+        /// 解密后的虚拟号类型（网关解密返回，不存库）
+        /// </summary>
+        public string virtual_number_type { get; set; }
     }
 }

@@ -27,7 +27,6 @@ namespace jalrero.PDDOrderPrint.IService
     public interface IPrintDeleverBaseService
     {
         void ReportFetchRecord(GridppReport Report, Dictionary<string, IList<jalrero.PDDOrderPrint.DbEntity.Bill_order>> dicPrintNoAndOrderList);
-        bool GetOneOrderDecrypt(Bill_order order, string scene, ref string ErrorMsg);
         void Print(GridppReport Report, string printName, string tempName);
         void PrintView(GridppReport Report, string printName, string tempName);
     }

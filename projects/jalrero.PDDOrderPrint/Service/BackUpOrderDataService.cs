@@ -1,0 +1,54 @@
+// BackUpOrderDataService: this tool's copy of the PDD-factory (DDDD) tool's service of the same name (part 102); no part of this tool holds it.
+using jalrero.PDDOrderPrint.IService;
+using jalrero.PDDOrderPrint.IDao;
+using jalrero.PDDOrderPrint.Common;
+using System.Data;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.PDDOrderPrint.Service
+{
+    public class BackUpOrderDataService : IBackUpOrderDataService, IServiceBase
+    {
+        private IBackUpOrderDataDao _dao = null;
+
+        public BackUpOrderDataService(IBackUpOrderDataDao dao)
+        {
+            _dao = dao;
+        }
+
+        /// <summary>
+        /// 获取要备份的流控数据
+        /// </summary>
+        /// <param name="outTime"></param>
+        /// <param name="pageNum"></param>
+        /// <param name="pageSize"></param>
+        /// <returns></returns>
+        public DataTable GetBackUpOrderData(string outTime, int pageNum, int pageSize)
+        {
+            return this._dao.GetBackUpOrderData(outTime, pageNum, pageSize);
+        }
+
+
+        /// <summary>
+        /// 获取要备份到数据总数
+        /// </summary>
+        /// <param name="outTime"></param>
+        /// <returns></returns>
+        public int GetBackUpOrderDataTotalCount(string outTime)
+        {
+            return this._dao.GetBackUpOrderDataTotalCount(outTime);
+
+        }
+
+
+        /// <summary>
+        /// 删除要备份的订单信息
+        /// </summary>
+        /// <param name="outTime"></param>
+        public void DeleteOrders(string outTime, int pageNum, int pageSize)
+        {
+            this._dao.DeleteOrders(outTime, pageNum, pageSize);
+
+        }
+    }
+}
