@@ -44,7 +44,7 @@ namespace jalrero.PDDOrderPrint.Register
             //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
 
-            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
             //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
@@ -59,7 +59,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
-            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
 
             // The class names on this line and the next are spelled differently from their
             // interfaces. Resolution goes by the interface type as written, so renaming a class

@@ -38,7 +38,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 
-            //[not built] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
 
             //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
@@ -56,7 +56,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<UserConfigService>().As<IUserConfigService>();
             //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 
             // This is registered under IDownloadBaseService with the name taken from
             // DownloadOrderSysTypeEnum.PDD.ToString(), which is the member's own name. Code that
