@@ -57,7 +57,7 @@ namespace jalrero.PDDOrderPrint.Register
             //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
-            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
 
@@ -68,7 +68,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
 
-            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
             //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 

@@ -55,7 +55,7 @@ namespace jalrero.PDDOrderPrint.Register
             builder.Register<PrintSetService>().As<IPrintSetService>();
 
             builder.Register<UserConfigService>().As<IUserConfigService>();
-            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 
             // This is registered under IDownloadBaseService with the name taken from
@@ -70,7 +70,7 @@ namespace jalrero.PDDOrderPrint.Register
             // be bound without conflicting.
             //[not built] builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
 
-            //[not built] builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
 
             //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
 
