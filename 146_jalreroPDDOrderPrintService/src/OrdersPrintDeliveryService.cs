@@ -7,7 +7,7 @@ using jalrero.PDDOrderPrint.IService;
 
 namespace jalrero.PDDOrderPrint.Service
 {
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
     {
         protected grproLib.GridppReport Report;
 

@@ -15,7 +15,7 @@ using Jalrero.OrderCommon.Common.Model.OrderOptimal;
 
 namespace jalrero.PDDOrderPrint.Service
 {
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
     {
         protected grproLib.GridppReport Report;
         private Dictionary<string, IList<Bill_order>> _dicPrintNoAndOrderList;
