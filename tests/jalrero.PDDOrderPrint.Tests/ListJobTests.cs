@@ -362,5 +362,42 @@ namespace jalrero.PDDOrderPrint.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// 打印发货单 → 立即打印 (the print presenter hands the orders, grouped per printer, to the delivery-note service): the note's layout
+        /// from Tool/ORDERCOMMON/Report is filled with each order's fields and printed through grproLib to the program's Print/.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrintsEachOrdersFields()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                Shell.Start();
+                string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+                Directory.CreateDirectory(report);
+                File.WriteAllText(Path.Combine(report, "拼多多发货单.grf"), "<Report><DetailGrid><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
+                string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+                Directory.CreateDirectory(print);
+                string[] before = Directory.GetFiles(print);
+                foreach (Bill_order order in db.GetEntityListByWhere<Bill_order>("1=1"))
+                {
+                    db.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Ordercode = order.Ordercode, Productname = "杯子", Nums = 1, Price = 10 });
+                }
+                Dictionary<string, IList<Bill_order>> orders = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode, o => (IList<Bill_order>)new List<Bill_order> { o });
+
+                ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "打印机1", "拼多多发货单");
+
+                string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+                Assert.Contains("ordernos = A1", text);
+                Assert.Contains("ordernos = A3", text);
+                Assert.Contains("shopName = pdd9001", text);
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
     }
 }
