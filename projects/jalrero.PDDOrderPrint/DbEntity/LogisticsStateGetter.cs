@@ -23,5 +23,25 @@ namespace jalrero.PDDOrderPrint.DbEntity
                 default: return "-1";
             }
         }
+        /// <summary>
+        /// Unknown codes show the same text as -1.
+        /// </summary>
+        public static string GetLogisticsStateByInt(int state)
+        {
+            switch (state)
+            {
+                case -1: return "无物流信息";
+                case 0: return "在途1";
+                case 1: return "揽件";
+                case 2: return "疑难";
+                case 3: return "签收";
+                case 4: return "退签或异常签收";
+                case 5: return "派件";
+                case 6: return "退回";
+                case 7: return "在途2";
+                case 8: return "在途3";
+                default: return "无物流信息";
+            }
+        }
     }
 }

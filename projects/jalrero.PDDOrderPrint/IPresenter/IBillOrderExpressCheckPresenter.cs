@@ -11,5 +11,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         void SendItem(IList<Bill_order> listOrder);
         string GetLogisticsCompanyName(int logisticsCompanyId);
         void StopSend();
+        IList<Bill_order> GetAfterSaleOrders(IList<Bill_order> orderList);
     }
 }
