@@ -70,6 +70,11 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(jobs, "扫描发货", delegate { OrderListPresenter.OnScanCodeSendItem(); });
             AddButton(jobs, "导出", delegate { OrderListPresenter.ShowExportView(SelectedIds(), false); });
             AddButton(jobs, "删除", delegate { if (HasSelection()) { OrderListPresenter.OnBatchDeleteOrder(SelectedIds()); } });
+            FlowLayoutPanel moreJobs = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, Padding = new Padding(3) };
+            AddButton(moreJobs, "修改发货人", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSalerInfo(SelectedIds()); } });
+            AddButton(moreJobs, "取消电子面单", delegate { if (HasSelection()) { OrderListPresenter.CancelMailNo(SelectedOrders()); } });
+            AddButton(moreJobs, "删除历史订单", delegate { OrderListPresenter.OnBatchDeleteOrderList(SelectedShopId()); });
+            AddButton(moreJobs, "订单迁移", delegate { OrderListPresenter.BatchMigrationOrderList(SelectedShopId()); });
             cmbExpressCompany = AddCombo(jobs, 110);
             lblMessage = new Label { AutoSize = true, Padding = new Padding(6, 6, 0, 0) };
             jobs.Controls.Add(lblMessage);
@@ -80,6 +85,7 @@ namespace jalrero.PDDOrderPrint.View
 
             Controls.Add(grdOrders);
             Controls.Add(txtDetail);
+            Controls.Add(moreJobs);
             Controls.Add(jobs);
             Controls.Add(filters);
             _timer.Interval = 60000;
