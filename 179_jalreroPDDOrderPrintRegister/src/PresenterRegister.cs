@@ -29,9 +29,9 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
-            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
-            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
 
             //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
@@ -44,7 +44,7 @@ namespace jalrero.PDDOrderPrint.Register
             //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
 
-            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
             //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
@@ -57,9 +57,9 @@ namespace jalrero.PDDOrderPrint.Register
             //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
-            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
-            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
 
             // The class names on this line and the next are spelled differently from their
             // interfaces. Resolution goes by the interface type as written, so renaming a class
@@ -68,19 +68,19 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<OrderConditionPrensernter>().As<IOrderConditionPrensernter>();
 
-            //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
             //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
-            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
 
-            //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 
             //[not built] builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
 
-            //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
 
             //[not built] builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
 
@@ -93,7 +93,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
 
-            //[not built] builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
+            builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
 
             builder.Register<RemoteAreaSetPresenter>().As<IRemoteAreaSetPresenter>();
 

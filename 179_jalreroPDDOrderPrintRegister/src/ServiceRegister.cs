@@ -22,11 +22,11 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
 
-            //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
 
             builder.Register<OrderListService>().As<IOrderListService>();
 
-            //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
 
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
@@ -38,7 +38,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 
-            //[not built] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
 
             //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
@@ -55,8 +55,8 @@ namespace jalrero.PDDOrderPrint.Register
             builder.Register<PrintSetService>().As<IPrintSetService>();
 
             builder.Register<UserConfigService>().As<IUserConfigService>();
-            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
 
             // This is registered under IDownloadBaseService with the name taken from
             // DownloadOrderSysTypeEnum.PDD.ToString(), which is the member's own name. Code that
@@ -70,36 +70,36 @@ namespace jalrero.PDDOrderPrint.Register
             // be bound without conflicting.
             //[not built] builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();
 
-            //[not built] builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
 
             //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
 
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
 
-            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
 
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
 
             // The base print services on this line and the next are bound under their own
             // interfaces, separately from the specific print services above. Code that depends on
             // a base interface gets this class, not a subclass.
-            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
 
-            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
 
             builder.Register<ToolService>().As<IToolService>();
 
-            //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
 
             // The base goods-print service has its own binding, separate from
             // GetGoodsPrintService, for the same reason as the print base services above.
-            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
 
-            //[not built] builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
 
             //[not built] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
 
-            //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
 
