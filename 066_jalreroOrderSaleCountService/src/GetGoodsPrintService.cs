@@ -12,7 +12,7 @@ namespace jalrero.OrderSaleCount.Service
     /// Report and _getGoodsPrintBaseService are never assigned here, so they must be set before
     /// printing.
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService,IGetGoodsPrintService, IServiceBase
+    public partial class GetGoodsPrintService : CommonBaseService,IGetGoodsPrintService, IServiceBase
     {
         protected grproLib.GridppReport Report;
         IList<Bill_orderProduct> ProductList;

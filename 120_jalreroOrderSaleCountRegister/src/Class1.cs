@@ -87,7 +87,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 货运单打印
             /// </summary>
-            //[not built] builder.Register<Presenter.BillOfLoadingPresenter>().As<IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<Presenter.BillOfLoadingPresenter>().As<IPresenter.IBillOfLoadingPresenter>();
 
             /// <summary>
             /// 批量发商品
@@ -97,7 +97,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量评价
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchTradeRatePresenter>().As<IPresenter.IBatchTradeRatePresenter>();
+            builder.Register<Presenter.BatchTradeRatePresenter>().As<IPresenter.IBatchTradeRatePresenter>();
 
             /// <summary>
             /// 打印设置
@@ -426,7 +426,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量评价
             /// </summary>
-            //[not built] builder.Register<Service.BatchTradeRateService>().As<IService.IBatchTradeRateService>();
+            builder.Register<Service.BatchTradeRateService>().As<IService.IBatchTradeRateService>();
 
             /// <summary>
             /// 模板库
@@ -506,7 +506,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 商品拣货单服务基类
             /// </summary>
-            //[not built] builder.Register<Service.GetGoodsPrintBaseService>().As<IService.IGetGoodsPrintBaseService>();
+            builder.Register<Service.GetGoodsPrintBaseService>().As<IService.IGetGoodsPrintBaseService>();
 
             /// <summary>
             /// 菜鸟打印设置

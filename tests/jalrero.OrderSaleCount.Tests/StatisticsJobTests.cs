@@ -245,5 +245,31 @@ namespace jalrero.OrderSaleCount.Tests
                 own.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Productname + ":" + p.Outercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
             Assert.Equal("大杯子:SKU-1", own.GetEntityListByWhere<Bill_itemShortName>("1=1").Select(n => n.Itemname + ":" + n.Code).Single());
         }
+
+        /// <summary>
+        /// 打印提货单: the chosen orders' items summed by code print through the print stand-in (Print/) with the order modules' 提货单
+        /// layout, and the orders are marked printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingPrintsTheChosenOrdersItemsAndMarksTheOrdersPrinted()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" }, new[] { "7", "T2", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+            IList<Bill_order> orders = own.GetEntityListByWhere<Bill_order>("1=1");
+            string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(report);
+            File.WriteAllText(Path.Combine(report, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+            string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(print);
+            string[] before = Directory.GetFiles(print);
+
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
+            ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "PrintToFile");
+
+            string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("itemName = 杯子", text);
+            Assert.Contains("nums = 2", text);
+            Assert.All(own.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.IsBillOfLoadingPrinted));
+        }
     }
 }

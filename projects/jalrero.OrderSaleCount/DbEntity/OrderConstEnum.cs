@@ -25,7 +25,10 @@ namespace jalrero.OrderSaleCount.DbEntity
         Abolished = TRADE_CLOSED,
         Refunding = InRefund,
         // the names the statistics view's high search gives the states
-        Start = WAIT_BUYER_PAY, PadOrder = WAIT_SELLER_SEND_GOODS, PrintedLogistics = 6, PrintedDelivery = 7, PrintedDeliveryAndLogistics = 8, Sended = WAIT_BUYER_CONFIRM_GOODS
+        Start = WAIT_BUYER_PAY, PadOrder = WAIT_SELLER_SEND_GOODS, PrintedLogistics = 6, PrintedDelivery = 7, PrintedDeliveryAndLogistics = 8, Sended = WAIT_BUYER_CONFIRM_GOODS,
+        // the names BatchSendItemService and BatchTradeRateService give the states they show
+        ToBeSent = WAIT_SELLER_SEND_GOODS, shipping = WAIT_SELLER_SEND_GOODS, Sent = WAIT_BUYER_CONFIRM_GOODS, SalesArchives = TRADE_FINISHED, Cancellation = TRADE_CLOSED,
+        WAIT_PAY = WAIT_BUYER_PAY, WAIT_PROCESS = WAIT_SELLER_SEND_GOODS, WAIT_SEND = WAIT_SELLER_SEND_GOODS, WAIT_RECV = WAIT_BUYER_CONFIRM_GOODS, FINISH = TRADE_FINISHED
     }
     
     public enum LogisticsTypeEnum

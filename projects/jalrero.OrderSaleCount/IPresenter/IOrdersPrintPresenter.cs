@@ -107,5 +107,6 @@ namespace jalrero.OrderSaleCount.IPresenter
         void LogisticsPrintedDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
         string GetAccount(string kdName);
         void CallDirectPrintService(string pdfInfo);
+        void StartInvoiceTemplateManageView(string shipTemplateName);
     }
 }
