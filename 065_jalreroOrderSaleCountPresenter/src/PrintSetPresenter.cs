@@ -11,6 +11,8 @@ using Jalrero.OrderCommon.Common;
 using Renrafen.ToolBox.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.Tool;
+using Jalrero.OrderCommon.DeliveryTmp.IService;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 
 namespace jalrero.OrderSaleCount.Presenter
 {

@@ -8,6 +8,7 @@ using jalrero.OrderSaleCount.IPresenter;
 using System.Data;
 using System.Windows.Forms;
 using jalrero.OrderSaleCount.Common.Const;
+using IPrintSetPresenter = jalrero.OrderSaleCount.IPresenter.IPrintSetPresenter;
 using jalrero.OrderSaleCount.IService;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 

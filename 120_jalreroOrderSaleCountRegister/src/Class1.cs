@@ -92,7 +92,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量发商品
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchSendItemPresenter>().As<IPresenter.IBatchSendItemPresenter>();
+            builder.Register<Presenter.BatchSendItemPresenter>().As<IPresenter.IBatchSendItemPresenter>();
 
             /// <summary>
             /// 批量评价
@@ -102,7 +102,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 打印设置
             /// </summary>
-            //[not built] builder.Register<Presenter.PrintSetPresenter>().As<IPresenter.IPrintSetPresenter>();
+            builder.Register<Presenter.PrintSetPresenter>().As<IPresenter.IPrintSetPresenter>();
 
             /// <summary>
             /// 发货单模板管理
@@ -112,7 +112,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 物流模板和物流单号设置窗体
             /// </summary>
-            //[not built] builder.Register<Presenter.ShipTmpAndLogisticNoPresenter>().As<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<Presenter.ShipTmpAndLogisticNoPresenter>().As<IPresenter.IShipTmpAndLogisticNoPresenter>();
 
             /// <summary>
             /// 批量选择打印机和模板
@@ -421,7 +421,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量发商品
             /// </summary>
-            //[not built] builder.Register<Service.BatchSendItemService>().As<IService.IBatchSendItemService>();
+            builder.Register<Service.BatchSendItemService>().As<IService.IBatchSendItemService>();
 
             /// <summary>
             /// 批量评价

@@ -98,3 +98,7 @@ namespace jalrero.Tool.DbEntity { }
 namespace jalrero.OrderCommon.LogisticsTmp { }
 namespace jalrero.OrderCommon.DeliveryTmp { }
 namespace Renrafen.ToolBox.Common.CommonImpl { }
+namespace jalrero.OrderSaleCount.Common.Const { }
+namespace MLSSdk.Domain.Data { }
+namespace MLSSdk.Request.Auth { }
+namespace MLSSdk.Response.Auth { }

@@ -25,6 +25,10 @@ namespace MLSSdk.Request.Order
 
         [JsonProperty("expressCode")]
         public string ExpressCode { get; set; }
+
+        /// <summary>快递公司（较早调用方的名称，即 expressCode）</summary>
+        [JsonProperty("expressCode")]
+        public string ExpressCompany { get; set; }
     }
 
     /// <summary>OrderDetailGetRequest：一个订单</summary>

@@ -15,6 +15,23 @@ namespace MLSSdk.Response.Order
     {
         [JsonProperty("result")]
         public OrderDeliverResult OrderDeliverResult { get; set; }
+
+        /// <summary>较早调用方读的结果：response.info.affect，发货成功为 1（没有 result 时 info 为空）</summary>
+        [JsonIgnore]
+        public OrderDeliverAnswer Response
+        {
+            get { return new OrderDeliverAnswer { Info = OrderDeliverResult == null ? null : new OrderDeliverInfo { Affect = OrderDeliverResult.OrderDeliverResultData == "true" ? 1 : 0 } }; }
+        }
+    }
+
+    public class OrderDeliverAnswer
+    {
+        public OrderDeliverInfo Info { get; set; }
+    }
+
+    public class OrderDeliverInfo
+    {
+        public int Affect { get; set; }
     }
 
     public class OrderDeliverResult

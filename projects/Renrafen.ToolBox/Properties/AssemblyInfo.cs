@@ -38,3 +38,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("jalrero.CCJOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.PQDOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.BELTETRAOrderPrint.Tests")]
+[assembly: InternalsVisibleTo("jalrero.OrderSaleCount.Tests")]

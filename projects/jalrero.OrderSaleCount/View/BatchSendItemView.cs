@@ -1,0 +1,142 @@
+// BatchSendItemView: the batch ship dialog (批量发货) of BatchSendItemPresenter (part 065); no part of this tool holds it. The 1688 tool's
+// written one (projects/jalrero.IxvonexOrderPrint/View/DialogViews.cs), with the members this tool's presenter calls.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using jalrero.OrderSaleCount.DbEntity;
+using jalrero.OrderSaleCount.IPresenter;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.OrderSaleCount.View
+{
+    /// <summary>
+    /// 批量发货：所选订单，每单的快递公司与运单号可改；发货后显示每单的结果
+    /// </summary>
+    public class BatchSendItemView : XtraForm
+    {
+        private readonly DataGridView dgvOrders = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false };
+        private readonly Label lblInfo = new Label { Location = new Point(10, 12), Size = new Size(500, 20) };
+        private readonly Button btnSend = new Button { Text = "发货", Location = new Point(580, 8), Width = 75 };
+        private readonly Button btnClose = new Button { Text = "关闭", Location = new Point(665, 8), Width = 75 };
+        private IList<Bill_order> _orderList = new List<Bill_order>();
+
+        /// <summary>
+        /// 正在发货（发货期间不能关闭）
+        /// </summary>
+        public bool IsSendItem;
+
+        public IBatchSendItemPresenter Presenter { get; set; }
+
+        public IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; set; }
+
+        public BatchSendItemView()
+        {
+            Text = "批量发货";
+            ClientSize = new Size(760, 420);
+            StartPosition = FormStartPosition.CenterParent;
+            Icon = ToolServer.ToolBoxIcon;
+            dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "orderCode", HeaderText = "订单编号", ReadOnly = true, Width = 130 });
+            dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "receiverName", HeaderText = "收货人", ReadOnly = true });
+            dgvOrders.Columns.Add(new DataGridViewComboBoxColumn { Name = "logisticsCompany", HeaderText = "快递公司", DisplayMember = "Name", ValueMember = "Value", Width = 120 });
+            dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "logisticsNo", HeaderText = "运单号", Width = 130 });
+            dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "state", HeaderText = "发货结果", ReadOnly = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill });
+            Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+            bottom.Controls.AddRange(new Control[] { lblInfo, btnSend, btnClose });
+            Controls.Add(dgvOrders);
+            Controls.Add(bottom);
+            btnSend.Click += btnSend_Click;
+            btnClose.Click += delegate { Close(); };
+            FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = IsSendItem; };
+        }
+
+        public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
+        {
+            _orderList = listOrder;
+            List<Bean> companies = new List<Bean>();
+            foreach (DataRow row in Presenter.GetShowShipCompnay().Rows)
+            {
+                companies.Add(new Bean(DataConvert.ToString(row["Shipcompanyname"]), DataConvert.ToString(row["Shipcompanyid"])));
+            }
+            DataGridViewComboBoxColumn companyColumn = (DataGridViewComboBoxColumn)dgvOrders.Columns["logisticsCompany"];
+            companyColumn.DataSource = companies;
+            foreach (Bill_order order in listOrder)
+            {
+                int index = dgvOrders.Rows.Add(order.Ordercode, order.Receivername, null, order.Logisticsno, string.Empty);
+                if (companies.Exists(c => c.Value == order.Logisticscompanyid.ToString()))
+                {
+                    dgvOrders.Rows[index].Cells["logisticsCompany"].Value = order.Logisticscompanyid.ToString();
+                }
+            }
+            lblInfo.Text = "共" + listOrder.Count + "个订单可以发货" + (cannotSendCount > 0 ? "，" + cannotSendCount + "个订单不能发货" : string.Empty);
+        }
+
+        public void InitialView(string taskInfo, int maxValue, int curValue)
+        {
+            btnSend.Enabled = false;
+            lblInfo.Text = taskInfo;
+        }
+
+        public void SetProgress(int curValue, string progressInfo)
+        {
+            OnUi(() => lblInfo.Text = progressInfo);
+        }
+
+        public void RefreshOrderView(List<SendItemStateEntity> listSendState)
+        {
+            OnUi(() =>
+            {
+                foreach (SendItemStateEntity state in listSendState)
+                {
+                    for (int i = 0; i < _orderList.Count; i++)
+                    {
+                        if (_orderList[i].Id == state.orderId)
+                        {
+                            dgvOrders.Rows[i].Cells["state"].Value = state.Success ? "发货成功" : "发货失败：" + state.Errors;
+                        }
+                    }
+                }
+                lblInfo.Text = "发货结束";
+            });
+        }
+
+        /// <summary>
+        /// 记下每单的快递公司与运单号（缺少时提示），保存后发货
+        /// </summary>
+        private void btnSend_Click(object sender, EventArgs e)
+        {
+            dgvOrders.EndEdit();
+            for (int i = 0; i < _orderList.Count; i++)
+            {
+                DataGridViewRow row = dgvOrders.Rows[i];
+                string logisticsNo = DataConvert.ToString(row.Cells["logisticsNo"].Value).Trim();
+                DataGridViewComboBoxCell company = (DataGridViewComboBoxCell)row.Cells["logisticsCompany"];
+                if (company.Value == null || string.IsNullOrEmpty(logisticsNo))
+                {
+                    XtraMessageBox.Show("订单" + _orderList[i].Ordercode + "请选择快递公司并填写运单号！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                _orderList[i].Logisticscompanyid = DataConvert.ToInt(company.Value);
+                _orderList[i].Logisticscompany = company.FormattedValue as string;
+                _orderList[i].Logisticsno = logisticsNo;
+            }
+            Presenter.UpdateBillOrder(_orderList);
+            Presenter.SendItem(_orderList);
+        }
+
+        private void OnUi(Action action)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+    }
+}
