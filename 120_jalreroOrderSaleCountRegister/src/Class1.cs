@@ -147,7 +147,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单录入
             /// </summary>
-            //[not built] builder.Register<Presenter.OrderEnterPresenter>().As<IPresenter.IOrderEnterPresenter>();
+            builder.Register<Presenter.OrderEnterPresenter>().As<IPresenter.IOrderEnterPresenter>();
 
             /// <summary>
             /// 检查并更新
@@ -313,7 +313,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单录入
             /// </summary>
-            //[not built] builder.Register<Dao.OrderEnterDao>().As<IDao.IOrderEnterDao>();
+            builder.Register<Dao.OrderEnterDao>().As<IDao.IOrderEnterDao>();
 
             /// <summary>
             /// 检查并更新
@@ -516,7 +516,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单录入
             /// </summary>
-            //[not built] builder.Register<Service.OrderEnterService>().As<IService.IOrderEnterService>();
+            builder.Register<Service.OrderEnterService>().As<IService.IOrderEnterService>();
 
             /// <summary>
             /// 检查并更新

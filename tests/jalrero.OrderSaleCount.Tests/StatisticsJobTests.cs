@@ -271,5 +271,27 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Contains("nums = 2", text);
             Assert.All(own.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.IsBillOfLoadingPrinted));
         }
+
+        /// <summary>
+        /// 订单录入: a product saved to the product list, then an order with the chosen products (their payment its items' total): an order
+        /// of the same code is replaced, with its items.
+        /// </summary>
+        [Fact]
+        public void OrderEntrySavesTheOrderWithTheChosenProductsReplacingAnOrderOfTheSameCode()
+        {
+            Session own = OwnDbWith(new[] { "0", "SD1", "2026-12-10 09:00:00", "旧杯子", "OLD" });
+            IPresenter.IOrderEnterPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrderEnterPresenter>();
+            IList<Bill_product> saved = presenter.InsertBillProduct(new List<Bill_product> { new Bill_product { Productname = "杯子", Outercode = "SKU-1", Price = 10m, Nums = 2, Payment = 20m } });
+
+            Dictionary<string, IList<Bill_orderProduct>> products = presenter.getProductToBillDic("SD1", saved.Select(p => p.Id).ToList());
+            presenter.InsertBillOrderAndProduct(new Dictionary<string, Bill_order> { { "SD1", new Bill_order { Ordercode = "SD1", Receivername = "张三", Isdelete = 0 } } }, products);
+
+            Bill_order order = own.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("张三", order.Receivername);
+            Bill_orderProduct item = own.GetEntityListByWhere<Bill_orderProduct>("1=1").Single();
+            Assert.Equal(order.Id, item.Bill_order_id);
+            Assert.Equal("杯子:SKU-1:2:20", item.Productname + ":" + item.Outercode + ":" + item.Nums + ":" + item.Totalprice.ToString("0"));
+            Assert.Single(presenter.getListFromProduct());
+        }
     }
 }

@@ -1,4 +1,4 @@
-// IOrderEnterPresenter: the members that OrderListPresenter calls, after its implementer OrderEnterPresenter.cs (no part holds it; the implementer is left out: it needs Bill_product).
+// IOrderEnterPresenter: the members that OrderListPresenter and the order entry views call, after its implementer OrderEnterPresenter.cs (no part holds it).
 using DevExpress.XtraEditors;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -16,5 +16,10 @@ namespace jalrero.OrderSaleCount.IPresenter
     {
         bool showEnterView();
         bool showImportView();
+        IList<Bill_product> getListFromProduct();
+        IList<Bill_product> InsertBillProduct(IList<Bill_product> productList);
+        string SettingLocationCity(out int distinctId);
+        Dictionary<string, IList<Bill_orderProduct>> getProductToBillDic(string Ordercode, IList<int> addProductToBillProductList);
+        void InsertBillOrderAndProduct(Dictionary<string, Bill_order> billOrderDic, Dictionary<string, IList<Bill_orderProduct>> billProductDic);
     }
 }
