@@ -9,7 +9,7 @@ namespace jalrero.OrderSaleCount.Dao
     /// Passes every call through to the shared invoice template DAO, creating a new instance each
     /// time.
     /// </summary>
-    public class InvoiceTmpDao:CommonBaseDao,IInvoiceTmpDao
+    public partial class InvoiceTmpDao:CommonBaseDao,IInvoiceTmpDao
     {
         public IList<Sys_invoiceTmp> GetAllInvoiceTem()
         {

@@ -5,13 +5,9 @@ using jalrero.OrderSaleCount.IDao;
 using jalrero.OrderSaleCount.DbEntity;
 using Jalrero.OrderCommon.Common;
 using jalrero.OrderSaleCount.Common;
-using Spring.Context.Support;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
-using Renrafen.ToolBox.View.Report.LogisticsBill;
-using Renrafen.ToolBox.LogisticsPrint;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Setting;
 using Renrafen.CommonUtil;
 using jalrero.Tool;
 

@@ -117,7 +117,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            //[not built] builder.Register<Presenter.ChoosePrinterAndTmpPresenter>().As<IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<Presenter.ChoosePrinterAndTmpPresenter>().As<IPresenter.IChoosePrinterAndTmpPresenter>();
 
             /// <summary>
             /// 批量修改卖家
@@ -127,7 +127,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 发货单打印设置打印份数
             /// </summary>
-            //[not built] builder.Register<Presenter.DeleverBillSetCntPresenter>().As<IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<Presenter.DeleverBillSetCntPresenter>().As<IPresenter.IDeleverBillSetCntPresenter>();
 
             /// <summary>
             /// 按店铺提取单号
@@ -279,7 +279,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            //[not built] builder.Register<Dao.ChoosePrinterAndTmpDao>().As<IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<Dao.ChoosePrinterAndTmpDao>().As<IDao.IChoosePrinterAndTmpDao>();
 
             /// <summary>
             /// 批量修改卖家
@@ -451,7 +451,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            //[not built] builder.Register<Service.ChoosePrinterAndTmpService>().As<IService.IChoosePrinterAndTmpService>();
+            builder.Register<Service.ChoosePrinterAndTmpService>().As<IService.IChoosePrinterAndTmpService>();
 
             /// <summary>
             /// 批量修改卖家
@@ -461,7 +461,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 发货单打印设置打印份数
             /// </summary>
-            //[not built] builder.Register<Service.DeleverBillSetCntService>().As<IService.IDeleverBillSetCntService>();
+            builder.Register<Service.DeleverBillSetCntService>().As<IService.IDeleverBillSetCntService>();
 
             /// <summary>
             /// 按店铺提取单号

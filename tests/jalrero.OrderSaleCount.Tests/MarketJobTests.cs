@@ -23,7 +23,8 @@ namespace jalrero.OrderSaleCount.Tests
 {
     /// <summary>
     /// The tool's batch ship and batch rating through its services as its registers join them in the shell's container, the shell's
-    /// platform clients (Meilishuo for the ship, 1688 for the rating, as the services call them) answering from the marketplace stand-in.
+    /// platform clients (Meilishuo for the ship, 1688 for the rating, as the services call them) answering from the marketplace stand-in;
+    /// its print settings in the shell's user settings.
     /// </summary>
     public sealed class MarketJobTests : IDisposable
     {
@@ -122,6 +123,27 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Equal("好买家", (string)rate["content"]);
             Assert.Equal("3", (string)rate["starLevel"]);
             Assert.Equal(2, _db.GetEntityByKey<Bill_order>(order.Id).Appraisestate);
+        }
+
+        /// <summary>
+        /// 发货单打印内容设置: the settings written through the presenter are kept in the shell's user settings and read back.
+        /// </summary>
+        [Fact]
+        public void DeliveryNoteContentSettingsWrittenThroughThePresenterAreReadBack()
+        {
+            IPresenter.IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDeleverBillSetCntPresenter>();
+            LogisiticsBillPrintSettingDTO dto;
+            Exception error;
+            presenter.OnGetSettings(out dto, out error);
+            Assert.Null(error);
+            Assert.Equal("发货单", dto.titlecCntent);
+            dto.titlecCntent = "小店发货单";
+            dto.printCopies = "2";
+
+            presenter.WritePrintCnt(dto);
+
+            presenter.OnGetSettings(out dto, out error);
+            Assert.Equal("小店发货单:2", dto.titlecCntent + ":" + dto.printCopies);
         }
     }
 }
