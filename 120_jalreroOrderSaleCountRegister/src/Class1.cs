@@ -32,7 +32,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchEditPrintInfoPresenter>().As<IPresenter.IBatchEditPrintInfoPresenter>();
+            builder.Register<Presenter.BatchEditPrintInfoPresenter>().As<IPresenter.IBatchEditPrintInfoPresenter>();
 
             /// <summary>
             /// 批量修改卖家留言

@@ -61,4 +61,13 @@ namespace jalrero.OrderSaleCount.DbEntity
         neutral = 2, 
         bad = 1
     }
+
+    /// <summary>
+    /// Whether an order's express slip is printed (bill_order.islogisticsprinted), as BatchEditPrintInfoPresenter reads it; no part holds it.
+    /// </summary>
+    public enum OrderISLogisticsPrintedEnum
+    {
+        NO = 0,
+        YES = 1
+    }
 }

@@ -19,6 +19,8 @@ namespace jalrero.OrderSaleCount.IPresenter
         IPrintSetPresenter PrintSetPresenter { get; }
         IBatchSendItemPresenter BatchSendItemPresenter { get; }
         string Printer { get; }
+        void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
+        void Start(DevExpress.XtraEditors.XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
         int AutoType { get; }
         bool AutoCreate { get; }
         bool UniteLogisticNo { get; }
