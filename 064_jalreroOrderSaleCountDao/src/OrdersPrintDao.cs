@@ -11,7 +11,7 @@ using System;
 
 namespace jalrero.OrderSaleCount.Dao
 {
-    public class OrdersPrintDao : CommonBaseDao, IOrdersPrintDao
+    public partial class OrdersPrintDao : CommonBaseDao, IOrdersPrintDao
     {
         /// <summary>
         /// Builds the show/hide flags for one ship template's label fields; each flag keeps its

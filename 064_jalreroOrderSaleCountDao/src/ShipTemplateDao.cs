@@ -10,7 +10,7 @@ namespace jalrero.OrderSaleCount.Dao
     /// Most methods pass through to the shared ShipTemplateDao, creating a new instance for each
     /// call.
     /// </summary>
-    public class ShipTemplateDao:CommonBaseDao,IShipTemplateDao
+    public partial class ShipTemplateDao:CommonBaseDao,IShipTemplateDao
     {
         private int prototypeId;
         private int shipTemplateID;

@@ -16,6 +16,7 @@ using Top.Api;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CustomException;
 using Jalrero.OrderCommon.LogisticsTmp.IDao;
+using IShipTemplateDao = Jalrero.OrderCommon.LogisticsTmp.IDao.IShipTemplateDao;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 

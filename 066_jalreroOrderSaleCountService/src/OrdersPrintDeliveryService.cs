@@ -13,7 +13,7 @@ using Renrafen.ToolBox.DbEntity.TempLate;
 
 namespace jalrero.OrderSaleCount.Service
 {
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
     {
 
         #region Fields

@@ -20,7 +20,7 @@ namespace jalrero.OrderSaleCount.Service
     /// <summary>
     /// 打印物流单
     /// </summary>
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
     {
         /// <summary>
         /// 报表对象

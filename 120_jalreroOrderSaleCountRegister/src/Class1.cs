@@ -304,7 +304,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 打印物流单
             /// </summary>
-            //[not built] builder.Register<Dao.OrdersPrintDao>().As<IDao.IOrdersPrintDao>();
+            builder.Register<Dao.OrdersPrintDao>().As<IDao.IOrdersPrintDao>();
 
             // Data access for the statistics tool screen, paired with ToolPresenter and
             // ToolService.
@@ -471,12 +471,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单打印——快递网点打印快递单
             /// </summary>
-            //[not built] builder.Register<Service.OrdersPrintDeliveryService>().As<IService.IOrdersPrintDeliveryService>();
+            builder.Register<Service.OrdersPrintDeliveryService>().As<IService.IOrdersPrintDeliveryService>();
 
             /// <summary>
             /// 快递单打印——物流打单插件-单个物流单超过四个沙箱数据
             /// </summary>
-            //[not built] builder.Register<Service.OrdersPrintLogisticsPluralityService>().As<IService.IOrdersPrintLogisticsPluralityService>();
+            builder.Register<Service.OrdersPrintLogisticsPluralityService>().As<IService.IOrdersPrintLogisticsPluralityService>();
 
             /// <summary>
             /// 快递单打印——物流打单插件-单个物流单不超过四个沙箱数据
@@ -486,12 +486,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单打印父类
             /// </summary>
-            //[not built] builder.Register<Service.PrintDeleverBaseService>().As<IService.IPrintDeleverBaseService>();
+            builder.Register<Service.PrintDeleverBaseService>().As<IService.IPrintDeleverBaseService>();
 
             /// <summary>
             /// 调用物流打印插件打印
             /// </summary>
-            //[not built] builder.Register<Service.PrintLogisticsBaseService>().As<IService.IPrintLogisticsBaseService>();
+            builder.Register<Service.PrintLogisticsBaseService>().As<IService.IPrintLogisticsBaseService>();
 
             /// <summary>
             /// 统计工具
@@ -511,7 +511,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 菜鸟打印设置
             /// </summary>
-            //[not built] builder.Register<Service.CaiNiaoPrintSetService>().As<IService.ICaiNiaoPrintSetService>();
+            builder.Register<Service.CaiNiaoPrintSetService>().As<IService.ICaiNiaoPrintSetService>();
 
             /// <summary>
             /// 订单录入

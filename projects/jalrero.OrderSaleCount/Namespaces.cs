@@ -102,3 +102,7 @@ namespace jalrero.OrderSaleCount.Common.Const { }
 namespace MLSSdk.Domain.Data { }
 namespace MLSSdk.Request.Auth { }
 namespace MLSSdk.Response.Auth { }
+namespace Jalrero.OrderCommon.Common.ViewEntity { }
+namespace Renrafen.ToolBox.DbEntity.TempLate { }
+namespace jalrero.OrderSaleCount.DbEntity.Filter { }
+namespace Renrafen.CustomException { }

@@ -247,6 +247,50 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// A print layout of the order modules' folder (Tool/ORDERCOMMON/Report) whose detail rows show the given fields.
+        /// </summary>
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        /// <summary>
+        /// The one file that a print job added to the program folder's Print/ (the print stand-in's output).
+        /// </summary>
+        private static string PrintedBy(Action job)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            job();
+            return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+        }
+
+        /// <summary>
+        /// 打印发货单: the chosen orders' receiver, codes and items print through the print stand-in with the chosen layout.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrintsTheOrdersReceiverAndItemsThroughThePrintStandIn()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+            own.ExecuteNonQuery("update bill_order set receivername = '张三'");
+            // an item waiting to ship (refund state -1): items of the other states are not printed
+            own.ExecuteNonQuery("update bill_orderProduct set refundstate = -1");
+            Bill_order order = own.GetEntityListByWhere<Bill_order>("1=1").Single();
+            WriteTemplate("小店发货单", "receiverName", "ordernos", "itemName");
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(
+                new Dictionary<string, IList<Bill_order>> { { "000000001", new List<Bill_order> { order } } }, "PrintToFile", "小店发货单"));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("ordernos = T1", text);
+            Assert.Contains("itemName = 杯子", text);
+        }
+
+        /// <summary>
         /// 打印提货单: the chosen orders' items summed by code print through the print stand-in (Print/) with the order modules' 提货单
         /// layout, and the orders are marked printed.
         /// </summary>
@@ -255,17 +299,11 @@ namespace jalrero.OrderSaleCount.Tests
         {
             Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" }, new[] { "7", "T2", "2026-12-10 09:00:00", "杯子", "SKU-1" });
             IList<Bill_order> orders = own.GetEntityListByWhere<Bill_order>("1=1");
-            string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
-            Directory.CreateDirectory(report);
-            File.WriteAllText(Path.Combine(report, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
-            string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
-            Directory.CreateDirectory(print);
-            string[] before = Directory.GetFiles(print);
-
+            WriteTemplate("提货单", "itemName", "nums");
             IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
-            ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "PrintToFile");
 
-            string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+            string text = PrintedBy(() => ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "PrintToFile"));
+
             Assert.Contains("Printer: PrintToFile", text);
             Assert.Contains("itemName = 杯子", text);
             Assert.Contains("nums = 2", text);

@@ -1,4 +1,4 @@
-// IOrdersPrintDao: the interface of the order query tool's OrdersPrintDao (no part holds it), written from its implementer's public members.
+// IOrdersPrintDao: the interface of this tool's OrdersPrintDao (no part holds it), written from its implementer's public members.
 using Jalrero.OrderCommon.DzmdInfo.Dao;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;
 using Renrafen.DataUtil;
@@ -11,7 +11,7 @@ using jalrero.OrderSaleCount.IDao;
 
 namespace jalrero.OrderSaleCount.IDao
 {
-    public interface IOrdersPrintDao
+    public interface IOrdersPrintDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId);
         IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);
@@ -20,14 +20,7 @@ namespace jalrero.OrderSaleCount.IDao
         string GetShortTitleByOnlineKey(string onlineKey);
         string GetShortTitleByOnlineKey(Bill_orderProduct billProductEnt);
         IList<Bill_itemShortName> GetAllShortName();
-        string ToolCode { get; }
         string SelectDzmdPrdInfo(string id);
         Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate GetShipTemp(System.Collections.Generic.Dictionary<string, System.Collections.Generic.IList<Bill_order>> dicPrinterNameAndSinglePrint);
-        IList<Bill_orderProduct> GetBillOrderProducts(int sysId, int orderId);
-        void SaveWaybillCount(Jalrero.OrderCommon.Common.DbEntity.Bill_waybillCount waybillCount);
-        Jalrero.OrderCommon.Common.DbEntity.Bill_waybillCount GetWaybillCount(string logisticsNo, int operationType);
-        bool GetWaybillCount(string logisticsNo, int operationType, string str);
-        void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount, int sysId);
-        Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode, int sysId);
     }
 }

@@ -1,4 +1,4 @@
-// IOrdersPrintLogisticsPluralityService: the interface of the order query tool's OrdersPrintLogisticsPluralityService (no part holds it), written from its implementer's public members.
+// IOrdersPrintLogisticsPluralityService: the interface of this tool's OrdersPrintLogisticsPluralityService (no part holds it), written from its implementer's public members.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -13,5 +13,6 @@ namespace jalrero.OrderSaleCount.IService
     public interface IOrdersPrintLogisticsPluralityService
     {
         void LogisticsPrinted(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterNameAndSinglePrint);
+        void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
     }
 }

@@ -21,6 +21,5 @@ namespace jalrero.OrderSaleCount.IService
         void ReportFetchRecord(GridppReport Report, Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, Sys_shipTemplate shipTemp);
         void Print(GridppReport Report, string printName, Sys_shipTemplate shipTemp);
         void PrintView(GridppReport Report, string printName, Sys_shipTemplate shipTemp);
-        string ToolCode { get; }
     }
 }
