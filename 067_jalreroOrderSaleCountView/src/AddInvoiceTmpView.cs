@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.OrderSaleCount.IPresenter;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using DevExpress.XtraEditors;
