@@ -32,7 +32,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量修改打印信息
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchEditPrintInfoPresenter>().As<IPresenter.IBatchEditPrintInfoPresenter>();
+            builder.Register<Presenter.BatchEditPrintInfoPresenter>().As<IPresenter.IBatchEditPrintInfoPresenter>();
 
             /// <summary>
             /// 批量修改卖家留言
@@ -87,22 +87,22 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 货运单打印
             /// </summary>
-            //[not built] builder.Register<Presenter.BillOfLoadingPresenter>().As<IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<Presenter.BillOfLoadingPresenter>().As<IPresenter.IBillOfLoadingPresenter>();
 
             /// <summary>
             /// 批量发商品
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchSendItemPresenter>().As<IPresenter.IBatchSendItemPresenter>();
+            builder.Register<Presenter.BatchSendItemPresenter>().As<IPresenter.IBatchSendItemPresenter>();
 
             /// <summary>
             /// 批量评价
             /// </summary>
-            //[not built] builder.Register<Presenter.BatchTradeRatePresenter>().As<IPresenter.IBatchTradeRatePresenter>();
+            builder.Register<Presenter.BatchTradeRatePresenter>().As<IPresenter.IBatchTradeRatePresenter>();
 
             /// <summary>
             /// 打印设置
             /// </summary>
-            //[not built] builder.Register<Presenter.PrintSetPresenter>().As<IPresenter.IPrintSetPresenter>();
+            builder.Register<Presenter.PrintSetPresenter>().As<IPresenter.IPrintSetPresenter>();
 
             /// <summary>
             /// 发货单模板管理
@@ -112,12 +112,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 物流模板和物流单号设置窗体
             /// </summary>
-            //[not built] builder.Register<Presenter.ShipTmpAndLogisticNoPresenter>().As<IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<Presenter.ShipTmpAndLogisticNoPresenter>().As<IPresenter.IShipTmpAndLogisticNoPresenter>();
 
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            //[not built] builder.Register<Presenter.ChoosePrinterAndTmpPresenter>().As<IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<Presenter.ChoosePrinterAndTmpPresenter>().As<IPresenter.IChoosePrinterAndTmpPresenter>();
 
             /// <summary>
             /// 批量修改卖家
@@ -127,7 +127,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 发货单打印设置打印份数
             /// </summary>
-            //[not built] builder.Register<Presenter.DeleverBillSetCntPresenter>().As<IPresenter.IDeleverBillSetCntPresenter>();
+            builder.Register<Presenter.DeleverBillSetCntPresenter>().As<IPresenter.IDeleverBillSetCntPresenter>();
 
             /// <summary>
             /// 按店铺提取单号
@@ -147,7 +147,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单录入
             /// </summary>
-            //[not built] builder.Register<Presenter.OrderEnterPresenter>().As<IPresenter.IOrderEnterPresenter>();
+            builder.Register<Presenter.OrderEnterPresenter>().As<IPresenter.IOrderEnterPresenter>();
 
             /// <summary>
             /// 检查并更新
@@ -279,7 +279,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            //[not built] builder.Register<Dao.ChoosePrinterAndTmpDao>().As<IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<Dao.ChoosePrinterAndTmpDao>().As<IDao.IChoosePrinterAndTmpDao>();
 
             /// <summary>
             /// 批量修改卖家
@@ -304,7 +304,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 打印物流单
             /// </summary>
-            //[not built] builder.Register<Dao.OrdersPrintDao>().As<IDao.IOrdersPrintDao>();
+            builder.Register<Dao.OrdersPrintDao>().As<IDao.IOrdersPrintDao>();
 
             // Data access for the statistics tool screen, paired with ToolPresenter and
             // ToolService.
@@ -313,7 +313,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 订单录入
             /// </summary>
-            //[not built] builder.Register<Dao.OrderEnterDao>().As<IDao.IOrderEnterDao>();
+            builder.Register<Dao.OrderEnterDao>().As<IDao.IOrderEnterDao>();
 
             /// <summary>
             /// 检查并更新
@@ -421,12 +421,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量发商品
             /// </summary>
-            //[not built] builder.Register<Service.BatchSendItemService>().As<IService.IBatchSendItemService>();
+            builder.Register<Service.BatchSendItemService>().As<IService.IBatchSendItemService>();
 
             /// <summary>
             /// 批量评价
             /// </summary>
-            //[not built] builder.Register<Service.BatchTradeRateService>().As<IService.IBatchTradeRateService>();
+            builder.Register<Service.BatchTradeRateService>().As<IService.IBatchTradeRateService>();
 
             /// <summary>
             /// 模板库
@@ -451,7 +451,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 批量选择打印机和模板
             /// </summary>
-            //[not built] builder.Register<Service.ChoosePrinterAndTmpService>().As<IService.IChoosePrinterAndTmpService>();
+            builder.Register<Service.ChoosePrinterAndTmpService>().As<IService.IChoosePrinterAndTmpService>();
 
             /// <summary>
             /// 批量修改卖家
@@ -461,7 +461,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 发货单打印设置打印份数
             /// </summary>
-            //[not built] builder.Register<Service.DeleverBillSetCntService>().As<IService.IDeleverBillSetCntService>();
+            builder.Register<Service.DeleverBillSetCntService>().As<IService.IDeleverBillSetCntService>();
 
             /// <summary>
             /// 按店铺提取单号
@@ -471,12 +471,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单打印——快递网点打印快递单
             /// </summary>
-            //[not built] builder.Register<Service.OrdersPrintDeliveryService>().As<IService.IOrdersPrintDeliveryService>();
+            builder.Register<Service.OrdersPrintDeliveryService>().As<IService.IOrdersPrintDeliveryService>();
 
             /// <summary>
             /// 快递单打印——物流打单插件-单个物流单超过四个沙箱数据
             /// </summary>
-            //[not built] builder.Register<Service.OrdersPrintLogisticsPluralityService>().As<IService.IOrdersPrintLogisticsPluralityService>();
+            builder.Register<Service.OrdersPrintLogisticsPluralityService>().As<IService.IOrdersPrintLogisticsPluralityService>();
 
             /// <summary>
             /// 快递单打印——物流打单插件-单个物流单不超过四个沙箱数据
@@ -486,12 +486,12 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 快递单打印父类
             /// </summary>
-            //[not built] builder.Register<Service.PrintDeleverBaseService>().As<IService.IPrintDeleverBaseService>();
+            builder.Register<Service.PrintDeleverBaseService>().As<IService.IPrintDeleverBaseService>();
 
             /// <summary>
             /// 调用物流打印插件打印
             /// </summary>
-            //[not built] builder.Register<Service.PrintLogisticsBaseService>().As<IService.IPrintLogisticsBaseService>();
+            builder.Register<Service.PrintLogisticsBaseService>().As<IService.IPrintLogisticsBaseService>();
 
             /// <summary>
             /// 统计工具
@@ -506,17 +506,17 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 商品拣货单服务基类
             /// </summary>
-            //[not built] builder.Register<Service.GetGoodsPrintBaseService>().As<IService.IGetGoodsPrintBaseService>();
+            builder.Register<Service.GetGoodsPrintBaseService>().As<IService.IGetGoodsPrintBaseService>();
 
             /// <summary>
             /// 菜鸟打印设置
             /// </summary>
-            //[not built] builder.Register<Service.CaiNiaoPrintSetService>().As<IService.ICaiNiaoPrintSetService>();
+            builder.Register<Service.CaiNiaoPrintSetService>().As<IService.ICaiNiaoPrintSetService>();
 
             /// <summary>
             /// 订单录入
             /// </summary>
-            //[not built] builder.Register<Service.OrderEnterService>().As<IService.IOrderEnterService>();
+            builder.Register<Service.OrderEnterService>().As<IService.IOrderEnterService>();
 
             /// <summary>
             /// 检查并更新

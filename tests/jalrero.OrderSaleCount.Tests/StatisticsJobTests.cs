@@ -245,5 +245,91 @@ namespace jalrero.OrderSaleCount.Tests
                 own.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Productname + ":" + p.Outercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
             Assert.Equal("大杯子:SKU-1", own.GetEntityListByWhere<Bill_itemShortName>("1=1").Select(n => n.Itemname + ":" + n.Code).Single());
         }
+
+        /// <summary>
+        /// A print layout of the order modules' folder (Tool/ORDERCOMMON/Report) whose detail rows show the given fields.
+        /// </summary>
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        /// <summary>
+        /// The one file that a print job added to the program folder's Print/ (the print stand-in's output).
+        /// </summary>
+        private static string PrintedBy(Action job)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            job();
+            return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+        }
+
+        /// <summary>
+        /// 打印发货单: the chosen orders' receiver, codes and items print through the print stand-in with the chosen layout.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrintsTheOrdersReceiverAndItemsThroughThePrintStandIn()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+            own.ExecuteNonQuery("update bill_order set receivername = '张三'");
+            // an item waiting to ship (refund state -1): items of the other states are not printed
+            own.ExecuteNonQuery("update bill_orderProduct set refundstate = -1");
+            Bill_order order = own.GetEntityListByWhere<Bill_order>("1=1").Single();
+            WriteTemplate("小店发货单", "receiverName", "ordernos", "itemName");
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(
+                new Dictionary<string, IList<Bill_order>> { { "000000001", new List<Bill_order> { order } } }, "PrintToFile", "小店发货单"));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("ordernos = T1", text);
+            Assert.Contains("itemName = 杯子", text);
+        }
+
+        /// <summary>
+        /// 打印提货单: the chosen orders' items summed by code print through the print stand-in (Print/) with the order modules' 提货单
+        /// layout, and the orders are marked printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingPrintsTheChosenOrdersItemsAndMarksTheOrdersPrinted()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" }, new[] { "7", "T2", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+            IList<Bill_order> orders = own.GetEntityListByWhere<Bill_order>("1=1");
+            WriteTemplate("提货单", "itemName", "nums");
+            IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
+
+            string text = PrintedBy(() => ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "PrintToFile"));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("itemName = 杯子", text);
+            Assert.Contains("nums = 2", text);
+            Assert.All(own.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.IsBillOfLoadingPrinted));
+        }
+
+        /// <summary>
+        /// 订单录入: a product saved to the product list, then an order with the chosen products (their payment its items' total): an order
+        /// of the same code is replaced, with its items.
+        /// </summary>
+        [Fact]
+        public void OrderEntrySavesTheOrderWithTheChosenProductsReplacingAnOrderOfTheSameCode()
+        {
+            Session own = OwnDbWith(new[] { "0", "SD1", "2026-12-10 09:00:00", "旧杯子", "OLD" });
+            IPresenter.IOrderEnterPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrderEnterPresenter>();
+            IList<Bill_product> saved = presenter.InsertBillProduct(new List<Bill_product> { new Bill_product { Productname = "杯子", Outercode = "SKU-1", Price = 10m, Nums = 2, Payment = 20m } });
+
+            Dictionary<string, IList<Bill_orderProduct>> products = presenter.getProductToBillDic("SD1", saved.Select(p => p.Id).ToList());
+            presenter.InsertBillOrderAndProduct(new Dictionary<string, Bill_order> { { "SD1", new Bill_order { Ordercode = "SD1", Receivername = "张三", Isdelete = 0 } } }, products);
+
+            Bill_order order = own.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("张三", order.Receivername);
+            Bill_orderProduct item = own.GetEntityListByWhere<Bill_orderProduct>("1=1").Single();
+            Assert.Equal(order.Id, item.Bill_order_id);
+            Assert.Equal("杯子:SKU-1:2:20", item.Productname + ":" + item.Outercode + ":" + item.Nums + ":" + item.Totalprice.ToString("0"));
+            Assert.Single(presenter.getListFromProduct());
+        }
     }
 }

@@ -25,7 +25,10 @@ namespace jalrero.OrderSaleCount.DbEntity
         Abolished = TRADE_CLOSED,
         Refunding = InRefund,
         // the names the statistics view's high search gives the states
-        Start = WAIT_BUYER_PAY, PadOrder = WAIT_SELLER_SEND_GOODS, PrintedLogistics = 6, PrintedDelivery = 7, PrintedDeliveryAndLogistics = 8, Sended = WAIT_BUYER_CONFIRM_GOODS
+        Start = WAIT_BUYER_PAY, PadOrder = WAIT_SELLER_SEND_GOODS, PrintedLogistics = 6, PrintedDelivery = 7, PrintedDeliveryAndLogistics = 8, Sended = WAIT_BUYER_CONFIRM_GOODS,
+        // the names BatchSendItemService and BatchTradeRateService give the states they show
+        ToBeSent = WAIT_SELLER_SEND_GOODS, shipping = WAIT_SELLER_SEND_GOODS, Sent = WAIT_BUYER_CONFIRM_GOODS, SalesArchives = TRADE_FINISHED, Cancellation = TRADE_CLOSED,
+        WAIT_PAY = WAIT_BUYER_PAY, WAIT_PROCESS = WAIT_SELLER_SEND_GOODS, WAIT_SEND = WAIT_SELLER_SEND_GOODS, WAIT_RECV = WAIT_BUYER_CONFIRM_GOODS, FINISH = TRADE_FINISHED
     }
     
     public enum LogisticsTypeEnum
@@ -57,5 +60,14 @@ namespace jalrero.OrderSaleCount.DbEntity
         good = 3,
         neutral = 2, 
         bad = 1
+    }
+
+    /// <summary>
+    /// Whether an order's express slip is printed (bill_order.islogisticsprinted), as BatchEditPrintInfoPresenter reads it; no part holds it.
+    /// </summary>
+    public enum OrderISLogisticsPrintedEnum
+    {
+        NO = 0,
+        YES = 1
     }
 }
