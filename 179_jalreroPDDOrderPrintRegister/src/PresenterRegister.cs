@@ -46,14 +46,14 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
-            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
 
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
             //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
-            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 

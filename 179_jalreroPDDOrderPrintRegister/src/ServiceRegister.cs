@@ -40,7 +40,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
 
-            //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
 

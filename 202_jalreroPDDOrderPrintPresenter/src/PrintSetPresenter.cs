@@ -10,6 +10,8 @@ using Jalrero.OrderCommon.LogisticsTmp;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo;
 using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.DeliveryTmp.IService;
+using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 
 namespace jalrero.PDDOrderPrint.Presenter
 {
