@@ -399,5 +399,74 @@ namespace jalrero.PDDOrderPrint.Tests
                 Close(dir);
             }
         }
+            /// <summary>
+        /// 打印提货单 (the list's button → BillOfLoadingPresenter, as the registers join it): the chosen orders' products are summed per name and
+        /// sale property, printed with the template 提货单 through grproLib to the program's Print/, and the orders are marked printed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingSumsTheChosenOrdersProductsPrintsThemAndMarksTheOrders()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                Shell.Start();
+                string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+                Directory.CreateDirectory(report);
+                File.WriteAllText(Path.Combine(report, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+                string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+                Directory.CreateDirectory(print);
+                string[] before = Directory.GetFiles(print);
+                IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A2')");
+                foreach (Bill_order order in orders)
+                {
+                    db.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Ordercode = order.Ordercode, Productname = "杯子", Productsellproperty = "白色", Nums = 2, Price = 10 });
+                }
+                db.Insert(new Bill_orderProduct { Bill_order_id = orders[0].Id, Ordercode = orders[0].Ordercode, Productname = "杯子", Productsellproperty = "蓝色", Nums = 1, Price = 10 });
+
+                IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(orders);
+                ObjectGetter.GetPresenter<IBillOfLoadingPresenter>().Print(products, "打印机1");
+
+                Assert.Equal(new[] { 4, 1 }, products.OrderByDescending(p => p.Nums).Select(p => p.Nums).ToArray());
+                string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+                Assert.Contains("nums = 4", text);
+                Assert.Equal(new[] { 1, 1, 0 }, db.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).Select(o => o.IsBillOfLoadingPrinted).ToArray());
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
+
+        /// <summary>
+        /// 打印设置 (PrintSetPresenter, as the registers join it with the order module's template services): the settings it saves are the ones
+        /// that 打印快递单 reads to choose the single- or multi-printer view, and the chosen sender becomes the default.
+        /// </summary>
+        [Fact]
+        public void PrintSettingsAreSavedForTheExpressSlipAndTheSenderBecomesTheDefault()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                Shell.Start();
+                db.Insert(new Bill_deliveryAddress { Contact = "甲", Isdefault = true });
+                db.Insert(new Bill_deliveryAddress { Contact = "乙", Isdefault = false });
+                int second = db.GetEntityListByWhere<Bill_deliveryAddress>("contact='乙'").Single().Id;
+                IPrintSetPresenter presenter = ObjectGetter.GetPresenter<IPrintSetPresenter>();
+
+                presenter.SavePrintSet(new Bill_printSet { Usemultiprinter = false, Logisticsprinters = "打印机1", Defaultlogisticsid = 4, Modifytime = DateTime.Now });
+                presenter.SaveDefaultDeliver(second);
+
+                Bill_printSet saved = ObjectGetter.GetService<IPrintSetService>().GetPrintSet();
+                Assert.Equal("打印机1", saved.Logisticsprinters);
+                Assert.False(saved.Usemultiprinter);
+                Assert.Equal(new[] { "乙" }, presenter.GetDelivers().Where(d => d.Isdefault).Select(d => d.Contact).ToArray());
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
     }
 }
