@@ -12,6 +12,8 @@ using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
+using Jalrero.OrderCommon.DeliveryTmp.View;
 
 namespace jalrero.JdOrderPrint.View
 {
@@ -434,7 +436,7 @@ namespace jalrero.JdOrderPrint.View
             ManageDeleveryView view = new ManageDeleveryView();
             view.Presenter = this.ManDeleveryPresenter;
             Bill_deliveryAddress deAdd = null;
-            view.Presenter.Start(ref deAdd);
+            view.Presenter.Start(out deAdd);
             if (deAdd != null)
             {
                 //执行了添加

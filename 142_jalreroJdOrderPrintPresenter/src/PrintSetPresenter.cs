@@ -6,6 +6,8 @@ using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DeliveryTmp.IService;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 
 namespace jalrero.JdOrderPrint.Presenter
 {

@@ -21,6 +21,7 @@ namespace jalrero.JdOrderPrint.IPresenter
         void RepeatView(Bill_order order);
         void ShowAlphaSetView();
         void ShowTMSSetView();
+        void ShowMuiltStoreView();
         void StartDeliveryAndLogisticsPluralityView(IList<Bill_order> billOrderList);
         void StartDeliveryAndLogisticsSingleView(IList<Bill_order> billOrderList);
         void StartDeliveryView(IList<Bill_order> billOrderList);

@@ -15,7 +15,7 @@ namespace jalrero.JdOrderPrint.IService
         IDictionary<Sys_shipTemplate, IList<Sys_shipTemplateLable>> GetShipTemplate();
         IList<Bill_printerToTemplate> GetAllPrinterToTmp();
         IList<ShipTemplateEntity> GetUsesShipTemplate(bool? show);
-        IList<Sys_shipTemplate> GetAllShipTemplate(bool? show);
+        IList<Sys_shipTemplate> GetAllShipTemplate(bool? show = null);
         IList<Bill_printerToTemplate> GetPrinterToTem();
         void SaveShipTemplate(IList<Sys_shipTemplate> listShipTemplate);
         string SaveShipTemplateAndLables(ShipTemplateEntity entity);

@@ -96,6 +96,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
         }
     }
 }
