@@ -459,6 +459,29 @@ namespace jalrero.JdOrderPrint.Tests
             Assert.Equal(new[] { 1, 1 }, toolDb.GetEntityListByWhere<Bill_order>("ordercode in ('9101','9102')").Select(o => o.IsBillOfLoadingPrinted).ToArray());
         }
 
+        /// <summary>
+        /// 系统设置 → 打印设置 (PrintSetPresenter, as the tool's and the template module's registers join it): the settings it saves are the
+        /// ones the express-slip print reads, and the chosen sender becomes the default.
+        /// </summary>
+        [Fact]
+        public void PrintSettingsAreSavedAndTheChosenSenderBecomesTheDefault()
+        {
+            StartShell();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon.DeliveryTmp")).Build(ObjectGetter.Container);
+            Session toolDb = OpenToolDb();
+            toolDb.Insert(new Bill_deliveryAddress { Contact = "张三", Isdefault = true });
+            Bill_deliveryAddress second = toolDb.Insert(new Bill_deliveryAddress { Contact = "李四", Isdefault = false });
+            IPrintSetPresenter presenter = ObjectGetter.GetPresenter<IPrintSetPresenter>();
+
+            presenter.SavePrintSet(new Bill_printSet { Usemultiprinter = false, Logisticsprinters = "打印机1", Defaultlogisticsid = 4, Modifytime = DateTime.Now });
+            presenter.SaveDefaultDeliver(second.Id);
+
+            Bill_printSet saved = ObjectGetter.GetService<IPrintSetService>().GetPrintSet();
+            Assert.Equal("打印机1", saved.Logisticsprinters);
+            Assert.False(saved.Usemultiprinter);
+            Assert.Equal(new[] { "李四" }, presenter.GetDelivers().Where(d => d.Isdefault).Select(d => d.Contact).ToArray());
+        }
+
         private static string Order(string id, int vender, string state, string time, string receiver, string items)
         {
             return "{\"orderId\":\"" + id + "\",\"vender_id\":" + vender + ",\"orderState\":\"" + state + "\",\"orderStartTime\":\"" + time + "\",\"modified\":\"" + time
