@@ -7,7 +7,6 @@ using jalrero.JdOrderPrint.IPresenter;
 using jalrero.JdOrderPrint.IService;
 using jalrero.JdOrderPrint.Common;
 using DevExpress.Utils.Menu;
-using IView = jalrero.JdOrderPrint.IView.IOrdersPrintView;
 using jalrero.JdOrderPrint.DbEntity;
 using System.Threading;
 using Jalrero.OrderCommon.SmsTmp;

@@ -17,7 +17,7 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json.Linq;
 using System.Runtime.InteropServices;

@@ -3,7 +3,7 @@ using DevExpress.XtraEditors;
 
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 using jalrero.JdOrderPrint.DbEntity;
@@ -191,13 +191,13 @@ namespace jalrero.JdOrderPrint.Presenter
         public Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite,bool needSaveLogisticNo ,out string errors)
         {
             errors = string.Empty;
-            return LogisticNoView.AutoCreateLogisticNo(listOrder, isUnite, needSaveLogisticNo, ref errors);
+            return LogisticNoView.AutoCreateLogisticNo(listOrder, isUnite, needSaveLogisticNo, out errors);
         }
 
         public Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors)
         {
             errors = string.Empty;
-            return LogisticNoView.AutoSaveLogisticCompany(listOrder, isUnite, needSaveLogisticNo, ref errors);
+            return LogisticNoView.AutoSaveLogisticCompany(listOrder, isUnite, needSaveLogisticNo, out errors);
         }
 
         public void SaveLogisticOrder(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterAndOrders)
