@@ -24,7 +24,7 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             builder.Register<StartWirelessDescPresenter>().As<IStartWirelessDescPresenter>();
             //[not built] builder.Register<CreateResultPresenter>().As<ICreateResultPresenter>();
             builder.Register<PicMoveCheckPrensenter>().As<IPicMoveCheckPrensenter>();
-            //[not built] builder.Register<PicMovePresenter>().As<IPicMovePresenter>();
+            builder.Register<PicMovePresenter>().As<IPicMovePresenter>();
             builder.Register<DownLoadResultPresenter>().As<IDownLoadResultPresenter>();
         }
     }

@@ -18,16 +18,16 @@ namespace jalrero.ToTaoBaoDataPackage.Register
             builder.Register<SelectDescItemService>().As<ISelectDescItemService>();
             builder.Register<SPTaskService>().As<ISPTaskService>();
             builder.Register<CreateResultService>().As<ICreateResultService>();
-            //[not built] builder.Register<PicMoveCheckService>().As<IPicMoveCheckService>();
-            //[not built] builder.Register<PicMoveService>().As<IPicMoveService>();
+            builder.Register<PicMoveCheckService>().As<IPicMoveCheckService>();
+            builder.Register<PicMoveService>().As<IPicMoveService>();
             // Both host services share IPicMoveBaseService, so they are told apart by name; the
             // name is the PicSpaceTypeEnum member's text, and renaming an enum member changes the
             // key callers must resolve by.
-            //[not built] builder.Register<TaobaoPicsMoveService>().As<IPicMoveBaseService>()
-                    //[not built] .Named(PicMoveViewEntity.PicSpaceTypeEnum.Taobao.ToString());
+            builder.Register<TaobaoPicsMoveService>().As<IPicMoveBaseService>()
+                    .Named(PicMoveViewEntity.PicSpaceTypeEnum.Taobao.ToString());
             // A new image host needs its own enum member and a registration named after it here.
-            //[not built] builder.Register<PicTransWeiboService>().As<IPicMoveBaseService>()
-        //[not built] .Named(PicMoveViewEntity.PicSpaceTypeEnum.Weibo.ToString());
+            builder.Register<PicTransWeiboService>().As<IPicMoveBaseService>()
+        .Named(PicMoveViewEntity.PicSpaceTypeEnum.Weibo.ToString());
 
         }
     }

@@ -15,6 +15,20 @@ namespace Renrafen.ToolBox.Controls
         public const string CheckBoxColumnName = "checkBox";
 
         /// <summary>
+        /// 图片列的值为图片数据（byte[]，如异步下载所得）时显示其图片；Mono 的图片格不转换 byte[]。
+        /// </summary>
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            byte[] data = e.Value as byte[];
+            if (data != null && e.ColumnIndex >= 0 && this.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+            {
+                e.Value = System.Drawing.Image.FromStream(new System.IO.MemoryStream(data));
+                e.FormattingApplied = true;
+            }
+            base.OnCellFormatting(e);
+        }
+
+        /// <summary>
         /// 在第一列加入勾选列（已有时不再加入）
         /// </summary>
         public void AddCheckBoxColumn()

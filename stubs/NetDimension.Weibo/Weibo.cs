@@ -26,6 +26,12 @@ namespace NetDimension.Weibo
             AccessToken = null;
             return false;
         }
+
+        /// <summary>Signs the user in with an access token; as ClientLogin, no user is signed in.</summary>
+        public bool ClientLoginTopassport(string userName, string accessToken, string proxy)
+        {
+            return ClientLogin(userName, accessToken);
+        }
     }
 
     /// <summary>The API client of a signed-in user.</summary>
@@ -78,5 +84,6 @@ namespace NetDimension.Weibo.Entities.shortUrl
     {
         public string ShortUrl { get; set; }
         public string LongUrl { get; set; }
+        public bool Result { get; set; }
     }
 }

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Autofac;
 using jalrero.ToTaoBaoDataPackage.Common;
+using jalrero.ToTaoBaoDataPackage.DbEntity;
 using jalrero.ToTaoBaoDataPackage.IPresenter;
 using jalrero.ToTaoBaoDataPackage.IService;
 using jalrero.ToTaoBaoDataPackage.View;
@@ -79,6 +80,37 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
                 Assert.StartsWith("宝贝名称\t", lines[0].TrimStart('\uFEFF'));
                 Assert.Contains(lines, l => l.StartsWith("牛仔裤\t") && l.Contains("\tJ2\t") && l.Contains("<p>直筒牛仔裤，耐穿</p>"));
                 Assert.Contains(lines, l => l.StartsWith("纯棉T恤\t") && l.Contains("\tT1\t"));
+            }
+        }
+
+        [Fact]
+        public void ThePictureMoveUploadsTheDescriptionsPicturesToTheTaobaoSpaceAndRewritesThem()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":8101,\"nick\":\"tb-pack\",\"type\":\"C\",\"session\":\"TOKEN-8101\"}]");
+                Sys_shop shop = StartShellWithTool();
+                string picture = Path.Combine(market.DataDir, "b.jpg");
+                File.WriteAllBytes(picture, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 });
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Sp_item item = session.Insert(new Sp_item { Shopid = shop.Id, Sysid = 1, Name = "纯棉T恤", Onlinekey = "701" });
+                string src = new Uri(picture).AbsoluteUri;
+                session.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>纯棉</p><img src=\"" + src + "\">" });
+
+                // The check finds the local picture to move; the move (as PicMoveView starts it, to the Taobao picture space) ends.
+                Assert.Equal(1, ObjectGetter.GetPresenter<IPicMovePresenter>().GetItemsPics(new List<int> { item.Id }, PicMoveViewEntity.PicSpaceTypeEnum.WAIFRAME_HTTPRUL));
+                IPicMoveService move = ObjectGetter.GetService<IPicMoveService>();
+                int success = -1, fail = -1;
+                move.PicMoveEnded += (s, f, urgent, info) => { success = s; fail = f; };
+                move.Start(new Dictionary<int, string> { { item.Id, item.Name } }, new PicMoveViewEntity { PhotoSpaceType = PicMoveViewEntity.PicSpaceTypeEnum.TaoBaoSpace, PicCategoryId = "0" });
+                Pump(() => success >= 0);
+
+                Assert.Equal(1, success);
+                Assert.Equal(0, fail);
+                string path = (string)Newtonsoft.Json.Linq.JArray.Parse(market.Read("taobao", "pictures")).Single()["picture_path"];
+                string content = session.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content;
+                Assert.Contains(path + "?sign=1_", content);
+                Assert.DoesNotContain(src, content);
             }
         }
 

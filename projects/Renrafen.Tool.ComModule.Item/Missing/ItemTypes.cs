@@ -26,7 +26,7 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     /// </summary>
     public enum TabPageTypeEnum
     {
-        None, BaseInfo, SellProperty, Desc, DescPreview, FoodSecurity
+        None, BaseInfo, SellProperty, Desc, DescPreview, FoodSecurity, Item
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Renrafen.Tool.ComModule.DbEntity;
 
 namespace jalrero.ToTaoBaoDataPackage.IPresenter
@@ -8,5 +9,15 @@ namespace jalrero.ToTaoBaoDataPackage.IPresenter
     public interface IPicMoveCheckPrensenter
     {
         void StartCK(Sp_task task);
+
+        Dictionary<int, Sp_item> GetDicItemIdAndSpItem(Dictionary<int, string> dicItemIdAndNeedMovePicCount);
+
+        void MovePic(IList<int> itemIdList);
+
+        void RefreshPicMoveItem(Sp_task task);
+
+        void OnNext();
+
+        void StartLastStep();
     }
 }

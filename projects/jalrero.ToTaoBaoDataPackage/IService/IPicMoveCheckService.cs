@@ -1,10 +1,20 @@
+// jalrero.ToTaoBaoDataPackage.IService.IPicMoveCheckService: the interface of this tool's PicMoveCheckService (which items' descriptions hold
+// pictures to move), written from it and its presenter; no part holds it.
+using System.Collections.Generic;
+using Renrafen.Tool.ComModule.DbEntity;
+
 namespace jalrero.ToTaoBaoDataPackage.IService
 {
-    /// <summary>
-    /// 图片审核服务（PicMoveCheckService）：DownLoadResultPresenter holds a field of it and calls none of its members,
-    /// so it has none here; the service itself is left out of the build with its picture-check types.
-    /// </summary>
     public interface IPicMoveCheckService
     {
+        event PicMoveCheckProgressChangedEventHandler PicMoveCheckProgressChanged;
+        event PicMoveCheckEndEventHandler PicMoveCheckEnd;
+        event InitalPicMoveCheckEventHandler InitalPicMoveCheckEventHanlder;
+
+        Dictionary<int, Sp_item> GetDicItemIdAndSpItem(Dictionary<int, string> dicItemIdAndNeedMovePicCount);
+
+        void Stop();
+
+        void StartCheck(Sp_task spTask);
     }
 }

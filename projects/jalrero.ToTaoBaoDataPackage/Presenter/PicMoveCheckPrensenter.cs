@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
@@ -6,19 +7,32 @@ using Renrafen.Tool.ComModule.Export.IService;
 using Renrafen.Tool.ComModule.Export.ViewEntity;
 using Renrafen.ToolBox.Common;
 using jalrero.ToTaoBaoDataPackage.Common;
+using jalrero.ToTaoBaoDataPackage.DbEntity;
 using jalrero.ToTaoBaoDataPackage.IPresenter;
+using jalrero.ToTaoBaoDataPackage.IService;
 using jalrero.ToTaoBaoDataPackage.View;
 
 namespace jalrero.ToTaoBaoDataPackage.Presenter
 {
     /// <summary>
-    /// 图片审核后导出数据包。审核图片的界面（PicMoveCheckView）不在本工具的构建中（见项目文件），
-    /// 所以开始审核即进入其下一步：把下载的商品导出为淘宝数据包（CSV及同名图片目录）。
+    /// 图片审核（描述图片处理）：检测哪些商品的描述图片须搬家（PicMoveCheckService，进度显示在工具页），
+    /// 列出它们（PicMoveCheckView），由图片搬家窗口（IPicMovePresenter）处理；下一步把下载的商品导出为淘宝数据包（CSV及同名图片目录）。
     /// </summary>
     public class PicMoveCheckPrensenter : IPicMoveCheckPrensenter, IPresenterBase
     {
         private IExportPackageService _exportPackageService;
         private ExportPackageView _exportPackageView;
+        private IPicMoveCheckService _picMoveCheckService;
+        private ProgreessBarView _progreessBarView;
+        private PicMoveCheckView _picMoveCheckView;
+
+        public PicMoveCheckPrensenter(IPicMoveCheckService picMoveCheckService)
+        {
+            _picMoveCheckService = picMoveCheckService;
+            _picMoveCheckService.InitalPicMoveCheckEventHanlder += (entity) => _progreessBarView.InitialView(entity);
+            _picMoveCheckService.PicMoveCheckProgressChanged += (entity) => _progreessBarView.SetProgress(entity);
+            _picMoveCheckService.PicMoveCheckEnd += new PicMoveCheckEndEventHandler(PicMoveCheckEnd);
+        }
 
         private IExportPackageService ExportPackageService
         {
@@ -35,7 +49,57 @@ namespace jalrero.ToTaoBaoDataPackage.Presenter
             }
         }
 
+        private PicMoveCheckView PicMoveCheckView
+        {
+            get
+            {
+                if (_picMoveCheckView == null)
+                {
+                    _picMoveCheckView = new PicMoveCheckView();
+                    _picMoveCheckView.PicMoveCheckPrensenter = this;
+                }
+                return _picMoveCheckView;
+            }
+        }
+
         public void StartCK(Sp_task task)
+        {
+            _progreessBarView = new ProgreessBarView();
+            _progreessBarView.ShowView();
+            _picMoveCheckService.StartCheck(task);
+        }
+
+        private void PicMoveCheckEnd(Dictionary<int, string> dicItemIdAndNeedMovePicCount, Sp_task spTask)
+        {
+            if (dicItemIdAndNeedMovePicCount.Count == 0)
+            {
+                OnNext();
+                return;
+            }
+            PicMoveCheckView.ShowNeedMovePicList(spTask, dicItemIdAndNeedMovePicCount);
+        }
+
+        public Dictionary<int, Sp_item> GetDicItemIdAndSpItem(Dictionary<int, string> dicItemIdAndNeedMovePicCount)
+        {
+            return _picMoveCheckService.GetDicItemIdAndSpItem(dicItemIdAndNeedMovePicCount);
+        }
+
+        public void MovePic(IList<int> itemIdList)
+        {
+            ObjectGetter.GetPresenter<IPicMovePresenter>().MoveItemsPics(itemIdList, 0);
+        }
+
+        public void RefreshPicMoveItem(Sp_task task)
+        {
+            StartCK(task);
+        }
+
+        public void StartLastStep()
+        {
+            ObjectGetter.GetPresenter<IDownLoadResultPresenter>().Start();
+        }
+
+        public void OnNext()
         {
             _exportPackageView = new ExportPackageView();
             _exportPackageView.PicMoveCheckPrensenter = this;
