@@ -93,11 +93,11 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
         {
             List<Type> registered = new[] { TaobaoSteps, TmallSteps }.SelectMany(a => a.GetTypes())
                 .Where(t => t.IsInterface && ObjectGetter.Container.IsRegistered(t)).ToList();
-            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IFourthNextSetItemInfoPrensenter",
-                "IFourthPicMoveCheckPrensenter", "IItemRepeatedCheckBarPrensenter", "IItemRepeatedCheckBarPrensenter", "ISecondItemRepeatedCheckPrensenter",
-                "ISecondItemRepeatedCheckPrensenter", "IThirdItemDetailCheckPrensenter", "IThirdItemDetailCheckPrensenter" },
-                registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n));
-            Assert.Equal(34, registered.Count);
+            Assert.Equal(new[] { "IFifthItemUploadPrensenter", "IFirstSetDefaultValuePrensenter", "IFourthNextSetItemInfoPrensenter",
+                "IFourthPicMoveCheckPrensenter", "IItemRepeatedCheckBarPrensenter", "ISecondItemRepeatedCheckPrensenter", "IThirdItemDetailCheckPrensenter" }
+                .SelectMany(n => new[] { n, n }).Concat(new[] { "ITmallProductCompleteCheckPresenter", "IUploadTmallProductResultPresenter" }).OrderBy(n => n, StringComparer.Ordinal),
+                registered.Where(t => t.Name.EndsWith("Prensenter") || t.Name.EndsWith("Presenter")).Select(t => t.Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(42, registered.Count);
             foreach (Type type in registered)
             {
                 Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));

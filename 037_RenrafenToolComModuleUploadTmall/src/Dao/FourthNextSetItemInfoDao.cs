@@ -72,9 +72,9 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Dao
 
                         setItemInfoViewEntity.ItemName = itemVar.Name;
 
-                        setItemInfoViewEntity.ModifyPic = uploadTaskDetailVar.Modifypic;
+                        setItemInfoViewEntity.ModifyPic = Renrafen.CommonUtil.DataConvert.ToInt(uploadTaskDetailVar.Modifypic);
 
-                        setItemInfoViewEntity.modifyPrice = uploadTaskDetailVar.Modifyprice;
+                        setItemInfoViewEntity.modifyPrice = Renrafen.CommonUtil.DataConvert.ToInt(uploadTaskDetailVar.Modifyprice);
 
                         setItemInfoViewEntity.Photo = itemVar.Photo;
 

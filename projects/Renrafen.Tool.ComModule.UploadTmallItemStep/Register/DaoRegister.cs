@@ -15,6 +15,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Register
             builder.Register<SecondItemRepeatedCheckDao>().As<ISecondItemRepeatedCheckDao>();
             builder.Register<FourthPicMoveCheckDao>().As<IFourthPicMoveCheckDao>();
             builder.Register<FirstSetDefaultValueDao>().As<IFirstSetDefaultValueDao>();
+            builder.Register<FourthNextSetItemInfoDao>().As<IFourthNextSetItemInfoDao>();
         }
     }
 }

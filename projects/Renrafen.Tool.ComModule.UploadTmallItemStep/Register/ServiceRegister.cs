@@ -16,6 +16,8 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Register
             builder.Register<ThirdItemDetailCheckService>().As<Renrafen.Tool.ComModule.UploadItemStep.IService.IThirdItemDetailCheckService>(); // the Taobao steps' detail step takes it too (no part holds a Taobao one)
             builder.Register<FirstSetDefaultValueService>().As<IFirstSetDefaultValueService>();
             builder.Register<SecondItemRepeatedCheckService>().As<ISecondItemRepeatedCheckService>();
+            builder.Register<FourthPicMoveCheckService>().As<IFourthPicMoveCheckService>();
+            builder.Register<FourthNextSetItemInfoService>().As<IFourthNextSetItemInfoService>();
         }
     }
 }
