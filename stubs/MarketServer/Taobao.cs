@@ -53,6 +53,7 @@ namespace MarketServer
             Handlers["cainiao.reachable.batchjudge"] = ReachableBatchjudge;
             AddCainiaoHandlers();
             AddWirelessDescHandlers();
+            AddTmallProductHandlers();
         }
 
         /// <summary>

@@ -63,6 +63,38 @@ namespace jalrero.ImportTool.Tests
             ImportPackageForm.GetInstance().Dispose();
         }
 
+        /// <summary>
+        /// A task of a Tmall shop goes to the Tmall upload (as the finished import's and the task list's 立即上传 start it): its first
+        /// step converts the task's items into Tmall products by the category's publishing rules, checks them and keeps that the
+        /// task's products are converted (uploadState 2).
+        /// </summary>
+        [Fact]
+        public void ATmallShopsTaskIsConvertedIntoCheckedProductsByTheTmallUploadsFirstStep()
+        {
+            using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":8201,\"nick\":\"tm-shop\",\"type\":\"B\",\"session\":\"TOKEN-8201\"}]");
+                market.Put("taobao", "productrules", "[{\"category_id\":\"50000436\",\"add_product_rule\":\"<itemRule><field id=\\\"prop_20000\\\" name=\\\"品牌\\\" type=\\\"singleCheck\\\"/></itemRule>\"}]");
+                StartShellWithTool();
+                Sys_shop shop = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(new Sys_shop { Sysid = 1, Name = "tm-shop", Username = "tm-shop", Istmall = 1,
+                    Authcode = RijndaelCrypt.EncryptTo("TOKEN-8201"), R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) });
+                Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(1, "50000436");
+                Session db = ToolDb();
+                Sp_task task = db.Insert(new Sp_task { Shopid = shop.Id, Sysid = 1, Istmall = 1, Datatype = 1, Modifytime = DateTime.Now });
+                Sp_item item = db.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = shop.Id, Name = "纯棉T恤", Code = "IMP-001", Syssortid = sort.Id });
+
+                Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter first =
+                    ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter>();
+                first.ToolCode = CommonData.ToolCode;
+                first.Start(task);
+                Pump(() => db.GetEntityByKey<Sp_task>(task.Id).Uploadstate == 2);
+
+                Cp_item product = db.GetEntityListByWhere<Cp_item>("taskId={0}", task.Id).Single();
+                Assert.Equal(item.Id, product.ItemId);
+                Assert.Equal("纯棉T恤", product.Name);
+            }
+        }
+
         [Fact]
         public void DeletingATaskRemovesItWithItsItemsAndTheirDetails()
         {
