@@ -47,7 +47,7 @@ namespace jalrero.OrderSaleQuery.Presenter
       }
     }
 
-    public void ChooseDiffPeople(out Bill_deliveryAddress billDeliveryAddress)
+    public void ChooseDiffPeople(ref Bill_deliveryAddress billDeliveryAddress)
     {
       // The shop list stored in Start is passed on, so Start must run before this call.
       _chooseDiffPeoplePresenter.Start(out billDeliveryAddress,shopIdList);
@@ -99,7 +99,7 @@ namespace jalrero.OrderSaleQuery.Presenter
     }
 
 
-    public void OnChooseDeliver(out Bill_deliveryAddress bill)
+    public void OnChooseDeliver(ref Bill_deliveryAddress bill, int sysId)
     {
       // The delivery presenter is disposed right after its dialog closes, so each choice starts
       // from fresh state.

@@ -7,7 +7,7 @@ using jalrero.OrderSaleQuery.IService;
 
 namespace jalrero.OrderSaleQuery.Service
 {
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService
     {
         protected GridppReport Report;
 

@@ -25,9 +25,9 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
-            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
-            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
@@ -38,13 +38,13 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
-            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
-            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
             //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
-            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
             //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
 
@@ -56,7 +56,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
-            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
 
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 

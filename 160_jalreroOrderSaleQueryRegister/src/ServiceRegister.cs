@@ -24,7 +24,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<OrderListService>().As<IOrderListService>();
 
-            //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
@@ -39,9 +39,9 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
-            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
 
-            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
 
             // The interface name here is IInvoiceTemService, not IInvoiceTmpService. Consumers
             // must ask for it under that exact name.
@@ -74,7 +74,7 @@ namespace jalrero.OrderSaleQuery.Register
             //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
-            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             //[not built] builder.Register<OrderEnterService>().As<IOrderEnterService>();
         }
     }

@@ -23,7 +23,15 @@ namespace jalrero.OrderSaleQuery.DbEntity
         AlreadySend = WAIT_BUYER_CONFIRM_GOODS,
         WaitingValuation = TRADE_FINISHED,
         Abolished = TRADE_CLOSED,
-        Refunding = InRefund
+        Refunding = InRefund,
+
+        // The names its batch ship and batch rate services give them
+        WAIT_GOODWORK_RATE = TRADE_FINISHED,
+        WaitingForMoney = WAIT_BUYER_PAY,
+        WaitForSend = WAIT_SELLER_SEND_GOODS,
+        Waiting = WAIT_BUYER_CONFIRM_GOODS,
+        HasDone = TRADE_FINISHED,
+        SalesReturn = InRefund
     }
     
     public enum LogisticsTypeEnum
@@ -44,7 +52,13 @@ namespace jalrero.OrderSaleQuery.DbEntity
         RATE_UNBUYER_UNSELLER = 0,
         RATE_BUYER = 1,
         RATE_SELLER = 2,
-        RATE_BUYER_SELLER = 3
+        RATE_BUYER_SELLER = 3,
+
+        // The names its batch rate service gives them, seen from the seller: not rated (none or the buyer only), rated (seller or both)
+        NotNeed = RATE_UNBUYER_UNSELLER,
+        Needed = RATE_BUYER,
+        Done = RATE_SELLER,
+        BothDone = RATE_BUYER_SELLER
     }  
 
     /// <summary>

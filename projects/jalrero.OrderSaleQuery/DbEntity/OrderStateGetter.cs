@@ -1,13 +1,13 @@
 // OrderStateGetter of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/OrderStateGetter.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
-    public class OrderStateGetter
+    public static class OrderStateGetter
     {
         /// <summary>
         /// Must stay in step with GetGetOrderStateByState, which maps the codes 0 to 5 to the same
         /// texts.
         /// </summary>
-        public static string GetGetOrderStateByEnum(OrderStateEnum orderState)
+        public static string GetGetOrderStateByEnum(this OrderStateEnum orderState)
         {
             switch (orderState)
             {

@@ -12,7 +12,7 @@ namespace jalrero.OrderSaleQuery.IPresenter
     public interface IChooseSalerPresenter
     {
         void Start(XtraUserControl chooseSalerView,IList<int> shopIdList);
-        void ChooseDiffPeople(out Bill_deliveryAddress billDeliveryAddress);
+        void ChooseDiffPeople(ref Bill_deliveryAddress billDeliveryAddress);
         DataTable GetShopDefault(int shopId);
         Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
         Dictionary<string, Dictionary<string, IList<Bill_order>>> SaveOrder( Dictionary<string, Dictionary<string, IList<Bill_order>>> printNameAndSinglePrintInfo);
@@ -20,7 +20,7 @@ namespace jalrero.OrderSaleQuery.IPresenter
         Dictionary<string, IList<Bill_order>> SaveOrder(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
         string Check();
         void Dispose();
-        void OnChooseDeliver(out Bill_deliveryAddress bill);
+        void OnChooseDeliver(ref Bill_deliveryAddress bill, int sysId);
         Bill_deliveryAddress GetDefaultAddress();
         Bill_deliveryAddress GetDeliveryAddress(int id);
     }

@@ -69,6 +69,7 @@ namespace jalrero.OrderSaleQuery.IPresenter
         IChooseSalerPresenter _ChooseSalerPresenter { get; }
         IChoosePrinterAndTmpPresenter _ChoosePrinterAndTmpPresenter { get; }
         IPrintSetPresenter PrintSetPresenter { get; }
+        void StartInvoiceTemplateManageView(string shipTemplateName);
         IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
         IAddDzmdInfoPresenter AddDzmdInfoPresenter { get; }
         IAddKdInfoPresenter AddKdInfoPresenter { get; }
