@@ -22,7 +22,7 @@ namespace jalrero.OrderSaleQuery.Service
 
         public IList<Bill_deliveryAddress> GetBillDeliveryAddressesList()
         {
-            return _manageDeleveryDao.GetBillDeliveryAddressesList(15);
+            return _manageDeleveryDao.GetBillDeliveryAddressesList(1);
         }
 
         public void Delete(int id)
@@ -37,7 +37,7 @@ namespace jalrero.OrderSaleQuery.Service
 
         public Bill_deliveryAddress GetBillDeliveryAddress(int id)
         {
-            return _manageDeleveryDao.GetBillDeliveryAddress(id, 15);
+            return _manageDeleveryDao.GetBillDeliveryAddress(id, 1);
         }
 
         public void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress)
