@@ -262,5 +262,28 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal(new[] { "T1001:1:先打电话", "T1002:0:", "T2001:1:先打电话" },
                 taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.Orderremarkflag + ":" + o.Orderremark).OrderBy(c => c, StringComparer.Ordinal).ToArray());
         }
+
+        /// <summary>
+        /// 系统设置 → 发货人管理 lists the senders that the Taobao tool keeps in its database; 批量修改 → 发货人信息 writes the chosen
+        /// sender to the orders of their platform's database.
+        /// </summary>
+        [Fact]
+        public void SenderBookReadsTheTaobaoDatabaseAndTheChosenSenderIsWrittenToTheOrders()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            taobao.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile, isdefault) values (7, '张三', '浙江省', '杭州市', '西湖区', '文三路9号', '13900000000', 1)");
+
+            IManageDeleveryService book = ObjectGetter.GetService<IManageDeleveryService>();
+            Bill_deliveryAddress sender = book.GetBillDeliveryAddressesList().Single();
+            Assert.Equal("张三", book.GetBillDeliveryAddress(sender.Id).Contact);
+
+            Bill_order order = taobao.GetEntityByKey<Bill_order>(id);
+            order.Deliveryaddressid = sender.Id;
+            order.Deliveryaddress = "浙江省 杭州市 西湖区 文三路9号";
+            CommonData.Session = taobao; // as the list does when an order of that platform is chosen
+            ObjectGetter.GetService<IChooseSalerService>().SaveOrder(new List<Bill_order> { order });
+            Assert.Equal(sender.Id, taobao.GetEntityByKey<Bill_order>(id).Deliveryaddressid);
+        }
     }
 }
