@@ -46,7 +46,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
-            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
 
             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
 

@@ -10,6 +10,7 @@ using Autofac;
 using jalrero.OrderSaleQuery.Common;
 using jalrero.OrderSaleQuery.DbEntity;
 using jalrero.OrderSaleQuery.DbEntity.ViewEntity;
+using jalrero.OrderSaleQuery.IPresenter;
 using jalrero.OrderSaleQuery.IService;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -284,6 +285,24 @@ namespace jalrero.OrderSaleQuery.Tests
             CommonData.Session = taobao; // as the list does when an order of that platform is chosen
             ObjectGetter.GetService<IChooseSalerService>().SaveOrder(new List<Bill_order> { order });
             Assert.Equal(sender.Id, taobao.GetEntityByKey<Bill_order>(id).Deliveryaddressid);
+        }
+
+        /// <summary>
+        /// 系统设置 → 打印设置 → 确定: the print settings (printers, express template, delivery-note template) are kept in the tool's own
+        /// database and the chosen sender becomes the only default one.
+        /// </summary>
+        [Fact]
+        public void PrintSettingsAreKeptInTheToolsDatabaseWithOneDefaultSender()
+        {
+            CommonData.Session.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, isdefault) values (7, '张三', 1)");
+            CommonData.Session.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, isdefault) values (7, '李四', 0)");
+            IPrintSetPresenter presenter = ObjectGetter.GetPresenter<IPrintSetPresenter>();
+            presenter.SavePrintSet(new Bill_printSet { Logisticsprinters = "P1", Invoicetmpprinter = "P2", Defaultlogisticsid = 9, Defaultinvoicetmpid = 1, Modifytime = DateTime.Now });
+            presenter.SaveDefaultDeliver(2);
+
+            Bill_printSet saved = ObjectGetter.GetService<IPrintSetService>().GetPrintSet();
+            Assert.Equal("P1/P2/9", saved.Logisticsprinters + "/" + saved.Invoicetmpprinter + "/" + saved.Defaultlogisticsid);
+            Assert.Equal("李四", CommonData.Session.GetFristEntityByWhere<Bill_deliveryAddress>("isDefault=1").Contact);
         }
     }
 }
