@@ -10,6 +10,7 @@ using jalrero.OrderSaleQuery.Common;
 using Renrafen.ToolBox.Common;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using IPrintSetPresenter = jalrero.OrderSaleQuery.IPresenter.IPrintSetPresenter;
 
 namespace jalrero.OrderSaleQuery.Presenter
 {

@@ -42,7 +42,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
-            //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
@@ -52,7 +52,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             // Ship templates and logistic numbers share this one presenter. It has no service of
             // the same name, so its service interfaces are whatever its constructor asks for.
-            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
             //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 

@@ -1,5 +1,5 @@
 // Validator: the tool's input check that ManageShortTitleView calls (Validator.Numeric); no part of this tool holds it. Written like the other (copied from projects/jalrero.OrderPrint/Common/Validator.cs and fitted to this tool)
-// order tools' own copies (e.g. jalrero.XPOrderPrint.Common.Validator, part 196), with only the member this tool calls.
+// order tools' own copies (e.g. jalrero.XPOrderPrint.Common.Validator, part 196), with only the members this tool calls.
 using System.Text.RegularExpressions;
 
 namespace jalrero.OrderSaleQuery.Common
@@ -12,6 +12,14 @@ namespace jalrero.OrderSaleQuery.Common
         public static bool Numeric(string value)
         {
             return Regex.IsMatch(value, @"^\d+(?:\.\d+){0,1}$");
+        }
+
+        /// <summary>
+        /// 按给定规则校验（不分大小写），LogisticNoTool 用它检查运单号
+        /// </summary>
+        public static bool ValidateCustom(string value, string pattern)
+        {
+            return Regex.IsMatch(value, pattern, RegexOptions.IgnoreCase);
         }
     }
 }

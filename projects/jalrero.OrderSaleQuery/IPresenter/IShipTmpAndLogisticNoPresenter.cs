@@ -22,7 +22,7 @@ namespace jalrero.OrderSaleQuery.IPresenter
         int AutoType { get; }
         bool AutoCreate { get; }
         bool UniteLogisticNo { get; }
-        Sys_shipTemplate ShipTemplate { get; set; }
+        Sys_shipTemplate ShipTemplate { get; }
         Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite,bool needSaveLogisticNo, out string errors);
         Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
         void SaveLogisticOrder(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterAndOrders);

@@ -28,6 +28,7 @@ namespace jalrero.OrderSaleQuery.IService
         void SavePrinterToTmp(IList<Bill_printerToTemplate> listPrinterToTmp);
         IList<Bill_printerToTemplate> GetAllPrinterToTmps();
         bool IsDzmd(string shipCompanyname);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
     }
 }

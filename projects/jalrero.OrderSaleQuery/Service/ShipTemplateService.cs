@@ -170,6 +170,14 @@ namespace jalrero.OrderSaleQuery.Service
             return _dao.IsDzmd(shipCompanyname);
         }
 
+        /// <summary>
+        /// 更新订单物流信息（写入当前选中订单所在的数据库，见 ShipTemplateDao）
+        /// </summary>
+        public void UpdateOrderLogisticNo(IList<Bill_order> listOrder)
+        {
+            _dao.UpdateOrderLogisticNo(listOrder, 1);
+        }
+
         public void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder)
         {
             _dao.UpdateOrderLogisticNoByCancel(listOrder);
