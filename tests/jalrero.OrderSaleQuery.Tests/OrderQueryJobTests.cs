@@ -304,5 +304,30 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal("P1/P2/9", saved.Logisticsprinters + "/" + saved.Invoicetmpprinter + "/" + saved.Defaultlogisticsid);
             Assert.Equal("李四", CommonData.Session.GetFristEntityByWhere<Bill_deliveryAddress>("isDefault=1").Contact);
         }
+
+        /// <summary>
+        /// 批量发货 (BatchSendItemPresenter → its service): an order whose shop the shell knows is marked shipped in its platform's
+        /// database; one whose shop is gone fails with the service's message and stays as it was.
+        /// </summary>
+        [Fact]
+        public void BatchShipMarksTheOrdersOfKnownShopsShipped()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int known = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int gone = AddOrder(taobao, 99, "T1002", "小刚", "赵刚", "13700000003", "碗");
+            CommonData.Session = taobao; // as the list does when an order of that platform is chosen
+            typeof(ToolServer).GetField("_invokeLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Windows.Forms.Label());
+            Assert.NotNull(ObjectGetter.GetPresenter<IBatchSendItemPresenter>());
+
+            IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> states = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            service.SendItemFinished += delegate(List<SendItemStateEntity> list) { states = list; finished.Set(); };
+            service.SendItem(service.GetNeedSendItemOrderList(new List<int> { known, gone }));
+            Assert.True(finished.WaitOne(20000));
+
+            Assert.Equal(new[] { "True:", "False:获取网店数据失败" }, states.OrderBy(x => x.orderId).Select(x => x.Success + ":" + x.Errors).ToArray());
+            Assert.Equal(new[] { "T1001:2", "T1002:1" }, taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.State).OrderBy(c => c).ToArray());
+        }
     }
 }
