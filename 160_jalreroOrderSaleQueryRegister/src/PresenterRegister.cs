@@ -20,7 +20,7 @@ namespace jalrero.OrderSaleQuery.Register
         {
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
-            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();

@@ -18,6 +18,8 @@ namespace jalrero.OrderSaleQuery.IPresenter
     {
         IPrintSetPresenter PrintSetPresenter { get; }
         IBatchSendItemPresenter BatchSendItemPresenter { get; }
+        void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
+        void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
         string Printer { get; }
         int AutoType { get; }
         bool AutoCreate { get; }
