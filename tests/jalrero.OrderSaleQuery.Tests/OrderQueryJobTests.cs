@@ -329,5 +329,31 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal(new[] { "True:", "False:获取网店数据失败" }, states.OrderBy(x => x.orderId).Select(x => x.Success + ":" + x.Errors).ToArray());
             Assert.Equal(new[] { "T1001:2", "T1002:1" }, taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.State).OrderBy(c => c).ToArray());
         }
+
+        /// <summary>
+        /// 批量修改 → 打印信息 → 确定: the orders read for the dialog get the express template's courier and the numbers made from the
+        /// start number, written to their platform's database through the presenter.
+        /// </summary>
+        [Fact]
+        public void PrintInfoWritesTheCourierAndNumbersToTheOrders()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int first = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int second = AddOrder(taobao, 7, "T1002", "小刚", "赵刚", "13700000003", "碗");
+            CommonData.Session = taobao; // as the list does when an order of that platform is chosen
+            Dictionary<int, string> products;
+            IList<Bill_order> orders = ObjectGetter.GetService<IBatchEditPrintInfoService>().GetBillOrders(new List<int> { first, second }, out products);
+            int n = 0;
+            foreach (Bill_order order in orders)
+            {
+                order.Logisticscompany = "顺丰速运";
+                order.Logisticscompanyid = 10;
+                order.Logisticsno = "12345678901" + (++n);
+            }
+            ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().OnUpdateBill(orders);
+
+            Assert.Equal(new[] { "T1001:顺丰速运:123456789011", "T1002:顺丰速运:123456789012" },
+                taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.Logisticscompany + ":" + o.Logisticsno).OrderBy(c => c).ToArray());
+        }
     }
 }
