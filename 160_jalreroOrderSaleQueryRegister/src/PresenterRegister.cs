@@ -54,7 +54,7 @@ namespace jalrero.OrderSaleQuery.Register
             // the same name, so its service interfaces are whatever its constructor asks for.
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
-            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
 

@@ -14,6 +14,8 @@ namespace jalrero.OrderSaleQuery.IPresenter
     public interface IChoosePrinterAndTmpPresenter
     {
         IDeleverBillSetCntPresenter Presenter { get; }
+        void Start(DevExpress.XtraEditors.XtraUserControl chooseSalerView);
+        void ShowDeleverBillSetCntView(string templateFile);
         void Dispose();
         IList<string> GetPrinters();
         IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();
