@@ -57,7 +57,7 @@ namespace jalrero.OrderSaleQuery.Register
             //[not built] builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
 
             builder.Register<ToolDao>().As<IToolDao>();
-            //[not built] builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
+            builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
             // Each interface has exactly one implementation here. Registering a second class for
             // the same interface would make Autofac's default resolution return the later one.
             builder.Register<JDWaybillDao>().As<IJDWaybillDao>();

@@ -66,7 +66,7 @@ namespace jalrero.OrderSaleQuery.Register
             // print services are chosen inside the services, not by registering more presenters.
             //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
-            //[not built] builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
+            builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }

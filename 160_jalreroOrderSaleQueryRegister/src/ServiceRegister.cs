@@ -75,7 +75,7 @@ namespace jalrero.OrderSaleQuery.Register
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
-            //[not built] builder.Register<OrderEnterService>().As<IOrderEnterService>();
+            builder.Register<OrderEnterService>().As<IOrderEnterService>();
         }
     }
 }

@@ -355,5 +355,28 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal(new[] { "T1001:顺丰速运:123456789011", "T1002:顺丰速运:123456789012" },
                 taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.Logisticscompany + ":" + o.Logisticsno).OrderBy(c => c).ToArray());
         }
+
+        /// <summary>
+        /// Order entry (OrderEnterView → 保存): the order is stored with its lines made from the chosen goods of the goods store; entering
+        /// the same order number again replaces the order and its lines.
+        /// </summary>
+        [Fact]
+        public void OrderEntryStoresTheOrderWithTheChosenGoodsAndReplacesAnOrderOfTheSameNumber()
+        {
+            Session db = CommonData.Session;
+            db.ExecuteNonQuery("insert into bill_product (productName, price, sellProperty, outerCode, nums, adjustfee, payment) values ('杯子', 10, '红色', 'C-1', 2, 0, 20)");
+            int cup = db.ExecuteScalarToInt("select max(id) from bill_product");
+            IOrderEnterPresenter presenter = ObjectGetter.GetPresenter<IOrderEnterPresenter>();
+            for (int i = 0; i < 2; i++)
+            {
+                Bill_order order = new Bill_order { Ordercode = "E1", Receivername = "王小明", State = 1 };
+                presenter.InsertBillOrderAndProduct(new Dictionary<string, Bill_order> { { "E1", order } }, presenter.getProductToBillDic("E1", new List<int> { cup }));
+            }
+
+            Bill_order stored = db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Bill_orderProduct line = db.GetEntityListByWhere<Bill_orderProduct>("1=1").Single();
+            Assert.Equal("E1:王小明", stored.Ordercode + ":" + stored.Receivername);
+            Assert.Equal(stored.Id + ":杯子:红色:C-1:2:20", line.Bill_order_id + ":" + line.Productname + ":" + line.Productsellproperty + ":" + line.Outercode + ":" + line.Nums + ":" + line.Totalprice.ToString("0"));
+        }
     }
 }

@@ -19,6 +19,7 @@ namespace jalrero.OrderSaleQuery.Common
         {
             string strReturn = "<?xml version=\"1.0\" encoding=\"utf-8\"?><root>";
             strReturn += GetUpdateSqlOf10001();
+            strReturn += GetUpdateSqlOf10002();
             strReturn += "</root>";
             return strReturn;
         }
@@ -157,6 +158,20 @@ namespace jalrero.OrderSaleQuery.Common
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '买家联系电话', 'buyerphone', 1, 29, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '买家联系电话')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '收货人所在地区', 'receiverdistrict', 1, 30, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '收货人所在地区')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '下单时间', 'tradetime', 1, 31, '2014-07-03 17:30:32' where not exists (select 1 from bill_exportField where fieldname = '下单时间')</sql>
+                        </version>";
+        }
+    
+        /// <summary>
+        /// 1.00.02：手工录入订单所选的商品库（Bill_product）
+        /// </summary>
+        private static string GetUpdateSqlOf10002()
+        {
+            return @"<version value=""1.00.02"">
+                            <sql>
+                            create table if not exists bill_product (id integer primary key autoincrement, productName nvarchar(500) null, position
+                            nvarchar(200) null, price decimal(18,2) null, sellProperty nvarchar(500) null, outerCode nvarchar(200) null, nums int null,
+                            adjustfee decimal(18,2) null, payment decimal(18,2) null)
+                            </sql>
                         </version>";
         }
     }
