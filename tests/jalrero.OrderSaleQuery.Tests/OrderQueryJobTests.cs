@@ -378,5 +378,26 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal("E1:王小明", stored.Ordercode + ":" + stored.Receivername);
             Assert.Equal(stored.Id + ":杯子:红色:C-1:2:20", line.Bill_order_id + ":" + line.Productname + ":" + line.Productsellproperty + ":" + line.Outercode + ":" + line.Nums + ":" + line.Totalprice.ToString("0"));
         }
+
+        /// <summary>
+        /// 批量评价 lists the chosen orders with the state names its service gives them: the trade state, and "待评价" while the seller
+        /// has not rated (nobody, or the buyer only), "已评价" once the seller has (alone or both).
+        /// </summary>
+        [Fact]
+        public void BatchRateListsTheOrdersWithTheirTradeAndRateStates()
+        {
+            Session db = CommonData.Session;
+            int[] ids = new int[4];
+            for (int i = 0; i < 4; i++)
+            {
+                ids[i] = AddOrder(db, 7, "R" + i, "小明", "王小明", "13800000001", "杯子");
+                db.ExecuteNonQuery("update bill_order set state = {0}, appraisestate = {1} where id = {2}", new[] { 0, 1, 3, 5 }[i], i, ids[i]);
+            }
+
+            IList<BatchTradeRateViewEntity> list = ObjectGetter.GetService<IBatchTradeRateService>().GetListBatchTradeRateViewEntity(ids);
+
+            Assert.Equal(new[] { "R0:待付款:待评价", "R1:待发货:待评价", "R2:交易成功:已评价", "R3:退款中:已评价" },
+                list.Select(e => e.OrderCode + ":" + e.OrderState + ":" + e.appraiseName).OrderBy(c => c).ToArray());
+        }
     }
 }
