@@ -24,7 +24,7 @@ namespace jalrero.OrderSaleQuery.Dao
     /// delegate to the shared LogisticsShipTemplateDao, with a new instance per call. A few methods
     /// query Session directly.
     /// </summary>
-    public class ShipTemplateDao : CommonBaseDao, IShipTemplateDao
+    public partial class ShipTemplateDao : CommonBaseDao, IShipTemplateDao
     {
         private int shipTemplateID;
         private int prototypeId;

@@ -214,7 +214,7 @@ namespace jalrero.OrderSaleQuery.Service
                         toMobile = order1.Receivermobile.Trim();
                     }
                     Bill_deliveryAddress billdeliveryaddress = null;
-                    billdeliveryaddress = _manageDeleveryDao.GetBillDeliveryAddress(order1.Deliveryaddressid);
+                    billdeliveryaddress = _manageDeleveryDao.GetBillDeliveryAddress(order1.Deliveryaddressid, 1);
 
                     //发货地信息
                     string SeMobile = string.Empty;

@@ -32,6 +32,8 @@ namespace jalrero.OrderSaleQuery.Service
             _ordersPrintDao = OrdersPrintDao;
             _printLogisticsBaseService = _PrintLogisticsBaseService;
             _caiNiaoPrintSetService = caiNiaoPrintSetService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
         }
         /// <summary>
         /// 物流打印机

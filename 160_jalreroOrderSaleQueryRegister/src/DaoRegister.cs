@@ -54,7 +54,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
 
-            //[not built] builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
 
             builder.Register<ToolDao>().As<IToolDao>();
             builder.Register<OrderEnterDao>().As<IOrderEnterDao>();

@@ -65,13 +65,14 @@ namespace jalrero.OrderSaleQuery.Register
             // resolved through its own interface, so a caller picks the delivery, multi-logistics
             // or single-logistics path by the interface it asks for.
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
-            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             
             // The base print services are registered under their own interfaces as well, so they
             // can be resolved directly as well as being used by the services above.
-            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
-            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();

@@ -11,7 +11,7 @@ using jalrero.OrderSaleQuery.IDao;
 
 namespace jalrero.OrderSaleQuery.IDao
 {
-    public interface IOrdersPrintDao
+    public interface IOrdersPrintDao : Renrafen.ToolBox.Common.ICommonDaoBase
     {
         LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId);
         IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId);
