@@ -54,10 +54,10 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
 
-            //[not built] builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
 
             builder.Register<ToolDao>().As<IToolDao>();
-            //[not built] builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
+            builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
             // Each interface has exactly one implementation here. Registering a second class for
             // the same interface would make Autofac's default resolution return the later one.
             builder.Register<JDWaybillDao>().As<IJDWaybillDao>();

@@ -20,14 +20,14 @@ namespace jalrero.OrderSaleQuery.Register
         {
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
-            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
             builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
 
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
 
-            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
 
-            //[not built] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
@@ -38,25 +38,25 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
-            //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
 
-            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
 
-            //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
-            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
-            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
 
             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
 
             // Ship templates and logistic numbers share this one presenter. It has no service of
             // the same name, so its service interfaces are whatever its constructor asks for.
-            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
-            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
 
-            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();            
 
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
@@ -66,7 +66,7 @@ namespace jalrero.OrderSaleQuery.Register
             // print services are chosen inside the services, not by registering more presenters.
             //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
-            //[not built] builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
+            builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }

@@ -24,7 +24,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<OrderListService>().As<IOrderListService>();
 
-            //[not built] builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
 
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
@@ -39,9 +39,9 @@ namespace jalrero.OrderSaleQuery.Register
 
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
 
-            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
 
-            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
 
             // The interface name here is IInvoiceTemService, not IInvoiceTmpService. Consumers
             // must ask for it under that exact name.
@@ -65,17 +65,18 @@ namespace jalrero.OrderSaleQuery.Register
             // resolved through its own interface, so a caller picks the delivery, multi-logistics
             // or single-logistics path by the interface it asks for.
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
-            //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<CaiNiaoPrintSetService>().As<ICaiNiaoPrintSetService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             
             // The base print services are registered under their own interfaces as well, so they
             // can be resolved directly as well as being used by the services above.
-            //[not built] builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
-            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
-            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
-            //[not built] builder.Register<OrderEnterService>().As<IOrderEnterService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<OrderEnterService>().As<IOrderEnterService>();
         }
     }
 }

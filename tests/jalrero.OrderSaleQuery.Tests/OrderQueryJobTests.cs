@@ -10,6 +10,7 @@ using Autofac;
 using jalrero.OrderSaleQuery.Common;
 using jalrero.OrderSaleQuery.DbEntity;
 using jalrero.OrderSaleQuery.DbEntity.ViewEntity;
+using jalrero.OrderSaleQuery.IPresenter;
 using jalrero.OrderSaleQuery.IService;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -261,6 +262,142 @@ namespace jalrero.OrderSaleQuery.Tests
 
             Assert.Equal(new[] { "T1001:1:先打电话", "T1002:0:", "T2001:1:先打电话" },
                 taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.Orderremarkflag + ":" + o.Orderremark).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+        }
+
+        /// <summary>
+        /// 系统设置 → 发货人管理 lists the senders that the Taobao tool keeps in its database; 批量修改 → 发货人信息 writes the chosen
+        /// sender to the orders of their platform's database.
+        /// </summary>
+        [Fact]
+        public void SenderBookReadsTheTaobaoDatabaseAndTheChosenSenderIsWrittenToTheOrders()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            taobao.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile, isdefault) values (7, '张三', '浙江省', '杭州市', '西湖区', '文三路9号', '13900000000', 1)");
+
+            IManageDeleveryService book = ObjectGetter.GetService<IManageDeleveryService>();
+            Bill_deliveryAddress sender = book.GetBillDeliveryAddressesList().Single();
+            Assert.Equal("张三", book.GetBillDeliveryAddress(sender.Id).Contact);
+
+            Bill_order order = taobao.GetEntityByKey<Bill_order>(id);
+            order.Deliveryaddressid = sender.Id;
+            order.Deliveryaddress = "浙江省 杭州市 西湖区 文三路9号";
+            CommonData.Session = taobao; // as the list does when an order of that platform is chosen
+            ObjectGetter.GetService<IChooseSalerService>().SaveOrder(new List<Bill_order> { order });
+            Assert.Equal(sender.Id, taobao.GetEntityByKey<Bill_order>(id).Deliveryaddressid);
+        }
+
+        /// <summary>
+        /// 系统设置 → 打印设置 → 确定: the print settings (printers, express template, delivery-note template) are kept in the tool's own
+        /// database and the chosen sender becomes the only default one.
+        /// </summary>
+        [Fact]
+        public void PrintSettingsAreKeptInTheToolsDatabaseWithOneDefaultSender()
+        {
+            CommonData.Session.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, isdefault) values (7, '张三', 1)");
+            CommonData.Session.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, isdefault) values (7, '李四', 0)");
+            IPrintSetPresenter presenter = ObjectGetter.GetPresenter<IPrintSetPresenter>();
+            presenter.SavePrintSet(new Bill_printSet { Logisticsprinters = "P1", Invoicetmpprinter = "P2", Defaultlogisticsid = 9, Defaultinvoicetmpid = 1, Modifytime = DateTime.Now });
+            presenter.SaveDefaultDeliver(2);
+
+            Bill_printSet saved = ObjectGetter.GetService<IPrintSetService>().GetPrintSet();
+            Assert.Equal("P1/P2/9", saved.Logisticsprinters + "/" + saved.Invoicetmpprinter + "/" + saved.Defaultlogisticsid);
+            Assert.Equal("李四", CommonData.Session.GetFristEntityByWhere<Bill_deliveryAddress>("isDefault=1").Contact);
+        }
+
+        /// <summary>
+        /// 批量发货 (BatchSendItemPresenter → its service): an order whose shop the shell knows is marked shipped in its platform's
+        /// database; one whose shop is gone fails with the service's message and stays as it was.
+        /// </summary>
+        [Fact]
+        public void BatchShipMarksTheOrdersOfKnownShopsShipped()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int known = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int gone = AddOrder(taobao, 99, "T1002", "小刚", "赵刚", "13700000003", "碗");
+            CommonData.Session = taobao; // as the list does when an order of that platform is chosen
+            typeof(ToolServer).GetField("_invokeLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Windows.Forms.Label());
+            Assert.NotNull(ObjectGetter.GetPresenter<IBatchSendItemPresenter>());
+
+            IBatchSendItemService service = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> states = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            service.SendItemFinished += delegate(List<SendItemStateEntity> list) { states = list; finished.Set(); };
+            service.SendItem(service.GetNeedSendItemOrderList(new List<int> { known, gone }));
+            Assert.True(finished.WaitOne(20000));
+
+            Assert.Equal(new[] { "True:", "False:获取网店数据失败" }, states.OrderBy(x => x.orderId).Select(x => x.Success + ":" + x.Errors).ToArray());
+            Assert.Equal(new[] { "T1001:2", "T1002:1" }, taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.State).OrderBy(c => c).ToArray());
+        }
+
+        /// <summary>
+        /// 批量修改 → 打印信息 → 确定: the orders read for the dialog get the express template's courier and the numbers made from the
+        /// start number, written to their platform's database through the presenter.
+        /// </summary>
+        [Fact]
+        public void PrintInfoWritesTheCourierAndNumbersToTheOrders()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int first = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int second = AddOrder(taobao, 7, "T1002", "小刚", "赵刚", "13700000003", "碗");
+            CommonData.Session = taobao; // as the list does when an order of that platform is chosen
+            Dictionary<int, string> products;
+            IList<Bill_order> orders = ObjectGetter.GetService<IBatchEditPrintInfoService>().GetBillOrders(new List<int> { first, second }, out products);
+            int n = 0;
+            foreach (Bill_order order in orders)
+            {
+                order.Logisticscompany = "顺丰速运";
+                order.Logisticscompanyid = 10;
+                order.Logisticsno = "12345678901" + (++n);
+            }
+            ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().OnUpdateBill(orders);
+
+            Assert.Equal(new[] { "T1001:顺丰速运:123456789011", "T1002:顺丰速运:123456789012" },
+                taobao.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode + ":" + o.Logisticscompany + ":" + o.Logisticsno).OrderBy(c => c).ToArray());
+        }
+
+        /// <summary>
+        /// Order entry (OrderEnterView → 保存): the order is stored with its lines made from the chosen goods of the goods store; entering
+        /// the same order number again replaces the order and its lines.
+        /// </summary>
+        [Fact]
+        public void OrderEntryStoresTheOrderWithTheChosenGoodsAndReplacesAnOrderOfTheSameNumber()
+        {
+            Session db = CommonData.Session;
+            db.ExecuteNonQuery("insert into bill_product (productName, price, sellProperty, outerCode, nums, adjustfee, payment) values ('杯子', 10, '红色', 'C-1', 2, 0, 20)");
+            int cup = db.ExecuteScalarToInt("select max(id) from bill_product");
+            IOrderEnterPresenter presenter = ObjectGetter.GetPresenter<IOrderEnterPresenter>();
+            for (int i = 0; i < 2; i++)
+            {
+                Bill_order order = new Bill_order { Ordercode = "E1", Receivername = "王小明", State = 1 };
+                presenter.InsertBillOrderAndProduct(new Dictionary<string, Bill_order> { { "E1", order } }, presenter.getProductToBillDic("E1", new List<int> { cup }));
+            }
+
+            Bill_order stored = db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Bill_orderProduct line = db.GetEntityListByWhere<Bill_orderProduct>("1=1").Single();
+            Assert.Equal("E1:王小明", stored.Ordercode + ":" + stored.Receivername);
+            Assert.Equal(stored.Id + ":杯子:红色:C-1:2:20", line.Bill_order_id + ":" + line.Productname + ":" + line.Productsellproperty + ":" + line.Outercode + ":" + line.Nums + ":" + line.Totalprice.ToString("0"));
+        }
+
+        /// <summary>
+        /// 批量评价 lists the chosen orders with the state names its service gives them: the trade state, and "待评价" while the seller
+        /// has not rated (nobody, or the buyer only), "已评价" once the seller has (alone or both).
+        /// </summary>
+        [Fact]
+        public void BatchRateListsTheOrdersWithTheirTradeAndRateStates()
+        {
+            Session db = CommonData.Session;
+            int[] ids = new int[4];
+            for (int i = 0; i < 4; i++)
+            {
+                ids[i] = AddOrder(db, 7, "R" + i, "小明", "王小明", "13800000001", "杯子");
+                db.ExecuteNonQuery("update bill_order set state = {0}, appraisestate = {1} where id = {2}", new[] { 0, 1, 3, 5 }[i], i, ids[i]);
+            }
+
+            IList<BatchTradeRateViewEntity> list = ObjectGetter.GetService<IBatchTradeRateService>().GetListBatchTradeRateViewEntity(ids);
+
+            Assert.Equal(new[] { "R0:待付款:待评价", "R1:待发货:待评价", "R2:交易成功:已评价", "R3:退款中:已评价" },
+                list.Select(e => e.OrderCode + ":" + e.OrderState + ":" + e.appraiseName).OrderBy(c => c).ToArray());
         }
     }
 }
