@@ -84,7 +84,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
 
         public void UpdateItemShort(int shopId)
         {
-            _manageShortTitleService.UpdateItemShort(shopId);
+            _manageShortTitleService.DownloadItemList(new List<int> { shopId });
         }
 
         public Bill_itemShortName GetItemShortForItemShortName(string productId)

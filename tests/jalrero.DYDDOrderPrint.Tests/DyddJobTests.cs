@@ -97,5 +97,39 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.Equal((int)OrderStateEnum.发货成功, site.Db.GetEntityByKey<Bill_order>(order.Id).State);
             }
         }
+            [Fact]
+        public void ShortTitle_EditedByProduct_ReachesTheDownloadedOrderLines()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                site.Db.Insert(new Bill_itemShortName { Itemname = "保温杯", productId = "77", Shopid = site.ShopId });
+
+                IManageShortTitleService service = ObjectGetter.GetService<IManageShortTitleService>();
+                service.Update(new Bill_itemShortName { Itemname = "保温杯", productId = "77", itemMainShortName = "杯" }, "byname");
+
+                Assert.Equal("杯", service.GetItemList("byname", "保温", site.ShopId, 1, 100).Single().itemMainShortName);
+                Assert.Equal("杯", site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Shorttitle);
+            }
+        }
+        [Fact]
+        public void SenderAddress_SavedAndMadeDefault_IsTheOneDefault_AndTheToolsShopsAreOffered()
+        {
+            using (ToolSite site = new ToolSite())
+            {
+                IManageDeleveryService service = ObjectGetter.GetService<IManageDeleveryService>();
+                service.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Deliveryname = "张三", Province = "浙江省", City = "杭州市", Shopid = site.ShopId });
+                service.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Deliveryname = "李四", Province = "江苏省", City = "南京市", Shopid = site.ShopId });
+                int second = service.GetBillDeliveryAddressesList().Single(a => a.Deliveryname == "李四").Id;
+
+                service.SetDefult(second);
+
+                Assert.Equal("李四", service.GetBillDeliveryAddressesList().Single(a => a.Isdefault).Deliveryname);
+                Assert.Equal(site.ShopId.ToString(), service.GetSysShop().Single().Value);
+            }
+        }
     }
 }

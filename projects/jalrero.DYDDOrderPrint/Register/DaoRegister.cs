@@ -29,6 +29,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
+            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
         }
     }
 }

@@ -23,6 +23,9 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
         }
     }
 }

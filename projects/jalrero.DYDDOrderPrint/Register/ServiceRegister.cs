@@ -27,6 +27,9 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
         }
     }
 }
