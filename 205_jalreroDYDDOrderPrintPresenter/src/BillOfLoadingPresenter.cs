@@ -6,6 +6,7 @@ using jalrero.DYDDOrderPrint.View;
 using jalrero.DYDDOrderPrint.IService;
 using System.Drawing.Printing;
 using Renrafen.CommonUtil;
+using CommonUtil = Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using System.Windows.Forms;
 

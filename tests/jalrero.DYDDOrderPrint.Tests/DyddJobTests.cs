@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using jalrero.DYDDOrderPrint.DbEntity;
 using jalrero.DYDDOrderPrint.DbEntity.ViewEntity;
+using jalrero.DYDDOrderPrint.Common;
 using jalrero.DYDDOrderPrint.IService;
+using Renrafen.CommonUtil;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
 using Xunit;
@@ -129,6 +132,52 @@ namespace jalrero.DYDDOrderPrint.Tests
 
                 Assert.Equal("李四", service.GetBillDeliveryAddressesList().Single(a => a.Isdefault).Deliveryname);
                 Assert.Equal(site.ShopId.ToString(), service.GetSysShop().Single().Value);
+            }
+        }
+            [Fact]
+        public void BillOfLoading_SumsTheChosenOrdersProducts_AndPrintMarksTheOrdersPrinted()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+                Directory.CreateDirectory(report);
+                File.WriteAllText(Path.Combine(report, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+                string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+                Directory.CreateDirectory(print);
+                string[] before = Directory.GetFiles(print);
+
+                IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { order });
+                ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "PrintToFile");
+
+                string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+                Assert.Contains("itemName = 保温杯", text);
+                Assert.Contains("nums = 2", text);
+                Assert.Equal(1, site.Db.GetEntityByKey<Bill_order>(order.Id).IsBillOfLoadingPrinted);
+            }
+        }
+
+        [Fact]
+        public void DeliveryNoteCopies_WrittenThroughThePresenter_AreReadBack()
+        {
+            using (new ToolSite())
+            {
+                IPresenter.IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDeleverBillSetCntPresenter>();
+                LogisiticsBillPrintSettingDTO dto;
+                Exception error;
+                presenter.OnGetSettings(out dto, out error);
+                Assert.Null(error);
+                dto.titlecCntent = "厂家发货单";
+                dto.showPage = false;
+
+                presenter.WritePrintCnt(dto);
+
+                presenter.OnGetSettings(out dto, out error);
+                Assert.Equal("厂家发货单", dto.titlecCntent);
+                Assert.False(dto.showPage);
             }
         }
     }

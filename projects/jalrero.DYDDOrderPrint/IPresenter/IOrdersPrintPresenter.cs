@@ -18,6 +18,7 @@ namespace jalrero.DYDDOrderPrint.IPresenter
         void StartDeliveryAndLogisticsSingleView(IList<Bill_order> billOrderList);
         void StartDeliveryAndLogisticsPluralityView(IList<Bill_order> billOrderList);
         void StartDeliveryView(IList<Bill_order> billOrderList);
+        void StartInvoiceTemplateManageView(string shipTemplateName);
         string GetNewDzmdCodeLogic(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         string Cancel(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         string CreateBSOrder(IList<int> orderIdList);

@@ -31,6 +31,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
             builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
+            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
         }
     }
 }

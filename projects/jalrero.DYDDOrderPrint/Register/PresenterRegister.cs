@@ -26,6 +26,10 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
         }
     }
 }

@@ -30,6 +30,11 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
         }
     }
 }
