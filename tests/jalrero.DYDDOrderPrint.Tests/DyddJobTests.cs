@@ -180,5 +180,22 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.False(dto.showPage);
             }
         }
+            [Fact]
+        public void Decrypt_OfADownloadedOrderWithNoCipherText_AsksNothingOfThePlatform_AndCountsItDecrypted()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                string error = string.Empty;
+
+                bool done = ObjectGetter.GetPresenter<IPresenter.IDecryptAndEncryptMsgPresenter>().GetOneOrderDecryptMsg(order, ref error);
+
+                Assert.True(done, error);
+                Assert.True(order.IsDecrypt);
+            }
+        }
     }
 }

@@ -30,6 +30,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DecryptAndEncryptMsgPresenter>().As<IDecryptAndEncryptMsgPresenter>();
         }
     }
 }

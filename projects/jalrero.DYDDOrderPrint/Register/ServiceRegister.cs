@@ -35,6 +35,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<DecryptAndEncryptMsgService>().As<IDecryptAndEncryptMsgService>();
         }
     }
 }
