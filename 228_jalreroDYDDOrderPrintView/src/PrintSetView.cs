@@ -1,3 +1,5 @@
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
+using Jalrero.OrderCommon.DeliveryTmp.View;
 using jalrero.DYDDOrderPrint.IPresenter;
 using System;
 using System.Collections.Generic;
@@ -298,7 +300,7 @@ namespace jalrero.DYDDOrderPrint.View
             view.Presenter = this.ManDeleveryPresenter;
 
             Bill_deliveryAddress deliver = null;
-            view.Presenter.Start(ref deliver);
+            view.Presenter.Start(out deliver);
 
             if (deliver != null)
             {

@@ -197,5 +197,24 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.True(order.IsDecrypt);
             }
         }
+            [Fact]
+        public void PrintSet_SavedThroughThePresenter_IsTheToolsPrintSet_AndItsDefaultSender()
+        {
+            using (ToolSite site = new ToolSite())
+            {
+                IManageDeleveryService senders = ObjectGetter.GetService<IManageDeleveryService>();
+                senders.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Deliveryname = "张三", Shopid = site.ShopId });
+                int sender = senders.GetBillDeliveryAddressesList().Single().Id;
+                IPresenter.IPrintSetPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IPrintSetPresenter>();
+
+                presenter.SavePrintSet(new Bill_printSet { Usemultiprinter = false, Logisticsprinters = "打印机1", Invoicetmpprinter = "打印机2", Defaultlogisticsid = 1, Modifytime = DateTime.Now });
+                presenter.SaveDefaultDeliver(sender);
+
+                Bill_printSet saved = ObjectGetter.GetService<IPrintSetService>().GetPrintSet();
+                Assert.Equal("打印机1", saved.Logisticsprinters);
+                Assert.Equal("打印机2", saved.Invoicetmpprinter);
+                Assert.True(presenter.GetDelivers().Single().Isdefault);
+            }
+        }
     }
 }

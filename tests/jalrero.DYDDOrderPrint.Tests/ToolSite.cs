@@ -45,6 +45,11 @@ namespace jalrero.DYDDOrderPrint.Tests
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(ToolDao).Assembly).Build(ObjectGetter.Container);
+            // the order modules whose services the print set takes, registered as the shell registers the tool folder's assemblies
+            foreach (string module in new[] { "Jalrero.OrderCommon.LogisticsTmp", "Jalrero.OrderCommon.DeliveryTmp" })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(module)).Build(ObjectGetter.Container);
+            }
             _dir = Path.Combine(Path.GetTempPath(), "dydd-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new DyddToolView { Code = "DYDDORDER" }, "Data source=" + Path.Combine(_dir, "nsdata.sdf"));

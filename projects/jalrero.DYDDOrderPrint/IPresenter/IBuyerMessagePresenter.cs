@@ -1,4 +1,4 @@
-// IBuyerMessagePresenter: the presenter interface of BuyerMessagePresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+// IBuyerMessagePresenter: the presenter interface of BuyerMessagePresenter, written from it and its callers (OrderListPresenter, PrintSetPresenter) (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -9,5 +9,6 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     public interface IBuyerMessagePresenter
     {
         void Start();
+        void SetBuyerMessage(bool showMessage);
     }
 }

@@ -31,6 +31,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
             builder.Register<DecryptAndEncryptMsgPresenter>().As<IDecryptAndEncryptMsgPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
         }
     }
 }

@@ -36,6 +36,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             builder.Register<DecryptAndEncryptMsgService>().As<IDecryptAndEncryptMsgService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
         }
     }
 }
