@@ -216,5 +216,20 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.True(presenter.GetDelivers().Single().Isdefault);
             }
         }
+            [Fact]
+        public void RatingTemplates_SavedThroughThePresenter_AreListed_AndDeleted()
+        {
+            using (new ToolSite())
+            {
+                IPresenter.IBatchTradeRatePresenter presenter = ObjectGetter.GetPresenter<IPresenter.IBatchTradeRatePresenter>();
+
+                presenter.SaveTemplate(new Bill_appraiseTemplate { Appraiselevel = (int)AppraiseLevelEnum.five, Appraisecontent = "合作愉快", IsDefault = true, Modifytime = DateTime.Now });
+
+                Bill_appraiseTemplate saved = presenter.GetAllTemplate().Single(t => t.Appraisecontent == "合作愉快");
+                Assert.True(saved.IsDefault);
+                presenter.DeleteTemplateById(saved.Id);
+                Assert.DoesNotContain(presenter.GetAllTemplate(), t => t.Appraisecontent == "合作愉快");
+            }
+        }
     }
 }

@@ -33,6 +33,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
         }
     }
 }

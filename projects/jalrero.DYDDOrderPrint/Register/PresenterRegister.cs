@@ -33,6 +33,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<DecryptAndEncryptMsgPresenter>().As<IDecryptAndEncryptMsgPresenter>();
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
         }
     }
 }

@@ -37,6 +37,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             builder.Register<DecryptAndEncryptMsgService>().As<IDecryptAndEncryptMsgService>();
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
         }
     }
 }
