@@ -231,5 +231,38 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.DoesNotContain(presenter.GetAllTemplate(), t => t.Appraisecontent == "合作愉快");
             }
         }
+            [Fact]
+        public void ProductShip_SendsTheProductsOfOneWaybill_AsOnePackageOfTheirShopOrder()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                // the shop order of the same id that the first commit's sub-order ship (the shop calls) sends the package for
+                market.Put("douyin", "orders", "[{\"shop_id\":\"9001\",\"order_id\":\"5001\",\"order_status\":2}]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                Bill_orderProduct product = site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+                product.logistics_code = "SF1001";
+                product.logistics_companyId = "1";
+                product.Shopid = order.Shopid;
+                product.Ordercode = order.Ordercode;
+
+                IBatchProductSendItemService service = ObjectGetter.GetService<IBatchProductSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.SendItemFinished += delegate (List<SendItemStateEntity> list) { states = list; done.Set(); };
+                service.SendItem(new List<Bill_orderProduct> { product });
+                for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                }
+
+                Assert.True(states.Single().Success, states.Single().Errors);
+                JObject shipped = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
+                Assert.Equal(3, (int)shipped["order_status"]);
+                Assert.Equal("SF1001", (string)shipped["logistics_info"][0]["tracking_no"]);
+            }
+        }
     }
 }

@@ -34,6 +34,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
         }
     }
 }

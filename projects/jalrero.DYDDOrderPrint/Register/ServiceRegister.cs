@@ -38,6 +38,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<DecryptAndEncryptMsgService>().As<IDecryptAndEncryptMsgService>();
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
         }
     }
 }
