@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using jalrero.DYDDOrderPrint.DbEntity;
 using jalrero.DYDDOrderPrint.DbEntity.ViewEntity;
+using jalrero.DYDDOrderPrint.Common;
 using jalrero.DYDDOrderPrint.IService;
+using Renrafen.CommonUtil;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
 using Xunit;
@@ -95,6 +98,170 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.Equal("YT100200300", (string)shipped["track_no"]);
                 Assert.Equal("yuantong", (string)shipped["company_code"]);
                 Assert.Equal((int)OrderStateEnum.发货成功, site.Db.GetEntityByKey<Bill_order>(order.Id).State);
+            }
+        }
+            [Fact]
+        public void ShortTitle_EditedByProduct_ReachesTheDownloadedOrderLines()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                site.Db.Insert(new Bill_itemShortName { Itemname = "保温杯", productId = "77", Shopid = site.ShopId });
+
+                IManageShortTitleService service = ObjectGetter.GetService<IManageShortTitleService>();
+                service.Update(new Bill_itemShortName { Itemname = "保温杯", productId = "77", itemMainShortName = "杯" }, "byname");
+
+                Assert.Equal("杯", service.GetItemList("byname", "保温", site.ShopId, 1, 100).Single().itemMainShortName);
+                Assert.Equal("杯", site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Shorttitle);
+            }
+        }
+        [Fact]
+        public void SenderAddress_SavedAndMadeDefault_IsTheOneDefault_AndTheToolsShopsAreOffered()
+        {
+            using (ToolSite site = new ToolSite())
+            {
+                IManageDeleveryService service = ObjectGetter.GetService<IManageDeleveryService>();
+                service.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Deliveryname = "张三", Province = "浙江省", City = "杭州市", Shopid = site.ShopId });
+                service.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Deliveryname = "李四", Province = "江苏省", City = "南京市", Shopid = site.ShopId });
+                int second = service.GetBillDeliveryAddressesList().Single(a => a.Deliveryname == "李四").Id;
+
+                service.SetDefult(second);
+
+                Assert.Equal("李四", service.GetBillDeliveryAddressesList().Single(a => a.Isdefault).Deliveryname);
+                Assert.Equal(site.ShopId.ToString(), service.GetSysShop().Single().Value);
+            }
+        }
+            [Fact]
+        public void BillOfLoading_SumsTheChosenOrdersProducts_AndPrintMarksTheOrdersPrinted()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+                Directory.CreateDirectory(report);
+                File.WriteAllText(Path.Combine(report, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+                string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+                Directory.CreateDirectory(print);
+                string[] before = Directory.GetFiles(print);
+
+                IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { order });
+                ObjectGetter.GetPresenter<IPresenter.IBillOfLoadingPresenter>().Print(products, "PrintToFile");
+
+                string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+                Assert.Contains("itemName = 保温杯", text);
+                Assert.Contains("nums = 2", text);
+                Assert.Equal(1, site.Db.GetEntityByKey<Bill_order>(order.Id).IsBillOfLoadingPrinted);
+            }
+        }
+
+        [Fact]
+        public void DeliveryNoteCopies_WrittenThroughThePresenter_AreReadBack()
+        {
+            using (new ToolSite())
+            {
+                IPresenter.IDeleverBillSetCntPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDeleverBillSetCntPresenter>();
+                LogisiticsBillPrintSettingDTO dto;
+                Exception error;
+                presenter.OnGetSettings(out dto, out error);
+                Assert.Null(error);
+                dto.titlecCntent = "厂家发货单";
+                dto.showPage = false;
+
+                presenter.WritePrintCnt(dto);
+
+                presenter.OnGetSettings(out dto, out error);
+                Assert.Equal("厂家发货单", dto.titlecCntent);
+                Assert.False(dto.showPage);
+            }
+        }
+            [Fact]
+        public void Decrypt_OfADownloadedOrderWithNoCipherText_AsksNothingOfThePlatform_AndCountsItDecrypted()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                string error = string.Empty;
+
+                bool done = ObjectGetter.GetPresenter<IPresenter.IDecryptAndEncryptMsgPresenter>().GetOneOrderDecryptMsg(order, ref error);
+
+                Assert.True(done, error);
+                Assert.True(order.IsDecrypt);
+            }
+        }
+            [Fact]
+        public void PrintSet_SavedThroughThePresenter_IsTheToolsPrintSet_AndItsDefaultSender()
+        {
+            using (ToolSite site = new ToolSite())
+            {
+                IManageDeleveryService senders = ObjectGetter.GetService<IManageDeleveryService>();
+                senders.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Deliveryname = "张三", Shopid = site.ShopId });
+                int sender = senders.GetBillDeliveryAddressesList().Single().Id;
+                IPresenter.IPrintSetPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IPrintSetPresenter>();
+
+                presenter.SavePrintSet(new Bill_printSet { Usemultiprinter = false, Logisticsprinters = "打印机1", Invoicetmpprinter = "打印机2", Defaultlogisticsid = 1, Modifytime = DateTime.Now });
+                presenter.SaveDefaultDeliver(sender);
+
+                Bill_printSet saved = ObjectGetter.GetService<IPrintSetService>().GetPrintSet();
+                Assert.Equal("打印机1", saved.Logisticsprinters);
+                Assert.Equal("打印机2", saved.Invoicetmpprinter);
+                Assert.True(presenter.GetDelivers().Single().Isdefault);
+            }
+        }
+            [Fact]
+        public void RatingTemplates_SavedThroughThePresenter_AreListed_AndDeleted()
+        {
+            using (new ToolSite())
+            {
+                IPresenter.IBatchTradeRatePresenter presenter = ObjectGetter.GetPresenter<IPresenter.IBatchTradeRatePresenter>();
+
+                presenter.SaveTemplate(new Bill_appraiseTemplate { Appraiselevel = (int)AppraiseLevelEnum.five, Appraisecontent = "合作愉快", IsDefault = true, Modifytime = DateTime.Now });
+
+                Bill_appraiseTemplate saved = presenter.GetAllTemplate().Single(t => t.Appraisecontent == "合作愉快");
+                Assert.True(saved.IsDefault);
+                presenter.DeleteTemplateById(saved.Id);
+                Assert.DoesNotContain(presenter.GetAllTemplate(), t => t.Appraisecontent == "合作愉快");
+            }
+        }
+            [Fact]
+        public void ProductShip_SendsTheProductsOfOneWaybill_AsOnePackageOfTheirShopOrder()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                // the shop order of the same id that the first commit's sub-order ship (the shop calls) sends the package for
+                market.Put("douyin", "orders", "[{\"shop_id\":\"9001\",\"order_id\":\"5001\",\"order_status\":2}]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                Bill_orderProduct product = site.Db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single();
+                product.logistics_code = "SF1001";
+                product.logistics_companyId = "1";
+                product.Shopid = order.Shopid;
+                product.Ordercode = order.Ordercode;
+
+                IBatchProductSendItemService service = ObjectGetter.GetService<IBatchProductSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                service.SendItemFinished += delegate (List<SendItemStateEntity> list) { states = list; done.Set(); };
+                service.SendItem(new List<Bill_orderProduct> { product });
+                for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                }
+
+                Assert.True(states.Single().Success, states.Single().Errors);
+                JObject shipped = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
+                Assert.Equal(3, (int)shipped["order_status"]);
+                Assert.Equal("SF1001", (string)shipped["logistics_info"][0]["tracking_no"]);
             }
         }
     }

@@ -29,6 +29,11 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
+            builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
+            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
         }
     }
 }

@@ -27,6 +27,18 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<DecryptAndEncryptMsgService>().As<IDecryptAndEncryptMsgService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
         }
     }
 }
