@@ -29,7 +29,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
             builder.Register<OrderPrintByCaiNiaoPresenter>().As<IOrderPrintByCaiNiaoPresenter>();
             builder.Register<ShowMessagePresenter>().As<IShowMessagePresenter>();
-//[not built]             builder.Register<SetShopPresenter>().As<ISetShopPresenter>();
+            builder.Register<SetShopPresenter>().As<ISetShopPresenter>();
             builder.Register<ExpressTransferSetPresenter>().As<IExpressTransferSetPresenter>();
             builder.Register<WaybillCountPresenter>().As<IWaybillCountPresenter>();
 //[not built]             builder.Register<BuyerMessageSetPresenter>().As<IBuyerMessageSetPresenter>();
