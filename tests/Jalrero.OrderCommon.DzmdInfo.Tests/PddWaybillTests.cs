@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DzmdInfo.View;
 using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -130,6 +132,31 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             Assert.Equal(new[] { "100000000001", "100000000002" }, new[] { "K1", "K2" }.Select(c => db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", c).Logisticsno).ToArray());
             Assert.Equal(new[] { "9201", "9201" }, Numbers().Select(n => (string)n["CustomerName"]).ToArray());
             Assert.Equal("https://t.example/yd-1", ToolServer.ConfigData.GetUserConfig("AppConfig", "pddTempalteUrl", "YUNDA_secondPage_pddTempalteUrlValue", ""));
+        }
+
+        [Fact]
+        public void APddShopsOrderGetsNumbersOfTheShopItsEWaybillShopWindowChooses()
+        {
+            int orderShop = Shop(26, "t9101", 9101), pddShop = Shop(26, "t9201", 9201);
+            EventHandler choose = null;
+            choose = (s, e) =>
+            {
+                Application.Idle -= choose;
+                SetShopView view = Application.OpenForms.OfType<SetShopView>().Single();
+                ((ComboBox)view.Controls["panelShop"].Controls["cmbShop" + orderShop]).SelectedValue = pddShop;
+                ((Button)view.Controls["btnConfirm"]).PerformClick();
+            };
+            Application.Idle += choose;
+            ObjectGetter.GetPresenter<ISetShopPresenter>().ShowPddView();
+            Session db = DzmdSite.NewOrderDb(26);
+
+            ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>().PddWaybillPrint(new Dictionary<string, IList<Bill_orders>>
+            {
+                { "1", new List<Bill_orders> { Order(db, orderShop, "S1") } }
+            }, false, 26, false, null);
+
+            Assert.Equal("100000000001", db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "S1").Logisticsno);
+            Assert.Equal("9201", (string)Numbers().Single()["CustomerName"]);
         }
 
         [Fact]
