@@ -9,6 +9,7 @@ using jalrero.DOUYINOrderPrint.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DzmdInfo.Presenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 
 namespace jalrero.DOUYINOrderPrint.Presenter
 {

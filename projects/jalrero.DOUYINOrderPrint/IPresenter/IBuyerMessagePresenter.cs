@@ -9,5 +9,6 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     public interface IBuyerMessagePresenter
     {
         void Start();
+        void SetBuyerMessage(bool showMessage);
     }
 }

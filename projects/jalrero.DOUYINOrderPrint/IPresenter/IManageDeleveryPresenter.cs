@@ -1,4 +1,4 @@
-// IManageDeleveryPresenter: the presenter interface of ManageDeleveryPresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+// IManageDeleveryPresenter: the presenter interface of ManageDeleveryPresenter, written from OrderListPresenter's and ManageDeleveryView's calls, as the Taobao tool's (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -10,5 +10,9 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     {
         void Start();
         void Dispose();
+        IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
+        void Delete(int id);
+        void SetDefult(int id);
+        void OnUpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
     }
 }

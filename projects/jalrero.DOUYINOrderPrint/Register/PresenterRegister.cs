@@ -25,6 +25,9 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
         }
     }
 }

@@ -29,6 +29,10 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
         }
     }
 }

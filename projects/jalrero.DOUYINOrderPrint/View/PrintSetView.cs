@@ -1,0 +1,122 @@
+// PrintSetView: the print settings dialog (打印设置) of PrintSetPresenter (part 186; no part of this tool holds the view), in its plainest form
+// after the HSQORDER tool's PrintSetView: the default express template and the express printer, the default delivery-note template and its
+// printer (the printers installed, or one typed), the default sender, whether a print reminds of the orders' buyer messages and notes; 管理发货人 and
+// 发货单模板 open the senders' and the delivery-note module's template dialogs; 保存 keeps them (bill_printSet, the default sender).
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Jalrero.OrderCommon.Common.DbEntity;
+using jalrero.DOUYINOrderPrint.DbEntity;
+using jalrero.DOUYINOrderPrint.IPresenter;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.DOUYINOrderPrint.View
+{
+    public class PrintSetView : XtraForm
+    {
+        private readonly ComboBox cmbShipTemplate = NewCombo(20, "ShipTemplateName", "Id");
+        private readonly ComboBox cmbLogisticsPrinter = new ComboBox { Location = new Point(130, 50), Width = 220 };
+        private readonly ComboBox cmbInvoiceTmp = NewCombo(85, "Tmpname", "Id");
+        private readonly ComboBox cmbInvoicePrinter = new ComboBox { Location = new Point(130, 120), Width = 220 };
+        private readonly ComboBox cmbDeliver = NewCombo(155, "Contact", "Id");
+        private readonly CheckBox chkBuyerMessage = new CheckBox { Text = "打印前提醒买家留言和卖家备注", Location = new Point(130, 190), AutoSize = true };
+        private Bill_printSet _printSet;
+
+        public IPrintSetPresenter Presenter { get; set; }
+
+        public IManageDeleveryPresenter ManDeleveryPresenter { get; set; }
+
+        public Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter InvoiceTmpPresenter { get; set; }
+
+        private static ComboBox NewCombo(int top, string displayMember, string valueMember)
+        {
+            return new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = displayMember, ValueMember = valueMember, Location = new Point(130, top), Width = 220 };
+        }
+
+        public PrintSetView()
+        {
+            Text = "打印设置";
+            ClientSize = new Size(480, 260);
+            StartPosition = FormStartPosition.CenterParent;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            SimpleButton btnInvoiceTmp = new SimpleButton { Text = "发货单模板", Location = new Point(365, 83), Size = new Size(95, 25) };
+            SimpleButton btnDeliver = new SimpleButton { Text = "管理发货人", Location = new Point(365, 153), Size = new Size(95, 25) };
+            SimpleButton btnSave = new SimpleButton { Text = "保存", Location = new Point(300, 222), Size = new Size(75, 25) };
+            SimpleButton btnCancel = new SimpleButton { Text = "取消", Location = new Point(385, 222), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            btnInvoiceTmp.Click += delegate { InvoiceTmpPresenter.Start(); };
+            btnDeliver.Click += delegate
+            {
+                ManDeleveryPresenter.Start();
+                cmbDeliver.DataSource = new List<Bill_deliveryAddress>(Presenter.GetDelivers());
+            };
+            btnSave.Click += btnSave_Click;
+            Controls.AddRange(new Control[] {
+                Caption("默认快递单模板", 24), cmbShipTemplate, Caption("快递单打印机", 54), cmbLogisticsPrinter,
+                Caption("默认发货单模板", 89), cmbInvoiceTmp, btnInvoiceTmp, Caption("发货单打印机", 124), cmbInvoicePrinter,
+                Caption("默认发货人", 159), cmbDeliver, btnDeliver, chkBuyerMessage, btnSave, btnCancel });
+        }
+
+        private static Label Caption(string text, int top)
+        {
+            return new Label { Text = text, Location = new Point(12, top), AutoSize = true };
+        }
+
+        /// <summary>
+        /// 显示当前的打印设置
+        /// </summary>
+        public void InitalView(Bill_printSet entity, IList<Bill_deliveryAddress> billDeliverys, IList<Sys_shipTemplate> shipTemplates, IList<string> printerList,
+            IList<Bill_printerToTemplate> printerToTmps, IList<Sys_invoiceTmp> invoceTmpList)
+        {
+            _printSet = entity ?? new Bill_printSet();
+            cmbShipTemplate.DataSource = new List<Sys_shipTemplate>(shipTemplates);
+            cmbInvoiceTmp.DataSource = new List<Sys_invoiceTmp>(invoceTmpList);
+            cmbDeliver.DataSource = new List<Bill_deliveryAddress>(billDeliverys);
+            foreach (ComboBox printers in new[] { cmbLogisticsPrinter, cmbInvoicePrinter })
+            {
+                printers.Items.Clear();
+                foreach (string printer in printerList)
+                {
+                    printers.Items.Add(printer);
+                }
+            }
+            if (_printSet.Defaultlogisticsid > 0)
+            {
+                cmbShipTemplate.SelectedValue = _printSet.Defaultlogisticsid;
+            }
+            if (_printSet.Defaultinvoicetmpid > 0)
+            {
+                cmbInvoiceTmp.SelectedValue = _printSet.Defaultinvoicetmpid;
+            }
+            cmbLogisticsPrinter.Text = _printSet.Logisticsprinters;
+            cmbInvoicePrinter.Text = _printSet.Invoicetmpprinter;
+            foreach (Bill_deliveryAddress deliver in billDeliverys)
+            {
+                if (deliver.Isdefault)
+                {
+                    cmbDeliver.SelectedValue = deliver.Id;
+                }
+            }
+            chkBuyerMessage.Checked = Renrafen.CommonUtil.DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("OrderPrint", "SetBuyerMessage", "Show", "true"));
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            _printSet.Defaultlogisticsid = Renrafen.CommonUtil.DataConvert.ToInt(cmbShipTemplate.SelectedValue);
+            _printSet.Logisticsprinters = cmbLogisticsPrinter.Text.Trim();
+            _printSet.Defaultinvoicetmpid = Renrafen.CommonUtil.DataConvert.ToInt(cmbInvoiceTmp.SelectedValue);
+            _printSet.Invoicetmpprinter = cmbInvoicePrinter.Text.Trim();
+            _printSet.Modifytime = DateTime.Now;
+            Presenter.SavePrintSet(_printSet);
+            if (cmbDeliver.SelectedValue != null)
+            {
+                Presenter.SaveDefaultDeliver(Renrafen.CommonUtil.DataConvert.ToInt(cmbDeliver.SelectedValue));
+            }
+            Presenter.SetBuyerMessage(chkBuyerMessage.Checked);
+            DialogResult = DialogResult.OK;
+        }
+    }
+}
