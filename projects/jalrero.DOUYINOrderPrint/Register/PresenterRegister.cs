@@ -28,6 +28,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
         }
     }
 }

@@ -33,6 +33,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
         }
     }
 }
