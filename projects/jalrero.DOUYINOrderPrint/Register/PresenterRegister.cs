@@ -30,6 +30,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<EncryptAndDecryptDataPresenter>().As<IEncryptAndDecryptDataPresenter>();
         }
     }
 }

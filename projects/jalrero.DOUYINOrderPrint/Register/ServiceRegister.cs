@@ -35,6 +35,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<EncryptAndDecryptDataService>().As<IEncryptAndDecryptDataService>();
         }
     }
 }
