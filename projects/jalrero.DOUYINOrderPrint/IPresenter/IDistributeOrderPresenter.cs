@@ -4,12 +4,16 @@ using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
 using jalrero.DOUYINOrderPrint.DbEntity;
 
+using Renrafen.CommonUtil;
+
 namespace jalrero.DOUYINOrderPrint.IPresenter
 {
     public interface IDistributeOrderPresenter
     {
         void Start(IList<Bill_order> orderList);
         void Dispose();
+        IList<Bean> GetSupplierList(int shopId);
+        bool DistributeOrder(Dictionary<int, List<Bill_order>> dicOrder, ref Dictionary<string, string> dicError);
         bool CancleDistributeOrder(Dictionary<int, List<Bill_order>> dicOrder, ref Dictionary<string, string> dicError);
     }
 }

@@ -31,6 +31,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             builder.Register<EncryptAndDecryptDataPresenter>().As<IEncryptAndDecryptDataPresenter>();
+            builder.Register<DistributeOrderPresenter>().As<IDistributeOrderPresenter>();
         }
     }
 }

@@ -36,6 +36,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             builder.Register<EncryptAndDecryptDataService>().As<IEncryptAndDecryptDataService>();
+            builder.Register<DistributeOrderService>().As<IDistributeOrderService>();
         }
     }
 }
