@@ -194,7 +194,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                 // The shop is fetched for every order. Its Sysid, Username and Name go into each
                 // row, so the shop must exist for every Shopid.
                 Sys_shop myShopEntity = ToolServer.ShopData.GetShopById(itemOrderEntity.Shopid);
-                string platformName = myShopEntity.Sysid;
+                string platformName = myShopEntity.Sysid.ToString();
                 IList<Bill_orderProduct> orderProductDetail = _ordersPrintDao.GetBillOrderProducts(itemOrderEntity.Id);
 
                 if (orderProductDetail != null)

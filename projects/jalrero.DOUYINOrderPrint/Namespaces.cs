@@ -61,3 +61,9 @@ namespace jalrero.OrderCommon.Common { }
 namespace jalrero.OrderCommon.Common.PublicControl { }
 namespace jalrero.Tool { }
 namespace jalrero.Tool.Utils { }
+namespace jalrero.DOUYINOrderPrint.DbEntity.JDEntity.ver2 { }
+namespace jalrero.DOUYINOrderPrint.DbEntity.Request { }
+namespace jalrero.DOUYINOrderPrint.DbEntity.ReponseEntity { }
+namespace jalrero.DOUYINOrderPrint.DbEntity.WordExportInfo { }
+namespace jalrero.DOUYINOrderPrint.IPresenter.MelledorTipsIPresenter { }
+namespace Jalrero.OrderCommon.DzmdInfo.DbEntity.be1688 { }

@@ -133,7 +133,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <param name="isSplit">是否开启单拆</param>
         /// <param name="isGetNew"></param>
         /// <param name="orderItemSplitDic">订单商品拆分数量明细字典</param>
-        public void MELLEDORWaybillPrint(Dictionary<string, IList<Bill_orders>> dicPrintNoAndOrderList, int sysId, DZMDEnum dzmdEnum, PrintToolEnum printTool, Sys_shipTemplate currentShipTemplate, string printerName, int leftOffSet, int topOffSet, bool isOnlyGet, bool isPrint, bool isSplit, bool isGetNew,Dictionary<string, Dictionary<int, Dictionary<string, int>>> orderItemSplitDic)
+        public void MELLEDORWaybillPrint(Dictionary<string, IList<Bill_orders>> dicPrintNoAndOrderList, int sysId, DZMDEnum dzmdEnum, PrintToolEnum printTool, Sys_shipTemplate currentShipTemplate, string printerName, int leftOffSet, int topOffSet, bool isOnlyGet, bool isPrint, bool isSplit, bool isGetNew,Dictionary<string, Dictionary<int, Dictionary<string, int>>> orderItemSplitDic = null)
         {
             // Labels from this logistics service can only be rendered by the cloud-print or the
             // platform's own print component. Any other tool stops the run here, before a single

@@ -57,6 +57,15 @@ namespace Jalrero.OrderCommon.Common.Extension
 
     /// <summary>The key or value that IEnumerableExtension groups and distincts items by.</summary>
     public delegate object Func<T>(T item);
+
+    /// <summary>The print component of a stored setting's name (the Douyin tools read the "dyTool" setting so).</summary>
+    public static class PrintToolExtension
+    {
+        public static DbEntity.Enum.PrintToolEnum GetPrintTool(this string toolName)
+        {
+            return DbEntity.Enum.PrintToolGetter.GetPrintTool(toolName);
+        }
+    }
 }
 
 namespace Jalrero.OrderCommon.Common.DbEntity.Enum
@@ -86,7 +95,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         CNDZMD_K4, DYDZMD_K9, CaiNiaoPrintTool = cainiaotool, PddPrintTool = pddtool, JDPrintTool = jdtool, DouyinPrintTool = dytool,
         // the e-waybill presenters' names: the Douyin and cainiao components (NewMELLEDORWaybillCodeGetPresenter, the Haoshiqi tool's "pddTool"
         // setting), the two modes the older Douyin presenter hands MELLEDORPrintSetService, and the cainiao print control of Interop.CaiNiaoPrint
-        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX
+        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX,
+        // the cainiao print guard, which the Douyin shop tool hands its orders encrypted
+        CaiNiaoPrinterGuard = cainiaotool
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
@@ -102,7 +113,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         DY,
         MELLEDOR = DY,
         // what the Haoshiqi tool hands the Douyin e-waybill presenter
-        单据内容
+        单据内容,
+        // what the Douyin shop tool hands it when a new number is printed and sent at once
+        PrintAndSend
     }
 
     /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>

@@ -40,6 +40,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
             builder.Register<DistributeOrderDao>().As<IDistributeOrderDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
         }
     }
 }

@@ -32,6 +32,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             builder.Register<EncryptAndDecryptDataPresenter>().As<IEncryptAndDecryptDataPresenter>();
             builder.Register<DistributeOrderPresenter>().As<IDistributeOrderPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
         }
     }
 }

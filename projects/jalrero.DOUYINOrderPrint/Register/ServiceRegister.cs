@@ -37,6 +37,9 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             builder.Register<EncryptAndDecryptDataService>().As<IEncryptAndDecryptDataService>();
             builder.Register<DistributeOrderService>().As<IDistributeOrderService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
         }
     }
 }

@@ -1,0 +1,22 @@
+// PrintSettingsEntity: the settings of one express-slip print that OrdersPrintPresenter's AutoSaveLogisticCompany (part 186) takes; no part
+// holds it, written with the members its callers read: the printer, the express template, whether waybill numbers are made anew, and the
+// template's auto-increment of the number.
+using Jalrero.OrderCommon.Common.DbEntity;
+
+namespace jalrero.DOUYINOrderPrint.DbEntity
+{
+    public class PrintSettingsEntity
+    {
+        /// <summary>快递单打印机</summary>
+        public string Printer { get; set; }
+
+        /// <summary>快递单模板</summary>
+        public Sys_shipTemplate Sys_shipTemplate { get; set; }
+
+        /// <summary>是否重新分配运单号</summary>
+        public bool AutoCreate { get; set; }
+
+        /// <summary>运单号自动递增</summary>
+        public int AddNum { get; set; }
+    }
+}
