@@ -52,6 +52,7 @@ namespace MarketServer
             DYDDOrderPrint.AddTo(_platforms["douyin"], data);
             DouyinWaybill.AddTo(_platforms["douyin"], data);
             DouyinCipher.AddTo(_platforms["douyin"], data);
+            DouyinDistribute.AddTo(_platforms["douyin"], data);
             JdAlpha.AddTo(_platforms["jd"], data);
             _platforms["beike"] = new Beike(data);
             _platforms["fanli"] = new Fanli(data);

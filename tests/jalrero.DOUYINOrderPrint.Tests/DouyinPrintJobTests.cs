@@ -15,7 +15,7 @@ using Xunit;
 namespace jalrero.DOUYINOrderPrint.Tests
 {
     /// <summary>
-    /// The print jobs of the tool's list (打印设置, 打印发货单, 打印快递, 展示信息) through its presenters as its registers join them, on an order
+    /// The print jobs of the tool's list (打印设置, 打印发货单, 打印快递, 展示信息) and its supplier distribution (分配代发订单) through its presenters as its registers join them, on an order
     /// downloaded from the stand-in whose receiver the platform gives encrypted (cipher "#index#Base64(plain)#1#").
     /// </summary>
     public class DouyinPrintJobTests
@@ -153,6 +153,32 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Bill_order other = site.Db.GetEntityByKey<Bill_order>(order.Id);
                 other.Ordercode = "4999";
                 Assert.False(decrypt.GetOneOrderDecrypt(other, ref message));
+            }
+        }
+
+        [Fact]
+        public void DistributeOrder_ListsTheBoundSuppliers_AndHandsTheOrderToOne_AndAnUnboundSupplierIsRefused()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                Bill_order order = Download(site, market);
+                market.Put("douyin", "suppliers", "[{\"shop_id\":\"9001\",\"supplier_shop_id\":7001,\"supplier_shop_name\":\"厂家甲\",\"bind_status\":2},"
+                    + "{\"shop_id\":\"9001\",\"supplier_shop_id\":7002,\"supplier_shop_name\":\"厂家乙\",\"bind_status\":1}]");
+                IDistributeOrderPresenter distribute = ObjectGetter.GetPresenter<IDistributeOrderPresenter>();
+
+                Assert.Equal(new[] { "7001" }, distribute.GetSupplierList(site.ShopId).Select(b => b.Value).ToArray());
+
+                Dictionary<string, string> errors = new Dictionary<string, string>();
+                order.SupplierShopId = 7002;
+                distribute.DistributeOrder(new Dictionary<int, List<Bill_order>> { { site.ShopId, new List<Bill_order> { order } } }, ref errors);
+                Assert.Equal("供应商未绑定", errors["4001"]);
+
+                errors.Clear();
+                order.SupplierShopId = 7001;
+                distribute.DistributeOrder(new Dictionary<int, List<Bill_order>> { { site.ShopId, new List<Bill_order> { order } } }, ref errors);
+                Assert.Empty(errors);
+                Assert.Equal(7001, (int)Newtonsoft.Json.Linq.JArray.Parse(market.Read("douyin", "orders"))[0]["supplier_shop_id"]);
             }
         }
     }
