@@ -181,5 +181,26 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Assert.Equal(7001, (int)Newtonsoft.Json.Linq.JArray.Parse(market.Read("douyin", "orders"))[0]["supplier_shop_id"]);
             }
         }
+
+        [Fact]
+        public void ChooseSaler_GivesTheOrdersTheirShopsSender_AndSavesIt()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                Bill_order order = Download(site, market);
+                ObjectGetter.GetPresenter<IManageDeleveryPresenter>().OnUpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Contact = "王发货", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "仓库2号", Modifytime = DateTime.Now });
+                Bill_deliveryAddress sender = site.Db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single();
+                ObjectGetter.GetPresenter<IChooseDiffPeoplePresenter>().UpdateShopDefault(new Sys_ShopDefault { Shopid = site.ShopId, Shopname = "抖店一号", deliveryAddressId = sender.Id, Peopleinfo = "王发货", Modifytime = DateTime.Now });
+                IChooseSalerPresenter chooseSaler = ObjectGetter.GetPresenter<IChooseSalerPresenter>();
+                chooseSaler.Start(new View.ChooseSalerView(), new List<int> { site.ShopId });
+
+                chooseSaler.SaveOrder(new List<Bill_order> { order }, true);
+
+                Bill_order saved = site.Db.GetEntityByKey<Bill_order>(order.Id);
+                Assert.Equal(sender.Id, saved.Deliveryaddressid);
+                Assert.Contains("仓库2号", saved.Deliveryaddress);
+            }
+        }
     }
 }

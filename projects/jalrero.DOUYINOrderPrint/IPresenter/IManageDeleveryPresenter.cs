@@ -1,4 +1,4 @@
-// IManageDeleveryPresenter: the presenter interface of ManageDeleveryPresenter, written from OrderListPresenter's and ManageDeleveryView's calls, as the Taobao tool's (no part holds it).
+// IManageDeleveryPresenter: the presenter interface of ManageDeleveryPresenter, written from OrderListPresenter's, ChooseSalerPresenter's and the sender dialogs' calls, as the Taobao tool's (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -9,6 +9,9 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     public interface IManageDeleveryPresenter
     {
         void Start();
+        void Start(out Bill_deliveryAddress billDeliveryAddress);
+        void Refresh();
+        Bill_deliveryAddress GetBillDeliveryAddress(int id);
         void Dispose();
         IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
         void Delete(int id);

@@ -29,6 +29,28 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             _view.ShowDialog();
         }
 
+        /// <summary>
+        /// 选择发货人：关闭时选中的发货人（没有选中时为null）
+        /// </summary>
+        public void Start(out Bill_deliveryAddress billDeliveryAddress)
+        {
+            Start();
+            billDeliveryAddress = _view.CId > 0 ? _manageDeleveryService.GetBillDeliveryAddress(_view.CId) : null;
+        }
+
+        public void Refresh()
+        {
+            if (_view != null && !_view.IsDisposed)
+            {
+                _view.BindView(GetBillDeliveryAddressesList());
+            }
+        }
+
+        public Bill_deliveryAddress GetBillDeliveryAddress(int id)
+        {
+            return _manageDeleveryService.GetBillDeliveryAddress(id);
+        }
+
         public void Dispose()
         {
             if (_view != null)

@@ -34,6 +34,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<DistributeOrderPresenter>().As<IDistributeOrderPresenter>();
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
         }
     }
 }

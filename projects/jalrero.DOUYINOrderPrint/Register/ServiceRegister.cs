@@ -40,6 +40,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
         }
     }
 }

@@ -19,6 +19,14 @@ namespace jalrero.DOUYINOrderPrint.View
 
         public IManageDeleveryPresenter Presenter { get; set; }
 
+        /// <summary>
+        /// 当前选中的发货人（0：没有）
+        /// </summary>
+        public int CId
+        {
+            get { return _current.Id; }
+        }
+
         public ManageDeleveryView()
         {
             Text = "管理发货人";
