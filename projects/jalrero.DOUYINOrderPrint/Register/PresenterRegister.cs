@@ -36,6 +36,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<jalrero.PDDOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.PDDOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }
 }
