@@ -25,6 +25,18 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<EncryptAndDecryptDataPresenter>().As<IEncryptAndDecryptDataPresenter>();
+            builder.Register<DistributeOrderPresenter>().As<IDistributeOrderPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<jalrero.PDDOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.PDDOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }
 }

@@ -29,6 +29,19 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
+            builder.Register<ShipTemplateService>().As<IShipTemplateService>();
+            builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
+            builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<EncryptAndDecryptDataService>().As<IEncryptAndDecryptDataService>();
+            builder.Register<DistributeOrderService>().As<IDistributeOrderService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<jalrero.PDDOrderPrint.Service.ZhuzhuExpressCheckService>().As<jalrero.PDDOrderPrint.IService.IZhuzhuExpressCheckService>();
         }
     }
 }
