@@ -37,9 +37,9 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<UserConfigDao>().As<IUserConfigDao>();
             builder.Register<InvoiceTmpDao>().As<IInvoiceTmpDao>();
-            //[not built] builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
-            //[not built] builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
-            //[not built] builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
+            builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
             //[not built] builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
             builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();

@@ -26,7 +26,7 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
-            //[no service: ChooseDiffPeopleService is in no part of this tool] builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
+            builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
             //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
@@ -38,11 +38,11 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
-            //[not built] builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
-            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
-            //[not built] builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
-            //[not built] builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
-            //[not built] builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             // DeleverBillSetCntPresenter, AddDzmdInfoPresenter, LogisticsNoCountPresenter,
             // CancelLogiscticsNoPresenter and EditMerchantCodePresenter have no Dao mapping under
             // matching names. Keep their interface names exactly as spelled, including Delever and
@@ -51,7 +51,7 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             // The one IOrdersPrintPresenter mapping stands in front of several order-printing
             // services registered in ServiceRegister.
-            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
             //[not built] builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();

@@ -28,7 +28,7 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
             //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
-            //[not built] builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
+            builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
@@ -38,9 +38,9 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<InvoiceTmpService>().As<IInvoiceTemService>();
             builder.Register<ShipTemplateService>().As<IShipTemplateService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
-            //[not built] builder.Register<UserConfigService>().As<IUserConfigService>();
-            //[not built] builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
-            //[not built] builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<UserConfigService>().As<IUserConfigService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<ChooseSalerService>().As<IChooseSalerService>();
             //[not built] builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
             //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             // Order printing is split across three services: delivery, logistics for several
@@ -48,12 +48,12 @@ namespace jalrero.WeldeNo.Register
             // pick one by requesting that interface.
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             //[not built] builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
-            //[not built] builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             // The print base services are mapped as services in their own right, behind their own
             // interfaces. Callers can request them directly, separately from the order-printing
             // services above.
             builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
-            //[not built] builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<ToolService>().As<IToolService>();
             // GetGoodsPrintService and GetGoodsPrintBaseService are two separate mappings,
             // following the same split as the print base services.

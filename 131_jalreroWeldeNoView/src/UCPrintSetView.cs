@@ -603,7 +603,7 @@ namespace jalrero.WeldeNo.View
             Bill_deliveryAddress delivery = null;
             // Start fills delivery by ref. Null means the user chose no sender, so the combo is
             // left alone.
-            view.Presenter.Start(ref delivery);
+            view.Presenter.Start(out delivery);
             if (delivery != null)
             {
                 // The list is reloaded so a newly added sender is present before it is selected.

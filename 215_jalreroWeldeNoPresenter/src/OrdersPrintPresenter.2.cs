@@ -33,7 +33,7 @@ using DevExpress.XtraEditors;
 using System.Security.Cryptography;
 using Jalrero.OrderCommon.PrintInfo;
 using Jalrero.OrderCommon.PrintInfo.IService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using BeltaRel2;
 using BSDzmd;
 using OBLALIA.Utils;

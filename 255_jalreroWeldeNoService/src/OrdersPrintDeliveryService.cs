@@ -12,7 +12,7 @@ namespace jalrero.WeldeNo.Service
     /// Prints delivery notes through the shared print service, which pulls rows back from this
     /// class through Report_FetchRecord.
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
     {
 
         protected GridppReport Report;

@@ -25,7 +25,7 @@ namespace jalrero.WeldeNo.Service
     /// Entry point for printing waybills for one batch of orders. It chooses between the cloud
     /// waybill service and a local Grid++Report template.
     /// </summary>
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService
     {
         protected GridppReport Report;
         private Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList;

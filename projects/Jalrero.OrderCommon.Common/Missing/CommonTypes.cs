@@ -86,7 +86,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         CNDZMD_K4, DYDZMD_K9, CaiNiaoPrintTool = cainiaotool, PddPrintTool = pddtool, JDPrintTool = jdtool, DouyinPrintTool = dytool,
         // the e-waybill presenters' names: the Douyin and cainiao components (NewMELLEDORWaybillCodeGetPresenter, the Haoshiqi tool's "pddTool"
         // setting), the two modes the older Douyin presenter hands MELLEDORPrintSetService, and the cainiao print control of Interop.CaiNiaoPrint
-        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX
+        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX,
+        // the print-component choice of the free-order tool's express-slip panel (its cmbPrintTool values sszgtool, pddtool, dytool)
+        拼接式打印 = pttool, 拼多多打印 = pddtool, 抖音打印 = dytool
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
@@ -102,7 +104,10 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         DY,
         MELLEDOR = DY,
         // what the Haoshiqi tool hands the Douyin e-waybill presenter
-        单据内容
+        单据内容,
+        // the e-waybill sources of the free-order tool's express-slip panel (its radio buttons: by the order's Taobao shop, a given cainiao
+        // account, the order's JD shop, a given Pinduoduo account, Douyin, a given branch)
+        根据订单所属淘宝店铺打印 = CN, 根据指定的淘宝账号打印 = NotCN, 根据订单所属无界店铺打印 = JDWJ, 根据指定的拼多多账号打印 = PDD, 抖音快递 = DY, 根据指定的网点打印 = WD
     }
 
     /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>

@@ -964,6 +964,38 @@ namespace jalrero.WeldeNo.DbEntity
             set { entityCus["ZTOSiteName"] = value; }
         }
 
+        // The order's platform and the Pinduoduo gateway's encrypted receiver (the columns ToolDao, part 115, adds to bill_order), which
+        // the print presenter (part 215) reads to decrypt before printing and to filter Douyin orders.
+        public int SysId
+        {
+            get { return DataConvert.ToInt(entityCus["sysId"]); }
+            set { entityCus["sysId"] = value; }
+        }
+
+        public string encryptReceiverName
+        {
+            get { return DataConvert.ToString(entityCus["encryptReceiverName"]); }
+            set { entityCus["encryptReceiverName"] = value; }
+        }
+
+        public string encryptReceiverPhone
+        {
+            get { return DataConvert.ToString(entityCus["encryptReceiverPhone"]); }
+            set { entityCus["encryptReceiverPhone"] = value; }
+        }
+
+        public string encryptReceiverAddress
+        {
+            get { return DataConvert.ToString(entityCus["encryptReceiverAddress"]); }
+            set { entityCus["encryptReceiverAddress"] = value; }
+        }
+
+        public string PddMill_Id
+        {
+            get { return DataConvert.ToString(entityCus["PddMill_Id"]); }
+            set { entityCus["PddMill_Id"] = value; }
+        }
+
         /// <summary>
         /// 若使用裕同快递，打印时需要新增”网点”字段(京东配送中-显示网点,新增于20140930)
         /// </summary>

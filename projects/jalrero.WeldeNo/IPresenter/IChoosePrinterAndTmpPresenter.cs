@@ -1,4 +1,5 @@
-// IChoosePrinterAndTmpPresenter: the interface of ChoosePrinterAndTmpPresenter (no part holds it), written from its implementer's public members.
+// IChoosePrinterAndTmpPresenter: the interface of ChoosePrinterAndTmpPresenter (no part holds it), written from its callers (the print presenter and the print dialogs).
+using DevExpress.XtraEditors;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;
@@ -13,13 +14,9 @@ namespace jalrero.WeldeNo.IPresenter
 {
     public interface IChoosePrinterAndTmpPresenter
     {
-        IDeleverBillSetCntPresenter Presenter { get; }
-        void Dispose();
-        IList<string> GetPrinters();
-        IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();
+        void Start(XtraUserControl choosePrinterAndTmpView);
         string GetLastDeliverPrintNo();
         void SaveLastDeliverPrintNo(string lastDeliverPrintNo);
-        int InvoiceTmpId { get; }
         string Printer { get; }
         string InvoiceTmp { get; }
         Dictionary<string, IList<Bill_order>> SaveAndUniteOrder(IList<Bill_order> orders, bool isUpdate, bool isUnit);

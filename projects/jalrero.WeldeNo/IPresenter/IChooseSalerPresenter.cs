@@ -1,4 +1,4 @@
-// IChooseSalerPresenter: the interface of ChooseSalerPresenter (no part holds it), written from its implementer's public members.
+// IChooseSalerPresenter: the interface of ChooseSalerPresenter (no part holds it), written from its callers (the print presenter, part 215, and the print dialogs).
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using System.Data;
@@ -12,15 +12,8 @@ namespace jalrero.WeldeNo.IPresenter
     public interface IChooseSalerPresenter
     {
         void Start(XtraUserControl chooseSalerView,IList<int> shopIdList);
-        void ChooseDiffPeople(out Bill_deliveryAddress billDeliveryAddress);
-        DataTable GetShopDefault(int shopId);
-        Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
-        Dictionary<string, Dictionary<string, IList<Bill_order>>> SaveOrder( Dictionary<string, Dictionary<string, IList<Bill_order>>> printNameAndSinglePrintInfo);
         IList<Bill_order> SaveOrder(IList<Bill_order> orderList, bool isSave);
-        Dictionary<string, IList<Bill_order>> SaveOrder(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
         string Check();
-        void Dispose();
-        void OnChooseDeliver(out Bill_deliveryAddress bill);
         Bill_deliveryAddress GetDefaultAddress();
         Bill_deliveryAddress GetDeliveryAddress(int id);
     }

@@ -1,4 +1,4 @@
-// IInvoiceTemplateManagePresenter: the interface of InvoiceTemplateManagePresenter (no part holds it), written from its implementer's public members.
+// IInvoiceTemplateManagePresenter: the interface of InvoiceTemplateManagePresenter (no part holds it), written from its implementer's public members that the template window and the print settings call.
 using Jalrero.OrderCommon.Common.DbEntity;
 using System.Collections.Generic;
 using jalrero.WeldeNo.DbEntity;
@@ -16,7 +16,5 @@ namespace jalrero.WeldeNo.IPresenter
         IList<Sys_invoiceTmp> GetBaseTemplate();
         void Save(Sys_invoiceTmp invoiceTmp);
         void Delete(Sys_invoiceTmp invoiceTmp);
-        InvoiceBillPrintSettingEntity OnGetSettings();
-        void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
     }
 }

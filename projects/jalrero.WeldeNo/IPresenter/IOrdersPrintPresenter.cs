@@ -101,5 +101,10 @@ namespace jalrero.WeldeNo.IPresenter
         void ShowTMSSetView();
         void ShowAlphaSetView();
         void ShowNotPddSetView();
+        // what the print dialogs (View/PrintViews.cs) call
+        IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
+        IChooseSalerPresenter ChooseSalerPresenter { get; }
+        IChoosePrinterAndTmpPresenter ChoosePrinterAndTmpPresenter { get; }
+        void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite, bool isView);
     }
 }

@@ -28,5 +28,7 @@ namespace jalrero.WeldeNo.IPresenter
         IList<Bill_printerToTemplate> GetAllPrinterToTmp();
         void SavePrintSet(Bill_printSet entity);
         void SaveDefaultDeliver(int deliverId);
+        void ShowSetShopView();
+        void ShowMELLEDORSetShopView();
     }
 }

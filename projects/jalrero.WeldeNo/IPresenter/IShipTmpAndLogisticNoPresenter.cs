@@ -50,5 +50,12 @@ namespace jalrero.WeldeNo.IPresenter
         void SendGoodsAddressManage(int templateId);
         Sys_shipTemplate GetShipTemplateById(int id);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+        void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount);
+        void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter, bool IsShowCount, int TempId);
+        void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao);
+        void TMSSendGoodsAddressManage(int templateId);
+        void PDDSendGoodsAddressManage(int templateId);
+        void NotPDDSendGoodsAddressManage(int templateId);
+        void ShowSendAddress(string printType, int templateId);
     }
 }

@@ -23,6 +23,7 @@ namespace jalrero.WeldeNo.IService
 {
     public interface IOrdersPrintLogisticsSingleService
     {
+        void LogisticsPrinted(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, Sys_shipTemplate shipTemp, bool isCaiNiaoPrint, Dictionary<string, IList<Bill_orders>> dicCaiNiaoPrintOrderList, ref string message);
         void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, Sys_shipTemplate shipTemp, bool isCaiNiaoPrint, Dictionary<string, IList<Bill_orders>> dicCaiNiaoPrintOrderList, ref string message);
         Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId);
         Image GetSysImg(int sysId);

@@ -29,5 +29,6 @@ namespace jalrero.WeldeNo.IService
         IList<Bill_printerToTemplate> GetAllPrinterToTmps();
         bool IsDzmd(string shipCompanyname);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+        void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
     }
 }

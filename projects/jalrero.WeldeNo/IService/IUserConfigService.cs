@@ -10,8 +10,6 @@ namespace jalrero.WeldeNo.IService
 {
     public interface IUserConfigService
     {
-        InvoiceBillPrintSettingEntity ReadPrintCnt();
-        void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
         string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
         void SetUserConfig(string sectionGroup, string section, string configKey, string configValue);
     }

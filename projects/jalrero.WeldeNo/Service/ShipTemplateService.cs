@@ -170,6 +170,14 @@ namespace jalrero.WeldeNo.Service
             return _dao.IsDzmd(shipCompanyname);
         }
 
+        /// <summary>
+        /// 订单取得的运单号存入订单（此工具的订单库，sysId 0）
+        /// </summary>
+        public void UpdateOrderLogisticNo(IList<Bill_order> listOrder)
+        {
+            _dao.UpdateOrderLogisticNo(listOrder, 0);
+        }
+
         public void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder)
         {
             _dao.UpdateOrderLogisticNoByCancel(listOrder);

@@ -19,6 +19,7 @@ namespace jalrero.WeldeNo.View.Properties
         internal static Bitmap setting { get { return Blank(); } }
         internal static Bitmap togther { get { return Blank(); } }
         internal static Bitmap ww { get { return Blank(); } }
+        internal static Bitmap hot { get { return Blank(); } }
         internal static Bitmap 备注_0 { get { return Blank(); } }
         internal static Bitmap 备注_1 { get { return Blank(); } }
         internal static Bitmap 备注_2 { get { return Blank(); } }

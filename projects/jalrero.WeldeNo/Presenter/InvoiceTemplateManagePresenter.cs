@@ -1,0 +1,95 @@
+// InvoiceTemplateManagePresenter: the delivery-note template manager that the print settings (UCPrintSetView, part 131) open; no part of this tool holds it, taken from the order query tool's copy (069_jalreroOrderSaleQueryPresenter).
+using Jalrero.OrderCommon.DeliveryTmp.IService;
+using System.Collections.Generic;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.View;
+using jalrero.WeldeNo.IService;
+using Jalrero.OrderCommon.Common.DbEntity;
+using jalrero.WeldeNo.DbEntity;
+
+namespace jalrero.WeldeNo.Presenter
+{
+    /// <summary>
+    /// Presenter for delivery-note templates and the print-count setting, holding one lazily
+    /// created view.
+    /// </summary>
+    public class InvoiceTemplateManagePresenter : IInvoiceTemplateManagePresenter
+    {
+        IInvoiceTemService _invoiceTemService;
+
+        public InvoiceTemplateManagePresenter(IInvoiceTemService invoiceTemService)
+        {
+            _invoiceTemService = invoiceTemService;
+        }
+
+        private InvoiceTemplateManageView _view;
+
+        /// <summary>
+        /// The view is created once and reused, so later Start calls show the same form again.
+        /// </summary>
+        public InvoiceTemplateManageView View
+        {
+            get
+            {
+                if (_view == null)
+                {
+                    _view = new InvoiceTemplateManageView();
+                    _view.Presenter = this;
+                }
+                return _view;
+            }
+        }
+
+        public void Start()
+        {
+            View.InitalView();
+            View.ShowDialog();
+        }
+
+        public void Start( string shipTemplateName)
+        {
+            View.InitalView(shipTemplateName);
+            View.ShowDialog();
+        }
+
+        public IList<Sys_invoiceTmp> GetAllInvoiceTem()
+        {
+            return _invoiceTemService.GetAllInvoiceTem();
+        }
+
+        /// <summary>
+        /// Keeps only system templates and returns null if the service returns null.
+        /// </summary>
+        public IList<Sys_invoiceTmp> GetBaseTemplate()
+        {
+            IList<Sys_invoiceTmp> invoiceTempList = _invoiceTemService.GetAllInvoiceTem();
+
+            if (invoiceTempList != null)
+            {
+                for (int i = 0; i < invoiceTempList.Count; i++)
+                {
+                    if (!invoiceTempList[i].Issystemtmp)
+                    {
+                        // Removing entries changes the list returned by the service, not a
+                        // separate copy.
+                        invoiceTempList.RemoveAt(i);
+                        // Steps back one place so the item that shifted into this slot is still
+                        // checked.
+                        i--;
+                    }
+                }
+            }
+            return invoiceTempList;
+        }
+
+        public void Save(Sys_invoiceTmp invoiceTmp)
+        {
+            _invoiceTemService.Save(invoiceTmp);
+        }
+
+        public void Delete(Sys_invoiceTmp invoiceTmp)
+        {
+            _invoiceTemService.Delete(invoiceTmp);
+        }
+    }
+}
