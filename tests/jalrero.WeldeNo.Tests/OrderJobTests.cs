@@ -85,6 +85,45 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// 打印发货单 from the list: the print presenter (OrdersPrintPresenter, as the list's button reaches it) with its dialog's choosers
+        /// (发货人, 发货单打印机与模板) prints the chosen order's delivery note through the module's template to Print/, and the order keeps its
+        /// sender and print number and is marked delivery-note printed.
+        /// </summary>
+        [Fact]
+        public void TheListsDeliveryNotePrintPrintsAndMarksTheOrder()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("孙八", "茶壶", 4);
+            IManageDeleveryService senders = ObjectGetter.GetService<IManageDeleveryService>();
+            senders.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Contact = "发货人甲", Province = "浙江省", City = "杭州市", District = "余杭区", Streetaddress = "文一西路100号" });
+            Bill_deliveryAddress sender = senders.GetBillDeliveryAddressesList().Last(a => a.Contact == "发货人甲");
+            senders.SetDefult(sender.Id);
+            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(reportDir);
+            File.WriteAllText(Path.Combine(reportDir, "发货单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/></DetailGrid></Report>");
+            IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+            ChooseSalerView saler = new ChooseSalerView { BindingContext = new System.Windows.Forms.BindingContext() };
+            ChoosePrinterAndTmpView printer = new ChoosePrinterAndTmpView { BindingContext = new System.Windows.Forms.BindingContext() };
+            Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
+            presenter.ChooseSalerPresenter.Start(saler, new List<int> { order.Shopid });
+            presenter.ChoosePrinterAndTmpPresenter.Start(printer);
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            presenter.DeliveryPrinted(new List<Bill_order> { order }, false, false);
+
+            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+            Assert.Contains("receiverName = 孙八", text);
+            Assert.Contains("ordernos = " + code, text);
+            Assert.Contains("itemName = 茶壶", text);
+            Bill_order printed = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
+            Assert.Equal(1, printed.Isdeliveryprinted);
+            Assert.Equal(sender.Id, printed.Deliveryaddressid);
+            Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
+        }
+
+        /// <summary>
         /// The order list's 仅显示数量大于1的订单 / 仅显示数量等于1订单 (the unite box's values 2 and 3, OrderListUnite Good/Bad) keep the orders of
         /// more than one piece, or of one piece, to themselves.
         /// </summary>
