@@ -15,7 +15,7 @@ namespace jalrero.YZOrderPrint.Service
     /// <summary>
     /// 批量打印订单服务实现类
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService, IServiceBase
     {
         #region 变量
 

@@ -241,7 +241,7 @@ namespace jalrero.YZOrderPrint.Presenter
             /******************智能判断省市区结束********************/
 
             //获取物流公司
-            IDictionary<string, IList<Bill_order>> logisticsOrderList = new Dictionary<string, IList<Bill_order>>();
+            Dictionary<string, IList<Bill_order>> logisticsOrderList = new Dictionary<string, IList<Bill_order>>();
             string shipProName = string.Empty;
 
             logisticsOrderList = ShipTmpAndLogisticNoPresenter.AutoSaveLogisticCompany(_billOrderList, isUnite, true, out shipProName);
@@ -250,7 +250,7 @@ namespace jalrero.YZOrderPrint.Presenter
             // template only.
             if (isView)
             {
-                IDictionary<string, IList<Bill_order>> logisticsOrderList2 = new Dictionary<string, IList<Bill_order>>();
+                Dictionary<string, IList<Bill_order>> logisticsOrderList2 = new Dictionary<string, IList<Bill_order>>();
                 foreach (string tmpName in logisticsOrderList.Keys)
                 {
                     logisticsOrderList2.Add(tmpName, logisticsOrderList[tmpName]);
@@ -259,7 +259,7 @@ namespace jalrero.YZOrderPrint.Presenter
                 logisticsOrderList = logisticsOrderList2;
             }
 
-            IDictionary<string, IList<Bill_orders>> allBillOrderInfo = new Dictionary<string, IList<Bill_orders>>();
+            Dictionary<string, IList<Bill_orders>> allBillOrderInfo = new Dictionary<string, IList<Bill_orders>>();
             foreach (string tmpname in logisticsOrderList.Keys)
             {
                 IList<Bill_orders> billOrderList = new List<Bill_orders>();

@@ -21,6 +21,8 @@ namespace jalrero.YZOrderPrint.IDao
         IList<Bill_itemShortName> GetAllShortName();
         void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount);
         Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode);
+        Bill_LogisticsNoCount GetLogisticsNoCountByOrderCode(string orderCode);
+        IList<Bill_LogisticsNoCount> GetLogisticsNoCountList();
         void SaveWaybillCount(Bill_waybillCount waybillCount);
         Bill_waybillCount GetWaybillCount(string logisticsNo, int operationType);
         void DeleteCount(string time);

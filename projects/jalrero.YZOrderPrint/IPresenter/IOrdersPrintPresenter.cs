@@ -22,5 +22,13 @@ namespace jalrero.YZOrderPrint.IPresenter
         string TMSDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         string TMSNewWaybillCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);
         void ShowNotPddSetView();
+        // what the print dialogs (View/PrintViews.cs) call
+        IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
+        IChooseSalerPresenter ChooseSalerPresenter { get; }
+        IChoosePrinterAndTmpPresenter ChoosePrinterAndTmpPresenter { get; }
+        void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite, bool isView);
+        void LogisticsPrinted(IList<Bill_order> billOrderList, bool isUnite);
+        void LogisticsPrintedView(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery);
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
     }
 }

@@ -7,5 +7,7 @@ namespace jalrero.YZOrderPrint.IPresenter
     public interface IPrintSetPresenter : IPresenterBase
     {
         void Start();
+        void SavePrintSet(jalrero.YZOrderPrint.DbEntity.Bill_printSet entity);
+        void SaveDefaultDeliver(int deliverId);
     }
 }

@@ -1,6 +1,6 @@
 // The tool's registers (no part of this tool holds them): each Dao, service and presenter of the tool that builds and whose constructor's
 // parts resolve, bound to its interface, as the other order tools' registers do; the shell's ContainerBuilderFactory finds them when it
-// loads Tool/YOUZORDER/. The print presenter (IOrdersPrintPresenter) and the dialogs' presenters that no part holds are not registered.
+// loads Tool/YOUZORDER/.
 using Autofac.Builder;
 using Renrafen.ToolBox.Common;
 
@@ -19,6 +19,10 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Dao.ColumnShowsSetDao>().As<jalrero.YZOrderPrint.IDao.IColumnShowsSetDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.BatchDeleteOrderDao>().As<jalrero.YZOrderPrint.IDao.IBatchDeleteOrderDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.ExportOrderDao>().As<jalrero.YZOrderPrint.IDao.IExportOrderDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.OrdersPrintDao>().As<jalrero.YZOrderPrint.IDao.IOrdersPrintDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.ChooseSalerDao>().As<jalrero.YZOrderPrint.IDao.IChooseSalerDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.YZOrderPrint.IDao.IChoosePrinterAndTmpDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.UserConfigDao>().As<jalrero.YZOrderPrint.IDao.IUserConfigDao>();
         }
     }
 
@@ -36,6 +40,14 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Service.BuyerMessageService>().As<jalrero.YZOrderPrint.IService.IBuyerMessageService>();
             builder.Register<jalrero.YZOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.YZOrderPrint.IService.IBatchDeleteOrderService>();
             builder.Register<jalrero.YZOrderPrint.Service.ExportOrderService>().As<jalrero.YZOrderPrint.IService.IExportOrderService>();
+            builder.Register<jalrero.YZOrderPrint.Service.OrdersPrintDeliveryService>().As<jalrero.YZOrderPrint.IService.IOrdersPrintDeliveryService>();
+            builder.Register<jalrero.YZOrderPrint.Service.PrintDeleverBaseService>().As<jalrero.YZOrderPrint.IService.IPrintDeleverBaseService>();
+            builder.Register<jalrero.YZOrderPrint.Service.OrdersPrintLogisticsSingleService>().As<jalrero.YZOrderPrint.IService.IOrdersPrintLogisticsSingleService>();
+            builder.Register<jalrero.YZOrderPrint.Service.PrintLogisticsBaseService>().As<jalrero.YZOrderPrint.IService.IPrintLogisticsBaseService>();
+            builder.Register<jalrero.YZOrderPrint.Service.ChooseSalerService>().As<jalrero.YZOrderPrint.IService.IChooseSalerService>();
+            builder.Register<jalrero.YZOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.YZOrderPrint.IService.IChoosePrinterAndTmpService>();
+            builder.Register<jalrero.YZOrderPrint.Service.UserConfigService>().As<jalrero.YZOrderPrint.IService.IUserConfigService>();
+            builder.Register<jalrero.YZOrderPrint.Service.ManageDeleveryService>().As<jalrero.YZOrderPrint.IService.IManageDeleveryService>();
         }
     }
 
@@ -50,6 +62,12 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchSendItemPresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.YZOrderPrint.IPresenter.IExportOrderPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.YZOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ChooseSalerPresenter>().As<jalrero.YZOrderPrint.IPresenter.IChooseSalerPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.YZOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.YZOrderPrint.IPresenter.IBuyerMessagePresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.YZOrderPrint.IPresenter.IPrintSetPresenter>();
         }
     }
 }

@@ -1,0 +1,40 @@
+// ManageDeleveryService: the senders (bill_deliveryAddress of this tool's database) that the print presenter (part 193) and the sender chooser list;
+// no part of this tool holds it, written after the free-order tool's (255_jalreroWeldeNoService) with the member its callers use.
+using System.Collections.Generic;
+using jalrero.YZOrderPrint.DbEntity;
+using jalrero.YZOrderPrint.IDao;
+using jalrero.YZOrderPrint.IService;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.YZOrderPrint.Service
+{
+    public class ManageDeleveryService : IManageDeleveryService, IServiceBase
+    {
+        private readonly IChooseSalerDao _chooseSalerDao;
+
+        public ManageDeleveryService(IChooseSalerDao chooseSalerDao)
+        {
+            _chooseSalerDao = chooseSalerDao;
+        }
+
+        public IList<Bill_deliveryAddress> GetBillDeliveryAddressesList()
+        {
+            return _chooseSalerDao.GetBillDeliveryAddressesList();
+        }
+
+        /// <summary>
+        /// 设为默认发货人（其余取消默认）
+        /// </summary>
+        public void SetDefult(int id)
+        {
+            foreach (Bill_deliveryAddress address in _chooseSalerDao.GetBillDeliveryAddressesList())
+            {
+                if (address.Isdefault != (address.Id == id))
+                {
+                    address.Isdefault = address.Id == id;
+                    _chooseSalerDao.SaveDeliveryAddress(address);
+                }
+            }
+        }
+    }
+}
