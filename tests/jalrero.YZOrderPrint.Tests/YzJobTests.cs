@@ -57,6 +57,7 @@ namespace jalrero.YZOrderPrint.Tests
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService).Assembly).Build(ObjectGetter.Container);
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService).Assembly).Build(ObjectGetter.Container);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
             Directory.CreateDirectory(_dir);
             CommonData.Initial(new YzToolView { Code = "YOUZORDER" }, "Data Source=" + Path.Combine(_dir, "nsdata.db"));
             typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "YOUZORDER");
@@ -238,6 +239,39 @@ namespace jalrero.YZOrderPrint.Tests
 
             Assert.Equal(new[] { "商品名称", "订单编号" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName).ToArray());
             Assert.Equal(new object[] { "帆布包", "E1001" }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
+        }
+
+        /// <summary>
+        /// 打印发货单 from the list: the print presenter (as the list's button reaches it) with its dialog's choosers (发货人, 发货单打印机与模板)
+        /// prints a downloaded order's delivery note through the module's template to Print/, and the order keeps its sender and print number and
+        /// is marked delivery-note printed.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrint_PrintsTheOrderAndMarksIt()
+        {
+            Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            Bill_deliveryAddress sender = _db.Insert(new Bill_deliveryAddress { Contact = "发货人乙", Province = "江苏省", City = "南京市", District = "鼓楼区", Streetaddress = "中山北路1号", Isdefault = true });
+            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(reportDir);
+            File.WriteAllText(Path.Combine(reportDir, "发货单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/></DetailGrid></Report>");
+            jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            presenter.ChooseSalerPresenter.Start(new jalrero.YZOrderPrint.View.ChooseSalerView { BindingContext = new System.Windows.Forms.BindingContext() }, new List<int> { _shopId });
+            presenter.ChoosePrinterAndTmpPresenter.Start(new jalrero.YZOrderPrint.View.ChoosePrinterAndTmpView { BindingContext = new System.Windows.Forms.BindingContext() });
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            presenter.DeliveryPrinted(new List<Bill_order> { order }, false, false);
+
+            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+            Assert.Contains("receiverName = 李四", text);
+            Assert.Contains("ordernos = E1001", text);
+            Assert.Contains("itemName = 帆布包", text);
+            Bill_order printed = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            Assert.Equal(1, printed.Isdeliveryprinted);
+            Assert.Equal(sender.Id, printed.Deliveryaddressid);
+            Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
         }
 
         [Fact]
