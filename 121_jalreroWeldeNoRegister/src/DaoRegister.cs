@@ -40,7 +40,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             builder.Register<ChooseDiffPeopleDao>().As<IChooseDiffPeopleDao>();
-            //[not built] builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
             builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
             builder.Register<ToolDao>().As<IToolDao>();

@@ -27,7 +27,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
             //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
-            //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
             //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
             //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
             //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
@@ -35,7 +35,7 @@ namespace jalrero.WeldeNo.Register
             // takes must therefore come from the Service or other registrations.
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
-            //[not built] builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             //[not built] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();

@@ -29,7 +29,7 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
-            //[not built] builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // The implementation and interface names differ here. InvoiceTmpService is bound to
@@ -57,8 +57,8 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ToolService>().As<IToolService>();
             // GetGoodsPrintService and GetGoodsPrintBaseService are two separate mappings,
             // following the same split as the print base services.
-            //[not built] builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
-            //[not built] builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<OrderEnterService>().As<IOrderEnterService>();
             builder.Register<FieldUpOnService>().As<IFieldUpOnService>();
             //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();

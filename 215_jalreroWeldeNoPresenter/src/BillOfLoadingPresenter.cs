@@ -145,7 +145,7 @@ namespace jalrero.WeldeNo.Presenter
         /// </summary>
         public void Print(IList<jalrero.WeldeNo.DbEntity.Bill_orderProduct> productList, string printName)
         {
-            string ret = _getGoodsPrintService.GetGoodsPrinted(productList, printName, "提货单");
+            _getGoodsPrintService.GetGoodsPrinted(productList, printName, "提货单");
             foreach (Bill_orderProduct bill in productList)
             {
                 string[] str = bill.Ids.Split(',');

@@ -15,5 +15,7 @@ namespace jalrero.WeldeNo.IPresenter
         IList<string> GetPrinters();
         void GetBillProdect(IList<Bill_order> selectedOrders);
         void Print(IList<Bill_orderProduct> productList, string printName);
+        void PrintView(IList<Bill_orderProduct> productList, string printName);
+        void StartInvoiceTemplateManageView(string shipTemplateName);
     }
 }

@@ -106,5 +106,7 @@ namespace jalrero.WeldeNo.IPresenter
         IChooseSalerPresenter ChooseSalerPresenter { get; }
         IChoosePrinterAndTmpPresenter ChoosePrinterAndTmpPresenter { get; }
         void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite, bool isView);
+        // the bill of loading's 模板管理 (BillOfLoadingPresenter)
+        void StartInvoiceTemplateManageView(string shipTemplateName);
     }
 }

@@ -224,6 +224,14 @@ namespace jalrero.WeldeNo.Presenter
             UploadPrintedNums(orders.Count, false);
         }
 
+        /// <summary>
+        /// 发货单（提货单）模板管理
+        /// </summary>
+        public void StartInvoiceTemplateManageView(string shipTemplateName)
+        {
+            ObjectGetter.GetPresenter<IInvoiceTemplateManagePresenter>().Start(shipTemplateName);
+        }
+
         private void UploadPrintedNums(int nums, bool isLogistics)
         {
             ToolServer.RenrafenData.UploadFunDataNum("WeldeNo", isLogistics ? "打印快递单数量" : "打印发货单数量", nums, nums, 0, DateTime.Now);
