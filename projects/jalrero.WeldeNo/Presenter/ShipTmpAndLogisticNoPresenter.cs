@@ -347,7 +347,7 @@ namespace jalrero.WeldeNo.Presenter
 
         public DataTable GetShowShipCompnay()
         {
-            return this.BatchSendItemPresenter.GetShowShipCompnay();
+            return _shipTemplateService.GetShowShipCompnay();
         }
 
         public IList<string> GetPrinters()

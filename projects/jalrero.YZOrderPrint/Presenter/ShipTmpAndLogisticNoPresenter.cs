@@ -360,7 +360,7 @@ namespace jalrero.YZOrderPrint.Presenter
 
         public DataTable GetShowShipCompnay()
         {
-            return this.BatchSendItemPresenter.GetShowShipCompnay();
+            return _shipTemplateService.GetShowShipCompnay();
         }
 
         public IList<string> GetPrinters()
