@@ -2407,6 +2407,7 @@ namespace jalrero.WeldeNo.View
             this.tsWaybillCount.Name = "tsWaybillCount";
             this.tsWaybillCount.Text = "电子面单数量";
             this.contextMenuOrder.Items.Add(this.tsWaybillCount);
+            this.tsWaybillCount.Click += new System.EventHandler(this.tsWaybillCount_Click);
             this.tsCreateGYLOrder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsCreateGYLOrder.Name = "tsCreateGYLOrder";
             this.tsCreateGYLOrder.Text = "生成供应链订单";
@@ -4706,6 +4707,15 @@ namespace jalrero.WeldeNo.View
         /// <summary>
         /// 打印提货单
         /// </summary>       
+        /// <summary>
+        /// 电子面单数量: the e-waybill numbers taken per order of this tool's orders (sysId 0), through the list presenter's ShowLogisticsNoCount
+        /// (the order module's count window); no code half of this view holds the item's handler.
+        /// </summary>
+        private void tsWaybillCount_Click(object sender, EventArgs e)
+        {
+            OrderListPresenter.ShowLogisticsNoCount(0);
+        }
+
         private void tsPrintBillOfLoading_Click(object sender, EventArgs e)
         {
             if (DecideOrderContainsAbandonOrder())
