@@ -22,7 +22,7 @@ namespace jalrero.WeldeNo.Register
             // Each line pairs one concrete Dao with exactly one interface. The concrete type must
             // implement the interface named in As, or the mapping fails when that interface is
             // requested.
-            //[not built] builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
+            builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
             //[not built] builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
             //[not built] builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             builder.Register<OrderListDao>().As<IOrderListDao>();
@@ -31,7 +31,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
             //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
-            //[not built] builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
+            builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             //[not built] builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();

@@ -36,7 +36,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
-            //[built; no service: IBatchSendItemService and IBatchEditPrintInfoService are in no part of this tool (the order query tool's copies, part 070, need OrderStateEnum forms no part holds)] builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
+            builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
             //[built; no service: IBatchTradeRateService is in no part of this tool (the order query tool's copy, part 070, needs OrderStateEnum/AppraiseStateEnum members no part holds)] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();

@@ -18,7 +18,7 @@ namespace jalrero.WeldeNo.Register
         /// <param name="builder">注册构建器。</param>
         public void AddRegister(ContainerBuilder builder)
         {
-            //[not built] builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
             //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
             //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             builder.Register<OrderListService>().As<IOrderListService>();
@@ -30,7 +30,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
-            //[not built] builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
+            builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
             //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // The implementation and interface names differ here. InvoiceTmpService is bound to
             // IInvoiceTemService, not to a name ending in Tmp, so code must request

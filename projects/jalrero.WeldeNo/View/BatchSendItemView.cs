@@ -248,7 +248,7 @@ namespace jalrero.WeldeNo.View
                 rowSelect.Cells["isLogisticsPrinted"].Value = order.Islogisticsprinted == 1 ? "已打印" : "未打印";
                 rowSelect.Cells["logisticsNo"].Value = order.Logisticsno;
                 Sys_shop shop = ToolServer.ShopData.GetShopById(order.Shopid);
-                rowSelect.Cells["state"].Value = GetOrderState(order.State, shop.Sysid, order.Payacounttype, order.PPCod);
+                rowSelect.Cells["state"].Value = GetOrderState(order.State, shop == null ? 0 : shop.Sysid, order.Payacounttype, order.PPCod);
                 rowSelect.Cells["stateId"].Value = order.State;
                 rowSelect.Cells["logisticsType"].Value = order.Logisticstype;
                 rowSelect.Cells["productNums"].Value = order.Nums;
@@ -515,7 +515,7 @@ namespace jalrero.WeldeNo.View
 
                             rowSelect.Cells["logisticsNo"].Value = order.Logisticsno;
                             Sys_shop shop = ToolServer.ShopData.GetShopById(order.Shopid);
-                            rowSelect.Cells["state"].Value = GetOrderState(order.State, shop.Sysid, order.Payacounttype, order.PPCod); ;
+                            rowSelect.Cells["state"].Value = GetOrderState(order.State, shop == null ? 0 : shop.Sysid, order.Payacounttype, order.PPCod); ;
                             rowSelect.Cells["stateId"].Value = order.State;
                             rowSelect.Cells["logisticsType"].Value = order.Logisticstype;
                             rowSelect.Cells["productNums"].Value = order.Nums;

@@ -1943,7 +1943,14 @@ namespace jalrero.WeldeNo.View
             // 
             // 批量修改ToolStripMenuItem
             // 
+            // tsBatchSendGoods: 批量发货 (the code half's tsBatchSendGoods_Click; no designer half of this view holds the item)
+            this.tsBatchSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchSendGoods.Name = "tsBatchSendGoods";
+            this.tsBatchSendGoods.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchSendGoods.Text = "批量发货";
+            this.tsBatchSendGoods.Click += new System.EventHandler(this.tsBatchSendGoods_Click);
             this.批量修改ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsBatchSendGoods,
             this.tsBatchEditPrintInfo,
             this.tsBatchEditSellerRemark,
             this.tsBatchSenderInfo,
@@ -4711,6 +4718,8 @@ namespace jalrero.WeldeNo.View
         /// 电子面单数量: the e-waybill numbers taken per order of this tool's orders (sysId 0), through the list presenter's ShowLogisticsNoCount
         /// (the order module's count window); no code half of this view holds the item's handler.
         /// </summary>
+        private System.Windows.Forms.ToolStripMenuItem tsBatchSendGoods;
+
         private void tsWaybillCount_Click(object sender, EventArgs e)
         {
             OrderListPresenter.ShowLogisticsNoCount(0);
