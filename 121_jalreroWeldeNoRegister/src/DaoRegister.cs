@@ -32,7 +32,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
             //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
-            //[not built] builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
+            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();
             builder.Register<ShipTemplateDao>().As<IShipTemplateDao>();
             builder.Register<UserConfigDao>().As<IUserConfigDao>();

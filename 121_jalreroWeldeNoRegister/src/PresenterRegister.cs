@@ -37,7 +37,7 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
-            //[built; no service: IBatchTradeRateService is in no part of this tool (the order query tool's copy, part 070, needs OrderStateEnum/AppraiseStateEnum members no part holds)] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();

@@ -31,7 +31,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
-            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             // The implementation and interface names differ here. InvoiceTmpService is bound to
             // IInvoiceTemService, not to a name ending in Tmp, so code must request
             // IInvoiceTemService.

@@ -52,7 +52,9 @@ namespace jalrero.WeldeNo.DbEntity
         RATE_UNBUYER_UNSELLER = 0,
         RATE_BUYER = 1,
         RATE_SELLER = 2,
-        RATE_BUYER_SELLER = 3
+        RATE_BUYER_SELLER = 3,
+        // the names the batch rating gives them: nobody rated, the buyer rated (the seller's rating is needed), the seller rated, both rated
+        NotNeed = RATE_UNBUYER_UNSELLER, Needed = RATE_BUYER, Done = RATE_SELLER, BothDone = RATE_BUYER_SELLER
     }  
 
     /// <summary>

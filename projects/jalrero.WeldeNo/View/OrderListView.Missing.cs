@@ -1949,8 +1949,15 @@ namespace jalrero.WeldeNo.View
             this.tsBatchSendGoods.Size = new System.Drawing.Size(172, 22);
             this.tsBatchSendGoods.Text = "批量发货";
             this.tsBatchSendGoods.Click += new System.EventHandler(this.tsBatchSendGoods_Click);
+            // tsBatchEovalute: 批量评价 (the code half's tsBatchEovalute_Click; no designer half of this view holds the item)
+            this.tsBatchEovalute = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEovalute.Name = "tsBatchEovalute";
+            this.tsBatchEovalute.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchEovalute.Text = "批量评价";
+            this.tsBatchEovalute.Click += new System.EventHandler(this.tsBatchEovalute_Click);
             this.批量修改ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsBatchSendGoods,
+            this.tsBatchEovalute,
             this.tsBatchEditPrintInfo,
             this.tsBatchEditSellerRemark,
             this.tsBatchSenderInfo,
@@ -3685,6 +3692,7 @@ namespace jalrero.WeldeNo.View
                     shop = (_shopList as List<Sys_shop>).Find(p => { return p.Id == order.Shopid; });
 
                     row.Cells["colSate"].Value = order.State;
+                    row.Cells["colAppraiseState"].Value = order.Appraisestate;
                     row.Cells["isDelete"].Value = order.Isdelete;
                     row.Cells["colbuyerNick"].Value = order.Buyernick;
                     row.Cells["colremark"].Value = GetRemarkImageByState(order.Orderremarkflag);
@@ -3969,6 +3977,7 @@ namespace jalrero.WeldeNo.View
                         row.Cells["colShop"].Value = shop.Name;
                     }
                     row.Cells["colSate"].Value = order.State;
+                    row.Cells["colAppraiseState"].Value = order.Appraisestate;
                     row.Cells["isDelete"].Value = order.Isdelete;
                     row.Cells["colbuyerNick"].Value = order.Buyernick;
                     row.Cells["collogisticsNo"].Value = order.Logisticsno;
@@ -4239,6 +4248,17 @@ namespace jalrero.WeldeNo.View
             {
                 Name = "colSate",
                 HeaderText = "OrderSate",
+                Visible = false,
+                AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
+                Frozen = true,
+                Resizable = DataGridViewTriState.False,
+                SortMode = DataGridViewColumnSortMode.NotSortable
+            });
+            // the order's rating state, which 批量评价 (BatchEovalute) reads
+            dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn()
+            {
+                Name = "colAppraiseState",
+                HeaderText = "AppraiseState",
                 Visible = false,
                 AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
                 Frozen = true,
@@ -4719,6 +4739,7 @@ namespace jalrero.WeldeNo.View
         /// (the order module's count window); no code half of this view holds the item's handler.
         /// </summary>
         private System.Windows.Forms.ToolStripMenuItem tsBatchSendGoods;
+        private System.Windows.Forms.ToolStripMenuItem tsBatchEovalute;
 
         private void tsWaybillCount_Click(object sender, EventArgs e)
         {
