@@ -124,6 +124,33 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// 打印提货单 (the list's right-click menu): the bill-of-loading presenter sums the chosen orders' goods, prints them through the 提货单
+        /// template to Print/ and marks each order bill-of-loading printed.
+        /// </summary>
+        [Fact]
+        public void TheBillOfLoadingPrintsTheGoodsAndMarksTheOrders()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("周九", "水壶", 5);
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            Bill_order order = list.GetOrderByOrderCode(code);
+            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(reportDir);
+            File.WriteAllText(Path.Combine(reportDir, "提货单.grf"), "<Report><DetailGrid><Field Name=\"itemName\" DBFieldName=\"itemName\"/>"
+                + "<Field Name=\"nums\" DBFieldName=\"nums\"/></DetailGrid></Report>");
+            IList<Bill_orderProduct> goods = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { order });
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            ObjectGetter.GetPresenter<IBillOfLoadingPresenter>().Print(goods, "打印机3");
+
+            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+            Assert.Contains("itemName = 水壶", text);
+            Assert.Contains("nums = 5", text);
+            Assert.Equal(1, list.GetOrderByOrderCode(code).IsBillOfLoadingPrinted);
+        }
+
+        /// <summary>
         /// The order list's 仅显示数量大于1的订单 / 仅显示数量等于1订单 (the unite box's values 2 and 3, OrderListUnite Good/Bad) keep the orders of
         /// more than one piece, or of one piece, to themselves.
         /// </summary>
