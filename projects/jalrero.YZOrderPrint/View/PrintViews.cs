@@ -133,9 +133,13 @@ namespace jalrero.YZOrderPrint.View
             AddChooser(ShipTmpAndLogisticNoView);
         }
 
+        /// <summary>
+        /// The panel answers 电子面单 for an e-waybill template: no error, its numbers come from the e-waybill service when printing
+        /// </summary>
         protected override string Check()
         {
-            return Presenter.ShipTmpAndLogisticNoPresenter.Check() + Presenter.ChooseSalerPresenter.Check();
+            string error = Presenter.ShipTmpAndLogisticNoPresenter.Check();
+            return (error == "电子面单" ? string.Empty : error) + Presenter.ChooseSalerPresenter.Check();
         }
 
         /// <summary>
