@@ -274,6 +274,46 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
         }
 
+        /// <summary>
+        /// 打印快递单 from the list: the print presenter with its dialog's panel (the default 快递单模板 of the print settings) prints a downloaded
+        /// order's express slip with its waybill number through the template's layout to Print/, and the order keeps the template's courier and
+        /// the number and is marked express-slip printed.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrint_PrintsTheOrdersWaybillAndMarksIt()
+        {
+            Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            _db.Insert(new Bill_deliveryAddress { Contact = "发货人乙", Province = "江苏省", City = "南京市", District = "鼓楼区", Streetaddress = "中山北路1号", Isdefault = true });
+            var templates = ObjectGetter.GetService<Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService>();
+            templates.SynchSysShipTemplate(new Dictionary<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate, IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplateLable>>
+            {
+                { new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "有赞测试快递单", Shipcompanyid = 3, Shipcompanyname = "圆通速递", Show = true }, new List<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplateLable>() }
+            });
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = templates.GetTemplateByName("有赞测试快递单");
+            order.Logisticsno = "YT100";
+            _db.Insert(new Bill_printSet { Defaultlogisticsid = template.Id, Logisticsprinters = "", Modifytime = DateTime.Now });
+            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(reportDir);
+            File.WriteAllText(Path.Combine(reportDir, "有赞测试快递单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                + "<Field Name=\"billNo\" DBFieldName=\"billNo\"/></DetailGrid></Report>");
+            jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            presenter.ChooseSalerPresenter.Start(new jalrero.YZOrderPrint.View.ChooseSalerView { BindingContext = new System.Windows.Forms.BindingContext() }, new List<int> { _shopId });
+            presenter.ShipTmpAndLogisticNoPresenter.Start(new jalrero.YZOrderPrint.View.ShipTmpAndLogisticNoView { BindingContext = new System.Windows.Forms.BindingContext() }, true, false, false);
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            presenter.LogisticsPrinted(new List<Bill_order> { order }, false);
+
+            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+            Assert.Contains("receiverName = 李四", text);
+            Assert.Contains("billNo = E1001", text);
+            Bill_order printed = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
+            Assert.Equal("YT100", printed.Logisticsno);
+            Assert.Equal("圆通速递", printed.Logisticscompany);
+            Assert.Equal(1, printed.Islogisticsprinted);
+        }
+
         [Fact]
         public void DownloadOfAnUnknownShopToken_IsNotOk_AndSavesNothing()
         {
