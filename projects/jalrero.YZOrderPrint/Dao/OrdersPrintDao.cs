@@ -1,4 +1,4 @@
-// OrdersPrintDao: what the delivery-note and express-slip prints (PrintDeleverBaseService, OrdersPrintLogisticsSingleService, part 255) read of an
+// OrdersPrintDao: what the delivery-note and express-slip prints (PrintDeleverBaseService, OrdersPrintLogisticsSingleService) read of an
 // order: its products, sender address and product short names, the template's shown labels, and the waybill records; no part of this tool holds
 // it, written after the purchase order tool's copy (projects/jalrero.CaiGouDan) and the order query tool's (068_jalreroOrderSaleQueryDao).
 using System.Collections.Generic;

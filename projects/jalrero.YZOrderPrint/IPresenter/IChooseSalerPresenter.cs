@@ -1,4 +1,4 @@
-// IChooseSalerPresenter: the interface of ChooseSalerPresenter (no part holds it), written from its callers (the print presenter, part 215, and the print dialogs).
+// IChooseSalerPresenter: the interface of ChooseSalerPresenter (no part holds it), written from its callers (the print presenter, part 193, and the print dialogs).
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using System.Data;

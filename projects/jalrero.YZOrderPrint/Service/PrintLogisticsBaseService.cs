@@ -1,4 +1,4 @@
-// PrintLogisticsBaseService: fills and prints the express-slip report (grproLib) of the orders OrdersPrintLogisticsSingleService (part 255) hands it; no
+// PrintLogisticsBaseService: fills and prints the express-slip report (grproLib) of the orders OrdersPrintLogisticsSingleService hands it; no
 // part of this tool holds it, taken from the order query tool's copy (070_jalreroOrderSaleQueryService).
 using System;
 using System.Collections.Generic;
