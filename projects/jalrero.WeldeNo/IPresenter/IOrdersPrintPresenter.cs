@@ -101,5 +101,12 @@ namespace jalrero.WeldeNo.IPresenter
         void ShowTMSSetView();
         void ShowAlphaSetView();
         void ShowNotPddSetView();
+        // what the print dialogs (View/PrintViews.cs) call
+        IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get; }
+        IChooseSalerPresenter ChooseSalerPresenter { get; }
+        IChoosePrinterAndTmpPresenter ChoosePrinterAndTmpPresenter { get; }
+        void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite, bool isView);
+        // the bill of loading's 模板管理 (BillOfLoadingPresenter)
+        void StartInvoiceTemplateManageView(string shipTemplateName);
     }
 }

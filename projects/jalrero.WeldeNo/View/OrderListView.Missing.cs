@@ -1943,7 +1943,21 @@ namespace jalrero.WeldeNo.View
             // 
             // 批量修改ToolStripMenuItem
             // 
+            // tsBatchSendGoods: 批量发货 (the code half's tsBatchSendGoods_Click; no designer half of this view holds the item)
+            this.tsBatchSendGoods = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchSendGoods.Name = "tsBatchSendGoods";
+            this.tsBatchSendGoods.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchSendGoods.Text = "批量发货";
+            this.tsBatchSendGoods.Click += new System.EventHandler(this.tsBatchSendGoods_Click);
+            // tsBatchEovalute: 批量评价 (the code half's tsBatchEovalute_Click; no designer half of this view holds the item)
+            this.tsBatchEovalute = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsBatchEovalute.Name = "tsBatchEovalute";
+            this.tsBatchEovalute.Size = new System.Drawing.Size(172, 22);
+            this.tsBatchEovalute.Text = "批量评价";
+            this.tsBatchEovalute.Click += new System.EventHandler(this.tsBatchEovalute_Click);
             this.批量修改ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsBatchSendGoods,
+            this.tsBatchEovalute,
             this.tsBatchEditPrintInfo,
             this.tsBatchEditSellerRemark,
             this.tsBatchSenderInfo,
@@ -2407,6 +2421,7 @@ namespace jalrero.WeldeNo.View
             this.tsWaybillCount.Name = "tsWaybillCount";
             this.tsWaybillCount.Text = "电子面单数量";
             this.contextMenuOrder.Items.Add(this.tsWaybillCount);
+            this.tsWaybillCount.Click += new System.EventHandler(this.tsWaybillCount_Click);
             this.tsCreateGYLOrder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsCreateGYLOrder.Name = "tsCreateGYLOrder";
             this.tsCreateGYLOrder.Text = "生成供应链订单";
@@ -3677,6 +3692,7 @@ namespace jalrero.WeldeNo.View
                     shop = (_shopList as List<Sys_shop>).Find(p => { return p.Id == order.Shopid; });
 
                     row.Cells["colSate"].Value = order.State;
+                    row.Cells["colAppraiseState"].Value = order.Appraisestate;
                     row.Cells["isDelete"].Value = order.Isdelete;
                     row.Cells["colbuyerNick"].Value = order.Buyernick;
                     row.Cells["colremark"].Value = GetRemarkImageByState(order.Orderremarkflag);
@@ -3961,6 +3977,7 @@ namespace jalrero.WeldeNo.View
                         row.Cells["colShop"].Value = shop.Name;
                     }
                     row.Cells["colSate"].Value = order.State;
+                    row.Cells["colAppraiseState"].Value = order.Appraisestate;
                     row.Cells["isDelete"].Value = order.Isdelete;
                     row.Cells["colbuyerNick"].Value = order.Buyernick;
                     row.Cells["collogisticsNo"].Value = order.Logisticsno;
@@ -4231,6 +4248,17 @@ namespace jalrero.WeldeNo.View
             {
                 Name = "colSate",
                 HeaderText = "OrderSate",
+                Visible = false,
+                AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
+                Frozen = true,
+                Resizable = DataGridViewTriState.False,
+                SortMode = DataGridViewColumnSortMode.NotSortable
+            });
+            // the order's rating state, which 批量评价 (BatchEovalute) reads
+            dgvOrderList.Columns.Add(new DataGridViewTextBoxColumn()
+            {
+                Name = "colAppraiseState",
+                HeaderText = "AppraiseState",
                 Visible = false,
                 AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
                 Frozen = true,
@@ -4706,6 +4734,18 @@ namespace jalrero.WeldeNo.View
         /// <summary>
         /// 打印提货单
         /// </summary>       
+        /// <summary>
+        /// 电子面单数量: the e-waybill numbers taken per order of this tool's orders (sysId 0), through the list presenter's ShowLogisticsNoCount
+        /// (the order module's count window); no code half of this view holds the item's handler.
+        /// </summary>
+        private System.Windows.Forms.ToolStripMenuItem tsBatchSendGoods;
+        private System.Windows.Forms.ToolStripMenuItem tsBatchEovalute;
+
+        private void tsWaybillCount_Click(object sender, EventArgs e)
+        {
+            OrderListPresenter.ShowLogisticsNoCount(0);
+        }
+
         private void tsPrintBillOfLoading_Click(object sender, EventArgs e)
         {
             if (DecideOrderContainsAbandonOrder())
