@@ -124,7 +124,7 @@ namespace jalrero.MTOrderPrint.View
                 {
                     // Fills `_orderCount` with the total number of matching items and returns the
                     // page count.
-                    this._pageCount = this.Present.GetItemListCount(field, code, shopId, ConfigData.PrintCommon.OrderPageSize,ref _orderCount);
+                    this._pageCount = this.Present.GetItemListCount(field, code, shopId, ConfigData.PrintCommon.OrderPageSize,out _orderCount);
                 }
                 // Cleared after every use, so the next search that is not a page turn recounts and
                 // starts again at page 1.

@@ -35,7 +35,6 @@ using Top.Api.Response;
 using Top.Api.Request;
 using Jalrero.OrderCommon.DeliveryTmp;
 using Jalrero.OrderCommon.SmsTmp;
-using Bill_Orders = Renrafen.ToolBox.Enity.Bill_Orders;
 using jalrero.Tool;
 
 

@@ -16,6 +16,8 @@ using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.DbEntity;
 using Jalrero.OrderCommon.Common;
 using DevExpress.XtraEditors;
 using System.Collections;

@@ -112,7 +112,7 @@ namespace jalrero.MTOrderPrint.Presenter
                                 break;
                             case "PRINTRIGHT":
                                 //去掉不符合规则的订单
-                                Dictionary<string, string> resultDic = ProvincesOrderListView.ReturnDic;
+                                Dictionary<Bill_order, bool> resultDic = ProvincesOrderListView.ReturnDic;
                                 // Orders are matched by Id and not by reference. The inner loop
                                 // breaks right after Remove, so the list is never changed while it
                                 // is still being enumerated.

@@ -542,7 +542,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 }
             }
             //调用物流网点接口/优选物流网点
-            TmsWaybillCodeGetPresenter.TMSPrint(ordersInterface, isCaiNiaoPrint, sysId);
+            TmsWaybillCodeGetPresenter.TMSPrint(ordersInterface, isCaiNiaoPrint, sysId, false, null);
             // Print times are kept as one comma separated config value. The oldest entry is
             // dropped once more than 5 are stored.
             string date = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MLSPrintTime", "MLSPrintTime", "");
@@ -713,11 +713,11 @@ namespace jalrero.MTOrderPrint.Presenter
 
                     // In view mode the grid is filled first, and the print history is then written
                     // through the service.
-                    _ordersPrintLogisticsSingleService.LogisticsPrintedView(autoOrders, ShipTmpAndLogisticNoPresenter.ShipTemplate, isCaiNiaoPrint, ordersInterface, out returnMsg);
+                    _ordersPrintLogisticsSingleService.LogisticsPrintedView(autoOrders, ShipTmpAndLogisticNoPresenter.ShipTemplate, isCaiNiaoPrint, ordersInterface, ref returnMsg);
                 }
                 else
                 {
-                    _ordersPrintLogisticsSingleService.LogisticsPrinted(autoOrders, ShipTmpAndLogisticNoPresenter.ShipTemplate, isCaiNiaoPrint, ordersInterface, out returnMsg);
+                    _ordersPrintLogisticsSingleService.LogisticsPrinted(autoOrders, ShipTmpAndLogisticNoPresenter.ShipTemplate, isCaiNiaoPrint, ordersInterface, ref returnMsg);
                 }
                 if (!string.IsNullOrEmpty(returnMsg))
                 {

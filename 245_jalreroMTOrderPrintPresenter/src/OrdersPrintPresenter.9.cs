@@ -15,6 +15,7 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Doc;
 using Renrafen.ToolBox.Tool;
 using System;
+using CommonUtil = Renrafen.CommonUtil;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

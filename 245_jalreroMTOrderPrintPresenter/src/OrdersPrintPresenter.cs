@@ -19,12 +19,11 @@ using jalrero.Common;
 using System.Web;
 using System.Threading;
 using System.Collections;
+using IPrintSetPresenter = jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter;
 
 using KDSDK;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Com.Taobao.Api.Response;
-using Com.Jd.Open.Api.Sdk.Response.Order;
 
 namespace jalrero.MTOrderPrint.Presenter
 {

@@ -368,6 +368,64 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.Contains("文三路100号", text);
         }
 
+        [Fact]
+        public void ExpressSlipsOnSeveralPrinters_ThroughTheOrdersPrintPresentersPluralityService_GoToTheirPrinterWithTheOrdersTemplate()
+        {
+            // the order modules shipped in the tool folder, whose registers the shell runs with the tool's
+            foreach (Type module in new[] { typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService), typeof(Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter), typeof(Jalrero.OrderCommon.LogisticsTmp.IPresenter.IPrintSetPresenter) })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(module.Assembly).Build(ObjectGetter.Container);
+            }
+            Assert.NotNull(ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>());
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            var template = ObjectGetter.GetPresenter<IPresenter.IPrintSetPresenter>().GetUserShipTemplate().First();
+            order.Logisticsprinttmpid = template.Id;
+            order.Logisticsprinttmpname = template.ShipTemplateName;
+            WriteTemplate(template.ShipTemplateName, "receiverName", "receiverAddress");
+            var printers = new Dictionary<string, Dictionary<string, IList<Bill_order>>> { { "打印机5", new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } } } };
+            string message = string.Empty;
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintLogisticsPluralityService>().LogisticsPrinted(printers, ref message));
+
+            Assert.Contains("Printer: 打印机5", text);
+            Assert.Contains("receiverName = 张三", text);
+            Assert.Contains("文三路100号", text);
+        }
+
+        [Fact]
+        public void ShortTitleLibrary_ThroughItsPresenter_ListsTheOrdersGoods_AndKeepsTheTypedShortTitle()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            IPresenter.IManageShortTitlePresenter shortTitles = ObjectGetter.GetPresenter<IPresenter.IManageShortTitlePresenter>();
+            Dictionary<string, string> shops;
+            Bill_orderProduct product = shortTitles.GetBillOrderProducts(0, "", out shops).First(p => p.Productname == "保温杯");
+            product.Shorttitle = "杯子";
+
+            shortTitles.Update(product);
+
+            Assert.Equal("杯子", _db.GetEntityListByWhere<Bill_itemShortName>("itemShortName={0}", "杯子").Single().Itemshortname);
+            Assert.All(_db.GetEntityListByWhere<Bill_orderProduct>("productname={0}", "保温杯"), p => Assert.Equal("杯子", p.Shorttitle));
+        }
+
+        [Fact]
+        public void BatchTradeRate_MarksTheRatedOrderSellerRated_AndFinishesWithItsState()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            IBatchTradeRateService rating = ObjectGetter.GetService<IBatchTradeRateService>();
+            List<TradeRateStateEntity> states = null;
+            var finished = new System.Threading.ManualResetEvent(false);
+            rating.TradeRateFinished += list => { states = list; finished.Set(); };
+
+            rating.TradeRate(rating.GetBillOrder(new List<int> { order.Id }), AppraiseLevelEnum.five, "好评");
+            Pump(finished);
+
+            Assert.True(states.Single().Success, states.Single().Errors);
+            Assert.Equal((int)AppraiseStateEnum.RATE_SELLER, Saved("MT1001").Appraisestate);
+            Assert.Equal("已评价", rating.GetListBatchTradeRateViewEntity(new List<int> { order.Id }).Single().appraiseName);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

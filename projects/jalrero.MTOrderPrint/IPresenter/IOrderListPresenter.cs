@@ -1,6 +1,5 @@
 // IOrderListPresenter: written from its implementer (OrderListPresenter.cs): its public members.
 using Bean = Renrafen.CommonUtil.Bean;
-using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 using IPrintSetPresenter = jalrero.MTOrderPrint.IPresenter.IPrintSetPresenter;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
@@ -57,7 +56,7 @@ namespace jalrero.MTOrderPrint.IPresenter
         IZhuzhuExpresCheckPresenter ZhuzhuExpresCheckPresenter { get; }
         IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         IDefaultProvincePresenter DefaultProvincePresenter { get; set; }
-        IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
+        Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
         IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
         IDownloadOfOrderDetailPresenter DownloadOfOrderDetailPresenter { get; }
         IModifyKdInfoPresenter ModifyKdInfoPresenter { get; }

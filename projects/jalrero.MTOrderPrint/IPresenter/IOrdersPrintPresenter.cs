@@ -151,7 +151,7 @@ namespace jalrero.MTOrderPrint.IPresenter
         IChooseSalerPresenter _ChooseSalerPresenter { get; }
         IChoosePrinterAndTmpPresenter _ChoosePrinterAndTmpPresenter { get; }
         IPrintSetPresenter PrintSetPresenter { get; }
-        Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
+        IInvoiceTemplateManagePresenter InvoiceTemplateManagePresenter { get; }
         IAddDzmdInfoPresenter AddDzmdInfoPresenter { get; }
         IAddKdInfoPresenter AddKdInfoPresenter { get; }
         ILogisticsAddressReachablePresenter LogisticsAddressReachablePresenter { get; }

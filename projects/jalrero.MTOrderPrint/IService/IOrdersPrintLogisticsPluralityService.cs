@@ -17,6 +17,7 @@ namespace jalrero.MTOrderPrint.IService
     public interface IOrdersPrintLogisticsPluralityService
     {
         void LogisticsPrinted(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterNameAndSinglePrint, ref string message);
+        void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, out string message);
         Jalrero.OrderCommon.Common.DbEntity.Bill_orders ConvertToCommonOrder(Bill_order bill_order);
     }
 }

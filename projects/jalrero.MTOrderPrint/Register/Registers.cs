@@ -105,6 +105,12 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Service.GetGoodsPrintService>().As<jalrero.MTOrderPrint.IService.IGetGoodsPrintService>();
             builder.Register<jalrero.MTOrderPrint.Service.UserConfigService>().As<jalrero.MTOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.MTOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.MTOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.InvoiceTemplateManagePresenter>().As<jalrero.MTOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BatchTradeRatePresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchTradeRatePresenter>();
+            builder.Register<jalrero.MTOrderPrint.Service.BatchTradeRateService>().As<jalrero.MTOrderPrint.IService.IBatchTradeRateService>();
+            builder.Register<jalrero.MTOrderPrint.Service.OrdersPrintLogisticsPluralityService>().As<jalrero.MTOrderPrint.IService.IOrdersPrintLogisticsPluralityService>();
         }
     }
 }

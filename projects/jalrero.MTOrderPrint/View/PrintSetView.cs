@@ -59,7 +59,7 @@ namespace jalrero.MTOrderPrint.View
         /// <summary>
         /// 发货单模板管理
         /// </summary>
-        public IInvoiceTemplateManagePresenter InvoiceTmpPresenter;
+        public Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter InvoiceTmpPresenter;
         /// <summary>
         /// 界面初始化
         /// </summary>
