@@ -401,6 +401,35 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.StartsWith("2026-12-0", saved.ExpressMessage);
         }
 
+        [Fact]
+        public void BatchTradeRate_RatesWithASavedTemplate_FirstMarkingTheOrderSellerRated_ThenBothRated()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            IBatchTradeRateService rating = ObjectGetter.GetService<IBatchTradeRateService>();
+            rating.SaveTemplate(new Bill_appraiseTemplate { Appraiselevel = 5, Appraisecontent = "好评", IsDefault = true });
+            Bill_appraiseTemplate template = rating.GetAppraiseTemplate().Single();
+            Assert.Equal("好评", template.Appraisecontent);
+            List<TradeRateStateEntity> states = null;
+            rating.TradeRateFinished += list => states = new List<TradeRateStateEntity>(list);
+
+            foreach (AppraiseStateEnum expected in new[] { AppraiseStateEnum.RATE_SELLER, AppraiseStateEnum.RATE_BUYER_SELLER })
+            {
+                states = null;
+                rating.TradeRate(new List<Bill_order> { order }, (AppraiseLevelEnum)template.Appraiselevel, template.Appraisecontent);
+                DateTime deadline = DateTime.Now.AddSeconds(20);
+                while (states == null && DateTime.Now < deadline)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+
+                Assert.True(states.Single().Success, states.Single().Errors);
+                Assert.Equal((int)expected, _db.GetEntityByKey<Bill_order>(order.Id).Appraisestate);
+            }
+            Assert.Equal("已评价", rating.GetListBatchTradeRateViewEntity(new List<int> { order.Id }).Single().appraiseName);
+        }
+
         public void Dispose()
         {
             _market.Dispose();

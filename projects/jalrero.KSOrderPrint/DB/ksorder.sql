@@ -1,7 +1,7 @@
 -- The Kuaishou order tool's database (Tool/KSORDER/DB/nsdata.db): the tables of its entities (jalrero.KSOrderPrint.DbEntity) with the columns they
 -- read and write; its start (CommonData.Initial) applies this script, the shipped order modules make their own tables from their DB/*.sql.
 create table if not exists bill_LogisticsNoCount (id integer primary key autoincrement, shopId int null, shopName nvarchar(500) null, orderCode nvarchar(500) null, logisticsNo nvarchar(500) null, modifytime datetime null);
-create table if not exists bill_appraiseTemplate (id integer primary key autoincrement, modifytime datetime null);
+create table if not exists bill_appraiseTemplate (id integer primary key autoincrement, appraiselevel int null, appraisecontent nvarchar(500) null, isdefault bit null, modifytime datetime null);
 create table if not exists bill_column (id integer primary key autoincrement, width int null, columnname nvarchar(500) null, columncode nvarchar(500) null, modifytime datetime null);
 create table if not exists bill_deliveryAddress (id integer primary key autoincrement, shopid int null, contact nvarchar(500) null, province nvarchar(500) null, city nvarchar(500) null, district nvarchar(500) null, streetaddress nvarchar(500) null, zip nvarchar(500) null, telephone nvarchar(500) null, mobile nvarchar(500) null, companyname nvarchar(500) null, isdefault bit null, remark nvarchar(500) null, addressonlinekey nvarchar(500) null, modifytime datetime null, deliveryname nvarchar(500) null, custom1 nvarchar(500) null, custom2 nvarchar(500) null, custom3 nvarchar(500) null);
 create table if not exists Bill_districtScreening (id integer primary key autoincrement, isContain bit null, filterName nvarchar(500) null, filterValue nvarchar(500) null);

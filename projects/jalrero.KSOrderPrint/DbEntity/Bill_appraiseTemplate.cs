@@ -38,6 +38,21 @@ namespace jalrero.KSOrderPrint.DbEntity
             set { this.entityCus["id"] = value; }
             get { return DataConvert.ToInt(this.entityCus["id"]); }
         }
+        public int Appraiselevel
+        {
+            set { this.entityCus["appraiselevel"] = value; }
+            get { return DataConvert.ToInt(this.entityCus["appraiselevel"]); }
+        }
+        public string Appraisecontent
+        {
+            set { this.entityCus["appraisecontent"] = value; }
+            get { return DataConvert.ToString(this.entityCus["appraisecontent"]); }
+        }
+        public bool IsDefault
+        {
+            set { this.entityCus["isdefault"] = value; }
+            get { return DataConvert.ToBoolean(this.entityCus["isdefault"]); }
+        }
         public DateTime Modifytime
         {
             set { this.entityCus["modifytime"] = value; }

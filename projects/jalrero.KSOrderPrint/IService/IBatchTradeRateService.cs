@@ -14,6 +14,7 @@ namespace jalrero.KSOrderPrint.IService
 {
     public interface IBatchTradeRateService
     {
+        IList<BatchTradeRateViewEntity> GetListBatchTradeRateViewEntity(IList<int> listOrderId);
         void UpdateBillOrder(IList<Bill_order> billOrders);
         void TradeRate(IList<Bill_order> listOrder, AppraiseLevelEnum level, string content);
         string TradeRate(Sys_shop shop, Bill_order order, AppraiseLevelEnum level, string content);

@@ -11,6 +11,7 @@ namespace jalrero.KSOrderPrint.Register
         {
             // The Daos that no KS part holds are written after the Douyin tool's (part 114), in Dao/.
             builder.Register<jalrero.KSOrderPrint.Dao.OrdersPrintDao>().As<jalrero.KSOrderPrint.IDao.IOrdersPrintDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BatchTradeRateDao>().As<jalrero.KSOrderPrint.IDao.IBatchTradeRateDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ChooseSalerDao>().As<jalrero.KSOrderPrint.IDao.IChooseSalerDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.KSOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.KSOrderPrint.IDao.IManageDeleveryDao>();
@@ -68,6 +69,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Service.UserConfigService>().As<jalrero.KSOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.KSOrderPrint.Service.DownloadOfDYOrderDetailService>().As<jalrero.KSOrderPrint.IService.IDownloadBaseService>().Named(jalrero.KSOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfDYOrderDetailService.ToString());
             builder.Register<jalrero.KSOrderPrint.Service.BatchSendItemService>().As<jalrero.KSOrderPrint.IService.IBatchSendItemService>();
+            builder.Register<jalrero.KSOrderPrint.Service.BatchTradeRateService>().As<jalrero.KSOrderPrint.IService.IBatchTradeRateService>();
             builder.Register<jalrero.KSOrderPrint.Service.DistrictScreeningService>().As<jalrero.KSOrderPrint.IService.IDistrictScreeningService>();
             builder.Register<jalrero.KSOrderPrint.Service.OrderListService>().As<jalrero.KSOrderPrint.IService.IOrderListService>();
             builder.Register<jalrero.KSOrderPrint.Service.ToolService>().As<jalrero.KSOrderPrint.IService.IToolService>();
@@ -92,6 +94,7 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.KSOrderPrint.IPresenter.IExportOrderPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchSendItemPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BatchTradeRatePresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchTradeRatePresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();

@@ -1,0 +1,25 @@
+// BatchTradeRateViewEntity: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
+// BatchTradeRateViewEntity: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateViewEntity (108_jalreroOrderPrintDbEntity/src/BatchTradeRateViewEntity.cs), in this tool's namespace.
+using System.Drawing;
+
+namespace jalrero.KSOrderPrint.DbEntity
+{
+    /// <summary>
+    /// Row for a batch rating grid. appraiseStateId and appraiseName are set separately, as are
+    /// OrderStateId and OrderState.
+    /// </summary>
+    public class BatchTradeRateViewEntity
+    {
+        public int OrderId { get; set; }
+        public int ShopId { get; set; }
+        public string ShopName { get; set; }
+        public Image SysImage { get; set; }
+        public string OrderCode { get; set; }
+        public string ItemName { get; set; }
+        public string BuyerNick { get; set; }
+        public int OrderStateId { get; set; }
+        public string OrderState { get; set; }
+        public int appraiseStateId { get; set; }
+        public string appraiseName { get; set; }
+ }
+}

@@ -1,0 +1,11 @@
+// GoodAppraiseState: the rating state BatchTradeRateService gives an order after a successful rating; no part holds it. Its values
+// are this tool's AppraiseStateEnum bits (seller rated = partial, buyer and seller rated = done).
+namespace jalrero.KSOrderPrint.DbEntity
+{
+    public enum GoodAppraiseState
+    {
+        NotAppraisedState = AppraiseStateEnum.RATE_UNBUYER_UNSELLER,
+        PartialAppraisedState = AppraiseStateEnum.RATE_SELLER,
+        AlreadyAppraisedState = AppraiseStateEnum.RATE_BUYER_SELLER
+    }
+}
