@@ -363,6 +363,57 @@ namespace jalrero.SnOrderPrint.Tests
             Assert.NotNull(Saved("SN2"));
         }
 
+        [Fact]
+        public void BackUp_ThroughItsPresenter_WritesTheOldShippedOrdersToAFile_AndRemovesThemHere()
+        {
+            Assert.True(Download("10;20;").IsOk);
+            _db.ExecuteNonQuery("update bill_order set state=2, tradetime='2020-01-01 10:00:00' where ordercode='SN1'");
+            string folder = Path.Combine(_dir, "backup");
+            Directory.CreateDirectory(folder);
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpOutTime", "60");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpPath", folder);
+
+            string error = ObjectGetter.GetPresenter<IPresenter.IBackUpOrderDataPresenter>().BackUpOrderData();
+
+            Assert.Equal(string.Empty, error);
+            Assert.Single(Directory.GetFiles(folder, "*.xls"));
+            Assert.Null(Saved("SN1"));
+            Assert.NotNull(Saved("SN2"));
+        }
+
+        [Fact]
+        public void ExportDialog_LeavesOutTheFieldsSetHidden()
+        {
+            Assert.True(Download("10;").IsOk);
+            IPresenter.IExportOrderPresenter export = ObjectGetter.GetPresenter<IPresenter.IExportOrderPresenter>();
+            export.ExportOrderIdList = new List<int> { Saved("SN1").Id };
+            IList<Bill_exportField> fields = ObjectGetter.GetService<IExportOrderService>().GetAllExportField();
+
+            export.SaveExportField(fields.Where(f => f.Fieldname == "买家昵称").ToList(), fields.Where(f => f.Fieldname != "买家昵称").ToList());
+
+            System.Data.DataTable table = export.GetExportOrderTable();
+            Assert.Equal("SN1", table.Rows.Cast<System.Data.DataRow>().Single()["订单编号"]);
+            Assert.False(table.Columns.Contains("买家昵称"));
+        }
+
+        [Fact]
+        public void ColumnSettings_ThroughItsPresenter_KeepOnlyTheColumnsLeftShown_InTheirOrder()
+        {
+            IPresenter.IColumnShowsSetPresenter columns = ObjectGetter.GetPresenter<IPresenter.IColumnShowsSetPresenter>();
+            IList<Bill_gridColumn> shown;
+            columns.GetColumns("DFH", out shown);
+            List<Bill_gridColumn> kept = shown.Skip(1).Reverse().ToList();
+            for (int i = 0; i < kept.Count; i++)
+            {
+                kept[i].Sortindex = i;
+            }
+
+            columns.InsertOrUpdateOrDelete(kept, "DFH");
+
+            columns.GetColumns("DFH", out shown);
+            Assert.Equal(kept.Select(c => c.Columncode).ToArray(), shown.Select(c => c.Columncode).ToArray());
+        }
+
         public void Dispose()
         {
             _market.Dispose();

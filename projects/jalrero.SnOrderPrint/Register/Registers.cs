@@ -97,6 +97,9 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.SnOrderPrint.IPresenter.IBuyerMessagePresenter>();
             builder.Register<jalrero.SnOrderPrint.Service.BillOfLoadingService>().As<jalrero.SnOrderPrint.IService.IBillOfLoadingService>();
             builder.Register<jalrero.SnOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BackUpOrderDataPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBackUpOrderDataPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.SnOrderPrint.IPresenter.IExportOrderPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.SnOrderPrint.IPresenter.IColumnShowsSetPresenter>();
         }
     }
 }

@@ -1,0 +1,56 @@
+// ExportOrderPresenter: the Suning tool's copy of the Vipshop tool's (part 141); no Suning part holds it.
+using System.Data;
+using System.Collections.Generic;
+using jalrero.SnOrderPrint.IService;
+using jalrero.SnOrderPrint.IPresenter;
+using jalrero.SnOrderPrint.DbEntity;
+using jalrero.SnOrderPrint.View;
+using System.Windows.Forms;
+
+namespace jalrero.SnOrderPrint.Presenter
+{
+    /// <summary>
+    /// Presenter for order export and for choosing which columns are exported.
+    /// </summary>
+    public class ExportOrderPresenter : IExportOrderPresenter
+    {
+        private IExportOrderService _exportOrderService;
+        /// <summary>
+        /// 待导出的订单Id集合
+        /// </summary>
+        public IList<int> ExportOrderIdList { get; set; }
+
+        public ExportOrderPresenter(IExportOrderService exportOrderService)
+        {
+            _exportOrderService = exportOrderService;
+        }
+
+        public void Start()
+        {
+            ExportOrderView exportOrderView = new ExportOrderView();
+            exportOrderView.ExportOrderPresenter = this;
+            exportOrderView.ShowDialog();
+        }
+
+        public void SettintExportColumns()
+        {
+            ExportColumnSetView exportColumnSetView = new ExportColumnSetView();
+            exportColumnSetView.ExportOrderPresenter = this;
+            exportColumnSetView.LoadAllColumns(_exportOrderService.GetAllExportField());
+            exportColumnSetView.ShowDialog();
+        }
+
+        /// <summary>
+        /// Stores both lists together: the hidden columns and the columns chosen for export.
+        /// </summary>
+        public void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList)
+        {
+            _exportOrderService.SaveExportField(hiddenFieldList, choosedFieldList);
+        }
+
+        public DataTable GetExportOrderTable()
+        {
+            return _exportOrderService.GetExportOrderTable(ExportOrderIdList);
+        }
+    }
+}

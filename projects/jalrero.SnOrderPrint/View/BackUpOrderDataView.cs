@@ -1,0 +1,109 @@
+// BackUpOrderDataView: the Suning tool's copy of the PDD tool's (projects/jalrero.PDDOrderPrint/View/BackUpOrderDataView.cs); no Suning part holds it.
+// BackUpOrderDataView: copied from the 1688-C2M tool's; there: the order data moving window (订单数据迁移) that BackUpOrderDataPresenter opens; no part of any order tool holds it,
+// written in its plainest form from the presenter's calls (Presenter, InitcmbTime, InitOutTime, InitView, Export) and the settings the
+// presenter's BackUpOrderData reads (DataBackUpDate: PDDDataBackUpOutTime, PDDDataBackUpPath): 开始迁移 saves them and moves the orders older
+// than the chosen age into Excel files in the folder.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using jalrero.SnOrderPrint.IPresenter;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.SnOrderPrint.View
+{
+    public class BackUpOrderDataView : XtraForm
+    {
+        private ComboBox cmbTime;
+        private ComboBox cmbOutTime;
+        private TextBox txtPath;
+        private Button btnStart;
+        private Button btnCancel;
+        private Label lblTime;
+        private Label lblOutTime;
+        private Label lblPath;
+
+        public IBackUpOrderDataPresenter Presenter { get; set; }
+
+        public BackUpOrderDataView()
+        {
+            InitializeComponent();
+            Icon = ToolServer.ToolBoxIcon;
+        }
+
+        public void InitcmbTime(IList<Bean> list)
+        {
+            cmbTime.DataSource = list;
+            cmbTime.DisplayMember = "Name";
+            cmbTime.ValueMember = "Value";
+        }
+
+        public void InitOutTime(IList<Bean> list)
+        {
+            cmbOutTime.DataSource = list;
+            cmbOutTime.DisplayMember = "Name";
+            cmbOutTime.ValueMember = "Value";
+        }
+
+        /// <summary>显示已保存的设置</summary>
+        public void InitView()
+        {
+            string time = ToolServer.ConfigData.GetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpTime", "");
+            string outTime = ToolServer.ConfigData.GetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpOutTime", "60");
+            if (!string.IsNullOrEmpty(time))
+            {
+                cmbTime.SelectedValue = time;
+            }
+            cmbOutTime.SelectedValue = outTime;
+            txtPath.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpPath", "");
+        }
+
+        /// <summary>把一批订单写入Excel文件，失败时返回原因</summary>
+        public string Export(DataTable dataTable, string fileName)
+        {
+            try
+            {
+                ExportOrderView.WriteExcel(dataTable, fileName.Replace('\\', Path.DirectorySeparatorChar));
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(ex);
+                return "数据迁移出错，" + ex.Message;
+            }
+        }
+
+        private void btnStart_Click(object sender, EventArgs e)
+        {
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpTime", DataConvert.ToString(cmbTime.SelectedValue));
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpOutTime", DataConvert.ToString(cmbOutTime.SelectedValue));
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "DataBackUpDate", "PDDDataBackUpPath", txtPath.Text.Trim());
+            string message = Presenter.BackUpOrderData();
+            XtraMessageBox.Show(string.IsNullOrEmpty(message) ? "数据迁移完成！" : message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+
+        private void InitializeComponent()
+        {
+            lblTime = new Label { Text = "每隔（天）", Location = new System.Drawing.Point(12, 15), AutoSize = true };
+            cmbTime = new ComboBox { Name = "cmbTime", Location = new System.Drawing.Point(130, 12), Size = new System.Drawing.Size(120, 22), DropDownStyle = ComboBoxStyle.DropDownList };
+            lblOutTime = new Label { Text = "迁移多少天前的订单", Location = new System.Drawing.Point(12, 45), AutoSize = true };
+            cmbOutTime = new ComboBox { Name = "cmbOutTime", Location = new System.Drawing.Point(130, 42), Size = new System.Drawing.Size(120, 22), DropDownStyle = ComboBoxStyle.DropDownList };
+            lblPath = new Label { Text = "保存到文件夹", Location = new System.Drawing.Point(12, 75), AutoSize = true };
+            txtPath = new TextBox { Name = "txtPath", Location = new System.Drawing.Point(130, 72), Size = new System.Drawing.Size(250, 22) };
+            btnStart = new Button { Name = "btnStart", Text = "开始迁移", Location = new System.Drawing.Point(224, 105) };
+            btnStart.Click += btnStart_Click;
+            btnCancel = new Button { Name = "btnCancel", Text = "取消", Location = new System.Drawing.Point(305, 105), DialogResult = DialogResult.Cancel };
+            CancelButton = btnCancel;
+            SuspendLayout();
+            ClientSize = new System.Drawing.Size(392, 140);
+            Controls.AddRange(new Control[] { lblTime, cmbTime, lblOutTime, cmbOutTime, lblPath, txtPath, btnStart, btnCancel });
+            Name = "BackUpOrderDataView";
+            Text = "订单数据迁移";
+            StartPosition = FormStartPosition.CenterParent;
+            ResumeLayout(false);
+        }
+    }
+}
