@@ -426,6 +426,42 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.Equal("已评价", rating.GetListBatchTradeRateViewEntity(new List<int> { order.Id }).Single().appraiseName);
         }
 
+        [Fact]
+        public void DeleteHistory_RemovesTheShopsOrdersTradedBeforeTheTime_AndKeepsTheNewerOnes()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            _db.ExecuteNonQuery("update bill_order set tradetime='2026-01-01 10:00:00' where ordercode='MT1001'");
+            IBatchDeleteOrderListService history = ObjectGetter.GetService<IBatchDeleteOrderListService>();
+            var finished = new System.Threading.ManualResetEvent(false);
+            history.UpdateFinished += (index, text) => finished.Set();
+            string before = "2026-06-01 00:00:00";
+
+            Assert.Equal(1, history.GetOrderListCount(before, _shopId));
+            history.DeleteOrderList(before, _shopId);
+            Pump(finished);
+
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "MT1001"));
+            Assert.NotNull(Saved("MT1003"));
+        }
+
+        [Fact]
+        public void ColumnSettings_ThroughItsPresenter_KeepOnlyTheColumnsLeftShown_InTheirOrder()
+        {
+            IPresenter.IColumnShowsSetPresenter columns = ObjectGetter.GetPresenter<IPresenter.IColumnShowsSetPresenter>();
+            IList<Bill_gridColumn> shown;
+            columns.GetColumns("DFH", out shown);
+            List<Bill_gridColumn> kept = shown.Skip(1).Reverse().ToList();
+            for (int i = 0; i < kept.Count; i++)
+            {
+                kept[i].Sortindex = i;
+            }
+
+            columns.InsertOrUpdateOrDelete(kept, "DFH");
+
+            columns.GetColumns("DFH", out shown);
+            Assert.Equal(kept.Select(c => c.Columncode).ToArray(), shown.Select(c => c.Columncode).ToArray());
+        }
+
         public void Dispose()
         {
             _market.Dispose();

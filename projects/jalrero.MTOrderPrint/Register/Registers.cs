@@ -106,10 +106,13 @@ namespace jalrero.MTOrderPrint.Register
             builder.Register<jalrero.MTOrderPrint.Service.UserConfigService>().As<jalrero.MTOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ShipTmpAndLogisticNoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IShipTmpAndLogisticNoPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.OrdersPrintPresenter>().As<jalrero.MTOrderPrint.IPresenter.IOrdersPrintPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.MTOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.MTOrderPrint.Presenter.BatchEditPrintInfoPresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchEditPrintInfoPresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.MTOrderPrint.IPresenter.IManageShortTitlePresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.InvoiceTemplateManagePresenter>().As<jalrero.MTOrderPrint.IPresenter.IInvoiceTemplateManagePresenter>();
             builder.Register<jalrero.MTOrderPrint.Presenter.BatchTradeRatePresenter>().As<jalrero.MTOrderPrint.IPresenter.IBatchTradeRatePresenter>();
             builder.Register<jalrero.MTOrderPrint.Service.BatchTradeRateService>().As<jalrero.MTOrderPrint.IService.IBatchTradeRateService>();
+            builder.Register<jalrero.MTOrderPrint.Service.BatchDeleteOrderListService>().As<jalrero.MTOrderPrint.IService.IBatchDeleteOrderListService>();
             builder.Register<jalrero.MTOrderPrint.Service.OrdersPrintLogisticsPluralityService>().As<jalrero.MTOrderPrint.IService.IOrdersPrintLogisticsPluralityService>();
         }
     }
