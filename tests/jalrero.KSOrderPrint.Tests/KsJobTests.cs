@@ -430,6 +430,26 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Equal("已评价", rating.GetListBatchTradeRateViewEntity(new List<int> { order.Id }).Single().appraiseName);
         }
 
+        [Fact]
+        public void PrintInfo_OffersTheUnshippedOrders_AndSavesThePrinterTemplateAndWaybillOnThem()
+        {
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            IBatchEditPrintInfoService printInfo = ObjectGetter.GetService<IBatchEditPrintInfoService>();
+            Dictionary<int, string> notes;
+
+            Bill_order offered = printInfo.GetBillOrders(new List<int> { order.Id }, out notes).Single();
+            offered.Logisticsprinter = "PrintToFile";
+            offered.Logisticsno = "KS0001";
+            ObjectGetter.GetPresenter<IPresenter.IBatchEditPrintInfoPresenter>().OnUpdateBill(new List<Bill_order> { offered });
+
+            Bill_order saved = _db.GetEntityByKey<Bill_order>(order.Id);
+            Assert.Equal("PrintToFile", saved.Logisticsprinter);
+            Assert.Equal("KS0001", saved.Logisticsno);
+            _db.ExecuteNonQuery("update bill_order set state=" + (int)OrderStateEnum.已发货);
+            Assert.Empty(printInfo.GetBillOrders(new List<int> { order.Id }, out notes) ?? new List<Bill_order>());
+        }
+
         public void Dispose()
         {
             _market.Dispose();

@@ -32,7 +32,8 @@ namespace jalrero.KSOrderPrint.Dao
             {
                 where += code + ",";
             }
-            where = where.TrimEnd(',') + ") and (state=0 or state=1) ";
+            // This tool's 待付款 and 待发货 (已付款) states.
+            where = where.TrimEnd(',') + ") and (state=" + (int)OrderStateEnum.待付款 + " or state=" + (int)OrderStateEnum.已付款 + ") ";
             return Session.GetEntityListByWhere<Bill_order>(where);
         }
         /// <summary>

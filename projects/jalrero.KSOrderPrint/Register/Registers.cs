@@ -12,6 +12,7 @@ namespace jalrero.KSOrderPrint.Register
             // The Daos that no KS part holds are written after the Douyin tool's (part 114), in Dao/.
             builder.Register<jalrero.KSOrderPrint.Dao.OrdersPrintDao>().As<jalrero.KSOrderPrint.IDao.IOrdersPrintDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.BatchTradeRateDao>().As<jalrero.KSOrderPrint.IDao.IBatchTradeRateDao>();
+            builder.Register<jalrero.KSOrderPrint.Dao.BatchEditSalerInfoDao>().As<jalrero.KSOrderPrint.IDao.IBatchEditSalerInfoDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ChooseSalerDao>().As<jalrero.KSOrderPrint.IDao.IChooseSalerDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.KSOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.KSOrderPrint.Dao.ManageDeleveryDao>().As<jalrero.KSOrderPrint.IDao.IManageDeleveryDao>();
@@ -95,6 +96,11 @@ namespace jalrero.KSOrderPrint.Register
             builder.Register<jalrero.KSOrderPrint.Presenter.BatchDeleteOrderPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchDeleteOrderPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BatchSendItemPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchSendItemPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.BatchTradeRatePresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchTradeRatePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BatchEditSellerNotePresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchEditSellerNotePresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BatchEditSalerInfoPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.KSOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
+            builder.Register<jalrero.KSOrderPrint.Presenter.BatchEditPrintInfoPresenter>().As<jalrero.KSOrderPrint.IPresenter.IBatchEditPrintInfoPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.EncryptAndDecryptDataPresenter>().As<jalrero.KSOrderPrint.IPresenter.IEncryptAndDecryptDataPresenter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.OrderConditionPrensernter>().As<jalrero.KSOrderPrint.IPresenter.IOrderConditionPrensernter>();
             builder.Register<jalrero.KSOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.KSOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();

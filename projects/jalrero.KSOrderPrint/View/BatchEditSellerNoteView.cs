@@ -1,0 +1,311 @@
+// BatchEditSellerNoteView: the Kuaishou tool's copy of the MT tool's (projects/jalrero.MTOrderPrint/View); no KS part holds it.
+// BatchEditSellerNoteView: this tool's copy of the Pinduoduo tool's view of the same name (part 236), for this tool's presenters (no part of this tool holds it).
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Renrafen.CommonUtil;
+using jalrero.KSOrderPrint.IPresenter;
+using DevExpress.XtraEditors;
+using jalrero.KSOrderPrint.DbEntity;
+using Renrafen.ToolBox.Tool;
+
+namespace jalrero.KSOrderPrint.View
+{
+    public partial class BatchEditSellerNoteView : DevExpress.XtraEditors.XtraForm
+    {
+        private List<Bill_order> _billOrdersList;
+        public  Boolean Flag=false;
+
+        public BatchEditSellerNoteView()
+        {
+            this.Icon = Renrafen.ToolBox.Tool.ToolServer.ToolBoxIcon;
+            InitializeComponent();
+        }
+
+
+        public IPresenter.IBatchEditSellerNotePresenter Presenter { get; set; }
+
+        /// <summary>
+        /// 绑定视图
+        /// </summary>
+        public void BindView(IList<Bill_order> billOrdersList,Dictionary<int,string> dicInfo)
+        {
+            dgvSellerNote.Rows.Clear();
+            // Callers must pass a List<Bill_order>. Any other IList makes the "as" cast yield
+            // null, and btnOk_Click then iterates _billOrdersList.
+            _billOrdersList = billOrdersList as List<Bill_order>;
+            foreach (Bill_order result in billOrdersList)
+            {
+                var index = dgvSellerNote.Rows.Add();
+                var row = dgvSellerNote.Rows[index];
+                row.Cells["Id"].Value = result.Id;
+                row.Cells["sort"].Value = "";//打印设置项
+                // Presenter must be assigned before BindView, because each row asks it for the
+                // shop and platform logo.
+                var sysShop = Presenter.GetSysShop(result.Shopid);//订单商店平台
+                row.Cells["Sys"].Value = Presenter.GetSysImg(sysShop.Sysid); //平台Logo
+                row.Cells["shop"].Value = sysShop.Name;//订单商店
+                row.Cells["orderCode"].Value = result.Ordercode;//订单号
+                row.Cells["productName"].Value = result.Productname;
+                row.Cells["buyerNick"].Value = result.Buyernick;
+                row.Cells["notePhoto"].Value = GetImg(result.Orderremarkflag); //备注图片
+                row.Cells["note"].Value = result.Orderremark;//备注 
+            }
+            // Runs after all rows are added. Only visible rows are numbered, so the numbers stay
+            // consecutive from 1.
+            this.SortGridRowHeaderIndex(dgvSellerNote);
+        }
+
+        /// <summary>
+        /// Flags 1 to 5 have their own image, and any other value, including 0 or negative values,
+        /// shows 备注_0.
+        /// </summary>
+        private Image GetImg(int orderRemarkFlag)
+        {
+            switch (orderRemarkFlag)
+            {
+                case 1:
+                    return jalrero.KSOrderPrint.View.Properties.Resources.备注_1;
+                case 2:
+                    return jalrero.KSOrderPrint.View.Properties.Resources.备注_2;
+                case 3:
+                    return jalrero.KSOrderPrint.View.Properties.Resources.备注_3;
+                case 4:
+                    return jalrero.KSOrderPrint.View.Properties.Resources.备注_4;                     
+                case 5:
+                    return jalrero.KSOrderPrint.View.Properties.Resources.备注_5;
+                default:
+                    return jalrero.KSOrderPrint.View.Properties.Resources.备注_0;
+                 
+            }
+        }
+
+        
+
+        //设置打印序号
+        private void SortGridRowHeaderIndex(DataGridView dgvGrid)
+        {
+            var value = 1;
+            if (dgvGrid.Rows.Count > 0)
+                for (var i = 0; i < dgvGrid.Rows.Count; i++)
+                    if (dgvGrid.Rows[i].Visible)
+                    {
+                        dgvGrid.Rows[i].Cells["sort"].Value = (value).ToString();
+                        value++;
+                    }
+        }
+
+        //确定       
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            if (dgvSellerNote.RowCount<1)
+            {
+                XtraMessageBox.Show("没有数据需要修改","操作提示");
+                return;
+            }
+            var remark = this.txtRemark.Text.Trim();//修改后的备注内容
+            // The limit applies to the trimmed text, so surrounding spaces do not count. The
+            // counter in txtRemark_TextChanged counts the untrimmed length.
+            if (remark.Length > 250)
+            {
+                XtraMessageBox.Show("最多可以输入250个字符", "操作提示", MessageBoxButtons.OK);
+                return;
+            }
+            foreach (Bill_order result in _billOrdersList)
+            {
+                // This tool keeps the seller note and its flag in Orderremark/Orderremarkflag (its list, detail and download read them there),
+                // apart from the buyer's message.
+                result.Orderremark = remark;
+
+                // Every order gets the same flag. If no radio button is checked the flag is 0;
+                // RB_1 starts checked.
+                if (this.RB_1.Checked)
+                {
+                    result.Orderremarkflag = 1;
+                }
+                else if (this.RB_2.Checked)
+                {
+                    result.Orderremarkflag = 2;
+                }
+                else if (this.RB_3.Checked)
+                {
+                    result.Orderremarkflag = 3;
+                }
+                else if (this.RB_4.Checked)
+                {
+                    result.Orderremarkflag = 4;
+                }
+                else if (this.RB_5.Checked)
+                {
+                    result.Orderremarkflag = 5;
+                }
+                else
+                {
+                    result.Orderremarkflag = 0;
+                }
+            }
+            // Flag is set before the presenter starts sending, so closing the form from now on
+            // asks for confirmation and stops the presenter. The note box and OK button are
+            // disabled so the same batch cannot be submitted twice.
+            Flag = true;
+            this.txtRemark.Enabled = false;
+            this.btnOk.Enabled = false;
+            Presenter.OnUpdateRemark(_billOrdersList);  //批量修改订单备注
+        }
+
+        /// <summary>
+        /// 初始化进度条
+        /// </summary>
+        public void InitialView(string taskInfo, int maxValue, int minValue)
+        {
+            // The progress bar is hidden until the first batch starts.
+            renrafenProgressBar.Visible = true;
+            renrafenProgressBar.Initial(taskInfo, maxValue, minValue);
+        }
+
+        /// <summary>
+        /// 设置进度条
+        /// </summary>
+        public void SetProgress(int curValue, string progressInfo)
+        {
+            renrafenProgressBar.SetCurrentProgress(curValue, progressInfo);
+        }
+
+        //备注标签一
+        private int GetRemarkId()
+        {
+            var remarkId = 0;
+            if (RB_1.Checked)
+            {
+                remarkId = 1;
+            }
+            else if (RB_2.Checked)
+            {
+                remarkId = 2;
+            }
+            else if (RB_3.Checked)
+            {
+                remarkId = 3;
+            }
+            else if (RB_4.Checked)
+            {
+                remarkId = 4;
+            }
+            return remarkId;
+        }
+
+        private void btnCancle_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void BatchEditSellerNoteView_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Before OK is pressed Flag is false, so the form closes without a prompt.
+            if (Flag)
+            {
+                if (XtraMessageBox.Show("当前正在进行备注修改，关闭窗体后，将会停止修改。是否确定要关闭窗体？", "重要提示",
+                        MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+                {
+                    Presenter.Stop();
+                    // On a confirmed stop the caller still receives DialogResult.OK.
+                    this.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    e.Cancel = true;
+                }
+            }
+        }
+
+        private void SetRadioFalse()
+        {
+            RB_1.Checked = false;
+            RB_4.Checked = false;
+            RB_3.Checked = false;
+            RB_2.Checked = false;
+            RB_5.Checked = false;
+        }
+
+        private void dgvSellerNote_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                if (e.RowIndex >= 0)
+                {
+                    var columnIndex = e.ColumnIndex;
+                }
+            }
+        }
+
+        private void SetDefault(DataGridViewRow row)
+        {
+            var remark = row.Cells["note"].Value.ToString();
+            this.txtRemark.Text = remark;
+            var Id = DataConvert.ToInt(row.Cells["Id"].Value);
+            var b=this._billOrdersList.Find(p => p.Id == Id);
+            switch (b.Orderremarkflag)
+            {
+                case 1:
+                    this.RB_1.Checked = true;
+                    break;
+                case 2:
+                    this.RB_2.Checked = true;
+                    break;
+                case 3:
+                    this.RB_3.Checked = true;
+                    break;
+                case 4:
+                    this.RB_4.Checked = true;
+                    break;               
+                default:
+                    SetRadioFalse();
+                    break;
+            }
+        }
+
+        private void txtRemark_TextChanged(object sender, EventArgs e)
+        {
+            this.lblShow.Text = "您已输入" + this.txtRemark.Text.Length + "个字符,总共可以输入250字符。提示：备注内容只能自己看到。";
+            // OK stays disabled while the text is over 250 characters and is enabled again once it
+            // is back within the limit.
+            if (this.txtRemark.Text.Length>250)
+            {
+                this.btnOk.Enabled = false;
+                XtraMessageBox.Show("仅能添加250个字符");
+             }
+            else
+            {
+                if (!this.btnOk.Enabled)
+                {
+                    this.btnOk.Enabled = true;
+                }
+            }
+        }
+
+        private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
+        {
+            this.txtRemark.Text = "";
+            this.txtRemark.Enabled = !this.txtRemark.Enabled;
+        }
+
+        private void ckbCover_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.ckbCover.Checked == true)
+            {
+                // The choice is saved as soon as it changes, so it also applies to later sessions.
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDD", "RemarkConver", "true");
+                return;
+            }
+            if(this.ckbCover.Checked == false)
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDD", "RemarkConver", "false");
+                return;
+            }
+        }
+
+        
+
+    }
+}
