@@ -414,6 +414,23 @@ namespace jalrero.SnOrderPrint.Tests
             Assert.Equal(kept.Select(c => c.Columncode).ToArray(), shown.Select(c => c.Columncode).ToArray());
         }
 
+        [Fact]
+        public void SortSetting_SavedThroughItsPresenter_ComesBackAsTheChosenColumns_WhichLeaveTheAvailableOnes()
+        {
+            IPresenter.IBillOrderSortSettingPresenter sortSetting = ObjectGetter.GetPresenter<IPresenter.IBillOrderSortSettingPresenter>();
+            IList<Bill_column> available;
+            string sortType;
+            sortSetting.GetColumns(out available, out sortType);
+            string[] codes = available.Take(2).Select(c => c.Columncode).ToArray();
+
+            sortSetting.SaveColumns(string.Join(",", codes) + ",", "desc");
+
+            Dictionary<string, string> chosen = sortSetting.GetColumns(out available, out sortType);
+            Assert.Equal(codes, chosen.Keys.ToArray());
+            Assert.Equal("desc", sortType);
+            Assert.DoesNotContain(available, c => codes.Contains(c.Columncode));
+        }
+
         public void Dispose()
         {
             _market.Dispose();

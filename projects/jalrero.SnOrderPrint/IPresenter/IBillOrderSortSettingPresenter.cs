@@ -11,5 +11,7 @@ namespace jalrero.SnOrderPrint.IPresenter
     {
         void Start();
         void Dispose();
+        Dictionary<string, string> GetColumns(out IList<Bill_column> columnList, out string sortType);
+        void SaveColumns(string columns, string sortType);
     }
 }

@@ -100,6 +100,10 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.BackUpOrderDataPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBackUpOrderDataPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.SnOrderPrint.IPresenter.IExportOrderPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.SnOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.SnOrderPrint.IPresenter.IEditMerchantCodePresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
         }
     }
 }
