@@ -97,6 +97,13 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.SnOrderPrint.IPresenter.IBuyerMessagePresenter>();
             builder.Register<jalrero.SnOrderPrint.Service.BillOfLoadingService>().As<jalrero.SnOrderPrint.IService.IBillOfLoadingService>();
             builder.Register<jalrero.SnOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BackUpOrderDataPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBackUpOrderDataPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.SnOrderPrint.IPresenter.IExportOrderPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.SnOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.SnOrderPrint.IPresenter.IEditMerchantCodePresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
         }
     }
 }
