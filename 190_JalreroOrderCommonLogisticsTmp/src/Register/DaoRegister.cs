@@ -42,7 +42,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Register
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.DzmdSetPrintContentPresenter>().As<IDzmdSetPrintContentPresenter>();
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.Presenter.DefaultProvincePresenter>().As<IDefaultProvincePresenter>();
 
-//[not built]             builder.Register<LogisticsSplitSinglePrintPresenter>().As<ILogisticsSplitSinglePrintPresenter>();
+            builder.Register<LogisticsSplitSinglePrintPresenter>().As<ILogisticsSplitSinglePrintPresenter>();
             builder.Register<LogisticsAddressReachablePresenter>().As<ILogisticsAddressReachablePresenter>();
 
             builder.Register<Jalrero.OrderCommon.LogisticsTmp.PddZdyShipTemplateManagePresenter>().As<IPddZdyShipTemplateManagePresenter>();

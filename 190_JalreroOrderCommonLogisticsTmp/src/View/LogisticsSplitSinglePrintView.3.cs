@@ -6,7 +6,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
     using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
     using Renrafen.CommonUtil;
     using Renrafen.ToolBox.Common;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using System;
     using System.Collections.Generic;
     using System.Text.RegularExpressions;

@@ -160,7 +160,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 foreach (KeyValuePair<int, IList<Bill_orders>> item in dicList)
                 {
                     //解密一次传20
-                    List<IList<Bill_orders>> orderPage = this.GetBlockList(item.Value, 20);
+                    IList<IList<Bill_orders>> orderPage = this.GetBlockList(item.Value, 20);
                     foreach (IList<Bill_orders> order in orderPage)
                     {
                         IList<Bill_orders> tempord = order;
@@ -663,13 +663,13 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                                 return false;
                             }
                             List<JALDATRO.Response.DecryptInfo> decryptInfos = response.data.DecryptInfoList;
-                            foreach (var orderDecrypt in orderList)
+                            foreach (var orderDecrypted in orderList)
                             {
 
                                 // Results are matched by order code across the whole list. Orders
                                 // from earlier chunks that are not in this response are left as
                                 // they are.
-                                var decryptinfo = decryptInfos.Find(d => { return d.auth_id == orderDecrypt.Ordercode; });
+                                var decryptinfo = decryptInfos.Find(d => { return d.auth_id == orderDecrypted.Ordercode; });
                                 if (decryptinfo != null)
                                 {
                                     if (decryptinfo.err_no != 0)
@@ -684,19 +684,19 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                                     }
                                     else
                                     {
-                                        orderDecrypt.IsDecrypt = true;
+                                        orderDecrypted.IsDecrypt = true;
                                         switch (type)
                                         {
                                             case "name":
-                                                orderDecrypt.Receivername = decryptinfo.decrypt_text;
+                                                orderDecrypted.Receivername = decryptinfo.decrypt_text;
                                                 break;
                                             case "phone":
-                                                orderDecrypt.Receivermobile = decryptinfo.decrypt_text;
+                                                orderDecrypted.Receivermobile = decryptinfo.decrypt_text;
                                                 break;
                                             case "address":
                                                 // The decrypted address is prefixed with the order's
                                                 // stored street name.
-                                                orderDecrypt.Receiverstreetaddress = orderDecrypt.ReceiverStreeName + decryptinfo.decrypt_text;
+                                                orderDecrypted.Receiverstreetaddress = orderDecrypted.ReceiverStreeName + decryptinfo.decrypt_text;
                                                 break;
                                         }
                                     }

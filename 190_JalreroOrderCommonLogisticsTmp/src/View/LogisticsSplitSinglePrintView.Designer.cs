@@ -707,24 +707,5 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
 
         }
 
-        #region Private Members
-
-        private DataGridViewTextBoxColumn sort;
-        private DataGridViewTextBoxColumn Id;
-        private DataGridViewTextBoxColumn shop;
-        private DataGridViewTextBoxColumn SplitNums;
-        private DataGridViewButtonColumn splitItem;
-        private DataGridViewTextBoxColumn nums;
-        private DataGridViewTextBoxColumn orderCode;
-        private DataGridViewTextBoxColumn productName;
-        private DataGridViewTextBoxColumn logisticsCompany;
-        private DataGridViewTextBoxColumn logisticsNo;
-        private DataGridViewTextBoxColumn isLogisticsPrinted;
-        private DataGridViewCheckBoxColumn isPrinted;
-        private DataGridViewTextBoxColumn logisticsCompanyId;
-        private DataGridViewTextBoxColumn buyerNick;
-        private DataGridViewTextBoxColumn Shopid;
-
-        #endregion
     }
 }

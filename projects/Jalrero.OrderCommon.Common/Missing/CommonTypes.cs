@@ -102,7 +102,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         DY,
         MELLEDOR = DY,
         // what the Haoshiqi tool hands the Douyin e-waybill presenter
-        单据内容
+        单据内容,
+        // what the LogisticsTmp module's split print hands the Douyin e-waybill presenters for Douyin and DYDD orders
+        OpenDYXDDZM
     }
 
     /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>

@@ -1,4 +1,5 @@
 // Rows of the order database that the split/single express-slip printing of this module reads and writes and no part holds for it, written from its Dao and LogisticsSplitSinglePrintService (columns they name only).
+using System;
 using Renrafen.CommonUtil;
 
 namespace Jalrero.OrderCommon.LogisticsTmp.DbEntity
@@ -124,6 +125,24 @@ namespace Jalrero.OrderCommon.LogisticsTmp.DbEntity
         {
             get { return DataConvert.ToInt(this.entityCus["deliveryAddressId"]); }
             set { this.entityCus["deliveryAddressId"] = value; }
+        }
+
+        public string Shopname
+        {
+            get { return DataConvert.ToString(this.entityCus["shopname"]); }
+            set { this.entityCus["shopname"] = value; }
+        }
+
+        public string Peopleinfo
+        {
+            get { return DataConvert.ToString(this.entityCus["peopleinfo"]); }
+            set { this.entityCus["peopleinfo"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
         }
     }
 

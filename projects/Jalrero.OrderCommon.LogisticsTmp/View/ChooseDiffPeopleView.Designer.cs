@@ -1,0 +1,155 @@
+// ChooseDiffPeopleView: this module's per-shop sender chooser (选择不同的发货人) that LogisticsSplitSinglePrintPresenter.ChoosePeople opens, with that presenter as its Presenter (no part holds it here; after the tools' copies, e.g. projects/jalrero.PDDOrderPrint/View): the grid, 确定选择 and 取消.
+namespace Jalrero.OrderCommon.LogisticsTmp.View
+{
+    partial class ChooseDiffPeopleView
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+            this.dgvShowInfo = new System.Windows.Forms.DataGridView();
+            this.sort = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.id = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.sys = new System.Windows.Forms.DataGridViewImageColumn();
+            this.sysId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.shopId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.shop = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.peopleInfo = new System.Windows.Forms.DataGridViewComboBoxColumn();
+            this.btnOk = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancle = new DevExpress.XtraEditors.SimpleButton();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvShowInfo)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // dgvShowInfo
+            // 
+            this.dgvShowInfo.AllowUserToAddRows = false;
+            this.dgvShowInfo.BackgroundColor = System.Drawing.SystemColors.Window;
+            this.dgvShowInfo.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.dgvShowInfo.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvShowInfo.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.sort,
+            this.id,
+            this.sys,
+            this.sysId,
+            this.shopId,
+            this.shop,
+            this.peopleInfo});
+            this.dgvShowInfo.Location = new System.Drawing.Point(10, 8);
+            this.dgvShowInfo.MultiSelect = false;
+            this.dgvShowInfo.Name = "dgvShowInfo";
+            this.dgvShowInfo.RowHeadersVisible = false;
+            this.dgvShowInfo.RowTemplate.Height = 23;
+            this.dgvShowInfo.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvShowInfo.Size = new System.Drawing.Size(830, 380);
+            this.dgvShowInfo.TabIndex = 0;
+            // 
+            // sort
+            // 
+            this.sort.HeaderText = "序号";
+            this.sort.Name = "sort";
+            this.sort.ReadOnly = true;
+            this.sort.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.sort.Width = 40;
+            // 
+            // id
+            // 
+            this.id.HeaderText = "编号";
+            this.id.Name = "id";
+            this.id.ReadOnly = true;
+            this.id.Visible = false;
+            // 
+            // sys
+            // 
+            this.sys.HeaderText = "平台";
+            this.sys.Name = "sys";
+            this.sys.ReadOnly = true;
+            this.sys.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.sys.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+            this.sys.Width = 40;
+            // 
+            // sysId
+            // 
+            this.sysId.HeaderText = "平台Id";
+            this.sysId.Name = "sysId";
+            this.sysId.Visible = false;
+            // 
+            // shopId
+            // 
+            this.shopId.HeaderText = "店铺Id";
+            this.shopId.Name = "shopId";
+            this.shopId.Visible = false;
+            // 
+            // shop
+            // 
+            this.shop.HeaderText = "店名";
+            this.shop.Name = "shop";
+            this.shop.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.shop.Width = 80;
+            // 
+            // peopleInfo
+            // 
+            dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(128)))));
+            this.peopleInfo.DefaultCellStyle = dataGridViewCellStyle1;
+            this.peopleInfo.HeaderText = "发货人信息";
+            this.peopleInfo.Name = "peopleInfo";
+            this.peopleInfo.Width = 670;
+            // 
+            // btnOk
+            // 
+            this.btnOk.Location = new System.Drawing.Point(656, 425);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(83, 26);
+            this.btnOk.TabIndex = 1;
+            this.btnOk.Text = "确定选择";
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            // 
+            // btnCancle
+            // 
+            this.btnCancle.Location = new System.Drawing.Point(757, 425);
+            this.btnCancle.Name = "btnCancle";
+            this.btnCancle.Size = new System.Drawing.Size(83, 26);
+            this.btnCancle.TabIndex = 1;
+            this.btnCancle.Text = "取消";
+            this.btnCancle.Click += new System.EventHandler(this.btnCancle_Click);
+            // 
+            // ChooseDiffPeopleView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(850, 461);
+            this.Controls.Add(this.btnCancle);
+            this.Controls.Add(this.btnOk);
+            this.Controls.Add(this.dgvShowInfo);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "ChooseDiffPeopleView";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "选择不同的发货人";
+            ((System.ComponentModel.ISupportInitialize)(this.dgvShowInfo)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.DataGridView dgvShowInfo;
+        private DevExpress.XtraEditors.SimpleButton btnOk;
+        private DevExpress.XtraEditors.SimpleButton btnCancle;
+        private System.Windows.Forms.DataGridViewTextBoxColumn sort;
+        private System.Windows.Forms.DataGridViewTextBoxColumn id;
+        private System.Windows.Forms.DataGridViewImageColumn sys;
+        private System.Windows.Forms.DataGridViewTextBoxColumn sysId;
+        private System.Windows.Forms.DataGridViewTextBoxColumn shopId;
+        private System.Windows.Forms.DataGridViewTextBoxColumn shop;
+        private System.Windows.Forms.DataGridViewComboBoxColumn peopleInfo;
+    }
+}

@@ -1,0 +1,228 @@
+// ChooseDiffPeopleView: this module's per-shop sender chooser (选择不同的发货人) that LogisticsSplitSinglePrintPresenter.ChoosePeople opens, with that presenter as its Presenter (no part holds it here; after the tools' copies, e.g. projects/jalrero.PDDOrderPrint/View): the grid, 确定选择 and 取消.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Jalrero.OrderCommon.LogisticsTmp.DbEntity;
+using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using DevExpress.XtraEditors;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+
+using Renrafen.CommonUtil;
+
+namespace Jalrero.OrderCommon.LogisticsTmp.View
+{
+    public partial class ChooseDiffPeopleView : XtraForm
+    {
+        /// <summary>
+        /// Maps delivery address id to its display text. BindView fills it and btnOk_Click reads it
+        /// to set Peopleinfo. When ids repeat, the first text is kept.
+        /// </summary>
+        private Dictionary<int, string> dic = new Dictionary<int, string>();
+
+        public ChooseDiffPeopleView()
+        {
+            Icon = ToolServer.ToolBoxIcon;
+            
+            InitializeComponent();
+        }
+
+        /// <summary>
+        ///   获取人员信息DataTable
+        /// </summary>
+        /// <returns> </returns>
+        private DataTable GetPeopleInfoDT()
+        {
+            // The combo box data source has an Int32 "id" as value member and a string
+            // "peopleInfo" as display member.
+            var dt = new DataTable { Columns = 
+            { 
+                { "id", Type.GetType("System.Int32") }, 
+                "peopleInfo" 
+            } };
+            return dt;
+        }
+
+        /// <summary>
+        ///   给dgvGrid中可见行的HeadIndex排序
+        /// </summary>
+        /// <param name="dgvGrid"> </param>
+        private void SortGridRowHeaderIndex(DataGridView dgvGrid)
+        {
+            // Numbering starts at 1 and skips hidden rows, so visible rows stay numbered without
+            // gaps.
+            int index = 1;
+            if (dgvGrid.Rows.Count > 0)
+            {
+                for (int i = 0; i < dgvGrid.Rows.Count; i++)
+                {
+                    if (dgvGrid.Rows[i].Visible)
+                    {
+                        dgvGrid.Rows[i].Cells["sort"].Value = index.ToString();
+                        index++;
+                    }
+                }
+            }
+        }
+
+        public ILogisticsSplitSinglePrintPresenter Presenter;
+
+        public void BindView(IList<Bill_deliveryAddress> billDeliveryAddressesList, IList<int> shopIdList)
+        {
+            // An empty or null shop list returns before the grid is cleared, so earlier rows
+            // remain on screen.
+            dic.Clear();
+            if (shopIdList == null || shopIdList.Count < 1)
+            {
+                return;
+            }
+
+            //删除之前店铺列表
+            dgvShowInfo.Rows.Clear();
+
+            //初始化下拉框
+            DataTable CmboxDT = GetPeopleInfoDT();
+            object[] objArray1 = new object[0];
+            DataTable dt11 = Presenter.GetPeopleByShopId();
+            var contactstr = "";
+            foreach (DataRow dr in dt11.Rows)
+            {
+                contactstr = "";
+                // Produces "contact,province,city,district,mobile,来源网店：shop name". All parts
+                // except mobile are trimmed.
+                contactstr = dr["contact"].ToString().Trim()
+                    + "," + dr["province"].ToString().Trim()
+                    + "," + dr["city"].ToString().Trim()
+                    + "," + dr["district"].ToString().Trim()
+                    + "," + dr["mobile"].ToString();
+                Sys_shop shop = ToolServer.ShopData.GetShopById(Convert.ToInt32(dr["shopid"]));
+                if (shop != null && !string.IsNullOrEmpty(shop.Name))
+                {
+                    contactstr = contactstr + ",来源网店：" + shop.Name;
+                }
+                else
+                {
+                    contactstr = contactstr + ",来源网店：本地发货人";
+                }
+                // An empty object array adds a row of nulls whose fields are then filled.
+                DataRow AddRow = CmboxDT.Rows.Add(objArray1);
+                AddRow["id"] = DataConvert.ToInt(dr["id"]);
+                AddRow["peopleInfo"] = contactstr;
+                if (!dic.ContainsKey(DataConvert.ToInt(dr["id"])))
+                {
+                    dic.Add(DataConvert.ToInt(dr["id"]), contactstr);
+                }
+            }
+
+            //增加行绑定
+            foreach (int shopId in shopIdList)
+            {
+                //查询店名
+                Sys_shop shop = ToolServer.ShopData.GetShopById(shopId);
+
+                //增加行
+                int index = dgvShowInfo.Rows.Add();
+                DataGridViewRow row = dgvShowInfo.Rows[index];
+
+                //Id
+                row.Cells["id"].Value = shopId;
+                row.Cells["sort"].Value = "";
+                // A shopId of 0 or less stands for the local sender row, which is shown with
+                // platform id 1.
+                if (shopId > 0)
+                {
+                    row.Cells["sys"].Value = ToolServer.GetSysImg(shop.Sysid);
+                    row.Cells["sysId"].Value = shop.Sysid;
+                    row.Cells["shopId"].Value = shop.Id;
+                    row.Cells["shop"].Value = shop.Name;
+                }
+                else
+                {
+                    row.Cells["sys"].Value = ToolServer.GetSysImg(0);
+                    row.Cells["sysId"].Value = 1;
+                    row.Cells["shopId"].Value = 0;
+                    row.Cells["shop"].Value = "本地发货人";
+                }
+
+                //绑定
+                var ShopDelyDT = Presenter.GetShopDefaultByShopId(shopId);
+
+                BindpeopleInfo(CmboxDT, row, ShopDelyDT);
+            }
+
+            SortGridRowHeaderIndex(dgvShowInfo);
+
+        }
+
+        /// <summary>
+        /// Selection rules: a saved default above 0 is selected only if it is still among the
+        /// options. A saved default of 0 or less is assigned as-is. With no saved default, the
+        /// first option is used. With no options, the cell stays unset.
+        /// </summary>
+        public void BindpeopleInfo(DataTable CmboxDT, DataGridViewRow row, DataTable ShopDefaultDT)
+        {
+            //绑定发货人
+            DataGridViewComboBoxCell Box = (DataGridViewComboBoxCell)row.Cells["peopleInfo"];
+            Box.DataSource = CmboxDT;
+            Box.DisplayMember = "peopleInfo";
+            Box.ValueMember = "id";
+            if (ShopDefaultDT.Rows.Count > 0)
+            {
+                if (DataConvert.ToInt(ShopDefaultDT.Rows[0]["deliveryAddressId"]) > 0)
+                {
+                    foreach (DataRow dr in CmboxDT.Rows)
+                    {
+                        if (dr["id"].ToString() == ShopDefaultDT.Rows[0]["deliveryAddressId"].ToString())
+                        {
+                            Box.Value = DataConvert.ToInt(ShopDefaultDT.Rows[0]["deliveryAddressId"]);
+                            break;
+                        }
+                    }
+                }
+                else
+                {
+                    Box.Value = ShopDefaultDT.Rows[0]["deliveryAddressId"];
+                    return;
+                }
+            }
+            else if (CmboxDT.Rows.Count > 0)
+            {
+                Box.Value = CmboxDT.Rows[0]["id"];
+            }
+        }
+
+        private void btnCancle_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            // Rows are saved one at a time. A row with no sender stops the loop, leaving earlier
+            // rows saved and later rows unsaved, and the dialog still closes.
+            for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
+            {
+                //因为考虑到值是ObjectType 强制类型转换会出错
+                Sys_ShopDefault shopDefalult = new Sys_ShopDefault();
+                shopDefalult.Modifytime = DateTime.Now;
+                shopDefalult.Shopid = DataConvert.ToInt(dgvShowInfo.Rows[i].Cells["shopId"].Value);
+                shopDefalult.Shopname = DataConvert.ToString(dgvShowInfo.Rows[i].Cells["shop"].Value);
+                shopDefalult.DeliveryAddressId =
+                    DataConvert.ToInt(((DataGridViewComboBoxCell)dgvShowInfo.Rows[i].Cells["peopleInfo"]).Value);
+                if (shopDefalult.DeliveryAddressId==0)
+                {
+                    XtraMessageBox.Show("没有选择发货人！", "操作提示");
+                    break;
+                }
+                else {
+                    shopDefalult.Peopleinfo = dic[shopDefalult.DeliveryAddressId];
+                }
+                Presenter.UpdateShopDefault(shopDefalult);
+            }
+            Close();
+        }
+    }
+}
