@@ -63,7 +63,8 @@ namespace MarketServer
 
         /// <summary>
         /// One number of the seller's account of cp_code for each order of param_waybill_cloud_print_apply_new_request
-        /// (the same order keeps its number until it is recycled); the print data is the waybill's fields as the cloud print takes them.
+        /// (the same order, its order_info's trade_order_list, else its object_id, keeps its number until it is recycled: each parcel of a
+        /// split order names its own); the print data is the waybill's fields as the cloud print takes them.
         /// </summary>
         private string WaybillGet(MarketCall call)
         {
@@ -74,7 +75,8 @@ namespace MarketServer
             JArray modules = new JArray();
             foreach (JObject dto in (request["trade_order_info_dtos"] as JArray ?? new JArray()).OfType<JObject>())
             {
-                JObject number = couriers.Next(cpCode, nick, null, (string)dto["object_id"], dto["recipient"]);
+                string orders = string.Join(",", (dto["order_info"]?["trade_order_list"] as JArray ?? new JArray()).Select(o => (string)o));
+                JObject number = couriers.Next(cpCode, nick, null, orders.Length > 0 ? orders : (string)dto["object_id"], dto["recipient"]);
                 JObject data = new JObject
                 {
                     ["cpCode"] = cpCode,
