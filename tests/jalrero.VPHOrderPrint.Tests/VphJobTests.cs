@@ -349,10 +349,7 @@ namespace jalrero.VPHOrderPrint.Tests
         /// </summary>
         private Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate KdniaoEwaybill()
         {
-            string updates = (string)typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql").Invoke(null, null);
-            ToolServer.UpgradeToolDb.UpgardeToolDb("VIPORDER", CommonData.ConnString, updates);
-            // as the order modules' start does on the tool's database (CommonData.Initial: CommonDao.CreateSplitRecordTable)
-            _db.ExecuteNonQuery("alter table bill_SplitRecord add column waybillCode nvarchar(100)");
+            ModuleTables();
             _market.Put("kdniao", "members", "[{\"MemberCode\":\"vip\",\"EBusinessID\":\"YOUR_KDN_EBUSINESS_ID\",\"AppKey\":\"YOUR_KDN_APP_KEY\"}]");
             _market.Put("kdniao", "accounts", "[{\"ShipperCode\":\"ZYKD\",\"CustomerName\":\"zy-kdn\",\"CustomerPwd\":\"zy-pwd\",\"SendSite\":\"WD1\"}]");
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ZYKDAccount", "zy-kdn");
@@ -361,6 +358,18 @@ namespace jalrero.VPHOrderPrint.Tests
             Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "系统-电子面单-众邮快递", Shipcompanyid = 249, Shipcompanyname = "系统-众邮快递", IsDzmd = true, Show = true, Modifytime = DateTime.Now };
             _db.Insert(template);
             return _db.GetFristEntityByWhere<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate>("shipTemplateName={0}", template.ShipTemplateName);
+        }
+
+        /// <summary>
+        /// The order modules' tables in the tool's database, as their start makes them.
+        /// </summary>
+        private void ModuleTables()
+        {
+            string updates = (string)typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql").Invoke(null, null);
+            ToolServer.UpgradeToolDb.UpgardeToolDb("VIPORDER", CommonData.ConnString, updates);
+            // as the order modules' start does on the tool's database (CommonData.Initial: CommonDao.CreateSplitRecordTable, CreateSplitEncryptedData)
+            _db.ExecuteNonQuery("alter table bill_SplitRecord add column waybillCode nvarchar(100)");
+            _db.ExecuteNonQuery("create table bill_splitEncryptedData (id integer primary key autoincrement, logisticsNo nvarchar(100), encryptedData nvarchar(4000), signature nvarchar(255), ver nvarchar(100), modifyTime datetime)");
         }
 
         [Fact]
@@ -471,6 +480,47 @@ namespace jalrero.VPHOrderPrint.Tests
 
             Assert.Equal(new[] { "围", "围" }, _db.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Shorttitle).ToArray());
             Assert.Equal("围", _db.GetFristEntityByWhere<Bill_itemShortName>("code={0}", "WJ-01").Itemshortname);
+        }
+
+        /// <summary>
+        /// 打印多个运单号（拆单） of the list's menu: the LogisticsTmp module's split print, registered as the shell registers the tool folder,
+        /// opened through the tool's own entry, run as the user runs it (two parcels, the printer, 立即打印) with the cainiao e-waybill
+        /// template of a Taobao shop's subscription: each parcel gets its own number from the stand-in and its own slip.
+        /// </summary>
+        [Fact]
+        public void SplitPrint_GivesEachParcelItsOwnCainiaoNumberAndSlip()
+        {
+            Assert.True(Download("10;").IsOk);
+            Bill_order order = Orders().Single();
+            ModuleTables();
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.LogisticsTmp.IPresenter.ILogisticsSplitSinglePrintPresenter).Assembly).Build(ObjectGetter.Container);
+            _market.Put("taobao", "shops", "[{\"user_id\":7501,\"nick\":\"tb-cn\",\"type\":\"C\",\"session\":\"TOKEN-7501\"}]");
+            _market.Put("taobao", "accounts", "[{\"ShipperCode\":\"YUNDA\",\"CustomerName\":\"tb-cn\",\"Balance\":10,\"Address\":{\"province\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"detail\":\"文三路99号\"}}]");
+            new Session().Insert(new Sys_shop { Sysid = 1, Name = "淘宝一号", Username = "tb-cn", UserId = 7501, Authcode = RijndaelCrypt.EncryptTo("TOKEN-7501"), R2_expires_in = DateTime.Now.AddDays(7) });
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { ShipTemplateName = "系统-电子面单-韵达快递", Shipcompanyid = 12, Shipcompanyname = "系统-韵达快递", IsDzmd = true, Show = true, Modifytime = DateTime.Now };
+            _db.Insert(template);
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "SplitDZMD", "LastTemplate", _db.GetFristEntityByWhere<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate>("shipTemplateName={0}", template.ShipTemplateName).Id.ToString());
+            WriteTemplate(template.ShipTemplateName, "logisticsNo", "receiverName");
+            EventHandler user = null;
+            user = (sender, e) =>
+            {
+                System.Windows.Forms.Form view = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Name == "LogisticsSplitSinglePrintView");
+                if (view == null) return;
+                System.Windows.Forms.Application.Idle -= user;
+                ((System.Windows.Forms.DataGridView)view.Controls.Find("dgvPrintInfo", true)[0]).Rows[0].Cells["SplitNums"].Value = 2;
+                System.Windows.Forms.ComboBox printers = (System.Windows.Forms.ComboBox)view.Controls.Find("cmbPrinter", true)[0];
+                if (printers.SelectedIndex < 0) printers.SelectedIndex = printers.Items.Add("打印机1");
+                ((System.Windows.Forms.Button)view.Controls.Find("btnPrint", true)[0]).PerformClick();
+            };
+            System.Windows.Forms.Application.Idle += user;
+
+            string text = PrintedFiles(() => ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>().StartSplitLogisticsSingleView(new List<Bill_order> { order })).Single();
+
+            string[] numbers = text.Split('\n').Where(l => l.Trim().StartsWith("logisticsNo = ")).Select(l => l.Trim().Substring("logisticsNo = ".Length)).ToArray();
+            Assert.Equal(2, numbers.Distinct().Count());
+            Assert.All(numbers, n => Assert.Contains(n, _market.Read("taobao", "waybills")));
+            Assert.Contains("receiverName = 王五", text);
+            Assert.Equal(numbers[1], _db.GetEntityByKey<Bill_order>(order.Id).Logisticsno);
         }
 
         /// <summary>
