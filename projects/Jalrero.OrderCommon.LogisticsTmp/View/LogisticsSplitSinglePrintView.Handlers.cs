@@ -156,9 +156,11 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             SetPrintType(rdbPrintByDY, EnumDZMDPrintType.ByMELLEDOR);
         }
 
+        /// <summary>
+        /// 子母件：立即打印 reads the box itself
+        /// </summary>
         private void chkSfzm_CheckedChanged(object sender, EventArgs e)
         {
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "SplitDZMD", "SfzmValue", chkSfzm.Checked.ToString().ToLower());
         }
 
         private void btnSendGoodsAddressManage_Click(object sender, EventArgs e)
