@@ -118,6 +118,8 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         单据内容,
         // what the Douyin shop tool hands it when a new number is printed and sent at once
         PrintAndSend,
+        // what the LogisticsTmp module's split print hands the Douyin e-waybill presenters for Douyin and DYDD orders
+        OpenDYXDDZM,
         // the e-waybill sources of the free-order tool's express-slip panel (its radio buttons: by the order's Taobao shop, a given cainiao
         // account, the order's JD shop, a given Pinduoduo account, Douyin, a given branch)
         根据订单所属淘宝店铺打印 = CN, 根据指定的淘宝账号打印 = NotCN, 根据订单所属无界店铺打印 = JDWJ, 根据指定的拼多多账号打印 = PDD, 抖音快递 = DY, 根据指定的网点打印 = WD
