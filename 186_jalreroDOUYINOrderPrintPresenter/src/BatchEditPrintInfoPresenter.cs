@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using jalrero.Common;
+using Renrafen.ToolBox.Common;
 using jalrero.DbEntity;
 using jalrero.DOUYINOrderPrint.Common;
 using jalrero.DOUYINOrderPrint.DbEntity;

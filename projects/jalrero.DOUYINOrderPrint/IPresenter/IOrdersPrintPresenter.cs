@@ -24,6 +24,11 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         string PddWaybillDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList, bool isPddNot);
         string PddWaybillNewCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList, bool isPddNot);
         void ShowAlphaSetView();
+        bool CheckIsExit(string toolName);
+        Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool IsShowPrinter, bool isUnite, PrintSettingsEntity printSettingsEntity, ref string errors);
+        void StartBatchEditView(IList<Bill_order> billOrderList);
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
+        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings);
         void ShowNotPddSetView();
         void ShowTMSSetView();
         string TMSDisCard(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList);

@@ -9,6 +9,11 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
     public interface IShipTmpAndLogisticNoPresenter
     {
         Sys_shipTemplate ShipTemplate { get; }
+        string Printer { get; }
+        void Start(DevExpress.XtraEditors.XtraUserControl logisticNoView, bool isShowPrinter, bool isMultiPrinter, bool isShowCount);
+        string Check();
+        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors);
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
         Bill_printSet GetPrintSet();
         void SavePrinterAndTmp(Bill_printSet billPrintSet);
         string GetUserConfig(string configType, string configGroup, string configKey, string defaultValue);

@@ -185,9 +185,25 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// </summary>
         private bool PrintLogistics(IList<Bill_order> billOrderList, bool isUnite)
         {
-            Sys_shipTemplate template = ShipTmpAndLogisticNoPresenter.ShipTemplate;
-            Bill_printSet printSet = _printSetService.GetPrintSet();
-            string printer = printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0];
+            return PrintLogistics(billOrderList, isUnite, false, null);
+        }
+
+        /// <summary>
+        /// 打印快递单（isView：电子面单只预览）：printSettings 为空时用打印设置中的默认快递单模板和快递单打印机；电子面单模板由抖音电子面单取号打印
+        /// </summary>
+        private bool PrintLogistics(IList<Bill_order> billOrderList, bool isUnite, bool isView, PrintSettingsEntity printSettings)
+        {
+            if (printSettings == null)
+            {
+                Bill_printSet printSet = _printSetService.GetPrintSet();
+                printSettings = new PrintSettingsEntity
+                {
+                    Sys_shipTemplate = ShipTmpAndLogisticNoPresenter.ShipTemplate,
+                    Printer = printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0]
+                };
+            }
+            Sys_shipTemplate template = printSettings.Sys_shipTemplate;
+            string printer = printSettings.Printer;
             if (template == null || string.IsNullOrEmpty(printer))
             {
                 XtraMessageBox.Show("请先在【打印设置】中选择默认快递单模板和快递单打印机！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -195,11 +211,10 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             }
             if (template.IsDzmd)
             {
-                PrintedDYDzmd(billOrderList, isUnite, template, printer);
+                PrintedDYDzmd(billOrderList, isUnite, template, printer, isView);
                 return true;
             }
             string errors = string.Empty;
-            PrintSettingsEntity printSettings = new PrintSettingsEntity { Printer = printer, Sys_shipTemplate = template };
             Dictionary<string, IList<Bill_order>> printGroups = AutoSaveLogisticCompany(billOrderList, true, isUnite, printSettings, ref errors);
             if (printGroups == null || !string.IsNullOrEmpty(errors))
             {
@@ -211,9 +226,35 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 抖音电子面单：订单（菜鸟组件以外解密）按打印编号分组，由电子面单模块取号并打印
+        /// 批量修改打印信息后的打印：其发货人、模板视图由 BatchEditPrintInfoPresenter 启动，所选模板和打印机已存为打印设置
         /// </summary>
-        private void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, Sys_shipTemplate template, string printer)
+        public void StartBatchEditView(IList<Bill_order> billOrderList)
+        {
+        }
+
+        /// <summary>
+        /// 电子面单（网点账号）打印或预览（isView），按打印设置中的快递单模板
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle)
+        {
+            LogisticsPrintedDzmd(_billOrderList, isUnite, false, false, isView, isSingle, isLogisticsAndDelivery, SysHelper.CurrSysId, null);
+        }
+
+        /// <summary>
+        /// 电子面单打印或预览（isView）：printSettings 为空时按打印设置中的快递单模板和打印机；isLogisticsAndDelivery 时再打印发货单
+        /// </summary>
+        public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings)
+        {
+            if (PrintLogistics(_billOrderList, isUnite, isView, printSettings) && isLogisticsAndDelivery && !isView)
+            {
+                StartDeliveryView(_billOrderList);
+            }
+        }
+
+        /// <summary>
+        /// 抖音电子面单：订单（菜鸟组件以外解密）按打印编号分组，由电子面单模块取号并打印（isView：预览）
+        /// </summary>
+        private void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, Sys_shipTemplate template, string printer, bool isView)
         {
             PrintToolEnum printTool = PrintToolGetter.GetPrintTool(ToolServer.ConfigData.GetUserConfig("AppConfig", "dyTool", "dyToolValue", ""));
             if (printTool != PrintToolEnum.CaiNiaoPrintTool)
@@ -236,7 +277,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 }
             }
             NewMelledorWaybillCodeGetPresenter.MELLEDORWaybillPrint(dicNoAndOrders, SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, template, printer,
-                DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), false, true, false, false, null);
+                DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), false, !isView, false, false, null);
         }
 
         #endregion

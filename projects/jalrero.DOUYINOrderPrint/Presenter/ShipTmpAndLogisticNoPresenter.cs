@@ -7,6 +7,8 @@ using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.IPresenter;
 using jalrero.DOUYINOrderPrint.IService;
+using jalrero.DOUYINOrderPrint.View;
+using DevExpress.XtraEditors;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 
@@ -24,15 +26,76 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 当前快递单模板（打印设置中的默认快递单模板）
+        /// 打印界面中的模板、打印机视图（Start 传入）
+        /// </summary>
+        public ShipTmpAndLogisticNoView LogisticNoView { get; set; }
+
+        /// <summary>
+        /// 当前快递单模板（视图中所选的；没有视图时为打印设置中的默认快递单模板）
         /// </summary>
         public Sys_shipTemplate ShipTemplate
         {
             get
             {
+                if (LogisticNoView != null && !LogisticNoView.IsDisposed)
+                {
+                    return LogisticNoView.CurrentShipTemplate;
+                }
                 Bill_printSet printSet = _printSetService.GetPrintSet();
                 return printSet == null || printSet.Defaultlogisticsid <= 0 ? null : _shipTemplateService.GetShipTemplateById(printSet.Defaultlogisticsid);
             }
+        }
+
+        /// <summary>
+        /// 当前快递单打印机（视图中所选的）
+        /// </summary>
+        public string Printer
+        {
+            get { return LogisticNoView == null ? string.Empty : LogisticNoView.Printer; }
+        }
+
+        /// <summary>
+        /// 打印界面中的模板、打印机视图：模板为全部快递单模板，打印机以打印设置中的快递单打印机在前
+        /// </summary>
+        public void Start(XtraUserControl logisticNoView, bool isShowPrinter, bool isMultiPrinter, bool isShowCount)
+        {
+            LogisticNoView = (ShipTmpAndLogisticNoView)logisticNoView;
+            LogisticNoView.ShipTmpAndLogisticNoPresenter = this;
+            Bill_printSet printSet = _printSetService.GetPrintSet();
+            LogisticNoView.InitalView(_shipTemplateService.GetAllShipTemplate(), printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0]);
+        }
+
+        /// <summary>
+        /// 选择了快递单模板和打印机
+        /// </summary>
+        public string Check()
+        {
+            if (ShipTemplate == null)
+            {
+                return "请选择快递单模板！";
+            }
+            return string.IsNullOrEmpty(Printer) ? "请选择快递单打印机！" : string.Empty;
+        }
+
+        /// <summary>
+        /// 订单取所选模板的快递公司并按打印编号分组保存（订单上的运单号不变），由 OrdersPrintPresenter.AutoSaveLogisticCompany 完成
+        /// </summary>
+        public Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, bool needSaveLogisticNo, out string errors)
+        {
+            errors = string.Empty;
+            return ObjectGetter.GetPresenter<IOrdersPrintPresenter>().AutoSaveLogisticCompany(listOrder, true, isUnite, LogisticNoView.GetPrintSettings(), ref errors);
+        }
+
+        /// <summary>
+        /// 打印张数：合并时为收货人组数，否则为订单数
+        /// </summary>
+        public int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite)
+        {
+            if (listOrder == null)
+            {
+                return 0;
+            }
+            return isUnite ? UniteOrder(new List<Bill_order>(listOrder)).Count : listOrder.Count;
         }
 
         public Bill_printSet GetPrintSet()

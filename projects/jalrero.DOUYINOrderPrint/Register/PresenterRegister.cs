@@ -35,6 +35,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
             builder.Register<jalrero.PDDOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.PDDOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }

@@ -41,6 +41,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
+            builder.Register<UserConfigService>().As<IUserConfigService>();
             builder.Register<jalrero.PDDOrderPrint.Service.ZhuzhuExpressCheckService>().As<jalrero.PDDOrderPrint.IService.IZhuzhuExpressCheckService>();
         }
     }
