@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
@@ -203,6 +205,46 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Bill_order saved = site.Db.GetEntityByKey<Bill_order>(order.Id);
                 Assert.Equal(sender.Id, saved.Deliveryaddressid);
                 Assert.Contains("仓库2号", saved.Deliveryaddress);
+            }
+        }
+
+        /// <summary>
+        /// 批量修改 → 打印信息 (BatchEditPrintInfoPresenter.Start, the dialog shown): 确定 with a waybill number typed for the order gives it
+        /// the chosen template's courier, the number and the printer, saves it, and keeps the template and printer as the print settings.
+        /// </summary>
+        [Fact]
+        public void BatchEditPrintInfo_GivesTheOrdersTheChosenTemplatesCourierAndTheTypedWaybill()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                Bill_order order = Download(site, market);
+                SavePrintSettings(site);
+                const BindingFlags member = BindingFlags.NonPublic | BindingFlags.Instance;
+                Timer user = new Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is View.BatchEditPrintInfoView);
+                    if (view != null)
+                    {
+                        user.Stop();
+                        object ship = view.GetType().GetField("shipTmpAndLogisticNoView1", member).GetValue(view);
+                        ((ComboBox)ship.GetType().GetField("cmbPrinter", member).GetValue(ship)).Text = "快递打印机";
+                        ((DataGridView)view.GetType().GetField("dgvPrintInfo", member).GetValue(view)).Rows[0].Cells["logisticsNo"].Value = "YT900";
+                        view.GetType().GetMethod("btnOK_Click", member).Invoke(view, new object[] { null, EventArgs.Empty });
+                    }
+                };
+                user.Start();
+                IList<Bill_order> handedBack;
+
+                DialogResult result = ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().Start(new List<int> { order.Id }, out handedBack);
+
+                Assert.Equal(DialogResult.OK, result);
+                Bill_order saved = site.Db.GetEntityByKey<Bill_order>(order.Id);
+                Assert.Equal("圆通速递", saved.Logisticscompany);
+                Assert.Equal("YT900", saved.Logisticsno);
+                Assert.Equal("快递打印机", saved.Logisticsprinter);
+                Assert.Equal("快递打印机", site.Db.GetEntityListByWhere<Bill_printSet>("1=1").Single().Logisticsprinters);
             }
         }
     }
