@@ -285,7 +285,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         Kernel32,
         WebSocketNM,
         // the framework's own socket (Socket7Printer), which the Douyin e-waybill print asks for
-        Socket7
+        Socket7,
+        // no component chosen yet (the Douyin tool's single print view starts from it)
+        Null
     }
 
     /// <summary>Font size of a self-defined e-waybill template.</summary>

@@ -18,5 +18,11 @@ namespace jalrero.DOUYINOrderPrint.DbEntity
 
         /// <summary>运单号自动递增</summary>
         public int AddNum { get; set; }
+
+        /// <summary>打印组件（dytool、sszgtool、pddtool、pttool ...）</summary>
+        public string ToolName { get; set; }
+
+        /// <summary>电子面单来源（ByShop、ByMELLEDOR、ByPDD、ByNotPDD ...）</summary>
+        public string PrintType { get; set; }
     }
 }

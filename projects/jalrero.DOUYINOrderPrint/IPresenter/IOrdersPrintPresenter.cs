@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
 using jalrero.DOUYINOrderPrint.DbEntity;
+using Jalrero.OrderCommon.Common.DbEntity.Enum;
 
 namespace jalrero.DOUYINOrderPrint.IPresenter
 {
@@ -27,6 +28,23 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         bool CheckIsExit(string toolName);
         Dictionary<string, IList<Bill_order>> AutoSaveLogisticCompany(IList<Bill_order> listOrder, bool IsShowPrinter, bool isUnite, PrintSettingsEntity printSettingsEntity, ref string errors);
         void StartBatchEditView(IList<Bill_order> billOrderList);
+        Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId);
+        System.Drawing.Image GetSysImg(int sysId);
+        string CheckSaler();
+        string CheckShipTmpAndLogisticNo();
+        bool CheckPrintTool(PrintToolEnum printToolEnum, ref SocketEnum socketenum);
+        void ShowMelledorTips();
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        void LogisticsPrinted(IList<Bill_order> billOrderList, bool isUnite);
+        void LogisticsPrintedView(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery);
+        void LogisticsChangeView(IList<Bill_order> billOrderList);
+        void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView, bool isOnlyGet, PrintToolEnum printTool, PrintSettingsEntity printSettings);
+        void PddWaybillPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, bool isPddNot, PrintSettingsEntity printSettings);
+        void TMSPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings);
+        void PrintAlphaDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings);
+        void LogisticsPrintedViewJD(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode, PrintSettingsEntity printSettings);
+        void CreatNewShop();
+        void ShowJDShop();
         void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
         void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings);
         void ShowNotPddSetView();

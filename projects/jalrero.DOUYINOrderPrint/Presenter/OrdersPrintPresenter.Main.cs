@@ -39,6 +39,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         private NewMELLEDORWaybillCodeGetPresenter _newMelledorWaybillCodeGetPresenter;
         private IOrderPrintByCaiNiaoDao _caiNiaoDao;
         private MelledorTipsView _melledorTipsView;
+        private IChooseSalerPresenter _chooseSalerPresenter;
 
         public OrdersPrintPresenter(IOrderListService orderListService, IEncryptAndDecryptDataService encryptAndDecryptDataService, IPrintSetService printSetService,
             IInvoiceTemService invoiceTemService, IOrdersPrintDeliveryService ordersPrintDeliveryService, IOrdersPrintLogisticsSingleService ordersPrintLogisticsSingleService)
@@ -146,9 +147,182 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             }
         }
 
+        /// <summary>
+        /// 打印快递：单打印机界面（发货人、快递单模板与打印机、订单），立即打印 / 预览 / 仅获取单号由界面调本类的打印方法
+        /// </summary>
         public void StartLogisticsSingleView(IList<Bill_order> billOrderList)
         {
-            PrintLogistics(billOrderList, false);
+            using (LogisticsSinglePrintView view = new LogisticsSinglePrintView { Presenter = this })
+            {
+                _chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>();
+                _chooseSalerPresenter.Start(view.ChooseSalerView, ShopIds(billOrderList));
+                ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, false, true);
+                view.InitView(billOrderList);
+                view.ShowDialog();
+            }
+        }
+
+        private static IList<int> ShopIds(IList<Bill_order> billOrderList)
+        {
+            List<int> shopIds = new List<int>();
+            foreach (Bill_order order in billOrderList)
+            {
+                if (!shopIds.Contains(order.Shopid))
+                {
+                    shopIds.Add(order.Shopid);
+                }
+            }
+            return shopIds;
+        }
+
+        public Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId)
+        {
+            return ToolServer.ShopData.GetShopById(shopId);
+        }
+
+        public System.Drawing.Image GetSysImg(int sysId)
+        {
+            return ToolServer.GetSysImg(sysId);
+        }
+
+        /// <summary>
+        /// 发货人检查（界面的发货人视图）
+        /// </summary>
+        public string CheckSaler()
+        {
+            return _chooseSalerPresenter == null ? string.Empty : _chooseSalerPresenter.Check();
+        }
+
+        /// <summary>
+        /// 模板、打印机检查；电子面单模板时加“电子面单”（界面据此走电子面单打印）
+        /// </summary>
+        public string CheckShipTmpAndLogisticNo()
+        {
+            Sys_shipTemplate template = ShipTmpAndLogisticNoPresenter.ShipTemplate;
+            return ShipTmpAndLogisticNoPresenter.Check() + (template != null && template.IsDzmd ? "电子面单" + template.Shipcompanyname : string.Empty);
+        }
+
+        bool IOrdersPrintPresenter.CheckPrintTool(PrintToolEnum printToolEnum, ref SocketEnum socketenum)
+        {
+            return CheckPrintTool(printToolEnum, out socketenum);
+        }
+
+        public int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite)
+        {
+            return ShipTmpAndLogisticNoPresenter.GetTotalPrintCount(listOrder, isUnite);
+        }
+
+        /// <summary>
+        /// 普通快递单打印（界面所选模板和打印机）
+        /// </summary>
+        public void LogisticsPrinted(IList<Bill_order> billOrderList, bool isUnite)
+        {
+            PrintLogistics(billOrderList, isUnite);
+        }
+
+        /// <summary>
+        /// 普通快递单预览：本工具的快递单打印服务只出纸，预览同打印
+        /// </summary>
+        public void LogisticsPrintedView(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery)
+        {
+            PrintLogistics(billOrderList, isUnite);
+        }
+
+        /// <summary>
+        /// 切换到多打印机打印
+        /// </summary>
+        public void LogisticsChangeView(IList<Bill_order> billOrderList)
+        {
+            StartLogisticsPluralityView(billOrderList);
+        }
+
+        /// <summary>
+        /// 抖音电子面单取号（isOnlyGet：只取号）、打印或预览（isView）
+        /// </summary>
+        public void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView, bool isOnlyGet, PrintToolEnum printTool, PrintSettingsEntity printSettings)
+        {
+            NewMelledorWaybillCodeGetPresenter.MELLEDORWaybillPrint(WaybillGroups(printTool == PrintToolEnum.CaiNiaoPrintTool ? billOrderList : _encryptAndDecryptDataService.GetOrderListDecryptData(billOrderList), isUnite),
+                SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, ShipTmpAndLogisticNoPresenter.ShipTemplate, ShipTmpAndLogisticNoPresenter.Printer,
+                DataConvert.ToInt(ShipTmpAndLogisticNoPresenter.ShipTemplate.LeftOffSet), DataConvert.ToInt(ShipTmpAndLogisticNoPresenter.ShipTemplate.TopOffSet), isOnlyGet, !isView && !isOnlyGet, false, false, null);
+        }
+
+        /// <summary>
+        /// 拼多多（isPddNot：非拼多多店铺）电子面单打印，由电子面单模块的拼多多 presenter 取号打印
+        /// </summary>
+        public void PddWaybillPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, bool isPddNot, PrintSettingsEntity printSettings)
+        {
+            IPddWaybillCodeGetPresenter pdd = ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>();
+            if (isPddNot)
+            {
+                pdd.NotPddWaybillPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
+            }
+            else
+            {
+                pdd.PddWaybillPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
+            }
+        }
+
+        /// <summary>
+        /// 菜鸟云打印（TMS）电子面单打印
+        /// </summary>
+        public void TMSPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings)
+        {
+            ObjectGetter.GetPresenter<ITmsWaybillCodeGetPresenter>().TMSPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
+        }
+
+        /// <summary>
+        /// 京东阿尔法电子面单打印
+        /// </summary>
+        public void PrintAlphaDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings)
+        {
+            ObjectGetter.GetPresenter<IWjWaybillCodeGetPresenter>().JdAlphaPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, false, null);
+        }
+
+        /// <summary>
+        /// 京东电子面单打印（同京东阿尔法）
+        /// </summary>
+        public void LogisticsPrintedViewJD(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode, PrintSettingsEntity printSettings)
+        {
+            PrintAlphaDzmd(billOrderList, isUnite, isCainiaoPrint, !isPrint, true, isLogisticsAndDelivery, SysHelper.CurrSysId, printSettings);
+        }
+
+        /// <summary>
+        /// 没有淘宝/分销店铺时新建网店
+        /// </summary>
+        public void CreatNewShop()
+        {
+            ToolServer.ShopData.AddNewShopBySys(new int[] { 1 });
+        }
+
+        /// <summary>
+        /// 添加京东店铺
+        /// </summary>
+        public void ShowJDShop()
+        {
+            ToolServer.ShopData.AddNewShopBySys(new int[] { 9 });
+        }
+
+        /// <summary>
+        /// 电子面单取号的订单分组：合并时同一收货人一组，否则每个订单一组
+        /// </summary>
+        private Dictionary<string, IList<Bill_orders>> WaybillGroups(IList<Bill_order> billOrderList, bool isUnite)
+        {
+            Dictionary<string, IList<Bill_orders>> dicNoAndOrders = new Dictionary<string, IList<Bill_orders>>();
+            if (isUnite)
+            {
+                foreach (List<Bill_order> group in ShipTmpAndLogisticNoPresenter.UniteOrder(new List<Bill_order>(billOrderList)).Values)
+                {
+                    dicNoAndOrders[Guid.NewGuid().ToString()] = group.ListModelTrans<Bill_order, Bill_orders>();
+                }
+            }
+            else
+            {
+                foreach (Bill_order order in billOrderList)
+                {
+                    dicNoAndOrders[Guid.NewGuid().ToString()] = new List<Bill_orders> { GetConvertOrder(order) };
+                }
+            }
+            return dicNoAndOrders;
         }
 
         public void StartLogisticsPluralityView(IList<Bill_order> billOrderList)
@@ -199,7 +373,8 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 printSettings = new PrintSettingsEntity
                 {
                     Sys_shipTemplate = ShipTmpAndLogisticNoPresenter.ShipTemplate,
-                    Printer = printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0]
+                    Printer = !string.IsNullOrEmpty(ShipTmpAndLogisticNoPresenter.Printer) ? ShipTmpAndLogisticNoPresenter.Printer
+                        : printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0]
                 };
             }
             Sys_shipTemplate template = printSettings.Sys_shipTemplate;
@@ -261,21 +436,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             {
                 billOrderList = _encryptAndDecryptDataService.GetOrderListDecryptData(billOrderList);
             }
-            Dictionary<string, IList<Bill_orders>> dicNoAndOrders = new Dictionary<string, IList<Bill_orders>>();
-            if (isUnite)
-            {
-                foreach (List<Bill_order> group in ShipTmpAndLogisticNoPresenter.UniteOrder(new List<Bill_order>(billOrderList)).Values)
-                {
-                    dicNoAndOrders[Guid.NewGuid().ToString()] = group.ListModelTrans<Bill_order, Bill_orders>();
-                }
-            }
-            else
-            {
-                foreach (Bill_order order in billOrderList)
-                {
-                    dicNoAndOrders[Guid.NewGuid().ToString()] = new List<Bill_orders> { GetConvertOrder(order) };
-                }
-            }
+            Dictionary<string, IList<Bill_orders>> dicNoAndOrders = WaybillGroups(billOrderList, isUnite);
             NewMelledorWaybillCodeGetPresenter.MELLEDORWaybillPrint(dicNoAndOrders, SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, template, printer,
                 DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), false, !isView, false, false, null);
         }

@@ -59,11 +59,16 @@ namespace jalrero.DOUYINOrderPrint.View
         }
 
         /// <summary>
-        /// 本次打印的设置：打印机、快递单模板（运单号按订单上已有的）
+        /// 本次打印的设置：打印机、快递单模板（运单号按订单上已有的），用户配置中的打印组件和电子面单来源
         /// </summary>
         public PrintSettingsEntity GetPrintSettings()
         {
-            return new PrintSettingsEntity { Printer = Printer, Sys_shipTemplate = CurrentShipTemplate, AutoCreate = false, AddNum = 1 };
+            return new PrintSettingsEntity
+            {
+                Printer = Printer, Sys_shipTemplate = CurrentShipTemplate, AutoCreate = false, AddNum = 1,
+                ToolName = ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "dyTool", "dyToolValue", ""),
+                PrintType = ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop")
+            };
         }
     }
 }
