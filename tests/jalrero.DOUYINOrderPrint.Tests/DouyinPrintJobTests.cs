@@ -99,6 +99,31 @@ namespace jalrero.DOUYINOrderPrint.Tests
             return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
         }
 
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs start, which shows a dialog of type T, and once it is open hands it to user (as a user at the screen would act on it).
+        /// </summary>
+        private static void UseDialog<T>(Action<T> user, Action start) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T view = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (view != null)
+                {
+                    timer.Stop();
+                    user(view);
+                }
+            };
+            timer.Start();
+            start();
+            timer.Stop();
+        }
+
         [Fact]
         public void PrintDelivery_PrintsTheOrderOnTheSettingsTemplateAndPrinter_AndMarksItPrinted()
         {
@@ -128,7 +153,15 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Bill_order order = Download(site, market);
                 SavePrintSettings(site);
 
-                string text = PrintedBy(() => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(new List<Bill_order> { order }));
+                Bill_deliveryAddress sender = site.Db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single();
+                ObjectGetter.GetPresenter<IChooseDiffPeoplePresenter>().UpdateShopDefault(new Sys_ShopDefault { Shopid = site.ShopId, Shopname = "抖店一号", deliveryAddressId = sender.Id, Peopleinfo = "李发货", Modifytime = DateTime.Now });
+
+                // 打印快递 opens the single-printer view; the user picks the printer and presses 立即打印
+                string text = PrintedBy(() => UseDialog<View.LogisticsSinglePrintView>(view =>
+                {
+                    ((ComboBox)Field(Field(view, "shipTmpAndLogisticNoView1"), "cmbPrinter")).Text = "快递打印机";
+                    view.GetType().GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(new List<Bill_order> { order })));
 
                 Assert.Contains("Printer: 快递打印机", text);
                 Assert.Contains("billNo = 4001", text);
@@ -220,24 +253,15 @@ namespace jalrero.DOUYINOrderPrint.Tests
             {
                 Bill_order order = Download(site, market);
                 SavePrintSettings(site);
-                const BindingFlags member = BindingFlags.NonPublic | BindingFlags.Instance;
-                Timer user = new Timer { Interval = 100 };
-                user.Tick += delegate
-                {
-                    Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is View.BatchEditPrintInfoView);
-                    if (view != null)
-                    {
-                        user.Stop();
-                        object ship = view.GetType().GetField("shipTmpAndLogisticNoView1", member).GetValue(view);
-                        ((ComboBox)ship.GetType().GetField("cmbPrinter", member).GetValue(ship)).Text = "快递打印机";
-                        ((DataGridView)view.GetType().GetField("dgvPrintInfo", member).GetValue(view)).Rows[0].Cells["logisticsNo"].Value = "YT900";
-                        view.GetType().GetMethod("btnOK_Click", member).Invoke(view, new object[] { null, EventArgs.Empty });
-                    }
-                };
-                user.Start();
-                IList<Bill_order> handedBack;
+                IList<Bill_order> handedBack = null;
+                DialogResult result = DialogResult.None;
 
-                DialogResult result = ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().Start(new List<int> { order.Id }, out handedBack);
+                UseDialog<View.BatchEditPrintInfoView>(view =>
+                {
+                    ((ComboBox)Field(Field(view, "shipTmpAndLogisticNoView1"), "cmbPrinter")).Text = "快递打印机";
+                    ((DataGridView)Field(view, "dgvPrintInfo")).Rows[0].Cells["logisticsNo"].Value = "YT900";
+                    view.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                }, () => result = ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().Start(new List<int> { order.Id }, out handedBack));
 
                 Assert.Equal(DialogResult.OK, result);
                 Bill_order saved = site.Db.GetEntityByKey<Bill_order>(order.Id);
