@@ -439,7 +439,7 @@ namespace jalrero.DOUYINOrderPrint.View
                     }
                     else if (userConfig2 == "ByMELLEDOR")
                     {
-                        string printTool = PrintToolGetter.GetPrintTool(userConfig);
+                        var printTool = PrintToolGetter.GetPrintTool(userConfig);
                         if (isPrint)
                         {
                             Presenter.PrintedDYDzmd(list, chkMergePrint.Checked, isPreview: false, isLeft: false, printTool, printSettingsEntity);

@@ -24,5 +24,17 @@ namespace jalrero.DOUYINOrderPrint.DbEntity
 
         /// <summary>电子面单来源（ByShop、ByMELLEDOR、ByPDD、ByNotPDD ...）</summary>
         public string PrintType { get; set; }
+
+        /// <summary>电子面单纸张（按模板的用户配置）</summary>
+        public string PageType { get; set; }
+
+        /// <summary>非标准模板设置（按模板的用户配置）</summary>
+        public string StandardValue { get; set; }
+
+        /// <summary>京东店铺</summary>
+        public string JdShop { get; set; }
+
+        /// <summary>电子面单账号编号</summary>
+        public int DzmdID { get; set; }
     }
 }

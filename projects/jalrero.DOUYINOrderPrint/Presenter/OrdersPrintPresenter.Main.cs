@@ -40,6 +40,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         private IOrderPrintByCaiNiaoDao _caiNiaoDao;
         private MelledorTipsView _melledorTipsView;
         private IChooseSalerPresenter _chooseSalerPresenter;
+        private LogisticsPluralityPrintView _logisticsPluralityPrintView;
 
         public OrdersPrintPresenter(IOrderListService orderListService, IEncryptAndDecryptDataService encryptAndDecryptDataService, IPrintSetService printSetService,
             IInvoiceTemService invoiceTemService, IOrdersPrintDeliveryService ordersPrintDeliveryService, IOrdersPrintLogisticsSingleService ordersPrintLogisticsSingleService)
@@ -237,22 +238,23 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 抖音电子面单取号（isOnlyGet：只取号）、打印或预览（isView）
+        /// 抖音电子面单取号（isLeft：只取号）、打印或预览（isPreview），按 printSettings（为空时按界面）的模板和打印机
         /// </summary>
-        public void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView, bool isOnlyGet, PrintToolEnum printTool, PrintSettingsEntity printSettings)
+        public void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isPreview, bool isLeft, PrintToolEnum printTool, PrintSettingsEntity printSettings)
         {
+            Sys_shipTemplate template = printSettings == null ? ShipTmpAndLogisticNoPresenter.ShipTemplate : printSettings.Sys_shipTemplate;
+            string printer = printSettings == null ? ShipTmpAndLogisticNoPresenter.Printer : printSettings.Printer;
             NewMelledorWaybillCodeGetPresenter.MELLEDORWaybillPrint(WaybillGroups(printTool == PrintToolEnum.CaiNiaoPrintTool ? billOrderList : _encryptAndDecryptDataService.GetOrderListDecryptData(billOrderList), isUnite),
-                SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, ShipTmpAndLogisticNoPresenter.ShipTemplate, ShipTmpAndLogisticNoPresenter.Printer,
-                DataConvert.ToInt(ShipTmpAndLogisticNoPresenter.ShipTemplate.LeftOffSet), DataConvert.ToInt(ShipTmpAndLogisticNoPresenter.ShipTemplate.TopOffSet), isOnlyGet, !isView && !isOnlyGet, false, false, null);
+                SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, template, printer, DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), isLeft, !isPreview && !isLeft, false, false, null);
         }
 
         /// <summary>
-        /// 拼多多（isPddNot：非拼多多店铺）电子面单打印，由电子面单模块的拼多多 presenter 取号打印
+        /// 拼多多（isByLogisticsCode：非拼多多店铺，按快递公司编码）电子面单打印，由电子面单模块的拼多多 presenter 取号打印
         /// </summary>
-        public void PddWaybillPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, bool isPddNot, PrintSettingsEntity printSettings)
+        public void PddWaybillPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isPreview, bool isLeft, bool isFirst, int sysId, bool isByLogisticsCode, PrintSettingsEntity printSettings = null)
         {
             IPddWaybillCodeGetPresenter pdd = ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>();
-            if (isPddNot)
+            if (isByLogisticsCode)
             {
                 pdd.NotPddWaybillPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
             }
@@ -265,7 +267,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// <summary>
         /// 菜鸟云打印（TMS）电子面单打印
         /// </summary>
-        public void TMSPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings)
+        public void TMSPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isPreview, bool isLeft, bool isFirst, int sysId, PrintSettingsEntity printSettings = null)
         {
             ObjectGetter.GetPresenter<ITmsWaybillCodeGetPresenter>().TMSPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
         }
@@ -273,17 +275,17 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// <summary>
         /// 京东阿尔法电子面单打印
         /// </summary>
-        public void PrintAlphaDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings)
+        public void PrintAlphaDzmd(IList<Bill_order> billOrderList, bool isUnite, bool pringTool, bool isPreView, bool isLeft, bool isFirst, int sysId = 0, PrintSettingsEntity printSettings = null)
         {
-            ObjectGetter.GetPresenter<IWjWaybillCodeGetPresenter>().JdAlphaPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, false, null);
+            ObjectGetter.GetPresenter<IWjWaybillCodeGetPresenter>().JdAlphaPrint(WaybillGroups(billOrderList, isUnite), pringTool, false, null);
         }
 
         /// <summary>
         /// 京东电子面单打印（同京东阿尔法）
         /// </summary>
-        public void LogisticsPrintedViewJD(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode, PrintSettingsEntity printSettings)
+        public void LogisticsPrintedViewJD(IList<Bill_order> billOrderList, bool isUnite, bool isOutStore, bool isPrint, bool isCainiaoPrint, bool isFist, PrintSettingsEntity printSettings)
         {
-            PrintAlphaDzmd(billOrderList, isUnite, isCainiaoPrint, !isPrint, true, isLogisticsAndDelivery, SysHelper.CurrSysId, printSettings);
+            PrintAlphaDzmd(billOrderList, isUnite, isCainiaoPrint, !isPrint, true, isFist, SysHelper.CurrSysId, printSettings);
         }
 
         /// <summary>
@@ -325,9 +327,34 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             return dicNoAndOrders;
         }
 
+        /// <summary>
+        /// 多打印机打印界面：每组订单由“设置打印信息”（LogisticsPrintSetInfoView）选模板和打印机后打印
+        /// </summary>
         public void StartLogisticsPluralityView(IList<Bill_order> billOrderList)
         {
-            PrintLogistics(billOrderList, true);
+            using (_logisticsPluralityPrintView = new LogisticsPluralityPrintView { Presenter = this })
+            {
+                _chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>();
+                _logisticsPluralityPrintView.InitView(billOrderList);
+                _logisticsPluralityPrintView.ShowDialog();
+            }
+            _logisticsPluralityPrintView = null;
+        }
+
+        /// <summary>
+        /// 设置打印信息：所选订单的电子面单模板和打印机，确定后交给多打印机界面
+        /// </summary>
+        public void StartLogisticsPrintSetInfoView(IList<Bill_order> billOrderList)
+        {
+            using (LogisticsPrintSetInfoView view = new LogisticsPrintSetInfoView { Presenter = this })
+            {
+                ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, true, false);
+                view.InitView(billOrderList);
+                if (view.ShowDialog() == DialogResult.OK && _logisticsPluralityPrintView != null)
+                {
+                    _logisticsPluralityPrintView._printSettings = view._printSettings;
+                }
+            }
         }
 
         /// <summary>
@@ -408,22 +435,19 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 电子面单（网点账号）打印或预览（isView），按打印设置中的快递单模板
+        /// 电子面单（网点账号）打印或预览（isPreView），按界面或打印设置中的快递单模板
         /// </summary>
-        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle)
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isPreView, bool isSfLocal, bool isNetwork)
         {
-            LogisticsPrintedDzmd(_billOrderList, isUnite, false, false, isView, isSingle, isLogisticsAndDelivery, SysHelper.CurrSysId, null);
+            LogisticsPrintedDzmd(_billOrderList, isUnite, false, false, isPreView, false, false, SysHelper.CurrSysId, null);
         }
 
         /// <summary>
-        /// 电子面单打印或预览（isView）：printSettings 为空时按打印设置中的快递单模板和打印机；isLogisticsAndDelivery 时再打印发货单
+        /// 电子面单打印或预览（isPreview）：printSettings 为空时按界面或打印设置中的快递单模板和打印机
         /// </summary>
-        public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId, PrintSettingsEntity printSettings)
+        public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isPreview, bool isLeft, bool isFirst, int sysId, PrintSettingsEntity printSettings = null)
         {
-            if (PrintLogistics(_billOrderList, isUnite, isView, printSettings) && isLogisticsAndDelivery && !isView)
-            {
-                StartDeliveryView(_billOrderList);
-            }
+            PrintLogistics(_billOrderList, isUnite, isPreview, printSettings);
         }
 
         /// <summary>

@@ -67,7 +67,9 @@ namespace jalrero.DOUYINOrderPrint.View
             {
                 Printer = Printer, Sys_shipTemplate = CurrentShipTemplate, AutoCreate = false, AddNum = 1,
                 ToolName = ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "dyTool", "dyToolValue", ""),
-                PrintType = ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop")
+                PrintType = ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop"),
+                PageType = CurrentShipTemplate == null ? string.Empty : ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "CaiNiaoPrintPage", CurrentShipTemplate.Id + "CaiNiaoPrintPageValue", ""),
+                StandardValue = CurrentShipTemplate == null ? string.Empty : ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "NotStandardTemplate", CurrentShipTemplate.Id + "NotStandardTemplateValue", "")
             };
         }
     }
