@@ -335,6 +335,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             using (_logisticsPluralityPrintView = new LogisticsPluralityPrintView { Presenter = this })
             {
                 _chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>();
+                _chooseSalerPresenter.Start(_logisticsPluralityPrintView.ChooseSalerView1, ShopIds(billOrderList));
                 _logisticsPluralityPrintView.InitView(billOrderList);
                 _logisticsPluralityPrintView.ShowDialog();
             }
