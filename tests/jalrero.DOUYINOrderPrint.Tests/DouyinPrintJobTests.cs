@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
@@ -97,6 +99,31 @@ namespace jalrero.DOUYINOrderPrint.Tests
             return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
         }
 
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs start, which shows a dialog of type T, and once it is open hands it to user (as a user at the screen would act on it).
+        /// </summary>
+        private static void UseDialog<T>(Action<T> user, Action start) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T view = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (view != null)
+                {
+                    timer.Stop();
+                    user(view);
+                }
+            };
+            timer.Start();
+            start();
+            timer.Stop();
+        }
+
         [Fact]
         public void PrintDelivery_PrintsTheOrderOnTheSettingsTemplateAndPrinter_AndMarksItPrinted()
         {
@@ -126,7 +153,15 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Bill_order order = Download(site, market);
                 SavePrintSettings(site);
 
-                string text = PrintedBy(() => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(new List<Bill_order> { order }));
+                Bill_deliveryAddress sender = site.Db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single();
+                ObjectGetter.GetPresenter<IChooseDiffPeoplePresenter>().UpdateShopDefault(new Sys_ShopDefault { Shopid = site.ShopId, Shopname = "抖店一号", deliveryAddressId = sender.Id, Peopleinfo = "李发货", Modifytime = DateTime.Now });
+
+                // 打印快递 opens the single-printer view; the user picks the printer and presses 立即打印
+                string text = PrintedBy(() => UseDialog<View.LogisticsSinglePrintView>(view =>
+                {
+                    ((ComboBox)Field(Field(view, "shipTmpAndLogisticNoView1"), "cmbPrinter")).Text = "快递打印机";
+                    view.GetType().GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(new List<Bill_order> { order })));
 
                 Assert.Contains("Printer: 快递打印机", text);
                 Assert.Contains("billNo = 4001", text);
@@ -203,6 +238,37 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Bill_order saved = site.Db.GetEntityByKey<Bill_order>(order.Id);
                 Assert.Equal(sender.Id, saved.Deliveryaddressid);
                 Assert.Contains("仓库2号", saved.Deliveryaddress);
+            }
+        }
+
+        /// <summary>
+        /// 批量修改 → 打印信息 (BatchEditPrintInfoPresenter.Start, the dialog shown): 确定 with a waybill number typed for the order gives it
+        /// the chosen template's courier, the number and the printer, saves it, and keeps the template and printer as the print settings.
+        /// </summary>
+        [Fact]
+        public void BatchEditPrintInfo_GivesTheOrdersTheChosenTemplatesCourierAndTheTypedWaybill()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                Bill_order order = Download(site, market);
+                SavePrintSettings(site);
+                IList<Bill_order> handedBack = null;
+                DialogResult result = DialogResult.None;
+
+                UseDialog<View.BatchEditPrintInfoView>(view =>
+                {
+                    ((ComboBox)Field(Field(view, "shipTmpAndLogisticNoView1"), "cmbPrinter")).Text = "快递打印机";
+                    ((DataGridView)Field(view, "dgvPrintInfo")).Rows[0].Cells["logisticsNo"].Value = "YT900";
+                    view.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                }, () => result = ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().Start(new List<int> { order.Id }, out handedBack));
+
+                Assert.Equal(DialogResult.OK, result);
+                Bill_order saved = site.Db.GetEntityByKey<Bill_order>(order.Id);
+                Assert.Equal("圆通速递", saved.Logisticscompany);
+                Assert.Equal("YT900", saved.Logisticsno);
+                Assert.Equal("快递打印机", saved.Logisticsprinter);
+                Assert.Equal("快递打印机", site.Db.GetEntityListByWhere<Bill_printSet>("1=1").Single().Logisticsprinters);
             }
         }
     }

@@ -18,5 +18,23 @@ namespace jalrero.DOUYINOrderPrint.DbEntity
 
         /// <summary>运单号自动递增</summary>
         public int AddNum { get; set; }
+
+        /// <summary>打印组件（dytool、sszgtool、pddtool、pttool ...）</summary>
+        public string ToolName { get; set; }
+
+        /// <summary>电子面单来源（ByShop、ByMELLEDOR、ByPDD、ByNotPDD ...）</summary>
+        public string PrintType { get; set; }
+
+        /// <summary>电子面单纸张（按模板的用户配置）</summary>
+        public string PageType { get; set; }
+
+        /// <summary>非标准模板设置（按模板的用户配置）</summary>
+        public string StandardValue { get; set; }
+
+        /// <summary>京东店铺</summary>
+        public string JdShop { get; set; }
+
+        /// <summary>电子面单账号编号</summary>
+        public int DzmdID { get; set; }
     }
 }

@@ -39,6 +39,8 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         private NewMELLEDORWaybillCodeGetPresenter _newMelledorWaybillCodeGetPresenter;
         private IOrderPrintByCaiNiaoDao _caiNiaoDao;
         private MelledorTipsView _melledorTipsView;
+        private IChooseSalerPresenter _chooseSalerPresenter;
+        private LogisticsPluralityPrintView _logisticsPluralityPrintView;
 
         public OrdersPrintPresenter(IOrderListService orderListService, IEncryptAndDecryptDataService encryptAndDecryptDataService, IPrintSetService printSetService,
             IInvoiceTemService invoiceTemService, IOrdersPrintDeliveryService ordersPrintDeliveryService, IOrdersPrintLogisticsSingleService ordersPrintLogisticsSingleService)
@@ -146,14 +148,214 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             }
         }
 
+        /// <summary>
+        /// 打印快递：单打印机界面（发货人、快递单模板与打印机、订单），立即打印 / 预览 / 仅获取单号由界面调本类的打印方法
+        /// </summary>
         public void StartLogisticsSingleView(IList<Bill_order> billOrderList)
         {
-            PrintLogistics(billOrderList, false);
+            using (LogisticsSinglePrintView view = new LogisticsSinglePrintView { Presenter = this })
+            {
+                _chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>();
+                _chooseSalerPresenter.Start(view.ChooseSalerView, ShopIds(billOrderList));
+                ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, false, true);
+                view.InitView(billOrderList);
+                view.ShowDialog();
+            }
         }
 
+        private static IList<int> ShopIds(IList<Bill_order> billOrderList)
+        {
+            List<int> shopIds = new List<int>();
+            foreach (Bill_order order in billOrderList)
+            {
+                if (!shopIds.Contains(order.Shopid))
+                {
+                    shopIds.Add(order.Shopid);
+                }
+            }
+            return shopIds;
+        }
+
+        public Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId)
+        {
+            return ToolServer.ShopData.GetShopById(shopId);
+        }
+
+        public System.Drawing.Image GetSysImg(int sysId)
+        {
+            return ToolServer.GetSysImg(sysId);
+        }
+
+        /// <summary>
+        /// 发货人检查（界面的发货人视图）
+        /// </summary>
+        public string CheckSaler()
+        {
+            return _chooseSalerPresenter == null ? string.Empty : _chooseSalerPresenter.Check();
+        }
+
+        /// <summary>
+        /// 模板、打印机检查；电子面单模板时加“电子面单”（界面据此走电子面单打印）
+        /// </summary>
+        public string CheckShipTmpAndLogisticNo()
+        {
+            Sys_shipTemplate template = ShipTmpAndLogisticNoPresenter.ShipTemplate;
+            return ShipTmpAndLogisticNoPresenter.Check() + (template != null && template.IsDzmd ? "电子面单" + template.Shipcompanyname : string.Empty);
+        }
+
+        bool IOrdersPrintPresenter.CheckPrintTool(PrintToolEnum printToolEnum, ref SocketEnum socketenum)
+        {
+            return CheckPrintTool(printToolEnum, out socketenum);
+        }
+
+        public int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite)
+        {
+            return ShipTmpAndLogisticNoPresenter.GetTotalPrintCount(listOrder, isUnite);
+        }
+
+        /// <summary>
+        /// 普通快递单打印（界面所选模板和打印机）
+        /// </summary>
+        public void LogisticsPrinted(IList<Bill_order> billOrderList, bool isUnite)
+        {
+            PrintLogistics(billOrderList, isUnite);
+        }
+
+        /// <summary>
+        /// 普通快递单预览：本工具的快递单打印服务只出纸，预览同打印
+        /// </summary>
+        public void LogisticsPrintedView(IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery)
+        {
+            PrintLogistics(billOrderList, isUnite);
+        }
+
+        /// <summary>
+        /// 切换到多打印机打印
+        /// </summary>
+        public void LogisticsChangeView(IList<Bill_order> billOrderList)
+        {
+            StartLogisticsPluralityView(billOrderList);
+        }
+
+        /// <summary>
+        /// 抖音电子面单取号（isLeft：只取号）、打印或预览（isPreview），按 printSettings（为空时按界面）的模板和打印机
+        /// </summary>
+        public void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isPreview, bool isLeft, PrintToolEnum printTool, PrintSettingsEntity printSettings)
+        {
+            Sys_shipTemplate template = printSettings == null ? ShipTmpAndLogisticNoPresenter.ShipTemplate : printSettings.Sys_shipTemplate;
+            string printer = printSettings == null ? ShipTmpAndLogisticNoPresenter.Printer : printSettings.Printer;
+            NewMelledorWaybillCodeGetPresenter.MELLEDORWaybillPrint(WaybillGroups(printTool == PrintToolEnum.CaiNiaoPrintTool ? billOrderList : _encryptAndDecryptDataService.GetOrderListDecryptData(billOrderList), isUnite),
+                SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, template, printer, DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), isLeft, !isPreview && !isLeft, false, false, null);
+        }
+
+        /// <summary>
+        /// 拼多多（isByLogisticsCode：非拼多多店铺，按快递公司编码）电子面单打印，由电子面单模块的拼多多 presenter 取号打印
+        /// </summary>
+        public void PddWaybillPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isPreview, bool isLeft, bool isFirst, int sysId, bool isByLogisticsCode, PrintSettingsEntity printSettings = null)
+        {
+            IPddWaybillCodeGetPresenter pdd = ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>();
+            if (isByLogisticsCode)
+            {
+                pdd.NotPddWaybillPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
+            }
+            else
+            {
+                pdd.PddWaybillPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
+            }
+        }
+
+        /// <summary>
+        /// 菜鸟云打印（TMS）电子面单打印
+        /// </summary>
+        public void TMSPrint(IList<Bill_order> billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isPreview, bool isLeft, bool isFirst, int sysId, PrintSettingsEntity printSettings = null)
+        {
+            ObjectGetter.GetPresenter<ITmsWaybillCodeGetPresenter>().TMSPrint(WaybillGroups(billOrderList, isUnite), isCaiNiaoPrint, sysId, false, null);
+        }
+
+        /// <summary>
+        /// 京东阿尔法电子面单打印
+        /// </summary>
+        public void PrintAlphaDzmd(IList<Bill_order> billOrderList, bool isUnite, bool pringTool, bool isPreView, bool isLeft, bool isFirst, int sysId = 0, PrintSettingsEntity printSettings = null)
+        {
+            ObjectGetter.GetPresenter<IWjWaybillCodeGetPresenter>().JdAlphaPrint(WaybillGroups(billOrderList, isUnite), pringTool, false, null);
+        }
+
+        /// <summary>
+        /// 京东电子面单打印（同京东阿尔法）
+        /// </summary>
+        public void LogisticsPrintedViewJD(IList<Bill_order> billOrderList, bool isUnite, bool isOutStore, bool isPrint, bool isCainiaoPrint, bool isFist, PrintSettingsEntity printSettings)
+        {
+            PrintAlphaDzmd(billOrderList, isUnite, isCainiaoPrint, !isPrint, true, isFist, SysHelper.CurrSysId, printSettings);
+        }
+
+        /// <summary>
+        /// 没有淘宝/分销店铺时新建网店
+        /// </summary>
+        public void CreatNewShop()
+        {
+            ToolServer.ShopData.AddNewShopBySys(new int[] { 1 });
+        }
+
+        /// <summary>
+        /// 添加京东店铺
+        /// </summary>
+        public void ShowJDShop()
+        {
+            ToolServer.ShopData.AddNewShopBySys(new int[] { 9 });
+        }
+
+        /// <summary>
+        /// 电子面单取号的订单分组：合并时同一收货人一组，否则每个订单一组
+        /// </summary>
+        private Dictionary<string, IList<Bill_orders>> WaybillGroups(IList<Bill_order> billOrderList, bool isUnite)
+        {
+            Dictionary<string, IList<Bill_orders>> dicNoAndOrders = new Dictionary<string, IList<Bill_orders>>();
+            if (isUnite)
+            {
+                foreach (List<Bill_order> group in ShipTmpAndLogisticNoPresenter.UniteOrder(new List<Bill_order>(billOrderList)).Values)
+                {
+                    dicNoAndOrders[Guid.NewGuid().ToString()] = group.ListModelTrans<Bill_order, Bill_orders>();
+                }
+            }
+            else
+            {
+                foreach (Bill_order order in billOrderList)
+                {
+                    dicNoAndOrders[Guid.NewGuid().ToString()] = new List<Bill_orders> { GetConvertOrder(order) };
+                }
+            }
+            return dicNoAndOrders;
+        }
+
+        /// <summary>
+        /// 多打印机打印界面：每组订单由“设置打印信息”（LogisticsPrintSetInfoView）选模板和打印机后打印
+        /// </summary>
         public void StartLogisticsPluralityView(IList<Bill_order> billOrderList)
         {
-            PrintLogistics(billOrderList, true);
+            using (_logisticsPluralityPrintView = new LogisticsPluralityPrintView { Presenter = this })
+            {
+                _chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>();
+                _chooseSalerPresenter.Start(_logisticsPluralityPrintView.ChooseSalerView1, ShopIds(billOrderList));
+                _logisticsPluralityPrintView.InitView(billOrderList);
+                _logisticsPluralityPrintView.ShowDialog();
+            }
+            _logisticsPluralityPrintView = null;
+        }
+
+        /// <summary>
+        /// 设置打印信息：所选订单的电子面单模板和打印机，确定后交给多打印机界面
+        /// </summary>
+        public void StartLogisticsPrintSetInfoView(IList<Bill_order> billOrderList)
+        {
+            using (LogisticsPrintSetInfoView view = new LogisticsPrintSetInfoView { Presenter = this })
+            {
+                ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, true, false);
+                view.InitView(billOrderList);
+                if (view.ShowDialog() == DialogResult.OK && _logisticsPluralityPrintView != null)
+                {
+                    _logisticsPluralityPrintView._printSettings = view._printSettings;
+                }
+            }
         }
 
         /// <summary>
@@ -185,9 +387,26 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         /// </summary>
         private bool PrintLogistics(IList<Bill_order> billOrderList, bool isUnite)
         {
-            Sys_shipTemplate template = ShipTmpAndLogisticNoPresenter.ShipTemplate;
-            Bill_printSet printSet = _printSetService.GetPrintSet();
-            string printer = printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0];
+            return PrintLogistics(billOrderList, isUnite, false, null);
+        }
+
+        /// <summary>
+        /// 打印快递单（isView：电子面单只预览）：printSettings 为空时用打印设置中的默认快递单模板和快递单打印机；电子面单模板由抖音电子面单取号打印
+        /// </summary>
+        private bool PrintLogistics(IList<Bill_order> billOrderList, bool isUnite, bool isView, PrintSettingsEntity printSettings)
+        {
+            if (printSettings == null)
+            {
+                Bill_printSet printSet = _printSetService.GetPrintSet();
+                printSettings = new PrintSettingsEntity
+                {
+                    Sys_shipTemplate = ShipTmpAndLogisticNoPresenter.ShipTemplate,
+                    Printer = !string.IsNullOrEmpty(ShipTmpAndLogisticNoPresenter.Printer) ? ShipTmpAndLogisticNoPresenter.Printer
+                        : printSet == null || string.IsNullOrEmpty(printSet.Logisticsprinters) ? string.Empty : printSet.Logisticsprinters.Split(';')[0]
+                };
+            }
+            Sys_shipTemplate template = printSettings.Sys_shipTemplate;
+            string printer = printSettings.Printer;
             if (template == null || string.IsNullOrEmpty(printer))
             {
                 XtraMessageBox.Show("请先在【打印设置】中选择默认快递单模板和快递单打印机！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -195,11 +414,10 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             }
             if (template.IsDzmd)
             {
-                PrintedDYDzmd(billOrderList, isUnite, template, printer);
+                PrintedDYDzmd(billOrderList, isUnite, template, printer, isView);
                 return true;
             }
             string errors = string.Empty;
-            PrintSettingsEntity printSettings = new PrintSettingsEntity { Printer = printer, Sys_shipTemplate = template };
             Dictionary<string, IList<Bill_order>> printGroups = AutoSaveLogisticCompany(billOrderList, true, isUnite, printSettings, ref errors);
             if (printGroups == null || !string.IsNullOrEmpty(errors))
             {
@@ -211,32 +429,41 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 抖音电子面单：订单（菜鸟组件以外解密）按打印编号分组，由电子面单模块取号并打印
+        /// 批量修改打印信息后的打印：其发货人、模板视图由 BatchEditPrintInfoPresenter 启动，所选模板和打印机已存为打印设置
         /// </summary>
-        private void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, Sys_shipTemplate template, string printer)
+        public void StartBatchEditView(IList<Bill_order> billOrderList)
+        {
+        }
+
+        /// <summary>
+        /// 电子面单（网点账号）打印或预览（isPreView），按界面或打印设置中的快递单模板
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isPreView, bool isSfLocal, bool isNetwork)
+        {
+            LogisticsPrintedDzmd(_billOrderList, isUnite, false, false, isPreView, false, false, SysHelper.CurrSysId, null);
+        }
+
+        /// <summary>
+        /// 电子面单打印或预览（isPreview）：printSettings 为空时按界面或打印设置中的快递单模板和打印机
+        /// </summary>
+        public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isPreview, bool isLeft, bool isFirst, int sysId, PrintSettingsEntity printSettings = null)
+        {
+            PrintLogistics(_billOrderList, isUnite, isPreview, printSettings);
+        }
+
+        /// <summary>
+        /// 抖音电子面单：订单（菜鸟组件以外解密）按打印编号分组，由电子面单模块取号并打印（isView：预览）
+        /// </summary>
+        private void PrintedDYDzmd(IList<Bill_order> billOrderList, bool isUnite, Sys_shipTemplate template, string printer, bool isView)
         {
             PrintToolEnum printTool = PrintToolGetter.GetPrintTool(ToolServer.ConfigData.GetUserConfig("AppConfig", "dyTool", "dyToolValue", ""));
             if (printTool != PrintToolEnum.CaiNiaoPrintTool)
             {
                 billOrderList = _encryptAndDecryptDataService.GetOrderListDecryptData(billOrderList);
             }
-            Dictionary<string, IList<Bill_orders>> dicNoAndOrders = new Dictionary<string, IList<Bill_orders>>();
-            if (isUnite)
-            {
-                foreach (List<Bill_order> group in ShipTmpAndLogisticNoPresenter.UniteOrder(new List<Bill_order>(billOrderList)).Values)
-                {
-                    dicNoAndOrders[Guid.NewGuid().ToString()] = group.ListModelTrans<Bill_order, Bill_orders>();
-                }
-            }
-            else
-            {
-                foreach (Bill_order order in billOrderList)
-                {
-                    dicNoAndOrders[Guid.NewGuid().ToString()] = new List<Bill_orders> { GetConvertOrder(order) };
-                }
-            }
+            Dictionary<string, IList<Bill_orders>> dicNoAndOrders = WaybillGroups(billOrderList, isUnite);
             NewMelledorWaybillCodeGetPresenter.MELLEDORWaybillPrint(dicNoAndOrders, SysHelper.CurrSysId, DZMDEnum.MELLEDOR, printTool, template, printer,
-                DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), false, true, false, false, null);
+                DataConvert.ToInt(template.LeftOffSet), DataConvert.ToInt(template.TopOffSet), false, !isView, false, false, null);
         }
 
         #endregion
