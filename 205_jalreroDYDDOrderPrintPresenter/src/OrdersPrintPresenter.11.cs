@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Jalrero.OrderCommon.Common;
@@ -15,7 +16,7 @@ using jalrero.DYDDOrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace jalrero.DYDDOrderPrint.Presenter
 {
@@ -206,18 +207,18 @@ namespace jalrero.DYDDOrderPrint.Presenter
                     // scaningCode is never reset inside the loop, so codes from earlier groups
                     // stay in it and each group's codes are appended with no separator before
                     // them.
-                    var billOrderList = _orderListService.GetOrderByLogisticNo(Bill_order.Logisticsno);
-                    if (billOrderList != null && billOrderList.Count > 0)
+                    var ordersByLogisticsNo = _orderListService.GetOrderByLogisticNo(Bill_order.Logisticsno);
+                    if (ordersByLogisticsNo != null && ordersByLogisticsNo.Count > 0)
                     {
-                        for (int i = 0; i < billOrderList.Count; i++)
+                        for (int i = 0; i < ordersByLogisticsNo.Count; i++)
                         {
-                            if (i == billOrderList.Count - 1)
+                            if (i == ordersByLogisticsNo.Count - 1)
                             {
-                                scaningCode = scaningCode + billOrderList[i].Ordercode;
+                                scaningCode = scaningCode + ordersByLogisticsNo[i].Ordercode;
                             }
                             else
                             {
-                                scaningCode = scaningCode + billOrderList[i].Ordercode + ",";
+                                scaningCode = scaningCode + ordersByLogisticsNo[i].Ordercode + ",";
                             }
                         }
                     }
@@ -751,8 +752,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
                     var billOrderList = _orderListService.GetOrderByLogisticNo(bill_order.Logisticsno);
 
                     //按订单号排序
-                    var reverser = new Reverser<Bill_order>(new Bill_order().GetType(), "Ordercode",
-                        ReverserInfo.Direction.ASC);
+                    var reverser = new jalrero.DYDDOrderPrint.Common.Reverser<Bill_order>(new Bill_order().GetType(), "Ordercode",
+                        jalrero.DYDDOrderPrint.Common.ReverserInfo.Direction.ASC);
                     (billOrderList as List<Bill_order>).Sort(reverser);
 
                     // The request is built from the lowest Ordercode in the group after the

@@ -10,12 +10,9 @@ using jalrero.DYDDOrderPrint.Common;
 using jalrero.DYDDOrderPrint.IPresenter;
 using jalrero.DYDDOrderPrint.IService;
 using jalrero.DYDDOrderPrint.View;
-using jalrero.DYDDOrderPrint.View.Common;
-using jalrero.DYDDOrderPrint.View.Management;
 using Jalrero.OrderCommon;
 using Jalrero.OrderCommon.Common.DbEntity;
 using RenrafenCommonUtil;
-using RenrafenCommonUtil.ExpressSingleOrderAPI;
 using System.Collections;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
@@ -25,7 +22,6 @@ using Top.Api.Request;
 using Top.Api.Util;
 using Top.Api;
 using FQSDK;
-using jalrero.DYDDOrderPrint.Tool;
 
 namespace jalrero.DYDDOrderPrint.Presenter
 {

@@ -7,7 +7,7 @@ using jalrero.DYDDOrderPrint.Common;
 using jalrero.DYDDOrderPrint.IPresenter;
 using System.Windows.Forms;
 using jalrero.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 using Jalrero.OrderCommon.Common.DbEntity;
 
@@ -901,7 +901,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             string logi = string.Empty;
             dicPrintNoAndOrderList = _ChooseSalerPresenter.SaveOrder(dicPrintNoAndOrderList);
             // A preview collects messages the same way but never marks orders as printed.
-            _ordersPrintLogisticsPluralityService.LogisticsPrintedView( dicPrintNoAndOrderList, ref logi );
+            _ordersPrintLogisticsPluralityService.LogisticsPrintedView( dicPrintNoAndOrderList, out logi );
 
             if (!string.IsNullOrEmpty(logi))
             {

@@ -5,18 +5,13 @@ using System.Threading;
 using System.Windows.Forms;
 using jalrero.DYDDOrderPrint.IPresenter;
 using jalrero.DYDDOrderPrint.IService;
-using jalrero.DYDDOrderPrint.Presenter.Common;
 using jalrero.DYDDOrderPrint.View;
 using jalrero.DbEntity;
 using jalrero.DYDDOrderPrint.DbEntity;
 using Renrafen.ToolBox.Common;
-using Jalrero.OrderCommon.Common.AddonView;
 using Top.Api.Domain;
-using Renrafen.ToolBox.Tool.LogManager;
-using Renrafen.ToolBox.BusinessService;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.FileHelper; 
 using System.Drawing;
 using jalrero.DYDDOrderPrint.Common;
 
@@ -245,7 +240,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
         /// </summary>
         public void StartInvoiceTemplateManageView(string shipTemplateName)
         {
-            InvoiceTemplateManagePresenter.Start(shipTemplateName);
+            InvoiceTemplateManagePresenter.Start();
         }
 
 

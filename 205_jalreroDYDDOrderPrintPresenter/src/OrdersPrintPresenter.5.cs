@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.TabControlEx;
-using Renrafen.ToolBox.ToolFrame;
 using Top.Api.Domain;
 using jalrero.DYDDOrderPrint.DbEntity;
 using jalrero.DYDDOrderPrint.Common;
@@ -20,65 +18,12 @@ using Jalrero.OrderCommon.SmsTmp.DbEntity;
 using jalrero.DYDDOrderPrint.IPresenter;
 using jalrero.DYDDOrderPrint.IService;
 using jalrero.DYDDOrderPrint.View;
-using jalrero.Tool.Const;
 
 namespace jalrero.DYDDOrderPrint.Presenter {
     /// <summary>
     /// 打印主窗口控制器
     /// </summary>
     public partial class OrdersPrintPresenter : CommonBasePresenter, IOrdersPrintPresenter {
-        /// <summary>
-        /// 快递单打印服务接口
-        /// </summary>
-        private readonly IOrdersPrintLogisticsSingleService _ordersPrintLogisticsSingleService;
-
-        /// <summary>
-        /// 订单列表接口
-        /// </summary>
-        private readonly IOrderListService _orderListService;
-
-        /// <summary>
-        /// 快递打印界面
-        /// </summary>
-        private LogisticsSinglePrintView _logisticsSinglePrintView;
-        /// <summary>
-        /// 符合规则订单界面
-        /// </summary>
-        public ProvincesOrderListView ProvincesOrderListView { get; set; } 
-        /// <summary>
-        /// 快递打印界面
-        /// </summary>
-        public LogisticsSinglePrintView LogisticsSinglePrintView { get; set; }
-        /// <summary>
-        /// 联合快递和送货单打印界面
-        /// </summary>
-        public DeliveryAndLogisticsSinglePrintView DeliveryAndLogisticsSinglePrintView { get; set; }
-        /// <summary>
-        /// 快递模板打印设置
-        /// </summary>
-        public LogisticsPrintSetView LogisticsPrintSetView { get; set; }
-        /// <summary>
-        /// 电子面单出错展示界面
-        /// </summary>
-        public ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
-        /// <summary>
-        /// 电子面单
-        /// </summary>
-        public IWdWaybillCodeGetPresenter WdWaybillCodeGetPresenter { get { return this.GetPresenter<IWdWaybillCodeGetPresenter>(); } }
-        /// <summary>
-        /// 电子面单
-        /// </summary>
-        public IKdnWaybillCodeGetPresenter KdnWaybillCodeGetPresenter { get { return this.GetPresenter<IKdnWaybillCodeGetPresenter>(); } }
-        
-        /// <summary>
-        /// 地区到达判断服务
-        /// </summary>
-        public ILogisticsAddressReachablePresenter LogisticsAddressReachablePresenter { get { return this.GetPresenter<ILogisticsAddressReachablePresenter>(); } }
-        /// <summary>
-        /// 获取快递模板和快递单接口
-        /// </summary>
-        public IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter{ get { return this.GetPresenter<IShipTmpAndLogisticNoPresenter>();} }
-        public IChooseSalerPresenter _ChooseSalerPresenter { get { return this.GetPresenter<IChooseSalerPresenter>(); } }
 
         /// <summary>
         /// 快递单打印

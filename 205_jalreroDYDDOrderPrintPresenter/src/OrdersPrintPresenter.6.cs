@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Forms;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolEntity;
 using DevExpress.XtraEditors;
 
 using jalrero.DYDDOrderPrint.IPresenter;
@@ -21,11 +19,9 @@ using Jalrero.OrderCommon.DeliveryTmp;
 using Jalrero.OrderCommon.LogisticsTmp;
 using Top.Api.Domain;
 using Jalrero.OrderCommon.Common.DbEntity;
-using Jalrero.OrderCommon.Common.Entity;
 using Jalrero.OrderCommon.DzmdInfo;
 using Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
-using Jalrero.OrderCommon.TranslatePrintTmp;
 
 
 namespace jalrero.DYDDOrderPrint.Presenter

@@ -20,7 +20,6 @@ using Renrafen.ToolBox.Tool;
 using DevExpress.XtraEditors;
 using RenrafenCommonUtil;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Common.Entities;
 using jalrero.Tool;
 using jalrero.Common;
 using Top.Api;
@@ -203,7 +202,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             // The fetch writes waybill numbers and error text into the Bill_orders objects in
             // dicShiptmpOrderData. These are separate objects from the Bill_order list, so the
             // results are copied back by order code below.
-            TmsWaybillCodeGetPresenter.TMSPrint(dicShiptmpOrderData, isCaiNiaoPrint, sysId);//批量获取菜鸟电子面单订单号：包括电子面单和物流单
+            TmsWaybillCodeGetPresenter.TMSPrint(dicShiptmpOrderData, isCaiNiaoPrint, sysId, false, null);//批量获取菜鸟电子面单订单号：包括电子面单和物流单
             // MLSPrintTime keeps a comma-separated history of recent print times.
             string MLSPrintTime = ToolServer.ConfigData.GetUserConfig("AppConfig", "MLSPrintTime", "MLSPrintTime", "");
             string[] timesArray = MLSPrintTime.Split(',');

@@ -132,7 +132,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             }
             // SaveOrder returns the list that all later steps use, so the original list is
             // replaced here.
-            billOrderList = _ChooseSalerPresenter.SaveOrder(billOrderList);
+            billOrderList = _ChooseSalerPresenter.SaveOrder(billOrderList, true);
 
             #endregion
             // The reachability check runs unless the user config sets MELLEDORCheckProvince to false.
@@ -280,11 +280,11 @@ namespace jalrero.DYDDOrderPrint.Presenter
             // numbers are written into the Bill_orders copies in logisticsPrintedOrderDic.
             if (isPddNot)
             {
-                PddWaybillCodeGetPresenter.NotPddWaybillPrint(logisticsPrintedOrderDic, isCaiNiaoPrint, sysId);
+                PddWaybillCodeGetPresenter.NotPddWaybillPrint(logisticsPrintedOrderDic, isCaiNiaoPrint, sysId, false, null);
             }
             else
             {
-                PddWaybillCodeGetPresenter.PddWaybillPrint(logisticsPrintedOrderDic, isCaiNiaoPrint, sysId);
+                PddWaybillCodeGetPresenter.PddWaybillPrint(logisticsPrintedOrderDic, isCaiNiaoPrint, sysId, false, null);
             }
             #endregion
             #region 记录打印面单时间
@@ -480,7 +480,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             }
             // The uploaded count is the whole batch, including orders whose waybill request
             // failed.
-            UploadPrintedNums(billOrderList.Count);
+            UploadPrintedNums(billOrderList.Count, true);
 
         }
 

@@ -6,14 +6,13 @@ using jalrero.DYDDOrderPrint.IPresenter;
 using Renrafen.ToolBox.Common;
 using jalrero.DYDDOrderPrint.View;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using System.Windows.Forms;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
 using Top.Api.Domain;
 using Renrafen.CommonUtil;
 using jalrero.DYDDOrderPrint.DbEntity;
 using Renrafen.ToolBox.View;
-using Jalrero.OrderCommon.Common.SmsTmp;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.DYDDOrderPrint.IService;
 using System.Collections;
@@ -29,27 +28,6 @@ namespace jalrero.DYDDOrderPrint.Presenter
 {
     public partial class OrdersPrintPresenter : CommonBasePresenter, IOrdersPrintPresenter
     {
-        private readonly IOrdersPrintLogisticsSingleService _ordersPrintLogisticsSingleService;
-        private readonly IOrderListService _orderListService;
-        private LogisticsSinglePrintView _logisticsSinglePrintView;
-
-        public JDProvinceNoDeleveryView JdProvinceNoDeleveryView { get; set; }
-        public ProvincesOrderListView ProvincesOrderListView { get; set; }
-        public LogisticsSinglePrintView LogisticsSinglePrintView { get; set; }
-        public LogisticsPluralityPrintView LogisticsPluralityPrintView { get; set; }
-        public DeliveryAndLogisticsSinglePrintView DeliveryAndLogisticsSinglePrintView{get;set;}
-        public LogisticsPrintSetView LogisticsPrintSetView { get; set; }
-        public ShowLogisticsNoRecordView ShowLogisticsNoRecordView { get; set; }
-        /// <summary>
-        /// These presenters are fetched from the factory on every property access.
-        /// </summary>
-        public ISetAlphaInfoPresenter SetAlphaInfoPresenter { get { return NinjectMvp.Html.PresenterFactoryInstance.GetPresenter<ISetAlphaInfoPresenter>(); } }
-        public IEditMerchantCodePresenter EditMerchantCodePresenter { get { return NinjectMvp.Html.PresenterFactoryInstance.GetPresenter<IEditMerchantCodePresenter>(); } }
-        public IWjWaybillCodeGetPresenter WjWaybillCodeGetPresenter { get { return NinjectMvp.Html.PresenterFactoryInstance.GetPresenter<IWjWaybillCodeGetPresenter>(); } }
-        public ILogisticsAddressReachablePresenter LogisticsAddressReachablePresenter { get { return Renrafen.ToolBox.Html.PresenterFactory.GetPresenter<ILogisticsAddressReachablePresenter>(); } }
-        public IShipTmpAndLogisticNoPresenter ShipTmpAndLogisticNoPresenter { get { return Html.PresenterFactory.GetPresenter<IShipTmpAndLogisticNoPresenter>(); } }
-        public IChooseSalerPresenter _ChooseSalerPresenter { get { return Html.PresenterFactory.GetPresenter<IChooseSalerPresenter>(); } }
-
         
         /// <summary>
         /// Checks addresses, gets waybill numbers through JdAlphaPrint and copies them back onto
@@ -178,7 +156,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             }
             #region 万嘉获取运单号--原先调用青龙的获取运单方法 修改为调用万嘉的获取运单方法
 
-            WjWaybillCodeGetPresenter.JdAlphaPrint(alphaOrderDic, isCaiNiaoPrint, false);
+            WjWaybillCodeGetPresenter.JdAlphaPrint(alphaOrderDic, isCaiNiaoPrint, false, null);
 
             string jdTime = ConfigData.GetUserConfig("AppConfig", "JdAlphaPrintTime", "JdAlphaPrintTime", "");
             string[] timeParts = jdTime.Split(',');

@@ -16,6 +16,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DzmdInfo = Jalrero.OrderCommon.DzmdInfo;
 using LogisticsTmp = Jalrero.OrderCommon.LogisticsTmp;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 namespace jalrero.DYDDOrderPrint.Presenter
 {
     public partial class OrdersPrintPresenter : CommonBasePresenter, IOrdersPrintPresenter

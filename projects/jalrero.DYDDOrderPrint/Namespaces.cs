@@ -75,3 +75,6 @@ namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Domain { }
 namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Response.DeliveryOrderPrint { }
 namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Response.OmsOrderResponse { }
 namespace Fqsdk.Api.Net.Jushita.Open.QimenCloud.Request.OmsOrderListGet { }
+namespace FQJYoungClient.Lib { }
+namespace FQJYoungClient.Lib.Domain { }
+namespace Renrafen.ToolBox.Model { }

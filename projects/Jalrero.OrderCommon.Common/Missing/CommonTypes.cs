@@ -86,7 +86,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         CNDZMD_K4, DYDZMD_K9, CaiNiaoPrintTool = cainiaotool, PddPrintTool = pddtool, JDPrintTool = jdtool, DouyinPrintTool = dytool,
         // the e-waybill presenters' names: the Douyin and cainiao components (NewMELLEDORWaybillCodeGetPresenter, the Haoshiqi tool's "pddTool"
         // setting), the two modes the older Douyin presenter hands MELLEDORPrintSetService, and the cainiao print control of Interop.CaiNiaoPrint
-        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX
+        DYZJ = dytool, CNZJ = cainiaotool, 菜鸟电子面单工具 = cainiaotool, MELLEDOR = DYDZMD_K9, Default = CNDZMD_K4, Interop_CaiNiaoPrintX,
+        // the component the Douyin factory tool hands NewDYDDWaybillAndPrintPresenter (OrdersPrintPresenter.PrintedDYDzmd)
+        知米达打印 = dytool
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
@@ -102,7 +104,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         DY,
         MELLEDOR = DY,
         // what the Haoshiqi tool hands the Douyin e-waybill presenter
-        单据内容
+        单据内容,
+        // the Douyin factory tool's e-waybill (OrdersPrintPresenter.PrintedDYDzmd)
+        知米达225热敏电子面单 = DY
     }
 
     /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>

@@ -7,3 +7,14 @@ namespace jalrero.DYDDOrderPrint
         DouYinShopHefanTB = 50
     }
 }
+
+namespace jalrero.DYDDOrderPrint.Common
+{
+    /// <summary>
+    /// 打单用到的账号平台（ShowJDShop 添加京东快递账号店铺；其 sysId 与其他工具的 AddNewShopBySys(9) 相同）
+    /// </summary>
+    public enum OrderPrintSysType
+    {
+        京东快递 = 9
+    }
+}

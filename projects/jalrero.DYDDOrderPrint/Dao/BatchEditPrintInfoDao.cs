@@ -82,7 +82,7 @@ namespace jalrero.DYDDOrderPrint.Dao
         /// <returns></returns>
         public IList<Sys_shipTemplate> GetSysShipTemplatesList()
         {
-            return new ShipTemplateDao().GetSysShipTemplatesList(" del=0");
+            return new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao().GetSysShipTemplatesList(" del=0");
         }
 
         /// <summary>

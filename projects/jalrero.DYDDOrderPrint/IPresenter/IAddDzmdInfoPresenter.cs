@@ -9,5 +9,6 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     public interface IAddDzmdInfoPresenter
     {
         void Start();
+        void BuyDzOrderPrint();
     }
 }

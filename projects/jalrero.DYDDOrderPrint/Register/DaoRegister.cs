@@ -34,6 +34,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<ChooseSalerDao>().As<IChooseSalerDao>();
             builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
             builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
+            builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
+            builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
         }
     }
 }

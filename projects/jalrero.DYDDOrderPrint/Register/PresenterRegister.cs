@@ -35,6 +35,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
         }
     }
 }

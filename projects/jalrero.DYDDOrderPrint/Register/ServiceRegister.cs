@@ -39,6 +39,12 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             builder.Register<BatchProductSendItemService>().As<IBatchProductSendItemService>();
+            builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
+            builder.Register<PrintDeleverBaseService>().As<IPrintDeleverBaseService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
         }
     }
 }

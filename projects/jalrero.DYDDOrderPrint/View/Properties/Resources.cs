@@ -11,6 +11,7 @@ namespace jalrero.DYDDOrderPrint.View.Properties
             return new Bitmap(16, 16);
         }
 
+        internal static Bitmap 热门 { get { return Blank(); } }
         internal static Bitmap 备注_0 { get { return Blank(); } }
         internal static Bitmap 备注_1 { get { return Blank(); } }
         internal static Bitmap 备注_2 { get { return Blank(); } }
