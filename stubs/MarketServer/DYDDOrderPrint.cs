@@ -1,5 +1,6 @@
 // Stand-in for the Douyin open platform's factory (distribution) order calls that the Douyin factory order tool (DYDDORDER) downloads through
-// the JALDATRO client (iop.orderList, iop.orderInfo) and ships through (iop.waybillReturn, iop.waybillUpdate); added to the Douyin platform's handlers, answering in its shape.
+// the JALDATRO client (iop.orderList, iop.orderInfo) and ships through (iop.waybillReturn, iop.waybillUpdate), and its e-waybill numbers
+// (iop.waybillGet, iop.waybillCancel, kept with the shared courier data, Couriers); added to the Douyin platform's handlers, answering in its shape.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -24,6 +25,9 @@ namespace MarketServer
             douyin.Handlers["iop.orderInfo"] = call => OrderInfo(data, call);
             douyin.Handlers["iop.waybillReturn"] = call => Waybill(data, call, true);
             douyin.Handlers["iop.waybillUpdate"] = call => Waybill(data, call, false);
+            Couriers couriers = new Couriers(data, P);
+            douyin.Handlers["iop.waybillGet"] = call => WaybillGet(data, couriers, call);
+            douyin.Handlers["iop.waybillCancel"] = call => WaybillCancel(data, couriers, call);
         }
 
         private static JObject Params(MarketCall call)
@@ -120,5 +124,56 @@ namespace MarketServer
             data.Save(P, "distr_orders", orders);
             return Success(new JObject { ["return_result"] = true, ["delivery_id"] = order["delivery_id"] });
         }
-    }
+    
+        private static JToken Json(JToken value)
+        {
+            return value != null && value.Type == JTokenType.String ? JToken.Parse((string)value) : value;
+        }
+
+        /// <summary>
+        /// iop.waybillGet: trade_order_list [{company_code, order_infos [{distr_order_id}]}]; each order of the shop gets the courier's next
+        /// number under the shop's account of that courier (accounts.json, CustomerName = shop_id); answers ebill_infos and err_infos.
+        /// </summary>
+        private static string WaybillGet(DataStore data, Couriers couriers, MarketCall call)
+        {
+            string shopId = ShopId(data, call);
+            JArray orders = data.Load<JArray>(P, "distr_orders");
+            JArray bills = new JArray(), errors = new JArray();
+            foreach (JObject trade in (Json(Params(call)["trade_order_list"]) as JArray ?? new JArray()).OfType<JObject>())
+            {
+                string code = (string)trade["company_code"];
+                foreach (JObject info in (trade["order_infos"] as JArray ?? new JArray()).OfType<JObject>())
+                {
+                    string id = (string)info["distr_order_id"];
+                    JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["shop_id"] == shopId && (string)o["distr_order_id"] == id);
+                    try
+                    {
+                        if (order == null)
+                        {
+                            throw new MarketError("40004", "订单不存在");
+                        }
+                        JObject number = couriers.Next(code, shopId, null, id, new JObject { ["province"] = order["province"], ["city"] = order["city"], ["district"] = order["district"] });
+                        bills.Add(new JObject { ["distr_order_id"] = id, ["track_no"] = number["LogisticCode"], ["sort_code"] = (string)order["city"] + "-" + (string)order["district"] });
+                    }
+                    catch (MarketError e)
+                    {
+                        errors.Add(new JObject { ["distr_order_id"] = id, ["err_code"] = e.Code, ["err_msg"] = e.Message });
+                    }
+                }
+            }
+            return Success(new JObject { ["ebill_infos"] = bills, ["err_infos"] = errors });
+        }
+
+        /// <summary>
+        /// iop.waybillCancel: company_code, track_no; the shop's number of that courier is cancelled.
+        /// </summary>
+        private static string WaybillCancel(DataStore data, Couriers couriers, MarketCall call)
+        {
+            string shopId = ShopId(data, call);
+            JObject p = Params(call);
+            couriers.Accounts((string)p["company_code"], shopId);
+            couriers.Cancel((string)p["company_code"], (string)p["track_no"]);
+            return Success(new JObject { ["return_result"] = true });
+        }
+}
 }

@@ -160,6 +160,66 @@ namespace jalrero.DYDDOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// The one file that a print job added to the program folder's Print/, printed with a Grid++Report template of the order modules' folder.
+        /// </summary>
+        private static string PrintedBy(string template, string[] fields, Action job)
+        {
+            string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(report);
+            File.WriteAllText(Path.Combine(report, template + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+            string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(print);
+            string[] before = Directory.GetFiles(print);
+            job();
+            return File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
+        }
+
+        [Fact]
+        public void PrintDelivery_ThroughThePresentersDeliveryService_WritesTheDownloadedOrdersFields()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+
+                string text = PrintedBy("厂家发货单", new[] { "ordernos", "itemName", "nums" },
+                    () => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "PrintToFile", "厂家发货单"));
+
+                Assert.Contains("Printer: PrintToFile", text);
+                Assert.Contains("ordernos = 5001", text);
+                Assert.Contains("itemName = 保温杯", text);
+            }
+        }
+
+        [Fact]
+        public void PrintExpressSlip_ThroughThePresentersSingleService_WritesTheReceiverAddressOfTheDownloadedOrder()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+                // the express-template module's tables (its labels), which the tool's start makes in the order database
+                Jalrero.OrderCommon.Common.ModuleTables.Apply(site.Db, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                order.Logisticsprinter = "PrintToFile";
+                var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+                var template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Id = 1, ShipTemplateName = "厂家快递单", Width = 2300, Height = 1270 };
+                string message = string.Empty;
+
+                string text = PrintedBy("厂家快递单", new[] { "receiverAddress" },
+                    () => ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(orders, template, false, null, ref message));
+
+                Assert.Contains("Printer: PrintToFile", text);
+                Assert.Contains("文三路", text);
+            }
+        }
+
         [Fact]
         public void DeliveryNoteCopies_WrittenThroughThePresenter_AreReadBack()
         {

@@ -71,6 +71,8 @@ namespace jalrero.DYDDOrderPrint.Tests
             Assert.Contains(presenters, t => t.Name == "IDistrictScreeningPresenter");
             // and the list's 批量发货 dialog (its template, print-info and export pieces with it)
             Assert.Contains(presenters, t => t.Name == "IBatchSendItemPresenter");
+            // and the print presenter behind 打印快递单, 打印发货单, 套打 and the e-waybill calls
+            Assert.Contains(presenters, t => t.Name == "IOrdersPrintPresenter");
             foreach (Type presenter in presenters)
             {
                 Assert.IsAssignableFrom(presenter, ObjectGetter.Container.Resolve(presenter));
