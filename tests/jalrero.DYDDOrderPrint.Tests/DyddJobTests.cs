@@ -221,6 +221,38 @@ namespace jalrero.DYDDOrderPrint.Tests
         }
 
         [Fact]
+        public void FactoryWaybill_GotForTheShop_IsCancelledThroughThePrintPresenter_AndLeavesTheOrder()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+                // the order modules' tables that their starts make in the order database: the common module's (waybill records) and the e-waybill module's
+                typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { site.Db });
+                Jalrero.OrderCommon.Common.ModuleTables.Apply(site.Db, typeof(Jalrero.OrderCommon.DzmdInfo.Presenter.NewDYDDWaybillAndPrintPresenter).Assembly, "dzmdinfo.sql");
+                market.Put("douyin", "accounts", "[{\"ShipperCode\":\"shunfeng\",\"CustomerName\":\"9001\"}]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                Jalrero.OrderCommon.Common.DbEntity.Bill_orders got = new Jalrero.OrderCommon.DzmdInfo.Presenter.NewDYDDWaybillAndPrintPresenter()
+                    .DYDDNewWaybillGet(new Jalrero.OrderCommon.Common.DbEntity.Bill_orders { Shopid = order.Shopid, Ordercode = order.Ordercode, Logisticscompanyid = 10 }, 1066);
+                Assert.True(string.IsNullOrEmpty(got.ErrorMsg), got.ErrorMsg);
+                order.Logisticsno = got.Logisticsno;
+                order.Logisticscompanyid = 10;
+                site.Db.UpdateByKey(order, order.Id);
+                IList<Bill_order> updated = new List<Bill_order>();
+
+                string message = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>().CancelDYDDWaybill(new List<Bill_order> { order }, ref updated);
+
+                Assert.Equal(string.Empty, message);
+                Assert.Equal(string.Empty, site.Db.GetEntityByKey<Bill_order>(order.Id).Logisticsno ?? string.Empty);
+                JObject number = JObject.Parse(market.Read("douyin", "waybills"))["numbers"].OfType<JObject>().Single();
+                Assert.Equal(got.Logisticsno, (string)number["LogisticCode"]);
+                Assert.True((bool)number["Cancelled"]);
+            }
+        }
+
+        [Fact]
         public void DeliveryNoteCopies_WrittenThroughThePresenter_AreReadBack()
         {
             using (new ToolSite())
