@@ -99,7 +99,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         // the cainiao print guard, which the Douyin shop tool hands its orders encrypted
         CaiNiaoPrinterGuard = cainiaotool,
         // the print-component choice of the free-order tool's express-slip panel (its cmbPrintTool values sszgtool, pddtool, dytool)
-        拼接式打印 = pttool, 拼多多打印 = pddtool, 抖音打印 = dytool
+        拼接式打印 = pttool, 拼多多打印 = pddtool, 抖音打印 = dytool,
+        // the component the Douyin factory tool hands NewDYDDWaybillAndPrintPresenter (OrdersPrintPresenter.PrintedDYDzmd)
+        知米达打印 = dytool
     }
 
     /// <summary>电子面单来源 (DZMDGetter maps the stored "ByShop", "ByAccount", ... to these).</summary>
@@ -122,7 +124,9 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         OpenDYXDDZM,
         // the e-waybill sources of the free-order tool's express-slip panel (its radio buttons: by the order's Taobao shop, a given cainiao
         // account, the order's JD shop, a given Pinduoduo account, Douyin, a given branch)
-        根据订单所属淘宝店铺打印 = CN, 根据指定的淘宝账号打印 = NotCN, 根据订单所属无界店铺打印 = JDWJ, 根据指定的拼多多账号打印 = PDD, 抖音快递 = DY, 根据指定的网点打印 = WD
+        根据订单所属淘宝店铺打印 = CN, 根据指定的淘宝账号打印 = NotCN, 根据订单所属无界店铺打印 = JDWJ, 根据指定的拼多多账号打印 = PDD, 抖音快递 = DY, 根据指定的网点打印 = WD,
+        // the Douyin factory tool's e-waybill (OrdersPrintPresenter.PrintedDYDzmd)
+        知米达225热敏电子面单 = DY
     }
 
     /// <summary>面单纸张尺寸 (EnumExtension.GetWidth/GetHeight).</summary>
