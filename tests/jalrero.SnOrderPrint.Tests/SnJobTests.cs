@@ -230,6 +230,26 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void UpdateLogistics_OfAShippedOrder_SendsTheNewWaybillToSuning_AndSavesItHere()
+        {
+            Assert.NotNull(ObjectGetter.GetPresenter<jalrero.SnOrderPrint.IPresenter.IBatchUpdateLogisticsInfoPresenter>());
+            Assert.True(Download("20;").IsOk);
+            Bill_order edited = new Bill_order { Id = Saved("SN2").Id, Ordercode = "SN2", Shopid = _shopId, Logisticsno = "YTO0002" };
+            IBatchUpdateLogisticsInfoService update = ObjectGetter.GetService<IBatchUpdateLogisticsInfoService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            update.UpdateItemFinished += states => { result = states; finished.Set(); };
+
+            update.UpdateLogisticsInfo(new List<Bill_order> { edited });
+
+            Pump(finished);
+            Assert.True(result.Single().Success, result.Single().Errors);
+            Assert.Equal("YTO0002", Saved("SN2").Logisticsno);
+            Assert.Equal("李四", Saved("SN2").Receivername);
+            Assert.Equal("YTO0002", (string)AtSuning("SN2")["orderDetail"][0]["expressno"]);
+        }
+
+        [Fact]
         public void Ship_OfAnOrderThatSuningNoLongerHoldsWaiting_FailsWithTheReason_AndTheOrderStaysUnshipped()
         {
             Assert.True(Download("10;").IsOk);

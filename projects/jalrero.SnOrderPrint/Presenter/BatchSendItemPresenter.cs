@@ -17,10 +17,12 @@ namespace jalrero.SnOrderPrint.Presenter
     {
         private readonly IBatchSendItemService _batchSendItemService;
         private readonly ISmsSendMessageService _smsSendMessageService;
+        private readonly IShipTemplateService _shipTemplateService;
         private BatchSendItemView _batchSendItemView;
 
-        public BatchSendItemPresenter(IBatchSendItemService batchSendItemService, ISmsSendMessageService smsSendMessageService)
+        public BatchSendItemPresenter(IBatchSendItemService batchSendItemService, ISmsSendMessageService smsSendMessageService, IShipTemplateService shipTemplateService)
         {
+            _shipTemplateService = shipTemplateService;
             _batchSendItemService = batchSendItemService;
             _smsSendMessageService = smsSendMessageService;
             _batchSendItemService.SendItemProgressChanged += SendItemProgressChanged;
@@ -98,6 +100,21 @@ namespace jalrero.SnOrderPrint.Presenter
                 }
             }
             return ordersList.Count > 0 ? _smsSendMessageService.SendSmsMessage(ordersList, templateType) : "无发送数据";
+        }
+
+        public System.Data.DataTable GetShowShipCompnay()
+        {
+            return _shipTemplateService.GetShowShipCompnay();
+        }
+
+        public System.Drawing.Image GetSysImage(int sysId)
+        {
+            return _batchSendItemService.GetSysImage(sysId);
+        }
+
+        public Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId)
+        {
+            return _batchSendItemService.GetShopById(shopId);
         }
 
         public void Dispose()

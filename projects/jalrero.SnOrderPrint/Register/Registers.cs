@@ -103,6 +103,7 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.SnOrderPrint.IPresenter.IEditMerchantCodePresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.BatchUpdateLogisticsInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchUpdateLogisticsInfoPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
         }
     }
