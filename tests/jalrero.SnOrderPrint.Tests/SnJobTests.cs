@@ -250,6 +250,23 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void ShortTitle_SetThroughItsPresenter_GoesToEveryLineOfThatItem_AndIntoTheShortNameLibrary()
+        {
+            Assert.True(Download(null).IsOk);
+            jalrero.SnOrderPrint.IPresenter.IManageShortTitlePresenter titles = ObjectGetter.GetPresenter<jalrero.SnOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            Dictionary<string, string> shops;
+            Bill_orderProduct product = titles.GetBillOrderProducts(_shopId, "保温", out shops).Single();
+            Assert.Equal("苏宁一号", shops[product.Productonlinekey]);
+            product.Shorttitle = "杯子";
+
+            titles.Update(product);
+
+            Assert.Equal(5, _db.GetEntityListByWhere<Bill_orderProduct>("shortTitle={0}", "杯子").Count);
+            Assert.Equal("杯子", _db.GetFristEntityByWhere<Bill_itemShortName>("itemname={0}", "保温杯").Itemshortname);
+            Assert.Empty(titles.GetBillOrderProducts(_shopId, "手机", out shops));
+        }
+
+        [Fact]
         public void Ship_OfAnOrderThatSuningNoLongerHoldsWaiting_FailsWithTheReason_AndTheOrderStaysUnshipped()
         {
             Assert.True(Download("10;").IsOk);

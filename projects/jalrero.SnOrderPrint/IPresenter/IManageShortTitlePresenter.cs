@@ -10,6 +10,7 @@ namespace jalrero.SnOrderPrint.IPresenter
     public interface IManageShortTitlePresenter
     {
         void Start();
+        IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop);
         void DeleteOrder(int id);
         void Update(Bill_orderProduct product);
         void Update(Bill_orderProduct product, bool isDel);

@@ -32,6 +32,7 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Dao.DownloadDeleveryByShopDao>().As<jalrero.SnOrderPrint.IDao.IDownloadDeleveryByShopDao>();
             builder.Register<jalrero.SnOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.SnOrderPrint.IDao.IBillOrderSortSettingDao>();
             builder.Register<jalrero.SnOrderPrint.Dao.OrdersPrintDao>().As<jalrero.SnOrderPrint.IDao.IOrdersPrintDao>();
+            builder.Register<jalrero.SnOrderPrint.Dao.ManageShortTitleDao>().As<jalrero.SnOrderPrint.IDao.IManageShortTitleDao>();
             builder.Register<jalrero.SnOrderPrint.Dao.UserConfigDao>().As<jalrero.SnOrderPrint.IDao.IUserConfigDao>();
         }
     }
@@ -67,6 +68,7 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Service.GetGoodsPrintBaseService>().As<jalrero.SnOrderPrint.IService.IGetGoodsPrintBaseService>();
             builder.Register<jalrero.SnOrderPrint.Service.BatchDeleteOrderService>().As<jalrero.SnOrderPrint.IService.IBatchDeleteOrderService>();
             builder.Register<jalrero.SnOrderPrint.Service.ShipTemplateService>().As<jalrero.SnOrderPrint.IService.IShipTemplateService>();
+            builder.Register<jalrero.SnOrderPrint.Service.ManageShortTitleService>().As<jalrero.SnOrderPrint.IService.IManageShortTitleService>();
             builder.Register<jalrero.SnOrderPrint.Service.UserConfigService>().As<jalrero.SnOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.SnOrderPrint.Service.DeleverBillSetCntService>().As<jalrero.SnOrderPrint.IService.IDeleverBillSetCntService>();
             builder.Register<jalrero.SnOrderPrint.Service.DownloadOfSnOrderDetailService>().As<jalrero.SnOrderPrint.IService.IDownloadBaseService>().Named(jalrero.SnOrderPrint.DbEntity.Enum.DownloadOrderSysTypeEnum.DownloadOfOrderDetailSuning.ToString());
@@ -104,6 +106,7 @@ namespace jalrero.SnOrderPrint.Register
             builder.Register<jalrero.SnOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.SnOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.EditMerchantCodePresenter>().As<jalrero.SnOrderPrint.IPresenter.IEditMerchantCodePresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.BatchUpdateLogisticsInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IBatchUpdateLogisticsInfoPresenter>();
+            builder.Register<jalrero.SnOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.SnOrderPrint.IPresenter.IManageShortTitlePresenter>();
             builder.Register<jalrero.SnOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.SnOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
         }
     }
