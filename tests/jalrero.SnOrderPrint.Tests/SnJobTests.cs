@@ -267,6 +267,30 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void SplitWaybillQuery_ReadsTheWaybillNumbersThatTheEWaybillModuleKeepsForSuning()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            // the e-waybill module reads Suning's DB/nsdata.sdf in the tool folder beside its own (SessionHelper)
+            string toolDir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "SUNINGORDER");
+            string dbFile = Path.Combine(toolDir, "DB", "nsdata.sdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
+            try
+            {
+                Session moduleDb = Jalrero.OrderCommon.Common.ModuleTables.Apply(new Session(DbTypeEnum.SqLite, "Data Source=" + dbFile), typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+                moduleDb.ExecuteNonQuery("insert into bill_LogisticsNoCount (shopId, shopName, orderCode, logisticsNo) values ({0}, '苏宁一号', 'SN1', 'SF01,SF02')", _shopId);
+                int count;
+
+                ObjectGetter.GetPresenter<Jalrero.OrderCommon.DzmdInfo.IPresenter.ILogisticsNoCountPresenter>().GetTotalPageCount((int)LogisticsType.Abnormal, out count);
+
+                Assert.Equal(1, count);
+            }
+            finally
+            {
+                Directory.Delete(toolDir, true);
+            }
+        }
+
+        [Fact]
         public void Ship_OfAnOrderThatSuningNoLongerHoldsWaiting_FailsWithTheReason_AndTheOrderStaysUnshipped()
         {
             Assert.True(Download("10;").IsOk);

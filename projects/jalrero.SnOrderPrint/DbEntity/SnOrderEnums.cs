@@ -78,14 +78,15 @@ namespace jalrero.SnOrderPrint.DbEntity
     }
 
     /// <summary>发货方式（bill_order.logisticsType，下载时由订单行的 disType 01/02/3 得来，IxvonexApiService.DealItem 按它发货：
-    /// 1 海外直邮、2 商家保税仓、3 苏宁保税区，其余普通发货；Abnormal 为异常单号的查看）</summary>
+    /// 1 海外直邮、2 商家保税仓、3 苏宁保税区，其余普通发货；Abnormal 为异常单号的查看：
+    /// 已拆单面单号查询 hands it to the DzmdInfo module's LogisticsNoCountPresenter as the platform whose database it reads, so it is Suning's sysId 12）</summary>
     public enum LogisticsType
     {
         None = 0,
         SJBNSQ = 1,
         SJSNBSQ = 2,
         BSQ = 3,
-        Abnormal = 4
+        Abnormal = 12
     }
 
     public class LogisticsTypeGetter
