@@ -401,6 +401,25 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void PrintBottomSheet_PrintsTheOrderAgainOnTheTemplateItWasPrintedWith()
+        {
+            Assert.True(Download("20;").IsOk);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>().GetAllShipTemplate(true).First(t => !t.IsDzmd);
+            Bill_order order = Saved("SN2");
+            order.Logisticsprinttmpid = template.Id;
+            order.Logisticsprinttmpname = template.ShipTemplateName;
+            order.Logisticsprinter = string.Empty;
+            _db.UpdateByKey(order);
+            WriteTemplate(template.ShipTemplateName, "receiverName", "billNo");
+
+            string text = PrintedFiles(() => ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>().RepeatPrint(Saved("SN2"))).Single();
+
+            Assert.Contains("receiverName = 李四", text);
+            Assert.Contains("billNo = SN2", text);
+        }
+
+        [Fact]
         public void BillOfLoading_PrintsTheChosenOrdersGoodsSummed()
         {
             Assert.True(Download("10;20;").IsOk);

@@ -481,13 +481,15 @@ namespace jalrero.SnOrderPrint.Presenter
             string msg = string.Empty;
             Dictionary<string, IList<Bill_order>> billOrderListDictionary = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
             Dictionary<string, IList<Bill_orders>> convertOrderDictionary = new Dictionary<string, IList<Bill_orders>> { { "1", new List<Bill_orders> { GetConvertOrder(order) } } };
+            // 打印快递底单 prints again on the template the order was printed with
+            Sys_shipTemplate shipTemp = ObjectGetter.GetService<IShipTemplateService>().GetShipTemplateById(order.Logisticsprinttmpid);
             if (isView)
             {
-                _ordersPrintLogisticsSingleService.LogisticsPrintedView(billOrderListDictionary, null, false, convertOrderDictionary, ref msg);
+                _ordersPrintLogisticsSingleService.LogisticsPrintedView(billOrderListDictionary, shipTemp, false, convertOrderDictionary, ref msg);
             }
             else
             {
-                _ordersPrintLogisticsSingleService.LogisticsPrinted(billOrderListDictionary, null, false, convertOrderDictionary, ref msg);
+                _ordersPrintLogisticsSingleService.LogisticsPrinted(billOrderListDictionary, shipTemp, false, convertOrderDictionary, ref msg);
             }
         }
 
