@@ -230,6 +230,67 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void UpdateLogistics_OfAShippedOrder_SendsTheNewWaybillToSuning_AndSavesItHere()
+        {
+            Assert.NotNull(ObjectGetter.GetPresenter<jalrero.SnOrderPrint.IPresenter.IBatchUpdateLogisticsInfoPresenter>());
+            Assert.True(Download("20;").IsOk);
+            Bill_order edited = new Bill_order { Id = Saved("SN2").Id, Ordercode = "SN2", Shopid = _shopId, Logisticsno = "YTO0002" };
+            IBatchUpdateLogisticsInfoService update = ObjectGetter.GetService<IBatchUpdateLogisticsInfoService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            update.UpdateItemFinished += states => { result = states; finished.Set(); };
+
+            update.UpdateLogisticsInfo(new List<Bill_order> { edited });
+
+            Pump(finished);
+            Assert.True(result.Single().Success, result.Single().Errors);
+            Assert.Equal("YTO0002", Saved("SN2").Logisticsno);
+            Assert.Equal("李四", Saved("SN2").Receivername);
+            Assert.Equal("YTO0002", (string)AtSuning("SN2")["orderDetail"][0]["expressno"]);
+        }
+
+        [Fact]
+        public void ShortTitle_SetThroughItsPresenter_GoesToEveryLineOfThatItem_AndIntoTheShortNameLibrary()
+        {
+            Assert.True(Download(null).IsOk);
+            jalrero.SnOrderPrint.IPresenter.IManageShortTitlePresenter titles = ObjectGetter.GetPresenter<jalrero.SnOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            Dictionary<string, string> shops;
+            Bill_orderProduct product = titles.GetBillOrderProducts(_shopId, "保温", out shops).Single();
+            Assert.Equal("苏宁一号", shops[product.Productonlinekey]);
+            product.Shorttitle = "杯子";
+
+            titles.Update(product);
+
+            Assert.Equal(5, _db.GetEntityListByWhere<Bill_orderProduct>("shortTitle={0}", "杯子").Count);
+            Assert.Equal("杯子", _db.GetFristEntityByWhere<Bill_itemShortName>("itemname={0}", "保温杯").Itemshortname);
+            Assert.Empty(titles.GetBillOrderProducts(_shopId, "手机", out shops));
+        }
+
+        [Fact]
+        public void SplitWaybillQuery_ReadsTheWaybillNumbersThatTheEWaybillModuleKeepsForSuning()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            // the e-waybill module reads Suning's DB/nsdata.sdf in the tool folder beside its own (SessionHelper)
+            string toolDir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "SUNINGORDER");
+            string dbFile = Path.Combine(toolDir, "DB", "nsdata.sdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
+            try
+            {
+                Session moduleDb = Jalrero.OrderCommon.Common.ModuleTables.Apply(new Session(DbTypeEnum.SqLite, "Data Source=" + dbFile), typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly, "dzmdinfo.sql");
+                moduleDb.ExecuteNonQuery("insert into bill_LogisticsNoCount (shopId, shopName, orderCode, logisticsNo) values ({0}, '苏宁一号', 'SN1', 'SF01,SF02')", _shopId);
+                int count;
+
+                ObjectGetter.GetPresenter<Jalrero.OrderCommon.DzmdInfo.IPresenter.ILogisticsNoCountPresenter>().GetTotalPageCount((int)LogisticsType.Abnormal, out count);
+
+                Assert.Equal(1, count);
+            }
+            finally
+            {
+                Directory.Delete(toolDir, true);
+            }
+        }
+
+        [Fact]
         public void Ship_OfAnOrderThatSuningNoLongerHoldsWaiting_FailsWithTheReason_AndTheOrderStaysUnshipped()
         {
             Assert.True(Download("10;").IsOk);
@@ -337,6 +398,25 @@ namespace jalrero.SnOrderPrint.Tests
             Assert.Contains("senderName = 张发货", text);
             Assert.Equal(new[] { "SF0009", "SF0010" }, _db.GetEntityListByWhere<Bill_order>("islogisticsprinted = 1 order by ordercode").Select(o => o.Logisticsno).ToArray());
             Assert.Contains("logisticsNo = SF0010", text);
+        }
+
+        [Fact]
+        public void PrintBottomSheet_PrintsTheOrderAgainOnTheTemplateItWasPrintedWith()
+        {
+            Assert.True(Download("20;").IsOk);
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
+            Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate template = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>().GetAllShipTemplate(true).First(t => !t.IsDzmd);
+            Bill_order order = Saved("SN2");
+            order.Logisticsprinttmpid = template.Id;
+            order.Logisticsprinttmpname = template.ShipTemplateName;
+            order.Logisticsprinter = string.Empty;
+            _db.UpdateByKey(order);
+            WriteTemplate(template.ShipTemplateName, "receiverName", "billNo");
+
+            string text = PrintedFiles(() => ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>().RepeatPrint(Saved("SN2"))).Single();
+
+            Assert.Contains("receiverName = 李四", text);
+            Assert.Contains("billNo = SN2", text);
         }
 
         [Fact]
