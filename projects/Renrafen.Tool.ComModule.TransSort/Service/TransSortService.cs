@@ -142,13 +142,15 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         }
 
         /// <summary>
-        /// 创建转换任务：新任务属于目标网店，子任务改挂到新任务下
+        /// 创建转换任务：新任务属于目标网店（带着它的天猫标记），子任务改挂到新任务下
         /// </summary>
         public int CreateTransferTask(int taskId, Sp_childTask spChildTask, int itemCount)
         {
             Sp_task spTask = new Sp_task();
             spTask.Shopid = spChildTask.Toshopid;
             spTask.Sysid = spChildTask.Tosysid;
+            Sys_shop toShop = ToolServer.ShopData.GetShopById(spChildTask.Toshopid);
+            spTask.Istmall = toShop == null ? 0 : toShop.Istmall;
             _newTaskId = _transSortDao.CreateTransferTask(spTask, spChildTask);
             return _newTaskId;
         }

@@ -1,5 +1,5 @@
 // Renrafen.Tool.ComModule.UploadTmallItemStep.View.TmallProductCompleteCheckView: the first step of the Tmall upload (product conversion, check
-// and upload lists of the ItemCheck / ShowItemList modules, shown in turn), which no part holds; written from its presenter's calls after
+// and upload lists of the ItemCheck / ShowItemList modules, shown in turn; 下一步 uploads the products), which no part holds; written from its presenter's calls after
 // UploadTmallProductResultView.
 using System;
 using System.Windows.Forms;
@@ -14,6 +14,8 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
     {
         private readonly Panel plShowTmallProductList = new Panel();
         private readonly SimpleButton btnHome = new SimpleButton();
+        private readonly SimpleButton btnNext = new SimpleButton();
+        private Sp_task _spTask;
 
         public TmallProductCompleteCheckView()
         {
@@ -21,8 +23,13 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
             btnHome.Size = new System.Drawing.Size(100, 25);
             btnHome.Location = new System.Drawing.Point(10, 8);
             btnHome.Click += new EventHandler(btnHome_Click);
+            btnNext.Text = "下一步";
+            btnNext.Size = new System.Drawing.Size(100, 25);
+            btnNext.Location = new System.Drawing.Point(120, 8);
+            btnNext.Click += new EventHandler(btnNext_Click);
             Panel top = new Panel { Dock = DockStyle.Top, Height = 40 };
             top.Controls.Add(btnHome);
+            top.Controls.Add(btnNext);
             plShowTmallProductList.Dock = DockStyle.Fill;
             this.Controls.Add(plShowTmallProductList);
             this.Controls.Add(top);
@@ -39,6 +46,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
             {
                 return;
             }
+            _spTask = spTask;
             plShowTmallProductList.Controls.Clear();
             displayView.Dock = DockStyle.Fill;
             plShowTmallProductList.Controls.Add(displayView);
@@ -47,6 +55,14 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
             {
                 toolView.DisplayView(this);
             }
+        }
+
+        /// <summary>
+        /// 下一步：上传任务的天猫产品（产品不完整时留在列表上并提示）
+        /// </summary>
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            this.TmallProductCompleteCheckPresenter.UploadTmallProduct(_spTask, true);
         }
 
         private void btnHome_Click(object sender, EventArgs e)
