@@ -110,7 +110,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Dao
                             {
                                 if (shop != null && DataConvert.ToBoolean(shop.Istmall))
                                 {
-                                    spuploadTaskDetail.Uploadtype = 17; //"淘宝新增上传(天猫下架重传)";
+                                    spuploadTaskDetail.Uploadtype = (int)UploadTypeEnum.NEW_ITEM_TMALL; //"天猫新增上传"
                                 }
                                 else
                                 {
