@@ -11,6 +11,7 @@ using jalrero.ImportTool.Common;
 using jalrero.ImportTool.IPresenter;
 using jalrero.ImportTool.IService;
 using jalrero.ImportTool.View;
+using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
@@ -64,34 +65,61 @@ namespace jalrero.ImportTool.Tests
         }
 
         /// <summary>
-        /// A task of a Tmall shop goes to the Tmall upload (as the finished import's and the task list's 立即上传 start it): its first
-        /// step converts the task's items into Tmall products by the category's publishing rules, checks them and keeps that the
-        /// task's products are converted (uploadState 2).
+        /// A task of a Tmall shop goes to the Tmall upload (as the task list's 继续上传 starts it): its first step converts the task's
+        /// items into Tmall products by the category's publishing rules and checks them (uploadState 2); 下一步 matches each product's
+        /// key properties on the platform and adds the product it lacks; the picture step queues the items, and the last step
+        /// publishes each item by the category's item rules onto that product.
         /// </summary>
         [Fact]
-        public void ATmallShopsTaskIsConvertedIntoCheckedProductsByTheTmallUploadsFirstStep()
+        public void ATmallShopsTaskIsUploadedAsATmallProductAndAnItemOnIt()
         {
             using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
             {
+                const string Brand = "<field id=\\\"prop_20000\\\" name=\\\"品牌\\\" type=\\\"singleCheck\\\"><options><option displayName=\\\"Nike\\\" value=\\\"3223\\\"/></options></field>";
                 market.Put("taobao", "shops", "[{\"user_id\":8201,\"nick\":\"tm-shop\",\"type\":\"B\",\"session\":\"TOKEN-8201\"}]");
-                market.Put("taobao", "productrules", "[{\"category_id\":\"50000436\",\"add_product_rule\":\"<itemRule><field id=\\\"prop_20000\\\" name=\\\"品牌\\\" type=\\\"singleCheck\\\"/></itemRule>\"}]");
+                market.Put("taobao", "productrules", "[{\"category_id\":\"50000436\",\"add_product_rule\":\"<itemRule>" + Brand + "</itemRule>\",\"match_product_rule\":\"<itemRule>" + Brand + "</itemRule>\"}]");
+                // the fields the item check reads, as plain inputs
+                string inputs = string.Concat(new[] { "title", "price", "quantity", "short_title", "sell_point", "item_status", "item_type", "stuff_status", "auction_point", "has_warranty", "valid_thru" }
+                    .Select(id => "<field id=\\\"" + id + "\\\" name=\\\"" + id + "\\\" type=\\\"input\\\"/>"));
+                market.Put("taobao", "itemrules", "[{\"category_id\":\"50000436\",\"add_item_rule\":\"<itemRule>" + inputs + Brand + "</itemRule>\"}]");
                 StartShellWithTool();
-                Sys_shop shop = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(new Sys_shop { Sysid = 1, Name = "tm-shop", Username = "tm-shop", Istmall = 1,
+                Session shell = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+                Sys_shop shop = shell.Insert(new Sys_shop { Sysid = 1, Name = "tm-shop", Username = "tm-shop", Istmall = 1,
                     Authcode = RijndaelCrypt.EncryptTo("TOKEN-8201"), R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) });
                 Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(1, "50000436");
+                Sys_sysProperty brand = shell.Insert(new Sys_sysProperty { Sysid = 1, Sortid = sort.Id, Name = "品牌", Keys = "20000", Valuetype = 0 });
                 Session db = ToolDb();
                 Sp_task task = db.Insert(new Sp_task { Shopid = shop.Id, Sysid = 1, Istmall = 1, Datatype = 1, Modifytime = DateTime.Now });
-                Sp_item item = db.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = shop.Id, Name = "纯棉T恤", Code = "IMP-001", Syssortid = sort.Id });
+                Sp_item item = db.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = shop.Id, Name = "纯棉T恤", Code = "IMP-001", Syssortid = sort.Id,
+                    Price = 39, Nums = 20, Photo = "http://img.example/t.jpg", Province = "浙江", City = "杭州", Selltype = "b", Shipway = "1", Shipslow = 10, Shipfast = 10, Shipems = 20 });
+                db.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>纯棉</p>" });
+                db.Insert(new Sp_property { Itemid = item.Id, Propertyid = brand.Id, Name = "Nike", Value = "20000:3223", Issellpro = 0, Shopid = shop.Id, Sysid = 1 });
+                db.Insert(new Sp_pictures { Itemid = item.Id, Url = "http://img.example/t.jpg" });
+                db.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = sort.Id });
 
                 Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter first =
                     ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter>();
                 first.ToolCode = CommonData.ToolCode;
                 first.Start(task);
                 Pump(() => db.GetEntityByKey<Sp_task>(task.Id).Uploadstate == 2);
-
                 Cp_item product = db.GetEntityListByWhere<Cp_item>("taskId={0}", task.Id).Single();
-                Assert.Equal(item.Id, product.ItemId);
-                Assert.Equal("纯棉T恤", product.Name);
+                Assert.Equal(new object[] { item.Id, "纯棉T恤", "20000:3223" }, new object[] { product.ItemId, product.Name, product.Props });
+
+                first.UploadTmallProduct(db.GetEntityByKey<Sp_task>(task.Id), true);
+                Pump(() => db.GetEntityByKey<Sp_item>(item.Id).Productid > 0);
+                JObject added = JArray.Parse(market.Read("taobao", "products")).OfType<JObject>().Single();
+                Assert.Equal("3223", (string)added["props"]["prop_20000"]);
+                Assert.Equal((int)added["product_id"], db.GetEntityByKey<Sp_item>(item.Id).Productid);
+
+                Renrafen.Tool.ComModule.UploadTmallItemStep.IPrensenter.IFourthPicMoveCheckPrensenter pictures =
+                    ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPrensenter.IFourthPicMoveCheckPrensenter>();
+                pictures.ToolCode = CommonData.ToolCode;
+                pictures.Start(db.GetEntityByKey<Sp_task>(task.Id));
+                // the last step ends with every item uploaded (uploadState 16)
+                Pump(() => db.GetEntityByKey<Sp_task>(task.Id).Uploadstate == 16);
+                JObject published = JArray.Parse(market.Read("taobao", "items")).OfType<JObject>().Single();
+                Assert.Equal(db.GetEntityByKey<Sp_item>(item.Id).Onlinekey, (string)published["num_iid"]);
+                Assert.Equal(new[] { "tm-shop", "纯棉T恤", (string)added["product_id"] }, new[] { (string)published["nick"], (string)published["title"], (string)published["product_id"] });
             }
         }
 
