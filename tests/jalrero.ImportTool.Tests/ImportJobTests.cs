@@ -57,6 +57,7 @@ namespace jalrero.ImportTool.Tests
             Assert.Equal(new[] { "条纹T恤:0:15", "纯棉T恤:39:20" }, items.Select(i => i.Name + ":" + i.Price.ToString("0.##") + ":" + i.Nums).OrderBy(s => s, StringComparer.Ordinal).ToArray());
             Sp_pictures picture = ToolDb().GetEntityListByWhere<Sp_pictures>("itemId={0}", items.Single(i => i.Name == "纯棉T恤").Id).Single();
             Assert.Equal("tshirt1.jpg", Path.GetFileName(picture.Localpath.Replace('\\', '/')));
+            Assert.Equal(picture.Localpath, items.Single(i => i.Name == "纯棉T恤").Photo);
             // the shop's task is of the shop's system (the upload wizard checks by it), and its pictures outlive the
             // import task, kept relative to the program's folder as the item check and the upload read them
             Assert.Equal(1, task.Sysid);

@@ -35,9 +35,16 @@ namespace Renrafen.Tool.ComModule.Import.Dao
             Session.Insert(aliItem);
         }
 
+        /// <summary>
+        /// 记下商品图片；第一张（序号0）是商品主图（Photo）
+        /// </summary>
         public void AddPicture(Sp_pictures picture)
         {
             Session.Insert(picture);
+            if (picture.Picindex == 0)
+            {
+                Session.UpdateByKey(new Sp_item { Photo = picture.Localpath }, picture.Itemid);
+            }
         }
 
         public void AddSysSort(Sp_sysSort sysSort)
