@@ -71,7 +71,7 @@ namespace Renrafen.Tool.ComModule.Import.Service
             product.Code = Get(dic, CodeColumn);
             product.Content = Get(dic, ContentColumn);
             product.OnlineKey = Get(dic, OnlineKeyColumn);
-            product.OnSell = "1";
+            product.OnSell = "0";
             return product;
         }
 
@@ -219,11 +219,11 @@ namespace Renrafen.Tool.ComModule.Import.Service
             product.IsTicket = Get(dic, "发票");
             product.IsRepair = Get(dic, "保修");
             product.IsAutoPub = Get(dic, "自动重发");
-            product.OnSell = Get(dic, "放入仓库") == "1" ? "0" : "1";
             product.IsRmd = Get(dic, "橱窗推荐");
             product.Discount = Get(dic, "会员打折");
             DateTime onSellDate;
             product.OnSellDate = DateTime.TryParse(Get(dic, "开始时间"), out onSellDate) ? onSellDate : (DateTime?)null;
+            product.OnSell = Get(dic, "放入仓库") == "1" ? "2" : (product.OnSellDate.HasValue ? "1" : "0"); // 2 仓库中, 1 定时上架, 0 立即上架 (as the upload reads it)
             product.SubStock = Get(dic, "库存类型");
             product.BarCode = Get(dic, "商品条形码");
             product.SellPoint = Get(dic, "宝贝卖点");
