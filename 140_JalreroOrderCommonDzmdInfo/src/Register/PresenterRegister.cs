@@ -33,7 +33,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<ExpressTransferSetPresenter>().As<IExpressTransferSetPresenter>();
             builder.Register<WaybillCountPresenter>().As<IWaybillCountPresenter>();
 //[not built]             builder.Register<BuyerMessageSetPresenter>().As<IBuyerMessageSetPresenter>();
-//[not built]             builder.Register<ShipSortingPresenter>().As<IShipSortingPresenter>();
+            builder.Register<ShipSortingPresenter>().As<IShipSortingPresenter>();
             builder.Register<SortingSetPresenter>().As<ISortingSetPresenter>();
             builder.Register<ShipSortingImportPresenter>().As<IShipSortingImportPresenter>();
             builder.Register<SetAlphaInfoPresenter>().As<ISetAlphaInfoPresenter>();

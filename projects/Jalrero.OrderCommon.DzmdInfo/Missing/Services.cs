@@ -138,16 +138,15 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
         }
 
         /// <summary>
-        /// The couriers that have sorting rules, named as the program's courier list names them.
+        /// The program's couriers, those with sorting rules and those without (the setting view's courier list, where a courier
+        /// without rules gets a new strategy).
         /// </summary>
         public List<Bean> GetCompanyIds()
         {
             List<Bean> data = new List<Bean>();
-            foreach (DataRow dr in _dao.GetCompanyIds().Rows)
+            foreach (Sys_shipCompany company in ToolServer.BaseData.GetShipCompanyList())
             {
-                int companyId = DataConvert.ToInt(dr["shipCompanyId"]);
-                Sys_shipCompany company = ToolServer.BaseData.GetShipCompanyById(companyId);
-                data.Add(new Bean { Name = company != null ? company.Name : string.Empty, Value = companyId.ToString() });
+                data.Add(new Bean { Name = company.Name, Value = company.Id.ToString() });
             }
             return data;
         }
