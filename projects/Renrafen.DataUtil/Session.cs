@@ -122,6 +122,7 @@ namespace Renrafen.DataUtil
             sql = ToIsoDates(ToSqliteSchemaViews(sql));
             sql = sql == null ? null : AlterColumn.Replace(IdentityKey.Replace(sql, "integer primary key autoincrement"), "select 0");
             sql = sql == null ? null : ToSqliteTop(IndexKind.Replace(DateAddPart.Replace(sql, "dateadd('$1',"), "index"));
+            sql = sql == null ? null : DeleteNoFrom.Replace(sql, "$1delete from ");
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -157,6 +158,9 @@ namespace Renrafen.DataUtil
 
         /// <summary>SQL Server CE's date part of dateadd(m, n, date), a bare word, as the text that the DATEADD function (SqlCeFunctions) takes.</summary>
         private static readonly Regex DateAddPart = new Regex(@"\bdateadd\s*\(\s*([a-z]+)\s*,", RegexOptions.IgnoreCase);
+
+        /// <summary>SQL Server's "delete t where ..." (FROM left out): SQLite takes only "delete from t".</summary>
+        private static readonly Regex DeleteNoFrom = new Regex(@"(^|;)\s*delete\s+(?!from\b)", RegexOptions.IgnoreCase);
 
         /// <summary>SQL Server CE's "create nonclustered index" (or clustered): a SQLite index is the one kind.</summary>
         private static readonly Regex IndexKind = new Regex(@"\b(non)?clustered\s+index\b", RegexOptions.IgnoreCase);

@@ -802,7 +802,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
                     {           
                         // The deletion is scoped by the method's sysid, but a district held by
                         // this company could hold several rows, and all of them are removed.
-                        deletesqls.Add(" delete from bill_shipsorting where sysid=" + sysid + " and districtid=" + entity.Districtid);
+                        deletesqls.Add(" delete bill_shipsorting where sysid=" + sysid + " and districtid=" + entity.Districtid);
 
 
                         continue;
