@@ -167,7 +167,7 @@ namespace jalrero.OrderSaleQuery.Common
         private static string GetUpdateSqlOf10002()
         {
             return @"<version value=""1.00.02"">
-                            <sql>
+                            <sql allowFail=""true"">
                             create table if not exists bill_product (id integer primary key autoincrement, productName nvarchar(500) null, position
                             nvarchar(200) null, price decimal(18,2) null, sellProperty nvarchar(500) null, outerCode nvarchar(200) null, nums int null,
                             adjustfee decimal(18,2) null, payment decimal(18,2) null)
