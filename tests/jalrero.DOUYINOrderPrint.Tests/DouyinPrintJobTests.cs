@@ -242,6 +242,30 @@ namespace jalrero.DOUYINOrderPrint.Tests
         }
 
         /// <summary>
+        /// 发货人管理 (保存) keeps a new sender as no shop's (本地发货人), so 选择不同发货人 lists it and 确定选择 makes it the shop's default sender.
+        /// </summary>
+        [Fact]
+        public void ChooseDiffPeople_OffersTheSenderAddedInTheManager_AndKeepsItAsTheShopsDefault()
+        {
+            using (ToolSite site = new ToolSite())
+            {
+                UseDialog<View.ManageDeleveryView>(view =>
+                {
+                    ((Dictionary<string, TextBox>)Field(view, "_fields"))["发货人"].Text = "赵发货";
+                    view.GetType().GetMethod("btnSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                    view.Close();
+                }, () => ObjectGetter.GetPresenter<IManageDeleveryPresenter>().Start());
+                Bill_deliveryAddress sender = site.Db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single();
+                Bill_deliveryAddress chosen;
+
+                UseDialog<View.ChooseDiffPeopleView>(view => view.GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty }),
+                    () => ObjectGetter.GetPresenter<IChooseDiffPeoplePresenter>().Start(out chosen, new List<int> { site.ShopId }));
+
+                Assert.Equal(sender.Id, site.Db.GetFristEntityByWhere<Sys_ShopDefault>("shopId={0}", site.ShopId).deliveryAddressId);
+            }
+        }
+
+        /// <summary>
         /// 批量修改 → 打印信息 (BatchEditPrintInfoPresenter.Start, the dialog shown): 确定 with a waybill number typed for the order gives it
         /// the chosen template's courier, the number and the printer, saves it, and keeps the template and printer as the print settings.
         /// </summary>

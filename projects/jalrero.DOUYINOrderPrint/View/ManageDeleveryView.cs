@@ -116,6 +116,11 @@ namespace jalrero.DOUYINOrderPrint.View
                 XtraMessageBox.Show("请填写发货人！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            if (_current.Id <= 0)
+            {
+                // A sender typed in here belongs to no shop (the sender lists show it as 本地发货人).
+                _current.Shopid = 0;
+            }
             _current.Contact = _fields["发货人"].Text.Trim();
             _current.Deliveryname = _current.Contact;
             _current.Mobile = _fields["手机"].Text.Trim();
