@@ -24,10 +24,12 @@ namespace Renrafen.Tool.ComModule.DbEntity
         DELETE_ITEM_IXVONEX = 15,
         ON_OFF_SHELVES_IXVONEX = 16,
         UPDATE_PROPERTY_IXVONEX = 17,
-        UPDATE_PRICE_IXVONEX = 18,
+        // 18: the Tmall steps write it for an overwrite (天猫覆盖上传), which the register names Tmall_ModifyItem and
+        // UploadTypeInfo reads as UPDATE_PRICE_IXVONEX: one member under both names.
+        Tmall_ModifyItem = 18,
+        UPDATE_PRICE_IXVONEX = Tmall_ModifyItem,
         UPDATE_SKUPRICE_IXVONEX = 19,
         MODIFY_ITEM_IXVONEX = 20,
-        Tmall_ModifyItem = 21,
         Jingdong_AddItem = 22,
         Jingdong_ModifyItem = 23,
         Jingdong_DeleteItem = 24

@@ -16,6 +16,7 @@ namespace MarketServer
         {
             Handlers["tmall.item.add.schema.get"] = call => Answer(call, new JObject { ["add_item_result"] = ItemRules(call)["add_item_rule"] });
             Handlers["tmall.item.schema.add"] = TmallItemSchemaAdd;
+            AddTmallItemUpdateHandlers();
         }
 
         /// <summary>

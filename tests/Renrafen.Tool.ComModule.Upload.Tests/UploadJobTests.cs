@@ -57,6 +57,41 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
             }
         }
 
+        /// <summary>
+        /// A Tmall overwrite (upload type 18, as the Tmall steps write it for an item the shop holds) updates the shop's item on the
+        /// stand-in by its update rules.
+        /// </summary>
+        [Fact]
+        public void ATmallOverwriteUpdatesTheShopsItemByItsUpdateRules()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":8201,\"nick\":\"tmshop\",\"type\":\"B\",\"session\":\"TOKEN-8201\"}]");
+                int shopId = StartShell("tmshop", "TOKEN-8201");
+                const string cid = "16";
+                new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).ExecuteNonQuery("update sys_sysSort set keys = '16' where id = " + Renrafen.Tool.ComModule.Tests.ModuleSite.SortId);
+                market.Put("taobao", "items", "[{\"num_iid\":500,\"nick\":\"tmshop\",\"title\":\"旧商品\",\"approve_status\":\"onsale\",\"num\":1,\"price\":\"5.00\",\"cid\":" + cid + "}]");
+                string inputs = string.Concat(new[] { "title", "price", "quantity" }
+                    .Select(id => "<field id=\\\"" + id + "\\\" name=\\\"" + id + "\\\" type=\\\"input\\\"/>"));
+                market.Put("taobao", "itemrules", "[{\"category_id\":\"" + cid + "\",\"add_item_rule\":\"<itemRule>" + inputs + "<field id=\\\"item_type\\\" name=\\\"item_type\\\" type=\\\"singleCheck\\\"><options><option displayName=\\\"一口价\\\" value=\\\"b\\\"/></options></field></itemRule>\"}]");
+                Session tool = new Session(DbTypeEnum.Sqlite, ToolServer.GetDbConnString(ToolCode));
+                Sp_uploadTaskDetail row = AddTaobaoItem(tool, shopId, "纯棉T恤");
+                tool.ExecuteNonQuery("update sp_item set onlinekey = '500' where id = " + row.Itemid);
+                tool.ExecuteNonQuery("update sp_uploadTaskDetail set uploadType = 18 where id = " + row.Id);
+
+                IUploadPresenter presenter = ObjectGetter.GetPresenter<IUploadPresenter>();
+                presenter.ToolCode = ToolCode;
+                UploadEndEventArgs ended = null;
+                presenter.UploadEnd += e => ended = e;
+                presenter.Start(null, row.Taskid);
+                Pump(() => ended != null);
+
+                Assert.Equal(string.Empty, tool.GetEntityByKey<Sp_uploadTaskDetail>(row.Id).Uploadfailmsg ?? string.Empty);
+                Assert.Equal(1, ended.SuccessCount);
+                Assert.Equal("纯棉T恤", (string)JArray.Parse(market.Read("taobao", "items")).OfType<JObject>().Single(i => (string)i["num_iid"] == "500")["title"]);
+            }
+        }
+
         private static Sp_uploadTaskDetail AddTaobaoItem(Session tool, int shopId, string name)
         {
             string picDir = Path.Combine(AppConfig.CurrentDomainDirectory, "pic");
