@@ -1,4 +1,4 @@
-// Stand-in for the vendor's sign-in, user-service and charge (settle accounts) servers: checks logins against a plain user list on 127.0.0.1; every purchase or service check answers unpaid.
+// Stand-in for the vendor's sign-in, user-service and charge (settle accounts) servers: checks logins against a plain user list on 127.0.0.1; every purchase or service check answers unpaid; the base data (BASEDATA) comes from the files of signin-basedata/
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -90,6 +90,7 @@ internal class SignInHttpServer
 				SubErrorMessage = "未订购该服务，请先订购"
 			}), 
 			"userservice/getusermsgs" => UserMsgs(form), 
+			"basedata" => BaseData(form), 
 			"userservice/getproductasks" => Json(new
 			{
 				IsError = false,
@@ -138,6 +139,36 @@ internal class SignInHttpServer
 			}), 
 			_ => null, 
 		};
+	}
+
+	public string BaseDataDir { get; set; }
+
+	/// <summary>
+	/// The vendor's base data (BASEDATA): the rows of the table asked for (TableName) kept in BaseDataDir/&lt;TableName&gt;.txt (first line the
+	/// field names joined by '|', then a row a line) after the last row the caller has (LastUpdateId, the row's line number), as the
+	/// table's Data element (rows joined by ';'), Base64 of its XML; a table without a file has no rows.
+	/// </summary>
+	private string BaseData(NameValueCollection form)
+	{
+		string tableName = form["TableName"] ?? string.Empty;
+		int lastId = int.TryParse(form["LastUpdateId"], out int id) ? id : 0;
+		string file = Path.Combine(BaseDataDir ?? string.Empty, Path.GetFileName(tableName) + ".txt");
+		string[] lines = File.Exists(file) ? File.ReadAllLines(file, Encoding.UTF8) : new string[0];
+		string[] rows = lines.Length > 1 ? Array.FindAll(lines, l => l.Length > 0) : new string[0];
+		string data = string.Empty;
+		if (rows.Length > lastId + 1)
+		{
+			string xml = "<root><Data tableName=\"" + tableName.ToLowerInvariant() + "\" fieldName=\"" + System.Security.SecurityElement.Escape(rows[0]) + "\">"
+				+ System.Security.SecurityElement.Escape(string.Join(";", rows, lastId + 1, rows.Length - lastId - 1)) + "</Data></root>";
+			data = Convert.ToBase64String(Encoding.UTF8.GetBytes(xml));
+		}
+		return Json(new
+		{
+			LastUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
+			LastUpdateId = Math.Max(lastId, rows.Length - 1),
+			HasNextPage = false,
+			BaseData = data
+		});
 	}
 
 	private string ApiLogin(NameValueCollection form)

@@ -25,6 +25,24 @@ namespace Renrafen.ToolBox.Tests
             _site = site;
         }
 
+        /// <summary>
+        /// 系统基础数据更新 (started after login) fills the district table from the vendor's base data; a second update brings only
+        /// rows added since.
+        /// </summary>
+        [Fact]
+        public void SysBaseDataUpdate_FillsTheDistrictsFromTheVendor_AndFetchesOnlyNewRowsLater()
+        {
+            string file = System.IO.Path.Combine(_site.BaseDataDir, "Sys_sysDistrict.txt");
+            System.IO.File.WriteAllText(file, "sysId|district|districtCode|parent|parentId|levels|orders|ver|del\n1|浙江省|330000||0|1|1|1|0\n1|杭州市|330100|浙江省|1|2|1|1|0\n");
+            ObjectGetter.GetPresenter<ISysBaseDataPresenter>().Start();
+            System.IO.File.AppendAllText(file, "1|宁波市|330200|浙江省|1|2|2|1|0\n");
+            ObjectGetter.GetPresenter<ISysBaseDataPresenter>().Start();
+
+            Sys_sysDistrict province = ToolServer.BaseData.GetDistrictByParentId(1, 0).Single();
+            Assert.Equal("浙江省", province.District);
+            Assert.Equal(new[] { "杭州市", "宁波市" }, ToolServer.BaseData.GetDistrictByParentId(1, province.Id).Select(d => d.District).ToArray());
+        }
+
         [Fact]
         public void Login_FirstTimeWithoutPassword_SignsInThroughStandIn()
         {

@@ -34,6 +34,9 @@ namespace Renrafen.ToolBox.Tests
             this.MsgsFile = Path.Combine(dir, "test-msgs.txt");
             File.WriteAllText(this.MsgsFile, string.Empty);
             _server.MsgsFile = this.MsgsFile;
+            this.BaseDataDir = Path.Combine(dir, "test-basedata");
+            Directory.CreateDirectory(this.BaseDataDir);
+            _server.BaseDataDir = this.BaseDataDir;
             _server.Start();
             this.Domain = "http://127.0.0.1:" + port + "/";
             File.WriteAllText(Path.Combine(dir, AppConfig.ConfigFileName),
@@ -62,6 +65,11 @@ namespace Renrafen.ToolBox.Tests
         /// 登录服务器（替身）的地址
         /// </summary>
         public string Domain { get; private set; }
+
+        /// <summary>
+        /// 替身服务器的基础数据（每表一个 &lt;表名&gt;.txt）
+        /// </summary>
+        public string BaseDataDir { get; private set; }
 
         /// <summary>
         /// 替身服务器发出的消息（每行 id|msgType|crtDate|title|content）

@@ -42,6 +42,9 @@ namespace Renrafen.ToolBox.Presenter
                 return;
             }
 
+            // 使用前更新系统基础数据（省市区等，从服务器按上次更新后的增量下载）
+            ObjectGetter.GetPresenter<ISysBaseDataPresenter>().Start();
+
             string defaultToolCode = (args != null && args.Length > 0) ? args[0] : string.Empty;
             IMainPresenter mainPresenter = ObjectGetter.GetPresenter<IMainPresenter>();
             mainPresenter.Start(defaultToolCode, false);
