@@ -3,24 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Renrafen.Tool.ComModule.Item.IView;
-using Renrafen.Tool.ComModule.LinkModel;
-using Renrafen.Tool.ComModule.DbEntity.model;
-using jalrero.ComModule.DbEntity.Dao;
-using Renrafen.BaseModel;
-using Renrafen.DataModel.Model.User.Item;
-using Renrafen.Tool.ComModule.Item.DlForm;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.Tool.ComModule.Commom;
-using Renrafen.Tool.ComModule.Item.Utils;
 using Renrafen.Tool.ComModule.Item.Presenter;
-using Renrafen.Tool.ComModule.Item.DlForm.Util;
 using System.Text.RegularExpressions;
 using System.Collections;
-using Tool;
-using RenrafenDataUtil.DataRule;
-using Renrafen.Tool.ComModule.ItemCheck.Utils;
-using Renrafen.Tool.ComModule.ItemCheck.Cores;
 
 namespace Renrafen.Tool.ComModule.Item.View
 {

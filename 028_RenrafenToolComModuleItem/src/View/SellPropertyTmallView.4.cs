@@ -2,14 +2,11 @@ using Renrafen.Tool.ComModule.Item.IView;
 using Renrafen.ToolBox.Common;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using Renrafen.Tool.ComModule.Ent;
 using System.Collections.Generic;
 using System.Drawing;
 using System;
 using DevExpress.XtraEditors.Mask;
-using Renrafen.Tool.ItemCheck;
 using Renrafen.CommonUtil;
-using Renrafen.Tool.Component;
 
 namespace Renrafen.Tool.ComModule.Item.View
 {

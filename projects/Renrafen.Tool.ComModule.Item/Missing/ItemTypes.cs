@@ -193,6 +193,9 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
     /// </summary>
     public class ItemTmallViewEntity : ItemTaobaoViewEntity
     {
+        internal BaseInfoTmallViewEntity BaseInfoTmallViewEntity { get; set; }
+        public PropertyTmallViewEntity PropertyTmallViewEntity { get; set; }
+        public SellPropertyTmallViewEntity SellPropertyTmallViewEntity { get; set; }
     }
 
     /// <summary>
@@ -235,6 +238,7 @@ namespace Renrafen.Tool.ComModule.Item.ViewEntity
         public string BarCode { get; set; }
         public string Remark { get; set; }
         public string SaleAttr { get; set; }
+        public string NewSkuInfo { get; set; }
     }
 }
 

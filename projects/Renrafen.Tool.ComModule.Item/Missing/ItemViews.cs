@@ -61,6 +61,8 @@ namespace Renrafen.Tool.ComModule.Item.IView
     interface IItemTmallView
     {
         IItemTmallPresenter ItemTmallPresenter { set; get; }
+        void InitializeView(ItemTmallInitializeInfo initializeInfo);
+        void SetControls(int shopId);
         void FillView(ItemTmallViewEntity viewEntity, string FileXml);
         ItemTmallViewEntity GetItemViewEntity(int itemId);
         void SetShopSort(IList<Sys_shopSort> sysShopSortList);
@@ -80,6 +82,7 @@ namespace Renrafen.Tool.ComModule.Item.IView
     /// </summary>
     interface ISellPropertyTmallView
     {
+        void ShowView(string FileXml, SellPropertyTmallViewEntity viewEntity);
         SellPropertyTmallViewEntity GetSellPropertyViewEntity(int sortid);
     }
 

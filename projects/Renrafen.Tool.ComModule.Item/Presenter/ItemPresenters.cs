@@ -467,6 +467,8 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         public void Start(Sys_shop sys_shop, bool isMAKEPACKAGE)
         {
             _sysShop = sys_shop;
+            _view.InitializeView(new ItemTmallInitializeInfo { ProvinceList = ItemSaveCheck.Cities(sys_shop, "0") });
+            _view.SetControls(sys_shop.Id);
             _view.LoadDescView(DescPresenter.DescView);
             FoodSecurityPresenter.LoadView();
             _view.LoadFoodSecurityView(FoodSecurityPresenter.FoodSecurityControl);
@@ -486,7 +488,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         public void FillView(int itemId)
         {
             ItemTmallViewEntity viewEntity = _service.GetItemDetail(itemId);
-            _view.FillView(viewEntity, null);
+            _view.FillView(viewEntity, GetItemSchema(viewEntity));
             BodyHtml = viewEntity.Content;
             LoadFoodSecurity(viewEntity.FoodSecurity);
         }
@@ -507,6 +509,26 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             _service.DeleteTestItem(testItemId);
             _service.UpdateItem(viewEntity, itemId);
             return true;
+        }
+
+        /// <summary>
+        /// 商品类目（及产品）的天猫发布规则（tmall.item.add.schema.get，同商品检测所取）：属性页和销售属性页按它显示
+        /// </summary>
+        private string GetItemSchema(ItemTmallViewEntity viewEntity)
+        {
+            Sys_sysSort sort = ProductData.GetSortById(viewEntity.PropertyTmallViewEntity.SysSortId);
+            if (sort == null || _sysShop == null)
+            {
+                return null;
+            }
+            Top.Api.Request.TmallItemAddSchemaGetRequest request = new Top.Api.Request.TmallItemAddSchemaGetRequest { CategoryId = Renrafen.CommonUtil.DataConvert.ToLong(sort.Keys), IsvInit = true };
+            Sp_item item = viewEntity.BaseInfoTmallViewEntity.Sp_item;
+            if (item != null && item.Productid > 0)
+            {
+                request.ProductId = item.Productid;
+            }
+            Top.Api.Response.TmallItemAddSchemaGetResponse response = Taobao.Item.TmallItemAddSchemaGet(request, _sysShop.Id);
+            return response == null || response.IsError ? null : response.AddItemResult;
         }
 
         public void ShowTab(TabPageTypeEnum tabPageType)
@@ -556,9 +578,12 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             DescPresenter.OnRemoveUselessPictures();
         }
 
-        public SellPropertyTmallViewEntity GetSellPropertyViewEntity(int itemId)
+        /// <summary>
+        /// 销售属性页的内容（ItemTmallView 传入的是商品的类目 id）
+        /// </summary>
+        public SellPropertyTmallViewEntity GetSellPropertyViewEntity(int sortId)
         {
-            return SellPropertyPresenter.GetSellPropertyViewEntity(_service.GetItemSysSort(itemId) == null ? 0 : _service.GetItemSysSort(itemId).Syssortid);
+            return SellPropertyPresenter.GetSellPropertyViewEntity(sortId);
         }
 
         public void LoadSellProperty(SellPropertyTmallViewEntity viewEntity, string FileXml)

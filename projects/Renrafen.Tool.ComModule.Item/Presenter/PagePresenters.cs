@@ -369,6 +369,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         {
             this.FileXml = FileXml;
             ViewEntity = viewEntity;
+            _view.ShowView(FileXml, viewEntity);
         }
 
         public int num { get; set; }

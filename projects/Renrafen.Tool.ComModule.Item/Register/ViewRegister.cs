@@ -29,6 +29,8 @@ namespace Renrafen.Tool.ComModule.Item.Register
             builder.Register<ItemIxvonexView>().As<IItemIxvonexView>();
             builder.Register<EditFoodSecurityView>().As<IEditFoodSecurityView>();
             builder.Register<ProductTmallView>().As<IProductTmallView>();
+            builder.Register<ItemTmallView>().As<IItemTmallView>();
+            builder.Register<SellPropertyTmallView>().As<ISellPropertyTmallView>();
         }
     }
 }

@@ -231,15 +231,29 @@ namespace Renrafen.Tool.ComModule.Item.Service
             RegisterDao(_tmallDao);
         }
 
+        /// <summary>
+        /// 天猫商品的信息：淘宝商品的各页信息，也作天猫各页的实体（基本信息、属性、销售属性）
+        /// </summary>
         public new ItemTmallViewEntity GetItemDetail(int itemId)
         {
             ItemTaobaoViewEntity taobao = base.GetItemDetail(itemId);
+            BaseInfoTaobaoViewEntity baseInfo = taobao.BaseInfoTaobaoViewEntity;
             return new ItemTmallViewEntity
             {
                 SysShop = taobao.SysShop,
-                BaseInfoTaobaoViewEntity = taobao.BaseInfoTaobaoViewEntity,
+                BaseInfoTaobaoViewEntity = baseInfo,
                 PropertyTaobaoViewEntity = taobao.PropertyTaobaoViewEntity,
                 SellPropertyTaobaoViewEntity = taobao.SellPropertyTaobaoViewEntity,
+                BaseInfoTmallViewEntity = new BaseInfoTmallViewEntity { Sp_item = baseInfo.Sp_item, PictureInfoList = baseInfo.PictureInfoList, NewShopSortList = baseInfo.NewShopSortList },
+                PropertyTmallViewEntity = new PropertyTmallViewEntity { itemId = itemId, SysSortId = taobao.PropertyTaobaoViewEntity.SysSortId, PropertyList = taobao.PropertyTaobaoViewEntity.PropertyList },
+                SellPropertyTmallViewEntity = new SellPropertyTmallViewEntity
+                {
+                    ItemId = itemId,
+                    SysSortId = taobao.SellPropertyTaobaoViewEntity.SysSortId,
+                    shopId = taobao.SysShop == null ? 0 : taobao.SysShop.Id,
+                    SellPropertyList = taobao.SellPropertyTaobaoViewEntity.SellPropertyList,
+                    SellPropertyValueList = taobao.SellPropertyTaobaoViewEntity.SellPropertyValueList
+                },
                 Content = taobao.Content,
                 WirelessDesc = taobao.WirelessDesc,
                 FoodSecurity = taobao.FoodSecurity
@@ -248,12 +262,34 @@ namespace Renrafen.Tool.ComModule.Item.Service
 
         public int CreateTestItem(ItemTmallViewEntity viewEntity)
         {
-            return base.CreateTestItem(viewEntity);
+            return base.CreateTestItem(ToTaobao(viewEntity));
         }
 
         public void UpdateItem(ItemTmallViewEntity viewEntity, int itemId)
         {
-            base.UpdateItem(viewEntity, itemId);
+            base.UpdateItem(ToTaobao(viewEntity), itemId);
+        }
+
+        /// <summary>
+        /// 天猫各页的实体存到淘宝商品同样的表：交给淘宝商品的实体
+        /// </summary>
+        private static ItemTaobaoViewEntity ToTaobao(ItemTmallViewEntity viewEntity)
+        {
+            if (viewEntity.BaseInfoTmallViewEntity != null)
+            {
+                BaseInfoTmallViewEntity baseInfo = viewEntity.BaseInfoTmallViewEntity;
+                viewEntity.BaseInfoTaobaoViewEntity = new BaseInfoTaobaoViewEntity { Sp_item = baseInfo.Sp_item, PictureInfoList = baseInfo.PictureInfoList, NewShopSortList = baseInfo.NewShopSortList };
+            }
+            if (viewEntity.PropertyTmallViewEntity != null)
+            {
+                viewEntity.PropertyTaobaoViewEntity = new PropertyTaobaoViewEntity { SysSortId = viewEntity.PropertyTmallViewEntity.SysSortId, PropertyList = viewEntity.PropertyTmallViewEntity.PropertyList };
+            }
+            if (viewEntity.SellPropertyTmallViewEntity != null)
+            {
+                SellPropertyTmallViewEntity sell = viewEntity.SellPropertyTmallViewEntity;
+                viewEntity.SellPropertyTaobaoViewEntity = new SellPropertyTaobaoViewEntity { SysSortId = sell.SysSortId, SellPropertyList = sell.SellPropertyList, SellPropertyValueList = sell.SellPropertyValueList };
+            }
+            return viewEntity;
         }
 
         public Sp_sysSort GetItemSysSort(int itemId)

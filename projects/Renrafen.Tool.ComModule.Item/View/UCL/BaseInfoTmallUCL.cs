@@ -1,0 +1,62 @@
+// Renrafen.Tool.ComModule.Item.View.UCL.BaseInfoTmallUCL: the base-info control of the Tmall item page, which no part holds, written
+// after BaseInfoTaobaoUCL (a Tmall item has the Taobao item's base info): the members ItemTmallView calls that the Taobao control
+// lacks take the Tmall entity and the counts and price that the sell-property presenter hands on.
+using Renrafen.Tool.ComModule.Item.ViewEntity;
+
+namespace Renrafen.Tool.ComModule.Item.View.UCL
+{
+    internal class BaseInfoTmallUCL : BaseInfoTaobaoUCL
+    {
+        public void LoadBaseInfo(BaseInfoTmallViewEntity viewEntity)
+        {
+            if (viewEntity == null)
+            {
+                return;
+            }
+            LoadBaseInfo(new BaseInfoTaobaoViewEntity { Sp_item = viewEntity.Sp_item, PictureInfoList = viewEntity.PictureInfoList, NewShopSortList = viewEntity.NewShopSortList });
+        }
+
+        public new BaseInfoTmallViewEntity GetBaseInfoViewEntity()
+        {
+            BaseInfoTaobaoViewEntity taobao = base.GetBaseInfoViewEntity();
+            return new BaseInfoTmallViewEntity { Sp_item = taobao.Sp_item, PictureInfoList = taobao.PictureInfoList, NewShopSortList = taobao.NewShopSortList };
+        }
+
+        /// <summary>
+        /// 上传附图按钮：没有部分持有附图的上传，此页不设该按钮
+        /// </summary>
+        public void IsShowAttachImagesBtn(string FileXml)
+        {
+        }
+
+        /// <summary>
+        /// 外围更新的数量（0 为未更新）
+        /// </summary>
+        public void NumChange(int num)
+        {
+            if (num != 0)
+            {
+                FillNums(num.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 外围更新的价格（0 为未更新）
+        /// </summary>
+        public void PriceChange(int price)
+        {
+            if (price != 0)
+            {
+                FillPrice(price, price);
+            }
+        }
+
+        /// <summary>
+        /// 外围更新了数量和价格时，数量不可再改
+        /// </summary>
+        public void EnableChange(bool enable)
+        {
+            ChangePriceAndNumsEnabled(!enable);
+        }
+    }
+}
