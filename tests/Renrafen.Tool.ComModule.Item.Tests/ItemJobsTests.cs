@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.Tests;
 using System.Windows.Forms;
 using Renrafen.DataUtil;
 using Renrafen.Tool.ComModule.DbEntity;
@@ -130,6 +135,59 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             Assert.Equal("<p>京东描述</p>", ((IItemJingDongPresenter)presenter).BodyHtml);
             Assert.Contains(Controls(presenter.ItemView), c => c.Text == "京东T恤");
             Assert.Equal(item.Id, ((IItemJingDongPresenter)presenter).GetMainPicJingDongViewEntity().ItemId);
+        }
+
+        [Fact]
+        public void ATmallItemOpensOnItsPageWithItsCategorysTmallRulesAndItsEditedTitleAndSkuPriceAreSaved()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":8201,\"nick\":\"tmshop\",\"type\":\"B\",\"session\":\"TOKEN8201\"}]");
+                market.Put("taobao", "itemrules", new JArray(new JObject { ["category_id"] = "16", ["add_item_rule"] = "<itemRule>"
+                    + string.Concat("title price quantity outer_id description short_title sell_point item_status item_type stuff_status auction_point has_warranty valid_thru".Split(' ').Select(f => "<field id=\"" + f + "\" name=\"" + f + "\" type=\"input\"/>"))
+                    + "<field id=\"prop_20000\" name=\"品牌\" type=\"singleCheck\"><options><option displayName=\"Nike\" value=\"3223\"/></options></field></itemRule>" }).ToString());
+                // the shell's marketplace clients, as ProgramPresenter.InitialToolServer hands them on
+                string toolDb = ToolServer.GetDbConnString(ModuleSite.ToolCode);
+                MethodInfo initial = typeof(ToolServer).GetMethod("Initial");
+                initial.Invoke(null, initial.GetParameters().Select(p => ObjectGetter.Container.IsRegistered(p.ParameterType) ? ObjectGetter.Container.Resolve(p.ParameterType) : null).ToArray());
+                ToolServer.SetDdConnString(ModuleSite.ToolCode, toolDb);
+                _site.Shell.InsertOrUpdateByKey(new Sys_sysSort { Id = ModuleSite.SortId, Sysid = 1, Name = "T恤", Path = "女装", Keys = "16" });
+                Sys_shop shop = _site.Shell.Insert(new Sys_shop { Name = "天猫店", Sysid = 1, Istmall = 1, Username = "tmshop", Remark = "tmshop", Authcode = RijndaelCrypt.EncryptTo("TOKEN8201"),
+                    R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) });
+                Sp_item item = _tool.Insert(new Sp_item { Shopid = shop.Id, Sysid = 1, Del = 0, State = 1, Name = "天猫T恤", Neworold = "5", Province = "浙江", City = "杭州",
+                    Selltype = "b", Price = 59, Nums = 10, Shipway = "1", Useshiptpl = "false", Onsell = "0", SellPoint = "" });
+                _tool.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = ModuleSite.SortId, Syssortname = "T恤", Syssortpath = "女装" });
+                _tool.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>全棉面料，透气舒适</p>" });
+                Directory.CreateDirectory(Path.Combine(Application.StartupPath, "pic"));
+                using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(8, 8))
+                {
+                    picture.Save(Path.Combine(Application.StartupPath, "pic", "tmall.png"));
+                }
+                _tool.Insert(new Sp_pictures { Itemid = item.Id, Picindex = 0, Url = "http://img.example/tmall.png", Localpath = "pic/tmall.png" });
+                _tool.Insert(new Sp_property { Itemid = item.Id, Propertyid = 20000, Value = "20000:3223", Issellpro = 0 });
+                _tool.Insert(new Sp_sellProperty { Itemid = item.Id, Sellproinfos = "1627207:28320:颜色分类:白色|20509:28314:尺码:M", Price = 59, Nums = 4, Code = "TM-W-M" });
+                _tool.Insert(new Sp_sellProperty { Itemid = item.Id, Sellproinfos = "1627207:28320:颜色分类:白色|20509:28315:尺码:L", Price = 59, Nums = 6, Code = "TM-W-L" });
+
+                IItemPresenter presenter = ObjectGetter.GetPresenterByName<IItemPresenter>("Item_Tmall");
+                presenter.ToolCode = ModuleSite.ToolCode;
+                presenter.Start(shop, false);
+                presenter.FillView(item.Id);
+
+                // the property named by the category's Tmall rules from the stand-in; the SKUs of white in M and L
+                DataGridView properties = Controls(presenter.ItemView).OfType<DataGridView>().Single(g => g.Columns.Count == 2 && g.Columns[0].HeaderText == "属性");
+                Assert.Equal("品牌", properties.Rows[0].Cells[0].Value);
+                DataGridView skus = Controls(presenter.ItemView).OfType<DataGridView>().Single(g => g.Name == "dgvSell");
+                Assert.Equal(new[] { "M", "L" }, skus.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Size"].Value));
+                Assert.Equal("TM-W-L", skus.Rows[1].Cells["skuOuterId"].Value);
+
+                Box(presenter.ItemView, "天猫T恤").Text = "天猫T恤 新款";
+                skus.Rows[1].Cells["Price"].Value = 69m;
+                Assert.True(presenter.Update(item.Id));
+                Assert.Equal("天猫T恤 新款", _tool.GetEntityByKey<Sp_item>(item.Id).Name);
+                Sp_sellProperty large = _tool.GetEntityListByWhere<Sp_sellProperty>("itemId={0}", item.Id).Single(p => p.Code == "TM-W-L");
+                Assert.Equal(69m, large.Price);
+                Assert.Equal("1627207:28320:颜色分类:白色|20509:28315:尺码:L", large.Sellproinfos);
+            }
         }
 
         private static Form View(object presenter)

@@ -39,9 +39,7 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         /// </summary>
         public static readonly string[] ViewsOut =
         {
-            "IItemTmallPresenter",
-            "ISellPropertyTmallPresenter", "IPropertyIxvonexPresenter",
-            "ISellInfoIxvonexPresenter", "IItemPresenter"
+            "IPropertyIxvonexPresenter", "ISellInfoIxvonexPresenter"
         };
 
         [Fact]

@@ -467,7 +467,16 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         public void Start(Sys_shop sys_shop, bool isMAKEPACKAGE)
         {
             _sysShop = sys_shop;
-            _view.InitializeView(new ItemTmallInitializeInfo { ProvinceList = ItemSaveCheck.Cities(sys_shop, "0") });
+            // the choices of the base info: the platform's enumerations (新旧程度, 出售类型, 上架时间, 运费类型), places, the shop's freight templates
+            _view.InitializeView(new ItemTmallInitializeInfo
+            {
+                ProvinceList = ItemSaveCheck.Cities(sys_shop, "0"),
+                NewOrOldList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "xjcd"),
+                SellTypeList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "cslx"),
+                OnSellList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "sjsj"),
+                ShipWayList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "yflx"),
+                SysShopShipList = ShopData.GetShopShipsByShopId(sys_shop.Id)
+            });
             _view.SetControls(sys_shop.Id);
             _view.LoadDescView(DescPresenter.DescView);
             FoodSecurityPresenter.LoadView();
