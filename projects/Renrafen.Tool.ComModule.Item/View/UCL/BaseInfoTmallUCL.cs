@@ -10,7 +10,25 @@ namespace Renrafen.Tool.ComModule.Item.View.UCL
 {
     internal class BaseInfoTmallUCL : BaseInfoTaobaoUCL
     {
-        public BaseInfoTmallUCL()
+        public void LoadBaseInfo(BaseInfoTmallViewEntity viewEntity)
+        {
+            if (viewEntity == null)
+            {
+                return;
+            }
+            LoadPicturesAtOnce();
+            // a local picture's path is built with '\\' (the program's own system): here with this system's separator
+            foreach (PictureInfo picture in viewEntity.PictureInfoList ?? new List<PictureInfo>())
+            {
+                if (picture.FullPath != null && picture.FullPath.IndexOf("://") < 0)
+                {
+                    picture.FullPath = picture.FullPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+                }
+            }
+            LoadBaseInfo(new BaseInfoTaobaoViewEntity { Sp_item = viewEntity.Sp_item, PictureInfoList = viewEntity.PictureInfoList, NewShopSortList = viewEntity.NewShopSortList });
+        }
+
+        private void LoadPicturesAtOnce()
         {
             // Mono's PictureBox keeps one download at a time and refuses the next while one runs; the photo control sets
             // its picture several times in a row, so under Mono its picture box loads each picture at once.
@@ -27,23 +45,6 @@ namespace Renrafen.Tool.ComModule.Item.View.UCL
                     controls.Push(child);
                 }
             }
-        }
-
-        public void LoadBaseInfo(BaseInfoTmallViewEntity viewEntity)
-        {
-            if (viewEntity == null)
-            {
-                return;
-            }
-            // a local picture's path is built with '\\' (the program's own system): here with this system's separator
-            foreach (PictureInfo picture in viewEntity.PictureInfoList ?? new List<PictureInfo>())
-            {
-                if (picture.FullPath != null && picture.FullPath.IndexOf("://") < 0)
-                {
-                    picture.FullPath = picture.FullPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
-                }
-            }
-            LoadBaseInfo(new BaseInfoTaobaoViewEntity { Sp_item = viewEntity.Sp_item, PictureInfoList = viewEntity.PictureInfoList, NewShopSortList = viewEntity.NewShopSortList });
         }
 
         public new BaseInfoTmallViewEntity GetBaseInfoViewEntity()
