@@ -467,6 +467,17 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         public void Start(Sys_shop sys_shop, bool isMAKEPACKAGE)
         {
             _sysShop = sys_shop;
+            // the choices of the base info: the platform's enumerations (新旧程度, 出售类型, 上架时间, 运费类型), places, the shop's freight templates
+            _view.InitializeView(new ItemTmallInitializeInfo
+            {
+                ProvinceList = ItemSaveCheck.Cities(sys_shop, "0"),
+                NewOrOldList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "xjcd"),
+                SellTypeList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "cslx"),
+                OnSellList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "sjsj"),
+                ShipWayList = BaseData.GetEnumItemByCode(sys_shop.Sysid, "yflx"),
+                SysShopShipList = ShopData.GetShopShipsByShopId(sys_shop.Id)
+            });
+            _view.SetControls(sys_shop.Id);
             _view.LoadDescView(DescPresenter.DescView);
             FoodSecurityPresenter.LoadView();
             _view.LoadFoodSecurityView(FoodSecurityPresenter.FoodSecurityControl);
@@ -486,7 +497,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
         public void FillView(int itemId)
         {
             ItemTmallViewEntity viewEntity = _service.GetItemDetail(itemId);
-            _view.FillView(viewEntity, null);
+            _view.FillView(viewEntity, GetItemSchema(viewEntity));
             BodyHtml = viewEntity.Content;
             LoadFoodSecurity(viewEntity.FoodSecurity);
         }
@@ -507,6 +518,26 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             _service.DeleteTestItem(testItemId);
             _service.UpdateItem(viewEntity, itemId);
             return true;
+        }
+
+        /// <summary>
+        /// 商品类目（及产品）的天猫发布规则（tmall.item.add.schema.get，同商品检测所取）：属性页和销售属性页按它显示
+        /// </summary>
+        private string GetItemSchema(ItemTmallViewEntity viewEntity)
+        {
+            Sys_sysSort sort = ProductData.GetSortById(viewEntity.PropertyTmallViewEntity.SysSortId);
+            if (sort == null || _sysShop == null)
+            {
+                return null;
+            }
+            Top.Api.Request.TmallItemAddSchemaGetRequest request = new Top.Api.Request.TmallItemAddSchemaGetRequest { CategoryId = Renrafen.CommonUtil.DataConvert.ToLong(sort.Keys), IsvInit = true };
+            Sp_item item = viewEntity.BaseInfoTmallViewEntity.Sp_item;
+            if (item != null && item.Productid > 0)
+            {
+                request.ProductId = item.Productid;
+            }
+            Top.Api.Response.TmallItemAddSchemaGetResponse response = Taobao.Item.TmallItemAddSchemaGet(request, _sysShop.Id);
+            return response == null || response.IsError ? null : response.AddItemResult;
         }
 
         public void ShowTab(TabPageTypeEnum tabPageType)
@@ -556,9 +587,12 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             DescPresenter.OnRemoveUselessPictures();
         }
 
-        public SellPropertyTmallViewEntity GetSellPropertyViewEntity(int itemId)
+        /// <summary>
+        /// 销售属性页的内容（ItemTmallView 传入的是商品的类目 id）
+        /// </summary>
+        public SellPropertyTmallViewEntity GetSellPropertyViewEntity(int sortId)
         {
-            return SellPropertyPresenter.GetSellPropertyViewEntity(_service.GetItemSysSort(itemId) == null ? 0 : _service.GetItemSysSort(itemId).Syssortid);
+            return SellPropertyPresenter.GetSellPropertyViewEntity(sortId);
         }
 
         public void LoadSellProperty(SellPropertyTmallViewEntity viewEntity, string FileXml)
