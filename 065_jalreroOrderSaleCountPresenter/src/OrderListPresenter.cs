@@ -25,7 +25,7 @@ namespace jalrero.OrderSaleCount.Presenter
     /// Presenter for the order list screen. It owns the combined list-and-detail view and hands
     /// work to the services and to child presenters that are created on first use.
     /// </summary>
-    public class OrderListPresenter : IOrderListPresenter, IPresenterBase
+    public partial class OrderListPresenter : IOrderListPresenter, IPresenterBase
     {
         #region 初始
 

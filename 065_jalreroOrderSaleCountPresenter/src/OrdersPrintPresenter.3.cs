@@ -305,7 +305,7 @@ namespace jalrero.OrderSaleCount.Presenter
 
             }
 
-            IDictionary<string, IList<Bill_order>> billOrderDic = new Dictionary<string, IList<Bill_order>>();
+            Dictionary<string, IList<Bill_order>> billOrderDic = new Dictionary<string, IList<Bill_order>>();
             string errorMessage = string.Empty;
             // Orders come back grouped under string keys. Any failure is reported through
             // errorMessage instead of an exception.

@@ -8,7 +8,7 @@ using Jalrero.OrderCommon.Common;
 using Jalrero.OrderCommon.DzmdInfo;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using jalrero.OrderSaleCount.Common;
 using jalrero.OrderSaleCount.DbEntity;
 using jalrero.OrderSaleCount.DbEntity.ViewEntity;

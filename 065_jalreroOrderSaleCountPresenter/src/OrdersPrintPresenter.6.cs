@@ -264,7 +264,7 @@ namespace jalrero.OrderSaleCount.Presenter
             string _tip = string.Empty;
             string _code = string.Empty;
             IList<Bill_order> lstTmp;
-            IList<Bill_order> tmporder;
+            Bill_order tmporder;
             foreach (var order in orderSinglelogisticslist)
             {
                 _tip = string.Empty;

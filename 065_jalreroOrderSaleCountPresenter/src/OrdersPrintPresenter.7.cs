@@ -114,7 +114,7 @@ namespace jalrero.OrderSaleCount.Presenter
         /// distinguishes waybills from delivery notes. The same number is passed as both count
         /// arguments.
         /// </summary>
-        private void UploadPrintedNums(int nums, bool isLogistics)
+        private void UploadPrintedNums(int nums, bool isLogistics = true)
         {
             string fuctionname = string.Empty;
             if (isLogistics)

@@ -6,7 +6,7 @@ using jalrero.OrderSaleCount.IPresenter;
 using jalrero.OrderSaleCount.IService;
 using jalrero.OrderSaleCount.DbEntity;
 using jalrero.OrderSaleCount.IView;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Top.Api.Util;
 using jalrero.OrderSaleCount.View;
 using System.Windows.Forms;
@@ -19,8 +19,9 @@ using Jalrero.OrderCommon.DzmdInfo;
 using jalrero.shensuan;
 using System.Web;
 using YunDaSDK;
-using OBTEVO;
 using ZTOSDK;
+using Sender = YunDaSDK.Sender;
+using Receiver = YunDaSDK.Receiver;
 
 namespace jalrero.OrderSaleCount.Presenter
 {

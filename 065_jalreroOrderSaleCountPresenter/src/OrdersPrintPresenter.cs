@@ -17,6 +17,8 @@ using jalrero.OrderSaleCount.Common.Common;
 using Renrafen.ToolBox.Tool.TaobaoBusiness;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
+using IPrintSetPresenter = jalrero.OrderSaleCount.IPresenter.IPrintSetPresenter;
 
 namespace jalrero.OrderSaleCount.Presenter
 {

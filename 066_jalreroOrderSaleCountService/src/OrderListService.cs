@@ -18,7 +18,7 @@ namespace jalrero.OrderSaleCount.Service
     /// <summary>
     /// ÏÂµ¥¹ÜÀíÄ£¿éµÄ·þÎñ²ã
     /// </summary>
-    public class OrderListService : IOrderListService
+    public partial class OrderListService : IOrderListService
     {
         #region IServiceBase Members
 

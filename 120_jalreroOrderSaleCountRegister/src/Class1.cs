@@ -137,7 +137,7 @@ namespace jalrero.OrderSaleCount.Register
             /// <summary>
             /// 打印快递单
             /// </summary>
-            //[not built] builder.Register<Presenter.OrdersPrintPresenter>().As<IPresenter.IOrdersPrintPresenter>();
+            builder.Register<Presenter.OrdersPrintPresenter>().As<IPresenter.IOrdersPrintPresenter>();
 
             /// <summary>
             /// 新增打单默认发件人

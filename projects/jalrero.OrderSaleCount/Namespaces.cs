@@ -106,3 +106,15 @@ namespace Jalrero.OrderCommon.Common.ViewEntity { }
 namespace Renrafen.ToolBox.DbEntity.TempLate { }
 namespace jalrero.OrderSaleCount.DbEntity.Filter { }
 namespace Renrafen.CustomException { }
+// Usings of another version in OrdersPrintPresenter's halves (they take no type from these):
+namespace Renrafen.ToolBox.Logic { }
+namespace Renrafen.ToolBox.Tool.TaobaoBusiness { }
+namespace Renrafen.ToolBox.Tool.ExpandMethod { }
+namespace Jalrero.YTOSDK.YTOSDKHandle { }
+namespace Jalrero.ZTOSDK.ZTOSDKHandle { }
+namespace Jalrero.YunDaSDK.YunDaSDKHandle { }
+namespace jalrero.shensuan { }
+namespace jalrero.DbEntity.OrderWithGoodsAggregationView { }
+namespace Jalrero.OrderCommon.DzmdInfo.Model { }
+namespace Jalrero.OrderCommon.DeliveryTmp.Model { }
+namespace jalrero.OrderSaleCount.Common.Common { }

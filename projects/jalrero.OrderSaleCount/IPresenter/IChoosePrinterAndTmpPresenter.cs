@@ -14,6 +14,7 @@ namespace jalrero.OrderSaleCount.IPresenter
     public interface IChoosePrinterAndTmpPresenter
     {
         IDeleverBillSetCntPresenter Presenter { get; }
+        void Start(DevExpress.XtraEditors.XtraUserControl chooseSalerView);
         void Dispose();
         IList<string> GetPrinters();
         IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();

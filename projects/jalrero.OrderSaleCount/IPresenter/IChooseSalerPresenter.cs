@@ -16,7 +16,7 @@ namespace jalrero.OrderSaleCount.IPresenter
         DataTable GetShopDefault(int shopId);
         Bill_deliveryAddress GetDefaultAddressByShopId(int shopId);
         Dictionary<string, Dictionary<string, IList<Bill_order>>> SaveOrder( Dictionary<string, Dictionary<string, IList<Bill_order>>> printNameAndSinglePrintInfo);
-        IList<Bill_order> SaveOrder(IList<Bill_order> orderList, bool isSave);
+        IList<Bill_order> SaveOrder(IList<Bill_order> orderList, bool isSave = true);
         Dictionary<string, IList<Bill_order>> SaveOrder(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
         string Check();
         void Dispose();

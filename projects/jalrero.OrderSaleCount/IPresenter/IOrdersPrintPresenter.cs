@@ -80,7 +80,6 @@ namespace jalrero.OrderSaleCount.IPresenter
         void StartDeliveryView(IList<Bill_order> billOrderList);
         void StartLogisticsPrintSetView(IList<Bill_order> billOrderList);
         void LogisticsPrinted(IList<Bill_order> _billOrderList, bool isUnite);
-        void Dispose();
         Sys_shop GetShopById(int shopId);
         Image GetSysImg(int sysId);
         string SetPrintInfo(IList<Bill_order> billOrderList, bool isUnite);
@@ -108,5 +107,11 @@ namespace jalrero.OrderSaleCount.IPresenter
         string GetAccount(string kdName);
         void CallDirectPrintService(string pdfInfo);
         void StartInvoiceTemplateManageView(string shipTemplateName);
+        void StartInvoiceTemplateManageView();
+        void LogisticsPrintedView(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
+        void DeliveryPrintedView(IList<Bill_order> billOrderList, bool isUnite);
+        void LogisticsPluralityPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
+        void LogisticsChangeView(IList<Bill_order> billOrderList);
+        void DeliveryAndLogisticChangeView(IList<Bill_order> billOrderList);
     }
 }

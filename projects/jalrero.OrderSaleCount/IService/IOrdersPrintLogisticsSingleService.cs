@@ -16,7 +16,7 @@ namespace jalrero.OrderSaleCount.IService
 {
     public interface IOrdersPrintLogisticsSingleService
     {
-        void LogisticsPrinted(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, Sys_shipTemplate shipTemp, bool isCaiNiaoPrint);
+        void LogisticsPrinted(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, Sys_shipTemplate shipTemp, bool isCaiNiaoPrint = false);
         void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList, Sys_shipTemplate shipTemp, bool isCaiNiaoPrint);
         Sys_shop GetShopById(int shopId);
         Image GetSysImg(int sysId);
