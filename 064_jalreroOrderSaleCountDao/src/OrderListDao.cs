@@ -12,7 +12,7 @@ namespace jalrero.OrderSaleCount.Dao
     /// <summary>
     /// 订单列表页dao层
     /// </summary>
-    public class OrderListDao : CommonBaseDao, IOrderListDao, IDaoBase
+    public partial class OrderListDao : CommonBaseDao, IOrderListDao, IDaoBase
     {
         /// <summary>
         /// Filled by GetOrderListColumnAndData and replaced on each call.

@@ -27,5 +27,6 @@ namespace jalrero.OrderSaleCount.IDao
         bool SetLogistiscOrDeliveryPrintState(IList<int> orderIdList, bool isPrinted, bool isLogistisc);
         void DelOrder();
         IList<Bill_order> GetOrderByTimeAndState(string startTime, string endTime,int shopid);
+        IList<Bill_order> GetSaleOrders(string startTime, string endTime, int shopid);
     }
 }

@@ -87,7 +87,7 @@ namespace jalrero.OrderSaleCount.IPresenter
         void OnManageDelevery();
         void OnBatchEditExpressPrice();
         IList<ScalesStatisticsData> SearchScalesData(string startTime, string endTime,int shopid);
-        IList<Bill_order> GetOrderByTimeAndState(string startTime, string endTime, int shopid);
+        IList<Bill_order> GetSaleOrders(string startTime, string endTime, int shopid);
         IList<ExpressStatisticsData> OnSearchExpressFee(string startTime, string endTime);
         IList<ExpressCountData> OnSearchExpressCount(out int orderCount, string startTime, string endTime, bool isExpressStatics);
         IList<orderPayData> OnSearchOrderPayCount(string startTime, string endTime);

@@ -41,6 +41,6 @@ namespace jalrero.OrderSaleCount.IService
         void SaveOrder(Bill_order bill_order);
         void DelOrder();
         IList<ScalesStatisticsData> SearchScalesData(string startTime, string endTime, int shopid);
-        IList<Bill_order> GetOrderByTimeAndState(string startTime, string endTime, int shopid);
+        IList<Bill_order> GetSaleOrders(string startTime, string endTime, int shopid);
     }
 }

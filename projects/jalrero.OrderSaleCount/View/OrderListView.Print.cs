@@ -1,4 +1,4 @@
-// OrderListView (part 067): its order menu (打印快递单, 打印发货单, 套打) is in its designer half but no part attaches it or handles its items.
+// OrderListView (part 067): its order menu (打印快递单, 打印发货单, 套打, 全选) is in its designer half but no part attaches it or handles its items.
 // Joined as the sister tools' list views do (part 071 OrderListView.2/.3: tsPrint*_Click → OrderListPresenter.PrintLogistics/PrintDelivery/
 // PrintDeliveryAndLogistics with the selected orders, "请选择需要打印的订单" when there are none). This view lists statistics, not orders:
 // a selected row of 销售统计 stands for the orders it counts (that day's orders of the chosen shop). The delivery-note and 套打 items,
@@ -23,6 +23,7 @@ namespace jalrero.OrderSaleCount.View
             tsPrintLogistics.Click += delegate { PrintSelected(OrderListPresenter.PrintLogistics); };
             tsPrintDelivery.Click += delegate { PrintSelected(OrderListPresenter.PrintDelivery); };
             tsPrintTogher.Click += delegate { PrintSelected(OrderListPresenter.PrintDeliveryAndLogistics); };
+            tsSelectAll.Click += delegate { dgvOrderList.SelectAll(); };
         }
 
         private void PrintSelected(Action<IList<Bill_order>> print)
@@ -34,7 +35,7 @@ namespace jalrero.OrderSaleCount.View
                 foreach (DataGridViewRow row in dgvOrderList.SelectedRows)
                 {
                     DateTime day = DataConvert.ToDateTime(row.Cells["searchTime"].Value);
-                    orders.AddRange(OrderListPresenter.GetOrderByTimeAndState(day.ToString("yyyy-MM-dd 00:00:00"), day.AddDays(1).ToString("yyyy-MM-dd 00:00:00"), shopId));
+                    orders.AddRange(OrderListPresenter.GetSaleOrders(day.ToString("yyyy-MM-dd 00:00:00"), day.AddDays(1).ToString("yyyy-MM-dd 00:00:00"), shopId));
                 }
             }
             if (orders.Count <= 0)
