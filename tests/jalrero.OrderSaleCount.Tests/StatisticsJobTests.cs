@@ -43,6 +43,7 @@ namespace jalrero.OrderSaleCount.Tests
             ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
             ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
+            ToolServer.RenrafenData = (IRenrafenData)new ShellData(typeof(IRenrafenData), shops).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -55,6 +56,9 @@ namespace jalrero.OrderSaleCount.Tests
                 case "GetShopsBySys": result = _shops.Where(s => ((int[])call.Args[0]).Contains(s.Sysid)).ToList(); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "GetDistrictById": result = null; break;
+                case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
+                case "SetUserConfig": case "UploadFunDataNum": result = null; break;
+                case "GetShipCompanyList": result = new List<Sys_shipCompany>(); break;
                 default: throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -308,6 +312,48 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Contains("itemName = 杯子", text);
             Assert.Contains("nums = 2", text);
             Assert.All(own.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.IsBillOfLoadingPrinted));
+        }
+
+        /// <summary>
+        /// 打印快递单 (the statistics view's order menu → OrderListPresenter.PrintLogistics → OrdersPrintPresenter), one printer: the window
+        /// as StartLogisticsSingleView fills it (the shop's sender, the print settings' printer and template), then 立即打印: each order's
+        /// receiver, the sender and the waybill number print through the print stand-in with the template, and the order is marked printed.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrintsTheReceiverAndSenderWithThePrintSettingsTemplateAndMarksTheOrderPrinted()
+        {
+            Session own = OwnDbWith(new[] { "0", "SD1", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+            own.ExecuteNonQuery("update bill_order set receivername = '李雷', receiverdistrict = '江苏省 南京市 玄武区', logisticsno = 'SF1', state = 2");
+            own.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile, isdefault) values (0, '王发货', '浙江省', '杭州市', '余杭区', '文一西路1号', '13800000000', 1)");
+            own.ExecuteNonQuery("insert into sys_ShopDefault (shopid, shopname, deliveryAddressId) values (0, '本地发货人', 1)");
+            // the express templates of the LogisticsTmp module, whose tables the tool's start makes beside its own
+            own.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "SALESTATICS", "DB", "logisticstmp.sql"), Encoding.UTF8));
+            own.ExecuteNonQuery("insert into bill_printSet (usemultiprinter, logisticsprinters, defaultlogisticsid) values (0, 'PrintToFile', {0})",
+                own.ExecuteScalarToInt("select id from sys_shipTemplate where shipTemplateName = '顺丰速运'"));
+            WriteTemplate("顺丰速运", "receiverName", "senderName", "billNo");
+            // the order modules' registers, which the shell runs with the tool's (the print services take their daos)
+            foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "LogisticsTmp", "DzmdInfo", "SubPlatformModule" })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
+            }
+            // the modules' tables are in the tool's database, as ToolPresenter.OnInitialTool sets them ("ORDERCOMMON" in the tool's folder)
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+            ToolServer.SetDdConnString("ORDERCOMMON", "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+            IList<Bill_order> orders = ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().GetSaleOrders("2026-12-10 00:00:00", "2026-12-11 00:00:00", 0);
+            IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+            LogisticsSinglePrintView view = (LogisticsSinglePrintView)presenter.GetType().GetProperty("LogisticsSinglePrintView").GetValue(presenter, null);
+            view.InitView(orders);
+            presenter._ChooseSalerPresenter.Start(view.ChooseSalerView1, new List<int> { 0 });
+            presenter.ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, false, false);
+            Assert.Equal(string.Empty, presenter.CheckSaler() + presenter.CheckShipTmpAndLogisticNo());
+
+            string text = PrintedBy(() => presenter.LogisticsPrinted(orders, true));
+
+            Assert.Contains("Printer: PrintToFile", text);
+            Assert.Contains("receiverName = 李雷", text);
+            Assert.Contains("senderName = 王发货", text);
+            Assert.Contains("billNo = SD1", text);
+            Assert.Equal(1, own.GetEntityListByWhere<Bill_order>("1=1").Single().Islogisticsprinted);
         }
 
         /// <summary>
