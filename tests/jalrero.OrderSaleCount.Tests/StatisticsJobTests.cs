@@ -315,6 +315,20 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// The order modules' registers, which the shell runs with the tool's (the print presenter and services take their classes), and
+        /// their tables in the tool's database, as ToolPresenter.OnInitialTool sets them ("ORDERCOMMON", in the tool's folder).
+        /// </summary>
+        private void WithOrderModules()
+        {
+            foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "LogisticsTmp", "DzmdInfo", "SubPlatformModule" })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
+            }
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+            ToolServer.SetDdConnString("ORDERCOMMON", "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+        }
+
+        /// <summary>
         /// 打印快递单 (the statistics view's order menu → OrderListPresenter.PrintLogistics → OrdersPrintPresenter), one printer: the window
         /// as StartLogisticsSingleView fills it (the shop's sender, the print settings' printer and template), then 立即打印: each order's
         /// receiver, the sender and the waybill number print through the print stand-in with the template, and the order is marked printed.
@@ -331,14 +345,7 @@ namespace jalrero.OrderSaleCount.Tests
             own.ExecuteNonQuery("insert into bill_printSet (usemultiprinter, logisticsprinters, defaultlogisticsid) values (0, 'PrintToFile', {0})",
                 own.ExecuteScalarToInt("select id from sys_shipTemplate where shipTemplateName = '顺丰速运'"));
             WriteTemplate("顺丰速运", "receiverName", "senderName", "billNo");
-            // the order modules' registers, which the shell runs with the tool's (the print services take their daos)
-            foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "LogisticsTmp", "DzmdInfo", "SubPlatformModule" })
-            {
-                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
-            }
-            // the modules' tables are in the tool's database, as ToolPresenter.OnInitialTool sets them ("ORDERCOMMON" in the tool's folder)
-            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
-            ToolServer.SetDdConnString("ORDERCOMMON", "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+            WithOrderModules();
             IList<Bill_order> orders = ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().GetSaleOrders("2026-12-10 00:00:00", "2026-12-11 00:00:00", 0);
             IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
             LogisticsSinglePrintView view = (LogisticsSinglePrintView)presenter.GetType().GetProperty("LogisticsSinglePrintView").GetValue(presenter, null);
@@ -354,6 +361,33 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Contains("senderName = 王发货", text);
             Assert.Contains("billNo = SD1", text);
             Assert.Equal(1, own.GetEntityListByWhere<Bill_order>("1=1").Single().Islogisticsprinted);
+        }
+
+        /// <summary>
+        /// 电子面单 with a 圆通 network account (the OBTEVO courier client, as the e-waybill print calls it): one number for the group of
+        /// orders, signed with the account's key, and its 大头笔 (the receiver's city) from the courier stand-in, which keeps the number
+        /// under the order codes; a wrong key is refused with the courier's reason.
+        /// </summary>
+        [Fact]
+        public void YtoAccountWaybillGivesTheGroupOneNumberWithItsRoutingMark_AWrongKeyIsRefused()
+        {
+            using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
+            {
+                market.Put("yto", "accounts", "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"K1\",\"CustomerPwd\":\"KEY1\"}]");
+                Session own = OwnDbWith(new[] { "0", "SD1", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+                own.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile) values (0, '王发货', '浙江省', '杭州市', '余杭区', '文一西路1号', '13800000000')");
+                own.ExecuteNonQuery("update bill_order set receivername = '李雷', receiverdistrict = '江苏省 南京市 玄武区', receiverstreetaddress = '中山路1号', receivermobile = '139', deliveryaddressid = 1, productname = '杯子', nums = 1");
+                Bill_order order = own.GetEntityListByWhere<Bill_order>("1=1").Single();
+                WithOrderModules();
+                IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+
+                string[] answer = presenter.GetYTOResponse(order, "K1", "KEY1", "SD1,SD2").Split('_');
+
+                Assert.Equal("南京市,玄武区", answer[1]);
+                Assert.Contains("\"" + answer[0] + "\"", market.Read("yto", "waybills"));
+                Assert.Contains("SD1,SD2", market.Read("yto", "waybills"));
+                Assert.DoesNotContain("_", presenter.GetYTOResponse(order, "K1", "KEY2", "SD3"));
+            }
         }
 
         /// <summary>
