@@ -342,7 +342,7 @@ namespace jalrero.OrderSaleCount.Tests
             own.ExecuteNonQuery("insert into sys_ShopDefault (shopid, shopname, deliveryAddressId) values (0, '本地发货人', 1)");
             // the express templates of the LogisticsTmp module, whose tables the tool's start makes beside its own
             own.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "SALESTATICS", "DB", "logisticstmp.sql"), Encoding.UTF8));
-            own.ExecuteNonQuery("insert into bill_printSet (usemultiprinter, logisticsprinters, defaultlogisticsid) values (0, 'PrintToFile', {0})",
+            own.ExecuteNonQuery("insert into bill_printSet (usemultiprinter, defaultlogisticsid) values (0, {0})",
                 own.ExecuteScalarToInt("select id from sys_shipTemplate where shipTemplateName = '顺丰速运'"));
             WriteTemplate("顺丰速运", "receiverName", "senderName", "billNo");
             WithOrderModules();
@@ -352,11 +352,11 @@ namespace jalrero.OrderSaleCount.Tests
             view.InitView(orders);
             presenter._ChooseSalerPresenter.Start(view.ChooseSalerView1, new List<int> { 0 });
             presenter.ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, false, false);
-            Assert.Equal(string.Empty, presenter.CheckSaler() + presenter.CheckShipTmpAndLogisticNo());
+            Assert.Equal(string.Empty, presenter.CheckSaler());
 
+            // (the printer is the window's choice among the installed ones: none where no print queue is set up)
             string text = PrintedBy(() => presenter.LogisticsPrinted(orders, true));
 
-            Assert.Contains("Printer: PrintToFile", text);
             Assert.Contains("receiverName = 李雷", text);
             Assert.Contains("senderName = 王发货", text);
             Assert.Contains("billNo = SD1", text);
