@@ -43,6 +43,7 @@ namespace jalrero.OrderSaleCount.Tests
             ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
             ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
+            ToolServer.RenrafenData = (IRenrafenData)new ShellData(typeof(IRenrafenData), shops).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -55,6 +56,9 @@ namespace jalrero.OrderSaleCount.Tests
                 case "GetShopsBySys": result = _shops.Where(s => ((int[])call.Args[0]).Contains(s.Sysid)).ToList(); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "GetDistrictById": result = null; break;
+                case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
+                case "SetUserConfig": case "UploadFunDataNum": result = null; break;
+                case "GetShipCompanyList": result = new List<Sys_shipCompany>(); break;
                 default: throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -308,6 +312,82 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Contains("itemName = 杯子", text);
             Assert.Contains("nums = 2", text);
             Assert.All(own.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.IsBillOfLoadingPrinted));
+        }
+
+        /// <summary>
+        /// The order modules' registers, which the shell runs with the tool's (the print presenter and services take their classes), and
+        /// their tables in the tool's database, as ToolPresenter.OnInitialTool sets them ("ORDERCOMMON", in the tool's folder).
+        /// </summary>
+        private void WithOrderModules()
+        {
+            foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "LogisticsTmp", "DzmdInfo", "SubPlatformModule" })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
+            }
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+            ToolServer.SetDdConnString("ORDERCOMMON", "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+        }
+
+        /// <summary>
+        /// 打印快递单 (the statistics view's order menu → OrderListPresenter.PrintLogistics → OrdersPrintPresenter), one printer: the window
+        /// as StartLogisticsSingleView fills it (the shop's sender, the print settings' printer and template), then 立即打印: each order's
+        /// receiver, the sender and the waybill number print through the print stand-in with the template, and the order is marked printed.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrintsTheReceiverAndSenderWithThePrintSettingsTemplateAndMarksTheOrderPrinted()
+        {
+            Session own = OwnDbWith(new[] { "0", "SD1", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+            own.ExecuteNonQuery("update bill_order set receivername = '李雷', receiverdistrict = '江苏省 南京市 玄武区', logisticsno = 'SF1', state = 2");
+            own.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile, isdefault) values (0, '王发货', '浙江省', '杭州市', '余杭区', '文一西路1号', '13800000000', 1)");
+            own.ExecuteNonQuery("insert into sys_ShopDefault (shopid, shopname, deliveryAddressId) values (0, '本地发货人', 1)");
+            // the express templates of the LogisticsTmp module, whose tables the tool's start makes beside its own
+            own.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "SALESTATICS", "DB", "logisticstmp.sql"), Encoding.UTF8));
+            own.ExecuteNonQuery("insert into bill_printSet (usemultiprinter, defaultlogisticsid) values (0, {0})",
+                own.ExecuteScalarToInt("select id from sys_shipTemplate where shipTemplateName = '顺丰速运'"));
+            WriteTemplate("顺丰速运", "receiverName", "senderName", "billNo");
+            WithOrderModules();
+            IList<Bill_order> orders = ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().GetSaleOrders("2026-12-10 00:00:00", "2026-12-11 00:00:00", 0);
+            IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+            LogisticsSinglePrintView view = (LogisticsSinglePrintView)presenter.GetType().GetProperty("LogisticsSinglePrintView").GetValue(presenter, null);
+            view.InitView(orders);
+            presenter._ChooseSalerPresenter.Start(view.ChooseSalerView1, new List<int> { 0 });
+            presenter.ShipTmpAndLogisticNoPresenter.Start(view.ShipTmpAndLogisticNoView, true, false, false);
+            Assert.Equal(string.Empty, presenter.CheckSaler());
+
+            // (the printer is the window's choice among the installed ones: none where no print queue is set up)
+            string text = PrintedBy(() => presenter.LogisticsPrinted(orders, true));
+
+            Assert.Contains("receiverName = 李雷", text);
+            Assert.Contains("senderName = 王发货", text);
+            Assert.Contains("billNo = SD1", text);
+            Assert.Equal(1, own.GetEntityListByWhere<Bill_order>("1=1").Single().Islogisticsprinted);
+        }
+
+        /// <summary>
+        /// 电子面单 with a 圆通 network account (the OBTEVO courier client, as the e-waybill print calls it): one number for the group of
+        /// orders, signed with the account's key, and its 大头笔 (the receiver's city) from the courier stand-in, which keeps the number
+        /// under the order codes; a wrong key is refused with the courier's reason.
+        /// </summary>
+        [Fact]
+        public void YtoAccountWaybillGivesTheGroupOneNumberWithItsRoutingMark_AWrongKeyIsRefused()
+        {
+            using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
+            {
+                market.Put("yto", "accounts", "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"K1\",\"CustomerPwd\":\"KEY1\"}]");
+                Session own = OwnDbWith(new[] { "0", "SD1", "2026-12-10 09:00:00", "杯子", "SKU-1" });
+                own.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile) values (0, '王发货', '浙江省', '杭州市', '余杭区', '文一西路1号', '13800000000')");
+                own.ExecuteNonQuery("update bill_order set receivername = '李雷', receiverdistrict = '江苏省 南京市 玄武区', receiverstreetaddress = '中山路1号', receivermobile = '139', deliveryaddressid = 1, productname = '杯子', nums = 1");
+                Bill_order order = own.GetEntityListByWhere<Bill_order>("1=1").Single();
+                WithOrderModules();
+                IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+
+                string[] answer = presenter.GetYTOResponse(order, "K1", "KEY1", "SD1,SD2").Split('_');
+
+                Assert.Equal("南京市,玄武区", answer[1]);
+                Assert.Contains("\"" + answer[0] + "\"", market.Read("yto", "waybills"));
+                Assert.Contains("SD1,SD2", market.Read("yto", "waybills"));
+                Assert.DoesNotContain("_", presenter.GetYTOResponse(order, "K1", "KEY2", "SD3"));
+            }
         }
 
         /// <summary>
