@@ -330,7 +330,7 @@ namespace Renrafen.ToolBox.Tool
     /// <summary>
     /// 淘宝API物流管理单据新接口
     /// </summary>
-    public interface IAPITaobaoWuliuNew
+    public partial interface IAPITaobaoWuliuNew
     {
         /// <summary>
         /// 取消物流管理系统面单

@@ -1,10 +1,14 @@
 namespace Renrafen.ToolBox.Tool
 {
     /// <summary>
-    /// 淘宝码接口（外壳程序的 APITaobaoMa 实现它，目前没有成员）
+    /// 淘宝码接口（外壳程序的 APITaobaoMa 实现它）
     /// </summary>
     public interface IAPITaobaoMa
     {
+        /// <summary>
+        /// 生成包裹码（返回其二维码图片链接）
+        /// </summary>
+        Top.Api.Response.MaPackcodeCreateResponse MaPackcodeCreate(Top.Api.Request.MaPackcodeCreateRequest request, int shopId);
     }
 
     /// <summary>

@@ -52,6 +52,7 @@ namespace MarketServer
             AddCaiGouDanHandlers();
             Handlers["cainiao.reachable.batchjudge"] = ReachableBatchjudge;
             AddCainiaoHandlers();
+            AddWuliuHandlers();
             AddWirelessDescHandlers();
             AddTmallProductHandlers();
         }

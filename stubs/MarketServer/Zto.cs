@@ -7,7 +7,7 @@ namespace MarketServer
     /// The client posts partner (the account's CustomerName in zto/accounts.json, ShipperCode "ZTO"), func (the method),
     /// content (JSON) and verify = Base64(MD5(content + CustomerPwd)).
     /// </summary>
-    public class Zto : Platform
+    public partial class Zto : Platform
     {
         private readonly Couriers _couriers;
 
@@ -16,6 +16,7 @@ namespace MarketServer
             _couriers = new Couriers(data, "zto");
             Handlers["order.submit"] = WaybillGet;
             Handlers["order.cancel"] = WaybillCancel;
+            Handlers["order.marke"] = Mark;
         }
 
         public override string MethodOf(MarketCall call)

@@ -882,26 +882,36 @@ namespace Top.Api.Request
     /// <summary>WlbWaybillICancelRequest</summary>
     public class WlbWaybillICancelRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillICancelResponse>
     {
+        /// <summary>取消面单的请求（JSON：cp_code、real_user_id、trade_order_list、waybill_code）</summary>
+        public string WaybillApplyCancelRequest { get; set; }
     }
 
     /// <summary>WlbWaybillIFullupdateRequest</summary>
     public class WlbWaybillIFullupdateRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIFullupdateResponse>
     {
+        /// <summary>更新面单的请求（JSON：收件人、cp_code、包裹、trade_order_list ...）</summary>
+        public string WaybillApplyFullUpdateRequest { get; set; }
     }
 
     /// <summary>WlbWaybillIGetRequest</summary>
     public class WlbWaybillIGetRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIGetResponse>
     {
+        /// <summary>取号请求（JSON：cp_code、shipping_address、trade_order_info_cols）</summary>
+        public string WaybillApplyNewRequest { get; set; }
     }
 
     /// <summary>WlbWaybillIPrintRequest</summary>
     public class WlbWaybillIPrintRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIPrintResponse>
     {
+        /// <summary>打印检查请求（JSON：cp_code、print_check_info_cols）</summary>
+        public string WaybillApplyPrintCheckRequest { get; set; }
     }
 
     /// <summary>WlbWaybillIProductRequest</summary>
     public class WlbWaybillIProductRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillIProductResponse>
     {
+        /// <summary>产品类型请求（JSON：cp_code）</summary>
+        public string WaybillProductTypeRequest { get; set; }
     }
 
     /// <summary>WlbWaybillIQuerydetailRequest</summary>
@@ -914,6 +924,8 @@ namespace Top.Api.Request
     /// <summary>WlbWaybillISearchRequest</summary>
     public class WlbWaybillISearchRequest : Top.Api.BaseTopRequest<Top.Api.Response.WlbWaybillISearchResponse>
     {
+        /// <summary>订购查询请求（JSON：cp_code）</summary>
+        public string WaybillApplyRequest { get; set; }
     }
 
     /// <summary>WlbWlborderGetRequest</summary>

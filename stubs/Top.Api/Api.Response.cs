@@ -753,26 +753,36 @@ namespace Top.Api.Response
     /// <summary>WlbWaybillICancelResponse</summary>
     public class WlbWaybillICancelResponse : Top.Api.TopResponse
     {
+        /// <summary>是否取消成功</summary>
+        public bool CancelResult { get; set; }
     }
 
     /// <summary>WlbWaybillIFullupdateResponse</summary>
     public class WlbWaybillIFullupdateResponse : Top.Api.TopResponse
     {
+        /// <summary>更新后的面单</summary>
+        public Top.Api.Domain.WaybillApplyUpdateInfo WaybillApplyUpdateInfo { get; set; }
     }
 
     /// <summary>WlbWaybillIGetResponse</summary>
     public class WlbWaybillIGetResponse : Top.Api.TopResponse
     {
+        /// <summary>取到的面单</summary>
+        public List<Top.Api.Domain.WaybillApplyNewInfo> WaybillApplyNewCols { get; set; }
     }
 
     /// <summary>WlbWaybillIPrintResponse</summary>
     public class WlbWaybillIPrintResponse : Top.Api.TopResponse
     {
+        /// <summary>打印检查结果</summary>
+        public List<Top.Api.Domain.WaybillApplyPrintCheckInfo> WaybillApplyPrintCheckInfos { get; set; }
     }
 
     /// <summary>WlbWaybillIProductResponse</summary>
     public class WlbWaybillIProductResponse : Top.Api.TopResponse
     {
+        /// <summary>产品类型</summary>
+        public List<Top.Api.Domain.WaybillProductType> ProductTypes { get; set; }
     }
 
     /// <summary>WlbWaybillIQuerydetailResponse</summary>
@@ -788,6 +798,8 @@ namespace Top.Api.Response
     /// <summary>WlbWaybillISearchResponse</summary>
     public class WlbWaybillISearchResponse : Top.Api.TopResponse
     {
+        /// <summary>订购的面单服务</summary>
+        public List<Top.Api.Domain.WaybillApplySubscriptionInfo> Subscribtions { get; set; }
     }
 
     /// <summary>WlbWlborderGetResponse</summary>

@@ -1,4 +1,4 @@
-// Stand-in for the ZTO courier e-waybill client SDK: the client, posting each call to the marketplace stand-in (<MarketServer.Url>zto/<func>).
+// Stand-in for the ZTO courier e-waybill client SDK: the client (waybill, cancel, 大头笔), posting each call to the marketplace stand-in (<MarketServer.Url>zto/<func>).
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -24,6 +24,21 @@ namespace ZTOSDK
         public static string OrderCancel(string partner, string password, CancelEntity cancel)
         {
             return Post("order.cancel", partner, password, cancel);
+        }
+
+        /// <summary>
+        /// 大头笔：寄件与收件的“省,市,区”和详细地址；取不到时为空
+        /// </summary>
+        public static string GetRemaike2(string sendArea, string sendAddress, string receiveArea, string receiveAddress, bool option)
+        {
+            string content = JsonConvert.SerializeObject(new Dictionary<string, string>
+            {
+                { "send_province", sendArea }, { "send_address", sendAddress },
+                { "receive_province", receiveArea }, { "receive_address", receiveAddress }
+            });
+            Dictionary<string, string> form = new Dictionary<string, string> { { "func", "order.marke" }, { "content", content } };
+            ResponseKeysEntity result = JsonConvert.DeserializeObject<ResponseKeysEntity>(FormPost.Post(MarketUrl.Root + "zto/order.marke", form));
+            return result != null && result.Result == "true" && result.Keys != null ? result.Keys.Mark ?? string.Empty : string.Empty;
         }
 
         private static string Post(string func, string partner, string password, object entity)

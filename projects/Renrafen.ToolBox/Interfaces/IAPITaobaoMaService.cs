@@ -7,6 +7,6 @@ namespace Renrafen.ToolBox.IService.ToolServer.Taobao
     /// </summary>
     interface IAPITaobaoMaService : IServiceBase
     {
-
+        Top.Api.Response.MaPackcodeCreateResponse MaPackcodeCreate(Top.Api.Request.MaPackcodeCreateRequest request, int shopId);
     }
 }

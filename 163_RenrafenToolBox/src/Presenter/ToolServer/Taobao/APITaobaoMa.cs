@@ -8,7 +8,7 @@ namespace Renrafen.ToolBox.Presenter.ToolServer.Taobao
     /// <summary>
     /// Holds the injected service but exposes no methods yet.
     /// </summary>
-    class APITaobaoMa:IAPITaobaoMa
+    partial class APITaobaoMa:IAPITaobaoMa
     {
         private IAPITaobaoMaService _aPITaobaoMaService = null;
 

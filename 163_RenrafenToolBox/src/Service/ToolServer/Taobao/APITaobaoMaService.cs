@@ -16,7 +16,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
     /// <summary>
     /// Carries the Taobao service marker interfaces and declares no members of its own.
     /// </summary>
-    class APITaobaoMaService : IAPITaobaoMaService, IServiceBase
+    partial class APITaobaoMaService : IAPITaobaoMaService, IServiceBase
     {
     }
 }

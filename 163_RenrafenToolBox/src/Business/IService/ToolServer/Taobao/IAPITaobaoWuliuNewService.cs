@@ -7,7 +7,7 @@ namespace Renrafen.ToolBox.Business.IService.ToolServer.Taobao
     /// <summary>
     /// Waybill, logistics and cloud-print calls on the TOP SDK, almost all keyed by shopId.
     /// </summary>
-    internal interface IAPITaobaoWuliuNewService : Common.IServiceBase
+    internal partial interface IAPITaobaoWuliuNewService : Common.IServiceBase
     {
         #region 菜鸟电子面单服务（新）
 

@@ -11,7 +11,7 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer.Taobao
     /// CainiaoWaybillIiCancel with token and appkey, takes them directly, for use where no shop
     /// record applies.
     /// </summary>
-    class APITaobaoWuliuNew : IAPITaobaoWuliuNew
+    partial class APITaobaoWuliuNew : IAPITaobaoWuliuNew
     {
         /// <summary>
         /// Assigned only in the constructor. All calls depend on it being non-null.

@@ -12,7 +12,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
     /// 淘宝API服务实现
     /// 用于创建服务实例，并返回相关数据
     /// </summary>
-    class APITaobaoWuliuNewService : IAPITaobaoWuliuNewService, IServiceBase
+    partial class APITaobaoWuliuNewService : IAPITaobaoWuliuNewService, IServiceBase
     {
 
         /// <summary>
