@@ -333,7 +333,7 @@ namespace OBTEVO
     /// Response XML返回的父元素
     /// </summary>
     [System.Xml.Serialization.XmlRoot(ElementName = "Response")]
-    public class ResponseOrderMessage
+    public partial class ResponseOrderMessage
     {
         /// <summary>
         /// Shares the "Response" root with ResponseOrder and CancelResponse, so the same reply can

@@ -34,7 +34,8 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// A number for txLogisticID, with its short address (receiver's city and address start) and package centre (province).
+        /// A number for txLogisticID, with its short address (receiver's city and address start) and package centre (province);
+        /// orderMessage repeats the number with its 大头笔 (the receiver's city) as the older clients read it.
         /// </summary>
         private string Order(MarketCall call)
         {
@@ -44,6 +45,7 @@ namespace MarketServer
             JObject number = _couriers.Next("YTO", call.Form["clientId"], null, (string)order.Element("txLogisticID"), receiverJson);
             return new XElement("Response", new XElement("success", "true"), new XElement("txLogisticID", (string)order.Element("txLogisticID")),
                 new XElement("mailNo", (string)number["LogisticCode"]),
+                new XElement("orderMessage", new XElement("mailNo", (string)number["LogisticCode"]), new XElement("bigPen", (string)receiver.Element("city"))),
                 new XElement("distributeInfo",
                     new XElement("shortAddress", (string)receiver.Element("city")),
                     new XElement("packageCenterCode", (string)receiver.Element("prov")),
