@@ -4,7 +4,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
     using System.Collections.Generic;
     using Renrafen.CommonUtil;
     using Renrafen.ToolBox.DbEntity;
-    using Renrafen.ToolBox.Tool.ToolServer;
+    using static Renrafen.ToolBox.Tool.ToolServer;
     using Jalrero.OrderCommon.DzmdInfo.IPresenter;
     using IPresenter;
     using IService;

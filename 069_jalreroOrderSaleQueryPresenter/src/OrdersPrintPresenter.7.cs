@@ -4,6 +4,7 @@ using jalrero.OrderSaleQuery.View;
 using Renrafen.App.Common;
 using Renrafen.ToolBox.DbEntity;
 using static Renrafen.ToolBox.Tool.ToolServer;
+using Renrafen.ToolBox.Tool;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -18,6 +18,7 @@ using Top.Api.Request;
 using Jalrero.OrderCommon.DzmdInfo.View;
 using Jalrero.OrderCommon.Common.Service;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;
+using IPrintSetPresenter = jalrero.OrderSaleQuery.IPresenter.IPrintSetPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 
 namespace jalrero.OrderSaleQuery.Presenter

@@ -64,7 +64,7 @@ namespace jalrero.OrderSaleQuery.Register
 
             // This is the single presenter for order printing. The separate delivery and logistics
             // print services are chosen inside the services, not by registering more presenters.
-            //[not built] builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();

@@ -107,5 +107,16 @@ namespace jalrero.OrderSaleQuery.IPresenter
         void LogisticsPrintedDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
         string GetAccount(string kdName);
         void CallDirectPrintService(string pdfInfo);
+        void DeliveryPrintedView(IList<Bill_order> billOrderList, bool isUnite);
+        void LogisticsPrintedView(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
+        void LogisticsPluralityPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
+        void LogisticsChangeView(IList<Bill_order> billOrderList);
+        void StartInvoiceTemplateManageView();
+        bool CheckIsExit();
+        void ShowJDShop();
+        void TMSPrint(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        void LogisticsPrintedViewJD(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isPrint, bool isCainiaoPrint, bool isGetNewCode, int sysId);
+        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle, int sysId);
     }
 }

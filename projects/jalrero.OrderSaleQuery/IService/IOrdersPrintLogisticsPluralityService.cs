@@ -13,5 +13,6 @@ namespace jalrero.OrderSaleQuery.IService
     public interface IOrdersPrintLogisticsPluralityService
     {
         void LogisticsPrinted(Dictionary<string, Dictionary<string, IList<Bill_order>>> dicPrinterNameAndSinglePrint);
+        void LogisticsPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
     }
 }
