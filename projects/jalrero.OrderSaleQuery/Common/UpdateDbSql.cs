@@ -20,6 +20,7 @@ namespace jalrero.OrderSaleQuery.Common
             string strReturn = "<?xml version=\"1.0\" encoding=\"utf-8\"?><root>";
             strReturn += GetUpdateSqlOf10001();
             strReturn += GetUpdateSqlOf10002();
+            strReturn += GetUpdateSqlOf10003();
             strReturn += "</root>";
             return strReturn;
         }
@@ -172,6 +173,19 @@ namespace jalrero.OrderSaleQuery.Common
                             nvarchar(200) null, price decimal(18,2) null, sellProperty nvarchar(500) null, outerCode nvarchar(200) null, nums int null,
                             adjustfee decimal(18,2) null, payment decimal(18,2) null)
                             </sql>
+                        </version>";
+        }
+
+        /// <summary>
+        /// 1.00.03：订单列表（所有订单列表 SY）的列，按 Taobao 订单工具的首批列（projects/jalrero.OrderPrint/Common/UpdateDbSql.cs）与打印状态；
+        /// the list's print, export and detail read the order number from its orderCode column.
+        /// </summary>
+        private static string GetUpdateSqlOf10003()
+        {
+            return @"<version value=""1.00.03"">
+                            <sql allowFail=""true"">insert into bill_grid (gridname, gridcode, modifytime) select '所有订单列表', 'SY', '2014-07-03 17:30:32' where not exists (select 1 from bill_grid where gridcode = 'SY')</sql>
+                            <sql allowFail=""true"">insert into bill_column (width, columnname, columncode, modifytime) select 0, n, c, '2014-07-03 17:30:32' from (select '订单编号' n, 'orderCode' c, 1 i union all select '数量', 'nums', 2 union all select '买家昵称', 'buyerNick', 3 union all select '快递公司', 'logisticsCompany', 4 union all select '运单号', 'logisticsNo', 5 union all select '收件人', 'receiverName', 6 union all select '收货人所在地区', 'receiverDistrict', 7 union all select '街道地址', 'receiverStreetAddress', 8 union all select '快递单打印状态', 'isLogisticsPrinted', 9 union all select '发货单打印状态', 'isDeliveryPrinted', 10) where not exists (select 1 from bill_column where columncode = c)</sql>
+                            <sql allowFail=""true"">insert into bill_gridColumn (gridname, gridcode, columnname, columncode, sortindex, modifytime) select '所有订单列表', 'SY', n, c, i, '2014-07-03 17:30:32' from (select '订单编号' n, 'orderCode' c, 1 i union all select '数量', 'nums', 2 union all select '买家昵称', 'buyerNick', 3 union all select '快递公司', 'logisticsCompany', 4 union all select '运单号', 'logisticsNo', 5 union all select '收件人', 'receiverName', 6 union all select '收货人所在地区', 'receiverDistrict', 7 union all select '街道地址', 'receiverStreetAddress', 8 union all select '快递单打印状态', 'isLogisticsPrinted', 9 union all select '发货单打印状态', 'isDeliveryPrinted', 10) where not exists (select 1 from bill_gridColumn where gridcode = 'SY' and columncode = c)</sql>
                         </version>";
         }
     }
