@@ -10,7 +10,7 @@ namespace jalrero.OrderSaleQuery.Service
     /// Prints delivery notes for groups of orders, keyed by print number, through the shared
     /// delivery print service.
     /// </summary>
-    public class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
+    public partial class OrdersPrintDeliveryService : CommonBaseService, IOrdersPrintDeliveryService
     {
         protected GridppReport Report;
         Dictionary<string, IList<Bill_order>> _dicPrintNoAndOrderList;

@@ -17,7 +17,7 @@ namespace jalrero.OrderSaleQuery.Service
     /// Prints or previews the labels for one batch, either through the cloud-label service or
     /// through the grid report.
     /// </summary>
-    public class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
+    public partial class OrdersPrintLogisticsSingleService : IOrdersPrintLogisticsSingleService, IServiceBase
     {
 
         protected readonly GridppReport Report;
