@@ -399,5 +399,44 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Equal(new[] { "R0:待付款:待评价", "R1:待发货:待评价", "R2:交易成功:已评价", "R3:退款中:已评价" },
                 list.Select(e => e.OrderCode + ":" + e.OrderState + ":" + e.appraiseName).OrderBy(c => c).ToArray());
         }
+            /// <summary>
+        /// The one file that a print job added to the program folder's Print/ (the print stand-in writes each job there).
+        /// </summary>
+        private static string PrintedBy(Action job)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            job();
+            return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+        }
+
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        /// <summary>
+        /// 打印发货单: the chosen orders of a platform are printed from its database (items not refunded), one note per print number.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrintsTheOrdersAndItemsOfTheirPlatformsDatabase()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            taobao.ExecuteNonQuery("update bill_orderProduct set refundstate = -1");
+            Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+            WriteTemplate("查询发货单", "receiverName", "ordernos", "itemName", "nums");
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(
+                new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, "打印机1", "查询发货单"));
+
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 王小明", text);
+            Assert.Contains("ordernos = T1001", text);
+            Assert.Contains("itemName = 杯子", text);
+        }
     }
 }
