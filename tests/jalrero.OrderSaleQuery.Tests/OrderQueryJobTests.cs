@@ -25,7 +25,7 @@ using Xunit;
 namespace jalrero.OrderSaleQuery.Tests
 {
     /// <summary>
-    /// The shell's shops and settings as the tool reads them through ToolServer: the shops given, every setting at its default.
+    /// The shell's shops, settings and districts as the tool reads them through ToolServer: the shops given, every setting at its default, no district.
     /// </summary>
     public class ShellData : RealProxy
     {
@@ -40,6 +40,7 @@ namespace jalrero.OrderSaleQuery.Tests
         {
             ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
+            ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -51,6 +52,7 @@ namespace jalrero.OrderSaleQuery.Tests
                 case "GetShops": result = _shops; break;
                 case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
+                case "GetDistrictById": result = null; break;
                 default: throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -437,6 +439,34 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Contains("receiverName = 王小明", text);
             Assert.Contains("ordernos = T1001", text);
             Assert.Contains("itemName = 杯子", text);
+        }
+            /// <summary>
+        /// 打印快递单 with an express template: each order's receiver is printed with the template of its name on the order's printer.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrintsTheReceiverWithTheChosenTemplate()
+        {
+            // The express template module that the tool ships in its folder, registered by the shell with the tool.
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.LogisticsTmp.IDao.IShipTemplateDao).Assembly).Build(ObjectGetter.Container);
+            // Its daos read the tool's own database (with the module's tables, DB/logisticstmp.sql), which the tool names to the order modules at its start.
+            string toolDb = Path.Combine(_toolDir, "ORDERQUERY", "DB");
+            CommonData.Session.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERQUERY", "DB", "logisticstmp.sql")));
+            ToolServer.SetDdConnString("ORDERQUERY", "Data Source=" + Path.Combine(toolDb, "nsdata.sdf"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "ORDERQUERY");
+            Session taobao = OrderDb("ORDERPRINT");
+            int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+            order.Logisticsprinter = "打印机2";
+            WriteTemplate("查询快递单", "receiverName", "receiverMobile", "billNo");
+            var template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Id = 1, ShipTemplateName = "查询快递单", Width = 2300, Height = 1270 };
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(
+                new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, template, false));
+
+            Assert.Contains("Printer: 打印机2", text);
+            Assert.Contains("receiverName = 王小明", text);
+            Assert.Contains("receiverMobile = 13800000001", text);
+            Assert.Contains("billNo = T1001", text);
         }
     }
 }
