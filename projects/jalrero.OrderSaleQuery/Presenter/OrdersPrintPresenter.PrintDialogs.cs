@@ -26,19 +26,20 @@ namespace jalrero.OrderSaleQuery.Presenter
         private delegate int ClosePrinterManager();
 
         /// <summary>
-        /// The shop's e-waybill (菜鸟/淘宝面单): preview, print, or only get the numbers. This presenter takes numbers only as it
-        /// prints or previews them, so getting alone goes through the preview, which takes them without printing.
+        /// The shop's e-waybill (菜鸟/淘宝面单): this presenter gets the numbers of the shop's subscription (SetPrintInfoDzmd), then
+        /// prints or previews the slips with the template as any other (LogisticsPrinted, LogisticsPrintedView); only getting stops there.
         /// </summary>
         public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle,
             bool isLogisticsAndDelivery, int sysId)
         {
-            if (isView || !isSingle)
+            SetPrintInfoDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint);
+            if (isView)
             {
-                SetPrintInfoViewDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint);
+                LogisticsPrintedView(_billOrderList, isUnite, isLogisticsAndDelivery);
             }
-            else
+            else if (isSingle)
             {
-                SetPrintInfoDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint);
+                LogisticsPrinted(_billOrderList, isUnite);
             }
         }
 
