@@ -25,7 +25,8 @@ using Xunit;
 namespace jalrero.OrderSaleQuery.Tests
 {
     /// <summary>
-    /// The shell's shops, settings and districts as the tool reads them through ToolServer: the shops given, every setting at its default, no district.
+    /// The shell's shops, settings and districts as the tool reads them through ToolServer: the shops given, every setting at its default, no district;
+    /// and its Taobao calls (ToolServer.Taobao, its WuliuNew), which the shell sends with the TOP client and the shop's token (Session), as here.
     /// </summary>
     public class ShellData : RealProxy
     {
@@ -41,14 +42,26 @@ namespace jalrero.OrderSaleQuery.Tests
             ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
             ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
+            ToolServer.Taobao = (IAPITaobao)new ShellData(typeof(IAPITaobao), shops).GetTransparentProxy();
         }
+
+        public static string Session { get; set; }
 
         public override IMessage Invoke(IMessage msg)
         {
             IMethodCallMessage call = (IMethodCallMessage)msg;
             object result;
+            if (call.ArgCount > 0 && call.Args[0] is Top.Api.Request.WlbWaybillIGetRequest || call.MethodName == "UserSellerGet" || call.MethodName.StartsWith("WlbWaybill"))
+            {
+                Top.Api.DefaultTopClient client = new Top.Api.DefaultTopClient("http://main.toolserver.example/Handlers/TopApiDefaultTopClientHandler.ashx", "key", "secret");
+                System.Reflection.MethodInfo execute = typeof(Top.Api.DefaultTopClient).GetMethods().Single(m => m.Name == "Execute" && m.GetParameters().Length == 2);
+                result = execute.MakeGenericMethod(((System.Reflection.MethodInfo)call.MethodBase).ReturnType).Invoke(client, new[] { call.Args[0], Session });
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
             switch (call.MethodName)
             {
+                case "get_WuliuNew": result = new ShellData(typeof(IAPITaobaoWuliuNew), _shops).GetTransparentProxy(); break;
+                case "SetUserConfig": result = null; break;
                 case "GetShops": result = _shops; break;
                 case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
@@ -75,6 +88,11 @@ namespace jalrero.OrderSaleQuery.Tests
             _toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            // The order modules that the tool ships in its folder, registered by the shell with the tool.
+            foreach (string module in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Jalrero.OrderCommon.*.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(System.Reflection.Assembly.Load(System.Reflection.AssemblyName.GetAssemblyName(module))).Build(ObjectGetter.Container);
+            }
             ShellData.Start(Shop(7, 1, 0), Shop(8, 1, 0), Shop(9, 1, 1));
             CommonData.Session = MakeDb(Path.Combine(_toolDir, "ORDERQUERY", "DB", "nsdata.sdf"));
         }
@@ -446,8 +464,6 @@ namespace jalrero.OrderSaleQuery.Tests
         [Fact]
         public void ExpressSlipPrintsTheReceiverWithTheChosenTemplate()
         {
-            // The express template module that the tool ships in its folder, registered by the shell with the tool.
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.LogisticsTmp.IDao.IShipTemplateDao).Assembly).Build(ObjectGetter.Container);
             // Its daos read the tool's own database (with the module's tables, DB/logisticstmp.sql), which the tool names to the order modules at its start.
             string toolDb = Path.Combine(_toolDir, "ORDERQUERY", "DB");
             CommonData.Session.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERQUERY", "DB", "logisticstmp.sql")));
@@ -467,6 +483,31 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Contains("receiverName = 王小明", text);
             Assert.Contains("receiverMobile = 13800000001", text);
             Assert.Contains("billNo = T1001", text);
+        }
+            /// <summary>
+        /// 淘宝面单: an order gets the next number of the seller's courier subscription (wlb.waybill.i.get), with the short address the
+        /// courier gives, and the number is kept with the order in the stand-in.
+        /// </summary>
+        [Fact]
+        public void TaobaoWaybillGivesTheOrderTheNextNumberOfTheShopsSubscription()
+        {
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            {
+                site.Put("taobao", "shops", "[{\"user_id\":\"7007\",\"nick\":\"tb7\",\"session\":\"tok7\"}]");
+                site.Put("taobao", "accounts", "[{\"ShipperCode\":\"ZTO\",\"CustomerName\":\"tb7\",\"CpType\":2,\"BranchCode\":\"Z1\",\"Balance\":5}]");
+                ShellData.Session = "tok7";
+                Session taobao = OrderDb("ORDERPRINT");
+                int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+                Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+                order.Logisticscompanyid = (int)jalrero.OrderSaleQuery.DbEntity.Enum.LogisticsCompanyEnum.ZTO;
+                order.Receiverdistrict = "北京 北京市 朝阳区";
+
+                Bill_order got = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().GetLogisticsID(order, false, 7, "T1001", false);
+
+                Assert.Equal("100000000001", got.Logisticsno);
+                Assert.Contains("\"T1001\"", site.Read("taobao", "waybills"));
+                Assert.Equal(4L, (long)Newtonsoft.Json.Linq.JArray.Parse(site.Read("taobao", "accounts"))[0]["Balance"]);
+            }
         }
     }
 }
