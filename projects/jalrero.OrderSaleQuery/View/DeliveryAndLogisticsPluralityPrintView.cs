@@ -24,9 +24,11 @@ namespace jalrero.OrderSaleQuery.View
             Width = 900;
             Height = 600;
             StartPosition = FormStartPosition.CenterParent;
-            foreach (string column in new[] { "orderCode", "buyerNick", "logisticsCompany", "logisticsNo", "isDeliveryPrinted" })
+            string[] columns = { "orderCode", "buyerNick", "logisticsCompany", "logisticsNo", "isDeliveryPrinted" };
+            string[] headers = { "订单编号", "买家昵称", "快递公司", "运单号", "发货单" };
+            for (int i = 0; i < columns.Length; i++)
             {
-                dgvPrintInfo.Columns.Add(column, column);
+                dgvPrintInfo.Columns.Add(columns[i], headers[i]);
             }
             FlowLayoutPanel settings = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
             settings.Controls.AddRange(new Control[] { chooseSalerView1, choosePrinterAndTmpView1 });

@@ -27,9 +27,11 @@ namespace jalrero.OrderSaleQuery.View
             Width = 900;
             Height = 640;
             StartPosition = FormStartPosition.CenterParent;
-            foreach (string column in new[] { "Id", "sort", "orderCode", "buyerNick", "logisticsCompany", "logisticsNo", "isLogisticsPrinted", "isDeliveryPrinted" })
+            string[] columns = { "Id", "sort", "orderCode", "buyerNick", "logisticsCompany", "logisticsNo", "isLogisticsPrinted", "isDeliveryPrinted" };
+            string[] headers = { "Id", "序号", "订单编号", "买家昵称", "快递公司", "运单号", "快递单", "发货单" };
+            for (int i = 0; i < columns.Length; i++)
             {
-                dgvPrintInfo.Columns.Add(column, column);
+                dgvPrintInfo.Columns.Add(columns[i], headers[i]);
             }
             dgvPrintInfo.Columns["Id"].Visible = false;
             FlowLayoutPanel settings = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
