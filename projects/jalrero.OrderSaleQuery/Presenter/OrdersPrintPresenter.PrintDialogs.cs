@@ -93,11 +93,20 @@ namespace jalrero.OrderSaleQuery.Presenter
         }
 
         /// <summary>
-        /// Whether the cloud print component (Tool\ORDERCOMMON\PrinterManager.dll) loads and its init and close calls answer 0.
+        /// Whether the cloud print component (Tool\ORDERCOMMON\PrinterManager.dll) loads and its init and close calls answer 0
+        /// (where the system has no Windows loader, as under Mono, it does not).
         /// </summary>
         public bool CheckIsExit()
         {
-            IntPtr hModule = LoadLibrary(AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll");
+            IntPtr hModule;
+            try
+            {
+                hModule = LoadLibrary(AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll");
+            }
+            catch (DllNotFoundException)
+            {
+                return false;
+            }
             if (hModule == IntPtr.Zero)
             {
                 return false;
