@@ -25,7 +25,8 @@ using Xunit;
 namespace jalrero.OrderSaleQuery.Tests
 {
     /// <summary>
-    /// The shell's shops and settings as the tool reads them through ToolServer: the shops given, every setting at its default.
+    /// The shell's shops, settings and districts as the tool reads them through ToolServer: the shops given, every setting at its default, no district;
+    /// and its Taobao calls (ToolServer.Taobao, its WuliuNew), which the shell sends with the TOP client and the shop's token (Session), as here.
     /// </summary>
     public class ShellData : RealProxy
     {
@@ -40,17 +41,31 @@ namespace jalrero.OrderSaleQuery.Tests
         {
             ToolServer.ShopData = (IShopData)new ShellData(typeof(IShopData), shops).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
+            ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
+            ToolServer.Taobao = (IAPITaobao)new ShellData(typeof(IAPITaobao), shops).GetTransparentProxy();
         }
+
+        public static string Session { get; set; }
 
         public override IMessage Invoke(IMessage msg)
         {
             IMethodCallMessage call = (IMethodCallMessage)msg;
             object result;
+            if (call.ArgCount > 0 && call.Args[0] is Top.Api.Request.WlbWaybillIGetRequest || call.MethodName == "UserSellerGet" || call.MethodName.StartsWith("WlbWaybill"))
+            {
+                Top.Api.DefaultTopClient client = new Top.Api.DefaultTopClient("http://main.toolserver.example/Handlers/TopApiDefaultTopClientHandler.ashx", "key", "secret");
+                System.Reflection.MethodInfo execute = typeof(Top.Api.DefaultTopClient).GetMethods().Single(m => m.Name == "Execute" && m.GetParameters().Length == 2);
+                result = execute.MakeGenericMethod(((System.Reflection.MethodInfo)call.MethodBase).ReturnType).Invoke(client, new[] { call.Args[0], Session });
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
             switch (call.MethodName)
             {
+                case "get_WuliuNew": result = new ShellData(typeof(IAPITaobaoWuliuNew), _shops).GetTransparentProxy(); break;
+                case "SetUserConfig": result = null; break;
                 case "GetShops": result = _shops; break;
                 case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
+                case "GetDistrictById": result = null; break;
                 default: throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -73,6 +88,11 @@ namespace jalrero.OrderSaleQuery.Tests
             _toolDir = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location));
             ObjectGetter.Container = new Container();
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(CommonData).Assembly).Build(ObjectGetter.Container);
+            // The order modules that the tool ships in its folder, registered by the shell with the tool.
+            foreach (string module in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Jalrero.OrderCommon.*.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(System.Reflection.Assembly.Load(System.Reflection.AssemblyName.GetAssemblyName(module))).Build(ObjectGetter.Container);
+            }
             ShellData.Start(Shop(7, 1, 0), Shop(8, 1, 0), Shop(9, 1, 1));
             CommonData.Session = MakeDb(Path.Combine(_toolDir, "ORDERQUERY", "DB", "nsdata.sdf"));
         }
@@ -398,6 +418,96 @@ namespace jalrero.OrderSaleQuery.Tests
 
             Assert.Equal(new[] { "R0:待付款:待评价", "R1:待发货:待评价", "R2:交易成功:已评价", "R3:退款中:已评价" },
                 list.Select(e => e.OrderCode + ":" + e.OrderState + ":" + e.appraiseName).OrderBy(c => c).ToArray());
+        }
+            /// <summary>
+        /// The one file that a print job added to the program folder's Print/ (the print stand-in writes each job there).
+        /// </summary>
+        private static string PrintedBy(Action job)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            job();
+            return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+        }
+
+        private static void WriteTemplate(string name, params string[] fields)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, name + ".grf"), "<Report><DetailGrid>" + string.Concat(fields.Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+        }
+
+        /// <summary>
+        /// 打印发货单: the chosen orders of a platform are printed from its database (items not refunded), one note per print number.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrintsTheOrdersAndItemsOfTheirPlatformsDatabase()
+        {
+            Session taobao = OrderDb("ORDERPRINT");
+            int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            taobao.ExecuteNonQuery("update bill_orderProduct set refundstate = -1");
+            Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+            WriteTemplate("查询发货单", "receiverName", "ordernos", "itemName", "nums");
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(
+                new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, "打印机1", "查询发货单"));
+
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("receiverName = 王小明", text);
+            Assert.Contains("ordernos = T1001", text);
+            Assert.Contains("itemName = 杯子", text);
+        }
+            /// <summary>
+        /// 打印快递单 with an express template: each order's receiver is printed with the template of its name on the order's printer.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrintsTheReceiverWithTheChosenTemplate()
+        {
+            // Its daos read the tool's own database (with the module's tables, DB/logisticstmp.sql), which the tool names to the order modules at its start.
+            string toolDb = Path.Combine(_toolDir, "ORDERQUERY", "DB");
+            CommonData.Session.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERQUERY", "DB", "logisticstmp.sql")));
+            ToolServer.SetDdConnString("ORDERQUERY", "Data Source=" + Path.Combine(toolDb, "nsdata.sdf"));
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "ORDERQUERY");
+            Session taobao = OrderDb("ORDERPRINT");
+            int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+            order.Logisticsprinter = "打印机2";
+            WriteTemplate("查询快递单", "receiverName", "receiverMobile", "billNo");
+            var template = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Id = 1, ShipTemplateName = "查询快递单", Width = 2300, Height = 1270 };
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(
+                new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, template, false));
+
+            Assert.Contains("Printer: 打印机2", text);
+            Assert.Contains("receiverName = 王小明", text);
+            Assert.Contains("receiverMobile = 13800000001", text);
+            Assert.Contains("billNo = T1001", text);
+        }
+            /// <summary>
+        /// 淘宝面单: an order gets the next number of the seller's courier subscription (wlb.waybill.i.get), with the short address the
+        /// courier gives, and the number is kept with the order in the stand-in.
+        /// </summary>
+        [Fact]
+        public void TaobaoWaybillGivesTheOrderTheNextNumberOfTheShopsSubscription()
+        {
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            {
+                site.Put("taobao", "shops", "[{\"user_id\":\"7007\",\"nick\":\"tb7\",\"session\":\"tok7\"}]");
+                site.Put("taobao", "accounts", "[{\"ShipperCode\":\"ZTO\",\"CustomerName\":\"tb7\",\"CpType\":2,\"BranchCode\":\"Z1\",\"Balance\":5}]");
+                ShellData.Session = "tok7";
+                Session taobao = OrderDb("ORDERPRINT");
+                int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+                Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+                order.Logisticscompanyid = (int)jalrero.OrderSaleQuery.DbEntity.Enum.LogisticsCompanyEnum.ZTO;
+                order.Receiverdistrict = "北京 北京市 朝阳区";
+
+                Bill_order got = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().GetLogisticsID(order, false, 7, "T1001", false);
+
+                Assert.Equal("100000000001", got.Logisticsno);
+                Assert.Contains("\"T1001\"", site.Read("taobao", "waybills"));
+                Assert.Equal(4L, (long)Newtonsoft.Json.Linq.JArray.Parse(site.Read("taobao", "accounts"))[0]["Balance"]);
+            }
         }
     }
 }
