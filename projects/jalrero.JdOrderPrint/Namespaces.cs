@@ -20,3 +20,12 @@ namespace Renrafen.ToolBox.Plugin { }
 namespace Renrafen.ToolBox.Login { }
 namespace RenrafenCommonUtil { }
 namespace RenrafenCommon { }
+namespace Jalrero.OrderCommon.Ilogistics { }
+namespace Jalrero.OrderCommon.Logistics { }
+namespace Jalrero.OrderCommon.Yitong { }
+namespace Jalrero.OrderCommon.Yunda { }
+namespace jalrero.JdOrderPrint.DbEntity.POCO { }
+namespace jalrero.JdOrderPrint.DbEntity.model { }
+namespace TopSdk { }
+namespace XmlResultCls { }
+namespace fqsdkapi { }

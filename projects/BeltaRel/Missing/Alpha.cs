@@ -159,6 +159,13 @@ namespace BeltaRel.response.alpha
 namespace BeltaRel.domain.alpha
 {
     /// <summary>
+    /// A courier of the JD alpha e-waybill service, as the JD order tool's template presenter (ShipTmpAndLogisticNoPresenter.ProviderQuery) lists them.
+    /// </summary>
+    public class ProviderDTO
+    {
+    }
+
+    /// <summary>
     /// The merchant's account with a courier in the JD alpha (无界) e-waybill service, as the e-waybill presenter (WjWaybillCodeGetPresenter) fills it from the settings.
     /// </summary>
     public class AlphaAccountInfo

@@ -104,6 +104,9 @@ namespace jalrero.JdOrderPrint.Common
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '实收款', 'payment', 1, 10, datetime('now') where not exists (select 1 from bill_exportField where fieldname='实收款')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '物流公司名称', 'logisticsCompany', 1, 11, datetime('now') where not exists (select 1 from bill_exportField where fieldname='物流公司名称')</sql>
                             <sql allowFail=""true"">insert into bill_exportField (fieldname, fieldcode, canexport, sortindex, modifytime) select '运单号', 'logisticsNo', 1, 12, datetime('now') where not exists (select 1 from bill_exportField where fieldname='运单号')</sql>
+                    </version><version value=""1.00.02"">
+                            <!-- the COD amount that the express-slip templates print (Bill_order.PPCod) -->
+                            <sql allowFail=""true"">alter table bill_order add column ppCod nvarchar(500) null</sql>
                     </version></root>";
         }
     }

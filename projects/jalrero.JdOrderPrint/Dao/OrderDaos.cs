@@ -107,6 +107,170 @@ namespace jalrero.JdOrderPrint.Dao
             Bill_itemShortName item = Session.GetFristEntityByWhere<Bill_itemShortName>("onlineKey={0}", onlineKey);
             return item != null ? item.Itemshortname : string.Empty;
         }
+
+        // The print-label, waybill-count and e-waybill product reads of the express-slip print (after the DYDD tool's OrdersPrintDao).
+        /// <summary>
+        /// 获取商品需要显示的或是不显示的
+        /// </summary>
+        /// <param name="shipTemplateId">运单模板id</param>
+        /// <returns>返回运单模板中 需要显示的或是不显示的</returns>
+        public jalrero.JdOrderPrint.DbEntity.ViewEntity.LoginsiticsLabelShowEntity LableGetShow(int shipTemplateId)
+        {
+            var loginsiticsLabelShowEntity = new jalrero.JdOrderPrint.DbEntity.ViewEntity.LoginsiticsLabelShowEntity();
+            var sysShipTemplateLable = new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao();
+            // Each field is looked up by its display name, so renaming a label in the template
+            // breaks the match; when no row is found the flag keeps its default value on the new
+            // entity.
+            var templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "商家编码");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProCodeIsShow = templateLable.Show;
+            }
+
+            // The same variable is reused for every lookup, so the null check must follow each
+            // query before the next one overwrites it.
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "商品名称");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProNameIsShow = templateLable.Show;
+            }
+
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "数量/总计");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProNumsIsShow = templateLable.Show;
+            }
+
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "销售属性（仅显示值）");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProSellPropertyIsShow = templateLable.Show;
+            }
+
+            templateLable = sysShipTemplateLable.GetFirstSysShipTemplateLableByWhere(
+                "sys_shiptemplate_id = {0} and name = {1}", shipTemplateId, "商品简称");
+            if (templateLable != null)
+            {
+                loginsiticsLabelShowEntity.ProShortNameIsShow = templateLable.Show;
+            }
+            return loginsiticsLabelShowEntity;
+        }
+
+        /// <summary>
+        /// 获取模版中的静态数据字段
+        /// </summary>
+        /// <param name="shipTemplateId">运单模板id</param>
+        /// <returns>返回模版中的静态数据字段集合</returns>
+        public IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplateLable> GetTemplateStaticInfos(int shipTemplateId)
+        {
+            var shipTemplateLable = new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao();
+            // Only labels whose name begins with the print-directly prefix count as static fields;
+            // the like pattern relies on that naming rule.
+            return
+                shipTemplateLable.GetTemplateStaticInfos("name like '直接打印%' and sys_shipTemplate_id= {0}",
+                    shipTemplateId);
+        }
+
+        /// <summary>
+        /// 更新物流单号残次计数设置
+        /// </summary>
+        /// <param name="bill_LogisticsNoCount"></param>
+        public void InsertOrUpdateLogisticNoCount(Bill_LogisticsNoCount bill_LogisticsNoCount)
+        {
+            // An Id above zero marks a stored row; zero or a negative Id is treated as new and
+            // inserted.
+            if (bill_LogisticsNoCount.Id > 0)
+            {
+
+                Session.UpdateByKey(bill_LogisticsNoCount);
+            }
+            else
+            {
+
+                Session.Insert(bill_LogisticsNoCount);
+            }
+        }
+
+        /// <summary>
+        /// 根据订单号获取该类物流单
+        /// </summary>
+        /// <param name="orderCode"></param>
+        /// <returns></returns>
+        public Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode)
+        {
+            var sql = "ordercode={0}";
+            // Returns the first match for the order code, or whatever the session yields when none
+            // exists.
+            return Session.GetFristEntityByWhere<Bill_LogisticsNoCount>(sql, orderCode);
+        }
+
+        /// <summary>
+        /// 保存物流单单号(计数模式)
+        /// </summary>
+        /// <param name="waybillCount"></param>
+        public void SaveWaybillCount(Jalrero.OrderCommon.Common.DbEntity.Bill_waybillCount waybillCount)
+        {
+            new Jalrero.OrderCommon.DzmdInfo.Dao.WaybillCountDao().SaveWaybillCount(waybillCount);
+        }
+
+        /// <summary>
+        /// 根据物流商id获取该物流单
+        /// </summary>
+        /// <param name="logisticsNo">运单号</param>
+        /// <param name="operationType">进行操作的物流商id</param>
+        /// <returns></returns>
+        public Jalrero.OrderCommon.Common.DbEntity.Bill_waybillCount GetWaybillCount(string logisticsNo, int operationType)
+        {
+            return new Jalrero.OrderCommon.DzmdInfo.Dao.WaybillCountDao().GetWaybillCount(logisticsNo, operationType);
+        }
+
+        /// <summary>
+        /// 根据物流商id和时间判断是否存在
+        /// </summary>
+        /// <param name="logisticsNo">运单号</param>
+        /// <param name="operationType">进行操作的物流商id</param>
+        /// <param name="str"></param>
+        /// <returns></returns>
+        public bool GetWaybillCount(string logisticsNo, int operationType, string str)
+        {
+            return new Jalrero.OrderCommon.DzmdInfo.Dao.WaybillCountDao().GetWaybillCount(logisticsNo, operationType, str);
+        }
+
+        /// <summary>
+        /// 删除残次计数
+        /// </summary>
+        /// <param name="time"></param>
+        public void DeleteCount(string time)
+        {
+            new Jalrero.OrderCommon.DzmdInfo.Dao.WaybillCountDao().DeleteCount(time);
+        }
+
+        /// <summary>
+        /// 获取物流工具打印内容
+        /// </summary>
+        /// <param name="id">打电子面单获取的面单Id</param>
+        /// <returns>返回物流工具信息</returns>
+        public string SelectDzmdPrdInfo(string id)
+        {
+            var dao = new Jalrero.OrderCommon.LogisticsTmp.Dao.DzmdSetPrintContentDao();
+            return dao.SelectDzmdPrdInfo(id);
+        }
+
+        /// <summary>
+        /// 获取订单使用的运单模版: the template of the first order of the first printer's list.
+        /// </summary>
+        public Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate GetShipTemp(Dictionary<string, IList<Bill_order>> dicPrinterNameAndSinglePrint)
+        {
+            foreach (string printerName in dicPrinterNameAndSinglePrint.Keys)
+            {
+                return new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao().GetShipTemplateById(dicPrinterNameAndSinglePrint[printerName][0].Logisticsprinttmpid);
+            }
+            return null;
+        }
     }
 
     /// <summary>

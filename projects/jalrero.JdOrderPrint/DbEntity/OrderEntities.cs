@@ -5,7 +5,7 @@ using Renrafen.CommonUtil;
 namespace jalrero.JdOrderPrint.DbEntity
 {
     /// <summary>Row of "bill_order": an order downloaded from JD.</summary>
-    public class Bill_order : BaseEntity
+    public partial class Bill_order : BaseEntity
     {
         private EntityCustom entityCus = new EntityCustom("bill_order");
 
@@ -631,6 +631,13 @@ namespace jalrero.JdOrderPrint.DbEntity
             get { return this.entityCus; }
         }
 
+        /// <summary>The product's state as the express-slip print reads it (4: closed, left off the slip); held in memory, no column.</summary>
+        public int Productstate
+        {
+            get { return DataConvert.ToInt(this.entityCus["productstate"]); }
+            set { this.entityCus["productstate"] = value; }
+        }
+
         public int Id
         {
             get { return DataConvert.ToInt(this.entityCus["id"]); }
@@ -1074,6 +1081,18 @@ namespace jalrero.JdOrderPrint.DbEntity
         {
             get { return DataConvert.ToString(this.entityCus["logisticsNo"]); }
             set { this.entityCus["logisticsNo"] = value; }
+        }
+
+        public string OrderCode
+        {
+            get { return DataConvert.ToString(this.entityCus["orderCode"]); }
+            set { this.entityCus["orderCode"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
         }
     }
 }

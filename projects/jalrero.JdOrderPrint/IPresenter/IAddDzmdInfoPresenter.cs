@@ -9,5 +9,6 @@ namespace jalrero.JdOrderPrint.IPresenter
     public interface IAddDzmdInfoPresenter
     {
         void Start();
+        void BuyDzOrderPrint();
     }
 }

@@ -12,6 +12,9 @@ namespace jalrero.JdOrderPrint.IService
     {
         IList<BeanWithImg> GetShop();
         IList<Sys_shop> GetAllShop();
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        Jalrero.OrderCommon.Common.DbEntity.Bill_SplitRecord GetSplitRecord(string orderCode, string waybillCode, string printType);
+        void InsertOrUpdate(Jalrero.OrderCommon.Common.DbEntity.Bill_SplitRecord record);
         IList<Bean> GetAllExpressCompany();
         IList<Bean> GetProvince(int sysId);
         IList<Bean> GetAllCityByProvinceId(int sysId, int provinceId);

@@ -69,6 +69,9 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
+            builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
+            builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
         }
     }
 
@@ -97,6 +100,8 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
+            builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
+            builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
         }
     }
 }

@@ -47,6 +47,21 @@ namespace jalrero.JdOrderPrint.Service
             return ToolServer.ShopData.GetShops();
         }
 
+        public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return _dao.GetOrderByLogisticNo(logisticNo);
+        }
+
+        public Jalrero.OrderCommon.Common.DbEntity.Bill_SplitRecord GetSplitRecord(string orderCode, string waybillCode, string printType)
+        {
+            return _dao.GetSplitRecord(orderCode, waybillCode, printType);
+        }
+
+        public void InsertOrUpdate(Jalrero.OrderCommon.Common.DbEntity.Bill_SplitRecord record)
+        {
+            _dao.InsertOrUpdate(record);
+        }
+
         /// <summary>
         /// 获取快递公司
         /// </summary>
