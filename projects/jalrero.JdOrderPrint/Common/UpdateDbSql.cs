@@ -107,6 +107,8 @@ namespace jalrero.JdOrderPrint.Common
                     </version><version value=""1.00.02"">
                             <!-- the COD amount that the express-slip templates print (Bill_order.PPCod) -->
                             <sql allowFail=""true"">alter table bill_order add column ppCod nvarchar(500) null</sql>
+                            <!-- a shop's default sender, which the print dialogs' sender choice (ChooseSalerView) reads -->
+                            <sql allowFail=""true"">create table if not exists sys_ShopDefault (id integer primary key autoincrement, shopid int null, shopname nvarchar(500) null, deliveryAddressId int null, peopleinfo nvarchar(500) null, remark nvarchar(500) null, modifytime datetime null)</sql>
                     </version></root>";
         }
     }
