@@ -31,7 +31,7 @@ namespace jalrero.JdOrderPrint.Tests
     /// The JD shop set-up of the shell and the JD tool's order download as the shell runs them: the shell's container, database
     /// and ToolServer, the tool's registers; a JD seller whose shop, subscription and orders the marketplace stand-in holds.
     /// </summary>
-    public class JdOrderTests
+    public partial class JdOrderTests
     {
         /// <summary>
         /// Two sellers; their accounts are new in each test (the shell's database is kept from test to test, and an account is saved once a platform).

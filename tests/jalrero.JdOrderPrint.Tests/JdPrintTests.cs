@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using jalrero.JdOrderPrint.DbEntity;
+using jalrero.JdOrderPrint.IPresenter;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.Tests;
+using Renrafen.ToolBox.Common;
+using Xunit;
+
+namespace jalrero.JdOrderPrint.Tests
+{
+    /// <summary>
+    /// The JD tool's express-slip print jobs as its print dialogs run them: the tool's print presenter and dialogs, the order
+    /// modules' registers as the shell runs them with the tool's folder, a template of 顺丰速运 and its layout in Tool/ORDERCOMMON/Report.
+    /// </summary>
+    public partial class JdOrderTests
+    {
+        /// <summary>
+        /// 打印快递 → 立即打印 in the single-printer dialog: the orders are numbered from the typed start number by the courier's rule,
+        /// printed with the shop's sender on the chosen printer and marked printed.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipNumbersTheOrdersFromTheStartNumberAndPrintsThemWithTheSender()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            IList<Bill_order> orders = PrintableOrders(toolDb, AddShop(_pin, "JD-TOKEN-8001"));
+
+            string text = PrintedBy(() => UseDialog<View.LogisticsSinglePrintView>(view =>
+            {
+                object numbers = Field(view, "shipTmpAndLogisticNoView1");
+                ChoosePrinter((ComboBox)Field(numbers, "cmbPrinter"));
+                ((TextBox)Field(numbers, "txtLogisticNo")).Text = "100000000001";
+                ((CheckBox)Field(view, "ckbCheckProvince")).Checked = false;
+                Click(view, "btnPrint_Click");
+            }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(orders)));
+
+            Assert.Contains("Printer: 快递打印机", text);
+            Assert.Contains("billNo = 9101", text);
+            Assert.Contains("billNo = 9102", text);
+            Assert.Contains("senderName = 赵发货", text);
+            IList<Bill_order> printed = toolDb.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).ToList();
+            Assert.Equal(new[] { "100000000001", "100000000010" }, printed.Select(o => o.Logisticsno).ToArray());
+            Assert.All(printed, o => Assert.Equal(1, o.Islogisticsprinted));
+            Assert.All(printed, o => Assert.Equal("顺丰速运", o.Logisticscompany));
+        }
+
+        /// <summary>
+        /// 批量设置打印信息 (the print-set dialog of the several-printers view) → 确定: each order gets the template, printer and its
+        /// number, saved; 立即打印 of the several-printers view then prints them on that printer.
+        /// </summary>
+        [Fact]
+        public void PrintSetGivesEachOrderItsNumberAndTheSeveralPrintersViewPrintsThem()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            IList<Bill_order> orders = PrintableOrders(toolDb, AddShop(_pin, "JD-TOKEN-8001"));
+            IOrdersPrintPresenter print = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+
+            UseDialog<View.LogisticsPrintSetView>(view =>
+            {
+                object numbers = Field(view, "shipTmpAndLogisticNoView1");
+                ChoosePrinter((ComboBox)Field(numbers, "cmbPrinter"));
+                ((TextBox)Field(numbers, "txtLogisticNo")).Text = "100000000038";
+                Click(view, "btnOk_Click");
+            }, () => print.StartLogisticsPrintSetView(orders));
+
+            IList<Bill_order> set = toolDb.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).ToList();
+            Assert.Equal(new[] { "100000000038", "100000000047" }, set.Select(o => o.Logisticsno).ToArray());
+            Assert.All(set, o => Assert.Equal("快递打印机", o.Logisticsprinter));
+
+            string text = PrintedBy(() => print.LogisticsPluralityPrinted(new Dictionary<string, Dictionary<string, IList<Bill_order>>>
+            {
+                { "快递打印机", new Dictionary<string, IList<Bill_order>> { { "京东顺丰", set } } }
+            }));
+            Assert.Contains("Printer: 快递打印机", text);
+            Assert.Contains("billNo = 9102", text);
+            Assert.All(toolDb.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.Islogisticsprinted));
+        }
+
+        /// <summary>
+        /// 获取京东快递新的运单号: each order gets the next waybill number of the merchant code from JD (jingdong.etms.waybillcode.get),
+        /// kept in the tool; an unknown merchant code gets JD's message and no number.
+        /// </summary>
+        [Fact]
+        public void NewJdWaybillNumbersComeFromJdForTheMerchantCode()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "customers", "[{\"customerCode\":\"010K1234\",\"vender_id\":8001,\"prefix\":\"JDVA\",\"next\":7,\"provinces\":[\"北京\"]}]");
+                market.Put("jd", "shops", Shops);
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                IList<Bill_order> orders = PrintableOrders(toolDb, shopId);
+                IOrdersPrintPresenter print = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+
+                string message;
+                IList<Bill_order> got = print.GetNewLogisticsJD(orders, shopId, "010K1234", out message);
+
+                Assert.Equal(string.Empty, message);
+                Assert.Equal(new[] { "JDVA0000000007", "JDVA0000000008" }, got.Select(o => o.Logisticsno).ToArray());
+                Assert.Equal("JDVA0000000008", toolDb.GetFristEntityByWhere<Bill_order>("orderCode={0}", "9102").Logisticsno);
+
+                Assert.Empty(print.GetNewLogisticsJD(orders, shopId, "NOSUCH", out message));
+                Assert.StartsWith("获取电子面单号失败", message);
+            }
+        }
+
+        /// <summary>
+        /// The next waybill number of a courier: SF's numbers carry SF's check digit, other couriers' count up by the step.
+        /// </summary>
+        [Fact]
+        public void NextWaybillNumberFollowsTheCouriersRule()
+        {
+            string next = null;
+            Assert.True(Common.LogisticNoTool.GetLogistNums("顺丰速运", "100000000001", "1", ref next, true));
+            Assert.Equal("100000000010", next);
+            Assert.True(Common.LogisticNoTool.GetLogistNums("圆通速递", "YT0099", "2", ref next, true));
+            Assert.Equal("YT0101", next);
+        }
+
+        /// <summary>
+        /// Two waiting orders of the shop with a sender (the shop's default, as 选择发货人 saves it), a 顺丰速运 template with its
+        /// layout, and the order modules' registers that the print dialogs use.
+        /// </summary>
+        private static IList<Bill_order> PrintableOrders(Session toolDb, int shopId)
+        {
+            foreach (string module in new[] { "Jalrero.OrderCommon.DzmdInfo", "Jalrero.OrderCommon.LogisticsTmp", "Jalrero.OrderCommon.DeliveryTmp" })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(module)).Build(ObjectGetter.Container);
+            }
+            // the order modules' data in the tool's database, as Jalrero.OrderCommon.Common.CommonData.Initial sets it for the tool
+            // (its own start reads a Windows path of the calling assembly)
+            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "JDORDER");
+            Bill_deliveryAddress sender = toolDb.Insert(new Bill_deliveryAddress { Shopid = shopId, Contact = "赵发货", Province = "北京", City = "北京市", District = "朝阳区", Streetaddress = "建国路88号", Mobile = "139" });
+            toolDb.Insert(new Sys_ShopDefault { Shopid = shopId, Shopname = "京东 " + shopId, deliveryAddressId = sender.Id, Modifytime = DateTime.Now });
+            Sys_shipTemplate template = toolDb.Insert(new Sys_shipTemplate { ShipTemplateName = "京东顺丰", Tmpname = "京东顺丰", Shipcompanyid = 4, Shipcompanyname = "顺丰速运", Show = true, Modifytime = DateTime.Now });
+            toolDb.Insert(new Bill_printSet { Logisticsprinters = "快递打印机", Defaultlogisticsid = template.Id, Modifytime = DateTime.Now });
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "京东顺丰.grf"), "<Report><DetailGrid>" + string.Concat(new[] { "receiverName", "billNo", "senderName" }
+                .Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
+            IList<Bill_order> orders = new List<Bill_order>();
+            foreach (string code in new[] { "9101", "9102" })
+            {
+                Bill_order order = toolDb.Insert(new Bill_order { Shopid = shopId, Ordercode = code, State = 1, Receivername = "收" + code, Receiverdistrict = "北京 北京市 朝阳区", Receiverstreetaddress = "建国路" + code, Receivermobile = "138" + code, Deliveryaddressid = sender.Id, Logisticsprinttmpid = template.Id, Logisticsprinttmpname = "京东顺丰" });
+                toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "保温杯", Nums = 1, Price = 20m });
+                orders.Add(order);
+            }
+            return orders;
+        }
+
+        /// <summary>
+        /// The one file that a print job added to the program folder's Print/.
+        /// </summary>
+        private static string PrintedBy(Action job)
+        {
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+            job();
+            return File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+        }
+
+        /// <summary>
+        /// Runs start, which shows a dialog of type T, and once it is open hands it to user (as a user at the screen would act on it);
+        /// the JD print tip that the print shows on the way is acknowledged.
+        /// </summary>
+        private static void UseDialog<T>(Action<T> user, Action start) where T : Form
+        {
+            Timer tips = new Timer { Interval = 100 };
+            tips.Tick += delegate
+            {
+                foreach (Form tip in Application.OpenForms.OfType<View.JDPrintTipsView>().Where(f => f.Visible).ToList())
+                {
+                    tip.DialogResult = DialogResult.OK;
+                }
+            };
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T view = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (view != null)
+                {
+                    timer.Stop();
+                    user(view);
+                    view.Close();
+                }
+            };
+            tips.Start();
+            timer.Start();
+            start();
+            timer.Stop();
+            tips.Stop();
+        }
+
+        /// <summary>
+        /// The printer chosen in the dialog (added to its list of the machine's printers, which a test machine may not have).
+        /// </summary>
+        private static void ChoosePrinter(ComboBox printers)
+        {
+            printers.Items.Add("快递打印机");
+            printers.SelectedItem = "快递打印机";
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Click(object view, string handler)
+        {
+            view.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+        }
+    }
+}
