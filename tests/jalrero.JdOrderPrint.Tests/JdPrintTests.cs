@@ -76,10 +76,7 @@ namespace jalrero.JdOrderPrint.Tests
             Assert.Equal(new[] { "100000000038", "100000000047" }, set.Select(o => o.Logisticsno).ToArray());
             Assert.All(set, o => Assert.Equal("快递打印机", o.Logisticsprinter));
 
-            string text = PrintedBy(() => print.LogisticsPluralityPrinted(new Dictionary<string, Dictionary<string, IList<Bill_order>>>
-            {
-                { "快递打印机", new Dictionary<string, IList<Bill_order>> { { "京东顺丰", set } } }
-            }));
+            string text = PrintedBy(() => UseDialog<View.LogisticsPluralityPrintView>(view => Click(view, "btnPrint_Click"), () => print.StartLogisticsPluralityView(set)));
             Assert.Contains("Printer: 快递打印机", text);
             Assert.Contains("billNo = 9102", text);
             Assert.All(toolDb.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal(1, o.Islogisticsprinted));
@@ -133,13 +130,35 @@ namespace jalrero.JdOrderPrint.Tests
         /// </summary>
         private static IList<Bill_order> PrintableOrders(Session toolDb, int shopId)
         {
-            foreach (string module in new[] { "Jalrero.OrderCommon.DzmdInfo", "Jalrero.OrderCommon.LogisticsTmp", "Jalrero.OrderCommon.DeliveryTmp" })
+            // the order modules' registers, which the shell runs with the tool's folder: the modules' copies that the tool's classes
+            // were bound to (the tool folder's load in another test may have brought in second ones)
+            foreach (Assembly module in new[] { typeof(Jalrero.OrderCommon.DzmdInfo.Dao.WaybillCountDao).Assembly,
+                typeof(Presenter.ShipTmpAndLogisticNoPresenter).GetProperty("ShipTemplateManagePresenter").PropertyType.Assembly,
+                typeof(Presenter.PrintSetPresenter).GetConstructors().Single().GetParameters().Select(p => p.ParameterType.Assembly).First(a => a.GetName().Name == "Jalrero.OrderCommon.DeliveryTmp") })
             {
-                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(module)).Build(ObjectGetter.Container);
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(module).Build(ObjectGetter.Container);
             }
             // the order modules' data in the tool's database, as Jalrero.OrderCommon.Common.CommonData.Initial sets it for the tool
-            // (its own start reads a Windows path of the calling assembly)
-            typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "JDORDER");
+            // (its own start reads a Windows path of the calling assembly), on each loaded copy of the module
+            Type commonData = typeof(Jalrero.OrderCommon.Common.CommonData);
+            foreach (Assembly copy in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == commonData.Assembly.GetName().Name))
+            {
+                copy.GetType(commonData.FullName).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "JDORDER");
+            }
+            // and its tables (the waybill count, ...), which its upgrade script makes there
+            System.Xml.XmlDocument script = new System.Xml.XmlDocument();
+            script.LoadXml((string)commonData.Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql").Invoke(null, null));
+            foreach (System.Xml.XmlNode sql in script.SelectNodes("root/version/sql"))
+            {
+                try
+                {
+                    toolDb.ExecuteNonQuery(sql.InnerText.Trim());
+                }
+                catch (Exception)
+                {
+                    // a statement of SQL Server's that the upgrade lets fail as well
+                }
+            }
             Bill_deliveryAddress sender = toolDb.Insert(new Bill_deliveryAddress { Shopid = shopId, Contact = "赵发货", Province = "北京", City = "北京市", District = "朝阳区", Streetaddress = "建国路88号", Mobile = "139" });
             toolDb.Insert(new Sys_ShopDefault { Shopid = shopId, Shopname = "京东 " + shopId, deliveryAddressId = sender.Id, Modifytime = DateTime.Now });
             Sys_shipTemplate template = toolDb.Insert(new Sys_shipTemplate { ShipTemplateName = "京东顺丰", Tmpname = "京东顺丰", Shipcompanyid = 4, Shipcompanyname = "顺丰速运", Show = true, Modifytime = DateTime.Now });
