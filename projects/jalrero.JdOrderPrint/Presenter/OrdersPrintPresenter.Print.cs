@@ -845,6 +845,9 @@ namespace jalrero.JdOrderPrint.Presenter
                 jdMerchantCode = ConfigData.GetUserConfig("AppConfig", "MerchantCode", jdShopName, "");
             }
 
+            // CheckJD removes orders JD cannot reach before grouping, so they never get a waybill number.
+            CheckJD(billOrderList, jdMerchantCode, jdShopName, promiseType);
+
             //拿到 根据省份分类的订单列表
             dicT = ShipTmpAndLogisticNoPresenter.AutoSaveLogisticCompany(billOrderList, isUnite, true, out needInputOrder);
 
@@ -2190,6 +2193,56 @@ namespace jalrero.JdOrderPrint.Presenter
         }
 
 
+
+        /// <summary>
+        /// 京东快递匹配: JD's range check (jingdong.etms.range.check) of each order's receiver. An order JD cannot deliver to (200, or
+        /// 150 while sorted by hand) leaves the list and its reason is shown; the others take the sort centres, site, road and
+        /// transport type that the JD slip prints.
+        /// </summary>
+        private void CheckJD(IList<Bill_order> orderlist, string customercode, string selectedJdShopId, string promieseType)
+        {
+            StringBuilder removed = new StringBuilder();
+            foreach (Bill_order trade in new List<Bill_order>(orderlist))
+            {
+                BeltaRel.request.delivery.EtmsRangeCheckRequest request = new BeltaRel.request.delivery.EtmsRangeCheckRequest();
+                request.SalePlat = "0010001";
+                request.GoodsType = "1";
+                request.CustomerCode = customercode;
+                request.SendTime = DateTime.Now;
+                request.OrderId = trade.Ordercode;
+                request.PromiseTimeType = promieseType;
+                request.ReceiveAddress = trade.Receiverdistrict.Replace(" ", "") + trade.Receiverstreetaddress;
+                BeltaRel.response.delivery.EtmsRangeCheckResponse check = ToolServer.JD.Wuliu.EtmsRangeCheck(request, DataConvert.ToInt(selectedJdShopId));
+                if (check == null || check.ResultInfo == null)
+                {
+                    Log.WriteLog("订单：" + trade.Ordercode + "京配请求失败!");
+                }
+                else if (check.ResultInfo.Rcode == "200" || check.ResultInfo.Rcode == "150")
+                {
+                    string failMsg = check.ResultInfo.Rcode == "150" ? "人工预分拣中（建议隔一段时间再次打印此订单（建议15分钟），注意不可换单号调用，直到获取到最终结果可以京配为止）" : check.ResultInfo.Rmessage;
+                    removed.Append("订单编号：" + trade.Ordercode + " " + failMsg + "\r\n");
+                    orderlist.Remove(trade);
+                }
+                else
+                {
+                    trade.StartStation = check.ResultInfo.SourcetSortCenterName;
+                    trade.EndStation = check.ResultInfo.TargetSortCenterName;
+                    trade.ShortAddress = check.ResultInfo.SiteName;
+                    trade.Road = check.ResultInfo.Road;
+                    trade.originalCrossCodeAndTabletrolleyCode = check.ResultInfo.OriginalCrossCode + "-" + check.ResultInfo.OriginalTabletrolleyCode;
+                    trade.destinationCrossCodeAndTabletrolleyCode = check.ResultInfo.DestinationCrossCode + "-" + check.ResultInfo.DestinationTabletrolleyCode;
+                    trade.JDPromiseType = DataConvert.ToInt(promieseType);
+                    trade.SiteName = check.ResultInfo.SiteName;
+                    trade.JDTransType = check.ResultInfo.TransType;
+                    trade.ExpressOperationMode = check.ResultInfo.ExpressOperationMode;
+                }
+            }
+            if (removed.Length > 0)
+            {
+                ShowLogisticsNoRecordView.Start(removed.ToString());
+                ShowLogisticsNoRecordView.ShowDialog();
+            }
+        }
 
         /// <summary>
         /// 取得京东单号
