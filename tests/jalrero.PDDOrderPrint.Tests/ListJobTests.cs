@@ -213,6 +213,32 @@ namespace jalrero.PDDOrderPrint.Tests
         /// <summary>
         /// 删除 (the delete dialog's service, as the registers join it): the chosen orders leave the tool's order table, the others stay.
         /// </summary>
+        /// <summary>
+        /// The list's query on a fresh database: each order list (所有, 待发货, 待付款, 已发货) shows the orders' base columns first (the upgrade
+        /// script's first rows), the tool's later columns after them, and the orders.
+        /// </summary>
+        [Fact]
+        public void EachOrderListShowsTheOrdersBaseColumnsOnAFreshDatabase()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                OpenToolDb(dir);
+                Shell.Start();
+                foreach (int state in new[] { -1, 0, 1, 2 })
+                {
+                    OrderGridColumnAndDataEntity data = ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(
+                        new OrderListSearchConditionEntity { shopId = -1, orderState = state, printState = -1, orderTimeValue = -1, unite = -1, combinationSort = "-1", shipCompanyId = -1, infoName = "全部信息" });
+
+                    Assert.Equal(new[] { "orderCode", "state", "buyerNick", "receiverName" }, data.billGridColumnList.Take(4).Select(c => c.Columncode).ToArray());
+                }
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
+
         [Fact]
         public void DeleteRemovesTheChosenOrders()
         {
