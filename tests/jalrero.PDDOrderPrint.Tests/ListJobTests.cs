@@ -103,6 +103,32 @@ namespace jalrero.PDDOrderPrint.Tests
             return db;
         }
 
+        /// <summary>
+        /// The shell started, and as the tool's ToolPresenter does with CommonData.Initial("ORDERCOMMON"): the order modules' database (here the
+        /// tool's) with their tables, and the tool's short-name table.
+        /// </summary>
+        private static void StartWithOrderModules(Session db)
+        {
+            Shell.Start();
+            Type common = typeof(Jalrero.OrderCommon.Common.CommonData);
+            common.GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+            ToolServer.SetDdConnString("ORDERCOMMON", CommonData.ConnString);
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml((string)common.Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql", Type.EmptyTypes).Invoke(null, null));
+            foreach (XmlNode sql in xml.SelectNodes("root/version/sql"))
+            {
+                try
+                {
+                    db.ExecuteNonQuery(sql.InnerText.Trim());
+                }
+                catch (System.Data.SQLite.SQLiteException)
+                {
+                    // a column that the tool's own script made already
+                }
+            }
+            ObjectGetter.GetService<IToolService>().CreateSkuShortName();
+        }
+
         private static void Close(string dir)
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
@@ -132,25 +158,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
                     Session db = OpenToolDb(dir);
                     db.ExecuteNonQuery("delete from bill_order");
-                    Shell.Start();
-                    // As the tool's ToolPresenter does with CommonData.Initial("ORDERCOMMON"): the order modules' database (here the tool's) with their tables.
-                    Type common = typeof(Jalrero.OrderCommon.Common.CommonData);
-                    common.GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
-                    ToolServer.SetDdConnString("ORDERCOMMON", CommonData.ConnString);
-                    XmlDocument xml = new XmlDocument();
-                    xml.LoadXml((string)common.Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("GetUpdateSql", Type.EmptyTypes).Invoke(null, null));
-                    foreach (XmlNode sql in xml.SelectNodes("root/version/sql"))
-                    {
-                        try
-                        {
-                            db.ExecuteNonQuery(sql.InnerText.Trim());
-                        }
-                        catch (System.Data.SQLite.SQLiteException)
-                        {
-                            // a column that the tool's own script made already
-                        }
-                    }
-                    ObjectGetter.GetService<IToolService>().CreateSkuShortName();
+                    StartWithOrderModules(db);
 
                     IDownloadBaseService download = ObjectGetter.GetServiceByName<IDownloadBaseService>("PDD");
                     OrderConditionEntity condition = new OrderConditionEntity { ShopId = 1, CreateOrUpdate = "Create", IsSortProperty = true };
@@ -169,6 +177,40 @@ namespace jalrero.PDDOrderPrint.Tests
                     Assert.True(again.Wait(30000), "the second download did not end");
                     Assert.Equal(1, again.Result.SuceesTotal);
                     Assert.Equal(order.Id, db.GetEntityListByWhere<Bill_orderProduct>("1=1").Single().Bill_order_id);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    Close(dir);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 下载订单's dialog: when the shop's download has run, the dialog says it is finished (and gives its buttons back) with the counts.
+        /// </summary>
+        [Fact]
+        public void TheDownloadDialogReportsTheEndOfTheShopsDownload()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            {
+                try
+                {
+                    site.Put("pdd", "shops", "[{\"owner_id\":\"9001\",\"owner_name\":\"pddshop\",\"code\":\"c9001\",\"access_token\":\"t9001\",\"refresh_token\":\"r9001\"}]");
+                    site.Put("pdd", "orders", "[]");
+                    WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                    StartWithOrderModules(OpenToolDb(dir));
+                    IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
+                    DownloadOfOrderDetailView view = ((jalrero.PDDOrderPrint.Presenter.DownloadOfOrderDetailPrensenter)presenter).View;
+                    view.InitialView(new List<BeanWithImg> { new BeanWithImg("全部网店", "0", null), new BeanWithImg("pddshop", "1", null) }, presenter.OrderConditionPrensernter.DisplayView, 1);
+
+                    presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = 1, CreateOrUpdate = "Create", IsSortProperty = true });
+
+                    Control bar = view.Controls.Find("renrafenProgressBar", true).Single();
+                    Assert.Contains(bar.Controls.Cast<Control>(), c => c.Text.StartsWith("下载完成"));
+                    presenter.Dispose();
                 }
                 finally
                 {

@@ -101,6 +101,10 @@ namespace jalrero.PDDOrderPrint.Presenter
             _downloadService.Download(orderConditionEntity);
             DownloadMessage message = _downloadService.GetOrderTotalResults(orderConditionEntity);
             _downloadNum += DataConvert.ToInt(message.SuceesTotal);
+            // the end of the shop's download: the window says so and gives its buttons back (下载失败订单 while failed codes are kept), as the
+            // factory tool's presenter reports it
+            bool hasFailCodes = !string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDFailCode", "PDDCode", ""));
+            View.DownloadFinish(DataConvert.ToInt(message.SuceesTotal), DataConvert.ToInt(message.TotalResults), 0, hasFailCodes);
             return message;
         }
 
