@@ -1,4 +1,4 @@
-// OrderStateGetter: this tool's copy of the CJDD tool's (part 157); no part holds this tool's.
+// OrderStateGetter: after the CJDD tool's (part 157), with this tool's own state names (OrderStateEnum's); no part holds this tool's.
 using Renrafen.CommonUtil;
 
 namespace jalrero.PDDOrderPrint.DbEntity
@@ -50,22 +50,26 @@ namespace jalrero.PDDOrderPrint.DbEntity
         /// <returns></returns>
         public static string GetGetOrderStateByEnum(OrderStateEnum orderState)
         {
-            // Members 0 to 2 map to distribution and upload labels rather than their enum names,
-            // so this text differs from the member names.
             switch (orderState)
             {
                 case OrderStateEnum.等待付款:
-                    return "取消分配";
+                    return "等待付款";
                 case OrderStateEnum.等待发货:
-                    return "待回传";
+                    return "等待发货";
                 case OrderStateEnum.等待确认收货:
-                    return "已回传";
+                    return "等待确认收货";
                 case OrderStateEnum.交易成功:
                     return "交易成功";
                 case OrderStateEnum.交易关闭:
                     return "交易关闭";
                 case OrderStateEnum.InRefund:
                     return "售后订单";
+                case OrderStateEnum.打印结束:
+                    return "打印结束";
+                case OrderStateEnum.发货结束:
+                    return "发货结束";
+                case OrderStateEnum.错误订单:
+                    return "错误订单";
                 default:
                     return "";
             }
@@ -78,15 +82,14 @@ namespace jalrero.PDDOrderPrint.DbEntity
         /// <returns></returns>
         public static string GetGetOrderStateByState(int orderState)
         {
-            // Differs from the enum overload for 1, which gives "已分配" here instead of "待回传".
             switch (orderState)
             {
                 case 0:
-                    return "取消分配";
+                    return "等待付款";
                 case 1:
-                    return "已分配";
+                    return "等待发货";
                 case 2:
-                    return "已回传";
+                    return "等待确认收货";
                 case 3:
                     return "交易成功";
                 case 4:
