@@ -376,7 +376,7 @@ namespace jalrero.DDDDOrderPrint.Presenter
             string[] files = System.IO.Directory.GetFiles(fromPath);
             foreach (string f in files)
             {
-                string fileName = f.Substring(f.LastIndexOf(@"\") + 1);
+                string fileName = System.IO.Path.GetFileName(f);
                 string deleteFile = endPath + "\\" + fileName;
                 if (System.IO.File.Exists(deleteFile))
                 {
@@ -392,7 +392,7 @@ namespace jalrero.DDDDOrderPrint.Presenter
             string[] files2 = System.IO.Directory.GetFiles(fromPath2);
             foreach (string f in files2)
             {
-                string fileName = f.Substring(f.LastIndexOf(@"\") + 1);
+                string fileName = System.IO.Path.GetFileName(f);
                 string deleteFile = endPath2 + "\\" + fileName;
                 if (System.IO.File.Exists(deleteFile))
                 {

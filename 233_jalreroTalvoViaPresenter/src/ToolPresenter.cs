@@ -286,7 +286,7 @@ namespace jalrero.TalvoVia.Presenter
             string temOrderCommonFileName;
             foreach (string fileName in fileNames)
             {
-                temFileName = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                temFileName = Path.GetFileName(fileName);
                 temOrderCommonFileName = orderCommonReportPath + "\\" + temFileName;
 
                 if (File.Exists(temOrderCommonFileName))
@@ -308,7 +308,7 @@ namespace jalrero.TalvoVia.Presenter
             string temOrderCommonOrderTypeFileName;
             foreach (string fileName in orderTypeFileNames)
             {
-                temOrderTypeFileName = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                temOrderTypeFileName = Path.GetFileName(fileName);
                 temOrderCommonOrderTypeFileName = orderCommonOrderTypePhotoPath + "\\" + temOrderTypeFileName;
 
                 if (File.Exists(temOrderCommonOrderTypeFileName))

@@ -230,7 +230,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
             foreach (string amazonfileName in reports)
             {
                 //取文件名 
-                string fileName = amazonfileName.Substring(amazonfileName.LastIndexOf("\\") + 1);
+                string fileName = Path.GetFileName(amazonfileName);
                 //获取目标文件名 
                 string toReportPath = commonReport + "\\" + fileName;
 
@@ -250,7 +250,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
             foreach (string amazonfileName in photos)
             {
                 //取文件名 
-                string fileName = amazonfileName.Substring(amazonfileName.LastIndexOf("\\") + 1);
+                string fileName = Path.GetFileName(amazonfileName);
                 //获取目标文件名 
                 string toReportPath = commonPhoto + "\\" + fileName;
 
