@@ -102,6 +102,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
         }
     }
 }
