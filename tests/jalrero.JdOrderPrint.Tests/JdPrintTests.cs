@@ -112,6 +112,27 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 编辑商家编码 (and 获取京东快递新的运单号 with no code saved): the dialog lists the JD shops and 确定 keeps the code and
+        /// promise type under the shop id, where the list and the print read them.
+        /// </summary>
+        [Fact]
+        public void MerchantCodeDialogSavesTheCodeWhereTheToolReadsIt()
+        {
+            StartShell();
+            int shopId = AddShop(_pin, "JD-TOKEN-8001");
+            UseDialog<View.EditMerchantCodeView>(view =>
+            {
+                ((ComboBox)Field(view, "cmbShop")).SelectedValue = shopId.ToString();
+                ((TextBox)Field(view, "txtCode")).Text = "010K5678";
+                ((ComboBox)Field(view, "cmbPromiseType")).SelectedValue = "2";
+                Click(view, "btnOK_Click");
+            }, () => ObjectGetter.GetPresenter<IEditMerchantCodePresenter>().Start());
+
+            Assert.Equal("010K5678", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", shopId.ToString(), ""));
+            Assert.Equal("2", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", shopId + "-JDMerchantPromiseType", ""));
+        }
+
+        /// <summary>
         /// The next waybill number of a courier: SF's numbers carry SF's check digit, other couriers' count up by the step.
         /// </summary>
         [Fact]
