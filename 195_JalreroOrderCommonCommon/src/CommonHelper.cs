@@ -191,7 +191,20 @@ namespace Jalrero.OrderCommon.Common
         {
             bool result = true;
             int flag = -1;
-            IntPtr handler = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr handler;
+            try
+            {
+                handler = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (handler == IntPtr.Zero)
             {
                 result = false;
