@@ -133,6 +133,18 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// An e-waybill template (新京东快递) first asks whether the print component runs: with none here (no Windows loader, no
+        /// component) the answer is no, and the print view shows the tool's own install message instead of failing.
+        /// </summary>
+        [Fact]
+        public void EwaybillPrintFindsNoPrintComponentHere()
+        {
+            StartShell();
+            PrintableOrders(OpenToolDb(), AddShop(_pin, "JD-TOKEN-8001"));
+            Assert.False(ObjectGetter.GetPresenter<IOrdersPrintPresenter>().CheckIsExit("jdtool"));
+        }
+
+        /// <summary>
         /// The next waybill number of a courier: SF's numbers carry SF's check digit, other couriers' count up by the step.
         /// </summary>
         [Fact]
