@@ -467,7 +467,9 @@ namespace jalrero.JdOrderPrint.Tests
         public void PrintSettingsAreSavedAndTheChosenSenderBecomesTheDefault()
         {
             StartShell();
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon.DeliveryTmp")).Build(ObjectGetter.Container);
+            // the template module's copy that the tool's classes were bound to (another test may have loaded a second one)
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(jalrero.JdOrderPrint.Presenter.PrintSetPresenter).GetConstructors().Single().GetParameters()
+                .Select(p => p.ParameterType.Assembly).First(a => a.GetName().Name == "Jalrero.OrderCommon.DeliveryTmp")).Build(ObjectGetter.Container);
             Session toolDb = OpenToolDb();
             toolDb.Insert(new Bill_deliveryAddress { Contact = "张三", Isdefault = true });
             Bill_deliveryAddress second = toolDb.Insert(new Bill_deliveryAddress { Contact = "李四", Isdefault = false });
