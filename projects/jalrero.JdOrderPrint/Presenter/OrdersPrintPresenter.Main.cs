@@ -581,7 +581,13 @@ namespace jalrero.JdOrderPrint.Presenter
             string msg = string.Empty;
             foreach (Bill_order item in FirstOfEachLogisticsNo(_billOrderList))
             {
-                msg += TakeWaybill(item, OrderPrintByCaiNiaoPresenter.GetNewDzmdCode(GetConvertOrder(item), item.Ordercode, item.Shopid, false, SysHelper.CurrSysId), ref updatedOrderList);
+                Bill_orders fetched = OrderPrintByCaiNiaoPresenter.GetNewDzmdCode(GetConvertOrder(item), item.Ordercode, item.Shopid, false, SysHelper.CurrSysId);
+                if (fetched == null)
+                {
+                    AddDzmdInfoPresenter.BuyDzOrderPrint();
+                    return "未订购";
+                }
+                msg += TakeWaybill(item, fetched, ref updatedOrderList);
             }
             return msg;
         }

@@ -82,6 +82,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             builder.Register<BearkOrderSplitPresenter>().As<IBearkOrderSplitPresenter>();
             builder.Register<DistrictScreeningPresenter>().As<IDistrictScreeningPresenter>();
             builder.Register<DownloadOfOrderDetailPresenter>().As<IDownloadOfOrderDetailPresenter>();
