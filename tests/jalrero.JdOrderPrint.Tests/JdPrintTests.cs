@@ -145,6 +145,22 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 获取新的运单号（换货单） where no shop has the cainiao e-waybill service: the tool's tip to subscribe it, and no number.
+        /// </summary>
+        [Fact]
+        public void NewCainiaoNumberWithoutTheServiceShowsTheSubscribeTip()
+        {
+            StartShell();
+            IList<Bill_order> orders = PrintableOrders(OpenToolDb(), AddShop(_pin, "JD-TOKEN-8001"));
+            IList<Bill_order> updated = new List<Bill_order>();
+            string message = null;
+            UseDialog<Jalrero.OrderCommon.LogisticsTmp.View.OrdertipsView>(tip => { },
+                () => message = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().GetNewDzmdCodeLogic(orders, ref updated));
+            Assert.Equal("未订购", message);
+            Assert.Empty(updated);
+        }
+
+        /// <summary>
         /// The next waybill number of a courier: SF's numbers carry SF's check digit, other couriers' count up by the step.
         /// </summary>
         [Fact]
