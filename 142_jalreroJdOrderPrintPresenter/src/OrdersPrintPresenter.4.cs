@@ -47,7 +47,20 @@ namespace jalrero.JdOrderPrint.Presenter
         {
             bool isExit = true;
             int iRet = -1;
-            IntPtr hModule = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr hModule;
+            try
+            {
+                hModule = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (hModule == IntPtr.Zero)
             {
                 isExit = false;
