@@ -608,7 +608,20 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         {
             bool isExit = true;
             int iRet = -1;
-            IntPtr hModule = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr hModule;
+            try
+            {
+                hModule = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (hModule == IntPtr.Zero)
             {
                 isExit = false;
@@ -671,7 +684,20 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             bool flag = true;
             int iRetValue = -1;
             //加载PrinterManager.dll
-            IntPtr Pointer = LoadLibrary(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr Pointer;
+            try
+            {
+                Pointer = LoadLibrary(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (Pointer == IntPtr.Zero)
             {
                 flag = false;
