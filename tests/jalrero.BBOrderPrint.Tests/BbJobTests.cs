@@ -345,6 +345,17 @@ namespace jalrero.BBOrderPrint.Tests
             Assert.Contains("receiverMobile = 13900000000", text);
         }
 
+        /// <summary>
+        /// An e-waybill template first asks whether the print component runs: with none here (no Windows loader, no component)
+        /// the answer is no, and the print view shows the tool's own component message instead of failing.
+        /// </summary>
+        [Fact]
+        public void EwaybillPrint_FindsNoPrintComponentHere()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+            Assert.False(ObjectGetter.GetPresenter<IOrdersPrintPresenter>().CheckIsExit("pddtool"));
+        }
+
         [Fact]
         public void PickList_PrintsTheChosenOrdersProductsMerged_AndMarksTheOrdersPrinted()
         {

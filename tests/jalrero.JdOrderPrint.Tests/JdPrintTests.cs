@@ -133,8 +133,9 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
-        /// An e-waybill template (新京东快递) first asks whether the print component runs: with none here (no Windows loader, no
-        /// component) the answer is no, and the print view shows the tool's own install message instead of failing.
+        /// An e-waybill template (新京东快递) first asks whether the print component runs (the single-printer view through the order
+        /// module, the several-printers view through the tool's own check): with none here (no Windows loader, no component) the
+        /// answer is no, and the print view shows the tool's own install message instead of failing.
         /// </summary>
         [Fact]
         public void EwaybillPrintFindsNoPrintComponentHere()
@@ -142,6 +143,7 @@ namespace jalrero.JdOrderPrint.Tests
             StartShell();
             PrintableOrders(OpenToolDb(), AddShop(_pin, "JD-TOKEN-8001"));
             Assert.False(ObjectGetter.GetPresenter<IOrdersPrintPresenter>().CheckIsExit("jdtool"));
+            Assert.False(ObjectGetter.GetPresenter<IOrdersPrintPresenter>().CheckIsExit());
         }
 
         /// <summary>
