@@ -596,7 +596,20 @@ namespace jalrero.OrderPrint.Presenter
             bool flag = true;
             int iRetValue = -1;
             //加载PrinterManager.dll
-            IntPtr Pointer = LoadLibrary(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr Pointer;
+            try
+            {
+                Pointer = LoadLibrary(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (Pointer == IntPtr.Zero)
             {
                 flag = false;

@@ -753,7 +753,20 @@ namespace jalrero.PDDOrderPrint.Presenter
             int intReturn = -1;
             // The component is loaded from the Tool\ORDERCOMMON folder under the application
             // directory.
-            IntPtr hMoudle = LoadLibrary(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll");
+            IntPtr hMoudle;
+            try
+            {
+                hMoudle = LoadLibrary(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
 
             if (hMoudle == IntPtr.Zero) isExit = false;
 

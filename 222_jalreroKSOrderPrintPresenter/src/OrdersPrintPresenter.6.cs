@@ -356,7 +356,20 @@ namespace jalrero.KSOrderPrint.Presenter
             Boolean resResult = true;
             int resStart = -1;
 
-            IntPtr module = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr module;
+            try
+            {
+                module = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (module == IntPtr.Zero)
             {
                 resResult = false;

@@ -3771,7 +3771,20 @@ namespace jalrero.TalvoVia.Presenter
             // The library is loaded, its init function is called with the local socket address,
             // then close is called; any failure makes the component count as unavailable.
             string fileExe = Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll";
-            IntPtr h1 = OrdersPrintPresenter.LoadLibrary(fileExe);
+            IntPtr h1;
+            try
+            {
+                h1 = OrdersPrintPresenter.LoadLibrary(fileExe);
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (h1 == IntPtr.Zero)
             {
                 flags = false;

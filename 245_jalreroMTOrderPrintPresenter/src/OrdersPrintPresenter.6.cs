@@ -806,7 +806,20 @@ namespace jalrero.MTOrderPrint.Presenter
             int ret = -1;
             //获取打印机工作管理器的dll路径=Tool\\ORDERCOMMON
             string dllPath = Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll";
-            IntPtr dllHandle = OrdersPrintPresenter.LoadLibrary(dllPath);
+            IntPtr dllHandle;
+            try
+            {
+                dllHandle = OrdersPrintPresenter.LoadLibrary(dllPath);
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             // A missing or unloadable library makes the check fail without any native call being
             // made.
             if (dllHandle == IntPtr.Zero)

@@ -385,7 +385,20 @@ namespace jalrero.AmazonOrderPrint.Presenter
             int ret = -1;
             string cmpLib = AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll";
             // A missing or unloadable library returns false at once, with nothing to free.
-            IntPtr hModule = LoadLibrary(cmpLib);
+            IntPtr hModule;
+            try
+            {
+                hModule = LoadLibrary(cmpLib);
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (hModule == IntPtr.Zero)
             {
                 return false;

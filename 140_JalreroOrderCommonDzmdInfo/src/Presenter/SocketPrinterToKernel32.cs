@@ -376,7 +376,20 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             int result = -1;
             // Uses its own local handle so probing does not disturb a connection this instance
             // already holds.
-            IntPtr hLib = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            IntPtr hLib;
+            try
+            {
+                hLib = LoadLibrary(AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\PrinterManager.dll");
+            }
+            catch (Exception ex)
+            {
+                // A system without the Windows loader (Mono off Windows) has no print component either: answered as when it is missing.
+                if (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    return false;
+                }
+                throw;
+            }
             if (hLib == IntPtr.Zero)
             {
                 return false;
