@@ -51,7 +51,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchSendItemPresenter>().As<IBatchSendItemPresenter>();
 
-            //[not built] builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
             //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();

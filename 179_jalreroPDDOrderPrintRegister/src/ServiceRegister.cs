@@ -44,7 +44,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchSendItemService>().As<IBatchSendItemService>();
 
-            //[not built] builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
 
             // The interface name differs from the class name. Callers ask for IInvoiceTemService,
             // so the mismatch has to stay as it is.

@@ -396,6 +396,41 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// 批量评价 (the rating service, as the registers join it): Pinduoduo has no rating call, so a rated order is marked seller-rated, a second
+        /// rating marks it both-rated; an order not chosen stays unrated, and an order of no shop fails.
+        /// </summary>
+        [Fact]
+        public void RatingMarksTheChosenOrdersRatedAndFailsAnOrderOfNoShop()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                db.Insert(new Bill_order { Ordercode = "B9", Shopid = 9, State = 1, Isdelete = 0 });
+                Shell.Start();
+                typeof(ToolServer).GetField("_invokeLabel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Label());
+                IBatchTradeRateService service = ObjectGetter.GetService<IBatchTradeRateService>();
+                AutoResetEvent finished = new AutoResetEvent(false);
+                service.TradeRateFinished += delegate { finished.Set(); };
+                IList<int> ids = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','B9')").Select(o => o.Id).ToList();
+
+                service.TradeRate(service.GetBillOrder(ids), AppraiseLevelEnum.five, "好评");
+                Assert.True(finished.WaitOne(10000));
+                service.TradeRate(service.GetBillOrder(ids.Take(1).ToList()), AppraiseLevelEnum.five, "好评");
+                Assert.True(finished.WaitOne(10000));
+
+                Dictionary<string, Bill_order> saved = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode);
+                Assert.Equal((int)AppraiseStateEnum.RATE_BUYER_SELLER, saved["A1"].Appraisestate);
+                Assert.Equal((int)AppraiseStateEnum.RATE_UNBUYER_UNSELLER, saved["A2"].Appraisestate);
+                Assert.Equal((int)AppraiseStateEnum.RATE_UNBUYER_UNSELLER, saved["B9"].Appraisestate);
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
+
+        /// <summary>
         /// 扫描发货's look-up by waybill: the waiting orders found are refreshed from the platform: one in after-sale becomes a refund order (5),
         /// which the scan dialog does not ship; one shipped on the platform becomes shipped (2); one still waiting stays waiting (1).
         /// </summary>

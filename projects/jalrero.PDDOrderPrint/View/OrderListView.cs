@@ -75,6 +75,7 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(moreJobs, "取消电子面单", delegate { if (HasSelection()) { OrderListPresenter.CancelMailNo(SelectedOrders()); } });
             AddButton(moreJobs, "删除历史订单", delegate { OrderListPresenter.OnBatchDeleteOrderList(SelectedShopId()); });
             AddButton(moreJobs, "订单迁移", delegate { OrderListPresenter.BatchMigrationOrderList(SelectedShopId()); });
+            AddButton(moreJobs, "批量评价", delegate { if (HasSelection()) { OrderListPresenter.OnBatchTradeRateItem(0, SelectedIds()); } });
             AddButton(moreJobs, "打印提货单", delegate { if (HasSelection()) { OrderListPresenter.BillOfLoading(SelectedOrders()); } });
             AddButton(moreJobs, "打印设置", delegate { OrderListPresenter.OnPrintSet(); });
             cmbExpressCompany = AddCombo(jobs, 110);
