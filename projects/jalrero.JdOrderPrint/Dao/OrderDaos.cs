@@ -43,7 +43,7 @@ namespace jalrero.JdOrderPrint.Dao
         }
 
         /// <summary>
-        /// 更新订单，并新增调用方给出的商品（旧商品由调用方先删除）
+        /// 更新订单；调用方按SKU给已有商品带上其id：带id的商品按主键更新，其余新增
         /// </summary>
         public void UpdateBillOrderAndProduct(Bill_order order, IList<Bill_orderProduct> listProduct)
         {
@@ -51,7 +51,7 @@ namespace jalrero.JdOrderPrint.Dao
             foreach (Bill_orderProduct product in listProduct)
             {
                 product.Bill_order_id = order.Id;
-                Session.Insert<Bill_orderProduct>(product);
+                Session.InsertOrUpdateByKey<Bill_orderProduct>(product);
             }
         }
 
