@@ -304,6 +304,31 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 下载京东 of the same orders again: the service matches the stored products by SKU, so the order keeps one row (and its id) per product.
+        /// </summary>
+        [Fact]
+        public void DownloadingTheSameOrderAgainKeepsOneRowPerProduct()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("7001", 8001, "WAIT_SELLER_STOCK_OUT", DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss"), "张三",
+                    "[{\"skuId\":\"901\",\"wareId\":\"801\",\"skuName\":\"保温杯\",\"jdPrice\":\"20.00\",\"itemTotal\":\"2\"}]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.True(OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                    {
+                        ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    })).IsOk);
+                }
+                Assert.Equal("保温杯", toolDb.GetEntityListByWhere<Bill_orderProduct>("ordercode={0}", "7001").Single().Productname);
+            }
+        }
+
+        /// <summary>
         /// 简称管理 → 下载商品 through the tool's short title presenter: the shop's on-sale wares of every page (JD's ware search, 20 a
         /// page) are stored by item with their titles, a ware whose code has a SKU short name takes it; the list pages them.
         /// </summary>
