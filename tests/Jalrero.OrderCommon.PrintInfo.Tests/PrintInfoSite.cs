@@ -7,6 +7,7 @@ using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Xunit;
+using Renrafen.Tests;
 
 // The tests share the program's database, settings and container: one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,10 +26,8 @@ namespace Jalrero.OrderCommon.PrintInfo.Tests
 
         public PrintInfoSite()
         {
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf"), Path.Combine(ToolDir, "DB", "nsdataLog.db") })
-            {
-                if (File.Exists(dbFile)) File.Delete(dbFile);
-            }
+            if (File.Exists(Path.Combine(ToolDir, "DB", "nsdataLog.db"))) File.Delete(Path.Combine(ToolDir, "DB", "nsdataLog.db"));
+            ShellDatabase.Renew();
             Assembly shell = Assembly.Load("Renrafen.ToolBox");
             ObjectGetter.Container = (IContainer)Call(shell.GetType("Renrafen.ToolBox.Program"), null, "BuildContainer");
             Type programPresenter = shell.GetType("Renrafen.ToolBox.Presenter.ProgramPresenter");

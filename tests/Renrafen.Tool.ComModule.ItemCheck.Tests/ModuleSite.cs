@@ -9,6 +9,7 @@ using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Xunit;
+using Renrafen.Tests;
 
 // The tests share the program's database, container and ToolServer: one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,14 +40,7 @@ namespace Renrafen.Tool.ComModule.Tests
         public ModuleSite(Assembly module)
         {
             string dir = AppConfig.CurrentDomainDirectory;
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(dir, "DB", "toolboxdata.sdf") })
-            {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
-            }
-            Session.CreateDbIfNotExists(AppConfig.DbType, AppConfig.SqlServerCe_Conn, Path.Combine(dir, "DB", "toolboxdata.sql"));
+            ShellDatabase.Renew();
             this.Shell = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
             this.Shell.InsertOrUpdateByKey(new Sys_sysSort { Id = SortId, Sysid = 1, Name = "T恤", Path = "女装" }); // a category of the base data, under its own id
 

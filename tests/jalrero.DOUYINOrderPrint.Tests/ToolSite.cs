@@ -10,6 +10,7 @@ using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
+using Renrafen.Tests;
 
 namespace jalrero.DOUYINOrderPrint.Tests
 {
@@ -34,13 +35,7 @@ namespace jalrero.DOUYINOrderPrint.Tests
         public ToolSite()
         {
             // the shell as the program starts it: a fresh database, the container of its registers, ToolServer initialised
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
-            {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
-            }
+            ShellDatabase.Renew();
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();

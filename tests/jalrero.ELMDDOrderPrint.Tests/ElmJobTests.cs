@@ -46,14 +46,12 @@ namespace jalrero.ELMDDOrderPrint.Tests
         public ElmJobTests()
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf"),
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "nsdata.db") })
+            string toolDb = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "nsdata.db");
+            if (File.Exists(toolDb))
             {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
+                File.Delete(toolDb);
             }
+            ShellDatabase.Renew();
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();

@@ -77,13 +77,7 @@ namespace jalrero.JGOrderPrint.Tests
         /// </summary>
         private static int AddShopOfTheShell()
         {
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
-            {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
-            }
+            ShellDatabase.Renew();
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();

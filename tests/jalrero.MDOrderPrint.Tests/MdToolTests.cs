@@ -33,14 +33,12 @@ namespace jalrero.MDOrderPrint.Tests
 
         public MdToolTests()
         {
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf"), Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf") })
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            if (File.Exists(Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf")))
             {
-                System.Data.SQLite.SQLiteConnection.ClearAllPools();
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
+                File.Delete(Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"));
             }
+            ShellDatabase.Renew();
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();

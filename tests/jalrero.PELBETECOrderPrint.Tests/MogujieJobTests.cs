@@ -41,13 +41,7 @@ namespace jalrero.PELBETECOrderPrint.Tests
 
         public MogujieJobTests()
         {
-            foreach (string dbFile in new[] { AppConfig.SqlServerCeDataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sdf") })
-            {
-                if (File.Exists(dbFile))
-                {
-                    File.Delete(dbFile);
-                }
-            }
+            ShellDatabase.Renew();
             ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
             Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
             Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
