@@ -250,12 +250,12 @@ namespace jalrero.CCJOrderPrint.Tests
             JObject stored = (JObject)JArray.Parse(_market.Read("ccj", "orders")).OfType<JObject>().Single(o => (string)o["order"]["order_id"] == "J8001")["order"];
             Assert.Equal("YT0001", (string)stored["express_id"]);
 
-            // a second send of J8001, which Chuchujie has shipped: the send fails with its answer
+            // a second send of J8001, which Chuchujie has shipped: the send fails with its answer, and its result tells of this send only
             finished.Reset();
             presenter.SendItem(new[] { orders[0] }, companyId, "YT0001", s => { states = s; finished.Set(); });
             Pump(finished);
-            Assert.False(states.Last().Success);
-            Assert.Contains("待发货", states.Last().Errors);
+            Assert.False(states.Single().Success);
+            Assert.Contains("待发货", states.Single().Errors);
         }
 
         [Fact]

@@ -33,7 +33,6 @@ namespace jalrero.CCJOrderPrint.Presenter
         private readonly IToolService _toolService;
         private readonly IOrderListService _orderListService;
         private readonly IDownloadOfOrderDetailService _downloadService;
-        private readonly IBatchSendItemService _sendItemService;
         private readonly IBatchEditSellerNoteService _sellerNoteService;
         private readonly IExportOrderService _exportOrderService;
         private readonly IBatchDeleteOrderService _deleteOrderService;
@@ -50,7 +49,7 @@ namespace jalrero.CCJOrderPrint.Presenter
         private ToolViewBase _toolView;
         private OrderListView _orderListView;
 
-        public ToolPresenter(IToolService toolService, IOrderListService orderListService, IDownloadOfOrderDetailService downloadService, IBatchSendItemService sendItemService,
+        public ToolPresenter(IToolService toolService, IOrderListService orderListService, IDownloadOfOrderDetailService downloadService,
             IBatchEditSellerNoteService sellerNoteService, IExportOrderService exportOrderService, IBatchDeleteOrderService deleteOrderService, IPrintSetService printSetService,
             IShipTemplateService shipTemplateService, IChooseSalerService chooseSalerService, IBatchTradeRateService tradeRateService,
             IManageDeleveryService manageDeleveryService, IBatchDeleteOrderListService deleteOrderListService, IBillOfLoadingService billOfLoadingService,
@@ -66,7 +65,6 @@ namespace jalrero.CCJOrderPrint.Presenter
             _toolService = toolService;
             _orderListService = orderListService;
             _downloadService = downloadService;
-            _sendItemService = sendItemService;
             _sellerNoteService = sellerNoteService;
             _exportOrderService = exportOrderService;
             _deleteOrderService = deleteOrderService;
@@ -185,7 +183,7 @@ namespace jalrero.CCJOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 发货：订单记下物流公司和快递单号后逐个发给楚楚街（后台线程，结束时回调 finished）
+        /// 发货：订单记下物流公司和快递单号后逐个发给楚楚街（后台线程，结束时回调 finished）；每次发货取一个新的发货服务，结果只含这次的订单
         /// </summary>
         public void SendItem(IList<Bill_order> orders, int logisticsCompanyId, string logisticsNo, SendItemFinished finished)
         {
@@ -197,10 +195,10 @@ namespace jalrero.CCJOrderPrint.Presenter
                     order.Logisticsno = logisticsNo;
                 }
             }
-            _sendItemService.UpdateBillOrder(orders);
-            _sendItemService.SendItemFinished -= finished;
-            _sendItemService.SendItemFinished += finished;
-            _sendItemService.SendItem(orders);
+            IBatchSendItemService sendItemService = ObjectGetter.GetService<IBatchSendItemService>();
+            sendItemService.UpdateBillOrder(orders);
+            sendItemService.SendItemFinished += finished;
+            sendItemService.SendItem(orders);
         }
 
         /// <summary>
