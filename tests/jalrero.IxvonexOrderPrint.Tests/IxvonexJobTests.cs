@@ -157,6 +157,7 @@ namespace jalrero.IxvonexOrderPrint.Tests
             JToken sent = JArray.Parse(_market.Read("ixvonex", "orders")).Single(o => (string)o["baseInfo"]["id"] == "9001");
             Assert.Equal("waitbuyerreceive", (string)sent["baseInfo"]["status"]);
             Assert.Equal("STO0001", (string)sent["nativeLogistics"]["logisticsItems"][0]["logisticsBillNo"]);
+            Assert.Equal("STO", (string)sent["nativeLogistics"]["logisticsItems"][0]["logisticsCompanyNo"]);
             Assert.Equal("900101", (string)sent["nativeLogistics"]["logisticsItems"][0]["subItemIds"]);
         }
 

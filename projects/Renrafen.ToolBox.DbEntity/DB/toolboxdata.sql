@@ -308,6 +308,9 @@ INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 12,
 -- 淘工厂（C2M，sysId 51）的物流公司代码：发货（线下发货的 cpCode）时快递公司按这些行换成平台的代码
 INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (51, 'EMS', 'EMS', 0), (51, '申通快递', 'STO', 0), (51, '圆通速递', 'YTO', 0), (51, '中通快递', 'ZTO', 0), (51, '顺丰速运', 'SF', 0), (51, '韵达快递', 'YUNDA', 0);
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT CASE name WHEN 'EMS' THEN 1 WHEN '申通快递' THEN 2 WHEN '圆通速递' THEN 3 WHEN '中通快递' THEN 4 WHEN '顺丰速运' THEN 10 WHEN '韵达快递' THEN 12 END, id, 0 FROM sys_sysShipCompany WHERE sysId = 51;
+-- 1688（sysId 7）的物流公司代码：发货（线下发货 extBody 的 logisticsCompanyNo）时快递公司按这些行换成平台的代码
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (7, 'EMS', 'EMS', 0), (7, '申通快递', 'STO', 0), (7, '圆通速递', 'YTO', 0), (7, '中通快递', 'ZTO', 0), (7, '顺丰速运', 'SF', 0), (7, '韵达快递', 'YUNDA', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT CASE name WHEN 'EMS' THEN 1 WHEN '申通快递' THEN 2 WHEN '圆通速递' THEN 3 WHEN '中通快递' THEN 4 WHEN '顺丰速运' THEN 10 WHEN '韵达快递' THEN 12 END, id, 0 FROM sys_sysShipCompany WHERE sysId = 7;
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, 0, '服饰', '16', '0', '服饰', 1, 0, 1, 0, 0);
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, (SELECT id FROM sys_sysSort WHERE sysId = 1 AND keys = '16'), 'T恤', '50000436', '16', '服饰>>T恤', 2, 0, 1, 0, 0);
 INSERT INTO sys_sysAddress (sysId, addrCode, address, parentId, parentCode, levels, del) VALUES (1, '浙江', '浙江', 0, '', 1, 0);
