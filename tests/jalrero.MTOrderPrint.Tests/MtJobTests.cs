@@ -81,7 +81,7 @@ namespace jalrero.MTOrderPrint.Tests
             shellDb.Insert(shop);
             _shopId = shellDb.GetFristEntityByWhere<Sys_shop>("appkey={0}", "7001").Id;
             _market.Put("mt", "shops", "[{\"shop_id\":\"7001\",\"shop_name\":\"萌推一号\",\"access_token\":\"" + Token + "\"}]");
-            _market.Put("mt", "companies", "[{\"id\":\"1\",\"name\":\"中通快递\"},{\"id\":\"2\",\"name\":\"圆通速递\"}]");
+            _market.Put("mt", "companies", "[{\"id\":\"1\",\"name\":\"中通快递\"},{\"id\":\"2\",\"name\":\"圆通速递\"},{\"id\":\"4\",\"name\":\"顺丰速运\"}]");
             _market.Put("mt", "orders", "[" + Order("MT1001", "1", "0", 60) + "," + Order("MT1002", "2", "0", 120) + "," + Order("MT1003", "1", "1", 90) + "]");
         }
 
@@ -175,6 +175,12 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.Equal("2", (string)shipped["process_status"]);
             Assert.Equal("中通快递", (string)shipped["express_id"]);
             Assert.Equal("ZT7788", (string)shipped["tracking_num"]);
+            // 顺丰速运, which the ship dialog offers (the order modules' shown template), is shipped by its Mengtui name too
+            Bill_order second = Saved("MT1003");
+            second.Logisticscompanyid = 10;
+            second.Logisticsno = "SF001";
+            Assert.Equal(string.Empty, new MTApiService(ObjectGetter.GetService<IOrderListService>()).DealItem(shop, second));
+            Assert.Equal("顺丰速运", (string)JArray.Parse(_market.Read("mt", "orders")).Single(o => (string)o["order_id"] == "MT1003")["express_id"]);
         }
 
         [Fact]

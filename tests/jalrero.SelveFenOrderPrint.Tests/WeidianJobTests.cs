@@ -192,6 +192,7 @@ namespace jalrero.SelveFenOrderPrint.Tests
             JObject shipped = JArray.Parse(_market.Read("weidian", "orders")).OfType<JObject>().Single(o => (string)o["order_id"] == "79001");
             Assert.Equal("ship", (string)shipped["status"]);
             Assert.Equal("0700", (string)shipped["express_no"]);
+            Assert.Equal((int)PelleVio.Domain.ExpressEnum.Yuantong, (int)shipped["express_type"]);
             Assert.Equal((int)OrderStateEnum.SendOut, _db.GetEntityByKey<Bill_order>(orders[0].Id).State);
             Assert.Equal((int)OrderStateEnum.ship, _db.GetEntityByKey<Bill_order>(orders[1].Id).State);
         }

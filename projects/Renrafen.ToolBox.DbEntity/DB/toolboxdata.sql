@@ -294,6 +294,8 @@ INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (49, '韵达快�
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 4, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '中通快递';
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 3, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '圆通速递';
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 12, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '韵达快递';
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (49, '顺丰速运', '4', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT 10, id, 0 FROM sys_sysShipCompany WHERE sysId = 49 AND name = '顺丰速运';
 -- 拼多多（sysId 26）的物流公司编号：发货时快递公司按这些行换成拼多多的 logistics_id（没有对应行时不发货）
 INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '申通快递', '1', 0);
 INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (26, '圆通速递', '85', 0);
@@ -311,6 +313,9 @@ INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT CAS
 -- 1688（sysId 7）的物流公司代码：发货（线下发货 extBody 的 logisticsCompanyNo）时快递公司按这些行换成平台的代码
 INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (7, 'EMS', 'EMS', 0), (7, '申通快递', 'STO', 0), (7, '圆通速递', 'YTO', 0), (7, '中通快递', 'ZTO', 0), (7, '顺丰速运', 'SF', 0), (7, '韵达快递', 'YUNDA', 0);
 INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT CASE name WHEN 'EMS' THEN 1 WHEN '申通快递' THEN 2 WHEN '圆通速递' THEN 3 WHEN '中通快递' THEN 4 WHEN '顺丰速运' THEN 10 WHEN '韵达快递' THEN 12 END, id, 0 FROM sys_sysShipCompany WHERE sysId = 7;
+-- 口袋微店（sysId 18）的物流公司编号：发货时快递公司按这些行换成微店的 express_type（BatchSendItemService.GetExpress 的编号；没有对应行时按自定义物流发）
+INSERT INTO sys_sysShipCompany (sysId, name, value, del) VALUES (18, 'EMS', '7', 0), (18, '申通快递', '5', 0), (18, '圆通速递', '3', 0), (18, '中通快递', '2', 0), (18, '宅急送', '20', 0), (18, '天天快递', '8', 0), (18, '百世快递', '6', 0), (18, '顺丰速运', '4', 0), (18, '韵达快递', '1', 0);
+INSERT INTO sys_shipCompanyRel (shipCompanyId, sysShipCompanyId, del) SELECT CASE name WHEN 'EMS' THEN 1 WHEN '申通快递' THEN 2 WHEN '圆通速递' THEN 3 WHEN '中通快递' THEN 4 WHEN '宅急送' THEN 5 WHEN '天天快递' THEN 6 WHEN '百世快递' THEN 7 WHEN '顺丰速运' THEN 10 WHEN '韵达快递' THEN 12 END, id, 0 FROM sys_sysShipCompany WHERE sysId = 18;
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, 0, '服饰', '16', '0', '服饰', 1, 0, 1, 0, 0);
 INSERT INTO sys_sysSort (sysId, parentId, name, keys, parentKey, path, levels, hasSellInfo, isConfirm, isNewSellPro, del) VALUES (1, (SELECT id FROM sys_sysSort WHERE sysId = 1 AND keys = '16'), 'T恤', '50000436', '16', '服饰>>T恤', 2, 0, 1, 0, 0);
 INSERT INTO sys_sysAddress (sysId, addrCode, address, parentId, parentCode, levels, del) VALUES (1, '浙江', '浙江', 0, '', 1, 0);
