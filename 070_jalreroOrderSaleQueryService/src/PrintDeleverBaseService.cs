@@ -323,6 +323,7 @@ namespace jalrero.OrderSaleQuery.Service
                                     dr["salePhone"] = string.Empty;  //发货人电话
                                     dr["saleAddress"] = string.Empty;   //发货人地址
                                 }
+                                dr["shopName"] = shopEntity.Name;             //店铺名
                                 dr["shipCompany"] = entity.Logisticscompany;  //发货物流公司
                                 dr["logisticNo"] = entity.Logisticsno;        //物流单号
                                 dr["saleMemo"] = sellerMemo;              //卖家备注
@@ -417,6 +418,7 @@ namespace jalrero.OrderSaleQuery.Service
                         dr["salePhone"] = string.Empty;  //发货人电话
                         dr["saleAddress"] = string.Empty;   //发货人地址
                     }
+                    dr["shopName"] = shopEntity.Name;             //店铺名
                     dr["shipCompany"] = entity.Logisticscompany;  //发货物流公司
                     dr["logisticNo"] = entity.Logisticsno;        //物流单号
                     dr["saleMemo"] = sellerMemo;              //卖家备注

@@ -439,7 +439,7 @@ namespace jalrero.OrderSaleQuery.Tests
         }
 
         /// <summary>
-        /// 打印发货单: the chosen orders of a platform are printed from its database (items not refunded), one note per print number.
+        /// 打印发货单: the chosen orders of a platform are printed from its database (items not refunded) with their shop's name, one note per print number.
         /// </summary>
         [Fact]
         public void DeliveryNotePrintsTheOrdersAndItemsOfTheirPlatformsDatabase()
@@ -448,7 +448,8 @@ namespace jalrero.OrderSaleQuery.Tests
             int id = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
             taobao.ExecuteNonQuery("update bill_orderProduct set refundstate = -1");
             Bill_order order = taobao.GetFristEntityByWhere<Bill_order>("id = {0}", id);
-            WriteTemplate("查询发货单", "receiverName", "ordernos", "itemName", "nums");
+            WriteTemplate("查询发货单", "receiverName", "ordernos", "itemName", "nums", "shopName");
+            ShellData.Start(new Sys_shop { Id = 7, Sysid = 1, Name = "杯子小店" });
 
             string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(
                 new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, "打印机1", "查询发货单"));
@@ -457,6 +458,7 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Contains("receiverName = 王小明", text);
             Assert.Contains("ordernos = T1001", text);
             Assert.Contains("itemName = 杯子", text);
+            Assert.Contains("shopName = 杯子小店", text);
         }
             /// <summary>
         /// 打印快递单 with an express template: each order's receiver is printed with the template of its name on the order's printer.
