@@ -188,7 +188,8 @@ namespace jalrero.WeldeNo.Tests
         private static int entered;
 
         /// <summary>
-        /// An order with one product entered as the order entry view hands it to its presenter (a new order code, not printed).
+        /// An order with one product entered as the order entry view hands it to its presenter (a new order code, not printed; the product
+        /// with no refund state, as the entry presenter builds it).
         /// </summary>
         private static string EnterOrder(string receiver, string product, int nums)
         {
@@ -198,7 +199,7 @@ namespace jalrero.WeldeNo.Tests
                 Receiverdistrict = "浙江省 杭州市 西湖区", Receiverstreetaddress = "文三路1号", Tradetime = DateTime.Now, Isdelete = 0,
                 Isdeliveryprinted = 0, Islogisticsprinted = 0
             };
-            Bill_orderProduct item = new Bill_orderProduct { Productname = product, Nums = nums, Price = 10, Refundstate = -1 };
+            Bill_orderProduct item = new Bill_orderProduct { Productname = product, Nums = nums, Price = 10 };
             ObjectGetter.GetPresenter<IOrderEnterPresenter>().InsertBillOrderAndProduct(
                 new Dictionary<string, Bill_order> { { "1", order } }, new Dictionary<string, IList<Bill_orderProduct>> { { "1", new List<Bill_orderProduct> { item } } });
             return order.Ordercode;

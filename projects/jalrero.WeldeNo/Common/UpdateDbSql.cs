@@ -123,7 +123,7 @@ namespace jalrero.WeldeNo.Common
                             productsellproperty nvarchar(500) null, photo nvarchar(500) null, productstate int null, price decimal(18,2) null, nums int null, adjustfee
                             decimal(18,2) null, totalprice decimal(18,2) null, modifytime datetime null, shorttitle nvarchar(500) null, outercode nvarchar(500) null,
                             skuonlinekey nvarchar(500) null, skuoutercode nvarchar(500) null, publish nvarchar(500) null, pricing decimal(18,2) null, refundstate int
-                            null, refundtime datetime null, refundremark nvarchar(500) null, weight nvarchar(500) null)
+                            null default -1, refundtime datetime null, refundremark nvarchar(500) null, weight nvarchar(500) null)
                             </sql>
                             <sql allowFail=""true"">
                             create table if not exists bill_printSet (id integer primary key autoincrement, usemultiprinter bit null, modifytime datetime null,
