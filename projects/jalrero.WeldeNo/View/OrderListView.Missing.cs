@@ -2794,6 +2794,9 @@ namespace jalrero.WeldeNo.View
                                     dgvOrderList.Rows[iCur].Cells["isDeliveryPrinted"].Value =
                                         orderNewModel.Isdeliveryprinted == 0 ? "未打印" : "已打印";
                                 }
+                                // The row keeps the reloaded order: 打印快递 saves the rows' orders, which would write the old
+                                // delivery-note state back.
+                                dgvOrderList.Rows[iCur].Tag = orderNewModel;
                             }
                         }
                     }
