@@ -96,22 +96,6 @@ namespace jalrero.WeldeNo.View
         /// </summary>
         private System.Windows.Forms.ToolStripButton tsdExport;
 
-        private DevExpress.XtraEditors.TextEdit txtNick;
-
-        private DevExpress.XtraEditors.TextEdit txtBuyerName;
-
-        private DevExpress.XtraEditors.TextEdit txtLogicNo;
-
-        private DevExpress.XtraEditors.LabelControl labelControl3;
-
-        private DevExpress.XtraEditors.TextEdit txtCode;
-
-        private DevExpress.XtraEditors.LabelControl labelControl4;
-
-        private DevExpress.XtraEditors.TextEdit txtTelPhone;
-
-        private DevExpress.XtraEditors.LabelControl labelControl5;
-
         /// <summary>
         /// Despite its prefix, this is an image column of a grid, not a label control.
         /// </summary>
@@ -158,18 +142,7 @@ namespace jalrero.WeldeNo.View
             this.tsSetDzmdAccount = new System.Windows.Forms.ToolStripMenuItem();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panelSearch = new System.Windows.Forms.Panel();
-            this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-            this.txtNick = new DevExpress.XtraEditors.TextEdit();
-            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
-            this.txtBuyerName = new DevExpress.XtraEditors.TextEdit();
-            this.txtLogicNo = new DevExpress.XtraEditors.TextEdit();
-            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
-            this.txtCode = new DevExpress.XtraEditors.TextEdit();
-            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
-            this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
-            this.txtTelPhone = new DevExpress.XtraEditors.TextEdit();
             this.btnSearch = new DevExpress.XtraEditors.SimpleButton();
-            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.TabControl = new DevExpress.XtraTab.XtraTabControl();
             this.tabBaseInfo = new DevExpress.XtraTab.XtraTabPage();
             this.splitContainerForBaseInfo = new System.Windows.Forms.SplitContainer();
@@ -326,12 +299,6 @@ namespace jalrero.WeldeNo.View
             this.tsMain.SuspendLayout();
             this.panel1.SuspendLayout();
             this.panelSearch.SuspendLayout();
-            this.tableLayoutPanel3.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.txtNick.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerName.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtLogicNo.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtCode.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtTelPhone.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.TabControl)).BeginInit();
             this.TabControl.SuspendLayout();
             this.tabBaseInfo.SuspendLayout();
@@ -717,121 +684,10 @@ namespace jalrero.WeldeNo.View
             // 
             this.panelSearch.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelSearch.Controls.Add(this.tableLayoutPanel3);
             this.panelSearch.Location = new System.Drawing.Point(0, 0);
             this.panelSearch.Name = "panelSearch";
             this.panelSearch.Size = new System.Drawing.Size(551, 65);
             this.panelSearch.TabIndex = 41;
-            // 
-            // tableLayoutPanel3
-            // 
-            this.tableLayoutPanel3.ColumnCount = 6;
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 57F));
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 57F));
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 57F));
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
-            this.tableLayoutPanel3.Controls.Add(this.txtNick, 1, 0);
-            this.tableLayoutPanel3.Controls.Add(this.labelControl2, 2, 0);
-            this.tableLayoutPanel3.Controls.Add(this.txtBuyerName, 3, 0);
-            this.tableLayoutPanel3.Controls.Add(this.txtLogicNo, 3, 1);
-            this.tableLayoutPanel3.Controls.Add(this.labelControl3, 2, 1);
-            this.tableLayoutPanel3.Controls.Add(this.txtCode, 1, 1);
-            this.tableLayoutPanel3.Controls.Add(this.labelControl4, 0, 1);
-            this.tableLayoutPanel3.Controls.Add(this.labelControl5, 4, 0);
-            this.tableLayoutPanel3.Controls.Add(this.txtTelPhone, 5, 0);
-            this.tableLayoutPanel3.Controls.Add(this.btnSearch, 5, 1);
-            this.tableLayoutPanel3.Controls.Add(this.labelControl1, 0, 0);
-            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tableLayoutPanel3.Location = new System.Drawing.Point(0, 0);
-            this.tableLayoutPanel3.Name = "tableLayoutPanel3";
-            this.tableLayoutPanel3.RowCount = 2;
-            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 47.69231F));
-            this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 52.30769F));
-            this.tableLayoutPanel3.Size = new System.Drawing.Size(551, 65);
-            this.tableLayoutPanel3.TabIndex = 0;
-            // 
-            // txtNick
-            // 
-            this.txtNick.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtNick.Location = new System.Drawing.Point(60, 5);
-            this.txtNick.Name = "txtNick";
-            this.txtNick.Size = new System.Drawing.Size(120, 21);
-            this.txtNick.TabIndex = 36;
-            this.txtNick.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNick_KeyPress);
-            // 
-            // labelControl2
-            // 
-            this.labelControl2.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.labelControl2.Location = new System.Drawing.Point(189, 8);
-            this.labelControl2.Name = "labelControl2";
-            this.labelControl2.Size = new System.Drawing.Size(48, 14);
-            this.labelControl2.TabIndex = 46;
-            this.labelControl2.Text = "买家姓名";
-            // 
-            // txtBuyerName
-            // 
-            this.txtBuyerName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtBuyerName.Location = new System.Drawing.Point(243, 5);
-            this.txtBuyerName.Name = "txtBuyerName";
-            this.txtBuyerName.Size = new System.Drawing.Size(120, 21);
-            this.txtBuyerName.TabIndex = 41;
-            this.txtBuyerName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtBuyerName_KeyPress);
-            // 
-            // txtLogicNo
-            // 
-            this.txtLogicNo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtLogicNo.Location = new System.Drawing.Point(243, 37);
-            this.txtLogicNo.Name = "txtLogicNo";
-            this.txtLogicNo.Size = new System.Drawing.Size(120, 21);
-            this.txtLogicNo.TabIndex = 47;
-            this.txtLogicNo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtLogicNo_KeyPress);
-            // 
-            // labelControl3
-            // 
-            this.labelControl3.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.labelControl3.Location = new System.Drawing.Point(189, 41);
-            this.labelControl3.Name = "labelControl3";
-            this.labelControl3.Size = new System.Drawing.Size(48, 14);
-            this.labelControl3.TabIndex = 48;
-            this.labelControl3.Text = "快递单号";
-            // 
-            // txtCode
-            // 
-            this.txtCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtCode.Location = new System.Drawing.Point(60, 37);
-            this.txtCode.Name = "txtCode";
-            this.txtCode.Size = new System.Drawing.Size(120, 21);
-            this.txtCode.TabIndex = 49;
-            this.txtCode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCode_KeyPress);
-            // 
-            // labelControl4
-            // 
-            this.labelControl4.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.labelControl4.Location = new System.Drawing.Point(6, 41);
-            this.labelControl4.Name = "labelControl4";
-            this.labelControl4.Size = new System.Drawing.Size(48, 14);
-            this.labelControl4.TabIndex = 50;
-            this.labelControl4.Text = "订单编号";
-            // 
-            // labelControl5
-            // 
-            this.labelControl5.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.labelControl5.Location = new System.Drawing.Point(372, 8);
-            this.labelControl5.Name = "labelControl5";
-            this.labelControl5.Size = new System.Drawing.Size(48, 14);
-            this.labelControl5.TabIndex = 44;
-            this.labelControl5.Text = "买家电话";
-            // 
-            // txtTelPhone
-            // 
-            this.txtTelPhone.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtTelPhone.Location = new System.Drawing.Point(426, 5);
-            this.txtTelPhone.Name = "txtTelPhone";
-            this.txtTelPhone.Size = new System.Drawing.Size(122, 21);
-            this.txtTelPhone.TabIndex = 45;
-            this.txtTelPhone.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtTelPhone_KeyPress);
             // 
             // btnSearch
             // 
@@ -842,15 +698,6 @@ namespace jalrero.WeldeNo.View
             this.btnSearch.TabIndex = 35;
             this.btnSearch.Text = "查询";
             this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
-            // 
-            // labelControl1
-            // 
-            this.labelControl1.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.labelControl1.Location = new System.Drawing.Point(6, 8);
-            this.labelControl1.Name = "labelControl1";
-            this.labelControl1.Size = new System.Drawing.Size(48, 14);
-            this.labelControl1.TabIndex = 37;
-            this.labelControl1.Text = "买家昵称";
             // 
             // TabControl
             // 
@@ -2284,13 +2131,6 @@ namespace jalrero.WeldeNo.View
             this.tsMain.PerformLayout();
             this.panel1.ResumeLayout(false);
             this.panelSearch.ResumeLayout(false);
-            this.tableLayoutPanel3.ResumeLayout(false);
-            this.tableLayoutPanel3.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.txtNick.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtBuyerName.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtLogicNo.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtCode.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.txtTelPhone.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.TabControl)).EndInit();
             this.TabControl.ResumeLayout(false);
             this.tabBaseInfo.ResumeLayout(false);
@@ -2360,6 +2200,7 @@ namespace jalrero.WeldeNo.View
             this.txtSearchCondition = new DevExpress.XtraEditors.TextEdit();
             this.txtSearchCondition.Name = "txtSearchCondition";
             weldeNoSearchRow.Controls.Add(this.txtSearchCondition);
+            weldeNoSearchRow.Controls.Add(this.btnSearch);
             this.txtSearchCondition.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearchCondition_KeyDown);
             this.tsbImport = new System.Windows.Forms.ToolStripButton();
             this.tsbImport.Name = "tsbImport";
@@ -5139,49 +4980,6 @@ namespace jalrero.WeldeNo.View
 
 
             OrderListPresenter.ShowExportView(GetSelectCode());
-        }
-
-        /// <summary>
-        /// Pressing Enter in any of the search text boxes starts the same search.
-        /// </summary>
-        private void txtNick_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '\r')
-            {
-                SearchData();
-            }
-        }
-
-        private void txtBuyerName_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '\r')
-            {
-                SearchData();
-            }
-        }
-
-        private void txtCode_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '\r')
-            {
-                SearchData();
-            }
-        }
-
-        private void txtLogicNo_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '\r')
-            {
-                SearchData();
-            }
-        }
-
-        private void txtTelPhone_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '\r')
-            {
-                SearchData();
-            }
         }
 
         /// <summary>
