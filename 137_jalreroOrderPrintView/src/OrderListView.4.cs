@@ -584,12 +584,13 @@ namespace jalrero.OrderPrint.View
                 {
                     if (DataConvert.ToInt(dgvOrderList.Rows[i].Cells["colOrderId"].Value) == item.Id)
                     {
-                        // Only the delivery-printed column is refreshed here. There is no break,
-                        // so every matching order is applied to the row.
+                        // The delivery-printed column is refreshed and, as in courier printing, the
+                        // Tag is replaced with the reloaded order (打印快递单 saves the rows' orders).
                         if (_allColumns.Contains("isDeliveryPrinted"))
                         {
                             dgvOrderList.Rows[i].Cells["isDeliveryPrinted"].Value = (item.Isdeliveryprinted == 0) ? "未打印" : "已打印";
                         }
+                        dgvOrderList.Rows[i].Tag = item;
                     }
                 }
             }
