@@ -1,5 +1,6 @@
 // Stand-in for the Pinduoduo open platform: the shop's token for an authorization code (and its refresh), orders by status with paging
-// (by confirm/update time too), one order's detail and status, the online ship; and the order tool's relay of the waiting orders.
+// (by confirm/update time too), one order's detail and status, the online ship, the waybill-type report of printed orders; and the
+// order tool's relay of the waiting orders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,7 @@ namespace MarketServer
     /// Data (pdd/): shops.json [{"owner_id","owner_name","code","access_token","refresh_token"}],
     /// orders.json [{"owner_id","order_sn","order_status" (1 待发货, 2 已发货待签收, 3 已签收),"refund_status" (1 无售后),"confirm_time",
     /// "updated_at" ("yyyy-MM-dd HH:mm:ss"), the receiver, amount and "item_list" fields in the platform's names; a ship writes
-    /// "tracking_number", "logistics_id", "shipping_time" and order_status 2}].
+    /// "tracking_number", "logistics_id", "shipping_time" and order_status 2; a waybill-type report writes "waybill_type"}].
     /// </summary>
     public class Pdd : Platform
     {
@@ -29,6 +30,7 @@ namespace MarketServer
             Handlers["pdd.order.information.get"] = OrderInformation;
             Handlers["pdd.logistics.online.send"] = OnlineSend;
             Handlers["pdd.order.status.get"] = OrderStatus;
+            Handlers["pdd.open.waybill.type.report"] = WaybillTypeReport;
             // the order tool's own relay (api.ordertool.example/Handlers/pddApi.ashx, see MarketHttpServer.Hosts)
             Handlers["orderGet"] = RelayOrderGet;
         }
@@ -209,6 +211,44 @@ namespace MarketServer
                     .Where(o => (string)o["owner_id"] == owner && asked.Contains((string)o["order_sn"]))
                     .Select(o => new JObject { ["orderSn"] = o["order_sn"], ["order_status"] = o["order_status"], ["refund_status"] = o["refund_status"] }))
             }).ToString();
+        }
+
+        /// <summary>
+        /// The waybill type (waybill_type) of the asked orders (order_sn_list, a JSON array) of the token's shop is kept on each order; the
+        /// answer tells of each order, one that is not the shop's is not a success.
+        /// </summary>
+        private string WaybillTypeReport(MarketCall call)
+        {
+            string owner = OwnerId(call);
+            JArray asked;
+            try
+            {
+                asked = JArray.Parse(call.Form["order_sn_list"] ?? "");
+            }
+            catch (Newtonsoft.Json.JsonReaderException)
+            {
+                throw new MarketError("10000", "order_sn_list 格式错误");
+            }
+            if (asked.Count == 0 || string.IsNullOrEmpty(call.Form["waybill_type"]))
+            {
+                throw new MarketError("10000", "order_sn_list 和 waybill_type 不能为空");
+            }
+            JArray results = new JArray();
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "orders");
+                foreach (string orderSn in asked.Select(o => (string)o))
+                {
+                    JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["owner_id"] == owner && (string)o["order_sn"] == orderSn);
+                    if (order != null)
+                    {
+                        order["waybill_type"] = Taobao.ParseLong(call.Form["waybill_type"], 0);
+                    }
+                    results.Add(new JObject { ["order_sn"] = orderSn, ["success"] = order != null });
+                }
+                Data.Save(P, "orders", orders);
+            }
+            return Answer("open_waybill_type_report_response", new JObject { ["result_list"] = results }).ToString();
         }
 
         /// <summary>

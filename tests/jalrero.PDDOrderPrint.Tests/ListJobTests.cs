@@ -61,6 +61,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString() }; break;
                 case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
+                case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
                 default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -538,6 +539,63 @@ namespace jalrero.PDDOrderPrint.Tests
             finally
             {
                 Close(dir);
+            }
+        }
+
+        /// <summary>
+        /// 打印快递单 → 立即打印 (the single-printer view's template chooser, ShipTmpAndLogisticNoPresenter, and the express-slip service, as
+        /// the registers join them; template 顺丰速运 of the order module): the orders are reported to Pinduoduo (pdd.open.waybill.type.report),
+        /// get the template's courier and numbers from the start number and are marked printed on the chosen printer, which the slips carry.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipGivesTheOrdersTheCourierAndNumbersAndPrintsThemOnTheChosenPrinter()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            using (Renrafen.Tests.MarketSite site = ShipSite())
+            {
+                try
+                {
+                    Session db = OpenToolDb(dir);
+                    StartWithOrderModules(db);
+                    foreach (string sql in File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "PDDORDER", "DB", "logisticstmp.sql")).Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        string statement = string.Join("\n", sql.Split('\n').Where(l => !l.TrimStart().StartsWith("--")));
+                        if (statement.Trim().Length > 0) db.ExecuteNonQuery(statement);
+                    }
+                    string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+                    Directory.CreateDirectory(report);
+                    File.WriteAllText(Path.Combine(report, "顺丰速运.grf"), "<Report><DetailGrid><Field Name=\"logisticsNo\" DBFieldName=\"logisticsNo\"/></DetailGrid></Report>");
+                    string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+                    Directory.CreateDirectory(print);
+                    string[] before = Directory.GetFiles(print);
+                    IShipTmpAndLogisticNoPresenter numbers = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>();
+                    ShipTmpAndLogisticNoView view = new ShipTmpAndLogisticNoView();
+                    numbers.Start(view, true, false, false);
+                    ComboBox printers = (ComboBox)typeof(ShipTmpAndLogisticNoView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                    printers.Items.Add("PrintToFile");
+                    printers.SelectedItem = "PrintToFile";
+                    ((TextBox)typeof(ShipTmpAndLogisticNoView).GetField("txtLogisticNo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = "755300400501";
+                    IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')");
+                    List<string> refused;
+
+                    List<string> reported = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().WaybillTypeList(new Dictionary<int, IList<string>> { { 1, new List<string> { "A1", "A3" } } }, 99, out refused);
+                    string errors, message = string.Empty;
+                    Dictionary<string, IList<Bill_order>> slips = numbers.AutoCreateLogisticNo(orders, false, true, out errors);
+                    ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(slips, numbers.ShipTemplate, false, null, ref message);
+
+                    Assert.Equal(new[] { "A1", "A3" }, reported.ToArray());
+                    Assert.Equal("99", (string)Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders"))[0]["waybill_type"]);
+                    Assert.Contains("\nPrinter: PrintToFile\n", File.ReadAllText(Directory.GetFiles(print).Except(before).Single()));
+                    IList<Bill_order> printed = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')").OrderBy(o => o.Ordercode).ToList();
+                    Assert.All(printed, o => Assert.Equal("顺丰速运", o.Logisticscompany));
+                    Assert.All(printed, o => Assert.Equal(1, o.Islogisticsprinted));
+                    Assert.Equal("755300400501", printed[0].Logisticsno);
+                    Assert.NotEqual(printed[0].Logisticsno, printed[1].Logisticsno);
+                }
+                finally
+                {
+                    Close(dir);
+                }
             }
         }
 

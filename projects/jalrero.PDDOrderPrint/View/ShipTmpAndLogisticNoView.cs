@@ -653,8 +653,8 @@ namespace jalrero.PDDOrderPrint.View
             return dicDeliverPrintNoAndOrders;
         }
         /// <summary>
-        /// Assigns waybill numbers batch by batch. Only batches whose first order has Logisticstype
-        /// 1 are numbered. The first numbered batch takes the start number as typed. Each later
+        /// Assigns waybill numbers batch by batch. Batches whose first order has Logisticstype 1
+        /// (virtual goods, 无需物流) are skipped. The first numbered batch takes the start number as typed. Each later
         /// batch asks LogisticNoTool for a number from the previous one and the step addNum.
         /// </summary>
         private Dictionary<string, IList<Bill_order>> CreateNewLogisticNo(Dictionary<string, IList<Bill_order>> dicDeliverPrintNoAndOrders, bool needSaveLogisticNo, string shipCompanyName, string startLogisticNo, string addNum, string printer,ref string errors)
@@ -668,7 +668,7 @@ namespace jalrero.PDDOrderPrint.View
                 foreach (string deliverNo in dicDeliverPrintNoAndOrders.Keys)
                 {
                     IList<Bill_order> listOrderOneDeliverNo = dicDeliverPrintNoAndOrders[deliverNo];
-                    if (listOrderOneDeliverNo[0].Logisticstype == 1 )
+                    if (listOrderOneDeliverNo[0].Logisticstype != 1 )
                     {
                         // The counter i also advances after a failed batch, so only the very first
                         // numbered batch skips the GetLogistNums call.
