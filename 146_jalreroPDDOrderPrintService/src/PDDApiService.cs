@@ -78,6 +78,7 @@ namespace jalrero.PDDOrderPrint.Service
                 return ("当前物流公司跟拼多多后台物流信息对应不上！");
             }
             logisticsId = syscompany.Value;
+            order.Logisticscompany = syscompany.Name;
 
             bool isWhile = true;
             int i = 1;

@@ -28,7 +28,7 @@ namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
     /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
-    /// platform time (Taobao), the courier's Pinduoduo code (its id here) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
+    /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
     /// status are sent to the stand-in with the shop's token, the others answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
@@ -58,7 +58,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "SetUserConfig": result = null; break;
                 case "get_TaobaoTime": result = DateTime.Now; break;
                 case "get_NewOrder": result = new Shell(typeof(IAPINewPDDOrder)).GetTransparentProxy(); break;
-                case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString() }; break;
+                case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString(), Name = "中通快递" }; break;
                 case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
                 case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
@@ -383,6 +383,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     Dictionary<string, Bill_order> saved = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode);
                     Assert.Equal(2, saved["A1"].State);
                     Assert.Equal("YTA1", saved["A1"].Logisticsno);
+                    Assert.Equal("中通快递", saved["A1"].Logisticscompany);
                     Assert.Equal(1, saved["A2"].State);
                     Assert.False(results.Single(r => r.orderId == saved["A2"].Id).Success);
                     Newtonsoft.Json.Linq.JObject shipped = Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders")).OfType<Newtonsoft.Json.Linq.JObject>().First();
