@@ -469,8 +469,10 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
-        /// 打印发货单 → 立即打印 (the print presenter hands the orders, grouped per printer, to the delivery-note service): the note's layout
-        /// from Tool/ORDERCOMMON/Report is filled with each order's fields and printed through grproLib to the program's Print/.
+        /// 打印发货单 → 立即打印 (the list's button → the print dialog with its sender, printer and template, as the registers join them):
+        /// the note's layout from Tool/ORDERCOMMON/Report is filled with each order's fields and printed through grproLib to the program's
+        /// Print/ (the two orders of one receiver on one note, 合并打印 being ticked); the orders are marked printed, and the list's rows
+        /// carry the mark to the next job, which saves them whole.
         /// </summary>
         [Fact]
         public void DeliveryNotePrintsEachOrdersFields()
@@ -479,10 +481,17 @@ namespace jalrero.PDDOrderPrint.Tests
             try
             {
                 Session db = OpenToolDb(dir);
-                Shell.Start();
+                StartWithOrderModules(db);
+                foreach (string sql in File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "PDDORDER", "DB", "deliverytmp.sql")).Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string statement = string.Join("\n", sql.Split('\n').Where(l => !l.TrimStart().StartsWith("--")));
+                    if (statement.Trim().Length > 0) db.ExecuteNonQuery(statement);
+                }
+                db.Insert(new Bill_deliveryAddress { Shopid = 1, Contact = "赵发货", Isdefault = true });
+                db.Insert(new Sys_ShopDefault { Shopid = 1, deliveryAddressId = db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id });
                 string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
                 Directory.CreateDirectory(report);
-                File.WriteAllText(Path.Combine(report, "拼多多发货单.grf"), "<Report><DetailGrid><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
+                File.WriteAllText(Path.Combine(report, "发货单.grf"), "<Report><DetailGrid><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
                 string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
                 Directory.CreateDirectory(print);
                 string[] before = Directory.GetFiles(print);
@@ -490,14 +499,37 @@ namespace jalrero.PDDOrderPrint.Tests
                 {
                     db.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Ordercode = order.Ordercode, Productname = "杯子", Nums = 1, Price = 10 });
                 }
-                Dictionary<string, IList<Bill_order>> orders = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode, o => (IList<Bill_order>)new List<Bill_order> { o });
+                IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                OrderListView list = new OrderListView { OrderListPresenter = presenter };
+                presenter.GetType().GetField("_orderListView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, list);
+                Form shell = new Form();
+                shell.Controls.Add(list);
+                shell.Show();
+                list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
+                DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                rows.SelectAll();
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    user.Stop();
+                    ComboBox printers = (ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1);
+                    printers.Items.Add("打印机1");
+                    printers.SelectedItem = "打印机1";
+                    typeof(DeliveryPrintView).GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                };
+                user.Start();
 
-                ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "打印机1", "拼多多发货单");
+                list.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "打印发货单").PerformClick();
+                user.Stop();
 
                 string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
-                Assert.Contains("ordernos = A1", text);
-                Assert.Contains("ordernos = A3", text);
+                Assert.Contains("ordernos = A3,A1", text);
                 Assert.Contains("shopName = pdd9001", text);
+                Assert.Equal(new[] { 1, 0, 1 }, db.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).Select(o => o.Isdeliveryprinted).ToArray());
+                Assert.All(rows.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(1, ((Bill_order)r.Tag).Isdeliveryprinted));
+                shell.Close();
             }
             finally
             {

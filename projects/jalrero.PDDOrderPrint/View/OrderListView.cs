@@ -64,7 +64,8 @@ namespace jalrero.PDDOrderPrint.View
             FlowLayoutPanel jobs = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, Padding = new Padding(3) };
             AddButton(jobs, "下载订单", delegate { OrderListPresenter.DownloadOrder(string.Empty, SelectedShopId(), false); });
             AddButton(jobs, "修改备注", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSellerNote(SelectedIds()); } });
-            AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { OrderListPresenter.PrintDelivery(SelectedOrders()); } });
+            // the printed rows are read again (as the sister tools' lists do after a print): a later job saves the rows' orders whole
+            AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { IList<Bill_order> printed = SelectedOrders(); OrderListPresenter.PrintDelivery(printed); BatchEditRefresh(printed); } });
             AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { OrderListPresenter.PrintLogistics(SelectedOrders()); } });
             AddButton(jobs, "发货", delegate { if (HasSelection()) { OrderListPresenter.OnBatchSendItem(0, SelectedOrders(), false); } });
             AddButton(jobs, "扫描发货", delegate { OrderListPresenter.OnScanCodeSendItem(); });
