@@ -28,7 +28,7 @@ namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
     /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
-    /// platform time (Taobao), the courier's Pinduoduo code (its id here) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
+    /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
     /// status are sent to the stand-in with the shop's token, the others answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
@@ -58,9 +58,10 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "SetUserConfig": result = null; break;
                 case "get_TaobaoTime": result = DateTime.Now; break;
                 case "get_NewOrder": result = new Shell(typeof(IAPINewPDDOrder)).GetTransparentProxy(); break;
-                case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString() }; break;
+                case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString(), Name = "中通快递" }; break;
                 case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
+                case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
                 default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -382,6 +383,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     Dictionary<string, Bill_order> saved = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode);
                     Assert.Equal(2, saved["A1"].State);
                     Assert.Equal("YTA1", saved["A1"].Logisticsno);
+                    Assert.Equal("中通快递", saved["A1"].Logisticscompany);
                     Assert.Equal(1, saved["A2"].State);
                     Assert.False(results.Single(r => r.orderId == saved["A2"].Id).Success);
                     Newtonsoft.Json.Linq.JObject shipped = Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders")).OfType<Newtonsoft.Json.Linq.JObject>().First();
@@ -467,8 +469,10 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
-        /// 打印发货单 → 立即打印 (the print presenter hands the orders, grouped per printer, to the delivery-note service): the note's layout
-        /// from Tool/ORDERCOMMON/Report is filled with each order's fields and printed through grproLib to the program's Print/.
+        /// 打印发货单 → 立即打印 (the list's button → the print dialog with its sender, printer and template, as the registers join them):
+        /// the note's layout from Tool/ORDERCOMMON/Report is filled with each order's fields and printed through grproLib to the program's
+        /// Print/ (the two orders of one receiver on one note, 合并打印 being ticked); the orders are marked printed, and the list's rows
+        /// carry the mark to the next job, which saves them whole.
         /// </summary>
         [Fact]
         public void DeliveryNotePrintsEachOrdersFields()
@@ -477,10 +481,17 @@ namespace jalrero.PDDOrderPrint.Tests
             try
             {
                 Session db = OpenToolDb(dir);
-                Shell.Start();
+                StartWithOrderModules(db);
+                foreach (string sql in File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "PDDORDER", "DB", "deliverytmp.sql")).Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string statement = string.Join("\n", sql.Split('\n').Where(l => !l.TrimStart().StartsWith("--")));
+                    if (statement.Trim().Length > 0) db.ExecuteNonQuery(statement);
+                }
+                db.Insert(new Bill_deliveryAddress { Shopid = 1, Contact = "赵发货", Isdefault = true });
+                db.Insert(new Sys_ShopDefault { Shopid = 1, deliveryAddressId = db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id });
                 string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
                 Directory.CreateDirectory(report);
-                File.WriteAllText(Path.Combine(report, "拼多多发货单.grf"), "<Report><DetailGrid><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
+                File.WriteAllText(Path.Combine(report, "发货单.grf"), "<Report><DetailGrid><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
                 string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
                 Directory.CreateDirectory(print);
                 string[] before = Directory.GetFiles(print);
@@ -488,14 +499,37 @@ namespace jalrero.PDDOrderPrint.Tests
                 {
                     db.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Ordercode = order.Ordercode, Productname = "杯子", Nums = 1, Price = 10 });
                 }
-                Dictionary<string, IList<Bill_order>> orders = db.GetEntityListByWhere<Bill_order>("1=1").ToDictionary(o => o.Ordercode, o => (IList<Bill_order>)new List<Bill_order> { o });
+                IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                OrderListView list = new OrderListView { OrderListPresenter = presenter };
+                presenter.GetType().GetField("_orderListView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, list);
+                Form shell = new Form();
+                shell.Controls.Add(list);
+                shell.Show();
+                list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
+                DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                rows.SelectAll();
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    user.Stop();
+                    ComboBox printers = (ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1);
+                    printers.Items.Add("打印机1");
+                    printers.SelectedItem = "打印机1";
+                    typeof(DeliveryPrintView).GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                };
+                user.Start();
 
-                ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(orders, "打印机1", "拼多多发货单");
+                list.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "打印发货单").PerformClick();
+                user.Stop();
 
                 string text = File.ReadAllText(Directory.GetFiles(print).Except(before).Single());
-                Assert.Contains("ordernos = A1", text);
-                Assert.Contains("ordernos = A3", text);
+                Assert.Contains("ordernos = A3,A1", text);
                 Assert.Contains("shopName = pdd9001", text);
+                Assert.Equal(new[] { 1, 0, 1 }, db.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).Select(o => o.Isdeliveryprinted).ToArray());
+                Assert.All(rows.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(1, ((Bill_order)r.Tag).Isdeliveryprinted));
+                shell.Close();
             }
             finally
             {
@@ -538,6 +572,63 @@ namespace jalrero.PDDOrderPrint.Tests
             finally
             {
                 Close(dir);
+            }
+        }
+
+        /// <summary>
+        /// 打印快递单 → 立即打印 (the single-printer view's template chooser, ShipTmpAndLogisticNoPresenter, and the express-slip service, as
+        /// the registers join them; template 顺丰速运 of the order module): the orders are reported to Pinduoduo (pdd.open.waybill.type.report),
+        /// get the template's courier and numbers from the start number and are marked printed on the chosen printer, which the slips carry.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipGivesTheOrdersTheCourierAndNumbersAndPrintsThemOnTheChosenPrinter()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            using (Renrafen.Tests.MarketSite site = ShipSite())
+            {
+                try
+                {
+                    Session db = OpenToolDb(dir);
+                    StartWithOrderModules(db);
+                    foreach (string sql in File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "PDDORDER", "DB", "logisticstmp.sql")).Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        string statement = string.Join("\n", sql.Split('\n').Where(l => !l.TrimStart().StartsWith("--")));
+                        if (statement.Trim().Length > 0) db.ExecuteNonQuery(statement);
+                    }
+                    string report = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+                    Directory.CreateDirectory(report);
+                    File.WriteAllText(Path.Combine(report, "顺丰速运.grf"), "<Report><DetailGrid><Field Name=\"logisticsNo\" DBFieldName=\"logisticsNo\"/></DetailGrid></Report>");
+                    string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+                    Directory.CreateDirectory(print);
+                    string[] before = Directory.GetFiles(print);
+                    IShipTmpAndLogisticNoPresenter numbers = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>();
+                    ShipTmpAndLogisticNoView view = new ShipTmpAndLogisticNoView();
+                    numbers.Start(view, true, false, false);
+                    ComboBox printers = (ComboBox)typeof(ShipTmpAndLogisticNoView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                    printers.Items.Add("PrintToFile");
+                    printers.SelectedItem = "PrintToFile";
+                    ((TextBox)typeof(ShipTmpAndLogisticNoView).GetField("txtLogisticNo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = "755300400501";
+                    IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')");
+                    List<string> refused;
+
+                    List<string> reported = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().WaybillTypeList(new Dictionary<int, IList<string>> { { 1, new List<string> { "A1", "A3" } } }, 99, out refused);
+                    string errors, message = string.Empty;
+                    Dictionary<string, IList<Bill_order>> slips = numbers.AutoCreateLogisticNo(orders, false, true, out errors);
+                    ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(slips, numbers.ShipTemplate, false, null, ref message);
+
+                    Assert.Equal(new[] { "A1", "A3" }, reported.ToArray());
+                    Assert.Equal("99", (string)Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders"))[0]["waybill_type"]);
+                    Assert.Contains("\nPrinter: PrintToFile\n", File.ReadAllText(Directory.GetFiles(print).Except(before).Single()));
+                    IList<Bill_order> printed = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')").OrderBy(o => o.Ordercode).ToList();
+                    Assert.All(printed, o => Assert.Equal("顺丰速运", o.Logisticscompany));
+                    Assert.All(printed, o => Assert.Equal(1, o.Islogisticsprinted));
+                    Assert.Equal("755300400501", printed[0].Logisticsno);
+                    Assert.NotEqual(printed[0].Logisticsno, printed[1].Logisticsno);
+                }
+                finally
+                {
+                    Close(dir);
+                }
             }
         }
 
