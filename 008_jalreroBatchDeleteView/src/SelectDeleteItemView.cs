@@ -286,8 +286,8 @@ namespace jalrero.BatchDelete.View
             IList<string> listTid = new List<string>();
             string onlinekey = string.Empty;
 
-            // This uses the grid's row selection, not the check box column added in
-            // InitialColumns.
+            // This uses the grid's row selection, which the check box column added in
+            // InitialColumns shows (a row is ticked when selected).
             foreach (DataGridViewRow dgvRow in grdTransDetailResult.RenrafenDataGridView.SelectedRows)
             {
                 onlinekey = dgvRow.Cells["onlinekey"].Value.ToString();

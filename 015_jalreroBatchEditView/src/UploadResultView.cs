@@ -357,8 +357,7 @@ namespace jalrero.BatchEdit.View
         }
 
         /// <summary>
-        /// Reads the check-box column, not the highlighted selection that export uses, so the two
-        /// can pick different rows.
+        /// Reads the check-box column, which shows the highlighted selection that export uses.
         /// </summary>
         private IList<int> GetSelectedItemIds()
         {
@@ -636,7 +635,7 @@ namespace jalrero.BatchEdit.View
         private IList<ExportViewEntity> GetExportViewEntityList()
         {
             IList<ExportViewEntity> exportEntityList = new List<ExportViewEntity>();
-            // Uses the grid's highlighted rows, not the check boxes. Rows with no edit or view
+            // Uses the grid's highlighted rows (shown ticked). Rows with no edit or view
             // link are skipped, so a selection can still yield an empty list.
             foreach (DataGridViewRow row in this.grdUploadResult.RenrafenDataGridView.SelectedRows)
             {

@@ -396,8 +396,8 @@ namespace jalrero.WirelessDesc.View
         {
             IList<int> ids = new List<int>();
             int successCount = 0;
-            // Delete and re-upload act on highlighted rows (SelectedRows), not on rows ticked in
-            // the checkbox column.
+            // Delete and re-upload act on highlighted rows (SelectedRows), which the checkbox
+            // column shows ticked.
             if (grdUploadResult.RenrafenDataGridView.SelectedRows.Count <= 0)
             {
                 XtraMessageBox.Show("请先选择需要删除的商品数据", "删除商品提示", MessageBoxButtons.OK);

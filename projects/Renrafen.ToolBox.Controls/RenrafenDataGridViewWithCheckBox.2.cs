@@ -1,4 +1,5 @@
-// Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox (second half): the switches the order modules set on the grid (check box column shown, check boxes following the selected rows, totals in the corner cell), written from their callers.
+// Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox (second half): the switches the order modules set on the grid (check box column shown, check boxes following the selected rows, totals in the corner cell), written from their callers;
+// with check boxes following the selection (on wherever AddCheckBoxColumn adds the column) a click on a row's check box (de)selects that row alone.
 using System.Windows.Forms;
 
 namespace Renrafen.ToolBox.Controls
@@ -41,6 +42,20 @@ namespace Renrafen.ToolBox.Controls
         {
             get { return _dispalyTotalInfo; }
             set { _dispalyTotalInfo = value; }
+        }
+
+        /// <summary>
+        /// 勾选跟随选中时，单击行的勾选格只切换该行的选中（其他行不变），勾选随之改变
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            HitTestInfo hit = this.HitTest(e.X, e.Y);
+            if (_checkedChangedWithRowSelected && hit.RowIndex >= 0 && hit.ColumnIndex >= 0 && this.Columns[hit.ColumnIndex].Name == CheckBoxColumnName)
+            {
+                this.Rows[hit.RowIndex].Selected = !this.Rows[hit.RowIndex].Selected;
+                return;
+            }
+            base.OnMouseDown(e);
         }
 
         protected override void OnSelectionChanged(System.EventArgs e)

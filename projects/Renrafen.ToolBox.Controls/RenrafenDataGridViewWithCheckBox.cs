@@ -29,7 +29,7 @@ namespace Renrafen.ToolBox.Controls
         }
 
         /// <summary>
-        /// 在第一列加入勾选列（已有时不再加入）
+        /// 在第一列加入勾选列（已有时不再加入）；勾选列即选中：勾选即选中该行，选中的行显示为勾选
         /// </summary>
         public void AddCheckBoxColumn()
         {
@@ -37,12 +37,14 @@ namespace Renrafen.ToolBox.Controls
             {
                 return;
             }
+            this.CheckedChangedWithRowSelected = true;
             DataGridViewCheckBoxColumn column = new DataGridViewCheckBoxColumn();
             column.Name = CheckBoxColumnName;
             column.HeaderText = string.Empty;
             column.Width = 30;
             column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            column.ReadOnly = true;
             this.Columns.Insert(0, column);
         }
 

@@ -53,7 +53,8 @@ namespace jalrero.BatchDelete.Tests
                 // 在售 1，库存（有数量）0
                 Assert.Equal(new[] { 1, 1, 0 }, refreshedItems.OrderBy(i => i.Onlinekey).Select(i => i.State).ToArray());
 
-                Delete("101", "103");
+                // 列表中勾选 101、103：批量删除选中商品删除的就是显示为勾选的行
+                Delete(TickInList(shopId, "101", "103").ToArray());
 
                 Assert.Equal(new[] { "102" }, items.GetShopItem(shopId, -10, "", "").Select(i => i.Onlinekey).ToArray());
                 Assert.Equal(new[] { "102", "201" }, JArray.Parse(market.Read("taobao", "items")).Select(i => (string)i["num_iid"]).ToArray());
@@ -93,6 +94,43 @@ namespace jalrero.BatchDelete.Tests
             refresh.RefreshFinished += () => refreshed = true;
             refresh.StartByShopId(shopId);
             Pump(() => refreshed);
+        }
+
+        /// <summary>
+        /// The tool's item list of the shop (SelectDeleteItemView, shown in the tool page as the shell shows it): 全不选, then a
+        /// click on the check box of each of these items' rows. Each row shows ticked exactly when it is selected, right after
+        /// listing and after the clicks; answers the keys that 批量删除选中商品 deletes (the view's GetSelectedOnlinekeys).
+        /// </summary>
+        private static IList<string> TickInList(int shopId, params string[] onlinekeys)
+        {
+            Form form = new Form { ClientSize = new System.Drawing.Size(1000, 600) };
+            Common.CommonData.ToolView.Dock = DockStyle.Fill;
+            form.Controls.Add(Common.CommonData.ToolView);
+            form.Show();
+            ObjectGetter.GetPresenter<ISelectDeleteItemPresenter>().Start(shopId);
+            Control view = Common.CommonData.ToolView.GetCurrentDisplayView();
+            Control list = view.Controls.Find("grdTransDetailResult", true)[0];
+            DataGridView grid = ((Renrafen.ToolBox.Controls.RenrafenDataGridViewWithSelectButton)list).RenrafenDataGridView;
+            Application.DoEvents();
+            Func<DataGridViewRow, bool> ticked = r => true.Equals(r.Cells["checkBox"].Value);
+            Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(r.Selected, ticked(r)));
+
+            list.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "全不选").PerformClick();
+            MethodInfo wndProc = typeof(DataGridView).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Where(r => onlinekeys.Contains((string)r.Cells["onlinekey"].Value)))
+            {
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, row.Index, false);
+                int point = ((cell.Y + cell.Height / 2) << 16) | (cell.X + cell.Width / 2);
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, (IntPtr)point) });
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, (IntPtr)point) });
+                Application.DoEvents();
+            }
+            Assert.Equal(onlinekeys, grid.Rows.Cast<DataGridViewRow>().Where(ticked).Select(r => (string)r.Cells["onlinekey"].Value).OrderBy(k => k).ToArray());
+            IList<string> selected = (IList<string>)view.GetType().GetMethod("GetSelectedOnlinekeys", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
+            form.Controls.Clear();
+            form.Dispose();
+            Assert.Equal(onlinekeys, selected.OrderBy(k => k).ToArray());
+            return selected;
         }
 
         /// <summary>
