@@ -100,7 +100,25 @@ namespace Renrafen.ToolBox.Tests
 
             Assert.NotNull(raised);
             Assert.Equal("新功能", raised.Single().Title);
-            Assert.Contains(ObjectGetter.GetService<IMsgService>().GetLatestMsg(), m => m.Msg.Id == 7 && m.Msg.Content == "订单打印已更新");
+            MsgViewEntity kept = ObjectGetter.GetService<IMsgService>().GetLatestMsg().Single(m => m.Msg.Id == 7);
+            Assert.Equal("订单打印已更新", kept.Msg.Content);
+
+            // 消息 opened on it (as the reminder does): the list shows its title, the content area the page's text without markup
+            string listed = null, content = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                System.Windows.Forms.Form view = System.Windows.Forms.Application.OpenForms.OfType<IMsgView>().OfType<System.Windows.Forms.Form>().FirstOrDefault();
+                if (view == null) return;
+                timer.Stop();
+                listed = ((System.Windows.Forms.ListView)view.Controls.Find("lvMsg", true)[0]).SelectedItems[0].SubItems[1].Text;
+                content = view.Controls.Find("txtContent", true)[0].Text;
+                view.Close();
+            };
+            timer.Start();
+            ObjectGetter.GetPresenter<IMsgPresenter>().Start("7");
+            Assert.Equal("新功能", listed);
+            Assert.Equal("新功能\r\n" + kept.Msg.Sendername + "于" + kept.Msg.Crtdate.ToString("yyyy-MM-dd") + "发送\r\n订单打印已更新", content);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
@@ -408,7 +409,7 @@ namespace Renrafen.ToolBox.View
             }
             foreach (MsgViewEntity msg in msgs)
             {
-                ListViewItem item = new ListViewItem(new string[] { kind, msg.DisplayInfo });
+                ListViewItem item = new ListViewItem(new string[] { kind, msg.Msg != null ? msg.Msg.Title : string.Empty });
                 item.Tag = msg;
                 this.lvMsg.Items.Add(item);
                 if (!string.IsNullOrEmpty(id) && msg.Msg != null && DataConvert.ToString(msg.Msg.Id) == id)
@@ -425,8 +426,27 @@ namespace Renrafen.ToolBox.View
                 return;
             }
             MsgViewEntity msg = this.lvMsg.SelectedItems[0].Tag as MsgViewEntity;
-            this.txtContent.Text = msg.DisplayInfo;
+            this.txtContent.Text = ToText(msg.DisplayInfo);
             this.Presenter.OnReadMsg(msg.Msg);
+        }
+
+        /// <summary>
+        /// 消息页面（HTML）的文字：标题、发送人和日期、内容各占一行（Mono 下没有显示 HTML 的控件）
+        /// </summary>
+        private static string ToText(string html)
+        {
+            string text = Regex.Replace(html ?? string.Empty, "<head.*?</head>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"<br\s*/?>|</tr>|</p>", "\n", RegexOptions.IgnoreCase);
+            text = System.Net.WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", string.Empty));
+            List<string> lines = new List<string>();
+            foreach (string line in text.Split('\n'))
+            {
+                if (line.Trim().Length > 0)
+                {
+                    lines.Add(line.Trim());
+                }
+            }
+            return string.Join("\r\n", lines.ToArray());
         }
 
         private void btnDel_Click(object sender, EventArgs e)
