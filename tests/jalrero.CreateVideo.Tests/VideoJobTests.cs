@@ -63,7 +63,7 @@ namespace jalrero.CreateVideo.Tests
             ISetVideoPicAndAudioPresenter pictures = ObjectGetter.GetPresenter<ISetVideoPicAndAudioPresenter>();
             Assert.Equal(music, pictures.GetAudioPathSpItemById(itemId));
             pictures.UpdateSpItemAndSpPictures(new Sp_item { Id = itemId, Shopsortnames = music },
-                new[] { Color.Red, Color.Green, Color.Blue }.Select((c, i) => new Sp_pictures { Itemid = itemId, Picindex = 10 + i, Localpath = WritePng(Path.Combine(dir, i + ".png"), c) }).ToList());
+                new[] { Color.Red, Color.Green }.Select((c, i) => new Sp_pictures { Itemid = itemId, Picindex = 10 + i, Localpath = WritePng(Path.Combine(dir, i + ".png"), c) }).ToList());
 
             CreateVideoEndViewEntity end = MakeVideos(step.GetSpItemList());
             Assert.Equal(1, end.SuccessCount);
@@ -73,9 +73,9 @@ namespace jalrero.CreateVideo.Tests
             string probe = Run("ffprobe", "-v error -show_entries format=duration:stream=codec_name -of compact=p=0:nk=1 \"" + video.VideoPath + "\"");
             Assert.Contains("h264", probe);
             Assert.Contains("aac", probe);
-            // Three pictures of three seconds; the four seconds of music are padded, not the video cut.
+            // Two pictures of three seconds (the last one too, not one frame); the four seconds of music are padded, not the video cut.
             double seconds = double.Parse(probe.Split('\n').Last(l => l.Trim().Length > 0), System.Globalization.CultureInfo.InvariantCulture);
-            Assert.InRange(seconds, 8.5, 9.5);
+            Assert.InRange(seconds, 5.5, 6.5);
         }
 
         [Fact]

@@ -133,9 +133,11 @@ namespace jalrero.CreateVideo.Service
             {
                 sb.Append("file '").Append(picture.Replace("'", "'\\''")).Append("'\nduration ").Append(SecondsPerPicture).Append('\n');
             }
+            //concat不计最后一项的时长：最后一张图片再写一次，由fps滤镜补满各张的帧
+            sb.Append("file '").Append(pictures[pictures.Count - 1].Replace("'", "'\\''")).Append("'\n");
             File.WriteAllText(list, sb.ToString(), new UTF8Encoding(false));
 
-            string filter = string.Format("scale={0}:{0}:force_original_aspect_ratio=decrease,pad={0}:{0}:(ow-iw)/2:(oh-ih)/2:color=white,format=yuv420p", VideoSize);
+            string filter = string.Format("fps=25,scale={0}:{0}:force_original_aspect_ratio=decrease,pad={0}:{0}:(ow-iw)/2:(oh-ih)/2:color=white,format=yuv420p", VideoSize);
             FFMpegArguments arguments = FFMpegArguments.FromFileInput(list, false, o => o.WithCustomArgument("-f concat -safe 0"));
             if (audio != null)
             {
