@@ -11,6 +11,7 @@ using jalrero.ToTaoBaoDataPackage.Common;
 using jalrero.ToTaoBaoDataPackage.DbEntity;
 using jalrero.ToTaoBaoDataPackage.IPresenter;
 using jalrero.ToTaoBaoDataPackage.IService;
+using jalrero.ToTaoBaoDataPackage.Presenter;
 using jalrero.ToTaoBaoDataPackage.View;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
@@ -63,23 +64,36 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
                 Assert.Equal(new[] { "牛仔裤", "纯棉T恤" }, items.Select(i => i.Name).OrderBy(n => n, StringComparer.Ordinal).ToArray());
                 Assert.Equal(129m, items.Single(i => i.Onlinekey == "702").Price);
 
-                // The package: the export the tool's export step starts, into a Taobao CSV beside its picture folder.
+                // The package: the tool's export step (下一步：导出数据包, then 导出数据包), into a Taobao CSV beside its picture folder;
+                // its end message (成功了n条) is closed as the user closes it.
                 string dir = Path.Combine(Path.GetTempPath(), "makepackage-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(dir);
-                IExportPackageService export = ObjectGetter.GetService<IExportPackageService>();
-                export.ToolCode = CommonData.ToolCode;
-                int success = -1, fail = -1;
-                export.ExportCompleted += (s, f) => { success = s; fail = f; };
-                export.StartExport(SysEnum.Taobao, Path.Combine(dir, "pkg.csv"), Path.Combine(dir, "pkg"));
-                Pump(() => success >= 0);
+                string done = null;
+                using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    user.Tick += (s, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                        if (box != null) { done = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box); box.Close(); }
+                    };
+                    user.Start();
+                    PicMoveCheckPrensenter step = (PicMoveCheckPrensenter)ObjectGetter.GetPresenter<IPicMoveCheckPrensenter>();
+                    step.OnNext();
+                    step.OnExport(Path.Combine(dir, "pkg.csv"));
+                    Pump(() => done != null);
+                }
 
-                Assert.Equal(2, success);
-                Assert.Equal(0, fail);
+                Assert.Equal("成功了2条,失败了0条", done);
                 Assert.True(Directory.Exists(Path.Combine(dir, "pkg")));
+                // The head lines the module's export writes for Taobao (淘宝助理5): version, field names, column names; the category
+                // is the items' cid.
                 string[] lines = File.ReadAllLines(Path.Combine(dir, "pkg.csv"), Encoding.Unicode);
-                Assert.StartsWith("宝贝名称\t", lines[0].TrimStart('\uFEFF'));
-                Assert.Contains(lines, l => l.StartsWith("牛仔裤\t") && l.Contains("\tJ2\t") && l.Contains("<p>直筒牛仔裤，耐穿</p>"));
-                Assert.Contains(lines, l => l.StartsWith("纯棉T恤\t") && l.Contains("\tT1\t"));
+                Assert.Equal(5, lines.Length);
+                Assert.Equal("version 1.00", lines[0].TrimStart('\uFEFF'));
+                Assert.StartsWith("title\tcid\t", lines[1]);
+                Assert.StartsWith("宝贝名称\t宝贝类目\t", lines[2]);
+                Assert.Contains(lines, l => l.StartsWith("牛仔裤\t50000436\t") && l.Contains("\tJ2\t") && l.Contains("<p>直筒牛仔裤，耐穿</p>"));
+                Assert.Contains(lines, l => l.StartsWith("纯棉T恤\t50000436\t") && l.Contains("\tT1\t"));
             }
         }
 

@@ -11,6 +11,8 @@ namespace jalrero.ToTaoBaoDataPackage.IService
         event PicMoveCheckEndEventHandler PicMoveCheckEnd;
         event InitalPicMoveCheckEventHandler InitalPicMoveCheckEventHanlder;
 
+        IList<int> GetItemIdForTaskId(Sp_task spTask);
+
         Dictionary<int, Sp_item> GetDicItemIdAndSpItem(Dictionary<int, string> dicItemIdAndNeedMovePicCount);
 
         void Stop();

@@ -107,7 +107,7 @@ namespace jalrero.ToTaoBaoDataPackage.Presenter
         }
 
         /// <summary>
-        /// 导出到所给的CSV文件，图片放在其旁边的同名目录
+        /// 把任务的商品导出到所给的CSV文件（淘宝助理5格式），图片放在其旁边的同名目录
         /// </summary>
         public void OnExport(string fileName)
         {
@@ -119,7 +119,7 @@ namespace jalrero.ToTaoBaoDataPackage.Presenter
             }
             string photoPath = Path.Combine(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fileName));
             _exportPackageView.SetBtnEnable(false);
-            ExportPackageService.StartExport(SysEnum.Taobao, fileName, photoPath);
+            ExportPackageService.StartExport(SysEnum.Taobao, _picMoveCheckService.GetItemIdForTaskId(CommonData.Task), fileName, photoPath, true);
         }
 
         public void GoHomePage()
