@@ -331,9 +331,7 @@ namespace jalrero.WirelessDesc.Service
                 if (contentField != null)
                 {
                     List<ComplexValue> wirelessDescContentComplexValue = new List<ComplexValue>();
-                    // All txt entries are added first and all img entries after them, so text and
-                    // images do not keep their original interleaved order.
-                    Regex textR = new Regex(@"(?is)<txt[^>]*>(?<txt>.*?)</txt>", RegexOptions.Multiline | RegexOptions.Compiled);
+                    Regex textR = new Regex(@"(?is)<(?<tag>txt|img)[^>]*>(?<txt>.*?)</\k<tag>>", RegexOptions.Multiline | RegexOptions.Compiled);
                     MatchCollection textMatches = textR.Matches(wirelessDescText);
                     foreach (Match textMatch in textMatches)
                     {
@@ -341,22 +339,8 @@ namespace jalrero.WirelessDesc.Service
                         if (!string.IsNullOrEmpty(textValue))
                         {
                             ComplexValue tempComplexValue = new ComplexValue();
-                            tempComplexValue.SetSingleCheckFieldValue("wap_desc_content_type", new Value("text"));
+                            tempComplexValue.SetSingleCheckFieldValue("wap_desc_content_type", new Value(textMatch.Groups["tag"].Value.ToLower() == "img" ? "image" : "text"));
                             tempComplexValue.SetInputFieldValue("wap_desc_content_content", textValue);
-                            wirelessDescContentComplexValue.Add(tempComplexValue);
-                        }
-                    }
-
-                    Regex imgR = new Regex(@"(?is)<img[^>]*>(?<imgUrl>.*?)</img>", RegexOptions.Multiline | RegexOptions.Compiled);
-                    MatchCollection imgMatches = imgR.Matches(wirelessDescText);
-                    foreach (Match imgMatch in imgMatches)
-                    {
-                        string imgValue = imgMatch.Groups["imgUrl"].Value;
-                        if (!string.IsNullOrEmpty(imgValue))
-                        {
-                            ComplexValue tempComplexValue = new ComplexValue();
-                            tempComplexValue.SetSingleCheckFieldValue("wap_desc_content_type", new Value("image"));
-                            tempComplexValue.SetInputFieldValue("wap_desc_content_content", imgValue);
                             wirelessDescContentComplexValue.Add(tempComplexValue);
                         }
                     }
@@ -440,7 +424,7 @@ namespace jalrero.WirelessDesc.Service
                 if (contentField != null)
                 {
                     List<ComplexValue> wirelessDescContentComplexValue = new List<ComplexValue>();
-                    Regex textR = new Regex(@"(?is)<txt[^>]*>(?<txt>.*?)</txt>", RegexOptions.Multiline | RegexOptions.Compiled);
+                    Regex textR = new Regex(@"(?is)<(?<tag>txt|img)[^>]*>(?<txt>.*?)</\k<tag>>", RegexOptions.Multiline | RegexOptions.Compiled);
                     MatchCollection textMatches = textR.Matches(wirelessDescText);
                     foreach (Match textMatch in textMatches)
                     {
@@ -448,22 +432,8 @@ namespace jalrero.WirelessDesc.Service
                         if (!string.IsNullOrEmpty(textValue))
                         {
                             ComplexValue tempComplexValue = new ComplexValue();
-                            tempComplexValue.SetSingleCheckFieldValue("type", new Value("text"));
+                            tempComplexValue.SetSingleCheckFieldValue("type", new Value(textMatch.Groups["tag"].Value.ToLower() == "img" ? "image" : "text"));
                             tempComplexValue.SetInputFieldValue("value", textValue);
-                            wirelessDescContentComplexValue.Add(tempComplexValue);
-                        }
-                    }
-
-                    Regex imgR = new Regex(@"(?is)<img[^>]*>(?<imgUrl>.*?)</img>", RegexOptions.Multiline | RegexOptions.Compiled);
-                    MatchCollection imgMatches = imgR.Matches(wirelessDescText);
-                    foreach (Match imgMatch in imgMatches)
-                    {
-                        string imgValue = imgMatch.Groups["imgUrl"].Value;
-                        if (!string.IsNullOrEmpty(imgValue))
-                        {
-                            ComplexValue tempComplexValue = new ComplexValue();
-                            tempComplexValue.SetSingleCheckFieldValue("type", new Value("image"));
-                            tempComplexValue.SetInputFieldValue("value", imgValue);
                             wirelessDescContentComplexValue.Add(tempComplexValue);
                         }
                     }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -86,19 +89,35 @@ namespace jalrero.WirelessDesc.Tests
         [Fact]
         public void UploadSavesTheMadeMobileDescriptionToTheItemOnTheMarketplaceAndListsItsResult()
         {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
             using (MarketSite market = new MarketSite())
             {
-                int taskId = MakeDescriptions(market, 7103, "tb-mup");
+                // This time the description's picture is served at its address (through the proxy setting, as the program reaches it).
+                Directory.CreateDirectory(Path.Combine(market.DataDir, "pictures", "picture.market.stand-in"));
+                using (Bitmap bitmap = new Bitmap(8, 8))
+                {
+                    bitmap.Save(Path.Combine(market.DataDir, "pictures", "picture.market.stand-in", "none.png"), ImageFormat.Png);
+                }
+                WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"), true);
+                try
+                {
+                    int taskId = MakeDescriptions(market, 7103, "tb-mup");
 
-                // 上传: the item's increment schema is fetched and its descForMobile sent; the upload result screen follows.
-                ObjectGetter.GetPresenter<ICreateResultPresenter>().IncrementUpdate(new List<string> { "401" });
-                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is UploadResultView);
+                    // 上传: the item's increment schema is fetched and its descForMobile sent; the upload result screen follows.
+                    ObjectGetter.GetPresenter<ICreateResultPresenter>().IncrementUpdate(new List<string> { "401" });
+                    Pump(() => CommonData.ToolView.GetCurrentDisplayView() is UploadResultView);
 
-                Newtonsoft.Json.Linq.JArray items = Newtonsoft.Json.Linq.JArray.Parse(market.Read("taobao", "items"));
-                Assert.Equal("<wapDesc><txt>红色T恤 纯棉</txt><txt>尺码 M</txt></wapDesc>", (string)items.Single(i => (string)i["num_iid"] == "401")["wireless_desc"]);
-                Assert.Null(items.Single(i => (string)i["num_iid"] == "402")["wireless_desc"]);
-                Sp_uploadTaskDetail detail = ObjectGetter.GetService<ICreateResultService>().GetTaskDetail(taskId).Single();
-                Assert.Equal(1, detail.Uploadstate);
+                    // The parts arrive in the order made: text, picture (moved to the picture space), text.
+                    Newtonsoft.Json.Linq.JArray items = Newtonsoft.Json.Linq.JArray.Parse(market.Read("taobao", "items"));
+                    Assert.Matches("^<wapDesc><txt>红色T恤 纯棉</txt><img>http[^<]+</img><txt>尺码 M</txt></wapDesc>$", (string)items.Single(i => (string)i["num_iid"] == "401")["wireless_desc"]);
+                    Assert.Null(items.Single(i => (string)i["num_iid"] == "402")["wireless_desc"]);
+                    Sp_uploadTaskDetail detail = ObjectGetter.GetService<ICreateResultService>().GetTaskDetail(taskId).Single();
+                    Assert.Equal(1, detail.Uploadstate);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
             }
         }
 
