@@ -255,7 +255,7 @@ namespace jalrero.YZOrderPrint.Tests
             string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
             Directory.CreateDirectory(reportDir);
             File.WriteAllText(Path.Combine(reportDir, "发货单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
-                + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/></DetailGrid></Report>");
+                + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
             jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter>();
             presenter.ChooseSalerPresenter.Start(new jalrero.YZOrderPrint.View.ChooseSalerView { BindingContext = new System.Windows.Forms.BindingContext() }, new List<int> { _shopId });
             presenter.ChoosePrinterAndTmpPresenter.Start(new jalrero.YZOrderPrint.View.ChoosePrinterAndTmpView { BindingContext = new System.Windows.Forms.BindingContext() });
@@ -268,6 +268,7 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Contains("receiverName = 李四", text);
             Assert.Contains("ordernos = E1001", text);
             Assert.Contains("itemName = 帆布包", text);
+            Assert.Contains("shopName = 有赞一号", text);
             Bill_order printed = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
             Assert.Equal(1, printed.Isdeliveryprinted);
             Assert.Equal(sender.Id, printed.Deliveryaddressid);
@@ -282,6 +283,11 @@ namespace jalrero.YZOrderPrint.Tests
         [Fact]
         public void ExpressSlipPrint_PrintsTheOrdersWaybillAndMarksIt()
         {
+            // the shell's base data: the receiver's province, city and district (the slip's city and province come from the district's row)
+            Session shellDb = new Session();
+            Sys_sysDistrict province = shellDb.Insert(new Sys_sysDistrict { Sysid = 1, Del = 0, District = "江苏省", Parent = "", Parentid = 0, Levels = 1 });
+            Sys_sysDistrict city = shellDb.Insert(new Sys_sysDistrict { Sysid = 1, Del = 0, District = "南京市", Parent = "江苏省", Parentid = province.Id, Levels = 2 });
+            shellDb.Insert(new Sys_sysDistrict { Sysid = 1, Del = 0, District = "鼓楼区", Parent = "南京市", Parentid = city.Id, Levels = 3 });
             Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
             Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
             _db.Insert(new Bill_deliveryAddress { Contact = "发货人乙", Province = "江苏省", City = "南京市", District = "鼓楼区", Streetaddress = "中山北路1号", Isdefault = true });
@@ -296,7 +302,7 @@ namespace jalrero.YZOrderPrint.Tests
             string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
             Directory.CreateDirectory(reportDir);
             File.WriteAllText(Path.Combine(reportDir, "有赞测试快递单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
-                + "<Field Name=\"billNo\" DBFieldName=\"billNo\"/></DetailGrid></Report>");
+                + "<Field Name=\"billNo\" DBFieldName=\"billNo\"/><Field Name=\"receiverCity\" DBFieldName=\"receiverCity\"/><Field Name=\"receiverProvince\" DBFieldName=\"receiverProvince\"/></DetailGrid></Report>");
             jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<jalrero.YZOrderPrint.IPresenter.IOrdersPrintPresenter>();
             presenter.ChooseSalerPresenter.Start(new jalrero.YZOrderPrint.View.ChooseSalerView { BindingContext = new System.Windows.Forms.BindingContext() }, new List<int> { _shopId });
             presenter.ShipTmpAndLogisticNoPresenter.Start(new jalrero.YZOrderPrint.View.ShipTmpAndLogisticNoView { BindingContext = new System.Windows.Forms.BindingContext() }, true, false, false);
@@ -308,6 +314,8 @@ namespace jalrero.YZOrderPrint.Tests
             string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
             Assert.Contains("receiverName = 李四", text);
             Assert.Contains("billNo = E1001", text);
+            Assert.Contains("receiverCity = 南京市", text);
+            Assert.Contains("receiverProvince = 江苏省", text);
             Bill_order printed = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1001");
             Assert.Equal("YT100", printed.Logisticsno);
             Assert.Equal("圆通速递", printed.Logisticscompany);

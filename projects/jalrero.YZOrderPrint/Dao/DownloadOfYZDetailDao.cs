@@ -2,6 +2,8 @@
 // row and its bill_orderProduct rows and saves them; no part holds it, written from its caller (DownloadOfYZOrderDetailService, part 189),
 // the entities and the order list's states (OrderStateEnum). Amounts are in yuan, times "yyyy-MM-dd HH:mm:ss".
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using ObdeBex.Response.Order;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
@@ -70,6 +72,9 @@ namespace jalrero.YZOrderPrint.Dao
                 order.Receiverstreetaddress = address.DeliveryAddress;
                 order.Receiverzip = address.DeliveryPostalCode;
                 order.Buyeraddress = order.Receiverdistrict + " " + order.Receiverstreetaddress;
+                // 区县的地区id（基础数据里该市的下级），快递单的省、市由它查出，如苏宁的下载
+                Sys_sysDistrict county = (Renrafen.ToolBox.Tool.ToolServer.BaseData.GetDistrictByParentName(1, address.DeliveryCity) ?? new List<Sys_sysDistrict>()).FirstOrDefault(d => d.District == address.DeliveryDistrict);
+                order.Receiverdistrictid = county != null ? county.Id : 0;
             }
             if (detail.RemarkInfo != null)
             {

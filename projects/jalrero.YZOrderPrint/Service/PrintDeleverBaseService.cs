@@ -272,6 +272,7 @@ namespace jalrero.YZOrderPrint.Service
                                 dataRow["buyerMemo"] = buyermessage;
                                 dataRow["ordernos"] = orderids;
                                 dataRow["payTime"] = order.Paytime;
+                                dataRow["shopName"] = ToolServer.ShopData.GetShopById(order.Shopid).Name;
                                 if (deliveryAddress != null)
                                 {
                                     dataRow["saleName"] = deliveryAddress.Contact;
@@ -369,6 +370,7 @@ namespace jalrero.YZOrderPrint.Service
                     dataRow["buyerMemo"] = buyermessage;
                     dataRow["ordernos"] = orderids;
                     dataRow["payTime"] = order.Paytime;
+                    dataRow["shopName"] = ToolServer.ShopData.GetShopById(order.Shopid).Name;
                     if (deliveryAddress != null)
                     {
                         dataRow["saleName"] = deliveryAddress.Contact;
