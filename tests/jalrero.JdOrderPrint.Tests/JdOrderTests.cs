@@ -416,8 +416,9 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
-        /// 打印发货单 through the tool's delivery print service (grproLib writes the filled fields to Print/): an order's receiver,
-        /// its products not in refund (refund state 5, closed, prints; 2, refunding, does not), its shop and its sender address.
+        /// 打印发货单 → 立即打印 in the delivery print dialog (grproLib writes the filled fields to Print/): an order's receiver,
+        /// its products not in refund (refund state 5, closed, prints; 2, refunding, does not), its shop and the shop's sender; the order
+        /// the list holds is marked printed too, so that a later express print, which saves the list's orders whole, keeps the mark.
         /// </summary>
         [Fact]
         public void DeliveryPrintWritesTheOrdersReceiverProductsAndSender()
@@ -425,23 +426,25 @@ namespace jalrero.JdOrderPrint.Tests
             StartShell();
             Session toolDb = OpenToolDb();
             int shopId = AddShop(_pin, "JD-TOKEN-8001");
-            Bill_deliveryAddress sender = toolDb.Insert(new Bill_deliveryAddress { Shopid = shopId, Contact = "张三", Province = "北京", City = "朝阳区", District = "三环以内", Streetaddress = "建国路1号", Mobile = "138" });
-            Bill_order order = toolDb.Insert(new Bill_order { Shopid = shopId, Ordercode = "9001", Receivername = "李四", Receiverdistrict = "黄浦区", Receiverstreetaddress = "南京路2号", Deliveryaddressid = sender.Id });
+            PrintableOrders(toolDb, shopId);
+            Bill_order order = toolDb.Insert(new Bill_order { Shopid = shopId, Ordercode = "9001", Receivername = "李四", Receiverdistrict = "黄浦区", Receiverstreetaddress = "南京路2号" });
             toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "保温杯", Nums = 2, Price = 20m });
             toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "已退款", Nums = 1, Price = 1m, Refundstate = 5 });
             toolDb.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Productname = "退款中", Nums = 1, Price = 1m, Refundstate = 2 });
             string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "京东发货单.grf"), "<Report><DetailGrid>" + string.Concat(new[] { "receiverName", "buyerAddress", "ordernos", "itemName", "shopName", "saleName", "saleAddress" }
+            File.WriteAllText(Path.Combine(dir, "发货单.grf"), "<Report><DetailGrid>" + string.Concat(new[] { "receiverName", "buyerAddress", "ordernos", "itemName", "shopName", "saleName", "saleAddress" }
                 .Select(f => "<Field Name=\"" + f + "\" DBFieldName=\"" + f + "\"/>")) + "</DetailGrid></Report>");
-            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
-            Directory.CreateDirectory(printDir);
-            string[] before = Directory.GetFiles(printDir);
+            // the order as the list holds it (read whole from the database)
+            IList<Bill_order> listed = new List<Bill_order> { toolDb.GetEntityByKey<Bill_order>(order.Id) };
 
-            ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, "打印机1", "京东发货单");
+            string text = PrintedBy(() => UseDialog<View.DeliveryPrintView>(view =>
+            {
+                ChoosePrinter((ComboBox)Field(Field(view, "choosePrinterAndTmpView1"), "cmbPrinter"));
+                Click(view, "btnPrint_Click");
+            }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartDeliveryView(listed)));
 
-            string text = File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single());
-            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("Printer: 快递打印机", text);
             Assert.Contains("receiverName = 李四", text);
             Assert.Contains("buyerAddress = 黄浦区南京路2号", text);
             Assert.Contains("ordernos = 9001", text);
@@ -449,7 +452,9 @@ namespace jalrero.JdOrderPrint.Tests
             Assert.Contains("itemName = 已退款", text);
             Assert.DoesNotContain("退款中", text);
             Assert.Contains("shopName = 京东 " + _pin, text);
-            Assert.Contains("saleAddress = 北京朝阳区三环以内 建国路1号", text);
+            Assert.Contains("saleAddress = 北京北京市朝阳区 建国路88号", text);
+            Assert.Equal(1, toolDb.GetEntityByKey<Bill_order>(order.Id).Isdeliveryprinted);
+            Assert.Equal(1, listed[0].Isdeliveryprinted);
         }
 
         /// <summary>

@@ -39,11 +39,12 @@ namespace jalrero.JdOrderPrint.Dao
             foreach (Bill_order order in billOrders)
             {
                 // Reloads each order so only the printed flag and time change, not other fields
-                // held by the caller.
+                // held by the caller; the caller's order (the one the list holds and a later
+                // express print saves whole) is marked as well.
                 Bill_order or = Session.GetEntityByKey<Bill_order>(order.Id);
                 // A missing order makes this line throw, outside the try, and stops the loop.
-                or.Isdeliveryprinted = 1;
-                or.Deliveryprinttime = System.DateTime.Now;
+                or.Isdeliveryprinted = order.Isdeliveryprinted = 1;
+                or.Deliveryprinttime = order.Deliveryprinttime = System.DateTime.Now;
 
                 // A failed save is logged and the loop goes on.
                 try
