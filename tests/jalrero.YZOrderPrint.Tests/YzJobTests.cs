@@ -243,8 +243,8 @@ namespace jalrero.YZOrderPrint.Tests
 
         /// <summary>
         /// 打印发货单 from the list: the print presenter (as the list's button reaches it) with its dialog's choosers (发货人, 发货单打印机与模板)
-        /// prints a downloaded order's delivery note through the module's template to Print/, and the order keeps its sender and print number and
-        /// is marked delivery-note printed.
+        /// prints a downloaded order's delivery note (with its shop) through the module's template to Print/, and the order keeps its sender and print
+        /// number and is marked delivery-note printed, in the database and as the list holds it.
         /// </summary>
         [Fact]
         public void DeliveryNotePrint_PrintsTheOrderAndMarksIt()
@@ -273,6 +273,8 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Equal(1, printed.Isdeliveryprinted);
             Assert.Equal(sender.Id, printed.Deliveryaddressid);
             Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
+            // the order the list holds is marked as well: a later express print saves the list's orders whole
+            Assert.Equal(1, order.Isdeliveryprinted);
         }
 
         /// <summary>

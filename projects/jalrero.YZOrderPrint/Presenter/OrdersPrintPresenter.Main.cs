@@ -181,16 +181,12 @@ namespace jalrero.YZOrderPrint.Presenter
 
         #region 发货单
         /// <summary>
-        /// 打印发货单（isView：预览）：订单记下发货人，按打印单号分组（isUnite 合并收货人相同的），交给发货单打印服务；打印时订单记为发货单已打印
+        /// 打印发货单（isView：预览）：订单记下发货人，按打印单号分组（isUnite 合并收货人相同的），交给发货单打印服务；打印时订单（列表所持的，
+        /// 如订单查询工具的）记为发货单已打印
         /// </summary>
         public void DeliveryPrinted(IList<Bill_order> billOrderList, bool isUnite, bool isView)
         {
-            IList<Bill_order> orders = new List<Bill_order>();
-            foreach (Bill_order order in billOrderList)
-            {
-                orders.Add(_orderListService.GetOrder(order.Id));
-            }
-            orders = _ChooseSalerPresenter.SaveOrder(orders, !isView);
+            IList<Bill_order> orders = _ChooseSalerPresenter.SaveOrder(billOrderList, !isView);
             Dictionary<string, IList<Bill_order>> printAndUnitedOrders = ChoosePrinterAndTmpPresenter.SaveAndUniteOrder(orders, !isView, isUnite);
             if (isView)
             {
