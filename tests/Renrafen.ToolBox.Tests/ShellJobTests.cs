@@ -26,21 +26,27 @@ namespace Renrafen.ToolBox.Tests
         }
 
         /// <summary>
-        /// 系统基础数据更新 (started after login) fills the district table from the vendor's base data; a second update brings only
+        /// 系统基础数据更新 (started after login) fills the district table from the vendor's base data as the sign-in stand-in ships
+        /// it (provinces, cities and their districts, which the order downloads look up by name); a second update brings only
         /// rows added since.
         /// </summary>
         [Fact]
         public void SysBaseDataUpdate_FillsTheDistrictsFromTheVendor_AndFetchesOnlyNewRowsLater()
         {
             string file = System.IO.Path.Combine(_site.BaseDataDir, "Sys_sysDistrict.txt");
-            System.IO.File.WriteAllText(file, "sysId|district|districtCode|parent|parentId|levels|orders|ver|del\n1|浙江省|330000||0|1|1|1|0\n1|杭州市|330100|浙江省|1|2|1|1|0\n");
+            string[] shipped = System.IO.File.ReadAllLines(System.IO.Path.Combine(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory, "signin-basedata", "Sys_sysDistrict.txt"));
+            System.IO.File.WriteAllLines(file, shipped.Take(shipped.Length - 1));
             ObjectGetter.GetPresenter<ISysBaseDataPresenter>().Start();
-            System.IO.File.AppendAllText(file, "1|宁波市|330200|浙江省|1|2|2|1|0\n");
+            System.IO.File.AppendAllText(file, shipped.Last() + "\n");
             ObjectGetter.GetPresenter<ISysBaseDataPresenter>().Start();
 
-            Sys_sysDistrict province = ToolServer.BaseData.GetDistrictByParentId(1, 0).Single();
-            Assert.Equal("浙江省", province.District);
-            Assert.Equal(new[] { "杭州市", "宁波市" }, ToolServer.BaseData.GetDistrictByParentId(1, province.Id).Select(d => d.District).ToArray());
+            // the downloads look the receiver's district up among its city's rows by name; the slips read its parent (the city)
+            Sys_sysDistrict province = ToolServer.BaseData.GetDistrictByParentId(1, 0).Single(d => d.District == "浙江省");
+            Sys_sysDistrict city = ToolServer.BaseData.GetDistrictByParentId(1, province.Id).First();
+            Sys_sysDistrict district = ToolServer.BaseData.GetDistrictByParentName(1, "杭州市").Single(d => d.District == "西湖区");
+            string[] last = shipped.Last().Split('|');
+            Assert.Equal(new object[] { "杭州市", "330106", city.Id, 3, 1 }, new object[] { city.District, district.Districtcode, district.Parentid, district.Levels,
+                ToolServer.BaseData.GetDistrictByParentName(1, last[3]).Count(d => d.District == last[1]) });
         }
 
         [Fact]
