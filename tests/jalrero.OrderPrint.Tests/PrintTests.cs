@@ -5,9 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
-using grproLib;
+using System.Windows.Forms;
 using jalrero.OrderPrint.DbEntity;
+using jalrero.OrderPrint.DbEntity.ViewEntity;
+using jalrero.OrderPrint.IPresenter;
 using jalrero.OrderPrint.IService;
+using jalrero.OrderPrint.View;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
@@ -40,6 +43,7 @@ namespace jalrero.OrderPrint.Tests
             object result;
             switch (call.MethodName)
             {
+                case "GetShops": result = new List<Sys_shop> { _shop }; break;
                 case "GetShopById": result = (int)call.Args[0] == _shop.Id ? _shop : null; break;
                 case "GetShopsBySys": result = new List<Sys_shop>(((int[])call.Args[0]).Contains(_shop.Sysid) ? new[] { _shop } : new Sys_shop[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
@@ -54,8 +58,9 @@ namespace jalrero.OrderPrint.Tests
     public class PrintTests
     {
         /// <summary>
-        /// A delivery note printed through the tool's print service (template from Tool/ORDERCOMMON/Report, records
-        /// filled when the report asks for them) leaves a Print/ file with the order's fields, a record per product.
+        /// 打印发货单 → 立即打印 (the list's menu → the print dialog with its sender, printer and template, as the registers join them):
+        /// the note's layout from Tool/ORDERCOMMON/Report is filled with the order's fields, a record per product, and printed to a Print/
+        /// file; the order is marked printed, and the list's row carries the mark to the next job (打印快递单 saves the rows' orders whole).
         /// </summary>
         [Fact]
         public void DeliveryNotePrintWritesTheOrdersFieldsAndAProductPerRecord()
@@ -63,20 +68,44 @@ namespace jalrero.OrderPrint.Tests
             using (OrderSite site = new OrderSite())
             {
                 Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                // The order-common database (the delivery-note templates) as the tool's start opens it: CommonData.Initial("ORDERCOMMON").
+                string common = "Data source=" + Path.Combine(Path.GetTempPath(), "ordercommon-" + Guid.NewGuid().ToString("N") + ".sdf");
+                Session.CreateDbIfNotExists(DbTypeEnum.Sqlite, common, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "logisticstmp.sql"));
+                typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "ORDERCOMMON");
+                ToolServer.SetDdConnString("ORDERCOMMON", common);
+                site.Db.Insert(new Bill_deliveryAddress { Contact = "赵发货", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "文三路2号" });
+                site.Db.Insert(new Sys_ShopDefault { Shopid = 1, Shopname = "小店", Peopleinfo = "赵发货", deliveryAddressId = site.Db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id });
                 int id = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2, "袜子", 5m, 2);
                 string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
                 Directory.CreateDirectory(reportDir);
-                File.WriteAllText(Path.Combine(reportDir, "发货单测试.grf"),
+                File.WriteAllText(Path.Combine(reportDir, "发货单.grf"),
                     "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/>" +
                     "<Field Name=\"itemName\" DBFieldName=\"itemName\"/><Field Name=\"nums\" DBFieldName=\"nums\"/><Field Name=\"shopName\" DBFieldName=\"shopName\"/></DetailGrid></Report>");
-                IPrintDeleverBaseService service = ObjectGetter.GetService<IPrintDeleverBaseService>();
-                GridppReport report = new GridppReport();
-                var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { site.Order(id) } } };
-                report.FetchRecord += () => service.ReportFetchRecord(report, orders);
+                IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                object view = presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter, null);
+                OrderListView list = (OrderListView)view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
+                Form shell = new Form();
+                shell.Controls.Add((Control)view);
+                shell.Show();
+                presenter.SearchColumnsAndData(new OrderListSearchConditionEntity { orderState = 0, shopId = 1, printState = -1, shipCompanyId = -1, pageNum = 1 });
+                list.dgvOrderList.SelectAll();
+                Timer user = new Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    user.Stop();
+                    ComboBox printers = (ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1);
+                    printers.Items.Add("打印机1");
+                    printers.SelectedItem = "打印机1";
+                    typeof(DeliveryPrintView).GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                };
+                user.Start();
                 string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
                 DateTime before = DateTime.Now.AddSeconds(-1);
 
-                service.Print(report, "打印机1", "发货单测试");
+                ((ToolStripMenuItem)typeof(OrderListView).GetField("tsdPrintDelivery", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).PerformClick();
+                user.Stop();
 
                 string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
                 Assert.Contains("Printer: 打印机1", text);
@@ -86,6 +115,9 @@ namespace jalrero.OrderPrint.Tests
                 Assert.Contains("ordernos = 1001", text);
                 Assert.Contains("itemName = 袜子", text);
                 Assert.Contains("shopName = 小店", text);
+                Assert.Equal(1, site.Order(id).Isdeliveryprinted);
+                Assert.Equal(1, ((Bill_order)list.dgvOrderList.Rows[0].Tag).Isdeliveryprinted);
+                shell.Close();
             }
         }
 
