@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Autofac;
 using jalrero.WeldeNo.Common;
 using jalrero.WeldeNo.DbEntity;
@@ -85,9 +86,9 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// 打印发货单 from the list: the print presenter (OrdersPrintPresenter, as the list's button reaches it) with its dialog's choosers
-        /// (发货人, 发货单打印机与模板) prints the chosen order's delivery note through the module's template to Print/, and the order keeps its
-        /// sender and print number and is marked delivery-note printed.
+        /// 打印发货单 from the list: the list's button opens the print dialog (OrdersPrintPresenter, with its choosers 发货人, 发货单打印机与模板),
+        /// whose 打印 prints the chosen order's delivery note through the module's template to Print/; the order keeps its sender and print
+        /// number and is marked delivery-note printed, and the list's row carries the mark to the next job (打印快递 saves the rows' orders whole).
         /// </summary>
         [Fact]
         public void TheListsDeliveryNotePrintPrintsAndMarksTheOrder()
@@ -102,15 +103,32 @@ namespace jalrero.WeldeNo.Tests
             Directory.CreateDirectory(reportDir);
             File.WriteAllText(Path.Combine(reportDir, "发货单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
                 + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/></DetailGrid></Report>");
-            IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
-            ChooseSalerView saler = new ChooseSalerView { BindingContext = new System.Windows.Forms.BindingContext() };
-            ChoosePrinterAndTmpView printer = new ChoosePrinterAndTmpView { BindingContext = new System.Windows.Forms.BindingContext() };
-            Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
-            presenter.ChooseSalerPresenter.Start(saler, new List<int> { order.Shopid });
-            presenter.ChoosePrinterAndTmpPresenter.Start(printer);
+            IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+            object view = presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter, null);
+            OrderListView list = (OrderListView)view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
+            Form shell = new Form();
+            shell.Controls.Add((Control)view);
+            shell.Show();
+            presenter.SearchColumnsAndData(new OrderListSearchConditionEntity { orderState = 0, printType = (int)QueryTimeMode.AllTime, combinationSort = "0", pageNum = 1 });
+            list.dgvOrderList.ClearSelection();
+            DataGridViewRow row = list.dgvOrderList.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as Bill_order)?.Ordercode == code);
+            row.Selected = true;
+            Timer user = new Timer { Interval = 100 };
+            user.Tick += delegate
+            {
+                DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                user.Stop();
+                ComboBox printers = (ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1);
+                printers.Items.Add("打印机2");
+                printers.SelectedItem = "打印机2";
+                dialog.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "打印").PerformClick();
+            };
+            user.Start();
             DateTime before = DateTime.Now.AddSeconds(-1);
 
-            presenter.DeliveryPrinted(new List<Bill_order> { order }, false, false);
+            ((ToolStripMenuItem)typeof(OrderListView).GetField("tsdPrintDelivery", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).PerformClick();
+            user.Stop();
 
             string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
             string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
@@ -121,6 +139,8 @@ namespace jalrero.WeldeNo.Tests
             Assert.Equal(1, printed.Isdeliveryprinted);
             Assert.Equal(sender.Id, printed.Deliveryaddressid);
             Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
+            Assert.Equal(1, ((Bill_order)row.Tag).Isdeliveryprinted);
+            shell.Close();
         }
 
         /// <summary>
