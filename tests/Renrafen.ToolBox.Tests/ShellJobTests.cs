@@ -49,9 +49,13 @@ namespace Renrafen.ToolBox.Tests
                 ToolServer.BaseData.GetDistrictByParentName(1, last[3]).Count(d => d.District == last[1]) });
         }
 
+        /// <summary>
+        /// The first login of a new install takes the shipped database's user 默认用户, who then owns the shops set up.
+        /// </summary>
         [Fact]
         public void Login_FirstTimeWithoutPassword_SignsInThroughStandIn()
         {
+            _site.NewDatabase();
             CurrentLoginUser.Sequence = null;
             LoginViewEntity entity = new LoginViewEntity();
             entity.Password = string.Empty;
@@ -60,6 +64,7 @@ namespace Renrafen.ToolBox.Tests
 
             // 替身服务器接受了程序的账号，给出会话序号
             Assert.False(string.IsNullOrEmpty(CurrentLoginUser.Sequence));
+            Assert.Equal("默认用户", CurrentLoginUser.UserName);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace Renrafen.ToolBox.Tests
     public sealed class ShellSite : IDisposable
     {
         private readonly SignInHttpServer _server;
-        private readonly string _dbFile;
+        private string _dbFile;
 
         public ShellSite()
         {
@@ -54,11 +54,23 @@ namespace Renrafen.ToolBox.Tests
                 }
             }
             // and a file of its own: connections that the previous site's shell left open keep theirs
-            _dbFile = Path.Combine(dir, "DB", "toolboxdata-" + Guid.NewGuid().ToString("N") + ".sdf");
-            AppConfig.SqlServerCe_Conn = "Data Source=" + _dbFile;
             ObjectGetter.Container = Program.BuildContainer();
-            Presenter.ProgramPresenter.SetupDatabase();
+            this.NewDatabase();
             Presenter.ProgramPresenter.InitialToolServer();
+        }
+
+        /// <summary>
+        /// A new database file made by the program's start from the shipped script, as a new install's first start makes it
+        /// </summary>
+        public void NewDatabase()
+        {
+            if (_dbFile != null)
+            {
+                File.Delete(_dbFile);
+            }
+            _dbFile = Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata-" + Guid.NewGuid().ToString("N") + ".sdf");
+            AppConfig.SqlServerCe_Conn = "Data Source=" + _dbFile;
+            Presenter.ProgramPresenter.SetupDatabase();
         }
 
         /// <summary>

@@ -70,7 +70,8 @@ CREATE TABLE IF NOT EXISTS sys_shipCompanyRel (id integer primary key autoincrem
 CREATE TABLE IF NOT EXISTS amazon_browseNode (id integer primary key autoincrement, del int null default 0);
 CREATE TABLE IF NOT EXISTS sp_task (id integer primary key autoincrement, dataType int null, uploadState int null, modifyTime datetime null);
 
--- 首次启动的数据：系统配置、工具分类、内置工具（bin/Tool/<工具编码>/）
+-- 首次启动的数据：本机的默认用户（无密码，第一次登录即是此用户）、系统配置、工具分类、内置工具（bin/Tool/<工具编码>/）
+INSERT INTO sys_user (userName, password, rememberPwd, autoLogin) VALUES ('默认用户', '', 0, 0);
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Url', 'IPUrl', 'http://127.0.0.1:8765/', 0);
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', 'SMSApiTrace', 'false', 0);
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '38', 'BBORDER', 0);
