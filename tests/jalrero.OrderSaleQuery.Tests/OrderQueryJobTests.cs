@@ -460,6 +460,44 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Contains("itemName = 杯子", text);
             Assert.Contains("shopName = 杯子小店", text);
         }
+
+        /// <summary>
+        /// 打印发货单 of the orders of tools whose downloads set no refund state on the items (Pinduoduo 26, Beike 47, Shopee 45): each
+        /// tool's database has the tables of its own script, and the items are printed as not refunded.
+        /// </summary>
+        [Fact]
+        public void DeliveryNotePrintsTheItemsThatTheToolsDownloadsKeepWithNoRefundState()
+        {
+            WriteTemplate("查询发货单", "ordernos", "itemName");
+            ShellData.Start(Shop(21, 26, 0), Shop(22, 47, 0), Shop(23, 45, 0));
+            foreach (string[] tool in new[] { new[] { "21", "PDDORDER", "nsdata.sdf", "" }, new[] { "22", "BKYPORDER", "nsdata.db", "bkyporder.sql" }, new[] { "23", "XPORDER", "nsdata.sdf", "xporder.sql" } })
+            {
+                string file = Path.Combine(_toolDir, tool[1], "DB", tool[2]);
+                _made.Add(Path.GetDirectoryName(Path.GetDirectoryName(file)));
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                Session db = new Session(DbTypeEnum.Sqlite, "Data Source=" + file);
+                if (tool[3] == "")
+                {
+                    System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+                    xml.LoadXml(jalrero.PDDOrderPrint.Common.UpdateDbSql.GetUpdateSql(0));
+                    foreach (System.Xml.XmlNode sql in xml.SelectNodes("root/version/sql"))
+                    {
+                        db.ExecuteNonQuery(sql.InnerText.Trim());
+                    }
+                }
+                else
+                {
+                    db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", tool[1], "DB", tool[3])));
+                }
+                int id = AddOrder(db, int.Parse(tool[0]), tool[1] + "-1", "小明", "王小明", "13800000001", tool[1] + "杯子");
+                Bill_order order = db.GetFristEntityByWhere<Bill_order>("id = {0}", id);
+
+                string text = PrintedBy(() => ObjectGetter.GetService<IOrdersPrintDeliveryService>().DeliveryPrinted(
+                    new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } }, "打印机1", "查询发货单"));
+
+                Assert.Contains("itemName = " + tool[1] + "杯子", text);
+            }
+        }
             /// <summary>
         /// 打印快递单 with an express template: each order's receiver is printed with the template of its name on the order's printer.
         /// </summary>
