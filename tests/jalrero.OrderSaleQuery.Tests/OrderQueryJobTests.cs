@@ -462,15 +462,17 @@ namespace jalrero.OrderSaleQuery.Tests
         }
 
         /// <summary>
-        /// 打印发货单 of the orders of tools whose downloads set no refund state on the items (Pinduoduo 26, Beike 47, Shopee 45): each
-        /// tool's database has the tables of its own script, and the items are printed as not refunded.
+        /// 打印发货单 of the orders of tools whose downloads set no refund state on the items (Pinduoduo 26, Beike 47, Shopee 45; the Tmall
+        /// purchase tool's 经销 orders, 11; Eleme's items outside a part refund, 63): each tool's database has the tables of its own script,
+        /// and the items are printed as not refunded.
         /// </summary>
         [Fact]
         public void DeliveryNotePrintsTheItemsThatTheToolsDownloadsKeepWithNoRefundState()
         {
             WriteTemplate("查询发货单", "ordernos", "itemName");
-            ShellData.Start(Shop(21, 26, 0), Shop(22, 47, 0), Shop(23, 45, 0));
-            foreach (string[] tool in new[] { new[] { "21", "PDDORDER", "nsdata.sdf", "" }, new[] { "22", "BKYPORDER", "nsdata.db", "bkyporder.sql" }, new[] { "23", "XPORDER", "nsdata.sdf", "xporder.sql" } })
+            ShellData.Start(Shop(21, 26, 0), Shop(22, 47, 0), Shop(23, 45, 0), Shop(24, 11, 0), Shop(25, 63, 0));
+            foreach (string[] tool in new[] { new[] { "21", "PDDORDER", "nsdata.sdf", "" }, new[] { "22", "BKYPORDER", "nsdata.db", "bkyporder.sql" }, new[] { "23", "XPORDER", "nsdata.sdf", "xporder.sql" },
+                new[] { "24", "CAIGOUDAN", "nsdata.sdf", "caigoudan.sql" }, new[] { "25", "ELMORDER", "nsdata.db", "elmorder.sql" } })
             {
                 string file = Path.Combine(_toolDir, tool[1], "DB", tool[2]);
                 _made.Add(Path.GetDirectoryName(Path.GetDirectoryName(file)));
