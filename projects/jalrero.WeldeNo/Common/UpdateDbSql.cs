@@ -57,16 +57,16 @@ namespace jalrero.WeldeNo.Common
                             begin update bill_column set modifytime = datetime('now', 'localtime') where id = new.id; end
                             </sql>
                             <sql allowFail=""true"">
-                            create trigger if not exists bill_gridColumn_modifytime after insert on bill_gridColumn when new.modifytime not like '____-__-__%'
-                            begin update bill_gridColumn set modifytime = datetime('now', 'localtime') where id = new.id; end
-                            </sql>
-                            <sql allowFail=""true"">
                             create table if not exists bill_grid (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null,
                             modifytime datetime null)
                             </sql>
                             <sql allowFail=""true"">
                             create table if not exists bill_gridColumn (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null,
                             columnname nvarchar(500) null, columncode nvarchar(500) null, sortindex int null, modifytime datetime null)
+                            </sql>
+                            <sql allowFail=""true"">
+                            create trigger if not exists bill_gridColumn_modifytime after insert on bill_gridColumn when new.modifytime not like '____-__-__%'
+                            begin update bill_gridColumn set modifytime = datetime('now', 'localtime') where id = new.id; end
                             </sql>
                             <sql allowFail=""true"">
                             create table if not exists bill_itemShortName (id integer primary key autoincrement, itemname nvarchar(500) null, itemshortname
