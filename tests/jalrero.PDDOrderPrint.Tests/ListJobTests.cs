@@ -29,7 +29,7 @@ namespace jalrero.PDDOrderPrint.Tests
     /// <summary>
     /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
     /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
-    /// status are sent to the stand-in with the shop's token, the others answer nothing here.
+    /// status are sent to the stand-in with the shop's token, the others (and the use counts, RenrafenData) answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
     {
@@ -44,6 +44,7 @@ namespace jalrero.PDDOrderPrint.Tests
             ToolServer.Taobao = (IAPITaobao)new Shell(typeof(IAPITaobao)).GetTransparentProxy();
             ToolServer.PDD = (IAPIPDD)new Shell(typeof(IAPIPDD)).GetTransparentProxy();
             ToolServer.BaseData = (IBaseData)new Shell(typeof(IBaseData)).GetTransparentProxy();
+            ToolServer.RenrafenData = (IRenrafenData)new Shell(typeof(IRenrafenData)).GetTransparentProxy();
         }
 
         public override IMessage Invoke(IMessage msg)
@@ -62,7 +63,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
                 case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
-                default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
+                default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData) || call.MethodBase.DeclaringType == typeof(IRenrafenData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
         }
@@ -576,9 +577,10 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
-        /// 打印快递单 → 立即打印 (the single-printer view's template chooser, ShipTmpAndLogisticNoPresenter, and the express-slip service, as
-        /// the registers join them; template 顺丰速运 of the order module): the orders are reported to Pinduoduo (pdd.open.waybill.type.report),
-        /// get the template's courier and numbers from the start number and are marked printed on the chosen printer, which the slips carry.
+        /// 打印快递单 → 立即打印 (the list's button → the single-printer view with its sender, template chooser and printer, as the registers
+        /// join them; template 顺丰速运 of the order module): the orders are reported to Pinduoduo (pdd.open.waybill.type.report), get the
+        /// template's courier and numbers from the start number and are marked printed on the chosen printer, which the slips carry; the list's
+        /// rows show the courier and number at once.
         /// </summary>
         [Fact]
         public void ExpressSlipGivesTheOrdersTheCourierAndNumbersAndPrintsThemOnTheChosenPrinter()
@@ -601,35 +603,72 @@ namespace jalrero.PDDOrderPrint.Tests
                     string print = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
                     Directory.CreateDirectory(print);
                     string[] before = Directory.GetFiles(print);
-                    IShipTmpAndLogisticNoPresenter numbers = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>();
-                    ShipTmpAndLogisticNoView view = new ShipTmpAndLogisticNoView();
-                    numbers.Start(view, true, false, false);
-                    ComboBox printers = (ComboBox)typeof(ShipTmpAndLogisticNoView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-                    printers.Items.Add("PrintToFile");
-                    printers.SelectedItem = "PrintToFile";
-                    ((TextBox)typeof(ShipTmpAndLogisticNoView).GetField("txtLogisticNo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = "755300400501";
-                    IList<Bill_order> orders = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')");
-                    List<string> refused;
+                    db.Insert(new Bill_deliveryAddress { Shopid = 1, Contact = "赵发货", Isdefault = true });
+                    db.Insert(new Sys_ShopDefault { Shopid = 1, deliveryAddressId = db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id });
+                    ObjectGetter.GetPresenter<IPrintSetPresenter>().SavePrintSet(new Bill_printSet { Usemultiprinter = false, Modifytime = DateTime.Now });
+                    IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                    OrderListView list = new OrderListView { OrderListPresenter = presenter };
+                    presenter.GetType().GetField("_orderListView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, list);
+                    Form shell = new Form();
+                    shell.Controls.Add(list);
+                    shell.Show();
+                    list.LoadOrderListGridColumns(ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(new OrderListSearchConditionEntity { shopId = -1, orderState = -1, printState = -1, orderTimeValue = -1, unite = -1, combinationSort = "-1", shipCompanyId = -1, infoName = "全部信息" }).billGridColumnList, null);
+                    list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
+                    DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                    rows.SelectAll();
+                    System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                    user.Tick += delegate
+                    {
+                        LogisticsSinglePrintView dialog = Application.OpenForms.OfType<LogisticsSinglePrintView>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        user.Stop();
+                        ComboBox printers = (ComboBox)typeof(ShipTmpAndLogisticNoView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ShipTmpAndLogisticNoView);
+                        printers.Items.Add("PrintToFile");
+                        printers.SelectedItem = "PrintToFile";
+                        ((TextBox)typeof(ShipTmpAndLogisticNoView).GetField("txtLogisticNo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ShipTmpAndLogisticNoView)).Text = "755300400501";
+                        ((CheckBox)typeof(LogisticsSinglePrintView).GetField("chkMergePrint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Checked = false;
+                        typeof(LogisticsSinglePrintView).GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    };
+                    user.Start();
 
-                    List<string> reported = ObjectGetter.GetPresenter<IOrdersPrintPresenter>().WaybillTypeList(new Dictionary<int, IList<string>> { { 1, new List<string> { "A1", "A3" } } }, 99, out refused);
-                    string errors, message = string.Empty;
-                    Dictionary<string, IList<Bill_order>> slips = numbers.AutoCreateLogisticNo(orders, false, true, out errors);
-                    ObjectGetter.GetService<IOrdersPrintLogisticsSingleService>().LogisticsPrinted(slips, numbers.ShipTemplate, false, null, ref message);
+                    list.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "打印快递单").PerformClick();
+                    user.Stop();
 
-                    Assert.Equal(new[] { "A1", "A3" }, reported.ToArray());
-                    Assert.Equal("99", (string)Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders"))[0]["waybill_type"]);
+                    Assert.Equal(new[] { "A1", "A3" }, ((Newtonsoft.Json.Linq.JArray)Newtonsoft.Json.Linq.JArray.Parse(site.Read("pdd", "orders"))).Where(o => (string)o["waybill_type"] == "99").Select(o => (string)o["order_sn"]).ToArray());
                     Assert.Contains("\nPrinter: PrintToFile\n", File.ReadAllText(Directory.GetFiles(print).Except(before).Single()));
                     IList<Bill_order> printed = db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')").OrderBy(o => o.Ordercode).ToList();
                     Assert.All(printed, o => Assert.Equal("顺丰速运", o.Logisticscompany));
                     Assert.All(printed, o => Assert.Equal(1, o.Islogisticsprinted));
-                    Assert.Equal("755300400501", printed[0].Logisticsno);
+                    Assert.Contains("755300400501", printed.Select(o => o.Logisticsno));
                     Assert.NotEqual(printed[0].Logisticsno, printed[1].Logisticsno);
+                    Assert.Equal(printed.Select(o => "顺丰速运 " + o.Logisticsno), rows.Rows.Cast<DataGridViewRow>().OrderBy(r => ((Bill_order)r.Tag).Ordercode).Select(r => r.Cells["logisticsCompany"].Value + " " + r.Cells["logisticsNo"].Value));
+                    shell.Close();
                 }
                 finally
                 {
                     Close(dir);
                 }
             }
+        }
+
+        /// <summary>
+        /// The list view at its own size: the filter row's 查询 and 高级查询 lie within their row, clear of the job buttons below it.
+        /// </summary>
+        [Fact]
+        public void QueryButtonsLieWithinTheirRowClearOfTheJobButtons()
+        {
+            OrderListView list = new OrderListView();
+            Form shell = new Form { ClientSize = list.Size };
+            shell.Controls.Add(list);
+            shell.Show();
+            Button[] buttons = list.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).ToArray();
+            Button download = buttons.Single(b => b.Text == "下载订单");
+            foreach (Button query in buttons.Where(b => b.Text == "查询" || b.Text == "高级查询"))
+            {
+                Assert.True(query.Parent.ClientRectangle.Contains(query.Bounds), query.Text + " " + query.Bounds + " " + query.Parent.ClientRectangle);
+                Assert.False(query.Parent.RectangleToScreen(query.Bounds).IntersectsWith(download.Parent.RectangleToScreen(download.Bounds)));
+            }
+            shell.Close();
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace jalrero.PDDOrderPrint.View
         {
             Name = "OrderListView";
             Size = new Size(965, 583);
-            FlowLayoutPanel filters = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, Padding = new Padding(3) };
+            FlowLayoutPanel filters = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
             cmbShop = AddCombo(filters, 120);
             cmbOrderState = AddCombo(filters, 110);
             cmbPrintState = AddCombo(filters, 100);
@@ -61,17 +61,17 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(filters, "查询", delegate { SearchData(); });
             AddButton(filters, "高级查询", delegate { OrderListPresenter.ShowHighSearchView(); });
 
-            FlowLayoutPanel jobs = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, Padding = new Padding(3) };
+            FlowLayoutPanel jobs = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
             AddButton(jobs, "下载订单", delegate { OrderListPresenter.DownloadOrder(string.Empty, SelectedShopId(), false); });
             AddButton(jobs, "修改备注", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSellerNote(SelectedIds()); } });
-            // the printed rows are read again (as the sister tools' lists do after a print): a later job saves the rows' orders whole
+            // the printed rows are read again after either print (as the sister tools' lists do): they show the courier and number, and a later job saves the rows' orders whole
             AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { IList<Bill_order> printed = SelectedOrders(); OrderListPresenter.PrintDelivery(printed); BatchEditRefresh(printed); } });
-            AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { OrderListPresenter.PrintLogistics(SelectedOrders()); } });
+            AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { IList<Bill_order> printed = SelectedOrders(); OrderListPresenter.PrintLogistics(printed); BatchEditRefresh(printed); } });
             AddButton(jobs, "发货", delegate { if (HasSelection()) { OrderListPresenter.OnBatchSendItem(0, SelectedOrders(), false); } });
             AddButton(jobs, "扫描发货", delegate { OrderListPresenter.OnScanCodeSendItem(); });
             AddButton(jobs, "导出", delegate { OrderListPresenter.ShowExportView(SelectedIds(), false); });
             AddButton(jobs, "删除", delegate { if (HasSelection()) { OrderListPresenter.OnBatchDeleteOrder(SelectedIds()); } });
-            FlowLayoutPanel moreJobs = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, Padding = new Padding(3) };
+            FlowLayoutPanel moreJobs = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
             AddButton(moreJobs, "修改发货人", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSalerInfo(SelectedIds()); } });
             AddButton(moreJobs, "取消电子面单", delegate { if (HasSelection()) { OrderListPresenter.CancelMailNo(SelectedOrders()); } });
             AddButton(moreJobs, "删除历史订单", delegate { OrderListPresenter.OnBatchDeleteOrderList(SelectedShopId()); });
