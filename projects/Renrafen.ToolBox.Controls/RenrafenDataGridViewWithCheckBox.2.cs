@@ -1,5 +1,6 @@
 // Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox (second half): the switches the order modules set on the grid (check box column shown, check boxes following the selected rows, totals in the corner cell), written from their callers;
-// with check boxes following the selection (on wherever AddCheckBoxColumn adds the column) a click on a row's check box (de)selects that row alone.
+// with check boxes following the selection (on wherever AddCheckBoxColumn adds the column) a click on a row's check box (de)selects that row alone;
+// columns left of an added frozen column are frozen, as .NET does (Mono does not).
 using System.Windows.Forms;
 
 namespace Renrafen.ToolBox.Controls
@@ -56,6 +57,18 @@ namespace Renrafen.ToolBox.Controls
                 return;
             }
             base.OnMouseDown(e);
+        }
+
+        /// <summary>
+        /// 冻结列左侧的列随之冻结（.NET 如此；Mono 不冻结，列表按冻结列保留的勾选列会被移去）
+        /// </summary>
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnAdded(e);
+            foreach (DataGridViewColumn column in this.Columns)
+            {
+                if (e.Column.Frozen && column.DisplayIndex < e.Column.DisplayIndex) column.Frozen = true;
+            }
         }
 
         protected override void OnSelectionChanged(System.EventArgs e)

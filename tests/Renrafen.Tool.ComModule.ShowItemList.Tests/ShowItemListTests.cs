@@ -92,8 +92,8 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
 
         /// <summary>
         /// The list job as the tool runs it: the presenter shows the task's items in its view; the
-        /// view's search and complete/incomplete filter go back through the presenter; the checked
-        /// items are deleted and leave the list; a batch edit's refresh rereads its rows.
+        /// view's search and complete/incomplete filter go back through the presenter; the item
+        /// ticked by a click is read at once by the buttons, deleted and leaves the list; a batch edit's refresh rereads its rows.
         /// </summary>
         [Fact]
         public void TheListViewSearchesFiltersDeletesAndRefreshesThroughThePresenter()
@@ -117,8 +117,20 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
 
             view.IntegrityFilter = 0;
             view.Query();
+            // a click on the trousers' tick: the buttons read it at once, without a click on another row
             DataGridView grid = view.Controls.OfType<DataGridView>().Single();
-            grid.Rows.Cast<DataGridViewRow>().Single(r => ((ShowItemListViewEntity)r.Tag).ItemId == trousers.Id).Cells["Check"].Value = true;
+            Form form = new Form { ClientSize = new System.Drawing.Size(900, 400) };
+            view.Dock = DockStyle.Fill;
+            form.Controls.Add(view);
+            form.Show();
+            Application.DoEvents();
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, grid.Rows.Cast<DataGridViewRow>().Single(r => ((ShowItemListViewEntity)r.Tag).ItemId == trousers.Id).Index, false);
+            int point = ((cell.Y + cell.Height / 2) << 16) | (cell.X + cell.Width / 2);
+            System.Reflection.MethodInfo wndProc = typeof(DataGridView).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, (IntPtr)point) });
+            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, (IntPtr)point) });
+            Application.DoEvents();
+            Assert.Equal(new[] { trousers.Id }, view.CheckedIds());
             view.DeleteItems();
             Assert.Equal(new[] { "红色T恤" }, Names(view.Items));
             Assert.Equal(1, _session.GetEntityByKey<Sp_item>(trousers.Id).Del);
@@ -127,6 +139,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             _session.UpdateByKey(shirt, shirt.Id);
             presenter.OnBatchRefresh(new List<int> { shirt.Id }, BatchEditTypeEnum.BatchEdit_Price_Taobao);
             Assert.Equal(49m, decimal.Parse(view.Items.Single().Price));
+            form.Dispose();
         }
 
         /// <summary>

@@ -122,6 +122,14 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Equal(new[] { "5001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
             search.orderState = 4;
             Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
+
+            // the list as the tool opens it: the tick column (added before the frozen columns) stays beside the saved columns,
+            // a selected row shows ticked, and the corner counts ticked/all
+            ObjectGetter.GetPresenter<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>().Start();
+            Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox grid = (Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvOrderList", true)[0];
+            grid.ClearSelection();
+            grid.Rows[0].Selected = true;
+            Assert.Equal(new object[] { "5001", true, "1/1" }, new object[] { ((Bill_order)grid.Rows[0].Tag).Ordercode, grid.Rows[0].Cells["checkBox"].Value, grid.TopLeftHeaderCell.Value });
         }
 
         [Fact]
