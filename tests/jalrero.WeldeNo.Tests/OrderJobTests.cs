@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -141,6 +142,103 @@ namespace jalrero.WeldeNo.Tests
             Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
             Assert.Equal(1, ((Bill_order)row.Tag).Isdeliveryprinted);
             shell.Close();
+        }
+
+        /// <summary>
+        /// The list's search row at the view's usual size: each of its boxes and buttons is drawn whole (inside the panels that hold it, clear
+        /// of the tool bar and the list), and its state box set to 已打印(快递单) lists again an order whose express slip is printed, which the
+        /// opening 待打印(快递单) no longer lists.
+        /// </summary>
+        [Fact]
+        public void TheSearchRowIsDrawnAndItsStateBoxListsPrintedOrders()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("吴十", "饭碗", 1);
+            IOrderListService service = ObjectGetter.GetService<IOrderListService>();
+            service.SetLogistiscOrDeliveryPrintState(new List<int> { service.GetOrderByOrderCode(code).Id }, true, true);
+            Form shell;
+            OrderListView list = StartList(out shell);
+            ComboBox state = (ComboBox)list.Controls.Find("cmbOrderState", true).Single();
+            Control[] others = { list.dgvOrderList, list.Controls.Find("tsMain", true).Single() };
+            IEnumerable<Control> rows = new[] { "cmbOrderState", "cmbUnite" }.SelectMany(n => list.Controls.Find(n, true).Single().Parent.Controls.Cast<Control>());
+            foreach (Control c in rows)
+            {
+                Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
+                for (Control p = c.Parent; p != list; p = p.Parent)
+                {
+                    Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name);
+                }
+                Assert.DoesNotContain(others, o => o.Parent.RectangleToScreen(o.Bounds).IntersectsWith(r));
+            }
+            Assert.DoesNotContain(code, Rows(list));
+
+            state.SelectedValue = "1";
+
+            Assert.Contains(code, Rows(list));
+            shell.Close();
+        }
+
+        /// <summary>
+        /// 高级查询: the button opens the high-search dialog, whose 确定 with 收货人名称 lists the orders of that receiver only.
+        /// </summary>
+        [Fact]
+        public void TheHighSearchListsTheOrdersItFinds()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("郑十一", "汤锅", 1);
+            string other = EnterOrder("冯十二", "锅铲", 1);
+            Form shell;
+            OrderListView list = StartList(out shell);
+            Timer user = new Timer { Interval = 100 };
+            user.Tick += delegate
+            {
+                HighSearchView dialog = Application.OpenForms.OfType<HighSearchView>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                user.Stop();
+                try
+                {
+                    ((ComboBox)dialog.Controls.Find("cmbInfoName", true).Single()).SelectedValue = "receiverName";
+                    dialog.Controls.Find("txbInfoValue", true).Single().Text = "郑十一";
+                    ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                }
+                catch (Exception)
+                {
+                    dialog.Close();
+                }
+            };
+            user.Start();
+
+            ((Button)list.Controls.Find("btnHighSearch", true).Single()).PerformClick();
+            user.Stop();
+
+            Assert.Contains(code, Rows(list));
+            Assert.DoesNotContain(other, Rows(list));
+            shell.Close();
+        }
+
+        /// <summary>
+        /// The list view of the tool's main view as its presenter starts it (its boxes filled, the first search run) in the tool's view, shown
+        /// at the list's designed size (the shell's smallest window).
+        /// </summary>
+        private static OrderListView StartList(out Form shell)
+        {
+            IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+            presenter.Start();
+            object view = presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter, null);
+            OrderListView list = (OrderListView)view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
+            Control tool = ((Control)view).Parent;
+            tool.Dock = DockStyle.Fill;
+            shell = new Form { ClientSize = new Size(965, 556) };
+            shell.Controls.Add(tool);
+            shell.Show();
+            Application.DoEvents();
+            return list;
+        }
+
+        /// <summary>The order codes of the list's rows.</summary>
+        private static IList<string> Rows(OrderListView list)
+        {
+            return list.dgvOrderList.Rows.Cast<DataGridViewRow>().Select(r => (r.Tag as Bill_order)?.Ordercode).ToList();
         }
 
         /// <summary>

@@ -27,6 +27,8 @@ namespace jalrero.WeldeNo.View
             // after it.
             BindPro();
             setProvincePanel();
+            // this tool's presenter fills the state and time boxes only; the field names are the view's own list
+            InitcmbInfoName();
         }
 
 
@@ -226,13 +228,13 @@ namespace jalrero.WeldeNo.View
         public OrderListHighSearchConditionEntity GetAllCondition()
         {
             OrderListHighSearchConditionEntity conditionEntity = new OrderListHighSearchConditionEntity();
-            conditionEntity.shopId = DataConvert.ToInt(cmbShop.SelectedValue.ToString());
-            conditionEntity.payType = DataConvert.ToInt(cmbPayType.SelectedValue.ToString());
+            conditionEntity.shopId = DataConvert.ToInt(cmbShop.SelectedValue);
+            conditionEntity.payType = DataConvert.ToInt(cmbPayType.SelectedValue);
             conditionEntity.orderState = DataConvert.ToInt(cmbOrderState.SelectedValue.ToString());
-            conditionEntity.refundState = DataConvert.ToInt(cmbRefundState.SelectedValue.ToString());
+            conditionEntity.refundState = DataConvert.ToInt(cmbRefundState.SelectedValue);
             conditionEntity.expressPrintState = DataConvert.ToInt(cmbExpressPrintState.SelectedValue.ToString());
             conditionEntity.sendPrintState = DataConvert.ToInt(cmbSendPrintState.SelectedValue.ToString());
-            conditionEntity.evaluateState = DataConvert.ToInt(cmbEvaluateState.SelectedValue.ToString());
+            conditionEntity.evaluateState = DataConvert.ToInt(cmbEvaluateState.SelectedValue);
             conditionEntity.billOfLoading = DataConvert.ToInt(cmbBillOfLoading.SelectedValue.ToString());
 
             string province, city, district, scanSearch, selectInfoValue, Province;
@@ -271,7 +273,7 @@ namespace jalrero.WeldeNo.View
                     }
                 }
             }
-            conditionEntity.remarkColor = DataConvert.ToInt(cmbRemarkColor.SelectedValue.ToString());
+            conditionEntity.remarkColor = DataConvert.ToInt(cmbRemarkColor.SelectedValue);
             selectInfoValue = txbInfoValue.Text.Trim();
             // The switch matches the displayed text, not the value, so each case must equal a name
             // added in InitcmbInfoName. A renamed entry falls to default and its typed value is

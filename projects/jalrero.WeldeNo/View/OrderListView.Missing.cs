@@ -397,7 +397,7 @@ namespace jalrero.WeldeNo.View
             this.dgvOrderList.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
             this.dgvOrderList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgvOrderList.DispalyTotalInfo = true;
-            this.dgvOrderList.Location = new System.Drawing.Point(2, 71);
+            this.dgvOrderList.Location = new System.Drawing.Point(2, 131);
             this.dgvOrderList.Margin = new System.Windows.Forms.Padding(2);
             this.dgvOrderList.MinimumSize = new System.Drawing.Size(298, 122);
             this.dgvOrderList.Name = "dgvOrderList";
@@ -406,7 +406,7 @@ namespace jalrero.WeldeNo.View
             this.dgvOrderList.RowTemplate.Height = 18;
             this.dgvOrderList.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvOrderList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dgvOrderList.Size = new System.Drawing.Size(961, 225);
+            this.dgvOrderList.Size = new System.Drawing.Size(961, 165);
             this.dgvOrderList.TabIndex = 42;
             this.dgvOrderList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgvOrderList_MouseDown);
             this.dgvOrderList.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvOrderList_CellMouseDown_1);
@@ -677,7 +677,7 @@ namespace jalrero.WeldeNo.View
             this.panel1.Controls.Add(this.panelSearch);
             this.panel1.Location = new System.Drawing.Point(0, 1);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(965, 68);
+            this.panel1.Size = new System.Drawing.Size(965, 128);
             this.panel1.TabIndex = 41;
             // 
             // panelSearch
@@ -2181,9 +2181,12 @@ namespace jalrero.WeldeNo.View
             ((System.ComponentModel.ISupportInitialize)(this.txtExpressCompanyName.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvPackageFollowing)).EndInit();
             // the controls of this tool's halves that the designer half above (the order query tool's) has not: created here, the tool bar's
-            // items on the tool bar, the list's menu items on its menu, the search boxes, time pickers and paging controls in a row above the search
-            // panel; each wired to the handler of its name that this tool's halves hold
-            System.Windows.Forms.FlowLayoutPanel weldeNoSearchRow = new System.Windows.Forms.FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Top, Height = 30 };
+            // items on the tool bar, the list's menu items on its menu, the search box and the filter boxes in the search panel left of the tool
+            // bar, the time pickers, the other search buttons and the paging controls in a row across the view below it; each wired to the
+            // handler of its name that this tool's halves hold
+            System.Windows.Forms.FlowLayoutPanel weldeNoSearchRow = new System.Windows.Forms.FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Fill };
+            System.Windows.Forms.FlowLayoutPanel weldeNoPageRow = new System.Windows.Forms.FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Bottom, Height = 60 };
+            this.panel1.Controls.Add(weldeNoPageRow);
             this.tsbDownload = new System.Windows.Forms.ToolStripButton();
             this.tsbDownload.Name = "tsbDownload";
             this.tsbDownload.Text = "获取订单";
@@ -2210,19 +2213,20 @@ namespace jalrero.WeldeNo.View
             this.tspExport.Name = "tspExport";
             this.tspExport.Text = "导出";
             this.tsMain.Items.Add(this.tspExport);
-            this.staTime = new System.Windows.Forms.DateTimePicker();
+            this.staTime = new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Width = 130 };
             this.staTime.Name = "staTime";
-            weldeNoSearchRow.Controls.Add(this.staTime);
+            weldeNoPageRow.Controls.Add(this.staTime);
             this.btnHighSearch = new DevExpress.XtraEditors.SimpleButton();
             this.btnHighSearch.Name = "btnHighSearch";
             this.btnHighSearch.Text = "高级查询";
             weldeNoSearchRow.Controls.Add(this.btnHighSearch);
-            this.endTime = new System.Windows.Forms.DateTimePicker();
+            this.btnHighSearch.Click += (sender, e) => this.OrderListPresenter.ShowHighSearchView();
+            this.endTime = new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Width = 130 };
             this.endTime.Name = "endTime";
-            weldeNoSearchRow.Controls.Add(this.endTime);
+            weldeNoPageRow.Controls.Add(this.endTime);
             this.txtPayTime = new DevExpress.XtraEditors.TextEdit();
             this.txtPayTime.Name = "txtPayTime";
-            weldeNoSearchRow.Controls.Add(this.txtPayTime);
+            weldeNoPageRow.Controls.Add(this.txtPayTime);
             this.childOrderCode = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.childOrderCode.Name = "childOrderCode";
             this.childOrderCode.Visible = false;
@@ -2242,14 +2246,14 @@ namespace jalrero.WeldeNo.View
             this.btnSearchMissedOrder = new DevExpress.XtraEditors.SimpleButton();
             this.btnSearchMissedOrder.Name = "btnSearchMissedOrder";
             this.btnSearchMissedOrder.Text = "漏打订单";
-            weldeNoSearchRow.Controls.Add(this.btnSearchMissedOrder);
+            weldeNoPageRow.Controls.Add(this.btnSearchMissedOrder);
             this.tsPrintSplitLogistics = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintSplitLogistics.Name = "tsPrintSplitLogistics";
             this.tsPrintSplitLogistics.Text = "拆单打印快递单";
             this.contextMenuOrder.Items.Add(this.tsPrintSplitLogistics);
             this.txtSplitCode = new DevExpress.XtraEditors.TextEdit();
             this.txtSplitCode.Name = "txtSplitCode";
-            weldeNoSearchRow.Controls.Add(this.txtSplitCode);
+            weldeNoPageRow.Controls.Add(this.txtSplitCode);
             this.tsExpressTransferSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsExpressTransferSet.Name = "tsExpressTransferSet";
             this.tsExpressTransferSet.Text = "快递转换设置";
@@ -2311,32 +2315,32 @@ namespace jalrero.WeldeNo.View
             this.btnScanSearch = new DevExpress.XtraEditors.SimpleButton();
             this.btnScanSearch.Name = "btnScanSearch";
             this.btnScanSearch.Text = "扫描查询";
-            weldeNoSearchRow.Controls.Add(this.btnScanSearch);
-            this.lblSelectCount = new System.Windows.Forms.Label();
+            weldeNoPageRow.Controls.Add(this.btnScanSearch);
+            this.lblSelectCount = new System.Windows.Forms.Label { AutoSize = true };
             this.lblSelectCount.Name = "lblSelectCount";
-            weldeNoSearchRow.Controls.Add(this.lblSelectCount);
+            weldeNoPageRow.Controls.Add(this.lblSelectCount);
             this.btnResetPageSize = new DevExpress.XtraEditors.SimpleButton();
             this.btnResetPageSize.Name = "btnResetPageSize";
             this.btnResetPageSize.Text = "每页数量";
-            weldeNoSearchRow.Controls.Add(this.btnResetPageSize);
+            weldeNoPageRow.Controls.Add(this.btnResetPageSize);
             this.txtPage = new DevExpress.XtraEditors.TextEdit();
             this.txtPage.Name = "txtPage";
-            weldeNoSearchRow.Controls.Add(this.txtPage);
+            weldeNoPageRow.Controls.Add(this.txtPage);
             this.lblPageMessage = new DevExpress.XtraEditors.LabelControl();
             this.lblPageMessage.Name = "lblPageMessage";
-            weldeNoSearchRow.Controls.Add(this.lblPageMessage);
+            weldeNoPageRow.Controls.Add(this.lblPageMessage);
             this.btnNext = new DevExpress.XtraEditors.SimpleButton();
             this.btnNext.Name = "btnNext";
             this.btnNext.Text = "下一页";
-            weldeNoSearchRow.Controls.Add(this.btnNext);
+            weldeNoPageRow.Controls.Add(this.btnNext);
             this.btnturn = new DevExpress.XtraEditors.SimpleButton();
             this.btnturn.Name = "btnturn";
             this.btnturn.Text = "跳转";
-            weldeNoSearchRow.Controls.Add(this.btnturn);
+            weldeNoPageRow.Controls.Add(this.btnturn);
             this.btnPrev = new DevExpress.XtraEditors.SimpleButton();
             this.btnPrev.Name = "btnPrev";
             this.btnPrev.Text = "上一页";
-            weldeNoSearchRow.Controls.Add(this.btnPrev);
+            weldeNoPageRow.Controls.Add(this.btnPrev);
             this.订单数据迁移ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.订单数据迁移ToolStripMenuItem.Name = "订单数据迁移ToolStripMenuItem";
             this.订单数据迁移ToolStripMenuItem.Text = "订单数据迁移";
@@ -2387,7 +2391,7 @@ namespace jalrero.WeldeNo.View
             this.cmbUnite = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox();
             this.cmbUnite.Name = "cmbUnite";
             this.cmbUnite.Width = 120;
-            weldeNoSearchRow.Controls.Add(this.cmbUnite);
+            weldeNoPageRow.Controls.Add(this.cmbUnite);
             this.panelSearch.Controls.Add(weldeNoSearchRow);
             this.contextMenuOrder.ResumeLayout(false);
             this.ResumeLayout(false);
