@@ -197,7 +197,9 @@ namespace jalrero.WeldeNo.Tests
                 user.Stop();
                 try
                 {
-                    ((ComboBox)dialog.Controls.Find("cmbInfoName", true).Single()).SelectedValue = "receiverName";
+                    ComboBox field = (ComboBox)dialog.Controls.Find("cmbInfoName", true).Single();
+                    field.SelectedValue = "receiverName";
+                    if (!"receiverName".Equals(field.SelectedValue)) throw new InvalidOperationException("no field 收货人名称");
                     dialog.Controls.Find("txbInfoValue", true).Single().Text = "郑十一";
                     ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
                 }
