@@ -145,8 +145,9 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// The list's search row at the view's usual size: each of its boxes and buttons is drawn whole (inside the panels that hold it, clear
-        /// of the tool bar and the list), and its state box set to 已打印(快递单) lists again an order whose express slip is printed, which the
+        /// The list's search row at the view's usual size and in the shell's window (the tool's page of the default window and of the
+        /// maximised one on a 1280x1024 screen): each of its boxes and buttons is drawn whole (inside the panels that hold it, clear of the
+        /// tool bar and the list), and its state box set to 已打印(快递单) lists again an order whose express slip is printed, which the
         /// opening 待打印(快递单) no longer lists.
         /// </summary>
         [Fact]
@@ -161,14 +162,19 @@ namespace jalrero.WeldeNo.Tests
             ComboBox state = (ComboBox)list.Controls.Find("cmbOrderState", true).Single();
             Control[] others = { list.dgvOrderList, list.Controls.Find("tsMain", true).Single() };
             IEnumerable<Control> rows = new[] { "cmbOrderState", "cmbUnite" }.SelectMany(n => list.Controls.Find(n, true).Single().Parent.Controls.Cast<Control>());
-            foreach (Control c in rows)
+            foreach (Size size in new[] { shell.ClientSize, new Size(1125, 647), new Size(1271, 864) })
             {
-                Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
-                for (Control p = c.Parent; p != list; p = p.Parent)
+                shell.ClientSize = size;
+                Application.DoEvents();
+                foreach (Control c in rows)
                 {
-                    Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name);
+                    Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
+                    for (Control p = c.Parent; p != list; p = p.Parent)
+                    {
+                        Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name + " at " + size);
+                    }
+                    Assert.DoesNotContain(others, o => o.Parent.RectangleToScreen(o.Bounds).IntersectsWith(r));
                 }
-                Assert.DoesNotContain(others, o => o.Parent.RectangleToScreen(o.Bounds).IntersectsWith(r));
             }
             Assert.DoesNotContain(code, Rows(list));
 
@@ -219,20 +225,26 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// The list view of the tool's main view as its presenter starts it (its boxes filled, the first search run) in the tool's view, shown
-        /// at the list's designed size (the shell's smallest window).
+        /// The list view of the tool's main view as its presenter starts it (its boxes filled, the first search run) in the tool's view, which
+        /// sits in a tab page of the shell's tab control before the tool opens and the window shows (MainPresenter.OpenTool at the shell's
+        /// start: AddToolView, OpenTool, then ShowUseDialog), shown at the list's designed size (the shell's smallest window).
         /// </summary>
         private static OrderListView StartList(out Form shell)
         {
+            shell = new Form { ClientSize = new Size(965, 556) };
+            DevExpress.XtraTab.XtraTabControl tabs = new DevExpress.XtraTab.XtraTabControl { Dock = DockStyle.Fill };
+            shell.Controls.Add(tabs);
+            DevExpress.XtraTab.XtraTabPage page = new DevExpress.XtraTab.XtraTabPage();
+            page.Controls.Add(CommonData.ToolView);
+            CommonData.ToolView.Dock = DockStyle.Fill;
+            CommonData.ToolView.Show();
+            tabs.TabPages.Add(page);
+            tabs.SelectedTabPage = page;
             IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
             presenter.Start();
+            shell.Show();
             object view = presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter, null);
             OrderListView list = (OrderListView)view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
-            Control tool = ((Control)view).Parent;
-            tool.Dock = DockStyle.Fill;
-            shell = new Form { ClientSize = new Size(965, 556) };
-            shell.Controls.Add(tool);
-            shell.Show();
             Application.DoEvents();
             return list;
         }

@@ -2393,6 +2393,11 @@ namespace jalrero.WeldeNo.View
             this.cmbUnite.Width = 120;
             weldeNoPageRow.Controls.Add(this.cmbUnite);
             this.panelSearch.Controls.Add(weldeNoSearchRow);
+            // the search panel ends where the tool bar begins at every width of the view: anchored left and right it loses its right
+            // margin when the view first lays out in a tool page not yet sized (200 px, the tool opened as the shell starts), and runs
+            // under the tool bar at every size after
+            this.panelSearch.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            this.tsMain.LocationChanged += (sender, e) => this.panelSearch.Width = Math.Max(0, this.tsMain.Left - 4);
             this.contextMenuOrder.ResumeLayout(false);
             this.ResumeLayout(false);
 
