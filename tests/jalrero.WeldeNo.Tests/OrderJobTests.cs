@@ -225,6 +225,35 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// 下一页: with 1 order a page (the key 每页数量 writes and the list's dao pages by), the button lists the second page's order.
+        /// </summary>
+        [Fact]
+        public void TheNextPageButtonListsTheSecondPage()
+        {
+            StartShellWithTool();
+            EnterOrder("陈十三", "碟子", 1);
+            EnterOrder("褚十四", "碗", 1);
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "ZYPage", "ZYPageCount", "1");
+            try
+            {
+                Form shell;
+                OrderListView list = StartList(out shell);
+                IList<string> first = Rows(list);
+
+                ((Button)list.Controls.Find("btnNext", true).Single()).PerformClick();
+
+                Assert.Single(Rows(list));
+                Assert.NotEqual(first.Single(), Rows(list).Single());
+                Assert.Contains("当前第2页,每页显示1条订单", list.Controls.Find("lblPageMessage", true).Single().Text);
+                shell.Close();
+            }
+            finally
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "ZYPage", "ZYPageCount", "");
+            }
+        }
+
+        /// <summary>
         /// The list view of the tool's main view as its presenter starts it (its boxes filled, the first search run) in the tool's view, which
         /// sits in a tab page of the shell's tab control before the tool opens and the window shows (MainPresenter.OpenTool at the shell's
         /// start: AddToolView, OpenTool, then ShowUseDialog), shown at the list's designed size (the shell's smallest window).

@@ -2247,6 +2247,7 @@ namespace jalrero.WeldeNo.View
             this.btnSearchMissedOrder.Name = "btnSearchMissedOrder";
             this.btnSearchMissedOrder.Text = "漏打订单";
             weldeNoPageRow.Controls.Add(this.btnSearchMissedOrder);
+            this.btnSearchMissedOrder.Click += new System.EventHandler(this.btnSearchMissedOrder_Click);
             this.tsPrintSplitLogistics = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintSplitLogistics.Name = "tsPrintSplitLogistics";
             this.tsPrintSplitLogistics.Text = "拆单打印快递单";
@@ -2316,6 +2317,7 @@ namespace jalrero.WeldeNo.View
             this.btnScanSearch.Name = "btnScanSearch";
             this.btnScanSearch.Text = "扫描查询";
             weldeNoPageRow.Controls.Add(this.btnScanSearch);
+            this.btnScanSearch.Click += new System.EventHandler(this.btnScanSearch_Click);
             this.lblSelectCount = new System.Windows.Forms.Label { AutoSize = true };
             this.lblSelectCount.Name = "lblSelectCount";
             weldeNoPageRow.Controls.Add(this.lblSelectCount);
@@ -2323,6 +2325,7 @@ namespace jalrero.WeldeNo.View
             this.btnResetPageSize.Name = "btnResetPageSize";
             this.btnResetPageSize.Text = "每页数量";
             weldeNoPageRow.Controls.Add(this.btnResetPageSize);
+            this.btnResetPageSize.Click += new System.EventHandler(this.btnResetPageSize_Click);
             this.txtPage = new DevExpress.XtraEditors.TextEdit();
             this.txtPage.Name = "txtPage";
             weldeNoPageRow.Controls.Add(this.txtPage);
@@ -2333,14 +2336,17 @@ namespace jalrero.WeldeNo.View
             this.btnNext.Name = "btnNext";
             this.btnNext.Text = "下一页";
             weldeNoPageRow.Controls.Add(this.btnNext);
+            this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
             this.btnturn = new DevExpress.XtraEditors.SimpleButton();
             this.btnturn.Name = "btnturn";
             this.btnturn.Text = "跳转";
             weldeNoPageRow.Controls.Add(this.btnturn);
+            this.btnturn.Click += new System.EventHandler(this.btnturn_Click);
             this.btnPrev = new DevExpress.XtraEditors.SimpleButton();
             this.btnPrev.Name = "btnPrev";
             this.btnPrev.Text = "上一页";
             weldeNoPageRow.Controls.Add(this.btnPrev);
+            this.btnPrev.Click += new System.EventHandler(this.btnPrev_Click);
             this.订单数据迁移ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.订单数据迁移ToolStripMenuItem.Name = "订单数据迁移ToolStripMenuItem";
             this.订单数据迁移ToolStripMenuItem.Text = "订单数据迁移";
@@ -5116,6 +5122,104 @@ namespace jalrero.WeldeNo.View
             SearchData();
         }
 
+        private void btnSearchMissedOrder_Click(object sender, EventArgs e)
+        {
+            OrderListPresenter.MissedOrderSearchView();
+        }
+
+        private void btnScanSearch_Click(object sender, EventArgs e)
+        {
+            OrderListPresenter.ShowScan();
+        }
+
+        /// <summary>
+        /// 上一页
+        /// </summary>
+        private void btnPrev_Click(object sender, EventArgs e)
+        {
+            if (_pageCount > 0)
+            {
+                if (_pageNum > 1)
+                {
+                    btnNext.Enabled = true;
+                    _pageNum -= 1;
+                    _isTurnPage = true;
+                    SearchData();
+                    lblPageMessage.Text = "共" + _pageCount.ToString() + "页,当前第" + _pageNum.ToString() + "页,每页显示" + _pageSize.ToString() + "条订单,总共" + _orderCount.ToString() + "条订单";
+                    if (_pageNum <= 1)
+                    {
+                        btnPrev.Enabled = false;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 下一页
+        /// </summary>
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            if (_pageCount > 0)
+            {
+                if (_pageNum < _pageCount)
+                {
+                    btnPrev.Enabled = true;
+                    _pageNum += 1;
+                    _isTurnPage = true;
+                    SearchData();
+                    lblPageMessage.Text = "共" + _pageCount.ToString() + "页,当前第" + _pageNum.ToString() + "页,每页显示" + _pageSize.ToString() + "条订单,总共" + _orderCount.ToString() + "条订单";
+                    if (_pageNum >= _pageCount)
+                    {
+                        btnNext.Enabled = false;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 跳页
+        /// </summary>
+        private void btnturn_Click(object sender, EventArgs e)
+        {
+            string result = txtPage.Text.Trim();
+            if (!string.IsNullOrEmpty(result) && System.Text.RegularExpressions.Regex.IsMatch(result, "^[+-]?\\d*$") && DataConvert.ToInt(result) != _pageNum)
+            {
+                if (DataConvert.ToInt(result) <= 1)
+                {
+                    _pageNum = 1;
+                    btnPrev.Enabled = false;
+                    btnNext.Enabled = true;
+                }
+                else if (DataConvert.ToInt(result) >= _pageCount)
+                {
+                    _pageNum = _pageCount;
+                    btnNext.Enabled = false;
+                    btnPrev.Enabled = true;
+                }
+                else
+                {
+                    _pageNum = DataConvert.ToInt(result);
+                    btnNext.Enabled = true;
+                    btnPrev.Enabled = true;
+                }
+                _isTurnPage = true;
+                SearchData();
+                lblPageMessage.Text = "共" + _pageCount.ToString() + "页,当前第" + _pageNum.ToString() + "页,每页显示" + _pageSize.ToString() + "条订单,总共" + _orderCount.ToString() + "条订单";
+                txtPage.Text = "";
+            }
+        }
+
+        /// <summary>
+        /// 重设每页订单数
+        /// </summary>
+        private void btnResetPageSize_Click(object sender, EventArgs e)
+        {
+            if (OrderListPresenter.OnStartPageSizeView() == DialogResult.OK)
+            {
+                SearchData();
+            }
+        }
+
         /// <summary>
         /// 初始化分页
         /// </summary>
@@ -5124,10 +5228,10 @@ namespace jalrero.WeldeNo.View
         {
             // A missing or non-numeric setting reads as 0. The default of 2000 is then written
             // back, so later reads find it.
-            _pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "KSPage", "KSPageCount", ""));
+            _pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "ZYPage", "ZYPageCount", ""));
             if (_pageSize == 0)//如果没读到每页的配置文件,则默认为2000
             {
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "KSPage", "KSPageCount", "2000");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "ZYPage", "ZYPageCount", "2000");
                 _pageSize = 2000;
             }
 
