@@ -138,6 +138,38 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Equal(new[] { "E1004" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
         }
 
+        /// <summary>
+        /// 每页数量: the list presenter's page-size dialog keeps the number that the list's dao pages by.
+        /// </summary>
+        [Fact]
+        public void PageSizeDialog_SetsThePageSizeTheListPagesBy()
+        {
+            Assert.True(DownloadByCreateTime("WAIT_SELLER_SEND_GOODS").IsOk);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                View.BatchPageSizeSetView view = System.Windows.Forms.Application.OpenForms.OfType<View.BatchPageSizeSetView>().FirstOrDefault();
+                if (view == null) return;
+                timer.Stop();
+                view.Controls.OfType<System.Windows.Forms.NumericUpDown>().Single().Value = 1;
+                view.Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().OnStartPageSizeView());
+                int count;
+                OrderListSearchConditionEntity search = new OrderListSearchConditionEntity { shopId = 0, orderState = -1, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1 };
+                Assert.Equal(2, ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(search, out count));
+                Assert.Equal(2, count);
+            }
+            finally
+            {
+                timer.Stop();
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "YZPage", "YZPageCount", "");
+            }
+        }
+
         [Fact]
         public void Ship_SendsTheWaybillToYouzan_WhichMarksTheOrderShipped_AndAShippedOrderIsRefusedWithTheReason()
         {

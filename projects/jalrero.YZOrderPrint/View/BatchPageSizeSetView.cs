@@ -1,4 +1,4 @@
-// BatchPageSizeSetView: the order list's 每页订单数 dialog (InitView, ShowDialog; OK reloads the list, whose InitPage reads KSPage/KSPageCount);
+// BatchPageSizeSetView: the order list's 每页订单数 dialog (InitView, ShowDialog; OK reloads the list, whose InitPage and dao read YZPage/YZPageCount);
 // no part of any order tool holds it, written from those calls in its plainest form.
 using System;
 using System.Drawing;
@@ -30,13 +30,13 @@ namespace jalrero.YZOrderPrint.View
 
         public void InitView()
         {
-            int pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "KSPage", "KSPageCount", ""));
+            int pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "YZPage", "YZPageCount", ""));
             numPageSize.Value = pageSize > 0 ? pageSize : 2000;
         }
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "KSPage", "KSPageCount", numPageSize.Value.ToString());
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "YZPage", "YZPageCount", numPageSize.Value.ToString());
             DialogResult = DialogResult.OK;
         }
     }
