@@ -127,6 +127,41 @@ namespace jalrero.AliC2MOrderPrint.Tests
         }
 
         /// <summary>
+        /// 每页数量: the list presenter's page-size dialog keeps the number that the list's dao pages by.
+        /// </summary>
+        [Fact]
+        public void PageSizeDialog_SetsThePageSizeTheListPagesBy()
+        {
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            Bill_order second = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            second.Ordercode = "7002";
+            _db.Insert(second);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                View.BatchPageSizeSetView view = System.Windows.Forms.Application.OpenForms.OfType<View.BatchPageSizeSetView>().FirstOrDefault();
+                if (view == null) return;
+                timer.Stop();
+                ((System.Windows.Forms.NumericUpDown)view.Controls["numPageSize"]).Value = 1;
+                ((System.Windows.Forms.Button)view.Controls["btnOK"]).PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().OnStartPageSizeView());
+                int count;
+                OrderListSearchConditionEntity search = new OrderListSearchConditionEntity { shopId = 0, orderState = 0, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1 };
+                Assert.Equal(2, ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(search, out count));
+                Assert.Equal(2, count);
+            }
+            finally
+            {
+                timer.Stop();
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "IxvonexPage", "IxvonexPageCount", "");
+            }
+        }
+
+        /// <summary>
         /// The tool's start (ToolView.OpenTool) shows its order list in the tool's tab: the 待发货 orders of its shops, each row with the
         /// order's shop, state, masked receiver and goods.
         /// </summary>

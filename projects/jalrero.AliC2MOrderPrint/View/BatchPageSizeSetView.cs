@@ -1,6 +1,6 @@
 // BatchPageSizeSetView: no part of this tool holds it; written after the Taobao order tool's BatchPageSizeSetView (projects/jalrero.OrderPrint/View/BatchPageSizeSetView.cs), in this tool's namespace.
 // The page size window that OrderListPresenter.OnStartPageSizeView opens (no part holds it): the orders shown per page, kept in the user setting
-// (TaobaoPage/TaobaoPageCount) that OrderListView reads, 2000 when unset.
+// (IxvonexPage/IxvonexPageCount) that OrderListView and the dao read, 2000 when unset.
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -24,7 +24,7 @@ namespace jalrero.AliC2MOrderPrint.View
             Button ok = new Button { Name = "btnOK", Text = "确定", Location = new Point(90, 60), Width = 80 };
             ok.Click += (s, e) =>
             {
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "TaobaoPage", "TaobaoPageCount", numPageSize.Value.ToString());
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "IxvonexPage", "IxvonexPageCount", numPageSize.Value.ToString());
                 this.DialogResult = DialogResult.OK;
             };
             this.Controls.Add(ok);
@@ -32,7 +32,7 @@ namespace jalrero.AliC2MOrderPrint.View
 
         public void InitView()
         {
-            int pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "TaobaoPage", "TaobaoPageCount", ""));
+            int pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "IxvonexPage", "IxvonexPageCount", ""));
             numPageSize.Value = pageSize == 0 ? 2000 : pageSize;
         }
     }
