@@ -500,12 +500,8 @@ namespace jalrero.PDDOrderPrint.Tests
                 {
                     db.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Ordercode = order.Ordercode, Productname = "杯子", Nums = 1, Price = 10 });
                 }
-                IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
-                OrderListView list = new OrderListView { OrderListPresenter = presenter };
-                presenter.GetType().GetField("_orderListView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, list);
-                Form shell = new Form();
-                shell.Controls.Add(list);
-                shell.Show();
+                Form shell;
+                OrderListView list = ShowList(out shell);
                 list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
                 DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
                 rows.SelectAll();
@@ -606,12 +602,8 @@ namespace jalrero.PDDOrderPrint.Tests
                     db.Insert(new Bill_deliveryAddress { Shopid = 1, Contact = "赵发货", Isdefault = true });
                     db.Insert(new Sys_ShopDefault { Shopid = 1, deliveryAddressId = db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id });
                     ObjectGetter.GetPresenter<IPrintSetPresenter>().SavePrintSet(new Bill_printSet { Usemultiprinter = false, Modifytime = DateTime.Now });
-                    IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
-                    OrderListView list = new OrderListView { OrderListPresenter = presenter };
-                    presenter.GetType().GetField("_orderListView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, list);
-                    Form shell = new Form();
-                    shell.Controls.Add(list);
-                    shell.Show();
+                    Form shell;
+                    OrderListView list = ShowList(out shell);
                     list.LoadOrderListGridColumns(ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(new OrderListSearchConditionEntity { shopId = -1, orderState = -1, printState = -1, orderTimeValue = -1, unite = -1, combinationSort = "-1", shipCompanyId = -1, infoName = "全部信息" }).billGridColumnList, null);
                     list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
                     DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
@@ -649,6 +641,20 @@ namespace jalrero.PDDOrderPrint.Tests
                     Close(dir);
                 }
             }
+        }
+
+        /// <summary>
+        /// The tool's list view joined to its presenter as the tool's view does, shown in a form.
+        /// </summary>
+        private static OrderListView ShowList(out Form shell)
+        {
+            IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+            OrderListView list = new OrderListView { OrderListPresenter = presenter };
+            presenter.GetType().GetField("_orderListView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, list);
+            shell = new Form();
+            shell.Controls.Add(list);
+            shell.Show();
+            return list;
         }
 
         /// <summary>
