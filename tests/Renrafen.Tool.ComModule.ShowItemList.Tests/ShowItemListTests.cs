@@ -93,7 +93,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
         /// <summary>
         /// The list job as the tool runs it: the presenter shows the task's items in its view; the
         /// view's search and complete/incomplete filter go back through the presenter; the item
-        /// ticked by a click is read at once by the buttons, deleted and leaves the list; a batch edit's refresh rereads its rows.
+        /// ticked by a click is read at once by the buttons, untouched by a later click after 全不选, deleted and leaves the list; a batch edit's refresh rereads its rows.
         /// </summary>
         [Fact]
         public void TheListViewSearchesFiltersDeletesAndRefreshesThroughThePresenter()
@@ -117,19 +117,26 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
 
             view.IntegrityFilter = 0;
             view.Query();
-            // a click on the trousers' tick: the buttons read it at once, without a click on another row
+            // a click on a tick: the buttons read it at once, without a click on another row; 全不选 clears it for good
             DataGridView grid = view.Controls.OfType<DataGridView>().Single();
             Form form = new Form { ClientSize = new System.Drawing.Size(900, 400) };
             view.Dock = DockStyle.Fill;
             form.Controls.Add(view);
             form.Show();
             Application.DoEvents();
-            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, grid.Rows.Cast<DataGridViewRow>().Single(r => ((ShowItemListViewEntity)r.Tag).ItemId == trousers.Id).Index, false);
-            int point = ((cell.Y + cell.Height / 2) << 16) | (cell.X + cell.Width / 2);
             System.Reflection.MethodInfo wndProc = typeof(DataGridView).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, (IntPtr)point) });
-            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, (IntPtr)point) });
-            Application.DoEvents();
+            Action<int> tick = id =>
+            {
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, grid.Rows.Cast<DataGridViewRow>().Single(r => ((ShowItemListViewEntity)r.Tag).ItemId == id).Index, false);
+                int point = ((cell.Y + cell.Height / 2) << 16) | (cell.X + cell.Width / 2);
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, (IntPtr)point) });
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, (IntPtr)point) });
+                Application.DoEvents();
+            };
+            tick(shirt.Id);
+            Assert.Equal(new[] { shirt.Id }, view.CheckedIds());
+            view.SetChecks(false);
+            tick(trousers.Id);
             Assert.Equal(new[] { trousers.Id }, view.CheckedIds());
             view.DeleteItems();
             Assert.Equal(new[] { "红色T恤" }, Names(view.Items));

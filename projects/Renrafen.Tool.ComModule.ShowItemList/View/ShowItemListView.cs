@@ -44,7 +44,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.View
             grid.Columns.Add(new DataGridViewCheckBoxColumn { Name = "Integrity", HeaderText = "完整", Width = 40, ReadOnly = true });
             AddColumn("Modifyinfo", "检测结果", 200);
             AddColumn("Photo", "主图", 160);
-            grid.CellContentClick += (s, e) => grid.CommitEdit(DataGridViewDataErrorContexts.Commit); // 勾选即提交（Mono 的勾选格不报 CurrentCellDirtyStateChanged）
+            grid.CellContentClick += (s, e) => grid.EndEdit(); // 勾选即提交并结束编辑（Mono 的勾选格不报 CurrentCellDirtyStateChanged；仍在编辑的勾选格换格时写回旧勾选）
             grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) { ShowItemListPresenter.ModifyItem(ItemId(grid.Rows[e.RowIndex])); } };
 
             cmbIntegrity.Items.AddRange(new object[] { "全部", "完整", "不完整" });
