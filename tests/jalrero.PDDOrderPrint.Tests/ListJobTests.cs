@@ -29,7 +29,7 @@ namespace jalrero.PDDOrderPrint.Tests
     /// <summary>
     /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
     /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
-    /// status are sent to the stand-in with the shop's token, the others (and the use counts, RenrafenData) answer nothing here.
+    /// status are sent to the stand-in with the shop's token, the provinces (BaseData) are none, the others (and the use counts, RenrafenData) answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
     {
@@ -54,6 +54,8 @@ namespace jalrero.PDDOrderPrint.Tests
             switch (call.MethodName)
             {
                 case "GetShopsBySys": result = new List<Sys_shop> { Shop }; break;
+                case "GetAddressBySysIdAndParentId": result = new List<Sys_sysAddress>(); break;
+                case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg { Name = Shop.Name, Value = Shop.Id.ToString() } }; break;
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "SetUserConfig": result = null; break;
@@ -658,23 +660,54 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
-        /// The list view at its own size: the filter row's 查询 and 高级查询 lie within their row, clear of the job buttons below it.
+        /// The list view at its own size: the filter row's 查询 and 高级查询 lie within their row, clear of the job buttons below it; after a
+        /// 高级查询 (its dialog confirmed empty: all orders), 查询 searches by the filter row again (仅快递单已打印: the one order with a slip).
         /// </summary>
         [Fact]
-        public void QueryButtonsLieWithinTheirRowClearOfTheJobButtons()
+        public void QueryButtonsLieWithinTheirRowAndQuerySearchesByTheFilterRowAfterAHighSearch()
         {
-            OrderListView list = new OrderListView();
-            Form shell = new Form { ClientSize = list.Size };
-            shell.Controls.Add(list);
-            shell.Show();
-            Button[] buttons = list.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).ToArray();
-            Button download = buttons.Single(b => b.Text == "下载订单");
-            foreach (Button query in buttons.Where(b => b.Text == "查询" || b.Text == "高级查询"))
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
             {
-                Assert.True(query.Parent.ClientRectangle.Contains(query.Bounds), query.Text + " " + query.Bounds + " " + query.Parent.ClientRectangle);
-                Assert.False(query.Parent.RectangleToScreen(query.Bounds).IntersectsWith(download.Parent.RectangleToScreen(download.Bounds)));
+                Session db = OpenToolDb(dir);
+                Shell.Start();
+                db.ExecuteNonQuery("update bill_order set isLogisticsPrinted = 1 where ordercode = 'A2'");
+                Form shell;
+                OrderListView list = ShowList(out shell);
+                shell.ClientSize = list.Size;
+                Button[] buttons = list.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).ToArray();
+                Button download = buttons.Single(b => b.Text == "下载订单");
+                foreach (Button query in buttons.Where(b => b.Text == "查询" || b.Text == "高级查询"))
+                {
+                    Assert.True(query.Parent.ClientRectangle.Contains(query.Bounds), query.Text + " " + query.Bounds + " " + query.Parent.ClientRectangle);
+                    Assert.False(query.Parent.RectangleToScreen(query.Bounds).IntersectsWith(download.Parent.RectangleToScreen(download.Bounds)));
+                }
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    HighSearchView dialog = Application.OpenForms.OfType<HighSearchView>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    user.Stop();
+                    typeof(HighSearchView).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                };
+                user.Start();
+                buttons.Single(b => b.Text == "高级查询").PerformClick();
+                user.Stop();
+                DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                Assert.Equal(3, rows.Rows.Count);
+                list.InitcmbPrintState((IList<Bean>)list.OrderListPresenter.GetType().GetMethod("GetAllPrintState", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list.OrderListPresenter, null));
+                ComboBox printState = (ComboBox)typeof(OrderListView).GetField("cmbPrintState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                printState.SelectedItem = printState.Items.Cast<Bean>().Single(b => b.Name == "仅快递单已打印");
+
+                buttons.Single(b => b.Text == "查询").PerformClick();
+
+                Assert.Equal(new[] { "A2" }, rows.Rows.Cast<DataGridViewRow>().Select(r => ((Bill_order)r.Tag).Ordercode).ToArray());
+                shell.Close();
             }
-            shell.Close();
+            finally
+            {
+                Close(dir);
+            }
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace jalrero.PDDOrderPrint.View
             cmbInfoName = AddCombo(filters, 80);
             txtKeyWord = new TextBox { Width = 120 };
             filters.Controls.Add(txtKeyWord);
-            AddButton(filters, "查询", delegate { SearchData(); });
+            AddButton(filters, "查询", delegate { CheckHighSearch(false); SearchData(); });
             AddButton(filters, "高级查询", delegate { OrderListPresenter.ShowHighSearchView(); });
 
             FlowLayoutPanel jobs = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
