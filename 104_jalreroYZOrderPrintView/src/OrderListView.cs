@@ -691,7 +691,6 @@ namespace jalrero.YZOrderPrint.View
             searchEntity.orderTimeValue = DataConvert.ToInt(this.cmbOrderTime.SelectedValue);
             searchEntity.combinationSort = DataConvert.ToString(this.cmbSearchCondition.SelectedValue);
             searchEntity.unite = DataConvert.ToInt(cmbUnite.SelectedValue);
-            searchEntity.pageNum = _pageNum;
             searchEntity.message = "";
 
             // _dicProvinceId is a one-shot override. When filled, it takes precedence over the
@@ -747,6 +746,7 @@ namespace jalrero.YZOrderPrint.View
             // The page-turn flag is consumed by this search, so the next call counts as a new
             // search unless it is set again.
             _isTurnPage = false;
+            searchEntity.pageNum = _pageNum;
             OrderListPresenter.SearchColumnsAndData(searchEntity);
             if (_pageCount > 0)
             {

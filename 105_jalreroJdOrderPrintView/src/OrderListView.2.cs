@@ -411,7 +411,6 @@ namespace jalrero.JdOrderPrint.View
             orderSearchCondition.unite = DataConvert.ToInt(this.cmbUnite.SelectedValue);
             // The carrier value -2 is sent to the query as 0.
             orderSearchCondition.shipCompanyId = DataConvert.ToInt(this.cmbship.SelectedValue) == -2 ? 0 : DataConvert.ToInt(this.cmbship.SelectedValue);
-            orderSearchCondition.pageNum = this._pageNum;
             orderSearchCondition.message = "";
             Dictionary<bool, string> dicProvinceId = new Dictionary<bool, string>();
             // A province filter handed in beforehand is used once and then reset, so the next
@@ -478,6 +477,7 @@ namespace jalrero.JdOrderPrint.View
             // Cleared here, so every later call counts as a fresh search unless a page turn sets
             // it again.
             _isTurnPage = false;
+            orderSearchCondition.pageNum = this._pageNum;
             this.OrderListPresenter.SearchColumnsAndData(orderSearchCondition);
         
             if (_pageCount > 0)

@@ -281,7 +281,6 @@ namespace jalrero.KSOrderPrint.View
             searchEntity.orderTimeValue = DataConvert.ToInt(this.cmbOrderTime.SelectedValue);
             searchEntity.combinationSort = DataConvert.ToString(this.cmbSearchCondition.SelectedValue);
             searchEntity.unite = DataConvert.ToInt(this.cmbUnite.SelectedValue);
-            searchEntity.pageNum = this._pageNum;
             searchEntity.message = "";
 
             Dictionary<bool, string> isProvinceProvinceId = new Dictionary<bool, string>();
@@ -335,6 +334,7 @@ namespace jalrero.KSOrderPrint.View
             }
             this._isTurnPage = false;
 
+            searchEntity.pageNum = this._pageNum;
             OrderListPresenter.SearchColumnsAndData(searchEntity);
 
             //显示页面信息

@@ -181,7 +181,6 @@ namespace jalrero.WeldeNo.View
             // forces page reset below, even while turning pages.
             orderListSearchConditionEntity.combinationSort = Convert.ToString(selectedIndex);
             orderListSearchConditionEntity.unite = Convert.ToInt32(this.cmbUnite.SelectedValue);
-            orderListSearchConditionEntity.pageNum = this._pageNum;
             orderListSearchConditionEntity.message = "";
             this.ClearOrderProductDetail();
             if (!this._isTurnPage || selectedIndex == 1)
@@ -195,6 +194,7 @@ namespace jalrero.WeldeNo.View
                 this._pageCount = this.OrderListPresenter.GetTotalPageCount(orderListSearchConditionEntity, out this._orderCount);
             }
             this._isTurnPage = false;
+            orderListSearchConditionEntity.pageNum = this._pageNum;
             this.OrderListPresenter.SearchColumnsAndData(orderListSearchConditionEntity);
             if (this._pageCount > 0)
             {

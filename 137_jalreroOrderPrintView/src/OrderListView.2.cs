@@ -684,7 +684,6 @@ namespace jalrero.OrderPrint.View
             orderSearchCondition.unite = DataConvert.ToInt(cmbUnite.SelectedValue);
             // Courier filter -2 is sent as 0.
             orderSearchCondition.shipCompanyId = DataConvert.ToInt(cmbship.SelectedValue) == -2 ? 0 : DataConvert.ToInt(cmbship.SelectedValue);
-            orderSearchCondition.pageNum = _pageNum;
             orderSearchCondition.message = "";
             
 
@@ -738,6 +737,7 @@ namespace jalrero.OrderPrint.View
             }
             _isTurnPage = false;
 
+            orderSearchCondition.pageNum = _pageNum;
             OrderListPresenter.SearchColumnsAndData(orderSearchCondition);
             #region 控制分页按钮的状态
             if (_pageCount > 0)

@@ -158,7 +158,6 @@ namespace jalrero.DOUYINOrderPrint.View
             searchCondition.dicProvinceId = dicFilterValue;
             searchCondition.combinationSort = Convert.ToString(this.cmbSearchCondition.SelectedValue);
             searchCondition.unite = Convert.ToInt32(this.cmbUnite.SelectedValue);
-            searchCondition.pageNum = _pageNum;
             searchCondition.message = "";
             // A selection of -2 is sent as 0, which is the same as no shipping company filter.
             searchCondition.shipCompanyId = DataConvert.ToInt(cmbship.SelectedValue) == -2 ? 0 : DataConvert.ToInt(cmbship.SelectedValue);
@@ -172,6 +171,7 @@ namespace jalrero.DOUYINOrderPrint.View
             }
             _isTurnPage = false;
 
+            searchCondition.pageNum = _pageNum;
             OrderListPresenter.SearchColumnsAndData(searchCondition);
 
             if (_pageCount > 0)

@@ -381,7 +381,6 @@ namespace jalrero.AliC2MOrderPrint.View
             searchEntity.unite = DataConvert.ToInt(cmbUnite.SelectedValue);
             // A ship value of -2 is sent as 0.
             searchEntity.shipCompanyId = DataConvert.ToInt(cmbship.SelectedValue) == -2 ? 0 : DataConvert.ToInt(cmbship.SelectedValue);
-            searchEntity.pageNum = _pageNum;
             searchEntity.message = "";
 
             var newdicProvinceId = new Dictionary<bool, string>();
@@ -430,6 +429,7 @@ namespace jalrero.AliC2MOrderPrint.View
             }
             _isTurnPage = false;
 
+            searchEntity.pageNum = _pageNum;
             OrderListPresenter.SearchColumnsAndData(searchEntity);
             if (_pageCount > 0)
             {

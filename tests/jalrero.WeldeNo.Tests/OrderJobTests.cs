@@ -225,7 +225,8 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// 下一页: with 1 order a page (the key 每页数量 writes and the list's dao pages by), the button lists the second page's order.
+        /// 下一页: with 1 order a page (the key 每页数量 writes and the list's dao pages by), the button lists the second page's order;
+        /// 查询 then lists page 1 again.
         /// </summary>
         [Fact]
         public void TheNextPageButtonListsTheSecondPage()
@@ -245,6 +246,10 @@ namespace jalrero.WeldeNo.Tests
                 Assert.Single(Rows(list));
                 Assert.NotEqual(first.Single(), Rows(list).Single());
                 Assert.Contains("当前第2页,每页显示1条订单", list.Controls.Find("lblPageMessage", true).Single().Text);
+
+                ((Button)list.Controls.Find("btnSearch", true).Single()).PerformClick();
+                Assert.Equal(first, Rows(list));
+                Assert.Contains("当前第1页", list.Controls.Find("lblPageMessage", true).Single().Text);
                 shell.Close();
             }
             finally
