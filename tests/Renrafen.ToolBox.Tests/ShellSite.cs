@@ -40,7 +40,7 @@ namespace Renrafen.ToolBox.Tests
             _server.Start();
             this.Domain = "http://127.0.0.1:" + port + "/";
             File.WriteAllText(Path.Combine(dir, AppConfig.ConfigFileName),
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><AppConfig><Domain>"
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><AppConfig><Basic><add key=\"UpdatePath\" value=\"Update\" /></Basic><Domain>"
                 + "<add key=\"Login\" value=\"" + this.Domain + "\" /><add key=\"UserService\" value=\"" + this.Domain + "\" />"
                 + "</Domain></AppConfig></configuration>", Encoding.UTF8);
 

@@ -54,10 +54,8 @@ namespace Renrafen.ToolBox.Presenter
             MainView.Initial(noReadMsgCount, ver, mainVer, backFile, usefulLife.ToString("yyyy-MM-dd"), exparyday);
 
             OnOpenStartPage();
-            if (!string.IsNullOrEmpty(defaultToolCode))
-            {
-                OpenTool(defaultToolCode, string.Empty, null);
-            }
+            // 启动参数给出的工具在主窗口显示（有了大小）后打开，如同从菜单打开
+            ((System.Windows.Forms.Form)MainView).Shown += delegate { OpenTool(defaultToolCode, string.Empty, null); };
 
             // 后台获取消息：新消息弹出提醒，轮询消息在主窗口滚动显示（标题，点击打开内容）
             IMsgGetService msgGetService = ObjectGetter.GetService<IMsgGetService>();
