@@ -65,6 +65,12 @@ namespace Renrafen.ToolBox.Tests
             // 替身服务器接受了程序的账号，给出会话序号
             Assert.False(string.IsNullOrEmpty(CurrentLoginUser.Sequence));
             Assert.Equal("默认用户", CurrentLoginUser.UserName);
+
+            // 起始页“其他工具”的每个工具都随程序发布：在程序目录的 Tool/<编码>/ 中（双击时从那里加载）
+            System.Data.DataTable listed = new Renrafen.DataUtil.Session(Renrafen.CommonUtil.AppConfig.DbType, Renrafen.CommonUtil.AppConfig.SqlServerCe_Conn)
+                .GetDataTable("select productCode from tool_productSort where sortCode = {0}", new object[] { "JALRERO_TOOL" }, 1, 1000);
+            string shipped = System.IO.Path.Combine(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory, "..", "..", "..", "..", "bin", "Tool");
+            Assert.Empty(listed.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).Where(code => !System.IO.Directory.Exists(System.IO.Path.Combine(shipped, code))));
         }
 
         [Fact]

@@ -106,8 +106,6 @@ INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, 
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('JDORDER', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('AMAZONORDER', '亚马逊订单', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('AMAZONORDER', 'JALRERO_TOOL', 0);
-INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('COPYTOJD', '复制到京东', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
-INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('COPYTOJD', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('CREATEVIDEO_YZG', '生成主图视频', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('CREATEVIDEO_YZG', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('WEIDIANORDER', '口袋微店订单', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
@@ -172,8 +170,6 @@ INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, 
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('DYXDORDER', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('C2MORDER', '阿里淘工厂订单', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('C2MORDER', 'JALRERO_TOOL', 0);
-INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('ORDERMANAGE', '售后管理', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
-INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('ORDERMANAGE', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('CJDDORDER', '拼多多厂家代打', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
 INSERT INTO tool_productSort (productCode, sortCode, del) VALUES ('CJDDORDER', 'JALRERO_TOOL', 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('KSORDER', '快手订单', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
