@@ -1,5 +1,6 @@
 // Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox (second half): the switches the order modules set on the grid (check box column shown, check boxes following the selected rows, totals in the corner cell), written from their callers;
 // with check boxes following the selection (on wherever AddCheckBoxColumn adds the column) a click on a row's check box (de)selects that row alone;
+// a right button press keeps the selection (after the CellMouseDown handlers), as .NET does (Mono selects that row alone);
 // columns left of an added frozen column are frozen, as .NET does (Mono does not).
 using System.Windows.Forms;
 
@@ -45,18 +46,35 @@ namespace Renrafen.ToolBox.Controls
             set { _dispalyTotalInfo = value; }
         }
 
+        private bool _keepSelection;
+
         /// <summary>
         /// 勾选跟随选中时，单击行的勾选格只切换该行的选中（其他行不变），勾选随之改变
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             HitTestInfo hit = this.HitTest(e.X, e.Y);
-            if (_checkedChangedWithRowSelected && hit.RowIndex >= 0 && hit.ColumnIndex >= 0 && this.Columns[hit.ColumnIndex].Name == CheckBoxColumnName)
+            if (e.Button == MouseButtons.Left && _checkedChangedWithRowSelected && hit.RowIndex >= 0 && hit.ColumnIndex >= 0 && this.Columns[hit.ColumnIndex].Name == CheckBoxColumnName)
             {
                 this.Rows[hit.RowIndex].Selected = !this.Rows[hit.RowIndex].Selected;
                 return;
             }
             base.OnMouseDown(e);
+            _keepSelection = false;
+        }
+
+        /// <summary>
+        /// 右键按下时，CellMouseDown 处理之后选择不变（.NET 如此；Mono 只留按下的行选中），右键菜单作用于所有选中的行
+        /// </summary>
+        protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseDown(e);
+            _keepSelection = e.Button == MouseButtons.Right;
+        }
+
+        protected override void SetSelectedRowCore(int rowIndex, bool selected)
+        {
+            if (!_keepSelection) base.SetSelectedRowCore(rowIndex, selected);
         }
 
         /// <summary>

@@ -123,13 +123,19 @@ namespace jalrero.KSOrderPrint.Tests
             search.orderState = 4;
             Assert.Empty(list.GetOrderListColumnAndData(search).billOrderList);
 
-            // the list as the tool opens it: the tick column (added before the frozen columns) stays beside the saved columns,
-            // a selected row shows ticked, and the corner counts ticked/all
+            // the list as the tool opens it (with a second order to send): the tick column (added before the frozen columns) stays beside the saved columns,
+            // a selected row shows ticked, and the corner counts ticked/all; a right press on one of two ticked rows (for the list's menu) keeps both
+            _market.Put("ks", "orders", "[" + Order("5004", "30", 10).Replace("张三", "李四") + "]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
             ObjectGetter.GetPresenter<jalrero.KSOrderPrint.IPresenter.IStartOrderPrintPresenter>().Start();
             Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox grid = (Renrafen.ToolBox.Controls.RenrafenDataGridViewWithCheckBox)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvOrderList", true)[0];
             grid.ClearSelection();
             grid.Rows[0].Selected = true;
-            Assert.Equal(new object[] { "5001", true, "1/1" }, new object[] { ((Bill_order)grid.Rows[0].Tag).Ordercode, grid.Rows[0].Cells["checkBox"].Value, grid.TopLeftHeaderCell.Value });
+            Assert.Equal(new object[] { "5001", true, "1/2" }, new object[] { ((Bill_order)grid.Rows[1].Tag).Ordercode, grid.Rows[0].Cells["checkBox"].Value, grid.TopLeftHeaderCell.Value });
+            grid.Rows[1].Selected = true;
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["orderCode"].Index, 0, false);
+            typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
+            Assert.Equal(new object[] { 2, "2/2" }, new object[] { grid.SelectedRows.Count, grid.TopLeftHeaderCell.Value });
         }
 
         [Fact]
