@@ -176,8 +176,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Presenter
         public void Start(int taskId)//转换单个商品启动线程
         {
             _taskId = taskId;
-            // The service cache is replaced on every start; worker threads fill it concurrently
-            // without a lock.
+            // The service cache is replaced on every start; worker threads fill it under its lock.
             _dicTransDetailTypeAndCommonTransDetailService = new Dictionary<Sp_transferRecord.TransDetailTypeEnum, ICommonTransDetailService>();
             //转换详情信息列表 Sp_transferRecord
             IList<Sp_transferRecord> spTransferRecordList = _transDetailService.GetSpTransferRecordList();
@@ -479,20 +478,23 @@ namespace Renrafen.Tool.ComModule.TransDetail.Presenter
                         // Services are created once per detail type and reused; if none is found
                         // for a type, the record is skipped without advancing the progress
                         // counter.
-                        if (!_dicTransDetailTypeAndCommonTransDetailService.ContainsKey(item.TransDetailType))//转换商品详情描述转换类型及对应的服务层
+                        lock (_dicTransDetailTypeAndCommonTransDetailService) // 各线程共用此缓存
                         {
-                            commonTransDetailService = ObjectGetter.GetServiceByName<ICommonTransDetailService>(item.TransDetailType.ToString());
-                            if (commonTransDetailService == null) { continue; }
-                            if (_dicTransDetailTypeAndCommonTransDetailService == null)
+                            if (!_dicTransDetailTypeAndCommonTransDetailService.ContainsKey(item.TransDetailType))//转换商品详情描述转换类型及对应的服务层
                             {
-                                _dicTransDetailTypeAndCommonTransDetailService = new Dictionary<Sp_transferRecord.TransDetailTypeEnum, ICommonTransDetailService>();
+                                commonTransDetailService = ObjectGetter.GetServiceByName<ICommonTransDetailService>(item.TransDetailType.ToString());
+                                if (commonTransDetailService == null) { continue; }
+                                if (_dicTransDetailTypeAndCommonTransDetailService == null)
+                                {
+                                    _dicTransDetailTypeAndCommonTransDetailService = new Dictionary<Sp_transferRecord.TransDetailTypeEnum, ICommonTransDetailService>();
+                                }
+                                _dicTransDetailTypeAndCommonTransDetailService[item.TransDetailType] = commonTransDetailService;//转换商品详情描述转换类型及对应的服务层
+                                commonTransDetailService.ToolCode = ToolCode;
                             }
-                            _dicTransDetailTypeAndCommonTransDetailService[item.TransDetailType] = commonTransDetailService;//转换商品详情描述转换类型及对应的服务层
-                            commonTransDetailService.ToolCode = ToolCode;
-                        }
-                        else
-                        {
-                            commonTransDetailService = _dicTransDetailTypeAndCommonTransDetailService[item.TransDetailType];
+                            else
+                            {
+                                commonTransDetailService = _dicTransDetailTypeAndCommonTransDetailService[item.TransDetailType];
+                            }
                         }
                         // Each record is wrapped as a one-record info so the service handles one
                         // item per call with the shared match maps.
