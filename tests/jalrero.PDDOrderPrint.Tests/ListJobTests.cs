@@ -661,7 +661,8 @@ namespace jalrero.PDDOrderPrint.Tests
 
         /// <summary>
         /// The list view at its own size: the filter row's 查询 and 高级查询 lie within their row, clear of the job buttons below it; after a
-        /// 高级查询 (its dialog confirmed empty: all orders), 查询 searches by the filter row again (仅快递单已打印: the one order with a slip).
+        /// 高级查询 (its dialog confirmed empty: all orders), 查询 searches by the filter row again (仅快递单已打印: the one order with a slip), and
+        /// the detail shows the order of the row it leaves selected, not the order chosen before that the query dropped.
         /// </summary>
         [Fact]
         public void QueryButtonsLieWithinTheirRowAndQuerySearchesByTheFilterRowAfterAHighSearch()
@@ -698,10 +699,15 @@ namespace jalrero.PDDOrderPrint.Tests
                 list.InitcmbPrintState((IList<Bean>)list.OrderListPresenter.GetType().GetMethod("GetAllPrintState", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list.OrderListPresenter, null));
                 ComboBox printState = (ComboBox)typeof(OrderListView).GetField("cmbPrintState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
                 printState.SelectedItem = printState.Items.Cast<Bean>().Single(b => b.Name == "仅快递单已打印");
+                rows.CurrentCell = rows.Rows.Cast<DataGridViewRow>().Single(r => ((Bill_order)r.Tag).Ordercode == "A3").Cells[0];
+                TextBox detail = (TextBox)typeof(OrderListView).GetField("txtDetail", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                Assert.StartsWith("订单编号：A3 ", detail.Text);
 
                 buttons.Single(b => b.Text == "查询").PerformClick();
 
                 Assert.Equal(new[] { "A2" }, rows.Rows.Cast<DataGridViewRow>().Select(r => ((Bill_order)r.Tag).Ordercode).ToArray());
+                Assert.True(rows.Rows[0].Selected);
+                Assert.StartsWith("订单编号：A2 ", detail.Text);
                 shell.Close();
             }
             finally

@@ -327,6 +327,16 @@ namespace jalrero.PDDOrderPrint.View
                     row.Cells[column.Index].Value = CellValue(order, column.Name);
                 }
             }
+            // Mono makes row 0 current (raising SelectionChanged) as the first row is added, before its Tag holds the order, so the detail
+            // kept the order shown before: it shows the current row's order here, none when the list is empty
+            if (grdOrders.CurrentRow != null && grdOrders.CurrentRow.Tag is Bill_order)
+            {
+                OrderListPresenter.LoadOrderDetails(((Bill_order)grdOrders.CurrentRow.Tag).Id);
+            }
+            else
+            {
+                ClearOrderProductDetail();
+            }
             lblMessage.Text = "共" + _orders.Count + "个订单";
         }
 
