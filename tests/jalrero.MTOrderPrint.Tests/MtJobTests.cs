@@ -178,9 +178,25 @@ namespace jalrero.MTOrderPrint.Tests
         }
 
         [Fact]
-        public void BatchShip_ShipsEachOrderAtMengtui_MarksTheShippedOneSent_AndReportsTheOneWithoutAWaybill()
+        public void BatchShip_AsksToAddTheOrdersWithoutAPrintedExpressSlip_ShipsEachOrderAtMengtui_MarksTheShippedOneSent_AndReportsTheOneWithoutAWaybill()
         {
             Assert.True(DownloadUnshipped().IsOk);
+            // 批量发货 first asks through the presenter whether the chosen orders without a printed express slip join the ship list (确定 adds them)
+            string question = null;
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+            user.Tick += delegate
+            {
+                System.Windows.Forms.Form asked = System.Windows.Forms.Application.OpenForms.OfType<View.IsDeliveryOrdersView>().FirstOrDefault();
+                if (asked != null)
+                {
+                    question = asked.Controls.OfType<System.Windows.Forms.Label>().Single().Text;
+                    asked.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            };
+            user.Start();
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().DeliveryMessage());
+            user.Stop();
+            Assert.Contains("未打印快递单", question);
             IBatchSendItemService send = ObjectGetter.GetService<IBatchSendItemService>();
             Bill_order ready = Saved("MT1001");
             ready.Logisticscompanyid = 4; // 中通快递

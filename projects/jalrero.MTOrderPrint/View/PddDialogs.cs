@@ -63,9 +63,12 @@ namespace jalrero.MTOrderPrint.View
         public ShowNumsCountTip() : base("订单量提示", "当前订单量使用情况以网店订购的服务为准。", false) { }
     }
 
+    /// <summary>
+    /// Asked by 批量发货 (OrderListView.BatchSendGoods) when some chosen orders have no printed express slip: OK adds them to the ship list, Cancel leaves them out
+    /// </summary>
     public class IsDeliveryOrdersView : PddDialogBase
     {
-        public IsDeliveryOrdersView() : base("发送发货消息", "确定给所选订单的买家发送发货消息吗？", true) { }
+        public IsDeliveryOrdersView() : base("批量发货", "所选订单中有未打印快递单的订单，确定把它们也加入发货列表吗？" + Environment.NewLine + "取消：只列出已打印快递单的订单。", true) { }
     }
 
     public class BatchPageSizeSetView : PddDialogBase
