@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -71,16 +72,46 @@ namespace jalrero.DDOrderPrint.Tests
             get { return ObjectGetter.GetService<IPrintSetService>().GetCurrentPrinters().FirstOrDefault() ?? string.Empty; }
         }
 
+        /// <summary>
+        /// The tool opened as the shell opens it (its view in a tab page of the shell's tab control, MainView.AddToolView, then OpenTool) lists
+        /// the orders waiting for delivery, and at the page's size in the shell's default window and in the maximised one (1280x1024 screen)
+        /// the search row's boxes and buttons (排序, 查询, 漏单查询 among them) and the list lie whole inside the page.
+        /// </summary>
         [Fact]
         public void OpeningTheTool_ShowsTheShopsOrdersWaitingForDelivery()
         {
             DownloadAll();
+            Form shell = new Form { ClientSize = new Size(1125, 647) };
+            DevExpress.XtraTab.XtraTabControl tabs = new DevExpress.XtraTab.XtraTabControl { Dock = DockStyle.Fill };
+            shell.Controls.Add(tabs);
+            DevExpress.XtraTab.XtraTabPage page = new DevExpress.XtraTab.XtraTabPage();
+            page.Controls.Add(CommonData.ToolView);
+            CommonData.ToolView.Dock = DockStyle.Fill;
+            CommonData.ToolView.Show();
+            tabs.TabPages.Add(page);
+            shell.Show();
 
             ObjectGetter.GetPresenter<IToolPresenter>().OnOpenTool();
+            Application.DoEvents();
 
             OrderListView view = (OrderListView)CommonData.ToolView.GetCurrentDisplayView();
             DataGridView grid = (DataGridView)typeof(OrderListView).GetField("dgvOrderList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
             Assert.Equal(new[] { "D3001" }, Codes(grid.Rows.Cast<DataGridViewRow>().Select(r => (Bill_order)r.Tag)));
+            IEnumerable<Control> shown = view.Controls.Find("btnSearch", true).Single().Parent.Controls.Cast<Control>().Concat(new[] { grid });
+            foreach (Size size in new[] { new Size(1125, 647), new Size(1271, 864) })
+            {
+                shell.ClientSize = size;
+                Application.DoEvents();
+                foreach (Control c in shown)
+                {
+                    Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
+                    for (Control p = c.Parent; p != shell; p = p.Parent)
+                    {
+                        Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name + " at " + size);
+                    }
+                }
+            }
+            shell.Close();
         }
 
         /// <summary>
