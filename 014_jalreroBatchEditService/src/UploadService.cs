@@ -33,10 +33,11 @@ namespace jalrero.BatchEdit.Service
         /// </summary>
         private bool _inExc;
         /// <summary>
-        /// Caches upload services by name so each one is looked up once and then reused; the
-        /// threads share this cache.
+        /// Caches upload services by name so each one is looked up once and then reused; each
+        /// thread keeps its own, because a service keeps one item's state while it uploads it
+        /// (ItemUpdateTaobaoService's isNotUpdateBase) and must not serve two threads at once.
         /// </summary>
-        private Dictionary<string, IUploadBaseService> _dicUploadBaseService = new Dictionary<string, IUploadBaseService>();
+        private ThreadLocal<Dictionary<string, IUploadBaseService>> _dicUploadBaseService = new ThreadLocal<Dictionary<string, IUploadBaseService>>(() => new Dictionary<string, IUploadBaseService>());
         private int _taskId;
 
         private event UploadProgressChanged _progressChanged;
@@ -285,14 +286,14 @@ namespace jalrero.BatchEdit.Service
                 return null;
             }
 
-            if (_dicUploadBaseService.ContainsKey(serviceName))
+            if (_dicUploadBaseService.Value.ContainsKey(serviceName))
             {
-                return _dicUploadBaseService[serviceName];
+                return _dicUploadBaseService.Value[serviceName];
             }
 
             IUploadBaseService service = ObjectGetter.GetServiceByName<IUploadBaseService>(serviceName);
 
-            _dicUploadBaseService[serviceName] = service;
+            _dicUploadBaseService.Value[serviceName] = service;
 
             return service;
         }

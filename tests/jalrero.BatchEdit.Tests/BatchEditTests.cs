@@ -38,7 +38,11 @@ namespace jalrero.BatchEdit.Tests
             + "{\"num_iid\":301,\"nick\":\"tb-edit\",\"title\":\"纯棉T恤\",\"outer_id\":\"T1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"39.00\",\"cid\":50000436,\"seller_cids\":\",9001,\","
             + "\"desc\":\"<p>纯棉T恤，舒适透气</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3011,\"url\":\"http://img.example/301.jpg\",\"position\":0}]},"
             + "{\"num_iid\":302,\"nick\":\"tb-edit\",\"title\":\"牛仔裤\",\"outer_id\":\"J2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"129.00\",\"cid\":50000436,\"seller_cids\":\",9001,\","
-            + "\"desc\":\"<p>直筒牛仔裤，耐穿</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3021,\"url\":\"http://img.example/302.jpg\",\"position\":0}]}]";
+            + "\"desc\":\"<p>直筒牛仔裤，耐穿</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3021,\"url\":\"http://img.example/302.jpg\",\"position\":0}]},"
+            + "{\"num_iid\":303,\"nick\":\"tb-edit\",\"title\":\"帆布鞋\",\"outer_id\":\"S3\",\"approve_status\":\"onsale\",\"num\":8,\"price\":\"59.00\",\"cid\":50000436,\"seller_cids\":\",9001,\","
+            + "\"desc\":\"<p>帆布鞋</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3031,\"url\":\"http://img.example/303.jpg\",\"position\":0}]},"
+            + "{\"num_iid\":304,\"nick\":\"tb-edit\",\"title\":\"棒球帽\",\"outer_id\":\"H4\",\"approve_status\":\"onsale\",\"num\":6,\"price\":\"29.00\",\"cid\":50000436,\"seller_cids\":\",9001,\","
+            + "\"desc\":\"<p>棒球帽</p>\",\"freight_payer\":\"seller\",\"type\":\"fixed\",\"stuff_status\":\"new\",\"location\":{\"state\":\"浙江\",\"city\":\"杭州\"},\"item_imgs\":[{\"id\":3041,\"url\":\"http://img.example/304.jpg\",\"position\":0}]}]";
 
         [Fact]
         public void TheToolFolderLoadsAndItsStepsResolve()
@@ -73,18 +77,28 @@ namespace jalrero.BatchEdit.Tests
             }
         }
 
+        /// <summary>
+        /// 提交修改 of four items, all but 302 edited (全选, 302 unticked, a name suffix): the edited ones are written, and 302,
+        /// handed to the upload with the others, is not sent (the stand-in stamps every updated item with modified).
+        /// </summary>
         [Fact]
         public void SubmittedChangesAreWrittenToTheShopsItems()
         {
             using (MarketSite market = new MarketSite())
             {
                 Sp_task task = NewTask(market);
-                Download(task, "301");
+                // 302 first: the upload deals the items out to three threads by position (1st and 4th, 2nd, 3rd), so 302 is
+                // checked while two edited items are.
+                Download(task, "302");
+                Download(task, "301", "303", "304");
                 IUploadService upload = ObjectGetter.GetService<IUploadService>();
-                Sp_item edited = upload.GetSpItemListByTaskId(task.Id).Single(i => i.Onlinekey == "301");
-                edited.Name = "纯棉T恤 2027新款";
-                edited.Price = 35.5m;
-                new Session(DbTypeEnum.Access, CommonData.ConnString).UpdateByKey(edited, edited.Id);
+                Session tool = new Session(DbTypeEnum.Access, CommonData.ConnString);
+                foreach (Sp_item edited in upload.GetSpItemListByTaskId(task.Id).Where(i => i.Onlinekey != "302"))
+                {
+                    edited.Name += " 2027新款";
+                    edited.Price = edited.Onlinekey == "301" ? 35.5m : edited.Price;
+                    tool.UpdateByKey(edited, edited.Id);
+                }
 
                 upload.InsertUploadTaskDetail(upload.GetSpItemListByTaskId(task.Id));
                 int success = -1, fail = -1;
@@ -92,11 +106,13 @@ namespace jalrero.BatchEdit.Tests
                 upload.StartUpload(task.Id);
                 Pump(() => success >= 0);
 
-                JObject item = (JObject)JArray.Parse(market.Read("taobao", "items")).Single(i => (string)i["num_iid"] == "301");
-                Assert.Equal("纯棉T恤 2027新款", (string)item["title"]);
-                Assert.Equal(35.5m, (decimal)item["price"]);
-                Assert.Equal(0, fail);
-                Assert.Equal(1, success);
+                JArray items = JArray.Parse(market.Read("taobao", "items"));
+                Assert.Equal(35.5m, (decimal)items[0]["price"]);
+                Assert.Equal(new[] { "纯棉T恤 2027新款", "牛仔裤", "帆布鞋 2027新款", "棒球帽 2027新款" }, items.Select(i => (string)i["title"]).ToArray());
+                Assert.Equal(new[] { "301", "303", "304" }, items.Where(i => i["modified"] != null).Select(i => (string)i["num_iid"]).ToArray());
+                // 302 is told that nothing changed.
+                Assert.Equal(1, fail);
+                Assert.Equal(3, success);
             }
         }
 
