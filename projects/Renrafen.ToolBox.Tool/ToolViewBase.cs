@@ -75,6 +75,25 @@ namespace Renrafen.ToolBox.Tool
             this.Controls.Add(view);
             this.ResumeLayout();
             view.Show();
+            LayoutToolStrips(view);
+        }
+
+        /// <summary>
+        /// Lays out again the tool strips of a view being shown. Under Mono a view's tool strip first lays out at its designed width, before
+        /// the view's font scaling widens it: an item that does not fit goes to the strip's overflow, and when the widened strip takes it back
+        /// the overflow lays it out once more as it leaves, so it keeps the overflow's place (the strip's start, drawn over the first item,
+        /// which keeps the clicks there). A strip of fixed size lays out again only when it is resized, so it is laid out here.
+        /// </summary>
+        private static void LayoutToolStrips(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is ToolStrip)
+                {
+                    child.PerformLayout();
+                }
+                LayoutToolStrips(child);
+            }
         }
 
         /// <summary>

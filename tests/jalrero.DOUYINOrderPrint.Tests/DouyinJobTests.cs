@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using jalrero.DOUYINOrderPrint.Common;
 using jalrero.DOUYINOrderPrint.Dao;
 using jalrero.DOUYINOrderPrint.DbEntity;
 using jalrero.DOUYINOrderPrint.DbEntity.ViewEntity;
@@ -83,6 +84,26 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 int count;
                 ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 0 }, out count);
                 Assert.Equal(1, count);
+
+                // the list's view shown as the shell opens the tool (MainPresenter.OpenTool: AddToolView, DisplayPage, then the tool's OpenTool,
+                // whose OrderListPresenter.Start shows it) in its window at the default size: each item of the tool bar is drawn whole inside
+                // it, clear of the others (系统设置 lay over 下载订单)
+                Renrafen.ToolBox.IView.IMainView main = ObjectGetter.GetView<Renrafen.ToolBox.IView.IMainView>();
+                System.Windows.Forms.Form window = (System.Windows.Forms.Form)main;
+                window.Show();
+                main.AddToolView(CommonData.ToolView, true);
+                main.DisplayPage("DYXDORDER", null);
+                new View.OrderListAndDetailView().ShowView();
+                System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.ToolStrip bar = (System.Windows.Forms.ToolStrip)CommonData.ToolView.Controls.Find("tsMain", true).Single();
+                System.Windows.Forms.ToolStripItem[] items = bar.Items.Cast<System.Windows.Forms.ToolStripItem>().ToArray();
+                Assert.Equal(new System.Drawing.Size(1134, 807), window.ClientSize);
+                foreach (System.Windows.Forms.ToolStripItem item in items)
+                {
+                    Assert.True(item.Placement == System.Windows.Forms.ToolStripItemPlacement.Main && bar.ClientRectangle.Contains(item.Bounds), item.Text + " " + item.Placement + " " + item.Bounds);
+                    Assert.DoesNotContain(items, other => other != item && other.Bounds.IntersectsWith(item.Bounds));
+                }
+                window.Dispose();
             }
         }
 
