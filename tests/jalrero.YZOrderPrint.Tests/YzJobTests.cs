@@ -136,6 +136,25 @@ namespace jalrero.YZOrderPrint.Tests
             Assert.Equal(new[] { "E1001" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
             search.orderState = 3;
             Assert.Equal(new[] { "E1004" }, list.GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+
+            // the list's view shown as the shell opens the tool (AddToolView, DisplayPage, then OrderListPresenter.Start's ShowView) in its
+            // window at the default size: the view is scaled as its designer says, so each item of its tool bar is drawn whole inside it
+            // (unscaled, 系统设置 went to the strip's overflow)
+            Renrafen.ToolBox.IView.IMainView main = ObjectGetter.GetView<Renrafen.ToolBox.IView.IMainView>();
+            System.Windows.Forms.Form window = (System.Windows.Forms.Form)main;
+            window.Show();
+            main.AddToolView(CommonData.ToolView, true);
+            main.DisplayPage("YOUZORDER", null);
+            new View.OrderListAndDetailView().ShowView();
+            System.Windows.Forms.Application.DoEvents();
+            System.Windows.Forms.ToolStrip bar = (System.Windows.Forms.ToolStrip)CommonData.ToolView.Controls.Find("tsMain", true).Single();
+            System.Windows.Forms.ToolStripItem[] items = bar.Items.Cast<System.Windows.Forms.ToolStripItem>().ToArray();
+            foreach (System.Windows.Forms.ToolStripItem item in items)
+            {
+                Assert.True(item.Placement == System.Windows.Forms.ToolStripItemPlacement.Main && bar.ClientRectangle.Contains(item.Bounds), item.Text + " " + item.Placement + " " + item.Bounds);
+                Assert.DoesNotContain(items, other => other != item && other.Bounds.IntersectsWith(item.Bounds));
+            }
+            window.Dispose();
         }
 
         /// <summary>

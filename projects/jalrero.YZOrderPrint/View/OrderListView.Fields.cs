@@ -247,7 +247,5 @@ namespace jalrero.YZOrderPrint.View
         private System.Windows.Forms.ToolStripMenuItem tsbStocksSetting;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem6;
         private System.Windows.Forms.ToolStripMenuItem tsbSysSetting;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size Size;
     }
 }
