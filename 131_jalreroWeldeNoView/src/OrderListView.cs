@@ -289,6 +289,9 @@ namespace jalrero.WeldeNo.View
             InitializeComponent();
             // Frozen columns are set up only after InitializeComponent has created the grid.
             InitFrozenColumn();
+            // the detail pane is pinned at its contents' height (down to 保存), which the font scaling (AutoScaleMode.Font)
+            // makes taller than the 250 px that splitContainerForAll_Paint pins it at
+            Jalrero.OrderCommon.Common.DetailPane.Pin(splitContainerForAll, splitContainerForAll_Paint, btnSave);
         }
 
         public IOrderListPresenter OrderListPresenter { get; set; }

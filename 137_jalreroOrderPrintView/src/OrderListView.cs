@@ -395,6 +395,9 @@ namespace jalrero.OrderPrint.View
         {
             InitializeComponent();
             InitFrozenColumn(); //初始化冻结列
+            // the detail pane is pinned at its contents' height (down to 保存 and 重新下载该订单), which the font scaling (AutoScaleMode.Font)
+            // makes taller than the 250 px that splitContainerForAll_Paint pins it at
+            Jalrero.OrderCommon.Common.DetailPane.Pin(splitContainerForAll, splitContainerForAll_Paint, btnSave);
 
             // Export visibility is decided once, at construction time, from the configuration and
             // the shop list. A later change to either one is not reflected until the view is

@@ -41,6 +41,9 @@ namespace jalrero.MTOrderPrint.View
         {
             this.InitializeComponent();
             this.InitFrozenColumn();
+            // the detail pane is pinned at its contents' height (down to 保存 and 重新下载该订单), which the font scaling (AutoScaleMode.Font)
+            // makes taller than the 250 px that splitContainerForAll_Paint pins it at
+            Jalrero.OrderCommon.Common.DetailPane.Pin(this.splitContainerForAll, this.splitContainerForAll_Paint, this.btnSave);
             this.tsKdnCount.Visible = false;
         }
 

@@ -136,6 +136,27 @@ namespace jalrero.KSOrderPrint.Tests
             System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["orderCode"].Index, 0, false);
             typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
             Assert.Equal(new object[] { 2, "2/2" }, new object[] { grid.SelectedRows.Count, grid.TopLeftHeaderCell.Value });
+
+            // in the shell's tool page (of the default window and of the maximised one), the detail's 保存 and 重新下载该订单 lie whole in the page
+            System.Windows.Forms.Form shell = new System.Windows.Forms.Form();
+            DevExpress.XtraTab.XtraTabControl tabs = new DevExpress.XtraTab.XtraTabControl { Dock = System.Windows.Forms.DockStyle.Fill };
+            DevExpress.XtraTab.XtraTabPage page = new DevExpress.XtraTab.XtraTabPage();
+            page.Controls.Add(CommonData.ToolView);
+            CommonData.ToolView.Dock = System.Windows.Forms.DockStyle.Fill;
+            tabs.TabPages.Add(page);
+            shell.Controls.Add(tabs);
+            shell.Show();
+            foreach (System.Drawing.Size size in new[] { new System.Drawing.Size(1125, 647), new System.Drawing.Size(1271, 864) })
+            {
+                shell.ClientSize = size;
+                System.Windows.Forms.Application.DoEvents();
+                foreach (string name in new[] { "btnSave", "btnRedownloadOrder" })
+                {
+                    System.Windows.Forms.Control button = CommonData.ToolView.Controls.Find(name, true)[0];
+                    Assert.True(page.RectangleToScreen(page.ClientRectangle).Contains(button.Parent.RectangleToScreen(button.Bounds)), name + " lies outside the page at " + size);
+                }
+            }
+            shell.Close();
         }
 
         [Fact]

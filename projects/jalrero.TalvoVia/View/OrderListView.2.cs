@@ -46,6 +46,9 @@ namespace jalrero.TalvoVia.View
         {
             InitializeComponent();
             InitFrozenColumn();//初始化固定列
+            // the detail pane is pinned at its contents' height (down to 保存 and 重新下载该订单), which the font scaling (AutoScaleMode.Font)
+            // makes taller than the 250 px that splitContainerForAll_Paint pins it at
+            Jalrero.OrderCommon.Common.DetailPane.Pin(splitContainerForAll, splitContainerForAll_Paint, btnSave);
         }
 
         #endregion

@@ -490,8 +490,10 @@ namespace jalrero.VPHOrderPrint.View
         {
             int width = splitContainerForAll.Panel2.ClientSize.Width;
             TabControl.Height = 222;
-            btnSave.Location = new Point(width - (965 - 796), 224);
-            btnRedownloadOrder.Location = new Point(width - (965 - 855), 224);
+            // placed by their own widths, which the font scaling (AutoScaleMode.Font) widens: at the designed offsets
+            // 重新下载该订单 ran past the pane's right edge
+            btnRedownloadOrder.Location = new Point(width - 4 - btnRedownloadOrder.Width, 224);
+            btnSave.Location = new Point(btnRedownloadOrder.Left - 6 - btnSave.Width, 224);
         }
         #endregion
 
