@@ -47,6 +47,9 @@ namespace jalrero.YZOrderPrint.View
         {
             InitializeComponent();
             InitFrozenColumn();
+            // the detail pane is pinned at its contents' height (down to 保存 and 重新下载该订单), which the font scaling (AutoScaleMode.Font)
+            // makes taller than the 250 px that splitContainerForAll_Paint pins it at
+            Jalrero.OrderCommon.Common.DetailPane.Pin(splitContainerForAll, splitContainerForAll_Paint, btnSave);
         }
         #region 内部属性
         public IOrderListPresenter OrderListPresenter { get; set; }

@@ -31,6 +31,9 @@ namespace jalrero.DDOrderPrint.View
         {
             InitializeComponent();
             InitFrozenColumn();
+            // the detail pane is pinned at its contents' height (down to 保存 and 重新下载该订单), which the font scaling (AutoScaleMode.Font)
+            // makes taller than the 250 px that splitContainerForAll_Paint pins it at
+            Jalrero.OrderCommon.Common.DetailPane.Pin(splitContainerForAll, splitContainerForAll_Paint, btnSave);
             lblImage.DefaultCellStyle.NullValue = null;
             txtSearchCondition.Text = SearchPrompt;
         }
