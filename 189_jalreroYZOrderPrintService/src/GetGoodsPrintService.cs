@@ -9,7 +9,7 @@ namespace jalrero.YZOrderPrint.Service
     /// Prints picking lists through a shared print service. The product list is held in a field so
     /// the report's record-fetch callback can read it when the report asks for rows.
     /// </summary>
-    public class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService, IServiceBase
+    public partial class GetGoodsPrintService : CommonBaseService, IGetGoodsPrintService, IServiceBase
     {
         protected grproLib.GridppReport Report;
         private IList<DbEntity.Bill_orderProduct> ProductList;

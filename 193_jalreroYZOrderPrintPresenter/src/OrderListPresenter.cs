@@ -30,7 +30,7 @@ using Jalrero.OrderCommon.LogisticsTmp.View;
 using Jalrero.OrderCommon.DzmdInfo;
 using System.Drawing.Printing;
 using IPrintSetPresenter = jalrero.YZOrderPrint.IPresenter.IPrintSetPresenter;
-using IInvoiceTemplateManagePresenter = jalrero.YZOrderPrint.IPresenter.IInvoiceTemplateManagePresenter;
+using IInvoiceTemplateManagePresenter = Jalrero.OrderCommon.DeliveryTmp.IPresenter.IInvoiceTemplateManagePresenter;
 
 namespace jalrero.YZOrderPrint.Presenter
 {

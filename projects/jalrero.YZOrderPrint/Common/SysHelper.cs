@@ -6,9 +6,9 @@ namespace jalrero.YZOrderPrint.Common
     public class SysHelper
     {
         /// <summary>
-        /// 当前系统（京东，网店表的 sysid 9）：本工具的网店
+        /// 当前系统（有赞，网店表的 sysid 22）：本工具的网店
         /// </summary>
-        public static int CurrSysId = 9;
+        public static int CurrSysId = 22;
 
         /// <summary>
         /// The tool database is a SQLite file (Session over SQLite).

@@ -38,9 +38,17 @@ namespace jalrero.YZOrderPrint.Dao
             return Session.GetEntityListByWhere<Bill_deliveryAddress>("1={0} order by isdefault desc, id", 1);
         }
 
+        /// <summary>
+        /// 保存发货人（新的发货人插入）
+        /// </summary>
         public void SaveDeliveryAddress(Bill_deliveryAddress address)
         {
-            Session.UpdateByKey(address);
+            Session.InsertOrUpdateByKey(address);
+        }
+
+        public void DeleteDeliveryAddress(int id)
+        {
+            Session.DeleteByKey<Bill_deliveryAddress>(id);
         }
     }
 }

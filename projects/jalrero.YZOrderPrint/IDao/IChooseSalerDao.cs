@@ -13,5 +13,6 @@ namespace jalrero.YZOrderPrint.IDao
         Bill_deliveryAddress GetDeliveryAddress(int id);
         IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
         void SaveDeliveryAddress(Bill_deliveryAddress address);
+        void DeleteDeliveryAddress(int id);
     }
 }

@@ -1,9 +1,8 @@
-// IAddDzmdInfoPresenter: the e-waybill set-up presenter that the order list opens, written from its calls there and in OrdersPrintPresenter (no part of this tool holds it or an implementation).
+// IAddDzmdInfoPresenter: the e-waybill set-up presenter that the order list opens (顺丰月结账号设置), written from its call there (no part of this tool holds it or an implementation).
 namespace jalrero.YZOrderPrint.IPresenter
 {
     public interface IAddDzmdInfoPresenter
     {
         void Start();
-        void BuyDzOrderPrint();
     }
 }

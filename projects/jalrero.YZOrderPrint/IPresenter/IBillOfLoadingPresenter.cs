@@ -1,12 +1,6 @@
-// IBillOfLoadingPresenter: the presenter interface of BillOfLoadingPresenter, written from it and its callers (no part holds it).
-using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common;
+// IBillOfLoadingPresenter: the presenter interface of BillOfLoadingPresenter (打印发货单 → 打印提货单), written from it and its callers, the order list and BillOfLoadingView (no part holds it).
 using System.Collections.Generic;
-using System.Drawing.Printing;
-using System;
 using jalrero.YZOrderPrint.DbEntity;
-using jalrero.YZOrderPrint.IService;
-using jalrero.YZOrderPrint.View;
 
 namespace jalrero.YZOrderPrint.IPresenter
 {
@@ -14,10 +8,8 @@ namespace jalrero.YZOrderPrint.IPresenter
     {
         void Start(IList<Bill_order> selectedOrders);
         IList<string> GetPrinters();
-        void StartInvoiceTemplateManageView(string shipTemplateName);
         void GetBillProdect(IList<Bill_order> selectedOrders);
-        void PrintView(IList<Bill_orderProduct> productList,string printName);
+        void PrintView(IList<Bill_orderProduct> productList, string printName);
         void Print(IList<Bill_orderProduct> productList, string printName);
-        IOrdersPrintPresenter OrdersPrintPresenter { get; }
     }
 }

@@ -1,4 +1,4 @@
-// IManageDeleveryService: the senders (bill_deliveryAddress) that the print presenter (part 193), the sender chooser and the print settings list (and the default one); no part of this tool
+// IManageDeleveryService: the senders (bill_deliveryAddress) that the print presenter (part 193), the sender chooser, the print settings and 发货人管理 list (and the default one, add, edit, delete); no part of this tool
 // holds it, written from those callers.
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.DbEntity;
@@ -9,5 +9,8 @@ namespace jalrero.YZOrderPrint.IService
     {
         IList<Bill_deliveryAddress> GetBillDeliveryAddressesList();
         void SetDefult(int id);
+        void Delete(int id);
+        Bill_deliveryAddress GetBillDeliveryAddress(int id);
+        void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress);
     }
 }

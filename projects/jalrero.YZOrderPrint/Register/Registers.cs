@@ -23,6 +23,11 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Dao.ChooseSalerDao>().As<jalrero.YZOrderPrint.IDao.IChooseSalerDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.ChoosePrinterAndTmpDao>().As<jalrero.YZOrderPrint.IDao.IChoosePrinterAndTmpDao>();
             builder.Register<jalrero.YZOrderPrint.Dao.UserConfigDao>().As<jalrero.YZOrderPrint.IDao.IUserConfigDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BatchEditPrintInfoDao>().As<jalrero.YZOrderPrint.IDao.IBatchEditPrintInfoDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BatchDeleteOrderListDao>().As<jalrero.YZOrderPrint.IDao.IBatchDeleteOrderListDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BillOfLoadingDao>().As<jalrero.YZOrderPrint.IDao.IBillOfLoadingDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.ManageShortTitleDao>().As<jalrero.YZOrderPrint.IDao.IManageShortTitleDao>();
+            builder.Register<jalrero.YZOrderPrint.Dao.BillOrderSortSettingDao>().As<jalrero.YZOrderPrint.IDao.IBillOrderSortSettingDao>();
         }
     }
 
@@ -48,6 +53,13 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Service.ChoosePrinterAndTmpService>().As<jalrero.YZOrderPrint.IService.IChoosePrinterAndTmpService>();
             builder.Register<jalrero.YZOrderPrint.Service.UserConfigService>().As<jalrero.YZOrderPrint.IService.IUserConfigService>();
             builder.Register<jalrero.YZOrderPrint.Service.ManageDeleveryService>().As<jalrero.YZOrderPrint.IService.IManageDeleveryService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BatchEditPrintInfoService>().As<jalrero.YZOrderPrint.IService.IBatchEditPrintInfoService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BatchDeleteOrderListService>().As<jalrero.YZOrderPrint.IService.IBatchDeleteOrderListService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BillOfLoadingService>().As<jalrero.YZOrderPrint.IService.IBillOfLoadingService>();
+            builder.Register<jalrero.YZOrderPrint.Service.GetGoodsPrintService>().As<jalrero.YZOrderPrint.IService.IGetGoodsPrintService>();
+            builder.Register<jalrero.YZOrderPrint.Service.GetGoodsPrintBaseService>().As<jalrero.YZOrderPrint.IService.IGetGoodsPrintBaseService>();
+            builder.Register<jalrero.YZOrderPrint.Service.ManageShortTitleService>().As<jalrero.YZOrderPrint.IService.IManageShortTitleService>();
+            builder.Register<jalrero.YZOrderPrint.Service.BillOrderSortSettingService>().As<jalrero.YZOrderPrint.IService.IBillOrderSortSettingService>();
         }
     }
 
@@ -68,6 +80,15 @@ namespace jalrero.YZOrderPrint.Register
             builder.Register<jalrero.YZOrderPrint.Presenter.ChoosePrinterAndTmpPresenter>().As<jalrero.YZOrderPrint.IPresenter.IChoosePrinterAndTmpPresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.BuyerMessagePresenter>().As<jalrero.YZOrderPrint.IPresenter.IBuyerMessagePresenter>();
             builder.Register<jalrero.YZOrderPrint.Presenter.PrintSetPresenter>().As<jalrero.YZOrderPrint.IPresenter.IPrintSetPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BatchEditPrintInfoPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchEditPrintInfoPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BatchEditSalerInfoPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchEditSalerInfoPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BillOfLoadingPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBillOfLoadingPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BatchDeleteOrderListPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBatchDeleteOrderListPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ManageDeleveryPresenter>().As<jalrero.YZOrderPrint.IPresenter.IManageDeleveryPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ManageShortTitlePresenter>().As<jalrero.YZOrderPrint.IPresenter.IManageShortTitlePresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.ColumnShowsSetPresenter>().As<jalrero.YZOrderPrint.IPresenter.IColumnShowsSetPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.AddDzmdInfoPresenter>().As<jalrero.YZOrderPrint.IPresenter.IAddDzmdInfoPresenter>();
+            builder.Register<jalrero.YZOrderPrint.Presenter.BillOrderSortSettingPresenter>().As<jalrero.YZOrderPrint.IPresenter.IBillOrderSortSettingPresenter>();
         }
     }
 }

@@ -1,4 +1,4 @@
-// ManageDeleveryService: the senders (bill_deliveryAddress of this tool's database) that the print presenter (part 193) and the sender chooser list;
+// ManageDeleveryService: the senders (bill_deliveryAddress of this tool's database) that the print presenter (part 193), the sender chooser and 发货人管理 (ManageDeleveryPresenter) list and edit;
 // no part of this tool holds it, written after the free-order tool's (255_jalreroWeldeNoService) with the member its callers use.
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.DbEntity;
@@ -35,6 +35,24 @@ namespace jalrero.YZOrderPrint.Service
                     _chooseSalerDao.SaveDeliveryAddress(address);
                 }
             }
+        }
+
+        public void Delete(int id)
+        {
+            _chooseSalerDao.DeleteDeliveryAddress(id);
+        }
+
+        public Bill_deliveryAddress GetBillDeliveryAddress(int id)
+        {
+            return _chooseSalerDao.GetDeliveryAddress(id);
+        }
+
+        /// <summary>
+        /// 新增或修改发货人
+        /// </summary>
+        public void UpdateOrInsertDeliveryAddresses(Bill_deliveryAddress billDeliveryAddress)
+        {
+            _chooseSalerDao.SaveDeliveryAddress(billDeliveryAddress);
         }
     }
 }

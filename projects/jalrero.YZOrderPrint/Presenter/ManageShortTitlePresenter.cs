@@ -1,0 +1,79 @@
+// ManageShortTitlePresenter (系统设置 → 商品简称库): no part of this tool holds it; this tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/ManageShortTitlePresenter.cs), in this tool's namespace.
+using System.Collections.Generic;
+using jalrero.YZOrderPrint.Common;
+using jalrero.YZOrderPrint.IPresenter;
+using jalrero.YZOrderPrint.IService;
+using jalrero.YZOrderPrint.View;
+using jalrero.YZOrderPrint.DbEntity;
+using static Renrafen.ToolBox.Tool.ToolServer;
+
+namespace jalrero.YZOrderPrint.Presenter
+{
+    /// <summary>
+    /// Presenter for managing product short titles, limited to shops of the current system.
+    /// </summary>
+    public class ManageShortTitlePresenter : IManageShortTitlePresenter
+    {   
+        private ManageShortTitleView _manageShortTitleView;
+        private IManageShortTitleService _manageShortTitleService;
+
+        public ManageShortTitlePresenter(IManageShortTitleService manageShortTitleService)
+        {
+           _manageShortTitleService=manageShortTitleService; 
+        }
+        public ManageShortTitleView View
+        {
+            get
+            {
+                if (_manageShortTitleView == null)
+                {
+                    _manageShortTitleView=new ManageShortTitleView();
+                    _manageShortTitleView.Present = this;
+                }
+                return _manageShortTitleView;
+            }
+        }
+        /// <summary>
+        /// 开启
+        /// </summary>
+        public void Start()
+        {
+            var shops = ShopData.GetShopBeanImgsBySys(new[] {SysHelper.CurrSysId});
+            View.BindShop(shops);
+            View.ShowDialog();
+        }
+
+        /// <summary>
+        /// Besides the product list, the service also fills dicShop through the out parameter.
+        /// </summary>
+        public IList<Bill_orderProduct> GetBillOrderProducts(int id, string code, out Dictionary<string, string> dicShop)
+        {
+            return _manageShortTitleService.GetBillOrderProducts(id,code,out dicShop);
+        }
+
+        public void DeleteOrder(int id)
+        {
+            _manageShortTitleService.DeleteOrder(id);
+        }
+
+        public void Update(Bill_orderProduct product)
+        {
+            _manageShortTitleService.Update(product);
+        }
+
+        public void Update(Bill_orderProduct product, bool isDel)
+        {
+            _manageShortTitleService.Update(product, isDel);
+        }
+
+        /// <summary>
+        /// Assumes Start or View ran first, otherwise the field is null.
+        /// </summary>
+        public void Dispose()
+        {
+            _manageShortTitleView.Present = null;
+            _manageShortTitleView.Dispose();
+            _manageShortTitleView = null;
+        }
+    }
+}
