@@ -37,7 +37,7 @@ namespace Jalrero.OrderCommon.Common
                 dbFile = CurrentDomainDirectory + "ZYORDER" + "\\DB\\nsdata.sdf";
             }
 
-            if (sysId == 59 || sysId == 61 || sysId == 63 || sysId == 1066 || sysId == 51)
+            if (sysId == 59 || sysId == 61 || sysId == 63 || sysId == 51 || sysId == 22 || sysId == 12)
             {
                 dbFile = CurrentDomainDirectory + tempPath + "\\DB\\nsdata.db";
             }
@@ -47,7 +47,7 @@ namespace Jalrero.OrderCommon.Common
                                   ";Max Database Size = 3800; Max Buffer Size = 3800";
 
                 session = new Session(DbTypeEnum.SqlCE, sqlCONNECT);
-                if (sysId == 50 || sysId == 59 || sysId == 61 || sysId == 63 || sysId == 1066 || sysId == 51)
+                if (sysId == 50 || sysId == 59 || sysId == 61 || sysId == 63 || sysId == 1066 || sysId == 51 || sysId == 22 || sysId == 12)
                 {
                     //这里检查一下，如果订单表中存在数据，则检查是不是本身程序本来就是操作的新的SQLite数据库，如果确实是SqlCE的数据库，则重新使用SQLiteDATA操作数据库
                     int count = 0;

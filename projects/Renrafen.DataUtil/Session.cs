@@ -122,7 +122,7 @@ namespace Renrafen.DataUtil
             sql = ToIsoDates(ToSqliteSchemaViews(sql));
             sql = sql == null ? null : AlterColumn.Replace(IdentityKey.Replace(sql, "integer primary key autoincrement"), "select 0");
             sql = sql == null ? null : ToSqliteTop(IndexKind.Replace(DateAddPart.Replace(sql, "dateadd('$1',"), "index"));
-            sql = sql == null ? null : DeleteNoFrom.Replace(sql, "$1delete from ");
+            sql = sql == null ? null : NoLock.Replace(DeleteNoFrom.Replace(sql, "$1delete from "), "");
             if (string.IsNullOrEmpty(sql) || parms == null || parms.Length == 0)
             {
                 return sql;
@@ -161,6 +161,9 @@ namespace Renrafen.DataUtil
 
         /// <summary>SQL Server's "delete t where ..." (FROM left out): SQLite takes only "delete from t".</summary>
         private static readonly Regex DeleteNoFrom = new Regex(@"(^|;)\s*delete\s+(?!from\b)", RegexOptions.IgnoreCase);
+
+        /// <summary>SQL Server (CE)'s table hint "with(nolock)" (the tools' row counts use it): SQLite has no table hints, so it goes.</summary>
+        private static readonly Regex NoLock = new Regex(@"\s+with\s*\(\s*nolock\s*\)", RegexOptions.IgnoreCase);
 
         /// <summary>SQL Server CE's "create nonclustered index" (or clustered): a SQLite index is the one kind.</summary>
         private static readonly Regex IndexKind = new Regex(@"\b(non)?clustered\s+index\b", RegexOptions.IgnoreCase);

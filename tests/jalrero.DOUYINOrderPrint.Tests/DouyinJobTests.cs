@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -281,6 +282,21 @@ namespace jalrero.DOUYINOrderPrint.Tests
             using (new ToolSite())
             {
                 IColumnShowsSetPresenter presenter = ObjectGetter.GetPresenter<IColumnShowsSetPresenter>();
+                // 系统设置 → 列表显示设置 opens on the tool's lists (the first ListBox of its window), then is cancelled
+                string[] lists = null;
+                EventHandler user = null;
+                user = (sender, e) =>
+                {
+                    View.ColumnShowsSetView view = System.Windows.Forms.Application.OpenForms.OfType<View.ColumnShowsSetView>().FirstOrDefault();
+                    if (view == null) return;
+                    System.Windows.Forms.Application.Idle -= user;
+                    lists = view.Controls.OfType<System.Windows.Forms.ListBox>().First().Items.Cast<Bill_grid>().Select(g => g.Gridcode).ToArray();
+                    view.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                };
+                System.Windows.Forms.Application.Idle += user;
+                presenter.Start();
+                Assert.Equal(new[] { "SY", "DFH", "DFK", "YFH" }, lists);
+
                 IList<Bill_gridColumn> shown;
                 presenter.GetColumns("YFH", out shown);
                 Assert.Contains(shown, c => c.Columncode == "logisticsNo");

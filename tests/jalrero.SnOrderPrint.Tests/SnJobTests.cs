@@ -264,9 +264,9 @@ namespace jalrero.SnOrderPrint.Tests
         public void SplitWaybillQuery_ReadsTheWaybillNumbersThatTheEWaybillModuleKeepsForSuning()
         {
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IPresenter.IKdnWaybillCodeGetPresenter).Assembly).Build(ObjectGetter.Container);
-            // the e-waybill module reads Suning's DB/nsdata.sdf in the tool folder beside its own (SessionHelper)
+            // the e-waybill module reads Suning's database, DB/nsdata.db in the tool folder beside its own (SessionHelper)
             string toolDir = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "SUNINGORDER");
-            string dbFile = Path.Combine(toolDir, "DB", "nsdata.sdf");
+            string dbFile = Path.Combine(toolDir, "DB", "nsdata.db");
             Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
             try
             {

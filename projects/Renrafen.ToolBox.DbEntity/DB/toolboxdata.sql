@@ -82,6 +82,10 @@ INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, de
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '57', 'CJDDORDER', 0);
 -- the order folder of a platform that the order modules' SessionHelper has no case for (Haoshiqi, 39: HSQORDER)
 INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '39', 'HSQORDER', 0);
+-- the order tool folders of the Mengtui (49) and Douyin shop (50) platforms, where the order modules' SessionHelper opens their orders
+-- (PathGetter has no 49, and names 50's folder MELLEDOROrder)
+INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '49', 'MTORDER', 0);
+INSERT INTO sys_sysConfig (sectionGroup, sectionName, configKey, configValue, del) VALUES ('AppConfig', 'Basic', '50', 'DYXDORDER', 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO', '网店助手', '', 0, 0);
 INSERT INTO tool_sort (code, name, parentCode, orders, del) VALUES ('JALRERO_TOOL', '工具', 'JALRERO', 1, 0);
 INSERT INTO tool_productsInfo (code, name, types, useCount, isRecommend, isPub, pubTime, del) VALUES ('IMPORTTOOL', '导入商品', 2, 0, 0, 1, '2026-01-01 00:00:00', 0);
