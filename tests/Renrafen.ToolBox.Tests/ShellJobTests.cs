@@ -46,7 +46,7 @@ namespace Renrafen.ToolBox.Tests
             Sys_sysDistrict district = ToolServer.BaseData.GetDistrictByParentName(1, "杭州市").Single(d => d.District == "西湖区");
             string[] last = shipped.Last().Split('|');
             Assert.Equal(new object[] { "杭州市", "330106", city.Id, 3, 1 }, new object[] { city.District, district.Districtcode, district.Parentid, district.Levels,
-                ToolServer.BaseData.GetDistrictByParentName(1, last[3]).Count(d => d.District == last[1]) });
+                ToolServer.BaseData.GetDistrictByParentName(int.Parse(last[0]), last[3]).Count(d => d.District == last[1]) });
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace jalrero.MTOrderPrint.Tests
     /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its upgrade
     /// script (UpdateDbSql) makes, for a Mengtui shop (7001) of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class MtJobTests : IDisposable
+    public sealed partial class MtJobTests : IDisposable
     {
         private const string Token = "MT-TOKEN-1";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "mt-" + Guid.NewGuid().ToString("N"));
