@@ -173,7 +173,7 @@ namespace jalrero.OrderPrint.View
             // 
             this.ItemSpecName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.ItemSpecName.HeaderText = "商品规格";
-            this.ItemSpecName.Name = "ItemSpecName";
+            this.ItemSpecName.Name = "itemSpecName";
             this.ItemSpecName.ReadOnly = true;
             // 
             // shortTitle

@@ -46,6 +46,7 @@ namespace jalrero.OrderPrint.Tests
                 case "GetShops": result = new List<Sys_shop> { _shop }; break;
                 case "GetShopById": result = (int)call.Args[0] == _shop.Id ? _shop : null; break;
                 case "GetShopsBySys": result = new List<Sys_shop>(((int[])call.Args[0]).Contains(_shop.Sysid) ? new[] { _shop } : new Sys_shop[0]); break;
+                case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg { Name = _shop.Name, Value = _shop.Id.ToString() } }; break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "SetUserConfig": result = null; break;
                 case "GetDistrictById": case "GetShipCompanyById": result = null; break;
