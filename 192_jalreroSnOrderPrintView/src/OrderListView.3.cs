@@ -91,7 +91,7 @@ namespace jalrero.SnOrderPrint.View
             //加载数据时的进度条
             Dictionary<int, IList<Bill_order>> result = ExcuteUseProgessBar.Excute("加载数据", new ExcuteDelegate(GetSendGoodsSNBSQ)) as Dictionary<int, IList<Bill_order>>;
             //检测订单是否为售后订单
-            result = ExcuteUseProgessBar.Excute("检测订单状态", new ExcuteDelegate(GetAfterSaleOrders)) as Dictionary<int, IList<Bill_order>>;
+            result = ExcuteUseProgessBar.Excute("检测订单状态", new ExcuteDelegate(GetAfterSaleOrders), result) as Dictionary<int, IList<Bill_order>>;
             if (result != null)
             {
                 // The dictionary holds at most one entry, so this loop just pulls out that single

@@ -26,7 +26,7 @@ namespace jalrero.SnOrderPrint.Tests
     /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
     /// makes (CommonData.Initial with DB/snorder.sql), for a Suning shop of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class SnJobTests : IDisposable
+    public sealed partial class SnJobTests : IDisposable
     {
         private const string Token = "SN-TOKEN-1";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "sn-" + Guid.NewGuid().ToString("N"));
