@@ -18,7 +18,7 @@ using Xunit;
 
 namespace jalrero.DYDDOrderPrint.Tests
 {
-    public class DyddJobTests
+    public partial class DyddJobTests
     {
         private const string Shops = "[{\"shop_id\":\"9001\",\"shop_name\":\"厂家一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]";
 

@@ -26,7 +26,7 @@ namespace jalrero.VPHOrderPrint.Tests
     /// of its script (in the folder where the order modules look for it), for a Vipshop shop (vendor 5501, the shop's 备注) of the shell,
     /// against the marketplace stand-in.
     /// </summary>
-    public sealed class VphJobTests : IDisposable
+    public sealed partial class VphJobTests : IDisposable
     {
         private const string Token = "VIP-TOKEN-1";
         /// <summary>

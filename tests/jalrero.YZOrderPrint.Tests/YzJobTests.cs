@@ -27,7 +27,7 @@ namespace jalrero.YZOrderPrint.Tests
     /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
     /// makes (CommonData.Initial with DB/yzorder.sql), for a Youzan shop (kdt_id 7001) of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class YzJobTests : IDisposable
+    public sealed partial class YzJobTests : IDisposable
     {
         private const string Token = "YZ-TOKEN-1";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "yz-" + Guid.NewGuid().ToString("N"));

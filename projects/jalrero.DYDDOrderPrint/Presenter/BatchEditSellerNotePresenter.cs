@@ -115,9 +115,9 @@ namespace jalrero.DYDDOrderPrint.Presenter
         /// </summary>
         void _batchEditSellerNoteService_UpdateFinished()
         {
-            // Setting DialogResult before Close makes the dialog return OK to Start.
-            View.DialogResult = DialogResult.OK;
+            // Flag is cleared first: setting DialogResult can close the dialog at once (Mono raises its closing events there), where a set Flag asks whether to stop.
             View.Flag = false;
+            View.DialogResult = DialogResult.OK;
             View.Close();
         }
 

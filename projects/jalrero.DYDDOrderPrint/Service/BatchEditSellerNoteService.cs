@@ -1,6 +1,6 @@
 // BatchEditSellerNoteService: the seller note service of BatchEditSellerNotePresenter (the list's 批量修改备注 and the detail's note): saves the note and
-// flag and sends them to the platform (order.addOrderRemark through the shell's MELLEDOR order API); no part of this tool holds it, written after the
-// Kuaishou tool's copy (part 109), with one worker (the tool's SQLite database takes one writer at a time) and the upload that copy leaves empty.
+// flag in the tool (none of the platform's factory calls takes a note); no part of this tool holds it, written after the
+// Kuaishou tool's copy (part 109), with one worker (the tool's SQLite database takes one writer at a time) and its upload that does nothing.
 using jalrero.DYDDOrderPrint.DbEntity;
 using jalrero.DYDDOrderPrint.IDao;
 using jalrero.DYDDOrderPrint.IService;
@@ -169,7 +169,6 @@ namespace jalrero.DYDDOrderPrint.Service
                     try
                     {
                         _batchEditSellerNoteDao.Update(billOrders[i]);
-                        UploadRemark(billOrders[i]);
                     }
                     catch (Exception ex)
                     {
@@ -195,24 +194,10 @@ namespace jalrero.DYDDOrderPrint.Service
         }
 
         /// <summary>
-        /// Always returns true and does nothing with the order.
-        /// </summary>
-        /// <summary>
-        /// 把卖家备注和旗帜（星标）传到平台
+        /// Always returns true and does nothing with the order: the note stays in the tool.
         /// </summary>
         public bool UploadRemark(Bill_order billOrder)
         {
-            JALDATRO.Request.OrderRemarkRequest request = new JALDATRO.Request.OrderRemarkRequest();
-            request.OrderId = billOrder.Ordercode;
-            request.Remark = billOrder.Orderremark;
-            request.IsAddStar = billOrder.Orderremarkflag > 0 ? "true" : "false";
-            request.Star = billOrder.Orderremarkflag.ToString();
-            JALDATRO.Response.OrderRemarkResponse response = Renrafen.ToolBox.Tool.ToolServer.MELLEDOR.Order.OrderRemark(request, billOrder.Shopid);
-            if (response == null || (!string.IsNullOrEmpty(response.message) && response.message != "success"))
-            {
-                Log.WriteLog("上传订单" + billOrder.Ordercode + "的卖家备注失败:" + (response == null ? "" : response.message));
-                return false;
-            }
             return true;
         }
 

@@ -1,5 +1,5 @@
-// ShowNumsCountTip: the notice that OrderListPresenter.ShowNumsCountTips shows (ShowDialog: OK goes on); no part of any tool holds it,
-// 不再提示 sets AppConfig/DYShowNumsCountTip, which OrderListView reads before showing it; written in the plainest form that call needs.
+// ShowNumsCountTip: the notice that OrderListPresenter.ShowNumsCountTips shows (ShowDialog: 全部打印 Yes, 只打印单件订单 No, the answer its caller tests, as
+// the Taobao tool's); no part of this tool holds it, 不再提示 sets AppConfig/DYShowNumsCountTip, which OrderListView reads before showing it.
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -14,7 +14,7 @@ namespace jalrero.DYDDOrderPrint.View
             Text = "提示";
             ClientSize = new Size(320, 110);
             StartPosition = FormStartPosition.CenterParent;
-            Controls.Add(new Label { Text = "选中的订单中有多件商品的订单，是否继续？", Location = new Point(15, 20), AutoSize = true });
+            Controls.Add(new Label { Text = "选中的订单中有多件商品的订单，是否全部打印？", Location = new Point(15, 20), AutoSize = true });
             CheckBox chkNoMore = new CheckBox { Text = "不再提示", Location = new Point(15, 73), AutoSize = true };
             Controls.Add(chkNoMore);
             FormClosed += delegate
@@ -24,8 +24,8 @@ namespace jalrero.DYDDOrderPrint.View
                     ToolServer.ConfigData.SetUserConfig("AppConfig", "DYShowNumsCountTip", "DYShowNumsCountTipValue", "false");
                 }
             };
-            SimpleButton btnOk = new SimpleButton { Text = "继续", Location = new Point(155, 70), Size = new Size(75, 25), DialogResult = DialogResult.OK };
-            SimpleButton btnCancel = new SimpleButton { Text = "取消", Location = new Point(235, 70), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            SimpleButton btnOk = new SimpleButton { Text = "全部打印", Location = new Point(105, 70), Size = new Size(75, 25), DialogResult = DialogResult.Yes };
+            SimpleButton btnCancel = new SimpleButton { Text = "只打印单件订单", Location = new Point(185, 70), Size = new Size(125, 25), DialogResult = DialogResult.No };
             Controls.Add(btnOk);
             Controls.Add(btnCancel);
             Icon = ToolServer.ToolBoxIcon;

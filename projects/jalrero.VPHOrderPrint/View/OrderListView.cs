@@ -823,6 +823,23 @@ namespace jalrero.VPHOrderPrint.View
         }
 
         /// <summary>
+        /// 电子面单操作的订单：所选订单都须有运单号，否则提示并返回 null（如有赞工具的右键回收、重新获取单号）
+        /// </summary>
+        private IList<Bill_order> GetWaybillOrders(string job)
+        {
+            IList<Bill_order> orders = GetSelectedOrders();
+            foreach (Bill_order order in orders ?? new List<Bill_order>())
+            {
+                if (string.IsNullOrEmpty(order.Logisticsno))
+                {
+                    XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单" + job + "操作！");
+                    return null;
+                }
+            }
+            return orders;
+        }
+
+        /// <summary>
         /// 要打印的订单：不含已作废的订单
         /// </summary>
         private IList<Bill_order> GetPrintOrders()
@@ -1213,7 +1230,8 @@ namespace jalrero.VPHOrderPrint.View
         private void tsAbandonOrder_Click(object sender, EventArgs e)
         {
             IList<int> ids = GetSelectCode();
-            if (ids != null)
+            if (ids != null && XtraMessageBox.Show("订单作废后不可以在进行批量修改、快递单打印、发货单打印，发货、评价等操作。" + Environment.NewLine + "确定要作废已选中的订单？",
+                "操作提示", MessageBoxButtons.OKCancel) != DialogResult.Cancel)
             {
                 OrderListPresenter.AbandonOrder(ids);
             }
@@ -1230,7 +1248,7 @@ namespace jalrero.VPHOrderPrint.View
 
         private void tsCancelWaybillCode_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedOrders();
+            IList<Bill_order> orders = GetWaybillOrders("取消");
             if (orders != null)
             {
                 OrderListPresenter.Cancel(orders);
@@ -1239,7 +1257,7 @@ namespace jalrero.VPHOrderPrint.View
 
         private void tsCancelMailNo_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedOrders();
+            IList<Bill_order> orders = GetWaybillOrders("取消");
             if (orders != null)
             {
                 OrderListPresenter.CancelMailNo(orders);
@@ -1248,7 +1266,7 @@ namespace jalrero.VPHOrderPrint.View
 
         private void tsGetNewWaybillCode_Click(object sender, EventArgs e)
         {
-            IList<Bill_order> orders = GetSelectedOrders();
+            IList<Bill_order> orders = GetWaybillOrders("重新获取单号");
             if (orders != null)
             {
                 OrderListPresenter.GetNewDzmdCode(orders);
