@@ -1,4 +1,5 @@
 // Written from its callers (the missing base of every tool page); namespace Renrafen.ToolBox.Tool.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -75,7 +76,169 @@ namespace Renrafen.ToolBox.Tool
             this.Controls.Add(view);
             this.ResumeLayout();
             view.Show();
+            PlaceSharedCells(view);
             LayoutToolStrips(view);
+        }
+
+        /// <summary>
+        /// Gives a control that its designer put in a table cell already held by another control the cell .NET gives it. .NET lays out a table's
+        /// controls that have a cell in the order of their cells (row, then column, sorted by .NET Framework's Array.Sort, a quick sort that keeps
+        /// no order among the controls of one cell) and puts one whose cell is taken by an earlier one in the next cells along the row where it
+        /// fits, then in the next rows (the designers' Locations show it: 高级查询 beside 漏单查询, 买家留言 before its box). Mono's layout puts it
+        /// in the table's first free cell (a column of 2 px: 高级查询 1 px wide and out of reach) or over other controls. It is moved only into
+        /// cells that no other control holds, so the others keep their cells.
+        /// </summary>
+        private static void PlaceSharedCells(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                PlaceSharedCells(child);
+            }
+            TableLayoutPanel table = control as TableLayoutPanel;
+            if (table == null)
+            {
+                return;
+            }
+            List<Control> placed = new List<Control>();
+            int columns = Math.Max(table.ColumnCount, 1);
+            int rows = Math.Max(table.RowCount, 1);
+            foreach (Control child in table.Controls)
+            {
+                if (table.GetColumn(child) >= 0 && table.GetRow(child) >= 0)
+                {
+                    placed.Add(child);
+                    columns = Math.Max(columns, table.GetColumn(child) + 1);
+                    rows = Math.Max(rows, table.GetRow(child) + 1);
+                }
+            }
+            Control[] order = placed.ToArray();
+            QuickSort(table, order, 0, order.Length - 1);
+            bool[,] taken = new bool[columns, rows];
+            foreach (Control child in order)
+            {
+                int column = table.GetColumn(child);
+                int row = table.GetRow(child);
+                int span = Math.Min(table.GetColumnSpan(child), columns);
+                int rowSpan = Math.Min(table.GetRowSpan(child), rows - row);
+                if (taken[column, row])
+                {
+                    do
+                    {
+                        column++;
+                        if (column + span > columns)
+                        {
+                            column = 0;
+                            row++;
+                        }
+                    }
+                    while (row + rowSpan <= rows && !Fits(taken, column, row, span, rowSpan));
+                    if (row + rowSpan > rows || !placed.TrueForAll(other => other == child || !Overlaps(table, other, column, row, span, rowSpan)))
+                    {
+                        continue;
+                    }
+                    table.SetCellPosition(child, new TableLayoutPanelCellPosition(column, row));
+                }
+                for (int i = 0; i < span && column + i < columns; i++)
+                {
+                    for (int j = 0; j < rowSpan; j++)
+                    {
+                        taken[column + i, row + j] = true;
+                    }
+                }
+            }
+        }
+
+        private static bool Fits(bool[,] taken, int column, int row, int span, int rowSpan)
+        {
+            for (int i = 0; i < span; i++)
+            {
+                for (int j = 0; j < rowSpan; j++)
+                {
+                    if (taken[column + i, row + j])
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether the cells the designer gave a control meet the given cells.
+        /// </summary>
+        private static bool Overlaps(TableLayoutPanel table, Control control, int column, int row, int span, int rowSpan)
+        {
+            return table.GetColumn(control) < column + span && column < table.GetColumn(control) + table.GetColumnSpan(control)
+                && table.GetRow(control) < row + rowSpan && row < table.GetRow(control) + table.GetRowSpan(control);
+        }
+
+        /// <summary>
+        /// .NET Framework's Array.Sort of the controls by their cells (its quick sort, median of three), which decides which control of a shared
+        /// cell .NET lays out first.
+        /// </summary>
+        private static void QuickSort(TableLayoutPanel table, Control[] keys, int left, int right)
+        {
+            Comparison<Control> compare = (a, b) => table.GetRow(a) != table.GetRow(b) ? table.GetRow(a).CompareTo(table.GetRow(b)) : table.GetColumn(a).CompareTo(table.GetColumn(b));
+            while (left < right)
+            {
+                int i = left;
+                int j = right;
+                int middle = i + ((j - i) >> 1);
+                SwapIfGreater(keys, compare, i, middle);
+                SwapIfGreater(keys, compare, i, j);
+                SwapIfGreater(keys, compare, middle, j);
+                Control x = keys[middle];
+                do
+                {
+                    while (compare(keys[i], x) < 0)
+                    {
+                        i++;
+                    }
+                    while (compare(x, keys[j]) < 0)
+                    {
+                        j--;
+                    }
+                    if (i > j)
+                    {
+                        break;
+                    }
+                    if (i < j)
+                    {
+                        Control key = keys[i];
+                        keys[i] = keys[j];
+                        keys[j] = key;
+                    }
+                    i++;
+                    j--;
+                }
+                while (i <= j);
+                if (j - left <= right - i)
+                {
+                    if (left < j)
+                    {
+                        QuickSort(table, keys, left, j);
+                    }
+                    left = i;
+                }
+                else
+                {
+                    if (i < right)
+                    {
+                        QuickSort(table, keys, i, right);
+                    }
+                    right = j;
+                }
+            }
+        }
+
+        private static void SwapIfGreater(Control[] keys, Comparison<Control> compare, int a, int b)
+        {
+            if (a != b && compare(keys[a], keys[b]) > 0)
+            {
+                Control key = keys[a];
+                keys[a] = keys[b];
+                keys[b] = key;
+            }
         }
 
         /// <summary>

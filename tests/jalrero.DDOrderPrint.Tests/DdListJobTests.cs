@@ -75,7 +75,7 @@ namespace jalrero.DDOrderPrint.Tests
         /// <summary>
         /// The tool opened as the shell opens it (its view in a tab page of the shell's tab control, MainView.AddToolView, then OpenTool) lists
         /// the orders waiting for delivery, and at the page's size in the shell's default window and in the maximised one (1280x1024 screen)
-        /// the search row's boxes and buttons (排序, 查询, 漏单查询 among them) and the list lie whole inside the page.
+        /// the search row's boxes and buttons (排序, 查询, 漏单查询 among them) and the list lie whole inside the page, 高级查询 beside 漏单查询.
         /// </summary>
         [Fact]
         public void OpeningTheTool_ShowsTheShopsOrdersWaitingForDelivery()
@@ -110,6 +110,18 @@ namespace jalrero.DDOrderPrint.Tests
                         Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name + " at " + size);
                     }
                 }
+                // 高级查询, which its designer puts in 漏单查询's cell (Mono laid it out 1 px wide in a 2 px column of the panel), lies whole beside
+                // 漏单查询, and a click at its middle reaches it
+                Control high = view.Controls.Find("btnHighSearch", true).Single();
+                Control missed = view.Controls.Find("btnSearchMissedOrder", true).Single();
+                Assert.True(high.Width >= 70 && high.Top == missed.Top && high.Left >= missed.Right, "高级查询 at " + high.Bounds + ", 漏单查询 at " + missed.Bounds);
+                Point middle = high.Parent.PointToScreen(new Point(high.Left + high.Width / 2, high.Top + high.Height / 2));
+                Control hit = page;
+                for (Control child = hit; child != null; child = hit.GetChildAtPoint(hit.PointToClient(middle)))
+                {
+                    hit = child;
+                }
+                Assert.Same(high, hit);
             }
             shell.Close();
         }

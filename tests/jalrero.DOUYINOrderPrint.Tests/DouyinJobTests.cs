@@ -103,6 +103,10 @@ namespace jalrero.DOUYINOrderPrint.Tests
                     Assert.True(item.Placement == System.Windows.Forms.ToolStripItemPlacement.Main && bar.ClientRectangle.Contains(item.Bounds), item.Text + " " + item.Placement + " " + item.Bounds);
                     Assert.DoesNotContain(items, other => other != item && other.Bounds.IntersectsWith(item.Bounds));
                 }
+                // the detail's 买家留言 and its box, which the designer puts in one cell, stand in that row as .NET lays them out: the label, then the box
+                System.Windows.Forms.Control label = CommonData.ToolView.Controls.Find("labelControl5", true).Single();
+                System.Windows.Forms.Control box = CommonData.ToolView.Controls.Find("txtBuyerMessage", true).Single();
+                Assert.True(label.Width > 0 && label.Right <= box.Left && box.Width > 0 && label.Bottom > box.Top && label.Top < box.Bottom, "买家留言 at " + label.Bounds + ", its box at " + box.Bounds);
                 window.Dispose();
             }
         }
