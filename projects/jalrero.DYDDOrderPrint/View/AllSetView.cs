@@ -1,5 +1,5 @@
 // AllSetView: the prompt settings dialog of the order list's 提示设置 (Load, then ShowDialog): the two prompts the list asks before going on,
-// kept in the user config that OrderListView/OrderListPresenter read (AppConfig/DYShowNumsCountTip, AppConfig/DYQUniteShow); no part of any tool holds it,
+// kept in the user config that OrderListView/OrderListPresenter read (AppConfig/DYShowNumsCountTip, AppConfig/DYDDUniteShow); no part of any tool holds it,
 // written in the plainest form those calls need.
 using System.Drawing;
 using System.Windows.Forms;
@@ -26,7 +26,7 @@ namespace jalrero.DYDDOrderPrint.View
             btnOk.Click += delegate
             {
                 ToolServer.ConfigData.SetUserConfig("AppConfig", "DYShowNumsCountTip", "DYShowNumsCountTipValue", chkNumsCountTip.Checked ? "true" : "false");
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "DYQUniteShow", "DYQUniteShow", chkUniteTip.Checked ? "false" : "true");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "DYDDUniteShow", "DYDDUniteShow", chkUniteTip.Checked ? "false" : "true");
                 DialogResult = DialogResult.OK;
             };
             Controls.Add(chkNumsCountTip);
@@ -42,7 +42,7 @@ namespace jalrero.DYDDOrderPrint.View
         public new void Load()
         {
             chkNumsCountTip.Checked = ToolServer.ConfigData.GetUserConfig("AppConfig", "DYShowNumsCountTip", "DYShowNumsCountTipValue", "true") == "true";
-            chkUniteTip.Checked = !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "DYQUniteShow", "DYQUniteShow", ""));
+            chkUniteTip.Checked = !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "DYDDUniteShow", "DYDDUniteShow", ""));
         }
     }
 }
