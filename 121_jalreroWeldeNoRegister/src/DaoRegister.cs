@@ -23,14 +23,14 @@ namespace jalrero.WeldeNo.Register
             // implement the interface named in As, or the mapping fails when that interface is
             // requested.
             builder.Register<BatchEditPrintInfoDao>().As<IBatchEditPrintInfoDao>();
-            //[not built] builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
-            //[not built] builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
+            builder.Register<BatchEditSellerNoteDao>().As<IBatchEditSellerNoteDao>();
+            builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
             builder.Register<OrderListDao>().As<IOrderListDao>();
             builder.Register<ManageDeleveryDao>().As<IManageDeleveryDao>();
             builder.Register<ManageShortTitleDao>().As<IManageShortTitleDao>();
             builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
-            //[not built] builder.Register<ExportOrderDao>().As<IExportOrderDao>();
+            builder.Register<ExportOrderDao>().As<IExportOrderDao>();
             builder.Register<BatchSendItemDao>().As<IBatchSendItemDao>();
             builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
             builder.Register<PrintSetDao>().As<IPrintSetDao>();

@@ -22,15 +22,15 @@ namespace jalrero.WeldeNo.Register
             // must implement that interface.
             builder.Register<ToolPresenter>().As<IToolPresenter>();
             builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
-            //[not built] builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
-            //[not built] builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditSellerNotePresenter>().As<IBatchEditSellerNotePresenter>();
             builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
-            //[not built] builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
-            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
             //[not built] builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
-            //[not built] builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
+            builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
             // BuyerMessagePresenter has no Dao counterpart in DaoRegister. Any collaborators it
             // takes must therefore come from the Service or other registrations.
             builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();

@@ -19,14 +19,14 @@ namespace jalrero.WeldeNo.Register
         public void AddRegister(ContainerBuilder builder)
         {
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
-            //[not built] builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
-            //[not built] builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BatchEditSellerNoteService>().As<IBatchEditSellerNoteService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             builder.Register<OrderListService>().As<IOrderListService>();
             builder.Register<ManageDeleveryService>().As<IManageDeleveryService>();
             builder.Register<ManageShortTitleService>().As<IManageShortTitleService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             //[not built] builder.Register<BatchDeleteOrderService>().As<IBatchDeleteOrderService>();
-            //[not built] builder.Register<ExportOrderService>().As<IExportOrderService>();
+            builder.Register<ExportOrderService>().As<IExportOrderService>();
             builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();

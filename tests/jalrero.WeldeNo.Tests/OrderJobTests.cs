@@ -27,7 +27,7 @@ namespace jalrero.WeldeNo.Tests
     /// modules it ships, then the tool's own start (ToolView.InitialTool: its ToolPresenter makes the tool's database from UpdateDbSql
     /// and runs its column and field set-up), then its presenters and services.
     /// </summary>
-    public class OrderJobTests
+    public partial class OrderJobTests
     {
         /// <summary>
         /// 录入订单: an order entered through the order entry presenter is listed under 待打印(快递单) and, once its express slip is marked

@@ -14,7 +14,5 @@ namespace jalrero.WeldeNo.IDao
         IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
         IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
         Bill_deliveryAddress GetBillDeliveryAddress(int addressId);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCodeId);
-        IList<Bill_orderProduct> GetBillOrderProduct(int sysId, int orderId);
     }
 }

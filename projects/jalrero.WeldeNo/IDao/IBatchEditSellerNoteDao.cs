@@ -14,8 +14,5 @@ namespace jalrero.WeldeNo.IDao
         IList<Bill_order> GetBillOrders(IList<int> orderCodeId);
         IList<Bill_orderProduct> GetBillOrderProduct(int orderId);
         void Update(Bill_order billOrder);
-        void UpdateNew(Bill_order billOrder);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode);
-        IList<Bill_orderProduct> GetBillOrderProduct(int sysId, int orderId);
     }
 }

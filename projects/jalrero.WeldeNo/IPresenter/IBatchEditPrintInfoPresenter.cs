@@ -21,7 +21,6 @@ namespace jalrero.WeldeNo.IPresenter
     public interface IBatchEditPrintInfoPresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
-        DialogResult Start(Dictionary<int, List<int>> orderCodeDic, out IList<Bill_order> billOrders);
         void OnUpdateBill(IList<Bill_order> billOrders);
         Renrafen.ToolBox.DbEntity.Sys_shop GetSysShop(int shopId);
         Image GetSysImg(int sysId);

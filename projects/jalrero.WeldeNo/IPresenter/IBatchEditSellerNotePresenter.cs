@@ -17,7 +17,6 @@ namespace jalrero.WeldeNo.IPresenter
     public interface IBatchEditSellerNotePresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
-        DialogResult Start(Dictionary<int, List<int>> orderCodeDic, out IList<Bill_order> billOrders);
         void OnUpdateRemark(IList<Bill_order> billOrders);
         void Stop();
         Sys_shop GetSysShop(int shopId);

@@ -16,8 +16,6 @@ namespace jalrero.WeldeNo.IService
     {
         IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo);
         IList<Bill_order> GetBillOrders(IList<int> orderCode);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode, out Dictionary<int, string> dicInfo);
-        IList<Bill_order> GetBillOrders(int sysId, IList<int> orderCode);
         void Update(IList<Bill_order> billOrdersList);
         void Stop();
         bool UploadRemark(Bill_order billOrder);

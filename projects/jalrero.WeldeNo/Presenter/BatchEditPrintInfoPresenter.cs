@@ -1,0 +1,224 @@
+// BatchEditPrintInfoPresenter: no part of this tool holds it; taken from the order query tool's (069_jalreroOrderSaleQueryPresenter/src/BatchEditPrintInfoPresenter.cs), the same class of this tool's family, in this tool's namespace.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using jalrero.Tool;
+using jalrero.WeldeNo.IPresenter;
+using jalrero.WeldeNo.IService;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.View;
+using jalrero.WeldeNo.Common;
+using jalrero.WeldeNo.Common.LogiCloud;
+using Jalrero.OrderCommon.Common.LogisCenter.Common;
+using Jalrero.OrderCommon.Common.LogisCenter.IDal;
+using Jalrero.OrderCommon.Common.LogisCenter.BLL;
+using System.Drawing;
+using System.Web;
+using Jalrero.OrderCommon.DeliveryTmp;
+
+namespace jalrero.WeldeNo.Presenter
+{
+    public class BatchEditPrintInfoPresenter : IBatchEditPrintInfoPresenter, Renrafen.ToolBox.Common.IPresenterBase
+    {
+        private readonly IBatchEditPrintInfoService _batchEditPrintInfoService;
+
+        private IUserConfigService _userConfigservice;
+        private BatchEditPrintInfoView _batchEditPrintInfoView;
+        private IShipTmpAndLogisticNoPresenter _shipTmpAndLogisticNoPresenter;
+        private IPrintSetService _printSetService;
+        private IList<Bill_order> _outOrders;
+
+        public BatchEditPrintInfoPresenter(IBatchEditPrintInfoService batchEditPrintInfoService, IShipTmpAndLogisticNoPresenter shipTmpAndLogisticNoPresenter,
+            IUserConfigService userConfigservice, IPrintSetService printSetService)
+        {
+            _batchEditPrintInfoService = batchEditPrintInfoService;
+            _shipTmpAndLogisticNoPresenter = shipTmpAndLogisticNoPresenter;
+            _userConfigservice = userConfigservice;
+            _printSetService = printSetService;
+        }
+
+        /// <summary>
+        /// Created lazily on first use and wired back to this presenter; Dispose clears it so a
+        /// later call builds a new view.
+        /// </summary>
+        private BatchEditPrintInfoView View
+        {
+            get
+            {
+                if (_batchEditPrintInfoView == null)
+                {
+                    _batchEditPrintInfoView = new BatchEditPrintInfoView();
+                    _batchEditPrintInfoView.Presenter = this;
+                }
+                return _batchEditPrintInfoView;
+            }
+        }
+
+        /// <summary>
+        /// 批理设置物流信息开始
+        /// </summary>
+        /// <param name="orderCode"></param>
+        /// <returns></returns>
+        public DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders)
+        {
+            // Reset on every call so orders saved by an earlier run are never returned by this
+            // one.
+            _outOrders = new List<Bill_order>();
+            Dictionary<int, string> element_ids;
+            int noNeedPrintNum = 0;
+            List<Bill_order> orders = new List<Bill_order>();
+            // A null code list cancels at once without opening any dialog.
+            if (orderCode == null)
+            {
+                billOrders = null;
+                return DialogResult.Cancel;
+            }
+            else
+            {
+                orders = _batchEditPrintInfoService.GetBillOrders(orderCode, out element_ids) as List<Bill_order>;
+                if (orders == null || orders.Count == 0)
+                {
+                    View.ShowTips();
+                    billOrders = null;
+                    return DialogResult.Cancel;
+                }
+                else
+                {
+                    if (CheckHasPrinted(orders))
+                    {
+                        DialogResult dr = View.ShowChoose();
+                        if (dr == DialogResult.No)
+                        {
+                            // Only runs when the user answers No; any other answer keeps printed
+                            // orders in the batch.
+                            orders.RemoveAll(p => p.Islogisticsprinted == 1);
+                        }
+                    }
+                    if (orders.Count == 0)
+                    {
+                        View.ShowTips();
+                        billOrders = null;
+                        return DialogResult.Cancel;
+                    }
+                    else
+                    {
+                        // Orders dropped by the "skip printed" choice, plus codes the service
+                        // returned no order for, count as not needing print; e.g. 10 codes, 3
+                        // printed and skipped, gives 7 orders and 7... here 10 - 7 = 3.
+                        noNeedPrintNum = orderCode.Count - orders.Count;
+                        View.Show(noNeedPrintNum);
+                        // The ship-template control must be started before BindView so the
+                        // template and tracking number part is ready when orders are bound.
+                        _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+                        View.BindView(orders, element_ids);
+                    }
+                    // The result list is filled only through OnUpdateBill while the dialog is
+                    // open; if it is never called the caller gets the empty list created at the
+                    // start.
+                    DialogResult dr2 = View.ShowDialog();
+                    billOrders = _outOrders;
+                    return dr2;
+                }
+            }
+        }
+
+        /// <summary>
+        /// True as soon as one order has its printed flag set to 1; an empty list gives false.
+        /// </summary>
+        private Boolean CheckHasPrinted(IList<Bill_order> billOrdersList)
+        {
+            foreach (Bill_order order in billOrdersList)
+            {
+                if (order.Islogisticsprinted == 1)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public void OnUpdateBill(IList<Bill_order> billOrders)
+        {
+            // Keeps the saved list as the batch result returned from Start, stored before the
+            // update so it is set even when the save throws.
+            _outOrders = billOrders;
+            _batchEditPrintInfoService.UpdateBill(billOrders);
+        }
+
+        public Renrafen.ToolBox.DbEntity.Sys_shop GetSysShop(int shopId)
+        {
+            return Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(shopId);
+        }
+
+        public Image GetSysImg(int sysId)
+        {
+            return Renrafen.ToolBox.Tool.ToolServer.GetSysImg(sysId);
+        }
+
+        public string Check()
+        {
+            return _shipTmpAndLogisticNoPresenter.Check();
+        }
+
+        public Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors)
+        {
+            return _shipTmpAndLogisticNoPresenter.AutoCreateLogisticNo(listOrder, isUnite, false, out errors);
+        }
+
+        public string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue)
+        {
+            return _userConfigservice.GetUserConfig(sectionGroup, section, configKey, defaultConfigValue);
+        }
+
+        public void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue)
+        {
+            _userConfigservice.SetUserConfig(sectionGroup, section, configKey, configValue);
+        }
+
+        /// <summary>
+        /// Unhooks the presenter before disposing the view so the view holds no reference back to
+        /// it; safe to call when no view was created.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_batchEditPrintInfoView == null)
+            {
+                return;
+            }
+            _batchEditPrintInfoView.Presenter = null;
+            _batchEditPrintInfoView.Dispose();
+            _batchEditPrintInfoView = null;
+        }
+
+        /// <summary>
+        /// 获取总共打印份数
+        /// </summary>
+        /// <param name="listOrder"></param>
+        /// <param name="isUnite"></param>
+        /// <returns></returns>
+        public int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite)
+        {
+            return _shipTmpAndLogisticNoPresenter.GetTotalPrintCount(listOrder, isUnite);
+        }
+
+        /// <summary>
+        /// 保存打印设置
+        /// </summary>
+        public void SavePrintSet()
+        {
+            // With no stored print settings there is nothing to update, so nothing is saved.
+            Bill_printSet printSet= _printSetService.GetPrintSet();
+            if (printSet == null)
+            {
+                return;
+            }
+            //保存打印机设置值
+            printSet.Logisticsprinters = _shipTmpAndLogisticNoPresenter.Printer;
+
+            //保存物流模板
+            printSet.Defaultlogisticsid = _shipTmpAndLogisticNoPresenter.ShipTemplate == null ? 0 : _shipTmpAndLogisticNoPresenter.ShipTemplate.Id;
+            printSet.Modifytime = DateTime.Now;
+            _printSetService.SavePrintSet(printSet);
+        }
+    }
+}

@@ -1,0 +1,115 @@
+// BatchEditSalerInfoService: no part of this tool holds it; taken from the order query tool's (070_jalreroOrderSaleQueryService/src/BatchEditSalerInfoService.cs), the same class of this tool's family, in this tool's namespace.
+using System;
+using System.Collections.Generic;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
+using jalrero.WeldeNo.DbEntity;
+using jalrero.WeldeNo.IDao;
+using jalrero.WeldeNo.IService;
+using Jalrero.OrderCommon.LogisticsTmp;
+using jalrero.Tool;
+using jalrero.WeldeNo.Common;
+using Renrafen.ToolBox.DbEntity;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+
+namespace jalrero.WeldeNo.Service
+{
+    /// <summary>
+    /// 批量编辑卖家信息页面的业务逻辑层
+    /// </summary>
+    public class BatchEditSalerInfoService : IBatchEditSalerInfoService
+    {
+        private readonly IBatchEditSalerInfoDao _batchEditSalerInfoDao;
+
+        public BatchEditSalerInfoService(IBatchEditSalerInfoDao batchEditSalerInfoDao)
+        {
+            this._batchEditSalerInfoDao = batchEditSalerInfoDao;
+        }
+
+        /// <summary>
+        /// Returns null if the order query fails or yields nothing; otherwise dicInfo maps order id
+        /// to a product summary and billDeliveryAddresses maps delivery address id to its address.
+        /// </summary>
+        public IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo, out Dictionary<int, Bill_deliveryAddress> billDeliveryAddresses)
+        {
+            dicInfo = new Dictionary<int, string>();
+            billDeliveryAddresses = new Dictionary<int, Bill_deliveryAddress>();
+            IList<Bill_order> billOrders = null;
+            try
+            {
+                billOrders = _batchEditSalerInfoDao.GetBillOrders(orderCode);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog("获取订单表失败:" + ex);
+            }
+            if (billOrders == null)
+            {
+                return null;
+            }
+            foreach (Bill_order temporder in billOrders)
+            {
+                try
+                {
+                    // These results go into fields, not locals, so if the lookup throws, the list
+                    // from the previous order is used instead.
+                    billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(temporder.Id);
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("获取订单商品表失败:" + ex);
+                }
+                if (billOrderProductsList != null && billOrderProductsList.Count > 0)
+                {
+
+                    // One product shows its plain name; several become "[多件] " plus each name
+                    // followed by " ;", e.g. "[多件] A ;B ;" trims to "[多件] A ;B ".
+                    if (billOrderProductsList.Count == 1)
+                    {
+                        productName = billOrderProductsList[0].Productname;
+                    }
+                    if (billOrderProductsList.Count > 1)
+                    {
+                        productName = "[多件] ";
+                        foreach (Bill_orderProduct tempOrderPro in billOrderProductsList)
+                        {
+                            productName = productName + tempOrderPro.Productname + " ;";
+                        }
+                    }
+
+                    // TrimEnd only strips the trailing ';', leaving the space that precedes it.
+                    dicInfo[temporder.Id] = productName.TrimEnd(';');
+                }
+                else
+                {
+                    dicInfo[temporder.Id] = "";
+                }
+                try
+                {
+                    billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(temporder.Deliveryaddressid);
+                }
+                catch (Exception ex)
+                {
+
+                    Log.WriteLog("获取发货人信息失败:" + ex);
+                }
+                // Keyed by delivery address id, so orders sharing an address share one entry.
+                if (billDeliveryAddress != null)
+                {
+                    billDeliveryAddresses[temporder.Deliveryaddressid] = billDeliveryAddress;
+                }
+            }
+
+            return billOrders;
+        }
+
+
+        private Bill_deliveryAddress billDeliveryAddress;
+
+
+        private IList<Bill_orderProduct> billOrderProductsList;
+
+        private string productName="";
+    }
+}
