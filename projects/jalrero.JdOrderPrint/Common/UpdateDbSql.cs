@@ -109,6 +109,10 @@ namespace jalrero.JdOrderPrint.Common
                             <sql allowFail=""true"">alter table bill_order add column ppCod nvarchar(500) null</sql>
                             <!-- a shop's default sender, which the print dialogs' sender choice (ChooseSalerView) reads -->
                             <sql allowFail=""true"">create table if not exists sys_ShopDefault (id integer primary key autoincrement, shopid int null, shopname nvarchar(500) null, deliveryAddressId int null, peopleinfo nvarchar(500) null, remark nvarchar(500) null, modifytime datetime null)</sql>
+                    </version><version value=""1.00.03"">
+                            <!-- the order list's three grids, whose columns 列表显示设置 (ColumnShowsSetService) lists and saves by grid -->
+                            <sql allowFail=""true"">create table if not exists bill_grid (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null, modifytime datetime null)</sql>
+                            <sql allowFail=""true"">insert into bill_grid (gridname, gridcode, modifytime) select n, c, datetime('now', 'localtime') from (select '所有订单列表' n, 'SY' c union all select '待发货订单列表', 'DFH' union all select '已发货订单列表', 'YFH') where not exists (select 1 from bill_grid)</sql>
                     </version></root>";
         }
     }

@@ -1,5 +1,5 @@
-// The Daos of the tool's order download, short titles and ship jobs that its services take (DownloadOfOrderDetailService,
-// BatchSendItemService) and no part of this tool holds: written from those callers, on the tool's order tables, as the
+// The Daos of the tool's order download, short titles, ship jobs and print info that its services take (DownloadOfOrderDetailService,
+// BatchSendItemService, BatchEditPrintInfoService) and no part of this tool holds: written from those callers, on the tool's order tables, as the
 // other order tools' Daos of the same names do it (parts 161, 046, 174).
 using System;
 using System.Collections.Generic;
@@ -334,9 +334,41 @@ namespace jalrero.JdOrderPrint.Dao
     }
 
     /// <summary>
-    /// 批量修改打印信息：批量发货服务持有它，但不调用它的成员
+    /// 批量修改打印信息：所选的待发货订单及其商品，保存改过的订单（批量发货服务也持有它，但不调用它的成员）；
+    /// 成员照抖音订单工具的同名Dao（part 114）
     /// </summary>
     public class BatchEditPrintInfoDao : CommonBaseDao, IBatchEditPrintInfoDao
     {
+        public IList<Bill_order> GetBillOrders(IList<int> orderCode)
+        {
+            if (orderCode == null || orderCode.Count < 1)
+            {
+                return null;
+            }
+            string strWhere = " id in (";
+            foreach (var item in orderCode)
+            {
+                strWhere += item + ",";
+            }
+            strWhere = strWhere.TrimEnd(',') + ") and state={0} ";
+            return Session.GetEntityListByWhere<Bill_order>(strWhere, (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS);
+        }
+
+        public IList<Bill_orderProduct> GetBillOrderProduct(int orderId)
+        {
+            return Session.GetEntityListByWhere<Bill_orderProduct>(" bill_order_id={0}", new object[] { orderId }, new string[] { "productName" });
+        }
+
+        public void UpdateBill(IList<Bill_order> billOrders)
+        {
+            if (billOrders == null || billOrders.Count < 1)
+            {
+                return;
+            }
+            foreach (Bill_order item in billOrders)
+            {
+                Session.UpdateByKey<Bill_order>(item);
+            }
+        }
     }
 }

@@ -837,6 +837,41 @@ namespace jalrero.JdOrderPrint.DbEntity
         }
     }
 
+    /// <summary>Row of "bill_grid": one of the order list's grids (所有, 待发货, 已发货), whose columns 列表显示设置 sets.</summary>
+    public class Bill_grid : BaseEntity
+    {
+        private EntityCustom entityCus = new EntityCustom("bill_grid");
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(this.entityCus["id"]); }
+            set { this.entityCus["id"] = value; }
+        }
+
+        public string Gridname
+        {
+            get { return DataConvert.ToString(this.entityCus["gridname"]); }
+            set { this.entityCus["gridname"] = value; }
+        }
+
+        public string Gridcode
+        {
+            get { return DataConvert.ToString(this.entityCus["gridcode"]); }
+            set { this.entityCus["gridcode"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(this.entityCus["modifytime"]); }
+            set { this.entityCus["modifytime"] = value; }
+        }
+    }
+
     /// <summary>Row of "bill_column": a column setting.</summary>
     public class Bill_column : BaseEntity
     {

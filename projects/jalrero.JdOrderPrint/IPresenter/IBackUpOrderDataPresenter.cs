@@ -1,9 +1,5 @@
-// IBackUpOrderDataPresenter: the presenter interface that OrderListPresenter opens its dialog through, written from its calls (no part of this tool holds it or its presenter).
-using System.Collections.Generic;
-using System.Windows.Forms;
-using jalrero.JdOrderPrint.DbEntity;
-using Renrafen.CommonUtil;
-
+// IBackUpOrderDataPresenter: the presenter interface that OrderListPresenter opens its dialog through (and runs the periodic migration
+// through), written from its calls and those of its dialog BackUpOrderDataView (no part of this tool holds it or its presenter).
 namespace jalrero.JdOrderPrint.IPresenter
 {
     public interface IBackUpOrderDataPresenter

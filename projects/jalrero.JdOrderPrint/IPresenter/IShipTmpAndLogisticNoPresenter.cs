@@ -12,6 +12,7 @@ namespace jalrero.JdOrderPrint.IPresenter
     public interface IShipTmpAndLogisticNoPresenter
     {
         Sys_shipTemplate ShipTemplate { get; }
+        string Printer { get; }
         void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter);
         void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter,int TempId);
         Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite,bool needSaveLogisticNo ,out string errors);

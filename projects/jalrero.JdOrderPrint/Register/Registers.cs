@@ -37,6 +37,9 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
             builder.Register<DownloadDeleveryByShopDao>().As<IDownloadDeleveryByShopDao>();
             builder.Register<BillOfLoadingDao>().As<IBillOfLoadingDao>();
+            builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
+            builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
+            builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
         }
     }
 
@@ -72,6 +75,10 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<PrintLogisticsBaseService>().As<IPrintLogisticsBaseService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
         }
     }
 
@@ -104,6 +111,11 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
             builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
         }
     }
 }
