@@ -32,12 +32,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             builder.Register<SetShopPresenter>().As<ISetShopPresenter>();
             builder.Register<ExpressTransferSetPresenter>().As<IExpressTransferSetPresenter>();
             builder.Register<WaybillCountPresenter>().As<IWaybillCountPresenter>();
-//[not built]             builder.Register<BuyerMessageSetPresenter>().As<IBuyerMessageSetPresenter>();
+            builder.Register<BuyerMessageSetPresenter>().As<IBuyerMessageSetPresenter>();
             builder.Register<ShipSortingPresenter>().As<IShipSortingPresenter>();
             builder.Register<SortingSetPresenter>().As<ISortingSetPresenter>();
             builder.Register<ShipSortingImportPresenter>().As<IShipSortingImportPresenter>();
             builder.Register<SetAlphaInfoPresenter>().As<ISetAlphaInfoPresenter>();
-//[not built]             builder.Register<JDSuperZoneSetPresenter>().As<IJDSuperZoneSetPresenter>();
+            builder.Register<JDSuperZoneSetPresenter>().As<IJDSuperZoneSetPresenter>();
             builder.Register<KdnServiceSetPresenter>().As<IKdnServiceSetPresenter>();
             builder.Register<KdnRegPresenter>().As<IKdnRegPresenter>();
             builder.Register<XPWaybillGetPresenter>().As<IXPWaybillGetPresenter>();

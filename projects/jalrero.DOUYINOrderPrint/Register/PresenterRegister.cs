@@ -37,6 +37,10 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ChooseSalerPresenter>().As<IChooseSalerPresenter>();
             builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
+            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
             builder.Register<jalrero.PDDOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.PDDOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }

@@ -42,6 +42,11 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
             builder.Register<UserConfigService>().As<IUserConfigService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BillOfLoadingService>().As<IBillOfLoadingService>();
+            builder.Register<GetGoodsPrintService>().As<IGetGoodsPrintService>();
+            builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
+            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
             builder.Register<jalrero.PDDOrderPrint.Service.ZhuzhuExpressCheckService>().As<jalrero.PDDOrderPrint.IService.IZhuzhuExpressCheckService>();
         }
     }

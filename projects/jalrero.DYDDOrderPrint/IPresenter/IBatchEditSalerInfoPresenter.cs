@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoPresenter: the presenter interface of BatchEditSalerInfoPresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+// IBatchEditSalerInfoPresenter: the presenter interface of BatchEditSalerInfoPresenter, written from OrderListPresenter's and BatchEditSalerInfoView's calls, as the Taobao tool's (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -10,5 +10,7 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     {
         DialogResult Start(IList<int> orderCodeId, out IList<Bill_order> billOrders);
         void Dispose();
+        void OnUpdateAddredd(IList<Bill_order> orderList);
+        string Check();
     }
 }

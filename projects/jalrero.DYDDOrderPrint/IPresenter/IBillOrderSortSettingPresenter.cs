@@ -1,4 +1,4 @@
-// IBillOrderSortSettingPresenter: the presenter interface of BillOrderSortSettingPresenter, written from OrderListPresenter's calls, as the Taobao tool's (no part holds it).
+// IBillOrderSortSettingPresenter: the presenter interface of BillOrderSortSettingPresenter, written from OrderListPresenter's and BilllOrderSortSettingView's calls, as the Taobao tool's (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -10,5 +10,7 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     {
         void Start();
         void Dispose();
+        Dictionary<string, string> GetColumns(out IList<Bill_column> columnList, out string sortType);
+        void SaveColumns(string columns, string sortType);
     }
 }

@@ -36,6 +36,9 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
             builder.Register<OrdersPrintDao>().As<IOrdersPrintDao>();
             builder.Register<ChoosePrinterAndTmpDao>().As<IChoosePrinterAndTmpDao>();
+            builder.Register<BatchEditSalerInfoDao>().As<IBatchEditSalerInfoDao>();
+            builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
+            builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
         }
     }
 }

@@ -37,6 +37,11 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
             builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<BatchEditPrintInfoPresenter>().As<IBatchEditPrintInfoPresenter>();
+            builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
         }
     }
 }

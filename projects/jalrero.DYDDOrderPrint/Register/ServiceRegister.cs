@@ -45,6 +45,9 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
             builder.Register<OrdersPrintLogisticsSingleService>().As<IOrdersPrintLogisticsSingleService>();
             builder.Register<OrdersPrintLogisticsPluralityService>().As<IOrdersPrintLogisticsPluralityService>();
+            builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
         }
     }
 }
