@@ -56,6 +56,8 @@ namespace jalrero.MTOrderPrint.Tests
             user.Start();
 
             ((Button)list.Controls.Find("btnSave", true)[0]).PerformClick();
+            // the list's timers and reminder scan stopped, as its close does
+            ((View.OrderListView)list).DisposeTimer();
 
             Assert.Contains("保存成功", answer);
             // the list's order (which the print jobs take) keeps it

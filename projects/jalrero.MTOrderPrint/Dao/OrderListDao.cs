@@ -1713,7 +1713,7 @@ namespace jalrero.MTOrderPrint.Dao
         public IDictionary<int, IList<string>> GetWaiDeliveryOrders()
         {
             Renrafen.DataUtil.Session session = Session;
-            IList<Sys_shop> sysShopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { (int)SysList.pdd });
+            IList<Sys_shop> sysShopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { SysHelper.CurrSysId });
             IDictionary<int, IList<string>> waiDeliveryDic = new Dictionary<int, IList<string>>();
             if (sysShopList != null && sysShopList.Count > 0)
             {
@@ -1763,7 +1763,7 @@ namespace jalrero.MTOrderPrint.Dao
             {
                 string sql = string.Empty;
                 string sql1 = string.Empty;
-                IList<Sys_shop> sysShopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { (int)SysList.pdd });
+                IList<Sys_shop> sysShopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { SysHelper.CurrSysId });
                 if (sysShopList != null && sysShopList.Count > 0)
                 {
                     IList<Bill_order> localShopList = session.GetEntityListByWhere<Bill_order>("1=1 group by shopid having count(shopid) >0", null, new string[] { "shopid" });

@@ -68,7 +68,7 @@ namespace jalrero.MTOrderPrint.Service
 namespace jalrero.MTOrderPrint.Dao
 {
     /// <summary>
-    /// 平台编号（店铺查询用）
+    /// 平台编号（拼多多地区查询用）
     /// </summary>
     public enum SysList
     {
