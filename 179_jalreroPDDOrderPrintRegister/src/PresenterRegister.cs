@@ -33,7 +33,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ManageDeleveryPresenter>().As<IManageDeleveryPresenter>();
 
-            //[not built] builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
+            builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
             //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 

@@ -299,7 +299,7 @@ namespace jalrero.PDDOrderPrint.View
             // 
             this.ItemSpecName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.ItemSpecName.HeaderText = "商品规格";
-            this.ItemSpecName.Name = "ItemSpecName";
+            this.ItemSpecName.Name = "itemSpecName";
             this.ItemSpecName.ReadOnly = true;
             // 
             // shortTitle
@@ -343,7 +343,7 @@ namespace jalrero.PDDOrderPrint.View
             // skuId
             // 
             this.skuId.HeaderText = "skuId编码";
-            this.skuId.Name = "skuId";
+            this.skuId.Name = "skuid";
             this.skuId.ReadOnly = true;
             this.skuId.Width = 90;
             // 

@@ -76,7 +76,7 @@ namespace jalrero.PDDOrderPrint.Tests
         }
     }
 
-    public class ListJobTests
+    public partial class ListJobTests
     {
         /// <summary>
         /// The tool's order database as the tool opens it (CommonData.Initial, its upgrade script, three orders of shop 1), and the container that

@@ -79,6 +79,7 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(moreJobs, "批量评价", delegate { if (HasSelection()) { OrderListPresenter.OnBatchTradeRateItem(0, SelectedIds()); } });
             AddButton(moreJobs, "打印提货单", delegate { if (HasSelection()) { OrderListPresenter.BillOfLoading(SelectedOrders()); } });
             AddButton(moreJobs, "打印设置", delegate { OrderListPresenter.OnPrintSet(); });
+            AddButton(moreJobs, "商品简称库", delegate { OrderListPresenter.OnManageShortTitle(); });
             cmbExpressCompany = AddCombo(jobs, 110);
             lblMessage = new Label { AutoSize = true, Padding = new Padding(6, 6, 0, 0) };
             jobs.Controls.Add(lblMessage);
