@@ -14,12 +14,14 @@ namespace jalrero.MTOrderPrint.Tests
     {
         /// <summary>
         /// Opening the tool (ToolPresenter.OnOpenTool → StartOrderPrintPresenter → the order list's Start, whose first step purges the orders
-        /// of shops deleted from the shell): the orders of the tool's Mengtui shops (platform 49) stay, and the list shows the waiting one.
+        /// of shops deleted from the shell): the orders of the tool's Mengtui shops (platform 49) stay, and the list shows the waiting one; the
+        /// order of a shop the shell no longer has goes.
         /// </summary>
         [Fact]
         public void OpeningTheTool_KeepsTheStoredOrdersOfItsShops()
         {
             Assert.True(DownloadUnshipped().IsOk);
+            _db.Insert(new Bill_order { Ordercode = "GONE1", Shopid = 999, State = 1, Isdelete = 0 });
             // the order modules' database, which the tool's start opens before the list (as in the detail save test)
             Session common = new Session(DbTypeEnum.SqLite, "Data Source=" + Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"));
             Jalrero.OrderCommon.Common.ModuleTables.Apply(common, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
