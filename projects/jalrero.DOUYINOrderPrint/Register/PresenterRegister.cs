@@ -41,6 +41,8 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BillOfLoadingPresenter>().As<IBillOfLoadingPresenter>();
             builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
             builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
+            builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
+            builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
             builder.Register<jalrero.PDDOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.PDDOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }

@@ -19,6 +19,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchEditPrintInfoService>().As<IBatchEditPrintInfoService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();

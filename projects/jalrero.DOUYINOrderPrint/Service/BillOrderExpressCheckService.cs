@@ -26,7 +26,7 @@ namespace jalrero.DOUYINOrderPrint.Service
         public bool IsTurn { get; set; }
 
         /// <summary>
-        /// 更新订单的物流信息，返回已查到物流的订单Id；message为最后一个出错说明
+        /// 更新订单的物流信息，返回查到的物流状态（不重复）；message为最后一个出错说明
         /// </summary>
         public IList<int> UpdateLogisticsMessage(IList<Bill_order> orderList, ref string message)
         {
@@ -38,16 +38,17 @@ namespace jalrero.DOUYINOrderPrint.Service
                     continue;
                 }
                 KdExpressContextResponse context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
-                if ((context == null || context.Data == null || context.Data.Count == 0) && !IsTurn)
+                // this address's states are the courier's own (2 在途, 3 签收, 4 问题件) and are turned into the tool's (LogisticsStateGetter), as in the KS tool's service
+                bool isStateTurn = context != null && context.Data != null && context.Data.Count > 0;
+                if (!isStateTurn && !IsTurn)
                 {
                     context = KdSDK.GetKdExpressMessage.ExpressMessgeResponseGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid));
                 }
                 if (context != null && context.Data != null && context.Data.Count > 0)
                 {
                     Data last = context.Data[context.Data.Count - 1];
-                    order.ExpressState = DataConvert.ToInt(context.State);
+                    order.ExpressState = DataConvert.ToInt(isStateTurn ? LogisticsStateGetter.GetStateByLogisticState(DataConvert.ToInt(context.State)) : context.State);
                     order.ExpressMessage = last.Time + " " + last.Context;
-                    stateList.Add(order.Id);
                 }
                 else
                 {
@@ -59,6 +60,10 @@ namespace jalrero.DOUYINOrderPrint.Service
                     }
                 }
                 _dao.UpdateLogisticsMessage(order);
+                if (!stateList.Contains(order.ExpressState))
+                {
+                    stateList.Add(order.ExpressState);
+                }
             }
             return stateList;
         }

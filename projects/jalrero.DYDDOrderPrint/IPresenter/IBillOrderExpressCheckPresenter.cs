@@ -1,4 +1,4 @@
-// IBillOrderExpressCheckPresenter: the presenter interface of BillOrderExpressCheckPresenter, written from OrderListPresenter's calls (no part holds it).
+// IBillOrderExpressCheckPresenter: the presenter interface of BillOrderExpressCheckPresenter, written from OrderListPresenter's and its view's calls (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -9,5 +9,9 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     public interface IBillOrderExpressCheckPresenter
     {
         void Start(IList<Bill_order> orderList);
+        string UpdateOrdersExpressMessage(IList<Bill_order> orderList, ref IList<int> stateList);
+        void SendItem(IList<Bill_order> listOrder);
+        string GetLogisticsCompanyName(int logisticsCompanyId);
+        void StopSend();
     }
 }

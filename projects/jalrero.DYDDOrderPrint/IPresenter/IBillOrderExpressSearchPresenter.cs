@@ -1,4 +1,4 @@
-// IBillOrderExpressSearchPresenter: the presenter interface of BillOrderExpressSearchPresenter, written from OrderListPresenter's calls (no part holds it).
+// IBillOrderExpressSearchPresenter: the presenter interface of BillOrderExpressSearchPresenter, written from OrderListPresenter's and its view's calls (no part holds it).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;
@@ -9,5 +9,8 @@ namespace jalrero.DYDDOrderPrint.IPresenter
     public interface IBillOrderExpressSearchPresenter
     {
         void Start(IList<Bill_order> orderList);
+        string GetLogisticsCompanyName(int logisticsCompanyId);
+        IList<ExpressMessageData> SearchExpressMessage(IList<Bill_order> orderList, int noExpressTime, int noReceiveTime, int noChangeTime, ref string message);
+        void Stop();
     }
 }

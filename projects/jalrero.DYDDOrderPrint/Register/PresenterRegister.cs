@@ -42,6 +42,8 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<BatchEditSalerInfoPresenter>().As<IBatchEditSalerInfoPresenter>();
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
             builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
+            builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
         }
     }
 }

@@ -18,6 +18,7 @@ namespace jalrero.DYDDOrderPrint.Register
             builder.Register<CommonMethodsService>().As<ICommonMethodsService>();
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
+            builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
             builder.Register<DistrictScreeningService>().As<IDistrictScreeningService>();
             builder.Register<DownloadOfOrderDetailService>().As<IDownloadOfOrderDetailService>();

@@ -1,4 +1,4 @@
-// OnStartButtonView: the express check start dialog that OrderListView opens under the Pinduoduo tool's namespace (jalrero.PDDOrderPrint.View, as part 223 names it); written after the Kuaishou tool's copy (part 127).
+// OnStartButtonView: the express check start dialog that OrderListView opens under the Pinduoduo tool's namespace (jalrero.PDDOrderPrint.View, as part 223 names it); written after the Kuaishou tool's copy (part 127), its BtState the values this tool's OrderListView reads (2 the first choice, 1 the second).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -40,11 +40,11 @@ namespace jalrero.PDDOrderPrint.View
 
         private void btnCheckExpress_Click(object sender, EventArgs e)
         {
-            // BtState is 0 for the first option (radSearch) and 1 for the second. The caller reads
-            // it after the dialog returns OK.
+            // BtState is 2 for the first option (radSearch) and 1 for the second, as this tool's
+            // OrderListView reads it after the dialog returns OK (0: closed without a choice).
             if (radSearch.Checked)
             {
-                this.BtState = 0;
+                this.BtState = 2;
             }
             else
             {
