@@ -36,6 +36,18 @@ namespace jalrero.DOUYINOrderPrint.DbEntity
         RATE_SELLER = 2,
         RATE_BUYER_SELLER = 3
     }
+
+    /// <summary>
+    /// 评价星级（批量评价；after the Douyin factory tool's）：each member's number equals its level
+    /// </summary>
+    public enum AppraiseLevelEnum
+    {
+        five = 5,
+        four = 4,
+        three = 3,
+        two = 2,
+        one = 1
+    }
 }
 
 namespace jalrero.DOUYINOrderPrint.DbEntity

@@ -43,6 +43,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<BatchProductSendItemPresenter>().As<IBatchProductSendItemPresenter>();
             builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
             builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
+            builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
             builder.Register<jalrero.PDDOrderPrint.Presenter.ZhuzhuExpresCheckPresenter>().As<jalrero.PDDOrderPrint.IPresenter.IZhuzhuExpresCheckPresenter>();
         }
     }

@@ -20,6 +20,7 @@ namespace jalrero.DOUYINOrderPrint.Register
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
             builder.Register<BillOrderExpressCheckService>().As<IBillOrderExpressCheckService>();
             builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
+            builder.Register<BatchTradeRateService>().As<IBatchTradeRateService>();
             builder.Register<ToolService>().As<IToolService>();
             builder.Register<PrintSetService>().As<IPrintSetService>();
             builder.Register<ColumnShowsSetService>().As<IColumnShowsSetService>();
