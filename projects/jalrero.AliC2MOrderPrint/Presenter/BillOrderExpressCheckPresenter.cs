@@ -44,7 +44,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             {
                 if (_view == null)
                 {
-                    _view = new BillOrderExpressCheckView();
+                    _view = new BillOrderExpressCheckView { Presenter = this };
                 }
                 return _view;
             }
