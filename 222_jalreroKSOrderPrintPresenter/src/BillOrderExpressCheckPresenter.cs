@@ -43,7 +43,7 @@ namespace jalrero.KSOrderPrint.Presenter
             {
                 if (_view == null)
                 {
-                    _view = new BillOrderExpressCheckView { Presenter = this };
+                    _view = new BillOrderExpressCheckView();
                 }
                 return _view;
             }
