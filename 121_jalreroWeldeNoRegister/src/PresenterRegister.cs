@@ -48,7 +48,7 @@ namespace jalrero.WeldeNo.Register
             // matching names. Keep their interface names exactly as spelled, including Delever and
             // Logisctics, because these are the real type names.
             //[not built] builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
-            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
             // The one IOrdersPrintPresenter mapping stands in front of several order-printing
             // services registered in ServiceRegister.
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();

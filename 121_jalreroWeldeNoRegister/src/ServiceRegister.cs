@@ -42,7 +42,7 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ChoosePrinterAndTmpService>().As<IChoosePrinterAndTmpService>();
             builder.Register<ChooseSalerService>().As<IChooseSalerService>();
             //[not built] builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
-            //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
             // Order printing is split across three services: delivery, logistics for several
             // parcels, and logistics for a single parcel. Each has its own interface, so callers
             // pick one by requesting that interface.

@@ -22,7 +22,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Register
             // The order below carries no meaning, since every presenter here is bound to a
             // different interface.
             builder.Register<DzmdShipTemplatePresenter>().As<IDzmdShipTemplatePresenter>();
-//[not built]             builder.Register<SendGoodsAddressPresenter>().As<ISendGoodsAddressPresenter>();
+            builder.Register<SendGoodsAddressPresenter>().As<ISendGoodsAddressPresenter>();
             builder.Register<AddKdInfoPresenter>().As<IAddKdInfoPresenter>();
             builder.Register<ModifyKdInfoPresenter>().As<IModifyKdInfoPresenter>();
             builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();

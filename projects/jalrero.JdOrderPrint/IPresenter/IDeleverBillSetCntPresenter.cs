@@ -1,8 +1,14 @@
-// IDeleverBillSetCntPresenter: the presenter interface that ChoosePrinterAndTmpPresenter opens the print-count setting through, written from its call (no part of this tool holds it or its presenter).
+// IDeleverBillSetCntPresenter: the presenter interface that ChoosePrinterAndTmpPresenter opens the delivery-note print settings through, written
+// from its call and those of the presenter's dialog DeleverBillSetCnteView (no part of this tool holds it).
+using System;
+using jalrero.JdOrderPrint.DbEntity;
+
 namespace jalrero.JdOrderPrint.IPresenter
 {
     public interface IDeleverBillSetCntPresenter
     {
         void Start(string templateFile);
+        void OnGetSettings(out InvoiceBillPrintSettingEntity dto, out Exception ex);
+        void WritePrintCnt(InvoiceBillPrintSettingEntity dto);
     }
 }

@@ -79,6 +79,7 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchEditSalerInfoService>().As<IBatchEditSalerInfoService>();
             builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
             builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
         }
     }
 
@@ -116,6 +117,8 @@ namespace jalrero.JdOrderPrint.Register
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
             builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
             builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
+            builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
         }
     }
 }

@@ -1,0 +1,17 @@
+// ZhuzhuExpressMessageData: no part of this tool holds it; the Kuaishou tool's copy (projects/jalrero.KSOrderPrint/DbEntity/ZhuzhuExpressMessageData.cs) in this tool's namespace, for the express check's query dialog.
+namespace jalrero.JdOrderPrint.DbEntity
+{
+    /// <summary>
+    /// Plain holder for one courier tracking message; every field is kept as text, including the
+    /// time.
+    /// </summary>
+    public class ZhuzhuExpressMessageData
+    {
+        public string Logisticscompany { get; set; }
+        public string Logisticsno{get;set;}
+        public string ExpressState{get;set;}
+        public string Message{get;set;}
+        public string LongMessage { get; set; }
+        public string Time{get;set;}
+    }
+}
