@@ -117,6 +117,8 @@ namespace jalrero.DOUYINOrderPrint.Tests
                     IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
                     presenter.Start();
                     View.OrderListView list = ((View.OrderListAndDetailView)presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter)).GetOrderListView();
+                    // the list's start sets its promotion window going in 20 s (OnStartPreferetialView), which would open in a later test's container: stopped
+                    ((Timer)Field(list, "_timerStartPreferential")).Stop();
                     Assert.Equal(2, list.dgvOrderList.Rows.Count);
                     list.dgvOrderList.SelectAll();
                     string checkedState = null;
