@@ -318,6 +318,7 @@ namespace jalrero.VPHOrderPrint.Presenter
             highSearchView.InitcmbOrderTime(GetAllDayList());
             highSearchView.InitcmbPayTime(GetAllDayList());
             highSearchView.InitcmbSendGoodsTime(GetAllDayList());
+            highSearchView.InitCmbPrintTime();
             if (highSearchView.ShowDialog() == DialogResult.OK)
             {
                 View.LoadOrderListGridData(_orderListService.GetOrderListColumnAndDataByHighCondition(highSearchView.GetAllCondition()));

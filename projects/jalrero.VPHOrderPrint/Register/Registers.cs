@@ -97,6 +97,8 @@ namespace jalrero.VPHOrderPrint.Register
             builder.Register<jalrero.VPHOrderPrint.Presenter.DistrictScreeningPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IDistrictScreeningPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.DownloadOfOrderDetailPrensenter>().As<jalrero.VPHOrderPrint.IPresenter.IDownloadOfOrderDetailPresenter>();
             builder.Register<jalrero.VPHOrderPrint.Presenter.ExportOrderPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IExportOrderPresenter>();
+            builder.Register<jalrero.VPHOrderPrint.Service.DownloadDeleveryByShopService>().As<jalrero.VPHOrderPrint.IService.IDownloadDeleveryByShopService>();
+            builder.Register<jalrero.VPHOrderPrint.Presenter.DownloadDeleveryByShopPresenter>().As<jalrero.VPHOrderPrint.IPresenter.IDownloadDeleveryByShopPresenter>();
         }
     }
 }

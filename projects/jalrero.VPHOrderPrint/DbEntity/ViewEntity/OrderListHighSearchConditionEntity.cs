@@ -135,9 +135,9 @@ namespace jalrero.VPHOrderPrint.DbEntity.ViewEntity
         public DateTime orderEndTime { get; set; }
 
         /// <summary>
-        /// 付款时间状态
+        /// 付款时间状态 (-1: none; this tool's dialog, part 234, has no pay-time box and sets none)
         /// </summary>
-        public int payTimeState { get; set; }
+        public int payTimeState { get; set; } = -1;
         /// <summary>
         /// 付款起始时间
         /// </summary>
