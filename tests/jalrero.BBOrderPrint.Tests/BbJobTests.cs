@@ -27,7 +27,7 @@ namespace jalrero.BBOrderPrint.Tests
     /// DB/bborder.sql makes, for a Beibei shop (sysid 38) of the shell whose app key the stand-in knows. The database lies where the order
     /// modules open the orders of platform 38 (&lt;the folder above theirs&gt;/BBORDER/DB/nsdata.sdf, by the setting AppConfig/Basic/38).
     /// </summary>
-    public sealed class BbJobTests : IDisposable
+    public sealed partial class BbJobTests : IDisposable
     {
         private const string AppKey = "BB-APP-1";
         private readonly string _dbFile = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "BBORDER", "DB", "nsdata.sdf");

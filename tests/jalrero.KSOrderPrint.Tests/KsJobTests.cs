@@ -24,7 +24,7 @@ namespace jalrero.KSOrderPrint.Tests
     /// The tool's jobs through its services as its registers join them in the shell's container, over the tool database that its start
     /// makes (CommonData.Initial with DB/ksorder.sql), for a Kuaishou shop (openId OPEN-1) of the shell, against the marketplace stand-in.
     /// </summary>
-    public sealed class KsJobTests : IDisposable
+    public sealed partial class KsJobTests : IDisposable
     {
         private const string Token = "KS-TOKEN-1";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "ks-" + Guid.NewGuid().ToString("N"));

@@ -751,6 +751,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             highSearchView.InitcmbPayType(GetAllPayType());
             highSearchView.InitcmbRefundState(GetAllRefundSate());
             highSearchView.InitcmbEvaluateState(GetAllEvaluateState());
+            highSearchView.InitcmbOrderType(GetAllOrderType());
             highSearchView.InitcmbOrderTime(GetAllDayList());
             highSearchView.InitcmbPayTime(GetAllDayList());
             highSearchView.InitcmbSendGoodsTime(GetAllDayList());
@@ -967,6 +968,17 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 list.Add(new Bean(color.ToString(), ((int)color).ToString()));
             }
             return list;
+        }
+
+        /// <summary>
+        /// 订单类型 (as the TalvoVia and SoldaFen tools' presenters give it)
+        /// </summary>
+        private IList<Bean> GetAllOrderType()
+        {
+            IList<Bean> orderTypeList = new List<Bean>();
+            orderTypeList.Add(new Bean("全部订单类型", "-1"));
+            orderTypeList.Add(new Bean("普通订单", "0"));
+            return orderTypeList;
         }
 
         /// <summary>

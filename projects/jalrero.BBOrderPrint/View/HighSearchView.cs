@@ -52,7 +52,7 @@ namespace jalrero.BBOrderPrint.View
             return txt;
         }
 
-        public void InitcmbShop(IList<BeanWithImg> shopListImg) { List<Bean> shops = new List<Bean> { new Bean { Name = "全部店铺", Value = "-1" } }; shops.AddRange(shopListImg); cmbShop.DataSource = shops; }
+        public void InitcmbShop(IList<BeanWithImg> shopListImg) { cmbShop.DataSource = shopListImg; }
         public void InitcmbOrderState(IList<Bean> orderStateList) { cmbOrderState.DataSource = orderStateList; }
         public void InitcmbExpressPrintState(IList<Bean> expressPrintStateList) { cmbExpressPrintState.DataSource = expressPrintStateList; }
         public void InitcmbSendPrintState(IList<Bean> sendPrintStateList) { cmbSendPrintState.DataSource = sendPrintStateList; }

@@ -18,8 +18,9 @@ namespace jalrero.DYDDOrderPrint.View
     {
         List<Color> color = new List<Color> { Color.Blue, Color.Red, Color.Green, Color.GreenYellow, Color.Orange, Color.OrangeRed, Color.Purple, Color.RoyalBlue, Color.Pink, Color.PowderBlue };
         /// <summary>
-        /// Only the address cascade and the province panel are filled here. The remaining combos
-        /// wait for the caller's Init methods.
+        /// The address cascade, the province panel and the info-field list (which this tool's
+        /// presenter does not fill) are filled here. The remaining combos wait for the caller's
+        /// Init methods.
         /// </summary>
         public HighSearchView()
         {
@@ -28,6 +29,7 @@ namespace jalrero.DYDDOrderPrint.View
             this.Icon = ToolServer.ToolBoxIcon;
             //省市区控件绑定
             BindPro();
+            InitcmbInfoName();
             #region 省份信息控件
             setProvincePanel();
             #endregion
