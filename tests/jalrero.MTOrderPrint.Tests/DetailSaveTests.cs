@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,27 +23,68 @@ namespace jalrero.MTOrderPrint.Tests
         [Fact]
         public void DetailSave_KeepsTheReceiversPinduoduoDistrictFromTheBaseData()
         {
+            View.OrderListView list = OpenListWithOrders();
+            DataGridViewRow row = Grid(list).Rows.Cast<DataGridViewRow>().Single(r => ((Bill_order)r.Tag).Ordercode == "MT1001");
+
+            string answer = SaveDetail(list, row);
+
+            Assert.Contains("保存成功", answer);
+            // the list's order (which the print jobs take) keeps it
+            Sys_sysDistrict district = new Session().GetEntityByKey<Sys_sysDistrict>(((Bill_order)row.Tag).PddReceiverdistrictid);
+            Assert.Equal(new object[] { 26, "西湖区", "杭州市" }, new object[] { district.Sysid, district.District, district.Parent });
+        }
+
+        /// <summary>
+        /// The detail pane's 保存 with a changed 卖家备注 keeps the note on the order.
+        /// </summary>
+        [Fact]
+        public void DetailSave_KeepsTheChangedSellerNote()
+        {
+            View.OrderListView list = OpenListWithOrders();
+            DataGridViewRow row = Grid(list).Rows.Cast<DataGridViewRow>().Single(r => ((Bill_order)r.Tag).Ordercode == "MT1001");
+
+            Assert.Contains("保存成功", SaveDetail(list, row, () => list.Controls.Find("txtSellerRemark", true)[0].Text = "送小礼品"));
+            Assert.Equal("送小礼品", Saved("MT1001").Orderremark);
+        }
+
+        /// <summary>
+        /// The list as the tool opens it (the shell's districts as the sign-in stand-in ships them; the order modules' database first: the tool
+        /// folder's, where the tool's own start has made the template modules' tables), with the shop's orders downloaded into it, as the user
+        /// does once the tool is open.
+        /// </summary>
+        private View.OrderListView OpenListWithOrders()
+        {
             Session shellDb = new Session();
             foreach (string[] line in File.ReadAllLines(Path.Combine(AppConfig.CurrentDomainDirectory, "signin-basedata", "Sys_sysDistrict.txt")).Skip(1).Select(l => l.Split('|')))
             {
                 shellDb.Insert(new Sys_sysDistrict { Sysid = int.Parse(line[0]), District = line[1], Districtcode = line[2], Parent = line[3], Parentid = int.Parse(line[4]), Levels = int.Parse(line[5]), Del = 0, Ver = 1 });
             }
-            // the order modules' database, which the tool's start opens before the list (the tool folder's, where the tool's own start
-            // has made the template modules' tables)
             Session common = new Session(DbTypeEnum.SqLite, "Data Source=" + Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"));
             Jalrero.OrderCommon.Common.ModuleTables.Apply(common, typeof(Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao).Assembly, "logisticstmp.sql");
             Jalrero.OrderCommon.Common.ModuleTables.Apply(common, typeof(Jalrero.OrderCommon.DeliveryTmp.Dao.InvoiceTmpDao).Assembly, "deliverytmp.sql");
             Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
             ObjectGetter.GetPresenter<IPresenter.IOrderListPresenter>().Start();
-            DataGridView grid = (DataGridView)CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvOrderList", true)[0];
-            Control list = grid;
+            Control list = CommonData.ToolView.GetCurrentDisplayView().Controls.Find("dgvOrderList", true)[0];
             while (!(list is View.OrderListView)) list = list.Parent;
-            // the shop's orders downloaded into the open list, as the user does once the tool is open
             Assert.True(DownloadUnshipped().IsOk);
             ((View.OrderListView)list).SearchData();
-            grid.ClearSelection();
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((Bill_order)r.Tag).Ordercode == "MT1001");
+            return (View.OrderListView)list;
+        }
+
+        private static DataGridView Grid(View.OrderListView list)
+        {
+            return (DataGridView)list.Controls.Find("dgvOrderList", true)[0];
+        }
+
+        /// <summary>
+        /// Selects the row alone, makes the edit in its detail, clicks the detail pane's 保存 and hands back the message it answers; the list's timers and reminder scan
+        /// are stopped after, as its close does.
+        /// </summary>
+        private static string SaveDetail(View.OrderListView list, DataGridViewRow row, Action edit = null)
+        {
+            Grid(list).ClearSelection();
             row.Selected = true;
+            edit?.Invoke();
             string answer = null;
             Timer user = new Timer { Interval = 100 };
             user.Tick += delegate
@@ -54,15 +96,16 @@ namespace jalrero.MTOrderPrint.Tests
                 box.Close();
             };
             user.Start();
-
-            ((Button)list.Controls.Find("btnSave", true)[0]).PerformClick();
-            // the list's timers and reminder scan stopped, as its close does
-            ((View.OrderListView)list).DisposeTimer();
-
-            Assert.Contains("保存成功", answer);
-            // the list's order (which the print jobs take) keeps it
-            Sys_sysDistrict district = shellDb.GetEntityByKey<Sys_sysDistrict>(((Bill_order)row.Tag).PddReceiverdistrictid);
-            Assert.Equal(new object[] { 26, "西湖区", "杭州市" }, new object[] { district.Sysid, district.District, district.Parent });
+            try
+            {
+                ((Button)list.Controls.Find("btnSave", true)[0]).PerformClick();
+            }
+            finally
+            {
+                user.Stop();
+                list.DisposeTimer();
+            }
+            return answer;
         }
     }
 }

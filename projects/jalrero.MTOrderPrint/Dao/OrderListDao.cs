@@ -64,6 +64,7 @@ namespace jalrero.MTOrderPrint.Dao
             if (ordDb != null)
             {
                 ordDb.Buyermessage = billOrder.Buyermessage;
+                ordDb.Orderremark = billOrder.Orderremark;
                 ordDb.Logisticscompanyid = billOrder.Logisticscompanyid;
                 ordDb.Logisticscompany = billOrder.Logisticscompany;
                 ordDb.Logisticsno = billOrder.Logisticsno;
