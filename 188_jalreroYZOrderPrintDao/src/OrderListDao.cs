@@ -514,6 +514,20 @@ namespace jalrero.YZOrderPrint.Dao
             switch (searchEntity.combinationSort)
             {
                 case "0":
+                    // 排序 (AppConfig/YZOrderPrint SortColumn, SortType): the orders' columns among the kept ones, as the sister tools' list queries
+                    DataTable billOrder = Session.GetDataTable("select * from bill_order where 1=0");
+                    string sortColumns = string.Empty;
+                    foreach (string column in ConfigData.GetUserConfig("AppConfig", "YZOrderPrint", "SortColumn", "").Split(','))
+                    {
+                        if (column.Length > 0 && billOrder.Columns.Contains(column))
+                        {
+                            sortColumns += column + (ConfigData.GetUserConfig("AppConfig", "YZOrderPrint", "SortType", "") == "DESC" ? " DESC," : " ASC,");
+                        }
+                    }
+                    if (sortColumns.Length > 0)
+                    {
+                        sql += " order by " + sortColumns.TrimEnd(',');
+                    }
                     break;
                 case "1":
                     sql += " order by receivername,receivermobile";

@@ -231,6 +231,23 @@ namespace jalrero.YZOrderPrint.Tests
         }
 
         /// <summary>
+        /// 排序's kept columns and direction order the list (付款时间, newest first).
+        /// </summary>
+        [Fact]
+        public void Sort_TheKeptColumnsAndDirection_OrderTheList()
+        {
+            Assert.True(DownloadByCreateTime("").IsOk);
+
+            ObjectGetter.GetPresenter<IBillOrderSortSettingPresenter>().SaveColumns("payTime,", "DESC");
+
+            jalrero.YZOrderPrint.DbEntity.ViewEntity.OrderListSearchConditionEntity search = new jalrero.YZOrderPrint.DbEntity.ViewEntity.OrderListSearchConditionEntity
+            {
+                shopId = 0, orderState = -1, printState = -1, keyWord = "", orderTimeValue = -1, unite = -1, combinationSort = "0", shipCompanyId = -1
+            };
+            Assert.Equal(new[] { "E1002", "E1001", "E1004" }, ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(search).billOrderList.Select(o => o.Ordercode).ToArray());
+        }
+
+        /// <summary>
         /// 顺丰月结账号设置 opens the SF account window, whose 保存 keeps the monthly account; 发/提货单模板管理 opens the DeliveryTmp module's
         /// template manager (the list presenter's InvoiceTemplateManagePresenter), listing the module's templates.
         /// </summary>
