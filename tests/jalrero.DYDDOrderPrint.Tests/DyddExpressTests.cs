@@ -57,6 +57,32 @@ namespace jalrero.DYDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// The tool's database where the program keeps it (Tool/DYDDORDER/DB/nsdata.sdf), which the order modules open too.
+        /// </summary>
+        private static readonly string ToolFolder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "DYDDORDER");
+
+        /// <summary>
+        /// Opens the tool's database in ToolFolder with its and the order modules' tables, the order modules' registers added as the shell runs
+        /// those of the tool folder, and the tables the order module's upgrade makes at the tool's start.
+        /// </summary>
+        private static Session OpenToolFolderDb()
+        {
+            Directory.CreateDirectory(Path.Combine(ToolFolder, "DB"));
+            CommonData.Initial(new View.ToolView { Code = "DYDDORDER" }, "Data source=" + Path.Combine(ToolFolder, "DB", "nsdata.sdf"));
+            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            foreach (string script in new[] { "dyddorder.sql", "dzmdinfo.sql", "logisticstmp.sql", "deliverytmp.sql", "smstmp.sql", "subplatformmodule.sql" })
+            {
+                Jalrero.OrderCommon.Common.ModuleTables.Apply(db, typeof(View.ToolView).Assembly, script);
+            }
+            foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "SubPlatformModule", "LogisticsTmp", "DzmdInfo" })
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
+            }
+            typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { db });
+            return db;
+        }
+
+        /// <summary>
         /// Runs start and hands every dialog it opens to user on each tick until user answers true.
         /// </summary>
         private static void UseDialogs(Func<Form, bool> user, Action start)
@@ -94,23 +120,10 @@ namespace jalrero.DYDDOrderPrint.Tests
             using (ToolSite site = new ToolSite())
             using (MarketSite market = new MarketSite())
             {
-                // the tool's database where the program keeps it (Tool/DYDDORDER/DB/nsdata.sdf), which the order modules open too
-                string folder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "DYDDORDER");
-                Directory.CreateDirectory(Path.Combine(folder, "DB"));
+                string folder = ToolFolder;
                 try
                 {
-                    CommonData.Initial(new View.ToolView { Code = "DYDDORDER" }, "Data source=" + Path.Combine(folder, "DB", "nsdata.sdf"));
-                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
-                    foreach (string script in new[] { "dyddorder.sql", "dzmdinfo.sql", "logisticstmp.sql", "deliverytmp.sql", "smstmp.sql", "subplatformmodule.sql" })
-                    {
-                        Jalrero.OrderCommon.Common.ModuleTables.Apply(db, typeof(View.ToolView).Assembly, script);
-                    }
-                    // the order modules' registers, as the shell runs those of the tool folder, and the tables the order module's upgrade makes at the tool's start
-                    foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "SubPlatformModule", "LogisticsTmp", "DzmdInfo" })
-                    {
-                        ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
-                    }
-                    typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { db });
+                    Session db = OpenToolFolderDb();
                     IList<Bill_order> orders = DownloadTwo(site, market, db);
                     // the tool's list as it starts (its 待发货 rows), both orders chosen: one with a waybill, one without
                     IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
@@ -183,6 +196,58 @@ namespace jalrero.DYDDOrderPrint.Tests
                 {
                     System.Data.SQLite.SQLiteConnection.ClearAllPools();
                     Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 打印发货单 on one of two waiting orders to the same receiver asks whether to print the other with it (orders that hold the
+        /// receiver's name and mobile, as the detail's 保存 keeps them: the list's merge query groups by those; the download keeps none).
+        /// </summary>
+        [Fact]
+        public void PrintDelivery_OfOneOfTwoOrdersToOneReceiver_AsksWhetherToMergeTheOther()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                try
+                {
+                    Session db = OpenToolFolderDb();
+                    foreach (Bill_order order in DownloadTwo(site, market, db))
+                    {
+                        order.Receivername = "张三";
+                        order.Receivermobile = "13800000000";
+                        db.UpdateByKey(order);
+                    }
+                    IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                    presenter.Start();
+                    View.OrderListView list = ((View.OrderListAndDetailView)presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter)).GetOrderListView();
+                    // the list's promotion timer, which would fire in a later test
+                    ((Timer)Field(list, "_timerStartPreferential")).Stop();
+                    list.dgvOrderList.ClearSelection();
+                    list.dgvOrderList.Rows[0].Selected = true;
+                    string asked = null;
+
+                    UseDialogs(form =>
+                    {
+                        if (form is View.SearchMessageShow)
+                        {
+                            asked = form.Controls.OfType<TextBox>().Single().Text;
+                            form.DialogResult = DialogResult.No;
+                        }
+                        else if (form.GetType().Name != "ProgressForm")
+                        {
+                            form.Close();
+                        }
+                        return false;
+                    }, () => Click(list, "tsPrintDelivery_Click"));
+
+                    Assert.Equal("检测到其他待打印订单与当前选中订单可合并，是否合并打印？", asked);
+                }
+                finally
+                {
+                    System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                    Directory.Delete(ToolFolder, true);
                 }
             }
         }

@@ -63,6 +63,45 @@ namespace jalrero.DYDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// On the database that the tool's start makes, 列表显示设置 names a list 待回传订单列表, and a column hidden there (保存) is no more
+        /// among those that the 待回传订单 list shows.
+        /// </summary>
+        [Fact]
+        public void ColumnSettings_AColumnHiddenIn待回传订单列表_LeavesThe待回传List()
+        {
+            using (new ToolSite())
+            {
+                string dbFile = Path.Combine(Path.GetDirectoryName(typeof(View.ToolView).Assembly.Location), "DB", "nsdata.sdf");
+                try
+                {
+                    IList<Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum> types;
+                    new View.ToolView { Code = "DYDDORDER" }.InitialTool(out types);
+                    string hidden = null;
+
+                    WhileShown("ColumnShowsSetView", () => ObjectGetter.GetPresenter<IPresenter.IColumnShowsSetPresenter>().Start(), view =>
+                    {
+                        ListBox[] boxes = view.Controls.OfType<ListBox>().ToArray();
+                        boxes[0].SelectedItem = boxes[0].Items.Cast<Bill_grid>().Single(g => g.Gridname == "待回传订单列表");
+                        boxes[2].SelectedIndex = 0;
+                        hidden = ((Bill_gridColumn)boxes[2].SelectedItem).Columncode;
+                        view.Controls.OfType<Button>().Single(c => c.Text == "<< 隐藏").PerformClick();
+                        view.Controls.OfType<Button>().Single(c => c.Text == "保存").PerformClick();
+                    });
+
+                    IList<Bill_gridColumn> listed = ObjectGetter.GetService<IService.IOrderListService>().GetOrderListColumnAndData(
+                        new DbEntity.ViewEntity.OrderListSearchConditionEntity { orderState = 1, printState = -1, shipCompanyId = -1, combinationSort = "0" }).billGridColumnList;
+                    Assert.NotEmpty(listed);
+                    Assert.DoesNotContain(listed, c => c.Columncode == hidden);
+                }
+                finally
+                {
+                    System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                    File.Delete(dbFile);
+                }
+            }
+        }
+
+        /// <summary>
         /// 已拆单面单号查询 and right-click 打印多个运单号（拆单）: the order modules open the tool's database for its platform (1066) where
         /// the program keeps it, DB/nsdata.sdf of the tool's folder (as its ToolView opens it) beside the folder they are loaded from: the
         /// split waybill numbers kept there are counted, and the split print window shows the shop's default sender kept there.

@@ -12,8 +12,8 @@ create table if not exists sys_ShopDefault (id integer primary key autoincrement
 create table if not exists bill_appraiseTemplate (id integer primary key autoincrement, appraiselevel int null, appraisecontent nvarchar(500) null, isdefault bit null, modifytime datetime null);
 create table if not exists bill_printSet (id integer primary key autoincrement, usemultiprinter bit null, modifytime datetime null, logisticsprinters nvarchar(500) null, defaultlogisticsid int null, defaultinvoicetmpid int null, invoicetmpprinter nvarchar(500) null, fixlogisticsprintertotmp bit null);
 -- First rows: the order list's columns (bill_column: name, code, width), the columns each state tab shows (bill_gridColumn; grid codes
--- SY all, DFH waiting for delivery, DFK waiting for payment, YFH shipped, as OrderListDao reads them) and those tabs (bill_grid, the lists
--- that 列表显示设置 offers), added where missing.
+-- SY all, DFH waiting for delivery (待回传), DFK waiting for payment (no list of this tool), YFH shipped (已回传), as OrderListDao reads them) and
+-- those tabs (bill_grid, the lists that 列表显示设置 offers; the tool's start renames DFH and YFH, ToolDao.UpdataBill_column), added where missing.
 insert into bill_column (columnname, columncode, width, modifytime) select '订单编号', 'orderCode', 130, '2026-01-01 00:00:00' where not exists (select 1 from bill_column where columncode = 'orderCode');
 insert into bill_column (columnname, columncode, width, modifytime) select '订单状态', 'state', 70, '2026-01-01 00:00:00' where not exists (select 1 from bill_column where columncode = 'state');
 insert into bill_column (columnname, columncode, width, modifytime) select '下单时间', 'TradeTime', 130, '2026-01-01 00:00:00' where not exists (select 1 from bill_column where columncode = 'TradeTime');

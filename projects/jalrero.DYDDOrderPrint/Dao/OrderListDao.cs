@@ -570,7 +570,7 @@ namespace jalrero.DYDDOrderPrint.Dao
                     }
                 case 1:
                     {
-                        searchColumnSqlStr += "gridCode = 'DFK'";
+                        searchColumnSqlStr += "gridCode = 'DFH'";
                         break;
                     }
                 case 2:

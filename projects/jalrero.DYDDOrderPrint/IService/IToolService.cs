@@ -19,5 +19,6 @@ namespace jalrero.DYDDOrderPrint.IService
         void InsertColumnofbill_itemShortName();
         void InsertPackListByorderProduct();
         void AddTable();
+        void UpdataBill_column();
     }
 }

@@ -265,5 +265,10 @@ namespace jalrero.DYDDOrderPrint.Service
             _dao.AddTable();
         }
 
+        public void UpdataBill_column()
+        {
+            _dao.UpdataBill_column();
+        }
+
     }
 }

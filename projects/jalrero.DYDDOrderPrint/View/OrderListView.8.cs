@@ -472,10 +472,8 @@ namespace jalrero.DYDDOrderPrint.View
                 addOrderList = new List<Bill_order>();
                 foreach (Bill_order order in selectedOrdersNotPrented)
                 {
-                    // The merge key is receiver name, mobile and street address joined by ';'. It
-                    // must be built the same way as the keys in _dicUnite, or no merge candidates
-                    // are ever found.
-                    string key = order.Receivername + ";" + order.Receivermobile + ";" + order.Receiverstreetaddress;
+                    // the key of _dicUnite, which the presenter sets: the order's Invoicename (the download's hash of its receiver)
+                    string key = order.Invoicename;
 
                     if (_dicUnite.ContainsKey(key))
                     {
@@ -535,7 +533,7 @@ namespace jalrero.DYDDOrderPrint.View
                 Dictionary<string, string> dicNotPrinted = new Dictionary<string, string>();
                 foreach (Bill_order order in selectedOrdersNotPrented)
                 {
-                    string key = order.Receivername + ";" + order.Receivermobile + ";" + order.Receiverstreetaddress;
+                    string key = order.Invoicename;
                     if (dicReceiverInfo.ContainsKey(key))
                     {
                         dicReceiverInfo[key] += 1;

@@ -36,6 +36,8 @@ namespace jalrero.DYDDOrderPrint.View
             // the tables and columns that the tool's ToolService adds to those of its script
             IToolService toolService = ObjectGetter.GetService<IToolService>();
             toolService.AddTable();
+            // the lists' columns and names (DFH 待回传订单列表, YFH 已回传订单列表), as the factory tools' start runs it
+            toolService.UpdataBill_column();
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
         }
 
