@@ -72,6 +72,16 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; private set; }
 
         public AppearanceObject Appearance { get; private set; }
+
+        /// <summary>
+        /// A control with its own scaling mode scales its contents to its font as it is made; when its window then scales, .NET scales its
+        /// bounds with the window, size too, while Mono moves it only, leaving it the size its window gave it in design units (its right-hand
+        /// buttons cut off).
+        /// </summary>
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified == BoundsSpecified.Location && AutoScaleMode != AutoScaleMode.Inherit ? BoundsSpecified.All : specified);
+        }
     }
 
     /// <summary>消息框：用 WinForms 消息框提问并返回回答</summary>

@@ -40,6 +40,31 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
             Assert.Equal(new[] { "发货单", "简洁发货单" }, Names(_presenter.GetAllInvoiceTem()));
         }
 
+        /// <summary>
+        /// 发货单模板管理 shows its bar whole: the name, the base template, 新增 and 删除 in one row, each within reach of a click.
+        /// </summary>
+        [Fact]
+        public void TemplateManagerShowsItsButtonsWhole()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            string[] faults = null;
+            timer.Tick += delegate
+            {
+                System.Windows.Forms.Form view = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Visible && f.Text == "发货单模板管理");
+                if (view != null)
+                {
+                    timer.Stop();
+                    System.Windows.Forms.Control bar = view.Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().Single();
+                    faults = bar.Controls.Cast<System.Windows.Forms.Control>().Select(Renrafen.Tests.ControlReach.Fault).Where(fault => fault != null).ToArray();
+                    view.Close();
+                }
+            };
+            timer.Start();
+            _presenter.Start();
+            timer.Stop();
+            Assert.True(faults.Length == 0, string.Join("; ", faults));
+        }
+
         [Fact]
         public void PrintSettingsComeBackAsSavedAndDefaultToAFullA4Note()
         {

@@ -295,5 +295,28 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Assert.Equal("快递打印机", site.Db.GetEntityListByWhere<Bill_printSet>("1=1").Single().Logisticsprinters);
             }
         }
+
+        /// <summary>
+        /// 批量修改 → 打印信息 shows 选择发货人 whole and within reach of a click: the window holds the sender chooser at the width it gives
+        /// itself as it scales to the font.
+        /// </summary>
+        [Fact]
+        public void BatchEditPrintInfo_ShowsChooseSenderWhole()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                Bill_order order = Download(site, market);
+                SavePrintSettings(site);
+                IList<Bill_order> handedBack;
+                string fault = "not opened";
+                UseDialog<View.BatchEditPrintInfoView>(view =>
+                {
+                    fault = ControlReach.Fault(view, "btnChooseDiffPeople");
+                    view.Close();
+                }, () => ObjectGetter.GetPresenter<IBatchEditPrintInfoPresenter>().Start(new List<int> { order.Id }, out handedBack));
+                Assert.Null(fault);
+            }
+        }
     }
 }

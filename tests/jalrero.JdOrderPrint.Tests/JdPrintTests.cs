@@ -53,6 +53,23 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印快递 opens the single-printer dialog with 选择发货人 (the sender chooser) and 切换网点, the print component's choice (菜鸟打印组件)
+        /// and 设置商品信息 (the express-template row) whole and within reach of a click: the choosers scale themselves to the font as they are
+        /// made and their window's scaling then gives them their designed sizes scaled.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipDialogShowsTheChoosersButtonsWhole()
+        {
+            StartShell();
+            IList<Bill_order> orders = PrintableOrders(OpenToolDb(), AddShop(_pin, "JD-TOKEN-8001"));
+            string[] faults = null;
+            UseDialog<View.LogisticsSinglePrintView>(view => faults = new[] { "btnChooseDiffPeople", "btnSendGoodsAddressManage", "cmbPrintTool", "btnSetContent" }
+                .Select(name => ControlReach.Fault(view, name)).Where(fault => fault != null).ToArray(),
+                () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(orders));
+            Assert.True(faults.Length == 0, string.Join("; ", faults));
+        }
+
+        /// <summary>
         /// 批量设置打印信息 (the print-set dialog of the several-printers view) → 确定: each order gets the template, printer and its
         /// number, saved; 立即打印 of the several-printers view then prints them on that printer.
         /// </summary>

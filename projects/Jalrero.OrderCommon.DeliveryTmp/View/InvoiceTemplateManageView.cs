@@ -25,7 +25,7 @@ namespace Jalrero.OrderCommon.DeliveryTmp.View
         {
             this.Text = "发货单模板管理";
             this.Icon = ToolServer.ToolBoxIcon;
-            this.Width = 460;
+            this.Width = 480; // the bar's name, base template and buttons in one row
             this.Height = 360;
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
             bar.Controls.AddRange(new Control[] { _txtName, _cmbBase, _btnNew, _btnDel });

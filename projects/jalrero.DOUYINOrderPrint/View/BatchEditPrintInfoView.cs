@@ -19,7 +19,7 @@ namespace jalrero.DOUYINOrderPrint.View
     public class BatchEditPrintInfoView : XtraForm
     {
         private readonly Label lblShowInfo = new Label { Location = new Point(10, 8), AutoSize = true };
-        private readonly ChooseSalerView chooseSalerView1 = new ChooseSalerView { Location = new Point(10, 30), Size = new Size(760, 60) };
+        private readonly ChooseSalerView chooseSalerView1 = new ChooseSalerView { Location = new Point(10, 30), Height = 60 };
         private readonly ShipTmpAndLogisticNoView shipTmpAndLogisticNoView1 = new ShipTmpAndLogisticNoView { Location = new Point(10, 95), Width = 760 };
         private readonly DataGridView dgvPrintInfo = new DataGridView { Location = new Point(10, 132), Size = new Size(760, 300), AllowUserToAddRows = false, RowHeadersVisible = false };
         private readonly CheckBox chkMergePrint = new CheckBox { Location = new Point(10, 442), AutoSize = true, Text = "合并打印" };
@@ -28,7 +28,8 @@ namespace jalrero.DOUYINOrderPrint.View
         public BatchEditPrintInfoView()
         {
             Text = "批量修改打印信息";
-            ClientSize = new Size(780, 480);
+            // the sender chooser keeps the width it gives itself as it scales to the font (under Mono wider than designed)
+            ClientSize = new Size(Math.Max(780, chooseSalerView1.Right + 10), 480);
             StartPosition = FormStartPosition.CenterParent;
             Icon = ToolServer.ToolBoxIcon;
             dgvPrintInfo.Columns.Add(new DataGridViewTextBoxColumn { Name = "Id", Visible = false });

@@ -25,7 +25,8 @@ namespace jalrero.JdOrderPrint.View
         public BatchEditPrintInfoView()
         {
             Text = "批量修改打印信息";
-            ClientSize = new Size(920, 540);
+            // as wide as the template row, which scales itself to the font as it is made (under Mono wider than designed)
+            ClientSize = new Size(Math.Max(920, shipTmpAndLogisticNoView1.Width), 540);
             StartPosition = FormStartPosition.CenterParent;
             Icon = ToolServer.ToolBoxIcon;
             dgvPrintInfo.Columns.Add(new DataGridViewTextBoxColumn { Name = "Id", Visible = false });

@@ -1,5 +1,5 @@
-// This tool's copy of the Kuaishou tool's BatchEditSalerInfoView.Designer.cs (projects/jalrero.KSOrderPrint/View; no part of this tool holds it), the
-// sender chooser left at its own size; which reads:
+// This tool's copy of the Kuaishou tool's BatchEditSalerInfoView.Designer.cs (projects/jalrero.KSOrderPrint/View; no part of this tool holds it),
+// which reads:
 // BatchEditSalerInfoView.Designer: the Kuaishou tool's copy of the MT tool's (projects/jalrero.MTOrderPrint/View); no KS part holds it.
 // BatchEditSalerInfoView: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoView (projects/jalrero.OrderPrint/View/BatchEditSalerInfoView.Designer.cs), in this tool's namespace.
 // BatchEditSalerInfoView: the sender info editor (修改发货人信息) of BatchEditSalerInfoPresenter, after the order sale count tool's copy (part 067).
@@ -103,7 +103,7 @@ namespace jalrero.JdOrderPrint.View
             this.chooseSalerView.Location = new System.Drawing.Point(99, 43);
             this.chooseSalerView.Name = "chooseSalerView";
             this.chooseSalerView.Presenter = null;
-            // (its size is the one it gives itself: it font-scales its buttons as it is made, so the designed 716 px would cut off 选择发货人 under Mono)
+            this.chooseSalerView.Size = new System.Drawing.Size(716, 67);
             this.chooseSalerView.TabIndex = 0;
             // 
             // sort

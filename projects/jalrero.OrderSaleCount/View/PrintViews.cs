@@ -38,6 +38,8 @@ namespace jalrero.OrderSaleCount.View
             Controls.Add(panelSet);
             Controls.Add(dgvPrintInfo);
             Controls.Add(panelButtons);
+            // the choosers scale themselves to the font as they are made (under Mono wider and taller than designed): the window takes them whole
+            Load += delegate { ClientSize += new Size(Math.Max(0, panelSet.PreferredSize.Width - panelSet.Width), Math.Max(0, panelSet.PreferredSize.Height - panelSet.Height)); };
         }
 
         protected void AddButton(string text, EventHandler click)

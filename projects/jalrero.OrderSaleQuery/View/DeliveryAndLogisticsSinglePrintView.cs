@@ -24,7 +24,8 @@ namespace jalrero.OrderSaleQuery.View
         {
             Text = "打印发货单和快递单";
             Icon = ToolServer.ToolBoxIcon;
-            Width = 900;
+            // as wide as the template row, which scales itself to the font as it is made (under Mono wider than designed)
+            Width = Math.Max(900, shipTmpAndLogisticNoView1.Width + 30);
             Height = 640;
             StartPosition = FormStartPosition.CenterParent;
             string[] columns = { "Id", "sort", "orderCode", "buyerNick", "logisticsCompany", "logisticsNo", "isLogisticsPrinted", "isDeliveryPrinted" };

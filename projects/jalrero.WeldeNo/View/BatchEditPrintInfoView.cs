@@ -29,7 +29,8 @@ namespace jalrero.WeldeNo.View
         public BatchEditPrintInfoView()
         {
             Text = "修改打印信息";
-            ClientSize = new Size(900, 560);
+            // as wide as the template row, which scales itself to the font as it is made (under Mono wider than designed)
+            ClientSize = new Size(Math.Max(900, ViewShip.Width + 20), 560);
             StartPosition = FormStartPosition.CenterParent;
             Icon = ToolServer.ToolBoxIcon;
             dgvPrintInfo.Columns.Add("Ordercode", "订单编号");
@@ -38,7 +39,6 @@ namespace jalrero.WeldeNo.View
             dgvPrintInfo.Columns.Add("Logisticscompany", "快递公司");
             dgvPrintInfo.Columns.Add("Logisticsno", "运单号");
             FlowLayoutPanel middle = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
-            ViewShip.Width = 880;
             middle.Controls.AddRange(new Control[] { lblShowInfo, ViewShip, chkMergePrint });
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             SimpleButton btnCancle = new SimpleButton { Text = "取消" };

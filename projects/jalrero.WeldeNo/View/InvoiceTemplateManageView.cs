@@ -28,7 +28,7 @@ namespace jalrero.WeldeNo.View
         {
             this.Text = "发货单模板管理";
             this.Icon = ToolServer.ToolBoxIcon;
-            this.Width = 460;
+            this.Width = 560; // the bar's name, base template and buttons in one row
             this.Height = 360;
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
             bar.Controls.AddRange(new Control[] { _txtName, _cmbBase, _btnNew, _btnDel, _btnOk });

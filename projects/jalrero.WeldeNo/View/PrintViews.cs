@@ -49,6 +49,8 @@ namespace jalrero.WeldeNo.View
             btnPrint.Click += delegate { Print(false); };
             btnPrintView.Click += delegate { Print(true); };
             btnCancle.Click += delegate { Close(); };
+            // the choosers scale themselves to the font as they are made (under Mono wider and taller than designed): the window takes them whole
+            Load += delegate { ClientSize += new Size(Math.Max(0, panelChoose.PreferredSize.Width - panelChoose.Width), Math.Max(0, panelChoose.PreferredSize.Height - panelChoose.Height)); };
         }
 
         protected void AddChooser(Control chooser)
