@@ -308,12 +308,12 @@ namespace jalrero.MTOrderPrint.Dao
             else
             {
                 string sortColumn = string.Empty;
-                string sortType = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDorderprint", "SortType", "");
+                string sortType = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MTOrderPrint", "SortType", "");
                 if (string.IsNullOrEmpty(sortType))
                 {
                     sortType = "ASC";
                 }
-                string configSortColumn = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDorderprint", "SortColumn", "");
+                string configSortColumn = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MTOrderPrint", "SortColumn", "");
                 if (!string.IsNullOrEmpty(configSortColumn))
                 {
                     sortColumn = "order by ";
