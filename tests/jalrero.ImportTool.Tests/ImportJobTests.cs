@@ -76,27 +76,9 @@ namespace jalrero.ImportTool.Tests
         {
             using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
             {
-                const string Brand = "<field id=\\\"prop_20000\\\" name=\\\"品牌\\\" type=\\\"singleCheck\\\"><options><option displayName=\\\"Nike\\\" value=\\\"3223\\\"/></options></field>";
-                market.Put("taobao", "shops", "[{\"user_id\":8201,\"nick\":\"tm-shop\",\"type\":\"B\",\"session\":\"TOKEN-8201\"}]");
-                market.Put("taobao", "productrules", "[{\"category_id\":\"50000436\",\"add_product_rule\":\"<itemRule>" + Brand + "</itemRule>\",\"match_product_rule\":\"<itemRule>" + Brand + "</itemRule>\"}]");
-                // the fields the item check reads, as plain inputs
-                string inputs = string.Concat(new[] { "title", "price", "quantity", "short_title", "sell_point", "item_status", "item_type", "stuff_status", "auction_point", "has_warranty", "valid_thru" }
-                    .Select(id => "<field id=\\\"" + id + "\\\" name=\\\"" + id + "\\\" type=\\\"input\\\"/>"));
-                market.Put("taobao", "itemrules", "[{\"category_id\":\"50000436\",\"add_item_rule\":\"<itemRule>" + inputs + Brand + "</itemRule>\"}]");
-                StartShellWithTool();
-                Session shell = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
-                Sys_shop shop = shell.Insert(new Sys_shop { Sysid = 1, Name = "tm-shop", Username = "tm-shop", Istmall = 1,
-                    Authcode = RijndaelCrypt.EncryptTo("TOKEN-8201"), R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) });
-                Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(1, "50000436");
-                Sys_sysProperty brand = shell.Insert(new Sys_sysProperty { Sysid = 1, Sortid = sort.Id, Name = "品牌", Keys = "20000", Valuetype = 0 });
+                Sp_item item;
+                Sp_task task = StartTmallTask(market, out item);
                 Session db = ToolDb();
-                Sp_task task = db.Insert(new Sp_task { Shopid = shop.Id, Sysid = 1, Istmall = 1, Datatype = 1, Modifytime = DateTime.Now });
-                Sp_item item = db.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = shop.Id, Name = "纯棉T恤", Code = "IMP-001", Syssortid = sort.Id,
-                    Price = 39, Nums = 20, Photo = "http://img.example/t.jpg", Province = "浙江", City = "杭州", Selltype = "b", Shipway = "1", Shipslow = 10, Shipfast = 10, Shipems = 20 });
-                db.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>纯棉</p>" });
-                db.Insert(new Sp_property { Itemid = item.Id, Propertyid = brand.Id, Name = "Nike", Value = "20000:3223", Issellpro = 0, Shopid = shop.Id, Sysid = 1 });
-                db.Insert(new Sp_pictures { Itemid = item.Id, Url = "http://img.example/t.jpg" });
-                db.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = sort.Id });
 
                 Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter first =
                     ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter>();
@@ -121,6 +103,55 @@ namespace jalrero.ImportTool.Tests
                 JObject published = JArray.Parse(market.Read("taobao", "items")).OfType<JObject>().Single();
                 Assert.Equal(db.GetEntityByKey<Sp_item>(item.Id).Onlinekey, (string)published["num_iid"]);
                 Assert.Equal(new[] { "tm-shop", "纯棉T恤", (string)added["product_id"] }, new[] { (string)published["nick"], (string)published["title"], (string)published["product_id"] });
+            }
+        }
+
+        /// <summary>
+        /// 批量编辑 of the Tmall product list (the upload's first step) opens the editor of the chosen products' fields, named by their
+        /// category's product rules; a brand changed there is kept on the product, and the product upload sends it.
+        /// </summary>
+        [Fact]
+        public void ABrandChangedByBatchEditInTheTmallProductListIsKeptAndUploaded()
+        {
+            using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
+            {
+                Sp_item item;
+                Sp_task task = StartTmallTask(market, out item);
+                Session db = ToolDb();
+                Renrafen.Tool.ComModule.UploadTmallItemStep.Presenter.TmallProductCompleteCheckPresenter first =
+                    (Renrafen.Tool.ComModule.UploadTmallItemStep.Presenter.TmallProductCompleteCheckPresenter)ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter>();
+                first.ToolCode = CommonData.ToolCode;
+                first.Start(task);
+                Pump(() => db.GetEntityByKey<Sp_task>(task.Id).Uploadstate == 2);
+                // the step's view, showing the product list, on a window as the shell shows it
+                Control list = first.ShowTmallProductListPresenter.DisplayView;
+                Form form = new Form { ClientSize = new System.Drawing.Size(900, 500) };
+                form.Controls.Add(list.Parent.Parent);
+                form.Show();
+                Application.DoEvents();
+                list.Controls.OfType<DataGridView>().Single().Rows[0].Selected = true;
+                string fields = null;
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "批量修改天猫产品属性" && f.Visible);
+                    if (editor == null) return;
+                    user.Stop();
+                    DataGridView grid = editor.Controls.OfType<DataGridView>().Last();
+                    fields = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                    grid.Rows[0].Cells[1].Value = "Adidas";
+                    editor.Controls.OfType<Button>().Single(b => b.Text == "保存").PerformClick();
+                };
+                user.Start();
+                list.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "批量编辑").PerformClick();
+                user.Stop();
+                form.Dispose();
+
+                Assert.Equal("品牌", fields);
+                Assert.Equal("20000:3224", db.GetEntityListByWhere<Cp_item>("taskId={0}", task.Id).Single().Props);
+                first.UploadTmallProduct(db.GetEntityByKey<Sp_task>(task.Id), true);
+                Pump(() => db.GetEntityByKey<Sp_item>(item.Id).Productid > 0);
+                Assert.Equal("3224", (string)JArray.Parse(market.Read("taobao", "products")).OfType<JObject>().Single()["props"]["prop_20000"]);
             }
         }
 
@@ -172,6 +203,36 @@ namespace jalrero.ImportTool.Tests
             Assert.Equal("ok:2", check("paipai.csv", "appname,x\r\nloginid,y\r\n产品ID,商品名称,价格\r\n1,T恤,2\r\n"));
             Assert.Equal("ok:9", check("jd.csv", "商品名称,价格,库存\r\nT恤,1,2\r\n"));
             Assert.Equal(new[] { 2, 7 }, service.GetAimSysList(SysEnum.淘宝).Select(s => s.Id).ToArray());
+        }
+
+        /// <summary>
+        /// The shell and tool started with a Tmall shop on the stand-in (category 50000436: its product rules ask for the brand, its
+        /// item rules for the fields the item check reads) and a task of the shop holding one item of brand Nike; the task.
+        /// </summary>
+        private static Sp_task StartTmallTask(Renrafen.Tests.MarketSite market, out Sp_item item)
+        {
+            const string Brand = "<field id=\\\"prop_20000\\\" name=\\\"品牌\\\" type=\\\"singleCheck\\\"><options><option displayName=\\\"Nike\\\" value=\\\"3223\\\"/><option displayName=\\\"Adidas\\\" value=\\\"3224\\\"/></options></field>";
+            market.Put("taobao", "shops", "[{\"user_id\":8201,\"nick\":\"tm-shop\",\"type\":\"B\",\"session\":\"TOKEN-8201\"}]");
+            market.Put("taobao", "productrules", "[{\"category_id\":\"50000436\",\"add_product_rule\":\"<itemRule>" + Brand + "</itemRule>\",\"match_product_rule\":\"<itemRule>" + Brand + "</itemRule>\"}]");
+            // the fields the item check reads, as plain inputs
+            string inputs = string.Concat(new[] { "title", "price", "quantity", "short_title", "sell_point", "item_status", "item_type", "stuff_status", "auction_point", "has_warranty", "valid_thru" }
+                .Select(id => "<field id=\\\"" + id + "\\\" name=\\\"" + id + "\\\" type=\\\"input\\\"/>"));
+            market.Put("taobao", "itemrules", "[{\"category_id\":\"50000436\",\"add_item_rule\":\"<itemRule>" + inputs + Brand + "</itemRule>\"}]");
+            StartShellWithTool();
+            Session shell = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            Sys_shop shop = shell.Insert(new Sys_shop { Sysid = 1, Name = "tm-shop", Username = "tm-shop", Istmall = 1,
+                Authcode = RijndaelCrypt.EncryptTo("TOKEN-8201"), R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) });
+            Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(1, "50000436");
+            Sys_sysProperty brand = shell.Insert(new Sys_sysProperty { Sysid = 1, Sortid = sort.Id, Name = "品牌", Keys = "20000", Valuetype = 0 });
+            Session db = ToolDb();
+            Sp_task task = db.Insert(new Sp_task { Shopid = shop.Id, Sysid = 1, Istmall = 1, Datatype = 1, Modifytime = DateTime.Now });
+            item = db.Insert(new Sp_item { Taskid = task.Id, Del = 0, Sysid = 1, Shopid = shop.Id, Name = "纯棉T恤", Code = "IMP-001", Syssortid = sort.Id,
+                Price = 39, Nums = 20, Photo = "http://img.example/t.jpg", Province = "浙江", City = "杭州", Selltype = "b", Shipway = "1", Shipslow = 10, Shipfast = 10, Shipems = 20 });
+            db.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>纯棉</p>" });
+            db.Insert(new Sp_property { Itemid = item.Id, Propertyid = brand.Id, Name = "Nike", Value = "20000:3223", Issellpro = 0, Shopid = shop.Id, Sysid = 1 });
+            db.Insert(new Sp_pictures { Itemid = item.Id, Url = "http://img.example/t.jpg" });
+            db.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = sort.Id });
+            return task;
         }
 
         private static IList<Sp_task> Tasks()

@@ -16,7 +16,7 @@ namespace Renrafen.Tool.ComModule.Batch.Register
             builder.Register<NumsTaobaoPresenter>().As<INumsTaobaoPresenter>().As<IBatchItemPresenter>().Named(BatchEditTypeEnum.BatchEdit_Nums_Taobao.ToString());
             builder.Register<AuctionPointTaobaoPresenter>().As<IAuctionPointTaobaoPresenter>().As<IBatchItemPresenter>().Named(BatchEditTypeEnum.BatchEdit_AuctionPoint_Taobao.ToString());
             builder.Register<BatchEditMenuPresenter>().As<IBatchEditPresenter>();
-            // PropertyTmallProductPresenter is not registered: its window (IPropertyTmallProductView, an editor of the Tmall item-schema fields) is in no part.
+            builder.Register<PropertyTmallProductPresenter>().As<IPropertyTmallProductPresenter>();
         }
     }
 }

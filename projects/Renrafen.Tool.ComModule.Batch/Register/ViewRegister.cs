@@ -14,6 +14,7 @@ namespace Renrafen.Tool.ComModule.Batch.Register
             builder.Register<PriceTaobaoView>().As<IPriceTaobaoView>();
             builder.Register<NumsTaobaoView>().As<INumsTaobaoView>();
             builder.Register<AuctionPointTaobaoView>().As<IAuctionPointTaobaoView>();
+            builder.Register<PropertyTmallProductView>().As<IPropertyTmallProductView>();
         }
     }
 }
