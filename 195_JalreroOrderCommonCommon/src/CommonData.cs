@@ -32,6 +32,10 @@ namespace Jalrero.OrderCommon.Common
                "                                    Data source=" + dbFileName + ";Password = " + Encoding.UTF8.GetString(Convert.FromBase64String("")) + ";" +
                "Max Database Size = 3800; Max Buffer Size = 3800";
             ToolServer.SetDdConnString(commonToolCode, connString);
+            foreach (string script in new[] { "logisticstmp.sql", "dzmdinfo.sql", "deliverytmp.sql" })
+            {
+                ModuleTables.Apply(new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, connString), typeof(CommonData).Assembly, script);//模块表：随模块发布的 DB/*.sql
+            }
             #endregion
 
             ToolServer.UpgradeToolDb.UpgardeToolDb(commonToolCode, connString, UpdateDbSql.GetUpdateSql());//订单数据库表结构升级

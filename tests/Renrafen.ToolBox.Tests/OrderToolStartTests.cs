@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.IPresenter;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace Renrafen.ToolBox.Tests
+{
+    /// <summary>
+    /// Order tools opened on a new install, each start of the program a run of its own: an application domain over a copy of the
+    /// program's folder as the build lays it out (install/ beside the test: the shell, the order modules' folder ORDERCOMMON and
+    /// two order tools, JDORDER and KSORDER, without the databases a run makes).
+    /// </summary>
+    public sealed class OrderToolStartTests : IDisposable
+    {
+        private readonly string _install = NewInstall();
+
+        /// <summary>
+        /// One run of the program: the shell's start (database, container, ToolServer), then the tool opened as the main window
+        /// opens it. Hands back the order modules' templates ("name id") and their one-time flag Update100021 as the module reads it.
+        /// </summary>
+        public class ProgramRun : MarshalByRefObject
+        {
+            public string[] OpenTool(string toolCode)
+            {
+                ObjectGetter.Container = Program.BuildContainer();
+                Presenter.ProgramPresenter.SetupDatabase();
+                Presenter.ProgramPresenter.InitialToolServer();
+                ToolViewBase toolView = ObjectGetter.GetPresenter<IAssemblyLoaderPresenter>().GetToolView(toolCode);
+                toolView.Code = toolCode;
+                IList<ToolBaseDataTypeEnum> baseData;
+                toolView.InitialTool(out baseData);
+                DataTable templates = new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, ToolServer.GetDbConnString("ORDERCOMMON"))
+                    .GetDataTable("select shipTemplateName, id from sys_shipTemplate union all select tmpName, id from sys_invoiceTmp");
+                return templates.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1])
+                    .Concat(new[] { "Update100021=" + ToolServer.ConfigData.GetUserConfig("AppConfig", "OrderCommon", "Update100021", "false") }).ToArray();
+            }
+        }
+
+        private static string NewInstall()
+        {
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "install");
+            string dir = Path.Combine(Path.GetTempPath(), "install-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = dir + file.Substring(source.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_install, true);
+        }
+
+        private static string[] Start(string install, string toolCode)
+        {
+            AppDomain run = AppDomain.CreateDomain(toolCode, null, new AppDomainSetup { ApplicationBase = install, ConfigurationFile = Path.Combine(install, "Renrafen.ToolBox.exe.config") });
+            return ((ProgramRun)run.CreateInstanceFromAndUnwrap(typeof(ProgramRun).Assembly.Location, typeof(ProgramRun).FullName)).OpenTool(toolCode);
+        }
+
+        private static string[] Names(string[] templates)
+        {
+            return templates.Take(templates.Length - 1).Select(t => t.Substring(0, t.LastIndexOf(' '))).ToArray();
+        }
+
+        /// <summary>
+        /// The order tool opened second finds the templates that the modules' one-time steps (flagged in the user settings) made at the
+        /// first tool's start, the e-waybill and delivery-note templates among them, none twice.
+        /// </summary>
+        [Fact]
+        public void SecondOrderToolOpened_HasTheTemplatesTheModulesMadeAtTheFirst()
+        {
+            string[] first = Names(Start(_install, "JDORDER"));
+            string[] second = Names(Start(_install, "KSORDER"));
+
+            Assert.Contains("系统-电子面单-申通快递", second);
+            Assert.Contains("系统-电子面单-中通速递", second);
+            Assert.Contains("热敏发货单", second);
+            Assert.Contains("新发货单", second);
+            Assert.Contains("提货单", second);
+            Assert.Equal(first.Where(t => t.StartsWith("系统-电子面单-")).OrderBy(t => t), second.Where(t => t.StartsWith("系统-电子面单-")).OrderBy(t => t));
+            Assert.Equal(first.Length, first.Distinct().Count());
+            Assert.Equal(second.Length, second.Distinct().Count());
+        }
+
+        /// <summary>
+        /// The modules' step 100021 reads its flag as "Update100021" and sets it as "update100021": the setting is the same one, as
+        /// in the first version's database, so the step runs once and 拼多多发货单 keeps its id at the next start.
+        /// </summary>
+        [Fact]
+        public void SettingSetUnderOneCase_IsReadUnderTheOther_SoAOneTimeStepRunsOnce()
+        {
+            string[] first = Start(_install, "KSORDER");
+            string[] second = Start(_install, "KSORDER");
+
+            Assert.Contains("Update100021=true", first);
+            Assert.Equal(first.Single(t => t.StartsWith("拼多多发货单 ")), second.Single(t => t.StartsWith("拼多多发货单 ")));
+        }
+    }
+}
