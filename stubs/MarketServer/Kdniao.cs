@@ -1,4 +1,5 @@
-// Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data, and a waybill's trace.
+// Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data, and a waybill's trace
+// (also asked as the kuaidi100 query of the order tools' 快递跟踪, www.kuaidi100.com/query through the program's proxy setting).
 using System;
 using System.Linq;
 using System.Security.Cryptography;
@@ -24,6 +25,7 @@ namespace MarketServer
             Handlers["reg"] = Register;
             Handlers["KdLogisticsNoPush.ashx"] = LogisticsNoPush;
             Handlers["KdExpressGet.ashx"] = ExpressGet;
+            Handlers["query"] = Kuaidi100Query;
         }
 
         public override string MethodOf(MarketCall call)
@@ -108,6 +110,26 @@ namespace MarketServer
                 ["State"] = trace == null ? "0" : (string)trace["State"],
                 ["Success"] = "true",
                 ["Data"] = steps
+            }.ToString();
+        }
+
+        /// <summary>
+        /// The kuaidi100 query (query?type=&lt;courier code&gt;&amp;postid=&lt;number&gt;): the same trace, newest step first, as
+        /// {"message":"ok","nu","com","status":200,"data":[{"time","ftime","context"}]}; a number without a trace answers its message and no steps.
+        /// </summary>
+        private string Kuaidi100Query(MarketCall call)
+        {
+            string code = call.Form["postid"];
+            JObject trace = Data.Load<JArray>("kdniao", "traces").OfType<JObject>().FirstOrDefault(t => !string.IsNullOrEmpty(code) && (string)t["LogisticCode"] == code);
+            JArray steps = new JArray((trace == null ? new JArray() : (JArray)(trace["Traces"] ?? new JArray())).Reverse()
+                .Select(s => new JObject { ["time"] = s["Time"], ["ftime"] = s["Time"], ["context"] = s["Context"] }));
+            return new JObject
+            {
+                ["message"] = trace == null ? "快递公司参数异常：单号不存在或者已经过期" : "ok",
+                ["nu"] = code,
+                ["com"] = call.Form["type"],
+                ["status"] = trace == null ? 201 : 200,
+                ["data"] = steps
             }.ToString();
         }
 

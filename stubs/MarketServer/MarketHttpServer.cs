@@ -90,7 +90,8 @@ namespace MarketServer
             ["pdd.xingfan.example"] = "douyin",
             ["api.ordertool.example"] = "pdd",
             ["relay.vendor.example"] = "youzan",
-            ["sop.example"] = "jd"
+            ["sop.example"] = "jd",
+            ["www.kuaidi100.com"] = "kdniao"
         };
 
         public void Start()

@@ -1,6 +1,6 @@
 // Stand-in for the Youzan open platform and the vendor's Youzan token relay: the shop set-up (the seller by the authorization's user token,
 // the relay's token, the shop's access token by kdt_id), orders by status and creation/update time with paging, one order's detail, the
-// seller memo and flag, the online ship.
+// seller memo and flag, the online ship, a shipped order's logistics trace (the courier stand-in's).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +33,7 @@ namespace MarketServer
             Handlers["garrerix.trade.get/4.0.0"] = TradeGet;
             Handlers["garrerix.trade.memo.update/3.0.0"] = MemoUpdate;
             Handlers["garrerix.logistics.online.confirm/3.0.0"] = OnlineConfirm;
+            Handlers["garrerix.logistics.trace.search/1.0.0"] = TraceSearch;
         }
 
         public override string MethodOf(MarketCall call)
@@ -265,6 +266,36 @@ namespace MarketServer
                 Data.Save(P, "orders", orders);
             }
             return new JObject { ["success"] = true, ["code"] = 200, ["message"] = "successful", ["data"] = new JObject { ["is_success"] = true } }.ToString();
+        }
+
+        /// <summary>
+        /// The trace of a shipped order's waybill (its logistics out_sid), as the courier stand-in keeps it (kdniao/traces.json): the newest
+        /// step as data {"nu","com","status","created_time" (Unix s),"state" (the step's text)}; an order with no traced waybill is refused.
+        /// </summary>
+        private string TraceSearch(MarketCall call)
+        {
+            JObject order = Order(Data.Load<JArray>(P, "orders"), Shop(call), call.Form["tid"]);
+            string outSid = (string)order.SelectToken("logistics.out_sid");
+            JObject trace = Data.Load<JArray>("kdniao", "traces").OfType<JObject>().FirstOrDefault(t => !string.IsNullOrEmpty(outSid) && (string)t["LogisticCode"] == outSid);
+            JToken step = trace == null ? null : (trace["Traces"] ?? new JArray()).LastOrDefault();
+            if (step == null)
+            {
+                throw new MarketError("50002", "暂无物流轨迹：" + call.Form["tid"]);
+            }
+            return new JObject
+            {
+                ["success"] = true,
+                ["code"] = 200,
+                ["message"] = "successful",
+                ["data"] = new JObject
+                {
+                    ["nu"] = outSid,
+                    ["com"] = order.SelectToken("logistics.out_stype"),
+                    ["status"] = trace["State"],
+                    ["created_time"] = (long)(DateTime.Parse((string)step["Time"]).ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds,
+                    ["state"] = step["Context"]
+                }
+            }.ToString();
         }
 
         private static string Refused(string message)

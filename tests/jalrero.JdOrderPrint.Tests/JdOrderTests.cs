@@ -105,6 +105,37 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 快递跟踪 (the detail pane's tab): the tool's express-trace call asks the kuaidi100 query address (the setting Help/ExpressFollowing's
+        /// default, through the program's proxy setting) for the courier's code and the waybill, and lists the trace the courier stand-in
+        /// keeps for it, newest step first.
+        /// </summary>
+        [Fact]
+        public void ExpressTraceListsTheWaybillsStepsNewestFirst()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (MarketSite market = new MarketSite())
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                market.Put("kdniao", "traces", "[{\"LogisticCode\":\"SF100200300\",\"State\":\"2\",\"Traces\":[{\"Time\":\"2025-12-06 09:00:00\",\"Context\":\"快件已揽收\"},"
+                    + "{\"Time\":\"2025-12-06 18:00:00\",\"Context\":\"快件到达杭州转运中心\"}]}]");
+                StartShell();
+                string message = string.Empty;
+                try
+                {
+                    // 10: 顺丰速运 of the shell's couriers
+                    IList<DeliveryDetails> steps = ObjectGetter.GetService<IOrderListService>().GetPackageDeliveryInfo("SF100200300", 10, ref message);
+
+                    Assert.Equal("ok", message);
+                    Assert.Equal(new[] { "2025-12-06 18:00:00 快件到达杭州转运中心", "2025-12-06 09:00:00 快件已揽收" }, steps.Select(s => s.time + " " + s.context).ToArray());
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+            }
+        }
+
+        /// <summary>
         /// 订单下载 of a shop as the shell's set-up saves it (type SOP, which the tool downloads through the FBP search, by time only):
         /// the seller's orders in the time range, stored with the tool's states (JD's waiting-for-stock-out is 待发货, waiting for the
         /// receipt 已发货, FINISHED_L 交易成功), their receiver, money and products; other sellers' orders stay out.

@@ -220,6 +220,30 @@ namespace jalrero.YZOrderPrint.Tests
         }
 
         /// <summary>
+        /// 快递跟踪 (the detail pane's tab): the tool asks Youzan for the trace of the order that holds the waybill and lists its newest step,
+        /// which the stand-in takes from the courier stand-in's trace of the order's shipped waybill.
+        /// </summary>
+        [Fact]
+        public void ExpressTrace_ListsTheNewestStepOfTheShippedOrdersWaybill()
+        {
+            Assert.True(DownloadByCreateTime("").IsOk);
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "E1002");
+            order.Logisticsno = "SF0002";
+            _db.UpdateByKey(order);
+            JArray orders = JArray.Parse(_market.Read("youzan", "orders"));
+            orders.Single(o => (string)o["order_info"]["tid"] == "E1002")["logistics"] = new JObject { ["is_no_express"] = "0", ["out_stype"] = "2", ["out_sid"] = "SF0002" };
+            _market.Put("youzan", "orders", orders.ToString());
+            _market.Put("kdniao", "traces", "[{\"LogisticCode\":\"SF0002\",\"State\":\"2\",\"Traces\":[{\"Time\":\"2025-12-06 09:00:00\",\"Context\":\"快件已揽收\"},"
+                + "{\"Time\":\"2025-12-06 18:00:00\",\"Context\":\"快件到达南京转运中心\"}]}]");
+            string message = string.Empty;
+
+            IList<DeliveryDetails> steps = ObjectGetter.GetService<IOrderListService>().GetPackageDeliveryInfo("SF0002", 2, ref message);
+
+            Assert.Equal("ok", message);
+            Assert.Equal("快件到达南京转运中心", steps.Single().context);
+        }
+
+        /// <summary>
         /// 修改备注 (BatchEditSellerNotePresenter.Start, the dialog shown): once the typed note is saved and sent, the dialog closes by
         /// itself with OK, without asking whether to stop a running edit.
         /// </summary>
