@@ -289,6 +289,32 @@ namespace jalrero.DYDDOrderPrint.Tests
                 Assert.True(order.IsDecrypt);
             }
         }
+        /// <summary>
+        /// The detail's 保存 of a changed receiver (after 展示信息): the tool has the platform encrypt name, phone and address (order.batchEncrypt)
+        /// and keeps the cipher texts and their index on the order, which the platform then decrypts back to what was typed.
+        /// </summary>
+        [Fact]
+        public void ReceiverSave_EncryptsTheChangedAddress_WhichDecryptsBack()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5001", 1, 1765000000) + "]");
+                Bill_order order = Download(site, "1", 1764999000, 1765001000);
+                string error = string.Empty;
+
+                Assert.True(ObjectGetter.GetService<IOrderListService>().UpdateReceiverMsg(ref order, "王五", "13900000000", "文三路100号", ref error), error);
+
+                Assert.Equal(TextHelper.GetIndexMsg(order.EncryptReceiverAddress, "address"), order.IndexReceiverAddress);
+                // shown masked again, as the list keeps them
+                order.Receivername = "王*";
+                order.Receivermobile = "139****0000";
+                order.Receiverstreetaddress = "文***";
+                Assert.True(ObjectGetter.GetPresenter<IPresenter.IDecryptAndEncryptMsgPresenter>().GetOneOrderDecryptMsg(order, ref error), error);
+                Assert.Equal("王五 13900000000 " + order.ReceiverStreeName + "文三路100号", order.Receivername + " " + order.Receivermobile + " " + order.Receiverstreetaddress);
+            }
+        }
             [Fact]
         public void PrintSet_SavedThroughThePresenter_IsTheToolsPrintSet_AndItsDefaultSender()
         {
