@@ -200,7 +200,7 @@ namespace jalrero.WeldeNo.Presenter
             string sDelStr = AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\Report";
             foreach (string fileName in System.IO.Directory.GetFiles(strInvoice))
             {
-                string fn = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                string fn = Path.GetFileName(fileName);
                 string sDel = sDelStr + "\\" + fn;
 				if (File.Exists(sDel))
 				{
@@ -215,7 +215,7 @@ namespace jalrero.WeldeNo.Presenter
             string sDelStrImg = AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\TemplatePhoto";
             foreach (string fileName in System.IO.Directory.GetFiles(strLogsTmpImg))
             {
-                string fn = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                string fn = Path.GetFileName(fileName);
                 string sDel = sDelStrImg + "\\" + fn;
 				if (File.Exists(sDel))
 				{

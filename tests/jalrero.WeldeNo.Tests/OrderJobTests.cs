@@ -55,6 +55,25 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// The tool's start on a fresh install (the shipped Update/updateConfig.xml, no upgrade done yet) runs no 4.3.2 upgrade: the kept
+        /// waybill start numbers (bill_logisticsNo) stay as they are over two more starts.
+        /// </summary>
+        [Fact]
+        public void StartsOfAFreshInstallLeaveTheKeptWaybillNumbersAsTheyAre()
+        {
+            StartShellWithTool();
+            ToolServer.ConfigData.SetUserConfig("Upgrade", "Version", "43200", "");
+            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            db.ExecuteNonQuery("delete from bill_logisticsNo");
+            db.ExecuteNonQuery("insert into bill_logisticsNo (logisticsTmpId, logisticsTmpName, curLogisticsNo, autoAdd) values (1, '顺丰速运', '100000000002', 1)");
+
+            StartShellWithTool();
+            StartShellWithTool();
+
+            Assert.Equal("顺丰速运:100000000002", string.Join(",", db.GetDataTable("select logisticsTmpName, curLogisticsNo from bill_logisticsNo").Rows.Cast<System.Data.DataRow>().Select(r => r[0] + ":" + r[1])));
+        }
+
+        /// <summary>
         /// 打印发货单: the delivery-note print service fills the template's fields from an entered order (receiver, order number, product,
         /// count) and prints it through Grid++Report to the chosen printer (the print stand-in writes it under Print/).
         /// </summary>

@@ -70,9 +70,6 @@ namespace jalrero.WeldeNo.Tests
             }, () => Item(list, "tsPrintInfo").PerformClick());
 
             Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
-            // The next start number kept for the template is dropped: each start of the tool in this folder copies the kept numbers
-            // once more (its 43200 upgrade, which finds no Tool/ORDERPRINT folders to copy here, is tried again at every start).
-            new Session(DbTypeEnum.Sqlite, CommonData.ConnString).ExecuteNonQuery("delete from bill_logisticsNo");
             Assert.Equal("顺丰速运:100000000001", order.Logisticscompany + ":" + order.Logisticsno);
             shell.Close();
         }
