@@ -70,7 +70,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<DeleverBillSetCntPresenter>().As<IDeleverBillSetCntPresenter>();
 
-            //[not built] builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
+            builder.Register<DownloadDeleveryByShopPresenter>().As<IDownloadDeleveryByShopPresenter>();
 
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
 

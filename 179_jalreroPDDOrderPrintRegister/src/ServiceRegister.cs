@@ -72,7 +72,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<DeleverBillSetCntService>().As<IDeleverBillSetCntService>();
 
-            //[not built] builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
+            builder.Register<DownloadDeleveryByShopService>().As<IDownloadDeleveryByShopService>();
 
             builder.Register<OrdersPrintDeliveryService>().As<IOrdersPrintDeliveryService>();
 

@@ -1,6 +1,6 @@
 // Stand-in for the Pinduoduo open platform: the shop's token for an authorization code (and its refresh), orders by status with paging
-// (by confirm/update time too), one order's detail and status, the online ship, the waybill-type report of printed orders; and the
-// order tool's relay of the waiting orders.
+// (by confirm/update time too), one order's detail and status, the online ship, the waybill-type report of printed orders, the shop's
+// (refund) address list; and the order tool's relay of the waiting orders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,9 @@ namespace MarketServer
     /// Data (pdd/): shops.json [{"owner_id","owner_name","code","access_token","refresh_token"}],
     /// orders.json [{"owner_id","order_sn","order_status" (1 待发货, 2 已发货待签收, 3 已签收),"refund_status" (1 无售后),"confirm_time",
     /// "updated_at" ("yyyy-MM-dd HH:mm:ss"), the receiver, amount and "item_list" fields in the platform's names; a ship writes
-    /// "tracking_number", "logistics_id", "shipping_time" and order_status 2; a waybill-type report writes "waybill_type"}].
+    /// "tracking_number", "logistics_id", "shipping_time" and order_status 2; a waybill-type report writes "waybill_type"}],
+    /// refund_addresses.json [{"owner_id", the platform's refund address fields ("refund_address_id","refund_name","refund_phone",
+    /// "province_name","city_name","district_name","refund_address","is_default", ...)}].
     /// </summary>
     public class Pdd : Platform
     {
@@ -31,6 +33,7 @@ namespace MarketServer
             Handlers["pdd.logistics.online.send"] = OnlineSend;
             Handlers["pdd.order.status.get"] = OrderStatus;
             Handlers["pdd.open.waybill.type.report"] = WaybillTypeReport;
+            Handlers["pdd.refund.address.list.get"] = RefundAddressList;
             // the order tool's own relay (api.ordertool.example/Handlers/pddApi.ashx, see MarketHttpServer.Hosts)
             Handlers["orderGet"] = RelayOrderGet;
         }
@@ -271,6 +274,18 @@ namespace MarketServer
                 ["total_count"] = orders.Count,
                 ["has_next"] = page * pageSize < orders.Count,
                 ["order_sn_list"] = new JArray(orders.Skip((Math.Max(page, 1) - 1) * pageSize).Take(pageSize).Select(o => o.DeepClone()))
+            }).ToString();
+        }
+
+        /// <summary>
+        /// The addresses of the token's shop.
+        /// </summary>
+        private string RefundAddressList(MarketCall call)
+        {
+            string owner = OwnerId(call);
+            return Answer("refund_address_list_get_response", new JObject
+            {
+                ["refund_address_list"] = new JArray(Data.Load<JArray>(P, "refund_addresses").OfType<JObject>().Where(a => (string)a["owner_id"] == owner).Select(a => a.DeepClone()))
             }).ToString();
         }
 

@@ -28,8 +28,8 @@ namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
     /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
-    /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship and the order
-    /// status are sent to the stand-in with the shop's token, the provinces (BaseData) are none, the others (and the use counts, RenrafenData) answer nothing here.
+    /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship, the order
+    /// status and the shop's address list are sent to the stand-in with the shop's token, the provinces (BaseData) are none, the others (and the use counts, RenrafenData) answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
     {
@@ -65,6 +65,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
                 case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
+                case "RefundAddressListGet": result = Market().Execute((OBLALIA.Request.RefundAddressListGetRequest)call.Args[0]); break;
                 default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData) || call.MethodBase.DeclaringType == typeof(IRenrafenData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);

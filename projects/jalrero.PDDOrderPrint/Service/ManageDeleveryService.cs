@@ -50,8 +50,8 @@ namespace jalrero.PDDOrderPrint.Service
 
         public IList<BeanWithImg> GetSysShop()
         {
-            // Lists only the shops of system id 15.
-            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 15 });
+            // The shops of this tool's platform (the factory tool's copy listed platform 15, Meilishuo).
+            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { jalrero.PDDOrderPrint.Common.SysHelper.CurrSysId });
         }
 
 
