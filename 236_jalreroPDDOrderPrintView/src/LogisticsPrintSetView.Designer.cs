@@ -219,7 +219,7 @@ namespace jalrero.PDDOrderPrint.View
             this.shipTmpAndLogisticNoView1.CurrentShipTemplate = null;
             this.shipTmpAndLogisticNoView1.Location = new System.Drawing.Point(1, 26);
             this.shipTmpAndLogisticNoView1.Name = "shipTmpAndLogisticNoView1";
-            // shipTmpAndLogisticNoView1 keeps the size it gives itself: it font-scales its controls as it is made, and the designed size cut off its right-hand buttons under Mono
+            this.shipTmpAndLogisticNoView1.Size = new System.Drawing.Size(829, 179);
             this.shipTmpAndLogisticNoView1.TabIndex = 61;
             // 
             // LogisticsPrintSetView

@@ -187,7 +187,7 @@ namespace jalrero.PDDOrderPrint.View
             this.chooseSalerView1.Location = new System.Drawing.Point(34, 17);
             this.chooseSalerView1.Name = "chooseSalerView1";
             this.chooseSalerView1.Presenter = null;
-            // chooseSalerView1 keeps the size it gives itself: it font-scales its controls as it is made, and the designed size cut off its right-hand buttons under Mono
+            this.chooseSalerView1.Size = new System.Drawing.Size(716, 67);
             this.chooseSalerView1.TabIndex = 60;
             // 
             // shipTmpAndLogisticNoView1
@@ -195,7 +195,7 @@ namespace jalrero.PDDOrderPrint.View
             this.shipTmpAndLogisticNoView1.CurrentShipTemplate = null;
             this.shipTmpAndLogisticNoView1.Location = new System.Drawing.Point(1, 76);
             this.shipTmpAndLogisticNoView1.Name = "shipTmpAndLogisticNoView1";
-            // shipTmpAndLogisticNoView1 keeps the size it gives itself: it font-scales its controls as it is made, and the designed size cut off its right-hand buttons under Mono
+            this.shipTmpAndLogisticNoView1.Size = new System.Drawing.Size(824, 179);
             this.shipTmpAndLogisticNoView1.TabIndex = 61;
             // 
             // label3

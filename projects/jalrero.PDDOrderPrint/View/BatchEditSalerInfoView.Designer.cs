@@ -100,7 +100,7 @@ namespace jalrero.PDDOrderPrint.View
             this.chooseSalerView.Location = new System.Drawing.Point(99, 43);
             this.chooseSalerView.Name = "chooseSalerView";
             this.chooseSalerView.Presenter = null;
-            // chooseSalerView keeps the size it gives itself: it font-scales its controls as it is made, and the designed size cut off its right-hand buttons under Mono
+            this.chooseSalerView.Size = new System.Drawing.Size(716, 67);
             this.chooseSalerView.TabIndex = 0;
             // 
             // sort

@@ -66,7 +66,7 @@ namespace jalrero.PDDOrderPrint.View
             this.chooseSalerView2.Location = new System.Drawing.Point(21, 31);
             this.chooseSalerView2.Name = "chooseSalerView2";
             this.chooseSalerView2.Presenter = null;
-            // chooseSalerView2 keeps the size it gives itself: it font-scales its controls as it is made, and the designed size cut off its right-hand buttons under Mono
+            this.chooseSalerView2.Size = new System.Drawing.Size(716, 67);
             this.chooseSalerView2.TabIndex = 0;
             // 
             // btnCancle

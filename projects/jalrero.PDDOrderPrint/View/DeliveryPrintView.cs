@@ -392,7 +392,7 @@ namespace jalrero.PDDOrderPrint.View
             this.chooseSalerView1.Location = new System.Drawing.Point(37, 27);
             this.chooseSalerView1.Name = "chooseSalerView1";
             this.chooseSalerView1.Presenter = null;
-            // chooseSalerView1 keeps the size it gives itself: it font-scales its controls as it is made, and the designed size cut off its right-hand buttons under Mono
+            this.chooseSalerView1.Size = new System.Drawing.Size(716, 67);
             this.chooseSalerView1.TabIndex = 60;
             // 
             // choosePrinterAndTmpView1
