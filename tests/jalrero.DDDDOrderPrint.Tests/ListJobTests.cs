@@ -220,6 +220,9 @@ namespace jalrero.DDDDOrderPrint.Tests
             Session db = new Session(DbTypeEnum.Sqlite, "Data Source=" + target);
             Assert.Equal(new[] { "F1", "F2", "F3" }, db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
             Assert.True(SpinWait.SpinUntil(() => db.GetEntityListByWhere<Bill_orderProduct>("1=1").Count == 3, 30000), "the product lines were not copied");
+            // the worker goes on with the other tables: its end, before the tool's folder is removed
+            Thread worker = ((Dictionary<int, Thread>)typeof(BatchMigrationOrderListService).GetField("_threadList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Last();
+            Assert.True(SpinWait.SpinUntil(() => !worker.IsAlive, 30000), "the migration did not end");
         }
     }
 }
