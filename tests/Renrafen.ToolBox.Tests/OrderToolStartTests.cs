@@ -14,7 +14,7 @@ namespace Renrafen.ToolBox.Tests
     /// <summary>
     /// Order tools opened on a new install, each start of the program a run of its own: an application domain over a copy of the
     /// program's folder as the build lays it out (install/ beside the test: the shell, the order modules' folder ORDERCOMMON and
-    /// two order tools, JDORDER and KSORDER, without the databases a run makes).
+    /// three order tools, JDORDER, KSORDER and DANGDANGORDER, without the databases a run makes).
     /// </summary>
     public sealed class OrderToolStartTests : IDisposable
     {
@@ -40,6 +40,19 @@ namespace Renrafen.ToolBox.Tests
                 return templates.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1])
                     .Concat(new[] { "Update100021=" + ToolServer.ConfigData.GetUserConfig("AppConfig", "OrderCommon", "Update100021", "false") }).ToArray();
             }
+
+            /// <summary>
+            /// The tool opened, an order kept in its database, read back as the order modules' e-waybill jobs read a platform's orders
+            /// (已拆单面单号查询 and its 回收: ILogisticsNoCountService.GetOrderByOrderCode by the platform's system id).
+            /// </summary>
+            public string ModulesReadAnOrder(string toolCode, int sysId)
+            {
+                OpenTool(toolCode);
+                new Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, ToolServer.GetDbConnString(toolCode)).ExecuteNonQuery("insert into bill_order (ordercode) values ({0})", "DD-1");
+                Type service = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("Jalrero.OrderCommon.DzmdInfo.IService.ILogisticsNoCountService")).First(t => t != null);
+                object order = service.GetMethod("GetOrderByOrderCode").Invoke(ObjectGetter.Container.Resolve(service), new object[] { sysId, "DD-1" });
+                return (string)order.GetType().GetProperty("Ordercode").GetValue(order, null);
+            }
         }
 
         private static string NewInstall()
@@ -62,8 +75,24 @@ namespace Renrafen.ToolBox.Tests
 
         private static string[] Start(string install, string toolCode)
         {
+            return Run(install, toolCode, run => run.OpenTool(toolCode));
+        }
+
+        /// <summary>
+        /// A start of the program: the job in an application domain of its own, unloaded after it (under Mono a domain left loaded
+        /// over the install's copies of the shell's assemblies now and then leaves a later test's method of theirs "not found").
+        /// </summary>
+        private static T Run<T>(string install, string toolCode, Func<ProgramRun, T> job)
+        {
             AppDomain run = AppDomain.CreateDomain(toolCode, null, new AppDomainSetup { ApplicationBase = install, ConfigurationFile = Path.Combine(install, "Renrafen.ToolBox.exe.config") });
-            return ((ProgramRun)run.CreateInstanceFromAndUnwrap(typeof(ProgramRun).Assembly.Location, typeof(ProgramRun).FullName)).OpenTool(toolCode);
+            try
+            {
+                return job((ProgramRun)run.CreateInstanceFromAndUnwrap(typeof(ProgramRun).Assembly.Location, typeof(ProgramRun).FullName));
+            }
+            finally
+            {
+                AppDomain.Unload(run);
+            }
         }
 
         private static string[] Names(string[] templates)
@@ -103,6 +132,16 @@ namespace Renrafen.ToolBox.Tests
 
             Assert.Contains("Update100021=true", first);
             Assert.Equal(first.Single(t => t.StartsWith("拼多多发货单 ")), second.Single(t => t.StartsWith("拼多多发货单 ")));
+        }
+
+        /// <summary>
+        /// The order modules read a platform's orders in its tool's DB/nsdata.sdf (SessionHelper; platform 13, Dangdang), their own
+        /// database being Tool/ORDERCOMMON's: the Dangdang tool keeps its orders there, so the e-waybill module finds them.
+        /// </summary>
+        [Fact]
+        public void DangdangOrders_AreWhereTheOrderModulesReadPlatform13()
+        {
+            Assert.Equal("DD-1", Run(_install, "DANGDANGORDER", run => run.ModulesReadAnOrder("DANGDANGORDER", 13)));
         }
     }
 }

@@ -1,4 +1,5 @@
--- The Dangdang order tool's database (Tool/DANGDANGORDER/DB/nsdata.db): the tables of its entities (jalrero.DDOrderPrint.DbEntity) with the
+-- The Dangdang order tool's database (Tool/DANGDANGORDER/DB/nsdata.sdf, where the order modules read platform 13's orders): the tables
+-- of its entities (jalrero.DDOrderPrint.DbEntity) with the
 -- columns they read and write; CommonData.Initial applies this script, the shipped order modules make their own tables from their DB/*.sql.
 create table if not exists bill_column (id integer primary key autoincrement, width int null, columnname nvarchar(500) null, columncode nvarchar(500) null, modifytime datetime null);
 create table if not exists bill_grid (id integer primary key autoincrement, gridname nvarchar(500) null, gridcode nvarchar(500) null, modifytime datetime null);

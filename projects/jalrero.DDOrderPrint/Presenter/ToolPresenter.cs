@@ -1,5 +1,5 @@
 // ToolPresenter: the start of the Dangdang order tool (no part of this tool holds it), after the JD and Mengtui tools' ToolPresenter (parts 142,
-// 245): it opens the tool's SQLite database DB/nsdata.db beside the assembly (CommonData, its tables from DB/ddorder.sql) and the order modules'
+// 245): it opens the tool's SQLite database DB/nsdata.sdf beside the assembly (CommonData, its tables from DB/ddorder.sql) and the order modules'
 // data, upgrades it through its ToolService (the upgrade script, the order columns and indexes, the list's and the export's added fields once
 // each, the express-slip templates' base data in the background), then shows the order list through its OrderListPresenter.
 using System;
@@ -31,7 +31,7 @@ namespace jalrero.DDOrderPrint.Presenter
         /// </summary>
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView)
         {
-            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "DB"), "nsdata.db");
+            string dbFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(ToolPresenter).Assembly.Location), "DB"), "nsdata.sdf");
             string conn = "Data Source=" + dbFile + ";Pooling=true;FailIfMissing=false";
             CommonData.Initial(toolView, conn);
             Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
