@@ -90,29 +90,5 @@ namespace Renrafen.ToolBox.Tests
             Assert.Equal(string.Empty, Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "KdnAccounts", "EBusinessID", ""));
             Assert.Equal(string.Empty, Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "KdnAccounts", "AppKey", ""));
         }
-
-        /// <summary>
-        /// A database made before the settings' names compared without case (its settings table in the old form, a flag set as
-        /// "update100021") is brought to the new form by the program's start, its rows kept: the flag reads as "Update100021".
-        /// </summary>
-        [Fact]
-        public void Start_OnAnOlderDatabase_SettingsNamesCompareWithoutCase()
-        {
-            string conn = Renrafen.CommonUtil.AppConfig.SqlServerCe_Conn;
-            string old = "Data Source=" + System.IO.Path.Combine(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory, "DB", "toolboxdata-" + Guid.NewGuid().ToString("N") + ".sdf");
-            new Renrafen.DataUtil.Session(Renrafen.CommonUtil.DbTypeEnum.SqLite, old).ExecuteNonQuery("create table sys_userConfig (id integer primary key autoincrement, "
-                + "sectionGroup nvarchar(100) null, sectionName nvarchar(100) null, configKey nvarchar(100) null, configValue nvarchar(4000) null, sszgUserName nvarchar(100) null, "
-                + "del int null default 0);insert into sys_userConfig (sectionGroup, sectionName, configKey, configValue) values ('AppConfig', 'OrderCommon', 'update100021', 'true')");
-            Renrafen.CommonUtil.AppConfig.SqlServerCe_Conn = old;
-            try
-            {
-                Presenter.ProgramPresenter.SetupDatabase();
-                Assert.Equal("true", Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "OrderCommon", "Update100021", "false"));
-            }
-            finally
-            {
-                Renrafen.CommonUtil.AppConfig.SqlServerCe_Conn = conn;
-            }
-        }
     }
 }

@@ -56,21 +56,6 @@ namespace Renrafen.ToolBox.Presenter
         internal static void SetupDatabase()
         {
             Session.CreateDbIfNotExists(AppConfig.DbType, AppConfig.SqlServerCe_Conn, System.IO.Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "toolboxdata.sql"));
-            // 设置的名称不分大小写（如第一版的数据库）：此前建的库按 toolboxdata.sql 的写法重建这两张表，数据保留
-            Session session = new Session();
-            foreach (string table in new[] { "sys_sysConfig", "sys_userConfig" })
-            {
-                string sql = session.ExecuteScalarToString("select sql from sqlite_master where type='table' and name={0}", table);
-                if (!string.IsNullOrEmpty(sql) && sql.IndexOf("NOCASE", StringComparison.OrdinalIgnoreCase) < 0)
-                {
-                    session.BeginTransaction();
-                    session.ExecuteNonQuery("alter table " + table + " rename to " + table + "_old;"
-                        + System.Text.RegularExpressions.Regex.Replace(sql, @"\b(sectionGroup|sectionName|configKey)\s+nvarchar\(\d+\)", "$0 COLLATE NOCASE", System.Text.RegularExpressions.RegexOptions.IgnoreCase)
-                        + ";insert into " + table + " select * from " + table + "_old;drop table " + table + "_old");
-                    session.Commit();
-                    session.ReloadDbSchema();
-                }
-            }
             ObjectGetter.GetPresenter<IUpdateDbPresenter>().RepaireDbSchema();
         }
 
