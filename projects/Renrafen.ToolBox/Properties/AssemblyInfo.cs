@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyProduct("网店助手")]
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: InternalsVisibleTo("Renrafen.ToolBox.Tests")]
+[assembly: InternalsVisibleTo("Renrafen.ToolBox.Install.Tests")]
 [assembly: InternalsVisibleTo("jalrero.DOUYINOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.KSOrderPrint.Tests")]
 [assembly: InternalsVisibleTo("jalrero.Zhe800OrderPrint.Tests")]
