@@ -234,6 +234,21 @@ namespace jalrero.AmazonOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印设置 → 管理发货单模板 (and the delivery print dialog's button) opens the tool's delivery-note template manager.
+        /// </summary>
+        [Fact]
+        public void InvoiceTemplateManager_Opens()
+        {
+            using (View.InvoiceTemplateManageView view = new View.InvoiceTemplateManageView { Presenter = ObjectGetter.GetPresenter<IInvoiceTemplateManagePresenter>() })
+            {
+                view.InitalView();
+                view.Show();
+
+                Assert.True(view.Visible);
+            }
+        }
+
+        /// <summary>
         /// 打印提货单 (BillOfLoadingPresenter): the selected orders' goods summed per item are printed, and the orders are marked printed.
         /// </summary>
         [Fact]
