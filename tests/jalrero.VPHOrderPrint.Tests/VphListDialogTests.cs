@@ -133,14 +133,14 @@ namespace jalrero.VPHOrderPrint.Tests
         }
 
         /// <summary>
-        /// The list's keyword search (no 查询条件 chosen) also finds an order by its sale properties (bill_order.productSellPropertys).
+        /// The list's keyword search (no 查询条件 chosen) also finds an order by its sale properties (bill_order.productSellPropertys),
+        /// which the download fills from its goods' sizes.
         /// </summary>
         [Fact]
-        public void KeywordSearch_FindsAnOrderByItsSaleProperties()
+        public void KeywordSearch_FindsADownloadedOrderByItsSaleProperties()
         {
-            _market.Put("vip", "orders", "[" + Order("V1001", 10, 60) + "," + Order("V1005", 10, 70) + "]");
+            _market.Put("vip", "orders", "[" + Order("V1001", 10, 60) + "," + Order("V1005", 10, 70).Replace("\"size\":\"L\"", "\"size\":\"藏青色\"") + "]");
             Assert.True(Download("10;").IsOk);
-            _db.ExecuteNonQuery("update bill_order set productSellPropertys = {0} where orderCode = {1}", "藏青色;XL", "V1005");
             OrderListSearchConditionEntity condition = Condition(0);
             condition.keyWord = "藏青色";
 

@@ -85,13 +85,16 @@ namespace jalrero.VPHOrderPrint.Dao
                 bill.Modifytime = DateTime.Now;
                 IList<DvdOrderDetail> goods = GetGoods(order.GetOrder_id(), shop.Id);
                 List<string> names = new List<string>();
+                string sellProperties = string.Empty;
                 bill.Nums = 0;
                 foreach (DvdOrderDetail good in goods)
                 {
                     names.Add(good.GetGood_name());
+                    sellProperties = sellProperties + good.GetSize() + ",";
                     bill.Nums += DataConvert.ToInt(good.GetAmount());
                 }
                 bill.Productname = string.Join(";", names.ToArray());
+                bill.ProductSellPropertys = sellProperties.Trim(',');
                 if (find == null)
                 {
                     session.Insert(bill);
