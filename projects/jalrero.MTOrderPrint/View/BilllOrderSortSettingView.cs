@@ -18,8 +18,8 @@ namespace jalrero.MTOrderPrint.View
     {
         private readonly ListBox lstColumns = new ListBox { Location = new Point(10, 30), Size = new Size(170, 260), DisplayMember = "Value" };
         private readonly ListBox lstSort = new ListBox { Location = new Point(270, 30), Size = new Size(170, 260), DisplayMember = "Value" };
-        private readonly RadioButton rdAsc = new RadioButton { Text = "升序", Location = new Point(10, 300), AutoSize = true, Checked = true };
-        private readonly RadioButton rdDesc = new RadioButton { Text = "降序", Location = new Point(80, 300), AutoSize = true };
+        private readonly RadioButton rdAsc = new RadioButton { Text = "升序", Location = new Point(10, 300), Size = new Size(60, 20), Checked = true };
+        private readonly RadioButton rdDesc = new RadioButton { Text = "降序", Location = new Point(80, 300), Size = new Size(60, 20) };
 
         public IBillOrderSortSettingPresenter Presenter { get; set; }
 
