@@ -1717,12 +1717,16 @@ namespace jalrero.WeldeNo.Presenter
 
         public bool ShowOrderEnterView()
         {
-            return OrderEnterPresenter.showEnterView();
+            bool isEntered = OrderEnterPresenter.showEnterView();
+            RefreshBatchEdit();
+            return isEntered;
         }
 
         public bool ShowOrderImportView()
         {
-            return OrderEnterPresenter.showImportView();
+            bool isImported = OrderEnterPresenter.showImportView();
+            RefreshBatchEdit();
+            return isImported;
         }
 
         /// <summary>
@@ -1759,6 +1763,7 @@ namespace jalrero.WeldeNo.Presenter
                 }
                 #endregion
             }
+            RefreshBatchEdit();
         }
 
 

@@ -384,7 +384,7 @@ namespace jalrero.WeldeNo.Tests
                 Receiverdistrict = "浙江省 杭州市 西湖区", Receiverstreetaddress = "文三路1号", Tradetime = DateTime.Now, Isdelete = 0,
                 Isdeliveryprinted = 0, Islogisticsprinted = 0
             };
-            Bill_orderProduct item = new Bill_orderProduct { Productname = product, Nums = nums, Price = 10 };
+            Bill_orderProduct item = new Bill_orderProduct { Ordercode = order.Ordercode, Productname = product, Nums = nums, Price = 10 };
             ObjectGetter.GetPresenter<IOrderEnterPresenter>().InsertBillOrderAndProduct(
                 new Dictionary<string, Bill_order> { { "1", order } }, new Dictionary<string, IList<Bill_orderProduct>> { { "1", new List<Bill_orderProduct> { item } } });
             return order.Ordercode;

@@ -103,6 +103,9 @@ namespace jalrero.WeldeNo.View
 
         private System.Windows.Forms.DataGridViewTextBoxColumn productState;
 
+        /// <summary>录入订单 on the tool bar, beside 导入订单 (tsbImport).</summary>
+        private System.Windows.Forms.ToolStripButton tsbEnterOrder;
+
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
@@ -2205,10 +2208,16 @@ namespace jalrero.WeldeNo.View
             weldeNoSearchRow.Controls.Add(this.txtSearchCondition);
             weldeNoSearchRow.Controls.Add(this.btnSearch);
             this.txtSearchCondition.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearchCondition_KeyDown);
+            this.tsbEnterOrder = new System.Windows.Forms.ToolStripButton();
+            this.tsbEnterOrder.Name = "tsbEnterOrder";
+            this.tsbEnterOrder.Text = "录入订单";
+            this.tsMain.Items.Add(this.tsbEnterOrder);
+            this.tsbEnterOrder.Click += (sender, e) => this.OrderListPresenter.ShowOrderEnterView();
             this.tsbImport = new System.Windows.Forms.ToolStripButton();
             this.tsbImport.Name = "tsbImport";
             this.tsbImport.Text = "导入订单";
             this.tsMain.Items.Add(this.tsbImport);
+            this.tsbImport.Click += (sender, e) => this.OrderListPresenter.ShowOrderImportView();
             this.tspExport = new System.Windows.Forms.ToolStripButton();
             this.tspExport.Name = "tspExport";
             this.tspExport.Text = "导出";
@@ -2239,6 +2248,7 @@ namespace jalrero.WeldeNo.View
             this.tsCopyOrder.Name = "tsCopyOrder";
             this.tsCopyOrder.Text = "复制订单";
             this.contextMenuOrder.Items.Add(this.tsCopyOrder);
+            this.tsCopyOrder.Click += (sender, e) => this.OrderListPresenter.CopeOrder(this.dgvOrderList.SelectedRows.Cast<DataGridViewRow>().Select(r => ((Bill_order)r.Tag).Ordercode).ToList());
             this.tsPrintedLogisticsNo = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintedLogisticsNo.Name = "tsPrintedLogisticsNo";
             this.tsPrintedLogisticsNo.Text = "打印过的运单号";
