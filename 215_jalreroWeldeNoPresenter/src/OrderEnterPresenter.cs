@@ -126,11 +126,11 @@ namespace jalrero.WeldeNo.Presenter
         public string SettingLocationCity(out int distinctId)
         {
             // The province list is loaded with GetProvince(1), and the order list presenter is
-            // given SetSysId(true) before the dialog shows.
+            // given SetSysId(true) before it: choosing a province asks it for the cities.
             DistinctSettingView distinctSettingView = new DistinctSettingView();
             distinctSettingView.OrderListPresenter = OrderListPresenter;
-            distinctSettingView.LoadProvince(_orderEnterService.GetProvince(1));
             OrderListPresenter.SetSysId(true);
+            distinctSettingView.LoadProvince(_orderEnterService.GetProvince(1));
             distinctSettingView.OrderListPresenter = OrderListPresenter;
 
             if (distinctSettingView.ShowDialog() == DialogResult.OK)

@@ -21,8 +21,8 @@ namespace jalrero.WeldeNo.Tests
     public partial class OrderJobTests
     {
         /// <summary>
-        /// 录入订单: a row of the entry window (receiver, phone, address) given two goods in its 添加新商品 window, then 确定, is saved as one
-        /// order with those two goods, and the list shows it.
+        /// 录入订单: a row of the entry window (receiver, phone, address, 收货人地区 chosen in its district window) given two goods in its
+        /// 添加新商品 window, then 确定, is saved as one order of that district with those two goods, and the list shows it.
         /// </summary>
         [Fact]
         public void TheEnterOrderItemSavesAnOrderWithTwoGoodsAndListsIt()
@@ -31,6 +31,12 @@ namespace jalrero.WeldeNo.Tests
             Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             db.ExecuteNonQuery("delete from bill_product"); // the goods catalogue, which the 添加新商品 window lists and hands back whole
             string receiver = "录" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            // the shell's districts of platform 1 (the base data the district window lists): a province, its city and its district
+            Session shellDb = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            shellDb.ExecuteNonQuery("delete from sys_sysDistrict where sysId = 1");
+            int province = shellDb.Insert(new Renrafen.ToolBox.DbEntity.Sys_sysDistrict { Sysid = 1, District = "浙江省", Parentid = 0, Levels = 1 }).Id;
+            int city = shellDb.Insert(new Renrafen.ToolBox.DbEntity.Sys_sysDistrict { Sysid = 1, District = "杭州市", Parentid = province, Levels = 2 }).Id;
+            int district = shellDb.Insert(new Renrafen.ToolBox.DbEntity.Sys_sysDistrict { Sysid = 1, District = "西湖区", Parentid = city, Levels = 3 }).Id;
             Form shell;
             OrderListView list = StartList(out shell);
 
@@ -40,6 +46,9 @@ namespace jalrero.WeldeNo.Tests
                 orders.Rows[0].Cells["buyerName"].Value = receiver;
                 orders.Rows[0].Cells["buyerPhone"].Value = "13800000005";
                 orders.Rows[0].Cells["buyerAddress"].Value = "文三路5号";
+                orders.CurrentCell = orders.Rows[0].Cells["buyerAdd"];
+                Use<DistinctSettingView>(region => Click(region, "确定"), () => typeof(OrderEnterView).GetMethod("dgvNewOrder_CellClick",
+                    BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entry, new object[] { orders, new DataGridViewCellEventArgs(2, 0) }));
                 Use<AddProductView>(goods =>
                 {
                     DataGridView rows = (DataGridView)goods.Controls.Find("dgvNewProduct", true).Single();
@@ -58,7 +67,9 @@ namespace jalrero.WeldeNo.Tests
             }, () => Item(list, "tsbEnterOrder").PerformClick());
 
             Bill_order order = db.GetEntityListByWhere<Bill_order>("receiverName = {0}", receiver).Single();
+            shellDb.ExecuteNonQuery("delete from sys_sysDistrict where sysId = 1");
             Assert.Equal("13800000005", order.Receivermobile);
+            Assert.Equal("浙江省杭州市西湖区:" + district, order.Receiverdistrict + ":" + order.Receiverdistrictid);
             Assert.Equal(new[] { "茶杯:2", "茶碟:3" }, Goods(db, order));
             Assert.Contains(order.Ordercode, Rows(list));
             shell.Close();

@@ -38,11 +38,12 @@ namespace jalrero.WeldeNo.View
         {
             if (provinceList != null)
             {
-                // Clearing first forces a rebind even when the same list instance is passed again.
+                // Clearing first forces a rebind even when the same list instance is passed again. Each box gets its member names
+                // before its list: under Mono it binds and picks its first item (asking for the next box's list) as the list is set.
                 cmbProvince.DataSource = null;
-                cmbProvince.DataSource = provinceList;
                 cmbProvince.DisplayMember = "Name";
                 cmbProvince.ValueMember = "Value";
+                cmbProvince.DataSource = provinceList;
                 if (provinceList!=null &&  provinceList.Count > 0)
                 {
                     cmbProvince.SelectedIndex = 0;
@@ -70,9 +71,9 @@ namespace jalrero.WeldeNo.View
             if (cityList != null)
             {
                 cmbCity.DataSource = null;
-                cmbCity.DataSource = cityList;
                 cmbCity.DisplayMember = "Name";
                 cmbCity.ValueMember = "Value";
+                cmbCity.DataSource = cityList;
                 cmbCity.SelectedIndex = 0;
             }
         }
@@ -101,9 +102,9 @@ namespace jalrero.WeldeNo.View
                 {
                     cmbDistinct.Enabled = true;
                     cmbDistinct.DataSource = null;
-                    cmbDistinct.DataSource = distinceList;
                     cmbDistinct.DisplayMember = "Name";
                     cmbDistinct.ValueMember = "Value";
+                    cmbDistinct.DataSource = distinceList;
                     cmbDistinct.SelectedIndex = 0;
                 }
             }
