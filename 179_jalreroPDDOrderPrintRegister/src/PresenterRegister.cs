@@ -35,7 +35,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ManageShortTitlePresenter>().As<IManageShortTitlePresenter>();
 
-            //[not built] builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
+            builder.Register<ColumnShowsSetPresenter>().As<IColumnShowsSetPresenter>();
 
             builder.Register<BatchDeleteOrderPresenter>().As<IBatchDeleteOrderPresenter>();
 
@@ -54,7 +54,7 @@ namespace jalrero.PDDOrderPrint.Register
             builder.Register<BatchTradeRatePresenter>().As<IBatchTradeRatePresenter>();
 
             builder.Register<PrintSetPresenter>().As<IPrintSetPresenter>();
-            //[not built] builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
+            builder.Register<InvoiceTemplateManagePresenter>().As<IInvoiceTemplateManagePresenter>();
             builder.Register<ShipTmpAndLogisticNoPresenter>().As<IShipTmpAndLogisticNoPresenter>();
 
             builder.Register<ChoosePrinterAndTmpPresenter>().As<IChoosePrinterAndTmpPresenter>();
@@ -78,7 +78,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
 
-            //[not built] builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
+            builder.Register<BillOrderSortSettingPresenter>().As<IBillOrderSortSettingPresenter>();
 
             builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
 
@@ -91,7 +91,7 @@ namespace jalrero.PDDOrderPrint.Register
             // binding.
             //[not built] builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
 
-            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
 
             builder.Register<BatchMigrationOrderListPresenter>().As<IBatchMigrationOrderListPresenter>();
 

@@ -97,7 +97,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
 
-            //[not built] builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
+            builder.Register<BillOrderSortSettingService>().As<IBillOrderSortSettingService>();
 
             builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
 

@@ -1,4 +1,5 @@
-// IInvoiceTemplateManagePresenter: the presenter interface of InvoiceTemplateManagePresenter, written from it and its callers (no part holds it).
+// IInvoiceTemplateManagePresenter: the presenter interface of InvoiceTemplateManagePresenter, written from it and its callers (no part holds it);
+// its settings are the order module DeliveryTmp's, whose presenter this tool's derives from.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
@@ -20,7 +21,7 @@ namespace jalrero.PDDOrderPrint.IPresenter
         IList<Sys_invoiceTmp> GetBaseTemplate();
         void Save(Sys_invoiceTmp invoiceTmp);
         void Delete(Sys_invoiceTmp invoiceTmp);
-        InvoiceBillPrintSettingEntity OnGetSettings();
-        void SaveSettings(InvoiceBillPrintSettingEntity printSettingEntity);
+        Jalrero.OrderCommon.DeliveryTmp.DbEntity.InvoiceBillPrintSettingEntity OnGetSettings();
+        void SaveSettings(Jalrero.OrderCommon.DeliveryTmp.DbEntity.InvoiceBillPrintSettingEntity printSettingEntity);
     }
 }

@@ -16,7 +16,7 @@ using jalrero.PDDOrderPrint.IPresenter;
 
 namespace jalrero.PDDOrderPrint.View
 {
-    public class OrderListView : XtraUserControl
+    public partial class OrderListView : XtraUserControl
     {
         /// <summary>
         /// 省份城市数据（偏远地区筛选用）
@@ -31,6 +31,7 @@ namespace jalrero.PDDOrderPrint.View
         private TextBox txtKeyWord;
         private DataGridView grdOrders;
         private TextBox txtDetail;
+        private DevExpress.XtraTab.XtraTabControl tabDetail;
         private Label lblMessage;
         private IList<Bill_order> _orders = new List<Bill_order>();
         private IList<Bill_gridColumn> _gridColumns = new List<Bill_gridColumn>();
@@ -86,13 +87,19 @@ namespace jalrero.PDDOrderPrint.View
 
             grdOrders = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = true };
             grdOrders.SelectionChanged += delegate { if (grdOrders.CurrentRow != null && grdOrders.CurrentRow.Tag is Bill_order) { OrderListPresenter.LoadOrderDetails(((Bill_order)grdOrders.CurrentRow.Tag).Id); } };
-            txtDetail = new TextBox { Dock = DockStyle.Bottom, Height = 110, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+            txtDetail = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+            // the detail pane: 基本信息 and 快递跟踪 (OrderListView.SettingsMenu.cs)
+            tabDetail = new DevExpress.XtraTab.XtraTabControl { Dock = DockStyle.Bottom, Height = 140 };
+            DevExpress.XtraTab.XtraTabPage tabBaseInfo = new DevExpress.XtraTab.XtraTabPage { Text = "基本信息" };
+            tabBaseInfo.Controls.Add(txtDetail);
+            tabDetail.TabPages.Add(tabBaseInfo);
 
             Controls.Add(grdOrders);
-            Controls.Add(txtDetail);
+            Controls.Add(tabDetail);
             Controls.Add(moreJobs);
             Controls.Add(jobs);
             Controls.Add(filters);
+            InitSettingsMenu(filters, moreJobs);
             _timer.Interval = 60000;
         }
 
@@ -135,6 +142,7 @@ namespace jalrero.PDDOrderPrint.View
         {
             List<Bean> list = new List<Bean> { new Bean { Name = "全部地区", Value = "-1" } };
             list.AddRange(districts ?? new List<Bean>());
+            list.Add(new Bean { Name = "设置筛选条件", Value = "-2" });
             Fill(cmbDistrict, list);
         }
 
@@ -250,7 +258,7 @@ namespace jalrero.PDDOrderPrint.View
             condition.shipCompanyId = ValueOf(cmbShipCompany, -1);
             condition.infoName = cmbInfoName.SelectedValue == null ? "-1" : cmbInfoName.SelectedValue.ToString();
             condition.pageNum = 1;
-            condition.dicProvinceId = _dicProvinceId;
+            condition.dicProvinceId = DistrictCondition();
             SearchData(condition);
         }
 

@@ -1,6 +1,7 @@
 // The small dialogs that this tool's OrderListPresenter opens and that no part of any order tool holds (PrintTipSetView, SetNumsCountShowView,
 // VerifyToolTipView, MissedOrderView, IsDeliveryOrdersView, BatchPageSizeSetView, SetBillOrderUnitView, OrderImportView, SearchMessageShow,
-// ShowNumsCountTip; and PddtipsView, OnlineCreateTipsView, PDDVerifyTokenView that its OrdersPrintPresenter opens), written from the presenter's calls in their plainest form: a caption, what the calls hand in or read back, OK/Cancel.
+// ShowNumsCountTip; and PddtipsView, OnlineCreateTipsView, PDDVerifyTokenView that its OrdersPrintPresenter opens), written from the presenter's calls in their plainest form: a caption, what the calls hand in or read back, OK/Cancel; the settings
+// dialogs keep what the tool's print views and list query read.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -43,9 +44,39 @@ namespace jalrero.PDDOrderPrint.View
         }
     }
 
+    /// <summary>
+    /// 打印提示设置：按店铺、按网点账号打印电子面单时每天一次的拼多多提示（AppConfig/pddTipMessageShow，"false" 为不提示，打印界面读取）
+    /// </summary>
     public class PrintTipSetView : PddDialogBase
     {
-        public PrintTipSetView() : base("打印提示设置", "打印前提示：打印快递单、发货单前确认所选订单。", false) { }
+        private readonly CheckBox chkTip = new CheckBox { Text = "打印电子面单前每天提示一次拼多多打印须知", Location = new Point(15, 30), AutoSize = true };
+
+        public PrintTipSetView() : base("打印提示设置", string.Empty, true)
+        {
+            lblMessage.Visible = false;
+            Controls.Add(chkTip);
+        }
+
+        /// <summary>
+        /// 每次打开时显示保存的设置
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Visible)
+            {
+                chkTip.Checked = ToolServer.ConfigData.GetUserConfig("AppConfig", "pddTipMessageShow", "pddTipMessageShowValue", "") != "false";
+            }
+            base.OnVisibleChanged(e);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK)
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTipMessageShow", "pddTipMessageShowValue", chkTip.Checked ? "true" : "false");
+            }
+            base.OnFormClosing(e);
+        }
     }
 
     public class SetNumsCountShowView : PddDialogBase
@@ -68,23 +99,65 @@ namespace jalrero.PDDOrderPrint.View
         public IsDeliveryOrdersView() : base("发送发货消息", "确定给所选订单的买家发送发货消息吗？", true) { }
     }
 
+    /// <summary>
+    /// 列表每页显示页数设置：订单列表每页的订单数（AppConfig/PDDPage/PDDPageCount，列表的查询读取；未设为2000）
+    /// </summary>
     public class BatchPageSizeSetView : PddDialogBase
     {
-        public BatchPageSizeSetView() : base("批量打印设置", string.Empty, true) { }
+        private readonly NumericUpDown numPageSize = new NumericUpDown { Location = new Point(100, 13), Width = 140, Minimum = 1, Maximum = 100000 };
+
+        public BatchPageSizeSetView() : base("列表每页显示页数设置", "每页订单数：", true)
+        {
+            lblMessage.Size = new Size(85, 25);
+            Controls.Add(numPageSize);
+        }
 
         public void InitView()
         {
-            lblMessage.Text = "确定按当前的每页订单数批量打印吗？";
+            int pageSize = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDPage", "PDDPageCount", ""));
+            numPageSize.Value = pageSize > 0 ? pageSize : 2000;
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK)
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDPage", "PDDPageCount", numPageSize.Value.ToString());
+            }
+            base.OnFormClosing(e);
         }
     }
 
+    /// <summary>
+    /// 合并功能设置，after the Youzan tool's (part 104): the list's search reads AppConfig/PDDUnite/PDDIsUnite (true: no sorting out of
+    /// mergeable orders) and PDDUniteShow (true: no merge question), so each is kept as its box's opposite.
+    /// </summary>
     public class SetBillOrderUnitView : PddDialogBase
     {
-        public SetBillOrderUnitView() : base("合并订单设置", string.Empty, false) { }
+        private readonly CheckBox chkUnite = new CheckBox { Text = "开启自动分拣可合并订单功能", Location = new Point(37, 30), AutoSize = true };
+        private readonly CheckBox chkDisplay = new CheckBox { Text = "开启合并提示功能", Location = new Point(37, 70), AutoSize = true };
+
+        public SetBillOrderUnitView() : base("合并功能设置", string.Empty, false)
+        {
+            lblMessage.Visible = false;
+            Controls.Add(chkUnite);
+            Controls.Add(chkDisplay);
+        }
 
         public void InitView()
         {
-            lblMessage.Text = "同一买家、同一收货地址的待发货订单可以合并打印。";
+            chkUnite.Checked = !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDUnite", "PDDIsUnite", ""));
+            chkDisplay.Checked = !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDUniteShow", "PDDUniteShow", ""));
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK)
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDUnite", "PDDIsUnite", DataConvert.ToString(!chkUnite.Checked));
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDUniteShow", "PDDUniteShow", DataConvert.ToString(!chkDisplay.Checked));
+            }
+            base.OnFormClosing(e);
         }
     }
 
