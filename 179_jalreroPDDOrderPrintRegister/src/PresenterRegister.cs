@@ -82,14 +82,14 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
 
-            //[not built] builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
+            builder.Register<BillOrderExpressCheckPresenter>().As<IBillOrderExpressCheckPresenter>();
 
-            //[not built] builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
+            builder.Register<BillOrderExpressSearchPresenter>().As<IBillOrderExpressSearchPresenter>();
 
             // The interface name is spelled differently from the matching service interface,
             // IZhuzhuExpressCheckService. The two are separate types, and each one needs its own
             // binding.
-            //[not built] builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
+            builder.Register<ZhuzhuExpresCheckPresenter>().As<IZhuzhuExpresCheckPresenter>();
 
             //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
 

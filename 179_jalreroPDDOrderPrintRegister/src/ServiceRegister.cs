@@ -105,7 +105,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<BillOrderExpressSearchService>().As<IBillOrderExpressSearchService>();
 
-            //[not built] builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
+            builder.Register<ZhuzhuExpressCheckService>().As<IZhuzhuExpressCheckService>();
 
             builder.Register<BatchMigrationOrderListService>().As<IBatchMigrationOrderListService>();
 

@@ -1,4 +1,4 @@
-// IZhuzhuExpresCheckPresenter: the presenter interface of the Zhuzhu express check, written from its callers OrderListPresenter and ZhuzhuExpresQureyView (no part holds it or an implementer).
+// IZhuzhuExpresCheckPresenter: the presenter interface of the Zhuzhu express check, written from its callers OrderListPresenter, ZhuzhuExpresQureyView and ZhuzhuExpresUpdateView (no part holds it).
 using System.Collections.Generic;
 using jalrero.PDDOrderPrint.DbEntity;
 
@@ -11,5 +11,6 @@ namespace jalrero.PDDOrderPrint.IPresenter
         string GetLogisticsCompanyName(int companyId);
         IList<ZhuzhuExpressMessageData> GetZhuzhuExpressData(Dictionary<string, IList<string>> dicOrder);
         IList<Bill_order> GetAfterSaleOrders(IList<Bill_order> orderList);
+        bool UpdateLogisticsNos(IList<string> LogisticsNos, string companyVale, string renrafenUserName, string zffs, string appid, ref string message);
     }
 }

@@ -1,4 +1,5 @@
-// DistinctSettingView: this tool's copy of the Kuaishou order tool's (127_jalreroKSOrderPrintView); no part of this tool holds it.
+// DistinctSettingView: this tool's copy of the Kuaishou order tool's (127_jalreroKSOrderPrintView); no part of this tool holds it. Each list names its
+// display and value members before it is bound: Mono raises the selection change as it binds, and the cascade read a whole item as the id.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -39,9 +40,9 @@ namespace jalrero.PDDOrderPrint.View
                 // Clearing first lets a new list replace the old binding. Each assignment raises
                 // SelectedIndexChanged, which cascades down to city and district.
                 this.cmbProvince.DataSource = null;
-                this.cmbProvince.DataSource = provinceList;
                 this.cmbProvince.DisplayMember = "Name";
                 this.cmbProvince.ValueMember = "Value";
+                this.cmbProvince.DataSource = provinceList;
                 if (provinceList != null && provinceList.Count > 0)
                 {
                     this.cmbProvince.SelectedIndex = 0;
@@ -71,9 +72,9 @@ namespace jalrero.PDDOrderPrint.View
             if (cityList != null)
             {
                 this.cmbCity.DataSource = null;
-                this.cmbCity.DataSource = cityList;
                 this.cmbCity.DisplayMember = "Name";
                 this.cmbCity.ValueMember = "Value";
+                this.cmbCity.DataSource = cityList;
                 this.cmbCity.SelectedIndex = 0;
             }
         }
@@ -141,9 +142,9 @@ namespace jalrero.PDDOrderPrint.View
                         this._isPDDDistrict = true;
                         this.cmbDistinct.Enabled = true;
                         this.cmbDistinct.DataSource = null;
-                        this.cmbDistinct.DataSource = districtList;
                         this.cmbDistinct.DisplayMember = "Name";
                         this.cmbDistinct.ValueMember = "Value";
+                        this.cmbDistinct.DataSource = districtList;
                         this.cmbDistinct.SelectedIndex = 0;
                     }
                 }
@@ -152,9 +153,9 @@ namespace jalrero.PDDOrderPrint.View
                     this._isPDDDistrict = false;
                     this.cmbDistinct.Enabled = true;
                     this.cmbDistinct.DataSource = null;
-                    this.cmbDistinct.DataSource = districtList;
                     this.cmbDistinct.DisplayMember = "Name";
                     this.cmbDistinct.ValueMember = "Value";
+                    this.cmbDistinct.DataSource = districtList;
                     this.cmbDistinct.SelectedIndex = 0;
                 }
             }

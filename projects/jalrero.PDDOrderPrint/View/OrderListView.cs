@@ -16,7 +16,7 @@ using jalrero.PDDOrderPrint.IPresenter;
 
 namespace jalrero.PDDOrderPrint.View
 {
-    public class OrderListView : XtraUserControl
+    public partial class OrderListView : XtraUserControl
     {
         /// <summary>
         /// 省份城市数据（偏远地区筛选用）
@@ -65,9 +65,9 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(jobs, "下载订单", delegate { OrderListPresenter.DownloadOrder(string.Empty, SelectedShopId(), false); });
             AddButton(jobs, "修改备注", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSellerNote(SelectedIds()); } });
             // the printed rows are read again after either print (as the sister tools' lists do): they show the courier and number, and a later job saves the rows' orders whole
-            AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { IList<Bill_order> printed = SelectedOrders(); OrderListPresenter.PrintDelivery(printed); BatchEditRefresh(printed); } });
-            AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { IList<Bill_order> printed = SelectedOrders(); OrderListPresenter.PrintLogistics(printed); BatchEditRefresh(printed); } });
-            AddButton(jobs, "发货", delegate { if (HasSelection()) { OrderListPresenter.OnBatchSendItem(0, SelectedOrders(), false); } });
+            AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { IList<Bill_order> printed = PrintNotices(SelectedOrders(), false); if (printed.Count > 0) { OrderListPresenter.PrintDelivery(printed); BatchEditRefresh(printed); } } });
+            AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { IList<Bill_order> printed = PrintNotices(SelectedOrders(), true); if (printed.Count > 0) { OrderListPresenter.PrintLogistics(printed); BatchEditRefresh(printed); } } });
+            AddButton(jobs, "发货", delegate { if (HasSelection()) { OrderListPresenter.OnBatchSendItem(0, DeliveryNotice(SelectedOrders()), false); } });
             AddButton(jobs, "扫描发货", delegate { OrderListPresenter.OnScanCodeSendItem(); });
             AddButton(jobs, "导出", delegate { OrderListPresenter.ShowExportView(SelectedIds(), false); });
             AddButton(jobs, "删除", delegate { if (HasSelection()) { OrderListPresenter.OnBatchDeleteOrder(SelectedIds()); } });
@@ -94,6 +94,7 @@ namespace jalrero.PDDOrderPrint.View
             Controls.Add(jobs);
             Controls.Add(filters);
             _timer.Interval = 60000;
+            AddJobs(jobs, moreJobs);
         }
 
         public IOrderListPresenter OrderListPresenter { get; set; }
@@ -211,7 +212,7 @@ namespace jalrero.PDDOrderPrint.View
         {
             _locationCity = locationCity;
             _distinctId = distinctId;
-            ShowErrorMsg("发货地区：" + locationCity);
+            txtCity.Text = locationCity;
         }
 
         public void SetRecipientMsg(int decryptReportType)

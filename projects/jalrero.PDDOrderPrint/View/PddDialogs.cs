@@ -1,6 +1,7 @@
 // The small dialogs that this tool's OrderListPresenter opens and that no part of any order tool holds (PrintTipSetView, SetNumsCountShowView,
-// VerifyToolTipView, MissedOrderView, IsDeliveryOrdersView, BatchPageSizeSetView, SetBillOrderUnitView, OrderImportView, SearchMessageShow,
-// ShowNumsCountTip; and PddtipsView, OnlineCreateTipsView, PDDVerifyTokenView that its OrdersPrintPresenter opens), written from the presenter's calls in their plainest form: a caption, what the calls hand in or read back, OK/Cancel.
+// VerifyToolTipView, MissedOrderView, IsDeliveryOrdersView, BatchPageSizeSetView, SetBillOrderUnitView, SearchMessageShow, ShowNumsCountTip; and
+// PddtipsView, OnlineCreateTipsView, PDDVerifyTokenView that its OrdersPrintPresenter opens), written from the presenter's calls in their plainest form:
+// a caption, what the calls hand in or read back, OK/Cancel (the notices before a print answer as the list's callers test: 是/全部打印 OK or Yes, 否 No).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -58,14 +59,26 @@ namespace jalrero.PDDOrderPrint.View
         }
     }
 
+    /// <summary>
+    /// 商品数量提示：全部打印 Yes, 只打印单件订单 No; 不再提示 sets AppConfig/PDDShowNumsCountTip, which the list reads before asking
+    /// </summary>
     public class ShowNumsCountTip : PddDialogBase
     {
-        public ShowNumsCountTip() : base("订单量提示", "当前订单量使用情况以网店订购的服务为准。", false) { }
+        public ShowNumsCountTip() : base("提示", "选中的订单中有多件商品的订单，是否全部打印？", false)
+        {
+            CheckBox chkNoMore = new CheckBox { Text = "不再提示", Location = new Point(15, 113), AutoSize = true };
+            Controls.Add(chkNoMore);
+            FormClosed += delegate { if (chkNoMore.Checked) { ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDShowNumsCountTip", "PDDShowNumsCountTipValue", "false"); } };
+            AcceptButton.DialogResult = DialogResult.Yes;
+            ((Control)AcceptButton).Text = "全部打印";
+            ((Control)AcceptButton).Location = new Point(150, 110);
+            Controls.Add(new SimpleButton { Text = "只打印单件订单", DialogResult = DialogResult.No, Location = new Point(230, 110), Size = new Size(135, 25) });
+        }
     }
 
     public class IsDeliveryOrdersView : PddDialogBase
     {
-        public IsDeliveryOrdersView() : base("发送发货消息", "确定给所选订单的买家发送发货消息吗？", true) { }
+        public IsDeliveryOrdersView() : base("提示", "选中的订单中有未打印快递单的订单，是否一起发货？", true) { }
     }
 
     public class BatchPageSizeSetView : PddDialogBase
@@ -88,25 +101,18 @@ namespace jalrero.PDDOrderPrint.View
         }
     }
 
-    public class OrderImportView : PddDialogBase
-    {
-        public IOrderListPresenter Presenter { get; private set; }
-
-        public OrderImportView() : base("导入订单", "导入订单", false) { }
-
-        public void InitView(IOrderListPresenter presenter)
-        {
-            Presenter = presenter;
-        }
-    }
-
     public class SearchMessageShow : PddDialogBase
     {
-        public SearchMessageShow() : base("合并订单提示", string.Empty, true) { }
+        public SearchMessageShow() : base("合并订单提示", string.Empty, true)
+        {
+            ((Control)AcceptButton).Text = "是";
+            ((Control)CancelButton).Text = "否";
+            CancelButton.DialogResult = DialogResult.No;
+        }
 
         public void InitView(string message, bool unite)
         {
-            lblMessage.Text = (string.IsNullOrEmpty(message) ? string.Empty : message + Environment.NewLine) + (unite ? "有可以合并的订单，是否按合并订单显示？" : "是否显示全部订单？");
+            lblMessage.Text = (string.IsNullOrEmpty(message) ? string.Empty : message + Environment.NewLine) + (unite ? "有可以合并的订单，是否按合并订单显示？" : string.Empty);
         }
     }
 
