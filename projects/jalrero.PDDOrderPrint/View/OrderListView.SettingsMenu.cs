@@ -35,6 +35,7 @@ namespace jalrero.PDDOrderPrint.View
                 SettingItem("电子面单网点账号设置", delegate { OrderListPresenter.ModifyKdInfo(); }),
                 SettingItem("已拆单面单号查询", delegate { OrderListPresenter.ShowLogisticsNoCount((int)SubSystemType.PDD); }),
                 SettingItem("单号使用统计", delegate { OrderListPresenter.ShowWaybillCount(); }),
+                SettingItem("漏单查询", delegate { OrderListPresenter.MissedOrderSearchView(); }),
                 new ToolStripSeparator(),
                 SettingItem("列表显示设置", delegate { OrderListPresenter.OnColumnShowSetting(); }),
                 SettingItem("列表每页显示页数设置", delegate { if (OrderListPresenter.OnStartPageSizeView() == DialogResult.OK) { SearchData(); } }),
