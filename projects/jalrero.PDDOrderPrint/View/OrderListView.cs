@@ -100,6 +100,7 @@ namespace jalrero.PDDOrderPrint.View
             Controls.Add(jobs);
             Controls.Add(filters);
             InitSettingsMenu(filters, moreJobs);
+            InitPaging();
             _timer.Interval = 60000;
             AddJobs(jobs, moreJobs);
         }
@@ -258,20 +259,19 @@ namespace jalrero.PDDOrderPrint.View
             condition.combinationSort = "-1";
             condition.shipCompanyId = ValueOf(cmbShipCompany, -1);
             condition.infoName = cmbInfoName.SelectedValue == null ? "-1" : cmbInfoName.SelectedValue.ToString();
-            condition.pageNum = 1;
             condition.dicProvinceId = DistrictCondition();
             SearchData(condition);
         }
 
         public void SearchData(OrderListSearchConditionEntity condition)
         {
-            OrderListPresenter.SearchColumnsAndData(condition);
+            SearchPage(condition);
         }
 
         public void HighSearchData(OrderListHighSearchConditionEntity condition)
         {
             _highSearchCondition = condition;
-            OrderListPresenter.SearchHighColumnsAndData(condition);
+            SearchPage(condition);
         }
 
         /// <summary>
@@ -290,6 +290,7 @@ namespace jalrero.PDDOrderPrint.View
             _dicUnite = dicUnite ?? new Dictionary<string, string>();
             if (unite)
             {
+                InitPage(false);
                 cmbUnite.SelectedValue = "1";
             }
         }
@@ -494,11 +495,12 @@ namespace jalrero.PDDOrderPrint.View
             return combo;
         }
 
-        private static void AddButton(Control parent, string text, EventHandler click)
+        private static SimpleButton AddButton(Control parent, string text, EventHandler click)
         {
             SimpleButton button = new SimpleButton { Text = text, AutoSize = true };
             button.Click += click;
             parent.Controls.Add(button);
+            return button;
         }
     }
 }
