@@ -87,8 +87,8 @@ namespace jalrero.WeldeNo.IPresenter
         string TMSNewWaybillCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
         string AlphaNewWaybillCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
         string CancelDYWaybill(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
-        string PddWaybillNewCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPdd);
-        string PddWaybillDisCard(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPdd);
+        string PddWaybillNewCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPddNot);
+        string PddWaybillDisCard(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPddNot);
         void MELLEDORNewWaybillGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh);
         void StartDeliveryView(IList<Bill_order> orders);
         void StartLogisticsPluralityView(IList<Bill_order> orders);

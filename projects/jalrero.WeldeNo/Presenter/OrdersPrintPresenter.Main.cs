@@ -573,18 +573,18 @@ namespace jalrero.WeldeNo.Presenter
         }
 
         /// <summary>
-        /// 拼多多电子面单重新取号 / 取消（isPdd：拼多多账号，否则非拼多多账号）
+        /// 拼多多电子面单重新取号 / 取消（isPddNot：非拼多多账号，否则拼多多账号；as the other order tools' print presenters）
         /// </summary>
-        public string PddWaybillNewCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPdd)
+        public string PddWaybillNewCodeGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPddNot)
         {
             IPddWaybillCodeGetPresenter pdd = ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>();
-            return NewWaybillGet(orders, ref needRefresh, o => isPdd ? pdd.PddNewWaybillGet(o, 0) : pdd.NotPddNewWaybillGet(o, 0));
+            return NewWaybillGet(orders, ref needRefresh, o => isPddNot ? pdd.NotPddNewWaybillGet(o, 0) : pdd.PddNewWaybillGet(o, 0));
         }
 
-        public string PddWaybillDisCard(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPdd)
+        public string PddWaybillDisCard(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, bool isPddNot)
         {
             IPddWaybillCodeGetPresenter pdd = ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>();
-            return WaybillDiscard(orders, ref needRefresh, o => isPdd ? pdd.PddWaybillDiscard(o.Logisticsno, o.PrintedShopId, o.Logisticscompanyid, o.Shopid) : pdd.NotPddWaybillDiscard(o.Logisticsno, o.Logisticscompanyid));
+            return WaybillDiscard(orders, ref needRefresh, o => isPddNot ? pdd.NotPddWaybillDiscard(o.Logisticsno, o.Logisticscompanyid) : pdd.PddWaybillDiscard(o.Logisticsno, o.PrintedShopId, o.Logisticscompanyid, o.Shopid));
         }
 
         /// <summary>

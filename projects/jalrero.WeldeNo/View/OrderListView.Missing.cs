@@ -2251,8 +2251,9 @@ namespace jalrero.WeldeNo.View
             this.tsCopyOrder.Click += (sender, e) => this.OrderListPresenter.CopeOrder(this.dgvOrderList.SelectedRows.Cast<DataGridViewRow>().Select(r => ((Bill_order)r.Tag).Ordercode).ToList());
             this.tsPrintedLogisticsNo = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintedLogisticsNo.Name = "tsPrintedLogisticsNo";
-            this.tsPrintedLogisticsNo.Text = "打印过的运单号";
-            this.contextMenuOrder.Items.Add(this.tsPrintedLogisticsNo);
+            this.tsPrintedLogisticsNo.Text = "已拆单面单号查询";
+            this.tsdSysSetting.DropDownItems.Add(this.tsPrintedLogisticsNo);
+            this.tsPrintedLogisticsNo.Click += (sender, e) => this.OrderListPresenter.ShowLogisticsNoCount(0);
             this.btnSearchMissedOrder = new DevExpress.XtraEditors.SimpleButton();
             this.btnSearchMissedOrder.Name = "btnSearchMissedOrder";
             this.btnSearchMissedOrder.Text = "漏打订单";
@@ -2262,22 +2263,25 @@ namespace jalrero.WeldeNo.View
             this.tsPrintSplitLogistics.Name = "tsPrintSplitLogistics";
             this.tsPrintSplitLogistics.Text = "拆单打印快递单";
             this.contextMenuOrder.Items.Add(this.tsPrintSplitLogistics);
+            this.tsPrintSplitLogistics.Click += new System.EventHandler(this.tsPrintSplitLogistics_Click);
             this.txtSplitCode = new DevExpress.XtraEditors.TextEdit();
             this.txtSplitCode.Name = "txtSplitCode";
             weldeNoPageRow.Controls.Add(this.txtSplitCode);
             this.tsExpressTransferSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsExpressTransferSet.Name = "tsExpressTransferSet";
-            this.tsExpressTransferSet.Text = "快递转换设置";
-            this.contextMenuOrder.Items.Add(this.tsExpressTransferSet);
+            this.tsExpressTransferSet.Text = "安能快递盲区转件设置";
+            this.tsdSysSetting.DropDownItems.Add(this.tsExpressTransferSet);
+            this.tsExpressTransferSet.Click += (sender, e) => this.OrderListPresenter.ShowExperessTransferSet();
             this.tsSetSFAccount = new System.Windows.Forms.ToolStripMenuItem();
             this.tsSetSFAccount.Name = "tsSetSFAccount";
-            this.tsSetSFAccount.Text = "顺丰账号设置";
-            this.contextMenuOrder.Items.Add(this.tsSetSFAccount);
+            this.tsSetSFAccount.Text = "顺丰月结账号设置";
+            this.tsdSysSetting.DropDownItems.Add(this.tsSetSFAccount);
+            this.tsSetSFAccount.Click += (sender, e) => this.OrderListPresenter.ShowSFSet();
             this.tsWaybillCount = new System.Windows.Forms.ToolStripMenuItem();
             this.tsWaybillCount.Name = "tsWaybillCount";
-            this.tsWaybillCount.Text = "电子面单数量";
-            this.contextMenuOrder.Items.Add(this.tsWaybillCount);
-            this.tsWaybillCount.Click += new System.EventHandler(this.tsWaybillCount_Click);
+            this.tsWaybillCount.Text = "单号使用统计";
+            this.tsdSysSetting.DropDownItems.Add(this.tsWaybillCount);
+            this.tsWaybillCount.Click += (sender, e) => this.OrderListPresenter.ShowWaybillCount();
             this.tsCreateGYLOrder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsCreateGYLOrder.Name = "tsCreateGYLOrder";
             this.tsCreateGYLOrder.Text = "生成供应链订单";
@@ -2301,20 +2305,24 @@ namespace jalrero.WeldeNo.View
             this.contextMenuOrder.Items.Add(this.tsPrintBottomSheet);
             this.tsSetJDCode = new System.Windows.Forms.ToolStripMenuItem();
             this.tsSetJDCode.Name = "tsSetJDCode";
-            this.tsSetJDCode.Text = "京东青龙设置";
-            this.contextMenuOrder.Items.Add(this.tsSetJDCode);
+            this.tsSetJDCode.Text = "京东商家编码设置";
+            this.tsdSysSetting.DropDownItems.Add(this.tsSetJDCode);
+            this.tsSetJDCode.Click += (sender, e) => this.OrderListPresenter.ShowJDCodeView();
             this.tsPrintSuperZoneOrder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintSuperZoneOrder.Name = "tsPrintSuperZoneOrder";
-            this.tsPrintSuperZoneOrder.Text = "打印超区订单";
-            this.contextMenuOrder.Items.Add(this.tsPrintSuperZoneOrder);
+            this.tsPrintSuperZoneOrder.Text = "京东超区打印设置";
+            this.tsdSysSetting.DropDownItems.Add(this.tsPrintSuperZoneOrder);
+            this.tsPrintSuperZoneOrder.Click += (sender, e) => this.OrderListPresenter.ShowJDSuperZoneSet();
             this.tsSetAlphaInfo = new System.Windows.Forms.ToolStripMenuItem();
             this.tsSetAlphaInfo.Name = "tsSetAlphaInfo";
-            this.tsSetAlphaInfo.Text = "快运设置";
-            this.contextMenuOrder.Items.Add(this.tsSetAlphaInfo);
+            this.tsSetAlphaInfo.Text = "京东无界电子面单配置";
+            this.tsdSysSetting.DropDownItems.Add(this.tsSetAlphaInfo);
+            this.tsSetAlphaInfo.Click += (sender, e) => this.OrderListPresenter.ShowSetAlphaInfoView();
             this.tsKdnServiceSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsKdnServiceSet.Name = "tsKdnServiceSet";
-            this.tsKdnServiceSet.Text = "快递鸟设置";
-            this.contextMenuOrder.Items.Add(this.tsKdnServiceSet);
+            this.tsKdnServiceSet.Text = "网点服务设置";
+            this.tsdSysSetting.DropDownItems.Add(this.tsKdnServiceSet);
+            this.tsKdnServiceSet.Click += (sender, e) => this.OrderListPresenter.ShowKdnServiceView();
             this.tsCancelPddWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
             this.tsCancelPddWaybillCode.Name = "tsCancelPddWaybillCode";
             this.tsCancelPddWaybillCode.Text = "回收拼多多单号";
@@ -2361,10 +2369,12 @@ namespace jalrero.WeldeNo.View
             this.订单数据迁移ToolStripMenuItem.Name = "订单数据迁移ToolStripMenuItem";
             this.订单数据迁移ToolStripMenuItem.Text = "订单数据迁移";
             this.contextMenuOrder.Items.Add(this.订单数据迁移ToolStripMenuItem);
+            this.订单数据迁移ToolStripMenuItem.Click += (sender, e) => this.OrderListPresenter.ShowBackUpHistorySearchView();
             this.tsDeleteHistoryOrder = new System.Windows.Forms.ToolStripMenuItem();
             this.tsDeleteHistoryOrder.Name = "tsDeleteHistoryOrder";
             this.tsDeleteHistoryOrder.Text = "删除历史订单";
             this.contextMenuOrder.Items.Add(this.tsDeleteHistoryOrder);
+            this.tsDeleteHistoryOrder.Click += (sender, e) => this.OrderListPresenter.OnBatchDeleteOrderList();
             this.tsNotPddInfoSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsNotPddInfoSet.Name = "tsNotPddInfoSet";
             this.tsNotPddInfoSet.Text = "非拼多多面单设置";
@@ -2378,8 +2388,9 @@ namespace jalrero.WeldeNo.View
             this.contextMenuOrder.Items.Add(this.toolStripSeparator15);
             this.tsWaybillShare = new System.Windows.Forms.ToolStripMenuItem();
             this.tsWaybillShare.Name = "tsWaybillShare";
-            this.tsWaybillShare.Text = "面单共享";
-            this.contextMenuOrder.Items.Add(this.tsWaybillShare);
+            this.tsWaybillShare.Text = "电子面单分享";
+            this.tsdSysSetting.DropDownItems.Add(this.tsWaybillShare);
+            this.tsWaybillShare.Click += new System.EventHandler(this.tsWaybillShare_Click);
             this.tsCancelDYWaybillCode = new System.Windows.Forms.ToolStripMenuItem();
             this.tsCancelDYWaybillCode.Name = "tsCancelDYWaybillCode";
             this.tsCancelDYWaybillCode.Text = "回收抖音单号";
@@ -2387,7 +2398,8 @@ namespace jalrero.WeldeNo.View
             this.tsPrintLog = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintLog.Name = "tsPrintLog";
             this.tsPrintLog.Text = "打印日志";
-            this.contextMenuOrder.Items.Add(this.tsPrintLog);
+            this.tsdSysSetting.DropDownItems.Add(this.tsPrintLog);
+            this.tsPrintLog.Click += (sender, e) => this.OrderListPresenter.ShowPrintInfo(0); // sys id 0: this tool (PathGetter)
             this.cmbOrderState = new jalrero.OrderCommon.Common.PublicControl.UcCustomizeComboBox();
             this.cmbOrderState.Name = "cmbOrderState";
             this.cmbOrderState.Width = 120;
@@ -4603,16 +4615,46 @@ namespace jalrero.WeldeNo.View
         /// <summary>
         /// 打印提货单
         /// </summary>       
-        /// <summary>
-        /// 电子面单数量: the e-waybill numbers taken per order of this tool's orders (sysId 0), through the list presenter's ShowLogisticsNoCount
-        /// (the order module's count window); no code half of this view holds the item's handler.
-        /// </summary>
         private System.Windows.Forms.ToolStripMenuItem tsBatchSendGoods;
         private System.Windows.Forms.ToolStripMenuItem tsBatchEovalute;
 
-        private void tsWaybillCount_Click(object sender, EventArgs e)
+        /// <summary>
+        /// 电子面单分享: the share window; 0 back opens the list of this account's shares, else the shares given to it (as the Mengtui list).
+        /// </summary>
+        private void tsWaybillShare_Click(object sender, EventArgs e)
         {
-            OrderListPresenter.ShowLogisticsNoCount(0);
+            if (OrderListPresenter.ShowShareView() == 0)
+            {
+                OrderListPresenter.ShowShareListView();
+            }
+            else
+            {
+                OrderListPresenter.ShowBeSharedView();
+            }
+        }
+
+        /// <summary>
+        /// 打印多个运单号（拆单）: the chosen orders, none voided, to the order module's split print (as the Mengtui list).
+        /// </summary>
+        private void tsPrintSplitLogistics_Click(object sender, EventArgs e)
+        {
+            if (DecideOrderContainsAbandonOrder())
+            {
+                XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单打印。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            IList<Bill_order> notPrinted = new List<Bill_order>();
+            IList<Bill_order> selected = GetSelectedOrderWithSort(true, false, false, ref notPrinted);
+            if (selected == null)
+            {
+                return;
+            }
+            if (selected.Count == 0)
+            {
+                XtraMessageBox.Show("请选择需要打印的订单", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            OrderListPresenter.PrintSplitLogistics(selected);
         }
 
         private void tsPrintBillOfLoading_Click(object sender, EventArgs e)
@@ -4762,7 +4804,7 @@ namespace jalrero.WeldeNo.View
 
             // When no user setting exists, the value defaults to "ByShop". Any other value sends
             // the cancel through TMSDisCard.
-            var type = ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop");
+            var type = ToolServer.ConfigData.GetUserConfig("AppConfig", "ZYCaiNiaoPrintType", "ZYCaiNiaoPrintTypeValue", "ByShop");
             if ("ByShop" == type)
             {
                 OrderListPresenter.Cancel(selectList);
@@ -4856,9 +4898,9 @@ namespace jalrero.WeldeNo.View
             {
                 return;
             }
-            // If the setting is none of "ByShop", "ByKdn" or "ByAccount" and no branch template
-            // was selected, neither presenter call is made.
-            var type = ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop");
+            // The waybill source of the tool's 快递单模板 window (ZYCaiNiaoPrintType); a branch template ("网点账号") takes the
+            // shop/branch route whatever it is.
+            var type = ToolServer.ConfigData.GetUserConfig("AppConfig", "ZYCaiNiaoPrintType", "ZYCaiNiaoPrintTypeValue", "ByShop");
 
             // 按照店铺模式或网点账号打印进行面单操作
             if ("ByShop" == type || "ByKdn" == type || selectedKDN)
@@ -4869,6 +4911,14 @@ namespace jalrero.WeldeNo.View
             else if ("ByAccount" == type)
             {
                 OrderListPresenter.TMSNewWaybillGet(selectList);
+            }
+            else if ("ByPDD" == type || "ByNotPDD" == type)
+            {
+                OrderListPresenter.PddWaybillNewGet(selectList, "ByNotPDD" == type);
+            }
+            else if ("ByJdAlpha" == type)
+            {
+                OrderListPresenter.GetNewAlphaDzmdCode(selectList);
             }
         }
 
