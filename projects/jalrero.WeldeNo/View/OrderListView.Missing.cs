@@ -2261,7 +2261,7 @@ namespace jalrero.WeldeNo.View
             this.btnSearchMissedOrder.Click += new System.EventHandler(this.btnSearchMissedOrder_Click);
             this.tsPrintSplitLogistics = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintSplitLogistics.Name = "tsPrintSplitLogistics";
-            this.tsPrintSplitLogistics.Text = "拆单打印快递单";
+            this.tsPrintSplitLogistics.Text = "打印多个运单号（拆单）";
             this.contextMenuOrder.Items.Add(this.tsPrintSplitLogistics);
             this.tsPrintSplitLogistics.Click += new System.EventHandler(this.tsPrintSplitLogistics_Click);
             this.txtSplitCode = new DevExpress.XtraEditors.TextEdit();
