@@ -46,10 +46,10 @@ namespace jalrero.WeldeNo.Register
             builder.Register<ToolDao>().As<IToolDao>();
             builder.Register<OrderEnterDao>().As<IOrderEnterDao>();
             builder.Register<FieldUpOnDao>().As<IFieldUpOnDao>();
-            //[not built] builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
+            builder.Register<BackUpOrderDataDao>().As<IBackUpOrderDataDao>();
             // BatchDeleteOrderListDao and BatchDeleteOrderDao sit behind separate interfaces.
             // Renaming one must not merge them into a single mapping.
-            //[not built] builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
+            builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
         }
     }
 }

@@ -57,8 +57,8 @@ namespace jalrero.WeldeNo.Register
             //[not built] builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
             //[not built] builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
             //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
-            //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
-            //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
+            builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
+            builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
         }
     }
 }

@@ -61,10 +61,10 @@ namespace jalrero.WeldeNo.Register
             builder.Register<GetGoodsPrintBaseService>().As<IGetGoodsPrintBaseService>();
             builder.Register<OrderEnterService>().As<IOrderEnterService>();
             builder.Register<FieldUpOnService>().As<IFieldUpOnService>();
-            //[not built] builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
+            builder.Register<BackUpOrderDataService>().As<IBackUpOrderDataService>();
             // BatchDeleteOrderListService is separate from BatchDeleteOrderService, matching the
             // two distinct Dao and presenter pairs.
-            //[not built] builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
+            builder.Register<BatchDeleteOrderListService>().As<IBatchDeleteOrderListService>();
         }
     }
 }

@@ -1,4 +1,4 @@
-// IBatchDeleteOrderListPresenter: the interface of a dialog presenter that OrderListPresenter opens; no part of this tool holds it or an implementer, written from OrderListPresenter's calls.
+// IBatchDeleteOrderListPresenter: the interface of a dialog presenter that OrderListPresenter opens; no part of this tool holds it or an implementer, written from OrderListPresenter's calls and those of its dialog BatchDeleteOrderListView.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.WeldeNo.DbEntity;
@@ -8,5 +8,7 @@ namespace jalrero.WeldeNo.IPresenter
     public interface IBatchDeleteOrderListPresenter
     {
         void Start();
+        void Stop();
+        void OnDeleteOrderList(string deadLineTime);
     }
 }
