@@ -52,11 +52,11 @@ namespace jalrero.WeldeNo.Register
             // The one IOrdersPrintPresenter mapping stands in front of several order-printing
             // services registered in ServiceRegister.
             builder.Register<OrdersPrintPresenter>().As<IOrdersPrintPresenter>();
-            //[not built] builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
+            builder.Register<AddDzmdInfoPresenter>().As<IAddDzmdInfoPresenter>();
             builder.Register<OrderEnterPresenter>().As<IOrderEnterPresenter>();
             //[not built] builder.Register<LogisticsNoCountPresenter>().As<ILogisticsNoCountPresenter>();
             //[not built] builder.Register<CancelLogiscticsNoPresenter>().As<ICancelLogiscticsNoPresenter>();
-            //[not built] builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
+            builder.Register<EditMerchantCodePresenter>().As<IEditMerchantCodePresenter>();
             //[not built] builder.Register<BackUpOrderDataPresenter>().As<IBackUpOrderDataPresenter>();
             //[not built] builder.Register<BatchDeleteOrderListPresenter>().As<IBatchDeleteOrderListPresenter>();
         }
