@@ -129,8 +129,14 @@ namespace jalrero.WeldeNo.Tests
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate { timer.Stop(); take(); timer.Start(); };
             timer.Start();
-            click();
-            timer.Stop();
+            try
+            {
+                click();
+            }
+            finally
+            {
+                timer.Stop();
+            }
             Application.DoEvents();
             take();
             return titles;
@@ -144,7 +150,8 @@ namespace jalrero.WeldeNo.Tests
         {
             string modules = Path.Combine(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\')), "ZYORDER", "DB");
             Directory.CreateDirectory(modules);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ZYORDER", "DB", "nsdata.sdf"), Path.Combine(modules, "nsdata.sdf"), true);
+            string toolDb = System.Text.RegularExpressions.Regex.Match(CommonData.ConnString, "Data source=([^;]+)").Groups[1].Value.Trim();
+            File.Copy(toolDb, Path.Combine(modules, "nsdata.sdf"), true);
         }
 
         private static IEnumerable<Control> Controls(Control parent)
