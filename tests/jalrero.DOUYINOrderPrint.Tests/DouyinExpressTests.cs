@@ -106,10 +106,13 @@ namespace jalrero.DOUYINOrderPrint.Tests
                     {
                         Jalrero.OrderCommon.Common.ModuleTables.Apply(db, typeof(View.ToolView).Assembly, script);
                     }
-                    // the order modules' registers, as the shell runs those of the tool folder, and the tables the order module's upgrade makes at the tool's start
+                    // the order modules' registers, as the shell runs those of the tool folder, and the tables the order module's upgrade makes at the tool's start;
+                    // of each module the copy that the list's presenter was bound to (the shell's folder load may have brought in a second one)
+                    Assembly[] bound = typeof(Presenter.OrderListPresenter).GetProperties().Select(p => p.PropertyType.Assembly).ToArray();
                     foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "SubPlatformModule", "LogisticsTmp", "DzmdInfo" })
                     {
-                        ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
+                        string name = "Jalrero.OrderCommon." + module;
+                        ContainerBuilderFactory.GetContainerBuilderFromAssebly(bound.FirstOrDefault(a => a.GetName().Name == name) ?? Assembly.Load(name)).Build(ObjectGetter.Container);
                     }
                     typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { db });
                     IList<Bill_order> orders = DownloadTwo(site, market, db);
