@@ -75,8 +75,14 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 }
             };
             timer.Start();
-            start();
-            timer.Stop();
+            try
+            {
+                start();
+            }
+            finally
+            {
+                timer.Stop();
+            }
         }
 
         private static object Field(object owner, string name)
@@ -107,12 +113,11 @@ namespace jalrero.DOUYINOrderPrint.Tests
                         Jalrero.OrderCommon.Common.ModuleTables.Apply(db, typeof(View.ToolView).Assembly, script);
                     }
                     // the order modules' registers, as the shell runs those of the tool folder, and the tables the order module's upgrade makes at the tool's start;
-                    // of each module the copy that the list's presenter was bound to (the shell's folder load may have brought in a second one)
-                    Assembly[] bound = typeof(Presenter.OrderListPresenter).GetProperties().Select(p => p.PropertyType.Assembly).ToArray();
+                    // of each module the copy that the tool is bound to
                     foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "SubPlatformModule", "LogisticsTmp", "DzmdInfo" })
                     {
                         string name = "Jalrero.OrderCommon." + module;
-                        ContainerBuilderFactory.GetContainerBuilderFromAssebly(bound.FirstOrDefault(a => a.GetName().Name == name) ?? Assembly.Load(name)).Build(ObjectGetter.Container);
+                        ContainerBuilderFactory.GetContainerBuilderFromAssebly(ToolSite.BoundModule(name)).Build(ObjectGetter.Container);
                     }
                     typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { db });
                     IList<Bill_order> orders = DownloadTwo(site, market, db);

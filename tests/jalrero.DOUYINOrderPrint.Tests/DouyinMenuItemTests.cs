@@ -55,8 +55,14 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 }
             };
             timer.Start();
-            start();
-            timer.Stop();
+            try
+            {
+                start();
+            }
+            finally
+            {
+                timer.Stop();
+            }
         }
 
         private static object Field(object owner, string name)

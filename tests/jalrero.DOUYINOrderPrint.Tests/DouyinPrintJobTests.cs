@@ -49,11 +49,8 @@ namespace jalrero.DOUYINOrderPrint.Tests
         /// </summary>
         private static void SavePrintSettings(ToolSite site)
         {
-            // the delivery-note module's registers, which the shell runs with the tool's folder: the module's copy that the print
-            // settings' presenter was bound to (the shell's folder load may have brought in a second one)
-            System.Reflection.Assembly deliveryTmp = typeof(Presenter.PrintSetPresenter).GetConstructors().Single().GetParameters()
-                .Select(p => p.ParameterType.Assembly).First(a => a.GetName().Name == "Jalrero.OrderCommon.DeliveryTmp");
-            ContainerBuilderFactory.GetContainerBuilderFromAssebly(deliveryTmp).Build(ObjectGetter.Container);
+            // the delivery-note module's registers, which the shell runs with the tool's folder: the module's copy that the tool is bound to
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(ToolSite.BoundModule("Jalrero.OrderCommon.DeliveryTmp")).Build(ObjectGetter.Container);
             // the express and delivery-note modules' tables, which their scripts make in the tool's database
             foreach (string script in new[] { "logisticstmp.sql", "deliverytmp.sql" })
             {
@@ -120,8 +117,14 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 }
             };
             timer.Start();
-            start();
-            timer.Stop();
+            try
+            {
+                start();
+            }
+            finally
+            {
+                timer.Stop();
+            }
         }
 
         [Fact]

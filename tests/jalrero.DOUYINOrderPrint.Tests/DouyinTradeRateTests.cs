@@ -63,10 +63,14 @@ namespace jalrero.DOUYINOrderPrint.Tests
                     view.Close();
                 };
                 timer.Start();
-
-                ObjectGetter.GetPresenter<IBatchTradeRatePresenter>().Start(0, new List<int> { order.Id });
-
-                timer.Stop();
+                try
+                {
+                    ObjectGetter.GetPresenter<IBatchTradeRatePresenter>().Start(0, new List<int> { order.Id });
+                }
+                finally
+                {
+                    timer.Stop();
+                }
                 Assert.Equal("4101 待评价", listed);
                 Assert.Equal("评价成功", rated);
                 Assert.Equal((int)AppraiseStateEnum.RATE_SELLER, site.Db.GetEntityByKey<Bill_order>(order.Id).Appraisestate);

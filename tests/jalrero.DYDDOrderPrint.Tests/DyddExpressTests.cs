@@ -74,12 +74,11 @@ namespace jalrero.DYDDOrderPrint.Tests
             {
                 Jalrero.OrderCommon.Common.ModuleTables.Apply(db, typeof(View.ToolView).Assembly, script);
             }
-            // of each module the copy that the list's presenter was bound to (the shell's folder load may have brought in a second one)
-            Assembly[] bound = typeof(Presenter.OrderListPresenter).GetProperties().Select(p => p.PropertyType.Assembly).ToArray();
+            // of each module the copy that the tool is bound to
             foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "SubPlatformModule", "LogisticsTmp", "DzmdInfo" })
             {
                 string name = "Jalrero.OrderCommon." + module;
-                ContainerBuilderFactory.GetContainerBuilderFromAssebly(bound.FirstOrDefault(a => a.GetName().Name == name) ?? Assembly.Load(name)).Build(ObjectGetter.Container);
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(ToolSite.BoundModule(name)).Build(ObjectGetter.Container);
             }
             typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { db });
             return db;

@@ -43,7 +43,7 @@ namespace jalrero.DYDDOrderPrint.Tests
             // the order modules whose services the print set takes, registered as the shell registers the tool folder's assemblies
             foreach (string module in new[] { "Jalrero.OrderCommon.LogisticsTmp", "Jalrero.OrderCommon.DeliveryTmp" })
             {
-                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(module)).Build(ObjectGetter.Container);
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(BoundModule(module)).Build(ObjectGetter.Container);
             }
             _dir = Path.Combine(Path.GetTempPath(), "dydd-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_dir);
@@ -78,6 +78,33 @@ namespace jalrero.DYDDOrderPrint.Tests
             Session shellDb = new Session();
             shellDb.Insert(shop);
             ShopId = shellDb.GetFristEntityByWhere<Sys_shop>("appkey={0}", "9001").Id;
+        }
+
+        /// <summary>
+        /// Of an order module, the copy that the tool's code is bound to, which the container must register: once a tool folder has been
+        /// loaded (by a test before, in this domain or another), Mono binds the tool's references to the folder's copy, while a load by
+        /// name still gives the test folder's.
+        /// </summary>
+        public static Assembly BoundModule(string name)
+        {
+            Module tool = typeof(ToolDao).Assembly.ManifestModule;
+            for (int row = 1; ; row++)
+            {
+                Type type;
+                try
+                {
+                    // the tool's type references, each resolved as the tool resolves it
+                    type = tool.ResolveType(0x01000000 | row);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    return Assembly.Load(name);
+                }
+                if (type.Assembly.GetName().Name == name)
+                {
+                    return type.Assembly;
+                }
+            }
         }
 
         public void Dispose()
