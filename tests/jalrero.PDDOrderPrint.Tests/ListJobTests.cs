@@ -53,7 +53,7 @@ namespace jalrero.PDDOrderPrint.Tests
             object result;
             switch (call.MethodName)
             {
-                case "GetShopsBySys": result = new List<Sys_shop> { Shop }; break;
+                case "GetShopsBySys": result = ((int[])call.Args[0]).Contains(Shop.Sysid) ? new List<Sys_shop> { Shop } : new List<Sys_shop>(); break;
                 case "GetAddressBySysIdAndParentId": result = new List<Sys_sysAddress>(); break;
                 case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg { Name = Shop.Name, Value = Shop.Id.ToString() } }; break;
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;

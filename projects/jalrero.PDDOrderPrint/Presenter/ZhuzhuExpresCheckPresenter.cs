@@ -153,8 +153,8 @@ namespace jalrero.PDDOrderPrint.Presenter
         /// <returns></returns>
         private IList<Bean> GetCmbUserName()
         {
-            // Only shops of system 49 are read, the same system CreateNewShop adds shops to.
-            IList<Sys_shop> list = ShopData.GetShopsBySys(new[] { 49 });
+            // Only this tool's shops (Pinduoduo, system 26) are read.
+            IList<Sys_shop> list = ShopData.GetShopsBySys(new[] { 26 });
             // Returns null, not an empty list, when no shops exist, while shops that all lack a
             // user name give an empty list.
             if (list != null && list.Count > 0)

@@ -29,20 +29,35 @@ namespace jalrero.PDDOrderPrint.View
             InsertButton(moreJobs, "打印提货单", "物流批量查询", delegate { StartExpressCheck(true); });
             InsertButton(moreJobs, "打印提货单", "快递分拣策略", delegate { OrderListPresenter.ShowShipSorting(26); });
 
+            // part 232's contextMenuOrder in its order, less the jobs that the buttons hold (打印快递单, 打印发货单, 卖家备注, 发货人信息, 批量发货, 批量评价,
+            // 导出订单, 回收网点运单号, 删除订单); the items after part 232 in OrderListView.Menu.cs
             contextMenuOrder = new ContextMenuStrip();
             contextMenuOrder.Items.Add("套打", null, delegate { PrintTogether(); });
+            contextMenuOrder.Items.Add("打印快递单（不过滤售后订单）", null, delegate { PrintLogistics(true); });
             contextMenuOrder.Items.Add("打印快递底单", null, delegate { PrintBottomSheet(); });
             contextMenuOrder.Items.Add(new ToolStripSeparator());
             ToolStripMenuItem batchEdit = new ToolStripMenuItem("批量修改");
-            batchEdit.DropDownItems.Add("打印信息", null, delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditPrintInfo(SelectedIds()); } });
+            batchEdit.DropDownItems.Add("打印信息", null, delegate { if (HasSelection() && NoAbandoned(SelectedOrders(), "修改")) { OrderListPresenter.OnBatchEditPrintInfo(SelectedIds()); } });
+            batchEdit.DropDownItems.Add(new ToolStripSeparator());
+            batchEdit.DropDownItems.Add("设置快递单已打印", null, delegate { SetPrintState(true, true); });
+            batchEdit.DropDownItems.Add("设置快递单未打印", null, delegate { SetPrintState(false, true); });
+            batchEdit.DropDownItems.Add("设置发货单已打印", null, delegate { SetPrintState(true, false); });
+            batchEdit.DropDownItems.Add("设置发货单未打印", null, delegate { SetPrintState(false, false); });
+            batchEdit.DropDownItems.Add("设置订单已发货", null, delegate { SetDelivered(); });
             contextMenuOrder.Items.Add(batchEdit);
+            contextMenuOrder.Items.Add("批量发货提醒", null, delegate { SendSms(); });
+            contextMenuOrder.Items.Add("批量更新订单状态", null, delegate { CheckOrderStatus(); });
             contextMenuOrder.Items.Add("导出待发货订单（对应拼多多后台发货模板）", null, delegate { ExportWaitSendOrder(); });
             contextMenuOrder.Items.Add("导入订单(物流单号更新)", null, delegate { OrderListPresenter.OnStartImportOrders(); });
             contextMenuOrder.Items.Add(new ToolStripSeparator());
+            contextMenuOrder.Items.Add("回收拼多多运单号", null, delegate { CancelWaybill(true); });
+            contextMenuOrder.Items.Add("回收菜鸟运单号", null, delegate { CancelWaybill(false); });
             contextMenuOrder.Items.Add("打印多个运单号（拆单）", null, delegate { PrintSplitLogistics(); });
             contextMenuOrder.Items.Add("获取京东快递新的运单号", null, delegate { GetNewWaybillCode(true); });
             contextMenuOrder.Items.Add("获取新的运单号（换货单）", null, delegate { GetNewWaybillCode(false); });
             contextMenuOrder.Items.Add("运单跟踪", null, delegate { OrderListPresenter.FollowLogistisc(); });
+            contextMenuOrder.Items.Add("创建百世供应链订单", null, delegate { CreateBSOrder(); });
+            AddMenuJobs();
             grdOrders.ContextMenuStrip = contextMenuOrder;
 
             FlowLayoutPanel city = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
@@ -70,11 +85,32 @@ namespace jalrero.PDDOrderPrint.View
 
         #region 打印
         /// <summary>
-        /// The notices before a print: other waiting orders of the same receivers (合并打印: 否 leaves them out) and, for express slips, orders
-        /// of more than one item (全部打印, or 只打印单件订单; 不再提示 keeps it from asking, AppConfig/PDDShowNumsCountTip). The orders to print.
+        /// 打印快递单 of the chosen orders; 打印快递单（不过滤售后订单） keeps the orders in after-sale.
         /// </summary>
-        private IList<Bill_order> PrintNotices(IList<Bill_order> orders, bool isLogistics)
+        private void PrintLogistics(bool keepAfterSale)
         {
+            if (HasSelection())
+            {
+                IList<Bill_order> printed = PrintNotices(SelectedOrders(), true, keepAfterSale);
+                if (printed.Count > 0)
+                {
+                    OrderListPresenter.PrintLogistics(printed);
+                    BatchEditRefresh(printed);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The notices before a print: abandoned orders stop it; other waiting orders of the same receivers (合并打印: 否 leaves them out);
+        /// orders in after-sale are left out (unless kept); for express slips, orders of more than one item (全部打印, or 只打印单件订单;
+        /// 不再提示 keeps it from asking, AppConfig/PDDShowNumsCountTip). The orders to print.
+        /// </summary>
+        private IList<Bill_order> PrintNotices(IList<Bill_order> orders, bool isLogistics, bool keepAfterSale = false)
+        {
+            if (!NoAbandoned(orders, "打印"))
+            {
+                return new List<Bill_order>();
+            }
             List<Bill_order> result = new List<Bill_order>(orders);
             List<Bill_order> unite = new List<Bill_order>();
             foreach (Bill_order order in orders)
@@ -96,6 +132,12 @@ namespace jalrero.PDDOrderPrint.View
             if (unite.Count > 0 && OrderListPresenter.ShowUniteMessage("检测到其他待打印订单与当前选中订单可合并，是否合并打印？", false) != DialogResult.No)
             {
                 result.AddRange(unite);
+            }
+            IList<Bill_order> afterSale = keepAfterSale ? null : OrderListPresenter.GetAfterSaleOrders(result);
+            if (afterSale != null && afterSale.Count > 0)
+            {
+                result = result.Where(o => !afterSale.Any(a => a.Id == o.Id)).ToList();
+                XtraMessageBox.Show("选择的订单中包含有售后订单，将会被自动过滤。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             if (isLogistics && ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDShowNumsCountTip", "PDDShowNumsCountTipValue", "true") == "true"
                 && result.Any(o => o.Nums > 1) && OrderListPresenter.ShowNumsCountTips() == DialogResult.No)
@@ -235,18 +277,6 @@ namespace jalrero.PDDOrderPrint.View
             }
         }
         #endregion
-
-        /// <summary>
-        /// The orders to ship: those whose express slip is not printed go too only if the user agrees (OrderListPresenter.DeliveryMessage).
-        /// </summary>
-        private IList<Bill_order> DeliveryNotice(IList<Bill_order> orders)
-        {
-            if (orders.Any(o => o.State == 1 && o.Islogisticsprinted == 0) && OrderListPresenter.DeliveryMessage() != DialogResult.OK)
-            {
-                return orders.Where(o => !(o.State == 1 && o.Islogisticsprinted == 0)).ToList();
-            }
-            return orders;
-        }
 
         /// <summary>
         /// 导出待发货订单（对应拼多多后台发货模板）: the chosen orders that hold a waybill number.

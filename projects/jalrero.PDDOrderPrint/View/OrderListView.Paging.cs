@@ -41,6 +41,7 @@ namespace jalrero.PDDOrderPrint.View
             txtPage.KeyPress += delegate (object sender, KeyPressEventArgs e) { e.Handled = !char.IsNumber(e.KeyChar) && e.KeyChar != '\b'; };
             pager.Controls.Add(txtPage);
             btnturn = AddButton(pager, "跳转", btnturn_Click);
+            AddButton(pager, "重置每页显示数量", delegate { if (OrderListPresenter.OnStartPageSizeView() == DialogResult.OK) { SearchData(); } });
             lblPageMessage = new Label { AutoSize = true, ForeColor = Color.DarkViolet, Padding = new Padding(6, 6, 0, 0), Text = "共0页,当前第0页,每页0条订单,总共0条订单" };
             pager.Controls.Add(lblPageMessage);
             Controls.Add(pager);
@@ -86,6 +87,8 @@ namespace jalrero.PDDOrderPrint.View
                     : "共0页,当前第0页,每页显示" + _pageSize + "条订单,总共0条订单";
                 SetPageEnable(false);
             }
+            // the order history that the start's tip (ShowTooltip) tells of, counted after each search as part 232 counts it
+            OrderListPresenter.GetBillOrderHistoryCount(ref _totalCount, ref _monthCount);
         }
 
         private void btnPrev_Click(object sender, EventArgs e)

@@ -28,16 +28,20 @@ namespace jalrero.PDDOrderPrint.View
 
             tsdSysSetting = new ToolStripDropDownButton("系统设置");
             tsdSysSetting.DropDownItems.AddRange(new ToolStripItem[] {
+                SettingItem("快递单模板管理", delegate { OrderListPresenter.OnShipTemplateManage(); }),
                 SettingItem("发/提货单模板管理", delegate { OrderListPresenter.OnInvoiceTmpManage(); }),
+                SettingItem("可用面单数管理", delegate { OrderListPresenter.CanDzmdManage(); }),
                 SettingItem("发货人管理", delegate { OrderListPresenter.OnManageDelevery(); }),
                 SettingItem("按省份默认快递", delegate { OrderListPresenter.ShowDefaultProvince(); }),
                 new ToolStripSeparator(),
                 SettingItem("电子面单网点账号设置", delegate { OrderListPresenter.ModifyKdInfo(); }),
+                SettingItem("电子面单单号查询", delegate { UrlUtil.OpenUrlUseDefaultBrowser(@"https://waybill.wuliu.taobao.com/waybillsQuery.htm?spm=a1z3x.7846489.0.0.3ecb215dsq44Yx"); }),
                 SettingItem("已拆单面单号查询", delegate { OrderListPresenter.ShowLogisticsNoCount((int)SubSystemType.PDD); }),
                 SettingItem("单号使用统计", delegate { OrderListPresenter.ShowWaybillCount(); }),
                 SettingItem("漏单查询", delegate { OrderListPresenter.MissedOrderSearchView(); }),
                 new ToolStripSeparator(),
                 SettingItem("列表显示设置", delegate { OrderListPresenter.OnColumnShowSetting(); }),
+                SettingItem("列表背景色标识设置", tsSetDGVBackColor_Click),
                 SettingItem("列表每页显示页数设置", delegate { if (OrderListPresenter.OnStartPageSizeView() == DialogResult.OK) { SearchData(); } }),
                 SettingItem("合并功能设置", delegate { OrderListPresenter.SetBillOrderUnite(); }),
                 SettingItem("订单数据迁移", delegate { OrderListPresenter.ShowBackUpHistorySearchView(); }),
@@ -45,8 +49,10 @@ namespace jalrero.PDDOrderPrint.View
                 SettingItem("顺丰月结账号设置", delegate { OrderListPresenter.ShowSFSet(); }),
                 SettingItem("备注提示设置", delegate { OrderListPresenter.ShowBuyerMessageSet(); }),
                 SettingItem("打印提示设置", delegate { OrderListPresenter.ShowPrintTipSet(); }),
+                SettingItem("菜鸟物流云信息设置", delegate { OrderListPresenter.ShowTMSSetView(); }),
                 SettingItem("京东商家编码设置", delegate { OrderListPresenter.ShowJDCodeView(); }),
                 SettingItem("京东超区打印设置", delegate { OrderListPresenter.ShowJDSuperZoneSet(); }),
+                SettingItem("商品数量提示设置", delegate { OrderListPresenter.ShowNumsCountTip(); }),
                 SettingItem("网点服务设置", delegate { OrderListPresenter.ShowKdnServiceView(); }),
                 SettingItem("快递鸟运费结算", delegate { OrderListPresenter.ShowKdnCountView(); }),
                 new ToolStripSeparator(),
@@ -87,6 +93,21 @@ namespace jalrero.PDDOrderPrint.View
             else
             {
                 OrderListPresenter.ShowBeSharedView();
+            }
+        }
+
+        /// <summary>
+        /// 列表背景色标识设置: kept, the 待发货 list is searched again with its colours
+        /// </summary>
+        private void tsSetDGVBackColor_Click(object sender, EventArgs e)
+        {
+            using (SetDGVBackColorView view = new SetDGVBackColorView())
+            {
+                view.setRdb();
+                if (view.ShowDialog() == DialogResult.OK && ValueOf(cmbOrderState, 0) == 0)
+                {
+                    SearchData();
+                }
             }
         }
 

@@ -41,7 +41,6 @@ namespace jalrero.PDDOrderPrint.View
         private string _locationCity = string.Empty;
         private int _distinctId;
         private int _decryptReportType;
-        private Timer _timer = new Timer();
 
         public OrderListView()
         {
@@ -67,17 +66,17 @@ namespace jalrero.PDDOrderPrint.View
             AddButton(jobs, "修改备注", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSellerNote(SelectedIds()); } });
             // the printed rows are read again after either print (as the sister tools' lists do): they show the courier and number, and a later job saves the rows' orders whole
             AddButton(jobs, "打印发货单", delegate { if (HasSelection()) { IList<Bill_order> printed = PrintNotices(SelectedOrders(), false); if (printed.Count > 0) { OrderListPresenter.PrintDelivery(printed); BatchEditRefresh(printed); } } });
-            AddButton(jobs, "打印快递单", delegate { if (HasSelection()) { IList<Bill_order> printed = PrintNotices(SelectedOrders(), true); if (printed.Count > 0) { OrderListPresenter.PrintLogistics(printed); BatchEditRefresh(printed); } } });
-            AddButton(jobs, "发货", delegate { if (HasSelection()) { OrderListPresenter.OnBatchSendItem(0, DeliveryNotice(SelectedOrders()), false); } });
+            AddButton(jobs, "打印快递单", delegate { PrintLogistics(false); });
+            AddButton(jobs, "发货", delegate { BatchSendGoods(); });
             AddButton(jobs, "扫描发货", delegate { OrderListPresenter.OnScanCodeSendItem(); });
             AddButton(jobs, "导出", delegate { OrderListPresenter.ShowExportView(SelectedIds(), false); });
-            AddButton(jobs, "删除", delegate { if (HasSelection()) { OrderListPresenter.OnBatchDeleteOrder(SelectedIds()); } });
+            AddButton(jobs, "删除", delegate { OrderListPresenter.CloseTooltipView(); DeleteOrders(); });
             FlowLayoutPanel moreJobs = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3) };
             AddButton(moreJobs, "修改发货人", delegate { if (HasSelection()) { OrderListPresenter.OnBatchEditSalerInfo(SelectedIds()); } });
             AddButton(moreJobs, "取消电子面单", delegate { if (HasSelection()) { OrderListPresenter.CancelMailNo(SelectedOrders()); } });
             AddButton(moreJobs, "删除历史订单", delegate { OrderListPresenter.OnBatchDeleteOrderList(SelectedShopId()); });
             AddButton(moreJobs, "订单迁移", delegate { OrderListPresenter.BatchMigrationOrderList(SelectedShopId()); });
-            AddButton(moreJobs, "批量评价", delegate { if (HasSelection()) { OrderListPresenter.OnBatchTradeRateItem(0, SelectedIds()); } });
+            AddButton(moreJobs, "批量评价", delegate { if (HasSelection() && NoAbandoned(SelectedOrders(), "评价")) { OrderListPresenter.OnBatchTradeRateItem(0, SelectedIds()); } });
             AddButton(moreJobs, "打印提货单", delegate { if (HasSelection()) { OrderListPresenter.BillOfLoading(SelectedOrders()); } });
             AddButton(moreJobs, "打印设置", delegate { OrderListPresenter.OnPrintSet(); });
             AddButton(moreJobs, "商品简称库", delegate { OrderListPresenter.OnManageShortTitle(); });
@@ -101,8 +100,8 @@ namespace jalrero.PDDOrderPrint.View
             Controls.Add(filters);
             InitSettingsMenu(filters, moreJobs);
             InitPaging();
-            _timer.Interval = 60000;
             AddJobs(jobs, moreJobs);
+            InitDetail(tabBaseInfo);
         }
 
         public IOrderListPresenter OrderListPresenter { get; set; }
@@ -183,33 +182,8 @@ namespace jalrero.PDDOrderPrint.View
         {
         }
 
-        public void InitcmbEvolateImage()
-        {
-        }
-
-        public void InitMessageShowView()
-        {
-        }
-
-        public void sortingByShop()
-        {
-        }
-
-        public void ShowTooltip()
-        {
-        }
-
-        public void OnStartPreferetialView(int days)
-        {
-        }
-
         public void InitPromise()
         {
-        }
-
-        public void ShowPddUseCaiNiao(int showTime)
-        {
-            ShowErrorMsg("请使用拼多多电子面单打印");
         }
 
         public Image GetPreferentialImage()
@@ -229,12 +203,6 @@ namespace jalrero.PDDOrderPrint.View
             _decryptReportType = decryptReportType;
             SearchData();
         }
-
-        public void DisposeTimer()
-        {
-            _timer.Stop();
-            _timer.Dispose();
-        }
         #endregion
 
         #region 查询
@@ -252,7 +220,7 @@ namespace jalrero.PDDOrderPrint.View
             condition.shopId = SelectedShopId();
             condition.orderState = ValueOf(cmbOrderState, 0);
             condition.printState = ValueOf(cmbPrintState, -1);
-            condition.keyWord = txtKeyWord.Text.Trim();
+            condition.keyWord = string.IsNullOrEmpty(_searchPropertyValue) ? txtKeyWord.Text.Trim() : _searchPropertyValue;
             condition.orderTimeValue = ValueOf(cmbOrderTime, -1);
             condition.sortingStyle = ValueOf(cmbSorting, 0);
             condition.unite = ValueOf(cmbUnite, -1);
@@ -328,6 +296,7 @@ namespace jalrero.PDDOrderPrint.View
                 grdOrders.Columns.Add("logisticsNo", "运单号");
                 grdOrders.Columns.Add("orderRemark", "卖家备注");
             }
+            string backColor = BackColorSetting();
             foreach (Bill_order order in _orders)
             {
                 int index = grdOrders.Rows.Add();
@@ -337,6 +306,7 @@ namespace jalrero.PDDOrderPrint.View
                 {
                     row.Cells[column.Index].Value = CellValue(order, column.Name);
                 }
+                PaintRow(row, order, backColor);
             }
             // Mono makes row 0 current (raising SelectionChanged) as the first row is added, before its Tag holds the order, so the detail
             // kept the order shown before: it shows the current row's order here, none when the list is empty
@@ -364,11 +334,8 @@ namespace jalrero.PDDOrderPrint.View
             lines.Add("订单编号：" + order.Ordercode + "    买家：" + order.Buyernick + "    实付：" + order.Payment);
             lines.Add("收货人：" + order.Receivername + "  " + order.Receiverdistrict + "    运单号：" + order.Logisticsno);
             lines.Add("卖家备注：" + order.Orderremark);
-            foreach (Bill_orderProduct product in detail.billOrderProductList ?? new List<Bill_orderProduct>())
-            {
-                lines.Add(product.Productname + "  " + product.Productsellproperty + "  x" + product.Nums);
-            }
             txtDetail.Lines = lines.ToArray();
+            LoadProductList(detail.billOrderProductList ?? new List<Bill_orderProduct>(), order);
         }
 
         public OrderAndProductDetailEntity getPreOrderEntity()
@@ -380,6 +347,8 @@ namespace jalrero.PDDOrderPrint.View
         {
             _preOrderEntity = null;
             txtDetail.Text = string.Empty;
+            dgvOrderProduct.Rows.Clear();
+            txtSplitCode.Text = string.Empty;
         }
         #endregion
 
@@ -417,18 +386,44 @@ namespace jalrero.PDDOrderPrint.View
             LoadOrderListGridData(_orders.Where(o => !orderIds.Contains(o.Id)).ToList());
         }
 
+        /// <summary>
+        /// 作废后：“所有订单”中作废的订单留在列表（灰色），其他状态下移出列表
+        /// </summary>
         public void RefreshUserfulOrderList(IList<int> orderIds)
         {
-            BatchDeleteRefresh(orderIds);
+            if (ValueOf(cmbOrderState, 0) != -1)
+            {
+                BatchDeleteRefresh(orderIds);
+                return;
+            }
+            BatchEditRefresh(orderIds);
         }
 
+        /// <summary>
+        /// 恢复后：“已作废订单”中移出列表，其他状态下恢复原色
+        /// </summary>
         public void RefreshAbandonOrderList(IList<int> orderIds)
         {
-            BatchDeleteRefresh(orderIds);
+            if (ValueOf(cmbOrderState, 0) == 5)
+            {
+                BatchDeleteRefresh(orderIds);
+                return;
+            }
+            BatchEditRefresh(orderIds);
         }
 
+        /// <summary>
+        /// 打印状态改变后：不再符合打印状态条件的订单移出列表（快递单：0、2 中设为已打印，3、1 中设为未打印；发货单：0、1 中设为已打印，3、2 中设为未打印）
+        /// </summary>
         public void RefreshPrintState(IList<int> orderIds, bool isPrinted, bool isLogistisc)
         {
+            int printState = ValueOf(cmbPrintState, -1);
+            int[] leaving = isPrinted ? new[] { 0, isLogistisc ? 2 : 1 } : new[] { 3, isLogistisc ? 1 : 2 };
+            if (leaving.Contains(printState))
+            {
+                BatchDeleteRefresh(orderIds);
+                return;
+            }
             BatchEditRefresh(orderIds);
         }
 

@@ -80,13 +80,31 @@ namespace jalrero.PDDOrderPrint.View
         }
     }
 
+    /// <summary>
+    /// 商品数量提示设置（系统设置）：打印快递单前是否提示多件商品的订单（AppConfig/PDDShowNumsCountTip，"false" 为不提示；ShowNumsCountTip 的不再提示也写它）
+    /// </summary>
     public class SetNumsCountShowView : PddDialogBase
     {
-        public SetNumsCountShowView() : base("订单量设置", string.Empty, false) { }
+        private readonly CheckBox chkTip = new CheckBox { Text = "打印快递单时提示多件商品的订单", Location = new Point(15, 30), AutoSize = true };
+
+        public SetNumsCountShowView() : base("商品数量提示设置", string.Empty, true)
+        {
+            lblMessage.Visible = false;
+            Controls.Add(chkTip);
+        }
 
         public void InitView()
         {
-            lblMessage.Text = "当前订单量使用情况以网店订购的服务为准。";
+            chkTip.Checked = ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDShowNumsCountTip", "PDDShowNumsCountTipValue", "true") == "true";
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK)
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDShowNumsCountTip", "PDDShowNumsCountTipValue", chkTip.Checked ? "true" : "false");
+            }
+            base.OnFormClosing(e);
         }
     }
 
