@@ -53,7 +53,8 @@ namespace jalrero.PDDOrderPrint.Tests
             object result;
             switch (call.MethodName)
             {
-                case "GetShopsBySys": result = ((int[])call.Args[0]).Contains(Shop.Sysid) ? new List<Sys_shop> { Shop } : new List<Sys_shop>(); break;
+                // its shop answers for the Pinduoduo (26) and JD (9, the merchant-code window's) platforms, no other
+                case "GetShopsBySys": result = ((int[])call.Args[0]).Any(p => p == 26 || p == 9) ? new List<Sys_shop> { Shop } : new List<Sys_shop>(); break;
                 case "GetAddressBySysIdAndParentId": result = new List<Sys_sysAddress>(); break;
                 case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg { Name = Shop.Name, Value = Shop.Id.ToString() } }; break;
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
@@ -66,6 +67,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
                 case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
                 case "RefundAddressListGet": result = Market().Execute((OBLALIA.Request.RefundAddressListGetRequest)call.Args[0]); break;
+                case "PddWaybillCancel": result = Market().Execute((OBLALIA.Request.dzmd.PddWaybillCancelRequest)call.Args[0]); break;
                 default: if (call.MethodBase.DeclaringType == typeof(IAPINewPDDOrder) || call.MethodBase.DeclaringType == typeof(IBaseData) || call.MethodBase.DeclaringType == typeof(IRenrafenData)) { result = null; break; } throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -508,7 +510,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
                 DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
                 rows.SelectAll();
-                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                System.Windows.Forms.Timer user = Watched(new System.Windows.Forms.Timer { Interval = 100 });
                 user.Tick += delegate
                 {
                     DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
@@ -611,7 +613,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
                     DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
                     rows.SelectAll();
-                    System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                    System.Windows.Forms.Timer user = Watched(new System.Windows.Forms.Timer { Interval = 100 });
                     user.Tick += delegate
                     {
                         LogisticsSinglePrintView dialog = Application.OpenForms.OfType<LogisticsSinglePrintView>().FirstOrDefault(f => f.Visible);
@@ -684,7 +686,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     Assert.True(query.Parent.ClientRectangle.Contains(query.Bounds), query.Text + " " + query.Bounds + " " + query.Parent.ClientRectangle);
                     Assert.False(query.Parent.RectangleToScreen(query.Bounds).IntersectsWith(download.Parent.RectangleToScreen(download.Bounds)));
                 }
-                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                System.Windows.Forms.Timer user = Watched(new System.Windows.Forms.Timer { Interval = 100 });
                 user.Tick += delegate
                 {
                     HighSearchView dialog = Application.OpenForms.OfType<HighSearchView>().FirstOrDefault(f => f.Visible);

@@ -29,7 +29,12 @@ namespace jalrero.PDDOrderPrint.View
         {
             contextMenuOrder.Items.Add(new ToolStripSeparator());
             contextMenuOrder.Items.Add("全选", null, delegate { grdOrders.SelectAll(); });
-            contextMenuOrder.Items.Add("反选", null, delegate { foreach (DataGridViewRow row in grdOrders.Rows) { row.Selected = !row.Selected; } });
+            contextMenuOrder.Items.Add("反选", null, delegate
+            {
+                List<DataGridViewRow> others = grdOrders.Rows.Cast<DataGridViewRow>().Where(r => !r.Selected).ToList();
+                grdOrders.ClearSelection();
+                others.ForEach(r => r.Selected = true);
+            });
             contextMenuOrder.Items.Add("全不选", null, delegate { grdOrders.ClearSelection(); });
             contextMenuOrder.Items.Add("查询该销售属性所有订单", null, delegate { SearchBySellProperty(); });
             contextMenuOrder.Items.Add("选中该买家所有订单", null, delegate { SelectBuyersOrders(); });
