@@ -65,7 +65,7 @@ namespace jalrero.PDDOrderPrint.Tests
         private static void UseWindows(Action start, Action<Form> user)
         {
             HashSet<Form> used = new HashSet<Form>();
-            Timer timer = new Timer { Interval = 100 };
+            Timer timer = Watched(new Timer { Interval = 100 });
             timer.Tick += delegate
             {
                 Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !used.Contains(f) && !(f.GetType().DeclaringType == typeof(ExcuteUseProgessBar)));
@@ -160,7 +160,8 @@ namespace jalrero.PDDOrderPrint.Tests
                 shell.Close();
 
                 Assert.Equal(new Dictionary<string, string> {
-                    { "发/提货单模板管理", "发货单模板管理" }, { "发货人管理", "管理发货人" }, { "按省份默认快递", "默认快递设置" },
+                    { "快递单模板管理", "/快递单模板" }, { "发/提货单模板管理", "发货单模板管理" }, { "可用面单数管理", "可用面单数管理" }, { "电子面单单号查询", "" },
+                    { "列表背景色标识设置", "设置列表底色" }, { "菜鸟物流云信息设置", "电子面单账号设置" }, { "商品数量提示设置", "商品数量提示设置" }, { "发货人管理", "管理发货人" }, { "按省份默认快递", "默认快递设置" },
                     { "电子面单网点账号设置", "修改快递账号" }, { "已拆单面单号查询", "电子面单号查询" }, { "单号使用统计", "电子面单号使用统计" }, { "漏单查询", "漏单查询" },
                     { "列表显示设置", "列表字段显示设置" }, { "列表每页显示页数设置", "列表每页显示页数设置" }, { "合并功能设置", "合并功能设置" },
                     { "订单数据迁移", "订单数据迁移" }, { "安能快递盲区转件设置", "安能快递盲区转件设置" }, { "顺丰月结账号设置", "顺丰电子面单设置" },
