@@ -372,7 +372,7 @@ namespace jalrero.OrderPrint.Tests
         /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers
         /// run into that container and the tool's database opened.
         /// </summary>
-        private static OrderSite StartShellWithTool()
+        internal static OrderSite StartShellWithTool()
         {
             Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
             Assembly shell = Assembly.Load("Renrafen.ToolBox");
