@@ -1,6 +1,8 @@
 // Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data, and a waybill's trace
-// (also asked as the kuaidi100 query of the order tools' 快递跟踪, www.kuaidi100.com/query through the program's proxy setting).
+// (KdExpressGet.ashx, KdExpressGetByCode.ashx; also asked as the kuaidi100 query of the order tools' 快递跟踪, www.kuaidi100.com/query through the
+// program's proxy setting, and as the rebate vendor's query of 物流单号批量查询及发货, yun.zhuzhufanli.com/mini/query).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -25,12 +27,31 @@ namespace MarketServer
             Handlers["reg"] = Register;
             Handlers["KdLogisticsNoPush.ashx"] = LogisticsNoPush;
             Handlers["KdExpressGet.ashx"] = ExpressGet;
+            Handlers["KdExpressGetByCode.ashx"] = ExpressGetByCode;
             Handlers["query"] = Kuaidi100Query;
+            Handlers["mini/query"] = ZhuzhuQuery;
         }
 
+        /// <summary>
+        /// The rebate vendor's calls (mini/query, mini/create) keep their whole path: their last part would be the kuaidi100 query's.
+        /// </summary>
         public override string MethodOf(MarketCall call)
         {
-            return call.Form["RequestType"] ?? call.Path.Split('/').Last();
+            return call.Form["RequestType"] ?? (call.Path.StartsWith("mini/") ? call.Path : call.Path.Split('/').Last());
+        }
+
+        /// <summary>
+        /// The waybill's trace in kdniao/traces.json [{"LogisticCode","State" (2 在途, 3 签收, 4 问题件),"Traces":[{"Time","Context"}]}]
+        /// (steps oldest first), or null.
+        /// </summary>
+        internal static JObject Trace(DataStore data, string code)
+        {
+            return data.Load<JArray>("kdniao", "traces").OfType<JObject>().FirstOrDefault(t => !string.IsNullOrEmpty(code) && (string)t["LogisticCode"] == code);
+        }
+
+        internal static JArray Steps(JObject trace)
+        {
+            return trace == null ? new JArray() : (JArray)(trace["Traces"] ?? new JArray()).DeepClone();
         }
 
         public override string Error(MarketCall call, string code, string message)
@@ -92,14 +113,14 @@ namespace MarketServer
         }
 
         /// <summary>
-        /// A waybill's trace (KdExpressGet.ashx: LogisticCode, ShipperCode, Order "desc" for the newest step first) from kdniao/traces.json
-        /// [{"LogisticCode","State" (2 在途, 3 签收, 4 问题件),"Traces":[{"Time","Context"}]}] (steps oldest first); none for a waybill it does not hold.
+        /// A waybill's trace (KdExpressGet.ashx: LogisticCode, ShipperCode, Order "desc" for the newest step first), in kdniao's states;
+        /// none for a waybill it does not hold.
         /// </summary>
         private string ExpressGet(MarketCall call)
         {
             string code = call.Form["LogisticCode"];
-            JObject trace = Data.Load<JArray>("kdniao", "traces").OfType<JObject>().FirstOrDefault(t => (string)t["LogisticCode"] == code);
-            JArray steps = trace == null ? new JArray() : (JArray)(trace["Traces"] ?? new JArray()).DeepClone();
+            JObject trace = Trace(Data, code);
+            JArray steps = Steps(trace);
             if (call.Form["Order"] == "desc")
             {
                 steps = new JArray(steps.Reverse());
@@ -120,8 +141,8 @@ namespace MarketServer
         private string Kuaidi100Query(MarketCall call)
         {
             string code = call.Form["postid"];
-            JObject trace = Data.Load<JArray>("kdniao", "traces").OfType<JObject>().FirstOrDefault(t => !string.IsNullOrEmpty(code) && (string)t["LogisticCode"] == code);
-            JArray steps = new JArray((trace == null ? new JArray() : (JArray)(trace["Traces"] ?? new JArray())).Reverse()
+            JObject trace = Trace(Data, code);
+            JArray steps = new JArray(Steps(trace).Reverse()
                 .Select(s => new JObject { ["time"] = s["Time"], ["ftime"] = s["Time"], ["context"] = s["Context"] }));
             return new JObject
             {
@@ -130,6 +151,52 @@ namespace MarketServer
                 ["com"] = call.Form["type"],
                 ["status"] = trace == null ? 201 : 200,
                 ["data"] = steps
+            }.ToString();
+        }
+
+        /// <summary>
+        /// A waybill's trace by its number (KdExpressGetByCode.ashx: LogisticCode, ShipperCode) as {"ExpressContextResponse":[{"State","Status" (1),
+        /// "ExpressContextList":[{"Time","Context"}]}]}, steps oldest first; State in the client's numbering (0 在途, 1 揽件, 2 疑难, 3 签收), which
+        /// it takes as it is; an empty list for a waybill without a trace.
+        /// </summary>
+        private string ExpressGetByCode(MarketCall call)
+        {
+            JObject trace = Trace(Data, call.Form["LogisticCode"]);
+            JArray answers = new JArray();
+            if (trace != null)
+            {
+                string state = (string)trace["State"];
+                answers.Add(new JObject
+                {
+                    ["State"] = state == "1" ? 1 : state == "3" ? 3 : state == "4" ? 2 : 0,
+                    ["Status"] = 1,
+                    ["ExpressContextList"] = Steps(trace)
+                });
+            }
+            return new JObject { ["ExpressContextResponse"] = answers }.ToString();
+        }
+
+        /// <summary>
+        /// The rebate vendor's query (mini/query: Kdgs the courier's pinyin, Kddh the number): {"Code":"1","Msg":{"Wuliuzhuangtai" (运输中, 已签收,
+        /// 异常件; 无物流 without a trace),"Zuihouwuliu" (the newest step),"Xiangxiwuliu" (every step, newest first, joined by &lt;br&gt;),
+        /// "Zuixinshijian" (the newest step's time)}}, a step written "&lt;i&gt;time&lt;/i&gt;|context".
+        /// </summary>
+        private string ZhuzhuQuery(MarketCall call)
+        {
+            JObject trace = Trace(Data, call.Form["Kddh"]);
+            List<JToken> newestFirst = Steps(trace).Reverse().ToList();
+            List<string> steps = newestFirst.Select(s => "<i>" + (string)s["Time"] + "</i>|" + (string)s["Context"]).ToList();
+            string state = trace == null ? null : (string)trace["State"];
+            return new JObject
+            {
+                ["Code"] = "1",
+                ["Msg"] = new JObject
+                {
+                    ["Wuliuzhuangtai"] = trace == null ? "无物流" : state == "3" ? "已签收" : state == "4" ? "异常件" : "运输中",
+                    ["Zuihouwuliu"] = steps.FirstOrDefault() ?? string.Empty,
+                    ["Xiangxiwuliu"] = string.Join("<br>", steps),
+                    ["Zuixinshijian"] = newestFirst.Count == 0 ? string.Empty : (string)newestFirst[0]["Time"]
+                }
             }.ToString();
         }
 

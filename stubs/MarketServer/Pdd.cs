@@ -1,6 +1,6 @@
 // Stand-in for the Pinduoduo open platform: the shop's token for an authorization code (and its refresh), orders by status with paging
 // (by confirm/update time too), one order's detail and status, the online ship, the waybill-type report of printed orders, the shop's
-// (refund) address list; and the order tool's relay of the waiting orders.
+// (refund) address list, the after-sale check of orders, the address library; and the order tool's relay of the waiting orders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,8 @@ namespace MarketServer
     /// "updated_at" ("yyyy-MM-dd HH:mm:ss"), the receiver, amount and "item_list" fields in the platform's names; a ship writes
     /// "tracking_number", "logistics_id", "shipping_time" and order_status 2; a waybill-type report writes "waybill_type"}],
     /// refund_addresses.json [{"owner_id", the platform's refund address fields ("refund_address_id","refund_name","refund_phone",
-    /// "province_name","city_name","district_name","refund_address","is_default", ...)}].
+    /// "province_name","city_name","district_name","refund_address","is_default", ...)}], regions.json (the address library) [{"id","parent_id",
+    /// "region_name","region_type" (1 国家, 2 省, 3 市, 4 区)}].
     /// </summary>
     public class Pdd : Platform
     {
@@ -34,6 +35,8 @@ namespace MarketServer
             Handlers["pdd.order.status.get"] = OrderStatus;
             Handlers["pdd.open.waybill.type.report"] = WaybillTypeReport;
             Handlers["pdd.refund.address.list.get"] = RefundAddressList;
+            Handlers["pdd.refund.status.check"] = RefundStatusCheck;
+            Handlers["pdd.logistics.address.get"] = LogisticsAddressGet;
             // the order tool's own relay (api.ordertool.example/Handlers/pddApi.ashx, see MarketHttpServer.Hosts)
             Handlers["orderGet"] = RelayOrderGet;
         }
@@ -287,6 +290,29 @@ namespace MarketServer
             {
                 ["refund_address_list"] = new JArray(Data.Load<JArray>(P, "refund_addresses").OfType<JObject>().Where(a => (string)a["owner_id"] == owner).Select(a => a.DeepClone()))
             }).ToString();
+        }
+
+        /// <summary>
+        /// Of the asked orders (order_sns, comma separated) of the token's shop, those in after-sale (a refund_status other than 1 无售后).
+        /// </summary>
+        private string RefundStatusCheck(MarketCall call)
+        {
+            string owner = OwnerId(call);
+            HashSet<string> asked = new HashSet<string>((call.Form["order_sns"] ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+            return Answer("refund_status_check_response", new JObject
+            {
+                ["order_sns_exists_refund"] = new JArray(Data.Load<JArray>(P, "orders").OfType<JObject>()
+                    .Where(o => (string)o["owner_id"] == owner && asked.Contains((string)o["order_sn"]) && o["refund_status"] != null && (string)o["refund_status"] != "1")
+                    .Select(o => new JObject { ["order_sn"] = o["order_sn"] }))
+            }).ToString();
+        }
+
+        /// <summary>
+        /// The platform's address library (no shop's: the shell asks it without a token).
+        /// </summary>
+        private string LogisticsAddressGet(MarketCall call)
+        {
+            return Answer("logistics_address_get_response", new JObject { ["logistics_address_list"] = Data.Load<JArray>(P, "regions") }).ToString();
         }
 
         private JObject Order(JArray orders, string owner, string orderSn)

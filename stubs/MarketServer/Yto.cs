@@ -1,4 +1,4 @@
-// Stand-in for the YTO courier e-waybill service: order (number) and withdraw on the shared courier data, XML answers.
+// Stand-in for the YTO courier e-waybill service: order (number) and withdraw on the shared courier data, XML answers; and a waybill's trace (JSON).
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -21,6 +21,8 @@ namespace MarketServer
             Handlers["CommonOrderModeBPlusServlet.action"] = Order;
             Handlers["overseaOrderServlet.action"] = Order;
             Handlers["CommonOrderModeBServlet.action"] = Withdraw;
+            // the trace query (KdSDK's YtoExpressMessgeGet) is posted to the service's root address
+            Handlers[""] = Trace;
         }
 
         public override string MethodOf(MarketCall call)
@@ -61,6 +63,22 @@ namespace MarketServer
             }
             _couriers.Cancel("YTO", (string)update.Element("mailNo"));
             return new XElement("Response", new XElement("success", "true")).ToString();
+        }
+
+        /// <summary>
+        /// The trace of BillCode (kdniao/traces.json, the couriers' shared traces) as {"Result":{"WaybillProcessInfo":[{"Upload_Time","ProcessInfo"}]}},
+        /// steps oldest first; none without a trace.
+        /// </summary>
+        private string Trace(MarketCall call)
+        {
+            JArray steps = Kdniao.Steps(Kdniao.Trace(Data, call.Form["BillCode"]));
+            return new JObject
+            {
+                ["Result"] = new JObject
+                {
+                    ["WaybillProcessInfo"] = new JArray(steps.Select(s => new JObject { ["Upload_Time"] = s["Time"], ["ProcessInfo"] = s["Context"] }))
+                }
+            }.ToString();
         }
 
         private XElement Signed(MarketCall call)
