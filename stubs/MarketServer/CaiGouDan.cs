@@ -1,5 +1,5 @@
 // Stand-in for the Taobao open platform: the distribution (fenxiao) calls of the Tmall purchase order tool (the supplier's purchase orders with
-// paging, its dealer requisition orders, the distribution products' pictures, the offline send of a purchase order).
+// paging, its dealer requisition orders, the distribution products' pictures, the offline send, the memo and the rating of a purchase order).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,7 @@ namespace MarketServer
 {
     /// <summary>
     /// purchaseorders.json [{"fenxiao_id","id","tc_order_id","supplier_username" (the seller's nick),"distributor_username","status","trade_type","pay_type","shipping",
-    /// "created","modified","pay_time","buyer_nick","total_fee","post_fee","distributor_payment","buyer_payment","supplier_memo","supplier_flag",
+    /// "created","modified","pay_time","buyer_nick","total_fee","post_fee","distributor_payment","buyer_payment","supplier_memo","supplier_flag","seller_rate","rates",
     /// "receiver":{"name","mobile_phone","phone","state","city","district","address","zip"},"order_messages":[{"message_title","message_content","message_time"}],
     /// "sub_purchase_orders":[{"id","fenxiao_id","tc_order_id","item_id","sku_id","title","num","price","total_fee","buyer_payment","item_outer_id","sku_outer_id","sku_properties","status"}]}];
     /// dealerorders.json [{"dealer_order_id","supplier_nick","applier_nick","order_status" (1-9),"modified_time","pay_time","total_price","logistics_fee",
@@ -26,6 +26,78 @@ namespace MarketServer
             Handlers["taobao.fenxiao.products.get"] = FenxiaoProductsGet;
             Func<MarketCall, string> tradeSend = Handlers["taobao.logistics.offline.send"];
             Handlers["taobao.logistics.offline.send"] = call => PurchaseOrderSend(call) ?? tradeSend(call);
+            Func<MarketCall, string> tradeMemo = Handlers["taobao.trade.memo.update"];
+            Handlers["taobao.trade.memo.update"] = call => PurchaseOrderMemo(call) ?? tradeMemo(call);
+            Func<MarketCall, string> tradeRate = Handlers["taobao.traderate.add"];
+            Handlers["taobao.traderate.add"] = call => PurchaseOrderRate(call) ?? tradeRate(call);
+        }
+
+        /// <summary>
+        /// The supplier's purchase order whose fenxiao_id is the tid, changed by the given change and saved (null when the tid is no
+        /// purchase order of the shop: a trade's call then).
+        /// </summary>
+        private string ChangePurchaseOrder(MarketCall call, Func<JObject, JObject> change)
+        {
+            JObject shop = Seller(call);
+            lock (Data.Sync)
+            {
+                JArray orders = Data.Load<JArray>(P, "purchaseorders");
+                JObject order = orders.OfType<JObject>().FirstOrDefault(o => (string)o["supplier_username"] == (string)shop["nick"] && (string)o["fenxiao_id"] == call.Form["tid"]);
+                if (order == null)
+                {
+                    return null;
+                }
+                JObject answer = change(order);
+                order["modified"] = Now;
+                Data.Save(P, "purchaseorders", orders);
+                return Answer(call, answer);
+            }
+        }
+
+        /// <summary>
+        /// The supplier's memo (supplier_memo) and flag (supplier_flag, 0 to 5) of a purchase order.
+        /// </summary>
+        private string PurchaseOrderMemo(MarketCall call)
+        {
+            long flag = ParseLong(call.Form["flag"], -1);
+            if (call.Form["flag"] != null && (flag < 0 || flag > 5))
+            {
+                throw new MarketError("41|isv.invalid-parameter:flag", "flag must be 0 to 5");
+            }
+            return ChangePurchaseOrder(call, order =>
+            {
+                order["supplier_memo"] = call.Form["memo"] ?? (string)order["supplier_memo"];
+                if (flag >= 0)
+                {
+                    order["supplier_flag"] = flag;
+                }
+                return new JObject { ["trade"] = new JObject { ["tid"] = order["fenxiao_id"], ["modified"] = Now } };
+            });
+        }
+
+        /// <summary>
+        /// The supplier's rating (role seller; result good, neutral or bad) of a finished purchase order, once.
+        /// </summary>
+        private string PurchaseOrderRate(MarketCall call)
+        {
+            if (call.Form["role"] != "seller" || !new[] { "good", "neutral", "bad" }.Contains(call.Form["result"]))
+            {
+                throw new MarketError("41|isv.invalid-parameter", "role must be seller and result good, neutral or bad");
+            }
+            return ChangePurchaseOrder(call, order =>
+            {
+                if ((bool?)order["seller_rate"] == true)
+                {
+                    throw new MarketError("15|isv.trade-rate-exist", "卖家已评价");
+                }
+                if ((string)order["status"] != "TRADE_FINISHED")
+                {
+                    throw new MarketError("15|isv.trade-rate-state-error", "采购单当前状态不能评价：" + (string)order["status"]);
+                }
+                order["seller_rate"] = true;
+                order["rates"] = new JArray { new JObject { ["result"] = call.Form["result"], ["content"] = call.Form["content"], ["created"] = Now } };
+                return new JObject { ["trade_rate"] = new JObject { ["tid"] = order["fenxiao_id"], ["created"] = Now } };
+            });
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using jalrero.CaiGouDan.DbEntity.Enum;
 using jalrero.CaiGouDan.DbEntity.ViewEntity;
 using jalrero.CaiGouDan.IDao;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
 
 namespace jalrero.CaiGouDan.Dao
 {
@@ -49,9 +50,16 @@ namespace jalrero.CaiGouDan.Dao
             monthCount = Session.ExecuteScalarToInt("select count(id) from bill_order where tradetime < {0}", DateTime.Now.AddMonths(-3));
         }
 
+        /// <summary>
+        /// 商品简称：一个商品编码一条（打印按商品编码取简称），并写到该商品的订单商品上
+        /// </summary>
         public bool SaveProductShortName(Bill_itemShortName orderProductShrtName)
         {
-            return Session.InsertOrUpdateByKey(orderProductShrtName) != null;
+            Bill_itemShortName saved = Session.GetFristEntityByWhere<Bill_itemShortName>("onlinekey={0}", orderProductShrtName.Onlinekey);
+            orderProductShrtName.Id = saved == null ? 0 : saved.Id;
+            orderProductShrtName.Modifytime = DateTime.Now;
+            Session.ExecuteNonQuery("update bill_orderProduct set shorttitle={0} where productonlinekey={1}", orderProductShrtName.Itemshortname, orderProductShrtName.Onlinekey);
+            return (saved == null ? Session.Insert(orderProductShrtName) : Session.UpdateByKey(orderProductShrtName)) != null;
         }
 
         /// <summary>
@@ -64,7 +72,8 @@ namespace jalrero.CaiGouDan.Dao
             entity.billGridColumnList = Session.GetEntityListByWhere<Bill_gridColumn>("gridcode = {0} order by sortindex", gridCode);
             entity.billColumnList = Session.GetEntityListByWhere<Bill_column>();
 
-            List<string> where = new List<string> { "ifnull(isdelete,0) = 0" };
+            // 所有采购单 lists the abandoned (作废) ones too, as the Taobao tool's list does, so that they can be recovered
+            List<string> where = new List<string> { orderState == -1 ? "1=1" : "ifnull(isdelete,0) = 0" };
             List<object> parms = new List<object>();
             if (shopId > 0)
             {
@@ -93,8 +102,18 @@ namespace jalrero.CaiGouDan.Dao
                 where.Add("tradetime >= {" + parms.Count + "}");
                 parms.Add(DateTime.Now.AddDays(-orderTimeValue));
             }
-            entity.billOrderList = Session.GetEntityListByWhere<Bill_order>(string.Join(" and ", where) + " order by tradetime desc", parms.ToArray());
+            entity.billOrderList = Session.GetEntityListByWhere<Bill_order>(string.Join(" and ", where) + " order by " + SortColumns() + "tradetime desc", parms.ToArray());
             return entity;
+        }
+
+        /// <summary>
+        /// 排序设置（BillOrderSortSettingService）选的列，只取列表的列
+        /// </summary>
+        private string SortColumns()
+        {
+            string sortType = ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiGouDan", "SortType", "") == "desc" ? " desc, " : " asc, ";
+            IList<string> codes = Session.GetEntityListByWhere<Bill_column>().Select(c => c.Columncode).ToList();
+            return string.Concat(ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiGouDan", "SortColumn", "").Split(',').Where(codes.Contains).Select(c => c + sortType));
         }
 
         public IList<Bill_order> GetOrderListColumnAndDataByHighCondition(OrderListHighSearchConditionEntity condition)

@@ -1,13 +1,14 @@
-// IColumnShowsSetPresenter: the interface of a dialog presenter that OrderListPresenter opens; no part of this tool holds it or an implementer, written from OrderListPresenter's calls.
+// IColumnShowsSetPresenter: the interface of a dialog presenter that OrderListPresenter opens (列表显示设置) and whose saved widths the list reads;
+// no part of this tool holds it, written from those callers.
 using System.Collections.Generic;
 using System.Windows.Forms;
-using jalrero.CaiGouDan.DbEntity;
 
 namespace jalrero.CaiGouDan.IPresenter
 {
     public interface IColumnShowsSetPresenter
     {
         DialogResult Start();
+        Dictionary<string, int> GetColumnWidths();
         void Dispose();
     }
 }

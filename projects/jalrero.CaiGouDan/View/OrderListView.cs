@@ -13,7 +13,7 @@ using jalrero.CaiGouDan.IPresenter;
 
 namespace jalrero.CaiGouDan.View
 {
-    public class OrderListView : XtraUserControl
+    public partial class OrderListView : XtraUserControl
     {
         private readonly ComboBox cmbShop = new ComboBox();
         private readonly ComboBox cmbOrderState = new ComboBox();
@@ -87,6 +87,7 @@ namespace jalrero.CaiGouDan.View
             Controls.Add(lblMessage);
             Name = "OrderListView";
             Size = new Size(965, 583);
+            InitOrdersJobs();
         }
 
         public IOrderListPresenter OrderListPresenter { get; set; }
@@ -117,19 +118,9 @@ namespace jalrero.CaiGouDan.View
 
         public void InitcmbShippingType(IList<Bean> shippingTypeList) { }
 
-        public void InitcmbSorting() { }
-
-        public void InitcmbUnite() { }
-
-        public void InitcmbSearchCondition() { }
-
         public void InitcmbEvolateImage() { }
 
-        public void sortingByShop() { }
-
         public void ShowTooltip() { }
-
-        public void SetUniteView(Dictionary<string, string> dicUnite, bool unite) { }
 
         public void SettingDistinct(string distinct, int distinctId) { }
 
