@@ -21,7 +21,7 @@ namespace jalrero.CaiGouDan.View
             MaximizeBox = false;
             MinimizeBox = false;
             Label lblInfo = new Label { Text = "确定要删除选中的订单吗？订单删除后不能恢复，\r\n需要时可重新下载。", Location = new Point(15, 15), AutoSize = true };
-            SimpleButton btnOk = new SimpleButton { Text = "确定", Location = new Point(165, 70), Size = new Size(75, 25) };
+            SimpleButton btnOk = new SimpleButton { Name = "btnOk", Text = "确定", Location = new Point(165, 70), Size = new Size(75, 25) };
             SimpleButton btnCancel = new SimpleButton { Text = "取消", Location = new Point(250, 70), Size = new Size(75, 25) };
             btnOk.Click += btnOk_Click;
             btnCancel.Click += delegate { DialogResult = DialogResult.Cancel; };
