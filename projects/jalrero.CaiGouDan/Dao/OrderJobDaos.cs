@@ -187,10 +187,8 @@ namespace jalrero.CaiGouDan.Dao
             List<Bill_itemShortName> items = new List<Bill_itemShortName>();
             foreach (Bill_orderProduct product in Session.GetEntityListByWhere<Bill_orderProduct>("1=1 group by productonlinekey, productname", null, "productonlinekey", "productname", "outercode", "shorttitle"))
             {
-                Bill_itemShortName item = names.FirstOrDefault(n => n.Onlinekey == product.Productonlinekey) ?? new Bill_itemShortName
-                {
-                    Itemname = product.Productname, Onlinekey = product.Productonlinekey, Code = product.Outercode, Itemshortname = product.Shorttitle
-                };
+                Bill_itemShortName item = new Bill_itemShortName { Itemname = product.Productname, Onlinekey = product.Productonlinekey, Code = product.Outercode, Itemshortname = product.Shorttitle };
+                item = names.FirstOrDefault(n => ByName(item) ? string.IsNullOrEmpty(n.Onlinekey) && n.Itemname == item.Itemname : n.Onlinekey == item.Onlinekey) ?? item;
                 if (string.IsNullOrEmpty(text) || new[] { item.Itemname, item.Itemshortname, item.Code }.Any(v => v != null && v.Contains(text)))
                 {
                     items.Add(item);
@@ -203,8 +201,8 @@ namespace jalrero.CaiGouDan.Dao
         {
             if (isDel)
             {
-                Session.DeleteByWhere<Bill_itemShortName>("onlinekey={0}", item.Onlinekey);
-                Session.ExecuteNonQuery("update bill_orderProduct set shorttitle=null where productonlinekey={0}", item.Onlinekey);
+                Session.DeleteByWhere<Bill_itemShortName>("id={0}", item.Id);
+                SetOrderProductsShortTitle(item, null);
                 return;
             }
             SaveProductShortName(item);

@@ -51,15 +51,28 @@ namespace jalrero.CaiGouDan.Dao
         }
 
         /// <summary>
-        /// 商品简称：一个商品编码一条（打印按商品编码取简称），并写到该商品的订单商品上
+        /// 商品简称：一个商品编码一条（打印按商品编码取简称），并写到该商品的订单商品上；没有商品编码（空或 0）的商品按名称一条，不记编码
         /// </summary>
         public bool SaveProductShortName(Bill_itemShortName orderProductShrtName)
         {
-            Bill_itemShortName saved = Session.GetFristEntityByWhere<Bill_itemShortName>("onlinekey={0}", orderProductShrtName.Onlinekey);
+            bool byName = ByName(orderProductShrtName);
+            orderProductShrtName.Onlinekey = byName ? "" : orderProductShrtName.Onlinekey;
+            Bill_itemShortName saved = Session.GetFristEntityByWhere<Bill_itemShortName>(byName ? "ifnull(onlinekey,'')='' and itemname={0}" : "onlinekey={0}", byName ? orderProductShrtName.Itemname : orderProductShrtName.Onlinekey);
             orderProductShrtName.Id = saved == null ? 0 : saved.Id;
             orderProductShrtName.Modifytime = DateTime.Now;
-            Session.ExecuteNonQuery("update bill_orderProduct set shorttitle={0} where productonlinekey={1}", orderProductShrtName.Itemshortname, orderProductShrtName.Onlinekey);
+            SetOrderProductsShortTitle(orderProductShrtName, orderProductShrtName.Itemshortname);
             return (saved == null ? Session.Insert(orderProductShrtName) : Session.UpdateByKey(orderProductShrtName)) != null;
+        }
+
+        protected static bool ByName(Bill_itemShortName item)
+        {
+            return string.IsNullOrEmpty(item.Onlinekey) || item.Onlinekey == "0";
+        }
+
+        protected void SetOrderProductsShortTitle(Bill_itemShortName item, string shortTitle)
+        {
+            Session.ExecuteNonQuery("update bill_orderProduct set shorttitle={0} where " + (ByName(item) ? "ifnull(productonlinekey,'') in ('','0') and productname={1}" : "productonlinekey={1}"),
+                shortTitle, ByName(item) ? item.Itemname : item.Onlinekey);
         }
 
         /// <summary>

@@ -225,7 +225,9 @@ namespace jalrero.CaiGouDan.View
             SimpleButton btnSearch = new SimpleButton { Name = "btnSearch", Text = "查询" };
             btnSearch.Click += delegate { Search(); };
             FlowLayoutPanel plTop = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
-            plTop.Controls.AddRange(new Control[] { new Label { Text = "名称/简称/商家编码", AutoSize = true, Margin = new Padding(3, 6, 0, 0) }, txtSearch, btnSearch });
+            SimpleButton btnClose = new SimpleButton { Text = "关闭" };
+            btnClose.Click += delegate { Close(); };
+            plTop.Controls.AddRange(new Control[] { new Label { Text = "名称/简称/商家编码", AutoSize = true, Margin = new Padding(3, 6, 0, 0) }, txtSearch, btnSearch, btnClose });
             Controls.Add(dgvItems);
             Controls.Add(plTop);
             Icon = ToolServer.ToolBoxIcon;

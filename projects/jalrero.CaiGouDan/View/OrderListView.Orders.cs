@@ -344,10 +344,10 @@ namespace jalrero.CaiGouDan.View
         /// </summary>
         private void InitDetailPane()
         {
-            TableLayoutPanel plOrderDetail = new TableLayoutPanel { Name = "plOrderDetail", Dock = DockStyle.Right, Width = 330, ColumnCount = 2 };
+            TableLayoutPanel plOrderDetail = new TableLayoutPanel { Name = "plOrderDetail", Dock = DockStyle.Right, Width = 440, ColumnCount = 4, AutoScroll = true };
             foreach (string box in new[] { "txtReceiver:收货人", "txtCellPhone:手机号", "txtPhone:固定电话", "txtStreetAddress:街道地址", "txtZipCode:邮政编码", "txtCompany:所在单位", "txtlogisticsNo:运单号", "txtSellerRemark:卖家备注" })
             {
-                TextBox text = new TextBox { Name = box.Split(':')[0], Width = 230 };
+                TextBox text = new TextBox { Name = box.Split(':')[0], Width = 150 };
                 _detailBoxes[text.Name] = text;
                 plOrderDetail.Controls.Add(new Label { Text = box.Split(':')[1], AutoSize = true });
                 plOrderDetail.Controls.Add(text);
