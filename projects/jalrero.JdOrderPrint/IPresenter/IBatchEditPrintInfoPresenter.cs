@@ -21,5 +21,8 @@ namespace jalrero.JdOrderPrint.IPresenter
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
         void SavePrintSet();
         void Dispose();
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
+        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        bool CheckIsExit();
     }
 }

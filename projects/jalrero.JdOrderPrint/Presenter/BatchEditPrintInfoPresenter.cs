@@ -1,6 +1,7 @@
 // BatchEditPrintInfoPresenter: the dialog 批量修改 → 打印信息 that OrderListPresenter opens (the chosen 待发货 orders get the express template's
 // courier and their waybill numbers, and the template and printer become the print settings); no part of this tool holds it, written after
-// the Douyin tool's (part 186) with the members this tool's list and dialog use.
+// the Douyin tool's (part 186) with the members this tool's list and dialog use; the e-waybill print goes through the order print presenter,
+// started on the dialog's sender and template views.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,6 +10,7 @@ using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.IPresenter;
 using jalrero.JdOrderPrint.IService;
 using jalrero.JdOrderPrint.View;
+using Renrafen.ToolBox.Common;
 
 namespace jalrero.JdOrderPrint.Presenter
 {
@@ -26,6 +28,10 @@ namespace jalrero.JdOrderPrint.Presenter
         /// 返回的订单
         /// </summary>
         private IList<Bill_order> _outOrders;
+        /// <summary>
+        /// 订单打印的公用的presenter（电子面单取号打印）
+        /// </summary>
+        private OrdersPrintPresenter _ordersPrintPresenter;
 
         public BatchEditPrintInfoPresenter(IBatchEditPrintInfoService batchEditPrintInfoService, IShipTmpAndLogisticNoPresenter shipTmpAndLogisticNoPresenter, IUserConfigService userConfigservice, IPrintSetService printSetService)
         {
@@ -86,6 +92,12 @@ namespace jalrero.JdOrderPrint.Presenter
                 return DialogResult.Cancel;
             }
             View.Show(orderCode.Count - filterOrders.Count);
+            List<int> shopIdList = new List<int>();
+            filterOrders.ForEach(order => { if (!shopIdList.Contains(order.Shopid)) shopIdList.Add(order.Shopid); });
+            // the print presenter's sender and template presenters serve the dialog, so that its e-waybill print reads the dialog's choices
+            _ordersPrintPresenter = (OrdersPrintPresenter)ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+            _shipTmpAndLogisticNoPresenter = _ordersPrintPresenter.ShipTmpAndLogisticNoPresenter;
+            _ordersPrintPresenter._ChooseSalerPresenter.Start(View.ChooseSalerView1, shopIdList);
             _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false);
             View.BindView(filterOrders, printDatas);
             DialogResult result = View.ShowDialog();
@@ -186,6 +198,30 @@ namespace jalrero.JdOrderPrint.Presenter
             printSet.Defaultlogisticsid = _shipTmpAndLogisticNoPresenter.ShipTemplate == null ? 0 : _shipTmpAndLogisticNoPresenter.ShipTemplate.Id;
             printSet.Modifytime = DateTime.Now;
             _printSetService.SavePrintSet(printSet);
+        }
+
+        /// <summary>
+        /// 电子面单（网点账号）取号打印或预览
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle)
+        {
+            _ordersPrintPresenter.LogisticsPrintedViewDzmd(kdName, _billOrderList, isUnite, isLogisticsAndDelivery, isView, isSingle);
+        }
+
+        /// <summary>
+        /// 电子面单取号打印或预览
+        /// </summary>
+        public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId)
+        {
+            _ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId);
+        }
+
+        /// <summary>
+        /// 菜鸟打印组件是否已启动
+        /// </summary>
+        public bool CheckIsExit()
+        {
+            return _ordersPrintPresenter.CheckIsExit();
         }
     }
 }

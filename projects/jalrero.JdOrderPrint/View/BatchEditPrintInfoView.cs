@@ -1,12 +1,15 @@
 // BatchEditPrintInfoView: the dialog 批量修改打印信息 of BatchEditPrintInfoPresenter; no part of this tool holds it, written after the Douyin
-// tool's view of the same name (projects/jalrero.DOUYINOrderPrint/View) with the controls this tool's presenter touches: the express
-// template, printer and start number (this tool's ShipTmpAndLogisticNoView, part 105), the orders with their waybill numbers (editable)
-// and 合并打印. 确定 puts the template's courier and the numbers (typed, or made from the start number) on the orders and saves them.
+// tool's view of the same name (projects/jalrero.DOUYINOrderPrint/View) with the controls this tool's presenter touches: the sender, the express
+// template, printer and start number (this tool's ShipTmpAndLogisticNoView, part 105), the orders with their waybill numbers (editable),
+// 合并打印 (kept), 预览结果 and 确定 as the Amazon tool's (part 220): the numbers made from the start number are shown, or put on the orders
+// and saved with the template and printer as the print settings; with an e-waybill template the numbers are fetched and the slips printed.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Jalrero.OrderCommon.Common;
+using jalrero.JdOrderPrint.Common;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.IPresenter;
 using Renrafen.CommonUtil;
@@ -17,10 +20,12 @@ namespace jalrero.JdOrderPrint.View
     public class BatchEditPrintInfoView : XtraForm
     {
         private readonly Label lblShowInfo = new Label { Dock = DockStyle.Top, Height = 22 };
+        private readonly ChooseSalerView chooseSalerView1 = new ChooseSalerView { Dock = DockStyle.Top };
         private readonly ShipTmpAndLogisticNoView shipTmpAndLogisticNoView1 = new ShipTmpAndLogisticNoView { Dock = DockStyle.Top };
         private readonly DataGridView dgvPrintInfo = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false };
         private readonly CheckBox chkMergePrint = new CheckBox { Location = new Point(10, 8), AutoSize = true, Text = "合并打印" };
         private IList<Bill_order> _billOrdersList;
+        private Dictionary<int, string> _dicInfo;
 
         public BatchEditPrintInfoView()
         {
@@ -38,19 +43,26 @@ namespace jalrero.JdOrderPrint.View
                 dgvPrintInfo.Columns.Add(column[0], column[1]);
                 dgvPrintInfo.Columns[column[0]].ReadOnly = column[0] != "logisticsNo";
             }
+            SimpleButton btnPreview = new SimpleButton { Text = "预览结果", Location = new Point(650, 5), Size = new Size(80, 25), Anchor = AnchorStyles.Top | AnchorStyles.Right };
+            btnPreview.Click += btnPreview_Click;
             SimpleButton btnOK = new SimpleButton { Text = "确定", Location = new Point(740, 5), Size = new Size(80, 25), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             btnOK.Click += btnOK_Click;
             SimpleButton btnCancle = new SimpleButton { Text = "取消", Location = new Point(830, 5), Size = new Size(80, 25), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             btnCancle.Click += delegate { Close(); };
             Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 36 };
             // docked from the last added: the message and the template row at the top, the buttons at the bottom, the orders between
-            Controls.AddRange(new Control[] { dgvPrintInfo, bottom, shipTmpAndLogisticNoView1, lblShowInfo });
-            bottom.Controls.AddRange(new Control[] { chkMergePrint, btnOK, btnCancle });
+            Controls.AddRange(new Control[] { dgvPrintInfo, bottom, shipTmpAndLogisticNoView1, chooseSalerView1, lblShowInfo });
+            bottom.Controls.AddRange(new Control[] { chkMergePrint, btnPreview, btnOK, btnCancle });
             Load += BatchEditPrintInfoView_Load;
             chkMergePrint.CheckedChanged += chkMergePrint_CheckedChanged;
         }
 
         public IBatchEditPrintInfoPresenter Presenter { get; set; }
+
+        public XtraUserControl ChooseSalerView1
+        {
+            get { return chooseSalerView1; }
+        }
 
         public XtraUserControl ViewShip
         {
@@ -64,6 +76,7 @@ namespace jalrero.JdOrderPrint.View
         {
             dgvPrintInfo.Rows.Clear();
             _billOrdersList = billOrdersList;
+            _dicInfo = dicInfo;
             int index = 1;
             foreach (Bill_order info in billOrdersList)
             {
@@ -86,13 +99,68 @@ namespace jalrero.JdOrderPrint.View
             chkMergePrint_CheckedChanged(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// 确定：电子面单模板取号打印；其他模板按起始运单号生成运单号，保存订单与打印设置
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
             string strMsg = Presenter.Check();
+            if (strMsg.IndexOf("电子面单") >= 0)
+            {
+                if (!PrintDzmd(strMsg, false))
+                {
+                    return;
+                }
+            }
+            else
+            {
+                if (GetOrder(strMsg) == null)
+                {
+                    return;
+                }
+                Presenter.OnUpdateBill(_billOrdersList);
+                Presenter.SavePrintSet();
+            }
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        /// <summary>
+        /// 预览结果：电子面单模板预览；其他模板把生成的运单号显示在列表中（不保存）
+        /// </summary>
+        private void btnPreview_Click(object sender, EventArgs e)
+        {
+            string strMsg = Presenter.Check();
+            if (strMsg.IndexOf("电子面单") >= 0)
+            {
+                if (PrintDzmd(strMsg, true))
+                {
+                    BindView(_billOrdersList, _dicInfo);
+                }
+                return;
+            }
+            List<Bill_order> billList = GetOrder(strMsg);
+            if (billList != null)
+            {
+                BindView(billList, _dicInfo);
+            }
+        }
+
+        private bool PrintDzmd(string strMsg, bool isView)
+        {
+            return DzmdPrintRoute.Print(strMsg, kdName => Presenter.LogisticsPrintedViewDzmd(kdName, _billOrdersList, chkMergePrint.Checked, false, isView, false),
+                Presenter.CheckIsExit, (isSF, isCaiNiao) => Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, isSF, isCaiNiao, isView, false, false, SysHelper.CurrSysId));
+        }
+
+        /// <summary>
+        /// 按起始运单号生成运单号（列表中填写的运单号先记到订单上）；有提示时显示并返回 null
+        /// </summary>
+        private List<Bill_order> GetOrder(string strMsg)
+        {
             if (!string.IsNullOrEmpty(strMsg))
             {
                 XtraMessageBox.Show(strMsg, "操作提示");
-                return;
+                return null;
             }
             dgvPrintInfo.EndEdit();
             for (int i = 0; i < _billOrdersList.Count; i++)
@@ -104,12 +172,14 @@ namespace jalrero.JdOrderPrint.View
             if (!string.IsNullOrEmpty(errorMessage) || dicBillorder == null)
             {
                 XtraMessageBox.Show(errorMessage, "操作提示");
-                return;
+                return null;
             }
-            Presenter.OnUpdateBill(_billOrdersList);
-            Presenter.SavePrintSet();
-            DialogResult = DialogResult.OK;
-            Close();
+            List<Bill_order> billList = new List<Bill_order>();
+            foreach (IList<Bill_order> orders in dicBillorder.Values)
+            {
+                billList.AddRange(orders);
+            }
+            return billList;
         }
 
         private void BatchEditPrintInfoView_Load(object sender, EventArgs e)
