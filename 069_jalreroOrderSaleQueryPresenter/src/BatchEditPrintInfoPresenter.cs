@@ -108,7 +108,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                         View.Show(noNeedPrintNum);
                         // The ship-template control must be started before BindView so the
                         // template and tracking number part is ready when orders are bound.
-                        _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+                        StartChoosers(orders);
                         View.BindView(orders, element_ids);
                     }
                     // The result list is filled only through OnUpdateBill while the dialog is
@@ -192,7 +192,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                         // orders left means 1 not needing print.
                         noNeedPrintNum = mainOrderNum - orders.Count;
                         View.Show(noNeedPrintNum);
-                        _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+                        StartChoosers(orders);
                         View.BindView(orders, element_ids);
                     }
                     DialogResult dr2 = View.ShowDialog();
@@ -299,6 +299,54 @@ namespace jalrero.OrderSaleQuery.Presenter
             printSet.Defaultlogisticsid = _shipTmpAndLogisticNoPresenter.ShipTemplate == null ? 0 : _shipTmpAndLogisticNoPresenter.ShipTemplate.Id;
             printSet.Modifytime = DateTime.Now;
             _printSetService.SavePrintSet(printSet);
+        }
+
+        /// <summary>
+        /// 订单打印的公用的presenter（电子面单取号打印）
+        /// </summary>
+        private OrdersPrintPresenter _ordersPrintPresenter;
+
+        /// <summary>
+        /// 发货人与快递模板：用订单打印presenter的，它的电子面单取号打印读对话框的选择
+        /// </summary>
+        private void StartChoosers(IList<Bill_order> orders)
+        {
+            _ordersPrintPresenter = (OrdersPrintPresenter)Renrafen.ToolBox.Common.ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+            _shipTmpAndLogisticNoPresenter = _ordersPrintPresenter.ShipTmpAndLogisticNoPresenter;
+            List<int> shopIds = new List<int>();
+            foreach (Bill_order order in orders)
+            {
+                if (!shopIds.Contains(order.Shopid))
+                {
+                    shopIds.Add(order.Shopid);
+                }
+            }
+            _ordersPrintPresenter._ChooseSalerPresenter.Start(View.ChooseSalerView1, shopIds);
+            _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+        }
+
+        /// <summary>
+        /// 电子面单（网点账号）取号打印或预览
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle)
+        {
+            _ordersPrintPresenter.LogisticsPrintedViewDzmd(kdName, _billOrderList, isUnite, isLogisticsAndDelivery, isView, isSingle, 0);
+        }
+
+        /// <summary>
+        /// 电子面单取号打印或预览
+        /// </summary>
+        public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId)
+        {
+            _ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId);
+        }
+
+        /// <summary>
+        /// 菜鸟打印组件是否已启动
+        /// </summary>
+        public bool CheckIsExit()
+        {
+            return _ordersPrintPresenter.CheckIsExit();
         }
     }
 }

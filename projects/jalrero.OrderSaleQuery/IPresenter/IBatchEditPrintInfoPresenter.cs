@@ -32,5 +32,8 @@ namespace jalrero.OrderSaleQuery.IPresenter
         void Dispose();
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
         void SavePrintSet();
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
+        void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId);
+        bool CheckIsExit();
     }
 }

@@ -1,12 +1,14 @@
-// BatchEditPrintInfoView: the 打印信息 dialog of BatchEditPrintInfoPresenter (批量修改 → 打印信息); no part of this tool holds it (the Taobao
-// tool's part-137 copy prints e-waybills through presenter members this tool's presenter has not), written in its plainest form from the
-// presenter's calls: the chosen orders, the express template/printer/start number chooser (ShipTmpAndLogisticNoView), 合并打印, 确定 (the
-// numbers made from the start number are saved to the orders, and the printer and template to the print settings) and 取消.
+// BatchEditPrintInfoView: the 打印信息 dialog of BatchEditPrintInfoPresenter (批量修改 → 打印信息); no part of this tool holds it, written in its
+// plainest form from the presenter's calls, as the Taobao tool's (part 137) and the Amazon tool's (part 220) lay it out: the chosen orders,
+// the sender and the express template/printer/start number choosers, 合并打印 (kept), 预览结果 (the numbers shown, not saved), 确定 (the
+// numbers made from the start number saved to the orders, and the printer and template to the print settings; with an e-waybill template
+// the numbers are fetched and the slips printed) and 取消.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Jalrero.OrderCommon.Common;
 using jalrero.OrderSaleQuery.DbEntity;
 using jalrero.OrderSaleQuery.IPresenter;
 using Renrafen.CommonUtil;
@@ -20,10 +22,17 @@ namespace jalrero.OrderSaleQuery.View
         private readonly CheckBox chkMergePrint = new CheckBox { Text = "合并打印", AutoSize = true };
         private readonly Label lblShowInfo = new Label { AutoSize = true, ForeColor = Color.Red };
         private IList<Bill_order> _billOrdersList;
+        private Dictionary<int, string> _dicInfo;
+        private readonly ChooseSalerView chooseSalerView1 = new ChooseSalerView();
 
         public readonly ShipTmpAndLogisticNoView ViewShip = new ShipTmpAndLogisticNoView();
 
         public IBatchEditPrintInfoPresenter Presenter { get; set; }
+
+        public XtraUserControl ChooseSalerView1
+        {
+            get { return chooseSalerView1; }
+        }
 
         public BatchEditPrintInfoView()
         {
@@ -38,13 +47,15 @@ namespace jalrero.OrderSaleQuery.View
             dgvPrintInfo.Columns.Add("Logisticscompany", "快递公司");
             dgvPrintInfo.Columns.Add("Logisticsno", "运单号");
             FlowLayoutPanel middle = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
-            middle.Controls.AddRange(new Control[] { lblShowInfo, ViewShip, chkMergePrint });
+            middle.Controls.AddRange(new Control[] { lblShowInfo, chooseSalerView1, ViewShip, chkMergePrint });
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             SimpleButton btnCancle = new SimpleButton { Text = "取消" };
             SimpleButton btnOK = new SimpleButton { Text = "确定" };
+            SimpleButton btnPreview = new SimpleButton { Text = "预览结果" };
             btnCancle.Click += delegate { DialogResult = DialogResult.Cancel; };
             btnOK.Click += btnOK_Click;
-            buttons.Controls.AddRange(new Control[] { btnCancle, btnOK });
+            btnPreview.Click += btnPreview_Click;
+            buttons.Controls.AddRange(new Control[] { btnCancle, btnOK, btnPreview });
             Controls.Add(middle);
             Controls.Add(buttons);
             Controls.Add(dgvPrintInfo);
@@ -60,6 +71,7 @@ namespace jalrero.OrderSaleQuery.View
         {
             dgvPrintInfo.Rows.Clear();
             _billOrdersList = billOrdersList;
+            _dicInfo = dicInfo;
             foreach (Bill_order order in billOrdersList)
             {
                 string products;
@@ -87,33 +99,85 @@ namespace jalrero.OrderSaleQuery.View
             }
         }
 
+        /// <summary>
+        /// 确定：电子面单模板取号打印；其他模板按起始运单号生成运单号，保存订单与打印设置
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
             string message = Presenter.Check();
+            if (message.IndexOf("电子面单") >= 0)
+            {
+                if (!PrintDzmd(message, false))
+                {
+                    return;
+                }
+            }
+            else
+            {
+                if (GetOrder(message) == null)
+                {
+                    return;
+                }
+                Presenter.OnUpdateBill(_billOrdersList);
+                Presenter.SavePrintSet();
+            }
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 预览结果：电子面单模板预览；其他模板把生成的运单号显示在列表中（不保存）
+        /// </summary>
+        private void btnPreview_Click(object sender, EventArgs e)
+        {
+            string message = Presenter.Check();
+            if (message.IndexOf("电子面单") >= 0)
+            {
+                if (PrintDzmd(message, true))
+                {
+                    BindView(_billOrdersList, _dicInfo);
+                }
+                return;
+            }
+            List<Bill_order> list = GetOrder(message);
+            if (list != null)
+            {
+                BindView(list, _dicInfo);
+            }
+        }
+
+        private bool PrintDzmd(string message, bool isView)
+        {
+            return DzmdPrintRoute.Print(message, kdName => Presenter.LogisticsPrintedViewDzmd(kdName, _billOrdersList, chkMergePrint.Checked, false, isView, false),
+                Presenter.CheckIsExit, (isSF, isCaiNiao) => Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, isSF, isCaiNiao, isView, false, false, 1));
+        }
+
+        /// <summary>
+        /// 按起始运单号生成运单号；有提示时显示并返回 null
+        /// </summary>
+        private List<Bill_order> GetOrder(string message)
+        {
             if (!string.IsNullOrEmpty(message))
             {
                 XtraMessageBox.Show(message, "操作提示");
-                return;
+                return null;
             }
             string errorMessage;
             Dictionary<string, IList<Bill_order>> dicBillorder = Presenter.AutoCreateLogisticNo(_billOrdersList, chkMergePrint.Checked, out errorMessage);
             if (!string.IsNullOrEmpty(errorMessage))
             {
                 XtraMessageBox.Show(errorMessage, "操作提示");
-                return;
+                return null;
             }
             if (dicBillorder == null || dicBillorder.Count < 1)
             {
-                return;
+                return null;
             }
             List<Bill_order> list = new List<Bill_order>();
             foreach (IList<Bill_order> orders in dicBillorder.Values)
             {
                 list.AddRange(orders);
             }
-            Presenter.OnUpdateBill(list);
-            Presenter.SavePrintSet();
-            DialogResult = DialogResult.OK;
+            return list;
         }
     }
 }

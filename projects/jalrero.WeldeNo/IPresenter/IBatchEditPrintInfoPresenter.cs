@@ -31,5 +31,6 @@ namespace jalrero.WeldeNo.IPresenter
         void Dispose();
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
         void SavePrintSet();
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
     }
 }

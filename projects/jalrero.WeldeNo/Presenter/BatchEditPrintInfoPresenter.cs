@@ -107,9 +107,9 @@ namespace jalrero.WeldeNo.Presenter
                         // printed and skipped, gives 7 orders and 7... here 10 - 7 = 3.
                         noNeedPrintNum = orderCode.Count - orders.Count;
                         View.Show(noNeedPrintNum);
-                        // The ship-template control must be started before BindView so the
+                        // The sender and ship-template controls must be started before BindView so the
                         // template and tracking number part is ready when orders are bound.
-                        _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+                        StartChoosers(orders);
                         View.BindView(orders, element_ids);
                     }
                     // The result list is filled only through OnUpdateBill while the dialog is
@@ -219,6 +219,38 @@ namespace jalrero.WeldeNo.Presenter
             printSet.Defaultlogisticsid = _shipTmpAndLogisticNoPresenter.ShipTemplate == null ? 0 : _shipTmpAndLogisticNoPresenter.ShipTemplate.Id;
             printSet.Modifytime = DateTime.Now;
             _printSetService.SavePrintSet(printSet);
+        }
+
+        /// <summary>
+        /// 订单打印的公用的presenter（电子面单取号打印）
+        /// </summary>
+        private IOrdersPrintPresenter _ordersPrintPresenter;
+
+        /// <summary>
+        /// 发货人与快递模板：用订单打印presenter的，它的电子面单取号打印读对话框的选择
+        /// </summary>
+        private void StartChoosers(IList<Bill_order> orders)
+        {
+            _ordersPrintPresenter = Renrafen.ToolBox.Common.ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+            _shipTmpAndLogisticNoPresenter = _ordersPrintPresenter.ShipTmpAndLogisticNoPresenter;
+            List<int> shopIds = new List<int>();
+            foreach (Bill_order order in orders)
+            {
+                if (!shopIds.Contains(order.Shopid))
+                {
+                    shopIds.Add(order.Shopid);
+                }
+            }
+            _ordersPrintPresenter.ChooseSalerPresenter.Start(View.ChooseSalerView1, shopIds);
+            _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+        }
+
+        /// <summary>
+        /// 电子面单取号打印或预览（模板的快递公司）
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle)
+        {
+            _ordersPrintPresenter.LogisticsPrintedViewDzmd(kdName, _billOrderList, isUnite, isLogisticsAndDelivery, isView, isSingle);
         }
     }
 }
