@@ -86,7 +86,7 @@ namespace jalrero.OrderSaleCount.Presenter
             }
             notFoundOrderType = orderCode.Count - orders.Count;
             View.Show(notFoundOrderType);
-            _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+            StartChoosers(orders);
             View.BindView(orders, badOrderCodes);
             DialogResult result = View.ShowDialog();
 
@@ -227,6 +227,46 @@ namespace jalrero.OrderSaleCount.Presenter
             printSet.Defaultlogisticsid = _shipTmpAndLogisticNoPresenter.ShipTemplate == null ? 0 : _shipTmpAndLogisticNoPresenter.ShipTemplate.Id;
             printSet.Modifytime = System.DateTime.Now;
             _printSetService.SavePrintSet(printSet);
+        }
+
+        /// <summary>
+        /// 订单打印的公用的presenter（电子面单取号打印）
+        /// </summary>
+        private OrdersPrintPresenter _ordersPrintPresenter;
+
+        /// <summary>
+        /// 发货人与快递模板：用订单打印presenter的，它的电子面单取号打印读对话框的选择
+        /// </summary>
+        private void StartChoosers(IList<Bill_order> orders)
+        {
+            _ordersPrintPresenter = (OrdersPrintPresenter)Renrafen.ToolBox.Common.ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+            _shipTmpAndLogisticNoPresenter = _ordersPrintPresenter.ShipTmpAndLogisticNoPresenter;
+            List<int> shopIds = new List<int>();
+            foreach (Bill_order order in orders)
+            {
+                if (!shopIds.Contains(order.Shopid))
+                {
+                    shopIds.Add(order.Shopid);
+                }
+            }
+            _ordersPrintPresenter._ChooseSalerPresenter.Start(View.ChooseSalerView1, shopIds);
+            _shipTmpAndLogisticNoPresenter.Start(View.ViewShip, true, false, false);
+        }
+
+        /// <summary>
+        /// 电子面单取号预览
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery)
+        {
+            _ordersPrintPresenter.LogisticsPrintedViewDzmd(kdName, _billOrderList, isUnite, isLogisticsAndDelivery);
+        }
+
+        /// <summary>
+        /// 电子面单取号打印
+        /// </summary>
+        public void LogisticsPrintedDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery)
+        {
+            _ordersPrintPresenter.LogisticsPrintedDzmd(kdName, _billOrderList, isUnite, isLogisticsAndDelivery);
         }
     }
 }

@@ -31,5 +31,7 @@ namespace jalrero.OrderSaleCount.IPresenter
         void Dispose();
         int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
         void SavePrintSet();
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
+        void LogisticsPrintedDzmd(string kdName, IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
     }
 }
