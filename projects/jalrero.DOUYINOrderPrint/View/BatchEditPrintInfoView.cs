@@ -2,7 +2,7 @@
 // sister tools' view of the same name (projects/jalrero.AliC2MOrderPrint/View, after the Taobao tool's, part 137) with the controls its
 // presenter touches: the sender (ChooseSalerView), the express template and printer (ShipTmpAndLogisticNoView), the orders with their
 // waybill numbers (editable) and 合并打印. 确定 puts the template's courier and the typed numbers on the orders and saves them; with a
-// Douyin e-waybill template it fetches the numbers and prints the slips instead.
+// Douyin e-waybill template it fetches the numbers and prints the slips instead, which 预览结果 previews (part 220).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,6 +24,7 @@ namespace jalrero.DOUYINOrderPrint.View
         private readonly DataGridView dgvPrintInfo = new DataGridView { Location = new Point(10, 132), Size = new Size(760, 300), AllowUserToAddRows = false, RowHeadersVisible = false };
         private readonly CheckBox chkMergePrint = new CheckBox { Location = new Point(10, 442), AutoSize = true, Text = "合并打印" };
         private IList<Bill_order> _billOrdersList;
+        private Dictionary<int, string> _dicInfo;
 
         public BatchEditPrintInfoView()
         {
@@ -41,11 +42,13 @@ namespace jalrero.DOUYINOrderPrint.View
                 dgvPrintInfo.Columns.Add(column[0], column[1]);
                 dgvPrintInfo.Columns[column[0]].ReadOnly = column[0] != "logisticsNo";
             }
+            SimpleButton btnPreview = new SimpleButton { Text = "预览结果", Location = new Point(510, 440), Size = new Size(80, 25) };
+            btnPreview.Click += btnPreview_Click;
             SimpleButton btnOK = new SimpleButton { Text = "确定", Location = new Point(600, 440), Size = new Size(80, 25) };
             btnOK.Click += btnOK_Click;
             SimpleButton btnCancle = new SimpleButton { Text = "取消", Location = new Point(690, 440), Size = new Size(80, 25) };
             btnCancle.Click += delegate { Close(); };
-            Controls.AddRange(new Control[] { lblShowInfo, chooseSalerView1, shipTmpAndLogisticNoView1, dgvPrintInfo, chkMergePrint, btnOK, btnCancle });
+            Controls.AddRange(new Control[] { lblShowInfo, chooseSalerView1, shipTmpAndLogisticNoView1, dgvPrintInfo, chkMergePrint, btnPreview, btnOK, btnCancle });
             Load += BatchEditPrintInfoView_Load;
             chkMergePrint.CheckedChanged += chkMergePrint_CheckedChanged;
         }
@@ -69,6 +72,7 @@ namespace jalrero.DOUYINOrderPrint.View
         {
             dgvPrintInfo.Rows.Clear();
             _billOrdersList = billOrdersList;
+            _dicInfo = dicInfo;
             int index = 1;
             foreach (Bill_order info in billOrdersList)
             {
@@ -122,6 +126,25 @@ namespace jalrero.DOUYINOrderPrint.View
             }
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        /// <summary>
+        /// 预览结果：电子面单模板取号预览（打印设置记下所选模板与打印机）
+        /// </summary>
+        private void btnPreview_Click(object sender, EventArgs e)
+        {
+            string strMsg = Presenter.Check();
+            if (!string.IsNullOrEmpty(strMsg))
+            {
+                XtraMessageBox.Show(strMsg, "操作提示");
+                return;
+            }
+            if (((ShipTmpAndLogisticNoView)ViewShip).CurrentShipTemplate.IsDzmd)
+            {
+                Presenter.SavePrintSet();
+                Presenter.LogisticsPrintedDzmd(_billOrdersList, chkMergePrint.Checked, false, false, true, false, false, SysHelper.CurrSysId);
+                BindView(_billOrdersList, _dicInfo);
+            }
         }
 
         private void BatchEditPrintInfoView_Load(object sender, EventArgs e)
