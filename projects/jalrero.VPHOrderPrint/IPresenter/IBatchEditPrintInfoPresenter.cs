@@ -12,5 +12,12 @@ namespace jalrero.VPHOrderPrint.IPresenter
         string Check();
         string OnUpdateBill(IList<Bill_order> billOrders, bool isUnite);
         void Dispose();
+        bool IsDzmd();
+        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors);
+        string LogisticsPrintedDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        void SavePrintSet();
     }
 }

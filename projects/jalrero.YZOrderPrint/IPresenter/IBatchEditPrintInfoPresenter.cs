@@ -10,6 +10,13 @@ namespace jalrero.YZOrderPrint.IPresenter
     {
         DialogResult Start(IList<int> orderCode, out IList<Bill_order> billOrders);
         void Dispose();
+        bool IsDzmd();
+        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors);
+        void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        void SavePrintSet();
         string Check();
         string OnUpdateBill(IList<Bill_order> billOrders, bool isUnite);
     }

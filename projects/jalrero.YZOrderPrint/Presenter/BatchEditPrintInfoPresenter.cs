@@ -1,7 +1,9 @@
 // BatchEditPrintInfoPresenter (批量修改 → 打印信息): no part of this tool holds it; written after the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/BatchEditPrintInfoPresenter.cs)
 // with the members this tool's order list and dialog use: the chosen orders waiting for payment or delivery (the tool's BatchEditPrintInfoService, part 189) get the
 // chosen sender, express-slip template, printer and waybill numbers (from the template's start number, as the Kuaishou dialog's 确定 gives them; an e-waybill
-// template's numbers come when it prints), and are saved without being printed.
+// template's numbers come when it prints), and are saved without being printed; the dialog's 预览结果, 合并打印 (kept) and e-waybill print (part 220)
+// go through the print presenter, whose sender and template presenters serve it.
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.YZOrderPrint.DbEntity;
@@ -16,10 +18,11 @@ namespace jalrero.YZOrderPrint.Presenter
     {
         private readonly IBatchEditPrintInfoService _batchEditPrintInfoService;
         //获取或创建运单号
-        private readonly IShipTmpAndLogisticNoPresenter _shipTmpAndLogisticNoPresenter;
+        private IShipTmpAndLogisticNoPresenter _shipTmpAndLogisticNoPresenter;
         private IChooseSalerPresenter _chooseSalerPresenter;
         private BatchEditPrintInfoView _batchEditPrintInfoView;
         private IList<Bill_order> _outOrders;
+        private OrdersPrintPresenter _ordersPrintPresenter;
 
         public BatchEditPrintInfoPresenter(IBatchEditPrintInfoService batchEditPrintInfoService, IShipTmpAndLogisticNoPresenter shipTmpAndLogisticNoPresenter)
         {
@@ -29,7 +32,15 @@ namespace jalrero.YZOrderPrint.Presenter
 
         public IChooseSalerPresenter ChooseSalerPresenter
         {
-            get { return _chooseSalerPresenter ?? (_chooseSalerPresenter = ObjectGetter.GetPresenter<IChooseSalerPresenter>()); }
+            get { return _chooseSalerPresenter ?? (_chooseSalerPresenter = PrintPresenter.ChooseSalerPresenter); }
+        }
+
+        /// <summary>
+        /// 订单打印的公用的presenter（电子面单取号打印）
+        /// </summary>
+        private OrdersPrintPresenter PrintPresenter
+        {
+            get { return _ordersPrintPresenter ?? (_ordersPrintPresenter = (OrdersPrintPresenter)ObjectGetter.GetPresenter<IOrdersPrintPresenter>()); }
         }
 
         private BatchEditPrintInfoView View
@@ -59,6 +70,7 @@ namespace jalrero.YZOrderPrint.Presenter
                 }
             }
             // The sender and waybill sub-views must be started before the dialog opens.
+            _shipTmpAndLogisticNoPresenter = PrintPresenter.ShipTmpAndLogisticNoPresenter;
             ChooseSalerPresenter.Start(View.ChooseSalerView1, shops);
             _shipTmpAndLogisticNoPresenter.Start(View.ShipTmpAndLogisticNoView, true, false, false);
             DialogResult dialogResult = View.ShowDialog();
@@ -96,6 +108,61 @@ namespace jalrero.YZOrderPrint.Presenter
                 _outOrders = billOrders;
             }
             return errors;
+        }
+
+        /// <summary>
+        /// 所选模板是否电子面单模板
+        /// </summary>
+        public bool IsDzmd()
+        {
+            return _shipTmpAndLogisticNoPresenter.Check() == "电子面单";
+        }
+
+        /// <summary>
+        /// 按起始运单号生成运单号（不保存）
+        /// </summary>
+        public Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors)
+        {
+            return _shipTmpAndLogisticNoPresenter.AutoCreateLogisticNo(listOrder, isUnite, false, out errors);
+        }
+
+        /// <summary>
+        /// 电子面单按快递公司取号打印或预览
+        /// </summary>
+        public void LogisticsPrintedViewDzmd(string kdName, IList<Bill_order> billOrderList, bool isUnite, bool isLogisticsAndDelivery, bool isView, bool isSingle)
+        {
+            PrintPresenter.LogisticsPrintedViewDzmd(kdName, billOrderList, isUnite, isLogisticsAndDelivery, isView, isSingle);
+        }
+
+        public string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue)
+        {
+            return _shipTmpAndLogisticNoPresenter.GetUserConfig(sectionGroup, section, configKey, defaultConfigValue);
+        }
+
+        public void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue)
+        {
+            _shipTmpAndLogisticNoPresenter.SaveUserConfig(sectionGroup, section, configKey, configValue);
+        }
+
+        public int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite)
+        {
+            return _shipTmpAndLogisticNoPresenter.GetTotalPrintCount(listOrder, isUnite);
+        }
+
+        /// <summary>
+        /// 保存打印设置：所选打印机与快递模板
+        /// </summary>
+        public void SavePrintSet()
+        {
+            Bill_printSet printSet = _shipTmpAndLogisticNoPresenter.GetPrintSet();
+            if (printSet == null)
+            {
+                return;
+            }
+            printSet.Logisticsprinters = _shipTmpAndLogisticNoPresenter.Printer;
+            printSet.Defaultlogisticsid = _shipTmpAndLogisticNoPresenter.ShipTemplate == null ? 0 : _shipTmpAndLogisticNoPresenter.ShipTemplate.Id;
+            printSet.Modifytime = DateTime.Now;
+            _shipTmpAndLogisticNoPresenter.SavePrinterAndTmp(printSet);
         }
 
         public void Dispose()
