@@ -13,5 +13,8 @@ namespace jalrero.DDDDOrderPrint.IPresenter
         DataTable GetShowShipCompnay();
         void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+        void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
     }
 }

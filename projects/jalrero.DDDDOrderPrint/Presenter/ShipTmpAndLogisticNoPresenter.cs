@@ -1,11 +1,13 @@
 // ShipTmpAndLogisticNoPresenter: the express-template presenter of the ship dialog (the template chosen in 批量修改 and the shown couriers);
-// no part of this tool holds it, as the Douyin factory tool's (written after the Kuaishou tool's copy, part 222) with the members this tool's callers use.
+// no part of this tool holds it, as the Douyin factory tool's (written after the Kuaishou tool's copy, part 222) with the members this tool's callers use
+// (批量设置快递 keeps its start number and choices with it).
 using System.Collections.Generic;
 using System.Data;
 using jalrero.DDDDOrderPrint.DbEntity;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.DDDDOrderPrint.IPresenter;
 using jalrero.DDDDOrderPrint.IService;
+using Renrafen.ToolBox.Tool;
 
 namespace jalrero.DDDDOrderPrint.Presenter
 {
@@ -45,6 +47,24 @@ namespace jalrero.DDDDOrderPrint.Presenter
         public void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder)
         {
             _shipTemplateService.UpdateOrderLogisticNoByCancel(listOrder);
+        }
+
+        /// <summary>
+        /// 记下起始运单号与递增数
+        /// </summary>
+        public void SaveShipTmpLogisticNo(Bill_logisticsNo bill_logisticsNo)
+        {
+            _shipTemplateService.SaveShipTmpLogisticNo(bill_logisticsNo);
+        }
+
+        public string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue)
+        {
+            return ToolServer.ConfigData.GetUserConfig(sectionGroup, section, configKey, defaultConfigValue);
+        }
+
+        public void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue)
+        {
+            ToolServer.ConfigData.SetUserConfig(sectionGroup, section, configKey, configValue);
         }
     }
 }

@@ -34,7 +34,15 @@ namespace jalrero.DDOrderPrint.IPresenter
     public interface IBatchEditPrintInfoPresenter
     {
         void Start(IList<int> orderIds);
-        void UpdateBill(IList<Bill_order> billOrders);
+        string Check();
+        bool IsDzmd();
+        string OnUpdateBill(IList<Bill_order> billOrders, bool isUnite);
+        Dictionary<string, IList<Bill_order>> AutoCreateLogisticNo(IList<Bill_order> listOrder, bool isUnite, out string errors);
+        string LogisticsPrintedDzmd(IList<Bill_order> billOrderList, bool isUnite, bool isView);
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
+        int GetTotalPrintCount(IList<Bill_order> listOrder, bool isUnite);
+        void SavePrintSet();
     }
 
     public interface IBatchEditSellerNotePresenter

@@ -177,35 +177,6 @@ namespace jalrero.DDOrderPrint.Presenter
         }
     }
 
-    public class BatchEditPrintInfoPresenter : IBatchEditPrintInfoPresenter, IPresenterBase
-    {
-        private readonly IBatchEditPrintInfoService _service;
-
-        public BatchEditPrintInfoPresenter(IBatchEditPrintInfoService service)
-        {
-            _service = service;
-        }
-
-        /// <summary>
-        /// 批量修改打印信息：所选订单的快递单模板（快递公司）与运单号
-        /// </summary>
-        public void Start(IList<int> orderIds)
-        {
-            Dictionary<int, string> dicInfo;
-            IList<Bill_order> orders = _service.GetBillOrders(orderIds, out dicInfo) ?? new List<Bill_order>();
-            using (BatchEditPrintInfoView view = new BatchEditPrintInfoView { Presenter = this })
-            {
-                view.BindView(orders, dicInfo, _service.GetSysShipTemplatesList());
-                view.ShowDialog();
-            }
-        }
-
-        public void UpdateBill(IList<Bill_order> billOrders)
-        {
-            _service.UpdateBill(billOrders);
-        }
-    }
-
     public class BatchEditSellerNotePresenter : IBatchEditSellerNotePresenter, IPresenterBase
     {
         private readonly IBatchEditSellerNoteService _service;

@@ -1,6 +1,6 @@
 // The smaller dialogs of this tool's order list (no part of this tool holds them), written in their plainest form after the Youzan tool's
 // (part 104 and its written views: 高级查询, 漏单查询, 所在城市, 合并功能设置, 列表背景色) and the Kuaishou and 1688 tools' batch dialogs, with the
-// controls their presenters' calls touch: 打印信息, 卖家备注, 发货人信息, 删除历史订单, 提货单, 高级查询, 排序, 漏单查询, 所在城市, 列表背景色,
+// controls their presenters' calls touch: 卖家备注, 发货人信息, 删除历史订单, 提货单, 高级查询, 排序, 漏单查询, 所在城市, 列表背景色,
 // 合并功能设置.
 using System;
 using System.Collections.Generic;
@@ -52,80 +52,6 @@ namespace jalrero.DDOrderPrint.View
         protected static DataGridView NewGrid(int x, int y, int width, int height)
         {
             return new DataGridView { Location = new Point(x, y), Size = new Size(width, height), AllowUserToAddRows = false, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
-        }
-    }
-
-    /// <summary>
-    /// 批量修改打印信息：所选订单的快递单模板（其快递公司）与运单号（起始运单号按递增值逐单加）
-    /// </summary>
-    public class BatchEditPrintInfoView : PlainDialog
-    {
-        private readonly DataGridView dgvOrders = NewGrid(10, 10, 620, 220);
-        private readonly ComboBox cmbTemplate = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
-        private readonly TextBox txtLogisticsNo = new TextBox { Width = 200 };
-        private readonly NumericUpDown numStep = new NumericUpDown { Width = 60, Minimum = 0, Maximum = 10, Value = 1 };
-        private IList<Bill_order> _orders = new List<Bill_order>();
-
-        public IBatchEditPrintInfoPresenter Presenter { get; set; }
-
-        public BatchEditPrintInfoView() : base("批量修改打印信息", 640, 340)
-        {
-            Controls.Add(dgvOrders);
-            AddField("快递单模板", 240, cmbTemplate);
-            AddField("起始运单号", 270, txtLogisticsNo);
-            Controls.Add(new Label { Text = "递增", Location = new Point(310, 273), AutoSize = true });
-            numStep.Location = new Point(345, 270);
-            Controls.Add(numStep);
-            dgvOrders.Columns.Add("orderCode", "订单编号");
-            dgvOrders.Columns.Add("product", "商品");
-            dgvOrders.Columns.Add("company", "快递公司");
-            dgvOrders.Columns.Add("logisticsNo", "运单号");
-            dgvOrders.ReadOnly = true;
-            AddButton("确定", 460, 305, btnOk_Click);
-            AddButton("取消", 550, 305, delegate { Close(); });
-        }
-
-        public void BindView(IList<Bill_order> orders, Dictionary<int, string> dicInfo, IList<Sys_shipTemplate> templates)
-        {
-            _orders = orders;
-            foreach (Bill_order order in orders)
-            {
-                string product;
-                dicInfo.TryGetValue(order.Id, out product);
-                dgvOrders.Rows.Add(order.Ordercode, product, order.Logisticscompany, order.Logisticsno);
-            }
-            cmbTemplate.DisplayMember = "ShipTemplateName";
-            cmbTemplate.ValueMember = "Id";
-            cmbTemplate.DataSource = new List<Sys_shipTemplate>(templates);
-        }
-
-        /// <summary>
-        /// 订单记下模板、快递公司；填了起始运单号时逐单分配运单号
-        /// </summary>
-        private void btnOk_Click(object sender, EventArgs e)
-        {
-            Sys_shipTemplate template = cmbTemplate.SelectedItem as Sys_shipTemplate;
-            if (template == null)
-            {
-                XtraMessageBox.Show("请选择快递单模板！", "提示信息");
-                return;
-            }
-            string logisticsNo = txtLogisticsNo.Text.Trim();
-            foreach (Bill_order order in _orders)
-            {
-                order.Logisticsprinttmpid = template.Id;
-                order.Logisticsprinttmpname = template.ShipTemplateName;
-                order.Logisticscompanyid = template.Shipcompanyid;
-                order.Logisticscompany = template.Shipcompanyname;
-                if (!string.IsNullOrEmpty(logisticsNo))
-                {
-                    order.Logisticsno = logisticsNo;
-                    logisticsNo = ShipTmpAndLogisticNoView.NextLogisticNo(logisticsNo, (int)numStep.Value);
-                }
-                order.Modifytime = DateTime.Now;
-            }
-            Presenter.UpdateBill(_orders);
-            DialogResult = DialogResult.OK;
         }
     }
 

@@ -88,6 +88,8 @@ namespace jalrero.ELMDDOrderPrint.IPresenter
     {
         Sys_shipTemplate ShipTemplate { get; set; }
         DataTable GetShowShipCompnay();
+        string GetUserConfig(string sectionGroup, string section, string configKey, string defaultConfigValue);
+        void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // BatchEditShipInfoView: the ship dialog's 批量修改 (one courier for all its orders; the chosen one becomes the template presenter's current
-// template); no part of this tool holds it, as the Douyin factory and Pinduoduo factory tools' (written plain after the JD tool's copy).
+// template, kept for the next time, as part 236 keeps it); no part of this tool holds it, as the Douyin factory and Pinduoduo factory tools'
+// (written plain after the JD tool's copy).
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -42,6 +43,7 @@ namespace jalrero.ELMDDOrderPrint.View
                 if (row != null)
                 {
                     ShipTmpAndLogisticNoPresenter.ShipTemplate = new Sys_shipTemplate { Shipcompanyid = DataConvert.ToInt(row["Shipcompanyid"]), Shipcompanyname = row["Shipcompanyname"].ToString() };
+                    ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "LogisticShipCompanyId", row["Shipcompanyid"].ToString());
                 }
             };
             Controls.Add(btnOk);
@@ -53,6 +55,11 @@ namespace jalrero.ELMDDOrderPrint.View
             cmbShipTemplate.DisplayMember = "Shipcompanyname";
             cmbShipTemplate.ValueMember = "Shipcompanyid";
             cmbShipTemplate.DataSource = ShipTmpAndLogisticNoPresenter.GetShowShipCompnay();
+            int shipCompanyId = DataConvert.ToInt(ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "ShipTemplate", "LogisticShipCompanyId", "0"));
+            if (shipCompanyId > 0)
+            {
+                cmbShipTemplate.SelectedValue = shipCompanyId;
+            }
         }
     }
 }
