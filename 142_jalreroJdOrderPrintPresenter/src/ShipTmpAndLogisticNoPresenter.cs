@@ -158,11 +158,17 @@ namespace jalrero.JdOrderPrint.Presenter
             {
                 if (LogisticNoView == null)
                 {
-                    return null;
+                    return _shipTemplate;
                 }
                 return LogisticNoView.CurrentShipTemplate;
             }
+            set { _shipTemplate = value; }
         }
+
+        /// <summary>
+        /// 没有模板界面时（批量设置快递）所选的快递公司
+        /// </summary>
+        private Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate _shipTemplate;
 
         public ShipTmpAndLogisticNoView LogisticNoView { get; set; }
 

@@ -14,7 +14,7 @@ using Xunit;
 namespace jalrero.JdOrderPrint.Tests
 {
     /// <summary>
-    /// 批量修改 → 打印信息's 预览结果 and e-waybill print, and the ship dialog's 批量设置快递 (numbering, the kept choices), each dialog
+    /// 批量修改 → 打印信息's 预览结果 and e-waybill print, and 批量发货's 批量修改 (批量设置快递: numbering, the kept choices), each dialog
     /// started as the tool starts it.
     /// </summary>
     public partial class JdOrderTests
@@ -92,8 +92,9 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
-        /// The ship dialog's 批量设置快递 → 确定 with a courier and a start number: the orders are numbered by the courier's rule, and the
-        /// courier, 合并运单号 and the step are kept, so that the dialog opens on that courier the next time.
+        /// 批量发货 → 批量修改 (批量设置快递) → 确定 with a courier and a start number: the ship dialog's rows get the courier and the
+        /// numbers by the courier's rule, and the courier, 合并运单号 and the step are kept, so that the dialog opens on that courier the
+        /// next time.
         /// </summary>
         [Fact]
         public void ShipInfoNumbersTheOrdersAndKeepsTheChoices()
@@ -101,41 +102,35 @@ namespace jalrero.JdOrderPrint.Tests
             StartShell();
             Session toolDb = OpenToolDb();
             IList<Bill_order> orders = PrintableOrders(toolDb, AddShop(_pin, "JD-TOKEN-8001"));
-            // the SMS module's registers (the ship presenter, which lists the couriers, sends the ship SMS), of the copy the tool is bound to
+            // the SMS module's registers (the ship presenter sends the ship SMS through it), of the copy the tool is bound to
             ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Presenter.BatchSendItemPresenter).GetConstructors().Single().GetParameters()[2].ParameterType.Assembly)
                 .Build(ObjectGetter.Container);
-            IShipTmpAndLogisticNoPresenter presenter = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>();
-            View.BatchEditShipInfoView dialog = null;
+            string[] rows = null;
             object reopenedOn = null;
             string chosen = null;
             string[] kept = null;
 
             KeepingUserConfig(() =>
             {
-                UseDialog<View.BatchEditShipInfoView>(view =>
+                UseDialog<View.BatchSendItemView>(send =>
                 {
-                    ComboBox couriers = (ComboBox)Field(view, "cmbShipTemplate");
-                    couriers.SelectedIndex = couriers.Items.Cast<DataRowView>().ToList().FindIndex(r => r["Shipcompanyname"].ToString() == "顺丰速运");
-                    chosen = Convert.ToString(couriers.SelectedValue);
-                    ((TextBox)Field(view, "txtLogisticNo")).Text = "100000000001";
-                    ((CheckBox)Field(view, "chkUnite")).Checked = true;
-                    Click(view, "btnEdit_Click");
-                }, () =>
-                {
-                    dialog = new View.BatchEditShipInfoView(orders) { ShipTmpAndLogisticNoPresenter = presenter };
-                    dialog.BindShipTemplate();
-                    dialog.ShowDialog();
-                });
-                using (View.BatchEditShipInfoView again = new View.BatchEditShipInfoView(orders) { ShipTmpAndLogisticNoPresenter = presenter })
-                {
-                    again.BindShipTemplate();
-                    reopenedOn = ((ComboBox)Field(again, "cmbShipTemplate")).SelectedValue;
-                }
+                    UseDialog<View.BatchEditShipInfoView>(view =>
+                    {
+                        ComboBox couriers = (ComboBox)Field(view, "cmbShipTemplate");
+                        couriers.SelectedIndex = couriers.Items.Cast<DataRowView>().ToList().FindIndex(r => r["Shipcompanyname"].ToString() == "顺丰速运");
+                        chosen = Convert.ToString(couriers.SelectedValue);
+                        ((TextBox)Field(view, "txtLogisticNo")).Text = "100000000001";
+                        ((CheckBox)Field(view, "chkUnite")).Checked = true;
+                        Click(view, "btnEdit_Click");
+                    }, () => Click(send, "btnBatchEdit_Click"));
+                    rows = ((DataGridView)Field(send, "dgvOrders")).Rows.Cast<DataGridViewRow>()
+                        .Select(r => r.Cells["orderCode"].Value + ":" + r.Cells["logisticsCompany"].Value + ":" + r.Cells["logisticsNo"].Value).ToArray();
+                    UseDialog<View.BatchEditShipInfoView>(again => reopenedOn = ((ComboBox)Field(again, "cmbShipTemplate")).SelectedValue, () => Click(send, "btnBatchEdit_Click"));
+                }, () => ObjectGetter.GetPresenter<IBatchSendItemPresenter>().Start(0, orders));
                 kept = new[] { "LogisticShipCompanyId", "UniteLogisticNo", "AddRude" }.Select(key => ToolServer.ConfigData.GetUserConfig("AppConfig", "ShipTemplate", key, "")).ToArray();
             }, "ShipTemplate");
 
-            Assert.Equal(new[] { "9101:顺丰速运:100000000001", "9102:顺丰速运:100000000010" },
-                dialog.dicOrderCodeAndOrder.Values.Select(l => l[0]).Select(o => o.Ordercode + ":" + o.Logisticscompany + ":" + o.Logisticsno).ToArray());
+            Assert.Equal(new[] { "9101:" + chosen + ":100000000001", "9102:" + chosen + ":100000000010" }, rows);
             Assert.Equal(new[] { chosen, "True", "1" }, kept);
             Assert.Equal(chosen, Convert.ToString(reopenedOn));
         }

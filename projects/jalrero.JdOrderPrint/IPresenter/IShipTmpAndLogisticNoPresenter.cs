@@ -11,7 +11,7 @@ namespace jalrero.JdOrderPrint.IPresenter
 {
     public interface IShipTmpAndLogisticNoPresenter
     {
-        Sys_shipTemplate ShipTemplate { get; }
+        Sys_shipTemplate ShipTemplate { get; set; }
         string Printer { get; }
         void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter);
         void Start(XtraUserControl LogisticNoView, bool IsShowPrinter, bool IsMultiPrinter,int TempId);

@@ -44,6 +44,7 @@ namespace jalrero.JdOrderPrint.Presenter
                 {
                     _view = new BatchSendItemView();
                     _view.Presenter = this;
+                    _view.ShipTmpAndLogisticNoPresenter = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>();
                 }
                 return _view;
             }

@@ -102,6 +102,10 @@ namespace jalrero.JdOrderPrint.View
             {
                 return;
             }
+            if (cmbShipTemplate.SelectedIndex >= 0)
+            {
+                ShipTmpAndLogisticNoPresenter.ShipTemplate = new Sys_shipTemplate { Shipcompanyid = shipCompanyId, Shipcompanyname = cmbShipTemplate.Text };
+            }
             ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "LogisticShipCompanyId", shipCompanyId.ToString());
             ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "UniteLogisticNo", chkUnite.Checked.ToString());
             if (chkAuto.Checked)

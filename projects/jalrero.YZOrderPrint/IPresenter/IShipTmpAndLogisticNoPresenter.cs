@@ -51,7 +51,7 @@ namespace jalrero.YZOrderPrint.IPresenter
         int AutoType { get; }
         bool AutoCreate { get; }
         bool UniteLogisticNo { get; }
-        Sys_shipTemplate ShipTemplate { get; }
+        Sys_shipTemplate ShipTemplate { get; set; }
         Jalrero.OrderCommon.LogisticsTmp.IPresenter.IShipTemplateManagePresenter ShipTemplateManagePresenter { get; set; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.IDzmdShipTemplatePresenter DzmdShipTemplatePresenter { get; set; }
         Jalrero.OrderCommon.DzmdInfo.IPresenter.ISendGoodsAddressPresenter sendGoodsAddressPresenter { get; set; }

@@ -39,7 +39,7 @@ namespace jalrero.YZOrderPrint.Presenter
             {
                 if (_batchSendItemView == null)
                 {
-                    _batchSendItemView = new BatchSendItemView { Presenter = this };
+                    _batchSendItemView = new BatchSendItemView { Presenter = this, ShipTmpAndLogisticNoPresenter = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>() };
                 }
                 return _batchSendItemView;
             }
