@@ -40,7 +40,7 @@ namespace jalrero.CaiGouDan.Tests
             public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms) { cancelClose = false; }
         }
 
-        private static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title, int createdDaysAgo = 0)
+        internal static string PurchaseOrder(string fenxiaoId, string supplier, string status, string receiver, string title, int createdDaysAgo = 0)
         {
             string time = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
             string created = DateTime.Now.AddHours(-2).AddDays(-createdDaysAgo).ToString("yyyy-MM-dd HH:mm:ss");
@@ -349,7 +349,7 @@ namespace jalrero.CaiGouDan.Tests
         /// The shell started in this test's folder (its container, database and ToolServer), the tool's and its modules' registers run
         /// into that container and the tool's database opened in a folder of its own.
         /// </summary>
-        private static string StartShellWithTool()
+        internal static string StartShellWithTool()
         {
             Directory.CreateDirectory(Path.Combine(AppConfig.CurrentDomainDirectory, "DB"));
             Assembly shell = Assembly.Load("Renrafen.ToolBox");
@@ -372,7 +372,7 @@ namespace jalrero.CaiGouDan.Tests
         /// <summary>
         /// A Tmall shop saved in the shell as its set-up saves it (the auth code encrypted); a new id each test.
         /// </summary>
-        private static int AddShop(string account, string token, int sysId = 1)
+        internal static int AddShop(string account, string token, int sysId = 1)
         {
             Sys_shop shop = new Sys_shop();
             shop.Sysid = sysId;
@@ -389,7 +389,7 @@ namespace jalrero.CaiGouDan.Tests
         /// <summary>
         /// Runs the job on a worker, as the tool's windows do, while this thread runs its messages (the calls through ToolServer.InvokeLabel).
         /// </summary>
-        private static T OffThread<T>(Func<T> job)
+        internal static T OffThread<T>(Func<T> job)
         {
             T result = default(T);
             Exception error = null;
@@ -415,7 +415,7 @@ namespace jalrero.CaiGouDan.Tests
             return result;
         }
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!done())

@@ -1,7 +1,7 @@
 // IOrderListPresenter: the interface of this tool's OrderListPresenter (no part holds it), with the members its callers (StartOrderPrintPresenter, OrderListView, DistinctSettingView) use.
 namespace jalrero.CaiGouDan.IPresenter
 {
-    public interface IOrderListPresenter
+    public partial interface IOrderListPresenter
     {
         void Start();
         void SearchColumnsAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int unite);

@@ -3,6 +3,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Jalrero.OrderCommon.Common.DbEntity;
+using Jalrero.OrderCommon.SmsTmp.IService;
+using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Tool;
 using DevExpress.XtraEditors;
 using jalrero.CaiGouDan.DbEntity;
 using jalrero.CaiGouDan.IPresenter;
@@ -59,11 +63,19 @@ namespace jalrero.CaiGouDan.Presenter
         }
 
         /// <summary>
-        /// 发货短信：本工具不发短信
+        /// 发送发货提醒短信（Taobao 工具的同名方法，part 164）：已发货的订单（sendedList 为空时为全部订单）交订单模块按短信模板发送，返回失败的原因
         /// </summary>
         public string SendSmsMessage(IList<Bill_order> sendedList, IList<Bill_order> orderList, int templateType)
         {
-            return "采购单不发送短信";
+            return DataConvert.ToString(ExcuteUseProgessBar.Excute("发送发货提醒短信", parms =>
+            {
+                IList<Bill_orders> billOrderList = (orderList ?? new List<Bill_order>()).Where(o => sendedList == null || sendedList.Any(s => s.Id == o.Id)).Select(order => new Bill_orders
+                {
+                    Ordercode = order.Ordercode, Receivermobile = order.Receivermobile, Buyernick = order.Buyernick, Logisticscompany = order.Logisticscompany,
+                    Logisticsno = order.Logisticsno, Shopid = order.Shopid, Deliverytime = order.Deliverytime, Receivername = order.Receivername
+                }).ToList();
+                return billOrderList.Count > 0 ? ObjectGetter.GetService<ISmsSendMessageService>().SendSmsMessage(billOrderList, templateType) : "无发送数据";
+            }));
         }
     }
 }

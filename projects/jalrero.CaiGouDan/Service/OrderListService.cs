@@ -180,12 +180,29 @@ namespace jalrero.CaiGouDan.Service
         }
 
         /// <summary>
-        /// 物流跟踪：快递公司的查询服务不在本工具中，给出提示
+        /// 物流跟踪：快递查询地址（系统配置 Help/ExpressFollowing）加快递公司编码与运单号，回答为 ok 时取其各步（as the other order tools' services, e.g. part 229）
         /// </summary>
         public IList<DeliveryDetails> GetPackageDeliveryInfo(string logistisctNo, int shipCompanyId, out string message)
         {
-            message = "暂不支持查询该快递公司的物流信息";
-            return new List<DeliveryDetails>();
+            message = string.Empty;
+            string url = ToolServer.ConfigData.GetSysConfig("AppConfig", "Help", "ExpressFollowing", "http://www.kuaidi100.com/query?type=");
+            Sys_shipCompany shipCompany = ToolServer.BaseData.GetShipCompanyById(shipCompanyId);
+            if (shipCompany == null || string.IsNullOrEmpty(url))
+            {
+                return new List<DeliveryDetails>();
+            }
+            string text;
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(System.Net.WebRequest.Create(url + shipCompany.Code + "&postid=" + logistisctNo).GetResponse().GetResponseStream(), System.Text.Encoding.UTF8))
+            {
+                text = reader.ReadToEnd();
+            }
+            Newtonsoft.Json.Linq.JObject info = Newtonsoft.Json.Linq.JObject.Parse(text);
+            if ((string)info["message"] != "ok")
+            {
+                return new List<DeliveryDetails>();
+            }
+            message = "ok";
+            return info["data"].Select(d => new DeliveryDetails { time = (string)d["time"], context = (string)d["context"], ftime = (string)d["ftime"] }).ToList();
         }
     }
 }

@@ -13,7 +13,7 @@ using jalrero.CaiGouDan.IPresenter;
 
 namespace jalrero.CaiGouDan.View
 {
-    public class OrderListView : XtraUserControl
+    public partial class OrderListView : XtraUserControl
     {
         private readonly ComboBox cmbShop = new ComboBox();
         private readonly ComboBox cmbOrderState = new ComboBox();
@@ -87,6 +87,7 @@ namespace jalrero.CaiGouDan.View
             Controls.Add(lblMessage);
             Name = "OrderListView";
             Size = new Size(965, 583);
+            InitPrintJobs();
         }
 
         public IOrderListPresenter OrderListPresenter { get; set; }
@@ -113,9 +114,7 @@ namespace jalrero.CaiGouDan.View
             cmbOrderTime.DataSource = allOrderTimeList;
         }
 
-        public void InitcmbExpressCompany(IList<Bean> expressCompanyList) { }
 
-        public void InitcmbShippingType(IList<Bean> shippingTypeList) { }
 
         public void InitcmbSorting() { }
 
@@ -123,15 +122,12 @@ namespace jalrero.CaiGouDan.View
 
         public void InitcmbSearchCondition() { }
 
-        public void InitcmbEvolateImage() { }
 
         public void sortingByShop() { }
 
-        public void ShowTooltip() { }
 
         public void SetUniteView(Dictionary<string, string> dicUnite, bool unite) { }
 
-        public void SettingDistinct(string distinct, int distinctId) { }
 
         /// <summary>
         /// 按当前条件重新查询
