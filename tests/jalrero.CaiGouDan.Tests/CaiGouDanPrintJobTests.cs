@@ -483,5 +483,152 @@ namespace jalrero.CaiGouDan.Tests
                 Assert.Equal("【店】张三您好，订单6001已由圆通速递发出，单号YT600100", (string)sent["content"]);
             }
         }
+
+        /// <summary>
+        /// 系统设置's print items each open their window (the order modules' ones as the tool's registers and the modules' join them);
+        /// 打印设置 keeps the express printer typed there.
+        /// </summary>
+        [Fact]
+        public void SettingItemsOpenTheirWindows()
+        {
+            using (Site site = new Site(PurchaseOrder("6101", "张三", "采购水杯")))
+            {
+                ExpressTemplate(site, "采购设置快递单");
+                Layout("采购设置快递单", "receiverName");
+                Dictionary<string, string> opened = new Dictionary<string, string>();
+                foreach (string item in new[] { "打印设置", "快递单模板管理", "发/提货单模板管理", "可用面单数管理", "按省份默认快递", "电子面单网点账号设置", "已拆单面单号查询",
+                    "安能快递盲区转件设置", "顺丰月结账号设置", "单号使用统计" })
+                {
+                    List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+                    List<string> seen = UseDialogs(() => site.Item(item).PerformClick(), form =>
+                    {
+                        if (form is PrintSetView)
+                        {
+                            Field<ComboBox>(form, "cmbPrinter").Text = "设置打印机";
+                            Click(form, "btnConfirm_Click");
+                        }
+                        return form.GetType().Name;
+                    });
+                    // a window shown without waiting for it
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).ToList())
+                    {
+                        seen.Add(form.GetType().Name);
+                        form.Close();
+                    }
+                    opened[item] = string.Join(",", seen);
+                }
+
+                Assert.Equal(new Dictionary<string, string>
+                {
+                    { "打印设置", "PrintSetView" }, { "快递单模板管理", "ShipTemplateManageView" }, { "发/提货单模板管理", "InvoiceTemplateManageView" },
+                    { "可用面单数管理", "CanDzmdManage" }, { "按省份默认快递", "DefaultProvinceView" }, { "电子面单网点账号设置", "ModifyKdInfo" },
+                    { "已拆单面单号查询", "LogisticsNoCountView" }, { "安能快递盲区转件设置", "ExpressTransferSet" }, { "顺丰月结账号设置", "AddDzmdInfoView" },
+                    { "单号使用统计", "WaybillCountView" }
+                }, opened);
+                Assert.Equal("设置打印机", site.Db.GetEntityListByWhere<Bill_printSet>().Single().Logisticsprinters);
+            }
+        }
+
+        /// <summary>
+        /// The detail pane's 已拆单号: the chosen order's split waybill numbers (bill_LogisticsNoCount).
+        /// </summary>
+        [Fact]
+        public void TheChosenOrdersSplitNumbersAreShown()
+        {
+            using (Site site = new Site(PurchaseOrder("6201", "张三", "采购水杯"), PurchaseOrder("6202", "李四", "采购茶盘")))
+            {
+                site.Db.Insert(new Bill_LogisticsNoCount { OrderCode = "6202", LogisticsNo = "YT620201,YT620202", ShopId = site.ShopId, Modifytime = DateTime.Now });
+
+                site.Choose("6202");
+
+                Assert.Equal("YT620201,YT620202", site.List.Controls.Find("txtSplitCode", true).Single().Text);
+            }
+        }
+
+        /// <summary>
+        /// The detail pane's 快递跟踪: the chosen order's waybill traced through kuaidi100's query (the setting's default address, through the
+        /// program's proxy) by its courier's code; the steps the courier stand-in keeps, newest first.
+        /// </summary>
+        [Fact]
+        public void ExpressTraceListsTheChosenOrdersSteps()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (Site site = new Site(PurchaseOrder("6301", "张三", "采购水杯")))
+            {
+                try
+                {
+                    WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                    site.Market.Put("kdniao", "traces", "[{\"LogisticCode\":\"SF630100\",\"State\":\"2\",\"Traces\":[{\"Time\":\"2026-12-06 09:00:00\",\"Context\":\"快件已揽收\"},"
+                        + "{\"Time\":\"2026-12-06 18:00:00\",\"Context\":\"快件到达杭州转运中心\"}]}]");
+                    Bill_order order = site.Order("6301");
+                    order.Logisticsno = "SF630100";
+                    // 顺丰速运 of the shell's couriers
+                    order.Logisticscompanyid = ToolServer.BaseData.GetShipCompanyList().Single(c => c.Name == "顺丰速运").Id;
+                    site.Db.UpdateByKey(order);
+                    site.List.SearchData();
+                    site.Choose("6301");
+
+                    ((Button)site.List.Controls.Find("btnExpressQuery", true).Single()).PerformClick();
+
+                    DataGridView steps = (DataGridView)site.List.Controls.Find("dgvPackageFollowing", true).Single();
+                    Assert.Equal(new[] { "2026-12-06 18:00:00 快件到达杭州转运中心", "2026-12-06 09:00:00 快件已揽收" },
+                        steps.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value).ToArray());
+                    Assert.Equal("物流信息", site.List.Controls.Find("lblPackageMessage", true).Single().Text);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The detail pane's 所在城市 → 设置: the province, city and district chosen in its window are shown for the chosen order.
+        /// </summary>
+        [Fact]
+        public void TheCityChosenInItsWindowIsShown()
+        {
+            using (Site site = new Site(PurchaseOrder("6401", "张三", "采购水杯")))
+            {
+                // the shell's districts (base data) of platform 1, which the window lists: a province, its city and the city's district
+                Session shellDb = new Session();
+                foreach (string[] place in new[] { new[] { "浙江省", "" }, new[] { "杭州市", "浙江省" }, new[] { "西湖区", "杭州市" } })
+                {
+                    shellDb.ExecuteNonQuery("insert into sys_sysDistrict (sysId, district, parent, parentId, del) select 1, {0}, {1}, ifnull((select min(id) from sys_sysDistrict where sysId = 1 and district = {1}), 0), 0"
+                        + " where not exists (select 1 from sys_sysDistrict where sysId = 1 and district = {0})", place[0], place[1]);
+                }
+                site.Choose("6401");
+
+                List<string> chosen = UseDialogs(() => ((Button)site.List.Controls.Find("btnSettingCity", true).Single()).PerformClick(), form =>
+                {
+                    string city = ((DistinctSettingView)form)._locationCity;
+                    Click(form, "btnOk_Click");
+                    return city;
+                });
+
+                Assert.Equal("浙江省杭州市西湖区", chosen.Single());
+                Assert.Equal("浙江省杭州市西湖区", site.List.Controls.Find("txtCity", true).Single().Text);
+            }
+        }
+
+        /// <summary>
+        /// The list's start shows the history tip when an order was paid over three months ago; a click on the tool bar closes it.
+        /// </summary>
+        [Fact]
+        public void TheHistoryTipShowsForOldOrdersAndTheToolBarClosesIt()
+        {
+            using (Site site = new Site(PurchaseOrder("6501", "张三", "采购水杯")))
+            {
+                // paid 100 days ago, then the list started again
+                site.Db.ExecuteNonQuery("update bill_order set tradetime = {0}", DateTime.Now.AddDays(-100));
+                site.List.OrderListPresenter.Start();
+                Func<Form> tip = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "TooltipTextView" && f.Visible);
+                Assert.NotNull(tip());
+
+                site.Item("系统设置").PerformClick();
+
+                Assert.Null(tip());
+            }
+        }
     }
 }

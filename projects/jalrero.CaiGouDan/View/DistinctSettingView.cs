@@ -40,9 +40,9 @@ namespace jalrero.CaiGouDan.View
             {
                 // Clearing first forces a rebind even when the same list instance is passed again.
                 cmbProvince.DataSource = null;
-                cmbProvince.DataSource = provinceList;
                 cmbProvince.DisplayMember = "Name";
                 cmbProvince.ValueMember = "Value";
+                cmbProvince.DataSource = provinceList;
                 if (provinceList!=null &&  provinceList.Count > 0)
                 {
                     cmbProvince.SelectedIndex = 0;
@@ -70,9 +70,9 @@ namespace jalrero.CaiGouDan.View
             if (cityList != null)
             {
                 cmbCity.DataSource = null;
-                cmbCity.DataSource = cityList;
                 cmbCity.DisplayMember = "Name";
                 cmbCity.ValueMember = "Value";
+                cmbCity.DataSource = cityList;
                 cmbCity.SelectedIndex = 0;
             }
         }
@@ -101,9 +101,9 @@ namespace jalrero.CaiGouDan.View
                 {
                     cmbDistinct.Enabled = true;
                     cmbDistinct.DataSource = null;
-                    cmbDistinct.DataSource = distinceList;
                     cmbDistinct.DisplayMember = "Name";
                     cmbDistinct.ValueMember = "Value";
+                    cmbDistinct.DataSource = distinceList;
                     cmbDistinct.SelectedIndex = 0;
                 }
             }

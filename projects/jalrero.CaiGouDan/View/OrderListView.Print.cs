@@ -54,13 +54,17 @@ namespace jalrero.CaiGouDan.View
             AddItem(tsdSysSetting, "可用面单数管理", delegate { OrderListPresenter.CanDzmdManage(); });
             AddItem(tsdSysSetting, "按省份默认快递", delegate { OrderListPresenter.ShowDefaultProvince(); });
             AddItem(tsdSysSetting, "电子面单网点账号设置", delegate { OrderListPresenter.ModifyKdInfo(); });
-            AddItem(tsdSysSetting, "已拆单面单号查询", delegate { OrderListPresenter.ShowLogisticsNoCount(1); });
+            // the tool's platform (天猫供应商, 11), whose database the order module opens (the Taobao list sends its own, 1)
+            AddItem(tsdSysSetting, "已拆单面单号查询", delegate { OrderListPresenter.ShowLogisticsNoCount(11); });
             AddItem(tsdSysSetting, "安能快递盲区转件设置", delegate { OrderListPresenter.ShowExperessTransferSet(); });
             AddItem(tsdSysSetting, "顺丰月结账号设置", delegate { OrderListPresenter.ShowSFSet(); });
             AddItem(tsdSysSetting, "单号使用统计", delegate { OrderListPresenter.ShowWaybillCount(); });
             tsPrintJobs.Items.AddRange(new ToolStripItem[] { tsdPrintLogistics, tsdPrintDelivery, tsdDzmd, tsdSysSetting });
             // The history tip points at the strip's end; a click on the strip closes it (the Taobao list closes it from its 删除订单 button there).
-            tsPrintJobs.ItemClicked += delegate { OrderListPresenter.CloseTooltipView(); };
+            foreach (ToolStripItem item in tsPrintJobs.Items)
+            {
+                item.Click += delegate { OrderListPresenter.CloseTooltipView(); };
+            }
             Disposed += delegate { if (OrderListPresenter != null) OrderListPresenter.CloseTooltipView(); };
             Controls.Add(tsPrintJobs);
 
