@@ -47,6 +47,11 @@ namespace jalrero.CaiGouDan.Tests
                 Market.Put("taobao", "purchaseorders", "[" + string.Join(",", purchaseOrders) + "]");
                 _dir = DownloadJobTests.StartShellWithTool();
                 _folder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "CAIGOUDAN");
+                // (a fresh one: a run stopped before its end leaves its database)
+                if (Directory.Exists(_folder))
+                {
+                    Directory.Delete(_folder, true);
+                }
                 Directory.CreateDirectory(Path.Combine(_folder, "DB"));
                 CommonData.Initial(CommonData.ToolView, "Data source=" + Path.Combine(_folder, "DB", "nsdata.sdf"));
                 typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "CAIGOUDAN");

@@ -19,14 +19,14 @@ namespace jalrero.CaiGouDan.View
     {
         private readonly ToolStrip tsPrintJobs = new ToolStrip { Name = "tsPrintJobs", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
         private readonly ToolStripDropDownButton tsdSysSetting = new ToolStripDropDownButton("系统设置") { Name = "tsdSysSetting" };
-        private readonly ComboBox cmbExpressCompany = new ComboBox { Name = "cmbExpressCompany", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(75, 5), Width = 150 };
-        private readonly ComboBox cmbShippingType = new ComboBox { Name = "cmbShippingType", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(75, 33), Width = 150 };
-        private readonly ComboBox cmbEvolateImage = new ComboBox { Name = "cmbEvolateImage", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(75, 145), Width = 150 };
-        private readonly TextBox txtlogisticsNo = new TextBox { Name = "txtlogisticsNo", ReadOnly = true, Location = new Point(75, 61), Width = 150 };
-        private readonly TextBox txtCity = new TextBox { Name = "txtCity", ReadOnly = true, Location = new Point(75, 89), Width = 95 };
-        private readonly TextBox txtSplitCode = new TextBox { Name = "txtSplitCode", ReadOnly = true, Location = new Point(75, 117), Width = 150 };
-        private readonly DataGridView dgvPackageFollowing = new DataGridView { Name = "dgvPackageFollowing", ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, Location = new Point(5, 230), Size = new Size(230, 120), AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
-        private readonly Label lblPackageMessage = new Label { Name = "lblPackageMessage", Text = "物流信息", Location = new Point(5, 210), AutoSize = true };
+        private readonly ComboBox cmbExpressCompany = new ComboBox { Name = "cmbExpressCompany", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(65, 16), Width = 150 };
+        private readonly ComboBox cmbShippingType = new ComboBox { Name = "cmbShippingType", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(65, 42), Width = 150 };
+        private readonly ComboBox cmbEvolateImage = new ComboBox { Name = "cmbEvolateImage", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(290, 16), Width = 70 };
+        private readonly TextBox txtlogisticsNo = new TextBox { Name = "txtlogisticsNo", ReadOnly = true, Location = new Point(65, 68), Width = 150 };
+        private readonly TextBox txtCity = new TextBox { Name = "txtCity", ReadOnly = true, Location = new Point(65, 94), Width = 100 };
+        private readonly TextBox txtSplitCode = new TextBox { Name = "txtSplitCode", ReadOnly = true, Location = new Point(65, 120), Width = 150 };
+        private readonly DataGridView dgvPackageFollowing = new DataGridView { Name = "dgvPackageFollowing", ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, Location = new Point(370, 34), Size = new Size(290, 108), AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+        private readonly Label lblPackageMessage = new Label { Name = "lblPackageMessage", Text = "物流信息", Location = new Point(370, 16), AutoSize = true };
         private int _totalCount;
         private int _monthCount;
 
@@ -68,19 +68,20 @@ namespace jalrero.CaiGouDan.View
             Disposed += delegate { if (OrderListPresenter != null) OrderListPresenter.CloseTooltipView(); };
             Controls.Add(tsPrintJobs);
 
-            GroupBox gbExpress = new GroupBox { Name = "gbExpress", Text = "快递信息", Dock = DockStyle.Right, Width = 245 };
-            string[] labels = { "快递公司", "配送方式", "运单号", "所在城市", "已拆单号", "备注旗帜" };
+            GroupBox gbExpress = new GroupBox { Name = "gbExpress", Text = "快递信息", Dock = DockStyle.Right, Width = 665 };
+            string[] labels = { "快递公司", "配送方式", "运单号", "所在城市", "已拆单号" };
             for (int i = 0; i < labels.Length; i++)
             {
-                gbExpress.Controls.Add(new Label { Text = labels[i], Location = new Point(5, 9 + i * 28), AutoSize = true });
+                gbExpress.Controls.Add(new Label { Text = labels[i], Location = new Point(5, 19 + i * 26), AutoSize = true });
             }
-            Button btnSettingCity = new Button { Name = "btnSettingCity", Text = "设置", Location = new Point(175, 88), Width = 50 };
+            gbExpress.Controls.Add(new Label { Text = "备注旗帜", Location = new Point(230, 19), AutoSize = true });
+            Button btnSettingCity = new Button { Name = "btnSettingCity", Text = "设置", Location = new Point(170, 93), Width = 45 };
             btnSettingCity.Click += delegate { OrderListPresenter.SettingLocationCity(1); };
-            Button btnSearchOutlets = new Button { Name = "btnSearchOutlets", Text = "网点查询", Location = new Point(5, 178), Width = 70 };
+            Button btnSearchOutlets = new Button { Name = "btnSearchOutlets", Text = "网点查询", Location = new Point(230, 50), Width = 130 };
             btnSearchOutlets.Click += btnSearchOutlets_Click;
-            Button btnFollowLogistic = new Button { Name = "btnFollowLogistic", Text = "运单跟踪", Location = new Point(80, 178), Width = 70 };
+            Button btnFollowLogistic = new Button { Name = "btnFollowLogistic", Text = "运单跟踪", Location = new Point(230, 80), Width = 130 };
             btnFollowLogistic.Click += delegate { OrderListPresenter.FollowLogistisc(); };
-            Button btnExpressQuery = new Button { Name = "btnExpressQuery", Text = "快递跟踪", Location = new Point(155, 178), Width = 70 };
+            Button btnExpressQuery = new Button { Name = "btnExpressQuery", Text = "快递跟踪", Location = new Point(230, 110), Width = 130 };
             btnExpressQuery.Click += btnExpressQuery_Click;
             dgvPackageFollowing.Columns.Add("colOperation", "操作时间");
             dgvPackageFollowing.Columns.Add("colOperationAddress", "物流信息");
