@@ -29,8 +29,7 @@ namespace jalrero.CaiGouDan.Tests
     {
         /// <summary>
         /// The shell with the tool (DownloadJobTests.StartShellWithTool), the tool's database where the program keeps it beside the order modules
-        /// (their sessions of the tool's platform, 11, open it there) and which the modules' own data also use (as the tool's start sets them),
-        /// a Tmall supplier shop whose purchase orders are downloaded from the stand-in, and the tool's list started on them.
+        /// (their sessions of the tool's platform, 11, open it there), the modules' own database (their templates, waybill records), a Tmall supplier shop whose purchase orders are downloaded from the stand-in, and the tool's list started on them.
         /// </summary>
         private sealed class Site : IDisposable
         {
@@ -38,6 +37,7 @@ namespace jalrero.CaiGouDan.Tests
             private readonly string _folder;
             public readonly MarketSite Market = new MarketSite();
             public readonly Session Db;
+            public readonly Session ModuleDb;
             public readonly int ShopId;
             public readonly OrderListView List;
 
@@ -54,9 +54,14 @@ namespace jalrero.CaiGouDan.Tests
                 }
                 Directory.CreateDirectory(Path.Combine(_folder, "DB"));
                 CommonData.Initial(CommonData.ToolView, "Data source=" + Path.Combine(_folder, "DB", "nsdata.sdf"));
-                typeof(Jalrero.OrderCommon.Common.CommonData).GetField("_commonToolCode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "CAIGOUDAN");
                 Db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
-                typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { Db });
+                // the order modules' own database (DB/nsdata.sdf beside them), made afresh by their start as the tool's start runs it
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                File.Delete(Path.Combine(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.Location), "DB", "nsdata.sdf"));
+                Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                ModuleDb = new Session(DbTypeEnum.Sqlite, Jalrero.OrderCommon.Common.CommonData.CommonConnString);
+                // the unique waybill index the modules' first start makes (the test folder's user settings record it made before)
+                ModuleDb.ExecuteNonQuery("create unique index if not exists logiscticsNo on bill_waybillCount(logiscticsNo)");
                 ShopId = DownloadJobTests.AddShop("tm-print", "TOKEN-7490", 11);
                 OrderConditionEntity condition = new OrderConditionEntity
                 {
@@ -187,14 +192,14 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
-        /// An express-slip template of the order module's (shown), with its 商品名称 label kept, and the print settings' single printer.
+        /// An express-slip template of the order module's (shown, in its database), with its 商品名称 label kept, and the print settings' single printer.
         /// </summary>
         private static Sys_shipTemplate ExpressTemplate(Site site, string name, bool isDzmd = false, int companyId = 3, string company = "圆通速递")
         {
             Sys_shipTemplate template = new Sys_shipTemplate { ShipTemplateName = name, Shipcompanyid = companyId, Shipcompanyname = company, IsDzmd = isDzmd, Show = true, Isbase = false, Width = 2300, Height = 1270, Modifytime = DateTime.Now };
-            site.Db.Insert(template);
-            template = site.Db.GetFristEntityByWhere<Sys_shipTemplate>("shipTemplateName={0}", name);
-            site.Db.Insert(new Sys_shipTemplateLable { Sys_shiptemplate_id = template.Id, Name = "商品名称", Show = true, Modifytime = DateTime.Now });
+            site.ModuleDb.Insert(template);
+            template = site.ModuleDb.GetFristEntityByWhere<Sys_shipTemplate>("shipTemplateName={0}", name);
+            site.ModuleDb.Insert(new Sys_shipTemplateLable { Sys_shiptemplate_id = template.Id, Name = "商品名称", Show = true, Modifytime = DateTime.Now });
             site.Db.Insert(new Bill_printSet { Usemultiprinter = false, Logisticsprinters = "快递打印机", Invoicetmpprinter = "发货打印机", Modifytime = DateTime.Now });
             return template;
         }
@@ -229,7 +234,7 @@ namespace jalrero.CaiGouDan.Tests
                 Assert.Equal(new[] { "YT0099", "YT0100" }, new[] { site.Order("5101"), site.Order("5102") }.Select(o => o.Logisticsno).OrderBy(n => n).ToArray());
                 Assert.Equal(1, site.Order("5102").Islogisticsprinted);
                 Assert.Equal("采购快递单测试", site.Order("5102").Logisticsprinttmpname);
-                Assert.Equal("YT0100", site.Db.GetFristEntityByWhere<Bill_logisticsNo>("logisticstmpid={0}", template.Id).Curlogisticsno);
+                Assert.Equal("YT0100", site.ModuleDb.GetFristEntityByWhere<Bill_logisticsNo>("logisticstmpid={0}", template.Id).Curlogisticsno);
             }
         }
 
@@ -353,7 +358,7 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
-        /// An order given a cainiao number of the shop's YTO subscription (as the e-waybill print leaves it).
+        /// An order given a number of the shop's YTO subscription, as the e-waybill print leaves it (with the module's count of it).
         /// </summary>
         private static Bill_order WithWaybill(Site site, string code, string number, string template)
         {
@@ -365,6 +370,9 @@ namespace jalrero.CaiGouDan.Tests
             order.PrintedShopId = site.ShopId;
             order.Islogisticsprinted = 1;
             site.Db.UpdateByKey(order);
+            // the e-waybill module's count of the printed number
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            site.ModuleDb.Insert(new Bill_waybillCount { OrderCode = code, LogiscticsNo = number, ShipCompanyId = 3, SysId = 11, OperationType = 1, SourceFrom = "淘宝菜鸟接口", OperationTime = now, CreateTime = now, ModifyTime = now });
             return order;
         }
 
@@ -490,7 +498,7 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
-        /// 系统设置's print items each open their window (the order modules' ones as the tool's registers and the modules' join them);
+        /// 系统设置's print items each end in their window (the order modules' ones as the tool's registers and the modules' join them);
         /// 打印设置 keeps the express printer typed there.
         /// </summary>
         [Fact]
@@ -520,7 +528,8 @@ namespace jalrero.CaiGouDan.Tests
                         seen.Add(form.GetType().Name);
                         form.Close();
                     }
-                    opened[item] = string.Join(",", seen);
+                    // (可用面单数管理 first asks, for each e-waybill template of a courier the shops have not set up, for the shell's Taobao shop)
+                    opened[item] = seen.Last();
                 }
 
                 Assert.Equal(new Dictionary<string, string>

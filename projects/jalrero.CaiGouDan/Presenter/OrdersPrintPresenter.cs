@@ -401,7 +401,7 @@ namespace jalrero.CaiGouDan.Presenter
                     ClearLogisticsNo(order);
                     isSuccessList.Add(order);
                 }
-                PrintCommonPresenter.SaveWaybillCountRecord(GetConvertOrder(first), SysId, "淘宝菜鸟接口", 2);
+                SaveWaybillCountRecord(first, "淘宝菜鸟接口");
             }
             return errorStr;
         }
@@ -447,12 +447,12 @@ namespace jalrero.CaiGouDan.Presenter
                         continue;
                     }
                 }
+                SaveWaybillCountRecord(item, companyName + "网点接口");
                 foreach (Bill_order order in billOrderList.Where(o => o.Logisticsno == item.Logisticsno).ToList())
                 {
                     ClearLogisticsNo(order);
                     isSuccessList.Add(order);
                 }
-                PrintCommonPresenter.SaveWaybillCountRecord(GetConvertOrder(item), SysId, companyName + "网点接口", 2);
             }
             return errorStr;
         }
@@ -476,6 +476,23 @@ namespace jalrero.CaiGouDan.Presenter
             YunDaSDK.RequestVO vo = new YunDaSDK.RequestVO { partnerid = userName, password = psd, version = "1.0", request = "cancel_order", xmldata = YunDaSDK.DataTransform.obj2Xml(typeof(YunDaSDK.Orders), orders) };
             YunDaSDK.ResponseData data = (YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), YunDaSDK.InterfaceAPI.CancelOrder(vo)) as YunDaSDK.ResponseVO).responseData as YunDaSDK.ResponseData;
             return data.status == "0" ? data.msg : null;
+        }
+
+        /// <summary>
+        /// 订单物流信息跟踪记录：回收的运单号记一次（“已申请运单号”，键为 jalrero 加运单号，与打印时的记录分开）
+        /// </summary>
+        private static void SaveWaybillCountRecord(Bill_order order, string sourceFrom)
+        {
+            Jalrero.OrderCommon.DzmdInfo.IService.IWaybillCountService waybillCountService = ObjectGetter.GetService<Jalrero.OrderCommon.DzmdInfo.IService.IWaybillCountService>();
+            if (ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoCount", "1IsOpenCount", "true") == "true" && !waybillCountService.GetWaybillCount("jalrero" + order.Logisticsno, 1, ""))
+            {
+                string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                waybillCountService.SaveWaybillCount(new Bill_waybillCount
+                {
+                    OrderCode = order.Ordercode, LogiscticsNo = "jalrero" + order.Logisticsno, ShipCompanyId = order.Logisticscompanyid, ShipCompanyName = order.Logisticscompany,
+                    SysId = SysId, OperationType = 1, OperationTime = now, SourceFrom = sourceFrom, CreateTime = now, ModifyTime = now
+                });
+            }
         }
 
         private void ClearLogisticsNo(Bill_order order)

@@ -23,12 +23,12 @@ namespace jalrero.CaiGouDan.Service
     public class PrintLogisticsBaseService : CommonBaseService, IPrintLogisticsBaseService, IServiceBase
     {
         private readonly IOrdersPrintDao _ordersPrintDao;
-        private readonly IShipTemplateDao _shipTemplateDao;
+        private readonly Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService _shipTemplateService;
 
-        public PrintLogisticsBaseService(IOrdersPrintDao ordersPrintDao, IShipTemplateDao shipTemplateDao)
+        public PrintLogisticsBaseService(IOrdersPrintDao ordersPrintDao, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService)
         {
             _ordersPrintDao = ordersPrintDao;
-            _shipTemplateDao = shipTemplateDao;
+            _shipTemplateService = shipTemplateService;
             RegisterDao(_ordersPrintDao);
         }
 
@@ -42,8 +42,8 @@ namespace jalrero.CaiGouDan.Service
                 + "senderName,senderPhone,senderMobile,senderCompanyName,senderAddress,senderZip,startCity,sendDate,senderSingner,salerCustom1,salerCustom2,salerCustom3,staticInfo1,staticInfo2,"
                 + "staticInfo3,salerMemo,buyerMemo,notepad,billId,billNo,itemInfo,receiverProCityCounty,receiverCityCounty,receiverProvince,receiverCounty,logisticsNo,sellShopName,insuredAmount,"
                 + "weight,monthAccount,itemPrice,cardNumber,itemNums,ShortAddress,Payment,PackageCenterCode,PackageCenterName,packCenterCode,printTime").Split(','), c => table.Columns.Add(c));
-            IList<Sys_shipTemplateLable> labels = _shipTemplateDao.GetSysShipTemplateLable(shipTemp.Id) ?? new List<Sys_shipTemplateLable>();
-            // The template's labels name the goods fields a slip shows (a label not kept shows nothing).
+            // The template's labels (the order module's, as its templates) name the goods fields a slip shows (a label not kept shows nothing).
+            IList<Sys_shipTemplateLable> labels = _shipTemplateService.CreateShipTemplateEntity(shipTemp).listTemplayeLabel ?? new List<Sys_shipTemplateLable>();
             Func<string, bool> shown = name => labels.Any(l => l.Name == name && l.Show);
             LoginsiticsLabelShowEntity show = new LoginsiticsLabelShowEntity
             {
