@@ -87,6 +87,7 @@ namespace jalrero.CaiGouDan.View
             Controls.Add(lblMessage);
             Name = "OrderListView";
             Size = new Size(965, 583);
+            InitPrintJobs();
             InitOrdersJobs();
         }
 
@@ -114,15 +115,6 @@ namespace jalrero.CaiGouDan.View
             cmbOrderTime.DataSource = allOrderTimeList;
         }
 
-        public void InitcmbExpressCompany(IList<Bean> expressCompanyList) { }
-
-        public void InitcmbShippingType(IList<Bean> shippingTypeList) { }
-
-        public void InitcmbEvolateImage() { }
-
-        public void ShowTooltip() { }
-
-        public void SettingDistinct(string distinct, int distinctId) { }
 
         /// <summary>
         /// 按当前条件重新查询
