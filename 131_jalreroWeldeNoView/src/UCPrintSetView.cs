@@ -124,6 +124,7 @@ namespace jalrero.WeldeNo.View
             IList<Bill_printerToTemplate> listPrinterToTem,IList<Sys_invoiceTmp> listInvoiceTmp)
         {
             this._printSet = printSet;
+            UCPrintSetView.Id = printSet != null ? printSet.Id : 0;
             if (listPrinters != null && listPrinters.Count > 0)
             {
                 // The beans are shared, but the two lists are separate instances. Binding one list

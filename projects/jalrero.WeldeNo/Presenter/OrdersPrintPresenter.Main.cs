@@ -471,15 +471,18 @@ namespace jalrero.WeldeNo.Presenter
 
         #region 电子面单（列表的取号、取消）
         /// <summary>
-        /// 每个有快递公司的订单向电子面单来源重新取号，取得的运单号存入订单（needRefresh）；返回失败的订单
+        /// 每个有快递公司的订单向电子面单来源重新取号，取得的运单号存入订单（needRefresh）；返回失败的订单（a source that stops on its own
+        /// message hands the order back with its old number: no number got）
         /// </summary>
         private string NewWaybillGet(IList<Bill_order> orders, ref IList<Bill_order> needRefresh, Func<Bill_orders, Bill_orders> get)
         {
             string errMsg = string.Empty;
             foreach (Bill_order order in orders)
             {
-                Bill_orders result = get(GetConvertOrder(_orderListService.GetOrder(order.Id)));
-                if (result == null || string.IsNullOrEmpty(result.Logisticsno) || !string.IsNullOrEmpty(result.ErrorMsg))
+                Bill_orders asked = GetConvertOrder(_orderListService.GetOrder(order.Id));
+                string oldNo = asked.Logisticsno;
+                Bill_orders result = get(asked);
+                if (result == null || string.IsNullOrEmpty(result.Logisticsno) || result.Logisticsno == oldNo || !string.IsNullOrEmpty(result.ErrorMsg))
                 {
                     errMsg += "订单" + order.Ordercode + "获取电子面单号失败" + (result != null && !string.IsNullOrEmpty(result.ErrorMsg) ? "：" + result.ErrorMsg : string.Empty) + "；";
                     continue;
@@ -602,7 +605,7 @@ namespace jalrero.WeldeNo.Presenter
 
         public void ShowAlphaSetView()
         {
-            ObjectGetter.GetPresenter<ISetAlphaInfoPresenter>().Start(0);
+            ObjectGetter.GetPresenter<ISetAlphaInfoPresenter>().Start(1);
         }
 
         public void ShowNotPddSetView()

@@ -171,9 +171,13 @@ namespace jalrero.WeldeNo.Presenter
             return _shipTemplateService.GetAllPrinterToTmps();
         }
 
+        /// <summary>
+        /// Saves the settings; the window closes once its 保存 (or 取消) has saved, as the sister tools' 确定 does.
+        /// </summary>
         public void SavePrintSet(Bill_printSet entity)
         {
             _printSetService.SavePrintSet(entity);
+            View.DialogResult = System.Windows.Forms.DialogResult.OK;
         }
 
 

@@ -2264,9 +2264,13 @@ namespace jalrero.WeldeNo.View
             this.tsPrintSplitLogistics.Text = "打印多个运单号（拆单）";
             this.contextMenuOrder.Items.Add(this.tsPrintSplitLogistics);
             this.tsPrintSplitLogistics.Click += new System.EventHandler(this.tsPrintSplitLogistics_Click);
-            this.txtSplitCode = new DevExpress.XtraEditors.TextEdit();
+            // the detail's 已拆单号 (the order's e-waybill numbers) below 收件人自定义_1, as the JD list places it
+            this.txtSplitCode = new DevExpress.XtraEditors.TextEdit { Anchor = AnchorStyles.Left | AnchorStyles.Right };
             this.txtSplitCode.Name = "txtSplitCode";
-            weldeNoPageRow.Controls.Add(this.txtSplitCode);
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl { Anchor = AnchorStyles.Right, Text = "已拆单号" };
+            this.tableLayoutPanel1.Controls.Add(this.labelControl1, 0, 4);
+            this.tableLayoutPanel1.Controls.Add(this.txtSplitCode, 1, 4);
+            this.tableLayoutPanel1.SetColumnSpan(this.txtSplitCode, 4);
             this.tsExpressTransferSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsExpressTransferSet.Name = "tsExpressTransferSet";
             this.tsExpressTransferSet.Text = "安能快递盲区转件设置";
@@ -2286,6 +2290,7 @@ namespace jalrero.WeldeNo.View
             this.tsCreateGYLOrder.Name = "tsCreateGYLOrder";
             this.tsCreateGYLOrder.Text = "生成供应链订单";
             this.contextMenuOrder.Items.Add(this.tsCreateGYLOrder);
+            this.tsCreateGYLOrder.Click += new System.EventHandler(this.tsCreateGYLOrder_Click);
             this.toolStripDropDownButton1 = new System.Windows.Forms.ToolStripDropDownButton();
             this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
             this.toolStripDropDownButton1.Text = "更多";
@@ -2299,10 +2304,12 @@ namespace jalrero.WeldeNo.View
             this.tsTMSInfoSet.Name = "tsTMSInfoSet";
             this.tsTMSInfoSet.Text = "TMS设置";
             this.contextMenuOrder.Items.Add(this.tsTMSInfoSet);
+            this.tsTMSInfoSet.Click += (sender, e) => this.OrderListPresenter.ShowTMSSetView();
             this.tsPrintBottomSheet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintBottomSheet.Name = "tsPrintBottomSheet";
             this.tsPrintBottomSheet.Text = "打印底单";
             this.contextMenuOrder.Items.Add(this.tsPrintBottomSheet);
+            this.tsPrintBottomSheet.Click += new System.EventHandler(this.tsPrintBottomSheet_Click);
             this.tsSetJDCode = new System.Windows.Forms.ToolStripMenuItem();
             this.tsSetJDCode.Name = "tsSetJDCode";
             this.tsSetJDCode.Text = "京东商家编码设置";
@@ -2327,10 +2334,12 @@ namespace jalrero.WeldeNo.View
             this.tsCancelPddWaybillCode.Name = "tsCancelPddWaybillCode";
             this.tsCancelPddWaybillCode.Text = "回收拼多多单号";
             this.contextMenuOrder.Items.Add(this.tsCancelPddWaybillCode);
+            this.tsCancelPddWaybillCode.Click += new System.EventHandler(this.tsCancelPddWaybillCode_Click);
             this.tsbScan = new System.Windows.Forms.ToolStripButton();
             this.tsbScan.Name = "tsbScan";
             this.tsbScan.Text = "扫描录入";
             this.tsMain.Items.Add(this.tsbScan);
+            this.tsbScan.Click += (sender, e) => this.OrderListPresenter.ShowScan();
             this.btnScanSearch = new DevExpress.XtraEditors.SimpleButton();
             this.btnScanSearch.Name = "btnScanSearch";
             this.btnScanSearch.Text = "扫描查询";
@@ -2379,6 +2388,7 @@ namespace jalrero.WeldeNo.View
             this.tsNotPddInfoSet.Name = "tsNotPddInfoSet";
             this.tsNotPddInfoSet.Text = "非拼多多面单设置";
             this.contextMenuOrder.Items.Add(this.tsNotPddInfoSet);
+            this.tsNotPddInfoSet.Click += (sender, e) => this.OrderListPresenter.ShowNotPddSetView();
             this.tsResetDistrict = new System.Windows.Forms.ToolStripMenuItem();
             this.tsResetDistrict.Name = "tsResetDistrict";
             this.tsResetDistrict.Text = "重新匹配地区";
@@ -2395,6 +2405,7 @@ namespace jalrero.WeldeNo.View
             this.tsCancelDYWaybillCode.Name = "tsCancelDYWaybillCode";
             this.tsCancelDYWaybillCode.Text = "回收抖音单号";
             this.contextMenuOrder.Items.Add(this.tsCancelDYWaybillCode);
+            this.tsCancelDYWaybillCode.Click += new System.EventHandler(this.tsCancelDYWaybillCode_Click);
             this.tsPrintLog = new System.Windows.Forms.ToolStripMenuItem();
             this.tsPrintLog.Name = "tsPrintLog";
             this.tsPrintLog.Text = "打印日志";
@@ -2469,6 +2480,7 @@ namespace jalrero.WeldeNo.View
                                         MessageBoxIcon.Information);
                     return;
                 }
+                GetUniteOrders(ref orders, ref printedOrders);
 
                 bool IsShowBuyerMessage;
                 foreach (Bill_order orderModel in orders)
@@ -2622,6 +2634,7 @@ namespace jalrero.WeldeNo.View
                                         MessageBoxIcon.Information);
                     return;
                 }
+                GetUniteOrders(ref orders, ref printedOrders);
 
                 //处理已打印发货单订单
                 if (printedOrders.Count != orders.Count)
@@ -2716,6 +2729,7 @@ namespace jalrero.WeldeNo.View
                                         MessageBoxIcon.Information);
                     return;
                 }
+                GetUniteOrders(ref orders, ref printedOrders);
 
                 //处理已打印过快递单、快递单、提货单订单
                 if (printedOrders.Count != orders.Count)
@@ -3229,6 +3243,8 @@ namespace jalrero.WeldeNo.View
                 txtCustomer_2.Text = orderAndProductDetailEntity.billOrder.Buyercustom2;
                 //自定义项3
                 txtCustomer_3.Text = orderAndProductDetailEntity.billOrder.Buyercustom3;
+                Bill_LogisticsNoCount logisticsNoCount = OrderListPresenter.GetLogisticsNoCountByOrderCode(orderAndProductDetailEntity.billOrder.Ordercode);
+                txtSplitCode.Text = logisticsNoCount != null ? logisticsNoCount.LogisticsNo : "";
                 //订单产品列表
                 if (orderAndProductDetailEntity.billOrderProductList != null)
                 {
@@ -4350,14 +4366,26 @@ namespace jalrero.WeldeNo.View
             txtCustomer_3.Properties.ReadOnly = !enbale;
         }
 
+        /// <summary>
+        /// 刷新有效订单列表：作废的订单离开所有订单以外的列表
+        /// </summary>
         public void RefreshUserfulOrderList(IList<int> codeList)
         {
-
+            if (cmbOrderState.SelectedValue.ToString() != "-1")
+            {
+                BatchDeleteRefresh(codeList);
+            }
         }
 
+        /// <summary>
+        /// 刷新作废订单列表：恢复的订单离开作废订单的列表（"5", as the first commit's list takes it)
+        /// </summary>
         public void RefreshAbandonOrderList(IList<int> codeList)
         {
-
+            if (cmbOrderState.SelectedValue.ToString() == "5")
+            {
+                BatchDeleteRefresh(codeList);
+            }
         }
 
         private void btnSearchOutlets_Click(object sender, EventArgs e)
@@ -4657,6 +4685,125 @@ namespace jalrero.WeldeNo.View
             OrderListPresenter.PrintSplitLogistics(selected);
         }
 
+        /// <summary>
+        /// 生成供应链Excel (as the JD list, part 105): only 汇通 orders that have a waybill number
+        /// </summary>
+        private void tsCreateGYLOrder_Click(object sender, EventArgs e)
+        {
+            if (dgvOrderList.SelectedRows.Count <= 0)
+            {
+                XtraMessageBox.Show("请选择需要创建的订单！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            // message keeps the last failed check across all selected rows.
+            string message = string.Empty;
+            IList<int> orderIds = new List<int>();
+            foreach (DataGridViewRow row in dgvOrderList.SelectedRows)
+            {
+                if (dgvOrderList.Columns.Contains("logisticsCompany") && !DataConvert.ToString(row.Cells["logisticsCompany"].Value).Contains("汇通"))
+                {
+                    message = "当前订单中包含有非百世快递的订单，无法创建百世供应链订单！";
+                }
+                if (string.IsNullOrEmpty(DataConvert.ToString(row.Cells["collogisticsNo"].Value)))
+                {
+                    message = "当前订单没有运单号，无法创建百世供应链订单！";
+                }
+                orderIds.Add(DataConvert.ToInt(row.Cells["colOrderId"].Value));
+            }
+            if (!string.IsNullOrEmpty(message))
+            {
+                XtraMessageBox.Show(message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            string filePath = OrderListPresenter.CreateBSOrder(orderIds);
+            XtraMessageBox.Show(string.IsNullOrEmpty(filePath) ? "创建百世供应链订单成功" : filePath, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+
+        /// <summary>
+        /// 打印货单（发货扫描枪） (as the JD list, part 105): the current row's order in the bottom-sheet dialog, the flag set while it is open
+        /// </summary>
+        private void tsPrintBottomSheet_Click(object sender, EventArgs e)
+        {
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
+            int orderId = DataConvert.ToInt(dgvOrderList.CurrentRow.Cells["colOrderId"].Value.ToString());
+            OrderListPresenter.ShowPrintBottomSheetView(OrderListPresenter.GetOrder(orderId));
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "false");
+        }
+
+        /// <summary>
+        /// The orders of a ';'-joined group of codes, but for ordercode, that have no delivery print number yet.
+        /// </summary>
+        private IList<Bill_order> GetUniteBillOrderList(string orderCodes, string ordercode)
+        {
+            var billOrderList = new List<Bill_order>();
+            if (!string.IsNullOrEmpty(orderCodes) && orderCodes.Contains(";"))
+            {
+                foreach (var code in orderCodes.Trim(';').Split(';'))
+                {
+                    if (!string.IsNullOrEmpty(code) && ordercode != code)
+                    {
+                        var billorder = OrderListPresenter.GetBillOrder(code);
+                        if (billorder != null && string.IsNullOrEmpty(billorder.Deliveryprintno))
+                        {
+                            billOrderList.Add(billorder);
+                        }
+                    }
+                }
+            }
+            return billOrderList;
+        }
+
+        /// <summary>
+        /// 获取合并的订单 (as the JD list, part 105, before each print): the other waiting orders of the chosen orders' receivers (the
+        /// groups of the last 仅显示可合并订单 search, keyed as this tool's presenter keys them: name;mobile;street address) join the
+        /// print when the user answers 合并.
+        /// </summary>
+        private void GetUniteOrders(ref IList<Bill_order> selectedOrders, ref IList<Bill_order> selectedOrdersNotPrented)
+        {
+            List<Bill_order> notPrinted = (List<Bill_order>)selectedOrdersNotPrented;
+            var differentBillOrderList = new List<Bill_order>();
+            if (!_isUnite)
+            {
+                foreach (var order in notPrinted)
+                {
+                    var key = order.Receivername + ";" + order.Receivermobile + ";" + order.Receiverstreetaddress;
+                    if (_dicUnite.ContainsKey(key))
+                    {
+                        differentBillOrderList.AddRange(GetUniteBillOrderList(_dicUnite[key], order.Ordercode).Where(o => notPrinted.Find(p => p.Id == o.Id) == null));
+                    }
+                }
+            }
+            else
+            {
+                // the selected unprinted orders a receiver: a group with more orders than that holds one not chosen
+                var addressAndPhone = notPrinted.GroupBy(o => o.Receivername + ";" + o.Receivermobile + ";" + o.Receiverstreetaddress).ToDictionary(g => g.Key, g => g.Count());
+                foreach (var key in addressAndPhone.Keys.Where(k => _dicUnite.ContainsKey(k) && addressAndPhone[k] != _dicUnite[k].Split(';').Length))
+                {
+                    differentBillOrderList.AddRange(GetUniteBillOrderList(_dicUnite[key], "").Where(o => notPrinted.Find(p => p.Ordercode == o.Ordercode) == null));
+                }
+            }
+            if (differentBillOrderList.Count == 0)
+            {
+                return;
+            }
+            DialogResult answer = OrderListPresenter.ShowUniteMessage("检测到其他待打印订单与当前选中订单可合并，是否合并打印？", false);
+            // after a 仅显示可合并订单 search only 合并 (OK) merges; else any answer but 不合并 (No)
+            if (_isUnite ? answer == DialogResult.OK : answer != DialogResult.No)
+            {
+                foreach (var order in differentBillOrderList)
+                {
+                    if (notPrinted.Find(p => p.Id == order.Id) == null)
+                    {
+                        notPrinted.Add(order);
+                    }
+                    if (((List<Bill_order>)selectedOrders).Find(p => p.Id == order.Id) == null)
+                    {
+                        selectedOrders.Add(order);
+                    }
+                }
+            }
+        }
+
         private void tsPrintBillOfLoading_Click(object sender, EventArgs e)
         {
             if (DecideOrderContainsAbandonOrder())
@@ -4729,78 +4876,11 @@ namespace jalrero.WeldeNo.View
         /// </summary>
         private void tsCancelWaybillCode_Click(object sender, EventArgs e)
         {
-            bool flag = true;
-            bool cancelPrintFalg = false;
-            bool selectedKDN = false;
             IList<Bill_order> unPrintedList = new List<Bill_order>();
             // The waybill actions pass a different flag combination to GetSelectedOrderWithSort
             // than the printing actions do.
             var selectList = GetSelectedOrderWithSort(false, true, false, ref unPrintedList);
-            if (selectList == null) return;
-            // Every selected order must already have a logistics number. One empty number blocks
-            // the whole batch.
-            foreach (Bill_order item in selectList)
-            {
-                if (string.IsNullOrEmpty(item.Logisticsno))
-                {
-                    flag = false;
-                    break;
-                }
-                else
-                {
-                    flag = true;
-                }
-            }
-            if (!flag)
-            {
-                XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单取消操作！");
-                return;
-            }
-
-            // An order whose PrintedShopId turns into an empty string counts as ordinary printing,
-            // not electronic waybill printing, and blocks the batch.
-            foreach (Bill_order item in selectList)
-            {
-                if (string.IsNullOrEmpty(item.PrintedShopId.ToString()))
-                {
-                    cancelPrintFalg = true;
-                    break;
-                }
-                else
-                {
-                    cancelPrintFalg = false;
-                }
-            }
-            if (cancelPrintFalg)
-            {
-                XtraMessageBox.Show("已选中订单中包含有普通打印而非电子面单打印的订单，不能进行电子面单取消操作！");
-                return;
-            }
-
-            // Orders printed with a template whose name contains "网点账号" must use a separate cancel
-            // action, so they are refused here.
-            foreach (Bill_order temObj in selectList)
-            {
-                if (temObj.Logisticsprinttmpname.Contains("网点账号"))
-                {
-                    selectedKDN = true;
-                    break;
-                }
-            }
-            if (selectedKDN)
-            {
-                XtraMessageBox.Show("已选中订单中包含有网点账号电子面单打印的订单，请选择取消网点账号电子面单操作！");
-                return;
-            }
-
-            // The prompt warns that cancellations are limited in number. Once the limit is
-            // reached, cancelling is no longer possible.
-            var dialog = XtraMessageBox.Show("取消的电子面单号次数达到限制时将不再能进行取消" + Environment.NewLine + "确定要取消已选中订单的电子面单号吗？",
-                "操作提示", MessageBoxButtons.OKCancel);
-            if (dialog == DialogResult.Cancel)
-            {
-                return;
-            }
+            if (selectList == null || !CanCancelWaybill(selectList) || !ConfirmCancelWaybill()) return;
 
             // When no user setting exists, the value defaults to "ByShop". Any other value sends
             // the cancel through TMSDisCard.
@@ -4813,6 +4893,69 @@ namespace jalrero.WeldeNo.View
             {
                 OrderListPresenter.TMSDisCard(selectList);
             }
+        }
+
+        /// <summary>
+        /// 回收拼多多单号 (as the Mengtui list, part 232): the Pinduoduo or not-Pinduoduo account the tool's 快递单模板 window keeps
+        /// </summary>
+        private void tsCancelPddWaybillCode_Click(object sender, EventArgs e)
+        {
+            IList<Bill_order> unPrintedList = new List<Bill_order>();
+            var selectList = GetSelectedOrderWithSort(false, true, false, ref unPrintedList);
+            if (selectList == null || !CanCancelWaybill(selectList)) return;
+            var type = ToolServer.ConfigData.GetUserConfig("AppConfig", "ZYCaiNiaoPrintType", "ZYCaiNiaoPrintTypeValue", "ByShop");
+            OrderListPresenter.PddWaybillDisCard(selectList, "ByNotPDD" == type);
+        }
+
+        /// <summary>
+        /// 回收抖音单号 (as the Douyin list, part 223)
+        /// </summary>
+        private void tsCancelDYWaybillCode_Click(object sender, EventArgs e)
+        {
+            IList<Bill_order> unPrintedList = new List<Bill_order>();
+            var selectList = GetSelectedOrderWithSort(false, true, false, ref unPrintedList);
+            if (selectList == null || selectList.Count == 0)
+            {
+                XtraMessageBox.Show("请先选择要回收的电子面单！");
+                return;
+            }
+            if (!CanCancelWaybill(selectList) || !ConfirmCancelWaybill()) return;
+            OrderListPresenter.CancelDYWaybill(selectList);
+        }
+
+        /// <summary>
+        /// Every order must have a waybill number printed on an e-waybill (a PrintedShopId that is not an empty string), and none
+        /// a template whose name contains "网点账号" (those have a cancel of their own); else the first failing rule is told.
+        /// </summary>
+        private bool CanCancelWaybill(IList<Bill_order> selectList)
+        {
+            string message = null;
+            if (selectList.Any(o => string.IsNullOrEmpty(o.Logisticsno)))
+            {
+                message = "已选中订单中有未打印电子面单的，不能进行电子面单取消操作！";
+            }
+            else if (selectList.Any(o => string.IsNullOrEmpty(o.PrintedShopId.ToString())))
+            {
+                message = "已选中订单中包含有普通打印而非电子面单打印的订单，不能进行电子面单取消操作！";
+            }
+            else if (selectList.Any(o => o.Logisticsprinttmpname.Contains("网点账号")))
+            {
+                message = "已选中订单中包含有网点账号电子面单打印的订单，请选择取消网点账号电子面单操作！";
+            }
+            if (message != null)
+            {
+                XtraMessageBox.Show(message);
+            }
+            return message == null;
+        }
+
+        /// <summary>
+        /// The prompt warns that cancellations are limited in number. Once the limit is reached, cancelling is no longer possible.
+        /// </summary>
+        private static bool ConfirmCancelWaybill()
+        {
+            return XtraMessageBox.Show("取消的电子面单号次数达到限制时将不再能进行取消" + Environment.NewLine + "确定要取消已选中订单的电子面单号吗？",
+                "操作提示", MessageBoxButtons.OKCancel) != DialogResult.Cancel;
         }
 
         public void ShowErrorMsg(string msg)
@@ -4919,6 +5062,10 @@ namespace jalrero.WeldeNo.View
             else if ("ByJdAlpha" == type)
             {
                 OrderListPresenter.GetNewAlphaDzmdCode(selectList);
+            }
+            else if ("ByMELLEDOR" == type)
+            {
+                OrderListPresenter.MELLEDORNewWaybillGet(selectList);
             }
         }
 

@@ -1,5 +1,6 @@
 // PrintSetView: the print settings window (打印设置) that PrintSetPresenter opens, holding the settings panel UCPrintSetView (part 131); no part
-// of this tool holds it. Written in its plainest form: the panel, 保存 (SaveSetData) and 取消 (CancelSet).
+// of this tool holds it. Written in its plainest form: the panel, 保存 (SaveSetData, which closes it once saved: PrintSetPresenter.SavePrintSet) and
+// 取消 (CancelSet); it opens in the middle of the screen, as the sister tools' PrintSetView (part 127).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -17,7 +18,7 @@ namespace jalrero.WeldeNo.View
         {
             this.Text = "打印设置";
             this.ClientSize = new System.Drawing.Size(ucPrintSetView.Width, ucPrintSetView.Height + 40);
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             SimpleButton btnCancel = new SimpleButton { Text = "取消" };
             SimpleButton btnSave = new SimpleButton { Text = "保存" };
