@@ -121,46 +121,46 @@ namespace jalrero.WeldeNo.Tests
             senders.SetDefult(sender.Id);
             string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
             Directory.CreateDirectory(reportDir);
-            File.WriteAllText(Path.Combine(reportDir, "发货单.grf"), "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
-                + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/></DetailGrid></Report>");
             IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
             object view = presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter, null);
             OrderListView list = (OrderListView)view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
             Form shell = new Form();
-            shell.Controls.Add((Control)view);
-            shell.Show();
-            presenter.SearchColumnsAndData(new OrderListSearchConditionEntity { orderState = 0, printType = (int)QueryTimeMode.AllTime, combinationSort = "0", pageNum = 1 });
-            list.dgvOrderList.ClearSelection();
-            DataGridViewRow row = list.dgvOrderList.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as Bill_order)?.Ordercode == code);
-            row.Selected = true;
-            Timer user = new Timer { Interval = 100 };
-            user.Tick += delegate
+            try
             {
-                DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
-                if (dialog == null) return;
-                user.Stop();
-                ComboBox printers = (ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1);
-                printers.Items.Add("打印机2");
-                printers.SelectedItem = "打印机2";
-                dialog.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "打印").PerformClick();
-            };
-            user.Start();
-            DateTime before = DateTime.Now.AddSeconds(-1);
+                shell.Controls.Add((Control)view);
+                shell.Show();
+                presenter.SearchColumnsAndData(new OrderListSearchConditionEntity { orderState = 0, printType = (int)QueryTimeMode.AllTime, combinationSort = "0", pageNum = 1 });
+                Choose(list, code);
+                DataGridViewRow row = list.dgvOrderList.SelectedRows[0];
+                DateTime before = DateTime.Now.AddSeconds(-1);
 
-            ((ToolStripMenuItem)typeof(OrderListView).GetField("tsdPrintDelivery", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).PerformClick();
-            user.Stop();
+                Use<DeliveryPrintView>(dialog =>
+                {
+                    ComboBox printers = (ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbPrinter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1);
+                    printers.Items.Add("打印机2");
+                    printers.SelectedItem = "打印机2";
+                    // the layout of the delivery-note template the dialog chose (the print settings' or the first)
+                    File.WriteAllText(Path.Combine(reportDir, ((ComboBox)typeof(ChoosePrinterAndTmpView).GetField("cmbInvoiceTmp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog.ChoosePrinterAndTmpView1)).Text + ".grf"),
+                        "<Report><DetailGrid><Field Name=\"receiverName\" DBFieldName=\"receiverName\"/>"
+                        + "<Field Name=\"ordernos\" DBFieldName=\"ordernos\"/><Field Name=\"itemName\" DBFieldName=\"itemName\"/></DetailGrid></Report>");
+                    dialog.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "打印").PerformClick();
+                }, () => Item(list, "tsdPrintDelivery").PerformClick());
 
-            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
-            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
-            Assert.Contains("receiverName = 孙八", text);
-            Assert.Contains("ordernos = " + code, text);
-            Assert.Contains("itemName = 茶壶", text);
-            Bill_order printed = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
-            Assert.Equal(1, printed.Isdeliveryprinted);
-            Assert.Equal(sender.Id, printed.Deliveryaddressid);
-            Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
-            Assert.Equal(1, ((Bill_order)row.Tag).Isdeliveryprinted);
-            shell.Close();
+                string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+                string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+                Assert.Contains("receiverName = 孙八", text);
+                Assert.Contains("ordernos = " + code, text);
+                Assert.Contains("itemName = 茶壶", text);
+                Bill_order printed = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
+                Assert.Equal(1, printed.Isdeliveryprinted);
+                Assert.Equal(sender.Id, printed.Deliveryaddressid);
+                Assert.False(string.IsNullOrEmpty(printed.Deliveryprintno));
+                Assert.Equal(1, ((Bill_order)row.Tag).Isdeliveryprinted);
+            }
+            finally
+            {
+                shell.Close();
+            }
         }
 
         /// <summary>
@@ -176,31 +176,37 @@ namespace jalrero.WeldeNo.Tests
             string code = EnterOrder("吴十", "饭碗", 1);
             IOrderListService service = ObjectGetter.GetService<IOrderListService>();
             service.SetLogistiscOrDeliveryPrintState(new List<int> { service.GetOrderByOrderCode(code).Id }, true, true);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            ComboBox state = (ComboBox)list.Controls.Find("cmbOrderState", true).Single();
-            Control[] others = { list.dgvOrderList, list.Controls.Find("tsMain", true).Single() };
-            IEnumerable<Control> rows = new[] { "cmbOrderState", "cmbUnite" }.SelectMany(n => list.Controls.Find(n, true).Single().Parent.Controls.Cast<Control>());
-            foreach (Size size in new[] { shell.ClientSize, new Size(1125, 647), new Size(1271, 864) })
+            Form shell = null;
+            try
             {
-                shell.ClientSize = size;
-                Application.DoEvents();
-                foreach (Control c in rows)
+                OrderListView list = StartList(out shell);
+                ComboBox state = (ComboBox)list.Controls.Find("cmbOrderState", true).Single();
+                Control[] others = { list.dgvOrderList, list.Controls.Find("tsMain", true).Single() };
+                IEnumerable<Control> rows = new[] { "cmbOrderState", "cmbUnite" }.SelectMany(n => list.Controls.Find(n, true).Single().Parent.Controls.Cast<Control>());
+                foreach (Size size in new[] { shell.ClientSize, new Size(1125, 647), new Size(1271, 864) })
                 {
-                    Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
-                    for (Control p = c.Parent; p != list; p = p.Parent)
+                    shell.ClientSize = size;
+                    Application.DoEvents();
+                    foreach (Control c in rows)
                     {
-                        Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name + " at " + size);
+                        Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
+                        for (Control p = c.Parent; p != list; p = p.Parent)
+                        {
+                            Assert.True(p.RectangleToScreen(p.ClientRectangle).Contains(r), c.Name + " is cut off by " + p.Name + " at " + size);
+                        }
+                        Assert.DoesNotContain(others, o => o.Parent.RectangleToScreen(o.Bounds).IntersectsWith(r));
                     }
-                    Assert.DoesNotContain(others, o => o.Parent.RectangleToScreen(o.Bounds).IntersectsWith(r));
                 }
+                Assert.DoesNotContain(code, Rows(list));
+
+                state.SelectedValue = "1";
+
+                Assert.Contains(code, Rows(list));
             }
-            Assert.DoesNotContain(code, Rows(list));
-
-            state.SelectedValue = "1";
-
-            Assert.Contains(code, Rows(list));
-            shell.Close();
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -212,35 +218,26 @@ namespace jalrero.WeldeNo.Tests
             StartShellWithTool();
             string code = EnterOrder("郑十一", "汤锅", 1);
             string other = EnterOrder("冯十二", "锅铲", 1);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Timer user = new Timer { Interval = 100 };
-            user.Tick += delegate
+            Form shell = null;
+            try
             {
-                HighSearchView dialog = Application.OpenForms.OfType<HighSearchView>().FirstOrDefault(f => f.Visible);
-                if (dialog == null) return;
-                user.Stop();
-                try
+                OrderListView list = StartList(out shell);
+                Use<HighSearchView>(dialog =>
                 {
                     ComboBox field = (ComboBox)dialog.Controls.Find("cmbInfoName", true).Single();
                     field.SelectedValue = "receiverName";
                     if (!"receiverName".Equals(field.SelectedValue)) throw new InvalidOperationException("no field 收货人名称");
                     dialog.Controls.Find("txbInfoValue", true).Single().Text = "郑十一";
                     ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
-                }
-                catch (Exception)
-                {
-                    dialog.Close();
-                }
-            };
-            user.Start();
+                }, () => ((Button)list.Controls.Find("btnHighSearch", true).Single()).PerformClick());
 
-            ((Button)list.Controls.Find("btnHighSearch", true).Single()).PerformClick();
-            user.Stop();
-
-            Assert.Contains(code, Rows(list));
-            Assert.DoesNotContain(other, Rows(list));
-            shell.Close();
+                Assert.Contains(code, Rows(list));
+                Assert.DoesNotContain(other, Rows(list));
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -256,20 +253,26 @@ namespace jalrero.WeldeNo.Tests
             ToolServer.ConfigData.SetUserConfig("AppConfig", "ZYPage", "ZYPageCount", "1");
             try
             {
-                Form shell;
-                OrderListView list = StartList(out shell);
-                IList<string> first = Rows(list);
+                Form shell = null;
+                try
+                {
+                    OrderListView list = StartList(out shell);
+                    IList<string> first = Rows(list);
 
-                ((Button)list.Controls.Find("btnNext", true).Single()).PerformClick();
+                    ((Button)list.Controls.Find("btnNext", true).Single()).PerformClick();
 
-                Assert.Single(Rows(list));
-                Assert.NotEqual(first.Single(), Rows(list).Single());
-                Assert.Contains("当前第2页,每页显示1条订单", list.Controls.Find("lblPageMessage", true).Single().Text);
+                    Assert.Single(Rows(list));
+                    Assert.NotEqual(first.Single(), Rows(list).Single());
+                    Assert.Contains("当前第2页,每页显示1条订单", list.Controls.Find("lblPageMessage", true).Single().Text);
 
-                ((Button)list.Controls.Find("btnSearch", true).Single()).PerformClick();
-                Assert.Equal(first, Rows(list));
-                Assert.Contains("当前第1页", list.Controls.Find("lblPageMessage", true).Single().Text);
-                shell.Close();
+                    ((Button)list.Controls.Find("btnSearch", true).Single()).PerformClick();
+                    Assert.Equal(first, Rows(list));
+                    Assert.Contains("当前第1页", list.Controls.Find("lblPageMessage", true).Single().Text);
+                }
+                finally
+                {
+                    shell?.Close();
+                }
             }
             finally
             {

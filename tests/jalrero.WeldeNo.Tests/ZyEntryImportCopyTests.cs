@@ -37,42 +37,48 @@ namespace jalrero.WeldeNo.Tests
             int province = shellDb.Insert(new Renrafen.ToolBox.DbEntity.Sys_sysDistrict { Sysid = 1, District = "浙江省", Parentid = 0, Levels = 1 }).Id;
             int city = shellDb.Insert(new Renrafen.ToolBox.DbEntity.Sys_sysDistrict { Sysid = 1, District = "杭州市", Parentid = province, Levels = 2 }).Id;
             int district = shellDb.Insert(new Renrafen.ToolBox.DbEntity.Sys_sysDistrict { Sysid = 1, District = "西湖区", Parentid = city, Levels = 3 }).Id;
-            Form shell;
-            OrderListView list = StartList(out shell);
-
-            Use<OrderEnterView>(entry =>
+            Form shell = null;
+            try
             {
-                DataGridView orders = (DataGridView)entry.Controls.Find("dgvNewOrder", true).Single();
-                orders.Rows[0].Cells["buyerName"].Value = receiver;
-                orders.Rows[0].Cells["buyerPhone"].Value = "13800000005";
-                orders.Rows[0].Cells["buyerAddress"].Value = "文三路5号";
-                orders.CurrentCell = orders.Rows[0].Cells["buyerAdd"];
-                Use<DistinctSettingView>(region => Click(region, "确定"), () => typeof(OrderEnterView).GetMethod("dgvNewOrder_CellClick",
-                    BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entry, new object[] { orders, new DataGridViewCellEventArgs(2, 0) }));
-                Use<AddProductView>(goods =>
-                {
-                    DataGridView rows = (DataGridView)goods.Controls.Find("dgvNewProduct", true).Single();
-                    object[][] typed = { new object[] { "茶杯", "T1", 10, 2 }, new object[] { "茶碟", "T2", 5, 3 } };
-                    for (int i = 0; i < typed.Length; i++)
-                    {
-                        rows.Rows[i].Cells["productName"].Value = typed[i][0];
-                        rows.Rows[i].Cells["outerCode"].Value = typed[i][1];
-                        rows.Rows[i].Cells["price"].Value = typed[i][2];
-                        rows.Rows[i].Cells["nums"].Value = typed[i][3];
-                    }
-                    Click(goods, "确定");
-                }, () => typeof(OrderEnterView).GetMethod("dgvNewOrder_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(entry, new object[] { orders, new DataGridViewCellEventArgs(orders.Columns["AddProduct"].Index, 0) }));
-                Click(entry, "确定");
-            }, () => Item(list, "tsbEnterOrder").PerformClick());
+                OrderListView list = StartList(out shell);
 
-            Bill_order order = db.GetEntityListByWhere<Bill_order>("receiverName = {0}", receiver).Single();
-            shellDb.ExecuteNonQuery("delete from sys_sysDistrict where sysId = 1");
-            Assert.Equal("13800000005", order.Receivermobile);
-            Assert.Equal("浙江省杭州市西湖区:" + district, order.Receiverdistrict + ":" + order.Receiverdistrictid);
-            Assert.Equal(new[] { "茶杯:2", "茶碟:3" }, Goods(db, order));
-            Assert.Contains(order.Ordercode, Rows(list));
-            shell.Close();
+                Use<OrderEnterView>(entry =>
+                {
+                    DataGridView orders = (DataGridView)entry.Controls.Find("dgvNewOrder", true).Single();
+                    orders.Rows[0].Cells["buyerName"].Value = receiver;
+                    orders.Rows[0].Cells["buyerPhone"].Value = "13800000005";
+                    orders.Rows[0].Cells["buyerAddress"].Value = "文三路5号";
+                    orders.CurrentCell = orders.Rows[0].Cells["buyerAdd"];
+                    Use<DistinctSettingView>(region => Click(region, "确定"), () => typeof(OrderEnterView).GetMethod("dgvNewOrder_CellClick",
+                        BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entry, new object[] { orders, new DataGridViewCellEventArgs(2, 0) }));
+                    Use<AddProductView>(goods =>
+                    {
+                        DataGridView rows = (DataGridView)goods.Controls.Find("dgvNewProduct", true).Single();
+                        object[][] typed = { new object[] { "茶杯", "T1", 10, 2 }, new object[] { "茶碟", "T2", 5, 3 } };
+                        for (int i = 0; i < typed.Length; i++)
+                        {
+                            rows.Rows[i].Cells["productName"].Value = typed[i][0];
+                            rows.Rows[i].Cells["outerCode"].Value = typed[i][1];
+                            rows.Rows[i].Cells["price"].Value = typed[i][2];
+                            rows.Rows[i].Cells["nums"].Value = typed[i][3];
+                        }
+                        Click(goods, "确定");
+                    }, () => typeof(OrderEnterView).GetMethod("dgvNewOrder_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(entry, new object[] { orders, new DataGridViewCellEventArgs(orders.Columns["AddProduct"].Index, 0) }));
+                    Click(entry, "确定");
+                }, () => Item(list, "tsbEnterOrder").PerformClick());
+
+                Bill_order order = db.GetEntityListByWhere<Bill_order>("receiverName = {0}", receiver).Single();
+                shellDb.ExecuteNonQuery("delete from sys_sysDistrict where sysId = 1");
+                Assert.Equal("13800000005", order.Receivermobile);
+                Assert.Equal("浙江省杭州市西湖区:" + district, order.Receiverdistrict + ":" + order.Receiverdistrictid);
+                Assert.Equal(new[] { "茶杯:2", "茶碟:3" }, Goods(db, order));
+                Assert.Contains(order.Ordercode, Rows(list));
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -88,33 +94,39 @@ namespace jalrero.WeldeNo.Tests
             // written in the code page that the window reads a CSV file with
             File.WriteAllText(file, "订单编号,收货人姓名,联系手机,收货地址,商品名称,商家编码,数量\n" + first + ",卫五,13700000003,文三路3号,茶壶,H1,2\n"
                 + first + ",卫五,13700000003,文三路3号,茶盖,H2,1\n" + second + ",卫六,13700000004,文三路4号,茶托,H3,3\n", Encoding.Default);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            string answer = null;
-
+            Form shell = null;
             try
             {
-                Use<OrderImportView>(dialog =>
+                OrderListView list = StartList(out shell);
+                string answer = null;
+
+                try
                 {
-                    dialog.Controls.Find("filenameText", true).Single().Text = file;
-                    answer = Answered(() => Click(dialog, "确定"));
-                }, () => Item(list, "tsbImport").PerformClick());
+                    Use<OrderImportView>(dialog =>
+                    {
+                        dialog.Controls.Find("filenameText", true).Single().Text = file;
+                        answer = Answered(() => Click(dialog, "确定"));
+                    }, () => Item(list, "tsbImport").PerformClick());
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+
+                Assert.Equal("导入完成", answer);
+                Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Bill_order one = db.GetEntityListByWhere<Bill_order>("orderCode = {0}", first).Single();
+                Bill_order two = db.GetEntityListByWhere<Bill_order>("orderCode = {0}", second).Single();
+                Assert.Equal("卫五:13700000003", one.Receivername + ":" + one.Receivermobile);
+                Assert.Equal(new[] { "茶壶:2", "茶盖:1" }, Goods(db, one));
+                Assert.Equal(new[] { "茶托:3" }, Goods(db, two));
+                Assert.Contains(first, Rows(list));
+                Assert.Contains(second, Rows(list));
             }
             finally
             {
-                File.Delete(file);
+                shell?.Close();
             }
-
-            Assert.Equal("导入完成", answer);
-            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
-            Bill_order one = db.GetEntityListByWhere<Bill_order>("orderCode = {0}", first).Single();
-            Bill_order two = db.GetEntityListByWhere<Bill_order>("orderCode = {0}", second).Single();
-            Assert.Equal("卫五:13700000003", one.Receivername + ":" + one.Receivermobile);
-            Assert.Equal(new[] { "茶壶:2", "茶盖:1" }, Goods(db, one));
-            Assert.Equal(new[] { "茶托:3" }, Goods(db, two));
-            Assert.Contains(first, Rows(list));
-            Assert.Contains(second, Rows(list));
-            shell.Close();
         }
 
         /// <summary>
@@ -126,17 +138,23 @@ namespace jalrero.WeldeNo.Tests
             StartShellWithTool();
             string receiver = "复" + Guid.NewGuid().ToString("N").Substring(0, 6);
             string code = EnterOrder(receiver, "茶碗", 4);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Choose(list, code);
+            Form shell = null;
+            try
+            {
+                OrderListView list = StartList(out shell);
+                Choose(list, code);
 
-            Item(list, "tsCopyOrder").PerformClick();
+                Item(list, "tsCopyOrder").PerformClick();
 
-            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
-            Bill_order copy = db.GetEntityListByWhere<Bill_order>("receiverName = {0}", receiver).Single(o => o.Ordercode != code);
-            Assert.Equal(new[] { "茶碗:4" }, Goods(db, copy));
-            Assert.Contains(copy.Ordercode, Rows(list));
-            shell.Close();
+                Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Bill_order copy = db.GetEntityListByWhere<Bill_order>("receiverName = {0}", receiver).Single(o => o.Ordercode != code);
+                Assert.Equal(new[] { "茶碗:4" }, Goods(db, copy));
+                Assert.Contains(copy.Ordercode, Rows(list));
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>The goods rows of the order (joined by its id and code), each as name:count.</summary>

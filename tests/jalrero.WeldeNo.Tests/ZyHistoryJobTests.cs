@@ -28,25 +28,31 @@ namespace jalrero.WeldeNo.Tests
             StartShellWithTool();
             Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
             Bill_order old = Traded(db, EnterOrder("历一", "旧杯", 1), 1, -20), recent = Traded(db, EnterOrder("历二", "新杯", 1), 1, -2);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Assert.Contains(old.Ordercode, Rows(list));
-
-            Use<BatchDeleteOrderListView>(dialog =>
+            Form shell = null;
+            try
             {
-                dialog.Controls.OfType<DateTimePicker>().Single().Value = DateTime.Now.AddDays(-10);
-                Answer(DialogResult.OK);
-                Click(dialog, "删除");
-                for (DateTime end = DateTime.Now.AddSeconds(30); dialog.Flag && DateTime.Now < end; ) Application.DoEvents();
-                dialog.Close();
-            }, () => Item(list, "tsDeleteHistoryOrder").PerformClick());
+                OrderListView list = StartList(out shell);
+                Assert.Contains(old.Ordercode, Rows(list));
 
-            Assert.Empty(db.GetEntityListByWhere<Bill_order>("id = {0}", old.Id));
-            Assert.Empty(db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", old.Id));
-            Assert.Single(db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", recent.Id));
-            Assert.DoesNotContain(old.Ordercode, Rows(list));
-            Assert.Contains(recent.Ordercode, Rows(list));
-            shell.Close();
+                Use<BatchDeleteOrderListView>(dialog =>
+                {
+                    dialog.Controls.OfType<DateTimePicker>().Single().Value = DateTime.Now.AddDays(-10);
+                    Answer(DialogResult.OK);
+                    Click(dialog, "删除");
+                    for (DateTime end = DateTime.Now.AddSeconds(30); dialog.Flag && DateTime.Now < end; ) Application.DoEvents();
+                    dialog.Close();
+                }, () => Item(list, "tsDeleteHistoryOrder").PerformClick());
+
+                Assert.Empty(db.GetEntityListByWhere<Bill_order>("id = {0}", old.Id));
+                Assert.Empty(db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", old.Id));
+                Assert.Single(db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", recent.Id));
+                Assert.DoesNotContain(old.Ordercode, Rows(list));
+                Assert.Contains(recent.Ordercode, Rows(list));
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -64,32 +70,38 @@ namespace jalrero.WeldeNo.Tests
             Bill_order unshipped = Traded(db, EnterOrder("迁三", "旧碟", 1), (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS, -40);
             string dir = Path.Combine(Path.GetTempPath(), "zymove-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            Form shell;
-            OrderListView list = StartList(out shell);
-
-            Use<BackUpOrderDataView>(dialog =>
+            Form shell = null;
+            try
             {
-                ((ComboBox)dialog.Controls.Find("cmbOutTime", true).Single()).SelectedValue = "30";
-                dialog.Controls.Find("txtPath", true).Single().Text = dir;
-                Answer(DialogResult.OK);
-                Click(dialog, "开始迁移");
-                dialog.Close();
-            }, () => Item(list, "订单数据迁移ToolStripMenuItem").PerformClick());
+                OrderListView list = StartList(out shell);
 
-            Assert.Empty(db.GetEntityListByWhere<Bill_order>("id = {0}", moved.Id));
-            Assert.Empty(db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", moved.Id));
-            Assert.Equal(2, db.GetEntityListByWhere<Bill_order>("id in ({0}, {1})", newer.Id, unshipped.Id).Count);
-            string file = Directory.GetFiles(dir).Single();
-            Assert.EndsWith("自由订单迁移表(数量1).xls", file);
-            using (FileStream stream = File.OpenRead(file))
-            {
-                NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
-                int column = sheet.GetRow(0).Cells.Single(c => c.StringCellValue == "订单编号").ColumnIndex;
-                Assert.Equal(moved.Ordercode, sheet.GetRow(1).GetCell(column).StringCellValue);
+                Use<BackUpOrderDataView>(dialog =>
+                {
+                    ((ComboBox)dialog.Controls.Find("cmbOutTime", true).Single()).SelectedValue = "30";
+                    dialog.Controls.Find("txtPath", true).Single().Text = dir;
+                    Answer(DialogResult.OK);
+                    Click(dialog, "开始迁移");
+                    dialog.Close();
+                }, () => Item(list, "订单数据迁移ToolStripMenuItem").PerformClick());
+
+                Assert.Empty(db.GetEntityListByWhere<Bill_order>("id = {0}", moved.Id));
+                Assert.Empty(db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id = {0}", moved.Id));
+                Assert.Equal(2, db.GetEntityListByWhere<Bill_order>("id in ({0}, {1})", newer.Id, unshipped.Id).Count);
+                string file = Directory.GetFiles(dir).Single();
+                Assert.EndsWith("自由订单迁移表(数量1).xls", file);
+                using (FileStream stream = File.OpenRead(file))
+                {
+                    NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                    int column = sheet.GetRow(0).Cells.Single(c => c.StringCellValue == "订单编号").ColumnIndex;
+                    Assert.Equal(moved.Ordercode, sheet.GetRow(1).GetCell(column).StringCellValue);
+                }
+                Directory.Delete(dir, true);
+                Assert.Equal("30", ToolServer.ConfigData.GetUserConfig("AppConfig", "DataBackUpDate", "ZYDataBackUpOutTime", ""));
             }
-            Directory.Delete(dir, true);
-            Assert.Equal("30", ToolServer.ConfigData.GetUserConfig("AppConfig", "DataBackUpDate", "ZYDataBackUpOutTime", ""));
-            shell.Close();
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>The entered order given the state and a trade time the given number of days ago.</summary>

@@ -29,16 +29,22 @@ namespace jalrero.WeldeNo.Tests
         {
             StartShellWithTool();
             ShareToolDbWithModules();
-            Form shell;
-            OrderListView list = StartList(out shell);
+            Form shell = null;
             Dictionary<string, string> titles = new Dictionary<string, string>();
-
-            foreach (string text in new[] { "已拆单面单号查询", "单号使用统计", "安能快递盲区转件设置", "京东超区打印设置", "京东无界电子面单配置", "网点服务设置", "电子面单分享", "打印日志" })
+            try
             {
-                ToolStripDropDownButton settings = (ToolStripDropDownButton)Item(list, "tsdSysSetting");
-                titles[text] = string.Join("/", Opened(shell, settings.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == text).PerformClick));
+                OrderListView list = StartList(out shell);
+
+                foreach (string text in new[] { "已拆单面单号查询", "单号使用统计", "安能快递盲区转件设置", "京东超区打印设置", "京东无界电子面单配置", "网点服务设置", "电子面单分享", "打印日志" })
+                {
+                    ToolStripDropDownButton settings = (ToolStripDropDownButton)Item(list, "tsdSysSetting");
+                    titles[text] = string.Join("/", Opened(shell, settings.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == text).PerformClick));
+                }
             }
-            shell.Close();
+            finally
+            {
+                shell?.Close();
+            }
 
             Assert.Equal(new Dictionary<string, string> {
                 { "已拆单面单号查询", "电子面单号查询" }, { "单号使用统计", "电子面单号使用统计" }, { "安能快递盲区转件设置", "安能快递盲区转件设置" },
@@ -55,24 +61,30 @@ namespace jalrero.WeldeNo.Tests
             StartShellWithTool();
             string code = EnterOrder("韩一", "茶壶", 2);
             ShareToolDbWithModules();
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Choose(list, code);
+            Form shell = null;
             string listed = null;
-
-            Opened(shell, Item(list, "tsPrintSplitLogistics").PerformClick, view =>
+            try
             {
-                DataGridView rows = Controls(view).OfType<DataGridView>().FirstOrDefault();
-                if (rows != null) listed = string.Join(",", rows.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Value as string));
-            });
-            shell.Close();
+                OrderListView list = StartList(out shell);
+                Choose(list, code);
+
+                Opened(shell, Item(list, "tsPrintSplitLogistics").PerformClick, view =>
+                {
+                    DataGridView rows = Controls(view).OfType<DataGridView>().FirstOrDefault();
+                    if (rows != null) listed = string.Join(",", rows.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Value as string));
+                });
+            }
+            finally
+            {
+                shell?.Close();
+            }
 
             Assert.Contains(code, listed);
         }
 
         /// <summary>
         /// Right-click 获取新的运单号（换货单） asks the source the tool's 快递单模板 window keeps (ZYCaiNiaoPrintType): with 拼多多 the Pinduoduo
-        /// e-waybill presenter answers for the order (here: its courier unknown).
+        /// e-waybill presenter answers for the order (here: no Pinduoduo shop set to fetch with), and the list tells that no number was got.
         /// </summary>
         [Fact]
         public void TheNewWaybillItemAsksTheKeptPinduoduoSource()
@@ -80,13 +92,13 @@ namespace jalrero.WeldeNo.Tests
             StartShellWithTool();
             string code = EnterOrder("杨二", "茶盘", 1);
             ToolServer.ConfigData.SetUserConfig("AppConfig", "ZYCaiNiaoPrintType", "ZYCaiNiaoPrintTypeValue", "ByPDD");
+            Form shell = null;
             try
             {
-                Form shell;
                 OrderListView list = StartList(out shell);
                 Choose(list, code);
-                // the order printed on an e-waybill template, its courier not kept
-                new Session(DbTypeEnum.Sqlite, CommonData.ConnString).ExecuteNonQuery("update bill_order set logisticsNo = 'P1001', logisticsPrintTmpName = '系统-电子面单-中通快递' where orderCode = {0}", code);
+                // the order printed on an e-waybill template of 韵达
+                new Session(DbTypeEnum.Sqlite, CommonData.ConnString).ExecuteNonQuery("update bill_order set logisticsNo = 'P1001', logisticsCompanyId = 12, logisticsPrintTmpName = '系统-电子面单-中通快递' where orderCode = {0}", code);
                 Bill_order row = (Bill_order)list.dgvOrderList.SelectedRows[0].Tag;
                 row.Logisticsno = "P1001";
                 row.Logisticsprinttmpname = "系统-电子面单-中通快递";
@@ -94,16 +106,15 @@ namespace jalrero.WeldeNo.Tests
 
                 Opened(shell, Item(list, "tsGetNewWaybillCode").PerformClick, box =>
                 {
-                    asked.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    asked.Add(BoxText(box));
                     box.DialogResult = DialogResult.OK;
                 });
-                shell.Close();
 
-                Assert.Equal("确定要重新获取一个新的电子面单号吗？", asked.First());
-                Assert.Contains("当前订单快递公司信息不全", asked.Last());
+                Assert.Equal(new[] { "确定要重新获取一个新的电子面单号吗？", "请先在打印设置里设置取拼多多电子面单的店铺！", "订单" + code + "获取电子面单号失败；" }, asked);
             }
             finally
             {
+                shell?.Close();
                 ToolServer.ConfigData.SetUserConfig("AppConfig", "ZYCaiNiaoPrintType", "ZYCaiNiaoPrintTypeValue", "");
             }
         }

@@ -29,21 +29,27 @@ namespace jalrero.WeldeNo.Tests
         {
             StartShellWithTool();
             string code = EnterOrder("卫一", "茶杯", 2);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Choose(list, code);
-            DataTable table = null;
-
-            Use<ExportOrderView>(dialog =>
+            Form shell = null;
+            try
             {
-                table = dialog.ExportOrderPresenter.GetExportOrderTable();
-                Click(dialog, "关闭");
-            }, () => Item(list, "tsdExport").PerformClick());
+                OrderListView list = StartList(out shell);
+                Choose(list, code);
+                DataTable table = null;
 
-            DataRow row = table.Rows.Cast<DataRow>().Single();
-            Assert.Equal(code, row["订单编号"]);
-            Assert.Equal("卫一", row["收货人姓名"]);
-            shell.Close();
+                Use<ExportOrderView>(dialog =>
+                {
+                    table = dialog.ExportOrderPresenter.GetExportOrderTable();
+                    Click(dialog, "关闭");
+                }, () => Item(list, "tsdExport").PerformClick());
+
+                DataRow row = table.Rows.Cast<DataRow>().Single();
+                Assert.Equal(code, row["订单编号"]);
+                Assert.Equal("卫一", row["收货人姓名"]);
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -54,24 +60,30 @@ namespace jalrero.WeldeNo.Tests
         {
             StartShellWithTool();
             string code = EnterOrder("蒋二", "茶盘", 1);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Choose(list, code);
-
-            Use<BatchEditPrintInfoView>(dialog =>
+            Form shell = null;
+            try
             {
-                ComboBox printer = (ComboBox)dialog.ViewShip.Controls.Find("cmbPrinter", true).Single();
-                printer.Items.Add("打印机4");
-                printer.SelectedItem = "打印机4";
-                ((ComboBox)dialog.ViewShip.Controls.Find("cmbShipTemplate", true).Single()).Text = "顺丰速运";
-                ((RadioButton)dialog.ViewShip.Controls.Find("rdoAdd", true).Single()).Checked = true;
-                dialog.ViewShip.Controls.Find("txtLogisticNo", true).Single().Text = "100000000001";
-                Click(dialog, "确定");
-            }, () => Item(list, "tsPrintInfo").PerformClick());
+                OrderListView list = StartList(out shell);
+                Choose(list, code);
 
-            Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
-            Assert.Equal("顺丰速运:100000000001", order.Logisticscompany + ":" + order.Logisticsno);
-            shell.Close();
+                Use<BatchEditPrintInfoView>(dialog =>
+                {
+                    ComboBox printer = (ComboBox)dialog.ViewShip.Controls.Find("cmbPrinter", true).Single();
+                    printer.Items.Add("打印机4");
+                    printer.SelectedItem = "打印机4";
+                    ((ComboBox)dialog.ViewShip.Controls.Find("cmbShipTemplate", true).Single()).Text = "顺丰速运";
+                    ((RadioButton)dialog.ViewShip.Controls.Find("rdoAdd", true).Single()).Checked = true;
+                    dialog.ViewShip.Controls.Find("txtLogisticNo", true).Single().Text = "100000000001";
+                    Click(dialog, "确定");
+                }, () => Item(list, "tsPrintInfo").PerformClick());
+
+                Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
+                Assert.Equal("顺丰速运:100000000001", order.Logisticscompany + ":" + order.Logisticsno);
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -82,23 +94,29 @@ namespace jalrero.WeldeNo.Tests
         {
             StartShellWithTool();
             string code = EnterOrder("沈三", "茶匙", 1);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Choose(list, code);
-
-            Use<BatchEditSellerNoteView>(dialog =>
+            Form shell = null;
+            try
             {
-                dialog.Controls.Find("txtRemark", true).Single().Text = "先发顺丰";
-                ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick();
-            }, () => Item(list, "tsSellerRemark").PerformClick());
+                OrderListView list = StartList(out shell);
+                Choose(list, code);
 
-            IOrderListService orders = ObjectGetter.GetService<IOrderListService>();
-            Assert.Equal("先发顺丰", orders.GetOrderByOrderCode(code).Orderremark);
-            Bill_order order = orders.GetOrderByOrderCode(code);
-            order.Orderremark = "改发圆通";
-            Assert.True(list.OrderListPresenter.SaveOrderDetail(order));
-            Assert.Equal("改发圆通", orders.GetOrderByOrderCode(code).Orderremark);
-            shell.Close();
+                Use<BatchEditSellerNoteView>(dialog =>
+                {
+                    dialog.Controls.Find("txtRemark", true).Single().Text = "先发顺丰";
+                    ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick();
+                }, () => Item(list, "tsSellerRemark").PerformClick());
+
+                IOrderListService orders = ObjectGetter.GetService<IOrderListService>();
+                Assert.Equal("先发顺丰", orders.GetOrderByOrderCode(code).Orderremark);
+                Bill_order order = orders.GetOrderByOrderCode(code);
+                order.Orderremark = "改发圆通";
+                Assert.True(list.OrderListPresenter.SaveOrderDetail(order));
+                Assert.Equal("改发圆通", orders.GetOrderByOrderCode(code).Orderremark);
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -113,14 +131,20 @@ namespace jalrero.WeldeNo.Tests
             senders.UpdateOrInsertDeliveryAddresses(new Bill_deliveryAddress { Contact = "发货人乙", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "文二路2号" });
             Bill_deliveryAddress sender = senders.GetBillDeliveryAddressesList().Last(a => a.Contact == "发货人乙");
             senders.SetDefult(sender.Id);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            Choose(list, code);
+            Form shell = null;
+            try
+            {
+                OrderListView list = StartList(out shell);
+                Choose(list, code);
 
-            Use<BatchEditSalerInfoView>(dialog => ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick(), () => Item(list, "tsBatchSenderInfo").PerformClick());
+                Use<BatchEditSalerInfoView>(dialog => ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick(), () => Item(list, "tsBatchSenderInfo").PerformClick());
 
-            Assert.Equal(sender.Id, ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code).Deliveryaddressid);
-            shell.Close();
+                Assert.Equal(sender.Id, ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code).Deliveryaddressid);
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -131,23 +155,29 @@ namespace jalrero.WeldeNo.Tests
         {
             StartShellWithTool();
             EnterOrder("杨五", "茶桌", 1);
-            Form shell;
-            OrderListView list = StartList(out shell);
-            string hidden = null;
-
-            Use<ColumnShowsSetView>(dialog =>
+            Form shell = null;
+            try
             {
-                ListBox grids = dialog.Controls.OfType<ListBox>().First();
-                grids.SelectedItem = grids.Items.Cast<Bill_grid>().Single(g => g.Gridcode == "DDY(KDD)"); // the list's opening 待打印(快递单)
-                ListBox shown = dialog.Controls.OfType<ListBox>().ElementAt(2);
-                shown.SelectedIndex = shown.Items.Count - 1;
-                hidden = ((Bill_gridColumn)shown.SelectedItem).Columnname;
-                Click(dialog, "<< 隐藏");
-                Click(dialog, "保存");
-            }, () => Item(list, "tsColumnVisableSetting").PerformClick());
+                OrderListView list = StartList(out shell);
+                string hidden = null;
 
-            Assert.DoesNotContain(hidden, list.dgvOrderList.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
-            shell.Close();
+                Use<ColumnShowsSetView>(dialog =>
+                {
+                    ListBox grids = dialog.Controls.OfType<ListBox>().First();
+                    grids.SelectedItem = grids.Items.Cast<Bill_grid>().Single(g => g.Gridcode == "DDY(KDD)"); // the list's opening 待打印(快递单)
+                    ListBox shown = dialog.Controls.OfType<ListBox>().ElementAt(2);
+                    shown.SelectedIndex = shown.Items.Count - 1;
+                    hidden = ((Bill_gridColumn)shown.SelectedItem).Columnname;
+                    Click(dialog, "<< 隐藏");
+                    Click(dialog, "保存");
+                }, () => Item(list, "tsColumnVisableSetting").PerformClick());
+
+                Assert.DoesNotContain(hidden, list.dgvOrderList.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>The order's row alone selected in the list.</summary>
@@ -188,8 +218,15 @@ namespace jalrero.WeldeNo.Tests
                 }
             };
             timer.Start();
-            start();
-            timer.Stop();
+            try
+            {
+                start();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
         }
     }
 }

@@ -29,20 +29,26 @@ namespace jalrero.WeldeNo.Tests
         {
             StartShellWithTool();
             string account = "SF" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Form shell;
-            OrderListView list = StartList(out shell);
-
-            Use<AddDzmdInfoView>(dialog =>
+            Form shell = null;
+            try
             {
-                dialog.Controls.Find("txtMonthAccount", true).Single().Text = account;
-                dialog.Controls.Find("txtCardNumber", true).Single().Text = account + "K";
-                Click(dialog, "保存");
-            }, () => Item(list, "tsSetSFAccount").PerformClick());
+                OrderListView list = StartList(out shell);
 
-            Bill_orders bill = new Bill_orders();
-            ObjectGetter.GetPresenter<IPrintCommonPresenter>().GetBill(bill, new Bill_orders(), 0);
-            Assert.Equal(account + ":" + account + "K", bill.MonthAccount + ":" + bill.CardNumber);
-            shell.Close();
+                Use<AddDzmdInfoView>(dialog =>
+                {
+                    dialog.Controls.Find("txtMonthAccount", true).Single().Text = account;
+                    dialog.Controls.Find("txtCardNumber", true).Single().Text = account + "K";
+                    Click(dialog, "保存");
+                }, () => Item(list, "tsSetSFAccount").PerformClick());
+
+                Bill_orders bill = new Bill_orders();
+                ObjectGetter.GetPresenter<IPrintCommonPresenter>().GetBill(bill, new Bill_orders(), 0);
+                Assert.Equal(account + ":" + account + "K", bill.MonthAccount + ":" + bill.CardNumber);
+            }
+            finally
+            {
+                shell?.Close();
+            }
         }
 
         /// <summary>
@@ -57,26 +63,32 @@ namespace jalrero.WeldeNo.Tests
             Session shellDb = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
             int shopId = shellDb.Insert(new Sys_shop { Sysid = 9, Name = name, Username = name }).Id;
             string code = "010K" + shopId;
-            Form shell;
-            OrderListView list = StartList(out shell);
-
+            Form shell = null;
             try
             {
-                Use<EditMerchantCodeView>(dialog =>
+                OrderListView list = StartList(out shell);
+
+                try
                 {
-                    ((ComboBox)dialog.Controls.Find("cmbShop", true).Single()).SelectedValue = shopId.ToString();
-                    dialog.Controls.Find("txtCode", true).Single().Text = code;
-                    Click(dialog, "确定");
-                }, () => Item(list, "tsSetJDCode").PerformClick());
+                    Use<EditMerchantCodeView>(dialog =>
+                    {
+                        ((ComboBox)dialog.Controls.Find("cmbShop", true).Single()).SelectedValue = shopId.ToString();
+                        dialog.Controls.Find("txtCode", true).Single().Text = code;
+                        Click(dialog, "确定");
+                    }, () => Item(list, "tsSetJDCode").PerformClick());
+                }
+                finally
+                {
+                    // the shell's database is kept from test to test
+                    shellDb.ExecuteNonQuery("delete from sys_shop where id = {0}", shopId);
+                }
+
+                Assert.Equal(code, ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", shopId.ToString(), ""));
             }
             finally
             {
-                // the shell's database is kept from test to test
-                shellDb.ExecuteNonQuery("delete from sys_shop where id = {0}", shopId);
+                shell?.Close();
             }
-
-            Assert.Equal(code, ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", shopId.ToString(), ""));
-            shell.Close();
         }
     }
 }

@@ -26,36 +26,42 @@ namespace jalrero.WeldeNo.Tests
             string name = "美丽说 " + Guid.NewGuid().ToString("N").Substring(0, 6);
             Session shellDb = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
             int shopId = shellDb.Insert(new Sys_shop { Sysid = 15, Name = name, Username = name }).Id;
-            Form shell;
-            OrderListView list = StartList(out shell);
-            string[] shops = null;
-            DialogResult result = DialogResult.None;
-
+            Form shell = null;
             try
             {
-                Use<DownloadDeleveryByShopView>(dialog =>
+                OrderListView list = StartList(out shell);
+                string[] shops = null;
+                DialogResult result = DialogResult.None;
+
+                try
                 {
-                    ComboBox choice = dialog.Controls.Find("cmbShop", true).OfType<ComboBox>().Single();
-                    shops = choice.Items.Cast<BeanWithImg>().Select(b => b.Name).ToArray();
-                    choice.SelectedItem = choice.Items.Cast<BeanWithImg>().Single(b => b.Name == name);
-                    Click(dialog, "确定");
-                    result = dialog.DialogResult;
-                }, () => Use<ManageDeleveryView>(manager =>
+                    Use<DownloadDeleveryByShopView>(dialog =>
+                    {
+                        ComboBox choice = dialog.Controls.Find("cmbShop", true).OfType<ComboBox>().Single();
+                        shops = choice.Items.Cast<BeanWithImg>().Select(b => b.Name).ToArray();
+                        choice.SelectedItem = choice.Items.Cast<BeanWithImg>().Single(b => b.Name == name);
+                        Click(dialog, "确定");
+                        result = dialog.DialogResult;
+                    }, () => Use<ManageDeleveryView>(manager =>
+                    {
+                        Click(manager, "从网店下载");
+                        manager.Close();
+                    }, () => Item(list, "tsManagerSender").PerformClick()));
+                }
+                finally
                 {
-                    Click(manager, "从网店下载");
-                    manager.Close();
-                }, () => Item(list, "tsManagerSender").PerformClick()));
+                    // the shell's database is kept from test to test
+                    shellDb.ExecuteNonQuery("delete from sys_shop where id = {0}", shopId);
+                }
+
+                Assert.NotNull(shops);
+                Assert.Contains(name, shops);
+                Assert.Equal(DialogResult.OK, result);
             }
             finally
             {
-                // the shell's database is kept from test to test
-                shellDb.ExecuteNonQuery("delete from sys_shop where id = {0}", shopId);
+                shell?.Close();
             }
-
-            Assert.NotNull(shops);
-            Assert.Contains(name, shops);
-            Assert.Equal(DialogResult.OK, result);
-            shell.Close();
         }
     }
 }
