@@ -295,8 +295,10 @@ namespace jalrero.WeldeNo.Tests
         public void ThePrintAsksToUniteTheReceiversOtherOrder()
         {
             StartShellWithTool();
-            string first = EnterOrder("秦九", "茶杯", 1);
-            string second = EnterOrder("秦九", "茶托", 1);
+            // a receiver of this test alone (the tool's database is kept from run to run)
+            string receiver = "秦九" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string first = EnterOrder(receiver, "茶杯", 1);
+            string second = EnterOrder(receiver, "茶托", 1);
             Form shell = null;
             try
             {
