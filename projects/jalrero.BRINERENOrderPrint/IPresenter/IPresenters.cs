@@ -73,6 +73,7 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void UpdateBillOrder(IList<Bill_order> billOrders);
         DataTable GetShowShipCompnay();
         string GetOrderState(int state);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
     }
 
     public interface IBatchProductSendItemPresenter
@@ -82,6 +83,9 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void UpdateBillOrder(IList<Bill_order> billOrders);
         DataTable GetShowShipCompnay();
         IList<Bill_order> GetOrderList(string orderCode);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        string GetSpilitLogisticsNo(string OrderCode);
+        IList<Bill_orderProduct> GetOrderProduct(string OrderCode);
     }
 
     public interface IBatchTradeRatePresenter

@@ -1,7 +1,8 @@
 // BatchSendItemView: the ship dialog (发货) of BatchSendItemPresenter (part 169; no part of this tool holds the view), in its plainest form after the
 // other order tools' BatchSendItemView: the orders that can be shipped with a waybill number to type for each, the courier for all of them
 // (the express template's by default), 发货 (the orders' courier and waybill saved, then shipped by the presenter's service with the progress
-// shown) and 停止; each order's result is shown when the ship ends. SendViewBase is the layout it shares with the sub-order ship dialog.
+// shown) and 停止; each order's result is shown when the ship ends; 添加 puts the orders of a typed or scanned waybill number on the list (after
+// part 220's dialog). SendViewBase is the layout it shares with the sub-order ship dialog.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,6 +22,8 @@ namespace jalrero.BRINERENOrderPrint.View
         protected readonly DataGridView dgvOrders = new DataGridView { Location = new Point(12, 45), Size = new Size(660, 260), AllowUserToAddRows = false, RowHeadersVisible = false };
         private readonly ProgressBar progressBar = new ProgressBar { Location = new Point(12, 315), Size = new Size(400, 20) };
         private readonly Label lblProgress = new Label { Location = new Point(12, 340), AutoSize = true };
+        private readonly TextBox txtLogisticNo = new TextBox { Location = new Point(130, 372), Width = 160 };
+        private readonly Label lblAdd = new Label { Text = "可将运单号匹配的订单添加到列表中", Location = new Point(370, 376), AutoSize = true, ForeColor = Color.DarkViolet };
 
         /// <summary>
         /// 是否正在发货
@@ -34,7 +37,7 @@ namespace jalrero.BRINERENOrderPrint.View
 
         protected SendViewBase(string[] headers)
         {
-            ClientSize = new Size(685, 370);
+            ClientSize = new Size(685, 405);
             StartPosition = FormStartPosition.CenterParent;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
@@ -61,7 +64,18 @@ namespace jalrero.BRINERENOrderPrint.View
             };
             btnStop.Click += delegate { Stop(); };
             btnClose.Click += delegate { Close(); };
-            Controls.AddRange(new Control[] { new Label { Text = "快递公司", Location = new Point(12, 16), AutoSize = true }, cmbCompany, lblInfo, dgvOrders, progressBar, lblProgress, btnSend, btnStop, btnClose });
+            SimpleButton btnAdd = new SimpleButton { Text = "添加", Location = new Point(298, 369), Size = new Size(62, 25) };
+            btnAdd.Click += delegate { Add(); };
+            // a scanner ends its number with Enter
+            txtLogisticNo.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    Add();
+                }
+            };
+            Controls.AddRange(new Control[] { new Label { Text = "快递公司", Location = new Point(12, 16), AutoSize = true }, cmbCompany, lblInfo, dgvOrders, progressBar, lblProgress, btnSend, btnStop, btnClose,
+                new Label { Text = "手动/扫描输入运单号", Location = new Point(12, 376), AutoSize = true }, txtLogisticNo, btnAdd, lblAdd });
             FormClosing += (s, e) => e.Cancel = IsSendItem && XtraMessageBox.Show("正在发货，确定停止发货并关闭吗？", "提示信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK;
             FormClosed += delegate
             {
@@ -77,6 +91,43 @@ namespace jalrero.BRINERENOrderPrint.View
         protected abstract void Send();
 
         protected abstract void Stop();
+
+        protected abstract IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+
+        /// <summary>
+        /// 订单加到列表中（已在列表中或不能发货的不加），返回是否加了
+        /// </summary>
+        protected abstract bool AddOrder(Bill_order order);
+
+        /// <summary>
+        /// 添加：运单号匹配的订单加到列表中；号码全选，下一次扫描替换它
+        /// </summary>
+        private void Add()
+        {
+            string logisticNo = txtLogisticNo.Text.Trim();
+            if (logisticNo.Length == 0)
+            {
+                return;
+            }
+            txtLogisticNo.Focus();
+            txtLogisticNo.SelectAll();
+            IList<Bill_order> orders = GetOrderByLogisticNo(logisticNo);
+            int added = 0;
+            foreach (Bill_order order in orders ?? new List<Bill_order>())
+            {
+                added += AddOrder(order) ? 1 : 0;
+            }
+            lblAdd.Text = added > 0 ? "运单号匹配的订单已添加到列表中" : orders == null || orders.Count == 0 ? "没有找到与输入运单号匹配的订单" : "运单号匹配的订单已在列表中或不能发货";
+            lblAdd.ForeColor = added > 0 ? Color.DarkViolet : Color.Red;
+        }
+
+        /// <summary>
+        /// 待发货或部分发货的订单可以发货（订单列表的规则）
+        /// </summary>
+        protected static bool CanSend(Bill_order order)
+        {
+            return order.State == (int)OrderStateEnum.待发货 || order.State == (int)OrderStateEnum.部分发货;
+        }
 
         /// <summary>
         /// 快递公司（默认为当前快递单模板的）
@@ -152,10 +203,32 @@ namespace jalrero.BRINERENOrderPrint.View
             dgvOrders.Rows.Clear();
             foreach (Bill_order order in orderList)
             {
-                int row = dgvOrders.Rows.Add(order.Ordercode, Presenter.GetOrderState(order.State), order.Receivername, order.Logisticsno, string.Empty);
-                dgvOrders.Rows[row].Tag = order;
+                AddOrder(order);
             }
             lblInfo.Text = "可发货订单" + orderList.Count + "个" + (cannotSendCount > 0 ? "，" + cannotSendCount + "个订单不是待发货订单，不能发货" : string.Empty);
+        }
+
+        protected override IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return Presenter.GetOrderByLogisticNo(logisticNo);
+        }
+
+        protected override bool AddOrder(Bill_order order)
+        {
+            foreach (DataGridViewRow listed in dgvOrders.Rows)
+            {
+                if (((Bill_order)listed.Tag).Id == order.Id)
+                {
+                    return false;
+                }
+            }
+            if (!CanSend(order))
+            {
+                return false;
+            }
+            int row = dgvOrders.Rows.Add(order.Ordercode, Presenter.GetOrderState(order.State), order.Receivername, order.Logisticsno, string.Empty);
+            dgvOrders.Rows[row].Tag = order;
+            return true;
         }
 
         protected override void Send()

@@ -12,5 +12,8 @@ namespace jalrero.DYDDOrderPrint.IPresenter
         void SendItem(IList<Bill_orderProduct> listOrder);
         System.Data.DataTable GetShowShipCompnay();
         IList<Bill_order> GetOrderList(string orderCode);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        string GetSpilitLogisticsNo(string OrderCode);
+        IList<Bill_orderProduct> GetOrderProduct(string OrderCode);
     }
 }

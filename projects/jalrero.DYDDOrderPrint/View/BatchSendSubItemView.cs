@@ -1,7 +1,8 @@
 // BatchSendSubItemView: the dialog of the ship of chosen sub-orders (拆单发货) of BatchProductSendItemPresenter; no part of this tool holds it,
 // written in its plainest form after the HSQ tool's (itself after the Douyin and Eleme tools'): the products of the chosen orders, a waybill
 // number to type for those to ship now, the courier for all of them (the express template's by default); 发货 hands the products with a number
-// to the presenter (its service sends the products of one number as one package), the progress is shown, and each row its result.
+// to the presenter (its service sends the products of one number as one package), the progress is shown, and each row its result. After part
+// 246's dialog: 添加 lists the products of the orders of a typed or scanned waybill number; 拆单运单号 offers the chosen row's order's waybill numbers.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,6 +22,9 @@ namespace jalrero.DYDDOrderPrint.View
         private readonly DataGridView dgvOrders = new DataGridView { Location = new Point(12, 45), Size = new Size(660, 260), AllowUserToAddRows = false, RowHeadersVisible = false };
         private readonly ProgressBar progressBar = new ProgressBar { Location = new Point(12, 315), Size = new Size(400, 20) };
         private readonly Label lblProgress = new Label { Location = new Point(12, 340), AutoSize = true };
+        private readonly TextBox txtLogisticNo = new TextBox { Location = new Point(130, 372), Width = 160 };
+        private readonly Label lblAdd = new Label { Text = "可将运单号匹配的订单添加到列表中", Location = new Point(370, 376), AutoSize = true, ForeColor = Color.DarkViolet };
+        private readonly ComboBox cmbSplitNo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 405), Width = 160 };
 
         public IBatchProductSendItemPresenter Presenter { get; set; }
 
@@ -34,7 +38,7 @@ namespace jalrero.DYDDOrderPrint.View
         public BatchSendSubItemView()
         {
             Text = "拆单发货";
-            ClientSize = new Size(685, 370);
+            ClientSize = new Size(685, 440);
             StartPosition = FormStartPosition.CenterParent;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
@@ -56,7 +60,97 @@ namespace jalrero.DYDDOrderPrint.View
                 }
             };
             btnClose.Click += delegate { Close(); };
-            Controls.AddRange(new Control[] { new Label { Text = "快递公司", Location = new Point(12, 16), AutoSize = true }, cmbCompany, lblInfo, dgvOrders, progressBar, lblProgress, btnSend, btnClose });
+            SimpleButton btnAdd = new SimpleButton { Text = "添加", Location = new Point(298, 369), Size = new Size(62, 25) };
+            btnAdd.Click += delegate { Add(); };
+            // a scanner ends its number with Enter
+            txtLogisticNo.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    Add();
+                }
+            };
+            dgvOrders.SelectionChanged += delegate { ShowSplitNos(); };
+            // the number chosen goes to the chosen rows
+            cmbSplitNo.SelectionChangeCommitted += delegate
+            {
+                foreach (DataGridViewRow row in dgvOrders.SelectedRows)
+                {
+                    row.Cells[4].Value = cmbSplitNo.Text;
+                }
+            };
+            Controls.AddRange(new Control[] { new Label { Text = "快递公司", Location = new Point(12, 16), AutoSize = true }, cmbCompany, lblInfo, dgvOrders, progressBar, lblProgress, btnSend, btnClose,
+                new Label { Text = "手动/扫描输入运单号", Location = new Point(12, 376), AutoSize = true }, txtLogisticNo, btnAdd, lblAdd,
+                new Label { Text = "拆单运单号", Location = new Point(12, 409), AutoSize = true }, cmbSplitNo });
+        }
+
+        /// <summary>
+        /// 添加：运单号匹配的待发货订单的未打包商品加到列表中；号码全选，下一次扫描替换它
+        /// </summary>
+        private void Add()
+        {
+            string logisticNo = txtLogisticNo.Text.Trim();
+            if (logisticNo.Length == 0)
+            {
+                return;
+            }
+            txtLogisticNo.Focus();
+            txtLogisticNo.SelectAll();
+            IList<Bill_order> orders = Presenter.GetOrderByLogisticNo(logisticNo) ?? new List<Bill_order>();
+            int added = 0;
+            foreach (Bill_order order in orders)
+            {
+                foreach (Bill_orderProduct product in Presenter.GetOrderProduct(order.Ordercode))
+                {
+                    // the order list's rule: products not yet packed, of orders 待发货 (1, 101)
+                    if (string.IsNullOrEmpty(product.pack_id) && (order.State == 1 || order.State == 101))
+                    {
+                        product.Shopid = order.Shopid;
+                        added += AddProduct(product) ? 1 : 0;
+                    }
+                }
+            }
+            lblAdd.Text = added > 0 ? "运单号匹配的订单已添加到列表中" : orders.Count == 0 ? "没有找到与输入运单号匹配的订单" : "运单号匹配的订单已在列表中或不能发货";
+            lblAdd.ForeColor = added > 0 ? Color.DarkViolet : Color.Red;
+        }
+
+        private bool AddProduct(Bill_orderProduct product)
+        {
+            foreach (DataGridViewRow listed in dgvOrders.Rows)
+            {
+                if (((Bill_orderProduct)listed.Tag).Id == product.Id)
+                {
+                    return false;
+                }
+            }
+            int row = dgvOrders.Rows.Add(product.Ordercode, product.ChildOrderCode, product.Productname, product.Nums, string.Empty, string.Empty);
+            dgvOrders.Rows[row].Tag = product;
+            return true;
+        }
+
+        /// <summary>
+        /// 当前行订单的拆单运单号（以逗号分隔的多个号码，没有时为订单的运单号）
+        /// </summary>
+        private void ShowSplitNos()
+        {
+            cmbSplitNo.Items.Clear();
+            if (dgvOrders.CurrentRow == null)
+            {
+                return;
+            }
+            string orderCode = ((Bill_orderProduct)dgvOrders.CurrentRow.Tag).Ordercode;
+            string logisticsNos = Presenter.GetSpilitLogisticsNo(orderCode) ?? string.Empty;
+            if (!logisticsNos.Contains(","))
+            {
+                logisticsNos = Presenter.GetOrderList(orderCode)[0].Logisticsno ?? string.Empty;
+            }
+            foreach (string logisticsNo in logisticsNos.Split(','))
+            {
+                if (logisticsNo.Length > 0)
+                {
+                    cmbSplitNo.Items.Add(logisticsNo);
+                }
+            }
         }
 
         public void BindView(int cannotSendCount, IList<Bill_orderProduct> orderList)
@@ -69,8 +163,12 @@ namespace jalrero.DYDDOrderPrint.View
             dgvOrders.Rows.Clear();
             foreach (Bill_orderProduct product in orderList)
             {
-                int row = dgvOrders.Rows.Add(product.Ordercode, product.ChildOrderCode, product.Productname, product.Nums, string.Empty, string.Empty);
-                dgvOrders.Rows[row].Tag = product;
+                AddProduct(product);
+            }
+            // one product alone takes its order's waybill number
+            if (orderList.Count == 1)
+            {
+                dgvOrders.Rows[0].Cells[4].Value = Presenter.GetOrderList(orderList[0].Ordercode)[0].Logisticsno;
             }
             lblInfo.Text = "可发货商品" + orderList.Count + "个" + (cannotSendCount > 0 ? "，" + cannotSendCount + "个订单不是待发货订单，不能发货" : string.Empty);
         }

@@ -1,6 +1,8 @@
 // BatchSendItemView: the 批量发货 dialog that the Kuaishou tool's BatchSendItemPresenter (part 222) opens; no part of this tool holds it
 // (the JD and PDD tools' copies are pages of their own platforms' rules), written in its plainest form after the purchase-order tool's:
-// the chosen orders with their courier and waybill (set with 批量修改), 发货 and 关闭, the progress and each order's result.
+// the chosen orders with their courier and waybill (set with 批量修改), 发货 and 关闭, the progress and each order's result. After part 220's
+// dialog: the courier chosen above the list for the chosen rows (a grid combo cell opens no list under Mono) is saved on the orders before
+// they ship; 添加 puts the orders of a typed or scanned waybill number on the list; 取消 and closing while shipping ask to stop it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,7 +19,10 @@ namespace jalrero.KSOrderPrint.View
         private readonly Label lblInfo = new Label();
         private readonly Button btnSend = new Button();
         private readonly Button btnClose = new Button();
-        private IList<Bill_order> _orderList = new List<Bill_order>();
+        private readonly ComboBox cmbCompany = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Shipcompanyname", ValueMember = "Shipcompanyid", Location = new Point(605, 7), Width = 145 };
+        private readonly TextBox txtLogisticNo = new TextBox { Location = new Point(130, 7), Width = 150 };
+        private readonly Label lblAdd = new Label { Text = "可将运单号匹配的订单添加到列表中", Location = new Point(355, 10), AutoSize = true, ForeColor = Color.DarkViolet };
+        private List<Bill_order> _orderList = new List<Bill_order>();
 
         /// <summary>
         /// 正在发货（发货期间不能关闭）
@@ -46,21 +51,108 @@ namespace jalrero.KSOrderPrint.View
             lblInfo.SetBounds(10, 12, 500, 20);
             btnSend.Text = "发货";
             btnSend.SetBounds(580, 8, 75, 25);
-            btnClose.Text = "关闭";
+            btnClose.Text = "取消";
             btnClose.SetBounds(665, 8, 75, 25);
             btnSend.Click += btnSend_Click;
-            btnClose.Click += delegate { Close(); };
+            // while shipping 取消 only offers to stop it
+            btnClose.Click += delegate
+            {
+                if (!IsSendItem)
+                {
+                    Close();
+                }
+                else if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    Presenter.StopSend();
+                }
+            };
             bottom.Controls.Add(lblInfo);
             bottom.Controls.Add(btnSend);
             bottom.Controls.Add(btnClose);
+            Panel top = new Panel { Dock = DockStyle.Top, Height = 36 };
+            Button btnAdd = new Button { Text = "添加", Location = new Point(288, 6), Width = 60 };
+            btnAdd.Click += delegate { Add(); };
+            // a scanner ends its number with Enter
+            txtLogisticNo.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    Add();
+                }
+            };
+            dgvOrders.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            cmbCompany.SelectionChangeCommitted += delegate
+            {
+                foreach (DataGridViewRow row in dgvOrders.SelectedRows)
+                {
+                    SetCompany(row);
+                }
+            };
+            top.Controls.AddRange(new Control[] { new Label { Text = "手动/扫描输入运单号", Location = new Point(10, 10), AutoSize = true }, txtLogisticNo, btnAdd, lblAdd,
+                new Label { Text = "快递公司", Location = new Point(545, 10), AutoSize = true }, cmbCompany });
             Controls.Add(dgvOrders);
+            Controls.Add(top);
             Controls.Add(bottom);
-            FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = IsSendItem; };
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                if (IsSendItem)
+                {
+                    if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        Presenter.StopSend();
+                    }
+                    else
+                    {
+                        e.Cancel = true;
+                    }
+                }
+            };
+        }
+
+        /// <summary>
+        /// 所选的快递公司给这一行的订单
+        /// </summary>
+        private void SetCompany(DataGridViewRow row)
+        {
+            Bill_order order = _orderList[row.Index];
+            order.Logisticscompanyid = Renrafen.CommonUtil.DataConvert.ToInt(cmbCompany.SelectedValue);
+            order.Logisticscompany = cmbCompany.Text;
+            row.Cells["logisticsCompany"].Value = order.Logisticscompany;
+        }
+
+        /// <summary>
+        /// 添加：运单号匹配的已付款订单（订单列表可发货的）加到列表中；号码全选，下一次扫描替换它
+        /// </summary>
+        private void Add()
+        {
+            string logisticNo = txtLogisticNo.Text.Trim();
+            if (logisticNo.Length == 0)
+            {
+                return;
+            }
+            txtLogisticNo.Focus();
+            txtLogisticNo.SelectAll();
+            IList<Bill_order> orders = Presenter.GetOrderByLogisticNo(logisticNo) ?? new List<Bill_order>();
+            int added = 0;
+            foreach (Bill_order order in orders)
+            {
+                if (order.State == (int)OrderStateEnum.已付款 && !_orderList.Exists(o => o.Id == order.Id))
+                {
+                    _orderList.Add(order);
+                    dgvOrders.Rows.Add(order.Ordercode, order.Receivername, order.Logisticscompany, order.Logisticsno, string.Empty);
+                    added++;
+                }
+            }
+            lblAdd.Text = added > 0 ? "运单号匹配的订单已添加到列表中" : orders.Count == 0 ? "没有找到与输入运单号匹配的订单" : "运单号匹配的订单已在列表中或不能发货";
+            lblAdd.ForeColor = added > 0 ? Color.DarkViolet : Color.Red;
+            btnSend.Enabled = _orderList.Count > 0;
         }
 
         public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
         {
-            _orderList = listOrder ?? new List<Bill_order>();
+            _orderList = new List<Bill_order>(listOrder ?? new List<Bill_order>());
+            cmbCompany.DataSource = Presenter.GetShowShipCompnay();
+            cmbCompany.SelectedIndex = -1;
             dgvOrders.Rows.Clear();
             foreach (Bill_order order in _orderList)
             {
@@ -115,6 +207,7 @@ namespace jalrero.KSOrderPrint.View
 
         private void btnSend_Click(object sender, EventArgs e)
         {
+            Presenter.UpdateBillOrder(_orderList);
             Presenter.SendItem(_orderList);
         }
 

@@ -1,5 +1,6 @@
 // BatchSendItemView: the batch ship dialog (批量发货) of BatchSendItemPresenter (part 065); no part of this tool holds it. The 1688 tool's
-// written one (projects/jalrero.IxvonexOrderPrint/View/DialogViews.cs), with the members this tool's presenter calls.
+// written one (projects/jalrero.IxvonexOrderPrint/View/DialogViews.cs), with the members this tool's presenter calls. After part 220's dialog:
+// 添加 puts the orders of a typed or scanned waybill number on the list; 取消 and closing while shipping ask to stop it.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,8 +22,11 @@ namespace jalrero.OrderSaleCount.View
         private readonly DataGridView dgvOrders = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false };
         private readonly Label lblInfo = new Label { Location = new Point(10, 12), Size = new Size(500, 20) };
         private readonly Button btnSend = new Button { Text = "发货", Location = new Point(580, 8), Width = 75 };
-        private readonly Button btnClose = new Button { Text = "关闭", Location = new Point(665, 8), Width = 75 };
-        private IList<Bill_order> _orderList = new List<Bill_order>();
+        private readonly Button btnClose = new Button { Text = "取消", Location = new Point(665, 8), Width = 75 };
+        private readonly TextBox txtLogisticNo = new TextBox { Location = new Point(130, 7), Width = 150 };
+        private readonly Label lblAdd = new Label { Text = "可将运单号匹配的订单添加到列表中", Location = new Point(355, 10), AutoSize = true, ForeColor = Color.DarkViolet };
+        private List<Bill_order> _orderList = new List<Bill_order>();
+        private List<Bean> _companies = new List<Bean>();
 
         /// <summary>
         /// 正在发货（发货期间不能关闭）
@@ -46,30 +50,100 @@ namespace jalrero.OrderSaleCount.View
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "state", HeaderText = "发货结果", ReadOnly = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill });
             Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 40 };
             bottom.Controls.AddRange(new Control[] { lblInfo, btnSend, btnClose });
+            Panel top = new Panel { Dock = DockStyle.Top, Height = 36 };
+            Button btnAdd = new Button { Text = "添加", Location = new Point(288, 6), Width = 60 };
+            btnAdd.Click += delegate { Add(); };
+            // a scanner ends its number with Enter
+            txtLogisticNo.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    Add();
+                }
+            };
+            top.Controls.AddRange(new Control[] { new Label { Text = "手动/扫描输入运单号", Location = new Point(10, 10), AutoSize = true }, txtLogisticNo, btnAdd, lblAdd });
             Controls.Add(dgvOrders);
+            Controls.Add(top);
             Controls.Add(bottom);
             btnSend.Click += btnSend_Click;
-            btnClose.Click += delegate { Close(); };
-            FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = IsSendItem; };
+            // while shipping 取消 only offers to stop it
+            btnClose.Click += delegate
+            {
+                if (!IsSendItem)
+                {
+                    Close();
+                }
+                else if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    Presenter.StopSend();
+                }
+            };
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                if (IsSendItem)
+                {
+                    if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        Presenter.StopSend();
+                    }
+                    else
+                    {
+                        e.Cancel = true;
+                    }
+                }
+            };
+        }
+
+        /// <summary>
+        /// 添加：运单号匹配的待发货订单加到列表中；号码全选，下一次扫描替换它
+        /// </summary>
+        private void Add()
+        {
+            string logisticNo = txtLogisticNo.Text.Trim();
+            if (logisticNo.Length == 0)
+            {
+                return;
+            }
+            txtLogisticNo.Focus();
+            txtLogisticNo.SelectAll();
+            IList<Bill_order> orders = Presenter.GetOrderByLogisticNo(logisticNo) ?? new List<Bill_order>();
+            int added = 0;
+            foreach (Bill_order order in orders)
+            {
+                if (order.State == (int)OrderStateEnum.WAIT_SELLER_SEND_GOODS && !_orderList.Exists(o => o.Id == order.Id))
+                {
+                    AddRow(order);
+                    added++;
+                }
+            }
+            lblAdd.Text = added > 0 ? "运单号匹配的订单已添加到列表中" : orders.Count == 0 ? "没有找到与输入运单号匹配的订单" : "运单号匹配的订单已在列表中或不能发货";
+            lblAdd.ForeColor = added > 0 ? Color.DarkViolet : Color.Red;
+        }
+
+        private void AddRow(Bill_order order)
+        {
+            _orderList.Add(order);
+            int index = dgvOrders.Rows.Add(order.Ordercode, order.Receivername, null, order.Logisticsno, string.Empty);
+            if (_companies.Exists(c => c.Value == order.Logisticscompanyid.ToString()))
+            {
+                dgvOrders.Rows[index].Cells["logisticsCompany"].Value = order.Logisticscompanyid.ToString();
+            }
         }
 
         public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
         {
-            _orderList = listOrder;
-            List<Bean> companies = new List<Bean>();
+            _orderList = new List<Bill_order>();
+            _companies = new List<Bean>();
             foreach (DataRow row in Presenter.GetShowShipCompnay().Rows)
             {
-                companies.Add(new Bean(DataConvert.ToString(row["Shipcompanyname"]), DataConvert.ToString(row["Shipcompanyid"])));
+                _companies.Add(new Bean(DataConvert.ToString(row["Shipcompanyname"]), DataConvert.ToString(row["Shipcompanyid"])));
             }
             DataGridViewComboBoxColumn companyColumn = (DataGridViewComboBoxColumn)dgvOrders.Columns["logisticsCompany"];
-            companyColumn.DataSource = companies;
+            companyColumn.DataSource = _companies;
+            dgvOrders.Rows.Clear();
             foreach (Bill_order order in listOrder)
             {
-                int index = dgvOrders.Rows.Add(order.Ordercode, order.Receivername, null, order.Logisticsno, string.Empty);
-                if (companies.Exists(c => c.Value == order.Logisticscompanyid.ToString()))
-                {
-                    dgvOrders.Rows[index].Cells["logisticsCompany"].Value = order.Logisticscompanyid.ToString();
-                }
+                AddRow(order);
             }
             lblInfo.Text = "共" + listOrder.Count + "个订单可以发货" + (cannotSendCount > 0 ? "，" + cannotSendCount + "个订单不能发货" : string.Empty);
         }

@@ -38,9 +38,34 @@ namespace jalrero.SnOrderPrint.View
             cmbCompany.SelectionChangeCommitted += delegate { SetCompany((Sys_shipCompany)cmbCompany.SelectedItem); };
             progressBar = new ProgressBar { Location = new Point(10, 345), Size = new Size(700, 18) };
             btnSend = new SimpleButton { Text = "发货", Location = new Point(550, 380), Size = new Size(75, 28) };
-            SimpleButton btnClose = new SimpleButton { Text = "关闭", Location = new Point(635, 380), Size = new Size(75, 28) };
+            SimpleButton btnClose = new SimpleButton { Text = "取消", Location = new Point(635, 380), Size = new Size(75, 28) };
             btnSend.Click += delegate { Send(); };
-            btnClose.Click += delegate { Close(); };
+            btnClose.Click += delegate
+            {
+                // while shipping 取消 only offers to stop it
+                if (btnSend.Enabled)
+                {
+                    Close();
+                }
+                else if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    Presenter.StopSend();
+                }
+            };
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                if (!btnSend.Enabled)
+                {
+                    if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        Presenter.StopSend();
+                    }
+                    else
+                    {
+                        e.Cancel = true;
+                    }
+                }
+            };
             Controls.Add(lblInfo);
             Controls.Add(new Label { Text = "快递公司：", Location = new Point(490, 10), Size = new Size(70, 20) });
             Controls.Add(cmbCompany);

@@ -1,6 +1,6 @@
 // BatchSendItemView: the 批量发货 dialog that this tool's BatchSendItemPresenter opens; no part of this tool holds it, written after the Kuaishou
 // tool's copy (projects/jalrero.KSOrderPrint): the chosen orders with their courier and waybill (from the express slip's print, 打印信息 or the
-// order's 快递信息), 发货 and 关闭, the progress and each order's result.
+// order's 快递信息), 发货 and 取消, the progress and each order's result; 取消 and closing while shipping ask to stop it (after part 220's).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -44,16 +44,40 @@ namespace jalrero.VPHOrderPrint.View
             lblInfo.SetBounds(10, 12, 500, 20);
             btnSend.Text = "发货";
             btnSend.SetBounds(580, 8, 75, 25);
-            btnClose.Text = "关闭";
+            btnClose.Text = "取消";
             btnClose.SetBounds(665, 8, 75, 25);
             btnSend.Click += btnSend_Click;
-            btnClose.Click += delegate { Close(); };
+            // while shipping 取消 only offers to stop it
+            btnClose.Click += delegate
+            {
+                if (!IsSendItem)
+                {
+                    Close();
+                }
+                else if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    Presenter.StopSend();
+                }
+            };
             bottom.Controls.Add(lblInfo);
             bottom.Controls.Add(btnSend);
             bottom.Controls.Add(btnClose);
             Controls.Add(dgvOrders);
             Controls.Add(bottom);
-            FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = IsSendItem; };
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                if (IsSendItem)
+                {
+                    if (XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        Presenter.StopSend();
+                    }
+                    else
+                    {
+                        e.Cancel = true;
+                    }
+                }
+            };
         }
 
         public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
