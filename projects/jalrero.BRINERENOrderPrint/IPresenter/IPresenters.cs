@@ -115,6 +115,12 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void SetBuyerMessage(bool showMessage);
         void StartLogisticSinglePrinter(IList<Bill_order> billOrderList);
         void StartLogisticMorePrinter(IList<Bill_order> billOrderList);
+        IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetUserShipTemplate();
+        void SaveShipTemplate(IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> listShipTemplate);
+        IList<string> GetPrinters();
+        IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> GetAllPrinterToTmp();
+        void SavePrinterToTmp(IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> listPrinterToTmp);
+        void ShowSetShopView();
     }
 
     public interface IManageDeleveryPresenter

@@ -12,5 +12,11 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         void SavePrintSet(Bill_printSet entity);
         void SaveDefaultDeliver(int deliverId);
         void SetBuyerMessage(bool showMessage);
+        IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetUserShipTemplate();
+        void SaveShipTemplate(IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> listShipTemplate);
+        IList<string> GetPrinters();
+        IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> GetAllPrinterToTmp();
+        void SavePrinterToTmp(IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> listPrinterToTmp);
+        void ShowSetShopView();
     }
 }
