@@ -18,6 +18,7 @@ namespace jalrero.OrderSaleCount.IPresenter
         void Dispose();
         IList<string> GetPrinters();
         IList<Sys_invoiceTmp> GetAllSysInvoiceTmp();
+        void ShowDeleverBillSetCntView(string templateFile);
         string GetLastDeliverPrintNo();
         void SaveLastDeliverPrintNo(string lastDeliverPrintNo);
         int InvoiceTmpId { get; }

@@ -1,7 +1,9 @@
 // ChoosePrinterAndTmpView: the delivery-note printer and template chooser that ChoosePrinterAndTmpPresenter (part 065) drives; no part of this
 // tool holds it. The 1688 tool's written one (projects/jalrero.IxvonexOrderPrint/View/PrintViews.cs), reading its lists through the presenter
-// as this tool's presenter has it.
+// as this tool's presenter has it; 打印效果设置 (part 220's) opens the chosen template's layout settings.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -24,11 +26,33 @@ namespace jalrero.OrderSaleCount.View
 
         public ChoosePrinterAndTmpView()
         {
-            Size = new Size(400, 62);
+            Size = new Size(500, 62);
             Controls.Add(new Label { Text = "发货单打印机", Location = new Point(5, 8), AutoSize = true });
             Controls.Add(new Label { Text = "发货单模板", Location = new Point(5, 36), AutoSize = true });
             Controls.Add(cmbPrinter);
             Controls.Add(cmbInvoiceTmp);
+            SimpleButton btnSetPrint = new SimpleButton { Text = "打印效果设置", Location = new Point(392, 31), Size = new Size(100, 25) };
+            btnSetPrint.Click += btnSetPrint_Click;
+            Controls.Add(btnSetPrint);
+        }
+
+        /// <summary>
+        /// 打印效果设置：纸张大小、字体、页面边距、纵向横向（按模板名找 Tool\ORDERCOMMON\Report 下的 .grf）
+        /// </summary>
+        private void btnSetPrint_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(cmbInvoiceTmp.Text))
+            {
+                XtraMessageBox.Show("请选择发货单模板", "操作提示");
+                return;
+            }
+            string fileName = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report", cmbInvoiceTmp.Text.Trim() + ".grf");
+            if (!File.Exists(fileName))
+            {
+                XtraMessageBox.Show("加载模板失败", "操作提示");
+                return;
+            }
+            Presenter.ShowDeleverBillSetCntView(fileName);
         }
 
         public void InitialView(Bill_printSet printSet)

@@ -10,6 +10,7 @@ namespace jalrero.ToTaoBaoDataPackage.IPresenter
     {
         void Start();
         void SearchShopItem(string itemNameOrCode, string sortId, bool excludeCreateDesc);
+        void ClearHistoryData();
         void SaveAndStartDownLoad(IList<Sp_waitDownloadItem> listWaitDownLoadItem);
         void GoHomePage();
     }

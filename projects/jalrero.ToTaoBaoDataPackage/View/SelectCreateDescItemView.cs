@@ -12,7 +12,8 @@ using jalrero.ToTaoBaoDataPackage.IPresenter;
 namespace jalrero.ToTaoBaoDataPackage.View
 {
     /// <summary>
-    /// 选择商品界面：勾选网店中要制作数据包的商品，下一步下载其详情（写在主图视频工具的同名界面之后）
+    /// 选择商品界面：勾选网店中要制作数据包的商品，下一步下载其详情（写在主图视频工具的同名界面之后）；
+    /// 按名称或编码、分类查询，排除已生成的商品，清除生成历史（part 045）
     /// </summary>
     public class SelectCreateDescItemView : XtraUserControl
     {
@@ -20,6 +21,9 @@ namespace jalrero.ToTaoBaoDataPackage.View
         private readonly DataGridView _dgvListingItem = new DataGridView();
         private readonly SimpleButton _btnPrev = new SimpleButton();
         private readonly SimpleButton _btnNext = new SimpleButton();
+        private readonly TextBox tbName = new TextBox { Location = new System.Drawing.Point(85, 48), Width = 140 };
+        private readonly ComboBox cmbShopSorts = new ComboBox { Location = new System.Drawing.Point(235, 48), Width = 130, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Sortname", ValueMember = "Id" };
+        private readonly CheckBox ckExcludeHistoryData = new CheckBox { Text = "排除已生成", Location = new System.Drawing.Point(470, 50), AutoSize = true };
 
         public ISelectCreateDescItemPresenter SelectCreateDescItemPresenter { get; set; }
 
@@ -32,8 +36,8 @@ namespace jalrero.ToTaoBaoDataPackage.View
         {
             _lblTitle.AutoSize = true;
             _lblTitle.Location = new System.Drawing.Point(20, 15);
-            _dgvListingItem.Location = new System.Drawing.Point(20, 45);
-            _dgvListingItem.Size = new System.Drawing.Size(900, 420);
+            _dgvListingItem.Location = new System.Drawing.Point(20, 80);
+            _dgvListingItem.Size = new System.Drawing.Size(900, 390);
             _dgvListingItem.AllowUserToAddRows = false;
             _dgvListingItem.RowHeadersVisible = false;
             _dgvListingItem.Columns.Add(new DataGridViewCheckBoxColumn { Name = "checkBox", HeaderText = "选择", Width = 50 });
@@ -55,6 +59,19 @@ namespace jalrero.ToTaoBaoDataPackage.View
             this.Controls.Add(_dgvListingItem);
             this.Controls.Add(_btnPrev);
             this.Controls.Add(_btnNext);
+            SimpleButton btnSearch = new SimpleButton { Text = "查询", Location = new System.Drawing.Point(375, 46) };
+            LinkLabel linkClearHistory = new LinkLabel { Text = "清除生成历史", Location = new System.Drawing.Point(570, 51), AutoSize = true };
+            // a click on 排除已生成 searches again at once
+            btnSearch.Click += delegate { Search(); };
+            ckExcludeHistoryData.Click += delegate { Search(); };
+            linkClearHistory.LinkClicked += delegate
+            {
+                if (XtraMessageBox.Show("清除复制历史，会把曾经处理过的商品记录（只是记录）全部删除，您确定要清除吗?", "提示信息", MessageBoxButtons.OKCancel) == DialogResult.OK)
+                {
+                    SelectCreateDescItemPresenter.ClearHistoryData();
+                }
+            };
+            this.Controls.AddRange(new Control[] { new Label { Text = "名称/编码", Location = new System.Drawing.Point(20, 51), AutoSize = true }, tbName, cmbShopSorts, btnSearch, ckExcludeHistoryData, linkClearHistory });
             this.Size = new System.Drawing.Size(950, 510);
         }
 
@@ -70,7 +87,29 @@ namespace jalrero.ToTaoBaoDataPackage.View
         public void InitalData(int itemState, IList<Shop_item> listShopItem, IList<Sys_shopSort> listShopSorts)
         {
             _lblTitle.Text = (itemState == 1 ? "在售商品" : "库存商品") + "：请勾选要制作数据包的商品";
+            // 全部分类 (-1), each top category followed by its subcategories, 未分类 (-2)
+            List<Sys_shopSort> sorts = new List<Sys_shopSort> { new Sys_shopSort { Id = -1, Sortname = "全部分类" } };
+            List<Sys_shopSort> shopSorts = new List<Sys_shopSort>(listShopSorts ?? new List<Sys_shopSort>());
+            foreach (Sys_shopSort parent in shopSorts.FindAll(s => s.Parentid == 0))
+            {
+                sorts.Add(parent);
+                foreach (Sys_shopSort child in shopSorts.FindAll(s => s.Parentid == parent.Id))
+                {
+                    sorts.Add(new Sys_shopSort { Id = child.Id, Sortname = " --" + child.Sortname });
+                }
+            }
+            sorts.Add(new Sys_shopSort { Id = -2, Sortname = "未分类" });
+            cmbShopSorts.DataSource = sorts;
+            ckExcludeHistoryData.Checked = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("jalrero", "makepackage", "excludeCreateDesc", "false"));
             BindGridView(listShopItem);
+        }
+
+        /// <summary>
+        /// 查询：名称或编码、分类，是否排除已生成的商品
+        /// </summary>
+        private void Search()
+        {
+            SelectCreateDescItemPresenter.SearchShopItem(tbName.Text.Trim(), Convert.ToString(cmbShopSorts.SelectedValue), ckExcludeHistoryData.Checked);
         }
 
         public void BindGridView(IList<Shop_item> listShopItem)

@@ -131,6 +131,23 @@ namespace jalrero.YZOrderPrint.View
         {
             AddChooser(ChooseSalerView1);
             AddChooser(ShipTmpAndLogisticNoView);
+            chkMergePrint.CheckedChanged += delegate { ShowPrintCount(); };
+            VisibleChanged += delegate
+            {
+                if (Visible)
+                {
+                    ShowPrintCount();
+                }
+            };
+        }
+
+        /// <summary>
+        /// 合并打印或拆分打印后共打几单（part 228 的打印窗口）
+        /// </summary>
+        private void ShowPrintCount()
+        {
+            int count = Presenter.ShipTmpAndLogisticNoPresenter.GetTotalPrintCount(_billOrderList, chkMergePrint.Checked);
+            chkMergePrint.Text = (chkMergePrint.Checked ? "合并打印(合并后共" : "拆分打印(拆分后共") + count + ")单";
         }
 
         /// <summary>
