@@ -73,6 +73,7 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void UpdateBillOrder(IList<Bill_order> billOrders);
         DataTable GetShowShipCompnay();
         string GetOrderState(int state);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
     }
 
     public interface IBatchProductSendItemPresenter
@@ -82,6 +83,9 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void UpdateBillOrder(IList<Bill_order> billOrders);
         DataTable GetShowShipCompnay();
         IList<Bill_order> GetOrderList(string orderCode);
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
+        string GetSpilitLogisticsNo(string OrderCode);
+        IList<Bill_orderProduct> GetOrderProduct(string OrderCode);
     }
 
     public interface IBatchTradeRatePresenter
@@ -111,6 +115,12 @@ namespace jalrero.BRINERENOrderPrint.IPresenter
         void SetBuyerMessage(bool showMessage);
         void StartLogisticSinglePrinter(IList<Bill_order> billOrderList);
         void StartLogisticMorePrinter(IList<Bill_order> billOrderList);
+        IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetUserShipTemplate();
+        void SaveShipTemplate(IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> listShipTemplate);
+        IList<string> GetPrinters();
+        IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> GetAllPrinterToTmp();
+        void SavePrinterToTmp(IList<Jalrero.OrderCommon.Common.DbEntity.Bill_printerToTemplate> listPrinterToTmp);
+        void ShowSetShopView();
     }
 
     public interface IManageDeleveryPresenter
