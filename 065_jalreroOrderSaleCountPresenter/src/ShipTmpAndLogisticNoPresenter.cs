@@ -467,5 +467,10 @@ namespace jalrero.OrderSaleCount.Presenter
         {
             _shipTemplateService.UpdateOrderLogisticNoByCancel(listOrder);
         }
+
+        public void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao)
+        {
+            ObjectGetter.GetPresenter<IDzmdSetPrintContentPresenter>().Start(template, isCaiNiao);
+        }
     }
 }

@@ -385,7 +385,7 @@ namespace jalrero.AliC2MOrderPrint.View
                         return;
                     }
 
-                    // Any print type other than "ByShop" or "ByKdn" does nothing here.
+                    // Any print type other than "ByShop", "ByAccount" (菜鸟打印按账号, as the Beibei tool's part 238) or "ByKdn" does nothing here.
                     if (cnPrintType == "ByShop")
                     {
                         if (isOnlyGet)
@@ -408,6 +408,17 @@ namespace jalrero.AliC2MOrderPrint.View
                                 Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl,pttool, isPt, true, false, 1);
 
                             }
+                        }
+                    }
+                    else if (cnPrintType == "ByAccount")
+                    {
+                        if (isOnlyGet)
+                        {
+                            Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 1);
+                        }
+                        else if (!pttool || ShowCNRecommend(tbTool))
+                        {
+                            Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, !isPrint, true, false, 1);
                         }
                     }
                 }

@@ -49,6 +49,12 @@ namespace jalrero.DDOrderPrint.IPresenter
         void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
         Bill_printSet GetPrintSet();
         void CanDzmdManage(int id);
+        void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint);
+        void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao);
+        void SendGoodsAddressManage(int templateId);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        Sys_shipTemplate GetShipTemplateById(int id);
+        void SaveShipTemplate(Sys_shipTemplate template);
     }
 
     public interface IChooseSalerPresenter

@@ -23,5 +23,11 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         void UpdateOrderLogisticNo(IList<Bill_order> listOrder);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
         void SaveShipTemplate(Sys_shipTemplate template);
+        void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint);
+        void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao);
+        void SendGoodsAddressManage(int templateId);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        IList<Sys_shipTemplate> GetAllShipTemplate();
+        Sys_shipTemplate GetShipTemplateById(int id);
     }
 }

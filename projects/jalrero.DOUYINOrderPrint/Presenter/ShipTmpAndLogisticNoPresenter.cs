@@ -161,5 +161,36 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         {
             _shipTemplateService.SaveShipTemplate(new List<Sys_shipTemplate> { template });
         }
+
+        // 模板框的快递单模板管理、设置商品信息、切换网点（订单模块），打印机对应的模板
+        public void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint)
+        {
+            ObjectGetter.GetPresenter<Jalrero.OrderCommon.LogisticsTmp.IPresenter.IShipTemplateManagePresenter>().Start(templateName, isCaiNiaoPrint);
+        }
+
+        public void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao)
+        {
+            ObjectGetter.GetPresenter<Jalrero.OrderCommon.LogisticsTmp.IPresenter.IDzmdSetPrintContentPresenter>().Start(template, isCaiNiao);
+        }
+
+        public void SendGoodsAddressManage(int templateId)
+        {
+            ObjectGetter.GetPresenter<Jalrero.OrderCommon.DzmdInfo.IPresenter.ISendGoodsAddressPresenter>().Start(templateId);
+        }
+
+        public IList<Bill_printerToTemplate> GetAllPrinterToTmp()
+        {
+            return _shipTemplateService.GetAllPrinterToTmp();
+        }
+
+        public IList<Sys_shipTemplate> GetAllShipTemplate()
+        {
+            return _shipTemplateService.GetAllShipTemplate();
+        }
+
+        public Sys_shipTemplate GetShipTemplateById(int id)
+        {
+            return _shipTemplateService.GetShipTemplateById(id);
+        }
     }
 }

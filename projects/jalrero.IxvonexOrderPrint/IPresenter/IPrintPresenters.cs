@@ -64,6 +64,9 @@ namespace jalrero.IxvonexOrderPrint.IPresenter
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
         bool CheckIsExit();
         void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao);
+        void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint);
+        void SendGoodsAddressManage(int templateId);
+        void TMSSendGoodsAddressManage(int templateId);
     }
 
     public interface IChooseSalerPresenter

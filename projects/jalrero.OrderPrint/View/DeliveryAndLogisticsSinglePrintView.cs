@@ -611,7 +611,7 @@ namespace jalrero.OrderPrint.View
             // The form closes before the multi-printer view opens with the current, possibly
             // filtered, list.
             Close();
-            Presenter.LogisticsChangeView(_billOrderList);
+            Presenter.DeliveryAndLogisticChangeView(_billOrderList);
         }
 
         /// <summary>

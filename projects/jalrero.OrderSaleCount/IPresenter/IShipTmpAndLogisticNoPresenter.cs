@@ -52,5 +52,6 @@ namespace jalrero.OrderSaleCount.IPresenter
         void SendGoodsAddressManage(int templateId);
         Sys_shipTemplate GetShipTemplateById(int id);
         void UpdateOrderLogisticNoByCancel(IList<Bill_order> listOrder);
+        void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao);
     }
 }

@@ -111,6 +111,7 @@ namespace jalrero.OrderSaleQuery.IPresenter
         void LogisticsPrintedView(IList<Bill_order> _billOrderList, bool isUnite, bool isLogisticsAndDelivery);
         void LogisticsPluralityPrintedView(Dictionary<string, IList<Bill_order>> dicPrintNoAndOrderList);
         void LogisticsChangeView(IList<Bill_order> billOrderList);
+        void DeliveryAndLogisticChangeView(IList<Bill_order> billOrderList);
         void StartInvoiceTemplateManageView();
         bool CheckIsExit();
         void ShowJDShop();

@@ -1,9 +1,11 @@
 // DeliveryAndLogisticsSinglePrintView: the window (one printer) in which OrdersPrintPresenter.StartDeliveryAndLogisticsSingleView prints the delivery notes and
 // express slips of the orders together; no part of this tool holds it. Written after the DYDD tool's (projects/jalrero.DYDDOrderPrint/View), with the controls
-// its presenter and its buttons touch, laid out plainly.
+// its presenter and its buttons touch, laid out plainly; as the Amazon tool's (part 220): an e-waybill template's slips with the numbers of the
+// shop's (ByShop) or the account's (TMS) subscription, and 切换到多台打印机同时打印模式.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using jalrero.OrderSaleQuery.DbEntity;
@@ -44,6 +46,13 @@ namespace jalrero.OrderSaleQuery.View
             AddButton(buttons, "打印发货单", (s, e) => PrintDelivery(true));
             AddButton(buttons, "预览发货单", (s, e) => PrintDelivery(false));
             AddButton(buttons, "取消", (s, e) => Close());
+            LinkLabel linkLabel1 = new LinkLabel { Text = "切换到多台打印机同时打印模式", AutoSize = true, Margin = new Padding(3, 8, 3, 3) };
+            linkLabel1.LinkClicked += delegate
+            {
+                Close();
+                Presenter.DeliveryAndLogisticChangeView(_billOrderList);
+            };
+            buttons.Controls.Add(linkLabel1);
             Controls.Add(dgvPrintInfo);
             Controls.Add(settings);
             Controls.Add(buttons);
@@ -113,6 +122,11 @@ namespace jalrero.OrderSaleQuery.View
         private void PrintLogistics(bool isPrint)
         {
             string errMsg = Presenter.CheckSaler() + Presenter.CheckShipTmpAndLogisticNo();
+            if (errMsg.IndexOf("电子面单") >= 0 && errMsg.IndexOf("请选择") < 0)
+            {
+                PrintDzmd(errMsg, isPrint);
+                return;
+            }
             if (!string.IsNullOrEmpty(errMsg))
             {
                 MessageBox.Show(errMsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -125,6 +139,33 @@ namespace jalrero.OrderSaleQuery.View
             else
             {
                 Presenter.LogisticsPrintedView(_billOrderList, chkMergePrint.Checked, true);
+            }
+        }
+
+        /// <summary>
+        /// 电子面单模板（检查中名为电子面单）：按店铺（ByShop）或按账号（TMS）取号后打印或预览，菜鸟打印时须有菜鸟组件
+        /// </summary>
+        private void PrintDzmd(string checkResult, bool isPrint)
+        {
+            bool isSf = checkResult.IndexOf("顺丰") >= 0;
+            bool isCaiNiaoPrint = checkResult.IndexOf("CaiNiaoPrint") >= 0;
+            if (isCaiNiaoPrint && !Presenter.CheckIsExit())
+            {
+                if (XtraMessageBox.Show("如果您已安装新版菜鸟组件请启动菜鸟，如果您没有安装新版菜鸟组件请点击确定安装，否则无法使用", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
+                {
+                    UrlUtil.OpenUrlUseDefaultBrowser("https://www.cainiao.com/markets/cnwww/print?spm=a1z0f.7.0.0.AIAt5J");
+                }
+                return;
+            }
+            Renrafen.ToolBox.DbEntity.Sys_shop shop = ToolServer.ShopData.GetShopById(_billOrderList[0].Shopid);
+            int sysId = shop == null ? 0 : shop.Sysid;
+            if (ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "ByShop") == "ByShop")
+            {
+                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, !isPrint, true, true, sysId);
+            }
+            else
+            {
+                Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isSf, isCaiNiaoPrint, !isPrint, true, true, sysId);
             }
         }
 

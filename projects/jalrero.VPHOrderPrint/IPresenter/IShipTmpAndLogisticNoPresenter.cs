@@ -28,5 +28,11 @@ namespace jalrero.VPHOrderPrint.IPresenter
         void SaveUserConfig(string sectionGroup, string section, string configKey, string configValue);
         Bill_printSet GetPrintSet();
         void CanDzmdManage(int Id);
+        void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint);
+        void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao);
+        void SendGoodsAddressManage(int templateId);
+        IList<Bill_printerToTemplate> GetAllPrinterToTmp();
+        Sys_shipTemplate GetShipTemplateById(int id);
+        void SaveShipTemplate(Sys_shipTemplate template);
     }
 }

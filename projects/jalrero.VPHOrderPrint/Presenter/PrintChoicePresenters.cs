@@ -243,5 +243,36 @@ namespace jalrero.VPHOrderPrint.Presenter
         {
             ObjectGetter.GetPresenter<IDzmdShipTemplatePresenter>().Start(Id);
         }
+
+        // 模板框的快递单模板管理、设置商品信息、切换网点（订单模块），打印机对应的模板与模板的偏移
+        public void OnShipTemplateManage(string templateName, bool isCaiNiaoPrint)
+        {
+            ObjectGetter.GetPresenter<Jalrero.OrderCommon.LogisticsTmp.IPresenter.IShipTemplateManagePresenter>().Start(templateName, isCaiNiaoPrint);
+        }
+
+        public void ShowSetContent(Sys_shipTemplate template, bool isCaiNiao)
+        {
+            ObjectGetter.GetPresenter<Jalrero.OrderCommon.LogisticsTmp.IPresenter.IDzmdSetPrintContentPresenter>().Start(template, isCaiNiao);
+        }
+
+        public void SendGoodsAddressManage(int templateId)
+        {
+            ObjectGetter.GetPresenter<ISendGoodsAddressPresenter>().Start(templateId);
+        }
+
+        public IList<Bill_printerToTemplate> GetAllPrinterToTmp()
+        {
+            return _shipTemplateService.GetAllPrinterToTmp();
+        }
+
+        public Sys_shipTemplate GetShipTemplateById(int id)
+        {
+            return _shipTemplateService.GetShipTemplateById(id);
+        }
+
+        public void SaveShipTemplate(Sys_shipTemplate template)
+        {
+            _shipTemplateService.SaveShipTemplate(new List<Sys_shipTemplate> { template });
+        }
     }
 }

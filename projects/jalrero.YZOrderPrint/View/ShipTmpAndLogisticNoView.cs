@@ -1,6 +1,7 @@
 // ShipTmpAndLogisticNoView: the express-slip template and waybill-number chooser that this tool's print dialogs hold and its ShipTmpAndLogisticNoPresenter
 // drives; no part of this tool holds it. The Ixvonex tool's copy (projects/jalrero.IxvonexOrderPrint/View, after the Kuaishou tool's, part 127): printer,
 // template (电子面单设置 for an e-waybill one), the starting waybill number with its step, merging, and the numbering and saving of the orders' waybills.
+// With the Taobao tool's (part 137) 快递单模板管理, 设置商品信息, 切换网点, the printer's own template and the template's offsets (saved with it).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,6 +25,14 @@ namespace jalrero.YZOrderPrint.View
         private readonly ComboBox cmbRule = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(345, 60), Width = 40 };
         private readonly ComboBox cmbAutoType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(5, 90), Width = 270 };
         private readonly CheckBox chkUnite = new CheckBox { Text = "合并运单号", Location = new Point(285, 92), AutoSize = true };
+        private readonly Button btnSetContent = new Button { Text = "设置商品信息", Location = new Point(285, 4), Width = 100 };
+        private readonly Button btnSetShipTemplate = new Button { Text = "快递单模板管理", Location = new Point(390, 32), Width = 100 };
+        private readonly Button btnSendGoodsAddressManage = new Button { Text = "切换网点", Location = new Point(495, 32), Width = 70 };
+        private readonly Panel panelLoation = new Panel { Location = new Point(0, 115), Size = new Size(400, 30) };
+        private readonly ComboBox cmbLRLocation = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(75, 3), Width = 70 };
+        private readonly TextBox txtLR = new TextBox { Location = new Point(150, 3), Width = 50 };
+        private readonly ComboBox cmbTBLocation = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(240, 3), Width = 70 };
+        private readonly TextBox txtTB = new TextBox { Location = new Point(315, 3), Width = 50 };
         private bool IsShowPrinter;
         private Bill_printSet _printSet;
         private Bill_logisticsNo bill_logisticsNo;
@@ -33,15 +42,24 @@ namespace jalrero.YZOrderPrint.View
 
         public ShipTmpAndLogisticNoView()
         {
-            Size = new Size(400, 120);
+            Size = new Size(570, 148);
             Controls.Add(new Label { Text = "打印机", Location = new Point(5, 8), AutoSize = true });
             Controls.Add(new Label { Text = "快递单模板", Location = new Point(5, 36), AutoSize = true });
-            Controls.AddRange(new Control[] { cmbPrinter, cmbShipTemplate, btnCanDzmdManage, chkAuto, txtLogisticNo, cmbRule, cmbAutoType, chkUnite });
+            Controls.AddRange(new Control[] { cmbPrinter, cmbShipTemplate, btnCanDzmdManage, chkAuto, txtLogisticNo, cmbRule, cmbAutoType, chkUnite,
+                btnSetContent, btnSetShipTemplate, btnSendGoodsAddressManage, panelLoation });
+            panelLoation.Controls.AddRange(new Control[] { new Label { Text = "偏移设置", Location = new Point(5, 6), AutoSize = true }, cmbLRLocation, txtLR,
+                new Label { Text = "毫米", Location = new Point(205, 6), AutoSize = true }, cmbTBLocation, txtTB, new Label { Text = "毫米", Location = new Point(370, 6), AutoSize = true } });
+            cmbLRLocation.Items.AddRange(new object[] { "左偏移", "右偏移" });
+            cmbTBLocation.Items.AddRange(new object[] { "上偏移", "下偏移" });
             cmbRule.Items.AddRange(new object[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10" });
             cmbAutoType.Items.AddRange(new object[] { "全部重新生成运单号", "没有运单号时，自动生成运单号" });
             cmbAutoType.SelectedIndex = 0;
             cmbShipTemplate.SelectedIndexChanged += cmbShipTemplate_SelectedIndexChanged;
             btnCanDzmdManage.Click += btnCanDzmdManage_Click;
+            cmbPrinter.SelectedIndexChanged += cmbPrinter_SelectedIndexChanged;
+            btnSetShipTemplate.Click += btnSetShipTemplate_Click;
+            btnSetContent.Click += btnSetContent_Click;
+            btnSendGoodsAddressManage.Click += btnSendGoodsAddressManage_Click;
         }
 
         public string Printer
@@ -118,7 +136,11 @@ namespace jalrero.YZOrderPrint.View
                 return;
             }
             bool isDzmd = CurrentShipTemplate.IsDzmd || ShipTmpAndLogisticNoPresenter.IsDzmd(CurrentShipTemplate.ShipTemplateName);
-            btnCanDzmdManage.Visible = isDzmd;
+            btnCanDzmdManage.Visible = btnSendGoodsAddressManage.Enabled = isDzmd;
+            cmbLRLocation.SelectedIndex = CurrentShipTemplate.LeftOffSet < 0 ? 0 : 1;
+            txtLR.Text = Math.Abs(CurrentShipTemplate.LeftOffSet).ToString();
+            cmbTBLocation.SelectedIndex = CurrentShipTemplate.TopOffSet < 0 ? 0 : 1;
+            txtTB.Text = Math.Abs(CurrentShipTemplate.TopOffSet).ToString();
             chkAuto.Enabled = txtLogisticNo.Enabled = !isDzmd;
             bill_logisticsNo = ShipTmpAndLogisticNoPresenter.GetLogisticsNoByTemplateId(CurrentShipTemplate.Id, Printer);
             txtLogisticNo.Text = bill_logisticsNo == null ? string.Empty : bill_logisticsNo.Curlogisticsno;
@@ -128,6 +150,81 @@ namespace jalrero.YZOrderPrint.View
         private void btnCanDzmdManage_Click(object sender, EventArgs e)
         {
             ShipTmpAndLogisticNoPresenter.CanDzmdManage(CurrentShipTemplate == null ? 0 : CurrentShipTemplate.Id);
+        }
+
+        /// <summary>
+        /// 选中打印机：打印设置中给它定的快递单模板
+        /// </summary>
+        private void cmbPrinter_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (cmbShipTemplate.DataSource == null)
+            {
+                return;
+            }
+            foreach (Bill_printerToTemplate item in ShipTmpAndLogisticNoPresenter.GetAllPrinterToTmp())
+            {
+                if (item.Printers == Printer)
+                {
+                    cmbShipTemplate.SelectedValue = item.Logisticstmpid;
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 快递单模板管理（这个工具没有打印组件的设置，按菜鸟打印）；关闭后重读模板，所选的已删除时不选
+        /// </summary>
+        private void btnSetShipTemplate_Click(object sender, EventArgs e)
+        {
+            ShipTmpAndLogisticNoPresenter.OnShipTemplateManage(cmbShipTemplate.Text, true);
+            int shipId = ShipTmpAndLogisticNoPresenter.GetShipTemplateById(CurrentShipTemplate.Id) == null ? 0 : CurrentShipTemplate.Id;
+            cmbShipTemplate.DataSource = new List<Sys_shipTemplate>(ShipTmpAndLogisticNoPresenter.GetAllShipTemplate(true));
+            cmbShipTemplate.SelectedValue = shipId;
+        }
+
+        private void btnSetContent_Click(object sender, EventArgs e)
+        {
+            CurrentShipTemplate = ShipTmpAndLogisticNoPresenter.GetShipTemplateById(CurrentShipTemplate.Id);
+            CurrentShipTemplate.IsDzmd = CurrentShipTemplate.ShipTemplateName.Contains("电子面单");
+            ShipTmpAndLogisticNoPresenter.ShowSetContent(CurrentShipTemplate, true);
+        }
+
+        /// <summary>
+        /// 切换网点：按电子面单的打印方式（按账号：集团版，拼多多与非拼多多账号：拼多多的地址）
+        /// </summary>
+        private void btnSendGoodsAddressManage_Click(object sender, EventArgs e)
+        {
+            string printType = ShipTmpAndLogisticNoPresenter.GetUserConfig("AppConfig", "CaiNiaoPrintType", "CaiNiaoPrintTypeValue", "");
+            if (printType == "ByAccount")
+            {
+                ShipTmpAndLogisticNoPresenter.TMSSendGoodsAddressManage(CurrentShipTemplate.Id);
+            }
+            else if (printType == "ByPDD")
+            {
+                ShipTmpAndLogisticNoPresenter.PDDSendGoodsAddressManage(CurrentShipTemplate.Id);
+            }
+            else if (printType == "ByNotPDD")
+            {
+                ShipTmpAndLogisticNoPresenter.NotPDDSendGoodsAddressManage(CurrentShipTemplate.Id);
+            }
+            else
+            {
+                ShipTmpAndLogisticNoPresenter.SendGoodsAddressManage(CurrentShipTemplate.Id);
+            }
+        }
+
+        /// <summary>
+        /// 偏移（毫米，右、下为正）存到模板上，打印时用
+        /// </summary>
+        private void SaveOffSet()
+        {
+            CurrentShipTemplate = ShipTmpAndLogisticNoPresenter.GetShipTemplateById(CurrentShipTemplate.Id);
+            int left = DataConvert.ToInt(txtLR.Text);
+            CurrentShipTemplate.LeftOffSet = cmbLRLocation.Text == "右偏移" ? left : -left;
+            int top = DataConvert.ToInt(txtTB.Text);
+            CurrentShipTemplate.TopOffSet = cmbTBLocation.Text == "下偏移" ? top : -top;
+            CurrentShipTemplate.Modifytime = DateTime.Now;
+            ShipTmpAndLogisticNoPresenter.SaveShipTemplate(CurrentShipTemplate);
         }
 
         /// <summary>
@@ -147,6 +244,10 @@ namespace jalrero.YZOrderPrint.View
                 _printSet.Logisticsprinters = Printer;
                 _printSet.Defaultlogisticsid = CurrentShipTemplate.Id;
                 ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
+            }
+            if (IsShowPrinter)
+            {
+                SaveOffSet();
             }
             ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "AddRude", cmbRule.Text);
             return groups;
@@ -175,6 +276,10 @@ namespace jalrero.YZOrderPrint.View
             if (needSaveLogisticNo)
             {
                 ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(orders);
+            }
+            if (IsShowPrinter)
+            {
+                SaveOffSet();
             }
             return groups;
         }
@@ -378,6 +483,10 @@ namespace jalrero.YZOrderPrint.View
             else if (chkAuto.Checked && string.IsNullOrEmpty(txtLogisticNo.Text.Trim()))
             {
                 s.Append("请输入起始运单号，");
+            }
+            if (IsShowPrinter && cmbTBLocation.Text == "下偏移" && DataConvert.ToInt(txtTB.Text) > 4)
+            {
+                s.Append("下偏移不能大于4，");
             }
             return s.ToString().TrimEnd('，');
         }
