@@ -40,8 +40,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             EventHandler fill = null;
             fill = (s, e) =>
             {
+                AddKdInfoView view = Application.OpenForms.OfType<AddKdInfoView>().FirstOrDefault();
+                if (view == null || view.InvokeRequired) return;
                 Application.Idle -= fill;
-                AddKdInfoView view = Application.OpenForms.OfType<AddKdInfoView>().Single();
                 ((ComboBox)view.Controls["cmbSlot"]).SelectedIndex = 1;
                 view.Controls["txtAccount"].Text = "zt-account";
                 view.Controls["txtPassword"].Text = "zt-pwd";

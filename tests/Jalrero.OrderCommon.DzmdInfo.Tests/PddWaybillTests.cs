@@ -141,8 +141,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             EventHandler choose = null;
             choose = (s, e) =>
             {
+                SetShopView view = Application.OpenForms.OfType<SetShopView>().FirstOrDefault();
+                if (view == null || view.InvokeRequired) return;
                 Application.Idle -= choose;
-                SetShopView view = Application.OpenForms.OfType<SetShopView>().Single();
                 ((ComboBox)view.Controls["panelShop"].Controls["cmbShop" + orderShop]).SelectedValue = pddShop;
                 ((Button)view.Controls["btnConfirm"]).PerformClick();
             };

@@ -34,8 +34,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             EventHandler read = null;
             read = (s, e) =>
             {
+                ShipSortingView view = Application.OpenForms.OfType<ShipSortingView>().FirstOrDefault();
+                if (view == null || view.InvokeRequired) return;
                 Application.Idle -= read;
-                ShipSortingView view = Application.OpenForms.OfType<ShipSortingView>().Single();
                 DataGridView grid = (DataGridView)view.Controls["dgvSorting"];
                 listed = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + r.Cells[2].Value).ToArray();
                 view.Close();

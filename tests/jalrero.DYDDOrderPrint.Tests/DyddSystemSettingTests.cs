@@ -15,7 +15,8 @@ namespace jalrero.DYDDOrderPrint.Tests
     public class DyddSystemSettingTests
     {
         /// <summary>
-        /// Runs open while the window that it opens modally is shown: read reads it once it is up, then it is closed.
+        /// Runs open while the window that it opens modally is shown: read reads it once it is up, on its own thread (a job of an earlier test that
+        /// calls DoEvents on a worker thread raises Idle there too), then it is closed.
         /// </summary>
         private static void WhileShown(string formName, Action open, Action<Form> read)
         {
@@ -23,7 +24,7 @@ namespace jalrero.DYDDOrderPrint.Tests
             user = (sender, e) =>
             {
                 Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formName);
-                if (view == null) return;
+                if (view == null || view.InvokeRequired) return;
                 Application.Idle -= user;
                 read(view);
                 view.Close();

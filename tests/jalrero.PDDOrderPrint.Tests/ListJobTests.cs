@@ -510,7 +510,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
                 DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
                 rows.SelectAll();
-                System.Windows.Forms.Timer user = Watched(new System.Windows.Forms.Timer { Interval = 100 });
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
                 user.Tick += delegate
                 {
                     DeliveryPrintView dialog = Application.OpenForms.OfType<DeliveryPrintView>().FirstOrDefault(f => f.Visible);
@@ -613,7 +613,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode in ('A1','A3')"));
                     DataGridView rows = (DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
                     rows.SelectAll();
-                    System.Windows.Forms.Timer user = Watched(new System.Windows.Forms.Timer { Interval = 100 });
+                    System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
                     user.Tick += delegate
                     {
                         LogisticsSinglePrintView dialog = Application.OpenForms.OfType<LogisticsSinglePrintView>().FirstOrDefault(f => f.Visible);
@@ -686,7 +686,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     Assert.True(query.Parent.ClientRectangle.Contains(query.Bounds), query.Text + " " + query.Bounds + " " + query.Parent.ClientRectangle);
                     Assert.False(query.Parent.RectangleToScreen(query.Bounds).IntersectsWith(download.Parent.RectangleToScreen(download.Bounds)));
                 }
-                System.Windows.Forms.Timer user = Watched(new System.Windows.Forms.Timer { Interval = 100 });
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
                 user.Tick += delegate
                 {
                     HighSearchView dialog = Application.OpenForms.OfType<HighSearchView>().FirstOrDefault(f => f.Visible);

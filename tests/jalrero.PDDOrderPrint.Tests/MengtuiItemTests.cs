@@ -22,27 +22,8 @@ namespace jalrero.PDDOrderPrint.Tests
     /// <summary>
     /// The list's items that the Mengtui tool's first-commit list (part 232) has and issue 72 joined: each through the list as the tool starts it.
     /// </summary>
-    public partial class ListJobTests : IDisposable
+    public partial class ListJobTests
     {
-        /// <summary>
-        /// The timers that the tests' users answer windows with.
-        /// </summary>
-        private static readonly List<Timer> Users = new List<Timer>();
-
-        private static Timer Watched(Timer timer)
-        {
-            Users.Add(timer);
-            return timer;
-        }
-
-        /// <summary>
-        /// After each test, pass or fail (issue 71): no user timer runs and no window stays open, so the next test meets none and the test host
-        /// ends.
-        /// </summary>
-        public void Dispose()
-        {
-            CloseAll(null);
-        }
         /// <summary>
         /// An item of the list's right-click menu or of its 批量修改, with the rows of these orders chosen (none named: the rows chosen stay).
         /// </summary>
@@ -73,8 +54,6 @@ namespace jalrero.PDDOrderPrint.Tests
         /// </summary>
         private static void CloseAll(OrderListView list)
         {
-            Users.ForEach(t => t.Dispose());
-            Users.Clear();
             if (list != null)
             {
                 list.DisposeTimer();

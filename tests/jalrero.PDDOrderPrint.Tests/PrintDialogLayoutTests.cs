@@ -37,7 +37,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 list.LoadOrderListGridData(db.GetEntityListByWhere<Bill_order>("ordercode = 'A1'"));
                 ((DataGridView)typeof(OrderListView).GetField("grdOrders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).SelectAll();
                 List<string> cut = null;
-                Timer user = Watched(new Timer { Interval = 100 });
+                Timer user = new Timer { Interval = 100 };
                 user.Tick += delegate
                 {
                     LogisticsSinglePrintView dialog = Application.OpenForms.OfType<LogisticsSinglePrintView>().FirstOrDefault(f => f.Visible);

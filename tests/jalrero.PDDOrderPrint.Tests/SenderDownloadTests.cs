@@ -33,7 +33,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     string[] shops = null, listed = null;
                     bool asked = false;
                     Exception error = null;
-                    Timer user = Watched(new Timer { Interval = 100 });
+                    Timer user = new Timer { Interval = 100 };
                     user.Tick += delegate
                     {
                         DownloadDeleveryByShopView download = Application.OpenForms.OfType<DownloadDeleveryByShopView>().FirstOrDefault(f => f.Visible);

@@ -65,7 +65,7 @@ namespace jalrero.PDDOrderPrint.Tests
         private static void UseWindows(Action start, Action<Form> user)
         {
             HashSet<Form> used = new HashSet<Form>();
-            Timer timer = Watched(new Timer { Interval = 100 });
+            Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
                 Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !used.Contains(f) && !(f.GetType().DeclaringType == typeof(ExcuteUseProgessBar)));

@@ -30,7 +30,7 @@ namespace jalrero.PDDOrderPrint.Tests
                 db.Insert(new Bill_orderProduct { Bill_order_id = order.Id, Ordercode = "A1", Productname = "陶瓷杯", Outercode = "TC-1", Productonlinekey = "K1", Nums = 1 });
                 List<string> listed = null;
                 Dictionary<string, bool> shown = null;
-                Timer user = Watched(new Timer { Interval = 100 });
+                Timer user = new Timer { Interval = 100 };
                 user.Tick += delegate
                 {
                     ManageShortTitleView view = Application.OpenForms.OfType<ManageShortTitleView>().FirstOrDefault(f => f.Visible);

@@ -77,7 +77,7 @@ namespace jalrero.PDDOrderPrint.Tests
         private static Timer User(Form shell, Func<Form, bool> answer)
         {
             HashSet<Form> answered = new HashSet<Form>();
-            Timer user = Watched(new Timer { Interval = 100 });
+            Timer user = new Timer { Interval = 100 };
             user.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != shell && f.Visible && f.Modal && answered.Add(f)).ToList())
