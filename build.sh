@@ -12,6 +12,9 @@ if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}"
 fi
 export MONO_IOMAP=all
+# a native crash (libgdiplus frees fonts on the finalizer thread unguarded; a test host seldom meets it) ends the host at once, instead of
+# hanging in Mono's crash handler, which forks gdb while the aborting thread holds the allocator's lock
+export MONO_DEBUG=no-gdb-backtrace
 dotnet build RenrafenToolBox.sln -v q -nologo
 # -noreset: the X server would otherwise reset whenever its last client (a test process) quits and refuse the next one meanwhile
 xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test RenrafenToolBox.sln --no-build -v q -nologo

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,8 +31,8 @@ namespace Renrafen.Tests
             {
                 form.Dispose();
             }
-            System.Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
-            System.Type queue = typeof(Form).Assembly.GetType("System.Windows.Forms.XEventQueue");
+            Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            Type queue = typeof(Form).Assembly.GetType("System.Windows.Forms.XEventQueue");
             if (x11 == null || queue == null)
             {
                 return;
@@ -55,6 +56,10 @@ namespace Renrafen.Tests
             {
                 timer.Stop();
             }
+            // the fonts of the disposed windows are freed now, while no window is drawn: libgdiplus frees a font on the finalizer thread
+            // unguarded, and one freed while the next test's windows make fonts can corrupt the heap (the host then aborts)
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }
