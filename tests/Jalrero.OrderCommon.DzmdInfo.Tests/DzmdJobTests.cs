@@ -41,7 +41,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             fill = (s, e) =>
             {
                 AddKdInfoView view = Application.OpenForms.OfType<AddKdInfoView>().FirstOrDefault();
-                if (view == null || view.InvokeRequired) return;
+                if (view == null || !view.Visible || view.InvokeRequired) return;
                 Application.Idle -= fill;
                 ((ComboBox)view.Controls["cmbSlot"]).SelectedIndex = 1;
                 view.Controls["txtAccount"].Text = "zt-account";

@@ -29,7 +29,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             close = (s, e) =>
             {
                 AddKdInfoView view = Application.OpenForms.OfType<AddKdInfoView>().FirstOrDefault();
-                if (view != null && !view.InvokeRequired)
+                if (view != null && view.Visible && !view.InvokeRequired)
                 {
                     Application.Idle -= close;
                     asked = true;

@@ -142,7 +142,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             choose = (s, e) =>
             {
                 SetShopView view = Application.OpenForms.OfType<SetShopView>().FirstOrDefault();
-                if (view == null || view.InvokeRequired) return;
+                if (view == null || !view.Visible || view.InvokeRequired) return;
                 Application.Idle -= choose;
                 ((ComboBox)view.Controls["panelShop"].Controls["cmbShop" + orderShop]).SelectedValue = pddShop;
                 ((Button)view.Controls["btnConfirm"]).PerformClick();

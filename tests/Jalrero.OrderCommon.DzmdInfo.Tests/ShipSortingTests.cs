@@ -35,7 +35,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             read = (s, e) =>
             {
                 ShipSortingView view = Application.OpenForms.OfType<ShipSortingView>().FirstOrDefault();
-                if (view == null || view.InvokeRequired) return;
+                if (view == null || !view.Visible || view.InvokeRequired) return;
                 Application.Idle -= read;
                 DataGridView grid = (DataGridView)view.Controls["dgvSorting"];
                 listed = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + r.Cells[2].Value).ToArray();

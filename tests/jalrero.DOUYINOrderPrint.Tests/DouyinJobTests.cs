@@ -292,7 +292,7 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 user = (sender, e) =>
                 {
                     View.ColumnShowsSetView view = System.Windows.Forms.Application.OpenForms.OfType<View.ColumnShowsSetView>().FirstOrDefault();
-                    if (view == null || view.InvokeRequired) return;
+                    if (view == null || !view.Visible || view.InvokeRequired) return;
                     System.Windows.Forms.Application.Idle -= user;
                     lists = view.Controls.OfType<System.Windows.Forms.ListBox>().First().Items.Cast<Bill_grid>().Select(g => g.Gridcode).ToArray();
                     view.DialogResult = System.Windows.Forms.DialogResult.Cancel;

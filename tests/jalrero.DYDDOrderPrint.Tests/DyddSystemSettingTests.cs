@@ -24,7 +24,7 @@ namespace jalrero.DYDDOrderPrint.Tests
             user = (sender, e) =>
             {
                 Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formName);
-                if (view == null || view.InvokeRequired) return;
+                if (view == null || !view.Visible || view.InvokeRequired) return;
                 Application.Idle -= user;
                 read(view);
                 view.Close();

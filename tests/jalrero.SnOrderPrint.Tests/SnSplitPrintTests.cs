@@ -54,7 +54,7 @@ namespace jalrero.SnOrderPrint.Tests
                 user = (s, e) =>
                 {
                     Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "LogisticsSplitSinglePrintView");
-                    if (view == null || view.InvokeRequired) return;
+                    if (view == null || !view.Visible || view.InvokeRequired) return;
                     Application.Idle -= user;
                     sender = view.Controls.Find("txtInfo", true)[0].Text;
                     view.Close();

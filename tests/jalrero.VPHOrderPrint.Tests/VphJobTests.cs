@@ -499,7 +499,7 @@ namespace jalrero.VPHOrderPrint.Tests
             user = (sender, e) =>
             {
                 System.Windows.Forms.Form view = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Name == "LogisticsSplitSinglePrintView");
-                if (view == null || view.InvokeRequired) return;
+                if (view == null || !view.Visible || view.InvokeRequired) return;
                 System.Windows.Forms.Application.Idle -= user;
                 ((System.Windows.Forms.DataGridView)view.Controls.Find("dgvPrintInfo", true)[0]).Rows[0].Cells["SplitNums"].Value = 2;
                 System.Windows.Forms.ComboBox printers = (System.Windows.Forms.ComboBox)view.Controls.Find("cmbPrinter", true)[0];
