@@ -54,10 +54,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
             base.Dispose();
         }
 
-        /// <summary>Each template starts from the default layout, as on a first start.</summary>
+        /// <summary>Each template starts from the layouts of a first start: the default one and the shipped system e-waybill one.</summary>
         private static void RemoveSavedLayouts()
         {
-            foreach (string file in Directory.GetFiles(ReportDir, "*.grf").Where(f => Path.GetFileName(f) != "快递单.grf"))
+            foreach (string file in Directory.GetFiles(ReportDir, "*.grf").Where(f => Path.GetFileName(f) != "快递单.grf" && Path.GetFileName(f) != "系统-电子面单-韵达快递.grf"))
             {
                 File.Delete(file);
             }
@@ -126,6 +126,28 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Tests
             string[] shown = Service.GetShipTemplateEntity("圆通速递").listTemplayeLabel.Where(l => l.Show).Select(l => l.Name).OrderBy(n => n).ToArray();
             Assert.Equal(shown, items.Keys.OrderBy(n => n).ToArray());
             Assert.Equal(110, items["收货人名称"].Left);
+        }
+
+        /// <summary>
+        /// A print dialog's 快递单模板管理 on a system e-waybill template: the manager opens on it with the layout the build ships for it,
+        /// its shown print items (from the vendor's base data) laid on that layout's band.
+        /// </summary>
+        [Fact]
+        public void TheManagerOpensOnASystemEwaybillTemplateWithItsShippedLayout()
+        {
+            ShipTemplateEntity ewaybill = new ShipTemplateEntity();
+            ewaybill.ShipTemplate = new Sys_shipTemplate { ShipTemplateName = "系统-电子面单-韵达快递", Shipcompanyid = 12, Shipcompanyname = "系统-韵达快递", IsDzmd = true, Issystemtemplate = true, Width = 104, Height = 190, Show = true };
+            ewaybill.listTemplayeLabel = new List<Sys_shipTemplateLable>
+            {
+                new Sys_shipTemplateLable { Name = "收货人手机", Show = true, Fontname = "宋体", Fontheight = 10, Fontcolorrgb = "0,0,0", Location = "100,250", Labelsize = "600,60" }
+            };
+            Service.SaveShipTemplateAndLables(ewaybill);
+
+            _view.InitalView("系统-电子面单-韵达快递", false);
+
+            Assert.Equal("系统-电子面单-韵达快递", Tree.SelectedNode.Text);
+            IGRControl mobile = Field<AxgrdesLib.AxGRDesigner>(_view, "axGRDesigner1").Report.DetailGrid.Groups[0].Header.Controls.Single(c => c.Name == "收货人手机");
+            Assert.Equal(10, mobile.Left);
         }
 
         [Fact]
