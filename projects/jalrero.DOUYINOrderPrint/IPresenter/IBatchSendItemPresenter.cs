@@ -11,6 +11,7 @@ namespace jalrero.DOUYINOrderPrint.IPresenter
         void Start(int cannotSendCount, IList<Bill_order> orderList);
         string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType);
         DialogResult StartScanCodeView();
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
         void Dispose();
     }
 }

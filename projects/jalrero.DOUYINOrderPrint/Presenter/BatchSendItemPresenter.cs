@@ -63,6 +63,14 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             _batchSendItemService.Stop();
         }
 
+        /// <summary>
+        /// 运单号匹配的订单（批量发货的添加）
+        /// </summary>
+        public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return _batchSendItemService.GetOrderByLogisticNo(logisticNo);
+        }
+
         private void SendItemProgressChanged(int curValue, string progressInfo)
         {
             View.SetProgress(curValue, progressInfo);

@@ -9,6 +9,7 @@ namespace jalrero.SnOrderPrint.IPresenter
         void Start(int cannotSendCount, IList<Bill_order> orderList);
         string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType);
         System.Data.DataTable GetShowShipCompnay();
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
         System.Drawing.Image GetSysImage(int sysId);
         Renrafen.ToolBox.DbEntity.Sys_shop GetShopById(int shopId);
     }

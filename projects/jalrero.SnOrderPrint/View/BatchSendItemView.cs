@@ -1,5 +1,6 @@
 // BatchSendItemView: this tool's copy of the Douyin tool's (projects/jalrero.DOUYINOrderPrint), which no Suning part holds; the courier is
 // chosen in a box above the list for the selected rows (all rows at first): a combo box cell of the grid opens no list under Mono.
+// After part 220's: 添加 puts the orders of a typed or scanned waybill number on the list.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -18,7 +19,9 @@ namespace jalrero.SnOrderPrint.View
         private Label lblInfo;
         private ProgressBar progressBar;
         private SimpleButton btnSend;
-        private IList<Bill_order> _orders;
+        private TextBox txtLogisticNo;
+        private Label lblAdd;
+        private List<Bill_order> _orders;
 
         public BatchSendItemPresenter Presenter { get; set; }
 
@@ -27,13 +30,25 @@ namespace jalrero.SnOrderPrint.View
             Text = "批量发货";
             ClientSize = new Size(720, 420);
             StartPosition = FormStartPosition.CenterParent;
-            dgvOrders = new DataGridView { Location = new Point(10, 35), Size = new Size(700, 300), AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+            dgvOrders = new DataGridView { Location = new Point(10, 65), Size = new Size(700, 270), AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "orderCode", HeaderText = "订单编号", ReadOnly = true, Width = 140 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "receiverName", HeaderText = "收货人", ReadOnly = true, Width = 80 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "company", HeaderText = "快递公司", ReadOnly = true, Width = 120 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "logisticsNo", HeaderText = "运单号", Width = 140 });
             dgvOrders.Columns.Add(new DataGridViewTextBoxColumn { Name = "result", HeaderText = "发货结果", ReadOnly = true, Width = 200 });
             lblInfo = new Label { Location = new Point(10, 10), Size = new Size(480, 20) };
+            txtLogisticNo = new TextBox { Location = new Point(130, 36), Width = 150 };
+            lblAdd = new Label { Text = "可将运单号匹配的订单添加到列表中", Location = new Point(355, 39), AutoSize = true, ForeColor = Color.DarkViolet };
+            SimpleButton btnAdd = new SimpleButton { Text = "添加", Location = new Point(288, 34), Size = new Size(60, 25) };
+            btnAdd.Click += delegate { Add(); };
+            // a scanner ends its number with Enter
+            txtLogisticNo.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    Add();
+                }
+            };
             cmbCompany = new ComboBox { Location = new Point(560, 7), Width = 150, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name" };
             cmbCompany.SelectionChangeCommitted += delegate { SetCompany((Sys_shipCompany)cmbCompany.SelectedItem); };
             progressBar = new ProgressBar { Location = new Point(10, 345), Size = new Size(700, 18) };
@@ -69,6 +84,7 @@ namespace jalrero.SnOrderPrint.View
             Controls.Add(lblInfo);
             Controls.Add(new Label { Text = "快递公司：", Location = new Point(490, 10), Size = new Size(70, 20) });
             Controls.Add(cmbCompany);
+            Controls.AddRange(new Control[] { new Label { Text = "手动/扫描输入运单号", Location = new Point(10, 39), AutoSize = true }, txtLogisticNo, btnAdd, lblAdd });
             Controls.Add(dgvOrders);
             Controls.Add(progressBar);
             Controls.Add(btnSend);
@@ -81,26 +97,57 @@ namespace jalrero.SnOrderPrint.View
         /// </summary>
         public void BindView(int cannotSendCount, IList<Bill_order> orderList, IList<Sys_shipCompany> companies)
         {
-            _orders = orderList;
-            List<Sys_shipCompany> companyList = new List<Sys_shipCompany>(companies ?? new List<Sys_shipCompany>());
-            cmbCompany.DataSource = companyList;
+            _orders = new List<Bill_order>();
+            cmbCompany.DataSource = new List<Sys_shipCompany>(companies ?? new List<Sys_shipCompany>());
             cmbCompany.SelectedIndex = -1;
             dgvOrders.Rows.Clear();
             foreach (Bill_order order in orderList)
             {
-                int index = dgvOrders.Rows.Add();
-                DataGridViewRow row = dgvOrders.Rows[index];
-                row.Tag = order;
-                row.Cells["orderCode"].Value = order.Ordercode;
-                row.Cells["receiverName"].Value = order.Receivername;
-                SetCompany(row, companyList.Find(c => c.Id == order.Logisticscompanyid));
-                row.Cells["logisticsNo"].Value = order.Logisticsno;
+                AddRow(order);
             }
             // a courier chosen first goes to every order; click a row (Ctrl/Shift for more) to choose for it alone
             dgvOrders.SelectAll();
             lblInfo.Text = "共" + orderList.Count + "个订单可以发货" + (cannotSendCount > 0 ? "，" + cannotSendCount + "个选中的订单不能发货" : "");
             progressBar.Value = 0;
             btnSend.Enabled = true;
+        }
+
+        private void AddRow(Bill_order order)
+        {
+            _orders.Add(order);
+            int index = dgvOrders.Rows.Add();
+            DataGridViewRow row = dgvOrders.Rows[index];
+            row.Tag = order;
+            row.Cells["orderCode"].Value = order.Ordercode;
+            row.Cells["receiverName"].Value = order.Receivername;
+            SetCompany(row, ((List<Sys_shipCompany>)cmbCompany.DataSource).Find(c => c.Id == order.Logisticscompanyid));
+            row.Cells["logisticsNo"].Value = order.Logisticsno;
+        }
+
+        /// <summary>
+        /// 添加：运单号匹配的已付款订单加到列表中；号码全选，下一次扫描替换它
+        /// </summary>
+        private void Add()
+        {
+            string logisticNo = txtLogisticNo.Text.Trim();
+            if (logisticNo.Length == 0)
+            {
+                return;
+            }
+            txtLogisticNo.Focus();
+            txtLogisticNo.SelectAll();
+            IList<Bill_order> orders = Presenter.GetOrderByLogisticNo(logisticNo) ?? new List<Bill_order>();
+            int added = 0;
+            foreach (Bill_order order in orders)
+            {
+                if (order.State == (int)OrderStatus.YFK && !_orders.Exists(o => o.Id == order.Id))
+                {
+                    AddRow(order);
+                    added++;
+                }
+            }
+            lblAdd.Text = added > 0 ? "运单号匹配的订单已添加到列表中" : orders.Count == 0 ? "没有找到与输入运单号匹配的订单" : "运单号匹配的订单已在列表中或不能发货";
+            lblAdd.ForeColor = added > 0 ? Color.DarkViolet : Color.Red;
         }
 
         private void Send()

@@ -9,6 +9,7 @@ namespace jalrero.VPHOrderPrint.IPresenter
         void Start(int cannotSendCount, IList<Bill_order> orderList);
         void SendItem(IList<Bill_order> listOrder);
         void StopSend();
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
         string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType);
     }
 }

@@ -10,5 +10,6 @@ namespace jalrero.VPHOrderPrint.IService
         event SendItemFinished SendItemFinished;
         void SendItem(IList<Bill_order> listOrder);
         void Stop();
+        IList<Bill_order> GetOrderByLogisticNo(string logisticNo);
     }
 }

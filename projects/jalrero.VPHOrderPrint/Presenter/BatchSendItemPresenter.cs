@@ -60,6 +60,14 @@ namespace jalrero.VPHOrderPrint.Presenter
             _batchSendItemService.Stop();
         }
 
+        /// <summary>
+        /// 运单号匹配的订单（批量发货的添加）
+        /// </summary>
+        public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return _batchSendItemService.GetOrderByLogisticNo(logisticNo);
+        }
+
         private void BatchSendItemService_SendItemProgressChanged(int curValue, string progressInfo)
         {
             View.SetProgress(curValue, progressInfo);

@@ -53,6 +53,14 @@ namespace jalrero.VPHOrderPrint.Service
             _inExc = false;
         }
 
+        /// <summary>
+        /// 运单号匹配的订单（批量发货的添加）
+        /// </summary>
+        public IList<Bill_order> GetOrderByLogisticNo(string logisticNo)
+        {
+            return _dao.GetOrderByLogisticNo(logisticNo);
+        }
+
         private void Send(object billOrders)
         {
             foreach (Bill_order order in (IList<Bill_order>)billOrders)

@@ -1,6 +1,7 @@
 // BatchSendItemView: the 批量发货 dialog that this tool's BatchSendItemPresenter opens; no part of this tool holds it, written after the Kuaishou
 // tool's copy (projects/jalrero.KSOrderPrint): the chosen orders with their courier and waybill (from the express slip's print, 打印信息 or the
-// order's 快递信息), 发货 and 取消, the progress and each order's result; 取消 and closing while shipping ask to stop it (after part 220's).
+// order's 快递信息), 发货 and 取消, the progress and each order's result; 取消 and closing while shipping ask to stop it, and 添加 puts the
+// orders of a typed or scanned waybill number on the list (after part 220's).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,7 +18,9 @@ namespace jalrero.VPHOrderPrint.View
         private readonly Label lblInfo = new Label();
         private readonly Button btnSend = new Button();
         private readonly Button btnClose = new Button();
-        private IList<Bill_order> _orderList = new List<Bill_order>();
+        private readonly TextBox txtLogisticNo = new TextBox { Location = new Point(130, 7), Width = 150 };
+        private readonly Label lblAdd = new Label { Text = "可将运单号匹配的订单添加到列表中", Location = new Point(355, 10), AutoSize = true, ForeColor = Color.DarkViolet };
+        private List<Bill_order> _orderList = new List<Bill_order>();
 
         /// <summary>
         /// 正在发货（发货期间不能关闭）
@@ -62,7 +65,20 @@ namespace jalrero.VPHOrderPrint.View
             bottom.Controls.Add(lblInfo);
             bottom.Controls.Add(btnSend);
             bottom.Controls.Add(btnClose);
+            Panel top = new Panel { Dock = DockStyle.Top, Height = 36 };
+            Button btnAdd = new Button { Text = "添加", Location = new Point(288, 6), Width = 60 };
+            btnAdd.Click += delegate { Add(); };
+            // a scanner ends its number with Enter
+            txtLogisticNo.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    Add();
+                }
+            };
+            top.Controls.AddRange(new Control[] { new Label { Text = "手动/扫描输入运单号", Location = new Point(10, 10), AutoSize = true }, txtLogisticNo, btnAdd, lblAdd });
             Controls.Add(dgvOrders);
+            Controls.Add(top);
             Controls.Add(bottom);
             FormClosing += delegate(object sender, FormClosingEventArgs e)
             {
@@ -80,9 +96,37 @@ namespace jalrero.VPHOrderPrint.View
             };
         }
 
+        /// <summary>
+        /// 添加：运单号匹配的待发货订单加到列表中；号码全选，下一次扫描替换它
+        /// </summary>
+        private void Add()
+        {
+            string logisticNo = txtLogisticNo.Text.Trim();
+            if (logisticNo.Length == 0)
+            {
+                return;
+            }
+            txtLogisticNo.Focus();
+            txtLogisticNo.SelectAll();
+            IList<Bill_order> orders = Presenter.GetOrderByLogisticNo(logisticNo) ?? new List<Bill_order>();
+            int added = 0;
+            foreach (Bill_order order in orders)
+            {
+                if (order.State == (int)OrderStateEnum.等待发货 && !_orderList.Exists(o => o.Id == order.Id))
+                {
+                    _orderList.Add(order);
+                    dgvOrders.Rows.Add(order.Ordercode, order.Receivername, order.Logisticscompany, order.Logisticsno, string.Empty);
+                    added++;
+                }
+            }
+            lblAdd.Text = added > 0 ? "运单号匹配的订单已添加到列表中" : orders.Count == 0 ? "没有找到与输入运单号匹配的订单" : "运单号匹配的订单已在列表中或不能发货";
+            lblAdd.ForeColor = added > 0 ? Color.DarkViolet : Color.Red;
+            btnSend.Enabled = _orderList.Count > 0;
+        }
+
         public void BindView(int cannotSendCount, IList<Bill_order> listOrder)
         {
-            _orderList = listOrder ?? new List<Bill_order>();
+            _orderList = new List<Bill_order>(listOrder ?? new List<Bill_order>());
             dgvOrders.Rows.Clear();
             foreach (Bill_order order in _orderList)
             {
