@@ -412,13 +412,14 @@ namespace jalrero.AliC2MOrderPrint.View
                     }
                     else if (cnPrintType == "ByAccount")
                     {
+                        // 51: this tool's platform, whose database holds the orders and their senders (as part 246's express print passes it)
                         if (isOnlyGet)
                         {
-                            Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 1);
+                            Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 51);
                         }
                         else if (!pttool || ShowCNRecommend(tbTool))
                         {
-                            Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, !isPrint, true, false, 1);
+                            Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, !isPrint, true, false, 51);
                         }
                     }
                 }
