@@ -19,7 +19,9 @@ namespace jalrero.DOUYINOrderPrint.Tests
         {
             using (ToolSite site = new ToolSite())
             {
-                string folder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "DYXDORDER");
+                // beside the copy of the order modules' SessionHelper that the module's dao is bound to
+                System.Reflection.Assembly common = ToolSite.BoundModule("Jalrero.OrderCommon.Common", typeof(Jalrero.OrderCommon.DzmdInfo.Dao.LogisticsNoCountDao).Assembly);
+                string folder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(common.Location)), "DYXDORDER");
                 Directory.CreateDirectory(Path.Combine(folder, "DB"));
                 try
                 {
@@ -39,7 +41,7 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 finally
                 {
                     System.Data.SQLite.SQLiteConnection.ClearAllPools();
-                    Directory.Delete(folder, true);
+                    File.Delete(Path.Combine(folder, "DB", "nsdata.sdf"));
                 }
             }
         }

@@ -78,11 +78,11 @@ namespace jalrero.DOUYINOrderPrint.Tests
         /// <summary>
         /// Of an order module, the copy that the tool's code is bound to, which the container must register: once a tool folder has been
         /// loaded (by a test before, in this domain or another), Mono binds the tool's references to the folder's copy, while a load by
-        /// name still gives the test folder's.
+        /// name still gives the test folder's. By: the assembly whose references are followed (the tool's when none is given).
         /// </summary>
-        public static Assembly BoundModule(string name)
+        public static Assembly BoundModule(string name, Assembly by = null)
         {
-            Module tool = typeof(ToolDao).Assembly.ManifestModule;
+            Module tool = (by ?? typeof(ToolDao).Assembly).ManifestModule;
             for (int row = 1; ; row++)
             {
                 Type type;
