@@ -16,5 +16,8 @@ export MONO_IOMAP=all
 # hanging in Mono's crash handler, which forks gdb while the aborting thread holds the allocator's lock
 export MONO_DEBUG=no-gdb-backtrace
 dotnet build RenrafenToolBox.sln -v q -nologo
+# a larger nursery: a tenth of the collections during the tests, so the finalizer thread frees GDI+ objects (the race above) that much
+# less often while a test's windows are drawn; the after-test hook (tests/LeftWindows.cs) frees them between tests
+export MONO_GC_PARAMS=nursery-size=64m
 # -noreset: the X server would otherwise reset whenever its last client (a test process) quits and refuse the next one meanwhile
 xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test RenrafenToolBox.sln --no-build -v q -nologo
