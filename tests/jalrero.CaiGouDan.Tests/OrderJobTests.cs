@@ -335,6 +335,52 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         [Fact]
+        public void ExportWritesTheFieldsChosenInItsFieldDialog()
+        {
+            using (Site site = new Site("5911", 1, 0))
+            {
+                string file = Path.Combine(Path.GetTempPath(), "caigoudan-fields-" + Guid.NewGuid().ToString("N") + ".xls");
+                int step = 0;
+                site.Show("-1", "5911");
+                site.Click("tsbExport", f =>
+                {
+                    View.ExportColumnSetView fields = f as View.ExportColumnSetView;
+                    if (fields != null)
+                    {
+                        // only 商品名称 and 数量, 数量 moved up before it
+                        for (int i = 0; i < fields.clbColumns.Items.Count; i++)
+                        {
+                            fields.clbColumns.SetItemChecked(i, new[] { "商品名称", "数量" }.Contains(((Bean)fields.clbColumns.Items[i]).Name));
+                        }
+                        fields.clbColumns.SelectedIndex = fields.clbColumns.Items.Cast<Bean>().ToList().FindIndex(c => c.Name == "数量");
+                        ((DevExpress.XtraEditors.SimpleButton)fields.Controls.Find("btnUp", true).Single()).PerformClick();
+                        Ok(fields);
+                        return false;
+                    }
+                    View.ExportOrderView view = (View.ExportOrderView)f;
+                    if (step == 0)
+                    {
+                        // the field dialog runs while this tick is over; the export follows when it is closed
+                        step = 1;
+                        view.BeginInvoke((Action)delegate { ((DevExpress.XtraEditors.SimpleButton)view.Controls.Find("btnSetColumns", true).Single()).PerformClick(); step = 2; });
+                    }
+                    else if (step == 2)
+                    {
+                        view.txtFile.Text = file;
+                        ((DevExpress.XtraEditors.SimpleButton)view.Controls.Find("btnExport", true).Single()).PerformClick();
+                    }
+                    return false;
+                });
+                using (FileStream stream = File.OpenRead(file))
+                {
+                    NPOI.SS.UserModel.IRow header = new HSSFWorkbook(stream).GetSheetAt(0).GetRow(0);
+                    Assert.Equal(new[] { "数量", "商品名称" }, header.Cells.Select(c => c.StringCellValue));
+                }
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void TheDetailPaneSavesTheReceiverAndSendsAChangedRemark()
         {
             using (Site site = new Site("6001", 1, 0))

@@ -137,6 +137,21 @@ namespace jalrero.CaiGouDan.Dao
         }
 
         /// <summary>
+        /// 保存导出字段：不导出的排序为0，导出的按所给顺序从1排起
+        /// </summary>
+        public void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList)
+        {
+            foreach (Bill_exportField field in hiddenFieldList)
+            {
+                Session.ExecuteNonQuery("update bill_exportField set sortindex=0, canexport=0 where id={0}", field.Id);
+            }
+            for (int i = 0; i < choosedFieldList.Count; i++)
+            {
+                Session.ExecuteNonQuery("update bill_exportField set sortindex={0}, canexport=1 where id={1}", i + 1, choosedFieldList[i].Id);
+            }
+        }
+
+        /// <summary>
         /// 导出的字段（可导出的，按顺序）为列，每个采购单的每个商品一行：商品有的字段取商品的，其余取采购单的
         /// </summary>
         public DataTable GetExportOrderTable(IList<int> orderIds)

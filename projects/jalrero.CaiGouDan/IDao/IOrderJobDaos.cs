@@ -40,6 +40,7 @@ namespace jalrero.CaiGouDan.IDao
     public interface IExportOrderDao
     {
         IList<Bill_exportField> GetAllExportField();
+        void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
         DataTable GetExportOrderTable(IList<int> orderIds);
     }
 

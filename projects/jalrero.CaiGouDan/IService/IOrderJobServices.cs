@@ -63,6 +63,7 @@ namespace jalrero.CaiGouDan.IService
     public interface IExportOrderService
     {
         IList<Bill_exportField> GetAllExportField();
+        void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList);
         DataTable GetExportOrderTable(IList<int> orderIds);
     }
 

@@ -1,4 +1,4 @@
-// The presenters of 排序 (BillOrderSortSettingPresenter), 列表显示设置 (ColumnShowsSetPresenter), 导出订单 (ExportOrderPresenter) and 商品简称库
+// The presenters of 排序 (BillOrderSortSettingPresenter), 列表显示设置 (ColumnShowsSetPresenter), 导出订单 (ExportOrderPresenter, with 设置导出字段) and 商品简称库
 // (ManageShortTitlePresenter) that OrderListPresenter opens; no part of this tool holds them, written after the Taobao tool's (part 164) with the
 // members this tool's callers use.
 using System.Collections.Generic;
@@ -147,6 +147,26 @@ namespace jalrero.CaiGouDan.Presenter
             {
                 exportOrderView.ShowDialog();
             }
+        }
+
+        /// <summary>
+        /// 设置导出字段
+        /// </summary>
+        public void SettintExportColumns()
+        {
+            using (ExportColumnSetView columnSetView = new ExportColumnSetView { ExportOrderPresenter = this })
+            {
+                columnSetView.LoadAllColumns(_exportOrderService.GetAllExportField());
+                columnSetView.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// 保存导出字段
+        /// </summary>
+        public void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList)
+        {
+            _exportOrderService.SaveExportField(hiddenFieldList, choosedFieldList);
         }
 
         public DataTable GetExportOrderTable()

@@ -354,6 +354,11 @@ namespace jalrero.CaiGouDan.Service
             return _dao.GetAllExportField();
         }
 
+        public void SaveExportField(IList<Bill_exportField> hiddenFieldList, IList<Bill_exportField> choosedFieldList)
+        {
+            _dao.SaveExportField(hiddenFieldList, choosedFieldList);
+        }
+
         public DataTable GetExportOrderTable(IList<int> orderIds)
         {
             return _dao.GetExportOrderTable(orderIds);

@@ -1,4 +1,4 @@
-// The dialogs of 排序 (BilllOrderSortSettingView), 列表显示设置 (ColumnShowsSetView), 导出订单 (ExportOrderView) and 商品简称库 (ManageShortTitleView);
+// The dialogs of 排序 (BilllOrderSortSettingView), 列表显示设置 (ColumnShowsSetView), 导出订单 (ExportOrderView, its 设置导出字段 ExportColumnSetView) and 商品简称库 (ManageShortTitleView);
 // no part of this tool holds them, written in their plainest form from their presenters' calls (the Taobao tool's written copies in
 // projects/jalrero.OrderPrint and its part 137 hold more).
 using System;
@@ -129,6 +129,52 @@ namespace jalrero.CaiGouDan.View
     }
 
     /// <summary>
+    /// 导出信息设置：勾选的字段导出，按列表中的顺序（越靠上在导出的Excel中越靠前）
+    /// </summary>
+    public class ExportColumnSetView : ColumnChoiceView
+    {
+        public ExportColumnSetView() : base("导出信息设置")
+        {
+            SimpleButton btnUp = new SimpleButton { Name = "btnUp", Text = "向上移动" };
+            SimpleButton btnDown = new SimpleButton { Name = "btnDown", Text = "向下移动" };
+            btnUp.Click += delegate { MoveColumn(-1); };
+            btnDown.Click += delegate { MoveColumn(1); };
+            plTop.Controls.AddRange(new Control[] { btnUp, btnDown });
+        }
+
+        public Presenter.ExportOrderPresenter ExportOrderPresenter { get; set; }
+
+        /// <summary>
+        /// 加载所有可选列
+        /// </summary>
+        public void LoadAllColumns(IList<Bill_exportField> billExportFieldList)
+        {
+            BindColumns(billExportFieldList.Where(f => f.Canexport).Select(f => new Bean(f.Fieldname, f.Id.ToString())), billExportFieldList.Where(f => !f.Canexport).Select(f => new Bean(f.Fieldname, f.Id.ToString())));
+        }
+
+        private void MoveColumn(int step)
+        {
+            int index = clbColumns.SelectedIndex;
+            if (index < 0 || index + step < 0 || index + step >= clbColumns.Items.Count)
+            {
+                return;
+            }
+            object item = clbColumns.Items[index];
+            bool isChecked = clbColumns.GetItemChecked(index);
+            clbColumns.Items.RemoveAt(index);
+            clbColumns.Items.Insert(index + step, item);
+            clbColumns.SetItemChecked(index + step, isChecked);
+            clbColumns.SelectedIndex = index + step;
+        }
+
+        protected override void OnOk()
+        {
+            IList<Bean> choosed = Checked();
+            ExportOrderPresenter.SaveExportField(clbColumns.Items.Cast<Bean>().Except(choosed).Select(c => new Bill_exportField { Id = c.Value.ToInt() }).ToList(), choosed.Select(c => new Bill_exportField { Id = c.Value.ToInt() }).ToList());
+        }
+    }
+
+    /// <summary>
     /// 导出订单：选中的采购单按可导出的字段写到 Excel 文件
     /// </summary>
     public class ExportOrderView : XtraForm
@@ -145,6 +191,7 @@ namespace jalrero.CaiGouDan.View
             MinimizeBox = false;
             Label lblInfo = new Label { Location = new Point(15, 18), AutoSize = true };
             SimpleButton btnBrowse = new SimpleButton { Text = "浏览...", Location = new Point(350, 43), Size = new Size(75, 25) };
+            SimpleButton btnSetColumns = new SimpleButton { Name = "btnSetColumns", Text = "设置导出字段", Location = new Point(15, 83), Size = new Size(100, 25) };
             SimpleButton btnExport = new SimpleButton { Name = "btnExport", Text = "导出", Location = new Point(265, 83), Size = new Size(75, 25) };
             SimpleButton btnCancel = new SimpleButton { Text = "取消", Location = new Point(350, 83), Size = new Size(75, 25) };
             txtFile.Text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "采购单" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls");
@@ -158,9 +205,10 @@ namespace jalrero.CaiGouDan.View
                     }
                 }
             };
+            btnSetColumns.Click += delegate { ExportOrderPresenter.SettintExportColumns(); };
             btnExport.Click += btnExport_Click;
             btnCancel.Click += delegate { Close(); };
-            Controls.AddRange(new Control[] { lblInfo, txtFile, btnBrowse, btnExport, btnCancel });
+            Controls.AddRange(new Control[] { lblInfo, txtFile, btnBrowse, btnSetColumns, btnExport, btnCancel });
             Icon = ToolServer.ToolBoxIcon;
             Load += delegate { lblInfo.Text = "共选择了" + ExportOrderPresenter.ExportOrderIdList.Count + "个采购单，导出为Excel文件："; };
         }
