@@ -6,7 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using jalrero.CaiGouDan.Common;
 using jalrero.CaiGouDan.DbEntity;
+using DevExpress.XtraEditors;
 using NPOI.HSSF.UserModel;
+using Newtonsoft.Json.Linq;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tests;
@@ -49,6 +51,8 @@ namespace jalrero.CaiGouDan.Tests
                 Market.Put("taobao", "purchaseorders", "[" + string.Join(",", Enumerable.Range(0, orders.Length / 3).Select(i => "{\"fenxiao_id\":\"" + orders[i * 3]
                     + "\",\"supplier_username\":\"" + Nick + "\",\"status\":\"" + ((int)orders[i * 3 + 1] == 3 ? "TRADE_FINISHED" : "WAIT_SELLER_SEND_GOODS") + "\"}")) + "]");
                 _dir = (string)Helper("StartShellWithTool");
+                // the order modules' database, as the tool's start (ToolPresenter) opens it (批量评价's SMS reads the module's templates there)
+                Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
                 ShopId = (int)Helper("AddShop", Nick, "TOKEN-7470", 11);
                 Db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
                 for (int i = 0; i < orders.Length; i += 3)
@@ -305,6 +309,97 @@ namespace jalrero.CaiGouDan.Tests
                 Assert.Equal("评价成功", result);
                 Assert.Equal((int)AppraiseStateEnum.RATE_SELLER, site.Order("5801").Appraisestate);
                 Assert.Contains("合作愉快", site.Market.Read("taobao", "purchaseorders"));
+            }
+        }
+
+        /// <summary>
+        /// 批量评价 → 选择模板 → 新增 a rating text, 确定 takes it into the dialog, 评价 rates with it at the stand-in; the text is kept.
+        /// </summary>
+        [Fact]
+        public void TradeRateRatesWithATemplateAddedAndChosen()
+        {
+            using (Site site = new Site("5811", 3, 0))
+            {
+                int step = 0;
+                site.Show("-1", "5811");
+                site.Click("tsbBatchEovalute", f =>
+                {
+                    if (step == 0 && f is View.BatchTradeRateView)
+                    {
+                        step = 1;
+                        SimpleButton template = (SimpleButton)f.Controls.Find("btnTemplate", true).Single();
+                        f.BeginInvoke((Action)template.PerformClick);
+                    }
+                    else if (step == 1 && f is View.SelectTradeRateTemplateView)
+                    {
+                        step = 2;
+                        f.BeginInvoke((Action)((SimpleButton)f.Controls.Find("btnNew", true).Single()).PerformClick);
+                    }
+                    else if (step == 2 && f is View.EditTradeRateTemplateView)
+                    {
+                        step = 3;
+                        ((View.EditTradeRateTemplateView)f).cmbLevel.SelectedIndex = 1;
+                        ((View.EditTradeRateTemplateView)f).rtbContent.Text = "模板的评价";
+                        ((SimpleButton)f.Controls.Find("btnEdit", true).Single()).PerformClick();
+                    }
+                    else if (step == 3 && f is View.SelectTradeRateTemplateView)
+                    {
+                        step = 4;
+                        ((SimpleButton)f.Controls.Find("btnConfirm", true).Single()).PerformClick();
+                    }
+                    else if (step == 4 && f is View.BatchTradeRateView)
+                    {
+                        step = 5;
+                        Assert.Equal("中评", ((View.BatchTradeRateView)f).cmbResult.Text);
+                        Ok(f);
+                        return true;
+                    }
+                    return false;
+                });
+                Assert.Equal(5, step);
+                Assert.Equal("模板的评价", site.Db.GetAllEntity<Bill_appraiseTemplate>().Single().Appraisecontent);
+                Assert.Contains("\"result\": \"neutral\"", site.Market.Read("taobao", "purchaseorders"));
+                Assert.Contains("模板的评价", site.Market.Read("taobao", "purchaseorders"));
+            }
+        }
+
+        /// <summary>
+        /// With the SMS module's 好评提醒 (template type 3) switched on and an SMS account, a rated purchase order's receiver gets it through the
+        /// SMS gateway stand-in.
+        /// </summary>
+        [Fact]
+        public void TradeRateTextsTheRatedOrdersReceiver()
+        {
+            using (Site site = new Site("5821", 3, 0))
+            {
+                site.Market.Put("sms", "users", "[{\"account\":\"sms-5821\",\"leftCount\":50}]");
+                ObjectGetter.GetDao<Jalrero.OrderCommon.SmsTmp.IDao.ISMSTemplateManageDao>().InsertOrUpdateSmsTemplate(new Jalrero.OrderCommon.SmsTmp.DbEntity.Sys_SmsDefualtTemplate
+                {
+                    TemplateType = 3, ShopId = site.ShopId.ToString(), IsWork = "True", TemplateSkuName = "好评提醒", ModifyTime = DateTime.Now,
+                    TemplateMessage = "【店】[收货人姓名]您好，采购单[订单编号]已评价"
+                });
+                Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("APPConfig", "SMSC", "SMSCUSER", "sms-5821");
+                Bill_order order = site.Order("5821");
+                order.Receivermobile = "13900005821";
+                site.Db.UpdateByKey(order);
+                site.Show("-1", "5821");
+                try
+                {
+                    site.Click("tsbBatchEovalute", f =>
+                    {
+                        ((View.BatchTradeRateView)f).txtContent.Text = "合作愉快";
+                        Ok(f);
+                        return true;
+                    });
+                }
+                finally
+                {
+                    // (the module's database outlives the test)
+                    ObjectGetter.GetDao<Jalrero.OrderCommon.SmsTmp.IDao.ISMSTemplateManageDao>().InsertOrUpdateSmsTemplate(new Jalrero.OrderCommon.SmsTmp.DbEntity.Sys_SmsDefualtTemplate { TemplateType = 3, IsWork = "False" });
+                }
+                JObject sent = (JObject)Assert.Single(JArray.Parse(site.Market.Read("sms", "messages")));
+                Assert.Equal("13900005821", (string)sent["mobile"]);
+                Assert.Equal("【店】收5821您好，采购单5821已评价", (string)sent["content"]);
             }
         }
 

@@ -1,5 +1,5 @@
 // The daos of the list's order jobs on the tool's database (bill_order, bill_orderProduct, bill_column, bill_gridColumn, bill_exportField,
-// bill_itemShortName); no part of this tool holds them, written after the Taobao tool's of the same names (part 174) for this tool's tables.
+// bill_itemShortName, bill_appraiseTemplate); no part of this tool holds them, written after the Taobao tool's of the same names (part 174) for this tool's tables.
 // Values go in as parameters.
 using System;
 using System.Collections.Generic;
@@ -72,6 +72,28 @@ namespace jalrero.CaiGouDan.Dao
         public void Update(Bill_order billOrder)
         {
             Session.UpdateByKey(billOrder);
+        }
+    }
+
+    /// <summary>
+    /// 批量评价：评价模板
+    /// </summary>
+    public class BatchTradeRateDao : BatchEditDao, IBatchTradeRateDao
+    {
+        public IList<Bill_appraiseTemplate> GetAppraiseTemplate()
+        {
+            return Session.GetAllEntity<Bill_appraiseTemplate>();
+        }
+
+        public void SaveTemplate(Bill_appraiseTemplate template)
+        {
+            template.Modifytime = DateTime.Now;
+            Session.InsertOrUpdateByKey(template);
+        }
+
+        public void DeleteTemplateById(int templateId)
+        {
+            Session.DeleteByKey<Bill_appraiseTemplate>(templateId);
         }
     }
 

@@ -24,6 +24,13 @@ namespace jalrero.CaiGouDan.IDao
         void Update(Bill_order billOrder);
     }
 
+    public interface IBatchTradeRateDao : IBatchEditDao
+    {
+        IList<Bill_appraiseTemplate> GetAppraiseTemplate();
+        void SaveTemplate(Bill_appraiseTemplate template);
+        void DeleteTemplateById(int templateId);
+    }
+
     public interface IBillOrderSortSettingDao
     {
         IList<Bill_column> GetAllColumn();

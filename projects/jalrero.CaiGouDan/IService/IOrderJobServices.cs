@@ -50,6 +50,9 @@ namespace jalrero.CaiGouDan.IService
     {
         IList<Bill_order> GetBillOrder(IList<int> orderIds);
         List<TradeRateStateEntity> TradeRate(IList<Bill_order> orders, string result, string content);
+        IList<Bill_appraiseTemplate> GetAppraiseTemplate();
+        void SaveTemplate(Bill_appraiseTemplate template);
+        void DeleteTemplateById(int templateId);
     }
 
     public interface IBillOrderSortSettingService

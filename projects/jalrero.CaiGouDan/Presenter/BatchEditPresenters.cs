@@ -1,6 +1,7 @@
 // The 批量修改 presenters (打印信息, 发货人信息, 卖家备注) and 批量评价 that OrderListPresenter opens; no part of this tool holds them, written after
 // the Taobao tool's (part 164) with the members this tool's callers use. 打印信息 keeps the printer, express template and waybill numbers the
-// orders print with (the print itself is the print window's); the sender is one of 管理发货人's addresses; 批量评价 sends no reminder SMS.
+// orders print with (the print itself is the print window's); the sender is one of 管理发货人's addresses; 批量评价 keeps its rating texts as templates and, as
+// the Taobao tool's, sends the rated orders' receivers the SMS module's 好评提醒 (template type 3) after rating.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using jalrero.CaiGouDan.DbEntity;
 using jalrero.CaiGouDan.IPresenter;
 using jalrero.CaiGouDan.IService;
 using jalrero.CaiGouDan.View;
+using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 
 namespace jalrero.CaiGouDan.Presenter
@@ -207,11 +209,13 @@ namespace jalrero.CaiGouDan.Presenter
     public class BatchTradeRatePresenter : IBatchTradeRatePresenter
     {
         private readonly IBatchTradeRateService _batchTradeRateService;
+        private readonly IBatchSendItemPresenter _batchSendItemPresenter;
         private BatchTradeRateView _batchTradeRateView;
 
-        public BatchTradeRatePresenter(IBatchTradeRateService batchTradeRateService)
+        public BatchTradeRatePresenter(IBatchTradeRateService batchTradeRateService, IBatchSendItemPresenter batchSendItemPresenter)
         {
             _batchTradeRateService = batchTradeRateService;
+            _batchSendItemPresenter = batchSendItemPresenter;
         }
 
         public BatchTradeRateView View
@@ -232,10 +236,40 @@ namespace jalrero.CaiGouDan.Presenter
             View.ShowDialog();
         }
 
+        /// <summary>
+        /// 获取所有的评价模板
+        /// </summary>
+        public IList<Bill_appraiseTemplate> GetAllTemplate()
+        {
+            return _batchTradeRateService.GetAppraiseTemplate();
+        }
+
+        public void SaveTemplate(Bill_appraiseTemplate template)
+        {
+            _batchTradeRateService.SaveTemplate(template);
+        }
+
+        public void DeleteTemplateById(int templateId)
+        {
+            _batchTradeRateService.DeleteTemplateById(templateId);
+        }
+
+        /// <summary>
+        /// 评价，然后给评价成功的采购单的收货人发好评提醒短信（模板类型 3）；只有余额不足或部分失败告诉用户，其余记日志
+        /// </summary>
         public void TradeRate(IList<Bill_order> orders, string result, string content)
         {
             List<TradeRateStateEntity> states = (List<TradeRateStateEntity>)ExcuteUseProgessBar.Excute("正在评价请稍候......", parms => _batchTradeRateService.TradeRate(orders, result, content), new object[0]);
             View.RefreshOrderView(states);
+            string retMes = _batchSendItemPresenter.SendSmsMessage(orders.Where(o => states.Any(s => s.orderId == o.Id && s.Success)).ToList(), orders, 3);
+            if (retMes.Contains("短信余额不足") || retMes.Contains("部分好评提醒失败"))
+            {
+                View.ShowMessage(retMes);
+            }
+            else if (retMes.Length > 0)
+            {
+                Log.WriteLog(retMes);
+            }
         }
     }
 }

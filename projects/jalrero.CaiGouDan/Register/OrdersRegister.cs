@@ -40,6 +40,7 @@ namespace jalrero.CaiGouDan.Register
             builder.Register<BatchDeleteOrderDao>().As<IBatchDeleteOrderDao>();
             builder.Register<BatchDeleteOrderListDao>().As<IBatchDeleteOrderListDao>();
             builder.Register<BatchEditDao>().As<IBatchEditDao>();
+            builder.Register<BatchTradeRateDao>().As<IBatchTradeRateDao>();
             builder.Register<BillOrderSortSettingDao>().As<IBillOrderSortSettingDao>();
             builder.Register<ColumnShowsSetDao>().As<IColumnShowsSetDao>();
             builder.Register<ExportOrderDao>().As<IExportOrderDao>();

@@ -263,8 +263,26 @@ namespace jalrero.CaiGouDan.Service
 
     public class BatchTradeRateService : BatchEditService, IBatchTradeRateService
     {
-        public BatchTradeRateService(IBatchEditDao dao) : base(dao)
+        private readonly IBatchTradeRateDao _tradeRateDao;
+
+        public BatchTradeRateService(IBatchTradeRateDao tradeRateDao) : base(tradeRateDao)
         {
+            _tradeRateDao = tradeRateDao;
+        }
+
+        public IList<Bill_appraiseTemplate> GetAppraiseTemplate()
+        {
+            return _tradeRateDao.GetAppraiseTemplate();
+        }
+
+        public void SaveTemplate(Bill_appraiseTemplate template)
+        {
+            _tradeRateDao.SaveTemplate(template);
+        }
+
+        public void DeleteTemplateById(int templateId)
+        {
+            _tradeRateDao.DeleteTemplateById(templateId);
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
-// The 批量修改 dialogs (打印信息, 发货人信息, 卖家备注) and 批量评价 of the presenters of the same names; no part of this tool holds them (the Taobao
-// tool's, part 137 and its written copies, are designer forms of many more controls), written in their plainest form from those presenters' calls:
+// The 批量修改 dialogs (打印信息, 发货人信息, 卖家备注) and 批量评价 (its 选择模板 in TradeRateTemplateViews.cs) of the presenters of the same
+// names; no part of this tool holds them (the Taobao tool's, part 137 and its written copies, are designer forms of many more controls), written in their plainest form from those presenters' calls:
 // the chosen purchase orders in a list, what is set above it, 确定/取消 below.
 using System;
 using System.Collections.Generic;
@@ -240,6 +240,10 @@ namespace jalrero.CaiGouDan.View
         public readonly ComboBox cmbResult = new ComboBox { Name = "cmbResult", Width = 70, DropDownStyle = ComboBoxStyle.DropDownList };
         public readonly TextBox txtContent = new TextBox { Name = "txtContent", Width = 380, MaxLength = 150 };
         private readonly Label lblInfo = new Label { Dock = DockStyle.Bottom, Height = 20 };
+        /// <summary>
+        /// 当前评价模板（默认的或选中的；没有时评价内容存为新模板）
+        /// </summary>
+        private Bill_appraiseTemplate _template = new Bill_appraiseTemplate();
 
         public BatchTradeRateView() : base("批量评价", "appraiseState:评价状态")
         {
@@ -247,16 +251,47 @@ namespace jalrero.CaiGouDan.View
             cmbResult.SelectedIndex = 0;
             AddSetting("评价", cmbResult);
             AddSetting("评价内容", txtContent);
+            SimpleButton btnTemplate = new SimpleButton { Name = "btnTemplate", Text = "选择模板" };
+            btnTemplate.Click += delegate
+            {
+                using (SelectTradeRateTemplateView select = new SelectTradeRateTemplateView { Presenter = Presenter })
+                {
+                    if (select.ShowDialog(this) == DialogResult.OK)
+                    {
+                        UseTemplate(select.Selected);
+                    }
+                }
+            };
+            plSetting.Controls.Add(btnTemplate);
             btnOk.Text = "评价";
             Controls.Add(lblInfo);
         }
 
         public Presenter.BatchTradeRatePresenter Presenter { get; set; }
 
+        /// <summary>
+        /// 评价等级（3 好评、2 中评、1 差评）在评价框中的位置
+        /// </summary>
+        internal static int IndexOf(int appraiseLevel)
+        {
+            return appraiseLevel >= 1 && appraiseLevel <= 3 ? 3 - appraiseLevel : 0;
+        }
+
         public void BindView(int cannotTradeRateCount, IList<Bill_order> orders)
         {
             BindOrders(orders, null);
             lblInfo.Text = cannotTradeRateCount > 0 ? "已过滤" + cannotTradeRateCount + "条不能评价的采购单（只有采购成功且未评价的才能评价）" : "";
+            UseTemplate(Presenter.GetAllTemplate().FirstOrDefault(t => t.IsDefault));
+        }
+
+        private void UseTemplate(Bill_appraiseTemplate template)
+        {
+            if (template != null)
+            {
+                _template = template;
+                cmbResult.SelectedIndex = IndexOf(template.Appraiselevel);
+                txtContent.Text = template.Appraisecontent;
+            }
         }
 
         protected override void BindRow(DataGridViewRow row, Bill_order order)
@@ -265,7 +300,7 @@ namespace jalrero.CaiGouDan.View
         }
 
         /// <summary>
-        /// 评价后留在对话框，显示每单的结果
+        /// 评价后留在对话框，显示每单的结果；所用的等级与内容先存入当前模板
         /// </summary>
         protected override bool OnOk()
         {
@@ -274,8 +309,16 @@ namespace jalrero.CaiGouDan.View
                 XtraMessageBox.Show("请输入评价内容", "操作提示");
                 return false;
             }
+            _template.Appraiselevel = 3 - cmbResult.SelectedIndex;
+            _template.Appraisecontent = txtContent.Text.Trim();
+            Presenter.SaveTemplate(_template);
             Presenter.TradeRate(_billOrdersList, new[] { "good", "neutral", "bad" }[cmbResult.SelectedIndex], txtContent.Text.Trim());
             return false;
+        }
+
+        public void ShowMessage(string message)
+        {
+            XtraMessageBox.Show(message, "操作提示");
         }
 
         public void RefreshOrderView(List<TradeRateStateEntity> states)
