@@ -1,4 +1,4 @@
-// Stand-in for the Taobao open platform: the cainiao e-waybill of a Taobao shop (cainiao.waybill.ii.search, .get, .cancel).
+// Stand-in for the Taobao open platform: the cainiao e-waybill of a Taobao shop (cainiao.waybill.ii.search, .get, .cancel, .product).
 using System;
 using System.Linq;
 using System.Text;
@@ -19,6 +19,7 @@ namespace MarketServer
             Handlers["cainiao.waybill.ii.search"] = WaybillSearch;
             Handlers["cainiao.waybill.ii.get"] = WaybillGet;
             Handlers["cainiao.waybill.ii.cancel"] = WaybillCancel;
+            Handlers["cainiao.waybill.ii.product"] = call => ProductTypes(call, call.Form["cp_code"]);
         }
 
         /// <summary>

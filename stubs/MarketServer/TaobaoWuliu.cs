@@ -134,7 +134,14 @@ namespace MarketServer
 
         private string WlbWaybillProduct(MarketCall call)
         {
-            string cpCode = (string)Json(call, "waybill_product_type_request")["cp_code"];
+            return ProductTypes(call, (string)Json(call, "waybill_product_type_request")["cp_code"]);
+        }
+
+        /// <summary>
+        /// The courier's product types (taobao/waybillproducts.json), as this call and cainiao.waybill.ii.product answer them.
+        /// </summary>
+        private string ProductTypes(MarketCall call, string cpCode)
+        {
             return Answer(call, new JObject
             {
                 ["product_types"] = new JArray(Data.Load<JArray>(P, "waybillproducts").OfType<JObject>().Where(p => Same(p, "cp_code", cpCode))
