@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using Jalrero.OrderCommon.Common.DbEntity;
 using jalrero.CaiGouDan.Common;
 using jalrero.CaiGouDan.DbEntity;
@@ -358,6 +359,83 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// 打印快递单 → 立即打印 with the 网点 template 系统-电子面单-圆通速递(网点账号): the courier stand-in hands each chosen purchase order a
+        /// number of the account of 电子面单网点账号设置; the slips are printed with them and the orders keep them.
+        /// </summary>
+        [Fact]
+        public void OutletTemplatePrintsTheCouriersNumbers()
+        {
+            using (Site site = new Site(PurchaseOrder("6601", "张三", "采购水杯"), PurchaseOrder("6602", "李四", "采购茶盘")))
+            {
+                site.Market.Put("yto", "accounts", "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"yto-6601\",\"CustomerPwd\":\"key-6601\"}]");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "1");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ytAccount", "yto-6601");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ytPassword", "key-6601");
+                Sys_shipTemplate template = ExpressTemplate(site, "系统-电子面单-圆通速递(网点账号)", true);
+                Layout("系统-电子面单-圆通速递(网点账号)", "receiverName", "logisticsNo");
+                site.Db.Insert(new Bill_deliveryAddress { Contact = "王发货", Mobile = "13900000009", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "文一路1号", Isdefault = true, Modifytime = DateTime.Now });
+                site.Choose();
+                DateTime before = DateTime.Now.AddSeconds(-1);
+
+                UseDialogs(() => ((ToolStripSplitButton)site.Item("打印快递单")).PerformButtonClick(), form =>
+                {
+                    ComboBox templates = Field<ComboBox>(form, "cmbShipTemplate");
+                    templates.SelectedItem = templates.Items.Cast<Sys_shipTemplate>().Single(t => t.Id == template.Id);
+                    Click(form, "btnPrint_Click");
+                    return form.Text;
+                });
+
+                JArray numbers = (JArray)JObject.Parse(site.Market.Read("yto", "waybills"))["numbers"];
+                string text = string.Join("\n", Printed(before));
+                foreach (string code in new[] { "6601", "6602" })
+                {
+                    string number = (string)numbers.Single(n => (string)n["OrderCode"] == code)["LogisticCode"];
+                    Assert.Equal(number, site.Order(code).Logisticsno);
+                    Assert.Contains("logisticsNo = " + number, text);
+                }
+                Assert.Contains("Printer: 快递打印机", text);
+            }
+        }
+
+        /// <summary>
+        /// 打印快递单 with 打印设置's 使用多台打印机打印快递单: each chosen order's slip goes to the printer of its print info, with its template.
+        /// </summary>
+        [Fact]
+        public void SeveralPrintersEachPrintTheirOrders()
+        {
+            using (Site site = new Site(PurchaseOrder("6801", "张三", "采购水杯"), PurchaseOrder("6802", "李四", "采购茶盘")))
+            {
+                Sys_shipTemplate template = ExpressTemplate(site, "采购多台快递单");
+                Layout("采购多台快递单", "receiverName", "logisticsNo");
+                Bill_printSet printSet = site.Db.GetEntityListByWhere<Bill_printSet>().Single();
+                printSet.Usemultiprinter = true;
+                site.Db.UpdateByKey(printSet);
+                foreach (string[] info in new[] { new[] { "6801", "打印机甲" }, new[] { "6802", "打印机乙" } })
+                {
+                    Bill_order order = site.Order(info[0]);
+                    order.Logisticsprinttmpid = template.Id;
+                    order.Logisticsprinter = info[1];
+                    order.Logisticsno = "YT" + info[0];
+                    site.Db.UpdateByKey(order);
+                }
+                site.List.SearchData();
+                site.Choose();
+                DateTime before = DateTime.Now.AddSeconds(-1);
+
+                UseDialogs(() => ((ToolStripSplitButton)site.Item("打印快递单")).PerformButtonClick(), form =>
+                {
+                    ((SimpleButton)form.Controls.Find("btnPrint", true).Single()).PerformClick();
+                    return form.Text;
+                });
+
+                string[] printed = Printed(before);
+                Assert.Equal(2, printed.Length);
+                Assert.Contains(printed, t => t.Contains("Printer: 打印机甲") && t.Contains("logisticsNo = YT6801") && !t.Contains("李四"));
+                Assert.Contains(printed, t => t.Contains("Printer: 打印机乙") && t.Contains("logisticsNo = YT6802") && !t.Contains("张三"));
+            }
+        }
+
+        /// <summary>
         /// An order given a number of the shop's YTO subscription, as the e-waybill print leaves it (with the module's count of it).
         /// </summary>
         private static Bill_order WithWaybill(Site site, string code, string number, string template)
@@ -399,27 +477,30 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
-        /// 电子面单 → 回收网点运单号 (confirmed) of a YTO outlet-account number: withdrawn at the courier stand-in with the account of
-        /// 电子面单网点账号设置, and the purchase order loses it.
+        /// 电子面单 → 回收网点运单号 (confirmed) of a YTO outlet-account number and of a 百世快递(供应链) one: withdrawn at the courier
+        /// stand-in with the account of 电子面单网点账号设置 (百世供应链: account, key and customer code), and the purchase order loses it.
         /// </summary>
-        [Fact]
-        public void RecycledOutletNumberIsWithdrawnAtTheCourierAndLeavesTheOrder()
+        [Theory]
+        [InlineData("yto", "YTO", "yt", "圆通网点账号电子面单")]
+        [InlineData("best", "BEST", "gyl", "系统-电子面单-百世快递(供应链)")]
+        public void RecycledOutletNumberIsWithdrawnAtTheCourierAndLeavesTheOrder(string platform, string shipper, string key, string template)
         {
             using (Site site = new Site(PurchaseOrder("5701", "张三", "采购水杯")))
             {
-                site.Market.Put("yto", "accounts", "[{\"ShipperCode\":\"YTO\",\"CustomerName\":\"yto-5701\",\"CustomerPwd\":\"key-5701\"}]");
-                site.Market.Put("yto", "waybills", "{\"numbers\":[{\"ShipperCode\":\"YTO\",\"LogisticCode\":\"YT570100\",\"OrderCode\":\"5701\",\"CustomerName\":\"yto-5701\",\"Cancelled\":false}]}");
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "1");
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ytAccount", "yto-5701");
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", "ytPassword", "key-5701");
-                WithWaybill(site, "5701", "YT570100", "圆通网点账号电子面单");
+                site.Market.Put(platform, "accounts", "[{\"ShipperCode\":\"" + shipper + "\",\"CustomerName\":\"acc-5701\",\"CustomerPwd\":\"key-5701\"}]");
+                site.Market.Put(platform, "waybills", "{\"numbers\":[{\"ShipperCode\":\"" + shipper + "\",\"LogisticCode\":\"NO570100\",\"OrderCode\":\"5701\",\"CustomerName\":\"acc-5701\",\"Cancelled\":false}]}");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", key + "Account", "1");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", key + "Account", "acc-5701");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", key + "Password", "key-5701");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", key + "CustomerCode", "C5701");
+                WithWaybill(site, "5701", "NO570100", template);
                 site.List.SearchData();
                 site.Choose();
 
                 List<string> said = UseDialogs(() => site.Item("回收网点运单号").PerformClick(), form => form.Text);
 
                 Assert.Contains("取消电子面单号成功", said);
-                Assert.True((bool)JObject.Parse(site.Market.Read("yto", "waybills"))["numbers"][0]["Cancelled"]);
+                Assert.True((bool)JObject.Parse(site.Market.Read(platform, "waybills"))["numbers"][0]["Cancelled"]);
                 Assert.Equal("", site.Order("5701").Logisticsno);
             }
         }

@@ -234,12 +234,16 @@ namespace jalrero.CaiGouDan.Tests
         {
             using (Site site = new Site("5501", 1, 0, "5502", 1, 0))
             {
-                site.Db.ExecuteNonQuery("insert into sys_shipTemplate (shipTemplateName, isBase, isSystemTemplate) values ('圆通采购', 0, 0)");
+                // an express template of the order modules' database, where the print reads it by its id
+                Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                new Session(DbTypeEnum.Sqlite, Jalrero.OrderCommon.Common.CommonData.CommonConnString).ExecuteNonQuery(
+                    "insert into sys_shipTemplate (shipTemplateName, isBase, isSystemTemplate, del) select '圆通采购', 0, 0, 0 where not exists (select 1 from sys_shipTemplate where shipTemplateName = '圆通采购')");
                 site.Show("-1", "5501", "5502");
                 site.Click("tsPrintInfo", f =>
                 {
                     View.BatchEditPrintInfoView view = (View.BatchEditPrintInfoView)f;
                     view.cmbPrinter.Text = "打印机A";
+                    view.cmbShipTemplate.SelectedItem = view.cmbShipTemplate.Items.Cast<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate>().First(t => t.ShipTemplateName == "圆通采购");
                     view.txtLogisticsNo.Text = "YT0099";
                     Ok(view);
                     return false;

@@ -18,6 +18,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
 
         private string Key { get { return KeyPrefixes.ContainsKey(_cpCode) ? KeyPrefixes[_cpCode] : _cpCode; } }
 
+        // 百世、百世供应链的第四栏是客户编码（GetAccount 读 CustomerCode），其余为月结编码
+        private string CodeKey { get { return Key == "bs" || Key == "gyl" ? "CustomerCode" : "MonthCode"; } }
+
         private readonly ComboBox cmbSlot;
         private readonly TextBox txtAccount;
         private readonly TextBox txtPassword;
@@ -53,7 +56,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
 
         private TextBox AddField(string label, string name, int top)
         {
-            this.Controls.Add(new Label { Text = label, Location = new Point(20, top + 3), AutoSize = true });
+            this.Controls.Add(new Label { Name = "lbl" + name, Text = label, Location = new Point(20, top + 3), AutoSize = true });
             TextBox box = new TextBox { Name = name, Location = new Point(110, top), Width = 220 };
             this.Controls.Add(box);
             return box;
@@ -65,6 +68,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         protected void InitialData()
         {
             this.Controls["lblCpCode"].Text = "快递：" + _cpCode;
+            this.Controls["lbltxtMonthCode"].Text = CodeKey == "MonthCode" ? "月结编码：" : "客户编码：";
             int slot = Renrafen.CommonUtil.DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", Key + "Account", "0"));
             cmbSlot.SelectedIndex = slot >= 2 && slot <= 3 ? slot - 1 : 0;
             ShowSlot();
@@ -76,7 +80,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             txtAccount.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "Account" + suffix, "");
             txtPassword.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "Password" + suffix, "");
             txtSendSite.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "SendSite" + suffix, "");
-            txtMonthCode.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + "MonthCode" + suffix, "");
+            txtMonthCode.Text = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", Key + CodeKey + suffix, "");
             string current = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", Key + "Account", "0");
             chkDefault.Checked = current == (cmbSlot.SelectedIndex + 1).ToString() || (cmbSlot.SelectedIndex == 0 && current == "0");
         }
@@ -96,7 +100,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "Account" + suffix, txtAccount.Text.Trim());
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "Password" + suffix, txtPassword.Text.Trim());
             ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "SendSite" + suffix, txtSendSite.Text.Trim());
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + "MonthCode" + suffix, txtMonthCode.Text.Trim());
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "kdInfo", Key + CodeKey + suffix, txtMonthCode.Text.Trim());
             if (chkDefault.Checked)
             {
                 ToolServer.ConfigData.SetUserConfig("AppConfig", "kdDefaultInfo", Key + "Account", (cmbSlot.SelectedIndex + 1).ToString());

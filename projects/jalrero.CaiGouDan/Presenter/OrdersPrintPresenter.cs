@@ -316,15 +316,15 @@ namespace jalrero.CaiGouDan.Presenter
         }
 
         /// <summary>
-        /// 电子面单模板的运单号：模板名含“网点”时由快递公司的网点账号取号（中通、顺丰经快递鸟），否则由网店订购的菜鸟电子面单取号；
+        /// 电子面单模板的运单号：模板名含“网点”（或为百世快递(供应链)）时由快递公司的网点账号取号（中通、顺丰经快递鸟），否则由网店订购的菜鸟电子面单取号；
         /// 取号失败的打印单号不打印，返回其原因
         /// </summary>
         private string GetDzmdCode(Dictionary<string, IList<Bill_order>> dic, Sys_shipTemplate template, bool isUnite, bool isView)
         {
             Dictionary<string, IList<Bill_orders>> request = dic.ToDictionary(p => p.Key, p => (IList<Bill_orders>)p.Value.Select(GetConvertOrder).ToList());
-            string kdName = new[] { "圆通", "中通", "韵达", "安能", "顺丰" }.FirstOrDefault(k => template.ShipTemplateName.Contains(k)) ?? string.Empty;
+            string kdName = WdCompanyName(template.ShipTemplateName) ?? string.Empty;
             int shopId = 0;
-            if (template.ShipTemplateName.Contains("网点"))
+            if (template.ShipTemplateName.Contains("网点") || kdName == "百世供应链")
             {
                 if (kdName == "中通" || kdName == "顺丰")
                 {
@@ -407,7 +407,8 @@ namespace jalrero.CaiGouDan.Presenter
         }
 
         /// <summary>
-        /// 回收网点运单号：中通、顺丰经快递鸟，圆通、韵达、安能经各自的网点接口（账号取自电子面单网点账号设置，缺时先设置）
+        /// 回收网点运单号：中通、顺丰经快递鸟，圆通、韵达、安能、百世供应链经各自的网点接口（账号取自电子面单网点账号设置，缺时先设置；
+        /// 百世供应链另须客户编码）
         /// </summary>
         public string CancelMailNo(IList<Bill_order> billOrderList, out IList<Bill_order> isSuccessList)
         {
@@ -417,7 +418,7 @@ namespace jalrero.CaiGouDan.Presenter
             foreach (Bill_order item in billOrderList.GroupBy(o => o.Logisticsno).Select(g => g.First()))
             {
                 // The carrier comes from the print template name; a name naming none keeps the previous one.
-                companyName = new[] { "圆通", "中通", "韵达", "安能", "顺丰" }.FirstOrDefault(k => (item.Logisticsprinttmpname ?? string.Empty).Contains(k)) ?? companyName;
+                companyName = WdCompanyName(item.Logisticsprinttmpname) ?? companyName;
                 string failure;
                 if (companyName == "中通" || companyName == "顺丰")
                 {
@@ -430,24 +431,25 @@ namespace jalrero.CaiGouDan.Presenter
                 }
                 else
                 {
+                    Func<string[], bool> lacks = a => companyName == "安能" ? string.IsNullOrEmpty(a[1]) : a.Take(companyName == "百世供应链" ? 3 : 2).Any(string.IsNullOrEmpty);
                     string[] account = PrintCommonPresenter.GetAccount(companyName).Split('/');
-                    if ((companyName == "安能" && string.IsNullOrEmpty(account[1])) || (companyName != "安能" && (string.IsNullOrEmpty(account[0]) || string.IsNullOrEmpty(account[1]))))
+                    if (lacks(account))
                     {
                         ObjectGetter.GetPresenter<IAddKdInfoPresenter>().Start(companyName);
                         account = PrintCommonPresenter.GetAccount(companyName).Split('/');
-                        if ((companyName == "安能" && string.IsNullOrEmpty(account[1])) || (companyName != "安能" && (string.IsNullOrEmpty(account[0]) || string.IsNullOrEmpty(account[1]))))
+                        if (lacks(account))
                         {
                             return string.Empty;
                         }
                     }
-                    failure = CancelWdMailNo(companyName, account[0], account[1], item);
+                    failure = CancelWdMailNo(companyName, account, item);
                     if (failure != null)
                     {
                         errorStr += failure + ";";
                         continue;
                     }
                 }
-                SaveWaybillCountRecord(item, companyName + "网点接口");
+                SaveWaybillCountRecord(item, companyName == "百世供应链" ? "百世供应链接口" : companyName + "网点接口");
                 foreach (Bill_order order in billOrderList.Where(o => o.Logisticsno == item.Logisticsno).ToList())
                 {
                     ClearLogisticsNo(order);
@@ -458,14 +460,30 @@ namespace jalrero.CaiGouDan.Presenter
         }
 
         /// <summary>
+        /// 模板名所指的网点快递公司（百世快递(供应链) 模板为百世供应链），没有时为 null
+        /// </summary>
+        private static string WdCompanyName(string templateName)
+        {
+            string name = new[] { "圆通", "中通", "韵达", "安能", "顺丰", "百世快递(供应链)" }.FirstOrDefault(k => (templateName ?? string.Empty).Contains(k));
+            return name == "百世快递(供应链)" ? "百世供应链" : name;
+        }
+
+        /// <summary>
         /// 网点接口回收一个运单号：成功时为 null，否则为接口给出的原因
         /// </summary>
-        private static string CancelWdMailNo(string companyName, string userName, string psd, Bill_order item)
+        private static string CancelWdMailNo(string companyName, string[] account, Bill_order item)
         {
+            string userName = account[0], psd = account[1];
             if (companyName == "圆通")
             {
                 OBTEVO.CancelResponse response = OBTEVO.InterfaceAPI.Xml2Object(typeof(OBTEVO.CancelResponse), OBTEVO.InterfaceAPI.MailNoCancel(userName, psd, item.Logisticsno, item.Ordercode)) as OBTEVO.CancelResponse;
                 return response == null || response.success == "true" ? null : response.reason;
+            }
+            if (companyName == "百世供应链")
+            {
+                tmsCancelOrder.TmsCancelOrderRsp rsp = new Base.Client("http://183.129.172.49/o2o/api/process", userName, psd)
+                    .execute<tmsCancelOrder.TmsCancelOrderRsp>(new tmsCancelOrder.TmsCancelOrderReq { customerCode = account[2], orderCode = item.Ordercode });
+                return rsp == null || rsp.result ? null : rsp.errorDescription;
             }
             if (companyName == "安能")
             {
@@ -523,7 +541,7 @@ namespace jalrero.CaiGouDan.Presenter
                 Bill_orders result;
                 if ((order.Logisticsprinttmpname ?? string.Empty).Contains("网点") || getShanMenType == "ByKdn")
                 {
-                    string wdFlag = new[] { "圆通", "中通", "韵达", "安能", "顺丰" }.FirstOrDefault(k => (order.Logisticsprinttmpname ?? string.Empty).Contains(k)) ?? string.Empty;
+                    string wdFlag = WdCompanyName(order.Logisticsprinttmpname) ?? string.Empty;
                     result = wdFlag == "中通" || wdFlag == "顺丰" ? KdnWaybillCodeGetPresenter.GetNewDzmdCodeByKdn(GetConvertOrder(order), SysId)
                         : ObjectGetter.GetPresenter<IWdWaybillCodeGetPresenter>().GetNewDzmdCodeByWD(wdFlag, GetConvertOrder(order), SysId);
                 }

@@ -153,16 +153,16 @@ namespace jalrero.CaiGouDan.Service
 
     public class BatchEditPrintInfoService : BatchEditService, IBatchEditPrintInfoService
     {
-        private readonly IShipTemplateDao _shipTemplateDao;
-
-        public BatchEditPrintInfoService(IBatchEditDao dao, IShipTemplateDao shipTemplateDao) : base(dao)
+        public BatchEditPrintInfoService(IBatchEditDao dao) : base(dao)
         {
-            _shipTemplateDao = shipTemplateDao;
         }
 
+        /// <summary>
+        /// 订单模块的快递单模板（打印时按其 id 取模板），同淘宝工具的 BatchEditPrintInfoDao
+        /// </summary>
         public IList<Sys_shipTemplate> GetShipTemplates()
         {
-            return _shipTemplateDao.GetShipTemplate();
+            return new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao().GetSysShipTemplatesList(" del=0");
         }
 
         public void UpdateBill(IList<Bill_order> billOrders)
