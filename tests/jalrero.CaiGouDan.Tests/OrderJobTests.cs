@@ -234,16 +234,27 @@ namespace jalrero.CaiGouDan.Tests
         {
             using (Site site = new Site("5501", 1, 0, "5502", 1, 0))
             {
-                site.Db.ExecuteNonQuery("insert into sys_shipTemplate (shipTemplateName, isBase, isSystemTemplate) values ('圆通采购', 0, 0)");
-                site.Show("-1", "5501", "5502");
-                site.Click("tsPrintInfo", f =>
+                // a template of the order modules' database, where 快递单模板管理 keeps them and 打印快递单 lists them
+                Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                Session modules = new Session(DbTypeEnum.Sqlite, Jalrero.OrderCommon.Common.CommonData.CommonConnString);
+                modules.ExecuteNonQuery("insert into sys_shipTemplate (shipTemplateName, isBase, isSystemTemplate, show) values ('圆通采购', 0, 0, 1)");
+                try
                 {
-                    View.BatchEditPrintInfoView view = (View.BatchEditPrintInfoView)f;
-                    view.cmbPrinter.Text = "打印机A";
-                    view.txtLogisticsNo.Text = "YT0099";
-                    Ok(view);
-                    return false;
-                });
+                    site.Show("-1", "5501", "5502");
+                    site.Click("tsPrintInfo", f =>
+                    {
+                        View.BatchEditPrintInfoView view = (View.BatchEditPrintInfoView)f;
+                        view.cmbShipTemplate.SelectedItem = view.cmbShipTemplate.Items.Cast<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate>().Single(t => t.ShipTemplateName == "圆通采购");
+                        view.cmbPrinter.Text = "打印机A";
+                        view.txtLogisticsNo.Text = "YT0099";
+                        Ok(view);
+                        return false;
+                    });
+                }
+                finally
+                {
+                    modules.ExecuteNonQuery("delete from sys_shipTemplate where shipTemplateName='圆通采购'");
+                }
                 IList<Bill_order> orders = new[] { site.Order("5501"), site.Order("5502") }.OrderBy(o => o.Logisticsno).ToList();
                 Assert.Equal(new[] { "YT0099", "YT0100" }, orders.Select(o => o.Logisticsno));
                 Assert.All(orders, o => Assert.Equal("圆通采购|打印机A", o.Logisticsprinttmpname + "|" + o.Logisticsprinter));
@@ -337,16 +348,59 @@ namespace jalrero.CaiGouDan.Tests
         [Fact]
         public void TheDetailPaneSavesTheReceiverAndSendsAChangedRemark()
         {
-            using (Site site = new Site("6001", 1, 0))
+            using (Site site = new Site("6001", 1, 0, "6002", 1, 0))
             {
-                site.Show("-1", "6001");
+                // chosen after an order with a courier (圆通速递), the order without one keeps none when saved
+                site.Db.ExecuteNonQuery("update bill_order set logisticscompanyid=3 where ordercode='6002'");
+                site.Show("-1", "6002");
+                site.Orders.ClearSelection();
+                site.Orders.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["ordercode"].Value) == "6001").Selected = true;
                 Control text = site.List.Controls.Find("txtReceiver", true).Single();
                 Assert.Equal("收6001", text.Text);
                 text.Text = "李收货";
                 site.List.Controls.Find("txtSellerRemark", true).Single().Text = "加急";
                 site.Run(((Button)site.List.Controls.Find("btnSave", true).Single()).PerformClick, f => false);
-                Assert.Equal("李收货|加急", site.Order("6001").Receivername + "|" + site.Order("6001").Orderremark);
+                Assert.Equal("李收货|加急|0", site.Order("6001").Receivername + "|" + site.Order("6001").Orderremark + "|" + site.Order("6001").Logisticscompanyid);
                 Assert.Contains("\"supplier_memo\": \"加急\"", site.Market.Read("taobao", "purchaseorders"));
+            }
+        }
+
+        /// <summary>
+        /// The 合并 box's 仅显示可合并订单 lists only the waiting orders of one receiver and address (the presenter's merge list).
+        /// </summary>
+        [Fact]
+        public void TheMergeBoxListsTheMergeableOrders()
+        {
+            using (Site site = new Site("6401", 1, 0, "6402", 1, 0, "6403", 1, 0))
+            {
+                site.Db.ExecuteNonQuery("update bill_order set receivername='同收货人', receiverstreetaddress='文三路1号' where ordercode in ('6401','6402')");
+                ((ComboBox)site.List.Controls.Find("cmbUnite", true).Single()).SelectedValue = "1";
+                Assert.Equal(new[] { "6401", "6402" }, site.Codes());
+            }
+        }
+
+        /// <summary>
+        /// 高级查询 by a 基本信息 condition (订单编号) lists the order it names.
+        /// </summary>
+        [Fact]
+        public void HighSearchFindsTheOrderOfTheBaseInfo()
+        {
+            using (Site site = new Site("6501", 1, 0, "6502", 1, 0))
+            {
+                bool asked = false;
+                site.Run(((Button)site.List.Controls.Find("btnHighSearch", true).Single()).PerformClick, f =>
+                {
+                    if (asked)
+                    {
+                        return true;
+                    }
+                    asked = true;
+                    ((ComboBox)f.Controls.Find("cmbInfoName", true).Single()).SelectedValue = "orderCode";
+                    f.Controls.Find("txbInfoValue", true).Single().Text = "6502";
+                    ((DevExpress.XtraEditors.SimpleButton)f.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return false;
+                });
+                Assert.Equal(new[] { "6502" }, site.Codes());
             }
         }
 

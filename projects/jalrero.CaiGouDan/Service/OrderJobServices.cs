@@ -153,16 +153,19 @@ namespace jalrero.CaiGouDan.Service
 
     public class BatchEditPrintInfoService : BatchEditService, IBatchEditPrintInfoService
     {
-        private readonly IShipTemplateDao _shipTemplateDao;
+        private readonly Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService _shipTemplateService;
 
-        public BatchEditPrintInfoService(IBatchEditDao dao, IShipTemplateDao shipTemplateDao) : base(dao)
+        public BatchEditPrintInfoService(IBatchEditDao dao, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService) : base(dao)
         {
-            _shipTemplateDao = shipTemplateDao;
+            _shipTemplateService = shipTemplateService;
         }
 
+        /// <summary>
+        /// 快递单模板：订单模块的，同打印快递单所列
+        /// </summary>
         public IList<Sys_shipTemplate> GetShipTemplates()
         {
-            return _shipTemplateDao.GetShipTemplate();
+            return _shipTemplateService.GetAllShipTemplate(true);
         }
 
         public void UpdateBill(IList<Bill_order> billOrders)

@@ -27,6 +27,8 @@ namespace jalrero.CaiGouDan.View
             // after it.
             BindPro();
             setProvincePanel();
+            // The names of 基本信息: this tool's ShowHighSearchView does not fill them, and 确定 reads the chosen one's value.
+            InitcmbInfoName();
         }
 
 

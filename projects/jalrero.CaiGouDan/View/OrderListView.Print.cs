@@ -299,6 +299,8 @@ namespace jalrero.CaiGouDan.View
             {
                 return;
             }
+            // cleared first: Mono keeps a courier shown when the order's is not in the list, and 保存 would give it to the order
+            cmbExpressCompany.SelectedIndex = -1;
             cmbExpressCompany.SelectedValue = order.Logisticscompanyid.ToString();
             cmbShippingType.SelectedValue = order.Shippingtype.ToString();
             cmbEvolateImage.SelectedValue = order.Orderremarkflag.ToString();

@@ -122,7 +122,8 @@ namespace jalrero.CaiGouDan.View
         public void SearchData()
         {
             OrderListPresenter.SearchColumnsAndData(DataConvert.ToInt(cmbShop.SelectedValue), DataConvert.ToInt(cmbOrderState.SelectedValue),
-                DataConvert.ToInt(cmbPrintState.SelectedValue), txtKeyWord.Text.Trim(), DataConvert.ToInt(cmbOrderTime.SelectedValue), 0, 0, 0);
+                DataConvert.ToInt(cmbPrintState.SelectedValue), txtKeyWord.Text.Trim(), DataConvert.ToInt(cmbOrderTime.SelectedValue),
+                cmbSorting.SelectedIndex, DataConvert.ToInt(cmbSearchCondition.SelectedValue), DataConvert.ToInt(cmbUnite.SelectedValue));
         }
 
         public void LoadOrderListGridColumns(IList<Bill_gridColumn> billGridColumnList, IList<Bill_column> billColumnList)
