@@ -153,16 +153,19 @@ namespace jalrero.CaiGouDan.Service
 
     public class BatchEditPrintInfoService : BatchEditService, IBatchEditPrintInfoService
     {
-        public BatchEditPrintInfoService(IBatchEditDao dao) : base(dao)
+        private readonly Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService _shipTemplateService;
+
+        public BatchEditPrintInfoService(IBatchEditDao dao, Jalrero.OrderCommon.LogisticsTmp.IService.IShipTemplateService shipTemplateService) : base(dao)
         {
+            _shipTemplateService = shipTemplateService;
         }
 
         /// <summary>
-        /// 订单模块的快递单模板（打印时按其 id 取模板），同淘宝工具的 BatchEditPrintInfoDao
+        /// 快递单模板：订单模块的，同打印快递单所列
         /// </summary>
         public IList<Sys_shipTemplate> GetShipTemplates()
         {
-            return new Jalrero.OrderCommon.LogisticsTmp.Dao.ShipTemplateDao().GetSysShipTemplatesList(" del=0");
+            return _shipTemplateService.GetAllShipTemplate(true);
         }
 
         public void UpdateBill(IList<Bill_order> billOrders)
