@@ -1,6 +1,6 @@
 // Stand-in for the kdniao courier platform: member registration and e-waybill numbers (get, cancel) on the shared courier data, and a waybill's trace
 // (KdExpressGet.ashx, KdExpressGetByCode.ashx; also asked as the kuaidi100 query of the order tools' 快递跟踪, www.kuaidi100.com/query through the
-// program's proxy setting, and as the rebate vendor's query of 物流单号批量查询及发货, yun.zhuzhufanli.com/mini/query).
+// program's proxy setting, and as the rebate vendor's query of 物流单号批量查询及发货, yun.zhuzhufanli.com/mini/query, and its upload of 物流单号批量提交, mini/create).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +30,7 @@ namespace MarketServer
             Handlers["KdExpressGetByCode.ashx"] = ExpressGetByCode;
             Handlers["query"] = Kuaidi100Query;
             Handlers["mini/query"] = ZhuzhuQuery;
+            Handlers["mini/create"] = ZhuzhuCreate;
         }
 
         /// <summary>
@@ -198,6 +199,30 @@ namespace MarketServer
                     ["Zuixinshijian"] = newestFirst.Count == 0 ? string.Empty : (string)newestFirst[0]["Time"]
                 }
             }.ToString();
+        }
+
+        /// <summary>
+        /// The rebate vendor's upload (mini/create: Outerid the user name, Zffs the payment kind, Kdgs the courier, Kddhs its numbers joined by
+        /// commas, Appid): each number is kept in kdniao/rebates.json; {"Code":"1"}, or "0" with the reason in Msg.
+        /// </summary>
+        private string ZhuzhuCreate(MarketCall call)
+        {
+            string[] numbers = (call.Form["Kddhs"] ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string missing = numbers.Length == 0 ? "Kddhs" : string.IsNullOrEmpty(call.Form["Outerid"]) ? "Outerid" : null;
+            if (missing != null)
+            {
+                return new JObject { ["Code"] = "0", ["Msg"] = missing + " is empty" }.ToString();
+            }
+            lock (Data.Sync)
+            {
+                JArray rebates = Data.Load<JArray>("kdniao", "rebates");
+                foreach (string number in numbers)
+                {
+                    rebates.Add(new JObject { ["Outerid"] = call.Form["Outerid"], ["Zffs"] = call.Form["Zffs"], ["Kdgs"] = call.Form["Kdgs"], ["Kddh"] = number, ["Appid"] = call.Form["Appid"] });
+                }
+                Data.Save("kdniao", "rebates", rebates);
+            }
+            return new JObject { ["Code"] = "1", ["Msg"] = string.Empty }.ToString();
         }
 
         /// <summary>

@@ -315,37 +315,64 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
-        /// 物流批量查询 → 物流单号批量提交 lists the accounts of this tool's (Pinduoduo) shops.
+        /// 物流批量查询 → 物流单号批量提交 lists the accounts of this tool's (Pinduoduo) shops; 上传 sends the chosen order's waybill under the
+        /// account and the typed payment kind to the rebate vendor (yun.zhuzhufanli.com/mini/create), whose stand-in keeps it.
         /// </summary>
         [Fact]
-        public void TheWaybillUploadListsTheAccountsOfThePinduoduoShops()
+        public void TheWaybillUploadSendsTheWaybillUnderAnAccountOfThePinduoduoShops()
         {
             string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
-            OrderListView list = null;
             Sys_shop shop = null;
-            try
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
             {
-                Session db = OpenToolDb(dir);
-                Shell.Start();
-                shop = ToolServer.ShopData.GetShopsBySys(26).Single();
-                shop.Sszgusername = "默认用户";
-                Form shell;
-                list = ShowList(out shell);
-                List<string> users = null;
-
-                UseWindows(delegate { list.OrderListPresenter.OnStartZhuzhuExpressCheck(db.GetEntityListByWhere<Bill_order>("1=1")); }, delegate (Form view)
+                try
                 {
-                    users = Field<ComboBox>(view, "cmbUserName").Items.Cast<Bean>().Select(b => b.Name).ToList();
-                    view.Close();
-                });
+                    Session db = OpenToolDb(dir);
+                    Shell.Start();
+                    shop = ToolServer.ShopData.GetShopsBySys(26).Single();
+                    shop.Sszgusername = "默认用户";
+                    List<string> users = null;
+                    bool answered = false;
 
-                Assert.Equal(new[] { "默认用户" }, users);
-            }
-            finally
-            {
-                if (shop != null) shop.Sszgusername = null;
-                CloseAll(list);
-                Close(dir);
+                    UseOnA1(db, "中通快递", 4, "W1", 1, list => () => Buttons(list).Single(b => b.Text == "物流批量查询").PerformClick(), form =>
+                    {
+                        if (form is OnStartButtonView)
+                        {
+                            Choose(form, false);
+                            return true;
+                        }
+                        if (form.GetType().FullName.StartsWith("System.Windows.Forms.MessageBox"))
+                        {
+                            form.DialogResult = DialogResult.OK;
+                            return answered = true;
+                        }
+                        if (!(form is ZhuzhuExpresUpdateView))
+                        {
+                            return false;
+                        }
+                        if (users == null)
+                        {
+                            users = Field<ComboBox>(form, "cmbUserName").Items.Cast<Bean>().Select(b => b.Name).ToList();
+                            Field<TextBox>(form, "txtZffs").Text = "alipay";
+                            form.BeginInvoke((Action)(() => Click(form, "上传")));
+                            return false;
+                        }
+                        if (answered)
+                        {
+                            form.Close();
+                        }
+                        return answered;
+                    });
+
+                    Assert.Equal(new[] { "默认用户" }, users);
+                    JObject kept = (JObject)JArray.Parse(site.Read("kdniao", "rebates")).Single();
+                    Assert.Equal(new[] { "默认用户", "alipay", "W1" }, new[] { (string)kept["Outerid"], (string)kept["Zffs"], (string)kept["Kddh"] });
+                }
+                finally
+                {
+                    if (shop != null) shop.Sszgusername = null;
+                    Close(dir);
+                }
             }
         }
 
