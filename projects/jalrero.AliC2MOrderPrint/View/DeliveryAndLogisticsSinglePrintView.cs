@@ -386,11 +386,12 @@ namespace jalrero.AliC2MOrderPrint.View
                     }
 
                     // Any print type other than "ByShop", "ByAccount" (菜鸟打印按账号, as the Beibei tool's part 238) or "ByKdn" does nothing here.
+                    // 51 (both types): this tool's platform, whose database holds the orders and their senders (as part 246's express print passes it)
                     if (cnPrintType == "ByShop")
                     {
                         if (isOnlyGet)
                         {
-                            Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 1);//快卖 获取物流单号
+                            Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 51);//快卖 获取物流单号
 
                         }
                         else
@@ -405,14 +406,13 @@ namespace jalrero.AliC2MOrderPrint.View
                             {
                                 // isPt true means preview, so printing flips it to false.
                                 if (isPrint) { isPt = false; }
-                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl,pttool, isPt, true, false, 1);
+                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl,pttool, isPt, true, false, 51);
 
                             }
                         }
                     }
                     else if (cnPrintType == "ByAccount")
                     {
-                        // 51: this tool's platform, whose database holds the orders and their senders (as part 246's express print passes it)
                         if (isOnlyGet)
                         {
                             Presenter.TMSPrint(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 51);
