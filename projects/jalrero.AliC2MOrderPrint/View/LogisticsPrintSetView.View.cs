@@ -271,7 +271,8 @@ namespace jalrero.AliC2MOrderPrint.View
                     }
                     if (currentTBCaiNiaoPrintTypeValue == "ByShop")
                     {
-                        Presenter.LogisticsPrintedDzmd(_billOrderList, isMergePrint, ISSF, isUseCatch, false, false, false, 1);
+                        // 51: this tool's platform, whose database holds the orders and their senders (as part 246's express print passes it)
+                        Presenter.LogisticsPrintedDzmd(_billOrderList, isMergePrint, ISSF, isUseCatch, false, false, false, 51);
                     }
                 }
 
