@@ -264,22 +264,27 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// Right-click 作废订单, once confirmed, takes the chosen order out of the 待打印(快递单) list at once.
+        /// Right-click 作废订单 on the clicked row, once confirmed, takes the chosen order out of the 待打印(快递单) list at once and marks no
+        /// other row abandoned (the grid selects the next row when the chosen one leaves).
         /// </summary>
         [Fact]
         public void AnAbandonedOrderLeavesTheWaitingList()
         {
             StartShellWithTool();
             string code = EnterOrder("秦八", "茶碗", 1);
+            EnterOrder("秦八", "茶盘", 1);
             Form shell = null;
             try
             {
                 OrderListView list = StartList(out shell);
+                list.dgvOrderList.CurrentCell = list.dgvOrderList.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as Bill_order)?.Ordercode == code)
+                    .Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 Choose(list, code);
 
                 Opened(shell, Item(list, "tsAbandonOrder").PerformClick, box => box.DialogResult = DialogResult.OK);
 
                 Assert.DoesNotContain(code, Rows(list));
+                Assert.DoesNotContain(list.dgvOrderList.Rows.Cast<DataGridViewRow>(), r => ((Bill_order)r.Tag).Isdelete == 1);
             }
             finally
             {

@@ -4374,6 +4374,8 @@ namespace jalrero.WeldeNo.View
             if (cmbOrderState.SelectedValue.ToString() != "-1")
             {
                 BatchDeleteRefresh(codeList);
+                // the grid selects the next row once the clicked one leaves, and the caller then marks the selected rows abandoned
+                dgvOrderList.ClearSelection();
             }
         }
 
