@@ -41,7 +41,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ExportOrderPresenter>().As<IExportOrderPresenter>();
 
-            //[not built] builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
+            builder.Register<BuyerMessagePresenter>().As<IBuyerMessagePresenter>();
 
 
             builder.Register<ChooseDiffPeoplePresenter>().As<IChooseDiffPeoplePresenter>();

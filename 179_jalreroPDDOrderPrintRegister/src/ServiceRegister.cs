@@ -36,7 +36,7 @@ namespace jalrero.PDDOrderPrint.Register
 
             builder.Register<ExportOrderService>().As<IExportOrderService>();
 
-            //[not built] builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
+            builder.Register<BuyerMessageService>().As<IBuyerMessageService>();
 
             builder.Register<ChooseDiffPeopleService>().As<IChooseDiffPeopleService>();
 

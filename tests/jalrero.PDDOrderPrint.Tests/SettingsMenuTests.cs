@@ -337,6 +337,43 @@ namespace jalrero.PDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// The list's 打印设置 with 打印前提醒买家留言和卖家备注 unticked: 确定 saves the print settings, keeps the reminder off
+        /// (BuyerMessagePresenter, OrderPrint/SetBuyerMessage/Show) and closes the dialog.
+        /// </summary>
+        [Fact]
+        public void PrintSettingsKeepTheBuyerMessageReminderOff()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                StartWithOrderModules(db);
+                KeptShell.Start();
+                Form shell;
+                OrderListView list = ShowList(out shell);
+                bool closed = false;
+
+                UseWindows(Buttons(list).Single(b => b.Text == "打印设置").PerformClick, delegate (Form view)
+                {
+                    Field<CheckBox>(view, "chkMultiPrinter").Checked = true;
+                    Field<TextBox>(view, "txtPrinters").Text = "打印机1";
+                    Field<CheckBox>(view, "chkBuyerMessage").Checked = false;
+                    view.FormClosed += delegate { closed = true; };
+                    Click(view, "确定");
+                });
+
+                Assert.True(closed);
+                Assert.Equal("打印机1", db.GetEntityListByWhere<Bill_printSet>("1=1").Single().Logisticsprinters);
+                Assert.Equal("false", ToolServer.ConfigData.GetUserConfig("OrderPrint", "SetBuyerMessage", "Show", ""));
+                shell.Close();
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
+
+        /// <summary>
         /// 地区筛选 (the district box, as the Kuaishou tool's list has it): a kept screening chosen in the box lists the orders of its provinces;
         /// 设置筛选条件 opens the screening window, whose 直接搜索 lists the orders of the provinces ticked there, for that search only.
         /// </summary>
