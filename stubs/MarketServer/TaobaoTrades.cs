@@ -30,6 +30,7 @@ namespace MarketServer
             Handlers["taobao.trade.memo.add"] = call => TradeMemo(call, true);
             Handlers["taobao.trade.memo.update"] = call => TradeMemo(call, false);
             Handlers["taobao.logistics.companies.get"] = LogisticsCompaniesGet;
+            Handlers["taobao.logistics.partners.get"] = LogisticsPartnersGet;
             Handlers["taobao.logistics.offline.send"] = call => LogisticsSend(call, true);
             Handlers["taobao.logistics.online.send"] = call => LogisticsSend(call, true);
             Handlers["taobao.logistics.dummy.send"] = call => LogisticsSend(call, false);
@@ -129,6 +130,20 @@ namespace MarketServer
         {
             JArray companies = new JArray(Data.Load<JArray>(P, "companies").OfType<JObject>().Select(c => Fields(c, call.Form["fields"])));
             return Answer(call, new JObject { ["logistics_companies"] = companies });
+        }
+
+        /// <summary>
+        /// The couriers that serve a route (asked without a session): each company of companies.json, with the areas it does not
+        /// cover as its optional "uncover_remark" (none: it covers all).
+        /// </summary>
+        private string LogisticsPartnersGet(MarketCall call)
+        {
+            JArray partners = new JArray(Data.Load<JArray>(P, "companies").OfType<JObject>().Select(c => new JObject
+            {
+                ["partner"] = new JObject { ["company_code"] = c["code"], ["company_name"] = c["name"] },
+                ["uncover_remark"] = (string)c["uncover_remark"] ?? string.Empty
+            }));
+            return Answer(call, new JObject { ["logistics_partners"] = partners });
         }
 
         /// <summary>

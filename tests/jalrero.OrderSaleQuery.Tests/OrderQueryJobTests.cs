@@ -51,7 +51,7 @@ namespace jalrero.OrderSaleQuery.Tests
         {
             IMethodCallMessage call = (IMethodCallMessage)msg;
             object result;
-            if (call.ArgCount > 0 && call.Args[0] is Top.Api.Request.WlbWaybillIGetRequest || call.MethodName == "UserSellerGet" || call.MethodName.StartsWith("WlbWaybill"))
+            if (call.ArgCount > 0 && (call.Args[0] is Top.Api.Request.WlbWaybillIGetRequest || call.Args[0] is Top.Api.Request.LogisticsPartnersGetRequest) || call.MethodName == "UserSellerGet" || call.MethodName.StartsWith("WlbWaybill"))
             {
                 Top.Api.DefaultTopClient client = new Top.Api.DefaultTopClient("http://main.toolserver.example/Handlers/TopApiDefaultTopClientHandler.ashx", "key", "secret");
                 System.Reflection.MethodInfo execute = typeof(Top.Api.DefaultTopClient).GetMethods().Single(m => m.Name == "Execute" && m.GetParameters().Length == 2);
@@ -65,7 +65,8 @@ namespace jalrero.OrderSaleQuery.Tests
                 case "GetShops": result = _shops; break;
                 case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
-                case "GetDistrictById": result = null; break;
+                case "GetDistrictById": result = (int)call.Args[0] == 363 ? new Sys_sysDistrict { Id = 363, District = "西湖区", Districtcode = "330106" } : null; break;
+                case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = (int)call.Args[0] == 3 ? "YTO" : "ZTO" }; break;
                 default: throw new NotSupportedException(call.MethodName);
             }
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -525,6 +526,29 @@ namespace jalrero.OrderSaleQuery.Tests
             Assert.Contains("receiverName = 王小明", text);
             Assert.Contains("receiverMobile = 13800000001", text);
             Assert.Contains("billNo = T1001", text);
+        }
+            /// <summary>
+        /// 打印快递单 / 套打 first checks each order with a receiver district against the couriers that serve its route
+        /// (taobao.logistics.partners.get, the stand-in's companies): the chosen template's courier (圆通) is among them.
+        /// </summary>
+        [Fact]
+        public void TheRouteCheckOfExpressPrintingFindsTheTemplatesCourierAmongThePartners()
+        {
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            {
+                site.Put("taobao", "companies", "[{\"id\":1,\"code\":\"ZTO\",\"name\":\"中通快递\"},{\"id\":2,\"code\":\"YTO\",\"name\":\"圆通速递\"}]");
+                IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IOrdersPrintPresenter>();
+                // the template box of the print dialog, its 圆通速递 template chosen
+                using (View.ShipTmpAndLogisticNoView box = new View.ShipTmpAndLogisticNoView { CurrentShipTemplate = new Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate { Shipcompanyid = 3, ShipTemplateName = "圆通速递" } })
+                {
+                    ((Presenter.ShipTmpAndLogisticNoPresenter)presenter.ShipTmpAndLogisticNoPresenter).LogisticNoView = box;
+
+                    Top.Api.Domain.LogisticsPartner partner = (Top.Api.Domain.LogisticsPartner)presenter.GetType().GetMethod("CheckLogistics", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(presenter, new object[] { new Bill_order { Shopid = 7, Receiverdistrictid = 363 } });
+
+                    Assert.Equal("YTO", partner.Partner.CompanyCode);
+                }
+            }
         }
             /// <summary>
         /// 淘宝面单: an order gets the next number of the seller's courier subscription (wlb.waybill.i.get), with the short address the
