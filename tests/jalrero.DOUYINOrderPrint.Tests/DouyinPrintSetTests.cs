@@ -94,6 +94,57 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 分配打印机 twice for the same printer of 多台打印机: the second choice is saved over the first, one row a printer.
+        /// </summary>
+        [Fact]
+        public void PrinterTemplatesChosenAgainReplaceThePrintersRow()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                typeof(DouyinPrintJobTests).GetMethod("SavePrintSettings", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { site });
+                int choices = 0;
+                Timer user = new Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    Form window = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (window is View.PrintSetView && choices < 2)
+                    {
+                        ((TextBox)Field(window, "txtPrinters")).Text = "打印机1";
+                        choices++;
+                        window.BeginInvoke((Action)(() => Click(window, "分配打印机")));
+                    }
+                    else if (window is View.PrintSetView)
+                    {
+                        window.Close();
+                    }
+                    else if (window != null)
+                    {
+                        // the printer's template chosen in the 分配打印机 window
+                        window.Controls.OfType<ComboBox>().Single().SelectedIndex = 0;
+                        Click(window, "确定");
+                    }
+                };
+                user.Start();
+                try
+                {
+                    ObjectGetter.GetPresenter<IPrintSetPresenter>().Start();
+                }
+                finally
+                {
+                    user.Stop();
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        form.Close();
+                    }
+                }
+
+                IList<Bill_printerToTemplate> rows = ObjectGetter.GetPresenter<IPrintSetPresenter>().GetAllPrinterToTmp();
+                Assert.Equal(new[] { "打印机1" }, rows.Select(r => r.Printers).ToArray());
+            }
+        }
+
         private static void Click(Control window, string text)
         {
             Stack<Control> controls = new Stack<Control>(new[] { window });

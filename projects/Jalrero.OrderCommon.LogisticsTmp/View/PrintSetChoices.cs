@@ -64,6 +64,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             using (XtraForm form = ChoiceForm("打印机与快递单模板"))
             {
                 Dictionary<string, ComboBox> rows = new Dictionary<string, ComboBox>();
+                Dictionary<string, Bill_printerToTemplate> kept = new Dictionary<string, Bill_printerToTemplate>();
                 foreach (string printer in printers.Split(';'))
                 {
                     int top = 12 + 30 * rows.Count;
@@ -71,6 +72,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     cmbTemplate.DataSource = new List<Sys_shipTemplate>(templates);
                     Bill_printerToTemplate chosen = (current ?? new List<Bill_printerToTemplate>()).LastOrDefault(c => c.Printers == printer);
                     cmbTemplate.SelectedItem = chosen == null ? null : templates.FirstOrDefault(t => t.Id == chosen.Logisticstmpid);
+                    kept[printer] = chosen;
                     form.Controls.Add(new Label { Text = printer, Location = new Point(12, top + 3), Size = new Size(150, 20) });
                     form.Controls.Add(cmbTemplate);
                     rows[printer] = cmbTemplate;
@@ -86,7 +88,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     Sys_shipTemplate template = row.Value.SelectedItem as Sys_shipTemplate;
                     if (template != null)
                     {
-                        choices.Add(new Bill_printerToTemplate { Printers = row.Key, Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName });
+                        // a printer given a template before keeps its row (saved over it, not added again)
+                        choices.Add(new Bill_printerToTemplate { Id = kept[row.Key] == null ? 0 : kept[row.Key].Id, Printers = row.Key, Logisticstmpid = template.Id, Logisticstmpname = template.ShipTemplateName });
                     }
                 }
                 save(choices);
