@@ -184,7 +184,8 @@ namespace jalrero.XPOrderPrint.Tests
 
             service.Update(orders);
 
-            for (int i = 0; i < 50 && Saved("XP1003").Orderremark != "fragile"; i++)
+            // one thread for each half of the list: both orders are waited for
+            for (int i = 0; i < 50 && (Saved("XP1001").Orderremark != "fragile" || Saved("XP1003").Orderremark != "fragile"); i++)
             {
                 System.Threading.Thread.Sleep(100);
             }
