@@ -19,5 +19,6 @@ dotnet build RenrafenToolBox.sln -v q -nologo
 # a larger nursery: a tenth of the collections during the tests, so the finalizer thread frees GDI+ objects (the race above) that much
 # less often while a test's windows are drawn; the after-test hook (tests/LeftWindows.cs) frees them between tests
 export MONO_GC_PARAMS=nursery-size=64m
-# -noreset: the X server would otherwise reset whenever its last client (a test process) quits and refuse the next one meanwhile
-xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test RenrafenToolBox.sln --no-build -v q -nologo
+# -noreset: the X server would otherwise reset whenever its last client (a test process) quits and refuse the next one meanwhile;
+# the console logger's minimal verbosity prints a failed test's name, message and stack, which -v q alone leaves out
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test RenrafenToolBox.sln --no-build -v q -nologo --logger "console;verbosity=minimal"
