@@ -6,29 +6,31 @@ using Renrafen.DataUtil;
 namespace Renrafen.Tests
 {
     /// <summary>
-    /// The shell's database (DB/toolboxdata.sdf from DB/toolboxdata.sql) made anew for each test of one process. A thread that a tool's job
-    /// of the test before leaves running (the Kuaishou tool's security log, for one) still reads the shell's shops: had the file been deleted
-    /// and made again, such a thread could meet no file (SQLite then makes an empty one, which the set-up takes for the database) or cache the
-    /// schema of a half-made one (SqliteHelper keeps each connection's tables in a static cache). So the new database is made beside the old
-    /// one and moved over it in one step (a rename), and the schema kept for it is read anew: every reader meets a whole database.
+    /// The shell's database (from DB/toolboxdata.sql) made anew for each test of one process, in a file of its own beside DB/toolboxdata.sdf,
+    /// and the shell's connection (AppConfig.SqlServerCe_Conn, which every Session of the shell reads) pointed at it. A thread that a tool's
+    /// job of the test before leaves running (the Kuaishou tool's security log, for one) may still use the shell's database: had the file
+    /// been made again at one path, such a thread could meet no file or a half-made one, and SQLite, which names a transaction's journal
+    /// after the file's path, would take that thread's journal for the new file's own (a "disk I/O error" at the next test's set-up). The
+    /// files of earlier runs are deleted at the first test; a later test's thread still finds the file that it had.
     /// </summary>
     public static class ShellDatabase
     {
+        private static bool _cleared;
+
         public static void Renew()
         {
             string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "DB");
-            string file = Path.Combine(dir, "toolboxdata.sdf");
+            if (!_cleared)
+            {
+                foreach (string old in Directory.GetFiles(dir, "toolboxdata-*.sdf*"))
+                {
+                    File.Delete(old);
+                }
+                _cleared = true;
+            }
             string fresh = Path.Combine(dir, "toolboxdata-" + Guid.NewGuid().ToString("N") + ".sdf");
             Session.CreateDbIfNotExists(AppConfig.DbType, "Data Source=" + fresh, Path.Combine(dir, "toolboxdata.sql"));
-            System.Data.SQLite.SQLiteConnection.ClearAllPools();
-            if (File.Exists(file))
-            {
-                File.Replace(fresh, file, null);
-            }
-            else
-            {
-                File.Move(fresh, file);
-            }
+            AppConfig.SqlServerCe_Conn = "Data Source=" + fresh;
             new Session().ReloadDbSchema();
         }
     }
