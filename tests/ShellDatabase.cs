@@ -10,7 +10,8 @@ namespace Renrafen.Tests
     /// and the shell's connection (AppConfig.SqlServerCe_Conn, which every Session of the shell reads) pointed at it. A thread that a tool's
     /// job of the test before leaves running (the Kuaishou tool's security log, for one) may still use the shell's database: had the file
     /// been made again at one path, such a thread could meet no file or a half-made one, and SQLite, which names a transaction's journal
-    /// after the file's path, would take that thread's journal for the new file's own (a "disk I/O error" at the next test's set-up). The
+    /// after the file's path, could take that thread's journal for the new file's own (the likely cause of a "disk I/O error" seen once at a
+    /// test's set-up; which thread wrote was not seen). The
     /// files of earlier runs are deleted at the first test; a later test's thread still finds the file that it had.
     /// </summary>
     public static class ShellDatabase
