@@ -72,6 +72,7 @@ namespace MarketServer
             _platforms["gallator"] = new Gallator(data);
             _platforms["weidian"] = new Weidian(data);
             _platforms["mogujie"] = new Mogujie(data);
+            _platforms["zy"] = new ZyScanInput(data);
             Url = "http://127.0.0.1:" + port + "/";
             // Any host name: a call that the program sends to a vendor's http address through its proxy setting
             // (system.net/defaultProxy, this server) comes with the full address, whose host names the platform (Hosts).
@@ -91,6 +92,7 @@ namespace MarketServer
             ["api.ordertool.example"] = "pdd",
             ["relay.vendor.example"] = "youzan",
             ["sop.example"] = "jd",
+            ["orders.example"] = "zy",
             ["www.kuaidi100.com"] = "kdniao"
         };
 

@@ -234,14 +234,16 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         [Fact]
-        public void PrintInfoGivesPrinterTemplateAndFollowingWaybillNumbers()
+        public void PrintInfoGivesPrinterTemplateItsCourierAndFollowingWaybillNumbers()
         {
             using (Site site = new Site("5501", 1, 0, "5502", 1, 0))
             {
+                // printed before on another courier: 打印信息 moves them to the template's
+                site.Db.ExecuteNonQuery("update bill_order set logisticsCompany='顺丰速运', logisticsCompanyId=10");
                 // a template of the order modules' database, where 快递单模板管理 keeps them and 打印快递单 lists them
                 Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
                 Session modules = new Session(DbTypeEnum.Sqlite, Jalrero.OrderCommon.Common.CommonData.CommonConnString);
-                modules.ExecuteNonQuery("insert into sys_shipTemplate (shipTemplateName, isBase, isSystemTemplate, show) values ('圆通采购', 0, 0, 1)");
+                modules.ExecuteNonQuery("insert into sys_shipTemplate (shipCompanyId, shipCompanyName, shipTemplateName, isBase, isSystemTemplate, show) values (12, '圆通速递', '圆通采购', 0, 0, 1)");
                 try
                 {
                     site.Show("-1", "5501", "5502");
@@ -261,7 +263,7 @@ namespace jalrero.CaiGouDan.Tests
                 }
                 IList<Bill_order> orders = new[] { site.Order("5501"), site.Order("5502") }.OrderBy(o => o.Logisticsno).ToList();
                 Assert.Equal(new[] { "YT0099", "YT0100" }, orders.Select(o => o.Logisticsno));
-                Assert.All(orders, o => Assert.Equal("圆通采购|打印机A", o.Logisticsprinttmpname + "|" + o.Logisticsprinter));
+                Assert.All(orders, o => Assert.Equal("圆通采购|打印机A|圆通速递|12", o.Logisticsprinttmpname + "|" + o.Logisticsprinter + "|" + o.Logisticscompany + "|" + o.Logisticscompanyid));
             }
         }
 

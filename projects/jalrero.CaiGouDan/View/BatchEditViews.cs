@@ -116,7 +116,7 @@ namespace jalrero.CaiGouDan.View
         }
 
         /// <summary>
-        /// 打印机与快递模板给每个采购单；填了起始运单号时按列表顺序依次加一
+        /// 打印机与快递模板（及其快递公司）给每个采购单；填了起始运单号时按列表顺序依次加一
         /// </summary>
         protected override bool OnOk()
         {
@@ -139,6 +139,8 @@ namespace jalrero.CaiGouDan.View
                 order.Logisticsprinter = cmbPrinter.Text;
                 order.Logisticsprinttmpid = template.Id;
                 order.Logisticsprinttmpname = template.ShipTemplateName;
+                order.Logisticscompany = template.Shipcompanyname;
+                order.Logisticscompanyid = template.Shipcompanyid;
                 if (logisticsNo.Length > 0)
                 {
                     order.Logisticsno = prefix + (number++).ToString().PadLeft(logisticsNo.Length - prefix.Length, '0');

@@ -2339,7 +2339,7 @@ namespace jalrero.WeldeNo.View
             this.tsbScan.Name = "tsbScan";
             this.tsbScan.Text = "扫描录入";
             this.tsMain.Items.Add(this.tsbScan);
-            this.tsbScan.Click += (sender, e) => this.OrderListPresenter.ShowScan();
+            this.tsbScan.Click += new System.EventHandler(this.btnScanSearch_Click);
             this.btnScanSearch = new DevExpress.XtraEditors.SimpleButton();
             this.btnScanSearch.Name = "btnScanSearch";
             this.btnScanSearch.Text = "扫描查询";
@@ -5336,9 +5336,13 @@ namespace jalrero.WeldeNo.View
             OrderListPresenter.MissedOrderSearchView();
         }
 
+        /// <summary>
+        /// 扫描录入：对话框拉取的订单随即列出
+        /// </summary>
         private void btnScanSearch_Click(object sender, EventArgs e)
         {
             OrderListPresenter.ShowScan();
+            SearchData();
         }
 
         /// <summary>
