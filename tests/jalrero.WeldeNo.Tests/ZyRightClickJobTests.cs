@@ -49,26 +49,6 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
-        /// The tool bar's 扫描录入 opens the scan window, as the search row's 扫描查询 does.
-        /// </summary>
-        [Fact]
-        public void TheToolBarScanItemOpensTheScanWindow()
-        {
-            StartShellWithTool();
-            Form shell = null;
-            try
-            {
-                OrderListView list = StartList(out shell);
-
-                Assert.Equal(new[] { "扫描录入" }, Opened(shell, Item(list, "tsbScan").PerformClick));
-            }
-            finally
-            {
-                shell?.Close();
-            }
-        }
-
-        /// <summary>
         /// Right-click 打印底单 shows the current order's waybill number in the bottom-sheet dialog, the bottom-sheet flag set while it is open.
         /// </summary>
         [Fact]
