@@ -39,10 +39,23 @@ namespace Renrafen.ToolBox.Tests
             _server.BaseDataDir = this.BaseDataDir;
             _server.Start();
             this.Domain = "http://127.0.0.1:" + port + "/";
-            File.WriteAllText(Path.Combine(dir, AppConfig.ConfigFileName),
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><AppConfig><Basic><add key=\"UpdatePath\" value=\"Update\" /></Basic><Domain>"
-                + "<add key=\"Login\" value=\"" + this.Domain + "\" /><add key=\"UserService\" value=\"" + this.Domain + "\" />"
-                + "</Domain></AppConfig></configuration>", Encoding.UTF8);
+            // a thread that the site before left running (the shell's timers) may be reading the settings at this moment, and Mono keeps
+            // Windows' sharing rules ("Sharing violation" once in a full run): the write is tried again for up to five seconds
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    File.WriteAllText(Path.Combine(dir, AppConfig.ConfigFileName),
+                        "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><AppConfig><Basic><add key=\"UpdatePath\" value=\"Update\" /></Basic><Domain>"
+                        + "<add key=\"Login\" value=\"" + this.Domain + "\" /><add key=\"UserService\" value=\"" + this.Domain + "\" />"
+                        + "</Domain></AppConfig></configuration>", Encoding.UTF8);
+                    break;
+                }
+                catch (IOException) when (tries < 50)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
 
             // a fresh database each run (the data source is DB\toolboxdata.sdf; without MONO_IOMAP the
             // backslash stays in the file name)
