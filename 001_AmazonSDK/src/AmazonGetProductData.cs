@@ -16,6 +16,8 @@ namespace AmazonSDK
         private const string SERVICE_URL = "https://mws.amazonservices.com.cn/Products/2011-10-01";
         private MarketplaceWebServiceProducts.MarketplaceWebServiceProductsClient service;
         private MarketplaceWebServiceProducts.MarketplaceWebServiceProductsConfig config;
+        private string serviceAccessKeyId;
+        private string serviceSecretAccessKey;
 
         protected void GetConfig()
         {
@@ -27,17 +29,19 @@ namespace AmazonSDK
         }
 
         /// <summary>
-        /// The client is built once with the first token's keys; later calls with another token
-        /// keep the cached client and its credentials.
+        /// The client is built with the token's keys and reused while later calls pass the same
+        /// keys; a token with other keys builds a new client.
         /// </summary>
         private MarketplaceWebServiceProducts.MarketplaceWebServiceProductsClient GetService(AmazonSDK.AmazonToken token)
         {
             GetConfig();
-            if (service == null)
+            if (service == null || serviceAccessKeyId != token.AccessKeyId || serviceSecretAccessKey != token.SecretAccessKey)
             {
 
                 service = new MarketplaceWebServiceProducts.MarketplaceWebServiceProductsClient(APP_NAME, "2",
                         token.AccessKeyId, token.SecretAccessKey, config);
+                serviceAccessKeyId = token.AccessKeyId;
+                serviceSecretAccessKey = token.SecretAccessKey;
             }
 
             return service;
