@@ -22,6 +22,8 @@ namespace AmazonSDK
         private static object orderLockObj = new object();
         private MarketplaceWebServiceOrders.MarketplaceWebServiceOrders service = null;  //订单服务
         private MarketplaceWebServiceOrdersConfig config = null;
+        private string serviceAccessKeyId = null;
+        private string serviceSecretAccessKey = null;
 
         /// <summary>
         /// 获取配置文件
@@ -37,15 +39,17 @@ namespace AmazonSDK
         }
 
         /// <summary>
-        /// The service client is built from the first token seen; later calls with another token
-        /// reuse those keys while only SellerId changes.
+        /// The service client is built from the token's keys and rebuilt when a call brings
+        /// different keys.
         /// </summary>
         private void GetOrderService(AmazonToken token)
         {
             GetConfig();
-            if (null == service)
+            if (null == service || serviceAccessKeyId != token.AccessKeyId || serviceSecretAccessKey != token.SecretAccessKey)
             {
                 service = new MarketplaceWebServiceOrdersClient(APP_NAME, "2", token.AccessKeyId, token.SecretAccessKey, config);
+                serviceAccessKeyId = token.AccessKeyId;
+                serviceSecretAccessKey = token.SecretAccessKey;
             }
         }
 
