@@ -18,6 +18,8 @@ namespace AmazonSDK
         /// </summary>
         private const string SERVICE_URL = "https://mws.amazonservices.com.cn";
         private MarketplaceWebService.MarketplaceWebService marketplaceService = null;
+        private string serviceAccessKeyId = null;
+        private string serviceSecretAccessKey = null;
         private MarketplaceWebServiceConfig config = null; 
         
         /// <summary>
@@ -33,16 +35,18 @@ namespace AmazonSDK
         }
 
         /// <summary>
-        /// The service is created from the first token it sees and then cached. Later calls on the
-        /// same instance keep those credentials even when a different token is passed in.
+        /// The service is created from the token it is given and then cached. It is created again
+        /// when a later call passes a token with different credentials.
         /// </summary>
         private MarketplaceWebService.MarketplaceWebService GetService(AmazonToken token)
         {
             GetConfig();
-            if (marketplaceService == null)
+            if (marketplaceService == null || serviceAccessKeyId != token.AccessKeyId || serviceSecretAccessKey != token.SecretAccessKey)
             {
                 marketplaceService = new MarketplaceWebService.MarketplaceWebServiceClient(
                     token.AccessKeyId, token.SecretAccessKey, AmazonProductClient.APP_NAME, "2", config);
+                serviceAccessKeyId = token.AccessKeyId;
+                serviceSecretAccessKey = token.SecretAccessKey;
             }
 
             return marketplaceService;
