@@ -42,8 +42,8 @@ namespace AmazonSDK.Biz
             // Only some properties set flag. CountryName, CupSize, ShaftHeight and the raw numbers
             // and units do not set it, and on their own they do not make the result non-null.
             bool flag = false;
-            // When spProductDTO is null this block is skipped, but Sellerwarranty and Sellproinfos
-            // below still dereference it.
+            // When spProductDTO is null this block is skipped, as are the Sellerwarranty and
+            // Sellproinfos checks below.
             if (spProductDTO != null && spProductDTO.SpPropertyDTOList != null && spProductDTO.SpPropertyDTOList.Count > 0)
             {
                 foreach (SpPropertyDTO spProperty in spProductDTO.SpPropertyDTOList)
@@ -455,7 +455,7 @@ namespace AmazonSDK.Biz
             {
                 clothingClassificationData.Volume = volume;
             }
-            if (!string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
             {
                 flag = true;
                 clothingClassificationData.SellerWarrantyDescription = spProductDTO.Sellerwarranty;
@@ -478,7 +478,7 @@ namespace AmazonSDK.Biz
             }
             // When sell-property info parses, it overrides the branch above and marks the product
             // as a child, with fields set by name from the dictionary.
-            if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
             {
                 PropertySetValueHelper helper = new PropertySetValueHelper();
                 Dictionary<string, string> dic = null;
@@ -487,6 +487,7 @@ namespace AmazonSDK.Biz
                 {
                     helper.SetValues(clothingVariationData, dic);
                     clothingVariationData.Parentage = ClothingVariationDataParentage.child;
+                    clothingVariationData.ParentageSpecified = true;
                     clothingVariationData.VariationThemeSpecified = true;
                     clothing.VariationData = clothingVariationData;
                 }
