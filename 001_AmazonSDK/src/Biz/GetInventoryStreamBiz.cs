@@ -59,7 +59,7 @@ namespace AmazonSDK.Biz
                 inventory.SwitchFulfillmentTo = InventorySwitchFulfillmentTo.AFN;
 
                 //用来设置在未来时间    只有  卖家  自行  配送 模式下    才有
-                if (!string.IsNullOrEmpty(Renrafen.CommonUtil.DataConvert.ToString(spInventoryDTO.RestockDate)))
+                if (spInventoryDTO.RestockDate != default(System.DateTime))
                 {
                     // Converting to UTC and back to local time returns a local time.
                     inventory.RestockDate = spInventoryDTO.RestockDate.ToUniversalTime().ToLocalTime();
