@@ -44,8 +44,7 @@ namespace AmazonSDK.Biz
             string theme = null;
 
             // A null product or an empty property list skips straight to building an almost empty
-            // Health, but the later Warnings and Sellproinfos reads still dereference
-            // spProductDTO.
+            // Health.
             if (spProductDTO != null
                    && spProductDTO.SpPropertyDTOList != null
                    && spProductDTO.SpPropertyDTOList.Count > 0)
@@ -290,7 +289,7 @@ namespace AmazonSDK.Biz
                     // product.
                     if (lengthDimens.Value > 0)
                         healthMisc.ItemDiameter = lengthDimens;
-                    if (!string.IsNullOrEmpty(spProductDTO.Warnings))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Warnings))
                         healthMisc.Warnings = spProductDTO.Warnings.Trim();
                     // A variation theme marks this product as the parent of a variation family.
                     if (!string.IsNullOrEmpty(theme))
@@ -302,7 +301,7 @@ namespace AmazonSDK.Biz
                     // When sell properties exist they are applied to the same variation data and
                     // Parentage is overwritten to child, so child wins over parent when both
                     // apply.
-                    if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                     {
                         PropertySetValueHelper setValueHelper = new PropertySetValueHelper();
                         Dictionary<string, string> sellDic = null;
@@ -363,7 +362,7 @@ namespace AmazonSDK.Biz
                     }
                     if (lengthDimens.Value > 0)
                         personalCare.ItemDiameter = lengthDimens;
-                    if (!string.IsNullOrEmpty(spProductDTO.Warnings))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Warnings))
                         personalCare.Warnings = spProductDTO.Warnings.Trim();
                     if (!string.IsNullOrEmpty(theme))
                     {
@@ -371,7 +370,7 @@ namespace AmazonSDK.Biz
                         personalCareVart.VariationThemeSpecified = true;
                         personalCare.VariationData = personalCareVart;
                     }
-                    if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                     {
                         PropertySetValueHelper setValueHelper = new PropertySetValueHelper();
                         Dictionary<string, string> sellDic = null;
