@@ -365,7 +365,7 @@ namespace AmazonSDK.Biz
 
             // Category data is only attached when keys is given. Otherwise the common fields alone
             // decide the result.
-            if (!string.IsNullOrEmpty(keys))
+            if (spProductDTO != null && !string.IsNullOrEmpty(keys))
             {
                 switch (keys)
                 {
