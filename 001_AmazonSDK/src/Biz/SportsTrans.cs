@@ -626,8 +626,9 @@ namespace AmazonSDK.Biz
                 objVariationData.Width = objWidth;
             }
 
-            // Both branches mark the record as a parent with a specified theme. With no theme
-            // given, Size is used, so every product is always sent with parentage and a theme.
+            // Both branches set a specified parentage and theme. With a theme given the record is
+            // a parent; with none, it is a child with Size, so every product is always sent with
+            // parentage and a theme.
             if (!string.IsNullOrEmpty(variationTheme))
             {
                 //变体
@@ -638,7 +639,7 @@ namespace AmazonSDK.Biz
             else
             {
                 //这里要确保每一个产品都有非父SKU
-                objVariationData.Parentage = SportsVariationDataParentage.parent;
+                objVariationData.Parentage = SportsVariationDataParentage.child;
                 objVariationData.VariationTheme = SportsVariationDataVariationTheme.Size;
                 objVariationData.ParentageSpecified = true;
                 objVariationData.VariationThemeSpecified = true;
@@ -648,7 +649,7 @@ namespace AmazonSDK.Biz
 
 
             // Child marking needs both the sell-property text and an explicit theme. Without a
-            // theme the record stays a parent, even if sell properties exist.
+            // theme the record keeps the parentage set above, even if sell properties exist.
             if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos)
                 && !string.IsNullOrEmpty(variationTheme))
             {
