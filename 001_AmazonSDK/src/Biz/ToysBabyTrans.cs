@@ -132,7 +132,7 @@ namespace AmazonSDK.Biz {
 							break;
 						case "IsAssemblyRequired":
 							toysBaby.IsAssemblyRequired = DataConvert.ToBoolean(values);
-							toysBaby.IsAssemblyRequired = true;
+							toysBaby.IsAssemblyRequiredSpecified = true;
 							break;
 						case "AssemblyTime":
 							if (DataConvert.ToInt(values) > 0)
