@@ -29,6 +29,7 @@ namespace Utils
 
                 // A non-success status raises WebException. Its body is returned as if it were a
                 // reply, so callers parse error text the same way as success text.
+                if (e.Response == null) throw;
                 Stream stream = e.Response.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.Default);
                 String pageContent = reader.ReadToEnd();
@@ -38,8 +39,11 @@ namespace Utils
             }
 
             // The success reply is decoded with the charset the server declares in its
-            // Content-Type header.
-            Encoding encoding = Encoding.GetEncoding(rsp.CharacterSet);
+            // Content-Type header, or as UTF-8 when none is declared.
+            bool hasCharset = rsp.ContentType != null
+                && rsp.ContentType.IndexOf("charset", StringComparison.OrdinalIgnoreCase) >= 0
+                && !string.IsNullOrEmpty(rsp.CharacterSet);
+            Encoding encoding = hasCharset ? Encoding.GetEncoding(rsp.CharacterSet) : Encoding.UTF8;
             return GetResponseAsString(rsp, encoding);
         }
 
