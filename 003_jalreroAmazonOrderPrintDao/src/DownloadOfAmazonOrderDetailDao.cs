@@ -657,6 +657,10 @@ namespace jalrero.AmazonOrderPrint.Dao
         /// </summary>
         private string ChangeShippingType(string shippingType)
         {
+            if (shippingType == null)
+            {
+                return "";
+            }
             if (shippingType.IndexOf("Std CN D2D") >= 0)
             {
                 return "快递";

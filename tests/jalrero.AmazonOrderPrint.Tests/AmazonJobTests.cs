@@ -142,6 +142,20 @@ namespace jalrero.AmazonOrderPrint.Tests
             Assert.Empty(list.GetOrderListColumnAndData(0, 2, -1, "", -1, 0, 0).billOrderList);
         }
 
+        /// <summary>
+        /// A pending order comes without a ship service level: it is saved all the same, with no shipping type.
+        /// </summary>
+        [Fact]
+        public void Download_SavesAPendingOrderThatHasNoShipServiceLevel()
+        {
+            _market.Put("amazon", "orders", "[" + Order(Seller, "171-0006", "Pending", 1).Replace("\"ShipServiceLevel\":\"Std CN D2D\",", "") + "]");
+
+            Bill_order order = Download("Pending").Single();
+
+            Assert.Equal("171-0006", order.Ordercode);
+            Assert.Equal("", order.Buyerimaccount);
+        }
+
         [Fact]
         public void Ship_TheFulfilmentFeedMarksTheOrderShippedWithItsTrackingNumber_AndItsReportHasNoError()
         {
