@@ -183,13 +183,13 @@ namespace jalrero.AmazonOrderPrint.Dao
                         {
                             wrkin = listTmp[0];
                         }
-                        if (wrkin != null)
-                        {
-                            // These values are read from sysDistrict, not from wrkin.
-                            proince = sysDistrict.Parent;
-                            string distrctCode = sysDistrict.Districtcode;
-                            city = sysDistrict.District;
-                        }
+                    }
+                    if (wrkin != null)
+                    {
+                        // These values are read from wrkin.
+                        proince = wrkin.Parent;
+                        string distrctCode = wrkin.Districtcode;
+                        city = wrkin.District;
                     }
                     #endregion
                 }
@@ -668,12 +668,12 @@ namespace jalrero.AmazonOrderPrint.Dao
                         {
                             wrkin = listTmp[0];
                         }
-                        if (wrkin != null)
-                        {
-                            proince = sysDistrict.Parent;
-                            string distrctCode = sysDistrict.Districtcode;
-                            city = sysDistrict.District;
-                        }
+                    }
+                    if (wrkin != null)
+                    {
+                        proince = wrkin.Parent;
+                        string distrctCode = wrkin.Districtcode;
+                        city = wrkin.District;
                     }
                     #endregion
                 }
