@@ -43,8 +43,8 @@ namespace jalrero.AmazonOrderPrint.Service
         private IList<Bill_order> _orderList;
         private bool _isInvoice;
         /// <summary>
-        /// Once set, this flag is never reset, so a later call on the same instance still takes the
-        /// all-failed branch.
+        /// Reset at the start of every DealItemOrInvoice call; once set, the rest of that call takes
+        /// the all-failed branch.
         /// </summary>
         private bool isBadErrors;
 
@@ -70,6 +70,8 @@ namespace jalrero.AmazonOrderPrint.Service
             _isInvoice = isInvoice;  //因为发货开发票公用们逻辑 这里记录是否是发票
             _orderList = orderList;
             _listSendState = new List<SendItemStateEntity>();
+            failOrderIdList = new List<int>();
+            isBadErrors = false;
 
             AmazonToken amazonToken = new AmazonToken();
 
@@ -147,7 +149,8 @@ namespace jalrero.AmazonOrderPrint.Service
             //4.发送订单发货数据1-（检查RequestID的状态，把请求状态是_DONE_的请求）
             GetFeedSubmissionListResult getFeedSubmissionListResult = FeedSubmissionResultList(feedSubmissionId,shopId );
 
-            // Null means the status poll hit an exception; every order is then marked failed.
+            // Null means the status poll hit an exception or the submission was cancelled; every
+            // order is then marked failed.
             if (getFeedSubmissionListResult != null)
             {
 
@@ -189,7 +192,7 @@ namespace jalrero.AmazonOrderPrint.Service
             this.feedSubmissionId = feedSubmissionId;
             GetFeedSubmissionListResult getFeedSubmissionListResult = new GetFeedSubmissionListResult();
             // Polls with no delay and no retry limit until the first submission info reports
-            // _DONE_; it leaves the loop only on _DONE_ or on an exception.
+            // _DONE_; it leaves the loop on _DONE_, and returns null on _CANCELLED_ or on an exception.
             while (true)
             {
                 GetFeedSubmissionListRequest getFeedSubmissionListRequest = GetListRequest(feedSubmissionId);
@@ -208,6 +211,10 @@ namespace jalrero.AmazonOrderPrint.Service
                     if (feedSubmissionInfo != null && feedSubmissionInfo.FeedProcessingStatus == "_DONE_")
                     {
                         break;
+                    }
+                    if (feedSubmissionInfo != null && feedSubmissionInfo.FeedProcessingStatus == "_CANCELLED_")
+                    {
+                        return null;
                     }
                 }
             }
@@ -231,12 +238,26 @@ namespace jalrero.AmazonOrderPrint.Service
                 bool isSuccess = ToolServer.Amazon.Item.GetFeedSubmissionResult(getResultRequest, shopId, out exp);
 
 
-                // Only parsed when the download succeeded; if it fails, no state is added for this
-                // submission.
+                // Only parsed when the download succeeded; if it fails, every order is marked
+                // failed.
                 if (isSuccess && dicResultSubmit != null)
                 {
                     //根据返回的result 判断 处理成功与否
                     GetSubmissionResult(feedSubmissionInfo.FeedSubmissionId);
+                }
+                else
+                {
+                    foreach (Bill_order order in _orderList)
+                    {
+                        SendItemStateEntity sendItem = new SendItemStateEntity();
+                        sendItem.orderId = order.Id;
+                        if (_isInvoice)
+                            sendItem.InvoiceSuccess = false;
+                        else
+                            sendItem.Success = false;
+                        sendItem.Errors = "提交请求失败";
+                        _listSendState.Add(sendItem);
+                    }
                 }
 
             }
@@ -403,6 +424,8 @@ namespace jalrero.AmazonOrderPrint.Service
 
                                             foreach (Bill_order order in _orderList)
                                             {
+                                                if (_isInvoice && (string.IsNullOrEmpty(order.Invoicerequirement) || order.Invoicerequirement.Contains("无需开发票")))
+                                                    continue;
                                                  sendItem = new SendItemStateEntity();
                                                 sendItem.orderId = order.Id;
                                                 if (_isInvoice)
