@@ -159,7 +159,7 @@ namespace jalrero.AmazonOrderPrint.Service
                     catch (Exception ex)
                     {
                         if (CheckProgressChanged != null)
-                            CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                            FireProgressChangedSafe();
                         Log.WriteLog("删除订单" + orders[i].Id + "失败:" + ex);
                     }
                     // Both threads raise the counter, so it is changed under the shared lock; the
@@ -173,8 +173,8 @@ namespace jalrero.AmazonOrderPrint.Service
             }
             catch (Exception ex)
             {
-                if (CheckProgressChanged != null)
-                    CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                if (!(ex is ThreadAbortException))
+                    FireUpdateFinishedSafe();
                 Log.WriteLog("删除订单失败:" + ex);
             }
             finally
