@@ -21,8 +21,8 @@ namespace jalrero.AmazonOrderPrint.Service
             _dao = dao;
         }
         /// <summary>
-        /// Shared across calls and loop passes; a failed product load leaves the previous order's
-        /// list here, so that order gets the earlier summary.
+        /// Shared across calls and loop passes; it is cleared before each product load, so a failed
+        /// load leaves it null.
         /// </summary>
         private IList<Bill_orderProduct> billOrderProductsList = null;
         private string productName = "";
@@ -54,6 +54,7 @@ namespace jalrero.AmazonOrderPrint.Service
             }
             foreach (var billOrder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     // Exceptions are only logged, so one failing order does not stop the loop.
@@ -99,8 +100,7 @@ namespace jalrero.AmazonOrderPrint.Service
         }
 
         /// <summary>
-        /// Failures are logged with the message only and not rethrown; callers cannot tell the
-        /// update failed.
+        /// Failures are logged with the message only and then rethrown to the caller.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -111,6 +111,7 @@ namespace jalrero.AmazonOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
