@@ -81,13 +81,13 @@ namespace jalrero.AmazonOrderPrint.Service
             {
                 try
                 {
-                    // If this read fails, the previous order's product list is still held and is
-                    // used for this order.
+                    // If this read fails, the product list is cleared so this order gets an
+                    // empty summary.
                     this.billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(order.Id);
                 }
                 catch (Exception ex)
                 {
-
+                    this.billOrderProductsList = null;
                     Log.WriteLog("获取订单商品表失败:" + ex);
                 }
 
