@@ -17,9 +17,9 @@ namespace jalrero.AmazonOrderPrint.Service
 {
     /// <summary>
     /// Drives the two background batch jobs (shipment confirmation, then invoice confirmation) and
-    /// hosts the shop, logo, state-text and tracking-number lookups. One batch thread is kept in a
-    /// single field, so one batch runs at a time; a second SendItem or ConfirmItem call replaces
-    /// it.
+    /// hosts the shop, logo, state-text and tracking-number lookups. The batch thread is kept in a
+    /// single field, which a second SendItem or ConfirmItem call replaces; each worker aborts only
+    /// itself when it ends.
     /// </summary>
     public class BatchSendItemService : IBatchSendItemService
     {
@@ -140,6 +140,7 @@ namespace jalrero.AmazonOrderPrint.Service
         /// <param name="billOrder"></param>
         private void Send(object billOrder)
         {
+            int reportedIndex = 0;
             try
             {
                 isSendItem = true;
@@ -155,6 +156,7 @@ namespace jalrero.AmazonOrderPrint.Service
                     return;
                 }
                 listSendState = AmazonSendItemService.DealItemOrInvoice(listOrder, false);
+                HashSet<int> shippedIds = new HashSet<int>();
 
                 foreach (Bill_order order in listOrder)
                 {
@@ -188,11 +190,13 @@ namespace jalrero.AmazonOrderPrint.Service
                                 order.Deliverytime = DateTime.Now;
                                 this._dao.UpdateOrder(order);
                                 this._successCount += 1;
+                                shippedIds.Add(order.Id);
                             }
                             else
                             {
                                 this._failCount += 1;
                             }
+                            reportedIndex = this._curIndex;
                             this.FireProgressChangedSafe();
                             // Removing from the list being enumerated is only valid because the
                             // break leaves the inner loop at once.
@@ -201,12 +205,18 @@ namespace jalrero.AmazonOrderPrint.Service
                         }
                     }
                 }
+                if (reportedIndex != this._curIndex)
+                {
+                    reportedIndex = this._curIndex;
+                    this.FireProgressChangedSafe();
+                }
 
                 //添加发票开出
                 if (DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "Invoice", "IsInvoice", "false")))
                 {
-                    // The second pass only downgrades orders whose invoice failed to state 3;
-                    // successes keep the state set above. No progress is fired in this pass.
+                    // The second pass only downgrades orders shipped above whose invoice failed
+                    // to state 3; successes keep the state set above. No progress is fired in
+                    // this pass.
                     listSendState = AmazonSendItemService.DealItemOrInvoice(listOrder, true);
                     if (listSendState.Count > 0)
                     {
@@ -216,7 +226,7 @@ namespace jalrero.AmazonOrderPrint.Service
                             {
                                 if (order.Id == entity.orderId)
                                 {
-                                    if (!entity.InvoiceSuccess)
+                                    if (!entity.InvoiceSuccess && shippedIds.Contains(order.Id))
                                     {
                                         order.State = 3;
                                         order.Modifytime = DateTime.Now;
@@ -237,11 +247,14 @@ namespace jalrero.AmazonOrderPrint.Service
             catch (Exception exc)
             {
                 Log.WriteLog( exc.Message);
-
+                if (reportedIndex < this._totalCount)
+                {
+                    this.FireUpdateFinishedSafe(listSendState);
+                }
             }
             finally
             {
-                thread.Abort();
+                Thread.CurrentThread.Abort();
             }
         }
 
@@ -269,6 +282,7 @@ namespace jalrero.AmazonOrderPrint.Service
         /// <param name="billOrder"></param>
         private void Confirm(object billOrder)
         {
+            int reportedIndex = 0;
             try
             {
                 isSendItem = false;
@@ -302,11 +316,17 @@ namespace jalrero.AmazonOrderPrint.Service
                                     Log.WriteLog("订单:" + entity.orderId + "确认发票失败");
                                     this._failCount += 1;
                                 }
+                                reportedIndex = this._curIndex;
                                 this.FireProgressChangedSafe();
                                 listSendState.Remove(entity);
                                 break;
                             }
                         }
+                    }
+                    if (reportedIndex != this._curIndex)
+                    {
+                        reportedIndex = this._curIndex;
+                        this.FireProgressChangedSafe();
                     }
                 }
 
@@ -314,11 +334,14 @@ namespace jalrero.AmazonOrderPrint.Service
             catch (Exception exc)
             {
                 Log.WriteLog(exc.Message);
-
+                if (reportedIndex < this._totalCount)
+                {
+                    this.ConfirmFinishedSafe(listSendState);
+                }
             }
             finally
             {
-                thread.Abort();
+                Thread.CurrentThread.Abort();
             }
         }
 
