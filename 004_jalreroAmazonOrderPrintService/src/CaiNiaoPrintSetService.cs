@@ -98,9 +98,10 @@ namespace jalrero.AmazonOrderPrint.Service {
 
                 IList<Bill_order> orders = dicPrintNoAndOrderList[printNo];
                 if (orders.Count > 0) {
-                    // An empty list leaves order1 as the previous key's order, or the blank order
-                    // created above, so its data would be used again for this key.
                     order1 = orders[0];
+                } else {
+                    // An empty list yields no page for this key.
+                    continue;
                 }
 
                 // No page is added when the seller id could not be obtained or the order has no
