@@ -73,9 +73,30 @@ namespace jalrero.AmazonOrderPrint.Service
                 {
                     WaitAllThreadListClose(_waits);
                 }
+                if (_totalCount > 0 && _currCount >= _totalCount && _FirstIn == false)
+                {
+                    _FirstIn = true;
+                    if (_message.IsOk)
+                    {
+                        FireDownloadEnded(DataConvert.ToInt(_message.TotalResults) - _failCount, _failCount);
+                        try
+                        {
+                            ToolServer.ConfigData.SetUserConfig("AppConfig", "AmazonFailCode", "AmazonCode", _failCode);
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.WriteLog(ex.Message);
+                        }
+                    }
+                    else
+                    {
+                        FireDownloadEnded(0, 0);
+                    }
+                }
             }
             // A total of zero means no worker thread will ever reach its end-of-download check, so
-            // DownloadEnded is raised here; otherwise a worker thread in SaveOrder raises it.
+            // DownloadEnded is raised here; otherwise a worker thread in SaveOrder, or this method
+            // after the wait, raises it.
             if (_totalCount == 0)
             {
                 if (_message.IsOk)
@@ -435,11 +456,14 @@ namespace jalrero.AmazonOrderPrint.Service
             if (orderResult.Orders.Count > 0 && exception == null)
             {
                 orderList1 = orderResult.Orders;
+                isOk = true;
                 foreach (Order order in orderList1)
                 {
-                    DownLoadProductItem(order, code, shopId);
+                    if (!DownLoadProductItem(order, code, shopId))
+                    {
+                        isOk = false;
+                    }
                 }
-                isOk = true;
             }
             else
             {
@@ -745,7 +769,7 @@ namespace jalrero.AmazonOrderPrint.Service
 
                             if (_message.IsOk)
                             {
-                                FireDownloadEnded(DataConvert.ToInt(_message.TotalResults), 0);
+                                FireDownloadEnded(DataConvert.ToInt(_message.TotalResults) - _failCount, _failCount);
                                 try
                                 {
                                     // The failure list is saved only when the download ended with
