@@ -154,7 +154,7 @@ namespace jalrero.AmazonOrderPrint.Service
         private bool SaveOrderDetailByCode(string code, int shopId)
         {
             // The final argument 1 is passed to the detail request as given.
-            DealDetailRequest request = new DealDetailRequest(_sellerUin, code, 1);
+            DealDetailRequest request = new DealDetailRequest(SellerUin, code, 1);
             try
             {
                 // Each failure path returns false instead of throwing, so one bad code does not
@@ -216,7 +216,7 @@ namespace jalrero.AmazonOrderPrint.Service
                         string[] codes = strCodes.Split(';');
                         foreach (string code in codes)
                         {
-                            request = new SellerSearchDealListRequest(null, listItem, null, null, code, null, _sellerUin, createOrUpdate, startTime, endTime, null);
+                            request = new SellerSearchDealListRequest(null, listItem, null, null, code, null, SellerUin, createOrUpdate, startTime, endTime, null);
 
                             SaveOrderDetail(message, request, orderConditionEntity.ShopId);
                             if (!message.IsOk)
@@ -229,14 +229,14 @@ namespace jalrero.AmazonOrderPrint.Service
                     {
                         // TrimEnd covers input such as "STATE;", which leaves a single state after
                         // the check above.
-                        request = new SellerSearchDealListRequest(null, listItem, null, null, orderConditionEntity.State.TrimEnd(';'), null, _sellerUin, createOrUpdate, startTime, endTime, null);
+                        request = new SellerSearchDealListRequest(null, listItem, null, null, orderConditionEntity.State.TrimEnd(';'), null, SellerUin, createOrUpdate, startTime, endTime, null);
                         SaveOrderDetail(message, request, orderConditionEntity.ShopId);
                     }
                 }
                 else
                 {
                     // No state filter means one search across all states.
-                    request = new SellerSearchDealListRequest(null, listItem, null, null, null, null, _sellerUin, createOrUpdate, startTime, endTime, null);
+                    request = new SellerSearchDealListRequest(null, listItem, null, null, null, null, SellerUin, createOrUpdate, startTime, endTime, null);
                     SaveOrderDetail(message, request, orderConditionEntity.ShopId);
                 }
         
@@ -418,7 +418,7 @@ namespace jalrero.AmazonOrderPrint.Service
                         string[] codes = strCodes.Split(';');
                         foreach (string code in codes)
                         {
-                            request = new SellerSearchDealListRequest(null, listItem, null, null, code, null, _sellerUin, createOrUpdate, startTime, endTime, null);
+                            request = new SellerSearchDealListRequest(null, listItem, null, null, code, null, SellerUin, createOrUpdate, startTime, endTime, null);
                             GetMessage(message, request, orderConditionEntity.ShopId);
                             if (!message.IsOk)
                             {
@@ -428,13 +428,13 @@ namespace jalrero.AmazonOrderPrint.Service
                     }
                     else
                     {
-                        request = new SellerSearchDealListRequest(null, listItem, null, null, orderConditionEntity.State.TrimEnd(';'), null, _sellerUin, createOrUpdate, startTime, endTime, null);
+                        request = new SellerSearchDealListRequest(null, listItem, null, null, orderConditionEntity.State.TrimEnd(';'), null, SellerUin, createOrUpdate, startTime, endTime, null);
                         GetMessage(message, request, orderConditionEntity.ShopId);
                     }
                 }
                 else
                 {
-                    request = new SellerSearchDealListRequest(null, listItem, null, null, null, null, _sellerUin, createOrUpdate, startTime, endTime, null);
+                    request = new SellerSearchDealListRequest(null, listItem, null, null, null, null, SellerUin, createOrUpdate, startTime, endTime, null);
                     GetMessage(message, request, orderConditionEntity.ShopId);
                 }
             }
