@@ -224,7 +224,7 @@ namespace jalrero.BatchDelete.Service
             try
             {
                 // The "as" cast accepts only a List<string>. Any other IList yields null, the
-                // Count call then throws, and the catch logs it with no end event raised.
+                // Count call then throws, and the catch logs it and raises the end event.
                 IList<string> onlinekeyList = onlinekeys as List<string>;
                 this._inExc = true;
                 int failCount = 0;
@@ -326,8 +326,9 @@ namespace jalrero.BatchDelete.Service
             {
                 Renrafen.CommonUtil.Log.WriteLog(ex);
                 // Clears the flag so that a later Stop or Start is not left believing a batch is
-                // running. No end event is raised on this path.
+                // running, then raises the end event so subscribers leave the running state.
                 _inExc = false;
+                FireDeleteItemEndThreadSafe();
             }
             finally
             {
