@@ -81,9 +81,8 @@ namespace jalrero.BatchDelete.View
                 if (XtraMessageBox.Show("删除商品时，会将选中商品从您的网店中彻底删除。您确定要删除吗？", "此删除不可恢复", MessageBoxButtons.YesNo) ==
                         DialogResult.Yes)
                 {
-                    // GetSelectedOnlinekeys reads the grid's selected rows, so this deletes every
-                    // selected row, not just the row whose link was clicked.
-                    this.SelectDeleteItemPresenter.DeleteItem(GetSelectedOnlinekeys());
+                    // Only the row whose link was clicked is deleted.
+                    this.SelectDeleteItemPresenter.DeleteItem(new List<string> { this.grdTransDetailResult.RenrafenDataGridView.Rows[e.RowIndex].Cells["onlinekey"].Value.ToString() });
                 }
             }
         }
@@ -191,11 +190,11 @@ namespace jalrero.BatchDelete.View
                                 using (System.Net.WebClient wc = new System.Net.WebClient())
                                 {
                                     wc.DownloadDataCompleted += new System.Net.DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                                    // UserState carries the grid row index at the time the row was
-                                    // added, and the completion handler looks up the row by that
-                                    // number. Each download runs asynchronously, so pictures can
+                                    // UserState carries the grid row itself, and the completion
+                                    // handler writes into that row if it is still in the grid.
+                                    // Each download runs asynchronously, so pictures can
                                     // arrive after this method has returned.
-                                    wc.DownloadDataAsync(new Uri(shopItem.Photo), gridIndex);
+                                    wc.DownloadDataAsync(new Uri(shopItem.Photo), dgvRow);
                                 }
                             }
                             else
@@ -265,9 +264,9 @@ namespace jalrero.BatchDelete.View
                 // A failed or cancelled download leaves the picture cell empty.
                 if ((e.Error == null) && (!e.Cancelled))
                 {
-                    if ((int)e.UserState <= grdTransDetailResult.RenrafenDataGridView.Rows.Count)
+                    DataGridViewRow dgvRow = e.UserState as DataGridViewRow;
+                    if (dgvRow != null && dgvRow.DataGridView == grdTransDetailResult.RenrafenDataGridView)
                     {
-                        DataGridViewRow dgvRow = grdTransDetailResult.RenrafenDataGridView.Rows[(int)e.UserState];
                         dgvRow.Cells["itemPic"].Value = e.Result;
                     }
                 }

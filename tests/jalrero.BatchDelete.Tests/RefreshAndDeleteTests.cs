@@ -61,6 +61,53 @@ namespace jalrero.BatchDelete.Tests
             }
         }
 
+        /// <summary>
+        /// 删除 in a row of the tool's list, while another row is ticked, deletes that row's item alone (the question answered 是).
+        /// </summary>
+        [Fact]
+        public void TheDeleteLinkOfARowDeletesThatRowsItemAlone()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7003,\"nick\":\"tb-link\",\"type\":\"C\",\"session\":\"TOKEN-7003\"}]");
+                market.Put("taobao", "items", "["
+                    + "{\"num_iid\":111,\"nick\":\"tb-link\",\"title\":\"白色T恤\",\"outer_id\":\"E1\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16},"
+                    + "{\"num_iid\":112,\"nick\":\"tb-link\",\"title\":\"黑色裤子\",\"outer_id\":\"F2\",\"approve_status\":\"onsale\",\"num\":3,\"price\":\"59.00\",\"cid\":16}]");
+                int shopId = StartShellWithTool(1, "tb-link", "TOKEN-7003");
+                Refresh(shopId);
+                TickInList(shopId, "111");
+
+                Form form = new Form { ClientSize = new System.Drawing.Size(1000, 600) };
+                Common.CommonData.ToolView.Dock = DockStyle.Fill;
+                form.Controls.Add(Common.CommonData.ToolView);
+                form.Show();
+                Control list = Common.CommonData.ToolView.GetCurrentDisplayView().Controls.Find("grdTransDetailResult", true)[0];
+                DataGridView grid = ((Renrafen.ToolBox.Controls.RenrafenDataGridViewWithSelectButton)list).RenrafenDataGridView;
+                Application.DoEvents();
+                Assert.Equal(new[] { "111" }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["onlinekey"].Value).ToArray());
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                user.Start();
+                // The press on the link as the grid hands it to its CellMouseDown handlers (the row is gone when the press is over).
+                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["onlinekey"].Value == "112").Index;
+                typeof(DataGridView).GetMethod("OnCellMouseDown", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(DataGridViewCellMouseEventArgs) }, null)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(grid.Columns["delete"].Index, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                user.Dispose();
+                form.Controls.Clear();
+                form.Dispose();
+
+                Assert.Equal(new[] { "111" }, ObjectGetter.GetService<IShopItemService>().GetShopItem(shopId, -10, "", "").Select(i => i.Onlinekey).ToArray());
+                Assert.Equal(new[] { "111" }, JArray.Parse(market.Read("taobao", "items")).Select(i => (string)i["num_iid"]).ToArray());
+            }
+        }
+
         [Fact]
         public void PaipaiItemsAreRefreshedAndDeletedByTheirStateChange()
         {
