@@ -145,9 +145,9 @@ namespace jalrero.BatchEdit.Dao
                                 if (tmpId[1].IndexOf('?') > 0)
                                 {
                                     vid = tmpId[1].Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries)[0];
-                                    // A vid part of "v?" gives only one split entry, so index 1
-                                    // throws here.
-                                    aliasName = tmpId[1].Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                                    // A vid part of "v?" gives only one split entry, so the alias
+                                    // is left empty.
+                                    aliasName = tmpId[1].Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries).Skip(1).FirstOrDefault() ?? string.Empty;
                                 }
                                 else
                                 {
