@@ -68,10 +68,10 @@ namespace jalrero.BatchEdit.Dao
             }
             catch (Exception ex)
             {
-                // Errors are rolled back and logged but not rethrown, so the caller gets no sign
-                // that the save failed.
+                // Errors are rolled back, logged and passed on to the caller.
                 session.Rollback();
                 Log.WriteLog(ex);
+                throw;
             }
         }
 
