@@ -24,6 +24,8 @@ namespace jalrero.BatchEdit.Service
 		#region 变量
 		private IDownLoadItemDetailPaipaiDao _downLoadItemDetailDao;
         private bool _inExc;
+        private int _endPending;
+        private readonly object _onlineKeyLock = new object();
         private IList<string> _onlineKeyList;
         private bool _isSnatchpromoPrice;
 		#endregion
@@ -56,10 +58,10 @@ namespace jalrero.BatchEdit.Service
 		/// </summary>
 		private void FireDownloadEndThreadSafe()
 		{
-			// _inExc works as a one-shot latch, so DownloadEnd fires at most once per run even
+			// _endPending works as a one-shot latch, so DownloadEnd fires at most once per run even
 			// though the finally in DownloadItem and the empty-list path can both reach this
 			// method.
-			if (!_inExc)
+			if (Interlocked.Exchange(ref _endPending, 0) == 0)
 			{
 				return;
 			}
@@ -139,6 +141,7 @@ namespace jalrero.BatchEdit.Service
             {
                 IList<Sp_waitDownloadItem> listWaitDownloadItem = items as IList<Sp_waitDownloadItem>;
                 _inExc = true;
+                _endPending = 1;
                 _onlineKeyList = new List<string>();
                 int failCount = 0;
                 int successCount = 0;
@@ -191,9 +194,8 @@ namespace jalrero.BatchEdit.Service
                 DownloadEndViewEntity.FailCount = failCount;
 
                 SetTaskAndProgressInfo(ref pViewEntity);
-                // This first report is raised directly on the download thread, not through the
-                // thread-safe wrapper.
-                FireDownloadItemInfoProgressChanged(pViewEntity);
+                // This first report is raised through the thread-safe wrapper, like the later ones.
+                FireDownloadItemInfoProgressChangedThreadSafe(pViewEntity);
                 GetItemDTO getItemDTO = null;
                 GetItemRequest getItemRequest = null;
                 string onlineKey = string.Empty;
@@ -431,10 +433,15 @@ namespace jalrero.BatchEdit.Service
                 // for every key that reaches this point, whether it succeeded, failed or threw.
                 // Progress is then worked out from what is left: with TotalCount 10 and 3 keys
                 // still listed, CurValue is 7.
-                _onlineKeyList.Remove(onlineKey);
+                int remainingCount;
+                lock (_onlineKeyLock)
+                {
+                    _onlineKeyList.Remove(onlineKey);
+                    remainingCount = _onlineKeyList.Count;
+                }
                 ProgressBarViewEntity pViewEntity = new ProgressBarViewEntity();
                 pViewEntity.MaxValue = DownloadEndViewEntity.TotalCount;
-                pViewEntity.CurValue = DownloadEndViewEntity.TotalCount - _onlineKeyList.Count;
+                pViewEntity.CurValue = DownloadEndViewEntity.TotalCount - remainingCount;
                 SetTaskAndProgressInfo(ref pViewEntity);
                 FireDownloadItemInfoProgressChangedThreadSafe(pViewEntity);
             }
