@@ -499,14 +499,24 @@ namespace jalrero.BatchEdit.Service
                 Log.WriteLog("NumIid为" + onlinekey, exc);
 
                 //修改下载状态
-                UpdateSpWaitDownloadItem(onlinekey, downloadSingleItemInfo.shop, 2, exc.Message);
+                try
+                {
+                    UpdateSpWaitDownloadItem(onlinekey, downloadSingleItemInfo.shop, 2, exc.Message);
+                }
+                catch (Exception updateExc)
+                {
+                    Log.WriteLog("NumIid为" + onlinekey, updateExc);
+                }
                 DownloadEndViewEntity.FailCount += 1;
             }
             finally
             {
                 // Always runs, success or failure, so the coordinator's wait loop can finish.
                 // Remove on a key listed twice removes one occurrence per call.
-                _onlineKeyList.Remove(onlinekey);
+                lock (_onlineKeyList)
+                {
+                    _onlineKeyList.Remove(onlinekey);
+                }
                 //进度条信息
                 ProgressBarViewEntity pBarViewEntity = new ProgressBarViewEntity();
                 pBarViewEntity.MaxValue = DownloadEndViewEntity.TotalCount;
@@ -572,7 +582,7 @@ namespace jalrero.BatchEdit.Service
             itemDetailTaobaoViewEntity.SpItem = spItem;
             itemDetailTaobaoViewEntity.SpFodSecurity = GetSpFoodSecurity(itemGetResponse.Item);
             //存储销售属性产品信息
-            bool isNewSellPro = tempSysSysSort.IsNewSellPro;
+            bool isNewSellPro = tempSysSysSort != null && tempSysSysSort.IsNewSellPro;
             IList<Sp_property> tempSpPropertyList = null;
             //解析通道
             if (isNewSellPro)
@@ -1462,12 +1472,15 @@ namespace jalrero.BatchEdit.Service
                     }
                     else
                     {
-                        // proId keeps the value from the previous iteration when this key is
-                        // unknown, so the zero check below does not always skip unknown
-                        // properties.
+                        // proId is cleared when this key is unknown, so the check below skips
+                        // unknown properties.
                         if (dictPropertyKeyWithId.ContainsKey(proProKey))
                         {
                             proId = dictPropertyKeyWithId[proProKey];
+                        }
+                        else
+                        {
+                            proId = string.Empty;
                         }
                         if (string.IsNullOrEmpty(proId) || DataConvert.ToInt(proId) == 0)
                         {

@@ -78,6 +78,23 @@ namespace jalrero.BatchEdit.Tests
         }
 
         /// <summary>
+        /// An item of a category that the local category data does not hold yet is downloaded all the same.
+        /// </summary>
+        [Fact]
+        public void AnItemOfACategoryNotHeldLocallyIsDownloaded()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sp_task task = NewTask(market);
+                market.Put("taobao", "items", Items.Replace("\"num_iid\":301,", "\"num_iid\":305,").Replace("\"cid\":50000436,\"seller_cids\":\",9001,\",\"desc\":\"<p>纯棉T恤", "\"cid\":50099999,\"seller_cids\":\",9001,\",\"desc\":\"<p>纯棉T恤"));
+
+                Download(task, "305");
+
+                Assert.Equal("纯棉T恤", Assert.Single(ObjectGetter.GetService<IUploadService>().GetSpItemListByTaskId(task.Id)).Name);
+            }
+        }
+
+        /// <summary>
         /// 提交修改 of four items, all but 302 edited (全选, 302 unticked, a name suffix): the edited ones are written, and 302,
         /// handed to the upload with the others, is not sent (the stand-in stamps every updated item with modified).
         /// </summary>
