@@ -164,9 +164,8 @@ namespace jalrero.BatchEdit.Service
 
                 if (IsUpdate(oldSpItem.City, spItem.City))
                 {
-                    // The null test is on Province, not City, so a null City with a non-null
-                    // Province throws here.
-                    itemUpdateRequest.LocationCity = spItem.Province != null ? spItem.City.Trim() : string.Empty;
+                    // A null City is sent as empty text.
+                    itemUpdateRequest.LocationCity = spItem.City != null ? spItem.City.Trim() : string.Empty;
                 }
 
                 if (IsUpdate(oldSpItem.Pricerise, spItem.Pricerise))
@@ -200,9 +199,8 @@ namespace jalrero.BatchEdit.Service
                 {
                     string sizeStr = spItem.Size;
                     // The text after the first colon is parsed as the size. For "bulk:2.5" this
-                    // gives 2.5. Substring runs before the empty check on the next line, so a null
-                    // Size throws here.
-                    decimal lng = DataConvert.ToDecimal(sizeStr.Substring(sizeStr.IndexOf(':') + 1));
+                    // gives 2.5. A null or empty Size parses as 0.
+                    decimal lng = string.IsNullOrEmpty(sizeStr) ? 0m : DataConvert.ToDecimal(sizeStr.Substring(sizeStr.IndexOf(':') + 1));
                     // Only a positive value in the "bulk:" form is sent. Any other size is dropped
                     // silently, though it still counts as changed.
                     if (!string.IsNullOrEmpty(sizeStr) && lng > 0 && sizeStr.Contains("bulk:"))
@@ -325,16 +323,16 @@ namespace jalrero.BatchEdit.Service
                     // steps compare.
                     SetPorperty(spItem, itemUpdateRequest, out dicProValueAndUrl, out propertyAlias, oldSpItem, out oldDicProValueAndUrl, out oldPropertyAlias);
 
-                    //删除无用的sku;
-                    if (!string.IsNullOrEmpty(itemUpdateRequest.Props))
-                    {
-                        // Runs before SetSku, so SkuProperties is still null unless it was set
-                        // earlier. With a null list DelSku deletes nothing.
-                        DelSku(spItem, itemUpdateRequest);
-                    }
                     if (IsUpdateSellPrice(spItem, oldSpItem))
                     {
                         SetSku(spItem, itemUpdateRequest, oldSpItem, uploadTaskDetail);
+                    }
+                    //删除无用的sku;
+                    if (!string.IsNullOrEmpty(itemUpdateRequest.Props))
+                    {
+                        // Runs after SetSku, so SkuProperties is null only when the SKUs did not
+                        // change. With a null list DelSku deletes nothing.
+                        DelSku(spItem, itemUpdateRequest);
                     }
 
 
@@ -449,9 +447,7 @@ namespace jalrero.BatchEdit.Service
                         // is, a local file path.
                         if (IsUpdateSellPic(dicProValueAndUrl))
                         {
-                            // UploadPropImg reads NumIid from itemResponse. That value is null
-                            // when the main update was skipped or was not reached, which would
-                            // make UploadPropImg throw.
+                            // UploadPropImg takes the listing id from the item's online key.
                             propResponse = UploadPropImg(spItem, dicProValueAndUrl, itemResponse);
 
                             // A property image result replaces the earlier message, and it also
@@ -741,7 +737,7 @@ namespace jalrero.BatchEdit.Service
         {
 
             // Compares with the string operator, so the values are compared by content, not by
-            // reference. The Trim calls below throw when Shipway is null.
+            // reference. The Trim calls below run only when Shipway is not null.
             if (newItem.Shipway != oldItem.Shipway)
             {
                 isNotUpdateBase = false;
@@ -749,7 +745,7 @@ namespace jalrero.BatchEdit.Service
             }
 
             // Template and per-method fees matter only when the buyer pays, which is shipway "1".
-            if ((newItem.Shipway.Trim() == oldItem.Shipway.Trim()) && newItem.Shipway.Trim() == "1")
+            if (newItem.Shipway != null && (newItem.Shipway.Trim() == oldItem.Shipway.Trim()) && newItem.Shipway.Trim() == "1")
             {
                 if (newItem.Useshiptpl != oldItem.Useshiptpl)
                 {
@@ -796,7 +792,7 @@ namespace jalrero.BatchEdit.Service
                     if (!(prop.Value.IndexOf("http://", StringComparison.OrdinalIgnoreCase) >= 0) && !(prop.Value.IndexOf("https://", StringComparison.OrdinalIgnoreCase) >= 0))
                     {
                         ItemPropimgUploadRequest propRequest = new ItemPropimgUploadRequest();
-                        propRequest.NumIid = itemResponse.Item.NumIid;
+                        propRequest.NumIid = DataConvert.ToLong(item.Onlinekey);
                         propRequest.Properties = prop.Key;
 
                         // A missing local file still sends the request with no image. A failed
@@ -845,7 +841,7 @@ namespace jalrero.BatchEdit.Service
             }
 
             IList<Sp_pictures> lstPic = _spItemUploadDao.GetSpPicListByItemId(spItem.Id);
-            UploadMessage message = null;
+            UploadMessage message = new UploadMessage { IsOk = true };
             // Uploads at most five pictures, and position 0 is the major image.
             int picCount = lstPic.Count;
             if (picCount > 5)
@@ -869,8 +865,7 @@ namespace jalrero.BatchEdit.Service
                     return message;
                 }
             }
-            // Stays null when there are no pictures. The caller then reads IsOk on null and
-            // throws.
+            // Stays a success message when there are no pictures.
             return message;
         }
 
@@ -1479,6 +1474,7 @@ namespace jalrero.BatchEdit.Service
                 }
                 else if (propertyAlias.Length < 512)
                 {
+                    isNotUpdateBase = false;
                     request.PropertyAlias = propertyAlias;
                 }
             }
@@ -1500,6 +1496,7 @@ namespace jalrero.BatchEdit.Service
             // An empty snapshot list always counts as changed.
             if (oldInputPidList.Count <= 0 || oldInputStrList.Count <= 0)
             {
+                isNotUpdateBase = false;
                 return true;
             }
             string oldInputPidsStr = string.Join(",", oldInputPidList.ToArray());
