@@ -205,19 +205,19 @@ namespace jalrero.PelvoNo.Dao
                     // first occurrence is dropped, which leaves the repeats in place. Otherwise
                     // every occurrence is removed.
                     if ((Regex.Matches(tmpAddress, pronvice)).Count > 1)
-                        tmpAddress = tmpAddress.Substring(tmpAddress.IndexOf(pronvice) + pronvice.Length, tmpAddress.Length - pronvice.Length);
+                        tmpAddress = tmpAddress.Substring(tmpAddress.IndexOf(pronvice) + pronvice.Length, tmpAddress.Length - (tmpAddress.IndexOf(pronvice) + pronvice.Length));
                     else
                         tmpAddress = tmpAddress.Replace(pronvice, "");
 
                     if ((Regex.Matches(orderDetail.Address, city)).Count > 1)
-                        tmpAddress = tmpAddress.Substring(tmpAddress.IndexOf(city) + city.Length, tmpAddress.Length - city.Length);
+                        tmpAddress = tmpAddress.Substring(tmpAddress.IndexOf(city) + city.Length, tmpAddress.Length - (tmpAddress.IndexOf(city) + city.Length));
                     else
                         tmpAddress = tmpAddress.Replace(city, "");
 
                     if (!string.IsNullOrEmpty(district))
                     {
                         if ((Regex.Matches(orderDetail.Address, district)).Count > 1)
-                            tmpAddress = tmpAddress.Substring(tmpAddress.IndexOf(district) + district.Length, tmpAddress.Length - district.Length);
+                            tmpAddress = tmpAddress.Substring(tmpAddress.IndexOf(district) + district.Length, tmpAddress.Length - (tmpAddress.IndexOf(district) + district.Length));
                     }
                     billOrder.Receiverstreetaddress = tmpAddress;
 

@@ -121,6 +121,23 @@ namespace jalrero.PelvoNo.Tests
         }
 
         /// <summary>
+        /// A Dongguan order whose address names the city again after the street (东莞市 twice, not at the start once the province is cut)
+        /// is saved with its line.
+        /// </summary>
+        [Fact]
+        public void ADongguanOrderWhoseAddressRepeatsTheCityIsSaved()
+        {
+            _market.Put("beike", "orders", "[" + Order("S1", "B005", 2, 30).Replace("\"Province\":\"浙江省\",\"City\":\"杭州市\",\"Region\":\"西湖区\",\"Address\":\"浙江省杭州市西湖区文三路100号\"",
+                "\"Province\":\"广东省\",\"City\":\"东莞市\",\"Region\":\"南城区\",\"Address\":\"广东省 东莞市 南城区 东莞市人民医院对面\"") + "]");
+
+            Assert.Equal(1, Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "B005", IsCoverProperty = true }).TotalResults);
+
+            Bill_order order = _db.GetEntityListByWhere<Bill_order>("1=1").Single();
+            Assert.Equal("B005", order.Ordercode);
+            Assert.Single(_db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id));
+        }
+
+        /// <summary>
         /// The tool opens as the shell opens it (the type that derives directly from ToolViewBase, initialised and opened: its database in its
         /// folder's DB/) on its order list, and the list's presenter downloads the chosen shop's orders and lists them, the shop among the
         /// Beike shops, the delivery-note templates for 发货单设置.
