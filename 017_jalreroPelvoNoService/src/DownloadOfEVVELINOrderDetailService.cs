@@ -75,6 +75,7 @@ namespace jalrero.PelvoNo.Service
                 semaphore = new Semaphore(max, max);
             }
             _currentNum = 0;
+            _failCount = 0;
             _stopThread = true;
             _message = new DownloadMessage();
             // The thread map and the wait list are replaced on every run, so Stop only reaches
@@ -101,13 +102,13 @@ namespace jalrero.PelvoNo.Service
                     _message = SaveOrderDetailByCreate(orderConditionEntity);
                     // _tatolCount is static and is set by GetOrderTotalResults. That method has to
                     // run before Download, or this reports 0 or the count from an earlier query.
-                    _message.TotalResults = _tatolCount;
+                    _message.TotalResults = _tatolCount - _failCount;
                 }
                 else//按修改时间下载
                 {
                     _currentNum = 0;
                     _message = SaveOrderDetailByUpdate(orderConditionEntity);
-                    _message.TotalResults = _tatolCount;
+                    _message.TotalResults = _tatolCount - _failCount;
                 }
             }
 
@@ -198,7 +199,7 @@ namespace jalrero.PelvoNo.Service
                 {
                     // Codes are split on ';' after trimming leading and trailing separators. For
                     // example, "A;B;" gives two codes, while "A;" falls through to the single-code
-                    // branch as the untrimmed "A;".
+                    // branch as "A".
                     if (orderConditionEntity.OrderCodes.Trim(';').IndexOf(";") >= 0)
                     {
                         string codes = orderConditionEntity.OrderCodes.Trim(';');
@@ -227,7 +228,7 @@ namespace jalrero.PelvoNo.Service
                     }
                     else
                     {
-                        var result = SaveOrderDetailByCode(orderConditionEntity.OrderCodes,
+                        var result = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n'),
                                                            orderConditionEntity.ShopId,
                                                            orderConditionEntity.IsCoverProperty);
                         if (result)
@@ -414,7 +415,7 @@ namespace jalrero.PelvoNo.Service
                             // current page to workers, then fetches the next one. The last pass
                             // fetches one page past the end, which is never used.
                             var currentNum = 0;
-                            if (ordersGetResponse.Data.OrderList.Count > 0)
+                            if (ordersGetResponse != null && ordersGetResponse.Data != null && ordersGetResponse.Data.OrderList != null && ordersGetResponse.Data.OrderList.Count > 0)
                             {
                                 currentNum = ordersGetResponse.Data.OrderList.Count;
 
@@ -605,7 +606,18 @@ namespace jalrero.PelvoNo.Service
         {
             // Blocks until a slot is free, so at most as many pages are saved at once as the
             // semaphore allows. Extra threads wait here.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (var ewhAborted in (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder)
+                {
+                    ewhAborted.Key.Set();
+                }
+                throw;
+            }
             // The argument is the single-entry dictionary built in StartSave.
             Dictionary<EventWaitHandle, IList<Order>> dicEwhOrderDic = (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder;
             foreach (var ewh in dicEwhOrderDic)
@@ -625,7 +637,19 @@ namespace jalrero.PelvoNo.Service
 
                         if (order != null)
                         {
-                            _downloadOfEVVELINDetailDao.SaveOrderDetail(order, _sysShop);
+                            try
+                            {
+                                _downloadOfEVVELINDetailDao.SaveOrderDetail(order, _sysShop);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                lock (_lockobj)
+                                {
+                                    _failCount++;
+                                }
+                                continue;
+                            }
                             // Several workers increment the shared counter, so the increment and
                             // the progress report are done under one static lock. This keeps the
                             // numbers in order.
