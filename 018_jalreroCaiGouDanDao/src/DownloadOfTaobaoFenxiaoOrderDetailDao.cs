@@ -970,7 +970,7 @@ namespace jalrero.CaiGouDan.Dao
             if (dealerOrder.DealerOrderDetails != null && dealerOrder.DealerOrderDetails.Count > 0)
             {
                 // The order's fenxiao id is taken from the first detail line. Line rows never get
-                // a fenxiao id here, so the match by fenxiao id on update uses the line's default.
+                // a fenxiao id here, so existing lines are matched on update by their online key.
                 order.FenxiaoId = dealerOrder.DealerOrderDetails[0].DealerOrderId;
                 foreach (Top.Api.Domain.DealerOrderDetail subOrder in dealerOrder.DealerOrderDetails)
                 {
@@ -1114,7 +1114,7 @@ namespace jalrero.CaiGouDan.Dao
                     {
 
                         Bill_orderProduct obj = null;
-                        obj = base.Session.GetFristEntityByWhere<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>("bill_order_id = {0} and fenxiaoid = {1}", orderId, op.FenxiaoId);
+                        obj = base.Session.GetFristEntityByWhere<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>("bill_order_id = {0} and productOnlineKey = {1}", orderId, op.Productonlinekey);
                         if (obj != null)
                         {
                             op.Id = obj.Id;

@@ -97,6 +97,49 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// A dealer requisition order with two lines downloaded again after one line's quantity changed keeps its two lines, each with its
+        /// own product and the new quantity.
+        /// </summary>
+        [Fact]
+        public void ADealerOrderDownloadedAgainKeepsEachOfItsLines()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7408,\"nick\":\"tm-dealer\",\"type\":\"B\",\"user_type\":\"2\",\"session\":\"TOKEN-7408\"}]");
+                string time = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                string dealerOrder = "[{\"dealer_order_id\":6101,\"supplier_nick\":\"tm-dealer\",\"applier_nick\":\"dealer-1\",\"order_status\":1,\"modified_time\":\"" + time
+                    + "\",\"pay_time\":\"" + time + "\",\"total_price\":\"60.00\",\"logistics_fee\":\"5.00\",\"logistics_type\":\"FAST\",\"receiver\":{\"name\":\"陈二\",\"mobile_phone\":\"13800000002\","
+                    + "\"state\":\"浙江省\",\"city\":\"杭州市\",\"district\":\"西湖区\",\"address\":\"文三路2号\",\"zip\":\"310000\"},\"dealer_order_details\":["
+                    + "{\"dealer_detail_id\":61011,\"dealer_order_id\":6101,\"product_id\":5101,\"product_title\":\"经销杯子\",\"sku_id\":0,\"sku_number\":\"JX-1\",\"quantity\":2,\"final_price\":\"10.00\",\"price_count\":\"20.00\"},"
+                    + "{\"dealer_detail_id\":61012,\"dealer_order_id\":6101,\"product_id\":5102,\"product_title\":\"经销盘子\",\"sku_id\":0,\"sku_number\":\"JX-2\",\"quantity\":4,\"final_price\":\"10.00\",\"price_count\":\"40.00\"}]}]";
+                market.Put("taobao", "dealerorders", dealerOrder);
+                string dir = StartShellWithTool();
+                try
+                {
+                    int shopId = AddShop("tm-dealer", "TOKEN-7408", 11);
+                    OrderConditionEntity condition = new OrderConditionEntity
+                    {
+                        ShopId = shopId, SysId = 11, TradeType = 0, CreateOrUpdate = "新建时间", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                    };
+                    IDownloadOfOrderDetailService download = ObjectGetter.GetService<IDownloadOfOrderDetailService>();
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+                    market.Put("taobao", "dealerorders", dealerOrder.Replace("\"quantity\":4", "\"quantity\":5"));
+                    Assert.True(OffThread(() => download.DownloadOrderDetail(condition)).IsOk);
+
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    Bill_order order = db.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Single();
+                    Assert.Equal("6101", order.Ordercode);
+                    Assert.Equal(new[] { "经销杯子 2", "经销盘子 5" }, db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id)
+                        .Select(p => p.Productname + " " + p.Nums).OrderBy(p => p).ToArray());
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// 开始下载 in the download dialog (its conditions: 按成交时间下载, the last 3 days, 代销采购单) for a Tmall supplier shop stores the purchase
         /// orders made in those days and leaves out one made before them that was only changed in them (asked by trade time, as chosen).
         /// </summary>
