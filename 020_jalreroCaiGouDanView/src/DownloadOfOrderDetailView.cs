@@ -204,7 +204,7 @@ namespace jalrero.CaiGouDan.View
 
             // The retry button is enabled only when the presenter reports that a reload is
             // possible.
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -300,6 +300,15 @@ namespace jalrero.CaiGouDan.View
                 catch
                 {
 
+                }
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载采购单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
                 }
                 thread.Abort();
             }
