@@ -154,7 +154,7 @@ namespace jalrero.CCJOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        this.CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                        this.FireProgressChangedSafe();
                         Log.WriteLog("删除订单" + billOrder[i].Id + "失败:" + ex);
                     }
                     // The lock keeps the two threads from losing increments of _curIndex and
