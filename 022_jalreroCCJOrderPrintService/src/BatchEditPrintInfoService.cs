@@ -95,8 +95,8 @@ namespace jalrero.CCJOrderPrint.Service
         }
 
         /// <summary>
-        /// Errors are logged with the message only and swallowed, so the caller gets no sign that
-        /// the update failed.
+        /// Errors are logged with the message only and rethrown, so the caller sees that the
+        /// update failed.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -107,6 +107,7 @@ namespace jalrero.CCJOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
