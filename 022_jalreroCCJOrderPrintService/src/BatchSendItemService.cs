@@ -87,6 +87,7 @@ namespace jalrero.CCJOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
 
             this._totalCount = listOrder.Count;
             this._inExc = true;
@@ -146,23 +147,32 @@ namespace jalrero.CCJOrderPrint.Service
                 {
                     string error = string.Empty;
 
-                    CCJApiService api = new CCJApiService(_orderListService);
-                    // An empty error string means the marketplace accepted the shipment; any text
-                    // is treated as a failure and kept in Errors.
-                    error = api.DealItem(shop, order);
-                    if (error.Length > 0)
+                    try
                     {
-                        sendEntity.Success = false;
+                        CCJApiService api = new CCJApiService(_orderListService);
+                        // An empty error string means the marketplace accepted the shipment; any text
+                        // is treated as a failure and kept in Errors.
+                        error = api.DealItem(shop, order);
+                        if (error.Length > 0)
+                        {
+                            sendEntity.Success = false;
+                        }
+                        else
+                        {
+                            //订单标记为已发货 
+                            order.State = 2;
+                            // Both times come from ToolServer.Taobao.TaobaoTime, the marketplace
+                            // clock, rather than the local clock.
+                            order.Modifytime = ToolServer.Taobao.TaobaoTime;
+                            order.Deliverytime = ToolServer.Taobao.TaobaoTime;
+                            this._dao.UpdateOrder(order);
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
-                        //订单标记为已发货 
-                        order.State = 2;
-                        // Both times come from ToolServer.Taobao.TaobaoTime, the marketplace
-                        // clock, rather than the local clock.
-                        order.Modifytime = ToolServer.Taobao.TaobaoTime;
-                        order.Deliverytime = ToolServer.Taobao.TaobaoTime;
-                        this._dao.UpdateOrder(order);
+                        Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                        sendEntity.Success = false;
+                        error = ex.Message;
                     }
                     sendEntity.Errors = error;
                     if (sendEntity.Success)
