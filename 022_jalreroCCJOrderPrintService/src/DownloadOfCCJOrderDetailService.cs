@@ -220,7 +220,7 @@ namespace jalrero.CCJOrderPrint.Service
                     }
                     else
                     {
-                        bool isOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool isOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (isOk)
                         {
                             message.TotalResults = 1;
@@ -411,9 +411,9 @@ namespace jalrero.CCJOrderPrint.Service
                 return;
             }
 
+            message.IsOk = true;
             if (orderListResponse.Total_Num > 0)
             {
-                message.IsOk = true;
                 int allnum = 0;
                 allnum = DataConvert.ToInt(orderListResponse.Total_Num);
                 // Example: 101 orders with a page size of 50 gives ceil(101 / 50) = 3 pages.
@@ -602,8 +602,18 @@ namespace jalrero.CCJOrderPrint.Service
         /// </summary>
         void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();
             Dictionary<EventWaitHandle, IList<Info>> dic = (Dictionary<EventWaitHandle, IList<Info>>)dicEwhorder;
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in dic.Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (KeyValuePair<EventWaitHandle, IList<Info>> kvp in dic)
             {
                 IList<Info> list = kvp.Value;
