@@ -131,10 +131,9 @@ namespace jalrero.CCJOrderPrint.Service
                             else if (proNameInput1[j] == "SalerMessage")
                                 showDTO1.SalerMessage = true;
                         }
-                        // With exactly two groups (one ';'), strInfo[2] does not exist and this
-                        // line throws IndexOutOfRangeException. It assumes the text holds three
-                        // groups whenever it holds two or more.
-                        string[] proNameInput2 = strInfo[2].Split(',');
+                        // With exactly two groups (one ';'), strInfo[2] does not exist and group 2
+                        // is treated as empty.
+                        string[] proNameInput2 = strInfo.Length > 2 ? strInfo[2].Split(',') : new string[0];
                         for (int j = 0; j < proNameInput2.Length; j++)
                         {
                             if (proNameInput2[j] == "PrdName")

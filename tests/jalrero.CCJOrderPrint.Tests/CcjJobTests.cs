@@ -354,6 +354,24 @@ namespace jalrero.CCJOrderPrint.Tests
             Assert.Equal("顺丰速运", order.Logisticsprinttmpname);
         }
 
+        /// <summary>
+        /// 打印内容 of the template set to two groups (itemInfo; proInfo1): the slip prints with the second group's goods.
+        /// </summary>
+        [Fact]
+        public void PrintExpressSlip_WithTwoGroupsOfGoodsFields_PrintsTheSecondGroup()
+        {
+            IToolPresenter presenter;
+            IList<Bill_order> orders = OpenWithTwoOrders(out presenter);
+            Sys_shipTemplate template = presenter.GetShipTemplates().First(t => t.ShipTemplateName == "顺丰速运");
+            ObjectGetter.GetService<Jalrero.OrderCommon.LogisticsTmp.IService.IDzmdSetPrintContentService>().SaveDzmdPrdInfo(template.Id, "PrdCode;PrdName");
+            WriteTemplate("顺丰速运", "receiverName", "proInfo1");
+
+            string slip = Printed(() => presenter.PrintLogistics(new[] { orders[0] }, template, "打印机1", false));
+
+            Assert.Contains("receiverName = 张三", slip);
+            Assert.Contains("proInfo1 = 保温杯", slip);
+        }
+
         [Fact]
         public void AddSenders_TheDefaultOneIsWhatSetDefaultSalerGivesTheOrders()
         {
