@@ -110,7 +110,8 @@ namespace jalrero.CCJOrderPrint.Service
                     val = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        val2 = Convert.ChangeType(val, desProDic[name].PropertyType);
+                        System.Type nullableType = Nullable.GetUnderlyingType(desProDic[name].PropertyType);
+                        val2 = (nullableType != null && val == null) ? null : Convert.ChangeType(val, nullableType ?? desProDic[name].PropertyType);
                     }
                     catch (Exception ex)
                     {
