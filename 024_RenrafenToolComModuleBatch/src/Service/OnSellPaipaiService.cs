@@ -331,6 +331,15 @@ namespace Renrafen.Tool.ComModule.Batch.Service
 
                 //check userOpt
                 checkResult = CheckUserOpt(viewEntity);
+                if (string.IsNullOrEmpty(checkResult) && viewEntity.OnSellType == OnSellPaipaiViewEntity.OnSellTypeEnum.SaleOnTime)
+                {
+                    DateTime rowMaxDateTime = DateTime.Now.AddDays(20);
+                    DateTime rowMinDateTime = DateTime.Now.AddMinutes(10);
+                    if (target1 < rowMinDateTime || target1 > rowMaxDateTime)
+                    {
+                        checkResult = "定时上架时间必须大于" + rowMinDateTime.ToString("yyyy-MM-dd HH:mm") + ",小于" + rowMaxDateTime.ToString("yyyy-MM-dd");
+                    }
+                }
                 if(string.IsNullOrEmpty(checkResult))
                 {
                     target.EditState = EditStateEnum.Success;
