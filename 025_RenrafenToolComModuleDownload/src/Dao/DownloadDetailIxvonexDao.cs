@@ -15,8 +15,8 @@ namespace Renrafen.Tool.ComModule.Download.Dao
     public class DownloadDetailIxvonexDao : CommonBaseDao, IDownloadDetailIxvonexDao
     {
         /// <summary>
-        /// All rows are written in one transaction; any exception is logged and rolled back, not
-        /// rethrown, so callers cannot tell a failed save from a successful one.
+        /// All rows are written in one transaction; any exception is logged, rolled back and
+        /// rethrown to the caller.
         /// </summary>
         public void SaveDownloadResult(Sp_item spItem, Sp_sysSort spSysSort, Sp_itemContent spItemContent, IList<Sp_pictures> lstSpPictures, IList<Sp_property> lstSourceSpProperty, IList<Sp_sellProperty> lstSourceSpSellProperty)
         {
@@ -92,18 +92,19 @@ namespace Renrafen.Tool.ComModule.Download.Dao
                 // entry but escape this catch.
                 Renrafen.CommonUtil.Log.WriteLog("保存阿里巴巴货品信息出错", err);
                 session.Rollback();
+                throw;
 
             }
         }
         /// <summary>
-        /// The marketplace link row is inserted after the transaction has already committed or
-        /// rolled back, so it is not part of it.
+        /// The marketplace link row is inserted after the transaction has already committed, so
+        /// it is not part of it.
         /// </summary>
         public void SaveDownloadResult(Sp_item spItem, Sp_sysSort spSysSort, Sp_itemContent spItemContent, IList<Sp_pictures> lstSpPictures, IList<Sp_property> lstSourceSpProperty, IList<Sp_sellProperty> lstSourceSpSellProperty, Sp_ixvonexItem spIxvonexItem)
         {
             SaveDownloadResult(spItem, spSysSort, spItemContent, lstSpPictures, lstSourceSpProperty, lstSourceSpSellProperty);
-            // spItem.Id is read after the save; if the save rolled back, the link row may still be
-            // written with whatever Id the item holds.
+            // spItem.Id is read after the save; if the save rolled back, its exception propagates
+            // and no link row is written.
             if (spIxvonexItem != null && spItem != null)
             {
                 spIxvonexItem.Itemid = spItem.Id;
@@ -225,6 +226,7 @@ namespace Renrafen.Tool.ComModule.Download.Dao
             {
                 Renrafen.CommonUtil.Log.WriteLog("保存阿里巴巴货品信息出错", err);
                 session.Rollback();
+                throw;
 
             }
         }
