@@ -515,13 +515,18 @@ namespace Renrafen.Tool.ComModule.Download.Service
                 // Removal happens on success, on failure, and on an early return after an API
                 // error, so the waiting loop in DownloadData always counts each key down.
                 // List<T>.Remove on a missing key returns false and does not throw.
-                this._onlineKeyList.Remove(key);
+                int remainingCount;
+                lock (this._onlineKeyList)
+                {
+                    this._onlineKeyList.Remove(key);
+                    remainingCount = this._onlineKeyList.Count;
+                }
                 //设置进度条
                 ProgressBarViewEntity pBarViewEntity = new ProgressBarViewEntity();
                 pBarViewEntity.MaxValue = this.DownloadEndViewEntity.TotalCount;
                 // Progress is derived from how many keys remain, not from successes, so failed
                 // items also advance the bar. For example, a total of 10 with 3 keys left shows 7.
-                pBarViewEntity.CurValue = this.DownloadEndViewEntity.TotalCount - this._onlineKeyList.Count;
+                pBarViewEntity.CurValue = this.DownloadEndViewEntity.TotalCount - remainingCount;
                 this.SetTaskAndProgressInfo(viewEntity, ref pBarViewEntity);
                 this.FireDownloadItemInfoProgressChangedThreadSafe(pBarViewEntity);
 
