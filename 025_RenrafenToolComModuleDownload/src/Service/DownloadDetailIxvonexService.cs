@@ -540,7 +540,10 @@ namespace Renrafen.Tool.ComModule.Download.Service
             {
                 // This runs for success, failure and early return alike, so the wait loop in
                 // DownloadData ends once every key has been attempted.
-                _onlineKeyList.Remove(onlinekey);
+                lock (_onlineKeyList)
+                {
+                    _onlineKeyList.Remove(onlinekey);
+                }
                 #region 修改进度条
 
                 ProgressBarViewEntity progressBarViewEntity = new ProgressBarViewEntity();
@@ -1280,18 +1283,21 @@ namespace Renrafen.Tool.ComModule.Download.Service
             {
                 sortId = GetCurSort.Id;
                 //属性
-                if (!proTableDic.ContainsKey(sortId))
+                lock (proTableDic)
                 {
-                    DataTable proDt = ToolServer.ProductData.GetPropertyDtBySortId(sortId);
-                    proTableDic.Add(sortId, proDt);
-                }
-                if (!proValueTableDic.ContainsKey(sortId))
-                {
-                    DataTable proValueDt = ToolServer.ProductData.GetPropertyValueDtBySortId(sortId);
-                    proValueTableDic.Add(sortId, proValueDt);
+                    if (!proTableDic.ContainsKey(sortId))
+                    {
+                        DataTable proDt = ToolServer.ProductData.GetPropertyDtBySortId(sortId);
+                        proTableDic.Add(sortId, proDt);
+                    }
+                    if (!proValueTableDic.ContainsKey(sortId))
+                    {
+                        DataTable proValueDt = ToolServer.ProductData.GetPropertyValueDtBySortId(sortId);
+                        proValueTableDic.Add(sortId, proValueDt);
+                    }
                 }
 
-                string strPropertys = proStr;
+                string strPropertys = proStr ?? string.Empty;
                 // Flattens the JSON object from GetProductFeatureStr into "key:value" pairs joined
                 // by commas by stripping braces and quotes. For example,
                 // {"1459":"件","8021":"18.0"} becomes 1459:件,8021:18.0, which the caller then
@@ -1790,7 +1796,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
         {
             // A null result, for example from empty SKU JSON, returns null rather than an empty
             // list.
-            JArray jars = (JArray)JsonConvert.DeserializeObject(sellProperties);
+            JArray jars = string.IsNullOrEmpty(sellProperties) ? null : (JArray)JsonConvert.DeserializeObject(sellProperties);
             if (jars == null)
             {
                 return null;
@@ -1844,7 +1850,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
                         string[] iv = specAttributes.Split(':');
                         if (iv.Length == 2)
                         {
-                            sellStr = iv[0] + "_" + iv[1] + ":" + iv[0] + ":" + iv[1];
+                            sellStr = iv[0].Trim() + "_" + iv[1].Trim() + ":" + iv[0].Trim() + ":" + iv[1].Trim();
                         }
 
                         spSellPro.Sellproinfos = sellStr.Replace("{", "").Replace("}", "").Replace("\"", "").Replace("\\\"", "").Trim();
