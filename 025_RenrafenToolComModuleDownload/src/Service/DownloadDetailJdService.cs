@@ -582,7 +582,7 @@ namespace Renrafen.Tool.ComModule.Download.Service
             if (null == itemGetResponse || null == itemGetResponse.Ware)
             {
                 Log.WriteLog("WareGetResponse.Ware为空");
-                return;
+                throw new Exception("WareGetResponse.Ware为空");
             }
 
             ItemDetailTaobaoViewEntity taobaoItemEntity = new ItemDetailTaobaoViewEntity();
