@@ -54,7 +54,7 @@ namespace Renrafen.Tool.ComModule.Export.Dao
             // joined columns come back null for them. An item with several matching rows appears
             // once per combination. Only rows with del=0 for this sysId are read, sorted by
             // showurl.
-            string sql = "select p.*,s.sysSortId,c.content,c.wireless_desc from sp_item p left join sp_sysSort s on s.itemId=p.id left join sp_itemContent c on p.id=c.itemId where p.del=0 and p.sysId={0} order by p.showurl asc";
+            string sql = "select p.*,s.sysSortId as newsysSortId,c.content,c.wireless_desc from sp_item p left join sp_sysSort s on s.itemId=p.id left join sp_itemContent c on p.id=c.itemId where p.del=0 and p.sysId={0} order by p.showurl asc";
             DataTable dtProduct = session.GetDataTable(sql, sysId);
             IList<Sp_item> productList = Sp_item.TransDataTableToEntityList(dtProduct);
             list = this.GetProductItemList(productList);
@@ -73,7 +73,7 @@ namespace Renrafen.Tool.ComModule.Export.Dao
             List<ProductItem> list = new List<ProductItem>();
             // All live items of the sysId are loaded here. The id filter below runs in memory, so
             // the query cost does not shrink with a short id list.
-            string sql = "select p.*,s.sysSortId as newsysSortId,c.content,c.wirelessdesc from sp_item p left join sp_sysSort s on s.itemId=p.id left join sp_itemContent c on p.id=c.itemId  where p.del=0 and p.sysId={0} order by p.showurl asc";
+            string sql = "select p.*,s.sysSortId as newsysSortId,c.content,c.wirelessdesc as wireless_desc from sp_item p left join sp_sysSort s on s.itemId=p.id left join sp_itemContent c on p.id=c.itemId  where p.del=0 and p.sysId={0} order by p.showurl asc";
             DataTable dtProduct = session.GetDataTable(sql, sysId);
             IList<Sp_item> productList = Sp_item.TransDataTableToEntityList(dtProduct);
             IList<Sp_item> listItem = new List<Sp_item>();
