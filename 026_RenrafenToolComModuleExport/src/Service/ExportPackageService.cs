@@ -131,9 +131,9 @@ namespace Renrafen.Tool.ComModule.Export.Service
             obj.sysEnum = sysEnum;
             obj.fileName = fileName;
             obj.photoPath = photoPath;
-            // This overload always sets isTaobao5 to true and ignores the parameter's value. The
-            // overload below does the same.
-            obj.isTaobao5 = true;
+            // This overload passes the isTaobao5 value on as given. The overload below does the
+            // same.
+            obj.isTaobao5 = isTaobao5;
             obj.PicOpeType = picOptType;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.Start(obj);
@@ -165,7 +165,7 @@ namespace Renrafen.Tool.ComModule.Export.Service
             obj.sysEnum = sysEnum;
             obj.fileName = fileName;
             obj.photoPath = photoPath;
-            obj.isTaobao5 = true;
+            obj.isTaobao5 = isTaobao5;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.Start(obj);
         }
@@ -475,6 +475,11 @@ namespace Renrafen.Tool.ComModule.Export.Service
         private bool CreateDirectory(string str)
         {
             bool result = false;
+
+            if (File.Exists(str))
+            {
+                return true;
+            }
 
             try
             {
@@ -813,8 +818,7 @@ namespace Renrafen.Tool.ComModule.Export.Service
                             index++;
                             dr.IsExportWirelessDesc = obj.isExportWireless;
                             // The parse service is chosen by InitalParseInterface and is created
-                            // only once. Later exports reuse it even when the target system
-                            // changes, unless ExportParseService was set from outside.
+                            // again when the target system needs a different parser type.
                             dicList.Add(_exportParseService.ConvertProductToDic(dr, photoPath));
                             successCount++;
                             //触发导出进度改变
@@ -887,25 +891,25 @@ namespace Renrafen.Tool.ComModule.Export.Service
         {
             if (sysEnum == SysEnum.Paipai)
             {
-                if (_exportParseService == null)
+                if (_exportParseService == null || _exportParseService.GetType() != typeof(ExportParsePaipaiService))
                     _exportParseService = new ExportParsePaipaiService(_exportPackageDao);
             }
             else if (sysEnum == SysEnum.Taobao)
             {
                 if (isTaobao5)
                 {
-                    if (_exportParseService == null)
+                    if (_exportParseService == null || _exportParseService.GetType() != typeof(ExportParseTaobao5Service))
                         _exportParseService = new ExportParseTaobao5Service(_exportPackageDao);
                 }
                 else
                 {
-                    if (_exportParseService == null)
+                    if (_exportParseService == null || _exportParseService.GetType() != typeof(ExportParseTaobaoService))
                         _exportParseService = new ExportParseTaobaoService(_exportPackageDao);
                 }
             }
             else if (sysEnum == SysEnum.Ixvonex)
             {
-                if (_exportParseService == null)
+                if (_exportParseService == null || _exportParseService.GetType() != typeof(ExportParseIxvonexService))
                     _exportParseService = new ExportParseIxvonexService(_exportPackageDao);
             }
         }
