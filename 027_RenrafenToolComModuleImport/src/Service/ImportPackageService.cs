@@ -42,6 +42,7 @@ namespace Renrafen.Tool.ComModule.Import.Service
         /// </summary>
         private IImportPackageDao _importPackageDao = null;
         private IImportParseService _importParseService = null;
+        private bool _parseServiceAutoCreated = false;
         #region 注册
         public ImportPackageService(IImportPackageDao importPackageDao)
         {
@@ -60,7 +61,7 @@ namespace Renrafen.Tool.ComModule.Import.Service
         public IImportParseService ImportParseService
         {
             get { return _importParseService; }
-            set { _importParseService = value; }
+            set { _importParseService = value; _parseServiceAutoCreated = false; }
         }
         #endregion
 
@@ -253,10 +254,11 @@ namespace Renrafen.Tool.ComModule.Import.Service
                 try
                 {
                     // A parse service set through the ImportParseService property takes
-                    // precedence; otherwise one is chosen once by platform and then kept for later
-                    // imports, even if a later file has a different platform or format.
-                    if (_importParseService == null)
+                    // precedence; otherwise one is chosen by platform and format for each import.
+                    if (_importParseService == null || _parseServiceAutoCreated)
                     {
+                        _importParseService = null;
+                        _parseServiceAutoCreated = true;
                         if (sysId == ((int)SysEnum.Paipai))
                         {
                             _importParseService = new ImportParsePaipaiService(_importPackageDao);
