@@ -131,6 +131,22 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             File.Delete(picture);
         }
 
+        [Fact]
+        public void AnItemWithoutADescriptionOrCategoryRowIsSavedWithThemUnderItsId()
+        {
+            Sys_shop shop = _site.Shell.Insert(new Sys_shop { Name = "测试店铺", Sysid = 1 });
+            Sp_item item = _tool.Insert(new Sp_item { Shopid = shop.Id, Sysid = 1, Name = "纯棉短袖T恤", Price = 59, Nums = 10, Del = 0 });
+            ItemTaobaoService service = Service();
+            ItemTaobaoViewEntity viewEntity = service.GetItemDetail(item.Id);
+            viewEntity.Content = "<p>全棉面料</p>";
+            viewEntity.PropertyTaobaoViewEntity.SysSortId = ModuleSite.SortId;
+
+            service.UpdateItem(viewEntity, item.Id);
+
+            Assert.Equal("<p>全棉面料</p>", _tool.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content);
+            Assert.Equal(ModuleSite.SortId, _tool.GetFristEntityByWhere<Sp_sysSort>("itemId={0}", item.Id).Syssortid);
+        }
+
         public void Dispose()
         {
             _site.Dispose();

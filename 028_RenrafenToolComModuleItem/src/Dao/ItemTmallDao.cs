@@ -786,9 +786,10 @@ namespace Renrafen.Tool.ComModule.Item.Dao
 	
  
 	
-            // Unlike UpdateSpFoodSecurity, Itemid is not assigned here, so the value already on
-            // spItemContent is what is saved.
+            // Like UpdateSpFoodSecurity, Itemid is assigned here, so the row is always saved
+            // under the given itemId.
             spItemContent.Id = session.GetFirstIdByWhere<Sp_itemContent>("itemId={0}", itemId);
+            spItemContent.Itemid = itemId;
 	
             spItemContent.Modifydate = DateTime.Now;
 	
@@ -830,9 +831,9 @@ namespace Renrafen.Tool.ComModule.Item.Dao
 	
             }
 	
-            // Runs before the null check below, so a null spPicturesList throws here rather than
-            // just clearing the pictures.
-            foreach (var item in spPicturesList)
+            // Runs before the null check below; a null spPicturesList is skipped here and just
+            // clears the pictures.
+            foreach (var item in spPicturesList ?? new List<Sp_pictures>())
 	
             {
 	
@@ -925,9 +926,10 @@ namespace Renrafen.Tool.ComModule.Item.Dao
 	
             }
 	
-            // Like the content upsert, Itemid is not assigned here; the existing row's id is
+            // Like the content upsert, Itemid is assigned here; the existing row's id is
             // reused so at most one system category row is written for the item.
             spSysSort.Id = session.GetFirstIdByWhere<Sp_sysSort>("itemId={0}", itemId);
+            spSysSort.Itemid = itemId;
 	
             spSysSort.Modifytime = DateTime.Now;
 	
