@@ -77,13 +77,24 @@ namespace Renrafen.Tool.ComModule.Item.Dao
         public void saveSpecListAndCpSellPro(IList<Cp_Spec> specList, IList<Cp_sellpro> cpSellProList, int cpItemId)
         {
             // The specs and sale attributes are replaced wholesale: every existing row for the
-            // item is deleted, then the given lists are inserted. These four calls run without
-            // their own transaction, so a failure partway through can leave the rows deleted but
-            // not reinserted.
-            Session.DeleteByWhere<Cp_Spec>(" cpItemId={0} ", cpItemId);
-            Session.DeleteByWhere<Cp_sellpro>(" cpItemId={0} ", cpItemId);
-            Session.InsertList<Cp_Spec>(specList);
-            Session.InsertList<Cp_sellpro>(cpSellProList);
+            // item is deleted, then the given lists are inserted. These four calls run inside
+            // one transaction, so a failure partway through rolls back the deletes as well.
+            Session session = Session;
+            try
+            {
+                session.BeginTransaction();
+                session.DeleteByWhere<Cp_Spec>(" cpItemId={0} ", cpItemId);
+                session.DeleteByWhere<Cp_sellpro>(" cpItemId={0} ", cpItemId);
+                session.InsertList<Cp_Spec>(specList);
+                session.InsertList<Cp_sellpro>(cpSellProList);
+                session.Commit();
+            }
+            catch (Exception ex)
+            {
+                Renrafen.CommonUtil.Log.WriteLog(ex);
+                session.Rollback();
+                throw;
+            }
         }
     }
 }
