@@ -236,6 +236,33 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         }
 
         [Fact]
+        public void ItemsOfTwoShopsEditedInOneFormAreEachSavedUnderTheirOwnShop()
+        {
+            Sys_shop first = _site.Shell.Insert(new Sys_shop { Name = "一店", Sysid = 1 });
+            Sys_shop second = _site.Shell.Insert(new Sys_shop { Name = "二店", Sysid = 1 });
+            int[] ids = new[] { first, second }.Select(shop =>
+            {
+                Sp_item item = _tool.Insert(new Sp_item { Shopid = shop.Id, Sysid = 1, Del = 0, State = 1, Name = shop.Name + "T恤", Neworold = "5", Province = "浙江", City = "杭州",
+                    Selltype = "b", Price = 59, Nums = 10, Shipway = "1", Useshiptpl = "false", Onsell = "0", SellPoint = "" });
+                _tool.Insert(new Sp_sysSort { Itemid = item.Id, Syssortid = ModuleSite.SortId, Syssortname = "T恤", Syssortpath = "女装" });
+                _tool.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>全棉面料</p>" });
+                _tool.Insert(new Sp_pictures { Itemid = item.Id, Picindex = 0, Url = "http://img.example/1.jpg" });
+                return item.Id;
+            }).ToArray();
+            IItemFormPresenter presenter = Presenter<IItemFormPresenter>();
+            IList<int> saved = null;
+            presenter.ItemEditComplete += list => saved = list.ToList();
+            Form view = (Form)presenter.GetType().GetField("_itemFormView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter);
+            Exception[] error = OnShown(view, () => { presenter.OnViewNext(); presenter.OnSaveItem(false); });
+
+            presenter.ModifyItemList(ids, null, ids[0], false);
+
+            Assert.Null(error[0]);
+            Assert.Equal(new[] { ids[1] }, saved);
+            Assert.Equal(second.Id, _tool.GetEntityByKey<Sp_item>(ids[1]).Shopid);
+        }
+
+        [Fact]
         public void APaipaiItemsColoursAndSizesAreItsCustomPropertiesAndAreReplacedTogether()
         {
             Sp_item item = _tool.Insert(new Sp_item { Sysid = 2, Name = "拍拍T恤", Del = 0 });

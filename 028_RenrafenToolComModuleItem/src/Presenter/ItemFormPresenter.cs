@@ -85,9 +85,8 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
                             }
                             break;
                     }
-                    // The presenter is built only once and then cached, so the platform, the tool
-                    // code and the combined-package flag it was started with stay fixed for the
-                    // life of this form, even if a later item belongs to a different shop.
+                    // The presenter is cached until the next item is loaded or created, which
+                    // rebuilds it for that item's shop, tool code and combined-package flag.
                     _itemPresenter = ObjectGetter.GetPresenterByName<IItemPresenter>(itemEnum.ToString());
                     _itemPresenter.ToolCode = this.ToolCode;
 
@@ -355,6 +354,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             // lookup decides the shop that gets used. If the lookup finds no shop, _sysShop ends
             // up as whatever it returns.
             _sysShop = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(selectItem.Shopid);
+            _itemPresenter = null;
 
             // Reading ItemPresenter can create the presenter at this point, so _sysShop has to be
             // set beforehand.
@@ -449,6 +449,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
             IList<Sys_shop> shopList = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShops();//获取所有店铺
             //获取系统ID
             _sysShop = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(shopId);
+            _itemPresenter = null;
             ItemView.LoadView(this.ItemPresenter.ItemView, shopList, shopId,string.Empty);            
             this.ItemPresenter.ShowTab(_tabPageType);//选中当前tab页
             ItemView.ShowView(false , false);
