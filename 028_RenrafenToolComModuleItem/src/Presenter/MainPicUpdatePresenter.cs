@@ -78,7 +78,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
                     using (MemoryStream ms = new MemoryStream())
                     {
                         returnImage.Save(ms, ImageFormat.Jpeg);
-                        imagedata = ms.GetBuffer();
+                        imagedata = ms.ToArray();
                     }
                 }
             }
@@ -183,7 +183,7 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
                         // then decoded back so the file written next holds the JPEG-encoded image.
                         theImage.Save(newMs, imgEncoder, imgParameters);
                         oldBmp = (Bitmap)System.Drawing.Image.FromStream(newMs);
-                        oldBmp.Save(newImagePath);
+                        oldBmp.Save(newImagePath, imgEncoder, imgParameters);
                     }
                     catch (Exception ex)
                     {
