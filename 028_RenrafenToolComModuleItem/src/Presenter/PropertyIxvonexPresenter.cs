@@ -224,9 +224,10 @@ namespace Renrafen.Tool.ComModule.Item.Presenter
                 if (skus.Length > 0)
                 {
                     spes = skus[0].Replace("},", "θ").Split('θ');
-                    string sku = spes[0].Replace("\":{", "θ").Split('θ')[1];
+                    string[] skuParts = spes[0].Replace("\":{", "θ").Split('θ');
+                    string sku = skuParts.Length > 1 ? skuParts[1] : null;
 
-                    string[] skuArray = sku.Replace("\",\"", "θ").Split('θ');
+                    string[] skuArray = sku == null ? new string[0] : sku.Replace("\",\"", "θ").Split('θ');
 
                     foreach (var skuResult in skuArray)
                     {
