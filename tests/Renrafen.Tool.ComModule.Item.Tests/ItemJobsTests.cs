@@ -263,6 +263,16 @@ namespace Renrafen.Tool.ComModule.Item.Tests
         }
 
         [Fact]
+        public void LinksInTableCellsOfADescriptionFragmentAreCleared()
+        {
+            IDescPresenter desc = Presenter<IDescPresenter>();
+            desc.BodyHtml = "<td><a href=\"http://shop.example\">全棉</a>面料</td>";
+            desc.OnClearATag();
+            Assert.DoesNotContain("<a", desc.BodyHtml);
+            Assert.Contains("面料", desc.BodyHtml);
+        }
+
+        [Fact]
         public void APaipaiItemsColoursAndSizesAreItsCustomPropertiesAndAreReplacedTogether()
         {
             Sp_item item = _tool.Insert(new Sp_item { Sysid = 2, Name = "拍拍T恤", Del = 0 });

@@ -262,6 +262,8 @@ namespace Renrafen.Tool.ComModule.Item.Service
                 //a标签为奇数个：
                 HtmlNode n1 = list[0];
                 HtmlNode p = GetFinalHtmlNode(n1); //查找到最外层的父节
+                if (p.ParentNode == null)
+                    p = n1;
                 if ((p.ParentNode != null) && (p.ParentNode.Name.Equals("map", StringComparison.OrdinalIgnoreCase)) && (p.ParentNode.PreviousSibling != null))
                 {
                     if (p.ParentNode.Name.Equals("map", StringComparison.OrdinalIgnoreCase))
