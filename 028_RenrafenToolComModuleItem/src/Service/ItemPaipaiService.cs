@@ -345,9 +345,8 @@ namespace Renrafen.Tool.ComModule.Item.Service
                 tablesInfo.AllowPicProName = viewEntity.SellPropertyPaipaiViewEntity.AllowPicProName;
                 sellPropertyList = viewEntity.SellPropertyPaipaiViewEntity.SellPropertyList;
             }
-            // PropertyPaipaiViewEntity is read here even when it was null above, so a view entity
-            // without it throws a NullReferenceException at this point instead of being skipped.
-            tablesInfo.SpPropertyList = GetSpPropertyList(propertyList, sellPropertyList, shopId, sysId, onlineKey, viewEntity.PropertyPaipaiViewEntity.SysSortId);
+            // A view entity without PropertyPaipaiViewEntity uses sort id 0 here.
+            tablesInfo.SpPropertyList = GetSpPropertyList(propertyList, sellPropertyList, shopId, sysId, onlineKey, viewEntity.PropertyPaipaiViewEntity != null ? viewEntity.PropertyPaipaiViewEntity.SysSortId : 0);
             tablesInfo.SpItemContent = new Sp_itemContent() { Content = viewEntity.Content };
             tablesInfo.SysShop = viewEntity.SysShop;
             return tablesInfo;
@@ -539,7 +538,7 @@ namespace Renrafen.Tool.ComModule.Item.Service
                     spProperty.Modifytime = DateTime.Now;
                     // A decoded value starting with "c" is looked up as a custom colour named
                     // "自定义颜色" plus the rest of the text; if no match is found, Name keeps the
-                    // decoded name and Value stays unset.
+                    // decoded name and Value keeps the decoded text.
                     if (HttpUtility.UrlDecode(item.Value).StartsWith("c"))
                     {//可能是自定义类型
                         string spc=HttpUtility.UrlDecode(item.Value).Substring(HttpUtility.UrlDecode(item.Value).IndexOf('c')+1);
@@ -549,6 +548,10 @@ namespace Renrafen.Tool.ComModule.Item.Service
                         {
                             spProperty.Name = spvalue.Name;
                             spProperty.Value = spvalue.Value;
+                        }
+                        else
+                        {
+                            spProperty.Value = HttpUtility.UrlDecode(item.Value);
                         }
                     }
                     else
