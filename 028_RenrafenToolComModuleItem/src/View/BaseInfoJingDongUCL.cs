@@ -244,10 +244,11 @@ namespace Renrafen.Tool.ComModule.Item.View
                     }
                     else if (txtTmp.Text.Trim() == string.Empty)
                     {
-                        // A leading '.' typed into an empty box is replaced by the text "0.0 "
-                        // instead of being inserted.
+                        // A leading '.' typed into an empty box is replaced by the text "0."
+                        // with the caret at the end, instead of being inserted.
                         e.Handled = true;
-                        txtTmp.Text = "0.0 ";
+                        txtTmp.Text = "0.";
+                        txtTmp.SelectionStart = txtTmp.Text.Length;
                     }
                 }
             }
