@@ -39,6 +39,7 @@ namespace Renrafen.Tool.ComModule.Item.View
             this.baseInfoUCL.ProvinceChanged += new ViewEntity.ProvinceChangedEventHandle(baseInfoUCL_ProvinceChanged);//地址的省份.
             this.btnEditDesc.Click += new EventHandler(btnEditDesc_Click);
             this.btnRemovePics.Click += new EventHandler(btnRemovePics_Click);
+            this.btnClearATag.Click += new EventHandler(btnClearATag_Click);
             // The food-safety page stays hidden until FillView finds that the category calls for
             // it.
             this.tabFoodSecurity.PageVisible = false;
@@ -447,8 +448,9 @@ namespace Renrafen.Tool.ComModule.Item.View
             {
                 // This uses the item id cached by the last FillView, which is 0 if none has run.
                 this.ItemTmallPresenter.OnClearWire(_itemid);
-                this.wbDescPreview.DocumentText = "";
-                this.wbDescPreview.Refresh();
+                this.WirelessDesc = string.Empty;
+                this.webWirlessDesc.DocumentText = "";
+                this.webWirlessDesc.Refresh();
             }
         }
 
@@ -687,7 +689,7 @@ namespace Renrafen.Tool.ComModule.Item.View
             this.webWirlessDesc.Name = "webWirlessDesc";
             this.webWirlessDesc.Size = new System.Drawing.Size(847, 530);
             this.webWirlessDesc.TabIndex = 0;
-            this.webWirlessDesc.Visible = false;
+            this.webWirlessDesc.Visible = true;
             // 
             // renrafenLabel4
             // 
