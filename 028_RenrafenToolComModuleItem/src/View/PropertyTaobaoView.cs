@@ -501,14 +501,14 @@ namespace Renrafen.Tool.ComModule.Item.View
             }
             else
             {
-                fullNameToolTip.Hide(cobSort);
+                fullNameToolTip.Hide(this);
             }
             e.DrawFocusRectangle();
         }
         void cobSort_DropDownClosed(object sender, EventArgs e)
         {
             // Without this the tooltip stays on screen after the list closes.
-            fullNameToolTip.Hide(cobSort);
+            fullNameToolTip.Hide(this);
         }
     }
 }
