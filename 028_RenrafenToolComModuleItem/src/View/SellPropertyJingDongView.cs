@@ -58,8 +58,7 @@ namespace Renrafen.Tool.ComModule.Item.View
         private void dgvSell_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             // The cast assumes every editable column uses a text box. Price, Num and SkuCode are
-            // all text box columns, so the digit filter applies to all three, including the SKU
-            // code.
+            // all text box columns; the key filter checks the current column to decide what passes.
             TextBox tx = e.Control as TextBox;
             // Detaching before attaching stops repeated handlers, because the grid reuses the same
             // editing TextBox for each cell it edits.
@@ -69,9 +68,12 @@ namespace Renrafen.Tool.ComModule.Item.View
 
         private void tx_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Only digits and backspace (char 8) pass. This also blocks a decimal point in the
-            // price cell.
-            if (!(Char.IsNumber(e.KeyChar) || e.KeyChar == (char)8))
+            // The SKU code cell accepts any key. Elsewhere only digits and backspace (char 8)
+            // pass, plus a decimal point in the price cell.
+            string colName = dgvSell.CurrentCell != null ? dgvSell.CurrentCell.OwningColumn.Name : string.Empty;
+            if (colName == "SkuCode")
+                return;
+            if (!(Char.IsNumber(e.KeyChar) || e.KeyChar == (char)8 || (colName == "Price" && e.KeyChar == '.')))
                 e.Handled = true;
         }
 
@@ -166,10 +168,16 @@ namespace Renrafen.Tool.ComModule.Item.View
             ProNameValue proNameValue = new ProNameValue();
             proNameValue.PropertyId = DataConvert.ToInt(but.Tag);
             proNameValue.Name = "";
-            // The new value id is the count of controls before adding, minus the label and the
-            // button, plus one. For example, a panel holding a label, a button and 2 values has 4
-            // controls, so the id is "3". Ids can repeat if values are ever removed.
-            proNameValue.Value = (flp.Controls.Count - 1).ToString();
+            // The new value id is one more than the larger of the highest existing value id and
+            // the number of values in the panel, so it never repeats an id already shown.
+            int maxValue = 0;
+            foreach (Control c in flp.Controls)
+            {
+                ProNameValue existing = c.Tag as ProNameValue;
+                if (existing != null && DataConvert.ToInt(existing.Value) > maxValue)
+                    maxValue = DataConvert.ToInt(existing.Value);
+            }
+            proNameValue.Value = (Math.Max(maxValue, flp.Controls.Count - 2) + 1).ToString();
             proNameValue.Checked = false;
             baseUCL.Tag = proNameValue;
             baseUCL.ClickCheckBox += baseUCL_ClickCheckBox;
