@@ -280,8 +280,50 @@ namespace Renrafen.Tool.ComModule.Item.View
                         dgvColor.Height = dgvColor.Rows.Count * dgvColor.RowTemplate.Height + dgvColor.ColumnHeadersHeight;
                         Dictionary<string, string> dicSize = GetSizeDgvRemark();
 
-                        // This path always builds colour-by-size rows. It ignores the third
-                        // property and the one-property case used for checkboxes.
+                        // This path builds the same row shapes as the checkbox path: size by
+                        // third value, size only, or colour only.
+                        if (!string.IsNullOrEmpty(this.lblThird.Text))//有三个属性
+                        {
+                            foreach (string size in dicSize.Keys)
+                            {
+                                string strSize = size;
+                                Dictionary<string, string> thirdDic = getThirdDic();
+                                foreach (string third in thirdDic.Keys)
+                                {
+                                    int dgvIndex = this.dgvSell.Rows.Add();
+                                    this.dgvSell.Height = dgvSell.Rows.Count * this.dgvSell.RowTemplate.Height + dgvSell.ColumnHeadersHeight;
+                                    this.dgvSell.Rows[dgvIndex].Cells["Color"].Value = txb.Text;
+                                    String col = "";
+                                    foreach (DataGridViewRow row in this.dgvSize.Rows)
+                                    {
+                                        if (row.Cells["Size"].Value == strSize)
+                                        {
+                                            if (row.Cells["Remark"] == null || string.IsNullOrEmpty(DataConvert.ToString(row.Cells["Remark"].Value)))
+                                            {
+                                                col = DataConvert.ToString(row.Tag) + ":" + lblSize.Text + ":" + row.Cells["Size"].Value;
+                                            }
+                                            else
+                                            {
+                                                col = DataConvert.ToString(row.Tag) + ":" + lblSize.Text + ":" + row.Cells["Remark"].Value;
+                                            }
+                                        }
+                                    }
+                                    if (string.IsNullOrEmpty(dicSize[strSize]))
+                                    {
+                                        this.dgvSell.Rows[dgvIndex].Cells["Size"].Value = strSize;
+                                    }
+                                    else
+                                    {
+                                        this.dgvSell.Rows[dgvIndex].Cells["Size"].Value = dicSize[strSize];
+                                    }
+                                    string thiy = thirdDic[third] + ":" + lblThird.Text + ":" + third;
+                                    dgvSell.Rows[dgvIndex].Cells["Third"].Value = third;
+                                    dgvSell.Rows[dgvIndex].Tag = DataConvert.ToString(txb.Tag) + ":" + lblCol.Text + ":" + txb.Text + "|" + col + "|" + thiy;
+                                }
+                            }
+                        }
+                        else if (!string.IsNullOrEmpty(this.lblSize.Text))//有两个属性
+                        {
                         foreach (string size in dicSize.Keys)
                         {
                             string strSize = size;
@@ -318,6 +360,15 @@ namespace Renrafen.Tool.ComModule.Item.View
 
                             dgvSell.Rows[dgvIndex].Tag = DataConvert.ToString(txb.Tag) + ":" + lblCol.Text + ":" + txb.Text + "|" + col;
                         }
+                        }
+                        else//只有一个属性
+                        {
+                            this.dgvSell.Controls[1].Visible = false;
+                            int dgvIndex = this.dgvSell.Rows.Add();
+                            this.dgvSell.Height = dgvSell.Rows.Count * this.dgvSell.RowTemplate.Height + dgvSell.ColumnHeadersHeight;
+                            this.dgvSell.Rows[dgvIndex].Cells["Color"].Value = txb.Text;
+                            dgvSell.Rows[dgvIndex].Tag = DataConvert.ToString(txb.Tag) + ":" + lblCol.Text + ":" + txb.Text;
+                        }
                     }
                     // The text is stored after the rows are rebuilt, so the next change can find
                     // and remove this text's rows.
@@ -340,9 +391,8 @@ namespace Renrafen.Tool.ComModule.Item.View
             //按颜色名称自动勾选尺码
             if (isDarwin)
             {
-                // This cast assumes a CheckBox. A TextBox sender gives null here, and chk.Text
-                // then throws.
-                CheckBox chk = sender as CheckBox;
+                // The sender may be a CheckBox or a TextBox; both are controls with a Text.
+                Control chk = sender as Control;
                 string colName = chk.Text;
                 // The colour name is split on spaces, and the first word that names an auto-size
                 // checkbox ticks it. Only one size is ever ticked per change. For example, "黑色 XL"
