@@ -100,12 +100,12 @@ namespace Renrafen.Tool.ComModule.Item.View
                             string[] pr = props[0].Split(':');
                             string[] pr1 = props[1].Split(':');
                             string[] pr2 = props[2].Split(':');
-                            if (pr.Length == 4 && pr1.Length == 4)
+                            if (pr.Length == 4 && pr1.Length == 4 && pr2.Length == 4)
                             {
                                 // Three-part keys are matched on the same first two segments as
                                 // two-part keys, and the third segment is also compared against
                                 // the Third column.
-                                if (dgr.Cells["Color"].Value.ToString() == pr[3] && dgr.Cells["Size"].Value.ToString() == pr1[3] || dgr.Cells["Size"].Value.ToString() == pr[3] && dgr.Cells["Color"].Value.ToString() == pr1[3] && dgr.Cells["Third"].Value.ToString() == pr2[3])
+                                if ((dgr.Cells["Color"].Value.ToString() == pr[3] && dgr.Cells["Size"].Value.ToString() == pr1[3] || dgr.Cells["Size"].Value.ToString() == pr[3] && dgr.Cells["Color"].Value.ToString() == pr1[3]) && dgr.Cells["Third"].Value.ToString() == pr2[3])
                                 {
                                     dgr.Cells["Price"].Value = item.Price;
                                     dgr.Cells["Num"].Value = item.Nums;
