@@ -186,6 +186,7 @@ namespace Renrafen.Tool.ComModule.Item.View
                                     foreach (Field d_f in Did_FieldList)
                                     {
                                         string d_f_ID = d_f.Id.Substring(d_f.Id.LastIndexOf("_") + 1);
+                                        EKey = "";
                                         #region 查找名称
                                         if (DataConvert.ToInt(d_f_ID) > 0)
                                         {
@@ -769,7 +770,7 @@ namespace Renrafen.Tool.ComModule.Item.View
                     }                  
                 }
 
-                else if (c.GetType() == typeof(FlowLayoutPanel))
+                else if (c.GetType() == typeof(FlowLayoutPanel) && !isRadioButton())
                 {
                     if (c.Visible)
                     {
