@@ -73,7 +73,7 @@ namespace Renrafen.Tool.ComModule.Item.View.UCL
                 string fpath = Renrafen.Tool.ComModule.Commom.LocalFileOperater.ChangePicSize(filename, 800, 800, 1048576);
                 // The new GUID name keeps existing photos from being overwritten; File.Copy
                 // without overwrite would throw on a name clash.
-                newfilepath = _newPath + System.Guid.NewGuid() + ".jpg";
+                newfilepath = (string.IsNullOrEmpty(_newPath) ? CommonUtil.AppConfig.CurrentDomainDirectory : _newPath) + System.Guid.NewGuid() + ".jpg";
                 // If no file comes back, the unused path is still returned; the click handler's
                 // File.Exists check then leaves the picture unchanged.
                 if (File.Exists(fpath))
