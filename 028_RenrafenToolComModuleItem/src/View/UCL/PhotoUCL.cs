@@ -556,7 +556,7 @@ namespace Renrafen.Tool.ComModule.Item.View.UCL
                 return;
             }
 
-            if (tag.FullPath.IndexOf("http://") < 0 && !System.IO.File.Exists(tag.FullPath))
+            if (!IsWebImage(tag.FullPath) && !System.IO.File.Exists(tag.FullPath))
             {
                 return;
             }
