@@ -23,9 +23,8 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
         /// <returns></returns>
         public static bool Email(string value)
         {
-            // The pattern has no anchors, so it only needs to find an address somewhere in the
-            // value; surrounding text still passes.
-            string pattern = @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+            // Anchored at both ends, so the whole value must be a single address.
+            string pattern = @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$";
 
             return System.Text.RegularExpressions.Regex.IsMatch(value, pattern);
         }
@@ -109,12 +108,12 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
         /// <returns></returns>
         public static bool Integer(string value)
         {
-            // Negative input is rejected here, so this accepts only unsigned values.
+            // A single leading minus sign is allowed; it is dropped before the digit check.
             if (value.StartsWith("-"))
-                return false;
+                value = value.Substring(1);
 
-            // Unanchored, so any value that contains a digit passes, e.g. "a1b".
-            string pattern = @"\d+";
+            // Anchored, so the whole remaining value must be digits.
+            string pattern = @"^\d+$";
 
             return Regex.IsMatch(value, pattern);
         }
@@ -126,9 +125,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
         /// <returns></returns>
         public static bool Phone(string value)
         {
-            // Unanchored; any run of 7 to 14 digits inside the value is enough, with an optional
+            // Anchored; the whole value must be 7 to 14 digits, with an optional
             // area code in brackets or followed by a hyphen.
-            string pattern = @"(\(\d{3,4}\)|\d{3,4}-|\s)?\d{7,14}";
+            string pattern = @"^(\(\d{3,4}\)|\d{3,4}-|\s)?\d{7,14}$";
 
             return System.Text.RegularExpressions.Regex.IsMatch(value, pattern);
         }
@@ -139,9 +138,8 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
         /// <returns></returns>
         public static bool ZipCode(string value)
         {
-            // Unanchored; a non-zero digit followed by five digits anywhere in the value matches,
-            // so longer digit strings also pass.
-            string pattern = @"[1-9]{1}\d{5}";
+            // Anchored; the whole value must be a non-zero digit followed by exactly five digits.
+            string pattern = @"^[1-9]{1}\d{5}$";
 
             return System.Text.RegularExpressions.Regex.IsMatch(value, pattern);
         }
@@ -152,8 +150,8 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
         /// <returns></returns>
         public static bool IdentityCard(string value)
         {
-            // Unanchored; any run of 15 digits is enough, so a 17-digit value also passes.
-            string pattern = @"\d{18}|\d{15}";
+            // Anchored; the whole value must be exactly 18 or 15 digits.
+            string pattern = @"^(\d{18}|\d{15})$";
 
             return System.Text.RegularExpressions.Regex.IsMatch(value, pattern);
         }
@@ -219,13 +217,13 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Common
             strText = Regex.Replace(strText, @"<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
             // Script opening tags were normalised to a bare "<script>" just above, so this pair
             // pattern catches tags that carry attributes.
-            strText = Regex.Replace(strText, "(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+            strText = Regex.Replace(strText, "(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase);
 
             // Remove Style 
             strText = Regex.Replace(strText, "<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
-            // Same two-step normalise-then-remove as for scripts; the greedy match spans from the
-            // first style block to the last.
-            strText = Regex.Replace(strText, "(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+            // Same two-step normalise-then-remove as for scripts; the lazy match ends each
+            // style block at its own closing tag.
+            strText = Regex.Replace(strText, "(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase);
 
 
             // insert tabs in spaces of <td> tags
