@@ -86,9 +86,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Presenter
 
         private object CheckItemByIdListNoProgressDelegate(params object[] parmas)
         {
-            // The cast yields null when the caller passed an IList that is not a List<int>, and
-            // that null is what the service then receives.
-            List<int> itemIdList = parmas[0] as List<int>;
+            // The ids are copied into a List<int>, so any IList the caller passed reaches the
+            // service.
+            List<int> itemIdList = new List<int>((IList<int>)parmas[0]);
             _itemCheckMsgService.CheckItemByIdListNoProgress(itemIdList);
             return null;
         }
@@ -136,7 +136,8 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Presenter
         public void Dispose()
         {
             // The view is released and cleared; a later DisplayView or check builds a new one.
-            _itemCheckView.Dispose();
+            if (_itemCheckView != null)
+                _itemCheckView.Dispose();
             _itemCheckView = null;
         }
 
