@@ -88,10 +88,12 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Presenter
         /// </summary>
         public void Dispose()
         {
-            // Throws NullReferenceException if called before any view exists or after an earlier
-            // Dispose.
-            _tmallProductCheckView.Dispose();
-            _tmallProductCheckView = null;
+            // Does nothing if called before any view exists or after an earlier Dispose.
+            if (_tmallProductCheckView != null)
+            {
+                _tmallProductCheckView.Dispose();
+                _tmallProductCheckView = null;
+            }
         }
 
         public Sys_sysSort GetCategoryId(int itemId)
