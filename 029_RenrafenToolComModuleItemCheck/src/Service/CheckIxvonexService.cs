@@ -219,10 +219,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                     }
                                 }
 
-                                if (isCurrentProperty == true)
-                                {
-                                    isExist = false;
-                                }
+                                isExist = !isCurrentProperty;
                             }
 
                             if (isExist == false)
