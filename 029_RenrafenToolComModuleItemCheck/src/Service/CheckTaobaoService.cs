@@ -95,7 +95,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             CheckSpSellType(spItem.Selltype, validatorTaoBaoMsg);              //验证出售方式
             // The markup step is checked only when the sell type's display name contains 拍卖. A
             // sell type not found in the dictionary skips it.
-            if (dictSellType.ContainsKey(spItem.Selltype))
+            if (spItem.Selltype != null && dictSellType.ContainsKey(spItem.Selltype))
             {
                 if (dictSellType[spItem.Selltype].Contains("拍卖"))
                 {
@@ -110,7 +110,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
 
             // The scheduled time is only checked when the on-sale option's display name contains
             // 设定.
-            if (dictOnsell.ContainsKey(spItem.Onsell) && dictOnsell[spItem.Onsell].Contains("设定"))
+            if (spItem.Onsell != null && dictOnsell.ContainsKey(spItem.Onsell) && dictOnsell[spItem.Onsell].Contains("设定"))
             {
                 CheckSpOnSellTime(spItem.Onselldate, DataConvert.ToInt(spItem.Onsellhour), DataConvert.ToInt(spItem.Onsellmin), validatorTaoBaoMsg);      //验证定时上架时间
             }
@@ -152,6 +152,11 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         {
             IList<Sp_property> spPropertyList = _itemValidCheckDao.GetItemProperties(item.Id);
             Sp_sysSort sort = _itemValidCheckDao.GetItemSysSort(item.Id);
+
+            if (sort == null)
+            {
+                return;
+            }
 
             // The two config values are joined with no separator in between. An entry can
             // therefore run across the boundary between 3cSort1 and 3cSort2 before the string is
@@ -782,7 +787,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         /// <param name="validatorTaoBaoMsg"></param>
         private void CheckSellPoint(string strPoint, ValidatorMessage<ValidatorTaobaoEnum> validatorTaoBaoMsg) 
         {
-            if (strPoint.Trim().Length > 150)
+            if (!string.IsNullOrEmpty(strPoint) && strPoint.Trim().Length > 150)
             {
                 validatorTaoBaoMsg.AddMessage(ValidatorTaobaoEnum.Name, "商品卖点长度不能大于150个字");
             }
@@ -948,9 +953,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             Sp_sysSort spSort = _itemValidCheckDao.GetItemSysSort(spItem.Id);
 
             Sys_sysSort currentSort = new Sys_sysSort();
-            // This reads spSort.Syssortid, so the item's category row has to exist. A null result
-            // is reported as an invalid category, and the property checks below are skipped.
-            currentSort = ProductData.GetSortById(spSort.Syssortid);
+            // A missing category row or a null result is reported as an invalid category, and the
+            // property checks below are skipped.
+            currentSort = spSort == null ? null : ProductData.GetSortById(spSort.Syssortid);
 
             if (currentSort == null)
             {
