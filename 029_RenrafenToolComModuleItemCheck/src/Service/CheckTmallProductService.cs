@@ -121,6 +121,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         /// <param name="parm"></param>
         public void CheckProductValid(object parm)
         {
+            int counted = 0;
             try
             {
                 IList<Cp_item> allcpItem = parm as IList<Cp_item>;
@@ -450,6 +451,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                         // exactly one call sees _curIndex reach _totalCount and raises the
                         // finished event.
                         _curIndex++;
+                        counted++;
                         FireProgressChangedSafe();
                     }
                 }
@@ -458,11 +460,12 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             catch (Exception ex)
             {
                 Log.WriteLog("检测天猫产品失败", ex);
-                // A failure still advances the count by one so the progress text moves on. The
-                // remaining items of this thread are not checked.
+                // A failure advances the count past every item of this thread not yet counted, so
+                // the finished event still fires. The remaining items of this thread are not checked.
                 lock (_lockObj)
                 {
-                    _curIndex++;
+                    IList<Cp_item> threadList = parm as IList<Cp_item>;
+                    _curIndex += threadList != null ? threadList.Count - counted : 1;
                     FireProgressChangedSafe();
                 }
             }
@@ -771,7 +774,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             string savePath = CommonUtil.AppConfig.CurrentDomainDirectory + "Html\\Schema";//路径 
             Dictionary<string, string> dictionaryFile = new Dictionary<string, string>();
             // Keys and values are both the file name without extension, such as "12_50010850".
-            if (File.Exists(savePath))
+            if (Directory.Exists(savePath))
             {
                 DirectoryInfo root = new DirectoryInfo(savePath);
                 foreach (FileSystemInfo f in root.GetFileSystemInfos())
