@@ -31,7 +31,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         /// <summary>
         /// Shared by all picture checks on this instance.
         /// </summary>
-        Regex regex = new Regex(".+\\.(jpg|bmp|gif|png)");
+        Regex regex = new Regex(".+\\.(jpg|bmp|gif|png)", RegexOptions.IgnoreCase);
 
         Dictionary<string, string> dictShipCoseType = null;
         Dictionary<string, string> dictOnsell = null;
@@ -68,23 +68,23 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                 return validatorTaoBaoMsg;
             }
 
-            // isExtends branches on isDarwin. At this point isDarwin still holds whatever value an
-            // earlier call on this instance left, because it is set only in the loop below and
-            // never reset to false.
-            _isExtends = isExtends(addProductIdField);
+            // isDarwin is reset for every check and then set in the loop below.
+            isDarwin = false;
 
             // The schema key "darwin_sku" marks the category as Darwin. The flag then switches
             // size checks to darwin_size_mapping fields.
             foreach (string key in addProductIdField.Keys)
             {
-                // Once set, isDarwin stays true for later calls on the same service instance,
-                // because nothing resets it.
+                // isDarwin was reset above, so it reflects only the current schema.
                 if (key == "darwin_sku")
                 {
                     isDarwin = true;
                     break;
                 }
             }
+
+            // isExtends branches on isDarwin, so it runs after isDarwin is known.
+            _isExtends = isExtends(addProductIdField);
 
             // These lookup tables map stored codes to display names. The ship-fee, sell-type and
             // other checks below test those names for substrings.
@@ -523,7 +523,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         public void ValidatorContent(Sp_item spItem, ValidatorMessage<ValidatorTaobaoEnum> validatorTaoBaoMsg)
         {
             Sp_itemContent itemContent = _itemValidCheckDao.GetItemContent(spItem.Id);
-            if (string.IsNullOrEmpty(itemContent.Content) || string.IsNullOrEmpty(itemContent.Content.Trim()))
+            if (itemContent == null || string.IsNullOrEmpty(itemContent.Content) || string.IsNullOrEmpty(itemContent.Content.Trim()))
             {
                 validatorTaoBaoMsg.AddMessage(ValidatorTaobaoEnum.商品描述错误, "商品描述不能为空");
             }
@@ -610,7 +610,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                 {
                     item = kv.Key;
                     strPath = kv.Value;
-                    // The extension test is case-sensitive. It matches jpg, bmp, gif or png
+                    // The extension test ignores case. It matches jpg, bmp, gif or png
                     // anywhere followed by at least one character before the extension.
                     if (!regex.IsMatch(strPath))
                     {
@@ -675,6 +675,10 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             TmallItemAddSchemaGetRequest schemaGetRq = new TmallItemAddSchemaGetRequest();
             Sp_item item = _itemValidCheckDao.GetItem(itemId);
             Sp_sysSort sysSortEntity = _itemValidCheckDao.GetItemSysSort(itemId);
+            if (item == null || sysSortEntity == null)
+            {
+                return null;
+            }
             string strPartner = Renrafen.ToolBox.Tool.ToolServer.ProductData.GetSortById(sysSortEntity.Syssortid).Keys;
             // The category id sent to the schema API is the numeric Keys of the item's system
             // sort. A value that does not parse to a number becomes whatever DataConvert returns.
@@ -735,7 +739,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             Rule regexRule = inputField.GetRuleByName("regexRule");
             if (regexRule != null)
             {
-                if (!Regex.IsMatch(sourceStr, regexRule.Value))
+                if (!Regex.IsMatch(sourceStr ?? string.Empty, regexRule.Value))
                 {
                     validatorTaoBaoMsg.AddMessage(ValidatorTaobaoEnum.商品检查错误, inputField.Name + "不符合规范");
                 }
@@ -749,14 +753,14 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             if (minLengthRule != null)
             {
                 int minLength = DataConvert.ToInt(minLengthRule.Value);
-                int maxLength = DataConvert.ToInt(maxLengthRule.Value);
+                int maxLength = maxLengthRule != null ? DataConvert.ToInt(maxLengthRule.Value) : int.MaxValue;
                 // An exclusive length bound is turned into an inclusive one. min 1 exclusive
                 // becomes 2, and max 60 exclusive becomes 59.
                 if (minLengthRule.ExProperty != "include")
                 {
                     minLength = minLength + 1;
                 }
-                if (maxLengthRule.ExProperty != "include")
+                if (maxLengthRule != null && maxLengthRule.ExProperty != "include")
                 {
                     maxLength = maxLength - 1;
                 }
@@ -937,8 +941,11 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         /// <param name="validatorTaoBaoMsg"></param>
         private void CheckSpSellType(string spSellType, ValidatorMessage<ValidatorTaobaoEnum> validatorTaoBaoMsg, IDictionary<string, Field> addProductIdField)
         {
-            // item_type is read without a key check, so the schema must contain it or this call
-            // throws.
+            // Schemas without item_type are not checked.
+            if (!addProductIdField.ContainsKey("item_type"))
+            {
+                return;
+            }
             if (addProductIdField["item_type"].Type == FieldTypeEnum.Input)
             {
                 CheckInputField(addProductIdField["item_type"], spSellType, validatorTaoBaoMsg);
