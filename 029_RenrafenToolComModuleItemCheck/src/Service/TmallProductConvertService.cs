@@ -412,9 +412,14 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                             FireProgressChangedSafe();
                         }
                     }
-                    catch
-                    { 
-                        
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog("转换商品为天猫产品失败", ex);
+                        lock (_lockObj)
+                        {
+                            _curIndex++;
+                            FireProgressChangedSafe();
+                        }
                     }
                 }
             }
