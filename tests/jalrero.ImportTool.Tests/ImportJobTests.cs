@@ -155,6 +155,33 @@ namespace jalrero.ImportTool.Tests
             }
         }
 
+        /// <summary>
+        /// A product that the platform already holds for the item's key properties is matched: the upload updates that product
+        /// and keeps its id on the item, and adds no second one.
+        /// </summary>
+        [Fact]
+        public void AProductThePlatformAlreadyHoldsIsMatchedAndUpdatedNotAddedAgain()
+        {
+            using (Renrafen.Tests.MarketSite market = new Renrafen.Tests.MarketSite())
+            {
+                Sp_item item;
+                Sp_task task = StartTmallTask(market, out item);
+                market.Put("taobao", "products", "[{\"product_id\":500,\"nick\":\"tm-shop\",\"category_id\":\"50000436\",\"props\":{\"prop_20000\":\"3223\"}}]");
+                Session db = ToolDb();
+
+                Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter first =
+                    ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPresenter.ITmallProductCompleteCheckPresenter>();
+                first.ToolCode = CommonData.ToolCode;
+                first.Start(task);
+                Pump(() => db.GetEntityByKey<Sp_task>(task.Id).Uploadstate == 2);
+                first.UploadTmallProduct(db.GetEntityByKey<Sp_task>(task.Id), true);
+                Pump(() => db.GetEntityByKey<Sp_item>(item.Id).Productid > 0);
+
+                Assert.Equal(500, db.GetEntityByKey<Sp_item>(item.Id).Productid);
+                Assert.Equal(new[] { "500" }, JArray.Parse(market.Read("taobao", "products")).Select(p => (string)p["product_id"]).ToArray());
+            }
+        }
+
         [Fact]
         public void DeletingATaskRemovesItWithItsItemsAndTheirDetails()
         {

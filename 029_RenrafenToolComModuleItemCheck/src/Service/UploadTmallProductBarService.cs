@@ -158,6 +158,8 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                     {
                         return;
                     }
+                    try
+                    {
                     Sys_sysSort dict = checkTmallProductService.GetCategoryId(cpItem.ItemId);
 
                     long categoryId = 0;
@@ -236,7 +238,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                     // A failed match response is treated as "no existing product" and goes
                     // straight to creating one; a successful match goes to the else branch, which
                     // reads the matched id.
-                    if (!response.IsError)
+                    if (response.IsError)
                     {
                         List<Field> addProductParas = GetAddProductParas(cpItem);
 
@@ -250,7 +252,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                         }
 
                         // In this branch the brand id is sent even when it is 0; the add path
-                        // under a failed match sets it only when it is positive.
+                        // under a match without a usable id sets it only when it is positive.
                         addProductReq.BrandId = bId;
                         addProductReq.XmlData = SchemaWriter.WriteParamXmlString(addProductParas);
                         TmallProductSchemaAddResponse addProductResponse =
@@ -453,9 +455,11 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                         }
                     }
 
-                    // This is read before this item's own increment and outside the lock, so at
-                    // that point it only sees the increments made by earlier items and by the
-                    // other workers.
+                    // This is read after this item's own increment and inside the lock, so the
+                    // last item of the whole upload sees the increments of every worker.
+                    lock (_lockObj)
+                    {
+                    ++_curIndex;
                     if (_curIndex >= _totalCount)
                     {
                         // successTotal and failTotal count only this worker's share, while
@@ -477,17 +481,28 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                             }
                         }
                     }
-                    lock (_lockObj)
-                    {
-                        ++_curIndex;
                         FireProgressChangedSafe();
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failing item is logged and counted as a failure so progress still
+                        // reaches the total.
+                        Log.WriteLog("上传天猫产品失败", ex);
+                        failTotal++;
+                        _resultMsg = "上传失败";
+                        lock (_lockObj)
+                        {
+                            ++_curIndex;
+                            FireProgressChangedSafe();
+                        }
                     }
                 }
             }
             catch (Exception ex)
             {
-                // Any exception ends this worker's remaining items; they are neither counted nor
-                // reported as progress.
+                // An exception outside the per-item handling ends this worker; its remaining
+                // items are neither counted nor reported as progress.
                 Log.WriteLog("上传天猫产品失败", ex);
             }
             finally
@@ -506,10 +521,10 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
         {
             List<Field> list = new List<Field>();
             IDictionary<string, Field> dict = _checkTmallProductService.GetTmallProductAddSchemaRes(cpItem.ItemId, cpItem.Shopid);
-            string cnPropArr = cpItem.Props;
+            string cnPropArr = cpItem.Props ?? string.Empty;
             string[] resProp = cnPropArr.Split(';');
 
-            string trPropArr = cpItem.Propsstr;
+            string trPropArr = cpItem.Propsstr ?? string.Empty;
             string[] resPropStr = trPropArr.Split(';');
 
             foreach (string key in dict.Keys)
@@ -1017,10 +1032,10 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
             {
                 return list;
             }
-            string cnPropArr = cpItem.Props;
+            string cnPropArr = cpItem.Props ?? string.Empty;
             string[] resProp = cnPropArr.Split(';');
 
-            string trPropArr = cpItem.Propsstr;
+            string trPropArr = cpItem.Propsstr ?? string.Empty;
             string[] resPropStr = trPropArr.Split(';');
 
             foreach (String key in dict.Keys)
