@@ -452,8 +452,7 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
                         while (true)
                         {
                             // Polls every 2 seconds. Codes 05 and 06 mean the transfer is still
-                            // running, and any unlisted code also loops, so this waits until a
-                            // final code or a null reply arrives.
+                            // running; any other code or a null reply ends the wait.
                             Thread.Sleep(2000);
                             var infoRet = ToolServer.RenrafenData.GetAliPicUploadInfo(DataConvert.ToInt(picUploadId));
                             if (infoRet != null && infoRet.IsOk)
@@ -532,6 +531,8 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
                                 {
                                     errorMessage = infoRet.ErrorMessage;
                                     Log.WriteLog(infoRet.ErrorMessage);
+                                    notfind = newCount;
+                                    break;
                                 }
                             }
                             else
