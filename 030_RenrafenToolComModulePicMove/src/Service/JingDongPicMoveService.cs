@@ -201,6 +201,12 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
                         {
                             oldImgUrls.Add(oldPic);
                         }
+                        if (sourceUrl != oldPic && !string.IsNullOrEmpty(content.Content))
+                        {
+                            string movedImgPath = oldImgPath.Replace(itemDic.Value, oldPic);
+                            content.Content = content.Content.Replace(oldImgPath, movedImgPath);
+                            oldImgPath = movedImgPath;
+                        }
                         continue;
                     }
 
@@ -353,6 +359,10 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
                         }
                     }
                 }
+                if (isBreak)
+                {
+                    break;
+                }
             }
 
             //执行搬家成功之后，需要清除无用的图片，并保存修改后的内容
@@ -407,9 +417,9 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
             }
             request.NewDirName = folderName;
             CreatePaiPaiAlbumDirResponse response = ToolServer.Paipai.Picture.CreatePaiPaiAlbumDir(request, shopId);
-            while (response == null && ((PaiPaiResponse)response).IsError && index < 3)
+            while ((response == null || ((PaiPaiResponse)response).IsError) && index < 3)
             {
-                response = CreatePaipaiAlbum(shopId, index, picMoveEntity);
+                response = ToolServer.Paipai.Picture.CreatePaiPaiAlbumDir(request, shopId);
                 index++;
             }
             return response;
