@@ -504,7 +504,7 @@ namespace Renrafen.Tool.ComModule.PicMove.View
             else
             {
 
-                if (this.cobSpaceType.Items.Count > 0)
+                if (this.cobSpaceType.SelectedIndex < 0 && this.cobSpaceType.Items.Count > 0)
                 {
                     this.cobSpaceType.SelectedIndex = 0;
                 }
