@@ -117,9 +117,11 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Dao
                 {
                     if (shopItem != null)
                     {
-                        // A stored item with a null Onlinekey throws here, and the outer catch
-                        // then skips the whole sync after only logging.
-                        spItemDicOnline[shopItem.Onlinekey] = shopItem;
+                        // A stored item with a null Onlinekey is left out of the onlinekey map.
+                        if (shopItem.Onlinekey != null)
+                        {
+                            spItemDicOnline[shopItem.Onlinekey] = shopItem;
+                        }
                         spItemDicId[shopItem.Id] = shopItem;
                     }
                     
@@ -136,7 +138,7 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Dao
 
                     string tempOnlineKey = shopItem.Onlinekey;//保存当前商品的线上仓库编码
                     //如果线上仓库编码存在,则更新数据
-                    if (spItemDicOnline.ContainsKey(tempOnlineKey))
+                    if (tempOnlineKey != null && spItemDicOnline.ContainsKey(tempOnlineKey))
                     {
                         // Reuse the stored row's Id so UpdateByKey hits the existing record.
                         shopItem.Id = (spItemDicOnline[tempOnlineKey]).Id;
@@ -241,19 +243,19 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Dao
         private static bool EqualSpItemForField(int sysId, Shop_item spItem, Shop_item oldItem)
         {
             //检查公共的
-            if (spItem.Name.Equals(oldItem.Name) &&
-                spItem.Code.Equals(oldItem.Code) &&
+            if (string.Equals(spItem.Name, oldItem.Name) &&
+                string.Equals(spItem.Code, oldItem.Code) &&
                 CommonUtil.DataConvert.ToString(spItem.Listtime).Equals(CommonUtil.DataConvert.ToString(oldItem.Listtime)) &&
                 CommonUtil.DataConvert.ToString(spItem.Delisttime).Equals(CommonUtil.DataConvert.ToString(oldItem.Delisttime)) &&
                 spItem.State == oldItem.State &&
-                spItem.Onsell.Trim().Equals(oldItem.Onsell.Trim()) &&
-                spItem.Shopsortids.Equals(oldItem.Shopsortids) &&
-                spItem.Shopsortnames.Equals(oldItem.Shopsortnames) &&
-                spItem.Photo.Equals(oldItem.Photo) &&
-                spItem.Isrmd.Trim().Equals(oldItem.Isrmd.Trim()) &&
+                EqualTrimmed(spItem.Onsell, oldItem.Onsell) &&
+                string.Equals(spItem.Shopsortids, oldItem.Shopsortids) &&
+                string.Equals(spItem.Shopsortnames, oldItem.Shopsortnames) &&
+                string.Equals(spItem.Photo, oldItem.Photo) &&
+                EqualTrimmed(spItem.Isrmd, oldItem.Isrmd) &&
                 spItem.Nums == oldItem.Nums &&
                 spItem.Price == oldItem.Price &&
-                spItem.Validdate.Trim().Equals(oldItem.Validdate.Trim()) &&
+                EqualTrimmed(spItem.Validdate, oldItem.Validdate) &&
                 spItem.Syssortkeys == oldItem.Syssortkeys
                 )
             {
@@ -265,10 +267,10 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Dao
                 }
                 else if (sysId == 2)
                 {
-                    if (spItem.Showurl.Equals(oldItem.Showurl)
-                        && spItem.Shipway.Trim().Equals(oldItem.Shipway.Trim())
-                        && spItem.Shipwayname.Trim().Equals(oldItem.Shipwayname.Trim())
-                        && spItem.Useshiptpl.Trim().Equals(oldItem.Useshiptpl.Trim())
+                    if (string.Equals(spItem.Showurl, oldItem.Showurl)
+                        && EqualTrimmed(spItem.Shipway, oldItem.Shipway)
+                        && EqualTrimmed(spItem.Shipwayname, oldItem.Shipwayname)
+                        && EqualTrimmed(spItem.Useshiptpl, oldItem.Useshiptpl)
                         && spItem.Shipslow == oldItem.Shipslow
                         && spItem.Shipfast == oldItem.Shipfast
                         && spItem.Shipems == oldItem.Shipems
@@ -283,6 +285,11 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Dao
             // Any other sysId never compares equal, so its matched items are always written.
             return false;
 
+        }
+
+        private static bool EqualTrimmed(string a, string b)
+        {
+            return string.Equals(a == null ? null : a.Trim(), b == null ? null : b.Trim());
         }
     }
 }
