@@ -175,10 +175,11 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Presenter
         /// <param name="handlePictureView">显示实体类</param>
         public void Start(OpreationEnum opreationEnum, List<int> itemIdList, HandlePictureView handlePictureView)
         {
-            // This overload leaves _opreationEnum unchanged. The completion handler therefore
-            // keeps matching whatever operation was set last.
+            // This overload also records the operation, so the completion handler matches the
+            // operation started here.
             this._itemIdList = itemIdList;
             this._handlePictureView = handlePictureView;
+            this._opreationEnum = opreationEnum;
             this.OperationDescptionView.SetMsgText(opreationEnum);
             HandlePictureView.ShowOperationDescptionView(_operationDescptionView);
         }
