@@ -88,7 +88,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Presenter
                 item = _pictureWaterMarkService.GetSpItemById(itemId);
                 // Items with Sysid 9 keep their main and option photos in separate tables, so they
                 // take their own path and skip the shared download and size handling below.
-                if (item.Sysid == 9)
+                if (item != null && item.Sysid == 9)
                 {
                     AddJDTextAndImageWaterMark(item, null, waterText, textFont, textColor, transparence, markLocation, isAddWaterToo, compressSize);
                     continue;
@@ -224,7 +224,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Presenter
 
                 listSpPictures = _pictureWaterMarkService.GetSpPictureList(itemId);
                 item = _pictureWaterMarkService.GetSpItemById(itemId);
-                if (item.Sysid == 9)
+                if (item != null && item.Sysid == 9)
                 {
                     // Passes an empty text so that only the image watermark branch builds a marker
                     // on this path.
