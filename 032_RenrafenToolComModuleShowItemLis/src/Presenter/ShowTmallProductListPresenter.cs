@@ -211,6 +211,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Presenter
         {
             // Disposes the check presenter once its check has reported back.
             _tmallProductCheckPresenter.Dispose();
+            _tmallProductCheckPresenter = null;
             if (_checkOnBatchEdit)
             {
                 // Cleared first so that a later full check is not treated as a batch-edit check.
