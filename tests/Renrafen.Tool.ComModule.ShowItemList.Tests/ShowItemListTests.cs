@@ -222,6 +222,45 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
         }
 
         /// <summary>
+        /// The description picture download (下载描述图片) as the list opens it: its dialog's
+        /// 确定下载 starts the run; an item whose description is empty has nothing to download, and
+        /// the run's end closes the dialog.
+        /// </summary>
+        [Fact]
+        public void TheDescriptionPictureDownloadOfAnItemWithAnEmptyDescriptionEndsAndClosesItsDialog()
+        {
+            Sp_item item = AddItem("无描述T恤", "A1", 59m, 1);
+            _session.Insert(new Sp_itemContent { Itemid = item.Id, Content = string.Empty });
+            IShowItemListPresenter presenter = ObjectGetter.GetPresenter<IShowItemListPresenter>();
+            presenter.ToolCode = ModuleSite.ToolCode;
+            Form dialog = DescPictureHandleView.GetInstance();
+            bool started = false;
+            System.Diagnostics.Stopwatch watch = new System.Diagnostics.Stopwatch();
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (!started && dialog.Visible)
+                {
+                    started = true;
+                    watch.Start();
+                    Controls(dialog).OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                }
+                else if (started && watch.Elapsed > TimeSpan.FromSeconds(10))
+                {
+                    timer.Stop();
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+
+            presenter.ShowDescPictureHandleView(new List<int> { item.Id }, new List<int> { 0 }, new List<int>(), OpreationEnum.DownloadDescPic);
+            timer.Stop();
+
+            Assert.True(started);
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "the dialog stayed open after the download");
+        }
+
+        /// <summary>
         /// The batch text removal as the tool opens it: each item's new description in the HTML
         /// editor of the dialog, the edited text saved over the item's description.
         /// </summary>

@@ -90,6 +90,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
 
             _totalItemCount = 0;
             _inExc = true;
+            _uccorError = false;
             _itemIdList = itemIds;
             // An empty or null list reports completion immediately, without starting any thread.
             if (itemIds == null || itemIds.Count <= 0)
@@ -302,6 +303,10 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
             // 图片根路径
             string rootDir = AppConfig.CurrentDomainDirectory + @"pic\contentPic\"; ;
 
+            if (!Directory.Exists(rootDir))
+            {
+                Directory.CreateDirectory(rootDir);
+            }
 
             DirectoryInfo columnsDir = new DirectoryInfo(rootDir);
             _finishItemCount = 0;
@@ -320,11 +325,9 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                 {
                     itemId = DataConvert.ToInt(dirInfo.Name);
                 }
-                // Unlike the text variant, folders not in the list still advance the progress
-                // count here.
+                // Folders not in the list report progress here without advancing the count.
                 if (!itemIdlist.Contains(itemId))
                 {
-                    _finishItemCount++;
                     ProgressBarViewEntity viewEntity = new ProgressBarViewEntity();
                     viewEntity.CurValue = _finishItemCount;
                     viewEntity.MaxValue = _totalItemCount;
@@ -415,9 +418,14 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
             int count = 0;
             _finishItemCount = 0;
             opreationEnum = OpreationEnum.RemoveWaterMark;
+            _inExc = true;
             string exName = string.Empty;
             // 图片根路径
             string rootDir = AppConfig.CurrentDomainDirectory + @"pic\contentPic\"; ;
+            if (!Directory.Exists(rootDir))
+            {
+                Directory.CreateDirectory(rootDir);
+            }
             DirectoryInfo columnsDir = new DirectoryInfo(rootDir);
             _finishItemCount = 0;
             count = itemIdlist.Count;
@@ -484,6 +492,12 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                 viewEntity.TaskInfo = @"正在移除商品描述图片水印，请稍候";
                 viewEntity.ProgressInfo = string.Format(@"共{0}条商品，已移除{1}条商品的描述图片水印，还有{2}条商品的描述图片未处理完成", viewEntity.MaxValue, viewEntity.CurValue, viewEntity.MaxValue - viewEntity.CurValue);
                 FireProgressChangedSafe(viewEntity);
+            }
+            // Selected items without a folder are never counted, so a run that has not yet
+            // reported its end does so here.
+            if (_inExc)
+            {
+                FireDownloadFinishedSafe(itemIdlist);
             }
         }
 
@@ -785,6 +799,11 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                         FireProgressChangedSafe(viewEntity);
                     }
 
+                }
+                else
+                {
+                    _finishItemCount++;
+                    FireProgress();
                 }
             }
             catch (Exception ex)
