@@ -304,6 +304,37 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             Assert.Equal("<p>全棉面料</p>", _session.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content);
         }
 
+        /// <summary>
+        /// The name restore (还原名称) started after an earlier one was stopped (its dialog closed
+        /// before the end): each item gets its old name back and the end is reported.
+        /// </summary>
+        [Fact]
+        public void ANameRestoreAfterAStoppedOneRestoresTheOldNamesAndEnds()
+        {
+            Sp_item shirt = AddItem("红色T恤 包邮", "A1", 59m, 1);
+            Sp_item trousers = AddItem("蓝色裤子 包邮", "B2", 89m, 1);
+            _session.UpdateByKey(new Sp_item { Id = shirt.Id, Oldname = "红色T恤" });
+            _session.UpdateByKey(new Sp_item { Id = trousers.Id, Oldname = "蓝色裤子" });
+            INameRestoreService service = ObjectGetter.GetService<INameRestoreService>();
+            service.ToolCode = ModuleSite.ToolCode;
+            IList<int> ended = null;
+            service.RestoreFinished += ids => ended = ids;
+
+            service.Stop();
+            service.NameRestoreStar(new List<int> { shirt.Id, trousers.Id });
+            // the workers report through ToolServer.InvokeLabel, whose messages this thread pumps
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            while (ended == null && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+
+            Assert.NotNull(ended);
+            Assert.Equal("红色T恤", _session.GetEntityByKey<Sp_item>(shirt.Id).Name);
+            Assert.Equal("蓝色裤子", _session.GetEntityByKey<Sp_item>(trousers.Id).Name);
+        }
+
         private static IEnumerable<Control> Controls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));

@@ -93,6 +93,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
             if (itemIdList != null && itemIdList.Count > 0)
             {
                 _curIndex = 0;
+                _inExc = true;
                 _totalCount = itemIdList.Count;
                 _idList = itemIdList;
                 
@@ -158,18 +159,24 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                     {
                         return;
                     }
-                    itemName = _nameRestoreDao.GetOldName(itemId);
-                    // A product with no old name is left unchanged but still counts toward
-                    // progress.
-                    if (!string.IsNullOrEmpty(itemName))
+                    try
                     {
-                        _nameRestoreDao.Updatename(itemId, itemName);
+                        itemName = _nameRestoreDao.GetOldName(itemId);
+                        // A product with no old name is left unchanged but still counts toward
+                        // progress.
+                        if (!string.IsNullOrEmpty(itemName))
+                        {
+                            _nameRestoreDao.Updatename(itemId, itemName);
+                        }
+                    }
+                    catch (Exception itemEx)
+                    {
+                        Log.WriteLog("商品还原失败," + itemEx);
                     }
 
-                    // Interlocked because both threads share the counter; the value passed on may
-                    // already include the other thread's step.
-                    Interlocked.Increment(ref _curIndex);
-                    FireProgressChangedSafe(_curIndex);
+                    // Interlocked because both threads share the counter; each step passes on the
+                    // value its own increment produced.
+                    FireProgressChangedSafe(Interlocked.Increment(ref _curIndex));
                 }
             }
             catch (Exception ex)
@@ -208,7 +215,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
             }
 
             // Completion is raised from the progress call that sees the counter reach the total.
-            if (_curIndex >= _totalCount)
+            if (curValue >= _totalCount)
             {
                 FireRestoreFinishedSafe(_idList);
             }
