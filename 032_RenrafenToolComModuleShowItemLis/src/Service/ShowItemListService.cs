@@ -687,7 +687,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                 {
                     if (productListQuery.Discount.Trim().ToLower() == "false")
                     {
-                        sbCondition.Append(" and (sp_item.discount='" + EscapeSqlValue(productListQuery.Discount) + "' or sp_item.discount=null or sp_item.discount='')");
+                        sbCondition.Append(" and (sp_item.discount='" + EscapeSqlValue(productListQuery.Discount) + "' or sp_item.discount is null or sp_item.discount='')");
                     }
                     else 
                     {
@@ -698,7 +698,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                 {
                     if (productListQuery.Discount.Trim().ToLower() == "false")
                     {
-                        sbCondition.Append(" and (sp_item.payType='" + EscapeSqlValue(productListQuery.Discount) + "' or sp_item.payType=null or sp_item.payType='')");
+                        sbCondition.Append(" and (sp_item.payType='" + EscapeSqlValue(productListQuery.Discount) + "' or sp_item.payType is null or sp_item.payType='')");
                     }
                     else
                     {
