@@ -47,11 +47,11 @@ namespace Renrafen.Tool.ComModule.ShowItemList.View
             Sp_itemContentDescViewEntity viewEntity = this.listBox1.GetItem(index) as Sp_itemContentDescViewEntity;
             if (viewEntity != null && viewEntity.ItemId > 0 && index > -1 && list != null && list.Count > 0)
             {
-                if (this.cmbRemoveMethods.SelectedText == "使用方法一去除")
+                if (this.cmbRemoveMethods.Text == "使用方法一去除")
                 {
                     s = Presenter.ClearATagMethods1(viewEntity.OldItemDesc);
                 }
-                else if (this.cmbRemoveMethods.SelectedText == "使用方法二去除")
+                else if (this.cmbRemoveMethods.Text == "使用方法二去除")
                 {
                     s = Presenter.ClearATagMethods2(viewEntity.OldItemDesc);
                 }
@@ -290,6 +290,10 @@ namespace Renrafen.Tool.ComModule.ShowItemList.View
             int itemid = Renrafen.CommonUtil.DataConvert.ToInt(this.listBox1.SelectedValue);
             int index = listBox1.SelectedIndex;
             Sp_itemContentDescViewEntity viewEntity = listBox1.GetItem(index) as Sp_itemContentDescViewEntity;
+            if (viewEntity == null)
+            {
+                return;
+            }
             // Only a name that starts with the marker asks for confirmation and is unmarked.
             // Cancel leaves everything as it was.
             if (viewEntity.ItemName.IndexOf("(已保存)") == 0)
