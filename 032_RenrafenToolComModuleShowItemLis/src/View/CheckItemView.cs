@@ -193,7 +193,7 @@ namespace Renrafen.Tool.ComModule.ShowItemList.View
             }
             finally
             {
-                if (_curIndex >= _maxCount - 1)
+                if (_curIndex >= _maxCount)
                 {
                     _inCheck = false;
                 }
