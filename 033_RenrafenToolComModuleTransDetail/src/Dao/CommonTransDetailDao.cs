@@ -198,9 +198,8 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
                            from sp_property  
                            where itemid={0} and issellpro=1 ";
             int count = Session.GetCount(sql, itemId);
-            // True only when two or more distinct sell properties exist; a single one returns
-            // false.
-            return count>1;
+            // True when at least one distinct sell property exists.
+            return count>0;
         }
         /// <summary>
         /// 获取平台分类信息
@@ -611,9 +610,9 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
             }
             catch (Exception e)
             {
-                // Errors are logged and not rethrown. The returned id can be nonzero while some
-                // child rows were never written, or 0 if the item insert itself failed.
+                // Errors are logged and not rethrown; 0 is returned on any failure.
                 Log.WriteLog("保存转换后的商品信息出错", e);
+                itemId = 0;
             }
             return itemId;
         }
@@ -756,9 +755,9 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
             }
             catch (Exception e)
             {
-                // Errors are logged and not rethrown, so the caller gets whatever item id had been
-                // assigned before the failure.
+                // Errors are logged and not rethrown, so the caller gets 0 on any failure.
                 Log.WriteLog("保存转换后的商品信息出错", e);
+                itemId = 0;
             }
             return itemId;
         }
@@ -1379,11 +1378,15 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
                         dicSourceProNameAndDesProName_[sourFid] = fName;
                         dicSourceFIdAndDestFId_[sourFid] = custId;
                     }
-                    // Each source value id is inserted once. On a repeat only the cleaned name
-                    // from the current segment is used, together with the value id created the
-                    // first time.
+                    // Each source value id is inserted once. On a repeat the cleaned name from the
+                    // current segment, or the name resolved earlier when the segment has none, is
+                    // used together with the value id created the first time.
                     if (dicSourceProNameValueAndDesProNameValue_.ContainsKey(sourVid))
                     {
+                        if (string.IsNullOrEmpty(vName) && dicSourceVIdAndDestFId_.ContainsKey(sourVid))
+                        {
+                            vName = dicSourceVIdAndDestFId_[sourVid];
+                        }
                         vName = ReplaceSpecialCharForPaipai(vName);
                         custValueId = dicSourceProNameValueAndDesProNameValue_[sourVid];
                     }
