@@ -101,9 +101,12 @@ namespace Renrafen.Tool.ComModule.TransDetail.Presenter
 
         public void Dispose()
         {
-            // This throws if the view was never created, because the field is only set by the View
+            // The view may never have been created, because the field is only set by the View
             // getter or setter.
-            _transTaobaoToTmallView.Dispose();
+            if (_transTaobaoToTmallView != null)
+            {
+                _transTaobaoToTmallView.Dispose();
+            }
             _transTaobaoToTmallView = null;
         }
 
