@@ -253,7 +253,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                             }
                         }
 
-                        if (deoProList.Count == 0)
+                        if (deoProList == null || deoProList.Count == 0)
                         {
                             continue;
                         }
@@ -365,7 +365,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         // The target id is marked as used only after at least one value converted.
                         // A property without values leaves the target free for later properties
                         // and for matching by title.
-                        if (desProValueList.Count == 0)
+                        if (desProValueList == null || desProValueList.Count == 0)
                         {
                             continue;
                         }
@@ -570,7 +570,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         // Values that contain 其他, 其它 or 自定义 are never chosen. A match in the
                         // category name can go either way, since either name may contain the
                         // other.
-                        if (!IsOtherValue(proValue) && (itemName.IndexOf(proValue) >= 0 || (!string.IsNullOrEmpty(itemSortName) && (itemSortName.IndexOf(proValue) >= 0 || proValue.IndexOf(itemSortName) >= 0))))
+                        if (!string.IsNullOrEmpty(proValue) && !IsOtherValue(proValue) && (itemName.IndexOf(proValue) >= 0 || (!string.IsNullOrEmpty(itemSortName) && (itemSortName.IndexOf(proValue) >= 0 || proValue.IndexOf(itemSortName) >= 0))))
                         {//按宝贝名称和标题名称来限制属性值
                             toSpProperty = new Sp_property();
                             //销售属性和非销售属性都可以转换，ID保持一致
