@@ -435,7 +435,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         }
                     }
                 }
-                if (matchSysProperty.Count <= 0)
+                if (matchSysProperty == null || matchSysProperty.Count <= 0)
                 {
                     matchFailList.Add(td.Propertyid);
                     continue;
@@ -517,8 +517,8 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         
                         transViewEntity.SpPropertyList.Add(spSellProrty);
 
-                        string key = td.SysProperty.Name + ":" + td.Name;
-                        if (dicSourceCustomProValue.ContainsKey(key))
+                        string key = td.SysProperty == null ? null : td.SysProperty.Name + ":" + td.Name;
+                        if (key != null && dicSourceCustomProValue.ContainsKey(key))
                         {
                             // Maps the source "custom property id:value id" to the target
                             // "property id:sequence", which are used to rewrite the variant
