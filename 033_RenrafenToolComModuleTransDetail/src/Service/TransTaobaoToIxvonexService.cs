@@ -790,7 +790,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         }
                         else
                         {
-                            if (!isFirst)
+                            if (!isFirst && i == startIndex)
                             {
                                 string tmpTxt = (sp1PropertyValue.SysProperty != null && (sp1PropertyValue.SysProperty.Name.Contains("颜色") && !sp1PropertyValue.Name.Contains("色")) ? sp1PropertyValue.Name + "色" : sp1PropertyValue.Name);
                                 // For groups that are not last, the pair is appended and the
@@ -803,7 +803,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                                     StringBuilder sku = new StringBuilder();
                                     sku.Append(skuProBulider.ToString());
                                     sku.Append(temprystr.ToString());
-                                    temprystr.Append(ConvertSellProperty(allSellProperty, i + 1, count, price, sku, false));
+                                    temprystr1 = temprystr1 + ConvertSellProperty(allSellProperty, i + 1, count, price, sku, false);
                                 }
                                 else
                                 {
