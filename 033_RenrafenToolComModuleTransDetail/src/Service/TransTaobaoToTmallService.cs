@@ -44,6 +44,12 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
         /// </summary>
         private static object _lockObj = new object();
 
+        /// <summary>
+        /// Serialises the conversion of single items, which share the scratch fields of this
+        /// instance.
+        /// </summary>
+        private readonly object _transLock = new object();
+
         #region 数据绑定
         /// <summary>
         /// Cleared by Stop. Each worker checks it before starting the next item, so an item that is
@@ -363,7 +369,10 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                     {
                         // Any exception from the conversion, including schema fetch or XML parse
                         // failures, is confined to this item.
-                        Trans(itemIdList[i]);
+                        lock (_transLock)
+                        {
+                            Trans(itemIdList[i]);
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -487,6 +496,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                 assemblyDoc.LoadXml(addSchema);
                 //获取货品结构
                 IDictionary<string, Field> Dic = SchemaReader.ReadXmlForMap(assemblyDoc.InnerXml);
+                isDarwin = false;
                 foreach (string key in Dic.Keys)
                 {
                     if (key == "darwin_sku")
@@ -1427,6 +1437,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                                         }
                                         // Collects the sizes of this group from std_size_extends
                                         // fields whose rules depend on the group value.
+                                        PropertySizeValueDic.Clear();
                                         foreach (string key in Dic.Keys)
                                         {
                                             if (Dic[key].Id.IndexOf("std_size_extends") >= 0)
@@ -1688,7 +1699,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                                     // For a size property without SizeGroupType, only exact schema
                                     // values are carried over. They are named by the cleaned
                                     // schema display name.
-                                    if (p.Value.IndexOf(":") >= 0)
+                                    if (p.Value.IndexOf(":") >= 0 && newPropertyValueDic.ContainsKey(p.Value))
                                     {
                                         Sp_property pItem = new Sp_property();
                                         pItem.Itemid = p.Itemid;
@@ -2271,7 +2282,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                                         pItem.Name = pItem.Aliasname;
                                         pItem.Aliasname = "";
                                     }
-                                    pItem.Value = GetMatchProperty(PropertySizeValueDic, item.Syssortid, p.Value, p.Name);
+                                    pItem.Value = GetMatchProperty(newPropertyValueDic, item.Syssortid, p.Value, p.Name);
                                     // A value containing "-1", such as a synthetic 12:-1001, keeps
                                     // the old name when no name was found.
                                     if (string.IsNullOrEmpty(pItem.Name) && pItem.Value.IndexOf("-1") >= 0)
