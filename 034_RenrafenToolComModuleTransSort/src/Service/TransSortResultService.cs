@@ -23,15 +23,15 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         private const int QQSysId = 8;
 
         /// <summary>
-        /// Both dictionaries below live as long as this service and are never cleared, so entries
-        /// from earlier calls carry over.
+        /// The dictionaries below live as long as this service and are cleared when results are
+        /// reloaded.
         /// </summary>
         private ITransSortDao _transSortDao;
 
         /// <summary>
-        /// 按源类目缓存的目标层级集合
+        /// 按源类目、目标系统和目标店铺缓存的目标层级集合
         /// </summary>
-        private Dictionary<int, IList<Sys_sysSort>> _dicSysSysSortList = new Dictionary<int, IList<Sys_sysSort>>();
+        private Dictionary<string, IList<Sys_sysSort>> _dicSysSysSortList = new Dictionary<string, IList<Sys_sysSort>>();
 
         /// <summary>
         /// 腾讯的提点数据源
@@ -105,6 +105,7 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         public IList<AssignSortItemViewEntity> GetItemSortTransResult()
         {
             IList<Sp_transferRecord> records = _transSortDao.GetAllTranferRecord();
+            _dicSysSysSortList.Clear();
             // Precedence data must be loaded before GetOptionalSorts runs, because the filter
             // there for QQSysId reads it.
             LoadQQPrecedence(records);
@@ -148,6 +149,7 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         public IList<AssignSortItemViewEntity> GetItemSortTransResultByIsNoTransEnd()
         {
             IList<Sp_transferRecord> records = _transSortDao.GetAllTranferRecord();
+            _dicSysSysSortList.Clear();
             LoadQQPrecedence(records);
 
             IList<AssignSortItemViewEntity> result = new List<AssignSortItemViewEntity>();
@@ -192,8 +194,9 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         /// </summary>
         private void LoadQQPrecedence(IList<Sp_transferRecord> records)
         {
-            // Only the shop of the first QQSysId record is loaded (see the break below); records
-            // for other shops use the same data.
+            // Only the shop of the first QQSysId record is loaded (see the break below); data
+            // loaded earlier is cleared first.
+            _dicQQPrecedence.Clear();
             foreach (Sp_transferRecord record in records)
             {
                 if (record.Targetsysid == QQSysId)
@@ -233,16 +236,17 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
         private IList<Sys_sysSort> GetOptionalSorts(Sp_transferRecord record)
         {
             int sourceSortId = record.Sourcesortid;
-            // The cache key is only the source sort id, so the first target system seen for that
-            // source fixes the cached list.
-            if (_dicSysSysSortList.ContainsKey(sourceSortId))
+            // The cache key combines the source sort id, the target system and the target shop.
+            string cacheKey = sourceSortId + "_" + record.Targetsysid + "_" + record.Targetshopid;
+            if (_dicSysSysSortList.ContainsKey(cacheKey))
             {
-                return _dicSysSysSortList[sourceSortId];
+                return _dicSysSysSortList[cacheKey];
             }
 
             IList<Sys_sysSort> sorts = ToolServer.ProductData.ConvertSortToOtherSys(sourceSortId, record.Targetsysid);
             if (record.Targetsysid == QQSysId)
             {
+                LoadQQPrecedence(new List<Sp_transferRecord> { record });
                 IList<Sys_sysSort> qqSorts = new List<Sys_sysSort>();
                 foreach (Sys_sysSort sort in sorts)
                 {
@@ -255,7 +259,7 @@ namespace Renrafen.Tool.ComModule.TransSort.Service
                 }
                 sorts = qqSorts;
             }
-            _dicSysSysSortList[sourceSortId] = sorts;
+            _dicSysSysSortList[cacheKey] = sorts;
             return sorts;
         }
 
