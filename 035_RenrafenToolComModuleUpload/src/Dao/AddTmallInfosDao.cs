@@ -34,8 +34,8 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
         public string UpLoadTmallProduct(List<int> cpItemIdList)
         {
             // These hold across iterations and are never reset per item here; ProductAdd resets
-            // productId and url itself, but errMsg carries over, and the method returns only the
-            // last item's value.
+            // productId and url itself, but errMsg carries over and collects the image upload
+            // results of every item.
             long productId = 0;
             string errMsg = string.Empty;
             string url = string.Empty;
@@ -58,13 +58,12 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
                     Session.UpdateByKey(cpItem);
                     //上传产品图
                     IList<Cp_pic> cpPicList = Session.GetEntityListByWhere<Cp_pic>("cpitemid ={0}", id);
-                    // Each assignment overwrites errMsg, so only the sale-option image result of
-                    // the last uploaded item reaches the caller; main-product and gallery errors
-                    // are replaced.
-                    errMsg = ProductImgUpload(shopId, productId.ToInt(), cpPicList);
+                    // Gallery and sale-option image results are appended to errMsg, so earlier
+                    // messages reach the caller.
+                    errMsg += ProductImgUpload(shopId, productId.ToInt(), cpPicList);
                     //产品颜色尺码图
                     IList<Cp_sellproPic> cpSellProPicList = Session.GetEntityListByWhere<Cp_sellproPic>("cpitemid ={0}", id);
-                    errMsg = ProductPropimgUpload(shopId, productId.ToInt(), cpSellProPicList);
+                    errMsg += ProductPropimgUpload(shopId, productId.ToInt(), cpSellProPicList);
                 }
             }
             return errMsg;
