@@ -269,7 +269,7 @@ namespace Renrafen.Tool.ComModule.Upload.Dao
             #region 插入设置数据库
             /* 查找数据库是否重复商品编码,3，已处理未上架 1，已上架 0，待处理 */
 
-            IList<Cp_item> hasData = this.Session.GetEntityListByWhere<Cp_item>("code={0} and sysSortId = {1} and shopId = {2}", code, spItemEntity.Syssortid, spItemEntity.Shopid);
+            IList<Cp_item> hasData = string.IsNullOrEmpty(code) ? null : this.Session.GetEntityListByWhere<Cp_item>("code={0} and sysSortId = {1} and shopId = {2}", code, spItemEntity.Syssortid, spItemEntity.Shopid);
             if (hasData != null && hasData.Count > 0)
             {
                 // State 1 marks a listed record, left untouched with 0 returned; in any other
