@@ -95,8 +95,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 }
 
                 OfferModifyRequest request = new OfferModifyRequest();
-                // The JSON is joined from strings; quoted fields get no escaping, so a double
-                // quote in a subject or offer id would break the document.
+                // The JSON is joined from strings; text fields are escaped before they are placed
+                // inside quotes.
                 request.Offer = "{";
                 if (!string.IsNullOrEmpty(_offerEntity.SkuPics))
                 {
@@ -106,16 +106,15 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 }
 
                 // Fields without quotes (productFeatures, imageUriList, skuList, offerWeight) must
-                // already be valid JSON; an empty productFeatures leaves nothing after the colon
-                // here.
+                // already be valid JSON; an empty productFeatures is sent as an empty object.
                 request.Offer += "\"bizType\":\"" + _offerEntity.BizType + "\",\"supportOnlineTrade\":" + _offerEntity.SupportOnlineTrade.ToString().ToLower()
                     + ",\"pictureAuthOffer\":" + _offerEntity.PictureAuthOffer.ToString().ToLower() + ",\"priceAuthOffer\":" + _offerEntity.PriceAuthOffer.ToString().ToLower()
                     + ",\"skuTradeSupport\":" + _offerEntity.SkuTradeSupport.ToString().ToLower() + ",\"mixWholeSale\":" + _offerEntity.MixWholeSale.ToString().ToLower()
-                    + ",\"offerId\":\"" + _offerEntity.OfferId + "\",\"priceRanges\":\"" + _offerEntity.PriceRanges + "\",\"amountOnSale\":" + _offerEntity.AmountOnSale
-                    + ",\"productFeatures\":" + _offerEntity.ProductFeatures + ",\"categoryID\":\"" + _offerEntity.CategoryID + "\",\"periodOfValidity\":\"" + _offerEntity.PeriodOfValidity
-                    + "\",\"offerDetail\":\"" + _offerEntity.OfferDetail + "\",\"subject\":\"" + _offerEntity.Subject + "\",\"imageUriList\":" + _offerEntity.ImageUriList
+                    + ",\"offerId\":\"" + EscapeJson(_offerEntity.OfferId) + "\",\"priceRanges\":\"" + EscapeJson(_offerEntity.PriceRanges) + "\",\"amountOnSale\":" + _offerEntity.AmountOnSale
+                    + ",\"productFeatures\":" + (string.IsNullOrEmpty(_offerEntity.ProductFeatures) ? "{}" : _offerEntity.ProductFeatures) + ",\"categoryID\":\"" + _offerEntity.CategoryID + "\",\"periodOfValidity\":\"" + _offerEntity.PeriodOfValidity
+                    + "\",\"offerDetail\":\"" + _offerEntity.OfferDetail + "\",\"subject\":\"" + EscapeJson(_offerEntity.Subject) + "\",\"imageUriList\":" + _offerEntity.ImageUriList
                     + ",\"freightType\":\"" + _offerEntity.FreightType + "\",\"sendGoodsAddressId\":\"" + _offerEntity.SendGoodsAddressId + "\",\"freightTemplateId\":\""
-                    + _offerEntity.FreightTemplateId + "\",\"offerWeight\":" + _offerEntity.OfferWeight + ",\"skuList\":" + _offerEntity.SkuList + ",\"1459\":\"" + _offerEntity.Unit + "\"";
+                    + _offerEntity.FreightTemplateId + "\",\"offerWeight\":" + _offerEntity.OfferWeight + ",\"skuList\":" + _offerEntity.SkuList + ",\"1459\":\"" + EscapeJson(_offerEntity.Unit) + "\"";
                 request.Offer += "}";
 
                 OfferModifyResponse response = Renrafen.ToolBox.Tool.ToolServer.Ixvonex.Item.OfferModify(request, spItem.Shopid);
@@ -206,11 +205,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             {
                                 //迁移图片后返回的路径
                                 string taobaoUrl = MovePictureToTaobao.MoveToAlibb(AppConfig.CurrentDomainDirectory + property.PicUrl, spItem.Shopid, ref errorMsg);
-                                skuPropertySet += "{\"" + property.Value + "\":\"" + taobaoUrl + "\"},";
+                                skuPropertySet += "{\"" + EscapeJson(property.Value) + "\":\"" + taobaoUrl + "\"},";
                             }
                             else
                             {
-                                skuPropertySet += "{\"" + property.Value + "\":\"http://img.china.ixvonex.com/" + property.PicUrl + "\"},";
+                                skuPropertySet += "{\"" + EscapeJson(property.Value) + "\":\"http://img.china.ixvonex.com/" + property.PicUrl + "\"},";
                             }
                         }
 
@@ -231,7 +230,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     // Trim strips only the trailing comma left by the loop, e.g. "{..},{..},"
                     // becomes "{..},{..}".
                     skuPropertySet = skuPropertySet.Trim(',');
-                    skuPics = "{\"" + skuPropertyNames + "\":[" + skuPropertySet + "]}";
+                    skuPics = "{\"" + EscapeJson(skuPropertyNames) + "\":[" + skuPropertySet + "]}";
                 }
             }
 
@@ -240,7 +239,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 productFeatures += "{";
                 foreach (string key in productParameter.Keys)
                 {
-                    productFeatures += "\"" + key + "\":\"" + productParameter[key] + "\",";
+                    productFeatures += "\"" + EscapeJson(key) + "\":\"" + EscapeJson(productParameter[key]) + "\",";
                 }
                 // productFeatures always starts with "{" at this point, so this check always
                 // passes.
@@ -289,7 +288,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             {
                                 continue;
                             }
-                            specAttributes += "\"" + pros[1] + "\":\"" + pros[2] + "\",";
+                            specAttributes += "\"" + EscapeJson(pros[1]) + "\":\"" + EscapeJson(pros[2]) + "\",";
                         }
                         if (!string.IsNullOrEmpty(specAttributes))
                         {
@@ -371,13 +370,13 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             {
                 // Double quotes become single quotes and backslashes are removed so the
                 // description can sit inside a quoted JSON string; newlines and other control
-                // characters are not escaped.
+                // characters are then escaped.
                 string itemContent = sp_ItemContent.Content.Replace("\"", "'");
                 if (itemContent.Contains("\\"))
                 {
                     itemContent = itemContent.Replace("\\", "");
                 }
-                offerEntity.OfferDetail = itemContent;
+                offerEntity.OfferDetail = EscapeJson(itemContent);
             }
             offerEntity.Subject = spItem.Name;
             offerEntity.ImageUriList = ImageUriList;
@@ -425,6 +424,31 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             Sp_sysSort sort = this._spSysSortDao.GetEntityByItemId(itemId);
             Sys_sysSort sysSort = ProductData.GetSortById(sort.Syssortid);
             return sysSort.Keys;
+        }
+
+        /// <summary>
+        /// Escapes a value for use inside a quoted JSON string.
+        /// </summary>
+        private static string EscapeJson(object value)
+        {
+            string text = Convert.ToString(value);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(text.Length);
+            foreach (char c in text)
+            {
+                if (c == '"' || c == '\\')
+                {
+                    sb.Append('\\').Append(c);
+                }
+                else if (c < ' ')
+                {
+                    sb.Append("\\u").Append(((int)c).ToString("x4"));
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+            return sb.ToString();
         }
         #endregion
         #region IUploadBaseService 成员
