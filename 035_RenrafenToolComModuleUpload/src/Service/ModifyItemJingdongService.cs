@@ -393,15 +393,16 @@ namespace Renrafen.Tool.ComModule.Upload.Service
 
                 // Pictures are grouped by colour name. Pictures with the same name share one image
                 // write, whatever their Colorid is.
-                if (dicJDSkuPicProperty.ContainsKey(sp_pictures.Colorname))
+                string colorNameKey = sp_pictures.Colorname ?? string.Empty;
+                if (dicJDSkuPicProperty.ContainsKey(colorNameKey))
                 {
 
-                    dicJDSkuPicProperty[sp_pictures.Colorname].Add(sp_pictures);
+                    dicJDSkuPicProperty[colorNameKey].Add(sp_pictures);
                 }
                 else
                 {
-                    dicJDSkuPicProperty[sp_pictures.Colorname] = new List<Sp_jdSkuPic>();
-                    dicJDSkuPicProperty[sp_pictures.Colorname].Add(sp_pictures);
+                    dicJDSkuPicProperty[colorNameKey] = new List<Sp_jdSkuPic>();
+                    dicJDSkuPicProperty[colorNameKey].Add(sp_pictures);
                 }
 
                 // uploadResponse is not changed inside this loop, so this check passes while the
