@@ -256,6 +256,12 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     editItemContentDto.SellerUin = sellerUin;
                     UploadEditItemContentRequest uploadEditItemContentRequest = new UploadEditItemContentRequest(editItemContentDto);
                     UploadEditItemContentResponse uploadEditItemcontentResponse = _modiftItemPaiPaiDao.AddItemContent(uploadEditItemContentRequest, spItem.Shopid);
+                    if (!string.IsNullOrEmpty(editItemContentDto.ItemCode) && uploadEditItemcontentResponse != null && uploadEditItemcontentResponse.IsError)
+                    {
+                        UploadMessage contentMessage = GetUploadMessage(uploadEditItemcontentResponse);
+                        contentMessage.OnlineKey = onlineKey;
+                        return contentMessage;
+                    }
 
                     //e//如果有详细信息，先上传详细信息
                 }
@@ -824,8 +830,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// <param name="addItem"></param>
         private void SetValidDuration(Sp_item sp_Item, EditItemInfoDTO addItem)
         {
-            // Validdate is trimmed directly, with no null default as the other fields have.
-            switch (sp_Item.Validdate.Trim())
+            // A null Validdate is treated as empty and gets the default duration.
+            switch ((sp_Item.Validdate ?? "").Trim())
             {
                 case "7":
                     // Durations are in seconds: 7 days is 7 × 86400 = 604800, 14 days is 1209600.
@@ -982,9 +988,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 }
                 if (blnExistPropertyId) continue; //在lstPropertyId中已存在，跳过
                 #region 属性和值
+                if (item.SysProperty == null) continue;
                 string strName = DataConvert.ToString(item.SysProperty.Name).Trim(); //属性名称
                 string strValue = item.Value.ToString(); //属性值（所有属性均是ChildSpProperty集合）
-                if (item.SysProperty == null) continue;
                 string strKeys = item.SysProperty.Keys;
                 string strValueType = item.SysProperty.Valuetype.ToString(); //0-文本 1-多选框 2-单选框
                 bool blnExistParentName = false;
