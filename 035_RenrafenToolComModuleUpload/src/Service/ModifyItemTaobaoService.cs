@@ -253,6 +253,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     // The result of the picture upload is checked by the shared failure block
                     // below.
                     msg = AddItemImages(spItem, response.Item.NumIid);
+                    if (msg == null)
+                    {
+                        msg = GetUploadMessage(response);
+                    }
                    
                     #endregion
                 }
@@ -485,7 +489,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 }
             }
 
-            // With no stored pictures, this returns null and Upload then reads msg.IsOk on it.
+            // With no stored pictures, this returns null and Upload then keeps the main update's result.
             return msg;
         }
 
