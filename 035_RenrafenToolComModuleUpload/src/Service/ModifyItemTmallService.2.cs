@@ -895,7 +895,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 };
                 schemaList.Add(singleCheckField);
 
-                var has_promise_val = DataConvert.ToBoolean(request.SellPromise);
+                var has_promise_val = DataConvert.ToBoolean(request.HasWarranty);
                 bool bb1 = has_promise_val;
                 if (bb1)
                 {
