@@ -325,7 +325,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         if (temp2 != null)
                         {
                             complexValue.SetSingleCheckFieldValue(temp2.Id, new Value(sizeValue));
-                            if (!string.IsNullOrEmpty(aliasName))
+                            if (!string.IsNullOrEmpty(aliasName) && inSizeValue != null)
                             {
                                 complexValue.SetInputFieldValue(inSizeValue.Id, aliasName);
                             }
@@ -522,7 +522,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 var complexValueList = new List<ComplexValue>();
                 // The standard path walks sizes used in skus and emits a row only when the size
                 // has an alias or a mapping.
-                if (sizeField.Type == FieldTypeEnum.SingleCheckFieldType)
+                if (sizeField != null && sizeField.Type == FieldTypeEnum.SingleCheckFieldType)
                 {
                     foreach (var item in dicSizeValue.Keys)
                     {
@@ -618,7 +618,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         }
                     }
                 }
-                else if (sizeField.Type == FieldTypeEnum.InputFieldType)//输入框
+                else if (sizeField != null && sizeField.Type == FieldTypeEnum.InputFieldType)//输入框
                 {
                     // The free-text path walks the '$' size keys instead, writing the mapped
                     // display text into the size column.
