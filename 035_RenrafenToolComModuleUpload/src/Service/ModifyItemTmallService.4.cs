@@ -145,7 +145,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                 {
                                     // For an input-type colour written as "pid:vid$text:alias",
                                     // this takes the part after the first colon following "$".
-                                    inputCol = keyValueStr.Split('$')[1].Split(':')[1];
+                                    string[] dollarParts = keyValueStr.Split('$')[1].Split(':');
+                                    if (dollarParts.Length >= 2)
+                                    {
+                                        inputCol = dollarParts[1];
+                                    }
                                 }
                                 else
                                 {
@@ -307,10 +311,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     {
                         if (pitem.Value.IndexOf(":") > 0)
                         {
-                            // StartsWith with an empty colorPid is always true, so when no colour
-                            // field was found every "pid:vid" value with an alias lands in
-                            // colorValuedic and the size branch is never reached.
-                            if (pitem.Value.StartsWith(colorPid))
+                            // StartsWith with an empty colorPid is always true, so the colour
+                            // branch is taken only when a colour field was found.
+                            if (!string.IsNullOrEmpty(colorPid) && pitem.Value.StartsWith(colorPid))
                             {
                                 // The first alias seen for a value id wins; later duplicates are
                                 // ignored instead of making Add throw.
