@@ -180,7 +180,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 if (itemGetResponse.Item != null)
                 {
                     //当pids不为空才插入数据，反之过滤
-                    if (itemGetResponse.Item.Skus.Count > 0)
+                    if (itemGetResponse.Item.Skus != null && itemGetResponse.Item.Skus.Count > 0)
                     {
                         //删除SKU后，再更新属性；这个时候会把ModifyItemField不会处理的属性也自动删除掉
                         foreach (var sku in itemGetResponse.Item.Skus)
@@ -382,6 +382,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             }
 
             var itemimgs = response.Item.PropImgs;
+            if (itemimgs == null)
+            {
+                return message;
+            }
             ItemPropimgDeleteResponse deleteImageResponse = null;
             var deleteImageRequest = new ItemPropimgDeleteRequest();
             foreach (var itemImg in itemimgs)
