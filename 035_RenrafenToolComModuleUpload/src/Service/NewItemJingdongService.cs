@@ -427,16 +427,16 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         }
                     }
                 }
-                // A null color name used as a dictionary key throws ArgumentNullException, which
-                // ends in Upload's catch.
-                if (dicPics.ContainsKey(jdSkuPic.Colorname))
+                // Pictures with no color name are grouped under an empty key.
+                string colorKey = jdSkuPic.Colorname ?? string.Empty;
+                if (dicPics.ContainsKey(colorKey))
                 {
-                    dicPics[jdSkuPic.Colorname].Add(jdSkuPic);
+                    dicPics[colorKey].Add(jdSkuPic);
                 }
                 else
                 {
-                    dicPics[jdSkuPic.Colorname]=new List<Sp_jdSkuPic>();
-                    dicPics[jdSkuPic.Colorname].Add(jdSkuPic);
+                    dicPics[colorKey]=new List<Sp_jdSkuPic>();
+                    dicPics[colorKey].Add(jdSkuPic);
                 }
 
                 // result is never reassigned in this loop, so this check does not stop it.
@@ -467,10 +467,13 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             }
                         }
                     }
-                    // Each group's result overwrites the previous one, so only the last group's
-                    // outcome is returned. ifMainPic holds the flag of the last picture read in
-                    // the first loop.
+                    // Stops at the first group that fails, returning that error. ifMainPic holds
+                    // the flag of the last picture read in the first loop.
                     result = UploadPhotoNew(spItem, numId, pic, ifMainPic, 0, attibuteValueId);
+                    if (!result.IsOk)
+                    {
+                        return result;
+                    }
                 }
             }
             return result;
