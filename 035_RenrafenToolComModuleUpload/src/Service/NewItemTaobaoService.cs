@@ -173,9 +173,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 }
                 SetStuffStatus(spItem, request);
                 request.LocationState = (spItem.Province != null) ? spItem.Province.Trim() : string.Empty;
-                // The city is guarded by the province null check. The city's own value is trimmed
-                // as it is.
-                request.LocationCity = (spItem.Province != null) ? spItem.City.Trim() : string.Empty;
+                // The city is guarded by its own null check and trimmed.
+                request.LocationCity = (spItem.City != null) ? spItem.City.Trim() : string.Empty;
                 SetType(spItem, request);
                 request.Price = spItem.Price.ToString();
                 request.Increment = spItem.Pricerise.ToString();
@@ -748,7 +747,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         private UploadMessage AddItemImages(Sp_item spItem, long numId)
         {
             IList<Sp_pictures> picList = _spPicturesDao.GetList(spItem.Id);
-            UploadMessage uploadMsg = null;
+            UploadMessage uploadMsg = new UploadMessage();
+            uploadMsg.IsOk = true;
             int count = picList.Count;
             // At most the first five stored pictures are uploaded as item images. Position 0 is
             // the major picture.
@@ -959,6 +959,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             {
                 if (match.Success && match.Groups["proValueId"].Success)
                 {
+                    value = string.Empty;
                     proValueId = DataConvert.ToInt(match.Groups["proValueId"].Value);
                     if (dicProValueIdAndValue.ContainsKey(proValueId))
                     {
