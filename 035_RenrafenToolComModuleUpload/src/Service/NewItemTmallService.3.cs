@@ -365,7 +365,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             // value containing "-" stores the third piece instead of the second. A
                             // pid repeated within one SKU throws, because Dictionary.Add rejects
                             // duplicate keys.
-                            if (valueSp[1].Contains("-"))
+                            if (valueSp.Length >= 2 && valueSp[1].Contains("-"))
                             {
                                 if (valueSp.Length >= 3)
                                 {
