@@ -219,8 +219,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     string[] OuterIds = request.SkuOuterIds.Split(',');
                     string[] Barcodes = request.SkuBarcode.Split(',');
                     string[] Sizes = request.SkuHdHeight.Split(',');
-                    // b is never reset inside the loop. Once any entry lacks a ":" separator, that
-                    // SKU and every SKU after it are skipped.
+                    // b is reset for each SKU. If an entry lacks a ":" separator, only that SKU is
+                    // skipped.
                     bool b = false;
                     
                     for (int i = 0; i < skuPropertys.Length; i++)
@@ -228,6 +228,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         // Reused for each SKU. It is cleared so that values from the previous SKU
                         // do not leak into this one.
                         dicProvalue.Clear();
+                        b = false;
                         string sizeProVid = string.Empty;
                         string size = string.Empty;
                         string colorProvalue = string.Empty;
@@ -328,7 +329,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         }
                         else if (sizeRecommonHeight != null)
                         {
-                            complex.SetSingleCheckFieldValue(sizeRecommonHeight.Id, new RENRAFEN.Schema.Values.Value(size));
+                            complex.SetInputFieldValue(sizeRecommonHeight.Id, size);
                         }
 
                         //颜色
