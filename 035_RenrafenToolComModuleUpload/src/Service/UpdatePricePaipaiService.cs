@@ -42,6 +42,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             }
 
             Sp_item spItem = _spItemDao.Get(uploadTaskDetail.Itemid);
+            if (spItem == null)
+            {
+                return new UploadMessage(false, "商品不存在");
+            }
 
             stockList = UpdatePrice(spItem);
 
@@ -90,7 +94,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 if (sells.Length > 2)
                 {
                     stock.StockAttr = sells[2];
-                    stock.StockRemark = sells[3];
+                    stock.StockRemark = sells[4];
                 }
                 stock.StockPrice = DataConvert.ToInt(sells[0]);
                 stock.StockCount = DataConvert.ToInt(sells[1]);
@@ -134,9 +138,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         }
                         sellInfos = sellInfos.Trim('|');
                     }
-                    // The code and remark become fields 3 and 4, which UpdatePrice reads as
-                    // StockAttr and StockRemark. A comma inside any of these fields shifts the
-                    // split.
+                    // The code and remark become fields 3 and 4; UpdatePrice reads field 4 as
+                    // StockRemark. A comma inside any of these fields shifts the split.
                     sellProperty = DataConvert.ToInt(sellProperties[i].Price * 100) + "," + nums + "," + sellInfos + "," + code + "," + remark;
                     sellPropertiesList.Add(sellProperty);
                 }
