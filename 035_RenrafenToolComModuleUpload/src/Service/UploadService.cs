@@ -73,6 +73,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// 上传任务Id
         /// </summary>
         private int _taskId = 0;
+
+        /// <summary>
+        /// 上传结束判断锁
+        /// </summary>
+        private readonly object _endLock = new object();
         #endregion
 
         /// <summary>
@@ -215,10 +220,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     uploadDetailList = new List<Sp_uploadTaskDetail>();
                 }
 
-                // For a selection, the total counts the requested ids, not the detail rows
-                // returned. If the DAO returns fewer rows, success plus fail never reaches this
-                // total, and the end event never fires from the workers.
-                _uploadCount = itemIds.Count;
+                // For a selection, the total counts the detail rows returned, so success plus
+                // fail reaches it once every returned row has been handled.
+                _uploadCount = uploadDetailList.Count;
 
                 if (uploadDetailList.Count > 0)
                 {
@@ -383,11 +387,19 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// <param name="uploadType"></param>
         public void StartUpload(int uploadType, int taskId)
         {
-            // Unlike the other start methods, this one resets no counters and has no end event
-            // fallback. With nothing waiting, no worker starts and UploadEnded is not raised from
-            // here.
+            // Like the other start methods, this one resets the counters, and with nothing
+            // waiting it raises UploadEnded directly.
             IList<Sp_uploadTaskDetail> uploadDetailList = new List<Sp_uploadTaskDetail>();
             uploadDetailList = _uploadDao.GetUploadTaskDetails(Sp_uploadTaskDetail.UploadStateEnum.WaitUpload, uploadType, string.Empty, taskId);
+            _successCount = 0;
+            _failCount = 0;
+            _uploadCount = uploadDetailList == null ? 0 : uploadDetailList.Count;
+            if (_uploadCount == 0)
+            {
+                FireUploadEndedThreadSafe(_successCount, _failCount);
+                _inExc = false;
+                return;
+            }
             OperateMovePhotoBeforeUpload(uploadDetailList);
             UploadMultiThread(uploadDetailList);
         }
@@ -512,10 +524,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             }
                             else
                             {
-                                // This branch reuses the last result object and leaves task
-                                // unchanged. The fail count still rises for each skipped item, but
-                                // the detail record being saved is still the one from the item
-                                // that hit the limit.
+                                // This branch reuses the last result object and marks the current
+                                // item as failed with the same error, without calling the service.
+                                task = uploadList[i];
+                                task.OnlineKey = resultMsg.OnlineKey;
                                 resultMsg.IsOk = false;
                                 resultMsg.ErrorMessage = "QUANTITY_ITEM_CAT_TOO_LARGE";
                             }
@@ -537,16 +549,18 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             if (resultMsg != null && resultMsg.IsOk)
                             {
                                 //修改数据库的数据，同时主界面也要变化
-                                _successCount++;
+                                Interlocked.Increment(ref _successCount);
                                 task.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess;
                                 task.Uploadfailmsg = string.Empty;
                             }
                             else
                             {
-                                _failCount++;
+                                Interlocked.Increment(ref _failCount);
                                 task.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.UploadFail;
                                 #region 当处理出现问题时，原来的代码不会继续往下进行有点不符合逻辑
                                 task.Uploadfailmsg = resultMsg.ErrorMessage;
+                                try
+                                {
 
                                 // Rollback runs only if the platform already returned an online
                                 // key, meaning the listing reached the marketplace before the step
@@ -579,6 +593,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                 // sent.
                                 RenrafenData.UploadFaultReason(this.ToolCode, this.ToolCode + "上传商品失败", username,
                                     task.Shopname, this.ToolCode, this.ToolCode + "失败原因", resultMsg.ErrorMessage);
+                                }
+                                catch (Exception rollbackEx)
+                                {
+                                    Log.WriteLog("回滚或上报数据" + task.Id + "出现异常", rollbackEx);
+                                }
                                 #endregion
                             }
 
@@ -605,12 +624,15 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 try
                 {
                     // Every worker runs this check in its finally block, so the last one to finish
-                    // is the one that fires the end event. With unsynchronised counters the sum
-                    // can stay below _uploadCount, or more than one worker can see it reached.
-                    if (_successCount + _failCount >= _uploadCount)
+                    // is the one that fires the end event. The check runs under a lock and only
+                    // while _inExc is set, so the event fires at most once.
+                    lock (_endLock)
                     {
-                        FireUploadEndedThreadSafe(_successCount, _failCount);
-                        _inExc = false;
+                        if (_inExc && _successCount + _failCount >= _uploadCount)
+                        {
+                            FireUploadEndedThreadSafe(_successCount, _failCount);
+                            _inExc = false;
+                        }
                     }
                 }
                 catch (Exception e)
