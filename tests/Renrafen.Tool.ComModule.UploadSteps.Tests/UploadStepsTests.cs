@@ -214,6 +214,23 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
         }
 
         /// <summary>
+        /// The repeat-check step through its presenter, for a task with no item to check: it goes on
+        /// at once to the next steps (the task keeps the detail step).
+        /// </summary>
+        [Fact]
+        public void ATaskWithNothingToCheckGoesOnFromTheRepeatCheckStep()
+        {
+            ShipModules();
+            Sp_task task = _session.Insert(new Sp_task { Shopid = _shop.Id, Sysid = 1 });
+            IItemRepeatedCheckBarPrensenter presenter = ObjectGetter.GetPresenter<IItemRepeatedCheckBarPrensenter>();
+            presenter.ToolCode = ToolCode;
+
+            presenter.Start(task);
+
+            PumpUntil(() => _session.GetEntityByKey<Sp_task>(task.Id).Uploadstate == (int)UploadItemStep.Common.UploadStateEnum.ItemDetailCheck);
+        }
+
+        /// <summary>
         /// The picture step through its presenter, with no picture to move: it builds the task's upload
         /// rows and hands on to the item-info step, which stops on the overwrite row.
         /// </summary>

@@ -107,14 +107,18 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Prensenter
             }
 
             IList<CheckRepeatSpitemViewEntity> needCheckRepeatSpitemList = _itemRepeatedCheckBarService.NeedCheckRepeatSpitemList(_spTask.Id);
-            // With no items, no progress is shown and CheckFinished is never raised, so the next
-            // step is not started from here.
+            // With no items, no progress is shown and the finish handler runs at once with an
+            // empty list, so the next step is still started from here.
             if (needCheckRepeatSpitemList.Count > 0)
             {
                 // The range is 0 to the item count. The service reports 1-based positions, so the
                 // last item reaches the maximum.
                 View.InitialView("正在检测重复商品,请稍候...", needCheckRepeatSpitemList.Count, 0);
                 _itemRepeatedCheckBarService.CheckRepeatSpitemList(needCheckRepeatSpitemList);
+            }
+            else
+            {
+                _itemRepeatedCheckBarService_CheckFinished(new List<CheckRepeatSpitemViewEntity>());
             }
         }
         /// <summary>
