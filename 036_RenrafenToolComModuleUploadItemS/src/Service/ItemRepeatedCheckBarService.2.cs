@@ -52,6 +52,8 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Service
         static Object _lockObj = new object();
         private int _curIndex = 0;
         private int _totalCount = 0;
+        // The lists handed to the workers of the latest run; workers of earlier runs stop adding.
+        private List<Object> _runLists = new List<Object>();
 
 
         /// <summary>
@@ -95,9 +97,13 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Service
             }
             // The total, counter, result list and running flag are reset before any thread starts,
             // because workers read them from their first item on.
-            _totalCount = needCheckRepeatSpitemList.Count;
-            _curIndex = 0;
-            CheckRepeatSpitemResult = new List<CheckRepeatSpitemViewEntity>();
+            lock (_lockObj)
+            {
+                _totalCount = needCheckRepeatSpitemList.Count;
+                _curIndex = 0;
+                CheckRepeatSpitemResult = new List<CheckRepeatSpitemViewEntity>();
+                _runLists = new List<Object> { checkList1, checkList2, checkList3 };
+            }
             _inExc = true;
 
             Thread th;
@@ -143,7 +149,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Service
                 {
                     // Stop takes effect between items. A check already in progress still
                     // completes.
-                    if (!_inExc)
+                    if (!_inExc || !_runLists.Contains(parm))
                     {
                         return;
                     }
@@ -155,6 +161,10 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Service
                         {
                             lock (_lockObj)
                             {
+                                if (!_runLists.Contains(parm))
+                                {
+                                    return;
+                                }
                                 CheckRepeatSpitemResult.Add(needCheckRepeatSpitemList[k]);
                             }
                         }
@@ -172,6 +182,10 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Service
                     // CheckFinished.
                     lock (_lockObj)
                     {
+                        if (!_runLists.Contains(parm))
+                        {
+                            return;
+                        }
                         _curIndex++;
                         this.FireProgressChangedSafe(_curIndex);
                     }
