@@ -102,13 +102,17 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Prensenter
 
             IList<CheckRepeatSpitemViewEntity> needCheckRepeatSpitemList = _itemRepeatedCheckBarService.NeedCheckRepeatSpitemList(_spTask.Id);           
 
-            // With no items, no view is initialised and no check is started. Uploadstate is left
-            // unchanged and the second step is not opened from here.
+            // With no items, no view is initialised and no check is started; the finish handler
+            // runs at once with an empty list, so the second step is still opened.
             if (needCheckRepeatSpitemList.Count > 0)
             {
                 View.InitialView("正在检测重复商品,请稍候...", needCheckRepeatSpitemList.Count, 0);
 
                 _itemRepeatedCheckBarService.CheckRepeatSpitemList(needCheckRepeatSpitemList);
+            }
+            else
+            {
+                _itemRepeatedCheckBarService_CheckFinished(new List<CheckRepeatSpitemViewEntity>());
             }
         }
         /// <summary>
