@@ -49,7 +49,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service
             if (needCheckRepeatSpitemList == null || needCheckRepeatSpitemList.Count == 0)
             {
                 //需求检测的商品数量为0，则直接通知检测完成
-                FireCheckFinishedSafe(CheckRepeatSpitemResult);
+                FireCheckFinishedSafe(new List<CheckRepeatSpitemViewEntity>());
             }
             else
             {
