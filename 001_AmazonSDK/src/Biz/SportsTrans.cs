@@ -66,8 +66,8 @@ namespace AmazonSDK.Biz
             bool isTrans = false;
 
             // When the product, its property list or that list is null or empty, the loop, the
-            // product type, the warnings and the country of origin are all skipped. Later lines
-            // still read spProductDTO directly, so a null product is not guarded past this point.
+            // product type, the warnings and the country of origin are all skipped, as are the
+            // seller warranty and sell-property checks below for a null product.
             if (spProductDTO != null
                 && spProductDTO.SpPropertyDTOList != null
                 && spProductDTO.SpPropertyDTOList.Count > 0)
@@ -539,8 +539,7 @@ namespace AmazonSDK.Biz
                 }
             }
 
-            // This check sits outside the null guard above, so a null spProductDTO fails here.
-            if (!string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
             {
                 isTrans = true;
                 obj.SellerWarrantyDescription = spProductDTO.Sellerwarranty;
@@ -650,7 +649,7 @@ namespace AmazonSDK.Biz
 
             // Child marking needs both the sell-property text and an explicit theme. Without a
             // theme the record keeps the parentage set above, even if sell properties exist.
-            if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos)
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos)
                 && !string.IsNullOrEmpty(variationTheme))
             {
 
