@@ -251,9 +251,7 @@ namespace AmazonSDK.Biz
                 hairType.CopyTo(HairType);
                 beautyMisc.HairType = HairType;
             }
-            // This dereferences spProductDTO outside the null check above, so a null product
-            // throws here instead of returning null.
-            if (!string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
             {
                 isNeedData = true;
                 beautyMisc.SellerWarrantyDescription = spProductDTO.Sellerwarranty;
@@ -270,7 +268,7 @@ namespace AmazonSDK.Biz
             // Variant attributes are parsed from Sellproinfos by the base class and written onto
             // the variation data through property reflection. A null dictionary leaves the
             // variation data unchanged.
-            if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
             {
                 // 变种类型
                 var pSetValueHelper = new PropertySetValueHelper();
