@@ -27,9 +27,8 @@ namespace AmazonSDK.Biz
             
             string parentag = null;
             bool hasValue = false;
-            // A null product or an empty attribute list skips straight to the dimension checks,
-            // but Sellproinfos and Sellerwarranty are still read from spProductDTO below, so a
-            // null product still fails there.
+            // A null product or an empty attribute list skips straight to the dimension checks;
+            // a null product also skips the Sellproinfos and Sellerwarranty checks below.
             if (spProductDTO != null && spProductDTO.SpPropertyDTOList != null && spProductDTO.SpPropertyDTOList.Count > 0)
             {
                 string tempValue = "";
@@ -187,7 +186,7 @@ namespace AmazonSDK.Biz
             string solds = null;
 
             //处理不适配属性 和 子数据
-            if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
             {
                 pageHelper = new PropertySetValueHelper();
                 _dic = null;
@@ -241,7 +240,7 @@ namespace AmazonSDK.Biz
 
             // Seller warranty alone does not set hasValue, so it is lost if nothing else was
             // found.
-            if (!string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
+            if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellerwarranty))
             {
                 localObj.SellerWarrantyDescription = spProductDTO.Sellerwarranty;
             }
