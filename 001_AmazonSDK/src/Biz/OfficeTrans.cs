@@ -595,7 +595,7 @@ namespace AmazonSDK.Biz
                         officeProducts.VariationData = officeProductsVariationData;
                     }
                     //卖点判断
-                    if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                     {
                         PropertySetValueHelper helper = new PropertySetValueHelper();
                         Dictionary<string, string> keysdic = null;
@@ -719,7 +719,7 @@ namespace AmazonSDK.Biz
                         writingInstruments.VariationData = writingInstrumentsVariationData;
                     }
                     //卖点判断
-                    if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                     {
                         PropertySetValueHelper helper = new PropertySetValueHelper();
                         Dictionary<string, string> keysdic = null;
@@ -799,7 +799,7 @@ namespace AmazonSDK.Biz
                         paperProducts.VariationData = paperProductsVariationData;
                     }
                     //卖点判断
-                    if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                     {
                         PropertySetValueHelper helper = new PropertySetValueHelper();
                         Dictionary<string, string> keysdic = null;
@@ -879,7 +879,7 @@ namespace AmazonSDK.Biz
                         educationalSupplies.VariationData = educationalSuppliesVariationData;
                     }
                     //卖点判断
-                    if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                    if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                     {
                         PropertySetValueHelper helper = new PropertySetValueHelper();
                         Dictionary<string, string> keysdic = null;
