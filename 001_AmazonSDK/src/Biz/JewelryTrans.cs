@@ -1209,7 +1209,7 @@ namespace AmazonSDK.Biz
                         }
                         // Selling attributes describe one child variant. Their presence turns the
                         // item into a child.
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1270,7 +1270,7 @@ namespace AmazonSDK.Biz
                             FashionNecklaceBraceletAnkletVariationDataItem.Parentage = FashionNecklaceBraceletAnkletVariationDataParentage.parent;
                             FashionNecklaceBraceletAnkletItem.VariationData = FashionNecklaceBraceletAnkletVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1341,7 +1341,7 @@ namespace AmazonSDK.Biz
                             FashionOtherVariationDataItem.Parentage = FashionOtherVariationDataParentage.parent;
                             FashionOtherItem.VariationData = FashionOtherVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1406,7 +1406,7 @@ namespace AmazonSDK.Biz
                             FashionRingVariationDataItem.Parentage = FashionRingVariationDataParentage.parent;
                             FashionRingItem.VariationData = FashionRingVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1459,7 +1459,7 @@ namespace AmazonSDK.Biz
                             FineEarringVariationDataItem.Parentage = FineEarringVariationDataParentage.parent;
                             FineEarringItem.VariationData = FineEarringVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1525,7 +1525,7 @@ namespace AmazonSDK.Biz
                             FineNecklaceBraceletAnkletVariationDataItem.Parentage = FineNecklaceBraceletAnkletVariationDataParentage.parent;
                             FineNecklaceBraceletAncletItem.VariationData = FineNecklaceBraceletAnkletVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1600,7 +1600,7 @@ namespace AmazonSDK.Biz
                             FineOtherVariationDataItem.Parentage = FineOtherVariationDataParentage.parent;
                             FineOtherItem.VariationData = FineOtherVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1677,7 +1677,7 @@ namespace AmazonSDK.Biz
                             FineRingVariationDataItem.Parentage = FineRingVariationDataParentage.parent;
                             FineRingItem.VariationData = FineRingVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
@@ -1755,7 +1755,7 @@ namespace AmazonSDK.Biz
                             WatchVariationDataItem.Parentage = WatchVariationDataParentage.parent;
                             WatchItem.VariationData = WatchVariationDataItem;
                         }
-                        if (!string.IsNullOrEmpty(spProductDTO.Sellproinfos))
+                        if (spProductDTO != null && !string.IsNullOrEmpty(spProductDTO.Sellproinfos))
                         {
                             PropertySetValueHelper helper = new PropertySetValueHelper();
                             Dictionary<string, string> dicTemp = null;
