@@ -46,7 +46,7 @@ namespace Renrafen.Tool.ComModule.Item.View
         void txtShipSlow_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Allows digits, backspace, Enter and a single '.'. A '.' typed into an empty box is
-            // swallowed, and "0.0 " is placed in the box instead.
+            // swallowed, and "0." is placed in the box instead, with the caret at the end.
             if (!char.IsNumber(e.KeyChar))
             {
                 if (e.KeyChar != '\b' && e.KeyChar != '\r' && e.KeyChar != '.')
@@ -63,7 +63,8 @@ namespace Renrafen.Tool.ComModule.Item.View
                     else if (this.txtShipSlow.Text.Trim() == string.Empty)
                     {
                         e.Handled = true;
-                        this.txtShipSlow.Text = "0.0 ";
+                        this.txtShipSlow.Text = "0.";
+                        this.txtShipSlow.SelectionStart = this.txtShipSlow.Text.Length;
                     }
                 }
             }
@@ -86,7 +87,8 @@ namespace Renrafen.Tool.ComModule.Item.View
                     else if (this.txtShipFast.Text.Trim() == string.Empty)
                     {
                         e.Handled = true;
-                        this.txtShipFast.Text = "0.0 ";
+                        this.txtShipFast.Text = "0.";
+                        this.txtShipFast.SelectionStart = this.txtShipFast.Text.Length;
                     }
                 }
             }
@@ -109,7 +111,8 @@ namespace Renrafen.Tool.ComModule.Item.View
                     else if (this.txtShipEMS.Text.Trim() == string.Empty)
                     {
                         e.Handled = true;
-                        this.txtShipEMS.Text = "0.0 ";
+                        this.txtShipEMS.Text = "0.";
+                        this.txtShipEMS.SelectionStart = this.txtShipEMS.Text.Length;
                     }
                 }
             }
@@ -132,7 +135,8 @@ namespace Renrafen.Tool.ComModule.Item.View
                     else if (this.txtPriceRise.Text.Trim() == string.Empty)
                     {
                         e.Handled = true;
-                        this.txtPriceRise.Text = "0.0 ";
+                        this.txtPriceRise.Text = "0.";
+                        this.txtPriceRise.SelectionStart = this.txtPriceRise.Text.Length;
                     }
                 }
             }
