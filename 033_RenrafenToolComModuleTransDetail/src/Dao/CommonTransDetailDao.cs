@@ -831,9 +831,9 @@ namespace Renrafen.Tool.ComModule.TransDetail.Dao
             }
             catch (Exception e)
             {
-                // Errors are logged and not rethrown; a partial save still returns the new item
-                // id.
+                // Errors are logged and not rethrown; 0 is returned on any failure.
                 Log.WriteLog("保存转换后的商品信息出错", e);
+                itemId = 0;
             }
             return itemId;
         }
