@@ -351,8 +351,8 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
                                             foundError = true;
                                             error = "当前拍拍相册文件夹的图片数目已达到最大值， 请更换拍拍相册的文件夹后再继续图片搬家。" + Environment.NewLine +
                                                 "(您也可以到拍拍相册上去创建新的文件夹，然后单击图片搬家界面上的“刷新”按钮并选中新创建的文件夹)";
-                                            // break only leaves the inner link loop; the outer
-                                            // loop goes on with the next <img> tag.
+                                            // break leaves the inner link loop; the outer loop
+                                            // stops below on foundError.
                                             break;
                                         }
                                         else if (errCodeTmp == "4294960291")
@@ -429,6 +429,10 @@ namespace Renrafen.Tool.ComModule.PicMove.Service
                             imgHtml = nImgHtml;
                         }
                     }
+                }
+                if (foundError)
+                {
+                    break;
                 }
             }
 
