@@ -295,7 +295,7 @@ namespace jalrero.ToTaoBaoDataPackage.View
             {
                 cobSpaceType.SelectedIndex = 0;
             }
-            else if (cobSpaceType.Items.Count > 0)
+            else if (cobSpaceType.SelectedIndex < 0 && cobSpaceType.Items.Count > 0)
             {
                 cobSpaceType.SelectedIndex = 0;
             }
