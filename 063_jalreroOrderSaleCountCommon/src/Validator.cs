@@ -11,7 +11,7 @@ namespace jalrero.OrderSaleCount.Common
     {
         public static bool Email(string value)
         {
-            string pattern = @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+            string pattern = @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -25,9 +25,8 @@ namespace jalrero.OrderSaleCount.Common
 
         public static bool IdentityCard(string value)
         {
-            // The pattern is unanchored, so any run of 15 digits passes, including a longer
-            // string.
-            string pattern = @"\d{18}|\d{15}";
+            // Anchored; the whole value must be exactly 18 or 15 digits.
+            string pattern = @"^(\d{18}|\d{15})$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -38,15 +37,15 @@ namespace jalrero.OrderSaleCount.Common
         }
 
         /// <summary>
-        /// The pattern is unanchored, so "a1" passes; only a leading minus sign is rejected.
+        /// Anchored, so the whole value must be digits after a single optional leading minus sign.
         /// </summary>
         public static bool Integer(string value)
         {
             if (value.StartsWith("-"))
             {
-                return false;
+                value = value.Substring(1);
             }
-            string pattern = @"\d+";
+            string pattern = @"^\d+$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -112,13 +111,13 @@ namespace jalrero.OrderSaleCount.Common
 
         public static bool Phone(string value)
         {
-            string pattern = @"(\(\d{3,4}\)|\d{3,4}-|\s)?\d{7,14}";
+            string pattern = @"^(\(\d{3,4}\)|\d{3,4}-|\s)?\d{7,14}$";
             return Regex.IsMatch(value, pattern);
         }
 
         public static bool ZipCode(string value)
         {
-            string pattern = @"[1-9]{1}\d{5}";
+            string pattern = @"^[1-9]{1}\d{5}$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -145,9 +144,9 @@ namespace jalrero.OrderSaleCount.Common
             str = str.Replace("\t", " ");
             str = Regex.Replace(str, @"(<head>).*(</head>)", string.Empty, RegexOptions.IgnoreCase);
             str = Regex.Replace(str, @"<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
-            str = Regex.Replace(str, @"(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+            str = Regex.Replace(str, @"(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase);
             str = Regex.Replace(str, @"<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
-            str = Regex.Replace(str, @"(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+            str = Regex.Replace(str, @"(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase);
             str = Regex.Replace(str, "<( )*td([^>])*>", " ", RegexOptions.IgnoreCase);
             str = Regex.Replace(str, "<( )*br( )*>", "\r", RegexOptions.IgnoreCase);
             str = Regex.Replace(str, "<( )*li( )*>", "\r", RegexOptions.IgnoreCase);
