@@ -27,7 +27,7 @@ namespace jalrero.XPOrderPrint.Common
         /// <example>Validator.Email(value)</example>
         public static bool Email(string value)
         {
-            string pattern = @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+            string pattern = @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -108,10 +108,9 @@ namespace jalrero.XPOrderPrint.Common
         /// <example>Validator.Integer(value)</example>
         public static bool Integer(string value)
         {
-            if (value.StartsWith("-")) return false;
-            // Unanchored, so any string containing a digit passes, such as "a1"; only a leading
-            // '-' is rejected first.
-            string pattern = @"\d+";
+            // A single leading '-' is dropped; the rest must be digits only.
+            if (value.StartsWith("-")) value = value.Substring(1);
+            string pattern = @"^\d+$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -123,8 +122,8 @@ namespace jalrero.XPOrderPrint.Common
         /// <example>Validator.Phone(value)</example>
         public static bool Phone(string value)
         {
-            // Unanchored: any run of 7-14 digits anywhere in the value is enough.
-            string pattern = @"(\(\d{3,4}\)|\d{3,4}-|\s)?\d{7,14}";
+            // Anchored: the whole value must be 7-14 digits, with an optional area code.
+            string pattern = @"^(\(\d{3,4}\)|\d{3,4}-|\s)?\d{7,14}$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -136,8 +135,8 @@ namespace jalrero.XPOrderPrint.Common
         /// <example>Validator.ZipCode(value)</example>
         public static bool ZipCode(string value)
         {
-            // Unanchored: any six digits with a non-zero first digit, anywhere in the value.
-            string pattern = @"[1-9]{1}\d{5}";
+            // Anchored: exactly six digits with a non-zero first digit.
+            string pattern = @"^[1-9]{1}\d{5}$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -149,8 +148,8 @@ namespace jalrero.XPOrderPrint.Common
         /// <example>Validator.IdentityCard(value)</example>
         public static bool IdentityCard(string value)
         {
-            // Unanchored: any run of 15 or more digits passes.
-            string pattern = @"\d{18}|\d{15}";
+            // Anchored: exactly 18 or 15 digits.
+            string pattern = @"^(\d{18}|\d{15})$";
             return Regex.IsMatch(value, pattern);
         }
 
@@ -214,11 +213,10 @@ strOutput = Regex.Replace(strOutput, "(<head>).*(</head>)", string.Empty, RegexO
 // Opening tags with attributes are normalised to <script> and <style>, so the removal patterns
 // that follow match them.
 strOutput = Regex.Replace(strOutput, "<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
-// Greedy: everything from the first <script> to the last </script> goes, including any text
-// between separate blocks.
-strOutput = Regex.Replace(strOutput, "(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+// Lazy: each block ends at its own closing tag, so text between separate blocks stays.
+strOutput = Regex.Replace(strOutput, "(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase);
 strOutput = Regex.Replace(strOutput, "<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
-strOutput = Regex.Replace(strOutput, "(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+strOutput = Regex.Replace(strOutput, "(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase);
 strOutput = Regex.Replace(strOutput, "<( )*td([^>])*>", " ", RegexOptions.IgnoreCase);
 strOutput = Regex.Replace(strOutput, "<( )*br( )*>", "\r", RegexOptions.IgnoreCase);
 strOutput = Regex.Replace(strOutput, "<( )*li( )*>", "\r", RegexOptions.IgnoreCase);
