@@ -904,9 +904,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// <param name="addItem"></param>
         private void SetValidDuration(Sp_item sp_Item, AddItemInfoDTO addItem)
         {
-            // Validdate is trimmed without a null check, so a null value throws here and ends
-            // Upload through its catch block.
-            switch (sp_Item.Validdate.Trim())
+            // A null Validdate is treated as empty and gets the default duration.
+            switch ((sp_Item.Validdate ?? "").Trim())
             {
                 case "7":
                     // Durations are in seconds: 7 days is 604800 and 14 days is 1209600. Any other
