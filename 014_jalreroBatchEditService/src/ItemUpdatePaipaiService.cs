@@ -714,11 +714,11 @@ namespace jalrero.BatchEdit.Service
         }
         /// <summary>
         /// Durations are in seconds: 7 days is 604800 and 14 days is 1209600. Any other value falls
-        /// back to 14 days. Validdate must not be null.
+        /// back to 14 days, and so does a null Validdate.
         /// </summary>
         private void SetValidDuration(Sp_item sp_Item, EditItemInfoDTO addItem)
         {
-            switch (sp_Item.Validdate.Trim())
+            switch ((sp_Item.Validdate ?? "").Trim())
             {
                 case "7":
                     addItem.ValidDuration = 604800;
