@@ -92,6 +92,35 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
             }
         }
 
+        /// <summary>
+        /// A Taobao modify (upload type 13) of a shop item that has no SKUs online updates the item on the stand-in.
+        /// </summary>
+        [Fact]
+        public void ATaobaoModifyOfAnItemWithoutSkusUpdatesTheShopsItem()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7001,\"nick\":\"tb-seller\",\"type\":\"C\",\"session\":\"TOKEN-7001\"}]");
+                market.Put("taobao", "items", "[{\"num_iid\":500,\"nick\":\"tb-seller\",\"title\":\"旧商品\",\"approve_status\":\"onsale\",\"num\":1,\"price\":\"5.00\",\"cid\":16}]");
+                int shopId = StartShell("tb-seller", "TOKEN-7001");
+                Session tool = new Session(DbTypeEnum.Sqlite, ToolServer.GetDbConnString(ToolCode));
+                Sp_uploadTaskDetail row = AddTaobaoItem(tool, shopId, "纯棉T恤");
+                tool.ExecuteNonQuery("update sp_item set onlinekey = '500' where id = " + row.Itemid);
+                tool.ExecuteNonQuery("update sp_uploadTaskDetail set uploadType = " + (int)UploadTypeEnum.MODIFY_ITEM_TAOBAO + " where id = " + row.Id);
+
+                IUploadPresenter presenter = ObjectGetter.GetPresenter<IUploadPresenter>();
+                presenter.ToolCode = ToolCode;
+                UploadEndEventArgs ended = null;
+                presenter.UploadEnd += e => ended = e;
+                presenter.Start(null, row.Taskid);
+                Pump(() => ended != null);
+
+                Assert.Equal(string.Empty, tool.GetEntityByKey<Sp_uploadTaskDetail>(row.Id).Uploadfailmsg ?? string.Empty);
+                Assert.Equal(1, ended.SuccessCount);
+                Assert.Equal("纯棉T恤", (string)JArray.Parse(market.Read("taobao", "items")).OfType<JObject>().Single(i => (string)i["num_iid"] == "500")["title"]);
+            }
+        }
+
         private static Sp_uploadTaskDetail AddTaobaoItem(Session tool, int shopId, string name)
         {
             string picDir = Path.Combine(AppConfig.CurrentDomainDirectory, "pic");

@@ -393,7 +393,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             sellerGetRequest.Fields = "cid,props,sku";
             sellerGetRequest.NumIid = DataConvert.ToLong(item.Onlinekey);
             var response = ToolServer.Taobao.Item.ItemSellerGet(sellerGetRequest, item.Shopid);
-            if (response != null && response.Item != null && response.Item.Skus.Count > 0)
+            if (response != null && response.Item != null && response.Item.Skus != null && response.Item.Skus.Count > 0)
             {
                 foreach (Top.Api.Domain.Sku sku in response.Item.Skus)
                 {
@@ -590,6 +590,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             }
 
             List<Top.Api.Domain.PropImg> imgIdList = response.Item.PropImgs;
+            if (imgIdList == null)
+            {
+                return msg;
+            }
             ItemPropimgDeleteResponse deleteRes = null;
             ItemPropimgDeleteRequest deleteReq = new ItemPropimgDeleteRequest();
             // The request object is reused, with NumIid and Id reset for each picture.
