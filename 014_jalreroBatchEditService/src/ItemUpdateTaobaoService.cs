@@ -547,9 +547,8 @@ namespace jalrero.BatchEdit.Service
             request.NumIid = DataConvert.ToLong(item.Onlinekey);
             ItemSellerGetResponse res = ToolServer.Taobao.Item.ItemSellerGet(request, item.Shopid);
 
-            // Skus is dereferenced without a null check, so a listing whose response has no SKU
-            // list would throw.
-            if (res != null && res.Item != null && res.Item.Skus.Count > 0)
+            // A listing whose response has no SKU list has nothing to delete.
+            if (res != null && res.Item != null && res.Item.Skus != null && res.Item.Skus.Count > 0)
             {
                 foreach (Sku sku in res.Item.Skus)
                 {
