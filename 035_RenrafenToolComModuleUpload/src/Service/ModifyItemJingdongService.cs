@@ -418,7 +418,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
 
             // Pictures are uploaded one colour group at a time. Each group is written against the
             // value id of its first picture's colour. If that colour is not mapped, the value id
-            // from the previous group is used again. The result of the last group is returned.
+            // from the previous group is used again. Stops at the first group that fails,
+            // returning that error.
             foreach (var item in dicJDSkuPicProperty.Keys)
             {
                 var sp_jdSkuPicList = dicJDSkuPicProperty[item];
@@ -439,7 +440,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     }
 
                     uploadResponse = this.UploadPhotoNew(spItem, numId, sp_jdSkuPicList, isMainPic, 0, attributeValueIdForFirstPic);
-
+                    if (!uploadResponse.IsOk)
+                    {
+                        return uploadResponse;
+                    }
                 }
 
             }
