@@ -347,7 +347,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                 // after the next ":". A plain colour takes the second colon piece.
                                 if (value.Contains("$") && value.Contains(":"))
                                 {
-                                    color = value.Split('$')[1].Split(':')[1];
+                                    string[] dollarParts = value.Split('$')[1].Split(':');
+                                    if (dollarParts.Length >= 2)
+                                    {
+                                        color = dollarParts[1];
+                                    }
                                 }
                                 else
                                 {
@@ -531,13 +535,12 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     {
 
                         // Aliases are sorted by pid prefix: colour entries are keyed by value id
-                        // alone, size entries by the full pid:value. The first alias wins. An
-                        // empty colorPid matches every value, so all aliased properties then count
-                        // as colour.
+                        // alone, size entries by the full pid:value. The first alias wins. The
+                        // colour branch is taken only when a colour field was found.
                         if (sp.Value.IndexOf(":") > 0)
                         {
                             var valueSp = sp.Value.Split(':');
-                            if (sp.Value.StartsWith(colorPid))
+                            if (!string.IsNullOrEmpty(colorPid) && sp.Value.StartsWith(colorPid))
                             {
                                 if (!colorGroupKey2Value.ContainsKey(valueSp[1]))
                                 {
