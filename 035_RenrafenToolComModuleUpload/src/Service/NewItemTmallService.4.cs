@@ -281,7 +281,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                     if (provalue.Contains("$") && provalue.Contains(":"))
                                     {
                                         //输入值
-                                        colorProvalue = provalue.Split('$')[1].Split(':')[1];
+                                        string[] dollarParts = provalue.Split('$')[1].Split(':');
+                                        if (dollarParts.Length >= 2)
+                                        {
+                                            colorProvalue = dollarParts[1];
+                                        }
                                     }
                                     else
                                     {
@@ -462,10 +466,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         // Split(':')[1] always exists here.
                         if (sp_p.Value.IndexOf(":") > 0)
                         {
-                            // With an empty colorPid, StartsWith("") is true, so every aliased
-                            // value goes into dicColor. Colour is tested before size for the same
-                            // reason.
-                            if (sp_p.Value.StartsWith(colorPid))
+                            // With an empty colorPid, StartsWith("") is true, so the colour
+                            // branch is taken only when a colour field was found.
+                            if (!string.IsNullOrEmpty(colorPid) && sp_p.Value.StartsWith(colorPid))
                             {
                                 // When the same vid appears again, the first alias wins.
                                 if (!dicColor.ContainsKey(sp_p.Value.Split(':')[1]))
