@@ -289,7 +289,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                     // For a '$' colour the value is the second colon part after
                                     // the '$'; otherwise it is the second colon part of the whole
                                     // pair.
-                                    colorValue = sku.Split('$')[1].Split(':')[1].ToString();
+                                    string[] dollarParts = sku.Split('$')[1].Split(':');
+                                    if (dollarParts.Length >= 2)
+                                    {
+                                        colorValue = dollarParts[1];
+                                    }
                                 }
                                 else { colorValue = sku.Split(':')[1].ToString(); }
 
@@ -471,7 +475,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         if (sp_Property.Value.IndexOf(":") > 0)
                         {
                             var temp = sp_Property.Value.Split(':');
-                            if (sp_Property.Value.StartsWith(colorPid))
+                            if (!string.IsNullOrEmpty(colorPid) && sp_Property.Value.StartsWith(colorPid))
                             {
                                 dicColorValueName.Add(temp[1], sp_Property.Aliasname);
                             }
