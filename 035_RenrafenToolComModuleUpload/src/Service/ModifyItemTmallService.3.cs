@@ -307,7 +307,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                             // A vid containing '-' is a seller-defined value, so its display text
                             // (third part) is sent instead of the vid, e.g. "p:-5:Red" maps p to
                             // "Red"; Add throws if one sku lists the same pid twice.
-                            if (tempProValue[1].Contains("-"))
+                            if (tempProValue.Length >= 2 && tempProValue[1].Contains("-"))
                             {
                                 if (tempProValue.Length >= 3)
                                 {
