@@ -429,7 +429,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// <summary>
         /// Escapes a value for use inside a quoted JSON string.
         /// </summary>
-        private static string EscapeJson(object value)
+        internal static string EscapeJson(object value)
         {
             string text = Convert.ToString(value);
             System.Text.StringBuilder sb = new System.Text.StringBuilder(text.Length);

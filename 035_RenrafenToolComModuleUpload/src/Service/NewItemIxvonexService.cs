@@ -101,9 +101,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     {
                         //调用API
                         OfferNewRequest api = new OfferNewRequest();
-                        // The offer JSON is built by string concatenation. The values are inserted
-                        // without escaping, so quotes in the subject, unit or price ranges would
-                        // break the JSON.
+                        // The offer JSON is built by string concatenation. Text values are escaped
+                        // before they are placed inside quotes.
                         api.Offer = "{";
 
                         // skuPics is added only when at least one property has a picture, and it
@@ -115,9 +114,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
 
                         Sys_shopSort shopsort = ToolServer.ShopData.GetShopSortById(DataConvert.ToInt(offerEntity.UserCategorys));
                         // ProductFeatures, ImageUriList and SkuList are already JSON text and go
-                        // in without quotes. Booleans are lowercased because bool.ToString gives
-                        // "True" or "False".
-                        api.Offer = api.Offer+ "\"bizType\":\"" + offerEntity.BizType + "\",\"supportOnlineTrade\":" + offerEntity.SupportOnlineTrade.ToString().ToLower() + ",\"pictureAuthOffer\":" + offerEntity.PictureAuthOffer.ToString().ToLower() + ",\"priceAuthOffer\":" + offerEntity.PriceAuthOffer.ToString().ToLower() + ",\"skuTradeSupport\":" + offerEntity.SkuTradeSupport.ToString().ToLower() + ",\"mixWholeSale\":" + offerEntity.MixWholeSale.ToString().ToLower() + ",\"priceRanges\":\"" + offerEntity.PriceRanges + "\",\"amountOnSale\":" + offerEntity.AmountOnSale + ",\"productFeatures\":" + offerEntity.ProductFeatures + ",\"categoryID\":\"" + offerEntity.CategoryID + "\",\"periodOfValidity\":\"" + offerEntity.PeriodOfValidity + "\",\"offerDetail\":\"" + offerEntity.OfferDetail + "\",\"subject\":\"" + offerEntity.Subject + "\",\"imageUriList\":" + offerEntity.ImageUriList + ",\"freightType\":\"" + offerEntity.FreightType + "\",\"sendGoodsAddressId\":\"" + offerEntity.SendGoodsAddressId + "\",\"freightTemplateId\":\"" + offerEntity.FreightTemplateId + "\",\"offerWeight\":" + offerEntity.OfferWeight + ",\"skuList\":" + offerEntity.SkuList + ",\"1459\":\"" + offerEntity.Unit + "\"";
+                        // in without quotes; an empty ProductFeatures is sent as an empty object.
+                        // Booleans are lowercased because bool.ToString gives "True" or "False".
+                        api.Offer = api.Offer+ "\"bizType\":\"" + offerEntity.BizType + "\",\"supportOnlineTrade\":" + offerEntity.SupportOnlineTrade.ToString().ToLower() + ",\"pictureAuthOffer\":" + offerEntity.PictureAuthOffer.ToString().ToLower() + ",\"priceAuthOffer\":" + offerEntity.PriceAuthOffer.ToString().ToLower() + ",\"skuTradeSupport\":" + offerEntity.SkuTradeSupport.ToString().ToLower() + ",\"mixWholeSale\":" + offerEntity.MixWholeSale.ToString().ToLower() + ",\"priceRanges\":\"" + ModifyItemIxvonexService.EscapeJson(offerEntity.PriceRanges) + "\",\"amountOnSale\":" + offerEntity.AmountOnSale + ",\"productFeatures\":" + (string.IsNullOrEmpty(offerEntity.ProductFeatures) ? "{}" : offerEntity.ProductFeatures) + ",\"categoryID\":\"" + offerEntity.CategoryID + "\",\"periodOfValidity\":\"" + offerEntity.PeriodOfValidity + "\",\"offerDetail\":\"" + offerEntity.OfferDetail + "\",\"subject\":\"" + ModifyItemIxvonexService.EscapeJson(offerEntity.Subject) + "\",\"imageUriList\":" + offerEntity.ImageUriList + ",\"freightType\":\"" + offerEntity.FreightType + "\",\"sendGoodsAddressId\":\"" + offerEntity.SendGoodsAddressId + "\",\"freightTemplateId\":\"" + offerEntity.FreightTemplateId + "\",\"offerWeight\":" + offerEntity.OfferWeight + ",\"skuList\":" + offerEntity.SkuList + ",\"1459\":\"" + ModifyItemIxvonexService.EscapeJson(offerEntity.Unit) + "\"";
                         if (shopsort != null)
                         {
                             // A top-level shop category is sent as its key alone. A child category
@@ -366,11 +365,11 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                 if (item.PicUrl.Substring(0, 3).ToLower() == "pic")
                                 {
                                     string imgUrl = MovePictureToTaobao.MoveToAlibb(AppConfig.CurrentDomainDirectory + item.PicUrl, spItem.Shopid, ref errortext);
-                                    pic = pic + "{\"" + item.Value + "\":\"" + imgUrl + "\"},";
+                                    pic = pic + "{\"" + ModifyItemIxvonexService.EscapeJson(item.Value) + "\":\"" + imgUrl + "\"},";
                                 }
                                 else
                                 {
-                                    pic = pic + "{\"" + item.Value + "\":\"http://img.china.ixvonex.com/" + item.PicUrl + "\"},";
+                                    pic = pic + "{\"" + ModifyItemIxvonexService.EscapeJson(item.Value) + "\":\"http://img.china.ixvonex.com/" + item.PicUrl + "\"},";
                                 }
                             }
                             // Repeated keys are joined with '|'. For example, key 7 with values
@@ -391,7 +390,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                         // Trim(',') removes only the trailing comma left by the loop; the entries
                         // contain no commas at their ends.
                         pic = pic.Trim(',');
-                        customProperty = "{\"" + customProperty + "\":[" + pic + "]}";
+                        customProperty = "{\"" + ModifyItemIxvonexService.EscapeJson(customProperty) + "\":[" + pic + "]}";
                     }
                 }
                 if (propertyDic.Count > 0)
@@ -399,7 +398,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     property += "{";
                     foreach (string id in propertyDic.Keys)
                     {
-                        property = property + "\"" + id + "\":\"" + propertyDic[id] + "\",";
+                        property = property + "\"" + ModifyItemIxvonexService.EscapeJson(id) + "\":\"" + ModifyItemIxvonexService.EscapeJson(propertyDic[id]) + "\",";
                     }
                     if (!string.IsNullOrEmpty(property))
                     {
@@ -462,7 +461,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                 {
                                     continue;
                                 }
-                                specAttributes = specAttributes + "\"" + sArr[1] + "\":\"" + sArr[2] + "\",";
+                                specAttributes = specAttributes + "\"" + ModifyItemIxvonexService.EscapeJson(sArr[1]) + "\":\"" + ModifyItemIxvonexService.EscapeJson(sArr[2]) + "\",";
                             }
                             if (!string.IsNullOrEmpty(specAttributes))
                             {
@@ -525,13 +524,14 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 if (spItemContent != null) //商品描述
                 {
                     // Double quotes become single quotes and backslashes are removed so that the
-                    // description can sit inside a quoted JSON string. Content must not be null.
+                    // description can sit inside a quoted JSON string; control characters are then
+                    // escaped. Content must not be null.
                     string desc = spItemContent.Content.Replace("\"", "'"); ;
                     if (desc.Contains("\\"))
                     {
                         desc = desc.Replace("\\", "");
                     }
-                    offerEntity.OfferDetail = desc;
+                    offerEntity.OfferDetail = ModifyItemIxvonexService.EscapeJson(desc);
                 }
                 offerEntity.Subject = spItem.Name;
                 offerEntity.ImageUriList = imageUriList;
