@@ -32,6 +32,7 @@ namespace jalrero.BatchEdit.Service
         /// clearing it stops them after the item in progress finishes.
         /// </summary>
         private bool _inExc;
+        private readonly object _endLock = new object();
         /// <summary>
         /// Caches upload services by name so each one is looked up once and then reused; each
         /// thread keeps its own, because a service keeps one item's state while it uploads it
@@ -375,15 +376,16 @@ namespace jalrero.BatchEdit.Service
                         {
                             if (uploadMsg != null && uploadMsg.IsOk)
                             {
-                                // The three threads update these counters without locking.
-                                _successCount++;// 有部分已经上传成功，重新启动上传服务时将该数开始计数
+                                // The three threads update these counters with Interlocked, so no
+                                // increment is lost.
+                                Interlocked.Increment(ref _successCount);// 有部分已经上传成功，重新启动上传服务时将该数开始计数
                                 //设置上传状态，保存最新的修改后的onlineKey
                                 reUploadable.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.UploadSuccess;
                                 reUploadable.Uploadfailmsg = uploadMsg.ErrorMessage;
                             }
                             else
                             {
-                                _failCount++;// 有部分已经上传成功，重新启动上传服务时将该数开始计数
+                                Interlocked.Increment(ref _failCount);// 有部分已经上传成功，重新启动上传服务时将该数开始计数
                                 //设置上传状态，保存最新的修改后的onlineKey
                                 reUploadable.Uploadstate = (int)Sp_uploadTaskDetail.UploadStateEnum.UploadFail;
                                 reUploadable.Uploadfailmsg = uploadMsg.ErrorMessage;
@@ -407,17 +409,21 @@ namespace jalrero.BatchEdit.Service
             }
             finally
             {
-                // Uses >= so the end event fires even when the counts go past the total.
-                if (_successCount + _failCount >= _uploadCount)
-                {//如果有线程全部完成时触发UploadEnded
-                    try
-                    {
-                        FireUploadEndedThreadSafe(_successCount, _failCount);
-                        _inExc = false;
-                    }
-                    catch (Exception ex)
-                    {
-                        Log.WriteLog("触发上传完成时间时出现，", ex);
+                // Uses >= so the end event fires even when the counts go past the total. The check
+                // runs under a lock and only while _inExc is set, so the event fires at most once.
+                lock (_endLock)
+                {
+                    if (_inExc && _successCount + _failCount >= _uploadCount)
+                    {//如果有线程全部完成时触发UploadEnded
+                        try
+                        {
+                            FireUploadEndedThreadSafe(_successCount, _failCount);
+                            _inExc = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.WriteLog("触发上传完成时间时出现，", ex);
+                        }
                     }
                 }
                 if (Thread.CurrentThread.ThreadState != ThreadState.Stopped)
