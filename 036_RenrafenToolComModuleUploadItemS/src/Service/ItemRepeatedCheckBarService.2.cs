@@ -71,7 +71,7 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Service
         {
             if (needCheckRepeatSpitemList == null || needCheckRepeatSpitemList.Count == 0)
             {
-                this.FireCheckFinishedSafe(CheckRepeatSpitemResult);
+                this.FireCheckFinishedSafe(new List<CheckRepeatSpitemViewEntity>());
                 return;
             }
 
