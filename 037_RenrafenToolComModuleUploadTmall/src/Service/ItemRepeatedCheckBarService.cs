@@ -29,6 +29,8 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service
         private bool _inExc = false;
         private int _curIndex = 0;
         private int _totalCount = 0;
+        // The lists handed to the workers of the latest run; workers of earlier runs stop adding.
+        private List<object> _runLists = new List<object>();
 
         #endregion
 
@@ -76,11 +78,15 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service
                 }
                 // The counters are reset before any thread starts, so no worker sees the totals of
                 // the previous run.
-                _totalCount = needCheckRepeatSpitemList.Count;
+                lock (_lockObj)
+                {
+                    _totalCount = needCheckRepeatSpitemList.Count;
+                    _curIndex = 0;
+                    //用于保存需要删除的商品
+                    CheckRepeatSpitemResult = new List<CheckRepeatSpitemViewEntity>();
+                    _runLists = new List<object> { list0, list1, list2 };
+                }
                 _inExc = true;
-                _curIndex = 0;
-                //用于保存需要删除的商品
-                CheckRepeatSpitemResult = new List<CheckRepeatSpitemViewEntity>();
                 //根据分组开启三个线程同时进行检验
                 if (list0.Count > 0)
                 {
@@ -134,7 +140,7 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service
                 {
                     // Stop() clears this flag. The thread then returns before its next item and
                     // raises no more events.
-                    if (!this._inExc)
+                    if (!this._inExc || !_runLists.Contains(parm))
                     {
                         return;
                     }
@@ -146,6 +152,10 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service
                         {
                             lock (_lockObj)
                             {
+                                if (!_runLists.Contains(parm))
+                                {
+                                    return;
+                                }
                                 CheckRepeatSpitemResult.Add(checkSpItemList[i]);
                             }
                         }
@@ -157,6 +167,10 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Service
                     //通知刷新进度条
                     lock (_lockObj)
                     {
+                        if (!_runLists.Contains(parm))
+                        {
+                            return;
+                        }
                         this._curIndex++;
                         FireProgressChangedSafe(_curIndex);
                     }
