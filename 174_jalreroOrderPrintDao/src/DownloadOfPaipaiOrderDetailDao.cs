@@ -206,8 +206,8 @@ namespace jalrero.OrderPrint.Dao
             }
             else if (arrayCode.Length > 1)
             {
-                // With exactly two tokens, nothing is set when token 0 matches a district by name;
-                // only when it does not are its first child's city and parent used.
+                // With exactly two tokens, token 0 matched as a district by name gives its city and
+                // parent; when it does not match, its first child's city and parent are used.
                 Sys_sysDistrict tt = ToolServer.BaseData.GetDistrictByName(1, arrayCode[0]);
                 if (tt == null)
                 {
@@ -216,12 +216,12 @@ namespace jalrero.OrderPrint.Dao
                     {
                         tt = diqus[0];
                     }
-                    if (tt != null)
-                    {
-                        proince = tt.Parent;
-                        string code = tt.Districtcode;
-                        city = tt.District;
-                    }
+                }
+                if (tt != null)
+                {
+                    proince = tt.Parent;
+                    string code = tt.Districtcode;
+                    city = tt.District;
                 }
             }
 
@@ -803,8 +803,8 @@ namespace jalrero.OrderPrint.Dao
             }
             else if (arrayCode.Length > 1)
             {
-                // With exactly two tokens, nothing is set when token 0 matches a district by name;
-                // only when it does not are its first child's city and parent used.
+                // With exactly two tokens, token 0 matched as a district by name gives its city and
+                // parent; when it does not match, its first child's city and parent are used.
                 Sys_sysDistrict tt = ToolServer.BaseData.GetDistrictByName(1, arrayCode[0]);
                 if (tt == null)
                 {
@@ -813,12 +813,12 @@ namespace jalrero.OrderPrint.Dao
                     {
                         tt = diqus[0];
                     }
-                    if (tt != null)
-                    {
-                        proince = tt.Parent;
-                        string code = tt.Districtcode;
-                        city = tt.District;
-                    }
+                }
+                if (tt != null)
+                {
+                    proince = tt.Parent;
+                    string code = tt.Districtcode;
+                    city = tt.District;
                 }
             }
 
