@@ -185,7 +185,7 @@ namespace jalrero.OrderPrint.Service
         /// <param name="isCover">是否自动覆盖属性</param>
         private  bool SaveOrderDetailByCode(string code, int shopId, bool isCover)
         {
-            DealDetailRequest request = new DealDetailRequest(_sellerUin, code, 1);
+            DealDetailRequest request = new DealDetailRequest(SellerUin, code, 1);
             try
             {
                 DealDetailResponse response = ToolServer.Paipai.Deal.GetDealDetail(request, shopId);
@@ -262,7 +262,7 @@ namespace jalrero.OrderPrint.Service
 
                             // Each state gets its own request, but all of them share one message,
                             // so totals add up across states.
-                            request = new SellerSearchDealListRequest(null, pageSize, null, null, stateCode, null, _sellerUin, orderDateType, startTime, endTime, null);
+                            request = new SellerSearchDealListRequest(null, pageSize, null, null, stateCode, null, SellerUin, orderDateType, startTime, endTime, null);
                             SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                             // Stops at the first state whose listing fails. Totals gathered for
                             // earlier states are kept.
@@ -275,7 +275,7 @@ namespace jalrero.OrderPrint.Service
                     }
                     else
                     {
-                        request = new SellerSearchDealListRequest(null, pageSize, null, null, orderConditionEntity.State.TrimEnd(';'), null, _sellerUin, orderDateType, startTime, endTime, null);
+                        request = new SellerSearchDealListRequest(null, pageSize, null, null, orderConditionEntity.State.TrimEnd(';'), null, SellerUin, orderDateType, startTime, endTime, null);
                         SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                     }
                 }
@@ -283,7 +283,7 @@ namespace jalrero.OrderPrint.Service
                 #region 无状态
                 else
                 {
-                    request = new SellerSearchDealListRequest(null, pageSize, null, null, null, null, _sellerUin, orderDateType, startTime, endTime, null);
+                    request = new SellerSearchDealListRequest(null, pageSize, null, null, null, null, SellerUin, orderDateType, startTime, endTime, null);
                     SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                 }
                 #endregion
@@ -493,7 +493,7 @@ namespace jalrero.OrderPrint.Service
                         foreach (string stateCode in state)
                         {
 
-                            request = new SellerSearchDealListRequest(null, pageSize, null, null, stateCode, null, _sellerUin, orderDateType, startTime, endTime, null);
+                            request = new SellerSearchDealListRequest(null, pageSize, null, null, stateCode, null, SellerUin, orderDateType, startTime, endTime, null);
                             // CountTotal is added for every state into the same message, giving
                             // the sum over all states.
                             GetMessage(message, request, orderConditionEntity.ShopId);
@@ -506,7 +506,7 @@ namespace jalrero.OrderPrint.Service
                     }
                     else
                     {
-                        request = new SellerSearchDealListRequest(null, pageSize, null, null, orderConditionEntity.State.TrimEnd(';'), null, _sellerUin, orderDateType, startTime, endTime, null);
+                        request = new SellerSearchDealListRequest(null, pageSize, null, null, orderConditionEntity.State.TrimEnd(';'), null, SellerUin, orderDateType, startTime, endTime, null);
                         GetMessage(message, request, orderConditionEntity.ShopId);
                     }
                 }
@@ -514,7 +514,7 @@ namespace jalrero.OrderPrint.Service
                 #region 无状态
                 else
                 {
-                    request = new SellerSearchDealListRequest(null, pageSize, null, null, null, null, _sellerUin, orderDateType, startTime, endTime, null);
+                    request = new SellerSearchDealListRequest(null, pageSize, null, null, null, null, SellerUin, orderDateType, startTime, endTime, null);
                     GetMessage(message, request, orderConditionEntity.ShopId);
                 }
                 #endregion
