@@ -116,10 +116,13 @@ namespace jalrero.OrderSaleCount.Service
                 IList<Bill_order> orders = dicPrintNoAndOrderList[printNo];
                 if (orders.Count > 0)
                 {
-                    // An empty list leaves the previous order in place, so that order's waybill
-                    // would be added again; the first order of each list stands for the whole
-                    // print number.
+                    // The first order of each list stands for the whole print number.
                     order = orders[0];
+                }
+                else
+                {
+                    // An empty list yields no page for this print number.
+                    continue;
                 }
                 // Without a seller id or a waybill number no page is added for this print number.
                 if (!String.IsNullOrEmpty(userID) && !String.IsNullOrEmpty(order.Logisticsno))
