@@ -122,6 +122,11 @@ namespace jalrero.OrderSaleQuery.Service
                     // for that page. The remaining orders only add to the custom summary.
                     order1 = orderList[0];
                 }
+                else
+                {
+                    // An empty list yields no page for this waybill number.
+                    continue;
+                }
 
                 // No page is added when the seller id could not be found or the order has no
                 // waybill number.
