@@ -53,6 +53,7 @@ namespace jalrero.CCJOrderPrint.Service
             }
             foreach (Bill_order entity in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     // A failed product query is logged and the loop goes on to the next order.
