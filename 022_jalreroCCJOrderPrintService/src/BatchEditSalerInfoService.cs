@@ -17,8 +17,8 @@ namespace jalrero.CCJOrderPrint.Service
     {
         private readonly IBatchEditSalerInfoDao _batchEditSalerInfoDao;
         /// <summary>
-        /// These fields outlive each loop pass. If a lookup throws, the value from the previous
-        /// order stays and is reused for this one.
+        /// These fields outlive each loop pass; they are cleared before each lookup, so a lookup
+        /// that throws leaves them empty.
         /// </summary>
         private Bill_deliveryAddress billDeliveryAddress;
         private IList<Bill_orderProduct> billOrderProductsList;
@@ -53,6 +53,7 @@ namespace jalrero.CCJOrderPrint.Service
             if (iList == null) return null;
             foreach (var order in iList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(order.Id);
@@ -89,6 +90,7 @@ namespace jalrero.CCJOrderPrint.Service
                     dicInfo[order.Id] = "";
                 }
 
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(order.Deliveryaddressid);
