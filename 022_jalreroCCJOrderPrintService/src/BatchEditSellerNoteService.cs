@@ -58,10 +58,11 @@ namespace jalrero.CCJOrderPrint.Service
             //查询商品名称
             foreach (Bill_order bill_order in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // The result is stored in a field, so when this call throws, the previous
-                    // order's product list stays in place and its name is reused for this order.
+                    // The result is stored in a field, cleared before this call, so when it
+                    // throws this order gets an empty summary.
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(bill_order.Id);
                 }
                 catch (Exception ex)
