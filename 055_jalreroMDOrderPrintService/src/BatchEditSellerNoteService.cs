@@ -52,10 +52,11 @@ namespace jalrero.MDOrderPrint.Service
            
             foreach (var billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     // The product list and productName are fields shared across iterations and
-                    // calls; when a lookup throws, the previous order's list is reused.
+                    // calls; the list is cleared first, so when a lookup throws it stays empty.
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
                 }catch(Exception ex)
                 {
