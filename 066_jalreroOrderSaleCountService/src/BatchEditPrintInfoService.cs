@@ -53,6 +53,7 @@ namespace jalrero.OrderSaleCount.Service
             foreach (Bill_order billOrder in billOrders)
             {
                 //查找订单商品表
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(billOrder.Id);
