@@ -53,6 +53,7 @@ namespace jalrero.OrderSaleCount.Service
             }
             foreach (Bill_order item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(item.Id);
@@ -83,6 +84,7 @@ namespace jalrero.OrderSaleCount.Service
                 {
                     dicInfo[item.Id] = "";
                 }
+                billDeliveryAddress = null;
                 try
                 {
                     // A failed address lookup is logged and that order simply gets no address
