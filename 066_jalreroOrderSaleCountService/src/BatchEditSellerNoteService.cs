@@ -62,6 +62,7 @@ namespace jalrero.OrderSaleCount.Service
             }
             foreach (Bill_order item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(item.Id);
