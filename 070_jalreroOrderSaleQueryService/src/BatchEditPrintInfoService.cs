@@ -48,10 +48,11 @@ namespace jalrero.OrderSaleQuery.Service
 
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
-                    // The product list is a shared field. When this call fails, the previous
-                    // order's products are reused for the summary.
+                    // The product list is a shared field, cleared before this call. When it
+                    // fails, the summary is empty.
                     _billOrderProductsList = _dao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
@@ -104,6 +105,7 @@ namespace jalrero.OrderSaleQuery.Service
 
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
                     _billOrderProductsList = _dao.GetBillOrderProduct(sysId, billOrder.Id);
