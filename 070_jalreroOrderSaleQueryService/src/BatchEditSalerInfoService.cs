@@ -49,10 +49,11 @@ namespace jalrero.OrderSaleQuery.Service
             }
             foreach (Bill_order temporder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // These results go into fields, not locals, so if the lookup throws, the list
-                    // from the previous order is used instead.
+                    // These results go into fields, not locals; they are cleared first, so if the
+                    // lookup throws, the list stays empty.
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(temporder.Id);
                 }
                 catch (Exception ex)
@@ -84,6 +85,7 @@ namespace jalrero.OrderSaleQuery.Service
                 {
                     dicInfo[temporder.Id] = "";
                 }
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(temporder.Deliveryaddressid);
@@ -126,6 +128,7 @@ namespace jalrero.OrderSaleQuery.Service
             }
             foreach (Bill_order temporder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(sysId, temporder.Id);
@@ -156,6 +159,7 @@ namespace jalrero.OrderSaleQuery.Service
                 {
                     dicInfo[temporder.Id] = "";
                 }
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(temporder.Deliveryaddressid);
