@@ -46,11 +46,12 @@ namespace jalrero.OrderSaleQuery.Service
             }
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
                     // This writes a shared field, so two concurrent calls on the same instance
-                    // would overwrite each other's product list. If this call throws, the list
-                    // kept from the previous order is reused for this one.
+                    // would overwrite each other's product list. It is cleared first, so if this
+                    // call throws the list stays empty.
                     _billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
@@ -108,6 +109,7 @@ namespace jalrero.OrderSaleQuery.Service
             }
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
                     _billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(sysId, billOrder.Id);
