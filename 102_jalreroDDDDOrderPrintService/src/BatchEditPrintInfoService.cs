@@ -54,10 +54,11 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             foreach (var oc in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // This field is not reset per order, so if this fetch throws, the previous
-                    // order's product list is reused for this order's summary.
+                    // This field is reset per order, so if this fetch throws, this order's
+                    // summary is empty.
                     billOrderProductsList = _dao.GetBillOrderProduct(oc.Id);
                 }
                 catch (Exception ex)
