@@ -68,6 +68,7 @@ namespace jalrero.KSOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(item.Id);
