@@ -59,6 +59,7 @@ namespace jalrero.KSOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(item.Id);
@@ -92,6 +93,7 @@ namespace jalrero.KSOrderPrint.Service
                     dicInfo[item.Id] = "";
                 }
 
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(item.Deliveryaddressid);
