@@ -61,6 +61,7 @@ namespace jalrero.KSOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(item.Id);
