@@ -65,8 +65,9 @@ namespace jalrero.MTOrderPrint.Service
             {
                 #region 获取商品名称
 
-                // A failed product lookup is only logged; the list from the previous order stays
-                // in the field, so this order can get the previous order's name.
+                // A failed product lookup is only logged; the field was cleared before it, so
+                // this order gets an empty name.
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(billOrder.Id);
