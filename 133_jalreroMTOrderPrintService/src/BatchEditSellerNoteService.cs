@@ -56,6 +56,7 @@ namespace jalrero.MTOrderPrint.Service
 
             foreach (var item in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(item.Id);
