@@ -77,6 +77,7 @@ namespace jalrero.OrderPrint.Service
             // "[多件]" list, or empty.
             foreach (Bill_order billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     //获取订单明细列表
@@ -109,10 +110,11 @@ namespace jalrero.OrderPrint.Service
                 }
 
                 //发件人
+                billDeliveryAddress = null;
                 try
                 {
-                    // If this lookup throws, billDeliveryAddress keeps the previous order's
-                    // address and is stored under this order's address id.
+                    // billDeliveryAddress is cleared first, so if this lookup throws no address
+                    // is stored under this order's address id.
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(billOrder.Deliveryaddressid);
                 }
                 catch (Exception ex)
