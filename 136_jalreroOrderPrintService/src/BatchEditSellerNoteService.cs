@@ -99,6 +99,7 @@ namespace jalrero.OrderPrint.Service
 
             foreach (Bill_order billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     //获取订单明细列表
