@@ -57,6 +57,7 @@ namespace jalrero.SelveFenOrderPrint.Service
                 return null;
             foreach (Bill_order billOrder in billOrderList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     // If this lookup throws, the error is logged and the loop goes on to the next
