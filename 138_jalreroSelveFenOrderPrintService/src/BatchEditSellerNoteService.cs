@@ -57,6 +57,7 @@ namespace jalrero.SelveFenOrderPrint.Service
                 return null;
             foreach (Bill_order billOrder in billOrderList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
