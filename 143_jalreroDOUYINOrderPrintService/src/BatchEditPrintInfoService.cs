@@ -17,8 +17,8 @@ namespace jalrero.DOUYINOrderPrint.Service
         private readonly IBatchEditPrintInfoDao _dao;
 
         /// <summary>
-        /// Stored in fields rather than locals, so when a product query throws, the previous
-        /// order's products and name are reused for the current order.
+        /// Stored in fields rather than locals; the list is cleared before each product query, so
+        /// when one throws the current order gets an empty name.
         /// </summary>
         private IList<Bill_orderProduct> billOrderProductsList;
         private string productName = "";
@@ -55,6 +55,7 @@ namespace jalrero.DOUYINOrderPrint.Service
 
             foreach (Bill_order bill in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(bill.Id);
