@@ -59,12 +59,13 @@ namespace jalrero.SnOrderPrint.Service
             {
                 return null;
             }
-            // The product list, delivery address and product name are fields, not locals, so they
-            // keep their values from one order to the next. If a DAO call throws, the value from
-            // the previous order is what the following check reads.
+            // The product list, delivery address and product name are fields, not locals. The
+            // list and the address are cleared before each DAO call, so if one throws, the
+            // following check reads an empty value.
             foreach (Bill_order billOrder in billOrders)
             {
                 #region 提取订单商品信息
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(billOrder.Id);
@@ -99,6 +100,7 @@ namespace jalrero.SnOrderPrint.Service
                 #endregion
 
                 #region 获取发货地址
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(billOrder.Deliveryaddressid);
