@@ -44,10 +44,11 @@ namespace jalrero.SnOrderPrint.Service
                 return null;
             foreach (var billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // The product list is a field shared across iterations; if this query throws,
-                    // the previous order's list is still present and is used again for this order.
+                    // The product list is a field shared across iterations, cleared before this
+                    // query; if it throws, this order gets an empty summary.
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception e)
