@@ -53,10 +53,11 @@ namespace jalrero.YZOrderPrint.Service
             }
             foreach (var billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // The shared field keeps the last result. If this lookup throws, the previous
-                    // order's products are reused for this order.
+                    // The shared field is cleared before this lookup. If it throws, this order
+                    // gets an empty summary.
                     billOrderProductsList = _dao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
