@@ -50,10 +50,11 @@ namespace jalrero.YZOrderPrint.Service
             }
             foreach (var billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // This field is shared and is not reset per order. If the lookup throws, the
-                    // previous order's products are summarised under this order's id.
+                    // This field is shared and is reset per order. If the lookup throws, an empty
+                    // summary is kept under this order's id.
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
