@@ -62,10 +62,11 @@ namespace jalrero.XPOrderPrint.Service
 
             foreach (Bill_order billOrder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // These are instance fields, not locals. If this query throws, the previous
-                    // order's product list is still in place and that order's name is reused.
+                    // These are instance fields, not locals; the list is cleared first, so if this
+                    // query throws this order gets an empty name.
                     billOrderProductsList = _dao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception e)
