@@ -69,6 +69,7 @@ namespace jalrero.XPOrderPrint.Service
 
             foreach (Bill_order billOrder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                      billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
