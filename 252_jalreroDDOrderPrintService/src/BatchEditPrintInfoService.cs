@@ -51,10 +51,11 @@ namespace jalrero.DDOrderPrint.Service
            
             foreach (Bill_order bill_order in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // billOrderProductsList is a field, so if this call throws, the previous
-                    // order's products are reused for this order's summary.
+                    // billOrderProductsList is a field, cleared before this call, so if it throws
+                    // this order's summary is empty.
                     billOrderProductsList = _dao.GetBillOrderProduct(bill_order.Id);
                 }
                 catch (System.Exception ex)
