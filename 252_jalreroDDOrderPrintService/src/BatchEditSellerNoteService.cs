@@ -27,7 +27,7 @@ namespace jalrero.DDOrderPrint.Service
 
         /// <summary>
         /// Unlike the print-info version, this also returns null for an empty order list; the
-        /// shared billOrderProductsList field is reused for an order when its product query throws.
+        /// shared billOrderProductsList field is cleared before each order's product query.
         /// </summary>
         public IList<Bill_order> GetBillOrders(IList<int> orderCode, out Dictionary<int, string> dicInfo)
         {
@@ -49,6 +49,7 @@ namespace jalrero.DDOrderPrint.Service
             
             foreach (Bill_order bill_order in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(bill_order.Id);
