@@ -90,10 +90,11 @@ namespace jalrero.AliC2MOrderPrint.Service
             }
 
 
-            // The fields billOrderProductsList and productName carry over between iterations. If a
-            // lookup throws, the previous order's values are reused.
+            // The fields billOrderProductsList and productName carry over between iterations; the
+            // list is cleared before each lookup, so a lookup that throws gives an empty name.
             foreach (Bill_order billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     //获取订单明细列表
