@@ -78,6 +78,7 @@ namespace jalrero.AliC2MOrderPrint.Service
             // "[多件]" list, or empty.
             foreach (Bill_order billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     //获取订单明细列表
@@ -110,10 +111,11 @@ namespace jalrero.AliC2MOrderPrint.Service
                 }
 
                 //发件人
+                billDeliveryAddress = null;
                 try
                 {
-                    // If this lookup throws, billDeliveryAddress keeps the previous order's
-                    // address and is stored under this order's address id.
+                    // billDeliveryAddress is cleared first, so if this lookup throws no address
+                    // is stored under this order's address id.
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(billOrder.Deliveryaddressid);
                 }
                 catch (Exception ex)
