@@ -100,6 +100,7 @@ namespace jalrero.AliC2MOrderPrint.Service
 
             foreach (Bill_order billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     //获取订单明细列表
