@@ -55,6 +55,7 @@ namespace jalrero.BBOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(item.Id);
