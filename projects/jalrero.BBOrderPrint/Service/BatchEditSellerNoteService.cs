@@ -58,6 +58,7 @@ namespace jalrero.BBOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(item.Id);
