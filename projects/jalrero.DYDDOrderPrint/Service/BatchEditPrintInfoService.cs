@@ -18,8 +18,8 @@ namespace jalrero.DYDDOrderPrint.Service
         private readonly IBatchEditPrintInfoDao _dao;
 
         /// <summary>
-        /// Stored in fields rather than locals, so when a product query throws, the previous
-        /// order's products and name are reused for the current order.
+        /// Stored in fields rather than locals; the list is cleared before each product query, so
+        /// when one throws the current order gets an empty name.
         /// </summary>
         private IList<Bill_orderProduct> billOrderProductsList;
         private string productName = "";
@@ -56,6 +56,7 @@ namespace jalrero.DYDDOrderPrint.Service
 
             foreach (Bill_order bill in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(bill.Id);
