@@ -48,6 +48,7 @@ namespace jalrero.DYDDOrderPrint.Service
             }
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(item.Id);
@@ -77,6 +78,7 @@ namespace jalrero.DYDDOrderPrint.Service
                 {
                     dicInfo[item.Id] = "";
                 }
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(item.Deliveryaddressid);
