@@ -64,6 +64,7 @@ namespace jalrero.DYDDOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(item.Id);
