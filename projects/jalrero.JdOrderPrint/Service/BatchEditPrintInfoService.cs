@@ -45,6 +45,7 @@ namespace jalrero.JdOrderPrint.Service
             }
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _dao.GetBillOrderProduct(item.Id);
