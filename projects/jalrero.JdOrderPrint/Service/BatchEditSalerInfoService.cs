@@ -60,6 +60,7 @@ namespace jalrero.JdOrderPrint.Service
 
             foreach (var item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(item.Id);
@@ -93,6 +94,7 @@ namespace jalrero.JdOrderPrint.Service
                     dicInfo[item.Id] = "";
                 }
 
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(item.Deliveryaddressid);
