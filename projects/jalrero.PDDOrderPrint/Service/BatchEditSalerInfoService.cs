@@ -53,10 +53,11 @@ namespace jalrero.PDDOrderPrint.Service
             }
             foreach (Bill_order item in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // These fields keep their last value when a query throws, so an order can show
-                    // the product list or address of the previous order.
+                    // These fields are cleared before each query, so when a query throws the
+                    // order shows no product list or address.
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(item.Id);
                 }
                 catch (Exception ex)
@@ -85,6 +86,7 @@ namespace jalrero.PDDOrderPrint.Service
                 {
                     dicInfo[item.Id] = "";
                 }
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(item.Deliveryaddressid);
