@@ -65,10 +65,11 @@ namespace jalrero.PDDOrderPrint.Service
 
             foreach (var billOrder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // On a failed lookup billOrderProductsList keeps the previous order's
-                    // products, so that order's text can be reused for this one.
+                    // billOrderProductsList is cleared first, so on a failed lookup this order's
+                    // text is empty.
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
