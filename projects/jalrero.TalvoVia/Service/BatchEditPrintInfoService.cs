@@ -22,8 +22,8 @@ namespace jalrero.TalvoVia.Service
             _dao = dao;
         }
         /// <summary>
-        /// Shared across calls and loop passes; a failed product load leaves the previous order's
-        /// list here, so that order gets the earlier summary.
+        /// Shared across calls and loop passes; it is cleared before each product load, so a failed
+        /// load leaves it null.
         /// </summary>
         private IList<Bill_orderProduct> billOrderProductsList = null;
         private string productName = "";
@@ -55,6 +55,7 @@ namespace jalrero.TalvoVia.Service
             }
             foreach (var billOrder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
                     // Exceptions are only logged, so one failing order does not stop the loop.
