@@ -61,10 +61,11 @@ namespace jalrero.TalvoVia.Service
             foreach (Bill_order billOrder in billOrders)
             {
                 //根据订单ID遍历订单商品表，获取订单商品表数据
+                billOrderProductsList = null;
                 try
                 {
-                    // If this throws, the list kept from the previous order is used, so an order
-                    // can show another order's product names.
+                    // The list is cleared first, so if this throws the order shows no product
+                    // names.
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
@@ -100,10 +101,11 @@ namespace jalrero.TalvoVia.Service
                 }
 
                 //根据发货人信息ID获取发货人信息
+                billDeliveryAddress = null;
                 try
                 {
-                    // On an exception, or a null result, the previous order's address stays in the
-                    // field and is stored under this order's address id.
+                    // The field is cleared first, so on an exception or a null result no address
+                    // is stored for this order.
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(billOrder.Deliveryaddressid);
                 }
                 catch (Exception ex)
