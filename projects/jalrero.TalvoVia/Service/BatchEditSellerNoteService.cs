@@ -80,10 +80,11 @@ namespace jalrero.TalvoVia.Service
 
             foreach (Bill_order order in orderList)
             {
+                this.billOrderProductsList = null;
                 try
                 {
-                    // If this read fails, the previous order's product list is still held and is
-                    // used for this order.
+                    // The product list is cleared before this read, so if it fails this order
+                    // gets an empty summary.
                     this.billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(order.Id);
                 }
                 catch (Exception ex)
