@@ -51,10 +51,11 @@ namespace jalrero.VPHOrderPrint.Service
 
             foreach (var billOrder in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // billOrderProductsList is a field, so if this query throws, the previous
-                    // order's products remain and are summarized again for this order.
+                    // billOrderProductsList is a field, cleared before this query, so if it
+                    // throws this order gets an empty summary.
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
@@ -92,11 +93,12 @@ namespace jalrero.VPHOrderPrint.Service
                 }
 
                 //获取发货人信息
+                billDeliveryAddress = null;
                 try
                 {
 
-                    // billDeliveryAddress is also a field: after a failed lookup the previous
-                    // order's address is stored under this order's address Id.
+                    // billDeliveryAddress is also a field, cleared before the lookup: after a
+                    // failed lookup no address is stored under this order's address Id.
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(billOrder.Deliveryaddressid);
                 }
                 catch (Exception ex)
