@@ -57,6 +57,7 @@ namespace jalrero.VPHOrderPrint.Service
 
             foreach (var item in billOrdersList)
             {
+                billOrderProductsList = null;
                 try
                 {
                     billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(item.Id);
