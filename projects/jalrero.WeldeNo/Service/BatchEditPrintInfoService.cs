@@ -49,10 +49,11 @@ namespace jalrero.WeldeNo.Service
 
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
-                    // The product list is a shared field. When this call fails, the previous
-                    // order's products are reused for the summary.
+                    // The product list is a shared field, cleared before this call. When it
+                    // fails, the summary is empty.
                     _billOrderProductsList = _dao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
@@ -105,6 +106,7 @@ namespace jalrero.WeldeNo.Service
 
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
                     _billOrderProductsList = _dao.GetBillOrderProduct(sysId, billOrder.Id);
