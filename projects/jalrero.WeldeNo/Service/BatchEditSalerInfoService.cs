@@ -50,10 +50,11 @@ namespace jalrero.WeldeNo.Service
             }
             foreach (Bill_order temporder in billOrders)
             {
+                billOrderProductsList = null;
                 try
                 {
-                    // These results go into fields, not locals, so if the lookup throws, the list
-                    // from the previous order is used instead.
+                    // These results go into fields, not locals; they are cleared first, so if the
+                    // lookup throws, the list stays empty.
                     billOrderProductsList = _batchEditSalerInfoDao.GetBillOrderProduct(temporder.Id);
                 }
                 catch (Exception ex)
@@ -85,6 +86,7 @@ namespace jalrero.WeldeNo.Service
                 {
                     dicInfo[temporder.Id] = "";
                 }
+                billDeliveryAddress = null;
                 try
                 {
                     billDeliveryAddress = _batchEditSalerInfoDao.GetBillDeliveryAddress(temporder.Deliveryaddressid);
