@@ -47,11 +47,12 @@ namespace jalrero.WeldeNo.Service
             }
             foreach (var billOrder in billOrders)
             {
+                _billOrderProductsList = null;
                 try
                 {
                     // This writes a shared field, so two concurrent calls on the same instance
-                    // would overwrite each other's product list. If this call throws, the list
-                    // kept from the previous order is reused for this one.
+                    // would overwrite each other's product list. It is cleared first, so if this
+                    // call throws the list stays empty.
                     _billOrderProductsList = _batchEditSellerNoteDao.GetBillOrderProduct(billOrder.Id);
                 }
                 catch (Exception ex)
