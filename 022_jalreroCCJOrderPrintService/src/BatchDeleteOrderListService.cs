@@ -168,7 +168,8 @@ namespace jalrero.CCJOrderPrint.Service
             }
             catch (Exception e)
             {
-                this.CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                if (!(e is ThreadAbortException))
+                    this.FireUpdateFinishedSafe();
                 Log.WriteLog("删除订单失败:" + e);
             }
             finally
