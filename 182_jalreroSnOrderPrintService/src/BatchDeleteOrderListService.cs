@@ -196,7 +196,8 @@ namespace jalrero.SnOrderPrint.Service
             }
             catch (Exception exc)
             {
-                _checkProgressChanged(0, "共 " + 100 + " 条订单" + ",已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                if (!(exc is ThreadAbortException))
+                    FireUpdateFinishedSafe();
                 Log.WriteLog("删除订单失败:" + exc);
             }
             finally
