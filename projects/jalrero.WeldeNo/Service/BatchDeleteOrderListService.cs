@@ -159,7 +159,8 @@ namespace jalrero.WeldeNo.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                if (!(ex is ThreadAbortException))
+                    FireUpdateFinishedSafe();
                 Renrafen.CommonUtil.Log.WriteLog("删除订单失败:" + ex);
             }
         }
