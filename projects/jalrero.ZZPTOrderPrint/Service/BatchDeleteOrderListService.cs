@@ -206,7 +206,8 @@ namespace jalrero.ZZPTOrderPrint.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                if (!(ex is ThreadAbortException))
+                    FireUpdateFinishedSafe();
                 Log.WriteLog("删除订单失败:" + ex);
             }
             finally
