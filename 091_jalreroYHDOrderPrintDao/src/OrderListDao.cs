@@ -438,7 +438,11 @@ namespace jalrero.YHDOrderPrint.Dao
                     join += "order by receivername,receivermobile";
                     break;
                 case (int)SplitType.Product:
-                    join += " order by productName,productSellPropertys";
+                    join += " order by productName";
+                    if (Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        join += ",productSellPropertys";
+                    }
                     break;
                 case (int)SplitType.Order:
                     break;
