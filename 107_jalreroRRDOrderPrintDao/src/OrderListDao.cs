@@ -476,7 +476,11 @@ namespace jalrero.RRDOrderPrint.Dao
                     where += "order by receivername,receivermobile";
                     break;
                 case 2:
-                    where += " order by productName,productSellPropertys";
+                    where += " order by productName";
+                    if (this.Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        where += ",productSellPropertys";
+                    }
                     break;
                 case 0: break;
 
