@@ -419,7 +419,11 @@ namespace jalrero.WeldeNo.Dao
                     whereSql.Append("order by receivername,receivermobile");
                     break;
                 case "2"://按商品排序
-                    whereSql.Append(" order by productName,productSellPropertys");
+                    whereSql.Append(" order by productName");
+                    if (Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        whereSql.Append(",productSellPropertys");
+                    }
                     break;
                 case "0"://不参与排序
                     break;
