@@ -527,7 +527,11 @@ namespace jalrero.OrderPrint.Dao
                     sqlStr += " order by receivername,receivermobile";
                     break;
                 case "2":
-                    sqlStr += " order by productName,productSellPropertys";
+                    sqlStr += " order by productName";
+                    if (this.Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        sqlStr += ",productSellPropertys";
+                    }
                     break;
                 case "0":
 
