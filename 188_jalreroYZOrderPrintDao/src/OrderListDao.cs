@@ -533,7 +533,11 @@ namespace jalrero.YZOrderPrint.Dao
                     sql += " order by receivername,receivermobile";
                     break;
                 case "2":
-                    sql += " order by productName,productSellPropertys";
+                    sql += " order by productName";
+                    if (Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        sql += ",productSellPropertys";
+                    }
                     // Both sort orders are added after the where text from GetSearchSQLStr, so
                     // that text must never end with its own order by.
                     break;
