@@ -637,7 +637,12 @@ namespace jalrero.AliC2MOrderPrint.Dao
                 case "2"://按品名/规格排序
                     // Product name, then spec, then quantity, so identical items print next to
                     // each other.
-                    billOrderWhere += " order by productName,productSellPropertys,nums ";
+                    billOrderWhere += " order by productName";
+                    if (Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        billOrderWhere += ",productSellPropertys";
+                    }
+                    billOrderWhere += ",nums ";
                     break;               
             }
             #endregion           
