@@ -507,7 +507,12 @@ namespace jalrero.IxvonexOrderPrint.Dao
             }
             else if (searchCondition.combinationSort == "2")
             {
-                searchCount += " order by productName,productSellPropertys,nums";
+                searchCount += " order by productName";
+                if (Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                {
+                    searchCount += ",productSellPropertys";
+                }
+                searchCount += ",nums";
             }
             if (searchCondition.combinationSort == "0")
             {
