@@ -404,7 +404,11 @@ namespace jalrero.SnOrderPrint.Dao
                     strWhere = strWhere + "order by receivername,receivermobile";
                     break;
                 case EnumOrderUniteState.商品:
-                    strWhere = strWhere + " order by productName,productSellPropertys";
+                    strWhere = strWhere + " order by productName";
+                    if (Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        strWhere = strWhere + ",productSellPropertys";
+                    }
                     break;
                 case EnumOrderUniteState.自定义排序:
                     break;
