@@ -356,7 +356,11 @@ namespace jalrero.TalvoVia.Dao
                     sql_1 += "order by receivername,receivermobile";
                     break;
                 case 2:
-                    sql_1 += " order by productName,productSellPropertys";
+                    sql_1 += " order by productName";
+                    if (this.Session.ExecuteScalarToString("select column_name from  INFORMATION_SCHEMA.COLUMNS where table_name='bill_order' and column_name='productSellPropertys'") == "productSellPropertys")
+                    {
+                        sql_1 += ",productSellPropertys";
+                    }
                     break;
                 case 0:
                     break;
