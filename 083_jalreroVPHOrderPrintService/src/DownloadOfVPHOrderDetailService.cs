@@ -117,8 +117,9 @@ namespace jalrero.VPHOrderPrint.Service
             }
             // With an expected total of zero, the ended event is raised here. The by-code path
             // always lands here, because GetOrderTotalResults leaves the total at zero for code
-            // searches.
-            if(_totoalCount==0)
+            // searches. It is raised here too when no worker raised it, because the last order
+            // was saved before _requestFinish was set.
+            if(_totoalCount==0 || !_firstIn)
             {
                 if (_message.IsOk)
                 {
