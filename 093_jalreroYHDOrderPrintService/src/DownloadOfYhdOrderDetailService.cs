@@ -97,8 +97,10 @@ namespace jalrero.YHDOrderPrint.Service
                 }
             }
             // _tatolCount is filled by GetOrderTotalResults. When no count was taken, or the count
-            // was zero, the ended event is raised here, after all save threads have signalled.
-            if (_tatolCount == 0)
+            // was zero, or no save thread raised it because the last order was saved before
+            // _requestFinish was set, the ended event is raised here, after all save threads have
+            // signalled.
+            if (_tatolCount == 0 || !_FirstIn)
             {
                 if (_message.IsOk)
                 {
