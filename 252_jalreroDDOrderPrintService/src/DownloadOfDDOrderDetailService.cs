@@ -92,6 +92,16 @@ namespace jalrero.DDOrderPrint.Service
                     //等待所有线程结束
                     WaitAllThreadListClose(_waits);
                 }
+                // No saving thread raised the end event when the last order was saved before
+                // _requestFinish was set, so it is raised here.
+                if (_tatolCount > 0 && !_FirstIn)
+                {
+                    _FirstIn = true;
+                    if (_message.IsOk)
+                        FireDownloadEnded(_tatolCount - _failcount, _failcount);
+                    else
+                        FireDownloadEnded(0, 0);
+                }
             }
             // A total of 0 means the saving threads never raise the end event, so it is raised
             // here. This covers the order-number mode, and time ranges for which no total was
@@ -462,7 +472,7 @@ namespace jalrero.DDOrderPrint.Service
                             {
                                 _FirstIn = true;
                                 if (_message.IsOk)
-                                    FireDownloadEnded(_tatolCount - _failcount, 0);
+                                    FireDownloadEnded(_tatolCount - _failcount, _failcount);
                                 else
                                     FireDownloadEnded(0, 0);
                             }
