@@ -159,8 +159,7 @@ namespace jalrero.TalvoVia.Service
                     }
                     catch (Exception ex)
                     {
-                        if (CheckProgressChanged != null)
-                            CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                        FireProgressChangedSafe();
                         Log.WriteLog("删除订单" + orders[i].Id + "失败:" + ex);
                     }
                     // Both threads raise the counter, so it is changed under the shared lock; the
