@@ -208,7 +208,7 @@ namespace jalrero.DYDDOrderPrint.Service
                     }
                     catch (Exception exa)
                     {
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                        FireProgressChangedSafe();
                         Renrafen.CommonUtil.Log.WriteLog("删除订单" + orderList[i].Id + "失败:" + exa);
                     }
                     // Both threads increment the shared counter, and the lock keeps that increment
