@@ -101,8 +101,7 @@ namespace jalrero.OrderSaleCount.Service
         }
 
         /// <summary>
-        /// Failures are logged and swallowed, so callers get no signal that the update did not
-        /// happen.
+        /// Failures are logged and rethrown, so callers see that the update did not happen.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -113,6 +112,7 @@ namespace jalrero.OrderSaleCount.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
 
