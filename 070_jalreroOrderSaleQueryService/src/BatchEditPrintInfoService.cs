@@ -146,7 +146,7 @@ namespace jalrero.OrderSaleQuery.Service
             return _dao.GetSysShipTemplatesList();
         }
         /// <summary>
-        /// Any failure is only logged and is not passed on to the caller.
+        /// Any failure is logged and passed on to the caller.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -157,6 +157,7 @@ namespace jalrero.OrderSaleQuery.Service
             catch (Exception e)
             {
                 Log.WriteLog("修改 billOrders 失败" + e.Message);
+                throw;
             }
         }
     }
