@@ -101,8 +101,8 @@ namespace jalrero.DDDDOrderPrint.Service
         }
 
         /// <summary>
-        /// Errors from the update are logged with the message only and swallowed, so callers cannot
-        /// tell the update failed.
+        /// Errors from the update are logged with the message only and rethrown, so callers see
+        /// that the update failed.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -113,6 +113,7 @@ namespace jalrero.DDDDOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
