@@ -124,7 +124,7 @@ namespace jalrero.KSOrderPrint.Service
         /// <param name="billOrders"></param>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
-            // A failed update is only logged with its message, and callers get no signal that it
+            // A failed update is logged with its message and rethrown, so callers see that it
             // failed.
             try
             {
@@ -133,6 +133,7 @@ namespace jalrero.KSOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
