@@ -135,9 +135,10 @@ namespace jalrero.MTOrderPrint.Service
             }
             catch (Exception ex)
             {
-                // Update failures are logged and swallowed; the caller cannot tell whether the
-                // update was saved.
+                // Update failures are logged and rethrown, so the caller sees that the update was
+                // not saved.
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
 
