@@ -111,6 +111,7 @@ namespace jalrero.SelveFenOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
 
