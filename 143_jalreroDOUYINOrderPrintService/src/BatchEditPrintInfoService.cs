@@ -99,7 +99,7 @@ namespace jalrero.DOUYINOrderPrint.Service
         }
 
         /// <summary>
-        /// Failures are only logged, so the caller cannot tell whether the update was saved.
+        /// Failures are logged and rethrown, so the caller sees that the update was not saved.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -110,6 +110,7 @@ namespace jalrero.DOUYINOrderPrint.Service
             catch (Exception ex)
             {
                 Renrafen.CommonUtil.Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
         #endregion
