@@ -98,8 +98,8 @@ namespace jalrero.YZOrderPrint.Service
 
         public void UpdateBill(IList<DbEntity.Bill_order> billOrders)
         {
-            // Errors are logged with the message only and are not rethrown, so callers cannot tell
-            // whether the save failed.
+            // Errors are logged with the message only and rethrown, so callers see that the save
+            // failed.
             try
             {
                 _dao.UpdateBill(billOrders);
@@ -108,6 +108,7 @@ namespace jalrero.YZOrderPrint.Service
             {
 
                 Log.WriteLog("修改 billOrders 失败" + exp.Message);
+                throw;
             }
            
         }
