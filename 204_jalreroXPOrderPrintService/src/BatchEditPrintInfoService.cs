@@ -133,9 +133,10 @@ namespace jalrero.XPOrderPrint.Service
             }
             catch (Exception e)
             {
-                // Update failures are logged with the message only and swallowed, so the caller
-                // cannot tell whether any order was saved.
+                // Update failures are logged with the message only and rethrown, so the caller
+                // sees that the update failed.
                 Log.WriteLog("修改 billOrders 失败" + e.Message);
+                throw;
             }
 
         }
