@@ -105,8 +105,7 @@ namespace jalrero.DDOrderPrint.Service
         }
 
         /// <summary>
-        /// Failures are logged and swallowed; the caller gets no sign that the update did not
-        /// happen.
+        /// Failures are logged and rethrown, so the caller sees that the update did not happen.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -117,6 +116,7 @@ namespace jalrero.DDOrderPrint.Service
             catch (System.Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
