@@ -149,12 +149,13 @@ namespace jalrero.AliC2MOrderPrint.Service
         {
             try
             {
-                // Failures are only logged, so callers cannot tell whether the update happened.
+                // Failures are logged and rethrown, so callers see that the update did not happen.
                 _dao.UpdateBill(billOrders);
             }
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
         #endregion
