@@ -102,7 +102,7 @@ namespace jalrero.BBOrderPrint.Service
         /// <param name="billOrders"></param>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
-            // A failed update is only logged with its message, and callers get no signal that it
+            // A failed update is logged with its message and rethrown, so callers see that it
             // failed.
             try
             {
@@ -111,6 +111,7 @@ namespace jalrero.BBOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
