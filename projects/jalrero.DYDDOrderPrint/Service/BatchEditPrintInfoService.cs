@@ -100,7 +100,7 @@ namespace jalrero.DYDDOrderPrint.Service
         }
 
         /// <summary>
-        /// Failures are only logged, so the caller cannot tell whether the update was saved.
+        /// Failures are logged and rethrown, so the caller sees that the update was not saved.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -111,6 +111,7 @@ namespace jalrero.DYDDOrderPrint.Service
             catch (Exception ex)
             {
                 Renrafen.CommonUtil.Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
         #endregion
