@@ -86,6 +86,7 @@ namespace jalrero.PDDOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
