@@ -101,7 +101,7 @@ namespace jalrero.TalvoVia.Service
         }
 
         /// <summary>
-        /// Failures are logged with the message only and not rethrown; callers cannot tell the
+        /// Failures are logged with the message only and rethrown, so callers see that the
         /// update failed.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
@@ -113,6 +113,7 @@ namespace jalrero.TalvoVia.Service
             catch (Exception ex)
             {
                 Log.WriteLog("修改 billOrders 失败" + ex.Message);
+                throw;
             }
         }
     }
