@@ -147,7 +147,7 @@ namespace jalrero.WeldeNo.Service
             return _dao.GetSysShipTemplatesList();
         }
         /// <summary>
-        /// Any failure is only logged and is not passed on to the caller.
+        /// Any failure is logged and passed on to the caller.
         /// </summary>
         public void UpdateBill(IList<Bill_order> billOrders)
         {
@@ -158,6 +158,7 @@ namespace jalrero.WeldeNo.Service
             catch (Exception e)
             {
                 Log.WriteLog("修改 billOrders 失败" + e.Message);
+                throw;
             }
         }
     }
