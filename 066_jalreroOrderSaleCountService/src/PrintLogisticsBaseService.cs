@@ -172,7 +172,7 @@ namespace jalrero.OrderSaleCount.Service
                                 proinfo1.SalerMessage = true;
                             }
                         }
-                        string[] MyShowPro2 = getProinfo[2].Split(',');
+                        string[] MyShowPro2 = getProinfo.Length > 2 ? getProinfo[2].Split(',') : new string[0];
                         for (int m = 0; m < MyShowPro2.Length; m++)
                         {
                             if (MyShowPro2[m] == "PrdName")
