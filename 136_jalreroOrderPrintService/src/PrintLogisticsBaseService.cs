@@ -173,7 +173,7 @@ namespace jalrero.OrderPrint.Service
                             }
                         }
 
-                        string[] proArr3 = dzmdArr[2].Split(',');
+                        string[] proArr3 = dzmdArr.Length > 2 ? dzmdArr[2].Split(',') : new string[0];
                         for (int i = 0; i < proArr3.Length; i++)
                         {
                             if (proArr3[i] == "PrdName")
