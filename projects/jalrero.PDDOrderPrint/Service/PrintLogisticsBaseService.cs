@@ -195,7 +195,7 @@ namespace jalrero.PDDOrderPrint.Service
                         }
 
                         //第三个模块
-                        string[] PrdItems2 = itemsInfoStr[2].Split(',');
+                        string[] PrdItems2 = itemsInfoStr.Length > 2 ? itemsInfoStr[2].Split(',') : new string[0];
                         for (int j = 0; j < PrdItems2.Length; j++)
                         {
                             if (PrdItems2[j] == "PrdName")
