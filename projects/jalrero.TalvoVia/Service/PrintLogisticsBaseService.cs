@@ -150,7 +150,7 @@ namespace jalrero.TalvoVia.Service
                                 dzmdInfo2.SalerMessage = true;
                             }
                         }
-                        string[] z3 = x[2].Split(',');
+                        string[] z3 = x.Length > 2 ? x[2].Split(',') : new string[0];
                         for (int i = 0; i < z3.Length; i++)
                         {
                             if (z3[i] == "PrdName")
