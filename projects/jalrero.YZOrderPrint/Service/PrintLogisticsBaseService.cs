@@ -119,8 +119,8 @@ namespace jalrero.YZOrderPrint.Service
                             showDTO.SalerMessage = true;
                         }
                     }
-                    // Precondition: if a second segment exists, a third must exist too. A value
-                    // with exactly one ';' makes strArray[2] throw IndexOutOfRangeException.
+                    // A value with exactly one ';' has no third segment, which is then read as
+                    // empty.
                     if(strArray.Length > 1)
                     {
                         string[] strArray2 = strArray[1].Split(',');
@@ -171,7 +171,7 @@ namespace jalrero.YZOrderPrint.Service
                                 showDTO2.SalerMessage = true;
                             }
                         }
-                        string[] strArray3 = strArray[2].Split(',');
+                        string[] strArray3 = strArray.Length > 2 ? strArray[2].Split(',') : new string[0];
                         for (int i = 0; i < strArray3.Length; i++)
                         {
                             if (strArray3[i] == "PrdName")
