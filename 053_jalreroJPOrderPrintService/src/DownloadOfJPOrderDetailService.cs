@@ -235,7 +235,7 @@ namespace jalrero.JPOrderPrint.Service
                     //下载单个
                     else
                     {
-                        bool flag = this.SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId,
+                        bool flag = this.SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId,
                                                                          orderConditionEntity.IsCoverProperty);
                         if (flag)
                         {
