@@ -230,7 +230,7 @@ namespace jalrero.MDOrderPrint.Service
                     }
                     else
                     {
-                        bool flag = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool flag = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (flag)
                         {
                             message.TotalResults = 1;
