@@ -209,7 +209,7 @@ namespace jalrero.MLSOrderPrint.Service
                     }
                     else
                     {
-                        bool bl = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool bl = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (bl)
                         {
                             message.TotalResults = 1;
