@@ -201,7 +201,7 @@ namespace jalrero.PQDOrderPrint.Service
                     else
                     {
                         message.TotalResults = 1L;
-                        bool flag2 = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool flag2 = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (flag2)
                         {
                             message.SuceesTotal = 1L;
