@@ -234,7 +234,7 @@ namespace jalrero.WMOrderPrint.Service
                     }
                     else//说明订单号的个数只有一个
                     {
-                        bool isSave = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool isSave = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (isSave)
                         {
                             message.TotalResults = 1;
