@@ -212,7 +212,7 @@ namespace jalrero.YHDOrderPrint.Service
                     else
                     {
                         //一个订单
-                        bool isSuccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool isSuccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (isSuccess)
                         {
                             message.TotalResults = 1;
