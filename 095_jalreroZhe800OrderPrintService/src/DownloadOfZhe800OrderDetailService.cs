@@ -246,7 +246,7 @@ namespace jalrero.Zhe800OrderPrint.Service
                     }
                     else
                     {
-                        bool isOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool isOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (isOk)
                         {
                             message.TotalResults = 1;
