@@ -217,9 +217,9 @@ namespace jalrero.ZZPTOrderPrint.Service
                     }
                     else
                     {
-                        // The single-code path passes OrderCodes unchanged, so a trailing ';' or a
-                        // line break stays in the code.
-                        bool result = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, true);
+                        // The single-code path trims a trailing ';', line breaks and spaces from
+                        // OrderCodes.
+                        bool result = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, true);
                         if (result)
                         {
                             resultMessage.TotalResults = 1;
