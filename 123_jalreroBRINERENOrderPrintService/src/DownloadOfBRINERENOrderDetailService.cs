@@ -260,9 +260,9 @@ namespace jalrero.BRINERENOrderPrint.Service
                     else
                     {
                         #region 单个下载
-                        // For a single code the raw string is used, so surrounding whitespace or
-                        // line breaks stay in the request.
-                        if (SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty))
+                        // For a single code, surrounding ';', whitespace and line breaks are trimmed
+                        // before the request.
+                        if (SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty))
                         {
                             messageByCode.TotalResults = 1;
                         }
