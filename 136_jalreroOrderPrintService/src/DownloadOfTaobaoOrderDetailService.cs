@@ -277,7 +277,7 @@ namespace jalrero.OrderPrint.Service
                     }
                     else
                     {
-                        if (SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty))
+                        if (SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty))
                         {
                             taobaoDownloadMessage.TotalResults = 1;
                         }
