@@ -263,9 +263,9 @@ namespace jalrero.SelveFenOrderPrint.Service
                     }
                     else
                     {
-                        // In the single-code branch the untrimmed input is passed, so a trailing
-                        // ';' stays part of the code.
-                        bool ret = this.SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, true);
+                        // In the single-code branch a trailing ';', line breaks and spaces are
+                        // trimmed from the input.
+                        bool ret = this.SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, true);
                         if (ret)
                         {
                             downLoadMessage.TotalResults = 1;
