@@ -1548,7 +1548,7 @@ namespace jalrero.JdOrderPrint.Service
                     }
                     else
                     {
-                        if (SaveOrderDetailByCode(orderConditionEntity.OrderCodes, shop))
+                        if (SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), shop))
                         {
                             message.TotalResults = 1;
                         }
@@ -1674,7 +1674,7 @@ namespace jalrero.JdOrderPrint.Service
                     }
                     else
                     {
-                        if (SaveFBPOrderDetailByCode(orderConditionEntity.OrderCodes, shop))
+                        if (SaveFBPOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), shop))
                         {
                             message.TotalResults = 1;
                         }
