@@ -195,9 +195,9 @@ namespace jalrero.SnOrderPrint.Service
                     }
                     else
                     {
-                        // An input with no inner separator is taken as one code. In this branch it
-                        // is passed without removing line breaks.
-                        var issuccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        // An input with no inner separator is taken as one code, with surrounding
+                        // ';', line breaks and spaces trimmed.
+                        var issuccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (issuccess)
                         {
                             message.TotalResults = 1;
