@@ -252,7 +252,7 @@ namespace jalrero.RRDOrderPrint.Service
                     }
                     else
                     {
-                        bool suc = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool suc = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (suc)
                         {
                             downLoadMessage.TotalResults = 1;
