@@ -209,11 +209,11 @@ namespace jalrero.YZOrderPrint.Service
                         bool isSuccess = false;
                         if (orderConditionEntity.IsDownloadByTS)
                         {
-                            isSuccess = SaveOrderDetailByCodeByTS(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                            isSuccess = SaveOrderDetailByCodeByTS(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         }
                         else
                         {
-                            isSuccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                            isSuccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         }
                         if (isSuccess)
                         {
