@@ -345,7 +345,7 @@ namespace jalrero.BBOrderPrint.Service
                     else
                     {
                         //下载单个订单
-                        bool success = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool success = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (success)
                         {
                             message.TotalResults = 1;
