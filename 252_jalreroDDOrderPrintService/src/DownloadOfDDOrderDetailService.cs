@@ -205,7 +205,7 @@ namespace jalrero.DDOrderPrint.Service
                     }
                     else
                     {
-                        bool result = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        bool result = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if (result)
                             message.TotalResults = 1;
                         else
