@@ -601,7 +601,17 @@ namespace jalrero.TalvoVia.Service
         {
             // This blocks until a permit is free, capping concurrent savers at the semaphore
             // count. The permit is returned in finally.
-            semaphore.WaitOne();//在这里等待许可
+            try
+            {
+                semaphore.WaitOne();//在这里等待许可
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<Order>> dicEwh = (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<Order>> item in dicEwh)
             {
