@@ -568,7 +568,17 @@ namespace jalrero.JPOrderPrint.Service
         {
             // Each worker first takes a semaphore slot, so at most the semaphore's count save at
             // the same time. Any others stay blocked until a slot is released.
-            semaphore.WaitOne();    //控制几个线程并发执行
+            try
+            {
+                semaphore.WaitOne();    //控制几个线程并发执行
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
 
             Dictionary<EventWaitHandle, IList<OrderDetailInfo>> list = (Dictionary<EventWaitHandle, IList<OrderDetailInfo>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<OrderDetailInfo>> dic in list)
