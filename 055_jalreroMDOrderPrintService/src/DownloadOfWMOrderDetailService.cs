@@ -578,7 +578,17 @@ namespace jalrero.MDOrderPrint.Service
             // after a failure. The finally block sits inside the loop over the dictionary, so the
             // dictionary must hold exactly one entry. StartSave always passes a dictionary with
             // one entry.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
 
             Dictionary<EventWaitHandle, IList<OrderFullInfoList>> dict = (Dictionary<EventWaitHandle, IList<OrderFullInfoList>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<OrderFullInfoList>> item in dict)
