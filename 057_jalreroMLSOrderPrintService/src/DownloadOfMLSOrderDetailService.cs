@@ -559,7 +559,17 @@ namespace jalrero.MLSOrderPrint.Service
         {
             // A worker blocks here until a semaphore slot is free, so no more than the semaphore
             // count save at once. The slot is given back in the finally block.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<OpenApiOrderDetailResDtos>> dicwaitOrder = (Dictionary<EventWaitHandle, IList<OpenApiOrderDetailResDtos>>)dicEwhorder;
             foreach (var keyvalue in dicwaitOrder)
             {
