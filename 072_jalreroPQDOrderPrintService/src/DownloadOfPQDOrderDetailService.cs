@@ -586,7 +586,17 @@ namespace jalrero.PQDOrderPrint.Service
         /// </summary>
         private void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<Order>> _waitOrders = (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<Order>> kv in _waitOrders)
             {
