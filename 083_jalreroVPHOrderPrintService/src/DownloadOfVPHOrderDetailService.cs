@@ -492,7 +492,17 @@ namespace jalrero.VPHOrderPrint.Service
         {
             // Limits how many page threads save at the same time. The slot is released in the
             // finally block.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, List<DvdOrder>> dicEwhOrder = (Dictionary<EventWaitHandle, List<DvdOrder>>)dicEwhorder;
            
                 foreach (KeyValuePair<EventWaitHandle, List<DvdOrder>> item in dicEwhOrder)
