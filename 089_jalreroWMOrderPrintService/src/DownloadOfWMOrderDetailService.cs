@@ -558,7 +558,17 @@ namespace jalrero.WMOrderPrint.Service
         {
             // Each save thread blocks here until a permit is free, which caps concurrent saves at
             // the semaphore size however many threads StartSave created.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<OrderFullInfoList>> dicwhorder = (Dictionary<EventWaitHandle, IList<OrderFullInfoList>>)dicEwhorder;
             foreach (var item in dicwhorder)
             {
