@@ -489,7 +489,17 @@ namespace jalrero.YHDOrderPrint.Service
         {
             // The semaphore lets at most five batches save at the same time. Any further threads
             // block here until a running batch releases its slot.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<ManualResetEvent, IList<Yhd.Api.Object.Order.OrderInfo>> dic = (Dictionary<ManualResetEvent, IList<Yhd.Api.Object.Order.OrderInfo>>)dicEwhorder;
             foreach (KeyValuePair<ManualResetEvent, IList<Yhd.Api.Object.Order.OrderInfo>> kv in dic)
             {
