@@ -599,7 +599,17 @@ namespace jalrero.Zhe800OrderPrint.Service
         private void SaveOrder(object dicEwhorder)
         {
             //获取信号量
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<OrderDetailGetResponse>> dicOrder = (Dictionary<EventWaitHandle, IList<OrderDetailGetResponse>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<OrderDetailGetResponse>> dicItem in dicOrder)
             {
