@@ -544,7 +544,17 @@ namespace jalrero.ZZPTOrderPrint.Service
         {
             // Every worker blocks here until a slot is free. Threads are still created for every
             // page chunk, but only the semaphore's count of them save at once.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<ZZPTSDK.Object.Order.Order>> _dicEwOrder = (Dictionary<EventWaitHandle, IList<ZZPTSDK.Object.Order.Order>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<ZZPTSDK.Object.Order.Order>> kv in _dicEwOrder)
             {
