@@ -249,7 +249,17 @@ namespace jalrero.DDDDOrderPrint.Service
         {
             // The thread holds one semaphore slot for its whole window, and the slot is given back
             // in finally.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DownloadMessage message = new DownloadMessage();
             // Each dictionary holds exactly one handle and window pair, so the loop body runs
             // once.
@@ -941,7 +951,17 @@ namespace jalrero.DDDDOrderPrint.Service
 
         private void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<string>> _dicEwhorder = (Dictionary<EventWaitHandle, IList<string>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<string>> item in _dicEwhorder)
             {
