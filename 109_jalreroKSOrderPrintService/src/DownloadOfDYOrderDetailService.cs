@@ -455,7 +455,17 @@ namespace jalrero.KSOrderPrint.Service
         {
             // Each worker takes a semaphore slot before doing any API work. This caps the number
             // of concurrent calls no matter how many threads exist.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (var item in (Dictionary<EventWaitHandle, IList<string>>)obj)
             {
                 IList<string> waitItem = item.Value;
@@ -864,7 +874,17 @@ namespace jalrero.KSOrderPrint.Service
             string code = string.Empty;//异常存储编码
             // SaveOrder is a worker for the creation-time list pages. It fetches each order's
             // detail and saves it together with the list entry.
-            semaphore.WaitOne();//请求信号
+            try
+            {
+                semaphore.WaitOne();//请求信号
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (var item in (Dictionary<EventWaitHandle, IList<KSSDK.Response.OrderDetailData>>)dicEwhorder)
             {
                 IList<KSSDK.Response.OrderDetailData> itemOrder = item.Value;
@@ -1089,7 +1109,17 @@ namespace jalrero.KSOrderPrint.Service
         {
             // A window task holds one semaphore slot until its finally runs, and the save workers
             // it starts need slots too. With a 5-slot semaphore this leaves 4 for them.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DownloadMessage message = new DownloadMessage();
 
             foreach (var item in (obj as Dictionary<EventWaitHandle, DownData>))
@@ -1273,7 +1303,17 @@ namespace jalrero.KSOrderPrint.Service
         /// <param name="dicEwhorder"></param>
         private void SaveOrderData(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (var item in (Dictionary<EventWaitHandle, IList<KSSDK.Response.OrderDetailData>>)dicEwhorder)
             {
                 IList<KSSDK.Response.OrderDetailData> itemOrder = item.Value;
