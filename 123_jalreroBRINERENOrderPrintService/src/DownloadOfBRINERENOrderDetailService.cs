@@ -555,7 +555,17 @@ namespace jalrero.BRINERENOrderPrint.Service
         {
             // Every start thread blocks here until a semaphore slot is free. The slot is released
             // in finally even when saving fails.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach(var dicEwh in (Dictionary<EventWaitHandle, IList<OrderInfo>>)dicEwhorder)
             {
                 IList<OrderInfo> orderList=dicEwh.Value;
