@@ -631,7 +631,17 @@ namespace jalrero.PELBETECOrderPrint.Service
         {
             string code = string.Empty;
             //保证线程数低于指定个数，即低于cpu处理个数
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<OpenApiOrderDetailResDtos>> data = (Dictionary<EventWaitHandle, IList<OpenApiOrderDetailResDtos>>)dicEwhorder;
             IList<OpenApiOrderDetailResDtos> orderList;
             foreach (var item in data)
