@@ -703,7 +703,17 @@ namespace jalrero.AliC2MOrderPrint.Service
         {
             AscpOrderListResultChild orderInfo = null;
             // The semaphore caps how many workers save at once, at the count chosen in Download.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (var item in dicEwhorder as Dictionary<EventWaitHandle, IList<AscpOrderListResultChild>>)
             {
                 try
