@@ -749,7 +749,17 @@ namespace jalrero.MTOrderPrint.Service
         //下载订单
         private void GetMessage(object obj)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DownloadMessage message = new DownloadMessage();
             Dictionary<EventWaitHandle, DowmEntity> dic = obj as Dictionary<EventWaitHandle, DowmEntity>;
 
@@ -1544,7 +1554,17 @@ namespace jalrero.MTOrderPrint.Service
         /// </summary>
         private void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<string>> dic = (Dictionary<EventWaitHandle, IList<string>>)dicEwhorder;
 
             foreach (KeyValuePair<EventWaitHandle, IList<string>> item in dic)
