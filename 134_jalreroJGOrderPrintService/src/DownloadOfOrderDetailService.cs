@@ -570,7 +570,17 @@ namespace jalrero.JGOrderPrint.Service
         {
             // This blocks until a semaphore slot is free, which limits how many threads save at
             // once across all started threads.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<Order>> dic = (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder;
             IList<Order> orderList;
             foreach (KeyValuePair<EventWaitHandle, IList<Order>> item in dic)
