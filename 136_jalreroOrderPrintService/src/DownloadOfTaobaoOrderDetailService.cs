@@ -553,7 +553,17 @@ namespace jalrero.OrderPrint.Service
 
         private void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (KeyValuePair<EventWaitHandle, IList<Trade>> dic in ((Dictionary<EventWaitHandle, IList<Trade>>)dicEwhorder))
             {
                 IList<Trade> orderList = dic.Value;
@@ -1146,7 +1156,17 @@ namespace jalrero.OrderPrint.Service
 
         private void SaveOrderByTS(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             string failCode = string.Empty;
             foreach (KeyValuePair<EventWaitHandle, IList<TradeFullInfo>> dic in ((Dictionary<EventWaitHandle, IList<TradeFullInfo>>)dicEwhorder))
             {
@@ -1429,7 +1449,17 @@ namespace jalrero.OrderPrint.Service
         }
         private void SaveWaitSendOrderByTS(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (KeyValuePair<EventWaitHandle, IList<TradeFullInfo>> dic in ((Dictionary<EventWaitHandle, IList<TradeFullInfo>>)dicEwhorder))
             {
                 IList<TradeFullInfo> orderList = dic.Value;
