@@ -628,7 +628,17 @@ namespace jalrero.SelveFenOrderPrint.Service
         {
             // A worker only proceeds after it obtains a semaphore slot. This caps how many workers
             // fetch and save at once, across all pages of a download.
-            semaphore.WaitOne(); //收到信号后才处理,并且让线程等待，直到获取信号
+            try
+            {
+                semaphore.WaitOne(); //收到信号后才处理,并且让线程等待，直到获取信号
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
 
             Dictionary<EventWaitHandle, IList<VOrderSimple>> dicOrder = (Dictionary<EventWaitHandle, IList<VOrderSimple>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<VOrderSimple>> kp in dicOrder)
