@@ -302,7 +302,17 @@ namespace jalrero.DOUYINOrderPrint.Service
         private void CallInterfaceByDetail(object dicEwhorder)
         {
             // Blocks until a semaphore slot is free, before doing any work on this chunk.
-            semaphore.WaitOne();//开启信号量
+            try
+            {
+                semaphore.WaitOne();//开启信号量
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             try
             {
 
@@ -419,7 +429,17 @@ namespace jalrero.DOUYINOrderPrint.Service
         {
             // Same flow as the regular detail worker, but it calls the distribution-order detail
             // and does no decryption.
-            semaphore.WaitOne();//开启信号量
+            try
+            {
+                semaphore.WaitOne();//开启信号量
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             try
             {
 
@@ -766,7 +786,17 @@ namespace jalrero.DOUYINOrderPrint.Service
         /// <param name="dicEwhorder"></param>
         private void SaveDistrOrderList(object dicEwhorder)
         {
-            semaphore.WaitOne();//开启信号量
+            try
+            {
+                semaphore.WaitOne();//开启信号量
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
 
             foreach (KeyValuePair<EventWaitHandle, IList<JALDATRO.Response.IOP.IopSellerOrderInfoData>> keyValue in (Dictionary<EventWaitHandle, IList<JALDATRO.Response.IOP.IopSellerOrderInfoData>>)dicEwhorder)
             {
@@ -1189,7 +1219,17 @@ namespace jalrero.DOUYINOrderPrint.Service
         /// <param name="dicEwhorder"></param>
         private void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();//开启信号量
+            try
+            {
+                semaphore.WaitOne();//开启信号量
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
 
             foreach (KeyValuePair<EventWaitHandle, IList<JALDATRO.Response.ShopOrderDetail>> keyValue in (Dictionary<EventWaitHandle, IList<JALDATRO.Response.ShopOrderDetail>>)dicEwhorder)
             {
