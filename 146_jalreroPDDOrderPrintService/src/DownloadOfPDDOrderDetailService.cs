@@ -494,7 +494,17 @@ namespace jalrero.PDDOrderPrint.Service
         private void SaveOrderByTSTest(object dicEwhorder)
         {
 
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             
             foreach (KeyValuePair<EventWaitHandle, IList<OBLALIA.Response.OrderIN>> item in (Dictionary<EventWaitHandle, IList<OBLALIA.Response.OrderIN>>)dicEwhorder)
             {
@@ -864,7 +874,17 @@ namespace jalrero.PDDOrderPrint.Service
         private void SaveOrder(object dicEwhorder)
         {
 
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             
             foreach (KeyValuePair<EventWaitHandle, IList<string>> item in (Dictionary<EventWaitHandle, IList<string>>)dicEwhorder)
             {
@@ -1082,7 +1102,17 @@ namespace jalrero.PDDOrderPrint.Service
         private void GetTSMessage(Object obj)
         {
             
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DownloadMessage message = new DownloadMessage();
             
             foreach (KeyValuePair<EventWaitHandle, DowmEntity> item in obj as Dictionary<EventWaitHandle, DowmEntity>)
@@ -1445,7 +1475,17 @@ namespace jalrero.PDDOrderPrint.Service
         private void GetMessage(Object obj)
         {
 
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DownloadMessage message = new DownloadMessage();
             
             foreach (KeyValuePair<EventWaitHandle, DowmEntity> item in obj as Dictionary<EventWaitHandle, DowmEntity>)
@@ -1768,7 +1808,17 @@ namespace jalrero.PDDOrderPrint.Service
         private void GetIncrementMessage(Object obj)
         {
 
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)obj).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DownloadMessage message = new DownloadMessage();
             
             foreach (KeyValuePair<EventWaitHandle, DowmEntity> item in obj as Dictionary<EventWaitHandle, DowmEntity>)
