@@ -1120,7 +1120,17 @@ namespace jalrero.IxvonexOrderPrint.Service
         {
             EcGetOrderDetail currentOrder = null;
             //请求信号
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             foreach (KeyValuePair<EventWaitHandle, IList<EcGetOrderDetail>> order in (dicEwhorder as Dictionary<EventWaitHandle, IList<EcGetOrderDetail>>))
             {
                 try
