@@ -518,7 +518,17 @@ namespace jalrero.JdOrderPrint.Service
             OrderSearchInfo order = null;//订单
             // The thread blocks here until a semaphore slot is free, so at most the number of
             // slots set in Download save orders at the same time.
-            semaphore.WaitOne();//信号变量变化
+            try
+            {
+                semaphore.WaitOne();//信号变量变化
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle waitHandle in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    waitHandle.Set();
+                }
+            }
             EventWaitHandle ewh = null;
             try
             {//进行保存
