@@ -619,7 +619,17 @@ namespace jalrero.SnOrderPrint.Service
         {
             // The slot taken here is released in the finally block, and the event is set there
             // too. That way Download's wait returns even when saving throws.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             DataTable districtIdAndCompanyId = _downloadOfSnOrderDetailDao.GetDistrictIdAndCompanyId();
             Dictionary<EventWaitHandle, IList<OrderQuery>> dicewhorders = (Dictionary<EventWaitHandle, IList<OrderQuery>>)dicEwhorder;
             foreach (
