@@ -615,7 +615,17 @@ namespace jalrero.RRDOrderPrint.Service
         {
             // The semaphore caps how many save threads run at the same time. Threads beyond the
             // cap block here until another thread releases a slot.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
 
             Dictionary<EventWaitHandle, IList<Order>> dic = (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<Order>> v in dic)
