@@ -651,7 +651,17 @@ namespace jalrero.YZOrderPrint.Service
         /// <param name="dicEwhOrder"></param>
         private void SaveOrder(object dicEwhOrder)
         {
-            this.semaphore.WaitOne();
+            try
+            {
+                this.semaphore.WaitOne();
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                foreach (System.Threading.EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhOrder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<System.Threading.EventWaitHandle, IList<OrderListGetResponseChildResult>> dic = (Dictionary<System.Threading.EventWaitHandle, IList<OrderListGetResponseChildResult>>)dicEwhOrder;
             foreach (var item in dic)
             {
