@@ -648,7 +648,17 @@ namespace jalrero.SoldaFen.Service
         private void SaveOrder(object dicEwhorder)
         {
 
-            semaphore.WaitOne();//请求资源
+            try
+            {
+                semaphore.WaitOne();//请求资源
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<Order>> ew_orders = (Dictionary<EventWaitHandle, IList<Order>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<Order>> item in ew_orders)
             {
