@@ -1127,7 +1127,17 @@ namespace jalrero.XPOrderPrint.Service
             // The semaphore caps how many saver threads run at once across all lists. The cap is
             // the count set in GetOrderTotalResults. A thread waits here before touching any
             // order, and its slot is returned in the finally block.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<string>> dicEwhOrder = (Dictionary<EventWaitHandle, IList<string>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<string>> ewh in dicEwhOrder)
             {
