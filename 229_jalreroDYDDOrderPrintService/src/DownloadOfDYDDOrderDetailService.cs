@@ -166,7 +166,17 @@ namespace jalrero.DYDDOrderPrint.Service
         {
             // The semaphore caps how many workers run at once. It holds 5 slots by default, or (2
             // × processors + 2) when that is more than 5.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             try
             {
                 foreach (KeyValuePair<EventWaitHandle, IList<string>> ews in (Dictionary<EventWaitHandle, IList<string>>)dicEwhorder)
@@ -534,7 +544,17 @@ namespace jalrero.DYDDOrderPrint.Service
 
         private void SaveDistrOrderList(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             
 
             foreach (KeyValuePair<EventWaitHandle, IList<JALDATRO.Response.IOP.IopOrderInfoData>> ews in (Dictionary<EventWaitHandle, IList<JALDATRO.Response.IOP.IopOrderInfoData>>)dicEwhorder)
