@@ -667,7 +667,17 @@ namespace jalrero.BBOrderPrint.Service
         /// </summary>
         private void SaveOrder(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<OrderDetailInfo>> dicEwhorders = (Dictionary<EventWaitHandle, IList<OrderDetailInfo>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<OrderDetailInfo>> dic in dicEwhorders)
             {
