@@ -437,7 +437,17 @@ namespace jalrero.DDOrderPrint.Service
         {
             // The semaphore is created with a count of 5, so at most five pages are saved at once.
             // Any further threads block here until one releases.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwdorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<OrderInfo>> dic = (Dictionary<EventWaitHandle, IList<OrderInfo>>)dicEwdorder;
             foreach (KeyValuePair<EventWaitHandle, IList<OrderInfo>> item in dic)
             {
