@@ -703,7 +703,17 @@ namespace jalrero.CaiGouDan.Service
         private void SaveOrderDX(object dicEwhorder)
         {
             // Blocks until one of the five slots is free. The slot is returned in finally.
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<Top.Api.Response.FenxiaoOrdersGetResponse.TopDpOrderDoDomain>> dicOrder = (Dictionary<EventWaitHandle, IList<Top.Api.Response.FenxiaoOrdersGetResponse.TopDpOrderDoDomain>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<Top.Api.Response.FenxiaoOrdersGetResponse.TopDpOrderDoDomain>> item in dicOrder)
             {
@@ -848,7 +858,17 @@ namespace jalrero.CaiGouDan.Service
         /// <param name="dicEwhorder"></param>
         private void SaveOrderJX(object dicEwhorder)
         {
-            semaphore.WaitOne();
+            try
+            {
+                semaphore.WaitOne();
+            }
+            catch (ThreadAbortException)
+            {
+                foreach (EventWaitHandle ewh in ((System.Collections.IDictionary)dicEwhorder).Keys)
+                {
+                    ewh.Set();
+                }
+            }
             Dictionary<EventWaitHandle, IList<Top.Api.Domain.DealerOrder>> dicOrder = (Dictionary<EventWaitHandle, IList<Top.Api.Domain.DealerOrder>>)dicEwhorder;
             foreach (KeyValuePair<EventWaitHandle, IList<Top.Api.Domain.DealerOrder>> item in dicOrder)
             {
