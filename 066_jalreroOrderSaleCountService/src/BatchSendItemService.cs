@@ -14,8 +14,8 @@ namespace jalrero.OrderSaleCount.Service
 {
     /// <summary>
     /// Runs one batch at a time: the counters and the stop flag are shared fields, so starting a
-    /// second batch resets the first one's progress. Results build up in listSendState, which is
-    /// never cleared here, so a later batch also reports the earlier batches' results.
+    /// second batch resets the first one's progress. listSendState is renewed for each batch, so a
+    /// batch reports only its own results.
     /// </summary>
     public class BatchSendItemService : IBatchSendItemService, Renrafen.ToolBox.Common.IServiceBase
     {
@@ -74,6 +74,7 @@ namespace jalrero.OrderSaleCount.Service
             _successCount = 0;
             _curIndex =0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
             _inExc = true;
             Thread t = new Thread(Send);
