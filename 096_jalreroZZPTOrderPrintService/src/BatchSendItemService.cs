@@ -42,8 +42,7 @@ namespace jalrero.ZZPTOrderPrint.Service
         private Dictionary<Int32, Renrafen.ToolBox.DbEntity.Sys_shop> dicIdAndShop = new Dictionary<Int32, Renrafen.ToolBox.DbEntity.Sys_shop>();
         private Dictionary<Int32, Image> dicSysIdAndImageUrl = new Dictionary<Int32, Image>();
         /// <summary>
-        /// Never cleared between batches, so a second SendItem call reports the earlier batch's
-        /// results as well.
+        /// Renewed by each SendItem call, so a batch reports only its own results.
         /// </summary>
         private List<SendItemStateEntity> listSendState = new List<SendItemStateEntity>();
         private IBatchSendItemDao _dao;
@@ -141,6 +140,7 @@ namespace jalrero.ZZPTOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             // For an empty list the total is 0 and the worker returns without firing any event, so
             // SendItemFinished is never raised.
             _totalCount = listOrder.Count;
