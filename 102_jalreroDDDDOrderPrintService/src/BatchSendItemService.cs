@@ -102,6 +102,7 @@ namespace jalrero.DDDDOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
             _inExc = true;
             // Background thread so the form stays responsive and an open window does not keep the
