@@ -89,12 +89,12 @@ namespace jalrero.AliC2MOrderPrint.Service
         public void SendItem(IList<Bill_order> listOrder)
         {
             // Counters are reset before the thread starts, so a second call while a run is active
-            // shares and resets the counts of the first; the report list is not cleared between
-            // runs.
+            // shares and resets the counts of the first; the report list is renewed for each run.
             this._totalCount = 0;
             this._successCount = 0;
             this._curIndex = 0;
             this._failCount = 0;
+            this.listSendState = new List<SendItemStateEntity>();
             this._totalCount = listOrder.Count;
             // Cleared by Stop; the workers check it before each order.
             _inExc = true;
