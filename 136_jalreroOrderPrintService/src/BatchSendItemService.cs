@@ -74,6 +74,7 @@ namespace jalrero.OrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
             _inExc = true;
             Thread t = new Thread(Send);
