@@ -76,6 +76,7 @@ namespace jalrero.SelveFenOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
             _inExc = true;
             Thread _thread = new Thread(new ParameterizedThreadStart(Send));
