@@ -78,6 +78,7 @@ namespace jalrero.DOUYINOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             this._totalCount = listOrder.Count;
             _inExc = true;
             new Thread(SendThread) { IsBackground = true }.Start(listOrder);
