@@ -88,6 +88,7 @@ namespace jalrero.PDDOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
             this._inExc = true;
             this._isExtra = IsExtra;
