@@ -81,6 +81,7 @@ namespace jalrero.JdOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             // The finish event fires once _curIndex reaches this total, so every order must
             // increase _curIndex exactly once.
             _totalCount = listOrder.Count;          //开始时，记录总共待发货订单数
