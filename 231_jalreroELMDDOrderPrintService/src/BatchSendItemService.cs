@@ -78,6 +78,7 @@ namespace jalrero.ELMDDOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
 
             _totalCount = listOrder.Count;
             // Set before the thread starts so workers do not see a stale Stop from an earlier run.
