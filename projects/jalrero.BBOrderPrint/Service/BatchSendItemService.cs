@@ -51,6 +51,7 @@ namespace jalrero.BBOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
             _inExc = true;
             //发货
