@@ -89,6 +89,7 @@ namespace jalrero.WeldeNo.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             // Total is taken from the list before the thread starts, so a null list throws here
             // rather than on the worker.
             _totalCount = listOrder.Count;
@@ -177,8 +178,6 @@ namespace jalrero.WeldeNo.Service
                     this._failCount++;
                 }
                 this._curIndex++;
-                // listSendState is never cleared, so results from an earlier batch stay in the
-                // list passed to the finished event.
                 listSendState.Add(shopState);
                 FireProgressChangedSafe();
             }
