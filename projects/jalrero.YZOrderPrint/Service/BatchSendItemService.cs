@@ -113,12 +113,12 @@ namespace jalrero.YZOrderPrint.Service
         /// <param name="disType">发货类型</param>
         public void SendItem(IList<Bill_order> listOrder, int disType)
         {
-            // The counters reset for each run. listSendState is not cleared here, so it keeps
-            // entries from earlier runs on the same instance.
+            // The counters and listSendState are reset for each run.
             _totalCount = 0;
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _disType = disType;
             // listOrder must not be null, because Count is read here.
             _totalCount = listOrder.Count;
