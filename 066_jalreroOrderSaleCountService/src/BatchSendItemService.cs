@@ -135,20 +135,29 @@ namespace jalrero.OrderSaleCount.Service
                     string info = string.Empty;
                     // An empty string means success. Any text is taken as the error message. A
                     // null return would throw on Length.
-                    info = new IxvonexApiService(_orderListService).DealItem(shop, order);
-                        if (info.Length > 0)
-                        {
-                            sendSuccessJudge.Success = false;
-                        }
-                        else
-                        {
-                            // The local order is marked shipped only after the API call succeeds,
-                            // so a failed order keeps its state.
-                            order.State = 2;
-                            order.Modifytime = DateTime.Now;
-                            order.Deliverytime = DateTime.Now;
-                            _dao.UpdateOrder(order);
-                        }
+                    try
+                    {
+                        info = new IxvonexApiService(_orderListService).DealItem(shop, order);
+                            if (info.Length > 0)
+                            {
+                                sendSuccessJudge.Success = false;
+                            }
+                            else
+                            {
+                                // The local order is marked shipped only after the API call succeeds,
+                                // so a failed order keeps its state.
+                                order.State = 2;
+                                order.Modifytime = DateTime.Now;
+                                order.Deliverytime = DateTime.Now;
+                                _dao.UpdateOrder(order);
+                            }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                        sendSuccessJudge.Success = false;
+                        info = ex.Message;
+                    }
                         sendSuccessJudge.Errors = info;
                         if (sendSuccessJudge.Success)
                         {
