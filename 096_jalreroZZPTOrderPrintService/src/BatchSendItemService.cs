@@ -209,22 +209,31 @@ namespace jalrero.ZZPTOrderPrint.Service
                 
                 // An empty message means the platform accepted the shipment; any text is the
                 // failure reason.
-                msg = SelfSend(shop, order, sysSellerCompany);//订单自发
+                try
+                {
+                    msg = SelfSend(shop, order, sysSellerCompany);//订单自发
 
-                if (msg.Length > 0)
-                {
-                    sendItemState.Success = false;
+                    if (msg.Length > 0)
+                    {
+                        sendItemState.Success = false;
+                    }
+                    else
+                    {
+                        #region  更新订单表信息  bill_order
+                        // The local order is marked shipped only after the platform call succeeds, so
+                        // a failed order keeps its previous state.
+                        order.State = (int)OrderStateEnum.已发货;
+                        order.Modifytime = DateTime.Now;
+                        order.Deliverytime = DateTime.Now;
+                        _dao.UpdateOrder(order);
+                        #endregion
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    #region  更新订单表信息  bill_order
-                    // The local order is marked shipped only after the platform call succeeds, so
-                    // a failed order keeps its previous state.
-                    order.State = (int)OrderStateEnum.已发货;
-                    order.Modifytime = DateTime.Now;
-                    order.Deliverytime = DateTime.Now;
-                    _dao.UpdateOrder(order);
-                    #endregion
+                    Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                    sendItemState.Success = false;
+                    msg = ex.Message;
                 }
                 //添加发货成功与失败情况表
                 sendItemState.Errors = msg;
