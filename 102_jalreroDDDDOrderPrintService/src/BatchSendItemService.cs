@@ -403,7 +403,16 @@ namespace jalrero.DDDDOrderPrint.Service
                             item.Salercustom1 = "1";
                             item.Modifytime = DateTime.Now;
                             item.Deliverytime = DateTime.Now;
-                            _dao.UpdateOrder(item);
+                            try
+                            {
+                                _dao.UpdateOrder(item);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("发货异常(orderId=" + item.Id + ")：" + ex.Message);
+                                entity.Success = false;
+                                apiResult = ex.Message;
+                            }
                         }
                         entity.Errors = apiResult;
                         if (entity.Success)
