@@ -116,22 +116,31 @@ namespace jalrero.KSOrderPrint.Service
                 // updated, not the object passed in.
                 Bill_order oldOrder = _dao.GetBill_order(order.Ordercode);
                 string error = string.Empty;
-                BRINERENApiService brinerenService = new BRINERENApiService(_orderListService);
-                error = brinerenService.DealItem(shop, oldOrder);
-                // DealItem signals failure with a non-empty message. The order state and times
-                // change only when the message is empty.
-                if (error.Length > 0)
+                try
                 {
-                    entity.Success = false;
+                    BRINERENApiService brinerenService = new BRINERENApiService(_orderListService);
+                    error = brinerenService.DealItem(shop, oldOrder);
+                    // DealItem signals failure with a non-empty message. The order state and times
+                    // change only when the message is empty.
+                    if (error.Length > 0)
+                    {
+                        entity.Success = false;
+                    }
+                    else
+                    {
+                        oldOrder.State = (int)OrderStateEnum.SendCompeletState;
+                        // Modify time and delivery time both take the same platform time value.
+                        oldOrder.Modifytime = ToolServer.Taobao.TaobaoTime;
+                        //发货更新发货时间
+                        oldOrder.Deliverytime = ToolServer.Taobao.TaobaoTime;
+                        _dao.UpdateOrder(oldOrder);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    oldOrder.State = (int)OrderStateEnum.SendCompeletState;
-                    // Modify time and delivery time both take the same platform time value.
-                    oldOrder.Modifytime = ToolServer.Taobao.TaobaoTime;
-                    //发货更新发货时间
-                    oldOrder.Deliverytime = ToolServer.Taobao.TaobaoTime;
-                    _dao.UpdateOrder(oldOrder);
+                    Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                    entity.Success = false;
+                    error = ex.Message;
                 }
                 entity.Errors = error;
                 if (entity.Success)
