@@ -281,9 +281,15 @@ namespace jalrero.AliC2MOrderPrint.Service
 
                     errMsg = string.Empty;
 
-                    // An exception thrown here is not caught in this method; it leaves the worker
-                    // without setting its handle.
-                    errMsg = new IxvonexApiService(_orderListService, _IBatchSendSubItemDao).DealItem(shopInfo, t, false);
+                    try
+                    {
+                        errMsg = new IxvonexApiService(_orderListService, _IBatchSendSubItemDao).DealItem(shopInfo, t, false);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog("发货异常(orderId=" + t.Id + ")：" + ex.Message);
+                        errMsg = ex.Message;
+                    }
                     // The counters, the report list and the order update share one lock, so the
                     // success, fail and index totals stay consistent across the five workers.
                     lock (_lockobj)
@@ -300,7 +306,16 @@ namespace jalrero.AliC2MOrderPrint.Service
                             t.Deliverytime = DateTime.Now;
                             // The order is saved as shipped only after the platform call succeeds,
                             // so a failed send leaves the stored state untouched.
-                            _dao.UpdateOrder(t);
+                            try
+                            {
+                                _dao.UpdateOrder(t);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("发货异常(orderId=" + t.Id + ")：" + ex.Message);
+                                stateEntity.Success = false;
+                                errMsg = ex.Message;
+                            }
 
                         }
                         stateEntity.Errors = errMsg;
