@@ -255,24 +255,32 @@ namespace jalrero.OrderPrint.Service
                     // Sysid selects the platform API. An empty msg means success and any text is
                     // the error. For Sysid 2 with 支付宝担保 nothing is called, and msg stays empty, so
                     // the order counts as shipped.
-                    switch (currShop.Sysid)
+                    try
                     {
-                        case 1:
-                            msg = new TaobaoApiService().DealItem(currShop, order, orderPros);
-                            break;
-                        case 2:
-                            if (order.Payacounttype != (int)PayaccountTypeEnum.支付宝担保)
-                            {
-                                msg = new PaipaiApiService().DealItem(currShop, order);
-                            }
-                            else
-                            {
-                                msg = "";
-                            }
-                            break;
-                        default:
-                            msg = "暂不支持该平台";
-                            break;
+                        switch (currShop.Sysid)
+                        {
+                            case 1:
+                                msg = new TaobaoApiService().DealItem(currShop, order, orderPros);
+                                break;
+                            case 2:
+                                if (order.Payacounttype != (int)PayaccountTypeEnum.支付宝担保)
+                                {
+                                    msg = new PaipaiApiService().DealItem(currShop, order);
+                                }
+                                else
+                                {
+                                    msg = "";
+                                }
+                                break;
+                            default:
+                                msg = "暂不支持该平台";
+                                break;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                        msg = ex.Message;
                     }
                     // The success path saves the order inside the lock, so order saves from the
                     // five workers never overlap.
@@ -287,8 +295,17 @@ namespace jalrero.OrderPrint.Service
                             order.State = (int)OrderStateEnum.已发货;
                             order.Modifytime = DateTime.Now;
                             order.Deliverytime = DateTime.Now;
-                            _dao.UpdateOrder(order);
-                            Log.WriteLog("订单编码:" + order.Ordercode + ",运单号:" + order.Logisticsno + "，发货成功。发货时间:" + DateTime.Now);
+                            try
+                            {
+                                _dao.UpdateOrder(order);
+                                Log.WriteLog("订单编码:" + order.Ordercode + ",运单号:" + order.Logisticsno + "，发货成功。发货时间:" + DateTime.Now);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                                currSendStateEntity.Success = false;
+                                msg = ex.Message;
+                            }
                         }
                         currSendStateEntity.Errors = msg;
                         if (currSendStateEntity.Success)
