@@ -145,33 +145,42 @@ namespace jalrero.SelveFenOrderPrint.Service
                 string msg = "";
                 // The no-courier type wins over any mapping. Otherwise an unmapped company is
                 // shipped as self-delivery and a mapped one as a courier shipment.
-                if (order.Logisticstype == (int)ShipCompanyTypeEnum.NoExpress)
+                try
                 {
-                    msg = NoExpressSend(shop, order);
-                }
-                else
-                {
-                    if (sysShipCompany == null)
+                    if (order.Logisticstype == (int)ShipCompanyTypeEnum.NoExpress)
                     {
-                        msg = SelfSend(shop, order);
+                        msg = NoExpressSend(shop, order);
                     }
                     else
                     {
-                        msg = ExpressSend(shop, order, sysShipCompany.Value);
+                        if (sysShipCompany == null)
+                        {
+                            msg = SelfSend(shop, order);
+                        }
+                        else
+                        {
+                            msg = ExpressSend(shop, order, sysShipCompany.Value);
+                        }
+                    }
+                    // An empty message means the platform accepted the shipment. Only then is the
+                    // local order marked as sent out and its times stamped.
+                    if (string.IsNullOrEmpty(msg))
+                    {
+                        order.State = (int)OrderStateEnum.SendOut;
+                        order.Modifytime = DateTime.Now;
+                        order.Deliverytime = DateTime.Now;
+                        _dao.UpdateOrder(order);
+                    }
+                    else
+                    {
+                        sItemSta.Success = false;
                     }
                 }
-                // An empty message means the platform accepted the shipment. Only then is the
-                // local order marked as sent out and its times stamped.
-                if (string.IsNullOrEmpty(msg))
+                catch (Exception ex)
                 {
-                    order.State = (int)OrderStateEnum.SendOut;
-                    order.Modifytime = DateTime.Now;
-                    order.Deliverytime = DateTime.Now;
-                    _dao.UpdateOrder(order);
-                }
-                else
-                {
+                    Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
                     sItemSta.Success = false;
+                    msg = ex.Message;
                 }
 
                 // On success this is the empty string; on failure it holds the platform's error
