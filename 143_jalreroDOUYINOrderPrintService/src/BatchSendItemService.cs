@@ -258,7 +258,16 @@ namespace jalrero.DOUYINOrderPrint.Service
                         order.State = 2;
                         order.Modifytime = ToolServer.Taobao.TaobaoTime;
                         order.Deliverytime = ToolServer.Taobao.TaobaoTime;
-                        _dao.UpdateOrder(order);
+                        try
+                        {
+                            _dao.UpdateOrder(order);
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                            itemState.Success = false;
+                            error = ex.Message;
+                        }
                     }
 
                     lock (_lockobj)
