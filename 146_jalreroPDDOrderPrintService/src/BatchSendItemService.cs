@@ -404,8 +404,17 @@ namespace jalrero.PDDOrderPrint.Service
                             order.State = 2;
                             order.Modifytime = DateTime.Now;
                             order.Deliverytime = DateTime.Now;
-                            _dao.UpdateOrder(order);
-                            listDealOrder.Add(order);
+                            try
+                            {
+                                _dao.UpdateOrder(order);
+                                listDealOrder.Add(order);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                                sendresult.Success = false;
+                                message = ex.Message;
+                            }
                         }
                         sendresult.Errors = message;
                         if (sendresult.Success)
