@@ -238,9 +238,17 @@ namespace jalrero.IxvonexOrderPrint.Service
 
                     string errs = string.Empty;
 
-                    IxvonexApiService api = new IxvonexApiService(_orderListService);
+                    try
+                    {
+                        IxvonexApiService api = new IxvonexApiService(_orderListService);
 
-                    errs = api.DealItem(shop,order);
+                        errs = api.DealItem(shop,order);
+                    }
+                    catch (Exception ex)
+                    {
+                        Renrafen.CommonUtil.Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                        errs = ex.Message;
+                    }
 
 
                     // Counters, the result list and the database write all happen under one shared
@@ -262,7 +270,16 @@ namespace jalrero.IxvonexOrderPrint.Service
                             order.State = 2;
                             order.Modifytime = System.DateTime.Now;
                             order.Deliverytime = DateTime.Now;
-                            _dao.UpdateOrder(order);
+                            try
+                            {
+                                _dao.UpdateOrder(order);
+                            }
+                            catch (Exception ex)
+                            {
+                                Renrafen.CommonUtil.Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                                itemState.Success = false;
+                                errs = ex.Message;
+                            }
                         }
                         itemState.Errors = errs;
                         if (itemState.Success)
