@@ -250,9 +250,15 @@ namespace jalrero.JdOrderPrint.Service
                     // shop the order fails with a fixed message.
                     if (Remark == VenderTypeEnum.SOP.ToString() || Remark == VenderTypeEnum.LBP.ToString() || Remark == VenderTypeEnum.SOPL.ToString())
                     {
-                        // An exception thrown here is not caught inside this worker. It leaves the
-                        // thread unhandled, and that worker's wait handle is never set.
-                        errMsg = OrderShipMent(shop, billOrder);
+                        try
+                        {
+                            errMsg = OrderShipMent(shop, billOrder);
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.WriteLog("发货异常(orderId=" + billOrder.Id + ")：" + ex.Message);
+                            errMsg = ex.Message;
+                        }
                     }
                     else
                         errMsg = "不支持发货";
@@ -274,8 +280,17 @@ namespace jalrero.JdOrderPrint.Service
                             // The state is saved only after the platform confirms. The history
                             // appended by OrderShipMent is on the same object, so it is saved with
                             // it.
-                            _dao.UpdateOrder(billOrder);
-                            Log.WriteLog("订单编码:" + billOrder.Ordercode + ",运单号:" + billOrder.Logisticsno + "，发货成功。发货时间:" + DateTime.Now.ToString());
+                            try
+                            {
+                                _dao.UpdateOrder(billOrder);
+                                Log.WriteLog("订单编码:" + billOrder.Ordercode + ",运单号:" + billOrder.Logisticsno + "，发货成功。发货时间:" + DateTime.Now.ToString());
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("发货异常(orderId=" + billOrder.Id + ")：" + ex.Message);
+                                sendState.Success = false;
+                                errMsg = ex.Message;
+                            }
                         }
                         sendState.Errors = errMsg;
                         if (sendState.Success)
