@@ -367,7 +367,16 @@ namespace jalrero.DYDDOrderPrint.Service
                             // Storing the delivery id makes the next run of this order take the
                             // update branch instead of the return branch.
                             bo.Buyercustom3 = delivery_id;
-                            _dao.UpdateOrder(bo);
+                            try
+                            {
+                                _dao.UpdateOrder(bo);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("发货异常(orderId=" + bo.Id + ")：" + ex.Message);
+                                ses.Success = false;
+                                errString = ex.Message;
+                            }
                         }
 
                         // Counters, the state list and the progress event are updated together
