@@ -308,7 +308,16 @@ namespace jalrero.ELMDDOrderPrint.Service
                         bill_Order.State = 2;
                         bill_Order.Modifytime = ToolServer.Taobao.TaobaoTime;
                         bill_Order.Deliverytime = ToolServer.Taobao.TaobaoTime;
-                        _dao.UpdateOrder(bill_Order);
+                        try
+                        {
+                            _dao.UpdateOrder(bill_Order);
+                        }
+                        catch (Exception ex)
+                        {
+                            Renrafen.CommonUtil.Log.WriteLog("发货异常(orderId=" + bill_Order.Id + ")：" + ex.Message);
+                            sendEntity.Success = false;
+                            success = ex.Message;
+                        }
                     }
                     // Counters, the index, the shipped list and the state list are all changed
                     // together under one static lock. Progress is raised inside it, so an Invoke
