@@ -113,21 +113,30 @@ namespace jalrero.BBOrderPrint.Service
                     oldOrder.Logisticscompany = shipCompany.Name;
                 }
                 string error = string.Empty;
-                error = DealItem(shop, oldOrder);
-                // DealItem signals failure with a non-empty message. The order state and times
-                // change only when the message is empty.
-                if (error.Length > 0)
+                try
                 {
-                    entity.Success = false;
+                    error = DealItem(shop, oldOrder);
+                    // DealItem signals failure with a non-empty message. The order state and times
+                    // change only when the message is empty.
+                    if (error.Length > 0)
+                    {
+                        entity.Success = false;
+                    }
+                    else
+                    {
+                        oldOrder.State = (int)OrderStateEnum.等待确认收货;
+                        // Modify time and delivery time both take the same platform time value.
+                        oldOrder.Modifytime = ToolServer.Taobao.TaobaoTime;
+                        //发货更新发货时间
+                        oldOrder.Deliverytime = ToolServer.Taobao.TaobaoTime;
+                        _dao.UpdateOrder(oldOrder);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    oldOrder.State = (int)OrderStateEnum.等待确认收货;
-                    // Modify time and delivery time both take the same platform time value.
-                    oldOrder.Modifytime = ToolServer.Taobao.TaobaoTime;
-                    //发货更新发货时间
-                    oldOrder.Deliverytime = ToolServer.Taobao.TaobaoTime;
-                    _dao.UpdateOrder(oldOrder);
+                    Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                    entity.Success = false;
+                    error = ex.Message;
                 }
                 entity.Errors = error;
                 if (entity.Success)
