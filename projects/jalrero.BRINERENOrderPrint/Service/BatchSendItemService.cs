@@ -85,8 +85,18 @@ namespace jalrero.BRINERENOrderPrint.Service
                 entity.Success = string.IsNullOrEmpty(entity.Errors);
                 if (entity.Success)
                 {
-                    Sent(order);
-                    _successCount++;
+                    try
+                    {
+                        Sent(order);
+                        _successCount++;
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog(ex);
+                        entity.Success = false;
+                        entity.Errors = "发货失败：" + ex.Message;
+                        _failCount++;
+                    }
                 }
                 else
                 {
