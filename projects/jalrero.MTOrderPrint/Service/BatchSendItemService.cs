@@ -68,7 +68,15 @@ namespace jalrero.MTOrderPrint.Service
                     break;
                 }
                 SendItemStateEntity entity = new SendItemStateEntity { orderId = order.Id };
-                entity.Errors = ScanCodeSendItem(order);
+                try
+                {
+                    entity.Errors = ScanCodeSendItem(order);
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog(ex);
+                    entity.Errors = ex.Message;
+                }
                 entity.Success = string.IsNullOrEmpty(entity.Errors);
                 if (entity.Success)
                 {
