@@ -150,23 +150,32 @@ namespace jalrero.WeldeNo.Service
                 }
                 string errMsg = string.Empty;
 
-                PaipaiApiService service = new PaipaiApiService();
-                errMsg = service.DealItem(shop, order);
-                // Any non-empty message from DealItem means failure; the order is then left
-                // unchanged in the database.
-                if (errMsg.Length > 0)//如果未处理成功，直接处理下一笔订单
+                try
                 {
-                    shopState.Success = false;
+                    PaipaiApiService service = new PaipaiApiService();
+                    errMsg = service.DealItem(shop, order);
+                    // Any non-empty message from DealItem means failure; the order is then left
+                    // unchanged in the database.
+                    if (errMsg.Length > 0)//如果未处理成功，直接处理下一笔订单
+                    {
+                        shopState.Success = false;
+                    }
+                    else
+                    {
+                        // Only a successful send moves the order to waiting for buyer confirmation and
+                        // stamps both modify and delivery times with the same moment.
+                        order.State = (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS;
+                        order.Modifytime = System.DateTime.Now;
+                        order.Deliverytime = System.DateTime.Now;
+                        //订单更新
+                        _dao.UpdateOrder(order);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    // Only a successful send moves the order to waiting for buyer confirmation and
-                    // stamps both modify and delivery times with the same moment.
-                    order.State = (int)OrderStateEnum.WAIT_BUYER_CONFIRM_GOODS;
-                    order.Modifytime = System.DateTime.Now;
-                    order.Deliverytime = System.DateTime.Now;
-                    //订单更新
-                    _dao.UpdateOrder(order);
+                    Log.WriteLog("发货异常(orderId=" + order.Id + ")：" + ex.Message);
+                    shopState.Success = false;
+                    errMsg = ex.Message;
                 }
                 shopState.Errors = errMsg;
                 if (shopState.Success)
