@@ -177,20 +177,30 @@ namespace jalrero.YZOrderPrint.Service
                     FireProgressChangedSafe();
                     continue;
                 }
-                IxvonexApiService service = new IxvonexApiService(_orderListService);
-                string errors = service.DealItem(shop, _order, _disType);
-                // An empty error string means success. Only then is the order set to state 2 and
-                // saved with its delivery and modify times.
-                if (errors.Length > 0)
+                string errors = string.Empty;
+                try
                 {
-                    sendItemEntity.Success = false;
+                    IxvonexApiService service = new IxvonexApiService(_orderListService);
+                    errors = service.DealItem(shop, _order, _disType);
+                    // An empty error string means success. Only then is the order set to state 2 and
+                    // saved with its delivery and modify times.
+                    if (errors.Length > 0)
+                    {
+                        sendItemEntity.Success = false;
+                    }
+                    else
+                    {
+                        _order.State = 2;
+                        _order.Modifytime = DateTime.Now;
+                        _order.Deliverytime = DateTime.Now;
+                        _dao.UpdateOrder(_order);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    _order.State = 2;
-                    _order.Modifytime = DateTime.Now;
-                    _order.Deliverytime = DateTime.Now;
-                    _dao.UpdateOrder(_order);
+                    Log.WriteLog("发货异常(orderId=" + _order.Id + ")：" + ex.Message);
+                    sendItemEntity.Success = false;
+                    errors = ex.Message;
                 }
                 sendItemEntity.Errors = errors;
                 if (sendItemEntity.Success)
