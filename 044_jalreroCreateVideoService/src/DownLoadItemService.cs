@@ -533,7 +533,10 @@ namespace jalrero.CreateVideo.Service
                 ProgressBarViewEntity viewEntity = new ProgressBarViewEntity();
 
                 //需要移除下载的条目下载完成时
-                _onlineKeyList.Remove(strNumIid);
+                lock (_onlineKeyList)
+                {
+                    _onlineKeyList.Remove(strNumIid);
+                }
                 viewEntity.MaxValue = DownloadEndViewEntity.TotalCount;
                 viewEntity.CurValue = DownloadEndViewEntity.TotalCount - _onlineKeyList.Count;
                 SetTaskAndProgressInfo(ref viewEntity);   //设置阐述
