@@ -515,9 +515,12 @@ namespace jalrero.ToTaoBaoDataPackage.Service
             finally
             {
                 // The key must be removed in every path, including failure; otherwise the
-                // coordinator's loop would spin until a stop. The shared List<string> is not
-                // synchronized, so concurrent removals from five threads can race.
-                _onlineKeyList.Remove(onlinkey);
+                // coordinator's loop would spin until a stop. The removal is locked, as five
+                // threads remove keys from the shared list.
+                lock (_onlineKeyList)
+                {
+                    _onlineKeyList.Remove(onlinkey);
+                }
 
                 ProgressBarViewEntity pBarViewEntity = new ProgressBarViewEntity();
                 pBarViewEntity.MaxValue = DownloadEndViewEntity.TotalCount;
