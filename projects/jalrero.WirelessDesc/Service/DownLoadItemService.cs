@@ -534,7 +534,10 @@ namespace jalrero.WirelessDesc.Service
                 ProgressBarViewEntity viewEntity = new ProgressBarViewEntity();
 
                 //需要移除下载的条目下载完成时
-                _onlineKeyList.Remove(strNumIid);
+                lock (_onlineKeyList)
+                {
+                    _onlineKeyList.Remove(strNumIid);
+                }
                 viewEntity.MaxValue = DownloadEndViewEntity.TotalCount;
                 viewEntity.CurValue = DownloadEndViewEntity.TotalCount - _onlineKeyList.Count;
                 SetTaskAndProgressInfo(ref viewEntity);   //设置阐述
