@@ -39,6 +39,7 @@ namespace jalrero.CreateVideo.Dao
             {
                 session.Rollback();
                 Log.WriteLog(ex);
+                throw;
             }
         }
 
