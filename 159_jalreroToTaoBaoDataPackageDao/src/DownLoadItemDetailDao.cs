@@ -39,7 +39,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
             {
                 session.Rollback();
                 Log.WriteLog(ex);
-
+                throw;
             }
         }
 
