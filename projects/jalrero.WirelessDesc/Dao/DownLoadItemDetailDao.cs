@@ -40,6 +40,7 @@ namespace jalrero.WirelessDesc.Dao
             {
                 session.Rollback();
                 Log.WriteLog(ex);
+                throw;
             }
         }
 
