@@ -441,7 +441,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							// is removed instead.
 							if (System.Text.RegularExpressions.Regex.Matches(streetaddress, pronvice).Count > 1)
 							{
-								streetaddress = streetaddress.Substring(streetaddress.IndexOf(pronvice) + pronvice.Length, streetaddress.Length - pronvice.Length);
+								streetaddress = streetaddress.Substring(streetaddress.IndexOf(pronvice) + pronvice.Length, streetaddress.Length - (streetaddress.IndexOf(pronvice) + pronvice.Length));
 							}
 							else
 							{
@@ -449,7 +449,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							}
 							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address, city).Count > 1)
 							{
-								streetaddress = streetaddress.Substring(streetaddress.IndexOf(city) + city.Length, streetaddress.Length - city.Length);
+								streetaddress = streetaddress.Substring(streetaddress.IndexOf(city) + city.Length, streetaddress.Length - (streetaddress.IndexOf(city) + city.Length));
 							}
 							else
 							{
@@ -457,7 +457,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							}
 							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address, district).Count > 1)
 							{
-								streetaddress = streetaddress.Substring(streetaddress.IndexOf(district) + district.Length, streetaddress.Length - district.Length);
+								streetaddress = streetaddress.Substring(streetaddress.IndexOf(district) + district.Length, streetaddress.Length - (streetaddress.IndexOf(district) + district.Length));
 							}
 							order.Receiverstreetaddress = streetaddress;
 						}
