@@ -33,6 +33,7 @@ namespace jalrero.BatchEdit.Service
         /// 为了多线程下载，所以将该值设为成全局变量
         /// </summary>
         private bool _inExc = false;
+        private int _endPending;
         /// <summary>
         /// 待下载淘宝商品线上NumeId集合
         /// </summary>
@@ -98,10 +99,10 @@ namespace jalrero.BatchEdit.Service
         /// </summary>
         private void FireDownloadEndThreadSafe()
         {
-            // _inExc doubles as a "not yet reported" flag, so clearing it here makes a second call
-            // a no-op. Clearing it also makes any worker still running stop at its next check and
-            // skip saving.
-            if (!_inExc)
+            // _endPending is a one-shot "not yet reported" latch, so a second call is a no-op.
+            // Clearing _inExc also makes any worker still running stop at its next check and skip
+            // saving.
+            if (Interlocked.Exchange(ref _endPending, 0) == 0)
             {
                 return;
             }
@@ -181,6 +182,7 @@ namespace jalrero.BatchEdit.Service
 
                 //设置下载标志
                 _inExc = true;
+                _endPending = 1;
 
                 //要下载详情的商品NumeId列表
                 _onlineKeyList = new List<string>();
@@ -253,7 +255,7 @@ namespace jalrero.BatchEdit.Service
                 //为进度条窗口传递帮助信息
                 SetTaskAndProgressInfo(ref pBarViewEntity);
                 //通知外部下载工作开始
-                FireDownloadItemInfoProgressChanged(pBarViewEntity);
+                FireDownloadItemInfoProgressChangedThreadSafe(pBarViewEntity);
 
 
                 ItemSellerGetRequest itemGetRequest = null;
@@ -367,8 +369,8 @@ namespace jalrero.BatchEdit.Service
             }
             catch (Exception exc)
             {
-                // Clearing _inExc here makes the finally block stop waiting and suppresses the end
-                // event for this run.
+                // Clearing _inExc here makes the finally block stop waiting; the end event is still
+                // raised there.
                 _inExc = false;
                 Log.WriteLog(exc);
             }
@@ -386,9 +388,9 @@ namespace jalrero.BatchEdit.Service
                     }
                     Thread.Sleep(1000);
                 }
-                // Raised at most once per run: FireDownloadEndThreadSafe returns when _inExc is
-                // already false and clears it before raising. A run stopped by StopDownload or
-                // ended by an exception therefore raises no end event.
+                // Raised at most once per run, also for a run stopped by StopDownload or ended by
+                // an exception: FireDownloadEndThreadSafe returns when the run's end was already
+                // reported.
                 FireDownloadEndThreadSafe();
                 if (ToolServer.InvokeLabel.InvokeRequired)
                 {
