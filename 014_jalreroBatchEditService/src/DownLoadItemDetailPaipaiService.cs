@@ -424,7 +424,14 @@ namespace jalrero.BatchEdit.Service
             catch (Exception ex)
             {
                 Log.WriteLog("NumIid为" + onlineKey, ex);
-                UpdateSpWaitDownloadItem(onlineKey, downloadSingleItemInfo.shop, 2, ex.Message);
+                try
+                {
+                    UpdateSpWaitDownloadItem(onlineKey, downloadSingleItemInfo.shop, 2, ex.Message);
+                }
+                catch (Exception updateEx)
+                {
+                    Log.WriteLog("NumIid为" + onlineKey, updateEx);
+                }
                 DownloadEndViewEntity.FailCount++;
             }
             finally
