@@ -525,7 +525,14 @@ namespace jalrero.CreateVideo.Service
             catch (Exception ex)
             {
                 Log.WriteLog("NumIid为" + strNumIid, ex);
-                UpdateSpWaitDownloadItem(strNumIid, downloadSingleItemInfo.shop, 2, ex.Message);
+                try
+                {
+                    UpdateSpWaitDownloadItem(strNumIid, downloadSingleItemInfo.shop, 2, ex.Message);
+                }
+                catch (Exception updateEx)
+                {
+                    Log.WriteLog("NumIid为" + strNumIid, updateEx);
+                }
                 DownloadEndViewEntity.FailCount += 1;//错误数自增
             }
             finally
