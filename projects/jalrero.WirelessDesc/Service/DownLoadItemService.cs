@@ -526,7 +526,14 @@ namespace jalrero.WirelessDesc.Service
             catch (Exception ex)
             {
                 Log.WriteLog("NumIid为" + strNumIid, ex);
-                UpdateSpWaitDownloadItem(strNumIid, downloadSingleItemInfo.shop, 2, ex.Message);
+                try
+                {
+                    UpdateSpWaitDownloadItem(strNumIid, downloadSingleItemInfo.shop, 2, ex.Message);
+                }
+                catch (Exception updateEx)
+                {
+                    Log.WriteLog("NumIid为" + strNumIid, updateEx);
+                }
                 DownloadEndViewEntity.FailCount += 1;//错误数自增
             }
             finally
