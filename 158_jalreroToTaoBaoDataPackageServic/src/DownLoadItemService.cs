@@ -508,7 +508,14 @@ namespace jalrero.ToTaoBaoDataPackage.Service
             {
                 Log.WriteLog("NumIid为" + onlinkey, ex);
 
-                UpdateSpWaitDownloadItem(onlinkey, downloadSingleItemInfo.shop, 2, ex.Message);
+                try
+                {
+                    UpdateSpWaitDownloadItem(onlinkey, downloadSingleItemInfo.shop, 2, ex.Message);
+                }
+                catch (Exception updateEx)
+                {
+                    Log.WriteLog("NumIid为" + onlinkey, updateEx);
+                }
                 //下载失败
                 DownloadEndViewEntity.FailCount += 1;
             }
@@ -569,9 +576,8 @@ namespace jalrero.ToTaoBaoDataPackage.Service
             Dictionary<string, SellProInfo> dicProValueAndSellProInfos = new Dictionary<string, SellProInfo>();
             viewEntity.SpItem = spItem;
             viewEntity.SpFodSecurity = GetSpFoodSecurity(itemGetResponse.Item);
-            // This reads sysSysSort without a null check. An unmapped category throws here, and
-            // the listing is recorded as failed by the caller.
-            bool isnewsellpro = sysSysSort.IsNewSellPro;
+            // An unmapped category counts as the old sale-property format.
+            bool isnewsellpro = sysSysSort != null && sysSysSort.IsNewSellPro;
             IList<Sp_property> spPropertyList =null;
 
             if (isnewsellpro)
