@@ -32,6 +32,7 @@ namespace jalrero.CreateVideo.Service
         private IDownLoadItemDetailDao _downLoadItemDetailDao;
         // 标识线程内异常
         private bool _inExc = false;
+        private int _endPending;
         // 存储网络商品编号
         private IList<string> _onlineKeyList = null;
         // 是否抢促销价
@@ -124,10 +125,9 @@ namespace jalrero.CreateVideo.Service
         /// </summary>
         private void FireDownloadEndThreadSafe()
         {
-            // Fires the end event only once per run: the first caller clears _inExc and later
-            // callers return here. A run that StopDownload has already cleared never raises
-            // DownloadEnd.
-            if (!_inExc)
+            // Fires the end event only once per run, also after a stop or an exception: the first
+            // caller clears _endPending and later callers return here.
+            if (Interlocked.Exchange(ref _endPending, 0) == 0)
             {
                 return;
             }
@@ -210,6 +210,7 @@ namespace jalrero.CreateVideo.Service
                 // Sets the run flag before any work starts. The finally block and every worker
                 // depend on it.
                 _inExc = true;
+                _endPending = 1;
                 _onlineKeyList = new List<string>();
                 int _failCount = 0;
                 int _successCount = 0;
@@ -255,7 +256,7 @@ namespace jalrero.CreateVideo.Service
                 DownloadEndViewEntity.SuccessCount = _successCount;
                 DownloadEndViewEntity.FailCount = _failCount;
                 SetTaskAndProgressInfo(ref viewEntity);
-                FireDownloadItemInfoProgressChanged(viewEntity);
+                FireDownloadItemInfoProgressChangedThreadSafe(viewEntity);
 
                 Top.Api.Request.ItemSellerGetRequest ItemGetrequest = null;
                 Top.Api.Response.ItemSellerGetResponse ItemGetResponse = new Top.Api.Response.ItemSellerGetResponse();
