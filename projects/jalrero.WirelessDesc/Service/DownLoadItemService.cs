@@ -33,6 +33,7 @@ namespace jalrero.WirelessDesc.Service
         private IDownLoadItemDetailDao _downLoadItemDetailDao;
         // 标识线程内异常
         private bool _inExc = false;
+        private int _endPending;
         // 存储网络商品编号
         private IList<string> _onlineKeyList = null;
         // 是否抢促销价
@@ -125,10 +126,9 @@ namespace jalrero.WirelessDesc.Service
         /// </summary>
         private void FireDownloadEndThreadSafe()
         {
-            // Fires the end event only once per run: the first caller clears _inExc and later
-            // callers return here. A run that StopDownload has already cleared never raises
-            // DownloadEnd.
-            if (!_inExc)
+            // Fires the end event only once per run, also after a stop or an exception: the first
+            // caller clears _endPending and later callers return here.
+            if (Interlocked.Exchange(ref _endPending, 0) == 0)
             {
                 return;
             }
@@ -211,6 +211,7 @@ namespace jalrero.WirelessDesc.Service
                 // Sets the run flag before any work starts. The finally block and every worker
                 // depend on it.
                 _inExc = true;
+                _endPending = 1;
                 _onlineKeyList = new List<string>();
                 int _failCount = 0;
                 int _successCount = 0;
@@ -256,7 +257,7 @@ namespace jalrero.WirelessDesc.Service
                 DownloadEndViewEntity.SuccessCount = _successCount;
                 DownloadEndViewEntity.FailCount = _failCount;
                 SetTaskAndProgressInfo(ref viewEntity);
-                FireDownloadItemInfoProgressChanged(viewEntity);
+                FireDownloadItemInfoProgressChangedThreadSafe(viewEntity);
 
                 Top.Api.Request.ItemSellerGetRequest ItemGetrequest = null;
                 Top.Api.Response.ItemSellerGetResponse ItemGetResponse = new Top.Api.Response.ItemSellerGetResponse();
