@@ -47,6 +47,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
         /// 是否正在下载中
         /// </summary>
         private bool _inExc;
+        private int _endPending;
 
         /// <summary>
         /// 下载的网络key(线程安全)
@@ -110,14 +111,14 @@ namespace jalrero.ToTaoBaoDataPackage.Service
         /// </summary>
         private void FireDownloadEndThreadSafe()
         {
-            if (!_inExc)
+            // _endPending is cleared before the end event is raised, so a second caller (the
+            // coordinator's finally block or an early return) sees it cleared and returns; the end
+            // event therefore fires once per run, also after a stop or an exception.
+            if (Interlocked.Exchange(ref _endPending, 0) == 0)
             {
                 return;
             }
 
-            // The flag is cleared before the end event is raised, so a second caller (the
-            // coordinator's finally block or an early return) sees it false and returns; the end
-            // event therefore fires at most once per run.
             _inExc = false;  //---------------------- 该赋值不要放到后面 --------------------------
 
             // The end event is marshalled onto the UI thread through InvokeLabel, because handlers
@@ -205,6 +206,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                 // UpdateSpWaitDownloadItem and the save in Download check it, and clearing it is
                 // the only way to stop a run.
                 _inExc = true;  //锁定访问 该参数为了使可以停止下载而定义,不管是线程安全还是非线程安全访问 都要赋值
+                _endPending = 1;
 
                 //下载
                 _onlineKeyList = new List<string>();
@@ -266,9 +268,9 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                 DownloadEndViewEntity.FailCount = downFail;
 
                 SetTaskAndProgressInfo(ref pBarViewEntity);
-                // This first progress event is raised directly rather than through the thread-safe
-                // path, so it runs on the coordinator thread.
-                FireDownloadItemInfoProgressChanged(pBarViewEntity);
+                // This first progress event is raised through the thread-safe path, like the later
+                // ones.
+                FireDownloadItemInfoProgressChangedThreadSafe(pBarViewEntity);
 
                 ItemSellerGetRequest taobaoItemGetRequest = null;
                 ItemSellerGetResponse taobaoItemGetResponse = new ItemSellerGetResponse();
@@ -389,8 +391,8 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                     Thread.Sleep(1000);
                 }
 
-				// If the run ended because _inExc was cleared (a stop or an exception), this call
-				// finds the flag already false and does not raise DownloadEnd.
+				// Raises DownloadEnd also when the run ended because _inExc was cleared (a stop or an
+				// exception).
 				FireDownloadEndThreadSafe();
                 // On a non-UI thread, the coordinator thread is aborted at the end. This raises
                 // ThreadAbortException, which ends the thread once the finally block completes.
