@@ -272,7 +272,7 @@ namespace jalrero.DDDDOrderPrint.View
                     InitialProgressBar("共" + shopCount + "个网店订单需要下载，第" + _currIndex + "个网店下载完成，正在下载第" + (_currIndex + 1) + "个网店的订单", totalCount, totalCount);
                 }
             }
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -360,6 +360,15 @@ namespace jalrero.DDDDOrderPrint.View
                     Log.WriteLog(ex);
                 }
                 catch { }
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 thread.Abort();
             }
         }
