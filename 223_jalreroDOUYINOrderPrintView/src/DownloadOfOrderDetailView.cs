@@ -637,6 +637,16 @@ namespace jalrero.DOUYINOrderPrint.View
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                if (!(ex is System.Threading.ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        DisableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        renrafenProgressBarByDistr.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 thread.Abort();
             }
         }
@@ -918,7 +928,7 @@ namespace jalrero.DOUYINOrderPrint.View
                 }
                 // The retry button is enabled only when the caller reports failed orders to
                 // reload.
-                if (isReload)
+                if (isReload && btnStart.Enabled)
                 {
                     btnDownFailOrder.Enabled = true;
                 }
