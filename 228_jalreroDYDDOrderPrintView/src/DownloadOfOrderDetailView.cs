@@ -390,7 +390,7 @@ namespace jalrero.DYDDOrderPrint.View
                     }
 
                     //进度条初始化之后，要是isReload的值有变化，会重新刷新'下载失败按钮'
-                    if (isReload)
+                    if (isReload && btnStart.Enabled)
                     {
                         btnDownFailOrder.Enabled = true;
                     }
@@ -581,6 +581,15 @@ namespace jalrero.DYDDOrderPrint.View
             catch (Exception e)
             {
                 Log.WriteLog(e);
+                if (!(e is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBarByDistr.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + e.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 thread.Abort();
             }
         }
