@@ -239,7 +239,7 @@ namespace jalrero.MTOrderPrint.View
             
             }
             
-            if (isReload==true)
+            if (isReload==true && btnStart.Enabled)
             {
                
                 btnDownFailOrder.Enabled = true;
@@ -331,6 +331,15 @@ namespace jalrero.MTOrderPrint.View
                     Log.WriteLog(ex);
                 }
                 catch { }
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 thread.Abort();
             }
         }
