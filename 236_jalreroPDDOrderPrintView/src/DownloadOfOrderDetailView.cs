@@ -222,7 +222,7 @@ namespace jalrero.PDDOrderPrint.View
                 }
             }
             // The retry button is enabled only when the presenter reports orders to retry.
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -319,6 +319,15 @@ namespace jalrero.PDDOrderPrint.View
                 //输出日志信息
                 try { Renrafen.CommonUtil.Log.WriteLog(ex); }
                 catch { }
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        DevExpress.XtraEditors.XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 thread.Abort();
             }
         }
