@@ -159,7 +159,7 @@ namespace jalrero.BBOrderPrint.View
                 }
             }
             // The retry button is enabled only when the presenter reports failed orders to reload.
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -241,6 +241,15 @@ namespace jalrero.BBOrderPrint.View
                 }
                 catch
                 {
+                }
+                if (!(ex is System.Threading.ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
                 }
                 this.thread.Abort();
             }
