@@ -190,7 +190,7 @@ namespace jalrero.ELMDDOrderPrint.View
                     InitialProgressBar("共" + (_shopListImg.Count - 1).ToString() + "个网店订单需要下载，第" + _currIndex.ToString() + "个网店下载完成，正在下载第" + (_currIndex + 1).ToString() + "个网店的订单", totalCount, totalCount);
                 }
             }
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -290,6 +290,15 @@ namespace jalrero.ELMDDOrderPrint.View
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 // After logging, the worker thread aborts itself, so no further shops in an "all
                 // shops" run are attempted.
                 thread.Abort();
