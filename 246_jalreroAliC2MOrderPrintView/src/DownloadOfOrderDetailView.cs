@@ -198,7 +198,7 @@ namespace jalrero.AliC2MOrderPrint.View
             }
             // The retry button is enabled only when the presenter reports that failed orders can
             // be reloaded.
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 this.btnDownFailOrder.Enabled = true;
             }
@@ -282,6 +282,15 @@ namespace jalrero.AliC2MOrderPrint.View
                     Log.WriteLog(ex);
                 }
                 catch{ }
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 thread.Abort();
             }
         }
