@@ -1769,7 +1769,9 @@ namespace jalrero.OrderPrint.Service
         /// <param name="shopId"></param>
         private void RefreshToken(int shopId)
         {
-            DateTime expiress = ToolServer.ShopData.GetShopById(shopId).R2_expires_in.AddDays(-3);
+            DateTime r2 = ToolServer.ShopData.GetShopById(shopId).R2_expires_in;
+            // A shop with no stored expiry (DateTime.MinValue) is refreshed; three days before it cannot be computed.
+            DateTime expiress = r2 == DateTime.MinValue ? r2 : r2.AddDays(-3);
             TimeSpan timeSpan = ToolServer.Taobao.TaobaoTime - expiress;
             if (timeSpan.TotalDays > 1)
             {

@@ -63,6 +63,28 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// A Taobao shop saved with no auth expiry (a typed auth code leaves it unset): its download ends without an error (the
+        /// session refresh after it took three days off DateTime.MinValue and threw, which the download window shows as a failed download).
+        /// </summary>
+        [Fact]
+        public void ADownloadOfAShopWithNoStoredExpiryEndsWithoutAnError()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7311,\"nick\":\"tb-noexp\",\"type\":\"C\",\"session\":\"TOKEN-7311\"}]");
+                market.Put("taobao", "trades", "[" + Trade("3211", "tb-noexp", "WAIT_SELLER_SEND_GOODS", "张三") + "]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    int shopId = AddShop(1, "tb-noexp", "TOKEN-7311", false);
+
+                    Download(shopId, "WAIT_SELLER_SEND_GOODS", 1);
+                }
+            }
+        }
+
+        /// <summary>
         /// A downloaded Taobao order: the seller note and flag go back to the trade; shipping (a waybill entered by hand) marks the
         /// trade shipped in the stand-in and the order shipped in the tool.
         /// </summary>
@@ -387,7 +409,7 @@ namespace jalrero.OrderPrint.Tests
         /// <summary>
         /// A shop saved in the shell as its set-up saves it (platform, seller account, the auth code encrypted); a new id each test.
         /// </summary>
-        private static int AddShop(int sysId, string account, string token)
+        private static int AddShop(int sysId, string account, string token, bool withExpiry = true)
         {
             Sys_shop shop = new Sys_shop();
             shop.Sysid = sysId;
@@ -395,8 +417,11 @@ namespace jalrero.OrderPrint.Tests
             shop.Username = account;
             shop.Remark = account;
             shop.Authcode = RijndaelCrypt.EncryptTo(token);
-            shop.R2_expires_in = DateTime.Now.AddDays(30);
-            shop.W2_expires_in = DateTime.Now.AddDays(30);
+            if (withExpiry)
+            {
+                shop.R2_expires_in = DateTime.Now.AddDays(30);
+                shop.W2_expires_in = DateTime.Now.AddDays(30);
+            }
             return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
         }
 
