@@ -299,7 +299,7 @@ namespace jalrero.SnOrderPrint.View
                     }
                     // The failed-order button is only available when the caller reports failures
                     // that can be retried.
-                    if (isReload)
+                    if (isReload && btnStart.Enabled)
                     {
                         btnDownFailOrder.Enabled = true;
                     }
@@ -413,6 +413,15 @@ namespace jalrero.SnOrderPrint.View
                 catch
                 { }
                 // The download thread ends itself after logging the error.
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
                 this.thread.Abort();
             }
         }
