@@ -221,7 +221,7 @@ namespace jalrero.TalvoVia.View
             }
 
             // The retry button is enabled only when the caller passes isReload as true.
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -301,6 +301,15 @@ namespace jalrero.TalvoVia.View
                 }
                 catch
                 {
+                }
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
                 }
                 thread.Abort();
             }
