@@ -161,7 +161,7 @@ namespace jalrero.VPHOrderPrint.View
                 }
             }
             // The retry button is enabled only when the presenter reports failed orders to reload.
-            if (isReload)
+            if (isReload && btnStart.Enabled)
             {
                 btnDownFailOrder.Enabled = true;
             }
@@ -243,6 +243,15 @@ namespace jalrero.VPHOrderPrint.View
                 }
                 catch
                 {
+                }
+                if (!(ex is System.Threading.ThreadAbortException) && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        EnableControls(true);
+                        renrafenProgressBar.Visible = false;
+                        XtraMessageBox.Show("下载订单出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
                 }
                 this.thread.Abort();
             }
