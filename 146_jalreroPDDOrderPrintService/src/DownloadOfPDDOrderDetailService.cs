@@ -2158,7 +2158,7 @@ namespace jalrero.PDDOrderPrint.Service
                     Renrafen.CommonUtil.Log.WriteLog(ex.Message);
                 }
                 //记录下载失败的订单编号
-                Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDFailCode", "PDDFaCode", failCode);
+                Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDFailCode", "PDDCode", failCode);
             }
             return message;
         }

@@ -27,18 +27,20 @@ using Xunit;
 namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
-    /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData), the
-    /// platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo calls (PDD.NewOrder): the ship, the order
-    /// status and the shop's address list are sent to the stand-in with the shop's token, the provinces (BaseData) are none, the others (and the use counts, RenrafenData) answer nothing here.
+    /// What the shell hands the tool through ToolServer: its one Pinduoduo shop (ShopData), the settings at their defaults (ConfigData; the user's
+    /// settings kept from the start on), the platform time (Taobao), the courier's Pinduoduo code (its id here, named 中通快递) and the shell's Pinduoduo
+    /// calls (PDD.NewOrder): the ship, the order, its status and the shop's address list are sent to the stand-in with the shop's token, the provinces (BaseData) are none, the others (and the use counts, RenrafenData) answer nothing here.
     /// </summary>
     internal class Shell : RealProxy
     {
         private static readonly Sys_shop Shop = new Sys_shop { Id = 1, Name = "pdd9001", Sysid = 26, UserId = 9001, Appkey = "t9001" };
+        private static readonly Dictionary<string, string> UserConfig = new Dictionary<string, string>();
 
         private Shell(Type type) : base(type) { }
 
         public static void Start()
         {
+            UserConfig.Clear();
             ToolServer.ShopData = (IShopData)new Shell(typeof(IShopData)).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData)).GetTransparentProxy();
             ToolServer.Taobao = (IAPITaobao)new Shell(typeof(IAPITaobao)).GetTransparentProxy();
@@ -58,11 +60,13 @@ namespace jalrero.PDDOrderPrint.Tests
                 case "GetAddressBySysIdAndParentId": result = new List<Sys_sysAddress>(); break;
                 case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg { Name = Shop.Name, Value = Shop.Id.ToString() } }; break;
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
-                case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
-                case "SetUserConfig": result = null; break;
+                case "GetUserConfig": result = UserConfig.TryGetValue(string.Join("/", call.Args.Take(3)), out string value) ? value : call.Args[3]; break;
+                case "GetSysConfig": result = call.Args[3]; break;
+                case "SetUserConfig": UserConfig[string.Join("/", call.Args.Take(3))] = (string)call.Args[3]; result = null; break;
                 case "get_TaobaoTime": result = DateTime.Now; break;
                 case "get_NewOrder": result = new Shell(typeof(IAPINewPDDOrder)).GetTransparentProxy(); break;
                 case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = call.Args[0].ToString(), Name = "中通快递" }; break;
+                case "OrderGet": result = Market().Execute((OBLALIA.Request.OrderGetRequest)call.Args[0]); break;
                 case "SendGood": result = Market().Execute((OBLALIA.Request.SendGoodRequest)call.Args[0]); break;
                 case "GetOrderStatus": result = Market().Execute((OBLALIA.Request.GetOrderStatusRequest)call.Args[0]); break;
                 case "PddOpenWaybillTypeReport": result = Market().Execute((OBLALIA.Request.PddOpenWaybillTypeReportRequest)call.Args[0]); break;
@@ -217,6 +221,55 @@ namespace jalrero.PDDOrderPrint.Tests
 
                     Control bar = view.Controls.Find("renrafenProgressBar", true).Single();
                     Assert.Contains(bar.Controls.Cast<Control>(), c => c.Text.StartsWith("下载完成"));
+                    presenter.Dispose();
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    Close(dir);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 下载订单 → 按订单编号下载 of an order the platform does not hold (the dialog, its presenter and the download service as the registers
+        /// join them): the download ends with 下载失败订单 on; once the platform holds the order, 下载失败订单 saves it and turns itself off.
+        /// </summary>
+        [Fact]
+        public void TheFailedOrderIsSavedByTheRetryOnceThePlatformHoldsIt()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            {
+                try
+                {
+                    site.Put("pdd", "shops", "[{\"owner_id\":\"9001\",\"owner_name\":\"pddshop\",\"code\":\"c9001\",\"access_token\":\"t9001\",\"refresh_token\":\"r9001\"}]");
+                    site.Put("pdd", "orders", "[]");
+                    WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
+                    Session db = OpenToolDb(dir);
+                    StartWithOrderModules(db);
+                    IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
+                    DownloadOfOrderDetailView view = ((jalrero.PDDOrderPrint.Presenter.DownloadOfOrderDetailPrensenter)presenter).View;
+                    view.InitialView(new List<BeanWithImg> { new BeanWithImg("全部网店", "0", null), new BeanWithImg("pddshop", "1", null) }, presenter.OrderConditionPrensernter.DisplayView, 1);
+                    view.Show();
+                    Control retry = view.Controls.Find("btnDownFailOrder", true).Single();
+                    Action<string> click = delegate (string button)
+                    {
+                        ((Button)view.Controls.Find(button, true).Single()).PerformClick();
+                        Assert.True(((Thread)typeof(DownloadOfOrderDetailView).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Join(30000), "the download did not end");
+                    };
+                    ((RadioButton)view.Controls.Find("rdDownloadByOrderCodes", true).Single()).Checked = true;
+                    view.Controls.Find("txtOrderCodes", true).Single().Text = "P9";
+
+                    click("btnStart");
+                    Assert.True(retry.Enabled);
+
+                    site.Put("pdd", "orders", "[{\"owner_id\":\"9001\",\"order_sn\":\"P9\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-13 12:00:00\",\"receiver_name\":\"张三\",\"receiver_phone\":\"13800000000\",\"province\":\"浙江省\",\"city\":\"杭州市\",\"town\":\"西湖区\",\"address\":\"文三路1号\",\"remark\":\"\",\"buyer_memo\":\"\",\"gift_list\":[],\"extra_delivery_list\":[],\"item_list\":[{\"goods_name\":\"杯子\",\"goods_spec\":\"白色\",\"goods_count\":1,\"goods_price\":10}]}]");
+                    click("btnDownFailOrder");
+
+                    Assert.Single(db.GetEntityListByWhere<Bill_order>("ordercode='P9'"));
+                    Assert.False(retry.Enabled);
                     presenter.Dispose();
                 }
                 finally
