@@ -389,6 +389,7 @@ namespace jalrero.DDDDOrderPrint.View
             {
                 string orderCodes = ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDFailCode", "PDDCode", "");
                 entity.OrderCodes = orderCodes;
+                entity.mallMaskId = cmbMaskShop.SelectedValue.ToString();
                 entity.IsSearchByCode = true;
             }
             else

@@ -83,6 +83,11 @@ namespace jalrero.DDDDOrderPrint.Dao
                 }
                 product.Bill_order_id = order.Id;
                 session.Insert<Bill_orderProduct>(product);
+                // the order's mall, once, for the download dialog's 按订单编号下载 (as the Douyin factory tool's download keeps its buyers)
+                if (session.GetFristEntityByWhere<Bill_MallMaskShop>("mallMaskId = {0}", fdsOrder.mallMaskId) == null)
+                {
+                    session.Insert<Bill_MallMaskShop>(new Bill_MallMaskShop { ShopId = shop.Id, MallMaskId = fdsOrder.mallMaskId, MallMaskName = fdsOrder.mallMaskName, Modifytime = DateTime.Now });
+                }
                 session.Commit();
                 return true;
             }
