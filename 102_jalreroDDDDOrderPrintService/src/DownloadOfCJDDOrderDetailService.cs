@@ -713,7 +713,7 @@ namespace jalrero.DDDDOrderPrint.Service
                 }
                 // Written even when nothing failed, so the stored list always reflects only the
                 // latest by-code run.
-                Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDFailCode", "PDDFaCode", failOrderCode);
+                Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDFailCode", "PDDCode", failOrderCode);
             }
             return message;
         }

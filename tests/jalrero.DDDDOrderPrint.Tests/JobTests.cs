@@ -30,18 +30,21 @@ using Xunit;
 namespace jalrero.DDDDOrderPrint.Tests
 {
     /// <summary>
-    /// What the shell hands the tool through ToolServer: its one Pinduoduo factory shop (ShopData), the settings at their defaults (ConfigData),
+    /// What the shell hands the tool through ToolServer: its one Pinduoduo factory shop (ShopData), the settings at their defaults (ConfigData; the
+    /// user's settings kept from the start on),
     /// the platform time, and the shell's factory calls (CJDD.Order), which the shell sends with the platform's SDK client (PDDClient) and
     /// the shop's token, as here.
     /// </summary>
     internal class Shell : RealProxy
     {
         public static readonly Sys_shop Shop = new Sys_shop { Id = 1, Name = "factory9001", Sysid = 57, UserId = 9001, Appkey = "t9001" };
+        private static readonly Dictionary<string, string> UserConfig = new Dictionary<string, string>();
 
         private Shell(Type type) : base(type) { }
 
         public static void Start()
         {
+            UserConfig.Clear();
             ToolServer.ShopData = (IShopData)new Shell(typeof(IShopData)).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData)).GetTransparentProxy();
             ToolServer.Taobao = (IAPITaobao)new Shell(typeof(IAPITaobao)).GetTransparentProxy();
@@ -64,8 +67,10 @@ namespace jalrero.DDDDOrderPrint.Tests
             switch (call.MethodName)
             {
                 case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
-                case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
-                case "SetUserConfig": case "UploadFunDataNum": result = null; break;
+                case "GetUserConfig": result = UserConfig.TryGetValue(string.Join("/", call.Args.Take(3)), out string value) ? value : call.Args[3]; break;
+                case "GetSysConfig": result = call.Args[3]; break;
+                case "SetUserConfig": UserConfig[string.Join("/", call.Args.Take(3))] = (string)call.Args[3]; result = null; break;
+                case "UploadFunDataNum": result = null; break;
                 case "GetShopsBySys": result = new List<Sys_shop> { Shop }; break;
                 case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg(Shop.Name, Shop.Id.ToString(), null) }; break;
                 case "GetDistrictById": result = null; break;

@@ -112,6 +112,41 @@ namespace jalrero.DDDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// 下载订单 → 按订单编号下载 of an order the platform does not hold, for the mall that a download kept (the dialog, its presenter and the
+        /// download service as the registers join them): the download ends with 下载失败订单 on; once the platform holds the order, 下载失败订单
+        /// saves it and turns itself off.
+        /// </summary>
+        [Fact]
+        public void TheFailedOrderIsSavedByTheRetryOnceThePlatformHoldsIt()
+        {
+            Download(2);
+            IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
+            DownloadOfOrderDetailView view = ((jalrero.DDDDOrderPrint.Presenter.DownloadOfOrderDetailPrensenter)presenter).View;
+            view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, 1, string.Empty);
+            view.Show();
+            System.Windows.Forms.Control retry = view.Controls.Find("btnDownFailOrder", true).Single();
+            Action<string> click = delegate (string button)
+            {
+                ((System.Windows.Forms.Button)view.Controls.Find(button, true).Single()).PerformClick();
+                Assert.True(((Thread)typeof(DownloadOfOrderDetailView).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Join(30000), "the download did not end");
+            };
+            ((System.Windows.Forms.RadioButton)view.Controls.Find("rdDownloadByOrderCodes", true).Single()).Checked = true;
+            view.Controls.Find("txtOrderCodes", true).Single().Text = "F9";
+
+            click("btnStart");
+            Assert.True(retry.Enabled);
+
+            JArray orders = JArray.Parse(_site.Read("pdd", "fds_orders"));
+            orders.Add(JObject.Parse(Order("F9", 1, (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds, "\"goods_name\":\"杯子\",\"goods_number\":1")));
+            _site.Put("pdd", "fds_orders", orders.ToString());
+            click("btnDownFailOrder");
+
+            Assert.Equal(1, Stored("F9").State);
+            Assert.False(retry.Enabled);
+            presenter.Dispose();
+        }
+
+        /// <summary>
         /// 回传发货 (the ship dialog's send, BatchSendItemService.SendItem): the order goes back to the platform with its courier and waybill,
         /// the platform marks it returned, and the tool stores it as 已回传 with that waybill.
         /// </summary>
