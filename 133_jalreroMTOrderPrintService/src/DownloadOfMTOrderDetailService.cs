@@ -333,7 +333,7 @@ namespace jalrero.MTOrderPrint.Service
                 }
                 // The list of failed codes is written to user config even when it is empty, which
                 // overwrites the previous run's list.
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "PDDFailCode", "PDDFaCode", FailOrderCode);
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "MTFailCode", "MTCode", FailOrderCode);
             }
             return message;
         }

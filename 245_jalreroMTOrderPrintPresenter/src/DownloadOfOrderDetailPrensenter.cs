@@ -150,7 +150,7 @@ namespace jalrero.MTOrderPrint.Presenter
         /// <param name="failCount">失败数量</param>
         private void _downloadOfOrderDetailService_DownloadEnded(DownloadMessage message, int failCount)
         {
-            string pddAppKey = ConfigData.GetUserConfig("AppConfig", "PDDFailCode", "PDDCode", "");
+            string pddAppKey = ConfigData.GetUserConfig("AppConfig", "MTFailCode", "MTCode", "");
             bool isShowPDDAppKey = false;
             // The flag only tracks whether the configured code is empty; a missing key falls back
             // to "" and hides that part of the finish display.

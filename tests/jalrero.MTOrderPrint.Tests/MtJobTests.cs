@@ -120,6 +120,19 @@ namespace jalrero.MTOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// A dialog's download runs on its own thread: its messages are pumped until it is done.
+        /// </summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
         [Fact]
         public void DownloadUnshipped_SavesTheShopsUnshippedOrdersInYuan_AndTheListShowsThem()
         {
@@ -142,6 +155,35 @@ namespace jalrero.MTOrderPrint.Tests
             OrderGridColumnAndDataEntity list = ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(0, -1, -1, "", -1, 0, 0, 1, -1, -1);
             Assert.Equal(new[] { "MT1001", "MT1003" }, list.billOrderList.Select(o => o.Ordercode).OrderBy(c => c).ToArray());
             Assert.Contains(list.billGridColumnList, c => c.Columncode == "orderCode");
+        }
+
+        /// <summary>
+        /// 下载订单 by an order code that Mengtui does not hold (the dialog as its presenter's Start fills it, shown): the code is kept as failed
+        /// and 下载失败订单 turns on; once Mengtui holds the order, 下载失败订单 saves it and turns off.
+        /// </summary>
+        [Fact]
+        public void DownloadByCode_OfAnOrderMengtuiLacks_TurnsOnTheFailedOrdersRetry_WhichSavesItOnceMengtuiHasIt()
+        {
+            IPresenter.IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+            View.DownloadOfOrderDetailView view = presenter.View;
+            view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, _shopId);
+            view.InitOrderCodes("MT1009", false);
+            System.Windows.Forms.Control start = view.Controls.Find("btnStart", true).Single();
+            System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+
+            // its Load starts the download of the typed code
+            view.Show();
+            Pump(() => start.Enabled);
+
+            Assert.True(retry.Enabled);
+            Assert.Empty(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "MT1009"));
+            _market.Put("mt", "orders", "[" + Order("MT1009", "1", "0", 30) + "]");
+            retry.PerformClick();
+            Pump(() => start.Enabled);
+            view.Close();
+
+            Assert.Equal("张三", Saved("MT1009").Receivername);
+            Assert.False(retry.Enabled);
         }
 
         [Fact]
