@@ -151,9 +151,9 @@ namespace jalrero.DYDDOrderPrint.Service
 
                 }
             }
-            // Stores the ';'-joined failed codes in the user config under AppConfig / MELLEDORFailCode
-            // / MELLEDORCode.
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "MELLEDORFailCode", "MELLEDORCode", _failCode);
+            // Stores the ';'-joined failed codes in the user config under AppConfig / DYDDFailCode
+            // / DYDDCode.
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "DYDDFailCode", "DYDDCode", _failCode);
         }
 
 
