@@ -88,7 +88,7 @@ namespace jalrero.DYDDOrderPrint.Service
                             orderConditionEntity.OrderCodes += "A";
                         }
 
-                        orderList.Add(orderConditionEntity.OrderCodes);
+                        orderList.Add(orderConditionEntity.OrderCodes.Trim(';'));
                     }
                     _waits = new List<EventWaitHandle>();
 
@@ -100,6 +100,9 @@ namespace jalrero.DYDDOrderPrint.Service
                     {
                         WaitAllThreadListClose(_waits);
                     }
+                    // Once the workers have added theirs, stores the ';'-joined failed codes in the user
+                    // config under AppConfig / DYDDFailCode / DYDDCode.
+                    ToolServer.ConfigData.SetUserConfig("AppConfig", "DYDDFailCode", "DYDDCode", _failCode);
 
                     // Example: 12 codes with 3 failures gives SuceesTotal 9.
                     message.SuceesTotal = message.TotalResults - _falseNum;
@@ -151,9 +154,6 @@ namespace jalrero.DYDDOrderPrint.Service
 
                 }
             }
-            // Stores the ';'-joined failed codes in the user config under AppConfig / DYDDFailCode
-            // / DYDDCode.
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "DYDDFailCode", "DYDDCode", _failCode);
         }
 
 
@@ -758,6 +758,7 @@ namespace jalrero.DYDDOrderPrint.Service
             }
             Sys_shop shop = ToolServer.ShopData.GetShopById(orderConditionEntity.ShopId);
             _currentNum = 0;
+            _falseNum = 0;
             // Marks the run as allowed to proceed. Workers check this before each order.
             _stopThread = true;
             _message = new DownloadMessage();

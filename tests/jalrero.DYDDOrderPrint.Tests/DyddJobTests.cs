@@ -67,6 +67,57 @@ namespace jalrero.DYDDOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 下载订单 by an order code that the platform does not hold (the dialog as its presenter's Start fills it, shown, its 代打店铺 chosen):
+        /// the code is kept as failed and 下载失败订单 turns on; once the platform holds the order, 下载失败订单 saves it and turns off.
+        /// </summary>
+        [Fact]
+        public void DownloadByCode_OfAnOrderThePlatformLacks_TurnsOnTheFailedOrdersRetry_WhichSavesItOnceThePlatformHasIt()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[]");
+                // the 代打店铺 that a by-code download asks for (no job of the tool writes them: put in by hand)
+                site.Db.ExecuteNonQuery("insert into bill_MallMaskShop (shopId, mallMaskId, mallMaskName) values (" + site.ShopId + ", '7001', '抖店甲')");
+                IPresenter.IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+                View.DownloadOfOrderDetailView view = presenter.View;
+                view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayDistrView, site.ShopId, null);
+                view.InitOrderCodes("5009", false);
+                System.Windows.Forms.Control start = view.Controls.Find("btnStart", true).Single();
+                System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+
+                // its Load starts the download of the typed code
+                view.Show();
+                Pump(() => start.Enabled);
+
+                Assert.True(retry.Enabled);
+                Assert.Empty(site.Db.GetEntityListByWhere<Bill_order>("1=1"));
+                market.Put("douyin", "distr_orders", "[" + Order("5009", 1, 1765000000) + "]");
+                retry.PerformClick();
+                Pump(() => start.Enabled);
+                // reported as saved (the count by which the list refreshes)
+                Assert.Contains(view.Controls.Find("renrafenProgressBarByDistr", true).Single().Controls.Cast<System.Windows.Forms.Control>(), c => c.Text.Contains("1条成功，0条失败"));
+                view.Close();
+
+                Assert.Equal("5009", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+                Assert.False(retry.Enabled);
+            }
+        }
+
+        /// <summary>
+        /// A dialog's download runs on its own thread: its messages are pumped until it is done, for at most 20 s.
+        /// </summary>
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
         [Fact]
         public void SendItem_ReturnsTheWaybillToThePlatform_AndMarksTheOrderShipped()
         {
