@@ -221,6 +221,33 @@ namespace jalrero.VPHOrderPrint.Tests
             Assert.Equal(new[] { "V1002" }, Listed(Condition(2)));
         }
 
+        /// <summary>
+        /// 下载订单 by an order code that Vipshop lacks ends with 下载失败订单 on; once Vipshop has the order, 下载失败订单 saves it and goes off.
+        /// </summary>
+        [Fact]
+        public void DownloadDialog_RetriesTheFailedOrderCode()
+        {
+            IPresenter.IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+            View.DownloadOfOrderDetailView view = presenter.View;
+            view.Show();
+            view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, _shopId);
+            view.InitOrderCodes("V1009", false);
+            System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+            System.Threading.AutoResetEvent changed = new System.Threading.AutoResetEvent(false);
+            retry.EnabledChanged += (sender, e) => changed.Set();
+
+            ((System.Windows.Forms.Button)view.Controls.Find("btnStart", true).Single()).PerformClick();
+            Pump(changed);
+            Assert.True(retry.Enabled);
+            _market.Put("vip", "orders", "[" + Order("V1009", 10, 60) + "]");
+            retry.PerformClick();
+            Pump(changed);
+            view.Close();
+
+            Assert.Equal(new[] { "V1009" }, Listed(Condition(0)));
+            Assert.False(retry.Enabled);
+        }
+
         [Fact]
         public void Download_SavesEachOrdersGoodsFromItsDetail()
         {

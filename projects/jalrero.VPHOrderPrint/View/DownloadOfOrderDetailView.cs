@@ -268,7 +268,7 @@ namespace jalrero.VPHOrderPrint.View
             if (_isReload)
             {
 
-                string reloadBBOrder = ToolServer.ConfigData.GetUserConfig("AppConfig", "BBFailCode", "BBCode", "");
+                string reloadBBOrder = ToolServer.ConfigData.GetUserConfig("AppConfig", "VPHFailCode", "VPHCode", "");
                 enetity.OrderCodes = reloadBBOrder;
                 enetity.IsSearchByCode = true;
             }
@@ -437,7 +437,7 @@ namespace jalrero.VPHOrderPrint.View
             // Any change of mode discards a pending retry and clears the stored failed order
             // codes.
             _isReload = false;
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "BBFailCode", "BBCode", "");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "VPHFailCode", "VPHCode", "");
             btnDownFailOrder.Enabled = false;
         }
 
