@@ -185,6 +185,42 @@ namespace jalrero.AmazonOrderPrint.Tests
             Assert.Contains("<AmazonOrderID>171-0001</AmazonOrderID>", second);
         }
 
+        /// <summary>
+        /// 下载订单 by an order code that Amazon lacks ends with 下载失败订单 on; once Amazon has the order, 下载失败订单 saves it and goes off.
+        /// It begins behind the vendor's subscription check: the shell holds the shop's token as that check leaves it once passed.
+        /// </summary>
+        [Fact]
+        public void DownloadDialog_RetriesTheFailedOrderCode()
+        {
+            ((Dictionary<int, AmazonToken>)typeof(Renrafen.ToolBox.Business.Service.ToolServer.Amazon.AmazonTokenGetter).GetField("_dicAmazonToken", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[_shopId] = Token();
+            IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
+            View.DownloadOfOrderDetailView view = presenter.View;
+            view.Show();
+            view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, _shopId);
+            view.InitOrderCodes("171-0009", false);
+            System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+            System.Threading.AutoResetEvent changed = new System.Threading.AutoResetEvent(false);
+            retry.EnabledChanged += (sender, e) => changed.Set();
+            Action<System.Windows.Forms.Button> click = button =>
+            {
+                button.PerformClick();
+                DateTime deadline = DateTime.Now.AddSeconds(20);
+                while (!changed.WaitOne(50) && DateTime.Now < deadline)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                }
+            };
+
+            click((System.Windows.Forms.Button)view.Controls.Find("btnStart", true).Single());
+            Assert.True(retry.Enabled);
+            _market.Put("amazon", "orders", "[" + Order(Seller, "171-0009", "Unshipped", 2) + "]");
+            click(retry);
+            view.Close();
+
+            Assert.Equal(new[] { "171-0009" }, ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(0, 0, -1, "", -1, 0, 0).billOrderList.Select(o => o.Ordercode).ToArray());
+            Assert.False(retry.Enabled);
+        }
+
         [Fact]
         public void WrongAccessKeyOrSecret_IsRefusedWithTheTextsTheShopCheckLooksFor()
         {

@@ -1,5 +1,5 @@
 // DownloadOfOrderDetailView: the order download dialog (订单下载) of DownloadOfOrderDetailPrensenter, written after the JD tool's copy (part 105) with
-// the paged progress and total-count finish of the DDDD tool's (part 111); the Taobao download keeps its failed codes under TaobaoFailCode.
+// the paged progress and total-count finish of the DDDD tool's (part 111); the Amazon download keeps its failed codes under AmazonFailCode.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -326,7 +326,7 @@ namespace jalrero.AmazonOrderPrint.View
             // A retry takes its order codes from the failed-code list the download service keeps in user config.
             if (_isReload)
             {
-                condition.OrderCodes = ToolServer.ConfigData.GetUserConfig("AppConfig", "TaobaoFailCode", "TaobaoCode", "");
+                condition.OrderCodes = ToolServer.ConfigData.GetUserConfig("AppConfig", "AmazonFailCode", "AmazonCode", "");
                 condition.IsSearchByCode = true;
             }
             else if (rdDownloadByOrderCodes.Checked)
@@ -476,7 +476,7 @@ namespace jalrero.AmazonOrderPrint.View
             // Any change of mode clears the retry state and the saved failed-order codes, so the
             // retry button is off until the next run reports failures.
             _isReload = false;
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "TaobaoFailCode", "TaobaoCode", "");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "AmazonFailCode", "AmazonCode", "");
             btnDownFailOrder.Enabled = false;
         }
 
