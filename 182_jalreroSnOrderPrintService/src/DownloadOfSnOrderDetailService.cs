@@ -230,12 +230,16 @@ namespace jalrero.SnOrderPrint.Service
             try
             {
                 var response = Renrafen.ToolBox.Tool.ToolServer.Suning.Order.OrderGet(request, shopId);
-                // A response without an orderCode saves nothing and still returns true.
+                // A response without an orderCode saves nothing and counts as a failed code.
                 if (response != null && !string.IsNullOrEmpty(response.orderCode))
                 {
                     // The district and company table is loaded again for every code.
                     DataTable dt = _downloadOfSnOrderDetailDao.GetDistrictIdAndCompanyId();
                     _downloadOfSnOrderDetailDao.SaveOrderDetail(response, shopId, isCover, dt);
+                }
+                else
+                {
+                    return false;
                 }
             }
             catch (Exception ex)
