@@ -176,6 +176,46 @@ namespace jalrero.SnOrderPrint.Tests
             Assert.Equal("已发货", OrderStateGetter.GetGetOrderStateByState(Saved("SN2").State));
         }
 
+        /// <summary>
+        /// 下载订单 by code of an order that Suning does not hold: the dialog offers 下载失败订单; once Suning holds it, that retry saves it and
+        /// turns itself off.
+        /// </summary>
+        [Fact]
+        public void DownloadByCode_OfAnOrderSuningLacks_OffersTheRetry_WhichSavesItOnceSuningHoldsIt()
+        {
+            bool? offered = null, leftOn = null;
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+            user.Tick += delegate
+            {
+                System.Windows.Forms.Form dialog = System.Windows.Forms.Application.OpenForms.OfType<View.DownloadOfOrderDetailView>().FirstOrDefault(f => f.Visible);
+                System.Threading.Thread download = dialog == null ? null
+                    : (System.Threading.Thread)typeof(View.DownloadOfOrderDetailView).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                if (download == null || download.IsAlive) return;
+                System.Windows.Forms.Button retry = (System.Windows.Forms.Button)dialog.Controls.Find("btnDownFailOrder", true)[0];
+                if (offered == null)
+                {
+                    offered = retry.Enabled;
+                    _market.Put("suning", "orders", "[" + Order("SN7", "10", 1, "周七") + "]");
+                    if (retry.Enabled)
+                    {
+                        retry.PerformClick();
+                        return;
+                    }
+                }
+                leftOn = retry.Enabled;
+                user.Stop();
+                dialog.Close();
+            };
+            user.Start();
+            int downloaded;
+
+            ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>().Start("SN7", _shopId, false, out downloaded);
+
+            Assert.True(offered);
+            Assert.Equal("周七", Saved("SN7").Receivername);
+            Assert.False(leftOn);
+        }
+
         [Fact]
         public void SellerNote_IsSentToSuningAndSavedHere()
         {

@@ -141,9 +141,9 @@ namespace jalrero.SnOrderPrint.Presenter
             // Assignment, not addition, so the final success count replaces whatever the progress
             // events added up.
             _downloadNum = successCount;
-            string failCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "SnFailCode", "SnCode", "");
+            string failCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "SuningFailCode", "SuningCode", "");
             bool message = false;
-            // The flag passed to the view only records whether a SnFailCode value is stored in the
+            // The flag passed to the view only records whether a SuningFailCode value is stored in the
             // user config.
             if (string.IsNullOrEmpty(failCode))
             {

@@ -443,10 +443,10 @@ namespace jalrero.SnOrderPrint.View
             DownloadMessage entityDownloadMessage;
             if (_isReload)
             {
-                // A retry downloads the order codes saved under SnFailCode instead of using the
+                // A retry downloads the order codes saved under SuningFailCode instead of using the
                 // selected mode. rdDownloadByOrderCodes_CheckedChanged clears that saved list
                 // whenever the mode changes.
-                string failCodeStr = ToolServer.ConfigData.GetUserConfig("AppConfig", "SnFailCode", "SnCode", "");
+                string failCodeStr = ToolServer.ConfigData.GetUserConfig("AppConfig", "SuningFailCode", "SuningCode", "");
                 entity.OrderCodes = failCodeStr;
                 entity.IsSearchByCode = true;
                 txtOrderCodes.Text = failCodeStr;
@@ -635,7 +635,7 @@ namespace jalrero.SnOrderPrint.View
             }
             _isReload = false;
             // Any mode change discards the saved failed-order codes and disables the retry button.
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "SnFailCode", "SnCode", "");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "SuningFailCode", "SuningCode", "");
             btnDownFailOrder.Enabled = false;
         }
         #endregion
