@@ -79,7 +79,7 @@ namespace jalrero.DYDDOrderPrint.Tests
             {
                 market.Put("douyin", "shops", Shops);
                 market.Put("douyin", "distr_orders", "[]");
-                // the 代打店铺 that a by-code download asks for (no job of the tool writes them: put in by hand)
+                // the 代打店铺 that a by-code download asks for (a download by span keeps each one it meets)
                 site.Db.ExecuteNonQuery("insert into bill_MallMaskShop (shopId, mallMaskId, mallMaskName) values (" + site.ShopId + ", '7001', '抖店甲')");
                 IPresenter.IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
                 View.DownloadOfOrderDetailView view = presenter.View;

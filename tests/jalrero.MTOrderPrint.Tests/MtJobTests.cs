@@ -120,19 +120,6 @@ namespace jalrero.MTOrderPrint.Tests
             }
         }
 
-        /// <summary>
-        /// A dialog's download runs on its own thread: its messages are pumped until it is done.
-        /// </summary>
-        private static void Pump(Func<bool> done)
-        {
-            DateTime deadline = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < deadline)
-            {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-
         [Fact]
         public void DownloadUnshipped_SavesTheShopsUnshippedOrdersInYuan_AndTheListShowsThem()
         {
@@ -170,16 +157,19 @@ namespace jalrero.MTOrderPrint.Tests
             view.InitOrderCodes("MT1009", false);
             System.Windows.Forms.Control start = view.Controls.Find("btnStart", true).Single();
             System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+            // a download ends when 开始下载 is given back
+            System.Threading.AutoResetEvent ended = new System.Threading.AutoResetEvent(false);
+            start.EnabledChanged += delegate { if (start.Enabled) ended.Set(); };
 
             // its Load starts the download of the typed code
             view.Show();
-            Pump(() => start.Enabled);
+            Pump(ended);
 
             Assert.True(retry.Enabled);
             Assert.Empty(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "MT1009"));
             _market.Put("mt", "orders", "[" + Order("MT1009", "1", "0", 30) + "]");
             retry.PerformClick();
-            Pump(() => start.Enabled);
+            Pump(ended);
             view.Close();
 
             Assert.Equal("张三", Saved("MT1009").Receivername);

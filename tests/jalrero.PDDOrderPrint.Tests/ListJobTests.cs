@@ -203,32 +203,13 @@ namespace jalrero.PDDOrderPrint.Tests
         [Fact]
         public void TheDownloadDialogReportsTheEndOfTheShopsDownload()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
-            IWebProxy proxy = WebRequest.DefaultWebProxy;
-            using (Renrafen.Tests.MarketSite site = new Renrafen.Tests.MarketSite())
+            WithDownloadDialog((site, db, presenter, view) =>
             {
-                try
-                {
-                    site.Put("pdd", "shops", "[{\"owner_id\":\"9001\",\"owner_name\":\"pddshop\",\"code\":\"c9001\",\"access_token\":\"t9001\",\"refresh_token\":\"r9001\"}]");
-                    site.Put("pdd", "orders", "[]");
-                    WebRequest.DefaultWebProxy = new WebProxy(Environment.GetEnvironmentVariable("MARKETSERVER_URL"));
-                    StartWithOrderModules(OpenToolDb(dir));
-                    IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
-                    DownloadOfOrderDetailView view = ((jalrero.PDDOrderPrint.Presenter.DownloadOfOrderDetailPrensenter)presenter).View;
-                    view.InitialView(new List<BeanWithImg> { new BeanWithImg("全部网店", "0", null), new BeanWithImg("pddshop", "1", null) }, presenter.OrderConditionPrensernter.DisplayView, 1);
+                presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = 1, CreateOrUpdate = "Create", IsSortProperty = true });
 
-                    presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = 1, CreateOrUpdate = "Create", IsSortProperty = true });
-
-                    Control bar = view.Controls.Find("renrafenProgressBar", true).Single();
-                    Assert.Contains(bar.Controls.Cast<Control>(), c => c.Text.StartsWith("下载完成"));
-                    presenter.Dispose();
-                }
-                finally
-                {
-                    WebRequest.DefaultWebProxy = proxy;
-                    Close(dir);
-                }
-            }
+                Control bar = view.Controls.Find("renrafenProgressBar", true).Single();
+                Assert.Contains(bar.Controls.Cast<Control>(), c => c.Text.StartsWith("下载完成"));
+            });
         }
 
         /// <summary>
@@ -237,6 +218,34 @@ namespace jalrero.PDDOrderPrint.Tests
         /// </summary>
         [Fact]
         public void TheFailedOrderIsSavedByTheRetryOnceThePlatformHoldsIt()
+        {
+            WithDownloadDialog((site, db, presenter, view) =>
+            {
+                view.Show();
+                Control retry = view.Controls.Find("btnDownFailOrder", true).Single();
+                Action<string> click = delegate (string button)
+                {
+                    ((Button)view.Controls.Find(button, true).Single()).PerformClick();
+                    Assert.True(((Thread)typeof(DownloadOfOrderDetailView).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Join(30000), "the download did not end");
+                };
+                ((RadioButton)view.Controls.Find("rdDownloadByOrderCodes", true).Single()).Checked = true;
+                view.Controls.Find("txtOrderCodes", true).Single().Text = "P9";
+
+                click("btnStart");
+                Assert.True(retry.Enabled);
+
+                site.Put("pdd", "orders", "[{\"owner_id\":\"9001\",\"order_sn\":\"P9\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-13 12:00:00\",\"receiver_name\":\"张三\",\"receiver_phone\":\"13800000000\",\"province\":\"浙江省\",\"city\":\"杭州市\",\"town\":\"西湖区\",\"address\":\"文三路1号\",\"remark\":\"\",\"buyer_memo\":\"\",\"gift_list\":[],\"extra_delivery_list\":[],\"item_list\":[{\"goods_name\":\"杯子\",\"goods_spec\":\"白色\",\"goods_count\":1,\"goods_price\":10}]}]");
+                click("btnDownFailOrder");
+
+                Assert.Single(db.GetEntityListByWhere<Bill_order>("ordercode='P9'"));
+                Assert.False(retry.Enabled);
+            });
+        }
+
+        /// <summary>
+        /// The download dialog of the tool's one shop as its presenter gives it, the shop held by the stand-in with no orders yet.
+        /// </summary>
+        private static void WithDownloadDialog(Action<Renrafen.Tests.MarketSite, Session, IDownloadOfOrderDetailPresenter, DownloadOfOrderDetailView> job)
         {
             string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
             IWebProxy proxy = WebRequest.DefaultWebProxy;
@@ -252,24 +261,7 @@ namespace jalrero.PDDOrderPrint.Tests
                     IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
                     DownloadOfOrderDetailView view = ((jalrero.PDDOrderPrint.Presenter.DownloadOfOrderDetailPrensenter)presenter).View;
                     view.InitialView(new List<BeanWithImg> { new BeanWithImg("全部网店", "0", null), new BeanWithImg("pddshop", "1", null) }, presenter.OrderConditionPrensernter.DisplayView, 1);
-                    view.Show();
-                    Control retry = view.Controls.Find("btnDownFailOrder", true).Single();
-                    Action<string> click = delegate (string button)
-                    {
-                        ((Button)view.Controls.Find(button, true).Single()).PerformClick();
-                        Assert.True(((Thread)typeof(DownloadOfOrderDetailView).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Join(30000), "the download did not end");
-                    };
-                    ((RadioButton)view.Controls.Find("rdDownloadByOrderCodes", true).Single()).Checked = true;
-                    view.Controls.Find("txtOrderCodes", true).Single().Text = "P9";
-
-                    click("btnStart");
-                    Assert.True(retry.Enabled);
-
-                    site.Put("pdd", "orders", "[{\"owner_id\":\"9001\",\"order_sn\":\"P9\",\"order_status\":1,\"refund_status\":1,\"confirm_time\":\"2026-12-13 12:00:00\",\"receiver_name\":\"张三\",\"receiver_phone\":\"13800000000\",\"province\":\"浙江省\",\"city\":\"杭州市\",\"town\":\"西湖区\",\"address\":\"文三路1号\",\"remark\":\"\",\"buyer_memo\":\"\",\"gift_list\":[],\"extra_delivery_list\":[],\"item_list\":[{\"goods_name\":\"杯子\",\"goods_spec\":\"白色\",\"goods_count\":1,\"goods_price\":10}]}]");
-                    click("btnDownFailOrder");
-
-                    Assert.Single(db.GetEntityListByWhere<Bill_order>("ordercode='P9'"));
-                    Assert.False(retry.Enabled);
+                    job(site, db, presenter, view);
                     presenter.Dispose();
                 }
                 finally
