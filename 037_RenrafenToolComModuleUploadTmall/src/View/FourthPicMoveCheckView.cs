@@ -242,11 +242,14 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
 
         private bool CheckPicfinished()
         {
-            foreach (DataGridViewRow dgvRow in grdCheckPicNeedMoveList.Rows)
+            if (dicItemIdAndNeedMovePicCount == null)
+                return true;
+            foreach (string numInfo in dicItemIdAndNeedMovePicCount.Values)
             {
-                // The cell holds needMoveCount.ToString(), so "0" means the row has nothing that
-                // must move. Only rows currently listed are checked.
-                if (DataConvert.ToString(dgvRow.Cells["ItemNeedMovNums"].Value) != "0")
+                // Each value is "need,can", so a need count of 0 means the item has nothing that
+                // must move. Every item is checked, whatever the state filter shows.
+                string[] arrayNumInfo = numInfo.Split(',');
+                if (arrayNumInfo.Length == 2 && DataConvert.ToInt(arrayNumInfo[0]) != 0)
                 {
                     return false;
                 }
@@ -402,11 +405,14 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
         private IList<int> GetNeedMoveItemIdList()
         {
             IList<int> itemIdList = new List<int>();
-            foreach (DataGridViewRow dgvRow in grdCheckPicNeedMoveList.Rows)
+            if (dicItemIdAndNeedMovePicCount == null)
+                return itemIdList;
+            foreach (int itemId in dicItemIdAndNeedMovePicCount.Keys)
             {
-                // Only rows with at least one must-move picture are collected.
-                if (DataConvert.ToInt(dgvRow.Cells["ItemNeedMovNums"].Value) > 0)
-                    itemIdList.Add(DataConvert.ToInt(dgvRow.Cells["ItemId"].Value));
+                // Only items with at least one must-move picture are collected.
+                string[] arrayNumInfo = dicItemIdAndNeedMovePicCount[itemId].Split(',');
+                if (arrayNumInfo.Length == 2 && DataConvert.ToInt(arrayNumInfo[0]) > 0)
+                    itemIdList.Add(itemId);
             }
             return itemIdList;
         }
