@@ -227,6 +227,10 @@ namespace jalrero.CopyTool.View
             dgvRow.Cells["checkBox"].Value = !isState;
             if (!isState)
             {
+                for (var j = 0; j < dgvChooseItem.Rows.Count; j++)
+                {
+                    if (DataConvert.ToString(dgvChooseItem.Rows[j].Cells["OnlineKeyChoose"].Value).Equals(DataConvert.ToString(dgvRow.Cells["OnlineKeyListing"].Value))) return;
+                }
                 int addIndex = dgvChooseItem.Rows.Add();
                 DataGridViewRow chooseRow = dgvChooseItem.Rows[addIndex];
                 chooseRow.Cells["sysIdChoose"].Value = dgvRow.Cells["SysIdListing"].Value;
@@ -322,6 +326,9 @@ namespace jalrero.CopyTool.View
                     {
                         dgvRow.Cells["checkBox"].Value = true;
                         dgvRow.Selected = true;
+                        var onlineKey = DataConvert.ToString(dgvRow.Cells["OnlineKeyListing"].Value);
+                        if (onlinekeyDic.ContainsKey(onlineKey)) continue;
+                        onlinekeyDic[onlineKey] = 0;
                         var addIndex = dgvChooseItem.Rows.Add();
                         var chooseRow = dgvChooseItem.Rows[addIndex];
                         chooseRow.Cells["sysIdChoose"].Value = dgvRow.Cells["SysIdListing"].Value;
