@@ -358,7 +358,10 @@ namespace jalrero.CreateVideo.Dao
             {
                 entity.ItemId = spItem.Id;
                 entity.ItemName = spItem.Name;
-                entity.ItemContent = spItemContent.Content;
+                if (spItemContent != null)
+                {
+                    entity.ItemContent = spItemContent.Content;
+                }
                 entity.spPictureList = (List<Sp_pictures>)spPicList;
 
             }
