@@ -38,8 +38,10 @@ namespace jalrero.CreateVideo.Presenter
             // With no videos nothing is shown and no thread starts.
             if (videoDetailsList == null || videoDetailsList.Count <= 0) return;
             _exprotDetailsView.ShowView(this);
-            // Handlers are added on every Start, so calling Start again makes each event fire once
-            // more per extra call.
+            // Handlers are removed before being added, so calling Start again keeps each event
+            // firing once.
+            this.ExprotVideoEnd -= new CreateVideoEndHandler(ExprotVideoDetails_CreateVideoEnd);
+            this.ExprotVideoItemInfoProgressChanged -= new CreateProgressChangedHandler(ExprotVideoDetails_CreateVideoItemInfoProgressChanged);
             this.ExprotVideoEnd += new CreateVideoEndHandler(ExprotVideoDetails_CreateVideoEnd);
             this.ExprotVideoItemInfoProgressChanged += new CreateProgressChangedHandler(ExprotVideoDetails_CreateVideoItemInfoProgressChanged);
 
