@@ -409,12 +409,12 @@ namespace jalrero.SoldaFen.View
             if (Check())
             {
                 // Setting DialogResult on a modal form closes it. When the check fails, the
-                // message is shown and the dialog still closes, returning Cancel.
+                // message is shown and the dialog stays open so the times can be corrected.
                 this.DialogResult = DialogResult.OK;
             }
             else
             {
-                this.DialogResult = DialogResult.Cancel;
+                this.DialogResult = DialogResult.None;
             }
         }
 
