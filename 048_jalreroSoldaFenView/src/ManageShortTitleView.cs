@@ -192,7 +192,7 @@ namespace jalrero.SoldaFen.View
             string shortTitle = dgvShortTitle.Rows[e.RowIndex].Cells[e.ColumnIndex].Value == null?"":dgvShortTitle.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
             string productOnlinekey = this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
             string productName = this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
-            string outerCode = this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value.ToString();
+            string outerCode = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value);
             string skuId = this.dgvShortTitle.Rows[e.RowIndex].Cells["skuId"].Value.ToString();
             // Rows without a merchant code are not saved, so the edit stays only in the grid.
             if (!string.IsNullOrEmpty(outerCode))
