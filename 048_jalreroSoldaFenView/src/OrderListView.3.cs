@@ -347,6 +347,8 @@ namespace jalrero.SoldaFen.View
                                     row.Cells["isLogisticsPrinted"].Style.BackColor = backColor;
                                 }
                             }
+                            row.Tag = newOrder;
+                            break;
                         }
                     }
                 }
@@ -779,7 +781,15 @@ namespace jalrero.SoldaFen.View
         {
             // Copies the title from the current row of the product grid, not from the order grid
             // selection.
-            string productName = dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString();
+            if (dgvOrderProduct.CurrentRow == null)
+            {
+                return;
+            }
+            string productName = Convert.ToString(dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+            if (string.IsNullOrEmpty(productName))
+            {
+                return;
+            }
             Clipboard.SetText(productName);
         }
     }
