@@ -278,7 +278,7 @@ namespace jalrero.SoldaFen.View
                 txtFXPhone.Text = orderAndProductDetailEntity.billOrder.Receiverphone;
                 txtTotalPrice.Text = orderAndProductDetailEntity.billOrder.Payment.ToString();
                 txtPostFee.Text = orderAndProductDetailEntity.billOrder.Postfee.ToString();
-                txtlogisticsNo.Text = orderAndProductDetailEntity.billOrder.FShopName.ToString();
+                txtlogisticsNo.Text = Convert.ToString(orderAndProductDetailEntity.billOrder.FShopName);
                 // Amount payable is payment plus postage minus discount, e.g. 100 + 10 - 5 = 105.
                 txtPayTotalPrice.Text = (orderAndProductDetailEntity.billOrder.Payment + orderAndProductDetailEntity.billOrder.Postfee - orderAndProductDetailEntity.billOrder.Discountfee).ToString();
 
@@ -354,12 +354,13 @@ namespace jalrero.SoldaFen.View
         {
             try
             {
-                // The row index travels as UserState from the DownloadDataAsync call in
-                // LoadProductList. Any exception from indexing the row or setting the cell is
-                // swallowed, so a finished download never raises into the UI thread.
-                if (e.Error == null && !e.Cancelled && (int)e.UserState <= this.dgvOrderProduct.Rows.Count)
+                // The product row travels as UserState from the DownloadDataAsync call in
+                // LoadProductList; a row removed from the grid since then is skipped. Any
+                // exception from setting the cell is swallowed, so a finished download never
+                // raises into the UI thread.
+                DataGridViewRow row = e.UserState as DataGridViewRow;
+                if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == this.dgvOrderProduct)
                 {
-                    DataGridViewRow row = this.dgvOrderProduct.Rows[(int)e.UserState];
                     row.Cells["lblImage"].Value = e.Result;
                 }
             }
@@ -402,9 +403,9 @@ namespace jalrero.SoldaFen.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                            // The row index is passed as the user token so the completion handler
+                            // The row is passed as the user token so the completion handler
                             // knows which product row receives the image bytes.
-                            wc.DownloadDataAsync(new Uri(enmu.Photo), rowIndex);
+                            wc.DownloadDataAsync(new Uri(enmu.Photo), row);
                         }
                     }
                     else
