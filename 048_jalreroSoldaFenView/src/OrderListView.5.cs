@@ -152,8 +152,8 @@ namespace jalrero.SoldaFen.View
                         row.Cells["receiverName"].Value = order.Receivername;
                     }
                     // The receiver name cell is highlighted whenever the search condition is not
-                    // the first entry. This happens whether or not its value was filled above.
-                    if (this.cmbSearchCondition.SelectedIndex != 0)
+                    // the first entry. This happens only when the receiver name column is configured.
+                    if (this._allColumns.Contains("receiverName") && (this.cmbSearchCondition.SelectedIndex != 0))
                     {
                         row.Cells["receiverName"].Style.BackColor = Color.FromArgb(0xbb, 0xe3, 0x74);
                     }
@@ -551,7 +551,10 @@ namespace jalrero.SoldaFen.View
                 if (this.dgvOrderList.Rows[i].Selected)
                 {
                     DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value);
-                    DataConvert.ToString(this.dgvOrderList.Rows[i].Cells["orderCode"].Value);
+                    if (this._allColumns.Contains("orderCode"))
+                    {
+                        DataConvert.ToString(this.dgvOrderList.Rows[i].Cells["orderCode"].Value);
+                    }
                     order = this.dgvOrderList.Rows[i].Tag as Bill_order;
                     // State is taken from the hidden colSate cell rather than the object's own
                     // value, so a state written to the cell after loading reaches the order passed
