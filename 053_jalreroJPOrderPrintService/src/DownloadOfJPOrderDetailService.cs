@@ -408,7 +408,7 @@ namespace jalrero.JPOrderPrint.Service
                 while (currentPaga <= jpage)
                 {
                     int currentCount = 0;
-                    if (response.Response.Lists.Count > 0)
+                    if (response != null && response.Response != null && response.Response.Lists.Count > 0)
                     {
                         currentCount = response.Response.Lists.Count;
 
@@ -642,6 +642,7 @@ namespace jalrero.JPOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> keys = new List<int>(_threadList.Keys);
@@ -658,7 +659,7 @@ namespace jalrero.JPOrderPrint.Service
             }
             catch
             {
-                // The flag is cleared only when an exception occurs while aborting.
+                // The flag is also cleared here when an exception occurs while aborting.
                 _stopThread = false;
             }
 
