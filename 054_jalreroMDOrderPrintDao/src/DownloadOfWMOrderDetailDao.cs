@@ -656,9 +656,9 @@ namespace jalrero.MDOrderPrint.Dao
                         district = addStr[2];
                         if (addStr.Length > 4)
                         {
-                             // Only parts 3 and 4 are kept, so any further address parts are lost
-                             // and no region names are stripped.
-                             mtpOrder.Receiverstreetaddress = addStr[3]+addStr[4];
+                             // All parts from 3 on are joined without spaces, and no region names
+                             // are stripped.
+                             mtpOrder.Receiverstreetaddress = string.Join("", addStr, 3, addStr.Length - 3);
                            
                         }
                         else
