@@ -45,6 +45,8 @@ namespace jalrero.MDOrderPrint.Service
         private int _currentNum = 0;
         private static int _tatolCount;
         private bool _stopThread;
+        private bool _saveFailed;
+        private bool _requestFailed;
         private DownloadMessage _message = new DownloadMessage();
         private static readonly object _lockobj = new object();
         //获取用户取消线程
@@ -84,6 +86,7 @@ namespace jalrero.MDOrderPrint.Service
             _message = new DownloadMessage();
             _threadList = new Dictionary<int, Thread>();
             _waits = new List<EventWaitHandle>();
+            _saveFailed = false;
 
             Sys_shop sysShop = ToolServer.ShopData.GetShopById(orderConditionEntity.ShopId);
             _sysShop = sysShop;
@@ -112,10 +115,15 @@ namespace jalrero.MDOrderPrint.Service
                 {
                     WaitAllThreadListClose(_waits);
                 }
-                // The reported total is the count from GetOrderTotalResults, not the number of
-                // rows saved. Call GetOrderTotalResults before Download, or a total from an
-                // earlier run is used.
+                // When every save succeeds, the reported total is the count from
+                // GetOrderTotalResults, not the number of rows saved. Call GetOrderTotalResults
+                // before Download, or a total from an earlier run is used.
                 _message.TotalResults = _tatolCount;
+                if (_saveFailed)
+                {
+                    _message.IsOk = false;
+                    _message.TotalResults = _currentNum;
+                }
             }
 
 
@@ -376,6 +384,7 @@ namespace jalrero.MDOrderPrint.Service
             if (orderListResponse == null)
             {
                 message.IsOk = false;
+                _requestFailed = true;
                 return;
             }
 
@@ -407,6 +416,7 @@ namespace jalrero.MDOrderPrint.Service
                     if (orderListResponse == null)
                     {
                         Log.WriteLog("微盟orderListResponse请求失败");
+                        _requestFailed = true;
                         message.IsOk = false;
                         message.TotalResults = 0;
                         message.ErrorMessage = "微盟orderListResponse请求失败";
@@ -609,7 +619,16 @@ namespace jalrero.MDOrderPrint.Service
                         if (order != null)
                         {
 
-                            _downloadOfWMDetailDao.SaveOrderDetail(order, _sysShop, _isCover);
+                            try
+                            {
+                                _downloadOfWMDetailDao.SaveOrderDetail(order, _sysShop, _isCover);
+                            }
+                            catch (Exception ex)
+                            {
+                                _saveFailed = true;
+                                Log.WriteLog("保存订单失败,原因：" + ex.ToString());
+                                continue;
+                            }
                             // The lock keeps the shared counter and the progress report in step
                             // across the worker threads. The same count is passed as both the
                             // downloaded and the success count.
@@ -680,6 +699,7 @@ namespace jalrero.MDOrderPrint.Service
                 // The end time is kept so it can be stored as the last update time for this shop
                 // after every window has been requested.
                 DateTime tempTime = endTime;
+                _requestFailed = false;
                 string modifytime = string.Empty;
                 DateTime tempTime1;
                 int date = (endTime - fristTime).Days;
@@ -710,9 +730,17 @@ namespace jalrero.MDOrderPrint.Service
                         fristTime = tempTime1;
                     }
                 }
-                // Written only when no exception was thrown. It is stored in "yyyy-MM-dd HH:mm:ss"
-                // format under the shop id.
-                ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(orderConditionEntity.ShopId), tempTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                if (_waits.Count > 0)
+                {
+                    WaitAllThreadListClose(_waits);
+                }
+                // Written only when no exception was thrown, every request had a response and
+                // every order was saved. It is stored in "yyyy-MM-dd HH:mm:ss" format under the
+                // shop id.
+                if (!_requestFailed && !_saveFailed)
+                {
+                    ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(orderConditionEntity.ShopId), tempTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                }
 
             }
             catch (Exception ex)
