@@ -121,15 +121,15 @@ namespace jalrero.MDOrderPrint.Service
                     value = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        // A failed conversion still writes null to the destination property, which
-                        // clears it instead of leaving its old value; a value-type target will
-                        // throw on SetValue.
-                        desValue = Convert.ChangeType(value, desProDic[proKey].PropertyType);
+                        // A failed conversion is logged and the destination property keeps its
+                        // old value.
+                        Type desType = Nullable.GetUnderlyingType(desProDic[proKey].PropertyType) ?? desProDic[proKey].PropertyType;
+                        desValue = value == null ? null : Convert.ChangeType(value, desType);
                     }
                     catch (Exception e)
                     {
-                        desValue = null;
                         Log.WriteLog("转换数据失败，" + e.Message);
+                        continue;
                     }
                     desProDic[proKey].SetValue(des, desValue, null);
                 }
