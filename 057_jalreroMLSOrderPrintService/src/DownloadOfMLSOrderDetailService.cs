@@ -276,6 +276,7 @@ namespace jalrero.MLSOrderPrint.Service
             Renrafen.ToolBox.DbEntity.Sys_shop shop = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(orderConditionEntity.ShopId);
             OrderListGetRequest request = new OrderListGetRequest();
             request.PageSize = 50;
+            bool hasFailed = false;
             try
             {
                 DateTime taobaoTime = Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime;
@@ -333,10 +334,15 @@ namespace jalrero.MLSOrderPrint.Service
                         this.SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                     }
 
+                    if (!message.IsOk)
+                        hasFailed = true;
+
                     // The next window starts at the previous end, so the loop ends once begin
                     // reaches end. When begin is not before end, nothing is requested.
                     begin = temp;
                 }
+                if (hasFailed)
+                    message.IsOk = false;
             }
             catch (Exception ex)
             {
@@ -372,7 +378,7 @@ namespace jalrero.MLSOrderPrint.Service
                 message.ErrorMessage = response.Body;
             }
             else
-                orderList = response.ResponseResult.ResponseData.OpenApiOrderDetailResDtos;
+                orderList = response.ResponseResult.ResponseData == null ? null : response.ResponseResult.ResponseData.OpenApiOrderDetailResDtos;
 
             if (orderList != null && orderList.Count > 0)
             {
@@ -382,7 +388,7 @@ namespace jalrero.MLSOrderPrint.Service
                 int Page = 1;
 
                 bool isNext = true;
-                while (isNext)
+                while (isNext && this._stopThread)
                 {
                     int TempCount = 0;
                     request.Page = Page;
@@ -397,7 +403,7 @@ namespace jalrero.MLSOrderPrint.Service
                         message.ErrorMessage = "OrderListGetResponse请求失败";
                         break;
                     }
-                    if (response.ResponseResult.ResponseData != null && response.ResponseResult.ResponseData.OpenApiOrderDetailResDtos != null)
+                    if (response.ResponseResult != null && response.ResponseResult.ResponseData != null && response.ResponseResult.ResponseData.OpenApiOrderDetailResDtos != null)
                     {
                         //对response的订单进行多线程操作.
                         StartSave(response.ResponseResult.ResponseData.OpenApiOrderDetailResDtos);
@@ -411,7 +417,7 @@ namespace jalrero.MLSOrderPrint.Service
                     }
 
                     //有下一页则继续获取订单列表
-                    if (DataConvert.ToBoolean(response.ResponseResult.ResponseData.HasNext))
+                    if (response.ResponseResult != null && response.ResponseResult.ResponseData != null && DataConvert.ToBoolean(response.ResponseResult.ResponseData.HasNext))
                     {
                         isNext = true;
                         Page++;
@@ -619,6 +625,7 @@ namespace jalrero.MLSOrderPrint.Service
         {
             try
             {
+                this._stopThread = false;
                 // The keys are copied first so the dictionary is not enumerated while threads are
                 // aborted.
                 List<int> keys = new List<int>(_threadList.Keys);
