@@ -146,13 +146,13 @@ namespace jalrero.OrderCRM.Dao
 			{
 				if (isUpdate)
 				{
-					if (!info.GroupName.Contains(groupName))
+					if (!info.GroupName.Split(';').Contains(groupName))
 						info.GroupName = info.GroupName + ";" + groupName;
 				}
 				else
 				{
-					if (info.GroupName.Contains(groupName))
-						info.GroupName = info.GroupName.Replace(groupName, "");
+					if (info.GroupName.Split(';').Contains(groupName))
+						info.GroupName = string.Join(";", info.GroupName.Split(';').Where(g => g != groupName).ToArray());
 				}
 				info.GroupName = info.GroupName.TrimStart(';').TrimEnd(';');
 				Session.UpdateByKey<Sys_MemberInfo>(info);
