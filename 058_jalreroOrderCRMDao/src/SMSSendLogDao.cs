@@ -82,7 +82,7 @@ namespace jalrero.OrderCRM.Dao
         /// <returns></returns>
         public IList<SMSSendLog> GetSendLog(string UserName, string sendMobile, string SendState, string sendTime, string templateType, string sendBatchNo)
         {
-            string where = "pTemp='" + EscapeSql(templateType) + "' and userName='" + EscapeSql(UserName) + "' and state='" + EscapeSql(SendState) + "' and modifyTime >'" + EscapeSql(sendTime) + "00:00:00 '";
+            string where = "pTemp='" + EscapeSql(templateType) + "' and userName='" + EscapeSql(UserName) + "' and state='" + EscapeSql(SendState) + "' and modifyTime >'" + EscapeSql(sendTime) + " 00:00:00 '";
             if (!string.IsNullOrEmpty(sendMobile))
             {
                 where += " and mobile='" + EscapeSql(sendMobile) + "'";
