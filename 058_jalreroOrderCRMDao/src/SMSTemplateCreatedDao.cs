@@ -183,7 +183,7 @@ namespace jalrero.OrderCRM.Dao
         {
             if (template != null)
             {
-                string sql = "update sys_smstemplate set state =" + template.State + ",remark='" + SqlText.Escape(template.Remark) + "',templateId='" + template.TemplateId + "' where id=" + template.Id + "";
+                string sql = "update sys_smstemplate set state =" + template.State + ",remark='" + SqlText.Escape(template.Remark) + "',templateId='" + SqlText.Escape(template.TemplateId) + "' where id=" + template.Id + "";
                 Session.ExecuteNonQuery(sql);
             }
         }
