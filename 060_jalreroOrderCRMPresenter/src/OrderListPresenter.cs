@@ -314,6 +314,7 @@ namespace jalrero.OrderCRM.Presenter
                     // An empty name means there is no current binding, so OnStartSMSC treats any
                     // returned name as new.
                     OnStartSMSC("");
+                    userName = GetSMSUserName();
                 }
                 else
                 {
