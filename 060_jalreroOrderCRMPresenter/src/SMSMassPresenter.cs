@@ -419,9 +419,8 @@ namespace jalrero.OrderCRM.Presenter
             }
             else
             {
-                // This goes through the backing field, not the lazy property, so it is null unless
-                // SmsTemplateSelectedPresenter was read earlier.
-                _smsTemplateSelectedPresenter.UpdateTempl(template);
+                // This goes through the lazy property, so the presenter is created on first use.
+                SmsTemplateSelectedPresenter.UpdateTempl(template);
             }
         }
 
