@@ -74,9 +74,9 @@ namespace jalrero.OrderCRM.Presenter
         {
             View.SetProgress(curValue, progressInfo);
             View.UpdateFinish();
-            // The worker is aborted even if it is still running when the finish event arrives; the
-            // finish event may be raised on that same thread.
-            if (thread != null && thread.IsAlive == true)
+            // The worker is aborted if it is still running when the finish event arrives, unless the
+            // finish event is raised on that same thread.
+            if (thread != null && thread.IsAlive == true && thread != Thread.CurrentThread)
             {
                 thread.Abort();
             }
