@@ -370,6 +370,8 @@ namespace jalrero.OrderCRM.Service
             IList<string> succeseNumbr = new List<string>();
             if (orderlist != null && orderlist.Count > 0)
             {
+                try
+                {
                 // Keyed by receiver mobile. Orders that repeat a mobile keep the first order's
                 // message, and those orders receive only one text.
                 Dictionary<string, string> sendMessageList;
@@ -452,6 +454,17 @@ namespace jalrero.OrderCRM.Service
                 {
                     this._errMessage = "当前短信余额不足，剩余" + surplusCount + ",待发短信数" + sessageCount + "条，请及时充值后再发送信息!";
                 }
+                }
+                catch (Exception ex)
+                {
+                    foreach (var item in orderlist)
+                    {
+                        if (!string.IsNullOrEmpty(item.Receivermobile))
+                            this._errMessage += item.Receivermobile + ";";
+                    }
+                    Log.WriteLog(ex);
+                    Log.WriteLog("发送失败的手机号为：" + this._errMessage);
+                }
             }
             else
             {
@@ -496,10 +509,9 @@ namespace jalrero.OrderCRM.Service
                     {
                         if (_isTurn)
                         {
-                            // This changes the shared template object, not the local message. The
-                            // message already holding the plain suffix is resent unchanged on the
-                            // retry.
-                            template.TemplateMessage = template.TemplateMessage.Replace("---退订回复T", "").Replace("退订回复T", "") + "---退订回复T";
+                            // Rewrites the local message so the retry carries the "---" form of
+                            // the suffix.
+                            message = message.Replace("---退订回复T", "").Replace("退订回复T", "") + "---退订回复T";
                         }
                     }
                 }
