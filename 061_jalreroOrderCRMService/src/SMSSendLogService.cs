@@ -146,6 +146,8 @@ namespace jalrero.OrderCRM.Service
         /// </summary>
         private void StartSendMessage(object parm)
         {
+            try
+            {
             IList<SMSSendLog> sendLogList = parm as IList<SMSSendLog>;
             if (sendLogList != null && sendLogList.Count > 0)
             {
@@ -170,9 +172,18 @@ namespace jalrero.OrderCRM.Service
             {
                 _message = "没有要发送的信息";
             }
-            // This must run on every path so that SendMessage wakes up. An exception before it
-            // would leave the caller blocked.
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(ex.ToString());
+                _message = _message + ex.Message;
+            }
+            finally
+            {
+            // This must run on every path so that SendMessage wakes up, so it sits in the
+            // finally block.
             _autoEvent.Set();
+            }
         }
         /// <summary>
         /// 发送短信
