@@ -83,9 +83,8 @@ namespace jalrero.OrderCRM.Service
                         signature.Remark = response.Desc;
                     }
                 }
-                // The provider id is taken from any response at all, even a failed one, so SignId
-                // may be replaced by an empty or null value.
-                if (response != null)
+                // The provider id is taken only from a successful response.
+                if (response != null && response.status != null && response.status.ErrCode == "0")
                 {
                     signature.SignId = response.Id;
                 }
