@@ -110,8 +110,12 @@ namespace jalrero.OrderCRM.Service
             bool success = false;
             msg = string.Empty;
             Sys_SmsTemplate template = this._dao.GetTemplateById(id);
-            // Reads template.TemplateType before the null check below, so an unknown id throws
-            // here.
+            if (template == null)
+            {
+                msg = "模板不存在";
+                return false;
+            }
+            // Reads template.TemplateType to load the tags for this template type.
             IList<Sys_TemplateTags> tags = this._dao.GetTmplTags(template.TemplateType);
 
             msg = string.Empty;
