@@ -106,9 +106,8 @@ namespace jalrero.OrderCRM.Service
             {
                 ZyTempAndSignQueryResponse response = ToolServer.SMS.Sms.GetZyTemplateOrSign(
                     SendUserMessageHelper.SMSUserName, template.TemplateId, "0");
-                // Only the -1 outcome, or a status code outside the known ones, reaches the save
-                // below; states 1, 0 and 2 return before saving and change only the object in
-                // memory.
+                // States 1, 0 and 2 are saved and return true; the -1 outcome, or a status code
+                // outside the known ones, reaches the save below.
                 if (response != null && response.status != null && response.status.ErrCode == "0")
                 {
                     if (response.Status == "-1")
@@ -120,17 +119,20 @@ namespace jalrero.OrderCRM.Service
                     if (response.Status == "1")
                     {
                         template.State = 1;
+                        _dao.UpdateTemplateState(template);
                         return true;
                     }
                     if (response.Status == "2" || response.Status == "3")
                     {
                         template.State = 0;
+                        _dao.UpdateTemplateState(template);
                         return true;
                     }
                     if (response.Status == "4" || response.Status == "5")
                     {
                         template.State = 2;
                         template.Remark = response.Desc;
+                        _dao.UpdateTemplateState(template);
                         return true;
                     }
                     _dao.UpdateTemplateState(template);
