@@ -637,7 +637,8 @@ namespace jalrero.OrderCRM.View
                     {
                         _mobile = DataConvert.ToString(odr[i]);
                     }
-                    bool _isExit = false;
+                }
+                bool _isExit = false;
                     // When a row has both a phone and a mobile value, the mobile value is kept.
                     // The phone value is used only when no mobile value is present. Each kept
                     // value is added once, compared as an exact string.
@@ -691,7 +692,6 @@ namespace jalrero.OrderCRM.View
                         }
                     }
                 }
-            }
             return rps;
         }
         private IList<string> getOrderFromCsv(StreamReader sr, bool import)
@@ -904,7 +904,7 @@ namespace jalrero.OrderCRM.View
                     // Id is read after InsertSignature, so the new item gets whatever Id the
                     // insert leaves on the object.
                     nb.Value = sms.Id.ToString();
-                    IList<Bean> signaList = cmbsignature.DataSource as IList<Bean>;
+                    IList<Bean> signaList = cmbsignature.DataSource as IList<Bean> ?? new List<Bean>();
                     signaList.Add(nb);
                     if (this._template != null)
                     {
