@@ -256,7 +256,7 @@ namespace jalrero.OrderCRM.View
         {
             // Inserts at the position cached from the last mouse-down or key-up in the text box.
             // Clicking a label moves focus away, so the text box's own caret cannot be used here.
-            txtTemplateMessage.Text = txtTemplateMessage.Text.Insert(_txtStation, (sender as Label).Text);
+            txtTemplateMessage.Text = txtTemplateMessage.Text.Insert(Math.Min(_txtStation, txtTemplateMessage.Text.Length), (sender as Label).Text);
         }
         #region 事件
 
