@@ -256,9 +256,9 @@ namespace jalrero.OrderCRM.View
                         // The Value is read from signature.Id after InsertSignature, so the insert
                         // must fill in the Id.
                         bean.Value = signature.Id.ToString();
-                        // The combo must already be bound to an IList<Bean> by InitcmbSignature;
-                        // otherwise the as-cast gives null.
-                        IList<Bean> signatureList = cmbsignature.DataSource as IList<Bean>;
+                        // The combo is bound to an IList<Bean> by InitcmbSignature; before any
+                        // binding a new list is started.
+                        IList<Bean> signatureList = cmbsignature.DataSource as IList<Bean> ?? new List<Bean>();
                         signatureList.Add(bean);
                         if (_template != null)
                         {
