@@ -258,7 +258,7 @@ namespace jalrero.OrderCRM.View
             // String.Insert needs _txtStation to be between 0 and the current text length. It
             // holds the caret position recorded at the last mouse-down or key-up in the text box,
             // not the position at the time of this click.
-            txtTemplateMessage.Text = txtTemplateMessage.Text.Insert(_txtStation, (sender as Control).Text);
+            txtTemplateMessage.Text = txtTemplateMessage.Text.Insert(Math.Min(_txtStation, txtTemplateMessage.Text.Length), (sender as Control).Text);
         }
 
         private void txtTemplateMessage_MouseDown(object sender, MouseEventArgs e)
@@ -282,14 +282,14 @@ namespace jalrero.OrderCRM.View
             int shopId = DataConvert.ToInt((sender as CheckBox).Tag);
             if ((sender as CheckBox).Checked)
             {
-                if (!_shopidMessage.Contains(shopId.ToString() + ";"))
+                if (!(";" + _shopidMessage).Contains(";" + shopId + ";"))
                 {
                     _shopidMessage = _shopidMessage + shopId + ";";
                 }
             }
             else
             {
-                _shopidMessage = _shopidMessage.Replace(shopId.ToString() + ";", "");
+                _shopidMessage = (";" + _shopidMessage).Replace(";" + shopId + ";", ";").Substring(1);
             }
             // Any shop toggle by the user counts as an unsaved change.
             Presenter.IsChange = true;
@@ -840,7 +840,7 @@ namespace jalrero.OrderCRM.View
                     // Requires DataSource to be the IList<Bean> given to InitcmbSignature. The new
                     // item is added to that same list, which is why InitcmbSignature swaps in an
                     // empty list before rebinding.
-                    IList<Bean> sisss = cmbSignature.DataSource as IList<Bean>;
+                    IList<Bean> sisss = cmbSignature.DataSource as IList<Bean> ?? new List<Bean>();
 
                     ////因为设计那边有绑定的东西重新插入
                     sisss.Add(bean);
