@@ -144,7 +144,8 @@ namespace jalrero.OrderCRM.View
                     tabYCpage.Controls.Clear();
                     tabYCpage.Controls.Add(child);
                     tabSMS.SelectedTab = tabYCpage;
-                    _currTabpage = tabYCpage;
+                    if (tabSMS.SelectedTab == tabYCpage)
+                        _currTabpage = tabYCpage;
                     break;
                 case 1:
                     child = Presenter.OnStartBillSend(0);
@@ -152,7 +153,8 @@ namespace jalrero.OrderCRM.View
                     tabCFpage.Controls.Clear();
                     tabCFpage.Controls.Add(child);
                     tabSMS.SelectedTab = tabCFpage;
-                    _currTabpage = tabCFpage;
+                    if (tabSMS.SelectedTab == tabCFpage)
+                        _currTabpage = tabCFpage;
                     break;
                 case 7:
                     child = Presenter.onStartChildTemplateManage(7);
@@ -160,7 +162,8 @@ namespace jalrero.OrderCRM.View
                     tabXdpage.Controls.Clear();
                     tabXdpage.Controls.Add(child);
                     tabSMS.SelectedTab = tabXdpage;
-                    _currTabpage = tabXdpage;
+                    if (tabSMS.SelectedTab == tabXdpage)
+                        _currTabpage = tabXdpage;
                     break;
             }
         }
