@@ -507,7 +507,8 @@ namespace jalrero.OrderSaleCount.Common
                     x += (Width - 80 * this.Fontproportion) / DataNum1.Length;
                 }
                 // Tension 0.1 keeps the curve close to straight segments through each point.
-                gph.DrawCurve(pen, points, 0.1f);//计算每条曲线每两个切片之间的距离
+                if (points.Length > 1)
+                { gph.DrawCurve(pen, points, 0.1f); }//计算每条曲线每两个切片之间的距离
                 // Legend for series 1: a short line with a dot, 30 scaled units from the top.
                 gph.DrawLine(pen, this.Width - 60 * this.Fontproportion - width, 30 * this.FontProportionHeight, this.Width - 45 * this.Fontproportion - width, 30 * this.FontProportionHeight);
                 Rectangle rec1 = new Rectangle(Width - DataConvert.ToInt(52 * this.Fontproportion) - (int)width, DataConvert.ToInt(28 * this.FontProportionHeight), 5, 5);
@@ -555,7 +556,8 @@ namespace jalrero.OrderSaleCount.Common
                     _pointList.Add(curvePoint);
                     x += (Width - 80 * this.Fontproportion) / DataNum2.Length;
                 }
-                gph.DrawCurve(pen1, points, 0.1f);//计算每条曲线每两个切片之间的距离
+                if (points.Length > 1)
+                { gph.DrawCurve(pen1, points, 0.1f); }//计算每条曲线每两个切片之间的距离
                 // When series 1 is present, the series 2 legend moves 10 scaled units lower;
                 // otherwise it takes the first legend slot.
                 if (DataNum1 != null && DataNum1.Length > 0)
@@ -731,8 +733,8 @@ namespace jalrero.OrderSaleCount.Common
                         break;
                     }
                 }
-                //step5: 10000~150000
-                else if (i <= 35 && i > 30)
+                //step5: 10000~
+                else if (i > 30)
                 {
                     if (num / 6 > (i - 30) * 5000 && num / 6 <= (i - 29) * 5000)
                     {
