@@ -123,7 +123,7 @@ namespace jalrero.OrderSaleCount.Dao
             if (!string.IsNullOrEmpty(billProductEnt.Ordercode))
             {
                 //根据外部编号查找
-                Bill_orderProduct entShortName = Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0}", billProductEnt.Ordercode);
+                Bill_orderProduct entShortName = Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0} and Productname = {1}", billProductEnt.Ordercode, billProductEnt.Productname);
                 // A match with an empty short title counts as no match, so the caller always gets
                 // an empty string rather than null.
                 if (entShortName != null && !string.IsNullOrEmpty(entShortName.Shorttitle))
