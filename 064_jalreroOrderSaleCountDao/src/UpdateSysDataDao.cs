@@ -198,7 +198,7 @@ namespace jalrero.OrderSaleCount.Dao
             else
             {
                 var sysshipTemplate = new Sys_shipTempLate();
-                foreach (var temp in templatelist)
+                foreach (var temp in templatelist ?? new List<Sys_shipTemplate>())
                 {
                     sysshipTemplate.Shipcompanyid = temp.Shipcompanyid;
                     sysshipTemplate.Shipcompanyname = temp.Shipcompanyname;
