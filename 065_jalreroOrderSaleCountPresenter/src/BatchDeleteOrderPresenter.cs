@@ -73,10 +73,8 @@ namespace jalrero.OrderSaleCount.Presenter
                         // Stored paths are relative to the application directory.
                         string photoPath = AppConfig.CurrentDomainDirectory + urls[0];
 
-                        // Cuts the path at its last backslash, so the value checked and deleted is
-                        // the part before the file name.
-                        int fileIndex = photoPath.LastIndexOf("\\");
-                        string fileUrl = photoPath.Substring(0, fileIndex);
+                        // The value checked and deleted is the full path including the file name.
+                        string fileUrl = photoPath;
 
                         // Exists is checked so a path that is already gone does not stop the loop.
                         // For a directory path, File.Exists is false and nothing is deleted.
