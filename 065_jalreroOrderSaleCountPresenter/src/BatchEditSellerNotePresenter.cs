@@ -40,6 +40,8 @@ namespace jalrero.OrderSaleCount.Presenter
                 if (_batchEditSellerNoteService == null)
                 {
                     _batchEditSellerNoteService = ObjectGetter.GetService<IBatchEditSellerNoteService>();
+                    _batchEditSellerNoteService.UpdateFinished += _batchEditSellerNoteService_UpdateFinished;
+                    _batchEditSellerNoteService.CheckProgressChanged += new CheckProgressChanged(_batchEditSellerNoteService_CheckProgressChanged);
                 }
                 return _batchEditSellerNoteService;
             }
@@ -113,7 +115,7 @@ namespace jalrero.OrderSaleCount.Presenter
         /// <summary>
         /// 当批量修改卖家备注过程完成后的事件
         /// </summary>
-        void _batchEditSellerNoteService_UpdateFinished()
+        void _batchEditSellerNoteService_UpdateFinished(int curValue, string progressInfo)
         {
             // Setting DialogResult to OK before Close makes ShowDialog in Start return OK.
             View.DialogResult = DialogResult.OK;
