@@ -127,10 +127,8 @@ namespace jalrero.OrderSaleCount.Presenter
                 billProduct.Nums = product.Nums;
                 billProduct.Outercode = product.Outercode;
                 billProduct.Price = product.Price;
-                // Here the line total is set to the unit price, not to price times quantity;
-                // getProductToBillDic uses the product payment instead, so the two paths can give
-                // different totals for one product.
-                billProduct.Totalprice  = product.Price;
+                // The line total is set from the product payment, as in getProductToBillDic.
+                billProduct.Totalprice  = product.Payment;
                 billProduct.Productname = product.Productname;
                 billProduct.Productsellproperty=product.Sellproperty;
                 billProductList.Add(billProduct);
