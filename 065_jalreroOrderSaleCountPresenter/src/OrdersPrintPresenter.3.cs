@@ -178,7 +178,7 @@ namespace jalrero.OrderSaleCount.Presenter
                                 else
                                 {
                                     //替换所有的全角为半角
-                                    if (partner.UncoverRemark.IndexOf(",") > 0 || partner.UncoverRemark.IndexOf("，") > 0)
+                                    if (partner.UncoverRemark.IndexOf(",") >= 0 || partner.UncoverRemark.IndexOf("，") >= 0 || partner.UncoverRemark.IndexOf("、") >= 0)
                                     {
                                         string uncoverRemark = partner.UncoverRemark.Replace("，", ",").Replace("、", ",");
                                         string[] uncov = uncoverRemark.Split(',');
