@@ -708,6 +708,10 @@ namespace jalrero.OrderSaleCount.Presenter
                     // is shown; any other status is treated as success.
                     string ydPrintInfo = YunDaSDK.InterfaceAPI.CreateOrder(requestOrderVO);
                     ResponseVO ydReturnOrder = YunDaSDK.DataTransform.Deserialize(typeof(ResponseVO), ydPrintInfo) as YunDaSDK.ResponseVO;
+                    if (ydReturnOrder == null)
+                    {
+                        continue;
+                    }
                     ResponseData ydReturnMsg = ydReturnOrder.responseData;
                     if (ydReturnMsg.status == "0")
                     {
