@@ -230,9 +230,10 @@ namespace jalrero.OrderSaleCount.Presenter
 
             //声明返回状态	
             string errorMsg = string.Empty;
+            List<jalrero.OrderSaleCount.DbEntity.Bill_order> cancelledOrders = new List<jalrero.OrderSaleCount.DbEntity.Bill_order>();
             string codes = string.Empty;
-            // These are declared outside the loop, so the ID and password found for an earlier
-            // order stay set when a later lookup finds nothing.
+            // These are declared outside the loop; the ID and password are cleared for each
+            // order before its lookup.
             string accInfo;
             string accountId = string.Empty;
             string accountPwd = string.Empty;
@@ -251,6 +252,8 @@ namespace jalrero.OrderSaleCount.Presenter
                 else if (_billOrder.Logisticsprinttmpname.Contains("韵达"))
                     kdName = "韵达";
 
+                accountId = string.Empty;
+                accountPwd = string.Empty;
                 accInfo = GetAccount(kdName);
                 if (!string.IsNullOrEmpty(accInfo))
                 {
@@ -319,10 +322,9 @@ namespace jalrero.OrderSaleCount.Presenter
                     {
                         if (cancelResponse.success == "true")
                         {
-                            // On success every deduplicated order in this call is cleared and
-                            // saved, not just the ones on this waybill, and updatedOrderList is
-                            // replaced by that list.
-                            foreach (Bill_order item in mailNoOrders)
+                            // On success the orders on this waybill are cleared and saved, and
+                            // added to updatedOrderList.
+                            foreach (Bill_order item in billList)
                             {
                                 item.Logisticsno = "";
                                 item.Logisticscompany = "";
@@ -330,7 +332,8 @@ namespace jalrero.OrderSaleCount.Presenter
                                 updatedLogisticsNoList.Add(item);
                             }
                             ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedLogisticsNoList);
-                            updatedOrderList = updatedLogisticsNoList;
+                            cancelledOrders.AddRange(updatedLogisticsNoList);
+                            updatedOrderList = cancelledOrders;
                         }
                         else
                         {
@@ -352,7 +355,7 @@ namespace jalrero.OrderSaleCount.Presenter
                     {
                         if (cancelResponse.Result == "true")
                         {
-                            foreach (Bill_order item in mailNoOrders)
+                            foreach (Bill_order item in billList)
                             {
                                 item.Logisticsno = "";
                                 item.Logisticscompany = "";
@@ -360,7 +363,8 @@ namespace jalrero.OrderSaleCount.Presenter
                                 updatedLogisticsNoList.Add(item);
                             }
                             ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedLogisticsNoList);
-                            updatedOrderList = updatedLogisticsNoList;
+                            cancelledOrders.AddRange(updatedLogisticsNoList);
+                            updatedOrderList = cancelledOrders;
                         }
                         else
                         {
@@ -386,20 +390,19 @@ namespace jalrero.OrderSaleCount.Presenter
                         xmldata = YunDaSDK.DataTransform.obj2Xml(typeof(YunDaSDK.Orders), ords),
                     };
                     retStatus = YunDaSDK.InterfaceAPI.CancelOrder(_request);
-                    // The response is read without a null check, so a reply that can't be parsed
-                    // throws here.
+                    // A reply that can't be parsed gives no response data and is skipped.
                     YunDaSDK.ResponseVO cancelStatus = YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), retStatus) as YunDaSDK.ResponseVO;
-                    YunDaSDK.ResponseData cancelResponse = cancelStatus.responseData;
+                    YunDaSDK.ResponseData cancelResponse = null == cancelStatus ? null : cancelStatus.responseData;
 
                     // For this courier a status of "0" counts as failure; any other status is
                     // taken as success.
-                    if (cancelResponse.status == "0")
+                    if (null != cancelResponse && cancelResponse.status == "0")
                     {
                         errorMsg = errorMsg + cancelResponse.msg + ";";
                     } 
-                    else 
+                    else if (null != cancelResponse)
                     {
-                        foreach (Bill_order item in mailNoOrders)
+                        foreach (Bill_order item in billList)
                         {
                             item.Logisticsno = "";
                             item.Logisticscompany = "";
@@ -407,7 +410,8 @@ namespace jalrero.OrderSaleCount.Presenter
                             updatedLogisticsNoList.Add(item);
                         }
                         ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedLogisticsNoList);
-                        updatedOrderList = updatedLogisticsNoList;
+                        cancelledOrders.AddRange(updatedLogisticsNoList);
+                        updatedOrderList = cancelledOrders;
                     }
                 }
             }
@@ -426,6 +430,7 @@ namespace jalrero.OrderSaleCount.Presenter
             string errorMsg = string.Empty;
             // Reset for each waybill inside the loop below.
             string codes = string.Empty;
+            List<jalrero.OrderSaleCount.DbEntity.Bill_order> cancelledOrders = new List<jalrero.OrderSaleCount.DbEntity.Bill_order>();
 
             // Deduplicates by logistics number in the same way as CancelMailNo, keeping the first
             // order of each.
@@ -490,9 +495,10 @@ namespace jalrero.OrderSaleCount.Presenter
                         updatedLogisticsNoList.Add(item);
                     }
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedLogisticsNoList);
-                    // Each success replaces updatedOrderList, so after several waybills it holds
-                    // only the orders of the last successful one.
-                    updatedOrderList = updatedLogisticsNoList;
+                    // Each success adds its orders, so after several waybills updatedOrderList
+                    // holds the orders of every successful one.
+                    cancelledOrders.AddRange(updatedLogisticsNoList);
+                    updatedOrderList = cancelledOrders;
                 }
                 else
                 {
@@ -513,8 +519,7 @@ namespace jalrero.OrderSaleCount.Presenter
 		/// <param name = "shopId">取消订单的店铺id</param>
 		public string CancelPrintedOrder(Bill_order order, string orderCodes, string wayBillCodes, int shopId)
 		{
-			// Stays empty on success and also when the service gives no response, so callers treat
-			// both the same.
+			// Stays empty on success; a missing response or a failure sets a message.
 			string retStatus = string.Empty;
 			string tradeOrders = string.Empty;
 
@@ -588,7 +593,7 @@ namespace jalrero.OrderSaleCount.Presenter
 			// Values are added to this body without JsonEscape, so they go in exactly as given.
 			request.WaybillApplyCancelRequest = "{\"cp_code\":\"" + logisticsCompany + "\",\"real_user_id\":" +
 			                                    "\"" + userId + "\",\"trade_order_list\":" +
-			                                    tradeOrders + ",\"waybill_code\":" + wayBillCodes + "}";
+			                                    (string.IsNullOrEmpty(tradeOrders) ? "[]" : tradeOrders) + ",\"waybill_code\":\"" + wayBillCodes + "\"}";
 
 			Top.Api.Response.WlbWaybillICancelResponse response = Renrafen.ToolBox.Tool.ToolServer.Taobao.WuliuNew.WlbWaybillICancel(request, shopId);
 
@@ -609,6 +614,10 @@ namespace jalrero.OrderSaleCount.Presenter
 					Log.WriteLog("取消电子面单号接口返回为空物流公司：" + logisticsCompany + "电子面单号:" + wayBillCodes);
 					retStatus = "取消电子面单：" + wayBillCodes + "错误，原因：" + response.SubErrMsg;
 				}
+			}
+			else
+			{
+				retStatus = "取消电子面单：" + wayBillCodes + "失败";
 			}
 			return retStatus;
 		}
