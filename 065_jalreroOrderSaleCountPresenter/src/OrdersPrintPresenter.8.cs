@@ -52,8 +52,7 @@ namespace jalrero.OrderSaleCount.Presenter
             #region 菜鸟电子面单
                 List<WaybillApplySubscriptionInfo> buyRes = null;
                 Bill_order billOrder=null;
-                // These flags are never reset between shops. A match or quantity result from an
-                // earlier shop carries into the checks for later shops.
+                // The branch flags are reset for each shop checked.
                 bool isBuyServiceOk = false, isBuyServiceMyselfOk = false, isPrintCpType2 = false, hasBranchAccount = false, isMebrachAccountNumOk = false;
                 WaybillBranchAccount MaxBranchAccount = null;
                 string oppositShopid = ConfigData.GetUserConfig("AppConfig", "ChoiceShop", "ChoiceShopid", "");
@@ -107,6 +106,8 @@ namespace jalrero.OrderSaleCount.Presenter
                                 if (ssShop.Id != _billOrderList[0].Shopid)
                                 {
                                     buyRes = IsBuyService(_billOrderList[0].Logisticscompanyid, ssShop.Id);
+                                    hasBranchAccount = false; isMebrachAccountNumOk = false; MaxBranchAccount = null;
+                                    if (buyRes == null) { continue; }
                                     if (buyRes != null && buyRes.Count > 0 && buyRes[0].BranchAccountCols != null && buyRes[0].BranchAccountCols.Count > 0)
                                     {
                                         // A branch account matches only when the saved address
@@ -180,6 +181,8 @@ namespace jalrero.OrderSaleCount.Presenter
                         foreach (Sys_shop ssShop in ssShops)
                         {
                             buyRes = IsBuyService(_billOrderList[0].Logisticscompanyid, ssShop.Id);
+                            hasBranchAccount = false; isMebrachAccountNumOk = false; MaxBranchAccount = null;
+                            if (buyRes == null) { continue; }
                             if (buyRes != null && buyRes.Count > 0 && buyRes[0].BranchAccountCols != null && buyRes[0].BranchAccountCols.Count > 0)
                             {
                                 foreach (WaybillBranchAccount branchAccount in buyRes[0].BranchAccountCols)
@@ -236,6 +239,8 @@ namespace jalrero.OrderSaleCount.Presenter
                                 if (ssShop.Id != _billOrderList[0].Shopid)
                                 {
                                     buyRes = IsBuyService(_billOrderList[0].Logisticscompanyid, ssShop.Id);
+                                    hasBranchAccount = false; isMebrachAccountNumOk = false; MaxBranchAccount = null;
+                                    if (buyRes == null) { continue; }
                                     if (buyRes != null && buyRes.Count > 0 && buyRes[0].BranchAccountCols != null && buyRes[0].BranchAccountCols.Count > 0)
                                     {
                                         foreach (WaybillBranchAccount branchAccount in buyRes[0].BranchAccountCols)
@@ -321,7 +326,7 @@ namespace jalrero.OrderSaleCount.Presenter
                         }
 
                     }
-                    if ((buyRes.Count > 0 && buyRes[0].CpType == 2 && isMebrachAccountNumOk != false) || (buyRes.Count > 0 && buyRes[0].CpType == 1))
+                    if ((buyRes != null && buyRes.Count > 0 && buyRes[0].CpType == 2 && isMebrachAccountNumOk != false) || (buyRes != null && buyRes.Count > 0 && buyRes[0].CpType == 1))
                     {
                         isBuyServiceOk = true;
                         oppositeShopid = Convert.ToInt32(oppositShopid);
@@ -340,7 +345,7 @@ namespace jalrero.OrderSaleCount.Presenter
                     }
                     else
                     {
-                        if (buyRes.Count > 0 && buyRes[0].CpType == 2)
+                        if (buyRes != null && buyRes.Count > 0 && buyRes[0].CpType == 2)
                         {
                             isPrintCpType2 = true;
                         }
@@ -527,7 +532,7 @@ namespace jalrero.OrderSaleCount.Presenter
                 {
                     // Only the first group's logistics company is named in the tip, because the
                     // loop breaks after one key.
-                    if (buyRes.Count > 0 || isPrintCpType2)
+                    if ((buyRes != null && buyRes.Count > 0) || isPrintCpType2)
                     {
                         foreach (string logisticsno in _billOrders.Keys)
                         {
