@@ -340,7 +340,7 @@ namespace jalrero.OrderSaleCount.Presenter
             int shiptemplateid = 0;
             foreach (Sys_shipTemplate template in TemplateList)
             {
-                string[] provincearray = template.Provinces.Split(';');
+                string[] provincearray = template.Provinces.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string provinceName in provincearray)
                 {
                     // This is a substring test on the receiver district text, not an equality
