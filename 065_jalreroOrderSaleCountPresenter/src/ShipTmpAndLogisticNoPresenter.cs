@@ -290,10 +290,9 @@ namespace jalrero.OrderSaleCount.Presenter
                     //key存在 比较 收货地址
                     if (string.IsNullOrEmpty(order.Receiverdistrict) || oneOrder.Receiverdistrict != order.Receiverdistrict)
                     {
-                        // The extended key is written by plain assignment. A later order with the
-                        // same extended key replaces the earlier list instead of joining it, so
-                        // such orders still count as separate groups only through the latest one.
-                        dicOrder[order.Shopid + "_" + telNo + "_" + order.Receivername + "_" + order.Receiverdistrict] = new List<Bill_order>() { order };
+                        // A later order with the same non-empty district joins the list already
+                        // stored under that key; an empty one always gets a list of its own.
+                        AddToGroup(dicOrder, order.Shopid + "_" + telNo + "_" + order.Receivername + "_" + order.Receiverdistrict, order, !string.IsNullOrEmpty(order.Receiverdistrict));
                     }
                     else
                     {
@@ -301,7 +300,7 @@ namespace jalrero.OrderSaleCount.Presenter
                         // off in the same way, keyed with the street appended.
                         if (string.IsNullOrEmpty(order.Receiverstreetaddress) || oneOrder.Receiverstreetaddress != order.Receiverstreetaddress)
                         {
-                            dicOrder[order.Shopid + "_" + telNo + "_" + order.Receivername + "_" + order.Receiverstreetaddress] = new List<Bill_order>() { order };
+                            AddToGroup(dicOrder, order.Shopid + "_" + telNo + "_" + order.Receivername + "_" + order.Receiverstreetaddress, order, !string.IsNullOrEmpty(order.Receiverstreetaddress));
                         }
                         else
                         {
@@ -319,6 +318,15 @@ namespace jalrero.OrderSaleCount.Presenter
             return dicOrder;
         }
 
+
+        private static void AddToGroup(Dictionary<string, List<Bill_order>> dicOrder, string key, Bill_order order, bool merge)
+        {
+            if (merge && dicOrder.ContainsKey(key))
+            { dicOrder[key].Add(order); return; }
+            while (dicOrder.ContainsKey(key))
+            { key += "_"; }
+            dicOrder[key] = new List<Bill_order>() { order };
+        }
 
         /// <summary>
         /// A null print set is ignored rather than saved.
