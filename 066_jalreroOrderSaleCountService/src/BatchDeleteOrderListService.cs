@@ -145,6 +145,7 @@ namespace jalrero.OrderSaleCount.Service
         /// </summary>
         public void Stop()
         {
+            _inExc = false;
             try
             {
                 List<int> mtlist = new List<int>(_threadList.Keys);
@@ -159,7 +160,7 @@ namespace jalrero.OrderSaleCount.Service
             }
             catch
             {
-                // _inExc is cleared only when aborting a listed thread throws. The finished event
+                // _inExc is also cleared here when aborting a listed thread throws. The finished event
                 // is raised in both cases.
                 _inExc = false;
             }
