@@ -208,8 +208,8 @@ namespace jalrero.OrderSaleCount.Service
 
             TradeOrderBatchRateRequest request = new TradeOrderBatchRateRequest();
             // Builds JSON by hand with the order code as key, e.g. {"123":[{"starLevel" :
-            // "1","content" : "good" }]}; content is inserted as is, without escaping.
-            request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + (int)level + "\",\"content\" : \"" + content + "\" }]}";
+            // "1","content" : "good" }]}; JsonConvert.ToString quotes and escapes the content.
+            request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + (int)level + "\",\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
             TradeOrderBatchRateResponse response = new TradeOrderBatchRateResponse();
             response = Tool.ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
             // Assumes the response and its Responses list are not null; a null here throws on the
