@@ -64,14 +64,15 @@ namespace jalrero.OrderSaleCount.Service
                         if (!string.IsNullOrEmpty(item.Logisticscompany))
                         {
                             ExpressCountData expressData = (list as List<ExpressCountData>).Find(p => p.ExpressCompany == item.Logisticscompany);
+                            // Orders of one carrier sharing a tracking number count as one shipment;
+                            // an order without a tracking number counts as its own shipment.
+                            string shipmentKey = string.IsNullOrEmpty(item.Logisticsno) ? null : item.Logisticscompany + "|" + item.Logisticsno;
                             if (expressData == null)
                             {
                                 expressData = new ExpressCountData();
-                                // dic is never filled, so the test is always true and every order
-                                // counts as a shipment. A null Logisticsno makes ContainsKey
-                                // throw.
-                                if (!dic.ContainsKey(item.Logisticsno))
+                                if (shipmentKey == null || !dic.ContainsKey(shipmentKey))
                                 {
+                                    if (shipmentKey != null) dic[shipmentKey] = item.Logisticsno;
                                     expressData.ExpressCompany = item.Logisticscompany;
                                     expressData.ExpressCount = expressData.ExpressCount + 1;
                                     expressData.OrderCount = expressData.OrderCount + 1;
@@ -80,8 +81,9 @@ namespace jalrero.OrderSaleCount.Service
                             }
                             else
                             {
-                                if (!dic.ContainsKey(item.Logisticsno))
+                                if (shipmentKey == null || !dic.ContainsKey(shipmentKey))
                                 {
+                                    if (shipmentKey != null) dic[shipmentKey] = item.Logisticsno;
                                     expressData.ExpressCount = expressData.ExpressCount + 1;
                                 }
                                 expressData.OrderCount = expressData.OrderCount + 1;
