@@ -122,16 +122,16 @@ namespace jalrero.OrderSaleCount.Service
                                             itemproduct.ProductName = itemproduct.ProductName + "," + product.Productname;
                                         }
                                         // The first row made with a null shop has a null ShopName.
-                                        // Contains on it then throws once a later line carries a
-                                        // shop.
-                                        if (shop!=null&&!itemproduct.ShopName.Contains(shop.Name))
+                                        // A later line that carries a shop then sets it.
+                                        if (shop!=null&&(itemproduct.ShopName==null||!itemproduct.ShopName.Contains(shop.Name)))
                                         {
-                                            itemproduct.ShopName = itemproduct.ShopName + "," + shop.Name;
+                                            itemproduct.ShopName = itemproduct.ShopName == null ? shop.Name : itemproduct.ShopName + "," + shop.Name;
                                         }
                                         itemproduct.ProductCount += product.Nums;
-                                        // Later lines always add the order line price, even when
-                                        // the first line used the configured price.
-                                        itemproduct.ProductAmount += product.Price * product.Nums;
+                                        // Later lines add the configured price when it is above
+                                        // zero, otherwise the order line price, as the first line.
+                                        Bill_itemShortName lineShortName = this._searchProductProfitDataDao.GetProductCost(product.Outercode, product.Productname);
+                                        itemproduct.ProductAmount += (lineShortName != null && lineShortName.ProductPrice > 0 ? lineShortName.ProductPrice : product.Price) * product.Nums;
                                     }
                                 }
                                else
