@@ -126,16 +126,16 @@ namespace jalrero.OrderSaleCount.View
             foreach (int id in shopIdList)
             {
                 //绑定发货人选择列表
-                ToolServer.ShopData.GetShopById(id);
-                // The shop id goes only into the hidden "id" cell. btnOk_Click saves the "shopId"
-                // and "shop" cells, which are set just below.
+                Sys_shop shop = ToolServer.ShopData.GetShopById(id);
+                // The shop id goes into the hidden "id" cell and the "shopId" cell. btnOk_Click saves
+                // the "shopId" and "shop" cells, which are set just below.
                 int index = dgvShowInfo.Rows.Add();
                 DataGridViewRow row = dgvShowInfo.Rows[index];
                 row.Cells["id"].Value = id;
                 row.Cells["sort"].Value = "";
                 row.Cells["sysId"].Value = 1;
-                row.Cells["shopId"].Value = 0;
-                row.Cells["shop"].Value = "本地发货人";
+                row.Cells["shopId"].Value = id;
+                row.Cells["shop"].Value = (shop != null && !string.IsNullOrEmpty(shop.Name)) ? shop.Name : "本地发货人";
                 DataTable ShopDefaultDT = Presenter.GetShopDefaultByShopId(id);
                 BindpeopleInfo(CmboxDT, row, ShopDefaultDT);
             }
