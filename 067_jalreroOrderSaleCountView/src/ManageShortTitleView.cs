@@ -17,6 +17,7 @@ namespace jalrero.OrderSaleCount.View
         {
             Icon = ToolServer.ToolBoxIcon;
             InitializeComponent();
+            dgvShortTitle.CellBeginEdit += (s, e) => dgvShortTitle_CellDoubleClick(s, new DataGridViewCellEventArgs(e.ColumnIndex, e.RowIndex));
         }
 
         /// <summary>
@@ -27,7 +28,7 @@ namespace jalrero.OrderSaleCount.View
             get; set;
         }
         /// <summary>
-        /// This holds the code read at double-click. CellEndEdit uses it as the key of
+        /// This holds the code read when editing starts. CellEndEdit uses it as the key of
         /// _dicProductCode.
         /// </summary>
         string _oldOuterCode = string.Empty;
@@ -210,8 +211,8 @@ namespace jalrero.OrderSaleCount.View
             if (e.ColumnIndex < 0)
                 return;
             var dgView = sender as DataGridView;
-            // This relies on _oldOuterCode and _productName captured by the double-click on the
-            // cell.
+            // This relies on _oldOuterCode and _productName captured when editing of the
+            // cell began.
             if (dgView.Columns[e.ColumnIndex].Name == "outerCode")
             {
                 string newOuterCode = string.Empty;
