@@ -193,7 +193,7 @@ namespace jalrero.OrderSaleQuery.Dao
                                 case "买家联系电话":
                                     newRow["买家联系电话"] = order.Buyerphone;
                                     break;
-                                case "收货人所在地区收货人所在地区":
+                                case "收货人所在地区":
                                     newRow["收货人所在地区"] = order.Receiverdistrict;
                                     break;
                                 case "下单时间":
@@ -274,7 +274,7 @@ namespace jalrero.OrderSaleQuery.Dao
                             case "买家联系电话":
                                 newRow["买家联系电话"] = order.Buyerphone;
                                 break;
-                            case "收货人所在地区收货人所在地区":
+                            case "收货人所在地区":
                                 newRow["收货人所在地区"] = order.Receiverdistrict;
                                 break;
                             case "下单时间":
@@ -317,8 +317,8 @@ namespace jalrero.OrderSaleQuery.Dao
         /// </summary>
         public DataTable GetExportOrderTable(Dictionary<int,IList<int>> sysIdAndOrderIdList)
         {
-            // This maps each order id to the session of the system it came from, so its items are
-            // later read from the same database as the order.
+            // This maps each order's position in the order list to the session of the system it
+            // came from, so its items are later read from the same database as the order.
             Dictionary<int, Session> sessionDict = new Dictionary<int, Session>();//session字典
             IList<Bill_order> orderList = new List<Bill_order>();
             if (sysIdAndOrderIdList.Count == 0)
@@ -344,9 +344,8 @@ namespace jalrero.OrderSaleQuery.Dao
                 orderIdFilter = string.Empty;
                 foreach (int orderId in sysIdAndOrderIdList[sysId])
                 {
-                    // Order ids are the keys here, so the same id listed under two systems, or
-                    // twice in one list, makes Add throw and stops the whole export.
-                    sessionDict.Add(orderId, session);
+                    // Only the ids are collected here; the session is stored for each loaded order
+                    // below.
                     orderIdFilter += orderId.ToString() + ",";
                 }
                 // A system with an empty id list is skipped, so no query is built with an empty
@@ -360,6 +359,7 @@ namespace jalrero.OrderSaleQuery.Dao
                 // order and then each query's result order.
                 foreach (Bill_order order in tempList)
                 {
+                    sessionDict.Add(orderList.Count, session);
                     orderList.Add(order);
                 }
                 #endregion
@@ -375,11 +375,12 @@ namespace jalrero.OrderSaleQuery.Dao
                 billExportTable.Columns.Add(field.Fieldname);
             }
             IList<Bill_orderProduct> subList;
+            int orderIndex = 0;
             foreach (Bill_order order in orderList)
             {
-                // Items are read through the session stored for this order id, which is the system
-                // the order was loaded from.
-                subList = sessionDict[order.Id].GetEntityListByWhere<Bill_orderProduct>(" bill_order_id ={0}", order.Id);
+                // Items are read through the session stored for this order's position in the list,
+                // which is the system the order was loaded from.
+                subList = sessionDict[orderIndex++].GetEntityListByWhere<Bill_orderProduct>(" bill_order_id ={0}", order.Id);
                 if (subList.Count>0)
                 {
                     foreach (Bill_orderProduct product in subList)
@@ -479,7 +480,7 @@ namespace jalrero.OrderSaleQuery.Dao
                                 case "买家联系电话":
                                     newRow["买家联系电话"] = order.Buyerphone;
                                     break;
-                                case "收货人所在地区收货人所在地区":
+                                case "收货人所在地区":
                                     newRow["收货人所在地区"] = order.Receiverdistrict;
                                     break;
                                 case "下单时间":
@@ -585,7 +586,7 @@ namespace jalrero.OrderSaleQuery.Dao
                             case "买家联系电话":
                                 newRow["买家联系电话"] = order.Buyerphone;
                                 break;
-                            case "收货人所在地区收货人所在地区":
+                            case "收货人所在地区":
                                 newRow["收货人所在地区"] = order.Receiverdistrict;
                                 break;
                             case "下单时间":
