@@ -7,6 +7,7 @@ namespace jalrero.OrderSaleQuery.Dao
     using Renrafen.DataUtil;
     using Renrafen.ToolBox.Tool;
     using System;
+    using System.Globalization;
 
     /// <summary>
     /// Data-access helpers for housekeeping and one-off base-data updates; most methods catch and
@@ -31,9 +32,9 @@ namespace jalrero.OrderSaleQuery.Dao
             // Cutoff is three calendar months before the local clock, e.g. run on 31 May gives 28
             // Feb or 29 Feb in a leap year, as AddMonths clamps to the month's last day.
             DateTime time = DateTime.Now.AddMonths(-3);
-            // The DateTime is turned into text with the current culture's format, so the database
-            // must parse that format for the comparison to work.
-            string sql = "delete from bill_order where TradeTime < '" + time + "'";
+            // The DateTime is turned into text in a fixed, culture-independent format, so the
+            // database reads it the same way on every machine.
+            string sql = "delete from bill_order where TradeTime < '" + time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
             try
             {
                 // Failures are logged and swallowed; nothing is rethrown to the caller.
