@@ -62,13 +62,10 @@ namespace jalrero.OrderSaleQuery.Presenter
                     if (photoarr.Length > 0 && !string.IsNullOrEmpty(photoarr[0]))
                     {
                         string fullpath = AppConfig.CurrentDomainDirectory + photoarr[0];
-                        // The path is cut at the last backslash, so the name checked and deleted
-                        // is the part before the final segment.
-                        int p = fullpath.LastIndexOf(@"\");
-                        string path = fullpath.Substring(0, p);
-                        if (File.Exists(path))
+                        // The name checked and deleted is the full photo path.
+                        if (File.Exists(fullpath))
                         {
-                            File.Delete(path);
+                            File.Delete(fullpath);
                         }
                     }
                 }
