@@ -144,9 +144,11 @@ namespace jalrero.OrderSaleQuery.Presenter
           finally
           {
 
-              // The finally block aborts the thread held in the field, so that field must refer to
-              // the thread running this method.
-              thread.Abort();
+              // The finally block aborts the thread held in the field, when one has been set.
+              if (thread != null)
+              {
+                  thread.Abort();
+              }
           }
           
          
