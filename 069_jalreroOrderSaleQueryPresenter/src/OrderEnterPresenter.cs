@@ -152,9 +152,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                 orderProduct.Nums = Product.Nums;
                 orderProduct.Outercode = Product.Outercode;
                 orderProduct.Price = Product.Price;
-                // Total price here is the unit price, while getProductToBillDic uses the product
-                // payment, so the two paths can store different totals for the same product.
-                orderProduct.Totalprice = Product.Price;
+                // Total price is the product payment, the same as in getProductToBillDic.
+                orderProduct.Totalprice = Product.Payment;
                 orderProduct.Productname = Product.Productname;
                 orderProduct.Productsellproperty = Product.Sellproperty;
                 list.Add(orderProduct);
