@@ -161,7 +161,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                                     if (!dic.ContainsKey(_billOrderList[i]))
                                         dic.Add(_billOrderList[i], true);
                                 }
-                                else if (_NetWorkRule.UncoverRemark.IndexOf(",") > 0 || _NetWorkRule.UncoverRemark.IndexOf("，") > 0)
+                                else if (_NetWorkRule.UncoverRemark.IndexOf(",") > 0 || _NetWorkRule.UncoverRemark.IndexOf("，") > 0 || _NetWorkRule.UncoverRemark.IndexOf("、") > 0)
                                 {
                                     // Full-width commas and enumeration commas are turned into
                                     // ASCII commas so one Split handles mixed separators, e.g.
