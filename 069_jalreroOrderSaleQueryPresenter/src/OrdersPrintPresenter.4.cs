@@ -695,6 +695,10 @@ namespace jalrero.OrderSaleQuery.Presenter
                     vOrders.xmldata = DataTransform.obj2Xml(typeof(YunDaSDK.Orders), orders);
                     string url = YunDaSDK.InterfaceAPI.CreateOrder(vOrders);
                     ResponseVO dataObject = DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), url) as ResponseVO;
+                    if (dataObject == null || dataObject.responseData == null)
+                    {
+                        continue;
+                    }
 
                     ResponseData reData = dataObject.responseData;
                     // A status of "0" means the request was rejected, and the courier's message is
