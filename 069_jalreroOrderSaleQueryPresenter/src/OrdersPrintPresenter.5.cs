@@ -178,6 +178,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
                 }
             }
             string msg = string.Empty;
+            List<Bill_order> cancelledOrders = new List<Bill_order>();
             foreach (Bill_order _order in deletedBillOrderList)
             {
                 string orderCodes = string.Empty;
@@ -272,10 +273,9 @@ namespace jalrero.OrderSaleQuery.Presenter {
                     {
                         if (yto_response.success == "true")
                         {
-                            // On success every order in the deduplicated list is cleared, not only
-                            // those sharing this tracking number. The cleared list also replaces
-                            // updatedOrderList.
-                            foreach (Bill_order order in deletedBillOrderList)
+                            // On success only the orders sharing this tracking number are cleared.
+                            // The cleared list is also added to updatedOrderList.
+                            foreach (Bill_order order in deleteOrder)
                             {
                                 order.Logisticsno = "";
                                 order.Logisticscompany = "";
@@ -283,7 +283,8 @@ namespace jalrero.OrderSaleQuery.Presenter {
                                 updatedOrder.Add(order);
                             }
                             ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                            updatedOrderList = updatedOrder;
+                            cancelledOrders.AddRange(updatedOrder);
+                            updatedOrderList = cancelledOrders;
                         }
                         else
                         {
@@ -309,7 +310,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
                     {
                         if (zto_response.Result == "true")
                         {
-                            foreach (Bill_order order in deletedBillOrderList)
+                            foreach (Bill_order order in deleteOrder)
                             {
                                 order.Logisticsno = "";
                                 order.Logisticscompany = "";
@@ -317,7 +318,8 @@ namespace jalrero.OrderSaleQuery.Presenter {
                                 updatedOrder.Add(order);
                             }
                             ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                            updatedOrderList = updatedOrder;
+                            cancelledOrders.AddRange(updatedOrder);
+                            updatedOrderList = cancelledOrders;
                         }
                         else
                         {
@@ -351,15 +353,15 @@ namespace jalrero.OrderSaleQuery.Presenter {
                     });
                     ResponseVO yunDaresponse = DataTransform.Deserialize(
                         typeof(ResponseVO), response) as ResponseVO;
-                    ResponseData der = yunDaresponse.responseData;
+                    ResponseData der = yunDaresponse != null ? yunDaresponse.responseData : null;
                     // A status of "0" is treated as failure. Any other status clears the orders.
-                    if (der.status == "0")
+                    if (der != null && der.status == "0")
                     {
                         msg = msg + der.msg + ";";
                     }
-                    else
+                    else if (der != null)
                     {
-                        foreach (Bill_order order1 in deletedBillOrderList)
+                        foreach (Bill_order order1 in deleteOrder)
                         {
                             order1.Logisticsno = "";
                             order1.Logisticscompany = "";
@@ -367,7 +369,8 @@ namespace jalrero.OrderSaleQuery.Presenter {
                             updatedOrder.Add(order1);
                         }
                         ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                        updatedOrderList = updatedOrder;
+                        cancelledOrders.AddRange(updatedOrder);
+                        updatedOrderList = cancelledOrders;
                     }
                 }
             }
@@ -408,6 +411,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
             }
 
             string msg = string.Empty;
+            List<Bill_order> cancelledOrders = new List<Bill_order>();
             // Cancels through the marketplace waybill service rather than a courier interface.
             // Each distinct tracking number is sent once with all order codes that share it.
             foreach (Bill_order _order in deletedBillOrderList) {
@@ -429,7 +433,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
                 // account that issued it.
                 string retMsg = CancelPrintedOrder(_order, orderCodes, _order.Logisticsno, _order.PrintedShopId);
                 // An empty retMsg means success. Only then are the orders sharing this number
-                // cleared and saved, and updatedOrderList holds the last such group.
+                // cleared and saved, and updatedOrderList holds every such group.
                 if (string.IsNullOrEmpty(retMsg)) {
                     IList<Bill_order> updatedOrder = new List<Bill_order>();
                     foreach (Bill_order order in ordersByLogisticNo) {
@@ -439,7 +443,8 @@ namespace jalrero.OrderSaleQuery.Presenter {
                         updatedOrder.Add(order);
                     }
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNoByCancel(updatedOrder);
-                    updatedOrderList = updatedOrder;
+                    cancelledOrders.AddRange(updatedOrder);
+                    updatedOrderList = cancelledOrders;
                 }
                 else {
                     msg = msg + retMsg + ";";
@@ -450,8 +455,8 @@ namespace jalrero.OrderSaleQuery.Presenter {
 
 
         /// <summary>
-        /// Returns an empty string on success, and also when the service gives no response.
-        /// Otherwise it returns a message naming the waybill.
+        /// Returns an empty string on success. Otherwise, and when the service gives no response,
+        /// it returns a message naming the waybill.
         /// </summary>
         public string CancelPrintedOrder(Bill_order order, string orderCodes,
             string wayBillCodes, int shopId) {
@@ -478,7 +483,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
                 }
                 string[] orderCodeArray = orderCodes.Split(',');
                 // With empty orderCodes, jsonTradeOrders stays empty and the trade_order_list
-                // value in the request is empty.
+                // value in the request is an empty list.
                 if (!string.IsNullOrEmpty(orderCodes)) {
                     jsonTradeOrders = "[";
                     for (int i = 0; i < orderCodeArray.Length; i++) {
@@ -522,8 +527,8 @@ namespace jalrero.OrderSaleQuery.Presenter {
 
             WlbWaybillICancelRequest _request = new WlbWaybillICancelRequest();
             _request.WaybillApplyCancelRequest = "{\"cp_code\":\"" + cpCode + "\",\"real_user_id\":\"" + uid +
-                                                "\",\"trade_order_list\":" + jsonTradeOrders + ",\"waybill_code\":" +
-                                                wayBillCodes + "}";
+                                                "\",\"trade_order_list\":" + (string.IsNullOrEmpty(jsonTradeOrders) ? "[]" : jsonTradeOrders) + ",\"waybill_code\":\"" +
+                                                wayBillCodes + "\"}";
             WlbWaybillICancelResponse _rsp = Taobao.WuliuNew.WlbWaybillICancel(_request, shopId);
                 if (_rsp != null) {
                     if (string.IsNullOrEmpty(_rsp.ErrMsg)) {
@@ -537,6 +542,9 @@ namespace jalrero.OrderSaleQuery.Presenter {
                         retMsg = "取消电子面单：" + wayBillCodes + "错误，原因：" + _rsp.SubErrMsg;
                     }
 
+                }
+                else {
+                    retMsg = "取消电子面单：" + wayBillCodes + "失败";
                 }
             return retMsg;
         }
