@@ -263,6 +263,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                         // Every shop is checked against the logistics company of the first order
                         // only, so the batch is assumed to share one company.
                         Subscri_info = IsBuyService(_billOrderList[0].Logisticscompanyid, shop.Id);
+                        isFFGST = false; isEnough = false; branchAccount = null;
+                        if (Subscri_info == null) { continue; }
                         if (Subscri_info != null && Subscri_info.Count > 0)
                         {
                             if (Subscri_info[0].BranchAccountCols != null && Subscri_info[0].BranchAccountCols.Count > 0)
@@ -299,9 +301,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                                         isFFGST = false;
                                     }
                                 }
-                                // isFFGST and isEnough are declared once for the whole method and
-                                // never reset per shop, so a value set while checking an earlier
-                                // shop carries into the checks for the next shop.
+                                // isFFGST and isEnough are reset for each shop checked.
                                 if (isFFGST == false)
                                 {
                                     if (Subscri_info[0].BranchAccountCols[0].Quantity > 0)
@@ -314,9 +314,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                             }
                         }
                         // A shop qualifies when its first subscription has CpType 1, or CpType 2
-                        // with a branch account that has quota. This line reads Subscri_info.Count
-                        // without a null check, so it relies on IsBuyService returning a list
-                        // rather than null.
+                        // with a branch account that has quota. A shop whose lookup gives null is
+                        // skipped above.
                         if ((Subscri_info.Count > 0 && Subscri_info[0].CpType == 2 && isEnough != false) || (Subscri_info.Count > 0 && Subscri_info[0].CpType == 1))//判断是否由商家直接购买
                         {
                             isTrue = true;
@@ -341,6 +340,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                             if (shop.Id != _billOrderList[0].Shopid)
                             {
                                 Subscri_info = IsBuyService(_billOrderList[0].Logisticscompanyid, shop.Id);
+                                isFFGST = false; isEnough = false; branchAccount = null;
+                                if (Subscri_info == null) { continue; }
                                 if (Subscri_info != null && Subscri_info.Count > 0)
                                 {
                                     if (Subscri_info[0].BranchAccountCols != null && Subscri_info[0].BranchAccountCols.Count > 0)
@@ -408,6 +409,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                             if (shop.Id != _billOrderList[0].Shopid)
                             {
                                 Subscri_info = IsBuyService(_billOrderList[0].Logisticscompanyid, shop.Id);
+                                isFFGST = false; isEnough = false; branchAccount = null;
+                                if (Subscri_info == null) { continue; }
                                 if (Subscri_info != null && Subscri_info.Count > 0)
                                 {
                                     if (Subscri_info[0].BranchAccountCols != null && Subscri_info[0].BranchAccountCols.Count > 0)
@@ -508,7 +511,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                         }
                     }
                 }
-                if ((Subscri_info.Count > 0 && Subscri_info[0].CpType == 2 && isEnough != false) || (Subscri_info.Count > 0 && Subscri_info[0].CpType == 1))//判断是否由商家直接购买
+                if ((Subscri_info != null && Subscri_info.Count > 0 && Subscri_info[0].CpType == 2 && isEnough != false) || (Subscri_info != null && Subscri_info.Count > 0 && Subscri_info[0].CpType == 1))//判断是否由商家直接购买
                 {
                     isTrue = true;
                     shopId = Convert.ToInt32(selectBuyShobId);
@@ -525,7 +528,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                     }
 
                 }
-                else if (Subscri_info.Count > 0 && Subscri_info[0].CpType == 2)
+                else if (Subscri_info != null && Subscri_info.Count > 0 && Subscri_info[0].CpType == 2)
                 {
                     hadCainiaoGNM = true;
                 }
@@ -708,7 +711,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                     LogisticsPrintSetView.ShowMsg(errorInfo);
                 }
             }
-            else if (Subscri_info.Count > 0 || hadCainiaoGNM)
+            else if ((Subscri_info != null && Subscri_info.Count > 0) || hadCainiaoGNM)
             {
                 foreach (string shipTempId in dicShipCodeAndBillOrders.Keys)
                 {
