@@ -132,6 +132,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                             if (shop.Id != _billOrderList[0].Shopid)
                             {
                                 isBuyCol = IsBuyService(_billOrderList[0].Logisticscompanyid, shop.Id);
+                                isExistAccount = false; isQuantity = false; SelectAccount = null;
+                                if (isBuyCol == null) { continue; }
                                 if (isBuyCol != null && isBuyCol.Count > 0)
                                 {
                                     if (isBuyCol[0].BranchAccountCols != null && isBuyCol[0].BranchAccountCols.Count > 0)
@@ -213,6 +215,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                     foreach (Sys_shop shop in NTKOOCol)
                     {
                         isBuyCol = IsBuyService(_billOrderList[0].Logisticscompanyid, shop.Id);
+                        isExistAccount = false; isQuantity = false; SelectAccount = null;
+                        if (isBuyCol == null) { continue; }
                         if (isBuyCol != null && isBuyCol.Count > 0)
                         {
                             if (isBuyCol[0].BranchAccountCols != null && isBuyCol[0].BranchAccountCols.Count > 0)
@@ -284,6 +288,8 @@ namespace jalrero.OrderSaleQuery.Presenter
                             if (shop.Id != _billOrderList[0].Shopid)
                             {
                                 isBuyCol = IsBuyService(_billOrderList[0].Logisticscompanyid, shop.Id);
+                                isExistAccount = false; isQuantity = false; SelectAccount = null;
+                                if (isBuyCol == null) { continue; }
                                 if (isBuyCol != null && isBuyCol.Count > 0)
                                 {
                                     if (isBuyCol[0].BranchAccountCols != null && isBuyCol[0].BranchAccountCols.Count > 0)
@@ -403,7 +409,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                 // A shop chosen by hand is tested once, with no fallback to other shops. Whether
                 // pickup is allowed depends on its Sysid, matching the searches above, where chain
                 // shops (Sysid 1) leave isCanPickup false.
-                if (isBuyCol.Count > 0 && isBuyCol[0].CpType == 2 && isQuantity != false || isBuyCol.Count > 0 && isBuyCol[0].CpType == 1)
+                if (isBuyCol != null && isBuyCol.Count > 0 && isBuyCol[0].CpType == 2 && isQuantity != false || isBuyCol != null && isBuyCol.Count > 0 && isBuyCol[0].CpType == 1)
                 {
                     isCanDoPickup = true;
                     tempShopID = Convert.ToInt32(cNSelectShopID);
@@ -419,7 +425,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                         isCanPickup = true;
                     }
                 }
-                else if (isBuyCol.Count > 0 && isBuyCol[0].CpType == 2)
+                else if (isBuyCol != null && isBuyCol.Count > 0 && isBuyCol[0].CpType == 2)
                 {//有包月网点账号标志
                     isPickup = true;
                 }
