@@ -255,8 +255,8 @@ namespace jalrero.OrderSaleQuery.Service
             string errors = string.Empty;
             TradeOrderBatchRateRequest request = new TradeOrderBatchRateRequest();
             // Builds a JSON object keyed by the order code with one entry holding the star level
-            // and text. Content is inserted as is, so a double quote in it changes the JSON.
-            request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + (int)level + "\",\"content\" : \"" + content + "\" }]}";
+            // and text. JsonConvert.ToString quotes and escapes the content.
+            request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + (int)level + "\",\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
             TradeOrderBatchRateResponse response = new TradeOrderBatchRateResponse();
             response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
             IList<BatchRateResponse> powList = response.Responses;
