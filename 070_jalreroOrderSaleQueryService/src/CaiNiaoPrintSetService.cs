@@ -94,14 +94,14 @@ namespace jalrero.OrderSaleQuery.Service
             string TOP = "0mm";
             string LEFT = "0mm";
             // A zero offset keeps the "0mm" default. For example, a TopOffSet of 3 gives "3mm".
-            if (template.TopOffSet != 0)
+            if (template != null && template.TopOffSet != 0)
             {
                 if (!string.IsNullOrEmpty(template.TopOffSet.ToString()))
                 {
                     TOP = template.TopOffSet + "mm";
                 }
             }
-            if (template.LeftOffSet != 0)
+            if (template != null && template.LeftOffSet != 0)
             {
                 if (!string.IsNullOrEmpty(template.LeftOffSet.ToString()))
                 {
@@ -342,10 +342,13 @@ namespace jalrero.OrderSaleQuery.Service
                     }
 
                     //加密串
-                    CaiNiaoPrintX1.ADD_PRINT_DATA("ProgramData", template.CNPrintEncryptionString);   //传入加密串
+                    if (template != null)
+                    {
+                        CaiNiaoPrintX1.ADD_PRINT_DATA("ProgramData", template.CNPrintEncryptionString);   //传入加密串
+                    }
 
                     //拼接自定义字符
-                    string zdykey = template.CNPrintPrdInfo;
+                    string zdykey = template != null ? template.CNPrintPrdInfo : null;
                     string zdyValue = string.Empty;
                     if (!string.IsNullOrEmpty(zdykey))
                     {
