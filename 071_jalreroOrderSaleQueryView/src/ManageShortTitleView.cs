@@ -133,7 +133,7 @@ namespace jalrero.OrderSaleQuery.View
             {
                 string sn = "";
 
-                string Productonlinekey = dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
+                string Productonlinekey = Convert.ToString(dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value);
                 string productName = dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
                 string outerCode = dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value.ToString();
 
