@@ -571,12 +571,12 @@ namespace jalrero.OrderSaleQuery.View
         {
             // Uses the current row's buyer nick. Matching rows are added to the selection and rows
             // already selected stay selected.
-            string nickName =dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string nickName = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow dv in dgvOrderList.Rows)
                 {
-                    if (dv.Cells["colbuyerNick"].Value.ToString() == nickName)
+                    if (DataConvert.ToString(dv.Cells["colbuyerNick"].Value) == nickName)
                     {
                         dv.Selected = true;
                     }
