@@ -537,9 +537,15 @@ namespace jalrero.OrderSaleQuery.View
 
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
-            // The splitter is set again on every paint, so the lower panel always stays 250 pixels
-            // high, even after the user drags the splitter or resizes the control.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            // The splitter is set again on every paint, so the lower panel stays 250 pixels
+            // high, even after the user drags the splitter or resizes the control, whenever the
+            // container is tall enough for that.
+            int distance = splitContainerForAll.Height - 250;
+            if (distance >= splitContainerForAll.Panel1MinSize &&
+                distance <= splitContainerForAll.Height - splitContainerForAll.Panel2MinSize - splitContainerForAll.SplitterWidth)
+            {
+                splitContainerForAll.SplitterDistance = distance;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
