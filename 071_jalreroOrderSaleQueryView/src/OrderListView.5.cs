@@ -529,8 +529,8 @@ namespace jalrero.OrderSaleQuery.View
         {
             // Orders are collected in current grid order, which is the sorted order, so printing
             // follows what the user sees. The state and printed-shop id are refreshed from the
-            // presenter for each order. The orderCode cell must exist, so this relies on the
-            // optional orderCode column being present.
+            // presenter for each order. The order code is taken from the row's Bill_order in Tag,
+            // so the optional orderCode column need not be present.
             IList<Bill_order> billOrderList = new List<Bill_order>();
             Bill_order order = null;
             for (int i = 0; i < dgvOrderList.Rows.Count; i++)
@@ -538,7 +538,7 @@ namespace jalrero.OrderSaleQuery.View
                 if (dgvOrderList.Rows[i].Selected)
                 {
                     DataConvert.ToInt(dgvOrderList.Rows[i].Cells["colOrderId"].Value);
-                    string ordercode = DataConvert.ToString(dgvOrderList.Rows[i].Cells["orderCode"].Value);
+                    string ordercode = DataConvert.ToString((dgvOrderList.Rows[i].Tag as Bill_order).Ordercode);
                     int sysid = DataConvert.ToInt(dgvOrderList.Rows[i].Cells["colSysId"].Value);
                     Bill_order billorder = OrderListPresenter.GetBillOrder(sysid, ordercode);
                     order = dgvOrderList.Rows[i].Tag as Bill_order;
@@ -622,13 +622,17 @@ namespace jalrero.OrderSaleQuery.View
         }
 
         /// <summary>
-        /// Reads from the first selected row, so it throws if no row is selected. An empty send
+        /// Reads from the first selected row, and does nothing if no row is selected. An empty send
         /// time converts to a date that is still formatted and passed on. Tracking is looked up
         /// with _sysId, not the row's colSysId.
         /// </summary>
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             //刷新物流详情
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string LogisticsNO = DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             string acceptTime = DataConvert.ToDateTime(dgvOrderList.SelectedRows[0].Cells["colSendGoodsTime"].Value).ToString("yyyy-MM-dd HH:mm:ss");
             if (!string.IsNullOrEmpty(LogisticsNO))
@@ -735,11 +739,10 @@ namespace jalrero.OrderSaleQuery.View
             }
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                // The link opens the order for the first selected row, not the clicked row. That
-                // works because the mouse-down has usually selected the clicked row by this point.
+                // The link opens the order for the clicked row.
                 // orderCode must be present and not null.
-                string orderid = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
-                int sysid = DataConvert.ToInt(dgvOrderList.SelectedRows[0].Cells["colSysId"].Value);
+                string orderid = dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
+                int sysid = DataConvert.ToInt(dgvOrderList.Rows[e.RowIndex].Cells["colSysId"].Value);
                 // Platform 26 needs "#Orders/Detail" after the order code. Every other platform
                 // takes the base URL followed directly by the code.
                 if (sysid == 26)
