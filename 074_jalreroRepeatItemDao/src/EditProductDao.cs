@@ -46,10 +46,10 @@ namespace jalrero.RepeatItem.Dao
                     {
                         shopItemList[0].Name = item.Itemname;
                         Session.UpdateByKey<Renrafen.Tool.ComModule.DbEntity.Shop_item>(shopItemList[0]);
-                        // The repeat item is deleted only when a local shop item exists, yet
-                        // Repeatnum below drops in either case.
-                        Session.DeleteByKey<Sp_repeatItem>(item.Id);
                     }
+                    // The repeat item is deleted whether or not a local shop item exists, and
+                    // Repeatnum below drops with it.
+                    Session.DeleteByKey<Sp_repeatItem>(item.Id);
                     record.Repeatnum = record.Repeatnum - 1;
                     Session.UpdateByKey<Sp_repeatRecord>(record);
 
@@ -108,17 +108,20 @@ namespace jalrero.RepeatItem.Dao
                     {
                         shopItemList[0].Code = item.Itemcode;
                         Session.UpdateByKey<Renrafen.Tool.ComModule.DbEntity.Shop_item>(shopItemList[0]);
-                        Session.DeleteByKey<Sp_repeatItem>(item.Id);
                     }
+                    Session.DeleteByKey<Sp_repeatItem>(item.Id);
                     record.Repeatnum = record.Repeatnum - 1;
                     Session.UpdateByKey<Sp_repeatRecord>(record);
 
                     IList<Sp_repeatItem> repeatItemList = Session.GetEntityListByWhere<Sp_repeatItem>("repeatRecordId={0}", item.Repeatrecordid);
-                    // Unlike the name and delete paths, Num on the task is not lowered here when
+                    // As in the name and delete paths, Num on the task is lowered here when
                     // the group is removed.
                     if (repeatItemList == null || repeatItemList.Count<=1)
                     {
                         Session.DeleteByKey<Sp_repeatRecord>(item.Repeatrecordid);
+                        Renrafen.Tool.ComModule.DbEntity.Sp_task spTask = Session.GetEntityByKey<Renrafen.Tool.ComModule.DbEntity.Sp_task>(record.Taskid);
+                        spTask.Num = spTask.Num - 1;
+                        Session.UpdateByKey<Renrafen.Tool.ComModule.DbEntity.Sp_task>(spTask);
                     }
                     IList<Sp_repeatRecord> recordList = Session.GetEntityListByWhere<Sp_repeatRecord>("taskId={0}", record.Taskid);
                     if (recordList == null || recordList.Count == 0)
