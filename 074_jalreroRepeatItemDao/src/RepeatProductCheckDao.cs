@@ -105,9 +105,9 @@ namespace jalrero.RepeatItem.Dao
             Sys_shop shopDb = ToolServer.ShopData.GetShopById(shopId);
             if (!string.IsNullOrEmpty(shopDb.Shopshowurl))
             {
-                // Keeps only the part before the first ".com/" and drops the rest; θ is a marker
+                // Keeps the part up to and including the first ".com/" and drops the rest; θ is a marker
                 // that splits on the whole substring.
-                string url = shopDb.Shopshowurl.Replace(".com/", "θ").Split('θ')[0].Replace("θ", ".com/");
+                string url = shopDb.Shopshowurl.Contains(".com/") ? shopDb.Shopshowurl.Replace(".com/", "θ").Split('θ')[0] + ".com/" : shopDb.Shopshowurl;
                 if (!url.EndsWith("/"))
                 {
                     url += "/";
