@@ -139,6 +139,7 @@ namespace jalrero.RepeatItem.Service
             if (_spTask != null)
             {
                 _itemList = _dao.GetItemListByShopId(_spTask.Shopid);
+                _inExc = false;
                 // Mode 1 checks by name and mode 2 by code. Any other value runs the combined
                 // check.
                 if (checkRuleChoose == 1)
@@ -158,15 +159,14 @@ namespace jalrero.RepeatItem.Service
         }
 
         /// <summary>
-        /// Unlike the delete service, this raises completion on the calling thread without
-        /// marshalling.
+        /// Asks a running check loop to stop. The worker then writes the repeat total and raises
+        /// completion.
         /// </summary>
         public void StopCheck()
         {
-            if (_inExc)
+            if (!_inExc)
             {
-                _inExc = false;
-                FireRepeatCheckCompleted(_count);
+                _inExc = true;
             }
         }
         public void UpdateSpTask(int taskId)
@@ -202,7 +202,7 @@ namespace jalrero.RepeatItem.Service
                     viewEntity.ProgressInfo = string.Format("共{0}条商品，已检测{1}条，剩余{2}条", viewEntity.MaxValue, viewEntity.CurValue, 0);
                     // For an empty list the flag stays false, so completion is reported only here
                     // and no repeat count is written to the task.
-                    FireRepeatCheckCompleted(0);
+                    FireCheckFinishedSafe(0);
                 }
                 else
                 {
@@ -394,7 +394,7 @@ namespace jalrero.RepeatItem.Service
                     viewEntity.MaxValue = 0;
                     viewEntity.TaskInfo = "商品检测完成";
                     viewEntity.ProgressInfo = string.Format("共{0}条商品，已检测{1}条，剩余{2}条", viewEntity.MaxValue, viewEntity.CurValue, 0);
-                    FireRepeatCheckCompleted(0);
+                    FireCheckFinishedSafe(0);
                 }
                 else
                 {
@@ -507,7 +507,7 @@ namespace jalrero.RepeatItem.Service
                     viewEntity.MaxValue = 0;
                     viewEntity.TaskInfo = "商品检测完成";
                     viewEntity.ProgressInfo = string.Format("共{0}条商品，已检测{1}条，剩余{2}条", viewEntity.MaxValue, viewEntity.CurValue, 0);
-                    FireRepeatCheckCompleted(0);
+                    FireCheckFinishedSafe(0);
                 }
                 else
                 {
