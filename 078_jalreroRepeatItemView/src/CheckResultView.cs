@@ -360,9 +360,9 @@ namespace jalrero.RepeatItem.View
                         using (wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                            // As with the records, the row index travels as UserState so the
-                            // picture reaches the row it was requested for.
-                            wc.DownloadDataAsync(new Uri(item.Picurl), rownum);
+                            // The row itself travels as UserState so the picture reaches the
+                            // row it was requested for, even after sorting.
+                            wc.DownloadDataAsync(new Uri(item.Picurl), row);
                         }
                     }
                     row.Cells["colProductState"].Value = ItemStateGetter.GetItemStateByValue(item.Itemstate);
@@ -392,13 +392,14 @@ namespace jalrero.RepeatItem.View
             {
                 if (e.Error == null && !e.Cancelled)
                 {
-                    // The grid may have been cleared or shortened before the download ends, so an
-                    // index past the last row is ignored rather than throwing.
-                    if ((int)e.UserState < dgvRepeatItemList.Rows.Count)
+                    // The grid may have been cleared or reloaded before the download ends, so a
+                    // row no longer in the grid is ignored rather than throwing.
+                    DataGridViewRow row = e.UserState as DataGridViewRow;
+                    if (row != null && row.DataGridView == dgvRepeatItemList)
                     {
                         // The raw bytes go straight into the image cell. Bytes that cannot be
                         // shown as an image raise the grid's DataError, which is logged.
-                        dgvRepeatItemList.Rows[(int)e.UserState].Cells["colProductImg"].Value = e.Result;
+                        row.Cells["colProductImg"].Value = e.Result;
                     }
 
                 }
@@ -515,7 +516,8 @@ namespace jalrero.RepeatItem.View
             //如果该记录的商品已不再重复，则同时删除对应的记录
             if (dgvRepeatItemList.Rows.Count <= 1)
             {
-                dgvRepeatRecordList.Rows.Remove(dgvRepeatRecordList.SelectedRows[0]);
+                if (dgvRepeatRecordList.SelectedRows.Count > 0)
+                    dgvRepeatRecordList.Rows.Remove(dgvRepeatRecordList.SelectedRows[0]);
                 if (dgvRepeatRecordList.Rows.Count <= 0)
                 {
                     // When no records remain, the single leftover item is cleared too, so no item
