@@ -120,7 +120,7 @@ namespace jalrero.RepeatItem.View
                                 using(WebClient wc=new WebClient())
                                 {
                                     wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                                    wc.DownloadDataAsync(new Uri(item.Picurl), i);
+                                    wc.DownloadDataAsync(new Uri(item.Picurl), row);
                                 }
                             }
                         }
@@ -180,7 +180,7 @@ namespace jalrero.RepeatItem.View
                             using (WebClient wc = new WebClient())
                             {
                                 wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                                wc.DownloadDataAsync(new Uri(item.Picurl),i);
+                                wc.DownloadDataAsync(new Uri(item.Picurl), row);
                             }
                         }
                     }
@@ -205,10 +205,11 @@ namespace jalrero.RepeatItem.View
         private void wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
             // A failed or cancelled download leaves the picture cell empty. UserState is the row
-            // index passed to DownloadDataAsync.
-            if (e.Error == null && !e.Cancelled)
+            // passed to DownloadDataAsync; a row no longer in the grid is skipped.
+            DataGridViewRow row = e.UserState as DataGridViewRow;
+            if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == dgvRepeatItemList)
             {
-                dgvRepeatItemList.Rows[(int)e.UserState].Cells["colImg"].Value = e.Result;
+                row.Cells["colImg"].Value = e.Result;
             }
         }
 
