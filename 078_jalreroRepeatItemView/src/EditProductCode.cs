@@ -47,6 +47,11 @@ namespace jalrero.RepeatItem.View
         /// <param name="e"></param>
         private void btnSubmitNewCode_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrWhiteSpace(txtNewCode.Text))
+            {
+                XtraMessageBox.Show("商品新编码不能为空，请重新填写。", "操作提示", MessageBoxButtons.OK);
+                return;
+            }
             // Only the new text is trimmed; the old code is compared as loaded.
             if (txtNewCode.Text.Trim().Equals(txtOldCode.Text))
             {
@@ -94,11 +99,23 @@ namespace jalrero.RepeatItem.View
             // CJK characters in U+4E00 to U+9FA5 weigh two and others one: "A1中" gives 1+1+2 = 4,
             // leaving 96.
             count = cnCount * 2 + enCount;
-            // At exactly 100 with 50 CJK characters, the limit becomes 50, the current length, so
-            // input stops.
+            if (count > 100)
+            {
+                string text = txtNewCode.Text;
+                while (count > 100)
+                {
+                    char last = text[text.Length - 1];
+                    count -= (last >= '\u4e00' && last <= '\u9fa5') ? 2 : 1;
+                    text = text.Substring(0, text.Length - 1);
+                }
+                txtNewCode.Text = text;
+                txtNewCode.SelectionStart = text.Length;
+                return;
+            }
+            // At exactly 100, the limit becomes the current length, so input stops.
             if (count == 100)
             {
-                txtNewCode.Properties.MaxLength = cnCount + enCount / 2;
+                txtNewCode.Properties.MaxLength = cnCount + enCount;
             }
             else
             {
