@@ -96,11 +96,23 @@ namespace jalrero.RepeatItem.View
                     enCount++;//英文字符数组 enCount+1 
             }
             count = cnCount * 2 + enCount;
-            // At exactly 60 the limit becomes cnCount + enCount/2. With 30 CJK characters that is
-            // 30, the current length, so nothing more can be typed.
+            if (count > 60)
+            {
+                string text = txtNewName.Text;
+                while (count > 60)
+                {
+                    char last = text[text.Length - 1];
+                    count -= (last >= '\u4e00' && last <= '\u9fa5') ? 2 : 1;
+                    text = text.Substring(0, text.Length - 1);
+                }
+                txtNewName.Text = text;
+                txtNewName.SelectionStart = text.Length;
+                return;
+            }
+            // At exactly 60 the limit becomes the current length, so nothing more can be typed.
             if (count == 60)
             {
-                txtNewName.Properties.MaxLength = cnCount + enCount/2;            
+                txtNewName.Properties.MaxLength = txtNewName.Text.Length;            
             }
             else
             {                
