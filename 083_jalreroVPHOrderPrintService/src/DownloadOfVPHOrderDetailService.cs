@@ -46,6 +46,8 @@ namespace jalrero.VPHOrderPrint.Service
         /// </summary>
         private static readonly object _lockObject = new object();
 
+        private static readonly object _threadListLock = new object();
+
   
         /// <summary>
         /// 线程列表
@@ -249,7 +251,8 @@ namespace jalrero.VPHOrderPrint.Service
                     }
                     else
                     {
-                        bool flag = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        string singleCode = orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' ');
+                        bool flag = SaveOrderDetailByCode(singleCode, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                         if(flag)
                         {
                             message.TotalResults = 1;
@@ -477,12 +480,15 @@ namespace jalrero.VPHOrderPrint.Service
             //让线程在后台执行，true
             thread.IsBackground = true;
             dicEwhorder.Add(ewh, orderlist);
-            thread.Start(dicEwhorder);
             //添加到线程集合
-            if (!_threadList.ContainsKey(thread.ManagedThreadId))
+            lock (_threadListLock)
             {
-                _threadList.Add(thread.ManagedThreadId, thread);
+                if (!_threadList.ContainsKey(thread.ManagedThreadId))
+                {
+                    _threadList.Add(thread.ManagedThreadId, thread);
+                }
             }
+            thread.Start(dicEwhorder);
         }
         /// <summary>
         /// 保存订单
@@ -558,7 +564,10 @@ namespace jalrero.VPHOrderPrint.Service
                         item.Key.Set();
                         // The thread is removed from the map so that Stop does not try to abort
                         // it.
-                        _threadList.Remove(Thread.CurrentThread.ManagedThreadId);
+                        lock (_threadListLock)
+                        {
+                            _threadList.Remove(Thread.CurrentThread.ManagedThreadId);
+                        }
                         // 很妙的方法，停掉自己
                         Thread.CurrentThread.Abort();
                     }
@@ -574,13 +583,22 @@ namespace jalrero.VPHOrderPrint.Service
         public void Stop()
         {
             //关闭线程
-            List<int> listKeys = new List<int>(_threadList.Keys);
+            List<int> listKeys;
+            lock (_threadListLock)
+            {
+                listKeys = new List<int>(_threadList.Keys);
+            }
             for (int i = 0; i < listKeys.Count; i++)
             {
-                //这里按照自己的逻辑关闭线程
-                if (_threadList[listKeys[i]] != null && _threadList[listKeys[i]].IsAlive)
+                Thread worker;
+                lock (_threadListLock)
                 {
-                    _threadList[listKeys[i]].Abort();
+                    _threadList.TryGetValue(listKeys[i], out worker);
+                }
+                //这里按照自己的逻辑关闭线程
+                if (worker != null && worker.IsAlive)
+                {
+                    worker.Abort();
                 }
             }
         }
