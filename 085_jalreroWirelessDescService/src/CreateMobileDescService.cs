@@ -48,6 +48,7 @@ namespace jalrero.WirelessDesc.Service
     {
         private int _genarateWhenHas = 0;
         private bool _inExc = false;
+        private readonly object _onlinekeyListLock = new object();
         private IList<String> _onlinekeyList;
         private IDictionary<int, Sp_itemContent> dicItemIdAndItemContent;
         private IDictionary<int, Sp_wirelessDesc> dicItemIdAndWirelessDesc;
@@ -249,11 +250,10 @@ namespace jalrero.WirelessDesc.Service
                         _onlinekeyList.Add(item.Onlinekey);
                     }
                 }
-                // Every item is already finished, so no workers start and the end event fires
-                // here. The finally block then fires it a second time.
+                // Every item is already finished, so no workers start and the finally block
+                // fires the end event.
                 if (_onlinekeyList.Count <= 0)
                 {
-                    FireCreateMobileDescEndThreadSafe();
                     return;
                 }
                 ProgressBarViewEntity pBarViewEntity = new ProgressBarViewEntity();
@@ -408,7 +408,7 @@ namespace jalrero.WirelessDesc.Service
         /// <summary>
         /// Worker loop over one slice of keys. Every key, whatever its outcome, is removed from
         /// _onlinekeyList in the finally block so the coordinator's wait can end. Counter updates
-        /// and that removal run concurrently across the five workers without a lock.
+        /// run concurrently across the five workers without a lock; the removal is locked.
         /// </summary>
         private void BeginCreateMobileDesc(object item)
         {
@@ -504,7 +504,10 @@ namespace jalrero.WirelessDesc.Service
                 }
                 finally
                 {
-                    _onlinekeyList.Remove(onlinekey);
+                    lock (_onlinekeyListLock)
+                    {
+                        _onlinekeyList.Remove(onlinekey);
+                    }
 
                     ProgressBarViewEntity pBarViewEntity = new ProgressBarViewEntity();
 
