@@ -111,6 +111,10 @@ namespace jalrero.WirelessDesc.Service
                 foreach (string onlinekey in listOnlineKey)
                 {
                     Sp_item item = _createResultDao.GetSpItem(onlinekey);
+                    if (item == null)
+                    {
+                        continue;
+                    }
                     Sp_uploadTaskDetail taskDetail = _createResultDao.GetTaskDetailByItemId(item.Id);
                     if (taskDetail == null)
                     {
@@ -254,12 +258,21 @@ namespace jalrero.WirelessDesc.Service
                             }
                         }
                     }
+                    else
+                    {
+                        lock (_lockObj)
+                        {
+                            _curIndex++;
+                            FireProgressChangedSafe();
+                        }
+                    }
                 }
 
             }
             catch (Exception ex)
             {
                 Renrafen.CommonUtil.Log.WriteLog("增量更新手机详情失败", ex);
+                FireConvertFinishedSafe();
             }
             finally
             {
