@@ -45,8 +45,9 @@ namespace jalrero.YHDOrderPrint.Dao
                 Bill_gridColumn billGridColumn = Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'", new object[] { });
                 if (null == billGridColumn)
                 {
-                    // The cast fails if DFH has no columns yet, because max returns DBNull.
-                    int sortIndex= (int)Session.ExecuteScalar("select max(sortindex) from bill_gridColumn where gridcode='DFH'");
+                    // The sort index starts at 0 if DFH has no columns yet, because max returns DBNull.
+                    object maxSortIndex = Session.ExecuteScalar("select max(sortindex) from bill_gridColumn where gridcode='DFH'");
+                    int sortIndex= (null == maxSortIndex || DBNull.Value == maxSortIndex) ? 0 : Convert.ToInt32(maxSortIndex);
                     insertTest = "insert into bill_gridColumn(gridname,gridcode,columnname,columncode,sortindex,modifytime)\r\n"
                                + "values('待发货订单列表','DFH','销售属性','productSellPropertys',"+sortIndex+",'" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
                     Session.ExecuteNonQuery(insertTest);
