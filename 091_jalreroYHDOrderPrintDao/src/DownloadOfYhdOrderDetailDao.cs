@@ -113,10 +113,9 @@ namespace jalrero.YHDOrderPrint.Dao
 					activity = string.Format("{0}商家抵用券金额:{1};", activity, orderdetail.OrderCouponDiscount);
 
 
-				// These three discounts are nullable, and lifted addition gives null if any one is
-				// null. In that case the stored Discountfee depends on how ToDecimal converts
-				// null, not on the discounts that were present.
-				entityFromApi.Discountfee = Renrafen.CommonUtil.DataConvert.ToDecimal((orderdetail.OrderPromotionDiscount + orderdetail.OrderPlatformDiscount + orderdetail.OrderCouponDiscount));//优惠金额
+				// These three discounts are nullable. A missing discount counts as 0, so the
+				// stored Discountfee is the sum of the discounts that were present.
+				entityFromApi.Discountfee = Renrafen.CommonUtil.DataConvert.ToDecimal(((orderdetail.OrderPromotionDiscount ?? 0) + (orderdetail.OrderPlatformDiscount ?? 0) + (orderdetail.OrderCouponDiscount ?? 0)));//优惠金额
 				entityFromApi.Coupons = activity;
                 if (!String.IsNullOrEmpty(orderdetail.UpdateTime)) //增加处理为空的情况
                     entityFromApi.Modifytime = Renrafen.CommonUtil.DataConvert.ToDateTime(orderdetail.UpdateTime);
@@ -342,9 +341,9 @@ namespace jalrero.YHDOrderPrint.Dao
                         // DataConvert calls used elsewhere.
                         if (!string.IsNullOrEmpty(proitem.UpdateTime))
                             order.Modifytime = System.Convert.ToDateTime(proitem.UpdateTime);
-                        // This is the same nullable sum as the order discount. One null part makes
-                        // the whole sum null before conversion.
-                        order.Adjustfee = Renrafen.CommonUtil.DataConvert.ToDecimal(proitem.PromotionAmount + proitem.SubsidyAmount + proitem.CouponPlatformDiscount + proitem.CouponAmountMerchant + proitem.DeliveryFeeAmount);//调整金额
+                        // This is the same nullable sum as the order discount. A missing part
+                        // counts as 0.
+                        order.Adjustfee = Renrafen.CommonUtil.DataConvert.ToDecimal((proitem.PromotionAmount ?? 0) + (proitem.SubsidyAmount ?? 0) + (proitem.CouponPlatformDiscount ?? 0) + (proitem.CouponAmountMerchant ?? 0) + (proitem.DeliveryFeeAmount ?? 0));//调整金额
                         // Each item copies the order's refund state. That state is still the
                         // entity's prior or default value when ApplyCancel was null.
                         order.Refundstate = entityFromApi.Refundstate;
