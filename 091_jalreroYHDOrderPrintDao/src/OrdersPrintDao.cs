@@ -99,9 +99,8 @@ namespace jalrero.YHDOrderPrint.Dao
                 // The short title comes from the first stored product with the same Ordercode, not
                 // from the passed entity itself.
                 Bill_orderProduct billOrderProductEntity = Session.GetFristEntityByWhere<Bill_orderProduct>("Ordercode = {0}", billProductEnt.Ordercode);
-                // The lookup result is used without a null check; no matching row throws a
-                // NullReferenceException.
-                if (!string.IsNullOrEmpty(billOrderProductEntity.Shorttitle))
+                // No matching row yields an empty string.
+                if (null != billOrderProductEntity && !string.IsNullOrEmpty(billOrderProductEntity.Shorttitle))
                 {
                     return billOrderProductEntity.Shorttitle;
                 }
@@ -111,7 +110,7 @@ namespace jalrero.YHDOrderPrint.Dao
             {
                 // With no Ordercode, the match falls back to the product name.
                 Bill_orderProduct billOrderProductEntity = Session.GetFristEntityByWhere<Bill_orderProduct>("Productname = {0}", billProductEnt.Productname);
-                if (!string.IsNullOrEmpty(billOrderProductEntity.Shorttitle))
+                if (null != billOrderProductEntity && !string.IsNullOrEmpty(billOrderProductEntity.Shorttitle))
                 {
                     return billOrderProductEntity.Shorttitle;
                 }
