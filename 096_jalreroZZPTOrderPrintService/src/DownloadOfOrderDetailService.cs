@@ -381,7 +381,10 @@ namespace jalrero.ZZPTOrderPrint.Service
             }
             if (order != null)
             {
-                message.IsOk = true;
+                if (string.IsNullOrEmpty(message.ErrorMessage))
+                {
+                    message.IsOk = true;
+                }
                 int totalResults = 0;
                 totalResults = DataConvert.ToInt(response.TotalNum);
                 // Page count is total divided by page size, rounded up. For example, 450 orders at
