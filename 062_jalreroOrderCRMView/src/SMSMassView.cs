@@ -828,9 +828,9 @@ namespace jalrero.OrderCRM.View
                     bean.Value = entity.Id.ToString();
 
 
-                    // Requires the combo to be bound to an IList<Bean>. Otherwise the cast yields
-                    // null and Add fails.
-                    IList<Bean> dataSource = cmbsignature.DataSource as IList<Bean>;
+                    // The combo is bound to an IList<Bean> by InitcmbSignature; before any binding a
+                    // new list is started.
+                    IList<Bean> dataSource = cmbsignature.DataSource as IList<Bean> ?? new List<Bean>();
                     dataSource.Add(bean);
 
 
