@@ -111,7 +111,7 @@ namespace jalrero.OrderCRM.Dao
                 {
                     if (!string.IsNullOrEmpty(memberinfo.GroupName))
                     {
-                        if (!memberinfo.GroupName.Contains(membergroup.GroupName))
+                        if (!memberinfo.GroupName.Split(';').Contains(membergroup.GroupName))
                         {
                             memberinfo.GroupName = memberinfo.GroupName + ";" + membergroup.GroupName;
                         }
