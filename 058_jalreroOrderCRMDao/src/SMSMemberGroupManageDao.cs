@@ -44,7 +44,7 @@ namespace jalrero.OrderCRM.Dao
 			{
 				foreach (Sys_MemberInfo item in info)
 				{
-					item.GroupName = item.GroupName.Replace(groupName, "").TrimEnd(';').TrimStart(';');
+					item.GroupName = string.Join(";", item.GroupName.Split(';').Where(g => g != groupName).ToArray());
 					Session.UpdateByKey<Sys_MemberInfo>(item);
 				}
 			}
