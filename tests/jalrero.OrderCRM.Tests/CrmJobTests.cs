@@ -204,6 +204,22 @@ namespace jalrero.OrderCRM.Tests
         }
 
         [Fact]
+        public void AMemberJoinsAndLeavesAGroupWhoseNameIsPartOfAnother()
+        {
+            ObjectGetter.GetPresenter<IImportMemberInfoPresenter>().UpdateMemberInfo(Orders(Order("张三", "13900000011", 59m, -1)));
+            ISMSMemberManagePresenter manage = ObjectGetter.GetPresenter<ISMSMemberManagePresenter>();
+            int id = Members().Single().MemberId;
+            foreach (string group in new[] { "VIP客户", "VIP", "老客" })
+            {
+                manage.UpdateOrDeleteMemberGroupById(id, group, true);
+            }
+            Assert.Equal("VIP客户;VIP;老客", Members().Single().GroupName);
+
+            manage.UpdateOrDeleteMemberGroupById(id, "VIP", false);
+            Assert.Equal("VIP客户;老客", Members().Single().GroupName);
+        }
+
+        [Fact]
         public void TheAmountSetsAMembersGradeAndTheOrderCountCanOnlyRaiseIt()
         {
             ObjectGetter.GetPresenter<IImportMemberInfoPresenter>().UpdateMemberInfo(Orders(Order("张三", "13900000011", 59m, -2), Order("张三", "13900000011", 41m, -1),
