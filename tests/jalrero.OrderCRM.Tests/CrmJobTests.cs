@@ -287,6 +287,28 @@ namespace jalrero.OrderCRM.Tests
         }
 
         [Fact]
+        public void AReviewStateReadBackWhenTheTemplatesAreListedIsKept()
+        {
+            SendUserMessageHelper.SMSUserName = Account;
+            Sys_SmsTemplate template = Template("【示例商家】您好，新品上架退订回复T");
+            template.TemplateSkuId = 5;
+            template.TemplateProductId = "";
+            ObjectGetter.GetPresenter<ISMSTemplateCreatedPresenter>().InsertTempalte(template, false);
+            ISMSTemplateCreatedService created = ObjectGetter.GetService<ISMSTemplateCreatedService>();
+            int id = created.GetTemplate((int)TemplateType.Mass, 5).Id;
+            string msg;
+            Assert.True(created.UpdateTemplateAuditing(id, out msg));
+            // Passed at the gateway: the template list reads state 1 back and keeps it.
+            JArray kept = JArray.Parse(_market.Read("sms", "templates"));
+            kept[0]["Status"] = "1";
+            _market.Put("sms", "templates", kept.ToString());
+
+            ObjectGetter.GetService<ISMSTemplateSelectedService>().GetTemplateList((int)TemplateType.Mass, 5);
+
+            Assert.Equal((int)SmsTemplateState.AuditPass, created.GetTemplateById(id).State);
+        }
+
+        [Fact]
         public void AnOrderNoticeGoesToTheReceiversOfTheOrdersInTheChosenState()
         {
             int shopId = AddShop();
