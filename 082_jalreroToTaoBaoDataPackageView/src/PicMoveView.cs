@@ -93,6 +93,7 @@ namespace jalrero.ToTaoBaoDataPackage.View
             // Clearing the data source first lets the list be replaced on a second call. Value "1"
             // moves images into a picture space and "2" passes them through microblog accounts;
             // the rest of the class compares against these strings.
+            cbxOpeStyle.SelectedIndexChanged -= new EventHandler(cbxOpeStyle_SelectedIndexChanged);
             cbxOpeStyle.DataSource = null;
             IList<Bean> source = new List<Bean>();
             source.Add(new Bean("搬家到淘宝空间", "1"));
