@@ -30,9 +30,8 @@ namespace jalrero.WirelessDesc.Dao
         {
             IList<ItemWirelessDescViewEntity> listEntity = new List<ItemWirelessDescViewEntity>();
             StringBuilder builder = new StringBuilder();
-            // Joins on onlinekey alone, so an onlinekey present in several tasks' sp_item rows can
-            // repeat in the result.
-            builder.Append("select i.onlinekey,i.generateState,s.name,s.photo,s.code,s.shopSortNames from sp_generateItem i inner join sp_item s on i.onlinekey=s.onlinekey where");
+            // Joins on onlinekey and taskId, so only sp_item rows of the same task are matched.
+            builder.Append("select i.onlinekey,i.generateState,s.name,s.photo,s.code,s.shopSortNames from sp_generateItem i inner join sp_item s on (i.onlinekey=s.onlinekey and i.taskId=s.taskId) where");
             builder.AppendFormat(" i.taskId={0}", taskId);
             // The Select choice lists every state but 3, the state counted as already existing.
             if (stateEnum == GenerateItemStateEnum.Select)
