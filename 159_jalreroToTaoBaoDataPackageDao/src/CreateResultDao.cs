@@ -17,7 +17,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
     public class CreateResultDao : CommonBaseDao, ICreateResultDao
     {
         /// <summary>
-        /// Joins generate rows to items on onlinekey for one task. All means every state except
+        /// Joins generate rows to items on onlinekey and taskId for one task. All means every state except
         /// HasWireless. Success, Fail and Wait each match only their own state, and any other enum
         /// value adds no state filter. The name or code filter runs in memory afterwards.
         /// </summary>
@@ -25,7 +25,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
         {
             IList<ItemWirelessDescViewEntity> list = new List<ItemWirelessDescViewEntity>();
             StringBuilder sb = new StringBuilder();
-            sb.Append("select i.onlinekey,i.generateState,s.name,s.photo,s.code,s.shopSortNames from sp_generateItem i inner join sp_item s on i.onlinekey=s.onlinekey where");
+            sb.Append("select i.onlinekey,i.generateState,s.name,s.photo,s.code,s.shopSortNames from sp_generateItem i inner join sp_item s on (i.onlinekey=s.onlinekey and i.taskId=s.taskId) where");
             sb.AppendFormat(" i.taskId={0}",taskId);
             if (stateEnum == GenerateItemStateEnum.All)
             {
