@@ -139,6 +139,32 @@ namespace jalrero.CopyTool.Tests
         }
 
         [Fact]
+        public void AnItemChosenBeforeANewSearchIsNotChosenAgainWhenItsRowIsClickedOrTicked()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                int[] shops = StartShellWithTool(market);
+                ObjectGetter.GetPresenter<ISetShopPresenter>().OnNextStep(shops[0], shops[1]);
+                Pump(() => CommonForm.GetInstance().Controls.OfType<ChooseItemView>().Any());
+                ChooseItemView view = CommonForm.GetInstance().Controls.OfType<ChooseItemView>().Single();
+                DataGridView listing = (DataGridView)view.Controls.Find("dgvListingItem", true).Single();
+                MethodInfo mouseUp = typeof(ChooseItemView).GetMethod("dgvListingItem_CellMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                // Each search lists 701 unticked again; its row is clicked on the name, then after the next search on the tick.
+                foreach (string column in new[] { "ItemNameListing", "ItemNameListing", "checkBox" })
+                {
+                    view.BindGridView(new List<Shop_item> { new Shop_item { Sysid = 1, Onlinekey = "701", Name = "纯棉T恤" } }, false, "T恤");
+                    listing.ClearSelection();
+                    listing.Rows[0].Selected = true;
+                    mouseUp.Invoke(view, new object[] { listing, new DataGridViewCellMouseEventArgs(listing.Columns[column].Index, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
+                }
+
+                Assert.Equal(1, ((DataGridView)view.Controls.Find("dgvChooseItem", true).Single()).Rows.Count);
+                CommonForm.GetInstance().Dispose();
+            }
+        }
+
+        [Fact]
         public void ItemsCopiedBeforeAreLeftOutOnlyForTheSameTargetShopUntilTheHistoryIsCleared()
         {
             using (MarketSite market = new MarketSite())
