@@ -122,6 +122,31 @@ namespace jalrero.RepeatItem.Tests
         }
 
         [Fact]
+        public void ChangingTheCodeOfADuplicateChangesItOnTheStandInEndsItsGroupAndLowersTheTasksCount()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "items", "[" + TaobaoItem(601, "白色袜子", "D1", "onsale") + "," + TaobaoItem(602, "白色袜子", "D1", "onsale") + "]");
+                int shopId = StartShellWithShop(market);
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                int taskId, recordId;
+                int changed = InsertGroup(shopId, "白色袜子", out taskId, out recordId, "601", "602");
+                ICheckResultPresenter result = ObjectGetter.GetPresenter<ICheckResultPresenter>();
+                result.Start(taskId);
+                IProductEditPresenter edit = ObjectGetter.GetPresenter<IProductEditPresenter>();
+                edit.CheckResultPresenter = result;
+                Sp_repeatItem item = session.GetEntityByKey<Sp_repeatItem>(changed);
+                item.Itemcode = "D2";
+
+                edit.SaveAndUpLoadCode(item);
+
+                Assert.Equal("D2", (string)JArray.Parse(market.Read("taobao", "items")).Single(i => (string)i["num_iid"] == "602")["outer_id"]);
+                Assert.Empty(session.GetEntityListByWhere<Sp_repeatRecord>("id = {0}", recordId));
+                Assert.Equal(0, session.GetEntityByKey<Sp_task>(taskId).Num);
+            }
+        }
+
+        [Fact]
         public void EachRuleGroupsTheItemsOfTheSameNameOrCodeOnceAndAnEmptyCodeIsNoDuplicate()
         {
             StartShellWithTool();
