@@ -147,6 +147,28 @@ namespace jalrero.RepeatItem.Tests
         }
 
         [Fact]
+        public void CancellingARunningCheckStopsItAtTheNextItemAndEndsWithTheGroupsFoundSoFar()
+        {
+            StartShellWithTool();
+            FakeCheckDao dao = new FakeCheckDao();
+            dao.Items.Add(ShopItem(1, "101", "红色T恤", "A1"));
+            dao.Items.Add(ShopItem(2, "102", "红色T恤", "A2"));
+            dao.Items.Add(ShopItem(3, "103", "蓝色裤子", "B1"));
+            dao.Items.Add(ShopItem(4, "104", "蓝色裤子", "B2"));
+            IRepeatProductCheckService check = new RepeatProductCheckService(dao);
+            // 取消检测 while the first group is written.
+            dao.Inserted = check.StopCheck;
+            int checkedCount = -1;
+            check.RepeateCheckCompleted += count => checkedCount = count;
+
+            check.CheckRepeatProduct(7, 1);
+
+            Pump(() => checkedCount >= 0);
+            Assert.Equal(new[] { "0:蓝色裤子=103,104" }, dao.Records.ToArray());
+            Assert.Equal(1, dao.RepeatNum);
+        }
+
+        [Fact]
         public void EachRuleGroupsTheItemsOfTheSameNameOrCodeOnceAndAnEmptyCodeIsNoDuplicate()
         {
             StartShellWithTool();
@@ -245,6 +267,7 @@ namespace jalrero.RepeatItem.Tests
             public readonly List<Shop_item> Items = new List<Shop_item>();
             public readonly List<string> Records = new List<string>();
             public int RepeatNum = -1;
+            public Action Inserted = () => { };
 
             public Sp_task GetTaskByTaskId(int taskId) { return new Sp_task { Id = taskId, Shopid = 3 }; }
             public IList<Shop_item> GetItemListByShopId(int shopId) { return Items; }
@@ -254,6 +277,7 @@ namespace jalrero.RepeatItem.Tests
             {
                 string key = repeatType == 1 ? shopItem.Code : shopItem.Name;
                 Records.Add(repeatType + ":" + key + "=" + string.Join(",", itemList.Select(i => i.Onlinekey).OrderBy(k => k)));
+                Inserted();
             }
         }
 
