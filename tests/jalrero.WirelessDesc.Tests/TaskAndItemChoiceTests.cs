@@ -158,6 +158,25 @@ namespace jalrero.WirelessDesc.Tests
             }
         }
 
+        [Fact]
+        public void MakingATaskWhoseItemsAreAllMadeOrFailedEndsOnce()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                MakeDescriptions(market, 7106, "tb-monce");
+                ICreateMobileDescService make = ObjectGetter.GetService<ICreateMobileDescService>();
+                int ends = 0;
+                make.CreateMobileDescEnd += () => ends++;
+
+                make.Start();
+
+                Pump(() => ends > 0);
+                DateTime settled = DateTime.Now.AddSeconds(2);
+                Pump(() => DateTime.Now > settled);
+                Assert.Equal(1, ends);
+            }
+        }
+
         /// <summary>
         /// A new task of a Taobao shop with two on-sale items (one with a desc), both chosen, 下一步 run to the result screen. Answers the task's id.
         /// </summary>
