@@ -317,9 +317,12 @@ namespace jalrero.OrderSaleCount.Service
                             {
                                 foreach (string item in arrServiceType)
                                 {
-                                    // A pair without ':' makes IndexOf return -1 and Substring
-                                    // throw; an unknown name maps to an empty key, giving
-                                    // "=value".
+                                    // A pair without ':' is skipped; an unknown name maps to an
+                                    // empty key, giving "=value".
+                                    if (item.IndexOf(':') < 0)
+                                    {
+                                        continue;
+                                    }
                                     serviceTypeName = GetServiceTypeKey(item.Substring(0, item.IndexOf(':')));
                                     serviceTypeValue = item.Substring(item.LastIndexOf(':') + 1, item.Length - item.LastIndexOf(':') - 1);
                                     if (string.IsNullOrEmpty(caiNiao_ali_waybill_service))
