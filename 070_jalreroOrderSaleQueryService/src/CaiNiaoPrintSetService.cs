@@ -306,8 +306,8 @@ namespace jalrero.OrderSaleQuery.Service
                         // The setting has the form "name:value_name:value", and it becomes
                         // "key=value;key=value". For example, "保价金额:100_代收金额:50" gives
                         // "ali_waybill_serv_insure_amount=100;ali_waybill_serv_cod_amount=50".
-                        // Every entry must contain a colon. The value is taken from after the last
-                        // colon.
+                        // An entry without a colon is skipped. The value is taken from after the
+                        // last colon.
                         if (cnServiceType.Contains("_"))
                         {
                             string[] servicetypes = cnServiceType.Split('_');
@@ -317,6 +317,10 @@ namespace jalrero.OrderSaleQuery.Service
                                 {
                                     // A name with no mapping gives an empty key, which produces
                                     // "=value".
+                                    if (type.IndexOf(':') < 0)
+                                    {
+                                        continue;
+                                    }
                                     servicekey = GetServiceTypeKey(type.Substring(0, type.IndexOf(':')));
                                     servicevalue = type.Substring(type.LastIndexOf(':') + 1, type.Length - type.LastIndexOf(':') - 1);
                                     if (string.IsNullOrEmpty(service))
