@@ -284,7 +284,10 @@ namespace jalrero.AmazonOrderPrint.Service {
                             if (arrServiceTypeAndVals.Length > 0) {
                                 foreach (var serviceTypeAndVal in arrServiceTypeAndVals) {
                                     // The name runs up to the first ':' and the value starts after
-                                    // the last ':', so a pair without ':' throws here.
+                                    // the last ':'; a pair without ':' is skipped.
+                                    if (serviceTypeAndVal.IndexOf(':') < 0) {
+                                        continue;
+                                    }
                                     keyServiceType = GetServiceTypeKey(serviceTypeAndVal.Substring(0, serviceTypeAndVal.IndexOf(':')));
                                     // Substring length is total length minus the position after
                                     // the last ':', giving everything to its right; "限时达:12"
