@@ -324,7 +324,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                     string serviceTypeRes = string.Empty;
                     // Service config is "name:value" items joined by "_"; e.g. "保价金额:100_代收金额:50"
                     // becomes "ali_waybill_serv_insure_amount=100;ali_waybill_serv_cod_amount=50".
-                    // An item without ':' makes Substring throw.
+                    // An item without ':' is skipped.
                     if (!string.IsNullOrEmpty(serviceType))
                     {
                         if (serviceType.Contains("_"))
@@ -336,6 +336,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                                 {
                                     // The key is the text before the first ':' and the value the
                                     // text after the last ':'.
+                                    if (servictypestr.IndexOf(':') < 0)
+                                    {
+                                        continue;
+                                    }
                                     serviceTypeKey = GetServiceTypeKey(servictypestr.Substring(0, servictypestr.IndexOf(':')));
                                     serviceTypeValue = servictypestr.Substring(servictypestr.LastIndexOf(':') + 1, servictypestr.Length - servictypestr.LastIndexOf(':') - 1);
                                     if (string.IsNullOrEmpty(serviceTypeRes))
