@@ -92,14 +92,14 @@ namespace jalrero.OrderSaleCount.Service
             string topOffsetMM = "0mm";
             string leftOffsetMM = "0mm";
             // A zero offset keeps the "0mm" default; a template offset of 12 becomes "12mm".
-            if (shipTemplate.TopOffSet != 0)
+            if (shipTemplate != null && shipTemplate.TopOffSet != 0)
             {
                 if (!string.IsNullOrEmpty(shipTemplate.TopOffSet.ToString()))
                 {
                     topOffsetMM = shipTemplate.TopOffSet + "mm";
                 }
             }
-            if (shipTemplate.LeftOffSet != 0)
+            if (shipTemplate != null && shipTemplate.LeftOffSet != 0)
             {
                 if (!string.IsNullOrEmpty(shipTemplate.LeftOffSet.ToString()))
                 {
@@ -345,9 +345,12 @@ namespace jalrero.OrderSaleCount.Service
                         caiNiaoPrint.SET_PRINT_CONTENT("ali_waybill_service", caiNiao_ali_waybill_service);
                     }
                     // The template's encrypted data string is added to every page.
-                    caiNiaoPrint.ADD_PRINT_DATA("ProgramData", shipTemplate.CNPrintEncryptionString);
+                    if (shipTemplate != null)
+                    {
+                        caiNiaoPrint.ADD_PRINT_DATA("ProgramData", shipTemplate.CNPrintEncryptionString);
+                    }
                     //加入自定义打印数据信息
-                    string prdInfoUrl = shipTemplate.CNPrintPrdInfo;
+                    string prdInfoUrl = shipTemplate != null ? shipTemplate.CNPrintPrdInfo : null;
                     string zdyValue = string.Empty;
                     if (!string.IsNullOrEmpty(prdInfoUrl))
                     {
