@@ -174,7 +174,8 @@ namespace jalrero.OrderSaleCount.Service
                                     else
                                     {
                                         itemproduct.ProductCount += product.Nums;
-                                        itemproduct.ProductAmount += product.Price * product.Nums;
+                                        Bill_itemShortName lineShortName = this._searchProductProfitDataDao.GetProductCost(product.Outercode, product.Productname);
+                                        itemproduct.ProductAmount += (lineShortName != null && lineShortName.ProductPrice > 0 ? lineShortName.ProductPrice : product.Price) * product.Nums;
                                     }
                                 
                                 }
