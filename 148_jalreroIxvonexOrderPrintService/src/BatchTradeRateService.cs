@@ -229,10 +229,9 @@ namespace jalrero.IxvonexOrderPrint.Service
 		{
 			string result = string.Empty;
 			Ixvonex.Api.Request.TradeOrderBatchRateRequest request = new Ixvonex.Api.Request.TradeOrderBatchRateRequest();
-			// The content is inserted into the JSON text as it stands, so a quote or backslash in
-			// a template changes the request body. Example: order code 123, level 5, content
-			// "good" gives {"123":[{"starLevel" : "5","content" : "good" }]}.
-			request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + ((int)level).ToString() + "\",\"content\" : \"" + content + "\" }]}";
+			// JsonConvert.ToString quotes and escapes the content. Example: order code 123, level
+			// 5, content "good" gives {"123":[{"starLevel" : "5","content" : "good" }]}.
+			request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + ((int)level).ToString() + "\",\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
 
 			Ixvonex.Api.Response.TradeOrderBatchRateResponse response = new Ixvonex.Api.Response.TradeOrderBatchRateResponse();
 			response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
