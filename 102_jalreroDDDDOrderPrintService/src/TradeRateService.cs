@@ -240,10 +240,9 @@ namespace jalrero.DDDDOrderPrint.Service
         {
             string errors = string.Empty;
             TradeOrderBatchRateRequest request = new TradeOrderBatchRateRequest();
-            // The content is put into the JSON text as it is, so quotes or backslashes in it
-            // change the request. Example: order code 123 at level 5 with content "good" gives
-            // {"123":[{"starLevel" : "5","content" : "good" }]}.
-            request.Orders = "{" + "\"" + order.Ordercode + "\"" + ":" + "[{" + "\"starLevel\" : \"" + (int)level + "\"," + "\"content\" : \"" + content + "\" }]}";
+            // JsonConvert.ToString quotes and escapes the content. Example: order code 123 at
+            // level 5 with content "good" gives {"123":[{"starLevel" : "5","content" : "good" }]}.
+            request.Orders = "{" + "\"" + order.Ordercode + "\"" + ":" + "[{" + "\"starLevel\" : \"" + (int)level + "\"," + "\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
             TradeOrderBatchRateResponse response = new TradeOrderBatchRateResponse();
             response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
             IList<Ixvonex.Api.Domain.BatchRateResponse> listRateResponse = response.Responses;
