@@ -95,10 +95,13 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
-        /// 批量评价: the finished order is rated on the marketplace with the level and text and marked rated by the seller (2) here.
+        /// 批量评价: the finished order is rated on the marketplace with the level and text (quotes in it kept) and marked rated by the
+        /// seller (2) here.
         /// </summary>
-        [Fact]
-        public void BatchRatingRatesTheOrderOnTheMarketplaceAndMarksItRated()
+        [Theory]
+        [InlineData("好买家")]
+        [InlineData("好买家 \"五星\"")]
+        public void BatchRatingRatesTheOrderOnTheMarketplaceAndMarksItRated(string content)
         {
             int shopId = Shop(7, "阿里一号", "ALI-TOKEN-1");
             _market.Put("ixvonex", "shops", "[{\"memberId\":\"阿里一号\",\"loginId\":\"阿里一号\",\"access_token\":\"ALI-TOKEN-1\"}]");
@@ -109,12 +112,12 @@ namespace jalrero.OrderSaleCount.Tests
             ManualResetEvent finished = new ManualResetEvent(false);
             service.TradeRateFinished += states => { result = states; finished.Set(); };
 
-            service.TradeRate(new List<Bill_order> { order }, AppraiseLevelEnum.good, "好买家");
+            service.TradeRate(new List<Bill_order> { order }, AppraiseLevelEnum.good, content);
 
             Assert.True(finished.WaitOne(20000));
             Assert.True(result.Single().Success, result.Single().Errors);
             JToken rate = JArray.Parse(_market.Read("ixvonex", "orders"))[0]["orderRateInfo"]["sellerRate"];
-            Assert.Equal("好买家", (string)rate["content"]);
+            Assert.Equal(content, (string)rate["content"]);
             Assert.Equal("3", (string)rate["starLevel"]);
             Assert.Equal(2, _db.GetEntityByKey<Bill_order>(order.Id).Appraisestate);
         }
