@@ -199,6 +199,23 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Equal(2, table.Rows.Count);
         }
 
+        /// <summary>
+        /// 快递统计: a carrier's orders that share a waybill are one shipment, an order without a waybill one of its own.
+        /// </summary>
+        [Fact]
+        public void ExpressCountCountsACarriersOrdersAndTheirShipments()
+        {
+            Session own = new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+            foreach (string[] o in new[] { new[] { "E1", "YT1" }, new[] { "E2", "YT1" }, new[] { "E3", null } })
+            {
+                own.ExecuteNonQuery("insert into bill_order (shopid, ordercode, state, tradetime, logisticscompany, logisticsno, isdelete) values (7, {0}, 2, '2026-12-10 09:00:00', '圆通速递', {1}, 0)", o[0], o[1]);
+            }
+            int orderCount;
+            ExpressCountData yto = ObjectGetter.GetService<ISearchExpressCountService>().GetExpressCount(out orderCount, "2026-12-10", "2026-12-11", false).Single();
+            Assert.Equal(3, yto.OrderCount);
+            Assert.Equal(2, yto.ExpressCount);
+        }
+
         private Session OwnDbWith(params string[][] orders)
         {
             Session own = new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
