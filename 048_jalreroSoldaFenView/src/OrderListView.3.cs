@@ -763,8 +763,11 @@ namespace jalrero.SoldaFen.View
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
             // Runs on every paint, so the splitter is always placed 250 pixels above the bottom,
-            // whatever the user drags it to.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            // whatever the user drags it to, whenever the container is tall enough for that.
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
