@@ -231,7 +231,10 @@ namespace jalrero.OrderSaleCount.View
 
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         public void LoadOrderListGridColumns(IList<Bill_gridColumn> billGridColumnList, IList<Bill_column> billColumnList)
