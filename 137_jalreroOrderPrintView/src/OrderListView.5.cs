@@ -318,9 +318,12 @@ namespace jalrero.OrderPrint.View
 		}
 		private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
 		{
-			// Runs on every paint and pins the lower panel to 250 px. Nothing checks for a control
-			// shorter than 250 px, which would give a negative distance.
-			this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+			// Runs on every paint and pins the lower panel to 250 px, when the control is tall
+			// enough for that.
+			if (this.splitContainerForAll.Height - 250 >= this.splitContainerForAll.Panel1MinSize)
+			{
+				this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+			}
 		}
 		private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
 		{
