@@ -336,8 +336,16 @@ namespace jalrero.OrderPrint.View
 		}
 		private void tsCopyProductName_Click(object sender, EventArgs e)
 		{
-			// Throws when no product row is current or the cell value is null.
-			Clipboard.SetText(this.dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString());
+			// With no current product row or an empty name there is nothing to copy.
+			if (this.dgvOrderProduct.CurrentRow == null)
+			{
+				return;
+			}
+			string productName = Convert.ToString(this.dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+			if (!string.IsNullOrEmpty(productName))
+			{
+				Clipboard.SetText(productName);
+			}
 		}
 		private void tsPrintInfo_Click(object sender, EventArgs e)
 		{
