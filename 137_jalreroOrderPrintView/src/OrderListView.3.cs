@@ -307,12 +307,12 @@ namespace jalrero.OrderPrint.View
         {
             // Matches rows on the buyer nick of the current row. Rows that already match stay
             // selected, and other selected rows are not cleared.
-            string buyerName = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string buyerName = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow row in dgvOrderList.Rows)
                 {
-                    if (row.Cells["colbuyerNick"].Value.ToString() == buyerName)
+                    if (DataConvert.ToString(row.Cells["colbuyerNick"].Value) == buyerName)
                     {
                         row.Selected = true;
                     }
