@@ -79,7 +79,7 @@ namespace jalrero.SoldaFen.View
                 // default.
                 if (invoiceTmp.Basetmpid != 0)
                 {
-                    cmbBase.SelectedValue = invoiceTmp.Basetmpid.ToString();
+                    cmbBase.SelectedValue = invoiceTmp.Basetmpid;
                 }
                 else
                 {
