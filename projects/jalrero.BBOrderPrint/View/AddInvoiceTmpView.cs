@@ -70,7 +70,7 @@ namespace jalrero.BBOrderPrint.View
                 // default.
                 if (invoiceTmp.Basetmpid != 0)
                 {
-                    cmbBase.SelectedValue = invoiceTmp.Basetmpid.ToString();
+                    cmbBase.SelectedValue = invoiceTmp.Basetmpid;
                 }
                 else
                 {
