@@ -78,7 +78,7 @@ namespace jalrero.OrderPrint.View
                 // default.
                 if (invoiceTmp.Basetmpid != 0)
                 {
-                    cmbBase.SelectedValue = invoiceTmp.Basetmpid.ToString();
+                    cmbBase.SelectedValue = invoiceTmp.Basetmpid;
                 }
                 else
                 {
