@@ -83,7 +83,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 // preselected.
                 if (invoiceTmp.Basetmpid != 0)
                 {
-                    cmbBase.SelectedValue = invoiceTmp.Basetmpid.ToString();
+                    cmbBase.SelectedValue = invoiceTmp.Basetmpid;
                 }
                 else
                 {
