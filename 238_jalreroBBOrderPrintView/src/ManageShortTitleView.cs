@@ -170,7 +170,7 @@ namespace jalrero.BBOrderPrint.View
             if (dgvShortTitle.Columns[e.ColumnIndex].Name == "delete")
             {
                 string shortTitle = "";
-                string onlineKey = dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
+                string onlineKey = Convert.ToString(dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value);
                 string productName = dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
                 string outerCode = dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value.ToString();
                 if (!string.IsNullOrEmpty(onlineKey))
