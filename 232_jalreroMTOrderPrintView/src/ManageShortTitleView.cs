@@ -299,7 +299,7 @@ namespace jalrero.MTOrderPrint.View
                 string weight = "";
                 string productOnlinekey = this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
                 string productName = this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
-                string outercode = this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value.ToString();
+                string outercode = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value);
                 // Rows with no outer code are left as they are, and the grid is not changed.
                 if (!string.IsNullOrEmpty(outercode))
                 {
