@@ -478,7 +478,7 @@ namespace jalrero.YZOrderPrint.View
             }
             else
             {
-                DialogResult = DialogResult.Cancel;
+                DialogResult = DialogResult.None;
             }
         }
 
