@@ -177,13 +177,13 @@ namespace jalrero.JdOrderPrint.View
         {
             if (this.Check())
             {
-                // Setting DialogResult closes a modally shown form. A failed check therefore still
-                // closes the dialog, reported as Cancel, after the message.
+                // Setting DialogResult closes a modally shown form. A failed check leaves the
+                // dialog open after the message, so the input can be corrected.
                 base.DialogResult = DialogResult.OK;
             }
             else
             {
-                base.DialogResult = DialogResult.Cancel;
+                base.DialogResult = DialogResult.None;
             }
         }
 
