@@ -477,14 +477,14 @@ namespace jalrero.AmazonOrderPrint.View
         private void btnOK_Click(object sender, EventArgs e)
         {
             // Setting DialogResult on a modal form closes it. When Check fails, the message is
-            // shown and the dialog then closes as Cancel.
+            // shown and the dialog stays open so the input can be corrected.
             if (Check())
             {
                 DialogResult = DialogResult.OK;
             }
             else
             {
-                DialogResult = DialogResult.Cancel;
+                DialogResult = DialogResult.None;
             }
         }
         /// <summary>
