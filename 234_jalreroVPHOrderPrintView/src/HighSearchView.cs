@@ -353,9 +353,9 @@ namespace jalrero.VPHOrderPrint.View
             }
             else
             {
-                // A failed check sets Cancel, so the caller sees the dialog as cancelled after the
-                // message is shown.
-                this.DialogResult = DialogResult.Cancel;
+                // A failed check leaves the dialog open after the message, so the input can be
+                // corrected.
+                this.DialogResult = DialogResult.None;
             }
         }
 
