@@ -470,7 +470,7 @@ namespace jalrero.PDDOrderPrint.View
             }
             else
             {
-                this.DialogResult = DialogResult.Cancel;
+                this.DialogResult = DialogResult.None;
             }
         }
 
