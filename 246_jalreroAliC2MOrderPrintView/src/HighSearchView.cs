@@ -512,14 +512,14 @@ namespace jalrero.AliC2MOrderPrint.View
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // On failure DialogResult is set to Cancel rather than None, so the modal dialog
-            // closes and the caller sees a cancelled search.
+            // On failure DialogResult is set to None, so the modal dialog stays open after the
+            // message and the input can be corrected.
             if (Check())
             {
                 this.DialogResult = DialogResult.OK;
                 return;
             }
-            this.DialogResult = DialogResult.Cancel;
+            this.DialogResult = DialogResult.None;
         }
 
         /// <summary>
