@@ -157,7 +157,15 @@ namespace jalrero.KSOrderPrint.View
 		}
 		private void tsCopyProductName_Click(object sender, EventArgs e)
 		{
-			Clipboard.SetText(this.dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString());
+			if (this.dgvOrderProduct.CurrentRow == null)
+			{
+				return;
+			}
+			string productName = Convert.ToString(this.dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+			if (!string.IsNullOrEmpty(productName))
+			{
+				Clipboard.SetText(productName);
+			}
 		}
 		private void tsPrintInfo_Click(object sender, EventArgs e)
 		{
