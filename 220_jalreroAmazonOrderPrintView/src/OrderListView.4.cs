@@ -230,8 +230,15 @@ namespace jalrero.AmazonOrderPrint.View
         private void tsCopyProductName_Click(object sender, EventArgs e)
         {
             // This copies the product name of the current row in the product grid.
-            string sProductName = dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString();
-            Clipboard.SetText(sProductName);
+            if (dgvOrderProduct.CurrentRow == null)
+            {
+                return;
+            }
+            string sProductName = Convert.ToString(dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+            if (!string.IsNullOrEmpty(sProductName))
+            {
+                Clipboard.SetText(sProductName);
+            }
         }
 
         private void tsPrintInfo_Click(object sender, EventArgs e)
