@@ -780,8 +780,15 @@ namespace jalrero.TalvoVia.View
         {
             // Copies the title from the current row of the product grid, not from the order grid
             // selection.
-            string productName = dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString();
-            Clipboard.SetText(productName);
+            if (dgvOrderProduct.CurrentRow == null)
+            {
+                return;
+            }
+            string productName = Convert.ToString(dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+            if (!string.IsNullOrEmpty(productName))
+            {
+                Clipboard.SetText(productName);
+            }
         }
     }
 }
