@@ -619,8 +619,15 @@ namespace jalrero.DYDDOrderPrint.View
 
         private void tsCopyProductName_Click(object sender, EventArgs e)
         {
-            // This throws when no product row is current or its name is null.
-            Clipboard.SetText(dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString());
+            if (dgvOrderProduct.CurrentRow == null)
+            {
+                return;
+            }
+            string productName = Convert.ToString(dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+            if (!string.IsNullOrEmpty(productName))
+            {
+                Clipboard.SetText(productName);
+            }
         }
 
         private void tsPrintSetting_Click(object sender, EventArgs e)
