@@ -778,8 +778,15 @@ namespace jalrero.SnOrderPrint.View
         /// </summary>
         private void tsCopyProductName_Click(object sender, EventArgs e)
         {
-            string productName = this.dgvOrderProduct.CurrentRow.Cells["colProductName"].Value.ToString();
-            Clipboard.SetText(productName);
+            if (this.dgvOrderProduct.CurrentRow == null)
+            {
+                return;
+            }
+            string productName = Convert.ToString(this.dgvOrderProduct.CurrentRow.Cells["colProductName"].Value);
+            if (!string.IsNullOrEmpty(productName))
+            {
+                Clipboard.SetText(productName);
+            }
         }
         /// <summary>
         /// 批量修改打印信息
