@@ -540,14 +540,13 @@ namespace jalrero.KSOrderPrint.View
         //按当前买家全选
         private void tsMenuSelectOrderForOnePerson_Click(object sender, EventArgs e)
         {
-            // Every row is compared by the buyer nick of the current row. A null nick cell would
-            // throw on ToString.
-            string buyerNick = this.dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (this.dgvOrderList.Rows.Count > 0)
+            // Every row is compared by the buyer nick of the current row.
+            if (this.dgvOrderList.Rows.Count > 0 && this.dgvOrderList.CurrentRow != null)
             {
+                string buyerNick = DataConvert.ToString(this.dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow row in this.dgvOrderList.Rows)
                 {
-                    if (row.Cells["colbuyerNick"].Value.ToString() == buyerNick)
+                    if (DataConvert.ToString(row.Cells["colbuyerNick"].Value) == buyerNick)
                     {
                         row.Selected = true;
                     }
