@@ -682,12 +682,12 @@ namespace jalrero.TalvoVia.View
         {
             // Rows with the same buyer nick are added to the current selection. Rows already
             // selected stay selected.
-            string buyerNickValue = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string buyerNickValue = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow row in dgvOrderList.Rows)
                 {
-                    if (row.Cells["colbuyerNick"].Value.ToString() == buyerNickValue)
+                    if (DataConvert.ToString(row.Cells["colbuyerNick"].Value) == buyerNickValue)
                     {
                         row.Selected = true;
                     }
