@@ -425,14 +425,13 @@ namespace jalrero.WeldeNo.View
 
         private void tsMenuSelectOrderForOnePerson_Click(object sender, EventArgs e)
         {
-            // CurrentRow must exist and its nick must not be null. Matching rows are added to the
-            // current selection, which is not cleared first.
-            string text = this.dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (this.dgvOrderList.Rows.Count > 0)
+            // Matching rows are added to the current selection, which is not cleared first.
+            if (this.dgvOrderList.Rows.Count > 0 && this.dgvOrderList.CurrentRow != null)
             {
+                string text = DataConvert.ToString(this.dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow dataGridViewRow in this.dgvOrderList.Rows)
                 {
-                    if (dataGridViewRow.Cells["colbuyerNick"].Value.ToString() == text)
+                    if (DataConvert.ToString(dataGridViewRow.Cells["colbuyerNick"].Value) == text)
                     {
                         dataGridViewRow.Selected = true;
                     }
