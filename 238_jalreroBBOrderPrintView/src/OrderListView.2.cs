@@ -790,14 +790,13 @@ namespace jalrero.BBOrderPrint.View
         }
         private void tsMenuSelectOrderForOnePerson_Click(object sender, EventArgs e)
         {
-            // The current row's buyer nick must not be null. Matching rows are added to the
-            // existing selection, which is not cleared first.
-            string buyerNick = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            // Matching rows are added to the existing selection, which is not cleared first.
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string buyerNick = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow row in dgvOrderList.Rows)
                 {
-                    if (row.Cells["colbuyerNick"].Value.ToString() == buyerNick)
+                    if (DataConvert.ToString(row.Cells["colbuyerNick"].Value) == buyerNick)
                     {
                         row.Selected = true;
                     }
