@@ -549,12 +549,12 @@ namespace jalrero.MTOrderPrint.View
             }
             // Every row with the same buyer nickname as the current row is added to the selection.
             // The existing selection is kept.
-            string nickName = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string nickName = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow dr in dgvOrderList.Rows)
                 {
-                    if (dr.Cells["colbuyerNick"].Value.ToString() == nickName)
+                    if (DataConvert.ToString(dr.Cells["colbuyerNick"].Value) == nickName)
                     {
                         dr.Selected = true;
                     }
