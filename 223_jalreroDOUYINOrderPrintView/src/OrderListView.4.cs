@@ -413,14 +413,13 @@ namespace jalrero.DOUYINOrderPrint.View
             {
                 return;
             }
-            // A row whose buyer nickname is null throws here; matching extends the current
-            // selection without clearing it.
-            string strNickName = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            // Matching extends the current selection without clearing it.
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string strNickName = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow rw in dgvOrderList.Rows)
                 {
-                    if (rw.Cells["colbuyerNick"].Value.ToString() == strNickName)
+                    if (DataConvert.ToString(rw.Cells["colbuyerNick"].Value) == strNickName)
                     {
                         rw.Selected = true;
                     }
