@@ -234,12 +234,12 @@ namespace jalrero.YZOrderPrint.View
         {
             // The current row sets the buyer. Matching rows are added to the existing selection,
             // which is not cleared first.
-            string buyerNick = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string buyerNick = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow dr in dgvOrderList.Rows)
                 {
-                    if (dr.Cells["colbuyerNick"].Value.ToString() == buyerNick)
+                    if (DataConvert.ToString(dr.Cells["colbuyerNick"].Value) == buyerNick)
                     {
                         dr.Selected = true;
                     }
