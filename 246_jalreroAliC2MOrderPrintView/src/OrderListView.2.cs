@@ -651,12 +651,12 @@ namespace jalrero.AliC2MOrderPrint.View
         {//选择同一个买家的订单
             // Matching rows are added to the current selection; rows selected earlier stay
             // selected.
-            string buyName = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (dgvOrderList.Rows.Count > 0)
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string buyName = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow row in dgvOrderList.Rows)
                 {
-                    if (row.Cells["colbuyerNick"].Value.ToString() == buyName)
+                    if (DataConvert.ToString(row.Cells["colbuyerNick"].Value) == buyName)
                     {
                         row.Selected = true;
                     }
