@@ -937,16 +937,14 @@ namespace jalrero.AmazonOrderPrint.View
         /// <param name="e"></param>
         private void tsMenuSelectOrderForOnePerson_Click(object sender, EventArgs e)
         {
-            // Takes the buyer from the current row. A null nickname cell would throw here and in
-            // the loop below.
-            string buyerNick = dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-
-            if (dgvOrderList.Rows.Count > 0)
+            // Takes the buyer from the current row.
+            if (dgvOrderList.Rows.Count > 0 && dgvOrderList.CurrentRow != null)
             {
+                string buyerNick = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow dr in dgvOrderList.Rows)
                 {
                     // Rows are added to the selection and existing selections are kept.
-                    if (dr.Cells["colbuyerNick"].Value.ToString() == buyerNick)
+                    if (DataConvert.ToString(dr.Cells["colbuyerNick"].Value) == buyerNick)
                     {
                         dr.Selected = true;
                     }
