@@ -656,12 +656,12 @@ namespace jalrero.JdOrderPrint.View
         {
             // The buyer is taken from the current row. Matching rows are added to the existing
             // selection; nothing is deselected.
-            string buyerNick = this.dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value.ToString();
-            if (this.dgvOrderList.Rows.Count > 0)
+            if (this.dgvOrderList.Rows.Count > 0 && this.dgvOrderList.CurrentRow != null)
             {
+                string buyerNick = DataConvert.ToString(this.dgvOrderList.CurrentRow.Cells["colbuyerNick"].Value);
                 foreach (DataGridViewRow row in this.dgvOrderList.Rows)
                 {
-                    if (row.Cells["colbuyerNick"].Value.ToString() == buyerNick)
+                    if (DataConvert.ToString(row.Cells["colbuyerNick"].Value) == buyerNick)
                     {
                         row.Selected = true;
                     }
