@@ -144,7 +144,10 @@ namespace jalrero.KSOrderPrint.View
 		{
 			// The bottom panel is reset to 250 pixels on every paint, so any splitter drag is
 			// undone at the next repaint.
-			this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+			if (this.splitContainerForAll.Height - 250 >= this.splitContainerForAll.Panel1MinSize)
+			{
+				this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+			}
 		}
 		private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
 		{
