@@ -763,7 +763,10 @@ namespace jalrero.TalvoVia.View
         {
             // Runs on every paint, so the splitter is always placed 250 pixels above the bottom,
             // whatever the user drags it to.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
