@@ -759,7 +759,10 @@ namespace jalrero.SnOrderPrint.View
         {
             // This runs on every paint, so after a resize the splitter is put back to leave 250
             // pixels below it.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
         /// <summary>
         /// 鼠标进入搜索框时，如果是初始文字内容，则清空
