@@ -2834,7 +2834,10 @@ namespace jalrero.WeldeNo.View
         {
             // The splitter is set again on every paint, so the lower panel always stays 250 pixels
             // high, even after the user drags the splitter or resizes the control.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
