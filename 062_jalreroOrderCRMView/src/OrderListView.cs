@@ -120,7 +120,10 @@ namespace jalrero.OrderCRM.View
 
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         /// <summary>
