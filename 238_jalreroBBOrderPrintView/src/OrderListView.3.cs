@@ -122,8 +122,11 @@ namespace jalrero.BBOrderPrint.View
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e)
         {
             // The splitter is reset on every paint so the lower pane stays 250 pixels tall
-            // whatever the container height. A height below 250 gives a negative distance.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            // when the container is tall enough for that.
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
