@@ -355,8 +355,11 @@ namespace jalrero.MTOrderPrint.View {
 
         private void splitContainerForAll_Paint(object sender, PaintEventArgs e) {
             // Runs on every paint and keeps the lower panel tied to a fixed 250-pixel offset from
-            // the bottom, whatever the control height.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            // the bottom, when the control is tall enough for that.
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e) {
             // Clears the hint only when the text exactly equals the placeholder string, so
