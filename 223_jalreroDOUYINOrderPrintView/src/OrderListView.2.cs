@@ -196,7 +196,10 @@ namespace jalrero.DOUYINOrderPrint.View
         {
             // This runs on every paint, so the lower panel always keeps 250 pixels and any
             // splitter drag is undone.
-            this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+            if (this.splitContainerForAll.Height - 250 >= this.splitContainerForAll.Panel1MinSize)
+            {
+                this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
