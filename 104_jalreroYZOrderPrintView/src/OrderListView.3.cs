@@ -481,7 +481,10 @@ namespace jalrero.YZOrderPrint.View
         {
             // This runs on every paint, so after a resize the splitter is put back to leave 250
             // pixels below it.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         /// <summary>
