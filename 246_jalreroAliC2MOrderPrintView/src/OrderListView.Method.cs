@@ -243,7 +243,10 @@ namespace jalrero.AliC2MOrderPrint.View
         {
             // Runs on every paint, so the product panel is pinned to 250 pixels at the bottom and
             // any manual splitter drag is undone on the next repaint.
-            this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+            if (this.splitContainerForAll.Height - 250 >= this.splitContainerForAll.Panel1MinSize)
+            {
+                this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
