@@ -213,7 +213,10 @@ namespace jalrero.AmazonOrderPrint.View
         {
             // The bottom pane is kept at 250 pixels and the top pane takes the rest. This is set
             // on every paint, so the split follows resizes.
-            splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            if (splitContainerForAll.Height - 250 >= splitContainerForAll.Panel1MinSize)
+            {
+                splitContainerForAll.SplitterDistance = splitContainerForAll.Height - 250;
+            }
         }
 
         private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
