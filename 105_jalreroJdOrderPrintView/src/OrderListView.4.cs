@@ -155,7 +155,10 @@ namespace jalrero.JdOrderPrint.View
 		{
 			// The bottom pane is kept 250 pixels tall on each repaint. For example, a height of
 			// 600 sets the splitter to 350.
-			this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+			if (this.splitContainerForAll.Height - 250 >= this.splitContainerForAll.Panel1MinSize)
+			{
+				this.splitContainerForAll.SplitterDistance = this.splitContainerForAll.Height - 250;
+			}
 		}
 
 		private void txtSearchCondition_MouseEnter(object sender, EventArgs e)
