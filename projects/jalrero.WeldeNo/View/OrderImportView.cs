@@ -132,8 +132,10 @@ namespace jalrero.WeldeNo.View
                     Dictionary<string, Bill_order> odic = new Dictionary<string, Bill_order>();
                     // Encoding.Default is the machine's ANSI code page on .NET Framework, so the
                     // CSV must be saved in that encoding for the Chinese headers to match.
-                    StreamReader sr = new StreamReader(filePath, System.Text.Encoding.Default);
-                    odic = this.getOrderFromCsv(sr, out billProductdic);
+                    using (StreamReader sr = new StreamReader(filePath, System.Text.Encoding.Default))
+                    {
+                        odic = this.getOrderFromCsv(sr, out billProductdic);
+                    }
                     Presenter.InsertBillOrderAndProduct(odic, billProductdic);
                 }
                 DevExpress.XtraEditors.XtraMessageBox.Show("导入完成");
