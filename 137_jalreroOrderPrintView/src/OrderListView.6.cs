@@ -50,7 +50,7 @@ namespace jalrero.OrderPrint.View
 
         /// <summary>
         /// Runs when an async download started in LoadProductList finishes. UserState carries the
-        /// row index passed to DownloadDataAsync. Failed or cancelled downloads leave the image
+        /// row passed to DownloadDataAsync. Failed or cancelled downloads leave the image
         /// cell empty.
         /// </summary>
         private void wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
@@ -61,12 +61,12 @@ namespace jalrero.OrderPrint.View
                 // used only when both checks pass.
                 if (e.Error == null && !e.Cancelled)
                 {
-                    if ((int)e.UserState <= dgvOrderProduct.Rows.Count)
+                    // A row removed from the grid since the download started (another order shown
+                    // meanwhile) is skipped. The empty catch drops any exception this raises.
+                    DataGridViewRow row = e.UserState as DataGridViewRow;
+                    if (row != null && row.DataGridView == dgvOrderProduct)
                     {
-                        // The grid may have been cleared or refilled since the download started,
-                        // so this index may now point at another order's row. The empty catch
-                        // drops any exception this raises.
-                        dgvOrderProduct.Rows[(int)e.UserState].Cells["lblImage"].Value = e.Result;
+                        row.Cells["lblImage"].Value = e.Result;
                     }
                    
                 }
@@ -88,8 +88,7 @@ namespace jalrero.OrderPrint.View
             // Fills the product grid for one order. Rows are rebuilt from scratch on every call,
             // so product rows never mix between orders.
             int rowIndex = -1;
-            // Clearing first keeps row indexes 0-based for this order; the async image callbacks
-            // rely on those indexes.
+            // Clearing first keeps row indexes 0-based for this order.
             dgvOrderProduct.Rows.Clear();
             foreach (Bill_orderProduct product in orderProductList)
             {
@@ -114,10 +113,10 @@ namespace jalrero.OrderPrint.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += wc_DownloadDataCompleted;
-                            // The row index is passed as user state so the completion handler
-                            // knows which row's image cell to fill. The web image arrives later;
-                            // the rest of the row is filled at once.
-                            wc.DownloadDataAsync(new Uri(product.Photo), rowIndex);
+                            // The row is passed as user state so the completion handler knows
+                            // which row's image cell to fill. The web image arrives later; the
+                            // rest of the row is filled at once.
+                            wc.DownloadDataAsync(new Uri(product.Photo), dr);
                         }
                     }
                     else
