@@ -350,12 +350,13 @@ namespace jalrero.TalvoVia.View
         {
             try
             {
-                // The row index travels as UserState from the DownloadDataAsync call in
-                // LoadProductList. Any exception from indexing the row or setting the cell is
-                // swallowed, so a finished download never raises into the UI thread.
-                if (e.Error == null && !e.Cancelled && (int)e.UserState <= this.dgvOrderProduct.Rows.Count)
+                // The product row travels as UserState from the DownloadDataAsync call in
+                // LoadProductList; a row removed from the grid since then is skipped. Any
+                // exception from setting the cell is swallowed, so a finished download never
+                // raises into the UI thread.
+                DataGridViewRow row = e.UserState as DataGridViewRow;
+                if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == this.dgvOrderProduct)
                 {
-                    DataGridViewRow row = this.dgvOrderProduct.Rows[(int)e.UserState];
                     row.Cells["lblImage"].Value = e.Result;
                 }
             }
@@ -398,9 +399,9 @@ namespace jalrero.TalvoVia.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                            // The row index is passed as the user token so the completion handler
+                            // The row is passed as the user token so the completion handler
                             // knows which product row receives the image bytes.
-                            wc.DownloadDataAsync(new Uri(enmu.Photo), rowIndex);
+                            wc.DownloadDataAsync(new Uri(enmu.Photo), row);
                         }
                     }
                     else
