@@ -3272,8 +3272,8 @@ namespace jalrero.WeldeNo.View
         }
 
         /// <summary>
-        /// Runs when a download started in LoadProductList finishes. UserState is the row index
-        /// passed at start.
+        /// Runs when a download started in LoadProductList finishes. UserState holds the row index
+        /// and the row passed at start.
         /// </summary>
         private void wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
@@ -3282,10 +3282,11 @@ namespace jalrero.WeldeNo.View
                 // Failed or cancelled downloads leave the image cell empty.
                 if (e.Error == null && !e.Cancelled)
                 {
-                    var index = (int)e.UserState;
+                    var state = (Tuple<int, DataGridViewRow>)e.UserState;
+                    var index = state.Item1;
                     // The grid may have been cleared and refilled with fewer rows before the
                     // download ended, so the index is checked against the current row count.
-                    if (index < dgvOrderProduct.Rows.Count)
+                    if (index < dgvOrderProduct.Rows.Count && dgvOrderProduct.Rows[index] == state.Item2)
                     {
                         var row = dgvOrderProduct.Rows[index];
                         // Raw downloaded bytes go into the cell, the same form as the local-file
@@ -3332,9 +3333,9 @@ namespace jalrero.WeldeNo.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += wc_DownloadDataCompleted;
-                            // The new row's index travels as UserState so the completion handler
-                            // knows which row to fill.
-                            wc.DownloadDataAsync(new Uri(product.Photo), newRowIndex);
+                            // The new row's index and the row travel as UserState so the completion
+                            // handler knows which row to fill.
+                            wc.DownloadDataAsync(new Uri(product.Photo), Tuple.Create(newRowIndex, newRow));
                         }
                     }
                     else
