@@ -705,9 +705,9 @@ namespace jalrero.DYDDOrderPrint.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += wc_DownloadDataCompleted;
-                            // The row index travels as UserState, so the completion handler can
-                            // find the row the image belongs to.
-                            wc.DownloadDataAsync(new Uri(product.Photo), addIndex);
+                            // The row travels as UserState, so the completion handler can fill
+                            // the row the image belongs to.
+                            wc.DownloadDataAsync(new Uri(product.Photo), row);
                         }
                     }
                     else
@@ -798,11 +798,12 @@ namespace jalrero.DYDDOrderPrint.View
         {
             try
             {
-                // e.Result may only be read when there is no error and no cancellation. The
-                // UserState cast relies on the row index passed when the download started.
-                if (e.Error == null && !e.Cancelled && (int)e.UserState <= dgvOrderProduct.Rows.Count)
+                // e.Result may only be read when there is no error and no cancellation. UserState
+                // is the row passed when the download started; a row no longer in the grid
+                // (another order shown meanwhile) is skipped.
+                DataGridViewRow row = e.UserState as DataGridViewRow;
+                if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == dgvOrderProduct)
                 {
-                    DataGridViewRow row = dgvOrderProduct.Rows[(int)e.UserState];
                     try
                     {
                         // Failures to decode one image are logged and swallowed, so one bad
