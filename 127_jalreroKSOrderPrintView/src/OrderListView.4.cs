@@ -527,8 +527,8 @@ namespace jalrero.KSOrderPrint.View
 			return !string.IsNullOrEmpty(url) && (url.ToLower().IndexOf("http://") >= 0 || url.ToLower().IndexOf("ftp://") >= 0 || url.ToLower().IndexOf("https://") >= 0);
 		}
 		/// <summary>
-		/// UserState is the product row index passed to DownloadDataAsync. Errors are ignored
-		/// because the grid may have been reloaded before the download ends.
+		/// UserState is the product row passed to DownloadDataAsync; a row no longer in the grid
+		/// (reloaded before the download ends) is skipped. Errors are ignored.
 		/// </summary>
 		private void wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
 		{
@@ -536,9 +536,10 @@ namespace jalrero.KSOrderPrint.View
 			{
 				try
 				{
-					if ((int)e.UserState <= this.dgvOrderProduct.Rows.Count)
+					DataGridViewRow row = e.UserState as DataGridViewRow;
+					if (row != null && row.DataGridView == this.dgvOrderProduct)
 					{
-						this.dgvOrderProduct.Rows[(int)e.UserState].Cells["lblImage"].Value = e.Result;
+						row.Cells["lblImage"].Value = e.Result;
 					}
 				}
 				catch (Exception)
@@ -547,8 +548,8 @@ namespace jalrero.KSOrderPrint.View
 			}
 		}
 		/// <summary>
-		/// Rebuilds the product grid. Web photos load asynchronously into the image cell by row
-		/// index, and local photos load at once.
+		/// Rebuilds the product grid. Web photos load asynchronously into the image cell of their
+		/// row, and local photos load at once.
 		/// </summary>
 		private void LoadProductList(IList<Bill_orderProduct> orderProductList, int shopId)
 		{
@@ -570,7 +571,7 @@ namespace jalrero.KSOrderPrint.View
 						using (WebClient webClient = new WebClient())
 						{
 							webClient.DownloadDataCompleted += new DownloadDataCompletedEventHandler(this.wc_DownloadDataCompleted);
-							webClient.DownloadDataAsync(new Uri(product.Photo), index);
+							webClient.DownloadDataAsync(new Uri(product.Photo), row);
 						}
 					}
 					else
