@@ -492,13 +492,12 @@ namespace jalrero.BBOrderPrint.View
         {
             try
             {
-                // UserState holds the row index passed to DownloadDataAsync. The download finishes
+                // UserState holds the row passed to DownloadDataAsync. The download finishes
                 // later, so the product grid may have been cleared or refilled for another order
-                // by then. An index equal to the row count still passes this test, and the catch
-                // below swallows the resulting exception.
-                if (e.Error == null && !e.Cancelled && ((int)e.UserState) <= dgvOrderProduct.Rows.Count)
+                // by then; a row no longer in the grid is skipped.
+                DataGridViewRow grdProductRow = e.UserState as DataGridViewRow;
+                if (e.Error == null && !e.Cancelled && grdProductRow != null && grdProductRow.DataGridView == dgvOrderProduct)
                 {
-                    DataGridViewRow grdProductRow = dgvOrderProduct.Rows[((int)e.UserState)];
                     grdProductRow.Cells["lblImage"].Value = e.Result;
                 }
             }
@@ -529,10 +528,10 @@ namespace jalrero.BBOrderPrint.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                            // The row index is passed as the user token so the completed handler
-                            // knows which row gets the image bytes. The download is asynchronous
-                            // and its completion is raised after this method returns.
-                            wc.DownloadDataAsync(new Uri(orderProduct.Photo), rowIndex);
+                            // The row is passed as the user token so the completed handler knows
+                            // which row gets the image bytes. The download is asynchronous and
+                            // its completion is raised after this method returns.
+                            wc.DownloadDataAsync(new Uri(orderProduct.Photo), grdProductRow);
                         }
                     }
                     else
