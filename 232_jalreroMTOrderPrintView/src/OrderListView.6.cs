@@ -20,18 +20,18 @@ namespace jalrero.MTOrderPrint.View
     {
         /// <summary>
         /// Completion handler for the picture downloads started in LoadProductList. UserState
-        /// carries the grid row index that was current when that download began. Any exception is
-        /// swallowed, so a download that fails or arrives late leaves the picture cell as it was.
+        /// carries the grid row that download was started for. Any exception is swallowed, so a
+        /// download that fails leaves the picture cell as it was.
         /// </summary>
         private void wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
             try
             {
-                // Only a successful, uncancelled result is written. An index with no matching row
-                // ends in the empty catch below.
-                if (e.Error == null && !e.Cancelled && (int)e.UserState <= dgvOrderProduct.Rows.Count)
+                // Only a successful, uncancelled result is written, and only to a row still in
+                // the grid (another order may have been shown meanwhile).
+                var row = e.UserState as DataGridViewRow;
+                if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == dgvOrderProduct)
                 {
-                    var row = dgvOrderProduct.Rows[(int)e.UserState];
                     row.Cells["lblImage"].Value =e.Result;
                 }
             }
@@ -68,9 +68,9 @@ namespace jalrero.MTOrderPrint.View
                         using (var wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += wc_DownloadDataCompleted;
-                            // The row index is passed as user state so the completion handler can
-                            // find the row that gets the bytes.
-                            wc.DownloadDataAsync(new Uri(product.Photo), index);
+                            // The row is passed as user state so the completion handler can fill
+                            // the row that gets the bytes.
+                            wc.DownloadDataAsync(new Uri(product.Photo), row);
                         }
                     }
                     else
