@@ -217,13 +217,13 @@ namespace jalrero.YZOrderPrint.View
             try
             {
                 // This handler runs only after the download finishes, and by then the grid may
-                // have been cleared and refilled for another order. That is why the row index
-                // carried in UserState is checked against the current row count. Any failure,
-                // including a network error, is swallowed and leaves the image cell empty.
+                // have been cleared and refilled for another order. That is why the row carried
+                // in UserState must still be in the grid. Any failure, including a network error,
+                // is swallowed and leaves the image cell empty.
+                var row = e.UserState as DataGridViewRow;
                 if (e.Error == null && !e.Cancelled
-                    && ((int)e.UserState <= this.dgvOrderProduct.Rows.Count))
+                    && row != null && row.DataGridView == this.dgvOrderProduct)
                 {
-                    var row = this.dgvOrderProduct.Rows[(int)e.UserState];
                     row.Cells["lblImage"].Value = e.Result;
                 }
             }
@@ -258,9 +258,9 @@ namespace jalrero.YZOrderPrint.View
                         using (System.Net.WebClient wc = new System.Net.WebClient())
                         {
                             wc.DownloadDataCompleted += new System.Net.DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                            // The row index travels as the async user state so the completion
-                            // handler can find the row to fill.
-                            wc.DownloadDataAsync(new Uri(orderProduct.Photo), index);
+                            // The row travels as the async user state so the completion handler
+                            // can fill it.
+                            wc.DownloadDataAsync(new Uri(orderProduct.Photo), row);
                         }
                     }
                     else
