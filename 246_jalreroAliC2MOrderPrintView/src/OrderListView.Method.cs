@@ -768,12 +768,12 @@ namespace jalrero.AliC2MOrderPrint.View
         {
             try
             {
-                // The bound check allows UserState equal to Rows.Count, which would throw on
-                // indexing; that throw, like any other here, is swallowed by the empty catch, so a
-                // late download for a cleared grid leaves no trace.
-                if (e.Error == null && e.Cancelled == false && (int)e.UserState <= dgvOrderProduct.Rows.Count)
+                // UserState is the row the download was started for; a late download for a row
+                // no longer in the grid leaves no trace, and any throw here is swallowed by the
+                // empty catch.
+                DataGridViewRow drv = e.UserState as DataGridViewRow;
+                if (e.Error == null && e.Cancelled == false && drv != null && drv.DataGridView == dgvOrderProduct)
                 {
-                    DataGridViewRow drv = dgvOrderProduct.Rows[(int)e.UserState];
                     if (e.Result != null && e.Result.Length != 0)
                     {
                         drv.Cells["lblImage"].Value = e.Result;
@@ -821,11 +821,9 @@ namespace jalrero.AliC2MOrderPrint.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                            // The row index travels as the user state so the completion callback
-                            // knows which row to fill; if the product grid is reloaded before the
-                            // download finishes, the bytes land on whatever row now holds that
-                            // index.
-                            wc.DownloadDataAsync(new Uri(product.Photo), rowIndex);
+                            // The row travels as the user state so the completion callback knows
+                            // which row to fill.
+                            wc.DownloadDataAsync(new Uri(product.Photo), dr);
                         }
                     }
                     else
