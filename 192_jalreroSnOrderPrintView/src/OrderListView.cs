@@ -270,13 +270,12 @@ namespace jalrero.SnOrderPrint.View
                 // A failed or cancelled download leaves the cell without an image.
                 if (e.Error == null && !e.Cancelled)
                 {
-                    // UserState is the row index passed to DownloadDataAsync. Because the check is
-                    // "<=" rather than "<", an index equal to Count gets past it, and the indexer
-                    // throw that follows is swallowed by the empty catch. Rows may have been
-                    // cleared by a later order load before the download finishes.
-                    if ((int)e.UserState <= this.dgvOrderProduct.Rows.Count)
+                    // UserState is the row passed to DownloadDataAsync. Rows may have been
+                    // cleared by a later order load before the download finishes; such a row is
+                    // skipped.
+                    var lvwItemPro = e.UserState as DataGridViewRow;
+                    if (lvwItemPro != null && lvwItemPro.DataGridView == this.dgvOrderProduct)
                     {
-                        var lvwItemPro = this.dgvOrderProduct.Rows[(int)e.UserState];
                         lvwItemPro.Cells["lblImage"].Value =  e.Result;
                     }
                 }
@@ -319,7 +318,7 @@ namespace jalrero.SnOrderPrint.View
                         using (WebClient wc = new WebClient())
                         {
                             wc.DownloadDataCompleted += wc_DownloadDataCompleted;
-                            wc.DownloadDataAsync(new Uri(orderProductEntity.Photo), rowIndex);
+                            wc.DownloadDataAsync(new Uri(orderProductEntity.Photo), lvwItemPro);
                         }
                     }
                     else
