@@ -627,16 +627,18 @@ namespace jalrero.JdOrderPrint.View
 		}
 
 		/// <summary>
-		/// UserState is the row index passed with the download. Any failure is swallowed, which
-		/// leaves the image cell empty.
+		/// UserState is the row passed with the download; a row no longer in the grid (another
+		/// order shown meanwhile) is skipped. Any failure is swallowed, which leaves the image cell
+		/// empty.
 		/// </summary>
 		private void wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
 		{
 			try
 			{
-				if (e.Error == null && !e.Cancelled && (int)e.UserState <= this.dgvOrderProduct.Rows.Count)
+				DataGridViewRow row = e.UserState as DataGridViewRow;
+				if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == this.dgvOrderProduct)
 				{
-					this.dgvOrderProduct.Rows[(int)e.UserState].Cells["lblImage"].Value = e.Result;
+					row.Cells["lblImage"].Value = e.Result;
 				}
 			}
 			catch (Exception)
@@ -645,8 +647,8 @@ namespace jalrero.JdOrderPrint.View
 		}
 
 		/// <summary>
-		/// Images load in one of two ways. Web photos download asynchronously into the row by
-		/// index. Other photos are '|'-separated relative paths, and only the first is read from
+		/// Images load in one of two ways. Web photos download asynchronously into their row.
+		/// Other photos are '|'-separated relative paths, and only the first is read from
 		/// the application directory.
 		/// </summary>
 		private void LoadProductList(IList<Bill_orderProduct> orderProductList, int shopId)
@@ -669,7 +671,7 @@ namespace jalrero.JdOrderPrint.View
 						using (WebClient webClient = new WebClient())
 						{
 							webClient.DownloadDataCompleted += new DownloadDataCompletedEventHandler(this.wc_DownloadDataCompleted);
-							webClient.DownloadDataAsync(new Uri(current.Photo), index);
+							webClient.DownloadDataAsync(new Uri(current.Photo), dataGridViewRow);
 						}
 					}
 					else
