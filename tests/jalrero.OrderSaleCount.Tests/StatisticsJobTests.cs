@@ -268,6 +268,38 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// 关联商品 in its window: a code typed into a row's cell, after another row's code was double-clicked, relates that row's items.
+        /// </summary>
+        [Fact]
+        public void RelatingItemsByTypingACodeRelatesTheTypedRowsItems()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "SKU-1" }, new[] { "7", "T2", "2026-12-10 09:00:00", "大杯子", "SKU-2" });
+            IPresenter.IManageShortTitlePresenter presenter = ObjectGetter.GetPresenter<IPresenter.IManageShortTitlePresenter>();
+            ManageShortTitleView view = presenter.View;
+            BindingFlags inner = BindingFlags.NonPublic | BindingFlags.Instance;
+            DataGridView grid = (DataGridView)typeof(ManageShortTitleView).GetField("dgvShortTitle", inner).GetValue(view);
+            try
+            {
+                view.BindView(own.GetEntityListByWhere<Bill_orderProduct>("1=1 order by id"), new Dictionary<string, string>());
+                int code = grid.Columns["outerCode"].Index;
+                typeof(ManageShortTitleView).GetMethod("dgvShortTitle_CellDoubleClick", inner).Invoke(view, new object[] { grid, new DataGridViewCellEventArgs(code, 0) });
+                grid.CurrentCell = grid[code, 1];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "SKU-1";
+                grid.EndEdit();
+                presenter.Update((Dictionary<string, Bill_itemShortName>)typeof(ManageShortTitleView).GetField("_dicProductCode", inner).GetValue(view),
+                                 (Dictionary<string, string>)typeof(ManageShortTitleView).GetField("_dicproductName", inner).GetValue(view));
+            }
+            finally
+            {
+                presenter.Dispose();
+            }
+
+            Assert.Equal(new[] { "大杯子:SKU-1", "杯子:SKU-1" },
+                own.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Productname + ":" + p.Outercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+        }
+
+        /// <summary>
         /// A print layout of the order modules' folder (Tool/ORDERCOMMON/Report) whose detail rows show the given fields.
         /// </summary>
         private static void WriteTemplate(string name, params string[] fields)
