@@ -300,6 +300,24 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// 不同店铺选择发货人: the sender chosen for a shop is kept as that shop's default sender, under the shop's id and name.
+        /// </summary>
+        [Fact]
+        public void ChoosingSendersKeepsEachShopsSenderUnderThatShop()
+        {
+            Session own = OwnDbWith();
+            own.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, mobile) values (7, '王五', '江苏', '南京', '玄武区', '13800000000')");
+            ChooseDiffPeopleView view = ((Presenter.ChooseDiffPeoplePresenter)ObjectGetter.GetPresenter<IPresenter.IChooseDiffPeoplePresenter>()).View;
+            using (view)
+            {
+                view.BindView(null, new List<int> { 7 });
+                typeof(ChooseDiffPeopleView).GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.Equal("7:小店", own.GetEntityListByWhere<Sys_ShopDefault>("1=1").Select(d => d.Shopid + ":" + d.Shopname).Single());
+        }
+
+        /// <summary>
         /// A print layout of the order modules' folder (Tool/ORDERCOMMON/Report) whose detail rows show the given fields.
         /// </summary>
         private static void WriteTemplate(string name, params string[] fields)
