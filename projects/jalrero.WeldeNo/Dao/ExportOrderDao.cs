@@ -194,7 +194,7 @@ namespace jalrero.WeldeNo.Dao
                                 case "买家联系电话":
                                     newRow["买家联系电话"] = order.Buyerphone;
                                     break;
-                                case "收货人所在地区收货人所在地区":
+                                case "收货人所在地区":
                                     newRow["收货人所在地区"] = order.Receiverdistrict;
                                     break;
                                 case "下单时间":
@@ -275,7 +275,7 @@ namespace jalrero.WeldeNo.Dao
                             case "买家联系电话":
                                 newRow["买家联系电话"] = order.Buyerphone;
                                 break;
-                            case "收货人所在地区收货人所在地区":
+                            case "收货人所在地区":
                                 newRow["收货人所在地区"] = order.Receiverdistrict;
                                 break;
                             case "下单时间":
@@ -318,8 +318,8 @@ namespace jalrero.WeldeNo.Dao
         /// </summary>
         public DataTable GetExportOrderTable(Dictionary<int,IList<int>> sysIdAndOrderIdList)
         {
-            // This maps each order id to the session of the system it came from, so its items are
-            // later read from the same database as the order.
+            // This maps each order's position in the order list to the session of the system it
+            // came from, so its items are later read from the same database as the order.
             Dictionary<int, Session> sessionDict = new Dictionary<int, Session>();//session字典
             IList<Bill_order> orderList = new List<Bill_order>();
             if (sysIdAndOrderIdList.Count == 0)
@@ -345,9 +345,8 @@ namespace jalrero.WeldeNo.Dao
                 orderIdFilter = string.Empty;
                 foreach (int orderId in sysIdAndOrderIdList[sysId])
                 {
-                    // Order ids are the keys here, so the same id listed under two systems, or
-                    // twice in one list, makes Add throw and stops the whole export.
-                    sessionDict.Add(orderId, session);
+                    // Only the ids are collected here; the session is stored for each loaded order
+                    // below.
                     orderIdFilter += orderId.ToString() + ",";
                 }
                 // A system with an empty id list is skipped, so no query is built with an empty
@@ -361,6 +360,7 @@ namespace jalrero.WeldeNo.Dao
                 // order and then each query's result order.
                 foreach (Bill_order order in tempList)
                 {
+                    sessionDict.Add(orderList.Count, session);
                     orderList.Add(order);
                 }
                 #endregion
@@ -376,11 +376,12 @@ namespace jalrero.WeldeNo.Dao
                 billExportTable.Columns.Add(field.Fieldname);
             }
             IList<Bill_orderProduct> subList;
+            int orderIndex = 0;
             foreach (Bill_order order in orderList)
             {
-                // Items are read through the session stored for this order id, which is the system
-                // the order was loaded from.
-                subList = sessionDict[order.Id].GetEntityListByWhere<Bill_orderProduct>(" bill_order_id ={0}", order.Id);
+                // Items are read through the session stored for this order's position in the list,
+                // which is the system the order was loaded from.
+                subList = sessionDict[orderIndex++].GetEntityListByWhere<Bill_orderProduct>(" bill_order_id ={0}", order.Id);
                 if (subList.Count>0)
                 {
                     foreach (Bill_orderProduct product in subList)
@@ -480,7 +481,7 @@ namespace jalrero.WeldeNo.Dao
                                 case "买家联系电话":
                                     newRow["买家联系电话"] = order.Buyerphone;
                                     break;
-                                case "收货人所在地区收货人所在地区":
+                                case "收货人所在地区":
                                     newRow["收货人所在地区"] = order.Receiverdistrict;
                                     break;
                                 case "下单时间":
@@ -586,7 +587,7 @@ namespace jalrero.WeldeNo.Dao
                             case "买家联系电话":
                                 newRow["买家联系电话"] = order.Buyerphone;
                                 break;
-                            case "收货人所在地区收货人所在地区":
+                            case "收货人所在地区":
                                 newRow["收货人所在地区"] = order.Receiverdistrict;
                                 break;
                             case "下单时间":
