@@ -159,9 +159,9 @@ namespace jalrero.AliC2MOrderPrint.Dao
             // product name, which may match a different order's product with the same name.
             if (!string.IsNullOrEmpty(billProductEnt.Ordercode))
             {
-                // The first row with this order code supplies the short title; if no row exists
-                // the result is null and reading its Shorttitle throws.
-                Bill_orderProduct itemShortName =Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0}", billProductEnt.Ordercode);
+                // The first row with this order code and product name supplies the short title; if none
+                // exists the result is null and reading its Shorttitle throws.
+                Bill_orderProduct itemShortName =Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0} and Productname = {1}", billProductEnt.Ordercode, billProductEnt.Productname);
                 if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
                 {
                     return itemShortName.Shorttitle;
