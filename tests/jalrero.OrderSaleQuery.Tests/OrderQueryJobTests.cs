@@ -173,15 +173,20 @@ namespace jalrero.OrderSaleQuery.Tests
         public void ExportTurnsTheChosenOrdersOfEachPlatformIntoTheExportFieldsTable()
         {
             Session taobao = OrderDb("ORDERPRINT");
-            AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
+            int first = AddOrder(taobao, 7, "T1001", "小明", "王小明", "13800000001", "杯子");
             int second = AddOrder(taobao, 7, "T1002", "小红", "李红", "13900000002", "盘子");
             int tmall = AddOrder(OrderDb("ZYORDER"), 9, "M3001", "阿强", "张强", "13700000003", "锅");
 
-            // (The export keeps each order's database by the order's id alone, so two platforms' orders of the same id cannot go in one export.)
             DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(
                 new Dictionary<int, IList<int>> { { 1, new List<int> { second } }, { 0, new List<int> { tmall } } });
             Assert.Contains("订单编号", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "M3001", "T1002" }, table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["订单编号"])).OrderBy(c => c).ToArray());
+
+            // Two platforms' orders of the same id go in one export, each with its own items and receiver's district.
+            taobao.ExecuteNonQuery("update bill_order set receiverdistrict='浙江省杭州市' where id={0}", first);
+            table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(
+                new Dictionary<int, IList<int>> { { 1, new List<int> { first } }, { 0, new List<int> { tmall } } });
+            Assert.Equal(new[] { "M3001/锅/", "T1001/杯子/浙江省杭州市" }, table.Rows.Cast<DataRow>().Select(r => r["订单编号"] + "/" + r["商品名称"] + "/" + r["收货人所在地区"]).OrderBy(c => c).ToArray());
         }
 
         /// <summary>
