@@ -161,6 +161,11 @@ namespace jalrero.OrderSaleCount.Tests
             Assert.Equal(new[] { 59.5m, 46m, 0m }, days.Select(d => d.OrderAmount).ToArray());
             // another shop's statistics hold none of them
             Assert.Equal(0, ObjectGetter.GetService<IOrderListService>().SearchScalesData("2026-12-10", "2026-12-12", 8).Sum(d => (long)d.OrderCount));
+            // a one-day span is drawn as the list draws it: one point a curve
+            IList<CurvePoint> points = new List<CurvePoint>();
+            DrawingCurve chart = new DrawingCurve { Width = 965, Heigth = 280, fltYSlice = 25, DataNum1 = new[] { 59.5f }, DataNum2 = new[] { 1f }, XSlice = new[] { "2026-12-10" }, Title = "", Datastr1 = "销售额", Datastr2 = "订单数", Yname1 = "", Yname2 = "" };
+            Assert.NotNull(chart.CreatBitmap(0, ref points));
+            Assert.Equal(2, points.Count);
         }
 
         /// <summary>
