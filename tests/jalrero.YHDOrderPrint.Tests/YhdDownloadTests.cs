@@ -41,7 +41,7 @@ namespace jalrero.YHDOrderPrint.Tests
         {
             string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy-MM-dd HH:mm:ss");
             return "{\"merchantId\":\"M1\",\"orderDetail\":{\"orderCode\":\"" + code + "\",\"orderStatus\":\"" + status + "\",\"applyCancel\":" + applyCancel +
-                   ",\"orderCreateTime\":\"" + time + "\",\"updateTime\":\"" + time + "\",\"productAmount\":39.8,\"realAmount\":34.8,\"orderDeliveryFee\":5," +
+                   ",\"orderCreateTime\":\"" + time + "\",\"updateTime\":\"" + time + "\",\"productAmount\":39.8,\"realAmount\":34.8,\"orderDeliveryFee\":5,\"orderPromotionDiscount\":3," +
                    "\"goodReceiverName\":\"张三\",\"goodReceiverMoblie\":\"13800000000\",\"goodReceiverProvince\":\"浙江省\",\"goodReceiverCity\":\"杭州市\"," +
                    "\"goodReceiverCounty\":\"西湖区\",\"goodReceiverAddress\":\"浙江省杭州市西湖区文三路100号\"},\"orderItemList\":{\"orderItem\":[" + items + "]}}";
         }
@@ -209,6 +209,7 @@ namespace jalrero.YHDOrderPrint.Tests
             Assert.Equal(5, orders[1].State); // a cancel asked for and not done: 退款中
             Assert.Equal(0, orders[1].Refundstate);
             Assert.Equal(34.8m, orders[0].Payment);
+            Assert.Equal(3m, orders[0].Discountfee); // the promotion discount, with no platform or coupon discount
             Assert.Equal(shopId, orders[0].Shopid);
             Assert.Equal("文三路100号", orders[0].Receiverstreetaddress);
             Bill_orderProduct[] items = db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", orders[0].Id).OrderBy(p => p.ChildOrderCode).ToArray();
