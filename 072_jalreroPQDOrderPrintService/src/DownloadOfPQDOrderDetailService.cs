@@ -615,7 +615,18 @@ namespace jalrero.PQDOrderPrint.Service
                         }
                         if (order != null)
                         {
-                            _downloadOfPQDDetailDao.SaveOrderDetail(order, _sysShop, _isCover);
+                            try
+                            {
+                                _downloadOfPQDDetailDao.SaveOrderDetail(order, _sysShop, _isCover);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                lock (_lockobj)
+                                {
+                                    _falseNum++;
+                                }
+                            }
                             // The counter update and the progress event share one lock, so that
                             // counts are reported in order and no increments are lost between
                             // threads.
@@ -852,7 +863,7 @@ namespace jalrero.PQDOrderPrint.Service
                     return;
                 }
 
-            } while (DataConvert.ToInt(response.OrderList.Count) > 0);
+            } while (response == null || response.OrderList == null || DataConvert.ToInt(response.OrderList.Count) > 0);
             _requestFinish = true;
         }
 
