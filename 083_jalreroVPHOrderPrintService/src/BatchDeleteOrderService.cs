@@ -23,6 +23,7 @@ namespace jalrero.VPHOrderPrint.Service
         private static readonly object _lockobj = new object();
         private IBatchDeleteOrderDao _deleteOrderDao;
         private int _curIndex = 0;
+        private int _failCount = 0;
         private bool _inExc = false;
         private int _totalCount = 0;
 
@@ -39,6 +40,7 @@ namespace jalrero.VPHOrderPrint.Service
         public void DeleteOrderList(IList<Bill_order> billOrdersList)
         {
             _curIndex = 0;
+            _failCount = 0;
             _totalCount = 0;
             // State is reset first so progress text from an earlier batch does not carry over.
             _threadList1 = new Dictionary<int, Thread>();
@@ -155,8 +157,12 @@ namespace jalrero.VPHOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        // The progress text here is fixed numbers, not the real totals.
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                        // A failed order still counts as processed, so completion can be reached.
+                        lock (_lockobj)
+                        {
+                            _failCount++;
+                            FireProgressChangedSafe();
+                        }
                         Log.WriteLog("删除订单" + orderTemp.Id + "失败:" + ex.ToString());
                     }
 
@@ -183,9 +189,8 @@ namespace jalrero.VPHOrderPrint.Service
             {
                 CheckProgressChanged(_curIndex, "共 " + _totalCount + " 条订单,已删除 " + _curIndex + " 条，剩余 " + (_totalCount - _curIndex) + "条!");
             }
-            // Completion is detected by the count reaching the total, so with failed deletes the
-            // finished event never fires from here.
-            if (_curIndex >= _totalCount)
+            // Completion is detected by deleted plus failed orders reaching the total.
+            if (_curIndex + _failCount >= _totalCount)
             {
                 FireUpdateFinishedSafe();
             }
