@@ -432,7 +432,7 @@ namespace jalrero.Zhe800OrderPrint.Service
                 // Page count example: 123 orders at 50 per page give ceil(2.46) = 3 pages.
                 long maxPage = DataConvert.ToLong(Math.Ceiling(DataConvert.ToDecimal(totalCount) / request.PerPage));
                
-                for (int i = 1; i <= maxPage; i++)
+                for (int i = 1; i <= maxPage && _stopThread; i++)
                 {
                     int tempSuccessCount = 0;
                     request.Page = i;
@@ -627,7 +627,15 @@ namespace jalrero.Zhe800OrderPrint.Service
                         }
                         if (orderDetail != null)
                         {
-                            _downloadOfZhe800DetailDao.SaveOrderDetail(orderDetail, _sysShop, _isCover);
+                            try
+                            {
+                                _downloadOfZhe800DetailDao.SaveOrderDetail(orderDetail, _sysShop, _isCover);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                continue;
+                            }
 
                             // Several threads update the shared counter, so the increment and the
                             // progress report are done under one lock. This keeps the reported
@@ -743,6 +751,7 @@ namespace jalrero.Zhe800OrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 //获取所有线程id列表,遍历
