@@ -27,6 +27,7 @@ namespace jalrero.WMOrderPrint.Service
         bool _isDaownAgentOrder;//是否下载分销商订单
         DownloadMessage _message = new DownloadMessage();
         int _currentNum = 0;//当前线程下载订单的个数
+        bool _saveFailed;//Set when any order of the current run could not be saved
         /// <summary>
         /// 当前的订单总数
         /// </summary>
@@ -88,6 +89,7 @@ namespace jalrero.WMOrderPrint.Service
             // Per-run state is reset here because the same service instance is reused for each
             // download.
             _currentNum = 0;
+            _saveFailed = false;
             _stopThread = true;
             _message = new DownloadMessage();
             _threadList = new Dictionary<int, Thread>();
@@ -116,10 +118,15 @@ namespace jalrero.WMOrderPrint.Service
                 {
                     WaitAllThreadListClose(_waits);
                 }
-                // The range total reported is the filtered count computed earlier by
-                // GetOrderTotalResults, not the number saved here. GetOrderTotalResults must
+                // When every save succeeds, the range total reported is the filtered count computed
+                // earlier by GetOrderTotalResults, not the number saved here. GetOrderTotalResults must
                 // therefore run first, or the total stays at its previous value.
                 _message.TotalResults = _tatolCount;
+                if (_saveFailed)
+                {
+                    _message.IsOk = false;
+                    _message.TotalResults = _currentNum;
+                }
             }
             if (_message.IsOk)
             {
@@ -590,9 +597,18 @@ namespace jalrero.WMOrderPrint.Service
                             // supplier-delivered orders were requested and this order is
                             // supplier-delivered. This is the same rule used in the by-code save
                             // and in GetMessage's count.
-                            if (info.Order_Source.ToLower().Contains("旺铺") || _isDaownAgentOrder && Renrafen.CommonUtil.DataConvert.ToBoolean(info.Is_Supplier_Delivery))
+                            if ((info.Order_Source ?? "").ToLower().Contains("旺铺") || _isDaownAgentOrder && Renrafen.CommonUtil.DataConvert.ToBoolean(info.Is_Supplier_Delivery))
                             {
-                                _downloadOfWMDetailDao.SaveOrderDetail(info, _sysShop, _isCover);
+                                try
+                                {
+                                    _downloadOfWMDetailDao.SaveOrderDetail(info, _sysShop, _isCover);
+                                }
+                                catch (Exception ex)
+                                {
+                                    Log.WriteLog("保存订单失败,原因：" + ex.ToString());
+                                    _saveFailed = true;
+                                    continue;
+                                }
                                 // _currentNum is shared by all save threads, so the increment and
                                 // the progress event are serialized to keep the counts
                                 // consecutive.
@@ -668,9 +684,16 @@ namespace jalrero.WMOrderPrint.Service
                 wMRequest.Order_Source = "";
                 wMRequest.Delivery_Status = orderConditionEntity.Delivery_Status;
                 SaveOrderDetail(message, wMRequest, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
-                // After the update-time range has been processed without an exception, its end
+                if (_waits.Count > 0)
+                {
+                    WaitAllThreadListClose(_waits);
+                }
+                // After the update-time range has been fully saved without a failure, its end
                 // time is stored per shop as the last update download time.
-                ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(orderConditionEntity.ShopId), sysTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                if (message.IsOk && !_saveFailed)
+                {
+                    ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(orderConditionEntity.ShopId), sysTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                }
             }
             catch (Exception ex)
             {
