@@ -653,11 +653,12 @@ namespace jalrero.PQDOrderPrint.Service
         }
 
         /// <summary>
-        /// Aborts every thread recorded for the current download. If aborting throws, the flag is
-        /// cleared instead, so the remaining save loops stop themselves.
+        /// Aborts every thread recorded for the current download. The flag is cleared first, so
+        /// the save threads started for later pages stop themselves.
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> keyList = new List<int>(_threadList.Keys);
