@@ -608,8 +608,8 @@ namespace jalrero.MDOrderPrint.Service
                 {
                     foreach (OrderFullInfoList order in orders)
                     {
-                        // _stopThread is true for a running download. It becomes false only when
-                        // Stop hits an exception, and then every worker ends at its next order.
+                        // _stopThread is true for a running download. Stop clears it, and then
+                        // every worker ends at its next order.
                         if (!_stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -663,6 +663,7 @@ namespace jalrero.MDOrderPrint.Service
 
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> list = new List<int>(_threadList.Keys);
@@ -679,8 +680,6 @@ namespace jalrero.MDOrderPrint.Service
             }
             catch
             {
-                // The stop flag is cleared only when aborting throws. Workers check this flag and
-                // end at their next order.
                 _stopThread = false;
             }
         }
