@@ -584,8 +584,8 @@ namespace jalrero.WMOrderPrint.Service
                 {
                     foreach (var info in orderList)
                     {
-                        // _stopThread becomes false only when Stop fails while aborting threads.
-                        // The remaining threads then abort themselves at the next order.
+                        // _stopThread becomes false when Stop is called. The remaining threads
+                        // then abort themselves at the next order.
                         if (!_stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -640,6 +640,7 @@ namespace jalrero.WMOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // Keys are copied first so the loop does not enumerate the dictionary directly
