@@ -560,6 +560,7 @@ namespace jalrero.YHDOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> key = new List<int>(_threadList.Keys);
@@ -568,7 +569,7 @@ namespace jalrero.YHDOrderPrint.Service
                     if (_threadList[key[i]].IsAlive || _threadList[key[i]] != null)
                     {
                         // Aborting a thread that has already ended can throw. That exception is
-                        // caught below and clears the stop flag.
+                        // caught below.
                         _threadList[key[i]].Abort();//线程不存在时会有异常，进行捕获
                     }
                 }
