@@ -566,8 +566,8 @@ namespace jalrero.ZZPTOrderPrint.Service
                 {
                     foreach (ZZPTSDK.Object.Order.Order order in _orderList)
                     {
-                        // _stopThread is true while a download may run. It becomes false only when
-                        // Stop fails while aborting threads. Workers check it before each order.
+                        // _stopThread is true while a download may run. Stop clears it. Workers
+                        // check it before each order.
                         if (!this._stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -612,6 +612,7 @@ namespace jalrero.ZZPTOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            this._stopThread = false;
             try
             {
                 // The keys are copied first so the table is not enumerated while threads are
