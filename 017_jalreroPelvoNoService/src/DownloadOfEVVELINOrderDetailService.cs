@@ -680,6 +680,7 @@ namespace jalrero.PelvoNo.Service
         //结束线程
         public void Stop()
         {
+            _stopThread = false;
             // This aborts every thread recorded for the current download.
             try
             {
@@ -694,8 +695,6 @@ namespace jalrero.PelvoNo.Service
             }
             catch
             {
-                // The flag is cleared only when aborting throws. Workers check it before each
-                // order.
                 _stopThread = false;
             }
         }
