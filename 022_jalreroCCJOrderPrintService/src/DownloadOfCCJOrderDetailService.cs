@@ -663,6 +663,7 @@ namespace jalrero.CCJOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             // The keys are copied first so the dictionary is not enumerated while threads are
             // being aborted.
             try
@@ -678,7 +679,6 @@ namespace jalrero.CCJOrderPrint.Service
             }
             catch
             {
-                // _stopThread is set to false only when aborting throws.
                 _stopThread = false;
             }
         }
