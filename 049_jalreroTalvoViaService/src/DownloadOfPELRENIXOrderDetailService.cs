@@ -620,8 +620,8 @@ namespace jalrero.TalvoVia.Service
                 {
                 foreach(Order order in orderList)
                 {
-                    // _stopThread is true while running. Stop sets it false only when aborting
-                    // threads throws, and then each worker ends itself before its next order.
+                    // _stopThread is true while running. Stop sets it false, and then each
+                    // worker ends itself before its next order.
                     if (!_stopThread)
                     {
                         Thread.CurrentThread.Abort();
@@ -666,11 +666,10 @@ namespace jalrero.TalvoVia.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // Keys are copied first because the registry is indexed while threads are aborted.
-                // If any abort throws, the fallback flag tells the remaining workers to stop
-                // cooperatively.
                 List<int> threadKey = new List<int>(_threadList.Keys);
                 for (int i = 0; i < threadKey.Count; i++)
                 {
