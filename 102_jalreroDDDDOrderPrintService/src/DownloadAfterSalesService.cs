@@ -628,11 +628,11 @@ namespace jalrero.DDDDOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // Takes a copy of the keys so that workers removing themselves do not break the
-                // loop. Any exception while aborting sets _stopThread to false, and then remaining
-                // workers abort themselves at their next record.
+                // loop.
                 List<int> keys = new List<int>(_threadList.Keys);
                 for (int i = 0; i < keys.Count; i++)
                 {
