@@ -971,9 +971,8 @@ namespace jalrero.DDDDOrderPrint.Service
                     IList<OBLALIA.Response.fds.fdsOrder> orderList = oList as IList<OBLALIA.Response.fds.fdsOrder>;
                     foreach (OBLALIA.Response.fds.fdsOrder orderCode in orderList)
                     {
-                        // _stopThread is true while running. Stop sets it to false only when
-                        // aborting a thread threw an error, and remaining save threads then end
-                        // themselves here.
+                        // _stopThread is true while running. Stop sets it to false, and remaining
+                        // save threads then end themselves here.
                         if (!_stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -1091,6 +1090,7 @@ namespace jalrero.DDDDOrderPrint.Service
 
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> list = new List<int>(_threadList.Keys);
