@@ -474,9 +474,8 @@ namespace jalrero.KSOrderPrint.Service
                     foreach (var code in waitItem)
                     {
                         bool saveResult = false;
-                        // _stopThread is set to false only in Stop's catch block. When that
-                        // happens, workers stop at the next order. This early exit skips the
-                        // finally below, so the wait handle is never set.
+                        // _stopThread is set to false by Stop. When that happens, workers stop at
+                        // the next order.
                         if (!this._stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -953,13 +952,13 @@ namespace jalrero.KSOrderPrint.Service
         //停止线程
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> keys = new List<int>(_threadList.Keys);
                 for (int i = 0; i < keys.Count; i++)
                 {
-                    // The IsAlive check comes before the null check, so a null entry throws. That
-                    // exception is what triggers the stop flag in the catch.
+                    // The IsAlive check comes before the null check, so a null entry throws.
                     if (_threadList[keys[i]].IsAlive || _threadList[keys[i]] != null)
                     {
                         _threadList[keys[i]].Abort();
