@@ -611,11 +611,12 @@ namespace jalrero.BRINERENOrderPrint.Service
             }
         }
         /// <summary>
-        /// Aborts every recorded saving thread. _stopThread is only cleared when an abort throws,
-        /// which makes any remaining threads exit at their next order.
+        /// Aborts every recorded saving thread. _stopThread is cleared first, which makes any
+        /// remaining threads exit at their next order.
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> threadKeyList = new List<int>(_threadList.Keys);
