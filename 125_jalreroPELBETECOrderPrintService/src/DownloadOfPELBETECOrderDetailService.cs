@@ -793,6 +793,7 @@ namespace jalrero.PELBETECOrderPrint.Service
         #region 停止正在执行的线程
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // 将线程列表的键转换成可对该键进行修改的列表
@@ -800,8 +801,7 @@ namespace jalrero.PELBETECOrderPrint.Service
 
                 for (int i = 0; i < ThreadKeyList.Count; i++)
                 {
-                    // Every recorded thread that is still in the table is aborted. _stopThread
-                    // becomes false only if aborting throws.
+                    // Every recorded thread that is still in the table is aborted.
                     if (_threadList[ThreadKeyList[i]].IsAlive || _threadList[ThreadKeyList[i]] != null)
                     {
                         _threadList[ThreadKeyList[i]].Abort();
