@@ -773,6 +773,7 @@ namespace jalrero.AliC2MOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> keys = new List<int>(_threadList.Keys);
