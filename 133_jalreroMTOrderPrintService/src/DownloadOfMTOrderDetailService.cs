@@ -1575,8 +1575,8 @@ namespace jalrero.MTOrderPrint.Service
                     IList<string> list = ll;
                     foreach (string code in list)
                     {
-                        // _stopThread is cleared by Stop when aborting fails; the thread then
-                        // aborts itself before saving the next code.
+                        // _stopThread is cleared by Stop; the thread then aborts itself before
+                        // saving the next code.
                         if (!_stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -1638,12 +1638,12 @@ namespace jalrero.MTOrderPrint.Service
 
 
         /// <summary>
-        /// Aborts every thread recorded for this run. Any exception, including a thread map that
-        /// was changed during the walk, leaves _stopThread false so that saver threads stop
-        /// themselves.
+        /// Aborts every thread recorded for this run. _stopThread is cleared first so that saver
+        /// threads stop themselves.
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> list = new List<int>(_threadList.Keys);
