@@ -84,8 +84,7 @@ namespace jalrero.JGOrderPrint.Service
             int threadCount = Environment.ProcessorCount * 2+2;
             semaphore = new Semaphore(threadCount, threadCount);
             this._currentNum = 0;
-            // Save threads keep running while this is true; Stop only sets it to false when
-            // aborting a thread throws.
+            // Save threads keep running while this is true; Stop sets it to false.
             this._stopThread = true;
             this._message = new DownloadMessage();
             // Thread list and wait handles are reset for each run; _waits must exist before
@@ -633,6 +632,7 @@ namespace jalrero.JGOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            this._stopThread = false;
             try
             {
                 // The keys are copied first so the dictionary is not enumerated while threads are
@@ -648,7 +648,6 @@ namespace jalrero.JGOrderPrint.Service
             }
             catch
             {
-                // The stop flag is only cleared when aborting a thread throws.
                 this._stopThread = false;
             }
         }
