@@ -658,6 +658,7 @@ namespace jalrero.OrderPrint.Service
 
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 if (_threadList != null && _threadList.Count > 0)
