@@ -693,6 +693,7 @@ namespace jalrero.SelveFenOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            this._stopThread = false;
             try
             {
                 // The keys are copied before looping, so the dictionary is not enumerated directly
@@ -708,8 +709,6 @@ namespace jalrero.SelveFenOrderPrint.Service
             }
             catch
             {
-                // _stopThread becomes false only when an exception escapes the abort loop. After
-                // that, every worker still running stops at its next order.
                 this._stopThread = false;
             }
         }
