@@ -1415,6 +1415,7 @@ namespace jalrero.DOUYINOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 //获取已经实例化线程集合 20191013
@@ -1432,8 +1433,6 @@ namespace jalrero.DOUYINOrderPrint.Service
             }
             catch
             {
-                // The flag is cleared only when aborting a thread throws. Workers check this flag
-                // between orders.
                 _stopThread = false;
             }
         }
