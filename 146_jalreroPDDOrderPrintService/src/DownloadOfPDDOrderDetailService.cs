@@ -2682,6 +2682,7 @@ namespace jalrero.PDDOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> temp = new List<int>(_threadList.Keys);
