@@ -1141,8 +1141,7 @@ namespace jalrero.IxvonexOrderPrint.Service
                         foreach (EcGetOrderDetail orderInfo in orderList)
                         {
                             currentOrder = orderInfo;
-                            // Stop only clears _stopThread when aborting a thread throws;
-                            // otherwise the workers are ended by Abort itself, not by this check.
+                            // Stop clears _stopThread, so workers started after it end here.
                             if (!_stopThread)
                             {
                                 // Abort raises ThreadAbortException here; the finally block below
@@ -1209,6 +1208,7 @@ namespace jalrero.IxvonexOrderPrint.Service
         }
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // The keys are copied first because the loop reads the dictionary while
@@ -1226,8 +1226,6 @@ namespace jalrero.IxvonexOrderPrint.Service
             }
             catch
             {
-                // The flag is cleared only when an abort throws, so workers still running then
-                // stop at their next order.
                 _stopThread = false;
             }
         }
