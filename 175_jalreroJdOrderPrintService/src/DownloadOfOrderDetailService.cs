@@ -586,6 +586,7 @@ namespace jalrero.JdOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // The keys are copied first so that the table is not enumerated while it could be
