@@ -910,6 +910,7 @@ namespace jalrero.SnOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 var list = new List<int>(_threadList.Keys);
@@ -923,7 +924,6 @@ namespace jalrero.SnOrderPrint.Service
             }
             catch (Exception)
             {
-                // _stopThread is cleared only when aborting the listed threads throws.
                 _stopThread = false;
             }
         }
