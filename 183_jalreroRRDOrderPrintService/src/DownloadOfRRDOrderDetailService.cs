@@ -680,6 +680,7 @@ namespace jalrero.RRDOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
 
