@@ -770,6 +770,7 @@ namespace jalrero.YZOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 var list1 = new List<int>(_threadList.Keys);
