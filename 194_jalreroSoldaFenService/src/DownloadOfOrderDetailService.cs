@@ -715,6 +715,7 @@ namespace jalrero.SoldaFen.Service
         //关闭线程
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> allkeys = new List<int>(_threadList.Keys);
