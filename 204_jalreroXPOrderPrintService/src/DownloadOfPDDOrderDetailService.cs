@@ -1147,7 +1147,7 @@ namespace jalrero.XPOrderPrint.Service
                     foreach (string order in orders)
                     {
                         // _stopThread is set to true at the start of each run. Here false means
-                        // stop, and Stop sets it to false only when its own abort loop throws.
+                        // stop, and Stop sets it to false.
                         if (!_stopThread)
                         {
                             Thread.CurrentThread.Abort();
@@ -1210,6 +1210,7 @@ namespace jalrero.XPOrderPrint.Service
 
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // The ids are copied first because finishing threads remove themselves from
@@ -1218,8 +1219,7 @@ namespace jalrero.XPOrderPrint.Service
                 for (int i = 0; i < threadIds.Count; i++)
                 {
                     // An entry that was removed between the copy and this lookup makes the indexer
-                    // throw. That lands in the catch below, which is the only place _stopThread is
-                    // set to false.
+                    // throw. That lands in the catch below.
                     if (_threadList[threadIds[i]].IsAlive || _threadList[threadIds[i]] != null)
                     {
                         _threadList[threadIds[i]].Abort();
