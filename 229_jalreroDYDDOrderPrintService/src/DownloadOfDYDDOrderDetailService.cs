@@ -722,6 +722,7 @@ namespace jalrero.DYDDOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 List<int> list = new List<int>(_threadList.Keys);
