@@ -734,6 +734,7 @@ namespace jalrero.BBOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
 
