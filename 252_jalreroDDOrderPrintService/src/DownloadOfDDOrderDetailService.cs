@@ -597,6 +597,7 @@ namespace jalrero.DDOrderPrint.Service
         private static bool _stopThread;
         public void Stop()
         {
+            _stopThread = false;
            
             try
             {
