@@ -930,6 +930,7 @@ namespace jalrero.CaiGouDan.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             try
             {
                 // The keys are copied first, so the dictionary is not enumerated while threads are
@@ -945,7 +946,6 @@ namespace jalrero.CaiGouDan.Service
             }
             catch
             {
-                // The flag is switched only when aborting throws.
                 _stopThread = false;
             }
         }
