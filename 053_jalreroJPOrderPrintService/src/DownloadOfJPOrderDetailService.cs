@@ -601,7 +601,15 @@ namespace jalrero.JPOrderPrint.Service
 
                             // Saves run in parallel against the shared DAO and the shop taken from
                             // _sysShop.
-                            _downloadOfJPDetailDao.SaveOrderDetail(order, _sysShop);
+                            try
+                            {
+                                _downloadOfJPDetailDao.SaveOrderDetail(order, _sysShop);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                continue;
+                            }
 
                             // The counter and the progress event are kept under one lock, so the
                             // numbers are reported in order across workers. The handlers run on
