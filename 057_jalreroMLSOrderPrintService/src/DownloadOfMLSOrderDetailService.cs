@@ -593,7 +593,15 @@ namespace jalrero.MLSOrderPrint.Service
                         }
                         if (order != null)
                         {                        
-                            _downloadOfMLSDetailDao.SaveOrderDetail(order, _sysShop, this._isCover);
+                            try
+                            {
+                                _downloadOfMLSDetailDao.SaveOrderDetail(order, _sysShop, this._isCover);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                continue;
+                            }
                             // Several workers update the shared counter, so the increment and the
                             // progress event run under one lock. This keeps the numbers from
                             // skipping or repeating.
