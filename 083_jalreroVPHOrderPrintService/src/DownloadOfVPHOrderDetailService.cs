@@ -527,7 +527,15 @@ namespace jalrero.VPHOrderPrint.Service
                             }
                             if(orderInfo==null)
                             { continue; }
-                            _downloadOfVPHDetailDao.SaveOrderDetail(orderInfo, _sysShop, _isCover);
+                            try
+                            {
+                                _downloadOfVPHDetailDao.SaveOrderDetail(orderInfo, _sysShop, _isCover);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                continue;
+                            }
                             // The counter and the progress event are updated under one lock, so
                             // concurrent threads never report the same or a skipped count.
                             lock (_lockObject)
