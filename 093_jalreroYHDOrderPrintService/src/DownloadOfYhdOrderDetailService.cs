@@ -517,7 +517,15 @@ namespace jalrero.YHDOrderPrint.Service
                         }
                         if (orderInfo != null)
                         {
-                            _downloadOfYhdOrderDetailDao.SaveOrderDetail(orderInfo, _sysShop.Id, _isCover);
+                            try
+                            {
+                                _downloadOfYhdOrderDetailDao.SaveOrderDetail(orderInfo, _sysShop.Id, _isCover);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                continue;
+                            }
                             // The counter and the progress event are shared by up to five save
                             // threads, so both are updated under one static lock.
                             lock (_lockobj)
