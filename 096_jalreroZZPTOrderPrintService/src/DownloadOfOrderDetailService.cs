@@ -575,7 +575,15 @@ namespace jalrero.ZZPTOrderPrint.Service
                         }
                         if (order != null)
                         {
-                            _downLoadOrderDetailDao.SaveOrder(_sysShop, order);
+                            try
+                            {
+                                _downLoadOrderDetailDao.SaveOrder(_sysShop, order);
+                            }
+                            catch (Exception saveEx)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + saveEx.ToString());
+                                continue;
+                            }
 
                             // The lock serialises the shared counter and the progress event across
                             // all worker threads. Without it, increments could be lost. Both
