@@ -248,6 +248,17 @@ namespace jalrero.VPHOrderPrint.Tests
             Assert.False(retry.Enabled);
         }
 
+        /// <summary>
+        /// One order code typed with a trailing separator, as several are typed, is looked up without it.
+        /// </summary>
+        [Fact]
+        public void DownloadByOneCode_WithATrailingSeparator_SavesThatOrder()
+        {
+            ObjectGetter.GetService<IDownloadOfOrderDetailService>().DownloadOrderDetail(new OrderConditionEntity { ShopId = _shopId, IsSearchByCode = true, OrderCodes = "V1002;" });
+
+            Assert.Equal(new[] { "V1002" }, Orders().Select(o => o.Ordercode).ToArray());
+        }
+
         [Fact]
         public void Download_SavesEachOrdersGoodsFromItsDetail()
         {
