@@ -322,7 +322,10 @@ namespace jalrero.OrderSaleCount.Service
 
         private void FireUpdateFinished()
         {
-
+            if (_updateFinished != null)
+            {
+                this._updateFinished(this._curIndex, "共 " + this._totalCount + " 条订单,已修改 " + this._curIndex + " 条");
+            }
         }
 
         private void FireUpdateFinishedSafe()
