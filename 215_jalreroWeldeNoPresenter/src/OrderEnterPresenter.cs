@@ -152,7 +152,7 @@ namespace jalrero.WeldeNo.Presenter
         public void saveProductToBillProduct(string Ordercode, IList<int> addProductToBillProductList)
         {
             // One order product is built per product id and inserted in a single call. Totalprice
-            // is set to the unit price here, not taken from Payment.
+            // is taken from Payment, as in getProductToBillDic.
             IList<Bill_orderProduct> sysorderProductList = new List<Bill_orderProduct>();
             foreach (int item in addProductToBillProductList)
             {
@@ -165,7 +165,7 @@ namespace jalrero.WeldeNo.Presenter
                 sysProduct.Nums = billproduct.Nums;
                 sysProduct.Outercode = billproduct.Outercode;
                 sysProduct.Price = billproduct.Price;
-                sysProduct.Totalprice = billproduct.Price;
+                sysProduct.Totalprice = billproduct.Payment;
                 sysProduct.Productname = billproduct.Productname;
                 sysProduct.Productsellproperty = billproduct.Sellproperty;
 
@@ -197,7 +197,7 @@ namespace jalrero.WeldeNo.Presenter
                 sysProduct.Price = billproduct.Price;
                 sysProduct.Productname = billproduct.Productname;
                 sysProduct.Productsellproperty = billproduct.Sellproperty;
-                // Unlike saveProductToBillProduct, Totalprice comes from Payment, and the
+                // Totalprice comes from Payment; unlike saveProductToBillProduct, the
                 // third-party fields are copied as well.
                 sysProduct.Totalprice = billproduct.Payment;
 
