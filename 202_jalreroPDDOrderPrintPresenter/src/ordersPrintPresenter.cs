@@ -662,7 +662,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 // Provinces holds names separated by ';'. Matching is by substring, not equality:
                 // with Provinces "Zhejiang;Jiangsu" and Receiverdistrict "Jiangsu Suzhou Gusu",
                 // the segment "Jiangsu" is found at index 0, so this template's Id is returned.
-                string[] ss = temp.Provinces.Split(';');
+                string[] ss = temp.Provinces.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string s in ss)
                 {
                     if (order.Receiverdistrict.IndexOf(s) >= 0)
