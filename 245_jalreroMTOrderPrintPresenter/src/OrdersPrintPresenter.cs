@@ -617,10 +617,8 @@ namespace jalrero.MTOrderPrint.Presenter
             // first match wins, so two templates that share a province resolve to the earlier one.
             foreach (Sys_shipTemplate temp in Temps)
             {
-                // Provinces holds names separated by semicolons. A trailing semicolon leaves an
-                // empty entry, and IndexOf of an empty string returns 0, so that entry matches
-                // every order.
-                string[] ttemp = temp.Provinces.Split(';');
+                // Provinces holds names separated by semicolons; empty entries are dropped.
+                string[] ttemp = temp.Provinces.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string str in ttemp)
                 {
                     // This is a substring test, not an equality test. For example, an entry of "江"
