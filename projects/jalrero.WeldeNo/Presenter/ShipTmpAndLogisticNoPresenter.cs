@@ -299,16 +299,15 @@ namespace jalrero.WeldeNo.Presenter
                 {
                     Bill_order order0 = dicMatchOrder[order.Shopid + "_" + telphone + "_" + order.Receivername][0];
                     // A mismatch goes under a longer key that includes the district (or, below,
-                    // the street). Each such entry is created fresh rather than appended. So two
-                    // more orders with the same differing district overwrite each other, and each
-                    // mismatch counts as at most one extra group.
+                    // the street). Orders with the same non-empty district (or street) share that
+                    // group; an empty one always gets a group of its own.
                     if (string.IsNullOrEmpty(order.Receiverdistrict) || order0.Receiverdistrict != order.Receiverdistrict)
                     {
-                        dicMatchOrder[order.Shopid + "_" + telphone + "_" + order.Receivername + "_" + order.Receiverdistrict] = new List<Bill_order>() { order };
+                        AddToGroup(dicMatchOrder, order.Shopid + "_" + telphone + "_" + order.Receivername + "_" + order.Receiverdistrict, order, !string.IsNullOrEmpty(order.Receiverdistrict));
                     }
                     else if (string.IsNullOrEmpty(order.Receiverstreetaddress) || order0.Receiverstreetaddress != order.Receiverstreetaddress)
                     {
-                        dicMatchOrder[order.Shopid + "_" + telphone + "_" + order.Receivername + "_" + order.Receiverstreetaddress] = new List<Bill_order>() { order };
+                        AddToGroup(dicMatchOrder, order.Shopid + "_" + telphone + "_" + order.Receivername + "_" + order.Receiverstreetaddress, order, !string.IsNullOrEmpty(order.Receiverstreetaddress));
                     }
                     else
                     {
@@ -321,6 +320,21 @@ namespace jalrero.WeldeNo.Presenter
                 dicMatchOrder[order.Shopid + "_" + telphone + "_" + order.Receivername] = new List<Bill_order>() { order };
             }
             return dicMatchOrder;
+        }
+
+        private static void AddToGroup(Dictionary<string, List<Bill_order>> dic, string key, Bill_order order, bool merge)
+        {
+            List<Bill_order> group;
+            if (merge && dic.TryGetValue(key, out group))
+            {
+                group.Add(order);
+                return;
+            }
+            while (dic.ContainsKey(key))
+            {
+                key += "_";
+            }
+            dic[key] = new List<Bill_order>() { order };
         }
 
         public void SavePrinterAndTmp(Bill_printSet billPrintSet)
