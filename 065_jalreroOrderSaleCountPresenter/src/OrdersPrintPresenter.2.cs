@@ -151,7 +151,7 @@ namespace jalrero.OrderSaleCount.Presenter
                                     if (!provincesOrderList.ContainsKey(_billOrderList[i])) {
                                         provincesOrderList.Add(_billOrderList[i], true);
                                     }
-                                } else if (tempPartner.UncoverRemark.IndexOf(",") > 0 || tempPartner.UncoverRemark.IndexOf("，") > 0) {
+                                } else if (tempPartner.UncoverRemark.IndexOf(",") > 0 || tempPartner.UncoverRemark.IndexOf("，") > 0 || tempPartner.UncoverRemark.IndexOf("、") > 0) {
                                     string uncoverRemark = tempPartner.UncoverRemark.Replace("，", ",").Replace("、", ",");
                                     string[] uncoverRemSize = uncoverRemark.Split(',');
                                     foreach (string uncoverStrLog in uncoverRemSize) {
