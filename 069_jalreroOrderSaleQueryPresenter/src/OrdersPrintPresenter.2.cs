@@ -188,12 +188,10 @@ namespace jalrero.OrderSaleQuery.Presenter
                                 }
                                 else
                                 {
-                                    // The remark is treated as a list only when a comma appears
-                                    // after the first character. "、" is normalised only inside
-                                    // this branch. "A，B、C" becomes A, B and C, while a remark
-                                    // holding only "、" falls to the single-value branch as one
-                                    // string.
-                                    if (lp.UncoverRemark.IndexOf(",") > 0 || lp.UncoverRemark.IndexOf("，") > 0)
+                                    // The remark is treated as a list only when a comma or "、"
+                                    // appears after the first character. "A，B、C" becomes A, B
+                                    // and C.
+                                    if (lp.UncoverRemark.IndexOf(",") > 0 || lp.UncoverRemark.IndexOf("，") > 0 || lp.UncoverRemark.IndexOf("、") > 0)
                                     {
                                         string remark = lp.UncoverRemark.Replace("，", ",").Replace("、", ",");
                                         string[] remarks = remark.Split(',');
