@@ -512,7 +512,7 @@ namespace jalrero.JdOrderPrint.Presenter
                                     else
                                     {
                                         //是多个地址使用“,”分割形式
-                                        if (Info.UncoverRemark.IndexOf(",") > 0 || Info.UncoverRemark.IndexOf("，") > 0)
+                                        if (Info.UncoverRemark.IndexOf(",") > 0 || Info.UncoverRemark.IndexOf("，") > 0 || Info.UncoverRemark.IndexOf("、") > 0)
                                         {
                                             var UncoverRemarkArr = Info.UncoverRemark.Replace("，", ",").Replace("、", ",").Split(',');
                                             foreach (var item1 in UncoverRemarkArr)
