@@ -616,12 +616,12 @@ namespace jalrero.PDDOrderPrint.Presenter
                                     }
                                     else
                                     {
-                                        // A remark holding a full or half-width comma after its
-                                        // first character is read as a list. '，' and '、' are
+                                        // A remark holding a full or half-width comma or '、' after
+                                        // its first character is read as a list. '，' and '、' are
                                         // normalised to ',' before splitting, empty parts are
                                         // ignored, and any part found in the street address fails
                                         // the order.
-                                        if (logistics.UncoverRemark.IndexOf(",") > 0 || logistics.UncoverRemark.IndexOf("，") > 0)
+                                        if (logistics.UncoverRemark.IndexOf(",") > 0 || logistics.UncoverRemark.IndexOf("，") > 0 || logistics.UncoverRemark.IndexOf("、") > 0)
                                         {
                                             string value = string.Empty;
                                             foreach (string items in logistics.UncoverRemark.Replace("，", ",").Replace("、", ",").Split(','))
