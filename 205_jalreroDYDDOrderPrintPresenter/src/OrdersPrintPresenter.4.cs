@@ -633,11 +633,11 @@ namespace jalrero.DYDDOrderPrint.Presenter
                                     }
                                     else
                                     {
-                                        // The text is split only when ',' or '，' appears after its
-                                        // first character. '，' and '、' are then treated as ','.
+                                        // The text is split only when ',', '，' or '、' appears after
+                                        // its first character. '，' and '、' are then treated as ','.
                                         // For example "A，B、C" becomes A, B and C, each matched
                                         // against the street address.
-                                        if (logisticsPartner.UncoverRemark.IndexOf(",") > 0 || logisticsPartner.UncoverRemark.IndexOf("，") > 0)
+                                        if (logisticsPartner.UncoverRemark.IndexOf(",") > 0 || logisticsPartner.UncoverRemark.IndexOf("，") > 0 || logisticsPartner.UncoverRemark.IndexOf("、") > 0)
                                         {
                                             string[] array = logisticsPartner.UncoverRemark.Replace("，", ",").Replace("、", ",").Split(',');
                                             foreach (string str in array)
