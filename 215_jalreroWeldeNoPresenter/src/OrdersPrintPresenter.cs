@@ -188,7 +188,7 @@ namespace jalrero.WeldeNo.Presenter
                                             dic.Add(list[i], true);
                                         }
                                     }
-                                    else if (info.UncoverRemark.IndexOf(",") > 0 || info.UncoverRemark.IndexOf("，") > 0)
+                                    else if (info.UncoverRemark.IndexOf(",") > 0 || info.UncoverRemark.IndexOf("，") > 0 || info.UncoverRemark.IndexOf("、") > 0)
                                     {
                                         string[] strs = info.UncoverRemark.Replace("，", ",").Replace("、", ",").Split(
                                             ',');
