@@ -3632,7 +3632,7 @@ namespace jalrero.TalvoVia.Presenter
                                             DicList.Add(billOrderList[j], true);
                                         }
                                     }
-                                    else if (cpPartner.UncoverRemark.IndexOf(",") > 0 || cpPartner.UncoverRemark.IndexOf("，") > 0)//检测出的信息是多个地点
+                                    else if (cpPartner.UncoverRemark.IndexOf(",") > 0 || cpPartner.UncoverRemark.IndexOf("，") > 0 || cpPartner.UncoverRemark.IndexOf("、") > 0)//检测出的信息是多个地点
                                     {
                                         var cpAddress = cpPartner.UncoverRemark.Replace("，", ",").Replace("、", ",");
                                         string[] cpAddressList = cpAddress.Split(new char[] { ',' });
