@@ -671,7 +671,7 @@ namespace jalrero.MTOrderPrint.Presenter
                                             DicList.Add(temp[i], true);
                                         }
                                     }
-                                    else if (logisRe.UncoverRemark.IndexOf(",") > 0 || logisRe.UncoverRemark.IndexOf("，") > 0)
+                                    else if (logisRe.UncoverRemark.IndexOf(",") > 0 || logisRe.UncoverRemark.IndexOf("，") > 0 || logisRe.UncoverRemark.IndexOf("、") > 0)
                                     {
                                         // The full-width comma and the 、 separator are both
                                         // normalised to "," before splitting. Empty pieces are
