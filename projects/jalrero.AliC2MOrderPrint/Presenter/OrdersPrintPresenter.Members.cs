@@ -3641,11 +3641,11 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                                     }
                                     else
                                     {
-                                        // A remark that contains an ASCII or full-width comma
-                                        // after its first character is split into entries. The
-                                        // enumeration comma is also treated as a separator. Each
+                                        // A remark that contains an ASCII, full-width or
+                                        // enumeration comma after its first character is split
+                                        // into entries. Each
                                         // entry is then searched for in the street address.
-                                        if ((logi.UncoverRemark.IndexOf(",") > 0 || logi.UncoverRemark.IndexOf("，") > 0))
+                                        if ((logi.UncoverRemark.IndexOf(",") > 0 || logi.UncoverRemark.IndexOf("，") > 0 || logi.UncoverRemark.IndexOf("、") > 0))
                                         {
                                             string[] UncoverRemarks = logi.UncoverRemark.Replace("，", ",").Replace("、", ",").Split(',');
 
