@@ -234,7 +234,7 @@ namespace jalrero.BBOrderPrint.Presenter
                                     // full-width commas or 、, and all three are normalised to ','
                                     // before splitting. A separator at index 0 does not count,
                                     // because the test is > 0.
-                                    if (res.UncoverRemark.IndexOf(",") > 0 || res.UncoverRemark.IndexOf("，") > 0)
+                                    if (res.UncoverRemark.IndexOf(",") > 0 || res.UncoverRemark.IndexOf("，") > 0 || res.UncoverRemark.IndexOf("、") > 0)
                                     {
                                         string[] remarkParts = res.UncoverRemark.Replace("，", ",").Replace("、", ",").Split(',');
                                         foreach (var item2 in remarkParts)
