@@ -302,7 +302,7 @@ namespace jalrero.SoldaFen.Presenter
                                             dicList.Add(billOrderList[i], true);
                                         }
                                     }
-                                    else if ((partner.UncoverRemark.IndexOf(",") > 0) || (partner.UncoverRemark.IndexOf("，") > 0))
+                                    else if ((partner.UncoverRemark.IndexOf(",") > 0) || (partner.UncoverRemark.IndexOf("，") > 0 || partner.UncoverRemark.IndexOf("、") > 0))
                                     {
                                         string str2 = partner.UncoverRemark.Replace("，", ",").Replace("、", ",");
                                         strArray = str2.Split(new char[] { ',' });
