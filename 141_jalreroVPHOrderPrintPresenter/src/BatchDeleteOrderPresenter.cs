@@ -99,10 +99,8 @@ namespace jalrero.VPHOrderPrint.Presenter
                     if (picUrl.Length > 0 && !string.IsNullOrEmpty(picUrl[0]))
                     {
                          string pic = AppConfig.CurrentDomainDirectory + picUrl[0];
-                         // Cuts the path at its last backslash, so the path that is checked and
-                         // deleted is the part before the file name.
-                         int i = pic.LastIndexOf("\\");
-                         string n = pic.Substring(0, i);
+                         // The full photo path is checked and deleted.
+                         string n = pic;
                         if (System.IO.File.Exists(n))
                         {
                             System.IO.File.Delete(n);
