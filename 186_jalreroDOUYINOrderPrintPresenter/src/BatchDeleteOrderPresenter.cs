@@ -76,10 +76,8 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                     if ((photos.Length == 0) || string.IsNullOrEmpty(photos[0]))
                         continue;
                     string destTagetPath = Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + photos[0];
-                    // The part after the last backslash is dropped. For "img\a\1.jpg" under the
-                    // app directory, the path checked ends in "img\a".
-                    var lastIndex = destTagetPath.LastIndexOf("\\");
-                    string photoPath = destTagetPath.Substring(0, lastIndex);
+                    // The full photo path is checked and deleted.
+                    string photoPath = destTagetPath;
                     if (File.Exists(photoPath))
                     {
                         File.Delete(photoPath);
