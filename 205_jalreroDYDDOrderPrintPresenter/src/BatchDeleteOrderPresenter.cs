@@ -74,8 +74,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
                     {
                         // The stored path is relative to the application directory.
                         string targetPath = AppConfig.CurrentDomainDirectory + p[0];
-                        int index = targetPath.LastIndexOf("\\");
-                        string newFileName = targetPath.Substring(0, index);
+                        // The full photo path is checked and deleted.
+                        string newFileName = targetPath;
                         if (File.Exists(newFileName))
                         {
                             File.Delete(newFileName);
