@@ -87,7 +87,6 @@ namespace jalrero.TalvoVia.Presenter
             OrderAndProductDetailEntity orderAndProductDetailEntity = null;
             string[] picxx;
             string image;
-            int lastIndex;
             string directory;
             
             foreach (int orderId in _orderCode)
@@ -101,11 +100,8 @@ namespace jalrero.TalvoVia.Presenter
                     if (picxx.Length > 0 && !string.IsNullOrEmpty(picxx[0]))
                     {
                         image = AppConfig.CurrentDomainDirectory + picxx[0];
-                        // The text before the last backslash is taken, and it is removed only if a
-                        // file exists at that path.
-                        lastIndex = image.LastIndexOf("\\");
-                        // A path with no backslash would give -1 here and make Substring throw.
-                        directory = image.Substring(0,lastIndex);
+                        // The full photo path is checked and deleted.
+                        directory = image;
                         if (File.Exists(directory))
                         {
                             File.Delete(directory);
