@@ -92,10 +92,8 @@ namespace jalrero.MTOrderPrint.Presenter
                     {
                         string bcd = AppConfig.CurrentDomainDirectory + au[0];
                         
-                        // The path is cut at the last backslash, so the part after it is dropped
-                        // before the existence check.
-                        int io = bcd.LastIndexOf(@"\");
-                        string bcdy= bcd.Substring(0, io);
+                        // The full photo path is checked and deleted.
+                        string bcdy= bcd;
                         if (File.Exists(bcdy))
                         {
                             File.Delete(bcdy);
