@@ -81,11 +81,8 @@ namespace jalrero.BBOrderPrint.Presenter
                         continue;
                     }
                     string fileName = AppConfig.CurrentDomainDirectory + images[0];
-                    // Everything from the last backslash on is cut off. For "img\a\p.jpg" the path
-                    // checked is the base directory + "img\a"; with no backslash, Substring(0, -1)
-                    // throws.
-                    int image = fileName.LastIndexOf("\\");
-                    string fileNamed = fileName.Substring(0, image);
+                    // The full photo path is checked and deleted.
+                    string fileNamed = fileName;
                     if (File.Exists(fileNamed))
                     {
                         File.Delete(fileNamed);                                
