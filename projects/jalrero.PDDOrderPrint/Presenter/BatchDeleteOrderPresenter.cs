@@ -80,10 +80,8 @@ namespace jalrero.PDDOrderPrint.Presenter
                     }
                     string filename = AppConfig.CurrentDomainDirectory + arrFilenames[0];
 
-                    // Removes the text after the last backslash, so the path that gets checked and
-                    // deleted is the one before that backslash.
-                    int index = filename.LastIndexOf("\\");
-                    string _fileDirectory = filename.Substring(0, index);
+                    // The full photo path is checked and deleted.
+                    string _fileDirectory = filename;
                     if (File.Exists(_fileDirectory))
                     {
                         File.Delete(_fileDirectory);
