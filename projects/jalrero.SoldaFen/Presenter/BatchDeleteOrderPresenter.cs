@@ -73,12 +73,8 @@ namespace jalrero.SoldaFen.Presenter
                         // added, so it must start with one.
                         var pre = AppConfig.CurrentDomainDirectory + photos[0];
 
-                        //下载路径+相对路径=全路径  去掉最后一个斜线之后的  
-                        int last = pre.LastIndexOf("\\");
-                        // This cuts the text after the last backslash and tests the remaining path
-                        // with File.Exists. If there is no backslash, last is -1 and Substring
-                        // throws.
-                        var jx = pre.Substring(0, last);
+                        // The full photo path is checked and deleted.
+                        var jx = pre;
                         if (File.Exists(jx))
                         {
                             File.Delete(jx);
