@@ -865,6 +865,10 @@ namespace jalrero.OrderSaleCount.Presenter
                     vo.xmldata = DataTransform.obj2Xml(typeof(Orders), orderList);
                     string requestXml = InterfaceAPI.CreateOrder(vo);
                     ResponseVO responseVO = DataTransform.Deserialize(typeof(ResponseVO), requestXml) as ResponseVO;
+                    if (responseVO == null)
+                    {
+                        continue;
+                    }
                     ResponseData responseData = responseVO.responseData;
                     // A status of "0" means failure and shows the message. Any other status saves
                     // mail_no on every order in the group and prints the returned PDF data.
