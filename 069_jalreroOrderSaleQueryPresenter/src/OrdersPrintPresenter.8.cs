@@ -1048,6 +1048,10 @@ namespace jalrero.OrderSaleQuery.Presenter
 
                     string result = YunDaSDK.InterfaceAPI.CreateOrder(req);
                     YunDaSDK.ResponseVO response = (YunDaSDK.ResponseVO)YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), result);
+                    if (response == null)
+                    {
+                        continue;
+                    }
 
                     YunDaSDK.ResponseData responseData = (YunDaSDK.ResponseData)response.responseData;
                     // Status "0" means the order was rejected, and the message is shown. Any other
