@@ -542,15 +542,15 @@ namespace jalrero.AmazonOrderPrint.Presenter
                         });
 
                         YunDaSDK.ResponseVO cancelResponse = YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), cancelResult) as YunDaSDK.ResponseVO;
-                        YunDaSDK.ResponseData responseData = cancelResponse.responseData;
+                        YunDaSDK.ResponseData responseData = null == cancelResponse ? null : cancelResponse.responseData;
 
                         // Only status "0" counts as failure. Any other status is treated as a
                         // successful cancel.
-                        if (responseData.status == "0")
+                        if (null != responseData && responseData.status == "0")
                         {
                             resMsg = resMsg + responseData.msg + ";";
                         }
-                        else
+                        else if (null != responseData)
                         {
                             foreach (var source in _billOrderList)
                             {
