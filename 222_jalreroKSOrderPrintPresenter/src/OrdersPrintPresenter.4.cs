@@ -425,17 +425,16 @@ namespace jalrero.KSOrderPrint.Presenter
 
                         strCode = YunDaSDK.InterfaceAPI.CancelOrder(reqVO);
                         YunDaSDK.ResponseVO resVO = YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), strCode) as YunDaSDK.ResponseVO;
-                        // Assumes the response deserialised. A null response or null responseData
-                        // throws here, whereas the other branches check for null first.
-                        YunDaSDK.ResponseData resData = resVO.responseData;
+                        // A reply that can't be parsed gives no response data and is skipped.
+                        YunDaSDK.ResponseData resData = null == resVO ? null : resVO.responseData;
 
                         // For this courier a status of "0" is the failure case. Any other status
                         // is treated as a successful cancel.
-                        if (resData.status == "0")
+                        if (null != resData && resData.status == "0")
                         {
                             strCancelResult = strCancelResult + resData.msg + ";";
                         }
-                        else
+                        else if (null != resData)
                         {
                             foreach (Bill_order order1 in _billOrderList)
                             {
