@@ -2273,14 +2273,14 @@ namespace jalrero.TalvoVia.Presenter
 
                     YunDaSDK.ResponseVO responses = YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), xmlResponse) as YunDaSDK.ResponseVO;
 
-                    YunDaSDK.ResponseData responseData = responses.responseData;
+                    YunDaSDK.ResponseData responseData = null == responses ? null : responses.responseData;
 
                     // For 韵达, status "0" means failure; any other status is treated as success.
-                    if (responseData.status == "0")
+                    if (null != responseData && responseData.status == "0")
                     {
                         msg = msg + responseData.msg + ";";
                     }
-                    else
+                    else if (null != responseData)
                     {
 
                         foreach (Bill_order billOrder in _billOrderList)
