@@ -436,6 +436,20 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// 打印快递单 merged (合并): two orders of one receiver at another district than the first order's both stay, in one group.
+        /// </summary>
+        [Fact]
+        public void MergedExpressSlipsKeepEveryOrderOfAReceiverAtASecondAddress()
+        {
+            Func<string, Bill_order> order = d => new Bill_order { Shopid = 7, Receivermobile = "139", Receivername = "李雷", Receiverdistrict = d, Receiverstreetaddress = "中山路1号" };
+
+            Dictionary<string, List<Bill_order>> groups = ObjectGetter.GetPresenter<IPresenter.IShipTmpAndLogisticNoPresenter>()
+                .UniteOrder(new List<Bill_order> { order("江苏省 南京市 玄武区"), order("浙江省 杭州市 余杭区"), order("浙江省 杭州市 余杭区") });
+
+            Assert.Equal(new[] { 1, 2 }, groups.Values.Select(g => g.Count).OrderBy(c => c));
+        }
+
+        /// <summary>
         /// 电子面单 with a 圆通 network account (the OBTEVO courier client, as the e-waybill print calls it): one number for the group of
         /// orders, signed with the account's key, and its 大头笔 (the receiver's city) from the courier stand-in, which keeps the number
         /// under the order codes; a wrong key is refused with the courier's reason.
