@@ -256,6 +256,26 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// 修改卖家备注: the notes of the chosen orders are saved on the service's workers, and when all are done the window is closed.
+        /// </summary>
+        [Fact]
+        public void SellerNoteSavesTheNotesAndClosesItsWindowWhenDone()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", "A" }, new[] { "7", "T2", "2026-12-10 09:00:00", "碗", "B" });
+            IList<Bill_order> orders = own.GetEntityListByWhere<Bill_order>("1=1");
+            foreach (Bill_order o in orders)
+            {
+                o.Orderremark = "加急";
+            }
+            Presenter.BatchEditSellerNotePresenter presenter = (Presenter.BatchEditSellerNotePresenter)ObjectGetter.GetPresenter<IPresenter.IBatchEditSellerNotePresenter>();
+
+            presenter.OnUpdateRemark(orders);
+
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => !presenter.View.Flag, 20000));
+            Assert.All(own.GetEntityListByWhere<Bill_order>("1=1"), o => Assert.Equal("加急", o.Orderremark));
+        }
+
+        /// <summary>
         /// 设置 → 关联商品: giving an item the code of another relates them: the order items under the old code take the new one and the
         /// name is kept under the new code.
         /// </summary>
