@@ -160,10 +160,14 @@ namespace jalrero.MTOrderPrint.Tests
             // a download ends when 开始下载 is given back
             System.Threading.AutoResetEvent ended = new System.Threading.AutoResetEvent(false);
             start.EnabledChanged += delegate { if (start.Enabled) ended.Set(); };
+            // the dialog's end runs on the download thread, which turns the retry on after 开始下载
+            System.Threading.AutoResetEvent retryOn = new System.Threading.AutoResetEvent(false);
+            retry.EnabledChanged += delegate { if (retry.Enabled) retryOn.Set(); };
 
             // its Load starts the download of the typed code
             view.Show();
-            Pump(ended);
+            Pump(retryOn);
+            ended.Reset();
 
             Assert.True(retry.Enabled);
             Assert.Empty(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "MT1009"));
