@@ -210,7 +210,7 @@ namespace jalrero.OrderSaleCount.Tests
         [Fact]
         public void ExpressCountCountsACarriersOrdersAndTheirShipments()
         {
-            Session own = new Session(DbTypeEnum.Sqlite, "Data Source=" + Path.Combine(_ownDir, "nsdata.sdf"));
+            Session own = OwnDbWith();
             foreach (string[] o in new[] { new[] { "E1", "YT1" }, new[] { "E2", "YT1" }, new[] { "E3", null } })
             {
                 own.ExecuteNonQuery("insert into bill_order (shopid, ordercode, state, tradetime, logisticscompany, logisticsno, isdelete) values (7, {0}, 2, '2026-12-10 09:00:00', '圆通速递', {1}, 0)", o[0], o[1]);
