@@ -87,18 +87,21 @@ namespace jalrero.DYDDOrderPrint.Tests
                 view.InitOrderCodes("5009", false);
                 System.Windows.Forms.Control start = view.Controls.Find("btnStart", true).Single();
                 System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+                System.Windows.Forms.Control bar = view.Controls.Find("renrafenProgressBarByDistr", true).Single();
+                // the download thread gives 开始下载 back before it sets the retry and the counts, which end the run
+                Func<bool> ended = () => start.Enabled && bar.Controls.Cast<System.Windows.Forms.Control>().Any(c => c.Text.StartsWith("总共下载"));
 
                 // its Load starts the download of the typed code
                 view.Show();
-                Pump(() => start.Enabled);
+                Pump(ended);
 
                 Assert.True(retry.Enabled);
                 Assert.Empty(site.Db.GetEntityListByWhere<Bill_order>("1=1"));
                 market.Put("douyin", "distr_orders", "[" + Order("5009", 1, 1765000000) + "]");
                 retry.PerformClick();
-                Pump(() => start.Enabled);
+                Pump(ended);
                 // reported as saved (the count by which the list refreshes)
-                Assert.Contains(view.Controls.Find("renrafenProgressBarByDistr", true).Single().Controls.Cast<System.Windows.Forms.Control>(), c => c.Text.Contains("1条成功，0条失败"));
+                Assert.Contains(bar.Controls.Cast<System.Windows.Forms.Control>(), c => c.Text.Contains("1条成功，0条失败"));
                 view.Close();
 
                 Assert.Equal("5009", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
