@@ -215,6 +215,13 @@ namespace jalrero.AmazonOrderPrint.Tests
             Assert.True(retry.Enabled);
             _market.Put("amazon", "orders", "[" + Order(Seller, "171-0009", "Unshipped", 2) + "]");
             click(retry);
+            // the download thread goes on after it sets the buttons, and the dialog's closing aborts a live one: it is let end first
+            System.Threading.Thread download = (System.Threading.Thread)typeof(View.DownloadOfOrderDetailView).GetField("thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            for (int i = 0; i < 400 && download.IsAlive; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                download.Join(50);
+            }
             view.Close();
 
             Assert.Equal(new[] { "171-0009" }, ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(0, 0, -1, "", -1, 0, 0).billOrderList.Select(o => o.Ordercode).ToArray());

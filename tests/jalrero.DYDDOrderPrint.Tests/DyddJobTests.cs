@@ -85,11 +85,12 @@ namespace jalrero.DYDDOrderPrint.Tests
                 View.DownloadOfOrderDetailView view = presenter.View;
                 view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayDistrView, site.ShopId, null);
                 view.InitOrderCodes("5009", false);
-                System.Windows.Forms.Control start = view.Controls.Find("btnStart", true).Single();
                 System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
                 System.Windows.Forms.Control bar = view.Controls.Find("renrafenProgressBarByDistr", true).Single();
-                // the download thread gives 开始下载 back before it sets the retry and the counts, which end the run
-                Func<bool> ended = () => start.Enabled && bar.Controls.Cast<System.Windows.Forms.Control>().Any(c => c.Text.StartsWith("总共下载"));
+                // a run ends with its download thread, which sets the retry and the counts after it gives 开始下载 back, and then reports
+                // the counts: the dialog is closed only after that
+                System.Reflection.FieldInfo thread = typeof(View.DownloadOfOrderDetailView).GetField("thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Func<bool> ended = () => !((Thread)thread.GetValue(view)).IsAlive;
 
                 // its Load starts the download of the typed code
                 view.Show();

@@ -174,6 +174,13 @@ namespace jalrero.MTOrderPrint.Tests
             _market.Put("mt", "orders", "[" + Order("MT1009", "1", "0", 30) + "]");
             retry.PerformClick();
             Pump(ended);
+            // the download thread goes on after it sets the buttons, and the dialog's closing aborts a live one: it is let end first
+            System.Threading.Thread download = (System.Threading.Thread)typeof(View.DownloadOfOrderDetailView).GetField("thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            for (int i = 0; i < 400 && download.IsAlive; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                download.Join(50);
+            }
             view.Close();
 
             Assert.Equal("张三", Saved("MT1009").Receivername);

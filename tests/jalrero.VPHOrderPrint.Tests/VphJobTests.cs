@@ -242,6 +242,13 @@ namespace jalrero.VPHOrderPrint.Tests
             _market.Put("vip", "orders", "[" + Order("V1009", 10, 60) + "]");
             retry.PerformClick();
             Pump(changed);
+            // the download thread goes on after it sets the buttons, and the dialog's closing aborts a live one: it is let end first
+            System.Threading.Thread download = (System.Threading.Thread)typeof(View.DownloadOfOrderDetailView).GetField("thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            for (int i = 0; i < 400 && download.IsAlive; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                download.Join(50);
+            }
             view.Close();
 
             Assert.Equal(new[] { "V1009" }, Listed(Condition(0)));
