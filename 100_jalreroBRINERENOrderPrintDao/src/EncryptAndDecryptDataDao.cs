@@ -70,29 +70,28 @@ namespace jalrero.BRINERENOrderPrint.Dao
                 foreach (KeyValuePair<int, IList<Bill_order>> keyValue in shopDic)
                 {
                     string erroMsg = string.Empty;
-                    // Fields go name, then phone, then address; a failure skips the remaining
-                    // fields for that shop.
-                    bool isSuccesss = GetBatchDecryptData(keyValue.Value, "name", ref erroMsg);
-                    if (isSuccesss)
+                    // Fields go name, then phone, then address; every field is tried for the
+                    // shop, and an order failing any field is removed.
+                    foreach (string type in new string[] { "name", "phone", "address" })
                     {
-                        isSuccesss = GetBatchDecryptData(keyValue.Value, "phone", ref erroMsg);
-                        if (isSuccesss)
+                        foreach (Bill_order order in keyValue.Value)
                         {
-                            isSuccesss = GetBatchDecryptData(keyValue.Value, "address", ref erroMsg);
+                            order.IsDecrypt = false;
                         }
-                    }
-                    if (!isSuccesss)
-                    {
-                        Log.WriteLog("解密失败!" + erroMsg);
-                    }
-                    //遍历当前这部分订单,如果解密失败,就移除掉
-                    foreach (Bill_order order in keyValue.Value)
-                    {
-                        // IsDecrypt reflects the last field processed, so an order whose later
-                        // field was never attempted keeps the state from the earlier pass.
-                        if (!order.IsDecrypt && !needRemoveOrder.Contains(order))
+                        bool isSuccesss = GetBatchDecryptData(keyValue.Value, type, ref erroMsg);
+                        if (!isSuccesss)
                         {
-                            needRemoveOrder.Add(order);
+                            Log.WriteLog("解密失败!" + erroMsg);
+                        }
+                        //遍历当前这部分订单,如果解密失败,就移除掉
+                        foreach (Bill_order order in keyValue.Value)
+                        {
+                            // IsDecrypt reflects the field just processed, so failures are
+                            // collected after each pass.
+                            if (!order.IsDecrypt && !needRemoveOrder.Contains(order))
+                            {
+                                needRemoveOrder.Add(order);
+                            }
                         }
                     }
                 }
@@ -124,7 +123,7 @@ namespace jalrero.BRINERENOrderPrint.Dao
         /// <summary>
         /// Decrypts one field, given by type as "name", "phone" or "address", for orders that all
         /// belong to the shop of the first order. Returns false on an empty list, a failed call, or
-        /// any per-order error; exceptions are logged and do not change the result.
+        /// any per-order error; exceptions are logged and give false.
         /// </summary>
         public bool GetBatchDecryptData(IList<Bill_order> orderList, string type, ref string erroMsg)
         {
@@ -157,8 +156,8 @@ namespace jalrero.BRINERENOrderPrint.Dao
                         {
                             order.IsDecrypt = false;
                             var cipherInfo = new CipherInfoByDecrypt();
-                            // The request is keyed by DYOrderCode, while replies below are matched
-                            // on Ordercode; the two must hold the same value for a reply to apply.
+                            // The request is keyed by DYOrderCode, and replies below are matched
+                            // on the same key.
                             cipherInfo.auth_id = order.DYOrderCode;
                             switch (type)
                             {
@@ -207,7 +206,7 @@ namespace jalrero.BRINERENOrderPrint.Dao
                             //解密数据
                             foreach (Bill_order orderDecrypt in orderList)
                             {
-                                var decryptDetail = decryptInfos.Find(d => d.auth_id == orderDecrypt.Ordercode);
+                                var decryptDetail = decryptInfos.Find(d => d.auth_id == orderDecrypt.DYOrderCode);
                                 if (decryptDetail != null)
                                 {
                                     // A failed order keeps IsDecrypt false, which the caller uses
@@ -252,9 +251,9 @@ namespace jalrero.BRINERENOrderPrint.Dao
             }
             catch (Exception ex)
             {
-                // An exception is only logged; the method still returns isSuccess, which may be
-                // true.
+                // An exception is logged and the method returns false.
                 Log.WriteLog("批量获取解密信息报错，" + ex);
+                isSuccess = false;
             }
             return isSuccess;
         }
@@ -274,8 +273,7 @@ namespace jalrero.BRINERENOrderPrint.Dao
                     j++;
                     //每50条数据调用一次接口
                     var cipherInfo = new CipherInfoBySensitive();
-                    // Details without a cipher for the chosen field are skipped before the batch
-                    // check.
+                    // Details without a cipher for the chosen field are not added to the batch.
                     cipherInfo.auth_id = orderDetail.order_id;
 
                     switch (type)
@@ -290,16 +288,14 @@ namespace jalrero.BRINERENOrderPrint.Dao
                             cipherInfo.cipher_text = orderDetail.post_addr.encrypt_detail;
                             break;
                     }
-                    // Skipping with continue also skips the batch check, so if the last detail has
-                    // no cipher, the pending batch is never sent.
-                    if (string.IsNullOrEmpty(cipherInfo.cipher_text))
+                    // A detail with no cipher is not added, but the batch check still runs.
+                    if (!string.IsNullOrEmpty(cipherInfo.cipher_text))
                     {
-                        continue;
+                        cipherInfos.Add(cipherInfo);
                     }
-                    cipherInfos.Add(cipherInfo);
                     // Same 50-per-call rule as decryption, counted over all details including
                     // skipped ones.
-                    if (j % 50 == 0 || j == orderOrderList.Count)
+                    if ((j % 50 == 0 || j == orderOrderList.Count) && cipherInfos.Count > 0)
                     {
                         var request = new OrderBatchSensitiveRequest();
                         request.cipher_infos = cipherInfos;
@@ -397,14 +393,13 @@ namespace jalrero.BRINERENOrderPrint.Dao
                             cipherInfo.cipher_text = orderItem.EncryptReceiverAddress;
                             break;
                     }
-                    // As in the other overload, an order without cipher text at the end of the
-                    // list leaves the last batch unsent.
-                    if (string.IsNullOrEmpty(cipherInfo.cipher_text))
+                    // As in the other overload, an order without cipher text is not added, but
+                    // the batch check still runs.
+                    if (!string.IsNullOrEmpty(cipherInfo.cipher_text))
                     {
-                        continue;
+                        cipherInfos.Add(cipherInfo);
                     }
-                    cipherInfos.Add(cipherInfo);
-                    if (j % 50 == 0 || j == orderList.Count)
+                    if ((j % 50 == 0 || j == orderList.Count) && cipherInfos.Count > 0)
                     {
                         var request = new OrderBatchSensitiveRequest();
                         request.cipher_infos = cipherInfos;
@@ -468,6 +463,7 @@ namespace jalrero.BRINERENOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("批量获取脱敏信息报错，" + ex);
+                isSuccess = false;
             }
             return isSuccess;
         }
@@ -579,6 +575,7 @@ namespace jalrero.BRINERENOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("批量获取加密信息报错，" + ex);
+                isSuccess = false;
             }
             return isSuccess;
         }
