@@ -59,10 +59,9 @@ namespace KSSDK.Common
 
 			var dtNow = DateTime.UtcNow;
 			if (Now.HasValue) {
-				dtNow = Now.Value;
+				dtNow = Now.Value.ToUniversalTime();
 			}
-			// Unlike KSUtil.GetTimeStamp, the value is not converted to UTC first, so a local
-			// DateTime is counted as if it were UTC.
+			// The value is converted to UTC first, so a local DateTime is counted from the UTC epoch.
 			long time = Convert.ToInt64((dtNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds);
 			return time.ToString();
         }
