@@ -131,8 +131,9 @@ namespace KSSDK
                     repResult = (T)Activator.CreateInstance(typeof(T));
                 }
                 // Appends the error after any raw body, so Body holds both the reply and the
-                // failure message.
+                // failure message; error_msg carries it to the callers that read the platform's.
                 repResult.Body += string.Format("    接口请求出错,错误信息:{0}", e.Message);
+                repResult.error_msg = e.Message;
             }
 			return repResult;
 		}
@@ -498,6 +499,7 @@ namespace KSSDK
             }
             catch (Exception e)
             {
+                throw;
             }
 
             return result;
