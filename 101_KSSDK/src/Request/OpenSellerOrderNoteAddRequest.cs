@@ -44,7 +44,7 @@ namespace KSSDK.Request
         }
 
         /// <summary>
-        /// The string form leaves out flag, so only the typed form carries the memo level.
+        /// The string form carries every field, the memo level included, as text.
         /// </summary>
         public IDictionary<string, string> GetParameters()
         {
@@ -52,6 +52,7 @@ namespace KSSDK.Request
             parameters.Add("note", this.note);
             parameters.Add("orderId", this.orderId);
             parameters.Add("staffId", this.staffId);
+            parameters.Add("flag", this.flag.ToString());
             return parameters;
         }
 
