@@ -48,7 +48,7 @@ namespace KSSDK.Request
         }
 
         /// <summary>
-        /// orderProductId is never sent in either form, so setting it has no effect on the call.
+        /// orderProductId is sent in both forms when it is set.
         /// </summary>
         public IDictionary<string, string> GetParameters()
         {
@@ -57,6 +57,10 @@ namespace KSSDK.Request
             parameters.Add("newSkuId", this.newSkuId);
             parameters.Add("oldSkuId", this.oldSkuId);
             parameters.Add("orderId", this.orderId);
+            if (!string.IsNullOrEmpty(this.orderProductId))
+            {
+                parameters.Add("orderProductId", this.orderProductId);
+            }
             return parameters;
         }
 
@@ -71,6 +75,10 @@ namespace KSSDK.Request
             parameters.Add("itemId", long.Parse(this.itemId));
             parameters.Add("oldSkuId", long.Parse(this.oldSkuId));
             parameters.Add("newSkuId", long.Parse(this.newSkuId));
+            if (!string.IsNullOrEmpty(this.orderProductId))
+            {
+                parameters.Add("orderProductId", long.Parse(this.orderProductId));
+            }
             return parameters;
         }
     }
