@@ -44,12 +44,12 @@ namespace jalrero.DDDDOrderPrint.Service
         /// </summary>
         private bool _inExc = false;
         /// <summary>
-        /// Row count of the section being copied. It is reset before each section, and the progress
-        /// check compares _curIndex against it.
+        /// Row count of the section being copied. It is reset before each section and sets that
+        /// section's page count.
         /// </summary>
         private int _totalCount = 0;
         /// <summary>
-        /// Grand total of all five sections, used only in the progress messages.
+        /// Grand total of all five sections, used in the progress messages and the finish check.
         /// </summary>
         private int _countNum = 0;
         #endregion
@@ -95,8 +95,7 @@ namespace jalrero.DDDDOrderPrint.Service
                 #endregion
                 #region 添加订单商品
 
-                // The count is re-read here because it ends this section's paging and also feeds
-                // the finish check in FireProgressChanged.
+                // The count is re-read here because it ends this section's paging.
                 _totalCount = GetOrderProductCount();
 
                 pageCount = _totalCount / 5000;   //总页数
@@ -304,7 +303,6 @@ namespace jalrero.DDDDOrderPrint.Service
                 }
                 catch (Exception ex)
                 {
-                    CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                     Log.WriteLog("删除订单" + order.Id + "失败:"+ ex);
                 }
                 // The count goes up while the lock is held, so a progress report always sees a
@@ -491,10 +489,9 @@ namespace jalrero.DDDDOrderPrint.Service
                 // 2500 done reports 7500 remaining.
                 CheckProgressChanged.Invoke(this._curIndex, "共 " + _countNum + " 条订单," + "已添加 " + _curIndex + " 条，剩余 " + (_countNum - _curIndex) + "条!");
             }
-            // _curIndex keeps growing across sections while _totalCount holds only the current
-            // section, so after the first section this test is true on every row and the finish
-            // event fires again each time.
-            if (_curIndex >= _totalCount)
+            // _curIndex keeps growing across sections, so it is compared against the grand total
+            // and the finish event fires once, when the last row of all sections is reached.
+            if (_curIndex == _countNum)
             {
                 FireUpdateFinishedSafe();
             }
