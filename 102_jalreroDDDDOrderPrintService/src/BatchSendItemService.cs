@@ -96,8 +96,8 @@ namespace jalrero.DDDDOrderPrint.Service
         /// <param name="listOrder"></param>
         public void SendItem(IList<Bill_order> listOrder)
         {
-            // Counters are reset here before the worker starts, so progress from an earlier run
-            // does not carry over; the result list and shop cache are not reset.
+            // Counters and the result list are reset here before the worker starts, so progress
+            // from an earlier run does not carry over; the shop cache is not reset.
             _totalCount = 0;
             _successCount = 0;
             _curIndex = 0;
@@ -343,13 +343,13 @@ namespace jalrero.DDDDOrderPrint.Service
                     entity = new SendItemStateEntity();
                     entity.orderId = item.Id;
                     entity.Success = true;
-                    // The cache is read without the lock; only writes are locked, and a shop may
-                    // be fetched twice before it is cached.
-                    if (dicIdAndShop.ContainsKey(item.Shopid))
+                    // The cache is read and written under the lock, and a shop may be fetched
+                    // twice before it is cached.
+                    lock (_lockobj)
                     {
-                        shop = dicIdAndShop[item.Shopid];
+                        dicIdAndShop.TryGetValue(item.Shopid, out shop);
                     }
-                    else
+                    if (shop == null)
                     {
                         shop = ToolServer.ShopData.GetShopById(item.Shopid);
                     }
