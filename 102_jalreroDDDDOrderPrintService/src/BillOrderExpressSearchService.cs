@@ -567,9 +567,9 @@ namespace jalrero.DDDDOrderPrint.Service
                 request.Cache = false;
                 request.CompanyCode = company;
                 LogisticsOrderTraceGetResposne logisticsVerifyResponse = Renrafen.ToolBox.Tool.ToolServer.PDD.NewOrder.LogisticsOrderTraceGet(request, order.Shopid);
-                // A marketplace error message yields null, which sends the order to the fallback
-                // lookups.
-                if (logisticsVerifyResponse != null && logisticsVerifyResponse.errorResponse != null && !string.IsNullOrEmpty(logisticsVerifyResponse.errorResponse.error_msg))
+                // A marketplace error message or no reply yields null, which sends the order to the
+                // fallback lookups.
+                if (logisticsVerifyResponse == null || (logisticsVerifyResponse.errorResponse != null && !string.IsNullOrEmpty(logisticsVerifyResponse.errorResponse.error_msg)))
                 {
                     response = null;
                 }
