@@ -200,7 +200,10 @@ namespace jalrero.DDDDOrderPrint.Service
            
 
             // Starts the workers and fills message.TotalResults before blocking below.
-            StartSave(refundList, ref message);
+            lock (_lockThreadCount)
+            {
+                StartSave(refundList, ref message);
+            }
 
             /*
              线程保存*/
@@ -607,9 +610,12 @@ namespace jalrero.DDDDOrderPrint.Service
                 finally
                 {
 
-                    // Removes the entry without a lock while other threads may be adding to the
-                    // same dictionary.
-                    _threadList.Remove(Thread.CurrentThread.ManagedThreadId);//移除线程
+                    // Removes the entry under the same lock that the starting thread holds while
+                    // adding to the dictionary.
+                    lock (_lockThreadCount)
+                    {
+                        _threadList.Remove(Thread.CurrentThread.ManagedThreadId);//移除线程
+                    }
             
                     semaphore.Release();
                     // Setting the done event is what releases WaitAllThreadListClose; a worker
