@@ -116,16 +116,16 @@ namespace jalrero.DDDDOrderPrint.Service
                     {
                         foreach (Ixvonex.Api.Domain.TradeFreightSendGoodsAddress address in addressResults)
                         {
-                            // Location must be "province,city,district". Fewer than three parts
-                            // throws IndexOutOfRangeException.
-                            string[] provinces = address.Location.Split(',');
+                            // Location is expected as "province,city,district". Missing parts
+                            // are left empty.
+                            string[] provinces = (address.Location ?? string.Empty).Split(',');
                             deliveryAddresss.Add(new Bill_deliveryAddress()
                             {
                                 Shopid = shop.Id,
                                 Contact = address.ContactName,
                                 Province = provinces[0],
-                                City = provinces[1],
-                                District = provinces[2],
+                                City = provinces.Length > 1 ? provinces[1] : string.Empty,
+                                District = provinces.Length > 2 ? provinces[2] : string.Empty,
                                 Streetaddress = address.Address,
                                 Zip = address.Postcode,
                                 Telephone = address.Telephone,
