@@ -46,6 +46,7 @@ namespace jalrero.DDDDOrderPrint.Service
         private delegate void GetFdsOrderListResponse(OBLALIA.Request.fds.FdsOrderListGetRequest request, out OBLALIA.Response.fds.FdsOrderListGetResponse response, int shopId);
         private bool _isWait;
         private int _waitCount;
+        private DateTime _waitEndTime;
 
         public event DownloadDetailProgressChanged ProgressChanged;
 
@@ -361,18 +362,19 @@ namespace jalrero.DDDDOrderPrint.Service
                             }
                             else
                             {
-                                message.IsOk = false;
+                                message.IsOk = true;
                                 return;
                             }
                             req.page_size = 100;
                             // Pages are read from the last one down to the first. Only the last
-                            // page is fetched directly. Every lower page is the one requested in
-                            // the background during the previous iteration, so `response` holds
-                            // the result for the current count when the loop body starts.
+                            // page, or one whose background request failed, is fetched directly.
+                            // Every lower page is the one requested in the background during the
+                            // previous iteration, so `response` holds the result for the current
+                            // count when the loop body starts.
                             for (count = totalPage; count >= 1; count--)
                             {
                                 IList<OBLALIA.Response.fds.fdsOrder> orderList = new List<OBLALIA.Response.fds.fdsOrder>();
-                                if (count == totalPage)
+                                if ((count == totalPage) || (response == null))
                                 {
                                     req.page = count;
                                     request.param_fds_order_list_get_request = Newtonsoft.Json.JsonConvert.SerializeObject(req);
@@ -398,10 +400,13 @@ namespace jalrero.DDDDOrderPrint.Service
                                             // seen in two windows is saved only once. The order
                                             // number is recorded as soon as it is queued for
                                             // saving.
-                                            if (!_orderCode.Contains(order.orderMaskSn))
+                                            lock (_lockdowm)
                                             {
-                                                orderList.Add(order);
-                                                _orderCode.Add(order.orderMaskSn);
+                                                if (!_orderCode.Contains(order.orderMaskSn))
+                                                {
+                                                    orderList.Add(order);
+                                                    _orderCode.Add(order.orderMaskSn);
+                                                }
                                             }
                                         }
                                     }
@@ -469,6 +474,10 @@ namespace jalrero.DDDDOrderPrint.Service
                                         GetResponse.EndInvoke(out response, iasy);
                                     }
                                 }
+                                else
+                                {
+                                    message.IsOk = false;
+                                }
                             }
                         }
                     }
@@ -517,15 +526,17 @@ namespace jalrero.DDDDOrderPrint.Service
                             // queued behind it.
                             _waitCount++;
                         }
+                        DateTime throttledAt = DateTime.Now;
                         lock (_lockCount)
                         {
-                            if (!_requestFinish && !_isWait)
+                            if (!_requestFinish && (!_isWait || (throttledAt >= _waitEndTime)))
                             {
                                 _isWait = true;
                                 Renrafen.CommonUtil.Log.WriteLog("执行休眠");
                                 Application.DoEvents();
                                 Thread.Sleep(60000);
                                 Renrafen.CommonUtil.Log.WriteLog("执行休眠结束");
+                                _waitEndTime = DateTime.Now;
                             }
                         }
                         lock (_lockobj)
