@@ -120,7 +120,8 @@ namespace jalrero.DDDDOrderPrint.Service
         }
         public void DownLoad(int shopId)
         {
-            // Workers read this field while they run, so a later shop overwrites the id they use.
+            // Workers read this field while they run, so this method waits for them before the next
+            // shop sets it.
             _shopId = shopId;
             int totalCount = 0;
             OBLALIA.Request.GetGoodsRequest request = new OBLALIA.Request.GetGoodsRequest();
@@ -143,6 +144,10 @@ namespace jalrero.DDDDOrderPrint.Service
             long pages = Renrafen.CommonUtil.DataConvert.ToLong(Math.Ceiling(totalCount / Renrafen.CommonUtil.DataConvert.ToDecimal(request.pageSize)));
             for (int i = 0; i < pages; i++)
             {
+                if (query == null || query.Response == null)
+                {
+                    break;
+                }
                 // Saves the page already fetched, then asks for the next one, so the first page
                 // comes from the call above the loop.
                 StartSave(query.Response.Goods);
@@ -152,6 +157,10 @@ namespace jalrero.DDDDOrderPrint.Service
                 // saved.
                 query = SetWaitDown(request, shopId, 7) as OBLALIA.Response.GetGoodsResponse;
                 
+            }
+            if (_waits.Count > 0)
+            {
+                WaitAllThreadListClose(_waits);
             }
         }
 
