@@ -40,6 +40,7 @@ namespace jalrero.DDDDOrderPrint.Service
 
         private bool _isWait;
         private int _waitCount;
+        private DateTime _waitEndTime;
         private bool _isStop;
         private bool _isRunNow;
         private static readonly object _object = new object();
@@ -959,6 +960,8 @@ namespace jalrero.DDDDOrderPrint.Service
         private void GetOrderState()
         {
             _isRunNow = true;
+            try
+            {
             _isWait = false;
             _waitCount = 0;
             IDictionary<int, IList<string>> orders = _dao.GetWaiDeliveryOrders();
@@ -1046,7 +1049,11 @@ namespace jalrero.DDDDOrderPrint.Service
                     }
                 }
             }
-            _isRunNow = false;
+            }
+            finally
+            {
+                _isRunNow = false;
+            }
         }
 
         /// <summary>
@@ -1242,15 +1249,17 @@ namespace jalrero.DDDDOrderPrint.Service
                         {
                             _waitCount++;
                         }
+                        DateTime throttledAt = DateTime.Now;
                         lock (_lockCount)
                         {
-                            if (!_isWait)
+                            if (!_isWait || (throttledAt >= _waitEndTime))
                             {
                                 _isWait = true;
                                 Log.WriteLog("执行休眠");
                                 Application.DoEvents();
                                 Thread.Sleep(60000);
                                 Log.WriteLog("执行休眠结束");
+                                _waitEndTime = DateTime.Now;
                             }
                         }
                         lock (_lockobj)
@@ -1319,13 +1328,19 @@ namespace jalrero.DDDDOrderPrint.Service
                     {
                         if (temp.Value.Count > 0)
                         {
-                            EventWaitHandle.WaitAll(temp.Value.ToArray());
+                            foreach (EventWaitHandle handle in temp.Value)
+                            {
+                                handle.WaitOne();
+                            }
                         }
                     }
                 }
                 else
                 {
-                    EventWaitHandle.WaitAll(waits.ToArray());
+                    foreach (EventWaitHandle handle in waits)
+                    {
+                        handle.WaitOne();
+                    }
                 }
             }
         }
@@ -1643,6 +1658,7 @@ namespace jalrero.DDDDOrderPrint.Service
             bean1.Name = name;
             bean1.Value = "-1";
             shipCompanyList.Add(bean1);
+            if (table != null)
             foreach (DataRow item in table.Rows)
             {
                 Sys_shipCompany temp = null;
@@ -1884,6 +1900,8 @@ namespace jalrero.DDDDOrderPrint.Service
         /// <param name="orderList"></param>
         public void SendCancel(Object orderList)
         {
+            try
+            {
             IList<Bill_order> result = orderList as IList<Bill_order>;
             IList<Bill_RefundOrder> refundOrderList = new List<Bill_RefundOrder>();
             IList<Bill_order> undefundList = new List<Bill_order>();
@@ -1933,6 +1951,11 @@ namespace jalrero.DDDDOrderPrint.Service
                         SendGoodsCancel(refund, refund.ShopId);
                     }
                 }
+            }
+            }
+            catch (Exception error)
+            {
+                Log.WriteLog(error);
             }
         }
 
