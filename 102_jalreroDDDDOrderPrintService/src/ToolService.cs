@@ -144,7 +144,8 @@ namespace jalrero.DDDDOrderPrint.Service
                             // A value that cannot be converted becomes null, so the destination is
                             // still written, with null. Setting null on a non-nullable value-type
                             // property then throws from SetValue.
-                            changeValue = Convert.ChangeType(value, desProDic[name].PropertyType);
+                            Type desType = desProDic[name].PropertyType;
+                            changeValue = Convert.ChangeType(value, Nullable.GetUnderlyingType(desType) ?? desType);
                         }
                         catch (Exception exp)
                         {
