@@ -88,10 +88,9 @@ namespace jalrero.PelvaRix.View
                             }
                             if (temp.Length > 0)
                             {
-                                // Replace swaps every occurrence of the middle text, not just the
-                                // middle slot; e.g. "abab" with startLen 0, endLen 2 masks "ab"
-                                // everywhere and returns "****".
-                                value = value.Replace(temp, repeatStr);
+                                // Only the middle slot is masked; the start and end stay as they
+                                // are, e.g. "abab" with startLen 0, endLen 2 returns "**ab".
+                                value = value.Substring(0, startLen) + repeatStr + value.Substring(startLen + len);
                             }
                         }
                     }
