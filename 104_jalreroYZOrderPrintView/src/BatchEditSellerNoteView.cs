@@ -275,9 +275,9 @@ namespace jalrero.YZOrderPrint.View
         /// <param name="row"></param>
         private void SetDefault(DataGridViewRow row)
         {
-            // The note cell must be non-null. Setting Text also fires txtRemark_TextChanged, which
+            // A null note cell gives empty text. Setting Text also fires txtRemark_TextChanged, which
             // refreshes the counter.
-            txtRemark.Text = row.Cells["note"].Value.ToString();
+            txtRemark.Text = Convert.ToString(row.Cells["note"].Value);
             int billOrderId = Renrafen.CommonUtil.DataConvert.ToInt(row.Cells["Id"].Value);
             // Rows are built from _billOrdersList, so Find matches as long as the grid and the
             // list come from the same BindView call.
@@ -316,8 +316,8 @@ namespace jalrero.YZOrderPrint.View
             }
             else
             {
-                // The OK button is turned back on as soon as the length is back within 256.
-                if (!btnOk.Enabled)
+                // The OK button is turned back on once the length is back within 256, unless an update is running.
+                if (!btnOk.Enabled && !Flag)
                 {
                     btnOk.Enabled = true;
                 }
