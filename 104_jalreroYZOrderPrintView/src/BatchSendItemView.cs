@@ -75,13 +75,13 @@ namespace jalrero.YZOrderPrint.View
             Bill_order order = null;
             foreach (DataGridViewRow dgvRow in dgvOrders.Rows)
             {
-                // A row is skipped when stateId is not CanSendGoods or its state text is exactly
+                // A row is skipped when stateId is not CanSendGoods or its state text starts with
                 // "不可发货". RefreshOrderView sets stateId to HasSendGoods on success, so a second
                 // click skips orders already shipped.
                 int orderStateId = DataConvert.ToInt(dgvRow.Cells["stateId"].Value);
                 //不是可发货订单，忽略
                 if (orderStateId != (int)OrderState.CanSendGoods
-                    || Convert.ToString(dgvRow.Cells["state"].Value) == "不可发货")
+                    || Convert.ToString(dgvRow.Cells["state"].Value).StartsWith("不可发货"))
                 {
                     continue;
                 }
@@ -546,7 +546,7 @@ namespace jalrero.YZOrderPrint.View
                             dgvOrders.Rows[index].Tag = orderInfo;
                             dgvOrders.Rows[index].DefaultCellStyle.BackColor = Color.DarkViolet;
                             BindShipTemplate(orderInfo, dgvOrders.Rows[index], dt);
-                            if (orderInfo.State == (int)OrderState.CanSendGoods)
+                            if (orderInfo.State == (int)OrderState.CanSendGoods && !Convert.ToString(dgvOrders.Rows[index].Cells["state"].Value).StartsWith("不可发货"))
                             {
                                 listSend.Add(orderInfo);
                             }
@@ -559,7 +559,7 @@ namespace jalrero.YZOrderPrint.View
                         if (listSend.Count > 0)
                         {
                             //如果存在可以发货的订单，则发货
-                            Presenter.SendItem(listOrder, _logisticType);
+                            Presenter.SendItem(listSend, _logisticType);
                         }
                     }
                     // The label is only updated when the count is positive, so otherwise earlier
