@@ -235,9 +235,9 @@ namespace jalrero.YZOrderPrint.View
                             }
                             row.Cells["receiverName"].Value = receiverName;
                         }
-                        // Whenever a search condition other than the first is chosen, the receiver
-                        // name cell gets the same green used for printed orders.
-                        if (this.cmbSearchCondition.SelectedIndex != 0)
+                        // Whenever a search condition other than the first is chosen and the column
+                        // exists, the receiver name cell gets the same green used for printed orders.
+                        if ((this.cmbSearchCondition.SelectedIndex != 0) && this._allColumns.Contains("receiverName"))
                         {
                             row.Cells["receiverName"].Style.BackColor = Color.FromArgb(0xbb, 0xe3, 0x74);
                         }
