@@ -240,8 +240,11 @@ namespace jalrero.YZOrderPrint.View
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            // This needs at least one selected row, because SelectedRows[0] throws on an empty
-            // selection. Only the first selected row is queried.
+            // With no selected row nothing is queried. Only the first selected row is queried.
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string logisticsNo = Renrafen.CommonUtil.DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             string sendTime = Renrafen.CommonUtil.DataConvert.ToDateTime(dgvOrderList.SelectedRows[0].Cells["colSendGoodsTime"].Value).ToString("yyyy-MM-dd HH:mm:ss");
             // With no waybill number there is nothing to track, so the tracking panel is cleared.
