@@ -752,7 +752,7 @@ namespace jalrero.YZOrderPrint.View
 
             if (changeColumn != null)
             {
-                dgvOrderList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = changeColumn;
+                ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = changeColumn;
             }
         }
 
