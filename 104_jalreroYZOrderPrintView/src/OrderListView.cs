@@ -68,6 +68,10 @@ namespace jalrero.YZOrderPrint.View
                 return true;
             }
             IList<BeanWithImg> lstSourceImgBean = (IList<BeanWithImg>)cmbShop.DataSource;
+            if (shopListImg == null && lstSourceImgBean == null)
+            {
+                return false;
+            }
             if ((shopListImg == null && lstSourceImgBean != null) || (shopListImg != null && lstSourceImgBean == null))
             {
                 return true;
@@ -129,7 +133,10 @@ namespace jalrero.YZOrderPrint.View
                 this.cmbShop.DataSource = shopListImg;
                 // With no earlier selection the first shop is chosen.
                 if (string.IsNullOrEmpty(shopId))
-                    this.cmbShop.SelectedIndex = 0;
+                {
+                    if (shopListImg.Count > 0)
+                        this.cmbShop.SelectedIndex = 0;
+                }
                 else
                     this.cmbShop.SelectedValue = shopId;
             }
@@ -491,9 +498,9 @@ namespace jalrero.YZOrderPrint.View
             {
                 return;
             }
-            // The last selected row's Tag must hold a Bill_order. The cast gives the same object,
+            // The first selected row's Tag must hold a Bill_order. The cast gives the same object,
             // so the edits below change that Tag object directly.
-            Bill_order topOrder = dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag as Bill_order;
+            Bill_order topOrder = dgvOrderList.SelectedRows[0].Tag as Bill_order;
             topOrder.Id = _orderId;
             topOrder.Orderremark = txtSellerRemark.Text.Trim();
 
@@ -570,7 +577,7 @@ namespace jalrero.YZOrderPrint.View
         }
         /// <summary>
         /// Writes only the columns listed in _allColumns and targets the current row. It then
-        /// stores the order back into the last selected row's Tag.
+        /// stores the order back into the first selected row's Tag.
         /// </summary>
         void UpdateListInfo(Bill_order order)
         {
@@ -613,7 +620,7 @@ namespace jalrero.YZOrderPrint.View
             {
                 dgvOrderList.CurrentRow.Cells["receiverName"].Value = order.Receivername;
             }
-            this.dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag = order;
+            this.dgvOrderList.SelectedRows[0].Tag = order;
         }
 
         private void btnRedownloadOrder_Click(object sender, EventArgs e)//重新下载订单
