@@ -78,6 +78,7 @@ namespace jalrero.JdOrderPrint.View
             {
                 //只有可发货的才可以进行发货。
                 int _stateid = DataConvert.ToInt(dr.Cells["stateId"].Value);
+                if (DataConvert.ToString(dr.Cells["state"].Value) == "发货成功") { continue; }
                 // Which stateId counts as sendable depends on the mode. In _IsBUYER_CONFIRM_GOODS
                 // mode it is 2; otherwise it is 1. GetOrderState uses the same rule for the "可发货"
                 // label, so keep the two in step.
