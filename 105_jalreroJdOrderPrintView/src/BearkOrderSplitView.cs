@@ -204,7 +204,7 @@ namespace jalrero.JdOrderPrint.View
             this.dgvSalerInfo.DispalyTotalInfo = true;
             this.dgvSalerInfo.Location = new System.Drawing.Point(3, 43);
             this.dgvSalerInfo.Name = "dgvSalerInfo";
-            this.dgvSalerInfo.ReadOnly = true;
+            this.dgvSalerInfo.ReadOnly = false;
             this.dgvSalerInfo.RowHeadersWidth = 65;
             this.dgvSalerInfo.RowTemplate.Height = 23;
             this.dgvSalerInfo.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
@@ -326,7 +326,7 @@ namespace jalrero.JdOrderPrint.View
             this.SplitNums.HeaderText = "拆分数量(可编辑)";
             this.SplitNums.MaxInputLength = 100;
             this.SplitNums.Name = "SplitNums";
-            this.SplitNums.ReadOnly = true;
+            this.SplitNums.ReadOnly = false;
             this.SplitNums.Width = 150;
             // 
             // ProductName
