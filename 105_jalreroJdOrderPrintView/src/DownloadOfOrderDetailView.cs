@@ -39,6 +39,7 @@ namespace jalrero.JdOrderPrint.View
         private int _currShopId;
         private int _currIndex = 0;
         private bool _isReload = false;//是否重新下载
+        private bool _allShopsSucceeded = true;
 
         /// <summary>
         /// 初始化
@@ -194,6 +195,7 @@ namespace jalrero.JdOrderPrint.View
             }
             else
             {
+                _allShopsSucceeded = (_currIndex == 0 || _allShopsSucceeded) && successCount == _totalCount;
                 _currIndex = _currIndex + 1;
                 // The shop list holds one all-shops entry besides the real shops, so Count - 1 is
                 // the number of shops. With 4 entries, the last shop finishes when _currIndex
@@ -203,7 +205,10 @@ namespace jalrero.JdOrderPrint.View
                     EnableControls(true);
                     // Key "0" is the all-shops entry's value, so this time is what Load and
                     // cmbShop_SelectedIndexChanged read when all shops is selected.
-                    ToolServer.ConfigData.SetUserConfig("Download", "JdOrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                    if (_allShopsSucceeded)
+                    {
+                        ToolServer.ConfigData.SetUserConfig("Download", "JdOrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                    }
                     InitialProgressBar("所有网店下载完成，您可以继续下载其他店铺的订单，或者点击取消关闭窗体", _totalCount, _totalCount);
                 }
                 else
