@@ -113,7 +113,7 @@ namespace jalrero.JdOrderPrint.View
                             // A tracking number is cut back to the part before its first hyphen,
                             // e.g. "1234-2" becomes "1234". The cut is written onto the order as
                             // well as the cell.
-                            if (v_order.Logisticsno.Contains("-"))
+                            if (v_order.Logisticsno != null && v_order.Logisticsno.Contains("-"))
                             {
                                 v_order.Logisticsno = v_order.Logisticsno.Substring(0, v_order.Logisticsno.IndexOf("-"));
                             }
@@ -568,7 +568,7 @@ namespace jalrero.JdOrderPrint.View
                     {
                         foreach (var billOrder in selectBillOrderList)
                         {
-                            if (DataConvert.ToInt(dgvPrintInfo.Rows[i].Cells["Id"].Value) == order.Id)
+                            if (DataConvert.ToInt(dgvPrintInfo.Rows[i].Cells["Id"].Value) == billOrder.Id)
                             {
                                 dgvPrintInfo.Rows[i].Cells["logisticsCompany"].Value = billOrder.Logisticscompany;
                                 dgvPrintInfo.Rows[i].Cells["logisticsNo"].Value = billOrder.Logisticsno;
