@@ -168,7 +168,7 @@ namespace jalrero.JdOrderPrint.View
                     return;
                 }
 
-                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^\d$");
+                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^\d+$");
 
                 if (!regex.IsMatch(DataConvert.ToString(dgv[e.ColumnIndex, e.RowIndex].EditedFormattedValue)))
                 {
