@@ -269,6 +269,7 @@ namespace jalrero.JdOrderPrint.View
         {
             if (flag)
             {
+                _pageNum = 1;
                 GetSearchValue(false);
                 int shopId = DataConvert.ToInt(cmbShop.SelectedValue);
                 SearchOrder(shopId, _searchValue);
