@@ -47,9 +47,9 @@ namespace jalrero.JdOrderPrint.View
 					// still judged by its current state.
 					Bill_order billOrderById = this.OrderListPresenter.GetBillOrderById(orderId);
 					bill_order = (this.dgvOrderList.Rows[i].Tag as Bill_order);
-					bill_order.State = billOrderById.State;
-					if (bill_order != null)
+					if (bill_order != null && billOrderById != null)
 					{
+						bill_order.State = billOrderById.State;
 						// Only state 1 orders that are not of this order type are returned. Every
 						// other selected order only raises the skipped count.
 						if (bill_order.State != 1 || bill_order.OrderTypeName == "京仓订单")
