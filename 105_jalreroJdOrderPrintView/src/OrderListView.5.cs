@@ -409,11 +409,10 @@ namespace jalrero.JdOrderPrint.View
 
 
                     //区分不同类型的搜索
-                    if (cmbSearchCondition.SelectedIndex != 0)
+                    if (cmbSearchCondition.SelectedIndex != 0 && _allColumns.Contains("receiverName"))
                     {
-                        // This cell is coloured without checking _allColumns, so it throws if the
-                        // receiverName column is absent and any non-first search condition is
-                        // selected.
+                        // This cell is coloured only when the receiverName column is present and
+                        // any non-first search condition is selected.
                         row.Cells["receiverName"].Style.BackColor = Color.FromArgb(187, 227, 116);
                     }
                     if (_allColumns.Contains("receiverDistrict")) row.Cells["receiverDistrict"].Value = order.Receiverdistrict;
