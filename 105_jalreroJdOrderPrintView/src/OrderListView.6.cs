@@ -246,11 +246,13 @@ namespace jalrero.JdOrderPrint.View
                     // Re-reads the order by code so the print decision uses the current stored
                     // State, not the State captured when the grid was bound.
                     Bill_order tO = OrderListPresenter.GetBillOrder(code);
-                    // The row Tag carries the bound order with its details. Tag is dereferenced on
-                    // the next line before the null test below, so a row without a Bill_order Tag
-                    // throws there.
+                    // The row Tag carries the bound order with its details. A row without a
+                    // Bill_order Tag is skipped by the null test below.
                     tempOrder = dgvOrderList.Rows[i].Tag as Bill_order;
-                    tempOrder.State = tO.State;
+                    if (tempOrder != null && tO != null)
+                    {
+                        tempOrder.State = tO.State;
+                    }
                     // Orders with Logisticstype 1 are dropped from both lists, so they are neither
                     // printed nor counted as selected.
                     if (tempOrder != null && tempOrder.Logisticstype != 1)
@@ -517,8 +519,11 @@ namespace jalrero.JdOrderPrint.View
         /// <param name="e"></param>
         private void btnRefresh_Click(object sender, System.EventArgs e)
         {
-            // Reads SelectedRows[0] without a count check. Clicking with no row selected throws,
-            // unlike the tab handler below, which checks the count first.
+            // Like the tab handler below, does nothing when no row is selected.
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string logisticsNo = DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             string sendGoodsTime =
                 DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["colSendGoodsTime"].Value);
@@ -613,12 +618,10 @@ namespace jalrero.JdOrderPrint.View
             {
                 return;
             }
-            // The order page uses the code from the first selected row rather than from
-            // e.RowIndex. This relies on the left-button mouse down having already selected the
-            // clicked row.
+            // The order page uses the code from the clicked row given by e.RowIndex.
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                var ordercode = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                var ordercode = dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
                 UrlUtil.OpenUrlUseDefaultBrowser("http://order.shop.jd.com/order/order_orderInfoPage.action?orderId=" + ordercode);
             }
         }
