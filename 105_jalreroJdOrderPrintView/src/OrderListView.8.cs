@@ -409,12 +409,26 @@ namespace jalrero.JdOrderPrint.View
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
             // The flag is true only while the bottom-sheet view is open and is set back to false
-            // once it returns. It assumes a current row with an order id.
+            // once it returns. Nothing happens without a current row with an order id.
+            if (dgvOrderList.CurrentRow == null)
+            {
+                return;
+            }
+            int orderId = DataConvert.ToInt(dgvOrderList.CurrentRow.Cells["colOrderId"].Value);
+            if (orderId <= 0)
+            {
+                return;
+            }
             ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
-            int orderId = DataConvert.ToInt(dgvOrderList.CurrentRow.Cells["colOrderId"].Value.ToString());
-            Bill_order order = OrderListPresenter.GetOrder(orderId);
-            OrderListPresenter.ShowPrintBottomSheetView(order);
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "false");
+            try
+            {
+                Bill_order order = OrderListPresenter.GetOrder(orderId);
+                OrderListPresenter.ShowPrintBottomSheetView(order);
+            }
+            finally
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "false");
+            }
         }
 
         /// <summary>
@@ -790,9 +804,9 @@ namespace jalrero.JdOrderPrint.View
                     // changed since the grid loaded is still caught.
                     Bill_order oTemp = OrderListPresenter.GetBillOrderById(orderId);
                     updataSendOrder = dgvOrderList.Rows[i].Tag as Bill_order;
-                    updataSendOrder.State = oTemp.State;
                     if (updataSendOrder != null)
                     {
+                        updataSendOrder.State = oTemp.State;
                         if (updataSendOrder.State != (int)BillOrderState.UnSend
                             )
                         {
