@@ -142,10 +142,12 @@ namespace jalrero.JdOrderPrint.View
 				// list is rebound even if it is the same instance as before.
 				this.cmbShop.DataSource = new List<BeanWithImg>();
 				this.cmbShop.DataSource = shopListImg;
-				// Index 0 is used when nothing was selected before. This assumes the new list is
-				// not empty; SelectedIndex = 0 on an empty list throws.
+				// Index 0 is used when nothing was selected before and the new list is not
+				// empty; an empty list is left with no selection.
 				if (string.IsNullOrEmpty(orignialValue)) {
-					cmbShop.SelectedIndex = 0;
+					if (shopListImg.Count > 0) {
+						cmbShop.SelectedIndex = 0;
+					}
 				}
 				else {
 					// Restores the previous shop by Value. If that shop is no longer in the list,
