@@ -292,7 +292,7 @@ namespace jalrero.RRDOrderPrint.Dao
                     where += " state = 3 and ";
                     break;
                 case 4:
-                    where += " state = 4 and";
+                    where += " state = 4 and ";
                     break;
                 case 5:
                     where += " state = 5 and ";
@@ -695,7 +695,7 @@ namespace jalrero.RRDOrderPrint.Dao
                 }
                 else
                 {
-                    where += "(isBillOfLoadingPrinted = 0 or isLogisticsPrinted is null) and ";
+                    where += "(isBillOfLoadingPrinted = 0 or isBillOfLoadingPrinted is null) and ";
                 }
             }
             if (highSearchCondition.sendPrintState != -1)
@@ -793,8 +793,8 @@ namespace jalrero.RRDOrderPrint.Dao
                 }
 
                 where = where.Trim();
-                where = where.Trim('r');
-                where = where.Trim('o');
+                where = where.TrimEnd('r');
+                where = where.TrimEnd('o');
                 where += ") and";
             }
             where += " (isDelete = 0 or isDelete = 1)";
@@ -839,10 +839,13 @@ namespace jalrero.RRDOrderPrint.Dao
                     where += " state = 2 and ";
                     break;
                 case 3:
-                    where += " state = 5 and ";
+                    where += " state = 3 and ";
                     break;
                 case 4:
-                    where += " state = 3 and";
+                    where += " state = 4 and ";
+                    break;
+                case 5:
+                    where += " state = 5 and ";
                     break;
                 case 7:
                     where += " state = 7 and ";
@@ -946,11 +949,11 @@ namespace jalrero.RRDOrderPrint.Dao
                 keyValue = keyValue.Trim(',');
                 where += "(orderCode in (" + keyValue + ") or logisticsNo in (" + keyValue + ") or receiverMobile in(" + keyValue + ") )and";
             }
-            // Here tab 5 counts only voided orders; -1 counts all, and every other value counts
-            // only non-voided ones.
+            // Here tab 5 counts non-voided orders, as the list does; -1 counts all, and every
+            // other value counts only non-voided ones.
             if (orderState == 5)
             {
-                where += " isDelete = 1 ";
+                where += " isDelete = 0 ";
             }
             else if (orderState == -1)
             {
