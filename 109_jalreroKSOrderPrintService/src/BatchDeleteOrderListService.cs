@@ -93,9 +93,12 @@ namespace jalrero.KSOrderPrint.Service
                     // Every round calls GetOrderList with the same arguments. The round count only
                     // limits how many times the query runs.
                     var list = _deleteOrderListDao.GetOrderList(time, shopid);
-                    // Here DeleteOrder runs on the current worker thread, and its finally block
-                    // aborts that thread.
-                    DeleteOrder(list);
+                    // DeleteOrder runs on its own thread, because its finally block aborts the
+                    // thread it runs on; this worker waits for it before the next round.
+                    var worker = new Thread(DeleteOrder) { IsBackground = true };
+                    _threadList[worker.ManagedThreadId] = worker;
+                    worker.Start(list);
+                    worker.Join();
                 }
             }
             catch (Exception ex)
@@ -237,7 +240,6 @@ namespace jalrero.KSOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged.Invoke(0, "共 " + 100.ToString() + " 条订单,已删除 " + 0.ToString() + " 条，剩余 " + 0.ToString() + "条!");
                         Log.WriteLog("删除订单" + orders[i].Id + "失败:" + ex);
                     }
                     // The lock makes the two workers increment the shared counter one at a time.
