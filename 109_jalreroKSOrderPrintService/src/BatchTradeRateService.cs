@@ -78,16 +78,27 @@ namespace jalrero.KSOrderPrint.Service
         int _curIndex = 0, _totalCount = 0;
         int _successCount = 0, _failCount = 0;//评价成功和评价失败的数量
         bool _inExc = false;//是否继续运行标识
+        volatile Thread _thread;//当前评价线程
         public void TradeRate(IList<Bill_order> listOrder, AppraiseLevelEnum level, string content)
         {
-            _totalCount = 0;
-            _successCount = 0;
-            _curIndex = 0;
-            _failCount = 0;
-            _totalCount = listOrder.Count;
             _inExc = true;
             //评价
-            Thread th = new Thread(Trade);
+            Thread prev = _thread;
+            Thread th = new Thread(o =>
+            {
+                // An earlier run that was stopped exits before the shared counters are reset.
+                if (prev != null)
+                {
+                    prev.Join();
+                }
+                _totalCount = 0;
+                _successCount = 0;
+                _curIndex = 0;
+                _failCount = 0;
+                _totalCount = listOrder.Count;
+                Trade(o);
+            });
+            _thread = th;
             th.IsBackground = true;
             TradeRateEntity rateEntity = new TradeRateEntity();
             rateEntity.listOrder = listOrder;
@@ -114,7 +125,7 @@ namespace jalrero.KSOrderPrint.Service
             {
                 // Stop takes effect between orders. The finished event then carries the results so
                 // far.
-                if (!_inExc)
+                if (!_inExc || _thread != Thread.CurrentThread)
                 {
                     FireUpdateFinishedSafe(listTradeState);
                     return;
