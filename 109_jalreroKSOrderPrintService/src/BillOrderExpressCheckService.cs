@@ -292,6 +292,8 @@ namespace jalrero.KSOrderPrint.Service
             KdExpressContextResponse context = null;
             //物流信息是否需要重新转换
             bool isStateTurn = false;
+            //物流信息是否按时间倒序返回
+            bool isDesc = false;
             //天天快递(目前)单独处理
             if (order.Logisticscompany.Contains("天天"))
             {
@@ -300,6 +302,7 @@ namespace jalrero.KSOrderPrint.Service
                 if (!IsTurn)
                 {
                     context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
+                    isDesc = true;
 
                     if (context == null || context.Data == null || context.Data.Count <= 0)
                     {
@@ -339,6 +342,7 @@ namespace jalrero.KSOrderPrint.Service
             else
             {
                 context = KdSDK.GetKdExpressMessage.ExpressMessgeGet(order.Logisticsno, DataConvert.ToString(order.Logisticscompanyid), "desc");
+                isDesc = true;
                 // Any of these four markers counts as "no data" and triggers the fallback. Under
                 // IsTurn the empty result is kept and flagged for state mapping instead.
                 if (context == null || context.Message == "暂无物流信息" || context.ErrCode == "100" || context.ErrMessage == "暂无物流信息")
@@ -383,7 +387,7 @@ namespace jalrero.KSOrderPrint.Service
 
                 if (context.Data != null && context.Data.Count > 0)
                 {
-                    // Data[0] is read as the newest entry, since the fallback asks for "desc"
+                    // Data[0] is read as the newest entry, since the lookups ask for "desc"
                     // order. A 签收 text on a state of 2 is promoted to 4.
                     if (context.Data[0].Context.Contains("签收") && DataConvert.ToInt(context.State) == 2)
                     {
@@ -391,8 +395,8 @@ namespace jalrero.KSOrderPrint.Service
                     }
 
                     // For in-transit results, the state encodes how many entries the message
-                    // holds. One or two entries give state 0 and the last entry. Three entries
-                    // give state 7 and the last two. Four or more give state 8 and the last three,
+                    // holds. One or two entries give state 0 and the newest entry. Three entries
+                    // give state 7 and the newest two. Four or more give state 8 and the newest three,
                     // oldest first.
                     if (DataConvert.ToInt(context.State) == 0)
                     {
@@ -400,30 +404,30 @@ namespace jalrero.KSOrderPrint.Service
                         if (context.Data.Count >= 1)
                         {
                             order.ExpressState = 0;//(在途
-                            order.ExpressMessage = "(在途1)" + context.Data[context.Data.Count - 1].Time + " " + context.Data[context.Data.Count - 1].Context;
+                            order.ExpressMessage = "(在途1)" + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Context;
                         }
 
                         //倒数第二条
                         if (context.Data.Count > 2)
                         {
                             order.ExpressState = 7;//(在途
-                            order.ExpressMessage = "(在途1)" + context.Data[context.Data.Count - 2].Time + " " + context.Data[context.Data.Count - 2].Context;
-                            order.ExpressMessage += "；(在途2)" + context.Data[context.Data.Count - 1].Time + " " + context.Data[context.Data.Count - 1].Context;
+                            order.ExpressMessage = "(在途1)" + context.Data[NewestIndex(context.Data.Count, 2, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 2, isDesc)].Context;
+                            order.ExpressMessage += "；(在途2)" + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Context;
                         }
 
                         //倒数第三条
                         if (context.Data.Count >3)
                         {
                             order.ExpressState = 8;//(在途
-                            order.ExpressMessage = "(在途1)" + context.Data[context.Data.Count - 3].Time + " " + context.Data[context.Data.Count - 3].Context;
-                            order.ExpressMessage += "；(在途2)" + context.Data[context.Data.Count - 2].Time + " " + context.Data[context.Data.Count - 2].Context;
-                            order.ExpressMessage += "；(在途3)" + context.Data[context.Data.Count - 1].Time + " " + context.Data[context.Data.Count - 1].Context;
+                            order.ExpressMessage = "(在途1)" + context.Data[NewestIndex(context.Data.Count, 3, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 3, isDesc)].Context;
+                            order.ExpressMessage += "；(在途2)" + context.Data[NewestIndex(context.Data.Count, 2, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 2, isDesc)].Context;
+                            order.ExpressMessage += "；(在途3)" + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Context;
                         }
                     }
                     else
                     {
                         order.ExpressState = DataConvert.ToInt(context.State);
-                        order.ExpressMessage = context.Data[context.Data.Count - 1].Time + " " + context.Data[context.Data.Count - 1].Context;
+                        order.ExpressMessage = context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Time + " " + context.Data[NewestIndex(context.Data.Count, 1, isDesc)].Context;
                     }
                 }
                 else
@@ -467,6 +471,14 @@ namespace jalrero.KSOrderPrint.Service
             // set above.
             _dao.UpdateLogisticsMessage(order);
             return mgs;
+        }
+
+        /// <summary>
+        /// 第n新的物流记录下标
+        /// </summary>
+        private static int NewestIndex(int count, int n, bool isDesc)
+        {
+            return isDesc ? n - 1 : count - n;
         }
 
 
