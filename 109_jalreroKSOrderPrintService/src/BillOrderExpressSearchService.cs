@@ -23,6 +23,7 @@ namespace jalrero.KSOrderPrint.Service
     {
         private IList<ExpressMessageData> _expressDataList;
         private List<EventWaitHandle> _waits;
+        private List<Thread> _startedThreads = new List<Thread>();
         private static readonly object _obj = new object();
         private int _noExpressTime;
         private int _noReceiveTime;
@@ -46,6 +47,7 @@ namespace jalrero.KSOrderPrint.Service
             // calls on one instance would share them.
             _message = string.Empty;
             _waits = new List<EventWaitHandle>();
+            _startedThreads = new List<Thread>();
             _noExpressTime = noExpressTime;
             _noReceiveTime = noReceiveTime;
             _noChangeTime = noChangeTime;
@@ -65,9 +67,9 @@ namespace jalrero.KSOrderPrint.Service
                     List<int> keys = new List<int>(_threadList.Keys);
                     for (int i = 0; i < keys.Count; i++)
                     {
-                        // The condition is true for any stored thread that is not null, so every
-                        // recorded thread gets Abort, including ones that have already finished.
-                        if (_threadList[keys[i]].IsAlive || _threadList[keys[i]] != null)
+                        // Only threads started by this call get Abort, including ones that have
+                        // already finished.
+                        if (_startedThreads.Contains(_threadList[keys[i]]) && (_threadList[keys[i]].IsAlive || _threadList[keys[i]] != null))
                         {
                             _threadList[keys[i]].Abort();
                         }
@@ -137,6 +139,7 @@ namespace jalrero.KSOrderPrint.Service
                 thread.IsBackground = true;
                 param.Add(oEvent, _dataMessger1);
                 thread.Start(param);
+                _startedThreads.Add(thread);
                 // A managed thread id can repeat once an earlier thread has ended; in that case
                 // the new thread is not recorded, and Stop cannot abort it.
                 if (!_threadList.ContainsKey(thread.ManagedThreadId))
@@ -153,6 +156,7 @@ namespace jalrero.KSOrderPrint.Service
                 thread2.IsBackground = true;
                 param.Add(oEvent, _dataMessger2);
                 thread2.Start(param);
+                _startedThreads.Add(thread2);
                 if (!_threadList.ContainsKey(thread2.ManagedThreadId))
                 {
                     _threadList.Add(thread2.ManagedThreadId, thread2);
@@ -167,6 +171,7 @@ namespace jalrero.KSOrderPrint.Service
                 thread3.IsBackground = true;
                 param.Add(oEvent, _dataMessger3);
                 thread3.Start(param);
+                _startedThreads.Add(thread3);
                 if (!_threadList.ContainsKey(thread3.ManagedThreadId))
                 {
                     _threadList.Add(thread3.ManagedThreadId, thread3);
@@ -181,6 +186,7 @@ namespace jalrero.KSOrderPrint.Service
                 thread4.IsBackground = true;
                 param.Add(oEvent, _dataMessger4);
                 thread4.Start(param);
+                _startedThreads.Add(thread4);
                 if (!_threadList.ContainsKey(thread4.ManagedThreadId))
                 {
                     _threadList.Add(thread4.ManagedThreadId, thread4);
@@ -195,6 +201,7 @@ namespace jalrero.KSOrderPrint.Service
                 thread5.IsBackground = true;
                 param.Add(oEvent, _dataMessger5);
                 thread5.Start(param);
+                _startedThreads.Add(thread5);
                 if (!_threadList.ContainsKey(thread5.ManagedThreadId))
                 {
                     _threadList.Add(thread5.ManagedThreadId, thread5);
