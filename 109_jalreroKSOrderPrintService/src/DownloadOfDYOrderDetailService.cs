@@ -202,10 +202,12 @@ namespace jalrero.KSOrderPrint.Service
                 semaphore = new Semaphore(threadNum, threadNum);
             }
             // Per-run counters and collections are reset here because the instance and the static
-            // fields persist between calls. _failNum, _page and _pageSize are not reset, so they
+            // fields persist between calls. _page and _pageSize are not reset, so they
             // carry over into later runs.
             _tatolCount = 0;
             _currentNum = 0;
+            _failNum = 0;
+            _failCode = string.Empty;
             _threadCount = 0;
             _successCount = 0;
             _stopThread = true;
@@ -362,10 +364,6 @@ namespace jalrero.KSOrderPrint.Service
                             this._pageSize = DataConvert.ToInt(list1[i].Count);
                             StartThreadingByCode(orderConditionEntity.ShopId, list1[i]);
                         }
-                        // Failed codes are written to the user config after all threads have been
-                        // started, not after they finish. Codes added by threads still running are
-                        // not included.
-                        ToolServer.ConfigData.SetUserConfig("AppConfig", "KSFailCode", "KSCode", this._failCode);
                     }
 
                     // With no wait handles, no thread was started, so Stop only clears any
@@ -380,6 +378,9 @@ namespace jalrero.KSOrderPrint.Service
                         //停止线程
                         this.Stop();
                     }
+                    // Failed codes are written to the user config after all threads have finished.
+                    ToolServer.ConfigData.SetUserConfig("AppConfig", "KSFailCode", "KSCode", this._failCode);
+                    message.IsOk = true;
                     #endregion
                 }
                 catch (System.Exception ex)
@@ -393,10 +394,9 @@ namespace jalrero.KSOrderPrint.Service
                 }
                 finally
                 {
-                    // The finally block runs after the catch, so IsOk ends up true and the totals
-                    // come from the shared counters even when an exception was caught. Only
-                    // ErrorMessage shows that a failure happened.
-                    message.IsOk = true;
+                    // The finally block runs after the catch, so the totals come from the shared
+                    // counters even when an exception was caught. IsOk is true only when the try
+                    // block completed.
                     message.TotalResults = this._currentNum;
                     message.SuceesTotal = this._currentNum - this._failNum;
                 }
@@ -904,9 +904,17 @@ namespace jalrero.KSOrderPrint.Service
                             request.oid = code;
                             Sys_shop sys_shop = this._sysShop;
                             KSSDK.Response.OpenOrderDetailResponse response = ToolServer.KS.Order.OpenOrderDetail(request, sys_shop.Id);
-                            // A null detail response throws here, and the worker then skips the
-                            // rest of its group.
-                            result = this._downloadOfBRINERENDetailDao.SaveOrderDetail(response.Data, sys_shop, orderData);
+                            // A null detail response is counted as a failure, and the worker
+                            // moves on to the next order of its group.
+                            if (response == null)
+                            {
+                                result = false;
+                                Log.WriteLog("订单:" + code + "下载失败");
+                            }
+                            else
+                            {
+                                result = this._downloadOfBRINERENDetailDao.SaveOrderDetail(response.Data, sys_shop, orderData);
+                            }
 
                             lock (_lockobj)
                             {
