@@ -71,7 +71,7 @@ namespace jalrero.KSOrderPrint.Service
                 printerName = firstOrder.Logisticsprinter;
                 // Checked first, so a network-account template is never also treated as a
                 // courier-network print.
-                if (firstOrder.Logisticsprinttmpname.Contains("网点账号"))
+                if (firstOrder.Logisticsprinttmpname.Contains("网点账号") || firstOrder.Logisticsprinttmpname.Contains("供应链"))
                 {
                     isNetworkAccount = true;
                 }
@@ -141,8 +141,8 @@ namespace jalrero.KSOrderPrint.Service
             {
                 Bill_order firstOrder = dicPrintNoAndOrderList[printNo][0];
                 printerName = firstOrder.Logisticsprinter;
-                // Unlike direct printing, preview also counts "供应链" templates as network-account,
-                // so the same order can take different routes in print and preview.
+                // Like direct printing, preview also counts "供应链" templates as network-account,
+                // so the same order takes the same route in print and preview.
                 if (firstOrder.Logisticsprinttmpname.Contains("网点账号") || firstOrder.Logisticsprinttmpname.Contains("供应链"))
                 {
                     isNetworkAccount = true;
