@@ -405,10 +405,9 @@ namespace jalrero.KSOrderPrint.Service
                         }
                         if (showDTO.ShopName)
                         {
-                            // The shop lookup result is used without a null check, so a missing
-                            // shop makes this line throw.
+                            // A missing shop adds no shop name to the header line.
                             Sys_shop shop = ToolServer.ShopData.GetShopById(order1.Shopid);
-                            if (!string.IsNullOrEmpty(shop.Name))
+                            if (shop != null && !string.IsNullOrEmpty(shop.Name))
                             {
                                 logisticsPrintRow[NameStr] = logisticsPrintRow[NameStr] + shop.Name + "/";
                             }
@@ -538,8 +537,8 @@ namespace jalrero.KSOrderPrint.Service
             logisticsPrintRow["receiverName"] = order.Receivername;//收件人姓名
             // The district is put in front of the street address only when the address does not
             // already contain it, which avoids printing it twice. This throws if the street
-            // address or the district is null.
-            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict))
+            // address is null.
+            if (order.Receiverdistrict == null || order.Receiverstreetaddress.Contains(order.Receiverdistrict))
             {
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;
             }
@@ -663,7 +662,7 @@ namespace jalrero.KSOrderPrint.Service
                         if (showDTO.ShopName)
                         {
                             Sys_shop shop = ToolServer.ShopData.GetShopById(order1.Shopid);
-                            if (!string.IsNullOrEmpty(shop.Name))
+                            if (shop != null && !string.IsNullOrEmpty(shop.Name))
                             {
                                 logisticsPrintRow["itemInfo"] = logisticsPrintRow["itemInfo"] + shop.Name + "/";
                             }
