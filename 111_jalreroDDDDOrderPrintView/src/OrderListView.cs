@@ -76,8 +76,8 @@ namespace jalrero.DDDDOrderPrint.View
         private void tsSelectOrderBySellerProperty_Click(object sender, EventArgs e)
         {
             // CurrentRow is the row with the focus cell, which can differ from the selected rows;
-            // a null cell value here throws on ToString.
-            string searchProperty = this.dgvOrderList.CurrentRow.Cells["productSellPropertys"].Value.ToString();
+            // no row or an empty cell searches nothing.
+            string searchProperty = this.dgvOrderList.CurrentRow == null ? string.Empty : DataConvert.ToString(this.dgvOrderList.CurrentRow.Cells["productSellPropertys"].Value);
             if (!string.IsNullOrEmpty(searchProperty))
             {
                 _searchPropertyValue = searchProperty;
@@ -185,23 +185,32 @@ namespace jalrero.DDDDOrderPrint.View
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
             // The BottomSheetValue flag is set to true only around the bottom-sheet dialog and
-            // reset to false after it; the early return for orders with EncryptedData leaves the
-            // flag at true.
+            // reset to false after it; every return path, including the early return for orders
+            // with EncryptedData, resets the flag.
             ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
-            int orderId = DataConvert.ToInt(this.dgvOrderList.CurrentRow.Cells["colOrderId"].Value.ToString());
-
-            var order = OrderListPresenter.GetOrder(orderId);
-            // Orders carrying EncryptedData are refused here, and the message points the user to
-            // the normal waybill print instead.
-            if (!string.IsNullOrEmpty(order.EncryptedData))
+            try
             {
-                XtraMessageBox.Show("菜鸟单号不支持打印底单，可选择“打印快递单”功能进行重新打印！ ");
-                return;
+                if (this.dgvOrderList.CurrentRow == null || string.IsNullOrEmpty(DataConvert.ToString(this.dgvOrderList.CurrentRow.Cells["colOrderId"].Value)))
+                {
+                    return;
+                }
+                int orderId = DataConvert.ToInt(this.dgvOrderList.CurrentRow.Cells["colOrderId"].Value);
+
+                var order = OrderListPresenter.GetOrder(orderId);
+                // Orders carrying EncryptedData are refused here, and the message points the user to
+                // the normal waybill print instead.
+                if (!string.IsNullOrEmpty(order.EncryptedData))
+                {
+                    XtraMessageBox.Show("菜鸟单号不支持打印底单，可选择“打印快递单”功能进行重新打印！ ");
+                    return;
+                }
+                
+                OrderListPresenter.ShowPrintBottomSheetView(order);
             }
-            
-            OrderListPresenter.ShowPrintBottomSheetView(order);
-            
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "false");
+            finally
+            {
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "false");
+            }
         }
         #endregion
 
@@ -557,9 +566,8 @@ namespace jalrero.DDDDOrderPrint.View
             Image img = ToolServer.GetSysImg(57, false);
             if (img != null)
             {
-                // The event is named for the product grid but writes into dgvOrderList, so the row
-                // and column indexes must also be valid in that grid.
-                this.dgvOrderList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = img;
+                // The image is written into the grid that raised the event.
+                ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = img;
             }
         }
         #endregion
