@@ -152,10 +152,13 @@ namespace Renrafen.DataUtil
         public int GetLastInsertId(string tableName, string idFieldName)
         {
             // last_insert_rowid() belongs to the connection, not the table. Outside a transaction
-            // this runs on a newly opened connection, so it reflects the insert only when called
-            // inside the same transaction. The table name is bracket-quoted, with "]" doubled, and
+            // each call runs on a newly opened connection, so the highest rowid of the table is
+            // read instead. The table name is bracket-quoted, with "]" doubled, and
             // a null name becomes an empty name.
-            object obj = this.ExecuteScalar("select last_insert_rowid() from [" + (tableName ?? string.Empty).Replace("]", "]]") + "]");
+            string quotedTable = "[" + (tableName ?? string.Empty).Replace("]", "]]") + "]";
+            object obj = this._useTrans
+                ? this.ExecuteScalar("select last_insert_rowid() from " + quotedTable)
+                : this.ExecuteScalar("select max(rowid) from " + quotedTable);
             return DataConvert.ToInt(obj);
         }
 
