@@ -53,9 +53,10 @@ namespace jalrero.DOUYINOrderPrint.Dao
                 if(Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'")==null)
                 {
                      // Takes the current highest sort index, so the new column shares that index
-                     // with the last one. A DFH grid with no rows returns a database null here and
-                     // the cast throws.
-                     int maxs=(int)Session.ExecuteScalar("select max(sortindex) from bill_gridColumn where gridcode='DFH'");
+                     // with the last one. A DFH grid with no rows returns a database null here,
+                     // which is taken as 0.
+                     object maxObj=Session.ExecuteScalar("select max(sortindex) from bill_gridColumn where gridcode='DFH'");
+                     int maxs=(maxObj==null||maxObj==DBNull.Value)?0:Convert.ToInt32(maxObj);
                      string sqll = "insert into bill_gridColumn(gridname,gridcode,columnname,columncode,sortindex,modifytime)\r\n" +
                                  "values('待发货订单列表','DFH','销售属性','productSellPropertys',"+maxs.ToString()+",'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
                      Session.ExecuteNonQuery(sqll);
