@@ -85,13 +85,13 @@ namespace jalrero.DOUYINOrderPrint.Dao
         {
             try
             {
-                // Insert, update and delete failures are only logged, so callers get no signal
-                // that the write did not happen.
+                // Insert, update and delete failures are logged and then passed on to the caller.
                 Session.Insert<Bill_districtScreening>(bill_districtScreening);
             }
             catch (Exception ex)
             {
                 Log.WriteLog("新增地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
@@ -108,6 +108,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("修改地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
@@ -124,6 +125,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("删除地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
