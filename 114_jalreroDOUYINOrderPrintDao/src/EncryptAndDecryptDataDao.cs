@@ -97,6 +97,16 @@ namespace jalrero.DOUYINOrderPrint.Dao
                 if (!result)
                 {
                     Log.WriteLog("解密失败!" + erroMsg);
+                    // After a failed chain, an order that still shows a masked field and has
+                    // ciphertext is not fully decrypted, whatever its last request returned.
+                    foreach (Bill_order _order in dictionaryItem.Value)
+                    {
+                        if (string.Concat(_order.Receivername, _order.Receivermobile, _order.Receiverstreetaddress).Contains("*")
+                            && !string.IsNullOrEmpty(string.Concat(_order.EncryptReceiverName, _order.EncryptReceiverPhone, _order.EncryptReceiverAddress)))
+                        {
+                            _order.IsDecrypt = false;
+                        }
+                    }
                 }
 
                 //收集需要删除的订单
@@ -296,6 +306,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             catch(Exception ex)
             {
                 Log.WriteLog("批量获取解密信息报错，" + ex);
+                bol = false;
             }
             erroMsg = erroMsg.Trim(',');
             return bol;
