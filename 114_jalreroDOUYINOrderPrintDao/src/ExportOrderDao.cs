@@ -100,7 +100,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             }
             catch (Exception ex)
             {
-                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
+                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
                 // The table is emptied before reinsertion, so the inserts below must succeed for
                 // the chosen fields to survive.
                 string sql = "delete from bill_exportField";
@@ -231,12 +231,12 @@ namespace jalrero.DOUYINOrderPrint.Dao
                     foreach (Bill_orderProduct product in productList)
                     {
                         // Products sharing an online SKU key collapse into one row: the count goes
-                        // up by one per duplicate line (not by that line's Nums) and the totals
+                        // up by each duplicate line's Nums and the totals
                         // are summed. The first entity in the dictionary is modified in place.
                         if (dicProduct.ContainsKey(product.Skuonlinekey))
                         {
                             Bill_orderProduct orderProduct = dicProduct[product.Skuonlinekey];
-                            orderProduct.Nums = orderProduct.Nums + 1;
+                            orderProduct.Nums = orderProduct.Nums + product.Nums;
                             dicProduct[product.Skuonlinekey].Totalprice = dicProduct[product.Skuonlinekey].Totalprice + product.Totalprice;
                         }
                         else
@@ -527,7 +527,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             }
             catch (Exception ex)
             {
-                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
+                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
                 string sql = "delete from bill_exportField";
                 Session.ExecuteNonQuery(sql);
 
@@ -1013,7 +1013,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             {
                 // Input that already contains '*' is treated as masked and passed through
                 // unchanged, so masking twice does not widen the mask. Null or empty input falls
-                // through to the final Replace, which throws on null.
+                // through to the final return, which gives an empty string for null.
                 if (!string.IsNullOrEmpty(value) && !value.Contains("*"))
                 {
                     if (value.Length > 1)
@@ -1054,7 +1054,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             }
             // Single quotes are always stripped from the result, whether or not masking ran,
             // including when an exception was logged.
-            return value.Replace("'", "");
+            return value == null ? string.Empty : value.Replace("'", "");
         }
 
         #endregion
