@@ -33,19 +33,19 @@ namespace jalrero.DOUYINOrderPrint.Dao
         #endregion
 
         /// <summary>
-        /// Clears the default flag on every row of every shop, then marks the chosen row, so only
-        /// one default address exists across the whole table.
+        /// Clears the default flag on every row of the chosen row's shop, then marks the chosen row,
+        /// so each shop keeps at most one default address.
         /// </summary>
         public void SetDefult(int id)
         {
-            string sql = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+            string sql = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and coalesce(shopId,0) in (select coalesce(t.shopId,0) from (select shopId from Bill_deliveryAddress where id={0}) t)";
             string sqlUpdate = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}", id);
             try
             {
                 // Clearing must run first, otherwise the row just set would be reset too; the two
                 // statements are separate with no transaction, so a failure between them leaves no
                 // default at all.
-                Session.ExecuteNonQuery(sql);
+                Session.ExecuteNonQuery(sql, id);
                 Session.ExecuteNonQuery(sqlUpdate);
             }
             catch (Exception ee)
