@@ -302,7 +302,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
                     SQLStrBuilder.Append(" state = 3 and ");
                     break;
                 case 4:
-                    SQLStrBuilder.Append(" state = 4 and");
+                    SQLStrBuilder.Append(" state = 4 and ");
                     break;
                 case 5:
                     SQLStrBuilder.Append(" state = 5 and ");
@@ -1388,6 +1388,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
                             }
                             catch (Exception ex)
                             {
+                                newSession.Rollback();
                                 Log.WriteLog("删除订单失败，" + ex);
                             }
                         }
@@ -1838,7 +1839,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
             }
             else
             {
-                condition = "expressState !=2 and state=3 and downloadtime >'" + DateTime.Now.AddDays(-10).ToString("yyyy-MM-dd HH:mm:ss") + "'" + "and logisticscompanyid !=" + 6.ToString() + "and logisticsNo is not null and logisticsNo != ''";
+                condition = "expressState !=2 and state=3 and downloadtime >'" + DateTime.Now.AddDays(-10).ToString("yyyy-MM-dd HH:mm:ss") + "'" + "and logisticscompanyid !=" + 6.ToString() + " and logisticsNo is not null and logisticsNo != ''";
             }
             if (page <= 1)
             {
