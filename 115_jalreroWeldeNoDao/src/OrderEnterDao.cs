@@ -159,7 +159,8 @@ namespace jalrero.WeldeNo.Dao
             }
             catch (Exception ex)
             {
-                Log.WriteLog("导入失败!");
+                Log.WriteLog("导入失败!原因:" + ex.ToString());
+                throw;
             }
         }
 
@@ -484,7 +485,7 @@ namespace jalrero.WeldeNo.Dao
                     {
                         Session.ExecuteNonQuery(string.Format("update bill_product set {0}='{1}' where ID='{2}'", fieldName, safeValue, safeId));
                         /*price、nums变更时触发重算金额*/
-                        Session.ExecuteNonQuery(string.Format("update bill_product  set payment=(cast(price as int)*cast(nums as int)-cast(adjustfee as int)) where id='{0}'", safeId));
+                        Session.ExecuteNonQuery(string.Format("update bill_product  set payment=(cast(price as float)*cast(nums as int)-cast(adjustfee as float)) where id='{0}'", safeId));
                     }
                 }
                 else
