@@ -515,9 +515,8 @@ namespace jalrero.WeldeNo.Dao
                 }
                 else//否
                 {
-                    // This "not printed" test checks isBillOfLoadingPrinted = 0 but
-                    // isLogisticsPrinted for null.
-                    StringBuild.Append("(isBillOfLoadingPrinted = 0 or isLogisticsPrinted is null) and ");
+                    // This "not printed" test checks isBillOfLoadingPrinted for 0 or null.
+                    StringBuild.Append("(isBillOfLoadingPrinted = 0 or isBillOfLoadingPrinted is null) and ");
                 }
             }
 
