@@ -116,6 +116,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
             {
                 Log.WriteLog("更新快递对账设置报错，原因是：" + ex.ToString());
                 session.Rollback();
+                throw;
             }
         }
 
@@ -145,13 +146,12 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
                 var session = SessionHelper.GetSessionBySysId(sysId);
                 var sql = string.Empty;
                 // Only received or successful orders that carry a waybill number are billed.
-                // BETWEEN on date-only strings ends at midnight of endTime, so trades later on
-                // that day fall outside.
+                // The range covers the whole day of endTime.
                 var sqlWhere=@" WHERE (state = '"+(int)OrderState.Received+@"' or state = '"+(int)OrderState.Success+@"')
                                             AND logisticsNo IS NOT NULL
                                             AND logisticsNo <> '' 
-                                            AND tradetime BETWEEN '"+startTime.ToString("yyyy-MM-dd")+@"'
-                                                             AND     '"+endTime.ToString("yyyy-MM-dd")+"'";
+                                            AND tradetime >= '"+startTime.ToString("yyyy-MM-dd")+@"'
+                                            AND tradetime < '"+endTime.AddDays(1).ToString("yyyy-MM-dd")+"'";
                 if (isAmortizedFare)
                 {
                     sql = "SELECT COUNT(0) FROM bill_order " + sqlWhere;
@@ -226,7 +226,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
             {
                 var session = SessionHelper.GetSessionBySysId(sysId);
                 var sqlWhere= " ( state = '" + (int)OrderState.Received + @"' OR state ='" + (int)OrderState.Success + @"')
-                                                AND logisticsNo IS NOT NULL AND logisticsNo <> '' AND tradetime BETWEEN '" + startTime.ToString("yyyy-MM-dd") + @"' AND '" + endTime.ToString("yyyy-MM-dd")+"'";
+                                                AND logisticsNo IS NOT NULL AND logisticsNo <> '' AND tradetime >= '" + startTime.ToString("yyyy-MM-dd") + @"' AND tradetime < '" + endTime.AddDays(1).ToString("yyyy-MM-dd")+"'";
                 if (isAmortizedFare)
                 {
                     dt = session.GetDataTable("select id,shopid,ordercode,logisticsNo,state,logisticsCompany,receiverName,receiverDistrict,nums,weight from bill_order where " + sqlWhere+" order by logisticsNo",
@@ -239,10 +239,9 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
                 {
                     dt = session.GetDataTable("select NEWID() AS id,shopid,logisticsNo,state,logisticsCompany,receiverName,receiverDistrict from bill_order where " + sqlWhere+ " GROUP BY shopid,logisticsNo,state,logisticsCompany,receiverName,receiverDistrict ",
                                                                            null, pageNum, pageSize);
-                    // Keyed on logisticsNo, so two groups with the same waybill but different
-                    // shop, state or receiver make the key assignment fail and the page comes back
-                    // empty through the catch.
-                    dt.PrimaryKey = new DataColumn[] { dt.Columns["logisticsNo"] };
+                    // Keyed on the generated id, so two groups with the same waybill but
+                    // different shop, state or receiver stay separate rows.
+                    dt.PrimaryKey = new DataColumn[] { dt.Columns["id"] };
                     dt.Columns.Add("nums");
                     dt.Columns.Add("weight");
                 }
@@ -339,18 +338,17 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
                                 decimal fare = 0.00M;
                                 if (string.IsNullOrEmpty(falg))
                                 {
-                                    // Below the base quantity the base price applies; otherwise
+                                    // At or below the base quantity the base price applies; otherwise
                                     // the excess is charged pro rata, not in whole steps. Example:
                                     // base 1 at 10, step 1 at 5, weight 2.5 gives 10 + (1.5/1)*5 =
-                                    // 17.5. insertNum of 0 with excess throws and ends the page.
-                                    if (temp < baseNum)
+                                    // 17.5. insertNum of 0 means no increments, so the base price applies.
+                                    if (temp <= baseNum || insertNum == 0)
                                     {
                                         fare = basePrice;
                                     }
                                     else
                                     {
-                                        // A quantity equal to baseNum takes this branch and still
-                                        // yields basePrice.
+                                        // Only a quantity above baseNum takes this branch.
                                         fare = basePrice + ((temp - baseNum) / insertNum) * insertPrice;
                                     }
                                 }
@@ -370,7 +368,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.Dao
                                         }
                                         else
                                         {
-                                            System.Data.DataRow drow = dt.Rows.Find(lstBillOrdersListTemp[p].Logisticsno);
+                                            System.Data.DataRow drow = dt.Rows[i];
                                             drow["nums"] = temp;
                                             // The same total goes into both columns; only the one
                                             // matching the valuation method is meaningful.
