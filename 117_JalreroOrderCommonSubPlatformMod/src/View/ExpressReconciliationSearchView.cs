@@ -661,7 +661,7 @@ namespace Jalrero.OrderCommon.SubPlatformModule.View
             {
                 // .xlsx files need the ACE provider. The download link on this tab is offered for
                 // machines where it is missing.
-                odbcSource = @"Provider=Microsoft.ACE.OLEDB.12.0 ;Data Source=" + filePath + @";Extended Properties='Excel 8.0;IMEX=1;HDR=Yes';";
+                odbcSource = @"Provider=Microsoft.ACE.OLEDB.12.0 ;Data Source=" + filePath + @";Extended Properties='Excel 12.0 Xml;IMEX=1;HDR=Yes';";
             }
             OleDbConnection oleDbConnection = new OleDbConnection(odbcSource);
             oleDbConnection.Open();
