@@ -20,9 +20,9 @@ namespace BRINEREN.Api.Parser
         private static Regex regex = new Regex(@"<(\w+?)[ >]", RegexOptions.Compiled);
 
         /// <summary>
-        /// Holds one serializer per response type, because a serializer built with overrides is not
+        /// Holds one serializer per response type and root name, because a serializer built with overrides is not
         /// reused by the framework and would otherwise be rebuilt on every call. The root name
-        /// comes from the first reply parsed for that type and is reused afterwards.
+        /// comes from each reply, and every distinct root name gets its own serializer.
         /// </summary>
         private static Dictionary<String, XmlSerializer> parsers = new Dictionary<String, XmlSerializer>();
 
@@ -30,8 +30,10 @@ namespace BRINEREN.Api.Parser
         {          
             Type t = typeof(T);
             string rootElementName = GetRootElement(responseResult);
-            string parerKey = t.FullName;
+            string parerKey = t.FullName + "_" + rootElementName;
             XmlSerializer parser = null;
+            lock (parsers)
+            {
             if (!parsers.TryGetValue(parerKey, out parser) || parser == null)
             {
                 XmlAttributes attrs = new XmlAttributes();
@@ -40,6 +42,7 @@ namespace BRINEREN.Api.Parser
                 xaos.Add(t, attrs);
                 parser = new XmlSerializer(t, xaos);
                 parsers[parerKey] = parser;
+            }
             }
             object result = null;
             using (Stream stream = new MemoryStream(Encoding.UTF8.GetBytes(responseResult)))
