@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using Newtonsoft.Json;
 
 namespace BRINEREN.Api.Response
 {
@@ -125,7 +126,26 @@ namespace BRINEREN.Api.Response
         /// 失败订单号，英文逗号隔开
         /// </summary>
         [XmlElement("failed_note")]
+        [JsonConverter(typeof(CommaListConverter))]
         public IList<String> Failed_Note { get; set; }
+
+        private class CommaListConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) { return objectType == typeof(IList<String>); }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null) return null;
+                if (reader.TokenType == JsonToken.String)
+                    return new List<String>(((String)reader.Value).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+                return serializer.Deserialize<List<String>>(reader);
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                writer.WriteValue(value == null ? null : String.Join(",", (IList<String>)value));
+            }
+        }
     }
     
     public class OrderInfoGetResponse : BrinerenResponse
