@@ -92,7 +92,7 @@ namespace jalrero.ELMDDOrderPrint.Common
             else if (!TextHelper.IsNumber(no))
                 return no;
             string mailNoString = "";
-            string prefixString = (Convert.ToUInt64(no.Substring(0, 11)) - 1).ToString();
+            string prefixString = (Convert.ToUInt64(no.Substring(0, 11)) - 1).ToString().PadLeft(11, '0');
             // The first 11 digits are the serial and index 11 is the check digit. Example:
             // 123456789011 gives serial 12345678900 and n5("00", "1", "9") = 2, so 123456789002.
             mailNoString = prefixString + n5(prefixString.Substring(prefixString.Length - 2), no.Substring(11, 1), prefixString.Substring(prefixString.Length - 3, 1));
