@@ -414,7 +414,7 @@ namespace jalrero.PDDOrderPrint.Dao
                                         str6 = string.Empty;
                                         if (order.Receiverphone == order.Receivermobile)
                                         {
-                                            str6 = order.Receiverphone;
+                                            str6 = (order.Receiverphone == null) ? "" : order.Receiverphone;
                                         }
                                         else
                                         {
