@@ -106,11 +106,11 @@ namespace jalrero.PDDOrderPrint.Dao
                     // overwriting it with blank.
                     if (String.IsNullOrEmpty(order.Logisticscompany))
                     {
-                         sql = "update bill_order set logisticsCompanyId=" +order.Logisticscompanyid.ToString()+",logisticsNo='" + EscapeSql(order.Logisticsno) + "',state=" + order.State.ToString() + ",modifyTime='" + order.Modifytime.ToString("yyyy-MM-dd HH:mm:ss") + "',deliverytime='"+order.Deliverytime.ToString()+"' where id=" + order.Id.ToString();
+                         sql = "update bill_order set logisticsCompanyId=" +order.Logisticscompanyid.ToString()+",logisticsNo='" + EscapeSql(order.Logisticsno) + "',state=" + order.State.ToString() + ",modifyTime='" + order.Modifytime.ToString("yyyy-MM-dd HH:mm:ss") + "',deliverytime='"+string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", order.Deliverytime)+"' where id=" + order.Id.ToString();
                     }
                     else
                     {
-                        sql = "update bill_order set logisticscompany='"+EscapeSql(order.Logisticscompany)+"',logisticsCompanyId=" + order.Logisticscompanyid.ToString() + ",logisticsNo='" + EscapeSql(order.Logisticsno) + "',state=" + order.State.ToString() + ",modifyTime='" + order.Modifytime.ToString("yyyy-MM-dd HH:mm:ss") + "',deliverytime='" + order.Deliverytime.ToString() + "' where id=" + order.Id.ToString();
+                        sql = "update bill_order set logisticscompany='"+EscapeSql(order.Logisticscompany)+"',logisticsCompanyId=" + order.Logisticscompanyid.ToString() + ",logisticsNo='" + EscapeSql(order.Logisticsno) + "',state=" + order.State.ToString() + ",modifyTime='" + order.Modifytime.ToString("yyyy-MM-dd HH:mm:ss") + "',deliverytime='" + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", order.Deliverytime) + "' where id=" + order.Id.ToString();
                     }
                     session.ExecuteNonQuery(sql);
                     session.Commit();
