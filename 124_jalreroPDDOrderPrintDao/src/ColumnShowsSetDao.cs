@@ -46,7 +46,7 @@ namespace jalrero.PDDOrderPrint.Dao
             string whereSellProp = "columnName='销售属性'";
             if (Session.GetFristEntityByWhere<Bill_column>(whereSellProp) == null)
             {
-                string insertSellProp = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',getdate(),0)";
+                string insertSellProp = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',0)";
                 Session.ExecuteNonQuery(insertSellProp);
 
                 if (Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'", new object[0]) == null)
