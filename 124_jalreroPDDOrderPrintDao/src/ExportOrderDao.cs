@@ -402,8 +402,8 @@ namespace jalrero.PDDOrderPrint.Dao
                         break;
                     case "店铺名称":
                         var shop = ToolServer.ShopData.GetShopById(order.Shopid);
-                        // Assumes the shop exists; a missing shop makes this throw.
-                        dr["店铺名称"] = shop.Name;
+                        // A missing shop leaves the shop name empty.
+                        dr["店铺名称"] = shop != null ? shop.Name : string.Empty;
                         break;
                     case "付款方式":
                         dr["付款方式"] = PayTypeGetter.GetOrderStateNameByValue(order.Payacounttype);
@@ -678,7 +678,7 @@ namespace jalrero.PDDOrderPrint.Dao
         {
             // Letters (either case) and digits become "*" whatever replaceChar is; replaceChar is
             // applied only to characters Mathing matches.
-            string srcstring = Regex.Replace(Regex.Replace(text, "[a-z]", "*", RegexOptions.IgnoreCase), "[0-9]",
+            string srcstring = Regex.Replace(Regex.Replace(text ?? string.Empty, "[a-z]", "*", RegexOptions.IgnoreCase), "[0-9]",
                 "*", RegexOptions.IgnoreCase);
             var target = new StringBuilder();
             foreach (var _char in srcstring)
