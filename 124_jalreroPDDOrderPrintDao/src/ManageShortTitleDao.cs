@@ -251,7 +251,7 @@ namespace jalrero.PDDOrderPrint.Dao
             else if (!string.IsNullOrEmpty(itemShortName.Location))
             {
                 // A location-only change has no order-line UPDATE. updateSql stays empty, which is
-                // why 239 and 255 branch on Location.
+                // why the code below branches on updateField.
                 updateField = "Location";
                 argToUpdateBillShortSql = "UPDATE bill_skuShortName SET location='" + SqlEscape(itemShortName.Location) + "',modifytime='" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE ";
             }
@@ -270,9 +270,9 @@ namespace jalrero.PDDOrderPrint.Dao
             }
             if (Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "SetDownLoadBySkuId", "SetDownLoadBySkuIdValue", "") == "true")
             {
-                // A non-empty location means only a location is being set, so the line UPDATE
+                // A "Location" update field means only a location is being set, so the line UPDATE
                 // (which would be empty) is skipped.
-                if (string.IsNullOrEmpty(itemShortName.Location))
+                if (updateField != "Location")
                 {
                     base.Session.ExecuteNonQuery(updateSql + orderCondition);
                 }               
@@ -288,7 +288,7 @@ namespace jalrero.PDDOrderPrint.Dao
                     {
                         //取当前页数
                         var bpList = base.Session.GetEntityListByWhere<Bill_orderProduct>(orderCondition, null, new string[] { "id", "Bill_order_id", "Outercode", "Skuoutercode" }, pageid, pagesize, true);
-                        if (string.IsNullOrEmpty(itemShortName.Location))
+                        if (updateField != "Location")
                         {
                             UpdateOrder(bpList, updateField);
                             // With isDel, the order location is also rebuilt, with an empty value
