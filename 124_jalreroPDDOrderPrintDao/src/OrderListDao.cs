@@ -411,7 +411,7 @@ namespace jalrero.PDDOrderPrint.Dao
                 if (e.Message.Contains("数据库文件大于配置的最大数据库大小"))
                 {
                     string temp = string.Empty;
-                    if (mySqlStr.Contains("tradetime"))
+                    if (mySqlStr.Contains("tradetime > '"))
                     {
                         string dateTime = mySqlStr.Substring(mySqlStr.IndexOf("tradetime > '") + 13, 10);
                         temp = mySqlStr.Replace(dateTime, Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddMonths(-1).ToString("yyyy-MM-dd"));
@@ -747,7 +747,7 @@ namespace jalrero.PDDOrderPrint.Dao
                     mySqlStr = SplitJointSqlStr(mySqlStr, "buyerMessage <>'' and buyerMessage is not null", "and");
                     break;
                 case 4:
-                    mySqlStr = SplitJointSqlStr(mySqlStr, "buyerMessage='' or buyerMessage is null", "and");
+                    mySqlStr = SplitJointSqlStr(mySqlStr, "(buyerMessage='' or buyerMessage is null)", "and");
                     break;
                 case 5:
                     mySqlStr = SplitJointSqlStr(mySqlStr, "nums>1", "and");
@@ -1445,7 +1445,7 @@ namespace jalrero.PDDOrderPrint.Dao
                 if (e.Message.Contains("数据库文件大于配置的最大数据库大小"))
                 {
                     string temp = string.Empty;
-                    if (mySqlStr.Contains("TradeTime"))
+                    if (mySqlStr.Contains("TradeTime > '"))
                     {
                         string dateTime = mySqlStr.Substring(mySqlStr.IndexOf("TradeTime > '") + 13, 10);
                         temp = mySqlStr.Replace(dateTime, Renrafen.ToolBox.Tool.ToolServer.Taobao.TaobaoTime.AddMonths(-1).ToString("yyyy-MM-dd"));
