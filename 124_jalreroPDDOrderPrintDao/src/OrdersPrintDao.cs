@@ -150,9 +150,9 @@ namespace jalrero.PDDOrderPrint.Dao
             if (!string.IsNullOrEmpty(billProductEnt.Ordercode))
             {
                 // The first row with this order code supplies the short title; if no row exists
-                // the result is null and reading its Shorttitle throws.
+                // the result is null and an empty string is returned.
                 Bill_orderProduct itemShortName =Session.GetFristEntityByWhere<Bill_orderProduct>("orderCode = {0}", billProductEnt.Ordercode);
-                if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
+                if (itemShortName != null && !string.IsNullOrEmpty(itemShortName.Shorttitle))
                 {
                     return itemShortName.Shorttitle;
                 }
@@ -160,7 +160,7 @@ namespace jalrero.PDDOrderPrint.Dao
             else
             {
                 Bill_orderProduct itemShortName = Session.GetFristEntityByWhere<Bill_orderProduct>("Productname = {0}",billProductEnt.Productname);
-                if (!string.IsNullOrEmpty(itemShortName.Shorttitle))
+                if (itemShortName != null && !string.IsNullOrEmpty(itemShortName.Shorttitle))
                 {
                     return itemShortName.Shorttitle;
                 }
