@@ -190,8 +190,8 @@ namespace jalrero.PDDOrderPrint.Dao
                                 if (remoteArea.CityId == "0")
                                 {
                                     bol = true;
+                                    break;
                                 }
-                                break;
                             }
                         }
                         //如没有重复地区，添加进字典
@@ -250,9 +250,10 @@ namespace jalrero.PDDOrderPrint.Dao
             catch (Exception ex)
             {
                  Log.WriteLog("更新偏远地区数据报错，原因是：" + ex.Message);
-                 // The exception is logged and not rethrown, so callers cannot tell the save
-                 // failed apart from the log.
+                 // The exception is logged and rethrown after the rollback, so callers see that
+                 // the save failed.
                  session.Rollback();
+                 throw;
             }
         }
 
