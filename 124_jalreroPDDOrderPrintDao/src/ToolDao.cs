@@ -709,12 +709,18 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + m
                 orderSql = @"insert into bill_gridColumn(gridname,gridcode,columnname,columncode,sortindex,modifytime)
 values('待发货订单列表','DFH','物流状态','expressState'," + maxsortIndex.ToString() + ",'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
             }
-            // Both statements share one try, and a failure in the first skips the second. There is
-            // no empty-string check here, unlike the same pattern in updateBaseDate10005.
+            // Both statements share one try, and a failure in the first skips the second. An empty
+            // string is skipped, as in updateBaseDate10005.
             try
             {
-                Session.ExecuteNonQuery(fieldSql);
-                Session.ExecuteNonQuery(orderSql);
+                if (!string.IsNullOrEmpty(fieldSql))
+                {
+                    Session.ExecuteNonQuery(fieldSql);
+                }
+                if (!string.IsNullOrEmpty(orderSql))
+                {
+                    Session.ExecuteNonQuery(orderSql);
+                }
             }
             catch (Exception ex)
             {
@@ -960,7 +966,7 @@ values('待发货订单列表','DFH','物流状态','expressState'," + maxsortIn
             else
             {
                 //当表中不包含创建时间字段则重新创建包含该字段的表
-                sql = "select count(*) from INFORMATION_SCHEMA.columns where column_name='createTime'";
+                sql = "select count(*) from INFORMATION_SCHEMA.columns where table_name='bill_JDWaybill' and column_name='createTime'";
                 if (Session.ExecuteScalarToInt(sql) <= 0)
                 {
                     try
