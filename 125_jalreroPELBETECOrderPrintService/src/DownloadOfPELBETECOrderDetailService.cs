@@ -233,7 +233,7 @@ namespace jalrero.PELBETECOrderPrint.Service
                     }
                     else
                     {
-                        bool IsOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId,
+                        bool IsOk = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';'), orderConditionEntity.ShopId,
                             orderConditionEntity.IsCoverProperty);
                         if (IsOk)
                         {
@@ -389,6 +389,10 @@ namespace jalrero.PELBETECOrderPrint.Service
                         SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                     }
                     #endregion
+                    if (!message.IsOk)
+                    {
+                        break;
+                    }
                     //将查询的结束时间赋值给查询的开始时间
                     StartTime = TempEndTime;
                 }
@@ -490,8 +494,10 @@ namespace jalrero.PELBETECOrderPrint.Service
                     message.IsOk = true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                message.IsOk = false;
+                message.ErrorMessage = ex.Message;
                 Log.WriteLog("错误2");
             }
         }
@@ -662,14 +668,22 @@ namespace jalrero.PELBETECOrderPrint.Service
                         }
                         if (info != null)
                         {
-                            _downloadOfYZDetailDao.SaveOrderDetail(info, _sysShop, _isCover);
-                            // Several save threads increment the shared counter. The lock keeps
-                            // each increment and its progress event paired, so the reported counts
-                            // rise by one at a time.
-                            lock (_lockobj)
+                            try
                             {
-                                _currentNum++; //增加
-                                FireProgressChanged(_currentNum, _currentNum, "已下载" + _currentNum + "个订单");
+                                _downloadOfYZDetailDao.SaveOrderDetail(info, _sysShop, _isCover);
+                                // Several save threads increment the shared counter. The lock keeps
+                                // each increment and its progress event paired, so the reported counts
+                                // rise by one at a time.
+                                lock (_lockobj)
+                                {
+                                    _currentNum++; //增加
+                                    FireProgressChanged(_currentNum, _currentNum, "已下载" + _currentNum + "个订单");
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + ex.ToString());
+                                Log.WriteLog("保存订单失败，订单编号：" + code);
                             }
                         }
                     }
