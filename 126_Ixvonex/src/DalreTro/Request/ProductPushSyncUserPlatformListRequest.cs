@@ -36,28 +36,30 @@ namespace DalreTro.Request
                     {
                         ss += "\"userPlatform\":{";
                         if (!string.IsNullOrEmpty(temp.userPlatform.supported))
-                            ss += "\"supported\": \"" + temp.userPlatform.supported + "\",";
+                            ss += "\"supported\": \"" + EscapeJson(temp.userPlatform.supported) + "\",";
                         if (temp.userPlatform.platformDefinition != null && !string.IsNullOrEmpty(temp.userPlatform.platformDefinition.definitionId))
-                            ss += "\"platformDefinition\":{ \"definitionId\": \"" + temp.userPlatform.platformDefinition.definitionId + "\" },";
+                            ss += "\"platformDefinition\":{ \"definitionId\": \"" + EscapeJson(temp.userPlatform.platformDefinition.definitionId) + "\" },";
                         if (temp.userPlatform.userDefinition != null)
                         {
                             ss += "\"userDefinition\":{";
                             if (!string.IsNullOrEmpty(temp.userPlatform.userDefinition.identity))
-                                ss += "\"identity\":{ \"content\": \"" + temp.userPlatform.userDefinition.identity + "\"},";
+                                ss += "\"identity\":{ \"content\": \"" + EscapeJson(temp.userPlatform.userDefinition.identity) + "\"},";
                             if (!string.IsNullOrEmpty(temp.userPlatform.userDefinition.identityInPartner))
-                                ss += "\"identityInPartner\":{ \"content\": \"" + temp.userPlatform.userDefinition.identityInPartner + "\"},";
+                                ss += "\"identityInPartner\":{ \"content\": \"" + EscapeJson(temp.userPlatform.userDefinition.identityInPartner) + "\"},";
                             if (!string.IsNullOrEmpty(temp.userPlatform.userDefinition.identityInTargetPlatform))
-                                ss += "\"identityInTargetPlatform\":{ \"content \": \"" + temp.userPlatform.userDefinition.identityInTargetPlatform + "\"}";
-                            ss += "}";
+                                ss += "\"identityInTargetPlatform\":{ \"content\": \"" + EscapeJson(temp.userPlatform.userDefinition.identityInTargetPlatform) + "\"}";
+                            ss = ss.TrimEnd(',');
+                            ss += "},";
                         }
                         if (!string.IsNullOrEmpty(temp.userPlatform.anthTime))
-                            ss += ",\"anthTime\": \"" + temp.userPlatform.anthTime + "\"";
-                        ss += "}";//end userPlatform
+                            ss += "\"anthTime\": \"" + EscapeJson(temp.userPlatform.anthTime) + "\"";
+                        ss = ss.TrimEnd(',');
+                        ss += "},";//end userPlatform
                     }
 
                     if (temp.userShopDetail != null && temp.userShopDetail.Length > 0)
                     {
-                        ss += ",\"userShopDetail\":[";
+                        ss += "\"userShopDetail\":[";
                         UserShopDetail userShopDetail = null;
                         for (var j = 0; j < temp.userShopDetail.Length; j++)
                         {
@@ -66,25 +68,25 @@ namespace DalreTro.Request
                             // Each auth field ends with a comma. The last one is removed either
                             // before userShop closes or by the trim in the else branch.
                             if (!string.IsNullOrEmpty(userShopDetail.authState))
-                                ss += "\"authState\":\"" + userShopDetail.authState + "\",";
+                                ss += "\"authState\":\"" + EscapeJson(userShopDetail.authState) + "\",";
                             if (!string.IsNullOrEmpty(userShopDetail.authStartTime))
-                                ss += "\"authStartTime\":\"" + userShopDetail.authStartTime + "\",";
+                                ss += "\"authStartTime\":\"" + EscapeJson(userShopDetail.authStartTime) + "\",";
                             if (!string.IsNullOrEmpty(userShopDetail.authExpiredTime))
-                                ss += "\"authExpiredTime\":\"" + userShopDetail.authExpiredTime + "\",";
+                                ss += "\"authExpiredTime\":\"" + EscapeJson(userShopDetail.authExpiredTime) + "\",";
 
                             if (userShopDetail.userShop != null)
                             {
                                 ss += "\"userShop\":{";
                                 if (!string.IsNullOrEmpty(userShopDetail.userShop.description))
-                                    ss += "\"description\":\"" + userShopDetail.userShop.description + "\",";
+                                    ss += "\"description\":\"" + EscapeJson(userShopDetail.userShop.description) + "\",";
                                 if (!string.IsNullOrEmpty(userShopDetail.userShop.name))
-                                    ss += "\"name\":\"" + userShopDetail.userShop.name + "\",";
+                                    ss += "\"name\":\"" + EscapeJson(userShopDetail.userShop.name) + "\",";
                                 if (!string.IsNullOrEmpty(userShopDetail.userShop.shopUrl))
-                                    ss += "\"shopUrl\":\"" + userShopDetail.userShop.shopUrl + "\",";
+                                    ss += "\"shopUrl\":\"" + EscapeJson(userShopDetail.userShop.shopUrl) + "\",";
                                 if (!string.IsNullOrEmpty(userShopDetail.userShop.userIdentityInPartner))
-                                    ss += "\"userIdentityInPartner\":{ \"content \": \"" + userShopDetail.userShop.userIdentityInPartner + "\"},";
+                                    ss += "\"userIdentityInPartner\":{ \"content\": \"" + EscapeJson(userShopDetail.userShop.userIdentityInPartner) + "\"},";
                                 if (!string.IsNullOrEmpty(userShopDetail.userShop.userIdentityInTargetPlatform))
-                                    ss += "\"userIdentityInTargetPlatform\":{ \"content \": \"" + userShopDetail.userShop.userIdentityInTargetPlatform + "\"},";
+                                    ss += "\"userIdentityInTargetPlatform\":{ \"content\": \"" + EscapeJson(userShopDetail.userShop.userIdentityInTargetPlatform) + "\"},";
 
                                 // Every shop field above ends with a comma, so the last one is
                                 // trimmed before the brace. With only name set, "name":"x",
@@ -109,6 +111,7 @@ namespace DalreTro.Request
 
                     // The top level follows the same pattern: every element is closed with a
                     // comma, and the final trim removes the last.
+                    ss = ss.TrimEnd(',');
                     ss += "},";
                 }
             }
@@ -118,6 +121,11 @@ namespace DalreTro.Request
             ss += "]";
 
             return ss;
+        }
+
+        private static string EscapeJson(string value)
+        {
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         #region IIxvonexRequest 成员
