@@ -9,7 +9,7 @@ namespace DalreTro.Response
 	/// </summary>
 	public class ixvonexProductAddResponse : IxvonexResponse
 	{
-		[XmlArray("Responses"), XmlElement("Responses")]
+		[XmlElement("Responses")]
 		public List<ProductAddResponse> Responses { get; set; }
 	}
 
@@ -192,7 +192,7 @@ namespace DalreTro.Response
     /// </summary>
     public class ProductGetskuInfos
     {
-        [XmlElement("attributes"), XmlArray("attributes")]
+        [XmlElement("attributes")]
         public List<skuInfosattributes> attributes { get; set; }
 
         [XmlElement("cargoNumber")]
