@@ -226,6 +226,7 @@ namespace jalrero.KSOrderPrint.View
 
         private bool _isReload = false;
         private int _currIndex;
+        private bool _anyShopFailed;
         private bool IsChange;
         /// <summary>
         /// 下载完成
@@ -273,6 +274,10 @@ namespace jalrero.KSOrderPrint.View
                     }
                     else
                     {
+                        if (failCount > 0 || successCount != _totalCount)
+                        {
+                            _anyShopFailed = true;
+                        }
                         _currIndex++;
 
                         // The shop list holds one entry with value 0 that StartDownload skips, so
@@ -284,7 +289,10 @@ namespace jalrero.KSOrderPrint.View
                             // The key "0" belongs to the value-0 entry in the shop list.
                             // cmbShop_SelectedIndexChanged reads it back when that entry is
                             // selected.
-                            ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                            if (!_anyShopFailed)
+                            {
+                                ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                            }
                             this.InitialProgressBar("所有网店下载完成，您可以继续下载其他店铺的订单，或者点击取消关闭窗体", _totalCount, _totalCount);
                         }
                         else
@@ -342,6 +350,7 @@ namespace jalrero.KSOrderPrint.View
             }
             //记录从第几个网店开始下载
             _currIndex = 0;
+            _anyShopFailed = false;
 
             DisableControls();
 
@@ -446,7 +455,7 @@ namespace jalrero.KSOrderPrint.View
                 string failCodeStr = ToolServer.ConfigData.GetUserConfig("AppConfig", "KSFailCode", "KSCode", "");
                 entity.OrderCodes = failCodeStr;
                 entity.IsSearchByCode = true;
-                txtOrderCodes.Text = failCodeStr;
+                this.BeginInvoke((MethodInvoker)delegate { txtOrderCodes.Text = failCodeStr; });
                 entityDownloadMessage = Prensernter.DownLoadOfOrderDetail(entity);
             }
             else
@@ -486,7 +495,7 @@ namespace jalrero.KSOrderPrint.View
             // until new codes are entered.
             if (this.rdDownloadByOrderCodes.Checked)
             {
-                this.txtOrderCodes.Text = string.Empty;
+                this.BeginInvoke((MethodInvoker)delegate { this.txtOrderCodes.Text = string.Empty; });
             }
         }
 
