@@ -357,7 +357,7 @@ namespace jalrero.KSOrderPrint.View
                         }
                     }
                 }                        
-                else if (msg.IndexOf("新京东快递") > 0)//京东打印
+                else if (msg.IndexOf("新京东快递") >= 0)//京东打印
                 {                   
                     // JD printing needs a JD shop already chosen in the user config. Without one,
                     // nothing is sent to the presenter.
