@@ -28,7 +28,7 @@ namespace jalrero.KSOrderPrint.View
     public partial class OrderListView : XtraUserControl
     {
         /// <summary>
-        /// Saves the detail panel's edits into the order held in the last selected row's Tag,
+        /// Saves the detail panel's edits into the order held in the first selected row's Tag,
         /// checks the receiver rule, then writes the order and refreshes that row.
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
@@ -39,9 +39,9 @@ namespace jalrero.KSOrderPrint.View
             }
 
             #region 判断输入参数
-            // The last entry of SelectedRows supplies the order object, and UpdateListInfo later
-            // stores the edited order back into the same entry's Tag.
-            Bill_order order = this.dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag as Bill_order;
+            // The first selected row, whose order the detail panel shows (_orderId), supplies the
+            // order object, and UpdateListInfo later stores the edited order back into that row.
+            Bill_order order = this.dgvOrderList.SelectedRows[0].Tag as Bill_order;
 
             // The id is overwritten with _orderId, so the saved record is the one the detail panel
             // was loaded for, whatever the row object's own id holds.
@@ -150,59 +150,59 @@ namespace jalrero.KSOrderPrint.View
             if (_allColumns.Contains("receiverPhone"))
             {
                 //修改固定电话
-                this.dgvOrderList.CurrentRow.Cells["receiverPhone"].Value = order.Receiverphone;
+                this.dgvOrderList.SelectedRows[0].Cells["receiverPhone"].Value = order.Receiverphone;
             }
 
             if (_allColumns.Contains("receiverMobile"))
             {
                 //修改手机号码
-                this.dgvOrderList.CurrentRow.Cells["receiverMobile"].Value = order.Receivermobile;
+                this.dgvOrderList.SelectedRows[0].Cells["receiverMobile"].Value = order.Receivermobile;
             }
 
             if (_allColumns.Contains("receiverZip"))
             {
                 //修改邮编
-                this.dgvOrderList.CurrentRow.Cells["receiverZip"].Value = order.Receiverzip;
+                this.dgvOrderList.SelectedRows[0].Cells["receiverZip"].Value = order.Receiverzip;
             }
 
             if (_allColumns.Contains("logisticsNo"))
             {
                 //修改物流号
-                this.dgvOrderList.CurrentRow.Cells["logisticsNo"].Value = order.Logisticsno;
+                this.dgvOrderList.SelectedRows[0].Cells["logisticsNo"].Value = order.Logisticsno;
             }
 
             if (_allColumns.Contains("logisticsCompany"))
             {
                 //修改物流公司
-                this.dgvOrderList.CurrentRow.Cells["logisticsCompany"].Value = order.Logisticscompany;
+                this.dgvOrderList.SelectedRows[0].Cells["logisticsCompany"].Value = order.Logisticscompany;
             }
 
             if (_allColumns.Contains("receiverStreetAddress"))
             {
                 //修改收件人详细地址
-                this.dgvOrderList.CurrentRow.Cells["receiverStreetAddress"].Value = order.Receiverstreetaddress;
+                this.dgvOrderList.SelectedRows[0].Cells["receiverStreetAddress"].Value = order.Receiverstreetaddress;
             }
 
             if (_allColumns.Contains("receiverDistrict"))
             {
             //修改收件人城市
-            this.dgvOrderList.CurrentRow.Cells["receiverDistrict"].Value = order.Receiverdistrict;
+            this.dgvOrderList.SelectedRows[0].Cells["receiverDistrict"].Value = order.Receiverdistrict;
             }
 
             if (_allColumns.Contains("orderRemark"))
             {
                 //修改卖家备注
-                this.dgvOrderList.CurrentRow.Cells["orderRemark"].Value = order.Orderremark;
+                this.dgvOrderList.SelectedRows[0].Cells["orderRemark"].Value = order.Orderremark;
             }
             if (_allColumns.Contains("receiverName"))
             {
                 //修改收件人姓名
-                this.dgvOrderList.CurrentRow.Cells["receiverName"].Value = order.Receivername;
+                this.dgvOrderList.SelectedRows[0].Cells["receiverName"].Value = order.Receivername;
             }
 
-            // This uses the same last-selected-row index as btnSave_Click, so later saves start
+            // This uses the same first selected row as btnSave_Click, so later saves start
             // from the updated order.
-            this.dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag = order;
+            this.dgvOrderList.SelectedRows[0].Tag = order;
         }
 
         private void btnRedownloadOrder_Click(object sender, EventArgs e)
@@ -582,28 +582,32 @@ namespace jalrero.KSOrderPrint.View
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(true, true);
-            this.UpdateDgvLogisticsPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("已打印");
         }
 
         //设置选择的订单为“未打印运单”
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, true);
-            this.UpdateDgvLogisticsPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("未打印");
         }
 
         //设置为已打印发货物流单
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(true, false);
-            this.UpdateDgvDeliveryPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("已打印");
         }
 
         //设置为未打印发货物流单
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, false);
-            this.UpdateDgvDeliveryPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("未打印");
         }
 
         //菜单 -批量发货 --通用接口新旧都支持
@@ -711,9 +715,13 @@ namespace jalrero.KSOrderPrint.View
 
         }
 
+        //打印状态是否已保存
+        private bool _printStateSaved;
+
         //设置打印状态
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            this._printStateSaved = false;
             if (this.DecideOrderContainsAbandonOrder())
             {
                 XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单修改快递单打印状态。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -726,10 +734,11 @@ namespace jalrero.KSOrderPrint.View
                 return;
             }
             // With the "-1" (all) print filter the result is reported to the user. Under any other
-            // filter the call runs silently.
+            // filter only a failure is reported.
             if (this.cmbPrintState.SelectedValue.ToString() == "-1")
             {//这样简化了代码，但是同时条件和范围放大了。
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc))
+                this._printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                if (this._printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -740,7 +749,11 @@ namespace jalrero.KSOrderPrint.View
             }
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                this._printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                if (!this._printStateSaved)
+                {
+                    XtraMessageBox.Show("设置订单打印状态失败！");
+                }
             }
         }
 
