@@ -585,9 +585,9 @@ namespace jalrero.KSOrderPrint.View
 
                         row.Cells["receiverName"].Value = receiverName;
                     }
-                    // This highlight runs outside the receiverName column check. It assumes that
-                    // column exists whenever the search condition is not at index 0.
-                    if (this.cmbSearchCondition.SelectedIndex != 0)
+                    // This highlight runs outside the receiverName column check. It applies only
+                    // when that column exists and the search condition is not at index 0.
+                    if (this.cmbSearchCondition.SelectedIndex != 0 && _allColumns.Contains("receiverName"))
                     {
                         row.Cells["receiverName"].Style.BackColor = Color.FromArgb(187, 227, 116);
                     }
