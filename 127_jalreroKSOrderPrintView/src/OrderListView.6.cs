@@ -616,9 +616,9 @@ namespace jalrero.KSOrderPrint.View
 
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                // The order code is read from the first selected row, not from e.RowIndex, and is
-                // then reloaded through the presenter.
-                string ordercode = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                // The order code is read from the clicked row, e.RowIndex, and is then reloaded
+                // through the presenter.
+                string ordercode = dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
                 Bill_order order = OrderListPresenter.GetBillOrder(ordercode);
                 if (order != null)
                 {
