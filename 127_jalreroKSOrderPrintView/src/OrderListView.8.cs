@@ -449,9 +449,9 @@ namespace jalrero.KSOrderPrint.View
 
             // The failing cell gets system image 59 in place of the value that could not be shown.
             Image img = ToolServer.GetSysImg(59, false);
-            if (img != null && dgvOrderList.Rows.Count > 0)
+            if (img != null && ((DataGridView)sender).Rows.Count > 0)
             {
-                dgvOrderList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = img;
+                ((DataGridView)sender).Rows[e.RowIndex].Cells[e.ColumnIndex].Value = img;
             }
         }
 
@@ -469,9 +469,10 @@ namespace jalrero.KSOrderPrint.View
             if (dgvOrderList.SelectedRows.Count > 0)
             {
                 order = dgvOrderList.SelectedRows[0].Tag as Bill_order;
+                if (order == null) return;
                 // A "*" in the mobile or phone number marks masked receiver data that has to be
                 // decrypted first; otherwise the values in the row are shown directly.
-                if (order.Receivermobile.Contains("*") || order.Receiverphone.Contains("*"))
+                if (order.Receivermobile.Contains("*") || (order.Receiverphone ?? string.Empty).Contains("*"))
                 {
                     string message = string.Empty;
                     // Decryption works on a copy so the order held in the row tag keeps its masked
