@@ -273,6 +273,10 @@ namespace jalrero.KSOrderPrint.View
             {
                 return true;
             }
+            if (shopListImg == null && srcList == null)
+            {
+                return false;
+            }
             // Both lists are non-null from this point on, because a null on just one side returned
             // above and a null source with a non-null new list returned at the top.
             if (srcList.Count != shopListImg.Count)
