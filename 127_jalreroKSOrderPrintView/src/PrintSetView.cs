@@ -126,9 +126,12 @@ namespace jalrero.KSOrderPrint.View
             cmbInvoceTmp.DisplayMember = "Tmpname";
             cmbInvoceTmp.ValueMember = "Id";
             cmbInvoceTmp.DataSource = listInvoiceTmp;
-            // This expects listInvoiceTmp to be non-null with at least one item, because index 0
-            // is selected unconditionally.
-            cmbInvoceTmp.SelectedIndex = 0;
+            // This expects listInvoiceTmp to be non-null. Index 0 is selected only when the list
+            // has at least one item.
+            if (listInvoiceTmp.Count > 0)
+            {
+                cmbInvoceTmp.SelectedIndex = 0;
+            }
             #endregion
 
             #region 加载店铺备注提醒
