@@ -84,6 +84,7 @@ namespace jalrero.PDDOrderPrint.Dao
             catch(Exception exc)
             {
                 Log.WriteLog("新增地区筛选条件失败，原因：" + exc.ToString());
+                throw;
             }
         }
 
@@ -100,6 +101,7 @@ namespace jalrero.PDDOrderPrint.Dao
             catch(Exception exc)
             {
                 Log.WriteLog("修改地区筛选条件失败，原因：" + exc.ToString());
+                throw;
             }
         }
 
@@ -117,6 +119,7 @@ namespace jalrero.PDDOrderPrint.Dao
             catch(Exception exc)
             {
                 Log.WriteLog("删除地区筛选条件失败，原因：" + exc.ToString());
+                throw;
             }
         }
 
