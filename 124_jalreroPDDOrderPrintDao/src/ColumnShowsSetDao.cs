@@ -52,8 +52,8 @@ namespace jalrero.PDDOrderPrint.Dao
                 if (Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'", new object[0]) == null)
                 {
                     // The new column takes the current maximum sortindex, so it shares the last
-                    // position; with no DFH rows the null cast throws.
-                    int index = (int)Session.ExecuteScalar("select max(sortindex) from bill_gridColumn where gridcode='DFH'");
+                    // position; with no DFH rows it is 0.
+                    int index = Session.ExecuteScalarToInt("select max(sortindex) from bill_gridColumn where gridcode='DFH'");
                     string insertsellprop = "insert into bill_gridColumn(gridname,gridcode,columnname,columncode,sortindex,modifytime)\r\nvalues('待发货订单列表','DFH','销售属性','productSellPropertys'," + index.ToString() + ",'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
                     Session.ExecuteNonQuery(insertsellprop);
                 }
