@@ -1411,6 +1411,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
                     }
                     catch (Exception ex)
                     {
+                        newSession.Rollback();
                         Log.WriteLog("删除订单失败，" + ex);
                     }
                 }
