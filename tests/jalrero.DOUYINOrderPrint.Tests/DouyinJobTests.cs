@@ -258,6 +258,27 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// The list's count of the orders in state 4 that have their express slip printed (订单状态 and 打印状态 both chosen).
+        /// </summary>
+        [Fact]
+        public void OrderList_CountsTheOrdersOfStateFourWithAPrintFilter()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001", CreateOrUpdate = "Create" });
+                site.Db.ExecuteNonQuery("update bill_order set state = 4, isLogisticsPrinted = 1");
+
+                int count;
+                ObjectGetter.GetService<IOrderListService>().GetTotalPageCount(new OrderListSearchConditionEntity { shopId = site.ShopId, orderState = 4, printState = 1 }, out count);
+
+                Assert.Equal(1, count);
+            }
+        }
+
         [Fact]
         public void ExportOrders_GivesARowPerOrderProductWithTheChosenFields()
         {
