@@ -35,5 +35,29 @@ namespace jalrero.PDDOrderPrint.Tests
                 Close(dir);
             }
         }
+
+        /// <summary>
+        /// 查询 with the filter 无留言 (no buyer message) keeps to the chosen shop: another shop's order without a message stays out.
+        /// </summary>
+        [Fact]
+        public void NoBuyerMessageSearchKeepsToTheChosenShop()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pddorder-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Session db = OpenToolDb(dir);
+                Shell.Start();
+                db.Insert(new DbEntity.Bill_order { Ordercode = "B1", Shopid = 2, State = 1, Isdelete = 0 });
+
+                OrderGridColumnAndDataEntity found = ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(
+                    new OrderListSearchConditionEntity { shopId = 1, orderState = -1, printState = -1, orderTimeValue = 0, unite = 4, combinationSort = "-1", shipCompanyId = -1, infoName = "-1", pageNum = 1 });
+
+                Assert.Equal(new[] { "A1", "A2", "A3" }, found.billOrderList.Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            }
+            finally
+            {
+                Close(dir);
+            }
+        }
     }
 }
