@@ -30,6 +30,7 @@ namespace jalrero.DDDDOrderPrint.Service
         private bool _stopThread;
         private bool _isWait;
         private int _waitCount;
+        private DateTime _waitEndTime;
         private int _shopId;
         /// <summary>
         /// At most five SaveOrder workers run at once; the rest block until one releases.
@@ -575,16 +576,19 @@ namespace jalrero.DDDDOrderPrint.Service
                     }
 
                     // Only the first thread to hit the limit sleeps for 60 seconds; others queue
-                    // on the lock and pass straight through once it is free.
+                    // on the lock and pass straight through once it is free. A limit met after
+                    // that pause ended pauses again.
+                    DateTime throttledAt = DateTime.Now;
                     lock (_lockCount)
                     {
-                        if (!_isWait)
+                        if (!_isWait || (throttledAt >= _waitEndTime))
                         {
                             _isWait = true;
                             Renrafen.CommonUtil.Log.WriteLog("执行休眠");
                             Application.DoEvents();
                             Thread.Sleep(60 * 1000);
                             Renrafen.CommonUtil.Log.WriteLog("执行休眠结束");
+                            _waitEndTime = DateTime.Now;
                         }
                     }
 
