@@ -315,7 +315,6 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                 Log.WriteLog("删除订单失败:"+ex);
             }
         }
@@ -342,7 +341,6 @@ namespace jalrero.DDDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex); ;
                     }
                     lock (_lockobj)
@@ -354,7 +352,6 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                 Log.WriteLog("删除订单失败:" + ex);
             }
 
@@ -381,7 +378,6 @@ namespace jalrero.DDDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex); ;
                     }
                     lock (_lockobj)
@@ -393,7 +389,6 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                 Log.WriteLog("删除订单失败:" + ex);
             }
 
@@ -420,7 +415,6 @@ namespace jalrero.DDDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex); ;
                     }
                     lock (_lockobj)
@@ -432,7 +426,6 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                 Log.WriteLog("删除订单失败:" + ex);
             }
 
@@ -459,7 +452,6 @@ namespace jalrero.DDDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex); ;
                     }
                     lock (_lockobj)
@@ -471,7 +463,6 @@ namespace jalrero.DDDDOrderPrint.Service
             }
             catch (Exception ex)
             {
-                CheckProgressChanged.Invoke(0, "共 " + 100 + " 条订单," + "已写入 " + 0 + " 条，剩余 " + 0 + "条!");
                 Log.WriteLog("删除订单失败:" + ex);
             }
         }
