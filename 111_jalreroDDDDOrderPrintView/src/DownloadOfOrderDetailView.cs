@@ -313,6 +313,7 @@ namespace jalrero.DDDDOrderPrint.View
         {
             if (Check())
             {
+                _isReload = false;
                 _currIndex = 0;
                 DisableControls();
                 renrafenProgressBar.Visible = true;
@@ -440,6 +441,11 @@ namespace jalrero.DDDDOrderPrint.View
                 if (string.IsNullOrEmpty(txtOrderCodes.Text))
                 {
                     XtraMessageBox.Show("请输入订单编号！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+                if (cmbMaskShop.SelectedValue == null)
+                {
+                    XtraMessageBox.Show("请选择代打店铺！", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
             }
@@ -602,6 +608,7 @@ namespace jalrero.DDDDOrderPrint.View
             // A retry reruns StartDownload with _isReload set, so Download reads the stored failed
             // codes. Check is not run first.
             _isReload = true;
+            _currIndex = 0;
             DisableControls();
             renrafenProgressBar.Visible = true;
             InitialProgressBar("正在初始化...", 100, 0);
