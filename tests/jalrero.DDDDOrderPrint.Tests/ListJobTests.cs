@@ -147,6 +147,35 @@ namespace jalrero.DDDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// 下载订单 → 下载失败订单, then 开始下载 by the order code typed after it: the start downloads that order, not the retry's failed codes.
+        /// </summary>
+        [Fact]
+        public void StartAfterARetryDownloadsTheTypedOrder()
+        {
+            Download(2);
+            IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IDownloadOfOrderDetailPresenter>();
+            DownloadOfOrderDetailView view = ((jalrero.DDDDOrderPrint.Presenter.DownloadOfOrderDetailPrensenter)presenter).View;
+            view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayView, 1, string.Empty);
+            view.Show();
+            Action<string> click = delegate (string button)
+            {
+                ((System.Windows.Forms.Button)view.Controls.Find(button, true).Single()).PerformClick();
+                Assert.True(((Thread)typeof(DownloadOfOrderDetailView).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Join(30000), "the download did not end");
+            };
+            ((System.Windows.Forms.RadioButton)view.Controls.Find("rdDownloadByOrderCodes", true).Single()).Checked = true;
+            view.Controls.Find("txtOrderCodes", true).Single().Text = "F9";
+            click("btnStart");
+            click("btnDownFailOrder");
+
+            // F4 lies outside the range downloaded above
+            view.Controls.Find("txtOrderCodes", true).Single().Text = "F4";
+            click("btnStart");
+
+            Assert.Equal(1, Stored("F4").State);
+            presenter.Dispose();
+        }
+
+        /// <summary>
         /// 回传发货 (the ship dialog's send, BatchSendItemService.SendItem): the order goes back to the platform with its courier and waybill,
         /// the platform marks it returned, and the tool stores it as 已回传 with that waybill.
         /// </summary>
