@@ -1338,7 +1338,7 @@ namespace jalrero.KSOrderPrint.Service
 
                             //获取订单的详细信息
                             Sys_shop sys_shop = this._sysShop;
-                            var tempOrder = ToolServer.KS.Order.OpenOrderDetail(request, sys_shop.Id).Data;
+                            var tempOrder = ToolServer.KS.Order.OpenOrderDetail(request, sys_shop.Id)?.Data;
                             //开启线程保存下载日志
                             new jalrero.KSOrderPrint.Common.LogOpen(sys_shop.Id) { orderIds = new List<long>() { DataConvert.ToLong(orderData.orderBaseInfo.oid) } }.Start();
                         }
