@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using KSSDK;
 using KSSDK.Request;
 using KSSDK.Response;
@@ -109,6 +111,19 @@ namespace jalrero.KSOrderPrint.Tests
             OpenUserSellerGetResponse seller = Client("NO-SUCH").Execute(new OpenUserSellerGetRequest());
             Assert.NotEqual(1, seller.result);
             Assert.Contains("TOKEN过期", seller.Body);
+        }
+
+        [Fact]
+        public void APostThatGetsNoAnswerComesBackWithItsError()
+        {
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            KSClient client = new KSClient("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port, "app", "secret", Token, "sign");
+
+            OpenSellerOrderNoteAddResponse note = client.Execute(new OpenSellerOrderNoteAddRequest { orderId = "1001", staffId = "0", note = "加急", flag = 1 });
+
+            Assert.NotEmpty(note.error_msg);
         }
 
         public void Dispose()
