@@ -467,9 +467,9 @@ namespace jalrero.JdOrderPrint.View
                     packageCount = 1;
                     return;
                 }
-                // Exactly one digit 0-9 is accepted. For example "3" gives 3, while "12" or "a"
-                // falls back to 1. "0" passes and is stored as 0.
-                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^\\d$");
+                // Digits only are accepted. For example "12" gives 12, while "a" falls back to 1.
+                // "0" passes and is stored as 0.
+                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^\\d+$");
                 if (!regex.IsMatch(DataConvert.ToString(dgv[e.ColumnIndex, e.RowIndex].EditedFormattedValue)))
                 {
                     packageCount = 1;
