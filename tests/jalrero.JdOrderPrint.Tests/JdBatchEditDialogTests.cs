@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using jalrero.JdOrderPrint.DbEntity;
 using jalrero.JdOrderPrint.IPresenter;
 using Renrafen.DataUtil;
+using Renrafen.Tests;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using Xunit;
@@ -133,6 +134,54 @@ namespace jalrero.JdOrderPrint.Tests
             Assert.Equal(new[] { "9101:" + chosen + ":100000000001", "9102:" + chosen + ":100000000010" }, rows);
             Assert.Equal(new[] { chosen, "True", "1" }, kept);
             Assert.Equal(chosen, Convert.ToString(reopenedOn));
+        }
+
+        /// <summary>
+        /// 批量发货 of 待收货 orders (the buyer-confirm mode, where state 2 is sendable): once a send has shipped them, a later 发货 in
+        /// the same dialog (a scan turns it on again) sends none of them a second time.
+        /// </summary>
+        [Fact]
+        public void ShippedOrdersAreNotSentAgainInTheBuyerConfirmMode()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jd", "shops", Shops);
+                StartShell();
+                Session toolDb = OpenToolDb();
+                IList<Bill_order> orders = PrintableOrders(toolDb, AddShop(_pin, "JD-TOKEN-8001"));
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Presenter.BatchSendItemPresenter).GetConstructors().Single().GetParameters()[2].ParameterType.Assembly)
+                    .Build(ObjectGetter.Container);
+                string[] numbers = { "100000000001", "100000000010" };
+                for (int i = 0; i < orders.Count; i++)
+                {
+                    orders[i].State = 2;
+                    orders[i].Logisticsno = numbers[i];
+                }
+                bool sentAgain = true;
+
+                UseDialog<View.BatchSendItemView>(send =>
+                {
+                    foreach (DataGridViewRow row in ((DataGridView)Field(send, "dgvOrders")).Rows)
+                    {
+                        DataGridViewComboBoxCell courier = (DataGridViewComboBoxCell)row.Cells["logisticsCompany"];
+                        courier.Value = ((DataTable)courier.DataSource).Rows.Cast<DataRow>().First(r => r["Shipcompanyname"].ToString() == "顺丰速运")["Shipcompanyid"];
+                    }
+                    // the send's result as the ship service hands it back: both shipped
+                    send.RefreshOrderView(orders.Select(o => new SendItemStateEntity { orderId = o.Id, Success = true }).ToList());
+                    ((Control)Field(send, "btnSend")).Enabled = true;
+                    Click(send, "btnSend_Click");
+                    sentAgain = send.IsSendItem;
+                    // a send that started anyway is let finish before the dialog closes
+                    DateTime until = DateTime.Now.AddSeconds(60);
+                    while (send.IsSendItem && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                }, () => ObjectGetter.GetPresenter<IBatchSendItemPresenter>().Start(0, orders, true));
+
+                Assert.False(sentAgain);
+            }
         }
 
         /// <summary>
