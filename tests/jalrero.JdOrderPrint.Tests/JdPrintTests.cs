@@ -70,6 +70,25 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印快递's 包裹数量 edited to a count of ten or more: the order is given that count.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPackageCountOfTenOrMoreIsKept()
+        {
+            StartShell();
+            IList<Bill_order> orders = PrintableOrders(OpenToolDb(), AddShop(_pin, "JD-TOKEN-8001"));
+            UseDialog<View.LogisticsSinglePrintView>(view =>
+            {
+                DataGridView grid = (DataGridView)Field(view, "dgvPrintInfo");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["orderCode"].Value) == "9101");
+                row.Cells["packageCount"].Value = "12";
+                view.GetType().GetMethod("dgvPrintInfo_CellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["packageCount"].Index, row.Index) });
+            }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(orders));
+            Assert.Equal(12, orders.Single(o => o.Ordercode == "9101").PackageNum);
+        }
+
+        /// <summary>
         /// 批量设置打印信息 (the print-set dialog of the several-printers view) → 确定: each order gets the template, printer and its
         /// number, saved; 立即打印 of the several-printers view then prints them on that printer.
         /// </summary>
