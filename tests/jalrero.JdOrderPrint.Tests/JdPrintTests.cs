@@ -70,6 +70,31 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印快递 → 立即打印 while the print settings use several printers: the orders print on the chosen one, and the settings keep
+        /// their list of printers.
+        /// </summary>
+        [Fact]
+        public void ExpressSlipPrintKeepsTheSeveralPrintersOfThePrintSettings()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            IList<Bill_order> orders = PrintableOrders(toolDb, AddShop(_pin, "JD-TOKEN-8001"));
+            toolDb.UpdateByWhere(new Bill_printSet { Usemultiprinter = true, Logisticsprinters = "快递打印机;备用打印机" }, "1=1");
+
+            string text = PrintedBy(() => UseDialog<View.LogisticsSinglePrintView>(view =>
+            {
+                object numbers = Field(view, "shipTmpAndLogisticNoView1");
+                ChoosePrinter((ComboBox)Field(numbers, "cmbPrinter"));
+                ((TextBox)Field(numbers, "txtLogisticNo")).Text = "100000000001";
+                ((CheckBox)Field(view, "ckbCheckProvince")).Checked = false;
+                Click(view, "btnPrint_Click");
+            }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsSingleView(orders)));
+
+            Assert.Contains("Printer: 快递打印机", text);
+            Assert.Equal("快递打印机;备用打印机", toolDb.GetEntityListByWhere<Bill_printSet>("1=1").Single().Logisticsprinters);
+        }
+
+        /// <summary>
         /// 打印快递's 包裹数量 edited to a count of ten or more: the order is given that count.
         /// </summary>
         [Fact]
