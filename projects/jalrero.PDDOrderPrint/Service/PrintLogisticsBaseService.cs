@@ -814,7 +814,7 @@ namespace jalrero.PDDOrderPrint.Service
             }
             if (!string.IsNullOrEmpty(order.Orderremark))
             {
-                logisticsPrintRow["Remark"] = "卖家备注：" + order.Orderremark;
+                logisticsPrintRow["Remark"] = logisticsPrintRow["Remark"] + "卖家备注：" + order.Orderremark;
             }
             // Remark may still be DBNull here; ToString turns it into an empty string, so the trim
             // is skipped for a row without remarks.
