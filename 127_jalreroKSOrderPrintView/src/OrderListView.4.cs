@@ -345,25 +345,29 @@ namespace jalrero.KSOrderPrint.View
 		private void tsbSetLogisticsPrinted_Click(object sender, EventArgs e)
 		{
 			// The first argument chooses printed or not printed. The second chooses the waybill
-			// (true) or the delivery note (false). The grid then shows the same text for the
+			// (true) or the delivery note (false). Once it is saved, the grid shows the same text for the
 			// selected rows.
 			this.UpdateLogistiscNoOrDeliveryState(true, true);
-			this.UpdateDgvLogisticsPrintState("已打印");
+			if (this._printStateSaved)
+				this.UpdateDgvLogisticsPrintState("已打印");
 		}
 		private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(false, true);
-			this.UpdateDgvLogisticsPrintState("未打印");
+			if (this._printStateSaved)
+				this.UpdateDgvLogisticsPrintState("未打印");
 		}
 		private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(true, false);
-			this.UpdateDgvDeliveryPrintState("已打印");
+			if (this._printStateSaved)
+				this.UpdateDgvDeliveryPrintState("已打印");
 		}
 		private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(false, false);
-			this.UpdateDgvDeliveryPrintState("未打印");
+			if (this._printStateSaved)
+				this.UpdateDgvDeliveryPrintState("未打印");
 		}
 		private void tsBatchDelete_Click(object sender, EventArgs e)
 		{
