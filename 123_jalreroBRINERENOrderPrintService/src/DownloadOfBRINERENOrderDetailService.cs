@@ -118,6 +118,7 @@ namespace jalrero.BRINERENOrderPrint.Service
             }
             
             _currentNum = 0;
+            _failCount = 0;
             // True means saving threads keep running; a saving thread stops itself once this
             // becomes false.
             _stopThread = true;
@@ -148,7 +149,7 @@ namespace jalrero.BRINERENOrderPrint.Service
             if (_message.IsOk)
             {
                 // A failed run reports zero successes, whatever was saved before the failure.
-                FireDownloadEnded(DataConvert.ToInt(_message.TotalResults), 0);
+                FireDownloadEnded(DataConvert.ToInt(_message.TotalResults) - _failCount, _failCount);
             }
             else
             {
@@ -401,20 +402,22 @@ namespace jalrero.BRINERENOrderPrint.Service
                                     //response.Data.List 开启多线程保存
                                     StartSave(response.Data.List);
                                     // Saving runs in the background, so this adds the page size
-                                    // right away. _failCount is never changed here, so it
-                                    // subtracts nothing.
-                                    message.TotalResults += DataConvert.ToInt(count) - _failCount;
+                                    // right away; failed saves are counted in _failCount and taken
+                                    // off when the download ends.
+                                    message.TotalResults += DataConvert.ToInt(count);
                                 }
-                                index++;
-                                request.PageNum = index;
+                                request.PageNum = index + 1;
                                 // Fetches the next page even after the last one. If that call
-                                // throws, the catch below skips the index increment and the same
-                                // request is retried.
+                                // throws, the download stops there and is reported as failed.
                                 response = ToolServer.BRINEREN.Order.OrderListGet(request, shopId);
+                                index++;
                             }
                             catch (Exception ex)
                             {
                                 Log.WriteLog("保存订单失败!" + ex.Message);
+                                message.IsOk = false;
+                                message.ErrorMessage = ex.Message;
+                                break;
                             }
                         }
                     }
@@ -582,8 +585,17 @@ namespace jalrero.BRINERENOrderPrint.Service
                         }
                         if (tradeFullInfo != null)
                         {
-                            //保存订单
-                            _downloadOfBRINERENDetailDao.SaveOrderDetail(tradeFullInfo, _sysShop);
+                            try
+                            {
+                                //保存订单
+                                _downloadOfBRINERENDetailDao.SaveOrderDetail(tradeFullInfo, _sysShop);
+                            }
+                            catch (Exception ex)
+                            {
+                                Interlocked.Increment(ref _failCount);
+                                Log.WriteLog("保存订单失败,原因：" + ex.ToString());
+                                continue;
+                            }
                             // Saving happens outside the lock, so the database calls run in
                             // parallel and only the counter and the progress event are serialized.
                             lock (_lockobj)
@@ -650,6 +662,10 @@ namespace jalrero.BRINERENOrderPrint.Service
             {
                 request.PageLimit = 20;
                 SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                if (_waits.Count > 0)
+                {
+                    WaitAllThreadListClose(_waits);
+                }
             }
             catch (Exception ex)
             {
