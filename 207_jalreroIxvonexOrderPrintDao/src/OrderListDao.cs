@@ -717,7 +717,7 @@ namespace jalrero.IxvonexOrderPrint.Dao
                 }
                 else
                 {
-                    sqlStr += "(isBillOfLoadingPrinted = 0 or isLogisticsPrinted is null) and ";
+                    sqlStr += "(isBillOfLoadingPrinted = 0 or isBillOfLoadingPrinted is null) and ";
                 }
             }
             // 发货单打印状态
