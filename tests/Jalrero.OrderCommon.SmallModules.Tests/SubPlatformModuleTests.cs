@@ -79,6 +79,19 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
         }
 
         [Fact]
+        public void AnOrderTradedInTheAfternoonOfTheEndDayIsCharged()
+        {
+            _presenter.InsertExpressReconciliation(OrderSite.SysId, new List<Bill_expressReconciliation> { Rule("r1", "33", "浙江", 1, 10, 1, 5) });
+            AddOrder("A1", "YT1", 2, 33, 1.0m, "2026-12-10 15:00:00");
+            DateTime start = new DateTime(2026, 12, 1), end = new DateTime(2026, 12, 10);
+            IList<Bill_expressReconciliation> rules = _presenter.GetExpressReconciliationList(OrderSite.SysId, ByWeight);
+
+            Assert.Equal(1, _presenter.CalculateExpressReconciliationFareCount(OrderSite.SysId, start, end, true));
+            DataRow row = Assert.Single(_presenter.CalculateExpressReconciliationFare(OrderSite.SysId, start, end, 1, 100, rules, ByWeight, true, true).Rows.Cast<DataRow>());
+            Assert.Equal("A1:10", row["ordercode"] + ":" + row["fare"]);
+        }
+
+        [Fact]
         public void ExportedReconciliationReadsBackAsTheTable()
         {
             DataTable dt = new DataTable();
