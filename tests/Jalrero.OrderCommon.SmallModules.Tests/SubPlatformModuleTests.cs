@@ -92,6 +92,20 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
         }
 
         [Fact]
+        public void AWaybillWhoseOrdersAreInTwoStatesIsChargedOnBothItsRows()
+        {
+            _presenter.InsertExpressReconciliation(OrderSite.SysId, new List<Bill_expressReconciliation> { Rule("r1", "33", "浙江", 1, 10, 1, 5) });
+            AddOrder("A1", "YT1", 2, 33, 1.0m, "2026-12-02 10:00:00");
+            AddOrder("A2", "YT1", 3, 33, 1.0m, "2026-12-03 10:00:00");
+            IList<Bill_expressReconciliation> rules = _presenter.GetExpressReconciliationList(OrderSite.SysId, ByWeight);
+
+            DataTable dt = _presenter.CalculateExpressReconciliationFare(OrderSite.SysId, new DateTime(2026, 12, 1), new DateTime(2026, 12, 10), 1, 100, rules, ByWeight, false, true);
+
+            // the waybill weighs 2: 10 + 1 * 5
+            Assert.Equal("YT1:2:15,YT1:3:15", string.Join(",", dt.Rows.Cast<DataRow>().Select(r => r["logisticsNo"] + ":" + r["state"] + ":" + decimal.Parse((string)r["fare"]).ToString("0.##")).OrderBy(s => s)));
+        }
+
+        [Fact]
         public void ExportedReconciliationReadsBackAsTheTable()
         {
             DataTable dt = new DataTable();
