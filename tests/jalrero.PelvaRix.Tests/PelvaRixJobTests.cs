@@ -179,6 +179,26 @@ namespace jalrero.PelvaRix.Tests
         }
 
         /// <summary>
+        /// The opened tool's list (查询) masks only the middle of a receiver's phone, also where those digits begin or end it.
+        /// </summary>
+        [Fact]
+        public void TheListMasksOnlyTheMiddleOfTheReceiversPhone()
+        {
+            ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(typeof(CommonData).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase)));
+            toolView.Code = "MTTHHORDER";
+            IList<ToolBaseDataTypeEnum> baseData;
+            toolView.InitialTool(out baseData);
+            toolView.OpenTool();
+            Download(Order("POI-1", "8001", 2, Now - 600).Replace("13900000000", "13901390139"));
+            OrderListView view = (OrderListView)toolView.GetCurrentDisplayView();
+
+            typeof(OrderListView).GetMethod("SearchData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, new object[] { 1 });
+
+            System.Windows.Forms.DataGridView grid = (System.Windows.Forms.DataGridView)typeof(OrderListView).GetField("dgvOrderList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            Assert.Equal("王*|1390***0139", grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => r.Cells["收货人"].Value + "|" + r.Cells["手机"].Value).Single());
+        }
+
+        /// <summary>
         /// The list's conditions as the tool's dao reads them: its tab 0 (待发货) lists the paid orders (state 1) and 2 the shipped, a keyword
         /// with a comma lists those order codes, a keyword for the receiver field only that receiver, the memo filter only orders with a
         /// seller note; 查询 pages by the page size of the user config.
