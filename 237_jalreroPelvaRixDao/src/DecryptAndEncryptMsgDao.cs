@@ -135,8 +135,8 @@ namespace jalrero.PelvaRix.Dao
         /// <returns></returns>
         public bool GetBatchDecryptData(string poiID, IList<Bill_order> orderList, string type, ref string errorMsg)
         {
-            // Stays true unless some order comes back with a per-order error; an exception is only
-            // logged and does not change it.
+            // Stays true unless some order comes back with a per-order error or an exception is
+            // thrown, which is logged.
             bool result = true;
             try
             {
@@ -274,6 +274,7 @@ namespace jalrero.PelvaRix.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("批量获取解密信息报错，" + ex);
+                result = false;
             }
             
             return result;
@@ -398,6 +399,7 @@ namespace jalrero.PelvaRix.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("批量获取加密信息报错，" + ex);
+                result = false;
             }
             
             return result;
