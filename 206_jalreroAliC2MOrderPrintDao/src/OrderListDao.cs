@@ -1081,7 +1081,7 @@ namespace jalrero.AliC2MOrderPrint.Dao
                 }
                 else
                 {
-                    whereSql += "(isBillOfLoadingPrinted = 0 or isLogisticsPrinted is null) and ";
+                    whereSql += "(isBillOfLoadingPrinted = 0 or isBillOfLoadingPrinted is null) and ";
                 }
             }
 
