@@ -667,7 +667,7 @@ namespace jalrero.JdOrderPrint.Dao
                 }
                 else
                 {
-                    strWhere += "(isBillOfLoadingPrinted = 0 or isLogisticsPrinted is null) and ";
+                    strWhere += "(isBillOfLoadingPrinted = 0 or isBillOfLoadingPrinted is null) and ";
                 }
             }
             //发货单打印状态
