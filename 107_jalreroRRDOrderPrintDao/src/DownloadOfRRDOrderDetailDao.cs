@@ -447,7 +447,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							{
 								streetaddress = streetaddress.Replace(pronvice, "");
 							}
-							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address, city).Count > 1)
+							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address ?? "", city).Count > 1)
 							{
 								streetaddress = streetaddress.Substring(streetaddress.IndexOf(city) + city.Length, streetaddress.Length - (streetaddress.IndexOf(city) + city.Length));
 							}
@@ -455,7 +455,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							{
 								streetaddress = streetaddress.Replace(city, "");
 							}
-							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address, district).Count > 1)
+							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address ?? "", district).Count > 1)
 							{
 								streetaddress = streetaddress.Substring(streetaddress.IndexOf(district) + district.Length, streetaddress.Length - (streetaddress.IndexOf(district) + district.Length));
 							}
@@ -479,7 +479,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							{
 								streetaddress = streetaddress.Replace(pronvice, "");
 							}
-							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address, city).Count > 1)
+							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address ?? "", city).Count > 1)
 							{
 								streetaddress = streetaddress.Substring(streetaddress.IndexOf(city) + city.Length, streetaddress.Length - (streetaddress.IndexOf(city) + city.Length));
 							}
@@ -487,7 +487,7 @@ namespace jalrero.RRDOrderPrint.Dao
 							{
 								streetaddress = streetaddress.Replace(city, "");
 							}
-							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address, district).Count > 1)
+							if (System.Text.RegularExpressions.Regex.Matches(orderDetail.OrderConsignerAddr.Address ?? "", district).Count > 1)
 							{
 								streetaddress = streetaddress.Substring(streetaddress.IndexOf(district) + district.Length, streetaddress.Length - (streetaddress.IndexOf(district) + district.Length));
 							}
