@@ -128,6 +128,18 @@ namespace jalrero.RRDOrderPrint.Tests
             Assert.Equal("BWB-1", _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", shipped.Id).Single().Outercode);
         }
 
+        [Fact]
+        public void Download_SelfPickupOrderWithNoAddress_IsSavedWithTheStoresStreet()
+        {
+            _market.Put("rrd", "orders", "[" + Order("R-SESSION-1", "R8006", "30", 10, Goods("0")).Replace("\"address\":\"文三路100号\"", "\"selffetch_store\":{\"address\":\"浙江省杭州市西湖区自提点1号\"}") + "]");
+
+            Assert.True(Download(new OrderConditionEntity { IsSearchByCode = true, OrderCodes = "R8006", IsCoverProperty = true }).IsOk);
+
+            Bill_order order = _db.GetFristEntityByWhere<Bill_order>("orderCode={0}", "R8006");
+            Assert.NotNull(order);
+            Assert.Equal("自提点1号", order.Receiverstreetaddress);
+        }
+
         private IToolPresenter Presenter
         {
             get { return ObjectGetter.GetPresenter<IToolPresenter>(); }
