@@ -538,7 +538,7 @@ namespace jalrero.MTOrderPrint.View
                     {
                         foreach (Bill_order orders in lstBillOrder)
                         {
-                            if (DataConvert.ToInt(dgvPrintInfo.Rows[k].Cells["Id"].Value) == order.Id)
+                            if (DataConvert.ToInt(dgvPrintInfo.Rows[k].Cells["Id"].Value) == orders.Id)
                             {
                                 dgvPrintInfo.Rows[k].Cells["logisticsCompany"].Value = orders.Logisticscompany;
                                 dgvPrintInfo.Rows[k].Cells["logisticsNo"].Value = orders.Logisticsno;
