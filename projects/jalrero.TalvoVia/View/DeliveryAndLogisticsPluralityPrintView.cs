@@ -439,7 +439,7 @@ namespace jalrero.TalvoVia.View
                     {
                         foreach (Bill_order newBillOrder in newBillOrdes)
                         {
-                            if (DataConvert.ToInt(dgvPrintInfo.Rows[i].Cells["Id"].Value) == order.Id)
+                            if (DataConvert.ToInt(dgvPrintInfo.Rows[i].Cells["Id"].Value) == newBillOrder.Id)
                             {
                                 dgvPrintInfo.Rows[i].Cells["logisticsCompany"].Value = newBillOrder.Logisticscompany;
                                 dgvPrintInfo.Rows[i].Cells["logisticsNo"].Value = newBillOrder.Logisticsno;
