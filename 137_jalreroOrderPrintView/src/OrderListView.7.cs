@@ -872,6 +872,10 @@ namespace jalrero.OrderPrint.View
         /// <param name="e"></param>
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.CurrentRow == null)
+            {
+                return;
+            }
             //标记底单单独打印还是合并打印
             ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
             //获取当前行的订单Id
