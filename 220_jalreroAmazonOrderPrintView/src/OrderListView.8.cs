@@ -141,6 +141,10 @@ namespace jalrero.AmazonOrderPrint.View
         /// <param name="e"></param>
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
+            if (this.dgvOrderList.CurrentRow == null)
+            {
+                return;
+            }
             // BottomSheetValue is set to "true" only around the two calls below. It is set back to
             // "false" once ShowPrintBottomSheetView returns.
             ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
