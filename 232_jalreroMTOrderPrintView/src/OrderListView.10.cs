@@ -155,6 +155,10 @@ namespace jalrero.MTOrderPrint.View
         /// </summary>
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.CurrentRow == null)
+            {
+                return;
+            }
             // BottomSheetValue is "true" only while the bottom-sheet view is shown and is set back
             // to "false" after it, so code reading this setting during the call sees the
             // bottom-sheet mode.
