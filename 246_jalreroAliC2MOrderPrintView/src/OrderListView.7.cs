@@ -654,6 +654,10 @@ namespace jalrero.AliC2MOrderPrint.View
         /// <param name="e"></param>
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.CurrentRow == null)
+            {
+                return;
+            }
             // The bottom-sheet flag is switched on only around this print, and back off
             // afterwards. If the dialog throws, the flag stays true.
             ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
