@@ -4730,6 +4730,10 @@ namespace jalrero.WeldeNo.View
         /// </summary>
         private void tsPrintBottomSheet_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.CurrentRow == null)
+            {
+                return;
+            }
             ToolServer.ConfigData.SetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "true");
             int orderId = DataConvert.ToInt(dgvOrderList.CurrentRow.Cells["colOrderId"].Value.ToString());
             OrderListPresenter.ShowPrintBottomSheetView(OrderListPresenter.GetOrder(orderId));
