@@ -859,9 +859,8 @@ namespace jalrero.MTOrderPrint.View
                     orderPackageNum = 1;
                     return;
                 }
-                // Only one digit matches. "0" through "9" are used as typed, while "12" or "a"
-                // becomes 1.
-                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^\d$");
+                // Only digits match. "0" or "12" is used as typed, while "a" becomes 1.
+                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^\d+$");
                 if (!regex.IsMatch(DataConvert.ToString(dgv[e.ColumnIndex, e.RowIndex].EditedFormattedValue)))
                 {
                     orderPackageNum = 1;
