@@ -81,6 +81,29 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// Right-click 打印底单 with no current order (as in an empty list) leaves the bottom-sheet flag off for the prints after it.
+        /// </summary>
+        [Fact]
+        public void ThePrintBottomSheetItemWithNoCurrentOrderLeavesTheFlagOff()
+        {
+            StartShellWithTool();
+            Form shell = null;
+            try
+            {
+                OrderListView list = StartList(out shell);
+                list.dgvOrderList.CurrentCell = null;
+
+                Item(list, "tsPrintBottomSheet").PerformClick();
+
+                Assert.Equal("false", ToolServer.ConfigData.GetUserConfig("AppConfig", "PrintBottomSheet", "BottomSheetValue", "false"));
+            }
+            finally
+            {
+                shell?.Close();
+            }
+        }
+
+        /// <summary>
         /// Right-click 生成供应链订单 refuses an order without a waybill number and creates it for one with a number.
         /// </summary>
         [Fact]
