@@ -254,6 +254,58 @@ namespace jalrero.DYDDOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 套打 (several printers) → a row's 设置打印信息: after the print settings the row is reloaded by its order code, which also gives
+        /// the order's twin (the code with "A"); the row keeps its own order.
+        /// </summary>
+        [Fact]
+        public void SeveralPrintersPrint_RowSettings_KeepTheRowsOwnOrder()
+        {
+            using (ToolSite site = new ToolSite())
+            {
+                try
+                {
+                    Session db = OpenToolFolderDb();
+                    foreach (string code in new[] { "5001", "5001A" })
+                    {
+                        db.Insert(new Bill_order { Ordercode = code, Shopid = site.ShopId, State = 1, Receivername = "张三", Modifytime = DateTime.Now });
+                    }
+                    IList<Bill_order> order = db.GetEntityListByWhere<Bill_order>("ordercode={0}", "5001");
+                    string kept = null;
+                    bool clicked = false;
+
+                    UseDialogs(form =>
+                    {
+                        View.DeliveryAndLogisticsPluralityPrintView print = form as View.DeliveryAndLogisticsPluralityPrintView;
+                        if (print == null)
+                        {
+                            form.Close();
+                        }
+                        else if (!clicked)
+                        {
+                            clicked = true;
+                            DataGridView grid = print.dgvPrintInfo;
+                            print.BeginInvoke((Action)(() =>
+                            {
+                                print.GetType().GetMethod("dgvPrintInfo_CellMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(print, new object[] { grid,
+                                    new DataGridViewCellMouseEventArgs(grid.Columns["SetPrint"].Index, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                                kept = ((Bill_order)grid.Rows[0].Tag).Ordercode;
+                                print.Close();
+                            }));
+                        }
+                        return false;
+                    }, () => ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartDeliveryAndLogisticsPluralityView(order));
+
+                    Assert.Equal("5001", kept);
+                }
+                finally
+                {
+                    System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                    Directory.Delete(ToolFolder, true);
+                }
+            }
+        }
+
         [Fact]
         public void Tracking_ListsTheShippedOrdersTrace_NewestStepFirst()
         {
