@@ -75,7 +75,10 @@ namespace jalrero.PDDOrderPrint.View
                 this.cmbCity.DisplayMember = "Name";
                 this.cmbCity.ValueMember = "Value";
                 this.cmbCity.DataSource = cityList;
-                this.cmbCity.SelectedIndex = 0;
+                if (cityList.Count > 0)
+                {
+                    this.cmbCity.SelectedIndex = 0;
+                }
             }
         }
 
@@ -92,6 +95,11 @@ namespace jalrero.PDDOrderPrint.View
                 {
                     var provinceBean = cmbProvince.SelectedItem as Bean;
                     var cityBean = cmbCity.SelectedItem as Bean;
+                    if (cityBean == null)
+                    {
+                        this.cmbDistinct.DataSource = null;
+                        return;
+                    }
                     // The presenter gave no districts for this city, so look them up in local base
                     // data by the city name. The city id stands in as the district id whenever no
                     // district is picked.
