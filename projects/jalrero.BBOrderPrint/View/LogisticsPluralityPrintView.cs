@@ -166,11 +166,15 @@ namespace jalrero.BBOrderPrint.View
             string ksTool = ToolServer.ConfigData.GetUserConfig("AppConfig", "ksTool", "ksToolValue", "");
             ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintRecord", "IsCaiNiaoPrint", "true");
 
-            // Only the sender prompt from Check stops here; the printer message that Check may
-            // also return does not block printing.
+            // The sender prompt and the printer message from Check both stop here.
             if (message.IndexOf("请选择发货人") >= 0)
             {
                 MessageBox.Show("请选择发货人", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            if (message.IndexOf("打印机不能为空") >= 0)
+            {
+                MessageBox.Show("打印机不能为空，请设置打印信息", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             // The loop stops at the first electronic-waybill template, so rows after it are not
