@@ -1779,10 +1779,10 @@ namespace jalrero.DYDDOrderPrint.View
                         this.cmbDzmdID.SelectedIndexChanged += new EventHandler(this.cmbDzmdID_SelectedIndexChanged);
                         if (cmbShipTemplate.Text.IndexOf("圆通") >= 0)
                         {
-                            // The saved account number is counted from 1 and the list index from
-                            // 0. Example: a saved "3" selects index 2; "1", "0" or a missing value
-                            // select index 0. An index past the end of the list is ignored.
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")) - 1 : 0;
+                            // The saved account number is the slot id of an entry in the list.
+                            // Example: a saved "3" selects the entry whose id is "3"; a missing
+                            // value or one not in the list selects index 0.
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
@@ -1791,7 +1791,7 @@ namespace jalrero.DYDDOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("中通") >= 0)
                         {
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")) - 1 : 0;
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
@@ -1800,7 +1800,7 @@ namespace jalrero.DYDDOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("申通") >= 0)
                         {
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")) - 1 : 0;
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
@@ -1809,7 +1809,7 @@ namespace jalrero.DYDDOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("韵达") >= 0)
                         {
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")) - 1 : 0;
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
@@ -1818,7 +1818,7 @@ namespace jalrero.DYDDOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("安能") >= 0)
                         {
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")) - 1 : 0;
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
@@ -1827,7 +1827,7 @@ namespace jalrero.DYDDOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("供应链") >= 0)
                         {
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")) - 1 : 0;
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
@@ -1836,7 +1836,7 @@ namespace jalrero.DYDDOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("百世") >= 0)
                         {
-                            int val = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")) - 1 : 0;
+                            int val = Math.Max(0, listInfo.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")));
                             if (listInfo.Count > val)
                             {
                                 cmbDzmdID.SelectedIndex = val;
