@@ -1892,11 +1892,10 @@ namespace jalrero.BBOrderPrint.View
                         cmbDzmdID.SelectedIndexChanged += cmbDzmdID_SelectedIndexChanged;
                         if (cmbShipTemplate.Text.IndexOf("圆通") >= 0)
                         {
-                            // The stored value is the account's 1-based Id and becomes a 0-based
-                            // index. "3" selects index 2, and a value of 1 or below selects index
-                            // 0. The index is applied only if the list is long enough; otherwise
-                            // the bound default stays.
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")) - 1 : 0;
+                            // The saved account number is the slot id of an entry in the list.
+                            // Example: a saved "3" selects the entry whose id is "3"; a missing
+                            // value or one not in the list selects index 0.
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
@@ -1905,7 +1904,7 @@ namespace jalrero.BBOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("中通") >= 0)
                         {
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")) - 1 : 0;
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
@@ -1914,7 +1913,7 @@ namespace jalrero.BBOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("申通") >= 0)
                         {
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")) - 1 : 0;
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
@@ -1923,7 +1922,7 @@ namespace jalrero.BBOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("韵达") >= 0)
                         {
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")) - 1 : 0;
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
@@ -1932,7 +1931,7 @@ namespace jalrero.BBOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("安能") >= 0)
                         {
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")) - 1 : 0;
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
@@ -1941,7 +1940,7 @@ namespace jalrero.BBOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("供应链") >= 0)
                         {
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")) - 1 : 0;
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
@@ -1950,7 +1949,7 @@ namespace jalrero.BBOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("百世") >= 0)
                         {
-                            var index = DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")) > 1 ? DataConvert.ToInt(ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")) - 1 : 0;
+                            var index = Math.Max(0, dzmdInfoList.FindIndex(x => x.Id == ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")));
                             if (dzmdInfoList.Count > index)
                             {
                                 cmbDzmdID.SelectedIndex = index;
