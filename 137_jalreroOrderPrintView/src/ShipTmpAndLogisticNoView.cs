@@ -1697,10 +1697,10 @@ namespace jalrero.OrderPrint.View
                         cmbDzmdID.SelectedIndexChanged += cmbDzmdID_SelectedIndexChanged;
                         if (cmbShipTemplate.Text.IndexOf("圆通海外G") >= 0)
                         {
-                            // The stored value is a one-based account Id. Values of 1 or less, or
-                            // values that are not numbers, give index 0. For example, "3" gives
-                            // index 2 when at least three accounts exist.
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", "")) - 1 : 0;
+                            // The saved account number is the slot id of an entry in the list.
+                            // Example: a saved "3" selects the entry whose id is "3"; a missing
+                            // value or one not in the list selects index 0.
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1711,7 +1711,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("圆通") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1720,7 +1720,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("中通") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1729,7 +1729,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("申通") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1738,7 +1738,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("韵达") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1747,7 +1747,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("万象") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "wxAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "wxAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "wxAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1756,7 +1756,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("安能") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1765,7 +1765,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("供应链") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
@@ -1774,7 +1774,7 @@ namespace jalrero.OrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("百世") >= 0)
                         {
-                            int result = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")) > 1 ? DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")) - 1 : 0;
+                            int result = Math.Max(0, listRes.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")));
                             if (listRes.Count > result)
                             {
                                 cmbDzmdID.SelectedIndex = result;
