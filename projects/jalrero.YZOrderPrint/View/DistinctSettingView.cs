@@ -39,9 +39,9 @@ namespace jalrero.YZOrderPrint.View
                 // Clearing first lets a new list replace the old binding. Each assignment raises
                 // SelectedIndexChanged, which cascades down to city and district.
                 this.cmbProvince.DataSource = null;
-                this.cmbProvince.DataSource = provinceList;
                 this.cmbProvince.DisplayMember = "Name";
                 this.cmbProvince.ValueMember = "Value";
+                this.cmbProvince.DataSource = provinceList;
                 if (provinceList != null && provinceList.Count > 0)
                 {
                     this.cmbProvince.SelectedIndex = 0;
@@ -71,10 +71,13 @@ namespace jalrero.YZOrderPrint.View
             if (cityList != null)
             {
                 this.cmbCity.DataSource = null;
-                this.cmbCity.DataSource = cityList;
                 this.cmbCity.DisplayMember = "Name";
                 this.cmbCity.ValueMember = "Value";
-                this.cmbCity.SelectedIndex = 0;
+                this.cmbCity.DataSource = cityList;
+                if (cityList.Count > 0)
+                {
+                    this.cmbCity.SelectedIndex = 0;
+                }
             }
         }
 
@@ -91,6 +94,11 @@ namespace jalrero.YZOrderPrint.View
                 {
                     var provinceBean = cmbProvince.SelectedItem as Bean;
                     var cityBean = cmbCity.SelectedItem as Bean;
+                    if (cityBean == null)
+                    {
+                        this.cmbDistinct.DataSource = null;
+                        return;
+                    }
                     // The presenter gave no districts for this city, so look them up in local base
                     // data by the city name. The city id stands in as the district id whenever no
                     // district is picked.
@@ -141,9 +149,9 @@ namespace jalrero.YZOrderPrint.View
                         this._isPDDDistrict = true;
                         this.cmbDistinct.Enabled = true;
                         this.cmbDistinct.DataSource = null;
-                        this.cmbDistinct.DataSource = districtList;
                         this.cmbDistinct.DisplayMember = "Name";
                         this.cmbDistinct.ValueMember = "Value";
+                        this.cmbDistinct.DataSource = districtList;
                         this.cmbDistinct.SelectedIndex = 0;
                     }
                 }
@@ -152,9 +160,9 @@ namespace jalrero.YZOrderPrint.View
                     this._isPDDDistrict = false;
                     this.cmbDistinct.Enabled = true;
                     this.cmbDistinct.DataSource = null;
-                    this.cmbDistinct.DataSource = districtList;
                     this.cmbDistinct.DisplayMember = "Name";
                     this.cmbDistinct.ValueMember = "Value";
+                    this.cmbDistinct.DataSource = districtList;
                     this.cmbDistinct.SelectedIndex = 0;
                 }
             }
