@@ -39,9 +39,9 @@ namespace jalrero.AmazonOrderPrint.View
             {
                 // Clearing first forces a rebind even when the same list instance is passed again.
                 cmbProvince.DataSource = null;
-                cmbProvince.DataSource = provinceList;
                 cmbProvince.DisplayMember = "Name";
                 cmbProvince.ValueMember = "Value";
+                cmbProvince.DataSource = provinceList;
                 if (provinceList!=null &&  provinceList.Count > 0)
                 {
                     cmbProvince.SelectedIndex = 0;
@@ -69,10 +69,13 @@ namespace jalrero.AmazonOrderPrint.View
             if (cityList != null)
             {
                 cmbCity.DataSource = null;
-                cmbCity.DataSource = cityList;
                 cmbCity.DisplayMember = "Name";
                 cmbCity.ValueMember = "Value";
-                cmbCity.SelectedIndex = 0;
+                cmbCity.DataSource = cityList;
+                if (cityList.Count > 0)
+                {
+                    cmbCity.SelectedIndex = 0;
+                }
             }
         }
 
@@ -100,9 +103,9 @@ namespace jalrero.AmazonOrderPrint.View
                 {
                     cmbDistinct.Enabled = true;
                     cmbDistinct.DataSource = null;
-                    cmbDistinct.DataSource = distinceList;
                     cmbDistinct.DisplayMember = "Name";
                     cmbDistinct.ValueMember = "Value";
+                    cmbDistinct.DataSource = distinceList;
                     cmbDistinct.SelectedIndex = 0;
                 }
             }
