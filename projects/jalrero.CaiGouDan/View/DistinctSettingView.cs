@@ -73,7 +73,10 @@ namespace jalrero.CaiGouDan.View
                 cmbCity.DisplayMember = "Name";
                 cmbCity.ValueMember = "Value";
                 cmbCity.DataSource = cityList;
-                cmbCity.SelectedIndex = 0;
+                if (cityList.Count > 0)
+                {
+                    cmbCity.SelectedIndex = 0;
+                }
             }
         }
 
