@@ -74,7 +74,10 @@ namespace jalrero.WeldeNo.View
                 cmbCity.DisplayMember = "Name";
                 cmbCity.ValueMember = "Value";
                 cmbCity.DataSource = cityList;
-                cmbCity.SelectedIndex = 0;
+                if (cityList.Count > 0)
+                {
+                    cmbCity.SelectedIndex = 0;
+                }
             }
         }
 
