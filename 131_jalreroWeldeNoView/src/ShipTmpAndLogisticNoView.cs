@@ -2281,10 +2281,10 @@ namespace jalrero.WeldeNo.View
                         if (cmbShipTemplate.Text.IndexOf("圆通海外G") >= 0)
                         {
                             string ytgId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", "");
-                            // The saved account id is 1-based. For example, "3" selects index 2,
-                            // while anything that converts to 1 or less selects index 0. The index
-                            // is applied only if the list is long enough.
-                            int ytId = Renrafen.CommonUtil.DataConvert.ToInt(ytgId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(ytgId) - 1 : 0;
+                            // The saved account id is the slot id of an entry in the list. For
+                            // example, "3" selects the entry whose id is "3"; a missing value or
+                            // one not in the list selects index 0.
+                            int ytId = System.Math.Max(0, list.FindIndex(x => x.Id == ytgId));
                             if (list.Count > ytId)
                             {
                                 this.cmbDzmdID.SelectedIndex = ytId;
@@ -2296,7 +2296,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("圆通") >= 0)
                         {
                             string ytId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "");
-                            int ytId2 = Renrafen.CommonUtil.DataConvert.ToInt(ytId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(ytId) - 1 : 0;
+                            int ytId2 = System.Math.Max(0, list.FindIndex(x => x.Id == ytId));
                             if (list.Count > ytId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = ytId2;
@@ -2306,7 +2306,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("中通") >= 0)
                         {
                             string ztId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "");
-                            int ztId2 = Renrafen.CommonUtil.DataConvert.ToInt(ztId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(ztId) - 1 : 0;
+                            int ztId2 = System.Math.Max(0, list.FindIndex(x => x.Id == ztId));
                             if (list.Count > ztId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = ztId2;
@@ -2316,7 +2316,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("申通") >= 0)
                         {
                             string stId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "");
-                            int stId2 = Renrafen.CommonUtil.DataConvert.ToInt(stId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(stId) - 1 : 0;
+                            int stId2 = System.Math.Max(0, list.FindIndex(x => x.Id == stId));
                             if (list.Count > stId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = stId2;
@@ -2326,7 +2326,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("韵达") >= 0)
                         {
                             string ydId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "");
-                            int ydId2 = Renrafen.CommonUtil.DataConvert.ToInt(ydId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(ydId) - 1 : 0;
+                            int ydId2 = System.Math.Max(0, list.FindIndex(x => x.Id == ydId));
                             if (list.Count > ydId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = ydId2;
@@ -2336,7 +2336,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("安能") >= 0)
                         {
                             string anId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "");
-                            int anId2 = Renrafen.CommonUtil.DataConvert.ToInt(anId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(anId) - 1 : 0;
+                            int anId2 = System.Math.Max(0, list.FindIndex(x => x.Id == anId));
                             if (list.Count > anId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = anId2;
@@ -2346,7 +2346,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("供应链") >= 0)
                         {
                             string gylId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "");
-                            int gylId2 = Renrafen.CommonUtil.DataConvert.ToInt(gylId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(gylId) - 1 : 0;
+                            int gylId2 = System.Math.Max(0, list.FindIndex(x => x.Id == gylId));
                             if (list.Count > gylId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = gylId2;
@@ -2356,7 +2356,7 @@ namespace jalrero.WeldeNo.View
                         else if (cmbShipTemplate.Text.IndexOf("百世") >= 0)
                         {
                             string bsId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "");
-                            int bsId2 = Renrafen.CommonUtil.DataConvert.ToInt(bsId) > 1 ? Renrafen.CommonUtil.DataConvert.ToInt(bsId) - 1 : 0;
+                            int bsId2 = System.Math.Max(0, list.FindIndex(x => x.Id == bsId));
                             if (list.Count > bsId2)
                             {
                                 this.cmbDzmdID.SelectedIndex = bsId2;
