@@ -2022,18 +2022,10 @@ namespace jalrero.AmazonOrderPrint.View
                         cmbDzmdID.SelectedIndexChanged += new EventHandler(cmbDzmdID_SelectedIndexChanged);
                         if (cmbShipTemplate.Text.IndexOf("圆通海外G") >= 0)
                         {
-                            // The saved value is a slot id, turned into a zero-based index: "3"
-                            // gives 2, while "1", "0" or empty give 0. An index past the end of
-                            // the list keeps the binding's first item.
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            // The saved value is the slot id of an entry in the list. Example: a
+                            // saved "3" selects the entry whose id is "3"; a missing value or one
+                            // not in the list selects index 0.
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2042,15 +2034,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("圆通") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2059,15 +2043,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("中通") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2076,15 +2052,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("申通") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2093,15 +2061,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("韵达") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2110,15 +2070,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("安能") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2127,15 +2079,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("供应链") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2144,15 +2088,7 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("百世") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
