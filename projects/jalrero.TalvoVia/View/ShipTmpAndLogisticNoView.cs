@@ -2023,18 +2023,10 @@ namespace jalrero.TalvoVia.View
                         cmbDzmdID.SelectedIndexChanged += new EventHandler(cmbDzmdID_SelectedIndexChanged);
                         if (cmbShipTemplate.Text.IndexOf("圆通海外G") >= 0)
                         {
-                            // The saved value is a slot id, turned into a zero-based index: "3"
-                            // gives 2, while "1", "0" or empty give 0. An index past the end of
-                            // the list keeps the binding's first item.
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            // The saved value is the slot id of an entry in the list. Example: a
+                            // saved "3" selects the entry whose id is "3"; a missing value or one
+                            // not in the list selects index 0.
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytgAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2043,15 +2035,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("圆通") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ytAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2060,15 +2044,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("中通") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ztAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2077,15 +2053,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("申通") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "stAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2094,15 +2062,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("韵达") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "ydAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2111,15 +2071,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("安能") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "anAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2128,15 +2080,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("供应链") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
@@ -2145,15 +2089,7 @@ namespace jalrero.TalvoVia.View
                         }
                         else if (cmbShipTemplate.Text.IndexOf("百世") >= 0)
                         {
-                            int selectIndex = DataConvert.ToInt(ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", ""));
-                            if (selectIndex > 1)
-                            {
-                                selectIndex = selectIndex - 1;
-                            }
-                            else
-                            {
-                                selectIndex = 0;
-                            }
+                            int selectIndex = Math.Max(0, useringoInfos.FindIndex(x => x.Id == ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "")));
                             if (useringoInfos.Count > selectIndex)
                             {
                                 cmbDzmdID.SelectedIndex = selectIndex;
