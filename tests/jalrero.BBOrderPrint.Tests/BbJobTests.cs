@@ -408,6 +408,57 @@ namespace jalrero.BBOrderPrint.Tests
             Assert.Equal("100000000001", _db.GetEntityByKey<Bill_order>(order.Id).Logisticsno);
         }
 
+        /// <summary>
+        /// 多物流打印 → 立即打印 of an order whose print settings name no printer, the sender chosen: the dialog asks for the printer and
+        /// prints nothing.
+        /// </summary>
+        [Fact]
+        public void PluralityPrint_OfAnOrderWithNoPrinter_AsksForThePrinterAndPrintsNothing()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+            Bill_order order = DownloadTwo()[0];
+            _db.Insert(new Bill_deliveryAddress { Shopid = _shopId, Contact = "张三", Deliveryname = "张三", Province = "浙江省", City = "杭州市", District = "西湖区", Streetaddress = "文三路99号", Mobile = "13800000001", Isdefault = true });
+            _db.Insert(new Sys_ShopDefault { Shopid = _shopId, Shopname = "贝贝一号", deliveryAddressId = _db.GetEntityListByWhere<Bill_deliveryAddress>("1=1").Single().Id, Peopleinfo = "张三" });
+            order.Logisticsprinttmpname = "圆通快递";
+            order.Deliveryprintno = "1";
+            _db.UpdateByKey(order);
+            string answer = null;
+            Exception thrown = null;
+            System.Windows.Forms.Timer box = new System.Windows.Forms.Timer { Interval = 100 };
+            box.Tick += delegate
+            {
+                System.Windows.Forms.Form shown = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (shown == null) return;
+                box.Stop();
+                answer = (string)shown.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown);
+                shown.Close();
+            };
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+            user.Tick += delegate
+            {
+                System.Windows.Forms.Form view = System.Windows.Forms.Application.OpenForms.OfType<View.LogisticsPluralityPrintView>().FirstOrDefault(f => f.Visible);
+                if (view == null) return;
+                user.Stop();
+                box.Start();
+                try
+                {
+                    view.GetType().GetMethod("btnPrint_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+                }
+                catch (TargetInvocationException e)
+                {
+                    thrown = e.InnerException;
+                }
+                box.Stop();
+                view.Close();
+            };
+            user.Start();
+            ObjectGetter.GetPresenter<IOrdersPrintPresenter>().StartLogisticsPluralityView(new List<Bill_order> { order });
+
+            Assert.Null(thrown);
+            Assert.Contains("打印机不能为空", answer);
+            Assert.Equal(0, _db.GetEntityByKey<Bill_order>(order.Id).Islogisticsprinted);
+        }
+
         public void Dispose()
         {
             _market.Dispose();
