@@ -90,6 +90,7 @@ namespace jalrero.AliC2MOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             // Send checks this flag before each order. Nothing in this class sets it back to
             // false.
             _inExc = true;
