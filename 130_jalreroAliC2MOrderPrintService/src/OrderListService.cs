@@ -417,8 +417,8 @@ namespace jalrero.AliC2MOrderPrint.Service
             List<Bean> beanList = new List<Bean>();
             DataTable disIds = _shipTemplateDao.GetCompanyIds();
             string text = String.Empty;
-            // The header text only reports whether any strategy rows exist. The loop below still
-            // reads disIds.Rows, so a null table throws there.
+            // The header text only reports whether any strategy rows exist. The loop below skips
+            // a null table.
             if (disIds != null && disIds.Rows.Count > 0)
             {
                 text = "快递分拣策略查询";
@@ -435,6 +435,7 @@ namespace jalrero.AliC2MOrderPrint.Service
             bean.Value = "-1";
             beanList.Add(bean);
 
+            if (disIds != null)
             foreach (DataRow row in disIds.Rows)
             {
                 Sys_shipCompany shipCompany = null;
