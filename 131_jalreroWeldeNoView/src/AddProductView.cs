@@ -245,7 +245,7 @@ namespace jalrero.WeldeNo.View
                 {
                     if (string.IsNullOrEmpty(Productname) || string.IsNullOrEmpty(Outercode))
                     {
-                        if (DevExpress.XtraEditors.XtraMessageBox.Show("商品名称，商家编码中包含空值，确定要继续操作吗？", "操作提示", System.Windows.Forms.MessageBoxButtons.OKCancel) != DialogResult.OK)
+                        if (DevExpress.XtraEditors.XtraMessageBox.Show("商品名称，商家编码中包含空值，确定要继续操作吗？", "操作提示", System.Windows.Forms.MessageBoxButtons.OKCancel) == DialogResult.OK)
                         {
                             continue;
                         }
