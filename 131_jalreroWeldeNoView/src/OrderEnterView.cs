@@ -71,7 +71,7 @@ namespace jalrero.WeldeNo.View
                     // Rows with all three fields blank are skipped without asking, while a partly
                     // blank row prompts first. Rows earlier in the loop have already been inserted
                     // by this point.
-                    if ((string.IsNullOrEmpty(buyerName) && string.IsNullOrEmpty(buyerPhone) && string.IsNullOrEmpty(buyerAddress)) || XtraMessageBox.Show("姓名，电话，地址中包含空值，确定要继续操作吗？", "操作提示", MessageBoxButtons.OKCancel) != DialogResult.OK)
+                    if ((string.IsNullOrEmpty(buyerName) && string.IsNullOrEmpty(buyerPhone) && string.IsNullOrEmpty(buyerAddress)) || XtraMessageBox.Show("姓名，电话，地址中包含空值，确定要继续操作吗？", "操作提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
                         continue;
                     return;
                 }
@@ -262,7 +262,7 @@ namespace jalrero.WeldeNo.View
         {
             // Column 2 is the read-only region cell. A click opens the presenter's location
             // picker. An empty result leaves the cell and its id Tag as they were.
-            if (dgvNewOrder.CurrentCell.ColumnIndex.Equals(2))
+            if (e.RowIndex >= 0 && dgvNewOrder.CurrentCell.ColumnIndex.Equals(2))
             {
                 int locationId = 0;
                 string fullLocationValue = Presenter.SettingLocationCity(out locationId);
@@ -301,6 +301,7 @@ namespace jalrero.WeldeNo.View
         private void QuickEnter(string address)
         {
             int districtIdPP = -1;//记录匹配到的三级地区id
+            IsMatchByPDD = false;
             if (string.IsNullOrEmpty(address))
                 return;
             string[] add = null;
@@ -1758,7 +1759,8 @@ namespace jalrero.WeldeNo.View
             else if (ReceiverDistrict.IndexOf("区") >= 0)
                 tempstrCode = "区";
 
-            ReceiverDistrict = ReceiverDistrict.Substring(0, ReceiverDistrict.IndexOf(tempstrCode) + 1);
+            if (!string.IsNullOrEmpty(tempstrCode))
+                ReceiverDistrict = ReceiverDistrict.Substring(0, ReceiverDistrict.IndexOf(tempstrCode) + 1);
 
             return ReceiverDistrict;
         }
