@@ -462,27 +462,38 @@ namespace jalrero.WeldeNo.View
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(true, true);
-            // The grid cells are changed whether or not the presenter reports success; the message
-            // box is the only sign of a failure.
-            this.UpdateDgvLogisticsPrintState("已打印");
+            // The grid cells are changed only when the presenter reports success.
+            if (this._printStateSaved)
+            {
+                this.UpdateDgvLogisticsPrintState("已打印");
+            }
         }
 
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, true);
-            this.UpdateDgvLogisticsPrintState("未打印");
+            if (this._printStateSaved)
+            {
+                this.UpdateDgvLogisticsPrintState("未打印");
+            }
         }
 
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(true, false);
-            this.UpdateDgvDeliveryPrintState("已打印");
+            if (this._printStateSaved)
+            {
+                this.UpdateDgvDeliveryPrintState("已打印");
+            }
         }
 
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, false);
-            this.UpdateDgvDeliveryPrintState("未打印");
+            if (this._printStateSaved)
+            {
+                this.UpdateDgvDeliveryPrintState("未打印");
+            }
         }
 
         /// <summary>
@@ -492,8 +503,11 @@ namespace jalrero.WeldeNo.View
         {
         }
 
+        private bool _printStateSaved;
+
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            this._printStateSaved = false;
             // Voided orders block the whole batch, so no print state changes unless every selected
             // order is still active.
             if (this.DecideOrderContainsAbandonOrder())
@@ -510,6 +524,7 @@ namespace jalrero.WeldeNo.View
             }
             if (this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(selectCode, isPrinted, isLogistisc))
             {
+                this._printStateSaved = true;
                 XtraMessageBox.Show("设置订单打印状态成功！");
                 return;
             }
