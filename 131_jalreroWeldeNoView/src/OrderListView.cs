@@ -453,7 +453,10 @@ namespace jalrero.WeldeNo.View
                 this.cmbExpressCompany.ValueMember = "Value";
                 // Selecting index 0 needs at least one carrier; with an empty list, setting
                 // SelectedIndex to 0 throws.
-                cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    cmbExpressCompany.SelectedIndex = 0;
+                }
             }
         }
 
