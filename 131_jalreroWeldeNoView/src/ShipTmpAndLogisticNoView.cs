@@ -169,22 +169,22 @@ namespace jalrero.WeldeNo.View
             get
             {
                 string offSet = string.Empty;
-                if (cmbLRLocation.SelectedText == "左偏移")
+                if (cmbLRLocation.Text == "左偏移")
                 {
                     offSet += txtLR.Text;
                 }
-                else if (cmbLRLocation.SelectedText == "右偏移")
+                else if (cmbLRLocation.Text == "右偏移")
                 {
                     offSet += "-" + txtLR.Text;
                 }
                 // The comma is always written. A side whose direction matches neither item adds
                 // nothing, so "3," and "," are possible results.
                 offSet += ",";
-                if (cmbTBLocation.SelectedText == "上偏移")
+                if (cmbTBLocation.Text == "上偏移")
                 {
                     offSet += txtTB.Text;
                 }
-                else if (cmbTBLocation.SelectedText == "下偏移")
+                else if (cmbTBLocation.Text == "下偏移")
                 {
                     offSet += "-" + txtTB.Text;
                 }
@@ -1522,11 +1522,14 @@ namespace jalrero.WeldeNo.View
 
                 dicDeliverPrintNoAndOrders = CreateNewLogisticNo(dicDeliverPrintNoAndOrders, needSaveLogisticNo, CurrentShipTemplate.Shipcompanyname, logisticNo, addNum, logisticPrinter, ref errors);
 
-                // On save, the printer list is set to the current printer alone, in multi-printer
-                // mode as well.
+                // On save, the printer list is set to the current printer alone in single-printer
+                // mode; in multi-printer mode the list is kept.
                 if (needSaveLogisticNo && _printSet != null)
                 {
-                    _printSet.Logisticsprinters = this.cmbPrinter.Text;
+                    if (_printSet.Usemultiprinter != true)
+                    {
+                        _printSet.Logisticsprinters = this.cmbPrinter.Text;
+                    }
                     _printSet.Defaultlogisticsid = Renrafen.CommonUtil.DataConvert.ToInt(this.cmbShipTemplate.SelectedValue);
                     ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
                 }
