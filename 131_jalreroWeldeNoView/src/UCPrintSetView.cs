@@ -225,6 +225,13 @@ namespace jalrero.WeldeNo.View
                 }
 
                 cmbShipTemplate.SelectedValue = printSet.Defaultlogisticsid;
+                // The saved invoice template wins over the preferred one, unless it no longer exists.
+                int invoiceTmpIndex = this.cmbInvoceTmp.SelectedIndex;
+                this.cmbInvoceTmp.SelectedValue = printSet.Defaultinvoicetmpid;
+                if (this.cmbInvoceTmp.SelectedIndex < 0)
+                {
+                    this.cmbInvoceTmp.SelectedIndex = invoiceTmpIndex;
+                }
                 this.cmbInvoicePrint.Text = printSet.Invoicetmpprinter;
                 if (printSet.Fixlogisticsprintertotmp)
                 {
