@@ -104,7 +104,7 @@ namespace jalrero.WeldeNo.View {
         private System.Windows.Forms.DataGridView dgvProducts = new System.Windows.Forms.DataGridView();
         private System.Windows.Forms.DataGridView dgvSelectProducts = new System.Windows.Forms.DataGridView();
         /// <summary>
-        /// The IDs added with "&gt;&gt;" and not yet removed. It is returned as ReturnValue on
+        /// The IDs preselected or added with "&gt;&gt;" and not yet removed. It is returned as ReturnValue on
         /// Confirm.
         /// </summary>
         private IList<int> _ids = new List<int>();
@@ -268,7 +268,11 @@ namespace jalrero.WeldeNo.View {
             if (productIdList != null && productIdList.Count > 0) {
                 DataTable productList = Presenter.getDataTableFromProductById(productIdList);
                 dgvSelectProducts.Rows.Clear();
+                _ids.Clear();
                 foreach (DataRow p in productList.Rows) {
+                    if (!_ids.Contains(DataConvert.ToInt(p["ID"]))) {
+                        _ids.Add(DataConvert.ToInt(p["ID"]));
+                    }
                     int index = dgvSelectProducts.Rows.Add();
                     dgvSelectProducts.Rows[index].Cells["ID"].Value = DataConvert.ToString(p["ID"]);
                     dgvSelectProducts.Rows[index].Cells["productName"].Value = DataConvert.ToString(p["productName"]);
