@@ -231,8 +231,11 @@ namespace jalrero.XPOrderPrint.View
             if (_printSet != null)
             {
                 this._printSet.Logisticsprinters = cmbPrinter.Text;
-                string ShipId = cmbShip.SelectedValue.ToString();
-                ToolServer.ConfigData.SetUserConfig("AppConfig", "XPDefaultShip", "XPDefaultShipValue", ShipId);
+                if (cmbShip.SelectedValue != null)
+                {
+                    string ShipId = cmbShip.SelectedValue.ToString();
+                    ToolServer.ConfigData.SetUserConfig("AppConfig", "XPDefaultShip", "XPDefaultShipValue", ShipId);
+                }
                 this.Presenter.SavePrinterAndTmp(_printSet);
             }
 
