@@ -75,6 +75,8 @@ namespace jalrero.MTOrderPrint.Service
 
         //订单编号集合
         private IList<string> _orderCode = new List<string>();
+        //保存失败的订单编号
+        private string _failOrderCode = string.Empty;
 
         /// <summary>
         /// 是否停止下载,中断本次下载
@@ -252,6 +254,7 @@ namespace jalrero.MTOrderPrint.Service
                         if (dicOrder != null && dicOrder.Count > 0)
                         {
                             _page = 0;
+                            _failOrderCode = string.Empty;
                             foreach (int key in dicOrder.Keys)
                             {
                                 // Counters restart per group, so each group's successes are added
@@ -271,6 +274,7 @@ namespace jalrero.MTOrderPrint.Service
                                 //加载完一批数据后.保存完当前进度
                                 message.SuceesTotal += _currentNum - _falseNum;
                             }
+                            FailOrderCode = _failOrderCode;
                         }
                         #endregion
                         else
@@ -1023,6 +1027,8 @@ namespace jalrero.MTOrderPrint.Service
                     // change it while the thread is running.
                     Data1 = orderList;
                 }
+                lock (_lockThreadCount)
+                {
 
 
                 if (Data1 != null && Data1.Count > 0)
@@ -1034,8 +1040,8 @@ namespace jalrero.MTOrderPrint.Service
                     th.IsBackground = true;
                     dic.Add(mh, Data1);
                     th.Start(dic);
-                    // Registered so Stop can abort it. The thread map is not locked here, while
-                    // GetMessage removes entries under _lockThreadCount.
+                    // Registered so Stop can abort it. The thread map is changed under
+                    // _lockThreadCount, which the enclosing lock holds.
                     if (!_threadList.ContainsKey(th.ManagedThreadId))
                     {
                         _threadList.Add(th.ManagedThreadId, th);
@@ -1105,6 +1111,7 @@ namespace jalrero.MTOrderPrint.Service
                     message.TotalResults += Data5.Count;
                 }
 
+                }
             }
             else
             {
@@ -1188,11 +1195,14 @@ namespace jalrero.MTOrderPrint.Service
                                 // _orderCode is shared by all chunk threads, so an order that
                                 // appears in overlapping chunks or status queries is saved only
                                 // once per run.
-                                if (!_orderCode.Contains(order.OrderId))
+                                lock (_lockdowm)
                                 {
+                                    if (!_orderCode.Contains(order.OrderId))
+                                    {
 
-                                    orderList.Add(order);
-                                    _orderCode.Add(order.OrderId);
+                                        orderList.Add(order);
+                                        _orderCode.Add(order.OrderId);
+                                    }
                                 }
                             }
 
@@ -1337,11 +1347,14 @@ namespace jalrero.MTOrderPrint.Service
                             {
                                 // This shares the same _orderCode set with create-time queries, so
                                 // an order is saved at most once per run across both modes.
-                                if (!_orderCode.Contains(order.OrderId))
+                                lock (_lockdowm)
                                 {
+                                    if (!_orderCode.Contains(order.OrderId))
+                                    {
 
-                                    orderList.Add(order);
-                                    _orderCode.Add(order.OrderId);
+                                        orderList.Add(order);
+                                        _orderCode.Add(order.OrderId);
+                                    }
                                 }
                             }
 
@@ -1601,6 +1614,7 @@ namespace jalrero.MTOrderPrint.Service
                                 if (!isDown)
                                 {
                                     _falseNum++;
+                                    _failOrderCode = _failOrderCode + code + ";";
                                 }
                                 try
                                 {
@@ -1624,7 +1638,10 @@ namespace jalrero.MTOrderPrint.Service
 
                 finally
                 {
-                    _threadList.Remove(Thread.CurrentThread.ManagedThreadId);
+                    lock (_lockThreadCount)
+                    {
+                        _threadList.Remove(Thread.CurrentThread.ManagedThreadId);
+                    }
 
                     // The slot is released and the event set even after an exception, so waiters
                     // never hang on a failed thread.
