@@ -142,8 +142,12 @@ namespace jalrero.MTOrderPrint.Service
 
         public void DownLoad(int shopId)
         {
-            // _shopId is one field read by the workers when they save, so a later shop's DownLoad
-            // overwrites it while earlier shops' threads may still be saving.
+            // _shopId is one field read by the workers when they save, so earlier shops' threads
+            // are waited on before a later shop's DownLoad overwrites it.
+            if (_waits.Count > 0)
+            {
+                WaitAllThreadListClose(_waits);
+            }
             _shopId = shopId;
             int total_results = 0;
             //  参数初始化
@@ -175,8 +179,12 @@ namespace jalrero.MTOrderPrint.Service
 
 
                 request.Page = i + 2;
-                // A null response from this call makes the next pass throw on response.Goods.
+                // A null response or goods from this call ends the loop.
                 response = ToolServer.MT.Order.GetGoodsList(request, shopId);
+                if (response == null || response.Goods == null)
+                {
+                    break;
+                }
             }
 
         }
