@@ -734,6 +734,8 @@ namespace jalrero.MTOrderPrint.Service
         private void GetOrderState()
         {
             _isRunNow = true;
+            try
+            {
 
             _isWait = false;
             _waitCount = 0;
@@ -836,7 +838,11 @@ namespace jalrero.MTOrderPrint.Service
                 }
 
             }
-            _isRunNow = false;
+            }
+            finally
+            {
+                _isRunNow = false;
+            }
         }
         public void StartCheckThread(object obj)
         {
