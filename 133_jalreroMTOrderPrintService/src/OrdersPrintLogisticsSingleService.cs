@@ -316,8 +316,8 @@ namespace jalrero.MTOrderPrint.Service
             if (dicPrintNoAndOrderList == null || dicPrintNoAndOrderList.Count <= 0) return;
 
             // The field is used as the current batch and read by Report_FetchRecord, so it is
-            // cleared first and after each batch. It must already be set, or Clear throws.
-            _dicPrintNoAndOrderList.Clear();
+            // given a new dictionary first and cleared after each batch.
+            _dicPrintNoAndOrderList = new Dictionary<string, IList<Bill_order>>();
 
             int printCount = 0;
 
