@@ -33,8 +33,8 @@ namespace jalrero.OrderPrint.Service
 
         private Dictionary<int, Sys_shop> dicIdAndShop = new Dictionary<int, Sys_shop>();
         /// <summary>
-        /// This list is never cleared, so each run's finished event also carries the results of
-        /// earlier runs.
+        /// This list is replaced at the start of each run, so each run's finished event carries
+        /// only that run's results.
         /// </summary>
         private List<SendItemStateEntity> listSendState = new List<SendItemStateEntity>();
 
@@ -48,6 +48,7 @@ namespace jalrero.OrderPrint.Service
             this._curIndex = 0;
             this._successCount = 0;
             this._failCount = 0;
+            this.listSendState = new List<SendItemStateEntity>();
             this._isRun = true;
             // The total is taken before the thread starts; a null list throws here on the caller's
             // thread.
@@ -130,9 +131,10 @@ namespace jalrero.OrderPrint.Service
             }
             catch (Exception exception)
             {
-                // Any exception stops the rest of the batch and is only logged, so the UI gets no
-                // finished event for that run.
+                // Any exception stops the rest of the batch; it is logged and the partial results
+                // are reported as finished.
                 Log.WriteLog(exception.Message);
+                this.FireUpdateFinishedSafe(this.listSendState);
             }
             finally
             {
