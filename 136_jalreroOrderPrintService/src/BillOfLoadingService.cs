@@ -29,9 +29,13 @@ namespace jalrero.OrderPrint.Service
             for (int i = 0; i < selectedOrders.Count; i++)
             {
                 // Orders are split by platform: Sysid 1 and Sysid 2 ids go into separate comma
-                // lists, and other platforms are left out. A shop that cannot be found throws
-                // here.
+                // lists, and other platforms are left out. An order whose shop cannot be found
+                // is left out too.
                 Sys_shop shopById = ToolServer.ShopData.GetShopById(selectedOrders[i].Shopid);
+                if (shopById == null)
+                {
+                    continue;
+                }
                 if (shopById.Sysid == 1)
                 {
                     str = str + selectedOrders[i].Id.ToString();
