@@ -376,7 +376,7 @@ namespace jalrero.OrderPrint.Service
                 if (!string.IsNullOrEmpty(orderConditionEntity.State))
                 {
                     Dictionary<DateTime, DateTime> timeBetween = new Dictionary<DateTime, DateTime>();
-                    timeBetween.Add(orderConditionEntity.StartTime, orderConditionEntity.EndTime);
+                    timeBetween.Add((DateTime)request.StartCreated, orderConditionEntity.EndTime);
 
                     if (orderConditionEntity.State.Trim(';').IndexOf(";") >= 0)
                     {
@@ -519,6 +519,9 @@ namespace jalrero.OrderPrint.Service
                     {
                         Renrafen.CommonUtil.Log.WriteLog("获取订单列表第" + j.ToString() + "页出错");
                         Renrafen.CommonUtil.Log.WriteLog(tradesSoldGetResponse.Body);
+                        message.IsOk = false;
+                        message.ErrorMessage = tradesSoldGetResponse.Body;
+                        break;
                     }
                 }
 
@@ -715,6 +718,10 @@ namespace jalrero.OrderPrint.Service
 
                                 request.Status = state;
                                 SaveOrderDetail(downloadMessage, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                                if (!downloadMessage.IsOk)
+                                {
+                                    break;
+                                }
                             }
                         }
                         else
@@ -839,6 +846,10 @@ namespace jalrero.OrderPrint.Service
                         {
                             Renrafen.CommonUtil.Log.WriteLog("获取订单列表第" + j.ToString() + "页出错");
                             Renrafen.CommonUtil.Log.WriteLog(tradesSoldGetResponse.Body);
+                            message.IsOk = false;
+                            message.ErrorMessage = tradesSoldGetResponse.Body;
+                            issucces = false;
+                            break;
                         }
                     }
                 }
