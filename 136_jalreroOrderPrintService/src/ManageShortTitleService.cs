@@ -227,7 +227,7 @@ namespace jalrero.OrderPrint.Service
 
                     // The first pass saves page 1, which was fetched before the loop. Each pass
                     // saves the page already in hand and then fetches the next one.
-                    StartSave(response.Items, shopId);
+                    StartSave(response != null ? response.Items : null, shopId);
 
                     // The loop index starts at 0 while pages start at 1 and page 1 is already
                     // loaded, so the next page is index + 2.
