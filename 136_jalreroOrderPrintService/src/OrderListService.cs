@@ -467,8 +467,9 @@ namespace jalrero.OrderPrint.Service
             firstBean.Value = "-1";
             beanList.Add(firstBean);
 
-            // dt is read here without a null check, even though the check above allows it to be
+            // dt is read here only when it is not null, as the check above allows it to be
             // null.
+            if (dt != null)
             foreach (DataRow dr in dt.Rows)
             {
                 Sys_shipCompany shipCompany = null;
