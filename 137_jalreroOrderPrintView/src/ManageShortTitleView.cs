@@ -328,6 +328,7 @@ namespace jalrero.OrderPrint.View
                 var productName = string.Empty;
                 var weight = string.Empty;
                 var outerCode = string.Empty;
+                var itemSpecName = string.Empty;
                 if (del)
                 {
                     var tmp = obj as DataGridViewCellMouseEventArgs;
@@ -340,6 +341,7 @@ namespace jalrero.OrderPrint.View
                     onleKey = dgvShortTitle.Rows[tmp.RowIndex].Cells["productOnlinekey"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["productOnlinekey"].Value.ToString();
                     skuId = dgvShortTitle.Rows[tmp.RowIndex].Cells["skuId"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["skuId"].Value.ToString();
                     productName = dgvShortTitle.Rows[tmp.RowIndex].Cells["productName"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["productName"].Value.ToString();
+                    itemSpecName = dgvShortTitle.Rows[tmp.RowIndex].Cells["itemSpecName"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["itemSpecName"].Value.ToString();
                     // The cells are cleared in the grid at once. The presenter is told del=true
                     // with an empty short name and weight.
                     dgvShortTitle.Rows[tmp.RowIndex].Cells["shortTitle"].Value = "";
@@ -377,6 +379,7 @@ namespace jalrero.OrderPrint.View
                     onleKey = dgvShortTitle.Rows[tmp.RowIndex].Cells["productOnlinekey"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["productOnlinekey"].Value.ToString();
                     skuId = dgvShortTitle.Rows[tmp.RowIndex].Cells["skuId"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["skuId"].Value.ToString();
                     productName = dgvShortTitle.Rows[tmp.RowIndex].Cells["productName"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["productName"].Value.ToString();
+                    itemSpecName = dgvShortTitle.Rows[tmp.RowIndex].Cells["itemSpecName"].Value == null ? "" : dgvShortTitle.Rows[tmp.RowIndex].Cells["itemSpecName"].Value.ToString();
                    }
 
                 object itemShortName;
@@ -393,7 +396,7 @@ namespace jalrero.OrderPrint.View
                         SkuId =  skuId,
                         OnlineKey = "ezg_productSku",
                         Itemname = productName,
-                        ItemSpecName = shortName,
+                        ItemSpecName = itemSpecName,
                         ItemShortName = shortName,
                         Weight = weight
                     };
