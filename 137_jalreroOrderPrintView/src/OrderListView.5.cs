@@ -108,8 +108,7 @@ namespace jalrero.OrderPrint.View
 						text3 = "";
 					}
 					// The display name comes from the code lookup when one exists. Otherwise the
-					// stored company text is used with "系统", "-" and "电子面单" stripped. Substring(0,
-					// 2) below needs at least two characters, so a shorter name throws.
+					// stored company text is used with "系统", "-" and "电子面单" stripped.
 					string text4 = (!string.IsNullOrEmpty(LogisticsCompanyGetter.GetLogisticsCompanyName(text3))) ? LogisticsCompanyGetter.GetLogisticsCompanyName(text3) : order.Logisticscompany.Replace("系统", "").Replace("-", "").Replace("电子面单", "");
 					// Only orders with a recommended courier (Delivery_cps) can be flagged. list2
 					// collects the orders whose recommendation disagrees with the courier they are
@@ -131,7 +130,7 @@ namespace jalrero.OrderPrint.View
 								}
 								else
 								{
-									if (!order.Delivery_cps.Contains(text4.Substring(0, 2)))
+									if (!order.Delivery_cps.Contains(text4.Substring(0, Math.Min(2, text4.Length))))
 									{
 										list2.Add(order);
 									}
@@ -154,7 +153,7 @@ namespace jalrero.OrderPrint.View
 								}
 								else
 								{
-									if (!array3[0].Contains(text4.Substring(0, 2)) || array3[1] != text)
+									if (!array3[0].Contains(text4.Substring(0, Math.Min(2, text4.Length))) || array3[1] != text)
 									{
 										list2.Add(order);
 									}
