@@ -102,7 +102,7 @@ namespace jalrero.OrderPrint.View
             Image defaultimg = ToolServer.GetSysImg(1, false);
             if (defaultimg != null)
             {
-                dgvOrderList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = defaultimg;
+                dgvOrderProduct.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = defaultimg;
             }
         }
 
