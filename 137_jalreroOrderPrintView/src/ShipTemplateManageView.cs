@@ -406,6 +406,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 }
                 ShipTemplateEntity entity = node.Tag as ShipTemplateEntity;
                 Presenter.DeleteShipTemplateById(entity.ShipTemplate.Id);
+                currentShipTmpEntity = null;
+                currentTemplateIsChanged = false;
+                currentTemplateIsSaved = false;
+                axGRDesigner1.Dirty = false;
 
                 // The neighbour is chosen before removal, so the selection moves to the previous
                 // node, or else the next one. Nothing is selected if the node was alone.
