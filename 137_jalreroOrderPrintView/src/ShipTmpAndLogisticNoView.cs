@@ -399,11 +399,18 @@ namespace jalrero.OrderPrint.View
                     }
                 }
                 dicDeliverPrintNoAndOrders = CreateNewLogisticNo(dicDeliverPrintNoAndOrders, needSaveLogisticNo, CurrentShipTemplate.Shipcompanyname, startLogisticNo, strAdd, strPrinter,ref errors);
-                // Unlike AutoSaveLogisticCompany, this replaces the printer list with the current
-                // printer even in multi-printer mode.
+                // As in AutoSaveLogisticCompany, multi-printer mode adds the printer to the list
+                // only when it is missing, and single-printer mode replaces the list.
                 if (needSaveLogisticNo && _printSet != null)
                 {
-                    _printSet.Logisticsprinters = cmbPrinter.Text;
+                    if (!_printSet.Usemultiprinter || string.IsNullOrEmpty(_printSet.Logisticsprinters))
+                    {
+                        _printSet.Logisticsprinters = cmbPrinter.Text;
+                    }
+                    else if (!_printSet.Logisticsprinters.Contains(cmbPrinter.Text))
+                    {
+                        _printSet.Logisticsprinters = _printSet.Logisticsprinters + ";" + cmbPrinter.Text;
+                    }
                     _printSet.Defaultlogisticsid = DataConvert.ToInt(cmbShipTemplate.SelectedValue);
                     ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
                 }
