@@ -191,7 +191,6 @@ namespace jalrero.SelveFenOrderPrint.Service
                     {
                         // A failed order does not stop the loop; it is logged and still counted
                         // toward progress.
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + dataList[i].Id + "失败:" + ex);
                     }
                     // Increment and report share the lock, so the count shown and the finish check
