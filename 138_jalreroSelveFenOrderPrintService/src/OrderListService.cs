@@ -448,7 +448,8 @@ namespace jalrero.SelveFenOrderPrint.Service
             lstBean.Add(bd);
             Sys_shipCompany shipCompany = null;
             Bean bean = null;
-            // dt is read here even when the check above found it null.
+            // dt is read here only when the dao returned a table.
+            if (dt != null)
             foreach (DataRow dr in dt.Rows)
             {
                 shipCompany = null;
