@@ -385,18 +385,31 @@ namespace jalrero.SelveFenOrderPrint.Service
                             string photoFileName = "";
                             string imgPath = "";
                             // The local file name is the part of the URL after the image host, cut
-                            // at the first dot, and saved as ".jpg". The same rule must be used
-                            // when saving the image, or the existence check will never find the
-                            // file.
-                            photoFileName = billOrderProduct.Photo.Replace("https://si.geilicdn.com/", "");
-                            photoFileName = photoFileName.Substring(0, photoFileName.IndexOf('.'));//截取图片名称，用来做本地临时图片名称
+                            // at the first dot, with the extension the save step picks. The same
+                            // rule must be used when saving the image, or the existence check will
+                            // never find the file.
+                            string photoUrl = billOrderProduct.Photo ?? "";
+                            photoFileName = photoUrl.Replace("https://si.geilicdn.com/", "");
+                            int dotIndex = photoFileName.IndexOf('.');
+                            if (dotIndex >= 0)
+                                photoFileName = photoFileName.Substring(0, dotIndex);//截取图片名称，用来做本地临时图片名称
 
-                            imgPath = AppConfig.CurrentDomainDirectory + "Tool\\WEIDIANORDER\\" + imgUrl + "\\" + photoFileName + ".jpg";//本地临时图片地址
+                            if (photoUrl != "")
+                                imgPath = AppConfig.CurrentDomainDirectory + "Tool\\WEIDIANORDER\\" + imgUrl + "\\" + photoFileName + GetImageExt(photoUrl);//本地临时图片地址
 
                             // The download is skipped when the file already exists, so a product
                             // that appears on many rows is fetched only once a day.
-                            if (!System.IO.File.Exists(imgPath))//如果本地临时图片不存在则保存，做二次判断
-                                SaveImageFromWeb(billOrderProduct.Photo, path);                           
+                            if (imgPath != "" && !System.IO.File.Exists(imgPath))//如果本地临时图片不存在则保存，做二次判断
+                            {
+                                try
+                                {
+                                    SaveImageFromWeb(billOrderProduct.Photo, path);
+                                }
+                                catch (Exception ex)
+                                {
+                                    Log.WriteLog("图片下载失败：" + ex.Message);
+                                }
+                            }
 
                             nRowData["Photo"] = imgPath;
                             nRowData["skuProperties"] = billOrderProduct.Productsellproperty;
@@ -443,6 +456,20 @@ namespace jalrero.SelveFenOrderPrint.Service
         private IList<Bill_itemShortName> GetAllShortName()
         {
             return _ordersPrintDao.GetAllShortName();
+        }
+
+        private static string GetImageExt(string imgUrl)
+        {
+            int dot = imgUrl.LastIndexOf('.');
+            if (dot < 0)
+                return ".jpg";
+            string ext = imgUrl.Substring(dot);
+            foreach (string str in new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" })
+            {
+                if (ext.ToLower().Equals(str))
+                    return ext;
+            }
+            return ".jpg";
         }
 
 
