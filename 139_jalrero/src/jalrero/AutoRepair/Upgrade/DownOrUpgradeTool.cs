@@ -71,13 +71,15 @@ namespace jalrero.AutoRepair.Upgrade
         {
             get
             {
-                if (_downloadFile != null)
+                DownloadFile downloadFile = _downloadFile;
+                UpgradeFile upgradeFile = _upgradeFile;
+                if (downloadFile != null)
                 {
-                    return _curOpe + "(" + _downloadFile.TotalSize + "/" + _downloadFile.CurSize + ")";
+                    return _curOpe + "(" + downloadFile.TotalSize + "/" + downloadFile.CurSize + ")";
                 }
-                else if (_upgradeFile != null)
+                else if (upgradeFile != null)
                 {
-                    return _curOpe + "/" + _upgradeFile.UpgradeFileList.Count + ")";
+                    return _curOpe + "/" + upgradeFile.UpgradeFileList.Count + ")";
                 }
                 return _curOpe;
             }
