@@ -261,7 +261,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
                 return;
             }
             var val = session.ExecuteScalarToString(columnSqlString);
-            if (val == "printPageIndex" || (SessionHelper.DbType == DbTypeEnum.Sqlite && val.Contains("printPageIndex")))
+            if (val == "printPageIndex" || (SessionHelper.DbType == DbTypeEnum.Sqlite && val != null && val.Contains("printPageIndex")))
             {
                 string sql = "update bill_order set printPageIndex={0},printBatchTime={1}  where id={2}";
                 session.ExecuteNonQuery(sql, printPageIndex, printBatchTime, id);
