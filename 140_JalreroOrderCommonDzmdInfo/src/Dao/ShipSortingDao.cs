@@ -181,9 +181,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         /// <returns></returns>
         public IList<Bill_shipSorting> GetShipSortingsByLevelandShipCompanyId(int level, int companyId)
         {
-            // In SQL, AND binds tighter than OR, so this reads "level={0} or (shipCompanyId={1}
-            // and sysid=1)". Rows that match on level are returned from any sysid.
-            return this.Session.GetEntityListByWhere<Bill_shipSorting>("level={0} or shipCompanyId={1} and sysid=1", level, companyId);
+            // The OR is grouped so that the sysid=1 filter applies to both the level and the
+            // company match.
+            return this.Session.GetEntityListByWhere<Bill_shipSorting>("(level={0} or shipCompanyId={1}) and sysid=1", level, companyId);
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
             try
             {
                 // Without a transaction, statements that already ran stay applied when a later one
-                // fails. Errors are logged and never rethrown, in either mode.
+                // fails. Errors are logged and rethrown, in either mode.
                 if (IsTransaction)
                 {
                     session.BeginTransaction();
@@ -509,6 +509,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
                 Log.WriteLog("分拣策略修改子平台数据失败! sysid:" + sysId);
                 Log.WriteLog(ex);
+                throw;
             }
 
         }
@@ -536,9 +537,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         {
             Session session = SessionHelper.GetSessionBySysId(sysId);
 
-            // This has no WHERE clause, so it clears the courier on every order in that
-            // sub-system, whatever the order's state.
-            string sql = "update bill_order set buyerIMType=0";
+            // This clears the courier only on orders still waiting to be sorted in that
+            // sub-system (state 1, or state 30 for sub-system 59).
+            string sql = "update bill_order set buyerIMType=0 where state=" + (sysId == 59 ? 30 : 1);
 
             session.ExecuteNonQuery(sql);
         }
@@ -749,7 +750,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
         /// <summary>
         /// Every statement in sqls runs in one transaction, so one failure rolls back all of them.
-        /// The failure is only logged.
+        /// The failure is logged and rethrown.
         /// </summary>
         public void SaveSortBysSqls(IList<string> sqls)
         {
@@ -770,6 +771,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
 
                 Log.WriteLog("保存策略失败!");
                 Log.WriteLog(ex);
+                throw;
             }
         }
 
