@@ -100,17 +100,19 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
             // fails for good, and that ends the loop.
             bool isSucceed = false;
             // Works in pages of 5000 records. Each record that uploads is deleted, so the next
-            // pass reads what is left. The loop ends when nothing is left or an upload fails.
+            // pass reads what is left. The loop ends when nothing is left, an upload or delete fails,
+            // or a pass deletes nothing.
             while (true)
             {
                 //获取分享取号记录的信息
                 IList<Bill_tempDZMDShareUseLog> listBill_tempDZMDShareUseLog = GetTempDZMDShareUseLogList(string.Empty, new object[] { }, 1, 5000);
                 if (listBill_tempDZMDShareUseLog != null && listBill_tempDZMDShareUseLog.Count > 0)
                 {
+                    bool isDeleted = false;
                     foreach (Bill_tempDZMDShareUseLog bill_tempDZMDShareUseLog in listBill_tempDZMDShareUseLog)
                     {
                         // Records with an empty shareInfo are never deleted. If they are the only
-                        // ones left, the loop keeps reading the same page.
+                        // ones left, the pass deletes nothing and the loop ends.
                         if (!string.IsNullOrEmpty(bill_tempDZMDShareUseLog.shareInfo))
                         {
                             //上传取号记录
@@ -120,7 +122,17 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
                             if (string.IsNullOrEmpty(uploadResult))
                             {
                                 //删除取号记录
-                                Delete(bill_tempDZMDShareUseLog.Id);
+                                try
+                                {
+                                    this.Session.DeleteByWhere<Bill_tempDZMDShareUseLog>(" id={0}", bill_tempDZMDShareUseLog.Id);
+                                    isDeleted = true;
+                                }
+                                catch (Exception exc)
+                                {
+                                    Log.WriteLog("删除分享取号信息报错，" + exc.Message);
+                                    isSucceed = true;
+                                    break;
+                                }
                             }
                             else
                             {
@@ -128,6 +140,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
                                 break;
                             }
                         }
+                    }
+                    if (!isDeleted)
+                    {
+                        break;
                     }
                 }
                 else
