@@ -327,9 +327,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 var dicWayBillOrders = _waybilliiGetAndPrint.GetWaybillNumber(dicorder);
                                 //显示进度条
-                                _waybilliiGetAndPrint.SetFormtWaybillProgressBar(_waybilliiGetAndPrint, dicWayBillOrders.Count, dicorder, _waybilliiGetAndPrint.BatchWaybyiiget, i);
+                                _waybilliiGetAndPrint.SetFormtWaybillProgressBar(_waybilliiGetAndPrint, dicWayBillOrders == null ? 0 : dicWayBillOrders.Count, dicorder, _waybilliiGetAndPrint.BatchWaybyiiget, i);
                                 //更新计数
-                                _waybilliiGetAndPrint.waybillSuccesslCount += dicWayBillOrders.Count;
+                                _waybilliiGetAndPrint.waybillSuccesslCount += dicWayBillOrders == null ? 0 : dicWayBillOrders.Count;
                                 if (dicWayBillOrders != null && dicWayBillOrders.Count > 0)
                                 {
                                     foreach (OnWaybilliiGetExecuted item in WaybilliiGetExecuted)
