@@ -595,8 +595,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     if (order.IsPackage == 0 | isSplit)
                     {
                         // count only includes orders that pass the filter above, while i includes
-                        // every entity. So a batch can only be flushed on a multiple of printNums
-                        // or on the very last entity.
+                        // every entity. So a batch is flushed on a multiple of printNums, on the
+                        // very last entity, or after the loop for any remainder.
                         count++;//记录需要打印几张面单(部分快递公司一次传多条，这样判断如果需要一次取10个，剩余不足10个则打完之后就判断counnt和i是否相等则取号)
                         //保存订单内部编码到Ordercodes
                         var orderCodes = string.Empty;
@@ -642,8 +642,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     GetLogisticsID(printedList, entity.dicDelivery, entity.SysId);
                                 }
                                 // The collected list is cleared after each request so the next
-                                // batch starts empty. The tail branch below does not clear it,
-                                // because nothing follows the last entity.
+                                // batch starts empty. The tail branch below clears it the same way.
                                 printedList.Clear();
                             }
                         }
@@ -659,10 +658,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 GetLogisticsID(printedList, entity.dicDelivery, entity.SysId);
                             }
+                            printedList.Clear();
                         }
                     }
                 }
                 #endregion
+                if (printedList.Count > 0)
+                {
+                    CNWaybillPrintEntity lastEntity = printList[printList.Count - 1];
+                    if (isSplit)
+                    {
+                        GetLogisticsSplitID(printedList, lastEntity.dicDelivery, lastEntity.SysId, lastEntity.isPrintDic);
+                    }
+                    else
+                    {
+                        GetLogisticsID(printedList, lastEntity.dicDelivery, lastEntity.SysId);
+                    }
+                    printedList.Clear();
+                }
                 // Setting the event releases the caller's WaitAll. It must happen before the
                 // thread aborts itself, otherwise the caller would wait forever.
                 kv.Key.Set();
@@ -860,6 +873,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     address = ad2;
                                     break;
                                 }
+                            }
+                            if (address == null)
+                            {
+                                address = deliverys[0];
                             }
                         }
                         else
@@ -1962,6 +1979,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 if (orders1.Contains(model.ObjectId))
                                 {
                                     isMatched = true;
+                                    op = GetOrderParas(order1, order1.OrderCodes, sysId);
                                     m.Logisticsno = model.WaybillCode;
                                     m.EncryptedData = encryptedData;
                                     m.Signature = signature;
