@@ -60,6 +60,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     {
                         foreach (var item in list)
                         {
+                            flag = false;
+                            flag1 = false;
                             // Only searchdomain[0] of the result is examined from here on. Any
                             // further subscriptions in the list are ignored for account selection,
                             // though the whole list is returned in SearchList.
@@ -268,8 +270,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                                 // A CpType 2 shop counts as open only if an account was set
                                 // through flag1, while CpType 1 and 4 count as open even when
-                                // branch is null. flag and flag1 are declared once for the whole
-                                // method and are not reset between shops.
+                                // branch is null. flag and flag1 are reset at the start of each
+                                // shop.
                                 if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && flag1 &&
                                      searchdomain[0].CpType == 2)
                                      || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) ||
@@ -300,6 +302,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     // rules apply as in the system 11 loop above.
                     foreach (var item in PDDlist)
                     {
+                        flag = false;
+                        flag1 = false;
                         searchdomain = GetDzmdApiInfo.IsBuyService(billLogisticscompanyid, item.Id);
                         sendAddress = ToolServer.ConfigData.GetUserConfig("AppConfig", "SendGoodsAddress",
                              item.Id + "SaveSendGoodsAddress", "");
@@ -465,8 +469,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             }
                         }
                     }
-                    // The system 11 shops are tried only when no system 1 shop opened. flag, flag1
-                    // and branch carry over from the loop above into this one.
+                    // The system 11 shops are tried only when no system 1 shop opened. branch
+                    // carries over from the loop above into this one.
                     if (!isOpen)
                     {
                         var sysid = new[] { 11 };
@@ -475,6 +479,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         // branch, this one has no null check.
                         foreach (var item in list)
                         {
+                            flag = false;
+                            flag1 = false;
                             // The rest of this loop repeats the per-shop rules used above.
                             searchdomain = GetDzmdApiInfo.IsBuyService(billLogisticscompanyid, item.Id);
                             sendAddress = ToolServer.ConfigData.GetUserConfig("AppConfig", "SendGoodsAddress",
