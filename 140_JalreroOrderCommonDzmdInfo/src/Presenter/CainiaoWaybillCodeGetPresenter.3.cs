@@ -65,10 +65,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 }
                 if (item.Count > 0)
                 {
-                    // The break leaves the whole foreach, not just this group. Only the leading
-                    // groups whose template names one of these carriers are handled here. The
-                    // first group with any other template ends this pass.
-                    if (!item[0].Logisticsprinttmpname.Contains("韵达快运")
+                    // The break leaves the whole foreach, not just this group. When the first
+                    // group's template names one of these carriers, every group is handled here
+                    // one at a time. Otherwise the first group ends this pass.
+                    if (!isHasOther && !item[0].Logisticsprinttmpname.Contains("韵达快运")
                         && !item[0].Logisticsprinttmpname.Contains("速尔")
                         && !item[0].Logisticsprinttmpname.Contains("德邦快运")
                         && !item[0].Logisticsprinttmpname.Contains("安能快运"))
@@ -124,6 +124,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 Bill_orders itemOrder = new Bill_orders();
 
                 OrderParasViewEntity oParas = new OrderParasViewEntity();
+                IDictionary<string, OrderParasViewEntity> groupParas = new Dictionary<string, OrderParasViewEntity>();
                 Sys_shop shopInfo = ToolServer.ShopData.GetShopById(shopID);
                 // The batch needs at least one group. Indexing orders[0] on an empty list throws
                 // before this null test can help.
@@ -229,6 +230,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         // Parameters are fetched again for each group, so oParas ends up holding
                         // the values of the last group after this loop.
                         oParas = GetOrderParas(logisticItem, shopID, logisticItem.OrderCodes, sysId, isFenxiao);
+                        groupParas[logisticItem.Ordercode] = oParas;
                         // The package item count is the number of comma-separated codes in
                         // OrderCodes, for example 3 for "A1,A2,A3".
                         string[] strOrderCodesArray = logisticItem.OrderCodes.Split(',');
@@ -438,6 +440,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     // without running the save step below.
                                     break;
                                 }
+                                if (groupParas.ContainsKey(newOrder.Ordercode))
+                                    oParas = groupParas[newOrder.Ordercode];
+                                receiverAddress = string.IsNullOrEmpty(newOrder.Receiverstreetaddress) ? string.Empty : PrintCommonPresenter.GetConvertStr(newOrder.Receiverstreetaddress);
+                                receiverName = string.IsNullOrEmpty(newOrder.Receivername) ? string.Empty : PrintCommonPresenter.GetConvertStr(newOrder.Receivername);
                                 foreach (var orderitem in list)
                                 {
                                     // The test does not depend on orderitem, so either every order
