@@ -79,13 +79,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     JObject jo = (JObject)JsonConvert.DeserializeObject(tapiUpdate.PrintData);
                     if (jo != null)
                     {
-                        JValue jzhan = (JValue)jo["data"]["routingInfo"]["sortation"]["name"];
+                        JValue jzhan = (JValue)jo.SelectToken("data.routingInfo.sortation.name");
                         if (jzhan != null)
                         {
                             shortAddress = DataConvert.ToString(jzhan.Value); //三段码
                         }
                         //路由信息
-                        JValue jRoute = (JValue)jo["data"]["routingInfo"]["routeCode"];
+                        JValue jRoute = (JValue)jo.SelectToken("data.routingInfo.routeCode");
                         if (jRoute != null)
                         {
                             routecode = DataConvert.ToString(jRoute.Value); //路由码
@@ -223,9 +223,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             }
             Top.Api.Request.CainiaoWaybillIiGetRequest req = new Top.Api.Request.CainiaoWaybillIiGetRequest();
             #region  拼面单参数
-            // The JSON is built by plain string concatenation with no escaping. Any quote or
-            // backslash left in a name, address or item name after GetConvertStr will produce
-            // invalid JSON.
+            // The JSON is built by plain string concatenation. Item name and recipient fields are
+            // escaped; any quote or backslash left in a sender field after GetConvertStr will
+            // produce invalid JSON.
             req.ParamWaybillCloudPrintApplyNewRequest = "{\"cp_code\":\"" + entity.CpCode + "\",";
             req.ParamWaybillCloudPrintApplyNewRequest += "\"sender\":{\"address\":"+"{\"city\":\""+ fTCity + "\",\"detail\":\"" + fTAddress + "\",\"district\":\"" + fTZone + "\",\"province\":\"" + fTProvince + "\"}" +",\"mobile\":\""+ entity.SendPhone+ "\",\"name\":\"" + SendName + "\"},";
          
@@ -243,7 +243,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 // Both the package count and the item count equal the number of comma-separated
                 // order codes. For example "A1,A2,A3" sends count "3".
                 req.ParamWaybillCloudPrintApplyNewRequest += "\"package_info\":{\"total_packages_count\":\"" + arrayOrderCode.Length + "\",\"id\":\"0\",";
-                req.ParamWaybillCloudPrintApplyNewRequest += "\"items\":[{\"count\":\"" + arrayOrderCode.Length + "\",\"name\":\"" + entity.ItemName + "\"}]},";
+                req.ParamWaybillCloudPrintApplyNewRequest += "\"items\":[{\"count\":\"" + arrayOrderCode.Length + "\",\"name\":\"" + EscapeJsonText(entity.ItemName) + "\"}]},";
             }
             else
             {
@@ -258,13 +258,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 //并没有这个选项(可以让用户选择打印的名称)
                 req.ParamWaybillCloudPrintApplyNewRequest += "\"package_info\":{\"items\":[{\"count\":\"" + arrayOrderCode.Length + "\",\"name\":\""
                                                                                             //物流打印项若为说为空会导致打印超时
-                                                                                            + entity.ItemName + "\"}]},";
+                                                                                            + EscapeJsonText(entity.ItemName) + "\"}]},";
             }
                 //收件人信息
-            req.ParamWaybillCloudPrintApplyNewRequest += "\"recipient\":{\"address\":{\"city\":\"" + entity.City + "\",\"detail\":\""
-                                                                    + strdetails + "\",\"district\":\"" + entity.Area + "\",\"province\":\""
-                                                                    + entity.Province + "\"},\"mobile\":\"" + entity.ConsigneePhone
-                                        + "\",\"name\":\"" + ReceiverName + "\"},\"template_url\":\"" + templateUrl + "\",";
+            req.ParamWaybillCloudPrintApplyNewRequest += "\"recipient\":{\"address\":{\"city\":\"" + EscapeJsonText(entity.City) + "\",\"detail\":\""
+                                                                    + EscapeJsonText(strdetails) + "\",\"district\":\"" + EscapeJsonText(entity.Area) + "\",\"province\":\""
+                                                                    + EscapeJsonText(entity.Province) + "\"},\"mobile\":\"" + EscapeJsonText(entity.ConsigneePhone)
+                                        + "\",\"name\":\"" + EscapeJsonText(ReceiverName) + "\"},\"template_url\":\"" + templateUrl + "\",";
             req.ParamWaybillCloudPrintApplyNewRequest += "\"user_id\":\"" + entity.User_id + "\"}],";
             req.ParamWaybillCloudPrintApplyNewRequest += "\"three_pl_timing\":\"" + threePLTiming + "\",";
 
@@ -339,49 +339,46 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         {
                             if (jo != null)
                             {
-                                // Each lookup chains indexers. If an intermediate object such as
-                                // routingInfo or consolidation is missing, this throws instead of
-                                // returning null; only a missing last key is covered by the null
-                                // check.
-                                JValue jzhan = (JValue)jo["data"]["routingInfo"]["consolidation"]["name"];
+                                // Each lookup uses a token path, so a missing section yields null
+                                // and the field stays an empty string.
+                                JValue jzhan = (JValue)jo.SelectToken("data.routingInfo.consolidation.name");
                                 if (jzhan != null)
                                 {
                                     nodename = DataConvert.ToString(jzhan.Value); //一段编码名称(大头笔)
                                 }
-                                JValue jzhan2 = (JValue)jo["data"]["routingInfo"]["consolidation"]["code"];
+                                JValue jzhan2 = (JValue)jo.SelectToken("data.routingInfo.consolidation.code");
                                 if (jzhan2 != null)
                                 {
                                     nodecode = DataConvert.ToString(jzhan2.Value); //一段编码code
                                 }
-                                JValue ishippingBranchName = (JValue)jo["data"]["routingInfo"]["origin"]["name"];
+                                JValue ishippingBranchName = (JValue)jo.SelectToken("data.routingInfo.origin.name");
                                 if (ishippingBranchName != null)
                                 {
                                     nodesynname = DataConvert.ToString(ishippingBranchName.Value); //出仓号名称
                                 }
-                                JValue jsourceorg = (JValue)jo["data"]["routingInfo"]["origin"]["code"];
+                                JValue jsourceorg = (JValue)jo.SelectToken("data.routingInfo.origin.code");
                                 if (jsourceorg != null)
                                 {
                                     nodesyncode = DataConvert.ToString(jsourceorg.Value); //面单地址集包地简码                            
                                 }
                                 //三段编码
-                                JValue jzhan4 = (JValue)jo["data"]["routingInfo"]["sortation"]["name"];
+                                JValue jzhan4 = (JValue)jo.SelectToken("data.routingInfo.sortation.name");
                                 if (jzhan4 != null)
                                 {
                                     node = DataConvert.ToString(jzhan4.Value); //三段码
                                 }
-                                JValue jrouteCode = (JValue)jo["data"]["routingInfo"]["routeCode"];
+                                JValue jrouteCode = (JValue)jo.SelectToken("data.routingInfo.routeCode");
                                 if (jrouteCode != null)
                                 {
                                     routecode = DataConvert.ToString(jrouteCode.Value); //路由码
                                 }
-                                JValue jShippingCode = (JValue)jo["data"]["shippingOption"]["code"];
+                                JValue jShippingCode = (JValue)jo.SelectToken("data.shippingOption.code");
                                 if (jShippingCode != null)
                                 {
                                     shippingCode = DataConvert.ToString(jShippingCode.Value); //ICS 物流品类
                                 }
                                 // The promise-type path is often absent, so failures here are
-                                // swallowed and shippingService stays empty. The other lookups
-                                // have no such guard.
+                                // swallowed and shippingService stays empty.
                                 try
                                 {
                                     JValue jShippingService = (JValue)jo["data"]["shippingOption"]["services"]["SVC-PROMISE-DELIVERY"]["promise-type"];
@@ -394,7 +391,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 {
                                 }
 
-                                JValue jShippingTitle = (JValue)jo["data"]["shippingOption"]["title"];
+                                JValue jShippingTitle = (JValue)jo.SelectToken("data.shippingOption.title");
                                 if (jShippingTitle != null)
                                 {
                                     shippingTitle = DataConvert.ToString(jShippingTitle.Value); //ICS 物流品类说明
@@ -532,6 +529,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 }
                 GetLogisticsSplitID(dbOrder, isJoin, shopID, dbOrder.OrderCodes, isFenxiao, sysId, isPrintedDic, ordercodeAndNumDic);              
             }
+        }
+
+        private static string EscapeJsonText(string value)
+        {
+            string quoted = JsonConvert.ToString(value ?? string.Empty);
+            return quoted.Substring(1, quoted.Length - 2);
         }
     }
 }
