@@ -278,25 +278,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         {
                             if (jObj != null)
                             {
-                                // These indexers assume that data.routingInfo and its child
-                                // objects exist. A missing node yields null, and indexing into it
-                                // throws, which is not caught here.
-                                var jValue1 = (Newtonsoft.Json.Linq.JValue)jObj["data"]["routingInfo"]["consolidation"]["name"];
+                                // The routing info nodes are read by path, so a missing node
+                                // yields null and the value stays empty.
+                                var jValue1 = (Newtonsoft.Json.Linq.JValue)jObj.SelectToken("data.routingInfo.consolidation.name");
                                 if (jValue1 != null)
                                     packageCenterName = DataConvert.ToString(jValue1.Value);
-                                var jValue2 = (Newtonsoft.Json.Linq.JValue)jObj["data"]["routingInfo"]["consolidation"]["code"];
+                                var jValue2 = (Newtonsoft.Json.Linq.JValue)jObj.SelectToken("data.routingInfo.consolidation.code");
                                 if (jValue2 != null)
                                     packageCenterCode = DataConvert.ToString(jValue2.Value);
-                                var jValue3 = (Newtonsoft.Json.Linq.JValue)jObj["data"]["routingInfo"]["origin"]["name"];
+                                var jValue3 = (Newtonsoft.Json.Linq.JValue)jObj.SelectToken("data.routingInfo.origin.name");
                                 if (jValue3 != null)
                                     shippingBranchName = DataConvert.ToString(jValue3.Value);
-                                var jValue4 = (Newtonsoft.Json.Linq.JValue)jObj["data"]["routingInfo"]["origin"]["code"];
+                                var jValue4 = (Newtonsoft.Json.Linq.JValue)jObj.SelectToken("data.routingInfo.origin.code");
                                 if (jValue4 != null)
                                     shippingBranchCode = DataConvert.ToString(jValue4.Value);
-                                var jValue5 = (Newtonsoft.Json.Linq.JValue)jObj["data"]["routingInfo"]["sortation"]["name"];
+                                var jValue5 = (Newtonsoft.Json.Linq.JValue)jObj.SelectToken("data.routingInfo.sortation.name");
                                 if (jValue5 != null)
                                     sandBoxDevilery = DataConvert.ToString(jValue5.Value);
-                                var jValue6 = (Newtonsoft.Json.Linq.JValue)jObj["data"]["routingInfo"]["routeCode"];
+                                var jValue6 = (Newtonsoft.Json.Linq.JValue)jObj.SelectToken("data.routingInfo.routeCode");
                                 if (jValue6 != null)
                                     routeCode = DataConvert.ToString(jValue6.Value);
 
@@ -397,7 +396,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 // On a newly created record, LogisticsNo has not been assigned
                                 // before this check.
-                                if (logisticNo.LogisticsNo.IndexOf(OLogisticsno) < 0)
+                                if ((logisticNo.LogisticsNo ?? string.Empty).IndexOf(OLogisticsno) < 0)
                                 {
                                     logisticNo.LogisticsNo = OLogisticsno + "," + order.Logisticsno;
                                 }
