@@ -299,35 +299,34 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         {
                             if (printData != null)
                             {
-                                // Each indexer chain assumes every parent node exists; a missing
-                                // "data" or "routingInfo" node throws instead of leaving the value
-                                // empty.
-                                JValue routingtCityNamevalue = (JValue)printData["data"]["routingInfo"]["consolidation"]["name"];
+                                // Each path is looked up as a whole; a missing parent node leaves
+                                // the value empty.
+                                JValue routingtCityNamevalue = (JValue)printData.SelectToken("data.routingInfo.consolidation.name");
                                 if (routingtCityNamevalue != null)
                                 {
                                     routingtCityName = DataConvert.ToString(routingtCityNamevalue.Value);
                                 }
-                                JValue routingtCityCodevalue = (JValue)printData["data"]["routingInfo"]["consolidation"]["code"];
+                                JValue routingtCityCodevalue = (JValue)printData.SelectToken("data.routingInfo.consolidation.code");
                                 if (routingtCityCodevalue != null)
                                 {
                                     routingtCityCode = DataConvert.ToString(routingtCityCodevalue.Value);
                                 }
-                                JValue orginNamevalue = (JValue)printData["data"]["routingInfo"]["origin"]["name"];
+                                JValue orginNamevalue = (JValue)printData.SelectToken("data.routingInfo.origin.name");
                                 if (orginNamevalue != null)
                                 {
                                     originName = DataConvert.ToString(orginNamevalue.Value);
                                 }
-                                JValue orginNamecodevalue = (JValue)printData["data"]["routingInfo"]["origin"]["code"];
+                                JValue orginNamecodevalue = (JValue)printData.SelectToken("data.routingInfo.origin.code");
                                 if (orginNamecodevalue != null)
                                 {
                                     originCode = DataConvert.ToString(orginNamecodevalue.Value);
                                 }
-                                JValue ShortAddressAddressvalue = (JValue)printData["data"]["routingInfo"]["sortation"]["name"];
+                                JValue ShortAddressAddressvalue = (JValue)printData.SelectToken("data.routingInfo.sortation.name");
                                 if (ShortAddressAddressvalue != null)
                                 {
                                     shortAddress = DataConvert.ToString(ShortAddressAddressvalue.Value);
                                 }
-                                JValue routeCodervalue = (JValue)printData["data"]["routingInfo"]["routeCode"];
+                                JValue routeCodervalue = (JValue)printData.SelectToken("data.routingInfo.routeCode");
                                 if (routeCodervalue != null)
                                 {
                                     routeCode = DataConvert.ToString(routeCodervalue.Value);
