@@ -241,7 +241,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 #endregion
             }
             //拼多多订单
-            if(sysId == 0 && string.IsNullOrEmpty(area))
+            if((sysId == 0 || sysId == 49) && string.IsNullOrEmpty(area) && !string.IsNullOrEmpty(order.PddReceiverDistrict))
             {
                 #region 拼多多订单，地址信息为空
                 string[] arrPddDistrict = order.PddReceiverDistrict.Split(' ');
@@ -574,7 +574,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 // Each name is checked on its own, so a resource matches at most one ref slot. If
                 // a name appears twice, the later one wins. Ref parameters that match no resource
                 // keep the value the caller passed in.
-                foreach (var result in lst)
+                foreach (var result in lst ?? new List<CainiaoCloudprintIsvResourcesGetResponse.IsvResourceDoDomain>())
                 {
                         if (result.ResourceName == "易掌柜自定义区")
                         {
@@ -616,11 +616,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         }
                     
                 }
-                if (lst != null && lst.Count > 0)
+                if (string.IsNullOrEmpty(customAreaUrl) && lst != null && lst.Count > 0)
                 {
-                    // Whatever the loop matched, a non-empty list ends with the first resource's
-                    // URL as the return value. Only the ref parameters keep the values the loop
-                    // matched by name.
+                    // When no resource matched the custom-area name, a non-empty list ends with
+                    // the first resource's URL as the return value. The ref parameters keep the
+                    // values the loop matched by name.
                     customAreaUrl = lst[0].ResourceUrl;
                 }
             }
