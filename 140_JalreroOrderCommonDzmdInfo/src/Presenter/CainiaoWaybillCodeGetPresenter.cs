@@ -157,6 +157,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             int shopid = 0;
             foreach (Sys_shop shopEntity in shopList)
             {
+                isShippAddress = false;
+                isFenxiao = false;
                 if (isCheckNum)
                 {
                     // The shop entity's Id is replaced by the shop configured for waybills. If
@@ -606,6 +608,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             int shopid = 0;
             foreach (Sys_shop shopEntity in shopList)
             {
+                isShippAddress = false;
+                isFenxiao = false;
                 // Using the shop's own Id means the dictionaries are keyed by the ids passed in.
                 shopid = shopEntity.Id;
 
