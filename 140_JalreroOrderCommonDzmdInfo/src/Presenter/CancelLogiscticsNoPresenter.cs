@@ -351,6 +351,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch (System.Exception ex)
             {
                 Log.WriteLog(ex.Message);
+                errorMsg = "取消电子面单：" + waybillCode + "失败，原因：" + ex.Message;
             }
             return errorMsg;
         }
@@ -506,6 +507,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                kdCode + "wayBillCodes:" + wayBillCodes);
                 }
             }
+            else
+            {
+                errorMsg = "取消电子面单：" + wayBillCodes + "失败";
+            }
             if (strShareOpen.ToLower() == "true" && string.IsNullOrEmpty(errorMsg))
             {
                 if (!string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "Share", order.Logisticscompanyid.ToString()+"ShareIdValue", "")))
@@ -553,6 +558,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                      Log.WriteLog("取消非拼电子面单号成功! cpCode:" +
                                                kdCode + "wayBillCodes:" + wayBillCodes);
                 }
+            }
+            else
+            {
+                errorMsg = "取消电子面单：" + wayBillCodes + "失败";
             }
             return errorMsg;
 
@@ -635,6 +644,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     Log.WriteLog("取消淘宝电子面单号成功! cpCode:" +
                                                kdCode + "wayBillCodes:" + wayBillCodes);
                 }
+            }
+            else
+            {
+                errorMsg = "取消电子面单：" + wayBillCodes + "失败";
             }
             return errorMsg;
 
@@ -804,6 +817,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             else
             {
                 Log.WriteLog("取消快递鸟接口报错，参数：" + logData);
+                errorMsg = "取消电子面单：" + wayBillCodes + "失败";
             }
             return errorMsg;
         }
@@ -979,8 +993,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 else
                 {
                     appKey = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylAccount" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
-                    password = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylPassword", "").PadLeft(2, '0'), "");
-                    accountCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylCustomerCode", "").PadLeft(2, '0'), "");
+                    password = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
+                    accountCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
                 }
             }
            
