@@ -428,7 +428,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             // The service setting is an underscore-separated list such as
                             // "INSURE_COD". INSURE resets the list, so INSURE must come first or
                             // the earlier entries are discarded. Every later entry is prefixed
-                            // with a comma, which assumes an earlier entry exists.
+                            // with a comma, and a leading comma is trimmed afterwards.
                             if (!string.IsNullOrEmpty(service))
                             {
                                 string[] services = service.Split('_');
@@ -461,6 +461,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 }
                             }
 
+                            serviceAppend = serviceAppend.TrimStart(',');
                             string orderCode = string.Empty;
                             // Split printing requests a number under the split order code, so each
                             // parcel gets its own number. Otherwise the shop order code is used.
@@ -782,6 +783,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         }
                     }
                 }
+                serviceAppend = serviceAppend.TrimStart(',');
                 string productname = string.Empty;
                 if (string.IsNullOrEmpty(order.Productname))
                 {
