@@ -573,6 +573,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 string _printType = ToolServer.ConfigData.GetUserConfig("AppConfig", _logisticsCompany + "Print", _logisticsCompany + "PrintType", "");
                 if (_isSplit && _printType == "GetMore")
                 {
+                    _logisticsTotalCount = 0;
                     foreach (string printNo in dic.Keys)
                     {
                         _logisticsTotalCount += dic[printNo][0].SplitNums;
@@ -659,7 +660,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     IList<Bill_orders> bills = new List<Bill_orders>();
                                     bills.Add(b);
                                     dicOrders.Add(printNo + num.ToString(), bills);
-                                    if (dicOrders.Count == orderList.Count || dicOrders.Count == _documentNum)
+                                    if (num == orderList.Count || dicOrders.Count == _documentNum)
                                     {
                                         _dicWaybill.Add(index, dicOrders);
                                         index++;
@@ -804,7 +805,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 }
                 string streeName = order.ReceiverStreeName;
                 string receiveStreetAddress = PrintCommonPresenter.GetConvertStr(order.Receiverstreetaddress);
-                if (receiveStreetAddress.Contains(streeName))
+                if (!string.IsNullOrEmpty(streeName) && receiveStreetAddress.Contains(streeName))
                 {
                     receiveStreetAddress = receiveStreetAddress.Substring(receiveStreetAddress.IndexOf(streeName) + streeName.Length, receiveStreetAddress.Length - receiveStreetAddress.IndexOf(streeName) - streeName.Length);
                 }
@@ -1014,7 +1015,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 foreach (var temp in billOrderList)
                 {
                     OrderInfos_Items item = new OrderInfos_Items();
-                    if (temp.Productname.Length > 100)
+                    if (!string.IsNullOrEmpty(temp.Productname) && temp.Productname.Length > 100)
                     {
                         temp.Productname = temp.Productname.Substring(0, 99);
                     }
@@ -1415,6 +1416,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog("获取打印数据报错，原因：" + ex);
+                return false;
             }
             return true;
         }
@@ -1486,7 +1488,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         }
                         #endregion
                     }
-                    errorMessage = _service.ClosePrintManager(handlerPrintManager);
+                    string closeMessage = _service.ClosePrintManager(handlerPrintManager);
+                    errorMessage = string.IsNullOrEmpty(errorMessage) ? closeMessage : errorMessage;
 
                 }
                 else
@@ -1557,7 +1560,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     {
                                         _printSuccessCount += _dicWaybill[y][waybill].Count;
                                     }
-                                    lock (_lockCurrentPrintCount)
+                                    lock (_lockWaybillCount)
                                     {
                                         //删除对数据字典，以便条件成立退出循环。
                                         _dicWaybill.Remove(y);
@@ -1805,6 +1808,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     {
                         errorMessage = "取消电子面单：" + waybillCode + "失败，原因：" + response.message;
                         Renrafen.CommonUtil.Log.WriteLog("取消电子面单失败，返回结果：" + response.Body);
+                    }
+                    else
+                    {
+                        errorMessage = "取消电子面单：" + waybillCode + "失败";
                     }
                 }
                 else
