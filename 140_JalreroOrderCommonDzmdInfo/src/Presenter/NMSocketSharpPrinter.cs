@@ -167,6 +167,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     try
                     {
                         webSocket.Send(printData);
+                        reqError = false;
                         break;
                     }
                     catch (Exception e)
