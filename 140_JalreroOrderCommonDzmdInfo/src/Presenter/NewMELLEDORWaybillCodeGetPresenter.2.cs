@@ -189,7 +189,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             }
                             if (waybillNumbers.ContainsKey(key))
                             {
-                                waybillNumbers[key].Add(item);
+                                if (!waybillNumbers[key].Contains(item))
+                                {
+                                    waybillNumbers[key].Add(item);
+                                }
                             }
                             else
                             {
