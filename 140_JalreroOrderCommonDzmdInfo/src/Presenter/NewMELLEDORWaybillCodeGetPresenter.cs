@@ -385,9 +385,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 }
 
                 dicLogisticsSettingsByEachShop = MELLEDORShareWaybillPrintCheck(dicLogisticsCountByEachShop, shopIdList, obj.Template.Shipcompanyid, ref errorMessage);
-                // A low balance is the only error the user may override. Cancel turns it into the
-                // "Ignore" marker, and the next check lets "Ignore" through as well. As written,
-                // both buttons continue the run.
+                // A low balance is the only error the user may override. OK continues the run,
+                // and Cancel stops it.
                 if (errorMessage.Contains("可用电子面单数不足"))
                 {
                     DialogResult result = XtraMessageBox.Show(errorMessage, "提示", MessageBoxButtons.OKCancel);
@@ -397,7 +396,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     }
                     else
                     {
-                        errorMessage = "Ignore";
+                        return false;
                     }
                 }
 
@@ -499,8 +498,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <returns></returns>
         private DZMDWaybillDelivery MELLEDORShareWaybillPrintCheck(int logisticsCompanyId, int printCount, ref string errorMessage)
         {
-            // The catch returns this empty object, not null. Callers then see no error message
-            // together with empty delivery settings.
+            // The catch returns this empty object, not null. Callers then also receive an error
+            // message.
             DZMDWaybillDelivery dmdwd = new DZMDWaybillDelivery();
             try
             {
@@ -604,6 +603,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             }
             catch (Exception ex)
             {
+                errorMessage = "查询商家和物流商的订购关系以及物流单号使用(分享单号)报错";
                 CommonUtil.Log.WriteLog("查询商家和物流商的订购关系以及物流单号使用(分享单号)报错，" + ex.ToString());
             }
             return dmdwd;
