@@ -232,27 +232,27 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         {
                             if (data != null)
                             {
-                                JValue valuewlMCName = (JValue)data["data"]["routingInfo"]["consolidation"]["name"];
+                                JValue valuewlMCName = (JValue)data.SelectToken("data.routingInfo.consolidation.name");
                                 if (valuewlMCName != null)
                                 {
                                     LogisticsSNo = DataConvert.ToString(valuewlMCName.Value);
                                 }
-                                JValue valuewlRTCode = (JValue)data["data"]["routingInfo"]["consolidation"]["code"];
+                                JValue valuewlRTCode = (JValue)data.SelectToken("data.routingInfo.consolidation.code");
                                 if (valuewlRTCode != null)
                                 {
                                     LogisticsNoWLCode = DataConvert.ToString(valuewlRTCode.Value);
                                 }
-                                JValue valuewlCode = (JValue)data["data"]["routingInfo"]["origin"]["name"];
+                                JValue valuewlCode = (JValue)data.SelectToken("data.routingInfo.origin.name");
                                 if (valuewlCode != null)
                                 {
                                     LogisticsNoWLBMCode = DataConvert.ToString(valuewlCode.Value);
                                 }
-                                JValue valuewlBMCode = (JValue)data["data"]["routingInfo"]["origin"]["code"];
+                                JValue valuewlBMCode = (JValue)data.SelectToken("data.routingInfo.origin.code");
                                 if (valuewlBMCode != null)
                                 {
                                     LogisticsNoWLRTCode = DataConvert.ToString(valuewlBMCode.Value);
                                 }
-                                JValue valueflrtname = (JValue)data["data"]["routingInfo"]["sortation"]["name"];
+                                JValue valueflrtname = (JValue)data.SelectToken("data.routingInfo.sortation.name");
                                 if (valueflrtname != null)
                                 {
                                     LogisticsNoFLCode = DataConvert.ToString(valueflrtname.Value);
@@ -378,7 +378,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             }
                             if (!ordercode.Contains("C") && !ordercode.Contains("E"))
                             {
-                                PrintCommonPresenter.SaveLogisticsNos(sysId, order.Logisticsno, order.Logisticscompanyid, PrintCommonPresenter.GetConvertStr(delivery.Contact), orderPara.SendPhone, smallSender, senderCity, senderDistrict,
+                                PrintCommonPresenter.SaveLogisticsNos(sysId, order.Logisticsno, order.Logisticscompanyid, delivery == null ? string.Empty : PrintCommonPresenter.GetConvertStr(delivery.Contact), orderPara.SendPhone, smallSender, senderCity, senderDistrict,
     senderDetail, PrintCommonPresenter.GetConvertStr(order.Receivername), orderPara.ConsigneePhone, orderPara.Province, orderPara.City, orderPara.Area, PrintCommonPresenter.GetConvertStr(order.Receiverstreetaddress), ordercode, order
         .Shopid, order.Postfee.ToString());
                             }
