@@ -49,7 +49,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             if (parms.Length >= 12)
             {
                 dicSearchList = parms[11] as Dictionary<int, List<CainiaoWaybillIiSearchResponse.WaybillApplySubscriptionInfoDomain>>;
-                dicBranchList = parms[12] as Dictionary<int, CainiaoWaybillIiSearchResponse.WaybillBranchAccountDomain>;
+                if (parms.Length >= 13)
+                {
+                    dicBranchList = parms[12] as Dictionary<int, CainiaoWaybillIiSearchResponse.WaybillBranchAccountDomain>;
+                }
             }
             IList<PrintEntity> lstPrintData = new List<PrintEntity>();
             PrintEntity printEntity = null;
@@ -498,8 +501,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         // Orders are sent in groups of numJoinPrint. num counts
                                         // only orders queued for a new number. With 23 such orders
                                         // and a group size of 10, the sends happen at the 10th and
-                                        // 20th orders, and the last 3 go out in the final-entity
-                                        // branch below.
+                                        // 20th orders, and the last 3 go out when the group or the
+                                        // run ends.
                                         if (num % numJoinPrint == 0)
                                         {
                                             if (printOrders.Count > 0)//将订单集合传到菜鸟组件打印
@@ -527,17 +530,33 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                             {
                                                 GetLogisticsID(printOrders, printTmpEntity.IsJoin, allKey, printTmpEntity.IsFenxiao, printTmpEntity.SysId);
                                             }
+                                            printOrders.Clear();
                                         }
                                     }
 
 
                                 }
                             }
+                            // Orders still pending for this printing shop are sent under its id
+                            // before the next group starts.
+                            if (printOrders.Count > 0)
+                            {
+                                if (isSplit)
+                                {
+                                    GetLogisticsSplitID(printOrders, printTmpEntity.IsJoin, allKey, printTmpEntity.IsFenxiao, printTmpEntity.SysId, printTmpEntity.isPrintDic);
+                                }
+                                else
+                                {
+                                    GetLogisticsID(printOrders, printTmpEntity.IsJoin, allKey, printTmpEntity.IsFenxiao, printTmpEntity.SysId);
+                                }
+                                printOrders.Clear();
+                            }
                         }
                     }
                     else
                     {
                         //逐条打印，循环生成物流单号并保存
+                        PrintEntity pendingEntity = null;
                         foreach (PrintEntity printTmpEntity in printData)
                         {
                             i++;
@@ -640,6 +659,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                                         }
                                         printOrders.Add(orders);
+                                        pendingEntity = printTmpEntity;
                                     }
                                     else
                                     {
@@ -709,11 +729,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         {
                                             GetLogisticsID(printOrders, printTmpEntity.IsJoin, printTmpEntity.ShopID, printTmpEntity.IsFenxiao, printTmpEntity.SysId);
                                         }
+                                        printOrders.Clear();
                                     }
 
                                 }
 
                             }
+                        }
+                        if (printOrders.Count > 0)
+                        {
+                            if (isSplit)
+                            {
+                                GetLogisticsSplitID(printOrders, pendingEntity.IsJoin, pendingEntity.ShopID, pendingEntity.IsFenxiao, pendingEntity.SysId, isPrintDic);
+                            }
+                            else
+                            {
+                                GetLogisticsID(printOrders, pendingEntity.IsJoin, pendingEntity.ShopID, pendingEntity.IsFenxiao, pendingEntity.SysId);
+                            }
+                            printOrders.Clear();
                         }
                     }
                     // The wait handle is set before the thread is aborted so that the caller
