@@ -114,12 +114,15 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 }
                 // The sender goes into "mobile" only when the phone is exactly 11 characters with
                 // no dash. Any other form is still sent in "phone" below.
-                if (paras.SendPhone.Length == 11 && paras.SendPhone.IndexOf("-") < 0)
+                if (paras != null && paras.SendPhone != null && paras.SendPhone.Length == 11 && paras.SendPhone.IndexOf("-") < 0)
                 {
                     sendPhone = paras.SendPhone;
                 }
-                contactToPrint = PrintCommonPresenter.GetConvertStr(paras.DeliveryAddress.Contact);
-                phone = paras.SendPhone;
+                if (paras != null && paras.DeliveryAddress != null)
+                {
+                    contactToPrint = PrintCommonPresenter.GetConvertStr(paras.DeliveryAddress.Contact);
+                }
+                phone = paras == null ? string.Empty : paras.SendPhone;
                 break;
             }
             // With an empty order list the loop never runs, dicDeliveryData stays null, and the
@@ -193,6 +196,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 {
                     Log.WriteLog("获取拼多多电子面单号接口错误,错误原因：未获取到收件人所在地区!订单编号为:" + order.Ordercode);
                     order.ErrorMsg = "订单编号为：" + order.Ordercode + "的订单取号时出错：未获取到收件人所在地区";
+                    if (paras == null)
+                    {
+                        paras = new PddWaybillParasEntity();
+                    }
                 }
                 // In shared-account mode the recipient user_id becomes the share's Mallid. For
                 // sysId 0 it may be replaced again below by the product's shop id.
@@ -507,7 +514,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                             if (PrintCommonPresenter.CheckPddKY(itemOrder.Logisticscompany))
                                             {
                                                 itemOrder.Logisticsno = data.parent_waybill_code;
-                                                itemOrder.CodingMapping = data.waybill_code;
+                                                codingMapping = data.waybill_code;
                                             }
                                             else
                                             {
