@@ -187,7 +187,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 parasEntity.SourceFrom = _ThirdPartySysCode;
                 // The item name is sent as the product name, then "|@", then the outer code or
                 // URL. For example "Cup" and "X1" give "Cup|@X1".
-                parasEntity.ItemName = _Productname + "|@" + _ThirdPartyOuterCodeOrUrl;
+                parasEntity.ItemName = ToJsonText(_Productname) + "|@" + ToJsonText(_ThirdPartyOuterCodeOrUrl);
                 if (!string.IsNullOrEmpty(_ThirdPartyShopID))
                 {
                     parasEntity.UserId = _ThirdPartyShopID;
@@ -496,9 +496,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 order.EncryptedData = printData_encryptedData;
                                 order.Signature = printData_dataDigest;
                                 order.Ver = printData_ver;
-                                // This overwrites the KY child code set above with the print-data
-                                // value, which can be empty.
-                                order.CodingMapping = printData_codingMapping;
+                                // For KY carriers the child code set above is kept; others take
+                                // the print-data value, which can be empty.
+                                if (!PrintCommonPresenter.CheckPddKY(order.Logisticscompany))
+                                {
+                                    order.CodingMapping = printData_codingMapping;
+                                }
                                 order.CodingMappingOut = printData_codingMappingOut;
                                 order.LimitTypeCode = printData_limitTypeCode;
                                 order.PayType = printData_price;
