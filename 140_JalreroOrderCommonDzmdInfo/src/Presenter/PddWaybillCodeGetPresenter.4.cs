@@ -401,9 +401,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 }
                                 #region 更新订单
                                 // For CheckPddKY carriers the stored logistics number is the
-                                // parent waybill and the child waybill goes to CodingMapping. Line
-                                // 377 assigns CodingMapping again from the print data, so the
-                                // value kept after this block is the one from print_data.
+                                // parent waybill and the child waybill goes to CodingMapping.
+                                // Other carriers take CodingMapping from the print data below.
                                 if (PrintCommonPresenter.CheckPddKY(order.Logisticscompany, true))
                                 {
                                     order.Logisticsno = pddWaybillGetResponseModule.parent_waybill_code;
@@ -416,7 +415,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 order.EncryptedData = encryptedData;
                                 order.Signature = signature;
                                 order.Ver = ver;
-                                order.CodingMapping = codingMapping;
+                                if (!PrintCommonPresenter.CheckPddKY(order.Logisticscompany, true))
+                                    order.CodingMapping = codingMapping;
                                 order.CodingMappingOut = codingMappingOut;
                                 order.LimitTypeCode = limitTypeCode;
                                 order.PayType = payType;
@@ -493,7 +493,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     billLogisticsNoCount1.ShopName = "拼多多";
                                     if (!string.IsNullOrEmpty(logisticsno))
                                     {
-                                        if (billLogisticsNoCount1.LogisticsNo.IndexOf(logisticsno) < 0)//代表没有匹配的项
+                                        if ((billLogisticsNoCount1.LogisticsNo ?? string.Empty).IndexOf(logisticsno) < 0)//代表没有匹配的项
                                         {
                                             if (order.Logisticsno == logisticsno)
                                             {
