@@ -127,8 +127,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
             try
             {
-                // An exception here leaves result null, so no split record or count record is
-                // written below. The relation upload still runs with the order's current number.
+                // An exception here adds an error to the order and returns it, so no split
+                // record, count record or relation upload is written.
                 result = PddWaybillGet(order, delivery, tradingId, sysId, true);
 
                 // 获取单次的再加一个错误描述
@@ -139,6 +139,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch
             {
                 Renrafen.CommonUtil.Log.WriteLog("账号获取错误");
+                order.ErrorMsg += "获取单号失败，请重试";
+                return order;
             }
 
 
@@ -470,8 +472,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         orderListByTenPd.Add(result);
 
                         // A full batch goes out at every tenth group. The remainder is sent when
-                        // the last entity is reached, but only if that last entity itself goes
-                        // into a batch.
+                        // the last entity is reached, or after the loop if that last entity does
+                        // not go into a batch.
                         if (inner % 10 == 0)
                         {
                             if (orderListByTenPd.Count > 0)
@@ -497,6 +499,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 NotPddWaybillGet(orderListByTenPd, printEntity.pddDelivery, printEntity.SysId);
                             }
+                            orderListByTenPd.Clear();
                         }
                     }
                     else if (report.IsPackage == 1)
@@ -526,6 +529,19 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTempalteUrl", "pddTempalteUrlValue", templateUrl);
 
                     }
+                }
+                if (orderListByTenPd.Count > 0)
+                {
+                    PddWaybillPrintEntity lastEntity = printEntitys[printEntitys.Count - 1];
+                    if (isSplit)
+                    {
+                        NotPddWaybillGetBySplit(orderListByTenPd, lastEntity.pddDelivery, lastEntity.SysId, lastEntity.isPrintDic);
+                    }
+                    else
+                    {
+                        NotPddWaybillGet(orderListByTenPd, lastEntity.pddDelivery, lastEntity.SysId);
+                    }
+                    orderListByTenPd.Clear();
                 }
                 // The handle must be set before Abort, or WaitAllThreadListClose would never
                 // return.
@@ -724,7 +740,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             }
 
             // If no branch matched the saved address, pddWaybillDelivery is still null here and
-            // setting count throws.
+            // an error message is returned.
             if (waybillApplySubscriptionCols[0].wp_type == "1")
             {
                 if (!string.IsNullOrEmpty(quantity))
@@ -740,6 +756,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             }
             else
             {
+                if (pddWaybillDelivery == null)
+                {
+                    errorMessage = "未找到可用的发货地址，请点击“切换网点”按钮重新选择发货地址后打印。";
+                    return pddWaybillDelivery;
+                }
                 pddWaybillDelivery.count = 100000;
             }
 
