@@ -612,7 +612,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             try
             {
                 // The five-argument overload is used here. If it throws, newOrder stays null and
-                // the ErrorMsg access below throws a NullReferenceException.
+                // the records below are not written.
                 newOrder = this.NotPddWaybillGet(order, pdddelivery, ordercodes, sysId, true);
 
                 newOrder.ErrorMsg += salesDispatch2;
@@ -630,7 +630,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
             // The split record, the count record and the number history are written only when no
             // error text was collected.
-            if (string.IsNullOrEmpty(newOrder.ErrorMsg))
+            if (newOrder != null && string.IsNullOrEmpty(newOrder.ErrorMsg))
             {
                 int index = addnum + 1;
                 // The record is added only once per order and waybill, so a repeated call with the
@@ -782,9 +782,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             request.WpCode = wpcode;
 
             PddWaybillSearchResponse response = ToolServer.PDD.NewOrder.PddWaybillSearch(request, shopid);
-            // response.Body is read before the null check, so a null response throws here instead
-            // of reaching the check below.
-            Log.WriteLog("检测电子面单是否开通,接口返回结果:" + response.Body);
+            // A null response is logged with an empty body and then reported by the check below.
+            Log.WriteLog("检测电子面单是否开通,接口返回结果:" + (response != null ? response.Body : string.Empty));
             if (response != null)
             {
                 if (response.Response != null)
@@ -866,8 +865,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 }
             }
 
-            // This runs even when no branch matched, so data can be null here. When it is, setting
-            // count throws, except where the quantity is empty.
+            // This runs even when no branch matched, so data can be null here. When it is, an
+            // error message is returned.
             if (waybillapplysubscriptionlist[0].wp_type == "1")
             {
                 if (!string.IsNullOrEmpty(quantity))
@@ -884,6 +883,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             {
                 // Types other than "1" have no stock limit, so a large fixed count stands in for
                 // unlimited.
+                if (data == null)
+                {
+                    errorMessage = "未找到可用的发货地址，请点击“切换网点”按钮重新选择发货地址后打印。";
+                    return data;
+                }
                 data.count = 100000;
             }
 
