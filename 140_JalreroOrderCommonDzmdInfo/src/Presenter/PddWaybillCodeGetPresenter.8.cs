@@ -251,6 +251,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         string tempalteUrl = this.PddWaybillTemplateUrlGet(pddLogisticsCompany, caiNiaoPrintModel);
 
                         ConfigData.SetUserConfig("AppConfig", "pddTempalteUrl", "pddTempalteUrlValue", tempalteUrl);
+                        if (el == newOrders.Count && tempXdos.Count > 0)
+                            PddCJDDWaybillGet(tempXdos, neworder.pddDelivery, neworder.SysId);
                     }
 
                 }
@@ -599,7 +601,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 order.EncryptedData = eleDataStr;
                                 order.Signature = eleSignatureStr;
                                 order.Ver = eleVersionStr;
-                                order.CodingMapping = codingmapping;
+                                if (!PrintCommonPresenter.CheckPddKY(order.Logisticscompany))
+                                    order.CodingMapping = codingmapping;
                                 order.CodingMappingOut = codingmappingout;
                                 order.LimitTypeCode = limittypecode;
                                 order.PayType = paytype;
