@@ -350,7 +350,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         {
                                             // The count object was created just above, so
                                             // LogisticsNo still has its default value here.
-                                            if (logisticsNoCount.LogisticsNo.IndexOf(logisticsno) < 0)
+                                            if (string.IsNullOrEmpty(logisticsNoCount.LogisticsNo) || logisticsNoCount.LogisticsNo.IndexOf(logisticsno) < 0)
                                             {
                                                 logisticsNoCount.LogisticsNo = logisticsno + "," + order.Logisticsno;
                                             }
@@ -393,6 +393,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 catch (Exception ex)
                 {
                     Renrafen.CommonUtil.Log.WriteLog(ex.Message);
+                    order.ErrorMsg = "订单编号为：" + order.Ordercode + "的订单取号时出错：" + ex.Message;
                 }
             }
             return order;
@@ -482,7 +483,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 Renrafen.CommonUtil.Log.WriteLog("账号获取错误");
             }
             // If the request above threw, waybillOrder is still null at this point.
-            if (string.IsNullOrEmpty(waybillOrder.ErrorMsg))
+            if (waybillOrder != null && string.IsNullOrEmpty(waybillOrder.ErrorMsg))
             {
                 int printIndex = printIndexSum + 1;
                 // A split record is only created when none exists for this order and number, so
