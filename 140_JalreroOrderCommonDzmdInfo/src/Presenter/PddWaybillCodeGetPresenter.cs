@@ -279,6 +279,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     }
                     else
                     {
+                        if (Bill_ShareInfo == null)
+                            Bill_ShareInfo = Jalrero.OrderCommon.Common.GetResponse.GetShareById(DataConvert.ToInt(shareId), 0);
                         result = ToolServer.PDD.NewOrder.PddWaybillGet(request, Bill_ShareInfo.Token, Bill_ShareInfo.ReflushToken, true);
                     }
                 }
@@ -440,14 +442,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 // saved, and the print fields that were not reached stay empty.
                                 Log.WriteLog(ex);
                             }
-                            // For this carrier the tracking number is parent_waybill_code. The
-                            // CodingMapping set here is replaced a few lines below by the parsed
-                            // codingMapping.
+                            // For this carrier the tracking number is parent_waybill_code, and
+                            // waybill_code is what is saved as CodingMapping a few lines below.
                             if (_printCommonPresenter.CheckPddKY(order.Logisticscompany))
                             {
                                 //拼多多的跨越快运的物流单号需要取parent_waybill_code
                                 order.Logisticsno = lastModule.parent_waybill_code;
-                                order.CodingMapping = lastModule.waybill_code;
+                                codingMapping = lastModule.waybill_code;
                             }
                             else
                             {
