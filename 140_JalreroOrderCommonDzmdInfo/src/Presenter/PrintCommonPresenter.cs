@@ -241,7 +241,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                
                 if (!string.IsNullOrEmpty(logisticCode) && logisticscompanyid > 0)
                 {
-                    bool isNew = false;
+                    bool isNew = sysId == 26;
                     // Only system ids 26, 50 and 63 queue numbers; every other id returns before
                     // anything is built.
                     switch (sysId)
@@ -616,14 +616,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 IList<Sys_sysDistrict> districtList = null;
                 if (cityDis == null)
                 {
-                    // Falls back to the name without "盟". The code that follows assumes this
-                    // lookup returns a city.
+                    // Falls back to the name without "盟". This lookup may also find no city.
                     cityDis = ToolServer.BaseData.GetDistrictByName(26, city.Replace("盟", ""));
                 }
 
                 // Districts are loaded under the chosen city. When there are none, the else branch
                 // searches the province for a child whose name contains the city.
-                districtList = ToolServer.BaseData.GetDistrictByParentId(26, DataConvert.ToInt(cityDis.Districtcode));
+                districtList = cityDis == null ? null : ToolServer.BaseData.GetDistrictByParentId(26, DataConvert.ToInt(cityDis.Districtcode));
                 if (districtList != null && districtList.Count > 0)
                 {
                     // Area matching, in order: exact name, then a district containing the area
@@ -2372,8 +2371,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <returns></returns>
         public string GetPddService(string cpCode, decimal price)
         {
-            // Most branches build the fragment by hand. Later entries start with ',', so a list is
-            // valid JSON only when its first entry is present.
+            // Most branches build the fragment by hand. Later entries start with ',', and a
+            // leading comma is trimmed when the list is closed.
             string serviceString = string.Empty;
             string strIdsStr = string.Empty;
             serviceString += "\"logistics_services\":{";
@@ -2680,7 +2679,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     break;
             }
             // Closes the hand-built object. The shape matches the one returned by GetService.
-            serviceString += strIdsStr + "}";
+            serviceString += strIdsStr.TrimStart(',') + "}";
             return serviceString;
         }
 
