@@ -122,9 +122,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         {
             socketenum = SocketEnum.All;
             // The factory with All returns a connector even when every probe failed, so this check
-            // returns true in that case too.
+            // probes the returned connector again.
             var printer = SocketPrinterFactory(printToolEnum);
-            if (printer != null)
+            if (printer != null && printer.CheckIsExit())
             {
                 socketenum = printer.socketenum;
                 return true;
