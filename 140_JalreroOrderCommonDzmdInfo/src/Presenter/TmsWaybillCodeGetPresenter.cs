@@ -307,6 +307,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             }
                         }
                     }
+                    else if (index == entities.Count && orderList.Count > 0)
+                    {
+                        tmsWaybillGet(orderList, entity.tmsDelivery, entity.SysId);
+                    }
                 }
                 // The wait handle must be signalled before the thread ends itself. The UI-side
                 // wait in the progress-bar method blocks until every handle in _waits is set.
@@ -928,9 +932,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
         /// <summary>
         /// Requests one label for an order and writes the result onto that same order object, which
-        /// is returned. On failure, ErrorMsg is set only when the service answered with Success
-        /// false. Empty responses, unparsable responses and exceptions are only logged, leaving
-        /// ErrorMsg as it was.
+        /// is returned. When the service answers with Success false, returns an empty or unparsable
+        /// response, or the call throws, ErrorMsg is set and the failure is logged.
         /// </summary>
         public Bill_orders tmsWaybillGet(Bill_orders order, TMSDelivery tmsDelivery, string ordercode, int sysId, bool isGetNew)
         {
@@ -1022,7 +1025,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             }
             WaybillGetRequest request = new WaybillGetRequest();
             request.Content = "{\"cpCode\":" + ToJsonString(entity.CpCode) + ",";
-            request.Content += "\"sender\":{\"address\":{\"city\":" + ToJsonString(tmsDelivery.city) + ",\"detail\":" + ToJsonString(tmsDelivery.streetaddress) + ",\"district\":" + ToJsonString(tmsDelivery.district) + ",\"province\":" + ToJsonString(tmsDelivery.province) + "},\"mobile\":" + ToJsonString(entity.SendPhone) + ",\"name\":" + ToJsonString(PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact)) + "},";
+            request.Content += "\"sender\":{\"address\":{\"city\":" + ToJsonString(tmsDelivery.city) + ",\"detail\":" + ToJsonString(tmsDelivery.streetaddress) + ",\"district\":" + ToJsonString(tmsDelivery.district) + ",\"province\":" + ToJsonString(tmsDelivery.province) + "},\"mobile\":" + ToJsonString(entity.SendPhone) + ",\"name\":" + ToJsonString(entity.DeliveryAddress == null ? string.Empty : PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact)) + "},";
             string parameters = "\"tradeOrderInfoDtos\":[";
             // needEncrypt is appended without quotes, so it must stay exactly "true" or "false"
             // for the body to remain a JSON boolean.
@@ -1212,7 +1215,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     // recorded next to the label number.
                                     if (sysId == 26 || sysId == 50)
                                     {
-                                        PrintCommonPresenter.SaveLogisticsNos(sysId, order.Logisticsno, order.Logisticscompanyid, PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact), entity.SendPhone, tmsDelivery.province, tmsDelivery.city, tmsDelivery.district, tmsDelivery.streetaddress, receiverName, entity.ConsigneePhone, entity.Province, entity.City, entity.Area, receiverAddress, order.Ordercode, order.Shopid, order.Postfee.ToString());
+                                        PrintCommonPresenter.SaveLogisticsNos(sysId, order.Logisticsno, order.Logisticscompanyid, entity.DeliveryAddress == null ? string.Empty : PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact), entity.SendPhone, tmsDelivery.province, tmsDelivery.city, tmsDelivery.district, tmsDelivery.streetaddress, receiverName, entity.ConsigneePhone, entity.Province, entity.City, entity.Area, receiverAddress, order.Ordercode, order.Shopid, order.Postfee.ToString());
                                     }
                                 }
                                 Renrafen.CommonUtil.Log.WriteLog("获取面单号接口正确,请求参数为：" + request.Content);
@@ -1237,18 +1240,21 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     else
                     {
                         Renrafen.CommonUtil.Log.WriteLog("获取TMS面单号接口错误,请求参数为：" + request.Content);
+                        order.ErrorMsg = "订单编号为：" + order.Ordercode + "的订单获取电子面单失败";
                         Renrafen.CommonUtil.Log.WriteLog("获取TMS面单号接口错误,错误原因2：" + responseJson);
                     }
                 }
                 else
                 {
                     Renrafen.CommonUtil.Log.WriteLog("获取TMS面单号接口错误,请求参数为：" + request.Content);
+                    order.ErrorMsg = "订单编号为：" + order.Ordercode + "的订单获取电子面单失败";
                     Renrafen.CommonUtil.Log.WriteLog("获取TMS面单号接口错误,错误原因3：" + responseJson);
                 }
             }
             catch (Exception e)
             {
                 Renrafen.CommonUtil.Log.WriteLog(e.Message);
+                order.ErrorMsg = "订单编号为：" + order.Ordercode + "的订单获取电子面单失败，原因：" + e.Message;
                 Renrafen.CommonUtil.Log.WriteLog("菜鸟账号测试错误1" + request.Content);
             }
             return order;
@@ -1317,7 +1323,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             // passes through ToJsonString, so quotes and backslashes in names and addresses are
             // escaped.
             request.Content = "{\"cpCode\":" + ToJsonString(entity.CpCode) + ",";
-            request.Content += "\"sender\":{\"address\":{\"city\":" + ToJsonString(tmsDelivery.city) + ",\"detail\":" + ToJsonString(tmsDelivery.streetaddress) + ",\"district\":" + ToJsonString(tmsDelivery.district) + ",\"province\":" + ToJsonString(tmsDelivery.province) + "},\"mobile\":" + ToJsonString(entity.SendPhone) + ",\"name\":" + ToJsonString(PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact)) + "},";
+            request.Content += "\"sender\":{\"address\":{\"city\":" + ToJsonString(tmsDelivery.city) + ",\"detail\":" + ToJsonString(tmsDelivery.streetaddress) + ",\"district\":" + ToJsonString(tmsDelivery.district) + ",\"province\":" + ToJsonString(tmsDelivery.province) + "},\"mobile\":" + ToJsonString(entity.SendPhone) + ",\"name\":" + ToJsonString(entity.DeliveryAddress == null ? string.Empty : PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact)) + "},";
             // The split request lists only the order's SplitOrderCode as the trade order. The item
             // count is still the number of comma-separated codes in ordercodes. Example: "a,b"
             // gives count "2".
@@ -1489,7 +1495,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                                     if (sysId == 26 || sysId == 50)
                                     {
-                                        PrintCommonPresenter.SaveLogisticsNos(sysId, order.Logisticsno, order.Logisticscompanyid, PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact), entity.SendPhone, tmsDelivery.province, tmsDelivery.city, tmsDelivery.district, tmsDelivery.streetaddress, receiverName, entity.ConsigneePhone, entity.Province, entity.City, entity.Area, receiverAddress, order.Ordercode, order.Shopid, order.Postfee.ToString());
+                                        PrintCommonPresenter.SaveLogisticsNos(sysId, order.Logisticsno, order.Logisticscompanyid, entity.DeliveryAddress == null ? string.Empty : PrintCommonPresenter.GetConvertStr(entity.DeliveryAddress.Contact), entity.SendPhone, tmsDelivery.province, tmsDelivery.city, tmsDelivery.district, tmsDelivery.streetaddress, receiverName, entity.ConsigneePhone, entity.Province, entity.City, entity.Area, receiverAddress, order.Ordercode, order.Shopid, order.Postfee.ToString());
                                     }
                                     // Each split label is also appended to the per-order list of
                                     // label numbers that tmsNewWaybillGet later counts.
@@ -1546,6 +1552,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 Renrafen.CommonUtil.Log.WriteLog("获取面单号接口错误,请求参数为：" + request.Content);
                                 Renrafen.CommonUtil.Log.WriteLog("获取面单号接口错误：" + response.ErrorMsg);
                             }
+                        }
+                        else
+                        {
+                            order.ErrorMsg = "订单编号为：" + order.Ordercode + "的订单获取电子面单失败，原因：" + response.ErrorMsg;
+                            Renrafen.CommonUtil.Log.WriteLog("获取面单号接口错误,请求参数为：" + request.Content);
+                            Renrafen.CommonUtil.Log.WriteLog("获取面单号接口错误：" + response.ErrorMsg);
                         }
                     }
                     else
@@ -1649,6 +1661,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch
             {
                 Log.WriteLog("菜鸟账号检测错误");
+            }
+            if (tmsDelivery == null)
+            {
+                order.ErrorMsg = string.IsNullOrEmpty(errorMessage) ? "菜鸟账号检测错误" : errorMessage;
+                return order;
             }
             Bill_orders waybill = null;
             try
