@@ -352,7 +352,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             // Index 8 is passed as false by GetInfoFromWDView, and the caller's isSplit sits at
             // index 10. The index numbers here must be kept in step with that argument list.
             bool isView = DataConvert.ToBoolean(parms[7]);
-            bool isSplit = DataConvert.ToBoolean(parms[8]);
+            bool isSplit = DataConvert.ToBoolean(parms[10]);
             string kdCustomercode = parms[9] as string;
             this._waits = new List<EventWaitHandle>();
             IList<PrintWDEntity> lists = new List<PrintWDEntity>();
@@ -584,9 +584,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             foreach (KeyValuePair<EventWaitHandle, IList<PrintWDEntity>> d in wdDic)
             {
                 IList<PrintWDEntity> wds = d.Value;
-                try
+                foreach (PrintWDEntity wd in wds)
                 {
-                    foreach (PrintWDEntity wd in wds)
+                    try
                     {
                         #region 获取网点
 
@@ -902,7 +902,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 {
                                     ytWaybillCode = yt_reses[0];
                                     ytShortAddress = yt_reses[1];
-                                    centerCode = yt_reses[2];
+                                    centerCode = yt_reses.Length > 2 ? yt_reses[2] : string.Empty;
                                 }
 
                                 order.Logisticsno = ytWaybillCode;
@@ -954,7 +954,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 {
                                     ytWaybillCode = yt_reses[0];
                                     ytShortAddress = yt_reses[1];
-                                    centerCode = yt_reses[2];
+                                    centerCode = yt_reses.Length > 2 ? yt_reses[2] : string.Empty;
                                 }
 
                                 order.Logisticsno = ytWaybillCode;
@@ -1028,7 +1028,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             foreach (Bill_orders tempOrder in orders)
                             {
                                 tempOrder.Logisticsno = wanxiang_res;
-                                if (!string.IsNullOrEmpty(tempOrder.Logisticsno))
+                                if (!isView && !string.IsNullOrEmpty(tempOrder.Logisticsno))
                                 {
                                     tempOrder.Islogisticsprinted = 1;
                                 }
@@ -1208,9 +1208,17 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             }
                         }
                     }
-                }
-                catch (Exception)
-                {
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog("获取网点单号出错：" + ex.Message);
+                        if (wd.BillOrderList != null)
+                        {
+                            foreach (Bill_orders errOrder in wd.BillOrderList)
+                            {
+                                errOrder.ErrorMsg = "订单编号：" + errOrder.Ordercode + "获取网点单号失败，错误原因：" + ex.Message;
+                            }
+                        }
+                    }
                 }
 
                 // The handle is set outside the try block, so it is signalled even when any
@@ -1643,7 +1651,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             if (!string.IsNullOrEmpty(AddService))
             {
                 // The service list is "_"-separated, for example "COD_MSG". Unknown names are
-                // ignored. INSURE replaces the text built so far, while the others add to it.
+                // ignored. Each service adds to the text built so far.
                 string[] AddServi = AddService.Split('_');
                 if (AddServi.Length > 0)
                 {
@@ -1653,7 +1661,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         if (str == "INSURE")//保价
                         {
                             string KDNInsure = ConfigData.GetUserConfig("AppConfig", "KDNInsure", LogisticsSelect + "KDNInsureValue", "");
-                            AddServices = "<AddedService name=\"INSURE\" value=\"" + KDNInsure + "\"></AddedService> ";
+                            AddServices += "<AddedService name=\"INSURE\" value=\"" + KDNInsure + "\"></AddedService> ";
                         }
                         else if (str == "COD")//代收货款
                         {
@@ -2189,7 +2197,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
         /// <summary>
         /// Normal 安能 request. zdyShortAddress gets the receiver's province, city and area as a
-        /// fallback label address. The return values follow the same rules as GetANMustResponse.
+        /// fallback label address. The return values follow the same rules as GetANMustResponse,
+        /// except that an exception returns a JSON object whose "resultInfo" holds the error text.
         /// </summary>
         public string GetANResponse(Bill_orders order, string customerCode, int sysId, string ordercode, ref string zdyShortAddress)
         {
@@ -2258,6 +2267,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch (Exception)
             {
                 Log.WriteLog("获取安能时出现系统错误，连接服务器超时或其他原因");
+                resultInfo = JsonConvert.SerializeObject(new { resultInfo = "连接服务器超时或其他原因" });
             }
             return resultInfo;
         }
