@@ -132,6 +132,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         // This validates the accumulated shop list against the current order; when
                         // several entries come back, only the last one enumerated is kept below.
                         Dictionary<int, AlphaAccountInfo> alphaInfoList = AlphaCheck(shopIdList, order);
+                        if (alphaInfoList == null)
+                        {
+                            return;
+                        }
                         foreach(var item in alphaInfoList)
                         {
                             firstShopId = item.Key;
@@ -157,7 +161,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     return;
                 }
             }
-            else
+            else if (isMultiStore != "true" || _sysId == 0)
             {
                 // Single-store mode checks only the representative order. A null result means the
                 // account is not opened or has no stock, and the batch stops before any thread
@@ -529,7 +533,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 // Only the first returned waybill code is used, because each
                                 // request asks for a count of 1.
                                 BigShotDTO dto = VendorBigshotQuery(storeBranchViewMsgList[0], alphaInfo.providerId, shopId, ref bigShotError);//得到CodeMsg信息(大头笔)
-                                if (dto != null)
+                                if (dto != null && !string.IsNullOrEmpty(dto.WaybillCode))
                                 {
                                     foreach (Bill_orders orderItem in printList)
                                     {
@@ -652,7 +656,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         logistics.ShopName = "无界";
                                         if (!string.IsNullOrEmpty(waybillcode))
                                         {
-                                            if (logistics.LogisticsNo.IndexOf(waybillcode) < 0)
+                                            if (logistics.LogisticsNo == null || logistics.LogisticsNo.IndexOf(waybillcode) < 0)
                                             {
                                                 logistics.LogisticsNo = waybillcode + "," + order.Logisticsno;
                                             }
@@ -1338,9 +1342,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 address = string.IsNullOrEmpty(delivery.Streetaddress) ? string.Empty : delivery.Streetaddress.Trim();
                 //（2）联系人详情
                 contact = string.IsNullOrEmpty(delivery.Contact) ? string.Empty : delivery.Contact.Trim();
-                // When the telephone is empty, the mobile is trimmed without a null check.
-                phone = string.IsNullOrEmpty(delivery.Telephone) ? delivery.Mobile.Trim() : delivery.Telephone.Trim();
-                mobile = string.IsNullOrEmpty(delivery.Mobile) ? delivery.Telephone.Trim() : delivery.Mobile.Trim();
+                phone = string.IsNullOrEmpty(delivery.Telephone) ? (delivery.Mobile ?? string.Empty).Trim() : delivery.Telephone.Trim();
+                mobile = string.IsNullOrEmpty(delivery.Mobile) ? (delivery.Telephone ?? string.Empty).Trim() : delivery.Mobile.Trim();
             }
             AlphaDeliveryDetail sender = new AlphaDeliveryDetail();
             sender.provinceId = provinceId;
@@ -1517,6 +1520,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             else
             {
                 alphaInfo = AlphaCheck(order);
+                if (alphaInfo == null)
+                {
+                    return order;
+                }
                 string shopIdValue = ToolServer.ConfigData.GetUserConfig("AppConfig", "WJChoiceShop", "WJChoiceShopid", "");
                 if (string.IsNullOrEmpty(shopIdValue))//没设置使用主单店铺id
                 {
@@ -1978,6 +1985,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog("获取打印数据报错，原因：" + ex);
+                return false;
             }
             return true;
         }        
