@@ -65,9 +65,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <param name="isPrintDic">订单是否打印</param>
         public void XPWaybillPrint(Dictionary<string, IList<Bill_orders>> dicPrintNoAndOrderList, bool isSplit, Dictionary<string, bool> isPrintDic)
         {
-            // Runs the private worker overload behind a progress bar titled "获取单号". Site is not
-            // cleared here, so a value left by the Site overload still routes later calls to the
+            // Runs the private worker overload behind a progress bar titled "获取单号". Site is
+            // cleared here, so a value left by the Site overload does not route this call to the
             // sub-shop path.
+            this.Site = string.Empty;
             ExcuteUseProgessBar.Excute("获取单号", new ExcuteDelegate(XPWaybillPrint), dicPrintNoAndOrderList, isSplit, isPrintDic);
         }
 
@@ -384,6 +385,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     }
                 }
             }
+            if (resp2 == null || resp2.logistics == null)
+            {
+                return;
+            }
             first_mile = resp2.logistics.first_mile_name;
             last_mile = resp2.logistics.last_mile_name;
             goods_to_declare = resp2.logistics.goods_to_declare;
@@ -407,7 +412,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             // Receiver fields that contain "*" are masked. They are replaced by the logistics
             // service's recipient values only when those are not masked too. These XP fields are
             // set on the first order only.
-            if (order.Receivermobile.Contains("*") && resp2.logistics.recipient_address!=null && !resp2.logistics.recipient_address.phone.Contains("*"))
+            if (!string.IsNullOrEmpty(order.Receivermobile) && order.Receivermobile.Contains("*") && resp2.logistics.recipient_address!=null && !resp2.logistics.recipient_address.phone.Contains("*"))
             {
                 order.XPPhone = resp2.logistics.recipient_address.phone;
             }
@@ -460,7 +465,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 foreach (XPWaybillPrintEntity printEntity in printEntityList)
                 {
                     IList<Bill_orders> orderList = printEntity.OrderList;
-                    GetWaybillInfo(orderList, Site);
+                    try
+                    {
+                        GetWaybillInfo(orderList, Site);
+                    }
+                    catch
+                    { }
                 }
                 mrEvent.Set();
                 Thread.CurrentThread.Abort();
@@ -577,8 +587,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             {
                 return;
             }
-            // An empty tracking number is accepted here and written to the orders as is.
-            tracking_number = resp1.tracking_number;
+            // An empty tracking number keeps the order's existing logistics number.
+            tracking_number = string.IsNullOrEmpty(resp1.tracking_number) ? order.Logisticsno : resp1.tracking_number;
 
             //面单数据
             GetOrderLogisticsRequest r2 = new GetOrderLogisticsRequest();
