@@ -136,7 +136,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                         newLogisticsNo = newLogisticsNo + "," + item;
                     }
                 }
-                bill_LogisticsNoCount2.LogisticsNo = newLogisticsNo;
+                bill_LogisticsNoCount.LogisticsNo = newLogisticsNo;
             }
 
             // Only when the column change failed is the length capped at 1000 characters.
