@@ -1106,7 +1106,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                 try
                 {
                     var url = "http://pdd.example/api/updatePddXml.ashx?method=get&renrafenPassword=" +
-                              helper.GetSszgpassword() + "&renrafenUsername=" + renrafenUsername;
+                              Uri.EscapeDataString(helper.GetSszgpassword()) + "&renrafenUsername=" + Uri.EscapeDataString(renrafenUsername);
                     var responseString = helper.DoGet(url);
                     var jsonObj = (JObject)JsonConvert.DeserializeObject(responseString);
                     if (jsonObj != null)
