@@ -877,10 +877,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                         // every product in this branch must carry a SKU key.
                         if (dicProduct.ContainsKey(product.Skuonlinekey))
                         {
-                            // A repeated SKU raises the first entry's Nums by one, not by the
-                            // duplicate's Nums. Two rows of the same SKU with Nums 3 and 2 merge
-                            // into Nums 4, while Totalprice sums both rows.
-                            dicProduct[product.Skuonlinekey].Nums = dicProduct[product.Skuonlinekey].Nums + 1;
+                            // A repeated SKU adds the duplicate's Nums to the first entry's Nums.
+                            // Two rows of the same SKU with Nums 3 and 2 merge into Nums 5, and
+                            // Totalprice sums both rows.
+                            dicProduct[product.Skuonlinekey].Nums = dicProduct[product.Skuonlinekey].Nums + product.Nums;
                             dicProduct[product.Skuonlinekey].Totalprice = dicProduct[product.Skuonlinekey].Totalprice + product.Totalprice;
                         }
                         else
