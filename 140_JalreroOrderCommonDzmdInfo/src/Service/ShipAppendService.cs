@@ -1047,7 +1047,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                                 servieceRY = servieceRY + "\"TIMED-DELIVERY\":{" + "\"value\": \"" + valueTime + "\"" + "}";
 
                         }
-                        else if (deliveryService.Contains("付款方式"))
+                        else if (str.Contains("付款方式"))
                         {
                             string valueTime = string.Empty;
                             if (strValue.Contains("到付"))
@@ -1061,7 +1061,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                                 servieceRY = servieceRY + "\"PAYMENT-TYPE\":{" + "\"value\": \"" + valueTime + "\"" + "}";
 
                         }
-                        else if (deliveryService.Contains("保价金额") && strValue != "0")
+                        else if (str.Contains("保价金额") && strValue != "0")
                         {
                             if (!string.IsNullOrEmpty(servieceRY))
                                 servieceRY = servieceRY + "," + "\"SVC-INSURE\":{" + "\"value\": \"" + strValue + "\"" + "}";
