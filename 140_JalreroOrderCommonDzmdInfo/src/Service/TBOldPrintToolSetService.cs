@@ -469,6 +469,18 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
 
                 }
             }
+            if (isPrint && listSetPrintCount.Count > 0)
+            {
+                s.SET_PRINTER_INDEX(txtPrinter);
+                s.PRINT();
+                foreach (Bill_orders order in listSetPrintCount)
+                {
+                    order.PrintCount = order.PrintCount + 1;
+                    _dao.UpdatePrintState(sysId, order.Id, order.Islogisticsprinted, order.PrintCount);
+                }
+                listSetPrintCount.Clear();
+                Log.WriteLog("当前电子面单打印完毕，总共打印电子面单" + progress.ToString() + "条");
+            }
             // In preview mode nothing is sent and no print count is changed; all pages are shown
             // at once.
             if (!isPrint)
