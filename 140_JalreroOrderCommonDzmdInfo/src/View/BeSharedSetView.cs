@@ -135,8 +135,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             }
             txtssUserName.Text = ssuserName;
 
-            // Switching source only reloads the name and the on/off state; the address list and
-            // remaining count from an earlier verify stay in place.
+            // Switching source reloads the name and the on/off state and clears the address list
+            // and remaining count, so the new source must be verified again.
+            cmbAddress.DataSource = null;
+            lblsurplusCount.Text = string.Empty;
             if (isShareOpen.ToLower() == "true")
             {
                 rdbOpen.Checked = true;
@@ -160,6 +162,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         private void cmbAddress_SelectedIndexChanged(object sender, EventArgs e)
         {
             int shareId = 0;
+            if (cmbAddress.SelectedValue == null)
+            {
+                return;
+            }
             // Address values have the form "logisticsCompanyId_shareId", e.g. "12_3051" gives
             // company 12 and share 3051. A value without an underscore leaves the label unchanged.
             string[] arr = cmbAddress.SelectedValue.ToString().Split('_');
@@ -305,8 +311,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 }
                 else
                 {
-                    // Nothing is bound here, so any earlier address list and count are left as
-                    // they were.
+                    // Nothing is found here, so any earlier address list and count are cleared.
+                    cmbAddress.DataSource = null;
+                    lblsurplusCount.Text = string.Empty;
                     XtraMessageBox.Show("该甩手账号未查到有他人分享单号的记录，请找相关人员确认！");
                 }
                 
