@@ -133,8 +133,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings
         /// </summary>
         public void InitalDBRefundType()
         {
-            // SetView restores this list by display text, not by value, so the Name strings here
-            // must stay the same as the saved text.
+            // SetView restores this list by value, so the Value strings here must stay the same
+            // as the saved codes.
             List<Bean> listBeans = new List<Bean>();
             //TODAY：即日退
             //THREE-DAYS：三日退
@@ -215,10 +215,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings
                 txtdb_price.Text = dbodprice;
                 txtdb_name.Text = dbodname;
                 txtdb_account.Text = dbodaccountno;
-                // Refund type is set through Text, but SaveValue stores SelectedValue. A stored
-                // code such as "TODAY" matches no display name, so the list keeps its current
-                // item.
-                cmbdb_refundType.Text = dbodrefundtype;
+                // Refund type is set through SelectedValue, matching what SaveValue stores.
+                if (!string.IsNullOrEmpty(dbodrefundtype))
+                {
+                    cmbdb_refundType.SelectedValue = dbodrefundtype;
+                }
             }
             else
             {
