@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -149,13 +150,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings {
 
             // SelectedValue is a string from Bean.Value; the blank first item yields "", which is
             // saved as-is and clears the stored choice.
-            if (!string.IsNullOrEmpty(cmb_jdProductType.SelectedValue.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(cmb_jdProductType.SelectedValue)))
             {
-                _jdProductType = cmb_jdProductType.SelectedValue.ToString();
+                _jdProductType = Convert.ToString(cmb_jdProductType.SelectedValue);
             }
-            if (!string.IsNullOrEmpty(cmb_jdTEMType.SelectedValue.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(cmb_jdTEMType.SelectedValue)))
             {
-                _jdTEMType = cmb_jdTEMType.SelectedValue.ToString();
+                _jdTEMType = Convert.ToString(cmb_jdTEMType.SelectedValue);
             }
             // Both keys are always written, even when empty, so the saved configuration mirrors
             // the current selection.
