@@ -186,11 +186,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings
             var sfkyTimeDelivery = string.Empty;
             var sfkyInsrue = string.Empty;
 
-            // SelectedValue.ToString() is called before any null check, so this needs the dropdown
-            // to be bound and have a selection. Call SFKYTimeDelivery first.
-            if (!string.IsNullOrEmpty(this.cmbsfky_timeDelivery.SelectedValue.ToString()))
+            // With no selection the service type is saved as an empty string. Call
+            // SFKYTimeDelivery first so the dropdown is bound.
+            if (!string.IsNullOrEmpty(Convert.ToString(this.cmbsfky_timeDelivery.SelectedValue)))
             {
-                sfkyTimeDelivery = this.cmbsfky_timeDelivery.SelectedValue.ToString();
+                sfkyTimeDelivery = Convert.ToString(this.cmbsfky_timeDelivery.SelectedValue);
             }
 
             // The emptiness test uses the trimmed text, but the untrimmed text is saved. For
