@@ -240,10 +240,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings
 				this.txtztky_price.Text = codPrice;
 				this.txtztky_name.Text = codName;
 				this.txtztky_account.Text = codAccount;
-				// This assigns the stored refund value through Text rather than SelectedValue, so
-				// what shows depends on how the drop-down list matches that text against its
-				// items.
-				this.cmbztky_refundtype.Text = codRefundType;
+				// The stored refund value is the code, so it is matched through SelectedValue
+				// against the item values.
+				this.cmbztky_refundtype.SelectedValue = codRefundType;
 			}
 			else
 			{
