@@ -67,20 +67,30 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
 
 		/// <summary>
 		/// Runs on the worker thread during export, so it re-enters itself through Invoke to touch
-		/// the controls on the UI thread. Reaching the row count is treated as completion: it shows
-		/// the success box and closes the form.
+		/// the controls on the UI thread. A value past the row count, sent once the file is saved,
+		/// is treated as completion: it shows the success box and closes the form.
 		/// </summary>
 		private void SetTextMessage(int currentIndex, string info)
 		{
+			if (base.IsDisposed)
+			{
+				return;
+			}
 			if (base.InvokeRequired)
 			{
 				UpdateProgressBar method = new UpdateProgressBar(this.SetTextMessage);
-				base.Invoke(method, new object[] { currentIndex, info });
+				try
+				{
+					base.Invoke(method, new object[] { currentIndex, info });
+				}
+				catch (InvalidOperationException)
+				{
+				}
 				return;
 			}
 			this.lblMessage.Text = info;
-			this.exportProgressBar.Value = currentIndex;
-			if (currentIndex == this._resultDt.Rows.Count)
+			this.exportProgressBar.Value = Math.Min(currentIndex, this.exportProgressBar.Maximum);
+			if (currentIndex > this._resultDt.Rows.Count)
 			{
 				this.lblMessage.Text = "导出完成";
 				XtraMessageBox.Show("导出成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -374,6 +384,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
 						fileStream.Write(array, 0, array.Length);
 						fileStream.Flush();
 					}
+					this.SetTextMessage(this._resultDt.Rows.Count + 1, "导出完成");
 				}
 				catch (Exception ex)
 				{
