@@ -311,7 +311,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         {
             if (dgvDzmdInfo.CurrentRow != null)
             {
-                string value = dgvDzmdInfo.CurrentRow.Cells["waybillCode"].Value.ToString();
+                string value = Convert.ToString(dgvDzmdInfo.CurrentRow.Cells["waybillCode"].Value);
+                if (string.IsNullOrEmpty(value))
+                {
+                    return;
+                }
                 // SetText can throw when another process holds the clipboard; one retry follows a
                 // Clear, and a second failure propagates.
                 try
