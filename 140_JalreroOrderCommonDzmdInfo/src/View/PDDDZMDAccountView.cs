@@ -48,7 +48,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             try
             {
                 string sszgpassword = GetSszgpassword();
-                PDDClient client = new PDDClient("http://api.example/Handlers/DefaultPDDClientHandler.ashx", "YOUR_PDD_CLIENT_ID", "YOUR_PDD_CLIENT_SECRET", "", sszgpassword);
+                PDDClient client = new PDDClient("https://api.example/Handlers/DefaultPDDClientHandler.ashx", "YOUR_PDD_CLIENT_ID", "YOUR_PDD_CLIENT_SECRET", "", sszgpassword);
                 PddPopAuthTokenCreateRequest request = new PddPopAuthTokenCreateRequest();
                 request.code = code;
                 PddPopAuthTokenCreateResponse pddSearchResponse = client.Execute<PddPopAuthTokenCreateResponse>(request);
