@@ -44,10 +44,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             InitalPayType();
             InitalProductType();
 
-            // If neither code is saved yet, the dialog opens in branch-code mode whatever the
-            // operation type. If only the other code is saved, the field for this mode opens
+            // If neither code is saved yet, the dialog opens in branch-code mode unless the
+            // operation type is 1. If only the other code is saved, the field for this mode opens
             // empty.
-            if (string.IsNullOrEmpty(tempPackageCode) && string.IsNullOrEmpty(tempCountCode))
+            if (operationType != 1 && string.IsNullOrEmpty(tempPackageCode) && string.IsNullOrEmpty(tempCountCode))
             {
                 DefaultShow();
             }
@@ -65,8 +65,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                     Show("财务结算编码", tempCountCode, tempMonthAccount, true, isSF);
                     if (isSF)
                     {
-                        string payType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", companyId.ToString() + "_PayType", "");
-                        string productType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", companyId.ToString() + "_ProductType", "");
+                        string payType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", companyId.ToString() + "_PayType", "-1");
+                        string productType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", companyId.ToString() + "_ProductType", "-1");
                         // Values are compared with the string Bean.Value entries, such as "1" or
                         // "-1".
                         this.cmbPayType.SelectedValue = payType;
