@@ -218,6 +218,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                     string[] sheetName = GetExcelSheetNames(conn);
                     if (sheetName.Length != 0)
                     {
+                        bool isDeleted = false;
                         foreach (string str in sheetName)
                         {
                             if (str == "_xlnm#_FilterDatabase")
@@ -231,10 +232,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                             list = getOrderFromExcel(odr);
                             if (list != null && list.Count > 0)
                             {
-                                // Because this runs once per sheet, a later sheet with rows
-                                // replaces what an earlier sheet saved. A sheet with no rows
-                                // leaves the table as it is.
-                                Presenter.DeleteShipSorting();
+                                // The table is cleared only before the first sheet with rows, so
+                                // later sheets add to it. A sheet with no rows leaves the table
+                                // as it is.
+                                if (!isDeleted)
+                                {
+                                    Presenter.DeleteShipSorting();
+                                    isDeleted = true;
+                                }
                                 foreach (var shipSorting in list)
                                 {
                                     Presenter.SaveShipSortingByImport(shipSorting);
