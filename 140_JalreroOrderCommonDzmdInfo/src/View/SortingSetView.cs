@@ -273,6 +273,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                     // The area pane shows one city at a time, so only the first listed city's
                     // areas are loaded here.
                     selectCityAreaList = _dicCityToArea[newProvinceCityList[0].Id];
+                    editSelectList = Presenter.GetCountByNotCityName(newProvinceCityList[0].District, _shipCompanyId, _sysId);
                 }
                 foreach (Sys_sysDistrict district in selectCityAreaList)
                 {
@@ -539,7 +540,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             if (isInital) //初始化时
             {
                 //默认所有
-                if (trvCity.Nodes[0].Tag as Sys_sysDistrict != null)
+                if (trvCity.Nodes.Count > 0 && trvCity.Nodes[0].Tag as Sys_sysDistrict != null)
                 {
                     districtList = _dicCityToArea[(trvCity.Nodes[0].Tag as Sys_sysDistrict).Id];
                 }
@@ -674,6 +675,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 if (NewcityList != null && NewcityList.Count > 0)
                 {
                     areaList = _dicCityToArea[NewcityList[0].Id];
+                    selectList = Presenter.GetCountByCityName(NewcityList[0].District, _sysId);
                 }
                 foreach (Sys_sysDistrict district in areaList)
                 {
@@ -777,6 +779,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 if (NewcityList != null && NewcityList.Count > 0)
                 {
                     areaList = _dicCityToArea[NewcityList[0].Id];
+                    selectList = Presenter.GetCountByNotCityName(NewcityList[0].District, _shipCompanyId, _sysId);
                 }
                 foreach (Sys_sysDistrict district in areaList)
                 {
@@ -795,7 +798,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                     }
                 }
                 InitalCity(false, NewcityList);
-                InitalArea(true, NewareaList);
+                InitalArea(false, NewareaList);
 
                 {
                     // The company's saved rows are read again so districts it already owns show as
@@ -966,7 +969,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         private void btnSave_Click(object sender, EventArgs e)
         {
             ExcuteUseProgessBar.Excute("保存", Save);
-            XtraMessageBox.Show("保存策略成功！", "提示");
+            if (_saveSucceeded)
+            {
+                XtraMessageBox.Show("保存策略成功！", "提示");
+            }
+            else
+            {
+                XtraMessageBox.Show("保存策略失败！", "提示");
+            }
                               
         }
         /// <summary>
@@ -976,6 +986,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         {
             // One worker thread is started per save, with one handle waited on until StartSave
             // signals it.
+            _saveSucceeded = false;
             _waits = new List<EventWaitHandle>(); //等待列表
 
             Dictionary<EventWaitHandle, string> waitDic = new Dictionary<EventWaitHandle, string>();
@@ -1025,23 +1036,27 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 }
 
                 // A failure while building or saving is written to the log and not rethrown. The
-                // pending lists are still cleared and the handle is still set afterwards.
+                // pending lists are then kept and the handle is still set afterwards.
                 try
                 {
                     //创建对象列表
                     List<Bill_shipSorting> appendList = AppendList(level, companyName, companyId);
                     //修改保存时增加syId
                     Presenter.SaveSort(appendList, companyId, companyName, _sysId);
+                    _saveSucceeded = true;
                 }
                 catch (Exception ex)
                 {
                     Log.WriteLog("保存策略失败：" + ex.Message);
                 }
 
-                // The pending lists are reset once a save has run, so the next save sends only new
-                // ticks.
-                _needSaveDistrictId = new List<int>();
-                _needRemoveDistrictId = new List<int>();
+                // The pending lists are reset once a save has succeeded, so the next save sends
+                // only new ticks.
+                if (_saveSucceeded)
+                {
+                    _needSaveDistrictId = new List<int>();
+                    _needRemoveDistrictId = new List<int>();
+                }
                
                 // Set must come before Abort. Abort raises ThreadAbortException at once, and the
                 // waiting Save would never return if the handle were not already set.
@@ -1284,6 +1299,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                         {
                             i2++;
                             newAreaList = _dicCityToArea[city.Id];
+                            selectList = Presenter.GetCountByCityName(city.District, _sysId);
                             if (newAreaList != null && newAreaList.Count > 0)
                             {
                                 for (int i = 0; i < newAreaList.Count; i++)
@@ -1438,9 +1454,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                                         {
                                             _needSaveDistrictId.Add(district2.Id);
                                         }
-                                        if (_needRemoveDistrictId.Contains(district.Id))
+                                        if (_needRemoveDistrictId.Contains(district2.Id))
                                         {
-                                            _needRemoveDistrictId.Remove(district.Id);
+                                            _needRemoveDistrictId.Remove(district2.Id);
                                         }
                                     }
                                 }
@@ -1472,9 +1488,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                                         {
                                             _needRemoveDistrictId.Add(district2.Id);
                                         }
-                                        if (_needSaveDistrictId.Contains(district.Id))
+                                        if (_needSaveDistrictId.Contains(district2.Id))
                                         {
-                                            _needSaveDistrictId.Remove(district.Id);
+                                            _needSaveDistrictId.Remove(district2.Id);
                                         }
                                     }
                                 }
@@ -1794,8 +1810,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 // with fewer than three items.
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _isFirst = false;
+                Log.WriteLog("初始化策略视图失败：" + ex.Message);
                 return "";
             }
         }
@@ -1820,6 +1838,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
         private string _updatecompanyName = string.Empty;
 
         private List<EventWaitHandle> _waits;
+
+        private bool _saveSucceeded;
 
         private int _sysId;
 
