@@ -30,12 +30,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
             var monthAccount = ConfigData.GetUserConfig("AppConfig", "JDAlpha", shopId + "_" + companyId + "_MonthAccount", "");//月结卡号
             // The combo boxes are bound before any stored value is selected in them.
             InitalJdShop();
+            cmbJdShop.SelectedValue = shopId;
             InitalShipCompany(companyId);
             InitalPayType();
             InitalProductType();
-            // With neither code stored, the outlet-code layout is shown whatever the operation
-            // type, so a first save writes PackageCode.
-            if (string.IsNullOrEmpty(packageCode) && string.IsNullOrEmpty(countCode))
+            // With neither code stored, the outlet-code layout is shown unless the operation
+            // type uses settlement codes.
+            if (operationType != 1 && string.IsNullOrEmpty(packageCode) && string.IsNullOrEmpty(countCode))
             {
                 DefaultShow();
                 return;
@@ -52,8 +53,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.View
                 Show("财务结算编码", countCode, monthAccount, true, isSF);
                 if (isSF)
                 {
-                    var payType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", shopId + "_" + companyId + "_PayType", "");//支付方式
-                    var productType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", shopId + "_" + companyId + "_ProductType", "");//产品类型
+                    var payType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", shopId + "_" + companyId + "_PayType", "-1");//支付方式
+                    var productType = ConfigData.GetUserConfig("AppConfig", "JDAlpha", shopId + "_" + companyId + "_ProductType", "-1");//产品类型
                     // Stored values are strings matched against the Bean values "1", "2" and "3".
                     cmbPayType.SelectedValue = payType;
                     cmbProductType.SelectedValue = productType;
