@@ -158,8 +158,11 @@ namespace jalrero.JdOrderPrint.Presenter
                     logisticscompany = "百世供应链";
                 }
                 // The account is stored as "key/secret" or "key/secret/key1", split on '/'. The
-                // three fields are not reset on each pass, so a bill for a courier without a
-                // stored account reuses the previous bill's values.
+                // three fields are reset on each pass, so a bill for a courier without a
+                // stored account does not reuse the previous bill's values.
+                appKey = string.Empty;
+                appSecrect = string.Empty;
+                appKey1 = string.Empty;
                 string account = GetAccount(logisticscompany);
                 if (!string.IsNullOrEmpty(account))
                 {
@@ -198,29 +201,28 @@ namespace jalrero.JdOrderPrint.Presenter
                             }
                         }
                     }
-                    // The whole method ends with an empty message as soon as one courier still
-                    // lacks credentials after the dialog. Orders already cancelled earlier in this
-                    // loop stay cleared in memory and in storage, but the caller's
-                    // updatedOrderList is not assigned on this path.
+                    // The loop stops as soon as one courier still lacks credentials after the
+                    // dialog. Orders already cancelled earlier in this loop stay cleared in memory
+                    // and in storage, and are returned to the caller with the messages so far.
                     if (logisticscompany == "安能")
                     {
                         if (string.IsNullOrEmpty(appSecrect))
                         {
-                            return "";
+                            break;
                         }
                     }
                     else if (logisticscompany == "百世供应链")
                     {
                         if (string.IsNullOrEmpty(appKey) || string.IsNullOrEmpty(appSecrect) || string.IsNullOrEmpty(appKey1))
                         {
-                            return "";
+                            break;
                         }
                     }
                     else
                     {
                         if (string.IsNullOrEmpty(appKey) || string.IsNullOrEmpty(appSecrect))
                         {
-                            return "";
+                            break;
                         }
                     }
                 }
@@ -417,17 +419,18 @@ namespace jalrero.JdOrderPrint.Presenter
                     rv.request = "cancel_order";
                     rv.xmldata = YunDaSDK.DataTransform.obj2Xml(typeof(YunDaSDK.Orders), orders);
                     resultCode = YunDaSDK.InterfaceAPI.CancelOrder(rv);
-                    // The response is cast and dereferenced without a null check, so an
-                    // unparseable reply raises an exception here instead of adding a message.
-                    YunDaSDK.ResponseData responData = (YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), resultCode) as YunDaSDK.ResponseVO).responseData;
+                    // An unparseable reply leaves responData null, and the bill is skipped like
+                    // the other couriers do.
+                    YunDaSDK.ResponseVO responseVO = YunDaSDK.DataTransform.Deserialize(typeof(YunDaSDK.ResponseVO), resultCode) as YunDaSDK.ResponseVO;
+                    YunDaSDK.ResponseData responData = responseVO == null ? null : responseVO.responseData;
                     // For 韵达, a status of "0" counts as failure and any other status counts as
                     // success, which is the opposite of the boolean checks used for the other
                     // couriers.
-                    if (responData.status == "0")
+                    if (responData != null && responData.status == "0")
                     {
                         msg += responData.msg + ";";
                     }
-                    else
+                    else if (responData != null)
                     {
                         foreach (var tmpBill in _billOrderList)
                         {
