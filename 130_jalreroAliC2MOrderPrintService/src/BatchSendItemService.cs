@@ -201,6 +201,10 @@ namespace jalrero.AliC2MOrderPrint.Service
                 if (_waits.Count > 0)
                 {
                     WaitAllThreadListClose(_waits);
+                    if (_curIndex < _totalCount)
+                    {
+                        FireUpdateFinishedSafe(listSendState);
+                    }
                 }
             }
             catch (Exception ex)
@@ -247,10 +251,10 @@ namespace jalrero.AliC2MOrderPrint.Service
                         }
                     }
                     // Stop only takes effect between orders; an order already being sent finishes.
-                    // Returning here skips Set on the handle, so the waiting thread stays blocked
-                    // and the finished event is not raised.
+                    // Leaving the loop here still sets the handle below, so the waiting thread
+                    // resumes and raises the finished event.
                     if (_inExc == false)
-                        return;
+                        break;
                     stateEntity = new SendItemStateEntity();
                     stateEntity.orderId = t.Id;
                     stateEntity.Success = true;
@@ -423,7 +427,7 @@ namespace jalrero.AliC2MOrderPrint.Service
             }
             // Progress runs after every counted order, and the order that brings the index up to
             // the total also raises the finished event, so it fires once per run and only when
-            // progress is reported for that last order.
+            // progress is reported for that last order; a stopped run raises it from Send instead.
             if (_curIndex >= _totalCount)
             {
                 FireUpdateFinishedSafe(listSendState);
@@ -582,10 +586,18 @@ namespace jalrero.AliC2MOrderPrint.Service
                                 string res = GetRespons(all_order);
                                 // A reply containing this text is treated as access denied and the
                                 // shop's orders are left as they are; any other non-JSON reply
-                                // will throw while parsing and end the whole check.
+                                // is logged and that shop's orders are left as they are.
                                 if (!res.Contains("你无权访问"))
                                 {
-                                    JObject json_res = (JObject)JsonConvert.DeserializeObject(res);
+                                    JObject json_res = null;
+                                    try
+                                    {
+                                        json_res = (JObject)JsonConvert.DeserializeObject(res);
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        Log.WriteLog("检查售后订单失败,原因：" + ex.ToString());
+                                    }
                                     if (json_res != null)
                                     {
                                         JArray json_orders = (JArray)JsonConvert.DeserializeObject(DataConvert.ToString(json_res["orders"]));
