@@ -357,6 +357,7 @@ namespace jalrero.AliC2MOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog("保存订单出错:" + orderCode);
+                return false;
             }
             return true;
         }
@@ -402,7 +403,7 @@ namespace jalrero.AliC2MOrderPrint.Service
                 double hours = 24;
                 // The range is fetched in windows of at most `hours`, starting at 24. For example,
                 // 2.5 days go out as 24h, 24h, then the remaining 12h.
-                while (start < end)
+                while (start < end && _stopThread)
                 {
                     if ((end - start).TotalMinutes > (60 * hours))
                     {
@@ -504,6 +505,10 @@ namespace jalrero.AliC2MOrderPrint.Service
                         {
                             for (int i = 1; i <= totalPage; i++)
                             {
+                                if (!_stopThread)
+                                {
+                                    break;
+                                }
                                 Dictionary<string, OrderDetail> omcOrderMaps = new Dictionary<string, OrderDetail>();
                                 // Page 1 came from the call above. Each pass saves the page
                                 // already held while the next page (i + 1) is fetched in the
@@ -544,11 +549,16 @@ namespace jalrero.AliC2MOrderPrint.Service
                     catch (Exception ex)
                     {
                         Log.WriteLog("下单订单出错，" + ex + ";" + (response != null ? response.Body : ""));
+                        message.IsOk = false;
+                        message.ErrorMessage = ex.Message;
                     }
                 }
-                // Cleared on every path that reaches here, so the window loop treats this window
-                // as done.
-                message.ErrorMessage = "";
+                // Cleared on every successful path that reaches here, so the window loop treats
+                // this window as done.
+                if (message.IsOk)
+                {
+                    message.ErrorMessage = "";
+                }
             }
         }
 
