@@ -232,9 +232,9 @@ namespace jalrero.JGOrderPrint.Service
                     }
                     else
                     {
-                        // The single-number path passes the raw input, so a trailing ';' or line
-                        // break is sent with the number.
-                        bool issccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, true);
+                        // The single-number path removes line breaks and surrounding ';' before
+                        // sending the number.
+                        bool issccess = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Replace("\r\n", "").Trim(';'), orderConditionEntity.ShopId, true);
                         if (issccess)
                         {
                             tempMessage.TotalResults = 1;
@@ -390,6 +390,10 @@ namespace jalrero.JGOrderPrint.Service
 			string notFoundCodes = string.Empty;
 			// Each call restarts at page 1 with 200 orders per page. The first request is used
 			// only to read TotalNum, and page 1 is then fetched again inside the loop.
+			if (!_stopThread)
+			{
+				return;
+			}
 			request.Page = 1;
 			request.Size = 200;
 			var shop = this.GetShop(shopId);
@@ -407,7 +411,7 @@ namespace jalrero.JGOrderPrint.Service
 				// Page count is TotalNum rounded up; for example, 401 orders give ceil(401 / 200)
 				// = 3 pages.
 				long pageCount = DataConvert.ToLong(Math.Ceiling(totalCount * 1.0 / request.Size));
-                for (int i = 1; i <= pageCount; i++)
+                for (int i = 1; i <= pageCount && _stopThread; i++)
                 {
                     int notFoundNum = 0;
                     request.Page = i;
@@ -599,7 +603,15 @@ namespace jalrero.JGOrderPrint.Service
                         }
                         if (order != null)
                         {
-                            _downLoadOrderDetailDao.SaveOrder(_sysShop, order);
+                            try
+                            {
+                                _downLoadOrderDetailDao.SaveOrder(_sysShop, order);
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("保存订单失败,原因：" + ex.ToString());
+                                continue;
+                            }
                             // The shared counter and the progress event are kept under one static
                             // lock, so counts reach the handlers in order. The handlers run on
                             // this worker thread, not the UI thread.
