@@ -142,7 +142,11 @@ namespace jalrero.VPHOrderPrint.Presenter
 
         public void Dispose()
         {
-            // Throws if the view was never created.
+            // Nothing to release if the view was never created.
+            if (_deleteOrderView == null)
+            {
+                return;
+            }
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;
