@@ -237,6 +237,35 @@ namespace jalrero.AliC2MOrderPrint.Tests
             Assert.Equal("700101", (string)sent["logistics"]["subItemIds"]);
         }
 
+        /// <summary>
+        /// 批量发货 stopped (the dialog's StopSend) after its first order: the orders not reached are left, and the send still ends with
+        /// the finished event, which gives the dialog back.
+        /// </summary>
+        [Fact]
+        public void Ship_StoppedAfterTheFirstOrder_StillFinishes_WithTheOrdersReachedSoFar()
+        {
+            _market.Put("ixvonex", "c2morders", "[" + string.Join(",", new[] { "7001", "7002", "7003", "7004", "7005", "7006" }.Select(id => Order(id, "waitsellersend", 30))) + "]");
+            Assert.True(DownloadByModifyTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1");
+            foreach (Bill_order order in orders)
+            {
+                order.Logisticscompanyid = 2;
+                order.Logisticsno = "YTO" + order.Ordercode;
+                _db.UpdateByKey(order);
+            }
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemProgressChanged += (index, text) => ship.Stop();
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(orders.Select(o => o.Id).ToList()));
+
+            Pump(finished);
+            Assert.NotNull(result);
+            Assert.InRange(result.Count, 1, 5);
+        }
+
         [Fact]
         public void SplitShip_OfAnOrderTheC2MSideHasSentAlready_FailsWithThePlatformsReason_AndTheOrderStaysUnshipped()
         {
