@@ -187,6 +187,25 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.False(retry.Enabled);
         }
 
+        /// <summary>
+        /// 下载订单 by several order codes, one of which Mengtui does not hold: the held one is saved and the other is kept as failed for
+        /// 下载失败订单.
+        /// </summary>
+        [Fact]
+        public void DownloadBySeveralCodes_KeepsTheCodeMengtuiLacksAsFailed()
+        {
+            DownloadMessage message = ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetOrderTotalResults(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                IsSearchByCode = true,
+                OrderCodes = "MT1001;MT1009"
+            });
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal("张三", Saved("MT1001").Receivername);
+            Assert.Equal("MT1009;", ToolServer.ConfigData.GetUserConfig("AppConfig", "MTFailCode", "MTCode", ""));
+        }
+
         [Fact]
         public void AnOrderInAfterSale_IsSavedAsAnAfterSaleOrder()
         {
