@@ -156,6 +156,34 @@ namespace jalrero.JGOrderPrint.Tests
         }
 
         /// <summary>
+        /// The download by one order number typed with its separator: the number alone is asked
+        /// and the order is saved into the list.
+        /// </summary>
+        [Fact]
+        public void DownloadByOneOrderNumber_TypedWithItsSeparator_SavesThatOrder()
+        {
+            int shopId = AddShopOfTheShell();
+            using (MarketSite market = new MarketSite())
+            {
+                string recent = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jg", "shops", "[{\"shop_id\":\"JG-1\",\"name\":\"金瓜一号\",\"access_token\":\"JG-TOKEN-1\"}]");
+                market.Put("jg", "orders", "[" + Order("JG-1", "JG1001", "1", recent, "张三") + "]");
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                File.Delete(Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.db"));
+                ToolViewBase toolView = (ToolViewBase)Activator.CreateInstance(typeof(ToolView).Assembly.GetTypes().First(t => t.BaseType == typeof(ToolViewBase)));
+                toolView.Code = "JGORDER";
+                IList<Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum> baseData;
+                toolView.InitialTool(out baseData);
+                IToolPresenter presenter = ((ToolView)toolView).ToolPresenter;
+
+                DownloadMessage message = presenter.DownLoadOfOrderDetail(new OrderConditionEntity { ShopId = shopId, IsSearchByCode = true, OrderCodes = "JG1001;" });
+
+                Assert.True(message.IsOk, message.ErrorMessage);
+                Assert.Equal("张三", presenter.GetOrderList(shopId, -1, "").Single().Receivername);
+            }
+        }
+
+        /// <summary>
         /// The download's count of a Jingua shop's orders by order time, one query per state, through the shell's JG client against the stand-in.
         /// </summary>
         [Fact]
