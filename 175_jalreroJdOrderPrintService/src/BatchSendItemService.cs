@@ -186,7 +186,13 @@ namespace jalrero.JdOrderPrint.Service
                 // This coordinating thread blocks until every worker has signalled its handle. Any
                 // exception here is only logged.
                 if (_waits.Count > 0)
+                {
                     WaitAllThreadListClose(_waits);
+                    if (_curIndex < _totalCount)
+                    {
+                        FireUpdateFinishedSafe(listSendState);
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -216,10 +222,10 @@ namespace jalrero.JdOrderPrint.Service
                             continue;
                         }
                     }
-                    // A stopped worker returns here without setting its wait handle, so WaitAll in
-                    // the coordinating thread does not return for that worker.
+                    // A stopped worker leaves the loop here and still sets its wait handle, so the
+                    // coordinating thread resumes and raises the finished event.
                     if (_inExc == false)
-                        return;
+                        break;
                     sendState = new SendItemStateEntity();
                     sendState.orderId = billOrder.Id;
 
