@@ -434,7 +434,7 @@ namespace jalrero.VPHOrderPrint.Service
                 // pages = ceil(total / limit). For example, a total of 250 at 100 per page gives 3
                 // pages.
                 long pages = DataConvert.ToLong(Math.Ceiling((decimal)total / (decimal)request.GetLimit()));
-                for (int i = 1; i <= pages; i++)
+                for (int i = 1; i <= pages && _stopThread; i++)
                 {
                     int curr = 0;
                     if (response.GetDvd_order_list() != null && response.GetDvd_order_list().Count > 0)
@@ -590,6 +590,7 @@ namespace jalrero.VPHOrderPrint.Service
         /// </summary>
         public void Stop()
         {
+            _stopThread = false;
             //关闭线程
             List<int> listKeys;
             lock (_threadListLock)
