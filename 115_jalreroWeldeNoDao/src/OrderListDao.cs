@@ -1852,8 +1852,7 @@ namespace jalrero.WeldeNo.Dao
         public string GetReceiverDistrict(string ReceiverDistrict)
         {
             // Cuts the text after the first 市, 县 or 区, checked in that order. For "伊宁市解放路" this
-            // gives "伊宁市". With none present, last is empty and IndexOf returns 0, so the result
-            // is the first character.
+            // gives "伊宁市". With none present, the text is kept whole.
             string last = string.Empty;
             if (ReceiverDistrict.IndexOf("市") >= 0)
             {
@@ -1867,7 +1866,8 @@ namespace jalrero.WeldeNo.Dao
             {
                 last = "区";
             }
-            ReceiverDistrict = ReceiverDistrict.Substring(0, ReceiverDistrict.IndexOf(last) + 1);
+            if (!string.IsNullOrEmpty(last))
+                ReceiverDistrict = ReceiverDistrict.Substring(0, ReceiverDistrict.IndexOf(last) + 1);
             return ReceiverDistrict;
 
         }
