@@ -346,28 +346,31 @@ namespace jalrero.OrderPrint.View
         /// </summary>
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
-            // The database is updated first, then the grid cells. The grid is changed even when
-            // the database update reports failure.
+            // The database is updated first, then the grid cells, only when the update succeeded.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
         /// <summary>
@@ -409,6 +412,8 @@ namespace jalrero.OrderPrint.View
             }
         }
 
+        private bool _printStateSaved;
+
         /// <summary>
         /// 更新快递单和发货单打印状态
         /// </summary>
@@ -416,6 +421,7 @@ namespace jalrero.OrderPrint.View
         /// <param name="isLogistisc">true:快递单,false:发货单</param>
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // The whole batch is refused if any selected order is voided.
             if (DecideOrderContainsAbandonOrder())
             {
@@ -434,7 +440,8 @@ namespace jalrero.OrderPrint.View
             // other filters, the result is not reported.
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(idList, isPrinted, isLogistisc))
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(idList, isPrinted, isLogistisc);
+                if (_printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -445,7 +452,7 @@ namespace jalrero.OrderPrint.View
             }
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(idList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(idList, isPrinted, isLogistisc);
             }
         }
 
