@@ -521,22 +521,26 @@ namespace jalrero.OrderPrint.View
 		private void tsbSetLogisticsPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(true, true);
-			this.UpdateDgvLogisticsPrintState("已打印");
+			if (this._printStateSaved)
+				this.UpdateDgvLogisticsPrintState("已打印");
 		}
 		private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(false, true);
-			this.UpdateDgvLogisticsPrintState("未打印");
+			if (this._printStateSaved)
+				this.UpdateDgvLogisticsPrintState("未打印");
 		}
 		private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(true, false);
-			this.UpdateDgvDeliveryPrintState("已打印");
+			if (this._printStateSaved)
+				this.UpdateDgvDeliveryPrintState("已打印");
 		}
 		private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(false, false);
-			this.UpdateDgvDeliveryPrintState("未打印");
+			if (this._printStateSaved)
+				this.UpdateDgvDeliveryPrintState("未打印");
 		}
 		private void tsBatchDelete_Click(object sender, EventArgs e)
 		{
