@@ -478,7 +478,7 @@ namespace jalrero.OrderPrint.View
                     }
 
                 }
-                else if (check.IndexOf("京东快递") > 0)
+                else if (check.IndexOf("京东快递") >= 0)
                 {
                     // A JD shop must be configured before either the print or the preview call.
                     if (string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "TB-JDShopId", "")))
@@ -512,7 +512,7 @@ namespace jalrero.OrderPrint.View
                     {
                         if (isOnlyGet)
                         {
-                            Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl, pttool, false, false, false, 1);//快卖 获取物流单号
+                            Presenter.LogisticsPrintedDzmd(_billOrderList, isMerge, isOldImpl, pttool, false, false, false, 1);//快卖 获取物流单号
 
                         }
                         else
@@ -527,7 +527,7 @@ namespace jalrero.OrderPrint.View
                             {
                                 // isPt true means preview, so printing flips it to false.
                                 if (isPrint) { isPt = false; }
-                                Presenter.LogisticsPrintedDzmd(_billOrderList, chkMergePrint.Checked, isOldImpl,pttool, isPt, true, false, 1);
+                                Presenter.LogisticsPrintedDzmd(_billOrderList, isMerge, isOldImpl,pttool, isPt, true, false, 1);
 
                             }
                         }
@@ -673,7 +673,7 @@ namespace jalrero.OrderPrint.View
 
             string addressSearchText = "";
             //获取当前选择的地址
-            if (_billOrderList[0] != null)
+            if (_billOrderList.Count > 0 && _billOrderList[0] != null)
             {
                 addressSearchText = _billOrderList[0].Receiverdistrict + _billOrderList[0].Receiverstreetaddress;
             }
