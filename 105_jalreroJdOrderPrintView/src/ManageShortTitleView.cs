@@ -333,7 +333,8 @@ namespace jalrero.JdOrderPrint.View
                     outercode = string.Empty,
                     productOnlinekey = string.Empty,
                     skuId=string.Empty,
-                    productName=string.Empty;
+                    productName=string.Empty,
+                    itemSpecName=string.Empty;
                 if (del)
                 {
                     DataGridViewCellMouseEventArgs e = obj as DataGridViewCellMouseEventArgs;
@@ -343,6 +344,7 @@ namespace jalrero.JdOrderPrint.View
                     productOnlinekey = this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
                     skuId = this.dgvShortTitle.Rows[e.RowIndex].Cells["skuId"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["skuId"].Value.ToString();
                     productName = this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
+                    itemSpecName = this.dgvShortTitle.Rows[e.RowIndex].Cells["itemSpecName"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["itemSpecName"].Value.ToString();
                     // The row's short name and weight are blanked in the grid before the update is
                     // sent.
                     this.dgvShortTitle.Rows[e.RowIndex].Cells["shortTitle"].Value = "";
@@ -378,6 +380,7 @@ namespace jalrero.JdOrderPrint.View
                     productOnlinekey = this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
                     skuId = this.dgvShortTitle.Rows[e.RowIndex].Cells["skuId"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["skuId"].Value.ToString();
                     productName = this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
+                    itemSpecName = this.dgvShortTitle.Rows[e.RowIndex].Cells["itemSpecName"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["itemSpecName"].Value.ToString();
                 }
                 if (type == "bysku")
                 {
@@ -390,7 +393,7 @@ namespace jalrero.JdOrderPrint.View
                         SkuId = skuId,
                         OnlineKey = "ezg_productSku",
                         Itemname = productName,
-                        ItemSpecName = shortName,
+                        ItemSpecName = itemSpecName,
                         ItemShortName = shortName,
                         Weight = weight
                     };
