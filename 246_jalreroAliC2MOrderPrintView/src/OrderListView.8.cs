@@ -186,9 +186,7 @@ namespace jalrero.AliC2MOrderPrint.View
             Image img = ToolServer.GetSysImg(51, false);
             if (img != null)
             {
-                // The replacement image is written into dgvOrderList at the failing cell's
-                // indices, so those indices are taken to refer to that grid.
-                dgvOrderList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = img;
+                dgvOrderProduct.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = img;
             }
         }
         #endregion
