@@ -952,7 +952,10 @@ namespace jalrero.AmazonOrderPrint.View
                 // are saved as well.
                 if (needSaveLogisticNo && _printSet != null)
                 {
-                    _printSet.Logisticsprinters = cmbPrinter.Text;
+                    if (!_printSet.Usemultiprinter)
+                    {
+                        _printSet.Logisticsprinters = cmbPrinter.Text;
+                    }
                     _printSet.Defaultlogisticsid = DataConvert.ToInt(this.cmbShipTemplate.SelectedValue);
                     ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
                 }
