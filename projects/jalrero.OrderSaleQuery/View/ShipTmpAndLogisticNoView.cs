@@ -410,11 +410,13 @@ namespace jalrero.OrderSaleQuery.View
                     }
                 }
                 dicDeliverPrintNoAndOrders = CreateNewLogisticNo(dicDeliverPrintNoAndOrders, needSaveLogisticNo, CurrentShipTemplate.Shipcompanyname, startLogisticNo, strAdd, strPrinter,ref errors);
-                // Unlike AutoSaveLogisticCompany, this replaces the printer list with the current
-                // printer even in multi-printer mode.
+                // As in AutoSaveLogisticCompany, multi-printer mode keeps the printer list.
                 if (needSaveLogisticNo && _printSet != null)
                 {
-                    _printSet.Logisticsprinters = cmbPrinter.Text;
+                    if (!_printSet.Usemultiprinter)
+                    {
+                        _printSet.Logisticsprinters = cmbPrinter.Text;
+                    }
                     _printSet.Defaultlogisticsid = DataConvert.ToInt(cmbShipTemplate.SelectedValue);
                     ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
                 }
