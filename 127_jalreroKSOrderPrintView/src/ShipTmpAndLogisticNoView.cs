@@ -249,9 +249,11 @@ namespace jalrero.KSOrderPrint.View
                 dicDeliverPrintNoAndOrders = CreateNewLogisticNo(dicDeliverPrintNoAndOrders, needSaveLogisticNo, CurrentShipTemplate.Shipcompanyname, startLogisticNo, addNum, printer, ref errors);
                 if (_printSet != null)
                 {
-                    // Unlike AutoSaveLogisticCompany, this always replaces the printer list with
-                    // the single chosen printer, even when several printers are enabled.
-                    _printSet.Logisticsprinters = cmbPrinter.Text;
+                    // As in AutoSaveLogisticCompany, multi-printer mode keeps the printer list.
+                    if (!_printSet.Usemultiprinter)
+                    {
+                        _printSet.Logisticsprinters = cmbPrinter.Text;
+                    }
                     _printSet.Defaultlogisticsid = DataConvert.ToInt(cmbShipTemplate.SelectedValue);
                     ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
                 }
