@@ -287,9 +287,11 @@ namespace jalrero.BBOrderPrint.View
                 dicDeliverPrintNoAndOrders = CreateNewLogisticNo(dicDeliverPrintNoAndOrders, needSaveLogisticNo, CurrentShipTemplate.Shipcompanyname, startLogisticNo, autoType, curPrinter, ref errors);
                 if (_printSet != null)
                 {
-                    // Overwrites the printer list with the current printer whether or not
-                    // Usemultiprinter is set, unlike AutoSaveLogisticCompany.
-                    _printSet.Logisticsprinters = cmbPrinter.Text;
+                    // As in AutoSaveLogisticCompany, multi-printer mode keeps the printer list.
+                    if (!_printSet.Usemultiprinter)
+                    {
+                        _printSet.Logisticsprinters = cmbPrinter.Text;
+                    }
                     _printSet.Defaultlogisticsid = DataConvert.ToInt(cmbShipTemplate.SelectedValue);
                     ShipTmpAndLogisticNoPresenter.SavePrinterAndTmp(_printSet);
                 }
