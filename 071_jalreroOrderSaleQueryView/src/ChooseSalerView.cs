@@ -287,11 +287,11 @@ namespace jalrero.OrderSaleQuery.View
         public bool CheckIn()
         {
             bool allSelected = true;
-            // shopIdList must not be null. The result is true when every shop id has a key, even
-            // if its value is null.
+            // shopIdList must not be null. The result is true when every shop id has a default
+            // address in dict.
             for (int i = 0; i < shopIdList.Count; i++)
             {
-                if (!dict.ContainsKey(shopIdList[i]))
+                if (!dict.ContainsKey(shopIdList[i]) || dict[shopIdList[i]] == null)
                 {                
                         allSelected = false;                    
                 }
