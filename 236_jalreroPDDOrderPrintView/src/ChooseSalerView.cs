@@ -498,12 +498,12 @@ namespace jalrero.PDDOrderPrint.View
         {
 
             // Returns true for an empty shopIdList. shopIdList must have been set by InitalView or
-            // this throws. A key with a null value still counts as present.
+            // this throws.
             bool check = true;
 
             for (int i = 0; i < shopIdList.Count; i++)
             {
-                if (!dict.ContainsKey(shopIdList[i]))
+                if (!dict.ContainsKey(shopIdList[i]) || dict[shopIdList[i]] == null)
                 {
                     check = false;
                 }
@@ -523,8 +523,8 @@ namespace jalrero.PDDOrderPrint.View
             //判断shopIdList包含的网店ID的发货人信息，而不是字典中的所有的发货人信息，防止字典中会有多余的发货人，造成先前选定过发货人的假象。
             if (_deliveryAddress == null && !CheckIn())
             {
-                // Passes when either one common sender was chosen or every listed shop has a dict
-                // key.
+                // Passes when either one common sender was chosen or every listed shop has a
+                // default address.
                 return "请选择发货人!";
             }
             if (String.IsNullOrEmpty(txtInfo.Text))
