@@ -240,7 +240,7 @@ namespace jalrero.BBOrderPrint.View
             bool result = true;
             for (int i = 0; i < shopIdList.Count; i++)
             {
-                if (!dict.ContainsKey(shopIdList[i])) { 
+                if (!dict.ContainsKey(shopIdList[i]) || dict[shopIdList[i]] == null) { 
                     result = false;
                 }                
             }
