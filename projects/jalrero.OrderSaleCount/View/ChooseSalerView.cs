@@ -243,7 +243,7 @@ namespace jalrero.OrderSaleCount.View
             // Requires InitalView to have been called with a non-null list.
             for (int i = 0; i < shopIdList.Count; i++)
             {
-                if (!dict.ContainsKey(shopIdList[i]))
+                if (!dict.ContainsKey(shopIdList[i]) || dict[shopIdList[i]] == null)
                 {
                     flag = false;
                 }
@@ -259,7 +259,7 @@ namespace jalrero.OrderSaleCount.View
         /// <returns></returns>
         public string Check()
         {
-            // Fails only when no single sender was chosen and some shop has no cached entry.
+            // Fails only when no single sender was chosen and some shop has no cached default address.
             if (_deliveryAddress == null && !CheckIn())
             {
                 return "请选择发货人!";
