@@ -317,10 +317,10 @@ namespace jalrero.TalvoVia.View
         {
             bool flag = true;
             // InitalView must have run with a non-null list. The result is true when every shop
-            // has an entry in dict, and also when the list is empty.
+            // has a default address in dict, and also when the list is empty.
             for (int i = 0; i < shopIdList.Count; i++)
             {
-                if (!dict.ContainsKey(shopIdList[i]))
+                if (!dict.ContainsKey(shopIdList[i]) || dict[shopIdList[i]] == null)
                 {
                     flag = false;
                 }
