@@ -82,6 +82,46 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// 录入订单 with a row of a name alone above a whole row: 确定 asks 姓名，电话，地址中包含空值，确定要继续操作吗？ and its 确定 goes on,
+        /// leaving the part row out: the whole row is saved as an order and the window closes.
+        /// </summary>
+        [Fact]
+        public void TheEnterOrderItemGoesOnPastAPartRowWhenItsQuestionIsConfirmed()
+        {
+            StartShellWithTool();
+            Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+            string part = "缺" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string whole = "全" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            bool closed = false;
+            Form shell = null;
+            try
+            {
+                OrderListView list = StartList(out shell);
+
+                Use<OrderEnterView>(entry =>
+                {
+                    DataGridView orders = (DataGridView)entry.Controls.Find("dgvNewOrder", true).Single();
+                    orders.Rows[0].Cells["buyerName"].Value = part;
+                    orders.Rows[1].Cells["buyerName"].Value = whole;
+                    orders.Rows[1].Cells["buyerPhone"].Value = "13800000006";
+                    orders.Rows[1].Cells["buyerAddress"].Value = "文三路6号";
+                    Answer(DialogResult.OK);
+                    Click(entry, "确定");
+                    closed = !entry.Visible;
+                    entry.Close();
+                }, () => Item(list, "tsbEnterOrder").PerformClick());
+
+                Assert.Empty(db.GetEntityListByWhere<Bill_order>("receiverName = {0}", part));
+                Assert.Equal("13800000006", db.GetEntityListByWhere<Bill_order>("receiverName = {0}", whole).Single().Receivermobile);
+                Assert.True(closed);
+            }
+            finally
+            {
+                shell?.Close();
+            }
+        }
+
+        /// <summary>
         /// 导入订单: a CSV file of two orders (the first of two lines, a product each) given to the import window and 确定 ends in 导入完成 and
         /// leaves the two orders with their goods; the list shows both.
         /// </summary>
