@@ -332,9 +332,11 @@ namespace jalrero.JdOrderPrint.View
 				// properties Name and Value.
 				cmbExpressCompany.DisplayMember = "Name";
 				cmbExpressCompany.ValueMember = "Value";
-				// This assumes expressCompanyList is not empty; SelectedIndex = 0 on an empty list
-				// throws. No SelectedIndexChanged handler is attached here.
-				cmbExpressCompany.SelectedIndex = 0;
+				// No SelectedIndexChanged handler is attached here.
+				if (expressCompanyList.Count > 0)
+				{
+					cmbExpressCompany.SelectedIndex = 0;
+				}
 			}
 		}
 
