@@ -534,7 +534,10 @@ namespace jalrero.KSOrderPrint.View
                 cmbExpressCompany.DataSource = expressCompanyList;
                 cmbExpressCompany.DisplayMember = "Name";
                 cmbExpressCompany.ValueMember = "Value";
-                cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    cmbExpressCompany.SelectedIndex = 0;
+                }
             }
         }
 
