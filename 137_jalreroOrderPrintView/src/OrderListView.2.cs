@@ -63,13 +63,15 @@ namespace jalrero.OrderPrint.View
             if (expressCompanyList != null)
             {
 
-                // Rebinding through an empty list forces the combo to reload. SelectedIndex 0
-                // assumes the list is not empty.
+                // Rebinding through an empty list forces the combo to reload.
                 cmbExpressCompany.DataSource = new List<Bean>();
                 cmbExpressCompany.DataSource = expressCompanyList;
                 cmbExpressCompany.DisplayMember = "Name";
                 cmbExpressCompany.ValueMember = "Value";
-                cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    cmbExpressCompany.SelectedIndex = 0;
+                }
             }
 
         }
