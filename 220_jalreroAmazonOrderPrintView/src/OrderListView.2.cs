@@ -353,8 +353,10 @@ namespace jalrero.AmazonOrderPrint.View
                 cmbExpressCompany.DataSource = expressCompanyList;
                 cmbExpressCompany.DisplayMember = "Name";
                 cmbExpressCompany.ValueMember = "Value";
-                // Assumes expressCompanyList is not empty; an empty list would make index 0 fail.
-                cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    cmbExpressCompany.SelectedIndex = 0;
+                }
             }
         }
 
