@@ -341,8 +341,11 @@ namespace jalrero.MTOrderPrint.View
                 this.cmbExpressCompany.DataSource = expressCompanyList;
                 this.cmbExpressCompany.DisplayMember = "Name";
                 this.cmbExpressCompany.ValueMember = "Value";
-                // The first company is preselected. An empty list would make this index invalid.
-                this.cmbExpressCompany.SelectedIndex = 0;
+                // The first company is preselected when there is one.
+                if (expressCompanyList.Count > 0)
+                {
+                    this.cmbExpressCompany.SelectedIndex = 0;
+                }
                 // Typing in the combo suggests and completes from the bound company names.
                 this.cmbExpressCompany.AutoCompleteSource = AutoCompleteSource.ListItems;
                 this.cmbExpressCompany.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
