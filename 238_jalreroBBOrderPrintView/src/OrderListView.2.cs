@@ -301,7 +301,10 @@ namespace jalrero.BBOrderPrint.View
                 cmbExpressCompany.DataSource = expressCompanyList;
                 cmbExpressCompany.DisplayMember = "Name";
                 cmbExpressCompany.ValueMember = "Value";
-                cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    cmbExpressCompany.SelectedIndex = 0;
+                }
             }
         }
         #endregion
