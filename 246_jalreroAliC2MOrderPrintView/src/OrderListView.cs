@@ -565,7 +565,10 @@ namespace jalrero.AliC2MOrderPrint.View
       // property names.
       this.cmbExpressCompany.DisplayMember = "Name";
       this.cmbExpressCompany.ValueMember = "Value";
-      this.cmbExpressCompany.SelectedIndex = 0;
+      if (expressCompanyList.Count > 0)
+      {
+        this.cmbExpressCompany.SelectedIndex = 0;
+      }
     }
 
     /// <summary>
