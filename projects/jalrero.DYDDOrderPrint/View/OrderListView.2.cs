@@ -36,7 +36,10 @@ namespace jalrero.DYDDOrderPrint.View
                 this.cmbExpressCompany.ValueMember = "Value";
                 // The first entry is selected by default, so a refreshed list always starts from
                 // its top item.
-                this.cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    this.cmbExpressCompany.SelectedIndex = 0;
+                }
                 // Typing in the box filters and completes against the bound company names.
                 this.cmbExpressCompany.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
                 this.cmbExpressCompany.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
