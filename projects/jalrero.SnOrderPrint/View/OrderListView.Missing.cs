@@ -1577,13 +1577,15 @@ namespace jalrero.SnOrderPrint.View
         {
             if (expressCompanyList != null)
             {
-                // Same rebinding step as the shop list. SelectedIndex 0 below expects at least one
-                // company.
+                // Same rebinding step as the shop list.
                 this.cmbExpressCompany.DataSource = new List<Bean>();
                 this.cmbExpressCompany.DataSource = expressCompanyList;
                 this.cmbExpressCompany.DisplayMember = "Name";
                 this.cmbExpressCompany.ValueMember = "Value";
-                this.cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    this.cmbExpressCompany.SelectedIndex = 0;
+                }
             }
         }
         private void dgvOrderList_SelectionChanged(object sender, EventArgs e)
