@@ -257,7 +257,10 @@ namespace jalrero.TalvoVia.View
                 cmbExpressCompany.ValueMember = "Value";
                 // No change handler is attached, so picking a carrier only affects what Save
                 // writes.
-                cmbExpressCompany.SelectedIndex = 0;
+                if (expressCompanyList.Count > 0)
+                {
+                    cmbExpressCompany.SelectedIndex = 0;
+                }
             }
         }
 
