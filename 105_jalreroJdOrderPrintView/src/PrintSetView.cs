@@ -211,6 +211,13 @@ namespace jalrero.JdOrderPrint.View
                 }
                 //常用的快递单模板
                 this.cmbShipTemplate.SelectedValue = printSet.Defaultlogisticsid;
+                // The saved invoice template wins over the preferred one, unless it no longer exists.
+                int invoiceTmpIndex = this.cmbInvoceTmp.SelectedIndex;
+                this.cmbInvoceTmp.SelectedValue = printSet.Defaultinvoicetmpid;
+                if (this.cmbInvoceTmp.SelectedIndex < 0)
+                {
+                    this.cmbInvoceTmp.SelectedIndex = invoiceTmpIndex;
+                }
 
                 //默认发货单打印机
                 this.cmbInvoicePrint.Text = printSet.Invoicetmpprinter;
