@@ -178,6 +178,13 @@ namespace jalrero.KSOrderPrint.View
                 // ValueMember "Id". If the list was empty, no binding exists and the saved
                 // template is not shown.
                 cmbShipTemplate.SelectedValue = printSet.Defaultlogisticsid;
+                // The saved invoice template wins over the preferred one, unless it no longer exists.
+                int invoiceTmpIndex = cmbInvoceTmp.SelectedIndex;
+                cmbInvoceTmp.SelectedValue = printSet.Defaultinvoicetmpid;
+                if (cmbInvoceTmp.SelectedIndex < 0)
+                {
+                    cmbInvoceTmp.SelectedIndex = invoiceTmpIndex;
+                }
                 cmbInvoicePrint.Text = printSet.Invoicetmpprinter;
                 if (printSet.Fixlogisticsprintertotmp)
                 {
