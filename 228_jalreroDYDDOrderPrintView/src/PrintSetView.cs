@@ -167,6 +167,13 @@ namespace jalrero.DYDDOrderPrint.View
 
                 // Ignored by the combo if the saved template id is no longer in listShipTemplate.
                 cmbShipTemplate.SelectedValue = printSet.Defaultlogisticsid;
+                // The saved invoice template wins over the preferred one, unless it no longer exists.
+                int invoiceTmpIndex = cmbInvoceTmp.SelectedIndex;
+                cmbInvoceTmp.SelectedValue = printSet.Defaultinvoicetmpid;
+                if (cmbInvoceTmp.SelectedIndex < 0)
+                {
+                    cmbInvoceTmp.SelectedIndex = invoiceTmpIndex;
+                }
                 cmbInvoicePrint.Text = printSet.Invoicetmpprinter;
                 bool isBandPrinte = printSet.Fixlogisticsprintertotmp;
 
