@@ -172,6 +172,13 @@ namespace jalrero.BBOrderPrint.View
                 }
 
                 this.cmbShipTemplate.SelectedValue = printSet.Defaultlogisticsid;
+                // The saved invoice template wins over the preferred one, unless it no longer exists.
+                int invoiceTmpIndex = this.cmbInvoceTmp.SelectedIndex;
+                this.cmbInvoceTmp.SelectedValue = printSet.Defaultinvoicetmpid;
+                if (this.cmbInvoceTmp.SelectedIndex < 0)
+                {
+                    this.cmbInvoceTmp.SelectedIndex = invoiceTmpIndex;
+                }
 
                 this.cmbInvoicePrint.Text = printSet.Invoicetmpprinter;
                 if (printSet.Fixlogisticsprintertotmp)
