@@ -140,7 +140,8 @@ namespace jalrero.SoldaFen.View
             // The stored state is updated first and the grid afterwards. The second argument is
             // true for the waybill and false for the delivery note in all four handlers.
             this.UpdateLogistiscNoOrDeliveryState(true, true);
-            this.UpdateDgvLogisticsPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -149,7 +150,8 @@ namespace jalrero.SoldaFen.View
         private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, true);
-            this.UpdateDgvLogisticsPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -158,7 +160,8 @@ namespace jalrero.SoldaFen.View
         private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(true, false);
-            this.UpdateDgvDeliveryPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -167,7 +170,8 @@ namespace jalrero.SoldaFen.View
         private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, false);
-            this.UpdateDgvDeliveryPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("未打印");
         }
 
         /// <summary>
