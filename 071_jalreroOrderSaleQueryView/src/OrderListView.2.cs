@@ -605,24 +605,28 @@ namespace jalrero.OrderSaleQuery.View
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
 
@@ -633,8 +637,11 @@ namespace jalrero.OrderSaleQuery.View
         }
 		#endregion
 
+        private bool _printStateSaved;
+
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // Deleted orders are checked before the platform check; either one stops the update
             // before anything is sent.
             if (DecideOrderContainsAbandonOrder())
@@ -653,7 +660,8 @@ namespace jalrero.OrderSaleQuery.View
             {
                 return;
             }
-            if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(shopAndOrderMap, isPrinted, isLogistisc))
+            _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(shopAndOrderMap, isPrinted, isLogistisc);
+            if (_printStateSaved)
             {
                 XtraMessageBox.Show("设置订单打印状态成功！");
             }
