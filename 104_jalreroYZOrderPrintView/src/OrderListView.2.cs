@@ -295,9 +295,10 @@ namespace jalrero.YZOrderPrint.View
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
             // The stored state is set first and the grid cell text second. The grid text is set
-            // even when the update above returns early.
+            // only when the update above saved the state.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -308,7 +309,8 @@ namespace jalrero.YZOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -319,7 +321,8 @@ namespace jalrero.YZOrderPrint.View
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -330,7 +333,8 @@ namespace jalrero.YZOrderPrint.View
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
         /// <summary>
@@ -387,6 +391,8 @@ namespace jalrero.YZOrderPrint.View
             }
         }
 
+        private bool _printStateSaved;
+
         /// <summary>
         /// 右键菜单-设置快递单、发货单状态
         /// </summary>
@@ -394,6 +400,7 @@ namespace jalrero.YZOrderPrint.View
         /// <param name="isLogistisc">是否是设置的快递单，true快递单，false发货单</param>
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // Abandoned orders block the change for the whole selection, not just for the
             // abandoned rows.
             if (DecideOrderContainsAbandonOrder())
@@ -411,6 +418,7 @@ namespace jalrero.YZOrderPrint.View
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
                 bool isSuccess = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = isSuccess;
                 if (isSuccess)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
@@ -424,7 +432,7 @@ namespace jalrero.YZOrderPrint.View
             //如果查询状态不是全部，则批量修改选择的订单的状态
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
             }
         }
 
