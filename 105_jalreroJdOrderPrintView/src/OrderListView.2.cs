@@ -709,8 +709,11 @@ namespace jalrero.JdOrderPrint.View
                 }
             }
         }
+        private bool _printStateSaved;
+
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc, bool isInvoice)
         {  
+            _printStateSaved = false;
             // Abandoned orders stop the whole batch before any state is written.
             if (this.DecideOrderContainsAbandonOrder())
             {
@@ -729,7 +732,8 @@ namespace jalrero.JdOrderPrint.View
             // message instead.
             if (this.cmbPrintState.SelectedValue.ToString() == "-1")
             {
-                if (this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted,isLogistisc,isInvoice))
+                _printStateSaved = this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted,isLogistisc,isInvoice);
+                if (_printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -741,7 +745,7 @@ namespace jalrero.JdOrderPrint.View
             }
             // Under any other filter the result shows through RefreshPrintState removing rows, so
             // no message is shown.
-            this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted,isLogistisc,isInvoice);
+            _printStateSaved = this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted,isLogistisc,isInvoice);
 
         }
         #endregion
