@@ -394,25 +394,29 @@ namespace jalrero.JdOrderPrint.View
 		private void tsbSetLogisticsPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(true, true, false);
-			this.UpdateDgvLogisticsPrintState("已打印");
+			if (this._printStateSaved)
+				this.UpdateDgvLogisticsPrintState("已打印");
 		}
 
 		private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(false, true, false);
-			this.UpdateDgvLogisticsPrintState("未打印");
+			if (this._printStateSaved)
+				this.UpdateDgvLogisticsPrintState("未打印");
 		}
 
 		private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(true, false, false);
-			this.UpdateDgvDeliveryPrintState("已打印");
+			if (this._printStateSaved)
+				this.UpdateDgvDeliveryPrintState("已打印");
 		}
 
 		private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
 		{
 			this.UpdateLogistiscNoOrDeliveryState(false, false, false);
-			this.UpdateDgvDeliveryPrintState("未打印");
+			if (this._printStateSaved)
+				this.UpdateDgvDeliveryPrintState("未打印");
 		}
 
 		private void tsBatchDelete_Click(object sender, EventArgs e)
