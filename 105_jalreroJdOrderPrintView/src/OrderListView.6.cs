@@ -730,9 +730,10 @@ namespace jalrero.JdOrderPrint.View
         private void tsSetLogisticsPrinted_Click_1(object sender, System.EventArgs e)
         {
             // Arguments are (printed, isLogistics, third flag). The grid text is updated right
-            // after the store call, with no check that the update succeeded.
+            // after the store call, when the update succeeded.
             UpdateLogistiscNoOrDeliveryState(true, true, false);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
         /// <summary>
         /// 设置物流未打印
@@ -742,7 +743,8 @@ namespace jalrero.JdOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click_1(object sender, System.EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true, false);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
         #endregion
         #region 发货单打印状态更新
@@ -754,7 +756,8 @@ namespace jalrero.JdOrderPrint.View
         private void tsSetDeliveryPrinted_Click_1(object sender, System.EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
         /// <summary>
         /// 设置发货单未打印
@@ -764,7 +767,8 @@ namespace jalrero.JdOrderPrint.View
         private void tsDeliveryNotPrints_Click(object sender, System.EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
         #endregion
         #endregion
