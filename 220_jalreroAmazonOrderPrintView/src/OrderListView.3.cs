@@ -37,7 +37,8 @@ namespace jalrero.AmazonOrderPrint.View
             // The database is updated before the grid text, so the grid shows the new state only
             // after the stored state has been changed.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -46,7 +47,8 @@ namespace jalrero.AmazonOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -55,7 +57,8 @@ namespace jalrero.AmazonOrderPrint.View
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -64,7 +67,8 @@ namespace jalrero.AmazonOrderPrint.View
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
 
@@ -114,6 +118,8 @@ namespace jalrero.AmazonOrderPrint.View
             }
         }
 
+        private bool _printStateSaved;
+
         /// <summary>
         /// 手动修改订单状态为已打印(设置快递单已打印和未打印、发货单设置已打印和未打印)
         /// </summary>
@@ -121,6 +127,7 @@ namespace jalrero.AmazonOrderPrint.View
         /// <param name="isLogistisc">是快递单(true)还是发货单(false)</param>
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // The voided-order check runs before the selection is read, so a selection that
             // contains a voided order changes nothing.
             if (DecideOrderContainsAbandonOrder())
@@ -138,7 +145,8 @@ namespace jalrero.AmazonOrderPrint.View
             //是否需要根据不同的打印状态来刷新订单列表如果订单列表中打印状态选择全部则不需要刷新重新加载订单
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc))
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                if (_printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -149,7 +157,7 @@ namespace jalrero.AmazonOrderPrint.View
             }
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
             }
         }
 
