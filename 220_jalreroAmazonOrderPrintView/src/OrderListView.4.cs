@@ -469,28 +469,32 @@ namespace jalrero.AmazonOrderPrint.View
             // or not printed, and the second picks the waybill (true) or the delivery bill
             // (false).
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             // Waybill state is stored as not printed, then the grid text follows.
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             // Delivery bill state is stored as printed, then the grid text follows.
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
         {
             // Delivery bill state is stored as not printed, then the grid text follows.
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
         private void tsBatchDelete_Click(object sender, EventArgs e)
