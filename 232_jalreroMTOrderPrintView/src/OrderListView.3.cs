@@ -612,7 +612,8 @@ namespace jalrero.MTOrderPrint.View
             // The database update runs first, then the grid cells are set to the new print state
             // text.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
         #endregion
 
@@ -623,7 +624,8 @@ namespace jalrero.MTOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
         #endregion
 
@@ -634,7 +636,8 @@ namespace jalrero.MTOrderPrint.View
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
         #endregion
 
@@ -645,7 +648,8 @@ namespace jalrero.MTOrderPrint.View
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
         #endregion
 
@@ -694,6 +698,8 @@ namespace jalrero.MTOrderPrint.View
         #endregion
 
         #region 修改已打印未打印状态
+        private bool _printStateSaved;
+
         /// <summary>
         /// 设置快递单的状态
         /// </summary>
@@ -701,6 +707,7 @@ namespace jalrero.MTOrderPrint.View
         /// <param name="isLogistisc">是否是修改快递单的状态(true 快递单 false 发货单)</param>
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // Any abandoned order in the selection stops the whole operation before the ids are
             // collected.
             if (DecideOrderContainsAbandonOrder())
@@ -716,7 +723,8 @@ namespace jalrero.MTOrderPrint.View
             //订单全部（状态为全部）
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc))
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                if (_printStateSaved)
                 {
                     //设置代发货单/运单打印状态成功
                     XtraMessageBox.Show("设置订单打印状态成功！");
@@ -729,7 +737,7 @@ namespace jalrero.MTOrderPrint.View
             }
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
             }
         }
 
