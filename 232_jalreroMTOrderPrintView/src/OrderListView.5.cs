@@ -554,7 +554,8 @@ namespace jalrero.MTOrderPrint.View {
             // before the grid text.
             UpdateLogistiscNoOrDeliveryState(true, true);
 
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -565,7 +566,8 @@ namespace jalrero.MTOrderPrint.View {
         private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e) {
             UpdateLogistiscNoOrDeliveryState(false, true);
 
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -576,7 +578,8 @@ namespace jalrero.MTOrderPrint.View {
         private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e) {
             UpdateLogistiscNoOrDeliveryState(true, false);
 
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -587,7 +590,8 @@ namespace jalrero.MTOrderPrint.View {
         private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e) {
             UpdateLogistiscNoOrDeliveryState(false, false);
 
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
         /// <summary>
