@@ -855,7 +855,8 @@ namespace jalrero.BBOrderPrint.View
             // The state is stored first and then written into the grid cells. RefreshPrintState
             // may remove rows that no longer match the filter.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            this.UpdateDgvLogisticsPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("已打印");
         }
         /// <summary>
         /// 菜单-设置未打印
@@ -865,7 +866,8 @@ namespace jalrero.BBOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            this.UpdateDgvLogisticsPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("未打印");
         }
         /// <summary>
         /// 菜单-已打印快递单
@@ -875,12 +877,14 @@ namespace jalrero.BBOrderPrint.View
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            this.UpdateDgvDeliveryPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("已打印");
         }
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            this.UpdateDgvDeliveryPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("未打印");
         }
         #endregion
         /// <summary>
