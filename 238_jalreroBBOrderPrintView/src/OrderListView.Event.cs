@@ -16,8 +16,11 @@ namespace jalrero.BBOrderPrint.View
     partial class OrderListView
     {
         #region 输单状态
+        private bool _printStateSaved;
+
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             //判断一下选择的是否作废订单
             if (DecideOrderContainsAbandonOrder())
             {
@@ -33,7 +36,8 @@ namespace jalrero.BBOrderPrint.View
             // other filter the state is set without a message.
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIds, isPrinted, isLogistisc))
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIds, isPrinted, isLogistisc);
+                if (_printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -44,7 +48,7 @@ namespace jalrero.BBOrderPrint.View
             }
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIds, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIds, isPrinted, isLogistisc);
             }
         }
         #endregion
