@@ -24,8 +24,11 @@ namespace jalrero.AliC2MOrderPrint.View
 {
 	public partial class OrderListView : XtraUserControl
 	{
+		private bool _printStateSaved;
+
 		private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
 		{
+			_printStateSaved = false;
 			// Abandoned orders block the whole change, so no partial update happens.
 			if (this.DecideOrderContainsAbandonOrder())
 			{
@@ -41,7 +44,8 @@ namespace jalrero.AliC2MOrderPrint.View
 			// call runs silently and its result is ignored.
 			if (this.cmbPrintState.SelectedValue.ToString() == "-1")
 			{
-				if (this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(selectCode, isPrinted, isLogistisc))
+				_printStateSaved = this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(selectCode, isPrinted, isLogistisc);
+				if (_printStateSaved)
 				{
 					XtraMessageBox.Show("设置订单打印状态成功！");
 				}
@@ -52,7 +56,7 @@ namespace jalrero.AliC2MOrderPrint.View
 			}
 			else
 			{
-				this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(selectCode, isPrinted, isLogistisc);
+				_printStateSaved = this.OrderListPresenter.SetLogistiscOrDeliveryPrintState(selectCode, isPrinted, isLogistisc);
 			}
 		}
 		private void tsBatchEovalute_Click(object sender, EventArgs e)
