@@ -261,9 +261,10 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
             // The database state is written first, then the selected rows are relabelled. The
-            // relabel runs even when the update was refused or failed.
+            // relabel runs only when the update succeeded.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -272,7 +273,8 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -299,7 +301,8 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -308,7 +311,8 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
 
         public void UpdateDgvDeliveryPrintState(string StrState)
@@ -326,11 +330,14 @@ namespace jalrero.DYDDOrderPrint.View
             }
         }
 
+        private bool _printStateSaved;
+
         /// <summary>
         ///更新快递状态或发货单状态
         /// </summary>
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             if (DecideOrderContainsAbandonOrder())
             {
                 XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单修改快递单打印状态。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -344,7 +351,8 @@ namespace jalrero.DYDDOrderPrint.View
             // that removes rows that no longer match.
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(SelectedOrdersIdList, isPrinted, isLogistisc))
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(SelectedOrdersIdList, isPrinted, isLogistisc);
+                if (_printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -355,7 +363,7 @@ namespace jalrero.DYDDOrderPrint.View
             }
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(SelectedOrdersIdList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(SelectedOrdersIdList, isPrinted, isLogistisc);
             }
         }
 
