@@ -183,7 +183,8 @@ namespace jalrero.DYDDOrderPrint.View
             // The first flag chooses printed or not printed, the second chooses logistics or
             // delivery.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -192,7 +193,8 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -201,7 +203,8 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -210,7 +213,8 @@ namespace jalrero.DYDDOrderPrint.View
         private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
         #endregion
 
