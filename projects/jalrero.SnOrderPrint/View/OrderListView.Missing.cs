@@ -327,9 +327,10 @@ namespace jalrero.SnOrderPrint.View
         private void tsSetLogisticsPrinted_Click(object sender, EventArgs e)
         {
             // The stored state is set first and the grid cell text second. The grid text is set
-            // even when the update above returns early.
+            // only when the update above saved the state.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
         /// <summary>
         /// 右键菜单-设置快递单状态-未打印
@@ -339,7 +340,8 @@ namespace jalrero.SnOrderPrint.View
         private void tsSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
         /// <summary>
         /// 右键菜单-设置发货单状态
@@ -349,7 +351,8 @@ namespace jalrero.SnOrderPrint.View
         private void tsSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
         /// <summary>
         /// 右键菜单-发货单状态-未打印
@@ -359,7 +362,8 @@ namespace jalrero.SnOrderPrint.View
         private void tsDeliveryNotPrint_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
         /// <summary>
         /// 打印完成后刷新列表快递单和发货单是否已打印信息
@@ -822,7 +826,8 @@ namespace jalrero.SnOrderPrint.View
             // flag means printed and the second chooses the shipping label rather than the
             // delivery note.
             UpdateLogistiscNoOrDeliveryState(true, true);
-            UpdateDgvLogisticsPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("已打印");
         }
         /// <summary>
         /// 手动设置未打快递单
@@ -830,7 +835,8 @@ namespace jalrero.SnOrderPrint.View
         private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, true);
-            UpdateDgvLogisticsPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvLogisticsPrintState("未打印");
         }
         /// <summary>
         /// 手动设置已打发货单
@@ -839,7 +845,8 @@ namespace jalrero.SnOrderPrint.View
         {
 
             UpdateLogistiscNoOrDeliveryState(true, false);
-            UpdateDgvDeliveryPrintState("已打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("已打印");
         }
         /// <summary>
         /// 手动设置未打发货单
@@ -847,7 +854,8 @@ namespace jalrero.SnOrderPrint.View
         private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
         {
             UpdateLogistiscNoOrDeliveryState(false, false);
-            UpdateDgvDeliveryPrintState("未打印");
+            if (_printStateSaved)
+                UpdateDgvDeliveryPrintState("未打印");
         }
         private void tsBatchDelete_Click(object sender, EventArgs e)
         {
@@ -1868,6 +1876,8 @@ namespace jalrero.SnOrderPrint.View
             txtCustomer_3.Text = string.Empty;
             txtSplitCode.Text = string.Empty;
         }
+        private bool _printStateSaved;
+
         /// <summary>
         /// 右键菜单-设置快递单、发货单状态
         /// </summary>
@@ -1875,6 +1885,7 @@ namespace jalrero.SnOrderPrint.View
         /// <param name="isLogistisc">是否是设置的快递单，true快递单，false发货单</param>
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // Abandoned orders block the change for the whole selection, not just for the
             // abandoned rows.
             if (DecideOrderContainsAbandonOrder())
@@ -1892,6 +1903,7 @@ namespace jalrero.SnOrderPrint.View
             if (cmbPrintState.SelectedValue.ToString() == "-1")
             {
                 bool isSuccess = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = isSuccess;
                 if (isSuccess)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
@@ -1905,7 +1917,7 @@ namespace jalrero.SnOrderPrint.View
             //如果查询状态不是全部，则批量修改选择的订单的状态
             else
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
             }
         }
         /// <summary>
