@@ -747,8 +747,11 @@ namespace jalrero.TalvoVia.View
         }
         #endregion
 
+        private bool _printStateSaved;
+
         private void UpdateLogistiscNoOrDeliveryState(bool isPrinted, bool isLogistisc)
         {
+            _printStateSaved = false;
             // The whole batch is refused if any selected order has been abandoned.
             if (DecideOrderContainsAbandonOrder())
             {
@@ -764,7 +767,8 @@ namespace jalrero.TalvoVia.View
             // same call and discard its result.
             if (cmbPrintState.SelectedValue.ToString() == "-1") //当检索的订单状态是全部时，才会触发实时刷新；
             {
-                if (OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc))
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                if (_printStateSaved)
                 {
                     XtraMessageBox.Show("设置订单打印状态成功！");
                 }
@@ -775,7 +779,7 @@ namespace jalrero.TalvoVia.View
             }
             else//当检索的订单状态不是全部时，不会触发实时刷新
             {
-                OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
+                _printStateSaved = OrderListPresenter.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
             }
         }
 
