@@ -136,7 +136,8 @@ namespace jalrero.TalvoVia.View
             // The stored state is updated first and the grid afterwards. The second argument is
             // true for the waybill and false for the delivery note in all four handlers.
             this.UpdateLogistiscNoOrDeliveryState(true, true);
-            this.UpdateDgvLogisticsPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("已打印");
         }
 
         /// <summary>
@@ -145,7 +146,8 @@ namespace jalrero.TalvoVia.View
         private void tsbSetLogisticsNotPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, true);
-            this.UpdateDgvLogisticsPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvLogisticsPrintState("未打印");
         }
 
         /// <summary>
@@ -154,7 +156,8 @@ namespace jalrero.TalvoVia.View
         private void tsbSetDeliveryPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(true, false);
-            this.UpdateDgvDeliveryPrintState("已打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("已打印");
         }
 
         /// <summary>
@@ -163,7 +166,8 @@ namespace jalrero.TalvoVia.View
         private void tsbSetDeliveryNotPrinted_Click(object sender, EventArgs e)
         {
             this.UpdateLogistiscNoOrDeliveryState(false, false);
-            this.UpdateDgvDeliveryPrintState("未打印");
+            if (this._printStateSaved)
+                this.UpdateDgvDeliveryPrintState("未打印");
         }
 
         /// <summary>
