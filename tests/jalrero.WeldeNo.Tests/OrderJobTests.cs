@@ -55,6 +55,38 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// 设置为已打印快递单 (right-click) on an abandoned order chosen under 已作废订单: the tool refuses (选择的订单中包含有已作废的订单…), and
+        /// the order's row keeps the print state that the database keeps.
+        /// </summary>
+        [Fact]
+        public void SettingAnAbandonedOrderPrintedLeavesItsRowAsStored()
+        {
+            StartShellWithTool();
+            string abandoned = EnterOrder("郑十一", "花瓶", 1);
+            IOrderListService service = ObjectGetter.GetService<IOrderListService>();
+            service.AbandonOrder(new List<int> { service.GetOrderByOrderCode(abandoned).Id });
+            Form shell = null;
+            try
+            {
+                OrderListView list = StartList(out shell);
+                ((ComboBox)list.Controls.Find("cmbOrderState", true).Single()).SelectedValue = "4";
+                Choose(list, abandoned);
+                DataGridViewRow row = list.dgvOrderList.SelectedRows.Cast<DataGridViewRow>().Single();
+                object shown = row.Cells["isLogisticsPrinted"].Value;
+
+                Answer(DialogResult.OK);
+                Item(list, "tsSetLogisticsPrinted").PerformClick();
+
+                Assert.Equal(0, service.GetOrderByOrderCode(abandoned).Islogisticsprinted);
+                Assert.Equal(shown, row.Cells["isLogisticsPrinted"].Value);
+            }
+            finally
+            {
+                shell?.Close();
+            }
+        }
+
+        /// <summary>
         /// The tool's start on a fresh install (the shipped Update/updateConfig.xml, no upgrade done yet) runs no 4.3.2 upgrade: the kept
         /// waybill start numbers (bill_logisticsNo) stay as they are over two more starts.
         /// </summary>
