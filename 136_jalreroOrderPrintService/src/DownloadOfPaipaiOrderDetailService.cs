@@ -405,6 +405,13 @@ namespace jalrero.OrderPrint.Service
                 }
 
             }
+            else
+            {
+                Log.WriteLog("TradesSoldGetResponse请求失败");
+                Log.WriteLog(response.Body);
+                message.IsOk = false;
+                message.ErrorMessage = "TradesSoldGetResponse请求失败";
+            }
         }
         #endregion
         #endregion
