@@ -104,8 +104,8 @@ namespace jalrero.SelveFenOrderPrint.Service
             int mProcessorCount = Environment.ProcessorCount * 2 + 2;
             semaphore = new Semaphore(mProcessorCount, mProcessorCount); //设置信号量允许的线程数
             _currentNum = 0;
-            // _stopThread is true while a download may continue. SaveOrder stops when it reads
-            // false, which only Stop's catch block sets.
+            // _stopThread is true while a download may continue. SaveOrder and the page loop stop
+            // when they read false, which Stop sets.
             _stopThread = true;
             _message = new DownloadMessage();
             // The thread and wait-handle collections are replaced for each download, so that Stop
@@ -295,8 +295,7 @@ namespace jalrero.SelveFenOrderPrint.Service
         }
 
         /// <summary>
-        /// This returns false only when fetching or saving throws. A null response is still counted
-        /// as a success although nothing is saved.
+        /// This returns false when fetching or saving throws, or when no response is returned.
         /// </summary>
         private bool SaveOrderDetailByCode(string code, int shopId, bool isCover)
         {
@@ -315,6 +314,10 @@ namespace jalrero.SelveFenOrderPrint.Service
                     _downLoadOrderDetailDao.SaveOrder(sysShop, response.Order, districtIdAndCompanyId);
 
 
+                }
+                else
+                {
+                    return false;
                 }
 
             }
@@ -452,7 +455,7 @@ namespace jalrero.SelveFenOrderPrint.Service
                 int totalResults = 0;
                 totalResults = DataConvert.ToInt(orderList.TotalNum);
                 long totalCount = DataConvert.ToLong(Math.Ceiling((decimal)totalResults / (decimal)request.PageSize));
-                for (int j = 1; j <= totalCount; j++)
+                for (int j = 1; j <= totalCount && _stopThread; j++)
                 {
                     int guoqiOrder = 0;
                     request.PageNum = j;
@@ -657,7 +660,17 @@ namespace jalrero.SelveFenOrderPrint.Service
                         }
                         if (order != null)
                         {
-                            GetOrderDetail(_sysShop, order);
+                            // A failed order is logged and skipped, and the worker moves on to
+                            // the next one.
+                            try
+                            {
+                                GetOrderDetail(_sysShop, order);
+                            }
+                            catch (Exception ex)
+                            {
+                                Renrafen.CommonUtil.Log.WriteLog("保存订单失败,原因：" + ex.ToString());
+                                continue;
+                            }
                             // The counter and the progress event are serialized across workers.
                             // ProgressChanged is therefore raised on a worker thread, not on the
                             // UI thread.
@@ -671,8 +684,8 @@ namespace jalrero.SelveFenOrderPrint.Service
                 }
                 catch (Exception ex)
                 {
-                    // An exception skips the rest of this worker's orders. They are logged once
-                    // and never retried.
+                    // An exception outside a single order's fetch and save ends this worker. It is
+                    // logged once and never retried.
                     Renrafen.CommonUtil.Log.WriteLog("保存订单失败,原因：" + ex.ToString());
                 }
                 finally
@@ -775,7 +788,10 @@ namespace jalrero.SelveFenOrderPrint.Service
                     this.SaveOrderDetail(downLoadMessage, request, orderConditionEntity.ShopId, true);
                 }
                 //保存订单修改时间
-                ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(orderConditionEntity.ShopId), tempend.ToString("yyyy-MM-dd HH:mm:ss"));
+                if (downLoadMessage.IsOk)
+                {
+                    ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(orderConditionEntity.ShopId), tempend.ToString("yyyy-MM-dd HH:mm:ss"));
+                }
             }
             catch (Exception ex)
             {
