@@ -19,8 +19,8 @@ namespace jalrero.SnOrderPrint.Service
         IOrderListService _Service;
         private int _curIndex, _totalCount,_successCount,_failCount;
         /// <summary>
-        /// The state list is never cleared, so entries from an earlier batch stay in it and are
-        /// reported again with the next one.
+        /// The state list is replaced at the start of each batch, so each batch reports only its
+        /// own entries.
         /// </summary>
         private List<SendItemStateEntity> listSendState = new List<SendItemStateEntity>();
         private bool _isRun;
@@ -44,6 +44,7 @@ namespace jalrero.SnOrderPrint.Service
             _curIndex = 0;
             _successCount = 0;
             _failCount = 0;
+            listSendState = new List<SendItemStateEntity>();
             _isRun = true;
             // The total must be set before the thread starts, because progress reports and the
             // completion check compare against it.
@@ -136,11 +137,12 @@ namespace jalrero.SnOrderPrint.Service
             catch (Exception ex)
             {
                 Log.WriteLog(ex.Message);
+                FireUpdateFinishedSafe(listSendState);
             }
             finally
             {
                 // The finally block aborts the worker thread whatever the outcome. An exception is
-                // logged by message only, and no finished event is raised for it.
+                // logged by message only, and the partial results are reported as finished.
                 Thread.CurrentThread.Abort();
             }
         }
