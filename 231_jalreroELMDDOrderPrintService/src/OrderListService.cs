@@ -1114,8 +1114,9 @@ namespace jalrero.ELMDDOrderPrint.Service
             tempBean.Name = showMessage;
             tempBean.Value = "-1";
             companyList.Add(tempBean);
-            // dtDistrict is not null-checked here, so a null table throws even though the check
-            // above allows for null.
+            // dtDistrict is read here only when it is not null, as the check above allows for
+            // null.
+            if (dtDistrict != null)
             foreach (DataRow dr in dtDistrict.Rows)
             {
                 Sys_shipCompany company = null;
