@@ -448,8 +448,9 @@ namespace jalrero.SnOrderPrint.Service
                     Value = "-1"
                 }
                 );
-            // dt is dereferenced here even when the check above found it null or empty. Only the
-            // message text depends on that check.
+            // dt is read here only when the dao returned a table; the message text depends on the
+            // check above.
+            if (dt != null)
             foreach (DataRow row in dt.Rows)
             {
                 Sys_shipCompany ship = null;
