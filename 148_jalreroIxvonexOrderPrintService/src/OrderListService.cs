@@ -511,6 +511,7 @@ namespace jalrero.IxvonexOrderPrint.Service
 
             // The tip entry with value -1 always goes first and the "未设置策略订单" entry with value -2
             // always goes last, so the real company ids sit between two negative sentinel values.
+            if (dt != null)
             foreach (DataRow dr in dt.Rows)
             {
                 // The company name from the previous row is still held in shipName, so a row whose
