@@ -1748,6 +1748,7 @@ namespace jalrero.PDDOrderPrint.Service
             bean1.Name = defaultStr;
             bean1.Value = "-1";
             list.Add(bean1);
+            if (dataTable != null)
             foreach (DataRow dr in dataTable.Rows)
             {
                 code = string.Empty;
