@@ -443,7 +443,7 @@ namespace jalrero.AliC2MOrderPrint.Service
                     Log.WriteLog(rep.SubErrMsg);
                     // A quota error is turned into a readable message that tells the seller how to
                     // get a higher limit. Any other error text is passed through unchanged.
-                    if (rep.SubErrMsg.Contains("解密超过额度"))
+                    if (rep.SubErrMsg != null && rep.SubErrMsg.Contains("解密超过额度"))
                     {
                         ErrorMsg = "解密超过额度，请商家用主账号登录申请提额：https://myseller.taobao.com/home.htm/merchant-intimity-console";
                     }
