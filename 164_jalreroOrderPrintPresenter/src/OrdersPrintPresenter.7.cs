@@ -232,7 +232,7 @@ namespace jalrero.OrderPrint.Presenter
             else if (resp != null)
             {
                 Log.WriteLog(resp.SubErrMsg);
-                if (resp.SubErrMsg.Contains("解密超过额度"))
+                if (resp.SubErrMsg != null && resp.SubErrMsg.Contains("解密超过额度"))
                 {
                     ErrorMsg = "解密超过额度，请商家用主账号登录申请提额：https://myseller.taobao.com/home.htm/merchant-intimity-console";
                 }
