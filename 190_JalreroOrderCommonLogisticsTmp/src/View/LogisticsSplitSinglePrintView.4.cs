@@ -270,7 +270,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 Log.WriteLog(response.SubErrMsg);
                 // A quota error gets a fixed message that tells the seller to request a higher
                 // limit.
-                if (response.SubErrMsg.Contains("解密超过额度"))
+                if (response.SubErrMsg != null && response.SubErrMsg.Contains("解密超过额度"))
                 {
                     ErrorMsg = "解密超过额度，请商家用主账号登录申请提额：https://myseller.taobao.com/home.htm/merchant-intimity-console";
                 }
