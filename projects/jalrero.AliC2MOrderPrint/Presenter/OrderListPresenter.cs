@@ -1921,7 +1921,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             else if (response != null)
             {
                 Log.WriteLog(response.SubErrMsg);
-                if (response.SubErrMsg.Contains("解密超过额度"))
+                if (response.SubErrMsg != null && response.SubErrMsg.Contains("解密超过额度"))
                 {
                     ErrorMsg = "解密超过额度，请商家用主账号登录申请提额：https://myseller.taobao.com/home.htm/merchant-intimity-console";
                 }
