@@ -159,8 +159,6 @@ namespace jalrero.SoldaFen.Service
                     }
                     catch (Exception ex)
                     {
-                        if (CheckProgressChanged != null)
-                            CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + orders[i].Id + "失败:" + ex);
                     }
                     // Both threads raise the counter, so it is changed under the shared lock; the
