@@ -267,7 +267,6 @@ namespace jalrero.MTOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单" + ",已删除 0" + " 条，" + "剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex.ToString());
                     }
                     // The increment and the report happen together under the lock, so the two
