@@ -284,7 +284,6 @@ namespace jalrero.AliC2MOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex);
                     }
 
