@@ -207,7 +207,6 @@ namespace jalrero.DOUYINOrderPrint.Service
                     }
                     catch (Exception exa)
                     {
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
                         Renrafen.CommonUtil.Log.WriteLog("删除订单" + orderList[i].Id + "失败:" + exa);
                     }
                     // Both threads increment the shared counter, and the lock keeps that increment
