@@ -212,9 +212,7 @@ namespace jalrero.OrderSaleCount.Service
                     }
                     catch (Exception ex)
                     {
-                        // A failed delete still reports progress with fixed placeholder text. The
-                        // counter below is incremented for it as well.
-                        CheckProgressChanged(0, "共 " + 100 + " 条订单,已删除 " + 0 + " 条，剩余 " + 0 + "条!");
+                        // A failed delete is logged and still counted by the counter below.
                         Log.WriteLog("删除订单" + deleteOrders[i].Id + "失败:" + ex);
 
                     }
