@@ -89,13 +89,15 @@ namespace Renrafen.ToolBox.Service.Upgrade
         {
             get
             {
-                if (_downloadFile != null)
+                DownloadFile downloadFile = _downloadFile;
+                UpgradeFile upgradeFile = _upgradeFile;
+                if (downloadFile != null)
                 {
-                    return _curOpe + "(" + _downloadFile.TotalSize.ToString() + "/" + _downloadFile.CurSize.ToString() + ")";
+                    return _curOpe + "(" + downloadFile.TotalSize.ToString() + "/" + downloadFile.CurSize.ToString() + ")";
                 }
-                else if (_upgradeFile != null)
+                else if (upgradeFile != null)
                 {
-                    return _curOpe + "/" + _upgradeFile.UpgradeFileList.Count.ToString() + ")";
+                    return _curOpe + "/" + upgradeFile.UpgradeFileList.Count.ToString() + ")";
                 }
                 else
                 {
