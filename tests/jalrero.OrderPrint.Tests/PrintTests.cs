@@ -194,5 +194,24 @@ namespace jalrero.OrderPrint.Tests
                 Assert.Equal("张三", site.Order(first).Receivername);
             }
         }
+
+        /// <summary>
+        /// 打印提货单 of orders one of which belongs to a shop since deleted: the other orders' products are listed.
+        /// </summary>
+        [Fact]
+        public void BillOfLoadingOfAnOrderWhoseShopIsGoneListsTheOtherOrders()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                Shell.Start(new Sys_shop { Id = 1, Name = "小店", Sysid = 1 });
+                Bill_order kept = site.Order(site.AddOrder("3011", "张三", 40m, "T恤", 20m, 2));
+                Bill_order gone = site.Order(site.AddOrder("3012", "李四", 60m, "短裤", 20m, 3));
+                gone.Shopid = 2;
+
+                IList<Bill_orderProduct> products = ObjectGetter.GetService<IBillOfLoadingService>().GetBillProdect(new List<Bill_order> { kept, gone });
+
+                Assert.Equal("T恤", products.Single().Productname);
+            }
+        }
     }
 }
