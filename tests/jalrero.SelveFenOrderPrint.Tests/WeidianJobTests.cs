@@ -257,6 +257,27 @@ namespace jalrero.SelveFenOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印发货单 of an order whose goods have no picture: the note is printed all the same.
+        /// </summary>
+        [Fact]
+        public void PrintDelivery_OfGoodsWithNoPicture_WritesTheOrdersNote()
+        {
+            _market.Put("weidian", "orders", "[" + Order("79001", "pay", 30).Replace("https://si.geilicdn.com/bwb701.jpg", "") + "]");
+            IToolPresenter presenter = ObjectGetter.GetPresenter<IToolPresenter>();
+            Bill_order order = DownloadAll(presenter)[0];
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "发货单.grf"), "<Report><DetailGrid><Field Name=\"ordernos\" DBFieldName=\"ordernos\"/></DetailGrid></Report>");
+            string printDir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printDir);
+            string[] before = Directory.GetFiles(printDir);
+
+            presenter.PrintDelivery(Ids(order), "发货单", "打印机1", false);
+
+            Assert.Contains("ordernos = 79001", File.ReadAllText(Directory.GetFiles(printDir).Except(before).Single()));
+        }
+
+        /// <summary>
         /// 导出订单: a row per order with the export fields of the script, named as they are set.
         /// </summary>
         [Fact]
