@@ -364,6 +364,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     Thread.Sleep(1000);
                 }
             }
+            // An empty tracking number keeps the order's existing logistics number.
+            if (string.IsNullOrEmpty(tracking_number))
+            {
+                tracking_number = order.Logisticsno;
+            }
 
             //面单数据
             GetOrderLogisticsRequest r2 = new GetOrderLogisticsRequest();
