@@ -279,9 +279,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         Renrafen.CommonUtil.Log.WriteLog(exception);
                                     }
                                     // The CheckPddKY carriers keep the parent waybill as the
-                                    // order's number. CodingMapping receives the child code here,
-                                    // but the assignment below then overwrites it with the value
-                                    // parsed from print data.
+                                    // order's number, and CodingMapping receives the child code
+                                    // here. Other carriers take it from the print data below.
                                     if (this.PrintCommonPresenter.CheckPddKY(order.Logisticscompany))
                                     {
                                         order.Logisticsno = module.parent_waybill_code;
@@ -296,7 +295,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     order.Ver = ver;
                                     // All parsed fields are written even when empty. This clears
                                     // values left from an earlier label on the same order object.
-                                    order.CodingMapping = codingMapping;
+                                    if (!this.PrintCommonPresenter.CheckPddKY(order.Logisticscompany))
+                                        order.CodingMapping = codingMapping;
                                     order.CodingMappingOut = codingMappingOut;
                                     order.LimitTypeCode = limitTypeCode;
                                     order.PayType = payType;
