@@ -2119,8 +2119,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
         /// <summary>
         /// Must-accept version of GetANResponse, used for addresses the normal interface rejects.
-        /// On success it returns the resultInfo JSON. On rejection it returns the full reply, and
-        /// on no reply or an exception it returns an empty string.
+        /// On success it returns the resultInfo JSON. On rejection it returns the full reply, on
+        /// no reply an empty string, and on an exception a JSON object whose "resultInfo" holds
+        /// the error text.
         /// </summary>
         public string GetANMustResponse(Bill_orders order, string customerCode, int sysId, string ordercode)
         {
@@ -2191,14 +2192,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             catch (Exception)
             {
                 Log.WriteLog("获取安能时出现系统错误，连接服务器超时或其他原因");
+                resultInfo = JsonConvert.SerializeObject(new { resultInfo = "连接服务器超时或其他原因" });
             }
             return resultInfo;
         }
 
         /// <summary>
         /// Normal 安能 request. zdyShortAddress gets the receiver's province, city and area as a
-        /// fallback label address. The return values follow the same rules as GetANMustResponse,
-        /// except that an exception returns a JSON object whose "resultInfo" holds the error text.
+        /// fallback label address. The return values follow the same rules as GetANMustResponse.
         /// </summary>
         public string GetANResponse(Bill_orders order, string customerCode, int sysId, string ordercode, ref string zdyShortAddress)
         {
