@@ -54,6 +54,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             Assert.NotEqual(string.Empty, presenter.tmsWaybillDiscard("YTO", "100000000001"));
         }
 
+        /// <summary>An order printed before as a package, last in the batch: the orders before it still get their numbers.</summary>
+        [Fact]
+        public void TheOrdersBeforeAPackagePrintedLastGetTheirNumbers()
+        {
+            string data;
+            Session db = ProviderAndOrder(out data);
+            db.ExecuteNonQuery("insert into bill_order (ordercode, shopid, logisticsno, logisticscompanyid, logisticsprinttmpname, receivername, receivermobile, receiverdistrict, receiverstreetaddress, deliveryaddressid, productname, payment, isPackage)"
+                + " values ('T7002', 0, '100000000009', 3, '圆通电子面单', '张收', '13600000000', '浙江省 杭州市 西湖区', '文三路8号', 1, '蓝色T恤', 20, 1)");
+
+            ObjectGetter.GetPresenter<ITmsWaybillCodeGetPresenter>().TMSPrint(new Dictionary<string, IList<Bill_orders>>
+            {
+                { "1", new List<Bill_orders> { db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "T7001") } },
+                { "2", new List<Bill_orders> { db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "T7002") } }
+            }, false, 1, false, null);
+
+            Assert.Equal("100000000001", db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "T7001").Logisticsno);
+        }
+
         /// <summary>
         /// 回收单号 of the e-waybill number window (CancelLogiscticsNoPresenter, opened from 电子面单数量) for a number of the shop-less
         /// cainiao type: the discard at the stand-in and the order without the number.
