@@ -86,6 +86,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             Assert.Equal(4, (int)JArray.Parse(File.ReadAllText(Path.Combine(_data, "accounts.json")))[0]["Balance"]);
         }
 
+        /// <summary>A factory order printed before as a package, last in the batch: the order before it still gets its number.</summary>
+        [Fact]
+        public void TheFactoryOrderBeforeAPackagePrintedLastGetsItsNumber()
+        {
+            Session db = DzmdSite.NewOrderDb(57);
+            int shopId = Shop(57, "t9101", 9101);
+            Bill_orders order = Order(db, shopId, "FD1");
+            Order(db, shopId, "FD2");
+            db.ExecuteNonQuery("update bill_order set isPackage = 1, logisticsno = '100000000009' where ordercode = 'FD2'");
+
+            ObjectGetter.GetPresenter<IPddWaybillCodeGetPresenter>().PddCJDDWaybillPrint(new Dictionary<string, IList<Bill_orders>>
+            {
+                { "1", new List<Bill_orders> { order } }, { "2", new List<Bill_orders> { db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "FD2") } }
+            }, false, 57, false, null);
+
+            Assert.Equal("100000000001", db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "FD1").Logisticsno);
+        }
+
         [Fact]
         public void TheDiscardOfAFactoryNumberFreesItInTheShopsAccount()
         {
