@@ -231,12 +231,12 @@ namespace jalrero.DYDDOrderPrint.Dao
                     foreach (Bill_orderProduct product in productList)
                     {
                         // Products sharing an online SKU key collapse into one row: the count goes
-                        // up by one per duplicate line (not by that line's Nums) and the totals
+                        // up by each duplicate line's Nums and the totals
                         // are summed. The first entity in the dictionary is modified in place.
                         if (dicProduct.ContainsKey(product.Skuonlinekey))
                         {
                             Bill_orderProduct orderProduct = dicProduct[product.Skuonlinekey];
-                            orderProduct.Nums = orderProduct.Nums + 1;
+                            orderProduct.Nums = orderProduct.Nums + product.Nums;
                             dicProduct[product.Skuonlinekey].Totalprice = dicProduct[product.Skuonlinekey].Totalprice + product.Totalprice;
                         }
                         else
