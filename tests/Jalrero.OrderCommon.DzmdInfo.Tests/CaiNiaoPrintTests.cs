@@ -60,5 +60,36 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             // the page index of the batch is kept with the order
             Assert.Equal(1, printed.PrintPageIndex);
         }
+
+        [Fact]
+        public void ThePagesBeforeALastOrderWithoutANumberAreStillPrinted()
+        {
+            Session db = DzmdSite.NewOrderDb(59);
+            db.ExecuteNonQuery("insert into bill_deliveryAddress (shopid, contact, province, city, district, streetaddress, mobile) values (3, '王发货', '上海', '上海市', '青浦区', '华新镇1号', '13900000000')");
+            db.ExecuteNonQuery("insert into bill_order (ordercode, shopid, logisticsno, logisticscompanyid, logisticsprinttmpname, receivername, receivermobile, receiverstreetaddress, deliveryaddressid, printConfig, printCount, CNShopID)"
+                + " values ('C2101', 3, '100000000031', 4, '中通电子面单', '李收', '13700000000', '文三路9号', 1, 'cfg', 0, 3), ('C2102', 3, '', 4, '中通电子面单', '赵收', '13600000000', '文二路8号', 1, 'cfg', 0, 3)");
+            Session common = new Session(DbTypeEnum.Sqlite, CommonData.CommonConnString);
+            common.ExecuteNonQuery("create table if not exists sys_shipTemplate (id integer primary key autoincrement, shipTemplateName nvarchar(200), isBase bit default 0, leftOffSet float, topOffSet float,"
+                + " CNPrintEncryptionString ntext, CNPrintPrdInfo nvarchar(1000))");
+            common.ExecuteNonQuery("delete from sys_shipTemplate");
+            common.ExecuteNonQuery("insert into sys_shipTemplate (shipTemplateName, isBase, leftOffSet, topOffSet, CNPrintEncryptionString) values ('中通电子面单', 0, 0, 0, 'encrypted-template')");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "ShipTemplate", "user_id_3", "880001");
+            string printFolder = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(printFolder);
+            var before = new HashSet<string>(Directory.GetFiles(printFolder));
+
+            // the second order has no number yet, so it gets no page; the first one's page is printed all the same
+            var dic = new Dictionary<string, IList<Bill_orders>>
+            {
+                { "1", new List<Bill_orders> { db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "C2101") } },
+                { "2", new List<Bill_orders> { db.GetFristEntityByWhere<Bill_orders>("ordercode={0}", "C2102") } }
+            };
+            string message = "";
+            ObjectGetter.GetService<ICaiNiaoPrintSetService>().CaiNiaoPrintNew(dic, true, "中通打印机", 59, ref message, new Dictionary<string, Dictionary<int, Dictionary<string, int>>>());
+
+            Assert.Equal("", message);
+            string job = File.ReadAllText(Directory.GetFiles(printFolder).Single(f => !before.Contains(f)));
+            Assert.Contains("ali_waybill_waybill_code = 100000000031", job);
+        }
     }
 }
