@@ -347,23 +347,22 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 if (jsonObj != null)
                                 {
-                                    // Indexing a missing key returns null, and indexing that null
-                                    // again throws. These paths must therefore be present in every
-                                    // plain response.
-                                    if ((JValue)jsonObj["data"]["routingInfo"]["consolidation"]["name"] != null)
-                                        packageCenterName = DataConvert.ToString(((JValue)jsonObj["data"]["routingInfo"]["consolidation"]["name"]).Value);
-                                    if ((JValue)jsonObj["data"]["routingInfo"]["consolidation"]["code"] != null)
-                                        packageCenterCode = DataConvert.ToString(((JValue)jsonObj["data"]["routingInfo"]["consolidation"]["code"]).Value);
-                                    if ((JValue)jsonObj["data"]["routingInfo"]["origin"]["name"] != null)
-                                        shippingBranchName = DataConvert.ToString(((JValue)jsonObj["data"]["routingInfo"]["origin"]["name"]).Value);
-                                    if ((JValue)jsonObj["data"]["routingInfo"]["origin"]["code"] != null)
-                                        shippingBranchCode = DataConvert.ToString(((JValue)jsonObj["data"]["routingInfo"]["origin"]["code"]).Value);
-                                    if ((JValue)jsonObj["data"]["routingInfo"]["sortation"]["name"] != null)
-                                        shortAddress = DataConvert.ToString(((JValue)jsonObj["data"]["routingInfo"]["sortation"]["name"]).Value);
-                                    if ((JValue)jsonObj["data"]["routingInfo"]["routeCode"] != null)
-                                        routeCode = DataConvert.ToString(((JValue)jsonObj["data"]["routingInfo"]["routeCode"]).Value);
-                                    if ((JValue)jsonObj["data"]["shippingOption"]["code"] != null)
-                                        shippingCode = DataConvert.ToString(((JValue)jsonObj["data"]["shippingOption"]["code"]).Value);
+                                    // Each path is read as a whole, so a missing section leaves the
+                                    // value empty.
+                                    if ((JValue)jsonObj.SelectToken("data.routingInfo.consolidation.name") != null)
+                                        packageCenterName = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.routingInfo.consolidation.name")).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.routingInfo.consolidation.code") != null)
+                                        packageCenterCode = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.routingInfo.consolidation.code")).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.routingInfo.origin.name") != null)
+                                        shippingBranchName = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.routingInfo.origin.name")).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.routingInfo.origin.code") != null)
+                                        shippingBranchCode = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.routingInfo.origin.code")).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.routingInfo.sortation.name") != null)
+                                        shortAddress = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.routingInfo.sortation.name")).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.routingInfo.routeCode") != null)
+                                        routeCode = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.routingInfo.routeCode")).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.shippingOption.code") != null)
+                                        shippingCode = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.shippingOption.code")).Value);
                                     //速递给付提取方式
                                     try
                                     {
@@ -376,8 +375,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     catch (Exception)
                                     {
                                     }
-                                    if ((JValue)jsonObj["data"]["shippingOption"]["title"] != null)
-                                        shippingTitle = DataConvert.ToString(((JValue)jsonObj["data"]["shippingOption"]["title"]).Value);
+                                    if ((JValue)jsonObj.SelectToken("data.shippingOption.title") != null)
+                                        shippingTitle = DataConvert.ToString(((JValue)jsonObj.SelectToken("data.shippingOption.title")).Value);
                                 }
                             }
 
