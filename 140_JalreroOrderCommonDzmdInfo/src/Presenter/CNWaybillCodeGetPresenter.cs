@@ -1283,41 +1283,40 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                         else if (obj != null)
                         {
-                            // Indexing a missing JSON node returns null, and indexing into that
-                            // null throws. These chained lookups assume the routing and shipping
-                            // nodes are present. Only the promise-type lookup below is wrapped in
+                            // The routing and shipping nodes are read by path, so a missing node
+                            // leaves the value empty. The promise-type lookup below is wrapped in
                             // try.
-                            JValue packageCenterName1 = (JValue)obj["data"]["routingInfo"]["consolidation"]["name"];
+                            JValue packageCenterName1 = (JValue)obj.SelectToken("data.routingInfo.consolidation.name");
                             if (packageCenterName1 != null)
                             {
                                 packageCenterName = DataConvert.ToString(packageCenterName1.Value);
                             }
-                            JValue packageCenterCode1 = (JValue)obj["data"]["routingInfo"]["consolidation"]["code"];
+                            JValue packageCenterCode1 = (JValue)obj.SelectToken("data.routingInfo.consolidation.code");
                             if (packageCenterCode1 != null)
                             {
                                 packageCenterCode = DataConvert.ToString(packageCenterCode1.Value);
                             }
-                            JValue shortAddress1 = (JValue)obj["data"]["routingInfo"]["origin"]["name"];
+                            JValue shortAddress1 = (JValue)obj.SelectToken("data.routingInfo.origin.name");
                             if (shortAddress1 != null)
                             {
                                 shortAddress = DataConvert.ToString(shortAddress1.Value);
                             }
-                            JValue shippingBranchCode1 = (JValue)obj["data"]["routingInfo"]["origin"]["code"];
+                            JValue shippingBranchCode1 = (JValue)obj.SelectToken("data.routingInfo.origin.code");
                             if (shippingBranchCode1 != null)
                             {
                                 shippingBranchCode = DataConvert.ToString(shippingBranchCode1.Value);
                             }
-                            JValue shippingBranchName1 = (JValue)obj["data"]["routingInfo"]["sortation"]["name"];
+                            JValue shippingBranchName1 = (JValue)obj.SelectToken("data.routingInfo.sortation.name");
                             if (shippingBranchName1 != null)
                             {
                                 shippingBranchName = DataConvert.ToString(shippingBranchName1.Value);
                             }
-                            JValue distributeCode1 = (JValue)obj["data"]["routingInfo"]["routeCode"];
+                            JValue distributeCode1 = (JValue)obj.SelectToken("data.routingInfo.routeCode");
                             if (distributeCode1 != null)
                             {
                                 distributeCode = DataConvert.ToString(distributeCode1.Value);
                             }
-                            JValue shipCode1 = (JValue)obj["data"]["shippingOption"]["code"];
+                            JValue shipCode1 = (JValue)obj.SelectToken("data.shippingOption.code");
                             if (shipCode1 != null)
                             {
                                 shippingCode = DataConvert.ToString(shipCode1.Value);
@@ -1334,7 +1333,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 Log.WriteLog("读取返回shippingService错误");
                             }
-                            JValue shippingTitle1 = (JValue)obj["data"]["shippingOption"]["title"];
+                            JValue shippingTitle1 = (JValue)obj.SelectToken("data.shippingOption.title");
                             if (shippingTitle1 != null)
                             {
                                 shippingTitle = DataConvert.ToString(shippingTitle1.Value);
@@ -1856,37 +1855,37 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                         else if (obj != null)
                         {
-                            JValue packageCenterName1 = (JValue)obj["data"]["routingInfo"]["consolidation"]["name"];
+                            JValue packageCenterName1 = (JValue)obj.SelectToken("data.routingInfo.consolidation.name");
                             if (packageCenterName1 != null)
                             {
                                 packageCenterName = DataConvert.ToString(packageCenterName1.Value);
                             }
-                            JValue packageCenterCode1 = (JValue)obj["data"]["routingInfo"]["consolidation"]["code"];
+                            JValue packageCenterCode1 = (JValue)obj.SelectToken("data.routingInfo.consolidation.code");
                             if (packageCenterCode1 != null)
                             {
                                 packageCenterCode = DataConvert.ToString(packageCenterCode1.Value);
                             }
-                            JValue shortAddress1 = (JValue)obj["data"]["routingInfo"]["origin"]["name"];
+                            JValue shortAddress1 = (JValue)obj.SelectToken("data.routingInfo.origin.name");
                             if (shortAddress1 != null)
                             {
                                 shortAddress = DataConvert.ToString(shortAddress1.Value);
                             }
-                            JValue shippingBranchCode1 = (JValue)obj["data"]["routingInfo"]["origin"]["code"];
+                            JValue shippingBranchCode1 = (JValue)obj.SelectToken("data.routingInfo.origin.code");
                             if (shippingBranchCode1 != null)
                             {
                                 shippingBranchCode = DataConvert.ToString(shippingBranchCode1.Value);
                             }
-                            JValue shippingBranchName1 = (JValue)obj["data"]["routingInfo"]["sortation"]["name"];
+                            JValue shippingBranchName1 = (JValue)obj.SelectToken("data.routingInfo.sortation.name");
                             if (shippingBranchName1 != null)
                             {
                                 shippingBranchName = DataConvert.ToString(shippingBranchName1.Value);
                             }
-                            JValue distributeCode1 = (JValue)obj["data"]["routingInfo"]["routeCode"];
+                            JValue distributeCode1 = (JValue)obj.SelectToken("data.routingInfo.routeCode");
                             if (distributeCode1 != null)
                             {
                                 distributeCode = DataConvert.ToString(distributeCode1.Value);
                             }
-                            JValue shipCode1 = (JValue)obj["data"]["shippingOption"]["code"];
+                            JValue shipCode1 = (JValue)obj.SelectToken("data.shippingOption.code");
                             if (shipCode1 != null)
                             {
                                 shippingCode = DataConvert.ToString(shipCode1.Value);
@@ -1904,7 +1903,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                             }
 
-                            JValue shippingTitle1 = (JValue)obj["data"]["shippingOption"]["title"];
+                            JValue shippingTitle1 = (JValue)obj.SelectToken("data.shippingOption.title");
                             if (shippingTitle1 != null)
                             {
                                 shippingTitle = DataConvert.ToString(shippingTitle1.Value);
@@ -2346,7 +2345,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 if (result.Result != null && result.Result.Success)
                 {
                     var resourceItems = result.Result.ResourceList;
-                    foreach (var item in resourceItems)
+                    foreach (var item in resourceItems ?? new List<CainiaoCloudprintIsvResourcesGetResponse.IsvResourceDoDomain>())
                     {
                         // Resources are told apart by their exact display name, so renaming a
                         // resource on the platform makes it unreachable here.
@@ -2387,9 +2386,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             ylBigUrl = item.ResourceUrl;
                         }
                     }
-                    // After the name matching, the main custom-area URL is overwritten with the
-                    // first resource in the list.
-                    if(resourceItems != null && resourceItems.Count > 0)
+                    // When no resource matched the custom-area name, the main custom-area URL is
+                    // the first resource in the list.
+                    if(string.IsNullOrEmpty(isvTemplateUrl) && resourceItems != null && resourceItems.Count > 0)
                     {
                         isvTemplateUrl = resourceItems[0].ResourceUrl;
                     }
@@ -2988,37 +2987,37 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         }
                         else if (obj != null)
                         {
-                            JValue packageCenterName1 = (JValue)obj["data"]["routingInfo"]["consolidation"]["name"];
+                            JValue packageCenterName1 = (JValue)obj.SelectToken("data.routingInfo.consolidation.name");
                             if (packageCenterName1 != null)
                             {
                                 packageCenterName = DataConvert.ToString(packageCenterName1.Value);
                             }
-                            JValue packageCenterCode1 = (JValue)obj["data"]["routingInfo"]["consolidation"]["code"];
+                            JValue packageCenterCode1 = (JValue)obj.SelectToken("data.routingInfo.consolidation.code");
                             if (packageCenterCode1 != null)
                             {
                                 packageCenterCode = DataConvert.ToString(packageCenterCode1.Value);
                             }
-                            JValue shortAddress1 = (JValue)obj["data"]["routingInfo"]["origin"]["name"];
+                            JValue shortAddress1 = (JValue)obj.SelectToken("data.routingInfo.origin.name");
                             if (shortAddress1 != null)
                             {
                                 shortAddress = DataConvert.ToString(shortAddress1.Value);
                             }
-                            JValue shippingBranchCode1 = (JValue)obj["data"]["routingInfo"]["origin"]["code"];
+                            JValue shippingBranchCode1 = (JValue)obj.SelectToken("data.routingInfo.origin.code");
                             if (shippingBranchCode1 != null)
                             {
                                 shippingBranchCode = DataConvert.ToString(shippingBranchCode1.Value);
                             }
-                            JValue shippingBranchName1 = (JValue)obj["data"]["routingInfo"]["sortation"]["name"];
+                            JValue shippingBranchName1 = (JValue)obj.SelectToken("data.routingInfo.sortation.name");
                             if (shippingBranchName1 != null)
                             {
                                 shippingBranchName = DataConvert.ToString(shippingBranchName1.Value);
                             }
-                            JValue distributeCode1 = (JValue)obj["data"]["routingInfo"]["routeCode"];
+                            JValue distributeCode1 = (JValue)obj.SelectToken("data.routingInfo.routeCode");
                             if (distributeCode1 != null)
                             {
                                 distributeCode = DataConvert.ToString(distributeCode1.Value);
                             }
-                            JValue shipCode1 = (JValue)obj["data"]["shippingOption"]["code"];
+                            JValue shipCode1 = (JValue)obj.SelectToken("data.shippingOption.code");
                             if (shipCode1 != null)
                             {
                                 shippingCode = DataConvert.ToString(shipCode1.Value);
@@ -3035,7 +3034,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
 
                             }
-                            JValue shippingTitle1 = (JValue)obj["data"]["shippingOption"]["title"];
+                            JValue shippingTitle1 = (JValue)obj.SelectToken("data.shippingOption.title");
                             if (shippingTitle1 != null)
                             {
                                 shippingTitle = DataConvert.ToString(shippingTitle1.Value);
