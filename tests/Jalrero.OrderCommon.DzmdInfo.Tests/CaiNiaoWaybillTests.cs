@@ -53,5 +53,40 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             JObject kept = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(data, "waybills.json")))["numbers"][0];
             Assert.Equal(new[] { "C3001", "李收" }, new[] { (string)kept["OrderCode"], (string)kept["Receiver"]["name"] });
         }
+
+        /// <summary>
+        /// The check of a seller's Taobao shops where the first shop's branch (its send address's) has no numbers left: the next shop, whose
+        /// saved send address is none of its branches', opens on its branch that still has numbers.
+        /// </summary>
+        [Fact]
+        public void TheNextShopOpensWhenTheFirstShopsBranchHasNoNumbersLeft()
+        {
+            DzmdSite.Start();
+            string data = Path.Combine(DzmdSite.MarketData(), "taobao");
+            Directory.CreateDirectory(data);
+            File.WriteAllText(Path.Combine(data, "shops.json"), "[{\"user_id\":8811,\"nick\":\"cn-a\",\"session\":\"TOKEN-8811\"},{\"user_id\":8812,\"nick\":\"cn-b\",\"session\":\"TOKEN-8812\"}]");
+            File.WriteAllText(Path.Combine(data, "accounts.json"), "[{\"ShipperCode\":\"ZTO\",\"CustomerName\":\"cn-a\",\"CpType\":2,\"BranchCode\":\"A01\",\"Balance\":0,"
+                + "\"Address\":{\"province\":\"上海\",\"city\":\"上海市\",\"district\":\"青浦区\",\"detail\":\"华新镇1号\"}},"
+                + "{\"ShipperCode\":\"ZTO\",\"CustomerName\":\"cn-b\",\"CpType\":2,\"BranchCode\":\"B01\",\"Balance\":5,"
+                + "\"Address\":{\"province\":\"上海\",\"city\":\"上海市\",\"district\":\"嘉定区\",\"detail\":\"安亭镇8号\"}}]");
+            int[] shopIds = new int[2];
+            string[] sendAddresses = { "上海上海市青浦区华新镇1号", "上海上海市嘉定区安亭镇9号" };
+            for (int i = 0; i < 2; i++)
+            {
+                string nick = i == 0 ? "cn-a" : "cn-b";
+                Sys_shop shop = new Sys_shop { Sysid = 1, Name = "菜鸟店 " + Guid.NewGuid().ToString("N").Substring(0, 6), Username = nick, Remark = nick,
+                    Authcode = RijndaelCrypt.EncryptTo("TOKEN-881" + (i + 1)), R2_expires_in = DateTime.Now.AddDays(30), W2_expires_in = DateTime.Now.AddDays(30) };
+                shopIds[i] = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).Insert(shop).Id;
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "SendGoodsAddress", shopIds[i] + "SaveSendGoodsAddress", sendAddresses[i]);
+            }
+            IOrderPrintByCaiNiaoPresenter presenter = ObjectGetter.GetPresenter<IOrderPrintByCaiNiaoPresenter>();
+
+            // 中通 (4)
+            CaiNiaoEntity state = presenter.CheckCaiNiaoState(new List<Sys_shop> { ToolServer.ShopData.GetShopById(shopIds[0]), ToolServer.ShopData.GetShopById(shopIds[1]) }, 4);
+
+            Assert.True(state.IsOpen);
+            Assert.Equal(shopIds[1], state.shopID);
+            Assert.Equal("B01", state.Branch.BranchCode);
+        }
     }
 }
