@@ -1927,8 +1927,8 @@ namespace jalrero.TalvoVia.Presenter
                 else
                 {
                     shshCode = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylAccount" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
-                    shshCode2 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylPassword", "").PadLeft(2, '0'), "");
-                    shshCode3 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylCustomerCode", "").PadLeft(2, '0'), "");
+                    shshCode2 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
+                    shshCode3 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
                 }
             }
 
