@@ -2490,8 +2490,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 else
                 {
                     userName = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylAccount" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
-                    password = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylPassword", "").PadLeft(2, '0'), "");
-                    customerCode = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylCustomerCode", "").PadLeft(2, '0'), "");
+                    password = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
+                    customerCode = ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
                 }
             }
             #endregion
