@@ -161,8 +161,8 @@ namespace jalrero.SoldaFen.Presenter
                     // Each of the three gyl keys takes its suffix from its own kdDefaultInfo
                     // entry.
                     kdcompanyCode = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylAccount" + Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
-                    kdcompanyPwd = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylPassword", "").PadLeft(2, '0'), "");
-                    kdcompanyOrgId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylCustomerCode", "").PadLeft(2, '0'), "");
+                    kdcompanyPwd = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylPassword" + Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
+                    kdcompanyOrgId = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "gylCustomerCode" + Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "gylAccount", "").PadLeft(2, '0'), "");
                 }
             }
             // Only 百世供应链 gets a third segment. Callers split on '/' and tell the formats apart by
