@@ -361,6 +361,7 @@ namespace jalrero.JdOrderPrint.Presenter
                 // Once an order is flagged false in dicList, no later step sets it back to true. A
                 // passing step only adds true when the order has no entry yet. Reasons add up
                 // comma-separated, for example "来自卖家备注, 来自省份默认快递".
+                lock (dicList)
                 for (int i = 0; i < _billOrderList.Count; i++)
                 {
                     //检测卖家备注
@@ -372,7 +373,7 @@ namespace jalrero.JdOrderPrint.Presenter
                     {
                         // Both sides come from ConvertShipCompanyBySysId(…, 1), so the remark
                         // matches and the template courier are compared as the same kind of code.
-                        if (!sallerremarklist.Contains(Renrafen.ToolBox.Tool.ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!sallerremarklist.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!dicList.ContainsKey(_billOrderList[i]))
                             {
@@ -408,7 +409,7 @@ namespace jalrero.JdOrderPrint.Presenter
                     if (buyerremarklist != null && buyerremarklist.Count > 0)
                     {
 
-                        if (!buyerremarklist.Contains(Renrafen.ToolBox.Tool.ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!buyerremarklist.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!dicList.ContainsKey(_billOrderList[i]))
                             {
