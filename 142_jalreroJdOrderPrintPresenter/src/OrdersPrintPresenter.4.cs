@@ -333,6 +333,7 @@ namespace jalrero.JdOrderPrint.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog("获取打印模板报错，原因：" + ex);
+                return "获取打印模板失败";
             }
             return string.Empty;
         }
@@ -439,6 +440,7 @@ namespace jalrero.JdOrderPrint.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog("获取打印数据报错，原因：" + ex);
+                return false;
             }
             return true;
         }
