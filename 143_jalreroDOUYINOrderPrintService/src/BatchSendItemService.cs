@@ -593,7 +593,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                                                             {
                                                                 shopId = shop.Appkey,
                                                                 Type = 3,
-                                                                orderCode = dingdan.Ordercode,
+                                                                orderCode = ordercode,
                                                                 Name = dingdan.Receivername,
                                                                 Tel = dingdan.Receiverphone,
                                                                 Receiverdistrict = dingdan.Receiverdistrict,
@@ -645,7 +645,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                                                             {
                                                                 shopId = shop.Appkey,
                                                                 Type = 2,
-                                                                orderCode = dingdan.Ordercode,
+                                                                orderCode = ordercode,
                                                                 Name = dingdan.Receivername,
                                                                 Tel = dingdan.Receiverphone,
                                                                 Receiverdistrict = dingdan.Receiverdistrict,
