@@ -25,6 +25,8 @@ namespace jalrero.DOUYINOrderPrint.Service
         //锁变量
         private static readonly object _lockObj = new object();
         private static readonly object _locklistItemShort = new object();
+        private static readonly object _lockItemShortList = new object();
+        private volatile bool _itemShortSaveFailed;
         private IList<Bill_itemShortName> _emptyProductIdList;
 
         private IList<Bill_itemShortName> _itemShortList;
@@ -64,6 +66,7 @@ namespace jalrero.DOUYINOrderPrint.Service
         public object DownloadItemList(params object[] parms)
         {
             semaphore = new Semaphore(5, 5);
+            _itemShortSaveFailed = false;
 
             // Rows without a product ID are loaded once, before any shop is processed, and every
             // detail thread searches this shared list by product name.
@@ -230,6 +233,11 @@ namespace jalrero.DOUYINOrderPrint.Service
                 }
             }
 
+            if (_itemShortSaveFailed)
+            {
+                return false;
+            }
+
             //无商品Id简称清理
             this._manageShortTitleDao.DeleteOrderByEmptyProductId();
 
@@ -319,7 +327,10 @@ namespace jalrero.DOUYINOrderPrint.Service
                     if (productLDetial == null || productLDetial.data == null)
                         return;
 
-                    SaveItemShort( productLDetial.data, dic[productId]);
+                    lock (_lockItemShortList)
+                    {
+                        SaveItemShort( productLDetial.data, dic[productId]);
+                    }
                 }
             }
             catch (Exception er)
@@ -375,7 +386,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                                 itemShort.Shopid = shopId;
                                 itemShort.productId = DataConvert.ToString(melledorDetail.product_id);
                                 itemShort.itemMainShortName = productList[0].Itemshortname;
-                                // Detail threads run in parallel and all add to this shared list.
+                                // Detail threads add to this shared list under _lockItemShortList.
                                 _itemShortList.Add(itemShort);
                             }
                             else
@@ -486,6 +497,7 @@ namespace jalrero.DOUYINOrderPrint.Service
             }
             catch (Exception er)
             {
+                _itemShortSaveFailed = true;
                 Renrafen.CommonUtil.Log.WriteLog(er);
             }
             finally
