@@ -259,7 +259,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                             {
                                 foreach (var afterSaleKey in DicOrders.Keys)
                                 {
-                                    Bill_order _Order = (dicOrders[JsonKey] as List<Bill_order>).Find(p => p.Ordercode == afterSaleKey);
+                                    Bill_order _Order = (dicOrders[JsonKey] as List<Bill_order>).Find(p => p.Ordercode.Replace("A", "") == afterSaleKey);
                                     IList<Bill_orderProduct> product = _dao.GetOrderProductListByOrderCode(afterSaleKey);
                                     if (product != null && product.Count > 0)
                                     {
@@ -276,7 +276,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                                         {
                                             lock (_lockOrder)
                                             {
-                                                if (!billOrderAfterSaleList.Contains(_Order))
+                                                if (_Order != null && !billOrderAfterSaleList.Contains(_Order))
                                                 {
                                                     billOrderAfterSaleList.Add(_Order);
                                                 }
@@ -1646,7 +1646,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                                     if (AutoUpdataOrder)
                                     {
                                         Sys_shop editshop = ToolServer.ShopData.GetShopById(order.Shopid);                                 
-                                        msgList.Add(new bill_RefundMsg() { shopId=editshop.Appkey, Type = 2, orderCode = order.Ordercode, Name = order.Receivername, Tel = order.Receiverphone, Receiverdistrict = order.Receiverdistrict, Receiverstreetaddress = order.Receiverdistrict, NewName = !string.IsNullOrEmpty(list1.Value.Name) ? list1.Value.Name : order.Receivername, NewTel = !string.IsNullOrEmpty(list1.Value.Name) ? list1.Value.Name : order.Receiverphone, NewReceiverdistrict = list1.Value.Receiverdistrict, NewReceiverstreetaddress = list1.Value.Receiverstreetaddress, IsTrade = 1, modifyTime = DateTime.Now });
+                                        msgList.Add(new bill_RefundMsg() { shopId=editshop.Appkey, Type = 2, orderCode = order.Ordercode, Name = order.Receivername, Tel = order.Receiverphone, Receiverdistrict = order.Receiverdistrict, Receiverstreetaddress = order.Receiverstreetaddress, NewName = !string.IsNullOrEmpty(list1.Value.Name) ? list1.Value.Name : order.Receivername, NewTel = !string.IsNullOrEmpty(list1.Value.tel) ? list1.Value.tel : order.Receiverphone, NewReceiverdistrict = list1.Value.Receiverdistrict, NewReceiverstreetaddress = list1.Value.Receiverstreetaddress, IsTrade = 1, modifyTime = DateTime.Now });
                                         order.Receiverdistrict = list1.Value.Receiverdistrict;
                                         order.Receiverdistrictid = list1.Value.Receiverdistrictid;
                                         order.Receiverstreetaddress = list1.Value.Receiverstreetaddress;
@@ -1700,7 +1700,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                                     dichangeorder.Add(order);
                                     //发送站内信
                                     Sys_shop editshop = ToolServer.ShopData.GetShopById(order.Shopid);
-                                    msgList.Add(new bill_RefundMsg() { shopId= editshop.Appkey, Type = 3, orderCode = order.Ordercode, Name = order.Receivername, Tel = order.Receiverphone, Receiverdistrict = order.Receiverdistrict, Receiverstreetaddress = order.Receiverdistrict, NewName = !string.IsNullOrEmpty(list1.Value.Name) ? list1.Value.Name : order.Receivername, NewTel = !string.IsNullOrEmpty(list1.Value.Name) ? list1.Value.Name : order.Receiverphone, NewReceiverdistrict = list1.Value.Receiverdistrict, NewReceiverstreetaddress = list1.Value.Receiverstreetaddress, IsTrade = 0, modifyTime = DateTime.Now });
+                                    msgList.Add(new bill_RefundMsg() { shopId= editshop.Appkey, Type = 3, orderCode = order.Ordercode, Name = order.Receivername, Tel = order.Receiverphone, Receiverdistrict = order.Receiverdistrict, Receiverstreetaddress = order.Receiverstreetaddress, NewName = !string.IsNullOrEmpty(list1.Value.Name) ? list1.Value.Name : order.Receivername, NewTel = !string.IsNullOrEmpty(list1.Value.tel) ? list1.Value.tel : order.Receiverphone, NewReceiverdistrict = list1.Value.Receiverdistrict, NewReceiverstreetaddress = list1.Value.Receiverstreetaddress, IsTrade = 0, modifyTime = DateTime.Now });
                                     sqls.Add(string.Format(" update bill_order set IsTrade=2 where ordercode='{0}' ", EscapeSql(order.Ordercode)));
                                     break;
                                 }
@@ -1942,6 +1942,10 @@ namespace jalrero.DOUYINOrderPrint.Service
                     break;
                 }
                 JObject json = (JObject)JsonConvert.DeserializeObject(JsonConvert.DeserializeObject(str).ToString());
+                if (json == null || json["data"] == null)
+                {
+                    break;
+                }
                 if (json != null && json["data"] != null)
                 {
                     JArray json_orders = (JArray)JsonConvert.DeserializeObject(JsonConvert.DeserializeObject(DataConvert.ToString(json["data"])).ToString());
@@ -2200,6 +2204,10 @@ namespace jalrero.DOUYINOrderPrint.Service
                     break;
                 }
                 JObject json = (JObject)JsonConvert.DeserializeObject(JsonConvert.DeserializeObject(str).ToString());
+                if (json == null || json["data"] == null)
+                {
+                    break;
+                }
                 if (json != null && json["data"] != null)
                 {
                     JArray json_orders = (JArray)JsonConvert.DeserializeObject(JsonConvert.DeserializeObject(DataConvert.ToString(json["data"])).ToString());
