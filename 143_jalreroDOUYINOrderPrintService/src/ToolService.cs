@@ -186,14 +186,17 @@ namespace jalrero.DOUYINOrderPrint.Service
                     sourceValue = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        // A failed conversion sets the target to null, which throws on value-type
-                        // properties.
-                        desValue = Convert.ChangeType(sourceValue, desProDic[sourceName].PropertyType);
+                        // A failed conversion is logged and rethrown, so the entity is not saved
+                        // and the sync time is not advanced.
+                        Type desType = desProDic[sourceName].PropertyType;
+                        Type convertType = Nullable.GetUnderlyingType(desType) ?? desType;
+                        desValue = sourceValue == null ? null : Convert.ChangeType(sourceValue, convertType);
                     }
                     catch (Exception ex)
                     {
                         desValue = null;
                         Log.WriteLog("转换数据失败，" + ex.Message);
+                        throw;
                     }
 
                     desProDic[sourceName].SetValue(des, desValue, null);
