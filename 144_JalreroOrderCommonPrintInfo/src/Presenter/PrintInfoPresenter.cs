@@ -74,8 +74,8 @@ namespace Jalrero.OrderCommon.PrintInfo.Presenter
         public void Start(int sysId)
         {
             // The prompt shows only when the local database check fails and the
-            // "SqliteEnvironment" user setting is already true.
-            if (!_printInfoService.CheckSqliteEnvironment(sysId) && DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "OrderCommon", "SqliteEnvironment","false")))
+            // "SqliteEnvironment" user setting is not yet true.
+            if (!_printInfoService.CheckSqliteEnvironment(sysId) && !DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "OrderCommon", "SqliteEnvironment","false")))
             {
                 if (XtraMessageBox.Show("检测到当前电脑缺少Visual c++运行环境，需要安装", "提示", MessageBoxButtons.OK) == DialogResult.OK)
                 {
