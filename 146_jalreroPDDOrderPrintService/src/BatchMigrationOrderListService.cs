@@ -318,7 +318,7 @@ namespace jalrero.PDDOrderPrint.Service
                 }
                 catch (Exception ex)
                 {
-                    this.CheckProgressChanged(0, "共 " + "100" + " 条订单,已写入 " + "0" + " 条，剩余 " + 0 + "条!");
+                    this.FireProgressChangedSafe();
                     Log.WriteLog("删除订单" + order.Id + "失败:" + ex);
                 }
                 // 考虑到各个订单的长短不同,用页数来做进度,也会有极小的差别
@@ -372,7 +372,7 @@ namespace jalrero.PDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        this.CheckProgressChanged(0, "共 " + "100" + " 条订单,已写入 " + "0" + " 条，剩余 " + 0 + "条!");
+                        this.FireProgressChangedSafe();
 
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex);
                     }
@@ -423,7 +423,7 @@ namespace jalrero.PDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        this.CheckProgressChanged(0, "共 " + "100" + " 条订单,已写入 " + "0" + " 条，剩余 " + 0 + "条!");
+                        this.FireProgressChangedSafe();
 
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex);
                     }
@@ -474,7 +474,7 @@ namespace jalrero.PDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        this.CheckProgressChanged(0, "共 " + "100" + " 条订单,已写入 " + "0" + " 条，剩余 " + 0 + "条!");
+                        this.FireProgressChangedSafe();
 
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex);
                     }
@@ -525,7 +525,7 @@ namespace jalrero.PDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        this.CheckProgressChanged(0, "共 " + "100" + " 条订单,已写入 " + "0" + " 条，剩余 " + 0 + "条!");
+                        this.FireProgressChangedSafe();
 
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex);
                     }
@@ -576,7 +576,7 @@ namespace jalrero.PDDOrderPrint.Service
                     }
                     catch (Exception ex)
                     {
-                        this.CheckProgressChanged(0, "共 " + "100" + " 条订单,已写入 " + "0" + " 条，剩余 " + 0 + "条!");
+                        this.FireProgressChangedSafe();
 
                         Log.WriteLog("删除订单" + billOrders[i].Id + "失败:" + ex);
                     }
@@ -612,9 +612,9 @@ namespace jalrero.PDDOrderPrint.Service
             if (this.CheckProgressChanged != null)
                 this.CheckProgressChanged(this._curIndex, "共 " + this._countNum.ToString() + " 条订单,已添加 " + this._curIndex + " 条，剩余 " + (this._countNum - this._curIndex) + "条!");
             // _curIndex keeps counting across all tables and is never reset between them.
-            // _totalCount holds only the row count of the table being copied, so completion fires
-            // whenever the running total reaches or passes it.
-            if (this._curIndex >= this._totalCount)
+            // _countNum holds the row count of all tables, so completion fires once the running
+            // total reaches it.
+            if (this._curIndex == this._countNum)
                 this.FireUpdateFinishedSafe();
         }
         private delegate void FireProgressChangedDel();
