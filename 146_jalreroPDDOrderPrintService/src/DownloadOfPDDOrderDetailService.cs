@@ -978,7 +978,11 @@ namespace jalrero.PDDOrderPrint.Service
                     {
                         dOrderSNPromise = OrderSNPromise[orderItem.Order_Sn];
                     }
-                    _downloadOfPDDDetailDao.SaveOrderDetail(orderItem, shop, isCover, isSort, _sortingDT, ddecryptBatchData.decryptMaskName, ddecryptBatchData.decryptMaskPhone, ddecryptBatchData.decryptMaskAddress, dOrderSNPromise.Promiselogisticscode, dOrderSNPromise.Promisedeliverytime, dOrderSNPromise.Promisewrapper);
+                    if (!_downloadOfPDDDetailDao.SaveOrderDetail(orderItem, shop, isCover, isSort, _sortingDT, ddecryptBatchData.decryptMaskName, ddecryptBatchData.decryptMaskPhone, ddecryptBatchData.decryptMaskAddress, dOrderSNPromise.Promiselogisticscode, dOrderSNPromise.Promisedeliverytime, dOrderSNPromise.Promisewrapper))
+                    {
+                        Renrafen.CommonUtil.Log.WriteLog("订单保存失败,订单编号:" + code);
+                        return false;
+                    }
                     var url = "http://www.ordertool.example/pdd.order.information.get";
                     IList<string> codes = new List<string>();
                     codes.Add(orderItem.Order_Sn);
@@ -2221,6 +2225,7 @@ namespace jalrero.PDDOrderPrint.Service
         }
         private OBLALIA.Response.PDDResponse SetWaitDown(object request, int shopId, int type)
         {
+            DateTime requestTime = DateTime.Now;
             OBLALIA.Response.PDDResponse response = null;
             try
             {
@@ -2279,13 +2284,14 @@ namespace jalrero.PDDOrderPrint.Service
                         }
                         lock (_lockCount)
                         {
-                            if (_requestFinish == false && _isWait == false)
+                            if (_requestFinish == false && (_isWait == false || requestTime >= _waitEndTime))
                             {
                                 _isWait = true;
                                 Renrafen.CommonUtil.Log.WriteLog("执行休眠");
                                 System.Windows.Forms.Application.DoEvents();
                                 System.Threading.Thread.Sleep(60000);
                                 Renrafen.CommonUtil.Log.WriteLog("执行休眠结束");
+                                _waitEndTime = DateTime.Now;
                             }
                         }
                         lock (_lockobj)
@@ -2817,6 +2823,7 @@ namespace jalrero.PDDOrderPrint.Service
         private DateTime _startDownTime;
         private int _tatolRequestCount;
         private bool _isWait;
+        private DateTime _waitEndTime;
         private int _waitCount;
         #endregion
         #region 订单下载事件上传
