@@ -45,6 +45,7 @@ namespace jalrero.PDDOrderPrint.Service
         private bool _stopThread = false;
         private bool _isWait = false;
         private int _waitCount = 0;
+        private int _waitGeneration = 0;
 
         public ManageShortTitleService(IManageShortTitleDao manageShortTitleDao)
         {
@@ -152,16 +153,17 @@ namespace jalrero.PDDOrderPrint.Service
             if (response != null && response.Response != null)
             {
                 totalHave = response.Response.TotalCount;
-                // In SKU mode the page count is based on the SKU count of the first page rather
-                // than on the goods total. For example, 30 goods with 4 SKUs each gives 120, so 2
+                // In SKU mode the page count is based on the larger of the goods total and the SKU
+                // count of the first page. For example, 30 goods with 4 SKUs each gives 120, so 2
                 // pages are requested.
                 if (_downloadType == "ezg_productSku")
                 {
-                    totalHave = 0;
+                    int skuTotal = 0;
                     foreach (var item in response.Response.Goods)
                     {
-                        totalHave += item.SkuList.Count;
+                        skuTotal += item.SkuList.Count;
                     }
+                    totalHave = Math.Max(totalHave, skuTotal);
                 }
                 // Rounds up, e.g. 250 goods at 100 per page gives 3 pages.
                 long totalPage = DataConvert.ToLong(Math.Ceiling(totalHave / DataConvert.ToDecimal(request.pageSize)));
@@ -175,6 +177,10 @@ namespace jalrero.PDDOrderPrint.Service
                     // fetches page i + 2.
                     request.page = (i + 2).ToString();
                     response = SetWaitDown(request, shopId, 7) as GetGoodsResponse;
+                    if (response == null || response.Response == null)
+                    {
+                        break;
+                    }
                 }
             }
         }
@@ -656,16 +662,18 @@ namespace jalrero.PDDOrderPrint.Service
                 // returned to the caller as it is.
                 if (value.Contains("请调整调用频率") || value.Contains("调用过于频繁"))
                 {
+                    int waitGeneration;
                     lock (_lockobj)
                     {
                         _waitCount++;
+                        waitGeneration = _waitGeneration;
                     }
                     // Only the first thread to hit throttling sleeps, and it does so while holding
                     // _lockCount, so other throttled threads queue on this lock for the same
-                    // minute and then skip the sleep because _isWait is already true.
+                    // minute and then skip the sleep because a sleep finished while they waited.
                     lock (_lockCount)
                     {
-                        if (!_isWait)
+                        if (!_isWait || waitGeneration == _waitGeneration)
                         {
                             _isWait = true;
                             Renrafen.CommonUtil.Log.WriteLog("执行休眠");
@@ -673,6 +681,7 @@ namespace jalrero.PDDOrderPrint.Service
                             // runs on the UI thread.
                             Application.DoEvents();
                             Thread.Sleep(60 * 1000);
+                            _waitGeneration++;
                             Renrafen.CommonUtil.Log.WriteLog("执行休眠结束");
                         }
                     }
