@@ -133,11 +133,12 @@ namespace jalrero.PDDOrderPrint.Service
                         {
                             // An "already shipped" or "already received" reply counts as done: i
                             // is at least 1 here, so the loop always breaks and the error text
-                            // stays as before.
+                            // is cleared.
                             if (SendGood.errorResponse.error_msg.Contains("已发货") || SendGood.errorResponse.error_msg.Contains("已收货") || SendGood.errorResponse.error_msg.Contains("已经收货") || SendGood.errorResponse.error_msg.Contains("已经发货"))
                             {
                                 if (i > 0)
                                 {
+                                    strError = string.Empty;
                                     break;
                                 }
                                 Log.WriteLog("订单编码:" + order.Ordercode + ",运单号:" + order.Logisticsno + "，发货失败。发货时间:" + DateTime.Now.ToString());
