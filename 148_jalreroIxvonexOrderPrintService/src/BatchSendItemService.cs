@@ -25,6 +25,7 @@ namespace jalrero.IxvonexOrderPrint.Service
         private int _successCount = 0;
         private int _failCount = 0;
         private List<EventWaitHandle> _waits = null;
+        private bool _finishedRaised = false;
 
         Dictionary<int, Sys_shop> dicIdAndShop = new Dictionary<int, Sys_shop>();
         Dictionary<int, Image> dicSysIdAndImageUrl = new Dictionary<int, Image>();//系统Id和图片
@@ -68,6 +69,7 @@ namespace jalrero.IxvonexOrderPrint.Service
             _failCount = 0;
             listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
+            _finishedRaised = false;
             _inExc = true;
             Thread t = new Thread(Send);
             t.IsBackground = true;
@@ -172,6 +174,7 @@ namespace jalrero.IxvonexOrderPrint.Service
                 if (_waits.Count > 0)
                 {
                     WaitAllThreadListClose(_waits);
+                    RaiseFinishedOnce();
                 }
             }
             catch (Exception ex)
@@ -179,6 +182,16 @@ namespace jalrero.IxvonexOrderPrint.Service
 
                 Renrafen.CommonUtil.Log.WriteLog(ex.Message);
             }
+        }
+
+        private void RaiseFinishedOnce()
+        {
+            lock (_lockobj)
+            {
+                if (_finishedRaised) return;
+                _finishedRaised = true;
+            }
+            FireUpdateFinishedSafe(listSendState);
         }
 
         private void StartSend(object billOrders)
@@ -206,7 +219,7 @@ namespace jalrero.IxvonexOrderPrint.Service
 
                     // Checked before each order, so Stop lets the order already in progress finish
                     // and skips the rest of this worker's slice.
-                    if (!_inExc) return;
+                    if (!_inExc) break;
 
                     itemState = new SendItemStateEntity();
                     itemState.orderId = order.Id;
@@ -380,7 +393,7 @@ namespace jalrero.IxvonexOrderPrint.Service
             // order, including null ones, has to advance the index exactly once.
             if (_curIndex >= _totalCount)
             {
-                FireUpdateFinishedSafe(listSendState);
+                RaiseFinishedOnce();
             }
         }
         /// <summary>
