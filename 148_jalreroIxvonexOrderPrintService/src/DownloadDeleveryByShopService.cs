@@ -158,8 +158,9 @@ namespace jalrero.IxvonexOrderPrint.Service
                                         // Matches when either name contains the other, for example
                                         // a short and a full form of one district; when several
                                         // districts match, the last one in the list wins.
-                                        if (di.District.IndexOf(addressEntity.District) >= 0 ||
-                                            (addressEntity.District).IndexOf(di.District) >= 0)
+                                        if (!string.IsNullOrEmpty(addressEntity.District) &&
+                                            (di.District.IndexOf(addressEntity.District) >= 0 ||
+                                            (addressEntity.District).IndexOf(di.District) >= 0))
                                         {
                                             addressEntity.District = di.District;
                                             addressEntity.City = city.District;
