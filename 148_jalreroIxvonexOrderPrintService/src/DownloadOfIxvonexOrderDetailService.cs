@@ -37,6 +37,8 @@ namespace jalrero.IxvonexOrderPrint.Service
         DataTable _sortingDT = new DataTable();//获取分权分市数据
         private Sys_shop _sysShop = null;
         private bool _isCover;
+        [ThreadStatic]
+        private static int _detailRetryDepth;//当前线程的详情重试层数
 
         private int _currentNum = 0;//当前处理的数量
         private int _falseNum = 0;//失败的数量
@@ -176,8 +178,8 @@ namespace jalrero.IxvonexOrderPrint.Service
                         {
                             // "waitselleragree" is a refund status, not an order status, so it
                             // goes into refundStatus with the order status cleared; refundStatus
-                            // is never reset, so states that come after it in the list are still
-                            // filtered by that refund status.
+                            // is reset for every other state, so states that come after it in the
+                            // list are not filtered by that refund status.
                             if (state[i] == "waitselleragree")
                             {
                                 request.orderStatus = "";
@@ -186,6 +188,7 @@ namespace jalrero.IxvonexOrderPrint.Service
                             else
                             {
                                 request.orderStatus = state[i];
+                                request.refundStatus = null;
                             }
                             // _isTry is set before every list call but is never read in this
                             // class.
@@ -520,11 +523,19 @@ namespace jalrero.IxvonexOrderPrint.Service
                             //给订单编号赋值，方便异常报错
                             orderNo = orderModel.baseInfo.id.ToString();
                             //当商品list为空时，缺少订单详情，第一次调用详情接口会出现，无法返回productList
-                            if (orderModel.productItems == null || orderModel.productItems.Count <= 0)
+                            if ((orderModel.productItems == null || orderModel.productItems.Count <= 0) && _detailRetryDepth < 1)
                             {
                                 Log.WriteLog("返回商品List为空，重试一次,订单编号：" + orderNo);
                                 Log.WriteLog("返回商品List为空，重试一次,body：" + response.Body);
-                                SaveOrderDetailByCodeNew(code, shopId, isCover);
+                                _detailRetryDepth++;
+                                try
+                                {
+                                    return SaveOrderDetailByCodeNew(code, shopId, isCover);
+                                }
+                                finally
+                                {
+                                    _detailRetryDepth--;
+                                }
                             }
                             // The order is saved whether or not the product list was filled.
                             _downloadOfIxvonexOrderDetailDao.SaveOrderDetail(orderModel, shopId, isCover, _sortingDT);
@@ -540,9 +551,10 @@ namespace jalrero.IxvonexOrderPrint.Service
             }
             catch (Exception ex)
             {
-                // Exceptions are logged and the method then returns true, so an order that failed
-                // with an exception counts as saved.
+                // Exceptions are logged and the method then returns false, so an order that failed
+                // with an exception counts as failed.
                 Log.WriteLog("保存订单出错:" + orderNo);
+                return false;
             }
             // true is also returned when every response entry or its Result is null, so nothing
             // saved still counts as success.
@@ -767,6 +779,7 @@ namespace jalrero.IxvonexOrderPrint.Service
                             else
                             {
                                 request.orderStatus = state[i];
+                                request.refundStatus = null;
                             }
                             _isTry = true;
                             SaveOrderDetailNew(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
@@ -945,7 +958,7 @@ namespace jalrero.IxvonexOrderPrint.Service
                         // The status of the page in hand is checked on each pass; a failed page is
                         // logged and skipped without stopping the loop, and its rows are neither
                         // saved nor counted.
-                        if (response.Status.Code == "200")
+                        if (response != null && response.Status.Code == "200")
                         {
                             IList<EcGetOrderDetail> Info = response.Responses[0].ListResult.detail;
                             StartSaveNew(Info);
@@ -956,7 +969,8 @@ namespace jalrero.IxvonexOrderPrint.Service
                         else
                         {
                             Log.WriteLog("获取订单列表第" + i + "页出错");
-                            Log.WriteLog(response.Body);
+                            if (response != null)
+                                Log.WriteLog(response.Body);
                         }
                         // The next page is fetched while this page's workers are still running, so
                         // the request overlaps the saving.
@@ -1154,9 +1168,9 @@ namespace jalrero.IxvonexOrderPrint.Service
                             {
                                 bool save = false;
                                 // Each order is fetched again by its number to get the full
-                                // detail, and is always saved with overwrite off, whatever
+                                // detail, and is saved with the overwrite setting that
                                 // IsCoverProperty asked for.
-                                save = SaveOrderDetailByCodeNew(DataConvert.ToString(orderInfo.baseInfo.id), _sysShop.Id, false);
+                                save = SaveOrderDetailByCodeNew(DataConvert.ToString(orderInfo.baseInfo.id), _sysShop.Id, _isCover);
                                 if (!save)
                                 {
                                     Log.WriteLog("获取订单详细地址失败,订单编号：" + orderInfo.baseInfo.id);
