@@ -13,12 +13,15 @@ namespace jalrero.IxvonexOrderPrint.Service
 {
    public  class GetGoodsPrintService:CommonBaseService,IGetGoodsPrintService
     {
-       /// <summary>
-       /// Report and _getGoodsPrintBaseService are never assigned in this class.
-       /// </summary>
        protected GridppReport Report;//打印
         private IList<Bill_orderProduct> ProductList;//商品信息列表
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
+        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
+        {
+            _getGoodsPrintBaseService = getGoodsPrintBaseService;
+            Report = new GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
         /// <summary>
         /// 报表数据获取
         /// </summary>
