@@ -831,8 +831,12 @@ namespace jalrero.IxvonexOrderPrint.Service
                                                 }
                                             }
                                         }
-                                        // When the API returns null, canBeContinued stays true, so
-                                        // the order is still added to the after-sale list.
+                                        else
+                                        {
+                                            canBeContinued = false;
+                                        }
+                                        // When the API returns null, the order is not added to the
+                                        // after-sale list.
                                         if (canBeContinued)
                                         {
                                             lock (bOrderList)
