@@ -487,7 +487,8 @@ namespace jalrero.MTOrderPrint.Dao
                 // For Chongqing counties the city is set to the full municipality name for the
                 // address text. It is shortened again after the address is stripped, for the
                 // region lookup.
-                if ((mtOrder.Province.IndexOf("重庆") >= 0) && (mtOrder.City.IndexOf("县") >= 0))
+                bool isChongqingCounty = (mtOrder.Province.IndexOf("重庆") >= 0) && (mtOrder.City.IndexOf("县") >= 0);
+                if (isChongqingCounty)
                 {
                     mtOrder.City = "重庆市";
                 }
@@ -539,7 +540,7 @@ namespace jalrero.MTOrderPrint.Dao
                 orderDbEntity.Receiverstreetaddress = Address;
                 orderDbEntity.PddReceiverStreetAddress = Address;
 
-                if ((mtOrder.Province.IndexOf("重庆") >= 0) && (mtOrder.City.IndexOf("县") >= 0))
+                if (isChongqingCounty)
                 {
                     mtOrder.City = "重庆";
                 }
