@@ -69,6 +69,14 @@ namespace jalrero.JPOrderPrint.Dao
             return dic;
         }
 
+        /// <summary>
+        /// 去除地址中的指定文本,文本为空时原样返回
+        /// </summary>
+        private static string RemoveText(string text, string part)
+        {
+            return string.IsNullOrEmpty(part) ? text : text.Replace(part, "");
+        }
+
         #endregion //私有方法
 
         /// <summary>
@@ -423,7 +431,7 @@ namespace jalrero.JPOrderPrint.Dao
                     if (string.IsNullOrEmpty(district))
                     {
                         order.Receiverdistrict = province + " " + city;
-                        order.Receiverstreetaddress = orderDetail.BuyerAddress.Replace(province, "").Replace(city, "");
+                        order.Receiverstreetaddress = RemoveText(RemoveText(orderDetail.BuyerAddress, province), city);
                     }
                     else
                     {
@@ -474,7 +482,7 @@ namespace jalrero.JPOrderPrint.Dao
             {
                 // The full address always starts with province and city, e.g.
                 // "广东省"+"深圳市"+"南山区"+"科技路1号".
-                order.Buyeraddress = province + city + orderDetail.BuyerAddress.Replace(province, "").Replace(city, "");
+                order.Buyeraddress = province + city + RemoveText(RemoveText(orderDetail.BuyerAddress, province), city);
             }
             else
             {
