@@ -304,7 +304,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                 {
                     int index = matchMValue.IndexOf('=');
                     index = index + 1;
-                    if (index > 0)
+                    if (index >= 0)
                     {
                         sourceUrl = System.Web.HttpUtility.HtmlDecode(matchMValue.Substring(index));
                     }
