@@ -162,7 +162,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
 
         /// <summary>
         /// Takes object so it fits ParameterizedThreadStart. Any exception is logged and the end
-        /// event is then not raised.
+        /// event is then raised with no items.
         /// </summary>
         public void PicMoveCheck(object spTask)
         {
@@ -170,6 +170,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
             Dictionary<int, string> thisNeedMoveItem = new Dictionary<int, string>();
 
             int count = 0;
+            bool endFired = false;
             var picSpaceType = PicMoveViewEntity.PicSpaceTypeEnum.WAIFRAME_HTTPRUL;
             try
             {
@@ -180,7 +181,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                 IList<int> itemIdList = this.GetItemIdForTaskId(task);
                 IList<Sp_item> spItemList = PicMoveService.GetItemList(itemIdList);
                 // Takes the shop from the first item, assuming all items share one shop; an empty
-                // task throws here and only gets logged.
+                // task throws here, is logged and ends with no items.
                 Renrafen.ToolBox.DbEntity.Sys_shop shop = ToolServer.ShopData.GetShopById(spItemList[0].Shopid);
                 ProgressBarViewEntity pbarViewEntity = new ProgressBarViewEntity();
                 pbarViewEntity.MaxValue = spItemList.Count;
@@ -224,6 +225,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                         dicItemIdAndNeedMovePicCount[item.Key] = item.Value;
                     }
                 }
+                endFired = true;
                 this.FirePicMoveCheckEndThreadSafe(dicItemIdAndNeedMovePicCount, task);
 
             }
@@ -231,6 +233,10 @@ namespace jalrero.ToTaoBaoDataPackage.Service
             {
                 Log.WriteLog(exc);
                 _inExc = false;
+                if (!endFired)
+                {
+                    this.FirePicMoveCheckEndThreadSafe(new Dictionary<int, string>(), spTask as Sp_task);
+                }
             }
             finally
             {
