@@ -124,6 +124,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
 
             }
 
+            urlList.Sort(new StringLengthComparer());
             foreach (var item in urlList)
             {
                 // URLs already on the transfer host are skipped so they are not wrapped twice.
