@@ -248,25 +248,28 @@ namespace jalrero.ToTaoBaoDataPackage.Service
 
                                 if (!isUploaded)
                                 {
+                                    failCount++;
                                     newUrl = "";
                                 }
                             }
                             else
                             {
                                 Log.WriteLog("获取图片失败，无法获取地址为：" + sourceUrl + "的图片数据,有可能是图片不存在");
+                                failCount++;
                                 newUrl = "";
                             }
                         }
                         catch (Exception ex)
                         {
                             newUrl = "";
+                            failCount++;
                             Log.WriteLog(ex);
                         }
                     }
 
                     // The tag is rewritten first, then swapped into the content. imgTag is updated
                     // so the next URL of the same tag is matched against the rewritten text.
-                    if (sourceUrl != newUrl)
+                    if (sourceUrl != newUrl && !string.IsNullOrEmpty(newUrl))
                     {
                         string newImgTag = imgTag.Replace(srcUrl, newUrl);
                         if (!string.IsNullOrEmpty(itemContent.Content))
