@@ -113,12 +113,16 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                 IList<Bill_order> resultlist = new List<Bill_order>();
                 IList<Bill_order> orderlist = trades[key];
                 // Every group asks for its own waybill unless one of its orders already holds a
-                // number. strErrorMessage is overwritten on each pass, so only the last group's
-                // error survives to the print check below.
-                orderlist = GetLogisticsJD(orderlist, DataConvert.ToInt(selectedJDShopId), selectedJdMerchantCode, out strErrorMessage, isPrint);
+                // number. Any group's error is kept in strErrorMessage for the print check below.
+                string groupErrorMessage;
+                orderlist = GetLogisticsJD(orderlist, DataConvert.ToInt(selectedJDShopId), selectedJdMerchantCode, out groupErrorMessage, isPrint);
+                if (!string.IsNullOrEmpty(groupErrorMessage))
+                {
+                    strErrorMessage = groupErrorMessage;
+                }
                 // Pickup booking runs only for groups that got a waybill without error. Its
                 // returned message is ignored, so a failed booking does not stop printing.
-                if ((orderlist.Count > 0) && string.IsNullOrEmpty(strErrorMessage))
+                if ((orderlist.Count > 0) && string.IsNullOrEmpty(groupErrorMessage))
                 {
                     //错误信息为空,刷新DataGrid
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(orderlist);//修改订单中物流单号
@@ -130,7 +134,7 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(strErrorMessage);
+                    _logisticsSinglePrintView.ShowMsg(groupErrorMessage);
                 }
 
                 //主要是处理1张订单打印多个快递单的逻辑
@@ -159,11 +163,10 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                             if (i > 1)
                             {
                                 Bill_order newItem = item.Clone();
-                                // Only the copies get "-i-Nums-" while the first parcel gets
-                                // "-1-PackageNum-"; keep the suffix shape "base-index-count-" so
-                                // the "-1-" check and the "-" split below can find the base
-                                // waybill number again.
-                                newItem.Logisticsno = logisticsId + "-" + i + "-" + item.Nums + "-";
+                                // Every parcel gets "-i-PackageNum-"; keep the suffix shape
+                                // "base-index-count-" so the "-1-" check and the "-" split below
+                                // can find the base waybill number again.
+                                newItem.Logisticsno = logisticsId + "-" + i + "-" + item.PackageNum + "-";
                                 //这个是最后一张快递单要打印的号码，显示在界面上专用的
                                 newItem.JDPackgeNum = i + "/" + item.PackageNum.ToString();
                                 // Shifts each copy's Id by its index plus 2000 so the extra rows
@@ -310,7 +313,7 @@ namespace jalrero.ZZPTOrderPrint.Presenter
             {
                 LogisticsSinglePrintView.RefDataGrid(trades);
             }
-            // Printing only happens when the last group fetched its waybill without error. The
+            // Printing only happens when every group fetched its waybill without error. The
             // grid above is refreshed either way.
             if (string.IsNullOrEmpty(strErrorMessage))
             {
@@ -420,7 +423,7 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                 }
                 else
                 {
-                    return response1.ErrMsg;
+                    return "京东取件请求无返回";
                 }
             }
 
@@ -563,7 +566,7 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                     else
                     {
                         errorMessage = "获取电子面单号失败";
-                        Log.WriteLog("获取电子面单号错误:" + response4.ErrMsg);
+                        Log.WriteLog("获取电子面单号错误:" + (response4 != null ? response4.ErrMsg : string.Empty));
                     }
                 }
             }
