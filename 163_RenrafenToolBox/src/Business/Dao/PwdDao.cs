@@ -28,9 +28,9 @@ namespace Renrafen.ToolBox.Business.Dao
         /// <returns></returns>
         public Sys_user GetLastLoginUser()
         {
-            // There is no ORDER BY, so this returns whichever row comes first, not necessarily the
-            // user who logged in most recently; SetDao sorts by latestLoginTime.
-            return Session.GetFristEntityByWhere<Sys_user>("1=1", null);
+            // Sorted by latestLoginTime descending, as SetDao does, so the first row is the
+            // user who logged in most recently.
+            return Session.GetFristEntityByWhere<Sys_user>("1=1 order by latestLoginTime desc", null);
         }
     }
 }
