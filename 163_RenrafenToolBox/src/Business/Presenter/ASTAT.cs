@@ -3,7 +3,7 @@ namespace Renrafen.ToolBox.Business.Presenter
     using System.Runtime.InteropServices;
     using Renrafen.ToolBox.Business.Presenter;
 
-    [StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+    [StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
     public struct ASTAT
     {
         public ADAPTER_STATUS adapt;
