@@ -141,7 +141,7 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer.XP
 
        public GetParameterForInitResponse GetParameterForInit(GetParameterForInitRequest request, int shopId, string session)
        {
-            return _service.GetParameterForInit(request, shopId);
+            return _service.GetParameterForInit(request, shopId, session);
        }
 
        public GetItemDetailResponse GetItemDetail(GetItemDetailRequest request, int shopId)
