@@ -25,6 +25,11 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer
         /// 异步锁
         /// </summary>
         private static object _lockObj = new object();
+        /// <summary>
+        /// Set while the album list is reloaded after creating an album on this thread.
+        /// </summary>
+        [ThreadStatic]
+        private static bool _reloadingAfterCreate;
 
         /// <summary>
         /// Never null: set in the static constructor and replaced only by a non-empty server list.
@@ -136,11 +141,16 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer
         }
 
         /// <summary>
-        /// Creates one default album then reloads the list; the reload only calls back here if the
-        /// server again reports no albums.
+        /// Creates one default album then reloads the list once; the reload does not create
+        /// another album even if the server again reports no albums.
         /// </summary>
         private static void CreateAlbums(YpToken token)
         {
+            if (_reloadingAfterCreate)
+            {
+                return;
+            }
+
             YpAlbums business = new YpAlbums();
             YpAlbumsCreateRequest request = new YpAlbumsCreateRequest();
             request.Title = "图片搬家";
@@ -161,7 +171,15 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer
             }
 
             // Re-reads instead of adding locally so AlbumList holds the server's own album data.
-            DownloadYpAlbumsGetList(token);
+            _reloadingAfterCreate = true;
+            try
+            {
+                DownloadYpAlbumsGetList(token);
+            }
+            finally
+            {
+                _reloadingAfterCreate = false;
+            }
         }
 
         /// <summary>
@@ -296,8 +314,14 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer
         /// <returns>又拍token</returns>
         private static YpToken GetYpTokenInternal()
         {
-            // Stays null when another thread had already set _ypToken, which then leads to a fresh
-            // empty token being returned.
+            // Authorisation runs on the UI thread so the lock is never held while waiting for it.
+            if (InvokeLabel.InvokeRequired)
+            {
+                return InvokeLabel.Invoke(new GetTokenFactDelegate(GetYpTokenInternal)) as YpToken;
+            }
+
+            // Stays null when another thread had already set _ypToken, which then leads to the
+            // cached token being returned.
             YpToken Tokenclone = null;
             //获取又拍token
             if (_ypToken == null)
@@ -340,7 +364,7 @@ namespace Renrafen.ToolBox.Business.Presenter.ToolServer
             if (Tokenclone == null)
             {
                 // Returned without caching, so the next call tries authorisation again.
-                return CreateYpToken("", "");
+                return _ypToken ?? CreateYpToken("", "");
             }
             else
             {
