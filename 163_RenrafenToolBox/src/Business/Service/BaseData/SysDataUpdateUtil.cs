@@ -100,9 +100,9 @@ namespace Renrafen.ToolBox.Business.Service.BaseData
         /// </summary>
         public static void OperateUpdateData(string tableName, string[] fieldNameArr, string dataStr, ref IList<EntityCustom> listEntityCus)
         {
-            // An empty dataStr still yields one empty record, so Length is never 0 here and one
-            // entity with all-null fields is added.
-            string[] recordArr = dataStr.Split(new char[] { ';' });
+            // Empty records (an empty dataStr or a trailing ';') are dropped, so no entity with
+            // all-null fields is added for them.
+            string[] recordArr = dataStr.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             if (recordArr.Length == 0) return;
 
