@@ -96,6 +96,7 @@ namespace Renrafen.ToolBox.Business.Service.Login
             catch (System.Exception ex)
             {
                 CommonUtil.Log.WriteLog(ex);
+                strStatus = ex.Message;
             }
 
             return strStatus;
