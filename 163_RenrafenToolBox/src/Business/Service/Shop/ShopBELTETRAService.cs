@@ -72,7 +72,7 @@ namespace Renrafen.ToolBox.Business.Service.Shop
                 return "请检查APPKEY和APPSECRET是否正确！";
             }
             // A permission-check failure is reported as wrong keys.
-            if (response.Code != "0" && response.message.Contains("权限验证失败"))
+            if (response.Code != "0" && response.message != null && response.message.Contains("权限验证失败"))
             {
                 return "请检查APPKEY和APPSECRET是否正确！"; 
             }
