@@ -182,14 +182,14 @@ namespace Renrafen.ToolBox.Business.Service.Shop
             string url = DYXDCJDDAppInfo.AuthOrderUrl + string.Format("?AppId={0}&ShopId={1}&renrafenPassword={2}", DYXDCJDDAppInfo.Application_AppKey, shop.AppKey, DYXDCJDDAppInfo.GetSszgpassword());
 
             // HttpGet returns an empty string after all retries fail; DeserializeObject then gives
-            // null and the errMsg lookup throws.
+            // null, which is handled like a non-empty errMsg.
             string result = ShopDYXDCJDDService.HttpGet(url);
             JObject json = (JObject)JsonConvert.DeserializeObject(result);
             // The response must contain errMsg, or the indexer yields null and ToString throws; a
             // non-empty errMsg means no subscription data.
-            if (!string.IsNullOrEmpty(json["errMsg"].ToString()))
+            if (json == null || !string.IsNullOrEmpty(json["errMsg"].ToString()))
             {
-                Log.WriteLog("校验抖音服务器推送数据失败!" + json["errMsg"].ToString());
+                Log.WriteLog("校验抖音服务器推送数据失败!" + (json == null ? "" : json["errMsg"].ToString()));
                 // An expired or unset deadline is moved to the fixed fallback date; a deadline
                 // still in the future is kept, and the edition falls back to 标准版.
                 if (shop.OrderDeadLine < DateTime.Now)
