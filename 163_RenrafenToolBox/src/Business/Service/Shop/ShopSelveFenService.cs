@@ -188,7 +188,7 @@ namespace Renrafen.ToolBox.Business.Service.Shop
 		    VInfoResponse response = _client.ExecuteWithRetryTime<VInfoResponse>(req);
 		    // An access_token or expiry text in the body means the auth code is no longer
 		    // accepted.
-		    if((!string.IsNullOrEmpty(response.Body)&&response.Body.IndexOf("access_token无效")>=0)||response.Body.IndexOf("无效或已过期")>=0)
+		    if(response == null || (!string.IsNullOrEmpty(response.Body)&&(response.Body.IndexOf("access_token无效")>=0||response.Body.IndexOf("无效或已过期")>=0)))
 	        {
 	        	Log.WriteLog("response为空;");        	
 	        	return "授权码错误或已过期，请重新获取新的授权码！";     
