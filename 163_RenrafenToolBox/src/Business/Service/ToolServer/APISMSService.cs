@@ -153,8 +153,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                 }
                 else
                 {
-                    // status.ErrMsg is read here before the null check on status that follows.
-                    msg = response.status.ErrMsg;
+                    // status.ErrMsg is read here only when status is present.
+                    msg = response.status != null ? response.status.ErrMsg : "";
                     status = false;
                     if (response.status != null)
                     {
