@@ -167,6 +167,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.AliC2M
                    shop.Username = uname;
                    shop.Sszgusername = uNick;
                    _shopDataDao.InsertOrUpdateShop(shop);
+                   RemoveFromCache(shop.Id);
                    //不用重新授权
                    return false;
                }
