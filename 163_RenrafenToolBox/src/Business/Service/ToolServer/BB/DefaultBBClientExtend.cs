@@ -63,7 +63,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.BB
 
         public T ExecuteWithRetryTime<T>(BBSdk.IRequest<T> request, string authCode) where T : BBSdk.MResponse
         {
-            return this.ExecuteWithRetryTime<T>(request, null, 0);
+            return this.ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 
