@@ -45,7 +45,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DD
         /// <returns></returns>
         public T ExecuteWithRetryTime<T>(IRequest<T> request) where T : MResponse
         {
-            // Both overloads pass a null auth code and 0 to the three-argument overload.
+            // Passes a null auth code and 0 to the three-argument overload.
             return this.ExecuteWithRetryTime(request, null, 0);
         }
 
@@ -58,9 +58,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DD
         /// <returns></returns>
         public T ExecuteWithRetryTime<T>(IRequest<T> request, string authCode) where T : MResponse
         {
-            // The authCode argument is not forwarded. This call behaves the same as the
-            // single-argument overload.
-            return this.ExecuteWithRetryTime(request, null, 0);
+            // The authCode argument is forwarded to the three-argument overload.
+            return this.ExecuteWithRetryTime(request, authCode, 0);
         }
 
     }
