@@ -20,11 +20,11 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
             : base(serverUrl, appkey, app_secret, access_token)
         {
             this.uid = uid;
-            this.appKey = appKey;
-            this.appSecret = appSecret;
+            this.appKey = appkey;
+            this.appSecret = app_secret;
             this.access_token = access_token;
             // Auto-properties start at 0, so this always sets RetryNum to 1 at construction. The
-            // assignments above copy each property onto itself, so they have no effect.
+            // uid assignment above copies the property onto itself, so it has no effect.
             if (RetryNum <= 0)
             {
                 RetryNum = 1;
@@ -35,8 +35,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
             : base(serverUrl, appkey, app_secret, access_token)
         {
             this.uid = uid;
-            this.appKey = appKey;
-            this.appSecret = appSecret;
+            this.appKey = appkey;
+            this.appSecret = app_secret;
             this.access_token = access_token;
             if (RetryNum <= 0)
             {
@@ -56,9 +56,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
 
         public new T ExecuteWithRetryTime<T>(IELMRequest<T> request, string authCode) where T : ELMResponse
         {
-            // The authCode argument is ignored. Both overloads forward null and 0 to the
+            // The authCode argument is forwarded with 0 to the
             // three-argument base method.
-            return ExecuteWithRetryTime(request, null, 0);
+            return ExecuteWithRetryTime(request, authCode, 0);
         }
     }
 }
