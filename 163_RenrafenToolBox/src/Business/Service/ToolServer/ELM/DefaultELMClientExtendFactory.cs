@@ -52,7 +52,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
             // When the paid service has lapsed, the subscription is checked again with the login
             // service and the row is saved before it is returned. Callers therefore see the latest
             // deadline.
-            if (shop.OrderDeadLine <= DateTime.Now)
+            if (shop != null && shop.OrderDeadLine <= DateTime.Now)
             {
                 CheckELMApp(shop);
             }
