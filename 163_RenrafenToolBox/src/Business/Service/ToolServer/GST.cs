@@ -92,6 +92,19 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                     int posX = element.GetPosFirst();
                     int posY = element.GetPosSecond();
                     int len = element.GetLength();
+                    bool occluded = false;
+                    for (int i = 0; i < len; i++)
+                    {
+                        if (flag1[posX + i] == 1 || flag2[posY + i] == 1)
+                        {
+                            occluded = true;
+                            break;
+                        }
+                    }
+                    if (occluded)
+                    {
+                        continue;
+                    }
                     for (int i = 0; i < len; i++)
                     {
                         flag1[posX + i] = 1;
