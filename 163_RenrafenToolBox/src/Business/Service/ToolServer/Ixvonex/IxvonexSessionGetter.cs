@@ -337,7 +337,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Ixvonex
             }
 
 
-            if (shopId == _currentGetSession.Shop.Id)
+            if (_currentGetSession != null && shopId == _currentGetSession.Shop.Id)
             {
 
                 //如果处理完以后有错误信息，则抛出异常
