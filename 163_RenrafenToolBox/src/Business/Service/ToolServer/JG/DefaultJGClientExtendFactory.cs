@@ -29,10 +29,14 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.JG {
                     string err_msg = string.Empty;
                     string r2_token = string.Empty;
                     RefreshToken(shop.Remark, out token, out err_msg, out r2_token);
-                    shop.Remark = r2_token;
-                    shop.Authcode = token;
-                    _shopSetDao.InsertOrUpdateShop(shop);
-                    shop = GetShopById(shopId);
+                    if (!string.IsNullOrEmpty(token)) {
+                        if (!string.IsNullOrEmpty(r2_token)) {
+                            shop.Remark = r2_token;
+                        }
+                        shop.Authcode = RijndaelCrypt.EncryptTo(token);
+                        _shopSetDao.InsertOrUpdateShop(shop);
+                        shop = GetShopById(shopId);
+                    }
                 }
                 if ((shop != null)&&(shop.Sysid == 43)) {
                     string defaultSeeion = GetSession(shop);
