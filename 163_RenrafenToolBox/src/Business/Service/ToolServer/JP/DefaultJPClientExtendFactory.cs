@@ -194,9 +194,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.JP
                     }
                 }
 
-                // Unlike the Kuaishou side, the token is stored without encryption, yet
+                // As on the Kuaishou side, the token is stored encrypted, since
                 // GetJPClient decrypts Authcode.
-                shop.Authcode = accessToken;
+                shop.Authcode = string.IsNullOrEmpty(accessToken) ? accessToken : RijndaelCrypt.EncryptTo(accessToken);
                 shop.W2_expires_in = expiresIn;
 
                 IShopSetDao shopSetDao = Renrafen.ToolBox.Common.ObjectGetter.GetDao<IShopSetDao>();
