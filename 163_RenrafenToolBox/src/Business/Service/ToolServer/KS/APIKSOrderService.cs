@@ -449,7 +449,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
             bool isSuccess = false;
             if (shop != null && !string.IsNullOrEmpty(shop.Appkey))
             {
-                string postServer = KSAppInfo.authCodeUrl + string.Format("?Method={0}&mallID={1}&SysId={2}&renrafenPassword={3}&shopAuthInfoJson={4}", "SetAuth", shop.Appkey, "59", KSAppInfo.GetSszgpassword(), GetParameter(shop));
+                string postServer = KSAppInfo.authCodeUrl + string.Format("?Method={0}&mallID={1}&SysId={2}&renrafenPassword={3}&shopAuthInfoJson={4}", "SetAuth", shop.Appkey, "59", KSAppInfo.GetSszgpassword(), Uri.EscapeDataString(GetParameter(shop)));
                 string result = doGet(postServer);
                 // Success requires the marker prefix and a JSON body with a positive Id; doGet
                 // returns an empty string on failure, so result is never null here.
