@@ -69,13 +69,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
         }
 
         /// <summary>
-        /// The authCode argument is not passed on: both overloads call the base with a null code
-        /// and 0.
+        /// The authCode argument is passed on together with 0.
         /// </summary>
         public T ExecuteWithRetryTime<T>(IKSRequest<T> request, string authCode)
                             where T : KSResponse
         {
-            return this.ExecuteWithRetryTime<T>(request, null, 0);
+            return this.ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 }
