@@ -173,9 +173,17 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
                     _waitCount++;
                 }
 
+                try
+                {
                 lock (_lockObj)
                 {
-                    if (!_isWait)
+                    bool expired = false;
+                    if (_isWait)
+                    {
+                        shop = _shopSetDao.GetShopById(shop.Id);
+                        expired = shop.R2_expires_in <= DateTime.Now.AddMinutes(1);
+                    }
+                    if (!_isWait || expired)
                     {
                         try
                         {
@@ -218,10 +226,13 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
 
                     }
                 }
-
-                lock (_lockCount)
+                }
+                finally
                 {
-                    _waitCount--;
+                    lock (_lockCount)
+                    {
+                        _waitCount--;
+                    }
                 }
             }
 
