@@ -49,11 +49,11 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MD
         }
 
         /// <summary>
-        /// The authCode argument is ignored.
+        /// The authCode argument is used as the session for the request.
         /// </summary>
         public T ExecuteWithRetryTime<T>(IRequest<T> request, string authCode) where T : MResponse
         {
-            return ExecuteWithRetryTime<T>(request, null, 0);
+            return ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 
