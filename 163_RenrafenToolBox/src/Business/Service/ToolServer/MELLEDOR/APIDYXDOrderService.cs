@@ -65,9 +65,13 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
         /// </summary>
         void timer_Tick(object sender, EventArgs e)
         {
-            // Takes the same lock GetResponse holds around the dialog, so flags are never reset
-            // halfway through an authorisation.
-            lock (_lockObj)
+            // Tries the same lock GetResponse holds around the dialog, so flags are never reset
+            // halfway through an authorisation. A tick that finds the lock held is skipped.
+            if (!System.Threading.Monitor.TryEnter(_lockObj))
+            {
+                return;
+            }
+            try
             {
                 //+10秒后回收置为false
                 if (_shopAndShowAuthCodeDic != null && _shopAndShowAuthCodeDic.Count > 0 && !_isAuthing)
@@ -82,6 +86,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
                 }
 
 
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_lockObj);
             }
         }
 
