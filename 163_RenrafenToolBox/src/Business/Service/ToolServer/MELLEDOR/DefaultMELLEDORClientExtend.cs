@@ -43,12 +43,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
         }
 
         /// <summary>
-        /// The authCode argument is ignored. Both overloads end in the same call with null and 0.
+        /// The authCode argument is passed on. Both overloads end in the same call with the auth code and 0.
         /// </summary>
         public T ExecuteWithRetryTime<T>(IDYXDRequest<T> request, string authCode)
              where T : MELLEDORResponse
         {
-            return ExecuteWithRetryTime<T>(request, null, 0);
+            return ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 }
