@@ -173,9 +173,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
                     if ((string.IsNullOrEmpty(shop.Authcode) || shop.R2_expires_in == default(DateTime) || shop.R2_expires_in <= DateTime.Now.AddHours(1)) || needRefresh)
                     {
                         // _waitCount counts the threads inside this refresh block. The first
-                        // thread to take _lockObj sets _isWait and does the refresh. Threads that
-                        // arrive while _isWait is set only reload the shop from the database, so a
-                        // burst of callers does one refresh. _isWait is cleared once the count
+                        // thread to take _lockObj sets _isWait, records its shop and does the
+                        // refresh. Threads for that same shop that arrive while _isWait is set only
+                        // reload the shop from the database, so a burst of callers does one refresh
+                        // per shop. _isWait is cleared once the count
                         // drops back to zero.
                         lock (_lockCount)
                         {
@@ -183,11 +184,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
                         }
                         lock (_lockObj)
                         {
-                            if (!_isWait)
+                            if (!_isWait || _waitShopId != shop.Id)
                             {
                                 try
                                 {
                                     _isWait = true;
+                                    _waitShopId = shop.Id;
                                     // The shop is passed by ref because AuthTokenRefresh writes
                                     // the new token, expiry times and shop id into it.
                                     bool isTrue = DefaultDYXDCJDDClientExtendFactory.AuthTokenRefresh(ref shop);
@@ -286,11 +288,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
                         }
                         lock (_lockObj)
                         {
-                            if (!_isWait)
+                            if (!_isWait || _waitShopId != shop.Id)
                             {
                                 try
                                 {
                                     _isWait = true;
+                                    _waitShopId = shop.Id;
                                     // The shop is passed by ref because AuthTokenRefresh writes
                                     // the new token fields into it. They are saved only if the
                                     // second refresh step below succeeds.
@@ -942,6 +945,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
         private static object _lockObj = new object();
         private static object _lockCount = new object();
         private static bool _isWait = false;
+        private static int _waitShopId = 0;
         private static int _waitCount = 0;
         private static Renrafen.ToolBox.IDao.ToolServer.IShopDataDao _shopDataDao = null;
         #endregion
