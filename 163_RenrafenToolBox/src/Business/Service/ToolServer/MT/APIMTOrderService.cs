@@ -54,8 +54,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
                 string errMsg = string.Empty;
                 DateTime expiresTime = DateTime.MinValue;
                 // Any failure inside the refresh (network error, empty body, bad JSON) leaves
-                // needOrder false and token empty, so the code still takes the "refreshed" branch
-                // below with empty values.
+                // needOrder false and token empty; the stored tokens are then kept and null is
+                // returned.
                 RefreshAcessToken(shop.Remark, out needOrder, out token, out errMsg, out expiresTime, out refresh_token);
                 // needOrder is set only when the refresh endpoint answers with a message other
                 // than "SUCCESS"; the merchant is then asked to re-authorize the shop through the
@@ -90,7 +90,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
                     }
 
                 }
-                else
+                else if (!string.IsNullOrEmpty(token))
                 {
                     if (_shopMTService == null)
                     {
