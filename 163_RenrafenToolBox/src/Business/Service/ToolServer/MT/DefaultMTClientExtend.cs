@@ -39,14 +39,14 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
         public T ExecuteWithRetryTime<T>(RALVENIX.Api.Request.IMTRequest<T> request) where T : RALVENIX.Api.Response.MTResponse
         {
 
-            return ExecuteWithRetryTime(request, null, 0);
+            return ExecuteWithRetryTime(request, this.defaultAuthcode, 0);
         }
 
         public T ExecuteWithRetryTime<T>(RALVENIX.Api.Request.IMTRequest<T> request, string authCode) where T : RALVENIX.Api.Response.MTResponse
         {
 
-            // authCode is ignored; both overloads send the request with no session argument and 0.
-            return ExecuteWithRetryTime(request, null, 0);
+            // authCode is sent as the session argument, with 0.
+            return ExecuteWithRetryTime(request, authCode, 0);
             
         }
 
