@@ -393,6 +393,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
                             clientExtend = DefaultPDDClientExtendFactory.GetPDDClient(shopId, true, false);
                             tmp = clientExtend.ExecuteWithRetryTime<T>(request);
                         }
+                        if (tmp == null)
+                        {
+                            return null;
+                        }
                         // Overwrites any error the platform returned with a fixed code and
                         // message. Callers see "001" whenever re-authorization was needed and did
                         // not succeed.
