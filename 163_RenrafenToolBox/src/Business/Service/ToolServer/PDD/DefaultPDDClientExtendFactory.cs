@@ -339,7 +339,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
                     shop.Appkey = response.Response.access_token;
                     shop.UserId = DataConvert.ToLong(response.Response.owner_id);
                     shop.R2_expires_in = DateTime.Now.AddSeconds(DataConvert.ToDouble(response.Response.expires_in));//返回的是秒
-                    shop.Appsecret = response.Response.refresh_token;//刷新令牌写入字段内
+                    shop.Appsecret = RijndaelCrypt.EncryptTo(response.Response.refresh_token);//刷新令牌写入字段内
 
                     string url = PddAppInfo.AuthCodeUrl + "?renrafenPassword=" + CommWebRequestInfo.GetSszgpassword() + "&method=SSSet" +
                                            "&PddID=" + shop.Username + "&ExpireTime=" + shop.R2_expires_in.ToString() + "&Refresh_token=" + shop.Appsecret +
