@@ -45,7 +45,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PQD
             var sysShop = GetShopById(shopId);// 获取店铺信息
             if (sysShop == null)
             {
-                bool flag = PQDBaseDataService.ReGetAuthCode(sysShop);// 重新更新授权
+                bool flag = sysShop != null && PQDBaseDataService.ReGetAuthCode(sysShop);// 重新更新授权
                 if (!flag)
                 {
                     return new SendGoodResponse { Code = "0", Msg = "获取店铺信息失败，并且编辑店铺失败！" };
@@ -99,7 +99,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PQD
             var sysShop = GetShopById(shopId);// 获取店铺信息
             if (sysShop == null)
             {
-                bool flag = PQDBaseDataService.ReGetAuthCode(sysShop);// 重新更新授权
+                bool flag = sysShop != null && PQDBaseDataService.ReGetAuthCode(sysShop);// 重新更新授权
                 if (!flag)
                 {
                     return new OrderGetResponse { Code = "0", Msg = "获取店铺信息失败，并且编辑店铺失败！" };
