@@ -78,7 +78,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                 bool onlyEqual = !otherProperty.Issellpro;
                 // allowReturnOther is passed as false, but GetMatchRow never reads it, so an
                 // "other" row can still come back with isOther set to true.
-                DataRow matchRow = GetMatchRow(rows, "name", curPropertyValueName, false, onlyEqual, out isOther);
+                DataRow matchRow = GetMatchRow(rows, "name", curPropertyValueName, onlyEqual, false, out isOther);
                 if (matchRow != null)
                 {
                     // Standard-product defaults are looked up only for matched values flagged as
