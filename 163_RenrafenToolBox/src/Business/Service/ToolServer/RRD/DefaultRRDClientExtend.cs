@@ -52,7 +52,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
 
         public T ExecuteWithRetryTime<T>(IRrdRequest<T> request, string authCode) where T : RrdResponse
         {
-            return this.ExecuteWithRetryTime<T>(request, null, 0);
+            return this.ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 }
