@@ -259,10 +259,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                         // and "女士" are removed before "男" and "女"; reversing that order would
                         // leave a stray "士".
                         cName = childSortList[i].Name.Replace("男士", "").Replace("女士", "").Replace("儿童", "").Replace("情侣", "").Replace("男", "").Replace("女", "").Replace("童", "").TrimEnd(new char[] { '子' });
-                        // The first test ignores case but the reverse test does not. If cName is
-                        // left empty after stripping, curSortName.IndexOf("") returns 0 and that
-                        // child always matches.
-                        if (cName.IndexOf(curSortName, StringComparison.OrdinalIgnoreCase) >= 0 || curSortName.IndexOf(cName) >= 0)
+                        // The first test ignores case but the reverse test does not. A child whose
+                        // name is left empty after stripping is not matched.
+                        if (!string.IsNullOrEmpty(cName) && (cName.IndexOf(curSortName, StringComparison.OrdinalIgnoreCase) >= 0 || curSortName.IndexOf(cName) >= 0))
                         {
                             rList.Add(childSortList[i]);
                         }
