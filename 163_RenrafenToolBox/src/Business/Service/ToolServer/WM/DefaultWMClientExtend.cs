@@ -47,7 +47,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.WM
         }
         public T ExecuteWithRetryTime<T>(IRequest<T> request, string authCode) where T : MResponse
         {
-            return ExecuteWithRetryTime<T>(request, null, 0);
+            return ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 }
