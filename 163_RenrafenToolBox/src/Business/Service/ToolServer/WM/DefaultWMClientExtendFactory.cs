@@ -175,9 +175,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.WM
                                 {
                                     IShopWMPresenter oPresenter = ObjectGetter.GetPresenter<IShopWMPresenter>();
                                     bool isSucc = oPresenter.EditShop(shop);
-                                    // Stops the outer retry loop when the user declines or fails
-                                    // to re-authorize.
-                                    if(!isSucc)break;
+                                    // Stops the outer retry loop once the user has been asked
+                                    // to re-authorize, whatever the outcome.
+                                    break;
                                 }
                             }
                         }
