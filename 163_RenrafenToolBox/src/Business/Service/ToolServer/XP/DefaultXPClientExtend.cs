@@ -48,7 +48,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.XP
         }
         public T ExecuteWithRetryTime<T>(IShopeeRequest<T> request, string authCode) where T : ShopeeResponse
         {
-            return ExecuteWithRetryTime<T>(request, null, 0);
+            return ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
     /// <summary>
