@@ -44,17 +44,17 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.YouZ
 
 
         /// <summary>
-        /// Both overloads pass null and 0 to the base method, so calls go out with the base
-        /// client's own defaults.
+        /// Both overloads pass a session and 0 to the base method; the first uses the client's
+        /// default session.
         /// </summary>
         public T ExecuteWithRetryTime<T>(ObdeBex.IRequest<T> request) where T : ObdeBex.MResponse
         {
-            return base.ExecuteWithRetryTime<T>(request, null, 0);
+            return base.ExecuteWithRetryTime<T>(request, defaultAuthcode, 0);
         }
 
         public T ExecuteWithRetryTime<T>(ObdeBex.IRequest<T> request, string authCode) where T : ObdeBex.MResponse
         {
-            return base.ExecuteWithRetryTime<T>(request, null, 0);
+            return base.ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 }
