@@ -53,6 +53,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.YouZ
             if (shopId > 0)
             {
                 var shop = GetShopById(shopId);
+                if (shop == null)
+                {
+                    return yzClient;
+                }
 
                 #region 判断店铺是否有退款订单
                 // Only shops with a nonzero UserId are checked against the access-info service,
