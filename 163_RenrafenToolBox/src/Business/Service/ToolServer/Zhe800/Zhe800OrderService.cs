@@ -40,12 +40,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
                 {
                     var shop = GetShopById(shopId);
                     var presenter = Common.ObjectGetter.GetPresenter<IShopZhe800Presenter>();
-                    // The shop is reloaded before renewal. Each retry builds a new client from the
-                    // stored shop, and the chain continues only while EditShop keeps succeeding.
+                    // The shop is reloaded before renewal. The retry builds a new client from the
+                    // stored shop, and runs once after EditShop succeeds.
                     var editValue = presenter.EditShop(shop);  //重新获取后，继续调用此方法
                     if (editValue)
                     {
-                        response = OrderDeliver(request, shopId);   //重新获取后，继续调用此方法
+                        response = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "http://handler.example/Handlers/DefaultZhe800ClientHandler.ashx").ExecuteWithRetryTime(request);   //重新获取后，继续调用此方法
                     }
                     else
                     {
@@ -70,7 +70,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
                     var editValue = presenter.EditShop(shop);  //重新获取后，继续调用此方法
                     if (editValue)
                     {
-                        response = OrderDeliver(request, shopId);   //重新获取后，继续调用此方法
+                        response = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "https://openapi.zhe800.com/api/erp/v2/orders/" + request.OrderId + "/deliver.json?").ExecuteWithRetryTime(request);   //重新获取后，继续调用此方法
                     }
                     else
                     {
@@ -84,7 +84,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
 
         public Zhe800Sdk.Response.Order.OrderDetailGetResponse OrderDetailGet(Zhe800Sdk.Request.Order.OrderDetailGetRequest request, int shopId)
         {
-            // Same relay/direct switch and renewal loop as OrderDeliver.
+            // Same relay/direct switch and renewal retry as OrderDeliver.
             if (Cache.Zhe800AppInfo.isTurn)
             {
                 var client = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "http://handler.example/Handlers/DefaultZhe800ClientHandler.ashx");
@@ -96,7 +96,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
                     var editValue = presenter.EditShop(shop);  //重新获取后，继续调用此方法
                     if (editValue)
                     {
-                        response = OrderDetailGet(request, shopId);
+                        response = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "http://handler.example/Handlers/DefaultZhe800ClientHandler.ashx").ExecuteWithRetryTime(request);
                     }
                     else
                     {
@@ -118,7 +118,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
                     var editValue = presenter.EditShop(shop);  //重新获取后，继续调用此方法
                     if (editValue)
                     {
-                        response = OrderDetailGet(request, shopId);
+                        response = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "https://openapi.zhe800.com/api/erp/v2/orders/" + request.OrderId.ToString() + ".json?").ExecuteWithRetryTime(request);
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
 
         public Zhe800Sdk.Response.Order.OrderListGetResponse OrderListGet(Zhe800Sdk.Request.Order.OrderListGetRequest request, int shopId)
         {
-            // Same relay/direct switch and renewal loop as OrderDeliver.
+            // Same relay/direct switch and renewal retry as OrderDeliver.
             if (Cache.Zhe800AppInfo.isTurn)
             {
                 var client = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "http://handler.example/Handlers/DefaultZhe800ClientHandler.ashx");
@@ -145,7 +145,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
                     var editValue = presenter.EditShop(shop);  //重新获取后，继续调用此方法
                     if (editValue)
                     {
-                        response = OrderListGet(request, shopId);
+                        response = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "http://handler.example/Handlers/DefaultZhe800ClientHandler.ashx").ExecuteWithRetryTime(request);
                     }
                     else
                     {
@@ -167,7 +167,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Zhe800
                     var editValue = presenter.EditShop(shop);  //重新获取后，继续调用此方法
                     if (editValue)
                     {
-                        response = OrderListGet(request, shopId);
+                        response = DefaultZhe800ClientExtendFactory.GetZhe800Client(shopId, "https://openapi.zhe800.com/api/erp/v2/orders.json?").ExecuteWithRetryTime(request);
                     }
                     else
                     {
