@@ -97,12 +97,13 @@ namespace Renrafen.ToolBox.Business.View.Shop
         /// <returns></returns>
         public bool ShowViewForAddShop()
         {
-            // Only these three fields are cleared; the app key and secret boxes keep whatever the
-            // form last held, so opening for a new shop after an edit shows the previous shop's
-            // key and secret.
+            // All five fields are cleared, so opening for a new shop after an edit shows none of
+            // the previous shop's values.
             this.txtShopName.Text = "";
             this.txt_renrafenUserName.Text = "";
             this.txt_renrafenPwd.Text = "";
+            this.txtUCode.Text = "";
+            this.txtSecret.Text = "";
 
             // Setting null makes the next ViewEntity read build a fresh ShopViewEntity, so a save
             // here never writes into the entity from an earlier edit.
