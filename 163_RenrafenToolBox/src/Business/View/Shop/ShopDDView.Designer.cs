@@ -200,7 +200,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
 		{
             string token = string.Empty;
             DateTime recalc_session_expiry_time = DateTime.MinValue;
-            DateTime expires_in = DateTime.MinValue;
+            int expires_in = 0;
             string refresh_token = string.Empty;
             string shopId = string.Empty;
             string shopName = string.Empty;
@@ -252,7 +252,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             out string token,
             out string shopId,
                     out DateTime re_expires_time,
-                    out DateTime expires_in,
+                    out int expires_in,
                     out string refresh_token,
                     out int re_expires_in,
                     out string shopName,
@@ -265,7 +265,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             re_expires_in = 0;
             shopId = "";
             re_expires_time = DateTime.MinValue;
-            expires_in = DateTime.MinValue;
+            expires_in = 0;
             shopName = "";
             sign = "";
 
@@ -317,10 +317,10 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 pos = str.IndexOf("&expires_in=", StringComparison.OrdinalIgnoreCase);
                 if (pos >= 0)
                 {
-                    expires_in = DataConvert.ToDateTime(str.Substring(pos + 12));
+                    expires_in = DataConvert.ToInt(str.Substring(pos + 12));
                     expiresTime = str.Substring(pos + 12).IndexOf("&");
                     if (expiresTime > 0)
-                        expires_in = DataConvert.ToDateTime(str.Substring(pos + 12).Substring(0, expiresTime));
+                        expires_in = DataConvert.ToInt(str.Substring(pos + 12).Substring(0, expiresTime));
                 }
 
                 pos = str.IndexOf("shop_name=", StringComparison.OrdinalIgnoreCase);
