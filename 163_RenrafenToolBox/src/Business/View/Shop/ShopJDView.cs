@@ -18,6 +18,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
 
         private ShopViewEntity _viewEntity = null;
 
+        private bool _authCodeHasCode = false;
+
         #endregion 数据实体
 
         #region 构造实例
@@ -75,6 +77,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             txtAcount.Text = "";
             txtAuthCode.Text = "";
             txtShopName.Text = "";
+            ckbIsJDWL.Checked = false;
             
             // Setting null makes the next getter create a fresh entity bound to the controls, so
             // nothing carries over from an earlier edit.
@@ -105,10 +108,14 @@ namespace Renrafen.ToolBox.Business.View.Shop
             //设置数据
             this.ViewEntity = viewEntity;
 
-            // Only ever sets the box to checked; it is never cleared here.
+            // Sets the box to match the entity's mall flag.
             if (viewEntity.IsMall == true)
             {
                 ckbIsJDWL.Checked = true;
+            }
+            else
+            {
+                ckbIsJDWL.Checked = false;
             }
 
             this.ShowDialog();
@@ -211,7 +218,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             this.ViewEntity.SysId = (int)OrderPlatformType.JD;
 
             //解析到授权码，认为系统账号和AppKey默认
-            if (txtAuthCode.Text.Trim().IndexOf("code=", StringComparison.OrdinalIgnoreCase) >= 0)
+            if (_authCodeHasCode)
             {
                 this.ViewEntity.HasExpiryInfo = true;
             }
@@ -226,6 +233,10 @@ namespace Renrafen.ToolBox.Business.View.Shop
             if (ckbIsJDWL.Checked)
             {
                 tempViewEntity.IsMall = true;
+            }
+            else
+            {
+                tempViewEntity.IsMall = false;
             }
 
             //保存
@@ -245,6 +256,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             userNick = string.Empty;
             userName = string.Empty;
             needOrder = false;
+
+            _authCodeHasCode = false;
 
             //授权码
             string tempAuthCode = txtAuthCode.Text.Trim();
@@ -305,6 +318,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 token = tempAuthCode;
                 return result;
             }
+            _authCodeHasCode = true;
             int pCode = tempAuthCode.IndexOf("code=", StringComparison.OrdinalIgnoreCase);
             // Skips the five characters of "code=". For "...?code=abc&state=xyz" the token becomes
             // "abc&state=xyz" here and "abc" after the cut below.
