@@ -516,7 +516,14 @@ namespace Renrafen.ToolBox.Business.View.Shop
             {
                 isNewAuthMethord = false;
                 string json = txtAuthCode.Text.Trim().Replace("ADDACCABB", "");
-                Newtonsoft.Json.Linq.JObject jObject = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(json);
+                Newtonsoft.Json.Linq.JObject jObject = null;
+                try
+                {
+                    jObject = Newtonsoft.Json.JsonConvert.DeserializeObject(json) as Newtonsoft.Json.Linq.JObject;
+                }
+                catch (Newtonsoft.Json.JsonException)
+                {
+                }
                 if (jObject != null)
                 {
                     if (jObject["Access_token"] != null && jObject["ExpireTime"] != null && jObject["Refresh_token"] != null)
@@ -659,7 +666,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             // The shop role is queried just before saving, so a shop whose mallRole is not 2 is
             // never passed to the presenter.
             OBLALIA.PDDClient client = new OBLALIA.PDDClient(PddAppInfo.TransRequestUrl, "YOUR_PDD_CLIENT_ID",
-                "YOUR_PDD_CLIENT_SECRET", access_token_temp, GetSszgpassword());
+                "YOUR_PDD_CLIENT_SECRET", viewIpt.AppKey, GetSszgpassword());
             OBLALIA.Response.fds.FdsRoleGetResponse rsp = client.Execute(req);
             if (rsp.Response.mallRole != 2)
             { 
