@@ -53,6 +53,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             this.txtShopName.Text = "";
             this.txt_renrafenUserName.Text = "";
             this.txt_renrafenPwd.Text = "";
+            this.txtUCode.Text = "";
+            this.txtSecret.Text = "";
             // Clearing the entity makes the next save create a fresh one instead of changing the
             // last shop edited.
             this.ViewEntity = null;
