@@ -312,6 +312,13 @@ namespace Renrafen.ToolBox.Business.View.Shop
             // Read before BaseCheck runs, because BaseCheck replaces the box text with the access
             // token, which would no longer contain "code=".
             bool isRightCode = txtToken.Text.Trim().IndexOf("code=", StringComparison.OrdinalIgnoreCase) >= 0;
+            // When the link was not opened or copied from this dialog, the app pair is asked for
+            // here, before the code is exchanged with it.
+            if (!Renrafen.ToolBox.Service.Cache.SuningAppInfo.InTest && !_isGetAuth)
+            {
+                SNTipView sn = new SNTipView();
+                _isChoose = sn.ShowDialog() == DialogResult.OK;
+            }
             // On success the out values come from the token exchange when the text held "code=";
             // otherwise token is the pasted text and the rest keep their defaults.
             bool isPass = BaseCheck(out token, out userName, out needOrder, out expires_in, out refresh_token, out re_expires_in, out vendorCode, out module);
@@ -363,10 +370,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
                 else
                 {
 
-                    // The answer also sets _isChoose, but BaseCheck has already exchanged the code
-                    // with the earlier _isChoose value.
-                    SNTipView sn = new SNTipView();
-                    if (sn.ShowDialog() == DialogResult.OK)
+                    // _isChoose was set from the answer asked for before BaseCheck exchanged the code.
+                    if (_isChoose)
                     {
                         _isChoose = true;
                         this.ViewEntity.AppKey = SuningAppInfo.NewSnAppKey;
