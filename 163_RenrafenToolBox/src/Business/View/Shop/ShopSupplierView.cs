@@ -167,7 +167,16 @@ namespace Renrafen.ToolBox.Business.View.Shop
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            ShopViewEntity shopViewEntity = GetShopViewEntity();
+            ShopViewEntity shopViewEntity;
+            try
+            {
+                shopViewEntity = GetShopViewEntity();
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("授权码格式不正确，请重新复制完整的授权码。");
+                return;
+            }
 
             Presenter.OnSave(shopViewEntity);
         }
@@ -261,13 +270,12 @@ namespace Renrafen.ToolBox.Business.View.Shop
 
                 IDictionary<string, string> dic = DecodeTopParams(topParams);
 
-                // All five keys must be present in the decoded parameters, because the dictionary
-                // indexer throws on a missing key.
-                refreshToken = dic["refresh_token"].ToString();
-                visitor_nick = dic["visitor_nick"].ToString();
-                w2_expires_in = dic["w2_expires_in"].ToString();
-                r2_expires_in = dic["r2_expires_in"].ToString();
-                visitor_id = dic["visitor_id"].ToString();
+                // A key missing from the decoded parameters leaves its value empty.
+                refreshToken = dic.ContainsKey("refresh_token") ? dic["refresh_token"].ToString() : string.Empty;
+                visitor_nick = dic.ContainsKey("visitor_nick") ? dic["visitor_nick"].ToString() : string.Empty;
+                w2_expires_in = dic.ContainsKey("w2_expires_in") ? dic["w2_expires_in"].ToString() : string.Empty;
+                r2_expires_in = dic.ContainsKey("r2_expires_in") ? dic["r2_expires_in"].ToString() : string.Empty;
+                visitor_id = dic.ContainsKey("visitor_id") ? dic["visitor_id"].ToString() : string.Empty;
             }
             #endregion
 
