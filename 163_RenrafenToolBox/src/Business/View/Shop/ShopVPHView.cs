@@ -471,6 +471,11 @@ namespace Renrafen.ToolBox.Business.View.Shop
                         {
                             refresh_token = CommonUtil.DataConvert.ToString(jv_refresh_token.Value);
                         }
+                        JValue jv_re_expires_in = (JValue)jo_result["re_expires_in"];
+                        if (jv_re_expires_in != null)
+                        {
+                            re_expires_in = CommonUtil.DataConvert.ToInt(jv_re_expires_in.Value);
+                        }
                     }
                 }
                 catch (System.Exception ex)
