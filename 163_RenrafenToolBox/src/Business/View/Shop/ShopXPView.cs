@@ -95,9 +95,9 @@ namespace Renrafen.ToolBox.Business.View.Shop
             this.GetNewAuthCode = true;
             txtAcount.Enabled = true;
             txtAcount.Text = viewEntity.Acount;
-            // An empty Remark falls back to "TWD". That is not one of the values InitSite loads,
+            // An empty Remark falls back to the "0" placeholder that InitSite loads first,
             // so the combo box keeps its default item.
-            cmbSite.SelectedValue = viewEntity.Remark == "" ? "TWD" : viewEntity.Remark;
+            cmbSite.SelectedValue = viewEntity.Remark == "" ? "0" : viewEntity.Remark;
             txtShopName.Text = viewEntity.ShopName;
             // A stored AppKey that holds a cookie fragment is not shown as a code, so the user has
             // to authorize again.
