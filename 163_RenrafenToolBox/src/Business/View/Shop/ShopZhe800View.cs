@@ -520,28 +520,36 @@ namespace Renrafen.ToolBox.Business.View.Shop
             url = CommonUtil.UrlUtil.AddParmToUrl(url, "renrafenPassword", GetSszgpassword());
             string result = "";
             string url_ = url;
-            WebClient wc = new WebClient();
-            byte[] bytes = wc.DownloadData(url_);
-            result = System.Text.Encoding.UTF8.GetString(bytes);
-            if (!string.IsNullOrEmpty(result))
+            try
             {
-                JObject json = (JObject)JsonConvert.DeserializeObject(result);
+                WebClient wc = new WebClient();
+                byte[] bytes = wc.DownloadData(url_);
+                result = System.Text.Encoding.UTF8.GetString(bytes);
+                if (!string.IsNullOrEmpty(result))
+                {
+                    JObject json = (JObject)JsonConvert.DeserializeObject(result);
 
-                JValue access_token_ = (JValue)json["access_token"];
-                if (access_token_ != null)
-                {
-                    token = CommonUtil.DataConvert.ToString(access_token_.Value);
+                    JValue access_token_ = (JValue)json["access_token"];
+                    if (access_token_ != null)
+                    {
+                        token = CommonUtil.DataConvert.ToString(access_token_.Value);
+                    }
+                    JValue expires_in_ = (JValue)json["expires_in"];
+                    if (expires_in_ != null)
+                    {
+                        expires_in = CommonUtil.DataConvert.ToInt( expires_in_.Value);
+                    }
+                    JValue refresh_token_ = (JValue)json["refresh_token"];
+                    if (refresh_token_ != null)
+                    {
+                        refresh_token = CommonUtil.DataConvert.ToString(refresh_token_.Value);
+                    }
                 }
-                JValue expires_in_ = (JValue)json["expires_in"];
-                if (expires_in_ != null)
-                {
-                    expires_in = CommonUtil.DataConvert.ToInt( expires_in_.Value);
-                }
-                JValue refresh_token_ = (JValue)json["refresh_token"];
-                if (refresh_token_ != null)
-                {
-                    refresh_token = CommonUtil.DataConvert.ToString(refresh_token_.Value);
-                }
+            }
+            catch (Exception ex)
+            {
+                token = string.Empty;
+                CommonUtil.Log.WriteLog(ex);
             }
         }
 
