@@ -234,10 +234,13 @@ namespace Renrafen.ToolBox.Dao.ToolServer
                 else
                 {
                     sysSort = oldSortDic[userSortList[i].SortKey];
-                    // A known key that is already active is left as is. A key marked deleted is
-                    // revived and overwritten with the incoming name and path.
+                    // A known key that is already active keeps its data and only has its modify
+                    // time refreshed. A key marked deleted is revived and overwritten with the
+                    // incoming name and path.
                     if (sysSort.Del == 0)
                     {
+                        sysSort.Modifytime = DateTime.Now;
+                        Session.UpdateByKey<Sys_sysSort>(sysSort);
                         continue;
                     }
                     else
