@@ -96,25 +96,40 @@ namespace Renrafen.ToolBox.Dao
 
                 if (type == DbTypeEnum.Sqlserver)
                 {
-                    // A multi-column index yields one row per column, so the same index name can
-                    // come back more than once and is dropped and recreated per row.
-                    string sql = "SELECT index_name,COLUMN_NAME FROM INFORMATION_SCHEMA.INDEXES WHERE TABLE_NAME={0} and primary_key='false'";
+                    // A multi-column index yields one row per column, so the rows are grouped by
+                    // index name and each index is dropped and recreated once with all its columns.
+                    string sql = "SELECT index_name,COLUMN_NAME,[UNIQUE] FROM INFORMATION_SCHEMA.INDEXES WHERE TABLE_NAME={0} and primary_key='false' ORDER BY index_name,ORDINAL_POSITION";
                     DataTable dt = session.GetDataTable(sql, new object[] { tableName });
                     if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                     {
+                        List<string> indexNames = new List<string>();
+                        Dictionary<string, string> indexColumns = new Dictionary<string, string>();
+                        Dictionary<string, bool> indexUnique = new Dictionary<string, bool>();
                         foreach (DataRow dr in dt.Rows)
                         {
                             string indexName = DataConvert.ToString(dr["index_name"]);
                             string columnName = DataConvert.ToString(dr["COLUMN_NAME"]);
                             if (!string.IsNullOrEmpty(indexName) && !string.IsNullOrEmpty(columnName))
                             {
-                                sql = "drop index " + tableName + "." + indexName;
-                                session.ExecuteNonQuery(sql);
-                                // The rebuilt index covers only the single column from this row,
-                                // so a composite index comes back as a one-column index.
-                                sql = "CREATE INDEX " + indexName + " ON " + tableName + "(" + columnName + ")";
-                                session.ExecuteNonQuery(sql);
+                                if (!indexColumns.ContainsKey(indexName))
+                                {
+                                    indexNames.Add(indexName);
+                                    indexColumns[indexName] = columnName;
+                                    indexUnique[indexName] = dr["UNIQUE"] != DBNull.Value && Convert.ToBoolean(dr["UNIQUE"]);
+                                }
+                                else
+                                {
+                                    indexColumns[indexName] += "," + columnName;
+                                }
                             }
+                        }
+
+                        foreach (string indexName in indexNames)
+                        {
+                            sql = "drop index " + tableName + "." + indexName;
+                            session.ExecuteNonQuery(sql);
+                            sql = "CREATE " + (indexUnique[indexName] ? "UNIQUE " : "") + "INDEX " + indexName + " ON " + tableName + "(" + indexColumns[indexName] + ")";
+                            session.ExecuteNonQuery(sql);
                         }
                     }
                 }
