@@ -211,6 +211,7 @@ namespace Renrafen.ToolBox.Presenter.ToolServer
         public Top.Api.Response.SellercatsListGetResponse GetSellercatsList(string sellerNickName)
         {
             Top.Api.Request.SellercatsListGetRequest request = new Top.Api.Request.SellercatsListGetRequest();
+            request.Nick = sellerNickName;
 
             DefaultTopClientExtend topClient = DefaultTopClientExtendFactory.GetTopClient(0);
 
