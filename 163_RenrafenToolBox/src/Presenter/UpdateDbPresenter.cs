@@ -172,12 +172,19 @@ namespace Renrafen.ToolBox.Presenter
         {
             Process p = new Process();
             p.StartInfo.FileName = repairAppFile;
-            // The arguments are joined with a space and not quoted, so a path with spaces splits
-            // into several arguments.
-            p.StartInfo.Arguments = filePath + " " + AppConfig.CurrentDomainDirectory;
+            // Each argument is quoted so a path with spaces stays a single argument.
+            p.StartInfo.Arguments = QuoteArg(filePath) + " " + QuoteArg(AppConfig.CurrentDomainDirectory);
             // The process is started without waiting, so the caller gets no exit code.
             p.StartInfo.UseShellExecute = true;
             p.Start();
+        }
+
+        // Wraps a path in quotes; trailing backslashes are doubled so the closing quote is kept.
+        private static string QuoteArg(string arg)
+        {
+            string value = arg ?? String.Empty;
+            int trailing = value.Length - value.TrimEnd('\\').Length;
+            return "\"" + value + new string('\\', trailing) + "\"";
         } 
     }
 }
