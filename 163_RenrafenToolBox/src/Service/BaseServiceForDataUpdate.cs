@@ -55,7 +55,8 @@ namespace Renrafen.ToolBox.Service
                         // Convert.ChangeType needs an IConvertible value; if conversion fails the
                         // destination gets null, which throws for a non-nullable value-type
                         // property.
-                        ret = Convert.ChangeType(temp, desProDic[key].PropertyType);
+                        Type targetType = desProDic[key].PropertyType;
+                        ret = Convert.ChangeType(temp, temp == null ? targetType : (Nullable.GetUnderlyingType(targetType) ?? targetType));
                     }
                     catch(Exception ex)
                     {
