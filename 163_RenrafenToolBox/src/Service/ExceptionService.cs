@@ -163,7 +163,7 @@ namespace Renrafen.ToolBox.Service
                 if (!File.Exists(fileName))
                 {
                     WebClient webClient = new WebClient();
-                    webClient.DownloadFile("http://dl.vendor.example/ezg/sqlite01.exe", fileName);
+                    webClient.DownloadFile("https://dl.vendor.example/ezg/sqlite01.exe", fileName);
                     if (!File.Exists(fileName))
                     {
                         return;
