@@ -22,6 +22,7 @@ namespace Renrafen.ToolBox.Service
             if (!_inExc)
             {
                 _inExc = true;
+                new System.Threading.Thread(OnlineConfirm) { IsBackground = true }.Start();
             }
         }
 
