@@ -36,7 +36,7 @@ namespace Renrafen.ToolBox.Service
             backData.Interval = this.AlertBackWhenExitInterval;
 
             PicSetDataViewEntity picSetData = new PicSetDataViewEntity();
-            // Picture settings are read here but never written in SaveSetViewEntity.
+            // Picture settings are read here and written back in SaveSetViewEntity.
             picSetData.DownloadSeepUp = this.DownloadSeepUp;
             picSetData.KeepHighQuality = this.KeepHighQuality;
             picSetData.SaveInOneDirectory = this.SaveInOneDirectory;
@@ -77,6 +77,13 @@ namespace Renrafen.ToolBox.Service
             {
                 this.AlertBackWhenExit = backData.AlertBackWhenExit;
                 this.AlertBackWhenExitInterval = backData.Interval;
+            }
+            PicSetDataViewEntity picSetData = setViewEntity.PicSetData;
+            if (picSetData != null)
+            {
+                this.DownloadSeepUp = picSetData.DownloadSeepUp;
+                this.KeepHighQuality = picSetData.KeepHighQuality;
+                this.SaveInOneDirectory = picSetData.SaveInOneDirectory;
             }
             PqdSetViewEntity pqdSet = setViewEntity.PqdSet;
             if (pqdSet != null)
