@@ -67,9 +67,9 @@ namespace Renrafen.ToolBox.Service.Shop
                     System.Drawing.Brush fbrush = new SolidBrush(Color .FromArgb(alpha , fColor ));
                     SizeF tSize = g.MeasureString(text, mfont); //计算要添加的文字所需占用的位置大小 
                     // The measured text size is in pixels while the margins are used as fractions
-                    // of the image size, so this clamp compares values in different units.
-                    if (tSize.Width + marleft > srcImg.Width) marleft = srcImg.Width - tSize.Width;
-                    if (tSize.Height + marTop > srcImg.Height) marTop = srcImg.Height - tSize.Height;
+                    // of the image size, so this clamp converts the margins to pixels before comparing.
+                    if (tSize.Width + srcImg.Width * marleft > srcImg.Width) marleft = (srcImg.Width - tSize.Width) / srcImg.Width;
+                    if (tSize.Height + srcImg.Height * marTop > srcImg.Height) marTop = (srcImg.Height - tSize.Height) / srcImg.Height;
                     // marleft and marTop are multiplied by the image size, so a value of 0.1
                     // places the text 10 percent of the way in from the left or the top.
                     PointF pstart = new PointF(srcImgWidth * marleft, srcImgHeight * marTop);
