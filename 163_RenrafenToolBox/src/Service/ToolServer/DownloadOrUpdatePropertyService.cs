@@ -128,6 +128,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
             {
                 try
                 {
+                    sortListWhichUpdateProperty.Remove(sortId);
                     if (InvokeLabel.InvokeRequired)
                     {
                         // A value of true causes the category's existing properties and values to
@@ -138,9 +139,9 @@ namespace Renrafen.ToolBox.Service.ToolServer
                     {
                         ExcuteUseProgessBar.Excute("重新下载类目的属性", new ExcuteDelegate(this.DownloadOrUpdateSysPropertyInternal), new object[] { sortId, true });
                     }
-                    // The Internal methods swallow download failures after their retries, so true
-                    // here only means nothing threw, not that data was saved.
-                    return true;
+                    // The Internal methods swallow download failures after their retries; the
+                    // category is listed again only when this download succeeded.
+                    return sortListWhichUpdateProperty.Contains(sortId);
                 }
                 catch (Exception ex)
                 {
