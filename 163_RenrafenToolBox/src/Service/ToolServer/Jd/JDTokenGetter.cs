@@ -212,7 +212,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Jd
             {
                 System.Threading.Thread.Sleep(1000);
             }
-            if (shopId == _currentGetToken.Shop.Id)
+            if (_currentGetToken != null && shopId == _currentGetToken.Shop.Id)
             {
                 if (_currentGetToken != null && !string.IsNullOrEmpty(_currentGetToken.Error))
                 {
