@@ -403,10 +403,10 @@ namespace Renrafen.ToolBox.Service.ToolServer.Paipai
                 {
                     return;
                 }
-                else if (directoryResponse.ErrCode == "4100")
+                else if (directoryResponse.ErrCode == "4100" && tryNum <= 1)
                 {
-                    // tryNum is raised on each retry but never checked, so the retries have no
-                    // limit while this error code keeps coming back.
+                    // This error code is retried once; if it comes back, it is handled like
+                    // any other error below.
                     tryNum++;
                     DownLoadPictureCategory(path, categoryParentId, shop, ref totalDirectorys, tryNum);
                 }
