@@ -1241,6 +1241,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
                     // The in-memory relation dictionary is updated per pair as it is built, so
                     // conversions in this process see new pairs before the store or upload
                     // finishes.
+                    this.InitialUserPropertyNameRelDic();
                     this.SaveUserPropertyNameRelToCache(nameRel.Proname1, nameRel.Proname2);
 
                 }
@@ -1433,16 +1434,16 @@ namespace Renrafen.ToolBox.Service.ToolServer
         /// <returns></returns>
         public DataTable GetSizeDetailTableByTypeCode(string typeCode, int sysId)
         {
-            // This cache is keyed by typeCode alone, with no size limit. A table loaded for one
-            // sysId is returned for any later sysId with the same typeCode, and a null result from
-            // the DAO is stored and returned as well.
-            if (_sizeDetailDataCache.ContainsKey(typeCode))
+            // This cache is keyed by sysId and typeCode together, with no size limit. A null
+            // result from the DAO is stored and returned as well.
+            string cacheKey = sysId.ToString() + "|" + typeCode;
+            if (_sizeDetailDataCache.ContainsKey(cacheKey))
             {
-                return _sizeDetailDataCache[typeCode];
+                return _sizeDetailDataCache[cacheKey];
             }
             DataTable dt = _productDataDao.GetSizeDetailTableByTypeCode(typeCode, sysId);
-            _sizeDetailDataCache[typeCode] = dt;
-            return _sizeDetailDataCache[typeCode];
+            _sizeDetailDataCache[cacheKey] = dt;
+            return _sizeDetailDataCache[cacheKey];
         }
 
         #endregion
