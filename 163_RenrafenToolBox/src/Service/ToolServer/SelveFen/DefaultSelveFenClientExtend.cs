@@ -42,12 +42,11 @@ namespace Renrafen.ToolBox.Service.ToolServer.SelveFen
         }
 
         /// <summary>
-        /// The authCode argument is not passed on; this behaves exactly like the overload without
-        /// it.
+        /// Runs the request with the given authorization code and a zero third argument.
         /// </summary>
         public T ExecuteWithRetryTime<T>(PelleVio.IRequest<T> request, string authCode) where T : PelleVio.VResponse
         {
-            return ExecuteWithRetryTime<T>(request, null, 0);
+            return ExecuteWithRetryTime<T>(request, authCode, 0);
         }
     }
 }
