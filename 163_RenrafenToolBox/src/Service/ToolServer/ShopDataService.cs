@@ -629,7 +629,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
                 shop.Appkey = response.Response.access_token;
                 shop.UserId = DataConvert.ToLong(response.Response.owner_id);
                 shop.R2_expires_in = DateTime.Now.AddSeconds(DataConvert.ToDouble(response.Response.expires_in));
-                shop.Appsecret = response.Response.refresh_token;
+                shop.Appsecret = RijndaelCrypt.EncryptTo(response.Response.refresh_token);
 
                 //下面保存到服务器上
                 string serverUrl = PddAppInfo.AuthCodeUrl +
