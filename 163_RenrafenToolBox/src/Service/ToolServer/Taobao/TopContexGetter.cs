@@ -268,6 +268,8 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao {
                     {
                         if (null == _shopSetDao) _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
                         shop = _shopSetDao.GetShopById(shop.Id);
+                        authCodeStr = RijndaelCrypt.DecryptTo(shop.Authcode);
+                        userId = DataConvert.ToLong(shop.UserId);
                         TopContext tc = CreateTopContext(TaobaoAppInfo.GetTBAppKey(shop), authCodeStr, string.Empty, userId, shop.Username);
                         if (null == _dicContext) _dicContext = new Dictionary<int, TopContext>();
                         _dicContext[shopId] = tc;
