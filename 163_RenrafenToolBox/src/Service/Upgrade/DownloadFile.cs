@@ -98,7 +98,7 @@ namespace Renrafen.ToolBox.Service.Upgrade
                 {//同时使用的线程不能超过3个
                     System.Threading.Thread.Sleep(1000);
                 }
-                _threadCount++;
+                System.Threading.Interlocked.Increment(ref _threadCount);
 
                 DownloadUseMultiThreadDelegate downDelg = new DownloadUseMultiThreadDelegate(this.DownloadUseMultiThreadFact);
                 downDelg.BeginInvoke(file, url, from, to, i + 1, true, DownloadUseMultiThreadCallBack, downDelg);
@@ -231,11 +231,14 @@ namespace Renrafen.ToolBox.Service.Upgrade
                 }
                 else
                 {//获取到数据
-                    _partData[fileData.PartIndex] = fileData;
-
-                    if (_partData.Count == _partCount)
+                    lock (_partData)
                     {
-                        _inDownload = false;
+                        _partData[fileData.PartIndex] = fileData;
+
+                        if (_partData.Count == _partCount)
+                        {
+                            _inDownload = false;
+                        }
                     }
                 }
             }
@@ -249,7 +252,7 @@ namespace Renrafen.ToolBox.Service.Upgrade
                 {
                 }
             }
-            this._threadCount--;
+            System.Threading.Interlocked.Decrement(ref this._threadCount);
         }
         #endregion
 
