@@ -196,7 +196,7 @@ namespace jalrero.OrderPrint.Presenter
             {
                 // Runs on the thread itself, so Abort ends this thread. The loop has already
                 // finished or failed by then.
-                thread.Abort();
+                Thread.CurrentThread.Abort();
             }
         }
         /// <summary>
@@ -353,19 +353,6 @@ namespace jalrero.OrderPrint.Presenter
                                 billOrders.Receivername = order.Receivername;
                                 billOrderList.Add(billOrders);
                             }
-                        }
-                        else
-                        {
-                            Bill_orders billOrders = new Bill_orders();
-                            billOrders.Ordercode = order.Ordercode;
-                            billOrders.Receivermobile = order.Receivermobile;
-                            billOrders.Buyernick = order.Buyernick;
-                            billOrders.Logisticscompany = order.Logisticscompany;
-                            billOrders.Logisticsno = order.Logisticsno;
-                            billOrders.Shopid = order.Shopid;
-                            billOrders.Deliverytime = order.Deliverytime;
-                            billOrders.Receivername = order.Receivername;
-                            billOrderList.Add(billOrders);
                         }
                     }
                     else
