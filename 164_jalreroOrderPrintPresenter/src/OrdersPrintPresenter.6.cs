@@ -322,6 +322,7 @@ namespace jalrero.OrderPrint.Presenter
                 {
                     //处理卖家备注
                     IList<string> shipNameList = CheckRemark(billOrderList[i].Orderremark);
+                    lock (DicList)
                     if (shipNameList != null && shipNameList.Count > 0)
                     {
                         // An order is flagged only when the text names at least one known courier
@@ -360,6 +361,7 @@ namespace jalrero.OrderPrint.Presenter
                     }
                     //处理买家留言
                     IList<string> shipNameList2 = CheckRemark(billOrderList[i].Buyermessage);
+                    lock (DicList)
                     if (shipNameList2 != null && shipNameList2.Count > 0)
                     {
                         if (!shipNameList2.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
@@ -394,6 +396,7 @@ namespace jalrero.OrderPrint.Presenter
 
                     //验证省份
                     bool CheckProvinceFlag = CheckProvinces(ShipTmpAndLogisticNoPresenter.ShipTemplate.Id, billOrderList[i].Receiverdistrict);
+                    lock (DicList)
                     if (!CheckProvinceFlag)
                     {
                         if (!DicList.ContainsKey(billOrderList[i]))
@@ -441,6 +444,7 @@ namespace jalrero.OrderPrint.Presenter
                         if (CompanyCode == "EMS" || CompanyCode == "GTO" || CompanyCode == "HTKY" || CompanyCode == "FAST" || CompanyCode == "QFKD" || CompanyCode == "UC" || CompanyCode == "EYB" || CompanyCode == "YTO" || CompanyCode == "ZJS" || CompanyCode == "ZTO" || CompanyCode == "SF" || CompanyCode == "TTKDEX" || CompanyCode == "YUNDA")
                         {
                             LogisticsPartner logi = CheckLogistics(billOrderList[i]);
+                            lock (DicList)
                             if (logi != null)
                             {
                                 DicInfo.Add(billOrderList[i], logi);
@@ -613,12 +617,15 @@ namespace jalrero.OrderPrint.Presenter
             if (Pointer == IntPtr.Zero)
             {
                 flag = false;
+                return flag;
             }
             //取得指向函数的入口指针
             IntPtr ProcAddress = GetProcAddress(Pointer, "initPrinterManager");
             if (ProcAddress == IntPtr.Zero)
             {
                 flag = false;
+                FreeLibrary(Pointer);
+                return flag;
             }
             //声明一个测试的委托，这个委托将调用DLL中的方法
             InitPrinterManager fun1;
@@ -641,6 +648,8 @@ namespace jalrero.OrderPrint.Presenter
             if (ccProcAddress == IntPtr.Zero)
             {
                 flag = false;
+                FreeLibrary(Pointer);
+                return flag;
             }
             //声明一个测试的委托，这个委托将调用DLL中的方法
             ClosePrinterManager ccfun1;
