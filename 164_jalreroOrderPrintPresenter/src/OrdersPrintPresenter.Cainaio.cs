@@ -75,12 +75,13 @@ namespace jalrero.OrderPrint.Presenter
 
             Dictionary<string, IList<Bill_order>> packageGroups = new Dictionary<string, IList<Bill_order>>();
             Dictionary<string, IList<Bill_order>> newGroups = new Dictionary<string, IList<Bill_order>>();
+            List<IList<Bill_order>> failedGroups = new List<IList<Bill_order>>();
             foreach (string key in orderGroups.Keys)
             {
                 IList<Bill_order> packageOrders = new List<Bill_order>();
                 IList<Bill_order> groupOrders = orderGroups[key];
-                // errorMessage is overwritten for every group. Only the last group's value
-                // decides, further down, whether anything is printed.
+                // errorMessage is overwritten for every group. Groups that report an error are
+                // left out of printing further down.
                 groupOrders = GetLogisticsJD(groupOrders, DataConvert.ToInt(jdShopId), merchantCode, out errorMessage, isPrint, isGetNewCode);
                 // A group gets its number saved and its shipment registered only when a number was
                 // obtained without error. Otherwise the error is shown, but the group still goes
@@ -105,6 +106,7 @@ namespace jalrero.OrderPrint.Presenter
                 else
                 {
                     _logisticsSinglePrintView.ShowMsg(errorMessage);
+                    failedGroups.Add(orderGroups[key]);
                 }
 
                 //多包裹拆分为每个包裹一张面单
@@ -264,9 +266,17 @@ namespace jalrero.OrderPrint.Presenter
                 LogisticsSinglePrintView.RefDataGrid(orderGroups);
             }
 
-            // Nothing is printed or logged when the last group reported an error. The grid above
-            // has already been refreshed, though.
-            if (string.IsNullOrEmpty(errorMessage))
+            // Groups that reported an error are not printed or logged. The grid above has already
+            // been refreshed, though.
+            foreach (string key in new List<string>(orderGroups.Keys))
+            {
+                if (failedGroups.Contains(orderGroups[key]))
+                {
+                    orderGroups.Remove(key);
+                    convertGroups.Remove(key);
+                }
+            }
+            if (orderGroups.Count > 0)
             {
                 string printMessage = string.Empty;
                 if (orderGroups != null && orderGroups.Count > 0)
@@ -416,7 +426,7 @@ namespace jalrero.OrderPrint.Presenter
                 }
                 else
                 {
-                    return rsp.ErrMsg;
+                    return "青龙发货接口无返回";
                 }
 
             }
@@ -440,8 +450,7 @@ namespace jalrero.OrderPrint.Presenter
 
 
             // Builds an Id lookup over every delivery address. Two addresses with the same Id
-            // would make Add throw. An Id that is not in the list makes the indexer throw
-            // KeyNotFoundException.
+            // would make Add throw. An Id that is not in the list gives a null address.
             Dictionary<Int32, Bill_deliveryAddress> dadList = new Dictionary<Int32, Bill_deliveryAddress>();
             foreach (Bill_deliveryAddress dad in _manageDeleveryService.GetBillDeliveryAddressesList())
             {
@@ -450,7 +459,7 @@ namespace jalrero.OrderPrint.Presenter
             // Orders without a delivery address id fall back to the shop's default sender address.
             if (billOrder.Deliveryaddressid > 0)
             {
-                deliveryAddress = dadList[billOrder.Deliveryaddressid];
+                dadList.TryGetValue(billOrder.Deliveryaddressid, out deliveryAddress);
             }
             else
             {
@@ -505,8 +514,8 @@ namespace jalrero.OrderPrint.Presenter
                     {
                         sendAddress = deliveryAddress.Streetaddress.Trim().Replace("\\", "");
                     }
-                    // Contact is read without a null check, unlike the other address fields.
-                    sendName = deliveryAddress.Contact.Replace("\\", "");
+                    // Contact is read only when present, like the other address fields.
+                    sendName = string.IsNullOrEmpty(deliveryAddress.Contact) ? string.Empty : deliveryAddress.Contact.Replace("\\", "");
                 }
 
 
@@ -553,8 +562,8 @@ namespace jalrero.OrderPrint.Presenter
                 }
                 else
                 {
-                    errorMessage = "获取电子面单号失败，原因：" + rsp.ResultInfo.Message;
-                    Log.WriteLog("获取电子面单号错误:" + rsp.ResultInfo.Message);
+                    errorMessage = "获取电子面单号失败";
+                    Log.WriteLog("获取电子面单号错误");
                 }
             }
             else
@@ -615,8 +624,8 @@ namespace jalrero.OrderPrint.Presenter
                     }
                     else
                     {
-                        errorMessage = "获取电子面单号失败，原因：" + rsp.ResultInfo.Message;
-                        Log.WriteLog("获取电子面单号错误:" + rsp.ResultInfo.Message);
+                        errorMessage = "获取电子面单号失败";
+                        Log.WriteLog("获取电子面单号错误");
                     }
                 }
 
@@ -808,8 +817,8 @@ namespace jalrero.OrderPrint.Presenter
             #region 京东快递匹配
             Dictionary<Bill_order, string> jdProvinceNoDeleveryList = new Dictionary<Bill_order, string>();
 
-            // One request object is shared by all orders. Sender province and city ids set for one
-            // order stay on it for the next order when that order's names do not match.
+            // One request object is shared by all orders. Its sender province and city ids are
+            // cleared before each order is checked.
             BeltaRel.request.delivery.EtmsRangeCheckRequest aopwlRangeCheck = new BeltaRel.request.delivery.EtmsRangeCheckRequest();
             aopwlRangeCheck.SalePlat = "0010001";
             aopwlRangeCheck.GoodsType = "1";
@@ -858,6 +867,8 @@ namespace jalrero.OrderPrint.Presenter
                 string senderProvice = string.Empty;
                 string senderCity = string.Empty;
                 string senderArea = string.Empty;
+                aopwlRangeCheck.SenderProvinceId = null;
+                aopwlRangeCheck.SenderCityId = null;
 
 
                 Bill_deliveryAddress deliveryAddress = _manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
@@ -902,7 +913,7 @@ namespace jalrero.OrderPrint.Presenter
                 }
                 // When no city matches by name, the sender district is tried against the same city
                 // list.
-                if (string.IsNullOrEmpty(aopwlRangeCheck.SenderCityId))
+                if (cityResult != null && string.IsNullOrEmpty(aopwlRangeCheck.SenderCityId))
                 {
                     foreach (BeltaRel.Response.Address.AreaListBeanVO city in cityResult)
                     {
