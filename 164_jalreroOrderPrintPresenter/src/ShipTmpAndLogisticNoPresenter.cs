@@ -337,8 +337,11 @@ namespace jalrero.OrderPrint.Presenter
                                                 List<Bill_order> unbindOrder = GetUnbindeOrder(singleList);
                                                 string mobile = !string.IsNullOrEmpty(firstOrder.Receivermobile) ? firstOrder.Receivermobile : firstOrder.Receiverphone;
                                                 // A later group whose first order gives the same key
-                                                // replaces the earlier entry in dicDivideMerge.
-                                                dicDivideMerge[firstOrder.Buyeraccount + "_" + firstOrder.Shopid + "_" + mobile + "_" + firstOrder.Receivername + "_" + firstOrder.Receiverdistrict + "_" + firstOrder.Receiverstreetaddress + "_" + firstOrder.OAID] = unbindOrder;
+                                                // is stored under that key with a GUID suffix.
+                                                string groupKey = firstOrder.Buyeraccount + "_" + firstOrder.Shopid + "_" + mobile + "_" + firstOrder.Receivername + "_" + firstOrder.Receiverdistrict + "_" + firstOrder.Receiverstreetaddress + "_" + firstOrder.OAID;
+                                                if (dicDivideMerge.ContainsKey(groupKey))
+                                                    groupKey += "_" + Guid.NewGuid().ToString();
+                                                dicDivideMerge[groupKey] = unbindOrder;
                                                 foreach (Bill_order uOrder in unbindOrder)
                                                 {
                                                     singleList.Remove(uOrder);
@@ -353,7 +356,10 @@ namespace jalrero.OrderPrint.Presenter
                                                 dicOaidMerge = OaidMerge(singleList);
                                                 foreach (KeyValuePair<string, List<Bill_order>> kv in dicOaidMerge)
                                                 {
-                                                    dicDivideMerge[kv.Key] = kv.Value;
+                                                    if (dicDivideMerge.ContainsKey(kv.Key))
+                                                        dicDivideMerge[kv.Key + "_" + Guid.NewGuid().ToString()] = kv.Value;
+                                                    else
+                                                        dicDivideMerge[kv.Key] = kv.Value;
                                                 }
                                             }
                                         }
@@ -447,9 +453,9 @@ namespace jalrero.OrderPrint.Presenter
                 string cpsCode = string.Empty;
                 foreach (Bill_order order in kv.Value)
                 {
-                    // This throws if asdpBizType is null; only orders whose type contains
+                    // A null asdpBizType is skipped; only orders whose type contains
                     // "logistics_upgrade" add values here.
-                    if (order.asdpBizType.Contains("logistics_upgrade"))
+                    if (order.asdpBizType != null && order.asdpBizType.Contains("logistics_upgrade"))
                     {
                         // The earliest non-empty Delivery_time is kept; for example, times 10:00
                         // and 09:00 give 09:00 for the whole group.
@@ -500,19 +506,19 @@ namespace jalrero.OrderPrint.Presenter
                             {
                                 if (!AsdpAds.Contains("201") && order.AsdpAds.Contains("201"))
                                 {
-                                    AsdpAds += "201,";
+                                    AsdpAds += ",201";
                                     if (!NoasdpAds.Contains("201"))
                                         NoasdpAds.Add("201");
                                 }
                                 if (!AsdpAds.Contains("202") && order.AsdpAds.Contains("202"))
                                 {
-                                    AsdpAds += "202,";
+                                    AsdpAds += ",202";
                                     if (!NoasdpAds.Contains("202"))
                                         NoasdpAds.Add("202");
                                 }
                             }
-                            // The trailing comma is trimmed on each pass, so the next append still
-                            // starts after a comma; "201," plus "202," becomes "201,202".
+                            // The trailing comma is trimmed on each pass, and each later append
+                            // starts with a comma; "201" plus ",202" becomes "201,202".
                             AsdpAds = AsdpAds.Trim(',');
                         }
 
