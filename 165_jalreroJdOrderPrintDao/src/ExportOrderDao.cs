@@ -629,8 +629,8 @@ namespace jalrero.JdOrderPrint.Dao
                 Log.WriteLog("转换字符*失败，原因：" + ex);
             }
             // Single quotes are stripped from every result, including values that were not masked.
-            // A null value throws here, outside the try block.
-            value = value.Replace("'", "");
+            // A null value yields an empty string.
+            value = (value ?? string.Empty).Replace("'", "");
             return value;
         }
 
