@@ -49,15 +49,15 @@ namespace jalrero.JdOrderPrint.Dao
         {
             // The old default is cleared before the new one is set, and both updates run without a
             // transaction. If the second update fails, no default address remains. The clear
-            // applies across all shops, not only the chosen address's shop.
-            string updateOld = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+            // applies only to the chosen address's shop; no shop counts as shop 0, as Shopid reads it.
+            string updateOld = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and coalesce(shopId,0)=(select coalesce(shopId,0) from Bill_deliveryAddress where id={0})";
             // Because id is an int, formatting it into the SQL cannot inject text. An id that
-            // matches no row leaves no default at all.
+            // matches no row changes nothing.
             string sqlUpdate = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}", id);
 
             try
             {
-                this.Session.ExecuteNonQuery(updateOld);
+                this.Session.ExecuteNonQuery(updateOld, id);
                 this.Session.ExecuteNonQuery(sqlUpdate);
             }
             catch (Exception ex)
