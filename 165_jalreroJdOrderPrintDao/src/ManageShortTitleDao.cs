@@ -118,8 +118,8 @@ namespace jalrero.JdOrderPrint.Dao
                 strSql4 = "UPDATE bill_itemShortName SET Itemshortname='" + EscapeSql(itemShortName.Itemshortname) + "',weight='" + EscapeSql(itemShortName.Weight) + "',modifytime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE ";
             }else if (!string.IsNullOrEmpty(itemShortName.Itemshortname))
             {
-                strSql1 = "update bill_orderproduct set Shorttitle='" + EscapeSql(itemShortName.Itemshortname) + "' where ";
-                strSql4 = "UPDATE bill_itemShortName SET Itemshortname='" + EscapeSql(itemShortName.Itemshortname) + "',modifytime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE ";
+                strSql1 = "update bill_orderproduct set Shorttitle='" + EscapeSql(itemShortName.Itemshortname) + "'" + (string.IsNullOrEmpty(itemShortName.Weight) ? "" : ",weight='" + EscapeSql(itemShortName.Weight) + "'") + " where ";
+                strSql4 = "UPDATE bill_itemShortName SET Itemshortname='" + EscapeSql(itemShortName.Itemshortname) + "'" + (string.IsNullOrEmpty(itemShortName.Weight) ? "" : ",weight='" + EscapeSql(itemShortName.Weight) + "'") + ",modifytime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE ";
             }
             else if (!string.IsNullOrEmpty(itemShortName.Weight))
             {
@@ -207,8 +207,8 @@ namespace jalrero.JdOrderPrint.Dao
             }
             else if (!string.IsNullOrEmpty(itemShortName.ItemShortName))
             {
-                strSql1 = "update bill_orderproduct set Shorttitle='" + EscapeSql(itemShortName.ItemShortName) + "' where ";
-                strSql4 = "UPDATE bill_skuShortName SET Itemshortname='" + EscapeSql(itemShortName.ItemShortName) + "',modifytime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE ";
+                strSql1 = "update bill_orderproduct set Shorttitle='" + EscapeSql(itemShortName.ItemShortName) + "'" + (string.IsNullOrEmpty(itemShortName.Weight) ? "" : ",weight='" + EscapeSql(itemShortName.Weight) + "'") + " where ";
+                strSql4 = "UPDATE bill_skuShortName SET Itemshortname='" + EscapeSql(itemShortName.ItemShortName) + "'" + (string.IsNullOrEmpty(itemShortName.Weight) ? "" : ",weight='" + EscapeSql(itemShortName.Weight) + "'") + ",modifytime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE ";
             }
             else if (!string.IsNullOrEmpty(itemShortName.Weight))
             {
