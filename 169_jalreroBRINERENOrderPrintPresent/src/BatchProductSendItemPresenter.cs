@@ -110,6 +110,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
             // and it is set before the service starts.
             View.InitialView("正在发货请稍候......", listOrder.Count, 0);
             View.IsSendItem = true;
+            _billOrderList = listOrder;
             _batchProductSendItemService.SendItem(listOrder);
         }
 
