@@ -180,7 +180,8 @@ namespace jalrero.BRINERENOrderPrint.Presenter
             }
             finally
             {
-                thread.Abort();
+                if (thread != null)
+                    thread.Abort();
 
             }
         }
