@@ -126,8 +126,13 @@ namespace jalrero.BRINERENOrderPrint.Presenter
             object[] saveResult =
                 ExcuteUseProgessBar.Excute("处理订单信息", new ExcuteDelegate(SaveLogisticCompany), new object[] { billOrderList, isUnite, true }) as object[];
             var waybillGroup = saveResult[0] as Dictionary<string, IList<jalrero.BRINERENOrderPrint.DbEntity.Bill_order>>;
-            // errmsg is read here but not shown to the user on this path.
+            // errmsg is shown to the user only when the save gave no groups.
             var errmsg = DataConvert.ToString(saveResult[1]);
+            if (waybillGroup == null)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("处理订单信息失败：" + errmsg);
+                return;
+            }
 
             //单个物流单调用接口时
             if (isView)
@@ -290,6 +295,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
             catch (Exception e)
             {
                 Log.WriteLog(e.Message);
+                errmsg = e.Message;
                 return new object[] { waybillGroup, errmsg };
             }
         }
@@ -365,6 +371,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
             catch (Exception e)
             {
                 Log.WriteLog("获取新的运单号报错，原因：" + e);
+                DevExpress.XtraEditors.XtraMessageBox.Show("获取新的运单号报错，原因：" + e.Message);
             }
         }
         public delegate int InitPrinterManager(char[] url);
