@@ -84,7 +84,7 @@ namespace ELMSDK
                 // A new upper-case GUID for every call.
                 dict.Add("ticket", Guid.NewGuid().ToString().ToUpper());
                 dict.Add("encrypt", encrypt);
-                dict.Add("body", HttpUtility.UrlDecode(bizParam));
+                dict.Add("body", bizParam);
                 dict.Add("version", version);
                 dict.Add("timestamp", timestamp);
 
