@@ -62,6 +62,8 @@ namespace jalrero.DDDDOrderPrint.Presenter
                 senderProvince = string.Empty;
                 senderCity = string.Empty;
                 senderArea = string.Empty;
+                etmsRangeCheckRequest.SenderProvinceId = null;
+                etmsRangeCheckRequest.SenderCityId = null;
 
                 Bill_deliveryAddress tempAddress = _manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
                 if (tempAddress != null)
@@ -88,9 +90,8 @@ namespace jalrero.DDDDOrderPrint.Presenter
                         // suffix that the area list's name lacks. The first match wins.
                         if (senderProvince.Contains(address.Name))
                         {
-                            // Province and city ids are set on the shared request and never
-                            // cleared. If an order finds no match, it keeps the previous order's
-                            // ids.
+                            // Province and city ids are set on the shared request and cleared
+                            // for each order. If an order finds no match, its ids stay empty.
                             etmsRangeCheckRequest.SenderProvinceId = address.Id.ToString();
                             break;
                         }
