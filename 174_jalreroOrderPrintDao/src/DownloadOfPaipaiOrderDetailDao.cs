@@ -143,8 +143,8 @@ namespace jalrero.OrderPrint.Dao
             string xxdz = String.Empty;
             Regex reg = new Regex(@"\s{1,}", RegexOptions.IgnoreCase);
             // Runs of whitespace collapse to one space, so the address splits into tokens that are
-            // looked up as province, city and district. A null ReceiverAddress throws here.
-            string addr = reg.Replace(trade.ReceiverAddress.Trim(), " ").Trim();
+            // looked up as province, city and district. A null ReceiverAddress is read as empty.
+            string addr = reg.Replace((trade.ReceiverAddress ?? string.Empty).Trim(), " ").Trim();
             String[] arrayCode = addr.Split(' ');
             Sys_sysDistrict b = new Sys_sysDistrict();
             // With three or more tokens, the districts under token 1 are searched for token 2
@@ -740,8 +740,8 @@ namespace jalrero.OrderPrint.Dao
             string xxdz = String.Empty;
             Regex reg = new Regex(@"\s{1,}", RegexOptions.IgnoreCase);
             // Runs of whitespace collapse to one space, so the address splits into tokens that are
-            // looked up as province, city and district. A null ReceiverAddress throws here.
-            string addr = reg.Replace(trade.ReceiverAddress.Trim(), " ").Trim();
+            // looked up as province, city and district. A null ReceiverAddress is read as empty.
+            string addr = reg.Replace((trade.ReceiverAddress ?? string.Empty).Trim(), " ").Trim();
             String[] arrayCode = addr.Split(' ');
             Sys_sysDistrict b = new Sys_sysDistrict();
             // With three or more tokens, the districts under token 1 are searched for token 2
@@ -1294,7 +1294,8 @@ namespace jalrero.OrderPrint.Dao
         /// <returns></returns>
         private int OrderPayAccountConvert(string apiOrderState)
         {
-            // Any state not listed, including unknown ones, is treated as cash on delivery (3).
+            // Any other "DS_" state is online payment (1); other states not listed are treated
+            // as cash on delivery (3).
             switch (apiOrderState)
             {
                 case "DS_UNKNOWN":
@@ -1315,7 +1316,7 @@ namespace jalrero.OrderPrint.Dao
                 case "STATE_COD_CANCEL":
                     return 3; //货到付款
                 default:
-                    return 3;
+                    return !string.IsNullOrEmpty(apiOrderState) && apiOrderState.StartsWith("DS_", StringComparison.Ordinal) ? 1 : 3;
             }
         }
 
