@@ -77,7 +77,8 @@ namespace jalrero.OrderPrint.Dao
             }
             // This column is always added, so the export table always contains the product total
             // even if that field is not chosen.
-            exportOrderTable.Columns.Add("商品总价");
+            if (!exportOrderTable.Columns.Contains("商品总价"))
+                exportOrderTable.Columns.Add("商品总价");
             for (var i = 0; i < orderIdList.Count; i++)
             {
                 var order = Session.GetEntityByKey<Bill_order>(orderIdList[i]);
@@ -200,7 +201,7 @@ namespace jalrero.OrderPrint.Dao
                                 // empty.
                                 if (order.Receiverphone == order.Receivermobile)
                                 {
-                                    receiverMobile = order.Receiverphone;
+                                    receiverMobile = order.Receiverphone ?? string.Empty;
                                 }
                                 else
                                 {
