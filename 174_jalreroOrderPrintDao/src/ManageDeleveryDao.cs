@@ -53,14 +53,14 @@ namespace jalrero.OrderPrint.Dao
         }
 
         /// <summary>
-        /// Clears every default flag before setting the new one, so at most one row stays default
-        /// across all shops, not per shop. If the second statement fails, the log line is written
-        /// and no row is left default.
+        /// Clears the default flag within the same shop before setting the new one, so at most one
+        /// row stays default per shop. If the second statement fails, the log line is written
+        /// and no row of that shop is left default.
         /// </summary>
         public void SetDefult(int id)
         {
             // Runs before setDefult; swapping the two would clear the row just marked.
-            string cancelDefult = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+            string cancelDefult = string.Format("update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and shopId=(select shopId from Bill_deliveryAddress where id={0})", id);
             string setDefult = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}", id);
             try
             {
