@@ -227,9 +227,12 @@ namespace jalrero.OrderPrint.Dao
                 }
             }
 
-            // First tries to match the item entry by code. Its affected count is ignored; the
-            // second update decides whether to insert.
-            Session.ExecuteNonQuery(itemsql + " code='" + EscapeSql(itemShortName.Onlinekey) + "'");
+            // When an online key is set, first tries to match the item entry by code. Its affected
+            // count is ignored; the second update decides whether to insert.
+            if (!string.IsNullOrEmpty(itemShortName.Onlinekey))
+            {
+                Session.ExecuteNonQuery(itemsql + " code='" + EscapeSql(itemShortName.Onlinekey) + "'");
+            }
             // Inserts a new entry only when no row matched by name or online key. A row matched by
             // code above still triggers an insert here when the name or online key does not match.
             if (Session.ExecuteNonQuery(itemsql + itemwhere) <= 0)
