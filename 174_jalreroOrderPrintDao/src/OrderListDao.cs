@@ -516,6 +516,7 @@ namespace jalrero.OrderPrint.Dao
                     }
 
                     provinceID = provinceID + "(" + pronvinces.Trim(',') + ") ";
+                    pronvinces = string.Empty;
                 }
 
             }
@@ -913,7 +914,7 @@ namespace jalrero.OrderPrint.Dao
                 }
                 else
                 {
-                    Log.WriteLog("加密查询失败，" + rsp.Body);
+                    Log.WriteLog("加密查询失败，" + (rsp != null ? rsp.Body : string.Empty));
                 }
             }
             if (sqlStr.Length > 0)
@@ -1239,8 +1240,8 @@ namespace jalrero.OrderPrint.Dao
                     }
                 }
                 sqlStr = sqlStr.Trim();
-                sqlStr = sqlStr.Trim('r');
-                sqlStr = sqlStr.Trim('o');
+                sqlStr = sqlStr.TrimEnd('r');
+                sqlStr = sqlStr.TrimEnd('o');
                 sqlStr += ") and";
             }
 
@@ -1504,11 +1505,11 @@ namespace jalrero.OrderPrint.Dao
             }
             else if (searchCondition.unite == 3)
             {
-                sqlStr += " and buyerMessage <>'' or buyerMessage<>null ";
+                sqlStr += " and (orderRemark <>'' and orderRemark is not null) ";
             }
             else if (searchCondition.unite == 4)
             {
-                sqlStr += " and buyerMessage='' or buyerMessage=null ";
+                sqlStr += " and (orderRemark is null or orderRemark='') ";
             }
             else if (searchCondition.unite == 5)
             {
@@ -1570,6 +1571,7 @@ namespace jalrero.OrderPrint.Dao
                     }
 
                     provinceID = provinceID + "(" + pronvinces.Trim(',') + ") ";
+                    pronvinces = string.Empty;
                 }
 
             }
