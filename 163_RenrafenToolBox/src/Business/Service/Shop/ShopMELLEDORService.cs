@@ -194,13 +194,14 @@ namespace Renrafen.ToolBox.Business.Service.Shop
             // MELLEDORAppInfo.
             string url = MELLEDORAppInfo.AuthOrderUrl + string.Format("?AppId={0}&ShopId={1}&renrafenPassword={2}", MELLEDORAppInfo.Application_AppKey, shop.AppKey, MELLEDORAppInfo.GetSszgpassword());
 
-            // An empty result after all retries makes json null, and the next line throws.
+            // An empty result after all retries makes json null, which is handled like a
+            // non-empty errMsg.
             string result = ShopMELLEDORService.HttpGet(url);
             JObject json = (JObject)JsonConvert.DeserializeObject(result);
             // errMsg must exist in the response; a non-empty value means no subscription data.
-            if (!string.IsNullOrEmpty(json["errMsg"].ToString()))
+            if (json == null || !string.IsNullOrEmpty(json["errMsg"].ToString()))
             {
-                Log.WriteLog("校验抖音服务器推送数据失败!" + json["errMsg"].ToString());
+                Log.WriteLog("校验抖音服务器推送数据失败!" + (json == null ? "" : json["errMsg"].ToString()));
                 // Only an expired deadline is replaced by the fallback date; a future one is kept.
                 if (shop.OrderDeadLine < DateTime.Now)
                 {
