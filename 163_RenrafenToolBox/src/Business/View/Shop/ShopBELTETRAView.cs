@@ -86,6 +86,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             txtShopName.Text = "";
             txt_renrafenUserName.Text = "";
             txt_renrafenPwd.Text = "";
+            txtUCode.Text = "";
+            txtSecret.Text = "";
             // Clearing the entity makes the lazy getter build a fresh ShopViewEntity on save, so
             // an add never writes into an entity left from an earlier edit.
             this.ViewEntity = null;
