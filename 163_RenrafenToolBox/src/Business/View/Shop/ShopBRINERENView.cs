@@ -54,6 +54,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             this.txtShopName.Text = "";
             this.txt_renrafenUserName.Text = "";
             this.txt_renrafenPwd.Text = "";
+            this.txtUCode.Text = "";
+            this.txtSecret.Text = "";
             this.ViewEntity = null;
             ShowDialog();
             // ShowDialog blocks until the form closes. The result is OK only if OnSaveSuc ran, and
