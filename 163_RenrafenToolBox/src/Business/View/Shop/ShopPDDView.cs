@@ -89,6 +89,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             this.txtShopName.Text = "";
             this.txt_renrafenUserName.Text = "";
             this.txt_renrafenPwd.Text = "";
+            this.txtUCode.Text = "";
+            this.txtSecret.Text = "";
             // Cleared so an add never writes over an entity left from an earlier edit; the getter
             // creates a new one on the next save.
             this.ViewEntity = null;
