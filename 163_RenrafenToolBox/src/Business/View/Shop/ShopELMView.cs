@@ -63,13 +63,14 @@ namespace Renrafen.ToolBox.Business.View.Shop
         public bool ShowViewForAddShop()
         {
             // Add starts from cleared state and a null entity, so the first read of ViewEntity
-            // builds a new one; the platform account and password boxes are not cleared and keep
-            // whatever they held before.
+            // builds a new one.
             this.PoiId = string.Empty;
             this.GetNewAuthCode = false;
             this.IsToken = false;
             txtAcount.Text = "";
             txtShopName.Text = "";
+            txt_renrafenUserName.Text = "";
+            txt_renrafenPwd.Text = "";
             this.ViewEntity = null;
             this.ShowDialog();
 
