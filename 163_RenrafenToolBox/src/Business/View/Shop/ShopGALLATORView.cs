@@ -71,6 +71,8 @@ namespace Renrafen.ToolBox.Business.View.Shop
             IsToken = false;
             txtAcount.Text = "";
             txtShopName.Text = "";
+            txt_renrafenUserName.Text = "";
+            txt_renrafenPwd.Text = "";
             // Setting null here makes the next read of ViewEntity create a new, empty entity for
             // the new shop.
             ViewEntity = null;
