@@ -50,8 +50,9 @@ namespace Renrafen.ToolBox.Business.View.Shop
             txtShopName.Text = "";
             txt_renrafenUserName.Text = "";
             txt_renrafenPwd.Text = "";
+            txtKey.Text = "";
             // Clearing the entity makes the next save build a new one instead of reusing one from
-            // an earlier edit. The key box is not cleared here.
+            // an earlier edit.
             ViewEntity = null;
             ShowDialog();
             if (DialogResult == DialogResult.OK)
