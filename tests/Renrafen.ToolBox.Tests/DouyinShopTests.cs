@@ -46,6 +46,27 @@ namespace Renrafen.ToolBox.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// 添加网店 → 抖音厂家代发 while the vendor's service server is out of reach (a proxy where nothing answers): the shop check goes on
+        /// with the standard edition.
+        /// </summary>
+        [Fact]
+        public void FactoryCheckShop_WithTheVendorsServerOutOfReach_TakesTheStandardEdition()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1/");
+            try
+            {
+                ShopViewEntity shop = new ShopViewEntity { SysId = 1066, Acount = "厂家二号", ShopName = "厂家二号", AppKey = "9002" };
+                Assert.Equal("", ObjectGetter.GetService<IShopDYXDCJDDService>().CheckShop(shop));
+                Assert.Equal("标准版", shop.OrderVer);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
+        }
     
         /// <summary>
         /// 添加网店 → 抖音 with the copied authorization (code=...): the view exchanges the code at the platform's token address
