@@ -1,10 +1,15 @@
 using System;
 using System.Net;
 using System.Reflection;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Business.IPresenter.Shop;
 using Renrafen.ToolBox.Business.View.Shop;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.ViewEntity;
 using Xunit;
 
@@ -84,6 +89,30 @@ namespace Renrafen.ToolBox.Tests
                 {
                     WebRequest.DefaultWebProxy = proxy;
                 }
+            }
+        }
+
+        /// <summary>
+        /// 添加网店 → 拼多多厂家代打 with an authorization of the old kind (ADDACCABB and the shop's encrypted tokens as JSON): the shop's
+        /// role is asked with the token it carries, and the factory shop is saved with it.
+        /// </summary>
+        [Fact]
+        public void PddFactoryShopView_SavesAShopOfTheOldAuthorization()
+        {
+            using (MarketSite market = new MarketSite())
+            using (ShopPDDCJDDView view = new ShopPDDCJDDView { Presenter = ObjectGetter.GetPresenter<IShopPDDCJDDPresenter>() })
+            {
+                market.Put("pdd", "shops", "[{\"owner_id\":\"6001\",\"access_token\":\"AT-6001\",\"mall_role\":2}]");
+                JObject auth = new JObject { ["Access_token"] = RijndaelCrypt.EncryptTo("AT-6001"), ["ExpireTime"] = "2030-12-31 23:59:59", ["Refresh_token"] = RijndaelCrypt.EncryptTo("RT-6001") };
+                foreach (string[] box in new[] { new[] { "txtAcount", "厂家代打一号" }, new[] { "txtShopName", "厂家代打一号" }, new[] { "txtAuthCode", "ADDACCABB" + auth.ToString() } })
+                {
+                    ((Control)typeof(ShopPDDCJDDView).GetField(box[0], BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Text = box[1];
+                }
+                typeof(ShopPDDCJDDView).GetMethod("btnSave_Click_1", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty });
+
+                Sys_shop saved = new Session().GetFristEntityByWhere<Sys_shop>("name={0}", "厂家代打一号");
+                Assert.Equal(57, saved.Sysid);
+                Assert.Equal("AT-6001", saved.Appkey);
             }
         }
     }
