@@ -1128,7 +1128,7 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                                     // is picked. Random.Next's upper bound is exclusive, so the
                                     // last row is never chosen, and a single matching row gives
                                     // index 0 every time.
-                                    drs = dtPropertyValue.Select("value like '%" + proValue + "%'");
+                                    drs = dtPropertyValue.Select("value like '" + proValue + ":%'");
                                     if (drs != null && drs.Length > 0)
                                     {
                                         tryCount = 0;
@@ -2138,13 +2138,14 @@ namespace jalrero.ToTaoBaoDataPackage.Service
                         }
                         else
                         {
+                            tempPropertyId = string.Empty;
                             if (dicSysPropertyNameParantValueId.ContainsKey(proValue))
                             {
                                 tempPropertyId = dicSysPropertyNameParantValueId[proValue];
                             }
                             // A property with no local top-level entry is skipped entirely.
-                            // tempPropertyId is not reset per value, so it may still hold the id
-                            // from an earlier value.
+                            // tempPropertyId is reset per value, so it never holds the id from an
+                            // earlier value.
                             if (string.IsNullOrEmpty(tempPropertyId) || DataConvert.ToInt(tempPropertyId) == 0)
                             {
                                 continue;
