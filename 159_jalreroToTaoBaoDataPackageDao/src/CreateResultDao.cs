@@ -51,9 +51,9 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
             }
             if (!string.IsNullOrEmpty(itemNameOrCode))
             {
-                // DataTable.Select expressions also escape a quote by doubling it, so EscapeSql
-                // applies here too.
-                DataRow[] dr = dt.Select("name like '%" + EscapeSql(itemNameOrCode) + "%' or code like '%" + EscapeSql(itemNameOrCode) + "%'");//根据商品名称过滤商品
+                // DataTable.Select expressions escape a quote by doubling it and a wildcard or
+                // bracket by enclosing it in brackets.
+                DataRow[] dr = dt.Select("name like '%" + EscapeLikeValue(itemNameOrCode) + "%' or code like '%" + EscapeLikeValue(itemNameOrCode) + "%'");//根据商品名称过滤商品
                 if (dr.Length <= 0)
                 {
                     return list;
@@ -126,6 +126,27 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
         public void InsertHistoryData(IList<Historydata> listHistoryData)
         {
             Session.InsertList<Historydata>(listHistoryData);
+        }
+
+        private static string EscapeLikeValue(string value)
+        {
+            StringBuilder sb = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                if (c == '*' || c == '%' || c == '[' || c == ']')
+                {
+                    sb.Append('[').Append(c).Append(']');
+                }
+                else if (c == '\'')
+                {
+                    sb.Append("''");
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+            return sb.ToString();
         }
 
         /// <summary>
