@@ -398,7 +398,7 @@ namespace Jalrero.OrderCommon.Common
                 if (!File.Exists(fileName))
                 {
                     WebClient webClient = new WebClient();
-                    webClient.DownloadFile("http://downloads.example/files/sqlite01.exe", fileName);
+                    webClient.DownloadFile("https://downloads.example/files/sqlite01.exe", fileName);
                     if (!File.Exists(fileName))
                     {
                         return false;
