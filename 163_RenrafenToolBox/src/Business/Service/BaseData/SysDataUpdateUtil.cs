@@ -169,7 +169,7 @@ namespace Renrafen.ToolBox.Business.Service.BaseData
         /// </summary>
         public static void OperateUpdateData(string tableName, string[] fieldNameArr, string dataStr, ref IList<BaseEntity> listEntity,int sysId,int sysSortId)
         {
-            string[] recordArr = dataStr.Split(new char[] { ';' });
+            string[] recordArr = dataStr.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             if (recordArr.Length == 0) return;
 
