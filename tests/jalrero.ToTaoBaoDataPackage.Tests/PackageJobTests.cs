@@ -129,6 +129,30 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
         }
 
         [Fact]
+        public void APictureThatCannotBeFetchedKeepsItsAddressAndCountsAsAFailedMove()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":8101,\"nick\":\"tb-pack\",\"type\":\"C\",\"session\":\"TOKEN-8101\"}]");
+                Sys_shop shop = StartShellWithTool();
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                Sp_item item = session.Insert(new Sp_item { Shopid = shop.Id, Sysid = 1, Name = "纯棉T恤", Onlinekey = "701" });
+                string src = new Uri(Path.Combine(market.DataDir, "gone.jpg")).AbsoluteUri;
+                session.Insert(new Sp_itemContent { Itemid = item.Id, Content = "<p>纯棉</p><img src=\"" + src + "\">" });
+
+                IPicMoveService move = ObjectGetter.GetService<IPicMoveService>();
+                int success = -1, fail = -1;
+                move.PicMoveEnded += (s, f, urgent, info) => { success = s; fail = f; };
+                move.Start(new Dictionary<int, string> { { item.Id, item.Name } }, new PicMoveViewEntity { PhotoSpaceType = PicMoveViewEntity.PicSpaceTypeEnum.TaoBaoSpace, PicCategoryId = "0" });
+                Pump(() => success >= 0);
+
+                Assert.Equal(0, success);
+                Assert.Equal(1, fail);
+                Assert.Contains("<img src=\"" + src + "\">", session.GetFristEntityByWhere<Sp_itemContent>("itemId={0}", item.Id).Content);
+            }
+        }
+
+        [Fact]
         public void TheItemStepListsTheShopsItemsOfTheChosenStateOnly()
         {
             using (MarketSite market = new MarketSite())
