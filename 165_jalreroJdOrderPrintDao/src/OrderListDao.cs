@@ -469,14 +469,14 @@ namespace jalrero.JdOrderPrint.Dao
 
             //获取查询Sql 
 
-            sqlStr = GetSearchSQLStr(searchCondition);
+            sqlStr = GetSearchSQLStr(searchCondition) + " ";
 
             //排序规则
 
             switch (searchCondition.combinationSort)
             {
-                // This case appends without a leading space, so it relies on the WHERE body ending
-                // in a space or a closing parenthesis.
+                // This case appends without a leading space, so it relies on the space added after
+                // the WHERE body.
                 case "1": sqlStr += "order by receivername,receivermobile";
                     break;
                 case "2": sqlStr += " order by productSellPropertys";
@@ -813,8 +813,8 @@ namespace jalrero.JdOrderPrint.Dao
             //分层省
             if (!string.IsNullOrEmpty(highSearchCondition.Province))
             {
-                // Builds "( a or b or )" and then trims the trailing "or". Trim('r').Trim('o')
-                // removes only those characters from the ends of the string.
+                // Builds "( a or b or )" and then trims the trailing "or". TrimEnd('r').TrimEnd('o')
+                // removes only those characters from the end of the string.
                 strWhere += "(";
                 string[] provincesArr = highSearchCondition.Province.Split(',');
                 foreach (var item in provincesArr)
@@ -824,7 +824,7 @@ namespace jalrero.JdOrderPrint.Dao
                         strWhere += " receiverDistrict like '%" + EscapeSql(item) + "%' or ";
                     }
                 }
-                strWhere = strWhere.Trim().Trim('r').Trim('o');
+                strWhere = strWhere.TrimEnd().TrimEnd('r').TrimEnd('o');
                 strWhere += ") and";
             }
             strWhere += " (isDelete = 0 or isDelete = 1)";
