@@ -354,12 +354,12 @@ namespace jalrero.OrderPrint.Presenter
                 return string.Empty;
             }
             // Only characters after the first 11 are examined; each is kept only when
-            // DataConvert.ToInt reads it as greater than zero.
+            // it is a digit from 0 to 9.
             var extstr = Phone.Substring(11, Phone.Length - 11);
             for (int i = 0; i < extstr.Length; i++)
             {
                 char t = extstr[i];
-                if (DataConvert.ToInt(t.ToString()) > 0)
+                if (t >= '0' && t <= '9')
                 {
                     sb.Append(t);
                 }
