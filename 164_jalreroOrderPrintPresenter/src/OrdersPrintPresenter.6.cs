@@ -122,7 +122,8 @@ namespace jalrero.OrderPrint.Presenter
 
         private string GetShipCompanyCode(int id)
         {
-            return ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1).Value;
+            var shipCompany = ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1);
+            return shipCompany != null ? shipCompany.Value : string.Empty;
         }
         private string GetDistrictidByCityAndDistrict(string City, string District)
         {
@@ -328,7 +329,7 @@ namespace jalrero.OrderPrint.Presenter
                         // An order is flagged only when the text names at least one known courier
                         // and none of the named couriers is the courier of the current template.
                         // Text that names no courier at all leaves the order unflagged.
-                        if (!shipNameList.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!shipNameList.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             // The first failing check adds the order with false. Later checks
                             // overwrite it with false. Reasons from several checks are joined with
@@ -364,7 +365,7 @@ namespace jalrero.OrderPrint.Presenter
                     lock (DicList)
                     if (shipNameList2 != null && shipNameList2.Count > 0)
                     {
-                        if (!shipNameList2.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!shipNameList2.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!DicList.ContainsKey(billOrderList[i]))
                             {
