@@ -767,8 +767,8 @@ namespace jalrero.ZZPTOrderPrint.Presenter
             Dictionary<Bill_order, string> failOrders = new Dictionary<Bill_order, string>();//适配失败的订单
 
             BeltaRel.request.delivery.EtmsRangeCheckRequest request = new BeltaRel.request.delivery.EtmsRangeCheckRequest();
-            // The same request object is reused for every order, so province and city ids left
-            // from a previous order stay set when no match is found.
+            // The same request object is reused for every order; its province and city ids are
+            // cleared before each order is checked.
             request.SalePlat = "0010001";
             request.GoodsType = "1";//京东快递
             request.CustomerCode = customercode;
@@ -805,6 +805,8 @@ namespace jalrero.ZZPTOrderPrint.Presenter
             {
                 string senderProvice = string.Empty;
                 string senderCity = string.Empty;
+                request.SenderProvinceId = null;
+                request.SenderCityId = null;
                 Bill_deliveryAddress deliveryaddress = _manageDeleveryService.GetBillDeliveryAddress(item.Deliveryaddressid);
                 if (deliveryaddress != null)
                 {
