@@ -337,12 +337,12 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 foreach (Bill_order order in orderList)
                 {
                     // With no state list, every order is texted. With one, an order that is absent
-                    // from it counts as shipped; Find uses the first match by orderId.
+                    // from it is not texted; Find uses the first match by orderId.
                     if (listSendState != null && listSendState.Count > 0)
                     {
                         SendItemStateEntity orderStat = listSendState.Find(p => { return p.orderId == order.Id; });
-                        //如果未找到订单，或者该订单发送成功
-                        if (orderStat == null || orderStat.Success)
+                        //如果该订单发送成功
+                        if (orderStat != null && orderStat.Success)
                         {
                                 // Only the fields the SMS service needs are copied.
                                 Bill_orders _shipped = new Bill_orders();
