@@ -259,14 +259,14 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 foreach (Bill_order order in orderList)
                 {
                     // With no state list, every order gets a reminder. With a state list, an order
-                    // that is missing from it is treated as shipped.
+                    // that is missing from it was not shipped and gets none.
                     if (listSendState != null && listSendState.Count > 0)
                     {
                         // Find returns the first state whose orderId matches, so a later duplicate
                         // for the same order is ignored.
                         SendItemStateEntity orderStat = listSendState.Find(p => { return p.orderId == order.Id; });
-                        //如果未找到订单，或者该订单发送成功
-                        if (orderStat == null || orderStat.Success)
+                        //如果该订单发送成功
+                        if (orderStat != null && orderStat.Success)
                         {
                             // Only the fields used by the SMS service are copied into the message
                             // entity.
