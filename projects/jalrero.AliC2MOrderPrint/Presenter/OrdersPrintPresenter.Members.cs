@@ -701,12 +701,15 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             if (Pointer == IntPtr.Zero)
             {
                 flag = false;
+                return flag;
             }
             //取得指向函数的入口指针
             IntPtr ProcAddress = GetProcAddress(Pointer, "initPrinterManager");
             if (ProcAddress == IntPtr.Zero)
             {
                 flag = false;
+                FreeLibrary(Pointer);
+                return flag;
             }
             //声明一个测试的委托，这个委托将调用DLL中的方法
             InitPrinterManager fun1;
@@ -729,6 +732,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             if (ccProcAddress == IntPtr.Zero)
             {
                 flag = false;
+                FreeLibrary(Pointer);
+                return flag;
             }
             //声明一个测试的委托，这个委托将调用DLL中的方法
             ClosePrinterManager ccfun1;
@@ -1516,12 +1521,13 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
             Dictionary<string, IList<Bill_order>> packageGroups = new Dictionary<string, IList<Bill_order>>();
             Dictionary<string, IList<Bill_order>> newGroups = new Dictionary<string, IList<Bill_order>>();
+            List<IList<Bill_order>> failedGroups = new List<IList<Bill_order>>();
             foreach (string key in orderGroups.Keys)
             {
                 IList<Bill_order> packageOrders = new List<Bill_order>();
                 IList<Bill_order> groupOrders = orderGroups[key];
-                // errorMessage is overwritten for every group. Only the last group's value
-                // decides, further down, whether anything is printed.
+                // errorMessage is overwritten for every group. Groups that report an error are
+                // left out of printing further down.
                 groupOrders = GetLogisticsJD(groupOrders, DataConvert.ToInt(jdShopId), merchantCode, out errorMessage, isPrint, isGetNewCode);
                 // A group gets its number saved and its shipment registered only when a number was
                 // obtained without error. Otherwise the error is shown, but the group still goes
@@ -1546,6 +1552,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 else
                 {
                     _logisticsSinglePrintView.ShowMsg(errorMessage);
+                    failedGroups.Add(orderGroups[key]);
                 }
 
                 //多包裹拆分为每个包裹一张面单
@@ -1705,9 +1712,17 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 LogisticsSinglePrintView.RefDataGrid(orderGroups);
             }
 
-            // Nothing is printed or logged when the last group reported an error. The grid above
-            // has already been refreshed, though.
-            if (string.IsNullOrEmpty(errorMessage))
+            // Groups that reported an error are not printed or logged. The grid above has already
+            // been refreshed, though.
+            foreach (string key in new List<string>(orderGroups.Keys))
+            {
+                if (failedGroups.Contains(orderGroups[key]))
+                {
+                    orderGroups.Remove(key);
+                    convertGroups.Remove(key);
+                }
+            }
+            if (orderGroups.Count > 0)
             {
                 string printMessage = string.Empty;
                 if (orderGroups != null && orderGroups.Count > 0)
@@ -2637,8 +2652,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             #region 京东快递匹配
             Dictionary<Bill_order, string> jdProvinceNoDeleveryList = new Dictionary<Bill_order, string>();
 
-            // One request object is shared by all orders. Sender province and city ids set for one
-            // order stay on it for the next order when that order's names do not match.
+            // One request object is shared by all orders. Its sender province and city ids are
+            // cleared before each order is checked.
             BeltaRel.request.delivery.EtmsRangeCheckRequest aopwlRangeCheck = new BeltaRel.request.delivery.EtmsRangeCheckRequest();
             aopwlRangeCheck.SalePlat = "0010001";
             aopwlRangeCheck.GoodsType = "1";
@@ -2687,6 +2702,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 string senderProvice = string.Empty;
                 string senderCity = string.Empty;
                 string senderArea = string.Empty;
+                aopwlRangeCheck.SenderProvinceId = null;
+                aopwlRangeCheck.SenderCityId = null;
 
 
                 Bill_deliveryAddress deliveryAddress = _manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
@@ -2731,7 +2748,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 }
                 // When no city matches by name, the sender district is tried against the same city
                 // list.
-                if (string.IsNullOrEmpty(aopwlRangeCheck.SenderCityId))
+                if (cityResult != null && string.IsNullOrEmpty(aopwlRangeCheck.SenderCityId))
                 {
                     foreach (BeltaRel.Response.Address.AreaListBeanVO city in cityResult)
                     {
@@ -2851,8 +2868,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                     {
                         sendAddress = deliveryAddress.Streetaddress.Trim().Replace("\\", "");
                     }
-                    // Contact is read without a null check, unlike the other address fields.
-                    sendName = deliveryAddress.Contact.Replace("\\", "");
+                    // Contact is read only when present, like the other address fields.
+                    sendName = string.IsNullOrEmpty(deliveryAddress.Contact) ? string.Empty : deliveryAddress.Contact.Replace("\\", "");
                 }
 
 
@@ -2899,8 +2916,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 }
                 else
                 {
-                    errorMessage = "获取电子面单号失败，原因：" + rsp.ResultInfo.Message;
-                    Log.WriteLog("获取电子面单号错误:" + rsp.ResultInfo.Message);
+                    errorMessage = "获取电子面单号失败";
+                    Log.WriteLog("获取电子面单号错误");
                 }
             }
             else
@@ -2961,8 +2978,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                     }
                     else
                     {
-                        errorMessage = "获取电子面单号失败，原因：" + rsp.ResultInfo.Message;
-                        Log.WriteLog("获取电子面单号错误:" + rsp.ResultInfo.Message);
+                        errorMessage = "获取电子面单号失败";
+                        Log.WriteLog("获取电子面单号错误");
                     }
                 }
 
@@ -3087,7 +3104,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 }
                 else
                 {
-                    return rsp.ErrMsg;
+                    return "青龙发货接口无返回";
                 }
 
             }
@@ -3127,12 +3144,12 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 return string.Empty;
             }
             // Only characters after the first 11 are examined; each is kept only when
-            // DataConvert.ToInt reads it as greater than zero.
+            // it is a digit from 0 to 9.
             var extstr = Phone.Substring(11, Phone.Length - 11);
             for (int i = 0; i < extstr.Length; i++)
             {
                 char t = extstr[i];
-                if (DataConvert.ToInt(t.ToString()) > 0)
+                if (t >= '0' && t <= '9')
                 {
                     sb.Append(t);
                 }
@@ -3207,7 +3224,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
         private string GetShipCompanyCode(int id)
         {
-            return ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1).Value;
+            var shipCompany = ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1);
+            return shipCompany != null ? shipCompany.Value : string.Empty;
         }
 
         // SmartCheckProvinceWithBill: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
@@ -3501,12 +3519,13 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 {
                     //处理卖家备注
                     IList<string> shipNameList = CheckRemark(billOrderList[i].Orderremark);
+                    lock (DicList)
                     if (shipNameList != null && shipNameList.Count > 0)
                     {
                         // An order is flagged only when the text names at least one known courier
                         // and none of the named couriers is the courier of the current template.
                         // Text that names no courier at all leaves the order unflagged.
-                        if (!shipNameList.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!shipNameList.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             // The first failing check adds the order with false. Later checks
                             // overwrite it with false. Reasons from several checks are joined with
@@ -3539,9 +3558,10 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                     }
                     //处理买家留言
                     IList<string> shipNameList2 = CheckRemark(billOrderList[i].Buyermessage);
+                    lock (DicList)
                     if (shipNameList2 != null && shipNameList2.Count > 0)
                     {
-                        if (!shipNameList2.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!shipNameList2.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!DicList.ContainsKey(billOrderList[i]))
                             {
@@ -3573,6 +3593,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
                     //验证省份
                     bool CheckProvinceFlag = CheckProvinces(ShipTmpAndLogisticNoPresenter.ShipTemplate.Id, billOrderList[i].Receiverdistrict);
+                    lock (DicList)
                     if (!CheckProvinceFlag)
                     {
                         if (!DicList.ContainsKey(billOrderList[i]))
@@ -3620,6 +3641,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                         if (CompanyCode == "EMS" || CompanyCode == "GTO" || CompanyCode == "HTKY" || CompanyCode == "FAST" || CompanyCode == "QFKD" || CompanyCode == "UC" || CompanyCode == "EYB" || CompanyCode == "YTO" || CompanyCode == "ZJS" || CompanyCode == "ZTO" || CompanyCode == "SF" || CompanyCode == "TTKDEX" || CompanyCode == "YUNDA")
                         {
                             LogisticsPartner logi = CheckLogistics(billOrderList[i]);
+                            lock (DicList)
                             if (logi != null)
                             {
                                 DicInfo.Add(billOrderList[i], logi);
@@ -4017,8 +4039,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
 
             // Builds an Id lookup over every delivery address. Two addresses with the same Id
-            // would make Add throw. An Id that is not in the list makes the indexer throw
-            // KeyNotFoundException.
+            // would make Add throw. An Id that is not in the list gives a null address.
             Dictionary<Int32, Bill_deliveryAddress> dadList = new Dictionary<Int32, Bill_deliveryAddress>();
             foreach (Bill_deliveryAddress dad in _manageDeleveryService.GetBillDeliveryAddressesList())
             {
@@ -4027,7 +4048,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             // Orders without a delivery address id fall back to the shop's default sender address.
             if (billOrder.Deliveryaddressid > 0)
             {
-                deliveryAddress = dadList[billOrder.Deliveryaddressid];
+                dadList.TryGetValue(billOrder.Deliveryaddressid, out deliveryAddress);
             }
             else
             {
