@@ -499,8 +499,8 @@ namespace jalrero.ZZPTOrderPrint.Presenter
                     {
                         souceAddress = billDeliveryAddress.Streetaddress.Trim().Replace("\\", "");
                     }
-                    // Contact is read without a null check, unlike the other address fields.
-                    sourceName = billDeliveryAddress.Contact.Replace("\\", "");
+                    // Contact is read only when present, like the other address fields.
+                    sourceName = string.IsNullOrEmpty(billDeliveryAddress.Contact) ? string.Empty : billDeliveryAddress.Contact.Replace("\\", "");
                 }
                 item.SellShopName = parasView.SellShopName;
                 item.HTKYDestAddress = parasView.Province + parasView.City;
