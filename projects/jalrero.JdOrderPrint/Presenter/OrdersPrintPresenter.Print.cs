@@ -859,10 +859,14 @@ namespace jalrero.JdOrderPrint.Presenter
                 IList<Bill_order> orders = new List<Bill_order>();
                 IList<Bill_order> calLogist = dicT[key];
 
-                // errorMSG is replaced for each group, so the check before printing sees only the
-                // value left by the last group.
-                calLogist = GetLogisticsJD(calLogist, DataConvert.ToInt(jdShopName), jdMerchantCode, out errorMSG, isPrint, isGetNewCode);
-                if (calLogist.Count > 0 && string.IsNullOrEmpty(errorMSG))
+                // Any group's error is kept in errorMSG for the check before printing.
+                string groupErrorMSG;
+                calLogist = GetLogisticsJD(calLogist, DataConvert.ToInt(jdShopName), jdMerchantCode, out groupErrorMSG, isPrint, isGetNewCode);
+                if (!string.IsNullOrEmpty(groupErrorMSG))
+                {
+                    errorMSG = groupErrorMSG;
+                }
+                if (calLogist.Count > 0 && string.IsNullOrEmpty(groupErrorMSG))
                 {
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(calLogist);
 
@@ -880,7 +884,7 @@ namespace jalrero.JdOrderPrint.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(errorMSG);
+                    _logisticsSinglePrintView.ShowMsg(groupErrorMSG);
                 }
 
                 // Multi-package orders are split for printing. The base number is the part before
@@ -2280,7 +2284,7 @@ namespace jalrero.JdOrderPrint.Presenter
                     streetAddress = !string.IsNullOrEmpty(deliveryAddress.Streetaddress) ? deliveryAddress.Streetaddress.Trim().Replace("\\", "") : string.Empty;
 
 
-                    receiver = deliveryAddress.Contact.Replace("\\", "");
+                    receiver = !string.IsNullOrEmpty(deliveryAddress.Contact) ? deliveryAddress.Contact.Replace("\\", "") : string.Empty;
 
 
                 }
