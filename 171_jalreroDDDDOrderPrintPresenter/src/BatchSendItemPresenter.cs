@@ -347,15 +347,12 @@ public class BatchSendItemPresenter : IBatchSendItemPresenter
                 Jalrero.OrderCommon.Common.DbEntity.Bill_orders billOrder = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
                 if (listSendState != null && listSendState.Count > 0)
                 {
-                    // An order with no matching state is still texted; only an explicit failure
-                    // excludes it.
+                    // Only an order whose state says shipped is texted; one with no state was not
+                    // sent.
                     SendItemStateEntity state = listSendState.Find(p => p.orderId == order.Id);
-                    if (state != null)
+                    if (state == null || state.Success == false)
                     {
-                        if (state.Success == false)
-                        {
-                            continue;
-                        }                      
+                        continue;
                     }
 
                     billOrder.Ordercode = order.Ordercode;
