@@ -99,11 +99,17 @@ namespace jalrero.SoldaFen.Presenter
                 IList<Bill_order> billOrderList = orderListByShipTmp[key];
                 
                 //获取快递订单的物流单号（京东物流需要特殊处理）
-                billOrderList = GetLogisticsJD(billOrderList, DataConvert.ToInt(shopID), merchantCode, out waybillErrorMessage, isPrint);
+                // Any group's error is kept in waybillErrorMessage for the check before printing.
+                string groupErrorMessage;
+                billOrderList = GetLogisticsJD(billOrderList, DataConvert.ToInt(shopID), merchantCode, out groupErrorMessage, isPrint);
+                if (!string.IsNullOrEmpty(groupErrorMessage))
+                {
+                    waybillErrorMessage = groupErrorMessage;
+                }
                 #endregion
 
                 //获取面单号获取成功情况下继续后面操作
-                if (billOrderList.Count > 0 && string.IsNullOrEmpty(waybillErrorMessage))
+                if (billOrderList.Count > 0 && string.IsNullOrEmpty(groupErrorMessage))
                 {
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(billOrderList);
 
@@ -125,7 +131,7 @@ namespace jalrero.SoldaFen.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(waybillErrorMessage);
+                    _logisticsSinglePrintView.ShowMsg(groupErrorMessage);
                 }
 
                 foreach (var item in billOrderList)
@@ -155,10 +161,9 @@ namespace jalrero.SoldaFen.Presenter
                             if (i > 1)
                             {
                                 var extendOrder = item.Clone();
-                                // The suffix here uses item.Nums as the last part, while the first
-                                // box uses PackageNum. With PackageNum 3 and Nums 5, box 2 gets
-                                // "JD123-2-5-" and box 1 gets "JD123-1-3-".
-                                extendOrder.Logisticsno = deliverynumber + "-" + i + "-" + item.Nums + "-";
+                                // Every box gets PackageNum as the last part. With PackageNum 3,
+                                // box 2 gets "JD123-2-3-" and box 1 gets "JD123-1-3-".
+                                extendOrder.Logisticsno = deliverynumber + "-" + i + "-" + item.PackageNum + "-";
                                 extendOrder.JDPackgeNum = (i) + "/" + item.PackageNum.ToString();
                                 // Clones need a different Id so they do not collide with the
                                 // source order. Order 10, box 2 becomes 10 + 2 + 2000 = 2012.
@@ -862,6 +867,8 @@ namespace jalrero.SoldaFen.Presenter
             {
                 string province = string.Empty;
                 string city = string.Empty;
+                request.SenderProvinceId = null;
+                request.SenderCityId = null;
 
                 //获取发货地址信息
                 var deliveryAddress = _manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
@@ -878,8 +885,8 @@ namespace jalrero.SoldaFen.Presenter
                 {
                     foreach (var pro in provinceData)
                     {
-                        // The request object is shared across orders. A sender whose province or
-                        // city matches nothing keeps the ids set for the previous order.
+                        // The request object is shared across orders; its ids are cleared for
+                        // each order, so a sender that matches nothing sends none.
                         if (province.Contains(pro.Name))
                         {
                             request.SenderProvinceId = (pro.Id.ToString());
