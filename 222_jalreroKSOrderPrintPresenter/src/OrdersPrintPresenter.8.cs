@@ -89,10 +89,15 @@ namespace jalrero.KSOrderPrint.Presenter
             {
                 var tids = new List<Bill_order>();
                 IList<Bill_order> orderList = trades[tmpTid];
-                // errorMessage is overwritten for each trade, so only the last trade's result
-                // decides whether the print step at the end runs.
-                orderList = GetLogisticsJD(orderList, DataConvert.ToInt(selectedJdShopId), jdMerchantCode, out errorMessage, isPrint, isGetNewCode);
-                if (orderList.Count > 0 && string.IsNullOrEmpty(errorMessage))
+                // Any trade's error is kept in errorMessage, so the print step at the end runs only
+                // when every trade got its waybill.
+                string tradeErrorMessage;
+                orderList = GetLogisticsJD(orderList, DataConvert.ToInt(selectedJdShopId), jdMerchantCode, out tradeErrorMessage, isPrint, isGetNewCode);
+                if (!string.IsNullOrEmpty(tradeErrorMessage))
+                {
+                    errorMessage = tradeErrorMessage;
+                }
+                if (orderList.Count > 0 && string.IsNullOrEmpty(tradeErrorMessage))
                 {
                     //京东公共方法所获取到的正确的单号，（先不考虑拆子包并发运单的情况）
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(orderList);//打印或者获取运单号后先把物流单号保存起来
@@ -111,7 +116,7 @@ namespace jalrero.KSOrderPrint.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(errorMessage);
+                    _logisticsSinglePrintView.ShowMsg(tradeErrorMessage);
                 }
                 // This runs even when the waybill request failed, on whatever orderList holds.
                 // After a failed request that list is empty.
@@ -139,7 +144,7 @@ namespace jalrero.KSOrderPrint.Presenter
                             if (i > 1)
                             {
                                 var tmp = tmpBill_order.Clone();
-                                tmp.Logisticsno = mainWaybill + "-" + i + "-" + tmpBill_order.Nums + "-";
+                                tmp.Logisticsno = mainWaybill + "-" + i + "-" + tmpBill_order.PackageNum + "-";
                                 tmp.JDPackgeNum = i + "/" + tmpBill_order.PackageNum;
                                 // Clones get Id plus i plus 2000, so parcel 2 of order 15 becomes
                                 // 2017. Grid rows stay apart only while real ids do not fall in
@@ -267,7 +272,7 @@ namespace jalrero.KSOrderPrint.Presenter
             }
 
             #region 调用打印服务(菜鸟面单)
-            // Printing and logging are skipped when the last trade's waybill request reported an
+            // Printing and logging are skipped when any trade's waybill request reported an
             // error, even if other trades got numbers.
             if (string.IsNullOrEmpty(errorMessage))
             {
@@ -350,13 +355,15 @@ namespace jalrero.KSOrderPrint.Presenter
             var selectedJdShopId = parms[3] as string;
             var promieseType = parms[4] as string;
 
-            // One parameter object is reused for all orders, so province and city ids from an
-            // earlier order remain when a later sender address does not match.
+            // One parameter object is reused for all orders; its province and city ids are cleared
+            // for each order.
             foreach (var order in orderlist)
             {
                 var sendprovince = string.Empty;
                 var sendcity = string.Empty;
                 var areaName = string.Empty;
+                parameter.SenderProvinceId = null;
+                parameter.SenderCityId = null;
 
                 //查询发货人相关信息
                 var addressresult = _manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
@@ -557,7 +564,7 @@ namespace jalrero.KSOrderPrint.Presenter
                     var sendcity = string.IsNullOrEmpty(deliveryAddress.City) ? string.Empty : deliveryAddress.City.Trim();
                     var areaName = string.IsNullOrEmpty(deliveryAddress.District) ? string.Empty : deliveryAddress.District.Trim();
                     var orgCode = string.IsNullOrEmpty(deliveryAddress.Streetaddress) ? string.Empty : deliveryAddress.Streetaddress.Trim().Replace("\\", "");
-                    var name = deliveryAddress.Contact.Replace("\\", "");
+                    var name = string.IsNullOrEmpty(deliveryAddress.Contact) ? string.Empty : deliveryAddress.Contact.Replace("\\", "");
                 }
                 order.SellShopName = parasResult.SellShopName;
                 // Province and City are already swapped by GetOrderParas, so this joins its fields
