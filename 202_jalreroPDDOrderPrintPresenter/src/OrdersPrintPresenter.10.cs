@@ -110,11 +110,16 @@ namespace jalrero.PDDOrderPrint.Presenter
                 var orders = saveOrderDict[key];
                 // GetLogisticsJD may return an empty list even without an error message, for
                 // example when the ship list is empty. The ship step is then skipped silently.
-                orders = GetLogisticsJD(orders, DataConvert.ToInt(selectedJdShopId), merchantCode, out errorMessage, isPrint, isGetNewCode);
+                string groupErrorMessage;
+                orders = GetLogisticsJD(orders, DataConvert.ToInt(selectedJdShopId), merchantCode, out groupErrorMessage, isPrint, isGetNewCode);
                 // A waybill failure in one group is reported and its orders are skipped for
-                // shipping, but the loop still goes on to the other groups. errorMessage keeps the
-                // last value, which later decides whether printing is recorded.
-                if (orders.Count > 0 && string.IsNullOrEmpty(errorMessage))
+                // shipping, but the loop still goes on to the other groups. errorMessage keeps any
+                // group's error, which later decides whether printing is recorded.
+                if (!string.IsNullOrEmpty(groupErrorMessage))
+                {
+                    errorMessage = groupErrorMessage;
+                }
+                if (orders.Count > 0 && string.IsNullOrEmpty(groupErrorMessage))
                 {
                     //更新订单物流单号
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(orders);
@@ -137,7 +142,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(errorMessage);
+                    _logisticsSinglePrintView.ShowMsg(groupErrorMessage);
                 }
                 foreach (var item in orders)
                 {
@@ -329,8 +334,8 @@ namespace jalrero.PDDOrderPrint.Presenter
             {
                 LogisticsSinglePrintView.RefDataGrid(saveOrderDict);
             }
-            // Printing is recorded only when the last group fetched its waybill without error.
-            // Earlier group errors were already shown.
+            // Printing is recorded only when every group fetched its waybill without error.
+            // Their errors were already shown.
             if (string.IsNullOrEmpty(errorMessage))
             {
                 string errorMsg = string.Empty;
@@ -520,8 +525,8 @@ namespace jalrero.PDDOrderPrint.Presenter
                     city = !string.IsNullOrEmpty(deliveryAddress.City) ? deliveryAddress.City.Trim() : string.Empty;
                     area = !string.IsNullOrEmpty(deliveryAddress.District) ? deliveryAddress.District.Trim() : string.Empty;
                     sendphone = !string.IsNullOrEmpty(deliveryAddress.Streetaddress) ? deliveryAddress.Streetaddress.Trim().Replace("\\", "") : string.Empty;
-                    // Contact is read without a null check, unlike the other address fields.
-                    consigneephone = deliveryAddress.Contact.Replace("\\", "");
+                    // Contact is read only when present, like the other address fields.
+                    consigneephone = !string.IsNullOrEmpty(deliveryAddress.Contact) ? deliveryAddress.Contact.Replace("\\", "") : string.Empty;
                 }
                 order.SellShopName = viewEntity.SellShopName;
                 order.HTKYDestAddress = viewEntity.Province + viewEntity.City;
