@@ -20,8 +20,8 @@ namespace jalrero.PDDOrderPrint.Presenter
             // Expected argument order: request, orders, reason dictionary, numeric string, promise
             // time type. A failed cast gives null; a null order list throws at the loop.
             IList<Bill_order> list = parms[1] as IList<Bill_order>;
-            // The same request instance serves every order, so a province or city id not matched
-            // for this order keeps the value left by an earlier one.
+            // The same request instance serves every order; its province and city ids are cleared
+            // for each order.
             EtmsRangeCheckRequest request = parms[0] as EtmsRangeCheckRequest;
             Dictionary<Bill_order, string> dictionary = parms[2] as Dictionary<Bill_order, string>;
             string str2 = parms[3] as string;
@@ -31,6 +31,8 @@ namespace jalrero.PDDOrderPrint.Presenter
                 string str4 = string.Empty;
                 string str5 = string.Empty;
                 string str6 = string.Empty;
+                request.SenderProvinceId = null;
+                request.SenderCityId = null;
                 Bill_deliveryAddress billDeliveryAddress = this._manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
                 if (billDeliveryAddress != null)
                 {
