@@ -631,10 +631,14 @@ namespace jalrero.DYDDOrderPrint.Presenter
                 IList<Bill_order> orders = new List<Bill_order>();
                 IList<Bill_order> calLogist = dicT[key];
 
-                // errorMSG is replaced for each group, so the check before printing sees only the
-                // value left by the last group.
-                calLogist = GetLogisticsJD(calLogist, DataConvert.ToInt(jdShopName), jdMerchantCode, out errorMSG, isPrint, isGetNewCode);
-                if (calLogist.Count > 0 && string.IsNullOrEmpty(errorMSG))
+                // Any group's error is kept in errorMSG for the check before printing.
+                string groupErrorMSG;
+                calLogist = GetLogisticsJD(calLogist, DataConvert.ToInt(jdShopName), jdMerchantCode, out groupErrorMSG, isPrint, isGetNewCode);
+                if (!string.IsNullOrEmpty(groupErrorMSG))
+                {
+                    errorMSG = groupErrorMSG;
+                }
+                if (calLogist.Count > 0 && string.IsNullOrEmpty(groupErrorMSG))
                 {
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(calLogist);
 
@@ -652,7 +656,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(errorMSG);
+                    _logisticsSinglePrintView.ShowMsg(groupErrorMSG);
                 }
 
                 // Multi-package orders are split for printing. The base number is the part before
