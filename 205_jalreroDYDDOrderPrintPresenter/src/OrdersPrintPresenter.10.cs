@@ -29,8 +29,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
     {
         #region 京东
         /// <summary>
-        /// The same request object is reused for every order, so an id field that is not
-        /// overwritten for this order keeps the previous order's value. parms is positional: [0]
+        /// The same request object is reused for every order; its sender province and city ids
+        /// are cleared for each order. parms is positional: [0]
         /// request, [1] orders, [2] failure map filled here, [3] delivery type, [4] promise time
         /// type.
         /// </summary>
@@ -45,6 +45,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
             {
                 #region 收货地址
                 string province = string.Empty, city = string.Empty, district = string.Empty;
+                request.SenderProvinceId = null;
+                request.SenderCityId = null;
 
                 Bill_deliveryAddress bo = _manageDeleveryService.GetBillDeliveryAddress(trade.Deliveryaddressid);
                 if (bo != null)
@@ -282,7 +284,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                     streetAddress = !string.IsNullOrEmpty(deliveryAddress.Streetaddress) ? deliveryAddress.Streetaddress.Trim().Replace("\\", "") : string.Empty;
 
 
-                    receiver = deliveryAddress.Contact.Replace("\\", "");
+                    receiver = !string.IsNullOrEmpty(deliveryAddress.Contact) ? deliveryAddress.Contact.Replace("\\", "") : string.Empty;
 
 
                 }
