@@ -318,10 +318,15 @@ namespace jalrero.MTOrderPrint.Presenter
             {
                 IList<Bill_order> packageOrders = new List<Bill_order>();
                 IList<Bill_order> orders = printOrders[key];
-                // errorMessage is overwritten for each group, so only the last group's error
-                // decides below whether printing goes ahead.
-                orders = GetLogisticsJD(orders, DataConvert.ToInt(jdShopId), merchantCode, out errorMessage, isPrint, isGetNewCode);
-                if (orders.Count > 0 && string.IsNullOrEmpty(errorMessage))
+                // Any group's error is kept in errorMessage, which decides below whether printing
+                // goes ahead.
+                string groupErrorMessage;
+                orders = GetLogisticsJD(orders, DataConvert.ToInt(jdShopId), merchantCode, out groupErrorMessage, isPrint, isGetNewCode);
+                if (!string.IsNullOrEmpty(groupErrorMessage))
+                {
+                    errorMessage = groupErrorMessage;
+                }
+                if (orders.Count > 0 && string.IsNullOrEmpty(groupErrorMessage))
                 {
                     ShipTmpAndLogisticNoPresenter.UpdateOrderLogisticNo(orders);
                     foreach (Bill_order order in orders)
@@ -339,7 +344,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 }
                 else
                 {
-                    _logisticsSinglePrintView.ShowMsg(errorMessage);
+                    _logisticsSinglePrintView.ShowMsg(groupErrorMessage);
                 }
 
                 // From here on Logisticsno becomes a label of the form base-index-count-. For
@@ -483,7 +488,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 LogisticsSinglePrintView.RefDataGrid(printOrders);
             }
 
-            // Nothing is previewed or printed if the last group reported an error, but the grid
+            // Nothing is previewed or printed if any group reported an error, but the grid
             // has already been refreshed above.
             if (string.IsNullOrEmpty(errorMessage))
             {
