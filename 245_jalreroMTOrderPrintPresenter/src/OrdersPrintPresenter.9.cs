@@ -251,13 +251,15 @@ namespace jalrero.MTOrderPrint.Presenter
             Dictionary<Bill_order, string> nomatchProvince = parms[2] as Dictionary<Bill_order, string>;
             string selectedJdShopId = parms[3] as string;
             string promieseType=parms[4] as string;
-            // The same request object is reused for every order, so each field set below also
-            // stays in place for the next order.
+            // The same request object is reused for every order; its sender province and city ids
+            // are cleared for each order, the other fields are set for each.
             foreach (Bill_order t in orderlist)
             {
                 string province = string.Empty;
                 string city = string.Empty;
                 string area = string.Empty;
+                request.SenderProvinceId = null;
+                request.SenderCityId = null;
                 Bill_deliveryAddress deleverModel = _manageDeleveryService.GetBillDeliveryAddress(t.Deliveryaddressid);
                 if (deleverModel != null)
                 {
