@@ -69,7 +69,7 @@ namespace jalrero.OrderSaleCount.Presenter
                     // CheckRemark gives the couriers named in the note. A null or empty result
                     // means the note sets no limit. An order is flagged only when the note names
                     // couriers and the template's courier is not one of them.
-                    if (supportedSender != null && supportedSender.Count > 0 && !(supportedSender.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid,1).Value))) {
+                    if (supportedSender != null && supportedSender.Count > 0 && !(supportedSender.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))) {
                         if (!provincesOrderList.ContainsKey(_billOrderList[i])) {
                             provincesOrderList.Add(_billOrderList[i], false);
                             if (!remarkDic.ContainsKey(_billOrderList[i])) {
@@ -91,7 +91,7 @@ namespace jalrero.OrderSaleCount.Presenter
                     supportedSender =CheckRemark(_billOrderList[i].Buyermessage);
                     // Same rule as the seller note, applied to the buyer's message. Both reasons
                     // can pile up on one order.
-                    if (supportedSender!=null&&supportedSender.Count>0&&!(supportedSender.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid,1).Value))) {
+                    if (supportedSender!=null&&supportedSender.Count>0&&!(supportedSender.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))) {
                         if (!provincesOrderList.ContainsKey(_billOrderList[i])) {
                             provincesOrderList.Add(_billOrderList[i], false);
                             if (!remarkDic.ContainsKey(_billOrderList[i])) {
