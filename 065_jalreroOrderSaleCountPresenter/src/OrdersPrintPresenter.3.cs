@@ -58,7 +58,7 @@ namespace jalrero.OrderSaleCount.Presenter
                     // means the note names no courier, so nothing is flagged. An order is flagged
                     // only when the note names couriers and none of them is the template's
                     // courier, converted here to its name form.
-                    if (saleCheck != null && saleCheck.Count > 0 && !saleCheck.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                    if (saleCheck != null && saleCheck.Count > 0 && !saleCheck.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         //如果校验不正确，并且卖家信息不为空
                         if (!checkResult.ContainsKey(_billOrderList[i]))
@@ -89,7 +89,7 @@ namespace jalrero.OrderSaleCount.Presenter
                     //开始校验买家信息是否正确
                     IList<string> buyerCheck = CheckRemark(_billOrderList[i].Buyermessage);
                     // This applies the same rule to the buyer's message.
-                    if (buyerCheck != null && buyerCheck.Count > 0 && !buyerCheck.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                    if (buyerCheck != null && buyerCheck.Count > 0 && !buyerCheck.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         //如果校验不正确，并且买家留言不为空
                         if (!checkResult.ContainsKey(_billOrderList[i]))
