@@ -497,9 +497,9 @@ namespace jalrero.OrderSaleCount.Presenter
         private string GetShipCompanyCode(int id)
         {
             // The second argument selects the mapping for the marketplace code. The caller gets
-            // that code from Value.
+            // that code from Value, or an empty code when there is no mapping.
             Sys_sysShipCompany name = ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1);
-            return name.Value;
+            return name != null ? name.Value : string.Empty;
         }
         private Top.Api.Domain.LogisticsPartner CheckLogistics(Bill_order order)
         {
