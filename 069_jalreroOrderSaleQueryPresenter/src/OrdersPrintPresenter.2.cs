@@ -62,7 +62,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                         // ConvertShipCompanyBySysId(..., 1), is not among the names found. A null
                         // or empty result means the remark names no courier, and nothing is
                         // flagged.
-                        if (!shipCompanyMap.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!shipCompanyMap.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!dic.ContainsKey(_billOrderList[i]))
                             {
@@ -96,7 +96,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                     IList<string> buyMessageMap = CheckRemark(_billOrderList[i].Buyermessage);
                     if (buyMessageMap != null && buyMessageMap.Count > 0)
                     {
-                        if (!buyMessageMap.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!buyMessageMap.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!dic.ContainsKey(_billOrderList[i]))
                             {
