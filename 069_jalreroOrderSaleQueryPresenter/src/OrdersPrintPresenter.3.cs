@@ -60,7 +60,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                         // The template's system company id is converted before comparing with the
                         // note results; both sides must use the same code form or every order with
                         // a note is flagged.
-                        if (!CmresultID.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!CmresultID.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!dic.ContainsKey(_billOrderList[i]))
                             {
@@ -88,7 +88,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                     IList<string> BmresultID = CheckRemark(_billOrderList[i].Buyermessage);
                     if (BmresultID != null && BmresultID.Count > 0)
                     {
-                        if (!BmresultID.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!BmresultID.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
                             if (!dic.ContainsKey(_billOrderList[i]))
                             {
