@@ -496,7 +496,7 @@ namespace jalrero.OrderSaleQuery.Presenter
         private string GetShipCompanyCode(int id)
         {
             var result = ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1);
-            return result.Value;
+            return result != null ? result.Value : string.Empty;
         }
 
         /// <summary>
