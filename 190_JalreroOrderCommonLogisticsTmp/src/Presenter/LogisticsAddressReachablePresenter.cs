@@ -280,7 +280,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                         // An order is flagged only when the remark names at least one courier and
                         // none of the couriers named is the template's courier. A remark that
                         // names no courier passes.
-                        if (ShipCompanysReceiverMobile != null && ShipCompanysReceiverMobile.Count > 0 && !ShipCompanysReceiverMobile.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTemplate.Shipcompanyid, 1).Value))
+                        if (ShipCompanysReceiverMobile != null && ShipCompanysReceiverMobile.Count > 0 && !ShipCompanysReceiverMobile.Contains(GetShipCompanyCode(ShipTemplate.Shipcompanyid)))
                         {
                             if (!DicList.ContainsKey(_billOrderList[i]))
                             {
@@ -309,7 +309,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                         }
                         //买家备注
                         IList<string> ShipCompanysReceiverremark = CheckRemark(_billOrderList[i].Buyermessage);
-                        if (ShipCompanysReceiverremark != null && ShipCompanysReceiverremark.Count > 0 && !ShipCompanysReceiverremark.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTemplate.Shipcompanyid, 1).Value))
+                        if (ShipCompanysReceiverremark != null && ShipCompanysReceiverremark.Count > 0 && !ShipCompanysReceiverremark.Contains(GetShipCompanyCode(ShipTemplate.Shipcompanyid)))
                         {
                             if (!DicList.ContainsKey(_billOrderList[i]))
                             {
