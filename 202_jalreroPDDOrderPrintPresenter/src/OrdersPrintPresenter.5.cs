@@ -481,7 +481,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     // are named and the template's carrier is not among them.
                     IList<string> lstRemark = CheckRemark(_billOrderList[i].Orderremark);
 
-                    if (lstRemark != null && lstRemark.Count > 0 && !lstRemark.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                    if (lstRemark != null && lstRemark.Count > 0 && !lstRemark.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         // A false flag always overwrites an earlier true one. Once an order fails
                         // a check it stays failed, and each failing check adds its own reason.
@@ -515,7 +515,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     // reason text.
                     IList<string> lstBuyerRemark = CheckRemark(_billOrderList[i].Buyermessage);
 
-                    if (lstBuyerRemark != null && lstBuyerRemark.Count > 0 && !lstBuyerRemark.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                    if (lstBuyerRemark != null && lstBuyerRemark.Count > 0 && !lstBuyerRemark.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         if (!DicList.ContainsKey(_billOrderList[i]))
                         {
