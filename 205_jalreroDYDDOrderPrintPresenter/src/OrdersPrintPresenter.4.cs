@@ -504,7 +504,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                         {
                             // The template's courier is converted with the same type 1 mapping
                             // used in CheckRemark, so both sides compare system values.
-                            if (!kktt.Contains(BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                            if (!kktt.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                             {
                                 if (!dicList.ContainsKey(billOrderList[i]))
                                 {
@@ -540,7 +540,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                     {
                         if (chhh.Count > 0)
                         {
-                            if (!chhh.Contains(BaseData.ConvertShipCompanyBySysId(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                            if (!chhh.Contains(GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                             {
                                 if (!dicList.ContainsKey(billOrderList[i]))
                                 {
