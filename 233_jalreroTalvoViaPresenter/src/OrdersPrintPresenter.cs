@@ -691,7 +691,7 @@ namespace jalrero.TalvoVia.Presenter
         {
             Renrafen.ToolBox.DbEntity.Sys_sysShipCompany d = Renrafen.ToolBox.Tool.ToolServer.BaseData.ConvertShipCompanyBySysId(id, (int)Renrafen.ToolBox.Common.SysSource.Taobao);
 
-            return d.Value;
+            return d != null ? d.Value : string.Empty;
         }
 
 
@@ -3496,9 +3496,9 @@ namespace jalrero.TalvoVia.Presenter
                     IList<string> shipCompanyRemarkList = CheckRemark(billOrderList[j].Orderremark);
                     if (shipCompanyRemarkList != null && shipCompanyRemarkList.Count > 0)
                     {
-                        // The value 1 passed here plays the same role as SysSource.Taobao does in
-                        // GetShipCompanyCode, so both checks compare the same carrier codes.
-                        if (!shipCompanyRemarkList.Contains(Renrafen.ToolBox.Tool.ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        // GetShipCompanyCode converts with SysSource.Taobao (1), so both checks
+                        // compare the same carrier codes.
+                        if (!shipCompanyRemarkList.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
 
                             if (!DicList.ContainsKey(billOrderList[j]))
@@ -3532,7 +3532,7 @@ namespace jalrero.TalvoVia.Presenter
                     IList<string> shipCompanyMessageList = CheckRemark(billOrderList[j].Buyermessage);
                     if (shipCompanyMessageList != null && shipCompanyMessageList.Count > 0)
                     {
-                        if (!shipCompanyMessageList.Contains(Renrafen.ToolBox.Tool.ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                        if (!shipCompanyMessageList.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                         {
 
                             if (!DicList.ContainsKey(billOrderList[j]))
