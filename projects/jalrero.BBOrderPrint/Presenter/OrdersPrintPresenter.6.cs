@@ -128,7 +128,7 @@ namespace jalrero.BBOrderPrint.Presenter
                     // template's courier, the order is marked unreachable. A remark that names no
                     // courier, or names this one, leaves the order as it is.
                     IList<string> sellerOrSmall = CheckRemark(billOrderList[i].Orderremark);
-                    if (sellerOrSmall != null && sellerOrSmall.Count > 0 && !sellerOrSmall.Contains(BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))//包含跳过
+                    if (sellerOrSmall != null && sellerOrSmall.Count > 0 && !sellerOrSmall.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))//包含跳过
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
@@ -154,7 +154,7 @@ namespace jalrero.BBOrderPrint.Presenter
                     // The buyer message is checked by the same rule as the seller remark, but gets
                     // its own reason text.
                     IList<string> buyerMsg = CheckRemark(billOrderList[i].Buyermessage);
-                    if (buyerMsg != null && buyerMsg.Count > 0 && !buyerMsg.Contains(BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))//包含跳过
+                    if (buyerMsg != null && buyerMsg.Count > 0 && !buyerMsg.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))//包含跳过
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
