@@ -894,9 +894,8 @@ namespace jalrero.SoldaFen.Presenter
         private string GetShipCompanyCode(int id)
         {
             Sys_sysShipCompany ssc = Renrafen.ToolBox.Tool.ToolServer.BaseData.ConvertShipCompanyBySysId(id, 1);
-            // Throws when the system company id has no conversion, because ssc is not checked for
-            // null.
-            return ssc.Value;
+            // A system company id with no conversion gives an empty code.
+            return ssc != null ? ssc.Value : string.Empty;
         }
 
         private string GetDistrictidByCityAndDistrict(string City, string District)
