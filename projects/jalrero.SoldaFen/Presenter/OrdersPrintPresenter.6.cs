@@ -152,7 +152,7 @@ namespace jalrero.SoldaFen.Presenter
                     // Runs only when the remark names at least one courier. The order fails if
                     // none of the named couriers matches the name of the template's courier. A
                     // remark with no courier in it leaves the order unmarked here.
-                    if (((list != null) && (list.Count > 0)) && !list.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                    if (((list != null) && (list.Count > 0)) && !list.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         // Whether or not the order already has an entry, the result is the same:
                         // the flag becomes false and the label is added or appended with ", ".
@@ -184,7 +184,7 @@ namespace jalrero.SoldaFen.Presenter
                     IList<string> list2 = this.CheckRemark(billOrderList[i].Buyermessage);
                     // Same rule as the seller remark, applied to the buyer message under its own
                     // label.
-                    if (((list2 != null) && (list2.Count > 0)) && !list2.Contains(ToolServer.BaseData.ConvertShipCompanyBySysId(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid, 1).Value))
+                    if (((list2 != null) && (list2.Count > 0)) && !list2.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
