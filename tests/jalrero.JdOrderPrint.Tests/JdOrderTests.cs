@@ -221,6 +221,26 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 订单列表 with 单件订单 (item count 1) and the default sort: the single-item waiting orders are listed, the newest first.
+        /// </summary>
+        [Fact]
+        public void SingleItemOrdersAreListedNewestFirst()
+        {
+            StartShell();
+            Session toolDb = OpenToolDb();
+            foreach (int i in new[] { 1, 2, 3 })
+            {
+                toolDb.Insert(new Bill_order { Shopid = 1, Ordercode = "720" + i, State = 1, Isdelete = 0, Nums = i == 2 ? 3 : 1, Tradetime = DateTime.Now.AddHours(i) });
+            }
+
+            OrderGridColumnAndDataEntity grid = ObjectGetter.GetService<IOrderListService>().GetOrderListColumnAndData(new OrderListSearchConditionEntity
+            {
+                shopId = 0, orderState = 1, printState = -1, keyWord = "", orderTimeValue = -1, unite = 6, combinationSort = "0", shipCompanyId = -1, pageNum = 1
+            });
+            Assert.Equal(new[] { "7203", "7201" }, grid.billOrderList.Select(o => o.Ordercode).ToArray());
+        }
+
+        /// <summary>
         /// 导出订单 through the tool's export presenter: an order that JD gave with masked numbers is exported with its numbers asked
         /// from JD (jingdong.order.getMobileList) when its shop is one of the setting ExportShop.
         /// </summary>
