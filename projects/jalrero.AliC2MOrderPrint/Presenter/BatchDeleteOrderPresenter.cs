@@ -99,14 +99,17 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
 
         /// <summary>
-        /// Assumes the view was created; it throws if Dispose runs after Start returned early on an
+        /// Does nothing if the view was never created, e.g. when Start returned early on an
         /// empty list.
         /// </summary>
         public void Dispose()
         {
+            if (_deleteOrderView != null)
+            {
                 _deleteOrderView.Presenter = null;
                 _deleteOrderView.Dispose();
                 _deleteOrderView = null;
+            }
         }
 
 
