@@ -49,17 +49,17 @@ namespace jalrero.DDDDOrderPrint.Dao
         /// <param name="id"></param>
         public void SetDefult(int id)
         {
-            // The clear runs across the whole table, not per shop, so after this only one address
-            // in all shops stays default.
-            string sqlSetUndefult = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+            // The clear runs only in the chosen address's shop (no shop counts as shop 0), so each
+            // shop keeps its own default.
+            string sqlSetUndefult = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and coalesce(shopId,0)=(select coalesce(shopId,0) from Bill_deliveryAddress where id={0})";
             string sqlSetdefult = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}", id);
             try
             {
-                // Order matters: clearing first and setting second leaves exactly one default when
-                // id exists. If id matches no row, no address is default afterward. The two
+                // Order matters: clearing first and setting second leaves exactly one default in
+                // the shop when id exists. If id matches no row, nothing changes. The two
                 // statements are not wrapped in a transaction, so a failure between them also
                 // leaves none.
-                Session.ExecuteNonQuery(sqlSetUndefult);
+                Session.ExecuteNonQuery(sqlSetUndefult, id);
                 Session.ExecuteNonQuery(sqlSetdefult);
             }
             catch (Exception ex)
