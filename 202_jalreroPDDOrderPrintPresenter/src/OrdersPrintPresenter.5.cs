@@ -473,6 +473,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 Dictionary<Bill_order, bool> DicList = sCE.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = sCE.DicInfo;
                 Dictionary<Bill_order, string> DicReason = sCE.DicReason;
+                lock (DicList)
                 for (int i = 0; i < _billOrderList.Count; i++)
                 {
                     #region 备注和配置不匹配
