@@ -491,6 +491,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                 Dictionary<Bill_order, bool> dicList = tempInfo.DicList;
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = tempInfo.DicInfo;
                 Dictionary<Bill_order, string> dicReason = tempInfo.DicReason;
+                lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
                     #region 智能检测获取错误单
