@@ -3362,8 +3362,8 @@ namespace jalrero.TalvoVia.Presenter
                 var wait = new ManualResetEvent(false);
                 this._waits.Add(wait);
                 smartModel1.billOrderList = billList1;
-                // All three workers write into the same three dictionaries with no lock; the lists
-                // never share an order, so each worker only touches its own keys.
+                // All three workers write into the same three dictionaries, under a lock on dicList
+                // in SmartCheck; the lists never share an order, so each worker only adds its own keys.
                 smartModel1.DicList = dicList;
                 smartModel1.DicInfo = remarkDic;
                 smartModel1.DicReason = reasonDic;
@@ -3486,6 +3486,7 @@ namespace jalrero.TalvoVia.Presenter
                 Dictionary<Bill_order, bool> DicList = isValue.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = isValue.DicInfo;
                 Dictionary<Bill_order, string> DicReason = isValue.DicReason;
+                lock (DicList)
                 for (int j = 0; j < billOrderList.Count; j++)
                 {
 
