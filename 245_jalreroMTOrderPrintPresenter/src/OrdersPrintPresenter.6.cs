@@ -527,6 +527,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 Dictionary<Bill_order, bool> DicList = insertNumAndList.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = insertNumAndList.DicInfo;
                 Dictionary<Bill_order, string> DicReason = insertNumAndList.DicReason;
+                lock (DicList)
                 for (int i = 0; i < temp.Count; i++)
                 {
                     //智能检测打单模板中所选的快递客户信息是否与卖家备注里面的信息有冲突,有的话该订单使用备注里面的信息
