@@ -145,6 +145,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 Dictionary<Bill_order, bool> dicList = entity.DicList;
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = entity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = entity.DicReason;
+                lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
                     IList<string> list = this.CheckRemark(billOrderList[i].Orderremark);
