@@ -122,6 +122,7 @@ namespace jalrero.BBOrderPrint.Presenter
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = subSmartCheckEntity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = subSmartCheckEntity.DicReason;
 
+                lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
                     // Seller remark rule: if the remark names couriers and none of them is the
