@@ -146,6 +146,7 @@ namespace jalrero.SoldaFen.Presenter
                 Dictionary<Bill_order, bool> dicList = entity.DicList;
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = entity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = entity.DicReason;
+                lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
                     IList<string> list = this.CheckRemark(billOrderList[i].Orderremark);
