@@ -235,11 +235,9 @@ namespace jalrero.IxvonexOrderPrint.Service
 
 			Ixvonex.Api.Response.TradeOrderBatchRateResponse response = new Ixvonex.Api.Response.TradeOrderBatchRateResponse();
 			response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
-			// response.Body is read before the null check below, so a null response throws here
-			// rather than being skipped.
-			Log.WriteLog("测试"+response.Body);
 			if (response != null)
 			{
+				Log.WriteLog("测试"+response.Body);
 				foreach (BatchRateResponse x in response.Responses)
 				{
 					if (x.Result.FailedOrder != null)
