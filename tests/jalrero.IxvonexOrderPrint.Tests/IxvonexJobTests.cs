@@ -178,6 +178,35 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.Equal((int)OrderStateEnum.waitsellersend, _db.GetEntityByKey<Bill_order>(order.Id).State);
         }
 
+        /// <summary>
+        /// 批量发货 stopped (the dialog's StopSend) after its first order: the orders not reached are left, and the send still ends with
+        /// the finished event, which gives the dialog back.
+        /// </summary>
+        [Fact]
+        public void Ship_StoppedAfterTheFirstOrder_StillFinishes_WithTheOrdersReachedSoFar()
+        {
+            _market.Put("ixvonex", "orders", "[" + string.Join(",", new[] { "9101", "9102", "9103", "9104", "9105", "9106" }.Select(id => Order(id, "waitsellersend", 30))) + "]");
+            Assert.True(DownloadByCreateTime("waitsellersend").IsOk);
+            IList<Bill_order> orders = _db.GetEntityListByWhere<Bill_order>("1=1");
+            foreach (Bill_order order in orders)
+            {
+                order.Logisticscompanyid = 2;
+                order.Logisticsno = "STO" + order.Ordercode;
+                _db.UpdateByKey(order);
+            }
+            IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> result = null;
+            System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+            ship.SendItemProgressChanged += (index, text) => ship.Stop();
+            ship.SendItemFinished += states => { result = states; finished.Set(); };
+
+            ship.SendItem(ship.GetNeedSendItemOrderList(orders.Select(o => o.Id).ToList()));
+
+            Pump(finished);
+            Assert.NotNull(result);
+            Assert.InRange(result.Count, 1, 5);
+        }
+
         [Fact]
         public void Note_IsSavedWithTheOrder_AndKeptOverTheSellerMemoOnTheNextDownload_AndDelete_RemovesTheOrderWithItsProducts()
         {
