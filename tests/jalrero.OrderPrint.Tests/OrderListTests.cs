@@ -50,6 +50,33 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 高级查询 over all shops by a remark flag and a province: the flagged orders to that province are listed.
+        /// </summary>
+        [Fact]
+        public void AdvancedSearchByRemarkFlagAndProvinceListsTheFlaggedOrdersToThatProvince()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                int flagged = site.AddOrder("1001", "张三", 50m, "T恤", 20m, 2);
+                int plain = site.AddOrder("1002", "李四", 30m, "帽子", 30m, 1);
+                int elsewhere = site.AddOrder("1003", "王五", 30m, "袜子", 5m, 6);
+                site.Db.ExecuteNonQuery("update bill_order set receiverdistrict='浙江省 杭州市 西湖区', orderremarkflag=1");
+                site.Db.ExecuteNonQuery("update bill_order set orderremarkflag=0 where id=" + plain);
+                site.Db.ExecuteNonQuery("update bill_order set receiverdistrict='江苏省 南京市 玄武区' where id=" + elsewhere);
+                // The dialog's "all" choices, with the red flag and the province chosen.
+                OrderListHighSearchConditionEntity condition = new OrderListHighSearchConditionEntity
+                {
+                    payType = -1, orderState = -1, refundState = -2, expressPrintState = -1, sendPrintState = -1, evaluateState = -1, billOfLoading = -1,
+                    orderTimeState = -1, payTimeState = -1, sendtTimeState = -1, printTimeState = -1, remarkColor = 1, Province = "浙江"
+                };
+
+                IList<Bill_order> found = ObjectGetter.GetDao<IOrderListDao>().GetOrderListColumnAndDataByHighCondition(condition);
+
+                Assert.Equal(new[] { flagged }, found.Select(o => o.Id).ToArray());
+            }
+        }
+
+        /// <summary>
         /// 合并订单: a shop's orders waiting to ship, with no delivery note printed, to the same receiver (name, mobile, district,
         /// street) are listed together; another receiver, a shipped order or an other shop's order is not.
         /// </summary>
