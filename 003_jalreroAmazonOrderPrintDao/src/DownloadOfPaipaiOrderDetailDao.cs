@@ -101,7 +101,7 @@ namespace jalrero.AmazonOrderPrint.Dao
             // Runs of whitespace collapse to one space so the address splits into clean parts,
             // e.g. "A  B   C D" gives four parts.
             Regex re = new Regex(@"\s{1,}", RegexOptions.IgnoreCase);
-            string strFromTextBox1 = re.Replace(trade.ReceiverAddress.Trim(), " ").Trim();
+            string strFromTextBox1 = re.Replace((trade.ReceiverAddress ?? string.Empty).Trim(), " ").Trim();
             string[] arrayCode = strFromTextBox1.Split(' ');
             Sys_sysDistrict sysDistrict = new Sys_sysDistrict();
             // With three or more parts, the address is read as province, city and district in that
@@ -596,7 +596,7 @@ namespace jalrero.AmazonOrderPrint.Dao
             string city = null; string district = null; string proince = null;
             string straddr = string.Empty;
             Regex re = new Regex(@"\s{1,}", RegexOptions.IgnoreCase);
-            string strFromTextBox1 = re.Replace(trade.ReceiverAddress.Trim(), " ").Trim();
+            string strFromTextBox1 = re.Replace((trade.ReceiverAddress ?? string.Empty).Trim(), " ").Trim();
             string[] arrayCode = strFromTextBox1.Split(' ');
             Sys_sysDistrict sysDistrict = new Sys_sysDistrict();
             if (arrayCode.Length > 2)
