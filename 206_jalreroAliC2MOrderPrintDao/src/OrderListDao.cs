@@ -1279,12 +1279,11 @@ namespace jalrero.AliC2MOrderPrint.Dao
                         whereSql += " receiverDistrict like '%" + SqlEscape(provice) + "%' or ";
                     }
                 }
-                // Trim() drops the trailing space, then 'r' and then 'o' are stripped. "...'%x%'
-                // or" becomes "...'%x%' ". Any other text that ends in o or r would lose those
-                // letters too.
+                // Trim() drops the trailing space, then the last 'r' and 'o' are stripped. "...'%x%'
+                // or" becomes "...'%x%' ".
                 whereSql = whereSql.Trim();
-                whereSql = whereSql.Trim('r');
-                whereSql = whereSql.Trim('o');
+                whereSql = whereSql.TrimEnd('r');
+                whereSql = whereSql.TrimEnd('o');
                 whereSql += ") and";
             }
 
