@@ -112,7 +112,7 @@ namespace jalrero.JdOrderPrint.Dao
                             // CityId "0" here would cover them, so it counts as a repeat.
                             if (remoteArea.CityId != "0")
                             {
-                                break;
+                                continue;
                             }
                             else
                             {
