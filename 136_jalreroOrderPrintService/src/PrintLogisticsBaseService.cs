@@ -344,6 +344,7 @@ namespace jalrero.OrderPrint.Service
             string orderCodes = string.Empty;
             foreach (Bill_order bill in orderList)
             {
+                itemNums = 0;
                 orderCodes = orderCodes + bill.Ordercode + ",";
 
                 IList<Bill_orderProduct> orderGoods = _ordersPrintDao.GetBillOrderProducts(bill.Id);
@@ -443,7 +444,7 @@ namespace jalrero.OrderPrint.Service
                         }
                     }
                     // Unlike the default column, this total is added once for each order, and
-                    // itemNums is never reset between orders, so each total line is a running sum.
+                    // itemNums is reset for each order, so each total line is that order's own.
                     if (showDTO.ProNumsIsShow && itemNums > 0)
                     {
                         logisticsPrintRow[NameStr] += "总计：" + itemNums + "件";
