@@ -303,6 +303,7 @@ namespace jalrero.SoldaFen.Service
             string billNos = string.Empty;
             foreach (Bill_order order in orderList)
             {
+                itemNums = 0;
                 billNos += order.Ordercode + ",";
                 IList<Bill_orderProduct> orderProductList = _ordersPrintDao.GetBillOrderProducts(order.Id);
 
