@@ -328,6 +328,7 @@ namespace jalrero.AliC2MOrderPrint.Service
             string orderCode = string.Empty;
             foreach (Bill_order orders in orderList)
             {
+                totalNum = 0;
                 // The collected bill numbers are never written anywhere. The "billNo" column is
                 // filled only by the item block.
                 orderCode += orders.Ordercode + ",";
@@ -432,9 +433,7 @@ namespace jalrero.AliC2MOrderPrint.Service
                         }
                     }
 
-                    // The total is written inside each order's pass, so it adds up across the
-                    // earlier orders of the group as it goes. The count keeps running over all
-                    // orders.
+                    // The count is reset for each order, so the total is that order's own.
                     if (showDTO.ProNumsIsShow)
                     {
                         if (totalNum > 0)
