@@ -29,6 +29,7 @@ namespace jalrero.OrderPrint.Service
         private int _successCount;
         private int _failCount;
         private List<EventWaitHandle> _waits;
+        private bool _finishedRaised;
         private IBatchSendItemDao _dao;
         private IBatchEditPrintInfoDao _editPrintInfoDao;
         private Dictionary<int, Sys_shop> dicIdAndShop = new Dictionary<int, Sys_shop>();
@@ -76,6 +77,7 @@ namespace jalrero.OrderPrint.Service
             _failCount = 0;
             listSendState = new List<SendItemStateEntity>();
             _totalCount = listOrder.Count;
+            _finishedRaised = false;
             _inExc = true;
             Thread t = new Thread(Send);
             t.IsBackground = true;
@@ -182,6 +184,7 @@ namespace jalrero.OrderPrint.Service
                 if (_waits.Count > 0)
                 {
                     WaitAllThreadListClose(_waits);
+                    RaiseFinishedOnce();
                 }
             }
             catch (Exception ex)
@@ -217,11 +220,11 @@ namespace jalrero.OrderPrint.Service
                         continue;
                     }
                     // Stop only clears _inExc, and this check is made once per order. An order
-                    // already being sent still completes, and the worker returns without setting
-                    // its handle.
+                    // already being sent still completes, and the worker skips the rest of its
+                    // list and sets its handle.
                     if (!_inExc)
                     {
-                        return;
+                        break;
                     }
                     currSendStateEntity = new SendItemStateEntity();
                     currSendStateEntity.orderId = order.Id;
@@ -398,7 +401,17 @@ namespace jalrero.OrderPrint.Service
             if (SendItemProgressChanged != null)
                 SendItemProgressChanged(_curIndex, "共 " + _totalCount + " 条订单待发货,成功发货" + _successCount + "条,失败" + _failCount + "条，剩余 " + (_totalCount - _curIndex) + "条!");
             if (_curIndex >= _totalCount)
-                FireUpdateFinishedSafe(listSendState);
+                RaiseFinishedOnce();
+        }
+
+        private void RaiseFinishedOnce()
+        {
+            lock (_lockobj)
+            {
+                if (_finishedRaised) return;
+                _finishedRaised = true;
+            }
+            FireUpdateFinishedSafe(listSendState);
         }
 
         /// <summary>
