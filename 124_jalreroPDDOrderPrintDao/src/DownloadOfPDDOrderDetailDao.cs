@@ -1260,7 +1260,8 @@ namespace jalrero.PDDOrderPrint.Dao
                 }
 
                 //特殊处理pdd地址数据 导致重复
-                if (pddOrder.Province.IndexOf("重庆") >= 0 && pddOrder.City.IndexOf("县") >= 0)
+                bool isChongqingCounty = pddOrder.Province.IndexOf("重庆") >= 0 && pddOrder.City.IndexOf("县") >= 0;
+                if (isChongqingCounty)
                 {
                     pddOrder.City = "重庆市";//我们系统结果是 重庆市 重庆市 沙坪坝区  这样匹配了
                 }
@@ -1358,7 +1359,7 @@ namespace jalrero.PDDOrderPrint.Dao
                 //目的：1. 进行规则统一处理
                 //      2. 优先匹配地区编码（province,city,town,address的数据前缀都为58，原聚收银规则）
                 //      3. 匹配机构表districtid的规则为，优先匹配city，若匹配到则取该region,若无，则取province对应的region
-                if (pddOrder.Province.IndexOf("重庆") >= 0 && pddOrder.City.IndexOf("县") >= 0)
+                if (isChongqingCounty)
                 {
                     pddOrder.City = "重庆";
                 }
@@ -1557,7 +1558,7 @@ namespace jalrero.PDDOrderPrint.Dao
                 //2016-10-16 获取pdd地区
                 int pddDistrictId = 0;
                 //特殊处理pdd地址数据 导致重复
-                if (pddOrder.Province.IndexOf("重庆") >= 0 && pddOrder.City.IndexOf("县") >= 0)
+                if (isChongqingCounty)
                 {
                     pddOrder.City = "重庆";
                 }
