@@ -336,9 +336,9 @@ namespace jalrero.AliC2MOrderPrint.Service
                                             if (!isRetry)
                                             {
                                                 // An empty product list is retried once. The isRetry
-                                                // flag stops further recursion, and this response is
-                                                // still saved afterwards.
-                                                SaveOrderDetailByCodeNew(code, shopId, isCover, true);
+                                                // flag stops further recursion, and the retry's save
+                                                // stands.
+                                                return SaveOrderDetailByCodeNew(code, shopId, isCover, true);
                                             }
                                         }
                                         _downloadOfIxvonexOrderDetailDao.SaveOrderDetail(orderInfo, shopId, isCover, this._sortingDT);
