@@ -212,8 +212,9 @@ namespace jalrero.OrderSaleCount.Service
             request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + (int)level + "\",\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
             TradeOrderBatchRateResponse response = new TradeOrderBatchRateResponse();
             response = Tool.ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
-            // Assumes the response and its Responses list are not null; a null here throws on the
-            // worker thread.
+            // A null response is skipped and leaves the message empty; a null Responses list
+            // still throws on the worker thread.
+            if (response == null) return msg;
             IList<BatchRateResponse> list = response.Responses;
             foreach (var domain in list)
             {
