@@ -259,6 +259,7 @@ namespace jalrero.OrderSaleQuery.Service
             request.Orders = "{\"" + order.Ordercode + "\":[{\"starLevel\" : \"" + (int)level + "\",\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
             TradeOrderBatchRateResponse response = new TradeOrderBatchRateResponse();
             response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
+            if (response == null) return errors;
             IList<BatchRateResponse> powList = response.Responses;
             // Any result with a FailedOrder longer than 2 characters sets the error; a later
             // failing result overwrites an earlier one.
