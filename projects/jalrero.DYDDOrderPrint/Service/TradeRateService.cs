@@ -231,6 +231,7 @@ namespace jalrero.DYDDOrderPrint.Service
             request.Orders = "{" + "\"" + order.Ordercode + "\"" + ":" + "[{" + "\"starLevel\" : \"" + (int)level + "\"," + "\"content\" : " + Newtonsoft.Json.JsonConvert.ToString(content ?? string.Empty) + " }]}";
             TradeOrderBatchRateResponse response = new TradeOrderBatchRateResponse();
             response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
+            if (response == null) return errors;
             IList<Ixvonex.Api.Domain.BatchRateResponse> listRateResponse = response.Responses;
             // Each response with a FailedOrder of more than two characters overwrites errors, so
             // only the last failure is returned.
