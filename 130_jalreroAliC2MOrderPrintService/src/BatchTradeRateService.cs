@@ -226,9 +226,9 @@ namespace jalrero.AliC2MOrderPrint.Service
             Ixvonex.Api.Response.TradeOrderBatchRateResponse response = new Ixvonex.Api.Response.TradeOrderBatchRateResponse();
             response = ToolServer.Ixvonex.Order.TradeOrderBatchRate(request, shop.Id);
             // A refused call (the 1688 client sends a C2M shop's call without its token) answers with no Responses: its reason is the failure.
-            if (response.Responses == null)
+            if (response == null || response.Responses == null)
             {
-                return string.IsNullOrEmpty(response.Status?.Message) ? "评价失败" : response.Status.Message;
+                return string.IsNullOrEmpty(response?.Status?.Message) ? "评价失败" : response.Status.Message;
             }
             foreach (var batchrateResponse in response.Responses)
             {
