@@ -184,6 +184,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Ixvonex
                 shop.Username = userName;
                 shop.Sszgusername = userNick;
                 _shopDataDao.InsertOrUpdateShop(shop);
+                RemoveFromCache(shop.Id);
 
                 //这不用更新刷新令牌和刷新令牌过期时间
                 return false;
