@@ -59,7 +59,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
         /// </summary>
         private void _timer_Tick(object sender, EventArgs e)
         {
-            lock (_lockObj)
+            // A tick that finds the lock held (an authorization dialog open) is skipped.
+            if (!System.Threading.Monitor.TryEnter(_lockObj))
+            {
+                return;
+            }
+            try
             {
                 // Skipped while an authorization is in progress; the list and dictionary are only
                 // changed under the same lock, so the loop sees a consistent pair.
@@ -74,6 +79,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
 
                     }
                 }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_lockObj);
             }
         }
 
@@ -376,7 +385,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
                         }
                         // Guarantees the caller sees an error block; code "11" is used when the
                         // platform response carried none.
-                        if (responseData.errorResponse == null)
+                        if (responseData != null && responseData.errorResponse == null)
                         {
                             responseData.errorResponse = new errorResponse();
                             responseData.errorResponse.error_code = "11";
