@@ -69,7 +69,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
-            lock (_lockObj)
+            // A tick that finds the lock held (an authorization dialog open) is skipped.
+            if (!System.Threading.Monitor.TryEnter(_lockObj))
+            {
+                return;
+            }
+            try
             {
                 if (_shopAndShowAuthCodeDic != null && _shopAndShowAuthCodeDic.Count > 0 && _isAuthing == false)
                 {
@@ -81,6 +86,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
                         }
                     }
                 }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_lockObj);
             }
         }
 
@@ -366,8 +375,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
                             return clientExtend.ExecuteWithRetryTime<T>(request);
                         }
                         // The flag keeps timer_Tick from clearing the shown flags while the dialog
-                        // is open. Because the tick handler takes the same lock, in practice it
-                        // waits until this block exits.
+                        // is open. Because the tick handler tries the same lock, in practice it
+                        // skips its ticks until this block exits.
                         _isAuthing = true;
                         IShopPDDPresenter presenter = ObjectGetter.GetPresenter<IShopPDDPresenter>();
                         bool editResult = presenter.EditShop(shop);
