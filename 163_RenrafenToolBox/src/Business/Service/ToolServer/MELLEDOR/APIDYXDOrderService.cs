@@ -636,7 +636,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
                             // If the response carries no error object, error code "11" with a
                             // signature failure message is attached so callers can still see that
                             // the call failed.
-                            if (result.errorResponse == null)
+                            if (result != null && result.errorResponse == null)
                             {
                                 result.errorResponse = new errorResponse();
                                 result.errorResponse.error_code = "11";
@@ -715,7 +715,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
                 //7.renrafenUsername：同步助手用户名
                 //8.shopAuthInfoJson：对应系统的字符串：  mallid {Appkey}  Access_token{Authcode} Refresh_token{Appsecret} 
                 //                                     Expiretime{R2_expires_in} Sysid{sys_id} renrafenUsername{Sszgusername} Remark1{W2_expires_in}
-                string tempUrl = MELLEDORAppInfo.authCodeUrl + string.Format("?Method={0}&mallID={1}&SysId={2}&renrafenPassword={3}&shopAuthInfoJson={4}", "SetAuth", shop.Appkey, "50", MELLEDORAppInfo.GetSszgpassword(), GetParameter(shop));
+                string tempUrl = MELLEDORAppInfo.authCodeUrl + string.Format("?Method={0}&mallID={1}&SysId={2}&renrafenPassword={3}&shopAuthInfoJson={4}", "SetAuth", shop.Appkey, "50", MELLEDORAppInfo.GetSszgpassword(), Uri.EscapeDataString(GetParameter(shop)));
                 string retString = doGet(tempUrl);
                 // doGet returns an empty string on error, never null, so StartsWith is safe here.
                 if (retString.StartsWith("ADDACCABB"))
