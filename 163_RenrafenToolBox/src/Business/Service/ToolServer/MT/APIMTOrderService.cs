@@ -84,7 +84,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
                             }
                             // The message is overwritten so callers see that authorization was
                             // cancelled or failed, whatever the API answered.
-                            response.Message = "授权取消或失败！";
+                            if (response != null)
+                            {
+                                response.Message = "授权取消或失败！";
+                            }
                             return ((T)response);
                         }
                     }
