@@ -52,7 +52,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
-            lock (_lockObj)
+            // A tick that finds the lock held (an authorization prompt open) is skipped.
+            if (!System.Threading.Monitor.TryEnter(_lockObj))
+            {
+                return;
+            }
+            try
             {
                 if (_shopAndShowAuthCodeDic != null && _shopAndShowAuthCodeDic.Count > 0 && !_isAuthing)
                 {
@@ -64,6 +69,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
                         }
                     }
                 }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_lockObj);
             }
         }
 
@@ -267,7 +276,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
                                 response = (MELLEDORResponse)client.ExecuteWithRetryTime((JALDATRO.Common.IDYXDRequest<T>)request);
                             }
                             //generate error msg
-                            if (response.errorResponse == null)
+                            if (response != null && response.errorResponse == null)
                             {
                                 response.errorResponse = new errorResponse();
                                 response.errorResponse.error_code = "11";
@@ -328,7 +337,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
                 string parameter = GetParameter(shop);
                 string url = DYXDCJDDAppInfo.authCodeUrl + string.Format("?Method={0}&mallID={1}&SysId={2}&renrafenPassword={3}&shopAuthInfoJson={4}",
                     "SetAuth",
-                                 shop.Appkey, "1066", DYXDCJDDAppInfo.GetSszgpassword(), GetParameter(shop));
+                                 shop.Appkey, "1066", DYXDCJDDAppInfo.GetSszgpassword(), Uri.EscapeDataString(GetParameter(shop)));
 
                 string returnStr = doGet(url);
                 // doGet returns an empty string on failure rather than null, so StartsWith is safe
