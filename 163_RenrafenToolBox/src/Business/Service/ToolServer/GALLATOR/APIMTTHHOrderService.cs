@@ -43,10 +43,14 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.GALLATOR
         /// </summary>
         private void timer_Tick(object sender , EventArgs e)
         {
-            // The timer and GetResponse share _lockObj, so markers are never cleared halfway
-            // through an authorization. Skipping while _isAuthing keeps the current prompt's
-            // marker intact.
-            lock(_lockObj)
+            // The timer tries the _lockObj that GetResponse holds around the prompt, so markers are
+            // never cleared halfway through an authorization; a tick that finds it held is
+            // skipped. Skipping while _isAuthing keeps the current prompt's marker intact.
+            if(!System.Threading.Monitor.TryEnter(_lockObj))
+            {
+                return;
+            }
+            try
             {
                 if(_shopAndShowAuthCodeDic != null &&_shopAndShowAuthCodeDic.Count > 0 && !_isAuthing)
                 {
@@ -58,6 +62,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.GALLATOR
                         }
                     }
                 }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_lockObj);
             }
         }
 
@@ -621,7 +629,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.GALLATOR
                         }
                         // The message is filled only when the API gave none, so a server-supplied
                         // reason is kept.
-                        if (string.IsNullOrEmpty(res.message))
+                        if (res != null && string.IsNullOrEmpty(res.message))
                             res.message = "授权失败!";
                         
                         return (T)res;
