@@ -64,7 +64,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
         /// </summary>
         void timer_Tick(object sender, EventArgs e)
         {
-            lock (this._lockObj)
+            // A tick that finds the lock held (an authorization dialog open) is skipped.
+            if (!System.Threading.Monitor.TryEnter(this._lockObj))
+            {
+                return;
+            }
+            try
             {
                 // The _isAuthing check keeps flags from being reset while an authorization prompt
                 // is in progress.
@@ -78,6 +83,10 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
                         }
                     }
                 }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this._lockObj);
             }
 
         }
@@ -557,7 +566,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
                 if (isNoShowAuth)
                 {
                     // The lock is held for the whole modal EditShop dialog, so other callers of
-                    // GetResponse and the timer tick block until the dialog closes.
+                    // GetResponse block and the timer ticks are skipped until the dialog closes.
                     lock (this._lockObj)
                     {
                         if (this._shopAndShowAuthCodeDic.ContainsKey(shopId) && this._shopAndShowAuthCodeDic[shopId])
@@ -594,7 +603,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
                                     response = defClient.ExecuteWithRetryTime<T>(request);
                                 }
 
-                                if (string.IsNullOrEmpty(response.Message))
+                                if (response != null && string.IsNullOrEmpty(response.Message))
                                 {
                                     response.Message = "授权失败!";
                                 }
