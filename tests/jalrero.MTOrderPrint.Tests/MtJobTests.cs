@@ -522,6 +522,23 @@ namespace jalrero.MTOrderPrint.Tests
             Assert.NotNull(Saved("MT1003"));
         }
 
+        /// <summary>
+        /// A download while Mengtui refuses the shop's token and its refresh cannot be reached: the shop keeps its stored token and refresh token.
+        /// </summary>
+        [Fact]
+        public void Download_WithATokenMengtuiRefuses_KeepsTheShopsStoredTokens()
+        {
+            Session shellDb = new Session();
+            shellDb.ExecuteNonQuery("update sys_shop set remark='MT-REFRESH-1' where id=" + _shopId);
+            _market.Put("mt", "shops", "[{\"shop_id\":\"7001\",\"shop_name\":\"萌推一号\",\"access_token\":\"MT-TOKEN-2\"}]");
+
+            DownloadUnshipped();
+
+            Sys_shop shop = shellDb.GetFristEntityByWhere<Sys_shop>("id={0}", _shopId);
+            Assert.Equal(Token, RijndaelCrypt.DecryptTo(shop.Authcode));
+            Assert.Equal("MT-REFRESH-1", shop.Remark);
+        }
+
         [Fact]
         public void ColumnSettings_ThroughItsPresenter_KeepOnlyTheColumnsLeftShown_InTheirOrder()
         {
