@@ -57,8 +57,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.BB
         public T ExecuteWithRetryTime<T>(BBSdk.IRequest<T> request)
             where T : BBSdk.MResponse
         {
-            // Delegates to the base retry overload with a null auth code and a zero argument.
-            return this.ExecuteWithRetryTime<T>(request, null, 0);
+            // Delegates to the base retry overload with the shop's auth code and a zero argument.
+            return this.ExecuteWithRetryTime<T>(request, this.defaultAuthcode, 0);
         }
 
         public T ExecuteWithRetryTime<T>(BBSdk.IRequest<T> request, string authCode) where T : BBSdk.MResponse
