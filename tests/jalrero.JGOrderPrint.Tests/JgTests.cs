@@ -184,6 +184,23 @@ namespace jalrero.JGOrderPrint.Tests
         }
 
         /// <summary>
+        /// A count whose token the stand-in refuses (无效的accessToken) renews the token; a renewal that gives no new one keeps the shop's token.
+        /// </summary>
+        [Fact]
+        public void ARefusedTokenWhoseRenewalGivesNone_StaysTheShopsToken()
+        {
+            int shopId = AddShopOfTheShell();
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("jg", "shops", "[{\"shop_id\":\"JG-1\",\"access_token\":\"JG-TOKEN-2\"}]");
+
+                new DownloadOfOrderDetailService(null, null).GetOrderTotalResults(new OrderConditionEntity { ShopId = shopId, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now, CreateOrUpdate = DownloadTypeEnum.Create.ToString(), State = "1;" });
+
+                Assert.Equal("JG-TOKEN-1", RijndaelCrypt.DecryptTo(new Session().GetFristEntityByWhere<Sys_shop>("appkey={0}", "JG-1").Authcode));
+            }
+        }
+
+        /// <summary>
         /// The download's count of a Jingua shop's orders by order time, one query per state, through the shell's JG client against the stand-in.
         /// </summary>
         [Fact]
