@@ -212,7 +212,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                             }
 
                             // Line breaks are removed only when several codes are given. A single
-                            // code is used as entered apart from the suffix.
+                            // code is used as entered apart from the suffix and outer semicolons.
                             temp.Add(orderCodeArray[i].Replace("\r\n", ""));
                         }
                     }
@@ -222,7 +222,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                         {
                             orderConditionEntity.OrderCodes += "A";
                         }
-                        temp.Add(orderConditionEntity.OrderCodes);
+                        temp.Add(orderConditionEntity.OrderCodes.Trim(';'));
                     }
                     #region 多线程
                     _waits = new List<EventWaitHandle>();
@@ -234,6 +234,9 @@ namespace jalrero.DOUYINOrderPrint.Service
                     {
                         WaitAllThreadListClose(_waits);
                     }
+                    // Persists the semicolon-joined list of codes that failed, so they can be retried
+                    // later.
+                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "MELLEDORFailCode", "MELLEDORCode", _failCode);
                     #endregion
                     // _currentNum counts distinct orders saved, so a code entered twice counts
                     // once.
@@ -292,10 +295,6 @@ namespace jalrero.DOUYINOrderPrint.Service
                     }
                 }
             }
-
-            // Persists the semicolon-joined list of codes that failed, so they can be retried
-            // later.
-            Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "MELLEDORFailCode", "MELLEDORCode", _failCode);
         }
         //通过订单号下载订单信息 gt 20190723
         //infact 线程
@@ -669,7 +668,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                     //异步请求接口
                     methodResult = null; method = null;
                     response = null;
-                    if (result == null || result.data == null || result.data.distrOrderList == null)
+                    if (result == null || result.data == null || result.data.distrOrderList == null || !_stopThread)
                     {
                         break;
                     }
@@ -1109,7 +1108,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                     //异步请求接口
                     methodResult = null; method = null;
                     response = null;
-                    if (result == null || result.Data == null || result.Data.ShopOrderList == null)
+                    if (result == null || result.Data == null || result.Data.ShopOrderList == null || !_stopThread)
                     {
                         break;
                     }
