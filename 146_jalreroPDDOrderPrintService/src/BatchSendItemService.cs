@@ -331,6 +331,7 @@ namespace jalrero.PDDOrderPrint.Service
                     if (!_inExc)
                     {
                         //已停止
+                        item.Key.Set();
                         return;
                     }
                     sendresult = new SendItemStateEntity();
@@ -493,10 +494,10 @@ namespace jalrero.PDDOrderPrint.Service
 
                                     if (listtrack.Count > 0)
                                     {
+                                        TrackList.Clear();
                                         TrackList.Add(new BillExtraTrackList() { order = getOrder, _ExtraTrackList = listtrack, error = string.Empty });
-                                        // TrackList gathers entries across the orders in this
-                                        // list, so earlier entries are visited again on each later
-                                        // order.
+                                        // TrackList is cleared before each order's entry is added,
+                                        // so only the current order is visited.
                                         foreach (BillExtraTrackList track in TrackList)
                                         {
                                             this.UploadExtraLogistics(track);
