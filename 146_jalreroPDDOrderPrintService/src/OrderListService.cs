@@ -1018,6 +1018,7 @@ namespace jalrero.PDDOrderPrint.Service
         /// 线程是否结束标识
         /// </summary>
         private bool _isWait;
+        private DateTime _waitEndTime;
 
         /// <summary>
         /// 线程是否结束计数
@@ -1109,6 +1110,8 @@ namespace jalrero.PDDOrderPrint.Service
         private void GetOrderState()
         {
             _isRunNow = true;
+            try
+            {
             _isWait = false;
             _waitCount = 0;
             IDictionary<int, IList<string>> orderCodeList = _dao.GetWaiDeliveryOrders();
@@ -1199,7 +1202,11 @@ namespace jalrero.PDDOrderPrint.Service
                     }
                 }
             }
-            _isRunNow = false;
+            }
+            finally
+            {
+                _isRunNow = false;
+            }
         }
 
         /// <summary>
@@ -1341,6 +1348,7 @@ namespace jalrero.PDDOrderPrint.Service
         /// <returns>返回订单</returns>
         private PDDResponse SetWaitDown(object request, int shopId, int type)
         {
+            DateTime requestTime = DateTime.Now;
             PDDResponse response = null;
             try
             {
@@ -1397,13 +1405,14 @@ namespace jalrero.PDDOrderPrint.Service
 
                         lock (_lockCount)
                         {
-                            if (!_isWait)
+                            if (!_isWait || requestTime >= _waitEndTime)
                             {
                                 _isWait = true;
                                 Log.WriteLog("执行休眠");
                                 Application.DoEvents();
                                 Thread.Sleep(60000);//如果pdd说频率太快  
                                 Log.WriteLog("执行休眠结束");
+                                _waitEndTime = DateTime.Now;
                             }
                         }
                         lock (_lockobj)
