@@ -355,9 +355,8 @@ namespace jalrero.KSOrderPrint.View
                                 }
                                 if (temValue.Length > 0)
                                 {
-                                    // String.Replace changes every occurrence of the middle part,
-                                    // not only the one at startLen.
-                                    value = value.Replace(temValue, nameStar);
+                                    // Only the middle part at startLen is masked.
+                                    value = value.Substring(0, startLen) + nameStar + value.Substring(startLen + temValue.Length);
                                 }
                             }
                         }
