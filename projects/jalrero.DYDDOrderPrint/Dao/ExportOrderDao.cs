@@ -1033,10 +1033,8 @@ namespace jalrero.DYDDOrderPrint.Dao
                             }
                             if (specialValue.Length > 0)
                             {
-                                // String.Replace swaps every occurrence of the middle substring,
-                                // not only the one at startLen, so an identical run elsewhere in
-                                // the value is starred as well.
-                                value = value.Replace(specialValue, specialStr);
+                                // Only the middle part at startLen is masked.
+                                value = value.Substring(0, startLen) + specialStr + value.Substring(startLen + specialValue.Length);
                             }
                         }
                     }
