@@ -300,9 +300,8 @@ namespace jalrero.DYDDOrderPrint.Common
 							}
 							if(oldStr.Length > 0)
 							{
-								// Replace masks every occurrence of the middle part anywhere in
-								// the value, not only at startLen.
-								value = value.Replace(oldStr, newStr);
+								// Only the middle part at startLen is masked.
+								value = value.Substring(0, startLen) + newStr + value.Substring(startLen + oldStr.Length);
 							}
 						}
 					}
