@@ -319,9 +319,8 @@ namespace jalrero.AliC2MOrderPrint.Dao
                                 }
                                 if (searchChar.Length > 0)
                                 {
-                                    // String.Replace masks every occurrence of the middle
-                                    // substring, not only the one at startLen.
-                                    value = value.Replace(searchChar, replaceChar);
+                                    // Only the middle part at startLen is masked.
+                                    value = value.Substring(0, startLen) + replaceChar + value.Substring(startLen + searchChar.Length);
                                 }
                             }
 
