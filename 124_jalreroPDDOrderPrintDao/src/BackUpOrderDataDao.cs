@@ -575,10 +575,8 @@ namespace jalrero.PDDOrderPrint.Dao
                             }
                             if (input.Length > 0)
                             {
-                                // string.Replace swaps every occurrence of the middle text, not
-                                // just the one at startLen, so identical text elsewhere in the
-                                // value is masked too.
-                                value = value.Replace(input, replacement);
+                                // Only the middle part at startLen is masked.
+                                value = value.Substring(0, startLen) + replacement + value.Substring(startLen + input.Length);
                             }
                         }
                     }
