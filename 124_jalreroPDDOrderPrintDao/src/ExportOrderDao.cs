@@ -653,10 +653,9 @@ namespace jalrero.PDDOrderPrint.Dao
 
                             if (strOld.Length > 0)
                             {
-                                // Replace swaps every occurrence of the middle substring, not only
-                                // the one at startLen, e.g. "1212" with 1,1 masks "21" and gives
-                                // "1**2".
-                                value = value.Replace(strOld, strNew);
+                                // Only the middle part at startLen is masked, e.g. "1212" with 1,1 masks
+                                // "21" and gives "1**2".
+                                value = value.Substring(0, startLen) + strNew + value.Substring(startLen + strOld.Length);
                             }
                         }
                     }
