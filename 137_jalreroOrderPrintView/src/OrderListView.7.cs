@@ -1017,10 +1017,8 @@ namespace jalrero.OrderPrint.View
                             }
                             if (repString.Length > 0)
                             {
-                                // Replace swaps every occurrence of the middle text, not only the
-                                // one at startLen, so a repeated substring elsewhere in the value
-                                // is masked too.
-                                value = value.Replace(repString, newRepString);
+                                // Only the middle part at startLen is masked.
+                                value = value.Substring(0, startLen) + newRepString + value.Substring(startLen + repString.Length);
                             }
                         }
                     }
