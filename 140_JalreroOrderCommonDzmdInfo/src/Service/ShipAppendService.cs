@@ -1243,9 +1243,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                             }
                             if (exvalue.Length > 0)
                             {
-                                // This is a string Replace, so every occurrence of the middle text
-                                // in the value is starred, not only the one at startLen.
-                                value = value.Replace(exvalue, tmpstr);
+                                // Only the middle part at startLen is masked.
+                                value = value.Substring(0, startLen) + tmpstr + value.Substring(startLen + exvalue.Length);
                             }
                         }
                     }
