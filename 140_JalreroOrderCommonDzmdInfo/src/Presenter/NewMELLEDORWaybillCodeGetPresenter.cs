@@ -2549,7 +2549,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 }
                                 if (oldStringInCenter.Length > 0)
                                 {
-                                    value = value.Replace(oldStringInCenter, newStringInCenter);
+                                    value = value.Substring(0, startLen) + newStringInCenter + value.Substring(startLen + oldStringInCenter.Length);
                                 }
                             }
                         }
