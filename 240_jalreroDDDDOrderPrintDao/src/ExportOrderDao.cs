@@ -638,9 +638,8 @@ namespace jalrero.DDDDOrderPrint.Dao
                            }
                            if(replacedStr.Length > 0)
                            {
-                               // String.Replace changes every occurrence of the middle substring,
-                               // not just the one at startLen.
-                               value=value.Replace(replacedStr, nullStr);
+                               // Only the middle part at startLen is masked.
+                               value=value.Substring(0, startLen) + nullStr + value.Substring(startLen + replacedStr.Length);
                            }
                        }
                    }
