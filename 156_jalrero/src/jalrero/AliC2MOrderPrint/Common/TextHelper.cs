@@ -286,10 +286,9 @@ namespace jalrero.AliC2MOrderPrint.Common
                             }
                             if (saveStr.Length > 0)
                             {
-                                // String.Replace masks every occurrence of the middle text, not
-                                // only the one at startLen. For example, "13812345678" with 3 and
-                                // 4 gives "138****5678".
-                                value = value.Replace(saveStr, replaceStr);
+                                // Only the middle part at startLen is masked. For example,
+                                // "13812345678" with 3 and 4 gives "138****5678".
+                                value = value.Substring(0, startLen) + replaceStr + value.Substring(startLen + saveStr.Length);
                             }
                         }
                     }
