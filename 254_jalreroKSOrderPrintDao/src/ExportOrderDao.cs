@@ -480,9 +480,8 @@ namespace jalrero.KSOrderPrint.Dao
                             }
                             if (beReplaceValue.Length > 0)
                             {
-                                // Replace acts on every occurrence of the middle text, not only
-                                // the one at startLen.
-                                value = value.Replace(beReplaceValue, replaceValue);
+                                // Only the middle part at startLen is masked.
+                                value = value.Substring(0, startLen) + replaceValue + value.Substring(startLen + beReplaceValue.Length);
                             }
                         }
                     }
