@@ -59,6 +59,34 @@ namespace jalrero.DOUYINOrderPrint.Tests
             }
         }
 
+        /// <summary>
+        /// 下载失败订单 retries the codes kept under MELLEDORFailCode: a code the platform has not is kept there once the download ends, and the
+        /// retry by that list saves it once the platform has it.
+        /// </summary>
+        [Fact]
+        public void DownloadByOrderCodes_KeepsTheCodeThatFailedForTheRetry()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", "[{\"shop_id\":\"9001\",\"shop_name\":\"抖店一号\",\"access_token\":\"AT-9001\",\"refresh_token\":\"RT-9001\"}]");
+                market.Put("douyin", "orders", "[" + Order4001 + "]");
+                // the local user every login takes, whose settings these are
+                CurrentLoginUser.UserName = "默认用户";
+
+                DownloadMessage message = ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = "4001;4009", CreateOrUpdate = "Create" });
+
+                Assert.True(message.IsOk, message.ErrorMessage);
+                Assert.Equal("4001", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+                Assert.Equal("4009A;", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MELLEDORFailCode", "MELLEDORCode", ""));
+
+                // 下载失败订单, once the platform has the order: the kept list is downloaded by code
+                market.Put("douyin", "orders", "[" + Order4001 + "," + Order4001.Replace("4001", "4009") + "]");
+                ObjectGetter.GetService<IDownloadBaseService>().Download(new OrderConditionEntity { ShopId = site.ShopId, IsSearchByCode = true, OrderCodes = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "MELLEDORFailCode", "MELLEDORCode", ""), CreateOrUpdate = "Create" });
+                Assert.Equal(new[] { "4001", "4009" }, site.Db.GetEntityListByWhere<Bill_order>("1=1").Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            }
+        }
+
         [Fact]
         public void DownloadByCreateTime_TakesTheAskedStatesOfTheSpan_AndTheListCountsThemByState()
         {
