@@ -534,6 +534,9 @@ namespace jalrero.JdOrderPrint.Service
             {//进行保存
                 foreach (var item in (Dictionary<EventWaitHandle, IList<OrderSearchInfo>>)dicEwhorder)
                 {
+                    // The event is taken before the list is processed, so it is set in finally
+                    // even when a save throws or the thread is aborted.
+                    ewh = item.Key;
                     foreach (OrderSearchInfo orderInfo in item.Value)
                     {
                         // _stopThread is checked before each order so that a stop request ends the
@@ -546,20 +549,24 @@ namespace jalrero.JdOrderPrint.Service
                         if (orderInfo != null)
                         {
                             order = orderInfo;
-                            GetOrderDetail(_sysShop, orderInfo);
-                            // Several save threads raise progress events. The lock keeps each
-                            // increment of the counter and the progress message it reports
-                            // together.
-                            lock (_lockobj)//锁定
+                            try
                             {
-                                _currentNum += 1;
-                                FireProgressChanged(_currentNum, _currentNum, "已下载" + _currentNum.ToString() + "个订单");
+                                GetOrderDetail(_sysShop, orderInfo);
+                                // Several save threads raise progress events. The lock keeps each
+                                // increment of the counter and the progress message it reports
+                                // together.
+                                lock (_lockobj)//锁定
+                                {
+                                    _currentNum += 1;
+                                    FireProgressChanged(_currentNum, _currentNum, "已下载" + _currentNum.ToString() + "个订单");
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.WriteLog("保存订单失败,订单编号：" + orderInfo.OrderId + "原因：" + ex.ToString());
                             }
                         }
                     }
-                    // The event is taken only after the whole list has been processed. If an
-                    // exception is thrown first, ewh stays null and the event is never set.
-                    ewh = item.Key;
                 }
 
             }
