@@ -259,7 +259,7 @@ namespace jalrero.JdOrderPrint.Service
                     // Avoids repeating the district when the street address already contains it,
                     // e.g. district "A" with street "A Road 1" prints "A Road 1", while "Road 1"
                     // prints "ARoad 1".
-                    if (order.Receiverstreetaddress.Contains(order.Receiverdistrict))
+                    if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
                     {
                         dataRow["buyerAddress"] = order.Receiverstreetaddress;
                     }
