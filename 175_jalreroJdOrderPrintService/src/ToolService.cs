@@ -192,10 +192,9 @@ namespace jalrero.JdOrderPrint.Service
                     value = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        // Convert.ChangeType fails for types without IConvertible, such as
-                        // nullable targets given a value; the property is then set to null and the
-                        // error logged.
-                        desValue = Convert.ChangeType(value, desProDic[name].PropertyType);
+                        // Nullable targets are converted to their underlying type; if the
+                        // conversion fails the property is then set to null and the error logged.
+                        desValue = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[name].PropertyType) ?? desProDic[name].PropertyType);
                     }
                     catch (Exception ex)
                     {
