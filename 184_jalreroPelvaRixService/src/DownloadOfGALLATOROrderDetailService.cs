@@ -228,9 +228,8 @@ namespace jalrero.PelvaRix.Service
                     downloadMessage.ErrorMessage = ex.Message;
                     Log.WriteLog("按订单编号下载失败，原因：" + ex);
                 }
-                // _currentNum counts only successes, so this subtraction gives the success count
-                // minus the failures.
-                downloadMessage.SuceesTotal = _currentNum - _failNum;
+                // _currentNum counts only successes, so it is the success count.
+                downloadMessage.SuceesTotal = _currentNum;
             }
             return downloadMessage;
 
