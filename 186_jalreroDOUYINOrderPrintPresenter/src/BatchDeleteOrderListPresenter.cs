@@ -98,6 +98,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
            View.Dispose();
            _batchDeleteOrderListService = null;
            View.Presenter = null;
+           _deleteOrderListView = null;
        }
     }
 }
