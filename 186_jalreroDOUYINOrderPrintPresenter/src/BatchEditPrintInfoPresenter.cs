@@ -327,9 +327,8 @@ namespace jalrero.DOUYINOrderPrint.Presenter
         public void LogisticsPrintedDzmd(System.Collections.Generic.IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId)
         {
             ordersPrintPresenter.StartBatchEditView(_billOrderList);
-            // isSingle is also passed in the place where isSF is taken, so the isSF argument has
-            // no effect on the call.
-            ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSingle, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId, null);
+            // isSF and isSingle are each passed in their own place.
+            ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId, null);
         } 
         /// <summary>
         /// 根据orderCode集合查询订单
