@@ -2322,7 +2322,8 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 StartTime = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
             }
             //设置查询时间(抖音的高级接口是获取之前的数据，并非更新后的数据所以当前时间往前推10秒){如果刚好在5分钟内下单会导致下单客户时间小于时间段导致查不到订单的问题}
-            ConfigData.SetUserConfig("AppConfig", "DouYinPolling", "LastTime", DateTime.Now.AddSeconds(-10).ToString("yyyy-MM-dd HH:mm:ss"));
+            string EndTime = DateTime.Now.AddSeconds(-10).ToString("yyyy-MM-dd HH:mm:ss");
+            bool pollFailed = false;
             foreach (Sys_shop shop in shopList)
             {
                 int currTradeCount = 0;
@@ -2338,6 +2339,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("查询售后信息失败!" + ex.Message);
+                    pollFailed = true;
                     currTradeCount = 0;
                 }
 
@@ -2348,6 +2350,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("查询地址变更数据失败!" + ex.Message);
+                    pollFailed = true;
                     currAddressCount = 0;
                     currAddressOrder = 0;
                 }
@@ -2360,11 +2363,16 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 {
                     currCancalCount = 0;                   
                     Log.WriteLog("查询交易关闭数据失败!" + ex.Message);
+                    pollFailed = true;
                 }
                 TradeCount = TradeCount + currTradeCount;
                 AddressCount = AddressCount + currAddressCount;
                 AddressOrder = AddressOrder + currAddressOrder;
                 CancalCount= CancalCount + currCancalCount;
+            }
+            if (!pollFailed)
+            {
+                ConfigData.SetUserConfig("AppConfig", "DouYinPolling", "LastTime", EndTime);
             }
             // The order here is address count, address orders, refund count, close count.
             // CustomMessaeShow reads Count[0] to Count[3] in exactly this order.
@@ -2607,7 +2615,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             }
         }
         /// <summary>
-        /// Exceptions are logged here, so the caller still gets an empty message with an empty or
+        /// Exceptions are logged here, and the caller gets an error message with an empty or
         /// partly filled list.
         /// </summary>
         public object[] CancelDYWaybill(params object[] parms)
@@ -2623,6 +2631,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog("回收抖音电子面单号报错：" + ex);
+                ReturnMsg = "取消电子面单失败：" + ex.Message;
             }
             return new object[] { ReturnMsg, nBillOrder };
         }
