@@ -694,7 +694,7 @@ namespace jalrero.XPOrderPrint.Dao
                 var obj22 = properties2[i].GetValue(obj2, null);
                 var typeName = properties1[i].PropertyType.Name;
                 var fileName = properties1[i].Name;
-                if ("payment,tradetime,buyermessage,postfee,paytime,coupons,orderremark,logisticscompany,logisticscompanyid,logisticsno,receiverzip,receivername,buyername,receivermobile,buyeraddress,buyerimtype,receiverdistrict,receiverstreetaddress,receiverdistrictid".Contains(fileName.ToLower()))
+                if ("payment,tradetime,buyermessage,postfee,paytime,coupons,orderremark,logisticscompany,logisticscompanyid,logisticsno,receiverzip,receivername,buyername,receivermobile,buyeraddress,buyerimtype,receiverdistrict,receiverstreetaddress,receiverdistrictid,state,totalfee,nums,weight,productname,outercode,productsellpropertys,modifytime".Contains(fileName.ToLower()))
                 {
                     CheckObject(obj2, obj11, obj22, typeName, fileName, properties1, i, ref IsMatch);
                 }
