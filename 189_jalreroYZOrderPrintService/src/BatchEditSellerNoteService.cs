@@ -263,11 +263,13 @@ namespace jalrero.YZOrderPrint.Service
                     if (response.IsError)
                     {
                         Log.WriteLog("网店订单中修改订单" + billOrder.Id + "失败");
+                        return false;
                     }
                 }
                 else
                 {
                     Log.WriteLog("OrderMemoUpdateResponse请求失败");
+                    return false;
                 }
 
             }
