@@ -264,7 +264,10 @@ namespace jalrero.YZOrderPrint.Service
                     var order = response.Response;
                     if (order != null)
                     {
-                        _downloadOfYZDetailDao.SaveOrderDetail(order.OrderDetailOrder, shop, isCover);
+                        if (!_downloadOfYZDetailDao.SaveOrderDetail(order.OrderDetailOrder, shop, isCover))
+                        {
+                            return false;
+                        }
                     }
                 }
                 else
@@ -450,6 +453,11 @@ namespace jalrero.YZOrderPrint.Service
                 catch (Exception ex)
                 {
                     Log.WriteLog("循环拉取订单出错" + ex);
+                    dtx = currentTime;
+                    if (dtx2 == dtx)
+                    {
+                        isDataEnd = false;
+                    }
                 }
             }
         }
@@ -1177,7 +1185,10 @@ namespace jalrero.YZOrderPrint.Service
                     var order = response.Response;
                     if (order != null)
                     {
-                        _downloadOfYZDetailDao.SaveOrderDetail(order.OrderDetailOrder, shop, isCover);
+                        if (!_downloadOfYZDetailDao.SaveOrderDetail(order.OrderDetailOrder, shop, isCover))
+                        {
+                            return false;
+                        }
                     }
                 }
                 else
