@@ -102,9 +102,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Common
             {
                 date = mactchs[0].Value.ToString();
             }
-            // Requires a '+' in the captured text; a stamp without one, or with no parentheses,
-            // makes Substring throw.
-            long lTime = Convert.ToInt64(date.Substring(0, date.IndexOf("+")));
+            // Any '+' or '-' offset after the milliseconds is dropped; a stamp with no parentheses
+            // makes the conversion throw.
+            int offsetIndex = date.IndexOfAny(new[] { '+', '-' }, Math.Min(1, date.Length));
+            long lTime = Convert.ToInt64(offsetIndex < 0 ? date : date.Substring(0, offsetIndex));
             // Milliseconds times 10000 give ticks, 621355968000000000 is the tick count of
             // 1970-01-01, and adding the local whole-hour UTC offset yields local time; minute
             // parts of the offset are dropped.
