@@ -99,7 +99,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
             if (entity.ShipTemplate.IsDzmd)
             {
                 View.InitalView(entity.ShipTemplate.PrdInfo);
-                View.ShowDialog();
+                _View.ShowDialog();
             }
             else
             {
