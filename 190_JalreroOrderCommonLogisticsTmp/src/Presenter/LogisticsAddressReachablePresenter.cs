@@ -587,7 +587,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                                 }
                                 else
                                 {
-                                    for (int j = 0; j < result.Count; j++)
+                                    for (int j = i; j <= i; j++)
                                     {
                                         if (!DicReason.ContainsKey(_billOrderList[j]))
                                         {
@@ -602,7 +602,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                             }
                             catch
                             {
-                                for (int j = 0; j < result.Count; j++)
+                                for (int j = i; j <= i; j++)
                                 {
                                     if (!DicReason.ContainsKey(_billOrderList[j]))
                                     {
