@@ -738,10 +738,12 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
             {
                 // Parcels are grouped by the order code of each parcel's first order, so each
                 // order's parcels are fetched in one call. The grouping reads pair.Value[0], so
-                // every parcel list must be non-empty.
+                // empty parcel lists are skipped.
                 Dictionary<string, Dictionary<string, IList<Bill_orders>>> dicByOrderCode = new Dictionary<string, Dictionary<string, IList<Bill_orders>>>();
                 foreach (KeyValuePair<string, IList<Bill_orders>> pair in BillOrderDic)
                 {
+                    if (pair.Value == null || pair.Value.Count <= 0)
+                        continue;
                     if (!dicByOrderCode.ContainsKey(pair.Value[0].Ordercode))
                     {
                         dicByOrderCode[pair.Value[0].Ordercode] = new Dictionary<string, IList<Bill_orders>>();
@@ -931,7 +933,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
 
             // This filter only applies when the first order's carrier is not 顺丰. Orders with
             // Buyeremail equal to "1" are treated as better sent by 顺丰: the view shows a
-            // recommendation and those orders are taken out of the list.
+            // recommendation and those orders are taken out of the list and the parcels.
             if (_billOrderList.Count > 0 && !_billOrderList[0].Logisticscompany.Contains("顺丰"))
             {
                 IList<Bill_orders> _billOrdersSF = new List<Bill_orders>();
@@ -950,6 +952,18 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                     foreach (var billSF in _billOrdersSF)
                     {
                         _billOrderList.Remove(billSF);
+                        foreach (string key in BillOrderDic.Keys.ToList())
+                        {
+                            IList<Bill_orders> parcel = BillOrderDic[key];
+                            int before = parcel.Count;
+                            for (int i = parcel.Count - 1; i >= 0; i--)
+                            {
+                                if (parcel[i].Ordercode == billSF.Ordercode)
+                                    parcel.RemoveAt(i);
+                            }
+                            if (before > 0 && parcel.Count <= 0)
+                                BillOrderDic.Remove(key);
+                        }
                     }
 
                     // When every order was taken out, the method stops before fetching any
