@@ -243,6 +243,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Service
         {
             // Reset here rather than per row, so the parcels of one split order are handed out in
             // turn across all rows of this preview.
+            _sysid = sysid;
             isPrintOrderAndNoDic = new Dictionary<string, string>();
             _orderItemSplitDic = OrderItemSplitDic;
             string printName = string.Empty;
@@ -1298,6 +1299,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Service
             // one pass.
             bool isWangdianPrint = false;
             bool isZtoprint = false;
+            _sysid = sysId;
             isPrintOrderAndNoDic = new Dictionary<string, string>();
             _orderItemSplitDic = OrderItemSplitDic;
             string printName = string.Empty;
