@@ -826,9 +826,9 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                             }
                             else
                             {
-                                // Unlike the i == 0 branch, only WJ gets the 0000 prefix here.
-                                // Every other type, MELLEDOR and DYDD included, gets C000.
-                                if (type == "WJ")
+                                // As in the i == 0 branch, WJ, MELLEDOR and DYDD get the 0000
+                                // prefix here. Every other type gets C000.
+                                if (type == "WJ" || type == "MELLEDOR" || type == "DYDD")
                                 {
                                     defaultPackageCode = "0000" + kcind.ToString();
                                 }
@@ -908,7 +908,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                         // logistics_upgrade order whose AsdpAds holds 201 or 202 and whose
                         // recommended courier does not contain the first two characters of the
                         // selected name.
-                        if (item.AsdpBizType_Ads.Contains("logistics_upgrade") && item.AsdpBizType_Ads.Contains("logistics_upgrade") && !string.IsNullOrEmpty(item.AsdpBizType_Ads) && cosDeliverValue.Exists(a => item.AsdpAds.Contains(a)))
+                        if (!string.IsNullOrEmpty(item.AsdpBizType_Ads) && item.AsdpBizType_Ads.Contains("logistics_upgrade") && item.AsdpBizType_Ads.Contains("logistics_upgrade") && cosDeliverValue.Exists(a => item.AsdpAds.Contains(a)))
                         {
                             if (!string.IsNullOrEmpty(item.Delivery_cps) && !string.IsNullOrEmpty(selectedName) && !item.Delivery_cps.Contains(selectedName.Substring(0, 2)))
                             {
