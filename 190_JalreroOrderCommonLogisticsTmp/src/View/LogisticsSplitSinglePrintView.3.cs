@@ -240,6 +240,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                                 {
                                     dictionary.Add(bill_orders2.Ordercode, " " + bill_orders2.ErrorMsg);
                                 }
+                                if (decrypt.DecryptedData == null)
+                                {
+                                    continue;
+                                }
                                 // The DataType value picks the field to fill: 5 is the name, 6 is
                                 // the phone and mobile, and 7 or 8 is the street address.
                                 if (decrypt.DataType == 5)
