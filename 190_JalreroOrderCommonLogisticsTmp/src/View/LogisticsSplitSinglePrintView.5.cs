@@ -36,7 +36,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 {
                     dic[DataConvert.ToString(row.Cells["Id"].Value)] = dic1;
                 }
-                else
+                else if (!dic.ContainsKey(DataConvert.ToString(row.Cells["Id"].Value)))
                 {
                     dic.Add(DataConvert.ToString(row.Cells["Id"].Value), dic1);
                 }
