@@ -373,7 +373,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             else
             {
                 // No saved template, so the first one in the list is used.
-                cmbShipTemplate.SelectedIndex = 0;
+                if (listShipTemplate != null && listShipTemplate.Count > 0)
+                {
+                    cmbShipTemplate.SelectedIndex = 0;
+                }
             }
 
             string eartype = ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintRecord", "IsCaiNiaoPrint", "");
@@ -437,8 +440,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             }
             chkSfzm.Visible = false;
             // This check box is shown for 顺丰 templates in every print type except ByAccount and
-            // ByJdAlpha. CurrentShipTemplate must already be set at this point.
-            if (printType != "ByAccount" && printType != "ByJdAlpha" && this.CurrentShipTemplate.Shipcompanyname.Contains("顺丰"))
+            // ByJdAlpha. It stays hidden when no template is set.
+            if (printType != "ByAccount" && printType != "ByJdAlpha" && this.CurrentShipTemplate != null && this.CurrentShipTemplate.Shipcompanyname.Contains("顺丰"))
             {
                 chkSfzm.Visible = true;
             }
@@ -508,7 +511,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 rdbPrintByNotPDD.Checked = false;
             }
             // The Kdn option is offered only for templates whose company name contains 顺丰 or 中通.
-            if (CurrentShipTemplate.Shipcompanyname.Contains("顺丰") || CurrentShipTemplate.Shipcompanyname.Contains("中通"))
+            if (CurrentShipTemplate != null && (CurrentShipTemplate.Shipcompanyname.Contains("顺丰") || CurrentShipTemplate.Shipcompanyname.Contains("中通")))
             {
                 this.rdbPrintByKdn.Visible = true;
             }
@@ -657,9 +660,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             if (CurrentShipTemplate == null || string.IsNullOrEmpty(CurrentShipTemplate.ShipTemplateName))
             {
                 sb.Append("请选择快递单模板，");
+                cpCode = string.Empty;
+                return sb.ToString().TrimEnd('，');
             }
-            // CurrentShipTemplate is dereferenced here whether or not the check above found it
-            // missing.
+            // CurrentShipTemplate is known to be set from here on.
             if (CurrentShipTemplate.ShipTemplateName.Contains("顺丰"))
             {
                 sb.Append("顺丰电子面单");
