@@ -181,8 +181,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             // the layout is written back into the shared fallback file and not into a file named
             // after this template.
             this.report.SaveToFile(this.reportFileName);
-            // The label list is built only while the entity has none, so every later save sends
-            // the list captured on the first save, not the current control positions.
+            // The label list is rebuilt on every save from the current control positions.
+            this.currentShipTmpEntity.listTemplayeLabel = null;
             if (this.currentShipTmpEntity.listTemplayeLabel == null || this.currentShipTmpEntity.listTemplayeLabel.Count <= 0)
             {
                 if (this.name2LabelControl != null && this.name2LabelControl.Count > 0)
@@ -323,9 +323,9 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             string templatePath2 = AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\Report\\" + currentShipTmpEntity.ShipTemplate.ShipTemplateName + "000.grf";
             if (!File.Exists(templatePath2))
             {
-                // The source path is built without the fallback used when loading, so File.Copy
-                // throws if no file exists under this template's own name.
-                File.Copy(templatePath, templatePath2);
+                // The source is the file actually loaded; with none loaded no copy is made.
+                if (File.Exists(this.reportFileName))
+                    File.Copy(this.reportFileName, templatePath2);
             }
             string result = Save();
             XtraMessageBox.Show(result, "操作提示");
