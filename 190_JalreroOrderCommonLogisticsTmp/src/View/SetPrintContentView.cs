@@ -364,7 +364,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             // label on when a count option is chosen.
             int index = 0;
 
-            for (int i = 0; i < this.shipTemplateEntity.listTemplayeLabel.Count;i++ )
+            for (int i = 0; this.shipTemplateEntity.listTemplayeLabel != null && i < this.shipTemplateEntity.listTemplayeLabel.Count;i++ )
             {
                 if (fieldName2printState.ContainsKey(this.shipTemplateEntity.listTemplayeLabel[i].Name))
                 {
@@ -404,9 +404,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
 
                 }
             }
-            // The labels are saved with the template. The extra options below are not labels; they
-            // are saved separately as a comma list keyed by the template Id.
-            this.dzmdPresenter.SaveShipTemplateAndLables(this.shipTemplateEntity);
+            // The labels are saved with the template once the count options are known. The extra
+            // options below are not labels; they are saved separately as a comma list keyed by the template Id.
             //读取是否商品信息-订单编号同代收金额一起打印 
             string PrdContent = "";
             // Tokens are appended in a fixed order, each followed by a comma. The constructor does
@@ -450,11 +449,12 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             // IndexOf("Nums") also matches "TotalNums", so ticking either 单品数量 or 数量 forces the
             // product-info label on. For example, "PackageCenterCode,TotalNums" contains "Nums" at
             // index 23.
-            if (this.shipTemplateEntity.listTemplayeLabel[index].Show == false && PrdContent.IndexOf("Nums") >=0  )
+            if (this.shipTemplateEntity.listTemplayeLabel != null && this.shipTemplateEntity.listTemplayeLabel[index].Show == false && PrdContent.IndexOf("Nums") >=0  )
             {
                 this.shipTemplateEntity.listTemplayeLabel[index].Show = true;
             }
 
+            this.dzmdPresenter.SaveShipTemplateAndLables(this.shipTemplateEntity);
             this.dzmdPresenter.SaveDzmdPrdInfo(this.shipTemplateEntity.ShipTemplate.Id, PrdContent);
             // OK tells the caller the template was saved. The entity's labels are changed only in
             // this method, so btnCancel just closes the form; under ShowDialog that gives Cancel
