@@ -230,6 +230,10 @@ namespace jalrero.PDDOrderPrint.Common
         {
             IList<string> list = new List<string>();
             string text = doGet("http://pdd.orderservice.example/api/CheckPddRefundOrder.ashx?renrafenPassword=" + Uri.EscapeDataString(GetSszgpassword()) + "&orders=" + Uri.EscapeDataString(ordercode ?? string.Empty));
+            if (string.IsNullOrEmpty(text))
+            {
+                throw new WebException("After-sale order check returned no response.");
+            }
             if (!string.IsNullOrEmpty(text))
             {
                 JObject jObject = (JObject)JsonConvert.DeserializeObject(text);
