@@ -220,6 +220,10 @@ namespace jalrero.SnOrderPrint.View
         /// </summary>
         private void btnRefresh_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string logisticsNo = DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             string sendTime = DataConvert.ToDateTime(dgvOrderList.SelectedRows[0].Cells["colSendGoodsTime"].Value).ToString("yyyy-MM-dd HH:mm:ss");
             if (!string.IsNullOrEmpty(logisticsNo))
@@ -318,8 +322,8 @@ namespace jalrero.SnOrderPrint.View
                 {
                     if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
                     {
-                        string orderCode = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
-                        int sysId = DataConvert.ToInt(dgvOrderList.SelectedRows[0].Cells["colSysId"].Value);
+                        string orderCode = dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
+                        int sysId = DataConvert.ToInt(dgvOrderList.Rows[e.RowIndex].Cells["colSysId"].Value);
                         UrlUtil.OpenUrlUseDefaultBrowser("http://moms.suning.com/moms/delivery/orderdetails.action?b2corderno=" + orderCode + "&tabtype=");
                     }
                 }
