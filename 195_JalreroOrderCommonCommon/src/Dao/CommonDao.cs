@@ -876,9 +876,8 @@ Provinces)values(" + (templateMaxId + 1).ToString() + ",238,'系统-中通快运
             }
             else
             {
-               // This column check is not limited to one table, so a waybillCode column in any
-               // table counts as present.
-               const string sql2= "select count(*) from INFORMATION_SCHEMA.columns where column_name='waybillCode'";
+               // This column check is limited to bill_SplitRecord.
+               const string sql2= "select count(*) from INFORMATION_SCHEMA.columns where table_name='bill_SplitRecord' and column_name='waybillCode'";
                if (session.ExecuteScalarToInt(sql2) <= 0)
                {
                    const string createcolumnsql= "alter table bill_SplitRecord add column waybillCode nvarchar(100)";
@@ -1016,7 +1015,8 @@ receiveAddress nvarchar(1000),isNew bit,orderCode nvarchar(100),shopId int)";
                     Log.WriteLog("数据库修改失败,执行语句:" + add + "出错", ex);
                 }
             }
-            if (session.ExecuteScalarToInt(tsql) <= 0)
+            const string tsqlShopId = "select count(*) from INFORMATION_SCHEMA.columns where table_name='bill_Express' and column_name='shopId'";
+            if (session.ExecuteScalarToInt(tsqlShopId) <= 0)
             {
                 const string add = "alter table bill_Express add column shopId int";
                 try
