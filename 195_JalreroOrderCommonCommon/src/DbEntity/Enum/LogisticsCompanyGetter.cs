@@ -15,7 +15,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         {
             // Maps a numeric courier id to the uppercase code set. Ids 8 and 66 both return
             // "DBKD", so this mapping is not one-to-one. The round trip is not guaranteed either:
-            // "DBKD" has no case in GetLogisticsCompanyId, and only "DB" maps back to 8.
+            // GetLogisticsCompanyId maps "DBKD" back to 8, never to 66.
             switch (companyId)
             {
                 case 1:
@@ -122,8 +122,8 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         /// <returns></returns>
         public static int GetLogisticsCompanyId(string cpCode)
         {
-            // Inverse lookup, keyed on the codes GetLogisticsCompany produces. Ids 40 ("HOAU"), 59
-            // ("JD") and 66 ("DBKD") have no reverse case here. Those codes fall to the default.
+            // Inverse lookup, keyed on the codes GetLogisticsCompany produces. Ids 40 ("HOAU") and 59
+            // ("JD") have no reverse case here. Those codes fall to the default. "DBKD" returns 8.
             switch (cpCode)
             {
                 case "SF":
@@ -157,6 +157,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
                 case "GTO":
                     return 54;
                 case "DB":
+                case "DBKD":
                     return 8;
                 case "BESTQJT":
                     return 83;
@@ -221,7 +222,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
         public static string GetLogisticsCompanyName(string cpCode)
         {
             // Display name per uppercase code. "AXWL" has a name here but no id in either
-            // direction. "JD" and "DBKD" have ids but no name, so they return "".
+            // direction. "JD" has an id but no name, so it returns "".
             switch (cpCode)
             {
                 case "SF":
@@ -259,6 +260,7 @@ namespace Jalrero.OrderCommon.Common.DbEntity.Enum
                 case "GTO":
                     return "国通快递";
                 case "DB":
+                case "DBKD":
                     return "德邦快递";
                 case "BESTQJT":
                     return "百世快运";
