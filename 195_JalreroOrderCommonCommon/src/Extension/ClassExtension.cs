@@ -49,7 +49,8 @@ namespace Jalrero.OrderCommon.Common.Extension
             try
             {
                 Type type = obj.GetType();
-                object value = Convert.ChangeType(Value, type.GetProperty(FieldName).PropertyType);
+                Type propertyType = type.GetProperty(FieldName).PropertyType;
+                object value = Value == null ? null : Convert.ChangeType(Value, Nullable.GetUnderlyingType(propertyType) ?? propertyType);
                 type.GetProperty(FieldName).SetValue(obj, value, null);
                 return true;
             }
