@@ -17,16 +17,16 @@ namespace Jalrero.OrderCommon.Common.Extension
         /// <returns></returns>
         public static IEnumerable<T> GetAllControls<T>(this T control) where T : Control
         {
-            foreach (T c in control.Controls)
+            foreach (Control c in control.Controls)
             {
                 if (c.Controls.Count > 0)
                 {
-                    foreach (T item in c.GetAllControls())
+                    foreach (Control item in c.GetAllControls())
                     {
-                        yield return item;
+                        if (item is T) yield return (T)item;
                     }
                 }
-                yield return c;
+                if (c is T) yield return (T)c;
             }
         }
 
