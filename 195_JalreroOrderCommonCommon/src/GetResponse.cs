@@ -197,6 +197,11 @@ namespace Jalrero.OrderCommon.Common
                     {"method", "AddShare"},
                       {"DZMDShareInfo", jsonShare}
                 });
+            if (string.IsNullOrEmpty(sortJson))
+            {
+                errorMsg = "添加失败";
+                return false;
+            }
             if (!string.IsNullOrEmpty(sortJson))
             {
                 string code = string.Empty;
@@ -751,7 +756,7 @@ namespace Jalrero.OrderCommon.Common
             try
             {
                 string mac = GetMac();
-                string uploadOrderJosn = doGet("http://localhost/api/OrderQueryHandler.ashx" + "?method=Print&OrderCode=" + OrderCode + "&RenrafenUid="+RenrafenUid+ "&RenrafenPwd="+RenrafenPwd + "&LogisticsNo="+ LogisticsNo+ "&ReceivePhone="+ ReceivePhone + "&ReceiveName="+ ReceiveName + "&OrderJson="+ OrderJson + "&PrintJson="+  PrintJson + "&PrintJson="+ PrintJson + "&renrafenPassword=" + GetSszgpassword());
+                string uploadOrderJosn = doGet("http://localhost/api/OrderQueryHandler.ashx" + "?method=Print&OrderCode=" + OrderCode + "&RenrafenUid="+RenrafenUid+ "&RenrafenPwd="+RenrafenPwd + "&LogisticsNo="+ LogisticsNo+ "&ReceivePhone="+ ReceivePhone + "&ReceiveName="+ ReceiveName + "&OrderJson="+ WebUtility.UrlEncode(OrderJson) + "&PrintJson="+  WebUtility.UrlEncode(PrintJson) + "&PrintJson="+ WebUtility.UrlEncode(PrintJson) + "&renrafenPassword=" + GetSszgpassword());
 
                 if (string.IsNullOrEmpty(uploadOrderJosn))
                 {
@@ -957,7 +962,7 @@ namespace Jalrero.OrderCommon.Common
                     postData.Append(name);
                     postData.Append("=");
                     string value1 = null;
-                    value1 = value;
+                    value1 = WebUtility.UrlEncode(value);
                     postData.Append(value1);
                     hasParam = true;
                 }
