@@ -255,8 +255,8 @@ namespace jalrero.XPOrderPrint.Common
             }
             string Nvalue = "";
 
-            // The first 11 digits are decremented as a whole. The result is not zero-padded.
-            string preworkno = (Convert.ToUInt64(no.Substring(0, 11)) - 1).ToString();
+            // The first 11 digits are decremented as a whole. The result is zero-padded to 11 digits.
+            string preworkno = (Convert.ToUInt64(no.Substring(0, 11)) - 1).ToString().PadLeft(11, '0');
 
             // The check digit comes from the old check digit and the last three digits of the new
             // body. This reverses GetSFWorkNoNext: "123456789024" steps back to "123456789015".
