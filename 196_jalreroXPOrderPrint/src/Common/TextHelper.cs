@@ -324,8 +324,8 @@ namespace jalrero.XPOrderPrint.Common
         /// <returns>真或假</returns>
         public static bool ValidateMobile(string mobileNo)
         {
-            // Exactly 11 digits: 1, then 3, 4, 5 or 8, then nine more.
-            return System.Text.RegularExpressions.Regex.IsMatch(mobileNo, @"^1[3458][0-9]{9}$");
+            // Exactly 11 digits: 1, then 3 to 9, then nine more.
+            return System.Text.RegularExpressions.Regex.IsMatch(mobileNo, @"^1[3-9][0-9]{9}$");
         }
         /// <summary>
         /// Built once and shared by every call.
