@@ -82,6 +82,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     shops.Add(billOrdersList[i].Shopid);
             }
             Presenter.Start(View.chooseSalerView, shops);
+            _outOrders = null;
             DialogResult dialogResult = View.ShowDialog();
 
             billOrders = _outOrders;
