@@ -459,12 +459,12 @@ namespace jalrero.PDDOrderPrint.Presenter
                 IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders> ls = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    // With no state list at all, every order is texted. With a state list, orders
-                    // missing from it are texted too, and only orders marked failed are skipped.
-                    if (listSendState != null && listSendState.Count > 0)
+                    // With no state list at all, every order is texted. With a state list, only
+                    // orders marked as shipped in it are texted.
+                    if (listSendState != null)
                     {
                         SendItemStateEntity en = listSendState.Find(p => p.orderId == order.Id);
-                        if (en == null)
+                        if (en != null && en.Success)
                         {
                             #region 组织发送的Bill_orders的entity对象
 
@@ -487,7 +487,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                             }
                         }
                         //如果发货失败则不发短信
-                        else if (en.Success)
+                        else if (en != null && en.Success)
                         {
                              #region 组织发送的Bill_orders的entity对象
 
