@@ -161,6 +161,14 @@ namespace jalrero.PDDOrderPrint.Presenter
                         foreach (var item in dels)
                         {
                             _billOrderList.Remove(item);
+                            foreach (string key in new List<string>(dicLogistics.Keys))
+                            {
+                                dicLogistics[key].Remove(item);
+                                if (dicLogistics[key].Count == 0)
+                                {
+                                    dicLogistics.Remove(key);
+                                }
+                            }
                         }
                         if (_billOrderList.Count <= 0)
                         {
