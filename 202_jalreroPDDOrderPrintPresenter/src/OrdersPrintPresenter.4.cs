@@ -166,6 +166,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                                         infos = Jalrero.OrderCommon.DzmdInfo.Common.GetDzmdApiInfo.IsBuyService(item.Logisticscompanyid, shop.Id);
                                         if (infos != null && infos.Count > 0 && infos[0].BranchAccountCols != null && infos[0].BranchAccountCols.Count > 0)
                                         {
+                                            item.PrintedShopId = shop.Id;
                                             isBy = true;
                                         }
                                         if (isBy)
