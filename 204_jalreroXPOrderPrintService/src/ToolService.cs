@@ -129,9 +129,11 @@ namespace jalrero.XPOrderPrint.Service
                     value = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        // ChangeType fails for Nullable<T> targets and for types that are not
-                        // IConvertible. When that happens, null is assigned below.
-                        convertValue = Convert.ChangeType(value, desProDic[name].PropertyType);
+                        // Nullable<T> targets are converted to their underlying type. ChangeType
+                        // fails for types that are not IConvertible. When that happens, null is
+                        // assigned below.
+                        Type targetType = Nullable.GetUnderlyingType(desProDic[name].PropertyType) ?? desProDic[name].PropertyType;
+                        convertValue = value == null ? null : Convert.ChangeType(value, targetType);
                     }
                     catch (Exception e)
                     {
