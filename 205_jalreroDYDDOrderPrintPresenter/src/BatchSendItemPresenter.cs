@@ -193,8 +193,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
             #region 短信发送
 
             // Shipping reminders (type 2) are texted after every batch, using the orders passed to
-            // Start rather than listOrder from SendItem. Orders with no state entry are messaged
-            // too.
+            // Start rather than listOrder from SendItem. Orders with no state entry are not
+            // messaged.
             string sendSmsMessage = SendSmsMessage(listSendState, _billOrderList, 2);
             if (!string.IsNullOrEmpty(sendSmsMessage))
             {
@@ -318,13 +318,13 @@ namespace jalrero.DYDDOrderPrint.Presenter
                 IList<Bill_orders> ordersList = new List<Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    // An order is skipped only when it has a state entry with Success false. With
+                    // An order is messaged only when it has a state entry with Success true. With
                     // no state list at all, every order is messaged.
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
                         //循环赋值订单成功列表数据
                         SendItemStateEntity itemState = listSendState.Find(p => p.orderId == order.Id);
-                        if (itemState == null || itemState.Success)
+                        if (itemState != null && itemState.Success)
                         {
                             Bill_orders orders = new Bill_orders();
                             orders.Ordercode = order.Ordercode;
