@@ -2704,6 +2704,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog("回收抖音电子面单号报错：" + ex);
+                msg = "取消电子面单号失败：" + ex.Message;
             }
             return new object[] { msg, billOrders };
         }
