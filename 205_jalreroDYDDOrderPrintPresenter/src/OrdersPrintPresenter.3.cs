@@ -72,6 +72,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
             IList<Bill_order> orderList1 = new List<Bill_order>();
             foreach (Bill_order o in orderList)
             {
+                company = string.Empty;
                 if (o.Logisticsprinttmpname.Contains("圆通"))
                 {
                     company = "圆通";
@@ -143,7 +144,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                         if (sArray.Length > 0)
                         {
                             appkey = sArray[0];
-                            secretKey = sArray[1];
+                            secretKey = sArray.Length > 1 ? sArray[1] : string.Empty;
 
                             if (sArray.Length == 3)
                             {
@@ -171,7 +172,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                             if (sArray.Length > 0)
                             {
                                 appkey = sArray[0];
-                                secretKey = sArray[1];
+                                secretKey = sArray.Length > 1 ? sArray[1] : string.Empty;
 
                                 if (sArray.Length == 3)
                                 {
@@ -400,12 +401,18 @@ namespace jalrero.DYDDOrderPrint.Presenter
                         request.xmldata = YunDaSDK.DataTransform.obj2Xml( typeof( YunDaSDK.Orders ), orders );
 
                         responseXml = YunDaSDK.InterfaceAPI.CancelOrder( request );
-                        YunDaSDK.ResponseData resData = ( YunDaSDK.DataTransform.Deserialize(
+                        YunDaSDK.ResponseVO resVO = YunDaSDK.DataTransform.Deserialize(
                             typeof( YunDaSDK.ResponseVO ), responseXml
-                        ) as YunDaSDK.ResponseVO ).responseData;
+                        ) as YunDaSDK.ResponseVO;
+                        YunDaSDK.ResponseData resData = resVO != null ? resVO.responseData : null;
                         // Only status "0" counts as failure. Any other status value is treated as
                         // a successful cancel.
-                        if ( resData.status == "0" )
+                        if ( resData == null )
+                        {
+                            // A reply that cannot be parsed adds nothing to errorInfo, as with
+                            // the other couriers.
+                        }
+                        else if ( resData.status == "0" )
                         {
                             errorInfo += resData.msg + ";";
                         }
