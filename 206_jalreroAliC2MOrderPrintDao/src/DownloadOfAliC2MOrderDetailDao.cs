@@ -245,7 +245,7 @@ namespace jalrero.AliC2MOrderPrint.Dao {
                     // but only while the order as a whole is not "CANCEL". When the whole order is
                     // cancelled, its items are saved like any other.
                     if ((product.status == "TRADE_CLOSED_BY_TAOBAO" || product.status.ToUpper() == "CANCEL")) {
-                        if (orderModel.baseInfo.status != "CANCEL") {
+                        if (!string.Equals(orderModel.baseInfo.status, "CANCEL", StringComparison.OrdinalIgnoreCase)) {
                             orderProduct = Session.GetFristEntityByWhere<Bill_orderProduct>("productOnlineKey = {0} and ordercode={1}", new object[] { DataConvert.ToString(product.skuID), orderModel.baseInfo.id });
                             if (orderProduct != null) {
                                 Log.WriteLog("阿里C2M删除商品，订单编号：" + iModel.Ordercode);
