@@ -77,6 +77,7 @@ namespace jalrero.IxvonexOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("新增地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
@@ -93,6 +94,7 @@ namespace jalrero.IxvonexOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("修改地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
