@@ -378,9 +378,12 @@ namespace jalrero.IxvonexOrderPrint.Dao
 
             string baseCode=orderModel.nativeLogistics.caid;
             // caid is split at the first '-'. For example, "ABC-12-3" gives BaseCode "ABC" and
-            // ExtCode "12-3". A value without '-' makes Substring throw, and this is not caught
-            // here.
-            if (!string.IsNullOrEmpty(baseCode))
+            // ExtCode "12-3". A value without '-' is stored whole as BaseCode.
+            if (!string.IsNullOrEmpty(baseCode) && baseCode.IndexOf("-") < 0)
+            {
+                entityOrder.BaseCode = baseCode;
+            }
+            else if (!string.IsNullOrEmpty(baseCode))
             {
                 entityOrder.BaseCode = baseCode.Substring(0, baseCode.IndexOf("-"));
                 entityOrder.ExtCode = baseCode.Substring(baseCode.IndexOf("-") + 1, baseCode.Length - baseCode.IndexOf("-") - 1);
