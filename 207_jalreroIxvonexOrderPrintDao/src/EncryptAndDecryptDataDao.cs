@@ -133,7 +133,8 @@ namespace jalrero.IxvonexOrderPrint.Dao
                         request.caid = order.CAID;
                         ixvonexTradeLogisticsRecevierDecryptResponse response = RepeatCallInterface(request, shopId);
                         if (response == null || response.Responses == null ||
-                            response.Status.Code != "200" || response.Responses.Count == 0)
+                            response.Status.Code != "200" || response.Responses.Count == 0
+                            || response.Responses[0].Result == null)
                         {
                             erroMsg = "解密信息调用接口报错";
                             if (response != null)
