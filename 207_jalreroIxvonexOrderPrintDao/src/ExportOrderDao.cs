@@ -310,9 +310,6 @@ namespace jalrero.IxvonexOrderPrint.Dao
                             dr["收货人详细地址"] = (order.Receiverdistrict + address);
                         } 
                         else {dr["收货人详细地址"] = (order.Receiverdistrict + order.Receiverstreetaddress);}
-                        // This assignment overwrites both branches above, so the address is always
-                        // exported unmasked.
-                        dr["收货人详细地址"] = (order.Receiverdistrict + order.Receiverstreetaddress);
                         break;
                     case "物流公司名称":
                         dr["物流公司名称"] = order.Logisticscompany;
