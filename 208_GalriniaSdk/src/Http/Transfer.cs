@@ -53,8 +53,8 @@ namespace Galrinia.Sdk.Http
         /// <returns>int</returns>
         public static int StreamToFile(Stream paramInputStream, string paramString)
         {
-            // The target file must already exist, since FileMode.Open does not create it.
-            FileStream localFileOutputStream = new FileStream(paramString, FileMode.Open);
+            // FileMode.Create creates the target file, or truncates it if it already exists.
+            FileStream localFileOutputStream = new FileStream(paramString, FileMode.Create);
             int total = 0;
             byte[] arrayOfByte = new byte[bufferSize];
             int i;
