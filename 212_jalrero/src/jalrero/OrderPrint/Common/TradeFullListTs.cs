@@ -668,7 +668,7 @@ namespace jalrero.OrderPrint.Common
         /// <summary>
         /// 物流服务标记列表
         /// </summary>
-        public TradeLogTag logistic_service_tag_list { get; set; }
+        public TradeTagList logistic_service_tag_list { get; set; }
 
         /// <summary>
         /// 订单ID
