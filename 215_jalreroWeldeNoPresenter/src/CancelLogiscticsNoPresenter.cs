@@ -257,11 +257,10 @@ namespace jalrero.WeldeNo.Presenter
             }
 
             WlbWaybillICancelRequest req = new WlbWaybillICancelRequest();
-            // waybill_code is written unquoted, so the caller must pass a value that is already
-            // valid JSON in that position.
-            req.WaybillApplyCancelRequest = "{\"cp_code\":\"" + companyCode + "\",\"real_user_id\":\"" + userId + "\",\"trade_order_list\":" + ids + ",\"waybill_code\":" + wayBillCodes + "}";
+            // waybill_code is written as a quoted, escaped JSON string from the plain number.
+            req.WaybillApplyCancelRequest = "{\"cp_code\":\"" + companyCode + "\",\"real_user_id\":\"" + userId + "\",\"trade_order_list\":" + ids + ",\"waybill_code\":\"" + JsonEscape(wayBillCodes) + "\"}";
             WlbWaybillICancelResponse res = ToolServer.Taobao.WuliuNew.WlbWaybillICancel(req, order.PrintedShopId);
-            // A null response returns an empty string, which callers treat as success.
+            // A null response returns a failure message.
             if (res != null)
             {
                 //失败时响应报文有错误提示，成功时无错误提示
@@ -279,7 +278,17 @@ namespace jalrero.WeldeNo.Presenter
                     ret = "取消电子面单：" + wayBillCodes + "错误，原因：" + res.SubErrMsg;
                 }
             }
+            else
+            {
+                ret = "取消电子面单：" + wayBillCodes + "失败";
+            }
             return ret;
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (s == null) return string.Empty;
+            return s.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         /// <summary>
