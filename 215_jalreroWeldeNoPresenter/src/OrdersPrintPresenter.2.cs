@@ -304,7 +304,7 @@ namespace jalrero.WeldeNo.Presenter
             Dictionary<string, string> dicGatewayErr = new Dictionary<string, string>();
             // Printing continues with the decrypted list. If decryption leaves no orders, nothing
             // is printed and the print count is not uploaded.
-            _billOrderList = GatewayDecrypt(_billOrderList, 99, out dicGatewayErr);
+            _billOrderList = GatewayDecrypt(bill_orderlist, 99, out dicGatewayErr);
             if (_billOrderList == null || _billOrderList.Count <= 0)
             {
                 return;
