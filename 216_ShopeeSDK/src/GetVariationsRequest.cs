@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace ShopeeSDK
 {
-    public class GetVariationsRequest : Request.IShopeeRequest<ItemAdd2Response>
+    public class GetVariationsRequest : Request.IShopeeRequest<GetVariationsResponse>
     {
         public string item_id { set; get; }
         public string GetApiName()
