@@ -138,34 +138,47 @@ namespace ShopeeSDK.Request.shopeeRenrafen
             };
         }
 
+        private static string Esc(string s)
+        {
+            if (s == null) return "";
+            var sb = new System.Text.StringBuilder();
+            foreach (char c in s)
+            {
+                if (c == '"' || c == '\\') sb.Append('\\').Append(c);
+                else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                else sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
         public string GetJson()
         {
             // Field order is fixed. Int fields go unquoted and string fields quoted; a null string
             // concatenates as empty and gives "".
             string json = "{";
             json += "\"id\":" + id;
-            json += ",\"orderCode\":\"" + orderCode + "\"";
-            json += ",\"tradeUrl\":\"" + tradeUrl + "\"";
-            json += ",\"productId\":\"" + productId + "\"";
-           json += ",\"sendorderCode\":\"" + sendorderCode + "\"";
+            json += ",\"orderCode\":\"" + Esc(orderCode) + "\"";
+            json += ",\"tradeUrl\":\"" + Esc(tradeUrl) + "\"";
+            json += ",\"productId\":\"" + Esc(productId) + "\"";
+           json += ",\"sendorderCode\":\"" + Esc(sendorderCode) + "\"";
             // With id 5, shopId 12, type 1 and all strings null the text is
             // {"id":5,"orderCode":"",...,"shopId":12,"type":1,...,"isAll":""}.
             json += ",\"shopId\":" + shopId + "";
             json += ",\"type\":" + type + "";
-            json += ",\"expressName\":\"" + expressName + "\"";
-            json += ",\"expressNo\":\"" + expressNo + "\"";
-            json += ",\"buyer\":\"" + buyer + "\"";
-            json += ",\"tradeCode\":\"" + tradeCode + "\"";
+            json += ",\"expressName\":\"" + Esc(expressName) + "\"";
+            json += ",\"expressNo\":\"" + Esc(expressNo) + "\"";
+            json += ",\"buyer\":\"" + Esc(buyer) + "\"";
+            json += ",\"tradeCode\":\"" + Esc(tradeCode) + "\"";
             json += ",\"sysType\":" + sysType + "";
             json += ",\"statue\":" + statue + "";
-            json += ",\"ids\":\"" + ids + "\"";
-            json += ",\"grossProfit\":\"" + grossProfit + "\"";
-            json += ",\"orderFee\":\"" + orderFee + "\"";
-            json += ",\"storeHouse\":\"" + storeHouse + "\"";
-            json += ",\"storeHouseId\":\"" + storeHouseId + "\"";
+            json += ",\"ids\":\"" + Esc(ids) + "\"";
+            json += ",\"grossProfit\":\"" + Esc(grossProfit) + "\"";
+            json += ",\"orderFee\":\"" + Esc(orderFee) + "\"";
+            json += ",\"storeHouse\":\"" + Esc(storeHouse) + "\"";
+            json += ",\"storeHouseId\":\"" + Esc(storeHouseId) + "\"";
             // Inserted as given; nothing here checks the format named in its summary.
-            json += ",\"tradeTime\":\"" + tradeTime + "\"";
-            json += ",\"isAll\":\"" + isAll + "\"";
+            json += ",\"tradeTime\":\"" + Esc(tradeTime) + "\"";
+            json += ",\"isAll\":\"" + Esc(isAll) + "\"";
             json += "}";
             // The receiver must decrypt with matching RijndaelCrypt settings before it can read
             // the JSON.
