@@ -1,4 +1,6 @@
+using System;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace ShopeeSDK.Response
 {
@@ -19,9 +21,10 @@ namespace ShopeeSDK.Response
 		public string country { get; set; }
 
 		/// <summary>
-		/// Kept as a raw string; any nested structure is not deserialized here.
+		/// Kept as raw JSON text; any nested structure is not deserialized here.
 		/// </summary>
 		[JsonProperty("income_details")]
+		[JsonConverter(typeof(RawJsonStringConverter))]
 		public string income_details { get; set; }
 
 		[JsonProperty("local_currency")]
@@ -86,6 +89,27 @@ namespace ShopeeSDK.Response
 
 		[JsonProperty("escrow_currency")]
 		public string escrow_currency { get; set; }
+
+		private class RawJsonStringConverter : JsonConverter
+		{
+			public override bool CanConvert(Type objectType)
+			{
+				return objectType == typeof(string);
+			}
+
+			public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+			{
+				JToken token = JToken.Load(reader);
+				if (token.Type == JTokenType.Object || token.Type == JTokenType.Array)
+					return token.ToString(Formatting.None);
+				return (string)token;
+			}
+
+			public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+			{
+				writer.WriteValue((string)value);
+			}
+		}
 
 		
 	}
