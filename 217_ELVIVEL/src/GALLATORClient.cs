@@ -274,6 +274,14 @@ namespace ELVIVEL
                         rsp.message = errRsp.message;
                         rsp.Body = body;
                     }
+                    else
+                    {
+                        if (rsp == null)
+                        {
+                            rsp = (T)Activator.CreateInstance(typeof(T));
+                        }
+                        rsp.Body = rsp.Body + string.Format("接口请求出错,错误信息:{0}", ex.Message);
+                    }
                 }
                 catch (Exception)
                 {
@@ -443,9 +451,9 @@ namespace ELVIVEL
                 result = result.Replace("\"{", "{").Replace("}\"", "}").Replace("\n", "");
                
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                result = "{\"message\":" + JsonConvert.SerializeObject(ex.Message) + ",\"code\":\"100\"}";
             }
             return result;
         }
@@ -488,9 +496,9 @@ namespace ELVIVEL
               
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                result = "{\"message\":" + JsonConvert.SerializeObject(ex.Message) + ",\"code\":\"100\"}";
             }
             return result;
         }
