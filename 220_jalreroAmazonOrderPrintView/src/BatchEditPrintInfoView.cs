@@ -486,6 +486,7 @@ namespace jalrero.AmazonOrderPrint.View
                                {
                                    Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser(@"https://www.cainiao.com/markets/cnwww/print?spm=a1z0f.7.0.0.AIAt5J");
                                }
+                               return;
                            }
                            else
                            {
@@ -506,6 +507,7 @@ namespace jalrero.AmazonOrderPrint.View
                                {
                                    Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser(@"http://www.taobao.com/market/cainiao/eleprint.php");
                                }
+                               return;
                            }
                            else
                            {
