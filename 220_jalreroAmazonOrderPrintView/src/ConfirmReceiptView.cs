@@ -419,6 +419,10 @@ namespace jalrero.AmazonOrderPrint.View
 
         private void dgvOrders_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.ColumnIndex < 0 || e.RowIndex < 0)
+            {
+                return;
+            }
             if (dgvOrders.Columns[e.ColumnIndex].Name == "tradeOnline")
             {
                 // The cell holds the order's confirm-shipment URL. It is passed to the shell,
