@@ -634,6 +634,7 @@ namespace jalrero.AmazonOrderPrint.View
                             {
                                 Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser("https://www.cainiao.com/markets/cnwww/print?spm=a1z0f.7.0.0.AIAt5J");
                             }
+                            return;
                         }
                         else
                         {
@@ -664,6 +665,7 @@ namespace jalrero.AmazonOrderPrint.View
                             {
                                 Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser("http://www.taobao.com/market/cainiao/eleprint.php");
                             }
+                            return;
                         }
                         else
                         {
