@@ -537,8 +537,12 @@ namespace jalrero.AmazonOrderPrint.View
         //刷新物流信息
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            // This assumes at least one selected row. Unlike the tab-change handler, there is no
-            // count check, so an empty selection throws.
+            // This reads the first selected row. Like the tab-change handler, it does nothing
+            // when no row is selected.
+            if (this.dgvOrderList.SelectedRows.Count < 1)
+            {
+                return;
+            }
             string lNo = DataConvert.ToString(this.dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             // The send time is formatted as "yyyy-MM-dd HH:mm:ss", for example 2015-03-01
             // 14:05:00, before it is passed to the tracking lookup.
@@ -648,10 +652,9 @@ namespace jalrero.AmazonOrderPrint.View
 
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                // The order code is read from the first selected row, not from the clicked row
-                // e.RowIndex. This relies on the mouse-down having already selected the clicked
-                // row.
-                string ordercode = this.dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                // The order code is read from the clicked row e.RowIndex, whatever the current
+                // selection.
+                string ordercode = this.dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
                 //打开订单处理
                 string url = ConfigData.GetSysConfig("Url", "Amazon", "OrderUrl", "");
                 string routingUrl = string.Empty;
