@@ -27,8 +27,8 @@ namespace jalrero.AmazonOrderPrint.View
         {
             _order = order;
             txtLogisticsNo.Text = order.Logisticsno;
-            // Sort code and check-in code are shown joined in one box, but on print the whole box
-            // text goes back into ShortAddress only.
+            // Sort code and check-in code are shown joined in one box; on print the box text, less
+            // the trailing check-in code, goes back into ShortAddress only.
             txtShortAddress.Text = order.ShortAddress + order.KcSaleCheckInCode;
             // Leading and trailing commas are stripped for display. The code must not be null.
             txtPackageName.Text = order.KcSaleCheckCode.Trim(',');
@@ -41,7 +41,7 @@ namespace jalrero.AmazonOrderPrint.View
         {
             string logisticsNo = txtLogisticsNo.Text.Trim();
             string pPrintTime = txtPrintTime.Text.Trim();
-            string shortAddress = txtShortAddress.Text.Trim();
+            string shortAddress = StripCheckInCode(txtShortAddress.Text).Trim();
             string packageName = txtPackageName.Text.Trim();
 
             //是否启用菜鸟打印
@@ -71,11 +71,19 @@ namespace jalrero.AmazonOrderPrint.View
             this.Close();
         }
 
+        private string StripCheckInCode(string text)
+        {
+            string code = _order.KcSaleCheckInCode;
+            if (!string.IsNullOrEmpty(code) && text.EndsWith(code))
+                return text.Substring(0, text.Length - code.Length);
+            return text;
+        }
+
         private void btnView_Click(object sender, EventArgs e)
         {
             string logisticsNo = txtLogisticsNo.Text.Trim();
             string pPrintTime = txtPrintTime.Text.Trim();
-            string shortAddress = txtShortAddress.Text.Trim();
+            string shortAddress = StripCheckInCode(txtShortAddress.Text).Trim();
             string packageName = txtPackageName.Text.Trim();
 
             //是否启用菜鸟打印
