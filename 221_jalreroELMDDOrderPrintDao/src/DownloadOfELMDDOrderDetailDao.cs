@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Renrafen.DataUtil;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
@@ -57,7 +58,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
         /// </summary>
         public void InitInfo()
         {
-            _shortNameDic = new Dictionary<string, string>();
+            _shortNameDic = new ConcurrentDictionary<string, string>();
         }
 
 
@@ -209,16 +210,16 @@ namespace jalrero.ELMDDOrderPrint.Dao
                     {
                         foreach (var item in PartRefundStatusResult.body.Data.RefundDetail)
                         {
-                            // Dictionary.Add throws on a repeated sub-order id, including one that
-                            // appears in both the current and the history lists. This runs outside
-                            // the save try block.
-                            SubBiz.Add(item.SubBizOrderId, item.Status);
+                            // A sub-order id that also appears in the history list keeps its
+                            // status from the current list. This runs outside the save try block.
+                            SubBiz[item.SubBizOrderId] = item.Status;
                         }
                         foreach (var item in PartRefundStatusResult.body.Data.HistoryRefundDetail)
                         {
                             foreach (var items in item)
                             {
-                                SubBiz.Add(items.SubBizOrderId, items.Status);
+                                if (!SubBiz.ContainsKey(items.SubBizOrderId))
+                                    SubBiz.Add(items.SubBizOrderId, items.Status);
                             }
                         }
                     }
@@ -284,17 +285,18 @@ namespace jalrero.ELMDDOrderPrint.Dao
                     bill_orderProductEntity.Totalprice = ToTalPrice;
                     //查找商品简称
                     #region 匹配商品简称
+                    string cachedShortName;
                     if (!string.IsNullOrEmpty(bill_orderProductEntity.Skuonlinekey))
                     {
                         // The cache is tried by UPC first, then by product id, and only after both
                         // miss is the database queried.
-                        if (_shortNameDic.ContainsKey(bill_orderProductEntity.Skuonlinekey))
+                        if (_shortNameDic.TryGetValue(bill_orderProductEntity.Skuonlinekey, out cachedShortName))
                         {
-                            bill_orderProductEntity.Shorttitle = _shortNameDic[bill_orderProductEntity.Skuonlinekey];
+                            bill_orderProductEntity.Shorttitle = cachedShortName;
                         }
-                        else if (_shortNameDic.ContainsKey(bill_orderProductEntity.Productonlinekey))
+                        else if (_shortNameDic.TryGetValue(bill_orderProductEntity.Productonlinekey, out cachedShortName))
                         {
-                            bill_orderProductEntity.Shorttitle = _shortNameDic[bill_orderProductEntity.Productonlinekey];
+                            bill_orderProductEntity.Shorttitle = cachedShortName;
                         }
                         else
                         {
@@ -365,9 +367,9 @@ namespace jalrero.ELMDDOrderPrint.Dao
                     {
                         // Without a UPC, the short name is looked up by product id, and only the
                         // main short name is used.
-                        if (_shortNameDic.ContainsKey(bill_orderProductEntity.Productonlinekey))
+                        if (_shortNameDic.TryGetValue(bill_orderProductEntity.Productonlinekey, out cachedShortName))
                         {
-                            bill_orderProductEntity.Shorttitle = _shortNameDic[bill_orderProductEntity.Productonlinekey];
+                            bill_orderProductEntity.Shorttitle = cachedShortName;
                         }
                         else
                         {
@@ -466,17 +468,17 @@ namespace jalrero.ELMDDOrderPrint.Dao
                     user.City = "重庆市";
                 }
                 //其他区不匹配
-                if (user.District.IndexOf("其他区") >= 0)
+                if (user.District != null && user.District.IndexOf("其他区") >= 0)
                 {
                     user.District = "其它区";
                 }
                 // The two Shenzhen districts are renamed to their "新区" forms to match the district
                 // table.
-                if (user.City.Contains("深圳") && user.District.Contains("大鹏"))
+                if (user.City.Contains("深圳") && user.District != null && user.District.Contains("大鹏"))
                 {
                     user.District = "大鹏新区";
                 }
-                if (user.City.Contains("深圳") && user.District.Contains("光明"))
+                if (user.City.Contains("深圳") && user.District != null && user.District.Contains("光明"))
                 {
                     user.District = "光明新区";
                 }
@@ -599,7 +601,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                                 int xpos = address.IndexOf(districtModel.District) + districtModel.District.Length;
                                 foreach (char c in new char[] { '镇', '区' })
                                 {
-                                    if (address.IndexOf(c) > 0)
+                                    if (address.IndexOf(districtModel.District) >= 0 && address.IndexOf(c) >= xpos)
                                     {
                                         // The slice runs from just after the district name up to
                                         // and including the first '镇' or '区' in the whole address.
@@ -630,7 +632,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                                 int xpos = address.IndexOf(districtModel.District) + districtModel.District.Length;
                                 foreach (char c in new char[] { '镇', '区' })
                                 {
-                                    if (address.IndexOf(c) > 0)
+                                    if (address.IndexOf(districtModel.District) >= 0 && address.IndexOf(c) >= xpos)
                                     {
                                         tmpdistrict = address.Substring(xpos, address.IndexOf(c) + 1 - xpos);
                                         distrits = distrits + " " + tmpdistrict;
@@ -648,8 +650,9 @@ namespace jalrero.ELMDDOrderPrint.Dao
                         if (string.IsNullOrEmpty(tmpdistrict))
                         {
                             // With no sub-level text, the street address is whatever follows the
-                            // first distrits.Length characters of the address.
-                            stressaddress = address.Substring(distrits.Length, address.Length - distrits.Length);
+                            // district name in the address.
+                            int dpos = address.IndexOf(districtModel.District);
+                            stressaddress = dpos >= 0 ? address.Substring(dpos + districtModel.District.Length).Trim() : address;
                         }
                         else
                         {
@@ -909,7 +912,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
             return GetResponse.DoPost(SdkSupport.MarketUrl.Of("eleme", "http://pdd.example/api/ELMExpressInfoHandler.ashx"), parameterList);
         }
         private static readonly Object _lockDown = new Object();
-        private static IDictionary<string, string> _shortNameDic = new Dictionary<string, string>();
+        private static IDictionary<string, string> _shortNameDic = new ConcurrentDictionary<string, string>();
     }
 
     public class ELMDDData : ICloneable
