@@ -99,7 +99,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                 // When the full-entity read throws, only the four named columns are read, the
                 // table is emptied and rewritten row by row with the current time as modifyTime,
                 // and then read again as full entities.
-                ilist_exportField = Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", "fieldName", "fieldCode", "canExport","sortIndex");
+                ilist_exportField = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", "fieldName", "fieldCode", "canExport","sortIndex");
                 // The delete must follow the column-limited read, because the rows being
                 // reinserted come from that read.
                 string sql = "delete from bill_exportField";
@@ -386,7 +386,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
             }
             catch (Exception)
             {
-                ilist_exportField = Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", "fieldName", "fieldCode", "canExport", "sortIndex");
+                ilist_exportField = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", "fieldName", "fieldCode", "canExport", "sortIndex");
                 string sql = "delete from bill_exportField";
                 Session.ExecuteNonQuery(sql);
                 foreach (Bill_exportField field in ilist_exportField)
