@@ -151,13 +151,13 @@ namespace jalrero.KSOrderPrint.Presenter
             _billOrderList = _encryptAndDecryptDataService.GetOrderListDecryptData(_billOrderList);
             var strMsg = string.Empty;
 
-            // Same de-duplication as in the discard method. Orders that share a waybill number,
-            // including several that have none, cause only one request.
+            // Same de-duplication as in the discard method. Orders that share a waybill number
+            // cause only one request; orders without a number each get their own request.
             IList<Bill_order> tempBill = new List<Bill_order>();
             foreach (Bill_order billOrder in _billOrderList)
             {
                 bool bo = false;
-                if (tempBill.Count > 0)
+                if (tempBill.Count > 0 && !string.IsNullOrEmpty(billOrder.Logisticsno))
                 {
                     foreach (Bill_order tBill in tempBill)
                     {
@@ -309,8 +309,8 @@ namespace jalrero.KSOrderPrint.Presenter
                 }
                 else
                 {
-                    // A district text with spaces that splits into exactly three parts is never
-                    // added to boList. It survives only when no order sets isBoProvince.
+                    // A district text with spaces that splits into exactly three parts is added
+                    // to boList directly.
                     string[] sArray = order.Receiverdistrict.Trim().Split(' ');
                     if (sArray != null)
                     {
@@ -332,6 +332,10 @@ namespace jalrero.KSOrderPrint.Presenter
                                     }
                                 }
                             }
+                        }
+                        else
+                        {
+                            boList.Add(order);
                         }
                     }
                 }
@@ -836,7 +840,7 @@ namespace jalrero.KSOrderPrint.Presenter
             foreach (Bill_order billOrder in _billOrderList)
             {
                 bool bo = false;
-                if (tempBill.Count > 0)
+                if (tempBill.Count > 0 && !string.IsNullOrEmpty(billOrder.Logisticsno))
                 {
                     foreach (Bill_order tBill in tempBill)
                     {
