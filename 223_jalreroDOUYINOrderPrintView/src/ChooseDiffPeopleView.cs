@@ -69,13 +69,13 @@ namespace jalrero.DOUYINOrderPrint.View
         public void BindView(IList<Bill_deliveryAddress> billDeliveryAddressesList, IList<int> shopIdList)
         {
             this.dic.Clear();
-            // dic is cleared before this check, so an empty shop list leaves dic empty and the
-            // grid rows from the previous bind in place.
+            this.dgvShowInfo.Rows.Clear();
+            // dic and the grid are cleared before this check, so an empty shop list leaves both
+            // empty.
             if (shopIdList == null || shopIdList.Count < 1)
             {
                 return;
             }
-            this.dgvShowInfo.Rows.Clear();
             DataTable dtPeopleInfo = this.GetPeopleInfoDT(); //存储所有发货人信息
             DataTable dt2 = Presenter.GetPeopleByShopId(); //获取所有发货人信息
             for (int a = 0; a < dt2.Rows.Count; a++)
@@ -222,18 +222,26 @@ namespace jalrero.DOUYINOrderPrint.View
         {
             for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
             {
+                if (DataConvert.ToInt(((DataGridViewComboBoxCell) dgvShowInfo.Rows[i].Cells["peopleInfo"]).Value) == 0)
+                {
+                    XtraMessageBox.Show("没有选择发货人！", "操作提示");
+                    return;
+                }
+            }
+            for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
+            {
                 var tShopDefault = new Sys_ShopDefault();
                 tShopDefault.Modifytime = DateTime.Now;
                 tShopDefault.Shopid = DataConvert.ToInt(dgvShowInfo.Rows[i].Cells["shopId"].Value);
                 tShopDefault.Shopname = DataConvert.ToString(dgvShowInfo.Rows[i].Cells["shop"].Value);
                 tShopDefault.deliveryAddressId =
                     DataConvert.ToInt(((DataGridViewComboBoxCell) dgvShowInfo.Rows[i].Cells["peopleInfo"]).Value);
-                // An unselected combo converts to 0, which stops the loop. Rows before this one
-                // are already saved and the form still closes below.
+                // An unselected combo converts to 0; every row is checked above before any row
+                // is saved, so the form stays open for correction.
                 if (tShopDefault.deliveryAddressId == 0)
                 {
                     XtraMessageBox.Show("没有选择发货人！", "操作提示");
-                    break;
+                    return;
                 }
                 // The lookup key is the combo's selected id, so it must match an id that BindView
                 // put into dic; an id missing from dic throws KeyNotFoundException here.
