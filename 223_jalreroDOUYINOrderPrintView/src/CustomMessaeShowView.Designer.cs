@@ -149,7 +149,7 @@ namespace jalrero.DOUYINOrderPrint.View
         {
             const int VM_CLOSE = 274;
             const int Msg_A = 61536;
-            if (msg.Msg == VM_CLOSE & (int) msg.WParam == Msg_A)
+            if (msg.Msg == VM_CLOSE && msg.WParam.ToInt64() == Msg_A)
             {
                 if (orderlistPresenter != null)
                 {
