@@ -167,7 +167,7 @@ namespace jalrero.DOUYINOrderPrint.View
         {
             // A negative column index means the row header was clicked, which has no column name
             // to test.
-            if (e.ColumnIndex < 0)
+            if (e.ColumnIndex < 0 || e.RowIndex < 0)
             {
                 return;
             }
@@ -295,6 +295,10 @@ namespace jalrero.DOUYINOrderPrint.View
                 foreach (DataGridViewRow row in this.dgvOrders.Rows)
                 {
                     string orderCode = DataConvert.ToString(row.Cells["orderCode"].Value);
+                    if (!chkRedistribute.Checked && DataConvert.ToString(row.Cells["appraiseState"].Value) == "已分配")
+                    {
+                        continue;
+                    }
                     // Error keys are order codes, so rows are matched by the orderCode cell, not
                     // by row index.
                     if (errDic.ContainsKey(orderCode))
@@ -319,7 +323,7 @@ namespace jalrero.DOUYINOrderPrint.View
         /// <summary>
         /// Runs under the progress bar, with parms = { orders to assign by shop id, orders to
         /// cancel by shop id }. Exceptions are logged, not rethrown. The caller then gets isSuccess
-        /// false plus whatever errors were collected before the failure.
+        /// false plus an error for every order to assign that has none yet.
         /// </summary>
         public object DistributeOrder(params object[] parms)
         {
@@ -364,6 +368,20 @@ namespace jalrero.DOUYINOrderPrint.View
             catch (Exception e)
             {
                 Log.WriteLog("分配代发订单失败，"+e);
+                Dictionary<int, List<Bill_order>> failedListDic = parms[0] as Dictionary<int, List<Bill_order>>;
+                if (failedListDic != null)
+                {
+                    foreach (List<Bill_order> failedList in failedListDic.Values)
+                    {
+                        foreach (Bill_order failed in failedList)
+                        {
+                            if (!errDic.ContainsKey(failed.Ordercode))
+                            {
+                                errDic[failed.Ordercode] = "分配代发订单失败";
+                            }
+                        }
+                    }
+                }
             }
             return new List<object> { isSuccess, errDic};
         }
