@@ -688,7 +688,7 @@ namespace jalrero.DOUYINOrderPrint.View
             string text = "(设置打印信息后计算数量)";
             // The count is computed only once every row has settings. Otherwise the caption keeps
             // the placeholder text.
-            if (!Check().Contains("设置打印信息"))
+            if (!(Check() ?? string.Empty).Contains("设置打印信息"))
             {
                 Dictionary<string, PrintSettingsEntity> dicPrintSettings = new Dictionary<string, PrintSettingsEntity>();
                 Dictionary<string, List<Bill_order>> billOrderList = GetBillOrderList(ref dicPrintSettings);
