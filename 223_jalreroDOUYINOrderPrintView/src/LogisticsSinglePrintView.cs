@@ -338,7 +338,7 @@ namespace jalrero.DOUYINOrderPrint.View
                         }
                     }
                 }
-                else if (content.IndexOf("京东快递") > 0 && strShopTemplateSet == "ByJdAlpha")
+                else if (content.IndexOf("京东快递") >= 0 && strShopTemplateSet == "ByJdAlpha")
                 {
                     // This JD path requires a JD shop to be chosen in the settings before any
                     // request is made.
