@@ -334,8 +334,8 @@ namespace jalrero.DOUYINOrderPrint.View
             // default browser, if it has a URL.
             if (this.dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl") // 当选中的为 客管标签时执行
             {
-                // The order code comes from the first selected row, not from the clicked row.
-                string id = this.dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                // The order code comes from the clicked row.
+                string id = this.dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
 
                 Bill_order order = this.OrderListPresenter.GetBillOrder(id);
                 if (order != null)
@@ -558,8 +558,8 @@ namespace jalrero.DOUYINOrderPrint.View
         /// <param name="e"></param> 
         private void btnShowPlaintext_Click(object sender, EventArgs e)
         { 
-            // Only the last selected row is decrypted; its Tag holds the order bound to that row.
-            Bill_order selectedOrder = this.dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag as jalrero.DOUYINOrderPrint.DbEntity.Bill_order; 
+            // The row that drives the detail panel is decrypted; its Tag holds the order bound to that row.
+            Bill_order selectedOrder = this.dgvOrderList.SelectedRows[0].Tag as jalrero.DOUYINOrderPrint.DbEntity.Bill_order; 
 
             //先将显示密文赋值
             this.txtReceiver.Text = selectedOrder.Receivername; 
@@ -635,9 +635,8 @@ namespace jalrero.DOUYINOrderPrint.View
             {
                 return;
             }
-            Bill_order order = this.dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag as jalrero.DOUYINOrderPrint.DbEntity.Bill_order;
-            // The id comes from the row selected in the grid; the order object itself comes from
-            // the last selected row's Tag.
+            Bill_order order = this.dgvOrderList.SelectedRows[0].Tag as jalrero.DOUYINOrderPrint.DbEntity.Bill_order;
+            // The id and the order object both come from the row that drives the detail panel.
             order.Id = this._orderId;
             order.Orderremark = txtSellerRemark.Text.Trim();
             order.Logisticscompanyid = DataConvert.ToInt(this.cmbExpressCompany.SelectedValue);
@@ -809,7 +808,7 @@ namespace jalrero.DOUYINOrderPrint.View
 
             // The saved order is put back into the row Tag, so later decrypts and saves start from
             // the updated data.
-            this.dgvOrderList.SelectedRows[this.dgvOrderList.SelectedRows.Count - 1].Tag = order;
+            this.dgvOrderList.SelectedRows[0].Tag = order;
         }
         /// <summary>
         /// 重新下载订单
