@@ -97,6 +97,7 @@ namespace jalrero.DOUYINOrderPrint.View
             catch (Exception ex)
             {
                 Log.WriteLog("取消分配代发订单报错，" + ex.ToString());
+                result = "取消分配代发订单报错，" + ex.Message;
             }
             return result;
         }
