@@ -199,9 +199,9 @@ namespace jalrero.SnOrderPrint.Dao
                                     dr["买家电子邮箱"] = order.Buyeremail ?? "";
                                     break;
                                 case "收货人手机电话":
-                                    // Only checks the phone for null but writes the mobile number.
+                                    // Writes the mobile number, or an empty string when it is null.
                                     // Leading and trailing commas are trimmed.
-                                    string re = order.Receiverphone == null ? "" : order.Receivermobile ?? "";
+                                    string re = order.Receivermobile ?? "";
                                     dr["收货人手机电话"] = re.TrimStart(',').TrimEnd(',');
                                     break;
                                 case "买家联系电话":
