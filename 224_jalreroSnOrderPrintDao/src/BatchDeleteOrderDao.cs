@@ -34,6 +34,7 @@ namespace jalrero.SnOrderPrint.Dao
                 }
                 catch (Exception e)
                 {
+                    session.Rollback();
                     // The failure is logged and the loop moves on to the next id.
                     Log.WriteLog("删除订单:" + orderId + " 失败!" + e.Message);
                 }
