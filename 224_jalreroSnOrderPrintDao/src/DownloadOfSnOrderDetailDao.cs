@@ -521,7 +521,7 @@ namespace jalrero.SnOrderPrint.Dao
                                                 {
                                                     products.Outercode = par.parValue;
                                                     products.Skuoutercode = par.parValue;
-                                                    dicOuterCode.Add(pdReq.productCode, par.parValue);
+                                                    dicOuterCode[pdReq.productCode] = par.parValue;
                                                     break;
                                                 }
                                             }
