@@ -220,7 +220,7 @@ namespace jalrero.SnOrderPrint.Dao
                                     // give "138...".
                                     if (orderModel.Receiverphone == orderModel.Receivermobile)
                                     {
-                                        receiverMobile = orderModel.Receiverphone;
+                                        receiverMobile = orderModel.Receiverphone ?? string.Empty;
                                     }
                                     else
                                     {
