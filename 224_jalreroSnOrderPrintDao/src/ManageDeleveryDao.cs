@@ -33,14 +33,14 @@ namespace jalrero.SnOrderPrint.Dao
         //设置默认地址
         public void SetDefult(int id)
         {
-            // The first statement clears every current default and the second marks one, keeping
-            // at most one default. They run without a transaction, so if the second fails no
-            // address is left marked default.
-            string sql1 = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+            // The first statement clears the current default of the same shop and the second marks one,
+            // keeping at most one default per shop. They run without a transaction, so if the second fails
+            // no address of that shop is left marked default.
+            string sql1 = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and shopId=(select shopId from Bill_deliveryAddress where id={0})";
             string sql2 = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}", id);
             try
             {
-                Session.ExecuteNonQuery(sql1);
+                Session.ExecuteNonQuery(sql1, id);
                 Session.ExecuteNonQuery(sql2);
             }
             catch (Exception ex)
