@@ -229,7 +229,7 @@ namespace jalrero.SnOrderPrint.Dao
                 case EnumOrderState.全部:
                     break;
                 case EnumOrderState.作废:
-                    strWhere += " state = 4 and";
+                    strWhere += " state = 4 and ";
                     break;
                 case EnumOrderState.未付款:
                     strWhere += " state = 5 and ";
@@ -542,7 +542,7 @@ namespace jalrero.SnOrderPrint.Dao
                 case EnumOrderState.全部:
                     break;
                 case EnumOrderState.作废:
-                    strWhere += " state = 4 and";
+                    strWhere += " state = 4 and ";
                     break;
 
             }
@@ -1534,7 +1534,7 @@ namespace jalrero.SnOrderPrint.Dao
                 case EnumOrderState.全部:
                     break;
                 case EnumOrderState.作废:
-                    strWhere += " state = 4 and";
+                    strWhere += " state = 4 and ";
                     break;
                 case EnumOrderState.未付款:
                     strWhere += " state = 5 and ";
