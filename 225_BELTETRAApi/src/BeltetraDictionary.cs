@@ -73,7 +73,7 @@ namespace BELTETRA.Api
         public void AddAll(IDictionary<string, string> dict)
         {
 
-            // A null or empty source adds nothing. Each entry goes through the filtering Add, so
+            // A null or empty source adds nothing. Each entry passes the same filter as Add, so
             // empty values are skipped.
             if (dict != null && dict.Count > 0)
             {
@@ -81,7 +81,10 @@ namespace BELTETRA.Api
                 while (demo.MoveNext())
                 {
                     KeyValuePair<string, string> item = demo.Current;
-                    this.Add(item.Key, item.Value);
+                    if (!String.IsNullOrEmpty(item.Key) && !String.IsNullOrEmpty(item.Value))
+                    {
+                        this[item.Key] = item.Value;
+                    }
                 }
             }
         }
