@@ -31,16 +31,19 @@ namespace BELTETRA.Api.Parser
             XmlSerializer serializer = null;
             // Serializers are cached by type name. A cached one keeps the root name from its first
             // use, even if a later reply has a different root.
-            bool found = parsers.TryGetValue(key, out serializer);
-            if (!found || (serializer == null))
+            lock (parsers)
             {
-                XmlAttributes attribs = new XmlAttributes();
-                attribs.XmlRoot = new XmlRootAttribute(rootElement);
-                XmlAttributeOverrides xOver = new XmlAttributeOverrides();
+                bool found = parsers.TryGetValue(key, out serializer);
+                if (!found || (serializer == null))
+                {
+                    XmlAttributes attribs = new XmlAttributes();
+                    attribs.XmlRoot = new XmlRootAttribute(rootElement);
+                    XmlAttributeOverrides xOver = new XmlAttributeOverrides();
 
-                xOver.Add(rspRootType, attribs);
-                serializer = new XmlSerializer(rspRootType, xOver);
-                parsers[key] = serializer;
+                    xOver.Add(rspRootType, attribs);
+                    serializer = new XmlSerializer(rspRootType, xOver);
+                    parsers[key] = serializer;
+                }
             }
 
             object rsp = null;
