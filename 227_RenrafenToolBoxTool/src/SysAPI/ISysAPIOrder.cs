@@ -190,7 +190,7 @@ namespace Renrafen.ToolBox.Tool.SysAPI
         /// <summary>
         /// 获取物流信息
         /// </summary>
-        OrderLogisticsCompanyListResponse LogCompanyList(OrderLogisticsCompanyListRequest request, int shopId);
+        JALDATRO.Response.OrderLogisticsCompanyListResponse LogCompanyList(JALDATRO.Request.OrderLogisticsCompanyListRequest request, int shopId);
 
         /// <summary>
         /// 供应商订单列表
