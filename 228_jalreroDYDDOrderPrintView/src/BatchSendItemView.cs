@@ -191,12 +191,12 @@ namespace jalrero.DYDDOrderPrint.View
                 int orderId = DataConvert.ToInt(row.Cells["orderId"].Value.ToString());
 
                 int logisticsType = DataConvert.ToInt(row.Cells["logisticsType"].Value.ToString());
-                string logisticsPrinter = row.Cells["logisticsPrinter"].Value.ToString();
-                string buyercustom1 = row.Cells["buyercustom1"].Value.ToString();
-                string buyercustom3 = row.Cells["buyercustom3"].Value.ToString();
-                // The state is parsed from the "state" cell, not from the hidden "stateId" column
-                // that btnSend_Click reads.
-                int state = DataConvert.ToInt(row.Cells["state"].Value.ToString()); 
+                string logisticsPrinter = DataConvert.ToString(row.Cells["logisticsPrinter"].Value);
+                string buyercustom1 = DataConvert.ToString(row.Cells["buyercustom1"].Value);
+                string buyercustom3 = DataConvert.ToString(row.Cells["buyercustom3"].Value);
+                // The state is read from the hidden "stateId" column, the same one that
+                // btnSend_Click reads.
+                int state = DataConvert.ToInt(row.Cells["stateId"].Value); 
 
 
                 order = new Bill_order();
@@ -648,10 +648,10 @@ namespace jalrero.DYDDOrderPrint.View
                 }
 
                 // Auto-send runs only when at least one added order is in state 1. The call passes
-                // listOrder, the full lookup result.
+                // listSend, the newly added orders in state 1.
                 if (chkSend.Checked&&listSend.Count>0)
                 {
-                    Presenter.SendItem(listOrder);
+                    Presenter.SendItem(listSend);
                 }
                 
 
