@@ -146,9 +146,9 @@ namespace jalrero.DYDDOrderPrint.View
 
             #region 如果本地有发起过下载请求,则自动下载
             // Text still in the order-code box counts as a pending request, and the download
-            // starts at once. SelectedValue is null when the mask-shop list is empty, so ToString
-            // would throw here.
-            if (!String.IsNullOrEmpty(txtOrderCodesByDistrOrder.Text) && cmbMaskShop.SelectedValue.ToString() != "")
+            // starts at once. SelectedValue is null when the mask-shop list is empty, so it is
+            // checked before ToString.
+            if (!String.IsNullOrEmpty(txtOrderCodesByDistrOrder.Text) && cmbMaskShop.SelectedValue != null && cmbMaskShop.SelectedValue.ToString() != "")
             {
                 rdDownloadDistrOrderbyCondition.Checked = true;
                 btnStart_Click(null, null);
@@ -272,6 +272,11 @@ namespace jalrero.DYDDOrderPrint.View
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action<int, int, bool>(DownloadFinish), successCount, failCount, isReload);
+                    return;
+                }
                 // When every order succeeded, the total shown is set to the success count. A total
                 // of zero is kept as it is.
                 if (successCount > 0 && failCount <= 0 && _totalCount > 0)
@@ -282,7 +287,7 @@ namespace jalrero.DYDDOrderPrint.View
                 if (DataConvert.ToInt(cmbShop.SelectedValue) > 0)
                 {
                     //如果是单个店铺的下载
-                    DisableControls();
+                    EnableControls(true);
                     InitialProgressBar("下载完成，您可以继续下载其他店铺的订单，或者点击取消关闭窗体", _totalCount, _totalCount);
                 }
                 else
@@ -358,6 +363,11 @@ namespace jalrero.DYDDOrderPrint.View
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action<int, int, int, bool>(DownloadFinish), successCount, totalCount, failCount, isReload);
+                    return;
+                }
                 lock (_lockobj)
                 {
                     if (DataConvert.ToInt(cmbShop.SelectedValue) > 0)
@@ -468,6 +478,7 @@ namespace jalrero.DYDDOrderPrint.View
             if (Check())
             {
                 _currIndex = 0;
+                _isReload = false;
                 DisableControls();
                 renrafenProgressBarByDistr.Visible = true;
                 InitialProgressBar("正在初始化...", 100, 0);
@@ -488,8 +499,7 @@ namespace jalrero.DYDDOrderPrint.View
         /// <param name="e"></param>
         private void btnDownFailOrder_Click(object sender, EventArgs e)
         {
-            // _isReload stays true until the download mode is switched. Later Start clicks
-            // therefore also use the stored failed codes.
+            // _isReload stays true until Start is clicked or the download mode is switched.
             _isReload = true;
 
             DisableControls();
