@@ -154,8 +154,8 @@ namespace jalrero.DYDDOrderPrint.View
                 
             }
             #region 初始化数据
-            // A saved record overrides the defaults above. The printer text is restored only in
-            // single-printer mode; in multi-printer mode rtbPrinter is left empty here.
+            // A saved record overrides the defaults above. The printer text is restored to
+            // cmbPrinter in single-printer mode and to rtbPrinter in multi-printer mode.
             if (printSet != null)
             {
                 Id = printSet.Id;
@@ -163,6 +163,13 @@ namespace jalrero.DYDDOrderPrint.View
                 {
                     rdbOnePrint.Checked = true;
                     cmbPrinter.Text = printSet.Logisticsprinters;
+                }
+                else
+                {
+                    rdbOnePrint.Checked = false;
+                    rdbMultiPrint.Checked = true;
+                    btnSelectPrinter.Enabled = true;
+                    rtbPrinter.Text = printSet.Logisticsprinters;
                 }
 
                 // Ignored by the combo if the saved template id is no longer in listShipTemplate.
