@@ -251,17 +251,20 @@ namespace jalrero.DYDDOrderPrint.Service
                             sys = Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(bo.Shopid);
                         }
                         // When the shop is missing, the order fails with a state record. These
-                        // counters and listSendState are updated outside _lockobj, unlike the path
+                        // counters and listSendState are updated under _lockobj, as in the path
                         // further down.
                         if (sys == null)
                         {
                             Log.WriteLog("获取用户失败(shopId=" + bo.Shopid.ToString() + ")");
-                            _failCount++;
-                            _curIndex++;
-                            ses.Success = false;
-                            ses.Errors = "获取网店数据失败";
-                            listSendState.Add(ses);
-                            FireProgressChangedSafe();
+                            lock (_lockobj)
+                            {
+                                _failCount++;
+                                _curIndex++;
+                                ses.Success = false;
+                                ses.Errors = "获取网店数据失败";
+                                listSendState.Add(ses);
+                                FireProgressChangedSafe();
+                            }
                             continue;
                         }
                         lock (_lockobj)
