@@ -482,19 +482,18 @@ namespace jalrero.PDDOrderPrint.Presenter
         {
             var deliveryAddress = new Bill_deliveryAddress();
             var addressList = new Dictionary<int, Bill_deliveryAddress>();
-            // Addresses are indexed by Id. Duplicate ids would throw on Add, and a
-            // Deliveryaddressid that is not in the list throws on lookup.
+            // Addresses are indexed by Id. Duplicate ids would throw on Add.
             foreach (var item in _manageDeleveryService.GetBillDeliveryAddressesList())
             {
                 addressList.Add(item.Id, item);
             }
-            if (billOrder.Deliveryaddressid > 0)
+            if (billOrder.Deliveryaddressid > 0 && addressList.ContainsKey(billOrder.Deliveryaddressid))
             {
                 deliveryAddress = addressList[billOrder.Deliveryaddressid];
             }
             else
             {
-                // Orders with no delivery address fall back to the shop's default address.
+                // Orders with no known delivery address fall back to the shop's default address.
                 deliveryAddress = _manageDeleveryService.GetDeliveryInfoByShopId(billOrder.Shopid);
             }
             return deliveryAddress;
