@@ -51,10 +51,11 @@ namespace jalrero.PDDOrderPrint.Presenter
             // their original order.
             IList<IList<T>> results = new List<IList<T>>();
             List<T> items = new List<T>();
+            int position = 0;
             foreach (T t in list)
             {
                 items.Add(t);
-                int index = list.IndexOf(t);
+                int index = position++;
 
                 // A block is closed after every blockSize-th position, counting from 1. The index
                 // > 0 check only matters when blockSize is 1, which the minimum above already
