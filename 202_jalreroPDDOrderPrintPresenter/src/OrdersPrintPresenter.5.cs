@@ -769,10 +769,10 @@ namespace jalrero.PDDOrderPrint.Presenter
                 throw;
             }
 
-            if (hMoudle == IntPtr.Zero) isExit = false;
+            if (hMoudle == IntPtr.Zero) return false;
 
             IntPtr value = GetProcAddress(hMoudle, "initPrinterManager");
-            if (value == IntPtr.Zero) isExit = false;
+            if (value == IntPtr.Zero) { FreeLibrary(hMoudle); return false; }
             //定义InitPrinterManager函数的Delegate（功能类似于C语言的函数指针）
 
             InitPrinterManager  InitPrinterManager1 = (InitPrinterManager)Marshal.GetDelegateForFunctionPointer(value, typeof(InitPrinterManager));
@@ -804,7 +804,7 @@ namespace jalrero.PDDOrderPrint.Presenter
 
 
             IntPtr value1 = GetProcAddress(hMoudle, "closePrinterManager");
-            if (value1 == IntPtr.Zero) isExit = false;
+            if (value1 == IntPtr.Zero) { FreeLibrary(hMoudle); return false; }
             //定义ClosePrinterManager函数的Delegate（功能类似于C语言的函数指针）
             ClosePrinterManager ClosePrinterManager1 = (ClosePrinterManager)Marshal.GetDelegateForFunctionPointer(value1, typeof(ClosePrinterManager));
             // A failure inside the close call is caught and reported as false rather than thrown
