@@ -318,19 +318,18 @@ namespace jalrero.XPOrderPrint.Service
                 GetShopInfoRequest shopreq = new GetShopInfoRequest();
                 GetOrderDetailsResponse response = null;
                 // For shops with Processid 1, and only when checkAll is true, the order is
-                // searched across every sub-shop returned by the shop-info call. The first query
-                // uses the shop's Appkey, and each later query uses the id of the sub-shop visited
-                // just before it. Orders are saved from every sub-shop that returns them. A
-                // missing or failed response returns false at once.
+                // searched across every sub-shop returned by the shop-info call, each queried with
+                // its own id. Orders are saved from every sub-shop that returns them. A missing or
+                // failed response, or no sub-shop holding the order, returns false.
                 if (sysShop.Processid == 1 && checkAll != false)
                 {
                     GetShopInfoResponse shopresponse = (GetShopInfoResponse)SetWaitDown(shopreq, shopId, 6);
+                    bool saved = false;
                     if (shopresponse.SipAShop != null)
                     {
-                        string appKey = sysShop.Appkey;
                         foreach (ShopeeSDK.Response.SipAShops asher in shopresponse.SipAShop)
                         {
-                            response = (GetOrderDetailsResponse)SetWaitDown(request, shopId, 2, appKey);
+                            response = (GetOrderDetailsResponse)SetWaitDown(request, shopId, 2, asher.AShopId);
                             if (response == null || response.orders == null)
                             {
                                 Log.WriteLog("订单下载失败,订单编号:" + code);
@@ -338,17 +337,21 @@ namespace jalrero.XPOrderPrint.Service
                             }
                             if (response.orders.Count == 0)
                             {
-                                appKey = asher.AShopId;
                                 continue;
                             }
                             else
                             {
                                 _downloadOfPDDDetailDao.SaveOrderDetail(response.orders, sysShop, isCover, isSort, _sortingDT);
-                                appKey = asher.AShopId;
+                                saved = true;
                             }
 
                         }
 
+                    }
+                    if (!saved)
+                    {
+                        Log.WriteLog("订单下载失败,订单编号:" + code);
+                        return false;
                     }
                 }
                 else
@@ -397,7 +400,7 @@ namespace jalrero.XPOrderPrint.Service
                     // consecutive windows. Example: a 40-day range gives windows of 15, 15 and 10
                     // days. Each window's end becomes the next window's start. An empty or
                     // reversed range makes no request.
-                    while (endTime > startTime)
+                    while (endTime > startTime && _stopThread)
                     {
                         //虾皮平台查询最大时间跨度为15天
                         TimeSpan ts = endTime - startTime;
@@ -448,21 +451,22 @@ namespace jalrero.XPOrderPrint.Service
                 GetShopInfoResponse shopresponse = (GetShopInfoResponse)SetWaitDown(shopreq, orderConditionEntity.ShopId, 6);
                 if (shopresponse.SipAShop != null)
                 {
+                    string shopAppkey = _sysShop.Appkey;
                     foreach (ShopeeSDK.Response.SipAShops asher in shopresponse.SipAShop)
                     {
                         bool hasMoreData = false;
-                        // The first sub-shop query uses the shop's own Appkey. Each pass then
-                        // stores the next sub-shop's id in _sysShop.Appkey, so the following
-                        // query, and the saver threads that read _sysShop.Appkey, use that
-                        // sub-shop.
+                        // Each pass stores its own sub-shop's id in _sysShop.Appkey, so its
+                        // queries, and the saver threads that read _sysShop.Appkey, use that
+                        // sub-shop. The shop's own Appkey is put back after the last pass.
+                        _sysShop.Appkey = asher.AShopId;
+                        request.pagination_offset = "0";
                         GetOrdersByStatusResponse response = (GetOrdersByStatusResponse)SetWaitDown(request, orderConditionEntity.ShopId, 3, _sysShop.Appkey);
-                        hasMoreData = response.more;
+                        hasMoreData = response != null && response.more;
 
                         // An empty result moves on to the next sub-shop without saving anything or
                         // counting a page.
-                        if (response.orders.Count == 0)
+                        if (response != null && response.orders.Count == 0)
                         {
-                            _sysShop.Appkey = asher.AShopId;
                             continue;
                         }
                         else
@@ -509,7 +513,8 @@ namespace jalrero.XPOrderPrint.Service
                                     }
                                     message.SuceesTotal += _currentNum - _falseNum;
                                 }
-                                // Follow-up pages are requested while the platform reports more.
+                                // Follow-up pages are requested while the platform reports more
+                                // and no stop was requested.
                                 // Page i asks for offset i*100, so the second page starts at 100
                                 // and the third at 200. The page size is fixed at 100 to match
                                 // that offset step.
@@ -517,7 +522,7 @@ namespace jalrero.XPOrderPrint.Service
                                 {
 
                                     _page = i + 1;
-                                    if (hasMoreData == false)
+                                    if (hasMoreData == false || !_stopThread)
                                     {
                                         break;
                                     }
@@ -529,14 +534,14 @@ namespace jalrero.XPOrderPrint.Service
                                         request.pagination_offset = (i * 100).ToString();
                                         request.pagination_entries_per_page = "100";
                                     }
-                                    response = (GetOrdersByStatusResponse)SetWaitDown(request, orderConditionEntity.ShopId, 3);
+                                    response = (GetOrdersByStatusResponse)SetWaitDown(request, orderConditionEntity.ShopId, 3, _sysShop.Appkey);
                                     messageTem = new DownloadMessage();
                                     orderCodeList = new List<string>();
                                     _currentNum = 0;
                                     _falseNum = 0;
 
                                     message.IsOk = true;
-                                    if (response.orders != null && response.orders.Count > 0)
+                                    if (response != null && response.orders != null && response.orders.Count > 0)
                                     {
                                         _isStopDown = false;
                                         message.TotalResults += response.orders.Count;
@@ -557,14 +562,14 @@ namespace jalrero.XPOrderPrint.Service
                                         }
                                         message.SuceesTotal += _currentNum - _falseNum;
                                     }
-                                    hasMoreData = response.more;
+                                    hasMoreData = response != null && response.more;
                                 }
-                                // The run is marked finished when the last response was empty, the
-                                // authorisation was refused, or a stop was requested. Marking it
+                                // The run is marked finished when the last response was missing or
+                                // empty, the authorisation was refused, or a stop was requested. Marking it
                                 // finished also switches off the rate-limit pause in SetWaitDown.
                                 // Otherwise only a log line is written and the outcome stays
                                 // successful.
-                                if (DataConvert.ToInt(response.orders.Count) <= 0 ||
+                                if (response == null || response.orders == null || DataConvert.ToInt(response.orders.Count) <= 0 ||
                                     (response.errorResponse != null && response.errorResponse.error_msg.Contains("授权取消或失败")) || _isStopDown)
                                 {
                                     _isStopDown = true;
@@ -577,11 +582,11 @@ namespace jalrero.XPOrderPrint.Service
                                     Log.WriteLog("虾皮下载第" + page + "页下载失败:" + DateTime.Now.ToString() + "原因：" + response.message);
                                 }
                             }
-                            _sysShop.Appkey = asher.AShopId;
                             continue;
                         }
 
                     }
+                    _sysShop.Appkey = shopAppkey;
 
                 }
             }
@@ -590,8 +595,9 @@ namespace jalrero.XPOrderPrint.Service
                 bool hasMoreData = false;
                 // Shops without sub-shops run the same first-page, follow-up-page and finish steps
                 // as each sub-shop above, using the shop's default credentials.
+                request.pagination_offset = "0";
                 GetOrdersByStatusResponse response = (GetOrdersByStatusResponse)SetWaitDown(request, orderConditionEntity.ShopId, 3);
-                hasMoreData = response.more;
+                hasMoreData = response != null && response.more;
                 _page = page; page++;
 
                 if (response == null)
@@ -634,7 +640,7 @@ namespace jalrero.XPOrderPrint.Service
                 {
 
                     _page = i + 1;
-                    if (hasMoreData == false)
+                    if (hasMoreData == false || !_stopThread)
                     {
                         break;
                     }
@@ -650,7 +656,7 @@ namespace jalrero.XPOrderPrint.Service
                     _falseNum = 0;
 
                     message.IsOk = true;
-                    if (response.orders != null && response.orders.Count > 0)
+                    if (response != null && response.orders != null && response.orders.Count > 0)
                     {
                         _isStopDown = false;
                         message.TotalResults += response.orders.Count;
@@ -671,9 +677,9 @@ namespace jalrero.XPOrderPrint.Service
                         }
                         message.SuceesTotal += _currentNum - _falseNum;
                     }
-                    hasMoreData = response.more;
+                    hasMoreData = response != null && response.more;
                 }
-                if (DataConvert.ToInt(response.orders.Count) <= 0 ||
+                if (response == null || response.orders == null || DataConvert.ToInt(response.orders.Count) <= 0 ||
                     (response.errorResponse != null && response.errorResponse.error_msg.Contains("授权取消或失败")) || _isStopDown)
                 {
                     _isStopDown = true;
@@ -706,7 +712,7 @@ namespace jalrero.XPOrderPrint.Service
 
                 // Same 15-day windowing as in the status download, here applied to update time
                 // with pages of 50.
-                while (endTime > startTime)
+                while (endTime > startTime && _stopThread)
                 {
                     //最大可下载时间是15天  如果大于来15天，天数限制为15内 
                     TimeSpan ts = endTime - startTime;
@@ -782,7 +788,7 @@ namespace jalrero.XPOrderPrint.Service
                 }
                 message.SuceesTotal += _currentNum - _falseNum;
             }
-            if (DataConvert.ToInt(response.orders.Count) <= 0 ||
+            if (response == null || response.orders == null || DataConvert.ToInt(response.orders.Count) <= 0 ||
                 (response.errorResponse != null && response.errorResponse.error_msg.Contains("授权取消或失败")) || _isStopDown)
             {
                 _isStopDown = true;
