@@ -122,6 +122,30 @@ namespace jalrero.XPOrderPrint.Tests
             Assert.Equal("http://127.0.0.1/cup.jpg", product.Photo);
         }
 
+        /// <summary>
+        /// 下载订单 of all orders of two states: the second state is asked from its first page, though the first took two pages of 100.
+        /// </summary>
+        [Fact]
+        public void DownloadAll_OfTwoStates_SavesTheSecondStatesOrders_AfterAFirstStateOfTwoPages()
+        {
+            _market.Put("xp", "orders", "[" + string.Join(",", Enumerable.Range(1, 101).Select(n => Order("XP2" + n.ToString("000"), "READY_TO_SHIP", 60))) + "," +
+                Order("XP3001", "SHIPPED", 60) + "]");
+            DownloadOfPDDOrderDetailService service = new DownloadOfPDDOrderDetailService(new DownloadOfPDDOrderDetailDao(),
+                ObjectGetter.GetService<Jalrero.OrderCommon.SmsTmp.IService.ISmsSendMessageService>());
+
+            DownloadMessage message = service.GetOrderTotalResults(new OrderConditionEntity
+            {
+                ShopId = _shopId,
+                StartTime = DateTime.Now.AddDays(-1),
+                EndTime = DateTime.Now.AddMinutes(1),
+                State = "READY_TO_SHIP;SHIPPED",
+                CreateOrUpdate = DbEntity.Enum.DownloadTypeEnum.All.ToString()
+            });
+
+            Assert.True(message.IsOk, message.ErrorMessage);
+            Assert.Equal(2, Saved("XP3001").State);
+        }
+
         private IOrderListPresenter List
         {
             get { return ObjectGetter.GetPresenter<IOrderListPresenter>(); }
