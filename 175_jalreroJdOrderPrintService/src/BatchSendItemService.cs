@@ -22,6 +22,7 @@ namespace jalrero.JdOrderPrint.Service
     {
         int _curIndex = 0;
         bool _inExc = false;
+        bool _finishFired = false;
         int _totalCount = 0;
         int _successCount = 0;  //成功发货
         int _failCount = 0; //失败条数
@@ -81,6 +82,7 @@ namespace jalrero.JdOrderPrint.Service
             _successCount = 0;
             _curIndex = 0;
             _failCount = 0;
+            _finishFired = false;
             listSendState = new List<SendItemStateEntity>();
             // The finish event fires once _curIndex reaches this total, so every order must
             // increase _curIndex exactly once.
@@ -581,31 +583,32 @@ namespace jalrero.JdOrderPrint.Service
                     + " }";
                 updateobj.logisticsGlobalModelList = JsonConvert.SerializeObject(logisticsLists);
                 var resp = ToolServer.JD.Order.OrdersoplogisticsUpdate(updateobj, shop.Id);
-                // A failed logistics update is only logged. The method still returns an empty
-                // message, so the caller marks the order as shipped.
+                // A failed logistics update is logged and returned as an error message, so the
+                // caller does not mark the order as shipped.
                 if (resp == null || resp.returnType == null || !resp.returnType.success)
                 {
                     Log.WriteLog("回传运单号信息失败!" + (resp != null && !string.IsNullOrEmpty(resp.Body) ? resp.Body : "body为空"));
+                    return "回传运单号信息失败!";
                 }
-                // The rewritten history holds two fields per entry (carrier,waybill;). The loop
-                // above skips any entry without exactly three fields, so these entries are not
-                // read back on a later call.
+                // The rewritten history holds three fields per entry (carrier,waybill,scope;), so
+                // the loop above reads these entries back on a later call.
                 StringBuilder sb = new StringBuilder();
                 foreach (var itema in logisticsLists)
                 {
                     foreach (var itemb in itema.logiNoList)
                     {
-                        sb.Append(itema.logiCoprId + "," + itemb + ";");
+                        sb.Append(itema.logiCoprId + "," + itemb + "," + itema.logiScope + ";");
                     }
                 }
                 // If nothing was collected, the old history string is kept.
                 if (sb.Length > 0)
                     order.LogisticsCodeHistory = sb.ToString();
+                return string.Empty;
             }
 
-            // An order that is in neither branch gets an empty message, which callers treat as
-            // success.
-            return string.Empty;
+            // An order that is in neither branch gets an error message, so callers do not mark
+            // it as shipped.
+            return "订单状态不支持发货";
         }
         /// <summary>
         /// This is the shape serialized into logisticsGlobalModelList. The property names become
@@ -712,10 +715,21 @@ namespace jalrero.JdOrderPrint.Service
             if (SendItemProgressChanged != null)
                 SendItemProgressChanged(_curIndex, "共 " + _totalCount + " 条订单待发货,成功发货" + _successCount + "条,失败" + _failCount + "条，剩余 " + (_totalCount - _curIndex) + "条!");
             // Workers that finish together can each reach this check with _curIndex already at the
-            // total, so the finished event may be raised more than once with the same list.
-            if (_curIndex >= _totalCount)
+            // total, so the finished event is raised only by the first of them.
+            if (_curIndex >= _totalCount && MarkFinished())
             {
                 FireUpdateFinishedSafe(listSendState);
+            }
+        }
+
+        private bool MarkFinished()
+        {
+            lock (_lockobj)
+            {
+                if (_finishFired)
+                    return false;
+                _finishFired = true;
+                return true;
             }
         }
 
