@@ -91,6 +91,7 @@ namespace jalrero.RRDOrderPrint.Service
             }
 
             _currentNum = 0;
+            _failCount = 0;
             _stopThread = true;
             _message = new DownloadMessage();
 
@@ -125,9 +126,9 @@ namespace jalrero.RRDOrderPrint.Service
 
             if (_message.IsOk)
             {
-                // On success the ended event reports the total as the success count. On failure it
-                // reports 0.
-                FireDownloadEnded(DataConvert.ToInt(_message.TotalResults), 0);
+                // On success the ended event reports the total less the failed saves as the success
+                // count, and the failed saves as the failure count. On failure it reports 0.
+                FireDownloadEnded(DataConvert.ToInt(_message.TotalResults) - _failCount, _failCount);
             }
             else
             {
@@ -645,7 +646,7 @@ namespace jalrero.RRDOrderPrint.Service
                         }
                         if (order != null)
                         {
-                            SaveOrderDetailByCode(order.Order_Sn, _sysShop.Id, _isCover);
+                            bool suc = SaveOrderDetailByCode(order.Order_Sn, _sysShop.Id, _isCover);
 
                             // _currentNum is shared by all save threads, so the increment and its
                             // progress report run under one lock. The progress event is raised on
@@ -654,8 +655,12 @@ namespace jalrero.RRDOrderPrint.Service
                             lock (_lockobj)
                             {
                                 _currentNum += 1;
+                                if (!suc)
+                                {
+                                    _failCount += 1;
+                                }
                                 //更新进度条
-                                FireProgressChanged(_currentNum, _currentNum, "已下载" + _currentNum + "个订单");
+                                FireProgressChanged(_currentNum, _currentNum - _failCount, "已下载" + _currentNum + "个订单");
                             }
                         }
                     }
