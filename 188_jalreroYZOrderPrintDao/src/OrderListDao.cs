@@ -227,7 +227,7 @@ namespace jalrero.YZOrderPrint.Dao
                     }
                 case 4:
                     {
-                        sbSql.Append(" state = 3 and");
+                        sbSql.Append(" state = 3 and ");
                         break;
                     }
                 case 5:
