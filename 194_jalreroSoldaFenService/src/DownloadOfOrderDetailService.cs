@@ -280,9 +280,9 @@ namespace jalrero.SoldaFen.Service
                     }
                     else
                     {
-                        // Single-code path: the input is passed as-is. It is not trimmed and line
-                        // breaks are not removed here.
-                        bool flag = SaveOrderDetailByCode(orderConditionEntity.OrderCodes, orderConditionEntity.ShopId, true);
+                        // Single-code path: surrounding separators, spaces and line breaks are
+                        // removed before the code is sent.
+                        bool flag = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim().Trim(';').Trim(), orderConditionEntity.ShopId, true);
                         if (flag)
                         {
                             message.TotalResults = 1;
@@ -473,6 +473,10 @@ namespace jalrero.SoldaFen.Service
                 long totalPage = Renrafen.CommonUtil.DataConvert.ToLong((Math.Ceiling((decimal)(totalResult) / request.PageNum)));
                 for (int i = 1; i <= totalPage; i++)
                 {
+                    if (!_stopThread)
+                    {
+                        break;
+                    }
                     int count = 0;
 
                     request.Page = i;
