@@ -303,7 +303,7 @@ namespace jalrero.DYDDOrderPrint.Dao
                     SQLStrBuilder.Append(" state = 3 and ");
                     break;
                 case 4:
-                    SQLStrBuilder.Append(" state = 4 and");
+                    SQLStrBuilder.Append(" state = 4 and ");
                     break;
                 case 5:
                     SQLStrBuilder.Append(" state = 5 and ");
