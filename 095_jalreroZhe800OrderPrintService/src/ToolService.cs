@@ -110,9 +110,10 @@ namespace jalrero.Zhe800OrderPrint.Service
                     value = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        // A null value, or one that cannot be converted to the target type, ends
-                        // up as null; setting that on a value-type property still throws.
-                        valueConvert = Convert.ChangeType(value, desProDic[name].PropertyType);
+                        // Nullable targets are converted to their underlying type. A null value, or
+                        // one that cannot be converted, ends up as null; setting that on a
+                        // value-type property still throws.
+                        valueConvert = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[name].PropertyType) ?? desProDic[name].PropertyType);
                     }
                     catch (Exception e)
                     {
