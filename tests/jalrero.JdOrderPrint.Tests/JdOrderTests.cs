@@ -323,6 +323,39 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 批量发货 of an order JD has finished (交易成功): neither ship call fits its state, so it fails and the tool keeps it 交易成功,
+        /// not 已发货.
+        /// </summary>
+        [Fact]
+        public void ShipOfAFinishedOrderFailsAndKeepsItsState()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("7101", 8001, "FINISHED_L", now, "张三", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                Assert.True(OffThread(() => ObjectGetter.GetService<IDownloadOfOrderDetailService>().Download(new OrderConditionEntity
+                {
+                    ShopId = shopId, State = "WAIT_SELLER_STOCK_OUT,WAIT_GOODS_RECEIVE_CONFIRM", CreateOrUpdate = "Create", StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now
+                })).IsOk);
+                Bill_order order = toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "7101").Single();
+                order.Logisticscompanyid = 10;
+                order.Logisticsno = "SF1007101";
+
+                IBatchSendItemService ship = ObjectGetter.GetService<IBatchSendItemService>();
+                List<SendItemStateEntity> states = null;
+                ship.SendItemFinished += list => states = list;
+                OffThread(() => { ship.SendItem(new List<Bill_order> { order }); while (states == null) { Thread.Sleep(50); } return states; });
+
+                Assert.False(states.Single().Success);
+                Assert.Equal((int)OrderStateEnum.TRADE_FINISHED, toolDb.GetEntityListByWhere<Bill_order>("ordercode={0}", "7101").Single().State);
+            }
+        }
+
+        /// <summary>
         /// 卖家备注 saved in the order detail goes to JD through the note presenter (the stand-in keeps it), and a later download reads
         /// the note back from JD's note query.
         /// </summary>
