@@ -487,8 +487,8 @@ namespace jalrero.OrderPrint.Service
             // When the street address already begins with the district text, it is used as is so
             // the district does not print twice. Otherwise the district is put in front. Example:
             // district "A区" with street "A区1号" prints "A区1号", while street "1号" prints "A区1号".
-            if (firstOrder.Receiverstreetaddress.Contains(firstOrder.Receiverdistrict)
-                && firstOrder.Receiverstreetaddress.IndexOf(firstOrder.Receiverdistrict) == 0)
+            if (firstOrder.Receiverstreetaddress.Contains(firstOrder.Receiverdistrict ?? string.Empty)
+                && firstOrder.Receiverstreetaddress.IndexOf(firstOrder.Receiverdistrict ?? string.Empty) == 0)
             {//收货地址是否包含所在区域信息
                 logisticsPrintRow["receiverAddress"] = firstOrder.Receiverstreetaddress;
             }
