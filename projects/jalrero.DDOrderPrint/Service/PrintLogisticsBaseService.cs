@@ -540,7 +540,7 @@ namespace jalrero.DDOrderPrint.Service
             // The district is put in front of the street address only when the address does not
             // already contain it, which avoids printing it twice. This throws if the street
             // address or the district is null.
-            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict))
+            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
             {
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;
             }
