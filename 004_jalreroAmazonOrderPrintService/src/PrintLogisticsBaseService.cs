@@ -417,7 +417,7 @@ namespace jalrero.AmazonOrderPrint.Service
             Bill_order order = orderList[0];
             logisticsPrintRow["billId"] = order.Id;
             logisticsPrintRow["receiverName"] = order.Receivername;
-            if(order.Receiverstreetaddress.Contains(order.Receiverdistrict))
+            if(order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
             { logisticsPrintRow["receiverAddress"] =  order.Receiverstreetaddress; }
             else
             { logisticsPrintRow["receiverAddress"] = order.Receiverdistrict + order.Receiverstreetaddress; }
