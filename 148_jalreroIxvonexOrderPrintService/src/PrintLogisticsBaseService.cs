@@ -473,7 +473,7 @@ namespace jalrero.IxvonexOrderPrint.Service
             logisticsPrintRow["receiverName"] = orders.Receivername;
             // The district text is put in front of the street address only when the address does
             // not already contain it, so it is not printed twice.
-            if (orders.Receiverstreetaddress.Contains(orders.Receiverdistrict))
+            if (orders.Receiverstreetaddress.Contains(orders.Receiverdistrict ?? string.Empty))
             {
                 logisticsPrintRow["receiverAddress"] = orders.Receiverstreetaddress;
             }
