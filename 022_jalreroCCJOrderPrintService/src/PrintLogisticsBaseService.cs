@@ -399,7 +399,7 @@ namespace jalrero.CCJOrderPrint.Service
             //收件人名称
             logisticsPrintRow["receiverName"] = order.Receivername;
             //收件人地址
-            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict))
+            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
             {
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;
             }
