@@ -535,7 +535,7 @@ namespace jalrero.DDDDOrderPrint.Service
             logisticsPrintRow["receiverName"] = order.Receivername;
             // The district is prefixed only when the street address does not already contain it,
             // to avoid printing it twice. This needs both values non-null.
-            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict))
+            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
             {
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;
             }
