@@ -41,7 +41,7 @@ namespace KSSDK.Common
 			}
 			else if (value is double?)
 			{
-				_value = (value as double?).Value.ToString();
+				_value = (value as double?).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 			else if (value is bool?)
 			{
