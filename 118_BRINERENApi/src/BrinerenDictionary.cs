@@ -43,7 +43,7 @@ namespace BRINEREN.Api
             else if (value is long?)
                 valueStr = ((long?)value).Value.ToString();
             else if(value is double?)
-                valueStr = ((double?)value).Value.ToString();
+                valueStr = ((double?)value).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             else if (value is bool?)
                 valueStr = ((bool?)value).Value.ToString().ToLower();
             else
