@@ -65,7 +65,7 @@ namespace ELMSDK.Common
             }
             else if (value is double?)
             {
-                setVal = (value as double?).Value.ToString();
+                setVal = (value as double?).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value is bool?)
             {
