@@ -45,7 +45,7 @@ namespace ShopeeSDK
             }
             else if (value is Double?)
             {
-                Add(key, ((Double?)value).Value.ToString());
+                Add(key, ((Double?)value).Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             else if (value is Boolean?)
             {
