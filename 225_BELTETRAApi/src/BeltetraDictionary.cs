@@ -44,7 +44,7 @@ namespace BELTETRA.Api
             else if (value is Nullable<long>)
                 newValue = ((Nullable<long>)value).Value.ToString();
             else if (value is Nullable<double>)
-                newValue = ((Nullable<double>)value).Value.ToString();
+                newValue = ((Nullable<double>)value).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             else if (value is Nullable<Boolean>)
                 newValue = ((Nullable<Boolean>)value).Value.ToString().ToLower();
             else
