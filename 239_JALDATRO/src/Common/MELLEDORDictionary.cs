@@ -37,7 +37,7 @@ namespace JALDATRO.Common
             else if (value is long?)
                 valueStr = ((long?)value).Value.ToString();
             else if (value is double?)
-                valueStr = ((double?)value).Value.ToString();
+                valueStr = ((double?)value).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             else if (value is Boolean?)
                 valueStr = ((Boolean?)value).Value.ToString().ToLower();
             else
