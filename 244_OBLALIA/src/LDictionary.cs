@@ -50,8 +50,7 @@ namespace OBLALIA
             }
             else if (value is double?)
             {
-                // ToString uses the current culture, so the decimal separator may be a comma.
-                _value = (value as double?).Value.ToString();
+                _value = (value as double?).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value is bool?)
             {
