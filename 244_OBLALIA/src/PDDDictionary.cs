@@ -51,9 +51,7 @@ namespace OBLALIA
             }
             else if (value is double?)
             {
-                // Uses the current culture, so some locales produce a comma as the decimal
-                // separator.
-                _value = (value as double?).Value.ToString();
+                _value = (value as double?).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value is bool?)
             {
