@@ -51,9 +51,7 @@ namespace CaldeRel
             }
             else if (value is Double?)
             {
-                // Double.ToString follows the current culture, so the decimal separator may be a
-                // comma.
-                finalValue = (value as double?).Value.ToString();
+                finalValue = (value as double?).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value is bool?)
             {
