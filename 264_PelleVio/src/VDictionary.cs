@@ -60,8 +60,7 @@ namespace PelleVio
             }
             else if (value is double?) // 双精度
             {
-                // Uses the current culture, so the decimal separator follows the thread culture.
-                strValue = ((double?)value).Value.ToString();
+                strValue = ((double?)value).Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value is bool?) //布尔型
             {
