@@ -37,20 +37,23 @@ namespace OBLALIA.Parser
             XmlSerializer parser = null;
             // The cache key is only the type's full name, so the root name seen on the first call
             // for a type is kept for every later call.
-            bool found = parsers.TryGetValue(key, out parser);
-            if (!found || parser == null)
+            lock (parsers)
             {
-                XmlAttributes xmlAttributes = new XmlAttributes();
-                // Overrides the XML root name so the reply's root element need not match the class
-                // name.
-                xmlAttributes.XmlRoot = new XmlRootAttribute(root);
+                bool found = parsers.TryGetValue(key, out parser);
+                if (!found || parser == null)
+                {
+                    XmlAttributes xmlAttributes = new XmlAttributes();
+                    // Overrides the XML root name so the reply's root element need not match the class
+                    // name.
+                    xmlAttributes.XmlRoot = new XmlRootAttribute(root);
 
-                XmlAttributeOverrides xmlAttributeOverrides = new XmlAttributeOverrides();
-                xmlAttributeOverrides.Add(type, xmlAttributes);
+                    XmlAttributeOverrides xmlAttributeOverrides = new XmlAttributeOverrides();
+                    xmlAttributeOverrides.Add(type, xmlAttributes);
 
-                parser = new XmlSerializer(type, xmlAttributeOverrides);
+                    parser = new XmlSerializer(type, xmlAttributeOverrides);
 
-                parsers[key] = parser;
+                    parsers[key] = parser;
+                }
             }
             object responseObject = null;
 
