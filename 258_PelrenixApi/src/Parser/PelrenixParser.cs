@@ -23,18 +23,21 @@ namespace Pelrenix.Api.Parser
             string fullName = type.FullName;
 
             XmlSerializer serializer = null;
-            bool blFindSerializer = parsers.TryGetValue(fullName, out serializer);
-            if (!blFindSerializer || serializer == null)
+            lock (parsers)
             {
-                XmlAttributes tmpAttributes = new XmlAttributes();
-                tmpAttributes.XmlRoot = new XmlRootAttribute(rootElement);
+                bool blFindSerializer = parsers.TryGetValue(fullName, out serializer);
+                if (!blFindSerializer || serializer == null)
+                {
+                    XmlAttributes tmpAttributes = new XmlAttributes();
+                    tmpAttributes.XmlRoot = new XmlRootAttribute(rootElement);
 
-                XmlAttributeOverrides tmpOverrides = new XmlAttributeOverrides();
-                tmpOverrides.Add(type, tmpAttributes);
+                    XmlAttributeOverrides tmpOverrides = new XmlAttributeOverrides();
+                    tmpOverrides.Add(type, tmpAttributes);
 
-                serializer = new XmlSerializer(type, tmpOverrides);
+                    serializer = new XmlSerializer(type, tmpOverrides);
 
-                parsers[fullName] = serializer;
+                    parsers[fullName] = serializer;
+                }
             }
           
             object obj = null;
