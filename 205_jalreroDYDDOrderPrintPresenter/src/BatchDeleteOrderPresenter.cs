@@ -91,6 +91,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
 
         public void Dispose()
         {
+            if (_deleteOrderView == null)
+                return;
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;
