@@ -2202,9 +2202,9 @@ namespace jalrero.WeldeNo.Presenter
             }
         }
         /// <summary>
-        /// Progress-bar callback. parms[0] must be the order list. Errors are logged and swallowed,
-        /// so the result always holds two items: the message, empty if there was none, and the
-        /// orders to refresh.
+        /// Progress-bar callback. parms[0] must be the order list. Errors are logged and returned
+        /// as the message, so the result always holds two items: the message, empty if there was
+        /// none, and the orders to refresh.
         /// </summary>
         public object[] CancelDYWaybill(params object[] parms)
         {
@@ -2218,6 +2218,7 @@ namespace jalrero.WeldeNo.Presenter
             catch (Exception er)
             {
                 Log.WriteLog("回收抖音电子面单号报错：" + er);
+                errorMessage = "取消电子面单失败：" + er.Message;
             }
             return new object[] { errorMessage, needRefresh };
         }
