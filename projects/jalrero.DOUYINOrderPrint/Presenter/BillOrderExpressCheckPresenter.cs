@@ -176,7 +176,7 @@ namespace jalrero.DOUYINOrderPrint.Presenter
                 {
                     //判断发货状态
                     SendItemStateEntity sendSate = listSendState == null ? null : listSendState.Find(p => { return p.orderId == order.Id; });
-                    if (sendSate != null && sendSate.Success == false)
+                    if (sendSate == null || sendSate.Success == false)
                     {
                         continue;
                     }
