@@ -979,7 +979,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 {
                     appKey = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsAccount" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
                     password = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsPassword" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
-                    accountCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsCustomerCode" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsCustomerCode", "").PadLeft(2, '0'), "");
+                    accountCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsCustomerCode" + ToolServer.ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
                 }
             }
             else if (kdName == "百世供应链")
