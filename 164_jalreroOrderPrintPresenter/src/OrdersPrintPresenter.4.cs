@@ -115,7 +115,7 @@ namespace jalrero.OrderPrint.Presenter
                 {
                     userName = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsAccount" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
                     password = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsPassword" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
-                    customerCode = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsCustomerCode", "").PadLeft(2, '0'), "");
+                    customerCode = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
                 }
             }
             else if (kdName == "百世供应链")
