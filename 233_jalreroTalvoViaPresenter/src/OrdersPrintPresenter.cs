@@ -1913,7 +1913,7 @@ namespace jalrero.TalvoVia.Presenter
                 {
                     shshCode = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsAccount" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
                     shshCode2 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsPassword" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
-                    shshCode3 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsCustomerCode", "").PadLeft(2, '0'), "");
+                    shshCode3 = ConfigData.GetUserConfig("AppConfig", "kdInfo", "bsCustomerCode" + ConfigData.GetUserConfig("AppConfig", "kdDefaultInfo", "bsAccount", "").PadLeft(2, '0'), "");
                 }
             }
             else if (kdName == "百世供应链")
