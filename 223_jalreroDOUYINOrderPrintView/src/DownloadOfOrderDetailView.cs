@@ -637,6 +637,7 @@ namespace jalrero.DOUYINOrderPrint.View
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                _isChangePage = false;
                 if (!(ex is System.Threading.ThreadAbortException) && !this.IsDisposed)
                 {
                     this.BeginInvoke(new MethodInvoker(delegate
@@ -658,7 +659,7 @@ namespace jalrero.DOUYINOrderPrint.View
         private void Download(int shopId, out int successCount, out int totalCount)
         {
             // Tab switching is blocked for the duration of this download and released after the
-            // presenter call returns. If the call throws, the flag stays set.
+            // presenter call returns, or by ChooseShop when the call throws.
             _isChangePage = true;
             OrderConditionEntity entity = null;
 
