@@ -683,8 +683,8 @@ namespace jalrero.DOUYINOrderPrint.View
         private void LoadProductList(IList<Bill_orderProduct> orderProductList, int shopId, Bill_order order)
         {
             int addIndex = -1;
-            // Any downloads still pending from a previous order can complete after this clear and
-            // target row indexes of the new list.
+            // Downloads still pending from a previous order carry their own row, which leaves the
+            // grid with this clear, so they fill no row of the new list.
             dgvOrderProduct.Rows.Clear();
             foreach (Bill_orderProduct product in orderProductList)
             {
