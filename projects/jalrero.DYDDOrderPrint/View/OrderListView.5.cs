@@ -225,8 +225,8 @@ namespace jalrero.DYDDOrderPrint.View
         /// </summary>
         private void tsdPrintLogistics_Click(object sender, EventArgs e)
         {
-            // _isPringRefund is reset here because the plain print handler leaves it unchanged. A
-            // plain print run right after a refund print would still skip the after-sale step.
+            // _isPringRefund is reset here so that a previous refund print does not carry over
+            // and skip the after-sale step.
             _IsPrintDZMD = true;
 
             _isPringRefund = false;
@@ -242,9 +242,10 @@ namespace jalrero.DYDDOrderPrint.View
         /// </summary>
         private void tsPrintLogistics_Click(object sender, EventArgs e)
         {
-            // This does not touch _isPringRefund, so whatever value the previous print left behind
-            // is kept.
+            // _isPringRefund is reset so that a previous refund print does not carry over.
             _IsPrintDZMD = true;
+
+            _isPringRefund = false;
 
             BatchPrintLogistics();
 
