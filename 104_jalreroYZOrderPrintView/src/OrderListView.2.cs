@@ -453,6 +453,7 @@ namespace jalrero.YZOrderPrint.View
         /// <param name="e"></param>
         private void tsPrintLogistics_Click(object sender, EventArgs e)
         {
+            _isPringRefund = false;
             BatchPrintLogistics();
         }
 
