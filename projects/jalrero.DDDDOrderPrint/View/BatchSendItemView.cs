@@ -648,10 +648,10 @@ namespace jalrero.DDDDOrderPrint.View
                 }
 
                 // Auto-send runs only when at least one added order is in state 1. The call passes
-                // listOrder, the full lookup result.
+                // listSend, the newly added orders in state 1.
                 if (chkSend.Checked&&listSend.Count>0)
                 {
-                    Presenter.SendItem(listOrder);
+                    Presenter.SendItem(listSend);
                 }
                 
 
