@@ -111,6 +111,40 @@ namespace jalrero.DYDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// 下载失败订单 of a code the platform still lacks, then 开始下载 of another typed code: the start downloads the typed code,
+        /// not the failed one again.
+        /// </summary>
+        [Fact]
+        public void DownloadByCode_AfterTheFailedOrdersRetry_StartTakesTheTypedCode()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("douyin", "shops", Shops);
+                market.Put("douyin", "distr_orders", "[" + Order("5010", 1, 1765000000) + "]");
+                site.Db.ExecuteNonQuery("insert into bill_MallMaskShop (shopId, mallMaskId, mallMaskName) values (" + site.ShopId + ", '7001', '抖店甲')");
+                IPresenter.IDownloadOfOrderDetailPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IDownloadOfOrderDetailPresenter>();
+                View.DownloadOfOrderDetailView view = presenter.View;
+                view.InitialView(ObjectGetter.GetService<IDownloadOfOrderDetailService>().GetShop(), presenter.OrderConditionPrensernter.DisplayDistrView, site.ShopId, null);
+                view.InitOrderCodes("5009", false);
+                System.Windows.Forms.Button retry = (System.Windows.Forms.Button)view.Controls.Find("btnDownFailOrder", true).Single();
+                System.Reflection.FieldInfo thread = typeof(View.DownloadOfOrderDetailView).GetField("thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Func<bool> ended = () => !((Thread)thread.GetValue(view)).IsAlive;
+                view.Show();
+                Pump(ended);
+                retry.PerformClick();
+                Pump(ended);
+
+                view.Controls.Find("txtOrderCodesByDistrOrder", true).Single().Text = "5010";
+                ((System.Windows.Forms.Button)view.Controls.Find("btnStart", true).Single()).PerformClick();
+                Pump(ended);
+                view.Close();
+
+                Assert.Equal("5010", site.Db.GetEntityListByWhere<Bill_order>("1=1").Single().Ordercode);
+            }
+        }
+
+        /// <summary>
         /// A dialog's download runs on its own thread: its messages are pumped until it is done, for at most 20 s.
         /// </summary>
         private static void Pump(Func<bool> done)
