@@ -227,5 +227,53 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 Assert.Equal(new[] { "2025-12-06 18:00:00 快件到达杭州转运中心", "2025-12-06 09:00:00 快件已揽收" }, found.Single().MessageList);
             }
         }
+
+        /// <summary>
+        /// Both orders of the list chosen, 保存 of the detail pane: the pane's order is saved under its own id, so each order keeps its receiver.
+        /// </summary>
+        [Fact]
+        public void SaveDetail_WithBothOrdersChosen_SavesThePanesOrderUnderItsOwnId()
+        {
+            using (ToolSite site = new ToolSite())
+            using (MarketSite market = new MarketSite())
+            {
+                // the tool's database and modules as the list's start needs them (as in the pre-ship check above)
+                string folder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location)), "DYXDORDER");
+                Directory.CreateDirectory(Path.Combine(folder, "DB"));
+                try
+                {
+                    CommonData.Initial(new View.ToolView { Code = "DYXDORDER" }, "Data source=" + Path.Combine(folder, "DB", "nsdata.sdf"));
+                    Session db = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+                    foreach (string script in new[] { "douyinorder.sql", "dzmdinfo.sql", "logisticstmp.sql", "deliverytmp.sql", "smstmp.sql", "subplatformmodule.sql" })
+                    {
+                        Jalrero.OrderCommon.Common.ModuleTables.Apply(db, typeof(View.ToolView).Assembly, script);
+                    }
+                    foreach (string module in new[] { "Common", "PrintInfo", "SmsTmp", "DeliveryTmp", "SubPlatformModule", "LogisticsTmp", "DzmdInfo" })
+                    {
+                        ContainerBuilderFactory.GetContainerBuilderFromAssebly(ToolSite.BoundModule("Jalrero.OrderCommon." + module)).Build(ObjectGetter.Container);
+                    }
+                    typeof(Jalrero.OrderCommon.Common.CommonData).Assembly.GetType("Jalrero.OrderCommon.Common.UpdateDbSql").GetMethod("UpdataDBStructure").Invoke(null, new object[] { db });
+                    DownloadTwo(site, market, db);
+                    IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                    presenter.Start();
+                    View.OrderListView list = ((View.OrderListAndDetailView)presenter.GetType().GetProperty("View", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter)).GetOrderListView();
+                    ((Timer)Field(list, "_timerStartPreferential")).Stop();
+                    // the first row clicked, then both chosen
+                    list.dgvOrderList.CurrentCell = list.dgvOrderList.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    list.dgvOrderList.SelectAll();
+                    Func<string[]> receivers = () => db.GetEntityListByWhere<Bill_order>("1=1 order by id").Select(o => o.Ordercode + " " + o.Receivername + " " + o.EncryptReceiverName).ToArray();
+                    string[] before = receivers();
+
+                    UseDialogs(form => { form.Close(); return true; }, () => Click(list, "btnSave_Click"));
+
+                    Assert.Equal(before, receivers());
+                }
+                finally
+                {
+                    System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
     }
 }
