@@ -299,7 +299,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId)
         {
             ordersPrintPresenter.StartBatchEditView(_billOrderList);
-            ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSingle, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId);
+            ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId);
         }
         /// <summary>
         /// 获取订单
