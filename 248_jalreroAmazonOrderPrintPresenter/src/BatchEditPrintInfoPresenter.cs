@@ -285,9 +285,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
         public void LogisticsPrintedDzmd(IList<Bill_order> _billOrderList, bool isUnite, bool isSF, bool isCaiNiaoPrint, bool isView, bool isSingle, bool isLogisticsAndDelivery, int sysId)
         {
             ordersPrintPresenter.StartBatchEditView(_billOrderList);
-            // isSingle is passed where isSF sits in this method's own signature, so isSF does not
-            // reach the print presenter.
-            ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSingle, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId);
+            ordersPrintPresenter.LogisticsPrintedDzmd(_billOrderList, isUnite, isSF, isCaiNiaoPrint, isView, isSingle, isLogisticsAndDelivery, sysId);
         }
 
         public IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes)
