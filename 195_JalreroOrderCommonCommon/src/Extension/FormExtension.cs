@@ -38,16 +38,16 @@ namespace Jalrero.OrderCommon.Common.Extension
         /// <returns></returns>
         public static IEnumerable<T> GetAllControls<T>(this T control, Func<Control, bool> filter) where T : Control
         {
-            foreach (T c in control.Controls)
+            foreach (Control c in control.Controls)
             {
                 if (c.Controls.Count > 0)
                 {
-                    foreach (T item in c.GetAllControls(filter))
+                    foreach (Control item in c.GetAllControls(filter))
                     {
-                        yield return item;
+                        if (item is T) yield return (T)item;
                     }
                 }
-                if (filter(c)) yield return c;
+                if (c is T && filter(c)) yield return (T)c;
             }
         }
 
@@ -56,7 +56,7 @@ namespace Jalrero.OrderCommon.Common.Extension
 
         public static T ReverseEnabled<T>(this T control) where T:Control
         {
-            foreach (T c in control.Controls)
+            foreach (Control c in control.Controls)
             {
                 if (c.Controls.Count > 0)
                 {
