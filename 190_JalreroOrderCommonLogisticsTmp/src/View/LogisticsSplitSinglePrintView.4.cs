@@ -108,15 +108,15 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 var ascpReceiverDecryptInfo = response.Responses[0].Result.ascpReceiverDecryptInfo;
                 if (ascpReceiverDecryptInfo != null)
                 {
-                    // Success is set as soon as decrypt info comes back, before the daily-quota
-                    // check below.
-                    IsSuccess = true;
+                    // Success is set only when the daily quota still allows a decrypt and the
+                    // receiver fields are written.
                     if (ascpReceiverDecryptInfo.remainInvokeDayCount == 0)
                     {
                         ErrorMsg = "当日解密次数已用完";
                     }
                     else
                     {
+                        IsSuccess = true;
                         order.Receivername = ascpReceiverDecryptInfo.AscpTradeContact.name;
                         // Phone and mobile are given the same value: the mobile number when
                         // present, otherwise the landline.
@@ -509,6 +509,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                         errorMsg = errorMsg + decryptinfo.bizId + ",";
                         // A failed address is logged but does not stop the scan; the other orders
                         // are still processed.
+                        orderDecrypt.IsDecrypt = false;
                         Log.WriteLog("订单编号：" + decryptinfo.bizId + ",地址解密失败：" + decryptinfo.errorMsg);
                     }
                     else
@@ -549,20 +550,20 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 foreach (KeyValuePair<int, IList<Bill_orders>> item in dicList)
                 {
                     string msg = string.Empty;
-                    // Decrypts in three passes: name, then phone, then address. A later pass runs
-                    // only if every earlier pass succeeded.
-                    bool isSucess = GetBatchDecryptDataForDY(item.Value, "name", ref msg);
-                    if (isSucess)
+                    // Decrypts in three passes: name, then phone, then address. Every pass runs,
+                    // and an order that fails any pass is dropped.
+                    List<Bill_orders> failList = new List<Bill_orders>();
+                    foreach (string type in new string[] { "name", "phone", "address" })
                     {
-                        isSucess = GetBatchDecryptDataForDY(item.Value, "phone", ref msg);
-                        if (isSucess)
+                        if (!GetBatchDecryptDataForDY(item.Value, type, ref msg))
                         {
-                            isSucess = GetBatchDecryptDataForDY(item.Value, "address", ref msg);
+                            Log.WriteLog("解密失败!" + msg);
                         }
+                        failList.AddRange(item.Value.Where(o => !o.IsDecrypt));
                     }
-                    if (!isSucess)
+                    foreach (Bill_orders failOrder in failList)
                     {
-                        Log.WriteLog("解密失败!" + msg);
+                        failOrder.IsDecrypt = false;
                     }
 
                     foreach (Bill_orders order in item.Value)
