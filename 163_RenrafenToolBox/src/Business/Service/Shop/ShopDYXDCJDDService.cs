@@ -375,8 +375,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
         {
             string time = timeStamp.Replace("/Date", "").Replace("(", "").Replace(")", "");
 
-            // The input must contain '+', or IndexOf returns -1 and Substring throws.
-            long unixTimeStamp = Convert.ToInt64(time.Substring(0, time.IndexOf("+")));
+            // Any '+' or '-' offset after the milliseconds is dropped.
+            int offsetIndex = time.IndexOfAny(new[] { '+', '-' }, Math.Min(1, time.Length));
+            long unixTimeStamp = Convert.ToInt64(offsetIndex < 0 ? time : time.Substring(0, offsetIndex));
 
             //获取UTC（本初子午线时间）时间
             long LongTime = new DateTime(1970, 1, 1).Ticks + unixTimeStamp * 10000L + TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours * 3600 * 10000000L;
