@@ -378,8 +378,9 @@ namespace Renrafen.ToolBox.Business.Service.Shop
         {
             string time = timeStamp.Replace("/Date", "").Replace("(", "").Replace(")", "");
 
-            // Input without '+' makes Substring throw.
-            long unixTimeStamp = Convert.ToInt64(time.Substring(0, time.IndexOf("+")));
+            // Any '+' or '-' offset after the milliseconds is dropped.
+            int offsetIndex = time.IndexOfAny(new[] { '+', '-' }, Math.Min(1, time.Length));
+            long unixTimeStamp = Convert.ToInt64(offsetIndex < 0 ? time : time.Substring(0, offsetIndex));
 
             //获取UTC（本初子午线时间）时间
             long LongTime = new DateTime(1970, 1, 1).Ticks + unixTimeStamp * 10000L + TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours * 3600 * 10000000L;
