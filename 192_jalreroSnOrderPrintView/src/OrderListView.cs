@@ -105,8 +105,8 @@ namespace jalrero.SnOrderPrint.View
                 btnShowName.Tag = orderAndProductDetailEntity.billOrder;
                 btnShowAdress.Tag = orderAndProductDetailEntity.billOrder;
                 // Only the first character of the buyer name is kept. A null or empty Buyername
-                // throws here, and any controls filled below this point are left as they were.
-                this.txtReceiver.Text = orderAndProductDetailEntity.billOrder.Buyername.Substring(0, 1) + "**";
+                // shows as blank.
+                this.txtReceiver.Text = string.IsNullOrEmpty(orderAndProductDetailEntity.billOrder.Buyername) ? "" : orderAndProductDetailEntity.billOrder.Buyername.Substring(0, 1) + "**";
                 string strMobile = orderAndProductDetailEntity.billOrder.Receivermobile;
                 //替换手机号
                 if (!string.IsNullOrEmpty(strMobile))
