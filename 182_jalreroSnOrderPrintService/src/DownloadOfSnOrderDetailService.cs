@@ -319,6 +319,10 @@ namespace jalrero.SnOrderPrint.Service
                     {
                         this.SaveOrderDetail(message, request, orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
                     }
+                    if (!message.IsOk)
+                    {
+                        break;
+                    }
                     // The next window starts exactly at the previous end, so the boundary second
                     // is requested twice.
                     startTime = sEndTime;
@@ -634,7 +638,6 @@ namespace jalrero.SnOrderPrint.Service
                     ewh.Set();
                 }
             }
-            DataTable districtIdAndCompanyId = _downloadOfSnOrderDetailDao.GetDistrictIdAndCompanyId();
             Dictionary<EventWaitHandle, IList<OrderQuery>> dicewhorders = (Dictionary<EventWaitHandle, IList<OrderQuery>>)dicEwhorder;
             foreach (
                 KeyValuePair<EventWaitHandle, IList<OrderQuery>> kv in dicewhorders)
@@ -642,6 +645,7 @@ namespace jalrero.SnOrderPrint.Service
                 IList<OrderQuery> tradeFullInfos = kv.Value;
                 try
                 {
+                    DataTable districtIdAndCompanyId = _downloadOfSnOrderDetailDao.GetDistrictIdAndCompanyId();
                     foreach (var item in tradeFullInfos)
                     {
                         // Stop clears _stopThread, and this check ends a running thread before its
