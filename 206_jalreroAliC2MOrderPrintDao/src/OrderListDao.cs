@@ -546,9 +546,10 @@ namespace jalrero.AliC2MOrderPrint.Dao
                             provinceString += "'" + SqlEscape(item) + "',";
                         }
                     }
-                    // provinceString is not cleared between entries. When both keys are present,
-                    // the second list also holds the first list's ids.
+                    // provinceString is cleared after each entry, so each list holds only its own
+                    // ids.
                     addressWhere += "(" + provinceString.Trim(new char[] { ',' }) + ") ";
+                    provinceString = string.Empty;
                 }
             }
             billOrderWhere += addressWhere;
@@ -707,7 +708,10 @@ namespace jalrero.AliC2MOrderPrint.Dao
                     billOrderCountSql += " state = 5 and ";
                     break;
                 case 4:
-                    billOrderCountSql += " state = 3 and";
+                    billOrderCountSql += " state = 3 and (appraiseState = 0 or appraiseState = 1) and ";
+                    break;
+                case 6:
+                    billOrderCountSql += " state = 6 and ";
                     break;
                 case 7:
                     billOrderCountSql += " state = 7 and ";
@@ -868,7 +872,7 @@ namespace jalrero.AliC2MOrderPrint.Dao
                     }
                     codesString = codesString.Trim(new char[] { ',' });
                     //根据订单号，产品编号，或订单编号进行查询
-                    billOrderCountSql += ("(orderCode in (" + codesString + ") or Outercode in(" + codesString + ") or logisticsNo in (" + codesString + ") or receiverMobile in(" + codesString + ") )and  ");
+                    billOrderCountSql += ("(orderCode in (" + codesString + ") or Outercode in(" + codesString + ") or logisticsNo in (" + codesString + ") )and  ");
                 }
             }
 
@@ -951,6 +955,7 @@ namespace jalrero.AliC2MOrderPrint.Dao
                         }
                     }
                     addressWhere += "(" + provinceString.Trim(new char[] { ',' }) + ") ";
+                    provinceString = string.Empty;
                 }
             }
             billOrderCountSql += addressWhere;
@@ -1154,8 +1159,11 @@ namespace jalrero.AliC2MOrderPrint.Dao
                 // The first character of the name picks candidate orders, and the platform then
                 // resolves exact order codes. Without a platform match a plain LIKE on the full
                 // name is used.
-                IList<Bill_order> orderlist = Session.GetEntityListByWhere<Bill_order>(" receiverName like '%" + SqlEscape(highSearchCondition.receiverName.Substring(0, 1)) + "%' ", null);
-                whereOrderCode = GetOrdeerCode(orderlist, highSearchCondition.receiverName);
+                if (IsHanZi(highSearchCondition.receiverName))
+                {
+                    IList<Bill_order> orderlist = Session.GetEntityListByWhere<Bill_order>(" receiverName like '%" + SqlEscape(highSearchCondition.receiverName.Substring(0, 1)) + "%' ", null);
+                    whereOrderCode = GetOrdeerCode(orderlist, highSearchCondition.receiverName);
+                }
                 if (!string.IsNullOrEmpty(whereOrderCode))
                 {
                     whereSql += (whereOrderCode + " and ");
@@ -2106,6 +2114,7 @@ namespace jalrero.AliC2MOrderPrint.Dao
             DalreTro.Response.C2M.ixvonexAscpSoldOrderIdGetListResponse soldOrderIdGetListResponse = null;
             foreach (int shopId in shopIdList)
             {
+                soldOrderIdGetListRequest.pageNo = 1;
                 try
                 {
                     soldOrderIdGetListResponse = Renrafen.ToolBox.Tool.ToolServer.C2M.Order.IxvonexAscpSoldOrderIdGetList(soldOrderIdGetListRequest, shopId);
@@ -2128,8 +2137,8 @@ namespace jalrero.AliC2MOrderPrint.Dao
                         {
                             break;
                         }
-                        // The request object is shared across shops, so pageNo carries over from
-                        // one shop to the next and is never reset to 1.
+                        // The request object is shared across shops, and pageNo is reset to 1
+                        // for each shop.
                         soldOrderIdGetListRequest.pageNo = soldOrderIdGetListRequest.pageNo + 1;
                         soldOrderIdGetListResponse = Renrafen.ToolBox.Tool.ToolServer.C2M.Order.IxvonexAscpSoldOrderIdGetList(soldOrderIdGetListRequest, shopId);
                     }
