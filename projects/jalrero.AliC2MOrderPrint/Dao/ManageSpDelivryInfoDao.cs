@@ -49,7 +49,7 @@ namespace jalrero.AliC2MOrderPrint.Dao
                 {
                     // A buyer with no saved contact for this bill type is added as an unsaved
                     // placeholder. Its id is unset and it has no mobile or name.
-                    var delivery = Session.GetFristEntityByWhere<Bill_deliveryAddress>("contact='" + EscapeSql(item.Buyernick) + "' and synchState=" + item.Billtype);
+                    var delivery = Session.GetFristEntityByWhere<Bill_deliveryAddress>("contact='" + EscapeSql(item.Buyernick) + "' and synchState=" + item.Billtype + " and shopid=" + item.Shopid);
                     if(delivery==null)
                     {
                         delivery = new Bill_deliveryAddress();
