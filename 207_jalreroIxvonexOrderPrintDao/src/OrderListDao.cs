@@ -419,7 +419,7 @@ namespace jalrero.IxvonexOrderPrint.Dao
             }
             else if (searchCondition.unite == 4)
             {
-                sqlStr.Append(" and buyerMessage='' or buyerMessage=null ");
+                sqlStr.Append(" and (buyerMessage='' or buyerMessage is null) ");
             }
             // 商品件数
             else if (searchCondition.unite == 5)
@@ -866,9 +866,9 @@ namespace jalrero.IxvonexOrderPrint.Dao
                         sqlStr += " receiverDistrict like '%" + SqlText(str) + "%' or ";
                     }
                 }
-                sqlStr = sqlStr.Trim();
-                sqlStr = sqlStr.Trim(new char[] { 'r' });
-                sqlStr = sqlStr.Trim(new char[] { 'o' });
+                sqlStr = sqlStr.TrimEnd();
+                sqlStr = sqlStr.TrimEnd(new char[] { 'r' });
+                sqlStr = sqlStr.TrimEnd(new char[] { 'o' });
                 sqlStr += ") and";
             }
             sqlStr += " (isDelete = 0 or isDelete = 1)";
