@@ -260,7 +260,7 @@ namespace jalrero.PelvaRix.Dao
                     whereString += " state = 3 and ";
                     break;
                 case (int)Globals.OrderState.SendFailure:
-                    whereString += " state = 4 and";
+                    whereString += " state = 4 and ";
                     break;
                 case (int)Globals.OrderState.RefundSuccess:
                     whereString += " (Refundstate <> -1 and Refundstate<>6) and ";
@@ -910,7 +910,7 @@ namespace jalrero.PelvaRix.Dao
                     whereString += " state = 5 and ";
                     break;
                 case (int)Globals.OrderState.SendFailure:
-                    whereString += " state = 3 and";
+                    whereString += " state = 3 and ";
                     break;
                 case (int)Globals.OrderState.RefundSuccess:
                     whereString += " (Refundstate <> -1 and Refundstate<>6) and ";
