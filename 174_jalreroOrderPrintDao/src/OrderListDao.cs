@@ -1302,7 +1302,7 @@ namespace jalrero.OrderPrint.Dao
                     break;
                 //待评价
                 case 4:
-                    sqlStr += " state = 3 and";
+                    sqlStr += " state = 3 and ";
                     break;
                 case 7:
                     sqlStr += " state = 7 and ";
