@@ -100,7 +100,7 @@ namespace jalrero.DYDDOrderPrint.Dao
             }
             catch (Exception ex)
             {
-                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
+                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
                 // The table is emptied before reinsertion, so the inserts below must succeed for
                 // the chosen fields to survive.
                 string sql = "delete from bill_exportField";
@@ -527,7 +527,7 @@ namespace jalrero.DYDDOrderPrint.Dao
             }
             catch (Exception ex)
             {
-                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
+                chooseFieldList = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0], new String[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
                 string sql = "delete from bill_exportField";
                 Session.ExecuteNonQuery(sql);
 
