@@ -52,7 +52,7 @@ namespace jalrero.KSOrderPrint.Dao
                 // emptied and the rows are written back with modifyTime set to now, then read
                 // again. The list must be read before the delete, since the rows are rebuilt from
                 // it.
-                exportFieldList = base.Session.GetEntityListByWhere<Bill_exportField>(" canExport=1 order by sortIndex", new object[0], new string[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
+                exportFieldList = base.Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0], new string[] { "fieldName", "fieldCode", "canExport", "sortIndex" });
                 string sql = "delete from bill_exportField";
                 base.Session.ExecuteNonQuery(sql);
                 foreach (Bill_exportField exe in exportFieldList)
