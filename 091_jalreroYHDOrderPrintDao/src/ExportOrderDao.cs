@@ -185,7 +185,7 @@ namespace jalrero.YHDOrderPrint.Dao
                                 case "收货人手机电话":
                                     string strValue = string.Empty;
                                     if (order.Receiverphone == order.Receivermobile)
-                                        strValue = order.Receiverphone;
+                                        strValue = order.Receiverphone ?? string.Empty;
                                     else
                                         strValue =  order.Receiverphone+','+order.Receivermobile;
                                     dtrow["收货人手机电话"] = strValue.TrimStart(',').TrimEnd(',');
