@@ -336,7 +336,7 @@ namespace jalrero.IxvonexOrderPrint.Dao
                         string phone = string.Empty;
                         // Phone and mobile are shown once when they are equal, and comma-joined
                         // otherwise. The trim drops the comma when one of them is empty.
-                        if (order.Receiverphone == order.Receivermobile) { phone = order.Receiverphone; }
+                        if (order.Receiverphone == order.Receivermobile) { phone = order.Receiverphone ?? string.Empty; }
                         else { phone = order.Receiverphone + "," + order.Receivermobile; }
                         phone = phone.TrimStart(',').TrimEnd(',');
                         if (IsEncrypt)
