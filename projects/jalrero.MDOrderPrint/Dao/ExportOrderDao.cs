@@ -128,7 +128,7 @@ namespace jalrero.MDOrderPrint.Dao
                                     // and the trim drops the comma left by an empty side, e.g. ""
                                     // and "138" gives "138".
                                     if (order.Receiverphone == order.Receivermobile)
-                                        receiverPhone = order.Receiverphone;
+                                        receiverPhone = order.Receiverphone ?? string.Empty;
                                     else
                                         receiverPhone = order.Receiverphone + "," + order.Receivermobile;
                                     row["收货人手机电话"] =receiverPhone.TrimStart(',').TrimEnd(',');
