@@ -415,7 +415,7 @@ namespace jalrero.VPHOrderPrint.Dao
                                         str6 = string.Empty;
                                         if (order.Receiverphone == order.Receivermobile)
                                         {
-                                            str6 = order.Receiverphone;
+                                            str6 = order.Receiverphone ?? string.Empty;
                                         }
                                         else
                                         {
