@@ -29,7 +29,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
             }
             catch (Exception ex)
             {
-                // All DAO methods here swallow exceptions after logging, so callers cannot tell a
+                // The read methods here swallow exceptions after logging, so callers cannot tell a
                 // failed query from an empty or default result.
                 Log.WriteLog("获取地区筛选数据失败，原因：" + ex.ToString());
             }
@@ -85,14 +85,14 @@ namespace jalrero.ELMDDOrderPrint.Dao
          {
              try
              {
-                 // A failed insert is only logged; the caller gets no signal that nothing was
-                 // stored.
+                 // A failed insert is logged and passed on to the caller.
                  Session.Insert<Bill_districtScreening>(bill_districtScreening);
              }
              catch (Exception ex)
              {
 
                  Log.WriteLog("新增地区筛选条件失败，原因：" + ex.ToString());
+                 throw;
              }
          }
 
@@ -110,6 +110,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
              catch (Exception ex)
              {
                  Log.WriteLog("修改地区筛选条件失败，原因：" + ex.ToString());
+                 throw;
              }
          }
 
