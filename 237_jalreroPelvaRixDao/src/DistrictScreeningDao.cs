@@ -8,8 +8,8 @@ using jalrero.PelvaRix.IDao;
 namespace jalrero.PelvaRix.Dao
 {
     /// <summary>
-    /// Stores region filter rules; every failure is logged and swallowed, so callers get default
-    /// values instead of exceptions.
+    /// Stores region filter rules; every failure is logged. Insert and update failures are passed
+    /// on; the others are swallowed, so callers get default values instead of exceptions.
     /// </summary>
     public class DistrictScreeningDao : CommonBaseDao,IDistrictScreeningDao
     {
@@ -88,6 +88,7 @@ namespace jalrero.PelvaRix.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("新增地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
@@ -104,6 +105,7 @@ namespace jalrero.PelvaRix.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("修改地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
         /// <summary>
