@@ -85,13 +85,14 @@ namespace jalrero.DYDDOrderPrint.Dao
         {
             try
             {
-                // Insert, update and delete failures are only logged, so callers get no signal
-                // that the write did not happen.
+                // Insert and update failures are logged and passed on to the caller; a delete
+                // failure is only logged.
                 Session.Insert<Bill_districtScreening>(bill_districtScreening);
             }
             catch (Exception ex)
             {
                 Log.WriteLog("新增地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
@@ -108,6 +109,7 @@ namespace jalrero.DYDDOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog("修改地区筛选条件失败，原因：" + ex.ToString());
+                throw;
             }
         }
 
