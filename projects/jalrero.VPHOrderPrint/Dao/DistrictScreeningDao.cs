@@ -85,6 +85,7 @@ namespace jalrero.VPHOrderPrint.Dao
             catch(Exception exc)
             {
                 Log.WriteLog("新增地区筛选条件失败，原因：" + exc.ToString());
+                throw;
             }
         }
 
@@ -101,6 +102,7 @@ namespace jalrero.VPHOrderPrint.Dao
             catch(Exception exc)
             {
                 Log.WriteLog("修改地区筛选条件失败，原因：" + exc.ToString());
+                throw;
             }
         }
 
