@@ -9,8 +9,8 @@ using Renrafen.ToolBox.Tool;
 namespace jalrero.YZOrderPrint.Dao
 {
     /// <summary>
-    /// Data access for regional order filters. Every method catches and logs its own exceptions, so
-    /// callers never see a failure and get a default result instead.
+    /// Data access for regional order filters. Every method catches and logs its own exceptions;
+    /// insert and update pass them on, the others give callers a default result instead.
     /// </summary>
     public class DistrictScreeningDao : CommonBaseDao, IDistrictScreeningDao
     {
@@ -79,6 +79,7 @@ namespace jalrero.YZOrderPrint.Dao
             catch (Exception ex)
             {
                 Renrafen.CommonUtil.Log.WriteLog("新增地区筛选条件失败，原因：" + ex);
+                throw;
             }
         }
 
@@ -91,6 +92,7 @@ namespace jalrero.YZOrderPrint.Dao
             catch (Exception ex)
             {
                 Renrafen.CommonUtil.Log.WriteLog("修改地区筛选条件失败，原因：" + ex);
+                throw;
             }
         }
 
