@@ -163,6 +163,19 @@ namespace jalrero.SnOrderPrint.Tests
         }
 
         [Fact]
+        public void List_OfVoidedOrders_WithTheLogisticsPrintedFilter_ShowsThem()
+        {
+            Assert.True(Download(null).IsOk);
+            Bill_order order = Saved("SN5");
+            order.Islogisticsprinted = 1;
+            _db.UpdateByKey(order);
+
+            // 作废 (4) with 已打印物流 (1)
+            IOrderListService list = ObjectGetter.GetService<IOrderListService>();
+            Assert.Equal(new[] { "SN5" }, list.GetOrderListColumnAndData(0, 4, 1, "", -1, 0, 0, 1, -1, -1).billOrderList.Select(o => o.Ordercode).ToArray());
+        }
+
+        [Fact]
         public void Download_MapsSuningsOrderStatesToTheListsStates()
         {
             Assert.True(Download(null).IsOk);
