@@ -791,8 +791,8 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Service
             logisticsPrintRow["billId"] = order.Id;
             logisticsPrintRow["receiverName"] = order.Receivername;
             //收件人详细地址
-            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict)
-                    && order.Receiverstreetaddress.IndexOf(order.Receiverdistrict) == 0)
+            if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty)
+                    && order.Receiverstreetaddress.IndexOf(order.Receiverdistrict ?? string.Empty) == 0)
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;
             else
                 logisticsPrintRow["receiverAddress"] = (order.Receiverdistrict + order.Receiverstreetaddress);
