@@ -151,6 +151,7 @@ namespace jalrero.XPOrderPrint.View
             condition.OrderCodes = txtOrderCodes.Text.Trim();
             condition.IsCoverProperty = true;
             condition.CreateOrUpdate = DataConvert.ToString(cmbDownType.SelectedValue);
+            condition.State = "ALL";
             condition.StartTime = dtpStart.Value;
             condition.EndTime = dtpEnd.Value;
             Cursor = Cursors.WaitCursor;
