@@ -452,7 +452,7 @@ namespace jalrero.AmazonOrderPrint.View
         /// </summary>
         private void dgvOrders_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if ((this.dgvOrders.Columns[e.ColumnIndex].Name == "tradeOnline") && (this.dgvOrders.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null))
+            if ((e.RowIndex >= 0) && (this.dgvOrders.Columns[e.ColumnIndex].Name == "tradeOnline") && (this.dgvOrders.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null))
             {
                 System.Diagnostics.Process.Start(this.dgvOrders.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
             }
