@@ -150,13 +150,13 @@ namespace jalrero.BBOrderPrint.Presenter
             // 解密数据
             var strMsg = string.Empty;
 
-            // Same de-duplication as in the discard method. Orders that share a waybill number,
-            // including several that have none, cause only one request.
+            // Same de-duplication as in the discard method. Orders that share a waybill number
+            // cause only one request; orders without a number each get their own request.
             IList<Bill_order> tempBill = new List<Bill_order>();
             foreach (Bill_order billOrder in _billOrderList)
             {
                 bool bo = false;
-                if (tempBill.Count > 0)
+                if (tempBill.Count > 0 && !string.IsNullOrEmpty(billOrder.Logisticsno))
                 {
                     foreach (Bill_order tBill in tempBill)
                     {
@@ -300,8 +300,8 @@ namespace jalrero.BBOrderPrint.Presenter
                 }
                 else
                 {
-                    // A district text with spaces that splits into exactly three parts is never
-                    // added to boList. It survives only when no order sets isBoProvince.
+                    // A district text with spaces that splits into exactly three parts is added
+                    // to boList directly.
                     string[] sArray = order.Receiverdistrict.Trim().Split(' ');
                     if (sArray != null)
                     {
@@ -323,6 +323,10 @@ namespace jalrero.BBOrderPrint.Presenter
                                     }
                                 }
                             }
+                        }
+                        else
+                        {
+                            boList.Add(order);
                         }
                     }
                 }
@@ -817,7 +821,7 @@ namespace jalrero.BBOrderPrint.Presenter
             foreach (Bill_order billOrder in _billOrderList)
             {
                 bool bo = false;
-                if (tempBill.Count > 0)
+                if (tempBill.Count > 0 && !string.IsNullOrEmpty(billOrder.Logisticsno))
                 {
                     foreach (Bill_order tBill in tempBill)
                     {
