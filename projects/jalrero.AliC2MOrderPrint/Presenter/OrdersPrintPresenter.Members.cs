@@ -1912,13 +1912,13 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             _billOrderList = GetOrderListDecryptData(_billOrderList, GetDecryptScene(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyname));
             var strMsg = string.Empty;
 
-            // Same de-duplication as in the discard method. Orders that share a waybill number,
-            // including several that have none, cause only one request.
+            // Same de-duplication as in the discard method. Orders that share a waybill number
+            // cause only one request; orders without a number each get their own request.
             IList<Bill_order> tempBill = new List<Bill_order>();
             foreach (Bill_order billOrder in _billOrderList)
             {
                 bool bo = false;
-                if (tempBill.Count > 0)
+                if (tempBill.Count > 0 && !string.IsNullOrEmpty(billOrder.Logisticsno))
                 {
                     foreach (Bill_order tBill in tempBill)
                     {
