@@ -355,13 +355,14 @@ namespace jalrero.BBOrderPrint.Presenter
             }
             if (module == IntPtr.Zero)
             {
-                resResult = false;
+                return false;
             }
             //初始化方法
             IntPtr initPoint = GetProcAddress(module, "initPrinterManager");
             if (initPoint == IntPtr.Zero)
             {
-                resResult = false;
+                FreeLibrary(module);
+                return false;
             }
             InitPrinterManager init = (InitPrinterManager)Marshal.GetDelegateForFunctionPointer(initPoint, typeof(InitPrinterManager));
             string websocketInit = String.Empty;
