@@ -513,7 +513,7 @@ namespace jalrero.SoldaFen.View
                             foreach (Bill_order order in listloginfo)
                             {
                                 int orderid = DataConvert.ToInt(dgvPrintInfo.Rows[i].Cells["Id"].Value);
-                                if (orderid == orders.Id)
+                                if (orderid == order.Id)
                                 {
 
                                     this.dgvPrintInfo.Rows[i].Cells["logisticsCompany"].Value = order.Logisticscompany;
