@@ -260,7 +260,7 @@ namespace jalrero.SoldaFen.View {
                         }
                     }
                 }
-                else if (result.IndexOf("京东快递") > 0)//京东处理
+                else if (result.IndexOf("京东快递") >= 0)//京东处理
                 {
                     string data = ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "ZY-JDShopId","");
                     if (string.IsNullOrEmpty(data))
