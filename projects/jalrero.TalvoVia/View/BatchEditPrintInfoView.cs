@@ -487,6 +487,7 @@ namespace jalrero.TalvoVia.View
                                {
                                    Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser(@"https://www.cainiao.com/markets/cnwww/print?spm=a1z0f.7.0.0.AIAt5J");
                                }
+                               return;
                            }
                            else
                            {
@@ -507,6 +508,7 @@ namespace jalrero.TalvoVia.View
                                {
                                    Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser(@"http://www.taobao.com/market/cainiao/eleprint.php");
                                }
+                               return;
                            }
                            else
                            {
