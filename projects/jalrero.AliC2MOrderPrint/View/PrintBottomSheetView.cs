@@ -56,7 +56,8 @@ namespace jalrero.AliC2MOrderPrint.View
             _order.IsCaiNiaoPrint = ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrintRecord", "IsCaiNiaoPrint", "true") != "false";
             _order.Logisticsno = txtLogisticsNo.Text.Trim();
             _order.Logisticsprinttime = DataConvert.ToDateTime(txtPrintTime.Text.Trim());
-            _order.ShortAddress = txtShortAddress.Text.Trim();
+            string shortAddress = txtShortAddress.Text.Trim();
+            _order.ShortAddress = !string.IsNullOrEmpty(_order.KcSaleCheckInCode) && shortAddress.EndsWith(_order.KcSaleCheckInCode) ? shortAddress.Substring(0, shortAddress.Length - _order.KcSaleCheckInCode.Length).Trim() : shortAddress;
             _order.KcSaleCheckCode = txtPackageName.Text.Trim();
             return _order;
         }
