@@ -121,11 +121,15 @@ namespace jalrero.SoldaFen.View
             cmbInvoiceTmp.DisplayMember = "tmpName";
             cmbInvoiceTmp.ValueMember = "Id";
             cmbInvoiceTmp.DataSource = lstInvoiceTmp;
+            if (lstInvoiceTmp.Count == 0)
+            {
+                return;
+            }
 
             if (printSet != null)
             {
                 // The first template is picked first, so a saved default missing from the list
-                // falls back to it. An empty template list makes this line throw.
+                // falls back to it. An empty template list returns before this line.
                 cmbInvoiceTmp.SelectedIndex = 0;
                 foreach (Sys_invoiceTmp item in lstInvoiceTmp)
                 {
