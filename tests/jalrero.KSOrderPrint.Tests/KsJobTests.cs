@@ -479,6 +479,38 @@ namespace jalrero.KSOrderPrint.Tests
             Assert.Empty(printInfo.GetBillOrders(new List<int> { order.Id }, out notes) ?? new List<Bill_order>());
         }
 
+        /// <summary>
+        /// The Cainiao TMS waybill call (ITmsWaybillCodeGetPresenter): a new number made from the order code.
+        /// </summary>
+        private class TmsWaybill : Jalrero.OrderCommon.DzmdInfo.IPresenter.ITmsWaybillCodeGetPresenter
+        {
+            public void TMSPrint(Dictionary<string, IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>> dicPrintNoAndOrderList, bool isCaiNiaoTool, int sysId, bool isSplit, Dictionary<string, bool> isPrintDic) { }
+            public string tmsWaybillDiscard(string cpCode, string waybillCode) { return string.Empty; }
+            public Jalrero.OrderCommon.Common.DbEntity.Bill_orders tmsNewWaybillGet(Jalrero.OrderCommon.Common.DbEntity.Bill_orders order, int sysId)
+            {
+                order.Logisticsno = "TMS" + order.Ordercode;
+                return order;
+            }
+        }
+
+        /// <summary>
+        /// 获取新单号 (TMS) for two orders without a waybill number, as after a discard: each gets and keeps its own number.
+        /// </summary>
+        [Fact]
+        public void TmsNewWaybill_ForTwoOrdersWithoutNumber_GivesEachItsOwnNumber()
+        {
+            ContainerBuilderFactory.GetContainerBuilderFromAssebly(typeof(Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService).Assembly).Build(ObjectGetter.Container);
+            _market.Put("ks", "orders", "[" + Order("5001", "30", 30) + "," + Order("5004", "30", 10) + "]");
+            Assert.True(DownloadByCreateTime("3").IsOk);
+            IPresenter.IOrdersPrintPresenter presenter = ObjectGetter.GetPresenter<IPresenter.IOrdersPrintPresenter>();
+            presenter.GetType().GetField("_tmsWaybillCodeGetPresenter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, new TmsWaybill());
+            IList<Bill_order> updated = new List<Bill_order>();
+
+            Assert.Equal(string.Empty, presenter.TMSNewWaybillCodeGet(_db.GetEntityListByWhere<Bill_order>("1=1"), ref updated));
+
+            Assert.Equal(new[] { "TMS5001", "TMS5004" }, _db.GetEntityListByWhere<Bill_order>("1=1").OrderBy(o => o.Ordercode).Select(o => o.Logisticsno).ToArray());
+        }
+
         public void Dispose()
         {
             _market.Dispose();
