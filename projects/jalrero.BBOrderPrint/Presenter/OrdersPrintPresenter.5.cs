@@ -119,6 +119,7 @@ namespace jalrero.BBOrderPrint.Presenter
                 {
                     // Collects the codes of every order that carries this logistics number as a
                     // comma-separated list. Example: codes 11 and 12 give "11,12".
+                    orderCodeList = string.Empty;
                     IList<Bill_order> billorderList = _orderListService.GetOrderByLogisticNo(bill.Logisticsno);
                     if (billorderList != null && billorderList.Count > 0)
                     {
