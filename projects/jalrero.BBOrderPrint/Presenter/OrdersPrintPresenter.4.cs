@@ -106,6 +106,10 @@ namespace jalrero.BBOrderPrint.Presenter
                 {
                     strYTOAccount = "安能";
                 }
+                else
+                {
+                    continue;
+                }
 
                 // These two couriers are cancelled through KdnWaybillCodeGetPresenter instead of a
                 // courier-specific SDK. It receives the order converted to Bill_orders and writes
@@ -158,6 +162,9 @@ namespace jalrero.BBOrderPrint.Presenter
 					// The stored account is a slash-separated string, either "account/password" or
 					// "account/password/code". The third part is read only when exactly three
 					// parts are present.
+					strSTOAccount = string.Empty;
+					strSTOPassword = string.Empty;
+					strSTOCode = string.Empty;
 					string account = GetAccount(strYTOAccount);
 					if (!string.IsNullOrEmpty(account))
 					{
