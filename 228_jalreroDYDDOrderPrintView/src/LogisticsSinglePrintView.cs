@@ -381,7 +381,7 @@ namespace jalrero.DYDDOrderPrint.View
                 }
                 else
                 {
-                    if (errorMsg.IndexOf("京东快递") > 0)
+                    if (errorMsg.IndexOf("京东快递") >= 0)
                     {
                         // The JD route needs a JD shop chosen in user config beforehand. It passes
                         // isPrint straight through and does not check the print tool.
