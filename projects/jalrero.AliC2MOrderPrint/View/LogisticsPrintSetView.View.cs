@@ -248,7 +248,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 {
                     Presenter.LogisticsPrintedViewDzmd(kdName, _billOrderList, isMergePrint, false, false, false);
                 }
-                else if (strError.IndexOf("京东快递") > 0)
+                else if (strError.IndexOf("京东快递") >= 0)
                 {
                     // JD printing needs a configured JD shop id. Without one, nothing prints.
                     if (string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "TB-JDShopId", "")))
