@@ -356,7 +356,7 @@ namespace jalrero.AliC2MOrderPrint.View
                     }
 
                 }
-                else if (check.IndexOf("京东快递") > 0)
+                else if (check.IndexOf("京东快递") >= 0)
                 {
                     // A JD shop must be configured before either the print or the preview call.
                     if (string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "TB-JDShopId", "")))
