@@ -270,7 +270,7 @@ namespace jalrero.OrderSaleQuery.View
                         }
                     }
                 }
-                else if (checkResult.IndexOf("京东快递") > 0)
+                else if (checkResult.IndexOf("京东快递") >= 0)
                 {
                     // JD printing needs a JD shop chosen in the user config first; an empty value
                     // stops here.
