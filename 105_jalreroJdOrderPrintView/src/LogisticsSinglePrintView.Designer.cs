@@ -375,7 +375,7 @@ namespace jalrero.JdOrderPrint.View
                     }
 
                 }
-                else if (strCheckInfo.IndexOf("京东快递") > 0)
+                else if (strCheckInfo.IndexOf("京东快递") >= 0)
                 {
                     this.Presenter.LogisticsPrintedViewJD(_billOrderList, this.chkMergePrint.Checked, false,isXjtool,isPrint);
                 }
