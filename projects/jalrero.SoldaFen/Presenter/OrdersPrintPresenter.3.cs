@@ -642,7 +642,7 @@ namespace jalrero.SoldaFen.Presenter
                 string xml = FQClient.OrderFilter(request, _kdnClientCode, "YOUR_FQ_CHECKWORD");
                 OrderFilterResponseHead head = (FQSDK.FQClient.Xml2Object(typeof(OrderFilterResponseHead), xml)) as OrderFilterResponseHead;
 
-                if (head.Head == "OK")
+                if (head != null && head.Head == "OK")
                 {
                     OrderFilterResponseBody body = (FQSDK.FQClient.Xml2Object(typeof(OrderFilterResponseBody), xml)) as OrderFilterResponseBody;
                     if (body != null)
