@@ -455,7 +455,7 @@ namespace jalrero.BBOrderPrint.Presenter
                 FQSDK.OrderFilterResponseHead head = FQSDK.FQClient.Xml2Object(typeof(FQSDK.OrderFilterResponseHead), result) as FQSDK.OrderFilterResponseHead;
                 // The head is read first because a successful response and an error response come
                 // back in different XML shapes.
-                if (head.Head == "OK")
+                if (head != null && head.Head == "OK")
                 {
                     //筛选成功
                     FQSDK.OrderFilterResponseBody resp = FQSDK.FQClient.Xml2Object(typeof(FQSDK.OrderFilterResponseBody), result) as FQSDK.OrderFilterResponseBody;
