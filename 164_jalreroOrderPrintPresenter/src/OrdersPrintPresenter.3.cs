@@ -596,7 +596,7 @@ namespace jalrero.OrderPrint.Presenter
                 // A Head of "OK" means the body holds the filter result. Only FilterResult "2"
                 // marks an order as needing no manual check. Any other value puts it in wrongList
                 // with the service remark as the error message.
-                if (head.Head == "OK")
+                if (head != null && head.Head == "OK")
                 {
                     object objt = FQClient.Xml2Object(typeof(OrderFilterResponseBody), strXml);
                     OrderFilterResponseBody body = objt as OrderFilterResponseBody;
