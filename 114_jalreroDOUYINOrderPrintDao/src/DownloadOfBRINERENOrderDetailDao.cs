@@ -36,6 +36,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Collections.Concurrent;
     using System.Data;
     using System.Linq;
     using System.Text;
@@ -55,7 +56,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
         /// <summary>
         /// 商品简称字典
         /// </summary>
-        private static IDictionary<string, string> _shortNameDic = new Dictionary<string, string>();
+        private static IDictionary<string, string> _shortNameDic = new ConcurrentDictionary<string, string>();
 
         private IList<string> _pushOrderList;
         private Thread _pushOrderThread;
@@ -105,7 +106,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
         public void InitInfo()
         {
             _response = null;
-            _shortNameDic = new Dictionary<string, string>();
+            _shortNameDic = new ConcurrentDictionary<string, string>();
         }
 
         /// <summary>
