@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Linq;
 using Renrafen.DataUtil;
 using jalrero.PelvaRix.IDao;
@@ -130,10 +131,10 @@ namespace jalrero.PelvaRix.Dao
         /// every instance and lives until InitInfo replaces it. An empty string is stored as a
         /// value to mean "looked up, nothing found".
         /// </summary>
-        private static IDictionary<string, string> _shortNameDic = new Dictionary<string, string>();
+        private static IDictionary<string, string> _shortNameDic = new ConcurrentDictionary<string, string>();
         public void InitInfo()
         {
-            _shortNameDic = new Dictionary<string, string>();
+            _shortNameDic = new ConcurrentDictionary<string, string>();
         }
         /// <summary>
         /// Saves only the first order in the list. Returns false when the list or shop is null. An
