@@ -74,16 +74,15 @@ namespace jalrero.TalvoVia.View
 
         public void BindView(IList<Bill_deliveryAddress> billDeliveryAddressesList, IList<int> shopIdList)
         {
-            // An empty or null shop list returns before the grid is cleared, so earlier rows
-            // remain on screen.
+            // dic and the grid are cleared before this check, so an empty shop list leaves both
+            // empty.
             dic.Clear();
+            //删除之前店铺列表
+            dgvShowInfo.Rows.Clear();
             if (shopIdList == null || shopIdList.Count < 1)
             {
                 return;
             }
-
-            //删除之前店铺列表
-            dgvShowInfo.Rows.Clear();
 
             //初始化下拉框
             DataTable CmboxDT = GetPeopleInfoDT();
@@ -216,8 +215,16 @@ namespace jalrero.TalvoVia.View
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // Rows are saved one at a time. A row with no sender stops the loop, leaving earlier
-            // rows saved and later rows unsaved, and the dialog still closes.
+            // Every row is checked before any row is saved; a row with no sender keeps the
+            // dialog open for correction.
+            for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
+            {
+                if (DataConvert.ToInt(((DataGridViewComboBoxCell)dgvShowInfo.Rows[i].Cells["peopleInfo"]).Value) == 0)
+                {
+                    XtraMessageBox.Show("没有选择发货人！", "操作提示");
+                    return;
+                }
+            }
             for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
             {
                 //因为考虑到值是ObjectType 强制类型转换会出错
