@@ -86,14 +86,13 @@ namespace jalrero.OrderSaleCount.View
         /// </summary>
         public void BindView(IList<Bill_deliveryAddress> billDeliveryAddressesList, IList<int> shopIdList)
         {
-            // A null or empty list returns before the grid is cleared, so the previous rows stay.
+            // The grid is cleared first, so calling BindView again does not duplicate shops and
+            // a null or empty list leaves it empty.
+            dgvShowInfo.Rows.Clear();
             if (shopIdList == null || shopIdList.Count < 1)
             {
                 return;
             }
-            // The grid is cleared before rows are added, so calling BindView again does not
-            // duplicate shops.
-            dgvShowInfo.Rows.Clear();
             DataTable CmboxDT = GetPeopleInfoDT();//发货人下拉列表数据
             DataTable dt = Presenter.GetPeopleByShopId();
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -235,13 +234,20 @@ namespace jalrero.OrderSaleCount.View
         {
             for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
             {
+                if (DataConvert.ToInt(((DataGridViewComboBoxCell)dgvShowInfo.Rows[i].Cells["peopleInfo"]).Value) == 0)
+                {
+                    XtraMessageBox.Show("没有选择发货人！", "操作提示");
+                    return;
+                }
+            }
+            for (int i = 0; i < dgvShowInfo.Rows.Count; i++)
+            {
                 Sys_ShopDefault ShopDefaultInfo = new Sys_ShopDefault();
                 ShopDefaultInfo.Modifytime = DateTime.Now;
                 ShopDefaultInfo.Shopid = DataConvert.ToInt(dgvShowInfo.Rows[i].Cells["shopId"].Value);
                 ShopDefaultInfo.Shopname = DataConvert.ToString(dgvShowInfo.Rows[i].Cells["shop"].Value);
                 ShopDefaultInfo.deliveryAddressId = DataConvert.ToInt(((DataGridViewComboBoxCell)dgvShowInfo.Rows[i].Cells["peopleInfo"]).Value);
-                // A zero id stops the loop. Rows before it have already been saved, and the form
-                // still closes.
+                // A zero id is refused above before any row is saved, so the form stays open.
                 if (ShopDefaultInfo.deliveryAddressId == 0)
                 {
                     XtraMessageBox.Show("没有选择发货人！", "操作提示");
