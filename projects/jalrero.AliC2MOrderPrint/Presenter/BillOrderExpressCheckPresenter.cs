@@ -227,13 +227,13 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 foreach (Bill_order order in orderList)
                 {
                     //判断发货状态
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
-                        // An order with no matching state is still texted; only a reported failure
-                        // skips it.
+                        // An order with no matching state was never shipped; it is skipped like one
+                        // whose state says failure.
                         SendItemStateEntity sendSate = listSendState.Find(p => { return p.orderId == order.Id; });
 
-                        if (sendSate != null && sendSate.Success == false)
+                        if (sendSate == null || sendSate.Success == false)
                         {
                             continue;
                         }
