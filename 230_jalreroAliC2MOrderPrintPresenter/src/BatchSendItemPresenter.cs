@@ -280,7 +280,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             View.RefreshOrderView(listSendState);
 
             // Reminders go to orders in the stored dialog list, skipping those whose state says
-            // failed. Orders with no state entry are included.
+            // failed. Orders with no state entry (never shipped) are skipped too.
             string remind = SendSmsMessage(listSendState, _billOrderList, 2);//发货提醒发送
 
             if (!string.IsNullOrEmpty(remind))
@@ -385,8 +385,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
 
         /// <summary>
-        /// Builds SMS recipients. If the state list is null or empty, every order is used.
-        /// Otherwise an order is skipped only when it has a state entry that is not Success.
+        /// Builds SMS recipients. If the state list is null, every order is used.
+        /// Otherwise an order is used only when it has a state entry that is Success.
         /// Returns "无发送数据" when there is nothing to send.
         /// </summary>
         private object SendSmsMessage(params object[] parms)
@@ -400,12 +400,12 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 IList<Bill_orders> listOrder = new List<Bill_orders>();//需要发送短信的订单集合
                 foreach (var order in orderList)
                 {
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
                         // Matches order.Id against orderId. This is a linear search for each
                         // order, so the cost is quadratic in batch size.
                         SendItemStateEntity item = listSendState.Find(p => p.orderId == order.Id);
-                        if (item == null || item.Success)
+                        if (item != null && item.Success)
                         {
                             Bill_orders o = new Bill_orders
                             {
