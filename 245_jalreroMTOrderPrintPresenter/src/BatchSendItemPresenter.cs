@@ -359,13 +359,13 @@ namespace jalrero.MTOrderPrint.Presenter
                 IList<Bill_orders> ordersList = new List<Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    // With no state list every order is included; otherwise an order is skipped
-                    // only if it has a matching state that failed.
-                    if (listSendState != null && listSendState.Count > 0)
+                    // With no state list every order is included; otherwise an order is included
+                    // only if it has a matching state that succeeded.
+                    if (listSendState != null)
                     {
                         SendItemStateEntity sendItemStateEntity = listSendState.Find(p => p.orderId == order.Id);
-                        // An order with no matching state still gets a message.
-                        if (sendItemStateEntity == null || sendItemStateEntity.Success)
+                        // An order with no matching state was never shipped and gets none.
+                        if (sendItemStateEntity != null && sendItemStateEntity.Success)
                         {
                             Bill_orders bill_orders = new Bill_orders();
                             bill_orders.Ordercode = order.Ordercode;
