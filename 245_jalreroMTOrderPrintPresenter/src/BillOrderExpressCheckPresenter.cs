@@ -182,12 +182,12 @@ namespace jalrero.MTOrderPrint.Presenter
                 IList < Jalrero.OrderCommon.Common.DbEntity.Bill_orders> list2 = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    if (list != null && list.Count > 0)
+                    if (list != null)
                     {
                         SendItemStateEntity entity = list.Find(p => p.orderId == order.Id);
-                        // Orders with no send result, or a successful one, get a notice; only
-                        // explicitly failed orders are skipped.
-                        if ((entity == null) || entity.Success)
+                        // Only orders with a successful send result get a notice; one with no result
+                        // was never shipped.
+                        if ((entity != null) && entity.Success)
                         {
                             Jalrero.OrderCommon.Common.DbEntity.Bill_orders order2 = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
                             order2.Ordercode = order.Ordercode;
