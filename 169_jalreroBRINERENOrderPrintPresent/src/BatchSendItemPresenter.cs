@@ -338,7 +338,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 {
                     // With no state list, every order is texted. With one, an order that is absent
                     // from it is not texted; Find uses the first match by orderId.
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
                         SendItemStateEntity orderStat = listSendState.Find(p => { return p.orderId == order.Id; });
                         //如果该订单发送成功
