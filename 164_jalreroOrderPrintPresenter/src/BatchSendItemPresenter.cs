@@ -335,7 +335,7 @@ namespace jalrero.OrderPrint.Presenter
                 IList<Bill_orders> billOrderList = new List<Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
                         SendItemStateEntity stateSuccess = listSendState.Find(delegate(SendItemStateEntity p) { return p.orderId == order.Id; });
                         if (stateSuccess != null)
