@@ -345,7 +345,7 @@ public class BatchSendItemPresenter : IBatchSendItemPresenter
             foreach (Bill_order order in orderList)
             {
                 Jalrero.OrderCommon.Common.DbEntity.Bill_orders billOrder = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
-                if (listSendState != null && listSendState.Count > 0)
+                if (listSendState != null)
                 {
                     // Only an order whose state says shipped is texted; one with no state was not
                     // sent.
