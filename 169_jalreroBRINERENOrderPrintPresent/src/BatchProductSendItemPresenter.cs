@@ -260,7 +260,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 {
                     // With no state list, every order gets a reminder. With a state list, an order
                     // that is missing from it was not shipped and gets none.
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
                         // Find returns the first state whose orderId matches, so a later duplicate
                         // for the same order is ignored.
