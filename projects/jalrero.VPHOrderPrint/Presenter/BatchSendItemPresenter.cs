@@ -92,7 +92,7 @@ namespace jalrero.VPHOrderPrint.Presenter
         }
 
         /// <summary>
-        /// 按短信模板类型（2 发货提醒）给订单的收货人发短信（listSendState 中发货失败的订单除外）；返回错误信息
+        /// 按短信模板类型（2 发货提醒）给订单的收货人发短信（有 listSendState 时只发其中发货成功的订单）；返回错误信息
         /// </summary>
         public string SendSmsMessage(List<SendItemStateEntity> listSendState, IList<Bill_order> orderList, int templateType)
         {
@@ -107,7 +107,7 @@ namespace jalrero.VPHOrderPrint.Presenter
             foreach (Bill_order order in orderList ?? new List<Bill_order>())
             {
                 SendItemStateEntity sendState = listSendState == null ? null : listSendState.Find(p => p.orderId == order.Id);
-                if (sendState != null && !sendState.Success)
+                if (listSendState != null && (sendState == null || !sendState.Success))
                 {
                     continue;
                 }
