@@ -539,7 +539,7 @@ namespace jalrero.MTOrderPrint.Service
             logisticsPrintRow["receiverName"] = order.Receivername;//收件人姓名
             // The district is put in front of the street address only when the address does not
             // already contain it, which avoids printing it twice. This throws if the street
-            // address or the district is null.
+            // address is null; a null district counts as empty.
             if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
             {
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;

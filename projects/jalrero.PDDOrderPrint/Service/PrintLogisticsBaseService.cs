@@ -535,7 +535,7 @@ namespace jalrero.PDDOrderPrint.Service
             logisticsPrintRow["billId"] = order.Id;
             logisticsPrintRow["receiverName"] = order.Receivername;
             // The district is prefixed only when the street address does not already contain it,
-            // to avoid printing it twice. This needs both values non-null.
+            // to avoid printing it twice. This needs the street address non-null; a null district counts as empty.
             if (order.Receiverstreetaddress.Contains(order.Receiverdistrict ?? string.Empty))
             {
                 logisticsPrintRow["receiverAddress"] = order.Receiverstreetaddress;
