@@ -704,6 +704,8 @@ namespace jalrero.DYDDOrderPrint.Service
             // The three lists are recreated before any thread starts, so the workers always add to
             // the lists of this run.
             _isRunNow = true;
+            try
+            {
             sentOrderCodeList = new List<string>();
             timeoutDeliveryOrderCodeList = new List<string>();
             afterSaleOrderCodeList = new List<string>();
@@ -767,9 +769,13 @@ namespace jalrero.DYDDOrderPrint.Service
                 }
             }
 
-            // If anything above throws, this flag stays true and later calls to GetOrdersList will
-            // wait forever.
-            _isRunNow = false;
+            }
+            finally
+            {
+                // The flag is cleared even when anything above throws, so later calls to
+                // GetOrdersList do not wait forever.
+                _isRunNow = false;
+            }
         }
 
         /// <summary>
