@@ -144,8 +144,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         /// <param name="orderList">订单集合</param>
         public void Start(int cannotSendCount, IList<Bill_order> orderList)
         {
-            // Kept so the completion handler can pick SMS recipients. It is the list shown in the
-            // dialog, not the subset later passed to SendItem.
+            // Kept so the completion handler can pick SMS recipients. SendItem replaces it with
+            // the subset actually passed for shipping.
             _billOrderList = orderList;
             View.BindView(cannotSendCount, orderList);
             // This call is modal and blocks until the dialog closes. Shipping is started from
@@ -161,6 +161,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         {
             View.InitialView("正在发货请稍候......", listOrder.Count, 0);
             View.IsSendItem = true;//发货中
+            _billOrderList = listOrder;
             // Shipping is started before the trace worker launches, so the trace messages do not
             // wait for shipping results. They are sent for every order in the list, whether or not
             // it shipped.
@@ -232,7 +233,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             {
                 // This aborts the worker's own thread. The exception it raises leaves the method
                 // after this point.
-                thread.Abort();
+                Thread.CurrentThread.Abort();
             } 
 
         }
@@ -279,7 +280,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             View.IsSendItem = false;
             View.RefreshOrderView(listSendState);
 
-            // Reminders go to orders in the stored dialog list, skipping those whose state says
+            // Reminders go to orders in the list last passed to SendItem, skipping those whose state says
             // failed. Orders with no state entry (never shipped) are skipped too.
             string remind = SendSmsMessage(listSendState, _billOrderList, 2);//发货提醒发送
 
