@@ -175,6 +175,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         {
             View.InitialView("正在发货中,请稍后", listOrder.Count, 0);
             View.IsSendItem = true;//发货中
+            _billOrderList = listOrder;
             // Unlike the batch presenter, no trace messages are produced here. Progress and
             // results arrive only through the service events.
             _BatchSendSubItemServer.SendItem(listOrder);
