@@ -210,6 +210,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog(ex.Message);
+                if (splitGroup == null) splitGroup = new Dictionary<string, IList<Bill_order>>();
+                if (string.IsNullOrEmpty(errBillOrderCodes)) errBillOrderCodes = ex.Message;
                 return new object[] { splitGroup, errBillOrderCodes };
             }
         }
@@ -613,7 +615,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 var orderFilterResponseHead = FQSDK.FQClient.Xml2Object(typeof(FQSDK.OrderFilterResponseHead), filterResponse) as FQSDK.OrderFilterResponseHead;
                 // A head other than "OK" is parsed as an error response, and its text is saved on
                 // the order so it can be reported.
-                if (orderFilterResponseHead.Head == "OK")
+                if (orderFilterResponseHead != null && orderFilterResponseHead.Head == "OK")
                 {
                     var orderFilterResponseBody = FQSDK.FQClient.Xml2Object(typeof(FQSDK.OrderFilterResponseBody), filterResponse) as FQSDK.OrderFilterResponseBody;
                     if (orderFilterResponseBody != null)
