@@ -225,9 +225,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         /// <returns></returns>
         public Bill_order GetOrderDecryptData(Bill_order order, string scene)
         {
-            // Indexing [0] assumes the order survived. If its decryption failed, the list comes
-            // back empty and this throws ArgumentOutOfRangeException.
-            return GetOrderListDecryptData(new List<Bill_order>() { order }, scene)[0];
+            // If its decryption failed, the list comes back empty and this returns null.
+            return GetOrderListDecryptData(new List<Bill_order>() { order }, scene).FirstOrDefault();
         }
 
         /// <summary>
