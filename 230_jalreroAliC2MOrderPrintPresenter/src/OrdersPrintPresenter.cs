@@ -278,9 +278,12 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 object[] objs = LogisticsAddressReachablePresenter.SmartCheckProvinceWithBill(GetConvertOrder(_billOrderList), ShipTmpAndLogisticNoPresenter.ShipTemplate);
                 
                 //读取返回结果
-                Dictionary<Bill_order, string> smartDicStandardAddress = objs[0] as Dictionary<Bill_order, string>;
-                Dictionary<Bill_order, LogisticsPartner> receiveProvince = objs[1] as Dictionary<Bill_order, LogisticsPartner>;
-                Dictionary<Bill_order, bool> appoint = objs[2] as Dictionary<Bill_order, bool>;
+                Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, string> smartDicStandardAddressRaw = objs[0] as Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, string>;
+                Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, LogisticsPartner> receiveProvinceRaw = objs[1] as Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, LogisticsPartner>;
+                Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, bool> appointRaw = objs[2] as Dictionary<Jalrero.OrderCommon.Common.DbEntity.Bill_orders, bool>;
+                Dictionary<Bill_order, string> smartDicStandardAddress = ConvertDic(smartDicStandardAddressRaw);
+                Dictionary<Bill_order, LogisticsPartner> receiveProvince = ConvertDic(smartDicStandardAddress, receiveProvinceRaw);
+                Dictionary<Bill_order, bool> appoint = ConvertDic(smartDicStandardAddress, appointRaw);
                 IList<Bill_order> newList = objs[3] as IList<Bill_order>;
                 if (DataConvert.ToInt(objs[4]) > 0)
                 {
