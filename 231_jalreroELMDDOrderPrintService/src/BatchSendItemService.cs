@@ -68,9 +68,8 @@ namespace jalrero.ELMDDOrderPrint.Service
         }
 
         /// <summary>
-        /// Resets the counters and the shipped list, then runs the batch on a background thread.
-        /// The state list and shop cache are kept between runs, so earlier states are reported
-        /// again.
+        /// Resets the counters, the shipped list and the state list, then runs the batch on a
+        /// background thread. The shop cache is kept between runs.
         /// </summary>
         public void SendItem(IList<Bill_order> listOrder)
         {
@@ -261,18 +260,21 @@ namespace jalrero.ELMDDOrderPrint.Service
                     }
 
 
-                    // This failure path updates the counters and the shared state list outside
-                    // _lockobj, unlike the null and normal paths.
+                    // This failure path updates the counters and the shared state list under
+                    // _lockobj, like the null and normal paths.
                     if (shop == null)
                     {
                         //记录状态
                         Renrafen.CommonUtil.Log.WriteLog("获取用户失败(shopId=" + bill_Order.Shopid + ")");
-                        _failCount++;
-                        _curIndex++;
                         sendEntity.Success = false;
                         sendEntity.Errors = "获取网店数据失败";
-                        listSendState.Add(sendEntity);
-                        FireProgressChangedSafe();
+                        lock (_lockobj)
+                        {
+                            _failCount++;
+                            _curIndex++;
+                            listSendState.Add(sendEntity);
+                            FireProgressChangedSafe();
+                        }
 
                         continue;
                     }
