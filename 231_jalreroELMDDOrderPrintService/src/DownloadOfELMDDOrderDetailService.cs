@@ -189,7 +189,7 @@ namespace jalrero.ELMDDOrderPrint.Service
                     }
                     else
                     {
-                        orderids.Add(orderConditionEntity.OrderCodes.Replace("\r\n", "").Trim());
+                        orderids.Add(orderConditionEntity.OrderCodes.Replace("\r\n", "").Trim().Trim(';').Trim());
                     }
 
 
@@ -352,16 +352,13 @@ namespace jalrero.ELMDDOrderPrint.Service
                     {
                         Log.WriteLog("订单:" + dic[shopId] + "下载失败，原因：" + ex);
                     }
-                    // Every attempt raises exactly one of the two counters. Progress reports
+                    // Every attempt raises _currentNum, and a failed one also raises _failNum. Progress reports
                     // _currentNum as the number downloaded and _currentNum - _failNum as the
                     // number of successes.
                     lock (_lockNumObj)
                     {
-                        if (status)
-                        {
-                            _currentNum++;
-                        }
-                        else
+                        _currentNum++;
+                        if (!status)
                         {
                             _failNum++;
                         }
@@ -448,8 +445,8 @@ namespace jalrero.ELMDDOrderPrint.Service
                 message.ErrorMessage = ex.Message;
                 Log.WriteLog("按创建时间下载失败，原因：" + ex);
             }
-            // Unlike the by-code path, the total here comes from list item counts, and each item's
-            // result raises either _currentNum or _failNum.
+            // Unlike the by-code path, the total here comes from list item counts; each item
+            // raises _currentNum, and a failed one also raises _failNum.
             message.SuceesTotal = message.TotalResults == 0 ? 0 : message.TotalResults - _failNum;
             return message;
         }
@@ -570,8 +567,8 @@ namespace jalrero.ELMDDOrderPrint.Service
                 async = null;
                 getOrderNumberListResponse = null;
 
-                // Pages until a reply is null, has an error, or comes back empty. Reaching the end
-                // also leaves IsOk false.
+                // Pages until a reply is null, has an error, or comes back empty. Only a null or
+                // error reply leaves IsOk false.
                 while (isBack)
                 {
                     //说明拉取完成 or 发生错误
@@ -583,7 +580,10 @@ namespace jalrero.ELMDDOrderPrint.Service
                         {
                             Log.WriteLog("下载失败，原因：" + response.Body.Error);
                         }
-                        message.IsOk = false;
+                        if (response == null || response.Body.ErrNo != 0)
+                        {
+                            message.IsOk = false;
+                        }
                         break;
                     }
                     else if (response.Body.Data != null && response.Body.Data.List.Count > 0)
@@ -661,20 +661,20 @@ namespace jalrero.ELMDDOrderPrint.Service
 
                     request.OrderId = tid;
                     OrderDetailResponse orderDetailResponse = ToolServer.ELM.Order.OrderDetail(shop.Id, request);
-                    // A null response or Body throws here. The catch then skips the rest of this
-                    // page.
-                    if (orderDetailResponse.Body.Data != null)
+                    // A null response or Body counts this order as failed.
+                    if (orderDetailResponse == null || orderDetailResponse.Body == null)
+                    {
+                        status = false;
+                    }
+                    else if (orderDetailResponse.Body.Data != null)
                     {
                         status = _downloadOfELMDDQDetailDao.SaveOrderDetail(orderDetailResponse.Body.Data, shop);
                     }
 
                     lock (_lockNumObj)
                     {
-                        if (status)
-                        {
-                            _currentNum += 1;
-                        }
-                        else
+                        _currentNum += 1;
+                        if (!status)
                         {
                             _failNum += 1;
                         }
