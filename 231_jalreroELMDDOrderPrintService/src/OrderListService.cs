@@ -512,10 +512,8 @@ namespace jalrero.ELMDDOrderPrint.Service
                                 {
                                     case 10:
                                     case 30:
-                                        // dictList.Add throws if a sub-order id repeats across
-                                        // RefundDetail and HistoryRefundDetail. The catch block
-                                        // then logs the error and nothing is updated for this
-                                        // order.
+                                        // A sub-order id already taken from RefundDetail is
+                                        // skipped in HistoryRefundDetail.
                                         dictList.Add(detailItem.SubBizOrderId, (int)OrderState.StopToReceive);
                                         break;
                                     case 20:
@@ -533,6 +531,10 @@ namespace jalrero.ELMDDOrderPrint.Service
                             {
                                 foreach (History_refund_detailItemItem item in detailItemItem)
                                 {
+                                    if (dictList.ContainsKey(item.SubBizOrderId))
+                                    {
+                                        continue;
+                                    }
                                     switch (item.Status)
                                     {
                                         case 10:
@@ -600,11 +602,10 @@ namespace jalrero.ELMDDOrderPrint.Service
         /// <returns></returns>
         public Dictionary<int, IList<string>> GetOrdersList()
         {
-            //判断是否正在运行，如果是false，直接跳过，如果是true，则停留在循环中等待其完成
-            while (_isRunNow)
+            //判断是否正在运行，如果是false，直接跳过，如果是true，则直接返回空结果
+            if (_isRunNow)
             {
-                Application.DoEvents();
-                Thread.Sleep(200);
+                return new Dictionary<int, IList<string>>();
             }
             MultiThreadExecution();
             Dictionary<int, IList<string>> dict = new Dictionary<int, IList<string>>();
