@@ -67,7 +67,7 @@ namespace jalrero.MTOrderPrint.View
         /// </summary>
         private void tsSelectOrderBySellerProperty_Click(object sender, EventArgs e)
         {
-            string propertyValue = dgvOrderList.CurrentRow.Cells["productSellPropertys"].Value.ToString();
+            string propertyValue = DataConvert.ToString(dgvOrderList.CurrentRow.Cells["productSellPropertys"].Value);
             if (!string.IsNullOrEmpty(propertyValue))
             {
                 // The filter value stays in the field only for this one SearchData call and is
