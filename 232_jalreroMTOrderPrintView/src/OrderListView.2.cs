@@ -520,8 +520,11 @@ namespace jalrero.MTOrderPrint.View
                     // The second lookup drops every "盟" character from the city name.
                     sDistrict = Renrafen.ToolBox.Tool.ToolServer.BaseData.GetDistrictByName(26, city.Replace("盟", ""));
                 }
-                // If both lookups fail, sDistrict is null here and this dereference throws.
-                districtList = Renrafen.ToolBox.Tool.ToolServer.BaseData.GetDistrictByParentId(26, DataConvert.ToInt(sDistrict.Districtcode));
+                // If both lookups fail, sDistrict is null here and districtList stays null.
+                if (sDistrict != null)
+                {
+                    districtList = Renrafen.ToolBox.Tool.ToolServer.BaseData.GetDistrictByParentId(26, DataConvert.ToInt(sDistrict.Districtcode));
+                }
 
                 if (districtList != null && districtList.Count > 0)
                 {
@@ -742,7 +745,7 @@ namespace jalrero.MTOrderPrint.View
                 // Splits at the first 省 and first 市. For "广东省深圳市南山区": proIndex 2 gives "广东省",
                 // cityIndex 5 gives Substring(3, 3) "深圳市", and the rest, "南山区", is the area. Text
                 // without 省 (e.g. municipalities) leaves pddDistrictId at 0.
-                if (district.Contains("区") && district.Contains("市") && district.Contains("省"))
+                if ((district.Contains("区") || district.Contains("县")) && district.Contains("市") && district.Contains("省"))
                 {
                     var proIndex = district.IndexOf("省");
                     province = district.Substring(0, proIndex + 1);
