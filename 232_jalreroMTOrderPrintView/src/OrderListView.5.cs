@@ -248,10 +248,8 @@ namespace jalrero.MTOrderPrint.View {
                     billOrder = dgvOrderList.Rows[i].Tag as Bill_order;
                     // Printed flag and state come from the database copy, not the grid, so changes
                     // made outside this screen are respected.
-                    billOrder.Islogisticsprinted = rBill.Islogisticsprinted;
-                    billOrder.State = rBill.State;
-
-                    if (billOrder != null) {
+                    if (billOrder != null && rBill != null) {
+                        billOrder.Islogisticsprinted = rBill.Islogisticsprinted;
                         billOrder.State = rBill.State;
                         if (billOrder.State == 1) {
                             if (billOrder.Islogisticsprinted == 0) {
