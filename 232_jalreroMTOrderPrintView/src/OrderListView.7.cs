@@ -603,7 +603,7 @@ namespace jalrero.MTOrderPrint.View
                 if (dgvOrderList.Rows[i].Selected)
                 {
                     int id = DataConvert.ToInt(dgvOrderList.Rows[i].Cells["colOrderId"].Value);
-                    string orderCode = DataConvert.ToString(dgvOrderList.Rows[i].Cells["orderCode"].Value);
+                    string orderCode = dgvOrderList.Columns.Contains("orderCode") ? DataConvert.ToString(dgvOrderList.Rows[i].Cells["orderCode"].Value) : string.Empty;
                     billOrder = dgvOrderList.Rows[i].Tag as Bill_order;
                     // State is taken from the hidden colSate cell, so the returned order carries
                     // the grid's value rather than whatever the tagged object held.
