@@ -809,7 +809,7 @@ namespace jalrero.MTOrderPrint.View
             // The key code is masked out of WParam, and ModifierKeys must equal Control exactly,
             // so Ctrl+Shift+S does not save.
             Keys keys = (Keys)(int)msg.WParam & Keys.KeyCode;
-            if (ModifierKeys == Keys.Control && keys == Keys.S)
+            if (msg.Msg == 0x0100 && ModifierKeys == Keys.Control && keys == Keys.S)
             {
                 SaveOrder();
                 // False is returned in every case, so the key still goes on to the focused control
