@@ -169,9 +169,12 @@ namespace jalrero.TalvoVia.Presenter
             }
             finally
             {
-                // Runs even after an exception; depends on the thread field being set by other
-                // code.
-                thread.Abort();
+                // Runs even after an exception; the thread field is aborted only where other code
+                // has set it.
+                if (thread != null)
+                {
+                    thread.Abort();
+                }
             }
         }
         /// <summary>
