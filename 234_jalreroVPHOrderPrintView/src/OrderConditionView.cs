@@ -97,7 +97,7 @@ namespace jalrero.VPHOrderPrint.View
             {
                 // When all is ticked, this fixed list is used and the individual boxes are
                 // ignored.
-                oce.State = "0;1;22;44;25;60;97";
+                oce.State = "0;10;22;49;25;60;97";
             }
 
             return oce;
