@@ -90,6 +90,7 @@ namespace jalrero.PDDOrderPrint.View
             IList<Bill_appraiseTemplate> listTemplate = this.Presenter.GetAllTemplate();
             if (listTemplate != null && listTemplate.Count > 0)
             {
+                this.currentTemplate = null;
                 foreach (Bill_appraiseTemplate template in listTemplate)
                 {
                     if (template.IsDefault)
@@ -261,7 +262,8 @@ namespace jalrero.PDDOrderPrint.View
         {
             // IsTradeRate is what the cancel button and FormClosing consult before stopping a run.
             IsTradeRate = true;
-            this.btnCancel.Enabled = false;
+            this.btnCancel.Enabled = true;
+            this.btnTrade.Enabled = false;
             this.renrafenProgressBar.Show();
             this.renrafenProgressBar.Initial(taskInfo, maxValue, minValue);
         }
