@@ -532,8 +532,8 @@ namespace jalrero.PDDOrderPrint.View
 
         private void dgvOrders_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // Clicks on the row header have column index -1 and are ignored.
-            if (e.ColumnIndex < 0)
+            // Clicks on the row header (column index -1) and the column headers (row index -1) are ignored.
+            if (e.ColumnIndex < 0 || e.RowIndex < 0)
             {
                 return;
             }
