@@ -94,7 +94,7 @@ namespace jalrero.PDDOrderPrint.View
                 for (int cls = 0; cls < shopIdList.Count; cls++)
                 {
                     // Lookup order per shop: the shop's default row and its deliveryAddressId,
-                    // then the sender found for shop id 26, then for shop id 0. A shop with no
+                    // then the sender found for the shop's own id, then for shop id 0. A shop with no
                     // match in any step gets no line at all.
                     dt = Presenter.GetShopDefault(shopIdList[cls]);
 
@@ -114,7 +114,7 @@ namespace jalrero.PDDOrderPrint.View
                             Sys_shop shopInfo = ToolServer.ShopData.GetShopById(shopIdList[cls]);
 
                             //拆分出来
-                            deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(26);
+                            deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(shopIdList[cls]);
 
                             if (deliAddr != null)
                             {
@@ -137,7 +137,7 @@ namespace jalrero.PDDOrderPrint.View
 
                         Sys_shop shopInfo = ToolServer.ShopData.GetShopById(shopIdList[cls]);
 
-                        Bill_deliveryAddress deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(26);
+                        Bill_deliveryAddress deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(shopIdList[cls]);
 
                         if (deliAddr != null)
                         {
@@ -268,7 +268,7 @@ namespace jalrero.PDDOrderPrint.View
                             Sys_shop shopInfo = ToolServer.ShopData.GetShopById(shopIdList[cls]);
 
                             //拆分出来
-                            deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(26);
+                            deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(shopIdList[cls]);
 
                             if (deliAddr != null)
                             {
@@ -294,7 +294,7 @@ namespace jalrero.PDDOrderPrint.View
                         Sys_shop shopInfo = ToolServer.ShopData.GetShopById(shopIdList[cls]);
 
                         //拆分出来
-                        Bill_deliveryAddress deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(26);
+                        Bill_deliveryAddress deliAddr = ManageDeleveryPresenter.GetDeliveryInfoByShopId(shopIdList[cls]);
 
                         if (deliAddr != null)
                         {
