@@ -377,7 +377,7 @@ namespace jalrero.PDDOrderPrint.View
                 }
             }
 
-            bool isCanPrint = false;
+            bool isCanPrint = true;
             // The component check and install prompt run only when both flags are set.
             if(useDz&&useCn)
             {
