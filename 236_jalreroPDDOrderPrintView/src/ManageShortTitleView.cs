@@ -430,6 +430,7 @@ namespace jalrero.PDDOrderPrint.View
             // This guards against the events raised while BindShop assigns the data source.
             if (flag)
             {
+                _pageNum = 1;
                 GetSearchValue(false);
                 int shopId = Renrafen.CommonUtil.DataConvert.ToInt(this.cmbShop.SelectedValue);
                 SearchOrder(shopId, _searchValue);
@@ -561,6 +562,7 @@ namespace jalrero.PDDOrderPrint.View
                 string outerCode = string.Empty;
                 string onlinekey = string.Empty;
                 string itemname = string.Empty;
+                string itemSpecName = string.Empty;
                 if (del)
                 {
                     // The delete path receives mouse event args, while the edit path receives cell
@@ -576,6 +578,7 @@ namespace jalrero.PDDOrderPrint.View
                     onlinekey = this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["productOnlinekey"].Value == null ? "" : this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["productOnlinekey"].Value.ToString();
                     skuId = this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["skuId"].Value == null ? "" : this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["skuId"].Value.ToString();
                     itemname = this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["productName"].Value == null ? "" : this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["productName"].Value.ToString();
+                    itemSpecName = this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["itemSpecName"].Value == null ? "" : this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["itemSpecName"].Value.ToString();
                     // On delete the grid cells are blanked first, and the entity below is built
                     // with empty short name, weight and location and sent with del set to true.
                     this.dgvShortTitle.Rows[cellMouse.RowIndex].Cells["shortTitle"].Value = "";
@@ -622,6 +625,7 @@ namespace jalrero.PDDOrderPrint.View
                     onlinekey = this.dgvShortTitle.Rows[cell.RowIndex].Cells["productOnlinekey"].Value == null ? "" : this.dgvShortTitle.Rows[cell.RowIndex].Cells["productOnlinekey"].Value.ToString();
                     skuId = this.dgvShortTitle.Rows[cell.RowIndex].Cells["skuId"].Value == null ? "" : this.dgvShortTitle.Rows[cell.RowIndex].Cells["skuId"].Value.ToString();
                     itemname = this.dgvShortTitle.Rows[cell.RowIndex].Cells["productName"].Value == null ? "" : this.dgvShortTitle.Rows[cell.RowIndex].Cells["productName"].Value.ToString();
+                    itemSpecName = this.dgvShortTitle.Rows[cell.RowIndex].Cells["itemSpecName"].Value == null ? "" : this.dgvShortTitle.Rows[cell.RowIndex].Cells["itemSpecName"].Value.ToString();
                 }
 
                 if (type == "bysku")
@@ -635,7 +639,7 @@ namespace jalrero.PDDOrderPrint.View
                         SkuId = skuId,
                         OnlineKey = "lorraro_productSku",
                         Itemname = itemname,
-                        ItemSpecName = itemShortName,
+                        ItemSpecName = itemSpecName,
                         ItemShortName = itemShortName,
                         Weight = weight,
                         Location = location
