@@ -371,8 +371,7 @@ namespace jalrero.PelvaRix.Dao
                 order.Receiverphone = orderList[0].RecipientPhone;
             }
             // The structured province, city and town fields are normalised to the names used in
-            // the local district table, then matched to ids. Town is not null-checked here, so a
-            // null Town throws.
+            // the local district table, then matched to ids. A null Town is treated as empty.
             if (!string.IsNullOrEmpty(orderList[0].Province) && !string.IsNullOrEmpty(orderList[0].City))
             {
                 if (orderList[0].Province.IndexOf("重庆") >=0&&orderList[0].City.IndexOf("县")>=0)
@@ -380,6 +379,7 @@ namespace jalrero.PelvaRix.Dao
                     orderList[0].City = "重庆市";
                 }
 
+				orderList[0].Town = orderList[0].Town ?? string.Empty;
 				if (orderList[0].Town.IndexOf("其他区") >= 0) {
 					orderList[0].Town = "其它区";
 				}
@@ -486,15 +486,15 @@ namespace jalrero.PelvaRix.Dao
                             {
                                 // For a special address (a province-level match), the street part
                                 // is cut from the end of the matched name up to the first '镇' or
-                                // '区'. Substring throws if that mark comes before pos.
+                                // '区' after it.
                                 tempProvinceName = district.Parent + " " + district.District;
                                 int pos = RecipientAddress.IndexOf(district.District) + district.District.Length;
                                 char[] chars = { '镇', '区' };
                                 for (int i = 0; i < chars.Length; i++)
                                 {
-                                    if (RecipientAddress.IndexOf(chars[i]) > 0)
+                                    if (RecipientAddress.IndexOf(chars[i], pos) > 0)
                                     {
-                                        receiverStreet = RecipientAddress.Substring(pos, RecipientAddress.IndexOf(chars[i]) + 1 - pos);
+                                        receiverStreet = RecipientAddress.Substring(pos, RecipientAddress.IndexOf(chars[i], pos) + 1 - pos);
                                         tempProvinceName = tempProvinceName + " " + receiverStreet;
                                         break;
                                     }
@@ -517,9 +517,9 @@ namespace jalrero.PelvaRix.Dao
                                 char[] chars = { '镇', '区' };
                                 for (int i = 0; i < chars.Length; i++)
                                 {
-                                    if (RecipientAddress.IndexOf(chars[i]) > 0)
+                                    if (RecipientAddress.IndexOf(chars[i], pos) > 0)
                                     {
-                                        receiverStreet = RecipientAddress.Substring(pos, RecipientAddress.IndexOf(chars[i]) + 1 - pos);
+                                        receiverStreet = RecipientAddress.Substring(pos, RecipientAddress.IndexOf(chars[i], pos) + 1 - pos);
                                         tempProvinceName = tempProvinceName + " " + receiverStreet;
                                         break;
                                     }
@@ -535,10 +535,11 @@ namespace jalrero.PelvaRix.Dao
 
                         if (string.IsNullOrEmpty(receiverStreet))
                         {
-                            // With no street marker, the street is whatever follows the built
-                            // district text's length in the raw address. This assumes the address
-                            // starts with that text.
-                            tempStreetAddress = RecipientAddress.Substring(tempProvinceName.Length, RecipientAddress.Length - tempProvinceName.Length);
+                            // With no street marker, the street is whatever follows the matched
+                            // district name in the raw address. If that name is absent, the built
+                            // district text's length is used as the cut instead.
+                            int cut = RecipientAddress.IndexOf(district.District) >= 0 ? RecipientAddress.IndexOf(district.District) + district.District.Length : tempProvinceName.Length;
+                            tempStreetAddress = RecipientAddress.Substring(cut, RecipientAddress.Length - cut);
                         }
                         else
                         {
