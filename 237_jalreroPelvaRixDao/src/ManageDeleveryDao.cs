@@ -35,16 +35,16 @@ namespace jalrero.PelvaRix.Dao
 
 
         /// <summary>
-        /// Clears the default flag on every row, across all shops, and then sets it on one id. The
+        /// Clears the default flag on the rows of the same shop as the given id (no shop counts as 0), and then sets it on that id. The
         /// two statements run without a transaction. Failures are only logged.
         /// </summary>
         public void SetDefult(int id)
         {
             try
             {
-                string strCancel = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+                string strCancel = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and coalesce(shopId,0) in (select coalesce(t.shopId,0) from (select shopId from Bill_deliveryAddress where id={0}) t)";
                 string str = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}",id);
-                Session.ExecuteNonQuery(strCancel);
+                Session.ExecuteNonQuery(strCancel, id);
                 Session.ExecuteNonQuery(str);
             }
                             catch (Exception ex)
