@@ -184,7 +184,8 @@ namespace jalrero.PelvaRix.Dao
                         // A variant counts as present when productId and onlinekey both match,
                         // whatever its shop. The same variant seen under a second shop is not
                         // added again.
-                        if (Session.ExecuteScalarToInt("select count(id) from Bill_itemShortName where productId='" + EscapeSql(DataConvert.ToString(dt.Rows[i]["productonlinekey"])) + "' and onlinekey='" + EscapeSql(DataConvert.ToString(dt.Rows[i]["skuonlinekey"])) + "'") <= 0)
+                        if (!itemShortName.Any(x => x.productId == DataConvert.ToString(dt.Rows[i]["productonlinekey"]) && x.Onlinekey == DataConvert.ToString(dt.Rows[i]["skuonlinekey"]))
+                            && Session.ExecuteScalarToInt("select count(id) from Bill_itemShortName where productId='" + EscapeSql(DataConvert.ToString(dt.Rows[i]["productonlinekey"])) + "' and onlinekey='" + EscapeSql(DataConvert.ToString(dt.Rows[i]["skuonlinekey"])) + "'") <= 0)
                         {
                             Bill_itemShortName itemshortnameinfo = new Bill_itemShortName();
                             itemshortnameinfo.Itemname = DataConvert.ToString(dt.Rows[i]["productName"]);
