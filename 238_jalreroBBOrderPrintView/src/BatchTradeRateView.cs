@@ -291,7 +291,8 @@ namespace jalrero.BBOrderPrint.View
             // This flag is what makes Cancel and closing the form ask for confirmation instead of
             // closing at once.
             IsTradeRate = true;            
-            btnCancel.Enabled = false;
+            btnTrade.Enabled = false;
+            btnCancel.Enabled = true;
             renrafenProgressBar.Show();
             renrafenProgressBar.Initial(taskInfo, maxValue, minValue);
 
