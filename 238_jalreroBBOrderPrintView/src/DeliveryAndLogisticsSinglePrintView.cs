@@ -28,6 +28,7 @@ namespace jalrero.BBOrderPrint.View
         }
 
         IList<Bill_order> _billOrderList;
+        bool _printReachedEnd;
         /// <summary>
         /// Presenter must be set first, because every row asks it for the shop. A null or empty
         /// list clears the grid and returns without replacing _billOrderList or changing the
@@ -237,6 +238,7 @@ namespace jalrero.BBOrderPrint.View
             // Print branches on substrings of the combined check messages, so the presenter's
             // wording is the contract here. A missing sender or missing start waybill number stops
             // printing. A number that breaks the courier's rule only asks whether to continue.
+            _printReachedEnd = false;
             string retMsg = Check();
             if (retMsg.IndexOf("请选择发货人") >= 0)
             {
@@ -520,6 +522,7 @@ namespace jalrero.BBOrderPrint.View
             // The form closes after a print or get-only run, even when the component prompt
             // stopped the print call. Preview keeps it open. Early returns from the checks above
             // never reach this point.
+            _printReachedEnd = true;
             if (isPrint)
             {
                 this.Close();
@@ -539,12 +542,15 @@ namespace jalrero.BBOrderPrint.View
         private void btnPrintLogistics_Click(object sender, EventArgs e)
         {
             // Courier labels come first, then delivery notes. Print closes the form after
-            // printing, so these button states matter only when Print returned before that.
+            // printing; the buttons switch only when Print got that far.
             Print(true, false);
-            this.btnPrintLogistics.Enabled = false;//打印快递单
-            this.btnPrintLogisticsView.Enabled = false;//快递单预览
-            this.btnPrintDelivery.Enabled = true;//打印发货单
-            this.btnPrintDeliveryView.Enabled = true;//发货单预览
+            if (_printReachedEnd)
+            {
+                this.btnPrintLogistics.Enabled = false;//打印快递单
+                this.btnPrintLogisticsView.Enabled = false;//快递单预览
+                this.btnPrintDelivery.Enabled = true;//打印发货单
+                this.btnPrintDeliveryView.Enabled = true;//发货单预览
+            }
         }
 
         /// <summary>
