@@ -173,6 +173,7 @@ namespace grproLib
 
     public enum GRNewPageStyle
     {
+        grnpNone = 0,
         grnpBefore = 1,
         grnpAfter = 2
     }
