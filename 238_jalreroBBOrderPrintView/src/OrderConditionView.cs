@@ -65,9 +65,9 @@ namespace jalrero.BBOrderPrint.View
             mEntity.StartTime = DataConvert.ToDateTime(this.dtStartTime.Value);
             // 如果时间已超过淘宝时间，则使用当前淘宝时间作为结束时间
             DateTime mDt = this.dtEndTime.Value;
-            // Only the day of the month is compared with TaobaoTime, not month or year. At or past
-            // that day, the end becomes the current marketplace time.
-            if (mDt.Day >= TaobaoTime.Day)
+            // Only the calendar date is compared with TaobaoTime, not the time of day. On or past
+            // that date, the end becomes the current marketplace time.
+            if (mDt.Date >= TaobaoTime.Date)
             {
                 mEntity.EndTime = TaobaoTime;
             }
