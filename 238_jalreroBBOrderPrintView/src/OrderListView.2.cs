@@ -76,6 +76,10 @@ namespace jalrero.BBOrderPrint.View
                 return true;
             }
             IList<BeanWithImg> iBW = (IList<BeanWithImg>)cmbShop.DataSource;
+            if (shopListImg == null && iBW == null)
+            {
+                return false;
+            }
             if ((shopListImg == null && iBW != null) || (shopListImg != null && iBW == null))
             {
                 return true;
@@ -403,9 +407,9 @@ namespace jalrero.BBOrderPrint.View
             {
                 return;
             }
-            // The last selected row's Tag must hold a Bill_order. The edited fields are written
+            // The first selected row's Tag must hold a Bill_order. The edited fields are written
             // onto that object, and it is then saved.
-            Bill_order entity = dgvOrderList.SelectedRows[dgvOrderList.SelectedRows.Count - 1].Tag as Bill_order;
+            Bill_order entity = dgvOrderList.SelectedRows[0].Tag as Bill_order;
             entity.Id = _orderId;
             entity.Orderremark = txtSellerRemark.Text.Trim();
             entity.Logisticscompanyid = DataConvert.ToInt(cmbExpressCompany.SelectedValue);
@@ -477,7 +481,7 @@ namespace jalrero.BBOrderPrint.View
             }
             // The saved entity goes back into the Tag, so the next save starts from the values
             // just stored.
-            dgvOrderList.SelectedRows[dgvOrderList.SelectedRows.Count - 1].Tag = order;
+            dgvOrderList.SelectedRows[0].Tag = order;
         }
         #region
         /// <summary>
