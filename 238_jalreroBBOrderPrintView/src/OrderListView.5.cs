@@ -175,9 +175,12 @@ namespace jalrero.BBOrderPrint.View
                     // This means one lookup per selected order on every call.
                     Bill_order orderInDb = OrderListPresenter.GetBillOrder(orderCode);
                     order = dgvOrderList.Rows[i].Tag as Bill_order;
-                    order.State = orderInDb.State;
-                    order.Isdeliveryprinted = orderInDb.Isdeliveryprinted;
-                    order.Islogisticsprinted = orderInDb.Islogisticsprinted;
+                    if (order != null && orderInDb != null)
+                    {
+                        order.State = orderInDb.State;
+                        order.Isdeliveryprinted = orderInDb.Isdeliveryprinted;
+                        order.Islogisticsprinted = orderInDb.Islogisticsprinted;
+                    }
 
                     if (order != null && order.Logisticstype != (int)Bill_order.LogisticsType.暂无物流)
                     {
@@ -546,10 +549,9 @@ namespace jalrero.BBOrderPrint.View
 
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                // The URL is taken from the first selected row, not from the row under the mouse.
-                // This also requires at least one row to be selected.
+                // The URL is taken from the row under the mouse.
                 string orderid =
-                    dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                    DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
                 Bill_order bill_Order = OrderListPresenter.GetBillOrder(orderid);
                 if (bill_Order != null)
                 {
