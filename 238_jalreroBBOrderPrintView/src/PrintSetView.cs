@@ -132,7 +132,10 @@ namespace jalrero.BBOrderPrint.View
             this.cmbInvoceTmp.DisplayMember = "Tmpname";
             this.cmbInvoceTmp.ValueMember = "Id";
             this.cmbInvoceTmp.DataSource = listInvoiceTmp;
-            this.cmbInvoceTmp.SelectedIndex = 0;
+            if (listInvoiceTmp.Count > 0)
+            {
+                this.cmbInvoceTmp.SelectedIndex = 0;
+            }
             
             // The buyer-note reminder defaults to "true" when the user config has no value yet.
             bool bl = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("BBOrderPrint", "SetBuyerMessage", "Show", "true"));
