@@ -1226,12 +1226,12 @@ namespace jalrero.BBOrderPrint.View
                 else if (isCaiNiaoPrint == "true")
                 {
                     cmbPrintTool.SelectedValue = "sszgtool";
-                    ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "sszgtool");
+                    pddTool = "sszgtool";
                 }
                 else
                 {
                     cmbPrintTool.SelectedValue = "pttool";
-                    ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "pttool");
+                    pddTool = "pttool";
                 }
                 ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", pddTool);
             }
@@ -1566,12 +1566,12 @@ namespace jalrero.BBOrderPrint.View
                 else if (isCaiNiaoPrint == "true")
                 {
                     cmbPrintTool.SelectedValue = "sszgtool";
-                    ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "sszgtool");
+                    pddTool = "sszgtool";
                 }
                 else
                 {
                     cmbPrintTool.SelectedValue = "pttool";
-                    ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "pttool");
+                    pddTool = "pttool";
                 }
                 ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", pddTool);
             }
