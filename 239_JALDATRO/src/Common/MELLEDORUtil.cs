@@ -180,13 +180,13 @@ namespace JALDATRO.Common
                     sd.Add(t.Key, (SortedDictionary<string, object>)KeySort((JObject)t.Value));
                 else if (t.Value is JArray)
                 {
-                    // Every array element must be a JSON object, because each one is cast to
-                    // JObject.
-                    SortedDictionary<string, object>[] sds = new SortedDictionary<string, object>[Count(t.Value)];
+                    // Object elements are sorted recursively; other elements are kept as they
+                    // are.
+                    object[] sds = new object[Count(t.Value)];
                     for (int i=0; i < Count(t.Value);i++) {
-                        sds[i] = KeySort((JObject)t.Value[i]);
+                        sds[i] = t.Value[i] is JObject ? (object)KeySort((JObject)t.Value[i]) : t.Value[i];
                     }
-                    sd.Add(t.Key, (SortedDictionary<string, object>[])sds);
+                    sd.Add(t.Key, (object[])sds);
                 }  
             }
             return sd;
