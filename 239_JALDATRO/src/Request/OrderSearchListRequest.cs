@@ -135,7 +135,7 @@ namespace JALDATRO.Request
 
         /// <summary>
         /// Numeric and boolean fields have no unset state, so they are always sent, with 0 or false
-        /// when left untouched.
+        /// when left untouched; presell_type is sent only when set.
         /// </summary>
         public IDictionary<string, string> GetParameters()
 	    {
@@ -144,6 +144,7 @@ namespace JALDATRO.Request
             parameters.Add("b_type", this.BType);
             parameters.Add("after_sale_status_desc", this.AfterSaleStatusDesc);
             parameters.Add("tracking_no", this.TrackingNo);
+            parameters.AddToFilterDefault("presell_type", this.PresellType);
             parameters.Add("order_type", this.OrderType);
             parameters.Add("create_time_start", this.CreateTimeStart);
             parameters.Add("create_time_end", this.CreateTimeEnd);
