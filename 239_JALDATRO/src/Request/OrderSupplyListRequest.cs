@@ -66,13 +66,14 @@ namespace JALDATRO.Request
 	    }
 
         /// <summary>
-        /// Sends status, time range, page, size and is_desc exactly as set.
+        /// Sends status, time range, page, size, order_by and is_desc exactly as set.
         /// </summary>
         public IDictionary<string, string> GetParameters()
 	    {
             MELLEDORDictionary parameters = new MELLEDORDictionary();
             parameters.Add("end_time", this.EndTime);
             parameters.Add("is_desc", this.IsDesc);
+            parameters.Add("order_by", this.OrderBy);
             parameters.Add("order_status", this.OrderStatus);
             parameters.Add("page", this.Page);
             parameters.Add("start_time", this.StartTime);
