@@ -168,6 +168,10 @@ namespace JALDATRO.Response
         /// </summary>
         public long out_sku_i { get; set; }
         /// <summary>
+        /// 外部sku_id
+        /// </summary>
+        public long out_sku_id { get { return out_sku_i; } set { out_sku_i = value; } }
+        /// <summary>
         /// 规格ID列表
         /// </summary>
         public long[] spec_detail_ids { get; set; }
