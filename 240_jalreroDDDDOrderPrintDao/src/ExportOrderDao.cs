@@ -63,9 +63,10 @@ namespace jalrero.DDDDOrderPrint.Dao
                 return null;
             }
 
-            // The export stays masked unless a shop's UserId appears in the PDDExportWhiteName
+            // Each order stays masked unless its shop's UserId appears in the PDDExportWhiteName
             // config list. With no shops, or with an empty setting, masking stays on.
             bool isWhiteName = false;
+            List<string> whiteUserIds = new List<string>();
             // Only shops from system id 57 are checked against the allow list.
             int[] sysIds = new int[] {57};
             IList<Sys_shop> shopList = ToolServer.ShopData.GetShopsBySys(sysIds);
@@ -82,11 +83,10 @@ namespace jalrero.DDDDOrderPrint.Dao
                 string[] tempWhiteNameList = whiteName.Split(',');
                 foreach (string userId in tempWhiteNameList)
                 {
-                    // A match on any one shop unmasks buyer data for every order in this export,
-                    // whichever shop the order belongs to.
+                    // A match unmasks buyer data only for orders of shops with this UserId.
                     if (shop.UserId.ToString() == userId)
                     {
-                        isWhiteName = true;
+                        whiteUserIds.Add(userId);
                         break;
                     }
                 }
@@ -120,7 +120,7 @@ namespace jalrero.DDDDOrderPrint.Dao
                 ef.Fieldcode = "SplitCode";
                 fieldList.Add(ef);
 
-                // The encrypted contact column is added only when output is masked, so
+                // The encrypted contact column is filled only for masked orders, so
                 // allow-listed shops get plain data without it.
                 if (!isWhiteName)
                 {
@@ -157,6 +157,8 @@ namespace jalrero.DDDDOrderPrint.Dao
                         {
                             continue;
                         }
+                        Sys_shop orderShop = ToolServer.ShopData.GetShopById(order.Shopid);
+                        isWhiteName = orderShop != null && whiteUserIds.Contains(orderShop.UserId.ToString());
 
 
 
@@ -466,6 +468,10 @@ namespace jalrero.DDDDOrderPrint.Dao
                                             dr["已拆单单号"] = logisticsNoCount.LogisticsNo;
                                             break;
                                         case "加密数据":
+                                            if (isWhiteName)
+                                            {
+                                                break;
+                                            }
                                             // The name, phone and full address are encrypted in
                                             // plain form. Only this column carries them unmasked
                                             // when output is masked.
