@@ -633,8 +633,14 @@ namespace jalrero.DDDDOrderPrint.Dao
             }
             try
             {
-                Session.ExecuteNonQuery(sql);
-                Session.ExecuteNonQuery(sql2);
+                if (!string.IsNullOrEmpty(sql))
+                {
+                    Session.ExecuteNonQuery(sql);
+                }
+                if (!string.IsNullOrEmpty(sql2))
+                {
+                    Session.ExecuteNonQuery(sql2);
+                }
             }
             catch (Exception exc)
             {
