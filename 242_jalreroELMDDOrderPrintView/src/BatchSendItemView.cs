@@ -54,9 +54,9 @@ namespace jalrero.ELMDDOrderPrint.View
             {
                 int state = DataConvert.ToInt(dvrw.Cells["stateId"].Value);
                 // Rows whose stateId is 2, 3 or 4, or whose displayed state reads 不可发货, are
-                // skipped silently instead of aborting the batch. A state text of "不可发货，需预约" does
-                // not equal 不可发货 exactly, so such rows still reach the checks below.
-                if (state == 4 || state == 3 || state == 2 || Convert.ToString(dvrw.Cells["state"].Value) == "不可发货")
+                // skipped silently instead of aborting the batch. A state text that starts with 不可发货,
+                // such as "不可发货，需预约", is skipped as well.
+                if (state == 4 || state == 3 || state == 2 || Convert.ToString(dvrw.Cells["state"].Value).StartsWith("不可发货"))
                 {
                     continue;
                 }
@@ -556,8 +556,10 @@ namespace jalrero.ELMDDOrderPrint.View
                             #region 绑定物流公司
                             BindShipTemplate(order, curDgvRow, dtShipCompany);
                             #endregion
-                            // Only newly added orders in state 1 count towards auto-send.
-                            if (order.State == 1)
+                            // Only newly added sendable orders in state 1 with a valid courier and number count towards auto-send.
+                            if (order.State == 1 && !Convert.ToString(curDgvRow.Cells["state"].Value).StartsWith("不可发货")
+                                && !string.IsNullOrEmpty(order.Logisticsno) && order.Logisticscompanyid > 0
+                                && LogisticNoTool.CheckLogisticsNo(order.Logisticscompanyid, order.Logisticsno))
                             {
                                 sendOrderList.Add(order);
                             }
@@ -565,9 +567,8 @@ namespace jalrero.ELMDDOrderPrint.View
                     }
                     if (chkSend.Checked && sendOrderList.Count > 0)
                     {
-                        // The presenter receives the full matched list, not sendOrderList.
-                        // sendOrderList only decides whether auto-send fires at all.
-                        Presenter.SendItem(listOrder);
+                        // The presenter receives only the orders collected in sendOrderList.
+                        Presenter.SendItem(sendOrderList);
                     }
                     // This is recounted over the whole grid, and the label is updated only when
                     // the count is above zero.
