@@ -277,6 +277,7 @@ namespace jalrero.ELMDDOrderPrint.View
                 XtraMessageBox.Show("请选择网店!", "操作提示");
                 return;
             }
+            _pageNum = 1;
             SearchOrder(shopId, _searchValue);
         }
 
@@ -287,6 +288,7 @@ namespace jalrero.ELMDDOrderPrint.View
             if (flag)
             {
                 GetSearchValue  (false);
+                _pageNum = 1;
                 var shopId = DataConvert.ToInt(cmbShop.SelectedValue);
                 SearchOrder(shopId, _searchValue);
             }
