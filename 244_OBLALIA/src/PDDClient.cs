@@ -93,20 +93,21 @@ namespace OBLALIA
             }
             string responseBody = string.Empty;
             // Waybill and cloud-print APIs go to the waybill host and every other API goes to the
-            // order host. The rewritten URL is stored back into the field, so it carries over to
-            // later calls on this client.
+            // order host. The rewritten URL is kept local to this call, so the field keeps the
+            // configured host.
+            string url = serverUrl;
             if(request.GetApiName() == "pdd.waybill.get" || request.GetApiName() == "pdd.waybill.query.by.waybillcode" || request.GetApiName() == "pdd.waybill.cancel" || request.GetApiName() == "pdd.cloudprint.stdtemplates.get" || request.GetApiName() == "pdd.waybill.search" || request.GetApiName() == "pdd.waybill.update")//获取运单号,获取电子面单数据
             { 
-                 if (serverUrl.IndexOf("gateway.example") >= 0)
+                 if (url.IndexOf("gateway.example") >= 0)
                  {
-                     serverUrl = serverUrl.Replace("gateway.example", "waybill-gateway.example");
+                     url = url.Replace("gateway.example", "waybill-gateway.example");
                  }
             }
             else
             {
-                if (serverUrl.IndexOf("gateway.example") >= 0)
+                if (url.IndexOf("gateway.example") >= 0)
                 {
-                    serverUrl = serverUrl.Replace("gateway.example", "order-gateway.example");
+                    url = url.Replace("gateway.example", "order-gateway.example");
                 }
             }
             string jsonStr = "";
@@ -115,24 +116,24 @@ namespace OBLALIA
             // checks below only apply to POST requests.
             if (request.GetMethod() == "GET")
             {
-                responseBody = sendByGet(serverUrl, parameters);
+                responseBody = sendByGet(url, parameters);
             }
             else if (request.GetApiName() == "dq.outorder.sync" || request.GetApiName() == "dq.order.get.unbind")
             {
                 // These two APIs take the whole parameter set as one JSON object body instead of a
                 // form post.
                 jsonStr = JsonConvert.SerializeObject(parameters);
-                responseBody = sendByPost(serverUrl, jsonStr);
+                responseBody = sendByPost(url, jsonStr);
             }
             else if (request.GetApiName() == "pdd.open.decrypt.batch")//订单查看策略&批量查看
             {
                 // Uses the form post that lifts the X_PDD_Pati and X_PDD_PageCode entries into
                 // HTTP headers.
-                responseBody = sendByPost2(serverUrl, parameters);
+                responseBody = sendByPost2(url, parameters);
             }
             else
             {
-                responseBody = sendByPost(serverUrl, parameters);
+                responseBody = sendByPost(url, parameters);
             }
             IPDDParser parser = new PDDParser();
             T rsp;
@@ -197,7 +198,7 @@ namespace OBLALIA
             }
             catch (Exception ex)
             {
-                result = "{\"message\":'" + ex.Message + "',\"code\":\"100\"}";
+                result = "{\"message\":" + JsonConvert.SerializeObject(ex.Message) + ",\"code\":\"100\"}";
             }
 
             return result;
@@ -256,7 +257,7 @@ namespace OBLALIA
             }
             catch (Exception ex)
             {
-                result = "{\"message\":'" + ex.Message + "',\"code\":\"100\"}";
+                result = "{\"message\":" + JsonConvert.SerializeObject(ex.Message) + ",\"code\":\"100\"}";
             }
 
             return result;
@@ -320,15 +321,14 @@ namespace OBLALIA
             }
             catch (Exception ex)
             {
-                result = "{\"message\":'" + ex.Message + "',\"code\":\"100\"}";
+                result = "{\"message\":" + JsonConvert.SerializeObject(ex.Message) + ",\"code\":\"100\"}";
             }
 
             return result;
         }
 
         /// <summary>
-        /// JSON body post. Unlike the form posts, a failure here returns an empty string instead of
-        /// a code "100" reply.
+        /// JSON body post. Like the form posts, a failure here returns a code "100" reply.
         /// </summary>
         private string sendByPost(string url, string data)
         {
@@ -363,9 +363,9 @@ namespace OBLALIA
                 result = GetResponseAsString(rsp, encoding);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                result = "{\"message\":" + JsonConvert.SerializeObject(ex.Message) + ",\"code\":\"100\"}";
             }
 
 
