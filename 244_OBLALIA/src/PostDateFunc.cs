@@ -205,9 +205,9 @@ namespace OBLALIA
                         query.Append(",");
                     }
 
-                    query.Append("\"" + name + "\"");
+                    query.Append(JsonConvert.ToString(name));
                     query.Append(":");
-                    query.Append("\"" + value + "\"");
+                    query.Append(JsonConvert.ToString(value));
                     hasParam = true;
                 }
             }
