@@ -232,9 +232,9 @@ namespace OBLALIA.Request
         // 获取时间戳 - 10位秒
         private string ConvertDateTimeInt(DateTime time)
         {
-            // Local epoch against local now gives Unix seconds with no timezone offset.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // UTC epoch against now converted to UTC gives Unix seconds with no timezone offset.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
