@@ -198,11 +198,11 @@ namespace OBLALIA.Request
         }
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is taken as UTC and shifted to local time, so the difference from local
-            // Now is Unix seconds.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            // The time is converted to UTC, so the difference from the UTC epoch is Unix
+            // seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Rounds to the nearest second, with halves going to even.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
