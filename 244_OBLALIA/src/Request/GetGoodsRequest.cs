@@ -98,9 +98,9 @@ namespace OBLALIA.Request
         /// <returns></returns> 
         public string GetMD5(string ConvertString)
         {
-            // Returns uppercase hex without dashes. Bytes come from the system code page.
+            // Returns uppercase hex without dashes. Bytes are UTF-8.
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }
@@ -155,9 +155,9 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Local epoch. Local time minus it gives Unix seconds.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // UTC epoch. The time converted to UTC minus it gives Unix seconds.
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
