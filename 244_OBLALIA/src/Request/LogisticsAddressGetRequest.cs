@@ -34,8 +34,8 @@ namespace OBLALIA.Request
             DateTime time = DateTime.Now;
             string RequestNewUrl = AppInfo.RequestNewUrl;
             string UrlAppEnd = "";
-            // Seconds since the Unix epoch. Local time minus the local epoch cancels the zone
-            // offset.
+            // Seconds since the Unix epoch. The time is converted to UTC before subtracting the
+            // UTC epoch.
             string timeStamp = ConvertDateTimeInt(time);
             {
 
@@ -137,8 +137,8 @@ namespace OBLALIA.Request
         /// <returns>long</returns>
         private String ConvertDateTimeInt(DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
