@@ -28,7 +28,7 @@ namespace OBLALIA.Request
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // Local now minus the local epoch yields Unix seconds, rounded to the nearest second.
+            // Local now, converted to UTC, minus the UTC epoch yields Unix seconds, rounded to the nearest second.
             var Timestamp = DateTime.Now;
             var url=AppInfo.RequestNewUrl;//接口地址
             string sign = "";
@@ -151,9 +151,9 @@ namespace OBLALIA.Request
         /// <returns>时间戳字符串</returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The local epoch offsets the local time passed in, giving UTC-based seconds.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time passed in is converted to UTC and offset by the UTC epoch, giving UTC-based seconds.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
