@@ -122,10 +122,10 @@ namespace OBLALIA.Request
         }
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is taken as UTC and shifted to local time, so the difference from local
-            // Now is Unix seconds.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The epoch and the given time are both taken as UTC, so the difference is Unix
+            // seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
     #endregion
