@@ -44,8 +44,7 @@ namespace OBLALIA.Request
             DateTime time = DateTime.Now;
             string RequestNewUrl = AppInfo.RequestNewUrl;
             string UrlAppEnd = "";
-            // Unix seconds from local time less the local epoch, for example "100" at 100 s past
-            // it.
+            // Unix seconds of the given time, for example "100" at 100 s past the epoch.
             string timeStamp = ConvertDateTimeInt(time);
             {
 
@@ -109,14 +108,14 @@ namespace OBLALIA.Request
 		public string GetMD5(string ConvertString) 
 		{ 
 
-            // Unlike the other requests, this hashes UTF-8 bytes and emits lowercase hex, for
-            // example "9e107d9d...".
+            // Hashes UTF-8 bytes and emits uppercase hex, for
+            // example "9E107D9D...".
             MD5 md5 = MD5.Create();
             byte[] bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString));
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < bytes.Length; i++)
             {
-                sb.Append(bytes[i].ToString("x2"));
+                sb.Append(bytes[i].ToString("X2"));
             }
             return sb.ToString();
 		}
@@ -169,8 +168,8 @@ namespace OBLALIA.Request
         /// <returns>long</returns>
         private String ConvertDateTimeInt(DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
