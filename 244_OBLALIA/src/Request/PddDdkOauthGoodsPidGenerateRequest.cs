@@ -115,10 +115,9 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page, so a non-ASCII value such as a
-            // Chinese PID name hashes differently from UTF-8 and can differ between machines. The
-            // hex digits of BitConverter are uppercase.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // The text is hashed as UTF-8, so a non-ASCII value such as a Chinese PID name hashes
+            // the same on every machine. The hex digits of BitConverter are uppercase.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }
