@@ -177,10 +177,10 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Local-time epoch. This gives Unix seconds for a local DateTime under the current
+            // UTC epoch. This gives Unix seconds for a local DateTime at its own
             // offset.
-            System.DateTime time2 = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return System.Convert.ToInt64((time - time2).TotalSeconds).ToString();
+            System.DateTime time2 = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+            return System.Convert.ToInt64((time.ToUniversalTime() - time2).TotalSeconds).ToString();
         }
     }
 }
