@@ -231,10 +231,10 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Local-time epoch, so a local DateTime converts to Unix seconds under the current
-            // offset.
-            System.DateTime time2 = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return System.Convert.ToInt64((time - time2).TotalSeconds).ToString();
+            // UTC epoch, and the time is converted to UTC first, so the result is Unix seconds
+            // under any offset.
+            System.DateTime time2 = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+            return System.Convert.ToInt64((time.ToUniversalTime() - time2).TotalSeconds).ToString();
         }
     }
 }
