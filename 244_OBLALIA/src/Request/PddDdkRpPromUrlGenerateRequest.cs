@@ -128,9 +128,9 @@ namespace OBLALIA.Request
       public string GetMD5(string ConvertString)
       {
           MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-          // Hashes the bytes in the system code page, not UTF-8. The hex digits are uppercase with
+          // Hashes the UTF-8 bytes. The hex digits are uppercase with
           // the dashes removed.
-          string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+          string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
           t2 = t2.Replace("-", "");
           return t2;
       }
@@ -185,13 +185,12 @@ namespace OBLALIA.Request
       }
 
       /// <summary>
-      /// Seconds from the local-time epoch to the given local time. This matches Unix seconds while
-      /// the UTC offset is unchanged.
+      /// Seconds from the Unix epoch to the given time, in UTC.
       /// </summary>
       private string ConvertDateTimeInt(System.DateTime time)
       {
-          System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-          return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+          System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+          return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
       }
     }
 }
