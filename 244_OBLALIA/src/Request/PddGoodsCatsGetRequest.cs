@@ -161,10 +161,10 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(DateTime time)
         {
-            // Local-time epoch, for example 1970-01-01 08:00 in UTC+8. This gives Unix seconds for
-            // a local DateTime, assuming the current UTC offset applies.
-            DateTime time2 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - time2).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch. This gives Unix seconds
+            // for a local DateTime, whatever UTC offset applied at that time.
+            DateTime time2 = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - time2).TotalSeconds).ToString();
         }
 
         #endregion
