@@ -162,12 +162,12 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Unix seconds from local time and the local epoch. The zone offset cancels out.
+        /// Unix seconds from the time converted to UTC and the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
         #endregion
     }
