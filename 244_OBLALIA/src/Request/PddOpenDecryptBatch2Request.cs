@@ -9,7 +9,7 @@ using System.Text;
 namespace OBLALIA.Request
 {
     /// <summary>
-    /// Request for "pdd.open.decrypt.batch". Only part of the sent parameters is signed; see
+    /// Request for "pdd.open.decrypt.batch". All parameters sent in the form are signed; see
     /// GetBusinessParams.
     /// </summary>
     public class PddOpenDecryptBatch2Request : IPDDRequest<OBLALIA.Response.PddOpenDecryptBatchResponse>
@@ -91,8 +91,8 @@ namespace OBLALIA.Request
             //【实际的 MD5 算法是大写加密，这边文档有误】
             string hashSign = GetMD5(signString);
 
-            // The sent set has more keys than the signed set: pdd_control_type, outer_platform,
-            // mall_id, X_PDD_Pati and X_PDD_PageCode are sent but not signed.
+            // The sent set is the signed set plus X_PDD_Pati and X_PDD_PageCode, which the client
+            // sends as HTTP headers, not form fields.
             IDictionary<string, string> paramters = GetRequestParams(time, token, appkey);
             paramters.Add("sign", hashSign);
 
@@ -100,7 +100,7 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// The signed subset is limited to the common fields plus data_list.
+        /// The common fields plus data_list, pdd_control_type, outer_platform and mall_id.
         /// </summary>
         private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
         {
@@ -114,6 +114,9 @@ namespace OBLALIA.Request
             // Data_List is read separately here and in GetRequestParams. Each read serializes
             // DataList again, so both must produce the same text.
             paramters.Add("data_list", Data_List);
+            paramters.Add("pdd_control_type", pdd_control_type);
+            paramters.Add("outer_platform", outer_platform);
+            paramters.Add("mall_id", mall_id);
             return paramters;
         }
 
