@@ -148,12 +148,12 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Local time minus the local epoch gives Unix seconds, rounded to whole seconds.
+        /// The time in UTC minus the UTC epoch gives Unix seconds, rounded to whole seconds.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
         #endregion
     }
