@@ -163,9 +163,9 @@ namespace OBLALIA.Request
         // 6.获取时间戳 - 10位秒
         private string ConvertDateTimeInt(DateTime time)
         {
-            // The epoch is moved to local time to match DateTime.Now, giving Unix seconds.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
