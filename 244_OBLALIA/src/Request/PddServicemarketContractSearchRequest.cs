@@ -48,13 +48,13 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Counts whole seconds from the local-time epoch, rounded to the nearest second; e.g. 90.6
+        /// Counts whole seconds from the Unix epoch (UTC), rounded to the nearest second; e.g. 90.6
         /// seconds after it gives "91".
         /// </summary>
         private string ConvertDateTimeInt(DateTime time)
         {
-            DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - dateTime).TotalSeconds).ToString();
         }
     }
 }
