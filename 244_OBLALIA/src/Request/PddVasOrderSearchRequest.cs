@@ -46,7 +46,7 @@ namespace OBLALIA.Request
             DateTime time = DateTime.Now;
             string RequestNewUrl = AppInfo.RequestNewUrl;
             string UrlAppEnd = "";
-            // Local time measured from the local-time epoch, which gives Unix seconds. For
+            // Local time converted to UTC and measured from the Unix epoch, giving Unix seconds. For
             // example, 100 s after the epoch becomes "100".
             string timeStamp = ConvertDateTimeInt(time);
             {
@@ -175,9 +175,9 @@ namespace OBLALIA.Request
         /// <returns>long</returns>
         private String ConvertDateTimeInt(DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Fractional seconds are rounded by Convert.ToInt64, not truncated.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
