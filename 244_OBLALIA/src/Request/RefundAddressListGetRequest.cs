@@ -34,7 +34,7 @@ namespace OBLALIA.Request
             DateTime time = DateTime.Now;
             string RequestNewUrl = AppInfo.RequestNewUrl;
             string UrlAppEnd = "";
-            // Unix seconds, derived from local time minus the local epoch.
+            // Unix seconds, derived from the local time converted to UTC minus the UTC epoch.
             string timeStamp = ConvertDateTimeInt(time);
             {
 
@@ -137,8 +137,8 @@ namespace OBLALIA.Request
         /// <returns>long</returns>
         private String ConvertDateTimeInt(DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
