@@ -106,9 +106,9 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page, so non-ASCII values in Param may
-            // hash differently on another machine than with UTF-8.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // The text is hashed as UTF-8 bytes, so non-ASCII values in Param hash the same on
+            // every machine.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             // BitConverter gives "AB-CD-..."; removing dashes leaves 32 upper-case hex characters.
             t2 = t2.Replace("-", "");
             return t2;
