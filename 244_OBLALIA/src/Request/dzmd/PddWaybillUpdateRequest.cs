@@ -194,11 +194,11 @@ namespace OBLALIA.Request.dzmd
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Epoch is shifted into local time, so subtracting it from local DateTime.Now yields
-            // UTC epoch seconds, e.g. 1970-01-01 08:00 local in UTC+8.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区                            
+            // The given time is converted to UTC and measured from the UTC epoch, so the
+            // current daylight saving offset is applied to it alone.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // The seconds are rounded to the nearest whole second, not truncated.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();//相差秒数
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();//相差秒数
         }
     }
 }
