@@ -28,7 +28,7 @@ namespace OBLALIA.Request.fds
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // The local time and local epoch together yield Unix seconds, shared by both
+            // The local time, measured in UTC from the epoch, yields Unix seconds, shared by both
             // dictionaries.
             var Timestamp = DateTime.Now;
             var url = AppInfo.RequestNewUrl;//接口地址
@@ -90,7 +90,7 @@ namespace OBLALIA.Request.fds
             //实例一个MD5加密类的实例           
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             //将string类型转换为byte[]类型
-            var str = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            var str = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
 
             //将MD5二进制转换为16进制字符串时会自动生成横杠形式
             str = str.Replace("-", "");
@@ -144,9 +144,9 @@ namespace OBLALIA.Request.fds
         /// <returns>时间戳字符串</returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is converted to local time to offset the local DateTime.Now.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
