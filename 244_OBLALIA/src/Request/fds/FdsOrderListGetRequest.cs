@@ -28,8 +28,8 @@ namespace OBLALIA.Request.fds
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // Local time is used here, and ConvertDateTimeInt also shifts the epoch to local time,
-            // so the two offsets cancel and the result is seconds since the Unix epoch.
+            // Local time is used here, and ConvertDateTimeInt converts it to UTC before subtracting
+            // the epoch, so the result is seconds since the Unix epoch.
             var Timestamp = DateTime.Now;
             var url = AppInfo.RequestNewUrl;//接口地址
             string sign = "";
@@ -95,7 +95,7 @@ namespace OBLALIA.Request.fds
             //实例一个MD5加密类的实例           
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             //将string类型转换为byte[]类型
-            var str = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            var str = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
 
             //将MD5二进制转换为16进制字符串时会自动生成横杠形式
             str = str.Replace("-", "");
@@ -158,8 +158,8 @@ namespace OBLALIA.Request.fds
         private string ConvertDateTimeInt(System.DateTime time)
         {
             // Seconds are rounded by Convert.ToInt64, not truncated, e.g. 1.6 s gives "2".
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
