@@ -136,12 +136,12 @@ namespace OBLALIA.Request.fds
         }
 
         /// <summary>
-        /// Unix seconds from local time against the local epoch, rounded to whole seconds.
+        /// Unix seconds from the given time converted to UTC against the UTC epoch, rounded to whole seconds.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
         #endregion
     }
