@@ -96,8 +96,8 @@ namespace OBLALIA.Request.fds
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            // Encoding.Default follows the host code page, so non-ASCII payloads hash per machine.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII payloads hash the same on every machine.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             // Leaves 32 uppercase hex characters.
             t2 = t2.Replace("-", "");
             return t2;
