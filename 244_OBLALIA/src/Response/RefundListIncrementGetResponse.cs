@@ -51,7 +51,7 @@ namespace OBLALIA.Response
         /// <summary>
         /// 商家确认时间
         /// </summary>
-        [JsonProperty("confirm_time")]
+        [JsonProperty("confirm_time", NullValueHandling = NullValueHandling.Ignore)]
         public DateTime ConfirmTime { get; set; }
         /// <summary>
         /// 退款申请时间
