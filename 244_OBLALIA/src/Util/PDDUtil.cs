@@ -20,11 +20,10 @@ namespace OBLALIA.Util
         {
             string res = string.Empty;
             List<string> query = new List<string>();
-            foreach (KeyValuePair<string, string> p in parameters)
+            foreach (KeyValuePair<string, string> p in parameters.OrderBy(p => p.Key))
             {
                 query.Add(p.Key + p.Value);
             }
-            query.Sort();
             string queryStr = string.Empty;
             foreach (string s in query)
             {
@@ -182,7 +181,7 @@ namespace OBLALIA.Util
         public static string GetMD5(string ConvertString)
         {
             var md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }
