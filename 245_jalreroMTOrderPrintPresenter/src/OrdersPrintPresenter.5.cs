@@ -243,8 +243,8 @@ namespace jalrero.MTOrderPrint.Presenter
                             {
                                 // PrintedShopId is set to the configured shop before its
                                 // subscription is known. If that shop has none, the fallback loop
-                                // below searches other shops but leaves PrintedShopId at the
-                                // configured value.
+                                // below searches other shops and sets PrintedShopId to the shop
+                                // it finds.
                                 bo.PrintedShopId = DataConvert.ToInt(ShopID);
                                 storeList = Jalrero.OrderCommon.DzmdInfo.Common.GetDzmdApiInfo.IsBuyService(bo.Logisticscompanyid, DataConvert.ToInt(ShopID));
                                 if (storeList == null)
@@ -256,7 +256,7 @@ namespace jalrero.MTOrderPrint.Presenter
                                         {
                                             if (storeList[0].BranchAccountCols != null && storeList[0].BranchAccountCols.Count > 0)
                                             {
-                                                //该想要查找单号的网点Id
+                                                bo.PrintedShopId = sho.Id;//该想要查找单号的网点Id
                                                 isHave = true;
                                             }
                                         }
