@@ -597,7 +597,7 @@ namespace jalrero.MTOrderPrint.Presenter
                     }
                     return response.ErrMsg;
                 }
-                return response.ErrMsg;
+                return "发货接口无返回结果";
             }
             return "商家编码不能为空，请先设置好每个店铺对应的商家编码";
         }
