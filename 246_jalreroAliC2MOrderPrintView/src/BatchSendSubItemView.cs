@@ -247,12 +247,11 @@ namespace jalrero.AliC2MOrderPrint.View
                         }
                     }
 
-                    // When auto-send is on, every order matched by the waybill is passed to the
-                    // presenter. This happens if at least one of them has state 1, not only for
-                    // the rows with state 1.
+                    // When auto-send is on, only the matched orders with state 1 are passed to
+                    // the presenter, each order once.
                     if (chkSend.Checked && needSendOrder.Count > 0)
                     {
-                        _Presenter.SendItem(orders);
+                        _Presenter.SendItem(needSendOrder.Distinct().ToList());
                     }
 
                     // This count covers every row in the grid, not just the added ones. Any state
@@ -284,9 +283,9 @@ namespace jalrero.AliC2MOrderPrint.View
                 Bill_order orderOne = null;
                 foreach (DataGridViewRow r in dgvOrders.Rows)
                 {
-                    // Only rows whose stateId is 1 and whose state text is not exactly "不可发货" are
+                    // Only rows whose stateId is 1 and whose state text does not start with "不可发货" are
                     // collected. A row marked "发货成功" has stateId 2, so it is not sent again.
-                    if (DataConvert.ToInt(r.Cells["stateId"].Value) == 1 && Convert.ToString(r.Cells["state"].Value) != "不可发货")
+                    if (DataConvert.ToInt(r.Cells["stateId"].Value) == 1 && !Convert.ToString(r.Cells["state"].Value).StartsWith("不可发货"))
                     {
                         int shopId = DataConvert.ToInt(r.Cells["shopId"].Value);
                         string orderCode = r.Cells["orderCode"].Value.ToString();
