@@ -93,7 +93,11 @@ namespace jalrero.AliC2MOrderPrint.View
             if (!expressInfoDic.ContainsKey(logististNo))
             {
                 lstDeliveryDetails = OrderListPresenter.GetPackageDeliveryInfo(logististNo,_expressCompanyId, out message);
-                expressInfoDic.Add(logististNo, dicDeliveryDetails);
+                if (lstDeliveryDetails != null)
+                {
+                    dicDeliveryDetails.Add(logististNo, lstDeliveryDetails);
+                    expressInfoDic.Add(logististNo, dicDeliveryDetails);
+                }
             }
             else
             {
@@ -105,7 +109,7 @@ namespace jalrero.AliC2MOrderPrint.View
                 }
             }
 
-            for (int i = 0; i < lstDeliveryDetails.Count; ++ i)
+            for (int i = 0; lstDeliveryDetails != null && i < lstDeliveryDetails.Count; ++ i)
             {
             }
         }
