@@ -257,10 +257,10 @@ namespace jalrero.AliC2MOrderPrint.View
                         row.Cells["receiverName"].Value = buyerNick;
                     }
 
-                    // Runs regardless of the column check above, so a missing receiverName column
-                    // throws here. The highlight marks every row whenever a search condition other
+                    // Runs only when the receiverName column is present. The highlight marks every
+                    // row whenever a search condition other
                     // than the first entry is chosen.
-                    if (this.cmbSearchCondition.SelectedIndex != 0)
+                    if (_allColumns.Contains("receiverName") && this.cmbSearchCondition.SelectedIndex != 0)
                     {
                         row.Cells["receiverName"].Style.BackColor = System.Drawing.Color.FromArgb(187, 227, 116);
                     }
