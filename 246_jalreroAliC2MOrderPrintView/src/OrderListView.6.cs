@@ -225,8 +225,12 @@ namespace jalrero.AliC2MOrderPrint.View
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            // This reads the first selected row and throws if no row is selected. An empty
+            // This reads the first selected row and does nothing if no row is selected. An empty
             // logistics number clears the tracking panel instead of loading it.
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string logisticsNo = DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             // The ship time is formatted as "yyyy-MM-dd HH:mm:ss" for the tracking query. It is
             // formatted even when the logistics number is empty and the value is not used.
@@ -365,10 +369,10 @@ namespace jalrero.AliC2MOrderPrint.View
             {
                 if (this.dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
                 {
-                    // The order code comes from the first selected row, not the clicked row. This
-                    // relies on the left click having already moved the selection to that row.
-                    string orderCode = this.dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
-                    int sysId = DataConvert.ToInt(this.dgvOrderList.SelectedRows[0].Cells["colSysId"].Value);
+                    // The order code comes from the clicked row, so it works whatever rows are
+                    // selected.
+                    string orderCode = this.dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value.ToString();
+                    int sysId = DataConvert.ToInt(this.dgvOrderList.Rows[e.RowIndex].Cells["colSysId"].Value);
                     string urlString = "http://trade.1688.com/order/unify_seller_detail.htm?orderId=" + orderCode;
                     Renrafen.CommonUtil.UrlUtil.OpenUrlUseDefaultBrowser(urlString);
                 }
