@@ -312,7 +312,7 @@ namespace jalrero.AliC2MOrderPrint.View
     /// <summary>
     /// Reports whether the shop list differs from what cmbShop is bound to. It compares by count
     /// and by Value membership only, ignoring order and names. A null list against a null data
-    /// source falls through to the count check.
+    /// source counts as no change.
     /// </summary>
     private bool ShopHasChange(IList<BeanWithImg> shopListImg)
     {
@@ -320,6 +320,8 @@ namespace jalrero.AliC2MOrderPrint.View
       if (this.cmbShop.DataSource == null && shopListImg != null)
         return true;
       IList<BeanWithImg> dataSource = (IList<BeanWithImg>) this.cmbShop.DataSource;
+      if (shopListImg == null && dataSource == null)
+        return false;
       // Exactly one side null is a change. The checks below assume both sides are non-null.
       if (shopListImg == null && dataSource != null || shopListImg != null && dataSource == null)
         return true;
@@ -375,10 +377,10 @@ namespace jalrero.AliC2MOrderPrint.View
         // list that is the same reference could otherwise leave items unrefreshed.
         this.cmbShop.DataSource = (IList<BeanWithImg>) new List<BeanWithImg>();
         this.cmbShop.DataSource = shopListImg;
-        // With no earlier selection the first entry is picked. An empty shopListImg would make
-        // index 0 out of range.
+        // With no earlier selection the first entry is picked. An empty shopListImg leaves
+        // nothing selected.
         if (string.IsNullOrEmpty(str))
-          ((ListControl) this.cmbShop).SelectedIndex = 0;
+          ((ListControl) this.cmbShop).SelectedIndex = shopListImg.Count > 0 ? 0 : -1;
         else
           ((ListControl) this.cmbShop).SelectedValue = (object) str;
       }
