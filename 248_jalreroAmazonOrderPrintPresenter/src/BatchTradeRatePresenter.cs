@@ -236,12 +236,13 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 IList<Bill_orders> billOrders = new List<Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    // With no state list, every order gets a text. With a state list, only orders
-                    // whose review succeeded get one, plus orders that have no result.
-                    if (listSendState != null && listSendState.Count > 0)
+                    // With no state list, every order gets a text. With a state list (even an empty
+                    // one, after a stop before the first order), only orders
+                    // whose review succeeded get one.
+                    if (listSendState != null)
                     {
                         TradeRateStateEntity stateEntity = listSendState.Find(p => p.orderId == order.Id);
-                        if (stateEntity == null || stateEntity.Success)
+                        if (stateEntity != null && stateEntity.Success)
                         {
                             Bill_orders b = new Bill_orders();
                             b.Ordercode = order.Ordercode;
