@@ -273,7 +273,7 @@ namespace jalrero.Zhe800OrderPrint.Dao
 
                 // A Chongqing city name that contains 县 is replaced with 重庆 so the lookup searches
                 // under that name. The combined district text above has already been stored.
-                if (orderModel.Address.Province.IndexOf("重庆") >= 0 && orderModel.Address.City.IndexOf("县") >= 0)
+                if (orderModel.Address.Province != null && orderModel.Address.City != null && orderModel.Address.Province.IndexOf("重庆") >= 0 && orderModel.Address.City.IndexOf("县") >= 0)
                 {
                     orderModel.Address.City = "重庆";
                 }
