@@ -35,14 +35,14 @@ namespace jalrero.KSOrderPrint.Common
         //1.00.24 DB升级日志
         private static string GetUpdateSqlOf10024()
         {
-            // "add column" is not valid T-SQL even though SysHelper.DbType is SqlServer. With
+            // "add" without "column" suits SQLite (nsdata.db) and SQL Server alike. With
             // allowFail, a failing statement does not stop the upgrade.
             return @"<version value=""1.00.24"">
                             <sql allowFail=""true"">
-                           alter table bill_order add column ppCod nvarchar(100) null
+                           alter table bill_order add ppCod nvarchar(100) null
                             </sql>
                             <sql allowFail=""true"">
-                           alter table bill_order add column qrCodeUrl nvarchar(100) null
+                           alter table bill_order add qrCodeUrl nvarchar(100) null
                             </sql>
                         </version>";
         }
@@ -72,10 +72,10 @@ namespace jalrero.KSOrderPrint.Common
             // DEFAULT 0 fills existing rows with 0, so those orders read as not yet printed.
             return @"<version value=""1.00.31"">
                             <sql allowFail=""true"">
-                           alter table bill_order add column isBillOfLoadingPrinted int DEFAULT 0
+                           alter table bill_order add isBillOfLoadingPrinted int DEFAULT 0
                             </sql>
                             <sql allowFail=""true"">
-                           alter table bill_order add column isTmcMessageProduceOk int DEFAULT 0
+                           alter table bill_order add isTmcMessageProduceOk int DEFAULT 0
                             </sql>
                         </version>";
         }
@@ -84,10 +84,10 @@ namespace jalrero.KSOrderPrint.Common
         {
             return @"<version value=""1.00.08"">
                             <sql allowFail=""true"">
-                           alter table bill_order add column shortAddress nvarchar(100) null
+                           alter table bill_order add shortAddress nvarchar(100) null
                             </sql>
                             <sql allowFail=""true"">
-                           alter table bill_order add column printedShopId int DEFAULT 0
+                           alter table bill_order add printedShopId int DEFAULT 0
                             </sql>
                         </version>";
         }
@@ -96,7 +96,7 @@ namespace jalrero.KSOrderPrint.Common
         {
             return @"<version value=""1.00.16"">
                             <sql allowFail=""true"">
-                            alter table bill_order add column isPackage int null
+                            alter table bill_order add isPackage int null
                             </sql>
                            </version>";
         }
@@ -105,10 +105,10 @@ namespace jalrero.KSOrderPrint.Common
         {
             return @"<version value=""1.00.07"">
                             <sql allowFail=""true"">
-                            alter table bill_order add column printPageIndex  nvarchar(1000) null
+                            alter table bill_order add printPageIndex  nvarchar(1000) null
                             </sql>
                              <sql allowFail=""true"">
-                            alter table bill_order add column printBatchTime  nvarchar(100) null
+                            alter table bill_order add printBatchTime  nvarchar(100) null
                             </sql>
                            </version>";
         }
