@@ -126,10 +126,10 @@ namespace jalrero.DDOrderPrint.Service
                     value = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        // ChangeType fails on nullable target types and on values that cannot be
-                        // converted. In that case the target is set to null, which itself throws
-                        // for non-nullable value types.
-                        desValue = Convert.ChangeType(value, desProDic[key].PropertyType);
+                        // Nullable target types are converted through their underlying type.
+                        // ChangeType fails on values that cannot be converted. In that case the
+                        // target is set to null, which itself throws for non-nullable value types.
+                        desValue = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[key].PropertyType) ?? desProDic[key].PropertyType);
                     }
                     catch (Exception e)
                     {
