@@ -79,19 +79,31 @@ namespace jalrero.CaiGouDan.Service
         {
             get
             {
-                // Every read of this property fetches the service again and subscribes both
-                // handlers, so repeated reads on the same instance add duplicate handlers and
-                // events are raised more than once. A value assigned through the setter is
-                // replaced on the next read.
-                _downloadBaseService = Renrafen.ToolBox.Common.ObjectGetter
-                    .GetServiceByName<IDownloadBaseService>(jalrero.CaiGouDan.DbEntity.Enum.DownloadOrderSysTypeEnum.淘宝.ToString());
-                this._downloadBaseService.ProgressChanged += new DownloadDetailProgressChanged(_downloadBaseService_ProgressChanged);
-                this._downloadBaseService.DownloadEnded += new DownloadOrderEnded(_downloadBaseService_DownloadEnded);
+                // The service is fetched once and both handlers are subscribed once, so
+                // repeated reads return the same instance. A value assigned through the setter
+                // is kept.
+                if (_downloadBaseService == null)
+                {
+                    _downloadBaseService = Renrafen.ToolBox.Common.ObjectGetter
+                        .GetServiceByName<IDownloadBaseService>(jalrero.CaiGouDan.DbEntity.Enum.DownloadOrderSysTypeEnum.淘宝.ToString());
+                    this._downloadBaseService.ProgressChanged += new DownloadDetailProgressChanged(_downloadBaseService_ProgressChanged);
+                    this._downloadBaseService.DownloadEnded += new DownloadOrderEnded(_downloadBaseService_DownloadEnded);
+                }
                 return _downloadBaseService;
             }
             set
             {
+                if (_downloadBaseService != null)
+                {
+                    this._downloadBaseService.ProgressChanged -= new DownloadDetailProgressChanged(_downloadBaseService_ProgressChanged);
+                    this._downloadBaseService.DownloadEnded -= new DownloadOrderEnded(_downloadBaseService_DownloadEnded);
+                }
                 _downloadBaseService = value;
+                if (_downloadBaseService != null)
+                {
+                    this._downloadBaseService.ProgressChanged += new DownloadDetailProgressChanged(_downloadBaseService_ProgressChanged);
+                    this._downloadBaseService.DownloadEnded += new DownloadOrderEnded(_downloadBaseService_DownloadEnded);
+                }
             }
         }
 
