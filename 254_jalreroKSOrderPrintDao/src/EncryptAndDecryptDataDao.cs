@@ -37,8 +37,7 @@ namespace jalrero.KSOrderPrint.Dao
                     i++;
                     // An order goes to the API only when a shown field holds a "*" mask and at
                     // least one ciphertext is present. Otherwise it is marked decrypted as it
-                    // stands. A null receiver field throws here and the catch returns the current
-                    // flag.
+                    // stands. A null receiver field throws here and the catch returns false.
                     if ((order.Receivername.Contains("*") || order.Receivermobile.Contains("*")) || order.Receiverstreetaddress.Contains("*"))
                     {
                         if ((!string.IsNullOrEmpty(order.EncryptReceiverName) || !string.IsNullOrEmpty(order.EncryptReceiverPhone)) || !string.IsNullOrEmpty(order.EncryptReceiverAddress))
@@ -77,11 +76,8 @@ namespace jalrero.KSOrderPrint.Dao
                     // list.
                     if (((i % 100) == 0) || (i == orderList.Count))
                     {
-                        // Only the first full batch is ever sent: once i passes 100 this condition
-                        // is false, so orders from the 101st onward are never decrypted and keep
-                        // IsDecrypt false. With 250 orders, only the batch ending at i = 100 goes
-                        // out.
-                        if ((list.Count > 0) && (i <= 100))
+                        // A batch is sent only when it holds at least one entry.
+                        if (list.Count > 0)
                         {
                             OpenOrderDecryptBatchRequest request = new OpenOrderDecryptBatchRequest {
                                 batchDecryptList = list
@@ -152,6 +148,7 @@ namespace jalrero.KSOrderPrint.Dao
             }
             catch (Exception exception)
             {
+                flag = false;
                 Log.WriteLog("批量获取解密信息报错，" + exception.Message);
             }
             return flag;
@@ -186,8 +183,8 @@ namespace jalrero.KSOrderPrint.Dao
                             order2.IsDecrypt = false;
                             info.bizId = order2.Ordercode;
                             // Name, phone and address are always queued, even when some
-                            // ciphertexts are empty. DecryptData matches results by ciphertext, so
-                            // empty values can match each other.
+                            // ciphertexts are empty. DecryptData matches results by ciphertext and
+                            // never matches an empty value.
                             info.encryptedData = order2.EncryptReceiverName;
                             list.Add(info);
                             info = new DecryptBaseMetaInfo
@@ -233,6 +230,7 @@ namespace jalrero.KSOrderPrint.Dao
             }
             catch (Exception exception)
             {
+                flag = false;
                 Log.WriteLog("批量获取解密信息报错，" + exception.Message);
             }
             return flag;
@@ -311,8 +309,8 @@ namespace jalrero.KSOrderPrint.Dao
 
         /// <summary>
         /// Results are matched by ciphertext rather than by order code, because each order has
-        /// three entries with the same bizId. A name or phone failure returns at once and leaves
-        /// the later orders untouched. An address failure only clears flag.
+        /// three entries with the same bizId. A failure in any field clears flag and leaves that
+        /// order marked as not decrypted; the later orders are still processed.
         /// </summary>
         public bool DecryptData(List<DecryptBaseMetaInfo> decryptBaseMetaList, int shopId, ref IList<Bill_order> orderList, ref string errorMsg)
         {
@@ -343,7 +341,7 @@ namespace jalrero.KSOrderPrint.Dao
             {
                 Bill_order orderDecrypt = order;
                 DecryptResultMetaInfo info = batchDecryptResultList.Find(delegate (DecryptResultMetaInfo d) {
-                    return d.encryptedData == orderDecrypt.EncryptReceiverName;
+                    return !string.IsNullOrEmpty(d.encryptedData) && d.encryptedData == orderDecrypt.EncryptReceiverName;
                 });
                 if (info != null)
                 {
@@ -356,15 +354,16 @@ namespace jalrero.KSOrderPrint.Dao
                         }
                         errorMsg = errorMsg + info.bizId + ",";
                         Log.WriteLog("订单编号：" + info.bizId + ",姓名解密失败：" + info.errorMsg);
-                        return flag;
+                        orderDecrypt.IsDecrypt = false;
+                        continue;
                     }
-                    // IsDecrypt turns true once any one field succeeds. An order whose name
-                    // decrypted but whose address failed still counts as decrypted.
+                    // IsDecrypt turns true when a field succeeds; a failure in a later field of
+                    // the same order sets it back to false.
                     orderDecrypt.IsDecrypt = true;
                     orderDecrypt.Receivername = info.decryptedData;
                 }
                 info = batchDecryptResultList.Find(delegate (DecryptResultMetaInfo d) {
-                    return d.encryptedData == orderDecrypt.EncryptReceiverPhone;
+                    return !string.IsNullOrEmpty(d.encryptedData) && d.encryptedData == orderDecrypt.EncryptReceiverPhone;
                 });
                 if (info != null)
                 {
@@ -377,13 +376,14 @@ namespace jalrero.KSOrderPrint.Dao
                         }
                         errorMsg = errorMsg + info.bizId + ",";
                         Log.WriteLog("订单编号：" + info.bizId + ",电话解密失败：" + info.errorMsg);
-                        return flag;
+                        orderDecrypt.IsDecrypt = false;
+                        continue;
                     }
                     orderDecrypt.IsDecrypt = true;
                     orderDecrypt.Receivermobile = info.decryptedData;
                 }
                 info = batchDecryptResultList.Find(delegate (DecryptResultMetaInfo d) {
-                    return d.encryptedData == orderDecrypt.EncryptReceiverAddress;
+                    return !string.IsNullOrEmpty(d.encryptedData) && d.encryptedData == orderDecrypt.EncryptReceiverAddress;
                 });
                 if (info != null)
                 {
@@ -396,6 +396,7 @@ namespace jalrero.KSOrderPrint.Dao
                         }
                         errorMsg = errorMsg + info.bizId + ",";
                         Log.WriteLog("订单编号：" + info.bizId + ",地址解密失败：" + info.errorMsg);
+                        orderDecrypt.IsDecrypt = false;
                     }
                     else
                     {
