@@ -284,7 +284,7 @@ namespace jalrero.KSOrderPrint.Dao
         public string GetUpdateSqlOf10020()
         {
             //取出模版图片路径索引
-            templateMaxId = (int)Session.ExecuteScalar("select max(id) from sys_shipTemplate");
+            templateMaxId = Session.ExecuteScalarToInt("select max(id) from sys_shipTemplate");
             //取出快递暗的索引
             templateLableMaxId = Session.ExecuteScalarToInt("select max(id) from sys_shipTemplateLable");
 
@@ -388,7 +388,7 @@ namespace jalrero.KSOrderPrint.Dao
 
             // The returned fragment is a bare version element. It becomes a valid document only
             // when GetUpdateSql wraps it in a root.
-            return newVersionSqlStr;
+            return newVersionSqlStr.Replace("sys_shipTemplateLable(sys_shipTemplate_id,", "sys_shipTemplateLable(id, sys_shipTemplate_id,").Replace("sys_shipTemplate(shipCompanyId,", "sys_shipTemplate(id, shipCompanyId,");
         }
 
 
@@ -488,7 +488,7 @@ namespace jalrero.KSOrderPrint.Dao
             string strExit = "select count(*) from bill_column where columncode='printCount'";
             if (SysHelper.DbType == DbTypeEnum.SQLite)
             {
-                strExit = "select count(*) from sqlite_master where name = 'bill_column' and sql like '%columncode%'";
+                strExit = "select count(*) from bill_column where columncode='printCount'";
             }
             // The timestamp is local time written as yyyy-MM-dd HH:mm:ss and pasted into the SQL
             // as a literal. A width of 0 is stored for this grid column.
@@ -537,9 +537,9 @@ namespace jalrero.KSOrderPrint.Dao
                 strExit = "select count(*) from INFORMATION_SCHEMA.columns where table_name='bill_order' and column_name='ver'";
                 if (SysHelper.DbType == DbTypeEnum.SQLite)
                 {
-                    // On SQLite this is a substring test on the whole CREATE statement text, so
-                    // any column name that contains these letters also counts as a match.
-                    strExit = "select count(*) from sqlite_master where name = 'bill_order' and sql like '%ver%'";
+                    // On SQLite this looks for ver as a word between spaces in the CREATE
+                    // statement text, so other column names that contain these letters do not match.
+                    strExit = "select count(*) from sqlite_master where name = 'bill_order' and sql like '% ver %'";
                 }
                 if (Session.ExecuteScalarToInt(strExit) <= 0)
                 {
