@@ -142,6 +142,7 @@ namespace Pelrenix.Api
 
                 resultValue = GetResponseAsString(rsp, encoding);
             }catch(Exception){
+                throw;
                
             }
           
@@ -176,6 +177,7 @@ namespace Pelrenix.Api
                 resultValue = GetResponseAsString(rsp, encoding);
 
             }catch(Exception){
+                throw;
             }
             return resultValue;
         }
