@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using Pelrenix.Api.Response;
 
 namespace Pelrenix.Api.Request
@@ -95,13 +96,34 @@ namespace Pelrenix.Api.Request
             {
                 if (!string.IsNullOrEmpty(entry.Value))
                 {
-                    json += string.Format("\"{0}\":\"{1}\",", entry.Key, entry.Value);
+                    json += string.Format("\"{0}\":\"{1}\",", entry.Key, EscapeJson(entry.Value));
                 }
             }
             // Every pair ends with a comma, so the trailing one is trimmed before closing both
             // objects. With no fields set, the result is {"deliveryItem":{}}.
             json = json.Trim(',') + "}}";
             return json;
+        }
+
+        internal static string EscapeJson(string value)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in value ?? string.Empty)
+            {
+                if (c == '"' || c == '\\')
+                {
+                    sb.Append('\\').Append(c);
+                }
+                else if (c < ' ')
+                {
+                    sb.Append("\\u").Append(((int)c).ToString("x4"));
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+            return sb.ToString();
         }
     }
 }
