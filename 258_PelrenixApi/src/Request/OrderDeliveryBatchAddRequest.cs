@@ -95,7 +95,7 @@ namespace Pelrenix.Api.Request
                     // Whatever each entry holds is written out.
                     foreach (KeyValuePair<string, string> entry in deliveryItemParams)
                     {
-                        json += string.Format("\"{0}\":\"{1}\",", entry.Key, entry.Value);
+                        json += string.Format("\"{0}\":\"{1}\",", entry.Key, OrderDeliveryAddRequest.EscapeJson(entry.Value));
                     }
                     // This trims the comma left by the item's last pair, closes the object, and
                     // appends a separator for the next item.
