@@ -91,7 +91,7 @@ namespace Pelrenix.Api.Request
             {
                 if (!string.IsNullOrEmpty(entry.Value))
                 {
-                    json += string.Format("\"{0}\":\"{1}\",", entry.Key, entry.Value);
+                    json += string.Format("\"{0}\":\"{1}\",", entry.Key, OrderDeliveryAddRequest.EscapeJson(entry.Value));
                 }
             }
             // This trims the final comma and closes both the inner and outer objects.
