@@ -76,7 +76,7 @@ namespace Pelrenix.Api.Request
             {
                 if (!string.IsNullOrEmpty(item.Value))
                 {
-                    json = json + "\"" + item.Key + "\":\"" + item.Value + "\","; 
+                    json = json + "\"" + item.Key + "\":\"" + OrderDeliveryAddRequest.EscapeJson(item.Value) + "\","; 
                 }
             }
            
