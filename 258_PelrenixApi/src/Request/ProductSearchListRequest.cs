@@ -75,7 +75,7 @@ namespace Pelrenix.Api.Request
             {
                 if (!string.IsNullOrEmpty(item.Value))
                 {
-                    json = json + "\"" + item.Key + "\":\"" + item.Value + "\","; 
+                    json = json + "\"" + item.Key + "\":\"" + item.Value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\","; 
                 }
             }
            
