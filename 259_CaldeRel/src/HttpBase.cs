@@ -56,19 +56,25 @@ namespace CaldeRel
 
             try
             {
-                var httpResponse = httpRequest.GetResponse();
-                var stream = httpResponse.GetResponseStream();
-                var sr = new StreamReader(stream);
-                return sr.ReadToEnd();
+                using (var httpResponse = httpRequest.GetResponse())
+                {
+                    var stream = httpResponse.GetResponseStream();
+                    var sr = new StreamReader(stream);
+                    return sr.ReadToEnd();
+                }
             }
             catch (WebException we)
             {
                 // Error statuses return the server's body text instead of an exception; if no
-                // response arrived, we.Response is null and this throws.
-                var httpResponse = we.Response;
-                var stream = httpResponse.GetResponseStream();
-                var sr = new StreamReader(stream);
-                return sr.ReadToEnd();
+                // response arrived, the WebException is thrown on.
+                if (we.Response == null)
+                    throw;
+                using (var httpResponse = we.Response)
+                {
+                    var stream = httpResponse.GetResponseStream();
+                    var sr = new StreamReader(stream);
+                    return sr.ReadToEnd();
+                }
             }
 
 
@@ -106,17 +112,23 @@ namespace CaldeRel
 
             try
             {
-                var httpResponse = httpRequest.GetResponse();
-                var stream = httpResponse.GetResponseStream();
-                var sr = new StreamReader(stream);
-                return sr.ReadToEnd();
+                using (var httpResponse = httpRequest.GetResponse())
+                {
+                    var stream = httpResponse.GetResponseStream();
+                    var sr = new StreamReader(stream);
+                    return sr.ReadToEnd();
+                }
             }
             catch (WebException we)
             {
-                var httpResponse = we.Response;
-                var stream = httpResponse.GetResponseStream();
-                var sr = new StreamReader(stream);
-                return sr.ReadToEnd();
+                if (we.Response == null)
+                    throw;
+                using (var httpResponse = we.Response)
+                {
+                    var stream = httpResponse.GetResponseStream();
+                    var sr = new StreamReader(stream);
+                    return sr.ReadToEnd();
+                }
             }
 
 
@@ -137,17 +149,23 @@ namespace CaldeRel
             
             try
             {
-                var httpResponse = httpRequest.GetResponse();
-                var stream = httpResponse.GetResponseStream();
-                var sr = new StreamReader(stream);
-                return sr.ReadToEnd();
+                using (var httpResponse = httpRequest.GetResponse())
+                {
+                    var stream = httpResponse.GetResponseStream();
+                    var sr = new StreamReader(stream);
+                    return sr.ReadToEnd();
+                }
             }
             catch (WebException we)
             {
-                var httpResponse = we.Response;
-                var stream = httpResponse.GetResponseStream();
-                var sr = new StreamReader(stream);
-                return sr.ReadToEnd();
+                if (we.Response == null)
+                    throw;
+                using (var httpResponse = we.Response)
+                {
+                    var stream = httpResponse.GetResponseStream();
+                    var sr = new StreamReader(stream);
+                    return sr.ReadToEnd();
+                }
             }
            
            
