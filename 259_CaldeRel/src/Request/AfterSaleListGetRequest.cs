@@ -35,6 +35,10 @@ namespace CaldeRel.Request
         /// </summary>
         public int AftersaleType { get; set; }
 
+        public AfterSaleListGetRequest()
+        {
+            Status = 1;
+        }
 
         /// <summary>
         /// Remote API name for the after-sale list call.
