@@ -34,7 +34,7 @@ namespace KD.Api.Request
             DateTime dtbegine = System.DateTime.Parse(strbegin);
             TimeSpan dtDiff = DateTime.Now.Subtract(dtbegine);
             double iDiff = dtDiff.TotalMinutes;
-            return pswkey + iDiff;
+            return pswkey + iDiff.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
