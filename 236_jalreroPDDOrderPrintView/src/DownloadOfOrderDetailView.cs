@@ -269,6 +269,7 @@ namespace jalrero.PDDOrderPrint.View
             {
                 // Resets the finished-shop counter so all-shops progress starts from zero.
                 _currIndex = 0;
+                _isReload = false;
                 DisableControls();
                 renrafenProgressBar.Visible = true;
                 InitialProgressBar("正在初始化...", 100, 0);
@@ -603,6 +604,7 @@ namespace jalrero.PDDOrderPrint.View
         {
             // Tells Download to fetch the stored failed codes instead of the chosen mode.
             _isReload = true;
+            _currIndex = 0;
             DisableControls();
             renrafenProgressBar.Visible = true;
             InitialProgressBar("正在初始化...", 100, 0);
