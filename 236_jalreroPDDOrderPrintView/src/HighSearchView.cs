@@ -459,7 +459,7 @@ namespace jalrero.PDDOrderPrint.View
 
         /// <summary>
         /// The selected field is saved only when the check passes, and InitcmbInfoName restores it
-        /// next time. A failed check sets Cancel, which ends a modal dialog after the message.
+        /// next time. A failed check sets None, which keeps a modal dialog open after the message.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
