@@ -377,7 +377,7 @@ namespace jalrero.PDDOrderPrint.View
                 // 151 are 302 and fail.
                 mes = "评价内容不能超过150个汉字";
             }
-            string strReg = "http://|ftp://|https://|www.|.com|.cn|.net";
+            string strReg = @"http://|ftp://|https://|www\.|\.com|\.cn|\.net";
             // The match is case-insensitive and may occur anywhere in the text, not only as a
             // whole word.
             if (Regex.Match(content, strReg, RegexOptions.IgnoreCase).Success)
