@@ -108,7 +108,7 @@ namespace jalrero.DDDDOrderPrint.View
                 }
                 if (this.chkWaitReceiving.Checked)
                 {
-                    orderCondition.State += "2;3";
+                    orderCondition.State += (String.IsNullOrEmpty(orderCondition.State) ? "" : ";") + "2;3";
                 }
                 if (this.chkCanceled.Checked)
                 {

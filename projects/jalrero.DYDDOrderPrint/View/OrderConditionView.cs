@@ -108,7 +108,7 @@ namespace jalrero.DYDDOrderPrint.View
                 }
                 if (this.chkWaitReceiving.Checked)
                 {
-                    orderCondition.State += "2;3";
+                    orderCondition.State += (String.IsNullOrEmpty(orderCondition.State) ? "" : ";") + "2;3";
                 }
                 if (this.chkCanceled.Checked)
                 {
