@@ -378,7 +378,7 @@ namespace jalrero.MTOrderPrint.View
                 }
             }
 
-            bool isCanPrint = false;
+            bool isCanPrint = true;
             // The component check and install prompt run only when both flags are set.
             if(useDz&&useCn)
             {
