@@ -444,7 +444,7 @@ namespace jalrero.MTOrderPrint.View
                         Presenter.LogisticsPrintedViewDzmd(gpType, this._billOrderList, this.chkMergePrint.Checked, false, true, true);
                     }
                 }
-                else if (errMsg.IndexOf("新京东快递") > 0)
+                else if (errMsg.IndexOf("新京东快递") >= 0)
                 {
                     if (string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "MerchantCode", "PDD-JDShopId", "")))
                     {
