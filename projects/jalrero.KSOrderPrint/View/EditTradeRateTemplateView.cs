@@ -134,7 +134,7 @@ namespace jalrero.KSOrderPrint.View
             }
 
             // Any match anywhere in the text, ignoring case, marks it as containing a URL.
-            string pattern = @"http://|ftp://|https://|www.|.com|.cn|.net";
+            string pattern = @"http://|ftp://|https://|www\.|\.com|\.cn|\.net";
             Match url = Regex.Match(content, pattern, RegexOptions.IgnoreCase);
             if (url.Success)
             {
