@@ -240,6 +240,10 @@ namespace jalrero.AliC2MOrderPrint.View
 
         private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
         {
+            if (Flag)
+            {
+                return;
+            }
             this.txtRemark.Text = "";
             this.txtRemark.Enabled = !this.txtRemark.Enabled;
         }

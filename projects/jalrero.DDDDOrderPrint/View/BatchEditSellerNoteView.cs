@@ -322,6 +322,10 @@ namespace jalrero.DDDDOrderPrint.View
 
         private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
         {
+            if (Flag)
+            {
+                return;
+            }
             this.txtRemark.Text = "";
             this.txtRemark.Enabled = !this.txtRemark.Enabled;
         }

@@ -286,6 +286,10 @@ namespace jalrero.KSOrderPrint.View
 
         private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
         {
+            if (Flag)
+            {
+                return;
+            }
             this.txtRemark.Text = "";
             this.txtRemark.Enabled = !this.txtRemark.Enabled;
         }

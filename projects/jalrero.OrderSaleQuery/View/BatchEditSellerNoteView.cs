@@ -239,6 +239,10 @@ namespace jalrero.OrderSaleQuery.View
 
         private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
         {
+            if (Flag)
+            {
+                return;
+            }
             this.txtRemark.Text = "";
             this.txtRemark.Enabled = !this.txtRemark.Enabled;
         }

@@ -332,6 +332,10 @@ namespace jalrero.SnOrderPrint.View
         /// <param name="e"></param>
         private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
         {
+            if (Flag)
+            {
+                return;
+            }
             txtRemark.Text = "";
             // This toggles instead of reading the checkbox state, so the editor flips on every
             // change.

@@ -240,6 +240,10 @@ namespace jalrero.WeldeNo.View
 
         private void ckbOnlyColor_CheckedChanged(object sender, EventArgs e)
         {
+            if (Flag)
+            {
+                return;
+            }
             this.txtRemark.Text = "";
             this.txtRemark.Enabled = !this.txtRemark.Enabled;
         }
