@@ -460,7 +460,10 @@ namespace jalrero.AliC2MOrderPrint.View
         #region 关闭窗体
         private void ScanCodeSendItemView_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.CloseView();
+            if (this.IsSendItem && XtraMessageBox.Show("当前正在发货,您确定要停止吗？", "操作提示", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                e.Cancel = true;
+            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
