@@ -134,6 +134,7 @@ namespace jalrero.TalvoVia.View
                 return;
             }
 
+            bool rowRemoved = false;
             // 编辑
             if (dgvTemplate.Columns[e.ColumnIndex].Name == "edit")
             {
@@ -164,6 +165,7 @@ namespace jalrero.TalvoVia.View
                     // The row is removed locally instead of reloading, so the other rows keep
                     // their ticks and order.
                     dgvTemplate.Rows.RemoveAt(e.RowIndex);
+                    rowRemoved = true;
                 }
             }
             else if (dgvTemplate.Columns[e.ColumnIndex].Name == "setDefault")
@@ -193,6 +195,7 @@ namespace jalrero.TalvoVia.View
                             billTemplateInfo = new Bill_appraiseTemplate();
                             billTemplateInfo.Id = currentRowId;
                             billTemplateInfo.IsDefault = false;
+                            row.Cells["isDefault"].Value = false;
                             billTemplateInfo.Modifytime = DateTime.Now;
                             this.Presenter.SaveTemplate(billTemplateInfo);    
                         }
@@ -203,7 +206,7 @@ namespace jalrero.TalvoVia.View
                     dgvTemplate.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "取消默认评价";
                 }
 
-                dgvTemplate.Rows[e.RowIndex].Cells["isDefault"].Value = billTemplateInfo.IsDefault;
+                dgvTemplate.Rows[e.RowIndex].Cells["isDefault"].Value = !isDefault;
             }
             else if (dgvTemplate.Columns[e.ColumnIndex].Name == "choice")
             {
@@ -226,16 +229,16 @@ namespace jalrero.TalvoVia.View
 
 
 
-            // Any click on a data cell, including edit, delete and set-default, ends with only the
-            // clicked row ticked. Confirm reads the tick, so the row the operator last touched is
+            // Any click on a data cell, including edit and set-default, ends with only the
+            // clicked row ticked; after a delete no row is ticked. Confirm reads the tick, so the row the operator last touched is
             // the one returned.
             foreach (DataGridViewRow row in dgvTemplate.Rows) 
             {
                 (row.Cells["choice"] as DataGridViewCheckBoxCell).Value = false;
             }
             // After a delete or a reload the grid can be shorter than the clicked index. If it is
-            // not, whatever row now sits at that index gets the tick.
-            if (dgvTemplate.Rows.Count > e.RowIndex)
+            // not and the clicked row was not deleted, the row at that index gets the tick.
+            if (dgvTemplate.Rows.Count > e.RowIndex && !rowRemoved)
             {
                 dgvTemplate.Rows[e.RowIndex].Cells["choice"].Value = true;
             }
