@@ -322,13 +322,17 @@ namespace jalrero.BBOrderPrint.View
             // only one of them is numbered.
             foreach (Bill_order order in listOrder)
             {
+                if (AutoType == 2 && !string.IsNullOrEmpty(order.Logisticsno))
+                {
+                    continue;
+                }
                 key = order.Ordercode;
                 dicDeliverPrintNoAndOrders[key] = new List<Bill_order>() { order };
             }
 
             dicDeliverPrintNoAndOrders = CreateNewLogisticNo(dicDeliverPrintNoAndOrders, needSaveLogisticNo, this.CurrentShipTemplate.Shipcompanyname, startNo, addNum, ref errors);
             // Kept in user config together with the step, which is saved under the key AddRude.
-            ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "LogisticShipCompanyId", this.cmbShipTemplate.SelectedValue.ToString());
+            ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "LogisticShipCompanyId", this.CurrentShipTemplate.Shipcompanyid.ToString());
             ShipTmpAndLogisticNoPresenter.SaveUserConfig("AppConfig", "ShipTemplate", "AddRude", this.cmbRule.Text);
             return dicDeliverPrintNoAndOrders;
         }
