@@ -370,6 +370,10 @@ namespace jalrero.MTOrderPrint.View
                }
 
 
+               if (isCainiao && !tmpCanPrint)
+               {
+                   return;
+               }
                // Print when the component check passed, or when no component check was needed.
                // isTest is true for preview and false for a real print.
                if (tmpCanPrint || !isCainiao)
