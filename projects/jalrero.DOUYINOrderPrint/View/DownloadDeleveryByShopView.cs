@@ -80,6 +80,7 @@ namespace jalrero.DOUYINOrderPrint.View
             // The timer fires every 200 ms and keeps firing (AutoReset) until FormClosing disables
             // it.
             t = new System.Timers.Timer(200);
+            t.SynchronizingObject = this;
             t.Elapsed += new System.Timers.ElapsedEventHandler(timer_Tick);
             t.AutoReset = true;
             t.Enabled = true;

@@ -81,6 +81,7 @@ namespace jalrero.KSOrderPrint.View
             // The timer fires every 200 ms and keeps firing (AutoReset) until FormClosing disables
             // it.
             t = new System.Timers.Timer(200);
+            t.SynchronizingObject = this;
             t.Elapsed += new System.Timers.ElapsedEventHandler(timer_Tick);
             t.AutoReset = true;
             t.Enabled = true;

@@ -61,9 +61,12 @@ namespace jalrero.OrderSaleCount.View
                 cmbShop.DataSource = beanWithImgs;
             }
 
-            // This runs even when beanWithImgs is null, so the combo must already hold at least
-            // one item.
-            cmbShop.SelectedIndex = 0;
+            // This runs even when beanWithImgs is null, and selects the first item when there is
+            // one.
+            if (cmbShop.Items.Count > 0)
+            {
+                cmbShop.SelectedIndex = 0;
+            }
         }
         /// <summary>
         /// 确定按钮点击
@@ -77,6 +80,7 @@ namespace jalrero.OrderSaleCount.View
             // The timer fires every 200 ms and keeps firing (AutoReset) until FormClosing disables
             // it.
             t = new System.Timers.Timer(200);
+            t.SynchronizingObject = this;
             t.Elapsed += new System.Timers.ElapsedEventHandler(timer_Tick);
             t.AutoReset = true;
             t.Enabled = true;
