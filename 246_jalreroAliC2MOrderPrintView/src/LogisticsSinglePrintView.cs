@@ -287,7 +287,7 @@ namespace jalrero.AliC2MOrderPrint.View
                         }
                     }
                 }
-                else if (errorMsg.IndexOf("新京东快递") > 0)
+                else if (errorMsg.IndexOf("新京东快递") >= 0)
                 {
                     //判断的目的是给出提示
                     var jdShopName =
