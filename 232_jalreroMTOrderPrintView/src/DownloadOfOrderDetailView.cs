@@ -40,6 +40,11 @@ namespace jalrero.MTOrderPrint.View
         /// </summary>
         private int _currIndex = 0;
         /// <summary>
+        /// True while every shop finished so far in an all-shops run met the rule for moving its
+        /// own resume point (all of its orders succeeded, at least one).
+        /// </summary>
+        private bool _allShopsSucceeded = true;
+        /// <summary>
         /// Stays true after a retry until the user picks another download mode in
         /// rdDownloadByOrderCodes_CheckedChanged.
         /// </summary>
@@ -218,15 +223,23 @@ namespace jalrero.MTOrderPrint.View
             }
             else
             {
+                _allShopsSucceeded = (_currIndex == 0 || _allShopsSucceeded) && successCount == totalCount && totalCount > 0;
                 _currIndex++;
                 // The last shop has finished when the count reaches the number of real shops.
                 // Example: 4 entries means 3 shops, so this fires on the third call.
                 if (_currIndex == _shopListImg.Count-1)
                 {
                     EnableControls(true);
-                    // Key "0" holds the all-shops resume point. It is written from the last shop's
-                    // end time whatever the success counts were.
-                    ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1.00).ToString("yyyy-MM-dd HH:mm:ss"));
+                    // Key "0" holds the all-shops resume point. It follows a shop's own rules above,
+                    // and only when every shop succeeded.
+                    if (_allShopsSucceeded && this.rdDownloadbyLatestUpdateTime.Checked)
+                    {
+                        ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1.00).ToString("yyyy-MM-dd HH:mm:ss"));
+                    }
+                    else if (_allShopsSucceeded && this.rdDownloadbyCondition.Checked && string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("Download", "OrderUpdateTime", "0", "")))
+                    {
+                        ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                    }
                     InitialProgressBar("所有网店下载完成，您可以继续下载其他店铺的订单，或者点击取消关闭窗体", totalCount, totalCount);
                 }
                 else
