@@ -297,8 +297,8 @@ namespace jalrero.MTOrderPrint.View
             {
                 string shortTitle = "";
                 string weight = "";
-                string productOnlinekey = this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
-                string productName = this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
+                string productOnlinekey = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value);
+                string productName = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value);
                 string outercode = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value);
                 // Rows with no outer code are left as they are, and the grid is not changed.
                 if (!string.IsNullOrEmpty(outercode))
@@ -337,13 +337,13 @@ namespace jalrero.MTOrderPrint.View
             // A null cell is saved as an empty string, so emptying a cell clears that value.
             string shortTitle = this.dgvShortTitle.Rows[e.RowIndex].Cells["shortTitle"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["shortTitle"].Value.ToString();
             string weight = this.dgvShortTitle.Rows[e.RowIndex].Cells["weight"].Value == null ? "" : this.dgvShortTitle.Rows[e.RowIndex].Cells["weight"].Value.ToString();
-            string productOnlinekey = this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value.ToString();
-            string productName = this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value.ToString();
-            string outercode = this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value.ToString();
+            string productOnlinekey = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["productOnlinekey"].Value);
+            string productName = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["productName"].Value);
+            string outercode = Convert.ToString(this.dgvShortTitle.Rows[e.RowIndex].Cells["outerCode"].Value);
 
             // Every short-name record with this outer code is rewritten, whichever shop the row
-            // belongs to.
-            IList<Bill_itemShortName> items = Present.GetItemShortByCode(outercode);
+            // belongs to. A row with no outer code rewrites none of them.
+            IList<Bill_itemShortName> items = string.IsNullOrEmpty(outercode) ? null : Present.GetItemShortByCode(outercode);
             if (items != null && items.Count > 0)
             {
                 foreach (Bill_itemShortName item in items)
