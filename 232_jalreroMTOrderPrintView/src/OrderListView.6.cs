@@ -50,8 +50,7 @@ namespace jalrero.MTOrderPrint.View
             dgvOrderProduct.Rows.Clear();
             foreach (var product in orderProductList)
             {
-                // Rows.Add returns the new row's index. It is used both to fetch the row and as
-                // the download key.
+                // Rows.Add returns the new row's index. It is used to fetch the row.
                 index = dgvOrderProduct.Rows.Add();
                 var row = dgvOrderProduct.Rows[index];
                 row.Height = 40;
