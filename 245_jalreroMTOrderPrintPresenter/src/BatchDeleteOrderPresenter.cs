@@ -109,6 +109,10 @@ namespace jalrero.MTOrderPrint.Presenter
 
         public void Dispose()
         {
+            if (_deleteOrderView == null)
+            {
+                return;
+            }
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;
