@@ -190,7 +190,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 }          //淘宝订单号 的数组
                 tradeids += "]";
             }
-            string cpcode = DbEntity.Enum.LogisticsCompanyGetter.GetLogisticsCompany(order.Logisticscompanyid);
+            string cpcode = order == null ? string.Empty : DbEntity.Enum.LogisticsCompanyGetter.GetLogisticsCompany(order.Logisticscompanyid);
             string userId = string.Empty;
             OrderParasViewEntity parasViewEntity =
                 new OrderParasViewEntity()
