@@ -98,6 +98,10 @@ namespace jalrero.KSOrderPrint.Presenter
         /// </summary>
         public void Dispose()
         {
+            if (_deleteOrderView == null)
+            {
+                return;
+            }
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;

@@ -93,8 +93,11 @@ namespace jalrero.SnOrderPrint.Presenter
         }
         public void Dispose()
         {
-            // Unlike the download presenter, this also disposes the form. It still needs View to
-            // have been created first.
+            // Unlike the download presenter, this also disposes the form, when one was made.
+            if (_deleteOrderView == null)
+            {
+                return;
+            }
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;
