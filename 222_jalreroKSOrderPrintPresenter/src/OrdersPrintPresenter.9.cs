@@ -198,9 +198,7 @@ namespace jalrero.KSOrderPrint.Presenter
                     }
                     return response.ErrMsg;
                 }
-                // This line runs only when response is null, so reading ErrMsg here throws
-                // NullReferenceException rather than returning a message.
-                return response.ErrMsg;
+                return "发货接口无返回结果";
                 #endregion
             }
             // Returned when the shop has no merchant code, before any JD request is built.
