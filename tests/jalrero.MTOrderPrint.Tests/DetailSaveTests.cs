@@ -35,6 +35,33 @@ namespace jalrero.MTOrderPrint.Tests
         }
 
         /// <summary>
+        /// The detail pane's 保存 of a receiver in a county (县) of a city keeps the county as the receiver's Pinduoduo district.
+        /// </summary>
+        [Fact]
+        public void DetailSave_OfAReceiverInACounty_KeepsTheCounty()
+        {
+            View.OrderListView list = OpenListWithOrders();
+            DataGridViewRow row = Grid(list).Rows.Cast<DataGridViewRow>().Single(r => ((Bill_order)r.Tag).Ordercode == "MT1001");
+
+            Assert.Contains("保存成功", SaveDetail(list, row, () => list.Controls.Find("txtCity", true)[0].Text = "浙江省杭州市桐庐县"));
+            Sys_sysDistrict district = new Session().GetEntityByKey<Sys_sysDistrict>(((Bill_order)row.Tag).PddReceiverdistrictid);
+            Assert.Equal("桐庐县", district == null ? null : district.District);
+        }
+
+        /// <summary>
+        /// The detail pane's 保存 of a receiver in a city that the base data does not hold still saves the order.
+        /// </summary>
+        [Fact]
+        public void DetailSave_OfAReceiverInACityTheBaseDataLacks_SavesTheOrder()
+        {
+            View.OrderListView list = OpenListWithOrders();
+            DataGridViewRow row = Grid(list).Rows.Cast<DataGridViewRow>().Single(r => ((Bill_order)r.Tag).Ordercode == "MT1001");
+
+            Assert.Contains("保存成功", SaveDetail(list, row, () => list.Controls.Find("txtCity", true)[0].Text = "浙江省湖州市吴兴区"));
+            Assert.Equal("浙江省湖州市吴兴区", Saved("MT1001").Receiverdistrict);
+        }
+
+        /// <summary>
         /// The detail pane's 保存 with a changed 卖家备注 keeps the note on the order.
         /// </summary>
         [Fact]
