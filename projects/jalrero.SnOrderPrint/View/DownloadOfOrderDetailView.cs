@@ -229,6 +229,11 @@ namespace jalrero.SnOrderPrint.View
 
         private bool _isReload = false;
         private int _currIndex;
+        /// <summary>
+        /// True while every shop finished so far in an all-shops run met the rule for moving its own
+        /// resume point (all of its orders succeeded).
+        /// </summary>
+        private bool _allShopsSucceeded = true;
         private bool IsChange;
         /// <summary>
         /// 下载完成
@@ -276,6 +281,7 @@ namespace jalrero.SnOrderPrint.View
                     }
                     else
                     {
+                        _allShopsSucceeded = (_currIndex == 0 || _allShopsSucceeded) && successCount == _totalCount;
                         _currIndex++;
 
                         // The shop list holds one entry with value 0 that StartDownload skips, so
@@ -284,10 +290,16 @@ namespace jalrero.SnOrderPrint.View
                         if (_currIndex == _shopListImg.Count - 1)
                         {
                             EnableControls(true);
-                            // The key "0" belongs to the value-0 entry in the shop list.
-                            // cmbShop_SelectedIndexChanged reads it back when that entry is
-                            // selected.
-                            ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                            // Key "0" is the all-shops entry's value, read when all shops is selected. It follows a
+                            // shop's own rules above, and only when every shop succeeded.
+                            if (_allShopsSucceeded && rdDownloadbyLatestUpdateTime.Checked)
+                            {
+                                ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                            }
+                            else if (_allShopsSucceeded && rdDownloadbyCondition.Checked && string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("Download", "OrderUpdateTime", "0", "")))
+                            {
+                                ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                            }
                             this.InitialProgressBar("所有网店下载完成，您可以继续下载其他店铺的订单，或者点击取消关闭窗体", _totalCount, _totalCount);
                         }
                         else

@@ -41,6 +41,11 @@ namespace jalrero.SoldaFen.View
         private IList<BeanWithImg> _shopListImg;
         private int _currShopId;
         private int _currIndex = 0;
+        /// <summary>
+        /// True while every shop finished so far in an all-shops run met the rule for moving its own
+        /// resume point (all of its orders succeeded).
+        /// </summary>
+        private bool _allShopsSucceeded = true;
         private bool _isReload = false;//是否重新下载
 
         /// <summary>
@@ -198,6 +203,7 @@ namespace jalrero.SoldaFen.View
             }
             else
             {
+                _allShopsSucceeded = (_currIndex == 0 || _allShopsSucceeded) && successCount == _totalCount;
                 _currIndex = _currIndex + 1;
                 // The shop list holds one all-shops entry besides the real shops, so Count - 1 is
                 // the number of shops. With 4 entries, the last shop finishes when _currIndex
@@ -205,9 +211,16 @@ namespace jalrero.SoldaFen.View
                 if (_currIndex == _shopListImg.Count - 1)
                 {
                     EnableControls(true);
-                    // Key "0" is the all-shops entry's value, so this time is what Load and
-                    // cmbShop_SelectedIndexChanged read when all shops is selected.
-                    ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                    // Key "0" is the all-shops entry's value, read when all shops is selected. It follows a
+                    // shop's own rules above, and only when every shop succeeded.
+                    if (_allShopsSucceeded && rdDownloadbyLatestUpdateTime.Checked)
+                    {
+                        ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                    }
+                    else if (_allShopsSucceeded && rdDownloadbyCondition.Checked && string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("Download", "OrderUpdateTime", "0", "")))
+                    {
+                        ToolServer.ConfigData.SetUserConfig("Download", "OrderUpdateTime", "0", _lastTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                    }
                     InitialProgressBar("所有网店下载完成，您可以继续下载其他店铺的订单，或者点击取消关闭窗体", _totalCount, _totalCount);
                 }
                 else
