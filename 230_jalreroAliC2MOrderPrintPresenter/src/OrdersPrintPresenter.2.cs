@@ -100,9 +100,9 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 // the courier is the default, [3] the original list, [4] the count of orders the
                 // courier cannot reach.
                 object[] obj = LogisticsAddressReachablePresenter.SmartCheckProvinceWithBill(GetConvertOrder(_billOrderList), ShipTmpAndLogisticNoPresenter.ShipTemplate);
-                var messageList = obj[0] as Dictionary<Bill_order, string>;
-                var LogisticsPartnerList = obj[1] as Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner>;
-                var IsDefaultLogisticsList = obj[2] as Dictionary<Bill_order, bool>;
+                var messageList = ConvertDic(obj[0] as Dictionary<Bill_orders, string>);
+                var LogisticsPartnerList = ConvertDic(messageList, obj[1] as Dictionary<Bill_orders, Top.Api.Domain.LogisticsPartner>);
+                var IsDefaultLogisticsList = ConvertDic(messageList, obj[2] as Dictionary<Bill_orders, bool>);
                 var OriBillOrderList = obj[3] as IList<Bill_order>;
                 if (DataConvert.ToInt(obj[4]) > 0)//跳过未到达的省市订单
                 {
@@ -192,8 +192,9 @@ namespace jalrero.AliC2MOrderPrint.Presenter
         }
         /// <summary>
         /// This is the callback for the progress-bar runner, so its arguments arrive positionally:
-        /// [0] order list, [1] isUnite, [2] override. On an exception the error is logged and any
-        /// partial results are still returned, so the caller never has to handle a throw.
+        /// [0] order list, [1] isUnite, [2] override. On an exception the error is logged and
+        /// returned as the error text, with the groups or an empty set, so the caller never has to
+        /// handle a throw.
         /// </summary>
         public object[] SaveLogisticCompany(params object[] parms)
         {
