@@ -518,9 +518,9 @@ namespace jalrero.AmazonOrderPrint.View
                     {
                         dataGridViewRow.Cells["receiverName"].Value = order.Receivername;
                     }
-                    // Whenever the search condition is not the first entry, the receiver name cell
-                    // is tinted green to mark the field being searched. This runs on every row.
-                    if (cmbSearchCondition.SelectedIndex != 0)
+                    // Whenever the search condition is not the first entry, the receiver name cell,
+                    // when the column is shown, is tinted green to mark the field being searched.
+                    if (_allColumns.Contains("receiverName") && cmbSearchCondition.SelectedIndex != 0)
                     {
                         dataGridViewRow.Cells["receiverName"].Style.BackColor = Color.FromArgb(187, 227, 116);
                     }

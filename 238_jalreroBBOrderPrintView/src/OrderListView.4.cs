@@ -462,10 +462,9 @@ namespace jalrero.BBOrderPrint.View
                     {
                         row.Cells["receiverName"].Value = order.Receivername;
                     }
-                    // Highlights the receiverName cell whenever the search condition is not the
-                    // first entry; unlike the other writes this is not guarded by _allColumns, so
-                    // the grid must always contain a receiverName column.
-                    if (cmbSearchCondition.SelectedIndex != 0)
+                    // Highlights the receiverName cell, when the column is shown, whenever the
+                    // search condition is not the first entry.
+                    if (_allColumns.Contains("receiverName") && cmbSearchCondition.SelectedIndex != 0)
                     {
                         row.Cells["receiverName"].Style.BackColor = System.Drawing.Color.FromArgb(187, 227, 116);
                     }

@@ -126,9 +126,9 @@ namespace jalrero.DYDDOrderPrint.View
                     {
                         row.Cells["buyerNick"].Value = order.Buyernick;
                     }
-                    // The receiver name cell is highlighted when searching by anything other than
-                    // the first condition, even if the column is later hidden.
-                    if (cmbSearchCondition.SelectedIndex != 0)
+                    // The receiver name cell, when the column is shown, is highlighted when
+                    // searching by anything other than the first condition.
+                    if (_allColumns.Contains("receiverName") && cmbSearchCondition.SelectedIndex != 0)
                     {
                         row.Cells["receiverName"].Style.BackColor = Color.FromArgb(187, 227, 116);
                     }

@@ -1166,8 +1166,8 @@ namespace jalrero.SnOrderPrint.View
                             row.Cells["receiverName"].Value = receiverName;
                         }
                         // Whenever a search condition other than the first is chosen, the receiver
-                        // name cell gets the same green used for printed orders.
-                        if (this.cmbSearchCondition.SelectedIndex != 0)
+                        // name cell, when the column is shown, gets the same green used for printed orders.
+                        if (this._allColumns.Contains("receiverName") && this.cmbSearchCondition.SelectedIndex != 0)
                         {
                             row.Cells["receiverName"].Style.BackColor = Color.FromArgb(0xbb, 0xe3, 0x74);
                         }

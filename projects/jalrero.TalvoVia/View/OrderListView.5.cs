@@ -152,9 +152,9 @@ namespace jalrero.TalvoVia.View
                     {
                         row.Cells["receiverName"].Value = order.Receivername;
                     }
-                    // The receiver name cell is highlighted whenever the search condition is not
-                    // the first entry. This happens whether or not its value was filled above.
-                    if (this.cmbSearchCondition.SelectedIndex != 0)
+                    // The receiver name cell, when the column is shown, is highlighted whenever the
+                    // search condition is not the first entry.
+                    if (this._allColumns.Contains("receiverName") && this.cmbSearchCondition.SelectedIndex != 0)
                     {
                         row.Cells["receiverName"].Style.BackColor = Color.FromArgb(0xbb, 0xe3, 0x74);
                     }
