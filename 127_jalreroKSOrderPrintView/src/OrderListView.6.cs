@@ -525,6 +525,10 @@ namespace jalrero.KSOrderPrint.View
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string trackingNumber = DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             string shippingDate = DataConvert.ToDateTime(dgvOrderList.SelectedRows[0].Cells["colSendGoodsTime"].Value).ToString("yyyy-MM-dd HH:mm:ss");
         }

@@ -468,6 +468,10 @@ namespace jalrero.BBOrderPrint.View
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
+            if (dgvOrderList.SelectedRows.Count == 0)
+            {
+                return;
+            }
             string orderlogicCode = DataConvert.ToString(dgvOrderList.SelectedRows[0].Cells["collogisticsNo"].Value);
             DateTime SendDataTime = DataConvert.ToDateTime(dgvOrderList.SelectedRows[0].Cells["colSendGoodsTime"].Value);
             string str_time = SendDataTime.ToString("yyyy-MM-dd HH:mm:ss");
