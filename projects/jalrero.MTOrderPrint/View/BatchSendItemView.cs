@@ -517,7 +517,7 @@ namespace jalrero.MTOrderPrint.View
                     }
                     if (chkSend.Checked && listAdd.Count > 0)
                     {                        
-                        Presenter.SendItem(listOrders);                     
+                        Presenter.SendItem(listAdd);                     
                     }
                     int count = GetNotSentOrder();
                     // A zero count leaves the previous message in place.
