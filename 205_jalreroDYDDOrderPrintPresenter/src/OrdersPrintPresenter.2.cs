@@ -191,9 +191,11 @@ namespace jalrero.DYDDOrderPrint.Presenter
             }
             catch (Exception ex)
             {
-                // Only the message is logged. The dictionary is still null if the fill step threw
-                // before returning.
+                // The message is logged and returned as the error text, with an empty dictionary
+                // if the fill step threw before returning.
                 Log.WriteLog(ex.Message);
+                if (errReasonDic == null) errReasonDic = new Dictionary<string, IList<Bill_order>>();
+                if (string.IsNullOrEmpty(errilogStr)) errilogStr = ex.Message;
                 return new object[] { errReasonDic, errilogStr };
             }
         }

@@ -228,7 +228,7 @@ namespace jalrero.KSOrderPrint.Presenter
                 // The parameters arrive as an object array because the method is run as an
                 // ExcuteDelegate: the order list, the auto flag and the intelligence flag. The
                 // result is always a two-element array of the batches and the error text, and on
-                // an exception the batches are null.
+                // an exception the batches are empty and the error text is the exception's message.
                 bool isAuto = DataConvert.ToBoolean(parms[1]);
                 bool isIntelligence = DataConvert.ToBoolean(parms[2]);
                 result = this.ShipTmpAndLogisticNoPresenter.AutoSaveLogisticCompany(OrderList, isAuto, isIntelligence, out err);
@@ -237,6 +237,8 @@ namespace jalrero.KSOrderPrint.Presenter
             catch (Exception ex)
             {
                 Log.WriteLog(ex.Message);
+                if (result == null) result = new Dictionary<string, IList<Bill_order>>();
+                if (string.IsNullOrEmpty(err)) err = ex.Message;
                 return new object[] { result, err };
             }
         }
