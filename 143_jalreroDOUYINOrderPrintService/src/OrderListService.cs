@@ -1079,6 +1079,8 @@ namespace jalrero.DOUYINOrderPrint.Service
         private void MultiThreadExecution()
         {
             _isRunNow = true;
+            try
+            {
             waitDeliveryOrderCodeList = new List<string>();
             noDeliveryorderCodeList = new List<string>();
             afterSaleOrderCodeList = new List<string>();
@@ -1143,7 +1145,11 @@ namespace jalrero.DOUYINOrderPrint.Service
                     }
                 }
             }
-            _isRunNow = false;
+            }
+            finally
+            {
+                _isRunNow = false;
+            }
         }
         #endregion
 

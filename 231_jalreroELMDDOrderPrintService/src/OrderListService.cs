@@ -635,6 +635,8 @@ namespace jalrero.ELMDDOrderPrint.Service
         private void MultiThreadExecution()
         {
             _isRunNow = true;
+            try
+            {
             sentOrderCodeList = new List<string>();
             timeoutDeliveryOrderCodeList = new List<string>();
             afterSaleOrderCodeList = new List<string>();
@@ -671,7 +673,11 @@ namespace jalrero.ELMDDOrderPrint.Service
                     }
                 }
             }
-            _isRunNow = false;
+            }
+            finally
+            {
+                _isRunNow = false;
+            }
         }
 
         /// <summary>
