@@ -710,12 +710,18 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + m
                 orderSql = @"insert into bill_gridColumn(gridname,gridcode,columnname,columncode,sortindex,modifytime)
 values('待发货订单列表','DFH','物流状态','expressState'," + maxsortIndex.ToString() + ",'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')";
             }
-            // Both statements share one try, and a failure in the first skips the second. There is
-            // no empty-string check here, unlike the same pattern in updateBaseDate10005.
+            // Both statements share one try, and a failure in the first skips the second. An empty
+            // string is skipped, as in updateBaseDate10005.
             try
             {
-                Session.ExecuteNonQuery(fieldSql);
-                Session.ExecuteNonQuery(orderSql);
+                if (!string.IsNullOrEmpty(fieldSql))
+                {
+                    Session.ExecuteNonQuery(fieldSql);
+                }
+                if (!string.IsNullOrEmpty(orderSql))
+                {
+                    Session.ExecuteNonQuery(orderSql);
+                }
             }
             catch (Exception ex)
             {
