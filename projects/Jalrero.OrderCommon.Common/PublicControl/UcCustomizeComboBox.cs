@@ -624,6 +624,10 @@ namespace jalrero.OrderCommon.Common.PublicControl
 
                 toolStripDropDown.Padding = Padding.Empty;
                 toolStripDropDown.Items.Add(host);
+                EventHandler hideHandler = new EventHandler(delegate(object sender1, EventArgs e1)
+                {
+                    toolStripDropDown.Hide();
+                });
                 toolStripDropDown.Closed += new ToolStripDropDownClosedEventHandler(delegate(object sender, ToolStripDropDownClosedEventArgs e1)
                 {
                     // After a keyboard close the mouse position is not taken into account.
@@ -647,6 +651,10 @@ namespace jalrero.OrderCommon.Common.PublicControl
                     //执行样式还原
                     restoreStyle();
                     isKeyboard = false;
+                    foreach (Control rc in host.Control.Controls)
+                    {
+                        rc.Click -= hideHandler;
+                    }
                 });
                 // Opens above the box when the panel would run past the bottom of the working
                 // area, otherwise below it.
@@ -684,12 +692,9 @@ namespace jalrero.OrderCommon.Common.PublicControl
                             }
                         }
                     }
-                    // Each opening adds another Click handler to every row; each one hides the
-                    // drop-down it was created for.
-                    c.Click += new EventHandler(delegate(object sender1, EventArgs e1)
-                    {
-                        toolStripDropDown.Hide();
-                    });
+                    // Each opening adds a Click handler to every row that hides this drop-down;
+                    // it is removed again when the drop-down closes.
+                    c.Click += hideHandler;
                 }
             }
         }

@@ -23,8 +23,7 @@ namespace jalrero.OrderCommon.Common.PublicControl
         /// </summary>
         public UcCustomizeComboBox uc = new UcCustomizeComboBox();
         /// <summary>
-        /// Only Up and Down are handled; every key returns true, so all keys reaching the panel are
-        /// consumed.
+        /// Only Up and Down are handled and consumed; all other keys go to base processing.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
@@ -71,8 +70,9 @@ namespace jalrero.OrderCommon.Common.PublicControl
                         }
                     }
                 }
+                return true;
             }
-            return true;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>
