@@ -261,6 +261,7 @@ namespace jalrero.JdOrderPrint.View
                 XtraMessageBox.Show("请选择网店!", "操作提示");
                 return;
             }
+            _pageNum = 1;
             SearchOrder(shopId, _searchValue);
         }
 

@@ -259,6 +259,7 @@ namespace jalrero.OrderPrint.View
                 XtraMessageBox.Show("请选择网店!", "操作提示");
                 return;
             }
+            _pageNum = 1;
             SearchOrder(shopId, _searchValue);
         }
 
@@ -268,6 +269,7 @@ namespace jalrero.OrderPrint.View
             {
                 GetSearchValue(false);
                 var shopId = DataConvert.ToInt(cmbShop.SelectedValue);
+                _pageNum = 1;
                 SearchOrder(shopId, _searchValue);
             }
         }

@@ -421,6 +421,7 @@ namespace jalrero.PDDOrderPrint.View
                 DevExpress.XtraEditors.XtraMessageBox.Show("请选择网店!", "操作提示");
                 return;
             }
+            _pageNum = 1;
             SearchOrder(shopId, _searchValue);
         }
 

@@ -278,6 +278,7 @@ namespace jalrero.DYDDOrderPrint.View
                 XtraMessageBox.Show("请选择网店!", "操作提示");
                 return;
             }
+            _pageNum = 1;
             SearchOrder(shopId, _searchValue);
         }
 
@@ -289,6 +290,7 @@ namespace jalrero.DYDDOrderPrint.View
             {
                 GetSearchValue  (false);
                 var shopId = DataConvert.ToInt(cmbShop.SelectedValue);
+                _pageNum = 1;
                 SearchOrder(shopId, _searchValue);
             }
         }
