@@ -113,7 +113,7 @@ namespace jalrero.AmazonOrderPrint.Service
                     {
                         // A value that cannot be converted is logged and null is written instead;
                         // setting null on a value-type property sets its default.
-                        cValue = Convert.ChangeType(value, desProDic[pName].PropertyType);
+                        cValue = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[pName].PropertyType) ?? desProDic[pName].PropertyType);
                     }
                     catch (Exception e)
                     {

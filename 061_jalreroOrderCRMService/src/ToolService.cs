@@ -116,7 +116,7 @@ namespace jalrero.OrderCRM.Service
                     {
                         // A failed conversion writes null to the target; for a value-type property
                         // this SetValue stores the default value.
-                        desValue = System.Convert.ChangeType(sourceValue, desProDic[proName].PropertyType);
+                        desValue = System.Convert.ChangeType(sourceValue, Nullable.GetUnderlyingType(desProDic[proName].PropertyType) ?? desProDic[proName].PropertyType);
                     }
                     catch (Exception ex)
                     {

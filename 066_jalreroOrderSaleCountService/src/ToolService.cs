@@ -117,7 +117,7 @@ namespace jalrero.OrderSaleCount.Service
                     {
                         // Null source values also reach here; ChangeType returns null for them
                         // only when the target is a reference type.
-                        convertValue = Convert.ChangeType(value, desProDic[propertyName].PropertyType);
+                        convertValue = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[propertyName].PropertyType) ?? desProDic[propertyName].PropertyType);
                     }
                     catch (Exception ex)
                     {

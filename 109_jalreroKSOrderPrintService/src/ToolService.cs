@@ -165,7 +165,7 @@ namespace jalrero.KSOrderPrint.Service
                         // A null source value, or one that cannot convert, throws and ends up
                         // null. For a value-type target, SetValue then stores that type's default,
                         // e.g. 0 or false.
-                        convertResult = Convert.ChangeType(value, desProDic[propertyName].PropertyType);
+                        convertResult = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[propertyName].PropertyType) ?? desProDic[propertyName].PropertyType);
                     }
                     catch (Exception ex)
                     {

@@ -175,7 +175,7 @@ namespace jalrero.BRINERENOrderPrint.Service
                     {
                         // A value that cannot convert is logged and written as null, which throws
                         // for non-nullable value types.
-                        desVale = Convert.ChangeType(value, desProDic[proname].PropertyType);
+                        desVale = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[proname].PropertyType) ?? desProDic[proname].PropertyType);
                     }
                     catch (Exception exp)
                     {

@@ -208,7 +208,7 @@ namespace jalrero.OrderPrint.Service
                         // A value that cannot be converted is logged and set to null. For a
                         // non-nullable value type the SetValue that follows then writes the type's
                         // default.
-                        convertValue = Convert.ChangeType(tempValue, desProDic[tempStr].PropertyType);
+                        convertValue = Convert.ChangeType(tempValue, Nullable.GetUnderlyingType(desProDic[tempStr].PropertyType) ?? desProDic[tempStr].PropertyType);
                     }
                     catch (Exception ex)
                     {

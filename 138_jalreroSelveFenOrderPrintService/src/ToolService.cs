@@ -138,7 +138,7 @@ namespace jalrero.SelveFenOrderPrint.Service
                     sourceVaule = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        desVaule = Convert.ChangeType(sourceVaule, desProDic[sourceName].PropertyType);
+                        desVaule = Convert.ChangeType(sourceVaule, Nullable.GetUnderlyingType(desProDic[sourceName].PropertyType) ?? desProDic[sourceName].PropertyType);
                     }
                     catch (Exception ex)
                     {

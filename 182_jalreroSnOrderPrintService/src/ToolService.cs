@@ -132,7 +132,7 @@ namespace jalrero.SnOrderPrint.Service
                     {
                         // The value is converted to the destination type. If conversion fails,
                         // null is written to the destination property.
-                        obj1 = Convert.ChangeType(obj, desProDic[key].PropertyType);
+                        obj1 = Convert.ChangeType(obj, Nullable.GetUnderlyingType(desProDic[key].PropertyType) ?? desProDic[key].PropertyType);
                     }
                     catch (Exception exc)
                     {

@@ -188,7 +188,7 @@ namespace jalrero.DYDDOrderPrint.Service
                     {
                         // A failed conversion sets the target to null, which throws on value-type
                         // properties.
-                        desValue = Convert.ChangeType(sourceValue, desProDic[sourceName].PropertyType);
+                        desValue = Convert.ChangeType(sourceValue, Nullable.GetUnderlyingType(desProDic[sourceName].PropertyType) ?? desProDic[sourceName].PropertyType);
                     }
                     catch (Exception ex)
                     {

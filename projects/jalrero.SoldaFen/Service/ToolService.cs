@@ -126,7 +126,7 @@ namespace jalrero.SoldaFen.Service
                     sourceVaule = sourcePropertys[i].GetValue(source, null);
                     try
                     {
-                        desVaule = Convert.ChangeType(sourceVaule, desProDic[sourceName].PropertyType);
+                        desVaule = Convert.ChangeType(sourceVaule, Nullable.GetUnderlyingType(desProDic[sourceName].PropertyType) ?? desProDic[sourceName].PropertyType);
                     }
                     catch (Exception ex)
                     {

@@ -138,7 +138,7 @@ namespace jalrero.WeldeNo.Service
                     {
                         // A failed conversion is logged and the target property is set to null,
                         // which throws for a non-nullable value type.
-                        convertVal = Convert.ChangeType(value, desProDic[proName].PropertyType);
+                        convertVal = Convert.ChangeType(value, Nullable.GetUnderlyingType(desProDic[proName].PropertyType) ?? desProDic[proName].PropertyType);
                     }
                     catch (Exception ex)
                     {

@@ -157,7 +157,7 @@ namespace jalrero.ZZPTOrderPrint.Service
                     {
                         // A value that cannot be converted is logged and set to null, which throws
                         // for non-nullable value types.
-                        value = Convert.ChangeType(top, desProDic[pName].PropertyType);
+                        value = Convert.ChangeType(top, Nullable.GetUnderlyingType(desProDic[pName].PropertyType) ?? desProDic[pName].PropertyType);
                     }
                     catch (Exception ex)
                     {
