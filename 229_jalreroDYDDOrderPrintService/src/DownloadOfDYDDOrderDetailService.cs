@@ -181,12 +181,14 @@ namespace jalrero.DYDDOrderPrint.Service
             {
                 foreach (KeyValuePair<EventWaitHandle, IList<string>> ews in (Dictionary<EventWaitHandle, IList<string>>)dicEwhorder)
                 {
+                    int handled = 0;
                     try
                     {
                         IList<string> codes = ews.Value;
                         List<Bill_order> orderAdoptList = new List<Bill_order>();
                         foreach (var code in codes)
                         {
+                            handled++;
                             // _stopThread holds true while a download may proceed.
                             // GetOrderTotalResults sets it true, and a worker that sees false
                             // aborts itself.
@@ -262,6 +264,8 @@ namespace jalrero.DYDDOrderPrint.Service
                     }
                     catch (Exception e)
                     {
+                        // The code that threw and the rest of the block count as failed.
+                        _falseNum += ews.Value.Count - handled + 1;
                         Log.WriteLog("订单下载失败,失败原因:" + e.Message);
                     }
                     finally
@@ -391,7 +395,7 @@ namespace jalrero.DYDDOrderPrint.Service
         #region 调用抖音订单列表
         /// <summary>
         /// Pages through one window and state at 100 orders per page, saving each page on worker
-        /// threads. It sets message.IsOk to false when the first page cannot be read.
+        /// threads. It sets message.IsOk to false when a page cannot be read.
         /// </summary>
         private void CallInterfaceByDistrList(DownloadMessage message, JALDATRO.Request.IOP.IopOrderListRequest request, int shopId, bool isCover)
         {
@@ -434,10 +438,11 @@ namespace jalrero.DYDDOrderPrint.Service
                     result = null;
                     getDistrOrderListResponse = null;
                     temresp = null;
-                    // A missing page or list ends paging early. This also covers a prefetch that
-                    // returned null.
+                    // A missing page or list ends paging early and marks the download as failed.
+                    // This also covers a prefetch that returned null.
                     if (orderListResponse == null || orderListResponse.data == null || orderListResponse.data.orderList == null)
                     {
+                        message.IsOk = false;
                         break;
                     }
                     pageNo++;
@@ -457,8 +462,8 @@ namespace jalrero.DYDDOrderPrint.Service
                         if (orderListResponse.data.total > 0)
                         {
                             StartSaveDistrList(orderListResponse.data.orderList);
-                            message.TotalResults += DataConvert.ToInt(orderListResponse.data.total);
-                            message.SuceesTotal += DataConvert.ToInt(orderListResponse.data.total);
+                            message.TotalResults += orderListResponse.data.orderList.Count;
+                            message.SuceesTotal += orderListResponse.data.orderList.Count;
                         }
                     }
                     if (result != null && getDistrOrderListResponse != null)
