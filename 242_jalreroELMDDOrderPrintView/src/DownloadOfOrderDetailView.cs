@@ -252,6 +252,7 @@ namespace jalrero.ELMDDOrderPrint.View
             cmbShop.Enabled = false;
             btnCreateNewShop.Enabled = false;
             btnStart.Enabled = false;
+            btnDownFailOrder.Enabled = false;
             rdDownloadByOrderCodes.Enabled = false;
             rdDownloadbyCondition.Enabled = false;
             rdDownloadbyLatestUpdateTime.Enabled = false;
@@ -550,6 +551,7 @@ namespace jalrero.ELMDDOrderPrint.View
                 // _currIndex restarts so DownloadFinish counts shops from the beginning of this
                 // run.
                 _currIndex = 0;
+                _isReload = false;
                 DisableControls();
                 this.renrafenProgressBar.Visible = true;
                 InitialProgressBar("正在初始化...", 20, 0);
