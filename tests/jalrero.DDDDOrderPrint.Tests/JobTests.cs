@@ -39,12 +39,16 @@ namespace jalrero.DDDDOrderPrint.Tests
     {
         public static readonly Sys_shop Shop = new Sys_shop { Id = 1, Name = "factory9001", Sysid = 57, UserId = 9001, Appkey = "t9001" };
         private static readonly Dictionary<string, string> UserConfig = new Dictionary<string, string>();
+        public static readonly Dictionary<string, string> SysConfig = new Dictionary<string, string>();
+        public static readonly List<Sys_shop> OtherShops = new List<Sys_shop>();
 
         private Shell(Type type) : base(type) { }
 
         public static void Start()
         {
             UserConfig.Clear();
+            SysConfig.Clear();
+            OtherShops.Clear();
             ToolServer.ShopData = (IShopData)new Shell(typeof(IShopData)).GetTransparentProxy();
             ToolServer.ConfigData = (IConfigData)new Shell(typeof(IConfigData)).GetTransparentProxy();
             ToolServer.Taobao = (IAPITaobao)new Shell(typeof(IAPITaobao)).GetTransparentProxy();
@@ -66,12 +70,12 @@ namespace jalrero.DDDDOrderPrint.Tests
             }
             switch (call.MethodName)
             {
-                case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : null; break;
+                case "GetShopById": result = (int)call.Args[0] == Shop.Id ? Shop : OtherShops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": result = UserConfig.TryGetValue(string.Join("/", call.Args.Take(3)), out string value) ? value : call.Args[3]; break;
-                case "GetSysConfig": result = call.Args[3]; break;
+                case "GetSysConfig": result = SysConfig.TryGetValue(string.Join("/", call.Args.Take(3)), out string sysValue) ? sysValue : call.Args[3]; break;
                 case "SetUserConfig": UserConfig[string.Join("/", call.Args.Take(3))] = (string)call.Args[3]; result = null; break;
                 case "UploadFunDataNum": result = null; break;
-                case "GetShopsBySys": result = new List<Sys_shop> { Shop }; break;
+                case "GetShopsBySys": result = new List<Sys_shop> { Shop }.Concat(OtherShops).ToList(); break;
                 case "GetShopBeanImgsBySys": result = new List<BeanWithImg> { new BeanWithImg(Shop.Name, Shop.Id.ToString(), null) }; break;
                 case "GetDistrictById": result = null; break;
                 case "get_TaobaoTime": result = DateTime.Now; break;

@@ -263,6 +263,29 @@ namespace jalrero.DDDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// 导出订单 with one shop on the export allow list (PDDExportWhiteName): that shop's buyer name is exported in full, while an order
+        /// of another shop of the same platform in the same export stays masked.
+        /// </summary>
+        [Fact]
+        public void ExportMasksTheBuyerOfAShopNotOnTheAllowList()
+        {
+            Shell.OtherShops.Add(new Renrafen.ToolBox.DbEntity.Sys_shop { Id = 2, Name = "factory9002", Sysid = 57, UserId = 9002 });
+            Shell.SysConfig["AppConfig/PDD/PDDExportWhiteName"] = "9001";
+            foreach (int shop in new[] { 1, 2 })
+            {
+                string code = "W" + shop;
+                _db.Insert(new Bill_order { Ordercode = code, Shopid = shop, Receivername = "张三丰", Isdelete = 0 });
+                _db.Insert(new Bill_orderProduct { Bill_order_id = Stored(code).Id, Ordercode = code, Productname = "杯子", Nums = 1 });
+            }
+
+            DataTable table = ObjectGetter.GetService<IExportOrderService>().GetExportOrderTable(new List<int> { Stored("W1").Id, Stored("W2").Id });
+
+            Dictionary<string, string> names = table.Rows.Cast<DataRow>().ToDictionary(r => (string)r["订单编号"], r => (string)r["收货人姓名"]);
+            Assert.Equal("张三丰", names["W1"]);
+            Assert.Equal("张**", names["W2"]);
+        }
+
+        /// <summary>
         /// 淘宝、拼多多订单迁移: the tool's orders and their product lines are copied into the new order database DB/nsdata.db, which gets the
         /// tool's tables when it has none.
         /// </summary>

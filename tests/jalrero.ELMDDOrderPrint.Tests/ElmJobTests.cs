@@ -98,6 +98,16 @@ namespace jalrero.ELMDDOrderPrint.Tests
         }
 
         [Fact]
+        public void DownloadByCode_OfACodeThePlatformDoesNotHold_CountsItOnceAsFailed()
+        {
+            DownloadMessage message = ObjectGetter.GetServiceByName<IDownloadBaseService>("DownloadELMDD")
+                .Download(new OrderConditionEntity { ShopId = _shop.Id, IsSearchByCode = true, OrderCodes = "E1001;E9999" });
+
+            Assert.Equal(2, message.TotalResults);
+            Assert.Equal(1, message.SuceesTotal);
+        }
+
+        [Fact]
         public void Ship_ReportsTheWaybillWithoutItsSuffix_AndTheStandInMarksTheOrderShipped()
         {
             Bill_order order = new Bill_order { Ordercode = "E1001", Logisticsno = "YT123-2", Logisticscompany = "系统-圆通速递" };
