@@ -325,9 +325,9 @@ namespace OBLALIA
         /// <returns>Unix时间戳格式</returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The local input minus the local epoch gives Unix seconds.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
 
         /// <summary>

@@ -144,12 +144,10 @@ namespace OBLALIA.Request
         }
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is taken as UTC and shifted to local time, so subtracting it from
-            // DateTime.Now gives Unix seconds. For example, in UTC+8 the start is 1970-01-01
-            // 08:00.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Convert.ToInt64 rounds halves to even, so 1.5 s becomes 2 and 2.5 s becomes 2.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
 
      

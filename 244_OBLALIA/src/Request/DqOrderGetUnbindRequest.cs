@@ -24,7 +24,7 @@ namespace OBLALIA.Request
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // Local clock against the local-time epoch yields Unix seconds.
+            // Local clock, converted to UTC in ConvertDateTimeInt, yields Unix seconds.
             DateTime dtime = DateTime.Now;
             string requestUrl = AppInfo.RequestNewUrl;
             string string_before = "";
@@ -132,8 +132,8 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time-startTime).TotalSeconds).ToString();
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime()-startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -135,13 +135,12 @@ namespace OBLALIA.Request
       }
 
       /// <summary>
-      /// Seconds between the given local time and the epoch converted to local time. This equals
-      /// Unix seconds when the UTC offset is the same at both points.
+      /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
       /// </summary>
       private string ConvertDateTimeInt(System.DateTime time)
       {
-          System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-          return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+          System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+          return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
       }
 
     }

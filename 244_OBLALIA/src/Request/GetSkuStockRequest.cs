@@ -50,7 +50,7 @@ namespace OBLALIA.Request
             string appurl = AppInfo.RequestNewUrl;
 
             string stringa = string.Empty;//自己加密方式
-            // Unix seconds from the local-converted epoch, e.g. 30 seconds after it yields "30".
+            // Unix seconds from the epoch, with the time converted to UTC, e.g. 30 seconds after it yields "30".
             string timeStamp = ConvertDateTimeInt(localtime);
             var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
             // The signed string is the secret, sorted key+value pairs, then the secret again.
@@ -183,9 +183,9 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Rounded to whole seconds by Convert.ToInt64.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

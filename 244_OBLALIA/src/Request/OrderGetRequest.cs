@@ -129,9 +129,9 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Local-time epoch, so that subtracting local Now gives UTC epoch seconds.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

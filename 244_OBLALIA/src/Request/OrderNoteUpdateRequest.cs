@@ -181,14 +181,12 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Local time minus the local-time epoch gives Unix seconds. The time zone offset cancels
-        /// out, so 1970-01-01 00:00:10 in local time gives "10". Fractions are rounded by
-        /// Convert.ToInt64.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
         #endregion
     }

@@ -272,10 +272,9 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(DateTime time)
         {
-            // Converts a local DateTime to Unix seconds using a local-time epoch. This assumes the
-            // current UTC offset.
-            DateTime time2 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - time2).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime time2 = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - time2).TotalSeconds).ToString();
         }
     }
 }

@@ -47,7 +47,7 @@ namespace OBLALIA.Request
         /// </summary>
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // Local time, matching the local epoch used in ConvertDateTimeInt.
+            // Local time, converted to UTC in ConvertDateTimeInt.
             DateTime clientTime = System.DateTime.Now;
             string requestUrl = AppInfo.RequestNewUrl;
 
@@ -220,10 +220,9 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is taken in local time, so subtracting it from a local time gives Unix
-            // seconds. For example, local 1970-01-01 00:01:40 gives "100".
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

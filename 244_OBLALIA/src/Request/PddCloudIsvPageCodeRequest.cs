@@ -27,8 +27,7 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Timestamp is seconds since the epoch, counted from local time against a local-time
-        /// epoch, e.g. "1700000000".
+        /// Timestamp is Unix seconds, e.g. "1700000000".
         /// </summary>
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
@@ -127,13 +126,12 @@ namespace OBLALIA.Request
             return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
         }
         /// <summary>
-        /// Local now minus the local epoch gives roughly UTC seconds, but can drift by an hour when
-        /// daylight saving differs between the two dates.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
 
 

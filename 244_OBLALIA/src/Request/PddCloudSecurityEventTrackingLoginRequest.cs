@@ -224,10 +224,9 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(DateTime time)
         {
-            // The epoch is moved into local time, so the seconds count follows the machine's time
-            // zone setting.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)); // 当地时区
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
 
 

@@ -352,10 +352,10 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Local epoch paired with local now gives seconds since the UTC epoch.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区                            
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Convert.ToInt64 rounds the fractional seconds to the nearest whole number.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();//相差秒数
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();//相差秒数
         }
     }
 }

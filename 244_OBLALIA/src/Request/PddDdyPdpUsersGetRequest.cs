@@ -135,12 +135,12 @@ namespace OBLALIA.Request
 		}
 
 		/// <summary>
-		/// Local-epoch seconds, rounded; e.g. 59.5 seconds after the epoch gives "60".
+		/// Unix seconds: the time converted to UTC, measured from the UTC epoch.
 		/// </summary>
 		private string ConvertDateTimeInt(DateTime time)
 		{
-			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-			return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+			DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+			return Convert.ToInt64((time.ToUniversalTime() - dateTime).TotalSeconds).ToString();
 		}
 	}
 }

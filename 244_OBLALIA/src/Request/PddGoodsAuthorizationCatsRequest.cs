@@ -113,13 +113,12 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Seconds from the local-time epoch; a daylight saving offset between 1970 and now can
-        /// move the result by 3600.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(DateTime time)
         {
-            DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - dateTime).TotalSeconds).ToString();
         }
     }
 }

@@ -193,12 +193,12 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Whole seconds since 1970, with the epoch in the local zone to match DateTime.Now.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -77,7 +77,7 @@ namespace OBLALIA.Request
 
             string str = "";
 
-            // Seconds since the local-time 1970 epoch, e.g. local 1970-01-01 00:01:40 gives "100".
+            // Unix seconds, e.g. 1970-01-01 00:01:40 UTC gives "100".
             string str_timeStamp = ConvertDateTimeInt(dt_now);
             IDictionary<string, string> param_business = GetBusinessParams(str_timeStamp, token, appkey);
             // Signature input is secret + sorted key/value pairs + secret; the sign key itself is
@@ -222,10 +222,9 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(DateTime time)
         {
-            // Converting the epoch to local time makes the count match the local clock, so the
-            // value depends on the machine's time zone.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)); // 当地时区
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
     #endregion

@@ -187,9 +187,9 @@ namespace OBLALIA.Request
         /// <returns>时间戳字符串</returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // Shifting the epoch to local time cancels the local offset of the time passed in.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 

@@ -253,10 +253,9 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is converted to local time to match local DateTime.Now, so the difference
-            // is real UTC epoch seconds.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区                            
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();//相差秒数
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();//相差秒数
         }
     }
 }

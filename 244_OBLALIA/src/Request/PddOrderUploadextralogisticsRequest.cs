@@ -41,7 +41,7 @@ namespace OBLALIA.Request
         {
            
 
-            // Local clock against the local-time epoch yields Unix seconds.
+            // Local clock, converted to UTC in ConvertDateTimeInt, yields Unix seconds.
             DateTime dtime = DateTime.Now; //获取当前时间
 
             //获取服务器URL
@@ -135,9 +135,9 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(DateTime time)
         {
-            // At UTC+8 this is 1970-01-01 08:00 local, so the difference is Unix seconds.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time-startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime()-startTime).TotalSeconds).ToString();
         }
     }
 }

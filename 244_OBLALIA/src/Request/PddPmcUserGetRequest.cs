@@ -28,7 +28,7 @@ namespace OBLALIA.Request
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // The local clock combined with the local epoch in ConvertDateTimeInt gives Unix
+            // The local clock converted to UTC in ConvertDateTimeInt gives Unix
             // seconds; GetTimeStamp is not called.
             var Timestamp = DateTime.Now;
             var url=AppInfo.RequestNewUrl;//接口地址
@@ -158,10 +158,9 @@ namespace OBLALIA.Request
         /// <returns>时间戳字符串</returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is converted to local time so that subtracting a local DateTime.Now gives
-            // UTC seconds.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -46,7 +46,7 @@ namespace OBLALIA.Request
             string appurl = AppInfo.RequestNewUrl;
 
             string stringa = string.Empty;//自己加密方式
-            // Local time minus the local-converted epoch gives Unix seconds, e.g. 60 seconds after
+            // Local time converted to UTC, minus the UTC epoch, gives Unix seconds, e.g. 60 seconds after
             // that epoch yields "60".
             string timeStamp = ConvertDateTimeInt(localtime);
             var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
@@ -182,9 +182,9 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // The result is rounded to whole seconds by Convert.ToInt64.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -65,7 +65,7 @@ namespace OBLALIA.Request
             // on the returned parameters.
             string appUrl = AppInfo.RequestNewUrl;
             string apiString = "";
-            // Seconds between the local epoch (see ConvertDateTimeInt) and now, as a decimal
+            // Unix seconds of now (see ConvertDateTimeInt), as a decimal
             // string. This value is computed once and passed to both dictionaries, so the signed
             // timestamp and the sent timestamp always match.
             string timestamp = ConvertDateTimeInt(data);
@@ -231,17 +231,15 @@ namespace OBLALIA.Request
         {
             //获取时间戳 秒
             TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            // Unused. This is a true UTC Unix time, which differs from ConvertDateTimeInt.
+            // Unused. This is a true UTC Unix time, as ConvertDateTimeInt gives.
             return Convert.ToInt64(ts.TotalSeconds).ToString();
         }
 
         private string ConvertDateTimeInt(DateTime time)
         {
-            // The epoch is 1970-01-01 treated as UTC and shifted to local time, for example 08:00
-            // in UTC+8. Subtracting it from a local DateTime gives Unix seconds. This holds only
-            // if the input is local time and the offset has not changed since then (DST).
-            DateTime time2 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - time2).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime time2 = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - time2).TotalSeconds).ToString();
         }
 
 

@@ -164,10 +164,9 @@ namespace OBLALIA.Request
         }
         private string ConvertDateTimeInt(DateTime time)
         {
-            // Local-time epoch, e.g. at UTC+8 this is 1970-01-01 08:00, so local now minus it
-            // equals Unix seconds.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time-startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime()-startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -37,7 +37,7 @@ namespace OBLALIA.Request
             string appurl = AppInfo.RequestNewUrl;
 
             string stringa = string.Empty;//自己加密方式
-            // Unix seconds from the local-converted epoch, e.g. 10 seconds after it yields "10".
+            // Unix seconds from the epoch, with the time converted to UTC, e.g. 10 seconds after it yields "10".
             string timeStamp = ConvertDateTimeInt(localtime);
             var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
             // The signed string is the secret, sorted key+value pairs, then the secret again.
@@ -155,9 +155,9 @@ namespace OBLALIA.Request
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Rounded to whole seconds.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

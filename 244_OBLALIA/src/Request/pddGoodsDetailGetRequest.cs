@@ -38,7 +38,7 @@ namespace OBLALIA.Request
             DateTime time = DateTime.Now;
             string RequestNewUrl = AppInfo.RequestNewUrl;
             string UrlAppEnd = "";
-            // Unix seconds, computed as local time minus the local epoch.
+            // Unix seconds, computed from local time converted to UTC.
             string timeStamp = ConvertDateTimeInt(time);
             {
 
@@ -175,8 +175,8 @@ namespace OBLALIA.Request
         /// <returns>long</returns>
         private String ConvertDateTimeInt(DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -32,7 +32,7 @@ namespace OBLALIA.Request
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // Local time is used, and ConvertDateTimeInt measures it from a local-time epoch, so
+            // Local time is used, and ConvertDateTimeInt converts it to UTC before measuring, so
             // the result is seconds since 1970 UTC.
             DateTime nowTime = System.DateTime.Now;
             string serverUrl = AppInfo.RequestNewUrl;
@@ -172,10 +172,9 @@ namespace OBLALIA.Request
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            // The epoch is shifted into local time so that subtracting a local DateTime.Now gives
-            // UTC epoch seconds. For example, at UTC+8 the epoch becomes 1970-01-01 08:00.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
 
 

@@ -144,13 +144,12 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Seconds since the epoch taken in local time, e.g. local 1970-01-01 00:00:10 gives "10".
-        /// Daylight saving differences between then and now can shift the result by an hour.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(DateTime time)
         {
-            DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - dateTime).TotalSeconds).ToString();
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - dateTime).TotalSeconds).ToString();
         }
     }
 }

@@ -205,14 +205,14 @@ namespace OBLALIA.Util
         }
         public static string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
         public static string ConvertDateTimeInt()
         {
             System.DateTime now = DateTime.Now;
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((now - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((now.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
 
         private static bool RemoteCertificateValidate(

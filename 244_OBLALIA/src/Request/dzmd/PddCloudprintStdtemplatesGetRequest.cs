@@ -30,8 +30,8 @@ namespace OBLALIA.Request.dzmd
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
 
-            // Local time is paired with a local-time epoch in ConvertDateTimeInt, so the
-            // difference is Unix seconds.
+            // Local time is converted to UTC in ConvertDateTimeInt, so the result is Unix
+            // seconds.
             var dt = DateTime.Now;
 
             string requestUrl = AppInfo.RequestNewUrl;
@@ -153,13 +153,12 @@ namespace OBLALIA.Request.dzmd
         }
 
         /// <summary>
-        /// Whole seconds since 1970, with the epoch shifted into the local zone to match
-        /// DateTime.Now.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -31,7 +31,7 @@ namespace OBLALIA.Request.dzmd
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
 
-            // Local time is paired with a local-time epoch in ConvertDateTimeInt, so the result is
+            // Local time is converted to UTC in ConvertDateTimeInt, so the result is
             // Unix seconds independent of the machine's zone.
             var dt = DateTime.Now;
 
@@ -150,13 +150,12 @@ namespace OBLALIA.Request.dzmd
         }
 
         /// <summary>
-        /// Seconds since 1970 relative to the current zone. Rounding from TotalSeconds gives whole
-        /// seconds.
+        /// Unix seconds: the time converted to UTC, measured from the UTC epoch.
         /// </summary>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

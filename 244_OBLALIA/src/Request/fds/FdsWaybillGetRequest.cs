@@ -28,7 +28,7 @@ namespace OBLALIA.Request.fds
 
         public IDictionary<string, string> GetParameters(string appkey, string appsecret, string token)
         {
-            // The timestamp comes from local time measured against the local-time epoch, so it
+            // The timestamp comes from local time converted to UTC and measured from the epoch, so it
             // matches Unix seconds, e.g. a result of 1700000000 is ten digits.
             DateTime dtd = DateTime.Now;
             string requrlstring = AppInfo.RequestNewUrl;
@@ -146,10 +146,9 @@ namespace OBLALIA.Request.fds
         // 6.获取时间戳 - 10位秒
         private string ConvertDateTimeInt(DateTime time)
         {
-            // The epoch is shifted into local time so that subtracting it from DateTime.Now gives
-            // the same seconds as UTC Unix time.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            // The time is converted to UTC and measured from the UTC epoch, giving Unix seconds.
+            DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

@@ -40,7 +40,7 @@ namespace OBLALIA.Request.fds
             string appurl = AppInfo.RequestNewUrl;
 
             string stringa = string.Empty;//自己加密方式
-            // Unix seconds from the local-converted epoch, e.g. 45 seconds after it yields "45".
+            // Unix seconds from the epoch, with the time converted to UTC, e.g. 45 seconds after it yields "45".
             string timeStamp = ConvertDateTimeInt(localtime);
             var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
             // The signed string is the secret, sorted key+value pairs, then the secret again.
@@ -159,9 +159,9 @@ namespace OBLALIA.Request.fds
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // Rounded to whole seconds.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }

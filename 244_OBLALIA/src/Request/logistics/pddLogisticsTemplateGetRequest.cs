@@ -46,7 +46,7 @@ namespace OBLALIA.Request.logistics
             string appurl = AppInfo.RequestNewUrl;
 
             string stringa = string.Empty;//自己加密方式
-            // Unix seconds measured from the local-converted epoch, e.g. 120 seconds after it
+            // Unix seconds measured from the epoch, with the time converted to UTC, e.g. 120 seconds after it
             // yields "120".
             string timeStamp = ConvertDateTimeInt(localtime);
             var dicBusiness = GetBusinessParams(timeStamp, token, appkey);
@@ -186,9 +186,9 @@ namespace OBLALIA.Request.logistics
         /// <returns></returns>
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // The result is rounded to whole seconds.
-            return Convert.ToInt64((time - startTime).TotalSeconds).ToString();
+            return Convert.ToInt64((time.ToUniversalTime() - startTime).TotalSeconds).ToString();
         }
     }
 }
