@@ -354,8 +354,8 @@ namespace OBLALIA
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 
-            // The bytes depend on the machine code page through Encoding.Default.
-            string MyStr = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
+            string MyStr = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
 
             // This leaves a 32-character uppercase hex digest.
             MyStr = MyStr.Replace("-", "");

@@ -105,9 +105,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default depends on the machine's code page; the hex output is uppercase
-            // with the dashes removed.
-            string md5_str = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString))).Replace("-", "");
+            // UTF-8 bytes are hashed; the hex output is uppercase with the dashes removed.
+            string md5_str = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString))).Replace("-", "");
             return md5_str;
         }
 

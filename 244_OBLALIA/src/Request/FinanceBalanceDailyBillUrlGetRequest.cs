@@ -96,7 +96,7 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

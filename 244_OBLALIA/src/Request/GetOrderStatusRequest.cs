@@ -79,10 +79,9 @@ namespace OBLALIA.Request
       public string GetMD5(string ConvertString)
       {
           MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-          // Uses Encoding.Default, the system code page, so any non-ASCII input is hashed as bytes
-          // in that code page. BitConverter gives uppercase hex digits, and the dashes are
-          // stripped.
-          string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+          // Hashes UTF-8 bytes, so non-ASCII input hashes the same on every host. BitConverter
+          // gives uppercase hex digits, and the dashes are stripped.
+          string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
           t2 = t2.Replace("-", "");
           return t2;
       }

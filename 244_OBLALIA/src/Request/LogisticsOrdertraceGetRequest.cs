@@ -99,9 +99,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page, so the bytes hashed for non-ASCII
-            // values depend on the host.
-            var str = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
+            var str = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             // BitConverter output such as "AB-CD" becomes "ABCD": 32 upper-case hex characters in
             // all.
             str = str.Replace("-", "");

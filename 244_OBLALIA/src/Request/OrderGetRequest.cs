@@ -73,7 +73,7 @@ namespace OBLALIA.Request
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             // The hash is uppercase hex with the dashes removed.
-            string t = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            string t = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t = t.Replace("-", "");
             return t;
         }

@@ -161,10 +161,9 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             // BitConverter gives uppercase hex with dashes, such as "0A-1B", which is returned as
-            // "0A1B". Input bytes come from Encoding.Default, the system code page, so non-ASCII
-            // text hashes differently across machines.
+            // "0A1B". Input bytes are UTF-8, so non-ASCII text hashes the same on every machine.
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

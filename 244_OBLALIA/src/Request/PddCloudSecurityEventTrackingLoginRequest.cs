@@ -153,10 +153,9 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default uses the machine's code page, so non-ASCII values can hash
-            // differently on different systems; BitConverter output without dashes is uppercase
-            // hex.
-            string md5_str = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString))).Replace("-", "");
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host; BitConverter
+            // output without dashes is uppercase hex.
+            string md5_str = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString))).Replace("-", "");
             return md5_str;
         }
 

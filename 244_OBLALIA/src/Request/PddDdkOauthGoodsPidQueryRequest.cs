@@ -111,8 +111,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default is host-specific. The output is 32 uppercase hex characters.
-            string t2 = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed. The output is 32 uppercase hex characters.
+            string t2 = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

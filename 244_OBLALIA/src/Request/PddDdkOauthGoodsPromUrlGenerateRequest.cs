@@ -164,9 +164,9 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // The hash bytes depend on the host's Encoding.Default if CustomParameters holds
-            // non-ASCII text. The output is 32 uppercase hex characters.
-            string t2 = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, also for non-ASCII CustomParameters. The output is 32
+            // uppercase hex characters.
+            string t2 = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

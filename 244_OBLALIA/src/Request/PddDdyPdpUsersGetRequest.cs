@@ -89,7 +89,7 @@ namespace OBLALIA.Request
 			MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
 			// BitConverter gives uppercase hex with dashes; after removing them this returns 32
 			// characters.
-			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
 			text = text.Replace("-", "");
 			return text;
 		}

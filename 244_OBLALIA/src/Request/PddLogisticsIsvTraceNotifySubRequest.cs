@@ -100,13 +100,13 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Hashes Encoding.Default bytes. The result is uppercase hex with the dashes removed, 32
+        /// Hashes UTF-8 bytes. The result is uppercase hex with the dashes removed, 32
         /// characters long.
         /// </summary>
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

@@ -146,7 +146,7 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider MD5CSP = new MD5CryptoServiceProvider();
-            string signStr = System.BitConverter.ToString(MD5CSP.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            string signStr = System.BitConverter.ToString(MD5CSP.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             // Removing the dashes leaves 32 uppercase hex characters.
             signStr = signStr.Replace("-", "");
             return signStr;

@@ -119,7 +119,7 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
-            // UTF-8, unlike Encoding.Default in the other requests, gives the same bytes for
+            // UTF-8, as in the other requests, gives the same bytes for
             // Chinese keywords on every host.
             byte[] bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString));
             StringBuilder builder = new StringBuilder();

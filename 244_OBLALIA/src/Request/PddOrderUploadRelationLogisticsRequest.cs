@@ -81,9 +81,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
 		{
 			MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
-			// Hashes the bytes of the machine's ANSI code page, so the result depends on the
-			// host's encoding settings.
-			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+			// Hashes UTF-8 bytes, so the result is the same on every host.
+			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
 			text = text.Replace("-", "");
 			return text;
 		}

@@ -93,7 +93,7 @@ namespace OBLALIA.Request
             //实例一个MD5加密类的实例           
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             //将string类型转换为byte[]类型
-            var str = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            var str = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
 
             //将MD5二进制转换为16进制字符串时会自动生成横杠形式
             str = str.Replace("-", "");

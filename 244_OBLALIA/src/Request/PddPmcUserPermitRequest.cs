@@ -86,14 +86,13 @@ namespace OBLALIA.Request
         }
 
         /// <summary>
-        /// Hashes the bytes of the system default code page, not UTF-8. For non-ASCII values, the
-        /// hash depends on the machine's locale. BitConverter gives "AB-CD-…" in uppercase, and the
-        /// dashes are removed to give 32 hex characters.
+        /// Hashes UTF-8 bytes, so non-ASCII values hash the same on every machine. BitConverter
+        /// gives "AB-CD-…" in uppercase, and the dashes are removed to give 32 hex characters.
         /// </summary>
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

@@ -101,9 +101,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5CryptoServiceProvider = new MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page, so non-ASCII values hash
-            // differently here than in the UTF-8 requests.
-            string md5str = BitConverter.ToString(md5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
+            string md5str = BitConverter.ToString(md5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             // BitConverter yields "AB-CD-..."; removing the dashes leaves 32 uppercase hex
             // characters.
             md5str = md5str.Replace("-", "");

@@ -115,13 +115,13 @@ namespace OBLALIA.Request
 				}; 
         }
 		/// <summary>
-		/// Uppercase hex MD5 with no separators, for example "9E107D9D...". Bytes come from
-		/// Encoding.Default, so non-ASCII values depend on the machine's code page.
+		/// Uppercase hex MD5 with no separators, for example "9E107D9D...". Bytes are UTF-8, so
+		/// non-ASCII values hash the same on every machine.
 		/// </summary>
 		public string GetMD5(string ConvertString) 
 		{ 
 			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider(); 
-			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString))); 
+			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString))); 
 			t2 = t2.Replace("-",""); 
 			return t2; 
 		}

@@ -78,13 +78,13 @@ namespace OBLALIA.Request
 				}; 
         }
 		/// <summary>
-		/// Uppercase hex MD5 of Encoding.Default bytes. Changing the encoding or the case changes
+		/// Uppercase hex MD5 of UTF-8 bytes. Changing the encoding or the case changes
 		/// every signature.
 		/// </summary>
 		public string GetMD5(string ConvertString) 
 		{ 
 			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider(); 
-			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString))); 
+			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString))); 
 			t2 = t2.Replace("-",""); 
 			return t2; 
 		}

@@ -164,10 +164,9 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page. Non-ASCII values such as Chinese
-            // text can hash to different bytes on different machines. The output is uppercase hex
-            // with no dashes, 32 characters long.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values such as Chinese text hash the same on
+            // every machine. The output is uppercase hex with no dashes, 32 characters long.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

@@ -86,8 +86,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            // Encoding.Default depends on the host code page.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             // Dashes removed, leaving 32 uppercase hex characters.
             t2 = t2.Replace("-", "");
             return t2;

@@ -87,12 +87,12 @@ namespace OBLALIA.Request
 				}; 
         }
 		/// <summary>
-		/// Uppercase hex MD5 over Encoding.Default bytes.
+		/// Uppercase hex MD5 over UTF-8 bytes.
 		/// </summary>
 		public string GetMD5(string ConvertString) 
 		{ 
 			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider(); 
-			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString))); 
+			string t2 = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString))); 
 			t2 = t2.Replace("-",""); 
 			return t2; 
 		}

@@ -111,9 +111,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page, so non-ASCII values can hash
-            // differently from one machine to another.
-            string t = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
+            string t = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t = t.Replace("-", "");
             return t;
         }

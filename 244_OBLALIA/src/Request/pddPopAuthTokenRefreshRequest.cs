@@ -95,9 +95,8 @@ namespace OBLALIA.Request
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
-            // Encoding.Default is the machine's ANSI code page, so non-ASCII values can hash to
-            // different bytes on different machines.
-            string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
+            string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             // BitConverter gives "AB-CD-..."; removing the dashes leaves 32 uppercase hex digits.
             text = text.Replace("-", "");
             return text;

@@ -104,7 +104,7 @@ namespace OBLALIA.Request.ddjb
         {
             var md5 = new MD5CryptoServiceProvider();
             //32位加密
-            string str_md5_out = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            string str_md5_out = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             // Removing BitConverter's dashes leaves 32 uppercase hex characters.
             str_md5_out = str_md5_out.Replace("-", "");
             return str_md5_out;

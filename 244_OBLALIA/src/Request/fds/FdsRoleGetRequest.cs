@@ -84,12 +84,12 @@ namespace OBLALIA.Request.fds
         }
 
         /// <summary>
-        /// Hashes default code page bytes. The result is 32 uppercase hex characters.
+        /// Hashes UTF-8 bytes. The result is 32 uppercase hex characters.
         /// </summary>
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             t2 = t2.Replace("-", "");
             return t2;
         }

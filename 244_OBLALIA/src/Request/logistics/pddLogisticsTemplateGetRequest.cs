@@ -111,9 +111,8 @@ namespace OBLALIA.Request.logistics
         public string GetMD5(string ConvertString)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            // Encoding.Default depends on the host code page, which affects hashes of non-ASCII
-            // text.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
+            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString)));
             // Drops the dashes to give 32 uppercase hex characters.
             t2 = t2.Replace("-", "");
             return t2;

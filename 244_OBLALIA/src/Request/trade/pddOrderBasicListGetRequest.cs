@@ -182,11 +182,10 @@ namespace OBLALIA.Request.trade
 
         public string GetMD5(string ConvertString)
         {
-            // Encoding.Default is the system code page. For non-ASCII values the digest depends on
-            // the machine and differs from a UTF-8 hash.
+            // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
             var md5 = new MD5CryptoServiceProvider();
             //32位加密
-            string str_md5_out = BitConverter.ToString(md5.ComputeHash(Encoding.Default.GetBytes(ConvertString)));
+            string str_md5_out = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             // BitConverter writes "AB-CD-…", so removing the dashes leaves 32 uppercase hex
             // characters.
             str_md5_out = str_md5_out.Replace("-", "");
