@@ -1040,11 +1040,10 @@ namespace jalrero.DDDDOrderPrint.Service
 
         private string ConvertDateTimeInt(DateTime time)
         {
-            // Gives milliseconds since 1970-01-01, with that origin taken in local time so a local
-            // DateTime converts to an epoch value. Example: one second after the local-time origin
-            // gives "1000".
-            DateTime origin = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return Convert.ToInt64((time - origin).TotalMilliseconds).ToString();
+            // Gives milliseconds since 1970-01-01 UTC, with the time converted to UTC. Example: one
+            // second after that origin gives "1000".
+            DateTime origin = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return Convert.ToInt64((time.ToUniversalTime() - origin).TotalMilliseconds).ToString();
         }
 
         private void WaitAllThreadListClose(List<EventWaitHandle> waits)

@@ -130,8 +130,8 @@ namespace Renrafen.ToolBox.Business.Service.Shop
 
         private string ConvertDateTimeInt(System.DateTime time)
         {
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            TimeSpan toNow = time.Subtract(startTime);
+            System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            TimeSpan toNow = time.ToUniversalTime().Subtract(startTime);
             return Convert.ToInt64(toNow.TotalMilliseconds).ToString();
             
         }
