@@ -324,6 +324,7 @@ namespace jalrero.YZOrderPrint.Service
                                 // including itself. For example, price 10 × 2 minus adjust 1 gives
                                 // 19 on the first row; a second row of 5 × 1 shows 24.
                                 totalAmount += product.Price * product.Nums - product.Adjustfee;
+                                totalFee = totalAmount - postFee;
 
                                 //Deliveryprint Deliveryprintsetting 有关打印的属性
                                 dataRow["copy"] = "";
