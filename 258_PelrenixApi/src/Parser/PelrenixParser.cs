@@ -20,7 +20,7 @@ namespace Pelrenix.Api.Parser
         {
             Type type = typeof(T);
             string rootElement = this.GetRootElement(responseResult);
-            string fullName = type.FullName;
+            string fullName = type.FullName + "_" + rootElement;
 
             XmlSerializer serializer = null;
             lock (parsers)
