@@ -52,19 +52,25 @@ namespace PelleVio
 
             try
             {
-                WebResponse response = request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
-                return responseReader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader responseReader = new StreamReader(responseStream);
+                    return responseReader.ReadToEnd();
+                }
             }
             catch (WebException ex)
             {
                 // An error status arrives as a WebException. Its Response still holds the server's
                 // body, which is returned just like a normal reply.
-                WebResponse response = ex.Response;
-                Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
-                return responseReader.ReadToEnd();
+                if (ex.Response == null)
+                    throw;
+                using (WebResponse response = ex.Response)
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader responseReader = new StreamReader(responseStream);
+                    return responseReader.ReadToEnd();
+                }
             }
         }
 
@@ -89,17 +95,23 @@ namespace PelleVio
 
             try
             {
-                WebResponse response = request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
-                return responseReader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader responseReader = new StreamReader(responseStream);
+                    return responseReader.ReadToEnd();
+                }
             }
             catch (WebException ex)
             {
-                WebResponse response = ex.Response;
-                Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
-                return responseReader.ReadToEnd();
+                if (ex.Response == null)
+                    throw;
+                using (WebResponse response = ex.Response)
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader responseReader = new StreamReader(responseStream);
+                    return responseReader.ReadToEnd();
+                }
             }
         }
 
@@ -110,17 +122,23 @@ namespace PelleVio
 
             try
             {
-                WebResponse response = request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
-                return responseReader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader responseReader = new StreamReader(responseStream);
+                    return responseReader.ReadToEnd();
+                }
             }
             catch (WebException ex)
             {
-                WebResponse response = ex.Response;
-                Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
-                return responseReader.ReadToEnd();
+                if (ex.Response == null)
+                    throw;
+                using (WebResponse response = ex.Response)
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader responseReader = new StreamReader(responseStream);
+                    return responseReader.ReadToEnd();
+                }
             }
         }
 
