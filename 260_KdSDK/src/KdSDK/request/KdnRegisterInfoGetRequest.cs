@@ -36,7 +36,7 @@ namespace KdSDK.request
             DateTime dtbegine = System.DateTime.Parse(strbegin);
             TimeSpan dtDiff = DateTime.Now.Subtract(dtbegine);
             double iDiff = dtDiff.TotalMinutes;
-            return pswkey + iDiff;
+            return pswkey + iDiff.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace KdSDK.request
             // straddle the day change.
             TimeSpan dtDiff = DateTime.Now.Subtract(dtbegine);
             double iDiff = dtDiff.TotalMinutes;
-            return pswkey + iDiff;
+            return pswkey + iDiff.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

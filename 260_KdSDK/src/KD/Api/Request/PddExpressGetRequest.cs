@@ -38,9 +38,9 @@ namespace KD.Api.Request
             // every call.
             TimeSpan dtDiff = DateTime.Now.Subtract(dtbegine);
             double iDiff = dtDiff.TotalMinutes;
-            // The double is formatted with the current culture, so the decimal separator depends
-            // on the thread's culture.
-            return pswkey + iDiff;
+            // The double is formatted with the invariant culture, so the decimal separator is
+            // always a dot.
+            return pswkey + iDiff.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
