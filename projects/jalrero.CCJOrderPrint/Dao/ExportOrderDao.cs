@@ -437,7 +437,7 @@ namespace jalrero.CCJOrderPrint.Dao
         /// </summary>
         private static string ReplaceChar(string text, char replaceChar)
         {
-            string words = Regex.Replace(Regex.Replace(text, "[a-z]", "*", RegexOptions.IgnoreCase), "[0-9]", "*", RegexOptions.IgnoreCase);
+            string words = Regex.Replace(Regex.Replace(text ?? string.Empty, "[a-z]", "*", RegexOptions.IgnoreCase), "[0-9]", "*", RegexOptions.IgnoreCase);
             StringBuilder str = new StringBuilder();
             foreach (char word in words)
             {
@@ -497,7 +497,7 @@ namespace jalrero.CCJOrderPrint.Dao
                 Log.WriteLog("转换字符*失败，原因：" + ex);
             }
             // Apostrophes are removed from every result.
-            return value.Replace("'", "");
+            return (value ?? string.Empty).Replace("'", "");
         }
 
         /// <summary>

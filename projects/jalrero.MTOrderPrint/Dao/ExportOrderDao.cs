@@ -678,7 +678,7 @@ namespace jalrero.MTOrderPrint.Dao
         {
             // Letters (either case) and digits become "*" whatever replaceChar is; replaceChar is
             // applied only to characters Mathing matches.
-            string srcstring = Regex.Replace(Regex.Replace(text, "[a-z]", "*", RegexOptions.IgnoreCase), "[0-9]",
+            string srcstring = Regex.Replace(Regex.Replace(text ?? string.Empty, "[a-z]", "*", RegexOptions.IgnoreCase), "[0-9]",
                 "*", RegexOptions.IgnoreCase);
             var target = new StringBuilder();
             foreach (var _char in srcstring)
