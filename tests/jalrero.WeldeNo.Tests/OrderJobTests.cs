@@ -138,6 +138,34 @@ namespace jalrero.WeldeNo.Tests
         }
 
         /// <summary>
+        /// 打印发货单: a row's 商品金额(已扣运费) (totalFee) is the goods amount less the postage: two items at 10 with postage 5 give 15.
+        /// </summary>
+        [Fact]
+        public void ADeliveryNotesTotalFeeIsTheGoodsAmountLessPostage()
+        {
+            StartShellWithTool();
+            string code = EnterOrder("赵六", "茶杯", 2);
+            Bill_order order = ObjectGetter.GetService<IOrderListService>().GetOrderByOrderCode(code);
+            order.Postfee = 5;
+
+            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "ORDERCOMMON", "Report");
+            Directory.CreateDirectory(reportDir);
+            File.WriteAllText(Path.Combine(reportDir, "自由订单发货单金额测试.grf"), "<Report><DetailGrid><Field Name=\"totalFee\" DBFieldName=\"totalFee\"/></DetailGrid></Report>");
+            IPrintDeleverBaseService print = ObjectGetter.GetService<IPrintDeleverBaseService>();
+            grproLib.GridppReport report = new grproLib.GridppReport();
+            var orders = new Dictionary<string, IList<Bill_order>> { { "1", new List<Bill_order> { order } } };
+            report.FetchRecord += () => print.ReportFetchRecord(report, orders);
+            string printDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print");
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            print.Print(report, "打印机2", "自由订单发货单金额测试");
+
+            string text = File.ReadAllText(Directory.GetFiles(printDir).Where(f => File.GetLastWriteTime(f) >= before).OrderBy(File.GetLastWriteTime).Last());
+            string totalFee = text.Split('\n').Select(l => l.Trim()).First(l => l.StartsWith("totalFee = ")).Substring("totalFee = ".Length);
+            Assert.Equal(15m, decimal.Parse(totalFee, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
         /// 打印发货单 from the list: the list's button opens the print dialog (OrdersPrintPresenter, with its choosers 发货人, 发货单打印机与模板),
         /// whose 打印 prints the chosen order's delivery note through the module's template to Print/; the order keeps its sender and print
         /// number and is marked delivery-note printed, and the list's row carries the mark to the next job (打印快递 saves the rows' orders whole).
