@@ -117,6 +117,10 @@ namespace jalrero.TalvoVia.Presenter
 
         public void Dispose()
         {
+            if (_deleteOrderView == null)
+            {
+                return;
+            }
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;

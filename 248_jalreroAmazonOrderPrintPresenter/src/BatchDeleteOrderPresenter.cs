@@ -92,8 +92,12 @@ namespace jalrero.AmazonOrderPrint.Presenter
         }
         public void Dispose()
         {
-            // Unlike the download presenter, this also disposes the form. It still needs View to
-            // have been created first.
+            // Unlike the download presenter, this also disposes the form. Nothing is done if View
+            // was never created.
+            if (_deleteOrderView == null)
+            {
+                return;
+            }
             _deleteOrderView.Presenter = null;
             _deleteOrderView.Dispose();
             _deleteOrderView = null;
