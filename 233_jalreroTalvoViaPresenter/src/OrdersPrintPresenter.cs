@@ -1996,9 +1996,9 @@ namespace jalrero.TalvoVia.Presenter
             IList<Bill_order> updatedList = new List<Bill_order>();
             foreach (Bill_order bill in DicBillOrder)
             {
-                // The carrier is taken from the template name. The "百世" test comes before "供应链",
-                // so a template named 百世供应链 is treated as plain 百世, which has no cancel branch
-                // below.
+                // The carrier is taken from the template name. The "供应链" test comes before "百世",
+                // so a template named 百世供应链 is treated as the supply-chain carrier, not as plain
+                // 百世.
                 if (bill.Logisticsprinttmpname.Contains("圆通"))
                 {
                     kdName = "圆通";
@@ -2019,13 +2019,13 @@ namespace jalrero.TalvoVia.Presenter
                 {
                     kdName = "安能";
                 }
-                else if (bill.Logisticsprinttmpname.Contains("百世"))
-                {
-                    kdName = "百世";
-                }
                 else if (bill.Logisticsprinttmpname.Contains("供应链"))
                 {
                     kdName = "百世供应链";
+                }
+                else if (bill.Logisticsprinttmpname.Contains("百世"))
+                {
+                    kdName = "百世";
                 }
                 // kdName is declared outside the loop, so an order whose template matches no name
                 // reuses the previous order's carrier.
@@ -2214,7 +2214,7 @@ namespace jalrero.TalvoVia.Presenter
                 else if (kdName == "百世供应链")
                 {
                     tmsCancelOrder.TmsCancelOrderReq cancel = new tmsCancelOrder.TmsCancelOrderReq();
-                    cancel.customerCode = shshCode2;
+                    cancel.customerCode = shshCode3;
                     cancel.orderCode = _code;
 
 
