@@ -141,13 +141,14 @@ namespace jalrero.PelvaRix.Dao
 
                 // Tries four writes in order and stops at the first that touches a row. First,
                 // update the SKU short name by Onlinekey where a SKU name already exists. Second,
-                // update the main short name by productId where a main name already exists. Third,
+                // update the main short name by productId where a main name already exists (only when
+                // a main name is given). Third,
                 // update by Onlinekey with no condition on the existing name. Last, insert a new
                 // row. Each write that succeeds then copies the matching name into
                 // bill_orderproduct.shorttitle.
                 if (Session.ExecuteNonQuery(string.Format("UPDATE bill_itemShortName SET Itemshortname='{0}',modifytime='{1}',productId='{2}' WHERE Onlinekey='{3}' and Itemshortname<>''", EscapeSql(orderProductShortName.Itemshortname), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(orderProductShortName.productId), EscapeSql(orderProductShortName.Onlinekey))) <= 0)
                 {
-                    if (Session.ExecuteNonQuery(string.Format("UPDATE bill_itemShortName SET itemMainShortName='{0}',modifytime='{1}' WHERE productId='{2}' and itemMainShortName<>''", EscapeSql(orderProductShortName.itemMainShortName), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(orderProductShortName.productId))) <= 0)
+                    if (string.IsNullOrEmpty(orderProductShortName.itemMainShortName) || Session.ExecuteNonQuery(string.Format("UPDATE bill_itemShortName SET itemMainShortName='{0}',modifytime='{1}' WHERE productId='{2}' and itemMainShortName<>''", EscapeSql(orderProductShortName.itemMainShortName), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(orderProductShortName.productId))) <= 0)
                     {
                         if (Session.ExecuteNonQuery(string.Format("UPDATE bill_itemShortName SET Itemshortname='{0}',modifytime='{1}',productId='{2}' WHERE Onlinekey='{3}'", EscapeSql(orderProductShortName.Itemshortname), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(orderProductShortName.productId), EscapeSql(orderProductShortName.Onlinekey))) <= 0)
                         {
@@ -693,10 +694,10 @@ namespace jalrero.PelvaRix.Dao
             switch (highSearchCondition.orderState)
             {
                 case (int)Globals.OrderState.WaitPrintExpress:
-                    whereString += " state = 0 and ";
+                    whereString += " state = 1 and ";
                     break;
                 case (int)Globals.OrderState.WaitSendGood:
-                    whereString += " state = 1 and ";
+                    whereString += " state = 0 and ";
                     break;
                 case (int)Globals.OrderState.HasSend:
                     whereString += " state = 2 and ";
@@ -907,10 +908,10 @@ namespace jalrero.PelvaRix.Dao
                     whereString += " state = 2 and ";
                     break;
                 case (int)Globals.OrderState.HaveToWriteGoodsList:
-                    whereString += " state = 5 and ";
+                    whereString += " state = 3 and ";
                     break;
                 case (int)Globals.OrderState.SendFailure:
-                    whereString += " state = 3 and ";
+                    whereString += " state = 4 and ";
                     break;
                 case (int)Globals.OrderState.RefundSuccess:
                     whereString += " (Refundstate <> -1 and Refundstate<>6) and ";
