@@ -235,8 +235,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
             IList<Bill_order> updatedOrder = new List<Bill_order>();
             IList<Bill_order> tempOrderList = new List<Bill_order>();
             // These variables live outside the loop, so values from one item remain when the next
-            // item sets none. An item whose template name matches no courier keeps the previous
-            // kdCompanyName.
+            // item sets none. An item whose template name matches no courier is skipped.
             foreach (var item in distinctBillOrderList)
             {
                 if (item.Logisticsprinttmpname.Contains("圆通"))
@@ -258,6 +257,14 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 else if (item.Logisticsprinttmpname.Contains("顺丰"))
                 {
                     kdCompanyName = "顺丰";
+                }
+                else if (item.Logisticsprinttmpname.Contains("百世供应链"))
+                {
+                    kdCompanyName = "百世供应链";
+                }
+                else
+                {
+                    continue;
                 }
                 // These names are cancelled through KdnWaybillCodeGetPresenter with sysId 5
                 // instead of the per-courier SDK calls below.
