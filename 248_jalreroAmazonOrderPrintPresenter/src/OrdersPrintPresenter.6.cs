@@ -145,6 +145,8 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 Dictionary<Bill_order, bool> dicList = entity.DicList;
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = entity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = entity.DicReason;
+                try
+                {
                 lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
@@ -370,7 +372,12 @@ namespace jalrero.AmazonOrderPrint.Presenter
                         }
                     }
                 }
-                // Signals the waiting caller only after the whole batch has been processed.
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
+                }
+                // Signals the waiting caller once the batch has been processed or has stopped on an error.
                 pair.Key.Set();
                 Thread.CurrentThread.Abort();
             }
