@@ -3486,6 +3486,8 @@ namespace jalrero.TalvoVia.Presenter
                 Dictionary<Bill_order, bool> DicList = isValue.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = isValue.DicInfo;
                 Dictionary<Bill_order, string> DicReason = isValue.DicReason;
+                try
+                {
                 lock (DicList)
                 for (int j = 0; j < billOrderList.Count; j++)
                 {
@@ -3728,8 +3730,13 @@ namespace jalrero.TalvoVia.Presenter
 
                     #endregion
                 }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
+                }
                 // The handle must be set before the thread ends, or WaitAll in the caller blocks
-                // forever.
+                // forever; an error in the checks is logged and the handle is still set.
                 isItem.Key.Set();
                 // Aborting the current thread raises ThreadAbortException; since the handle is
                 // already set, the abort only ends this worker.
