@@ -537,7 +537,7 @@ namespace jalrero.PDDOrderPrint.Presenter
             string ErrorMsg = string.Empty;
             IList<Bill_order> sendList = new List<Bill_order>();
             // Requests are deduplicated by the current waybill number, so orders that share a
-            // number trigger one request.
+            // number trigger one request; orders with no number yet each get their own.
             foreach (Bill_order item in _billOrderList)
             {
                 bool gg = false;
@@ -545,7 +545,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 {
                     foreach (Bill_order list1 in sendList)
                     {
-                        if (list1.Logisticsno == item.Logisticsno)
+                        if (!string.IsNullOrEmpty(item.Logisticsno) && list1.Logisticsno == item.Logisticsno)
                         {
                             gg = false;
                             break;

@@ -505,8 +505,8 @@ namespace jalrero.SoldaFen.Presenter
         public string TMSNewWaybillCodeGet(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList)
         {
             string msg = string.Empty;
-            // Orders are de-duplicated by waybill number in the same way as in TMSDisCard before
-            // new numbers are requested.
+            // Orders that already carry a waybill number are de-duplicated by it in the same way
+            // as in TMSDisCard before new numbers are requested.
             IList<Bill_order> billList = new List<Bill_order>();
             foreach (Bill_order _billOrder in _billOrderList)
             {
@@ -515,7 +515,7 @@ namespace jalrero.SoldaFen.Presenter
                 {
                     foreach (Bill_order addOrder in billList)
                     {
-                        if (addOrder.Logisticsno == _billOrder.Logisticsno)
+                        if (!string.IsNullOrEmpty(_billOrder.Logisticsno) && addOrder.Logisticsno == _billOrder.Logisticsno)
                         {
                             isAdd = false;
                             break;
