@@ -514,7 +514,7 @@ namespace jalrero.DYDDOrderPrint.Presenter
                 {
                     foreach (var or in ListByApi)
                     {
-                        if (or.Logisticsno == order.Logisticsno)
+                        if (!string.IsNullOrEmpty(order.Logisticsno) && or.Logisticsno == order.Logisticsno)
                         {
                             isNeed = false;
                             break;

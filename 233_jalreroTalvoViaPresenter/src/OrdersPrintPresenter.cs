@@ -4444,7 +4444,7 @@ namespace jalrero.TalvoVia.Presenter
                 {
                     foreach (Bill_order boList in DicBillOrder)
                     {
-                        if (boList.Logisticsno == order.Logisticsno)
+                        if (!string.IsNullOrEmpty(order.Logisticsno) && boList.Logisticsno == order.Logisticsno)
                         {
                             isFrist = false;
                             break;

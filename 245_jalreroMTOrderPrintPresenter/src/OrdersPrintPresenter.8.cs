@@ -154,7 +154,7 @@ namespace jalrero.MTOrderPrint.Presenter
 
             // The same first-occurrence de-duplication as in TMSDisCard is used here, so only one
             // new waybill is requested for each distinct current number. Orders whose numbers are
-            // blank all collapse into one.
+            // blank each get their own request.
             IList<Bill_order> deleteOrderList = new List<Bill_order>();
             bool isAdd;
 
@@ -166,7 +166,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 {
                     foreach (var item in deleteOrderList)
                     {
-                        if (item.Logisticsno == billOrder.Logisticsno)
+                        if (!string.IsNullOrEmpty(billOrder.Logisticsno) && item.Logisticsno == billOrder.Logisticsno)
                         {
                             isAdd = false;
                             break;
