@@ -492,9 +492,9 @@ namespace jalrero.AmazonOrderPrint.Presenter
                     else if (kdCompanyName == "百世供应链")
                     {
                         tmsCancelOrder.TmsCancelOrderReq cancelReq = new tmsCancelOrder.TmsCancelOrderReq();
-                        // customerCode is filled from kdPwd, and the client is built with account
-                        // and password.
-                        cancelReq.customerCode = kdPwd;
+                        // customerCode is the stored customer code, and the client is built with
+                        // account and password.
+                        cancelReq.customerCode = kdOrgId;
                         cancelReq.orderCode = orderlogisticscode;
 
                         Base.Client client = new Base.Client("http://183.129.172.49/o2o/api/process", kdAccount, kdPwd);

@@ -233,8 +233,7 @@ namespace jalrero.SoldaFen.Presenter
             IList<Bill_order> updatedOrder = new List<Bill_order>();
             IList<Bill_order> tempOrderList = new List<Bill_order>();
             // These variables live outside the loop, so values from one item remain when the next
-            // item sets none. An item whose template name matches no courier keeps the previous
-            // kdCompanyName.
+            // item sets none. An item whose template name matches no courier is skipped.
             foreach (var item in distinctBillOrderList)
             {
                 if (item.Logisticsprinttmpname.Contains("圆通"))
@@ -256,6 +255,14 @@ namespace jalrero.SoldaFen.Presenter
                 else if (item.Logisticsprinttmpname.Contains("顺丰"))
                 {
                     kdCompanyName = "顺丰";
+                }
+                else if (item.Logisticsprinttmpname.Contains("百世供应链"))
+                {
+                    kdCompanyName = "百世供应链";
+                }
+                else
+                {
+                    continue;
                 }
                 // These names are cancelled through KdnWaybillCodeGetPresenter with sysId 5
                 // instead of the per-courier SDK calls below.
@@ -483,9 +490,9 @@ namespace jalrero.SoldaFen.Presenter
                     else if (kdCompanyName == "百世供应链")
                     {
                         tmsCancelOrder.TmsCancelOrderReq cancelReq = new tmsCancelOrder.TmsCancelOrderReq();
-                        // customerCode is filled from kdPwd, and the client is built with account
-                        // and password.
-                        cancelReq.customerCode = kdPwd;
+                        // customerCode is the stored customer code, and the client is built with
+                        // account and password.
+                        cancelReq.customerCode = kdOrgId;
                         cancelReq.orderCode = orderlogisticscode;
 
                         Base.Client client = new Base.Client("http://183.129.172.49/o2o/api/process", kdAccount, kdPwd);
