@@ -319,6 +319,8 @@ namespace jalrero.OrderPrint.Presenter
                 Dictionary<Bill_order, bool> DicList = smartCheck.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = smartCheck.DicInfo;
                 Dictionary<Bill_order, string> DicReason = smartCheck.DicReason;
+                try
+                {
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
                     //处理卖家备注
@@ -570,6 +572,11 @@ namespace jalrero.OrderPrint.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Renrafen.CommonUtil.Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // The handle must be set before the thread ends, because SmartCheckProvince blocks
                 // in WaitAll until every worker has signalled.

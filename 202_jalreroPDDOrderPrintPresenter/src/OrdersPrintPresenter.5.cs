@@ -473,6 +473,8 @@ namespace jalrero.PDDOrderPrint.Presenter
                 Dictionary<Bill_order, bool> DicList = sCE.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = sCE.DicInfo;
                 Dictionary<Bill_order, string> DicReason = sCE.DicReason;
+                try
+                {
                 lock (DicList)
                 for (int i = 0; i < _billOrderList.Count; i++)
                 {
@@ -720,6 +722,11 @@ namespace jalrero.PDDOrderPrint.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // The handle is set before the thread ends, so the caller waiting in
                 // WaitAllThreadListClose is released as soon as this slice is finished.

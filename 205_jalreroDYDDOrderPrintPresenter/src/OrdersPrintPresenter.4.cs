@@ -491,6 +491,8 @@ namespace jalrero.DYDDOrderPrint.Presenter
                 Dictionary<Bill_order, bool> dicList = tempInfo.DicList;
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = tempInfo.DicInfo;
                 Dictionary<Bill_order, string> dicReason = tempInfo.DicReason;
+                try
+                {
                 lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
@@ -741,6 +743,11 @@ namespace jalrero.DYDDOrderPrint.Presenter
                         }
                     }
                     #endregion
+                }
+                }
+                catch (Exception ex)
+                {
+                    Renrafen.CommonUtil.Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // The event is set before the thread ends so that WaitAllThreadListClose is
                 // released. The dictionary passed in holds a single pair, so this runs once per

@@ -50,6 +50,8 @@ namespace jalrero.WeldeNo.Presenter
                 Dictionary<Bill_order, LogisticsPartner> dicinfo = checkEntity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = checkEntity.DicReason;
 
+                try
+                {
                 for (int i = 0; i < list.Count; i++)
                 {
                     // If the seller remark names couriers and the template's courier is not among
@@ -292,6 +294,11 @@ namespace jalrero.WeldeNo.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // The handle is set before the thread aborts so the waiting caller resumes; Abort
                 // also ends the loop after the first entry.

@@ -527,6 +527,8 @@ namespace jalrero.MTOrderPrint.Presenter
                 Dictionary<Bill_order, bool> DicList = insertNumAndList.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = insertNumAndList.DicInfo;
                 Dictionary<Bill_order, string> DicReason = insertNumAndList.DicReason;
+                try
+                {
                 lock (DicList)
                 for (int i = 0; i < temp.Count; i++)
                 {
@@ -767,6 +769,11 @@ namespace jalrero.MTOrderPrint.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Renrafen.CommonUtil.Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 //设置事件和退出线程
                 obj.Key.Set();

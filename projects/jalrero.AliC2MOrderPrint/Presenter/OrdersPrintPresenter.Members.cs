@@ -3515,6 +3515,8 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                 Dictionary<Bill_order, bool> DicList = smartCheck.DicList;
                 Dictionary<Bill_order, LogisticsPartner> DicInfo = smartCheck.DicInfo;
                 Dictionary<Bill_order, string> DicReason = smartCheck.DicReason;
+                try
+                {
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
                     //处理卖家备注
@@ -3766,6 +3768,11 @@ namespace jalrero.AliC2MOrderPrint.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // The handle must be set before the thread ends, because SmartCheckProvince blocks
                 // in WaitAll until every worker has signalled.

@@ -122,6 +122,8 @@ namespace jalrero.BBOrderPrint.Presenter
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = subSmartCheckEntity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = subSmartCheckEntity.DicReason;
 
+                try
+                {
                 lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
@@ -317,6 +319,11 @@ namespace jalrero.BBOrderPrint.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // The handle is signalled before the thread ends, because Abort on the current
                 // thread stops execution immediately and the waiter would otherwise never wake.

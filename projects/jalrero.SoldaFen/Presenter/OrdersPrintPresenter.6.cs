@@ -146,6 +146,8 @@ namespace jalrero.SoldaFen.Presenter
                 Dictionary<Bill_order, bool> dicList = entity.DicList;
                 Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = entity.DicInfo;
                 Dictionary<Bill_order, string> dicReason = entity.DicReason;
+                try
+                {
                 lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
@@ -370,6 +372,11 @@ namespace jalrero.SoldaFen.Presenter
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog("智能检测订单出错，" + ex);
                 }
                 // Signals the waiting caller only after the whole batch has been processed.
                 pair.Key.Set();
