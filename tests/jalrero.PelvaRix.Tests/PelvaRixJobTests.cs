@@ -127,6 +127,40 @@ namespace jalrero.PelvaRix.Tests
         }
 
         /// <summary>
+        /// A paid order whose receiver has a province and city but no district is still saved.
+        /// </summary>
+        [Fact]
+        public void SaveOrderDetail_SavesAnOrderWithNoDistrict()
+        {
+            orderData paid = new orderData
+            {
+                OrderViewId = "TH5002", Status = 2, Ctime = "1700000000", TotalPrice = 19.9m, RecipientName = "李四", RecipientPhone = "13900000000",
+                Province = "浙江省", City = "杭州市", Detail_address = "文三路1号",
+                product_list = new List<productData> { new productData { SpuId = "SP1", SpuName = "水杯", SkuId = "SK1", SkuCode = "SB-1", ProductCount = 1, UnitPrice = 19.9m } }
+            };
+
+            Assert.True(ObjectGetter.GetDao<IDownloadOfGALLATORDetailDao>().SaveOrderDetail(new List<orderData> { paid }, new Sys_shop { Id = 7 }));
+            Assert.Single(_db.GetEntityListByWhere<Bill_order>("orderCode={0}", "TH5002"));
+        }
+
+        /// <summary>
+        /// The tab of completed orders (4, HaveToWriteGoodsList: state 3) counts the orders it lists.
+        /// </summary>
+        [Fact]
+        public void TheCompletedTabCountsTheOrdersItLists()
+        {
+            orderData done = new orderData
+            {
+                OrderViewId = "TH5003", Status = 4, Ctime = "1700000000", TotalPrice = 19.9m, RecipientName = "李四", RecipientPhone = "13900000000",
+                Province = "浙江省", City = "杭州市", Town = "西湖区", Detail_address = "文三路1号",
+                product_list = new List<productData> { new productData { SpuId = "SP1", SpuName = "水杯", SkuId = "SK1", SkuCode = "SB-1", ProductCount = 1, UnitPrice = 19.9m } }
+            };
+            Assert.True(ObjectGetter.GetDao<IDownloadOfGALLATORDetailDao>().SaveOrderDetail(new List<orderData> { done }, new Sys_shop { Id = _shopId }));
+
+            Assert.Equal(new[] { "TH5003" }, Codes(ObjectGetter.GetPresenter<IOrderListPresenter>(), Condition(4)));
+        }
+
+        /// <summary>
         /// The download by creation time (its registered download service through the shell's GALLATOR client) against the marketplace stand-in:
         /// the store's orders of the states asked for, over two pages of the platform's list, are saved; others are not.
         /// </summary>
