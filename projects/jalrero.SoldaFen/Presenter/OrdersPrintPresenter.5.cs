@@ -163,9 +163,9 @@ namespace jalrero.SoldaFen.Presenter
                 }
 
                 // Collects every stored order that already uses this tracking number,
-                // comma-separated within one bill. The list is not reset between bills, so ids
-                // from earlier bills run straight into later ones with no separator, and the whole
-                // accumulated string is passed to the Cainiao fetch below.
+                // comma-separated within one bill. The string is reset for each bill, so only this
+                // bill's ids are passed to the Cainiao fetch below.
+                strWrongOrderIds = string.Empty;
                 IList<Bill_order> sameLogisticsOrders = _orderListService.GetOrderByLogisticNo(bill.Logisticsno);
                 if (sameLogisticsOrders != null && sameLogisticsOrders.Count > 0)
                 {
@@ -391,7 +391,7 @@ namespace jalrero.SoldaFen.Presenter
                     this.AddDzmdInfoPresenter.BuyDzOrderPrint();
                     return "未订购";
                 }
-                // The Cainiao fetch receives the accumulated duplicate-order ids and the account
+                // The Cainiao fetch receives this bill's duplicate-order ids and the account
                 // flag. The trailing 5 is the same argument given to the branch fetchers.
                 Bill_orders convertOrder = GetConvertOrder(bill);
                 Bill_orders order = OrderPrintByCaiNiaoPresenter.GetNewDzmdCode(convertOrder, strWrongOrderIds, bill.PrintedShopId, isHaveAccount, 31);
@@ -873,7 +873,7 @@ namespace jalrero.SoldaFen.Presenter
             // Returns the first partner whose company code equals the current ship template's
             // company. It returns null when there is no match or no partner at all.
             string companyCode = GetShipCompanyCode(ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid);//物流公司ID
-            if (rsp.LogisticsPartners.Count > 0)
+            if (rsp != null && rsp.LogisticsPartners != null && rsp.LogisticsPartners.Count > 0)
             {
                 foreach (LogisticsPartner item in rsp.LogisticsPartners)
                 {
