@@ -614,9 +614,9 @@ namespace jalrero.MTOrderPrint.Presenter
             {
                 addressDic.Add(address.Id, address);
             }
-            // A positive address id must exist in the address list, or the dictionary lookup
-            // throws. An id of zero or below falls back to the shop's default sending address.
-            if (billOrder.Deliveryaddressid > 0)
+            // A positive address id that is in the address list gives that address. An id of zero
+            // or below, or one not in the list, falls back to the shop's default sending address.
+            if (billOrder.Deliveryaddressid > 0 && addressDic.ContainsKey(billOrder.Deliveryaddressid))
             {
                 deliveryAddress = addressDic[billOrder.Deliveryaddressid];
             }

@@ -57,8 +57,8 @@ namespace jalrero.BBOrderPrint.Presenter
             var deliveryAddress = new Bill_deliveryAddress();
             var dictionary = new Dictionary<int, Bill_deliveryAddress>();
             // Every address is loaded into a dictionary keyed by Id. Dictionary.Add throws if two
-            // addresses share an Id, and the indexer below throws KeyNotFoundException if the
-            // order's Deliveryaddressid is not in the list.
+            // addresses share an Id; an order's Deliveryaddressid that is not in the list falls
+            // back to the shop's default delivery info.
             IList<Bill_deliveryAddress> deliveryAddressesList = _manageDeleveryService.GetBillDeliveryAddressesList();
             foreach (var items in deliveryAddressesList)
             {
@@ -68,7 +68,10 @@ namespace jalrero.BBOrderPrint.Presenter
             // shop's default delivery info is used.
             if (billOrder.Deliveryaddressid > 0)
             {
-                deliveryAddress = dictionary[billOrder.Deliveryaddressid];
+                if (!dictionary.TryGetValue(billOrder.Deliveryaddressid, out deliveryAddress))
+                {
+                    deliveryAddress = _manageDeleveryService.GetDeliveryInfoByShopId(billOrder.Shopid);
+                }
             }
             else
             {

@@ -521,9 +521,12 @@ namespace jalrero.SoldaFen.Presenter
 
             if (billOrder.Deliveryaddressid > 0)
             {
-                // The indexer throws KeyNotFoundException when the order names an address id that
-                // is not in the list.
-                deliveryInfo = idADict[billOrder.Deliveryaddressid];
+                // When the order names an address id that is not in the list, the shop's delivery
+                // info is used instead.
+                if (!idADict.TryGetValue(billOrder.Deliveryaddressid, out deliveryInfo))
+                {
+                    deliveryInfo = _manageDeleveryService.GetDeliveryInfoByShopId(billOrder.Shopid);
+                }
             }
             else
             {
