@@ -29,16 +29,16 @@ namespace jalrero.AmazonOrderPrint.Dao
 		}
 
 		/// <summary>
-		/// Clears the old default before setting the new one. If the second statement fails, no
+		/// Clears the old default of the same shop (no shop counts as 0) before setting the new one. If the second statement fails, no
 		/// address is left as default.
 		/// </summary>
 		public void SetDefult(int id)
 		{
-			string sql1 = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1";
+			string sql1 = "update  Bill_deliveryAddress set isDefault=0 where isDefault=1 and coalesce(shopId,0) in (select coalesce(t.shopId,0) from (select shopId from Bill_deliveryAddress where id={0}) t)";
 			string sql2 = string.Format("update  Bill_deliveryAddress set isDefault=1 where id={0}", id);
 			try
 			{
-				Session.ExecuteNonQuery(sql1);
+				Session.ExecuteNonQuery(sql1, id);
 				Session.ExecuteNonQuery(sql2);
 			}
 			catch (Exception ex)
