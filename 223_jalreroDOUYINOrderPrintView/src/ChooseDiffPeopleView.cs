@@ -113,6 +113,10 @@ namespace jalrero.DOUYINOrderPrint.View
             foreach (int shopId in shopIdList)
             {
                 var shop = ToolServer.ShopData.GetShopById(shopId);
+                if (shopId > 0 && shop == null)
+                {
+                    continue;
+                }
                 int index = dgvShowInfo.Rows.Add();
                 var tRow = dgvShowInfo.Rows[index];
                 tRow.Cells["id"].Value = shopId;

@@ -126,6 +126,10 @@ namespace jalrero.JdOrderPrint.View
             {
                 //查询店名
                 Sys_shop shop = ToolServer.ShopData.GetShopById(shopId);
+                if (shopId > 0 && shop == null)
+                {
+                    continue;
+                }
 
                 //增加行
                 int index = dgvShowInfo.Rows.Add();
