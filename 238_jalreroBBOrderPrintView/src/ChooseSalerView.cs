@@ -68,7 +68,7 @@ namespace jalrero.BBOrderPrint.View
             {
                 if (!dict.ContainsKey(shopIdList[i]))
                 {
-                    // A null address can be stored. CheckIn still counts it as present, and
+                    // A null address can be stored. CheckIn treats it as missing, and
                     // GetOrder writes an empty address with id 0.
                     dict.Add(shopIdList[i], Presenter.GetDefaultAddressByShopId(shopIdList[i]));
                 }
@@ -109,6 +109,14 @@ namespace jalrero.BBOrderPrint.View
 
 			//界面显示发货人信息
             txtInfo.Text = this.GetDetailAddress(_deliveryAddress);			
+
+            if (_deliveryAddress != null && shopIdList != null)
+            {
+                foreach (int shopId in shopIdList)
+                {
+                    dict[shopId] = _deliveryAddress;
+                }
+            }
 		}
 
 
