@@ -122,6 +122,14 @@ namespace jalrero.OrderSaleQuery.View
                  _deliveryAddress = Presenter.GetDefaultAddress();
             }
             txtInfo.Text = GetDetailAddress(_deliveryAddress);
+
+            if (_deliveryAddress != null && shopIdList != null)
+            {
+                foreach (int shopId in shopIdList)
+                {
+                    dict[shopId] = _deliveryAddress;
+                }
+            }
         }
 
         /// <summary>

@@ -169,6 +169,14 @@ namespace jalrero.AmazonOrderPrint.View
 
             txtInfo.Text = GetDetailAddress(_deliveryAddress);
 
+            if (_deliveryAddress != null && shopIdList != null)
+            {
+                foreach (int shopId in shopIdList)
+                {
+                    dict[shopId] = _deliveryAddress;
+                }
+            }
+
         }
 
         /// <summary>

@@ -104,6 +104,14 @@ namespace jalrero.JdOrderPrint.View
             }
 
             txtInfo.Text = this.GetDetailAddress(this._deliveryAddress);
+
+            if (this._deliveryAddress != null && this.shopIdList != null)
+            {
+                foreach (int shopId in this.shopIdList)
+                {
+                    this.dict[shopId] = this._deliveryAddress;
+                }
+            }
         }
         public void InitalView(IList<int> shopIdList)
         {

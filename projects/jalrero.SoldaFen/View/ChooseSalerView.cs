@@ -170,6 +170,14 @@ namespace jalrero.SoldaFen.View
 
             txtInfo.Text = GetDetailAddress(_deliveryAddress);
 
+            if (_deliveryAddress != null && shopIdList != null)
+            {
+                foreach (int shopId in shopIdList)
+                {
+                    dict[shopId] = _deliveryAddress;
+                }
+            }
+
         }
 
         /// <summary>
