@@ -535,7 +535,7 @@ namespace jalrero.OrderPrint.View
                     {
                         if (listUnSendOrders.Count > 0)
                         {
-                            Presenter.SendItem(listOrder);
+                            Presenter.SendItem(listUnSendOrders);
                         }
                     }
                     // Counts every row whose status is not exactly "可发货", including "本地发货" and the
