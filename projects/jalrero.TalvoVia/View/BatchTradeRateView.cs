@@ -234,7 +234,8 @@ namespace jalrero.TalvoVia.View
         {
             // IsTradeRate is what the cancel button and FormClosing consult before stopping a run.
             IsTradeRate = true;
-            this.btnCancel.Enabled = false;
+            this.btnTrade.Enabled = false;
+            this.btnCancel.Enabled = true;
             this.renrafenProgressBar.Show();
             this.renrafenProgressBar.Initial(taskInfo, maxValue, minValue);
         }
