@@ -104,6 +104,10 @@ namespace jalrero.AliC2MOrderPrint.View
             cmbInvoiceTmp.DisplayMember = "tmpName";
             cmbInvoiceTmp.ValueMember = "Id";
             cmbInvoiceTmp.DataSource = tmps;
+            if (tmps.Count == 0)
+            {
+                return;
+            }
             if (printSet != null)
             {
                 // Selecting the first template up front means it stays selected when the saved
