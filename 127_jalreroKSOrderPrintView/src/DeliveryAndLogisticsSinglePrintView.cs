@@ -22,6 +22,7 @@ namespace jalrero.KSOrderPrint.View
         public IOrdersPrintPresenter Presenter { get; set; }
 
         private IList<Bill_order> _billOrderList;
+        private bool _printReachedEnd;
 
         /// <summary>
         /// Presenter must be set before this call, because each row asks it for the shop. A null or
@@ -200,6 +201,7 @@ namespace jalrero.KSOrderPrint.View
         public void Print(bool isPrint, bool isOnlyGet)
         {
             SecurityLogHelper.IsPrint = true;
+            _printReachedEnd = false;
             string text = Check();
             // A missing sender or a missing start waybill number stops the print outright. A start
             // number that fails the courier's rule only asks the user, who may continue.
@@ -515,6 +517,7 @@ namespace jalrero.KSOrderPrint.View
             // The form closes after a print or a fetch but stays open after a preview, so the user
             // can still print. It also closes after the cases that only returned nothing, such as
             // a declined component prompt.
+            _printReachedEnd = true;
             if (isPrint | isOnlyGet)
             {
                 this.Close();
@@ -526,12 +529,15 @@ namespace jalrero.KSOrderPrint.View
         private void btnPrintLogistics_Click(object sender, EventArgs e)
         {
             Print(true,false);
-            // These run after Print returns, including when it stopped on a validation message or
-            // closed the form.
-            btnPrintLogistics.Enabled = false;
-            btnPrintLogisticsView.Enabled = false;
-            btnPrintDelivery.Enabled = true;
-            btnPrintDeliveryView.Enabled = true;
+            // These run only when Print got past its checks, so a check that stopped it leaves
+            // the courier buttons for a retry.
+            if (_printReachedEnd)
+            {
+                btnPrintLogistics.Enabled = false;
+                btnPrintLogisticsView.Enabled = false;
+                btnPrintDelivery.Enabled = true;
+                btnPrintDeliveryView.Enabled = true;
+            }
         }
 
         private void btnPrintLogisticsView_Click(object sender, EventArgs e)
