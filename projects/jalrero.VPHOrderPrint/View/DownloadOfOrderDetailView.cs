@@ -195,6 +195,7 @@ namespace jalrero.VPHOrderPrint.View
         {
             if (Check())
             {
+                _isReload = false;
                 _currIndex = 0;
                 DisableControls();
                 renrafenProgressBar.Visible = true;
@@ -445,7 +446,7 @@ namespace jalrero.VPHOrderPrint.View
 
         private void DownloadOfOrderDetailView_Load(object sender, EventArgs e)
         {
-            string LatestUpdateTime = ToolServer.ConfigData.GetUserConfig("BBDownload", "BBOrderUpdateTime", DataConvert.ToString(cmbShop.SelectedValue), "");
+            string LatestUpdateTime = ToolServer.ConfigData.GetUserConfig("Download", "OrderUpdateTime", DataConvert.ToString(cmbShop.SelectedValue), "");
             if (!string.IsNullOrEmpty(LatestUpdateTime))
             {
                 comLatestUpdateTime.Enabled = true;
