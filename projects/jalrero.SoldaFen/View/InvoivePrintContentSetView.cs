@@ -169,6 +169,10 @@ namespace jalrero.SoldaFen.View
                 if (MessageBox.Show("您已经对设置进行了修改，是否保存?", "保存提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     this.SaveSettings();
+                    if (!this.isSaved)
+                    {
+                        e.Cancel = true;
+                    }
                 }
             }
         }
@@ -361,6 +365,12 @@ namespace jalrero.SoldaFen.View
                     break;
 
                 default:
+                    double paperWidth, paperHigh;
+                    if (!double.TryParse(entity.paperWidth, out paperWidth) || !double.TryParse(entity.paperHigh, out paperHigh))
+                    {
+                        XtraMessageBox.Show("请输入正确的纸张宽度和高度", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return;
+                    }
                     this.Report.DesignPaperSize = 256;
                     this.Report.DesignPaperName = "自定义";
                     this.Report.DesignPaperLength = Convert.ToDouble(entity.paperHigh) / 10;
@@ -388,9 +398,9 @@ namespace jalrero.SoldaFen.View
             {
                 foreach (IGRGroup group in this.Report.DetailGrid.Groups)
                 {
-                    // Several per page: a page break comes before each group header, so the groups
-                    // on one page are not split after every header.
-                    group.Header.NewPage = GRNewPageStyle.grnpBefore; 
+                    // Several per page: no page break around group headers, so several groups
+                    // share one page.
+                    group.Header.NewPage = GRNewPageStyle.grnpNone; 
                 }
             }
             else
@@ -432,6 +442,10 @@ namespace jalrero.SoldaFen.View
             if (this.isPageContentModified)
             {
                 this.SaveSettings();
+                if (!this.isSaved)
+                {
+                    return;
+                }
             }
             this.DialogResult = DialogResult.OK;
             base.Close();
@@ -1256,6 +1270,7 @@ namespace jalrero.SoldaFen.View
             this.Name = "InvoivePrintContentSetView";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "打印内容设置";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DeleverBillSetCntForm_FormClosing);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.groupBox2.ResumeLayout(false);
