@@ -352,8 +352,8 @@ namespace jalrero.YZOrderPrint.View
             {
                 if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
                 {
-                    // The order code comes from the first selected row, not from e.RowIndex.
-                    string orderCode = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                    // The order code comes from the clicked row (e.RowIndex).
+                    string orderCode = DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
                     UrlUtil.OpenUrlUseDefaultBrowser("https://koudaitong.com/v2/trade/order/detail.html?order_no=" + orderCode);
                 }
             }

@@ -88,9 +88,8 @@ namespace jalrero.MTOrderPrint.View
 		{
 			if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && e.ColumnIndex >= 0 && dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
 			{
-				// The order code comes from the first selected row, not from the clicked row, so
-				// both URL parts use whichever row is selected.
-				string text = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+				// The order code comes from the clicked row, and both URL parts use it.
+				string text = DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
 				UrlUtil.OpenUrlUseDefaultBrowser("https://mms.pinduoduo.com/Pdd.html?sn=" + text + "#Orders/order_detail/index?sn=" + text);
 			}
 		}

@@ -334,8 +334,8 @@ namespace jalrero.DYDDOrderPrint.View
             // default browser, if it has a URL.
             if (this.dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl") // 当选中的为 客管标签时执行
             {
-                // The order code comes from the first selected row, not from the clicked row.
-                string id = this.dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                // The order code comes from the clicked row.
+                string id = DataConvert.ToString(this.dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
 
                 Bill_order order = this.OrderListPresenter.GetBillOrder(id);
                 if (order != null)

@@ -1062,9 +1062,9 @@ namespace jalrero.OrderPrint.View
 
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                // The order code is read from the first selected row, not from e.RowIndex, and is
+                // The order code is read from the clicked row (e.RowIndex), and the order is
                 // then reloaded through the presenter.
-                string ordercode = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
+                string ordercode = DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
                 Bill_order order = OrderListPresenter.GetBillOrder(ordercode);
                 if (order != null)
                 {

@@ -4518,11 +4518,9 @@ namespace jalrero.WeldeNo.View
             }
             if (dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
             {
-                // The link opens the order for the first selected row, not the clicked row. That
-                // works because the mouse-down has usually selected the clicked row by this point.
-                // orderCode must be present and not null.
-                string orderid = dgvOrderList.SelectedRows[0].Cells["orderCode"].Value.ToString();
-                int sysid = DataConvert.ToInt(dgvOrderList.SelectedRows[0].Cells["colSysId"].Value);
+                // The link opens the order of the clicked row.
+                string orderid = DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
+                int sysid = DataConvert.ToInt(dgvOrderList.Rows[e.RowIndex].Cells["colSysId"].Value);
                 // Platform 26 needs "#Orders/Detail" after the order code. Every other platform
                 // takes the base URL followed directly by the code.
                 if (sysid == 26)
