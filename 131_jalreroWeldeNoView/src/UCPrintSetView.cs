@@ -183,7 +183,10 @@ namespace jalrero.WeldeNo.View
             this.cmbInvoceTmp.DisplayMember = "Tmpname";
             this.cmbInvoceTmp.ValueMember = "Id";
             this.cmbInvoceTmp.DataSource = listInvoiceTmp;
-            this.cmbInvoceTmp.SelectedIndex = 0;
+            if (listInvoiceTmp.Count > 0)
+            {
+                this.cmbInvoceTmp.SelectedIndex = 0;
+            }
 
             // The stored value defaults to "true", so the buyer-note reminder is on until the user
             // turns it off.

@@ -131,9 +131,12 @@ namespace jalrero.DYDDOrderPrint.View
             cmbInvoceTmp.DisplayMember = "Tmpname";
             cmbInvoceTmp.ValueMember = "Id";
             cmbInvoceTmp.DataSource = listInvoiceTmp;
-            // Throws if listInvoiceTmp is empty, and it is also dereferenced below. Callers must
-            // pass a non-empty list.
-            cmbInvoceTmp.SelectedIndex = 0;
+            // An empty list leaves nothing selected. listInvoiceTmp is dereferenced below, so it
+            // must not be null.
+            if (listInvoiceTmp.Count > 0)
+            {
+                cmbInvoceTmp.SelectedIndex = 0;
+            }
             #endregion
 
             // The buyer-note reminder defaults to on when no user config exists.

@@ -170,7 +170,7 @@ namespace jalrero.AliC2MOrderPrint.View
             {
                 cmbInvoceTmp.SelectedIndex = 1;
             }
-            else
+            else if (listInvoiceTmp.Count > 0)
             {
                 cmbInvoceTmp.SelectedIndex = 0;
             }

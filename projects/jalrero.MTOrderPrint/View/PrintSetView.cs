@@ -171,7 +171,7 @@ namespace jalrero.MTOrderPrint.View
             {
                 cmbInvoceTmp.SelectedIndex = 1;
             }
-            else
+            else if (listInvoiceTmp.Count > 0)
             {
                 cmbInvoceTmp.SelectedIndex = 0;
             }

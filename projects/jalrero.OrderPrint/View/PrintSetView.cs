@@ -169,7 +169,7 @@ namespace jalrero.OrderPrint.View
             {
                 cmbInvoceTmp.SelectedIndex = 1;
             }
-            else
+            else if (listInvoiceTmp.Count > 0)
             {
                 cmbInvoceTmp.SelectedIndex = 0;
             }

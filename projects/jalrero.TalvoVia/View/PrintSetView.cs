@@ -168,7 +168,7 @@ namespace jalrero.TalvoVia.View
             {
                 cmbInvoceTmp.SelectedIndex = 1;
             }
-            else
+            else if (listInvoiceTmp.Count > 0)
             {
                 cmbInvoceTmp.SelectedIndex = 0;
             }
