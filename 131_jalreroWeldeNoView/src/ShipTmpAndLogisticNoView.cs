@@ -621,12 +621,12 @@ namespace jalrero.WeldeNo.View
                 else if (isCaiNiaoPrint == "true")
                 {
                     cmbPrintTool.SelectedValue = "sszgtool";
-                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "sszgtool");
+                    pddTool = "sszgtool";
                 }
                 else
                 {
                     cmbPrintTool.SelectedValue = "pttool";
-                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "pttool");
+                    pddTool = "pttool";
                 }
                 Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", pddTool);
             }
@@ -1034,12 +1034,12 @@ namespace jalrero.WeldeNo.View
                 else if (isCaiNiaoPrint == "true")
                 {
                     cmbPrintTool.SelectedValue = "sszgtool";
-                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "sszgtool");
+                    pddTool = "sszgtool";
                 }
                 else
                 {
                     cmbPrintTool.SelectedValue = "pttool";
-                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", "pttool");
+                    pddTool = "pttool";
                 }
                 Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", pddTool);
             }
