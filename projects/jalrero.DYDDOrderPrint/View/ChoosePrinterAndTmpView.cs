@@ -113,7 +113,7 @@ namespace jalrero.DYDDOrderPrint.View
             {
                 // The first template is the fallback. The saved default replaces it only if its Id
                 // is among the loaded templates.
-                cmbInvoiceTmp.SelectedIndex = 0;
+                if (tmps.Count > 0) cmbInvoiceTmp.SelectedIndex = 0;
                 foreach (Jalrero.OrderCommon.Common.DbEntity.Sys_invoiceTmp item in tmps)
                 {
                     if (item.Id == printSet.Defaultinvoicetmpid)
@@ -125,7 +125,7 @@ namespace jalrero.DYDDOrderPrint.View
             }
             else
             {
-                cmbInvoiceTmp.SelectedIndex = 0;
+                if (tmps.Count > 0) cmbInvoiceTmp.SelectedIndex = 0;
             }
         }
 
