@@ -27,7 +27,7 @@ namespace Renrafen.SmsAdapter.WebAdapter
             string currentTime = CommonService.TimeStampCurrent(DateTime.Now.ToString());
             string sign = GetSign( userName, currentTime);
 
-            adapterUrl = _serverUrl + "?userName=" + userName + "&appName=" + System.Web.HttpUtility.UrlEncode(_appname) + "&appKey=" + _appkey + "&appSecert=" + _appsecrt + "&timestamp=" + currentTime + "&sign=" + sign;
+            adapterUrl = _serverUrl + "?userName=" + System.Web.HttpUtility.UrlEncode(userName) + "&appName=" + System.Web.HttpUtility.UrlEncode(_appname) + "&appKey=" + _appkey + "&appSecert=" + _appsecrt + "&timestamp=" + currentTime + "&sign=" + sign;
             return adapterUrl;
         }
         private string GetSign(string userName, string timestamp)

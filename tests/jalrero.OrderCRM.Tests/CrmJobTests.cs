@@ -74,6 +74,13 @@ namespace jalrero.OrderCRM.Tests
         }
 
         [Fact]
+        public void TheRechargePageGetsTheBoundAccountAsItIs()
+        {
+            string url = ObjectGetter.GetService<IOrderListService>().OnBatchTurnSMSC("+8613800000001");
+            Assert.Equal("+8613800000001", System.Web.HttpUtility.ParseQueryString(new Uri(url).Query)["userName"]);
+        }
+
+        [Fact]
         public void MembersAreMadeFromTheDownloadedOrdersOfTheShopsPlatform()
         {
             int shopId = AddShop();
