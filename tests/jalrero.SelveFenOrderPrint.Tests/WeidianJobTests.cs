@@ -108,6 +108,19 @@ namespace jalrero.SelveFenOrderPrint.Tests
         }
 
         /// <summary>
+        /// An order whose goods list holds a null entry comes down with its goods.
+        /// </summary>
+        [Fact]
+        public void Download_OfAnOrderWithANullInItsGoodsList_SavesTheOrderWithItsGoods()
+        {
+            _market.Put("weidian", "orders", "[" + Order("79001", "pay", 30).Replace("\"items\":[", "\"items\":[null,") + "]");
+
+            Bill_order order = DownloadAll(ObjectGetter.GetPresenter<IToolPresenter>()).Single();
+
+            Assert.Equal("7011", _db.GetEntityListByWhere<Bill_orderProduct>("bill_order_id={0}", order.Id).Single().Skuonlinekey);
+        }
+
+        /// <summary>
         /// The shop's three orders (79001 and 79003 待发货, 79002 已发货) downloaded through the presenter, by id in code order.
         /// </summary>
         private IList<Bill_order> DownloadAll(IToolPresenter presenter)

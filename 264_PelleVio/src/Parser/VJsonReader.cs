@@ -55,7 +55,11 @@ namespace PelleVio.Parser
                 foreach (Object map in mapList)
                 {
                     // Object entries are converted and dropped if the converter returns null.
-                    // Nested arrays are skipped, and any other value is added as it is.
+                    // Nested arrays and null entries are skipped, and any other value is added as it is.
+                    if (map == null)
+                    {
+                        continue;
+                    }
                     if (typeof(IDictionary).IsAssignableFrom(map.GetType()))
                     {
                         IDictionary dicMap = (IDictionary)map;
