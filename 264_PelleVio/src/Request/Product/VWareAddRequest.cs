@@ -93,6 +93,7 @@ namespace PelleVio.Request.Product
             parameters.Add("price", Price);
             // Stock is added even at zero, so an unset stock is not left out.
             parameters.Add("stock", Stock);            
+            parameters.Add("merchant_code", MerchantCode);
             parameters.Add("cate_ids", JointInt(CateIds));
             parameters.Add("skus", JointList(Skus));           
             // 添加额外文本参数
