@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 using PelleVio.Domain.Sku;
 using PelleVio.Response;
 using PelleVio.Response.Sku;
@@ -68,7 +69,7 @@ namespace PelleVio.Request.Sku
             {
                 for (int i = 0; i < atterAttrList.Count; i++)
                 {
-                    value += "{\"attr_title\":" + string.Format("\"{0}\"", atterAttrList[i].attrTitle) + ",\"attr_values\":" + string.Format("{0}", JointSkuAttrValues(atterAttrList[i].attrValues)) + "},";
+                    value += "{\"attr_title\":" + JsonConvert.ToString(atterAttrList[i].attrTitle) + ",\"attr_values\":" + string.Format("{0}", JointSkuAttrValues(atterAttrList[i].attrValues)) + "},";
                 }
             }
             // Drops the comma left after the last element. With no elements this gives "[]".
@@ -83,7 +84,7 @@ namespace PelleVio.Request.Sku
             {
                 for (int i = 0; i < atterAttrValues.Count; i++)
                 {
-                    value += "{\"attr_value\":" + string.Format("\"{0}\"", atterAttrValues[i].attrValue) + "},";
+                    value += "{\"attr_value\":" + JsonConvert.ToString(atterAttrValues[i].attrValue) + "},";
                 }
             }
             value = value.TrimEnd(',') + "]";
