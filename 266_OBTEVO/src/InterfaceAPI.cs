@@ -83,11 +83,6 @@ namespace OBTEVO
                                "            <number>" + SecurityElement.Escape(order.ItemList[0].Number) + "</number>" +
                                "            <itemValue>" + SecurityElement.Escape(order.ItemList[0].ItemValue) + "</itemValue>" +
                                "        </item>" +
-                               "        <item>" +
-                               "            <itemName>0a4e51b9-5616-4feb-b8a8-d2e1ba24401f</itemName>" +
-                               "            <number>2</number>" +
-                               "            <itemValue>50</itemValue>" +
-                               "        </item>" +
                                "    </items>" +
                                "</RequestOrder>";
             #region Send
