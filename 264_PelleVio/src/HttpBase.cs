@@ -144,7 +144,7 @@ namespace PelleVio
 
         public static String Get(String url)
         {
-            return http(WebReqestMethod.POST, url);
+            return http(WebReqestMethod.GET, url);
         }
 
         public static String Post(String url, String queryParams)
