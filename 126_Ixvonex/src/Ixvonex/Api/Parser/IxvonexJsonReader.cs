@@ -55,7 +55,12 @@ namespace Ixvonex.Api.Parser
                     foreach (object value in itemJson)
                     {
                         // Object items are converted recursively and dropped if they map to
-                        // nothing. Nested arrays are skipped, and scalars are added as they are.
+                        // nothing. Nested arrays and null entries are skipped, and scalars are added as
+                        // they are.
+                        if (value == null)
+                        {
+                            continue;
+                        }
                         if (typeof(IDictionary).IsAssignableFrom(value.GetType()))
                         {
                             IDictionary refJson = value as IDictionary;
@@ -88,6 +93,10 @@ namespace Ixvonex.Api.Parser
                 list = Activator.CreateInstance(listType) as IList;
                 foreach (object value in listJson)
                 {
+                    if (value == null)
+                    {
+                        continue;
+                    }
                     if (typeof(IDictionary).IsAssignableFrom(value.GetType()))
                     {
                         IDictionary refJson = value as IDictionary;
