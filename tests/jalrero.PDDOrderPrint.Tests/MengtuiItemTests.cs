@@ -20,7 +20,7 @@ using Xunit;
 namespace jalrero.PDDOrderPrint.Tests
 {
     /// <summary>
-    /// The list's items that the Mengtui tool's first-commit list (part 232) has and issue 72 joined: each through the list as the tool starts it.
+    /// The list's items that the Mengtui tool's first-commit list (part 232) has and this list now holds too: each through the list as the tool starts it.
     /// </summary>
     public partial class ListJobTests
     {

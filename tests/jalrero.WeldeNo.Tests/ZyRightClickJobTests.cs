@@ -18,7 +18,7 @@ using Xunit;
 namespace jalrero.WeldeNo.Tests
 {
     /// <summary>
-    /// The list's right-click and tool-bar items of issue 73 clicked in the started list: each reaches the job that the tool's presenter
+    /// The list's right-click and tool-bar items clicked in the started list: each reaches the job that the tool's presenter
     /// holds; the detail's 已拆单号, 作废订单's refresh and the 合并打印 question before a print.
     /// </summary>
     public partial class OrderJobTests
