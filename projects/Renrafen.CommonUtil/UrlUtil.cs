@@ -65,8 +65,7 @@ namespace Renrafen.CommonUtil
             {
                 return url;
             }
-            string result = Regex.Replace(url, @"([?&])" + Regex.Escape(parmName) + @"=[^&#]*(&|$)", m => m.Groups[2].Value == "&" ? m.Groups[1].Value : string.Empty);
-            return result;
+            return Regex.Replace(url, @"([?&])" + Regex.Escape(parmName) + @"=[^&#]*(&|$)", m => m.Groups[2].Value == "&" ? m.Groups[1].Value : string.Empty);
         }
 
         /// <summary>
