@@ -598,7 +598,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return errorStr;
         }
 
-        // CheckIsExit(): from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // CheckIsExit(): from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.JdPrintClient.cs
         /// <summary>
         /// Returns true only if PrinterManager.dll under Tool\ORDERCOMMON loads, exports both
         /// initPrinterManager and closePrinterManager, and both calls return 0. The library is
@@ -1762,7 +1762,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // ShowTMSSetView: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.2.cs
+        // ShowTMSSetView: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.MailNoCancel.cs
 
         /// <summary>
         /// 测试-菜鸟云平台电子面单查看设置
@@ -1808,7 +1808,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             LogisticsSplitSinglePrintPresenter.InitView(convertOrders);
         }
 
-        // TMSDisCard: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.2.cs
+        // TMSDisCard: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.MailNoCancel.cs
 
         /// <summary>
         /// 物流云菜鸟作废
@@ -3175,7 +3175,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return Phone.Substring(0,11);
         }
 
-        // GetCPCode: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.2.cs
+        // GetCPCode: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.MailNoCancel.cs
 
         /// <summary>
         /// 对接不同菜鸟物流云用的changeid

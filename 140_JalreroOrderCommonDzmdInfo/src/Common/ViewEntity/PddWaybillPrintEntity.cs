@@ -7,7 +7,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
     /// Work item for one group of orders printed together; the worker reads settings only from the
     /// first entity.
     /// </summary>
-    public class PddWaybillPrintEntity
+    public partial class PddWaybillPrintEntity
     {
         public bool isCaiNiaoTool;
         public IList<Bill_orders> OrderList;

@@ -7,7 +7,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Common.ViewEntity
     /// Same shape as the other print entities, with a single delivery plus a per-id delivery
     /// lookup.
     /// </summary>
-    public class PddWaybillPrintEntity
+    public partial class PddWaybillPrintEntity
     {
         public int SysId { get; set; }
 
