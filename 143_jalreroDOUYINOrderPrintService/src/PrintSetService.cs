@@ -56,7 +56,7 @@ namespace jalrero.DOUYINOrderPrint.Service
                  string strItemPrint;
                  for (int i = 0; i < PrinterSettings.InstalledPrinters.Count; i++)
                  {
-                     strItemPrint = (string)PrinterSettings.InstalledPrinters[i];
+                     strItemPrint = PrinterSettings.InstalledPrinters[i];
                      // Skips the default printer already added, so each name appears once.
                      if (list.IndexOf(strItemPrint) > -1)
                      {

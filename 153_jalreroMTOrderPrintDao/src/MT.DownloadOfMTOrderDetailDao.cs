@@ -1109,8 +1109,8 @@ namespace jalrero.MTOrderPrint.Dao
         {
             // Compares properties by index, so both arguments must be of the same type. The first
             // property is skipped.
-            Type myobj1 = (obj1 as object).GetType();
-            Type myobj2 = (obj2 as object).GetType();
+            Type myobj1 = obj1.GetType();
+            Type myobj2 = obj2.GetType();
 
             PropertyInfo[] properties1 = myobj1.GetProperties();
             PropertyInfo[] properties2 = myobj2.GetProperties();

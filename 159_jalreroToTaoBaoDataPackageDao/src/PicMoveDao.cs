@@ -30,7 +30,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
             }
             foreach (int item in itemIds)
             {
-                Sp_item spItem = Session.GetEntityByKey<Sp_item>((object)item, new string[] { "id", "name", "sysId", "shopId" });
+                Sp_item spItem = Session.GetEntityByKey<Sp_item>(item, new string[] { "id", "name", "sysId", "shopId" });
 
                 if (spItem != null && spItem.Id > 0)
                 {
@@ -60,7 +60,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
         {
             int shopId = 0;
             sysId = 1;
-            Sp_item spItem = Session.GetEntityByKey<Sp_item>((object)itemId, new string[] { "id", "name", "sysId","shopId" });
+            Sp_item spItem = Session.GetEntityByKey<Sp_item>(itemId, new string[] { "id", "name", "sysId","shopId" });
             
             if(spItem!=null)
             {
@@ -72,7 +72,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
 
         public Sp_item GetItem(int itemId)
         {
-            return Session.GetEntityByKey<Sp_item>((object)itemId);
+            return Session.GetEntityByKey<Sp_item>(itemId);
         }
 
 

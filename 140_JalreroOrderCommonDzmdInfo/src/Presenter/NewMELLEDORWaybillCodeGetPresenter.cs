@@ -2699,7 +2699,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             JObject obj1 = (JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(ChooseShopInfo);
                             if (obj1 != null && obj1["Id"] != null && obj1["Access_token"] != null && obj1["Expiretime"] != null && obj1["Refresh_token"] != null && obj1["Remark1"] != null)
                             {
-                                authorityCode = ((object)obj1["Access_token"]).ToString().Replace("\"", "");
+                                authorityCode = obj1["Access_token"].ToString().Replace("\"", "");
                             }
                         }
                     }
@@ -3036,7 +3036,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 if (obj != null && obj["Id"] != null && obj["Access_token"] != null && obj["Expiretime"] != null && obj["Refresh_token"] != null && obj["Remark1"] != null)
                                 {
                                     sysId = 50;
-                                    authorityCode = ((object)obj["Access_token"]).ToString().Replace("\"", "");
+                                    authorityCode = obj["Access_token"].ToString().Replace("\"", "");
                                 }
                             }
                         }

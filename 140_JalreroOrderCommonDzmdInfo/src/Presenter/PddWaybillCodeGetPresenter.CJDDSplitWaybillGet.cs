@@ -71,7 +71,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     {
                         // Scales the order weight by 1000 before sending. For example, 1.25 on the
                         // order is sent as 1250.
-                        weight = Renrafen.CommonUtil.DataConvert.ToDecimal((object)order.Weight) * 1000M;
+                        weight = Renrafen.CommonUtil.DataConvert.ToDecimal(order.Weight) * 1000M;
                     }
                     catch (Exception)
                     {
