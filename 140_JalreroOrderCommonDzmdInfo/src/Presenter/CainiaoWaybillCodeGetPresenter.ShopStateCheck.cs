@@ -33,8 +33,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             var isFenxiao = false;
             var isOpen = false;
             var isRecommand = false;
-            var flag = false;
-            var flag1 = false;
+            var addressMatched = false;
+            var accountChosen = false;
             // A non-empty value here is treated as the id of the shop chosen on the form and is
             // parsed with Convert.ToInt32 in the else branch, so it must hold a plain integer.
             // When it is empty, the code searches shops by system id instead.
@@ -60,8 +60,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     {
                         foreach (var item in list)
                         {
-                            flag = false;
-                            flag1 = false;
+                            addressMatched = false;
+                            accountChosen = false;
                             // Only searchdomain[0] of the result is examined from here on. Any
                             // further subscriptions in the list are ignored for account selection,
                             // though the whole list is returned in SearchList.
@@ -119,7 +119,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         // The loop over accounts does not stop once a match is
                                         // found; the break only leaves the inner address loop. A
                                         // later account whose address matches exactly can
-                                        // therefore replace branch. Once flag is true, the
+                                        // therefore replace branch. Once addressMatched is true, the
                                         // contains-match pass below is skipped for the remaining
                                         // accounts.
                                         foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
@@ -146,9 +146,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                                         addressDtoDomain.Detail;
                                                         if (sendAddress == address)
                                                         {
-                                                            flag = true;
+                                                            addressMatched = true;
                                                             branch = waybillBranchAccountDomain;
-                                                            flag1 = true;
+                                                            accountChosen = true;
                                                             break;
                                                         }
                                                     }
@@ -157,7 +157,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                     // joined address is contained in the saved address.
                                                     // For example, "ProvCityDistDetail Room 2" contains
                                                     // "ProvCityDistDetail".
-                                                    if (!flag)
+                                                    if (!addressMatched)
                                                     {
                                                         foreach (var addressDtoDomain in addressDtoDomains)
                                                         {
@@ -167,9 +167,9 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                                 addressDtoDomain.Detail;
                                                             if (sendAddress.Contains(address))
                                                             {
-                                                                flag = true;
+                                                                addressMatched = true;
                                                                 branch = waybillBranchAccountDomain;
-                                                                flag1 = true;
+                                                                accountChosen = true;
                                                                 break;
                                                             }
                                                         }
@@ -177,14 +177,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                 }
                                             }
                                             else
-                                                flag = false;
+                                                addressMatched = false;
                                         }
                                     }
                                     else
                                     {
                                         // For CpType other than 1 or 4, a match on an account with
-                                        // Quantity <= 0 still sets flag but leaves branch unset.
-                                        // Because flag is then true, the fallback below is skipped
+                                        // Quantity <= 0 still sets addressMatched but leaves branch unset.
+                                        // Because addressMatched is then true, the fallback below is skipped
                                         // for this shop.
                                         foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
                                         {
@@ -203,7 +203,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                                         addressDtoDomain.Detail;
                                                         if (sendAddress == address)
                                                         {
-                                                            flag = true;
+                                                            addressMatched = true;
                                                             // The match is recorded before stock is checked. An
                                                             // address hit with no stock suppresses both the
                                                             // contains pass and the fallback, yet no account is
@@ -211,11 +211,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                             if (waybillBranchAccountDomain.Quantity <= 0)
                                                                 break;
                                                             branch = waybillBranchAccountDomain;
-                                                            flag1 = true;
+                                                            accountChosen = true;
                                                             break;
                                                         }
                                                     }
-                                                    if (!flag)
+                                                    if (!addressMatched)
                                                     {
                                                         foreach (var addressDtoDomain in addressDtoDomains)
                                                         {
@@ -225,11 +225,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                                 addressDtoDomain.Detail;
                                                             if (sendAddress.Contains(address))
                                                             {
-                                                                flag = true;
+                                                                addressMatched = true;
                                                                 if (waybillBranchAccountDomain.Quantity <= 0)
                                                                     break;
                                                                 branch = waybillBranchAccountDomain;
-                                                                flag1 = true;
+                                                                accountChosen = true;
                                                                 break;
                                                             }
                                                         }
@@ -237,30 +237,30 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                 }
                                             }
                                             else
-                                                flag = false;
+                                                addressMatched = false;
                                         }
                                     }
                                     // This fallback runs only when no address matched at all. That
                                     // includes the case where no send address is saved, because
-                                    // the else branches reset flag to false.
-                                    if (!flag)
+                                    // the else branches reset addressMatched to false.
+                                    if (!addressMatched)
                                     {
                                         foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
                                         {
                                             // For CpType 1 or 4, the first account is taken as is.
                                             // For other types, the first account with Quantity > 0
-                                            // is taken. If no account qualifies, branch and flag1
+                                            // is taken. If no account qualifies, branch and accountChosen
                                             // keep their earlier values.
                                             if (searchdomain[0].CpType == 1 || searchdomain[0].CpType == 4)
                                             {
                                                 branch = waybillBranchAccountDomain;
-                                                flag1 = true;
+                                                accountChosen = true;
                                                 break;
                                             }
                                             if (waybillBranchAccountDomain.Quantity > 0)
                                             {
                                                 branch = waybillBranchAccountDomain;
-                                                flag1 = true;
+                                                accountChosen = true;
                                                 break;
                                             }
                                         }
@@ -269,10 +269,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
 
                                 // A CpType 2 shop counts as open only if an account was set
-                                // through flag1, while CpType 1 and 4 count as open even when
-                                // branch is null. flag and flag1 are reset at the start of each
+                                // through accountChosen, while CpType 1 and 4 count as open even when
+                                // branch is null. addressMatched and accountChosen are reset at the start of each
                                 // shop.
-                                if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && flag1 &&
+                                if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && accountChosen &&
                                      searchdomain[0].CpType == 2)
                                      || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) ||
                                          searchdomain[0].CpType == 4))))
@@ -302,8 +302,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                     // rules apply as in the system 11 loop above.
                     foreach (var item in PDDlist)
                     {
-                        flag = false;
-                        flag1 = false;
+                        addressMatched = false;
+                        accountChosen = false;
                         searchdomain = GetDzmdApiInfo.IsBuyService(billLogisticscompanyid, item.Id);
                         sendAddress = ToolServer.ConfigData.GetUserConfig("AppConfig", "SendGoodsAddress",
                              item.Id + "SaveSendGoodsAddress", "");
@@ -357,22 +357,22 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                     var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                     if (sendAddress == address)
                                                     {
-                                                        flag = true;
+                                                        addressMatched = true;
                                                         branch = waybillBranchAccountDomain;
-                                                        flag1 = true;
+                                                        accountChosen = true;
                                                         break;
                                                     }
                                                 }
-                                                if (!flag)
+                                                if (!addressMatched)
                                                 {
                                                     foreach (var addressDtoDomain in addressDtoDomains)
                                                     {
                                                         var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                         if (sendAddress.Contains(address))
                                                         {
-                                                            flag = true;
+                                                            addressMatched = true;
                                                             branch = waybillBranchAccountDomain;
-                                                            flag1 = true;
+                                                            accountChosen = true;
                                                             break;
                                                         }
                                                     }
@@ -380,13 +380,13 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                             }
                                         }
                                         else
-                                            flag = false;
+                                            addressMatched = false;
                                     }
                                 }
                                 else
                                 {
                                     // For other CpType values, a matching account with Quantity <=
-                                    // 0 sets flag without setting branch, so the fallback is
+                                    // 0 sets addressMatched without setting branch, so the fallback is
                                     // skipped.
                                     foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
                                     {
@@ -402,26 +402,26 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                     var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                     if (sendAddress == address)
                                                     {
-                                                        flag = true;
+                                                        addressMatched = true;
                                                         if (waybillBranchAccountDomain.Quantity <= 0)
                                                             break;
                                                         branch = waybillBranchAccountDomain;
-                                                        flag1 = true;
+                                                        accountChosen = true;
                                                         break;
                                                     }
                                                 }
-                                                if (!flag)
+                                                if (!addressMatched)
                                                 {
                                                     foreach (var addressDtoDomain in addressDtoDomains)
                                                     {
                                                         var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                         if (sendAddress.Contains(address))
                                                         {
-                                                            flag = true;
+                                                            addressMatched = true;
                                                             if (waybillBranchAccountDomain.Quantity <= 0)
                                                                 break;
                                                             branch = waybillBranchAccountDomain;
-                                                            flag1 = true;
+                                                            accountChosen = true;
                                                             break;
                                                         }
                                                     }
@@ -429,25 +429,25 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                             }
                                         }
                                         else
-                                            flag = false;
+                                            addressMatched = false;
                                     }
                                 }
                                 // Fallback when no address matched: the first account for CpType 1
                                 // or 4, otherwise the first one with stock.
-                                if (!flag)
+                                if (!addressMatched)
                                 {
                                     foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
                                     {
                                         if (searchdomain[0].CpType == 1 || searchdomain[0].CpType == 4)
                                         {
                                             branch = waybillBranchAccountDomain;
-                                            flag1 = true;
+                                            accountChosen = true;
                                             break;
                                         }
                                         if (waybillBranchAccountDomain.Quantity > 0)
                                         {
                                             branch = waybillBranchAccountDomain;
-                                            flag1 = true;
+                                            accountChosen = true;
                                             break;
                                         }
                                     }
@@ -457,7 +457,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                             // Same acceptance rule as the system 11 loop. isFenxiao is not set
                             // here, so a system 1 shop that opens returns IsFenxiao false.
-                            if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && flag1) || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) || searchdomain[0].CpType == 4))))
+                            if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && accountChosen) || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) || searchdomain[0].CpType == 4))))
                             {
                                 isOpen = true;
                                 curChooseShopid = item.Id;
@@ -479,8 +479,8 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         // branch, this one has no null check.
                         foreach (var item in list)
                         {
-                            flag = false;
-                            flag1 = false;
+                            addressMatched = false;
+                            accountChosen = false;
                             // The rest of this loop repeats the per-shop rules used above.
                             searchdomain = GetDzmdApiInfo.IsBuyService(billLogisticscompanyid, item.Id);
                             sendAddress = ToolServer.ConfigData.GetUserConfig("AppConfig", "SendGoodsAddress",
@@ -533,22 +533,22 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                         var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                         if (sendAddress == address)
                                                         {
-                                                            flag = true;
+                                                            addressMatched = true;
                                                             branch = waybillBranchAccountDomain;
-                                                            flag1 = true;
+                                                            accountChosen = true;
                                                             break;
                                                         }
                                                     }
-                                                    if (!flag)
+                                                    if (!addressMatched)
                                                     {
                                                         foreach (var addressDtoDomain in addressDtoDomains)
                                                         {
                                                             var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                             if (sendAddress.Contains(address))
                                                             {
-                                                                flag = true;
+                                                                addressMatched = true;
                                                                 branch = waybillBranchAccountDomain;
-                                                                flag1 = true;
+                                                                accountChosen = true;
                                                                 break;
                                                             }
                                                         }
@@ -556,7 +556,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                 }
                                             }
                                             else
-                                                flag = false;
+                                                addressMatched = false;
                                         }
                                     }
                                     else
@@ -576,26 +576,26 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                         var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                         if (sendAddress == address)
                                                         {
-                                                            flag = true;
+                                                            addressMatched = true;
                                                             if (waybillBranchAccountDomain.Quantity <= 0)
                                                                 break;
                                                             branch = waybillBranchAccountDomain;
-                                                            flag1 = true;
+                                                            accountChosen = true;
                                                             break;
                                                         }
                                                     }
-                                                    if (!flag)
+                                                    if (!addressMatched)
                                                     {
                                                         foreach (var addressDtoDomain in addressDtoDomains)
                                                         {
                                                             var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                             if (sendAddress.Contains(address))
                                                             {
-                                                                flag = true;
+                                                                addressMatched = true;
                                                                 if (waybillBranchAccountDomain.Quantity <= 0)
                                                                     break;
                                                                 branch = waybillBranchAccountDomain;
-                                                                flag1 = true;
+                                                                accountChosen = true;
                                                                 break;
                                                             }
                                                         }
@@ -603,24 +603,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                                 }
                                             }
                                             else
-                                                flag = false;
+                                                addressMatched = false;
                                         }
                                     }
                                     // Fallback when no address matched.
-                                    if (!flag)
+                                    if (!addressMatched)
                                     {
                                         foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
                                         {
                                             if (searchdomain[0].CpType == 1 || searchdomain[0].CpType == 4)
                                             {
                                                 branch = waybillBranchAccountDomain;
-                                                flag1 = true;
+                                                accountChosen = true;
                                                 break;
                                             }
                                             if (waybillBranchAccountDomain.Quantity > 0)
                                             {
                                                 branch = waybillBranchAccountDomain;
-                                                flag1 = true;
+                                                accountChosen = true;
                                                 break;
                                             }
                                         }
@@ -629,7 +629,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
 
                                 // The first shop that opens ends the search.
-                                if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && flag1) || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) || searchdomain[0].CpType == 4))))
+                                if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && accountChosen) || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) || searchdomain[0].CpType == 4))))
                                 {
                                     isOpen = true;
                                     curChooseShopid = item.Id;
@@ -703,22 +703,22 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                             var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                             if (sendAddress == address)
                                             {
-                                                flag = true;
+                                                addressMatched = true;
                                                 branch = waybillBranchAccountDomain;
-                                                flag1 = true;
+                                                accountChosen = true;
                                                 break;
                                             }
                                         }
-                                        if (!flag)
+                                        if (!addressMatched)
                                         {
                                             foreach (var addressDtoDomain in addressDtoDomains)
                                             {
                                                 var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                 if (sendAddress.Contains(address))
                                                 {
-                                                    flag = true;
+                                                    addressMatched = true;
                                                     branch = waybillBranchAccountDomain;
-                                                    flag1 = true;
+                                                    accountChosen = true;
                                                     break;
                                                 }
                                             }
@@ -726,7 +726,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     }
                                 }
                                 else
-                                    flag = false;
+                                    addressMatched = false;
                             }
                         }
                         else
@@ -747,26 +747,26 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                             var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                             if (sendAddress == address)
                                             {
-                                                flag = true;
+                                                addressMatched = true;
                                                 if (waybillBranchAccountDomain.Quantity <= 0)
                                                     break;
                                                 branch = waybillBranchAccountDomain;
-                                                flag1 = true;
+                                                accountChosen = true;
                                                 break;
                                             }
                                         }
-                                        if (!flag)
+                                        if (!addressMatched)
                                         {
                                             foreach (var addressDtoDomain in addressDtoDomains)
                                             {
                                                 var address = addressDtoDomain.Province + addressDtoDomain.City + addressDtoDomain.District + addressDtoDomain.Detail;
                                                 if (sendAddress.Contains(address))
                                                 {
-                                                    flag = true;
+                                                    addressMatched = true;
                                                     if (waybillBranchAccountDomain.Quantity <= 0)
                                                         break;
                                                     branch = waybillBranchAccountDomain;
-                                                    flag1 = true;
+                                                    accountChosen = true;
                                                     break;
                                                 }
                                             }
@@ -774,24 +774,24 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     }
                                 }
                                 else
-                                    flag = false;
+                                    addressMatched = false;
                             }
                         }
                         // Fallback when no address matched.
-                        if (!flag)
+                        if (!addressMatched)
                         {
                             foreach (var waybillBranchAccountDomain in searchdomain[0].BranchAccountCols)
                             {
                                 if (searchdomain[0].CpType == 1 || searchdomain[0].CpType == 4)
                                 {
                                     branch = waybillBranchAccountDomain;
-                                    flag1 = true;
+                                    accountChosen = true;
                                     break;
                                 }
                                 if (waybillBranchAccountDomain.Quantity > 0)
                                 {
                                     branch = waybillBranchAccountDomain;
-                                    flag1 = true;
+                                    accountChosen = true;
                                     break;
                                 }
                             }
@@ -800,7 +800,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
 
                     // Same acceptance rule as in the loops.
-                    if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && flag1) || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) || searchdomain[0].CpType == 4))))
+                    if (((searchdomain.Count > 0 && searchdomain[0].CpType == 2 && accountChosen) || (searchdomain.Count > 0 && ((searchdomain[0].CpType == 1) || searchdomain[0].CpType == 4))))
                     {
                         isOpen = true;
                         curChooseShopid = Convert.ToInt32(SaveSendGoodsAddress);

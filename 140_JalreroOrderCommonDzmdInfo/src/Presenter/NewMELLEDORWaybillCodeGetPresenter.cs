@@ -2696,10 +2696,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         string ChooseShopInfo = GetResponse.GetServerToken(DataConvert.ToString(bill_order.PrintedShopId), 50);
                         if (!string.IsNullOrEmpty(ChooseShopInfo))
                         {
-                            JObject obj1 = (JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(ChooseShopInfo);
-                            if (obj1 != null && obj1["Id"] != null && obj1["Access_token"] != null && obj1["Expiretime"] != null && obj1["Refresh_token"] != null && obj1["Remark1"] != null)
+                            JObject shopInfoJson = (JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(ChooseShopInfo);
+                            if (shopInfoJson != null && shopInfoJson["Id"] != null && shopInfoJson["Access_token"] != null && shopInfoJson["Expiretime"] != null && shopInfoJson["Refresh_token"] != null && shopInfoJson["Remark1"] != null)
                             {
-                                authorityCode = obj1["Access_token"].ToString().Replace("\"", "");
+                                authorityCode = shopInfoJson["Access_token"].ToString().Replace("\"", "");
                             }
                         }
                     }

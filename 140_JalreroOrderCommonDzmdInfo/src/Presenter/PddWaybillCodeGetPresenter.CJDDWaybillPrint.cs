@@ -471,23 +471,23 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     // signature and ver. The other carries routingInfo, and
                                     // sometimes commonPrintDto, which holds the routing and label
                                     // fields.
-                                    JObject obj3 = (JObject)js.DeserializeObject(module.print_data);
+                                    JObject printDataJson = (JObject)js.DeserializeObject(module.print_data);
                                     if (module.print_data.Contains("encryptedData"))
                                     {
-                                        if (obj3 != null)
+                                        if (printDataJson != null)
                                         {
-                                            JValue encryptedDataJV = (JValue)obj3["encryptedData"];
+                                            JValue encryptedDataJV = (JValue)printDataJson["encryptedData"];
                                             if (encryptedDataJV != null)
                                             {
                                                 eleDataStr = DataConvert.ToString(encryptedDataJV.Value);
                                             }
-                                            JValue signatureJV = (JValue)obj3["signature"];
+                                            JValue signatureJV = (JValue)printDataJson["signature"];
                                             if (signatureJV != null)
                                             {
 
                                                 eleSignatureStr = DataConvert.ToString(signatureJV.Value);
                                             }
-                                            JValue verJV = (JValue)obj3["ver"];
+                                            JValue verJV = (JValue)printDataJson["ver"];
                                             if (verJV != null)
                                             {
 
@@ -497,33 +497,33 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     }
                                     else if (module.print_data.Contains("routingInfo"))
                                     {
-                                        if (obj3 != null)
+                                        if (printDataJson != null)
                                         {
-                                            JValue endBranchNameJV = (JValue)obj3["routingInfo"]["endBranchName"];
+                                            JValue endBranchNameJV = (JValue)printDataJson["routingInfo"]["endBranchName"];
                                             if (endBranchNameJV != null)
                                             {
                                                 centername = DataConvert.ToString(endBranchNameJV.Value);
                                             }
                                             //编码
-                                            JValue endBranchCodeJV = (JValue)obj3["routingInfo"]["endBranchCode"];
+                                            JValue endBranchCodeJV = (JValue)printDataJson["routingInfo"]["endBranchCode"];
                                             if (endBranchCodeJV != null)
                                             {
                                                 centercode = DataConvert.ToString(endBranchCodeJV.Value);
 
                                             }
-                                            JValue threeSegmentCodeJV = (JValue)obj3["routingInfo"]["threeSegmentCode"];
+                                            JValue threeSegmentCodeJV = (JValue)printDataJson["routingInfo"]["threeSegmentCode"];
                                             if (threeSegmentCodeJV != null)
                                             {
                                                 routecode = DataConvert.ToString(threeSegmentCodeJV.Value);
                                             }
-                                            JValue signatureJV = (JValue)obj3["signature"];
+                                            JValue signatureJV = (JValue)printDataJson["signature"];
                                             if (signatureJV != null)
                                             {
                                                 // In the routingInfo form, the signature value is
                                                 // stored as the shipping branch name.
                                                 shippingbranchname = DataConvert.ToString(signatureJV.Value);
                                             }
-                                            JValue bigShotCodeJV = (JValue)obj3["routingInfo"]["bigShotCode"];
+                                            JValue bigShotCodeJV = (JValue)printDataJson["routingInfo"]["bigShotCode"];
                                             if (bigShotCodeJV != null)
                                             {
                                                 shortaddress = DataConvert.ToString(bigShotCodeJV.Value);
@@ -531,50 +531,50 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
                                             if (module.print_data.Contains("commonPrintDto"))
                                             {
-                                                JValue sourceTransferCodeJV = (JValue)obj3["commonPrintDto"]["sourceTransferCode"];
+                                                JValue sourceTransferCodeJV = (JValue)printDataJson["commonPrintDto"]["sourceTransferCode"];
                                                 if (sourceTransferCodeJV != null)
                                                 {
                                                     sourcetransfercode = DataConvert.ToString(sourceTransferCodeJV.Value);
                                                 }
-                                                JValue twoDimensionCodeJV = (JValue)obj3["commonPrintDto"]["twoDimensionCode"];
+                                                JValue twoDimensionCodeJV = (JValue)printDataJson["commonPrintDto"]["twoDimensionCode"];
                                                 if (twoDimensionCodeJV != null)
                                                 {
                                                     twodimensioncode = DataConvert.ToString(twoDimensionCodeJV.Value);
                                                 }
                                                 //快递运费方式
-                                                JValue payTypeJV = (JValue)obj3["commonPrintDto"]["payType"];
+                                                JValue payTypeJV = (JValue)printDataJson["commonPrintDto"]["payType"];
                                                 if (payTypeJV != null)
                                                 {
                                                     paytype = DataConvert.ToString(payTypeJV.Value);
                                                 }
-                                                JValue proCodeJV = (JValue)obj3["commonPrintDto"]["proCode"];
+                                                JValue proCodeJV = (JValue)printDataJson["commonPrintDto"]["proCode"];
                                                 if (proCodeJV != null)
                                                 {
                                                     procode = DataConvert.ToString(proCodeJV.Value);
                                                 }
                                                 //需要打印的图片的URL地址 ,不需要的为空
-                                                JValue proCodeUrlJV = (JValue)obj3["commonPrintDto"]["proCodeUrl"];
+                                                JValue proCodeUrlJV = (JValue)printDataJson["commonPrintDto"]["proCodeUrl"];
                                                 if (proCodeUrlJV != null)
                                                 {
                                                     prodcodeurl = DataConvert.ToString(proCodeUrlJV.Value);
                                                 }
-                                                JValue codingMappingJV = (JValue)obj3["commonPrintDto"]["codingMapping"];
+                                                JValue codingMappingJV = (JValue)printDataJson["commonPrintDto"]["codingMapping"];
                                                 if (codingMappingJV != null)
                                                 {
                                                     codingmapping = DataConvert.ToString(codingMappingJV.Value);
                                                 }
-                                                JValue codingMappingOutJV = (JValue)obj3["commonPrintDto"]["codingMappingOut"];
+                                                JValue codingMappingOutJV = (JValue)printDataJson["commonPrintDto"]["codingMappingOut"];
                                                 if (codingMappingOutJV != null)
                                                 {
                                                     codingmappingout = DataConvert.ToString(codingMappingOutJV.Value);
                                                 }
-                                                JValue limitTypeCodeJV = (JValue)obj3["commonPrintDto"]["limitTypeCode"];
+                                                JValue limitTypeCodeJV = (JValue)printDataJson["commonPrintDto"]["limitTypeCode"];
                                                 if (limitTypeCodeJV != null)
                                                 {
                                                     limittypecode = DataConvert.ToString(limitTypeCodeJV.Value);
                                                 }
                                                 //是否需要打印印花章
-                                                JValue printIconJV = (JValue)obj3["commonPrintDto"]["printIcon"];
+                                                JValue printIconJV = (JValue)printDataJson["commonPrintDto"]["printIcon"];
                                                 if (printIconJV != null)
                                                 {
                                                     printicon = DataConvert.ToString(printIconJV.Value);

@@ -3144,55 +3144,55 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
             var cpReceiveType = ToolServer.ConfigData.GetUserConfig("AppConfig", "TBService", cpCode + "TBServiceReceiverTypeValue", "");
             // Set when a required option for the courier is missing. Couriers that are not listed
             // are never flagged.
-            bool flag = false;
+            bool serviceMissing = false;
             switch (cpCode)
             {
                 case "SURE":
                     if (string.IsNullOrEmpty(cpTransPortType) || string.IsNullOrEmpty(cpPayInType))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "YDKY":
                     if (string.IsNullOrEmpty(cpProductType) || string.IsNullOrEmpty(cpInsure) || cpInsure != "true")
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "DBKY":
                     if (string.IsNullOrEmpty(cpTransPortType) || string.IsNullOrEmpty(cpInsure) || cpInsure != "true"
                         || string.IsNullOrEmpty(cpPayInType) || string.IsNullOrEmpty(cpDeliveryType))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "ANKY":
                     if (string.IsNullOrEmpty(cpInsure) || string.IsNullOrEmpty(cpPayInType) || string.IsNullOrEmpty(cpDeliveryType)
                         || string.IsNullOrEmpty(cpProductType))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "ZTKY":
                     if (string.IsNullOrEmpty(cpTransPortType) || string.IsNullOrEmpty(cpInsure) || cpInsure != "true"
                         || string.IsNullOrEmpty(cpPayInType) || string.IsNullOrEmpty(cpDeliveryType))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "BESTQJT":
                     if (string.IsNullOrEmpty(cpTransPortType) || string.IsNullOrEmpty(cpInsure) || cpInsure != "true"
                          || string.IsNullOrEmpty(cpDeliveryType))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "YMDD":
                     if (string.IsNullOrEmpty(cpDeliveryType) || string.IsNullOrEmpty(cpPayInType) || string.IsNullOrEmpty(cpTimeDelivery))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "HOAU":
                     if (string.IsNullOrEmpty(cpReceiptType) || string.IsNullOrEmpty(cpTransPortType) || string.IsNullOrEmpty(cpInsure) || cpInsure != "true"
                         || string.IsNullOrEmpty(cpPayInType) || string.IsNullOrEmpty(cpDeliveryType))
-                        flag = true;
+                        serviceMissing = true;
                     break;
                 case "ZTIEKY":
                     if (string.IsNullOrEmpty(ToolServer.ConfigData.GetUserConfig("AppConfig", "TBService", cpCode + "-SERVICE", "")))
-                        flag = true;
+                        serviceMissing = true;
                     break;
             }
 
             // This only warns and opens the service settings for the company. It returns nothing,
             // so the caller does not learn whether anything was fixed.
-            if (flag)
+            if (serviceMissing)
             {
                 string companyNameString = LogisticsCompanyGetter.GetLogisticsCompanyName(cpCode);
                 XtraMessageBox.Show(string.Format("快递公司:\"{0}\"有必填的增值服务,请先设置对应的增值服务!", companyNameString), "提示");

@@ -777,34 +777,34 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                     // paging template. The line limit is one lower on single-page labels: Small
                     // allows 6 lines (5) and 130 characters, Middle 4 (3) and 64, Big and other
                     // sizes 3 (2) and 40.
-                    int flag = 6;
+                    int maxLines = 6;
                     if (pageType == "firstPage")
-                        flag = 5;
-                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > flag || prdvaluelen >= 130)//超过130个字符 菜鸟会报50008这个错误
+                        maxLines = 5;
+                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > maxLines || prdvaluelen >= 130)//超过130个字符 菜鸟会报50008这个错误
                         cainiaoTemplateURL = "http://cloudprint.cainiao.com/template/standard/303282/10";
                 }
                 else if (DYYlFont == "Middle")
                 {
-                    int flag = 4;
+                    int maxLines = 4;
                     if (pageType == "firstPage")
-                        flag = 3;
-                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > flag || prdvaluelen >= 64)
+                        maxLines = 3;
+                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > maxLines || prdvaluelen >= 64)
                         cainiaoTemplateURL = "http://cloudprint.cainiao.com/template/standard/303282/10";
                 }
                 else if (DYYlFont == "Big")
                 {
-                    int flag = 3;
+                    int maxLines = 3;
                     if (pageType == "firstPage")
-                        flag = 2;
-                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > flag || prdvaluelen >= 40)
+                        maxLines = 2;
+                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > maxLines || prdvaluelen >= 40)
                         cainiaoTemplateURL = "http://cloudprint.cainiao.com/template/standard/303282/10";
                 }
                 else
                 {
-                    int flag = 3;
+                    int maxLines = 3;
                     if (pageType == "firstPage")
-                        flag = 2;
-                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > flag || prdvaluelen >= 40)
+                        maxLines = 2;
+                    if (prdValue.Split(new[] { @"\n" }, StringSplitOptions.None).Length > maxLines || prdvaluelen >= 40)
                         cainiaoTemplateURL = "http://cloudprint.cainiao.com/template/standard/303282/10";
                 }
                 // The paging template breaks lines on \n, so '|' separators are turned into line
