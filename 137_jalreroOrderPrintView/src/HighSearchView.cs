@@ -512,31 +512,31 @@ namespace jalrero.OrderPrint.View
 
         private bool Check()
         {
-            bool flag = true;
+            bool timesValid = true;
             // A disabled range is not checked. Start equal to end passes, because only a strictly
             // earlier end is rejected.
             if (orderEndTimepick.Enabled)
             {
                 if (orderEndTimepick.Value < orderStartTimepick.Value)
                 {
-                    flag = false;
+                    timesValid = false;
                 }
             }
             if (payEndTimepick.Enabled)
             {
                 if (payEndTimepick.Value < payStartTimepick.Value)
                 {
-                    flag = false;
+                    timesValid = false;
                 }
             }
             if (sendEndTimepick.Enabled)
             {
                 if (sendEndTimepick.Value < sendStartTimepick.Value)
                 {
-                    flag = false;
+                    timesValid = false;
                 }
             }
-            if (!flag)
+            if (!timesValid)
             {
                 XtraMessageBox.Show("时间条件中的开始时间应小于结束时间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
@@ -676,17 +676,17 @@ namespace jalrero.OrderPrint.View
                 // name contained in its text. Later groups are not tried.
                 foreach (string str in dicPro.Keys)
                 {
-                    bool flag = true;
+                    bool noGroupMatched = true;
                     foreach (string s in str.Split(','))
                     {
                         if (!string.IsNullOrEmpty(s) && chk.Text.IndexOf(s) >= 0)
                         {
                             chk.ForeColor = dicPro[str];
-                            flag = false;
+                            noGroupMatched = false;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!noGroupMatched)
                     {
                         break;
                     }

@@ -33,8 +33,8 @@ namespace jalrero.OrderPrint.View
 				XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单发货。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			int num = 0;
-			IList<Bill_order> list = new List<Bill_order>();
+			int skippedCount = 0;
+			IList<Bill_order> ordersToSend = new List<Bill_order>();
 			// GetSendGoods runs under a progress bar and returns a one-entry dictionary: key is
 			// the count of selected orders skipped for not being in state 1, value is the state-1
 			// orders to ship. Null means the call produced no result and the batch is abandoned.
@@ -45,72 +45,72 @@ namespace jalrero.OrderPrint.View
 			}
 			// The dictionary holds at most one entry, so this loop only unpacks the skipped count
 			// and the order list.
-			foreach (KeyValuePair<int, IList<Bill_order>> current in dictionary)
+			foreach (KeyValuePair<int, IList<Bill_order>> entry in dictionary)
 			{
-				num = current.Key;
-				list = current.Value;
+				skippedCount = entry.Key;
+				ordersToSend = entry.Value;
 			}
 			if (this._isSendRefund)
 			{
 				// The same list is passed as both ref arguments, so the method reads and writes
 				// one list in place.
-				this.GetAfterSaleOrders(ref list, ref list, false);
+				this.GetAfterSaleOrders(ref ordersToSend, ref ordersToSend, false);
 			}
-			this.GetSendGoodsOrders(ref list, ref list);
-			IList<Bill_order> list2 = new List<Bill_order>();
+			this.GetSendGoodsOrders(ref ordersToSend, ref ordersToSend);
+			IList<Bill_order> mismatchedOrders = new List<Bill_order>();
 			// Service codes checked against AsdpAds. Each code also picks the label used in the
 			// warning text further down.
-			List<string> list3 = new List<string>
+			List<string> serviceCodes = new List<string>
 			{
 				"201",
 				"202"
 			};
-			string text = "";
-			// SFKDNShipTypeValue holds a key. If a ServiceTitle entry "key_value" matches it, text
-			// becomes the value part. With no match, text keeps the raw config value and is
+			string shipType = "";
+			// SFKDNShipTypeValue holds a key. If a ServiceTitle entry "key_value" matches it, shipType
+			// becomes the value part. With no match, shipType keeps the raw config value and is
 			// compared as is.
-			text = ConfigData.GetUserConfig("AppConfig", "KDNShipType", "SFKDNShipTypeValue", "");
-			if (!string.IsNullOrEmpty(text))
+			shipType = ConfigData.GetUserConfig("AppConfig", "KDNShipType", "SFKDNShipTypeValue", "");
+			if (!string.IsNullOrEmpty(shipType))
 			{
-				string[] array = ConfigData.GetSysConfig("AppConfig", "SysSFtemplate", "ServiceTitle", "").Split(new char[]
+				string[] serviceTitles = ConfigData.GetSysConfig("AppConfig", "SysSFtemplate", "ServiceTitle", "").Split(new char[]
 				{
 					';'
 				});
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < serviceTitles.Length; i++)
 				{
-					string text2 = array[i];
-					if (!string.IsNullOrEmpty(text2))
+					string serviceTitle = serviceTitles[i];
+					if (!string.IsNullOrEmpty(serviceTitle))
 					{
-						string[] array2 = text2.Split(new char[]
+						string[] serviceTitleParts = serviceTitle.Split(new char[]
 						{
 							'_'
 						});
 						// An entry without '_' gives a one-element array. If its first part
-						// matches, array2[1] throws.
-						if (text == array2[0])
+						// matches, serviceTitleParts[1] throws.
+						if (shipType == serviceTitleParts[0])
 						{
-							text = array2[1];
+							shipType = serviceTitleParts[1];
 							break;
 						}
 					}
 				}
 			}
-			using (IEnumerator<Bill_order> enumerator2 = list.GetEnumerator())
+			using (IEnumerator<Bill_order> orderEnumerator = ordersToSend.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (orderEnumerator.MoveNext())
 				{
-					Bill_order order = enumerator2.Current;
-					string text3 = LogisticsCompanyGetter.GetLogisticsCompany(order.Logisticscompanyid);
+					Bill_order order = orderEnumerator.Current;
+					string companyCode = LogisticsCompanyGetter.GetLogisticsCompany(order.Logisticscompanyid);
 					// Code "s" (any case) is cleared so that it cannot match Delivery_cps by
 					// substring.
-					if (text3.ToLower() == "s")
+					if (companyCode.ToLower() == "s")
 					{
-						text3 = "";
+						companyCode = "";
 					}
 					// The display name comes from the code lookup when one exists. Otherwise the
 					// stored company text is used with "系统", "-" and "电子面单" stripped.
-					string text4 = (!string.IsNullOrEmpty(LogisticsCompanyGetter.GetLogisticsCompanyName(text3))) ? LogisticsCompanyGetter.GetLogisticsCompanyName(text3) : order.Logisticscompany.Replace("系统", "").Replace("-", "").Replace("电子面单", "");
-					// Only orders with a recommended courier (Delivery_cps) can be flagged. list2
+					string companyName = (!string.IsNullOrEmpty(LogisticsCompanyGetter.GetLogisticsCompanyName(companyCode))) ? LogisticsCompanyGetter.GetLogisticsCompanyName(companyCode) : order.Logisticscompany.Replace("系统", "").Replace("-", "").Replace("电子面单", "");
+					// Only orders with a recommended courier (Delivery_cps) can be flagged. mismatchedOrders
 					// collects the orders whose recommendation disagrees with the courier they are
 					// being shipped with.
 					if (!string.IsNullOrEmpty(order.Delivery_cps))
@@ -126,13 +126,13 @@ namespace jalrero.OrderPrint.View
 							{
 								if (!deliveryInfoByShipNameAndShipType.ShipCompanyName.Contains(order.Delivery_cps))
 								{
-									list2.Add(order);
+									mismatchedOrders.Add(order);
 								}
 								else
 								{
-									if (!order.Delivery_cps.Contains(text4.Substring(0, Math.Min(2, text4.Length))))
+									if (!order.Delivery_cps.Contains(companyName.Substring(0, Math.Min(2, companyName.Length))))
 									{
-										list2.Add(order);
+										mismatchedOrders.Add(order);
 									}
 								}
 							}
@@ -142,20 +142,20 @@ namespace jalrero.OrderPrint.View
 								// "company-childType", for example "X-Y" splits into ["X", "Y"].
 								// The order is flagged unless both parts match the mapping, the
 								// company part contains the printed name prefix, and the child
-								// type equals the resolved ship type in text.
-								string[] array3 = order.Delivery_cps.Split(new char[]
+								// type equals the resolved shipType.
+								string[] deliveryCpsParts = order.Delivery_cps.Split(new char[]
 								{
 									'-'
 								});
-								if (array3.Length < 2 || !deliveryInfoByShipNameAndShipType.ShipCompanyName.Contains(array3[0]) || deliveryInfoByShipNameAndShipType.ChildType != array3[1])
+								if (deliveryCpsParts.Length < 2 || !deliveryInfoByShipNameAndShipType.ShipCompanyName.Contains(deliveryCpsParts[0]) || deliveryInfoByShipNameAndShipType.ChildType != deliveryCpsParts[1])
 								{
-									list2.Add(order);
+									mismatchedOrders.Add(order);
 								}
 								else
 								{
-									if (!array3[0].Contains(text4.Substring(0, Math.Min(2, text4.Length))) || array3[1] != text)
+									if (!deliveryCpsParts[0].Contains(companyName.Substring(0, Math.Min(2, companyName.Length))) || deliveryCpsParts[1] != shipType)
 									{
-										list2.Add(order);
+										mismatchedOrders.Add(order);
 									}
 								}
 							}
@@ -166,22 +166,22 @@ namespace jalrero.OrderPrint.View
 							// logistics_upgrade order carrying service 201 or 202 and neither the
 							// courier code nor the name prefix appears in Delivery_cps.
 							// order.AsdpAds is not null-checked here.
-							if (!string.IsNullOrEmpty(order.AsdpBizType_Ads) && order.AsdpBizType_Ads.Contains("logistics_upgrade") && list3.Exists((string a) => order.AsdpAds.Contains(a)) && !string.IsNullOrEmpty(order.Delivery_cps) && !string.IsNullOrEmpty(text3) && !order.Delivery_cps.Contains(text3) && !string.IsNullOrEmpty(text4) && !order.Delivery_cps.Contains(text4.Substring(0, 2)))
+							if (!string.IsNullOrEmpty(order.AsdpBizType_Ads) && order.AsdpBizType_Ads.Contains("logistics_upgrade") && serviceCodes.Exists((string a) => order.AsdpAds.Contains(a)) && !string.IsNullOrEmpty(order.Delivery_cps) && !string.IsNullOrEmpty(companyCode) && !order.Delivery_cps.Contains(companyCode) && !string.IsNullOrEmpty(companyName) && !order.Delivery_cps.Contains(companyName.Substring(0, 2)))
 							{
-								list2.Add(order);
+								mismatchedOrders.Add(order);
 							}
 						}
 					}
 				}
 			}
-			if (list2.Count > 0)
+			if (mismatchedOrders.Count > 0)
 			{
 				StringBuilder stringBuilder = new StringBuilder();
-				// Both labels are always appended because list3 is fixed. The prompt names both
+				// Both labels are always appended because serviceCodes is fixed. The prompt names both
 				// services, whichever one the flagged orders carry.
-				foreach (string current2 in list3)
+				foreach (string serviceCode in serviceCodes)
 				{
-					switch (current2)
+					switch (serviceCode)
 					{
 					case "201":
 						stringBuilder.Append("【送货上门】");
@@ -191,17 +191,17 @@ namespace jalrero.OrderPrint.View
 						break;
 					}
 				}
-				// Yes removes the flagged orders from the send list. No ships every order. num
+				// Yes removes the flagged orders from the send list. No ships every order. skippedCount
 				// still counts only the orders skipped earlier.
 				if (XtraMessageBox.Show("选择的数据中存在" + stringBuilder.ToString() + "订单且推荐快递与当前打印的快递不一致,可能会影响" + stringBuilder.ToString() + "服务，是否过滤这部分订单？ \r\n\r\n 是: 过滤这部分订单  \r\n\r\n 否: 继续打印不过滤订单 ", "提示信息", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
 				{
-					foreach (Bill_order current3 in list2)
+					foreach (Bill_order mismatchedOrder in mismatchedOrders)
 					{
-						list.Remove(current3);
+						ordersToSend.Remove(mismatchedOrder);
 					}
 				}
 			}
-			OrderListPresenter.OnBatchSendItem(num, list);
+			OrderListPresenter.OnBatchSendItem(skippedCount, ordersToSend);
 		}
 		/// <summary>
 		/// Runs on the progress-bar worker and reads the grid directly. The two conversions whose
@@ -250,7 +250,7 @@ namespace jalrero.OrderPrint.View
 		}
 		/// <summary>
 		/// Only orders in state 3 whose appraise state is 0 or 1 are sent for rating. The rest are
-		/// counted in num4 and passed along as the skipped count.
+		/// counted in skippedCount and passed along as the skipped count.
 		/// </summary>
 		private void BatchEovalute()
 		{
@@ -259,11 +259,11 @@ namespace jalrero.OrderPrint.View
 				XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单评价。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			IList<int> list = new List<int>();
-			int num4 = 0;
+			int appraiseState = 0;
+			int orderState = 0;
+			int orderId = 0;
+			IList<int> orderIds = new List<int>();
+			int skippedCount = 0;
 			if (this.dgvOrderList.SelectedRows.Count <= 0)
 			{
 				XtraMessageBox.Show("请选择待评价的订单", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -271,25 +271,25 @@ namespace jalrero.OrderPrint.View
 			}
 			foreach (DataGridViewRow dataGridViewRow in this.dgvOrderList.SelectedRows)
 			{
-				num2 = DataConvert.ToInt(dataGridViewRow.Cells["colSate"].Value);
-				num = DataConvert.ToInt(dataGridViewRow.Cells["colAppraiseState"].Value);
-				if (num2 == 3 && (num == 0 || num == 1))
+				orderState = DataConvert.ToInt(dataGridViewRow.Cells["colSate"].Value);
+				appraiseState = DataConvert.ToInt(dataGridViewRow.Cells["colAppraiseState"].Value);
+				if (orderState == 3 && (appraiseState == 0 || appraiseState == 1))
 				{
-					num3 = DataConvert.ToInt(dataGridViewRow.Cells["colOrderId"].Value);
-					list.Add(num3);
+					orderId = DataConvert.ToInt(dataGridViewRow.Cells["colOrderId"].Value);
+					orderIds.Add(orderId);
 				}
 				else
 				{
-					num4++;
+					skippedCount++;
 				}
 			}
 			// If every selected order was skipped, the presenter is not called.
-			if (list.Count == 0)
+			if (orderIds.Count == 0)
 			{
 				XtraMessageBox.Show("只有交易完成且卖家未评价的订单才能进行“批量评价”操作", "操作提示");
 				return;
 			}
-			OrderListPresenter.OnBatchTradeRateItem(num4, list);
+			OrderListPresenter.OnBatchTradeRateItem(skippedCount, orderIds);
 		}
 		private void tsPrintSetting_Click(object sender, EventArgs e)
 		{
@@ -695,41 +695,41 @@ namespace jalrero.OrderPrint.View
 				this.btnShowMobile.Tag = orderAndProductDetailEntity.billOrder;
 				this.btnShowName.Tag = orderAndProductDetailEntity.billOrder;
 				this.btnShowAdress.Tag = orderAndProductDetailEntity.billOrder;
-				string text = orderAndProductDetailEntity.billOrder.Receivername;
+				string receiverName = orderAndProductDetailEntity.billOrder.Receivername;
 				// The name is masked to its first character plus "**". An empty name throws here.
-				this.txtReceiver.Text = text.Substring(0, 1) + "**";
-				string text2 = orderAndProductDetailEntity.billOrder.Receivermobile;
-				if (!string.IsNullOrEmpty(text2))
+				this.txtReceiver.Text = receiverName.Substring(0, 1) + "**";
+				string mobile = orderAndProductDetailEntity.billOrder.Receivermobile;
+				if (!string.IsNullOrEmpty(mobile))
 				{
 					// The first four characters are masked. Values shorter than four depend on
 					// ReplaceWithSpecialChar.
-					text2 = this.ReplaceWithSpecialChar(text2, 0, 4, '*');
+					mobile = this.ReplaceWithSpecialChar(mobile, 0, 4, '*');
 				}
-				this.txtCellPhone.Text = text2;
+				this.txtCellPhone.Text = mobile;
 				this.txtCity.Text = orderAndProductDetailEntity.billOrder.Receiverdistrict;
 				this.txtCity.Tag = orderAndProductDetailEntity.billOrder.Receiverdistrictid;
-				string text3 = orderAndProductDetailEntity.billOrder.Receiverphone;
-				if (!string.IsNullOrEmpty(text3))
+				string phone = orderAndProductDetailEntity.billOrder.Receiverphone;
+				if (!string.IsNullOrEmpty(phone))
 				{
-					text3 = this.ReplaceWithSpecialChar(text3, 0, 4, '*');
+					phone = this.ReplaceWithSpecialChar(phone, 0, 4, '*');
 				}
-				this.txtPhone.Text = text3;
-				string text4 = orderAndProductDetailEntity.billOrder.Receiverstreetaddress;
-				if (!string.IsNullOrEmpty(text4))
+				this.txtPhone.Text = phone;
+				string streetAddress = orderAndProductDetailEntity.billOrder.Receiverstreetaddress;
+				if (!string.IsNullOrEmpty(streetAddress))
 				{
-					string text5 = text4;
-					for (int i = 0; i < text5.Length; i++)
+					string originalAddress = streetAddress;
+					for (int i = 0; i < originalAddress.Length; i++)
 					{
-						char c = text5[i];
+						char c = originalAddress[i];
 						// Digits, Latin letters and the characters 村, 镇 and 号 become '*'. Replace
 						// masks every occurrence of each matched character at once.
 						if (char.IsNumber(c) || char.IsLower(c) || char.IsUpper(c) || c.ToString() == "村" || c.ToString() == "镇" || c.ToString() == "号")
 						{
-							text4 = text4.Replace(c, '*');
+							streetAddress = streetAddress.Replace(c, '*');
 						}
 					}
 				}
-				this.txtStreetAddress.Text = text4;
+				this.txtStreetAddress.Text = streetAddress;
 				this.txtZipCode.Text = orderAndProductDetailEntity.billOrder.Receiverzip;
 				this.txtCompany.Text = orderAndProductDetailEntity.billOrder.Sellercompany;
 				this.txtInvoiceHead.Text = orderAndProductDetailEntity.billOrder.Invoicename;
@@ -742,21 +742,21 @@ namespace jalrero.OrderPrint.View
 					this.cmbRecoDeliveryCps.Tag = string.Empty;
 					if (!string.IsNullOrEmpty(orderAndProductDetailEntity.billOrder.Delivery_cps) && this._logisticList.Rows.Count > 0)
 					{
-						string text6 = string.Empty;
-						string text7 = string.Empty;
+						string companyCode = string.Empty;
+						string companyName = string.Empty;
 						// Row 0 is skipped, so the search starts at row 1. A match is either the
 						// courier code (except "S") or the first two characters of its name found
 						// in Delivery_cps. The first match wins.
 						for (int j = 1; j < this._logisticList.Rows.Count; j++)
 						{
-							text6 = LogisticsCompanyGetter.GetLogisticsCompany(System.Convert.ToInt32(this._logisticList.Rows[j]["shipCompanyId"].ToString()));
-							text7 = LogisticsCompanyGetter.GetLogisticsCompanyName(text6);
+							companyCode = LogisticsCompanyGetter.GetLogisticsCompany(System.Convert.ToInt32(this._logisticList.Rows[j]["shipCompanyId"].ToString()));
+							companyName = LogisticsCompanyGetter.GetLogisticsCompanyName(companyCode);
 							// Substring(0, 2) throws on a one-character name. The surrounding
 							// catch then leaves the combo on index 0 and Tag empty.
-							if ((text6 != "S" && orderAndProductDetailEntity.billOrder.Delivery_cps.Contains(text6)) || (!string.IsNullOrEmpty(text7) && orderAndProductDetailEntity.billOrder.Delivery_cps.Contains(text7.Substring(0, 2))))
+							if ((companyCode != "S" && orderAndProductDetailEntity.billOrder.Delivery_cps.Contains(companyCode)) || (!string.IsNullOrEmpty(companyName) && orderAndProductDetailEntity.billOrder.Delivery_cps.Contains(companyName.Substring(0, 2))))
 							{
 								this.cmbRecoDeliveryCps.SelectedValue = this._logisticList.Rows[j]["shipCompanyId"].ToString();
-								this.cmbRecoDeliveryCps.Tag = text7;
+								this.cmbRecoDeliveryCps.Tag = companyName;
 								break;
 							}
 						}
