@@ -49,10 +49,10 @@ namespace jalrero.MTOrderPrint.Dao
                     Renrafen.CommonUtil.Log.WriteLog("数据为空");
                     return null;
                 }
-                // flag is true only when at least one shop of system 0x1a has a UserId listed in
+                // isWhitelisted is true only when at least one shop of system 0x1a has a UserId listed in
                 // the PDDExportWhiteName setting. When it is true, buyer details are exported in
                 // plain text; otherwise they are masked and an encrypted column is added.
-                bool flag = false;
+                bool isWhitelisted = false;
                 IList<Sys_shop> list = ToolServer.ShopData.GetShopsBySys(new int[] {
                     0x1a
                 });
@@ -63,7 +63,7 @@ namespace jalrero.MTOrderPrint.Dao
                     // whitelisted.
                     if (string.IsNullOrEmpty(sysConfig))
                     {
-                        flag = false;
+                        isWhitelisted = false;
                         break;
                     }
                     // The match is an exact string comparison on comma-separated entries, so "12,
@@ -73,11 +73,11 @@ namespace jalrero.MTOrderPrint.Dao
                     {
                         if (shop.UserId.ToString() == str2)
                         {
-                            flag = true;
+                            isWhitelisted = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (isWhitelisted)
                     {
                         break;
                     }
@@ -114,8 +114,8 @@ namespace jalrero.MTOrderPrint.Dao
                 field5.Fieldcode = "isLogisticsPrinted";
                 exportFieldList.Add(field5);
                 // The encrypted column is added only for shops that are not whitelisted, so the
-                // table shape depends on flag.
-                if (!flag)
+                // table shape depends on isWhitelisted.
+                if (!isWhitelisted)
                 {
                     Bill_exportField field6 = new Bill_exportField();
                     field6.Fieldname = "加密数据";
@@ -358,7 +358,7 @@ namespace jalrero.MTOrderPrint.Dao
                                         // When not whitelisted, every character after the first is
                                         // masked, whatever the length. Example: a three-letter
                                         // name becomes its first letter followed by "**".
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
                                             row["收货人姓名"] = order.Receivername;
                                             break;
@@ -380,7 +380,7 @@ namespace jalrero.MTOrderPrint.Dao
 
                                     case "收货人详细地址":
                                         str5 = order.Receiverdistrict + order.Receiverstreetaddress;
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
                                             row["收货人详细地址"] = str5;
                                         }
@@ -421,7 +421,7 @@ namespace jalrero.MTOrderPrint.Dao
                                         {
                                             str6 = order.Receiverphone + "," + order.Receivermobile;
                                         }
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
                                             row["收货人手机电话"] = str6.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
                                         }
@@ -439,7 +439,7 @@ namespace jalrero.MTOrderPrint.Dao
                                         break;
 
                                     case "买家联系电话":
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
                                             row["买家联系电话"] = order.Buyerphone;
                                             break;
@@ -453,7 +453,7 @@ namespace jalrero.MTOrderPrint.Dao
                                         break;
 
                                     case "收货人所在地区":
-                                        if (!flag)
+                                        if (!isWhitelisted)
                                         {
                                             row["收货人所在地区"] = ReplaceWithSpecialChar(order.Receiverdistrict, 9, 0, '*');
                                         }
@@ -471,7 +471,7 @@ namespace jalrero.MTOrderPrint.Dao
                                                 Sys_sysDistrict district3 = ToolServer.BaseData.GetDistrictById(order.Receiverdistrictid);
                                                 if (district3 != null)
                                                 {
-                                                    if (flag)
+                                                    if (isWhitelisted)
                                                     {
                                                         row["收件人区"] = district3.District;
                                                     }
