@@ -685,8 +685,7 @@ namespace jalrero.AliC2MOrderPrint.Service
         private string GetRespons(string ordercode)
         {
             string url = "https://refund-check.example/Handlers/RefundOrderCheck.ashx?sysId=51&tids=" + ordercode + "&&sszgpassword=" + GetResponse.GetSszgpassword();
-            string data = GetResponse.doGet(url);
-            return data;
+            return GetResponse.doGet(url);
         }
 
         /// <summary>

@@ -80,8 +80,7 @@ namespace jalrero.MTOrderPrint.Service
         /// </summary>
         public string GetSortType()
         {
-            var sortType = ToolServer.ConfigData.GetUserConfig("AppConfig", "MTOrderPrint", "SortType", "");
-            return sortType;
+            return ToolServer.ConfigData.GetUserConfig("AppConfig", "MTOrderPrint", "SortType", "");
         }
         #endregion
 

@@ -555,8 +555,7 @@ namespace jalrero.MTOrderPrint.Service
         public int getTimeStamp(DateTime dt)
         {
             DateTime dtStart = new DateTime(1970, 1, 1, 8, 0, 0);
-            int seed = Renrafen.CommonUtil.DataConvert.ToInt((dt - dtStart).TotalSeconds);
-            return seed;
+            return Renrafen.CommonUtil.DataConvert.ToInt((dt - dtStart).TotalSeconds);
         }
         /// <summary>
         /// 付款下载状态

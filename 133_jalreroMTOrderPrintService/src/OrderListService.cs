@@ -70,8 +70,7 @@ namespace jalrero.MTOrderPrint.Service
         /// <returns></returns>
         public IList<Renrafen.ToolBox.DbEntity.Sys_shop> GetAllShop()
         {
-            IList<Renrafen.ToolBox.DbEntity.Sys_shop> shopList = ToolServer.ShopData.GetShops();
-            return shopList;
+            return ToolServer.ShopData.GetShops();
         }
 
 
@@ -1440,8 +1439,7 @@ namespace jalrero.MTOrderPrint.Service
         /// <returns></returns>
         public IList<Renrafen.CommonUtil.BeanWithImg> GetShopNew()
         {
-            IList<Renrafen.CommonUtil.BeanWithImg> shopList = ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { NewShopSysId });
-            return shopList;
+            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { NewShopSysId });
         }
 
         /// <summary>

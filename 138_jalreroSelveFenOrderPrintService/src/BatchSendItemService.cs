@@ -57,8 +57,7 @@ namespace jalrero.SelveFenOrderPrint.Service
             {
                 return null;
             }
-            IList<Bill_order> holder = _dao.GetBillOrder(listOrderId);
-            return holder;
+            return _dao.GetBillOrder(listOrderId);
         }
 
         public void UpdateBillOrder(IList<Bill_order> billOrders)

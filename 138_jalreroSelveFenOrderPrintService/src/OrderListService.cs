@@ -55,8 +55,7 @@ namespace jalrero.SelveFenOrderPrint.Service
         /// <returns></returns>
         public IList<Sys_shop> GetAllShop()
         {
-            IList<Sys_shop> shops = ToolServer.ShopData.GetShops();
-            return shops;
+            return ToolServer.ShopData.GetShops();
         }
 
         /// <summary>

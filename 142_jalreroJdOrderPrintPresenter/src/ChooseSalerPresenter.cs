@@ -136,8 +136,7 @@ namespace jalrero.JdOrderPrint.Presenter
         /// <returns></returns>
         public Bill_deliveryAddress GetDefaultAddress()
         {
-            var deleverAdrs = _chooseSalerService.GetDefaultAddress();
-            return deleverAdrs;
+            return _chooseSalerService.GetDefaultAddress();
         }
 
         public Bill_deliveryAddress GetDeliveryAddress(int id)

@@ -2498,8 +2498,7 @@ namespace jalrero.JdOrderPrint.Presenter
 
         public bool GetOrderListDecrypt(Bill_order order, ref string ErrorMsg)
         {
-            bool isSuccess = OrdersPrintPresenter.GetOneOrderDecrypt(order, ref ErrorMsg);
-            return isSuccess;
+            return OrdersPrintPresenter.GetOneOrderDecrypt(order, ref ErrorMsg);
         }
 
         public bool UpdateReceiverMsg(ref Bill_order order, string oldReceiverMobile, string oldReceiverPhone, ref string ErrorMsg)

@@ -933,8 +933,7 @@ namespace jalrero.IxvonexOrderPrint.Service
         {
             string str = "https://refund-check.example/Handlers/RefundOrderCheck.ashx?";
             str += "sysId=" + SysHelper.CurrSysId + "&tids=" + ordercode + "&&sszgpassword=" + GetResponse.GetSszgpassword();
-            string respons = GetResponse.doGet(str);
-            return respons;
+            return GetResponse.doGet(str);
         }
 
 

@@ -851,14 +851,12 @@ namespace jalrero.ToTaoBaoDataPackage.Service
 
 		public IList<Sp_item> GetItemList(IList<int> itemIds)
 		{
-			IList<Sp_item> sp_items = _picMoveDao.GetItemList(itemIds);
-			return sp_items;
+			return _picMoveDao.GetItemList(itemIds);
 		}
 
 		public Sp_itemContent GetItemContent(int itemId)
 		{
-			Sp_itemContent itemContent = _picMoveDao.GetItemContent(itemId);
-			return itemContent;
+			return _picMoveDao.GetItemContent(itemId);
 		}
 	}
 }

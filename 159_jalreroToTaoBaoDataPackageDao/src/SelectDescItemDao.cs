@@ -221,9 +221,7 @@ namespace jalrero.ToTaoBaoDataPackage.Dao
         private Renrafen.Tool.ComModule.DbEntity.Sp_item GetSpItem(int taskId, string onlineKey)
         {
             // Only the id column is loaded.
-            Renrafen.Tool.ComModule.DbEntity.Sp_item item= Session.GetFristEntityByWhere<Renrafen.Tool.ComModule.DbEntity.Sp_item>("taskId={0} and onlinekey={1}", new object[] { taskId ,onlineKey},new string[]{"id"});
-
-            return item;
+            return Session.GetFristEntityByWhere<Renrafen.Tool.ComModule.DbEntity.Sp_item>("taskId={0} and onlinekey={1}", new object[] { taskId ,onlineKey},new string[]{"id"});
             
         }
 

@@ -21,8 +21,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Dao
         public int GetCompanyID(int id)
         {
             // Throws a null reference if no template has this id.
-            int shipcompanyid = Session.GetEntityByKey<Sys_shipTemplate>(id).Shipcompanyid;
-            return shipcompanyid;
+            return Session.GetEntityByKey<Sys_shipTemplate>(id).Shipcompanyid;
         }
 
         /// <summary>

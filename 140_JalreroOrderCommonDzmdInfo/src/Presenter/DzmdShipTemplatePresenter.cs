@@ -72,25 +72,21 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// </summary>
         public DataTable GetShowShipCompnay()
         {
-            var db = _service.GetShowShipCompnay();
-            return db;
+            return _service.GetShowShipCompnay();
         }
 
         public IList<DzmdEntity> GetDzmdInfo(int templateID)
         {
-            var db = _service.GetDzmdInfo(templateID);
-            return db;
+            return _service.GetDzmdInfo(templateID);
         }
         public int GetCompanyID(int id)
         {
-            var db= _service.GetCompanyID(id);
-            return db;
+            return _service.GetCompanyID(id);
         }
 
         public Sys_shipTemplate GetShipIdByName(string name)
         {
-            var db= _service.GetShipIdByName(name);
-            return db;
+            return _service.GetShipIdByName(name);
         }
         #endregion
     }

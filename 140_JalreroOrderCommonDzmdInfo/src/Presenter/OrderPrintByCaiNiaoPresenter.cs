@@ -115,9 +115,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// </summary>
         public string GetbzUrl(int shopId, string cpCode)
         {
-            string filepath = ToolServer.ConfigData.GetUserConfig("AppConfig", "TemplateUrl", cpCode + "NewTemplateUrl", "");
-
-            return filepath;
+            return ToolServer.ConfigData.GetUserConfig("AppConfig", "TemplateUrl", cpCode + "NewTemplateUrl", "");
 
         }
 

@@ -2650,9 +2650,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
 
 
             Base.Client client = new Base.Client("http://edi-gateway.800best.com/o2o/api/process", partnerid, partnerkey);
-            tmsCreateOrder.TmsCreateOrderRsp rsp = client.execute<tmsCreateOrder.TmsCreateOrderRsp>(request);
-
-            return rsp;
+            return client.execute<tmsCreateOrder.TmsCreateOrderRsp>(request);
         }
 
         /// <summary>

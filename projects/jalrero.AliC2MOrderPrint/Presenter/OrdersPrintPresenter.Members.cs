@@ -2573,8 +2573,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
         public string GetQrcodeUrl(int shopid)
         {
-            string url = string.Empty; 
-            return url;
+            return string.Empty;
         }
 
         // GetBill: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
