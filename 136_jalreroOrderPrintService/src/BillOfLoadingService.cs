@@ -22,10 +22,10 @@ namespace jalrero.OrderPrint.Service
 
         public IList<Bill_orderProduct> GetBillProdect(IList<Bill_order> selectedOrders)
         {
-            string str = "";
-            string str2 = "";
-            IList<Bill_orderProduct> billProdect = null;
-            IList<Bill_orderProduct> list2 = null;
+            string sys1OrderIds = "";
+            string sys2OrderIds = "";
+            IList<Bill_orderProduct> sys1Products = null;
+            IList<Bill_orderProduct> sys2Products = null;
             for (int i = 0; i < selectedOrders.Count; i++)
             {
                 // Orders are split by platform: Sysid 1 and Sysid 2 ids go into separate comma
@@ -38,86 +38,86 @@ namespace jalrero.OrderPrint.Service
                 }
                 if (shopById.Sysid == 1)
                 {
-                    str = str + selectedOrders[i].Id.ToString();
-                    str = str + ",";
+                    sys1OrderIds = sys1OrderIds + selectedOrders[i].Id.ToString();
+                    sys1OrderIds = sys1OrderIds + ",";
                 }
                 else if (shopById.Sysid == 2)
                 {
-                    str2 = str2 + selectedOrders[i].Id.ToString();
-                    str2 = str2 + ",";
+                    sys2OrderIds = sys2OrderIds + selectedOrders[i].Id.ToString();
+                    sys2OrderIds = sys2OrderIds + ",";
                 }
             }
-            if (str.Length > 0)
+            if (sys1OrderIds.Length > 0)
             {
                 // Drops the trailing comma, so "12,15," becomes "12,15".
-                str = str.Substring(0, str.Length - 1);
-                billProdect = this._dao.GetBillProdect(str);
+                sys1OrderIds = sys1OrderIds.Substring(0, sys1OrderIds.Length - 1);
+                sys1Products = this._dao.GetBillProdect(sys1OrderIds);
             }
-            if (str2.Length > 0)
+            if (sys2OrderIds.Length > 0)
             {
-                str2 = str2.Substring(0, str2.Length - 1);
-                list2 = this._dao.GetBillProdect(str2);
+                sys2OrderIds = sys2OrderIds.Substring(0, sys2OrderIds.Length - 1);
+                sys2Products = this._dao.GetBillProdect(sys2OrderIds);
             }
-            Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct> dictionary = new Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct>();
-            if (list2 != null)
+            Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct> sys2ProductsByCode = new Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct>();
+            if (sys2Products != null)
             {
-                for (int j = 0; j < list2.Count; j++)
+                for (int j = 0; j < sys2Products.Count; j++)
                 {
                     // Sysid 2 products merge by child order code, adding up Nums and joining order
                     // ids. For example, 2 plus 3 of the same code gives 5 with Ids "12,15".
-                    if (dictionary.ContainsKey(list2[j].ChildOrderCode))
+                    if (sys2ProductsByCode.ContainsKey(sys2Products[j].ChildOrderCode))
                     {
                         // The first product object stored under a key is changed in place, so the
                         // DAO's own list items change too.
-                        dictionary[list2[j].ChildOrderCode].Nums += list2[j].Nums;
-                        dictionary[list2[j].ChildOrderCode].Ids += ",";
-                        dictionary[list2[j].ChildOrderCode].Ids += list2[j].Bill_order_id.ToString();
+                        sys2ProductsByCode[sys2Products[j].ChildOrderCode].Nums += sys2Products[j].Nums;
+                        sys2ProductsByCode[sys2Products[j].ChildOrderCode].Ids += ",";
+                        sys2ProductsByCode[sys2Products[j].ChildOrderCode].Ids += sys2Products[j].Bill_order_id.ToString();
                     }
                     else
                     {
-                        dictionary.Add(list2[j].ChildOrderCode, list2[j]);
-                        dictionary[list2[j].ChildOrderCode].Ids = list2[j].Bill_order_id.ToString();
+                        sys2ProductsByCode.Add(sys2Products[j].ChildOrderCode, sys2Products[j]);
+                        sys2ProductsByCode[sys2Products[j].ChildOrderCode].Ids = sys2Products[j].Bill_order_id.ToString();
                     }
                 }
             }
-            Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct> dictionary2 = new Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct>();
-            if (billProdect != null)
+            Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct> sys1ProductsByKey = new Dictionary<string, jalrero.OrderPrint.DbEntity.Bill_orderProduct>();
+            if (sys1Products != null)
             {
-                for (int k = 0; k < billProdect.Count; k++)
+                for (int k = 0; k < sys1Products.Count; k++)
                 {
                     // Sysid 1 products merge by sell property plus SKU key plus product name
                     // joined as text, so different field splits can make the same key.
-                    string key = billProdect[k].Productsellproperty + billProdect[k].Skuonlinekey + billProdect[k].Productname;
-                    if (dictionary2.ContainsKey(key))
+                    string key = sys1Products[k].Productsellproperty + sys1Products[k].Skuonlinekey + sys1Products[k].Productname;
+                    if (sys1ProductsByKey.ContainsKey(key))
                     {
-                        dictionary2[key].Nums += billProdect[k].Nums;
-                        dictionary2[key].Ids += ",";
-                        dictionary2[key].Ids += billProdect[k].Bill_order_id.ToString();
+                        sys1ProductsByKey[key].Nums += sys1Products[k].Nums;
+                        sys1ProductsByKey[key].Ids += ",";
+                        sys1ProductsByKey[key].Ids += sys1Products[k].Bill_order_id.ToString();
                     }
                     else
                     {
-                        dictionary2.Add(key, billProdect[k]);
-                        dictionary2[key].Ids = billProdect[k].Bill_order_id.ToString();
+                        sys1ProductsByKey.Add(key, sys1Products[k]);
+                        sys1ProductsByKey[key].Ids = sys1Products[k].Bill_order_id.ToString();
                     }
                 }
             }
             // Sysid 2 items come first, then Sysid 1 items, each in dictionary order.
-            IList<Bill_orderProduct> list3 = new List<Bill_orderProduct>();
-            if (dictionary != null)
+            IList<Bill_orderProduct> mergedProducts = new List<Bill_orderProduct>();
+            if (sys2ProductsByCode != null)
             {
-                foreach (Bill_orderProduct product in dictionary.Values)
+                foreach (Bill_orderProduct product in sys2ProductsByCode.Values)
                 {
-                    list3.Add(product);
+                    mergedProducts.Add(product);
                 }
             }
-            if (dictionary2 != null)
+            if (sys1ProductsByKey != null)
             {
-                foreach (Bill_orderProduct product2 in dictionary2.Values)
+                foreach (Bill_orderProduct product2 in sys1ProductsByKey.Values)
                 {
-                    list3.Add(product2);
+                    mergedProducts.Add(product2);
                 }
             }
-            return list3;
+            return mergedProducts;
         }
     }
 }

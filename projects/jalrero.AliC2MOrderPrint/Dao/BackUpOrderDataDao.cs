@@ -69,9 +69,9 @@ namespace jalrero.AliC2MOrderPrint.Dao
                     // The match is an exact string comparison on comma-separated entries, so "12,
                     // 34" with a space never matches 34.
                     string[] strArray = sysConfig.Split(new char[] { ',' });
-                    foreach (string str2 in strArray)
+                    foreach (string whitelistedUserId in strArray)
                     {
-                        if (shop.UserId.ToString() == str2)
+                        if (shop.UserId.ToString() == whitelistedUserId)
                         {
                             isWhitelisted = true;
                             break;
@@ -182,8 +182,8 @@ namespace jalrero.AliC2MOrderPrint.Dao
                                 }
                                 string receiverstreetaddress = order.Receiverdistrict + order.Receiverstreetaddress;
                                 string encryptStr = (receivername + "," + phone) + "," + receiverstreetaddress;
-                                string str5 = string.Empty;
-                                string str6 = string.Empty;
+                                string detailAddress = string.Empty;
+                                string phones = string.Empty;
                                 string columnName = column.ColumnName;
                                 // Only column names listed here are filled; a configured field
                                 // with any other name stays empty in every row.
@@ -379,16 +379,16 @@ namespace jalrero.AliC2MOrderPrint.Dao
                                         break;
 
                                     case "收货人详细地址":
-                                        str5 = order.Receiverdistrict + order.Receiverstreetaddress;
+                                        detailAddress = order.Receiverdistrict + order.Receiverstreetaddress;
                                         if (isWhitelisted)
                                         {
-                                            row["收货人详细地址"] = str5;
+                                            row["收货人详细地址"] = detailAddress;
                                         }
                                         else
                                         {
                                             // Keeps the first 9 characters of district plus street
                                             // and masks the rest.
-                                            row["收货人详细地址"] = ReplaceWithSpecialChar(str5, 9, 0, '*');
+                                            row["收货人详细地址"] = ReplaceWithSpecialChar(detailAddress, 9, 0, '*');
                                         }
                                         break;
 
@@ -412,29 +412,29 @@ namespace jalrero.AliC2MOrderPrint.Dao
                                     // The trims remove the leading or trailing comma that appears
                                     // when one of them is empty.
                                     case "收货人手机电话":
-                                        str6 = string.Empty;
+                                        phones = string.Empty;
                                         if (order.Receiverphone == order.Receivermobile)
                                         {
-                                            str6 = order.Receiverphone ?? string.Empty;
+                                            phones = order.Receiverphone ?? string.Empty;
                                         }
                                         else
                                         {
-                                            str6 = order.Receiverphone + "," + order.Receivermobile;
+                                            phones = order.Receiverphone + "," + order.Receivermobile;
                                         }
                                         if (isWhitelisted)
                                         {
-                                            row["收货人手机电话"] = str6.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
+                                            row["收货人手机电话"] = phones.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
                                         }
                                         else
                                         {
-                                            if (!string.IsNullOrEmpty(str6))
+                                            if (!string.IsNullOrEmpty(phones))
                                             {
                                                 // Keeps the first 4 and last 4 characters of the
                                                 // joined string. Example: "13812345678" becomes
                                                 // "1381***5678".
-                                                str6 = ReplaceWithSpecialChar(str6, 4, 4, '*');
+                                                phones = ReplaceWithSpecialChar(phones, 4, 4, '*');
                                             }
-                                            row["收货人手机电话"] = str6.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
+                                            row["收货人手机电话"] = phones.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
                                         }
                                         break;
 

@@ -39,36 +39,36 @@ namespace Jalrero.OrderCommon.DzmdInfo.View.BranchServiceSettings
         {
             // The insure and COD amounts are read even when unchecked but only shown when their
             // box was saved as checked.
-            string roomText = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSInsureValue", "");
-            string str2 = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSInsureCheckedValue", "");
-            string s = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSCodValue", "");
-            string str4 = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSCodCheckedValue", "");
-            string str5 = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSVIPCheckedValue", "");
-            string str6 = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSDeliveryCheckedValue", "");
+            string insureValue = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSInsureValue", "");
+            string insureChecked = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSInsureCheckedValue", "");
+            string codValue = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSCodValue", "");
+            string codChecked = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSCodCheckedValue", "");
+            string vipChecked = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSVIPCheckedValue", "");
+            string deliveryChecked = ConfigData.GetUserConfig("AppConfig", "TBService", this._cpCode + "TBServiceSDeliveryCheckedValue", "");
             // The first four flags match only the exact lowercase string "true", while the last
             // four go through DataConvert.ToBoolean, so a stored "True" loads differently
             // depending on which group the key belongs to.
-            if (str2 == "true")
+            if (insureChecked == "true")
             {
                 this.chkzto_insure.Checked = true;
-                if (!string.IsNullOrEmpty(roomText))
+                if (!string.IsNullOrEmpty(insureValue))
                 {
-                    this.txtzto_insure.Text = roomText;
+                    this.txtzto_insure.Text = insureValue;
                 }
             }
-            if (str4 == "true")
+            if (codChecked == "true")
             {
                 this.chkzto_cod.Checked = true;
-                if (!string.IsNullOrEmpty(s))
+                if (!string.IsNullOrEmpty(codValue))
                 {
-                    this.txtzto_cod.Text = s;
+                    this.txtzto_cod.Text = codValue;
                 }
             }
-            if (str5 == "true")
+            if (vipChecked == "true")
             {
                 this.chkzto_vip.Checked = true;
             }
-            if (str6 == "true")
+            if (deliveryChecked == "true")
             {
                 this.chkzto_delivery.Checked = true;
             }
