@@ -73,9 +73,9 @@ namespace jalrero.MTOrderPrint.Service
                 return "当前物流公司跟拼多多后台物流信息对应不上！";
             }
             Address = mtShipCompany.Name;
-            bool flag = true;
+            bool retry = true;
             int t = 1;
-            while (flag)
+            while (retry)
             {
                 try
                 {

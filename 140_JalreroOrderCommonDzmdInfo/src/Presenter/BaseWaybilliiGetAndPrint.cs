@@ -301,7 +301,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             {
                                 return;
                             }
-                            bool flag = true;
+                            bool fetchWaybills = true;
                             foreach (OnWaybilliiGetExecuting item in WaybilliiGetExecuting)
                             {
                                 try
@@ -311,7 +311,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                     // fetching still goes ahead.
                                     if (!item(_waybilliiGetAndPrint, dicorder))
                                     {
-                                        flag = false;
+                                        fetchWaybills = false;
                                         break;
                                     }
                                 }
@@ -323,7 +323,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                             }
                             i++;
                             //打印中断或者无单号执行不发起取号
-                            if (flag)
+                            if (fetchWaybills)
                             {
                                 var dicWayBillOrders = _waybilliiGetAndPrint.GetWaybillNumber(dicorder);
                                 //显示进度条

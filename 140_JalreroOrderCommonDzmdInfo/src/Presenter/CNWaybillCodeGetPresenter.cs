@@ -147,7 +147,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
         /// <returns></returns>
         public Dictionary<int, CNWaybillDelivery> CNShareWaybillPrintCheck(int shipCompanyId, int printCount, ref string errorMessage)
         {
-            bool flag = false;
+            bool accountOpened = false;
             string surplusCount = string.Empty;
             var dZMDShareInfo = new CNWaybillDelivery();
             // The share id is stored per courier under the key "<courierId>ShareIdValue". An empty
@@ -196,10 +196,10 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                 if (result.WaybillApplySubscriptionCols != null && result.WaybillApplySubscriptionCols.Count > 0 
                     && result.WaybillApplySubscriptionCols[0].BranchAccountCols != null && result.WaybillApplySubscriptionCols[0].BranchAccountCols.Count > 0)
                 {
-                    flag = true;
+                    accountOpened = true;
                 }
             }
-            if(!flag)
+            if(!accountOpened)
             {
                 errorMessage = "未开通此电子面单，请找网点开通！";
                 return null;

@@ -524,7 +524,7 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                         }
                         if (storeBranchViewMsgList != null && storeBranchViewMsgList.Count > 0)
                         {
-                            bool flag = true;
+                            bool waybillDataOk = true;
                             // With the JD tool setting, encrypted print data is fetched in place
                             // of the routing code. With any other setting, the routing code lookup
                             // fills in the sorting fields.
@@ -597,11 +597,11 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                 string encryptedData = string.Empty;
                                 // The order's own shop supplies the merchant code when the
                                 // provider is JD. The account shop is used for the call itself.
-                                flag = GetPullData(providerCode, order.Shopid, shopId, storeBranchViewMsgList[0], ref encryptedData);
+                                waybillDataOk = GetPullData(providerCode, order.Shopid, shopId, storeBranchViewMsgList[0], ref encryptedData);
                                 string orderCodeStr = string.Empty;
                                 foreach(var o in printList)
                                 {
-                                    if(!flag)
+                                    if(!waybillDataOk)
                                     {
                                         orderCodeStr += o.Ordercode + ",";
                                         o.ErrorMsg = o.Ordercode + "获取密文失败";
@@ -615,15 +615,15 @@ namespace Jalrero.OrderCommon.DzmdInfo.Presenter
                                         o.EncryptedData = encryptedData;
                                     }
                                 }
-                                if(!flag)
+                                if(!waybillDataOk)
                                 {
                                     Log.WriteLog("以下订单：" + orderCodeStr.Trim(',') + "获取密文失败，运单号为：" + storeBranchViewMsgList[0]);
                                 }
                             }
 
                             // Persistence happens only when routing or encrypted data succeeded.
-                            // When the routing lookup only failed, the flag stays true.
-                            if (flag)
+                            // When the routing lookup only failed, waybillDataOk stays true.
+                            if (waybillDataOk)
                             {
                                 _service.UpdateOrderLogisticNo(_sysId, printList);//更新物流单号
                                 // This records one waybill used against the system id, whatever

@@ -247,17 +247,17 @@ namespace jalrero.MTOrderPrint.View
         /// <returns></returns>
         public bool CheckIn()
         {
-            bool flag = true;
+            bool allShopsHaveAddress = true;
             // Requires InitalView to have been called with a non-null list.
             for (int i = 0; i < shopIdList.Count; i++)
             {
                 if (!dict.ContainsKey(shopIdList[i]) || dict[shopIdList[i]] == null)
                 {
-                    flag = false;
+                    allShopsHaveAddress = false;
                 }
             }
 
-            return flag;
+            return allShopsHaveAddress;
         }
 
 
