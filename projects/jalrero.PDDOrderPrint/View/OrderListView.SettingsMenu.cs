@@ -1,6 +1,6 @@
 // OrderListView (written, see OrderListView.cs): its 系统设置 menu and 排序 button with the texts and places of the Mengtui tool's
 // first-commit list view (part 232, a copy of this tool's), calling the same jobs of this tool's OrderListPresenter; 地区筛选 in the
-// district box as the Kuaishou tool's list (part 127); the detail pane's 快递跟踪 tab as the JD tool's (part 105, OrderListView.2.cs).
+// district box as the Kuaishou tool's list (part 127); the detail pane's 快递跟踪 tab as the JD tool's (part 105, OrderListView.SearchAndSelection.cs).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // OrderFields: the value of an order for a list or export field code (bill_column / bill_exportField codes), as the Kuaishou tool's list
-// fills its cells (part 127, OrderListView.5.cs); no part of this tool holds it. The list and the export read it.
+// fills its cells (part 127, OrderListView.OrderGrid.cs); no part of this tool holds it. The list and the export read it.
 using System;
 using jalrero.PQDOrderPrint.DbEntity;
 

@@ -1,6 +1,6 @@
 // OrderListView (the rest): the order list's designer half (InitializeComponent, its controls) and the list, print and menu members that OrderListView.cs
 // and OrderListView.EventHandlers.cs (part 131) call and no part of this tool holds; taken from the same view of the order query tool (part 071: OrderListView.cs,
-// .Designer.cs, .3-.6), for the paging and the combo handlers of the Kuaishou tool (part 127), for the batch send/rate members of the FCC tool (part 048);
+// .Designer.cs, .ToolbarActions.cs, .OrderDetails.cs, .OrderGrid.cs, .WaybillActions.cs), for the paging and the combo handlers of the Kuaishou tool (part 127), for the batch send/rate members of the FCC tool (part 048);
 // the members this tool's halves hold left out, calls fitted to this tool's presenter (the selected order ids, GetBillOrder(code)).
 using DevExpress.Utils;
 using DevExpress.XtraBars.Ribbon;
