@@ -41,7 +41,7 @@ namespace jalrero.OrderSaleCount.Common
             // Totoal is used as the divisor for every slice, so a zero total gives NaN or infinite
             // angles and percentages. Slices add up to 360 degrees only when Totoal equals the sum
             // of CircleData.
-            float num = this.Totoal;
+            float total = this.Totoal;
             // Slices start at 30 degrees and run clockwise, one after another in dictionary order.
             float startAngle = 30f;
             float sweepAngle = 0f;
@@ -53,52 +53,52 @@ namespace jalrero.OrderSaleCount.Common
             foreach (KeyValuePair<string, long> pair in this.CircleData)
             {
                 // A value of 25 against a total of 100 sweeps 90 degrees.
-                sweepAngle = (float.Parse(pair.Value.ToString()) / num) * 360f;
+                sweepAngle = (float.Parse(pair.Value.ToString()) / total) * 360f;
                 this.gph.DrawPie(new Pen(Color.Gray, 1f), rect, startAngle, sweepAngle);
                 this.gph.FillPie(new SolidBrush(this._circleColor[pair.Key]), rect, startAngle, sweepAngle);
                 startAngle += sweepAngle;
             }
             Point origin = new Point(location.X + (this.CircleWidth * 2) + ((int) (50f * this.FontProportionWidth)), (int) (50f * this.FontProportionHeight));
             float height;
-            float num7;
+            float textY;
             // With more than five entries the legend starts near the top; with fewer it is pushed
             // down so it sits beside the pie.
             if (this.CircleData.Count > 5)
             {
                 height = origin.Y + (8f * this.FontProportionHeight);
-                num7 = origin.Y + (8f * this.FontProportionHeight);
+                textY = origin.Y + (8f * this.FontProportionHeight);
             }
             else
             {
                 height = origin.Y + (35f * this.FontProportionHeight);
-                num7 = origin.Y + (35f * this.FontProportionHeight);
+                textY = origin.Y + (35f * this.FontProportionHeight);
             }
             float x = origin.X;
-            string str2 = "";
-            int num2 = 0;
+            string widestKey = "";
+            int legendIndex = 0;
             foreach (KeyValuePair<string, long> pair2 in this.CircleData)
             {
-                // height is the top of the colour swatch, set 3 pixels below the text line at num7
+                // height is the top of the colour swatch, set 3 pixels below the text line at textY
                 // so the swatch lines up with the text.
-                height = num7 + this.gph.MeasureString(pair2.Key, font).Height + (3f * this.FontProportionHeight) + 3f;
-                num7 = (num7 + this.gph.MeasureString(pair2.Key, font).Height) + (3f * this.FontProportionHeight);
+                height = textY + this.gph.MeasureString(pair2.Key, font).Height + (3f * this.FontProportionHeight) + 3f;
+                textY = (textY + this.gph.MeasureString(pair2.Key, font).Height) + (3f * this.FontProportionHeight);
                 this.gph.FillRectangle(new SolidBrush(this._circleColor[pair2.Key]), x, height, 10f * this.FontProportionWidth, 5f * this.FontProportionHeight);
-                this.gph.DrawString(pair2.Key + "---" + ((pair2.Value * 100.0) / ((double) this.Totoal)).ToString("0.00") + "%", font, new SolidBrush(Color.Black), x + (15f * this.FontProportionWidth), num7);
-                if (pair2.Key.Length > str2.Length)
+                this.gph.DrawString(pair2.Key + "---" + ((pair2.Value * 100.0) / ((double) this.Totoal)).ToString("0.00") + "%", font, new SolidBrush(Color.Black), x + (15f * this.FontProportionWidth), textY);
+                if (pair2.Key.Length > widestKey.Length)
                 {
-                    str2 = pair2.Key;
+                    widestKey = pair2.Key;
                 }
                 // The legend breaks into a new column after the 12th, 24th and 36th entries. The
                 // new column is offset by the widest key in the previous one plus a sample
                 // percentage.
-                if ((num2 == 11) || (num2 == 23) || (num2 == 35))
+                if ((legendIndex == 11) || (legendIndex == 23) || (legendIndex == 35))
                 {
-                    x = x + this.gph.MeasureString(str2 + "---0.000%", new Font("宋体", 6f * this.FontProportionWidth)).Width + (20f * this.FontProportionWidth);
-                    str2 = "";
+                    x = x + this.gph.MeasureString(widestKey + "---0.000%", new Font("宋体", 6f * this.FontProportionWidth)).Width + (20f * this.FontProportionWidth);
+                    widestKey = "";
                     height = origin.Y + (8f * this.FontProportionHeight);
-                    num7 = origin.Y + (8f * this.FontProportionHeight);
+                    textY = origin.Y + (8f * this.FontProportionHeight);
                 }
-                num2++;
+                legendIndex++;
                 CurvePieMessage item = new CurvePieMessage();
                 item.currColor = this._circleColor[pair2.Key];
                 item.Message = pair2.Key + "---" + ((pair2.Value * 100.0) / ((double) this.Totoal)).ToString("0.00") + "%";
@@ -116,7 +116,7 @@ namespace jalrero.OrderSaleCount.Common
         /// </summary>
         private Dictionary<string, Color> GetCircleColor()
         {
-            Dictionary<string, Color> dictionary = new Dictionary<string, Color>();
+            Dictionary<string, Color> colors = new Dictionary<string, Color>();
             if ((this.CircleData != null) && (this.CircleData.Count > 0))
             {
                 foreach (KeyValuePair<string, long> pair in this.CircleData)
@@ -129,18 +129,18 @@ namespace jalrero.OrderSaleCount.Common
                     while (flag)
                     {
                         Color color = Color.FromArgb(random.Next(250), random.Next(250), random.Next(250));
-                        if (!dictionary.ContainsKey(pair.Key) && !dictionary.ContainsValue(color))
+                        if (!colors.ContainsKey(pair.Key) && !colors.ContainsValue(color))
                         {
-                            dictionary.Add(pair.Key, color);
+                            colors.Add(pair.Key, color);
                             break;
                         }
                         System.Threading.Thread.Sleep(15);
                     }
                 }
-                return dictionary;
+                return colors;
             }
-            dictionary.Add("无数据", Color.Black);
-            return dictionary;
+            colors.Add("无数据", Color.Black);
+            return colors;
         }
 
         private void InitMap()
@@ -161,15 +161,15 @@ namespace jalrero.OrderSaleCount.Common
             // blue and the parenthesised tail on a second line in pink, each centred.
             if (this.Title.Contains("(") && this.Title.Contains(")"))
             {
-                int y = (int) ((((float) this.Width) - this.gph.MeasureString(this.Title.Substring(0, this.Title.IndexOf("(")), font).Width) / 2f);
-                this.gph.DrawString(this.Title.Substring(0, this.Title.IndexOf("(")), font, brush, new PointF((float) y, 20f * this.FontProportionHeight));
-                y = (int) ((((float) this.Width) - this.gph.MeasureString(this.Title.Substring(this.Title.IndexOf("("), this.Title.Length - this.Title.IndexOf("(")), font2).Width) / 2f);
-                this.gph.DrawString(this.Title.Substring(this.Title.IndexOf("("), this.Title.Length - this.Title.IndexOf("(")), font2, brush2, new PointF((float) y, (23f * this.FontProportionHeight) + this.gph.MeasureString(this.Title, font).Height));
+                int titleX = (int) ((((float) this.Width) - this.gph.MeasureString(this.Title.Substring(0, this.Title.IndexOf("(")), font).Width) / 2f);
+                this.gph.DrawString(this.Title.Substring(0, this.Title.IndexOf("(")), font, brush, new PointF((float) titleX, 20f * this.FontProportionHeight));
+                titleX = (int) ((((float) this.Width) - this.gph.MeasureString(this.Title.Substring(this.Title.IndexOf("("), this.Title.Length - this.Title.IndexOf("(")), font2).Width) / 2f);
+                this.gph.DrawString(this.Title.Substring(this.Title.IndexOf("("), this.Title.Length - this.Title.IndexOf("(")), font2, brush2, new PointF((float) titleX, (23f * this.FontProportionHeight) + this.gph.MeasureString(this.Title, font).Height));
             }
             else
             {
-                int num4 = (int) ((((float) this.Width) - this.gph.MeasureString(this.Title, font).Width) / 2f);
-                this.gph.DrawString(this.Title, font, brush, new PointF((float) num4, 15f * this.FontProportionHeight));
+                int titleX = (int) ((((float) this.Width) - this.gph.MeasureString(this.Title, font).Width) / 2f);
+                this.gph.DrawString(this.Title, font, brush, new PointF((float) titleX, 15f * this.FontProportionHeight));
             }
             this._circleColor = this.GetCircleColor();
         }
