@@ -537,19 +537,19 @@ namespace jalrero.JdOrderPrint.View
 				}
 				else
 				{
-					string text = orderAndProductDetailEntity.billOrder.Receivername;
-					if (!string.IsNullOrEmpty(text))
+					string receiverName = orderAndProductDetailEntity.billOrder.Receivername;
+					if (!string.IsNullOrEmpty(receiverName))
 					{
-						if (text.Length > 2)
+						if (receiverName.Length > 2)
 						{
-							text = TextHelper.ReplaceWithSpecialChar(text, 1, 1, '*');
+							receiverName = TextHelper.ReplaceWithSpecialChar(receiverName, 1, 1, '*');
 						}
 						else
 						{
-							text = TextHelper.ReplaceWithSpecialChar(text, 1, 0, '*');
+							receiverName = TextHelper.ReplaceWithSpecialChar(receiverName, 1, 0, '*');
 						}
 					}
-					this.txtReceiver.Text = text;
+					this.txtReceiver.Text = receiverName;
 				}
 				if (this._isShowReceiver)
 				{
@@ -557,12 +557,12 @@ namespace jalrero.JdOrderPrint.View
 				}
 				else
 				{
-					string text2 = orderAndProductDetailEntity.billOrder.Receivermobile;
-					if (!string.IsNullOrEmpty(text2))
+					string mobile = orderAndProductDetailEntity.billOrder.Receivermobile;
+					if (!string.IsNullOrEmpty(mobile))
 					{
-						text2 = TextHelper.ReplaceWithSpecialChar(text2, 3, 1, '*');
+						mobile = TextHelper.ReplaceWithSpecialChar(mobile, 3, 1, '*');
 					}
-					this.txtCellPhone.Text = text2;
+					this.txtCellPhone.Text = mobile;
 				}
 				if (this._isShowReceiver)
 				{
@@ -570,32 +570,32 @@ namespace jalrero.JdOrderPrint.View
 				}
 				else
 				{
-					string text3 = orderAndProductDetailEntity.billOrder.Receiverphone;
-					if (!string.IsNullOrEmpty(text3))
+					string phone = orderAndProductDetailEntity.billOrder.Receiverphone;
+					if (!string.IsNullOrEmpty(phone))
 					{
-						text3 = TextHelper.ReplaceWithSpecialChar(text3, 3, 1, '*');
+						phone = TextHelper.ReplaceWithSpecialChar(phone, 3, 1, '*');
 					}
-					this.txtPhone.Text = text3;
+					this.txtPhone.Text = phone;
 				}
 				// The street address is always masked, whatever _isShowReceiver says. Every digit,
 				// Latin letter and each of the three listed characters is replaced with '*'. For
 				// example, "12号" becomes "***".
-				string text4 = orderAndProductDetailEntity.billOrder.Receiverstreetaddress;
-				if (!string.IsNullOrEmpty(text4))
+				string streetAddress = orderAndProductDetailEntity.billOrder.Receiverstreetaddress;
+				if (!string.IsNullOrEmpty(streetAddress))
 				{
-					string text5 = text4;
+					string originalAddress = streetAddress;
 					// The loop walks a copy of the string because Replace returns a new string for
-					// text4. Each match replaces every occurrence, not just the current position.
-					for (int i = 0; i < text5.Length; i++)
+					// streetAddress. Each match replaces every occurrence, not just the current position.
+					for (int i = 0; i < originalAddress.Length; i++)
 					{
-						char c = text5[i];
+						char c = originalAddress[i];
 						if (char.IsNumber(c) || char.IsLower(c) || char.IsUpper(c) || c.ToString() == "村" || c.ToString() == "镇" || c.ToString() == "号")
 						{
-							text4 = text4.Replace(c, '*');
+							streetAddress = streetAddress.Replace(c, '*');
 						}
 					}
 				}
-				this.txtStreetAddress.Text = text4;
+				this.txtStreetAddress.Text = streetAddress;
 				this.txtCity.Text = orderAndProductDetailEntity.billOrder.Receiverdistrict;
 				this.txtCity.Tag = orderAndProductDetailEntity.billOrder.Receiverdistrictid;
 				this.txtZipCode.Text = orderAndProductDetailEntity.billOrder.Receiverzip;
