@@ -49,10 +49,10 @@ namespace jalrero.DDDDOrderPrint.Dao
                     Renrafen.CommonUtil.Log.WriteLog("数据为空");
                     return null;
                 }
-                // flag is true only when at least one shop of system 0x1a has a UserId listed in
+                // isWhitelisted is true only when at least one shop of system 0x1a has a UserId listed in
                 // the PDDExportWhiteName setting. When it is true, buyer details are exported in
                 // plain text; otherwise they are masked and an encrypted column is added.
-                bool flag = false;
+                bool isWhitelisted = false;
                 IList<Sys_shop> list = ToolServer.ShopData.GetShopsBySys(new int[] {
                     0x1a
                 });
@@ -63,21 +63,21 @@ namespace jalrero.DDDDOrderPrint.Dao
                     // whitelisted.
                     if (string.IsNullOrEmpty(sysConfig))
                     {
-                        flag = false;
+                        isWhitelisted = false;
                         break;
                     }
                     // The match is an exact string comparison on comma-separated entries, so "12,
                     // 34" with a space never matches 34.
                     string[] strArray = sysConfig.Split(new char[] { ',' });
-                    foreach (string str2 in strArray)
+                    foreach (string whitelistEntry in strArray)
                     {
-                        if (shop.UserId.ToString() == str2)
+                        if (shop.UserId.ToString() == whitelistEntry)
                         {
-                            flag = true;
+                            isWhitelisted = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (isWhitelisted)
                     {
                         break;
                     }
@@ -114,8 +114,8 @@ namespace jalrero.DDDDOrderPrint.Dao
                 field5.Fieldcode = "isLogisticsPrinted";
                 exportFieldList.Add(field5);
                 // The encrypted column is added only for shops that are not whitelisted, so the
-                // table shape depends on flag.
-                if (!flag)
+                // table shape depends on isWhitelisted.
+                if (!isWhitelisted)
                 {
                     Bill_exportField field6 = new Bill_exportField();
                     field6.Fieldname = "加密数据";
@@ -182,8 +182,8 @@ namespace jalrero.DDDDOrderPrint.Dao
                                 }
                                 string receiverstreetaddress = order.Receiverdistrict + order.Receiverstreetaddress;
                                 string encryptStr = (receivername + "," + phone) + "," + receiverstreetaddress;
-                                string str5 = string.Empty;
-                                string str6 = string.Empty;
+                                string address = string.Empty;
+                                string phones = string.Empty;
                                 string columnName = column.ColumnName;
                                 // Only column names listed here are filled; a configured field
                                 // with any other name stays empty in every row.
@@ -358,7 +358,7 @@ namespace jalrero.DDDDOrderPrint.Dao
                                         // When not whitelisted, every character after the first is
                                         // masked, whatever the length. Example: a three-letter
                                         // name becomes its first letter followed by "**".
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
                                             row["收货人姓名"] = order.Receivername;
                                             break;
@@ -379,16 +379,16 @@ namespace jalrero.DDDDOrderPrint.Dao
                                         break;
 
                                     case "收货人详细地址":
-                                        str5 = order.Receiverdistrict + order.Receiverstreetaddress;
-                                        if (flag)
+                                        address = order.Receiverdistrict + order.Receiverstreetaddress;
+                                        if (isWhitelisted)
                                         {
-                                            row["收货人详细地址"] = str5;
+                                            row["收货人详细地址"] = address;
                                         }
                                         else
                                         {
                                             // Keeps the first 9 characters of district plus street
                                             // and masks the rest.
-                                            row["收货人详细地址"] = ReplaceWithSpecialChar(str5, 9, 0, '*');
+                                            row["收货人详细地址"] = ReplaceWithSpecialChar(address, 9, 0, '*');
                                         }
                                         break;
 
@@ -412,34 +412,34 @@ namespace jalrero.DDDDOrderPrint.Dao
                                     // The trims remove the leading or trailing comma that appears
                                     // when one of them is empty.
                                     case "收货人手机电话":
-                                        str6 = string.Empty;
+                                        phones = string.Empty;
                                         if (order.Receiverphone == order.Receivermobile)
                                         {
-                                            str6 = order.Receiverphone ?? string.Empty;
+                                            phones = order.Receiverphone ?? string.Empty;
                                         }
                                         else
                                         {
-                                            str6 = order.Receiverphone + "," + order.Receivermobile;
+                                            phones = order.Receiverphone + "," + order.Receivermobile;
                                         }
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
-                                            row["收货人手机电话"] = str6.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
+                                            row["收货人手机电话"] = phones.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
                                         }
                                         else
                                         {
-                                            if (!string.IsNullOrEmpty(str6))
+                                            if (!string.IsNullOrEmpty(phones))
                                             {
                                                 // Keeps the first 4 and last 4 characters of the
                                                 // joined string. Example: "13812345678" becomes
                                                 // "1381***5678".
-                                                str6 = ReplaceWithSpecialChar(str6, 4, 4, '*');
+                                                phones = ReplaceWithSpecialChar(phones, 4, 4, '*');
                                             }
-                                            row["收货人手机电话"] = str6.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
+                                            row["收货人手机电话"] = phones.TrimStart(new char[] { ',' }).TrimEnd(new char[] { ',' });
                                         }
                                         break;
 
                                     case "买家联系电话":
-                                        if (flag)
+                                        if (isWhitelisted)
                                         {
                                             row["买家联系电话"] = order.Buyerphone;
                                             break;
@@ -453,7 +453,7 @@ namespace jalrero.DDDDOrderPrint.Dao
                                         break;
 
                                     case "收货人所在地区":
-                                        if (!flag)
+                                        if (!isWhitelisted)
                                         {
                                             row["收货人所在地区"] = ReplaceWithSpecialChar(order.Receiverdistrict, 9, 0, '*');
                                         }
@@ -471,7 +471,7 @@ namespace jalrero.DDDDOrderPrint.Dao
                                                 Sys_sysDistrict district3 = ToolServer.BaseData.GetDistrictById(order.Receiverdistrictid);
                                                 if (district3 != null)
                                                 {
-                                                    if (flag)
+                                                    if (isWhitelisted)
                                                     {
                                                         row["收件人区"] = district3.District;
                                                     }
