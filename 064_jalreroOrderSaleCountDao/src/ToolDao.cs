@@ -250,7 +250,7 @@ namespace jalrero.OrderSaleCount.Dao
             // The new template gets id max+1 and its labels ids lableMax+1 to lableMax+38; e.g.
             // with a template maximum of 58 and a label maximum of 400, the template is 59 and the
             // labels 401 to 438.
-            templateMaxId = (int)(object)Session.ExecuteScalar("select max(id) from sys_shipTemplate");
+            templateMaxId = (int)Session.ExecuteScalar("select max(id) from sys_shipTemplate");
             templateLableMaxId = Session.ExecuteScalarToInt("select max(id) from sys_shipTemplateLable");
             //插入sys_shipTemplateLable
             string sys_shipTemplateLable_1 = "insert into sys_shipTemplateLable values('" + (templateLableMaxId + 1) + "','" + (templateMaxId + 1) + "','发货日期','False','134','0,0,0','9','False','宋体','False','False','60.0604,110.067','21.9604,3.96875','False','False','2014-7-2 14:33:20','0','')";

@@ -1515,7 +1515,7 @@ namespace jalrero.DDDDOrderPrint.Service
                                 th1 = new Thread(new ParameterizedThreadStart(StartAfterSaleOrderCheck));
                                 th1.IsBackground = true;
                                 IDictionary<int, IList<string>> dic = new Dictionary<int, IList<string>>();
-                                dic.Add((int)key, firstList);
+                                dic.Add(key, firstList);
                                 th1.Start(dic);
                             }
                             if (secondList.Count > 0)
@@ -1523,7 +1523,7 @@ namespace jalrero.DDDDOrderPrint.Service
                                 th2 = new Thread(new ParameterizedThreadStart(StartAfterSaleOrderCheck));
                                 th2.IsBackground = true;
                                 IDictionary<int, IList<string>> dic = new Dictionary<int, IList<string>>();
-                                dic.Add((int)key, secondList);
+                                dic.Add(key, secondList);
                                 th2.Start(dic);
                             }
                             if (thirdList.Count > 0)
@@ -1531,8 +1531,8 @@ namespace jalrero.DDDDOrderPrint.Service
                                 th3 = new Thread(new ParameterizedThreadStart(StartAfterSaleOrderCheck));
                                 th3.IsBackground = true;
                                 IDictionary<int, IList<string>> dic = new Dictionary<int, IList<string>>();
-                                dic.Add((int)key, thirdList);
-                                th3.Start((object)dic);
+                                dic.Add(key, thirdList);
+                                th3.Start(dic);
                             }
                             while (true)
                             {

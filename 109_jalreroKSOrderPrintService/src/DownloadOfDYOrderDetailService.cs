@@ -256,7 +256,7 @@ namespace jalrero.KSOrderPrint.Service
             if (waits.Count / 64 > 0)
             {
                 // Full 64-handle groups are stored under keys 0 to threadListCount - 1.
-                int threadListCount = (int)waits.Count / 64;
+                int threadListCount = waits.Count / 64;
                 int otherThreadCount = 0;
                 for (int i = 0; i < threadListCount; i++)
                 {

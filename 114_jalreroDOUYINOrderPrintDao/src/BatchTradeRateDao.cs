@@ -18,7 +18,7 @@ namespace jalrero.DOUYINOrderPrint.Dao
         public Bill_order GetOrderById(int orderId)
         {
             // Looks up by primary key.
-            return Session.GetEntityByKey<Bill_order>((object)orderId);
+            return Session.GetEntityByKey<Bill_order>(orderId);
         }
 
         /// <summary>
