@@ -89,8 +89,7 @@ namespace jalrero.OrderCRM.Presenter
             View.GetTemplateListAndBindView(templatetype, 0);
             // This call blocks until the dialog closes, and its result is handed back to the
             // caller unchanged.
-            DialogResult result = View.ShowDialog();
-            return result;
+            return View.ShowDialog();
         }
 
         /// <summary>

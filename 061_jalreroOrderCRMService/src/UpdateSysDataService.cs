@@ -327,8 +327,7 @@ namespace jalrero.OrderCRM.Service
         /// <returns></returns>
         public IList<Sys_shop> GetAllShop()
         {
-            IList<Sys_shop> shops = ToolServer.ShopData.GetShops();
-            return shops;
+            return ToolServer.ShopData.GetShops();
         }
     }
 }

@@ -21,8 +21,7 @@ namespace jalrero.OrderSaleCount.Common
         {
             // Only wraps the text; quotes inside it are not doubled, so use CSVQuote for text that
             // may contain them.
-            string value = "\"" + col + "\"";
-            return value;
+            return "\"" + col + "\"";
         }
 
         /// <summary>

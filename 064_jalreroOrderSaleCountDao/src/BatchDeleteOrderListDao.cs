@@ -67,8 +67,7 @@ namespace jalrero.OrderSaleCount.Dao
             strWhere += "TradeTime<{0}";
             // Counts by loading the ids of all matching orders. Null from the query counts as 0.
             IList<Bill_order> orders = Session.GetEntityListByWhere<Bill_order>(strWhere, new object[] { time }, new string[] { "id" });
-            int iResult = orders == null ? 0 : orders.Count;
-            return iResult;
+            return orders == null ? 0 : orders.Count;
         }
     }
 }

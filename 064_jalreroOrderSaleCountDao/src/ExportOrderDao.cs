@@ -18,8 +18,7 @@ namespace jalrero.OrderSaleCount.Dao
         {
             // "1=1" is needed because the string is a where clause, so an ordering alone needs a
             // true condition in front.
-            IList<Bill_exportField> billFieldList = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0]);
-            return billFieldList;
+            return Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex", new object[0]);
         }
 
         /// <summary>

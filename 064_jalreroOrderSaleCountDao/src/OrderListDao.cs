@@ -264,8 +264,7 @@ namespace jalrero.OrderSaleCount.Dao
             IList<Bill_gridColumn> billGridColumnList = Session.GetEntityListByWhere<Bill_gridColumn>(filter);
             // All column definitions are loaded whatever the sort style.
             this.billColumnList = Session.GetEntityListByWhere<Bill_column>("1=1");
-            var orderGridColumnAndData = new OrderGridColumnAndDataEntity { billGridColumnList = billGridColumnList, billColumnList = this.billColumnList };
-            return orderGridColumnAndData;
+            return new OrderGridColumnAndDataEntity { billGridColumnList = billGridColumnList, billColumnList = this.billColumnList };
         }
 
         /// <summary>
@@ -418,8 +417,7 @@ namespace jalrero.OrderSaleCount.Dao
             // undeleted orders.
             sql += " (isDelete = 0 or isDelete = 1)";
 
-            IList<Bill_order> orderDataList = Session.GetEntityListByWhere<Bill_order>(sql, args.ToArray());
-            return orderDataList;
+            return Session.GetEntityListByWhere<Bill_order>(sql, args.ToArray());
         }
 
         /// <summary>
@@ -438,8 +436,7 @@ namespace jalrero.OrderSaleCount.Dao
             }
 
             filter = filter.TrimEnd(',') + ")";
-            IList<Bill_order> orderDataList = Session.GetEntityListByWhere<Bill_order>(filter, args);
-            return orderDataList;
+            return Session.GetEntityListByWhere<Bill_order>(filter, args);
         }
 
         /// <summary>

@@ -57,8 +57,7 @@ namespace jalrero.OrderSaleCount.Dao
 
         IList<Sys_shop> GetshopbySysid(int sysid)
         {
-            var list = ToolServer.ShopData.GetShopsBySys(sysid);
-            return list;
+            return ToolServer.ShopData.GetShopsBySys(sysid);
         }
 
         public IList<Bill_orderProduct> GetBillOrderProductList(string orderCode,string condition)

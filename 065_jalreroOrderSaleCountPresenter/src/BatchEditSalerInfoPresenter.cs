@@ -148,8 +148,7 @@ namespace jalrero.OrderSaleCount.Presenter
         /// </summary>
         public string Check()
         {
-            string result = this.Presenter.Check();
-            return result;
+            return this.Presenter.Check();
         }
 
         /// <summary>

@@ -78,8 +78,7 @@ namespace jalrero.OrderSaleCount.Presenter
         }
         public IList<Bill_appraiseTemplate> GetAllTemplate()
         {
-            IList<Bill_appraiseTemplate> listAppraiseTemplate = _batchTradeRateService.GetAppraiseTemplate();
-            return listAppraiseTemplate;
+            return _batchTradeRateService.GetAppraiseTemplate();
         }
         public void SaveTemplate(Bill_appraiseTemplate template)
         {

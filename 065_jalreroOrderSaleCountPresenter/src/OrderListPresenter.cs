@@ -1188,8 +1188,7 @@ namespace jalrero.OrderSaleCount.Presenter
 
         public bool SetLogistiscOrDeliveryPrintState(IList<int> orderIdList, bool isPrinted, bool isLogistisc)
         {
-            bool result = _orderListService.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
-            return result;
+            return _orderListService.SetLogistiscOrDeliveryPrintState(orderIdList, isPrinted, isLogistisc);
         }
 
         /// <summary>

@@ -57,8 +57,7 @@ namespace jalrero.OrderSaleCount.Service
             {
                 return null;
             }
-            IList<Bill_order> listOrder = _dao.GetBillOrder(listOrderId);
-            return listOrder;
+            return _dao.GetBillOrder(listOrderId);
         }
         public void UpdateBillOrder(IList<Bill_order> billOrders)
         {

@@ -56,8 +56,7 @@ namespace jalrero.OrderSaleCount.Service
         /// </summary>
         public IList<Sys_shop> GetAllShop()
         {
-            IList<Sys_shop> shoplist = ToolServer.ShopData.GetShops();
-            return shoplist;
+            return ToolServer.ShopData.GetShops();
         }
 
         /// <summary>

@@ -214,8 +214,7 @@ namespace jalrero.OrderSaleCount.Service
         /// <returns></returns>
         public IList<Sys_shop> GetAllShop()
         {
-            IList<Sys_shop> listShop= ToolServer.ShopData.GetShops();
-            return listShop;
+            return ToolServer.ShopData.GetShops();
         }
     }
 }

@@ -426,8 +426,7 @@ namespace jalrero.OrderSaleQuery.Dao
             whereString += " (isDelete = 0 or isDelete = 1)";
 
             // The array order must match the placeholder numbers handed out by AddParameter.
-            var productList = Session.GetEntityListByWhere<Bill_order>(whereString, parameters.ToArray());
-            return productList;
+            return Session.GetEntityListByWhere<Bill_order>(whereString, parameters.ToArray());
         }
         #endregion
 
@@ -450,8 +449,7 @@ namespace jalrero.OrderSaleQuery.Dao
             // Strips the comma after the last placeholder before the list is closed.
             whereString = whereString.TrimEnd(',') + ")";
 
-            var orderList = Session.GetEntityListByWhere<Bill_order>(whereString, parameters.ToArray());
-            return orderList;
+            return Session.GetEntityListByWhere<Bill_order>(whereString, parameters.ToArray());
         }
         #endregion
 
@@ -965,8 +963,7 @@ namespace jalrero.OrderSaleQuery.Dao
             // Strips the comma after the last placeholder before the list is closed.
             whereString = whereString.TrimEnd(',') + ")";
 
-            var orderList = session.GetEntityListByWhere<Bill_order>(whereString, parameters.ToArray());
-            return orderList;
+            return session.GetEntityListByWhere<Bill_order>(whereString, parameters.ToArray());
         }
         #endregion
         #region >>GetOrderBy>>获取订单
@@ -979,8 +976,7 @@ namespace jalrero.OrderSaleQuery.Dao
         public Bill_order GetOrderBy(int sysId, int orderId)
         {
             Session session = SessionHelper.GetSessionBySysId(sysId);
-            var order = session.GetEntityByKey<Bill_order>(orderId);
-            return order;
+            return session.GetEntityByKey<Bill_order>(orderId);
         }
         #endregion
 

@@ -10,8 +10,7 @@ namespace jalrero.OrderSaleQuery.Dao
         {
             // "1=1" takes the first row of the table, so the print settings are treated as a
             // single record.
-            Bill_printSet printSetEntity = Session.GetFristEntityByWhere<Bill_printSet>("1=1");
-            return printSetEntity;
+            return Session.GetFristEntityByWhere<Bill_printSet>("1=1");
         }
 
         public void SavePrintSet(Bill_printSet entity)

@@ -80,8 +80,7 @@ namespace jalrero.OrderSaleQuery.Presenter
 
     public IList<Bill_appraiseTemplate> GetAllTemplate()
     {
-      IList<Bill_appraiseTemplate> listTradeTemplate = _batchTradeRateService.GetAppraiseTemplate();
-      return listTradeTemplate;
+      return _batchTradeRateService.GetAppraiseTemplate();
     }
 
     public void SaveTemplate(Bill_appraiseTemplate template)

@@ -710,8 +710,7 @@ namespace jalrero.OrderSaleQuery.Presenter {
             if (_rsp == null) {
                 return null;
             }
-            List<WaybillApplySubscriptionInfo> subScriptInfo = _rsp.Subscribtions;
-            return subScriptInfo;
+            return _rsp.Subscribtions;
         }
 
 

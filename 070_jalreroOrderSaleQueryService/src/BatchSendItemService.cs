@@ -67,8 +67,7 @@ namespace jalrero.OrderSaleQuery.Service
                 return null;
             }
 
-            IList<Bill_order> listOrder = _dao.GetBillOrder(listOrderId);
-            return listOrder;
+            return _dao.GetBillOrder(listOrderId);
         }
 
         public void UpdateBillOrder(IList<Bill_order> billOrders)

@@ -60,8 +60,7 @@ namespace jalrero.OrderSaleQuery.Service
         private string Send(Sys_shop shop, Bill_order order)
         {
            
-            string errors = string.Empty;
-            return errors;
+            return string.Empty;
         }
     }
 }

@@ -40,8 +40,7 @@ namespace jalrero.OrderSaleQuery.Service
         }
         public IList<Sys_shop> GetAllShop()
         {
-            IList<Sys_shop> sellerShopList = ToolServer.ShopData.GetShops();
-            return sellerShopList;
+            return ToolServer.ShopData.GetShops();
         }
         public IList<Bean> GetAllExpressCompany()
         {

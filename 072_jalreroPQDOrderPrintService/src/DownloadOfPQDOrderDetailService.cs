@@ -284,8 +284,7 @@ namespace jalrero.PQDOrderPrint.Service
 
         private DownloadMessage SaveOrderDetailByCreate(OrderConditionEntity orderConditionEntity)
         {
-            DownloadMessage message = new DownloadMessage();
-            return message;
+            return new DownloadMessage();
         }
 
         private DownloadMessage SaveOrderDetaileByCreate1(OrderConditionEntity orderConditionEntity, IList<Order> orderCodeList)
@@ -678,8 +677,7 @@ namespace jalrero.PQDOrderPrint.Service
 
         private DownloadMessage SaveOrderDetailByUpdate(OrderConditionEntity orderConditionEntity)
         {
-            DownloadMessage message = new DownloadMessage();
-            return message;
+            return new DownloadMessage();
         }
 
         /// <summary>
@@ -719,8 +717,7 @@ namespace jalrero.PQDOrderPrint.Service
                 {
                     return this.GetOrderTotalResultsByCreate(orderConditionEntity);
                 }
-                DownloadMessage messageUpdate = this.GetOrderTotalResultsByUpdate(orderConditionEntity);
-                return messageUpdate;
+                return this.GetOrderTotalResultsByUpdate(orderConditionEntity);
             }
         }
 

@@ -10,8 +10,7 @@ namespace jalrero.RepeatItem.Dao
         /// </summary>
         public IList<Sp_repeatRecord> GetRepeatRecordListByTaskId(int taskId)
         {
-            IList<Sp_repeatRecord> recordList = Session.GetEntityListByWhere<Sp_repeatRecord>("taskId = {0}", taskId);
-            return recordList;
+            return Session.GetEntityListByWhere<Sp_repeatRecord>("taskId = {0}", taskId);
         }
 
         /// <summary>
@@ -19,8 +18,7 @@ namespace jalrero.RepeatItem.Dao
         /// </summary>
         public IList<Sp_repeatItem> GetRepeatRecordListByRecordId(int recordId)
         {
-            IList<Sp_repeatItem> itemList = Session.GetEntityListByWhere<Sp_repeatItem>("repeatRecordId = {0}", recordId);
-            return itemList;
+            return Session.GetEntityListByWhere<Sp_repeatItem>("repeatRecordId = {0}", recordId);
         }
 
     }

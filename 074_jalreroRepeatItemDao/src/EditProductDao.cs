@@ -11,8 +11,7 @@ namespace jalrero.RepeatItem.Dao
     {
         public Sp_repeatItem GetRepeatItemById(int itemId)
         {
-            Sp_repeatItem item = Session.GetEntityByKey<Sp_repeatItem>(itemId);
-            return item;
+            return Session.GetEntityByKey<Sp_repeatItem>(itemId);
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace jalrero.RepeatItem.Dao
             {
                 return null;
             }
-            Sp_task spTask= Session.GetEntityByKey<Sp_task>(taskId);
-            return spTask;
+            return Session.GetEntityByKey<Sp_task>(taskId);
         }
 
         public IList<Shop_item> GetItemListByShopId(int shopId)
@@ -36,8 +35,7 @@ namespace jalrero.RepeatItem.Dao
             }
             // Ordering by name then code places equal names and codes next to each other, which
             // lets callers find duplicates by comparing neighbours.
-            IList<Shop_item> itemList = Session.GetEntityListByWhere<Shop_item>("shopId ={0} order by name,code", shopId);
-            return itemList;
+            return Session.GetEntityListByWhere<Shop_item>("shopId ={0} order by name,code", shopId);
         }
 
         /// <summary>

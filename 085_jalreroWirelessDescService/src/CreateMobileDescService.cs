@@ -552,8 +552,7 @@ namespace jalrero.WirelessDesc.Service
             bool isCreateAllPic = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig<string>("AppConfig", "WirelessDesc", "CreateType", ""));
             bool isFilterChar = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig<string>("AppConfig", "WirelessDesc", "IsFilterChar", "false"));
             string filterChar = ToolServer.ConfigData.GetUserConfig<string>("AppConfig", "WirelessDesc", "FilterChar", "军队,警察,治愈,淘宝");
-            string mobileDesc = DownloadContentPic.GetMobileDesc(item.Id, spItemContent.Content, phonePicPath, dicImgInfo, isCreateAllPic, isFilterChar, filterChar);
-            return mobileDesc;
+            return DownloadContentPic.GetMobileDesc(item.Id, spItemContent.Content, phonePicPath, dicImgInfo, isCreateAllPic, isFilterChar, filterChar);
         }
 
         /// <summary>

@@ -12,8 +12,7 @@ namespace jalrero.WMOrderPrint.Dao
     {
         public IList<Bill_column> GetAllColumn()
         {
-            IList<Bill_column> columnList = Session.GetAllEntity<Bill_column>();
-            return columnList;
+            return Session.GetAllEntity<Bill_column>();
         }
 
         public Bill_column GetColumnByColumnCode(string code)
@@ -22,8 +21,7 @@ namespace jalrero.WMOrderPrint.Dao
             // inside the SQL string literal.
             string strWhere = " columncode='" + (code ?? string.Empty).Replace("'", "''") + "'";
             // Only the first match is returned, and only the name and code columns are loaded.
-            Bill_column entity = Session.GetFristEntityByWhere<Bill_column>(strWhere, null, "columnName", "columnCode");
-            return entity;
+            return Session.GetFristEntityByWhere<Bill_column>(strWhere, null, "columnName", "columnCode");
         }
 
 

@@ -18,8 +18,7 @@ namespace jalrero.YHDOrderPrint.Dao
         /// <returns></returns>
         public IList<Bill_column> GetAllColumn()
         {
-            IList<Bill_column> entities = Session.GetAllEntity<Bill_column>();
-            return entities;
+            return Session.GetAllEntity<Bill_column>();
         }
 
 
@@ -32,8 +31,7 @@ namespace jalrero.YHDOrderPrint.Dao
             var lwhere = " columncode={0}";
             // Only columnName and columnCode are loaded; other fields of the result stay at their
             // defaults.
-            Bill_column billcolumn = Session.GetFristEntityByWhere<Bill_column>(lwhere, new object[] { code }, new string[] {"columnName", "columnCode"});
-            return billcolumn;
+            return Session.GetFristEntityByWhere<Bill_column>(lwhere, new object[] { code }, new string[] {"columnName", "columnCode"});
         }
     }
 }

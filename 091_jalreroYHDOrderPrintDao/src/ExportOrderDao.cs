@@ -17,8 +17,7 @@ namespace jalrero.YHDOrderPrint.Dao
 
         public IList<Bill_exportField> GetAllExportField()
         {
-            IList<Bill_exportField> list=Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex",new object[] { });
-            return list;
+            return Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex",new object[] { });
         }
 
         

@@ -846,8 +846,7 @@ namespace jalrero.YHDOrderPrint.Dao
                 where = where + AddParameter(args, orderCodes[i] ?? string.Empty) + ",";
             }
             where = where.TrimEnd(',') + ")";
-            IList<Bill_order> orders = Session.GetEntityListByWhere<Bill_order>(where, args.ToArray());
-            return orders;
+            return Session.GetEntityListByWhere<Bill_order>(where, args.ToArray());
         }
 
         /// <summary>
@@ -866,8 +865,7 @@ namespace jalrero.YHDOrderPrint.Dao
         /// <returns></returns>
         public Bill_order GetOrder(int id)
         {
-            var bill_order = Session.GetFristEntityByWhere<Bill_order>("id={0}", id);
-            return bill_order;
+            return Session.GetFristEntityByWhere<Bill_order>("id={0}", id);
         }
 
         /// <summary>
@@ -1405,8 +1403,7 @@ namespace jalrero.YHDOrderPrint.Dao
             }
             string sql = where.TrimEnd('\'');
             where = sql.TrimEnd(',') + ")";
-            IList<Bill_order> orders = Session.GetEntityListByWhere<Bill_order>(where, new object[0], true);
-            return orders;
+            return Session.GetEntityListByWhere<Bill_order>(where, new object[0], true);
         }
 
         /// <summary>

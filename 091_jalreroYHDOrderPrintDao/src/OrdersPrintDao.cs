@@ -126,8 +126,7 @@ namespace jalrero.YHDOrderPrint.Dao
         public IList<Bill_itemShortName> GetAllShortName()
         {
             // "0={0}" with 0 is always true, so every short name row is returned.
-            IList<Bill_itemShortName> listBillItemShortName = Session.GetEntityListByWhere<Bill_itemShortName>("0={0}", 0);
-            return listBillItemShortName;
+            return Session.GetEntityListByWhere<Bill_itemShortName>("0={0}", 0);
         }
         #endregion
 
@@ -178,8 +177,7 @@ namespace jalrero.YHDOrderPrint.Dao
         public Bill_LogisticsNoCount GetLogisticsNoCount(string orderCode)
         {
             // Returns null when the order has no count row yet.
-            var count = Session.GetFristEntityByWhere<Bill_LogisticsNoCount>("ordercode={0}",orderCode);
-            return count;
+            return Session.GetFristEntityByWhere<Bill_LogisticsNoCount>("ordercode={0}",orderCode);
 
         }
 

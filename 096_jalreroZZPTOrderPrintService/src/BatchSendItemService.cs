@@ -117,8 +117,7 @@ namespace jalrero.ZZPTOrderPrint.Service
             {
                 return null;
             }
-            IList<Bill_order> orderList = _dao.GetBillOrder(listOrderId);
-            return orderList;
+            return _dao.GetBillOrder(listOrderId);
         }
 
         public void UpdateBillOrder(IList<Bill_order> billOrders)

@@ -103,8 +103,7 @@ namespace jalrero.DYDDOrderPrint.Dao
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             // Encoding.Default is the machine's ANSI code page, so the same Chinese text can hash
             // differently on machines with a different code page.
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString))).Replace("-", "");
-            return t2;
+            return BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString))).Replace("-", "");
         }
 
 
@@ -439,8 +438,7 @@ namespace jalrero.DYDDOrderPrint.Dao
         {
             Jalrero.OrderCommon.DzmdInfo.Dao.ShipSortingDao dao = new Jalrero.OrderCommon.DzmdInfo.Dao.ShipSortingDao();
             dao.SysId = SysHelper.CurrSysId;
-            DataTable dt = dao.GetDistrictIdAndCompanyId(SysHelper.CurrSysId);
-            return dt;
+            return dao.GetDistrictIdAndCompanyId(SysHelper.CurrSysId);
 
         }
 

@@ -77,8 +77,7 @@ namespace jalrero.DDDDOrderPrint.Service
             {
                 return null;
             }
-            IList<Bill_order> listOrder = _dao.GetBillOrder(listOrderId);
-            return listOrder;
+            return _dao.GetBillOrder(listOrderId);
         }
 
         private IBatchSendItemDao _dao;

@@ -81,8 +81,7 @@ namespace jalrero.DDDDOrderPrint.Service
         /// <returns>列表</returns>
         public IList<Sys_shop> GetAllShop()
         {
-            IList<Sys_shop> shopList = ToolServer.ShopData.GetShops();
-            return shopList;
+            return ToolServer.ShopData.GetShops();
         }
 
         /// <summary>
@@ -180,8 +179,7 @@ namespace jalrero.DDDDOrderPrint.Service
         /// <returns>带有列名的列表</returns>
         public OrderGridColumnAndDataEntity GetOrderListColumnAndData(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, int pageNum, int unite, int shipCompnayId)
         {
-            OrderGridColumnAndDataEntity entity = _dao.GetOrderListColumnAndData(shopId, orderState, printState, keyWord, orderTimeValue, sortingStyle, unitState, pageNum, unite, shipCompnayId);
-            return entity;
+            return _dao.GetOrderListColumnAndData(shopId, orderState, printState, keyWord, orderTimeValue, sortingStyle, unitState, pageNum, unite, shipCompnayId);
         }
 
         /// <summary>
@@ -1716,8 +1714,7 @@ namespace jalrero.DDDDOrderPrint.Service
         /// <returns></returns>
         public IList<BeanWithImg> GetShopNew()
         {
-            IList<BeanWithImg> shopList = ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 9 });
-            return shopList;
+            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 9 });
         }
 
         #region 京东物流订单号

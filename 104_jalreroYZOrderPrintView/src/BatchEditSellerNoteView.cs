@@ -204,8 +204,7 @@ namespace jalrero.YZOrderPrint.View
         /// <returns></returns>
         private int GetRemarkId()
         {
-            int remarkId = 0;
-            return remarkId;
+            return 0;
         }
 
         /// <summary>

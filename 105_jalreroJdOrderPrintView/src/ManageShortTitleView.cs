@@ -586,8 +586,7 @@ namespace jalrero.JdOrderPrint.View
         public string getType()
         {
             // Empty when never set, which SetControlValue and SearchOrder treat as order mode.
-            string type = ToolServer.ConfigData.GetUserConfig("AppConfig", "SetShortNameType", "SetShortNameTypeValue", "");
-            return type;
+            return ToolServer.ConfigData.GetUserConfig("AppConfig", "SetShortNameType", "SetShortNameTypeValue", "");
         }
 
         public string GetDownLoadType()
@@ -616,8 +615,7 @@ namespace jalrero.JdOrderPrint.View
         {
             // Callers compare with "true" only, so an unset value reads as empty and counts as
             // off.
-            string type = ToolServer.ConfigData.GetUserConfig("AppConfig", "SetDownLoadBySkuId", "SetDownLoadBySkuIdValue", "");
-            return type;
+            return ToolServer.ConfigData.GetUserConfig("AppConfig", "SetDownLoadBySkuId", "SetDownLoadBySkuIdValue", "");
         }
 
         public void GetSearchValue(bool firstFlag)

@@ -799,8 +799,7 @@ namespace jalrero.RRDOrderPrint.Dao
             }
             where += " (isDelete = 0 or isDelete = 1)";
 
-            IList<Bill_order> orderList = this.Session.GetEntityListByWhere<Bill_order>(where);
-            return orderList;
+            return this.Session.GetEntityListByWhere<Bill_order>(where);
         }
         /// <summary>
         /// 获取订单总页数

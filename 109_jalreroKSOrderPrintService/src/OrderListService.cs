@@ -58,8 +58,7 @@ namespace jalrero.KSOrderPrint.Service
         /// <returns></returns>
         public IList<Sys_shop> GetAllShop()
         {
-            var beanShops = ToolServer.ShopData.GetShops();
-            return beanShops;
+            return ToolServer.ShopData.GetShops();
         }
 
         /// <summary>

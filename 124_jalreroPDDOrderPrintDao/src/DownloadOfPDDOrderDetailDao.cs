@@ -1972,8 +1972,7 @@ namespace jalrero.PDDOrderPrint.Dao
             ShipSortingDao shipSortingDao = new ShipSortingDao();
             // 26 is the platform system id, the same one used by the district matching.
             shipSortingDao.SysId = 26;
-            DataTable dt = shipSortingDao.GetDistrictIdAndCompanyId(26);
-            return dt;
+            return shipSortingDao.GetDistrictIdAndCompanyId(26);
         }
 
         /// <summary>

@@ -451,13 +451,11 @@ namespace jalrero.PDDOrderPrint.Dao
         /// <returns></returns>
         public IList<Bill_order> GetOrder()
         {
-            var billOrderList = base.Session.GetAllEntity<Bill_order>();
-            return billOrderList;
+            return base.Session.GetAllEntity<Bill_order>();
         }
         public Bill_order GetOrderById(int id)
         {
-            Bill_order billOrder = base.Session.GetEntityByKey<Bill_order>(id);
-            return billOrder;
+            return base.Session.GetEntityByKey<Bill_order>(id);
         }
         /// <summary>
         /// 插入简称数据

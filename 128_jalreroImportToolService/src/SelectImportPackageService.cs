@@ -36,8 +36,7 @@ namespace jalrero.ImportTool.Service
         public IList<BeanWithImg> GetShop()
         {
             //没有模版过滤的导入导出店铺加载
-            var infos = ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 1, 2, 7 });
-            return infos;
+            return ToolServer.ShopData.GetShopBeanImgsBySys(new int[] { 1, 2, 7 });
         }
 
         /// <summary> 检查文件
@@ -283,8 +282,7 @@ namespace jalrero.ImportTool.Service
         /// </summary>
         public int CreateImportTask(string csvfilePath, string picfilePath, int shopId, int sysId)
         {
-            int taskId = _dao.CreateImportTask(csvfilePath, picfilePath, shopId, sysId);
-            return taskId;
+            return _dao.CreateImportTask(csvfilePath, picfilePath, shopId, sysId);
         }
         public Sp_task GetTaskById(int taskId)
         {

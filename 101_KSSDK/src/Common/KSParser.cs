@@ -74,8 +74,7 @@ namespace KSSDK.Common
                 obj = parser.Deserialize(stream);
             }
 
-            var result = (T)obj;
-            return result;
+            return (T)obj;
         }
 
 		public T ParseToJson<T>(string responseResult) where T : KSResponse

@@ -31,14 +31,12 @@ namespace KSSDK.Request
         /// </summary>
         public IDictionary<string, string> GetParameters()
         {
-            var parameters = new KSDictionary();
-            return parameters;
+            return new KSDictionary();
         }
 
         public IDictionary<string, object> GetParametersForObj()
         {
-            var parameters = new Dictionary<string, object>();
-            return parameters;
+            return new Dictionary<string, object>();
         }
     }
 }

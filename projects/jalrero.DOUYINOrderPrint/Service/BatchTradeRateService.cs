@@ -216,8 +216,7 @@ namespace jalrero.DOUYINOrderPrint.Service
         public string TradeRate(Sys_shop shop, Bill_order order, AppraiseLevelEnum level, string content)
         {
             // No platform call: an empty message is a success, and Trade then marks the order rated in the tool.
-            string errors = string.Empty;
-            return errors;
+            return string.Empty;
         }
 
         /// <summary>

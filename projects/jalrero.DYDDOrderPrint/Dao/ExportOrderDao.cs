@@ -36,8 +36,7 @@ namespace jalrero.DYDDOrderPrint.Dao
         /// <returns></returns>
         public IList<Bill_exportField> GetAllExportField()
         {
-            IList<Bill_exportField> retlist = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex");
-            return retlist;
+            return Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex");
         }
 
         /// <summary>

@@ -82,8 +82,7 @@ namespace jalrero.PDDOrderPrint.Service
         /// </summary>
         public string GetSortType()
         {
-            var sortType = ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDorderprint", "SortType", "");
-            return sortType;
+            return ToolServer.ConfigData.GetUserConfig("AppConfig", "PDDorderprint", "SortType", "");
         }
         #endregion
 

@@ -27,8 +27,7 @@ namespace jalrero.WeldeNo.Dao
         {
             // Every field row is returned whether exportable or not, ordered by sortIndex. Hidden
             // fields carry sortIndex 0, so they come before the chosen ones.
-            IList<Bill_exportField> list = Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex");
-            return list;
+            return Session.GetEntityListByWhere<Bill_exportField>("1=1 order by sortIndex");
         }
         /// <summary>
         /// 保存导出的字段

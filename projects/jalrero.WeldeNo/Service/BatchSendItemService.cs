@@ -70,8 +70,7 @@ namespace jalrero.WeldeNo.Service
                 return null;
             }
 
-            IList<Bill_order> listOrder = _dao.GetBillOrder(listOrderId);
-            return listOrder;
+            return _dao.GetBillOrder(listOrderId);
         }
 
         public void UpdateBillOrder(IList<Bill_order> billOrders)
