@@ -331,12 +331,12 @@ namespace jalrero.WMOrderPrint.View
         {
             this.cmbOrderStatue.DataSource = null;
 
-            IList<Bean> list2 = new List<Bean>();
-            list2.Add(new Bean("全部状态", "-1"));
-            list2.Add(new Bean("交易中", "1"));
-            list2.Add(new Bean("交易成功", "2"));
-            list2.Add(new Bean("交易关闭", "3"));
-            this.cmbOrderStatue.DataSource = list2;
+            IList<Bean> orderStates = new List<Bean>();
+            orderStates.Add(new Bean("全部状态", "-1"));
+            orderStates.Add(new Bean("交易中", "1"));
+            orderStates.Add(new Bean("交易成功", "2"));
+            orderStates.Add(new Bean("交易关闭", "3"));
+            this.cmbOrderStatue.DataSource = orderStates;
             this.cmbOrderStatue.DisplayMember = "Name";
             this.cmbOrderStatue.ValueMember = "Value";
             // The default order status is "1", not "all".
@@ -347,11 +347,11 @@ namespace jalrero.WMOrderPrint.View
         {
             this.cmbOrderPay.DataSource = null;
 
-            IList<Bean> list2 = new List<Bean>();
-            list2.Add(new Bean("全部状态", "-1"));
-            list2.Add(new Bean("待支付", "0"));
-            list2.Add(new Bean("已支付", "1"));
-            this.cmbOrderPay.DataSource = list2;
+            IList<Bean> payStates = new List<Bean>();
+            payStates.Add(new Bean("全部状态", "-1"));
+            payStates.Add(new Bean("待支付", "0"));
+            payStates.Add(new Bean("已支付", "1"));
+            this.cmbOrderPay.DataSource = payStates;
             this.cmbOrderPay.DisplayMember = "Name";
             this.cmbOrderPay.ValueMember = "Value";
             // The default payment status is "all".
@@ -362,12 +362,12 @@ namespace jalrero.WMOrderPrint.View
         private void InitCmbOrderDelivery()
         {
             this.cmbOrderDelivery.DataSource = null;
-            IList<Bean> list2 = new List<Bean>();
-            list2.Add(new Bean("全部状态", "-1"));
-            list2.Add(new Bean("待发货", "0"));
-            list2.Add(new Bean("已发货", "1"));
-            list2.Add(new Bean("已收货", "2"));
-            this.cmbOrderDelivery.DataSource = list2;
+            IList<Bean> deliveryStates = new List<Bean>();
+            deliveryStates.Add(new Bean("全部状态", "-1"));
+            deliveryStates.Add(new Bean("待发货", "0"));
+            deliveryStates.Add(new Bean("已发货", "1"));
+            deliveryStates.Add(new Bean("已收货", "2"));
+            this.cmbOrderDelivery.DataSource = deliveryStates;
             this.cmbOrderDelivery.DisplayMember = "Name";
             this.cmbOrderDelivery.ValueMember = "Value";
             // The default delivery status is "0".
