@@ -377,17 +377,17 @@ namespace jalrero.DDDDOrderPrint.Service
                         if (DataConvert.ToInt(response.State) == LogisticsState.NoChange)
                         {
                             data.ExpressState = (int)LogisticsState.NoChange;
-                            IList<string> list1 = new List<string>();
+                            IList<string> messages = new List<string>();
                             int lanjianNumResult = 0;
                             for (int i = 0; i < response.Data.Count; i++)
                             {
-                                list1.Add(response.Data[i].Time + " " + response.Data[i].Context);
+                                messages.Add(response.Data[i].Time + " " + response.Data[i].Context);
                                 if (response.Data[i].Context.Contains("揽件"))
                                 {
                                     lanjianNumResult++;
                                 }
                             }
-                            data.MessageList = list1;
+                            data.MessageList = messages;
                             DateTime now = DateTime.Now;
                             DateTime start = DataConvert.ToDateTime(response.Data[0].Time);
                             DateTime last = DataConvert.ToDateTime(response.Data[response.Data.Count - 1].Time);
@@ -414,23 +414,23 @@ namespace jalrero.DDDDOrderPrint.Service
                             // Sending parcels get unusual-state 3, a raw value rather than a named
                             // state.
                             data.ExpressUnusualState = 3;
-                            IList<string> list1 = new List<string>();
+                            IList<string> messages = new List<string>();
                             for (int i = 0; i < response.Data.Count; i++)
                             {
-                                list1.Add(response.Data[i].Time + " " + response.Data[i].Context);
+                                messages.Add(response.Data[i].Time + " " + response.Data[i].Context);
                             }
-                            data.MessageList = list1;
+                            data.MessageList = messages;
                         }
                         else if (DataConvert.ToInt(response.State) == LogisticsState.Receipt || DataConvert.ToInt(response.State) == LogisticsState.MistakenSigning)
                         {
                             data.ExpressState = (int)LogisticsState.Receipt;
                             data.ExpressUnusualState = (int)LogisticsUnusualState.Signed;
-                            IList<string> list1 = new List<string>();
+                            IList<string> messages = new List<string>();
                             for (int i = 0; i < response.Data.Count; i++)
                             {
-                                list1.Add(response.Data[i].Time + " " + response.Data[i].Context);
+                                messages.Add(response.Data[i].Time + " " + response.Data[i].Context);
                             }
-                            data.MessageList = list1;
+                            data.MessageList = messages;
                         }
                         else if (DataConvert.ToInt(response.State) == LogisticsState.Transport)
                         {
@@ -444,11 +444,11 @@ namespace jalrero.DDDDOrderPrint.Service
                             else
                                 data.ExpressUnusualState = (int)LogisticsUnusualState.Normal;
                             data.ExpressState = DataConvert.ToInt(response.State);
-                            IList<string> list1 = new List<string>();
+                            IList<string> messages = new List<string>();
                             int lanjianNumResult = 0;
                             for (int i = 0; i < response.Data.Count; i++)
                             {
-                                list1.Add(response.Data[i].Time + " " + response.Data[i].Context);
+                                messages.Add(response.Data[i].Time + " " + response.Data[i].Context);
                                 if (response.Data[i].Context.Contains("揽件"))
                                 {
                                     lanjianNumResult++;
@@ -458,7 +458,7 @@ namespace jalrero.DDDDOrderPrint.Service
                             {
                                 data.ExpressUnusualState = (int)LogisticsUnusualState.Unusual;
                             }
-                            data.MessageList = list1;
+                            data.MessageList = messages;
                         }
                         else if (DataConvert.ToInt(response.State) == LogisticsState.SendingBack)
                         {
@@ -473,11 +473,11 @@ namespace jalrero.DDDDOrderPrint.Service
                                 data.ExpressUnusualState = (int)LogisticsUnusualState.Normal;
 
                             data.ExpressState = DataConvert.ToInt(response.State);
-                            IList<string> list1 = new List<string>();
+                            IList<string> messages = new List<string>();
                             int lanjianNumResult = 0;
                             for (int i = 0; i < response.Data.Count; i++)
                             {
-                                list1.Add(response.Data[i].Time + " " + response.Data[i].Context);
+                                messages.Add(response.Data[i].Time + " " + response.Data[i].Context);
                                 if (response.Data[i].Context.Contains("揽件"))
                                 {
                                     lanjianNumResult++;
@@ -487,18 +487,18 @@ namespace jalrero.DDDDOrderPrint.Service
                             {
                                 data.ExpressUnusualState = (int)LogisticsUnusualState.Unusual;
                             }
-                            data.MessageList = list1;
+                            data.MessageList = messages;
                         }
                         else
                         {
                             data.ExpressState = DataConvert.ToInt(response.State);
                             data.ExpressUnusualState = (int)LogisticsUnusualState.Normal;
-                            IList<string> list1 = new List<string>();
+                            IList<string> messages = new List<string>();
                             for (int i = 0; i < response.Data.Count; i++)
                             {
-                                list1.Add(response.Data[i].Time + " " + response.Data[i].Context);
+                                messages.Add(response.Data[i].Time + " " + response.Data[i].Context);
                             }
-                            data.MessageList = list1;
+                            data.MessageList = messages;
                         }
                     }
                     else
