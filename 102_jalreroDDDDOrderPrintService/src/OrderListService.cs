@@ -509,7 +509,7 @@ namespace jalrero.DDDDOrderPrint.Service
                             Dictionary<int, string> dicStr = new Dictionary<int, string>();
                             StringBuilder sb = new StringBuilder();
                             int strCount = 0;
-                            int num = 1;
+                            int batchNo = 1;
                             foreach (Bill_order order in shopDic[shopId])
                             {
                                 strCount++;
@@ -519,20 +519,20 @@ namespace jalrero.DDDDOrderPrint.Service
                                 }
                                 if (strCount % 30 == 0)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                     sb = new StringBuilder();
                                 }
                                 if (strCount == shopDic[shopId].Count)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                 }
                             }
                             if (dicStr != null && dicStr.Count > 0)
@@ -594,7 +594,7 @@ namespace jalrero.DDDDOrderPrint.Service
                             Dictionary<int, string> dicStr = new Dictionary<int, string>();
                             StringBuilder sb = new StringBuilder();
                             int strCount = 0;
-                            int num = 1;
+                            int batchNo = 1;
                             foreach (Bill_order order in shopDic[shopId])
                             {
                                 strCount++;
@@ -604,20 +604,20 @@ namespace jalrero.DDDDOrderPrint.Service
                                 }
                                 if (strCount % 30 == 0)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                     sb = new StringBuilder();
                                 }
                                 if (strCount == shopDic[shopId].Count)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                 }
                             }
                             if (dicStr != null && dicStr.Count > 0)
@@ -685,7 +685,7 @@ namespace jalrero.DDDDOrderPrint.Service
                             Dictionary<int, string> dicStr = new Dictionary<int, string>();
                             StringBuilder sb = new StringBuilder();
                             int strCount = 0;
-                            int num = 1;
+                            int batchNo = 1;
                             foreach (Bill_order order in shopDic[shopId])
                             {
                                 strCount++;
@@ -695,20 +695,20 @@ namespace jalrero.DDDDOrderPrint.Service
                                 }
                                 if (strCount % 30 == 0)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                     sb = new StringBuilder();
                                 }
                                 if (strCount == shopDic[shopId].Count)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                 }
                             }
                             if (dicStr != null && dicStr.Count > 0)
@@ -831,7 +831,7 @@ namespace jalrero.DDDDOrderPrint.Service
                             Dictionary<int, string> dicStr = new Dictionary<int, string>();
                             StringBuilder sb = new StringBuilder();
                             int strCount = 0;
-                            int num = 1;
+                            int batchNo = 1;
                             foreach (Bill_order order in shopDic[shopId])
                             {
                                 strCount++;
@@ -841,20 +841,20 @@ namespace jalrero.DDDDOrderPrint.Service
                                 }
                                 if (strCount % 30 == 0)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                     sb = new StringBuilder();
                                 }
                                 if (strCount == shopDic[shopId].Count)
                                 {
-                                    if (dicStr.ContainsKey(num))
+                                    if (dicStr.ContainsKey(batchNo))
                                     {
-                                        num++;
+                                        batchNo++;
                                     }
-                                    dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                    dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                 }
                             }
                             if (dicStr != null && dicStr.Count > 0)
@@ -1072,7 +1072,7 @@ namespace jalrero.DDDDOrderPrint.Service
                         Dictionary<int, string> dicStr = new Dictionary<int, string>();
                         StringBuilder sb = new StringBuilder();
                         int strCount = 0;
-                        int num = 1;
+                        int batchNo = 1;
                         if (dic != null && dic.Count > 0)
                         {
                             foreach (int key in dic.Keys)
@@ -1089,20 +1089,20 @@ namespace jalrero.DDDDOrderPrint.Service
                                         }
                                         if (strCount % 30 == 0)
                                         {
-                                            if (dicStr.ContainsKey(num))
+                                            if (dicStr.ContainsKey(batchNo))
                                             {
-                                                num++;
+                                                batchNo++;
                                             }
-                                            dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                            dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                             sb = new StringBuilder();
                                         }
                                         if (strCount == orderCodeList.Count)
                                         {
-                                            if (dicStr.ContainsKey(num))
+                                            if (dicStr.ContainsKey(batchNo))
                                             {
-                                                num++;
+                                                batchNo++;
                                             }
-                                            dicStr.Add(num, sb.ToString().Trim(new char[] { ',' }));
+                                            dicStr.Add(batchNo, sb.ToString().Trim(new char[] { ',' }));
                                         }
                                     }
                                     if (dicStr != null && dicStr.Count > 0)
