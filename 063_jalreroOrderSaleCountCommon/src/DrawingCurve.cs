@@ -185,12 +185,12 @@ namespace jalrero.OrderSaleCount.Common
                 // computed value is returned, which is 0 at first.
                 if (DataNum1 != null && DataNum1.Length > 0)
                 {
-                    int num = 0;//单个最大值
+                    int maxValue = 0;//单个最大值
                     for (int i = 0; i < DataNum1.Length; i++)
                     {
-                        num = num > DataConvert.ToInt(DataNum1[i]) ? num : DataConvert.ToInt(DataNum1[i]);
+                        maxValue = maxValue > DataConvert.ToInt(DataNum1[i]) ? maxValue : DataConvert.ToInt(DataNum1[i]);
                     }
-                    _YSlice1 = getYSlice(num);
+                    _YSlice1 = getYSlice(maxValue);
                 }
                 return _YSlice1;
             }
@@ -201,12 +201,12 @@ namespace jalrero.OrderSaleCount.Common
             {
                 if (DataNum2 != null && DataNum2.Length > 0)
                 {
-                    int num = 0;//最大值
+                    int maxValue = 0;//最大值
                     for (int i = 0; i < DataNum2.Length; i++)
                     {
-                        num = num > DataConvert.ToInt(DataNum2[i]) ? num : DataConvert.ToInt(DataNum2[i]);
+                        maxValue = maxValue > DataConvert.ToInt(DataNum2[i]) ? maxValue : DataConvert.ToInt(DataNum2[i]);
                     }
-                    _YSlice2 = getYSlice(num);
+                    _YSlice2 = getYSlice(maxValue);
                 }
                 return _YSlice2;
             }
@@ -684,14 +684,14 @@ namespace jalrero.OrderSaleCount.Common
         /// <summary>
         /// 计算y轴的切片
         /// </summary>
-        /// <param name="num"></param>
+        /// <param name="maxValue"></param>
         /// <returns></returns>
-        private int getYSlice(int num)
+        private int getYSlice(int maxValue)
         {
-            // Picks a step so that six steps cover the maximum, using num / 6 with integer
+            // Picks a step so that six steps cover the maximum, using maxValue / 6 with integer
             // division. Steps go up by 5 to 50, then by 50, 500 and 5000. A max of 20 gives 3, so
             // the step is 5 and the axis reaches 30. A max of 700 gives 116, which falls in (100,
-            // 150], so the step is 150 and the axis reaches 900. A num of 0 still gives 5, so the
+            // 150], so the step is 150 and the axis reaches 900. A maxValue of 0 still gives 5, so the
             // scale never divides by zero when a series has data.
             int slice = 100;
             int i = 1;
@@ -700,7 +700,7 @@ namespace jalrero.OrderSaleCount.Common
                 //step1: 5~30
                 if (i == 1)
                 {
-                    if (num / 6 <= i * 5)
+                    if (maxValue / 6 <= i * 5)
                     {
                         slice = i * 5;
                         break;
@@ -709,7 +709,7 @@ namespace jalrero.OrderSaleCount.Common
                 //step2: 30~100
                 else if (i <= 10)
                 {
-                    if (num / 6 > (i - 1) * 5 && num / 6 <= i * 5)
+                    if (maxValue / 6 > (i - 1) * 5 && maxValue / 6 <= i * 5)
                     {
                         slice = i * 5;
                         break;
@@ -718,7 +718,7 @@ namespace jalrero.OrderSaleCount.Common
                 //step3: 100~1000
                 else if (i <= 20)
                 {
-                    if (num / 6 > (i - 10) * 50 && num / 6 <= (i - 9) * 50)
+                    if (maxValue / 6 > (i - 10) * 50 && maxValue / 6 <= (i - 9) * 50)
                     {
                         slice = (i - 9) * 50;
                         break;
@@ -727,7 +727,7 @@ namespace jalrero.OrderSaleCount.Common
                 //step4: 1000~10000
                 else if (i <= 30)
                 {
-                    if (num / 6 > (i - 20) * 500 && num / 6 <= (i - 19) * 500)
+                    if (maxValue / 6 > (i - 20) * 500 && maxValue / 6 <= (i - 19) * 500)
                     {
                         slice = (i - 19) * 500;
                         break;
@@ -736,7 +736,7 @@ namespace jalrero.OrderSaleCount.Common
                 //step5: 10000~
                 else if (i > 30)
                 {
-                    if (num / 6 > (i - 30) * 5000 && num / 6 <= (i - 29) * 5000)
+                    if (maxValue / 6 > (i - 30) * 5000 && maxValue / 6 <= (i - 29) * 5000)
                     {
                         slice = (i - 29) * 5000;
                         break;
