@@ -154,7 +154,7 @@ namespace jalrero.OrderSaleQuery.View
         /// </summary>
         private void tsCancelWaybillCode_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool allHaveLogisticsNo = true;
             bool cancelPrintFalg = false;
             bool selectedKDN = false;
             IList<Bill_order> unPrintedList = new List<Bill_order>();
@@ -168,15 +168,15 @@ namespace jalrero.OrderSaleQuery.View
             {
                 if (string.IsNullOrEmpty(item.Logisticsno))
                 {
-                    flag = false;
+                    allHaveLogisticsNo = false;
                     break;
                 }
                 else
                 {
-                    flag = true;
+                    allHaveLogisticsNo = true;
                 }
             }
-            if (!flag)
+            if (!allHaveLogisticsNo)
             {
                 XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单取消操作！");
                 return;
@@ -260,7 +260,7 @@ namespace jalrero.OrderSaleQuery.View
         /// <param name="e"></param>
         private void tsGetNewWaybillCode_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool allHaveLogisticsNo = true;
             bool cancelPrintFalg = false;
             bool selectedKDN = false;
             IList<Bill_order> unPrintedList = new List<Bill_order>();
@@ -283,15 +283,15 @@ namespace jalrero.OrderSaleQuery.View
             {
                 if (string.IsNullOrEmpty(item.Logisticsno))
                 {
-                    flag = false;
+                    allHaveLogisticsNo = false;
                     break;
                 }
                 else
                 {
-                    flag = true;
+                    allHaveLogisticsNo = true;
                 }
             }
-            if (!flag)
+            if (!allHaveLogisticsNo)
             {
                 XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单重新获取单号操作！");
                 return;
@@ -353,7 +353,7 @@ namespace jalrero.OrderSaleQuery.View
         /// <param name="e"></param>
         private void tsCancelMailNo_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool allHaveLogisticsNo = true;
             bool cancelPrintFalg = false;
             // This flag starts as true and means the batch is allowed. Any template naming one of
             // the two carriers in the check below clears it, and the batch is refused.
@@ -365,15 +365,15 @@ namespace jalrero.OrderSaleQuery.View
             {
                 if (string.IsNullOrEmpty(item.Logisticsno))
                 {
-                    flag = false;
+                    allHaveLogisticsNo = false;
                     break;
                 }
                 else
                 {
-                    flag = true;
+                    allHaveLogisticsNo = true;
                 }
             }
-            if (!flag)
+            if (!allHaveLogisticsNo)
             {
                 XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单取消操作！");
                 return;
@@ -524,7 +524,7 @@ namespace jalrero.OrderSaleQuery.View
         /// <returns></returns>
         private bool CheckMultSys()
         {
-            bool flag = false;
+            bool isMultiSys = false;
             var sysId = 0;
             var firstSelected = true;
             for (int index = 0; index < dgvOrderList.Rows.Count; index++)
@@ -539,13 +539,13 @@ namespace jalrero.OrderSaleQuery.View
                     var temSysId = DataConvert.ToInt(dgvOrderList.Rows[index].Cells["colSysId"].Value);
                     if (sysId != temSysId)
                     {
-                        flag = true;
+                        isMultiSys = true;
                         break;
                     }
                     sysId = temSysId;
                 }
             }
-            return flag;
+            return isMultiSys;
         }
 
         #endregion
