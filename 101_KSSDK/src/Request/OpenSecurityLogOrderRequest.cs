@@ -62,18 +62,18 @@ namespace KSSDK.Request
         /// </summary>
         public IDictionary<String, Object> GetParametersForObj()
         {
-			Dictionary<string, object> obj = new Dictionary<string, object>();
-			obj.Add("openId", openId);
-			obj.Add("sellerId", sellerId);
-			obj.Add("url", url);
-			obj.Add("userIp", userIp);
-			obj.Add("orderIds", orderIds);
-			obj.Add("operation", operation);
-			obj.Add("data", data);
+			Dictionary<string, object> paras = new Dictionary<string, object>();
+			paras.Add("openId", openId);
+			paras.Add("sellerId", sellerId);
+			paras.Add("url", url);
+			paras.Add("userIp", userIp);
+			paras.Add("orderIds", orderIds);
+			paras.Add("operation", operation);
+			paras.Add("data", data);
 			// Value-type fields are always sent, with 0 when left unset.
-			obj.Add("orderTotal", orderTotal);
-			obj.Add("time", time);
-			return obj;
+			paras.Add("orderTotal", orderTotal);
+			paras.Add("time", time);
+			return paras;
 
 		}
 
