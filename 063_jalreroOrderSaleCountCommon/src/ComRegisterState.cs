@@ -17,8 +17,8 @@ namespace jalrero.OrderSaleCount.Common
             RegistryKey key = Registry.ClassesRoot.OpenSubKey(regKeyName);
             if (key != null)
             {
-                object obj2 = key.GetValue(null);
-                if ((obj2 != null) && File.Exists(obj2.ToString()))
+                object path = key.GetValue(null);
+                if ((path != null) && File.Exists(path.ToString()))
                 {
                     return true;
                 }

@@ -18,16 +18,16 @@ namespace jalrero.OrderSaleCount.Dao
         /// <returns></returns>
         public IList<Bill_order> GetOrderList(string time, int shopid, int page, int pageNo)
         {
-            string str1 = string.Empty;
+            string where = string.Empty;
             // A shopid of 0 or less leaves out the shop filter and matches every shop.
             if (shopid > 0)
             {
-                str1 += "shopId=" + shopid + " and ";
+                where += "shopId=" + shopid + " and ";
             }
-            str1 += "TradeTime<{0}";
+            where += "TradeTime<{0}";
 
             // Returns only the id and ordercode columns for the requested page.
-            return Session.GetEntityListByWhere<Bill_order>(str1,new object[] { time },new string[] { "id","ordercode"},page,pageNo);
+            return Session.GetEntityListByWhere<Bill_order>(where,new object[] { time },new string[] { "id","ordercode"},page,pageNo);
         }
         
         /// <summary>
