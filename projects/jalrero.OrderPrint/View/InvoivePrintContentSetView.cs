@@ -202,11 +202,11 @@ namespace jalrero.OrderPrint.View
 
             dtCntFontSizes.Columns.Add("name");
             dtCntFontSizes.Columns.Add("id");
-            for (int i1 = 10; i1 <= 16; i1++)
+            for (int fontSize = 10; fontSize <= 16; fontSize++)
             {
-                dtCntFontSizes.Rows.InsertAt(dtCntFontSizes.NewRow(), i1 - 10);
-                dtCntFontSizes.Rows[i1 - 10]["name"] = i1.ToString();
-                dtCntFontSizes.Rows[i1 - 10]["id"] = i1.ToString();
+                dtCntFontSizes.Rows.InsertAt(dtCntFontSizes.NewRow(), fontSize - 10);
+                dtCntFontSizes.Rows[fontSize - 10]["name"] = fontSize.ToString();
+                dtCntFontSizes.Rows[fontSize - 10]["id"] = fontSize.ToString();
             }
             CobCntFontSize.DataSource = dtCntFontSizes;
             CobCntFontSize.ValueMember = "id";
