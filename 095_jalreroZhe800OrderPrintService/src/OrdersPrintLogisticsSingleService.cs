@@ -60,7 +60,7 @@ namespace jalrero.Zhe800OrderPrint.Service
         {
             #region 判断是否为网点账号、中通、顺丰 打印
             //判断是否网点账号或者中通或者顺丰
-            bool flag = false;
+            bool isOutletAccount = false;
             bool iszto = false;
             string printer = string.Empty;
             //设置本地默认打印机
@@ -72,7 +72,7 @@ namespace jalrero.Zhe800OrderPrint.Service
                 printer = dicPrintNoAndOrderList[str][0].Logisticsprinter;
                 if (dicPrintNoAndOrderList[str][0].Logisticsprinttmpname.Contains("网点账号"))
                 {
-                    flag = true;
+                    isOutletAccount = true;
                     break;
                 }
                 else
@@ -107,7 +107,7 @@ namespace jalrero.Zhe800OrderPrint.Service
             // templates uses the cloud service. Network-account or ByKdn templates use the cloud
             // service only if UseYunCaiNiao is on, otherwise Grid++Report. Everything else prints
             // locally through Grid++Report.
-            if (isCaiNiaoPrint && !flag && !iszto)
+            if (isCaiNiaoPrint && !isOutletAccount && !iszto)
             {
                 if (useYunCaiNiao == "true")
                 {
@@ -120,7 +120,7 @@ namespace jalrero.Zhe800OrderPrint.Service
                     this._caiNiaoPrintSetService.CaiNiaoPrint(dicCaiNiaoPrintOrderList, true, printer, (int)PrintServer.PrintObjectType.物流单打印);
                 }
             }
-            else if (flag || iszto)
+            else if (isOutletAccount || iszto)
             {
                 if (useYunCaiNiao == "true")
                 {
@@ -152,7 +152,7 @@ namespace jalrero.Zhe800OrderPrint.Service
         {
             #region 判断是否为网点账号、中通、顺丰 打印
             //判断是否网点账号或者中通或者顺丰
-            bool flag = false;
+            bool isOutletAccount = false;
             bool iszto = false;
             string printer = string.Empty;
             //設置本地默認打印機
@@ -163,7 +163,7 @@ namespace jalrero.Zhe800OrderPrint.Service
                 printer = dicPrintNoAndOrderList[str][0].Logisticsprinter;
                 if (dicPrintNoAndOrderList[str][0].Logisticsprinttmpname.Contains("网点账号"))
                 {
-                    flag = true;
+                    isOutletAccount = true;
                     break;
                 }
                 else
@@ -189,7 +189,7 @@ namespace jalrero.Zhe800OrderPrint.Service
             this.dicPrintNoAndOrderList = dicPrintNoAndOrderList;
             this._shipTemp = shipTemp;
             string useYunCaiNiao = ToolServer.ConfigData.GetUserConfig("AppConfig", "CaiNiaoPrint", "UseYunCaiNiao", "true");
-            if (isCaiNiaoPrint && !flag && !iszto)
+            if (isCaiNiaoPrint && !isOutletAccount && !iszto)
             {
                 if (useYunCaiNiao == "true")
                 {
@@ -201,7 +201,7 @@ namespace jalrero.Zhe800OrderPrint.Service
                     this._caiNiaoPrintSetService.CaiNiaoPrint(dicCaiNiaoPrintOrderList, false, printer, (int)PrintServer.PrintObjectType.物流单打印);
                 }
             }
-            else if (flag || iszto)
+            else if (isOutletAccount || iszto)
             {
                 if (useYunCaiNiao == "true")
                 {
