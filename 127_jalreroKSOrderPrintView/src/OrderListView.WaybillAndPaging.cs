@@ -584,22 +584,22 @@ namespace jalrero.KSOrderPrint.View
                                         // The red-tinted colour marks unprinted orders and the
                                         // green-tinted colour marks printed ones. The same pair is
                                         // used in every colouring mode.
-                                        this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb((int)241, (int)186, (int)186);
+                                        this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb(241, 186, 186);
                                     }
                                     else
                                     {
-                                        this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb((int)187, (int)227, (int)116);
+                                        this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb(187, 227, 116);
                                     }
                                 }
                                 else if (dgvBackColor == "SingleFirst")
                                 {
                                     if (order.Islogisticsprinted == 0)
                                     {
-                                        this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb((int)241, (int)186, (int)186);
+                                        this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb(241, 186, 186);
                                     }
                                     else
                                     {
-                                        this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb((int)187, (int)227, (int)116);
+                                        this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb(187, 227, 116);
                                     }
                                 }
                                 else if (dgvBackColor == "SinglePrint" || string.IsNullOrEmpty(dgvBackColor))
@@ -608,11 +608,11 @@ namespace jalrero.KSOrderPrint.View
                                     {
                                         if (order.Islogisticsprinted == 0)
                                         {
-                                            this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Style.BackColor = Color.FromArgb((int)241, (int)186, (int)186);
+                                            this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Style.BackColor = Color.FromArgb(241, 186, 186);
                                         }
                                         else
                                         {
-                                            this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Style.BackColor = Color.FromArgb((int)187, (int)227, (int)116);
+                                            this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Style.BackColor = Color.FromArgb(187, 227, 116);
 
                                         }
                                     }
