@@ -386,9 +386,9 @@ namespace jalrero.OrderSaleCount.Common
             // Left axis labels are YSlice1 times 1 to 6 beside the grid lines, with 0 at the
             // baseline, so the top line stands for 6 * YSlice1.
             float y = this.Heigth - 40 * this.FontProportionHeight - fltYSlice;
-            string num = "0";
+            string zeroLabel = "0";
             int yval = YSlice1;
-            gph.DrawString("0", fontSmall, Brushes.Black, 55 * this.Fontproportion - gph.MeasureString(num, fontSmall).Width, this.Heigth - 45 * this.FontProportionHeight);
+            gph.DrawString("0", fontSmall, Brushes.Black, 55 * this.Fontproportion - gph.MeasureString(zeroLabel, fontSmall).Width, this.Heigth - 45 * this.FontProportionHeight);
             for (int i = 0; i < 6; i++)
             {
                 gph.DrawString(yval.ToString(), fontSmall, Brushes.Black, 55 * this.Fontproportion - gph.MeasureString(yval.ToString(), fontSmall).Width, y - 5 * this.FontProportionHeight);
@@ -405,14 +405,14 @@ namespace jalrero.OrderSaleCount.Common
             // have been non-empty.
             if (YSlice2 > 0)//判断第二数字数组中的数据
             {
-                int num2 = YSlice2;
+                int yval2 = YSlice2;
                 float y2 = this.Heigth - 40 * this.FontProportionHeight - fltYSlice;
                 gph.DrawString("0", fontSmall, Brushes.Black, this.Width - 40 * this.Fontproportion, this.Heigth - 45 * this.FontProportionHeight);
                 for (int i = 0; i < 6; i++)
                 {
-                    gph.DrawString(num2.ToString(), fontSmall, Brushes.Black, this.Width - 40 * this.Fontproportion, y2 - 5 * this.FontProportionHeight);
+                    gph.DrawString(yval2.ToString(), fontSmall, Brushes.Black, this.Width - 40 * this.Fontproportion, y2 - 5 * this.FontProportionHeight);
                     y2 -= (int)fltYSlice;
-                    num2 += YSlice2;
+                    yval2 += YSlice2;
                 }
             }
         }
