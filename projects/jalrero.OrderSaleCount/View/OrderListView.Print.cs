@@ -1,5 +1,5 @@
 // OrderListView (part 067): its order menu (打印快递单, 打印发货单, 套打, 全选) is in its designer half but no part attaches it or handles its items.
-// Joined as the sister tools' list views do (part 071 OrderListView.2/.3: tsPrint*_Click → OrderListPresenter.PrintLogistics/PrintDelivery/
+// Joined as the sister tools' list views do (part 071 OrderListView.SearchAndContextMenu/.ToolbarActions: tsPrint*_Click → OrderListPresenter.PrintLogistics/PrintDelivery/
 // PrintDeliveryAndLogistics with the selected orders, "请选择需要打印的订单" when there are none). This view lists statistics, not orders:
 // a selected row of 销售统计 stands for the orders it counts (that day's orders of the chosen shop). The delivery-note and 套打 items,
 // hidden in the designer because the sister tools print those from their toolbar, are shown: this view has no such toolbar button.

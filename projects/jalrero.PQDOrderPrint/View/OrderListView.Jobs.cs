@@ -1,5 +1,5 @@
 // OrderListView's button and menu handlers that its designer half (part 073) wires (no part holds them), written after the Kuaishou tool's
-// (part 127, OrderListView.2-8.cs): the checks on the selected orders that each job makes, then the job handed to the presenter.
+// (part 127, the OrderListView pieces from .SearchAndContextMenu.cs to .ExpressAndToolMenus.cs): the checks on the selected orders that each job makes, then the job handed to the presenter.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
