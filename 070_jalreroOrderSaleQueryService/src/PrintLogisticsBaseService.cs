@@ -66,153 +66,153 @@ namespace jalrero.OrderSaleQuery.Service
                     // lists, for example "PrdName,Nums;PrdCode;BuyerMessage". The first list feeds
                     // the main block and the second and third feed the two custom blocks.
                     string value = _ordersPrintDao.SelectDzmdPrdInfo(shipTemp.Id.ToString());
-                    // Split on an empty string still returns one element, so strArray[0] always
+                    // Split on an empty string still returns one element, so fieldLists[0] always
                     // exists. Unknown tokens and empty tokens match no branch and are ignored.
-                    string[] strArray = value.Split(';');
-                    string[] strArray1 = strArray[0].Split(',');
-                    for (int i = 0; i < strArray1.Length; i++)
+                    string[] fieldLists = value.Split(';');
+                    string[] mainFields = fieldLists[0].Split(',');
+                    for (int i = 0; i < mainFields.Length; i++)
                     {
-                        if(strArray1[i] == "PrdName")
+                        if(mainFields[i] == "PrdName")
                         {
                             showDTO.ProNameIsShow = true;
                         }
-                        else if (strArray1[i] == "PrdShortName")
+                        else if (mainFields[i] == "PrdShortName")
                         {
                             showDTO.ProShortNameIsShow = true;
                         }
-                        else if (strArray1[i] == "PrdCode")
+                        else if (mainFields[i] == "PrdCode")
                         {
                             showDTO.ProCodeIsShow = true;
                         }
-                        else if (strArray1[i] == "PrdNums")
+                        else if (mainFields[i] == "PrdNums")
                         {
                             showDTO.ProNumsIsShow = true;
                         }
-                        else if (strArray1[i] == "SellProperty")
+                        else if (mainFields[i] == "SellProperty")
                         {
                             showDTO.ProSellPropertyIsShow = true;
                         }
-                        else if (strArray1[i] == "Nums")
+                        else if (mainFields[i] == "Nums")
                         {
                             showDTO.Nums = true;
                         }
-                        else if (strArray1[i] == "BillNum")
+                        else if (mainFields[i] == "BillNum")
                         {
                             showDTO.BillNum = true;
                         }
-                        else if (strArray1[i] == "BuyerNickname")
+                        else if (mainFields[i] == "BuyerNickname")
                         {
                             showDTO.BuyerNickname = true;
                         }
-                        else if (strArray1[i] == "ShopName")
+                        else if (mainFields[i] == "ShopName")
                         {
                             showDTO.ShopName = true;
                         }
-                        else if (strArray1[i] == "BuyerMessage")
+                        else if (mainFields[i] == "BuyerMessage")
                         {
                             showDTO.BuyerMessage = true;
                         }
-                        else if (strArray1[i] == "SalerMessage")
+                        else if (mainFields[i] == "SalerMessage")
                         {
                             showDTO.SalerMessage = true;
                         }
                     }
                     // A value with exactly one ';' has no third segment, which is then read as
                     // empty.
-                    if(strArray.Length > 1)
+                    if(fieldLists.Length > 1)
                     {
-                        string[] strArray2 = strArray[1].Split(',');
-                        for (int i = 0; i < strArray2.Length; i++)
+                        string[] customFields2 = fieldLists[1].Split(',');
+                        for (int i = 0; i < customFields2.Length; i++)
                         {
-                            if (strArray2[i] == "PrdName")
+                            if (customFields2[i] == "PrdName")
                             {
                                 showDTO2.ProNameIsShow = true;
                             }
-                            else if (strArray2[i] == "PrdShortName")
+                            else if (customFields2[i] == "PrdShortName")
                             {
                                 showDTO2.ProShortNameIsShow = true;
                             }
-                            else if (strArray2[i] == "PrdCode")
+                            else if (customFields2[i] == "PrdCode")
                             {
                                 showDTO2.ProCodeIsShow = true;
                             }
-                            else if (strArray2[i] == "PrdNums")
+                            else if (customFields2[i] == "PrdNums")
                             {
                                 showDTO2.ProNumsIsShow = true;
                             }
-                            else if (strArray2[i] == "SellProperty")
+                            else if (customFields2[i] == "SellProperty")
                             {
                                 showDTO2.ProSellPropertyIsShow = true;
                             }
-                            else if (strArray2[i] == "Nums")
+                            else if (customFields2[i] == "Nums")
                             {
                                 showDTO2.Nums = true;
                             }
-                            else if (strArray2[i] == "BillNum")
+                            else if (customFields2[i] == "BillNum")
                             {
                                 showDTO2.BillNum = true;
                             }
-                            else if (strArray2[i] == "BuyerNickname")
+                            else if (customFields2[i] == "BuyerNickname")
                             {
                                 showDTO2.BuyerNickname = true;
                             }
-                            else if (strArray2[i] == "ShopName")
+                            else if (customFields2[i] == "ShopName")
                             {
                                 showDTO2.ShopName = true;
                             }
-                            else if (strArray2[i] == "BuyerMessage")
+                            else if (customFields2[i] == "BuyerMessage")
                             {
                                 showDTO2.BuyerMessage = true;
                             }
-                            else if (strArray2[i] == "SalerMessage")
+                            else if (customFields2[i] == "SalerMessage")
                             {
                                 showDTO2.SalerMessage = true;
                             }
                         }
-                        string[] strArray3 = strArray.Length > 2 ? strArray[2].Split(',') : new string[0];
-                        for (int i = 0; i < strArray3.Length; i++)
+                        string[] customFields3 = fieldLists.Length > 2 ? fieldLists[2].Split(',') : new string[0];
+                        for (int i = 0; i < customFields3.Length; i++)
                         {
-                            if (strArray3[i] == "PrdName")
+                            if (customFields3[i] == "PrdName")
                             {
                                 showDTO3.ProNameIsShow = true;
                             }
-                            else if (strArray3[i] == "PrdShortName")
+                            else if (customFields3[i] == "PrdShortName")
                             {
                                 showDTO3.ProShortNameIsShow = true;
                             }
-                            else if (strArray3[i] == "PrdCode")
+                            else if (customFields3[i] == "PrdCode")
                             {
                                 showDTO3.ProCodeIsShow = true;
                             }
-                            else if (strArray3[i] == "PrdNums")
+                            else if (customFields3[i] == "PrdNums")
                             {
                                 showDTO3.ProNumsIsShow = true;
                             }
-                            else if (strArray3[i] == "SellProperty")
+                            else if (customFields3[i] == "SellProperty")
                             {
                                 showDTO3.ProSellPropertyIsShow = true;
                             }
-                            else if (strArray3[i] == "Nums")
+                            else if (customFields3[i] == "Nums")
                             {
                                 showDTO3.Nums = true;
                             }
-                            else if (strArray3[i] == "BillNum")
+                            else if (customFields3[i] == "BillNum")
                             {
                                 showDTO3.BillNum = true;
                             }
-                            else if (strArray3[i] == "BuyerNickname")
+                            else if (customFields3[i] == "BuyerNickname")
                             {
                                 showDTO3.BuyerNickname = true;
                             }
-                            else if (strArray3[i] == "ShopName")
+                            else if (customFields3[i] == "ShopName")
                             {
                                 showDTO3.ShopName = true;
                             }
-                            else if (strArray3[i] == "BuyerMessage")
+                            else if (customFields3[i] == "BuyerMessage")
                             {
                                 showDTO3.BuyerMessage = true;
                             }
-                            else if (strArray3[i] == "SalerMessage")
+                            else if (customFields3[i] == "SalerMessage")
                             {
                                 showDTO3.SalerMessage = true;
                             }
