@@ -127,12 +127,12 @@ namespace jalrero.PDDOrderPrint.Dao
                     Renrafen.CommonUtil.Log.WriteLog("数据为空1");
                     return null;
                 }
-                DataTable table2 = new DataTable();
+                DataTable exportTable = new DataTable();
                 foreach (Bill_exportField field7 in exportFieldList)
                 {
                     if (field7 != null)
                     {
-                        table2.Columns.Add(field7.Fieldname);
+                        exportTable.Columns.Add(field7.Fieldname);
                     }
                 }
                 // Caches shop names by shop id for the whole export, so each shop is looked up at
@@ -156,8 +156,8 @@ namespace jalrero.PDDOrderPrint.Dao
                         {
                             continue;
                         }
-                        DataRow row = table2.NewRow();
-                        foreach (DataColumn column in table2.Columns)
+                        DataRow row = exportTable.NewRow();
+                        foreach (DataColumn column in exportTable.Columns)
                         {
                             if (column != null)
                             {
@@ -500,11 +500,11 @@ namespace jalrero.PDDOrderPrint.Dao
                         }
                         if (row != null)
                         {
-                            table2.Rows.Add(row);
+                            exportTable.Rows.Add(row);
                         }
                     }
                 }
-                table = table2;
+                table = exportTable;
             }
             catch (Exception exception)
             {

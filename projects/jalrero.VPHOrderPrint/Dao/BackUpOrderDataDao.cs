@@ -128,12 +128,12 @@ namespace jalrero.VPHOrderPrint.Dao
                     Renrafen.CommonUtil.Log.WriteLog("数据为空1");
                     return null;
                 }
-                DataTable table2 = new DataTable();
+                DataTable exportTable = new DataTable();
                 foreach (Bill_exportField field7 in exportFieldList)
                 {
                     if (field7 != null)
                     {
-                        table2.Columns.Add(field7.Fieldname);
+                        exportTable.Columns.Add(field7.Fieldname);
                     }
                 }
                 // Caches shop names by shop id for the whole export, so each shop is looked up at
@@ -157,8 +157,8 @@ namespace jalrero.VPHOrderPrint.Dao
                         {
                             continue;
                         }
-                        DataRow row = table2.NewRow();
-                        foreach (DataColumn column in table2.Columns)
+                        DataRow row = exportTable.NewRow();
+                        foreach (DataColumn column in exportTable.Columns)
                         {
                             if (column != null)
                             {
@@ -501,11 +501,11 @@ namespace jalrero.VPHOrderPrint.Dao
                         }
                         if (row != null)
                         {
-                            table2.Rows.Add(row);
+                            exportTable.Rows.Add(row);
                         }
                     }
                 }
-                table = table2;
+                table = exportTable;
             }
             catch (Exception exception)
             {
