@@ -150,14 +150,14 @@ namespace jalrero.OrderSaleCount.Service
                 // Fallback for ids not in the table: the first token of a space-separated address
                 // of two or three parts is taken. Other shapes give an empty string, and a null
                 // address throws.
-                var strArray = Receiverdistrict.Split(' ');
-                if (strArray.Length == 3)
+                var districtParts = Receiverdistrict.Split(' ');
+                if (districtParts.Length == 3)
                 {
-                    provinceStr = strArray[0];
+                    provinceStr = districtParts[0];
                 }
-                else if (strArray.Length == 2)
+                else if (districtParts.Length == 2)
                 {
-                    provinceStr = strArray[0];
+                    provinceStr = districtParts[0];
                 }
             }
             return provinceStr;
