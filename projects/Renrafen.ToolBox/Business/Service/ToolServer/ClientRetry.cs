@@ -1,4 +1,4 @@
-// The retry loop shared by the missing halves (*.2.cs) of the first commit's partial platform clients
+// The retry loop shared by the missing halves (*.Retry.cs) of the first commit's partial platform clients
 // (DYXDCJDD, ELM, GALLATOR, KS, MELLEDOR, MT, PELRENIX), whose ExecuteWithRetryTime overloads hand on to it.
 using System;
 using System.Threading;
