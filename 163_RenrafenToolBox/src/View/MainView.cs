@@ -618,12 +618,12 @@ namespace Renrafen.ToolBox.View
                 // The presenter's answer has three meanings: a negative value keeps the window
                 // open, zero quits the application, and a positive value hides the window to the
                 // tray instead of closing it.
-                int flag = this.Presenter.OnEixt(true);
-                if (flag < 0)
+                int exitChoice = this.Presenter.OnEixt(true);
+                if (exitChoice < 0)
                 {
                     e.Cancel = true;
                 }
-                else if (flag == 0)
+                else if (exitChoice == 0)
                 {
                     //退出系统
                     this.Exit();

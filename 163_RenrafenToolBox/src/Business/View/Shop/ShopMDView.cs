@@ -420,15 +420,15 @@ namespace Renrafen.ToolBox.Business.View.Shop
                         // BaseCheck then keeps the OAuth token. A body that is not a JSON object
                         // throws, is logged, and leaves both values empty.
                         JObject jo = (JObject)JsonConvert.DeserializeObject(jsonStr);
-                        JValue obj = (JValue)jo["app_id"];
-                        if (obj != null)
+                        JValue appIdValue = (JValue)jo["app_id"];
+                        if (appIdValue != null)
                         {
-                            appid = DataConvert.ToString(obj.Value);
+                            appid = DataConvert.ToString(appIdValue.Value);
                         }
-                        JValue obj1 = (JValue)jo["app_secret"];
-                        if (obj1 != null)
+                        JValue appSecretValue = (JValue)jo["app_secret"];
+                        if (appSecretValue != null)
                         {
-                            appsecret = DataConvert.ToString(obj1.Value);
+                            appsecret = DataConvert.ToString(appSecretValue.Value);
                         }
 
                     }
@@ -510,10 +510,10 @@ namespace Renrafen.ToolBox.Business.View.Shop
                     if (!string.IsNullOrEmpty(jsonStr))
                     {
                         JObject jo = (JObject)JsonConvert.DeserializeObject(jsonStr);
-                        JValue obj = (JValue)jo["access_token"];
-                        if (obj != null)
+                        JValue accessTokenValue = (JValue)jo["access_token"];
+                        if (accessTokenValue != null)
                         {
-                            token = DataConvert.ToString(obj.Value);
+                            token = DataConvert.ToString(accessTokenValue.Value);
                         }
                     }
                 }
@@ -589,15 +589,15 @@ namespace Renrafen.ToolBox.Business.View.Shop
                         // data.access_token. Only errcode 0 yields a token. If "code" or "data" is
                         // absent, the indexer throws, the exception is logged, and the token stays
                         // empty.
-                        JValue obj = (JValue)jo["code"]["errcode"];
-                        if (obj != null)
+                        JValue errCodeValue = (JValue)jo["code"]["errcode"];
+                        if (errCodeValue != null)
                         {
-                            if (DataConvert.ToInt(obj.Value) == 0)
+                            if (DataConvert.ToInt(errCodeValue.Value) == 0)
                             {
-                                JValue obj1 = (JValue)jo["data"]["access_token"];
-                                if (obj1 != null)
+                                JValue accessTokenValue = (JValue)jo["data"]["access_token"];
+                                if (accessTokenValue != null)
                                 {
-                                    token = DataConvert.ToString(obj1.Value);
+                                    token = DataConvert.ToString(accessTokenValue.Value);
                                 }
                             }
                         }
@@ -704,20 +704,20 @@ namespace Renrafen.ToolBox.Business.View.Shop
                         // A missing access_token leaves the token empty, which BaseCheck treats as
                         // a bad or expired code. A missing expires_in leaves it at 0, which would
                         // make the saved expiry equal to TaobaoTime itself.
-                        JValue obj = (JValue)jo["access_token"];
-                        if (obj != null)
+                        JValue accessTokenValue = (JValue)jo["access_token"];
+                        if (accessTokenValue != null)
                         {
-                            token = DataConvert.ToString(obj.Value);
+                            token = DataConvert.ToString(accessTokenValue.Value);
                         }
-                        JValue obj1 = (JValue)jo["expires_in"];
-                        if (obj1 != null)
+                        JValue expiresInValue = (JValue)jo["expires_in"];
+                        if (expiresInValue != null)
                         {
-                            expires_in = DataConvert.ToInt(obj1.Value);
+                            expires_in = DataConvert.ToInt(expiresInValue.Value);
                         }
-                        JValue obj2 = (JValue)jo["refresh_token"];
-                        if (obj2 != null)
+                        JValue refreshTokenValue = (JValue)jo["refresh_token"];
+                        if (refreshTokenValue != null)
                         {
-                            refresh_token = DataConvert.ToString(obj2.Value);
+                            refresh_token = DataConvert.ToString(refreshTokenValue.Value);
                         }
                     }
                 }

@@ -365,14 +365,14 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
         public static string HttpGet(string url)
         {
             var responseStr = "";
-            int flag = 0;
+            int attempt = 0;
             HttpWebRequest webRequest = null;
             HttpWebResponse response = null;
             Stream responseStream = null;
             StreamReader streamReader = null;
-            // flag starts at 0 and runs to 3, so there are up to four attempts. A reply counts as
+            // attempt starts at 0 and runs to 3, so there are up to four attempts. A reply counts as
             // success only when err_code is "0" and message is "success".
-            while (flag <= 3)
+            while (attempt <= 3)
             {
                 string responseContent = "";
                 webRequest = null;
@@ -395,7 +395,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
                         responseStr = responseContent;
                         break;
                     }
-                    flag++;
+                    attempt++;
                     // Wait one second before retrying after a well-formed but unsuccessful reply.
                     // An exception retries at once.
                     System.Threading.Thread.Sleep(1000);
@@ -403,7 +403,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
                 }
                 catch (Exception ex)
                 {
-                    flag++;
+                    attempt++;
                     Log.WriteLog(ex);
                     Log.WriteLog(String.Format("获取饿了么token失败!  接口返回结果:{0}", responseContent));
                 }
@@ -440,16 +440,16 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
         {
 
             var responseStr = "";
-            // flag starts at 1 here, so there are at most three attempts. Any non-empty reply that
+            // attempt starts at 1 here, so there are at most three attempts. Any non-empty reply that
             // parses to a JSON object counts as success, whatever its status.
-            int flag = 1;
+            int attempt = 1;
             HttpWebRequest webRequest = null;
             WebResponse response = null;
             Stream requestStream = null;
             StreamReader streamReader = null;
             string responseContent = String.Empty;
             string strPostData = string.Empty;
-            while (flag <= 3)
+            while (attempt <= 3)
             {
                 responseContent = string.Empty;
                 strPostData = string.Empty;
@@ -483,12 +483,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
                         responseStr = responseContent;
                         break;
                     }
-                    flag++;
+                    attempt++;
                     System.Threading.Thread.Sleep(1000);
                 }
                 catch (Exception ex)
                 {
-                    flag++;
+                    attempt++;
                     Log.WriteLog(ex);
                     Log.WriteLog(String.Format("刷新饿了么token 失败! 接口返回结果:{0}", responseContent));
                 }
