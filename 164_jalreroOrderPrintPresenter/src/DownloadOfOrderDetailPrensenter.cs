@@ -194,27 +194,27 @@ namespace jalrero.OrderPrint.Presenter
             // A non-empty stored fail code sets the flag passed to DownloadFinish; an empty or
             // missing one clears it.
             string taobaoCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "TaobaoFailCode", "TaobaoCode", "");
-            bool flag = false;
+            bool isReload = false;
             if (string.IsNullOrEmpty(taobaoCode))
             {
-                flag = false;
+                isReload = false;
             }
             else
             {
-                flag = true;
+                isReload = true;
             }
 
             // With AllNum 1 the result is shown at once; in a batch it is shown only when NowNum
             // reaches AllNum, e.g. on shop 3 of 3.
             if (AllNum == 1)//AllNum=1表示单个，=2表示批量
             {
-                View.DownloadFinish(DataConvert.ToInt(message.SuceesTotal), DataConvert.ToInt(message.TotalResults), failCount, flag);
+                View.DownloadFinish(DataConvert.ToInt(message.SuceesTotal), DataConvert.ToInt(message.TotalResults), failCount, isReload);
             }
             else
             {
                 if (NowNum == AllNum)//当前遍历到的位置
                 {
-                    View.DownloadFinish(DataConvert.ToInt(message.SuceesTotal), DataConvert.ToInt(message.TotalResults), failCount, flag);
+                    View.DownloadFinish(DataConvert.ToInt(message.SuceesTotal), DataConvert.ToInt(message.TotalResults), failCount, isReload);
                 }
             }
             // Usage figures are uploaded for every call, not only when the view is updated, so
@@ -233,16 +233,16 @@ namespace jalrero.OrderPrint.Presenter
             // handlers.
             _downloadNum = successCount;
             string taobaoCode = ToolServer.ConfigData.GetUserConfig("AppConfig", "TaobaoFailCode", "TaobaoCode", "");
-            bool flag = false;
+            bool isReload = false;
             if (string.IsNullOrEmpty(taobaoCode))
             {
-                flag = false;
+                isReload = false;
             }
             else
             {
-                flag = true;
+                isReload = true;
             }
-            View.DownloadFinish(successCount, failCount,flag);
+            View.DownloadFinish(successCount, failCount,isReload);
             ToolServer.RenrafenData.UploadFunDataNum("OrderPrint", "下载订单数量", (successCount + failCount), successCount, failCount, DateTime.Now);
 
         }
@@ -307,20 +307,20 @@ namespace jalrero.OrderPrint.Presenter
             // newBean starts as an empty instance, not null, so the else branch below is never
             // taken; without a new shop the view gets the empty bean's value.
             BeanWithImg newBean = new BeanWithImg();
-            bool flag = false;//true表示已经存在
+            bool alreadyListed = false;//true表示已经存在
             // The first shop whose Value is not in the old list is taken as the newly added one.
             foreach (BeanWithImg img in newBeans)
             {
-                flag = false; 
+                alreadyListed = false; 
                 for (int i = 0; i < beans.Count; i++)
                 {
                     if (img.Value == beans[i].Value)
                     {
-                        flag = true;
+                        alreadyListed = true;
                         break;
                     }
                 }
-                if (flag == false)
+                if (alreadyListed == false)
                 {
                     newBean = img;
                     break;

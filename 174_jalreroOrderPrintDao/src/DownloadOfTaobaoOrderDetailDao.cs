@@ -1327,7 +1327,7 @@ namespace jalrero.OrderPrint.Dao
         /// </summary>
         private bool QiMenProduce(string orderCode, int shopId)
         {
-            bool flag = false;
+            bool gotResponse = false;
             try
             {
                 //1、内购-下单后-调用系统事件消息
@@ -1343,17 +1343,17 @@ namespace jalrero.OrderPrint.Dao
                     Session.ExecuteNonQuery(dtomId);
                     return true;
                 }
-                // A failed reply is retried once. flag becomes true whenever any reply arrived,
+                // A failed reply is retried once. gotResponse becomes true whenever any reply arrived,
                 // whether or not the retry succeeded.
                 if (response != null && !response.IsSuccess)
                 {
                     // 再来一次                    
                     response = ToolServer.Taobao.Tmc.QimenEventProduce(request, shopId);
-                    flag = true;
+                    gotResponse = true;
                 }
                 else if (response != null)
                 {
-                    flag = true;
+                    gotResponse = true;
                 }
 
                 //3、内购-接单后-调用系统事件消息
@@ -1370,15 +1370,15 @@ namespace jalrero.OrderPrint.Dao
                 {
                     // 再来一次
                     response = ToolServer.Taobao.Tmc.QimenEventProduce(request, shopId);
-                    flag = true;
+                    gotResponse = true;
                 }
                 else if (response != null)
                 {
-                    flag = true;
+                    gotResponse = true;
                 }
-                // The flag is set only when at least one response arrived. A null response from
+                // gotResponse is set only when at least one response arrived. A null response from
                 // both calls leaves the order eligible for a later attempt.
-                if (flag)
+                if (gotResponse)
                 {
                     var dtom = "update bill_order set IsTmcMessageProduceOk=1 where orderCode='" + (orderCode ?? string.Empty).Replace("'", "''") + "'";
                     Session.ExecuteNonQuery(dtom);
@@ -1389,7 +1389,7 @@ namespace jalrero.OrderPrint.Dao
             {
                 Log.WriteLog(ex);
             }
-            return flag;
+            return gotResponse;
         }
 
         /// <summary>
@@ -1639,10 +1639,10 @@ namespace jalrero.OrderPrint.Dao
         /// </summary>
         private void StartPush()
         {
-            bool flag = true;
+            bool keepRunning = true;
             try
             {
-                while (flag)
+                while (keepRunning)
                 {
                     if (_pushOrderList != null)
                     {
@@ -1674,7 +1674,7 @@ namespace jalrero.OrderPrint.Dao
                     }
                     else
                     {
-                        flag = false;
+                        keepRunning = false;
                         Thread.Sleep(500);
                     }
                     Thread.Sleep(5);
@@ -1739,10 +1739,10 @@ namespace jalrero.OrderPrint.Dao
         /// </summary>
         private void StartProduce()
         {
-            bool flag = true;
+            bool keepRunning = true;
             try
             {
-                while (flag)
+                while (keepRunning)
                 {
                     try
                     {
@@ -1763,7 +1763,7 @@ namespace jalrero.OrderPrint.Dao
                         }
                         else
                         {
-                            flag = false;
+                            keepRunning = false;
                             Thread.Sleep(500);
                         }
                     }
@@ -1794,10 +1794,10 @@ namespace jalrero.OrderPrint.Dao
         /// </summary>
         private void StartYch()
         {
-            bool flag = true;
+            bool keepRunning = true;
             try
             {
-                while (flag)
+                while (keepRunning)
                 {
                     try
                     {
@@ -1828,7 +1828,7 @@ namespace jalrero.OrderPrint.Dao
                         else
                         {
                             Thread.Sleep(50);
-                            flag = false;
+                            keepRunning = false;
                         }
                     }
                     catch (Exception ex)
