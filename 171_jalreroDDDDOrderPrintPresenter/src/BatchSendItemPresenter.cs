@@ -234,7 +234,7 @@ public class BatchSendItemPresenter : IBatchSendItemPresenter
         failcount = listSendState.Count - sucount;
         ToolServer.RenrafenData.UploadFunDataNum("IxvonexOrderPrint", "订单发货数量", sucount + failcount, sucount, failcount, DateTime.Now);
 
-        bool flag = false;
+        bool hasNewFailure = false;
         for (int i = 0; i < listSendState.Count; i++)
         {
 
@@ -245,7 +245,7 @@ public class BatchSendItemPresenter : IBatchSendItemPresenter
                 if (!_playList.Contains(listSendState[i].orderId.ToString()))
                 {
                     _playList.Add(listSendState[i].orderId.ToString());
-                    flag = true;
+                    hasNewFailure = true;
                     // One new failed order is enough, so the sound plays at most once per finish
                     // event.
                     break;
@@ -254,7 +254,7 @@ public class BatchSendItemPresenter : IBatchSendItemPresenter
             }
 
         }
-        if (flag)
+        if (hasNewFailure)
         {
             string strPlayPath = AppConfig.CurrentDomainDirectory + "Tool\\ORDERCOMMON\\Voice\\发货失败提示音.wav";
             // Play is asynchronous, so the UI thread is not held while the sound plays.

@@ -210,24 +210,24 @@ public class DownloadOfOrderDetailPrensenter : CommonBasePresenter, IDownloadOfO
         IList<BeanWithImg> itemListNew = _downloadOfOrderDetailService.GetShop();
 
         BeanWithImg itemNew = new BeanWithImg();
-        bool flag = false;
+        bool alreadyListed = false;
 
         // The first shop whose Value is absent from the old list is treated as the new one; the
         // search stops at the first match.
         foreach (BeanWithImg item in itemListNew)
         {
-            flag = false;
+            alreadyListed = false;
 
             for (int n = 0; n < itemList.Count; n++)
             {
                 if (item.Value == itemList[n].Value)
                 {
-                    flag = true;
+                    alreadyListed = true;
                     break;
                 }
             }
 
-            if (!flag)
+            if (!alreadyListed)
             {
                 itemNew = item;
                 break;
