@@ -126,20 +126,20 @@ namespace jalrero.OrderCommon.Common.PublicControl
             switch (CType)
             {
                 case RedrawStyleTypeEnum.Normal:
-                    List<Bean> list1 = bi as List<Bean>;
-                    DrawItemList(list1);
+                    List<Bean> normalItems = bi as List<Bean>;
+                    DrawItemList(normalItems);
                     break;
                 case RedrawStyleTypeEnum.WithImg:
-                    List<BeanWithImg> list2 = bi as List<BeanWithImg>;
-                    DrawItemListWithImg(list2);
+                    List<BeanWithImg> imgItems = bi as List<BeanWithImg>;
+                    DrawItemListWithImg(imgItems);
                     break;
                 case RedrawStyleTypeEnum.DistrictScreeningWrokCreation:
-                    List<Bean> list3 = bi as List<Bean>;
-                    DrawDistrictScreeningList(list3);
+                    List<Bean> districtItems = bi as List<Bean>;
+                    DrawDistrictScreeningList(districtItems);
                     break;
                 default:
-                    List<Bean> list4=bi as List<Bean>;
-                    DrawItemList(list4);
+                    List<Bean> defaultItems=bi as List<Bean>;
+                    DrawItemList(defaultItems);
                     break;
             }
 
