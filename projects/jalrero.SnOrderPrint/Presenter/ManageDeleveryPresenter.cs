@@ -25,7 +25,7 @@ namespace jalrero.SnOrderPrint.Presenter
         /// True when the dialog was opened to pick an address, false when it only shows them;
         /// Refresh passes it on so a rebind keeps the same mode.
         /// </summary>
-        private bool _flag;
+        private bool _isPicking;
 
         public ManageDeleveryPresenter(IManageDeleveryService manageDeleveryService)
         {
@@ -68,11 +68,11 @@ namespace jalrero.SnOrderPrint.Presenter
         /// <param name="billDeliveryAddress">需要返回的收货地址</param>
         public void Start(out Bill_deliveryAddress billDeliveryAddress)
         {
-            // Picking mode is set before binding, because BindView receives the flag and is called
+            // Picking mode is set before binding, because BindView receives that mode and is called
             // before the dialog shows.
-            _flag = true;
+            _isPicking = true;
             var list = _manageDeleveryService.GetBillDeliveryAddressesList();
-            View.BindView(list, _flag);
+            View.BindView(list, _isPicking);
             DialogResult result = View.ShowDialog();
             // Only OK yields an address; the id read from the view is looked up again through the
             // service, so the caller gets stored data and not the row on screen.
@@ -94,9 +94,9 @@ namespace jalrero.SnOrderPrint.Presenter
         /// </summary>
         public void Start()
         {
-            _flag = false;
+            _isPicking = false;
             var list = _manageDeleveryService.GetBillDeliveryAddressesList();
-            View.BindView(list, _flag);
+            View.BindView(list, _isPicking);
             View.ShowDialog();
         }
 
@@ -106,7 +106,7 @@ namespace jalrero.SnOrderPrint.Presenter
         public void Refresh()
         {
             var list = _manageDeleveryService.GetBillDeliveryAddressesList();
-            View.BindView(list, _flag);
+            View.BindView(list, _isPicking);
         }
 
         public Sys_shop GetSysShop(int shopId)

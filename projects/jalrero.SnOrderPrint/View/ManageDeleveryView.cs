@@ -65,11 +65,11 @@ namespace jalrero.SnOrderPrint.View
         }
 
         /// <summary>
-        /// 绑定发货人列表；flag为true时是选择发货人（显示“选择”按钮）
+        /// 绑定发货人列表；isPicking为true时是选择发货人（显示“选择”按钮）
         /// </summary>
-        public void BindView(IList<Bill_deliveryAddress> addresses, bool flag)
+        public void BindView(IList<Bill_deliveryAddress> addresses, bool isPicking)
         {
-            btnOk.Visible = flag;
+            btnOk.Visible = isPicking;
             dgvAddress.Rows.Clear();
             if (addresses == null)
             {

@@ -19,7 +19,7 @@ namespace jalrero.SnOrderPrint.View
     /// </summary>
     public partial class ManageShortTitleView : XtraForm
     {
-        private bool flag;
+        private bool shopsBound;
 
         /// <summary>
         /// ManageShortTitleView
@@ -44,20 +44,20 @@ namespace jalrero.SnOrderPrint.View
             // This placeholder must match the literal compared in btnSearch_Click,
             // cmbShop_SelectedIndexChanged and txtSearch_MouseClick.
             txtSearch.Text = "名称/简称/商家编码";
-            List<BeanWithImg> list2 = shopList as List<BeanWithImg>;
-            if (list2 != null)
+            List<BeanWithImg> shops = shopList as List<BeanWithImg>;
+            if (shops != null)
             {
-                // Binding a fresh empty list first makes the combo rebind even when list2 is the
+                // Binding a fresh empty list first makes the combo rebind even when shops is the
                 // list it already shows.
                 cmbShop.DataSource = new List<BeanWithImg>();
                 // This inserts into the caller's own list. Value "0" is the "全部" (all shops)
                 // entry, passed to the presenter as shop id 0.
-                list2.Insert(0, new BeanWithImg { Name = "全部", Value = "0" });
-                cmbShop.DataSource = list2;
+                shops.Insert(0, new BeanWithImg { Name = "全部", Value = "0" });
+                cmbShop.DataSource = shops;
                 // Set only after the shop list is bound, so SelectedIndexChanged raised while
                 // DataSource is assigned does not run a search; the search for the first selection
                 // happens just below instead.
-                flag = true;
+                shopsBound = true;
                 int shopID = DataConvert.ToInt(cmbShop.SelectedValue);
                 if (shopID < 0) { return; }
                 SearchOrder(shopID, "");
@@ -141,7 +141,7 @@ namespace jalrero.SnOrderPrint.View
         private void cmbShop_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Ignores changes raised before BindShop has finished binding.
-            if (flag)
+            if (shopsBound)
             {
                 int shopID = DataConvert.ToInt(cmbShop.SelectedValue);
                 string code = txtSearch.Text.Trim();

@@ -1392,11 +1392,11 @@ namespace jalrero.SnOrderPrint.View
                 string[] strArray = OrderCodes.Trim(new char[] { ';' }).Split(new char[] { ';' });
                 if (strArray.Length > 0)
                 {
-                    foreach (string str2 in strArray)
+                    foreach (string code in strArray)
                     {
-                        if (!string.IsNullOrEmpty(str2) && (ordercode != str2))
+                        if (!string.IsNullOrEmpty(code) && (ordercode != code))
                         {
-                            Bill_order billOrder = this.OrderListPresenter.GetBillOrder(str2);
+                            Bill_order billOrder = this.OrderListPresenter.GetBillOrder(code);
                             if ((billOrder != null) && string.IsNullOrEmpty(billOrder.Deliveryprintno))
                             {
                                 list.Add(billOrder);
