@@ -129,7 +129,7 @@ namespace Renrafen.ToolBox.Dao
 
             // The key is passed as a string object, so it must match the type of the entity's key
             // column.
-            Session.DeleteByKey<T>((object)keyValue);
+            Session.DeleteByKey<T>(keyValue);
         }
 
 

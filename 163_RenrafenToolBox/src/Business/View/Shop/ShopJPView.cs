@@ -223,7 +223,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
 
                     // The status value is compared as the string "1", so a numeric or string
                     // status from the JSON both pass.
-                    if (v_status != null && data != null && ((string)DataConvert.ToString(v_status.Value)) == "1")
+                    if (v_status != null && data != null && DataConvert.ToString(v_status.Value) == "1")
                     {
                         var expire = (JValue)data["expire"];
                         var jToken = (JValue)data["token"];

@@ -510,12 +510,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
 
         public T ExecuteWithRetryTime<T>(JALDATRO.Common.IDYXDRequest<T> request) where T : JALDATRO.Common.MELLEDORResponse
         {
-            return ExecuteWithRetryTime<T>(request, (string)null);
+            return ExecuteWithRetryTime<T>(request, null);
         }
 
         public T ExecuteWithRetryTime<T>(JALDATRO.Common.IDYXDRequest<T> request, string authCode) where T : JALDATRO.Common.MELLEDORResponse
         {
-            return ExecuteWithRetryTime<T>(request, (string)null, 0);
+            return ExecuteWithRetryTime<T>(request, null, 0);
         }
     }
 }

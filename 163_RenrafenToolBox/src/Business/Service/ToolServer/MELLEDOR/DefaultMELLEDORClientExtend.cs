@@ -39,7 +39,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
 
         public T ExecuteWithRetryTime<T>(IDYXDRequest<T> request) where T : MELLEDORResponse
         {
-            return ExecuteWithRetryTime<T>(request, (string)null);
+            return ExecuteWithRetryTime<T>(request, null);
         }
 
         /// <summary>
