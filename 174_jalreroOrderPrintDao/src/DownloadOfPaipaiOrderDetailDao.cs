@@ -462,7 +462,7 @@ namespace jalrero.OrderPrint.Dao
             {
                 if (it.ItemDealPrice != null && it.ItemDealCount != null)
                 {
-                    _dealTotalMoney += Convert.ToDecimal(it.ItemDealPrice) * Convert.ToInt32((object)it.ItemDealCount);
+                    _dealTotalMoney += Convert.ToDecimal(it.ItemDealPrice) * Convert.ToInt32(it.ItemDealCount);
                 }
             }
 
@@ -546,7 +546,7 @@ namespace jalrero.OrderPrint.Dao
                     // unset.
                     if (i.ItemDealPrice != null && i.ItemDealCount != null)
                     {
-                        dealTotalMoney = Convert.ToDecimal(i.ItemDealPrice) * Convert.ToInt32((object)i.ItemDealCount);
+                        dealTotalMoney = Convert.ToDecimal(i.ItemDealPrice) * Convert.ToInt32(i.ItemDealCount);
                         if (i.ItemAdjustPrice != null)
                         {
                             dealTotalMoney = dealTotalMoney + i.ItemAdjustPrice.Value;
@@ -975,7 +975,7 @@ namespace jalrero.OrderPrint.Dao
             {
                 if (it.ItemDealPrice != null && it.ItemDealCount != null)
                 {
-                    _dealTotalMoney += Convert.ToDecimal(it.ItemDealPrice) * Convert.ToInt32((object)it.ItemDealCount);
+                    _dealTotalMoney += Convert.ToDecimal(it.ItemDealPrice) * Convert.ToInt32(it.ItemDealCount);
                 }
             }
             order.Totalfee = _dealTotalMoney / 100;
@@ -1065,7 +1065,7 @@ namespace jalrero.OrderPrint.Dao
                     // total leaves Totalprice unset.
                     if (i.ItemDealPrice != null && i.ItemDealCount != null)
                     {
-                        dealTotalMoney = Convert.ToDecimal(i.ItemDealPrice) * Convert.ToInt32((object)i.ItemDealCount);
+                        dealTotalMoney = Convert.ToDecimal(i.ItemDealPrice) * Convert.ToInt32(i.ItemDealCount);
                         if (i.ItemAdjustPrice != null)
                         {
                             dealTotalMoney = dealTotalMoney + i.ItemAdjustPrice.Value;

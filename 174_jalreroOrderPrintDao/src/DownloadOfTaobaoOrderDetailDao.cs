@@ -1646,7 +1646,7 @@ namespace jalrero.OrderPrint.Dao
                 {
                     if (_pushOrderList != null)
                     {
-                        if (_pushOrderList.Count > 00)
+                        if (_pushOrderList.Count > 0)
                         {
                             string data = "";
                             lock (_lockPush)
