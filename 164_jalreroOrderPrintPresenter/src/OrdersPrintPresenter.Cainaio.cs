@@ -283,20 +283,20 @@ namespace jalrero.OrderPrint.Presenter
                 {
                     foreach (KeyValuePair<string, IList<Bill_order>> group in orderGroups)
                     {
-                        (group.Value as List<Bill_order>).ForEach(obj =>
+                        (group.Value as List<Bill_order>).ForEach(billOrder =>
                         {
                             //虚拟号码在地址后追加拨打提示
-                            if (IsVirtualNumber(obj.Receivermobile))
+                            if (IsVirtualNumber(billOrder.Receivermobile))
                             {
-                                string extNumber = GetExtNumber(obj.Receivermobile);
-                                string hostNumber = GetHostNumber(obj.Receivermobile);
-                                obj.Receiverstreetaddress = obj.Receiverstreetaddress + "[配送请拨打" + hostNumber + "转" + extNumber + "]";
+                                string extNumber = GetExtNumber(billOrder.Receivermobile);
+                                string hostNumber = GetHostNumber(billOrder.Receivermobile);
+                                billOrder.Receiverstreetaddress = billOrder.Receiverstreetaddress + "[配送请拨打" + hostNumber + "转" + extNumber + "]";
                             }
-                            else if (IsVirtualNumber(obj.Receiverphone))
+                            else if (IsVirtualNumber(billOrder.Receiverphone))
                             {
-                                string extNumber = GetExtNumber(obj.Receiverphone);
-                                string hostNumber = GetHostNumber(obj.Receiverphone);
-                                obj.Receiverstreetaddress = obj.Receiverstreetaddress + "[配送请拨打" + hostNumber + "转" + extNumber + "]";
+                                string extNumber = GetExtNumber(billOrder.Receiverphone);
+                                string hostNumber = GetHostNumber(billOrder.Receiverphone);
+                                billOrder.Receiverstreetaddress = billOrder.Receiverstreetaddress + "[配送请拨打" + hostNumber + "转" + extNumber + "]";
                             }
                         });
                     }

@@ -130,23 +130,23 @@ namespace jalrero.OrderPrint.Presenter
                 //写入物流信息
                 foreach (KeyValuePair<string, IList<Bill_order>> od in dicOrder)
                 {
-                    (od.Value as List<Bill_order>).ForEach(obj=>{
+                    (od.Value as List<Bill_order>).ForEach(billOrder=>{
                         // The return ends this lambda only for the current order. Once the mobile
                         // number is a virtual one, the phone number is not checked, so the address
                         // never gets two call hints. The hint changes the address in memory before
                         // the print service gets it.
-                        if (IsVirtualNumber(obj.Receivermobile))
+                        if (IsVirtualNumber(billOrder.Receivermobile))
                         {
-                            string ext = GetExtNumber(obj.Receivermobile);
-                            string host = GetHostNumber(obj.Receivermobile);
-                            obj.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
+                            string ext = GetExtNumber(billOrder.Receivermobile);
+                            string host = GetHostNumber(billOrder.Receivermobile);
+                            billOrder.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
                             return;
                         }
-                        if (IsVirtualNumber(obj.Receiverphone))
+                        if (IsVirtualNumber(billOrder.Receiverphone))
                         {
-                            string ext = GetExtNumber(obj.Receiverphone);
-                            string host = GetHostNumber(obj.Receiverphone);
-                            obj.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
+                            string ext = GetExtNumber(billOrder.Receiverphone);
+                            string host = GetHostNumber(billOrder.Receiverphone);
+                            billOrder.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
                         }
                     });
                 }
@@ -409,19 +409,19 @@ namespace jalrero.OrderPrint.Presenter
             {
                 foreach (KeyValuePair<string, IList<Bill_order>> od in dicOrder)
                 {
-                    (od.Value as List<Bill_order>).ForEach(obj=>{
-                        if (IsVirtualNumber(obj.Receivermobile))
+                    (od.Value as List<Bill_order>).ForEach(billOrder=>{
+                        if (IsVirtualNumber(billOrder.Receivermobile))
                         {
-                            string ext = GetExtNumber(obj.Receivermobile);
-                            string host = GetHostNumber(obj.Receivermobile);
-                            obj.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
+                            string ext = GetExtNumber(billOrder.Receivermobile);
+                            string host = GetHostNumber(billOrder.Receivermobile);
+                            billOrder.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
                             return;
                         }
-                        if (IsVirtualNumber(obj.Receiverphone))
+                        if (IsVirtualNumber(billOrder.Receiverphone))
                         {
-                            string ext = GetExtNumber(obj.Receiverphone);
-                            string host = GetHostNumber(obj.Receiverphone);
-                            obj.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
+                            string ext = GetExtNumber(billOrder.Receiverphone);
+                            string host = GetHostNumber(billOrder.Receiverphone);
+                            billOrder.Receiverstreetaddress += "[配送请拨打" + host + "转" + ext + "]";
                         }
                     });
                 }

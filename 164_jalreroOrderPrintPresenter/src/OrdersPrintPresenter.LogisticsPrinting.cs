@@ -169,23 +169,23 @@ namespace jalrero.OrderPrint.Presenter
 
                 foreach (var item in dicPrintNoAndOrderList)
                 {
-                    ((List<Bill_order>)item.Value).ForEach(obj =>
+                    ((List<Bill_order>)item.Value).ForEach(billOrder =>
                       {
                           // For a virtual receiver number, the host number and extension are added
                           // to the street address so the courier can dial through. The mobile
                           // number is checked first; the phone is used only when the mobile is not
                           // virtual. The address text changes on the order objects themselves.
-                          if (IsVirtualNumber(obj.Receivermobile))
+                          if (IsVirtualNumber(billOrder.Receivermobile))
                           {
-                              var extNumber = GetExtNumber(obj.Receivermobile);
-                              var hostNumber = GetHostNumber(obj.Receivermobile);
-                              obj.Receiverstreetaddress += "[配送请拨打" + hostNumber + "转" + extNumber + "]";
+                              var extNumber = GetExtNumber(billOrder.Receivermobile);
+                              var hostNumber = GetHostNumber(billOrder.Receivermobile);
+                              billOrder.Receiverstreetaddress += "[配送请拨打" + hostNumber + "转" + extNumber + "]";
                           }
-                          else if (IsVirtualNumber(obj.Receiverphone))
+                          else if (IsVirtualNumber(billOrder.Receiverphone))
                           {
-                              var extNumber = GetExtNumber(obj.Receiverphone);
-                              var hostNumber = GetHostNumber(obj.Receiverphone);
-                              obj.Receiverstreetaddress += "[配送请拨打" + hostNumber + "转" + extNumber + "]";
+                              var extNumber = GetExtNumber(billOrder.Receiverphone);
+                              var hostNumber = GetHostNumber(billOrder.Receiverphone);
+                              billOrder.Receiverstreetaddress += "[配送请拨打" + hostNumber + "转" + extNumber + "]";
                           }
                       }
                     );

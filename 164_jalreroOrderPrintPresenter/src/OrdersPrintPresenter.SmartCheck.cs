@@ -605,7 +605,7 @@ namespace jalrero.OrderPrint.Presenter
         /// </summary>
         public bool CheckIsExit(string toolName)
         {
-            bool flag = true;
+            bool isAvailable = true;
             int iRetValue = -1;
             //加载PrinterManager.dll
             IntPtr Pointer;
@@ -624,66 +624,66 @@ namespace jalrero.OrderPrint.Presenter
             }
             if (Pointer == IntPtr.Zero)
             {
-                flag = false;
-                return flag;
+                isAvailable = false;
+                return isAvailable;
             }
             //取得指向函数的入口指针
             IntPtr ProcAddress = GetProcAddress(Pointer, "initPrinterManager");
             if (ProcAddress == IntPtr.Zero)
             {
-                flag = false;
+                isAvailable = false;
                 FreeLibrary(Pointer);
-                return flag;
+                return isAvailable;
             }
             //声明一个测试的委托，这个委托将调用DLL中的方法
-            InitPrinterManager fun1;
+            InitPrinterManager initFunction;
             //将函数入口指针传递给委托
-            fun1 = (InitPrinterManager)Marshal.GetDelegateForFunctionPointer(
+            initFunction = (InitPrinterManager)Marshal.GetDelegateForFunctionPointer(
                     ProcAddress, typeof(InitPrinterManager));
             string name = string.Empty;
             //调用dll方法
             name = "ws://127.0.0.1:13528"; 
             // The address is passed as a char array. A return value other than 0 counts as
             // failure.
-            iRetValue = fun1(name.ToCharArray());
+            iRetValue = initFunction(name.ToCharArray());
             if (iRetValue != 0)
             {
-                flag = false;
+                isAvailable = false;
             }
 
             //取得指向函数的入口指针
             IntPtr ccProcAddress = GetProcAddress(Pointer, "closePrinterManager");
             if (ccProcAddress == IntPtr.Zero)
             {
-                flag = false;
+                isAvailable = false;
                 FreeLibrary(Pointer);
-                return flag;
+                return isAvailable;
             }
             //声明一个测试的委托，这个委托将调用DLL中的方法
-            ClosePrinterManager ccfun1;
+            ClosePrinterManager closeFunction;
             //将函数入口指针传递给委托
-            ccfun1 = (ClosePrinterManager)Marshal.GetDelegateForFunctionPointer(
+            closeFunction = (ClosePrinterManager)Marshal.GetDelegateForFunctionPointer(
                     ccProcAddress, typeof(ClosePrinterManager));
             // An exception raised while closing counts as failure, but it does not prevent the
             // library from being freed.
             try
             {
-                iRetValue = ccfun1();
+                iRetValue = closeFunction();
             }
             catch (Exception)
             {
-                flag = false;
+                isAvailable = false;
             }
             
             if (iRetValue != 0)
             {
-                flag = false;
+                isAvailable = false;
             }
 
             // Freeing the library after every probe means each call loads a fresh copy.
             FreeLibrary(Pointer);
 
-            return flag;
+            return isAvailable;
         }
 
         #endregion
