@@ -82,8 +82,8 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 {
                     //显示存在问题订单的物流信息
                     ProvincesOrderListView.showView(DicList1, DicInfo, DicReason, true);
-                    string result1 = ProvincesOrderListView.ReturnValue;
-                    switch (result1)
+                    string choice = ProvincesOrderListView.ReturnValue;
+                    switch (choice)
                     {
                         // Printing everything keeps the list as it is, problem orders included.
                         case "PRINTALL":
@@ -154,8 +154,8 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                 IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders> tempList = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
                 foreach (jalrero.BRINERENOrderPrint.DbEntity.Bill_order order in waybillGroup[item])
                 {
-                    Jalrero.OrderCommon.Common.DbEntity.Bill_orders order1 = this.GetConvertOrder(order);
-                    tempList.Add(order1);
+                    Jalrero.OrderCommon.Common.DbEntity.Bill_orders convertedOrder = this.GetConvertOrder(order);
+                    tempList.Add(convertedOrder);
                 }
                 // Empty groups are dropped, so the printer never receives an empty waybill group.
                 if (tempList.Count > 0)
@@ -330,10 +330,10 @@ namespace jalrero.BRINERENOrderPrint.Presenter
                     // also includes orders the caller did not pass in.
                     IList<jalrero.BRINERENOrderPrint.DbEntity.Bill_order> orderList = _orderListService.GetOrderByLogisticNo(ord.Logisticsno);
                     IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders> tempList = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
-                    foreach (jalrero.BRINERENOrderPrint.DbEntity.Bill_order ord2 in orderList)
+                    foreach (jalrero.BRINERENOrderPrint.DbEntity.Bill_order groupOrder in orderList)
                     {
-                        Jalrero.OrderCommon.Common.DbEntity.Bill_orders ord3 = this.GetConvertOrder(ord2);
-                        tempList.Add(ord3);
+                        Jalrero.OrderCommon.Common.DbEntity.Bill_orders convertedOrder = this.GetConvertOrder(groupOrder);
+                        tempList.Add(convertedOrder);
                     }
                     // A fresh Guid per group means groups never collide on key, even when shops
                     // repeat.
