@@ -1470,18 +1470,18 @@ namespace jalrero.JdOrderPrint.Dao
             // Gathers up to about 200 distinct print batch times, going back month by month for at
             // most 6 months. It stops early at the first month with no batches.
             List<Bill_order> resultOrder = new List<Bill_order>();
-            int num = 0;
+            int monthsBack = 0;
             int pageSize = 200;
             while (resultOrder == null || resultOrder.Count < 200)
             {
-                if (num >= 6)
+                if (monthsBack >= 6)
                 {
                     break;
                 }
                 else
                 {
                     IList<Bill_order> orderList = Session.GetEntityListByWhere<Bill_order>("(state=1 or state=2) and printBatchTime between '"
-                        + DateTime.Now.AddMonths(-(num + 1)).ToString("yyyy-MM-dd HH:mm:ss") + "' AND '" + DateTime.Now.AddMonths(-num).ToString("yyyy-MM-dd HH:mm:ss") + "' group by printBatchTime order by printBatchTime desc", null,new string[]{"printBatchTime"}, 1, pageSize);
+                        + DateTime.Now.AddMonths(-(monthsBack + 1)).ToString("yyyy-MM-dd HH:mm:ss") + "' AND '" + DateTime.Now.AddMonths(-monthsBack).ToString("yyyy-MM-dd HH:mm:ss") + "' group by printBatchTime order by printBatchTime desc", null,new string[]{"printBatchTime"}, 1, pageSize);
                     if (orderList != null && orderList.Count >0)
                     {
                         resultOrder.AddRange(orderList);
@@ -1493,7 +1493,7 @@ namespace jalrero.JdOrderPrint.Dao
                     {
                         break;
                     }
-                    num++;
+                    monthsBack++;
                 }
             }
             return resultOrder;
