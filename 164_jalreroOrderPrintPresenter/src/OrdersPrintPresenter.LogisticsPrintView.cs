@@ -75,15 +75,15 @@ namespace jalrero.OrderPrint.Presenter
                         {
                             foreach (Bill_order order in this.ProvincesOrderListView.ReturnDic.Keys)
                             {
-                                foreach (Bill_order order2 in _billOrderList)
+                                foreach (Bill_order listedOrder in _billOrderList)
                                 {
-                                    if (order2.Id == order.Id)
+                                    if (listedOrder.Id == order.Id)
                                     {
                                         // The break right after Remove is what keeps this from
                                         // throwing: a List enumerator that keeps going after the
                                         // list changes throws InvalidOperationException. Only the
                                         // first order with a matching Id is removed.
-                                        _billOrderList.Remove(order2);
+                                        _billOrderList.Remove(listedOrder);
                                         break;
                                     }
                                 }
@@ -226,16 +226,16 @@ namespace jalrero.OrderPrint.Presenter
                         {
                             foreach (Bill_order order in wrongList)
                             {
-                                foreach (Bill_order order2 in _billOrderList)
+                                foreach (Bill_order listedOrder in _billOrderList)
                                 {
-                                    if (order2.Id == order.Id)
+                                    if (listedOrder.Id == order.Id)
                                     {
                                         // Removing inside the inner foreach is allowed only
                                         // because the break leaves that enumeration at once;
                                         // without the break the next MoveNext on the modified List
                                         // would throw. Matching is by Id, so each wrongList order
                                         // removes at most one list entry with that Id.
-                                        _billOrderList.Remove(order2);
+                                        _billOrderList.Remove(listedOrder);
                                         break;
                                     }
                                 }
@@ -315,17 +315,17 @@ namespace jalrero.OrderPrint.Presenter
                     {
                         IList<Bill_orders> orderListR = dicOrders[key2];
                         IList<Bill_order> orderList = dicOrder[key];
-                        foreach (Bill_orders o in orderListR)
+                        foreach (Bill_orders resultOrder in orderListR)
                         {
-                            foreach (Bill_order o2 in orderList)
+                            foreach (Bill_order order in orderList)
                             {
-                                if (o2.Ordercode == o.Ordercode)
+                                if (order.Ordercode == resultOrder.Ordercode)
                                 {
-                                    o2.Logisticsno = o.Logisticsno;
-                                    o2.ShortAddress = o.ShortAddress;
-                                    o2.PackageCenterName = o.PackageCenterName;
-                                    o2.PackageCenterCode = o.PackageCenterCode;
-                                    o2.ErrorMsg = o.ErrorMsg;
+                                    order.Logisticsno = resultOrder.Logisticsno;
+                                    order.ShortAddress = resultOrder.ShortAddress;
+                                    order.PackageCenterName = resultOrder.PackageCenterName;
+                                    order.PackageCenterCode = resultOrder.PackageCenterCode;
+                                    order.ErrorMsg = resultOrder.ErrorMsg;
                                 }
                             }
                         }
@@ -341,50 +341,50 @@ namespace jalrero.OrderPrint.Presenter
                 IList<Bill_order> orderList = dicOrder[key];
                 if (orderList.Count > 0)
                 {
-                    foreach (Bill_order o2 in orderList)
+                    foreach (Bill_order order in orderList)
                     {
-                        if (!string.IsNullOrEmpty(o2.ErrorMsg))
+                        if (!string.IsNullOrEmpty(order.ErrorMsg))
                         {
                             // An order with an error never gets a split record. Without a waybill
                             // number its courier is cleared and saved. With one, the courier and
                             // template are restored from PPCod and saved.
-                            errorMsg += o2.ErrorMsg + "；";
-                            if (string.IsNullOrEmpty(o2.Logisticsno))
+                            errorMsg += order.ErrorMsg + "；";
+                            if (string.IsNullOrEmpty(order.Logisticsno))
                             {
-                                o2.Logisticscompany = "";
-                                o2.Logisticscompanyid = 0;
-                                _orderListService.SaveOrderDetail(o2);
+                                order.Logisticscompany = "";
+                                order.Logisticscompanyid = 0;
+                                _orderListService.SaveOrderDetail(order);
                             }
                             else
                             {
-                                if (!string.IsNullOrEmpty(o2.PPCod) && o2.PPCod.Contains(";"))
+                                if (!string.IsNullOrEmpty(order.PPCod) && order.PPCod.Contains(";"))
                                 {
-                                    string[] ownerCD = o2.PPCod.Split(';');
+                                    string[] ownerCD = order.PPCod.Split(';');
                                     // PPCod is used only when it splits into exactly four fields:
                                     // courier name, courier id, template name, template id, in
                                     // that order. Any other shape leaves the current values as
                                     // they are.
                                     if (ownerCD.Length == 4)
                                     {
-                                        o2.Logisticscompany = ownerCD[0];
-                                        o2.Logisticscompanyid = DataConvert.ToInt(ownerCD[1]);
-                                        o2.Logisticsprinttmpname = ownerCD[2];
-                                        o2.Logisticsprinttmpid = DataConvert.ToInt(ownerCD[3]);
+                                        order.Logisticscompany = ownerCD[0];
+                                        order.Logisticscompanyid = DataConvert.ToInt(ownerCD[1]);
+                                        order.Logisticsprinttmpname = ownerCD[2];
+                                        order.Logisticsprinttmpid = DataConvert.ToInt(ownerCD[3]);
                                     }
                                 }
-                                _orderListService.SaveOrderDetail(o2);
+                                _orderListService.SaveOrderDetail(order);
                             }
                         }
                         else
                         {
                             // The "WD" record is created only when none exists for this order and
                             // waybill number, so printing again does not add duplicate rows.
-                            Bill_SplitRecord split = _orderListService.GetSplitRecord(o2.Ordercode, o2.Logisticsno, "WD");
+                            Bill_SplitRecord split = _orderListService.GetSplitRecord(order.Ordercode, order.Logisticsno, "WD");
                             if (split == null)
                             {
                                 split = new Bill_SplitRecord();
-                                split.OrderCode = o2.Ordercode;
-                                split.WaybillCode = o2.Logisticsno;
+                                split.OrderCode = order.Ordercode;
+                                split.WaybillCode = order.Logisticsno;
                                 split.PrintType = "WD";
                                 split.IsSinglePrinted = 1;
                                 split.CreateTime = System.DateTime.Now;

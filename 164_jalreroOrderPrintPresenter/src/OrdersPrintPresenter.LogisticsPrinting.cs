@@ -438,37 +438,37 @@ namespace jalrero.OrderPrint.Presenter
                                 var oldOrderList = dicPrintNoAndOrderList[printNo];
                                 foreach (var item in orderList)
                                 {
-                                    foreach (var item2 in oldOrderList)
+                                    foreach (var oldOrder in oldOrderList)
                                     {
-                                        if (item2.Ordercode == item.Ordercode)
+                                        if (oldOrder.Ordercode == item.Ordercode)
                                         {
-                                            item2.Logisticsno = item.Logisticsno;  //菜鸟物流单号
-                                            item2.ShortAddress = item.ShortAddress;
-                                            item2.SellShopName = item.SellShopName;
-                                            item2.HTKYDestAddress = item.HTKYDestAddress;
-                                            item2.STODesteAddress = item.STODesteAddress;
-                                            item2.PackageCenterCode = item.PackageCenterCode;       //菜鸟包裹中心代码
-                                            item2.PackageCenterName = item.PackageCenterName;       //菜鸟包裹中心名称
-                                            item2.IsPackage = item.IsPackage;
-                                            item2.ShippingBranchName = item.ShippingBranchName;     //菜鸟统配揽件网点名称
-                                            item2.ShippingBranchCode = item.ShippingBranchCode;     //菜鸟统配揽件网点代码
-                                            item2.CN_ShopID = item.CN_ShopID;
-                                            item2.CN_IsJoin = item.CN_IsJoin;
-                                            item2.CN_IsFenxiao = item.CN_IsFenxiao;
-                                            item2.PrintedShopId = item.PrintedShopId;
-                                            item2.MonthAccount = item.MonthAccount;
-                                            item2.CardNumber = item.CardNumber;
-                                            item2.PrintBatchTime = item.PrintBatchTime;
-                                            item2.PrintPageIndex = item.PrintPageIndex;
-                                            item2.RouteCode = item.RouteCode;
+                                            oldOrder.Logisticsno = item.Logisticsno;  //菜鸟物流单号
+                                            oldOrder.ShortAddress = item.ShortAddress;
+                                            oldOrder.SellShopName = item.SellShopName;
+                                            oldOrder.HTKYDestAddress = item.HTKYDestAddress;
+                                            oldOrder.STODesteAddress = item.STODesteAddress;
+                                            oldOrder.PackageCenterCode = item.PackageCenterCode;       //菜鸟包裹中心代码
+                                            oldOrder.PackageCenterName = item.PackageCenterName;       //菜鸟包裹中心名称
+                                            oldOrder.IsPackage = item.IsPackage;
+                                            oldOrder.ShippingBranchName = item.ShippingBranchName;     //菜鸟统配揽件网点名称
+                                            oldOrder.ShippingBranchCode = item.ShippingBranchCode;     //菜鸟统配揽件网点代码
+                                            oldOrder.CN_ShopID = item.CN_ShopID;
+                                            oldOrder.CN_IsJoin = item.CN_IsJoin;
+                                            oldOrder.CN_IsFenxiao = item.CN_IsFenxiao;
+                                            oldOrder.PrintedShopId = item.PrintedShopId;
+                                            oldOrder.MonthAccount = item.MonthAccount;
+                                            oldOrder.CardNumber = item.CardNumber;
+                                            oldOrder.PrintBatchTime = item.PrintBatchTime;
+                                            oldOrder.PrintPageIndex = item.PrintPageIndex;
+                                            oldOrder.RouteCode = item.RouteCode;
                                             // Receiver phone and mobile are copied back too, so
                                             // the print uses the values returned with the waybill.
-                                            item2.Receiverphone = item.Receiverphone;
-                                            item2.Receivermobile = item.Receivermobile;
-                                            item2.ErrorMsg = item.ErrorMsg;
-                                            item2.ShippingCode = item.ShippingCode;  //运单号
-                                            item2.ShippingService = item.ShippingService;  //服务产品
-                                            item2.ShippingTitle = item.ShippingTitle;     //物流公司
+                                            oldOrder.Receiverphone = item.Receiverphone;
+                                            oldOrder.Receivermobile = item.Receivermobile;
+                                            oldOrder.ErrorMsg = item.ErrorMsg;
+                                            oldOrder.ShippingCode = item.ShippingCode;  //运单号
+                                            oldOrder.ShippingService = item.ShippingService;  //服务产品
+                                            oldOrder.ShippingTitle = item.ShippingTitle;     //物流公司
                                         }
                                     }
                                 }
@@ -753,18 +753,18 @@ namespace jalrero.OrderPrint.Presenter
                     var request = new Top.Api.Request.QimenEventProduceRequest();
                     request.Tid = order.Ordercode;
                     request.Status = "QIMEN_CP_NOTIFY";
-                    var resp1 = ToolServer.Taobao.Tmc.QimenEventProduce(request, order.Shopid);
+                    var response = ToolServer.Taobao.Tmc.QimenEventProduce(request, order.Shopid);
                     // A failed notify is retried once, and only the second failure is logged. A
                     // null response is logged without a retry.
-                    if (resp1 != null && !resp1.IsSuccess)
+                    if (response != null && !response.IsSuccess)
                     {
-                        Top.Api.Response.QimenEventProduceResponse resp2 = ToolServer.Taobao.Tmc.QimenEventProduce(request, order.Shopid);
-                        if (resp2 != null && !resp2.IsSuccess)
+                        Top.Api.Response.QimenEventProduceResponse retryResponse = ToolServer.Taobao.Tmc.QimenEventProduce(request, order.Shopid);
+                        if (retryResponse != null && !retryResponse.IsSuccess)
                         {
-                            Log.WriteLog("订单全链路回传失败" + resp2.ErrMsg);
+                            Log.WriteLog("订单全链路回传失败" + retryResponse.ErrMsg);
                         }
                     }
-                    else if (resp1 == null)
+                    else if (response == null)
                     {
                         Log.WriteLog("订单全链路调用失败");
                     }

@@ -374,18 +374,18 @@ namespace jalrero.OrderPrint.Presenter
                         // selected order sharing the cancelled waybill is cleared. Only the
                         // order's fields are cleared here; persisting them is left to the history
                         // update and the caller.
-                        foreach (jalrero.OrderPrint.DbEntity.Bill_order item2 in _billOrderList)
+                        foreach (jalrero.OrderPrint.DbEntity.Bill_order sameWaybillOrder in _billOrderList)
                         {
-                            if (item2.Logisticsno == item.Logisticsno)
+                            if (sameWaybillOrder.Logisticsno == item.Logisticsno)
                             {
-                                logisticsNo = item2.Logisticsno;
-                                logisticsCompanyName = item2.Logisticscompany;
-                                item2.Logisticsno = "";
-                                item2.Logisticscompany = "";
-                                item2.IsPackage = 0;
-                                item2.Deliveryprintno = "";
-                                updateList.Add(item2);
-                                updateList2.Add(item2);
+                                logisticsNo = sameWaybillOrder.Logisticsno;
+                                logisticsCompanyName = sameWaybillOrder.Logisticscompany;
+                                sameWaybillOrder.Logisticsno = "";
+                                sameWaybillOrder.Logisticscompany = "";
+                                sameWaybillOrder.IsPackage = 0;
+                                sameWaybillOrder.Deliveryprintno = "";
+                                updateList.Add(sameWaybillOrder);
+                                updateList2.Add(sameWaybillOrder);
                             }
                         }
                         //store logisticno history record
@@ -495,18 +495,18 @@ namespace jalrero.OrderPrint.Presenter
                         {
                             if (resultStatus.success == "true")
                             {
-                                foreach (jalrero.OrderPrint.DbEntity.Bill_order item2 in _billOrderList)
+                                foreach (jalrero.OrderPrint.DbEntity.Bill_order sameWaybillOrder in _billOrderList)
                                 {
-                                    if (item2.Logisticsno == item.Logisticsno)
+                                    if (sameWaybillOrder.Logisticsno == item.Logisticsno)
                                     {
-                                        logisticsNo = item2.Logisticsno;
-                                        logisticsCompanyName = item2.Logisticscompany;
-                                        item2.Logisticsno = "";
-                                        item2.Logisticscompany = "";
-                                        item2.IsPackage = 0;
-                                        item2.Deliveryprintno = "";
-                                        updateList.Add(item2);
-                                        updateList2.Add(item2);
+                                        logisticsNo = sameWaybillOrder.Logisticsno;
+                                        logisticsCompanyName = sameWaybillOrder.Logisticscompany;
+                                        sameWaybillOrder.Logisticsno = "";
+                                        sameWaybillOrder.Logisticscompany = "";
+                                        sameWaybillOrder.IsPackage = 0;
+                                        sameWaybillOrder.Deliveryprintno = "";
+                                        updateList.Add(sameWaybillOrder);
+                                        updateList2.Add(sameWaybillOrder);
                                     }
                                 }
                                 //store logisticno history record
@@ -530,18 +530,18 @@ namespace jalrero.OrderPrint.Presenter
                         {
                             if (resultStatus.Result == "true")
                             {
-                                foreach (jalrero.OrderPrint.DbEntity.Bill_order item2 in _billOrderList)
+                                foreach (jalrero.OrderPrint.DbEntity.Bill_order sameWaybillOrder in _billOrderList)
                                 {
-                                    if (item2.Logisticsno == item.Logisticsno)
+                                    if (sameWaybillOrder.Logisticsno == item.Logisticsno)
                                     {
-                                        logisticsNo = item2.Logisticsno;
-                                        logisticsCompanyName = item2.Logisticscompany;
-                                        item2.Logisticsno = "";
-                                        item2.Logisticscompany = "";
-                                        item2.IsPackage = 0;
-                                        item2.Deliveryprintno = "";
-                                        updateList.Add(item2);
-                                        updateList2.Add(item2);
+                                        logisticsNo = sameWaybillOrder.Logisticsno;
+                                        logisticsCompanyName = sameWaybillOrder.Logisticscompany;
+                                        sameWaybillOrder.Logisticsno = "";
+                                        sameWaybillOrder.Logisticscompany = "";
+                                        sameWaybillOrder.IsPackage = 0;
+                                        sameWaybillOrder.Deliveryprintno = "";
+                                        updateList.Add(sameWaybillOrder);
+                                        updateList2.Add(sameWaybillOrder);
                                     }
                                 }
                                 //store logisticno history record
@@ -566,18 +566,18 @@ namespace jalrero.OrderPrint.Presenter
                         {
                             if (resultStatus.result == true)
                             {
-                                foreach (jalrero.OrderPrint.DbEntity.Bill_order item2 in _billOrderList)
+                                foreach (jalrero.OrderPrint.DbEntity.Bill_order sameWaybillOrder in _billOrderList)
                                 {
-                                    if (item2.Logisticsno == item.Logisticsno)
+                                    if (sameWaybillOrder.Logisticsno == item.Logisticsno)
                                     {
-                                        logisticsNo = item2.Logisticsno;
-                                        logisticsCompanyName = item2.Logisticscompany;
-                                        item2.Logisticsno = "";
-                                        item2.Logisticscompany = "";
-                                        item2.IsPackage = 0;
-                                        item2.Deliveryprintno = "";
-                                        updateList.Add(item2);
-                                        updateList2.Add(item2);
+                                        logisticsNo = sameWaybillOrder.Logisticsno;
+                                        logisticsCompanyName = sameWaybillOrder.Logisticscompany;
+                                        sameWaybillOrder.Logisticsno = "";
+                                        sameWaybillOrder.Logisticscompany = "";
+                                        sameWaybillOrder.IsPackage = 0;
+                                        sameWaybillOrder.Deliveryprintno = "";
+                                        updateList.Add(sameWaybillOrder);
+                                        updateList2.Add(sameWaybillOrder);
                                     }
                                 }
                                 //store logisticno history record
@@ -603,18 +603,18 @@ namespace jalrero.OrderPrint.Presenter
                         {
                             if (tmsCancelOrderRsp.result == true)
                             {
-                                foreach (jalrero.OrderPrint.DbEntity.Bill_order item2 in _billOrderList)
+                                foreach (jalrero.OrderPrint.DbEntity.Bill_order sameWaybillOrder in _billOrderList)
                                 {
-                                    if (item2.Logisticsno == item.Logisticsno)
+                                    if (sameWaybillOrder.Logisticsno == item.Logisticsno)
                                     {
-                                        logisticsNo = item2.Logisticsno;
-                                        logisticsCompanyName = item2.Logisticscompany;
-                                        item2.Logisticsno = "";
-                                        item2.Logisticscompany = "";
-                                        item2.IsPackage = 0;
-                                        item2.Deliveryprintno = "";
-                                        updateList.Add(item2);
-                                        updateList2.Add(item2);
+                                        logisticsNo = sameWaybillOrder.Logisticsno;
+                                        logisticsCompanyName = sameWaybillOrder.Logisticscompany;
+                                        sameWaybillOrder.Logisticsno = "";
+                                        sameWaybillOrder.Logisticscompany = "";
+                                        sameWaybillOrder.IsPackage = 0;
+                                        sameWaybillOrder.Deliveryprintno = "";
+                                        updateList.Add(sameWaybillOrder);
+                                        updateList2.Add(sameWaybillOrder);
                                     }
                                 }
                                 //store logisticno history record
@@ -632,10 +632,10 @@ namespace jalrero.OrderPrint.Presenter
                     {
                         YunDaSDK.Orders oData = new YunDaSDK.Orders();
                         List<YunDaSDK.Order> order = new List<YunDaSDK.Order>();
-                        YunDaSDK.Order item1 = new YunDaSDK.Order();
-                        item1.order_serial_no = updateStr;
-                        item1.mailno = item.Logisticsno;
-                        order.Add(item1);
+                        YunDaSDK.Order yundaOrder = new YunDaSDK.Order();
+                        yundaOrder.order_serial_no = updateStr;
+                        yundaOrder.mailno = item.Logisticsno;
+                        order.Add(yundaOrder);
                         oData.order = order;
                         YunDaSDK.RequestVO vo = new YunDaSDK.RequestVO();
                         vo.partnerid = userName;
@@ -656,18 +656,18 @@ namespace jalrero.OrderPrint.Presenter
                         }
                         else//成功则使运单失效，保留订单
                         {
-                            foreach (jalrero.OrderPrint.DbEntity.Bill_order item2 in _billOrderList)
+                            foreach (jalrero.OrderPrint.DbEntity.Bill_order sameWaybillOrder in _billOrderList)
                             {
-                                if (item2.Logisticsno == item.Logisticsno)
+                                if (sameWaybillOrder.Logisticsno == item.Logisticsno)
                                 {
-                                    logisticsNo = item2.Logisticsno;
-                                    logisticsCompanyName = item2.Logisticscompany;
-                                    item2.Logisticsno = "";
-                                    item2.Logisticscompany = "";
-                                    item2.IsPackage = 0;
-                                    item2.Deliveryprintno = "";
-                                    updateList.Add(item2);
-                                    updateList2.Add(item2);
+                                    logisticsNo = sameWaybillOrder.Logisticsno;
+                                    logisticsCompanyName = sameWaybillOrder.Logisticscompany;
+                                    sameWaybillOrder.Logisticsno = "";
+                                    sameWaybillOrder.Logisticscompany = "";
+                                    sameWaybillOrder.IsPackage = 0;
+                                    sameWaybillOrder.Deliveryprintno = "";
+                                    updateList.Add(sameWaybillOrder);
+                                    updateList2.Add(sameWaybillOrder);
                                 }
                             }
                             //store logisticno history record
