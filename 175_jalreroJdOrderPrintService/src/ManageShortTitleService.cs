@@ -220,11 +220,11 @@ namespace jalrero.JdOrderPrint.Service
             // A null or empty list starts no threads and adds no wait handles.
             if (itemList != null && itemList.Count > 0)
             {
-                IList<BeltaRel.Domain.Ware.Ware> item1 = new List<BeltaRel.Domain.Ware.Ware>();
-                IList<BeltaRel.Domain.Ware.Ware> item2 = new List<BeltaRel.Domain.Ware.Ware>();
-                IList<BeltaRel.Domain.Ware.Ware> item3 = new List<BeltaRel.Domain.Ware.Ware>();
-                IList<BeltaRel.Domain.Ware.Ware> item4 = new List<BeltaRel.Domain.Ware.Ware>();
-                IList<BeltaRel.Domain.Ware.Ware> item5 = new List<BeltaRel.Domain.Ware.Ware>();
+                IList<BeltaRel.Domain.Ware.Ware> wares1 = new List<BeltaRel.Domain.Ware.Ware>();
+                IList<BeltaRel.Domain.Ware.Ware> wares2 = new List<BeltaRel.Domain.Ware.Ware>();
+                IList<BeltaRel.Domain.Ware.Ware> wares3 = new List<BeltaRel.Domain.Ware.Ware>();
+                IList<BeltaRel.Domain.Ware.Ware> wares4 = new List<BeltaRel.Domain.Ware.Ware>();
+                IList<BeltaRel.Domain.Ware.Ware> wares5 = new List<BeltaRel.Domain.Ware.Ware>();
                 // More than 20 products are dealt round-robin into five lists by index modulo 5.
                 // For example, 23 products split into 5, 5, 5, 4 and 4. Twenty or fewer all go to
                 // the first list.
@@ -234,31 +234,31 @@ namespace jalrero.JdOrderPrint.Service
                     {
                         if (i % 5 == 0)
                         {
-                            item1.Add(itemList[i]);
+                            wares1.Add(itemList[i]);
                         }
                         else if (i % 5 == 1)
                         {
-                            item2.Add(itemList[i]);
+                            wares2.Add(itemList[i]);
                         }
                         else if (i % 5 == 2)
                         {
-                            item3.Add(itemList[i]);
+                            wares3.Add(itemList[i]);
                         }
                         else if (i % 5 == 3)
                         {
-                            item4.Add(itemList[i]);
+                            wares4.Add(itemList[i]);
                         }
                         else
                         {
-                            item5.Add(itemList[i]);
+                            wares5.Add(itemList[i]);
                         }
                     }
                 }
                 else
                 {
-                    item1 = itemList;
+                    wares1 = itemList;
                 }
-                if (item1 != null && item1.Count > 0)
+                if (wares1 != null && wares1.Count > 0)
                 {
                     ItemhData itemhData = new ItemhData();
                     itemhData.dicEwhOrder = new Dictionary<EventWaitHandle, IList<BeltaRel.Domain.Ware.Ware>>();
@@ -271,7 +271,7 @@ namespace jalrero.JdOrderPrint.Service
                     thread1.IsBackground = true;
                     // The worker finds both its products and the event it must signal in this
                     // dictionary.
-                    itemhData.dicEwhOrder.Add(mreThread1, item1);
+                    itemhData.dicEwhOrder.Add(mreThread1, wares1);
                     itemhData.shopId = shopId;
                     thread1.Start(itemhData);
                     if (!_threadList.ContainsKey(thread1.ManagedThreadId))
@@ -279,7 +279,7 @@ namespace jalrero.JdOrderPrint.Service
                         _threadList.Add(thread1.ManagedThreadId, thread1);
                     }
                 }
-                if (item2 != null && item2.Count > 0)
+                if (wares2 != null && wares2.Count > 0)
                 {
                     ItemhData itemhData = new ItemhData();
                     itemhData.dicEwhOrder = new Dictionary<EventWaitHandle, IList<BeltaRel.Domain.Ware.Ware>>();
@@ -287,7 +287,7 @@ namespace jalrero.JdOrderPrint.Service
                     _waits.Add(mreThread2);
                     Thread thread2 = new Thread(SaveOrder);
                     thread2.IsBackground = true;
-                    itemhData.dicEwhOrder.Add(mreThread2, item2);
+                    itemhData.dicEwhOrder.Add(mreThread2, wares2);
                     itemhData.shopId = shopId;
                     thread2.Start(itemhData);
                     if (!_threadList.ContainsKey(thread2.ManagedThreadId))
@@ -295,7 +295,7 @@ namespace jalrero.JdOrderPrint.Service
                         _threadList.Add(thread2.ManagedThreadId, thread2);
                     }
                 }
-                if (item3 != null && item3.Count > 0)
+                if (wares3 != null && wares3.Count > 0)
                 {
                     ItemhData itemhData = new ItemhData();
                     itemhData.dicEwhOrder = new Dictionary<EventWaitHandle, IList<BeltaRel.Domain.Ware.Ware>>();
@@ -303,7 +303,7 @@ namespace jalrero.JdOrderPrint.Service
                     _waits.Add(mreThread3);
                     Thread thread3 = new Thread(SaveOrder);
                     thread3.IsBackground = true;
-                    itemhData.dicEwhOrder.Add(mreThread3, item3);
+                    itemhData.dicEwhOrder.Add(mreThread3, wares3);
                     itemhData.shopId = shopId;
                     thread3.Start(itemhData);
                     if (!_threadList.ContainsKey(thread3.ManagedThreadId))
@@ -311,7 +311,7 @@ namespace jalrero.JdOrderPrint.Service
                         _threadList.Add(thread3.ManagedThreadId, thread3);
                     }
                 }
-                if (item4 != null && item4.Count > 0)
+                if (wares4 != null && wares4.Count > 0)
                 {
                     ItemhData itemhData = new ItemhData();
                     itemhData.dicEwhOrder = new Dictionary<EventWaitHandle, IList<BeltaRel.Domain.Ware.Ware>>();
@@ -319,7 +319,7 @@ namespace jalrero.JdOrderPrint.Service
                     _waits.Add(mreThread4);
                     Thread thread4 = new Thread(SaveOrder);
                     thread4.IsBackground = true;
-                    itemhData.dicEwhOrder.Add(mreThread4, item4);
+                    itemhData.dicEwhOrder.Add(mreThread4, wares4);
                     itemhData.shopId = shopId;
                     thread4.Start(itemhData);
                     if (!_threadList.ContainsKey(thread4.ManagedThreadId))
@@ -327,7 +327,7 @@ namespace jalrero.JdOrderPrint.Service
                         _threadList.Add(thread4.ManagedThreadId, thread4);
                     }
                 }
-                if (item5 != null && item5.Count > 0)
+                if (wares5 != null && wares5.Count > 0)
                 {
                     ItemhData itemhData = new ItemhData();
                     itemhData.dicEwhOrder = new Dictionary<EventWaitHandle, IList<BeltaRel.Domain.Ware.Ware>>();
@@ -335,7 +335,7 @@ namespace jalrero.JdOrderPrint.Service
                     _waits.Add(mreThread5);
                     Thread thread5 = new Thread(SaveOrder);
                     thread5.IsBackground = true;
-                    itemhData.dicEwhOrder.Add(mreThread5, item5);
+                    itemhData.dicEwhOrder.Add(mreThread5, wares5);
                     itemhData.shopId = shopId;
                     thread5.Start(itemhData);
                     if (!_threadList.ContainsKey(thread5.ManagedThreadId))
