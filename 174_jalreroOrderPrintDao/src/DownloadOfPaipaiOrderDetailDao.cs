@@ -140,7 +140,7 @@ namespace jalrero.OrderPrint.Dao
             string district = null;
             string proince = null;
 
-            string xxdz = String.Empty;
+            string streetText = String.Empty;
             Regex reg = new Regex(@"\s{1,}", RegexOptions.IgnoreCase);
             // Runs of whitespace collapse to one space, so the address splits into tokens that are
             // looked up as province, city and district. A null ReceiverAddress is read as empty.
@@ -232,26 +232,26 @@ namespace jalrero.OrderPrint.Dao
             {
                 if (addr.IndexOf(district) >= 0)
                 {
-                    int num = addr.IndexOf(district);
-                    xxdz = addr.Substring(num + district.Length);
+                    int index = addr.IndexOf(district);
+                    streetText = addr.Substring(index + district.Length);
                 }
             }
             else if (!string.IsNullOrEmpty(city) && addr.IndexOf(city) >= 0)
             {
-                int num = addr.IndexOf(city);
-                xxdz = addr.Substring(num + city.Length);
+                int index = addr.IndexOf(city);
+                streetText = addr.Substring(index + city.Length);
             }
 
             string oldStreetAddress = order.Receiverstreetaddress;
-            if (!string.IsNullOrEmpty(xxdz))
+            if (!string.IsNullOrEmpty(streetText))
             {
-                if (xxdz.Contains("\""))
+                if (streetText.Contains("\""))
                 {
-                    order.Receiverstreetaddress = xxdz.Replace('"', '“');
+                    order.Receiverstreetaddress = streetText.Replace('"', '“');
                 }
                 else
                 {
-                    order.Receiverstreetaddress = xxdz;
+                    order.Receiverstreetaddress = streetText;
                 }
             }
             else if (!string.IsNullOrEmpty(addr))
@@ -262,30 +262,30 @@ namespace jalrero.OrderPrint.Dao
                 // earlier in the address.
                 if (addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("区") > 0 || addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("县") > 0)
                 {
-                    int num = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("区");
-                    if (num > 0)
+                    int index = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("区");
+                    if (index > 0)
                     {
-                        xxdz = addr.Substring(num + 1);
+                        streetText = addr.Substring(index + 1);
                     }
                     else
                     {
-                        num = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("县");
-                        xxdz = addr.Substring(num + 1);
+                        index = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("县");
+                        streetText = addr.Substring(index + 1);
                     }
-                    if (!string.IsNullOrEmpty(xxdz))
+                    if (!string.IsNullOrEmpty(streetText))
                     {
-                        if (xxdz.Contains("\""))
+                        if (streetText.Contains("\""))
                         {
-                            order.Receiverstreetaddress = xxdz.Replace('"', '“');
+                            order.Receiverstreetaddress = streetText.Replace('"', '“');
                         }
                         else
                         {
-                            order.Receiverstreetaddress = xxdz;
+                            order.Receiverstreetaddress = streetText;
                         }
                     }
                     else
                     {
-                        order.Receiverstreetaddress = xxdz;
+                        order.Receiverstreetaddress = streetText;
                     }
                 }
                 else if (arrayCode != null && arrayCode.Length > 0)
@@ -297,22 +297,22 @@ namespace jalrero.OrderPrint.Dao
                         // street is left unchanged.
                         if (addr.IndexOf(arrayCode[2]) > 0)
                         {
-                            int num = addr.IndexOf(arrayCode[2]);
-                            xxdz = addr.Substring(num + arrayCode[2].Length + 1);
-                            if (!string.IsNullOrEmpty(xxdz))
+                            int index = addr.IndexOf(arrayCode[2]);
+                            streetText = addr.Substring(index + arrayCode[2].Length + 1);
+                            if (!string.IsNullOrEmpty(streetText))
                             {
-                                if (xxdz.Contains("\""))
+                                if (streetText.Contains("\""))
                                 {
-                                    order.Receiverstreetaddress = xxdz.Replace('"', '“');
+                                    order.Receiverstreetaddress = streetText.Replace('"', '“');
                                 }
                                 else
                                 {
-                                    order.Receiverstreetaddress = xxdz;
+                                    order.Receiverstreetaddress = streetText;
                                 }
                             }
                             else
                             {
-                                order.Receiverstreetaddress = xxdz;
+                                order.Receiverstreetaddress = streetText;
                             }
                         }
                     }
@@ -737,7 +737,7 @@ namespace jalrero.OrderPrint.Dao
             string district = null;
             string proince = null;
 
-            string xxdz = String.Empty;
+            string streetText = String.Empty;
             Regex reg = new Regex(@"\s{1,}", RegexOptions.IgnoreCase);
             // Runs of whitespace collapse to one space, so the address splits into tokens that are
             // looked up as province, city and district. A null ReceiverAddress is read as empty.
@@ -828,20 +828,20 @@ namespace jalrero.OrderPrint.Dao
             {
                 if (addr.IndexOf(district) >= 0)
                 {
-                    int num = addr.IndexOf(district);
-                    xxdz = addr.Substring(num + district.Length);
+                    int index = addr.IndexOf(district);
+                    streetText = addr.Substring(index + district.Length);
                 }
             }
             else if (!string.IsNullOrEmpty(city) && addr.IndexOf(city) >= 0)
             {
-                int num = addr.IndexOf(city);
-                xxdz = addr.Substring(num + city.Length);
+                int index = addr.IndexOf(city);
+                streetText = addr.Substring(index + city.Length);
             }
 
             string oldStreetAddress = order.Receiverstreetaddress;
-            if (!string.IsNullOrEmpty(xxdz))
+            if (!string.IsNullOrEmpty(streetText))
             {
-                order.Receiverstreetaddress = xxdz;
+                order.Receiverstreetaddress = streetText;
             }
             else if (!string.IsNullOrEmpty(addr))
             {
@@ -850,17 +850,17 @@ namespace jalrero.OrderPrint.Dao
                 // applied to the full addr.
                 if (addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("区") > 0 || addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("县") > 0)
                 {
-                    int num = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("区");
-                    if (num > 0)
+                    int index = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("区");
+                    if (index > 0)
                     {
-                        xxdz = addr.Substring(num + 1);
+                        streetText = addr.Substring(index + 1);
                     }
                     else
                     {
-                        num = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("县");
-                        xxdz = addr.Substring(num + 1);
+                        index = addr.Replace(arrayCode[arrayCode.Length - 1], "").IndexOf("县");
+                        streetText = addr.Substring(index + 1);
                     }
-                    order.Receiverstreetaddress = xxdz;
+                    order.Receiverstreetaddress = streetText;
                 }
                 else if (arrayCode != null && arrayCode.Length > 0)
                 {
@@ -868,9 +868,9 @@ namespace jalrero.OrderPrint.Dao
                     {
                         if (addr.IndexOf(arrayCode[2]) > 0)
                         {
-                            int num = addr.IndexOf(arrayCode[2]);
-                            xxdz = addr.Substring(num + arrayCode[2].Length + 1);
-                            order.Receiverstreetaddress = xxdz;
+                            int index = addr.IndexOf(arrayCode[2]);
+                            streetText = addr.Substring(index + arrayCode[2].Length + 1);
+                            order.Receiverstreetaddress = streetText;
                         }
                     }
                     else
