@@ -184,8 +184,7 @@ namespace Renrafen.ToolBox.Business.Presenter
         {
             get
             {
-                string domainName = AppConfig.GetConfig("AppConfig", "Domain", "Login");
-                return domainName;
+                return AppConfig.GetConfig("AppConfig", "Domain", "Login");
             }
 
         }

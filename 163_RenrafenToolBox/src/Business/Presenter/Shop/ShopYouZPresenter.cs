@@ -123,8 +123,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
                 BuyerPhone = buyerPhone
             };
             ObdeBex.RenrafenClient client = new ObdeBex.RenrafenClient("http://relay.vendor.example/api/YzInfoGet.ashx", "json");
-            ObdeBex.Response.Shop.ShopAccessInfoGetResponse response = client.Execute<ObdeBex.Response.Shop.ShopAccessInfoGetResponse>(request);
-            return response;
+            return client.Execute<ObdeBex.Response.Shop.ShopAccessInfoGetResponse>(request);
         }
         /// <summary>
         /// 获取店铺信息
@@ -143,8 +142,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             };
 
             DefaultYouZClientExtend client = new DefaultYouZClientExtend("http://open.koudaitong.com/api/oauthentry?", YouZAppInfo.YouZAppKey, YouZAppInfo.YouZAppSecret, token);
-            ObdeBex.Response.Shop.AppstoreOpenUserGetResponse response = client.ExecuteWithRetryTime<ObdeBex.Response.Shop.AppstoreOpenUserGetResponse>(request);
-            return response;
+            return client.ExecuteWithRetryTime<ObdeBex.Response.Shop.AppstoreOpenUserGetResponse>(request);
         }
         /// <summary>
         /// 调用授权，添加有赞账号，回传code

@@ -287,8 +287,7 @@ namespace Renrafen.ToolBox.Business.Service.Shop
         {
             get
             {
-                string config = AppConfig.GetConfig("AppConfig", "Domain", "Login");
-                return config;
+                return AppConfig.GetConfig("AppConfig", "Domain", "Login");
             }
         }
         

@@ -31,8 +31,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
         public string SmscAdapter(string userName)
         {
             DefaultAdapter apter = new DefaultAdapter(serviceUrl, SMSAPPInfo.SmsAppKey, SMSAPPInfo.SmsSeckey, appName);
-            string url = apter.GetAdapterUrl(userName);
-            return url;
+            return apter.GetAdapterUrl(userName);
         }
 
         /// <summary>

@@ -47,8 +47,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Jd
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            var shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

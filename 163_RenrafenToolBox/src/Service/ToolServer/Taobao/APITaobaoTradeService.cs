@@ -32,50 +32,43 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
         public Top.Api.Response.LogisticsDummySendResponse SendDummy(Top.Api.Request.LogisticsDummySendRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            LogisticsDummySendResponse res = topRestClient.ExecuteWithRetry<LogisticsDummySendResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<LogisticsDummySendResponse>(request);
         }
 
         public Top.Api.Response.LogisticsOfflineSendResponse SendOffline(Top.Api.Request.LogisticsOfflineSendRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            LogisticsOfflineSendResponse res = topRestClient.ExecuteWithRetry<LogisticsOfflineSendResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<LogisticsOfflineSendResponse>(request);
         }
 
         public Top.Api.Response.IxvonexAscpLogisticsOfflineSendResponse LogisticsOfflineSend(Top.Api.Request.IxvonexAscpLogisticsOfflineSendRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            IxvonexAscpLogisticsOfflineSendResponse res = topRestClient.ExecuteWithRetry<IxvonexAscpLogisticsOfflineSendResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<IxvonexAscpLogisticsOfflineSendResponse>(request);
         }
 
         public Top.Api.Response.LogisticsOnlineSendResponse SendOnline(Top.Api.Request.LogisticsOnlineSendRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            LogisticsOnlineSendResponse res = topRestClient.ExecuteWithRetry<LogisticsOnlineSendResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<LogisticsOnlineSendResponse>(request);
         }
 
         public Top.Api.Response.LogisticsOnlineConfirmResponse ConfirmOnline(Top.Api.Request.LogisticsOnlineConfirmRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            LogisticsOnlineConfirmResponse res = topRestClient.ExecuteWithRetry<LogisticsOnlineConfirmResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<LogisticsOnlineConfirmResponse>(request);
         }
 
         public Top.Api.Response.TradeMemoUpdateResponse MemoUpdate(Top.Api.Request.TradeMemoUpdateRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TradeMemoUpdateResponse res = topRestClient.ExecuteWithRetry<TradeMemoUpdateResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradeMemoUpdateResponse>(request);
         }
 
         public Top.Api.Response.TraderateAddResponse RateAdd(Top.Api.Request.TraderateAddRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TraderateAddResponse res = topRestClient.ExecuteWithRetry<TraderateAddResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TraderateAddResponse>(request);
         }
 
         public Top.Api.Response.TradesSoldGetResponse GetTradesSold(Top.Api.Request.TradesSoldGetRequest request, int shopId)
@@ -92,8 +85,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
             // Order reads use GetTopClient(shopId, true, false). Keep these flags the same as in
             // the other order queries so that all of them get the same kind of client.
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId, true, false);
-            TradesSoldGetResponse res = topRestClient.ExecuteWithRetry<TradesSoldGetResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradesSoldGetResponse>(request);
         }
 
         public Top.Api.Response.TradesSoldIncrementGetResponse GetTradesSoldIncrement(Top.Api.Request.TradesSoldIncrementGetRequest request, int shopId)
@@ -103,16 +95,14 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
             SaveLog(tmpUrl, shopId);
 
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId, true, false);
-            TradesSoldIncrementGetResponse res = topRestClient.ExecuteWithRetry<TradesSoldIncrementGetResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradesSoldIncrementGetResponse>(request);
         }
 
         public Top.Api.Response.TradesSoldIncrementvGetResponse GetTradesSoldIncrementv(Top.Api.Request.TradesSoldIncrementvGetRequest request, int shopId)
         {
             // Unlike the other order queries, this one is sent without a log entry.
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId, true, false);
-            TradesSoldIncrementvGetResponse res = topRestClient.ExecuteWithRetry<TradesSoldIncrementvGetResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradesSoldIncrementvGetResponse>(request);
         }
 
         public Top.Api.Response.TradeFullinfoGetResponse GetTradeFullinfo(Top.Api.Request.TradeFullinfoGetRequest request, int shopId)
@@ -123,8 +113,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
                 // For these two app keys no request is sent and nothing is logged. A response is
                 // built locally with ErrCode "00", so callers must check ErrCode rather than
                 // assume that data came back.
-                TradeFullinfoGetResponse data = new TradeFullinfoGetResponse() { ErrCode = "00", ErrMsg = "当前appkey没有权限" };
-                return data;
+                return new TradeFullinfoGetResponse() { ErrCode = "00", ErrMsg = "当前appkey没有权限" };
             }
             else
             {
@@ -132,8 +121,7 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
                 tmpUrl = System.Web.HttpUtility.UrlEncode(tmpUrl);
                 SaveLog(tmpUrl, shopId);
                 DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId, true, false);
-                TradeFullinfoGetResponse res = topRestClient.ExecuteWithRetry<TradeFullinfoGetResponse>(request);
-                return res;
+                return topRestClient.ExecuteWithRetry<TradeFullinfoGetResponse>(request);
             }
 
         }
@@ -141,64 +129,55 @@ namespace Renrafen.ToolBox.Service.ToolServer.Taobao
         public Top.Api.Response.TradeGetResponse GetTrade(Top.Api.Request.TradeGetRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId, true, false);
-            TradeGetResponse res = topRestClient.ExecuteWithRetry<TradeGetResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradeGetResponse>(request);
         }
 
         public Top.Api.Response.TraderateListAddResponse RateListAdd(Top.Api.Request.TraderateListAddRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TraderateListAddResponse res = topRestClient.ExecuteWithRetry<TraderateListAddResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TraderateListAddResponse>(request);
         }
 
         public Top.Api.Response.LogisticsOrdersDetailGetResponse GetLogisticsOrdersDetail(Top.Api.Request.LogisticsOrdersDetailGetRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            LogisticsOrdersDetailGetResponse res = topRestClient.ExecuteWithRetry<LogisticsOrdersDetailGetResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<LogisticsOrdersDetailGetResponse>(request);
         }
 
         public Top.Api.Response.LogisticsAddressSearchResponse SearchLogisticsAddress(Top.Api.Request.LogisticsAddressSearchRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            LogisticsAddressSearchResponse res = topRestClient.ExecuteWithRetry<LogisticsAddressSearchResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<LogisticsAddressSearchResponse>(request);
         }
 
         public Top.Api.Response.IxvonexEinvoiceApplyGetResponse IxvonexEinvoiceApplyGet(Top.Api.Request.IxvonexEinvoiceApplyGetRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            IxvonexEinvoiceApplyGetResponse res = topRestClient.ExecuteWithRetry<IxvonexEinvoiceApplyGetResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<IxvonexEinvoiceApplyGetResponse>(request);
         }
 
         public Top.Api.Response.TradesSoldQueryResponse TradesSoldQuery(Top.Api.Request.TradesSoldQueryRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TradesSoldQueryResponse res = topRestClient.ExecuteWithRetry<TradesSoldQueryResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradesSoldQueryResponse>(request);
         }
 
         public Top.Api.Response.TopOaidDecryptResponse TopOaidDecrypt(Top.Api.Request.TopOaidDecryptRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TopOaidDecryptResponse res = topRestClient.ExecuteWithRetry<TopOaidDecryptResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TopOaidDecryptResponse>(request);
         }
 
         public TopOaidMergeResponse TopOaidMerge(TopOaidMergeRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TopOaidMergeResponse res = topRestClient.ExecuteWithRetry<TopOaidMergeResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TopOaidMergeResponse>(request);
         }
 
         public Top.Api.Response.TradeShippingaddressUpdateResponse TradeShippingaddressUpdate(Top.Api.Request.TradeShippingaddressUpdateRequest request, int shopId)
         {
             DefaultTopClientExtend topRestClient = DefaultTopClientExtendFactory.GetTopClient(shopId);
-            TradeShippingaddressUpdateResponse res = topRestClient.ExecuteWithRetry<TradeShippingaddressUpdateResponse>(request);
-            return res;
+            return topRestClient.ExecuteWithRetry<TradeShippingaddressUpdateResponse>(request);
         }
         #endregion
 

@@ -117,8 +117,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            Sys_shop shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
         /// <summary>
         /// Runs the request with the shop's normal client. Only if the message is neither empty nor

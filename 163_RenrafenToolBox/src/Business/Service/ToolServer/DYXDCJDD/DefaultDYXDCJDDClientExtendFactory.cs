@@ -71,8 +71,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.DYXDCJDD
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            var shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
         /// <summary>
         /// 获取PopClient

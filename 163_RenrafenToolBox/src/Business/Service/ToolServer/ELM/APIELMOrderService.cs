@@ -169,8 +169,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.ELM
             {
                 this._shopSetDao = ToolBox.Common.ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IShopSetDao>();
             }
-            Sys_shop shop = this._shopSetDao.GetShopById(shopId);
-            return shop;
+            return this._shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

@@ -32,8 +32,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.FCC
             }
             // May return null for an unknown id. The callers below dereference the result without
             // a check.
-            Sys_shop _shop = _shopSetDao.GetShopById(shopId);
-            return _shop;
+            return _shopSetDao.GetShopById(shopId);
         }
         /// <summary>
         /// 发货

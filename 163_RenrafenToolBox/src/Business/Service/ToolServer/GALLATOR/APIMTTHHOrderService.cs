@@ -147,8 +147,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.GALLATOR
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            var shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         public static string GetServerToken(Sys_shop shop)

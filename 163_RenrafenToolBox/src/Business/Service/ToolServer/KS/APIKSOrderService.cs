@@ -264,8 +264,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.KS
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            Sys_shop shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

@@ -502,8 +502,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            var result = _shopSetDao.GetShopById(shopId);
-            return result;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MELLEDOR
             {
                 _shopSetDao = ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IShopSetDao>();
             }
-            DbEntity.Sys_shop shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

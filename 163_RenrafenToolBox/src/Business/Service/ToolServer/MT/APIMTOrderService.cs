@@ -27,8 +27,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.MT
             {
                 _shopSetDao = Common.ObjectGetter.GetDao<IShopSetDao>();
             }
-            Sys_shop shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PDD
             {
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
             }
-            Sys_shop shop = _shopSetDao.GetShopById(shopId);
-            return shop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         /// <summary>

@@ -32,8 +32,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.PQD
         {
             if (_shopSetDao == null)
                 _shopSetDao = ObjectGetter.GetDao<IShopSetDao>();
-            var sysShop = _shopSetDao.GetShopById(shopId);
-            return sysShop;
+            return _shopSetDao.GetShopById(shopId);
         }
         #endregion
 

@@ -28,8 +28,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
             // ExecuteWithRetryTime is typed on the response class, so the cast only restates the
             // type the call already returns. Every method below follows this same shape and
             // differs only in the request and response pair.
-            Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse response = (Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse>(request);
         }
 
         /// <summary>
@@ -85,8 +84,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdShopDetailsResponse WeibaWxrrdShopDetails(Rrd.Api.Request.WeibaWxrrdShopDetailsRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdShopDetailsResponse response = (Rrd.Api.Response.WeibaWxrrdShopDetailsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShopDetailsResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdShopDetailsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShopDetailsResponse>(request);
         }
 
         /// <summary>
@@ -95,14 +93,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse WeibaWxrrdTradeRefundInquiry(Rrd.Api.Request.WeibaWxrrdTradeRefundInquiryRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse response = (Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse>(request);
         }
         public Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse WeibaWxrrdGoodsDetails(Rrd.Api.Request.WeibaWxrrdGoodsDetailsRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse response = (Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse>(request);
         }
 
         /// <summary>
@@ -111,14 +107,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdGoodsListsResponse WeibaWxrrdGoodsLists(Rrd.Api.Request.WeibaWxrrdGoodsListsRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdGoodsListsResponse response = (Rrd.Api.Response.WeibaWxrrdGoodsListsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsListsResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdGoodsListsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsListsResponse>(request);
         }
         public Rrd.Api.Response.WeibaWxrrdMallShopResponse WeibaWxrrdMallShop(Rrd.Api.Request.WeibaWxrrdMallShopRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdMallShopResponse response = (Rrd.Api.Response.WeibaWxrrdMallShopResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdMallShopResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdMallShopResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdMallShopResponse>(request);
         }
 
         /// <summary>
@@ -127,8 +121,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeListsResponse WeibaWxrrdTradeLists(Rrd.Api.Request.WeibaWxrrdTradeListsRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdTradeListsResponse response = (Rrd.Api.Response.WeibaWxrrdTradeListsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeListsResponse>(request);
-            return response;
+            return (Rrd.Api.Response.WeibaWxrrdTradeListsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeListsResponse>(request);
         }
     }
 }

@@ -36,8 +36,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             }
             // The result may be null when no shop matches shopId; callers check for null before
             // re-authorizing.
-            DbEntity.Sys_shop currentShop = _shopSetDao.GetShopById(shopId);
-            return currentShop;
+            return _shopSetDao.GetShopById(shopId);
         }
 
         #region 电子面单接口
@@ -478,8 +477,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             // than from a shop id, so no shop exists to re-authorize and any token error comes
             // back as is.
             var client = Renrafen.ToolBox.Service.ToolServer.Taobao.DefaultTopClientExtendFactory.GetTopShareClient(token, appkey, true);
-            CainiaoWaybillIiCancelResponse response = client.ExecuteWithRetry(request);
-            return response;
+            return client.ExecuteWithRetry(request);
         }
 
         /// <summary>
@@ -494,8 +492,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             // Same shared-client path: there is no re-authorization or retry beyond
             // ExecuteWithRetry, unlike the shop-id overload.
             var client = Renrafen.ToolBox.Service.ToolServer.Taobao.DefaultTopClientExtendFactory.GetTopShareClient(token, appkey, true);
-            CainiaoWaybillIiGetResponse response = client.ExecuteWithRetry(request);
-            return response;
+            return client.ExecuteWithRetry(request);
         }
 
         /// <summary>
@@ -525,8 +522,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.Taobao
             // Unlike the shop-id overload of this search, a token error here is not handled; the
             // caller must renew the token itself.
             var client = Renrafen.ToolBox.Service.ToolServer.Taobao.DefaultTopClientExtendFactory.GetTopShareClient(token, appkey, true);
-            CainiaoWaybillIiSearchResponse response = client.ExecuteWithRetry(request);
-            return response;
+            return client.ExecuteWithRetry(request);
         }
 
 

@@ -60,8 +60,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.VPH
                 invocationContext.SetAppSecret(VPHAppInfo.VPHAppSecret);
                 invocationContext.SetAccessToken(GetSession(shop));
                 invocationContext.SetAppURL("http://gw.vipapis.com/");
-                GetOrderListResponse response = dvdDeliveryService.getOrderList(request.GetSt_add_time(), request.GetEt_add_time(), request.GetOrder_status(), request.GetPo_no(), request.GetOrder_id(), request.GetVendor_id(), request.GetPage(), request.GetLimit(), request.GetSale_type());
-                return response;
+                return dvdDeliveryService.getOrderList(request.GetSt_add_time(), request.GetEt_add_time(), request.GetOrder_status(), request.GetPo_no(), request.GetOrder_id(), request.GetVendor_id(), request.GetPage(), request.GetLimit(), request.GetSale_type());
             }
             catch (GalriniaException e)
             {
@@ -84,8 +83,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.VPH
                 invocationContext.SetAppSecret(VPHAppInfo.VPHAppSecret);
                 invocationContext.SetAccessToken(GetSession(shop));
                 invocationContext.SetAppURL("http://gw.vipapis.com/");
-                GetOrderDetailResponse response = dvdDeliveryService.getOrderDetail(DataConvert.ToInt(request.GetVendor_id()), request.GetOrder_id(), request.GetPage(), request.GetLimit());
-                return response;
+                return dvdDeliveryService.getOrderDetail(DataConvert.ToInt(request.GetVendor_id()), request.GetOrder_id(), request.GetPage(), request.GetLimit());
             }
             catch (GalriniaException e)
             {
@@ -108,8 +106,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.VPH
                 invocationContext.SetAppSecret(VPHAppInfo.VPHAppSecret);
                 invocationContext.SetAccessToken(GetSession(shop));
                 invocationContext.SetAppURL("http://gw.vipapis.com/");
-                ShipResult response = dvdDeliveryService.ship(DataConvert.ToInt(request.GetVendor_id()), request.GetShip_list());
-                return response;
+                return dvdDeliveryService.ship(DataConvert.ToInt(request.GetVendor_id()), request.GetShip_list());
             }
             catch (GalriniaException e)
             {
@@ -131,8 +128,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.VPH
                 invocationContext.SetAppSecret(VPHAppInfo.VPHAppSecret);
                 invocationContext.SetAccessToken(GetSession(shop));
                 invocationContext.SetAppURL("http://gw.vipapis.com/");
-                MultiGetProductSkuResponse response = dvdDeliveryService.multiGetProductSkuInfo(DataConvert.ToInt(request.GetVendor_id()), request.GetBarcode(), request.GetBrand_id(), request.GetCategory_id(), request.GetSn(), request.GetPage(), request.GetLimit(), request.GetSource());
-                return response;
+                return dvdDeliveryService.multiGetProductSkuInfo(DataConvert.ToInt(request.GetVendor_id()), request.GetBarcode(), request.GetBrand_id(), request.GetCategory_id(), request.GetSn(), request.GetPage(), request.GetLimit(), request.GetSource());
             }
             catch (GalriniaException e)
             {

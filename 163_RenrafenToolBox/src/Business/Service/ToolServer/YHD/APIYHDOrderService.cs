@@ -25,8 +25,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.YHD
 
             // Unlike the YouZ services, there is no token-error check or retry here. Whatever
             // ExecuteWithRetryTime returns is passed straight back.
-            OrdersGetResponse response = client.ExecuteWithRetryTime(request);
-            return response;
+            return client.ExecuteWithRetryTime(request);
         }
 
         /// <summary>

@@ -164,8 +164,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.YouZ
             req.KdtId = kdtId;
             req.BuyerPhone = buyerPhone;
             RenrafenClient client = new RenrafenClient("http://pdd.shopapi.example/api/YzInfoGet.ashx", "json");
-            ShopAccessInfoGetResponse response = client.Execute(req);
-            return response;
+            return client.Execute(req);
         }
 
         /// <summary>
