@@ -633,8 +633,7 @@ namespace jalrero.OrderPrint.Presenter
 
         public string GetQrcodeUrl(int shopid)
         {
-            string url = string.Empty; 
-            return url;
+            return string.Empty;
         }
         #endregion
 

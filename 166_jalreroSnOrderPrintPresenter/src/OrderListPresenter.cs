@@ -809,8 +809,7 @@ namespace jalrero.SnOrderPrint.Presenter
 
         private object SearchUniteBillOrderList(params object[] parms)
         {
-            var orderGridColumnAndData = _orderListService.GetUniteBillorderList(DataConvert.ToInt(parms[0]));
-            return orderGridColumnAndData;
+            return _orderListService.GetUniteBillorderList(DataConvert.ToInt(parms[0]));
         }
 
         /// <summary>
@@ -1082,8 +1081,7 @@ namespace jalrero.SnOrderPrint.Presenter
         /// <returns></returns>
         public List<Bean> GetShipCompany()
         {
-            var list = _orderListService.GetCompanyIds();
-            return list;
+            return _orderListService.GetCompanyIds();
         }
 
         /// <summary>
@@ -2070,8 +2068,7 @@ namespace jalrero.SnOrderPrint.Presenter
         {
             BatchPageSizeSetView batchPageSizeSetView = new BatchPageSizeSetView();
             batchPageSizeSetView.InitView();
-            var dialogResult = batchPageSizeSetView.ShowDialog();
-            return dialogResult;
+            return batchPageSizeSetView.ShowDialog();
         }
 
         public int GetTotalPageCount(int shopId, int orderState, int printState, string keyWord, int orderTimeValue, int sortingStyle, int unitState, out int orderCount, int shipCompnayId, int unite)

@@ -175,8 +175,7 @@ namespace jalrero.BRINERENOrderPrint.Presenter
         /// <returns></returns>
         public IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> GetUserShipTemplate()
         {
-            IList<Jalrero.OrderCommon.Common.DbEntity.Sys_shipTemplate> lists = _shipTemplateService.GetAllShipTemplate(null);
-            return lists;
+            return _shipTemplateService.GetAllShipTemplate(null);
         }
 
         /// <summary>

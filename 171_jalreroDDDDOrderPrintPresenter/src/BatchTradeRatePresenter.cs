@@ -109,8 +109,7 @@ public class BatchTradeRatePresenter:IBatchTradeRatePresenter
     public IList<Bill_appraiseTemplate> GetAllTemplate()
     {
         //获取评价模板
-        IList<Bill_appraiseTemplate> listTemplatesSoul = _batchTradeRateService.GetAppraiseTemplate();
-        return listTemplatesSoul;
+        return _batchTradeRateService.GetAppraiseTemplate();
     }
 
     /// <summary>

@@ -495,8 +495,7 @@ values('待发货订单列表','DFH','数量','nums'," + dfhMaxId + ",'" + DateT
             string rmjSql = GetUpdateSqlOf10020();
             #endregion
             // Wraps the version fragments in a single root element with a UTF-8 XML declaration.
-            string result = @"<?xml version=""1.0"" encoding=""utf-8""?><root>" + rmjSql + @"</root>";
-            return result;
+            return @"<?xml version=""1.0"" encoding=""utf-8""?><root>" + rmjSql + @"</root>";
         }
 
 

@@ -19,8 +19,7 @@ namespace jalrero.SnOrderPrint.Dao
         /// <returns></returns>
         public IList<Bill_column> GetAllColumn()
         {
-            IList<Bill_column> entities = Session.GetAllEntity<Bill_column>();
-            return entities;
+            return Session.GetAllEntity<Bill_column>();
         }
 
 
@@ -33,8 +32,7 @@ namespace jalrero.SnOrderPrint.Dao
             var lwhere = " columncode={0}";
             // Only columnName and columnCode are loaded; other fields of the result stay at their
             // defaults.
-            Bill_column billcolumn = Session.GetFristEntityByWhere<Bill_column>(lwhere, new object[] { code }, new string[] {"columnName", "columnCode"});
-            return billcolumn;
+            return Session.GetFristEntityByWhere<Bill_column>(lwhere, new object[] { code }, new string[] {"columnName", "columnCode"});
         }
     }
 }

@@ -205,8 +205,7 @@ namespace jalrero.SnOrderPrint.View
         /// <returns></returns>
         private int GetRemarkId()
         {
-            int remarkId = 0;
-            return remarkId;
+            return 0;
         }
 
         /// <summary>
