@@ -28,7 +28,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
             // ExecuteWithRetryTime is typed on the response class, so the cast only restates the
             // type the call already returns. Every method below follows this same shape and
             // differs only in the request and response pair.
-            return (Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShippingCompanyResponse>(request);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeAsyncSendResponse WeibaWxrrdTradeAsyncSend(Rrd.Api.Request.WeibaWxrrdTradeAsyncSendRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdTradeAsyncSendResponse response = (Rrd.Api.Response.WeibaWxrrdTradeAsyncSendResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeAsyncSendResponse>(request);
+            Rrd.Api.Response.WeibaWxrrdTradeAsyncSendResponse response = rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeAsyncSendResponse>(request);
 
             return response;
         }
@@ -50,7 +50,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeCheckSendResposne WeibaWxrrdTradeCheckSend(Rrd.Api.Request.WeibaWxrrdTradeCheckSendRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdTradeCheckSendResposne response = (Rrd.Api.Response.WeibaWxrrdTradeCheckSendResposne)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeCheckSendResposne>(request);
+            Rrd.Api.Response.WeibaWxrrdTradeCheckSendResposne response = rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeCheckSendResposne>(request);
 
             return response;
         }
@@ -62,7 +62,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeSendResponse WeibaWxrrdTradeSend(Rrd.Api.Request.WeibaWxrrdTradeSendRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdTradeSendResponse response = (Rrd.Api.Response.WeibaWxrrdTradeSendResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeSendResponse>(request);
+            Rrd.Api.Response.WeibaWxrrdTradeSendResponse response = rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeSendResponse>(request);
 
             return response;
         }
@@ -73,7 +73,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeDetailResponse WeibaWxrrdTradeDetail(Rrd.Api.Request.WeibaWxrrdTradeDetailRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            Rrd.Api.Response.WeibaWxrrdTradeDetailResponse response = (Rrd.Api.Response.WeibaWxrrdTradeDetailResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeDetailResponse>(request);
+            Rrd.Api.Response.WeibaWxrrdTradeDetailResponse response = rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeDetailResponse>(request);
 
             return response;
         }
@@ -84,7 +84,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdShopDetailsResponse WeibaWxrrdShopDetails(Rrd.Api.Request.WeibaWxrrdShopDetailsRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            return (Rrd.Api.Response.WeibaWxrrdShopDetailsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShopDetailsResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdShopDetailsResponse>(request);
         }
 
         /// <summary>
@@ -93,12 +93,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse WeibaWxrrdTradeRefundInquiry(Rrd.Api.Request.WeibaWxrrdTradeRefundInquiryRequest request, int shopId)
         {
             DefaultRRDClientExtend rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            return (Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeRefundInquiryResponse>(request);
         }
         public Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse WeibaWxrrdGoodsDetails(Rrd.Api.Request.WeibaWxrrdGoodsDetailsRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            return (Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsDetailsResponse>(request);
         }
 
         /// <summary>
@@ -107,12 +107,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdGoodsListsResponse WeibaWxrrdGoodsLists(Rrd.Api.Request.WeibaWxrrdGoodsListsRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            return (Rrd.Api.Response.WeibaWxrrdGoodsListsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsListsResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdGoodsListsResponse>(request);
         }
         public Rrd.Api.Response.WeibaWxrrdMallShopResponse WeibaWxrrdMallShop(Rrd.Api.Request.WeibaWxrrdMallShopRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            return (Rrd.Api.Response.WeibaWxrrdMallShopResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdMallShopResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdMallShopResponse>(request);
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer.RRD
         public Rrd.Api.Response.WeibaWxrrdTradeListsResponse WeibaWxrrdTradeLists(Rrd.Api.Request.WeibaWxrrdTradeListsRequest request, int shopId)
         {
             var rrdClient = DefaultRRDClientExtendFactory.GetRRDClient(shopId);
-            return (Rrd.Api.Response.WeibaWxrrdTradeListsResponse)rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeListsResponse>(request);
+            return rrdClient.ExecuteWithRetryTime<Rrd.Api.Response.WeibaWxrrdTradeListsResponse>(request);
         }
     }
 }
