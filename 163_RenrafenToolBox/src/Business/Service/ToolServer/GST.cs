@@ -15,12 +15,12 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
         /// Fills _titles with the chosen tiles. Each character in either string belongs to at most
         /// one tile.
         /// </summary>
-        private void CalculateGST(string pwd1, string pwd2)
+        private void CalculateGST(string textX, string textY)
         {
             int maxLength;
             int length = 0;
-            int LenX = pwd1.Length;
-            int LenY = pwd2.Length;
+            int LenX = textX.Length;
+            int LenY = textY.Length;
 
             //1.是否参与标志
             //等于1，是
@@ -28,15 +28,15 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
             _titles.Clear();
             _matchs.Clear();
 
-            int[] flag1 = new int[LenX];
-            int[] flag2 = new int[LenY];
+            int[] markedX = new int[LenX];
+            int[] markedY = new int[LenY];
             for (int i = 0; i < LenX; i++)
             {
-                flag1[i] = 0;
+                markedX[i] = 0;
             }
             for (int i = 0; i < LenY; i++)
             {
-                flag2[i] = 0;
+                markedY[i] = 0;
             }
 
             do
@@ -49,14 +49,14 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
 
                 for (int j = 0; j < LenX; j++)//对第一个字符串++
                 {
-                    if (flag1[j] == 1)
+                    if (markedX[j] == 1)
                     {
                         //已经有对应值片段，不参与此次扫描
                         continue;
                     }
                     for (int k = 0; k < LenY; k++)//对第二个字符串++
                     {
-                        if (flag2[k] == 1)
+                        if (markedY[k] == 1)
                         {
                             continue;
                         }
@@ -65,8 +65,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                         // Extension stops at an already-marked character on either side, so tiles
                         // never overlap.
                         while ((j + length < LenX) && (k + length < LenY) &&
-                            (pwd1[j + length] == pwd2[k + length]) &&
-                            (flag1[j + length] != 1) && (flag2[k + length] != 1))
+                            (textX[j + length] == textY[k + length]) &&
+                            (markedX[j + length] != 1) && (markedY[k + length] != 1))
                         {
                             length += 1;
                         }
@@ -95,7 +95,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                     bool occluded = false;
                     for (int i = 0; i < len; i++)
                     {
-                        if (flag1[posX + i] == 1 || flag2[posY + i] == 1)
+                        if (markedX[posX + i] == 1 || markedY[posY + i] == 1)
                         {
                             occluded = true;
                             break;
@@ -107,8 +107,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                     }
                     for (int i = 0; i < len; i++)
                     {
-                        flag1[posX + i] = 1;
-                        flag2[posY + i] = 1;
+                        markedX[posX + i] = 1;
+                        markedY[posY + i] = 1;
                     }
                     _titles.Add(element);
                 }
@@ -119,7 +119,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
         /// <summary>
         /// 取得相同字符串
         /// </summary>
-        private string GetTitles(string pwd1)
+        private string GetTitles(string textX)
         {
             StringBuilder strResult = new StringBuilder();
 
@@ -129,7 +129,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                 int len = element.GetLength();
                 for (int i = 0; i < len; i++)
                 {
-                    strResult.Append(pwd1[posFirst + i]);
+                    strResult.Append(textX[posFirst + i]);
                 }
                 strResult.Append("\t");
             }
@@ -171,28 +171,28 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
         ArrayList _matchs = new ArrayList();
 
         /// <summary>
-        /// pwd1与pwd2的相似度
+        /// textX与textY的相似度
         /// </summary>
-        /// <param name="pwd1"></param>
-        /// <param name="pwd2"></param>
+        /// <param name="textX"></param>
+        /// <param name="textY"></param>
         /// <param name="isCaseSensitive">是否区分大小写</param>
         /// <param name="minLength">找到的片段最小长度</param>
         /// <param name="similarStrs">找到的相似字符片段，是原文中存在字符，可能大小写与查询参数不一样</param>
         /// <returns>从0到1之间的小数</returns>
-        public double CalSimilarity(string pwd1, string pwd2, bool isCaseSensitive, int minLength, out string[] similarStrs)
+        public double CalSimilarity(string textX, string textY, bool isCaseSensitive, int minLength, out string[] similarStrs)
         {
             similarStrs = new string[0];
-            if (string.IsNullOrEmpty(pwd1) && string.IsNullOrEmpty(pwd2))
+            if (string.IsNullOrEmpty(textX) && string.IsNullOrEmpty(textY))
             {
                 //相同，都为空
                 return 1;
             }
-            else if (string.IsNullOrEmpty(pwd1) || string.IsNullOrEmpty(pwd2))
+            else if (string.IsNullOrEmpty(textX) || string.IsNullOrEmpty(textY))
             {
                 //相反，一个为空
                 return 0;
             }
-            else if (pwd1.Length > 100 || pwd2.Length > 100)
+            else if (textX.Length > 100 || textY.Length > 100)
             {
                 return 0;
             }
@@ -204,34 +204,34 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                 minLength = 2;
             }
             _MIN_LENGTH = minLength;
-            string strPass1, strPass2;
+            string comparedX, comparedY;
 
             if (isCaseSensitive)
             {
                 //区分大小写
-                strPass1 = pwd1;
-                strPass2 = pwd2;
+                comparedX = textX;
+                comparedY = textY;
             }
             else
             {
                 //不区分大小写,全部转成小写
-                strPass1 = pwd1.ToLower();
-                strPass2 = pwd2.ToLower();
+                comparedX = textX.ToLower();
+                comparedY = textY.ToLower();
             }
 
-            CalculateGST(strPass1, strPass2);
+            CalculateGST(comparedX, comparedY);
             int max = 0;
 
             // similarStrs holds the lower-cased text when the comparison ignores case, and always
             // ends with an empty entry.
-            similarStrs = GetTitles(strPass1).Split('\t');
+            similarStrs = GetTitles(comparedX).Split('\t');
 
             foreach (string s in similarStrs)
             {
                 max += s.Length;
             }
 
-            return 2.0 * max / (strPass1.Length + strPass2.Length);
+            return 2.0 * max / (comparedX.Length + comparedY.Length);
         }
     }
 }
