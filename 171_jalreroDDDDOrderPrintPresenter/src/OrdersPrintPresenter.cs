@@ -595,28 +595,28 @@ namespace jalrero.DDDDOrderPrint.Presenter
             // Keeps only the first order for each waybill number. Orders that share a number, such
             // as merged shipments, are then cancelled once, and all orders on that waybill are
             // reset through GetOrderByLogisticNo.
-            foreach (var temporder1 in _billOrderList)
+            foreach (var candidateOrder in _billOrderList)
             {
-                var isExist = false;
+                var isNewWaybill = false;
                 if (_billOrder.Count > 0)
                 {
-                    foreach (var temporder2 in _billOrder)
+                    foreach (var keptOrder in _billOrder)
                     {
-                        if (temporder2.Logisticsno == temporder1.Logisticsno)
+                        if (keptOrder.Logisticsno == candidateOrder.Logisticsno)
                         {
-                            isExist = false;
+                            isNewWaybill = false;
                             break;
                         }
-                        isExist = true;
+                        isNewWaybill = true;
                     }
                 }
                 else
                 {
-                    isExist = true;
+                    isNewWaybill = true;
                 }
-                if (isExist)
+                if (isNewWaybill)
                 {
-                    _billOrder.Add(temporder1);
+                    _billOrder.Add(candidateOrder);
                 }
             }
             string tips = string.Empty;
@@ -687,11 +687,11 @@ namespace jalrero.DDDDOrderPrint.Presenter
                             if (numcode.LogisticsNo.Contains(","))//防止不被删除掉
                             {
                                 var arrays = numcode.LogisticsNo.Split(',');
-                                foreach (var temp1 in arrays)
+                                foreach (var waybillNo in arrays)
                                 {
-                                    if (!string.IsNullOrEmpty(temp1))
+                                    if (!string.IsNullOrEmpty(waybillNo))
                                     {
-                                        val = val + temp1 + ",";
+                                        val = val + waybillNo + ",";
                                     }
                                 }
                                 numcode.LogisticsNo = val.Trim(',');
@@ -733,28 +733,28 @@ namespace jalrero.DDDDOrderPrint.Presenter
             IList<Bill_order> _billOrder = new List<Bill_order>();
             // Same deduplication by waybill number as in the discard method: one new label is
             // requested for each distinct waybill.
-            foreach (var temporder1 in _billOrderList)
+            foreach (var candidateOrder in _billOrderList)
             {
-                var isExist = false;
+                var isNewWaybill = false;
                 if (_billOrder.Count > 0)
                 {
-                    foreach (var temporder2 in _billOrder)
+                    foreach (var keptOrder in _billOrder)
                     {
-                        if (temporder2.Logisticsno == temporder1.Logisticsno)
+                        if (keptOrder.Logisticsno == candidateOrder.Logisticsno)
                         {
-                            isExist = false;
+                            isNewWaybill = false;
                             break;
                         }
-                        isExist = true;
+                        isNewWaybill = true;
                     }
                 }
                 else
                 {
-                    isExist = true;
+                    isNewWaybill = true;
                 }
-                if (isExist)
+                if (isNewWaybill)
                 {
-                    _billOrder.Add(temporder1);
+                    _billOrder.Add(candidateOrder);
                 }
             }
 
@@ -863,28 +863,28 @@ namespace jalrero.DDDDOrderPrint.Presenter
         public string PddCJDDWaybillCancel(IList<Bill_order> _billOrderList, ref IList<Bill_order> updatedOrderList)
         {
             IList<Bill_order> _billOrder = new List<Bill_order>();
-            foreach (var temporder1 in _billOrderList)
+            foreach (var candidateOrder in _billOrderList)
             {
-                var isExist = false;
+                var isNewWaybill = false;
                 if (_billOrder.Count > 0)
                 {
-                    foreach (var temporder2 in _billOrder)
+                    foreach (var keptOrder in _billOrder)
                     {
-                        if (temporder2.Logisticsno == temporder1.Logisticsno)
+                        if (keptOrder.Logisticsno == candidateOrder.Logisticsno)
                         {
-                            isExist = false;
+                            isNewWaybill = false;
                             break;
                         }
-                        isExist = true;
+                        isNewWaybill = true;
                     }
                 }
                 else
                 {
-                    isExist = true;
+                    isNewWaybill = true;
                 }
-                if (isExist)
+                if (isNewWaybill)
                 {
-                    _billOrder.Add(temporder1);
+                    _billOrder.Add(candidateOrder);
                 }
             }
             string tips = string.Empty;
@@ -927,11 +927,11 @@ namespace jalrero.DDDDOrderPrint.Presenter
                             if (numcode.LogisticsNo.Contains(","))//防止不被删除掉
                             {
                                 var arrays = numcode.LogisticsNo.Split(',');
-                                foreach (var temp1 in arrays)
+                                foreach (var waybillNo in arrays)
                                 {
-                                    if (!string.IsNullOrEmpty(temp1))
+                                    if (!string.IsNullOrEmpty(waybillNo))
                                     {
-                                        val = val + temp1 + ",";
+                                        val = val + waybillNo + ",";
                                     }
                                 }
                                 numcode.LogisticsNo = val.Trim(',');
