@@ -106,16 +106,16 @@ namespace Renrafen.Tool.ComModule.Export.Service
         /// <param name="picOptType">下载描述图片操作类型 0:保留原有外部链接 1:下载并替换为服务器链接</param>
         public void StartExport(SysEnum sysEnum, string fileName, string photoPath, int picOptType)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.PicOpeType = picOptType;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.PicOpeType = picOptType;
             // Threads started without itemIdList are foreground threads, so they keep the process
             // alive until they finish. The overloads that take an id list start background
             // threads.
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -127,16 +127,16 @@ namespace Renrafen.Tool.ComModule.Export.Service
         /// <param name="picOptType">下载描述图片操作类型 0:保留原有外部链接 1:下载并替换为服务器链接</param>
         public void StartExport(SysEnum sysEnum, string fileName, string photoPath, bool isTaobao5, int picOptType)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
             // This overload passes the isTaobao5 value on as given. The overload below does the
             // same.
-            obj.isTaobao5 = isTaobao5;
-            obj.PicOpeType = picOptType;
+            exportInfo.isTaobao5 = isTaobao5;
+            exportInfo.PicOpeType = picOptType;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -146,12 +146,12 @@ namespace Renrafen.Tool.ComModule.Export.Service
         /// <param name="fileName">生成文件名称</param>
         public void StartExport(SysEnum sysEnum, string fileName, string photoPath)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -161,13 +161,13 @@ namespace Renrafen.Tool.ComModule.Export.Service
         /// <param name="fileName">生成文件名称</param>
         public void StartExport(SysEnum sysEnum, string fileName, string photoPath, bool isTaobao5)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.isTaobao5 = isTaobao5;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.isTaobao5 = isTaobao5;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -179,14 +179,14 @@ namespace Renrafen.Tool.ComModule.Export.Service
         /// <param name="fileName">生成文件名称</param>
         public void StartExport(SysEnum sysEnum, IList<int> itemIdList, string fileName, string photoPath)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.itemIdList = itemIdList;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.itemIdList = itemIdList;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.IsBackground = true;
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -199,15 +199,15 @@ namespace Renrafen.Tool.ComModule.Export.Service
         /// <param name="picOptType">下载描述图片操作类型 0:保留原有外部链接 1:下载并替换为服务器链接</param>
         public void StartExport(SysEnum sysEnum, IList<int> itemIdList, string fileName, string photoPath, int picOptType)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.itemIdList = itemIdList;
-            obj.PicOpeType = picOptType;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.itemIdList = itemIdList;
+            exportInfo.PicOpeType = picOptType;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.IsBackground = true;
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -221,16 +221,16 @@ namespace Renrafen.Tool.ComModule.Export.Service
         public void StartExport(SysEnum sysEnum, IList<int> itemIdList, string fileName, string photoPath, bool isTaobao5, int picOptType)
         {
 
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.itemIdList = itemIdList;
-            obj.isTaobao5 = isTaobao5;
-            obj.PicOpeType = picOptType;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.itemIdList = itemIdList;
+            exportInfo.isTaobao5 = isTaobao5;
+            exportInfo.PicOpeType = picOptType;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.IsBackground = true;
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -243,29 +243,29 @@ namespace Renrafen.Tool.ComModule.Export.Service
         public void StartExport(SysEnum sysEnum, IList<int> itemIdList, string fileName, string photoPath, bool isTaobao5)
         {
 
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.itemIdList = itemIdList;
-            obj.isTaobao5 = isTaobao5;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.itemIdList = itemIdList;
+            exportInfo.isTaobao5 = isTaobao5;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.IsBackground = true;
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         public void StartExport(SysEnum sysEnum, IList<int> itemIdList, string fileName, string photoPath, bool isTaobao5, bool isExportWireless)
         {
-            ExportFileInfo obj = new ExportFileInfo();
-            obj.sysEnum = sysEnum;
-            obj.fileName = fileName;
-            obj.photoPath = photoPath;
-            obj.itemIdList = itemIdList;
-            obj.isTaobao5 = isTaobao5;
-            obj.isExportWireless = isExportWireless;
+            ExportFileInfo exportInfo = new ExportFileInfo();
+            exportInfo.sysEnum = sysEnum;
+            exportInfo.fileName = fileName;
+            exportInfo.photoPath = photoPath;
+            exportInfo.itemIdList = itemIdList;
+            exportInfo.isTaobao5 = isTaobao5;
+            exportInfo.isExportWireless = isExportWireless;
             System.Threading.Thread ts = new Thread(new ParameterizedThreadStart(ExportData));
             ts.IsBackground = true;
-            ts.Start(obj);
+            ts.Start(exportInfo);
         }
 
         /// <summary>
@@ -562,17 +562,17 @@ namespace Renrafen.Tool.ComModule.Export.Service
             {
                 ProgressBarViewEntity viewEntity = null;
 
-                ExportFileInfo obj = fileObj as ExportFileInfo;
+                ExportFileInfo exportInfo = fileObj as ExportFileInfo;
 
-                SysEnum sysEnum = obj.sysEnum;
+                SysEnum sysEnum = exportInfo.sysEnum;
 
-                string fileName = obj.fileName;
+                string fileName = exportInfo.fileName;
 
-                IList<int> itemIdList = obj.itemIdList;
+                IList<int> itemIdList = exportInfo.itemIdList;
 
-                bool isTaobao5 = obj.isTaobao5;
+                bool isTaobao5 = exportInfo.isTaobao5;
 
-                string photoPath = obj.photoPath;
+                string photoPath = exportInfo.photoPath;
 
                 // The photo path must end with a backslash, because "contentPic\" and the per-item
                 // folders are added to it as plain strings.
@@ -592,7 +592,7 @@ namespace Renrafen.Tool.ComModule.Export.Service
                     InitalParseInterface(sysEnum, isTaobao5);
 
                     //header行
-                    string[] headerRow = GetHeaderRow(sysEnum, isTaobao5, obj.isExportWireless);
+                    string[] headerRow = GetHeaderRow(sysEnum, isTaobao5, exportInfo.isExportWireless);
 
                     #region 首行数据
                     // Taobao Assistant 5 files begin with a version line and then the English
@@ -709,7 +709,7 @@ namespace Renrafen.Tool.ComModule.Export.Service
                     // system. The wireless query is used only when ids are given.
                     if (itemIdList != null && itemIdList.Count > 0)
                     {
-                        if (obj.isExportWireless)
+                        if (exportInfo.isExportWireless)
                         {
                             plist = _exportPackageDao.GetWirelessProductList(intSysEnum, userName, itemIdList);
                         }
@@ -732,7 +732,7 @@ namespace Renrafen.Tool.ComModule.Export.Service
                     #region 导出部分
                     // Description pictures are downloaded only when PicOpeType is 1. With any
                     // other value the external links are kept.
-                    if (obj.PicOpeType == 1 && plist != null && plist.Count > 0)
+                    if (exportInfo.PicOpeType == 1 && plist != null && plist.Count > 0)
                     {
                         _itemContentPicPath = photoPath + @"contentPic\";
                         //检查套件目录是否存在
@@ -816,7 +816,7 @@ namespace Renrafen.Tool.ComModule.Export.Service
                         try
                         {
                             index++;
-                            dr.IsExportWirelessDesc = obj.isExportWireless;
+                            dr.IsExportWirelessDesc = exportInfo.isExportWireless;
                             // The parse service is chosen by InitalParseInterface and is created
                             // again when the target system needs a different parser type.
                             dicList.Add(_exportParseService.ConvertProductToDic(dr, photoPath));

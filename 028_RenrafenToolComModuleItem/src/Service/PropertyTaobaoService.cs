@@ -225,11 +225,11 @@ namespace Renrafen.Tool.ComModule.Item.Service
                 return string.Empty;
             }
             string result = string.Empty;
-            string text2 = sys_product.Defaultvalue;
-            if (!string.IsNullOrEmpty(text2))
+            string defaultValue = sys_product.Defaultvalue;
+            if (!string.IsNullOrEmpty(defaultValue))
             {
                 // The result always ends in "|", so a default of red is returned as "red|".
-                result = result + text2 + "|";
+                result = result + defaultValue + "|";
             }
             else
             {

@@ -174,7 +174,7 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Service
             int id = sysShop.Id;
             long totalCount = 0L;
             // Page size; it has to match the 50 used to work out the page count.
-            int num3 = 50;
+            int pageSize = 50;
             IList<Shop_item> tempList = new List<Shop_item>();
             this.ProgressBarViewEntity.ProgressInfo = "正在获取商品总数量";
             this.FireProgressChangedThreadSafe(this.ProgressBarViewEntity);
@@ -199,7 +199,7 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Service
                     Ixvonex.Api.Request.OfferGetPublishOfferListRequest request = new Ixvonex.Api.Request.OfferGetPublishOfferListRequest();
                     request.Type = "SALE";
                     request.Page = pageNo;
-                    request.PageSize = num3;
+                    request.PageSize = pageSize;
                     request.ReturnFields = "offerId,subject,offerStatus,imageList,retailPrice,termOfferProcess,postCategryId,detailsUrl";
                     Ixvonex.Api.Response.OfferGetPublishOfferListResponse response = Renrafen.ToolBox.Tool.ToolServer.Ixvonex.Item.PublishOfferListGet(request, id);
                     if ((response != null) && (response.Responses.Count > 0))
@@ -383,9 +383,9 @@ namespace Renrafen.Tool.ComModule.RefreshItemList.Service
         private void SetTaskAndProgressInfo(Renrafen.ToolBox.DbEntity.Sys_shop sourceShop, int curCount)
         {
             string taskSourceName = "阿里巴巴";
-            string str2 = string.IsNullOrEmpty(sourceShop.Name.Trim()) ? string.Empty : ("\"" + sourceShop.Name + "\"");
+            string quotedShopName = string.IsNullOrEmpty(sourceShop.Name.Trim()) ? string.Empty : ("\"" + sourceShop.Name + "\"");
             this.ProgressBarViewEntity.CurValue += curCount;
-            this.ProgressBarViewEntity.TaskInfo = "正在从" + taskSourceName + "店铺" + str2 + "中下载在售商品列表,请稍候";
+            this.ProgressBarViewEntity.TaskInfo = "正在从" + taskSourceName + "店铺" + quotedShopName + "中下载在售商品列表,请稍候";
             // Once the count passes the total, the text is cleared instead of showing a negative
             // remainder.
             if (this.ProgressBarViewEntity.MaxValue < this.ProgressBarViewEntity.CurValue)

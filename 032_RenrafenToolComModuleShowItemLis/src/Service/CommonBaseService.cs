@@ -344,11 +344,11 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service {
             if ((mc.Count <= 0)) {
                 return string.Empty;
             }
-            string str1 = string.Empty;
+            string chineseText = string.Empty;
             for (int i = 0; (i < mc.Count); i++) {
-                str1 = (str1 + mc[i].Value);
+                chineseText = (chineseText + mc[i].Value);
             }
-            return str1;
+            return chineseText;
         }
         
         private void FireCompleted() {

@@ -517,7 +517,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                 // the newer sale property path without size extensions, unmatched values then keep
                 // their old name under a synthetic negative value, instead of borrowing an
                 // existing schema option.
-                bool flag = false;
+                bool hasExtendProperty = false;
                 foreach (string key in Dic.Keys)
                 {
                     //正常货品结构
@@ -563,7 +563,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                                     }
                                     else if(f.Type == FieldTypeEnum.PROPERTY && f.Id != "prop_image")
                                     {
-                                        flag = true;
+                                        hasExtendProperty = true;
                                     }
                                 }
                             }
@@ -1638,11 +1638,11 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                                             newPropertyList.Add(pItem);
                                         }
                                     }
-                                    else if (flag)
+                                    else if (hasExtendProperty)
                                     {
-                                        // With flag set, an unmatched value keeps its old name and
-                                        // gets a synthetic keys:-1001 style value. A value without
-                                        // ':' is left with no Value set.
+                                        // With hasExtendProperty set, an unmatched value keeps its old
+                                        // name and gets a synthetic keys:-1001 style value. A value
+                                        // without ':' is left with no Value set.
                                         Sp_property pItem = new Sp_property();
                                         pItem.Itemid = p.Itemid;
                                         pItem.Sysid = p.Sysid;
@@ -3358,7 +3358,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
             }
             else
             {
-                bool flag = false;
+                bool sameKeysFound = false;
                 // The old property keys, meaning the part before the first ':'.
                 string keys1 = Value.Substring(0, Value.IndexOf(":"));
                 foreach (string propertyValue in PropertyValueDic.Keys)
@@ -3366,11 +3366,11 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                     string keys2 = propertyValue.Substring(0, propertyValue.IndexOf(":"));
                     if (keys1 == keys2)
                     {
-                        flag = true;
+                        sameKeysFound = true;
                         break;
                     }
                 }
-                if(!flag)
+                if(!sameKeysFound)
                 {
                     // No option of this property exists at all, so a synthetic negative value
                     // keeps the entry distinct from every schema option.

@@ -50,9 +50,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             {
                 return value;
             }
-            List<string> list = new List<string>();
+            List<string> values = new List<string>();
             string oldValue = string.Empty;
-            string str3 = string.Empty;
+            string proValueId = string.Empty;
             string pattern = @"\|\d*:(?<proValueId>\d*)";
             // A '|' is put in front so the first pair matches the same pattern as the rest.
             MatchCollection matchs = Regex.Matches("|" + sellProInfos, pattern, RegexOptions.IgnoreCase);
@@ -62,27 +62,27 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 {
                     if (match.Groups["proValueId"].Success)
                     {
-                        str3 = match.Groups["proValueId"].Value;
-                        if (dicProValueIdAndValue.ContainsKey(str3))
+                        proValueId = match.Groups["proValueId"].Value;
+                        if (dicProValueIdAndValue.ContainsKey(proValueId))
                         {
-                            oldValue = dicProValueIdAndValue[str3];
+                            oldValue = dicProValueIdAndValue[proValueId];
                         }
                         else
                         {
-                            Renrafen.ToolBox.DbEntity.Sys_sysPropertyValue propertyValueById = ProductData.GetPropertyValueById(DataConvert.ToInt(str3));
+                            Renrafen.ToolBox.DbEntity.Sys_sysPropertyValue propertyValueById = ProductData.GetPropertyValueById(DataConvert.ToInt(proValueId));
                             // A value id with no stored value aborts the whole update.
                             if (propertyValueById == null)
                             {
                                 throw new Exception("该类目的基础数据不完整");
                             }
                             oldValue = propertyValueById.Value;
-                            dicProValueIdAndValue[str3] = oldValue;
+                            dicProValueIdAndValue[proValueId] = oldValue;
                         }
-                        list.Add(oldValue);
+                        values.Add(oldValue);
                     }
                 }
             }
-            return string.Join(";", list.ToArray());
+            return string.Join(";", values.ToArray());
         }
 
         public UploadMessage Upload(Sp_uploadTaskDetail uploadTaskDetail)
@@ -123,10 +123,10 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         private UploadMessage UpdateSKUPrice(Sp_item spItem, ItemUpdateRequest request)
         {
             ItemUpdateResponse response = null;
-            List<string> list = new List<string>();
-            List<string> list2 = new List<string>();
-            List<string> list3 = new List<string>();
-            List<string> list4 = new List<string>();
+            List<string> skuProperties = new List<string>();
+            List<string> skuPrices = new List<string>();
+            List<string> skuQuantities = new List<string>();
+            List<string> skuOuterIds = new List<string>();
             // The variant rows are fetched again here rather than being passed in from Upload.
             IList<Sp_sellProperty> listByItemId = this._spSellPropertyDao.GetListByItemId(spItem.Id);
             if (listByItemId != null)
@@ -136,19 +136,19 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                 {
                     // All four lists are filled in the same loop, so position i in each list
                     // refers to the same variant.
-                    list.Add(this.GetPropertiesBySellProInfos(sellProperty.Sellproinfos, ref dictionary));
-                    list3.Add(sellProperty.Nums.ToString());
-                    list2.Add(decimal.Round(sellProperty.Price, 2).ToString());
+                    skuProperties.Add(this.GetPropertiesBySellProInfos(sellProperty.Sellproinfos, ref dictionary));
+                    skuQuantities.Add(sellProperty.Nums.ToString());
+                    skuPrices.Add(decimal.Round(sellProperty.Price, 2).ToString());
                     // A null code becomes an empty entry so the comma-separated positions stay
                     // aligned.
-                    list4.Add(((sellProperty.Code == null) ? string.Empty : sellProperty.Code));
+                    skuOuterIds.Add(((sellProperty.Code == null) ? string.Empty : sellProperty.Code));
                 }
                 // Variants are separated by ',' in each list, while within one variant the
                 // property values are separated by ';'.
-                request.SkuProperties = string.Join(",", list.ToArray());
-                request.SkuPrices = string.Join(",", list2.ToArray());
-                request.SkuQuantities = string.Join(",", list3.ToArray());
-                request.SkuOuterIds = string.Join(",", list4.ToArray());
+                request.SkuProperties = string.Join(",", skuProperties.ToArray());
+                request.SkuPrices = string.Join(",", skuPrices.ToArray());
+                request.SkuQuantities = string.Join(",", skuQuantities.ToArray());
+                request.SkuOuterIds = string.Join(",", skuOuterIds.ToArray());
             }
             request.NumIid = new long?(DataConvert.ToLong(spItem.Onlinekey));
             request.Num = new long?((long) spItem.Nums);
