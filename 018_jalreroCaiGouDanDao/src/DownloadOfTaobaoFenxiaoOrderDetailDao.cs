@@ -515,10 +515,10 @@ namespace jalrero.CaiGouDan.Dao
                             string sqlWhere = string.Empty;
                             sqlWhere = "shortTitle is not null and itemid={0}";
 
-                            Bill_orderProduct obj = base.Session.GetFristEntityByWhere<Bill_orderProduct>(sqlWhere, p.ItemId);
-                            if (obj != null)
+                            Bill_orderProduct storedProduct = base.Session.GetFristEntityByWhere<Bill_orderProduct>(sqlWhere, p.ItemId);
+                            if (storedProduct != null)
                             {
-                                p.Shorttitle = obj.Shorttitle;
+                                p.Shorttitle = storedProduct.Shorttitle;
                             }
                         }
 
@@ -639,13 +639,13 @@ namespace jalrero.CaiGouDan.Dao
                     foreach (jalrero.CaiGouDan.DbEntity.Bill_orderProduct op in productInfo)
                     {
 
-                        Bill_orderProduct obj = null;
+                        Bill_orderProduct storedProduct = null;
                         // Existing lines are matched by order id plus fenxiao id. Sub-orders that
                         // share a fenxiao id update the same row.
-                        obj = base.Session.GetFristEntityByWhere<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>("bill_order_id = {0} and fenxiaoid = {1}", orderId, op.FenxiaoId);
-                        if (obj != null)
+                        storedProduct = base.Session.GetFristEntityByWhere<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>("bill_order_id = {0} and fenxiaoid = {1}", orderId, op.FenxiaoId);
+                        if (storedProduct != null)
                         {
-                            op.Id = obj.Id;
+                            op.Id = storedProduct.Id;
                             //判断取出商品的图片
                             if (dicItemIdAndUrl.ContainsKey(op.ItemId))
                             {
@@ -654,9 +654,9 @@ namespace jalrero.CaiGouDan.Dao
                             // Unless isCover is set, a non-empty SKU property already stored
                             // locally is kept over the downloaded one. This preserves local edits
                             // on re-download.
-                            if (!string.IsNullOrEmpty(obj.Productsellproperty) && !isCover)
+                            if (!string.IsNullOrEmpty(storedProduct.Productsellproperty) && !isCover)
                             {
-                                op.Productsellproperty = obj.Productsellproperty;
+                                op.Productsellproperty = storedProduct.Productsellproperty;
                             }
                             base.Session.UpdateByKey<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>(op);
                         }
@@ -1013,10 +1013,10 @@ namespace jalrero.CaiGouDan.Dao
                         string sqlWhere = string.Empty;
                         sqlWhere = "shortTitle is not null and productOnlineKey={0}";
 
-                        Bill_orderProduct obj = base.Session.GetFristEntityByWhere<Bill_orderProduct>(sqlWhere, p.Productonlinekey);
-                        if (obj != null)
+                        Bill_orderProduct storedProduct = base.Session.GetFristEntityByWhere<Bill_orderProduct>(sqlWhere, p.Productonlinekey);
+                        if (storedProduct != null)
                         {
-                            p.Shorttitle = obj.Shorttitle;
+                            p.Shorttitle = storedProduct.Shorttitle;
                         }
 
                     }
@@ -1113,19 +1113,19 @@ namespace jalrero.CaiGouDan.Dao
                     foreach (jalrero.CaiGouDan.DbEntity.Bill_orderProduct op in productInfo)
                     {
 
-                        Bill_orderProduct obj = null;
-                        obj = base.Session.GetFristEntityByWhere<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>("bill_order_id = {0} and productOnlineKey = {1}", orderId, op.Productonlinekey);
-                        if (obj != null)
+                        Bill_orderProduct storedProduct = null;
+                        storedProduct = base.Session.GetFristEntityByWhere<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>("bill_order_id = {0} and productOnlineKey = {1}", orderId, op.Productonlinekey);
+                        if (storedProduct != null)
                         {
-                            op.Id = obj.Id;
+                            op.Id = storedProduct.Id;
                             //判断取出商品的图片
                             if (dicItemIdAndUrl.ContainsKey(op.ItemId))
                             {
                                 op.Photo = dicItemIdAndUrl[op.ItemId];
                             }
-                            if (!string.IsNullOrEmpty(obj.Productsellproperty) && !isCover)
+                            if (!string.IsNullOrEmpty(storedProduct.Productsellproperty) && !isCover)
                             {
-                                op.Productsellproperty = obj.Productsellproperty;
+                                op.Productsellproperty = storedProduct.Productsellproperty;
                             }
                             base.Session.UpdateByKey<jalrero.CaiGouDan.DbEntity.Bill_orderProduct>(op);
 

@@ -319,18 +319,18 @@ namespace jalrero.ImportTool.Presenter
 
         private string GetNewInfo1(string OldInfo)
         {
-            string str = OldInfo;
+            string oldStr = OldInfo;
             OldInfo = this.GetEnglishStr(OldInfo);
             OldInfo = OldInfo.Replace("5X", "XXXXX").Replace("4X", "XXXX").Replace("3X", "XXX").Replace("2X", "XX");
             OldInfo = OldInfo.Replace("（", "(").Replace("）", ")");
-            string str2 = "";
+            string newInfoStr = "";
             if ((OldInfo.IndexOf(".") >= 0) && (OldInfo.IndexOf("/") >= 0))
             {
                 string[] strArray = OldInfo.Split(new char[] { '/' });
                 IList<string> list = new List<string>();
-                foreach (string str3 in strArray)
+                foreach (string info in strArray)
                 {
-                    list.Add(str3);
+                    list.Add(info);
                 }
                 for (int i = list.Count - 1; i > 0; i--)
                 {
@@ -341,128 +341,128 @@ namespace jalrero.ImportTool.Presenter
                 }
                 if (list.Count == 0)
                 {
-                    return str;
+                    return oldStr;
                 }
                 OldInfo = "";
-                foreach (string str4 in list)
+                foreach (string info in list)
                 {
-                    OldInfo = OldInfo + str4 + "/";
+                    OldInfo = OldInfo + info + "/";
                 }
                 OldInfo = OldInfo.Trim(new char[] { '/' });
             }
-            str = OldInfo;
+            oldStr = OldInfo;
             if (OldInfo.IndexOf("/") >= 0)
             {
                 if ((OldInfo.IndexOf("(") >= 0) && (OldInfo.IndexOf(")") >= 0))
                 {
-                    string str5 = "";
-                    string str6 = "";
+                    string outsideText = "";
+                    string insideText = "";
                     if (OldInfo.IndexOf("(") > 0)
                     {
                         if (OldInfo.IndexOf("(") != 0)
                         {
-                            str5 = OldInfo.Substring(0, OldInfo.IndexOf("("));
+                            outsideText = OldInfo.Substring(0, OldInfo.IndexOf("("));
                         }
                     }
                     else if ((OldInfo.Length - OldInfo.IndexOf(")")) - 1 != 0)
                     {
-                        str5 = OldInfo.Substring(OldInfo.IndexOf(")") + 1, (OldInfo.Length - OldInfo.IndexOf(")")) - 1);
+                        outsideText = OldInfo.Substring(OldInfo.IndexOf(")") + 1, (OldInfo.Length - OldInfo.IndexOf(")")) - 1);
                     }
                     if ((OldInfo.IndexOf(")") - OldInfo.IndexOf("(")) - 1 != 0)
                     {
-                        str6 = OldInfo.Substring(OldInfo.IndexOf("(") + 1, (OldInfo.IndexOf(")") - OldInfo.IndexOf("(")) - 1);
+                        insideText = OldInfo.Substring(OldInfo.IndexOf("(") + 1, (OldInfo.IndexOf(")") - OldInfo.IndexOf("(")) - 1);
                     }
-                    string str7 = "";
-                    string str8 = "";
-                    if (!string.IsNullOrEmpty(str5))
+                    string outsideFirst = "";
+                    string insideFirst = "";
+                    if (!string.IsNullOrEmpty(outsideText))
                     {
-                        str7 = str5.Substring(0, 1);
+                        outsideFirst = outsideText.Substring(0, 1);
                     }
-                    if (!string.IsNullOrEmpty(str6))
+                    if (!string.IsNullOrEmpty(insideText))
                     {
-                        str8 = str6.Substring(0, 1);
+                        insideFirst = insideText.Substring(0, 1);
                     }
-                    if (str6.IndexOf(".") >= 0)
+                    if (insideText.IndexOf(".") >= 0)
                     {
-                        str2 = str5;
-                    }
-                    else
-                    {
-                        str2 = str6;
-                    }
-                    if (((DataConvert.ToInt(str7) == 0) && (DataConvert.ToInt(str8) == 0)) || ((DataConvert.ToInt(str7) > 0) && (DataConvert.ToInt(str8) > 0)))
-                    {
-                        str2 = str6.Trim().Replace(" ", "/");
-                    }
-                    else if (DataConvert.ToInt(str7) > 0)
-                    {
-                        str2 = str5.Trim() + "/" + str6.Trim();
+                        newInfoStr = outsideText;
                     }
                     else
                     {
-                        str2 = str6.Trim() + "/" + str5.Trim();
+                        newInfoStr = insideText;
+                    }
+                    if (((DataConvert.ToInt(outsideFirst) == 0) && (DataConvert.ToInt(insideFirst) == 0)) || ((DataConvert.ToInt(outsideFirst) > 0) && (DataConvert.ToInt(insideFirst) > 0)))
+                    {
+                        newInfoStr = insideText.Trim().Replace(" ", "/");
+                    }
+                    else if (DataConvert.ToInt(outsideFirst) > 0)
+                    {
+                        newInfoStr = outsideText.Trim() + "/" + insideText.Trim();
+                    }
+                    else
+                    {
+                        newInfoStr = insideText.Trim() + "/" + outsideText.Trim();
                     }
                 }
                 else
                 {
-                    str2 = this.getStringOutLength(OldInfo);
+                    newInfoStr = this.getStringOutLength(OldInfo);
                 }
             }
             else if ((OldInfo.IndexOf("(") >= 0) && (OldInfo.IndexOf(")") >= 0))
             {
-                string str9 = "";
-                string str10 = "";
+                string outsideText = "";
+                string insideText = "";
                 if (OldInfo.IndexOf("(") > 0)
                 {
                     if (OldInfo.IndexOf("(") != 0)
                     {
-                        str9 = OldInfo.Substring(0, OldInfo.IndexOf("("));
+                        outsideText = OldInfo.Substring(0, OldInfo.IndexOf("("));
                     }
                 }
                 else if ((OldInfo.Length - OldInfo.IndexOf(")")) - 1 != 0)
                 {
-                    str9 = OldInfo.Substring(OldInfo.IndexOf(")") + 1, (OldInfo.Length - OldInfo.IndexOf(")")) - 1);
+                    outsideText = OldInfo.Substring(OldInfo.IndexOf(")") + 1, (OldInfo.Length - OldInfo.IndexOf(")")) - 1);
                 }
                 if ((OldInfo.IndexOf(")") - OldInfo.IndexOf("(")) - 1 != 0)
                 {
-                    str10 = OldInfo.Substring(OldInfo.IndexOf("(") + 1, (OldInfo.IndexOf(")") - OldInfo.IndexOf("(")) - 1);
+                    insideText = OldInfo.Substring(OldInfo.IndexOf("(") + 1, (OldInfo.IndexOf(")") - OldInfo.IndexOf("(")) - 1);
                 }
-                if (!string.IsNullOrEmpty(str9))
+                if (!string.IsNullOrEmpty(outsideText))
                 {
-                    str9.Substring(0, 1);
+                    outsideText.Substring(0, 1);
                 }
-                if (!string.IsNullOrEmpty(str10))
+                if (!string.IsNullOrEmpty(insideText))
                 {
-                    str10.Substring(0, 1);
+                    insideText.Substring(0, 1);
                 }
-                if (str10.IndexOf(".") >= 0)
+                if (insideText.IndexOf(".") >= 0)
                 {
-                    str2 = str9;
+                    newInfoStr = outsideText;
                 }
                 else
                 {
-                    str2 = str10;
+                    newInfoStr = insideText;
                 }
-                if (string.IsNullOrEmpty(str2))
+                if (string.IsNullOrEmpty(newInfoStr))
                 {
-                    if (string.IsNullOrEmpty(str9) || string.IsNullOrEmpty(str10))
+                    if (string.IsNullOrEmpty(outsideText) || string.IsNullOrEmpty(insideText))
                     {
-                        if (string.IsNullOrEmpty(str9))
+                        if (string.IsNullOrEmpty(outsideText))
                         {
-                            str2 = str10;
+                            newInfoStr = insideText;
                         }
                         else
                         {
-                            str2 = str9;
+                            newInfoStr = outsideText;
                         }
                     }
                 }
             }
-            if (string.IsNullOrEmpty(str2))
+            if (string.IsNullOrEmpty(newInfoStr))
             {
-                return str;
+                return oldStr;
             }
-            return str2;
+            return newInfoStr;
         }
 
         private string getStringOutLength(string Oldstr)
@@ -478,13 +478,13 @@ namespace jalrero.ImportTool.Presenter
 
         private string GetNewStr(string str)
         {
-            string str2 = "";
-            str2 = str.Replace("AUS", "").Replace("EUR", "").Replace("DE", "").Replace("DK", "").Replace("FR", "").Replace("IT", "").Replace("JP", "").Replace("RU", "").Replace("UK", "").Replace("US", "").Replace("aus", "").Replace("eur", "").Replace("de", "").Replace("dk", "").Replace("fr", "").Replace("it", "").Replace("jp", "").Replace("ru", "").Replace("uk", "").Replace("us", "");
-            if (string.IsNullOrEmpty(str2))
+            string stripped = "";
+            stripped = str.Replace("AUS", "").Replace("EUR", "").Replace("DE", "").Replace("DK", "").Replace("FR", "").Replace("IT", "").Replace("JP", "").Replace("RU", "").Replace("UK", "").Replace("US", "").Replace("aus", "").Replace("eur", "").Replace("de", "").Replace("dk", "").Replace("fr", "").Replace("it", "").Replace("jp", "").Replace("ru", "").Replace("uk", "").Replace("us", "");
+            if (string.IsNullOrEmpty(stripped))
             {
                 return str;
             }
-            return str2;
+            return stripped;
         }
 
         private string GetEnglishStr(string str)
@@ -789,86 +789,86 @@ namespace jalrero.ImportTool.Presenter
         private void TransProperty(Sp_item item)
         {
             IList<Sp_property> spIsSellProList = this.GetSpIsSellProList(item.Id);
-            IList<Sp_property> list2 = new List<Sp_property>();
+            IList<Sp_property> newProperties = new List<Sp_property>();
             foreach (Sp_property property in spIsSellProList)
             {
-                string str = "";
-                string objB = "";
+                string valueKey = "";
+                string sortPropertyName = "";
                 if (property.Value.IndexOf(":") > 0)
                 {
-                    str = property.Value.Substring(0, property.Value.IndexOf(":"));
+                    valueKey = property.Value.Substring(0, property.Value.IndexOf(":"));
                 }
-                if (DataConvert.ToInt(str) > 0)
+                if (DataConvert.ToInt(valueKey) > 0)
                 {
-                    DataTable id = ToolServer.ProductData.GetPropertyDtBySortId(item.Syssortid);
-                    if (id.Rows.Count > 0)
+                    DataTable propertyTable = ToolServer.ProductData.GetPropertyDtBySortId(item.Syssortid);
+                    if (propertyTable.Rows.Count > 0)
                     {
-                        DataRow[] rowArray = id.Select("keys = '" + str + "'");
+                        DataRow[] rowArray = propertyTable.Select("keys = '" + valueKey + "'");
                         if (rowArray.Length > 0)
                         {
-                            objB = rowArray[0]["Name"].ToString();
+                            sortPropertyName = rowArray[0]["Name"].ToString();
                         }
                     }
                 }
-                Sp_property property2 = new Sp_property();
-                property2.PicUrl = property.PicUrl;
-                property2.Itemid = property.Itemid;
-                property2.Sysid = property.Sysid;
-                property2.Propertykeys = property.Propertykeys;
-                property2.Propertyid = property.Propertyid;
-                property2.Value = property.Value;
-                property2.Name = property.Name;
-                property2.Issellpro = property.Issellpro;
-                property2.Modifytime = DateTime.Now;
-                property2.Shopid = property.Shopid;
-                Sp_property property3 = property2;
-                foreach (Sp_property property4 in spIsSellProList)
+                Sp_property copy = new Sp_property();
+                copy.PicUrl = property.PicUrl;
+                copy.Itemid = property.Itemid;
+                copy.Sysid = property.Sysid;
+                copy.Propertykeys = property.Propertykeys;
+                copy.Propertyid = property.Propertyid;
+                copy.Value = property.Value;
+                copy.Name = property.Name;
+                copy.Issellpro = property.Issellpro;
+                copy.Modifytime = DateTime.Now;
+                copy.Shopid = property.Shopid;
+                Sp_property newProperty = copy;
+                foreach (Sp_property otherProperty in spIsSellProList)
                 {
-                    if (!string.IsNullOrEmpty(property4.Propertykeys))
+                    if (!string.IsNullOrEmpty(otherProperty.Propertykeys))
                     {
-                        if (property.Value.Replace(":", "") == property4.Propertykeys)
+                        if (property.Value.Replace(":", "") == otherProperty.Propertykeys)
                         {
-                            property3.Aliasname = property.Name;
+                            newProperty.Aliasname = property.Name;
                         }
                     }
                     else
                     {
-                        Sys_sysProperty propertyById = ToolServer.ProductData.GetPropertyById(property4.Propertyid);
+                        Sys_sysProperty propertyById = ToolServer.ProductData.GetPropertyById(otherProperty.Propertyid);
                         if ((propertyById.Valuetype == 2) && (propertyById.Name == property.Name))
                         {
-                            if ((objB.IndexOf("码") < 0) && (objB.IndexOf("尺") < 0))
+                            if ((sortPropertyName.IndexOf("码") < 0) && (sortPropertyName.IndexOf("尺") < 0))
                             {
-                                property3.Aliasname = this.GetNewStr(property4.Value);
+                                newProperty.Aliasname = this.GetNewStr(otherProperty.Value);
                             }
                             else
                             {
-                                property3.Aliasname = this.GetNewInfo(this.GetNewStr(property4.Value));
+                                newProperty.Aliasname = this.GetNewInfo(this.GetNewStr(otherProperty.Value));
                             }
                         }
                         else if ((propertyById.Valuetype == 3) && (propertyById.Name == property.Name))
                         {
-                            property3.PicUrl = property4.Value;
+                            newProperty.PicUrl = otherProperty.Value;
                         }
                     }
                 }
-                list2.Add(property3);
+                newProperties.Add(newProperty);
             }
             this._taskListService.DeleteIsSellProperty(item.Id);
-            this._taskListService.InsertSpPro(list2);
+            this._taskListService.InsertSpPro(newProperties);
         }
 
         public IList<Sp_property> GetSpIsSellProList(int itemId)
         {
-            IList<Sp_property> list = this._taskListService.GetSpPropertyList(itemId);
-            IList<Sp_property> list2 = new List<Sp_property>();
-            foreach (Sp_property property in list)
+            IList<Sp_property> properties = this._taskListService.GetSpPropertyList(itemId);
+            IList<Sp_property> sellProperties = new List<Sp_property>();
+            foreach (Sp_property property in properties)
             {
                 if (property.Issellpro == 1)
                 {
-                    list2.Add(property);
+                    sellProperties.Add(property);
                 }
             }
-            return list2;
+            return sellProperties;
         }
 
         private bool CheckTxb(string str)
@@ -878,8 +878,8 @@ namespace jalrero.ImportTool.Presenter
             {
                 return false;
             }
-            string str2 = match.Value;
-            if (str2.Length == str.Length)
+            string matched = match.Value;
+            if (matched.Length == str.Length)
             {
                 return true;
             }

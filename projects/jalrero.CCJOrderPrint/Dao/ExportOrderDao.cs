@@ -89,8 +89,8 @@ namespace jalrero.CCJOrderPrint.Dao
             }
             // ExportShop is a comma-separated list of shop user names or shop names whose exports
             // are not masked.
-            string str2 = ToolServer.ConfigData.GetSysConfig("AppConfig", "JalreroKuaiShou", "ExportShop", "");
-            string[] ShopIDList = str2.Split(new char[] { ',' });
+            string exportShops = ToolServer.ConfigData.GetSysConfig("AppConfig", "JalreroKuaiShou", "ExportShop", "");
+            string[] ShopIDList = exportShops.Split(new char[] { ',' });
             foreach (Bill_order o in orderList)
             {
                 // Masking is on by default and turned off only when the order's shop matches an

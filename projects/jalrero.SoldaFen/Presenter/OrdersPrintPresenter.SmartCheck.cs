@@ -25,14 +25,14 @@ namespace jalrero.SoldaFen.Presenter
         private object[] SmartCheckProvince(params object[] parms)
         {
             this._waits = new List<EventWaitHandle>();
-            IList<Bill_order> list = parms[0] as IList<Bill_order>;
-            IList<Bill_order> list2 = new List<Bill_order>();
-            list2.Clear();
+            IList<Bill_order> orders = parms[0] as IList<Bill_order>;
+            IList<Bill_order> clones = new List<Bill_order>();
+            clones.Clear();
             // Takes clones before any checking so the caller gets a copy of every input order in
             // input order, whatever the threads record.
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < orders.Count; j++)
             {
-                list2.Add(list[j].Clone());
+                clones.Add(orders[j].Clone());
             }
             // These three maps are shared by every worker thread, keyed by the original order
             // objects. False in dicList means the order failed at least one check. dicReason holds
@@ -41,85 +41,85 @@ namespace jalrero.SoldaFen.Presenter
             Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = new Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner>();
             Dictionary<Bill_order, string> dicReason = new Dictionary<Bill_order, string>();
             int wrongNums = 0;
-            SmartCheckEntity smartCheckEntity = new SmartCheckEntity();
-            SmartCheckEntity entity2 = new SmartCheckEntity();
-            SmartCheckEntity entity3 = new SmartCheckEntity();
-            IList<Bill_order> item = new List<Bill_order>();
-            IList<Bill_order> list4 = new List<Bill_order>();
-            IList<Bill_order> list5 = new List<Bill_order>();
+            SmartCheckEntity firstEntity = new SmartCheckEntity();
+            SmartCheckEntity secondEntity = new SmartCheckEntity();
+            SmartCheckEntity thirdEntity = new SmartCheckEntity();
+            IList<Bill_order> firstBatch = new List<Bill_order>();
+            IList<Bill_order> secondBatch = new List<Bill_order>();
+            IList<Bill_order> thirdBatch = new List<Bill_order>();
             // Round-robin split by index. With 7 orders, the first list gets indexes 0, 3 and 6,
             // the second gets 1 and 4, and the third gets 2 and 5. Each list keeps its orders in
             // their original relative order.
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < orders.Count; i++)
             {
                 if ((i % 3) == 0)
                 {
-                    item.Add(list[i]);
+                    firstBatch.Add(orders[i]);
                 }
                 else if ((i % 3) == 1)
                 {
-                    list4.Add(list[i]);
+                    secondBatch.Add(orders[i]);
                 }
                 else if ((i % 3) == 2)
                 {
-                    list5.Add(list[i]);
+                    thirdBatch.Add(orders[i]);
                 }
             }
             // A thread and wait handle are created only for a non-empty list. With one or two
             // orders, fewer than three threads start, and the wait list holds only their handles.
-            if (item.Count > 0)
+            if (firstBatch.Count > 0)
             {
-                Dictionary<EventWaitHandle, SmartCheckEntity> threadweightobj = new Dictionary<EventWaitHandle, SmartCheckEntity>();
-                ManualResetEvent item1 = new ManualResetEvent(false);
+                Dictionary<EventWaitHandle, SmartCheckEntity> firstWork = new Dictionary<EventWaitHandle, SmartCheckEntity>();
+                ManualResetEvent firstDone = new ManualResetEvent(false);
                 // The handle is registered before its thread starts, so the wait below always
                 // covers every thread that was started.
-                this._waits.Add(item1);
-                smartCheckEntity.billOrderList = item;
-                smartCheckEntity.DicList = dicList;
-                smartCheckEntity.DicInfo = dicInfo;
-                smartCheckEntity.DicReason = dicReason;
-                smartCheckEntity.wrongNums = wrongNums;
+                this._waits.Add(firstDone);
+                firstEntity.billOrderList = firstBatch;
+                firstEntity.DicList = dicList;
+                firstEntity.DicInfo = dicInfo;
+                firstEntity.DicReason = dicReason;
+                firstEntity.wrongNums = wrongNums;
                 // The worker gets a one-entry map from its handle to its work item, and sets that
                 // handle once its batch is done.
-                threadweightobj.Add(item1, smartCheckEntity);
+                firstWork.Add(firstDone, firstEntity);
                 new Thread(new ParameterizedThreadStart(this.SmartCheck))
                 {
                     // A background thread does not keep the process alive if the application exits
                     // while a check is still running.
                     IsBackground = true
-                }.Start(threadweightobj);
+                }.Start(firstWork);
             }
-            if (list4.Count > 0)
+            if (secondBatch.Count > 0)
             {
-                Dictionary<EventWaitHandle, SmartCheckEntity> dictionary2 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
-                ManualResetEvent event3 = new ManualResetEvent(false);
-                this._waits.Add(event3);
-                entity2.billOrderList = list4;
-                entity2.DicList = dicList;
-                entity2.DicInfo = dicInfo;
-                entity2.DicReason = dicReason;
-                entity2.wrongNums = wrongNums;
-                dictionary2.Add(event3, entity2);
+                Dictionary<EventWaitHandle, SmartCheckEntity> secondWork = new Dictionary<EventWaitHandle, SmartCheckEntity>();
+                ManualResetEvent secondDone = new ManualResetEvent(false);
+                this._waits.Add(secondDone);
+                secondEntity.billOrderList = secondBatch;
+                secondEntity.DicList = dicList;
+                secondEntity.DicInfo = dicInfo;
+                secondEntity.DicReason = dicReason;
+                secondEntity.wrongNums = wrongNums;
+                secondWork.Add(secondDone, secondEntity);
                 new Thread(new ParameterizedThreadStart(this.SmartCheck))
                 {
                     IsBackground = true
-                }.Start(dictionary2);
+                }.Start(secondWork);
             }
-            if (list5.Count > 0)
+            if (thirdBatch.Count > 0)
             {
-                Dictionary<EventWaitHandle, SmartCheckEntity> dictionary3 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
-                ManualResetEvent event4 = new ManualResetEvent(false);
-                this._waits.Add(event4);
-                entity3.billOrderList = list5;
-                entity3.DicList = dicList;
-                entity3.DicInfo = dicInfo;
-                entity3.DicReason = dicReason;
-                entity3.wrongNums = wrongNums;
-                dictionary3.Add(event4, entity3);
+                Dictionary<EventWaitHandle, SmartCheckEntity> thirdWork = new Dictionary<EventWaitHandle, SmartCheckEntity>();
+                ManualResetEvent thirdDone = new ManualResetEvent(false);
+                this._waits.Add(thirdDone);
+                thirdEntity.billOrderList = thirdBatch;
+                thirdEntity.DicList = dicList;
+                thirdEntity.DicInfo = dicInfo;
+                thirdEntity.DicReason = dicReason;
+                thirdEntity.wrongNums = wrongNums;
+                thirdWork.Add(thirdDone, thirdEntity);
                 new Thread(new ParameterizedThreadStart(this.SmartCheck))
                 {
                     IsBackground = true
-                }.Start(dictionary3);
+                }.Start(thirdWork);
             }
             // With an empty input, no thread starts, and the method returns empty maps, an empty
             // clone list and a count of 0.
@@ -127,7 +127,7 @@ namespace jalrero.SoldaFen.Presenter
             {
                 this.WaitAllThreadListClose(this._waits);
             }
-            return new object[] { dicReason, dicInfo, dicList, list2, dicReason.Count };
+            return new object[] { dicReason, dicInfo, dicList, clones, dicReason.Count };
         }
 
         /// <summary>
@@ -151,11 +151,11 @@ namespace jalrero.SoldaFen.Presenter
                 lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
-                    IList<string> list = this.CheckRemark(billOrderList[i].Orderremark);
+                    IList<string> remarkShipCodes = this.CheckRemark(billOrderList[i].Orderremark);
                     // Runs only when the remark names at least one courier. The order fails if
                     // none of the named couriers matches the name of the template's courier. A
                     // remark with no courier in it leaves the order unmarked here.
-                    if (((list != null) && (list.Count > 0)) && !list.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
+                    if (((remarkShipCodes != null) && (remarkShipCodes.Count > 0)) && !remarkShipCodes.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         // Whether or not the order already has an entry, the result is the same:
                         // the flag becomes false and the label is added or appended with ", ".
@@ -184,10 +184,10 @@ namespace jalrero.SoldaFen.Presenter
                             }
                         }
                     }
-                    IList<string> list2 = this.CheckRemark(billOrderList[i].Buyermessage);
+                    IList<string> messageShipCodes = this.CheckRemark(billOrderList[i].Buyermessage);
                     // Same rule as the seller remark, applied to the buyer message under its own
                     // label.
-                    if (((list2 != null) && (list2.Count > 0)) && !list2.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
+                    if (((messageShipCodes != null) && (messageShipCodes.Count > 0)) && !messageShipCodes.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
@@ -217,8 +217,8 @@ namespace jalrero.SoldaFen.Presenter
                     // The province check is the only step that can record true. If it passes, true
                     // is written only when no earlier step has already added an entry, so an
                     // earlier false is never overwritten.
-                    bool flag = this.CheckProvinces(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Id, billOrderList[i].Receiverdistrict);
-                    if (!flag)
+                    bool provinceCovered = this.CheckProvinces(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Id, billOrderList[i].Receiverdistrict);
+                    if (!provinceCovered)
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
@@ -294,7 +294,7 @@ namespace jalrero.SoldaFen.Presenter
                                 // province check failed. The uncovered-area comparison below runs
                                 // only when the province check passed.
                                 dicInfo.Add(billOrderList[i], partner);
-                                if (flag)
+                                if (provinceCovered)
                                 {
                                     // An empty uncovered-area remark counts as full coverage. True
                                     // is written only when no entry exists yet.
@@ -307,11 +307,11 @@ namespace jalrero.SoldaFen.Presenter
                                     }
                                     else if ((partner.UncoverRemark.IndexOf(",") > 0) || (partner.UncoverRemark.IndexOf("，") > 0 || partner.UncoverRemark.IndexOf("、") > 0))
                                     {
-                                        string str2 = partner.UncoverRemark.Replace("，", ",").Replace("、", ",");
-                                        strArray = str2.Split(new char[] { ',' });
-                                        foreach (string str3 in strArray)
+                                        string uncoveredAreas = partner.UncoverRemark.Replace("，", ",").Replace("、", ",");
+                                        strArray = uncoveredAreas.Split(new char[] { ',' });
+                                        foreach (string uncoveredArea in strArray)
                                         {
-                                            if (!string.IsNullOrEmpty(str3) && (billOrderList[i].Receiverstreetaddress.IndexOf(str3) >= 0))
+                                            if (!string.IsNullOrEmpty(uncoveredArea) && (billOrderList[i].Receiverstreetaddress.IndexOf(uncoveredArea) >= 0))
                                             {
                                                 if (!dicList.ContainsKey(billOrderList[i]))
                                                 {
@@ -390,7 +390,7 @@ namespace jalrero.SoldaFen.Presenter
         /// </summary>
         public bool CheckIsExit()
         {
-            bool flag = true;
+            bool available = true;
             int ret = -1;
             string cmpLib = AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll";
             // A missing or unloadable library returns false at once, with nothing to free.
@@ -418,38 +418,38 @@ namespace jalrero.SoldaFen.Presenter
                 FreeLibrary(hModule);
                 return false;
             }
-            InitPrinterManager manager = (InitPrinterManager) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(InitPrinterManager));
+            InitPrinterManager initManager = (InitPrinterManager) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(InitPrinterManager));
             // The init export receives the local websocket address as a char array.
             string wsUrl = "ws://127.0.0.1:13528";
             char[] chardata = wsUrl.ToCharArray();
-            ret = manager(chardata);
+            ret = initManager(chardata);
             if (ret != 0)
             {
-                flag = false;
+                available = false;
             }
-            IntPtr ptr2 = GetProcAddress(hModule, "closePrinterManager");
-            if (ptr2 == IntPtr.Zero)
+            IntPtr closeProcAddress = GetProcAddress(hModule, "closePrinterManager");
+            if (closeProcAddress == IntPtr.Zero)
             {
                 FreeLibrary(hModule);
                 return false;
             }
-            ClosePrinterManager manager2 = (ClosePrinterManager) Marshal.GetDelegateForFunctionPointer(ptr2, typeof(ClosePrinterManager));
+            ClosePrinterManager closeManager = (ClosePrinterManager) Marshal.GetDelegateForFunctionPointer(closeProcAddress, typeof(ClosePrinterManager));
             // A failure in the close call is reported as false instead of escaping, so FreeLibrary
             // below still runs.
             try
             {
-                ret = manager2();
+                ret = closeManager();
             }
             catch (Exception)
             {
-                flag = false;
+                available = false;
             }
             if (ret != 0)
             {
-                flag = false;
+                available = false;
             }
             FreeLibrary(hModule);
-            return flag;
+            return available;
         }
 
         public IList<Bill_order> GetOrderListByOrderCodes(IList<string> ordercodes)
@@ -587,41 +587,41 @@ namespace jalrero.SoldaFen.Presenter
         /// </summary>
         private void WaitAllThreadListClose(List<EventWaitHandle> waits)
         {
-            Dictionary<int, List<EventWaitHandle>> dictionary = new Dictionary<int, List<EventWaitHandle>>();
+            Dictionary<int, List<EventWaitHandle>> chunks = new Dictionary<int, List<EventWaitHandle>>();
             // With 64 handles or fewer, a single WaitAll covers them all.
             if ((waits.Count / 0x40) > 0)
             {
-                int num = waits.Count / 0x40;
-                int num2 = 0;
-                for (int i = 0; i < num; i++)
+                int fullChunks = waits.Count / 0x40;
+                int remainder = 0;
+                for (int i = 0; i < fullChunks; i++)
                 {
-                    List<EventWaitHandle> list = new List<EventWaitHandle>();
-                    int num3 = 0;
+                    List<EventWaitHandle> chunk = new List<EventWaitHandle>();
+                    int added = 0;
                     for (int j = i * 0x40; j < ((i + 1) * 0x40); j++)
                     {
-                        list.Add(waits[j]);
-                        num3++;
+                        chunk.Add(waits[j]);
+                        added++;
                     }
-                    dictionary.Add(i, list);
+                    chunks.Add(i, chunk);
                 }
                 if ((waits.Count % 0x40) > 0)
                 {
-                    num2 = waits.Count - (num * 0x40);
+                    remainder = waits.Count - (fullChunks * 0x40);
                 }
-                if (num2 > 0)
+                if (remainder > 0)
                 {
-                    List<EventWaitHandle> list2 = new List<EventWaitHandle>();
-                    int num5 = 0;
-                    for (int k = 0; k < num2; k++)
+                    List<EventWaitHandle> remainderChunk = new List<EventWaitHandle>();
+                    int added = 0;
+                    for (int k = 0; k < remainder; k++)
                     {
-                        list2.Add(waits[(num * 0x40) + k]);
-                        num5++;
+                        remainderChunk.Add(waits[(fullChunks * 0x40) + k]);
+                        added++;
                     }
                     // The remainder chunk gets a key distinct from those of the full chunks, so
                     // the Add does not collide with them.
-                    dictionary.Add(num + 1, list2);
+                    chunks.Add(fullChunks + 1, remainderChunk);
                 }
-                foreach (KeyValuePair<int, List<EventWaitHandle>> pair in dictionary)
+                foreach (KeyValuePair<int, List<EventWaitHandle>> pair in chunks)
                 {
                     // Only non-empty chunks are passed on, because WaitAll does not take an empty
                     // array.

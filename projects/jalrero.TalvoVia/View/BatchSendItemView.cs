@@ -145,32 +145,32 @@ namespace jalrero.TalvoVia.View
                         {
                             this.orderCodeList.Add(order.Ordercode);
                             index = this.dgvOrders.Rows.Add();
-                            DataGridViewRow row2 = this.dgvOrders.Rows[index];
-                            row2.Cells["orderId"].Value = order.Id;
+                            DataGridViewRow orderRow = this.dgvOrders.Rows[index];
+                            orderRow.Cells["orderId"].Value = order.Id;
                             // The display number is one-based. For example, the third row added
                             // has index 2 and shows 3.
-                            row2.Cells["sort"].Value = index + 1;
-                            DataGridViewImageCell cell = (DataGridViewImageCell) row2.Cells["Sys"];
+                            orderRow.Cells["sort"].Value = index + 1;
+                            DataGridViewImageCell cell = (DataGridViewImageCell) orderRow.Cells["Sys"];
                             cell.Value = this.GetSysImg(order.Shopid);
                             if (this.dicShopIdAndShop.ContainsKey(order.Shopid))
                             {
-                                row2.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
+                                orderRow.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
                             }
-                            row2.Cells["shopId"].Value = order.Shopid;
-                            row2.Cells["orderCode"].Value = order.Ordercode;
-                            row2.Cells["productName"].Value = order.Productname;
-                            row2.Cells["buyerNick"].Value = order.Buyernick;
-                            row2.Cells["receiverName"].Value = order.Receivername;
-                            row2.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
-                            row2.Cells["logisticsNo"].Value = order.Logisticsno;
-                            row2.Cells["state"].Value = this.GetOrderState(order.State);
-                            row2.Cells["stateId"].Value = order.State;
-                            row2.Cells["logisticsType"].Value = order.Logisticstype;
-                            row2.Cells["productNums"].Value = order.Nums;
-                            row2.Cells["del"].Value = "删除";
-                            row2.Tag = order;
-                            row2.DefaultCellStyle.BackColor = Color.DarkViolet;
-                            this.BindShipTemplate(order, row2, showShipCompnay);
+                            orderRow.Cells["shopId"].Value = order.Shopid;
+                            orderRow.Cells["orderCode"].Value = order.Ordercode;
+                            orderRow.Cells["productName"].Value = order.Productname;
+                            orderRow.Cells["buyerNick"].Value = order.Buyernick;
+                            orderRow.Cells["receiverName"].Value = order.Receivername;
+                            orderRow.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
+                            orderRow.Cells["logisticsNo"].Value = order.Logisticsno;
+                            orderRow.Cells["state"].Value = this.GetOrderState(order.State);
+                            orderRow.Cells["stateId"].Value = order.State;
+                            orderRow.Cells["logisticsType"].Value = order.Logisticstype;
+                            orderRow.Cells["productNums"].Value = order.Nums;
+                            orderRow.Cells["del"].Value = "删除";
+                            orderRow.Tag = order;
+                            orderRow.DefaultCellStyle.BackColor = Color.DarkViolet;
+                            this.BindShipTemplate(order, orderRow, showShipCompnay);
                             if (order.State == 1)
                             {
                                 list2.Add(order);
@@ -219,16 +219,16 @@ namespace jalrero.TalvoVia.View
                         // BatchSendItemView reads it). Every row, including unsendable ones, gets it.
                         int shipcompanyid = view.CurrentShipTemplate.Shipcompanyid;
                         Dictionary<string, IList<Bill_order>> dicOrderCodeAndOrder = view.dicOrderCodeAndOrder;
-                        foreach (DataGridViewRow row2 in (IEnumerable) this.dgvOrders.Rows)
+                        foreach (DataGridViewRow orderRow in (IEnumerable) this.dgvOrders.Rows)
                         {
-                            DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell) row2.Cells["logisticsCompany"];
+                            DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell) orderRow.Cells["logisticsCompany"];
                             cell.Value = shipcompanyid;
-                            string key = row2.Cells["orderCode"].Value.ToString();
+                            string key = orderRow.Cells["orderCode"].Value.ToString();
                             if ((dicOrderCodeAndOrder != null) && dicOrderCodeAndOrder.ContainsKey(key))
                             {
                                 // Only rows whose order code the dialog returned get a new waybill
                                 // number. The first order listed under that code supplies it.
-                                row2.Cells["logisticsNo"].Value = dicOrderCodeAndOrder[key][0].Logisticsno;
+                                orderRow.Cells["logisticsNo"].Value = dicOrderCodeAndOrder[key][0].Logisticsno;
                             }
                         }
                         if (!string.IsNullOrEmpty(view.errorMsg))
@@ -404,37 +404,37 @@ namespace jalrero.TalvoVia.View
                 row["Shipcompanyname"] = string.Empty;
                 showShipCompnay.Rows.InsertAt(row, 0);
                 this.dgvOrders.Rows.Clear();
-                int num2 = 0;
+                int rowIndex = 0;
                 foreach (Bill_order order in listOrder)
                 {
                     if (!this.orderCodeList.Contains(order.Ordercode))
                     {
                         this.orderCodeList.Add(order.Ordercode);
                     }
-                    num2 = this.dgvOrders.Rows.Add();
-                    DataGridViewRow row2 = this.dgvOrders.Rows[num2];
-                    row2.Cells["orderId"].Value = order.Id;
-                    row2.Cells["sort"].Value = num2 + 1;
-                    DataGridViewImageCell cell = (DataGridViewImageCell) row2.Cells["Sys"];
+                    rowIndex = this.dgvOrders.Rows.Add();
+                    DataGridViewRow orderRow = this.dgvOrders.Rows[rowIndex];
+                    orderRow.Cells["orderId"].Value = order.Id;
+                    orderRow.Cells["sort"].Value = rowIndex + 1;
+                    DataGridViewImageCell cell = (DataGridViewImageCell) orderRow.Cells["Sys"];
                     cell.Value = this.GetSysImg(order.Shopid);
                     if (this.dicShopIdAndShop.ContainsKey(order.Shopid))
                     {
-                        row2.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
+                        orderRow.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
                     }
-                    row2.Cells["shopId"].Value = order.Shopid;
-                    row2.Cells["orderCode"].Value = order.Ordercode;
-                    row2.Cells["productName"].Value = order.Productname;
-                    row2.Cells["buyerNick"].Value = order.Buyernick;
-                    row2.Cells["receiverName"].Value = order.Receivername;
-                    row2.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
-                    row2.Cells["logisticsNo"].Value = order.Logisticsno;
-                    row2.Cells["state"].Value = this.GetOrderState(order.State);
-                    row2.Cells["stateId"].Value = order.State;
-                    row2.Cells["logisticsType"].Value = order.Logisticstype;
-                    row2.Cells["productNums"].Value = order.Nums;
-                    row2.Cells["del"].Value = "删除";
-                    row2.Tag = order;
-                    this.BindShipTemplate(order, row2, showShipCompnay);
+                    orderRow.Cells["shopId"].Value = order.Shopid;
+                    orderRow.Cells["orderCode"].Value = order.Ordercode;
+                    orderRow.Cells["productName"].Value = order.Productname;
+                    orderRow.Cells["buyerNick"].Value = order.Buyernick;
+                    orderRow.Cells["receiverName"].Value = order.Receivername;
+                    orderRow.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
+                    orderRow.Cells["logisticsNo"].Value = order.Logisticsno;
+                    orderRow.Cells["state"].Value = this.GetOrderState(order.State);
+                    orderRow.Cells["stateId"].Value = order.State;
+                    orderRow.Cells["logisticsType"].Value = order.Logisticstype;
+                    orderRow.Cells["productNums"].Value = order.Nums;
+                    orderRow.Cells["del"].Value = "删除";
+                    orderRow.Tag = order;
+                    this.BindShipTemplate(order, orderRow, showShipCompnay);
                 }
             }
         }
