@@ -56,7 +56,7 @@ namespace jalrero.SoldaFen.Dao
 
         public void DeleteOrder(int id)
         {
-            Session.DeleteByKey<Bill_orderProduct>((object)id);
+            Session.DeleteByKey<Bill_orderProduct>(id);
         }
 
         public  void Update(Bill_orderProduct product)
