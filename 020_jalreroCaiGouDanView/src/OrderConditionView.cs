@@ -41,10 +41,10 @@ namespace jalrero.CaiGouDan.View
         public void Init()
         {
             cobCreateOrUpdate.DataSource = null;
-            IList<Renrafen.CommonUtil.Bean> list = new List<Renrafen.CommonUtil.Bean>();
-            list.Add(new Renrafen.CommonUtil.Bean("按成交时间下载", DownloadTypeEnum.新建时间.ToString()));
-            list.Add(new Renrafen.CommonUtil.Bean("按更新时间下载", "Update"));
-            cobCreateOrUpdate.DataSource = list;
+            IList<Renrafen.CommonUtil.Bean> downloadTypes = new List<Renrafen.CommonUtil.Bean>();
+            downloadTypes.Add(new Renrafen.CommonUtil.Bean("按成交时间下载", DownloadTypeEnum.新建时间.ToString()));
+            downloadTypes.Add(new Renrafen.CommonUtil.Bean("按更新时间下载", "Update"));
+            cobCreateOrUpdate.DataSource = downloadTypes;
             cobCreateOrUpdate.DisplayMember = "Name";
             cobCreateOrUpdate.ValueMember = "Value";
             // Index 1 makes matching on update time the default.
@@ -52,17 +52,17 @@ namespace jalrero.CaiGouDan.View
 
 
             cobDateTime.DataSource = null;
-            IList<Renrafen.CommonUtil.Bean> list2 = new List<Renrafen.CommonUtil.Bean>();
+            IList<Renrafen.CommonUtil.Bean> dateRanges = new List<Renrafen.CommonUtil.Bean>();
 
-            list2.Add(new Renrafen.CommonUtil.Bean("最后 1 天", "1"));
-            list2.Add(new Renrafen.CommonUtil.Bean("最近 3 天", "3"));
-            list2.Add(new Renrafen.CommonUtil.Bean("最近 7 天", "7"));
-            list2.Add(new Renrafen.CommonUtil.Bean("最近 14 天", "14"));
-            list2.Add(new Renrafen.CommonUtil.Bean("最近 1 个月", "30"));
-            list2.Add(new Renrafen.CommonUtil.Bean("最近 2 个月", "60"));
-            list2.Add(new Renrafen.CommonUtil.Bean("最近 3 个月", "90"));
-            list2.Add(new Renrafen.CommonUtil.Bean("自定义时间", "0"));
-            cobDateTime.DataSource = list2;
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最后 1 天", "1"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最近 3 天", "3"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最近 7 天", "7"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最近 14 天", "14"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最近 1 个月", "30"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最近 2 个月", "60"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("最近 3 个月", "90"));
+            dateRanges.Add(new Renrafen.CommonUtil.Bean("自定义时间", "0"));
+            cobDateTime.DataSource = dateRanges;
             cobDateTime.DisplayMember = "Name";
             cobDateTime.ValueMember = "Value";
             // Moving to index 1 runs cobDateTime_SelectedIndexChanged, so the pickers start on the

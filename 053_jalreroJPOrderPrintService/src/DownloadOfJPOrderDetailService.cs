@@ -214,9 +214,9 @@ namespace jalrero.JPOrderPrint.Service
                             // Line breaks are stripped from each code, so codes may be entered one
                             // per line. Empty entries left by ";;" are still sent and count as
                             // failures.
-                            bool flag = this.SaveOrderDetailByCode(strOrderCode[i].Replace("\r\n", ""), orderConditionEntity.ShopId,
+                            bool saved = this.SaveOrderDetailByCode(strOrderCode[i].Replace("\r\n", ""), orderConditionEntity.ShopId,
                                                                       orderConditionEntity.IsCoverProperty);
-                            if (flag)
+                            if (saved)
                             {
                                 successCount++;
 
@@ -235,9 +235,9 @@ namespace jalrero.JPOrderPrint.Service
                     //下载单个
                     else
                     {
-                        bool flag = this.SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId,
+                        bool saved = this.SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId,
                                                                          orderConditionEntity.IsCoverProperty);
-                        if (flag)
+                        if (saved)
                         {
                             message.TotalResults = 1;
                        }

@@ -222,8 +222,8 @@ namespace jalrero.MDOrderPrint.Service
                         string[] st = orderCodes.Split(';');
                         for (int i = 0; i < st.Length; i++)
                         {
-                            bool flag = SaveOrderDetailByCode(st[i].Replace("\r\n", ""), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
-                            if (flag)
+                            bool saved = SaveOrderDetailByCode(st[i].Replace("\r\n", ""), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                            if (saved)
                             {
                                 successResult++;
                             }
@@ -238,8 +238,8 @@ namespace jalrero.MDOrderPrint.Service
                     }
                     else
                     {
-                        bool flag = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
-                        if (flag)
+                        bool saved = SaveOrderDetailByCode(orderConditionEntity.OrderCodes.Trim(';', '\r', '\n', ' '), orderConditionEntity.ShopId, orderConditionEntity.IsCoverProperty);
+                        if (saved)
                         {
                             message.TotalResults = 1;
                         }
