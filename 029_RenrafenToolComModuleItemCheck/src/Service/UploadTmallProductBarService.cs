@@ -175,12 +175,12 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                     if (!string.IsNullOrEmpty(cpItem.Props))
                     {
                         string[] arr = cpItem.Props.Split(';');
-                        foreach (string str1 in arr)
+                        foreach (string prop in arr)
                         {
-                            if (str1.Contains("20000"))
+                            if (prop.Contains("20000"))
                             {
                                 bId = DataConvert.
-                                     ToLong(str1.Substring(str1.LastIndexOf(":") + 1, str1.Length - str1.LastIndexOf(":") - 1));
+                                     ToLong(prop.Substring(prop.LastIndexOf(":") + 1, prop.Length - prop.LastIndexOf(":") - 1));
                             }
                         }
                     }
@@ -563,20 +563,20 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
 
                         if (!string.IsNullOrEmpty(value))
                         {
-                            SingleCheckField value1 = new SingleCheckField();
-                            value1.Id = sFd.Id;
-                            value1.Name = sFd.Name;
-                            value1.SetValue(value);
-                            list.Add(value1);
+                            SingleCheckField checkField = new SingleCheckField();
+                            checkField.Id = sFd.Id;
+                            checkField.Name = sFd.Name;
+                            checkField.SetValue(value);
+                            list.Add(checkField);
                         }
                     }
                     else if (fd.Type == FieldTypeEnum.MULTI_CHECK)//多选
                     {
                         MultiCheckField mFd = fd as MultiCheckField;
-                        MultiCheckField value1 = new MultiCheckField();
-                        value1.Id = fd.Id;
-                        value1.Name = fd.Name;
-                        List<Value> list2 = new List<Value>();
+                        MultiCheckField checkField = new MultiCheckField();
+                        checkField.Id = fd.Id;
+                        checkField.Name = fd.Name;
+                        List<Value> checkedValues = new List<Value>();
                         foreach (string str in resProp)
                         {
                             if (str.IndexOf(":") > 0)
@@ -586,15 +586,15 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                 if (s1 == keyStr)
                                 {
                                     value = s2;
-                                    list2.Add(new Value(value));
+                                    checkedValues.Add(new Value(value));
                                 }
                             }
                         }
 
-                        if (list2.Count > 0)
+                        if (checkedValues.Count > 0)
                         {
-                            value1.SetValues(list2);
-                            list.Add(value1);
+                            checkField.SetValues(checkedValues);
+                            list.Add(checkField);
                         }
 
                     }
@@ -624,9 +624,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                     else if (fd.Type == FieldTypeEnum.MULTI_COMPLEX)//numiid
                     {
                         MultiComplexField cFd1 = fd as MultiComplexField;
-                        MultiComplexField value1 = new MultiComplexField();
-                        value1.Id = cFd1.Id;
-                        value1.Name = cFd1.Name;
+                        MultiComplexField complexField = new MultiComplexField();
+                        complexField.Id = cFd1.Id;
+                        complexField.Name = cFd1.Name;
                         List<ComplexValue> complexValueList = new List<ComplexValue>();
                         ComplexValue value3 = new ComplexValue();
 
@@ -674,8 +674,8 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                         complexValueList.Add(value3);
                         if (complexValueList.Count > 0)
                         {
-                            value1.SetComplexValues(complexValueList);
-                            list.Add(value1);
+                            complexField.SetComplexValues(complexValueList);
+                            list.Add(complexField);
                         }
                     }
                 }
@@ -783,9 +783,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                     }
                     //如果描述图片模板不存在，说明该商品是多属性商品
                     //默认为特殊不包含属性组件的
-                    MultiComplexField value1 = new MultiComplexField();
-                    value1.Id = fd.Id;
-                    value1.Name = fd.Name;
+                    MultiComplexField complexField = new MultiComplexField();
+                    complexField.Id = fd.Id;
+                    complexField.Name = fd.Name;
                     if (isCon)
                     {
                         List<ComplexValue> complexValueList = new List<ComplexValue>();
@@ -848,7 +848,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                             }
                         }
                         complexValueList.Add(value3);
-                        value1.SetComplexValues(complexValueList);
+                        complexField.SetComplexValues(complexValueList);
                     }
                     else
                     {
@@ -869,7 +869,7 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                 }
                             }
                             complexValueList.Add(value3);
-                            value1.SetComplexValues(complexValueList);
+                            complexField.SetComplexValues(complexValueList);
                         }
                         else//多属性商品
                         {
@@ -884,11 +884,11 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                 {
                                     string[] items = spSellProItem.Sellpro.Split(';');
                                     //共有属性轮询
-                                    foreach (string str1 in items)
+                                    foreach (string prop in items)
                                     {
                                         // Split only at the first colon, so "a:b:c" gives "a" and
                                         // "b:c".
-                                        string[] singleProp = spiltStrByChar(str1, ':');
+                                        string[] singleProp = spiltStrByChar(prop, ':');
                                         if (singleProp.Length == 2 && !string.IsNullOrEmpty(singleProp[1]))
                                         {
                                             bool isContained = false;
@@ -950,9 +950,9 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                 {
                                     string[] items = spSellProItem.Spec.Split(';');
                                     //轮询非共同的属性
-                                    foreach (string str2 in items)
+                                    foreach (string spec in items)
                                     {
-                                        string[] singleSpec = spiltStrByChar(str2, ':');
+                                        string[] singleSpec = spiltStrByChar(spec, ':');
                                         if (singleSpec.Length == 2 && !string.IsNullOrEmpty(singleSpec[1]))
                                         {
                                             // Each non-empty spec value is treated as a picture
@@ -966,12 +966,12 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                 // row, and SetComplexValues is called again each time with the
                                 // growing list.
                                 complexValueList.Add(value3);
-                                value1.SetComplexValues(complexValueList);
+                                complexField.SetComplexValues(complexValueList);
                             }
 
                         }
                     }
-                    list.Add(value1);
+                    list.Add(complexField);
                 }
             }
             return list;
@@ -1066,20 +1066,20 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
 
                         if (!string.IsNullOrEmpty(value))
                         {
-                            SingleCheckField value1 = new SingleCheckField();
-                            value1.Id = sFd.Id;
-                            value1.Name = sFd.Name;
-                            value1.SetValue(value);
-                            list.Add(value1);
+                            SingleCheckField checkField = new SingleCheckField();
+                            checkField.Id = sFd.Id;
+                            checkField.Name = sFd.Name;
+                            checkField.SetValue(value);
+                            list.Add(checkField);
                         }
                     }
                     else if (fd.Type == FieldTypeEnum.MULTI_CHECK)//多选
                     {
                         MultiCheckField mFd = fd as MultiCheckField;
-                        MultiCheckField value1 = new MultiCheckField();
-                        value1.Id = fd.Id;
-                        value1.Name = fd.Name;
-                        List<Value> list2 = new List<Value>();
+                        MultiCheckField checkField = new MultiCheckField();
+                        checkField.Id = fd.Id;
+                        checkField.Name = fd.Name;
+                        List<Value> checkedValues = new List<Value>();
                         foreach (string str in resProp)
                         {
                             if (str.IndexOf(":") > 0)
@@ -1089,15 +1089,15 @@ namespace Renrafen.Tool.ComModule.ItemCheck.Service
                                 if (s1 == keyStr)
                                 {
                                     value = s2;
-                                    list2.Add(new Value(value));
+                                    checkedValues.Add(new Value(value));
                                 }
                             }
                         }
 
-                        if (list2.Count > 0)
+                        if (checkedValues.Count > 0)
                         {
-                            value1.SetValues(list2);
-                            list.Add(value1);
+                            checkField.SetValues(checkedValues);
+                            list.Add(checkField);
                         }
 
                     }
