@@ -514,31 +514,31 @@ namespace jalrero.CaiGouDan.View
 
         private bool Check()
         {
-            bool flag = true;
+            bool rangesValid = true;
             // A disabled range is not checked. Start equal to end passes, because only a strictly
             // earlier end is rejected.
             if (orderEndTimepick.Enabled)
             {
                 if (orderEndTimepick.Value < orderStartTimepick.Value)
                 {
-                    flag = false;
+                    rangesValid = false;
                 }
             }
             if (payEndTimepick.Enabled)
             {
                 if (payEndTimepick.Value < payStartTimepick.Value)
                 {
-                    flag = false;
+                    rangesValid = false;
                 }
             }
             if (sendEndTimepick.Enabled)
             {
                 if (sendEndTimepick.Value < sendStartTimepick.Value)
                 {
-                    flag = false;
+                    rangesValid = false;
                 }
             }
-            if (!flag)
+            if (!rangesValid)
             {
                 XtraMessageBox.Show("时间条件中的开始时间应小于结束时间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
@@ -678,17 +678,17 @@ namespace jalrero.CaiGouDan.View
                 // name contained in its text. Later groups are not tried.
                 foreach (string str in dicPro.Keys)
                 {
-                    bool flag = true;
+                    bool colorNotSet = true;
                     foreach (string s in str.Split(','))
                     {
                         if (!string.IsNullOrEmpty(s) && chk.Text.IndexOf(s) >= 0)
                         {
                             chk.ForeColor = dicPro[str];
-                            flag = false;
+                            colorNotSet = false;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!colorNotSet)
                     {
                         break;
                     }

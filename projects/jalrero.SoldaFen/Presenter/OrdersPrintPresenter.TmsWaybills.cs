@@ -45,7 +45,7 @@ namespace jalrero.SoldaFen.Presenter
             #region 判断省份是否一致
             if (isChecked)
             {
-                object[] obj = null;
+                object[] checkResult = null;
                 Dictionary<Bill_order, string> areasDic = null;
                 IList<Bill_order> convertedOrderList = null;
                 Dictionary<Bill_order, bool> chooseFlap = null;
@@ -69,21 +69,21 @@ namespace jalrero.SoldaFen.Presenter
                     // The result array is read by position: 0 is the area text per order, 1 is the
                     // matched partner, 2 is the per-order choice flag, 3 is the converted list and
                     // 4 is the count that decides whether the dialog is shown.
-                    obj = SmartCheckProvinceWithBill(_billOrderList);
-                    areasDic = obj[0] as Dictionary<Bill_order, string>;
-                    purposeDic = obj[1] as Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner>;
-                    chooseFlap = obj[2] as Dictionary<Bill_order, bool>;
-                    convertedOrderList = obj[3] as IList<Bill_order>;
-                    chooseFlag = DataConvert.ToInt(obj[4]);
+                    checkResult = SmartCheckProvinceWithBill(_billOrderList);
+                    areasDic = checkResult[0] as Dictionary<Bill_order, string>;
+                    purposeDic = checkResult[1] as Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner>;
+                    chooseFlap = checkResult[2] as Dictionary<Bill_order, bool>;
+                    convertedOrderList = checkResult[3] as IList<Bill_order>;
+                    chooseFlag = DataConvert.ToInt(checkResult[4]);
                 }
                 else
                 {
-                    obj = LogisticsAddressReachablePresenter.SmartCheckProvinceWithBill(this.GetConvertOrder(_billOrderList), this.ShipTmpAndLogisticNoPresenter.ShipTemplate);
-                    Dictionary<Bill_orders, string> areasDic1 = obj[0] as Dictionary<Bill_orders, string>;
-                    Dictionary<Bill_orders, Top.Api.Domain.LogisticsPartner> purposeDic1 = obj[1] as Dictionary<Bill_orders, Top.Api.Domain.LogisticsPartner>;
-                    Dictionary<Bill_orders, bool> chooseFlap1 = obj[2] as Dictionary<Bill_orders, bool>;
-                    convertedOrderList = obj[3] as IList<Bill_order>;
-                    chooseFlag = DataConvert.ToInt(obj[4]);
+                    checkResult = LogisticsAddressReachablePresenter.SmartCheckProvinceWithBill(this.GetConvertOrder(_billOrderList), this.ShipTmpAndLogisticNoPresenter.ShipTemplate);
+                    Dictionary<Bill_orders, string> areasDic1 = checkResult[0] as Dictionary<Bill_orders, string>;
+                    Dictionary<Bill_orders, Top.Api.Domain.LogisticsPartner> purposeDic1 = checkResult[1] as Dictionary<Bill_orders, Top.Api.Domain.LogisticsPartner>;
+                    Dictionary<Bill_orders, bool> chooseFlap1 = checkResult[2] as Dictionary<Bill_orders, bool>;
+                    convertedOrderList = checkResult[3] as IList<Bill_order>;
+                    chooseFlag = DataConvert.ToInt(checkResult[4]);
                     // The area map is converted first because the partner and flag maps are
                     // converted using its keys.
                     areasDic = this.ConvertDic(areasDic1);
