@@ -76,24 +76,24 @@ namespace Renrafen.Tool.ComModule.Batch.Service
         /// </summary>
         public bool IsRightForPriceRise(string priceRise)
         {
-            bool flag = true;
+            bool isRight = true;
             // Accepts an optional minus sign, digits and at most one dot, so "", "." and "-" also
             // match.
             string strRegex = "^\\-?[0-9]*\\.?[0-9]*$";
-            flag = Regex.IsMatch(priceRise, strRegex);
-            if(!flag)
+            isRight = Regex.IsMatch(priceRise, strRegex);
+            if(!isRight)
             {
-                return flag;
+                return isRight;
             }
 
             // Anything that parses to zero or less, including the empty forms the pattern lets
             // through, is rejected.
             if(DataConvert.ToDouble(priceRise) <= 0)
             {
-                flag = false;
+                isRight = false;
             }
 
-            return flag;
+            return isRight;
         }
 
         /// <summary>

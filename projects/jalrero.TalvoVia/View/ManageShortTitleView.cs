@@ -43,7 +43,7 @@ namespace jalrero.TalvoVia.View
                 this.cmbShop.DataSource = list;
                 // Set only after the new data source is bound, so index changes raised while
                 // binding run no search; the one initial search below runs instead.
-                flag = true;
+                shopsBound = true;
                 int shopId = this.cmbShop.SelectedValue.ToInt();
                 if (shopId < 0)
                 {
@@ -145,12 +145,12 @@ namespace jalrero.TalvoVia.View
         /// Stays false until BindShop has bound the shops. After that, every selection change
         /// searches again with the current text.
         /// </summary>
-        private bool flag = false;
+        private bool shopsBound = false;
 
 
         private void cmbShop_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (flag)
+            if (shopsBound)
             {
                 int shopId = this.cmbShop.SelectedValue.ToInt();
                 string code = txtSearch.Text.Trim();
