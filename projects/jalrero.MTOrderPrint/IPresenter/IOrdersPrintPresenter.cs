@@ -1,4 +1,4 @@
-// IOrdersPrintPresenter: written from its implementer (OrdersPrintPresenter.10.cs, OrdersPrintPresenter.2.cs, OrdersPrintPresenter.3.cs, OrdersPrintPresenter.4.cs, OrdersPrintPresenter.5.cs, OrdersPrintPresenter.6.cs, OrdersPrintPresenter.7.cs, OrdersPrintPresenter.8.cs, OrdersPrintPresenter.9.cs, OrdersPrintPresenter.cs): its public members.
+// IOrdersPrintPresenter: written from its implementer (OrdersPrintPresenter.PddWaybills.cs, OrdersPrintPresenter.LogisticsPrinting.cs, OrdersPrintPresenter.DzmdPrinting.cs, OrdersPrintPresenter.DzmdPreview.cs, OrdersPrintPresenter.DzmdCodes.cs, OrdersPrintPresenter.SmartCheck.cs, OrdersPrintPresenter.TmsPrinting.cs, OrdersPrintPresenter.TmsAndJdWaybills.cs, OrdersPrintPresenter.JdCheck.cs, OrdersPrintPresenter.cs): its public members.
 using BeltaRel.Domain.Delivery.OrderInfoJosService;
 using BeltaRel.Request.Delivery;
 using BeltaRel.Response.Delivery;

@@ -1,5 +1,5 @@
 // OrderListView (start, see OrderListView.cs): the members that OrderListPresenter.Start calls as the list starts, filled as the Mengtui tool's
-// first-commit list view (part 232, a copy of this tool's: OrderListView.2.cs, .3.cs, .8.cs and .9.cs) fills them: the timed reminder, the
+// first-commit list view (part 232, a copy of this tool's: OrderListView.Initialization.cs, .SearchAndContextMenu.cs, .WaybillAndPaging.cs and .ExpressCheck.cs) fills them: the timed reminder, the
 // tip on the order history, the sort by shop, the remark images, the offer window, and the e-waybill prompt that the reminder starts; and
 // DisposeTimer, which stops their timers as the tool closes.
 using System;

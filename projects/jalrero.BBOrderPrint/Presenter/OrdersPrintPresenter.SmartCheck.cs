@@ -1,4 +1,4 @@
-// OrdersPrintPresenter.6.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it).
+// OrdersPrintPresenter.SmartCheck.cs: this tool's copy of a piece of the Kuaishou tool's OrdersPrintPresenter (part 222), for the Beibei tool (no part of this tool holds it).
 using Jalrero.OrderCommon.SmsTmp;
 using Jalrero.OrderCommon.DzmdInfo;
 using Jalrero.OrderCommon.LogisticsTmp;

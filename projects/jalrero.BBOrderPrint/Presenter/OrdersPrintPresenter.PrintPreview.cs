@@ -1,4 +1,4 @@
-// OrdersPrintPresenter.3.cs: this tool's copy of the Kuaishou tool's file of the same name (part 222), for the Beibei tool (no part of this tool holds it).
+// OrdersPrintPresenter.PrintPreview.cs: this tool's copy of a piece of the Kuaishou tool's OrdersPrintPresenter (part 222), for the Beibei tool (no part of this tool holds it).
 using System;
 using System.Collections.Generic;
 using System.Linq;
