@@ -243,11 +243,11 @@ namespace jalrero.MTOrderPrint.View
 
 		private void tsCancelWaybillCode_Click(object sender, EventArgs e)
 		{
-			bool flag = true;
-			bool flag2 = false;
-			bool flag3 = true;
-			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref list);
+			bool allHaveLogisticsNo = true;
+			bool hasPlainPrintedOrder = false;
+			bool noOutletAccountOrder = true;
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref ordersNotPrinted);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -258,41 +258,41 @@ namespace jalrero.MTOrderPrint.View
 			{
 				if (string.IsNullOrEmpty(item.Logisticsno))
 				{
-					flag = false;
+					allHaveLogisticsNo = false;
 					break;
 				}
-				flag = true;
+				allHaveLogisticsNo = true;
 			}
-			if (!flag)
+			if (!allHaveLogisticsNo)
 			{
 				XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单取消操作！");
 				return;
 			}
-			foreach (Bill_order item2 in selectedOrderWithSort)
+			foreach (Bill_order item in selectedOrderWithSort)
 			{
-				if (string.IsNullOrEmpty(item2.PrintedShopId.ToString()))
+				if (string.IsNullOrEmpty(item.PrintedShopId.ToString()))
 				{
-					flag2 = true;
+					hasPlainPrintedOrder = true;
 					break;
 				}
-				flag2 = false;
+				hasPlainPrintedOrder = false;
 			}
-			if (flag2)
+			if (hasPlainPrintedOrder)
 			{
 				XtraMessageBox.Show("已选中订单中包含有普通打印而非电子面单打印的订单，不能进行电子面单取消操作！");
 				return;
 			}
 			// Templates named with "网点账号" are refused here and handled by a separate
 			// outlet-account cancel action, so they never reach Cancel or TMSDisCard.
-			foreach (Bill_order item3 in selectedOrderWithSort)
+			foreach (Bill_order item in selectedOrderWithSort)
 			{
-				if (item3.Logisticsprinttmpname.Contains("网点账号"))
+				if (item.Logisticsprinttmpname.Contains("网点账号"))
 				{
-					flag3 = false;
+					noOutletAccountOrder = false;
 					break;
 				}
 			}
-			if (!flag3)
+			if (!noOutletAccountOrder)
 			{
 				XtraMessageBox.Show("已选中订单中包含有网点账号电子面单打印的订单，请选择取消网点账号电子面单操作！");
 			}
@@ -333,11 +333,11 @@ namespace jalrero.MTOrderPrint.View
 
 		private void tsGetNewWaybillCode_Click(object sender, EventArgs e)
 		{
-			bool flag = true;
-			bool flag2 = false;
-			bool flag3 = false;
-			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref list);
+			bool allHaveLogisticsNo = true;
+			bool hasPlainPrintedOrder = false;
+			bool hasOutletAccountOrder = false;
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref ordersNotPrinted);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -346,34 +346,34 @@ namespace jalrero.MTOrderPrint.View
 			{
 				if (item.Logisticsprinttmpname.Contains("网点账号"))
 				{
-					flag3 = true;
+					hasOutletAccountOrder = true;
 					break;
 				}
 			}
-			foreach (Bill_order item2 in selectedOrderWithSort)
+			foreach (Bill_order item in selectedOrderWithSort)
 			{
-				if (string.IsNullOrEmpty(item2.Logisticsno))
+				if (string.IsNullOrEmpty(item.Logisticsno))
 				{
-					flag = false;
+					allHaveLogisticsNo = false;
 					break;
 				}
-				flag = true;
+				allHaveLogisticsNo = true;
 			}
-			if (!flag)
+			if (!allHaveLogisticsNo)
 			{
 				XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单重新获取单号操作！");
 				return;
 			}
-			foreach (Bill_order item3 in selectedOrderWithSort)
+			foreach (Bill_order item in selectedOrderWithSort)
 			{
-				if (string.IsNullOrEmpty(item3.PrintedShopId.ToString()))
+				if (string.IsNullOrEmpty(item.PrintedShopId.ToString()))
 				{
-					flag2 = true;
+					hasPlainPrintedOrder = true;
 					break;
 				}
-				flag2 = false;
+				hasPlainPrintedOrder = false;
 			}
-			if (flag2)
+			if (hasPlainPrintedOrder)
 			{
 				XtraMessageBox.Show("已选中订单中包含有普通打印而非电子面单打印的订单，不能进行电子面单重新获取单号操作！");
 			}
@@ -386,14 +386,14 @@ namespace jalrero.MTOrderPrint.View
 				// This runs only after the user confirms and may shrink the selection, so the
 				// Count check after it must stay; with no orders left no request for a new number
 				// is sent.
-				GetAfterSaleOrdersNew(ref selectedOrderWithSort, ref list);
+				GetAfterSaleOrdersNew(ref selectedOrderWithSort, ref ordersNotPrinted);
 				string userConfig = ConfigData.GetUserConfig("AppConfig", "MTCaiNiaoPrintType", "MTCaiNiaoPrintTypeValue", "ByShop");
 				if (selectedOrderWithSort.Count > 0)
 				{
 					// A waybill template whose name contains "网点账号" always takes the
 					// GetNewDzmdCode path, whatever the MTCaiNiaoPrintType setting is; a setting
 					// not listed here sends nothing.
-					if (userConfig == "ByShop" || userConfig == "ByKdn" || flag3)
+					if (userConfig == "ByShop" || userConfig == "ByKdn" || hasOutletAccountOrder)
 					{
 						OrderListPresenter.GetNewDzmdCode(selectedOrderWithSort);
 					}
@@ -416,11 +416,11 @@ namespace jalrero.MTOrderPrint.View
 
 		private void tsCancelMailNo_Click(object sender, EventArgs e)
 		{
-			bool flag = true;
-			bool flag2 = false;
-			bool flag3 = true;
-			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref list);
+			bool allHaveLogisticsNo = true;
+			bool hasPlainPrintedOrder = false;
+			bool noZtoOrSfOrder = true;
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(false, true, false, ref ordersNotPrinted);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -429,41 +429,41 @@ namespace jalrero.MTOrderPrint.View
 			{
 				if (string.IsNullOrEmpty(item.Logisticsno))
 				{
-					flag = false;
+					allHaveLogisticsNo = false;
 					break;
 				}
-				flag = true;
+				allHaveLogisticsNo = true;
 			}
-			if (!flag)
+			if (!allHaveLogisticsNo)
 			{
 				XtraMessageBox.Show("已选中订单中有未打印电子面单的，不能进行电子面单取消操作！");
 				return;
 			}
-			foreach (Bill_order item2 in selectedOrderWithSort)
+			foreach (Bill_order item in selectedOrderWithSort)
 			{
-				if (string.IsNullOrEmpty(item2.PrintedShopId.ToString()))
+				if (string.IsNullOrEmpty(item.PrintedShopId.ToString()))
 				{
-					flag2 = true;
+					hasPlainPrintedOrder = true;
 					break;
 				}
-				flag2 = false;
+				hasPlainPrintedOrder = false;
 			}
-			if (flag2)
+			if (hasPlainPrintedOrder)
 			{
 				XtraMessageBox.Show("已选中订单中包含有普通打印而非电子面单打印的订单，不能进行电子面单取消操作！");
 				return;
 			}
 			// Orders printed with a template whose name contains "中通" or "顺丰" stop the whole
 			// batch, since those outlets are not sent to CancelMailNo.
-			foreach (Bill_order item3 in selectedOrderWithSort)
+			foreach (Bill_order item in selectedOrderWithSort)
 			{
-				if (item3.Logisticsprinttmpname.Contains("中通") || item3.Logisticsprinttmpname.Contains("顺丰"))
+				if (item.Logisticsprinttmpname.Contains("中通") || item.Logisticsprinttmpname.Contains("顺丰"))
 				{
-					flag3 = false;
+					noZtoOrSfOrder = false;
 					break;
 				}
 			}
-			if (!flag3)
+			if (!noZtoOrSfOrder)
             {
                 XtraMessageBox.Show("已选订单中包含有中通或顺丰网点打印的订单（中通和顺丰网点暂不支持回收单号操作），请重新选择！");
             }

@@ -22,7 +22,7 @@ namespace jalrero.PDDOrderPrint.View
         /// <summary>
         /// This stays false until BindShop has bound the shop list.
         /// </summary>
-        bool flag = false;
+        bool _shopBound = false;
         int _pageCount;
         int _pageNum;
         int _orderCount;
@@ -63,7 +63,7 @@ namespace jalrero.PDDOrderPrint.View
             this.cmbShop.DataSource = imgshopList;
             // This is set only after binding, so the SelectedIndexChanged events raised while the
             // data source is assigned run no search before paging is initialised.
-            flag = true;
+            _shopBound = true;
             int shopId = Renrafen.CommonUtil.DataConvert.ToInt(this.cmbShop.SelectedValue);
             // The value 0 is the "全部" entry and is searched. Only negative ids stop here.
             if (shopId < 0) return;
@@ -265,7 +265,7 @@ namespace jalrero.PDDOrderPrint.View
         {
             string type = getType();
             string onlinKey = string.Empty;
-            bool flag = DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "PDD", "IsCoverProperty", "false"));
+            bool isCoverProperty = DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "PDD", "IsCoverProperty", "false"));
 
             // Sku mode always uses the productSku key. The IsCoverProperty setting only chooses
             // between the sku and name keys for the other modes.
@@ -273,7 +273,7 @@ namespace jalrero.PDDOrderPrint.View
                 onlinKey = "lorraro_productSku";
             else
             {
-                if (flag)
+                if (isCoverProperty)
                     onlinKey = "lorraro_sku";
                 else
                     onlinKey = "lorraro_name";
@@ -429,7 +429,7 @@ namespace jalrero.PDDOrderPrint.View
         private void cmbShop_SelectedIndexChanged(object sender, EventArgs e)
         {
             // This guards against the events raised while BindShop assigns the data source.
-            if (flag)
+            if (_shopBound)
             {
                 _pageNum = 1;
                 GetSearchValue(false);

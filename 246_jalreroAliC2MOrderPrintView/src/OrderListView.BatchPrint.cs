@@ -307,53 +307,53 @@ namespace jalrero.AliC2MOrderPrint.View
 				XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单打印。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> list2 = new List<Bill_order>();
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			IList<Bill_order> selectedOrders = new List<Bill_order>();
 			// The dictionary's key holds every selected order and its value holds the ones not yet
 			// printed. Only the last pair is kept. The three flags choose which print kind counts
 			// as "printed" for the value list.
 			Dictionary<IList<Bill_order>, IList<Bill_order>> selectedOrderWithSort = this.GetSelectedOrderWithSort(false, true, false);
 			if (selectedOrderWithSort != null)
 			{
-				IList<string> list3 = null;
+				IList<string> orderCodes = null;
 				using (Dictionary<IList<Bill_order>, IList<Bill_order>>.Enumerator enumerator = selectedOrderWithSort.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						KeyValuePair<IList<Bill_order>, IList<Bill_order>> current = enumerator.Current;
-						list2 = current.Key;
-						list = current.Value;
+						KeyValuePair<IList<Bill_order>, IList<Bill_order>> pair = enumerator.Current;
+						selectedOrders = pair.Key;
+						ordersNotPrinted = pair.Value;
 					}
 				}
-				if (list2.Count == 0)
+				if (selectedOrders.Count == 0)
 				{
 					XtraMessageBox.Show("请选择需要打印的订单", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;
 				}
-				using (IEnumerator<Bill_order> enumerator2 = list2.GetEnumerator())
+				using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (enumerator.MoveNext())
 					{
-						Bill_order current2 = enumerator2.Current;
+						Bill_order order = enumerator.Current;
 						// The setting is read per order, but the loop stops at the first order
 						// with a buyer message or remark. The buyer-message window therefore opens
 						// at most once, and the setting defaults to shown.
-						bool flag = DataConvert.ToBoolean(ConfigData.GetUserConfig("OrderPrint", "SetBuyerMessage", "Show", "true"));
-						if ((!string.IsNullOrEmpty(current2.Buyermessage) || !string.IsNullOrEmpty(current2.Orderremark)) & flag)
+						bool buyerMessageShown = DataConvert.ToBoolean(ConfigData.GetUserConfig("OrderPrint", "SetBuyerMessage", "Show", "true"));
+						if ((!string.IsNullOrEmpty(order.Buyermessage) || !string.IsNullOrEmpty(order.Orderremark)) & buyerMessageShown)
 						{
 							this.OrderListPresenter.showBuyerMessage();
 							break;
 						}
 					}
 				}
-				using (IEnumerator<Bill_order> enumerator3 = list2.GetEnumerator())
+				using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 				{
-					while (enumerator3.MoveNext())
+					while (enumerator.MoveNext())
 					{
-						Bill_order current3 = enumerator3.Current;
+						Bill_order order = enumerator.Current;
 						// One confirmation covers all orders with State 0. Answering No aborts the
 						// whole print, not just those orders.
-						if (current3.State == 0)
+						if (order.State == 0)
 						{
 							if (DialogResult.Yes == XtraMessageBox.Show("待打印订单中有未付款订单，确定打印吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
 							{
@@ -368,66 +368,66 @@ namespace jalrero.AliC2MOrderPrint.View
 				// prompt appears.
 				if (!this._isPringCantSend)
 				{
-					this.RemoveCantSendOrder(ref list2, ref list);
+					this.RemoveCantSendOrder(ref selectedOrders, ref ordersNotPrinted);
 				}
-				this.GetUniteOrders(ref list2, ref list);
+				this.GetUniteOrders(ref selectedOrders, ref ordersNotPrinted);
 				if (this._isCheckRefund)
 				{
-					this.GetAfterSaleOrders(ref list2, ref list);
+					this.GetAfterSaleOrders(ref selectedOrders, ref ordersNotPrinted);
 				}
 				// The counts differ only when some selected orders were already printed. Yes
 				// reprints them all. No prints only the unprinted ones, and nothing is printed
 				// when there are none. The grid is still refreshed for every selected order
 				// afterwards.
-				if (list.Count != list2.Count)
+				if (ordersNotPrinted.Count != selectedOrders.Count)
 				{
 					if (DialogResult.Yes == XtraMessageBox.Show("已打印的快递单是否重新打印", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
 					{
-						this.OrderListPresenter.PrintLogistics(list2);
+						this.OrderListPresenter.PrintLogistics(selectedOrders);
 					}
-					else if (list.Count > 0)
+					else if (ordersNotPrinted.Count > 0)
 					{
-						this.OrderListPresenter.PrintLogistics(list);
+						this.OrderListPresenter.PrintLogistics(ordersNotPrinted);
 					}
 				}
 				else
 				{
-					this.OrderListPresenter.PrintLogistics(list2);
+					this.OrderListPresenter.PrintLogistics(selectedOrders);
 				}
-				list3 = new List<string>();
-				using (IEnumerator<Bill_order> enumerator4 = list2.GetEnumerator())
+				orderCodes = new List<string>();
+				using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 				{
-					while (enumerator4.MoveNext())
+					while (enumerator.MoveNext())
 					{
-						Bill_order current4 = enumerator4.Current;
-						list3.Add(current4.Ordercode);
+						Bill_order order = enumerator.Current;
+						orderCodes.Add(order.Ordercode);
 					}
 				}
-				if (list3 != null && list3.Count > 0)
+				if (orderCodes != null && orderCodes.Count > 0)
 				{
-					IList<Bill_order> orderListByOrderCodes = this.OrderListPresenter.GetOrderListByOrderCodes(list3);
+					IList<Bill_order> orderListByOrderCodes = this.OrderListPresenter.GetOrderListByOrderCodes(orderCodes);
 					// This compares every grid row against every reloaded order and stops at the
 					// first id match. The work is rows × orders.
 					for (int i = 0; i < this.dgvOrderList.Rows.Count; i++)
 					{
-						using (IEnumerator<Bill_order> enumerator5 = orderListByOrderCodes.GetEnumerator())
+						using (IEnumerator<Bill_order> enumerator = orderListByOrderCodes.GetEnumerator())
 						{
-							while (enumerator5.MoveNext())
+							while (enumerator.MoveNext())
 							{
-								Bill_order current5 = enumerator5.Current;
-								if (DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value) == current5.Id)
+								Bill_order order = enumerator.Current;
+								if (DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value) == order.Id)
 								{
 									if (this._allColumns.Contains("logisticsCompany"))
 									{
-										this.dgvOrderList.Rows[i].Cells["logisticsCompany"].Value = current5.Logisticscompany;
+										this.dgvOrderList.Rows[i].Cells["logisticsCompany"].Value = order.Logisticscompany;
 									}
 									if (this._allColumns.Contains("logisticsNo"))
 									{
-										this.dgvOrderList.Rows[i].Cells["logisticsNo"].Value = current5.Logisticsno;
+										this.dgvOrderList.Rows[i].Cells["logisticsNo"].Value = order.Logisticsno;
 									}
 									if (this._allColumns.Contains("isLogisticsPrinted"))
 									{
-										this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Value = ((current5.Islogisticsprinted == 0) ? "未打印" : "已打印");
+										this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Value = ((order.Islogisticsprinted == 0) ? "未打印" : "已打印");
 									}
 									if (this._allColumns.Contains("logisticsPrintTime"))
 									{
@@ -435,11 +435,11 @@ namespace jalrero.AliC2MOrderPrint.View
 										// formats as "0001-01-01 00:00:00". Any text containing
 										// "0001" is shown as an empty cell instead of that
 										// placeholder date.
-										this.dgvOrderList.Rows[i].Cells["logisticsPrintTime"].Value = (current5.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss").Contains("0001") ? "" : current5.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss"));
+										this.dgvOrderList.Rows[i].Cells["logisticsPrintTime"].Value = (order.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss").Contains("0001") ? "" : order.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss"));
 									}
 									if (this._allColumns.Contains("printCount"))
 									{
-										this.dgvOrderList.Rows[i].Cells["printCount"].Value = current5.PrintCount;
+										this.dgvOrderList.Rows[i].Cells["printCount"].Value = order.PrintCount;
 									}
 									// Print-state colours are applied only when the order-state
 									// filter value is 0. Pink (241,186,186) marks unprinted and
@@ -448,10 +448,10 @@ namespace jalrero.AliC2MOrderPrint.View
 									// print-state cell.
 									if (DataConvert.ToInt(this.cmbOrderState.SelectedValue) == 0)
 									{
-										string text = ConfigData.GetUserConfig("AppConfig", "DGVBackColor", "DGVBackColor", "");
-										if (text == "ALL")
+										string backColorMode = ConfigData.GetUserConfig("AppConfig", "DGVBackColor", "DGVBackColor", "");
+										if (backColorMode == "ALL")
 										{
-											if (current5.Islogisticsprinted == 0)
+											if (order.Islogisticsprinted == 0)
 											{
 												this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb(241, 186, 186);
 											}
@@ -460,9 +460,9 @@ namespace jalrero.AliC2MOrderPrint.View
 												this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb(187, 227, 116);
 											}
 										}
-										else if (text == "SingleFirst")
+										else if (backColorMode == "SingleFirst")
 										{
-											if (current5.Islogisticsprinted == 0)
+											if (order.Islogisticsprinted == 0)
 											{
 												this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb(241, 186, 186);
 											}
@@ -471,9 +471,9 @@ namespace jalrero.AliC2MOrderPrint.View
 												this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb(187, 227, 116);
 											}
 										}
-										else if ((text == "SinglePrint" || string.IsNullOrEmpty(text)) && this._allColumns.Contains("isLogisticsPrinted"))
+										else if ((backColorMode == "SinglePrint" || string.IsNullOrEmpty(backColorMode)) && this._allColumns.Contains("isLogisticsPrinted"))
 										{
-											if (current5.Islogisticsprinted == 0)
+											if (order.Islogisticsprinted == 0)
 											{
 												this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Style.BackColor = Color.FromArgb(241, 186, 186);
 											}
@@ -486,7 +486,7 @@ namespace jalrero.AliC2MOrderPrint.View
 									// The row's Tag is replaced with the reloaded order. Later
 									// actions such as abandon and recovery read the Tag, so they
 									// see the new print state.
-									this.dgvOrderList.Rows[i].Tag = current5;
+									this.dgvOrderList.Rows[i].Tag = order;
 									break;
 								}
 							}
@@ -551,75 +551,75 @@ namespace jalrero.AliC2MOrderPrint.View
 				XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单打印。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> list2 = new List<Bill_order>();
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			IList<Bill_order> selectedOrders = new List<Bill_order>();
 			Dictionary<IList<Bill_order>, IList<Bill_order>> selectedOrderWithSort = this.GetSelectedOrderWithSort(true, false, false);
 			if (selectedOrderWithSort != null)
 			{
-				IList<string> list3 = null;
+				IList<string> orderCodes = null;
 				using (Dictionary<IList<Bill_order>, IList<Bill_order>>.Enumerator enumerator = selectedOrderWithSort.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						KeyValuePair<IList<Bill_order>, IList<Bill_order>> current = enumerator.Current;
-						list2 = current.Key;
-						list = current.Value;
+						KeyValuePair<IList<Bill_order>, IList<Bill_order>> pair = enumerator.Current;
+						selectedOrders = pair.Key;
+						ordersNotPrinted = pair.Value;
 					}
 				}
-				if (list2.Count == 0)
+				if (selectedOrders.Count == 0)
 				{
 					XtraMessageBox.Show("请选择需要打印的订单", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;
 				}
-				this.GetUniteOrders(ref list2, ref list);
-				if (list.Count != list2.Count)
+				this.GetUniteOrders(ref selectedOrders, ref ordersNotPrinted);
+				if (ordersNotPrinted.Count != selectedOrders.Count)
 				{
 					if (DialogResult.Yes == XtraMessageBox.Show("已打印的发货单是否重新打印", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
 					{
-						using (IEnumerator<Bill_order> enumerator2 = list2.GetEnumerator())
+						using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 						{
-							while (enumerator2.MoveNext())
+							while (enumerator.MoveNext())
 							{
-								Bill_order current2 = enumerator2.Current;
+								Bill_order order = enumerator.Current;
 								// The delivery flag is cleared on the objects handed to the
 								// presenter, so a reprint sends them as unprinted. The logistics
 								// path clears nothing before reprinting.
-								current2.Isdeliveryprinted = 0;
+								order.Isdeliveryprinted = 0;
 							}
 						}
-						this.OrderListPresenter.PrintDelivery(list2);
+						this.OrderListPresenter.PrintDelivery(selectedOrders);
 					}
-					else if (list.Count > 0)
+					else if (ordersNotPrinted.Count > 0)
 					{
-						this.OrderListPresenter.PrintDelivery(list);
+						this.OrderListPresenter.PrintDelivery(ordersNotPrinted);
 					}
 				}
 				else
 				{
-					this.OrderListPresenter.PrintDelivery(list2);
+					this.OrderListPresenter.PrintDelivery(selectedOrders);
 				}
-				list3 = new List<string>();
-				using (IEnumerator<Bill_order> enumerator3 = list2.GetEnumerator())
+				orderCodes = new List<string>();
+				using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 				{
-					while (enumerator3.MoveNext())
+					while (enumerator.MoveNext())
 					{
-						Bill_order current3 = enumerator3.Current;
-						list3.Add(current3.Ordercode);
+						Bill_order order = enumerator.Current;
+						orderCodes.Add(order.Ordercode);
 					}
 				}
-				IList<Bill_order> orderListByOrderCodes = this.OrderListPresenter.GetOrderListByOrderCodes(list3);
+				IList<Bill_order> orderListByOrderCodes = this.OrderListPresenter.GetOrderListByOrderCodes(orderCodes);
 				for (int i = 0; i < this.dgvOrderList.Rows.Count; i++)
 				{
-					using (IEnumerator<Bill_order> enumerator4 = orderListByOrderCodes.GetEnumerator())
+					using (IEnumerator<Bill_order> enumerator = orderListByOrderCodes.GetEnumerator())
 					{
-						while (enumerator4.MoveNext())
+						while (enumerator.MoveNext())
 						{
-							Bill_order current4 = enumerator4.Current;
+							Bill_order order = enumerator.Current;
 							// This loop has no break, and a missing isDeliveryPrinted column skips
 							// the update entirely.
-							if (DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value) == current4.Id && this._allColumns.Contains("isDeliveryPrinted"))
+							if (DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value) == order.Id && this._allColumns.Contains("isDeliveryPrinted"))
 							{
-								this.dgvOrderList.Rows[i].Cells["isDeliveryPrinted"].Value = ((current4.Isdeliveryprinted == 0) ? "未打印" : "已打印");
+								this.dgvOrderList.Rows[i].Cells["isDeliveryPrinted"].Value = ((order.Isdeliveryprinted == 0) ? "未打印" : "已打印");
 							}
 						}
 					}
@@ -637,111 +637,111 @@ namespace jalrero.AliC2MOrderPrint.View
 				XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单打印。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			IList<Bill_order> list = new List<Bill_order>();
-			IList<Bill_order> list2 = new List<Bill_order>();
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			IList<Bill_order> selectedOrders = new List<Bill_order>();
 			Dictionary<IList<Bill_order>, IList<Bill_order>> selectedOrderWithSort = this.GetSelectedOrderWithSort(false, false, true);
 			if (selectedOrderWithSort != null)
 			{
-				IList<string> list3 = null;
+				IList<string> orderCodes = null;
 				using (Dictionary<IList<Bill_order>, IList<Bill_order>>.Enumerator enumerator = selectedOrderWithSort.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						KeyValuePair<IList<Bill_order>, IList<Bill_order>> current = enumerator.Current;
-						list2 = current.Key;
-						list = current.Value;
+						KeyValuePair<IList<Bill_order>, IList<Bill_order>> pair = enumerator.Current;
+						selectedOrders = pair.Key;
+						ordersNotPrinted = pair.Value;
 					}
 				}
-				if (list2.Count == 0)
+				if (selectedOrders.Count == 0)
 				{
 					XtraMessageBox.Show("请选择需要打印的订单", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;
 				}
-				this.GetUniteOrders(ref list2, ref list);
-				if (list.Count != list2.Count)
+				this.GetUniteOrders(ref selectedOrders, ref ordersNotPrinted);
+				if (ordersNotPrinted.Count != selectedOrders.Count)
 				{
 					if (DialogResult.Yes == XtraMessageBox.Show("已套打过的订单是否重新打印", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
 					{
-						using (IEnumerator<Bill_order> enumerator2 = list2.GetEnumerator())
+						using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 						{
-							while (enumerator2.MoveNext())
+							while (enumerator.MoveNext())
 							{
-								Bill_order current2 = enumerator2.Current;
+								Bill_order order = enumerator.Current;
 								// Both flags are cleared, because a combined print covers the
 								// delivery note and the courier label.
-								current2.Isdeliveryprinted = 0;
-								current2.Islogisticsprinted = 0;
+								order.Isdeliveryprinted = 0;
+								order.Islogisticsprinted = 0;
 							}
 						}
-						this.OrderListPresenter.PrintDeliveryAndLogistics(list2);
+						this.OrderListPresenter.PrintDeliveryAndLogistics(selectedOrders);
 					}
-					else if (list.Count > 0)
+					else if (ordersNotPrinted.Count > 0)
 					{
-						this.OrderListPresenter.PrintDeliveryAndLogistics(list);
+						this.OrderListPresenter.PrintDeliveryAndLogistics(ordersNotPrinted);
 					}
 				}
 				else
 				{
-					this.OrderListPresenter.PrintDeliveryAndLogistics(list2);
+					this.OrderListPresenter.PrintDeliveryAndLogistics(selectedOrders);
 				}
-				list3 = new List<string>();
-				using (IEnumerator<Bill_order> enumerator3 = list2.GetEnumerator())
+				orderCodes = new List<string>();
+				using (IEnumerator<Bill_order> enumerator = selectedOrders.GetEnumerator())
 				{
-					while (enumerator3.MoveNext())
+					while (enumerator.MoveNext())
 					{
-						Bill_order current3 = enumerator3.Current;
-						list3.Add(current3.Ordercode);
+						Bill_order order = enumerator.Current;
+						orderCodes.Add(order.Ordercode);
 					}
 				}
-				IList<Bill_order> orderListByOrderCodes = this.OrderListPresenter.GetOrderListByOrderCodes(list3);
+				IList<Bill_order> orderListByOrderCodes = this.OrderListPresenter.GetOrderListByOrderCodes(orderCodes);
 				for (int i = 0; i < this.dgvOrderList.Rows.Count; i++)
 				{
-					using (IEnumerator<Bill_order> enumerator4 = orderListByOrderCodes.GetEnumerator())
+					using (IEnumerator<Bill_order> enumerator = orderListByOrderCodes.GetEnumerator())
 					{
-						while (enumerator4.MoveNext())
+						while (enumerator.MoveNext())
 						{
-							Bill_order current4 = enumerator4.Current;
-							if (DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value) == current4.Id)
+							Bill_order order = enumerator.Current;
+							if (DataConvert.ToInt(this.dgvOrderList.Rows[i].Cells["colOrderId"].Value) == order.Id)
 							{
 								if (this._allColumns.Contains("logisticsCompany"))
 								{
-									this.dgvOrderList.Rows[i].Cells["logisticsCompany"].Value = current4.Logisticscompany;
+									this.dgvOrderList.Rows[i].Cells["logisticsCompany"].Value = order.Logisticscompany;
 								}
 								if (this._allColumns.Contains("logisticsNo"))
 								{
-									this.dgvOrderList.Rows[i].Cells["logisticsNo"].Value = current4.Logisticsno;
+									this.dgvOrderList.Rows[i].Cells["logisticsNo"].Value = order.Logisticsno;
 								}
 								if (this._allColumns.Contains("logisticsPrintTime"))
 								{
-									this.dgvOrderList.Rows[i].Cells["logisticsPrintTime"].Value = (current4.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss").Contains("0001") ? "" : current4.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss"));
+									this.dgvOrderList.Rows[i].Cells["logisticsPrintTime"].Value = (order.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss").Contains("0001") ? "" : order.Logisticsprinttime.ToString("yyyy-MM-dd HH:mm:ss"));
 								}
 								if (this._allColumns.Contains("isLogisticsPrinted"))
 								{
-									this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Value = ((current4.Islogisticsprinted == 0) ? "未打印" : "已打印");
+									this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Value = ((order.Islogisticsprinted == 0) ? "未打印" : "已打印");
 								}
 								if (this._allColumns.Contains("isBillOfLoadingPrinted"))
 								{
-									this.dgvOrderList.Rows[i].Cells["isBillOfLoadingPrinted"].Value = ((current4.IsBillOfLoadingPrinted == 0) ? "未打印" : "已打印");
+									this.dgvOrderList.Rows[i].Cells["isBillOfLoadingPrinted"].Value = ((order.IsBillOfLoadingPrinted == 0) ? "未打印" : "已打印");
 								}
 								if (this._allColumns.Contains("isDeliveryPrinted"))
 								{
-									this.dgvOrderList.Rows[i].Cells["isDeliveryPrinted"].Value = ((current4.Isdeliveryprinted == 0) ? "未打印" : "已打印");
+									this.dgvOrderList.Rows[i].Cells["isDeliveryPrinted"].Value = ((order.Isdeliveryprinted == 0) ? "未打印" : "已打印");
 								}
 								if (this._allColumns.Contains("printCount"))
 								{
-									this.dgvOrderList.Rows[i].Cells["printCount"].Value = current4.PrintCount;
+									this.dgvOrderList.Rows[i].Cells["printCount"].Value = order.PrintCount;
 								}
 								if (DataConvert.ToInt(this.cmbOrderState.SelectedValue) == 0)
 								{
-									string text = ConfigData.GetUserConfig("AppConfig", "DGVBackColor", "DGVBackColor", "");
+									string backColorMode = ConfigData.GetUserConfig("AppConfig", "DGVBackColor", "DGVBackColor", "");
 									// Here an empty DGVBackColor setting colours the whole row. In
 									// BatchPrintLogistics an empty setting colours only the
 									// isLogisticsPrinted cell.
-									if (!(text == "ALL") && !string.IsNullOrEmpty(text))
+									if (!(backColorMode == "ALL") && !string.IsNullOrEmpty(backColorMode))
 									{
-										if (text == "SingleFirst")
+										if (backColorMode == "SingleFirst")
 										{
-											if (current4.Islogisticsprinted == 0)
+											if (order.Islogisticsprinted == 0)
 											{
 												this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb(241, 186, 186);
 											}
@@ -750,9 +750,9 @@ namespace jalrero.AliC2MOrderPrint.View
 												this.dgvOrderList.Rows[i].Cells[0].Style.BackColor = Color.FromArgb(187, 227, 116);
 											}
 										}
-										else if (text == "SinglePrint" && this._allColumns.Contains("isLogisticsPrinted"))
+										else if (backColorMode == "SinglePrint" && this._allColumns.Contains("isLogisticsPrinted"))
 										{
-											if (current4.Islogisticsprinted == 0)
+											if (order.Islogisticsprinted == 0)
 											{
 												this.dgvOrderList.Rows[i].Cells["isLogisticsPrinted"].Style.BackColor = Color.FromArgb(241, 186, 186);
 											}
@@ -762,7 +762,7 @@ namespace jalrero.AliC2MOrderPrint.View
 											}
 										}
 									}
-									else if (current4.Islogisticsprinted == 0)
+									else if (order.Islogisticsprinted == 0)
 									{
 										this.dgvOrderList.Rows[i].DefaultCellStyle.BackColor = Color.FromArgb(241, 186, 186);
 									}

@@ -24,14 +24,14 @@ namespace jalrero.AmazonOrderPrint.Presenter
         private object[] SmartCheckProvince(params object[] parms)
         {
             this._waits = new List<EventWaitHandle>();
-            IList<Bill_order> list = parms[0] as IList<Bill_order>;
-            IList<Bill_order> list2 = new List<Bill_order>();
-            list2.Clear();
+            IList<Bill_order> billOrderList = parms[0] as IList<Bill_order>;
+            IList<Bill_order> matchOrderList = new List<Bill_order>();
+            matchOrderList.Clear();
             // Takes clones before any checking so the caller gets a copy of every input order in
             // input order, whatever the threads record.
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < billOrderList.Count; j++)
             {
-                list2.Add(list[j].Clone());
+                matchOrderList.Add(billOrderList[j].Clone());
             }
             // These three maps are shared by every worker thread, keyed by the original order
             // objects. False in dicList means the order failed at least one check. dicReason holds
@@ -40,85 +40,85 @@ namespace jalrero.AmazonOrderPrint.Presenter
             Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner> dicInfo = new Dictionary<Bill_order, Top.Api.Domain.LogisticsPartner>();
             Dictionary<Bill_order, string> dicReason = new Dictionary<Bill_order, string>();
             int wrongNums = 0;
-            SmartCheckEntity smartCheckEntity = new SmartCheckEntity();
-            SmartCheckEntity entity2 = new SmartCheckEntity();
-            SmartCheckEntity entity3 = new SmartCheckEntity();
-            IList<Bill_order> item = new List<Bill_order>();
-            IList<Bill_order> list4 = new List<Bill_order>();
-            IList<Bill_order> list5 = new List<Bill_order>();
+            SmartCheckEntity thread1 = new SmartCheckEntity();
+            SmartCheckEntity thread2 = new SmartCheckEntity();
+            SmartCheckEntity thread3 = new SmartCheckEntity();
+            IList<Bill_order> tempOrder = new List<Bill_order>();
+            IList<Bill_order> tempOrder1 = new List<Bill_order>();
+            IList<Bill_order> tempOrder2 = new List<Bill_order>();
             // Round-robin split by index. With 7 orders, the first list gets indexes 0, 3 and 6,
             // the second gets 1 and 4, and the third gets 2 and 5. Each list keeps its orders in
             // their original relative order.
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < billOrderList.Count; i++)
             {
                 if ((i % 3) == 0)
                 {
-                    item.Add(list[i]);
+                    tempOrder.Add(billOrderList[i]);
                 }
                 else if ((i % 3) == 1)
                 {
-                    list4.Add(list[i]);
+                    tempOrder1.Add(billOrderList[i]);
                 }
                 else if ((i % 3) == 2)
                 {
-                    list5.Add(list[i]);
+                    tempOrder2.Add(billOrderList[i]);
                 }
             }
             // A thread and wait handle are created only for a non-empty list. With one or two
             // orders, fewer than three threads start, and the wait list holds only their handles.
-            if (item.Count > 0)
+            if (tempOrder.Count > 0)
             {
-                Dictionary<EventWaitHandle, SmartCheckEntity> threadweightobj = new Dictionary<EventWaitHandle, SmartCheckEntity>();
-                ManualResetEvent item1 = new ManualResetEvent(false);
+                Dictionary<EventWaitHandle, SmartCheckEntity> dic1 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
+                ManualResetEvent wait1 = new ManualResetEvent(false);
                 // The handle is registered before its thread starts, so the wait below always
                 // covers every thread that was started.
-                this._waits.Add(item1);
-                smartCheckEntity.billOrderList = item;
-                smartCheckEntity.DicList = dicList;
-                smartCheckEntity.DicInfo = dicInfo;
-                smartCheckEntity.DicReason = dicReason;
-                smartCheckEntity.wrongNums = wrongNums;
+                this._waits.Add(wait1);
+                thread1.billOrderList = tempOrder;
+                thread1.DicList = dicList;
+                thread1.DicInfo = dicInfo;
+                thread1.DicReason = dicReason;
+                thread1.wrongNums = wrongNums;
                 // The worker gets a one-entry map from its handle to its work item, and sets that
                 // handle once its batch is done.
-                threadweightobj.Add(item1, smartCheckEntity);
+                dic1.Add(wait1, thread1);
                 new Thread(new ParameterizedThreadStart(this.SmartCheck))
                 {
                     // A background thread does not keep the process alive if the application exits
                     // while a check is still running.
                     IsBackground = true
-                }.Start(threadweightobj);
+                }.Start(dic1);
             }
-            if (list4.Count > 0)
+            if (tempOrder1.Count > 0)
             {
-                Dictionary<EventWaitHandle, SmartCheckEntity> dictionary2 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
-                ManualResetEvent event3 = new ManualResetEvent(false);
-                this._waits.Add(event3);
-                entity2.billOrderList = list4;
-                entity2.DicList = dicList;
-                entity2.DicInfo = dicInfo;
-                entity2.DicReason = dicReason;
-                entity2.wrongNums = wrongNums;
-                dictionary2.Add(event3, entity2);
+                Dictionary<EventWaitHandle, SmartCheckEntity> dic2 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
+                ManualResetEvent wait2 = new ManualResetEvent(false);
+                this._waits.Add(wait2);
+                thread2.billOrderList = tempOrder1;
+                thread2.DicList = dicList;
+                thread2.DicInfo = dicInfo;
+                thread2.DicReason = dicReason;
+                thread2.wrongNums = wrongNums;
+                dic2.Add(wait2, thread2);
                 new Thread(new ParameterizedThreadStart(this.SmartCheck))
                 {
                     IsBackground = true
-                }.Start(dictionary2);
+                }.Start(dic2);
             }
-            if (list5.Count > 0)
+            if (tempOrder2.Count > 0)
             {
-                Dictionary<EventWaitHandle, SmartCheckEntity> dictionary3 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
-                ManualResetEvent event4 = new ManualResetEvent(false);
-                this._waits.Add(event4);
-                entity3.billOrderList = list5;
-                entity3.DicList = dicList;
-                entity3.DicInfo = dicInfo;
-                entity3.DicReason = dicReason;
-                entity3.wrongNums = wrongNums;
-                dictionary3.Add(event4, entity3);
+                Dictionary<EventWaitHandle, SmartCheckEntity> dic3 = new Dictionary<EventWaitHandle, SmartCheckEntity>();
+                ManualResetEvent wait3 = new ManualResetEvent(false);
+                this._waits.Add(wait3);
+                thread3.billOrderList = tempOrder2;
+                thread3.DicList = dicList;
+                thread3.DicInfo = dicInfo;
+                thread3.DicReason = dicReason;
+                thread3.wrongNums = wrongNums;
+                dic3.Add(wait3, thread3);
                 new Thread(new ParameterizedThreadStart(this.SmartCheck))
                 {
                     IsBackground = true
-                }.Start(dictionary3);
+                }.Start(dic3);
             }
             // With an empty input, no thread starts, and the method returns empty maps, an empty
             // clone list and a count of 0.
@@ -126,7 +126,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
             {
                 this.WaitAllThreadListClose(this._waits);
             }
-            return new object[] { dicReason, dicInfo, dicList, list2, dicReason.Count };
+            return new object[] { dicReason, dicInfo, dicList, matchOrderList, dicReason.Count };
         }
 
         /// <summary>
@@ -150,11 +150,11 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 lock (dicList)
                 for (int i = 0; i < billOrderList.Count; i++)
                 {
-                    IList<string> list = this.CheckRemark(billOrderList[i].Orderremark);
+                    IList<string> remarkCodes = this.CheckRemark(billOrderList[i].Orderremark);
                     // Runs only when the remark names at least one courier. The order fails if
                     // none of the named couriers matches the name of the template's courier. A
                     // remark with no courier in it leaves the order unmarked here.
-                    if (((list != null) && (list.Count > 0)) && !list.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
+                    if (((remarkCodes != null) && (remarkCodes.Count > 0)) && !remarkCodes.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         // Whether or not the order already has an entry, the result is the same:
                         // the flag becomes false and the label is added or appended with ", ".
@@ -183,10 +183,10 @@ namespace jalrero.AmazonOrderPrint.Presenter
                             }
                         }
                     }
-                    IList<string> list2 = this.CheckRemark(billOrderList[i].Buyermessage);
+                    IList<string> messageCodes = this.CheckRemark(billOrderList[i].Buyermessage);
                     // Same rule as the seller remark, applied to the buyer message under its own
                     // label.
-                    if (((list2 != null) && (list2.Count > 0)) && !list2.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
+                    if (((messageCodes != null) && (messageCodes.Count > 0)) && !messageCodes.Contains(GetShipCompanyCode(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid)))
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
@@ -216,8 +216,8 @@ namespace jalrero.AmazonOrderPrint.Presenter
                     // The province check is the only step that can record true. If it passes, true
                     // is written only when no earlier step has already added an entry, so an
                     // earlier false is never overwritten.
-                    bool flag = this.CheckProvinces(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Id, billOrderList[i].Receiverdistrict);
-                    if (!flag)
+                    bool provinceMatched = this.CheckProvinces(this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Id, billOrderList[i].Receiverdistrict);
+                    if (!provinceMatched)
                     {
                         if (!dicList.ContainsKey(billOrderList[i]))
                         {
@@ -288,12 +288,12 @@ namespace jalrero.AmazonOrderPrint.Presenter
                             }
                             else
                             {
-                                string[] strArray;
+                                string[] uncoverPlaces;
                                 // A partner found here is kept for the caller even when the
                                 // province check failed. The uncovered-area comparison below runs
                                 // only when the province check passed.
                                 dicInfo.Add(billOrderList[i], partner);
-                                if (flag)
+                                if (provinceMatched)
                                 {
                                     // An empty uncovered-area remark counts as full coverage. True
                                     // is written only when no entry exists yet.
@@ -306,11 +306,11 @@ namespace jalrero.AmazonOrderPrint.Presenter
                                     }
                                     else if ((partner.UncoverRemark.IndexOf(",") > 0) || (partner.UncoverRemark.IndexOf("，") > 0 || partner.UncoverRemark.IndexOf("、") > 0))
                                     {
-                                        string str2 = partner.UncoverRemark.Replace("，", ",").Replace("、", ",");
-                                        strArray = str2.Split(new char[] { ',' });
-                                        foreach (string str3 in strArray)
+                                        string uncoverRemark = partner.UncoverRemark.Replace("，", ",").Replace("、", ",");
+                                        uncoverPlaces = uncoverRemark.Split(new char[] { ',' });
+                                        foreach (string uncoverPlace in uncoverPlaces)
                                         {
-                                            if (!string.IsNullOrEmpty(str3) && (billOrderList[i].Receiverstreetaddress.IndexOf(str3) >= 0))
+                                            if (!string.IsNullOrEmpty(uncoverPlace) && (billOrderList[i].Receiverstreetaddress.IndexOf(uncoverPlace) >= 0))
                                             {
                                                 if (!dicList.ContainsKey(billOrderList[i]))
                                                 {
@@ -389,7 +389,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
         /// </summary>
         public bool CheckIsExit()
         {
-            bool flag = true;
+            bool isAvailable = true;
             int ret = -1;
             string cmpLib = AppConfig.CurrentDomainDirectory + @"Tool\ORDERCOMMON\PrinterManager.dll";
             // A missing or unloadable library returns false at once, with nothing to free.
@@ -417,38 +417,38 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 FreeLibrary(hModule);
                 return false;
             }
-            InitPrinterManager manager = (InitPrinterManager) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(InitPrinterManager));
+            InitPrinterManager initManager = (InitPrinterManager) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(InitPrinterManager));
             // The init export receives the local websocket address as a char array.
             string wsUrl = "ws://127.0.0.1:13528";
             char[] chardata = wsUrl.ToCharArray();
-            ret = manager(chardata);
+            ret = initManager(chardata);
             if (ret != 0)
             {
-                flag = false;
+                isAvailable = false;
             }
-            IntPtr ptr2 = GetProcAddress(hModule, "closePrinterManager");
-            if (ptr2 == IntPtr.Zero)
+            IntPtr closeProcAddress = GetProcAddress(hModule, "closePrinterManager");
+            if (closeProcAddress == IntPtr.Zero)
             {
                 FreeLibrary(hModule);
                 return false;
             }
-            ClosePrinterManager manager2 = (ClosePrinterManager) Marshal.GetDelegateForFunctionPointer(ptr2, typeof(ClosePrinterManager));
+            ClosePrinterManager closeManager = (ClosePrinterManager) Marshal.GetDelegateForFunctionPointer(closeProcAddress, typeof(ClosePrinterManager));
             // A failure in the close call is reported as false instead of escaping, so FreeLibrary
             // below still runs.
             try
             {
-                ret = manager2();
+                ret = closeManager();
             }
             catch (Exception)
             {
-                flag = false;
+                isAvailable = false;
             }
             if (ret != 0)
             {
-                flag = false;
+                isAvailable = false;
             }
             FreeLibrary(hModule);
-            return flag;
+            return isAvailable;
         }
 
         public IList<Bill_order> GetOrderListByOrderCodes(IList<string> ordercodes)
@@ -586,41 +586,41 @@ namespace jalrero.AmazonOrderPrint.Presenter
         /// </summary>
         private void WaitAllThreadListClose(List<EventWaitHandle> waits)
         {
-            Dictionary<int, List<EventWaitHandle>> dictionary = new Dictionary<int, List<EventWaitHandle>>();
+            Dictionary<int, List<EventWaitHandle>> chunks = new Dictionary<int, List<EventWaitHandle>>();
             // With 64 handles or fewer, a single WaitAll covers them all.
             if ((waits.Count / 0x40) > 0)
             {
-                int num = waits.Count / 0x40;
-                int num2 = 0;
-                for (int i = 0; i < num; i++)
+                int chunkCount = waits.Count / 0x40;
+                int remainder = 0;
+                for (int i = 0; i < chunkCount; i++)
                 {
-                    List<EventWaitHandle> list = new List<EventWaitHandle>();
-                    int num3 = 0;
+                    List<EventWaitHandle> chunk = new List<EventWaitHandle>();
+                    int addedCount = 0;
                     for (int j = i * 0x40; j < ((i + 1) * 0x40); j++)
                     {
-                        list.Add(waits[j]);
-                        num3++;
+                        chunk.Add(waits[j]);
+                        addedCount++;
                     }
-                    dictionary.Add(i, list);
+                    chunks.Add(i, chunk);
                 }
                 if ((waits.Count % 0x40) > 0)
                 {
-                    num2 = waits.Count - (num * 0x40);
+                    remainder = waits.Count - (chunkCount * 0x40);
                 }
-                if (num2 > 0)
+                if (remainder > 0)
                 {
-                    List<EventWaitHandle> list2 = new List<EventWaitHandle>();
-                    int num5 = 0;
-                    for (int k = 0; k < num2; k++)
+                    List<EventWaitHandle> chunk = new List<EventWaitHandle>();
+                    int addedCount = 0;
+                    for (int k = 0; k < remainder; k++)
                     {
-                        list2.Add(waits[(num * 0x40) + k]);
-                        num5++;
+                        chunk.Add(waits[(chunkCount * 0x40) + k]);
+                        addedCount++;
                     }
                     // The remainder chunk gets a key distinct from those of the full chunks, so
                     // the Add does not collide with them.
-                    dictionary.Add(num + 1, list2);
+                    chunks.Add(chunkCount + 1, chunk);
                 }
-                foreach (KeyValuePair<int, List<EventWaitHandle>> pair in dictionary)
+                foreach (KeyValuePair<int, List<EventWaitHandle>> pair in chunks)
                 {
                     // Only non-empty chunks are passed on, because WaitAll does not take an empty
                     // array.

@@ -22,7 +22,7 @@ namespace jalrero.KSOrderPrint.Dao
         public bool GetBatchDecryptData(IList<Bill_order> orderList, string type, ref string errorMsg)
         {
             errorMsg = string.Empty;
-            bool flag = true;
+            bool success = true;
             try
             {
                 if ((orderList == null) || (orderList.Count == 0))
@@ -113,7 +113,7 @@ namespace jalrero.KSOrderPrint.Dao
                                     // orders are still processed.
                                     if (info2.errorCode != "1")
                                     {
-                                        flag = false;
+                                        success = false;
                                         if (string.IsNullOrEmpty(errorMsg))
                                         {
                                             errorMsg = "订单编号：";
@@ -148,10 +148,10 @@ namespace jalrero.KSOrderPrint.Dao
             }
             catch (Exception exception)
             {
-                flag = false;
+                success = false;
                 Log.WriteLog("批量获取解密信息报错，" + exception.Message);
             }
-            return flag;
+            return success;
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace jalrero.KSOrderPrint.Dao
         public bool GetBatchDecryptDataList(IList<Bill_order> orderList, ref string errorMsg)
         {
             errorMsg = string.Empty;
-            bool flag = true;
+            bool success = true;
             try
             {
                 if ((orderList == null) || (orderList.Count == 0))
@@ -172,68 +172,68 @@ namespace jalrero.KSOrderPrint.Dao
                 int shopId = orderList[0].Shopid;
                 int i = 0;
                 List<DecryptBaseMetaInfo> list = new List<DecryptBaseMetaInfo>();
-                foreach (Bill_order order2 in orderList)
+                foreach (Bill_order order in orderList)
                 {
                     i++;
-                    if ((order2.Receivername.Contains("*") || order2.Receivermobile.Contains("*")) || order2.Receiverstreetaddress.Contains("*"))
+                    if ((order.Receivername.Contains("*") || order.Receivermobile.Contains("*")) || order.Receiverstreetaddress.Contains("*"))
                     {
-                        if ((!string.IsNullOrEmpty(order2.EncryptReceiverName) || !string.IsNullOrEmpty(order2.EncryptReceiverPhone)) || !string.IsNullOrEmpty(order2.EncryptReceiverAddress))
+                        if ((!string.IsNullOrEmpty(order.EncryptReceiverName) || !string.IsNullOrEmpty(order.EncryptReceiverPhone)) || !string.IsNullOrEmpty(order.EncryptReceiverAddress))
                         {
                             DecryptBaseMetaInfo info = new DecryptBaseMetaInfo();
-                            order2.IsDecrypt = false;
-                            info.bizId = order2.Ordercode;
+                            order.IsDecrypt = false;
+                            info.bizId = order.Ordercode;
                             // Name, phone and address are always queued, even when some
                             // ciphertexts are empty. DecryptData matches results by ciphertext and
                             // never matches an empty value.
-                            info.encryptedData = order2.EncryptReceiverName;
+                            info.encryptedData = order.EncryptReceiverName;
                             list.Add(info);
                             info = new DecryptBaseMetaInfo
                             {
-                                bizId = order2.Ordercode,
-                                encryptedData = order2.EncryptReceiverPhone
+                                bizId = order.Ordercode,
+                                encryptedData = order.EncryptReceiverPhone
                             };
                             list.Add(info);
                             info = new DecryptBaseMetaInfo
                             {
-                                bizId = order2.Ordercode,
-                                encryptedData = order2.EncryptReceiverAddress
+                                bizId = order.Ordercode,
+                                encryptedData = order.EncryptReceiverAddress
                             };
                             list.Add(info);
                         }
                         else
                         {
-                            order2.IsDecrypt = true;
+                            order.IsDecrypt = true;
                         }
                     }
                     else
                     {
-                        order2.IsDecrypt = true;
+                        order.IsDecrypt = true;
                     }
                     // Each order adds three entries, so the list reaches 99 after 33 orders. That
                     // exact count is the flush point, and 99 is the largest multiple of three that
                     // stays under 100.
                     if (list.Count == 99)
                     {
-                        // Each batch overwrites flag, so a failure in an earlier batch is lost if
+                        // Each batch overwrites success, so a failure in an earlier batch is lost if
                         // a later batch succeeds.
-                        flag = this.DecryptData(list, shopId, ref orderList, ref errorMsg);
+                        success = this.DecryptData(list, shopId, ref orderList, ref errorMsg);
                         list = new List<DecryptBaseMetaInfo>();
                     }
                     // Sends the partial remainder after the last order. With 70 orders this means
                     // two flushes of 99 entries and one of 12.
                     if ((i == orderList.Count) && (list.Count > 0))
                     {
-                        flag = this.DecryptData(list, shopId, ref orderList, ref errorMsg);
+                        success = this.DecryptData(list, shopId, ref orderList, ref errorMsg);
                         list = new List<DecryptBaseMetaInfo>();
                     }
                 }
             }
             catch (Exception exception)
             {
-                flag = false;
+                success = false;
                 Log.WriteLog("批量获取解密信息报错，" + exception.Message);
             }
-            return flag;
+            return success;
         }
 
         /// <summary>
@@ -309,12 +309,12 @@ namespace jalrero.KSOrderPrint.Dao
 
         /// <summary>
         /// Results are matched by ciphertext rather than by order code, because each order has
-        /// three entries with the same bizId. A failure in any field clears flag and leaves that
+        /// three entries with the same bizId. A failure in any field clears success and leaves that
         /// order marked as not decrypted; the later orders are still processed.
         /// </summary>
         public bool DecryptData(List<DecryptBaseMetaInfo> decryptBaseMetaList, int shopId, ref IList<Bill_order> orderList, ref string errorMsg)
         {
-            bool flag = true;
+            bool success = true;
             OpenOrderDecryptBatchRequest request = new OpenOrderDecryptBatchRequest
             {
                 batchDecryptList = decryptBaseMetaList
@@ -347,7 +347,7 @@ namespace jalrero.KSOrderPrint.Dao
                 {
                     if (info.errorCode != "1")
                     {
-                        flag = false;
+                        success = false;
                         if (string.IsNullOrEmpty(errorMsg))
                         {
                             errorMsg = "订单编号：";
@@ -369,7 +369,7 @@ namespace jalrero.KSOrderPrint.Dao
                 {
                     if (info.errorCode != "1")
                     {
-                        flag = false;
+                        success = false;
                         if (string.IsNullOrEmpty(errorMsg))
                         {
                             errorMsg = "订单编号：";
@@ -389,7 +389,7 @@ namespace jalrero.KSOrderPrint.Dao
                 {
                     if (info.errorCode != "1")
                     {
-                        flag = false;
+                        success = false;
                         if (string.IsNullOrEmpty(errorMsg))
                         {
                             errorMsg = "订单编号：";
@@ -405,7 +405,7 @@ namespace jalrero.KSOrderPrint.Dao
                     }
                 }
             }
-            return flag;
+            return success;
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace jalrero.KSOrderPrint.Dao
         public bool GetBatchEncryptData(IList<Bill_order> orderList, string type, ref string errorMsg)
         {
             errorMsg = string.Empty;
-            bool flag = true;
+            bool success = true;
             try
             {
                 if ((orderList == null) || (orderList.Count == 0))
@@ -482,7 +482,7 @@ namespace jalrero.KSOrderPrint.Dao
                             {
                                 if (info2.errorCode != "1")
                                 {
-                                    flag = false;
+                                    success = false;
                                     if (string.IsNullOrEmpty(errorMsg))
                                     {
                                         errorMsg = "订单编号：";
@@ -527,7 +527,7 @@ namespace jalrero.KSOrderPrint.Dao
             {
                 Log.WriteLog("批量获取加密信息报错，" + exception);
             }
-            return flag;
+            return success;
         }
 
         /// <summary>
@@ -591,7 +591,7 @@ namespace jalrero.KSOrderPrint.Dao
         public bool GetBatchSensitiveData(IList<Bill_order> orderList, string type, ref string errorMsg)
         {
             errorMsg = string.Empty;
-            bool flag = true;
+            bool success = true;
             try
             {
                 if ((orderList == null) || (orderList.Count == 0))
@@ -660,7 +660,7 @@ namespace jalrero.KSOrderPrint.Dao
                             {
                                 if (info2.errorCode != "1")
                                 {
-                                    flag = false;
+                                    success = false;
                                     if (string.IsNullOrEmpty(errorMsg))
                                     {
                                         errorMsg = "订单编号：";
@@ -695,7 +695,7 @@ namespace jalrero.KSOrderPrint.Dao
             {
                 Log.WriteLog("批量获取脱敏信息报错，" + exception);
             }
-            return flag;
+            return success;
         }
     }
 }

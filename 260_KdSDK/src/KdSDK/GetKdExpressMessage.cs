@@ -30,7 +30,7 @@ namespace KdSDK
             // Each retry loop in this class makes at most five calls: `count` starts at 0, goes up
             // after every attempt, and the loop gives up on the attempt where `count` is already
             // above 3.
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             KdExpressContextResponse kdExpressContextResponse = null;
             KdClient client = new KdClient("http://express-api.example/api");
@@ -40,14 +40,14 @@ namespace KdSDK
             request.Order = order;
             // A null result is retried at once without a pause; only a thrown exception waits one
             // second before the next attempt.
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     kdExpressContextResponse= client.Execute<KdExpressContextResponse>(request);
                     if (kdExpressContextResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -59,7 +59,7 @@ namespace KdSDK
                             kdExpressContextResponse.ErrMessage = "运单号：" + logisticsNo + "，获取物流信息失败!";
                             kdExpressContextResponse.ErrCode = "100";
                             kdExpressContextResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -75,7 +75,7 @@ namespace KdSDK
                         kdExpressContextResponse.ErrMessage = e.Message;
                         kdExpressContextResponse.ErrCode = "100";
                         kdExpressContextResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
@@ -95,21 +95,21 @@ namespace KdSDK
             // null result here as well as an error object.
             if (logisticsNoDataList != null && logisticsNoDataList.Count > 0)
             {
-                bool flag = true;
+                bool retry = true;
                 int count = 0;
                 // This uses the same retry pattern as the lookup above: up to five attempts, with
                 // a one-second pause only after an exception.
                 KdClient client = new KdClient("http://express-api.example/pfapi");
                 KdLogisticsNoPfRequest kdLogisticsNoPfRequest = new KdLogisticsNoPfRequest();
                 kdLogisticsNoPfRequest.DataList = logisticsNoDataList;
-                while (flag)
+                while (retry)
                 {
                     try
                     {
                         kdLogisticsNoPfResponse =client.Execute<KdLogisticsNoPfResponse>(kdLogisticsNoPfRequest);
                         if (kdLogisticsNoPfResponse != null)
                         {
-                            flag = false;
+                            retry = false;
                         }
                         else
                         {
@@ -119,7 +119,7 @@ namespace KdSDK
                                 kdLogisticsNoPfResponse.ErrMessage = "提交物流信息失败";
                                 kdLogisticsNoPfResponse.ErrCode = "100";
                                 kdLogisticsNoPfResponse.body = "";
-                                flag = false;
+                                retry = false;
                             }
                         }
                     }
@@ -132,7 +132,7 @@ namespace KdSDK
                             kdLogisticsNoPfResponse.ErrMessage = e.Message;
                             kdLogisticsNoPfResponse.ErrCode = "100";
                             kdLogisticsNoPfResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                     count++;
@@ -150,7 +150,7 @@ namespace KdSDK
         /// <returns>返回物流信息字符串</returns>
         public static KdExpressContextResponse ExpressMessgeGet(string logisticsNo, string companyCode, string order)
         {
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             KdExpressContextResponse kdExpressContextResponse = null;
             // This is the same five-attempt retry as KdExpressMessgeGet, but against another
@@ -161,14 +161,14 @@ namespace KdSDK
             request.LogisticCode = logisticsNo;
             request.ShipperCode = companyCode;
             request.Order = order;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     kdExpressContextResponse = client.Execute<KdExpressContextResponse>(request);
                     if (kdExpressContextResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -178,7 +178,7 @@ namespace KdSDK
                             kdExpressContextResponse.ErrMessage = "运单号：" + logisticsNo + "，获取物流信息失败!";
                             kdExpressContextResponse.ErrCode = "100";
                             kdExpressContextResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -191,7 +191,7 @@ namespace KdSDK
                         kdExpressContextResponse.ErrMessage = e.Message;
                         kdExpressContextResponse.ErrCode = "100";
                         kdExpressContextResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
@@ -210,21 +210,21 @@ namespace KdSDK
         {
             // This fetches with the usual five-attempt retry, then maps the service's
             // ExpressResponse onto the common KdExpressContextResponse shape.
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             ExpressResponse kdExpressContextResponse = null;
             KdClient client = new KdClient("http://kd-service.example/api/KdExpressGetByCode.ashx");
             ExpressRequest request = new ExpressRequest();
             request.LogisticCode = logisticsNo;
             request.ShipperCode = companyCode;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     kdExpressContextResponse = client.Execute<ExpressResponse>(request);
                     if (kdExpressContextResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -234,7 +234,7 @@ namespace KdSDK
                             kdExpressContextResponse.ErrMessage = "运单号：" + logisticsNo + "，获取物流信息失败!";
                             kdExpressContextResponse.ErrCode = "100";
                             kdExpressContextResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -247,7 +247,7 @@ namespace KdSDK
                         kdExpressContextResponse.ErrMessage = e.Message;
                         kdExpressContextResponse.ErrCode = "100";
                         kdExpressContextResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
@@ -322,10 +322,10 @@ namespace KdSDK
         /// <returns></returns>
         public static LogisticNoPushResponse LogisticsNoPush(string shipperCode, string logisticCode, bool isNew)
         {
-            // Unlike most calls here, this makes a single attempt: `flag` and `count` are set but
+            // Unlike most calls here, this makes a single attempt: `retry` and `count` are set but
             // no loop reads them.
             LogisticNoPushResponse logisticNoPushResponse=null;
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             KdClient client = new KdClient("http://kd-service.example/api/KdLogisticsNoPush.ashx");
             LogisticNoPushRequest request = new LogisticNoPushRequest();
@@ -340,7 +340,7 @@ namespace KdSDK
                 logisticNoPushResponse=client.Execute<LogisticNoPushResponse>(request);
                 if (logisticNoPushResponse != null)
                 {
-                    flag = false;
+                    retry = false;
                 }
                 else
                 {
@@ -349,7 +349,7 @@ namespace KdSDK
                         logisticNoPushResponse.ErrMessage = "提交物流信息失败";
                         logisticNoPushResponse.ErrCode = "100";
                         logisticNoPushResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
             }
@@ -359,7 +359,7 @@ namespace KdSDK
                 logisticNoPushResponse.ErrMessage = e.Message;
                 logisticNoPushResponse.ErrCode = "100";
                 logisticNoPushResponse.body = "";
-                flag = false;
+                retry = false;
             }
             return logisticNoPushResponse;
         }
@@ -377,7 +377,7 @@ namespace KdSDK
             // masked before they leave this process, while the sender details and the receiver
             // address are sent unchanged.
             LogisticNoPushResponse logisticNoPushResponse = null;
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             KdClient client = new KdClient("http://kd-service.example/api/KdLogisticsNoPush.ashx");
             LogisticNoPushRequest request = new LogisticNoPushRequest();
@@ -408,7 +408,7 @@ namespace KdSDK
                 logisticNoPushResponse = client.Execute<LogisticNoPushResponse>(request);
                 if (logisticNoPushResponse != null)
                 {
-                    flag = false;
+                    retry = false;
                 }
                 else
                 {
@@ -417,7 +417,7 @@ namespace KdSDK
                         logisticNoPushResponse.ErrMessage = "提交物流信息失败";
                         logisticNoPushResponse.ErrCode = "100";
                         logisticNoPushResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
             }
@@ -430,7 +430,7 @@ namespace KdSDK
                     logisticNoPushResponse.ErrMessage = e.Message;
                     logisticNoPushResponse.ErrCode = "100";
                     logisticNoPushResponse.body = "";
-                    flag = false;
+                    retry = false;
                 }
             }
             return logisticNoPushResponse;
@@ -450,7 +450,7 @@ namespace KdSDK
             // This uses the usual five-attempt retry. `type` should be one of the log types listed
             // in the doc comment, and `isSuccess` is sent as the given string, not as a bool.
             KdLogUpdateResponse kdLogUpdateResponse = null;
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             KdClient client = new KdClient("http://kd-service.example/api/UpdateKdLog.ashx");
             KdLogUpdateRequest request = new KdLogUpdateRequest();
@@ -458,14 +458,14 @@ namespace KdSDK
             request.ShipperCode = shipperCode;
             request.IsSuccess = isSuccess;
             request.Type = type;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     kdLogUpdateResponse = client.Execute<KdLogUpdateResponse>(request);
                     if (kdLogUpdateResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -475,7 +475,7 @@ namespace KdSDK
                             kdLogUpdateResponse.ErrMessage = "更新物流查询日志出错";
                             kdLogUpdateResponse.ErrCode = "100";
                             kdLogUpdateResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -488,7 +488,7 @@ namespace KdSDK
                         kdLogUpdateResponse.ErrMessage = e.Message;
                         kdLogUpdateResponse.ErrCode = "100";
                         kdLogUpdateResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
@@ -504,21 +504,21 @@ namespace KdSDK
         /// </summary>
         public static KdExpressContextResponse KdNiaoExpressMessgeGet(string logisticsNo, string companyCode)
         {
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             KdNiaoSearchMonitorResponse kdNiaoSearchMonitorResponse = null;
             KdClient client = new KdClient(kdNiaoAppInfo.ReqURL);
             KdNiaoSearchMonitorRequest request = new KdNiaoSearchMonitorRequest();
             request.LogisticCode = logisticsNo;
             request.ShipperCode = companyCode;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     kdNiaoSearchMonitorResponse = client.Execute<KdNiaoSearchMonitorResponse>(request);
                     if (kdNiaoSearchMonitorResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -528,7 +528,7 @@ namespace KdSDK
                             kdNiaoSearchMonitorResponse.ErrMessage = "运单号：" + logisticsNo + "，获取物流信息失败!";
                             kdNiaoSearchMonitorResponse.ErrCode = "100";
                             kdNiaoSearchMonitorResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -541,7 +541,7 @@ namespace KdSDK
                         kdNiaoSearchMonitorResponse.ErrMessage = e.Message;
                         kdNiaoSearchMonitorResponse.ErrCode = "100";
                         kdNiaoSearchMonitorResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
@@ -620,20 +620,20 @@ namespace KdSDK
         {
             // The YTO lookup retries a null result only three times (`count` > 1), without pauses,
             // and stops at the first exception.
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             YTOExpressContenxt ytoExpressContenxt = null;
             YtoClient client = new YtoClient("http://MarketingInterface.yto.net.cn");
             YtoExpressMessgeGetRequest request = new YtoExpressMessgeGetRequest();
             request.BillCode = logisticsNo;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     ytoExpressContenxt = client.Execute<YTOExpressContenxt>(request);
                     if (ytoExpressContenxt != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -643,7 +643,7 @@ namespace KdSDK
                             ytoExpressContenxt.ErrMessage = "运单号：" + logisticsNo + "，获取物流信息失败!";
                             ytoExpressContenxt.ErrCode = "100";
                             ytoExpressContenxt.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -654,7 +654,7 @@ namespace KdSDK
                     ytoExpressContenxt.ErrMessage = e.Message;
                     ytoExpressContenxt.ErrCode = "100";
                     ytoExpressContenxt.body = "";
-                    flag = false;
+                    retry = false;
                 }
                 count++;
             }
@@ -763,21 +763,21 @@ namespace KdSDK
         public static GetUseCountResponse KdUseCountGet(string renrafenUserName)
         {
             GetUseCountResponse getUseCountResponse = null;
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             // The usual five-attempt retry applies. On failure, ErrMessage includes the account
             // name.
             KdClient client = new KdClient("http://kd-service.example/api/KdServerCountGet.ashx");
             GetUseCountRequest request = new GetUseCountRequest();
             request.RenrafenUserName = renrafenUserName;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     getUseCountResponse = client.Execute<GetUseCountResponse>(request);
                     if (getUseCountResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -787,7 +787,7 @@ namespace KdSDK
                             getUseCountResponse.ErrMessage = "账号：" + renrafenUserName + "，获取使用数量失败!";
                             getUseCountResponse.ErrCode = "100";
                             getUseCountResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -800,7 +800,7 @@ namespace KdSDK
                         getUseCountResponse.ErrMessage = e.Message;
                         getUseCountResponse.ErrCode = "100";
                         getUseCountResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
@@ -816,21 +816,21 @@ namespace KdSDK
         public static UpdateUseCountResponse KdUseCountUpdate(string renrafenUserName)
         {
             UpdateUseCountResponse updateUseCountResponse = null;
-            bool flag = true;
+            bool retry = true;
             int count = 0;
             // This uses the same five-attempt retry as KdUseCountGet. A retried update can reach
             // the server more than once if an earlier attempt threw after the request was sent.
             KdClient client = new KdClient("http://kd-service.example/api/UpdateUseCount.ashx");
             UpdateUseCountRequest request = new UpdateUseCountRequest();
             request.RenrafenUserName = renrafenUserName;
-            while (flag)
+            while (retry)
             {
                 try
                 {
                     updateUseCountResponse = client.Execute<UpdateUseCountResponse>(request);
                     if (updateUseCountResponse != null)
                     {
-                        flag = false;
+                        retry = false;
                     }
                     else
                     {
@@ -840,7 +840,7 @@ namespace KdSDK
                             updateUseCountResponse.ErrMessage = "账号：" + renrafenUserName + "，更新使用数量失败!";
                             updateUseCountResponse.ErrCode = "100";
                             updateUseCountResponse.body = "";
-                            flag = false;
+                            retry = false;
                         }
                     }
                 }
@@ -853,7 +853,7 @@ namespace KdSDK
                         updateUseCountResponse.ErrMessage = e.Message;
                         updateUseCountResponse.ErrCode = "100";
                         updateUseCountResponse.body = "";
-                        flag = false;
+                        retry = false;
                     }
                 }
                 count++;
