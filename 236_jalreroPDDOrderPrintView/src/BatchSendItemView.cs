@@ -256,7 +256,7 @@ namespace jalrero.PDDOrderPrint.View
                         string orderNo = rowSelect.Cells["orderCode"].Value.ToString();
                         if (dicOrderCodeAndLogisticsNo != null && dicOrderCodeAndLogisticsNo.ContainsKey(orderNo))
                         {
-                            rowSelect.Cells["logisticsNo"].Value = (string)dicOrderCodeAndLogisticsNo[orderNo][0].Logisticsno;
+                            rowSelect.Cells["logisticsNo"].Value = dicOrderCodeAndLogisticsNo[orderNo][0].Logisticsno;
                         }
                     }
                     // Shown after the values are applied, so a partial result stays in the grid.

@@ -283,7 +283,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 }
                 // An empty or non-numeric province id is converted by DataConvert.ToLong before
                 // the city list is queried.
-                BeltaRel.Response.Address.AreaListBeanVO[] cityObj = GetCityData(DataConvert.ToLong((object)request.SenderProvinceId));
+                BeltaRel.Response.Address.AreaListBeanVO[] cityObj = GetCityData(DataConvert.ToLong(request.SenderProvinceId));
                 if (cityObj != null && cityObj.Length > 0)
                 {
                     foreach (BeltaRel.Response.Address.AreaListBeanVO city1 in cityObj)

@@ -754,7 +754,7 @@ namespace jalrero.AliC2MOrderPrint.View
                     // Orders come from the row Tag, so rows without a Bill_order Tag are skipped.
                     // Only state 1 with a waybill number qualifies here, and ExpressSearch uses
                     // the opposite state test.
-                    if ((object)order != null && order.State == 1 && !string.IsNullOrEmpty(order.Logisticsno))
+                    if (order != null && order.State == 1 && !string.IsNullOrEmpty(order.Logisticsno))
                     {
                         bill_orderList.Add(order);
                     }
@@ -804,7 +804,7 @@ namespace jalrero.AliC2MOrderPrint.View
 
                     order = dgvOrderList.Rows[i].Tag as Bill_order;
 
-                    if ((object)order != null && order.State != 1 && !string.IsNullOrEmpty(order.Logisticsno))
+                    if (order != null && order.State != 1 && !string.IsNullOrEmpty(order.Logisticsno))
                     {
                         bill_orderList.Add(order);
                     }

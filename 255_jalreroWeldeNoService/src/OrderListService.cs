@@ -285,7 +285,7 @@ namespace jalrero.WeldeNo.Service
             // case the list is empty and message is not changed.
             if (lstDeliveryDetails.message == "ok")
             {
-                message = (string)lstDeliveryDetails.message;
+                message = lstDeliveryDetails.message;
                 foreach (var d in lstDeliveryDetails.data)
                 {
                     // Each entry is serialized back to JSON and parsed again. Only time, context

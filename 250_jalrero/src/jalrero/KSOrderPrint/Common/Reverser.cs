@@ -74,13 +74,13 @@ namespace jalrero.KSOrderPrint.Common
                 System.Reflection.BindingFlags.Instance |
                 System.Reflection.BindingFlags.Public | 
                 System.Reflection.BindingFlags.GetProperty,
-                null, (object)t1, null);
+                null, t1, null);
             object obj2 = type.InvokeMember(
                 info.name, 
                 System.Reflection.BindingFlags.Instance |
                 System.Reflection.BindingFlags.Public | 
                 System.Reflection.BindingFlags.GetProperty, 
-                null, (object)t2, null);
+                null, t2, null);
             // Descending order is produced by swapping the operands rather than negating the
             // result.
             if (info.direction != ReverserInfo.Direction.ASC)
