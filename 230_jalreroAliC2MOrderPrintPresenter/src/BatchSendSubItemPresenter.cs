@@ -249,8 +249,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
             // The work runs behind a progress bar. The arguments go to the private overload as an
             // object array: states, orders, template type.
-            string result = DataConvert.ToString(ExcuteUseProgessBar.Excute(rm, SendSmsMessage, listSendState, orderList, templateType));
-            return result;
+            return DataConvert.ToString(ExcuteUseProgessBar.Excute(rm, SendSmsMessage, listSendState, orderList, templateType));
         }
 
 

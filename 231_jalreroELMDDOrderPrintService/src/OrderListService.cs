@@ -841,8 +841,7 @@ namespace jalrero.ELMDDOrderPrint.Service
                     charset = "UTF-8";
                 }
                 System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(charset);
-                string result = GetResponseAsString(rsp, encoding);
-                return result;
+                return GetResponseAsString(rsp, encoding);
             }
             catch (Exception)
             {

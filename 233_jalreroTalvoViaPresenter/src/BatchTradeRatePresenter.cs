@@ -101,8 +101,7 @@ namespace jalrero.TalvoVia.Presenter
         /// </summary>
         public IList<Bill_appraiseTemplate> GetAllTemplate()
         {
-            IList<Bill_appraiseTemplate> list = _batchTradeRateService.GetAppraiseTemplate();
-            return list;
+            return _batchTradeRateService.GetAppraiseTemplate();
         }
         /// <summary>
         /// 保存或修改评价模板

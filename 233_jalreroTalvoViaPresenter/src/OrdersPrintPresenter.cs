@@ -1947,8 +1947,7 @@ namespace jalrero.TalvoVia.Presenter
         /// <returns></returns>
         public string CreateBSOrder(IList<int> orderIdList)
         {
-            string msg = string.Empty;
-            return msg;
+            return string.Empty;
         }
 
         /// <summary>
@@ -2947,8 +2946,7 @@ namespace jalrero.TalvoVia.Presenter
         }
         public string GetQrcodeUrl(int shopid)
         {
-            string url = string.Empty;
-            return url;
+            return string.Empty;
         }
         /// <summary>
         /// 快递面单批量打印操作

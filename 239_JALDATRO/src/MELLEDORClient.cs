@@ -200,8 +200,7 @@ namespace JALDATRO
         private static string BuildParams(IDictionary<string, string> parameters)
         {
             SortedDictionary<string, string> sdata = new SortedDictionary<string, string>(parameters);
-            string result = JsonConvert.SerializeObject(sdata);
-            return result;
+            return JsonConvert.SerializeObject(sdata);
         }
 
         /// <summary>

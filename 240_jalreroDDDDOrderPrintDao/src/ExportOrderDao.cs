@@ -21,8 +21,7 @@ namespace jalrero.DDDDOrderPrint.Dao
         {
             // The filter 1=1 only allows the order by clause. Hidden fields have sortIndex 0, so
             // they come before chosen ones.
-            IList<Bill_exportField> list = Session.GetEntityListByWhere<Bill_exportField>(string.Format("1=1 order by sortIndex"));
-            return list;
+            return Session.GetEntityListByWhere<Bill_exportField>(string.Format("1=1 order by sortIndex"));
         }
 
         //保存导出字段的设置信息

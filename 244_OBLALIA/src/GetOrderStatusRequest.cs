@@ -147,8 +147,7 @@ namespace OBLALIA
 
                 IDictionary<string, string> Dics = GetBusinessParams(timeStamp, _sign);
 
-                string toutbodystr = PostDateFunc.PostDate(_url, Dics);
-                return toutbodystr;
+                return PostDateFunc.PostDate(_url, Dics);
             }
             catch (Exception)
             {

@@ -180,8 +180,7 @@ namespace OBLALIA
                 OriVer = OriVer + Secret + "mType" + _mType + "timeStamp" + timeStamp1 + "uCode" + UCode + Secret;
                 string sign = GetMD5(OriVer);
                 IDictionary<string, string> dics = GetBusinessParams(timeStamp1, sign);//获取统一传递参数信息
-                string strhtm = PostDateFunc.PostDate(url, dics);
-                return strhtm;
+                return PostDateFunc.PostDate(url, dics);
             }
             catch (Exception ex)
             {
@@ -599,8 +598,7 @@ namespace OBLALIA
                 OriVer = OriVer + Secret + "mType" + _mType + "timeStamp" + timeStamp1 + "uCode" + UCode + Secret;
                 string sign = GetMD5(OriVer);
                 IDictionary<string, string> dics = GetBusinessParams(timeStamp1, sign);//获取统一传递参数信息
-                string strhtm = PostDateFunc.PostDate(url, dics);
-                return strhtm;
+                return PostDateFunc.PostDate(url, dics);
             }
             catch (Exception ex)
             {
@@ -906,8 +904,7 @@ namespace OBLALIA
                 OriVer = OriVer + Secret + "mType" + _mType + "timeStamp" + timeStamp1 + "uCode" + UCode + Secret;
                 string sign = GetMD5(OriVer);
                 IDictionary<string, string> dics = GetBusinessParams(timeStamp1, sign);//获取统一传递参数信息
-                string strhtm = PostDateFunc.PostDate(url, dics);
-                return strhtm;
+                return PostDateFunc.PostDate(url, dics);
             }
             catch (Exception ex)
             {

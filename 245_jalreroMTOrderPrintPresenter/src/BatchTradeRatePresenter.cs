@@ -91,8 +91,7 @@ namespace jalrero.MTOrderPrint.Presenter
 
         public IList<Bill_appraiseTemplate> GetAllTemplate()
         {
-            IList<Bill_appraiseTemplate> listTemplate = _batchTradeRateService.GetAppraiseTemplate();
-            return listTemplate;
+            return _batchTradeRateService.GetAppraiseTemplate();
         }
 
         public void SaveTemplate(Bill_appraiseTemplate template)

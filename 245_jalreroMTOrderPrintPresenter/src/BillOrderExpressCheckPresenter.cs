@@ -89,8 +89,7 @@ namespace jalrero.MTOrderPrint.Presenter
         private object  UpdateOrdersExpressMessage(params object[] parms)
         {
             var orderList = parms[0] as IList<Bill_order>;
-            IList<int> stateList = _service.UpdateLogisticsMessage(orderList, ref  _message);
-            return stateList;
+            return _service.UpdateLogisticsMessage(orderList, ref  _message);
         }
 
         public string GetLogisticsCompanyName(int logisticsCompanyId)

@@ -1187,8 +1187,7 @@ namespace jalrero.MTOrderPrint.Presenter
         /// </summary>
         public List<Renrafen.CommonUtil.Bean> GetShipCompany()
         {
-            List<Renrafen.CommonUtil.Bean> company = _orderListService.GetCompanyIds();
-            return company;
+            return _orderListService.GetCompanyIds();
         }
 
         /// <summary>
@@ -1625,8 +1624,7 @@ namespace jalrero.MTOrderPrint.Presenter
         /// <returns></returns>
         public bool SetDeliveryState(IList<int> orderIdList, bool isDelivery)
         {
-            bool result = _orderListService.SetDeliveryState(orderIdList, isDelivery);
-            return result;
+            return _orderListService.SetDeliveryState(orderIdList, isDelivery);
         }
 
         /// <summary>
@@ -1764,8 +1762,7 @@ namespace jalrero.MTOrderPrint.Presenter
 
         public Bill_order GetBillOrderById(int orderId)
         {
-            Bill_order _billOrder = _orderListService.GetBillOrderById(orderId);
-            return _billOrder;
+            return _orderListService.GetBillOrderById(orderId);
         }
 
         public IList<Bill_order> GetOrderListByOrderCodes(IList<string> orderCodes)
@@ -1931,8 +1928,7 @@ namespace jalrero.MTOrderPrint.Presenter
         {
             BatchPageSizeSetView view = new BatchPageSizeSetView();
             view.InitView();
-            DialogResult result= view.ShowDialog();
-            return result;
+            return view.ShowDialog();
         }
 
         /// <summary>
@@ -1983,15 +1979,13 @@ namespace jalrero.MTOrderPrint.Presenter
         {
             SearchMessageShow view = new SearchMessageShow();
             view.InitView(message, unite);
-            DialogResult result = view.ShowDialog();
-            return result;
+            return view.ShowDialog();
         }
 
         public DialogResult ShowNumsCountTips()
         {
             ShowNumsCountTip showNumsCountTip = new ShowNumsCountTip();
-            DialogResult result = showNumsCountTip.ShowDialog();
-            return result;
+            return showNumsCountTip.ShowDialog();
         }
 
 

@@ -864,8 +864,7 @@ namespace jalrero.MTOrderPrint.Presenter
 
      public string GetQrcodeUrl(int shopid)
      {
-         string qrcodeurl = string.Empty;
-         return qrcodeurl;
+         return string.Empty;
         }
 
         /// <summary>

@@ -617,8 +617,7 @@ namespace jalrero.MTOrderPrint.Presenter
 
         public string CreateBSOrder(IList<int> orderIdList)
         {
-            string Msg = string.Empty;
-            return Msg;
+            return string.Empty;
         }
 
         #region 记录面单统计

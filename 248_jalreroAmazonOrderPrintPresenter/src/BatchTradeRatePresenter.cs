@@ -116,8 +116,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
         /// <returns>友评方式模板列表</returns>
         public IList<Bill_appraiseTemplate> GetAllTemplate()
         {
-            IList<Bill_appraiseTemplate> templates = _batchTradeRateService.GetAppraiseTemplate();
-            return templates;
+            return _batchTradeRateService.GetAppraiseTemplate();
         }
         /// <summary>
         /// 保存追评方式模板

@@ -545,13 +545,11 @@ namespace jalrero.AmazonOrderPrint.Presenter
         /// </summary>
         private object SearchColumnsAndData(params object[] parms)
         {
-            OrderGridColumnAndDataEntity orderGridColumnEntity = _orderListService.GetOrderListColumnAndData(DataConvert.ToInt(parms[0]), DataConvert.ToInt(parms[1]), DataConvert.ToInt(parms[2]), DataConvert.ToString(parms[3]), DataConvert.ToInt(parms[4]), DataConvert.ToInt(parms[5]), DataConvert.ToInt(parms[6]));
-            return orderGridColumnEntity;
+            return _orderListService.GetOrderListColumnAndData(DataConvert.ToInt(parms[0]), DataConvert.ToInt(parms[1]), DataConvert.ToInt(parms[2]), DataConvert.ToString(parms[3]), DataConvert.ToInt(parms[4]), DataConvert.ToInt(parms[5]), DataConvert.ToInt(parms[6]));
         }
         private object SearchUniteBillOrderList(params object[] parms)
         {
-            OrderGridColumnAndDataEntity orderGridColumnEntity = _orderListService.GetUniteBillorderList(DataConvert.ToInt(parms[0]));
-            return orderGridColumnEntity;
+            return _orderListService.GetUniteBillorderList(DataConvert.ToInt(parms[0]));
         }
         //读取省市区设置
         public void SettingLocationCity(int sysId)

@@ -181,8 +181,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
         public string CreateBSOrder(IList<int> orderIdList)
         {
             // Always returns an empty string.
-            string res = string.Empty;
-            return res;
+            return string.Empty;
         }
 
         /// <summary>

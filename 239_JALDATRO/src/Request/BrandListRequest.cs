@@ -27,8 +27,7 @@ namespace JALDATRO.Request
         {
             // Left empty on purpose, since the endpoint needs nothing beyond the common request
             // fields.
-            MELLEDORDictionary parameters = new MELLEDORDictionary();
-            return parameters;
+            return new MELLEDORDictionary();
         }
     }
 }

@@ -25,8 +25,7 @@ namespace JALDATRO.Request
         public IDictionary<string, string> GetParameters()
         {
             // Left empty because the endpoint takes no business parameters.
-            MELLEDORDictionary parameters = new MELLEDORDictionary();
-            return parameters;
+            return new MELLEDORDictionary();
         }
     }
 }

@@ -106,8 +106,7 @@ namespace OBLALIA.Request
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             // UTF-8 bytes are hashed; the hex output is uppercase with the dashes removed.
-            string md5_str = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString))).Replace("-", "");
-            return md5_str;
+            return System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString))).Replace("-", "");
         }
 
 

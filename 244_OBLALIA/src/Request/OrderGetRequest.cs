@@ -54,14 +54,12 @@ namespace OBLALIA.Request
         {
             // A null or empty OrderSN is still added as a key, but GetStr leaves it out of the
             // signature.
-            PDDDictionary parameters = new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "order_sn", this.OrderSN }   };
-            return parameters;
+            return new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "order_sn", this.OrderSN }   };
         }
 
         private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
         {
-            PDDDictionary parameters = new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "order_sn", this.OrderSN }  };
-            return parameters;
+            return new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "order_sn", this.OrderSN }  };
         }
 
 

@@ -155,8 +155,7 @@ namespace OBLALIA.Request
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host; BitConverter
             // output without dashes is uppercase hex.
-            string md5_str = System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString))).Replace("-", "");
-            return md5_str;
+            return System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(ConvertString))).Replace("-", "");
         }
 
 

@@ -61,16 +61,14 @@ namespace OBLALIA.Request
         private IDictionary<string, string> GetBusinessParams(string timeStamp, string token, string appkey)
         {
             // Null page or pageSize values are still added as keys but are skipped when signing.
-            PDDDictionary parameters = new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "start_update_time", StartUpdateTime }, { "end_update_time", EndUpdateTime }, { "page", this.page }, { "page_size", this.pageSize } };
-            return parameters;
+            return new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "start_update_time", StartUpdateTime }, { "end_update_time", EndUpdateTime }, { "page", this.page }, { "page_size", this.pageSize } };
         }
 
         private IDictionary<string, string> GetRequestParams(string timeStamp, string token, string appkey)
         {
             // Must list the same fields as GetBusinessParams, or the sign will not match the sent
             // data.
-            PDDDictionary parameters = new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "start_update_time", StartUpdateTime }, { "end_update_time", EndUpdateTime }, { "page", this.page }, { "page_size", this.pageSize }  };
-            return parameters;
+            return new PDDDictionary { { "access_token", token }, { "type", GetApiName() }, { "data_type", "JSON" }, { "client_id", appkey }, { "timestamp", timeStamp }, { "start_update_time", StartUpdateTime }, { "end_update_time", EndUpdateTime }, { "page", this.page }, { "page_size", this.pageSize }  };
         }
 
 

@@ -51,8 +51,7 @@ namespace Pelrenix.Api.Parser
             }
 
 
-            T pelrenixResponse = (T)obj;
-            return pelrenixResponse;
+            return (T)obj;
         }
 
         public T ParseToJson<T>(string responseResult) where T : PelrenixResponse

@@ -78,8 +78,7 @@ namespace CaldeRel.Request
         {
             // The epoch in local clock time, so a local time yields seconds since 1970-01-01 UTC.
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            int timeStamp = (int)(time - startTime).TotalSeconds;
-            return timeStamp;
+            return (int)(time - startTime).TotalSeconds;
         }
 
 

@@ -125,8 +125,7 @@ namespace jalrero.BBOrderPrint.Dao
         /// <returns></returns>
         public IList<Bill_order> GetOrder()
         {
-            var billOrderList = base.Session.GetAllEntity<Bill_order>();
-            return billOrderList;
+            return base.Session.GetAllEntity<Bill_order>();
         }
     
         /// <summary>

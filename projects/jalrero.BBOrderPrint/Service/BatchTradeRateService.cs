@@ -170,8 +170,7 @@ namespace jalrero.BBOrderPrint.Service
         }
         public string TradeRate(Sys_shop shop, Bill_order order, AppraiseLevelEnum level, string content)
         {
-            string error = string.Empty;
-            return error;
+            return string.Empty;
         }
         public void Stop()
         {

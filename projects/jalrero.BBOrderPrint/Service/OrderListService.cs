@@ -51,8 +51,7 @@ namespace jalrero.BBOrderPrint.Service
         /// <returns></returns>
         public IList<Sys_shop> GetAllShop()
         {
-            var beanShops = ToolServer.ShopData.GetShops();
-            return beanShops;
+            return ToolServer.ShopData.GetShops();
         }
 
         /// <summary>

@@ -25,8 +25,7 @@ namespace JALDATRO.Request.IOP
         /// </summary>
         public IDictionary<string, string> GetParameters()
         {
-            MELLEDORDictionary dic = new MELLEDORDictionary();
-            return dic;
+            return new MELLEDORDictionary();
 
         }
 
