@@ -89,8 +89,8 @@ namespace jalrero.MTOrderPrint.View
 			if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && e.ColumnIndex >= 0 && dgvOrderList.Columns[e.ColumnIndex].Name == "colZxcl")
 			{
 				// The order code comes from the clicked row, and both URL parts use it.
-				string text = DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
-				UrlUtil.OpenUrlUseDefaultBrowser("https://mms.pinduoduo.com/Pdd.html?sn=" + text + "#Orders/order_detail/index?sn=" + text);
+				string orderCode = DataConvert.ToString(dgvOrderList.Rows[e.RowIndex].Cells["orderCode"].Value);
+				UrlUtil.OpenUrlUseDefaultBrowser("https://mms.pinduoduo.com/Pdd.html?sn=" + orderCode + "#Orders/order_detail/index?sn=" + orderCode);
 			}
 		}
 
@@ -110,8 +110,8 @@ namespace jalrero.MTOrderPrint.View
 
 		private void cmbSorting_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string text = cmbSorting.SelectedValue.ToString();
-			if (text == "按交易类型排序")
+			string sortType = cmbSorting.SelectedValue.ToString();
+			if (sortType == "按交易类型排序")
 			{
 				if (dgvOrderList.Columns["payAcountType"] != null)
 				{
@@ -120,7 +120,7 @@ namespace jalrero.MTOrderPrint.View
 			}
 			else
 			{
-				if (text == "按配送方式排序")
+				if (sortType == "按配送方式排序")
 				{
 					if (dgvOrderList.Columns["shippingType"] != null)
 					{
@@ -128,7 +128,7 @@ namespace jalrero.MTOrderPrint.View
 					}
 					return;
 				}
-				if (text == "按快递单打印状态排序")
+				if (sortType == "按快递单打印状态排序")
 				{
 					if (dgvOrderList.Columns["isLogisticsPrinted"] != null)
 					{
@@ -137,7 +137,7 @@ namespace jalrero.MTOrderPrint.View
 				}
 				else
 				{
-					if (text == "按发货单打印状态排序")
+					if (sortType == "按发货单打印状态排序")
 					{
 						if (dgvOrderList.Columns["isDeliveryPrinted"] != null)
 						{
@@ -145,7 +145,7 @@ namespace jalrero.MTOrderPrint.View
 						}
 						return;
 					}
-					if (text == "按收货人所在地区排序")
+					if (sortType == "按收货人所在地区排序")
 					{
 						if (dgvOrderList.Columns["receiverDistrict"] != null)
 						{
@@ -153,7 +153,7 @@ namespace jalrero.MTOrderPrint.View
 						}
 						return;
 					}
-					if (text == "按付款时间排序")
+					if (sortType == "按付款时间排序")
 					{
 						if (dgvOrderList.Columns["payTime"] != null)
 						{
@@ -161,7 +161,7 @@ namespace jalrero.MTOrderPrint.View
 						}
 						return;
 					}
-					if (text == "按下单时间排序" && dgvOrderList.Columns["TradeTime"] != null)
+					if (sortType == "按下单时间排序" && dgvOrderList.Columns["TradeTime"] != null)
 					{
 						dgvOrderList.Sort(dgvOrderList.Columns["TradeTime"], ListSortDirection.Ascending);
 					}
@@ -206,10 +206,10 @@ namespace jalrero.MTOrderPrint.View
 				XtraMessageBox.Show("选择的订单中包含有已作废的订单，请选择未作废的订单打印。", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			IList<Bill_order> list = new List<Bill_order>();
-			// The call fills list as well as returning the sorted selection; both are passed by
+			IList<Bill_order> ordersNotPrinted = new List<Bill_order>();
+			// The call fills ordersNotPrinted as well as returning the sorted selection; both are passed by
 			// reference to GetAfterSaleOrders, which may change either before printing.
-			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(true, false, false, ref list);
+			IList<Bill_order> selectedOrderWithSort = GetSelectedOrderWithSort(true, false, false, ref ordersNotPrinted);
 			if (selectedOrderWithSort == null)
 			{
 				return;
@@ -219,7 +219,7 @@ namespace jalrero.MTOrderPrint.View
 				XtraMessageBox.Show("请选择需要打印的订单", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			GetAfterSaleOrders(ref selectedOrderWithSort, ref list);
+			GetAfterSaleOrders(ref selectedOrderWithSort, ref ordersNotPrinted);
 			OrderListPresenter.BillOfLoading(selectedOrderWithSort);
 		}
 
@@ -229,15 +229,15 @@ namespace jalrero.MTOrderPrint.View
 		}
 		private IList<Bill_order> BillOfLoadingNotPrented(IList<Bill_order> selectList)
 		{
-			IList<Bill_order> list = new List<Bill_order>();
+			IList<Bill_order> notPrintedOrders = new List<Bill_order>();
 			for (int i = 0; i < selectList.Count; i++)
 			{
 				if (selectList[i].IsBillOfLoadingPrinted == 0)
 				{
-					list.Add(selectList[i]);
+					notPrintedOrders.Add(selectList[i]);
 				}
 			}
-			return list;
+			return notPrintedOrders;
 		}
 
 
@@ -481,27 +481,27 @@ namespace jalrero.MTOrderPrint.View
 			{
 				return;
 			}
-			foreach (Bill_order orderList in OrderListPresenter.GetOrderListByIds(orderIdList))
+			foreach (Bill_order order in OrderListPresenter.GetOrderListByIds(orderIdList))
 			{
 				// Only orders in state 1 whose waybill is already printed trigger the warning,
 				// because deleting them loses the waybill number; other orders are deleted without
 				// asking.
-				if (orderList.State == 1 && orderList.Islogisticsprinted == 1)
+				if (order.State == 1 && order.Islogisticsprinted == 1)
 				{
-                    stringBuilder.Append(orderList.Ordercode + ",");
+                    stringBuilder.Append(order.Ordercode + ",");
 				}
 			}
 			// Each order code is written with a trailing comma, and Trim removes the last one,
 			// e.g. "A,B," becomes "A,B"; an empty result means no order needs the warning.
-			string text = stringBuilder.ToString().Trim(',');
-			if (!string.IsNullOrEmpty(text))
+			string orderCodes = stringBuilder.ToString().Trim(',');
+			if (!string.IsNullOrEmpty(orderCodes))
 			{
 				if (!(XtraMessageBox.Show("选择的订单中存在已打印但未发货的订单，删除后将会丢失运单号，是否继续？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes))
 				{
 					return;
 				}
 				OrderListPresenter.OnBatchDeleteOrder(orderIdList);
-				Log.WriteLog("拼多多平台：手动删除订单，操作时间：" + DateTime.Now + ",删除的订单编号:" + text);
+				Log.WriteLog("拼多多平台：手动删除订单，操作时间：" + DateTime.Now + ",删除的订单编号:" + orderCodes);
 			}
 			else
 			{
@@ -638,20 +638,20 @@ namespace jalrero.MTOrderPrint.View
 
 		private void btnturn_Click(object sender, EventArgs e)
 		{
-			string text = txtPage.Text.Trim();
+			string pageText = txtPage.Text.Trim();
 			// The pattern also matches a signed number, and "-3" falls into the branch that goes
 			// to page 1; input equal to the current page does nothing.
-			if (string.IsNullOrEmpty(text) || !Regex.IsMatch(text, "^[+-]?\\d*$") || DataConvert.ToInt(text) == _pageNum)
+			if (string.IsNullOrEmpty(pageText) || !Regex.IsMatch(pageText, "^[+-]?\\d*$") || DataConvert.ToInt(pageText) == _pageNum)
 			{
 				return;
 			}
-			if (DataConvert.ToInt(text) <= 1)
+			if (DataConvert.ToInt(pageText) <= 1)
 			{
 				_pageNum = 1;
 				btnPrev.Enabled = false;
 				btnNext.Enabled = true;
 			}
-			else if (DataConvert.ToInt(text) >= _pageCount)
+			else if (DataConvert.ToInt(pageText) >= _pageCount)
 			{
 				_pageNum = _pageCount;
 				btnNext.Enabled = false;
@@ -659,7 +659,7 @@ namespace jalrero.MTOrderPrint.View
 			}
 			else
 			{
-				_pageNum = DataConvert.ToInt(text);
+				_pageNum = DataConvert.ToInt(pageText);
 				btnNext.Enabled = true;
 				btnPrev.Enabled = true;
 			}
@@ -727,7 +727,7 @@ namespace jalrero.MTOrderPrint.View
 
 		private void toolStripSendSms_Click(object sender, EventArgs e)
 		{
-			IList<Bill_order> list = new List<Bill_order>();
+			IList<Bill_order> orders = new List<Bill_order>();
 			IList<int> selectCode = GetSelectCode();
 			if (selectCode == null || selectCode.Count < 1)
 			{
@@ -740,16 +740,16 @@ namespace jalrero.MTOrderPrint.View
 				// selection, and then the user is asked to select orders.
 				if (billOrderById != null)
 				{
-					list.Add(billOrderById);
+					orders.Add(billOrderById);
 				}
 			}
-			if (list == null || list.Count < 1)
+			if (orders == null || orders.Count < 1)
 			{
 				XtraMessageBox.Show("请先选择操作的订单!", "操作提示", MessageBoxButtons.OK);
 			}
 			else
 			{
-				OrderListPresenter.SendSmsMessage(list);
+				OrderListPresenter.SendSmsMessage(orders);
 			}
 		}
     }

@@ -380,23 +380,23 @@ namespace jalrero.DDDDOrderPrint.Dao
         public void UpdateSqlofbill_order_index()
         {
             string sql = "select index_name from INFORMATION_SCHEMA.INDEXES where TABLE_NAME='bill_order'";
-            DataTable list1 = Session.GetDataTable(sql);
-            string[] cloumn = new string[] 
+            DataTable indexTable = Session.GetDataTable(sql);
+            string[] columns = new string[] 
             {
                 "ordercode", "receivername", "receivermobile", "receiverdistrict", "receiverstreetaddress", "shopid"
             };
             // Each missing index is created in its own try block, so one failure is logged and the
             // loop goes on to the next column.
-            foreach (string cloums in cloumn)
+            foreach (string column in columns)
             {
                 bool exitsIndex = false;
-                foreach (DataRow test in list1.Rows)
+                foreach (DataRow row in indexTable.Rows)
                 {
                     // Index names are lowercased before the comparison, which is why the column
                     // names in the array must stay lowercase. Example: an existing index
                     // "orderCode" matches "ordercode".
-                    string ssname = test["index_name"].ToString().ToLower();
-                    if (ssname == cloums)
+                    string indexName = row["index_name"].ToString().ToLower();
+                    if (indexName == column)
                     {
                         exitsIndex = true;
                         break;
@@ -410,31 +410,31 @@ namespace jalrero.DDDDOrderPrint.Dao
                         // The index is named after its column. The existence check above compares
                         // index names with column names, so this naming rule is what lets a later
                         // run skip indexes it already made.
-                        resultSql = "CREATE NONCLUSTERED INDEX " + cloums + " ON bill_order(" + cloums + ")";
+                        resultSql = "CREATE NONCLUSTERED INDEX " + column + " ON bill_order(" + column + ")";
                         Session.ExecuteNonQuery(resultSql);
-                        Log.WriteLog("创建索引成功:" + cloums);
+                        Log.WriteLog("创建索引成功:" + column);
                     }
                     catch (Exception exc)
                     {
-                        Log.WriteLog("为bill_orde表创建索引" + cloums + "时出错,原因：" + exc.Message);
+                        Log.WriteLog("为bill_orde表创建索引" + column + "时出错,原因：" + exc.Message);
                     }
                 }
             }
             // The same check is repeated for bill_orderproduct, reusing the same variables with a
             // fresh index list.
             sql = "select index_name from INFORMATION_SCHEMA.INDEXES where TABLE_NAME='bill_orderproduct'";
-            list1 = Session.GetDataTable(sql);
-            cloumn = new string[] 
+            indexTable = Session.GetDataTable(sql);
+            columns = new string[] 
             {
                 "ordercode", "bill_order_id", "outercode"
             };
-            foreach (string cloums in cloumn)
+            foreach (string column in columns)
             {
                 bool exitsIndex = false;
-                foreach (DataRow test in list1.Rows)
+                foreach (DataRow row in indexTable.Rows)
                 {
-                    string ssname = test["index_name"].ToString().ToLower();
-                    if (ssname == cloums)
+                    string indexName = row["index_name"].ToString().ToLower();
+                    if (indexName == column)
                     {
                         exitsIndex = true;
                         break;
@@ -444,13 +444,13 @@ namespace jalrero.DDDDOrderPrint.Dao
                 {
                     try
                     {
-                        string resultSql = "CREATE NONCLUSTERED INDEX " + cloums + " ON bill_orderproduct(" + cloums + ")";
+                        string resultSql = "CREATE NONCLUSTERED INDEX " + column + " ON bill_orderproduct(" + column + ")";
                         Session.ExecuteNonQuery(resultSql);
-                        Log.WriteLog("创建索引成功:" + cloums);
+                        Log.WriteLog("创建索引成功:" + column);
                     }
                     catch (Exception exc)
                     {
-                        Log.WriteLog("为bill_orderproduct表创建索引" + cloums + "时出错,原因：" + exc.Message);
+                        Log.WriteLog("为bill_orderproduct表创建索引" + column + "时出错,原因：" + exc.Message);
                     }
                 }
             }

@@ -60,40 +60,40 @@ namespace jalrero.BRINERENOrderPrint.View
 			{
 				try
 				{
-					string text = null;
+					string imUrl = null;
 					switch (sysId)
 					{
 					case 1:
-						text = "http://amos1.taobao.com/msg.ww?v=2&uid={u}&s=1";
+						imUrl = "http://amos1.taobao.com/msg.ww?v=2&uid={u}&s=1";
 						break;
 					case 2:
-						text = "tencent://Message/?Uin={u}&websiteName=q-zone.qq.com&Menu=yes";
+						imUrl = "tencent://Message/?Uin={u}&websiteName=q-zone.qq.com&Menu=yes";
 						break;
 					case 7:
-						text = "http://amos1.taobao.com/msg.ww?v=2&uid={u}&s=1";
+						imUrl = "http://amos1.taobao.com/msg.ww?v=2&uid={u}&s=1";
 						break;
 					}
 					// Platforms without a link template do nothing and show no message.
-					if (text != null)
+					if (imUrl != null)
 					{
-						text = text.Replace("{u}", im);
-						OrderListView.OpenUrlUseDefaultBrowser(text);
+						imUrl = imUrl.Replace("{u}", im);
+						OrderListView.OpenUrlUseDefaultBrowser(imUrl);
 					}
 				}
 				catch (Exception)
 				{
 					// Any failure to open the link ends up here, and the message names the client
 					// for platforms 1 and 2.
-					string text2 = "启动IM工具失败，请确认您已经安装了相关IM程序。";
+					string errorMessage = "启动IM工具失败，请确认您已经安装了相关IM程序。";
 					if (sysId == 1)
 					{
-						text2 = "启动阿里旺旺失败，请确认您已经安装了阿里旺旺程序。";
+						errorMessage = "启动阿里旺旺失败，请确认您已经安装了阿里旺旺程序。";
 					}
 					else if (sysId == 2)
 					{
-						text2 = "启动QQ失败，请确认您已经安装了QQ程序。";
+						errorMessage = "启动QQ失败，请确认您已经安装了QQ程序。";
 					}
-					MessageBox.Show(text2, "蓝桥软件提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					MessageBox.Show(errorMessage, "蓝桥软件提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 			}
 		}

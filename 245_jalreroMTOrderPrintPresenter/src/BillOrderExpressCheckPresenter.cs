@@ -172,51 +172,51 @@ namespace jalrero.MTOrderPrint.Presenter
        private object SendSmsMessage(params object[] parms)
         {
             string returnValue = "";
-            List<SendItemStateEntity> list = parms[0] as List<SendItemStateEntity>;
+            List<SendItemStateEntity> sendStates = parms[0] as List<SendItemStateEntity>;
             IList<Bill_order> orderList = parms[1] as IList<Bill_order>;
             int templateType =DataConvert.ToInt(parms[2]);
             // No orders gives the "no data" message and no SMS call.
             if (orderList != null && orderList.Count > 0)
             {
-                IList < Jalrero.OrderCommon.Common.DbEntity.Bill_orders> list2 = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
+                IList < Jalrero.OrderCommon.Common.DbEntity.Bill_orders> smsOrders = new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    if (list != null)
+                    if (sendStates != null)
                     {
-                        SendItemStateEntity entity = list.Find(p => p.orderId == order.Id);
+                        SendItemStateEntity entity = sendStates.Find(p => p.orderId == order.Id);
                         // Only orders with a successful send result get a notice; one with no result
                         // was never shipped.
                         if ((entity != null) && entity.Success)
                         {
-                            Jalrero.OrderCommon.Common.DbEntity.Bill_orders order2 = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
-                            order2.Ordercode = order.Ordercode;
-                            order2.Receivermobile = order.Receivermobile;
-                            order2.Buyernick = order.Buyernick;
-                            order2.Logisticscompany = order.Logisticscompany;
-                            order2.Logisticsno = order.Logisticsno;
-                            order2.Shopid = order.Shopid;
-                            order2.Deliverytime = order.Deliverytime;
-                            order2.Receivername = order.Receivername;
-                            list2.Add(order2);
+                            Jalrero.OrderCommon.Common.DbEntity.Bill_orders smsOrder = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
+                            smsOrder.Ordercode = order.Ordercode;
+                            smsOrder.Receivermobile = order.Receivermobile;
+                            smsOrder.Buyernick = order.Buyernick;
+                            smsOrder.Logisticscompany = order.Logisticscompany;
+                            smsOrder.Logisticsno = order.Logisticsno;
+                            smsOrder.Shopid = order.Shopid;
+                            smsOrder.Deliverytime = order.Deliverytime;
+                            smsOrder.Receivername = order.Receivername;
+                            smsOrders.Add(smsOrder);
                         }
                     }
                     else
                     {
-                        Jalrero.OrderCommon.Common.DbEntity.Bill_orders order3 = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
-                        order3.Ordercode = order.Ordercode;
-                        order3.Receivermobile = order.Receivermobile;
-                        order3.Buyernick = order.Buyernick;
-                        order3.Logisticscompany = order.Logisticscompany;
-                        order3.Logisticsno = order.Logisticsno;
-                        order3.Shopid = order.Shopid;
-                        order3.Deliverytime = order.Deliverytime;
-                        order3.Receivername = order.Receivername;
-                        list2.Add(order3);
+                        Jalrero.OrderCommon.Common.DbEntity.Bill_orders smsOrder = new Jalrero.OrderCommon.Common.DbEntity.Bill_orders();
+                        smsOrder.Ordercode = order.Ordercode;
+                        smsOrder.Receivermobile = order.Receivermobile;
+                        smsOrder.Buyernick = order.Buyernick;
+                        smsOrder.Logisticscompany = order.Logisticscompany;
+                        smsOrder.Logisticsno = order.Logisticsno;
+                        smsOrder.Shopid = order.Shopid;
+                        smsOrder.Deliverytime = order.Deliverytime;
+                        smsOrder.Receivername = order.Receivername;
+                        smsOrders.Add(smsOrder);
                     }
                 }
-                if ((list2 != null) && (list2.Count > 0))
+                if ((smsOrders != null) && (smsOrders.Count > 0))
                 {
-                    returnValue = _smsSendMessageService.SendSmsMessage(list2, templateType);                    
+                    returnValue = _smsSendMessageService.SendSmsMessage(smsOrders, templateType);                    
                 }
                 else
                 {

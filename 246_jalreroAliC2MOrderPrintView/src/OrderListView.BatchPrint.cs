@@ -95,7 +95,7 @@ namespace jalrero.AliC2MOrderPrint.View
 		}
 		private void txMenuCopyOrderCode_Click(object sender, EventArgs e)
 		{
-			string text = string.Empty;
+			string orderCodes = string.Empty;
 			if (this.dgvOrderList.SelectedRows.Count > 0)
 			{
 				foreach (DataGridViewRow dataGridViewRow in this.dgvOrderList.SelectedRows)
@@ -104,18 +104,18 @@ namespace jalrero.AliC2MOrderPrint.View
 					// separator is trimmed.
 					if (!string.IsNullOrEmpty(DataConvert.ToString(dataGridViewRow.Cells["orderCode"].Value)))
 					{
-						text = text + dataGridViewRow.Cells["orderCode"].Value + ";";
+						orderCodes = orderCodes + dataGridViewRow.Cells["orderCode"].Value + ";";
 					}
 				}
 			}
 			// The clipboard is set only when text remains, because Clipboard.SetText rejects an
 			// empty string.
-			if (!string.IsNullOrEmpty(text.TrimEnd(new char[]
+			if (!string.IsNullOrEmpty(orderCodes.TrimEnd(new char[]
 			{
 				';'
 			})))
 			{
-				Clipboard.SetText(text.TrimEnd(new char[]
+				Clipboard.SetText(orderCodes.TrimEnd(new char[]
 				{
 					';'
 				}));
@@ -123,23 +123,23 @@ namespace jalrero.AliC2MOrderPrint.View
 		}
 		private void tsCopylogisticsNo_Click(object sender, EventArgs e)
 		{
-			string text = string.Empty;
+			string logisticsNos = string.Empty;
 			if (this.dgvOrderList.SelectedRows.Count > 0)
 			{
 				foreach (DataGridViewRow dataGridViewRow in this.dgvOrderList.SelectedRows)
 				{
 					if (!string.IsNullOrEmpty(DataConvert.ToString(dataGridViewRow.Cells["collogisticsNo"].Value)))
 					{
-						text = text + dataGridViewRow.Cells["collogisticsNo"].Value + ";";
+						logisticsNos = logisticsNos + dataGridViewRow.Cells["collogisticsNo"].Value + ";";
 					}
 				}
 			}
-			if (!string.IsNullOrEmpty(text.TrimEnd(new char[]
+			if (!string.IsNullOrEmpty(logisticsNos.TrimEnd(new char[]
 			{
 				';'
 			})))
 			{
-				Clipboard.SetText(text.TrimEnd(new char[]
+				Clipboard.SetText(logisticsNos.TrimEnd(new char[]
 				{
 					';'
 				}));
@@ -151,8 +151,8 @@ namespace jalrero.AliC2MOrderPrint.View
 		}
 		private void tsReDownloadOrder_Click(object sender, EventArgs e)
 		{
-			string text = string.Empty;
-			int num = 0;
+			string orderCodes = string.Empty;
+			int shopId = 0;
 			if (this.dgvOrderList.SelectedRows.Count > 0)
 			{
 				foreach (DataGridViewRow dataGridViewRow in this.dgvOrderList.SelectedRows)
@@ -160,27 +160,27 @@ namespace jalrero.AliC2MOrderPrint.View
 					// Every selected code is appended, even an empty one. The first nonzero shop
 					// id becomes the target shop. Any later row with a different id, including 0,
 					// aborts. For shop ids 5, 5, 7 the third row stops the download.
-					text = text + dataGridViewRow.Cells["orderCode"].Value + ";";
-					if (num == 0)
+					orderCodes = orderCodes + dataGridViewRow.Cells["orderCode"].Value + ";";
+					if (shopId == 0)
 					{
-						num = DataConvert.ToInt(dataGridViewRow.Cells["colOrderShopId"].Value);
+						shopId = DataConvert.ToInt(dataGridViewRow.Cells["colOrderShopId"].Value);
 					}
-					else if (num != 0 && num != DataConvert.ToInt(dataGridViewRow.Cells["colOrderShopId"].Value))
+					else if (shopId != 0 && shopId != DataConvert.ToInt(dataGridViewRow.Cells["colOrderShopId"].Value))
 					{
 						XtraMessageBox.Show("选择的订单包含多个网店，请选择同一网店下的订单下载!", "操作提示");
 						return;
 					}
 				}
 			}
-			text = text.TrimEnd(new char[]
+			orderCodes = orderCodes.TrimEnd(new char[]
 			{
 				';'
 			});
-			if (text.Length > 0)
+			if (orderCodes.Length > 0)
 			{
 				// The codes go to the download as one semicolon-separated string together with the
 				// single shop id.
-				this.OrderListPresenter.DownloadOrder(text, num, true);
+				this.OrderListPresenter.DownloadOrder(orderCodes, shopId, true);
 			}
 		}
 		private void tsDeleteOrder_Click(object sender, EventArgs e)
@@ -191,13 +191,13 @@ namespace jalrero.AliC2MOrderPrint.View
 			{
 				return;
 			}
-			foreach (Bill_order current in this.OrderListPresenter.GetOrderListByIds(selectCode))
+			foreach (Bill_order order in this.OrderListPresenter.GetOrderListByIds(selectCode))
 			{
 				// State 1 with the logistics label printed is the case the prompt warns about.
 				// Deleting such orders loses their waybill numbers.
-				if (current.State == 1 && current.Islogisticsprinted == 1)
+				if (order.State == 1 && order.Islogisticsprinted == 1)
 				{
-					stringBuilder.Append(current.Ordercode + ",");
+					stringBuilder.Append(order.Ordercode + ",");
 				}
 			}
 			string source = stringBuilder.ToString().Trim(new char[]
@@ -501,25 +501,25 @@ namespace jalrero.AliC2MOrderPrint.View
 		/// </summary>
 		private void GetAfterSaleOrders(ref IList<Bill_order> selectedOrders, ref IList<Bill_order> selectedOrdersNotPrented)
 		{
-			IList<Bill_order> list = new List<Bill_order>();
-			list = (ExcuteUseProgessBar.Excute("检测订单状态", new ExcuteDelegate(this.GetAfterSaleOrders), new object[]
+			IList<Bill_order> afterSaleOrders = new List<Bill_order>();
+			afterSaleOrders = (ExcuteUseProgessBar.Excute("检测订单状态", new ExcuteDelegate(this.GetAfterSaleOrders), new object[]
 			{
 				selectedOrders
 			}) as IList<Bill_order>);
-			if (list != null && list.Count > 0)
+			if (afterSaleOrders != null && afterSaleOrders.Count > 0)
 			{
-				using (IEnumerator<Bill_order> enumerator = list.GetEnumerator())
+				using (IEnumerator<Bill_order> enumerator = afterSaleOrders.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						Bill_order current = enumerator.Current;
-						if (selectedOrders.Contains(current))
+						Bill_order order = enumerator.Current;
+						if (selectedOrders.Contains(order))
 						{
-							selectedOrders.Remove(current);
+							selectedOrders.Remove(order);
 						}
-						if (selectedOrdersNotPrented.Contains(current))
+						if (selectedOrdersNotPrented.Contains(order))
 						{
-							selectedOrdersNotPrented.Remove(current);
+							selectedOrdersNotPrented.Remove(order);
 						}
 					}
 				}

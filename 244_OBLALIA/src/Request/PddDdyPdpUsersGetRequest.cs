@@ -36,13 +36,13 @@ namespace OBLALIA.Request
 		{
 			DateTime now = DateTime.Now;
 			_ = AppInfo.RequestNewUrl;
-			string text = "";
+			string signSource = "";
 			string timeStamp = ConvertDateTimeInt(now);
 			IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
-			text = appsecret + GetStr(businessParams) + appsecret;
-			string text2 = GetMD5(text);
+			signSource = appsecret + GetStr(businessParams) + appsecret;
+			string sign = GetMD5(signSource);
 			IDictionary<string, string> requestParams = GetRequestParams(timeStamp, token, appkey);
-			requestParams.Add("sign", text2);
+			requestParams.Add("sign", sign);
 			return requestParams;
 		}
 
@@ -86,12 +86,12 @@ namespace OBLALIA.Request
 
 		public string GetMD5(string ConvertString)
 		{
-			MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
+			MD5CryptoServiceProvider md5Provider = new MD5CryptoServiceProvider();
 			// BitConverter gives uppercase hex with dashes; after removing them this returns 32
 			// characters.
-			string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
-			text = text.Replace("-", "");
-			return text;
+			string md5Hex = BitConverter.ToString(md5Provider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
+			md5Hex = md5Hex.Replace("-", "");
+			return md5Hex;
 		}
 
 		private string GetStr(IDictionary<string, string> parameters)
@@ -104,8 +104,8 @@ namespace OBLALIA.Request
 			{
 				while (enumerator.MoveNext())
 				{
-                    KeyValuePair<string, string> current = enumerator.Current;
-					string key = current.Key;
+                    KeyValuePair<string, string> pair = enumerator.Current;
+					string key = pair.Key;
 					string value = enumerator.Current.Value;
 					// A parameter with an empty value changes nothing in the sign, so it is
 					// checked as if it were absent.

@@ -33,15 +33,15 @@ namespace OBLALIA.Request
             DateTime now = DateTime.Now;
             // Reads AppInfo.RequestNewUrl and discards the value; nothing below depends on it.
             _ = AppInfo.RequestNewUrl;
-            string text = "";
+            string signSource = "";
             string timeStamp = ConvertDateTimeInt(now);
             IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
             // Parameters whose key or value is null or empty are left out of the signed string but
             // are still sent.
-            text = appsecret + GetStr(businessParams) + appsecret;
-            string text2 = GetMD5(text);
+            signSource = appsecret + GetStr(businessParams) + appsecret;
+            string sign = GetMD5(signSource);
             IDictionary<string, string> requestParams = GetRequestParams(timeStamp, token, appkey);
-            requestParams.Add("sign", text2);
+            requestParams.Add("sign", sign);
             return requestParams;
         }
 
@@ -55,10 +55,10 @@ namespace OBLALIA.Request
             string timeStamp = ConvertDateTimeInt(now);
             IDictionary<string, string> businessParams = GetBusinessParams(timeStamp, token, appkey);
             string srcString = appsecret + GetStr(businessParams) + appsecret;
-            string text = GetMD5(srcString);
+            string sign = GetMD5(srcString);
             // BitConverter already gives uppercase hex, so ToUpper leaves this value as it is.
-            text = text.ToUpper();
-            businessParams.Add("sign", text);
+            sign = sign.ToUpper();
+            businessParams.Add("sign", sign);
             string result = "";
             result = JsonConvert.SerializeObject(businessParams, Formatting.Indented).Replace("\r\n", "");
             return result;
@@ -94,12 +94,12 @@ namespace OBLALIA.Request
 
         public string GetMD5(string ConvertString)
         {
-            MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
+            MD5CryptoServiceProvider md5Provider = new MD5CryptoServiceProvider();
             // UTF-8 bytes are hashed, so non-ASCII values hash the same on every host.
-            string text = BitConverter.ToString(mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
+            string md5Hex = BitConverter.ToString(md5Provider.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
             // BitConverter gives "AB-CD-..."; removing the dashes leaves 32 uppercase hex digits.
-            text = text.Replace("-", "");
-            return text;
+            md5Hex = md5Hex.Replace("-", "");
+            return md5Hex;
         }
 
         private string GetStr(IDictionary<string, string> parameters)
@@ -112,8 +112,8 @@ namespace OBLALIA.Request
             {
                 while (enumerator.MoveNext())
                 {
-                    KeyValuePair<string, string> current = enumerator.Current;
-                    string key = current.Key;
+                    KeyValuePair<string, string> pair = enumerator.Current;
+                    string key = pair.Key;
                     string value = enumerator.Current.Value;
                     // Skipping empty values means an unset refresh_token signs as if the key were
                     // absent.
