@@ -1899,7 +1899,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return msg;
         }
 
-        // TMSNewWaybillCodeGet: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // TMSNewWaybillCodeGet: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.TmsAndPddWaybill.cs
 
         /// <summary>
         /// TMS新增快递面单
@@ -1973,7 +1973,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return strMsg;
         }
 
-        // TMSPrint: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // TMSPrint: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.SmartCheck.cs
 
         /// <summary>
         /// 淘宝物流面单获取Presenter
