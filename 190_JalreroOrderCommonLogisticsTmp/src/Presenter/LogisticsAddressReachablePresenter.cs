@@ -212,11 +212,11 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                             // stripped before splitting. Empty pieces are skipped, so "工业区，,仓库"
                             // yields two keywords.
                             string[] keys = DataConvert.ToString(jsonObject["Template"]["KeyWords"]).Replace("，", ",").Replace("\"", "").Split(',');
-                            foreach (var item2 in keys)
+                            foreach (var keyWord in keys)
                             {
-                                if (!string.IsNullOrEmpty(item2))
+                                if (!string.IsNullOrEmpty(keyWord))
                                 {
-                                    keyWords.Add(item2);
+                                    keyWords.Add(keyWord);
                                 }
                             }
                         }
@@ -227,9 +227,9 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                     Renrafen.CommonUtil.Log.WriteLog(ex);
                 }
             }
-            foreach (var item1 in dicList)
+            foreach (var pair in dicList)
             {
-                SmartCheckEntity entity = item1.Value;
+                SmartCheckEntity entity = pair.Value;
                 IList<Bill_orders> _billOrderList = null;
                 //过滤后的订单
                 Dictionary<Bill_orders, bool> DicList = null;
@@ -255,10 +255,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                         if (KDFilterTemplate > 0 && keyWords.Count > 0)
                         {
                             string address = _billOrderList[i].Receiverdistrict + _billOrderList[i].Receiverstreetaddress;
-                            foreach (var item2 in keyWords)
+                            foreach (var keyWord in keyWords)
                             {
                                 //存在过滤关键词
-                                if (address.IndexOf(item2) >= 0)
+                                if (address.IndexOf(keyWord) >= 0)
                                 {
                                     // The indexer adds the key if it is missing, so this marks the
                                     // order as failed whether or not it was seen before. Each
@@ -393,11 +393,11 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                             CainiaoReachableBatchjudgeResponse response = null;
                             if (shops != null && shops.Count > 0)
                             {
-                                foreach (var item2 in shops)
+                                foreach (var activeShop in shops)
                                 {
-                                    if (_billOrderList[i].Shopid == item2.Id)
+                                    if (_billOrderList[i].Shopid == activeShop.Id)
                                     {
-                                        shopId = item2.Id;
+                                        shopId = activeShop.Id;
                                         break;
                                     }
                                 }
@@ -708,14 +708,14 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
                         // The event is set before the thread ends so the waiting caller is
                         // released. Any order after the failing one in this worker's list is not
                         // checked.
-                        item1.Key.Set();
+                        pair.Key.Set();
                         Thread.CurrentThread.Abort();
                     }
                 }
                 #region 处理问题订单
                 // Each worker gets a dictionary with exactly one entry, so the thread ends after
                 // its own list is processed.
-                item1.Key.Set();
+                pair.Key.Set();
                 Thread.CurrentThread.Abort();
                 #endregion
             }
@@ -732,7 +732,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
         private CainiaoReachableBatchjudgeResponse GetWuLiuResponse(Bill_orders order, int shopid, string companyCode)
         {
             CainiaoReachableBatchjudgeRequest req = new CainiaoReachableBatchjudgeRequest();
-            CainiaoReachableBatchjudgeRequest.RoutingReachableBatchRequestDtoDomain obj2 = new CainiaoReachableBatchjudgeRequest.RoutingReachableBatchRequestDtoDomain();
+            CainiaoReachableBatchjudgeRequest.RoutingReachableBatchRequestDtoDomain routingRequest = new CainiaoReachableBatchjudgeRequest.RoutingReachableBatchRequestDtoDomain();
             CainiaoReachableBatchjudgeRequest.ReachableAddressAndServiceDtoDomain reachableAddressAndServiceDtoDomain = new CainiaoReachableBatchjudgeRequest.ReachableAddressAndServiceDtoDomain();
             CainiaoReachableBatchjudgeRequest.ReceiveAddressDomain receiveAddressDomain = new CainiaoReachableBatchjudgeRequest.ReceiveAddressDomain();
             CainiaoReachableBatchjudgeRequest.ClientInfoDtoDomain clientInfoDtoDomain = new CainiaoReachableBatchjudgeRequest.ClientInfoDtoDomain();
@@ -756,11 +756,11 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
             {
                 reachableAddressAndServiceDtoDomain.Caid = order.CAID;
             }
-            obj2.CpCode = companyCode;
-            obj2.AddressAndServiceList = new List<CainiaoReachableBatchjudgeRequest.ReachableAddressAndServiceDtoDomain> { reachableAddressAndServiceDtoDomain };
+            routingRequest.CpCode = companyCode;
+            routingRequest.AddressAndServiceList = new List<CainiaoReachableBatchjudgeRequest.ReachableAddressAndServiceDtoDomain> { reachableAddressAndServiceDtoDomain };
             clientInfoDtoDomain.Description = "打单助手";
 
-            req.Data_ = obj2;
+            req.Data_ = routingRequest;
             req.AddressType = 1;
             req.ClientInfo_ = clientInfoDtoDomain;
             return ToolServer.Taobao.WuliuNew.CainiaoReachableBatchjudge(req, shopid);
@@ -1111,18 +1111,18 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
 
                             postData.Append(name);
                             postData.Append("=");
-                            string value1 = null;
+                            string encodedValue = null;
                             try
                             {
                                 // HttpUtility.UrlEncode encodes spaces as "+". The
                                 // Uri.EscapeDataString fallback would encode them as "%20".
-                                value1 = HttpUtility.UrlEncode(value, System.Text.Encoding.UTF8);
+                                encodedValue = HttpUtility.UrlEncode(value, System.Text.Encoding.UTF8);
                             }
                             catch
                             {
-                                value1 = Uri.EscapeDataString(value);
+                                encodedValue = Uri.EscapeDataString(value);
                             }
-                            postData.Append(value1);
+                            postData.Append(encodedValue);
                             hasParam = true;
                         }
                     }
@@ -1237,18 +1237,18 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Presenter
         {
             IList<string> shipList = new List<string>();
             var shipCompanyLsit = ToolServer.BaseData.GetShipCompanyList();
-            foreach (var item2 in shipCompanyLsit)
+            foreach (var shipCompany in shipCompanyLsit)
             {
                 string ShipKey = "";
                 // Only the first two characters of each courier name are searched for in the
                 // remark. remark must not be null.
-                if (item2.Name.Length > 2)
-                    ShipKey = item2.Name.Substring(0, 2);
+                if (shipCompany.Name.Length > 2)
+                    ShipKey = shipCompany.Name.Substring(0, 2);
                 else
-                    ShipKey = item2.Name;
+                    ShipKey = shipCompany.Name;
                 if (remark.IndexOf(ShipKey) >= 0)
                 {
-                    Sys_sysShipCompany sysShip = ToolServer.BaseData.ConvertShipCompanyBySysId(item2.Id, 1);
+                    Sys_sysShipCompany sysShip = ToolServer.BaseData.ConvertShipCompanyBySysId(shipCompany.Id, 1);
                     if (sysShip != null)
                     {
                         shipList.Add(sysShip.Value);

@@ -21,12 +21,12 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
         private List<Bill_orders> GetNewSplitOrdersBySub(string type, int sysId, string printType)
         {
             List<Bill_orders> list = new List<Bill_orders>();
-            bool flag = false;
+            bool getNewNumbers = false;
             // Asks the reuse-or-new question at most once. The loop stops at the first row that
             // has a record with IsSplitPrinted == 2, and the answer applies to every row.
             foreach (DataGridViewRow row in dgvPrintInfo.Rows)
             {
-                bool flag2 = false;
+                bool hasPrintedRecord = false;
                 IList<Bill_SplitRecord> splitRecordList = Presenter.GetSplitRecordList(DataConvert.ToString(row.Cells["orderCode"].Value), type);
                 if ((splitRecordList != null) && (splitRecordList.Count > 0))
                 {
@@ -34,60 +34,60 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     {
                         if (record.IsSplitPrinted == 2)
                         {
-                            flag2 = true;
+                            hasPrintedRecord = true;
                             break;
                         }
                     }
                 }
-                if (flag2)
+                if (hasPrintedRecord)
                 {
-                    // Choosing Yes sets flag, so every row goes down the new-number branch below,
+                    // Choosing Yes sets getNewNumbers, so every row goes down the new-number branch below,
                     // even rows that were already printed.
                     if (XtraMessageBox.Show("是否获取新单号？（选择“是”打印新的单号，选择“否”打印以前获取过的单号）", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                     {
-                        flag = true;
+                        getNewNumbers = true;
                     }
                     break;
                 }
             }
             // Every grid row yields exactly one order. Rows without split records still get one,
             // with SplitPackageId 1.
-            foreach (DataGridViewRow row2 in dgvPrintInfo.Rows)
+            foreach (DataGridViewRow row in dgvPrintInfo.Rows)
             {
-                int num = 0;
-                bool flag3 = false;
-                int num2 = DataConvert.ToInt(row2.Cells["SplitNums"].Value);
-                string ordercode = DataConvert.ToString(row2.Cells["orderCode"].Value);
-                IList<Bill_SplitRecord> list3 = Presenter.GetSplitRecordList(ordercode, type);
-                if ((list3 != null) && (list3.Count > 0))
+                int printIndexSum = 0;
+                bool isPrinted = false;
+                int splitNums = DataConvert.ToInt(row.Cells["SplitNums"].Value);
+                string ordercode = DataConvert.ToString(row.Cells["orderCode"].Value);
+                IList<Bill_SplitRecord> splitRecords = Presenter.GetSplitRecordList(ordercode, type);
+                if ((splitRecords != null) && (splitRecords.Count > 0))
                 {
-                    foreach (Bill_SplitRecord record2 in list3)
+                    foreach (Bill_SplitRecord record in splitRecords)
                     {
-                        if (record2.IsSplitPrinted == 2)
+                        if (record.IsSplitPrinted == 2)
                         {
                             // The next package index is built from the sum of PrintIndex, not from
                             // the count of records. For example, printed records with PrintIndex 1
-                            // and 2 give num 3, so a new print starts at package 4.
-                            num += record2.PrintIndex;
-                            flag3 = true;
+                            // and 2 give printIndexSum 3, so a new print starts at package 4.
+                            printIndexSum += record.PrintIndex;
+                            isPrinted = true;
                         }
                     }
                 }
                 // Reuse path: an already-printed order restarts at package 1 so the earlier
                 // numbers are printed again.
-                if (flag3 && !flag)
+                if (isPrinted && !getNewNumbers)
                 {
-                    Bill_orders item = Presenter.GetOrderByOrderCode(ordercode);
-                    item.SplitNums = num2;
-                    item.SplitPackageId = 1;
-                    list.Add(item);
+                    Bill_orders order = Presenter.GetOrderByOrderCode(ordercode);
+                    order.SplitNums = splitNums;
+                    order.SplitPackageId = 1;
+                    list.Add(order);
                 }
                 else
                 {
-                    Bill_orders bill_orders2 = Presenter.GetOrderByOrderCode(ordercode);
-                    bill_orders2.SplitNums = num2;
-                    bill_orders2.SplitPackageId = num + 1;
-                    list.Add(bill_orders2);
+                    Bill_orders order = Presenter.GetOrderByOrderCode(ordercode);
+                    order.SplitNums = splitNums;
+                    order.SplitPackageId = printIndexSum + 1;
+                    list.Add(order);
                 }
             }
             // The orders handed back are the ones decryption leaves in place. Orders that fail to
@@ -178,67 +178,67 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
         {
             IList<Bill_orders> list = obj[0] as IList<Bill_orders>;
             new List<Bill_orders>();
-            IList<Bill_orders> list2 = new List<Bill_orders>();
-            IList<Bill_orders> list3 = new List<Bill_orders>();
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            Dictionary<int, IList<string>> dictionary2 = new Dictionary<int, IList<string>>();
-            Dictionary<int, IList<OBLALIA.Request.DecryptData>> dictionary3 = new Dictionary<int, IList<OBLALIA.Request.DecryptData>>();
+            IList<Bill_orders> decryptedOrders = new List<Bill_orders>();
+            IList<Bill_orders> removedOrders = new List<Bill_orders>();
+            Dictionary<string, string> errorByOrderCode = new Dictionary<string, string>();
+            Dictionary<int, IList<string>> orderCodesByShop = new Dictionary<int, IList<string>>();
+            Dictionary<int, IList<OBLALIA.Request.DecryptData>> decryptDataByShop = new Dictionary<int, IList<OBLALIA.Request.DecryptData>>();
             List<string> errortips = new List<string>();
-            foreach (Bill_orders bill_orders in list)
+            foreach (Bill_orders order in list)
             {
                 // An order is decrypted only when SysId is not 50, Shopid is positive, and all
                 // three encrypted fields are present. Other orders skip the requests but are still
                 // checked by the masking test below.
-                if ((((bill_orders.SysId != 50) && !string.IsNullOrEmpty(bill_orders.EncryptReceiverName)) && !string.IsNullOrEmpty(bill_orders.EncryptReceiverPhone)) && (!string.IsNullOrEmpty(bill_orders.EncryptReceiverAddress) && (bill_orders.Shopid > 0)))
+                if ((((order.SysId != 50) && !string.IsNullOrEmpty(order.EncryptReceiverName)) && !string.IsNullOrEmpty(order.EncryptReceiverPhone)) && (!string.IsNullOrEmpty(order.EncryptReceiverAddress) && (order.Shopid > 0)))
                 {
-                    if (!dictionary2.ContainsKey(bill_orders.Shopid))
+                    if (!orderCodesByShop.ContainsKey(order.Shopid))
                     {
-                        dictionary2[bill_orders.Shopid] = new List<string>();
+                        orderCodesByShop[order.Shopid] = new List<string>();
                     }
-                    dictionary2[bill_orders.Shopid].Add(bill_orders.Ordercode);
+                    orderCodesByShop[order.Shopid].Add(order.Ordercode);
                     // Each order adds three requests (name, phone, address), all tagged with its
                     // Ordercode. Responses are matched back to the order through that tag.
-                    if (!string.IsNullOrEmpty(bill_orders.EncryptReceiverPhone))
+                    if (!string.IsNullOrEmpty(order.EncryptReceiverPhone))
                     {
-                        if (!dictionary3.ContainsKey(bill_orders.Shopid))
+                        if (!decryptDataByShop.ContainsKey(order.Shopid))
                         {
-                            dictionary3[bill_orders.Shopid] = new List<OBLALIA.Request.DecryptData>();
+                            decryptDataByShop[order.Shopid] = new List<OBLALIA.Request.DecryptData>();
                         }
-                        OBLALIA.Request.DecryptData item = new OBLALIA.Request.DecryptData();
-                        item.DataTag = bill_orders.Ordercode;
-                        item.Encrypted_Data = bill_orders.EncryptReceiverName;
-                        dictionary3[bill_orders.Shopid].Add(item);
-                        OBLALIA.Request.DecryptData data2 = new OBLALIA.Request.DecryptData();
-                        data2.DataTag = bill_orders.Ordercode;
-                        data2.Encrypted_Data = bill_orders.EncryptReceiverPhone;
-                        dictionary3[bill_orders.Shopid].Add(data2);
-                        OBLALIA.Request.DecryptData data3 = new OBLALIA.Request.DecryptData();
-                        data3.DataTag = bill_orders.Ordercode;
-                        data3.Encrypted_Data = bill_orders.EncryptReceiverAddress;
-                        dictionary3[bill_orders.Shopid].Add(data3);
+                        OBLALIA.Request.DecryptData nameData = new OBLALIA.Request.DecryptData();
+                        nameData.DataTag = order.Ordercode;
+                        nameData.Encrypted_Data = order.EncryptReceiverName;
+                        decryptDataByShop[order.Shopid].Add(nameData);
+                        OBLALIA.Request.DecryptData phoneData = new OBLALIA.Request.DecryptData();
+                        phoneData.DataTag = order.Ordercode;
+                        phoneData.Encrypted_Data = order.EncryptReceiverPhone;
+                        decryptDataByShop[order.Shopid].Add(phoneData);
+                        OBLALIA.Request.DecryptData addressData = new OBLALIA.Request.DecryptData();
+                        addressData.DataTag = order.Ordercode;
+                        addressData.Encrypted_Data = order.EncryptReceiverAddress;
+                        decryptDataByShop[order.Shopid].Add(addressData);
                     }
                 }
             }
             // Reports the collected order numbers to the waybill-type interface with type 99
             // before decrypting. Failures there are only collected in errortips and do not stop
             // decryption.
-            this.WaybillTypeList(dictionary2, 99, out errortips);
-            if ((dictionary2.Count > 0) && (dictionary3.Count > 0))
+            this.WaybillTypeList(orderCodesByShop, 99, out errortips);
+            if ((orderCodesByShop.Count > 0) && (decryptDataByShop.Count > 0))
             {
                 // Responses are matched to orders by DataTag. An order with no response keeps its
                 // masked values, so the '*' check below removes it.
-                IList<OBLALIA.Response.DataDecrypt> list6 = this.DecryptBatch(dictionary3);
-                if (list6 != null)
+                IList<OBLALIA.Response.DataDecrypt> decryptResults = this.DecryptBatch(decryptDataByShop);
+                if (decryptResults != null)
                 {
-                    foreach (Bill_orders bill_orders2 in list)
+                    foreach (Bill_orders order in list)
                     {
-                        foreach (OBLALIA.Response.DataDecrypt decrypt in list6)
+                        foreach (OBLALIA.Response.DataDecrypt decrypt in decryptResults)
                         {
-                            if (decrypt.DataTag == bill_orders2.Ordercode)
+                            if (decrypt.DataTag == order.Ordercode)
                             {
-                                if ((decrypt.ErrorCode != "0") && !dictionary.ContainsKey(bill_orders2.Ordercode))
+                                if ((decrypt.ErrorCode != "0") && !errorByOrderCode.ContainsKey(order.Ordercode))
                                 {
-                                    dictionary.Add(bill_orders2.Ordercode, " " + bill_orders2.ErrorMsg);
+                                    errorByOrderCode.Add(order.Ordercode, " " + order.ErrorMsg);
                                 }
                                 if (decrypt.DecryptedData == null)
                                 {
@@ -248,27 +248,27 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                                 // the phone and mobile, and 7 or 8 is the street address.
                                 if (decrypt.DataType == 5)
                                 {
-                                    bill_orders2.Receivername = decrypt.DecryptedData;
-                                    if (!list2.Contains(bill_orders2))
+                                    order.Receivername = decrypt.DecryptedData;
+                                    if (!decryptedOrders.Contains(order))
                                     {
-                                        list2.Add(bill_orders2);
+                                        decryptedOrders.Add(order);
                                     }
                                 }
                                 else if (decrypt.DataType == 6)
                                 {
-                                    bill_orders2.Receiverphone = decrypt.DecryptedData;
-                                    bill_orders2.Receivermobile = decrypt.DecryptedData;
-                                    if (!list2.Contains(bill_orders2))
+                                    order.Receiverphone = decrypt.DecryptedData;
+                                    order.Receivermobile = decrypt.DecryptedData;
+                                    if (!decryptedOrders.Contains(order))
                                     {
-                                        list2.Add(bill_orders2);
+                                        decryptedOrders.Add(order);
                                     }
                                 }
                                 else if ((decrypt.DataType == 7) || (decrypt.DataType == 8))
                                 {
-                                    bill_orders2.Receiverstreetaddress = decrypt.DecryptedData;
-                                    if (!list2.Contains(bill_orders2))
+                                    order.Receiverstreetaddress = decrypt.DecryptedData;
+                                    if (!decryptedOrders.Contains(order))
                                     {
-                                        list2.Add(bill_orders2);
+                                        decryptedOrders.Add(order);
                                     }
                                 }
                             }
@@ -278,65 +278,65 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             }
             // Runs only when something was sent for decryption. Otherwise no order is removed and
             // the count is 0.
-            if ((dictionary2.Count > 0) && (dictionary3.Count > 0))
+            if ((orderCodesByShop.Count > 0) && (decryptDataByShop.Count > 0))
             {
-                foreach (Bill_orders bill_orders3 in list)
+                foreach (Bill_orders order in list)
                 {
                     // Contains is called directly, so the name, phone, mobile and street address
                     // must be non-null here. A remaining '*' means the value is still masked.
-                    if (((bill_orders3.Receivername.Contains("*") || bill_orders3.Receiverphone.Contains("*")) || bill_orders3.Receivermobile.Contains("*")) || bill_orders3.Receiverstreetaddress.Contains("*"))
+                    if (((order.Receivername.Contains("*") || order.Receiverphone.Contains("*")) || order.Receivermobile.Contains("*")) || order.Receiverstreetaddress.Contains("*"))
                     {
                         // A masked phone or mobile drops the order even if some fields were
                         // decrypted. A masked name or address alone drops it only when nothing was
                         // decrypted for the order.
-                        if ((!list2.Contains(bill_orders3) || bill_orders3.Receiverphone.Contains("*")) || bill_orders3.Receivermobile.Contains("*"))
+                        if ((!decryptedOrders.Contains(order) || order.Receiverphone.Contains("*")) || order.Receivermobile.Contains("*"))
                         {
-                            if (!list3.Contains(bill_orders3))
+                            if (!removedOrders.Contains(order))
                             {
-                                list3.Add(bill_orders3);
+                                removedOrders.Add(order);
                             }
                         }
                     }
-                    bool flag = this.IsVirtualNumber(bill_orders3.Receiverphone);
-                    bool flag2 = this.IsVirtualNumber(bill_orders3.Receivermobile);
+                    bool phoneIsVirtual = this.IsVirtualNumber(order.Receiverphone);
+                    bool mobileIsVirtual = this.IsVirtualNumber(order.Receivermobile);
                     // For a phone that matches the virtual-number pattern, only the main number is
                     // kept. If it cannot be extracted, the order is dropped.
-                    if (flag || flag2)
+                    if (phoneIsVirtual || mobileIsVirtual)
                     {
-                        if (flag)
+                        if (phoneIsVirtual)
                         {
-                            string virtualNumber = this.GetVirtualNumber(bill_orders3.Receiverphone);
+                            string virtualNumber = this.GetVirtualNumber(order.Receiverphone);
                             if (!string.IsNullOrEmpty(virtualNumber))
                             {
-                                bill_orders3.Receiverphone = virtualNumber;
+                                order.Receiverphone = virtualNumber;
                             }
-                            else if (!list3.Contains(bill_orders3))
+                            else if (!removedOrders.Contains(order))
                             {
-                                list3.Add(bill_orders3);
+                                removedOrders.Add(order);
                             }
                         }
-                        if (flag2)
+                        if (mobileIsVirtual)
                         {
-                            string receiverphoneExt = this.GetVirtualNumber(bill_orders3.Receivermobile);
-                            if (!string.IsNullOrEmpty(receiverphoneExt))
+                            string mobileVirtualNumber = this.GetVirtualNumber(order.Receivermobile);
+                            if (!string.IsNullOrEmpty(mobileVirtualNumber))
                             {
-                                bill_orders3.Receivermobile = receiverphoneExt;
+                                order.Receivermobile = mobileVirtualNumber;
                             }
-                            else if (!list3.Contains(bill_orders3))
+                            else if (!removedOrders.Contains(order))
                             {
-                                list3.Add(bill_orders3);
+                                removedOrders.Add(order);
                             }
                         }
                     }
                 }
                 // Removal happens after the scan so the collection being iterated above is not
                 // changed while looping.
-                foreach (Bill_orders bill_orders4 in list3)
+                foreach (Bill_orders order in removedOrders)
                 {
-                    list.Remove(bill_orders4);
+                    list.Remove(order);
                 }
             }
-            return new List<object> { list, list3.Count };
+            return new List<object> { list, removedOrders.Count };
         }
 
         /// <summary>
@@ -451,12 +451,12 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
         /// </summary>
         public List<Bill_orders> LoadGateway(List<Bill_orders> list)
         {
-            List<object> list2 = ExcuteUseProgessBar.Excute("数据解密", new ExcuteDelegate(DecryptListData), new object[] { list }) as List<object>;
-            if ((int)list2[1] > 0)
+            List<object> decryptResult = ExcuteUseProgessBar.Excute("数据解密", new ExcuteDelegate(DecryptListData), new object[] { list }) as List<object>;
+            if ((int)decryptResult[1] > 0)
             {
                 XtraMessageBox.Show("部分或全部订单解密失败!本次打印将会过滤这部分数据!");
             }
-            return list2[0] as List<Bill_orders>;
+            return decryptResult[0] as List<Bill_orders>;
         }
 
         /// <summary>
@@ -472,10 +472,10 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                 IList<OBLALIA.Request.DecryptData> value = pair.Value;
                 // 0x21 is 33 orders per batch. Each order adds up to three items, so a batch holds
                 // at most 99 items. For example, 70 orders give batches of 33, 33 and 4.
-                foreach (IList<OBLALIA.Request.DecryptData> list3 in this.SplitDataTag(value, 0x21))
+                foreach (IList<OBLALIA.Request.DecryptData> batch in this.SplitDataTag(value, 0x21))
                 {
                     OBLALIA.Request.PddOpenDecryptBatchRequest request = new OBLALIA.Request.PddOpenDecryptBatchRequest();
-                    request.DataList = list3;
+                    request.DataList = batch;
                     OBLALIA.Response.PddOpenDecryptBatchResponse response = PDD.NewOrder.PddOpenDecryptBatch(request, key);
                     if ((response != null) && ((response.Response != null) && (response.Response.DataDecryptList != null)))
                     {
@@ -523,43 +523,43 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             {
                 GroupCount = 0x21;
             }
-            IList<IList<OBLALIA.Request.DecryptData>> list = new List<IList<OBLALIA.Request.DecryptData>>();
-            Dictionary<string, IList<OBLALIA.Request.DecryptData>> dictionary = new Dictionary<string, IList<OBLALIA.Request.DecryptData>>();
+            IList<IList<OBLALIA.Request.DecryptData>> batches = new List<IList<OBLALIA.Request.DecryptData>>();
+            Dictionary<string, IList<OBLALIA.Request.DecryptData>> dataByTag = new Dictionary<string, IList<OBLALIA.Request.DecryptData>>();
             foreach (OBLALIA.Request.DecryptData data in Arrs)
             {
-                if (dictionary.ContainsKey(data.DataTag))
+                if (dataByTag.ContainsKey(data.DataTag))
                 {
-                    dictionary[data.DataTag].Add(data);
+                    dataByTag[data.DataTag].Add(data);
                 }
                 else
                 {
-                    dictionary[data.DataTag] = new List<OBLALIA.Request.DecryptData> { data };
+                    dataByTag[data.DataTag] = new List<OBLALIA.Request.DecryptData> { data };
                 }
             }
-            int num = GroupCount;
-            List<OBLALIA.Request.DecryptData> item = new List<OBLALIA.Request.DecryptData>();
-            int num2 = 0;
+            int groupSize = GroupCount;
+            List<OBLALIA.Request.DecryptData> batch = new List<OBLALIA.Request.DecryptData>();
+            int tagCount = 0;
             // Batches follow the order in which tags first appeared. The last partial batch is
             // added after the loop.
-            foreach (KeyValuePair<string, IList<OBLALIA.Request.DecryptData>> pair in dictionary)
+            foreach (KeyValuePair<string, IList<OBLALIA.Request.DecryptData>> pair in dataByTag)
             {
-                foreach (OBLALIA.Request.DecryptData data2 in pair.Value)
+                foreach (OBLALIA.Request.DecryptData tagData in pair.Value)
                 {
-                    item.Add(data2);
+                    batch.Add(tagData);
                 }
-                num2++;
-                if (num2 == num)
+                tagCount++;
+                if (tagCount == groupSize)
                 {
-                    list.Add(item);
-                    item = new List<OBLALIA.Request.DecryptData>();
-                    num2 = 0;
+                    batches.Add(batch);
+                    batch = new List<OBLALIA.Request.DecryptData>();
+                    tagCount = 0;
                 }
             }
-            if (item.Count > 0)
+            if (batch.Count > 0)
             {
-                list.Add(item);
+                batches.Add(batch);
             }
-            return list;
+            return batches;
         }
 
         /// <summary>
@@ -574,26 +574,26 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             {
                 return new List<IList<T>> { list };
             }
-            IList<IList<T>> list2 = new List<IList<T>>();
-            List<T> item = new List<T>();
-            foreach (T local in list)
+            IList<IList<T>> blocks = new List<IList<T>>();
+            List<T> block = new List<T>();
+            foreach (T element in list)
             {
-                item.Add(local);
-                int index = list.IndexOf(local);
+                block.Add(element);
+                int index = list.IndexOf(element);
                 if (((index + 1) % blockSize) == 0)
                 {
-                    if (item.Count > 0)
+                    if (block.Count > 0)
                     {
-                        list2.Add(item);
+                        blocks.Add(block);
                     }
-                    item = new List<T>();
+                    block = new List<T>();
                 }
-                if ((index == (list.Count - 1)) && (item.Count > 0))
+                if ((index == (list.Count - 1)) && (block.Count > 0))
                 {
-                    list2.Add(item);
+                    blocks.Add(block);
                 }
             }
-            return list2;
+            return blocks;
         }
 
         /// <summary>
@@ -602,15 +602,15 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
         /// </summary>
         public List<string> WaybillTypeList(Dictionary<int, IList<string>> dic, int type, out List<string> errortips)
         {
-            List<string> list = new List<string>();
+            List<string> acceptedOrderCodes = new List<string>();
             errortips = new List<string>();
             foreach (KeyValuePair<int, IList<string>> pair in dic)
             {
                 int key = pair.Key;
-                foreach (IList<string> list3 in this.GetBlockList<string>(pair.Value, 100))
+                foreach (IList<string> block in this.GetBlockList<string>(pair.Value, 100))
                 {
                     OBLALIA.Request.PddOpenWaybillTypeReportRequest request = new OBLALIA.Request.PddOpenWaybillTypeReportRequest();
-                    request.order_sn_list = list3;
+                    request.order_sn_list = block;
                     request.waybill_type = type;
                     OBLALIA.Response.PddOpenWaybillTypeReportResponse response = PDD.NewOrder.PddOpenWaybillTypeReport(request, key);
                     if ((response != null) && ((response.Response != null) && (response.Response.result_list != null)))
@@ -621,9 +621,9 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                             {
                                 if (result.success)
                                 {
-                                    if (!list.Contains(result.order_sn))
+                                    if (!acceptedOrderCodes.Contains(result.order_sn))
                                     {
-                                        list.Add(result.order_sn);
+                                        acceptedOrderCodes.Add(result.order_sn);
                                     }
                                 }
                                 else if (!errortips.Contains(result.order_sn))
@@ -632,15 +632,15 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                                 }
                             }
                             // A response with results settles the block. An empty or missing
-                            // result list marks every number in the block as failed.
+                            // result acceptedOrderCodes marks every number in the block as failed.
                             continue;
                         }
                     }
-                    foreach (string str in list3)
+                    foreach (string orderCode in block)
                     {
-                        if (!errortips.Contains(str))
+                        if (!errortips.Contains(orderCode))
                         {
-                            errortips.Add(str);
+                            errortips.Add(orderCode);
                         }
                     }
                     if (response != null)
@@ -661,7 +661,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     }
                 }
             }
-            return list;
+            return acceptedOrderCodes;
         }
 
         public bool IsVirtualNumber(string numberStr)
@@ -710,13 +710,13 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
         {
             ErrorMsg = string.Empty;
             int shopid = 0;
-            bool flag2 = false;
+            bool isDecrypted = false;
             try
             {
                 if ((orderList != null) && (orderList.Count != 0))
                 {
                     shopid = orderList[0].Shopid;
-                    List<long> list = new List<long>();
+                    List<long> orderIds = new List<long>();
                     // IsDecrypt is reset here for every order, so results from an earlier call do
                     // not carry over.
                     for (int j = 0; j < orderList.Count; j++)
@@ -728,15 +728,15 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                         else
                         {
                             orderList[j].IsDecrypt = false;
-                            list.Add(DataConvert.ToLong(orderList[j].Ordercode));
+                            orderIds.Add(DataConvert.ToLong(orderList[j].Ordercode));
                         }
                     }
-                    if (list.Count <= 0)
+                    if (orderIds.Count <= 0)
                     {
                         ErrorMsg = string.Empty;
-                        foreach (Bill_orders bill_orders2 in orderList)
+                        foreach (Bill_orders order in orderList)
                         {
-                            bill_orders2.IsDecrypt = true;
+                            order.IsDecrypt = true;
                         }
                         // When nothing in the block needs decrypting, no request is made and the
                         // call counts as success.
@@ -744,7 +744,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     }
                     BeltaRel.request.order.OrderGetMobileListRequest request = new BeltaRel.request.order.OrderGetMobileListRequest();
                     request.appName = "云店助手_店铺复制多店打印";
-                    request.orderId = list.ToArray();
+                    request.orderId = orderIds.ToArray();
                     BeltaRel.response.order.OrderGetMobileListResponse response = JD.Order.OrderGetMobileList(request, shopid);
                     if ((response == null) || response.IsError || (response.ErrCode != "0"))
                     {
@@ -758,20 +758,20 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     // true. All other requested orders stay false.
                     if (response.result.code == 200)
                     {
-                        flag2 = true;
+                        isDecrypted = true;
                         Dictionary<string, BeltaRel.domain.order.GetMobileListOrderSensitiveModel> data = response.result.data;
-                        foreach (string str in data.Keys)
+                        foreach (string orderCode in data.Keys)
                         {
-                            foreach (Bill_orders bill_orders3 in orderList)
+                            foreach (Bill_orders order in orderList)
                             {
-                                if (bill_orders3.Ordercode == str)
+                                if (order.Ordercode == orderCode)
                                 {
-                                    BeltaRel.domain.order.GetMobileListOrderSensitiveModel model2 = data[str];
-                                    if (model2 != null)
+                                    BeltaRel.domain.order.GetMobileListOrderSensitiveModel model = data[orderCode];
+                                    if (model != null)
                                     {
-                                        bill_orders3.IsDecrypt = true;
-                                        bill_orders3.Receiverphone = model2.customerPhone;
-                                        bill_orders3.Receivermobile = model2.consMobilePhone;
+                                        order.IsDecrypt = true;
+                                        order.Receiverphone = model.customerPhone;
+                                        order.Receivermobile = model.consMobilePhone;
                                     }
                                 }
                             }
@@ -796,11 +796,11 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             }
             catch (Exception exception)
             {
-                // After an exception the return value is flag2. It is true if the response code
+                // After an exception the return value is isDecrypted. It is true if the response code
                 // was 200 before the throw, even when not every order was filled.
                 Log.WriteLog("收件人信息解密报错，原因：" + exception);
             }
-            return flag2;
+            return isDecrypted;
         }
 
         /// <summary>
@@ -812,19 +812,19 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
             bool IsError = false;
             ExcuteUseProgessBar.Excute("数据解密", s =>
             {
-                IList<Bill_orders> list = new List<Bill_orders>();
-                Dictionary<int, IList<Bill_orders>> dictionary = new Dictionary<int, IList<Bill_orders>>();
+                IList<Bill_orders> failedOrders = new List<Bill_orders>();
+                Dictionary<int, IList<Bill_orders>> ordersByShop = new Dictionary<int, IList<Bill_orders>>();
                 foreach (Bill_orders bill_orders in orderlist)
                 {
-                    if (!dictionary.ContainsKey(bill_orders.Shopid))
-                    { dictionary[bill_orders.Shopid] = new List<Bill_orders>(); }
-                    dictionary[bill_orders.Shopid].Add(bill_orders);
+                    if (!ordersByShop.ContainsKey(bill_orders.Shopid))
+                    { ordersByShop[bill_orders.Shopid] = new List<Bill_orders>(); }
+                    ordersByShop[bill_orders.Shopid].Add(bill_orders);
                 }
-                foreach (KeyValuePair<int, IList<Bill_orders>> pair in dictionary)
+                foreach (KeyValuePair<int, IList<Bill_orders>> pair in ordersByShop)
                 {
-                    foreach (IList<Bill_orders> list3 in GetBlockList<Bill_orders>(pair.Value, 20))
+                    foreach (IList<Bill_orders> block in GetBlockList<Bill_orders>(pair.Value, 20))
                     {
-                        IList<Bill_orders> orderList = list3;
+                        IList<Bill_orders> orderList = block;
                         string ErrorMsg = string.Empty;
                         // A failed call is only logged. Its orders keep IsDecrypt false and are
                         // removed below.
@@ -832,18 +832,18 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                         {
                             Log.WriteLog("解密失败!" + ErrorMsg);
                         }
-                        foreach (Bill_orders bill_orders2 in orderList)
+                        foreach (Bill_orders order in orderList)
                         {
-                            if (!(bill_orders2.IsDecrypt || list.Contains(bill_orders2)))
-                            { list.Add(bill_orders2); }
+                            if (!(order.IsDecrypt || failedOrders.Contains(order)))
+                            { failedOrders.Add(order); }
                         }
                     }
                 }
-                foreach (Bill_orders bill_orders3 in list)
+                foreach (Bill_orders order in failedOrders)
                 {
-                    orderlist.Remove(bill_orders3);
+                    orderlist.Remove(order);
                 }
-                if (list.Count > 0)
+                if (failedOrders.Count > 0)
                 {
                     IsError = true;
                 }
