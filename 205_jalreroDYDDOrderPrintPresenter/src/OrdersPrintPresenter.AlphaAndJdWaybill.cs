@@ -209,11 +209,11 @@ namespace jalrero.DYDDOrderPrint.Presenter
                     if (key2 == key1)
                     {
 
-                        IList<Bill_orders> value1 = alphaOrderDic[key2];
-                        IList<Bill_order> value2 = newOrderDic[key1];
-                        foreach (Bill_orders billOrders in value1)
+                        IList<Bill_orders> alphaOrders = alphaOrderDic[key2];
+                        IList<Bill_order> groupOrders = newOrderDic[key1];
+                        foreach (Bill_orders billOrders in alphaOrders)
                         {
-                            foreach (Bill_order billOrder in value2)
+                            foreach (Bill_order billOrder in groupOrders)
                             {
                                 if (billOrder.Ordercode == billOrders.Ordercode)
                                 {
@@ -249,42 +249,42 @@ namespace jalrero.DYDDOrderPrint.Presenter
             foreach (string key in newOrderDic.Keys)
             {
                 IList<Bill_orders> ordersList = new List<Bill_orders>();
-                IList<Bill_order> value1 = newOrderDic[key];
-                if (value1.Count > 0)
+                IList<Bill_order> groupOrders = newOrderDic[key];
+                if (groupOrders.Count > 0)
                 {
-                    foreach (Bill_order value2 in value1)
+                    foreach (Bill_order billOrder in groupOrders)
                     {
-                        Bill_orders order = this.GetConvertOrder(value2);
+                        Bill_orders order = this.GetConvertOrder(billOrder);
                         ordersList.Add(order);
                         // Orders that came back with an error are saved at once. Without a waybill
                         // number, the logistics company is cleared. With one, the company and
                         // template are restored from PPCod, but only when it holds exactly four
                         // ';'-separated parts. Example: "A;12;B;5" sets company "A", company id
                         // 12, template "B" and template id 5.
-                        if (!string.IsNullOrEmpty(value2.ErrorMsg))
+                        if (!string.IsNullOrEmpty(billOrder.ErrorMsg))
                         {
-                            errorMsg += value2.ErrorMsg + "；";
-                            if (string.IsNullOrEmpty(value2.Logisticsno))
+                            errorMsg += billOrder.ErrorMsg + "；";
+                            if (string.IsNullOrEmpty(billOrder.Logisticsno))
                             {
-                                value2.Logisticscompany = "";
-                                value2.Logisticscompanyid = 0;
-                                _orderListService.SaveOrderDetail(value2);
+                                billOrder.Logisticscompany = "";
+                                billOrder.Logisticscompanyid = 0;
+                                _orderListService.SaveOrderDetail(billOrder);
                             }
                             else
                             {
-                                if (!string.IsNullOrEmpty(value2.PPCod) && value2.PPCod.Contains(";"))
+                                if (!string.IsNullOrEmpty(billOrder.PPCod) && billOrder.PPCod.Contains(";"))
                                 {
-                                    string[] strs = value2.PPCod.Split(';');
+                                    string[] strs = billOrder.PPCod.Split(';');
 
                                     if (strs.Length == 4)
                                     {
-                                        value2.Logisticscompany = strs[0];
-                                        value2.Logisticscompanyid = DataConvert.ToInt(strs[1]);
-                                        value2.Logisticsprinttmpname = strs[2];
-                                        value2.Logisticsprinttmpid = DataConvert.ToInt(strs[3]);
+                                        billOrder.Logisticscompany = strs[0];
+                                        billOrder.Logisticscompanyid = DataConvert.ToInt(strs[1]);
+                                        billOrder.Logisticsprinttmpname = strs[2];
+                                        billOrder.Logisticsprinttmpid = DataConvert.ToInt(strs[3]);
                                     }
                                 }
-                                _orderListService.SaveOrderDetail(value2);
+                                _orderListService.SaveOrderDetail(billOrder);
                             }
 
                         }
@@ -369,20 +369,20 @@ namespace jalrero.DYDDOrderPrint.Presenter
             // Keys of groups emptied this way are gathered first and removed afterwards, because a
             // dictionary cannot be changed while it is being enumerated. They are dropped from
             // alphaOrderDic too, so both dictionaries stay in step.
-            List<string> num = new List<string>();
+            List<string> emptyKeys = new List<string>();
             foreach (KeyValuePair<string, IList<Bill_order>> value in newOrderDic)
             {
                 if (value.Value.Count == 0)
                 {
-                    num.Add(value.Key);
+                    emptyKeys.Add(value.Key);
                 }
             }
-            if (num.Count > 0)
+            if (emptyKeys.Count > 0)
             {
-                foreach (string str3 in num)
+                foreach (string key in emptyKeys)
                 {
-                    newOrderDic.Remove(str3);
-                    alphaOrderDic.Remove(str3);
+                    newOrderDic.Remove(key);
+                    alphaOrderDic.Remove(key);
                 }
             }
 
