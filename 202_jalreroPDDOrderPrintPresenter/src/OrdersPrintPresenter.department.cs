@@ -24,27 +24,27 @@ namespace jalrero.PDDOrderPrint.Presenter
             // for each order.
             EtmsRangeCheckRequest request = parms[0] as EtmsRangeCheckRequest;
             Dictionary<Bill_order, string> dictionary = parms[2] as Dictionary<Bill_order, string>;
-            string str2 = parms[3] as string;
+            string selectedJdShopId = parms[3] as string;
             string promiseTimeType = parms[4] as string;
             foreach (Bill_order order in list)
             {
-                string str4 = string.Empty;
-                string str5 = string.Empty;
-                string str6 = string.Empty;
+                string province = string.Empty;
+                string city = string.Empty;
+                string district = string.Empty;
                 request.SenderProvinceId = null;
                 request.SenderCityId = null;
                 Bill_deliveryAddress billDeliveryAddress = this._manageDeleveryService.GetBillDeliveryAddress(order.Deliveryaddressid);
                 if (billDeliveryAddress != null)
                 {
-                    str4 = string.IsNullOrEmpty(billDeliveryAddress.Province) ? string.Empty : billDeliveryAddress.Province.Trim();
-                    str5 = string.IsNullOrEmpty(billDeliveryAddress.City) ? string.Empty : billDeliveryAddress.City.Trim();
+                    province = string.IsNullOrEmpty(billDeliveryAddress.Province) ? string.Empty : billDeliveryAddress.Province.Trim();
+                    city = string.IsNullOrEmpty(billDeliveryAddress.City) ? string.Empty : billDeliveryAddress.City.Trim();
                     // Cities are compared by exact equality below, so this long form is rewritten
                     // to the short form first.
-                    if (str5 == "湘西土家族苗族自治州")
+                    if (city == "湘西土家族苗族自治州")
                     {
-                        str5 = "湘西州";
+                        city = "湘西州";
                     }
-                    str6 = string.IsNullOrEmpty(billDeliveryAddress.District) ? string.Empty : billDeliveryAddress.District.Trim();
+                    district = string.IsNullOrEmpty(billDeliveryAddress.District) ? string.Empty : billDeliveryAddress.District.Trim();
                 }
                 var provinceData = GetProvinceData();
                 if ((provinceData != null) && (provinceData.Length != 0))
@@ -53,7 +53,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                     {
                         // A substring test, so the address province may carry extra characters
                         // around the listed name; the first match wins.
-                        if (str4.Contains(vo.Name))
+                        if (province.Contains(vo.Name))
                         {
                             request.SenderProvinceId = vo.Id.ToString();
                             break;
@@ -65,7 +65,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 {
                     foreach (var vo2 in provinceData)
                     {
-                        if (vo2.Name == str5)
+                        if (vo2.Name == city)
                         {
                             request.SenderCityId = vo2.Id.ToString();
                             break;
@@ -77,7 +77,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 {
                     foreach (var vo3 in provinceData)
                     {
-                        if (vo3.Name == str6)
+                        if (vo3.Name == district)
                         {
                             request.SenderCityId = vo3.Id.ToString();
                             break;
@@ -89,7 +89,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 // Spaces are removed from the district and the street is appended directly, e.g.
                 // "A B" and "Street 1" give "ABStreet 1". A null district throws.
                 request.ReceiveAddress = (order.Receiverdistrict.Replace(" ", "") + order.Receiverstreetaddress);
-                var responseData = ToolServer.JD.Wuliu.EtmsRangeCheck(request, DataConvert.ToInt(str2));
+                var responseData = ToolServer.JD.Wuliu.EtmsRangeCheck(request, DataConvert.ToInt(selectedJdShopId));
                 if (responseData != null)
                 {
                     if (responseData.ResultInfo != null)
@@ -200,11 +200,11 @@ namespace jalrero.PDDOrderPrint.Presenter
         private void SaveLog(Dictionary<string, IList<Bill_order>> trades, string url)
         {
             Dictionary<int, IList<Bill_order>> trade = new Dictionary<int, IList<Bill_order>>();
-            foreach (string str in trades.Keys)
+            foreach (string platform in trades.Keys)
             {
-                if ((trades[str] != null) && (trades[str].Count > 0))
+                if ((trades[platform] != null) && (trades[platform].Count > 0))
                 {
-                    foreach (Bill_order order in trades[str])
+                    foreach (Bill_order order in trades[platform])
                     {
                         if (trade.ContainsKey(order.Shopid))
                         {
@@ -217,24 +217,24 @@ namespace jalrero.PDDOrderPrint.Presenter
                     }
                 }
             }
-            foreach (int num in trade.Keys)
+            foreach (int shopid in trade.Keys)
             {
-                if ((trade[num] != null) && (trade[num].Count > 0))
+                if ((trade[shopid] != null) && (trade[shopid].Count > 0))
                 {
                     Sys_sysLog sysLog = new Sys_sysLog();
                     // The shop is looked up from the first order, since every order in the group
                     // has the same shop id.
-                    Sys_shop shop = ToolServer.ShopData.GetShopById(trade[num][0].Shopid);
+                    Sys_shop shop = ToolServer.ShopData.GetShopById(trade[shopid][0].Shopid);
                     sysLog.Userid = shop.Username;
                     sysLog.Url = url;
                     sysLog.Createtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                    string str2 = string.Empty;
-                    foreach (Bill_order order2 in trade[num])
+                    string tradeIds = string.Empty;
+                    foreach (Bill_order order2 in trade[shopid])
                     {
-                        str2 = str2 + order2.Ordercode + ",";
+                        tradeIds = tradeIds + order2.Ordercode + ",";
                     }
                     // Removes the trailing separator, e.g. "A,B," becomes "A,B".
-                    sysLog.Tradeids = str2.Trim(new char[] { ',' });
+                    sysLog.Tradeids = tradeIds.Trim(new char[] { ',' });
                     sysLog.Method = "order";
                     sysLog.TouchFiles = "";
                     sysLog.ShopId = shop.Id;
