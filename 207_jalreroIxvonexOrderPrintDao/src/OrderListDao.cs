@@ -364,20 +364,20 @@ namespace jalrero.IxvonexOrderPrint.Dao
                 }
                 else if (searchCondition.keyWord.IndexOf(",") > 0)
                 {
-                    string str1 = "";
+                    string keyWordList = "";
                     string[] strserch = searchCondition.keyWord.Split(',');
                     for (int i = 0; i < strserch.Length; i++)
                     {
-                        string str2 = strserch[i];
-                        if (!string.IsNullOrEmpty(str2))
+                        string keyWord = strserch[i];
+                        if (!string.IsNullOrEmpty(keyWord))
                         {
-                            str1 += "'";
-                            str1 += SqlText(str2);
-                            str1 += "',";
+                            keyWordList += "'";
+                            keyWordList += SqlText(keyWord);
+                            keyWordList += "',";
                         }
                     }
-                        str1 = str1.Trim(new char[] { ',' });
-                        sqlStr.Append("(orderCode in (" + str1 + ") or logisticsNo in ("+str1+") or receiverMobile in("+str1+") )and");
+                        keyWordList = keyWordList.Trim(new char[] { ',' });
+                        sqlStr.Append("(orderCode in (" + keyWordList + ") or logisticsNo in ("+keyWordList+") or receiverMobile in("+keyWordList+") )and");
                 }
             }
             //订单作废或还原
@@ -448,11 +448,11 @@ namespace jalrero.IxvonexOrderPrint.Dao
                     string[] provinceStr = province.Value.Split(',');
                     for (int i = 0; i < provinceStr.Length; i++)
                     {
-                        string str2 = provinceStr[i];
-                        if (!string.IsNullOrEmpty(str2))
+                        string provinceId = provinceStr[i];
+                        if (!string.IsNullOrEmpty(provinceId))
                         {
                             strProvinceId += "'";
-                            strProvinceId += SqlText(str2);
+                            strProvinceId += SqlText(provinceId);
                             strProvinceId += "',";
                         }
                     }
