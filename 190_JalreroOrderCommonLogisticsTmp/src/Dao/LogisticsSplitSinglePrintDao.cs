@@ -83,25 +83,25 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Dao
             }
             // Prototype ids are gathered from all non-base templates, ignoring show, so a hidden
             // copy still hides its base. Ids 3 and 7 give "isBase <> 0 and id not in(3,7)".
-            string str2 = "";
+            string prototypeIds = "";
             foreach (Sys_shipTemplate sys_template2 in Session.GetEntityListByWhere<Sys_shipTemplate>("isBase = 0", null))
             {
-                if (str2 == "")
+                if (prototypeIds == "")
                 {
-                    str2 = sys_template2.Prototypeid.ToString();
+                    prototypeIds = sys_template2.Prototypeid.ToString();
                     continue;
                 }
-                str2 = str2 + "," + sys_template2.Prototypeid.ToString();
+                prototypeIds = prototypeIds + "," + sys_template2.Prototypeid.ToString();
             }
             // With no prototype ids the "not in" clause is left out, because "in()" with an empty
             // list is not valid SQL.
-            if (str2 == "")
+            if (prototypeIds == "")
             {
                 str = "isBase <> 0";
             }
             else
             {
-                str = "isBase <> 0 and id not in(" + str2 + ")";
+                str = "isBase <> 0 and id not in(" + prototypeIds + ")";
             }
             if (show.HasValue)
             {

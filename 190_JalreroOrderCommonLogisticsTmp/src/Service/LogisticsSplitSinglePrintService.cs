@@ -1205,29 +1205,29 @@ namespace Jalrero.OrderCommon.LogisticsTmp.Service
             // on every row.
             if (temList != null && temList.Count > 0)
             {
-                string str1 = string.Empty;
-                string str2 = string.Empty;
-                string str3 = string.Empty;
+                string staticInfo1 = string.Empty;
+                string staticInfo2 = string.Empty;
+                string staticInfo3 = string.Empty;
                 foreach (Sys_shipTemplateLable lable in temList)
                 {
                     if (lable.Name == "直接打印1")
                     {
-                        str1 = lable.Remark;
+                        staticInfo1 = lable.Remark;
                     }
                     else if (lable.Name == "直接打印2")
                     {
-                        str2 = lable.Remark;
+                        staticInfo2 = lable.Remark;
                     }
                     else if (lable.Name == "直接打印3")
                     {
-                        str3 = lable.Remark;
+                        staticInfo3 = lable.Remark;
                     }
                 }
                 foreach (DataRow row in logistintPrintData.Rows)
                 {
-                    row["staticInfo1"] = str1;
-                    row["staticInfo2"] = str2;
-                    row["staticInfo3"] = str3;
+                    row["staticInfo1"] = staticInfo1;
+                    row["staticInfo2"] = staticInfo2;
+                    row["staticInfo3"] = staticInfo3;
                 }
             }
             return logistintPrintData;
