@@ -146,7 +146,7 @@ namespace jalrero.PDDOrderPrint.Common
         {
             int blue = ((int)oleColor) / (256 * 256);
             int green = ((int)oleColor - blue * 256 * 256) / 256;
-            int red = (int)((int)oleColor - blue * 256 * 256 - green * 256);
+            int red = (int)oleColor - blue * 256 * 256 - green * 256;
             return red.ToString() + "," + green.ToString() + "," + blue.ToString();
         }
         #endregion

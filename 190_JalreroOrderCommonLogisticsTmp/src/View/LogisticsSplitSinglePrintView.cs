@@ -596,7 +596,7 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
                     }
                 }
                 ToolServer.ConfigData.SetUserConfig("AppConfig", "pddTool", "pddToolValue", pddTool2);
-                this.cmbPrintTool.SelectedValue = (object)pddTool2;
+                this.cmbPrintTool.SelectedValue = pddTool2;
             }
             this.cmbPrintTool.SelectedIndexChanged += new System.EventHandler(this.cmbPrintTool_SelectedIndexChanged);
         }
