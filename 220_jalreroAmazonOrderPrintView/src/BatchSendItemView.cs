@@ -146,32 +146,32 @@ namespace jalrero.AmazonOrderPrint.View
                         {
                             this.orderCodeList.Add(order.Ordercode);
                             index = this.dgvOrders.Rows.Add();
-                            DataGridViewRow row2 = this.dgvOrders.Rows[index];
-                            row2.Cells["orderId"].Value = order.Id;
+                            DataGridViewRow orderRow = this.dgvOrders.Rows[index];
+                            orderRow.Cells["orderId"].Value = order.Id;
                             // The display number is one-based. For example, the third row added
                             // has index 2 and shows 3.
-                            row2.Cells["sort"].Value = index + 1;
-                            DataGridViewImageCell cell = (DataGridViewImageCell) row2.Cells["Sys"];
+                            orderRow.Cells["sort"].Value = index + 1;
+                            DataGridViewImageCell cell = (DataGridViewImageCell) orderRow.Cells["Sys"];
                             cell.Value = this.GetSysImg(order.Shopid);
                             if (this.dicShopIdAndShop.ContainsKey(order.Shopid))
                             {
-                                row2.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
+                                orderRow.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
                             }
-                            row2.Cells["shopId"].Value = order.Shopid;
-                            row2.Cells["orderCode"].Value = order.Ordercode;
-                            row2.Cells["productName"].Value = order.Productname;
-                            row2.Cells["buyerNick"].Value = order.Buyernick;
-                            row2.Cells["receiverName"].Value = order.Receivername;
-                            row2.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
-                            row2.Cells["logisticsNo"].Value = order.Logisticsno;
-                            row2.Cells["state"].Value = this.GetOrderState(order.State);
-                            row2.Cells["stateId"].Value = order.State;
-                            row2.Cells["logisticsType"].Value = order.Logisticstype;
-                            row2.Cells["productNums"].Value = order.Nums;
-                            row2.Cells["del"].Value = "删除";
-                            row2.Tag = order;
-                            row2.DefaultCellStyle.BackColor = Color.DarkViolet;
-                            this.BindShipTemplate(order, row2, showShipCompnay);
+                            orderRow.Cells["shopId"].Value = order.Shopid;
+                            orderRow.Cells["orderCode"].Value = order.Ordercode;
+                            orderRow.Cells["productName"].Value = order.Productname;
+                            orderRow.Cells["buyerNick"].Value = order.Buyernick;
+                            orderRow.Cells["receiverName"].Value = order.Receivername;
+                            orderRow.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
+                            orderRow.Cells["logisticsNo"].Value = order.Logisticsno;
+                            orderRow.Cells["state"].Value = this.GetOrderState(order.State);
+                            orderRow.Cells["stateId"].Value = order.State;
+                            orderRow.Cells["logisticsType"].Value = order.Logisticstype;
+                            orderRow.Cells["productNums"].Value = order.Nums;
+                            orderRow.Cells["del"].Value = "删除";
+                            orderRow.Tag = order;
+                            orderRow.DefaultCellStyle.BackColor = Color.DarkViolet;
+                            this.BindShipTemplate(order, orderRow, showShipCompnay);
                             if (order.State == 1)
                             {
                                 list2.Add(order);
@@ -305,8 +305,8 @@ namespace jalrero.AmazonOrderPrint.View
                 IList<Bill_order> sendItemList = new List<Bill_order>();
                 foreach (DataGridViewRow row in (IEnumerable) this.dgvOrders.Rows)
                 {
-                    int num = Renrafen.CommonUtil.DataConvert.ToInt(row.Cells["stateId"].Value);
-                    if (num == 1)
+                    int state = Renrafen.CommonUtil.DataConvert.ToInt(row.Cells["stateId"].Value);
+                    if (state == 1)
                     {
                         int shopId = Renrafen.CommonUtil.DataConvert.ToInt(row.Cells["shopId"].Value);
                         string orderCode = row.Cells["orderCode"].Value.ToString();
@@ -335,10 +335,10 @@ namespace jalrero.AmazonOrderPrint.View
                         }
                         else
                         {
-                            bool flag = LogisticNoTool.CheckLogisticsNo(tag.Logisticscompanyid, tag.Logisticsno);
+                            bool isValidLogisticsNo = LogisticNoTool.CheckLogisticsNo(tag.Logisticscompanyid, tag.Logisticsno);
                             // Answering No to the format warning for any row abandons the entire
                             // batch, not just that row.
-                            if ((!flag && (MessageBox.Show("订单编号" + tag.Ordercode + "的运单号不符合快递公司规则,是否继续发货", "提示", MessageBoxButtons.YesNo) == DialogResult.No)))
+                            if ((!isValidLogisticsNo && (MessageBox.Show("订单编号" + tag.Ordercode + "的运单号不符合快递公司规则,是否继续发货", "提示", MessageBoxButtons.YesNo) == DialogResult.No)))
                             {
                                 return;
                             }
@@ -380,8 +380,8 @@ namespace jalrero.AmazonOrderPrint.View
             // "共选择7条订单，其中2条…".
             if ((cannotSendCount > 0) && ((listOrder != null) && (listOrder.Count > 0)))
             {
-                int num = cannotSendCount + listOrder.Count;
-                this.lblCannotSend.Text = "共选择" + num + "条订单，其中" + cannotSendCount + "条订单不符合发货条件，不能进行发货。";
+                int totalCount = cannotSendCount + listOrder.Count;
+                this.lblCannotSend.Text = "共选择" + totalCount + "条订单，其中" + cannotSendCount + "条订单不符合发货条件，不能进行发货。";
             }
             else if (cannotSendCount > 0)
             {
@@ -408,41 +408,41 @@ namespace jalrero.AmazonOrderPrint.View
                 row["Shipcompanyname"] = string.Empty;
                 showShipCompnay.Rows.InsertAt(row, 0);
                 this.dgvOrders.Rows.Clear();
-                int num2 = 0;
+                int index = 0;
                 foreach (Bill_order order in listOrder)
                 {
                     if (!this.orderCodeList.Contains(order.Ordercode))
                     {
                         this.orderCodeList.Add(order.Ordercode);
                     }
-                    num2 = this.dgvOrders.Rows.Add();
-                    DataGridViewRow row2 = this.dgvOrders.Rows[num2];
-                    row2.Cells["orderId"].Value = order.Id;
-                    row2.Cells["sort"].Value = num2 + 1;
-                    DataGridViewImageCell cell = (DataGridViewImageCell) row2.Cells["Sys"];
+                    index = this.dgvOrders.Rows.Add();
+                    DataGridViewRow orderRow = this.dgvOrders.Rows[index];
+                    orderRow.Cells["orderId"].Value = order.Id;
+                    orderRow.Cells["sort"].Value = index + 1;
+                    DataGridViewImageCell cell = (DataGridViewImageCell) orderRow.Cells["Sys"];
                     cell.Value = this.GetSysImg(order.Shopid);
                     if (this.dicShopIdAndShop.ContainsKey(order.Shopid))
                     {
-                        row2.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
+                        orderRow.Cells["shop"].Value = this.dicShopIdAndShop[order.Shopid].Name;
                     }
-                    row2.Cells["shopId"].Value = order.Shopid;
-                    row2.Cells["orderCode"].Value = order.Ordercode;
-                    row2.Cells["productName"].Value = order.Productname;
-                    row2.Cells["buyerNick"].Value = order.Buyernick;
-                    row2.Cells["receiverName"].Value = order.Receivername;
-                    row2.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
-                    row2.Cells["logisticsNo"].Value = order.Logisticsno;
-                    row2.Cells["state"].Value = this.GetOrderState(order.State);
-                    row2.Cells["stateId"].Value = order.State;
-                    row2.Cells["logisticsType"].Value = order.Logisticstype;
-                    row2.Cells["productNums"].Value = order.Nums;
-                    row2.Cells["del"].Value = "删除";
+                    orderRow.Cells["shopId"].Value = order.Shopid;
+                    orderRow.Cells["orderCode"].Value = order.Ordercode;
+                    orderRow.Cells["productName"].Value = order.Productname;
+                    orderRow.Cells["buyerNick"].Value = order.Buyernick;
+                    orderRow.Cells["receiverName"].Value = order.Receivername;
+                    orderRow.Cells["isLogisticsPrinted"].Value = (order.Islogisticsprinted == 1) ? "已打印" : "未打印";
+                    orderRow.Cells["logisticsNo"].Value = order.Logisticsno;
+                    orderRow.Cells["state"].Value = this.GetOrderState(order.State);
+                    orderRow.Cells["stateId"].Value = order.State;
+                    orderRow.Cells["logisticsType"].Value = order.Logisticstype;
+                    orderRow.Cells["productNums"].Value = order.Nums;
+                    orderRow.Cells["del"].Value = "删除";
                     // The online shipping link is filled only here. Rows added by scanning get
                     // none.
                     string str = "https://mai.amazon.cn/gp/orders-v2/confirm-shipment/ref=au_myocws_cont_myo?ie=UTF8&orderID=";
-                    row2.Cells["tradeOnline"].Value = str + order.Ordercode;
-                    row2.Tag = order;
-                    this.BindShipTemplate(order, row2, showShipCompnay);
+                    orderRow.Cells["tradeOnline"].Value = str + order.Ordercode;
+                    orderRow.Tag = order;
+                    this.BindShipTemplate(order, orderRow, showShipCompnay);
                 }
             }
         }
@@ -481,15 +481,15 @@ namespace jalrero.AmazonOrderPrint.View
 
         private int GetNotSentOrder()
         {
-            int num = 0;
+            int notSentCount = 0;
             foreach (DataGridViewRow row in (IEnumerable) this.dgvOrders.Rows)
             {
                 if (row.Cells["state"].Value != "可发货")
                 {
-                    num++;
+                    notSentCount++;
                 }
             }
-            return num;
+            return notSentCount;
         }
 
         /// <summary>
