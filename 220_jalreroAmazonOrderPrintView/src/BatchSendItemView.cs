@@ -201,7 +201,7 @@ namespace jalrero.AmazonOrderPrint.View
             if (this.dgvOrders.Rows.Count > 0)
             {
                 IList<Bill_order> orderList = new List<Bill_order>();
-                foreach (DataGridViewRow row in (IEnumerable) this.dgvOrders.Rows)
+                foreach (DataGridViewRow row in this.dgvOrders.Rows)
                 {
                     Bill_order tag = row.Tag as Bill_order;
                     if (tag != null)
@@ -220,7 +220,7 @@ namespace jalrero.AmazonOrderPrint.View
                         // from it. Every row, including unsendable ones, gets this courier.
                         int shipcompanyid = this.ShipTmpAndLogisticNoPresenter.ShipTemplate.Shipcompanyid;
                         Dictionary<string, IList<Bill_order>> dicOrderCodeAndOrder = view.dicOrderCodeAndOrder;
-                        foreach (DataGridViewRow row2 in (IEnumerable) this.dgvOrders.Rows)
+                        foreach (DataGridViewRow row2 in this.dgvOrders.Rows)
                         {
                             DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell) row2.Cells["logisticsCompany"];
                             cell.Value = shipcompanyid;
@@ -303,7 +303,7 @@ namespace jalrero.AmazonOrderPrint.View
             if (this.dgvOrders.Rows.Count > 0)
             {
                 IList<Bill_order> sendItemList = new List<Bill_order>();
-                foreach (DataGridViewRow row in (IEnumerable) this.dgvOrders.Rows)
+                foreach (DataGridViewRow row in this.dgvOrders.Rows)
                 {
                     int state = Renrafen.CommonUtil.DataConvert.ToInt(row.Cells["stateId"].Value);
                     if (state == 1)
@@ -482,7 +482,7 @@ namespace jalrero.AmazonOrderPrint.View
         private int GetNotSentOrder()
         {
             int notSentCount = 0;
-            foreach (DataGridViewRow row in (IEnumerable) this.dgvOrders.Rows)
+            foreach (DataGridViewRow row in this.dgvOrders.Rows)
             {
                 if (row.Cells["state"].Value != "可发货")
                 {
@@ -818,7 +818,7 @@ namespace jalrero.AmazonOrderPrint.View
             int num = 0;
             foreach (SendItemStateEntity entity in listSendState)
             {
-                foreach (DataGridViewRow row in (IEnumerable) this.dgvOrders.Rows)
+                foreach (DataGridViewRow row in this.dgvOrders.Rows)
                 {
                     num = Renrafen.CommonUtil.DataConvert.ToInt(row.Cells["orderId"].Value);
                     if (num == entity.orderId)

@@ -497,7 +497,7 @@ namespace jalrero.AmazonOrderPrint.View
             foreach (int orderId in selectInt)
             {
                 order = OrderListPresenter.GetBillOrderById(orderId);
-                if ((object)order != null)
+                if (order != null)
                 {
                     showOrder.Add(order);
                 }
@@ -521,7 +521,7 @@ namespace jalrero.AmazonOrderPrint.View
             foreach (int orderId in selectInt)
             {
                 order = OrderListPresenter.GetBillOrderById(orderId);
-                if ((object)order != null)
+                if (order != null)
                 {
                     showOrder.Add(order);
                 }
