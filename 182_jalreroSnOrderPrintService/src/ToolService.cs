@@ -119,27 +119,27 @@ namespace jalrero.SnOrderPrint.Service
             // Any null argument makes the copy a no-op.
             if (source == null || des == null || sourcePropertys == null || desProDic == null)
                 return;
-            object obj = null;
-            object obj1 = null;
+            object sourceValue = null;
+            object convertedValue = null;
             string key = null;
             for (int i = 0; i < sourcePropertys.Length; i++)
             {
                 key = sourcePropertys[i].Name.ToLower();
                 if (desProDic.ContainsKey(key))
                 {
-                    obj = sourcePropertys[i].GetValue(source, null);
+                    sourceValue = sourcePropertys[i].GetValue(source, null);
                     try
                     {
                         // The value is converted to the destination type. If conversion fails,
                         // null is written to the destination property.
-                        obj1 = Convert.ChangeType(obj, Nullable.GetUnderlyingType(desProDic[key].PropertyType) ?? desProDic[key].PropertyType);
+                        convertedValue = Convert.ChangeType(sourceValue, Nullable.GetUnderlyingType(desProDic[key].PropertyType) ?? desProDic[key].PropertyType);
                     }
                     catch (Exception exc)
                     {
-                        obj1 = null;
+                        convertedValue = null;
                         Log.WriteLog("转换数据失败，" + exc.Message);
                     }
-                    desProDic[key].SetValue(des, obj1, null);
+                    desProDic[key].SetValue(des, convertedValue, null);
                 }
             }
         }
