@@ -139,19 +139,19 @@ namespace jalrero.XPOrderPrint.Service
                 FireUpdateFinishedSafe();
                 return;
             }
-            IList<Bill_order>  list1 = new List<Bill_order>();
-            IList<Bill_order> list2 = new List<Bill_order>();
-            // Orders are split by even and odd index into two lists. For 5 orders, list1 gets
-            // indexes 0, 2, 4 and list2 gets 1, 3.
+            IList<Bill_order>  evenOrders = new List<Bill_order>();
+            IList<Bill_order> oddOrders = new List<Bill_order>();
+            // Orders are split by even and odd index into two lists. For 5 orders, evenOrders gets
+            // indexes 0, 2, 4 and oddOrders gets 1, 3.
             for (int i = 0; i < billOrdersList.Count; i++)
             {
                 if (i%2 ==0)
                 {
-                 list1.Add(billOrdersList[i]);   
+                 evenOrders.Add(billOrdersList[i]);   
                 }
                 if (i%2 ==1)
                 {
-                 list2.Add(billOrdersList[i]);  
+                 oddOrders.Add(billOrdersList[i]);  
                 }
             }
             // The total must be set before the threads start, because the completion check
@@ -160,15 +160,15 @@ namespace jalrero.XPOrderPrint.Service
             
             
             _inExc = true;
-             if (list1.Count>0)
+             if (evenOrders.Count>0)
              {
                  // Each half runs on its own background thread, so at most two DAO updates run at
                  // once.
-                 new Thread(UpdateRemark) { IsBackground = true }.Start(list1);
+                 new Thread(UpdateRemark) { IsBackground = true }.Start(evenOrders);
              }
-            if (list2.Count>0)
+            if (oddOrders.Count>0)
             {
-                new Thread(UpdateRemark) { IsBackground = true }.Start(list2);
+                new Thread(UpdateRemark) { IsBackground = true }.Start(oddOrders);
             }
 
         }
