@@ -71,8 +71,8 @@ namespace jalrero.WeldeNo.Presenter
 
         public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView)
         {
-            string str3 = this.CurrentDomainDirectory + @"DB\nsdata.sdf";
-            string connStr = "Temp File Max Size = 2048;\r\n                                    Data source=" + str3 + ";Password = " + Encoding.UTF8.GetString(Convert.FromBase64String("")) + ";Max Database Size = 2048; Max Buffer Size = 2048";
+            string dbFile = this.CurrentDomainDirectory + @"DB\nsdata.sdf";
+            string connStr = "Temp File Max Size = 2048;\r\n                                    Data source=" + dbFile + ";Password = " + Encoding.UTF8.GetString(Convert.FromBase64String("")) + ";Max Database Size = 2048; Max Buffer Size = 2048";
             Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb.UpgardeToolDb(toolView.Code, connStr, UpdateDbSql.GetUpdateSql());
             needUpdateBaseDataTypeList = new List<ToolBaseDataTypeEnum>();
             needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.PlatformInfo);
