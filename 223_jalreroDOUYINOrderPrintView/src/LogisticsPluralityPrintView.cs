@@ -587,7 +587,7 @@ namespace jalrero.DOUYINOrderPrint.View
         private Dictionary<string, Dictionary<string, IList<Bill_order>>> GetPrintNameAndSinglePrintInfo()
         {
             Dictionary<string, Dictionary<string, IList<Bill_order>>> dictionary = new Dictionary<string, Dictionary<string, IList<Bill_order>>>();
-            Dictionary<string, IList<Bill_order>> value2 = null;
+            Dictionary<string, IList<Bill_order>> ordersByDeliveryPrintNo = null;
             for (int i = 0; i < dgvPrintInfo.Rows.Count; i++)
             {
                 PrintPluralityEntity printPluralityEntity = dgvPrintInfo.Rows[i].Tag as PrintPluralityEntity;
@@ -596,26 +596,26 @@ namespace jalrero.DOUYINOrderPrint.View
                 string deliveryprintno = billOrder.Deliveryprintno;
                 if (dictionary.ContainsKey(logisticsprinter))
                 {
-                    value2 = dictionary[logisticsprinter];
-                    if (value2.ContainsKey(deliveryprintno))
+                    ordersByDeliveryPrintNo = dictionary[logisticsprinter];
+                    if (ordersByDeliveryPrintNo.ContainsKey(deliveryprintno))
                     {
-                        value2[deliveryprintno].Add(billOrder);
+                        ordersByDeliveryPrintNo[deliveryprintno].Add(billOrder);
                     }
                     else
                     {
-                        value2[deliveryprintno] = new List<Bill_order>
+                        ordersByDeliveryPrintNo[deliveryprintno] = new List<Bill_order>
                         {
                             billOrder
                         };
                     }
                     continue;
                 }
-                value2 = new Dictionary<string, IList<Bill_order>>();
-                value2[deliveryprintno] = new List<Bill_order>
+                ordersByDeliveryPrintNo = new Dictionary<string, IList<Bill_order>>();
+                ordersByDeliveryPrintNo[deliveryprintno] = new List<Bill_order>
                 {
                     billOrder
                 };
-                dictionary.Add(logisticsprinter, value2);
+                dictionary.Add(logisticsprinter, ordersByDeliveryPrintNo);
             }
             return dictionary;
         }
@@ -684,7 +684,7 @@ namespace jalrero.DOUYINOrderPrint.View
         /// </summary>
         private void chkMergePrint_CheckedChanged(object sender, EventArgs e)
         {
-            int num = 0;
+            int printCount = 0;
             string text = "(设置打印信息后计算数量)";
             // The count is computed only once every row has settings. Otherwise the caption keeps
             // the placeholder text.
@@ -694,15 +694,15 @@ namespace jalrero.DOUYINOrderPrint.View
                 Dictionary<string, List<Bill_order>> billOrderList = GetBillOrderList(ref dicPrintSettings);
                 foreach (List<Bill_order> value in billOrderList.Values)
                 {
-                    num += Presenter.GetTotalPrintCount(value, chkMergePrint.Checked);
+                    printCount += Presenter.GetTotalPrintCount(value, chkMergePrint.Checked);
                 }
                 if (chkMergePrint.Checked)
                 {
-                    text = "(合并后共" + num + "单)";
+                    text = "(合并后共" + printCount + "单)";
                 }
                 else
                 {
-                    text = "(拆分后共" + num + "单)";
+                    text = "(拆分后共" + printCount + "单)";
                 }
                 // The hint label is moved left when the caption is shorter than the placeholder
                 // text, and set back to its designer position otherwise, so the two do not
