@@ -488,7 +488,7 @@ namespace jalrero.YZOrderPrint.Service
             {
 
                 message.IsOk = true;
-                int num = 0;
+                int pageIndex = 0;
                 pageNumber = DataConvert.ToInt(response.Response.TotalResults) / 100;
                 if (DataConvert.ToInt(response.Response.TotalResults) % 100 > 0)
                     pageNumber = pageNumber + 1;
@@ -505,7 +505,7 @@ namespace jalrero.YZOrderPrint.Service
                         if (response == null || response.Response == null)
                         {
                             Log.WriteLog("OrderListGetResponse请求失败");
-                            Log.WriteLog("获取订单列表第" + (num + 1) + "页出错");
+                            Log.WriteLog("获取订单列表第" + (pageIndex + 1) + "页出错");
                             message.IsOk = false;
                             message.TotalResults = 0;
                             message.ErrorMessage = response != null ? response.Body : null;
@@ -521,15 +521,15 @@ namespace jalrero.YZOrderPrint.Service
                             }
                             else
                             {
-                                Log.WriteLog("获取订单列表第" + (num + 1) + "页出错");
+                                Log.WriteLog("获取订单列表第" + (pageIndex + 1) + "页出错");
                             }
 
-                            num++;
+                            pageIndex++;
                         }
                     }
                     catch (Exception)
                     {
-                        Log.WriteLog("获取订单列表第" + (num + 1) + "页出错");
+                        Log.WriteLog("获取订单列表第" + (pageIndex + 1) + "页出错");
                     }
                 }
                 ToolServer.ConfigData.SetUserConfig("AppConfig", "YouZFailCode", "YouZCode", failOrder);
@@ -781,12 +781,12 @@ namespace jalrero.YZOrderPrint.Service
             _stopThread = false;
             try
             {
-                var list1 = new List<int>(_threadList.Keys);
-                for (int i = 0; i < list1.Count; i++)
+                var threadKeys = new List<int>(_threadList.Keys);
+                for (int i = 0; i < threadKeys.Count; i++)
                 {
-                    if (_threadList[list1[i]].IsAlive || _threadList[list1[i]] != null)
+                    if (_threadList[threadKeys[i]].IsAlive || _threadList[threadKeys[i]] != null)
                     {
-                        _threadList[list1[i]].Abort();
+                        _threadList[threadKeys[i]].Abort();
                     }
                 }
             }
@@ -1350,7 +1350,7 @@ namespace jalrero.YZOrderPrint.Service
             if (!response.IsError)
             {
                 message.IsOk = true;
-                int num = 0;
+                int pageIndex = 0;
                 pageNumber = DataConvert.ToInt(response.Response.TotalResults) / pageSize;
                 if (DataConvert.ToInt(response.Response.TotalResults) % pageSize > 0)
                     pageNumber = pageNumber + 1;
@@ -1369,7 +1369,7 @@ namespace jalrero.YZOrderPrint.Service
                         if (response == null || response.Response == null)
                         {
                             Log.WriteLog("OrderListGetResponse请求失败");
-                            Log.WriteLog("获取订单列表第" + (num + 1) + "页出错");
+                            Log.WriteLog("获取订单列表第" + (pageIndex + 1) + "页出错");
                             message.IsOk = false;
                             message.TotalResults = 0;
                             message.ErrorMessage = response != null ? response.Body : null;
@@ -1384,15 +1384,15 @@ namespace jalrero.YZOrderPrint.Service
                             }
                             else
                             {
-                                Log.WriteLog("获取订单列表第" + (num + 1) + "页出错");
+                                Log.WriteLog("获取订单列表第" + (pageIndex + 1) + "页出错");
                             }
 
-                            num++;
+                            pageIndex++;
                         }
                     }
                     catch (Exception)
                     {
-                        Log.WriteLog("获取订单列表第" + (num + 1) + "页出错");
+                        Log.WriteLog("获取订单列表第" + (pageIndex + 1) + "页出错");
                     }
                 }
                 ToolServer.ConfigData.SetUserConfig("AppConfig", "YouZFailCode", "YouZCode", failOrder);
