@@ -2166,25 +2166,25 @@ namespace jalrero.AliC2MOrderPrint.Dao
         /// <returns></returns>
         public bool IsHanZi(string value)
         {
-            bool flag = false;
+            bool startsWithHanZi = false;
             char[] childrenChar = value.ToCharArray();
             for (int i = 0; i < childrenChar.Length; i++)
             {
                 //判断是否位汉字
                 if (childrenChar[i] >= 0x4e00 && childrenChar[i] <= 0x9fbb)
                 {
-                    flag = true;
+                    startsWithHanZi = true;
                     break;
                 }
                 else
                 {
-                    flag = false;
+                    startsWithHanZi = false;
                     break;
                 }
             }
 
             //只有单独的汉字才符合搜索，逗号分隔的也进行其他方式搜索
-            return value.Length <= 5 && flag;  //加上限制为5个字，两个字+")"
+            return value.Length <= 5 && startsWithHanZi;  //加上限制为5个字，两个字+")"
         }
 
         /// <summary>
