@@ -435,27 +435,27 @@ namespace jalrero.PDDOrderPrint.Presenter
             // share a number are all handled through the lookup below.
             foreach (Bill_order item in _billOrderList)
             {
-                bool gg = false;
+                bool isNewNumber = false;
                 if (list.Count > 0)
                 {
-                    foreach (Bill_order list1 in list)
+                    foreach (Bill_order listedOrder in list)
                     {
-                        if (list1.Logisticsno == item.Logisticsno)
+                        if (listedOrder.Logisticsno == item.Logisticsno)
                         {
-                            gg = false;
+                            isNewNumber = false;
                             break;
                         }
                         else
                         {
-                            gg = true;
+                            isNewNumber = true;
                         }
                     }
                 }
                 else
                 {
-                    gg = true;
+                    isNewNumber = true;
                 }
-                if (gg)
+                if (isNewNumber)
                 {
                     list.Add(item);
                 }
@@ -540,27 +540,27 @@ namespace jalrero.PDDOrderPrint.Presenter
             // number trigger one request; orders with no number yet each get their own.
             foreach (Bill_order item in _billOrderList)
             {
-                bool gg = false;
+                bool isNewNumber = false;
                 if (sendList.Count > 0)
                 {
-                    foreach (Bill_order list1 in sendList)
+                    foreach (Bill_order listedOrder in sendList)
                     {
-                        if (!string.IsNullOrEmpty(item.Logisticsno) && list1.Logisticsno == item.Logisticsno)
+                        if (!string.IsNullOrEmpty(item.Logisticsno) && listedOrder.Logisticsno == item.Logisticsno)
                         {
-                            gg = false;
+                            isNewNumber = false;
                             break;
                         }
                         else
                         {
-                            gg = true;
+                            isNewNumber = true;
                         }
                     }
                 }
                 else
                 {
-                    gg = true;
+                    isNewNumber = true;
                 }
-                if (gg)
+                if (isNewNumber)
                 {
                     sendList.Add(item);
                 }
