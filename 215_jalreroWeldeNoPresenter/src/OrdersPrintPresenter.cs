@@ -643,10 +643,10 @@ namespace jalrero.WeldeNo.Presenter
                 IList<DecryptData> list = kp.Value;
                 // Each call sends at most 100 entries, which is about 33 orders since each order
                 // adds three.
-                foreach (var list100 in GetBlockList(list, 100))
+                foreach (var block in GetBlockList(list, 100))
                 {
                     PddOpenDecryptBatchRequest request = new PddOpenDecryptBatchRequest();
-                    request.DataList = list100;
+                    request.DataList = block;
                     PddOpenDecryptBatchResponse response = ToolServer.PDD.NewOrder.PddOpenDecryptBatch(request, pddshopid);
                     // A failed or empty reply adds nothing, so its orders keep their masked fields
                     // and are filtered out later.
