@@ -17,18 +17,18 @@ namespace Jalrero.OrderCommon.Common.Extension
             //创建返回实例
             result model = Activator.CreateInstance<result>();
 
-            Type s1 = s.GetType();
-            Type r1 = typeof(result);
+            Type sourceType = s.GetType();
+            Type resultType = typeof(result);
 
-            PropertyInfo[] ss = s1.GetProperties();
-            foreach (var item in ss)
+            PropertyInfo[] sourceProperties = sourceType.GetProperties();
+            foreach (var sourceProperty in sourceProperties)
             {
-                PropertyInfo[] rs = r1.GetProperties();
-                foreach (var item1 in rs)
+                PropertyInfo[] resultProperties = resultType.GetProperties();
+                foreach (var resultProperty in resultProperties)
                 {
-                    if (item1.Name == item.Name && item1.PropertyType == item.PropertyType && item1.Name != "Error" && item1.Name != "EntityCustom")
+                    if (resultProperty.Name == sourceProperty.Name && resultProperty.PropertyType == sourceProperty.PropertyType && resultProperty.Name != "Error" && resultProperty.Name != "EntityCustom")
                     {
-                        model.SetModelValue(item1.Name, item.GetValue(s, null));
+                        model.SetModelValue(resultProperty.Name, sourceProperty.GetValue(s, null));
                         break;
                     }
                 }
