@@ -160,24 +160,24 @@ namespace jalrero.XPOrderPrint.Common
             // and fed to the next call, and index step holds the final one.
             if (step > 0)
             {
-                System.Collections.ArrayList list = new System.Collections.ArrayList();
-                list.Add(no);
+                System.Collections.ArrayList workNos = new System.Collections.ArrayList();
+                workNos.Add(no);
                 for (int i = 0; i < step; i++)
                 {
-                    list.Add(GetSFWorkNoNext(list[i].ToString().Trim()));
+                    workNos.Add(GetSFWorkNoNext(workNos[i].ToString().Trim()));
                 }
-                return list[(int)step].ToString();
+                return workNos[(int)step].ToString();
             }
             else
             {
-                System.Collections.ArrayList list2 = new System.Collections.ArrayList();
-                list2.Add(no);
+                System.Collections.ArrayList workNos = new System.Collections.ArrayList();
+                workNos.Add(no);
                 step = Math.Abs(step);//取绝对值
                 for (int i = 0; i < step; i++)
                 {
-                    list2.Add(GetPrievWorkNoPrev(list2[i].ToString().Trim()));
+                    workNos.Add(GetPrievWorkNoPrev(workNos[i].ToString().Trim()));
                 }
-                return list2[(int)step].ToString();
+                return workNos[(int)step].ToString();
             }
         }
 
