@@ -265,12 +265,12 @@ namespace jalrero.DOUYINOrderPrint.View
             this.tsdPrintLogistics.Enabled = !enabled;
             this.tsdPrintTogher.Enabled = !enabled;
 
-            foreach (var obj in this.contextMenuOrder.Items)
+            foreach (var menuEntry in this.contextMenuOrder.Items)
             {
                 // The exact type is compared, so subclasses of the menu item types are left alone.
-                if (obj.GetType() == typeof(ToolStripMenuItem))
+                if (menuEntry.GetType() == typeof(ToolStripMenuItem))
                 {
-                    ToolStripMenuItem menuItem = (ToolStripMenuItem)obj;
+                    ToolStripMenuItem menuItem = (ToolStripMenuItem)menuEntry;
                     if (DataConvert.ToString(menuItem.Tag) == "disabledControl")
                     {
                         menuItem.Visible = !enabled;
@@ -280,9 +280,9 @@ namespace jalrero.DOUYINOrderPrint.View
                         menuItem.Visible = enabled;
                     }
                 }
-                else if (obj.GetType() == typeof(ToolStripSeparator))
+                else if (menuEntry.GetType() == typeof(ToolStripSeparator))
                 {
-                    ((ToolStripSeparator)obj).Visible = !enabled;
+                    ((ToolStripSeparator)menuEntry).Visible = !enabled;
                 }
             }
         }
