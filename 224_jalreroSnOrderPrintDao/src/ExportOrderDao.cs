@@ -27,9 +27,9 @@ namespace jalrero.SnOrderPrint.Dao
             // ends up exportable because the chosen pass runs second.
             if (hiddenFieldList.Count > 0)
             {
-                foreach (Bill_exportField obj in hiddenFieldList)
+                foreach (Bill_exportField field in hiddenFieldList)
                 {
-                    model = Session.GetEntityByKey<Bill_exportField>(obj.Id);
+                    model = Session.GetEntityByKey<Bill_exportField>(field.Id);
                     model.Sortindex = 0;
                     model.Canexport = false;
                     Session.UpdateByKey<Bill_exportField>(model);
@@ -37,13 +37,13 @@ namespace jalrero.SnOrderPrint.Dao
             }
             if (choosedFieldList.Count > 0)
             {
-                foreach (Bill_exportField obj in choosedFieldList)
+                foreach (Bill_exportField field in choosedFieldList)
                 {
-                    model = Session.GetEntityByKey<Bill_exportField>(obj.Id);
+                    model = Session.GetEntityByKey<Bill_exportField>(field.Id);
                     // Sort index is the 1-based position in the chosen list, e.g. the third chosen
                     // field gets 3. IndexOf finds the first match, so a field listed twice gets
                     // its first position.
-                    model.Sortindex = choosedFieldList.IndexOf(obj) + 1;
+                    model.Sortindex = choosedFieldList.IndexOf(field) + 1;
                     model.Canexport = true;
                     Session.UpdateByKey<Bill_exportField>(model);
                 }
