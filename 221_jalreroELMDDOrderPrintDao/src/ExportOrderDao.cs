@@ -178,7 +178,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                 string skuOuterId = string.Empty;
                 // Reset for every column although they depend only on the inputs, so each case
                 // sees the same values.
-                int? num = null;
+                int? nums = null;
                 decimal? price = null;
                 decimal? adjustfee = null;
                 if (billOrderProduct != null)
@@ -187,7 +187,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                     productName = billOrderProduct.Productname;
                     shortTitle = billOrderProduct.Shorttitle;
                     productSellProperty = billOrderProduct.Productsellproperty;
-                    num = billOrderProduct.Nums;
+                    nums = billOrderProduct.Nums;
                     price = billOrderProduct.Price;
                     adjustfee = billOrderProduct.Adjustfee;
                     skuOnlineKey = billOrderProduct.Skuonlinekey;
@@ -198,7 +198,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                     outerCode = order.Outercode;
                     productName = order.Productname;
                     productSellProperty = order.ProductSellPropertys;
-                    num = order.Nums;
+                    nums = order.Nums;
                 }
 
                 switch (dc.ColumnName)
@@ -225,7 +225,7 @@ namespace jalrero.ELMDDOrderPrint.Dao
                         dr["商品自定义Id"] = skuOuterId;
                         break;
                     case "数量":
-                        dr["数量"] = num;
+                        dr["数量"] = nums;
                         break;
                     case "单价":
                         dr["单价"] = price;
