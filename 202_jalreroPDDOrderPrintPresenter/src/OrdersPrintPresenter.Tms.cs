@@ -230,14 +230,14 @@ namespace jalrero.PDDOrderPrint.Presenter
             // becomes "t2,t3,t4,t5,t6,now".
             if (arryDateList.Length > 5 || (arryDateList.Length + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss").Length >= 200))
             {
-                bool b = true;
+                bool isFirst = true;
                 yearMonthDay = "";
-                foreach (string a in arryDateList)
+                foreach (string printTime in arryDateList)
                 {
-                    if (b) { b = false; continue; }
+                    if (isFirst) { isFirst = false; continue; }
                     else
                     {
-                        yearMonthDay += a + ",";
+                        yearMonthDay += printTime + ",";
                     }
                 }
                 yearMonthDay += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
