@@ -455,28 +455,28 @@ namespace jalrero.DYDDOrderPrint.Presenter
             // orders is released only once.
             foreach (Bill_order bill_order in _billOrderList)
             {
-                bool b = false;
+                bool isNewNumber = false;
                 if (valueRes.Count > 0)
                 {
                     foreach (Bill_order order in valueRes)
                     {
                         if (order.Logisticsno == bill_order.Logisticsno)
                         {
-                            b = false;
+                            isNewNumber = false;
                             break;
                         }
                         else
                         {
-                            b = true;
+                            isNewNumber = true;
                         }
                     }
                 }
                 else
                 {
-                    b = true;
+                    isNewNumber = true;
                 }
 
-                if (b)
+                if (isNewNumber)
                 {
                     valueRes.Add(bill_order);
                 }
