@@ -202,16 +202,16 @@ namespace jalrero.PelvaRix.Service
                     }
                     if ((valuePairs != null) && (valuePairs.Count > 0))
                     {
-                        foreach (var j in valuePairs.Keys)
+                        foreach (var batchKey in valuePairs.Keys)
                         {
                             // _page counts batches from 1, and _pageSize is the size of the
                             // current batch; both are passed to the progress events.
                             _page++;
-                            _pageSize = DataConvert.ToInt(valuePairs[j].Count);
+                            _pageSize = DataConvert.ToInt(valuePairs[batchKey].Count);
                             FireInitProgessBared(_pageSize);
                             // This call blocks until every thread of the batch has finished, so
                             // batches run one after another.
-                            StartThreadingByCode(orderConditionEntity.ShopId, valuePairs[j]);
+                            StartThreadingByCode(orderConditionEntity.ShopId, valuePairs[batchKey]);
                         }
                         // Failed codes are kept in user config as one ';'-terminated string, so
                         // the user can retry them. It is written only after all batches have
@@ -240,7 +240,7 @@ namespace jalrero.PelvaRix.Service
         /// </summary>
         private void StartThreadingByCode(int shopId, IList<string> orderCodeList)
         {
-            foreach (var i in orderCodeList)
+            foreach (var orderCode in orderCodeList)
             {
                 while (_threadDetailCount >= 3)
                 {
@@ -251,7 +251,7 @@ namespace jalrero.PelvaRix.Service
                 // into the thread; it is the only way to pass both through
                 // ParameterizedThreadStart.
                 Dictionary<int, string> valuePairs = new Dictionary<int, string>();
-                valuePairs.Add(shopId, i);
+                valuePairs.Add(shopId, orderCode);
                 ParameterizedThreadStart parameterizedThreadStart = new ParameterizedThreadStart(CallInterfaceByDetail);
                 Thread thread = new Thread(parameterizedThreadStart);
                 thread.IsBackground = true;
@@ -282,7 +282,7 @@ namespace jalrero.PelvaRix.Service
                 try
                 {
                     var valuePairs = obj as Dictionary<int, string>;
-                    foreach (var i in valuePairs.Keys)
+                    foreach (var shopId in valuePairs.Keys)
                     {
                         bool isOk = false;
                         try
@@ -297,20 +297,20 @@ namespace jalrero.PelvaRix.Service
 
                             OrderDetailRequest request = new OrderDetailRequest();
                             request.PoiId = _shop.Username;
-                            request.OrderViewId = valuePairs[i];
+                            request.OrderViewId = valuePairs[shopId];
                             // The shop id is passed here as the key of valuePairs.
-                            OrderDetailResponse response = ToolServer.GALLATOR.Order.OrderDetail(request, i);
+                            OrderDetailResponse response = ToolServer.GALLATOR.Order.OrderDetail(request, shopId);
                             if (response == null)
                             {
-                                _failCode = (_failCode + (valuePairs[i] + ";"));
-                                Log.WriteLog("订单:" + (valuePairs[i] + "下载失败"));
+                                _failCode = (_failCode + (valuePairs[shopId] + ";"));
+                                Log.WriteLog("订单:" + (valuePairs[shopId] + "下载失败"));
                             }
                             else if ((response.code != 0
                                 || (response.Data == null)))
                             {
-                                _failCode = (_failCode + (valuePairs[i] + ";"));
+                                _failCode = (_failCode + (valuePairs[shopId] + ";"));
                                 Log.WriteLog(("订单:"
-                                                    + (valuePairs[i] + ("下载失败,原因："
+                                                    + (valuePairs[shopId] + ("下载失败,原因："
                                                     + response.message))));
                             }
                             else
@@ -328,21 +328,21 @@ namespace jalrero.PelvaRix.Service
                                     }
                                     catch (Exception ex)
                                     {
-                                        _failCode = (_failCode + (valuePairs[i] + ";"));
-                                        Log.WriteLog("保存订单" + valuePairs[i] + "出错，原因：" + ex.Message.ToString());
+                                        _failCode = (_failCode + (valuePairs[shopId] + ";"));
+                                        Log.WriteLog("保存订单" + valuePairs[shopId] + "出错，原因：" + ex.Message.ToString());
                                     }
                                 }
                                 else
                                 {
-                                    _failCode = (_failCode + (valuePairs[i] + ";"));
-                                    Log.WriteLog(("订单:" + (valuePairs[i] + "下载失败")));
+                                    _failCode = (_failCode + (valuePairs[shopId] + ";"));
+                                    Log.WriteLog(("订单:" + (valuePairs[shopId] + "下载失败")));
 
                                 }
                             }
                         }
                         catch (Exception ex)
                         {
-                            Log.WriteLog("订单:" + valuePairs[i] + ("下载失败，原因："
+                            Log.WriteLog("订单:" + valuePairs[shopId] + ("下载失败，原因："
                                                 + (ex.ToString())));
                         }
 
@@ -553,14 +553,14 @@ namespace jalrero.PelvaRix.Service
                     if ((response.Data.OrderList != null)
                                 && (response.Data.OrderList.Count > 0))
                     {
-                        foreach (var i in response.Data.OrderList)
+                        foreach (var order in response.Data.OrderList)
                         {
                             if (!_stopThread)
                             {
                                 flag = false;
                                 break;
                             }
-                            if (i != null)
+                            if (order != null)
                             {
                                 // At most three save threads run at once, the same cap as
                                 // downloading by code.
@@ -572,7 +572,7 @@ namespace jalrero.PelvaRix.Service
                                 ParameterizedThreadStart parameterizedThreadStart = new ParameterizedThreadStart(SaveOrder);
                                 Thread thread = new Thread(parameterizedThreadStart);
                                 thread.IsBackground = true;
-                                thread.Start(i);
+                                thread.Start(order);
 
                                 lock (_lockListObj)
                                 {
