@@ -2226,14 +2226,14 @@ namespace jalrero.DOUYINOrderPrint.Presenter
             // compared with every "A" removed, so "A123" and "123" count as the same order.
             string[] orderCodeArr = allOrders.Split(new char[] { ',' });
 
-            foreach (string o in orderCodeArr)
+            foreach (string orderCode in orderCodeArr)
             {
                 foreach (Bill_order _order in order)
                 {
                     // Only the first matching order is taken per code, and an order already in
                     // checkOrders is skipped, so each selected order is removed at most once
                     // below.
-                    if (_order.Ordercode.Replace("A", "") == o.Replace("A", ""))
+                    if (_order.Ordercode.Replace("A", "") == orderCode.Replace("A", ""))
                     {
                         if (!checkOrders.Contains(_order))
                         {
