@@ -169,12 +169,12 @@ namespace Jalrero.OrderCommon.LogisticsTmp.View
         {
             if (orderIdList != null && orderIdList.Count > 0)
             {
-                foreach (var o in orderIdList)
+                foreach (var order in orderIdList)
                 {
                     // Every order's Shopid must be a key in dict. A shop with a null address gives
                     // an empty address and address id 0.
-                    o.Deliveryaddress = GetSimpleAddress(dict[o.Shopid]);
-                    o.Deliveryaddressid = dict[o.Shopid] == null ? 0 : dict[o.Shopid].Id;
+                    order.Deliveryaddress = GetSimpleAddress(dict[order.Shopid]);
+                    order.Deliveryaddressid = dict[order.Shopid] == null ? 0 : dict[order.Shopid].Id;
                 }
             }
             return orderIdList;
