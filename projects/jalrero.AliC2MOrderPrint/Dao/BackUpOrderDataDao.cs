@@ -1,4 +1,4 @@
-// BackUpOrderDataDao: no part of this tool holds it; written after the Pinduoduo order tool's BackUpOrderDataDao (124_jalreroPDDOrderPrintDao/src/BackUpOrderDataDao.cs), in this tool's namespace.
+// BackUpOrderDataDao: no part of this tool holds it; written after the Pinduoduo order tool's BackUpOrderDataDao (projects/jalrero.PDDOrderPrint/Dao/BackUpOrderDataDao.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Dao
 {
     using jalrero.AliC2MOrderPrint.DbEntity;

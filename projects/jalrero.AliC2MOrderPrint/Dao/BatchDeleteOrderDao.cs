@@ -1,4 +1,4 @@
-// BatchDeleteOrderDao: no part of this tool holds it; written after the 1688 order tool's BatchDeleteOrderDao (207_jalreroIxvonexOrderPrintDao/src/BatchDeleteOrderDao.cs), in this tool's namespace.
+// BatchDeleteOrderDao: no part of this tool holds it; written after the 1688 order tool's BatchDeleteOrderDao (projects/jalrero.IxvonexOrderPrint/Dao/BatchDeleteOrderDao.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;
 using Renrafen.CommonUtil;

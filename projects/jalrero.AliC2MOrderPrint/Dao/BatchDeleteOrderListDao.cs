@@ -1,4 +1,4 @@
-// BatchDeleteOrderListDao: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderListDao (174_jalreroOrderPrintDao/src/BatchDeleteOrderListDao.cs), in this tool's namespace.
+// BatchDeleteOrderListDao: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderListDao (projects/jalrero.OrderPrint/Dao/BatchDeleteOrderListDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// BatchEditSalerInfoDao: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoDao (174_jalreroOrderPrintDao/src/BatchEditSalerInfoDao.cs), in this tool's namespace.
+// BatchEditSalerInfoDao: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoDao (projects/jalrero.OrderPrint/Dao/BatchEditSalerInfoDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

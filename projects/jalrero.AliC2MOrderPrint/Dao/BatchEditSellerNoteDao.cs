@@ -1,4 +1,4 @@
-// BatchEditSellerNoteDao: no part of this tool holds it; written after the Taobao order tool's BatchEditSellerNoteDao (174_jalreroOrderPrintDao/src/BatchEditSellerNoteDao.cs), in this tool's namespace.
+// BatchEditSellerNoteDao: no part of this tool holds it; written after the Taobao order tool's BatchEditSellerNoteDao (projects/jalrero.OrderPrint/Dao/BatchEditSellerNoteDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

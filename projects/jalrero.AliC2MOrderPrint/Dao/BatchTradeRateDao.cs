@@ -1,4 +1,4 @@
-// BatchTradeRateDao: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateDao (174_jalreroOrderPrintDao/src/BatchTradeRateDao.cs), in this tool's namespace.
+// BatchTradeRateDao: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateDao (projects/jalrero.OrderPrint/Dao/BatchTradeRateDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// BillOfLoadingDao: no part of this tool holds it; written after the Taobao order tool's BillOfLoadingDao (174_jalreroOrderPrintDao/src/BillOfLoadingDao.cs), in this tool's namespace.
+// BillOfLoadingDao: no part of this tool holds it; written after the Taobao order tool's BillOfLoadingDao (projects/jalrero.OrderPrint/Dao/BillOfLoadingDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

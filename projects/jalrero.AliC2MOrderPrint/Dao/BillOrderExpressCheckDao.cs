@@ -1,4 +1,4 @@
-// BillOrderExpressCheckDao: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressCheckDao (124_jalreroPDDOrderPrintDao/src/BillOrderExpressCheckDao.cs), in this tool's namespace.
+// BillOrderExpressCheckDao: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressCheckDao (projects/jalrero.PDDOrderPrint/Dao/BillOrderExpressCheckDao.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;
 using Renrafen.DataUtil;

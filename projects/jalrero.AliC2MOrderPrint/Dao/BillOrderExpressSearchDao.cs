@@ -1,4 +1,4 @@
-// BillOrderExpressSearchDao: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressSearchDao (124_jalreroPDDOrderPrintDao/src/BillOrderExpressSearchDao.cs), in this tool's namespace.
+// BillOrderExpressSearchDao: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressSearchDao (projects/jalrero.PDDOrderPrint/Dao/BillOrderExpressSearchDao.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using Renrafen.ToolBox.Common;

@@ -1,4 +1,4 @@
-// BillOrderSortSettingDao: no part of this tool holds it; written after the Taobao order tool's BillOrderSortSettingDao (174_jalreroOrderPrintDao/src/BillOrderSortSettingDao.cs), in this tool's namespace.
+// BillOrderSortSettingDao: no part of this tool holds it; written after the Taobao order tool's BillOrderSortSettingDao (projects/jalrero.OrderPrint/Dao/BillOrderSortSettingDao.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// ChooseDiffPeopleDao: no part of this tool holds it; written after the Taobao order tool's ChooseDiffPeopleDao (174_jalreroOrderPrintDao/src/ChooseDiffPeopleDao.cs), in this tool's namespace.
+// ChooseDiffPeopleDao: no part of this tool holds it; written after the Taobao order tool's ChooseDiffPeopleDao (projects/jalrero.OrderPrint/Dao/ChooseDiffPeopleDao.cs), in this tool's namespace.
 using System;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;

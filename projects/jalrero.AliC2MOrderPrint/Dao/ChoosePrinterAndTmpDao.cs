@@ -1,4 +1,4 @@
-// ChoosePrinterAndTmpDao: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpDao (174_jalreroOrderPrintDao/src/ChoosePrinterAndTmpDao.cs), in this tool's namespace.
+// ChoosePrinterAndTmpDao: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpDao (projects/jalrero.OrderPrint/Dao/ChoosePrinterAndTmpDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// ChooseSalerDao: no part of this tool holds it; written after the Taobao order tool's ChooseSalerDao (174_jalreroOrderPrintDao/src/ChooseSalerDao.cs), in this tool's namespace.
+// ChooseSalerDao: no part of this tool holds it; written after the Taobao order tool's ChooseSalerDao (projects/jalrero.OrderPrint/Dao/ChooseSalerDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// ColumnShowsSetDao: no part of this tool holds it; written after the Taobao order tool's ColumnShowsSetDao (174_jalreroOrderPrintDao/src/ColumnShowsSetDao.cs), in this tool's namespace.
+// ColumnShowsSetDao: no part of this tool holds it; written after the Taobao order tool's ColumnShowsSetDao (projects/jalrero.OrderPrint/Dao/ColumnShowsSetDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// DistrictScreeningDao: no part of this tool holds it; written after the Taobao order tool's DistrictScreeningDao (174_jalreroOrderPrintDao/src/DistrictScreeningDao.cs), in this tool's namespace.
+// DistrictScreeningDao: no part of this tool holds it; written after the Taobao order tool's DistrictScreeningDao (projects/jalrero.OrderPrint/Dao/DistrictScreeningDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;

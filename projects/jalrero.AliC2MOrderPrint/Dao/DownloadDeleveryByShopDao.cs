@@ -1,4 +1,4 @@
-// DownloadDeleveryByShopDao: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopDao (174_jalreroOrderPrintDao/src/DownloadDeleveryByShopDao.cs), in this tool's namespace.
+// DownloadDeleveryByShopDao: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopDao (projects/jalrero.OrderPrint/Dao/DownloadDeleveryByShopDao.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// ExportOrderDao: no part of this tool holds it; written after the Taobao order tool's ExportOrderDao (174_jalreroOrderPrintDao/src/ExportOrderDao.cs), in this tool's namespace.
+// ExportOrderDao: no part of this tool holds it; written after the Taobao order tool's ExportOrderDao (projects/jalrero.OrderPrint/Dao/ExportOrderDao.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;

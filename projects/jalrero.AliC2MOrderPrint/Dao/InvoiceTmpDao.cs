@@ -1,4 +1,4 @@
-// InvoiceTmpDao: no part of this tool holds it; written after the 1688 order tool's InvoiceTmpDao (207_jalreroIxvonexOrderPrintDao/src/InvoiceTmpDao.cs), in this tool's namespace.
+// InvoiceTmpDao: no part of this tool holds it; written after the 1688 order tool's InvoiceTmpDao (projects/jalrero.IxvonexOrderPrint/Dao/InvoiceTmpDao.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Collections;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// ManageDeleveryDao: no part of this tool holds it; written after the 1688 order tool's ManageDeleveryDao (207_jalreroIxvonexOrderPrintDao/src/ManageDeleveryDao.cs), in this tool's namespace.
+// ManageDeleveryDao: no part of this tool holds it; written after the 1688 order tool's ManageDeleveryDao (projects/jalrero.IxvonexOrderPrint/Dao/ManageDeleveryDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

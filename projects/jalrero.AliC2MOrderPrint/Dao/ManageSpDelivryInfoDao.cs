@@ -1,4 +1,4 @@
-// ManageSpDelivryInfoDao: no part of this tool holds it; written after the 1688 order tool's ManageSpDelivryInfoDao (207_jalreroIxvonexOrderPrintDao/src/ManageSpDelivryInfoDao.cs), in this tool's namespace.
+// ManageSpDelivryInfoDao: no part of this tool holds it; written after the 1688 order tool's ManageSpDelivryInfoDao (projects/jalrero.IxvonexOrderPrint/Dao/ManageSpDelivryInfoDao.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.Common;
 using jalrero.AliC2MOrderPrint.DbEntity;

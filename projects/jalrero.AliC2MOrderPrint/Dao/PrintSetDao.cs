@@ -1,4 +1,4 @@
-// PrintSetDao: no part of this tool holds it; written after the Taobao order tool's PrintSetDao (174_jalreroOrderPrintDao/src/PrintSetDao.cs), in this tool's namespace.
+// PrintSetDao: no part of this tool holds it; written after the Taobao order tool's PrintSetDao (projects/jalrero.OrderPrint/Dao/PrintSetDao.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;
 

@@ -1,4 +1,4 @@
-// BatchTradeRateViewEntity: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateViewEntity (108_jalreroOrderPrintDbEntity/src/BatchTradeRateViewEntity.cs), in this tool's namespace.
+// BatchTradeRateViewEntity: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateViewEntity (projects/jalrero.OrderPrint/DbEntity/BatchTradeRateViewEntity.cs), in this tool's namespace.
 using System.Drawing;
 
 namespace jalrero.AliC2MOrderPrint.DbEntity

@@ -1,4 +1,4 @@
-// Bill_appraiseTemplate: no part of this tool holds it; written after the Taobao order tool's Bill_appraiseTemplate (108_jalreroOrderPrintDbEntity/src/Bill_appraiseTemplate.cs), in this tool's namespace.
+// Bill_appraiseTemplate: no part of this tool holds it; written after the Taobao order tool's Bill_appraiseTemplate (projects/jalrero.OrderPrint/DbEntity/Bill_appraiseTemplate.cs), in this tool's namespace.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_skuShortName: no part of this tool holds it; written after the Taobao order tool's Bill_skuShortName (108_jalreroOrderPrintDbEntity/src/Bill_skuShortName.cs), in this tool's namespace.
+// Bill_skuShortName: no part of this tool holds it; written after the Taobao order tool's Bill_skuShortName (projects/jalrero.OrderPrint/DbEntity/Bill_skuShortName.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// TradeRateStateEntity: no part of this tool holds it; written after the Taobao order tool's TradeRateStateEntity (108_jalreroOrderPrintDbEntity/src/TradeRateStateEntity.cs), in this tool's namespace.
+// TradeRateStateEntity: no part of this tool holds it; written after the Taobao order tool's TradeRateStateEntity (projects/jalrero.OrderPrint/DbEntity/TradeRateStateEntity.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.DbEntity
 {
     /// <summary>

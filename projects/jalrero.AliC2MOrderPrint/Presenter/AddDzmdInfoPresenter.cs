@@ -1,4 +1,4 @@
-// AddDzmdInfoPresenter: no part of this tool holds it; written after the Taobao order tool's AddDzmdInfoPresenter (164_jalreroOrderPrintPresenter/src/AddDzmdInfoPresenter.cs), in this tool's namespace.
+// AddDzmdInfoPresenter: no part of this tool holds it; written after the Taobao order tool's AddDzmdInfoPresenter (projects/jalrero.OrderPrint/Presenter/AddDzmdInfoPresenter.cs), in this tool's namespace.
 using Renrafen.ToolBox.Common;
 using jalrero.AliC2MOrderPrint.IService;
 using jalrero.AliC2MOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// BackUpOrderDataPresenter: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataPresenter (245_jalreroMTOrderPrintPresenter/src/BackUpOrderDataPresenter.cs), in this tool's namespace. The file of moved orders is named for this tool (the Meituan copy names it 拼多多订单迁移表).
+// BackUpOrderDataPresenter: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataPresenter (projects/jalrero.MTOrderPrint/Presenter/BackUpOrderDataPresenter.cs), in this tool's namespace. The file of moved orders is named for this tool (the Meituan copy names it 拼多多订单迁移表).
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// BatchDeleteOrderListPresenter: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderListPresenter (164_jalreroOrderPrintPresenter/src/BatchDeleteOrderListPresenter.cs), in this tool's namespace.
+// BatchDeleteOrderListPresenter: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderListPresenter (projects/jalrero.OrderPrint/Presenter/BatchDeleteOrderListPresenter.cs), in this tool's namespace.
 using System;
 using Renrafen.ToolBox.Common;
 using jalrero.AliC2MOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// BatchDeleteOrderPresenter: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderPresenter (164_jalreroOrderPrintPresenter/src/BatchDeleteOrderPresenter.cs), in this tool's namespace.
+// BatchDeleteOrderPresenter: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderPresenter (projects/jalrero.OrderPrint/Presenter/BatchDeleteOrderPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

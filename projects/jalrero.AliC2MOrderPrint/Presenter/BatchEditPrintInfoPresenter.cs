@@ -1,4 +1,4 @@
-// BatchEditPrintInfoPresenter: no part of this tool holds it; written after the Taobao order tool's BatchEditPrintInfoPresenter (164_jalreroOrderPrintPresenter/src/BatchEditPrintInfoPresenter.cs), in this tool's namespace.
+// BatchEditPrintInfoPresenter: no part of this tool holds it; written after the Taobao order tool's BatchEditPrintInfoPresenter (projects/jalrero.OrderPrint/Presenter/BatchEditPrintInfoPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// BatchEditSalerInfoPresenter: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoPresenter (164_jalreroOrderPrintPresenter/src/BatchEditSalerInfoPresenter.cs), in this tool's namespace.
+// BatchEditSalerInfoPresenter: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoPresenter (projects/jalrero.OrderPrint/Presenter/BatchEditSalerInfoPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;

@@ -1,4 +1,4 @@
-// BatchEditSellerNotePresenter: no part of this tool holds it; written after the Taobao order tool's BatchEditSellerNotePresenter (164_jalreroOrderPrintPresenter/src/BatchEditSellerNotePresenter.cs), in this tool's namespace.
+// BatchEditSellerNotePresenter: no part of this tool holds it; written after the Taobao order tool's BatchEditSellerNotePresenter (projects/jalrero.OrderPrint/Presenter/BatchEditSellerNotePresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Common;

@@ -1,4 +1,4 @@
-// BatchTradeRatePresenter: no part of this tool holds it; written after the Taobao order tool's BatchTradeRatePresenter (164_jalreroOrderPrintPresenter/src/BatchTradeRatePresenter.cs), in this tool's namespace.
+// BatchTradeRatePresenter: no part of this tool holds it; written after the Taobao order tool's BatchTradeRatePresenter (projects/jalrero.OrderPrint/Presenter/BatchTradeRatePresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

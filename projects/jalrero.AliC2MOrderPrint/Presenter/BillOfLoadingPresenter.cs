@@ -1,4 +1,4 @@
-// BillOfLoadingPresenter: no part of this tool holds it; written after the Taobao order tool's BillOfLoadingPresenter (164_jalreroOrderPrintPresenter/src/BillOfLoadingPresenter.cs), in this tool's namespace.
+// BillOfLoadingPresenter: no part of this tool holds it; written after the Taobao order tool's BillOfLoadingPresenter (projects/jalrero.OrderPrint/Presenter/BillOfLoadingPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;

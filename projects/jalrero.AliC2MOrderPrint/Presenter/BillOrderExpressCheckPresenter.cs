@@ -1,4 +1,4 @@
-// BillOrderExpressCheckPresenter: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressCheckPresenter (222_jalreroKSOrderPrintPresenter/src/BillOrderExpressCheckPresenter.cs), in this tool's namespace.
+// BillOrderExpressCheckPresenter: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressCheckPresenter (projects/jalrero.KSOrderPrint/Presenter/BillOrderExpressCheckPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// BillOrderExpressSearchPresenter: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressSearchPresenter (222_jalreroKSOrderPrintPresenter/src/BillOrderExpressSearchPresenter.cs), in this tool's namespace.
+// BillOrderExpressSearchPresenter: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressSearchPresenter (projects/jalrero.KSOrderPrint/Presenter/BillOrderExpressSearchPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// BillOrderSortSettingPresenter: no part of this tool holds it; written after the Taobao order tool's BillOrderSortSettingPresenter (164_jalreroOrderPrintPresenter/src/BillOrderSortSettingPresenter.cs), in this tool's namespace.
+// BillOrderSortSettingPresenter: no part of this tool holds it; written after the Taobao order tool's BillOrderSortSettingPresenter (projects/jalrero.OrderPrint/Presenter/BillOrderSortSettingPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.AliC2MOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// BuyerMessagePresenter: no part of this tool holds it; written after the Taobao order tool's BuyerMessagePresenter (164_jalreroOrderPrintPresenter/src/BuyerMessagePresenter.cs), in this tool's namespace.
+// BuyerMessagePresenter: no part of this tool holds it; written after the Taobao order tool's BuyerMessagePresenter (projects/jalrero.OrderPrint/Presenter/BuyerMessagePresenter.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;
 using jalrero.AliC2MOrderPrint.View;

@@ -1,4 +1,4 @@
-// ChooseDiffPeoplePresenter: no part of this tool holds it; written after the Taobao order tool's ChooseDiffPeoplePresenter (164_jalreroOrderPrintPresenter/src/ChooseDiffPeoplePresenter.cs), in this tool's namespace.
+// ChooseDiffPeoplePresenter: no part of this tool holds it; written after the Taobao order tool's ChooseDiffPeoplePresenter (projects/jalrero.OrderPrint/Presenter/ChooseDiffPeoplePresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;

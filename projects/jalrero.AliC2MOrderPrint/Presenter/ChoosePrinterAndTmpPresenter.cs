@@ -1,4 +1,4 @@
-// ChoosePrinterAndTmpPresenter: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpPresenter (164_jalreroOrderPrintPresenter/src/ChoosePrinterAndTmpPresenter.cs), in this tool's namespace.
+// ChoosePrinterAndTmpPresenter: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpPresenter (projects/jalrero.OrderPrint/Presenter/ChoosePrinterAndTmpPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// ChooseSalerPresenter: no part of this tool holds it; written after the Taobao order tool's ChooseSalerPresenter (164_jalreroOrderPrintPresenter/src/ChooseSalerPresenter.cs), in this tool's namespace.
+// ChooseSalerPresenter: no part of this tool holds it; written after the Taobao order tool's ChooseSalerPresenter (projects/jalrero.OrderPrint/Presenter/ChooseSalerPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using DevExpress.XtraEditors;
 using jalrero.AliC2MOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// ColumnShowsSetPresenter: no part of this tool holds it; written after the Taobao order tool's ColumnShowsSetPresenter (164_jalreroOrderPrintPresenter/src/ColumnShowsSetPresenter.cs), in this tool's namespace.
+// ColumnShowsSetPresenter: no part of this tool holds it; written after the Taobao order tool's ColumnShowsSetPresenter (projects/jalrero.OrderPrint/Presenter/ColumnShowsSetPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

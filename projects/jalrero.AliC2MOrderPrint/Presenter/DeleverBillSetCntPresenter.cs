@@ -1,4 +1,4 @@
-// DeleverBillSetCntPresenter: no part of this tool holds it; written after the Taobao order tool's DeleverBillSetCntPresenter (164_jalreroOrderPrintPresenter/src/DeleverBillSetCntPresenter.cs), in this tool's namespace.
+// DeleverBillSetCntPresenter: no part of this tool holds it; written after the Taobao order tool's DeleverBillSetCntPresenter (projects/jalrero.OrderPrint/Presenter/DeleverBillSetCntPresenter.cs), in this tool's namespace.
 using System;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// DistrictScreeningPresenter: no part of this tool holds it; written after the Taobao order tool's DistrictScreeningPresenter (164_jalreroOrderPrintPresenter/src/DistrictScreeningPresenter.cs), in this tool's namespace.
+// DistrictScreeningPresenter: no part of this tool holds it; written after the Taobao order tool's DistrictScreeningPresenter (projects/jalrero.OrderPrint/Presenter/DistrictScreeningPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.AliC2MOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// DownloadDeleveryByShopPresenter: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopPresenter (164_jalreroOrderPrintPresenter/src/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
+// DownloadDeleveryByShopPresenter: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopPresenter (projects/jalrero.OrderPrint/Presenter/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IPresenter;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,5 +1,5 @@
 // OrderListPresenter: the tool's main presenter, which no part holds; written after the Taobao order tool's OrderListPresenter
-// (164_jalreroOrderPrintPresenter/src/OrderListPresenter.cs), in this tool's namespace, with the members this tool's list calls that the
+// (projects/jalrero.OrderPrint/Presenter/OrderListPresenter.cs), in this tool's namespace, with the members this tool's list calls that the
 // Taobao one lacks after the Pinduoduo (202), JD (142) and Douyin (186) tools' (region at the end).
 using System;
 using System.Collections.Generic;

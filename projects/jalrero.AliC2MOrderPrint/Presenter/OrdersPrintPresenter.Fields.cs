@@ -1,5 +1,5 @@
 // OrdersPrintPresenter (fields, constructor, view and sub-presenter properties, the Start methods of the print dialogs): the half of this tool's
-// print presenter that no part holds, written after the Taobao order tool's (164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.cs and its other
+// print presenter that no part holds, written after the Taobao order tool's (projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.cs and its other
 // halves for the members this tool's callers use), in this tool's namespace.
 using System;
 using System.Threading;

@@ -61,7 +61,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
     {
         private ITmsWaybillCodeGetPresenter _tmsWaybillCodeGetPresenter;
     
-        // Cancel: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // Cancel: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.WaybillCancel.cs
 
         public string Cancel(IList<jalrero.AliC2MOrderPrint.DbEntity.Bill_order> _billOrderList, ref IList<jalrero.AliC2MOrderPrint.DbEntity.Bill_order> updatedOrderList)
         {
@@ -204,7 +204,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return errorStr;
         }
 
-        // CancelMailNo: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // CancelMailNo: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.WaybillCancel.cs
 
         public string CancelMailNo(IList<jalrero.AliC2MOrderPrint.DbEntity.Bill_order> _billOrderList, ref IList<jalrero.AliC2MOrderPrint.DbEntity.Bill_order> updatedOrderList)
         {
@@ -598,7 +598,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return errorStr;
         }
 
-        // CheckIsExit(): from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.JdPrintClient.cs
+        // CheckIsExit(): from projects/jalrero.JdOrderPrint/Presenter/OrdersPrintPresenter.JdPrintClient.cs
         /// <summary>
         /// Returns true only if PrinterManager.dll under Tool\ORDERCOMMON loads, exports both
         /// initPrinterManager and closePrinterManager, and both calls return 0. The library is
@@ -672,7 +672,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return isExit;
         }
 
-        // CheckIsExit: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // CheckIsExit: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         /// <summary>
         /// Loads the cloud print library, initialises it against the local endpoint and closes it
@@ -762,7 +762,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return flag;
         }
 
-        // CheckPrinterAndTmp: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // CheckPrinterAndTmp: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 校验模板，打印机是否正常使用
@@ -773,7 +773,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return _ChoosePrinterAndTmpPresenter.Check();
         }
 
-        // CheckSaler: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // CheckSaler: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 校验物流公司与销售朋友匹配
@@ -784,7 +784,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return _ChooseSalerPresenter.Check();
         }
 
-        // CheckShipTmpAndLogisticNo: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // CheckShipTmpAndLogisticNo: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 校验快递模板和快递单号是否正常使用
@@ -795,14 +795,14 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return this.ShipTmpAndLogisticNoPresenter.Check();
         }
 
-        // CreateBSOrder: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // CreateBSOrder: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.WaybillCancel.cs
 
         public string CreateBSOrder(IList<int> orderIdList)
         {
             return string.Empty;
         }
 
-        // DeliveryPrinted: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // DeliveryPrinted: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 订单打印的订单配送已打印修改页面
@@ -842,7 +842,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
            
         }
 
-        // DeliveryPrintedView: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // DeliveryPrintedView: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 订单打印中配送预览方法
@@ -890,7 +890,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             _ordersPrintDeliveryService.DeliveryPrintedView(dicPrintInfoAndOrder, _ChoosePrinterAndTmpPresenter.Printer, _ChoosePrinterAndTmpPresenter.InvoiceTmp);
         }
 
-        // GetNewDzmdCodeLogic: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // GetNewDzmdCodeLogic: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 品质商家获取单号
@@ -1283,7 +1283,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return msg;
         }
 
-        // GetOrderListByOrderCodes: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // GetOrderListByOrderCodes: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         /// <summary>
         /// 根据订单编号获取订单集
@@ -1295,7 +1295,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return this.OrderListPresenter.GetOrderListByOrderCodes(ordercodes);
         }
 
-        // GetSelectShipId: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // GetSelectShipId: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Decryption.cs
 
         /// <summary>
         /// 获取选中的物流模板对象
@@ -1306,7 +1306,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return ShipTmpAndLogisticNoPresenter.ShipTemplate;
         }
 
-        // GetShopById: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // GetShopById: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 根据店铺Id获取当前选择的店铺
@@ -1318,7 +1318,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return _ordersPrintLogisticsSingleService.GetShopById(shopId);
         }
 
-        // GetSysImg: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // GetSysImg: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 根据平台Id获取平台Logo
@@ -1330,7 +1330,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return _ordersPrintLogisticsSingleService.GetSysImg(sysId);
         }
 
-        // GetTotalPrintCount: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // GetTotalPrintCount: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 获取打印总数量
@@ -1343,7 +1343,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return ShipTmpAndLogisticNoPresenter.GetTotalPrintCount(listOrder, isUnite);
         }
 
-        // LogisticsChangeView: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // LogisticsChangeView: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 菜鸟打印器修改响应方法
@@ -1388,7 +1388,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // LogisticsPluralityPrinted: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // LogisticsPluralityPrinted: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 订单打印中物流修改，根据不同物流公司不同网点不同打印机打印信息业务处理层
@@ -1432,7 +1432,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // LogisticsPluralityPrintedView: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // LogisticsPluralityPrintedView: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 菜鸟打印预览方法处理方法
@@ -1460,7 +1460,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // LogisticsPrintedViewJD: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.Cainaio.cs
+        // LogisticsPrintedViewJD: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Cainaio.cs
 
         /// <summary>
         /// 京东快递面单打印
@@ -1762,7 +1762,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // ShowTMSSetView: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.MailNoCancel.cs
+        // ShowTMSSetView: from projects/jalrero.JdOrderPrint/Presenter/OrdersPrintPresenter.MailNoCancel.cs
 
         /// <summary>
         /// 测试-菜鸟云平台电子面单查看设置
@@ -1772,7 +1772,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             OrderPrintByCaiNiaoPresenter.showSetView();
         }
 
-        // StartInvoiceTemplateManageView: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // StartInvoiceTemplateManageView: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 打开发货单模板管理界面
@@ -1790,7 +1790,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             InvoiceTemplateManagePresenter.Start(shipTemplateName);
         }
 
-        // StartSplitLogisticsSingleView: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // StartSplitLogisticsSingleView: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         /// <summary>
         /// 开启物流单拆单窗口
@@ -1808,7 +1808,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             LogisticsSplitSinglePrintPresenter.InitView(convertOrders);
         }
 
-        // TMSDisCard: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.MailNoCancel.cs
+        // TMSDisCard: from projects/jalrero.JdOrderPrint/Presenter/OrdersPrintPresenter.MailNoCancel.cs
 
         /// <summary>
         /// 物流云菜鸟作废
@@ -1899,7 +1899,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return msg;
         }
 
-        // TMSNewWaybillCodeGet: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.TmsAndPddWaybill.cs
+        // TMSNewWaybillCodeGet: from projects/jalrero.KSOrderPrint/Presenter/OrdersPrintPresenter.TmsAndPddWaybill.cs
 
         /// <summary>
         /// TMS新增快递面单
@@ -1973,7 +1973,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return strMsg;
         }
 
-        // TMSPrint: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.SmartCheck.cs
+        // TMSPrint: from projects/jalrero.KSOrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         /// <summary>
         /// 淘宝物流面单获取Presenter
@@ -2342,7 +2342,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             this.UploadPrintedNums(_billOrderList.Count, true);
         }
 
-        // UploadPrintedNums: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // UploadPrintedNums: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 打印或打印预览完打印信息时，统计打印单数
@@ -2360,7 +2360,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
     
-        // SaveWaybillCountRecord: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // SaveWaybillCountRecord: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.WaybillCancel.cs
 
         /// <summary>
         /// 菜鸟物流接口运单申请成功或者快递公司网点驿站接口运单获取成功时，将跟踪信息保存到数据库中
@@ -2400,7 +2400,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // GetAccount: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // GetAccount: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.WaybillCancel.cs
 
         public string GetAccount(string kdName)
         {
@@ -2522,7 +2522,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // deliveryPrintedResponse: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // deliveryPrintedResponse: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// 回传交易时间回传逻辑处理
@@ -2569,14 +2569,14 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // GetQrcodeUrl: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // GetQrcodeUrl: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         public string GetQrcodeUrl(int shopid)
         {
             return string.Empty;
         }
 
-        // GetBill: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.4.cs
+        // GetBill: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.WaybillCancel.cs
 
         /// <summary>
         /// Copies the print-time details from the printed order onto the order row. The shop that
@@ -2640,7 +2640,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             bill.Ver = order.Ver;
         }
 
-        // CheckJD: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.Cainaio.cs
+        // CheckJD: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Cainaio.cs
 
         /// <summary>
         /// 京东匹配
@@ -2819,7 +2819,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return true;
         }
 
-        // GetLogisticsJD: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.Cainaio.cs
+        // GetLogisticsJD: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Cainaio.cs
 
         /// <summary>
         /// 京东获取物流商家编码
@@ -2991,7 +2991,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
         }
 
-        // WaybillSend: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.Cainaio.cs
+        // WaybillSend: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Cainaio.cs
 
         /// <summary>
         /// Registers one shipment with the courier under the order's base waybill number. Returns
@@ -3114,7 +3114,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
         }
 
-        // IsVirtualNumber: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // IsVirtualNumber: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Decryption.cs
 
         /// <summary>
         /// 判断号码是否为虚拟号
@@ -3127,7 +3127,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return (!string.IsNullOrEmpty(number) && number.Length > 11 && !number.Contains("*"));
         }
 
-        // GetExtNumber: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // GetExtNumber: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Decryption.cs
 
         /// <summary>
         /// 获取分机号
@@ -3156,7 +3156,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return sb.ToString();
         }
 
-        // GetHostNumber: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // GetHostNumber: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Decryption.cs
 
         /// <summary>
         /// 获取虚拟号主机号
@@ -3174,7 +3174,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return Phone.Substring(0,11);
         }
 
-        // GetCPCode: from 142_jalreroJdOrderPrintPresenter/src/OrdersPrintPresenter.MailNoCancel.cs
+        // GetCPCode: from projects/jalrero.JdOrderPrint/Presenter/OrdersPrintPresenter.MailNoCancel.cs
 
         /// <summary>
         /// 对接不同菜鸟物流云用的changeid
@@ -3202,7 +3202,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return cpCode;
         }
 
-        // TmsWaybillCodeGetPresenter: from 222_jalreroKSOrderPrintPresenter/src/OrdersPrintPresenter.cs
+        // TmsWaybillCodeGetPresenter: from projects/jalrero.KSOrderPrint/Presenter/OrdersPrintPresenter.cs
 
         /// <summary>
         /// 获取Tms物流获取电子面单号抽象
@@ -3219,7 +3219,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // GetShipCompanyCode: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // GetShipCompanyCode: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private string GetShipCompanyCode(int id)
         {
@@ -3227,7 +3227,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return shipCompany != null ? shipCompany.Value : string.Empty;
         }
 
-        // SmartCheckProvinceWithBill: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // SmartCheckProvinceWithBill: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private object[] SmartCheckProvinceWithBill(IList<Bill_order> _billOrderList)
         {
@@ -3236,7 +3236,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return ExcuteUseProgessBar.Excute("智能检测", SmartCheckProvince, _billOrderList) as object[];
         }
     
-        // GetProvinceData: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // GetProvinceData: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Decryption.cs
 
         /// <summary>
         /// 获取省份集合
@@ -3256,7 +3256,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return cityAreas;
         }
 
-        // GetCityData: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.7.cs
+        // GetCityData: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Decryption.cs
 
         /// <summary>
         /// 获取市集合
@@ -3278,7 +3278,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return cityAreas;
         }
 
-        // SmartCheckProvince: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // SmartCheckProvince: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private object[] SmartCheckProvince(params object[] parms)
         {
@@ -3380,7 +3380,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return new object[] { DicReason, DicInfo, DicList, _newBillOrderList, DicReason.Count };
         }
 
-        // GetConvertOrder: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // GetConvertOrder: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         /// <summary>
         /// Copies the listed fields one by one from a Bill_orders into a new Bill_order. Fields
@@ -3501,7 +3501,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return convertlist;
         }
     
-        // SmartCheck: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // SmartCheck: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private void SmartCheck(object item)
         {
@@ -3781,7 +3781,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
 
-        // WaitAllThreadListClose: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // WaitAllThreadListClose: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private void WaitAllThreadListClose(List<EventWaitHandle> waits)
         {
@@ -3835,7 +3835,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             }
         }
     
-        // GetOrderParas: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.Cainaio.cs
+        // GetOrderParas: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Cainaio.cs
 
         /// <summary>
         /// Gathers the print parameters for one order: receiver province, city and area, phone
@@ -4032,7 +4032,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             };
         }
 
-        // GetDeliveryAddress: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.Cainaio.cs
+        // GetDeliveryAddress: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.Cainaio.cs
 
         /// <summary>
         /// 获取发件地址
@@ -4063,7 +4063,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return deliveryAddress;
         }
     
-        // CheckRemark: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // CheckRemark: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private IList<string> CheckRemark(string remark)
         {
@@ -4097,7 +4097,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return shipNameList;
         }
 
-        // CheckProvinces: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.5.cs
+        // CheckProvinces: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.DeliveryPrinting.cs
 
         /// <summary>
         /// Returns true when no province list is set for the template, which means every address is
@@ -4127,7 +4127,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
 
         }
 
-        // CheckLogistics: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // CheckLogistics: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private LogisticsPartner CheckLogistics(Bill_order order)
         {
@@ -4188,7 +4188,7 @@ namespace jalrero.AliC2MOrderPrint.Presenter
             return null;
         }
     
-        // GetDistrictidByCityAndDistrict: from 164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter.6.cs
+        // GetDistrictidByCityAndDistrict: from projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter.SmartCheck.cs
 
         private string GetDistrictidByCityAndDistrict(string City, string District)
         {

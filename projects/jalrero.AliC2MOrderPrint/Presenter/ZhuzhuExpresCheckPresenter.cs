@@ -1,4 +1,4 @@
-// ZhuzhuExpresCheckPresenter: no part of this tool holds it; written after the Kuaishou order tool's ZhuzhuExpresCheckPresenter (222_jalreroKSOrderPrintPresenter/src/ZhuzhuExpresCheckPresenter.cs), in this tool's namespace.
+// ZhuzhuExpresCheckPresenter: no part of this tool holds it; written after the Kuaishou order tool's ZhuzhuExpresCheckPresenter (projects/jalrero.KSOrderPrint/Presenter/ZhuzhuExpresCheckPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 
 using Renrafen.CommonUtil;

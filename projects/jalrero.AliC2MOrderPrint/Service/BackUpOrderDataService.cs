@@ -1,4 +1,4 @@
-// BackUpOrderDataService: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataService (133_jalreroMTOrderPrintService/src/BackUpOrderDataService.cs), in this tool's namespace.
+// BackUpOrderDataService: no part of this tool holds it; written after the Meituan order tool's BackUpOrderDataService (projects/jalrero.MTOrderPrint/Service/BackUpOrderDataService.cs), in this tool's namespace.
 using System.Data;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

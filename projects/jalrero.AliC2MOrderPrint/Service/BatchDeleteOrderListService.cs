@@ -1,4 +1,4 @@
-// BatchDeleteOrderListService: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderListService (136_jalreroOrderPrintService/src/BatchDeleteOrderListService.cs), in this tool's namespace.
+// BatchDeleteOrderListService: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderListService (projects/jalrero.OrderPrint/Service/BatchDeleteOrderListService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// BatchDeleteOrderService: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderService (136_jalreroOrderPrintService/src/BatchDeleteOrderService.cs), in this tool's namespace.
+// BatchDeleteOrderService: no part of this tool holds it; written after the Taobao order tool's BatchDeleteOrderService (projects/jalrero.OrderPrint/Service/BatchDeleteOrderService.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;
 using Renrafen.ToolBox.Common;

@@ -1,4 +1,4 @@
-// BatchEditPrintInfoService: no part of this tool holds it; written after the Taobao order tool's BatchEditPrintInfoService (136_jalreroOrderPrintService/src/BatchEditPrintInfoService.cs), in this tool's namespace.
+// BatchEditPrintInfoService: no part of this tool holds it; written after the Taobao order tool's BatchEditPrintInfoService (projects/jalrero.OrderPrint/Service/BatchEditPrintInfoService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// BatchEditSalerInfoService: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoService (136_jalreroOrderPrintService/src/BatchEditSalerInfoService.cs), in this tool's namespace.
+// BatchEditSalerInfoService: no part of this tool holds it; written after the Taobao order tool's BatchEditSalerInfoService (projects/jalrero.OrderPrint/Service/BatchEditSalerInfoService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// BatchEditSellerNoteService: no part of this tool holds it; written after the Taobao order tool's BatchEditSellerNoteService (136_jalreroOrderPrintService/src/BatchEditSellerNoteService.cs), in this tool's namespace.
+// BatchEditSellerNoteService: no part of this tool holds it; written after the Taobao order tool's BatchEditSellerNoteService (projects/jalrero.OrderPrint/Service/BatchEditSellerNoteService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

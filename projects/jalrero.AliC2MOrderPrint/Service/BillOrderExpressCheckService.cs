@@ -1,4 +1,4 @@
-// BillOrderExpressCheckService: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressCheckService (109_jalreroKSOrderPrintService/src/BillOrderExpressCheckService.cs), in this tool's namespace.
+// BillOrderExpressCheckService: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressCheckService (projects/jalrero.KSOrderPrint/Service/BillOrderExpressCheckService.cs), in this tool's namespace.
 using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// BillOrderExpressSearchService: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressSearchService (109_jalreroKSOrderPrintService/src/BillOrderExpressSearchService.cs), in this tool's namespace.
+// BillOrderExpressSearchService: no part of this tool holds it; written after the Kuaishou order tool's BillOrderExpressSearchService (projects/jalrero.KSOrderPrint/Service/BillOrderExpressSearchService.cs), in this tool's namespace.
 using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// BillOrderSortSettingService: no part of this tool holds it; written after the Taobao order tool's BillOrderSortSettingService (136_jalreroOrderPrintService/src/BillOrderSortSettingService.cs), in this tool's namespace.
+// BillOrderSortSettingService: no part of this tool holds it; written after the Taobao order tool's BillOrderSortSettingService (projects/jalrero.OrderPrint/Service/BillOrderSortSettingService.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Service
 {
     using DbEntity;

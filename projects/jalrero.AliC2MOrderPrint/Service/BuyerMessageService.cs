@@ -1,4 +1,4 @@
-// BuyerMessageService: no part of this tool holds it; written after the Taobao order tool's BuyerMessageService (136_jalreroOrderPrintService/src/BuyerMessageService.cs), in this tool's namespace.
+// BuyerMessageService: no part of this tool holds it; written after the Taobao order tool's BuyerMessageService (projects/jalrero.OrderPrint/Service/BuyerMessageService.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Service
 {
     using IService;

@@ -1,4 +1,4 @@
-// ChooseDiffPeopleService: no part of this tool holds it; written after the Taobao order tool's ChooseDiffPeopleService (136_jalreroOrderPrintService/src/ChooseDiffPeopleService.cs), in this tool's namespace.
+// ChooseDiffPeopleService: no part of this tool holds it; written after the Taobao order tool's ChooseDiffPeopleService (projects/jalrero.OrderPrint/Service/ChooseDiffPeopleService.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Service
 {
     using jalrero.AliC2MOrderPrint.DbEntity;

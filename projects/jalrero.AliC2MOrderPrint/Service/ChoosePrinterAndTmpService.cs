@@ -1,4 +1,4 @@
-// ChoosePrinterAndTmpService: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpService (136_jalreroOrderPrintService/src/ChoosePrinterAndTmpService.cs), in this tool's namespace.
+// ChoosePrinterAndTmpService: no part of this tool holds it; written after the Taobao order tool's ChoosePrinterAndTmpService (projects/jalrero.OrderPrint/Service/ChoosePrinterAndTmpService.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Service
 {
     using Jalrero.OrderCommon.Common.DbEntity;

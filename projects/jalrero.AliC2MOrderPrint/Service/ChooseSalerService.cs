@@ -1,4 +1,4 @@
-// ChooseSalerService: no part of this tool holds it; written after the Taobao order tool's ChooseSalerService (136_jalreroOrderPrintService/src/ChooseSalerService.cs), in this tool's namespace.
+// ChooseSalerService: no part of this tool holds it; written after the Taobao order tool's ChooseSalerService (projects/jalrero.OrderPrint/Service/ChooseSalerService.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Service
 {
     using jalrero.AliC2MOrderPrint.DbEntity;

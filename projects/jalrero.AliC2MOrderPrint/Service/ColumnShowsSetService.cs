@@ -1,4 +1,4 @@
-// ColumnShowsSetService: no part of this tool holds it; written after the Taobao order tool's ColumnShowsSetService (136_jalreroOrderPrintService/src/ColumnShowsSetService.cs), in this tool's namespace.
+// ColumnShowsSetService: no part of this tool holds it; written after the Taobao order tool's ColumnShowsSetService (projects/jalrero.OrderPrint/Service/ColumnShowsSetService.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

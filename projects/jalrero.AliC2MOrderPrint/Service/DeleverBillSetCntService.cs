@@ -1,4 +1,4 @@
-// DeleverBillSetCntService: no part of this tool holds it; written after the 1688 order tool's DeleverBillSetCntService (148_jalreroIxvonexOrderPrintService/src/DeleverBillSetCntService.cs), in this tool's namespace.
+// DeleverBillSetCntService: no part of this tool holds it; written after the 1688 order tool's DeleverBillSetCntService (projects/jalrero.IxvonexOrderPrint/Service/DeleverBillSetCntService.cs), in this tool's namespace.
 using System;
 
 using jalrero.AliC2MOrderPrint.IService;

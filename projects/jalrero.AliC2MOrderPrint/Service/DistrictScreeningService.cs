@@ -1,4 +1,4 @@
-// DistrictScreeningService: no part of this tool holds it; written after the Taobao order tool's DistrictScreeningService (136_jalreroOrderPrintService/src/DistrictScreeningService.cs), in this tool's namespace.
+// DistrictScreeningService: no part of this tool holds it; written after the Taobao order tool's DistrictScreeningService (projects/jalrero.OrderPrint/Service/DistrictScreeningService.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

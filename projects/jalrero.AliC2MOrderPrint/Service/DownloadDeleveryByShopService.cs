@@ -1,4 +1,4 @@
-// DownloadDeleveryByShopService: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopService (136_jalreroOrderPrintService/src/DownloadDeleveryByShopService.cs), in this tool's namespace.
+// DownloadDeleveryByShopService: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopService (projects/jalrero.OrderPrint/Service/DownloadDeleveryByShopService.cs), in this tool's namespace.
 using Renrafen.ToolBox.Tool;
 using System;
 using System.Collections.Generic;

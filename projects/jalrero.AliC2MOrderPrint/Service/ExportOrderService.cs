@@ -1,4 +1,4 @@
-// ExportOrderService: no part of this tool holds it; written after the Taobao order tool's ExportOrderService (136_jalreroOrderPrintService/src/ExportOrderService.cs), in this tool's namespace.
+// ExportOrderService: no part of this tool holds it; written after the Taobao order tool's ExportOrderService (projects/jalrero.OrderPrint/Service/ExportOrderService.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// GetGoodsPrintBaseService: no part of this tool holds it; written after the 1688 order tool's GetGoodsPrintBaseService (148_jalreroIxvonexOrderPrintService/src/GetGoodsPrintBaseService.cs), in this tool's namespace.
+// GetGoodsPrintBaseService: no part of this tool holds it; written after the 1688 order tool's GetGoodsPrintBaseService (projects/jalrero.IxvonexOrderPrint/Service/GetGoodsPrintBaseService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Data;
 using jalrero.AliC2MOrderPrint.Common;

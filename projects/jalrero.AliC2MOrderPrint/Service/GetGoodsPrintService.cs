@@ -1,5 +1,5 @@
-// GetGoodsPrintService: no part of this tool holds it; written after the 1688 order tool's GetGoodsPrintService (148_jalreroIxvonexOrderPrintService/src/GetGoodsPrintService.cs), in this tool's namespace;
-// its constructor (which the 1688 and Taobao tools' copies lack, so their Report is never made) after the Amazon tool's (004_jalreroAmazonOrderPrintService/src/GetGoodsPrintService.cs).
+// GetGoodsPrintService: no part of this tool holds it; written after the 1688 order tool's GetGoodsPrintService (projects/jalrero.IxvonexOrderPrint/Service/GetGoodsPrintService.cs), in this tool's namespace;
+// its constructor (which the 1688 and Taobao tools' copies lack, so their Report is never made) after the Amazon tool's (projects/jalrero.AmazonOrderPrint/Service/GetGoodsPrintService.cs).
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// InvoiceTmpService: no part of this tool holds it; written after the 1688 order tool's InvoiceTmpService (148_jalreroIxvonexOrderPrintService/src/InvoiceTmpService.cs), in this tool's namespace.
+// InvoiceTmpService: no part of this tool holds it; written after the 1688 order tool's InvoiceTmpService (projects/jalrero.IxvonexOrderPrint/Service/InvoiceTmpService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// ManageDeleveryService: no part of this tool holds it; written after the 1688 order tool's ManageDeleveryService (148_jalreroIxvonexOrderPrintService/src/ManageDeleveryService.cs), in this tool's namespace.
+// ManageDeleveryService: no part of this tool holds it; written after the 1688 order tool's ManageDeleveryService (projects/jalrero.IxvonexOrderPrint/Service/ManageDeleveryService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using Renrafen.CommonUtil;
 using jalrero.AliC2MOrderPrint.IDao;

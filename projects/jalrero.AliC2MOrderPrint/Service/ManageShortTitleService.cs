@@ -1,4 +1,4 @@
-// ManageShortTitleService: no part of this tool holds it; written after the 1688 order tool's ManageShortTitleService (148_jalreroIxvonexOrderPrintService/src/ManageShortTitleService.cs), in this tool's namespace.
+// ManageShortTitleService: no part of this tool holds it; written after the 1688 order tool's ManageShortTitleService (projects/jalrero.IxvonexOrderPrint/Service/ManageShortTitleService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using Renrafen.CommonUtil;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// ManageSpDeliveryInfoService: no part of this tool holds it; written after the 1688 order tool's ManageSpDeliveryInfoService (148_jalreroIxvonexOrderPrintService/src/ManageSpDeliveryInfoService.cs), in this tool's namespace.
+// ManageSpDeliveryInfoService: no part of this tool holds it; written after the 1688 order tool's ManageSpDeliveryInfoService (projects/jalrero.IxvonexOrderPrint/Service/ManageSpDeliveryInfoService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;

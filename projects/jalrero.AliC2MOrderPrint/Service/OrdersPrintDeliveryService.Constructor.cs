@@ -1,6 +1,6 @@
 // OrdersPrintDeliveryService's constructor: part 130 holds the class without one (its fields were never set, and 立即打印 of the
 // delivery note failed on the empty print service); written after the 1688 order tool's constructor
-// (148_jalreroIxvonexOrderPrintService/src/OrdersPrintDeliveryService.cs), the same as the Taobao tool's.
+// (projects/jalrero.IxvonexOrderPrint/Service/OrdersPrintDeliveryService.cs), the same as the Taobao tool's.
 using grproLib;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.IService;

@@ -1,4 +1,4 @@
-// OrdersPrintLogisticsPluralityService: no part of this tool holds it; written after the Taobao order tool's OrdersPrintLogisticsPluralityService (136_jalreroOrderPrintService/src/OrdersPrintLogisticsPluralityService.cs), in this tool's namespace.
+// OrdersPrintLogisticsPluralityService: no part of this tool holds it; written after the Taobao order tool's OrdersPrintLogisticsPluralityService (projects/jalrero.OrderPrint/Service/OrdersPrintLogisticsPluralityService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// OrdersPrintLogisticsSingleService: no part of this tool holds it; written after the Taobao order tool's OrdersPrintLogisticsSingleService (136_jalreroOrderPrintService/src/OrdersPrintLogisticsSingleService.cs), in this tool's namespace.
+// OrdersPrintLogisticsSingleService: no part of this tool holds it; written after the Taobao order tool's OrdersPrintLogisticsSingleService (projects/jalrero.OrderPrint/Service/OrdersPrintLogisticsSingleService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

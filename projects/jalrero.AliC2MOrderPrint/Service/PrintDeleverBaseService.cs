@@ -1,4 +1,4 @@
-// PrintDeleverBaseService: no part of this tool holds it; written after the Taobao order tool's PrintDeleverBaseService (136_jalreroOrderPrintService/src/PrintDeleverBaseService.cs), in this tool's namespace.
+// PrintDeleverBaseService: no part of this tool holds it; written after the Taobao order tool's PrintDeleverBaseService (projects/jalrero.OrderPrint/Service/PrintDeleverBaseService.cs), in this tool's namespace.
 using jalrero.AliC2MOrderPrint.DbEntity;
 using jalrero.AliC2MOrderPrint.DbEntity.Enum;
 using jalrero.AliC2MOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// PrintLogisticsBaseService: no part of this tool holds it; written after the 1688 order tool's PrintLogisticsBaseService (148_jalreroIxvonexOrderPrintService/src/PrintLogisticsBaseService.cs), in this tool's namespace.
+// PrintLogisticsBaseService: no part of this tool holds it; written after the 1688 order tool's PrintLogisticsBaseService (projects/jalrero.IxvonexOrderPrint/Service/PrintLogisticsBaseService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// PrintSetService: no part of this tool holds it; written after the Taobao order tool's PrintSetService (136_jalreroOrderPrintService/src/PrintSetService.cs), in this tool's namespace.
+// PrintSetService: no part of this tool holds it; written after the Taobao order tool's PrintSetService (projects/jalrero.OrderPrint/Service/PrintSetService.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

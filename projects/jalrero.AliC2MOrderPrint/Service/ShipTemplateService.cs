@@ -1,4 +1,4 @@
-// ShipTemplateService: no part of this tool holds it; written after the Taobao order tool's ShipTemplateService (136_jalreroOrderPrintService/src/ShipTemplateService.cs), in this tool's namespace.
+// ShipTemplateService: no part of this tool holds it; written after the Taobao order tool's ShipTemplateService (projects/jalrero.OrderPrint/Service/ShipTemplateService.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.AliC2MOrderPrint.IDao;
 using jalrero.AliC2MOrderPrint.DbEntity;

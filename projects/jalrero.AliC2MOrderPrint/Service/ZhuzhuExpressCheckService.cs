@@ -1,4 +1,4 @@
-// ZhuzhuExpressCheckService: no part of this tool holds it; written after the Kuaishou order tool's ZhuzhuExpressCheckService (109_jalreroKSOrderPrintService/src/ZhuzhuExpressCheckService.cs), in this tool's namespace.
+// ZhuzhuExpressCheckService: no part of this tool holds it; written after the Kuaishou order tool's ZhuzhuExpressCheckService (projects/jalrero.KSOrderPrint/Service/ZhuzhuExpressCheckService.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.Service
 {
     using jalrero.AliC2MOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// BatchEditPrintInfoView: no part of this tool holds it; written after the Taobao order tool's BatchEditPrintInfoView (137_jalreroOrderPrintView/src/BatchEditPrintInfoView.Designer.cs), in this tool's namespace.
+// BatchEditPrintInfoView: no part of this tool holds it; written after the Taobao order tool's BatchEditPrintInfoView (projects/jalrero.OrderPrint/View/BatchEditPrintInfoView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class BatchEditPrintInfoView

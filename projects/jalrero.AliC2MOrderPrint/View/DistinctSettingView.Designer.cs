@@ -1,4 +1,4 @@
-// DistinctSettingView: no part of this tool holds it; written after the Kuaishou order tool's DistinctSettingView (127_jalreroKSOrderPrintView/src/DistinctSettingView.Designer.cs), in this tool's namespace.
+// DistinctSettingView: no part of this tool holds it; written after the Kuaishou order tool's DistinctSettingView (projects/jalrero.KSOrderPrint/View/DistinctSettingView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class DistinctSettingView

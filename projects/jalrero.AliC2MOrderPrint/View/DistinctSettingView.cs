@@ -1,4 +1,4 @@
-// DistinctSettingView: no part of this tool holds it; written after the Kuaishou order tool's DistinctSettingView (127_jalreroKSOrderPrintView/src/DistinctSettingView.cs), in this tool's namespace.
+// DistinctSettingView: no part of this tool holds it; written after the Kuaishou order tool's DistinctSettingView (projects/jalrero.KSOrderPrint/View/DistinctSettingView.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

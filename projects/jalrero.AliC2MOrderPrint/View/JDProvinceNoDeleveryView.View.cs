@@ -1,4 +1,4 @@
-// JDProvinceNoDeleveryView: no part of this tool holds it; written after the Taobao order tool's JDProvinceNoDeleveryView (137_jalreroOrderPrintView/src/JDProvinceNoDeleveryView.View.cs), in this tool's namespace.
+// JDProvinceNoDeleveryView: no part of this tool holds it; written after the Taobao order tool's JDProvinceNoDeleveryView (projects/jalrero.OrderPrint/View/JDProvinceNoDeleveryView.View.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

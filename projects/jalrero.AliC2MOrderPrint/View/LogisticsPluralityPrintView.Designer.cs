@@ -1,4 +1,4 @@
-// LogisticsPluralityPrintView: no part of this tool holds it; written after the Taobao order tool's LogisticsPluralityPrintView (137_jalreroOrderPrintView/src/LogisticsPluralityPrintView.Designer.cs), in this tool's namespace.
+// LogisticsPluralityPrintView: no part of this tool holds it; written after the Taobao order tool's LogisticsPluralityPrintView (projects/jalrero.OrderPrint/View/LogisticsPluralityPrintView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class LogisticsPluralityPrintView

@@ -1,4 +1,4 @@
-// LogisticsPluralityPrintView: no part of this tool holds it; written after the Taobao order tool's LogisticsPluralityPrintView (137_jalreroOrderPrintView/src/LogisticsPluralityPrintView.cs), in this tool's namespace.
+// LogisticsPluralityPrintView: no part of this tool holds it; written after the Taobao order tool's LogisticsPluralityPrintView (projects/jalrero.OrderPrint/View/LogisticsPluralityPrintView.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

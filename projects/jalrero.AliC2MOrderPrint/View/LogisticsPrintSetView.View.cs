@@ -1,4 +1,4 @@
-// LogisticsPrintSetView: no part of this tool holds it; written after the Taobao order tool's LogisticsPrintSetView (137_jalreroOrderPrintView/src/LogisticsPrintSetView.View.cs), in this tool's namespace.
+// LogisticsPrintSetView: no part of this tool holds it; written after the Taobao order tool's LogisticsPrintSetView (projects/jalrero.OrderPrint/View/LogisticsPrintSetView.View.cs), in this tool's namespace.
 // Adapted to this tool's orders, which carry no Tmall direct-delivery flag: the Taobao copy's check of it is left out.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// LogisticsPrintSetView: no part of this tool holds it; written after the Taobao order tool's LogisticsPrintSetView (137_jalreroOrderPrintView/src/LogisticsPrintSetView.View1.cs), in this tool's namespace.
+// LogisticsPrintSetView: no part of this tool holds it; written after the Taobao order tool's LogisticsPrintSetView (projects/jalrero.OrderPrint/View/LogisticsPrintSetView.View1.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class LogisticsPrintSetView

@@ -1,4 +1,4 @@
-// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (238_jalreroBBOrderPrintView/src/ManageShortTitleView.Designer.cs), in this tool's namespace.
+// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (projects/jalrero.BBOrderPrint/View/ManageShortTitleView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class ManageShortTitleView

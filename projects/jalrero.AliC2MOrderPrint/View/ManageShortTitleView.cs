@@ -1,4 +1,4 @@
-// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (238_jalreroBBOrderPrintView/src/ManageShortTitleView.cs), in this tool's namespace.
+// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (projects/jalrero.BBOrderPrint/View/ManageShortTitleView.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

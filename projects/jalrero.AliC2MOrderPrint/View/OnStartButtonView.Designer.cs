@@ -1,4 +1,4 @@
-// OnStartButtonView: no part of this tool holds it; written after the Kuaishou order tool's OnStartButtonView (127_jalreroKSOrderPrintView/src/OnStartButtonView.Designer.cs), in this tool's namespace.
+// OnStartButtonView: no part of this tool holds it; written after the Kuaishou order tool's OnStartButtonView (projects/jalrero.KSOrderPrint/View/OnStartButtonView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class OnStartButtonView

@@ -1,4 +1,4 @@
-// ShipTmpAndLogisticNoView: no part of this tool holds it; written after the Taobao order tool's ShipTmpAndLogisticNoView (137_jalreroOrderPrintView/src/ShipTmpAndLogisticNoView.Designer.cs), in this tool's namespace.
+// ShipTmpAndLogisticNoView: no part of this tool holds it; written after the Taobao order tool's ShipTmpAndLogisticNoView (projects/jalrero.OrderPrint/View/ShipTmpAndLogisticNoView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class ShipTmpAndLogisticNoView

@@ -1,4 +1,4 @@
-// ZhuzhuExpresQureyView: no part of this tool holds it; written after the Pinduoduo order tool's ZhuzhuExpresQureyView (236_jalreroPDDOrderPrintView/src/ZhuzhuExpresQureyView.Designer.cs), in this tool's namespace.
+// ZhuzhuExpresQureyView: no part of this tool holds it; written after the Pinduoduo order tool's ZhuzhuExpresQureyView (projects/jalrero.PDDOrderPrint/View/ZhuzhuExpresQureyView.Designer.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.View
 {
     partial class ZhuzhuExpresQureyView

@@ -1,4 +1,4 @@
-// ZhuzhuExpresQureyView: no part of this tool holds it; written after the Pinduoduo order tool's ZhuzhuExpresQureyView (236_jalreroPDDOrderPrintView/src/ZhuzhuExpresQureyView.cs), in this tool's namespace.
+// ZhuzhuExpresQureyView: no part of this tool holds it; written after the Pinduoduo order tool's ZhuzhuExpresQureyView (projects/jalrero.PDDOrderPrint/View/ZhuzhuExpresQureyView.cs), in this tool's namespace.
 using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// LogisiticsBillPrintSettingDTO of the Amazon order tool: copied from 212_jalrero/src/jalrero/OrderPrint/Common/LogisiticsBillPrintSettingDTO.cs (the same class of another order tool) and fitted to this tool.
+// LogisiticsBillPrintSettingDTO of the Amazon order tool: copied from projects/jalrero.OrderPrint/Common/LogisiticsBillPrintSettingDTO.cs (the same class of another order tool) and fitted to this tool.
 using jalrero.AmazonOrderPrint.DbEntity;
 
 namespace jalrero.AmazonOrderPrint.Common

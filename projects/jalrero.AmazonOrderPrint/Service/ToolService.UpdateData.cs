@@ -1,5 +1,5 @@
 // The rest of the Amazon order tool's ToolService (partial, its part holds the other half): UpdateData, which UpdateBaseData calls and no part of this
-// tool holds; copied from the Taobao order tool's ToolService (136_jalreroOrderPrintService/src/ToolService.cs) as the order query tool's copy is.
+// tool holds; copied from the Taobao order tool's ToolService (projects/jalrero.OrderPrint/Service/ToolService.cs) as the order query tool's copy is.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// ManageShortTitleDao: no part of this tool holds it; written after the 1688 order tool's ManageShortTitleDao (207_jalreroIxvonexOrderPrintDao/src/ManageShortTitleDao.cs), in this tool's namespace.
+// ManageShortTitleDao: no part of this tool holds it; written after the 1688 order tool's ManageShortTitleDao (projects/jalrero.IxvonexOrderPrint/Dao/ManageShortTitleDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,5 +1,5 @@
 // The rest of the Chuchujie order tool's ToolService (partial, part 022 holds the other half): UpdateData, which UpdateBaseData calls and no part of
-// this tool holds; copied from the Taobao order tool's ToolService (136_jalreroOrderPrintService/src/ToolService.cs) as the Dangdang tool's copy is.
+// this tool holds; copied from the Taobao order tool's ToolService (projects/jalrero.OrderPrint/Service/ToolService.cs) as the Dangdang tool's copy is.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

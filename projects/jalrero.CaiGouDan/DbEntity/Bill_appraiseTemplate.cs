@@ -1,4 +1,4 @@
-// Bill_appraiseTemplate of the purchase order tool (批量评价's rating texts): after 108_jalreroOrderPrintDbEntity/src/Bill_appraiseTemplate.cs,
+// Bill_appraiseTemplate of the purchase order tool (批量评价's rating texts): after projects/jalrero.OrderPrint/DbEntity/Bill_appraiseTemplate.cs,
 // with the fields this tool's rating dialogs use.
 using System;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// AddDzmdInfoPresenter: no part of this tool holds it; the Taobao tool's (164_jalreroOrderPrintPresenter/src/AddDzmdInfoPresenter.cs) with the member
+// AddDzmdInfoPresenter: no part of this tool holds it; the Taobao tool's (projects/jalrero.OrderPrint/Presenter/AddDzmdInfoPresenter.cs) with the member
 // this tool's callers use (Start: 顺丰月结账号设置, and the SF cainiao slips before their first number), opening the order module's AddDzmdInfoView
 // as the other order tools' copies do (projects/jalrero.WeldeNo).
 using Jalrero.OrderCommon.LogisticsTmp.View;

@@ -1,5 +1,5 @@
 // BillOfLoadingPresenter: the bill of loading (打印提货单) of the chosen purchase orders; no part of this tool holds it, written after the Taobao
-// tool's (164_jalreroOrderPrintPresenter/src/BillOfLoadingPresenter.cs): its window lists the summed products, 打印 prints them with the
+// tool's (projects/jalrero.OrderPrint/Presenter/BillOfLoadingPresenter.cs): its window lists the summed products, 打印 prints them with the
 // 提货单 layout and marks the orders' bills of loading printed, 预览 previews them, 提货单模板 opens the order module's template manager.
 using System.Collections.Generic;
 using jalrero.CaiGouDan.DbEntity;

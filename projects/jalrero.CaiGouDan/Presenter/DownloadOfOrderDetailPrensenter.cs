@@ -1,5 +1,5 @@
 // DownloadOfOrderDetailPrensenter: the presenter of the purchase-order download dialog (DownloadOfOrderDetailView); no part of this tool holds it,
-// written after the Taobao tool's copy (164_jalreroOrderPrintPresenter/src/DownloadOfOrderDetailPrensenter.cs) for this tool's download service and view.
+// written after the Taobao tool's copy (projects/jalrero.OrderPrint/Presenter/DownloadOfOrderDetailPrensenter.cs) for this tool's download service and view.
 using System;
 using System.Collections.Generic;
 using jalrero.CaiGouDan.DbEntity.ViewEntity;

@@ -1,5 +1,5 @@
 // OrderConditionPrensernter: the presenter of the download conditions (OrderConditionView) that the download dialog hosts; no part of this tool holds it,
-// written after the Taobao tool's copy (164_jalreroOrderPrintPresenter/src/OrderConditionPrensernter.cs).
+// written after the Taobao tool's copy (projects/jalrero.OrderPrint/Presenter/OrderConditionPrensernter.cs).
 using System.Windows.Forms;
 using jalrero.CaiGouDan.DbEntity.ViewEntity;
 using jalrero.CaiGouDan.IPresenter;

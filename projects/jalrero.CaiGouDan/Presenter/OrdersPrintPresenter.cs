@@ -1,6 +1,6 @@
 // OrdersPrintPresenter: the print presenter of the purchase-order list (OrderListPresenter's PrintDelivery, PrintLogistics, PrintDeliveryAndLogistics,
 // PrintSplitLogistics, Cancel, CancelMailNo, GetNewDzmdCode, CreateBSOrder); no part of this tool holds it, written after the Taobao tool's
-// (164_jalreroOrderPrintPresenter/src/OrdersPrintPresenter*.cs) with the members this tool's callers and its print dialogs use: the delivery
+// (projects/jalrero.OrderPrint/Presenter/OrdersPrintPresenter*.cs) with the members this tool's callers and its print dialogs use: the delivery
 // notes through the tool's ChoosePrinterAndTmpPresenter and PrintDeleverBaseService; the express slips with the template, printer and sender
 // chosen in the dialog, numbered from the first waybill number (plain templates) or given e-waybill numbers by the order module (网点账号
 // templates through the courier's outlet account, the others through the shop's cainiao subscription), then printed through PrintLogisticsBaseService;

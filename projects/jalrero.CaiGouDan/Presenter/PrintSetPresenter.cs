@@ -1,5 +1,5 @@
 // PrintSetPresenter: the print settings (打印设置) that OrderListPresenter opens before the first express-slip print and from 系统设置; no part of
-// this tool holds it, written after the Taobao tool's (164_jalreroOrderPrintPresenter/src/PrintSetPresenter.cs) with what its window uses: the
+// this tool holds it, written after the Taobao tool's (projects/jalrero.OrderPrint/Presenter/PrintSetPresenter.cs) with what its window uses: the
 // settings (bill_printSet), the senders (the default one kept), the templates of the order modules and the printers.
 using System.Collections.Generic;
 using Jalrero.OrderCommon.DeliveryTmp.IService;

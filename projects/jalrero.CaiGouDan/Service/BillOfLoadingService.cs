@@ -1,5 +1,5 @@
 // BillOfLoadingService: the bill of loading (打印提货单) of the chosen purchase orders; no part of this tool holds it, written after the Taobao tool's
-// BillOfLoadingService and the goods print it hands to (136_jalreroOrderPrintService/src/BillOfLoadingService.cs, GetGoodsPrintService.cs,
+// BillOfLoadingService and the goods print it hands to (projects/jalrero.OrderPrint/Service/BillOfLoadingService.cs, GetGoodsPrintService.cs,
 // GetGoodsPrintBaseService.cs): the orders' products summed by sell property, sku and name (the ids of their orders kept with them), one record a
 // product in each copy of the print settings (Logistics/PrintCopies), printed or previewed with the layout Tool/ORDERCOMMON/Report/<template>.grf.
 // The Taobao tool sums its Taobao shops' products this way; every purchase order is of a Tmall supplier's shop, so all are summed so.

@@ -1,5 +1,5 @@
 // PrintLogisticsBaseService: the express-slip print data and print of the purchase orders (打印快递单, 套打); no part of this tool holds it, written
-// after the Taobao tool's (136_jalreroOrderPrintService/src/PrintLogisticsBaseService.cs) with what OrdersPrintPresenter calls: one record a print
+// after the Taobao tool's (projects/jalrero.OrderPrint/Service/PrintLogisticsBaseService.cs) with what OrdersPrintPresenter calls: one record a print
 // number (the receiver and courier fields of its first order, the goods of all its orders as the template's labels choose), the template's fixed
 // texts, and the print or preview of the template's layout (Tool/ORDERCOMMON/Report/<template>.grf) through Grid++Report.
 using System;

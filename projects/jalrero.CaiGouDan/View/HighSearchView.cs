@@ -1,4 +1,4 @@
-// HighSearchView of the purchase order tool: copied from 137_jalreroOrderPrintView/src/HighSearchView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool (its 评价状态 list holds this tool's trade types; no scan search).
+// HighSearchView of the purchase order tool: copied from projects/jalrero.OrderPrint/View/HighSearchView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool (its 评价状态 list holds this tool's trade types; no scan search).
 using System;
 using System.Collections.Generic;
 using System.Drawing;

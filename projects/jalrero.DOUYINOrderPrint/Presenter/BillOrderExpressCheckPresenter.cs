@@ -1,5 +1,5 @@
 // BillOrderExpressCheckPresenter: the pre-ship check (预发货检测) that OrderListPresenter.UpdateOrderDeliveryMessage opens; no part of this tool holds it.
-// Written after the Kuaishou order tool's BillOrderExpressCheckPresenter (222_jalreroKSOrderPrintPresenter/src/BillOrderExpressCheckPresenter.cs), in this tool's namespace,
+// Written after the Kuaishou order tool's BillOrderExpressCheckPresenter (projects/jalrero.KSOrderPrint/Presenter/BillOrderExpressCheckPresenter.cs), in this tool's namespace,
 // with the members its view calls.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // BillOrderExpressSearchPresenter: the express tracking (异常物流跟踪) that OrderListPresenter.OnStartExpressSearch opens; no part of this tool holds it.
-// Written after the Kuaishou order tool's BillOrderExpressSearchPresenter (222_jalreroKSOrderPrintPresenter/src/BillOrderExpressSearchPresenter.cs), in this tool's namespace.
+// Written after the Kuaishou order tool's BillOrderExpressSearchPresenter (projects/jalrero.KSOrderPrint/Presenter/BillOrderExpressSearchPresenter.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,5 +1,5 @@
 // BillOrderExpressSearchService: the trace of each shipped order's waybill and its unusual state (异常物流跟踪); no part of this tool holds it.
-// Written after the Kuaishou order tool's BillOrderExpressSearchService (109_jalreroKSOrderPrintService/src/BillOrderExpressSearchService.cs), in this tool's namespace.
+// Written after the Kuaishou order tool's BillOrderExpressSearchService (projects/jalrero.KSOrderPrint/Service/BillOrderExpressSearchService.cs), in this tool's namespace.
 using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // ZhuzhuExpresCheckPresenter: no part of this tool holds it; written after the Kuaishou order tool's ZhuzhuExpresCheckPresenter
-// (222_jalreroKSOrderPrintPresenter/src/ZhuzhuExpresCheckPresenter.cs), in this tool's namespace: the user names from this tool's JD shops
+// (projects/jalrero.KSOrderPrint/Presenter/ZhuzhuExpresCheckPresenter.cs), in this tool's namespace: the user names from this tool's JD shops
 // (platform 9), the orders kept from shipping those the list's own GetLockedOrders gives (JD's 已锁定（售后）orders).
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // ZhuzhuExpresQureyView: no part of this tool holds it; the AliC2M order tool's copy (projects/jalrero.AliC2MOrderPrint/View) of the Pinduoduo
-// order tool's ZhuzhuExpresQureyView (236_jalreroPDDOrderPrintView/src/ZhuzhuExpresQureyView.cs), in this tool's namespace.
+// order tool's ZhuzhuExpresQureyView (projects/jalrero.PDDOrderPrint/View/ZhuzhuExpresQureyView.cs), in this tool's namespace.
 using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using System;
 using System.Collections.Generic;

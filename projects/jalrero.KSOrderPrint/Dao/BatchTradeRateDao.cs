@@ -1,5 +1,5 @@
 // BatchTradeRateDao: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// BatchTradeRateDao: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateDao (174_jalreroOrderPrintDao/src/BatchTradeRateDao.cs), in this tool's namespace.
+// BatchTradeRateDao: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateDao (projects/jalrero.OrderPrint/Dao/BatchTradeRateDao.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.KSOrderPrint.IDao;

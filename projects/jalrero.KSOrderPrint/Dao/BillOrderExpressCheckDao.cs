@@ -1,5 +1,5 @@
 // BillOrderExpressCheckDao: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// BillOrderExpressCheckDao: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressCheckDao (124_jalreroPDDOrderPrintDao/src/BillOrderExpressCheckDao.cs), in this tool's namespace.
+// BillOrderExpressCheckDao: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressCheckDao (projects/jalrero.PDDOrderPrint/Dao/BillOrderExpressCheckDao.cs), in this tool's namespace.
 using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.IDao;
 using Renrafen.DataUtil;

@@ -1,5 +1,5 @@
 // DownloadDeleveryByShopDao: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// DownloadDeleveryByShopDao: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopDao (174_jalreroOrderPrintDao/src/DownloadDeleveryByShopDao.cs), in this tool's namespace.
+// DownloadDeleveryByShopDao: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopDao (projects/jalrero.OrderPrint/Dao/DownloadDeleveryByShopDao.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.KSOrderPrint.DbEntity;
 using jalrero.KSOrderPrint.IDao;

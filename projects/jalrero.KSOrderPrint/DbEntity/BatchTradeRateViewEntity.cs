@@ -1,5 +1,5 @@
 // BatchTradeRateViewEntity: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// BatchTradeRateViewEntity: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateViewEntity (108_jalreroOrderPrintDbEntity/src/BatchTradeRateViewEntity.cs), in this tool's namespace.
+// BatchTradeRateViewEntity: no part of this tool holds it; written after the Taobao order tool's BatchTradeRateViewEntity (projects/jalrero.OrderPrint/DbEntity/BatchTradeRateViewEntity.cs), in this tool's namespace.
 using System.Drawing;
 
 namespace jalrero.KSOrderPrint.DbEntity

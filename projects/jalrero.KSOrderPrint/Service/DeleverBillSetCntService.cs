@@ -1,5 +1,5 @@
 // DeleverBillSetCntService: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// DeleverBillSetCntService: no part of this tool holds it; written after the 1688 order tool's DeleverBillSetCntService (148_jalreroIxvonexOrderPrintService/src/DeleverBillSetCntService.cs), in this tool's namespace.
+// DeleverBillSetCntService: no part of this tool holds it; written after the 1688 order tool's DeleverBillSetCntService (projects/jalrero.IxvonexOrderPrint/Service/DeleverBillSetCntService.cs), in this tool's namespace.
 using System;
 
 using jalrero.KSOrderPrint.IService;

@@ -1,5 +1,5 @@
 // DownloadDeleveryByShopService: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// DownloadDeleveryByShopService: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopService (136_jalreroOrderPrintService/src/DownloadDeleveryByShopService.cs), in this tool's namespace.
+// DownloadDeleveryByShopService: no part of this tool holds it; written after the Taobao order tool's DownloadDeleveryByShopService (projects/jalrero.OrderPrint/Service/DownloadDeleveryByShopService.cs), in this tool's namespace.
 using Renrafen.ToolBox.Tool;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // BillOrderExpressSearchView: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// BillOrderExpressSearchView: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressSearchView (236_jalreroPDDOrderPrintView/src/BillOrderExpressSearchView.cs), in this tool's namespace.
+// BillOrderExpressSearchView: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressSearchView (projects/jalrero.PDDOrderPrint/View/BillOrderExpressSearchView.cs), in this tool's namespace.
 using System;
 using System.Text;
 using System.Collections.Generic;

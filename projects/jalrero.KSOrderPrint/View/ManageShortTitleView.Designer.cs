@@ -1,5 +1,5 @@
 // ManageShortTitleView.Designer: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (238_jalreroBBOrderPrintView/src/ManageShortTitleView.Designer.cs), in this tool's namespace.
+// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (projects/jalrero.BBOrderPrint/View/ManageShortTitleView.Designer.cs), in this tool's namespace.
 namespace jalrero.KSOrderPrint.View
 {
     partial class ManageShortTitleView

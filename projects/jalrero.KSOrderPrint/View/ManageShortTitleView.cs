@@ -1,5 +1,5 @@
 // ManageShortTitleView: no KS part holds it; this tool's copy of the AliC2M order tool's class of the same name (projects/jalrero.AliC2MOrderPrint), in this tool's namespace.
-// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (238_jalreroBBOrderPrintView/src/ManageShortTitleView.cs), in this tool's namespace.
+// ManageShortTitleView: no part of this tool holds it; written after the Beibei order tool's ManageShortTitleView (projects/jalrero.BBOrderPrint/View/ManageShortTitleView.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

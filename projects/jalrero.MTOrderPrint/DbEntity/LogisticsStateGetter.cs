@@ -44,7 +44,7 @@ namespace jalrero.MTOrderPrint.DbEntity
     }
 
     /// <summary>
-    /// 物流异常状态名称（物流查询的异常列）; after the DDDD order tool's (157_jalreroDDDDOrderPrintDbEntity/src/LogisticsStateGetter.cs).
+    /// 物流异常状态名称（物流查询的异常列）; after the DDDD order tool's (projects/jalrero.DDDDOrderPrint/DbEntity/LogisticsStateGetter.cs).
     /// </summary>
     public class LogisticsUnusualStateGetter
     {

@@ -1,4 +1,4 @@
-// BatchSendItemView: no part of this tool holds it; written after the 1688 C2M order tool's BatchSendItemView (246_jalreroAliC2MOrderPrintView/src/BatchSendItemView.Designer.cs), in this tool's namespace.
+// BatchSendItemView: no part of this tool holds it; written after the 1688 C2M order tool's BatchSendItemView (projects/jalrero.AliC2MOrderPrint/View/BatchSendItemView.Designer.cs), in this tool's namespace.
 namespace jalrero.MTOrderPrint.View
 {
     partial class BatchSendItemView

@@ -1,4 +1,4 @@
-// BatchSendItemView: no part of this tool holds it; written after the 1688 C2M order tool's BatchSendItemView (246_jalreroAliC2MOrderPrintView/src/BatchSendItemView.cs), in this tool's namespace.
+// BatchSendItemView: no part of this tool holds it; written after the 1688 C2M order tool's BatchSendItemView (projects/jalrero.AliC2MOrderPrint/View/BatchSendItemView.cs), in this tool's namespace.
 // This tool's presenter has no ShowKdnRecommand: 取消 only stops or closes.
 using System;
 using System.Collections.Generic;

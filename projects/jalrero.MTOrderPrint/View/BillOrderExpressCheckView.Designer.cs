@@ -1,4 +1,4 @@
-// BillOrderExpressCheckView: no part of this tool holds it; written after the 1688 C2M order tool's BillOrderExpressCheckView (246_jalreroAliC2MOrderPrintView/src/BillOrderExpressCheckView.Designer.cs), in this tool's namespace.
+// BillOrderExpressCheckView: no part of this tool holds it; written after the 1688 C2M order tool's BillOrderExpressCheckView (projects/jalrero.AliC2MOrderPrint/View/BillOrderExpressCheckView.Designer.cs), in this tool's namespace.
 namespace jalrero.MTOrderPrint.View
 {
     partial class BillOrderExpressCheckView

@@ -1,4 +1,4 @@
-// BillOrderExpressSearchView: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressSearchView (236_jalreroPDDOrderPrintView/src/BillOrderExpressSearchView.Designer.cs), in this tool's namespace.
+// BillOrderExpressSearchView: no part of this tool holds it; written after the Pinduoduo order tool's BillOrderExpressSearchView (projects/jalrero.PDDOrderPrint/View/BillOrderExpressSearchView.Designer.cs), in this tool's namespace.
 namespace jalrero.MTOrderPrint.View
 {
     partial class BillOrderExpressSearchView

@@ -1,4 +1,4 @@
-// ChooseSalerView: no part of this tool holds it; written after the Taobao order tool's ChooseSalerView (137_jalreroOrderPrintView/src/ChooseSalerView.cs), in this tool's namespace.
+// ChooseSalerView: no part of this tool holds it; written after the Taobao order tool's ChooseSalerView (projects/jalrero.OrderPrint/View/ChooseSalerView.cs), in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

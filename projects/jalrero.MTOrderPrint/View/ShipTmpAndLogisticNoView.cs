@@ -1,4 +1,4 @@
-// ShipTmpAndLogisticNoView: no part of this tool holds it; written after the Taobao order tool's ShipTmpAndLogisticNoView (137_jalreroOrderPrintView/src/ShipTmpAndLogisticNoView.cs), in this tool's namespace.
+// ShipTmpAndLogisticNoView: no part of this tool holds it; written after the Taobao order tool's ShipTmpAndLogisticNoView (projects/jalrero.OrderPrint/View/ShipTmpAndLogisticNoView.cs), in this tool's namespace.
 using LogisticsCompanyGetter = Jalrero.OrderCommon.Common.DbEntity.Enum.LogisticsCompanyGetter;
 using System;
 using System.Collections.Generic;

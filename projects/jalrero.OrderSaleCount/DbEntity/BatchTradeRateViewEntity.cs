@@ -1,4 +1,4 @@
-// BatchTradeRateViewEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/BatchTradeRateViewEntity.cs (the same class of another order tool) and fitted to this tool.
+// BatchTradeRateViewEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/BatchTradeRateViewEntity.cs (the same class of another order tool) and fitted to this tool.
 using System.Drawing;
 
 namespace jalrero.OrderSaleCount.DbEntity

@@ -1,4 +1,4 @@
-// Bill_column of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Bill_column.cs (the same class of another order tool) and fitted to this tool.
+// Bill_column of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Bill_column.cs (the same class of another order tool) and fitted to this tool.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_itemShortName of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Bill_itemShortName.cs (the same class of another order tool) and fitted to this tool.
+// Bill_itemShortName of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Bill_itemShortName.cs (the same class of another order tool) and fitted to this tool.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_order of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Bill_order.cs (the same class of another order tool) and fitted to this tool.
+// Bill_order of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Bill_order.cs (the same class of another order tool) and fitted to this tool.
 using System;
 using Renrafen.CommonUtil;
 

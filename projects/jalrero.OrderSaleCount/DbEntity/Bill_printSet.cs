@@ -1,4 +1,4 @@
-// Bill_printSet of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Bill_printSet.cs (the same class of another order tool) and fitted to this tool.
+// Bill_printSet of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Bill_printSet.cs (the same class of another order tool) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,5 +1,5 @@
 // Bill_product: the products of order entry (bill_product: name, sale property, place, merchant code, price, number, payment, adjustment),
-// which no part of this tool holds; after the WeldeNo tool's (256_jalreroWeldeNoDbEntity/src/Bill_product.cs), with the members this tool uses.
+// which no part of this tool holds; after the WeldeNo tool's (projects/jalrero.WeldeNo/DbEntity/Bill_product.cs), with the members this tool uses.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// PackageDeliveryInfo of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/PackageDeliveryInfo.cs (the same class of another order tool) and fitted to this tool.
+// PackageDeliveryInfo of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/PackageDeliveryInfo.cs (the same class of another order tool) and fitted to this tool.
 using System.Collections;
 
 namespace jalrero.OrderSaleCount.DbEntity

@@ -1,4 +1,4 @@
-// SendItemStateEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/SendItemStateEntity.cs (the same class of another order tool) and fitted to this tool.
+// SendItemStateEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/SendItemStateEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleCount.DbEntity
 {
     /// <summary>

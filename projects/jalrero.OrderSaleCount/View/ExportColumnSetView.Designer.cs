@@ -1,4 +1,4 @@
-// ExportColumnSetView.Designer of the order query tool: copied from 220_jalreroAmazonOrderPrintView/src/ExportColumnSetView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// ExportColumnSetView.Designer of the order query tool: copied from projects/jalrero.AmazonOrderPrint/View/ExportColumnSetView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 namespace jalrero.OrderSaleCount.View
 {
     partial class ExportColumnSetView

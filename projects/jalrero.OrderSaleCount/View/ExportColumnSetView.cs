@@ -1,4 +1,4 @@
-// ExportColumnSetView of the order query tool: copied from 220_jalreroAmazonOrderPrintView/src/ExportColumnSetView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// ExportColumnSetView of the order query tool: copied from projects/jalrero.AmazonOrderPrint/View/ExportColumnSetView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
 // The order entry dialogs of OrderEnterPresenter (part 065): 订单录入 and 订单导入. No part of this tool holds them; written in their plainest
-// form from the presenter's calls, the entry after the WeldeNo tool's (131_jalreroWeldeNoView/src/OrderEnterView.cs): one row an order, its
+// form from the presenter's calls, the entry after the WeldeNo tool's (projects/jalrero.WeldeNo/View/OrderEnterView.cs): one row an order, its
 // area from the district choice, its products from AddProductView; the import reads an Excel sheet, one row an order line.
 using System;
 using System.Collections.Generic;

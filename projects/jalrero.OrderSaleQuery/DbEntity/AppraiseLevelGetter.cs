@@ -1,4 +1,4 @@
-// AppraiseLevelGetter of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/AppraiseLevelGetter.cs (the same class of another order tool) and fitted to this tool.
+// AppraiseLevelGetter of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/AppraiseLevelGetter.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     public class AppraiseLevelGetter

@@ -1,4 +1,4 @@
-// AppraiseStateGetter of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/AppraiseStateGetter.cs (the same class of another order tool) and fitted to this tool.
+// AppraiseStateGetter of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/AppraiseStateGetter.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// Bill_orderProduct of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Bill_orderProduct.cs (the same class of another order tool) and fitted to this tool.
+// Bill_orderProduct of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Bill_orderProduct.cs (the same class of another order tool) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

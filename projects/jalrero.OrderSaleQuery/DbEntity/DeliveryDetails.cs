@@ -1,4 +1,4 @@
-// DeliveryDetails of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/DeliveryDetails.cs (the same class of another order tool) and fitted to this tool.
+// DeliveryDetails of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/DeliveryDetails.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// InvoiceBillPrintSettingEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/InvoiceBillPrintSettingEntity.cs (the same class of another order tool) and fitted to this tool.
+// InvoiceBillPrintSettingEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/InvoiceBillPrintSettingEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// AppraiseLevelEnum of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/OrderConstEnum.cs (the same class of another order tool) and fitted to this tool.
+// AppraiseLevelEnum of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/OrderConstEnum.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// OrderStateGetter of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/OrderStateGetter.cs (the same class of another order tool) and fitted to this tool.
+// OrderStateGetter of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/OrderStateGetter.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     public static class OrderStateGetter

@@ -1,4 +1,4 @@
-// Sys_ShopDefault of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Sys_ShopDefault.cs (the same class of another order tool) and fitted to this tool.
+// Sys_ShopDefault of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Sys_ShopDefault.cs (the same class of another order tool) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// TradeRateStateEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/TradeRateStateEntity.cs (the same class of another order tool) and fitted to this tool.
+// TradeRateStateEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/TradeRateStateEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.DbEntity
 {
     /// <summary>

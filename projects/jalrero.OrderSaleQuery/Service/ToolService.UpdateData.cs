@@ -1,5 +1,5 @@
 // The rest of the order query tool's ToolService (partial, its part holds the other half): UpdateData, which UpdateBaseData calls and no part of this
-// tool holds; copied from the Taobao order tool's ToolService (136_jalreroOrderPrintService/src/ToolService.cs) and fitted to this tool.
+// tool holds; copied from the Taobao order tool's ToolService (projects/jalrero.OrderPrint/Service/ToolService.cs) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// DistinctSettingView.Designer of the order query tool: copied from 220_jalreroAmazonOrderPrintView/src/DistinctSettingView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// DistinctSettingView.Designer of the order query tool: copied from projects/jalrero.AmazonOrderPrint/View/DistinctSettingView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.View
 {
     partial class DistinctSettingView

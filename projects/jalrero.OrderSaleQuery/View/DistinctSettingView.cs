@@ -1,4 +1,4 @@
-// DistinctSettingView of the order query tool: copied from 220_jalreroAmazonOrderPrintView/src/DistinctSettingView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// DistinctSettingView of the order query tool: copied from projects/jalrero.AmazonOrderPrint/View/DistinctSettingView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using DevExpress.XtraEditors;

@@ -1,4 +1,4 @@
-// HighSearchView.Designer of the order query tool: copied from 137_jalreroOrderPrintView/src/HighSearchView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// HighSearchView.Designer of the order query tool: copied from projects/jalrero.OrderPrint/View/HighSearchView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 namespace jalrero.OrderSaleQuery.View
 {
     partial class HighSearchView

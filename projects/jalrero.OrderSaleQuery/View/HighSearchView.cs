@@ -1,4 +1,4 @@
-// HighSearchView of the order query tool: copied from 137_jalreroOrderPrintView/src/HighSearchView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// HighSearchView of the order query tool: copied from projects/jalrero.OrderPrint/View/HighSearchView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
 // DownloadDeleveryByShopPresenter: 从网店下载 of the sender managers (ManageDeleveryPresenter, ChooseDiffPeoplePresenter); no part of this tool holds it,
-// written after the order query tool's (069_jalreroOrderSaleQueryPresenter/src/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
+// written after the order query tool's (projects/jalrero.OrderSaleQuery/Presenter/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.PDDOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// DownloadDeleveryByShopService: no part of this tool holds it; written after the Pinduoduo factory tool's (102_jalreroDDDDOrderPrintService/src/
+// DownloadDeleveryByShopService: no part of this tool holds it; written after the Pinduoduo factory tool's (projects/jalrero.DDDDOrderPrint/Service/
 // DownloadDeleveryByShopService.cs), in this tool's namespace, with the branch of this tool's platform: the Pinduoduo client's one list of a
 // shop's addresses is pdd.refund.address.list.get (RefundAddressListGet, which the e-waybill module reads as the shop's address).
 using System;

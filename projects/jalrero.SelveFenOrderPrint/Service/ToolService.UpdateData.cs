@@ -1,5 +1,5 @@
 // The rest of the Weidian order tool's ToolService (partial, part 138 holds the other half): UpdateData, which UpdateBaseData calls and no part of
-// this tool holds; copied from the Taobao order tool's ToolService (136_jalreroOrderPrintService/src/ToolService.cs) as the Zhe800 and Dangdang tools' copies are.
+// this tool holds; copied from the Taobao order tool's ToolService (projects/jalrero.OrderPrint/Service/ToolService.cs) as the Zhe800 and Dangdang tools' copies are.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

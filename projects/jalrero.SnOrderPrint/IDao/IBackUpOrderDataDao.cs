@@ -1,4 +1,4 @@
-// IBackUpOrderDataDao: the interface of BackUpOrderDataDao (224_jalreroSnOrderPrintDao/src/BackUpOrderDataDao.cs), written from that implementer; no part holds it.
+// IBackUpOrderDataDao: the interface of BackUpOrderDataDao (projects/jalrero.SnOrderPrint/Dao/BackUpOrderDataDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.DbEntity;

@@ -1,4 +1,4 @@
-// IBatchDeleteOrderDao: the interface of BatchDeleteOrderDao (224_jalreroSnOrderPrintDao/src/BatchDeleteOrderDao.cs), written from that implementer; no part holds it.
+// IBatchDeleteOrderDao: the interface of BatchDeleteOrderDao (projects/jalrero.SnOrderPrint/Dao/BatchDeleteOrderDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using System.Collections.Generic;

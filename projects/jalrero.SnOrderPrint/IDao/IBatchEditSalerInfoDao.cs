@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoDao: the interface of BatchEditSalerInfoDao (224_jalreroSnOrderPrintDao/src/BatchEditSalerInfoDao.cs), written from that implementer; no part holds it.
+// IBatchEditSalerInfoDao: the interface of BatchEditSalerInfoDao (projects/jalrero.SnOrderPrint/Dao/BatchEditSalerInfoDao.cs), written from that implementer; no part holds it.
 using System.Collections.Generic;
 using System.Linq;
 using System;

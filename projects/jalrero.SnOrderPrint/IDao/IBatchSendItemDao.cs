@@ -1,4 +1,4 @@
-// IBatchSendItemDao: the interface of BatchSendItemDao (224_jalreroSnOrderPrintDao/src/BatchSendItemDao.cs), written from that implementer; no part holds it.
+// IBatchSendItemDao: the interface of BatchSendItemDao (projects/jalrero.SnOrderPrint/Dao/BatchSendItemDao.cs), written from that implementer; no part holds it.
 using Open.Paipai.Util;
 using System.Collections.Generic;
 using System.Text;

@@ -1,4 +1,4 @@
-// IBatchUpdateLogisticsInfoDao: the interface of BatchUpdateLogisticsInfoDao (224_jalreroSnOrderPrintDao/src/BatchUpdateLogisticsInfoDao.cs), written from that implementer; no part holds it.
+// IBatchUpdateLogisticsInfoDao: the interface of BatchUpdateLogisticsInfoDao (projects/jalrero.SnOrderPrint/Dao/BatchUpdateLogisticsInfoDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using jalrero.SnOrderPrint.DbEntity;
 using jalrero.SnOrderPrint.IDao;

@@ -1,4 +1,4 @@
-// IBillOfLoadingDao: the interface of BillOfLoadingDao (224_jalreroSnOrderPrintDao/src/BillOfLoadingDao.cs), written from that implementer; no part holds it.
+// IBillOfLoadingDao: the interface of BillOfLoadingDao (projects/jalrero.SnOrderPrint/Dao/BillOfLoadingDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
 using System;

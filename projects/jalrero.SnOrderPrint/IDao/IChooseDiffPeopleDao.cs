@@ -1,4 +1,4 @@
-// IChooseDiffPeopleDao: the interface of ChooseDiffPeopleDao (224_jalreroSnOrderPrintDao/src/ChooseDiffPeopleDao.cs), written from that implementer; no part holds it.
+// IChooseDiffPeopleDao: the interface of ChooseDiffPeopleDao (projects/jalrero.SnOrderPrint/Dao/ChooseDiffPeopleDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using System.Data;
 using System;

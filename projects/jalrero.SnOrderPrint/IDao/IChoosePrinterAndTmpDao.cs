@@ -1,4 +1,4 @@
-// IChoosePrinterAndTmpDao: the interface of ChoosePrinterAndTmpDao (224_jalreroSnOrderPrintDao/src/ChoosePrinterAndTmpDao.cs), written from that implementer; no part holds it.
+// IChoosePrinterAndTmpDao: the interface of ChoosePrinterAndTmpDao (projects/jalrero.SnOrderPrint/Dao/ChoosePrinterAndTmpDao.cs), written from that implementer; no part holds it.
 using Jalrero.OrderCommon.DeliveryTmp.Dao;
 using Open.Paipai.Util;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IChooseSalerDao: the interface of ChooseSalerDao (224_jalreroSnOrderPrintDao/src/ChooseSalerDao.cs), written from that implementer; no part holds it.
+// IChooseSalerDao: the interface of ChooseSalerDao (projects/jalrero.SnOrderPrint/Dao/ChooseSalerDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
 using jalrero.SnOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// IDownloadOfSnOrderDetailDao: the interface of DownloadOfSnOrderDetailDao (224_jalreroSnOrderPrintDao/src/DownloadOfSnOrderDetailDao.cs), written from that implementer; no part holds it.
+// IDownloadOfSnOrderDetailDao: the interface of DownloadOfSnOrderDetailDao (projects/jalrero.SnOrderPrint/Dao/DownloadOfSnOrderDetailDao.cs), written from that implementer; no part holds it.
 using KD.Api.Response;
 using KdSDK;
 using Newtonsoft.Json;

@@ -1,4 +1,4 @@
-// IExportOrderDao: the interface of ExportOrderDao (224_jalreroSnOrderPrintDao/src/ExportOrderDao.cs), written from that implementer; no part holds it.
+// IExportOrderDao: the interface of ExportOrderDao (projects/jalrero.SnOrderPrint/Dao/ExportOrderDao.cs), written from that implementer; no part holds it.
 using Jalrero.Tool;
 using Renrafen.ToolBox.Tool;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IManageDeleveryDao: the interface of ManageDeleveryDao (224_jalreroSnOrderPrintDao/src/ManageDeleveryDao.cs), written from that implementer; no part holds it.
+// IManageDeleveryDao: the interface of ManageDeleveryDao (projects/jalrero.SnOrderPrint/Dao/ManageDeleveryDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
 using System;

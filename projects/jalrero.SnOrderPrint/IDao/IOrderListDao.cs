@@ -1,4 +1,4 @@
-// IOrderListDao: the interface of OrderListDao (224_jalreroSnOrderPrintDao/src/OrderListDao.cs), written from that implementer; no part holds it.
+// IOrderListDao: the interface of OrderListDao (projects/jalrero.SnOrderPrint/Dao/OrderListDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using System.Collections.Generic;

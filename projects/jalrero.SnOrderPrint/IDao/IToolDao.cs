@@ -1,4 +1,4 @@
-// IToolDao: the interface of ToolDao (224_jalreroSnOrderPrintDao/src/ToolDao.cs), written from that implementer; no part holds it.
+// IToolDao: the interface of ToolDao (projects/jalrero.SnOrderPrint/Dao/ToolDao.cs), written from that implementer; no part holds it.
 using Pop;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;

@@ -1,4 +1,4 @@
-// IOrderListPresenter: the interface of OrderListPresenter (166_jalreroSnOrderPrintPresenter/src/OrderListPresenter.cs), written from that implementer; no part holds it.
+// IOrderListPresenter: the interface of OrderListPresenter (projects/jalrero.SnOrderPrint/Presenter/OrderListPresenter.cs), written from that implementer; no part holds it.
 using Jalrero.OrderCommon.DeliveryTmp.IPresenter;
 using Jalrero.OrderCommon.DzmdInfo.IPresenter;
 using Jalrero.OrderCommon.LogisticsTmp.IPresenter;

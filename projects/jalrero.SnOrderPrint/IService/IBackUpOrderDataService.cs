@@ -1,4 +1,4 @@
-// IBackUpOrderDataService: the interface of BackUpOrderDataService (182_jalreroSnOrderPrintService/src/BackUpOrderDataService.cs), written from that implementer; no part holds it.
+// IBackUpOrderDataService: the interface of BackUpOrderDataService (projects/jalrero.SnOrderPrint/Service/BackUpOrderDataService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using System.Data;

@@ -1,4 +1,4 @@
-// IBatchDeleteOrderListService: the interface of BatchDeleteOrderListService (182_jalreroSnOrderPrintService/src/BatchDeleteOrderListService.cs), written from that implementer; no part holds it.
+// IBatchDeleteOrderListService: the interface of BatchDeleteOrderListService (projects/jalrero.SnOrderPrint/Service/BatchDeleteOrderListService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoService: the interface of BatchEditSalerInfoService (182_jalreroSnOrderPrintService/src/BatchEditSalerInfoService.cs), written from that implementer; no part holds it.
+// IBatchEditSalerInfoService: the interface of BatchEditSalerInfoService (projects/jalrero.SnOrderPrint/Service/BatchEditSalerInfoService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IBatchEditSellerNoteService: the interface of BatchEditSellerNoteService (182_jalreroSnOrderPrintService/src/BatchEditSellerNoteService.cs), written from that implementer; no part holds it.
+// IBatchEditSellerNoteService: the interface of BatchEditSellerNoteService (projects/jalrero.SnOrderPrint/Service/BatchEditSellerNoteService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;

@@ -1,4 +1,4 @@
-// IBatchSendItemService: the interface of BatchSendItemService (182_jalreroSnOrderPrintService/src/BatchSendItemService.cs), written from that implementer; no part holds it.
+// IBatchSendItemService: the interface of BatchSendItemService (projects/jalrero.SnOrderPrint/Service/BatchSendItemService.cs), written from that implementer; no part holds it.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;

@@ -1,4 +1,4 @@
-// IBatchUpdateLogisticsInfoService: the interface of BatchUpdateLogisticsInfoService (182_jalreroSnOrderPrintService/src/BatchUpdateLogisticsInfoService.cs), written from that implementer; no part holds it.
+// IBatchUpdateLogisticsInfoService: the interface of BatchUpdateLogisticsInfoService (projects/jalrero.SnOrderPrint/Service/BatchUpdateLogisticsInfoService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;

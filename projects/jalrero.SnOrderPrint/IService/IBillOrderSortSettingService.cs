@@ -1,4 +1,4 @@
-// IBillOrderSortSettingService: the interface of BillOrderSortSettingService (182_jalreroSnOrderPrintService/src/BillOrderSortSettingService.cs), written from that implementer; no part holds it.
+// IBillOrderSortSettingService: the interface of BillOrderSortSettingService (projects/jalrero.SnOrderPrint/Service/BillOrderSortSettingService.cs), written from that implementer; no part holds it.
 using Renrafen.ToolBox.Tool;
 using System.Collections.Generic;
 using System;

@@ -1,4 +1,4 @@
-// IBuyerMessageService: the interface of BuyerMessageService (182_jalreroSnOrderPrintService/src/BuyerMessageService.cs), written from that implementer; no part holds it.
+// IBuyerMessageService: the interface of BuyerMessageService (projects/jalrero.SnOrderPrint/Service/BuyerMessageService.cs), written from that implementer; no part holds it.
 using Renrafen.ToolBox.Tool;
 using jalrero.SnOrderPrint.IService;
 

@@ -1,4 +1,4 @@
-// IChooseDiffPeopleService: the interface of ChooseDiffPeopleService (182_jalreroSnOrderPrintService/src/ChooseDiffPeopleService.cs), written from that implementer; no part holds it.
+// IChooseDiffPeopleService: the interface of ChooseDiffPeopleService (projects/jalrero.SnOrderPrint/Service/ChooseDiffPeopleService.cs), written from that implementer; no part holds it.
 using System.Data;
 using jalrero.SnOrderPrint.DbEntity;
 

@@ -1,4 +1,4 @@
-// IChoosePrinterAndTmpService: the interface of ChoosePrinterAndTmpService (182_jalreroSnOrderPrintService/src/ChoosePrinterAndTmpService.cs), written from that implementer; no part holds it.
+// IChoosePrinterAndTmpService: the interface of ChoosePrinterAndTmpService (projects/jalrero.SnOrderPrint/Service/ChoosePrinterAndTmpService.cs), written from that implementer; no part holds it.
 using Jalrero.OrderCommon.Common.DbEntity;
 using System.Collections.Generic;
 using jalrero.SnOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// IChooseSalerService: the interface of ChooseSalerService (182_jalreroSnOrderPrintService/src/ChooseSalerService.cs), written from that implementer; no part holds it.
+// IChooseSalerService: the interface of ChooseSalerService (projects/jalrero.SnOrderPrint/Service/ChooseSalerService.cs), written from that implementer; no part holds it.
 using System.Collections.Generic;
 using jalrero.SnOrderPrint.DbEntity;
 using jalrero.SnOrderPrint.IDao;

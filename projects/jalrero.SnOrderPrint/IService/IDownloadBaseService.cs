@@ -1,4 +1,4 @@
-// IDownloadBaseService: the interface of DownloadOfSnOrderDetailService (182_jalreroSnOrderPrintService/src/DownloadOfSnOrderDetailService.cs), written from that implementer; no part holds it.
+// IDownloadBaseService: the interface of DownloadOfSnOrderDetailService (projects/jalrero.SnOrderPrint/Service/DownloadOfSnOrderDetailService.cs), written from that implementer; no part holds it.
 using Newtonsoft.Json;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;

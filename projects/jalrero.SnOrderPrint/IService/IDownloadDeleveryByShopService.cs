@@ -1,4 +1,4 @@
-// IDownloadDeleveryByShopService: the interface of DownloadDeleveryByShopService (182_jalreroSnOrderPrintService/src/DownloadDeleveryByShopService.cs), written from that implementer; no part holds it.
+// IDownloadDeleveryByShopService: the interface of DownloadDeleveryByShopService (projects/jalrero.SnOrderPrint/Service/DownloadDeleveryByShopService.cs), written from that implementer; no part holds it.
 using Ixvonex.Api.Domain;
 using Ixvonex.Api.Request;
 using Ixvonex.Api.Response;

@@ -1,4 +1,4 @@
-// IDownloadOfOrderDetailService: the interface of DownloadOfOrderDetailService (182_jalreroSnOrderPrintService/src/DownloadOfOrderDetailService.cs), written from that implementer; no part holds it.
+// IDownloadOfOrderDetailService: the interface of DownloadOfOrderDetailService (projects/jalrero.SnOrderPrint/Service/DownloadOfOrderDetailService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;

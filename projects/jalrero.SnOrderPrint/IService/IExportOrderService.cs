@@ -1,4 +1,4 @@
-// IExportOrderService: the interface of ExportOrderService (182_jalreroSnOrderPrintService/src/ExportOrderService.cs), written from that implementer; no part holds it.
+// IExportOrderService: the interface of ExportOrderService (projects/jalrero.SnOrderPrint/Service/ExportOrderService.cs), written from that implementer; no part holds it.
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;

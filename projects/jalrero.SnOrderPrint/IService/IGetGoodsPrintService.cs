@@ -1,4 +1,4 @@
-// IGetGoodsPrintService: the interface of GetGoodsPrintService (182_jalreroSnOrderPrintService/src/GetGoodsPrintService.cs), written from that implementer; no part holds it.
+// IGetGoodsPrintService: the interface of GetGoodsPrintService (projects/jalrero.SnOrderPrint/Service/GetGoodsPrintService.cs), written from that implementer; no part holds it.
 using Renrafen.ToolBox.Tool;
 using System.Collections.Generic;
 using grproLib;

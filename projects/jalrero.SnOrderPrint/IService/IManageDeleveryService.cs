@@ -1,4 +1,4 @@
-// IManageDeleveryService: the interface of ManageDeleveryService (182_jalreroSnOrderPrintService/src/ManageDeleveryService.cs), written from that implementer; no part holds it.
+// IManageDeleveryService: the interface of ManageDeleveryService (projects/jalrero.SnOrderPrint/Service/ManageDeleveryService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;

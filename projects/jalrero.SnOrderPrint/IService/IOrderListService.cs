@@ -1,4 +1,4 @@
-// IOrderListService: the interface of OrderListService (182_jalreroSnOrderPrintService/src/OrderListService.cs), written from that implementer; no part holds it.
+// IOrderListService: the interface of OrderListService (projects/jalrero.SnOrderPrint/Service/OrderListService.cs), written from that implementer; no part holds it.
 using Jalrero.Common;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Distribution.FilterRuleModel;

@@ -1,4 +1,4 @@
-// IOrdersPrintDeliveryService: the interface of OrdersPrintDeliveryService (182_jalreroSnOrderPrintService/src/OrdersPrintDeliveryService.cs), written from that implementer; no part holds it.
+// IOrdersPrintDeliveryService: the interface of OrdersPrintDeliveryService (projects/jalrero.SnOrderPrint/Service/OrdersPrintDeliveryService.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using System.Collections.Generic;

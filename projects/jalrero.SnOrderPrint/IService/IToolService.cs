@@ -1,4 +1,4 @@
-// IToolService: the interface of ToolService (182_jalreroSnOrderPrintService/src/ToolService.cs), written from that implementer; no part holds it.
+// IToolService: the interface of ToolService (projects/jalrero.SnOrderPrint/Service/ToolService.cs), written from that implementer; no part holds it.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.Common;
 using Renrafen.ApiClient.DbEntity;

@@ -1,4 +1,4 @@
-// AddDzmdInfoPresenter: the Suning tool's copy of the MT tool's (245_jalreroMTOrderPrintPresenter/src/AddDzmdInfoPresenter.cs); no Suning part holds it.
+// AddDzmdInfoPresenter: the Suning tool's copy of the MT tool's (projects/jalrero.MTOrderPrint/Presenter/AddDzmdInfoPresenter.cs); no Suning part holds it.
 using Renrafen.ToolBox.Common;
 using jalrero.SnOrderPrint.IPresenter;
 using jalrero.SnOrderPrint.View;

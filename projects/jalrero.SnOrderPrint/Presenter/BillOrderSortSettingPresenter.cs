@@ -1,4 +1,4 @@
-// BillOrderSortSettingPresenter: the Suning tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/BillOrderSortSettingPresenter.cs); no Suning part holds it.
+// BillOrderSortSettingPresenter: the Suning tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/BillOrderSortSettingPresenter.cs); no Suning part holds it.
 using System.Collections.Generic;
 using jalrero.SnOrderPrint.DbEntity;
 using jalrero.SnOrderPrint.View;

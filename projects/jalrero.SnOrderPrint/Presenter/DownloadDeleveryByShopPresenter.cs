@@ -1,4 +1,4 @@
-// DownloadDeleveryByShopPresenter: the Suning tool's copy of the MT tool's (245_jalreroMTOrderPrintPresenter/src/DownloadDeleveryByShopPresenter.cs); no Suning part holds it.
+// DownloadDeleveryByShopPresenter: the Suning tool's copy of the MT tool's (projects/jalrero.MTOrderPrint/Presenter/DownloadDeleveryByShopPresenter.cs); no Suning part holds it.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;

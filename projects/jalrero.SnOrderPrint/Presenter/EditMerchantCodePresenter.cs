@@ -1,4 +1,4 @@
-// EditMerchantCodePresenter: the Suning tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/EditMerchantCodePresenter.cs); no Suning part holds it.
+// EditMerchantCodePresenter: the Suning tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/EditMerchantCodePresenter.cs); no Suning part holds it.
 using System.Collections.Generic;
 using jalrero.SnOrderPrint.IPresenter;
 using jalrero.SnOrderPrint.IService;

@@ -1,5 +1,5 @@
 // LogisiticsBillPrintSettingDTO: no part of this tool holds it; written after the Amazon tool's LogisiticsBillPrintSettingDTO (projects/jalrero.AmazonOrderPrint), the tool its files follow.
-// LogisiticsBillPrintSettingDTO of the Amazon order tool: copied from 212_jalrero/src/jalrero/OrderPrint/Common/LogisiticsBillPrintSettingDTO.cs (the same class of another order tool) and fitted to this tool.
+// LogisiticsBillPrintSettingDTO of the Amazon order tool: copied from projects/jalrero.OrderPrint/Common/LogisiticsBillPrintSettingDTO.cs (the same class of another order tool) and fitted to this tool.
 using jalrero.SoldaFen.DbEntity;
 
 namespace jalrero.SoldaFen.Common

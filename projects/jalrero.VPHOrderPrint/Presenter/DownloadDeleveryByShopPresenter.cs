@@ -1,5 +1,5 @@
 // DownloadDeleveryByShopPresenter: no part of this tool holds it; this tool's copy of the Mengtui tool's presenter of the same name
-// (245_jalreroMTOrderPrintPresenter/src/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
+// (projects/jalrero.MTOrderPrint/Presenter/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.VPHOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// LogisiticsBillPrintSettingDTO: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 212_jalrero/src/jalrero/OrderPrint/Common/LogisiticsBillPrintSettingDTO.cs.
+// LogisiticsBillPrintSettingDTO: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/Common/LogisiticsBillPrintSettingDTO.cs.
 using jalrero.WeldeNo.DbEntity;
 
 namespace jalrero.WeldeNo.Common

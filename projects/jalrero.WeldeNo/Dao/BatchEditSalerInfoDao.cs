@@ -1,4 +1,4 @@
-// BatchEditSalerInfoDao: no part of this tool holds it; taken from the order query tool's (068_jalreroOrderSaleQueryDao/src/BatchEditSalerInfoDao.cs), the same class of this tool's family, in this tool's namespace.
+// BatchEditSalerInfoDao: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Dao/BatchEditSalerInfoDao.cs), the same class of this tool's family, in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.WeldeNo.DbEntity;
 using jalrero.WeldeNo.IDao;

@@ -1,4 +1,4 @@
-// ExportOrderDao: no part of this tool holds it; taken from the order query tool's (068_jalreroOrderSaleQueryDao/src/ExportOrderDao.cs), the same class of this tool's family, in this tool's namespace.
+// ExportOrderDao: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Dao/ExportOrderDao.cs), the same class of this tool's family, in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Linq;

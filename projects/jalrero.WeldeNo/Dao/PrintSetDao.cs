@@ -1,4 +1,4 @@
-// PrintSetDao: no part of this tool holds it; taken from the order query tool's (068_jalreroOrderSaleQueryDao/src/PrintSetDao.cs), the same class of this tool's family, in this tool's namespace.
+// PrintSetDao: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Dao/PrintSetDao.cs), the same class of this tool's family, in this tool's namespace.
 using jalrero.WeldeNo.IDao;
 using jalrero.WeldeNo.DbEntity;
 using Open.Paipai.Util;

@@ -1,4 +1,4 @@
-// ShipTemplateDao: no part of this tool holds it; taken from the order query tool's (068_jalreroOrderSaleQueryDao/src/ShipTemplateDao.cs), the same class of this tool's family, in this tool's namespace.
+// ShipTemplateDao: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Dao/ShipTemplateDao.cs), the same class of this tool's family, in this tool's namespace.
 using System.Collections.Generic;
 using System.Text;
 using Open.Paipai.Util;

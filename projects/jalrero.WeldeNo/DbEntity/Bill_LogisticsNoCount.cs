@@ -1,4 +1,4 @@
-// Bill_LogisticsNoCount: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/Bill_LogisticsNoCount.cs.
+// Bill_LogisticsNoCount: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/Bill_LogisticsNoCount.cs.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_appraiseTemplate: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/Bill_appraiseTemplate.cs.
+// Bill_appraiseTemplate: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/Bill_appraiseTemplate.cs.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_itemShortName: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/Bill_itemShortName.cs.
+// Bill_itemShortName: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/Bill_itemShortName.cs.
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Bill_order: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/Bill_order.cs.
+// Bill_order: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/Bill_order.cs.
 using System;
 using Renrafen.CommonUtil;
 

@@ -1,4 +1,4 @@
-// AppraiseLevelEnum: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/OrderConstEnum.cs.
+// AppraiseLevelEnum: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/OrderConstEnum.cs.
 namespace jalrero.WeldeNo.DbEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// AddDzmdInfoPresenter: no part of this tool holds it; the Pinduoduo tool's (202_jalreroPDDOrderPrintPresenter/src/AddDzmdInfoPresenter.cs, as the JD
+// AddDzmdInfoPresenter: no part of this tool holds it; the Pinduoduo tool's (projects/jalrero.PDDOrderPrint/Presenter/AddDzmdInfoPresenter.cs, as the JD
 // tool's written copy has it) in this tool's namespace, opening the order module's AddDzmdInfoView: the list's 顺丰月结账号设置 (ShowSFSet).
 using Jalrero.OrderCommon.LogisticsTmp.View;
 using jalrero.WeldeNo.IPresenter;

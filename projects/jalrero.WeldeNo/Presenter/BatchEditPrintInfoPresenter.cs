@@ -1,4 +1,4 @@
-// BatchEditPrintInfoPresenter: no part of this tool holds it; taken from the order query tool's (069_jalreroOrderSaleQueryPresenter/src/BatchEditPrintInfoPresenter.cs), the same class of this tool's family, in this tool's namespace.
+// BatchEditPrintInfoPresenter: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Presenter/BatchEditPrintInfoPresenter.cs), the same class of this tool's family, in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// BatchEditSalerInfoPresenter: no part of this tool holds it; taken from the order query tool's (069_jalreroOrderSaleQueryPresenter/src/BatchEditSalerInfoPresenter.cs), the same class of this tool's family, in this tool's namespace.
+// BatchEditSalerInfoPresenter: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Presenter/BatchEditSalerInfoPresenter.cs), the same class of this tool's family, in this tool's namespace.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

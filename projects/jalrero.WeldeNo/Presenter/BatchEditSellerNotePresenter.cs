@@ -1,4 +1,4 @@
-// BatchEditSellerNotePresenter: no part of this tool holds it; taken from the order query tool's (069_jalreroOrderSaleQueryPresenter/src/BatchEditSellerNotePresenter.cs), the same class of this tool's family, in this tool's namespace.
+// BatchEditSellerNotePresenter: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Presenter/BatchEditSellerNotePresenter.cs), the same class of this tool's family, in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

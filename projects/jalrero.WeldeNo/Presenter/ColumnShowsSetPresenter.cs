@@ -1,4 +1,4 @@
-// ColumnShowsSetPresenter: no part of this tool holds it; taken from the order query tool's (069_jalreroOrderSaleQueryPresenter/src/ColumnShowsSetPresenter.cs), the same class of this tool's family, in this tool's namespace.
+// ColumnShowsSetPresenter: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Presenter/ColumnShowsSetPresenter.cs), the same class of this tool's family, in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.WeldeNo.IPresenter;
 using System.Windows.Forms;

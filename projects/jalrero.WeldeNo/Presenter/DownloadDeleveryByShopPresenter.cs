@@ -1,5 +1,5 @@
 // DownloadDeleveryByShopPresenter: no part of this tool holds it; written after the order query tool's DownloadDeleveryByShopPresenter
-// (069_jalreroOrderSaleQueryPresenter/src/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
+// (projects/jalrero.OrderSaleQuery/Presenter/DownloadDeleveryByShopPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.WeldeNo.IPresenter;

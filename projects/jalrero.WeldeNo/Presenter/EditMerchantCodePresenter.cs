@@ -1,4 +1,4 @@
-// EditMerchantCodePresenter: no part of this tool holds it; the Mengtui tool's (245_jalreroMTOrderPrintPresenter/src/EditMerchantCodePresenter.cs, as
+// EditMerchantCodePresenter: no part of this tool holds it; the Mengtui tool's (projects/jalrero.MTOrderPrint/Presenter/EditMerchantCodePresenter.cs, as
 // parts 230/248 and the JD tool's written copy have it) in this tool's namespace: the list's 京东商家编码设置 (ShowJDCodeView) on the JD shops.
 using System.Collections.Generic;
 using jalrero.WeldeNo.Common;

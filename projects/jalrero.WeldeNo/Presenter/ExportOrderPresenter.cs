@@ -1,4 +1,4 @@
-// ExportOrderPresenter: no part of this tool holds it; taken from the order query tool's (069_jalreroOrderSaleQueryPresenter/src/ExportOrderPresenter.cs), the same class of this tool's family, in this tool's namespace.
+// ExportOrderPresenter: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Presenter/ExportOrderPresenter.cs), the same class of this tool's family, in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.WeldeNo.IPresenter;
 using jalrero.WeldeNo.IService;

@@ -1,4 +1,4 @@
-// BatchEditSalerInfoService: no part of this tool holds it; taken from the order query tool's (070_jalreroOrderSaleQueryService/src/BatchEditSalerInfoService.cs), the same class of this tool's family, in this tool's namespace.
+// BatchEditSalerInfoService: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Service/BatchEditSalerInfoService.cs), the same class of this tool's family, in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;

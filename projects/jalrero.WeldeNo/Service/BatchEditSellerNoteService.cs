@@ -1,4 +1,4 @@
-// BatchEditSellerNoteService: no part of this tool holds it; taken from the order query tool's (070_jalreroOrderSaleQueryService/src/BatchEditSellerNoteService.cs), the same class of this tool's family, in this tool's namespace.
+// BatchEditSellerNoteService: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Service/BatchEditSellerNoteService.cs), the same class of this tool's family, in this tool's namespace.
 using System;
 using System.Collections.Generic;
 using jalrero.Common;

@@ -1,5 +1,5 @@
 // DownloadDeleveryByShopService: no part of this tool holds it; written after the order query tool's DownloadDeleveryByShopService
-// (070_jalreroOrderSaleQueryService/src/DownloadDeleveryByShopService.cs), in this tool's namespace, on this tool's dao (part 115).
+// (projects/jalrero.OrderSaleQuery/Service/DownloadDeleveryByShopService.cs), in this tool's namespace, on this tool's dao (part 115).
 using System;
 using System.Collections.Generic;
 using Jalrero.OrderCommon.LogisticsTmp;

@@ -1,4 +1,4 @@
-// ExportOrderService: no part of this tool holds it; taken from the order query tool's (070_jalreroOrderSaleQueryService/src/ExportOrderService.cs), the same class of this tool's family, in this tool's namespace.
+// ExportOrderService: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Service/ExportOrderService.cs), the same class of this tool's family, in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.WeldeNo.DbEntity;
 using jalrero.WeldeNo.IDao;

@@ -1,4 +1,4 @@
-// PrintSetService: no part of this tool holds it; taken from the order query tool's (070_jalreroOrderSaleQueryService/src/PrintSetService.cs), the same class of this tool's family, in this tool's namespace.
+// PrintSetService: no part of this tool holds it; taken from the order query tool's (projects/jalrero.OrderSaleQuery/Service/PrintSetService.cs), the same class of this tool's family, in this tool's namespace.
 using jalrero.Common;
 using jalrero.DbEntity;
 using jalrero.WeldeNo.Common;

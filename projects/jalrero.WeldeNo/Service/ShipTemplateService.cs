@@ -1,4 +1,4 @@
-// ShipTemplateService (this tool's copy after the order query tool's; ServiceRegister registers it; no part of this tool holds it): copied from 066_jalreroOrderSaleCountService/src/ShipTemplateService.cs (the sibling order statistics tool's copy) and fitted to this tool.
+// ShipTemplateService (this tool's copy after the order query tool's; ServiceRegister registers it; no part of this tool holds it): copied from projects/jalrero.OrderSaleCount/Service/ShipTemplateService.cs (the sibling order statistics tool's copy) and fitted to this tool.
 using System.Collections.Generic;
 using jalrero.WeldeNo.IService;
 using jalrero.WeldeNo.IDao;

@@ -1,5 +1,5 @@
 // The rest of this tool's ToolService (partial; Service/ToolService.cs holds the other half; after the order query tool's): UpdateData, which UpdateBaseData calls and no part of this
-// tool holds; copied from the Taobao order tool's ToolService (136_jalreroOrderPrintService/src/ToolService.cs) and fitted to this tool.
+// tool holds; copied from the Taobao order tool's ToolService (projects/jalrero.OrderPrint/Service/ToolService.cs) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

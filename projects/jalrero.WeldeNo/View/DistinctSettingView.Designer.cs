@@ -1,4 +1,4 @@
-// DistinctSettingView.Designer (this tool's copy after the order query tool's): copied from 220_jalreroAmazonOrderPrintView/src/DistinctSettingView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// DistinctSettingView.Designer (this tool's copy after the order query tool's): copied from projects/jalrero.AmazonOrderPrint/View/DistinctSettingView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 namespace jalrero.WeldeNo.View
 {
     partial class DistinctSettingView

@@ -1,4 +1,4 @@
-// ExportColumnSetView.Designer (this tool's copy after the order query tool's): copied from 220_jalreroAmazonOrderPrintView/src/ExportColumnSetView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// ExportColumnSetView.Designer (this tool's copy after the order query tool's): copied from projects/jalrero.AmazonOrderPrint/View/ExportColumnSetView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 namespace jalrero.WeldeNo.View
 {
     partial class ExportColumnSetView

@@ -1,4 +1,4 @@
-// ExportColumnSetView (this tool's copy after the order query tool's): copied from 220_jalreroAmazonOrderPrintView/src/ExportColumnSetView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// ExportColumnSetView (this tool's copy after the order query tool's): copied from projects/jalrero.AmazonOrderPrint/View/ExportColumnSetView.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

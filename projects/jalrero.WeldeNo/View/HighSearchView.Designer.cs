@@ -1,4 +1,4 @@
-// HighSearchView.Designer (this tool's copy after the order query tool's): copied from 137_jalreroOrderPrintView/src/HighSearchView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
+// HighSearchView.Designer (this tool's copy after the order query tool's): copied from projects/jalrero.OrderPrint/View/HighSearchView.Designer.cs (the same view of another order tool; no part of this tool holds it) and fitted to this tool.
 namespace jalrero.WeldeNo.View
 {
     partial class HighSearchView

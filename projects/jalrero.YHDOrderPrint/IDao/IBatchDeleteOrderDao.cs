@@ -1,4 +1,4 @@
-// IBatchDeleteOrderDao: the interface of BatchDeleteOrderDao (091_jalreroYHDOrderPrintDao/src/BatchDeleteOrderDao.cs), written from that implementer; no part holds it.
+// IBatchDeleteOrderDao: the interface of BatchDeleteOrderDao (projects/jalrero.YHDOrderPrint/Dao/BatchDeleteOrderDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;

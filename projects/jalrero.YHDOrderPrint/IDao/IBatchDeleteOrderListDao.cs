@@ -1,4 +1,4 @@
-// IBatchDeleteOrderListDao: the interface of BatchDeleteOrderListDao (091_jalreroYHDOrderPrintDao/src/BatchDeleteOrderListDao.cs), written from that implementer; no part holds it.
+// IBatchDeleteOrderListDao: the interface of BatchDeleteOrderListDao (projects/jalrero.YHDOrderPrint/Dao/BatchDeleteOrderListDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IBatchEditPrintInfoDao: the interface of BatchEditPrintInfoDao (091_jalreroYHDOrderPrintDao/src/BatchEditPrintInfoDao.cs), written from that implementer; no part holds it.
+// IBatchEditPrintInfoDao: the interface of BatchEditPrintInfoDao (projects/jalrero.YHDOrderPrint/Dao/BatchEditPrintInfoDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using Jalrero.OrderCommon.Common.DbEntity;

@@ -1,4 +1,4 @@
-// IBatchEditSalerInfoDao: the interface of BatchEditSalerInfoDao (091_jalreroYHDOrderPrintDao/src/BatchEditSalerInfoDao.cs), written from that implementer; no part holds it.
+// IBatchEditSalerInfoDao: the interface of BatchEditSalerInfoDao (projects/jalrero.YHDOrderPrint/Dao/BatchEditSalerInfoDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Collections.Generic;
 using System.Data;

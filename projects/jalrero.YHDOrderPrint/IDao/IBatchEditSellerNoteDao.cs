@@ -1,4 +1,4 @@
-// IBatchEditSellerNoteDao: the interface of BatchEditSellerNoteDao (091_jalreroYHDOrderPrintDao/src/BatchEditSellerNoteDao.cs), written from that implementer; no part holds it.
+// IBatchEditSellerNoteDao: the interface of BatchEditSellerNoteDao (projects/jalrero.YHDOrderPrint/Dao/BatchEditSellerNoteDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Data;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// IBatchSendItemDao: the interface of BatchSendItemDao (091_jalreroYHDOrderPrintDao/src/BatchSendItemDao.cs), written from that implementer; no part holds it.
+// IBatchSendItemDao: the interface of BatchSendItemDao (projects/jalrero.YHDOrderPrint/Dao/BatchSendItemDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IBatchTradeRateDao: the interface of BatchTradeRateDao (091_jalreroYHDOrderPrintDao/src/BatchTradeRateDao.cs), written from that implementer; no part holds it.
+// IBatchTradeRateDao: the interface of BatchTradeRateDao (projects/jalrero.YHDOrderPrint/Dao/BatchTradeRateDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Collections.Generic;
 using System.Data;

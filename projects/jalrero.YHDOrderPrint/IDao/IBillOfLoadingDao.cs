@@ -1,4 +1,4 @@
-// IBillOfLoadingDao: the interface of BillOfLoadingDao (091_jalreroYHDOrderPrintDao/src/BillOfLoadingDao.cs), written from that implementer; no part holds it.
+// IBillOfLoadingDao: the interface of BillOfLoadingDao (projects/jalrero.YHDOrderPrint/Dao/BillOfLoadingDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;

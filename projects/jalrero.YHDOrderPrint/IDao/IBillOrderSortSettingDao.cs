@@ -1,4 +1,4 @@
-// IBillOrderSortSettingDao: the interface of BillOrderSortSettingDao (091_jalreroYHDOrderPrintDao/src/BillOrderSortSettingDao.cs), written from that implementer; no part holds it.
+// IBillOrderSortSettingDao: the interface of BillOrderSortSettingDao (projects/jalrero.YHDOrderPrint/Dao/BillOrderSortSettingDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Data;
 using Renrafen.CommonUtil;

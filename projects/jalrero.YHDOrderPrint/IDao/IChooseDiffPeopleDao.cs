@@ -1,4 +1,4 @@
-// IChooseDiffPeopleDao: the interface of ChooseDiffPeopleDao (091_jalreroYHDOrderPrintDao/src/ChooseDiffPeopleDao.cs), written from that implementer; no part holds it.
+// IChooseDiffPeopleDao: the interface of ChooseDiffPeopleDao (projects/jalrero.YHDOrderPrint/Dao/ChooseDiffPeopleDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using jalrero.YHDOrderPrint.DbEntity;
 

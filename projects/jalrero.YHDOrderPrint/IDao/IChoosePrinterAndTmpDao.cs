@@ -1,4 +1,4 @@
-// IChoosePrinterAndTmpDao: the interface of ChoosePrinterAndTmpDao (091_jalreroYHDOrderPrintDao/src/ChoosePrinterAndTmpDao.cs), written from that implementer; no part holds it.
+// IChoosePrinterAndTmpDao: the interface of ChoosePrinterAndTmpDao (projects/jalrero.YHDOrderPrint/Dao/ChoosePrinterAndTmpDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using Jalrero.OrderCommon.Common.Dao;

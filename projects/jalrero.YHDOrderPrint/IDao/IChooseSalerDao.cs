@@ -1,4 +1,4 @@
-// IChooseSalerDao: the interface of ChooseSalerDao (091_jalreroYHDOrderPrintDao/src/ChooseSalerDao.cs), written from that implementer; no part holds it.
+// IChooseSalerDao: the interface of ChooseSalerDao (projects/jalrero.YHDOrderPrint/Dao/ChooseSalerDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Data;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// IColumnShowsSetDao: the interface of ColumnShowsSetDao (091_jalreroYHDOrderPrintDao/src/ColumnShowsSetDao.cs), written from that implementer; no part holds it.
+// IColumnShowsSetDao: the interface of ColumnShowsSetDao (projects/jalrero.YHDOrderPrint/Dao/ColumnShowsSetDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// IDownloadDeleveryByShopDao: the interface of DownloadDeleveryByShopDao (091_jalreroYHDOrderPrintDao/src/DownloadDeleveryByShopDao.cs), written from that implementer; no part holds it.
+// IDownloadDeleveryByShopDao: the interface of DownloadDeleveryByShopDao (projects/jalrero.YHDOrderPrint/Dao/DownloadDeleveryByShopDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;

@@ -1,4 +1,4 @@
-// IExportOrderDao: the interface of ExportOrderDao (091_jalreroYHDOrderPrintDao/src/ExportOrderDao.cs), written from that implementer; no part holds it.
+// IExportOrderDao: the interface of ExportOrderDao (projects/jalrero.YHDOrderPrint/Dao/ExportOrderDao.cs), written from that implementer; no part holds it.
 using Renrafen.CommonUtil;
 using System.Collections.Generic;
 using System.Data;

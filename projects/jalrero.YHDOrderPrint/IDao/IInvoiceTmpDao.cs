@@ -1,4 +1,4 @@
-// IInvoiceTmpDao: the interface of InvoiceTmpDao (091_jalreroYHDOrderPrintDao/src/InvoiceTmpDao.cs), written from that implementer; no part holds it.
+// IInvoiceTmpDao: the interface of InvoiceTmpDao (projects/jalrero.YHDOrderPrint/Dao/InvoiceTmpDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Data;
 using jalrero.YHDOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// IManageDeleveryDao: the interface of ManageDeleveryDao (091_jalreroYHDOrderPrintDao/src/ManageDeleveryDao.cs), written from that implementer; no part holds it.
+// IManageDeleveryDao: the interface of ManageDeleveryDao (projects/jalrero.YHDOrderPrint/Dao/ManageDeleveryDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using System.Collections.Generic;

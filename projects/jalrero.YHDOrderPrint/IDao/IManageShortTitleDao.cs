@@ -1,4 +1,4 @@
-// IManageShortTitleDao: the interface of ManageShortTitleDao (091_jalreroYHDOrderPrintDao/src/ManageShortTitleDao.cs), written from that implementer; no part holds it.
+// IManageShortTitleDao: the interface of ManageShortTitleDao (projects/jalrero.YHDOrderPrint/Dao/ManageShortTitleDao.cs), written from that implementer; no part holds it.
 using System.Data;
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;

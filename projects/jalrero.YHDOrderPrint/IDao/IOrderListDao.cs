@@ -1,4 +1,4 @@
-// IOrderListDao: the interface of OrderListDao (091_jalreroYHDOrderPrintDao/src/OrderListDao.cs) with the members the tool's ToolPresenter
+// IOrderListDao: the interface of OrderListDao (projects/jalrero.YHDOrderPrint/Dao/OrderListDao.cs) with the members the tool's ToolPresenter
 // calls; no part holds it.
 using jalrero.YHDOrderPrint.DbEntity.ViewEntity;
 

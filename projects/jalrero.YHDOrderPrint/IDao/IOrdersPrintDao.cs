@@ -1,4 +1,4 @@
-// IOrdersPrintDao: the interface of OrdersPrintDao (091_jalreroYHDOrderPrintDao/src/OrdersPrintDao.cs), written from that implementer; no part holds it.
+// IOrdersPrintDao: the interface of OrdersPrintDao (projects/jalrero.YHDOrderPrint/Dao/OrdersPrintDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Data;
 using Renrafen.CommonUtil;

@@ -1,4 +1,4 @@
-// IPrintSetDao: the interface of PrintSetDao (091_jalreroYHDOrderPrintDao/src/PrintSetDao.cs), written from that implementer; no part holds it.
+// IPrintSetDao: the interface of PrintSetDao (projects/jalrero.YHDOrderPrint/Dao/PrintSetDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Collections.Generic;
 using System.Data;

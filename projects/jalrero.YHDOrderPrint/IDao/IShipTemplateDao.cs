@@ -1,4 +1,4 @@
-// IShipTemplateDao: the interface of ShipTemplateDao (091_jalreroYHDOrderPrintDao/src/ShipTemplateDao.cs), written from that implementer; no part holds it.
+// IShipTemplateDao: the interface of ShipTemplateDao (projects/jalrero.YHDOrderPrint/Dao/ShipTemplateDao.cs), written from that implementer; no part holds it.
 using Jalrero.OrderCommon.Common.DbEntity;
 using Jalrero.OrderCommon.DeliveryTmp.Dao;
 using Jalrero.OrderCommon.LogisticsTmp.Dao;

@@ -1,4 +1,4 @@
-// IToolDao: the interface of ToolDao (091_jalreroYHDOrderPrintDao/src/ToolDao.cs), written from that implementer; no part holds it.
+// IToolDao: the interface of ToolDao (projects/jalrero.YHDOrderPrint/Dao/ToolDao.cs), written from that implementer; no part holds it.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// IUserConfigDao: the interface of UserConfigDao (091_jalreroYHDOrderPrintDao/src/UserConfigDao.cs), written from that implementer; no part holds it.
+// IUserConfigDao: the interface of UserConfigDao (projects/jalrero.YHDOrderPrint/Dao/UserConfigDao.cs), written from that implementer; no part holds it.
 namespace jalrero.YHDOrderPrint.IDao
 {
     public interface IUserConfigDao

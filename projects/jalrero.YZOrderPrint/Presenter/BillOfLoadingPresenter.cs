@@ -1,4 +1,4 @@
-// BillOfLoadingPresenter (打印发货单 → 打印提货单): no part of this tool holds it; this tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/BillOfLoadingPresenter.cs) without the template manager (this tool's print presenter opens none; the pick list prints on Tool/ORDERCOMMON/Report/提货单.grf).
+// BillOfLoadingPresenter (打印发货单 → 打印提货单): no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/BillOfLoadingPresenter.cs) without the template manager (this tool's print presenter opens none; the pick list prints on Tool/ORDERCOMMON/Report/提货单.grf).
 using System;
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.IPresenter;

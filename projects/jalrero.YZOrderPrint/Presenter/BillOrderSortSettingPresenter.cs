@@ -1,4 +1,4 @@
-// BillOrderSortSettingPresenter (排序 in the search row): no part of this tool holds it; this tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/BillOrderSortSettingPresenter.cs), in this tool's namespace.
+// BillOrderSortSettingPresenter (排序 in the search row): no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/BillOrderSortSettingPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.DbEntity;
 using jalrero.YZOrderPrint.View;

@@ -1,4 +1,4 @@
-// ColumnShowsSetPresenter (系统设置 → 列表显示设置): no part of this tool holds it; this tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/ColumnShowsSetPresenter.cs), in this tool's namespace.
+// ColumnShowsSetPresenter (系统设置 → 列表显示设置): no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/ColumnShowsSetPresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using jalrero.YZOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// DistrictScreeningPresenter: the presenter of the delivery-area filters (DistrictScreeningView, part 104) that the order list reads on start and opens from 筛选设置; no part of this tool holds it: the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/DistrictScreeningPresenter.cs), on this tool's classes.
+// DistrictScreeningPresenter: the presenter of the delivery-area filters (DistrictScreeningView, part 104) that the order list reads on start and opens from 筛选设置; no part of this tool holds it: the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/DistrictScreeningPresenter.cs), on this tool's classes.
 using System.Windows.Forms;
 using jalrero.YZOrderPrint.IPresenter;
 using jalrero.YZOrderPrint.IService;

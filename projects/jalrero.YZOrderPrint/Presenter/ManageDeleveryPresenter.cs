@@ -1,4 +1,4 @@
-// ManageDeleveryPresenter (系统设置 → 发货人管理): no part of this tool holds it; this tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/ManageDeleveryPresenter.cs) without 从网店下载 (no part of this tool asks Youzan for the shop's addresses).
+// ManageDeleveryPresenter (系统设置 → 发货人管理): no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/ManageDeleveryPresenter.cs) without 从网店下载 (no part of this tool asks Youzan for the shop's addresses).
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.DbEntity;
 using jalrero.YZOrderPrint.IPresenter;

@@ -1,4 +1,4 @@
-// ManageShortTitlePresenter (系统设置 → 商品简称库): no part of this tool holds it; this tool's copy of the Kuaishou tool's (222_jalreroKSOrderPrintPresenter/src/ManageShortTitlePresenter.cs), in this tool's namespace.
+// ManageShortTitlePresenter (系统设置 → 商品简称库): no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Presenter/ManageShortTitlePresenter.cs), in this tool's namespace.
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.Common;
 using jalrero.YZOrderPrint.IPresenter;

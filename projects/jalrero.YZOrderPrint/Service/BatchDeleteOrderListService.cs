@@ -1,5 +1,5 @@
 // BatchDeleteOrderListService: 删除历史订单, a shop's orders placed before a time deleted on a background thread, with its progress and end raised on the
-// shell's label thread; no part of this tool holds it; written after the Kuaishou tool's (109_jalreroKSOrderPrintService/src/BatchDeleteOrderListService.cs)
+// shell's label thread; no part of this tool holds it; written after the Kuaishou tool's (projects/jalrero.KSOrderPrint/Service/BatchDeleteOrderListService.cs)
 // with the members its presenter calls (that tool's deletion log to its vendor server is not part of this tool).
 using System;
 using System.Collections.Generic;

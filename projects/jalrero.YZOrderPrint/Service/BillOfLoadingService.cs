@@ -1,4 +1,4 @@
-// BillOfLoadingService: the products of a bill of loading (打印提货单, BillOfLoadingPresenter), summed per product and sales property; no part of this tool holds it; this tool's copy of the Kuaishou tool's (109_jalreroKSOrderPrintService/src/BillOfLoadingService.cs).
+// BillOfLoadingService: the products of a bill of loading (打印提货单, BillOfLoadingPresenter), summed per product and sales property; no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Service/BillOfLoadingService.cs).
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.IService;
 using Renrafen.ToolBox.Common;

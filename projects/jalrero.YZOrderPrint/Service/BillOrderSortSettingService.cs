@@ -1,4 +1,4 @@
-// BillOrderSortSettingService: the order-sort columns and direction of 排序, kept in the user settings (section YZOrderPrint); no part of this tool holds it; this tool's copy of the Kuaishou tool's (109_jalreroKSOrderPrintService/src/BillOrderSortSettingService.cs).
+// BillOrderSortSettingService: the order-sort columns and direction of 排序, kept in the user settings (section YZOrderPrint); no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Service/BillOrderSortSettingService.cs).
 using System;
 using System.Collections.Generic;
 using jalrero.YZOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// ColumnShowsSetService: the column settings service that OrderListPresenter is built with (UpdateBillColumn when a column is resized); no part of this tool holds it: the Kuaishou tool's (109_jalreroKSOrderPrintService/src/ColumnShowsSetService.cs), on this tool's classes.
+// ColumnShowsSetService: the column settings service that OrderListPresenter is built with (UpdateBillColumn when a column is resized); no part of this tool holds it: the Kuaishou tool's (projects/jalrero.KSOrderPrint/Service/ColumnShowsSetService.cs), on this tool's classes.
 using System.Collections.Generic;
 using System.Collections;
 using jalrero.YZOrderPrint.DbEntity;

@@ -1,4 +1,4 @@
-// GetGoodsPrintBaseService: the pick-list (提货单) print that GetGoodsPrintService (part 189) hands its report to; no part of this tool holds it; this tool's copy of the Kuaishou tool's (109_jalreroKSOrderPrintService/src/GetGoodsPrintBaseService.cs).
+// GetGoodsPrintBaseService: the pick-list (提货单) print that GetGoodsPrintService (part 189) hands its report to; no part of this tool holds it; this tool's copy of the Kuaishou tool's (projects/jalrero.KSOrderPrint/Service/GetGoodsPrintBaseService.cs).
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// PrintSetService: the print settings service that OrderListPresenter is built with (GetPrintSet before printing); no part of this tool holds it: the Kuaishou tool's (109_jalreroKSOrderPrintService/src/PrintSetService.cs), on this tool's classes.
+// PrintSetService: the print settings service that OrderListPresenter is built with (GetPrintSet before printing); no part of this tool holds it: the Kuaishou tool's (projects/jalrero.KSOrderPrint/Service/PrintSetService.cs), on this tool's classes.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// OrderMissedViewEntity: no part of this tool holds it; written after the Taobao order tool's OrderMissedViewEntity (108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderMissedViewEntity.cs), in this tool's namespace.
+// OrderMissedViewEntity: no part of this tool holds it; written after the Taobao order tool's OrderMissedViewEntity (projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderMissedViewEntity.cs), in this tool's namespace.
 namespace jalrero.AliC2MOrderPrint.DbEntity.ViewEntity
 {
     /// <summary>

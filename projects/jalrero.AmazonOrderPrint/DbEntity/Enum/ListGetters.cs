@@ -1,6 +1,6 @@
 // RemarkColorGetter / RefundStateGetter: the texts of the flag colours (RemarkColorEnum) and refund states (RefundStateEnum) that this tool's
 // OrderListPresenter fills its list filters with and its order list shows; no part of this tool holds them (written after the Taobao tool's,
-// 108_jalreroOrderPrintDbEntity/src/Enum, by value).
+// projects/jalrero.OrderPrint/DbEntity/Enum, by value).
 namespace jalrero.AmazonOrderPrint.DbEntity.Enum
 {
     public class RemarkColorGetter

@@ -1,4 +1,4 @@
-// RemarkColorEnum of the purchase order tool: copied from ../../../../108_jalreroOrderPrintDbEntity/src/Enum/RemarkColorEnum.cs (the same class of another order tool) and fitted to this tool.
+// RemarkColorEnum of the purchase order tool: copied from ../../../../projects/jalrero.OrderPrint/DbEntity/Enum/RemarkColorEnum.cs (the same class of another order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.CaiGouDan.DbEntity.Enum

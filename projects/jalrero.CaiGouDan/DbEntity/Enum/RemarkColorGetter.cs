@@ -1,4 +1,4 @@
-// RemarkColorGetter of the purchase order tool: copied from ../../../../108_jalreroOrderPrintDbEntity/src/Enum/RemarkColorGetter.cs (the same class of another order tool) and fitted to this tool.
+// RemarkColorGetter of the purchase order tool: copied from ../../../../projects/jalrero.OrderPrint/DbEntity/Enum/RemarkColorGetter.cs (the same class of another order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.CaiGouDan.DbEntity.Enum

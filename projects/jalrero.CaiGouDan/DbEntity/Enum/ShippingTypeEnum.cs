@@ -1,4 +1,4 @@
-// ShippingTypeEnum: copied from 108_jalreroOrderPrintDbEntity/src/Enum/ShippingTypeEnum.cs (the same class of the Taobao order tool), with the two types that ShippingTypeGetter of this tool names (自提, 物流发货).
+// ShippingTypeEnum: copied from projects/jalrero.OrderPrint/DbEntity/Enum/ShippingTypeEnum.cs (the same class of the Taobao order tool), with the two types that ShippingTypeGetter of this tool names (自提, 物流发货).
 using System;
 
 namespace jalrero.CaiGouDan.DbEntity.Enum

@@ -1,4 +1,4 @@
-// OrderAndProductDetailEntity of the purchase order tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderAndProductDetailEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderAndProductDetailEntity of the purchase order tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderAndProductDetailEntity.cs (the same class of another order tool) and fitted to this tool.
 using System.Collections.Generic;
 
 namespace jalrero.CaiGouDan.DbEntity.ViewEntity

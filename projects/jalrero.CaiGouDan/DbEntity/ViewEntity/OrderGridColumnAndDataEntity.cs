@@ -1,4 +1,4 @@
-// OrderGridColumnAndDataEntity of the purchase order tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderGridColumnAndDataEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderGridColumnAndDataEntity of the purchase order tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderGridColumnAndDataEntity.cs (the same class of another order tool) and fitted to this tool.
 using System.Collections.Generic;
 
 namespace jalrero.CaiGouDan.DbEntity.ViewEntity

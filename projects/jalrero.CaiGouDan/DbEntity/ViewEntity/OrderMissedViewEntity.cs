@@ -1,4 +1,4 @@
-// OrderMissedViewEntity of the purchase order tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderMissedViewEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderMissedViewEntity of the purchase order tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderMissedViewEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.CaiGouDan.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,5 +1,5 @@
 // ShippingTypeEnum: this tool's copy of the Tmall purchase-order tool's (projects/jalrero.CaiGouDan), which ShippingTypeGetter reads; no part of this tool holds it.
-// ShippingTypeEnum: copied from 108_jalreroOrderPrintDbEntity/src/Enum/ShippingTypeEnum.cs (the same class of the Taobao order tool), with the two types that ShippingTypeGetter of this tool names (自提, 物流发货).
+// ShippingTypeEnum: copied from projects/jalrero.OrderPrint/DbEntity/Enum/ShippingTypeEnum.cs (the same class of the Taobao order tool), with the two types that ShippingTypeGetter of this tool names (自提, 物流发货).
 using System;
 
 namespace jalrero.MTOrderPrint.DbEntity.Enum

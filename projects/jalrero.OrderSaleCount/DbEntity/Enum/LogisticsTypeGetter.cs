@@ -1,4 +1,4 @@
-// LogisticsTypeGetter of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/LogisticsTypeGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
+// LogisticsTypeGetter of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/LogisticsTypeGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
 namespace jalrero.OrderSaleCount.DbEntity
 {
     public class LogisticsTypeGetter

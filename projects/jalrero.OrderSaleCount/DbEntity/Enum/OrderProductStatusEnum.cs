@@ -1,4 +1,4 @@
-// OrderProductStatusEnum of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Enum/OrderProductStatusEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// OrderProductStatusEnum of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Enum/OrderProductStatusEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleCount.DbEntity.Enum

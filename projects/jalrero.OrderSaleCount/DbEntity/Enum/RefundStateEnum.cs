@@ -1,4 +1,4 @@
-// RefundStateEnum of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Enum/RefundStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// RefundStateEnum of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Enum/RefundStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleCount.DbEntity.Enum

@@ -1,4 +1,4 @@
-// LoginsiticsLabelShowEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/LoginsiticsLabelShowEntity.cs (the same class of another order tool) and fitted to this tool.
+// LoginsiticsLabelShowEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/LoginsiticsLabelShowEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleCount.DbEntity.ViewEntity
 {
     /// <summary>

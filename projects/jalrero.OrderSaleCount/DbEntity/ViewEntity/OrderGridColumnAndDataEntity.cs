@@ -1,4 +1,4 @@
-// OrderGridColumnAndDataEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderGridColumnAndDataEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderGridColumnAndDataEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderGridColumnAndDataEntity.cs (the same class of another order tool) and fitted to this tool.
 using System.Collections.Generic;
 
 namespace jalrero.OrderSaleCount.DbEntity.ViewEntity

@@ -1,4 +1,4 @@
-// OrderListHighSearchConditionEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderListHighSearchConditionEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderListHighSearchConditionEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderListHighSearchConditionEntity.cs (the same class of another order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleCount.DbEntity.ViewEntity

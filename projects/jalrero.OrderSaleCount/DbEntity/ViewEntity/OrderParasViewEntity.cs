@@ -1,4 +1,4 @@
-// OrderParasViewEntity of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderParasViewEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderParasViewEntity of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderParasViewEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.OrderSaleCount.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// LogisticsCompanyEnum of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Enum/LogisticsCompanyEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// LogisticsCompanyEnum of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Enum/LogisticsCompanyEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleQuery.DbEntity.Enum

@@ -1,4 +1,4 @@
-// PrintStateEnum of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Enum/PrintStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// PrintStateEnum of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Enum/PrintStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleQuery.DbEntity.Enum

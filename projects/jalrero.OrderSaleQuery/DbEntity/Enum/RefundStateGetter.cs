@@ -1,4 +1,4 @@
-// RefundStateGetter of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Enum/RefundStateGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
+// RefundStateGetter of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Enum/RefundStateGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleQuery.DbEntity.Enum

@@ -1,4 +1,4 @@
-// RemarkColorEnum of the order query tool: copied from 108_jalreroOrderPrintDbEntity/src/Enum/RemarkColorEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// RemarkColorEnum of the order query tool: copied from projects/jalrero.OrderPrint/DbEntity/Enum/RemarkColorEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.OrderSaleQuery.DbEntity.Enum

@@ -1,5 +1,5 @@
 // LogisticsCompanyGetter: no part of this tool holds it; this tool's copy of the Amazon tool's LogisticsCompanyGetter (projects/jalrero.AmazonOrderPrint), the tool its files follow.
-// LogisticsCompanyGetter: the courier code by LogisticsCompanyEnum id that the print presenter and the express template chooser read; no part of this tool holds it, copied from the Taobao tool's (108_jalreroOrderPrintDbEntity/src/Enum/LogisticsCompanyGetter.cs).
+// LogisticsCompanyGetter: the courier code by LogisticsCompanyEnum id that the print presenter and the express template chooser read; no part of this tool holds it, copied from the Taobao tool's (projects/jalrero.OrderPrint/DbEntity/Enum/LogisticsCompanyGetter.cs).
 using System;
 
 namespace jalrero.TalvoVia.DbEntity.Enum

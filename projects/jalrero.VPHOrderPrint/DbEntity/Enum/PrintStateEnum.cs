@@ -1,4 +1,4 @@
-// PrintStateEnum: this tool's copy of the same class of another order tool (157_jalreroDDDDOrderPrintDbEntity/src); no part holds this tool's.
+// PrintStateEnum: this tool's copy of the same class of another order tool (projects/jalrero.DDDDOrderPrint/DbEntity/Enum); no part holds this tool's.
 using jalrero.VPHOrderPrint.DbEntity;
 using System;
 

@@ -1,4 +1,4 @@
-// LogisticsCompanyEnum (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/LogisticsCompanyEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// LogisticsCompanyEnum (this tool's copy after the order query tool's): copied from projects/jalrero.OrderPrint/DbEntity/Enum/LogisticsCompanyEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.WeldeNo.DbEntity.Enum

@@ -1,4 +1,4 @@
-// LogisticsCompanyGetter (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/LogisticsCompanyGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
+// LogisticsCompanyGetter (this tool's copy after the order query tool's): copied from projects/jalrero.OrderPrint/DbEntity/Enum/LogisticsCompanyGetter.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.WeldeNo.DbEntity.Enum

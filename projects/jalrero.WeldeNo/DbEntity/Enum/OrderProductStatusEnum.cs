@@ -1,4 +1,4 @@
-// OrderProductStatusEnum (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/OrderProductStatusEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// OrderProductStatusEnum (this tool's copy after the order query tool's): copied from projects/jalrero.OrderPrint/DbEntity/Enum/OrderProductStatusEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.WeldeNo.DbEntity.Enum

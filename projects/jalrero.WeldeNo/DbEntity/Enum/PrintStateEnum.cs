@@ -1,4 +1,4 @@
-// PrintStateEnum (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/PrintStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// PrintStateEnum (this tool's copy after the order query tool's): copied from projects/jalrero.OrderPrint/DbEntity/Enum/PrintStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.WeldeNo.DbEntity.Enum

@@ -1,4 +1,4 @@
-// RefundStateEnum (this tool's copy after the order query tool's): copied from 108_jalreroOrderPrintDbEntity/src/Enum/RefundStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
+// RefundStateEnum (this tool's copy after the order query tool's): copied from projects/jalrero.OrderPrint/DbEntity/Enum/RefundStateEnum.cs (the same class of the Taobao order tool) and fitted to this tool.
 using System;
 
 namespace jalrero.WeldeNo.DbEntity.Enum

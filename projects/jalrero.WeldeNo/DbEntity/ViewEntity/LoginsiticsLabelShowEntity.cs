@@ -1,4 +1,4 @@
-// LoginsiticsLabelShowEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/ViewEntity/LoginsiticsLabelShowEntity.cs.
+// LoginsiticsLabelShowEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/ViewEntity/LoginsiticsLabelShowEntity.cs.
 namespace jalrero.WeldeNo.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// OrderAndProductDetailEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderAndProductDetailEntity.cs.
+// OrderAndProductDetailEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderAndProductDetailEntity.cs.
 using System.Collections.Generic;
 
 namespace jalrero.WeldeNo.DbEntity.ViewEntity

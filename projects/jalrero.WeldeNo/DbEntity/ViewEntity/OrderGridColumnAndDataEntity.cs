@@ -1,4 +1,4 @@
-// OrderGridColumnAndDataEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderGridColumnAndDataEntity.cs.
+// OrderGridColumnAndDataEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderGridColumnAndDataEntity.cs.
 using System.Collections.Generic;
 
 namespace jalrero.WeldeNo.DbEntity.ViewEntity

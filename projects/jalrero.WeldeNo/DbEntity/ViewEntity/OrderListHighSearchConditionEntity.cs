@@ -1,4 +1,4 @@
-// OrderListHighSearchConditionEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderListHighSearchConditionEntity.cs.
+// OrderListHighSearchConditionEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderListHighSearchConditionEntity.cs.
 using System;
 
 namespace jalrero.WeldeNo.DbEntity.ViewEntity

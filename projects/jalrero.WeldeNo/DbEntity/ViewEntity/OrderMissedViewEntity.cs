@@ -1,4 +1,4 @@
-// OrderMissedViewEntity (this tool's copy after the purchase order tool's, projects/jalrero.CaiGouDan): copied from 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderMissedViewEntity.cs (the same class of another order tool) and fitted to this tool.
+// OrderMissedViewEntity (this tool's copy after the purchase order tool's, projects/jalrero.CaiGouDan): copied from projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderMissedViewEntity.cs (the same class of another order tool) and fitted to this tool.
 namespace jalrero.WeldeNo.DbEntity.ViewEntity
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// OrderParasViewEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after 108_jalreroOrderPrintDbEntity/src/ViewEntity/OrderParasViewEntity.cs.
+// OrderParasViewEntity: taken from the order query tool's copy (projects/jalrero.OrderSaleQuery), itself after projects/jalrero.OrderPrint/DbEntity/ViewEntity/OrderParasViewEntity.cs.
 namespace jalrero.WeldeNo.DbEntity.ViewEntity
 {
     /// <summary>
