@@ -106,19 +106,19 @@ namespace jalrero.DOUYINOrderPrint.View
 
             ListViewItem lvi = null;
             int index = -1;
-            string text0;
-            string text1;
+            string fieldName;
+            string fieldId;
             // Both lists have MultiSelect off, so this loop moves at most one item.
             foreach (ListViewItem item in lvShows.SelectedItems)
             {
                 index = lvShows.Items.IndexOf(item);
-                text0 = item.SubItems[0].Text;
-                text1 = item.SubItems[1].Text;
+                fieldName = item.SubItems[0].Text;
+                fieldId = item.SubItems[1].Text;
 
                 // 移到右边
                 lvi = new ListViewItem();
-                lvi.SubItems[0].Text = text0;
-                lvi.SubItems.Add(text1);
+                lvi.SubItems[0].Text = fieldName;
+                lvi.SubItems.Add(fieldId);
 
                 // A newly added column goes to the end, so it is exported last until moved up.
                 lvChoosed.Items.Add(lvi);
@@ -161,21 +161,21 @@ namespace jalrero.DOUYINOrderPrint.View
 
             ListViewItem lvi = null;
             int index = -1;
-            string text0;
-            string text1;
+            string fieldName;
+            string fieldId;
 
             foreach (ListViewItem item in lvChoosed.SelectedItems)
             {
                 // Same rules as btnRight_Click, in the other direction. A removed column is
                 // appended at the bottom of the available list.
                 index = lvChoosed.Items.IndexOf(item);
-                text0 = item.SubItems[0].Text;
-                text1 = item.SubItems[1].Text;
+                fieldName = item.SubItems[0].Text;
+                fieldId = item.SubItems[1].Text;
 
                 // 移到左边
                 lvi = new ListViewItem();
-                lvi.SubItems[0].Text = text0;
-                lvi.SubItems.Add(text1);
+                lvi.SubItems[0].Text = fieldName;
+                lvi.SubItems.Add(fieldId);
 
                 lvShows.Items.Add(lvi);
                 lvChoosed.Items.Remove(item);
