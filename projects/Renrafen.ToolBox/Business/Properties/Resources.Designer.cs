@@ -49,8 +49,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("1_03", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("1_03", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -58,8 +58,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("1_17", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("1_17", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -67,8 +67,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("1_20", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("1_20", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -76,8 +76,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("14_主图视频", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("14_主图视频", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -85,8 +85,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("14_制作数据包", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("14_制作数据包", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -94,8 +94,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("14_手机详情", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("14_手机详情", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -103,8 +103,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("14_批量删除", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("14_批量删除", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -112,8 +112,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("14_批量编辑", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("14_批量编辑", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -121,8 +121,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("14_重复商品", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("14_重复商品", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -130,8 +130,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("1号店", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("1号店", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -139,8 +139,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("_new", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("_new", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -148,8 +148,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ixvonex", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("ixvonex", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -157,8 +157,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("alic2m", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("alic2m", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -166,8 +166,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("amazon", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("amazon", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -175,8 +175,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("beibei", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("beibei", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -184,8 +184,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("C2M", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("C2M", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -193,8 +193,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("Caigoudan", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("Caigoudan", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -202,8 +202,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("Caramel_back", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("Caramel_back", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -211,8 +211,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("chuchujie", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("chuchujie", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -220,8 +220,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("copyToJd", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("copyToJd", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -229,8 +229,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("copyTool", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("copyTool", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -238,8 +238,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("copyToPaipai", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("copyToPaipai", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -247,8 +247,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("createVideo", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("createVideo", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -256,8 +256,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("csdd", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("csdd", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -265,8 +265,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("dangdang", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("dangdang", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -274,8 +274,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ehelp", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("ehelp", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -283,8 +283,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("elm", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("elm", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -292,8 +292,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("fahuobao", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("fahuobao", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -301,8 +301,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("FCC", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("FCC", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -310,8 +310,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("goodtools", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("goodtools", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -319,8 +319,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("goOperate", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("goOperate", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -328,8 +328,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("gys", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("gys", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -337,8 +337,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("help", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("help", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -346,8 +346,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("home32_32", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("home32_32", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -355,8 +355,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("importTool", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("importTool", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -364,8 +364,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("importTool_old", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("importTool_old", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -373,8 +373,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("itemCopy", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("itemCopy", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -382,8 +382,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("itemcopy_common", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("itemcopy_common", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -391,8 +391,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("jingdong", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("jingdong", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -400,8 +400,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("juanpi", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("juanpi", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -409,8 +409,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("letter16_16", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("letter16_16", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -418,8 +418,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("log", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("log", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -427,8 +427,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("makPackage", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("makPackage", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -436,8 +436,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("mengtui", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("mengtui", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -445,8 +445,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("pelbetec", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("pelbetec", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -454,8 +454,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("orderPrint", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("orderPrint", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -463,8 +463,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("orderprint_common", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("orderprint_common", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -472,8 +472,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("paipai_14", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("paipai_14", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -481,8 +481,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("picMove", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("picMove", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -490,8 +490,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("print_small", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("print_small", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -499,8 +499,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("run32_32", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("run32_32", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -508,8 +508,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("salemanage", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("salemanage", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -517,8 +517,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("search32_32_1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("search32_32_1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -526,8 +526,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("sms", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("sms", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -535,8 +535,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("sp", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("sp", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -544,8 +544,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("suning14", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("suning14", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -553,8 +553,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("taobao_14", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("taobao_14", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -562,8 +562,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("taogongchang", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("taogongchang", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -571,8 +571,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("tongyong", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("tongyong", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -580,8 +580,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("tongzhi", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("tongzhi", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -589,8 +589,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ToolBox", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("ToolBox", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -598,8 +598,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("vip", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("vip", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -607,8 +607,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("weidian", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("weidian", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -616,8 +616,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("weidian1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("weidian1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -625,8 +625,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("xiapi", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("xiapi", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -634,8 +634,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("yhd", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("yhd", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -643,8 +643,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("garrerix_14", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("garrerix_14", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -652,8 +652,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("zhe800_14", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("zhe800_14", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -661,8 +661,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("zyorder", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("zyorder", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -670,8 +670,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("下载升级", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("下载升级", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -679,8 +679,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("主菜单", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("主菜单", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -688,8 +688,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("亚马逊", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("亚马逊", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -697,8 +697,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("亚马逊订单", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("亚马逊订单", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -706,8 +706,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("京东", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("京东", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -715,8 +715,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("京东订单", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("京东订单", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -724,8 +724,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("亮灯提示", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("亮灯提示", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -733,8 +733,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("人人店", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("人人店", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -742,8 +742,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("修改", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("修改", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -751,8 +751,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("删除", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("删除", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -760,8 +760,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("升", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("升", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -769,8 +769,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("卷皮", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("卷皮", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -778,8 +778,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("厂商代打", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("厂商代打", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -787,8 +787,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("发货宝logo", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("发货宝logo", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -796,8 +796,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("发货宝new", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("发货宝new", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -805,8 +805,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("发货宝消息", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("发货宝消息", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -814,8 +814,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("发货宝消息new", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("发货宝消息new", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -823,8 +823,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("售后管理", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("售后管理", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -832,8 +832,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("唯品会", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("唯品会", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -841,8 +841,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("商品管理", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("商品管理", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -850,8 +850,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("图片搬家", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("图片搬家", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -859,8 +859,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("天猫供销", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("天猫供销", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -868,8 +868,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("好食期", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("好食期", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -877,8 +877,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("客户管理", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("客户管理", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -886,8 +886,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("导入", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("导入", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -895,8 +895,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("工具详情", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("工具详情", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -904,8 +904,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("已安装", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("已安装", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -913,8 +913,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("当当", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("当当", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -922,8 +922,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("微店", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("微店", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -931,8 +931,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("微店1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("微店1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -940,8 +940,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("微盟", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("微盟", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -949,8 +949,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("微盟萌店", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("微盟萌店", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -958,8 +958,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("快手", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("快手", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -967,8 +967,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("手机详情", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("手机详情", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -976,8 +976,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("手机详情1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("手机详情1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -985,8 +985,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("批量修改", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("批量修改", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -994,8 +994,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("批量修改_old", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("批量修改_old", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1003,8 +1003,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("批量删除", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("批量删除", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1012,8 +1012,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("抖音", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("抖音", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1021,8 +1021,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("抖音助理", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("抖音助理", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1030,8 +1030,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("抖音厂家代发", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("抖音厂家代发", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1039,8 +1039,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("折800", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("折800", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1048,8 +1048,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("拍拍订单", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("拍拍订单", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1057,8 +1057,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("拼多多", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("拼多多", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1066,8 +1066,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("拼多多上货", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("拼多多上货", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1075,8 +1075,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("拼趣多1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("拼趣多1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1084,8 +1084,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("搬家", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("搬家", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1093,8 +1093,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("数据包", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("数据包", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1102,8 +1102,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("日志", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("日志", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1111,8 +1111,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("更多平台", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("更多平台", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1120,8 +1120,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("有赞", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("有赞", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1129,8 +1129,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("未安装", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("未安装", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1138,8 +1138,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("楚楚街", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("楚楚街", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1147,8 +1147,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("楚楚通", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("楚楚通", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1156,8 +1156,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("楚楚通1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("楚楚通1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1165,8 +1165,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("浏览器_关闭1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("浏览器_关闭1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1174,8 +1174,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("淘宝", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("淘宝", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1183,8 +1183,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("淘工厂", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("淘工厂", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1192,8 +1192,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("物流查询", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("物流查询", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1201,8 +1201,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("短信SMS", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("短信SMS", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1210,8 +1210,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("短信营销", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("短信营销", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1219,8 +1219,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("美丽说", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("美丽说", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1228,8 +1228,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("美丽说_14", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("美丽说_14", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1237,8 +1237,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("美团", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("美团", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1246,8 +1246,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("自由订单", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("自由订单", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1255,8 +1255,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("苏宁", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("苏宁", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1264,8 +1264,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("苏宁1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("苏宁1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1273,8 +1273,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("荐", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("荐", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1282,8 +1282,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("萌店", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("萌店", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1291,8 +1291,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("萌推", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("萌推", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1300,8 +1300,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("蘑菇街", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("蘑菇街", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1309,8 +1309,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("虾皮", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("虾皮", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1318,8 +1318,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("视频", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("视频", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1327,8 +1327,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("订单打印", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("订单打印", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1336,8 +1336,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("订单查询", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("订单查询", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1345,8 +1345,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("订单管理", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("订单管理", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1354,8 +1354,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("订单统计", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("订单统计", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1363,8 +1363,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("贝壳优品", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("贝壳优品", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1372,8 +1372,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("贝贝", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("贝贝", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1381,8 +1381,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("运费结算", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("运费结算", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1390,8 +1390,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("运费结算消息", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("运费结算消息", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1399,8 +1399,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("返利网", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("返利网", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1408,8 +1408,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("返利网1", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("返利网1", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1417,8 +1417,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("透明图", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("透明图", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1426,8 +1426,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("通用", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("通用", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1435,8 +1435,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("重复商品", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("重复商品", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1444,8 +1444,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("重复检查", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("重复检查", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1453,8 +1453,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("金瓜", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("金瓜", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1462,8 +1462,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("金瓜大图", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("金瓜大图", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1471,8 +1471,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("阿里巴巴", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("阿里巴巴", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1480,8 +1480,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("阿里巴巴订单", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("阿里巴巴订单", resourceCulture);
+                return (Bitmap) obj;
             }
         }
 
@@ -1489,8 +1489,8 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("非常采购", resourceCulture);
-                return (Bitmap) obj2;
+                object obj = ResourceManager.GetObject("非常采购", resourceCulture);
+                return (Bitmap) obj;
             }
         }
     }

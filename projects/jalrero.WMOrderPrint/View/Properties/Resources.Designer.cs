@@ -21,8 +21,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("BatchEdit", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("BatchEdit", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -30,8 +30,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("BatchEovalute", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("BatchEovalute", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -39,8 +39,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("BatchSendGoods", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("BatchSendGoods", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -61,8 +61,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("delete", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("delete", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -70,8 +70,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("delivery", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("delivery", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -79,8 +79,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("DownloadOrder", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("DownloadOrder", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -88,8 +88,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("downlow", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("downlow", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -97,8 +97,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("downlowNew", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("downlowNew", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -106,8 +106,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("edit", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("edit", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -115,8 +115,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("eovalute", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("eovalute", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -138,8 +138,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("print", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("print", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -147,8 +147,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("PrintDelivery", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("PrintDelivery", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -156,8 +156,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("PrinterTogther", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("PrinterTogther", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -165,8 +165,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("PrintLogistics", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("PrintLogistics", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -174,8 +174,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("qq", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("qq", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -183,8 +183,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("send", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("send", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -192,8 +192,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("setting", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("setting", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -201,8 +201,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("SystemSetting", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("SystemSetting", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -210,8 +210,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("togther", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("togther", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -219,8 +219,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ww", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ww", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -228,8 +228,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("备注_0", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("备注_0", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -237,8 +237,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("备注_1", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("备注_1", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -246,8 +246,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("备注_2", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("备注_2", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -255,8 +255,8 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("备注_3", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("备注_3", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -264,16 +264,16 @@ namespace jalrero.WMOrderPrint.View.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("备注_4", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("备注_4", resourceCulture);
+                return (Bitmap)obj;
             }
         }
         internal static Bitmap 备注_5
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("备注_5", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("备注_5", resourceCulture);
+                return (Bitmap)obj;
             }
         }
     }
