@@ -69,13 +69,13 @@ namespace jalrero.KSOrderPrint.Common
         /// </summary>
         int System.Collections.Generic.IComparer<T>.Compare(T t1, T t2)
         {
-            object obj1 = type.InvokeMember(
+            object value1 = type.InvokeMember(
                 info.name, 
                 System.Reflection.BindingFlags.Instance |
                 System.Reflection.BindingFlags.Public | 
                 System.Reflection.BindingFlags.GetProperty,
                 null, t1, null);
-            object obj2 = type.InvokeMember(
+            object value2 = type.InvokeMember(
                 info.name, 
                 System.Reflection.BindingFlags.Instance |
                 System.Reflection.BindingFlags.Public | 
@@ -84,11 +84,11 @@ namespace jalrero.KSOrderPrint.Common
             // Descending order is produced by swapping the operands rather than negating the
             // result.
             if (info.direction != ReverserInfo.Direction.ASC)
-                Swap(ref obj1, ref obj2);
+                Swap(ref value1, ref value2);
             // Strings compare without regard to case using the current culture. Other values must
             // implement IComparable, and null sorts before any value.
             System.Collections.IComparer c = new System.Collections.CaseInsensitiveComparer();
-            return c.Compare(obj1, obj2);
+            return c.Compare(value1, value2);
         }
         private void Swap(ref object x, ref object y)
         {

@@ -44,21 +44,21 @@ namespace jalrero.VPHOrderPrint.Common
 
         int IComparer<T>.Compare(T t1, T t2)
         {
-            object obj2 = this.type.InvokeMember(this.info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t1, null);
-            object obj3 = this.type.InvokeMember(this.info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t2, null);
+            object xValue = this.type.InvokeMember(this.info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t1, null);
+            object yValue = this.type.InvokeMember(this.info.name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, t2, null);
             if (this.info.direction != ReverserInfo.Direction.ASC)
             {
-                this.Swap(ref obj2, ref obj3);
+                this.Swap(ref xValue, ref yValue);
             }
-            return new CaseInsensitiveComparer().Compare(obj2, obj3);
+            return new CaseInsensitiveComparer().Compare(xValue, yValue);
         }
 
         private void Swap(ref object x, ref object y)
         {
-            object obj2 = null;
-            obj2 = x;
+            object temp = null;
+            temp = x;
             x = y;
-            y = obj2;
+            y = temp;
         }
     }
 }
