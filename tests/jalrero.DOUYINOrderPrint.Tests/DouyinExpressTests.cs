@@ -192,7 +192,19 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 finally
                 {
                     System.Data.SQLite.SQLiteConnection.ClearAllPools();
-                    Directory.Delete(folder, true);
+                    // a file the tool's threads still write (its log) can stop the first try: "Directory not empty"
+                    for (int attempt = 1; ; attempt++)
+                    {
+                        try
+                        {
+                            Directory.Delete(folder, true);
+                            break;
+                        }
+                        catch (IOException) when (attempt < 5)
+                        {
+                            System.Threading.Thread.Sleep(500);
+                        }
+                    }
                 }
             }
         }
@@ -271,7 +283,19 @@ namespace jalrero.DOUYINOrderPrint.Tests
                 finally
                 {
                     System.Data.SQLite.SQLiteConnection.ClearAllPools();
-                    Directory.Delete(folder, true);
+                    // a file the tool's threads still write (its log) can stop the first try: "Directory not empty"
+                    for (int attempt = 1; ; attempt++)
+                    {
+                        try
+                        {
+                            Directory.Delete(folder, true);
+                            break;
+                        }
+                        catch (IOException) when (attempt < 5)
+                        {
+                            System.Threading.Thread.Sleep(500);
+                        }
+                    }
                 }
             }
         }
