@@ -1,5 +1,5 @@
 // The half of OrdersPrintPresenter (part 202) that no part holds: CancelMailNo, which the order list's 取消邮寄单号 calls; written after
-// the Kuaishou tool's (part 222, OrdersPrintPresenter.4.cs): each waybill number once, cancelled through the kdniao e-waybill presenter,
+// the Kuaishou tool's (part 222, OrdersPrintPresenter.CancelMailNo.cs): each waybill number once, cancelled through the kdniao e-waybill presenter,
 // then cleared from every order that carries it and recorded as cancelled.
 using System.Collections.Generic;
 using jalrero.PDDOrderPrint.DbEntity;

@@ -1,7 +1,7 @@
 // OrderListView (detail and list, see OrderListView.cs): what the Mengtui tool's first-commit list view (part 232, a copy of this tool's that
 // calls the same OrderListPresenter) shows and does there and the written list did not: the detail's goods grid (商品简称 and 重量 saved as
 // edited, 商品规格 on the order's product; 复制商品名称), 已拆单号 and 重新下载该订单; the list's row colours (列表背景色标识设置) and kept
-// column widths; the 快递公司 box's one-time reassignment of waiting orders by the courier-sorting rules (OrderListView.3.cs, cmbship).
+// column widths; the 快递公司 box's one-time reassignment of waiting orders by the courier-sorting rules (OrderListView.SearchAndContextMenu.cs, cmbship).
 using System;
 using System.Collections.Generic;
 using System.Data;

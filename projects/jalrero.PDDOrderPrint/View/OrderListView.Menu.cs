@@ -1,6 +1,6 @@
 // OrderListView (right-click and tool-bar jobs, see OrderListView.cs and .Jobs.cs): the rest of the Mengtui tool's first-commit list view's
 // items (part 232, a copy of this tool's that calls the same OrderListPresenter), each with its handler's checks and calls there
-// (OrderListView.3.cs, .5.cs, .8.cs, .9.cs, .10.cs): the print and ship states, 批量发货提醒, 批量更新订单状态, 回收拼多多/菜鸟运单号, 创建百世供应链订单,
+// (OrderListView.SearchAndContextMenu.cs, .BatchEdit.cs, .WaybillAndPaging.cs, .ExpressCheck.cs, .MenuEvents.cs): the print and ship states, 批量发货提醒, 批量更新订单状态, 回收拼多多/菜鸟运单号, 创建百世供应链订单,
 // the choosing and copying items, 重新下载选中订单, 清理打单缓存, 删除并导出订单, 作废订单 and 恢复订单; the tool bar's 发货 as part 232's 批量发货 and
 // 删除 as its 删除订单; a right-click on a chosen row keeps the rows chosen.
 using System;

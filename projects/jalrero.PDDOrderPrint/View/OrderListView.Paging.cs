@@ -1,5 +1,5 @@
 // OrderListView (paging): the pager of the Mengtui tool's first-commit list view (part 232, a copy of this tool's: its search in
-// OrderListView.3.cs, 上一页, 下一页, 跳转 and InitPage in OrderListView.8.cs), under the list as there. A new search goes to page 1 and
+// OrderListView.SearchAndContextMenu.cs, 上一页, 下一页, 跳转 and InitPage in OrderListView.WaybillAndPaging.cs), under the list as there. A new search goes to page 1 and
 // counts the pages (OrderListPresenter.GetTotalPageCount, by the page size AppConfig/PDDPage/PDDPageCount that the tool's OrderListDao
 // pages by); a page turn asks for its page of the same search. The high search is paged the same way: this tool's OrderListDao pages it
 // too, and its presenter counts its pages (GetHighTotalPageCount). Merged orders (合并订单), which the presenter lists unpaged, show on one
