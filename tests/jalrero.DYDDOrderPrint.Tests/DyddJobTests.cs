@@ -464,8 +464,15 @@ namespace jalrero.DYDDOrderPrint.Tests
                 {
                     System.Windows.Forms.Application.DoEvents();
                 }
+                // the service then marks the order shipped under its own wait window (更新主订单状态, on its thread), which closes before the test ends
+                for (int i = 0; i < 600 && (System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.GetType().Name == "ProgressForm")
+                    || site.Db.GetEntityByKey<Bill_order>(order.Id).State != 2); i++)
+                {
+                    Thread.Sleep(50);
+                }
 
                 Assert.True(states.Single().Success, states.Single().Errors);
+                Assert.Equal(2, site.Db.GetEntityByKey<Bill_order>(order.Id).State);
                 JObject shipped = JArray.Parse(market.Read("douyin", "orders")).OfType<JObject>().Single();
                 Assert.Equal(3, (int)shipped["order_status"]);
                 Assert.Equal("SF1001", (string)shipped["logistics_info"][0]["tracking_no"]);
