@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Renrafen.DataUtil;
@@ -333,6 +334,55 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             Assert.NotNull(ended);
             Assert.Equal("红色T恤", _session.GetEntityByKey<Sp_item>(shirt.Id).Name);
             Assert.Equal("蓝色裤子", _session.GetEntityByKey<Sp_item>(trousers.Id).Name);
+        }
+
+        /// <summary>
+        /// 描述图片加水印 twice from the same list: the end of each run closes its dialog, the
+        /// second run's too (two items with picture folders, so a run ends on its second report).
+        /// </summary>
+        [Fact]
+        public void EachTextWatermarkRunClosesItsDialogAtItsEnd()
+        {
+            List<int> ids = new List<int> { AddItem("红色T恤", "A1", 59m, 1).Id, AddItem("蓝色裤子", "B2", 89m, 1).Id };
+            string[] dirs = ids.Select(id => Path.Combine(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory, "pic", "contentPic", "0000000000" + id)).ToArray();
+            Array.ForEach(dirs, d => Directory.CreateDirectory(d));
+            IShowItemListPresenter presenter = ObjectGetter.GetPresenter<IShowItemListPresenter>();
+            presenter.ToolCode = ModuleSite.ToolCode;
+            Func<bool> run = () =>
+            {
+                Form dialog = DescPictureHandleView.GetInstance();
+                bool started = false, leftOpen = false;
+                System.Diagnostics.Stopwatch watch = new System.Diagnostics.Stopwatch();
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    if (!started && dialog.Visible)
+                    {
+                        started = true;
+                        watch.Start();
+                        Controls(dialog).OfType<Button>().Single(b => b.Text == "添加文字水印").PerformClick();
+                    }
+                    else if (started && watch.Elapsed > TimeSpan.FromSeconds(5))
+                    {
+                        timer.Stop();
+                        leftOpen = true;
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                presenter.ShowDescPictureHandleView(ids, new List<int> { 0, 1 }, new List<int>(), OpreationEnum.AddWaterMark);
+                timer.Stop();
+                return started && !leftOpen;
+            };
+            try
+            {
+                Assert.True(run(), "the first run's dialog stayed open");
+                Assert.True(run(), "the second run's dialog stayed open");
+            }
+            finally
+            {
+                Array.ForEach(dirs, d => Directory.Delete(d, true));
+            }
         }
 
         private static IEnumerable<Control> Controls(Control parent)

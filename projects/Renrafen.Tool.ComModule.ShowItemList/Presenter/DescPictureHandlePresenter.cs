@@ -212,6 +212,8 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Presenter
         /// <param name="waterText">水印</param>
         public void StartAddTextWaterMark(String waterText, Font textFont, Color textColor, float transparence, MarkLocation markLocation, bool isAddWaterToo, CompressSize compressSize)
         {
+            this._finishedStep = 0;    // 开始步骤复位
+            this.StartNew();
             // Unlike the picture watermark path, this does not clear the view controls before
             // showing the progress bar.
             this.ProgressBarView.SetButtonText(OpreationEnum.AddWaterMark);
@@ -233,6 +235,8 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Presenter
             // The bar's maximum is the number of items. For example, 5 ids give a range of 0 to 5
             // for SetCurrentProgress.
             int itemCount = _itemIdList.Count;
+            this._finishedStep = 0;    // 开始步骤复位
+            this.StartNew();
             this.HandlePictureView.ClearControls();
             this.ProgressBarView.SetButtonText(OpreationEnum.AddWaterMark);
             this.ProgressBarView.InitialView("正在给图片添加水印,请稍后...", this._itemIdList.Count, 0);
