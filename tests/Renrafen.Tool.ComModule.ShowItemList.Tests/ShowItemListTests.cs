@@ -385,6 +385,28 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Tests
             }
         }
 
+        /// <summary>
+        /// 使用方法二去除 on a table of linked pictures and then three linked pictures in no table:
+        /// the table goes, the rest is kept and the call ends. It runs on a small stack, where an
+        /// endless recursion overflows soon and is caught and logged by the call, not the test host.
+        /// </summary>
+        [Fact]
+        public void MethodTwoRemovesTheTableOfLinkedPicturesAndKeepsThoseInNoTable()
+        {
+            const string rest = "<p><a href=\"http://s/1\"><img src=\"1.jpg\"></a><a href=\"http://s/2\"><img src=\"2.jpg\"></a><a href=\"http://s/3\"><img src=\"3.jpg\"></a></p>";
+            IBatchRemoveService service = ObjectGetter.GetService<IBatchRemoveService>();
+            string log = Path.Combine(Renrafen.CommonUtil.Log.LogDirectory, DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            Func<string> logText = () => File.Exists(log) ? File.ReadAllText(log) : string.Empty;
+            int logged = logText().Length;
+            string result = null;
+            System.Threading.Thread worker = new System.Threading.Thread(() => result = service.ClearATagMethods2("<table><tr><td><a href=\"http://s/0\"><img src=\"0.jpg\"></a></td></tr></table>" + rest), 256 * 1024);
+            worker.Start();
+
+            Assert.True(worker.Join(TimeSpan.FromSeconds(30)), "the removal did not end");
+            Assert.Equal(rest, result);
+            Assert.DoesNotContain("StackOverflowException", logText().Substring(logged));
+        }
+
         private static IEnumerable<Control> Controls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));

@@ -376,7 +376,8 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                         }
                     }
                     // Up to two image anchors are kept. With more, the table around the first one
-                    // is removed, and the method runs again on the new text.
+                    // is removed, and the method runs again on the new text; when the first one is
+                    // in no table, the text is kept as it is.
                     if (htmlNodeArray != null && htmlNodeArray.Count > 2)
                     {
                         HtmlNode htmlNode2 = htmlNodeArray[0];
@@ -384,9 +385,9 @@ namespace Renrafen.Tool.ComModule.ShowItemList.Service
                         if (htmlNode2.ParentNode.Name.ToLower().Equals("table"))
                         {
                             htmlNode2.ParentNode.Remove();
+                            desc = myDoc.DocumentNode.InnerHtml;
+                            return ClearATag2(desc);
                         }
-                        desc = myDoc.DocumentNode.InnerHtml;
-                        return ClearATag2(desc);
                     }
                     desc = myDoc.DocumentNode.InnerHtml;
                 }
