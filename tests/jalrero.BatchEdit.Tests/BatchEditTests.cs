@@ -254,6 +254,18 @@ namespace jalrero.BatchEdit.Tests
         }
 
         /// <summary>
+        /// The upload's progress bar set up before its control is first asked for (UploadPresenter's 自动写入 start).
+        /// </summary>
+        [Fact]
+        public void TheProgressBarIsSetUpBeforeItsControlIsAskedFor()
+        {
+            IProgressBarPresenter bar = new jalrero.BatchEdit.Presenter.ProgressBarPresenter();
+            bar.InitialView("正在上传商品", 4, 0);
+            bar.SetCurrentProgress(1, "");
+            Assert.NotNull(bar.ProgressBarView);
+        }
+
+        /// <summary>
         /// The stand-in's shop and items; the shell and tool started; a new task for the shop, as the first step makes it.
         /// </summary>
         private static Sp_task NewTask(MarketSite market, int sysId = 1)

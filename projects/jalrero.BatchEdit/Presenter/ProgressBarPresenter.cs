@@ -24,12 +24,12 @@ namespace jalrero.BatchEdit.Presenter
 
         public void SetCurrentProgress(int currentValue, string currentProgressInfo)
         {
-            _progressBarView.SetProgress(currentValue, currentProgressInfo);
+            progressBarView.SetProgress(currentValue, currentProgressInfo);
         }
 
         public void InitialView(string taskInfo, int maxValue, int minValue)
         {
-            _progressBarView.InitialView(taskInfo, maxValue, minValue);
+            progressBarView.InitialView(taskInfo, maxValue, minValue);
         }
 
 
