@@ -266,6 +266,16 @@ namespace jalrero.BatchEdit.Tests
         }
 
         /// <summary>
+        /// No saved task at the tool's start: the last operation of no task is told as nothing.
+        /// </summary>
+        [Fact]
+        public void NoTaskTellsNoLastOperation()
+        {
+            CommonData.Task = null;
+            Assert.Equal(string.Empty, new jalrero.BatchEdit.Service.SpTaskService(null, null).GetLastOperateInfo(null));
+        }
+
+        /// <summary>
         /// The stand-in's shop and items; the shell and tool started; a new task for the shop, as the first step makes it.
         /// </summary>
         private static Sp_task NewTask(MarketSite market, int sysId = 1)

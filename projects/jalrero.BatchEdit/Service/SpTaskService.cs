@@ -46,16 +46,15 @@ namespace jalrero.BatchEdit.Service
         }
 
         /// <summary>
-        /// Returns an empty string for a null task. The item count reads CommonData.Task before the
-        /// null check, so CommonData.Task must already be set.
+        /// Returns an empty string for a null task.
         /// </summary>
         public string GetLastOperateInfo(Sp_task task)
         {
-            int allItemCount = GetAllSpItem();
             if (task == null)
             {
                 return string.Empty;
             }
+            int allItemCount = GetAllSpItem();
             if (task.Uploadstate == (int)Sp_task.UploadStateEnum.eSelectShop)
             {
                 return "您上次选择的网店(" + task.Shopaccount + ")还没选择商品";
