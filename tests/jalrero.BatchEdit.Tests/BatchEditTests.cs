@@ -254,6 +254,30 @@ namespace jalrero.BatchEdit.Tests
         }
 
         /// <summary>
+        /// A second 下载 on the presenter whose first run went through its item check to the third step: the progress view
+        /// it shows is a live one, not the view the first run's end disposed.
+        /// </summary>
+        [Fact]
+        public void ASecondDetailDownloadShowsALiveProgressView()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sp_task task = NewTask(market);
+                IDownLoadItemDetailPresemter presenter = ObjectGetter.GetPresenter<IDownLoadItemDetailPresemter>();
+                foreach (string key in new[] { "301", "302" })
+                {
+                    IList<Sp_waitDownloadItem> wait = new[] { new Sp_waitDownloadItem { Onlinekey = key, Shopid = task.Shopid, Sysid = task.Sysid, Taskid = task.Id } };
+                    ObjectGetter.GetService<IShopItemService>().AddWaitDownLoadItem(wait);
+                    task.Uploadstate = (int)UploadStateEnum.DownLoaded;
+                    presenter.Start(task.Sysid, wait);
+                    bool disposed = CommonData.ToolView.GetCurrentDisplayView().IsDisposed;
+                    Pump(() => task.Uploadstate == (int)UploadStateEnum.Checked);
+                    Assert.False(disposed);
+                }
+            }
+        }
+
+        /// <summary>
         /// The upload's progress bar set up before its control is first asked for (UploadPresenter's 自动写入 start).
         /// </summary>
         [Fact]

@@ -119,6 +119,7 @@ namespace jalrero.BatchEdit.Presenter
             if (_progreessBarView != null)
             {
                 _progreessBarView.Dispose();
+                _progreessBarView = null;
             }
         }
 
