@@ -777,8 +777,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         private string FormatHtml(string html)
         {
             // The HTML is put through the element only when an element is set and the HTML is
-            // empty; otherwise it is returned unchanged.
-            if (HE != null && string.IsNullOrEmpty(html))
+            // not empty; otherwise it is returned unchanged.
+            if (HE != null && !string.IsNullOrEmpty(html))
             {
                 HE.InnerHtml = html;
                 return HE.InnerHtml;

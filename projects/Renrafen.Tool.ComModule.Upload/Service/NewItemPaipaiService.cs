@@ -833,9 +833,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
         /// <returns></returns>
         private string FormatHtml(string html)
         {
-            // The HtmlElement round trip happens only when HE is set and the html is empty;
-            // non-empty descriptions are returned unchanged.
-            if (this.HE != null && string.IsNullOrEmpty(html))
+            // The HtmlElement round trip happens only when HE is set and the html is not empty;
+            // empty descriptions are returned unchanged.
+            if (this.HE != null && !string.IsNullOrEmpty(html))
             {
                 this.HE.InnerHtml = html;
                 return HE.InnerHtml;

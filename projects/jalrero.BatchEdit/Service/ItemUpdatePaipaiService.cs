@@ -683,8 +683,8 @@ namespace jalrero.BatchEdit.Service
         private string FormatHtml(string html)
         {
             // The HTML goes through the hosted editor element only when HE is set and html is
-            // empty; every other input is returned unchanged.
-            if (HE != null && string.IsNullOrEmpty(html))
+            // not empty; every other input is returned unchanged.
+            if (HE != null && !string.IsNullOrEmpty(html))
             {
                 HE.InnerHtml = html;
                 return HE.InnerHtml;
