@@ -452,7 +452,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         }
                     }
                 }
-                if (destProValueList.Count <= 0)
+                if (destProValueList == null || destProValueList.Count <= 0)
                 {
                     nosupportProIdList.Add(pro.Propertyid);
                     continue;
@@ -747,7 +747,7 @@ namespace Renrafen.Tool.ComModule.TransDetail.Service
                         }
                     }
                 }
-                if (destProValueList.Count <= 0)
+                if (destProValueList == null || destProValueList.Count <= 0)
                 {
                     nosupportProIdList.Add(pro.Propertyid);
                     continue;
