@@ -1,4 +1,4 @@
-// Stand-in for the Taobao open platform (and the vendor's Taobao token handler): the shop set-up's seller, message and push calls, items on sale / in stock, item add / update / delete and their pictures, the picture space, shop categories.
+// Stand-in for the Taobao open platform (and the vendor's Taobao token handler): the shop set-up's seller, message and push calls, items on sale / in stock, item add / update / listing / delete and their pictures, the picture space, shop categories.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,7 @@ namespace MarketServer
             Handlers["taobao.item.delete"] = ItemDelete;
             Handlers["taobao.item.add"] = ItemAdd;
             Handlers["taobao.item.update"] = ItemUpdate;
+            Handlers["taobao.item.update.listing"] = ItemUpdateListing;
             Handlers["taobao.item.seller.get"] = ItemSellerGet;
             Handlers["taobao.item.img.upload"] = ItemImgUpload;
             Handlers["taobao.item.propimg.upload"] = ItemPropimgUpload;
@@ -422,6 +423,24 @@ namespace MarketServer
                 JObject item = OwnItem(items, shop, call.Form["num_iid"]);
                 SetFields(item, call);
                 item["modified"] = Now;
+                Data.Save(P, "items", items);
+                return Answer(call, new JObject { ["item"] = new JObject { ["num_iid"] = item["num_iid"], ["modified"] = item["modified"] } });
+            }
+        }
+
+        /// <summary>
+        /// Puts the seller's item (num_iid) on sale with the quantity num.
+        /// </summary>
+        private string ItemUpdateListing(MarketCall call)
+        {
+            JObject shop = Seller(call);
+            lock (Data.Sync)
+            {
+                JArray items = Data.Load<JArray>(P, "items");
+                JObject item = OwnItem(items, shop, call.Form["num_iid"]);
+                item["approve_status"] = "onsale";
+                item["num"] = ParseLong(call.Form["num"], 0);
+                item["list_time"] = item["modified"] = Now;
                 Data.Save(P, "items", items);
                 return Answer(call, new JObject { ["item"] = new JObject { ["num_iid"] = item["num_iid"], ["modified"] = item["modified"] } });
             }

@@ -121,6 +121,41 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
             }
         }
 
+        /// <summary>
+        /// A Taobao listing (upload type 2) of an item with SKUs puts it on sale with the sum of their stock.
+        /// </summary>
+        [Fact]
+        public void ATaobaoListingOfAnItemWithSkusListsTheirSummedStock()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7001,\"nick\":\"tb-seller\",\"type\":\"C\",\"session\":\"TOKEN-7001\"}]");
+                market.Put("taobao", "items", "[{\"num_iid\":500,\"nick\":\"tb-seller\",\"title\":\"纯棉T恤\",\"approve_status\":\"instock\",\"num\":1,\"price\":\"5.00\",\"cid\":16}]");
+                int shopId = StartShell("tb-seller", "TOKEN-7001");
+                Session tool = new Session(DbTypeEnum.Sqlite, ToolServer.GetDbConnString(ToolCode));
+                Sp_uploadTaskDetail row = AddTaobaoItem(tool, shopId, "纯棉T恤");
+                tool.ExecuteNonQuery("update sp_item set onlinekey = '500' where id = " + row.Itemid);
+                tool.ExecuteNonQuery("update sp_uploadTaskDetail set uploadType = " + (int)UploadTypeEnum.LISTING_TAOBAO + " where id = " + row.Id);
+                foreach (int nums in new[] { 10, 10, 5 })
+                {
+                    tool.Insert(new Sp_sellProperty { Itemid = row.Itemid, Shopid = shopId, Sysid = 1, Nums = nums, Price = 29.9m });
+                }
+
+                IUploadPresenter presenter = ObjectGetter.GetPresenter<IUploadPresenter>();
+                presenter.ToolCode = ToolCode;
+                UploadEndEventArgs ended = null;
+                presenter.UploadEnd += e => ended = e;
+                presenter.Start(null, row.Taskid);
+                Pump(() => ended != null);
+
+                Assert.Equal(string.Empty, tool.GetEntityByKey<Sp_uploadTaskDetail>(row.Id).Uploadfailmsg ?? string.Empty);
+                Assert.Equal(1, ended.SuccessCount);
+                JObject listed = JArray.Parse(market.Read("taobao", "items")).OfType<JObject>().Single(i => (string)i["num_iid"] == "500");
+                Assert.Equal("onsale", (string)listed["approve_status"]);
+                Assert.Equal(25, (int)listed["num"]);
+            }
+        }
+
         private static Sp_uploadTaskDetail AddTaobaoItem(Session tool, int shopId, string name)
         {
             string picDir = Path.Combine(AppConfig.CurrentDomainDirectory, "pic");

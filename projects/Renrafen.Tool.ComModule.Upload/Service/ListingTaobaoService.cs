@@ -8,6 +8,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
     using Renrafen.Tool.ComModule.Upload.IService;
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using Top.Api.Request;
     using Top.Api.Response;
 
@@ -59,10 +60,9 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     }
                     else
                     {
-                        // With variants, the quantity sent is the number of variant rows, not the
-                        // sum of their stock. For example, three variants holding 10 stock each
-                        // send Num 3.
-                        request.Num = new long?((long) sellProperties.Count);
+                        // With variants, the quantity sent is the sum of their stock. For example,
+                        // three variants holding 10 stock each send Num 30.
+                        request.Num = new long?((long) sellProperties.Sum(sellProperty => sellProperty.Nums));
                     }
                 }
                 // This call runs even when the item is not found, with NumIid unset; the DAO then
