@@ -141,12 +141,7 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
                     tool.Insert(new Sp_sellProperty { Itemid = row.Itemid, Shopid = shopId, Sysid = 1, Nums = nums, Price = 29.9m });
                 }
 
-                IUploadPresenter presenter = ObjectGetter.GetPresenter<IUploadPresenter>();
-                presenter.ToolCode = ToolCode;
-                UploadEndEventArgs ended = null;
-                presenter.UploadEnd += e => ended = e;
-                presenter.Start(null, row.Taskid);
-                Pump(() => ended != null);
+                UploadEndEventArgs ended = RunUpload(row.Taskid);
 
                 Assert.Equal(string.Empty, tool.GetEntityByKey<Sp_uploadTaskDetail>(row.Id).Uploadfailmsg ?? string.Empty);
                 Assert.Equal(1, ended.SuccessCount);
@@ -154,6 +149,41 @@ namespace Renrafen.Tool.ComModule.Upload.Tests
                 Assert.Equal("onsale", (string)listed["approve_status"]);
                 Assert.Equal(25, (int)listed["num"]);
             }
+        }
+
+        /// <summary>
+        /// A 1688 new item (upload type 14) without its 1688 row fails before an offer is built, saying so.
+        /// </summary>
+        [Fact]
+        public void A1688NewItemWithoutIts1688RowFailsSayingSo()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                int shopId = StartShell("ali-seller", "TOKEN-7101");
+                Session tool = new Session(DbTypeEnum.Sqlite, ToolServer.GetDbConnString(ToolCode));
+                Sp_uploadTaskDetail row = AddTaobaoItem(tool, shopId, "纯棉T恤");
+                tool.ExecuteNonQuery("update sp_item set sysid = 7 where id = " + row.Itemid);
+                tool.ExecuteNonQuery("update sp_uploadTaskDetail set sysid = 7, uploadType = " + (int)UploadTypeEnum.NEW_ITEM_IXVONEX + " where id = " + row.Id);
+
+                UploadEndEventArgs ended = RunUpload(row.Taskid);
+
+                Assert.Equal(0, ended.SuccessCount);
+                Assert.Equal("未找到该商品的阿里巴巴商品信息", tool.GetEntityByKey<Sp_uploadTaskDetail>(row.Id).Uploadfailmsg);
+            }
+        }
+
+        /// <summary>
+        /// The upload job of the task as its presenter starts it, run to its end.
+        /// </summary>
+        private static UploadEndEventArgs RunUpload(int taskId)
+        {
+            IUploadPresenter presenter = ObjectGetter.GetPresenter<IUploadPresenter>();
+            presenter.ToolCode = ToolCode;
+            UploadEndEventArgs ended = null;
+            presenter.UploadEnd += e => ended = e;
+            presenter.Start(null, taskId);
+            Pump(() => ended != null);
+            return ended;
         }
 
         private static Sp_uploadTaskDetail AddTaobaoItem(Session tool, int shopId, string name)

@@ -89,8 +89,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     Sp_item spItem = _spItemDao.Get(uploadTaskDetail.Itemid);
                     //拿到上传实体
                     OfferEntity offerEntity = GetOfferEntity(spItem);
-                    // ErrorMsg holds only the last image transfer error; a non-empty value stops
-                    // the upload before any request is sent.
+                    // ErrorMsg holds a missing marketplace record or the last image transfer
+                    // error; a non-empty value stops the upload before any request is sent.
                     if (!string.IsNullOrEmpty(offerEntity.ErrorMsg))
                     {
                         message.ErrorMessage = offerEntity.ErrorMsg;
@@ -173,9 +173,8 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                                                                 spItem.Showurl = "http://detail.1688.com/offer/" + spItem.Onlinekey + ".html";
                                                                 _spItemDao.UpdateSpItem(spItem);
                                                                 
-                                                                // This assumes a marketplace record exists for the
-                                                                // item; GetOfferEntity already returned early when
-                                                                // it was missing.
+                                                                // A marketplace record exists for the item: without
+                                                                // one GetOfferEntity's error stopped the upload.
                                                                 Sp_ixvonexItem spIxvonexItem = _newItemIxvonexDao.GetIxvonexItem(spItem.Id);
                                                                 spIxvonexItem.Offerid = DataConvert.ToLong(arrrList[0]);
                                                                 spIxvonexItem.Id = spIxvonexItem.Id;
@@ -324,6 +323,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
             Sp_ixvonexItem ixvonexItem = _newItemIxvonexDao.GetIxvonexItem(spItem.Id);
             if (ixvonexItem == null)
             {
+                offerEntity.ErrorMsg = "未找到该商品的阿里巴巴商品信息";
                 return offerEntity;
             }
             else
