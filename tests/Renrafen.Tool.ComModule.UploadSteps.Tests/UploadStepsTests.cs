@@ -281,6 +281,23 @@ namespace Renrafen.Tool.ComModule.UploadSteps.Tests
         }
 
         /// <summary>
+        /// The default-value step of either wizard, started on a task id that names no task, goes on
+        /// from no task by doing nothing.
+        /// </summary>
+        [Fact]
+        public void WithoutATaskTheDefaultValueStepGoesNowhere()
+        {
+            ShipModules();
+            IFirstSetDefaultValuePrensenter taobao = ObjectGetter.GetPresenter<IFirstSetDefaultValuePrensenter>();
+            var tmall = ObjectGetter.GetPresenter<Renrafen.Tool.ComModule.UploadTmallItemStep.IPrensenter.IFirstSetDefaultValuePrensenter>();
+            taobao.ToolCode = tmall.ToolCode = ToolCode;
+            taobao.Start(0);
+            tmall.Start(0);
+            taobao.OnNext(null);
+            tmall.OnNext(null);
+        }
+
+        /// <summary>
         /// The default-value step's job through the Tmall steps' service: a shop keeps one set of
         /// default values (saved again, it is replaced), and they are written onto the task's items
         /// (deleted items left alone).

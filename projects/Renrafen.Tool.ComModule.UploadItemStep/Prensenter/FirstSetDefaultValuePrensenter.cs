@@ -268,6 +268,10 @@ namespace Renrafen.Tool.ComModule.UploadItemStep.Prensenter
                 _taskService.UpdateSpTask(spTask);
             }
             #endregion
+            if (spTask == null)
+            {
+                return;
+            }
             //重新检索该任务的批量商品
             View.LoadRefItemListView(RefreshItemListPresenter.DisplayView);
             //异步刷新批量商品

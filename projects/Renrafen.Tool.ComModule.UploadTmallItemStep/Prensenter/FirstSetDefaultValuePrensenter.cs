@@ -171,8 +171,10 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.Prensenter
 
                 _taskService.UpdateSpTask(spTask);
             }
-            // This line and the next dereference spTask even when the null check above skipped the
-            // update.
+            if (spTask == null)
+            {
+                return;
+            }
             View.LoadRefItemListView(RefreshItemListPresenter.DisplayView);
             RefreshItemListPresenter.Start(spTask.Id);
         }
