@@ -293,6 +293,23 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// 关联商品 of items without a code, by name: each named item, its short name kept or not, takes its own new code.
+        /// </summary>
+        [Fact]
+        public void RelatingItemsByNameGivesEveryNamedItemItsCode()
+        {
+            Session own = OwnDbWith(new[] { "7", "T1", "2026-12-10 09:00:00", "杯子", null }, new[] { "7", "T2", "2026-12-10 09:00:00", "碗", null });
+            own.ExecuteNonQuery("insert into bill_itemShortName (itemname, itemshortname) values ('杯子', '杯'), ('碗', '碗')");
+
+            ObjectGetter.GetService<IManageShortTitleService>().Update(new Dictionary<string, Bill_itemShortName>(), new Dictionary<string, string> { { "杯子", "SKU-1" }, { "碗", "SKU-2" } });
+
+            Assert.Equal(new[] { "杯子:SKU-1", "碗:SKU-2" },
+                own.GetEntityListByWhere<Bill_orderProduct>("1=1").Select(p => p.Productname + ":" + p.Outercode).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+            Assert.Equal(new[] { "杯子:SKU-1", "碗:SKU-2" },
+                own.GetEntityListByWhere<Bill_itemShortName>("1=1").Select(n => n.Itemname + ":" + n.Code).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+        }
+
+        /// <summary>
         /// 关联商品 in its window: a code typed into a row's cell, after another row's code was double-clicked, relates that row's items.
         /// </summary>
         [Fact]

@@ -268,9 +268,6 @@ namespace jalrero.OrderSaleCount.Dao
                             try
                             {
                                 Session.UpdateByKey(shortEnt);
-                                // Returns after the first successful update too, so later name
-                                // entries are never processed.
-                                return;
                             }
                             catch (Exception e)
                             {
