@@ -95,5 +95,40 @@ namespace jalrero.OrderSaleCount.Tests
             object listView = view.GetType().GetMethod("GetOrderListView").Invoke(view, null);
             Assert.Same(listPresenter, listView.GetType().GetProperty("OrderListPresenter").GetValue(listView, null));
         }
+
+        /// <summary>
+        /// The tool's start (ToolView.InitialTool, its ToolPresenter.OnInitialTool) in the shell, with an update record
+        /// (Update/updateConfig.xml) that does not read: its versions count as none, as with no record, and the start ends.
+        /// </summary>
+        [Fact]
+        public void TheToolStartsWithAnUpdateRecordThatDoesNotRead()
+        {
+            Renrafen.Tests.ShellDatabase.Renew();
+            ObjectGetter.Container = Renrafen.ToolBox.Program.BuildContainer();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.SetupDatabase();
+            Renrafen.ToolBox.Presenter.ProgramPresenter.InitialToolServer();
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Where(f => Path.GetFileName(f).StartsWith("Jalrero.OrderCommon.") || Path.GetFileName(f) == "jalrero.OrderSaleCount.dll"))
+            {
+                ContainerBuilderFactory.GetContainerBuilderFromAssebly(Assembly.Load(AssemblyName.GetAssemblyName(file))).Build(ObjectGetter.Container);
+            }
+            // the tool's table script, which ToolView reads beside the tool's assembly, here the test folder's copy
+            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "salestatics.sql");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "SALESTATICS", "DB", "salestatics.sql"), script, true);
+            string record = Path.Combine(Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory, "Update", "updateConfig.xml");
+            string kept = File.ReadAllText(record);
+            File.WriteAllText(record, "<updateConfig><lastVer>4.3.1");
+            try
+            {
+                IList<Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum> baseData;
+                new jalrero.OrderSaleCount.View.ToolView { Code = "SALESTATICS" }.InitialTool(out baseData);
+
+                Assert.Equal(new[] { Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum.Shipper }, baseData);
+            }
+            finally
+            {
+                File.WriteAllText(record, kept);
+                File.Delete(script);
+            }
+        }
     }
 }

@@ -299,7 +299,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 {
 
                     Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return lastVersion;
                 }
             }
         }
@@ -337,7 +337,7 @@ namespace jalrero.AmazonOrderPrint.Presenter
                 {
 
                     Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return curVersion;
                 }
             }
         }

@@ -300,7 +300,7 @@ namespace jalrero.CaiGouDan.Presenter
 				catch (Exception ex)
 				{
 					Log.WriteLog("获取上一版本号失败," + ex);
-					return null;
+					return defautVersion;
 				}
 			}
 		}
@@ -339,7 +339,7 @@ namespace jalrero.CaiGouDan.Presenter
 				catch (Exception ex)
 				{
 					Log.WriteLog("获取当前版本号失败," + ex);
-					return null;
+					return defautVersion;
 				}
 			}
 		}

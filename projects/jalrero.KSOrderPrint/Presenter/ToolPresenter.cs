@@ -271,7 +271,7 @@ namespace jalrero.KSOrderPrint.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return sLastVersion;
                 }
             }
         }
@@ -304,7 +304,7 @@ namespace jalrero.KSOrderPrint.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return sCurVersion;
                 }
             }
         }

@@ -400,7 +400,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 catch (Exception exp)
                 {
                     Log.WriteLog("获取上一版本号失败," + exp);
-                    return null;
+                    return ver;
                 }
             }
         }
@@ -437,7 +437,7 @@ namespace jalrero.MTOrderPrint.Presenter
                 catch (Exception exp)
                 {
                     Log.WriteLog("获取当前版本号失败," + exp);
-                    return null;
+                    return ver;
                 }
             }
         }

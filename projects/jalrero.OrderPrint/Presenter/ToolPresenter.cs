@@ -310,7 +310,7 @@ namespace jalrero.OrderPrint.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return versionNumber;
                 }
             }
         }
@@ -345,7 +345,7 @@ namespace jalrero.OrderPrint.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return versionNumber;
                 }
             }
         }

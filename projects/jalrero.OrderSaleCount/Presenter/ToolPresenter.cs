@@ -288,7 +288,7 @@ namespace jalrero.OrderSaleCount.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return lastVersion;
                 }
             }
         }
@@ -327,7 +327,7 @@ namespace jalrero.OrderSaleCount.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return curVersion;
                 }
             }
         }

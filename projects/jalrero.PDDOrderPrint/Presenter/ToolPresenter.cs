@@ -422,7 +422,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 catch (Exception e)
                 {
                     Log.WriteLog("获取上一版本号失败," + e);
-                    return null;
+                    return lastVer;
                 }
             }
         }
@@ -449,7 +449,7 @@ namespace jalrero.PDDOrderPrint.Presenter
                 catch (Exception e)
                 {
                     Log.WriteLog("获取当前版本号失败," + e);
-                    return null;
+                    return curVer;
                 }
             }
         }

@@ -364,7 +364,7 @@ namespace jalrero.TalvoVia.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return verStr;
                 }
             }
         }
@@ -399,7 +399,7 @@ namespace jalrero.TalvoVia.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return verStr;
                 }
             }
         }

@@ -258,7 +258,7 @@ namespace jalrero.WeldeNo.Presenter
                 catch (System.Exception ex)
                 {
                     Renrafen.CommonUtil.Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return version;
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace jalrero.WeldeNo.Presenter
                 catch (System.Exception ex)
                 {
                     Renrafen.CommonUtil.Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return version;
                 }
             }
         }
