@@ -43,6 +43,8 @@ namespace jalrero.OrderSaleQuery.Tests
             ToolServer.ConfigData = (IConfigData)new ShellData(typeof(IConfigData), shops).GetTransparentProxy();
             ToolServer.BaseData = (IBaseData)new ShellData(typeof(IBaseData), shops).GetTransparentProxy();
             ToolServer.Taobao = (IAPITaobao)new ShellData(typeof(IAPITaobao), shops).GetTransparentProxy();
+            // the tool's own database is made by the test, with the tables of its script
+            ToolServer.UpgradeToolDb = (IUpgradeToolDb)new ShellData(typeof(IUpgradeToolDb), shops).GetTransparentProxy();
         }
 
         public static string Session { get; set; }
@@ -61,11 +63,12 @@ namespace jalrero.OrderSaleQuery.Tests
             switch (call.MethodName)
             {
                 case "get_WuliuNew": result = new ShellData(typeof(IAPITaobaoWuliuNew), _shops).GetTransparentProxy(); break;
-                case "SetUserConfig": result = null; break;
+                case "SetUserConfig": case "UpgardeToolDb": result = null; break;
                 case "GetShops": result = _shops; break;
                 case "GetShopById": result = _shops.FirstOrDefault(s => s.Id == (int)call.Args[0]); break;
                 case "GetUserConfig": case "GetSysConfig": result = call.Args[3]; break;
                 case "GetDistrictById": result = (int)call.Args[0] == 363 ? new Sys_sysDistrict { Id = 363, District = "西湖区", Districtcode = "330106" } : null; break;
+                case "GetShipCompanyList": result = new List<Sys_shipCompany>(); break;
                 case "ConvertShipCompanyBySysId": result = new Sys_sysShipCompany { Value = (int)call.Args[0] == 3 ? "YTO" : "ZTO" }; break;
                 default: throw new NotSupportedException(call.MethodName);
             }
@@ -140,6 +143,32 @@ namespace jalrero.OrderSaleQuery.Tests
         private static Sys_shop Shop(int id, int sysId, int isTmall)
         {
             return new Sys_shop { Id = id, Sysid = sysId, Istmall = isTmall };
+        }
+
+        /// <summary>
+        /// The tool's start (ToolView.InitialTool, its ToolPresenter.OnInitialTool) with an update record (Update/updateConfig.xml) that
+        /// does not read: its versions count as none, as with no record, and the start ends.
+        /// </summary>
+        [Fact]
+        public void TheToolStartsWithAnUpdateRecordThatDoesNotRead()
+        {
+            string db = Path.Combine(Path.GetDirectoryName(typeof(View.ToolView).Assembly.Location), "DB", "nsdata.sdf");
+            string record = Path.Combine(AppConfig.CurrentDomainDirectory, "Update", "updateConfig.xml");
+            MakeDb(db);
+            Directory.CreateDirectory(Path.GetDirectoryName(record));
+            File.WriteAllText(record, "<updateConfig><lastVer>4.3.1");
+            try
+            {
+                IList<ToolBaseDataTypeEnum> baseData;
+                new View.ToolView { Code = "ORDERQUERY" }.InitialTool(out baseData);
+
+                Assert.Equal(new[] { ToolBaseDataTypeEnum.SzSoftShop }, baseData);
+            }
+            finally
+            {
+                File.Delete(record);
+                File.Delete(db);
+            }
         }
 
         [Fact]

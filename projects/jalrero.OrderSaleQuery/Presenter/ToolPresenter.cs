@@ -277,7 +277,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取上一版本号失败," + ex);
-                    return null;
+                    return result;
                 }
             }
         }
@@ -313,7 +313,7 @@ namespace jalrero.OrderSaleQuery.Presenter
                 catch (Exception ex)
                 {
                     Log.WriteLog("获取当前版本号失败," + ex);
-                    return null;
+                    return result;
                 }
             }
 
