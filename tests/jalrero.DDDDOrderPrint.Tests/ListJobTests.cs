@@ -222,6 +222,21 @@ namespace jalrero.DDDDOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印提货单 (the pick-list print service): the items fill the chosen layout and go to the chosen printer.
+        /// </summary>
+        [Fact]
+        public void PrintPickListWritesTheItemsToTheChosenPrinter()
+        {
+            WriteTemplate("提货单", "itemName", "nums");
+
+            string text = PrintedBy(() => ObjectGetter.GetService<IGetGoodsPrintService>().GetGoodsPrinted(new List<Bill_orderProduct> { new Bill_orderProduct { Productname = "杯子", Nums = 2 } }, "打印机1", "提货单"));
+
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("itemName = 杯子", text);
+            Assert.Contains("nums = 2", text);
+        }
+
+        /// <summary>
         /// 打印快递单 with a plain (not e-waybill) template: the order keeps the template's courier and the chosen sender, its slip is printed
         /// with the sender and the receiver's area, and it is marked express-slip printed.
         /// </summary>

@@ -23,6 +23,13 @@ namespace jalrero.DDDDOrderPrint.Service
         private IList<Bill_orderProduct> ProductList;
         private IGetGoodsPrintBaseService _getGoodsPrintBaseService;
 
+        public GetGoodsPrintService(IGetGoodsPrintBaseService getGoodsPrintBaseService)
+        {
+            _getGoodsPrintBaseService = getGoodsPrintBaseService;
+            Report = new grproLib.GridppReport();
+            Report.FetchRecord += Report_FetchRecord;
+        }
+
         private void Report_FetchRecord()
         {
             // Reads whatever list was stored last, so the list must be set before the report asks
