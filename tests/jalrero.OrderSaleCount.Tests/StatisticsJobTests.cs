@@ -473,6 +473,25 @@ namespace jalrero.OrderSaleCount.Tests
         }
 
         /// <summary>
+        /// 菜鸟电子面单 preview (the order modules' cainiao print, as the tool's e-waybill print calls it) of an order whose template name
+        /// finds no template: the job is laid out with no offsets and goes to the print component.
+        /// </summary>
+        [Fact]
+        public void CainiaoPreviewOfAnOrderWhoseTemplateIsNotFoundStillGoesToThePrintComponent()
+        {
+            OwnDbWith().ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool", "SALESTATICS", "DB", "logisticstmp.sql"), Encoding.UTF8));
+            WithOrderModules();
+            var orders = new Dictionary<string, IList<Jalrero.OrderCommon.Common.DbEntity.Bill_orders>>
+            {
+                { "1", new List<Jalrero.OrderCommon.Common.DbEntity.Bill_orders> { new Jalrero.OrderCommon.Common.DbEntity.Bill_orders { Logisticsprinttmpname = "无此模板" } } }
+            };
+
+            string text = PrintedBy(() => ObjectGetter.GetService<Jalrero.OrderCommon.DzmdInfo.IService.ICaiNiaoPrintSetService>().CaiNiaoPrint(orders, false, "PrintToFile", 1));
+
+            Assert.Contains("offset 0mm,0mm", text);
+        }
+
+        /// <summary>
         /// 打印快递单 merged (合并): two orders of one receiver at another district than the first order's both stay, in one group.
         /// </summary>
         [Fact]

@@ -87,14 +87,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
             string dy_top = "0mm";
             string dy_left = "0mm";
             // Offsets of 0 keep the "0mm" default; otherwise a value such as 5 becomes "5mm".
-            if (shipTemplate.TopOffSet != 0)
+            if (shipTemplate != null && shipTemplate.TopOffSet != 0)
             {
                 if (!string.IsNullOrEmpty(shipTemplate.TopOffSet.ToString()))
                 {
                     dy_top = shipTemplate.TopOffSet.ToString() + "mm";
                 }
             }
-            if (shipTemplate.LeftOffSet != 0)
+            if (shipTemplate != null && shipTemplate.LeftOffSet != 0)
             {
                 if (!string.IsNullOrEmpty(shipTemplate.LeftOffSet.ToString()))
                 {
@@ -362,9 +362,12 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                         s.SET_PRINT_CONTENT("ali_waybill_service", serviceTypeRes);
                     }
                     //加密物流信息
-                    s.ADD_PRINT_DATA("ProgramData", shipTemplate.CNPrintEncryptionString);//加密信息
+                    if (shipTemplate != null)
+                    {
+                        s.ADD_PRINT_DATA("ProgramData", shipTemplate.CNPrintEncryptionString);//加密信息
+                    }
                     //自定义打印参数求值 
-                    string zdyPrintString = shipTemplate.CNPrintPrdInfo;
+                    string zdyPrintString = shipTemplate != null ? shipTemplate.CNPrintPrdInfo : null;
                     string zdyValue = string.Empty;
                     int zdyProGess = 0;
                     bool zdyIgnore = false;
@@ -433,14 +436,14 @@ namespace Jalrero.OrderCommon.DzmdInfo.Service
                         // Identity, offsets and page size must be set again after PRINT before the
                         // next page is added.
                         s.SET_PRINT_IDENTITY("AppKey=" + AppKey + "&Seller_ID=" + sellerId);
-                        if (shipTemplate.TopOffSet != 0)
+                        if (shipTemplate != null && shipTemplate.TopOffSet != 0)
                         {
                             if (!string.IsNullOrEmpty(shipTemplate.TopOffSet.ToString()))
                             {
                                 dy_top = shipTemplate.TopOffSet.ToString() + "mm";
                             }
                         }
-                        if (shipTemplate.LeftOffSet != 0)
+                        if (shipTemplate != null && shipTemplate.LeftOffSet != 0)
                         {
                             if (!string.IsNullOrEmpty(shipTemplate.LeftOffSet.ToString()))
                             {

@@ -76,12 +76,12 @@ namespace jalrero.AmazonOrderPrint.Service {
             string left = "0mm";
             string top = "0mm";
             // A zero offset keeps the default "0mm"; any other value is used in millimetres.
-            if (printTemplate.TopOffSet != 0) {
+            if (printTemplate != null && printTemplate.TopOffSet != 0) {
                 if (!string.IsNullOrEmpty(printTemplate.TopOffSet.ToString())) {
                     top = printTemplate.TopOffSet + "mm";
                 }
             }
-            if (printTemplate.LeftOffSet != 0) {
+            if (printTemplate != null && printTemplate.LeftOffSet != 0) {
                 if (!string.IsNullOrEmpty(printTemplate.LeftOffSet.ToString())) {
                     left = printTemplate.LeftOffSet + "mm";
                 }
@@ -309,8 +309,10 @@ namespace jalrero.AmazonOrderPrint.Service {
                     }
 
                     //设置打印模板
-                    cndzmdPrint.ADD_PRINT_DATA("ProgramData", printTemplate.CNPrintEncryptionString);
-                    string CNPrintPrdInfo = printTemplate.CNPrintPrdInfo;
+                    if (printTemplate != null) {
+                        cndzmdPrint.ADD_PRINT_DATA("ProgramData", printTemplate.CNPrintEncryptionString);
+                    }
+                    string CNPrintPrdInfo = printTemplate != null ? printTemplate.CNPrintPrdInfo : null;
                     string zdySet = string.Empty;
 
                     if (!string.IsNullOrEmpty(CNPrintPrdInfo)) {
