@@ -2018,7 +2018,7 @@ namespace jalrero.PDDOrderPrint.Dao
                 valueType = properties1[i].PropertyType.Name;
                 valueName = properties1[i].Name;
                 //检测订单主表存在数据差异（付款时间，交易时间，买家留言，运费）
-                if (("payment,tradetime,buyermessage,postfee,paytime,coupons,orderremark,logisticscompany,logisticscompanyid,logisticsno,receiverzip,receivername,buyername,receivermobile,buyeraddress,buyerimtype,receiverdistrict,receiverstreetaddress,receiverdistrictid").Contains(valueName.ToLower()))
+                if (("payment,tradetime,buyermessage,postfee,paytime,coupons,orderremark,logisticscompany,logisticscompanyid,logisticsno,receiverzip,receivername,buyername,receivermobile,buyeraddress,buyerimtype,receiverdistrict,receiverstreetaddress,receiverdistrictid,state,totalfee,nums,weight,productname,outercode,productsellpropertys,shorttitle,availablecompanyname").Contains(valueName.ToLower()))
                 {
                     // obj2 is the stored order, so a differing value from obj1 is written into it.
                     // IsMatch turns false on the first difference and stays false.
