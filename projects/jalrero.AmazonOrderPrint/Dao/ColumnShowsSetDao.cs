@@ -42,8 +42,8 @@ namespace jalrero.AmazonOrderPrint.Dao
 			if (column == null)
 			{
 				string columnsql = "insert into bill_column(columnname,columncode,modifytime,width)" +
-										   "values('销售属性','productSellPropertys',getdate(),0)";
-				Session.ExecuteNonQuery(columnsql);
+										   "values('销售属性','productSellPropertys',{0},0)";
+				Session.ExecuteNonQuery(columnsql, DateTime.Now);
 				// The DFH grid entry is only checked right after the column row has been inserted.
 				// On later calls this step is skipped even if the grid entry is absent.
 				var gridcolumn = Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'");

@@ -48,8 +48,8 @@ namespace jalrero.CCJOrderPrint.Dao
             Bill_column column = Session.GetFristEntityByWhere<Bill_column>(wherestr);
             if (column == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
                 string whereStr = "columnname='销售属性' and gridcode='DFH'";
                 Bill_gridColumn bgc = Session.GetFristEntityByWhere<Bill_gridColumn>(whereStr);
                 if (bgc == null)
@@ -141,44 +141,44 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + s
             Bill_column column = Session.GetFristEntityByWhere<Bill_column>(whereStr);
             if (column == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('计划出库时间','delivery_time',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('计划出库时间','delivery_time',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
             }
 
             whereStr = "columnName='计划送达时间'";
             column = Session.GetFristEntityByWhere<Bill_column>(whereStr);
             if (column == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('计划送达时间','sign_time',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('计划送达时间','sign_time',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
             }
 
             whereStr = "columnName='推荐配送编码'";
             if (Session.GetFristEntityByWhere<Bill_column>(whereStr) == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('推荐配送编码','delivery_cps',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('推荐配送编码','delivery_cps',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
             }
 
             whereStr = "columnName='发货仓库编码'";
             if (Session.GetFristEntityByWhere<Bill_column>(whereStr) == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('发货仓库编码','store_code',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('发货仓库编码','store_code',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
             }
 
             whereStr = "columnName='业务订单类型'";
             if (Session.GetFristEntityByWhere<Bill_column>(whereStr) == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('业务订单类型','asdpBizType_Ads',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('业务订单类型','asdpBizType_Ads',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
             }
 
             whereStr = "columnName='商品简称'";
             if (Session.GetFristEntityByWhere<Bill_column>(whereStr) == null)
             {
-                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('商品简称','shortTitle',getdate(),0)";
-                Session.ExecuteNonQuery(sql);
+                string sql = "insert into bill_column(columnname,columncode,modifytime,width)values('商品简称','shortTitle',{0},0)";
+                Session.ExecuteNonQuery(sql, DateTime.Now);
             }
         }
     

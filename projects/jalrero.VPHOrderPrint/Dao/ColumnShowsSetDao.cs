@@ -47,8 +47,8 @@ namespace jalrero.VPHOrderPrint.Dao
             string whereSellProp = "columnName='销售属性'";
             if (Session.GetFristEntityByWhere<Bill_column>(whereSellProp) == null)
             {
-                string insertSellProp = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',getdate(),0)";
-                Session.ExecuteNonQuery(insertSellProp);
+                string insertSellProp = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',{0},0)";
+                Session.ExecuteNonQuery(insertSellProp, DateTime.Now);
 
                 if (Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'", new object[0]) == null)
                 {

@@ -40,8 +40,8 @@ namespace jalrero.YHDOrderPrint.Dao
             Bill_column billColumnTest = Session.GetFristEntityByWhere<Bill_column>(whereTest, null);
             if (null == billColumnTest)
             {
-                string insertTest = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',getdate(),0)";
-                Session.ExecuteNonQuery(insertTest);
+                string insertTest = "insert into bill_column(columnname,columncode,modifytime,width)values('销售属性','productSellPropertys',{0},0)";
+                Session.ExecuteNonQuery(insertTest, DateTime.Now);
                 Bill_gridColumn billGridColumn = Session.GetFristEntityByWhere<Bill_gridColumn>("columnname='销售属性' and gridcode='DFH'", new object[] { });
                 if (null == billGridColumn)
                 {

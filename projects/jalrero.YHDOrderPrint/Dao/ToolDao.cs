@@ -159,13 +159,13 @@ values('待发货订单列表','DFH','销售属性','productSellPropertys'," + m
             string sql2 = "insert into bill_exportField (fieldName,fieldCode,canExport,sortIndex,modifyTime) values('商品价格','price',1,32,'" + System.DateTime.Now.ToString() + "')";
 			string sql3="delete from bill_column where columnName='ppcod码'";
             // Width 0 registers the ppcod column with no width.
-            string sql4="insert into bill_column(columnName,columnCode,modifyTime,width)values('ppcod码','ppcod',getdate(),0)";
+            string sql4="insert into bill_column(columnName,columnCode,modifyTime,width)values('ppcod码','ppcod',{0},0)";
             try
             {
                 Session.ExecuteNonQuery(sql1);
                 Session.ExecuteNonQuery(sql2);
                 Session.ExecuteNonQuery(sql3);
-                Session.ExecuteNonQuery(sql4);
+                Session.ExecuteNonQuery(sql4, DateTime.Now);
             }
             catch (Exception ex)
             {
