@@ -5,6 +5,6 @@ namespace jalrero.WeldeNo.Common
 
     public class SysHelper
     {
-        public static DbTypeEnum DbType = DbTypeEnum.SqlServerCe; // the database is SQLite: ToolDao looks columns up in sqlite_master for this kind
+        public static DbTypeEnum DbType = DbTypeEnum.SqlServerCe; // the tool's database (DB/nsdata.sdf): ToolDao looks its columns up in INFORMATION_SCHEMA for this kind, in sqlite_master only for SQLite
     }
 }

@@ -1052,7 +1052,7 @@ values('待打印(快递单)','DDY(FHD)','销售属性','productSellPropertys',"
                 string existSql = "select count(*) from INFORMATION_SCHEMA.columns where table_name='" + tablename + "' and column_name='" + columnname + "'";
                 // For this database type, the existence check is done with a different lookup
                 // query.
-                if (SysHelper.DbType == DbTypeEnum.SqlServerCe)
+                if (SysHelper.DbType == DbTypeEnum.Sqlite)
                 {
                     existSql = "select count(0) from sqlite_master where name ='" + tablename + "' and sql like '%" + columnname + "%'";
                 }
