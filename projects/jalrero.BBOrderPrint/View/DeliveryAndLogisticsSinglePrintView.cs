@@ -384,7 +384,7 @@ namespace jalrero.BBOrderPrint.View
                             bool flag = ShowCNRecommend(cntool);
                             if (flag)
                             {
-                                Presenter.LogisticsPrintedViewDzmd(logistCompany, _billOrderList, this.chkMergePrint.Checked, false, true, true);
+                                Presenter.LogisticsPrintedViewDzmd(logistCompany, _billOrderList, this.chkMergePrint.Checked, false, false, true);
                             }
                         }
                         else

@@ -343,7 +343,7 @@ namespace jalrero.DYDDOrderPrint.View
                         // case.
                         if (ShowCNRecommend(toolType))
                         {
-                            Presenter.LogisticsPrintedViewDzmd(logisticName, _billOrderList, chkMergePrint.Checked, false, true, true);
+                            Presenter.LogisticsPrintedViewDzmd(logisticName, _billOrderList, chkMergePrint.Checked, false, false, true);
                         }
                     }
                     else
