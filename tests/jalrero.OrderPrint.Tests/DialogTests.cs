@@ -182,6 +182,33 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 删除历史订单 of more orders than one 5000-row page: every order before the deadline goes, those of the later pages too.
+        /// </summary>
+        [Fact]
+        public void OrderHistoryOfMoreThanOnePageIsDeletedWhole()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                site.Db.ExecuteNonQuery("with recursive n(i) as (select 1 union all select i+1 from n where i<5001) " +
+                    "insert into bill_order(shopid,ordercode,tradecode,receivername,state,payment,postfee,isdelete,tradetime) " +
+                    "select 1,'H'||i,'TH'||i,'张三',0,10,0,0,'2020-01-01 10:00:00' from n");
+                BatchDeleteOrderListPresenter presenter = (BatchDeleteOrderListPresenter)ObjectGetter.GetPresenter<IBatchDeleteOrderListPresenter>();
+                typeof(Renrafen.ToolBox.Tool.ToolServer).GetField("_invokeLabel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Label());
+
+                presenter.View.InitialView();
+                typeof(BatchDeleteOrderListPresenter).GetField("_shopid", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, 1);
+                presenter.OnDeleteOrderList("2023-01-01 00:00:00");
+                for (int i = 0; i < 3000 && presenter.View.Flag; i++)
+                {
+                    Thread.Sleep(100);
+                }
+
+                Assert.False(presenter.View.Flag);
+                Assert.Equal(0, site.Db.ExecuteScalarToInt("select count(id) from bill_order"));
+            }
+        }
+
+        /// <summary>
         /// 偏远地区设置: areas are saved and read back, the same area twice is refused, the special address is kept
         /// apart from the areas.
         /// </summary>

@@ -181,11 +181,12 @@ namespace jalrero.AliC2MOrderPrint.Service
                 int c = _totalCount/5000;
                 if (_totalCount % 5000 > 0)
                     c++;
-                // Pages are requested from 1. GetOrderList passes 0 for the unpaged query.
+                // Page 1 is requested each time: the rows of the page before are deleted by then, so
+                // the next rows have moved up into it. GetOrderList passes 0 for the unpaged query.
                 for (int i = 1; i <= c; i++)
                 {
                     if (!_inExc) break;
-                    IList<Bill_order> list = _deleteOrderListDao.GetOrderList(time, shopid, i);
+                    IList<Bill_order> list = _deleteOrderListDao.GetOrderList(time, shopid, 1);
                     DeleteOrder(list);
                 }
             }
