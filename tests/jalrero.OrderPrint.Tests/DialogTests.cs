@@ -244,6 +244,36 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 物流映射 查询: the grid shows the mappings whose code holds the text typed; a code that matches none shows no rows.
+        /// </summary>
+        [Fact]
+        public void DeliveryMappingSearchShowsOnlyTheMatchingMappings()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                ObjectGetter.GetService<IToolService>().CreateDeliveryMapping();
+                site.Db.ReloadDbSchema();
+                DeliveryMappingPresenter presenter = (DeliveryMappingPresenter)ObjectGetter.GetPresenter<IDeliveryMappingPresenter>();
+                presenter.UpdateOrInsertDeliveryMapping(new User_deliveryMapping { DeliveryCps = "SF01", ShipCompanyId = 1, ShipCompanyName = "顺丰速运", ChildType = "快递" });
+                presenter.UpdateOrInsertDeliveryMapping(new User_deliveryMapping { DeliveryCps = "YT02", ShipCompanyId = 2, ShipCompanyName = "圆通速递", ChildType = "快递" });
+                presenter.Refresh();
+                DataGridView grid = (DataGridView)typeof(jalrero.OrderPrint.View.DeliveryMappingView).GetField("dgvShowInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter.View);
+                TextBox text = (TextBox)typeof(jalrero.OrderPrint.View.DeliveryMappingView).GetField("txtCps", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter.View);
+                MethodInfo search = typeof(jalrero.OrderPrint.View.DeliveryMappingView).GetMethod("btnSearch_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Equal(2, grid.Rows.Count);
+
+                text.Text = " sf ";
+                search.Invoke(presenter.View, new object[] { null, EventArgs.Empty });
+                Assert.Equal(new[] { "SF01" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["deliveryCps"].Value).ToArray());
+
+                text.Text = "ZT";
+                search.Invoke(presenter.View, new object[] { null, EventArgs.Empty });
+                Assert.Empty(grid.Rows);
+                presenter.View.Dispose();
+            }
+        }
+
+        /// <summary>
         /// 导出订单: the dialog writes the presenter's export table of the chosen orders to an Excel file, the field
         /// names in the first row and a row per product after it.
         /// </summary>

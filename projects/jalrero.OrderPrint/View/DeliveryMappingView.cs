@@ -40,11 +40,11 @@ namespace jalrero.OrderPrint.View
 
         public void BindView(IList<User_deliveryMapping> DeliveryMappingList)
         {
-            // A null or empty list leaves the grid untouched, so a search with no matches keeps
-            // showing the previous rows rather than clearing them.
+            // The grid is cleared first, so a search with no matches, or a null or empty list,
+            // shows no rows rather than the previous ones.
+            this.dgvShowInfo.Rows.Clear();
             if ((DeliveryMappingList != null) && (DeliveryMappingList.Count >= 1))
             {
-                this.dgvShowInfo.Rows.Clear();
                 foreach (User_deliveryMapping mapping in DeliveryMappingList)
                 {
                     int index = this.dgvShowInfo.Rows.Add();
