@@ -219,6 +219,35 @@ namespace jalrero.CopyTool.Tests
             }
         }
 
+        [Fact]
+        public void TheCategoryResultShownAgainAfterItsWindowWasClosedStillDeletesTheRowClicked()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                StartShellWithTool(market);
+                Session session = new Session(DbTypeEnum.SqlServer, CommonData.ConnString);
+                // the result of one sort run: one item given its category (a run starts by emptying the records)
+                session.DeleteByWhere<Sp_transferRecord>();
+                Sys_sysSort sort = ToolServer.ProductData.GetSortBySysIdAndKeys(1, "50000436");
+                session.Insert(new Sp_transferRecord { Sourceitemid = 901, Sourceitemname = "纯棉T恤", Sourcesortname = sort.Name, Targetsortid = sort.Id, Targetsortname = sort.Name });
+
+                // The result step shown, the wizard closed on it (Stop), then the result shown again by the same presenter.
+                ITransSortResultPresente result = ObjectGetter.GetPresenter<ITransSortResultPresente>();
+                result.ShowTransSortResult();
+                result.Stop();
+                result.ShowTransSortResult();
+
+                // 删除 on the row of the grid now shown.
+                DataGridView grid = CommonForm.GetInstance().Controls.OfType<TransSortResultView>().Single()
+                    .Controls.OfType<Renrafen.Tool.ComModule.TransSort.View.TransSortResultView>().Single().Controls.OfType<DataGridView>().Single();
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Delete"].Index, 0) });
+
+                Assert.Empty(session.GetEntityListByWhere<Sp_transferRecord>("sourceItemId={0}", 901));
+                CommonForm.GetInstance().Dispose();
+            }
+        }
+
         /// <summary>
         /// The stand-in's shops and items; the shell started in this test's folder with its database, the registers of the tool and
         /// its modules run into its container and the tool initialised; the source and target shops saved in the shell (their ids).

@@ -74,6 +74,7 @@ namespace jalrero.CopyTool.Presenter
             if (_transSortResultPresenter != null)
             {
                 _transSortResultPresenter.Dispose();
+                _transSortResultPresenter = null;
             }
 
             Dispose();
