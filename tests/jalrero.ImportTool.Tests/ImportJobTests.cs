@@ -66,6 +66,43 @@ namespace jalrero.ImportTool.Tests
         }
 
         /// <summary>
+        /// A package item whose category the shop's platform does not know: the sort result is shown for it to be given one, and
+        /// 下一步 there, with the item still without a category, shows the tool's message and stays on the result.
+        /// </summary>
+        [Fact]
+        public void AnItemWithoutACategoryKeepsTheImportOnTheSortResultUntilItIsGivenOne()
+        {
+            int shopId = StartShellWithTool();
+            string dir = NewFolder();
+            File.WriteAllText(Path.Combine(dir, "items.csv"), Header + "无类目商品,99999999,39.00,20,<p>纯棉</p>,tshirt9:1:0:|;,IMP-009\r\n", new UTF8Encoding(true));
+            Directory.CreateDirectory(Path.Combine(dir, "pics"));
+            File.WriteAllBytes(Path.Combine(dir, "pics", "tshirt9.tbi"), new byte[] { 1, 2, 3 });
+            List<string> shown = new List<string>();
+            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                // the user closes each message box
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)); box.Close(); }
+                };
+                user.Start();
+                ObjectGetter.GetPresenter<ISelectImportPackagePresenter>().OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+                Pump(() => ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Any() || ImportPackageForm.GetInstance().Controls.OfType<TranDetailView>().Any());
+                Assert.Empty(ImportPackageForm.GetInstance().Controls.OfType<TranDetailView>());
+
+                // 下一步 (the button's click, the window not being shown here)
+                ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Single().Presenter.TransSortResultNext();
+                Application.DoEvents();
+            }
+
+            Assert.Contains("有商品未匹配到目标类目，这些商品需在上传前设置类目", shown);
+            Assert.Single(ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>());
+            Assert.Empty(ImportPackageForm.GetInstance().Controls.OfType<TranDetailView>());
+            ImportPackageForm.GetInstance().Dispose();
+        }
+
+        /// <summary>
         /// A task of a Tmall shop goes to the Tmall upload (as the task list's 继续上传 starts it): its first step converts the task's
         /// items into Tmall products by the category's publishing rules and checks them (uploadState 2); 下一步 matches each product's
         /// key properties on the platform and adds the product it lacks; the picture step queues the items, and the last step

@@ -358,7 +358,7 @@ namespace jalrero.ImportTool.Presenter
 
                 Sys_shop shop = ShopData.GetShopById(_shopId);
 
-                if (shop.Sysid != _sysId) 
+                if (shop.Sysid != _sysId || !TransSortPresenter.AllAssignedSort()) 
                 {
                     //分类不成功，显示结果界面
                     ShowTransSortResultView();
@@ -384,6 +384,7 @@ namespace jalrero.ImportTool.Presenter
                 if (allassigned == false)
                 {
                     TransSortResultView.ShowErrorMessage();
+                    return;
                 }
 
                 TransSortPresenter.Dispose();
