@@ -169,6 +169,34 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
         }
 
         /// <summary>
+        /// 下一步 of the download result with no task shared: the saved task is marked as checked and the check asks for chosen items.
+        /// </summary>
+        [Fact]
+        public void TheDownloadResultsNextStepWithNoSharedTaskMarksTheSavedTask()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                Sys_shop shop = StartShellWithTool();
+                Sp_task task = ObjectGetter.GetService<ISPTaskService>().AddTask(shop, 2, 0);
+                CommonData.Task = null;
+                string shown = null;
+                using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    user.Tick += (s, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                        if (box != null) { shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box); box.Close(); }
+                    };
+                    user.Start();
+                    ObjectGetter.GetPresenter<IDownLoadResultPresenter>().StartCheck();
+                }
+
+                Assert.Equal(5, new Session(DbTypeEnum.Sqlite, CommonData.ConnString).GetEntityByKey<Sp_task>(task.Id).Uploadstate);
+                Assert.Equal("请先选中商品", shown);
+            }
+        }
+
+        /// <summary>
         /// The shell started in this test's folder with its database, the registers of the tool and its modules run into its
         /// container and the tool initialised (its earlier task cleared); a Taobao shop of tb-pack saved in the shell.
         /// </summary>

@@ -108,7 +108,7 @@ namespace jalrero.ToTaoBaoDataPackage.Presenter
         //开始审核
         public void StartCheck()
         {
-            Sp_task task = CommonData.Task;
+            Sp_task task = CommonData.Task ?? _spTaskService.GetSpTask();
             task.Uploadstate = 5;
             task.Modifytime = DateTime.Now;
             _spTaskService.UpdateTask(task);
