@@ -169,6 +169,31 @@ namespace jalrero.ToTaoBaoDataPackage.Tests
         }
 
         /// <summary>
+        /// The item step started with no task shared (it takes the saved one): 保存并下载 marks that task and downloads the chosen item.
+        /// </summary>
+        [Fact]
+        public void TheItemStepStartedWithNoSharedTaskSavesAndDownloadsOnTheSavedTask()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":8101,\"nick\":\"tb-pack\",\"type\":\"C\",\"session\":\"TOKEN-8101\"}]");
+                market.Put("taobao", "items", Items);
+                Sys_shop shop = StartShellWithTool();
+                Sp_task task = ObjectGetter.GetService<ISPTaskService>().AddTask(shop, 1, 0);
+                CommonData.Task = null;
+                Session session = new Session(DbTypeEnum.Sqlite, CommonData.ConnString);
+
+                ISelectCreateDescItemPresenter step = ObjectGetter.GetPresenter<ISelectCreateDescItemPresenter>();
+                step.Start();
+                step.SaveAndStartDownLoad(new List<Sp_waitDownloadItem> { new Sp_waitDownloadItem { Onlinekey = "701", Shopid = shop.Id, Sysid = 1, Taskid = task.Id } });
+                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is DownLoadResultView);
+
+                Assert.Equal("纯棉T恤", session.GetEntityListByWhere<Sp_item>(null, null).Single().Name);
+                Assert.Equal(3, session.GetEntityByKey<Sp_task>(task.Id).Uploadstate);
+            }
+        }
+
+        /// <summary>
         /// 下一步 of the download result with no task shared: the saved task is marked as checked and the check asks for chosen items.
         /// </summary>
         [Fact]

@@ -178,6 +178,30 @@ namespace jalrero.WirelessDesc.Tests
         }
 
         /// <summary>
+        /// The item step started with no task shared takes the saved task; 下一步 then makes the chosen item's description on it.
+        /// </summary>
+        [Fact]
+        public void TheItemStepStartedWithNoSharedTaskRunsNextStepOnTheSavedTask()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7105,\"nick\":\"tb-ndesc\",\"type\":\"C\",\"session\":\"TOKEN-7105\"}]");
+                market.Put("taobao", "items", "[{\"num_iid\":501,\"nick\":\"tb-ndesc\",\"title\":\"红色T恤\",\"approve_status\":\"onsale\",\"num\":5,\"price\":\"19.90\",\"cid\":16,\"desc\":\"<p>红色T恤 纯棉</p>\"}]");
+                int shopId = StartShellWithTool("tb-ndesc", "TOKEN-7105");
+                ObjectGetter.GetService<ISPTaskService>().DeleteAllTask();
+                int taskId = ObjectGetter.GetPresenter<ISelectShopAndItemPresenter>().AddTask(ToolServer.ShopData.GetShopById(shopId), 1, 0).Id;
+                CommonData.Task = null;
+
+                ISelectCreateDescItemPresenter step = ObjectGetter.GetPresenter<ISelectCreateDescItemPresenter>();
+                step.Start();
+                step.SaveAndStartDownLoad(new List<Sp_waitDownloadItem> { new Sp_waitDownloadItem { Onlinekey = "501", Shopid = shopId, Sysid = 1, Taskid = taskId, Name = "红色T恤", Downloadstate = 0 } });
+                Pump(() => CommonData.ToolView.GetCurrentDisplayView() is CreateResultView);
+
+                Assert.Equal(1, ObjectGetter.GetService<ICreateResultService>().GetGenerateResult(taskId).SuccessCount);
+            }
+        }
+
+        /// <summary>
         /// A new task of a Taobao shop with two on-sale items (one with a desc), both chosen, 下一步 run to the result screen. Answers the task's id.
         /// </summary>
         private static int MakeDescriptions(MarketSite market, int userId, string nick)

@@ -77,6 +77,7 @@ namespace jalrero.ToTaoBaoDataPackage.Presenter
             if (task == null)
             {
                 task = _spTaskService.GetSpTask();
+                CommonData.Task = task;
             }
             _spTask = task;
             _spTaskParams = _spTaskService.GetSpTaskParmsById(task.Id);

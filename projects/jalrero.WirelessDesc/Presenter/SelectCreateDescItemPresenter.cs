@@ -77,6 +77,7 @@ namespace jalrero.WirelessDesc.Presenter
             if (task == null)
             {
                 task = _spTaskService.GetSpTask();//第一次进行或者是刷新商品列表时跳转过来，第一次为空，刷新商品时为非空
+                CommonData.Task = task;
             }
             _spTask = task;
             _spTaskParams = _spTaskService.GetSpTaskParmsById(task.Id);
