@@ -103,6 +103,45 @@ namespace jalrero.ImportTool.Tests
         }
 
         /// <summary>
+        /// The import window closed on the sort result, then the same package imported again from the same screen: 删除 on the result
+        /// shown again removes the item from the sort.
+        /// </summary>
+        [Fact]
+        public void TheSortResultOfAnImportAfterOneClosedOnItStillDeletesTheItemClicked()
+        {
+            int shopId = StartShellWithTool();
+            string dir = NewFolder();
+            File.WriteAllText(Path.Combine(dir, "items.csv"), Header + "无类目商品,99999999,39.00,20,<p>纯棉</p>,tshirt9:1:0:|;,IMP-009\r\n", new UTF8Encoding(true));
+            Directory.CreateDirectory(Path.Combine(dir, "pics"));
+            File.WriteAllBytes(Path.Combine(dir, "pics", "tshirt9.tbi"), new byte[] { 1, 2, 3 });
+            ISelectImportPackagePresenter import = ObjectGetter.GetPresenter<ISelectImportPackagePresenter>();
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                // the user closes each message box
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { box.Close(); }
+                };
+                user.Start();
+                import.OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+                Pump(() => ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Any());
+                import.StopTransSortResult();
+                import.OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+                Pump(() => ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Any());
+
+                DataGridView grid = all(ImportPackageForm.GetInstance()).OfType<DataGridView>().Single(g => g.Parent is Renrafen.Tool.ComModule.TransSort.View.TransSortResultView);
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Delete"].Index, 0) });
+            }
+
+            Assert.Empty(ToolDb().GetEntityListByWhere<Sp_transferRecord>("1=1"));
+            ImportPackageForm.GetInstance().Dispose();
+        }
+
+        /// <summary>
         /// A task of a Tmall shop goes to the Tmall upload (as the task list's 继续上传 starts it): its first step converts the task's
         /// items into Tmall products by the category's publishing rules and checks them (uploadState 2); 下一步 matches each product's
         /// key properties on the platform and adds the product it lacks; the picture step queues the items, and the last step

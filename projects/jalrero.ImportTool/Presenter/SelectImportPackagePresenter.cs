@@ -430,6 +430,7 @@ namespace jalrero.ImportTool.Presenter
             {
                 _transSortPresenter.OnStop();
                 _transSortPresenter.Dispose();
+                _transSortPresenter = null;
             }
             DisposeTransSortView();
             DeleteNoUseData();
@@ -450,10 +451,12 @@ namespace jalrero.ImportTool.Presenter
             if (_transSortResultPresenter != null)
             {
                 _transSortResultPresenter.Dispose();
+                _transSortResultPresenter = null;
             }
             if (_transSortPresenter != null)
             {
                 _transSortPresenter.Dispose();
+                _transSortPresenter = null;
             }
             DisposeTransSortResultView();
             DisposeTransSortView();
