@@ -72,29 +72,16 @@ namespace jalrero.ImportTool.Tests
         [Fact]
         public void AnItemWithoutACategoryKeepsTheImportOnTheSortResultUntilItIsGivenOne()
         {
-            int shopId = StartShellWithTool();
-            string dir = NewFolder();
-            File.WriteAllText(Path.Combine(dir, "items.csv"), Header + "无类目商品,99999999,39.00,20,<p>纯棉</p>,tshirt9:1:0:|;,IMP-009\r\n", new UTF8Encoding(true));
-            Directory.CreateDirectory(Path.Combine(dir, "pics"));
-            File.WriteAllBytes(Path.Combine(dir, "pics", "tshirt9.tbi"), new byte[] { 1, 2, 3 });
-            List<string> shown = new List<string>();
-            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
+            List<string> shown = ImportAnItemWithoutACategory(import =>
             {
-                // the user closes each message box
-                user.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (box != null) { shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)); box.Close(); }
-                };
-                user.Start();
-                ObjectGetter.GetPresenter<ISelectImportPackagePresenter>().OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+                import();
                 Pump(() => ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Any() || ImportPackageForm.GetInstance().Controls.OfType<TranDetailView>().Any());
                 Assert.Empty(ImportPackageForm.GetInstance().Controls.OfType<TranDetailView>());
 
                 // 下一步 (the button's click, the window not being shown here)
                 ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Single().Presenter.TransSortResultNext();
                 Application.DoEvents();
-            }
+            });
 
             Assert.Contains("有商品未匹配到目标类目，这些商品需在上传前设置类目", shown);
             Assert.Single(ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>());
@@ -109,33 +96,20 @@ namespace jalrero.ImportTool.Tests
         [Fact]
         public void TheSortResultOfAnImportAfterOneClosedOnItStillDeletesTheItemClicked()
         {
-            int shopId = StartShellWithTool();
-            string dir = NewFolder();
-            File.WriteAllText(Path.Combine(dir, "items.csv"), Header + "无类目商品,99999999,39.00,20,<p>纯棉</p>,tshirt9:1:0:|;,IMP-009\r\n", new UTF8Encoding(true));
-            Directory.CreateDirectory(Path.Combine(dir, "pics"));
-            File.WriteAllBytes(Path.Combine(dir, "pics", "tshirt9.tbi"), new byte[] { 1, 2, 3 });
-            ISelectImportPackagePresenter import = ObjectGetter.GetPresenter<ISelectImportPackagePresenter>();
             Func<Control, IEnumerable<Control>> all = null;
             all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
-            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
+            ImportAnItemWithoutACategory(import =>
             {
-                // the user closes each message box
-                user.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (box != null) { box.Close(); }
-                };
-                user.Start();
-                import.OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+                import();
                 Pump(() => ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Any());
-                import.StopTransSortResult();
-                import.OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId);
+                ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Single().Presenter.StopTransSortResult();
+                import();
                 Pump(() => ImportPackageForm.GetInstance().Controls.OfType<TransSortResultView>().Any());
 
                 DataGridView grid = all(ImportPackageForm.GetInstance()).OfType<DataGridView>().Single(g => g.Parent is Renrafen.Tool.ComModule.TransSort.View.TransSortResultView);
                 typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Delete"].Index, 0) });
-            }
+            });
 
             Assert.Empty(ToolDb().GetEntityListByWhere<Sp_transferRecord>("1=1"));
             ImportPackageForm.GetInstance().Dispose();
@@ -306,6 +280,33 @@ namespace jalrero.ImportTool.Tests
             Assert.Equal("ok:2", check("paipai.csv", "appname,x\r\nloginid,y\r\n产品ID,商品名称,价格\r\n1,T恤,2\r\n"));
             Assert.Equal("ok:9", check("jd.csv", "商品名称,价格,库存\r\nT恤,1,2\r\n"));
             Assert.Equal(new[] { 2, 7 }, service.GetAimSysList(SysEnum.淘宝).Select(s => s.Id).ToArray());
+        }
+
+        /// <summary>
+        /// The tool started with a Taobao shop and a Taobao package of one item whose category the platform does not know; user is given
+        /// the package view's 下一步 for it (one presenter, as the tool's start screen keeps it), each message box shown meanwhile closed
+        /// as the user closes it. Answers the texts of those messages.
+        /// </summary>
+        private static List<string> ImportAnItemWithoutACategory(Action<Action> user)
+        {
+            int shopId = StartShellWithTool();
+            string dir = NewFolder();
+            File.WriteAllText(Path.Combine(dir, "items.csv"), Header + "无类目商品,99999999,39.00,20,<p>纯棉</p>,tshirt9:1:0:|;,IMP-009\r\n", new UTF8Encoding(true));
+            Directory.CreateDirectory(Path.Combine(dir, "pics"));
+            File.WriteAllBytes(Path.Combine(dir, "pics", "tshirt9.tbi"), new byte[] { 1, 2, 3 });
+            ISelectImportPackagePresenter import = ObjectGetter.GetPresenter<ISelectImportPackagePresenter>();
+            List<string> shown = new List<string>();
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                closer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)); box.Close(); }
+                };
+                closer.Start();
+                user(() => import.OnNextStep(Path.Combine(dir, "items.csv"), Path.Combine(dir, "pics"), shopId));
+            }
+            return shown;
         }
 
         /// <summary>
