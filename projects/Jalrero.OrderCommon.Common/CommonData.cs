@@ -455,6 +455,7 @@ namespace Jalrero.OrderCommon.Common
                 }
                 session.ExecuteNonQuery("delete from sys_shipTemplate  where shipCompanyName='京东快递'");
                 session.ExecuteNonQuery("delete from sys_invoiceTmp where tmpName='京东发货单'");
+                ToolServer.ConfigData.SetUserConfig("AppConfig", "OrderCommon", "update100002", "true");
             }
             if (!DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("AppConfig", "OrderCommon", "update100004", "false")))
             {

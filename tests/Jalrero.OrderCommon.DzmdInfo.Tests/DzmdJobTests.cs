@@ -62,5 +62,26 @@ namespace Jalrero.OrderCommon.DzmdInfo.Tests
             Assert.Equal("上海青浦", again.Controls["txtSendSite"].Text);
             again.Dispose();
         }
+
+        /// <summary>
+        /// The order modules' start (CommonData.Initial), as each start of an order tool runs it: the 京东发货单 template that the first
+        /// start puts back is still there after the next start.
+        /// </summary>
+        [Fact]
+        public void TheJdInvoiceTemplateTheFirstStartPutsBackStaysAfterTheNextStart()
+        {
+            string siteDb = Jalrero.OrderCommon.Common.CommonData.CommonConnString;
+            try
+            {
+                Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                Renrafen.DataUtil.Session db = new Renrafen.DataUtil.Session(Renrafen.CommonUtil.DbTypeEnum.Sqlite, Jalrero.OrderCommon.Common.CommonData.CommonConnString);
+                Assert.Equal(1, db.ExecuteScalarToInt("select count(*) from sys_invoiceTmp where tmpName='京东发货单'"));
+            }
+            finally
+            {
+                ToolServer.SetDdConnString("ORDERCOMMON", siteDb);
+            }
+        }
     }
 }
