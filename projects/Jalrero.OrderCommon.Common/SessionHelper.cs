@@ -88,7 +88,7 @@ namespace Jalrero.OrderCommon.Common
                 string str = System.IO.Path.GetDirectoryName(
                     System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
                 string[] temp = str.Split(new char[] { '\\', '/' });
-                str = str.Replace(temp[temp.Length - 1], "");
+                str = str.Substring(0, str.Length - temp[temp.Length - 1].Length);
                 return str;
             }
         }

@@ -115,7 +115,7 @@ namespace Jalrero.OrderCommon.Common
             {
                 string str = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
                 string[] strArray = str.Split(new char[] { '\\', '/' });
-                str = str.Replace(strArray[strArray.Length - 1], "");
+                str = str.Substring(0, str.Length - strArray[strArray.Length - 1].Length);
                 return str;
             }
         }

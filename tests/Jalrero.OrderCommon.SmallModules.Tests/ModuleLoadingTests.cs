@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Renrafen.ToolBox.Common;
 using Xunit;
@@ -25,6 +26,27 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
                     Assert.True(ObjectGetter.Container.IsRegistered(type), type.FullName);
                     Assert.IsAssignableFrom(type, ObjectGetter.Container.Resolve(type));
                 }
+            }
+        }
+
+        /// <summary>
+        /// The order-common assembly in a folder whose name also ends the name of the folder it is in (a tool folder "Tool" in
+        /// "&lt;x&gt;-Tool"): SessionHelper opens the platform's database in the tool folder beside it.
+        /// </summary>
+        [Fact]
+        public void SessionHelperFindsThePlatformsDatabaseWhenItsFolderNameEndsThatOfTheFolderAbove()
+        {
+            using (OrderSite site = new OrderSite())
+            {
+                string home = site.Dir + "-Tool";
+                Directory.CreateDirectory(Path.Combine(home, "Tool"));
+                Directory.Move(site.Dir, Path.Combine(home, Path.GetFileName(site.Dir)));
+                string common = Path.Combine(home, "Tool", "Jalrero.OrderCommon.Common.dll");
+                File.Copy(typeof(Jalrero.OrderCommon.Common.SessionHelper).Assembly.Location, common);
+                Type helper = System.Reflection.Assembly.LoadFile(common).GetType("Jalrero.OrderCommon.Common.SessionHelper");
+                object session = helper.GetMethod("GetSessionBySysId").Invoke(null, new object[] { OrderSite.SysId });
+                Directory.Delete(home, true);
+                Assert.NotNull(session);
             }
         }
     }
