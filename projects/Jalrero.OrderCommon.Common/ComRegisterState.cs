@@ -8,7 +8,7 @@ namespace Jalrero.OrderCommon.Common
         /// <summary>
         /// 本地COM注册检测
         /// </summary>
-        /// <param name="regKeyName">注册信息 格式：电子面单.电子面单预览控件.1</param>
+        /// <param name="regKeyName">注册信息 格式：CLSID\{组件CLSID}\InprocServer32</param>
         /// <returns>true或false</returns>
         public static bool GetComRegisterState(string regKeyName)
         {
