@@ -16,6 +16,7 @@ namespace MarketServer
     /// orders.json [{"orderId","vender_id","orderState":"WAIT_SELLER_STOCK_OUT"|"WAIT_GOODS_RECEIVE_CONFIRM"|"FINISHED_L"|"TRADE_CANCELED"|...,
     /// "orderStartTime","modified", the other fields of an order by JD's names ("consigneeInfo":{"fullname","mobile","telephone","province",...},
     /// "itemInfoList":[{"skuId","wareId","skuName","outerSkuId","jdPrice","itemTotal"}], "orderPayment", ...)}];
+    /// an order's "childOrders": the order ids that the split call (orderSplit.commitXml) answers for it;
     /// the ship call sets orderState WAIT_GOODS_RECEIVE_CONFIRM, logisticsId and waybill; an order whose consigneeInfo carries masked
     /// numbers ("desenMobile", "desenTelephone") has its plain ones in "mobileList":{"customerPhone","consMobilePhone"} (getMobileList).
     /// The FBP search and detail (which the order tool asks for shops that are not POP/SOP_SC/SOP_DZ) answer from the same orders.
@@ -40,6 +41,7 @@ namespace MarketServer
             Handlers["360buy.order.vender.remark.update"] = VenderRemarkUpdate;
             Handlers["jingdong.order.venderRemark.queryByOrderId"] = VenderRemarkQuery;
             Handlers["jingdong.order.getMobileList"] = OrderGetMobileList;
+            Handlers["jingdong.order.orderSplit.commitXml"] = OrderSplitCommitXml;
             Handlers["oauth/token"] = OauthToken;
             Handlers["sop.example/Shop/GetShopAuthCode"] = ShopAuthCode;
             Handlers["jingdong.ware.read.searchWare4Valid"] = WareSearch4Valid;
@@ -276,6 +278,18 @@ namespace MarketServer
                 Data.Save(P, "orders", orders);
             }
             return Answer(call, new JObject { ["modified"] = DateTime.Now.ToString(TimeFormat) });
+        }
+
+        /// <summary>
+        /// jingdong.order.orderSplit.commitXml: the order of the request's XML (param, its orderId) is split into the orders its
+        /// "childOrders" (order ids) name.
+        /// </summary>
+        private string OrderSplitCommitXml(MarketCall call)
+        {
+            string orderId = System.Xml.Linq.XElement.Parse((string)Param(call)["param"]).Element("orderId").Value;
+            JObject order = Order(call, Shop(call), new JObject { ["order_id"] = orderId });
+            JArray children = new JArray((order["childOrders"] as JArray ?? new JArray()).Select(c => new JObject { ["orderId"] = c }));
+            return Answer(call, new JObject { ["apiSafResult"] = new JObject { ["success"] = true, ["resultCode"] = "200", ["orderSplitInfo"] = new JObject { ["orderId"] = orderId, ["childOrders"] = children } } });
         }
 
         /// <summary>

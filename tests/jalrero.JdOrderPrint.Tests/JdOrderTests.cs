@@ -413,6 +413,34 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 拆分订单 of an order that JD splits into two orders, the second of which cannot be downloaded: the first is stored and the
+        /// order itself stays, as it goes only once all its split orders are stored.
+        /// </summary>
+        [Fact]
+        public void SplitKeepsTheOrderWhileOneOfItsSplitOrdersIsNotStored()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                string now = DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                market.Put("jd", "shops", Shops);
+                market.Put("jd", "orders", "[" + Order("7101", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[]").Replace("\"itemInfoList\"", "\"childOrders\":[\"7102\",\"7103\"],\"itemInfoList\"")
+                    + "," + Order("7102", 8001, "WAIT_SELLER_STOCK_OUT", now, "张三", "[]") + "]");
+                StartShell();
+                Session toolDb = OpenToolDb();
+                int shopId = AddShop(_pin, "JD-TOKEN-8001");
+                toolDb.Insert(new Bill_order { Shopid = shopId, Ordercode = "7101", State = 1 });
+
+                OffThread(() =>
+                {
+                    ObjectGetter.GetPresenter<IBearkOrderSplitPresenter>().SplitProduct(new List<Bill_orderProduct> { new Bill_orderProduct { Ordercode = "7101", ShopId = shopId, SplitNums = 1, Skuonlinekey = "9001" } });
+                    return 0;
+                });
+
+                Assert.Equal(new[] { "7101", "7102" }, toolDb.GetEntityListByWhere<Bill_order>("shopid={0}", shopId).Select(o => o.Ordercode).OrderBy(c => c).ToArray());
+            }
+        }
+
+        /// <summary>
         /// 简称管理 → 下载商品 through the tool's short title presenter: the shop's on-sale wares of every page (JD's ware search, 20 a
         /// page) are stored by item with their titles, a ware whose code has a SKU short name takes it; the list pages them.
         /// </summary>

@@ -131,7 +131,7 @@ namespace jalrero.JdOrderPrint.Presenter
                     if (response != null && response.apiSafResult != null && response.apiSafResult.orderSplitInfo != null && response.apiSafResult.orderSplitInfo.childOrders != null && response.apiSafResult.orderSplitInfo.childOrders.Count>0)
                     {
                         // This stays false for the rest of this order once any child download
-                        // fails, so later children cannot queue the parent for deletion.
+                        // fails, so the parent is not queued for deletion.
                         var DownloadSuccessed = true;
                         foreach (var childOrder in response.apiSafResult.orderSplitInfo.childOrders)
                         {
@@ -152,13 +152,13 @@ namespace jalrero.JdOrderPrint.Presenter
                                 DownloadSuccessed=false;
                                 Log.WriteLog("拆单下载订单号失败!订单编号:" + childOrder.orderId);
                             }
+                        }
 
-                            // The Contains check keeps each parent code in the list once, even
-                            // when it has several children.
-                            if (DownloadSuccessed && !FailList.Contains(Item.OrderCode))
-                            {
-                                FailList.Add(Item.OrderCode);
-                            }
+                        // The parent is queued only after all its children were tried, and only
+                        // when every one of them was downloaded.
+                        if (DownloadSuccessed && !FailList.Contains(Item.OrderCode))
+                        {
+                            FailList.Add(Item.OrderCode);
                         }
                     }
                     else
