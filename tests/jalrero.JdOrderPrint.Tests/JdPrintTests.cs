@@ -237,6 +237,21 @@ namespace jalrero.JdOrderPrint.Tests
         }
 
         /// <summary>
+        /// 打印快递 merged (合并): two orders of one receiver at another district than the first order's both stay, in one group.
+        /// </summary>
+        [Fact]
+        public void MergedExpressSlipsKeepEveryOrderOfAReceiverAtASecondAddress()
+        {
+            StartShell();
+            Func<string, Bill_order> order = d => new Bill_order { Shopid = 7, Receivermobile = "139", Receivername = "李雷", Receiverdistrict = d, Receiverstreetaddress = "中山路1号" };
+
+            Dictionary<string, List<Bill_order>> groups = ObjectGetter.GetPresenter<IShipTmpAndLogisticNoPresenter>()
+                .UniteOrder(new List<Bill_order> { order("玄武区"), order("余杭区"), order("余杭区") });
+
+            Assert.Equal(new[] { 1, 2 }, groups.Values.Select(g => g.Count).OrderBy(c => c));
+        }
+
+        /// <summary>
         /// Two waiting orders of the shop with a sender (the shop's default, as 选择发货人 saves it), a 顺丰速运 template with its
         /// layout, and the order modules' registers that the print dialogs use.
         /// </summary>

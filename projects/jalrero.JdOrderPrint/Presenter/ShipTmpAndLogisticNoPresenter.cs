@@ -297,12 +297,12 @@ namespace jalrero.JdOrderPrint.Presenter
                     if (string.IsNullOrEmpty(order.Receiverdistrict) || existOrder.Receiverdistrict != order.Receiverdistrict)
                     {
                         //不是一个区 
-                        dicUnitOrder[order.Shopid + "_" + receiverTel + "_" + order.Receivername] = new List<Bill_order>() { order };
+                        AddToGroup(dicUnitOrder, order.Shopid + "_" + receiverTel + "_" + order.Receivername + "_" + order.Receiverdistrict, order, !string.IsNullOrEmpty(order.Receiverdistrict));
                     }
                     else if (string.IsNullOrEmpty(order.Receiverstreetaddress) || existOrder.Receiverstreetaddress != order.Receiverstreetaddress)
                     {
                         //不是一个街道
-                        dicUnitOrder[order.Shopid + "_" + receiverTel + "_" + order.Receivername] = new List<Bill_order>() { order };
+                        AddToGroup(dicUnitOrder, order.Shopid + "_" + receiverTel + "_" + order.Receivername + "_" + order.Receiverstreetaddress, order, !string.IsNullOrEmpty(order.Receiverstreetaddress));
                     }
                     else
                     {
@@ -315,6 +315,25 @@ namespace jalrero.JdOrderPrint.Presenter
                 }
             }
             return dicUnitOrder;
+        }
+
+        /// <summary>
+        /// Orders with the same non-empty district (or street) share the group under its key; an
+        /// empty one always gets a group of its own.
+        /// </summary>
+        private static void AddToGroup(Dictionary<string, List<Bill_order>> dic, string key, Bill_order order, bool merge)
+        {
+            List<Bill_order> group;
+            if (merge && dic.TryGetValue(key, out group))
+            {
+                group.Add(order);
+                return;
+            }
+            while (dic.ContainsKey(key))
+            {
+                key += "_";
+            }
+            dic[key] = new List<Bill_order>() { order };
         }
 
         public void SavePrinterAndTmp(Bill_printSet billPrintSet)
