@@ -273,6 +273,25 @@ namespace jalrero.IxvonexOrderPrint.Tests
             Assert.Contains("shopName = 阿里一号", text);
         }
 
+        /// <summary>
+        /// 打印提货单 (the pick-list print service): the items fill the chosen layout and go to the chosen printer.
+        /// </summary>
+        [Fact]
+        public void PrintPickList_WritesTheItemsToTheChosenPrinter()
+        {
+            WriteTemplate("提货单", "itemName", "nums");
+            string dir = Path.Combine(AppConfig.CurrentDomainDirectory, "Print");
+            Directory.CreateDirectory(dir);
+            string[] before = Directory.GetFiles(dir);
+
+            ObjectGetter.GetService<IGetGoodsPrintService>().GetGoodsPrinted(new List<Bill_orderProduct> { new Bill_orderProduct { Productname = "杯子", Nums = 2 } }, "打印机1", "提货单");
+
+            string text = File.ReadAllText(Directory.GetFiles(dir).Except(before).Single());
+            Assert.Contains("Printer: 打印机1", text);
+            Assert.Contains("itemName = 杯子", text);
+            Assert.Contains("nums = 2", text);
+        }
+
         [Fact]
         public void OpeningTheTool_ShowsItsListWithTheShopsWaitingOrders()
         {
