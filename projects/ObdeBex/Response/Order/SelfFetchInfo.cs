@@ -32,9 +32,9 @@ namespace ObdeBex.Response.Order
         public string Province { get; set; }
 
         /// <summary>
-        /// The JSON key is "el", so the phone number binds only if the reply uses that key.
+        /// The pickup point's phone number, under the JSON key "tel".
         /// </summary>
-        [JsonProperty("el")]
+        [JsonProperty("tel")]
         public string Tel { get; set; }
 
         [JsonProperty("user_time")]
