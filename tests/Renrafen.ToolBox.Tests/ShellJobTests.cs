@@ -138,6 +138,25 @@ namespace Renrafen.ToolBox.Tests
             Assert.Equal("新功能\r\n" + kept.Msg.Sendername + "于" + kept.Msg.Crtdate.ToString("yyyy-MM-dd") + "发送\r\n订单打印已更新", content);
         }
 
+        /// <summary>
+        /// 日志回传 of a JD login record while the IP lookup page is out of reach (a proxy where nothing answers): the upload fails
+        /// quietly, as a failed upload does, and the job goes on.
+        /// </summary>
+        [Fact]
+        public void JdLogUpload_WithTheIpLookupOutOfReach_FailsQuietly()
+        {
+            System.Net.IWebProxy proxy = System.Net.WebRequest.DefaultWebProxy;
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:1/");
+            try
+            {
+                Assert.Null(Record.Exception(() => Business.Service.JDYCHLogService.UpdateLog(new Sys_sysLog { Method = "login", Userid = "jd-user" }, 0)));
+            }
+            finally
+            {
+                System.Net.WebRequest.DefaultWebProxy = proxy;
+            }
+        }
+
         [Fact]
         public void ToolsProductData_FindsSortsOfAPlatform()
         {

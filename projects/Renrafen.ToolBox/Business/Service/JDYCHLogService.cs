@@ -41,23 +41,23 @@ namespace Renrafen.ToolBox.Business.Service
         {
             IsvUploadLoginLogRequest request = new IsvUploadLoginLogRequest();
             request.Result = 0;
-            // localIp is cached in a static field after the first lookup, so both the web request
-            // and the hardware query run only once per process unless the result is empty.
-            if (string.IsNullOrEmpty(localIp))
-            {
-                localIp = GetLocalIp();
-            }
-            request.UserIp = localIp;
-            request.AppName = "易掌柜";
-            request.JosAppKey = appKey;
-            request.JdId = syslog.Userid;
-            request.DeviceId = GetMac();
-            request.UserId = syslog.Userid;
-            request.Message = "成功";
-            request.TimeStamp = GetTimeStamp();
-
             try
             {
+                // localIp is cached in a static field after the first lookup, so both the web request
+                // and the hardware query run only once per process unless the result is empty.
+                if (string.IsNullOrEmpty(localIp))
+                {
+                    localIp = GetLocalIp();
+                }
+                request.UserIp = localIp;
+                request.AppName = "易掌柜";
+                request.JosAppKey = appKey;
+                request.JdId = syslog.Userid;
+                request.DeviceId = GetMac();
+                request.UserId = syslog.Userid;
+                request.Message = "成功";
+                request.TimeStamp = GetTimeStamp();
+
                 var client = Renrafen.ToolBox.Service.ToolServer.Jd.DefaultJdClientFactory.GetLogClient(shopid, false);
                 var rep = client.ExecuteWithRetry(request);
 
@@ -87,24 +87,24 @@ namespace Renrafen.ToolBox.Business.Service
         private static void Order(Renrafen.ToolBox.DbEntity.Sys_sysLog syslog, int shopid)
         {
             IsvUploadOrderInfoLogRequest request = new IsvUploadOrderInfoLogRequest();
-            if (string.IsNullOrEmpty(localIp))
-            {
-                localIp = GetLocalIp();
-            }
-            request.UserIp = localIp;
-            request.AppName = "易掌柜";
-            request.JosAppKey = appKey;
-            request.JdId = syslog.Userid;
-            request.DeviceId = GetMac();
-            request.UserId = syslog.Userid;
-            request.OrderIds = syslog.Tradeids;
-            // The operation code is fixed at "6" for every order record.
-            request.Operation = "6";
-            request.Url = syslog.Url;
-            request.TimeStamp = GetTimeStamp();
-
             try
             {
+                if (string.IsNullOrEmpty(localIp))
+                {
+                    localIp = GetLocalIp();
+                }
+                request.UserIp = localIp;
+                request.AppName = "易掌柜";
+                request.JosAppKey = appKey;
+                request.JdId = syslog.Userid;
+                request.DeviceId = GetMac();
+                request.UserId = syslog.Userid;
+                request.OrderIds = syslog.Tradeids;
+                // The operation code is fixed at "6" for every order record.
+                request.Operation = "6";
+                request.Url = syslog.Url;
+                request.TimeStamp = GetTimeStamp();
+
                 var client = Renrafen.ToolBox.Service.ToolServer.Jd.DefaultJdClientFactory.GetLogClient(shopid, false);
                 var rep = client.ExecuteWithRetry(request);
 
