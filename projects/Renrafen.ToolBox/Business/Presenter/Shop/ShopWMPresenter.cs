@@ -47,6 +47,7 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             viewEntity.SysId = shop.Sysid;
             viewEntity.SysImg = Renrafen.ToolBox.Tool.ToolServer.GetSysImg(shop.Sysid);
             viewEntity.SysName = "微盟";
+            viewEntity.UserId = shop.UserId;
             viewEntity.AuthCode = shop.Authcode;
             if (!string.IsNullOrEmpty(viewEntity.AuthCode))
             {

@@ -187,8 +187,7 @@ namespace Renrafen.ToolBox.Business.View.Shop
             }
             else
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show("请输入正确的授权码");
-                return;
+                this.ViewEntity.HasExpiryInfo = false;
             }
 
             ShopViewEntity viewEntity = this.ViewEntity;
