@@ -54,6 +54,8 @@ namespace Renrafen.ToolBox.Business.Presenter.Shop
             shopViewEntity.SysName = "一号店";
 
             shopViewEntity.AuthCode = shop.Authcode;
+            shopViewEntity.SsUserName = shop.Sszgusername;
+            shopViewEntity.SsPwd = shop.Password;
             if (!string.IsNullOrEmpty(shopViewEntity.SsPwd))
             {
                 shopViewEntity.SsPwd = RijndaelCrypt.DecryptTo(shopViewEntity.SsPwd);
