@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,6 +8,8 @@ using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.Tests;
 using Renrafen.ToolBox.Business.IPresenter.Shop;
+using Renrafen.ToolBox.Business.IView.Shop;
+using Renrafen.ToolBox.Business.Presenter.Shop;
 using Renrafen.ToolBox.Business.View.Shop;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
@@ -114,6 +117,58 @@ namespace Renrafen.ToolBox.Tests
                 Assert.Equal(57, saved.Sysid);
                 Assert.Equal("AT-6001", saved.Appkey);
             }
+        }
+
+        /// <summary>
+        /// 编辑一号店网店: the edit window gets the shop's stored sub-account and password, so saving it keeps them.
+        /// </summary>
+        [Fact]
+        public void YhdEditShop_ShowsTheStoredSubAccountAndPassword()
+        {
+            YhdView view = new YhdView();
+            new ShopYHDPresenter(view, null).EditShop(new Sys_shop { Sysid = 10, Name = "一号店", Username = "yhd-seller", Sszgusername = "yhd-sub", Password = RijndaelCrypt.EncryptTo("pw-1") });
+            Assert.Equal("yhd-sub", view.Shown.SsUserName);
+            Assert.Equal("pw-1", view.Shown.SsPwd);
+        }
+
+        private class YhdView : IShopYHDView
+        {
+            public ShopViewEntity Shown;
+            public IShopYHDPresenter Presenter { get; set; }
+            public void OnSaveFail(ShopViewEntity viewEntity) { }
+            public void OnSaveSuc() { }
+            public bool ShowViewForAddShop() { return false; }
+            public bool ShowViewForEditShop(ShopViewEntity viewEntity) { Shown = viewEntity; return false; }
+        }
+
+        /// <summary>
+        /// 编辑微盟网店: the window holds the shop's stored token; a new name saved with it is kept, and so is the shop's 公众号 id.
+        /// </summary>
+        [Fact]
+        public void WeimobEditShop_SavesWithTheStoredToken()
+        {
+            Session session = new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            session.Insert(new Sys_shop { Sysid = 28, Name = "微盟旧名", Username = "wm-edit", UserId = 2801, Authcode = RijndaelCrypt.EncryptTo("AT-2801"),
+                R2_expires_in = DateTime.Now.AddDays(1), W2_expires_in = DateTime.Now.AddDays(7) });
+            Sys_shop shop = session.GetFristEntityByWhere<Sys_shop>("username={0}", "wm-edit");
+            bool clicked = false;
+            using (Timer user = new Timer { Interval = 100 })
+            {
+                user.Tick += delegate
+                {
+                    // a message box is closed as the user closes it; the window is given a new name and 保存, then closed if still open
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    Form view = Application.OpenForms.OfType<ShopWMView>().FirstOrDefault(f => f.Visible);
+                    if (box != null) { box.Close(); }
+                    else if (view != null && !clicked) { clicked = true; view.Controls.Find("txtShopName", true)[0].Text = "微盟新名"; view.BeginInvoke((Action)((Button)view.Controls.Find("btnSave", true)[0]).PerformClick); }
+                    else if (view != null) { view.Close(); }
+                };
+                user.Start();
+                ObjectGetter.GetPresenter<IShopWMPresenter>().EditShop(shop);
+            }
+            Sys_shop saved = session.GetFristEntityByWhere<Sys_shop>("id={0}", shop.Id);
+            Assert.Equal("微盟新名", saved.Name);
+            Assert.Equal(2801, saved.UserId);
         }
     }
 }
