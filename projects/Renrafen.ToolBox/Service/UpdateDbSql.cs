@@ -48,10 +48,10 @@ namespace Renrafen.ToolBox.Service
                         </version>
                         <version value=""4.87.00"">
                             <sql allowFail=""true"">
-                            alter table sys_sysSort add column isNewSellPro bit null
+                            alter table sys_sysSort add isNewSellPro bit null
                             </sql>
                             <sql allowFail=""true"">
-                            alter table sys_sysSort add column sizeGroupType nvarchar(50) null
+                            alter table sys_sysSort add sizeGroupType nvarchar(50) null
                             </sql>
                             <sql allowFail=""true"">
                             create table sys_sizeGroupType(
@@ -115,10 +115,10 @@ namespace Renrafen.ToolBox.Service
                         </version>
                         <version value=""4.98.00"">
                             <sql allowFail=""true"">
-                            alter table cp_brand add column categoryCode nvarchar(50) null
+                            alter table cp_brand add categoryCode nvarchar(50) null
                             </sql>
                             <sql allowFail=""true"">
-                            alter table cp_brand add column brandCode nvarchar(50) null
+                            alter table cp_brand add brandCode nvarchar(50) null
                             </sql>
                             <sql allowFail=""true"">
                             CREATE TABLE [sn_bookSalescatalog](
