@@ -250,6 +250,40 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// 好评提醒 after 批量评价 of two loaded orders of which only one was rated (the other skipped, or the rating stopped before it):
+        /// only the rated order's receiver gets the type-3 text.
+        /// </summary>
+        [Fact]
+        public void RateReminderGoesOnlyToTheRatedOrder()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("sms", "users", "[{\"account\":\"sms-7602\",\"leftCount\":50}]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    File.Copy(new System.Data.SQLite.SQLiteConnectionStringBuilder(Common.CommonData.ConnString).DataSource, Path.Combine(AppConfig.CurrentDomainDirectory, "DB", "nsdata.sdf"), true);
+                    Jalrero.OrderCommon.Common.CommonData.Initial("ORDERCOMMON");
+                    ObjectGetter.GetDao<Jalrero.OrderCommon.SmsTmp.IDao.ISMSTemplateManageDao>().InsertOrUpdateSmsTemplate(new Jalrero.OrderCommon.SmsTmp.DbEntity.Sys_SmsDefualtTemplate
+                    {
+                        TemplateType = 3, ShopId = "1", IsWork = "True", TemplateSkuName = "好评提醒", ModifyTime = DateTime.Now, TemplateMessage = "【店】[收货人姓名]您好，谢谢好评"
+                    });
+                    Renrafen.ToolBox.Tool.ToolServer.ConfigData.SetUserConfig("APPConfig", "SMSC", "SMSCUSER", "sms-7602");
+                    Bill_order rated = site.Order(site.AddOrder("3611", "张三", 20m, "红色T恤", 10m, 2));
+                    Bill_order skipped = site.Order(site.AddOrder("3612", "李四", 20m, "红色T恤", 10m, 2));
+                    rated.Receivermobile = "13900000011";
+                    skipped.Receivermobile = "13900000012";
+                    List<TradeRateStateEntity> states = new List<TradeRateStateEntity> { new TradeRateStateEntity { orderId = rated.Id, Success = true } };
+
+                    string message = OffThread(() => ObjectGetter.GetPresenter<IBatchTradeRatePresenter>().SendSmsMessage(states, new List<Bill_order> { rated, skipped }, 3));
+
+                    Assert.Equal("", message);
+                    JObject sent = (JObject)Assert.Single(JArray.Parse(market.Read("sms", "messages")));
+                    Assert.Equal("13900000011", (string)sent["mobile"]);
+                }
+            }
+        }
+
+        /// <summary>
         /// 立即打印 with 智能检测是否可派送: an order to a place the marketplace lists as unreachable for the template's courier is held back
         /// with its reason; one to another place passes.
         /// </summary>

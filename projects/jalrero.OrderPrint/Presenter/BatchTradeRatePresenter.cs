@@ -193,7 +193,7 @@ namespace jalrero.OrderPrint.Presenter     //批量评价
                 IList<Bill_orders> billOrderList = new List<Bill_orders>();
                 foreach (Bill_order order in orderList)
                 {
-                    if (listSendState != null && listSendState.Count > 0)
+                    if (listSendState != null)
                     {
                         TradeRateStateEntity stateSuccess = listSendState.Find(delegate(TradeRateStateEntity p) { return p.orderId == order.Id; });
                         if (stateSuccess != null)
@@ -211,19 +211,6 @@ namespace jalrero.OrderPrint.Presenter     //批量评价
                                 billOrders.Receivername = order.Receivername;
                                 billOrderList.Add(billOrders);
                             }
-                        }
-                        else
-                        {
-                            Bill_orders billOrders = new Bill_orders();
-                            billOrders.Ordercode = order.Ordercode;
-                            billOrders.Receivermobile = order.Receivermobile;
-                            billOrders.Buyernick = order.Buyernick;
-                            billOrders.Logisticscompany = order.Logisticscompany;
-                            billOrders.Logisticsno = order.Logisticsno;
-                            billOrders.Shopid = order.Shopid;
-                            billOrders.Deliverytime = order.Deliverytime;
-                            billOrders.Receivername = order.Receivername;
-                            billOrderList.Add(billOrders);
                         }
                     }
                     else
