@@ -16,6 +16,7 @@ namespace MarketServer
     /// (the sellers' address book); an item's SKUs are its "skus" in items.json [{"sku_id","properties","properties_name","quantity","price","outer_id"}].
     /// A seller's rate is kept with the trade (seller_rate true, rates [{"result","content","created"}]).
     /// A ship call marks the trade and its orders WAIT_BUYER_CONFIRM_GOODS and keeps the waybill with the trade (shipping).
+    /// receivers.json [{"oaid","name","phone","mobile","town","address_detail"}] (the receivers that top.oaid.decrypt answers by OAID).
     /// </summary>
     public partial class Taobao
     {
@@ -40,6 +41,18 @@ namespace MarketServer
             Handlers["taobao.item.skus.get"] = ItemSkusGet;
             Handlers["taobao.traderate.add"] = TradeRateAdd;
             Handlers["taobao.traderate.list.add"] = TradeRateAdd;
+            Handlers["taobao.top.oaid.decrypt"] = TopOaidDecrypt;
+        }
+
+        /// <summary>
+        /// The receivers of the OAIDs of the query list ([{"Oaid","Tid","Scene"}]), one for each OAID.
+        /// </summary>
+        private string TopOaidDecrypt(MarketCall call)
+        {
+            Seller(call);
+            HashSet<string> oaids = new HashSet<string>(JArray.Parse(call.Form["query_list"]).Select(q => (string)q["Oaid"]));
+            JArray receivers = new JArray(Data.Load<JArray>(P, "receivers").OfType<JObject>().Where(r => oaids.Contains((string)r["oaid"])));
+            return Answer(call, new JObject { ["receiver_list"] = receivers });
         }
 
         /// <summary>

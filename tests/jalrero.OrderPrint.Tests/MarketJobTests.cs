@@ -284,6 +284,38 @@ namespace jalrero.OrderPrint.Tests
         }
 
         /// <summary>
+        /// The decryption before 获取又一电子面单号 of two orders of one buyer that carry the same OAID (the stand-in answers its receiver
+        /// once): both orders take the receiver and stay in the list.
+        /// </summary>
+        [Fact]
+        public void OrdersOfOneOaidAreBothDecrypted()
+        {
+            using (MarketSite market = new MarketSite())
+            {
+                market.Put("taobao", "shops", "[{\"user_id\":7701,\"nick\":\"tb-oaid\",\"type\":\"C\",\"session\":\"TOKEN-7701\"}]");
+                market.Put("taobao", "receivers", "[{\"oaid\":\"OA-7701\",\"name\":\"张三\",\"mobile\":\"13900000077\",\"town\":\"西溪街道\",\"address_detail\":\"文三路1号\"}]");
+                using (OrderSite site = StartShellWithTool())
+                {
+                    int shopId = AddShop(1, "tb-oaid", "TOKEN-7701");
+                    List<Bill_order> orders = new[] { "3701", "3702" }.Select(tid => StoredOrder(site, shopId, tid)).ToList();
+                    orders.ForEach(o => o.OAID = "OA-7701");
+                    IOrderListPresenter presenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+                    // The notice of orders left out, should one be, is closed as the user would.
+                    System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                    user.Tick += delegate { Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.Close()); };
+                    user.Start();
+
+                    IList<Bill_order> decrypted = (IList<Bill_order>)presenter.GetType().GetMethod("GetOrderListDecryptData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(presenter, new object[] { orders, "1004" });
+
+                    user.Stop();
+                    Assert.Equal(2, decrypted.Count);
+                    Assert.All(decrypted, o => Assert.Equal("13900000077", o.Receivermobile));
+                    Assert.All(decrypted, o => Assert.Equal("西溪街道文三路1号", o.Receiverstreetaddress));
+                }
+            }
+        }
+
+        /// <summary>
         /// 立即打印 with 智能检测是否可派送: an order to a place the marketplace lists as unreachable for the template's courier is held back
         /// with its reason; one to another place passes.
         /// </summary>

@@ -2381,8 +2381,7 @@ namespace jalrero.OrderPrint.Presenter
                 IsError = true;
                 foreach (TopOaidDecryptResponse.ReceiverDomain r in response.ReceiverList)
                 {
-                    // Only the first order with a matching OAID is filled. Another order sharing
-                    // that OAID stays undecrypted and is later filtered out.
+                    // Every order with a matching OAID is filled: orders of one buyer may share it.
                     foreach (Bill_order o in order)
                     {
                         if (!string.IsNullOrEmpty(o.OAID) && o.OAID == r.Oaid)
@@ -2394,7 +2393,6 @@ namespace jalrero.OrderPrint.Presenter
                             // The street address is rebuilt as town followed by the address
                             // detail.
                             o.Receiverstreetaddress = r.Town + r.AddressDetail;
-                            break;
                         }
                     }
                 }
