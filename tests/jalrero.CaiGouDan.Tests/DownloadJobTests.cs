@@ -348,6 +348,34 @@ namespace jalrero.CaiGouDan.Tests
         }
 
         /// <summary>
+        /// The tool's start adds the export field 付款时间 once: a user who then leaves it out of the export (设置导出字段) finds it
+        /// still left out after the next start.
+        /// </summary>
+        [Fact]
+        public void ThePayTimeExportFieldLeftOutStaysOutAfterTheNextStart()
+        {
+            string dir = StartShellWithTool();
+            try
+            {
+                File.Delete(Path.Combine(Path.GetDirectoryName(typeof(View.ToolView).Assembly.Location), "DB", "nsdata.sdf"));
+                ToolServer.ConfigData.SetUserConfig("CaiGouDan", "bill_column", "updateBaseDate10014", "false");
+                IList<ToolBaseDataTypeEnum> baseData;
+                new View.ToolView { Code = "CAIGOUDAN" }.InitialTool(out baseData);
+                IExportOrderService export = ObjectGetter.GetService<IExportOrderService>();
+                IList<Bill_exportField> fields = export.GetAllExportField();
+                export.SaveExportField(fields.Where(f => f.Fieldcode == "payTime").ToList(), fields.Where(f => f.Fieldcode != "payTime").ToList());
+
+                new View.ToolView { Code = "CAIGOUDAN" }.InitialTool(out baseData);
+
+                Assert.False(export.GetAllExportField().Single(f => f.Fieldcode == "payTime").Canexport);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
         /// 管理发货人: a sender typed in is kept, 设为默认 leaves it the only default, 从网店下载 stores the shop's addresses from the stand-in
         /// (once, however often they are fetched) and 删除 removes one.
         /// </summary>

@@ -122,7 +122,7 @@ namespace jalrero.CaiGouDan.Presenter
 			if (!updateBaseDate10014)
 			{
 				_service.updateBaseDate10014();
-				ConfigData.SetUserConfig("CaiGouDan", "bill_column", "updateBaseDate10032", "true");
+				ConfigData.SetUserConfig("CaiGouDan", "bill_column", "updateBaseDate10014", "true");
 			}
 
 			var updateBaseDate10013= DataConvert.ToBoolean(ConfigData.GetUserConfig("CaiGouDan", "bill_column", "updateBaseDate10013", "false"));
