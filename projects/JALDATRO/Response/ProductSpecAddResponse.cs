@@ -26,19 +26,18 @@ namespace JALDATRO.Response
     }
 
     /// <summary>
-    /// Ids here are int. Any value above 2147483647 makes deserialization throw; the detail
-    /// response uses long for the same shape.
+    /// Ids are long, as in the detail response of the same shape.
     /// </summary>
     public class PropSpecs
     {
         [JsonProperty("id")]
-        public int id { get; set; }
+        public long id { get; set; }
         [JsonProperty("spec_id")]
-        public int spec_id { get; set; }
+        public long spec_id { get; set; }
         [JsonProperty("name")]
         public string name { get; set; }
         [JsonProperty("pid")]
-        public int pid { get; set; }
+        public long pid { get; set; }
         /// <summary>
         /// is_leaf is an integer flag as sent by the platform, not a bool.
         /// </summary>
@@ -51,13 +50,13 @@ namespace JALDATRO.Response
     public class PropSpecsValue
     {
         [JsonProperty("id")]
-        public int id { get; set; }
+        public long id { get; set; }
         [JsonProperty("spec_id")]
-        public int spec_id { get; set; }
+        public long spec_id { get; set; }
         [JsonProperty("name")]
         public string name { get; set; }
         [JsonProperty("pid")]
-        public int pid { get; set; }
+        public long pid { get; set; }
         [JsonProperty("is_leaf")]
         public int is_leaf { get; set; }
         [JsonProperty("status")]

@@ -4,8 +4,7 @@ using Newtonsoft.Json;
 namespace JALDATRO.Response
 {
     /// <summary>
-    /// Same tree as ProductSpecAddResponse, but with long ids and no attributes, so it binds by
-    /// property name.
+    /// Same tree as ProductSpecAddResponse, but with no attributes, so it binds by property name.
     /// </summary>
     public class ProductSpecDetailResponse: MELLEDORResponse
     {
@@ -20,7 +19,7 @@ namespace JALDATRO.Response
     }
 
     /// <summary>
-    /// id, spec_id and pid are long here, while PropSpecs uses int.
+    /// id, spec_id and pid are long here, as in PropSpecs.
     /// </summary>
     public class ProductSpecDetailDataSpecs
     {
