@@ -55,8 +55,8 @@ namespace CaldeRel.Parser
                 list = Activator.CreateInstance(genericListType) as IList;
                 foreach (var dataChild in data)
                 {
-                    // Objects are converted and null results are dropped. Nested arrays are added
-                    // unchanged, and plain values are skipped.
+                    // Objects are converted and null results are dropped. Nested arrays are
+                    // skipped, and plain values are added as they are.
                     if (typeof(IDictionary).IsAssignableFrom(dataChild.GetType()))
                     {
                         IDictionary child = dataChild as IDictionary;
@@ -66,7 +66,7 @@ namespace CaldeRel.Parser
                             list.Add(o);
                         }
                     }
-                    else if (typeof(IList).IsAssignableFrom(dataChild.GetType()))
+                    else if (!typeof(IList).IsAssignableFrom(dataChild.GetType()))
                     {
                         list.Add(dataChild);
                     }
