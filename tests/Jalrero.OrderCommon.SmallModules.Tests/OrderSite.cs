@@ -117,12 +117,14 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
     {
         public int Balance = 100;
         public string Refuse;
+        public Exception Fail;
         public readonly List<string[]> Sent = new List<string[]>();
 
         public int GetUserMessageCount(string account) { return Balance; }
 
         public bool SendMessage(string account, string batchNo, string content, string cTemp, string mobile, string productId, string pTemp, out string msg)
         {
+            if (Fail != null) throw Fail;
             msg = Refuse;
             if (Refuse != null) return false;
             Sent.Add(new[] { account, mobile, content });

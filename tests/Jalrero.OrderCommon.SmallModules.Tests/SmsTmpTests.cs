@@ -106,6 +106,15 @@ namespace Jalrero.OrderCommon.SmallModules.Tests
             }
         }
 
+        [Fact]
+        public void AGatewayThatCannotBeReachedIsReportedAndNotTakenForSuccess()
+        {
+            SaveTemplate("True", "订单[订单编号]已发货");
+            _site.Sms.Fail = new System.Net.WebException("无法连接到远程服务器");
+
+            Assert.Equal("无法连接到远程服务器", _service.SendSmsMessage(new List<Bill_orders> { Order(7, "13800000001", "A1") }, 2));
+        }
+
         public void Dispose()
         {
             _site.Dispose();

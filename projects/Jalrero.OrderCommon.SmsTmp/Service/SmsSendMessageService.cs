@@ -133,6 +133,7 @@ namespace Jalrero.OrderCommon.SmsTmp.Service
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                _message = _message + ex.Message;
             }
             finally
             {
