@@ -149,12 +149,17 @@ namespace AmazonSDK.Biz
                     {
                         // Stays true only while no switch has taken the key. The shared switch
                         // runs first, so its keys (gem, pearl, certificate, weights, warranty)
-                        // never reach the category switch.
+                        // never reach the category switch, except a watch's GemType.
                         bool tmailvaluesisempty = true;//是否需要按分类赋值
 
                         switch (spPropertyDTO.Propertykeys)
                         {
                             case "GemType":
+                                // A watch takes its gem type in its own switch below.
+                                if (keys == "Watch")
+                                {
+                                    break;
+                                }
                                 tmailvaluesisempty = false;
                                 // issell means "has stone data". Any stone attribute causes a
                                 // single StoneType to be attached.
