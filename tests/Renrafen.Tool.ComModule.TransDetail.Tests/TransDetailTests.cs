@@ -147,6 +147,28 @@ namespace Renrafen.Tool.ComModule.TransDetail.Tests
         }
 
         /// <summary>
+        /// A record of two platforms that have no conversion (a JD item for an Alibaba international shop) is
+        /// counted as handled: the transfer still ends and the task is marked done.
+        /// </summary>
+        [Fact]
+        public void ARecordWithoutAConversionServiceStillLetsTheTransferEnd()
+        {
+            var tool = _site.Tool;
+            Sys_shop to = TransDetailSite.Shell.Insert(new Sys_shop { Sysid = 7, Name = "国际站", Username = "intl" });
+            Sp_task task = tool.Insert(new Sp_task { Shopid = to.Id });
+            Sp_item item = tool.Insert(new Sp_item { Taskid = task.Id, Sysid = 9, Name = "京东T恤", Del = 0 });
+            tool.Insert(new Sp_transferRecord { Sourceitemid = item.Id, Sourceitemname = item.Name, Targetshopid = to.Id, Targetsysid = 7 });
+
+            ITransDetailPresenter presenter = ObjectGetter.GetPresenter<ITransDetailPresenter>();
+            presenter.ToolCode = TransDetailSite.ToolCode;
+            int ended = -1;
+            presenter.AutoTransEnd += (total, done) => ended = done;
+            presenter.Start(task.Id);
+            Assert.True(TransDetailSite.WaitFor(() => ended >= 0));
+            Assert.Equal(1, tool.GetEntityByKey<Sp_task>(task.Id).Datatype);
+        }
+
+        /// <summary>
         /// All items are valid once every record has a transferred item whose check found nothing.
         /// </summary>
         [Fact]

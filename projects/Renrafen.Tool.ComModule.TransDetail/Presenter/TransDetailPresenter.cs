@@ -476,14 +476,13 @@ namespace Renrafen.Tool.ComModule.TransDetail.Presenter
                     try
                     {
                         // Services are created once per detail type and reused; if none is found
-                        // for a type, the record is skipped without advancing the progress
-                        // counter.
+                        // for a type, the record is skipped and counted as processed.
                         lock (_dicTransDetailTypeAndCommonTransDetailService) // 各线程共用此缓存
                         {
                             if (!_dicTransDetailTypeAndCommonTransDetailService.ContainsKey(item.TransDetailType))//转换商品详情描述转换类型及对应的服务层
                             {
                                 commonTransDetailService = ObjectGetter.GetServiceByName<ICommonTransDetailService>(item.TransDetailType.ToString());
-                                if (commonTransDetailService == null) { continue; }
+                                if (commonTransDetailService == null) { Interlocked.Increment(ref _curValue); continue; }
                                 if (_dicTransDetailTypeAndCommonTransDetailService == null)
                                 {
                                     _dicTransDetailTypeAndCommonTransDetailService = new Dictionary<Sp_transferRecord.TransDetailTypeEnum, ICommonTransDetailService>();
