@@ -137,6 +137,24 @@ namespace Renrafen.Tool.ComModule.Item.Tests
             Assert.Equal(item.Id, ((IItemJingDongPresenter)presenter).GetMainPicJingDongViewEntity().ItemId);
         }
 
+        /// <summary>
+        /// The JD property page of a category that has no properties (its grid stays empty) still hands back
+        /// the item's category and shop categories.
+        /// </summary>
+        [Fact]
+        public void TheJingDongPropertiesOfACategoryWithoutPropertiesKeepTheCategoryAndShopCategories()
+        {
+            Sys_shop shop = _site.Shell.Insert(new Sys_shop { Name = "京东店铺", Sysid = 9 });
+            Sys_shopSort shopSort = _site.Shell.Insert(new Sys_shopSort { Shopid = shop.Id, Sortname = "夏季新品" });
+            Sp_sysSort sort = new Sp_sysSort { Syssortid = ModuleSite.SortId, Syssortname = "T恤" };
+            View.PropertyJingDongView view = new View.PropertyJingDongView();
+            view.LoadProperty(new ViewEntity.PropertyJingDongViewEntity { ShopId = shop.Id, SysSort = sort, SpShopSortIdList = new List<int> { shopSort.Id } });
+
+            ViewEntity.PropertyJingDongViewEntity entity = view.GetPropertyViewEntity();
+            Assert.Same(sort, entity.SysSort);
+            Assert.Equal(new[] { shopSort.Id }, entity.SpShopSortIdList);
+        }
+
         [Fact]
         public void ATmallItemOpensOnItsPageWithItsCategorysTmallRulesAndItsEditedTitleAndSkuPriceAreSaved()
         {

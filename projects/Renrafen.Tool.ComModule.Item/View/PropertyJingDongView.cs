@@ -895,8 +895,8 @@ namespace Renrafen.Tool.ComModule.Item.View
         {
             PropertyJingDongViewEntity viewEntity = new PropertyJingDongViewEntity();
 
-            // PropertyList, SpShopSortIdList and SysSort are only set when the grid has rows. With
-            // an empty grid the returned entity carries none of them.
+            // PropertyList is only set when the grid has rows; SpShopSortIdList and SysSort are
+            // set with an empty grid too.
             if (dgvProperty.Rows != null && dgvProperty.Rows.Count > 0)
             {
                 DataGridViewRow dr = null;
@@ -931,11 +931,11 @@ namespace Renrafen.Tool.ComModule.Item.View
                     }
                 }
                 viewEntity.PropertyList = propertyList;
-                // This is the id list kept in the Tag by LoadProperty or SetShopSort. It reflects
-                // the last confirmed shop-category choice.
-                viewEntity.SpShopSortIdList = (IList<int>)txtShopCategory.Tag;
-                viewEntity.SysSort = (Sp_sysSort)cobSort.Tag;
             }
+            // This is the id list kept in the Tag by LoadProperty or SetShopSort. It reflects
+            // the last confirmed shop-category choice.
+            viewEntity.SpShopSortIdList = (IList<int>)txtShopCategory.Tag;
+            viewEntity.SysSort = (Sp_sysSort)cobSort.Tag;
             return viewEntity;
         }
 
