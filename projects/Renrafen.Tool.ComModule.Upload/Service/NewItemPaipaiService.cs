@@ -804,10 +804,7 @@ namespace Renrafen.Tool.ComModule.Upload.Service
                     addItem.SecondHandItem = 1;
                     break;
                 default:
-                    // For an unknown Neworold this resets SellerPayFreight, not SecondHandItem. It
-                    // has no lasting effect only because SetSellerPayFreight runs later in Upload
-                    // and overwrites the field.
-                    addItem.SellerPayFreight = 0;
+                    addItem.SecondHandItem = 0;
                     break;
             }
         }

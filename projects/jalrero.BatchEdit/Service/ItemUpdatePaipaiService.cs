@@ -639,7 +639,7 @@ namespace jalrero.BatchEdit.Service
                     editItem.SecondHandItem = 1;
                     break;
                 default:
-                    editItem.SellerPayFreight = 0;
+                    editItem.SecondHandItem = 0;
                     break;
             }
         }
