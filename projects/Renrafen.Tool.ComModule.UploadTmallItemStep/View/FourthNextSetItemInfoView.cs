@@ -120,8 +120,10 @@ namespace Renrafen.Tool.ComModule.UploadTmallItemStep.View
                                 // thumbnail.
                                 dw.Cells["Photo"].Value = new Bitmap(image, new Size(40, 40));
                                 // The full-size image is disposed once the thumbnail copy exists,
-                                // so only the 40x40 bitmap stays in the cell.
+                                // so only the 40x40 bitmap stays in the cell; closing the stream
+                                // closes the web response too.
                                 image.Dispose();
+                                stream.Close();
                             }
                             else
                             {
