@@ -169,6 +169,24 @@ namespace jalrero.RepeatItem.Tests
         }
 
         [Fact]
+        public void StoppingARunningDeletionDeletesNoFurtherItemAndEndsItOnce()
+        {
+            StartShellWithTool();
+            FakeDeleteDao dao = new FakeDeleteDao();
+            IDeleteRepeatProductService delete = new DeleteRepeatProductService(dao);
+            // 停止 while the first item is deleted.
+            dao.Deleting = delete.StopDelete;
+            int ends = 0;
+            delete.DeleteRepeatProductCompleted += count => ends++;
+
+            delete.DeleteRepeateProductList(new List<int> { 11, 12, 13 });
+
+            Pump(() => ends > 0);
+            Assert.Equal(new[] { 11 }, dao.Deleted.ToArray());
+            Assert.Equal(1, ends);
+        }
+
+        [Fact]
         public void EachRuleGroupsTheItemsOfTheSameNameOrCodeOnceAndAnEmptyCodeIsNoDuplicate()
         {
             StartShellWithTool();
@@ -288,7 +306,14 @@ namespace jalrero.RepeatItem.Tests
             public IList<Sp_repeatItem> GetRepeatItemListByIdList(IList<int> IdList) { return Items.Where(i => IdList.Contains(i.Id)).ToList(); }
             public IList<IList<Sp_repeatItem>> GetAllRepeateItemList(int taskId) { throw new NotSupportedException(); }
             public IList<IList<Sp_repeatItem>> GetRepeateItemListByIds(IList<int> IdList) { throw new NotSupportedException(); }
-            public void DeleteRepeatItem(int itemId) { throw new NotSupportedException(); }
+            public readonly List<int> Deleted = new List<int>();
+            public Action Deleting = () => { };
+
+            public void DeleteRepeatItem(int itemId)
+            {
+                Deleted.Add(itemId);
+                Deleting();
+            }
         }
 
         /// <summary>

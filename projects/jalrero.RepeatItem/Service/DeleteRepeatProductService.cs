@@ -23,8 +23,9 @@ namespace jalrero.RepeatItem.Service
         /// </summary>
         private IDeleteRepeatProductDao _dao;
         /// <summary>
-        /// Running flag shared with StopDelete. The worker loop continues only while it is false,
-        /// and the completion event fires only when it is true afterwards.
+        /// Running flag shared with StopDelete. It is set when a run starts; the worker loop
+        /// continues only while it is true, and the completion event fires only when it is still
+        /// true afterwards.
         /// </summary>
         private bool _inExc=false;
         private int _count;
@@ -218,6 +219,7 @@ namespace jalrero.RepeatItem.Service
         /// <param name="itemIds"></param>
         public void DeleteRepeateProductList(IList<int> itemIds)
         {
+            _inExc = true;
             // The thread is marked background so an unfinished delete does not keep the process
             // alive at exit. Progress and completion are reported through the events.
             new Thread(new ParameterizedThreadStart(StartDelete)) { IsBackground = true }.Start(itemIds);
@@ -239,7 +241,7 @@ namespace jalrero.RepeatItem.Service
                     {
                         // Each pass deletes one item and then reports progress. For example, with
                         // 5 ids after the 2nd delete: MaxValue 5, CurValue 2, remaining 3.
-                        if (!_inExc)
+                        if (_inExc)
                         {
                             _count++;
                             _dao.DeleteRepeatItem(itemid);
@@ -252,13 +254,9 @@ namespace jalrero.RepeatItem.Service
                         }
                         else
                         {
-                            _inExc = true;
                             break;
                         }
                     }
-                    // Setting the flag true after the loop is what lets the completion event fire
-                    // below.
-                    _inExc = true;
                 }
             }
             catch (System.Exception ex)
@@ -267,8 +265,9 @@ namespace jalrero.RepeatItem.Service
                 // count reached so far.
                 Renrafen.CommonUtil.Log.WriteLog(ex.Message);
             }
-            // Clearing the flag before firing leaves the service ready for the next run. _count is
-            // the number of deletes attempted.
+            // A run that StopDelete ended has fired its completion there already. Clearing the flag
+            // before firing leaves the service ready for the next run. _count is the number of
+            // deletes attempted.
             if (_inExc)
             {
                 _inExc = false;
