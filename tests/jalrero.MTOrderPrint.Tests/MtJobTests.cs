@@ -278,6 +278,27 @@ namespace jalrero.MTOrderPrint.Tests
         }
 
         [Fact]
+        public void BatchShip_OfAnOrderTheDatabaseDoesNotUpdate_ReportsItNotShipped()
+        {
+            Assert.True(DownloadUnshipped().IsOk);
+            Bill_order order = Saved("MT1001");
+            order.Logisticscompanyid = 4; // 中通快递
+            order.Logisticsno = "ZT9901";
+            // the tool's database refuses the order's update
+            _db.ExecuteNonQuery("create trigger refuseOrderUpdate before update on bill_order begin select raise(abort, 'update refused'); end");
+            IBatchSendItemService send = ObjectGetter.GetService<IBatchSendItemService>();
+            List<SendItemStateEntity> states = null;
+            var finished = new System.Threading.ManualResetEvent(false);
+            send.SendItemFinished += list => { states = list; finished.Set(); };
+
+            send.SendItem(new List<Bill_order> { order });
+            Pump(finished);
+
+            Assert.False(states.Single().Success);
+            Assert.Equal((int)OrderStateEnum.等待发货, Saved("MT1001").State);
+        }
+
+        [Fact]
         public void Ship_WithACarrierMengtuiDoesNotKnow_SendsNothingAndSaysSo()
         {
             Assert.True(DownloadUnshipped().IsOk);

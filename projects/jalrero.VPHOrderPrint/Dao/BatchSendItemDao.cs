@@ -125,9 +125,10 @@ namespace jalrero.VPHOrderPrint.Dao
             }
             catch (Exception exception)
             {
-                // Errors are logged and swallowed, so callers cannot tell the update failed.
+                // Errors are rolled back, logged and thrown on, so the caller sees the update failed.
                 session.Rollback();
                 Log.WriteLog(exception);
+                throw;
             }
         }
 
