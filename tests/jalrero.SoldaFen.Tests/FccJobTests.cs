@@ -116,6 +116,18 @@ namespace jalrero.SoldaFen.Tests
         }
 
         [Fact]
+        public void DownloadByOrderCode_WhoseGoodsTheDatabaseRefuses_IsKeptAsFailed_FirstAndAgain()
+        {
+            // the tool's database refuses the order's goods: on the first save of the order and on its save again
+            _db.ExecuteNonQuery("create trigger refuseGoods before insert on bill_orderProduct begin select raise(abort, 'insert refused'); end");
+            OrderConditionEntity byCode = new OrderConditionEntity { ShopId = _shopId, IsSearchByCode = true, OrderCodes = "FCC1001" };
+
+            Assert.Equal(0, DataConvert.ToInt(Service().Download(byCode).TotalResults));
+            Assert.Equal(0, DataConvert.ToInt(Service().Download(byCode).TotalResults));
+            Assert.Equal("FCC1001", ToolServer.ConfigData.GetUserConfig("AppConfig", "SuningFailCode", "SuningCode", ""));
+        }
+
+        [Fact]
         public void DownloadByCreationTime_SavesTheAccountsOrdersOfThePeriodOnly()
         {
             DownloadMessage message = Service().Download(new OrderConditionEntity

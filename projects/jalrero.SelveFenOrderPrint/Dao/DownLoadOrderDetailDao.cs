@@ -581,7 +581,7 @@ namespace jalrero.SelveFenOrderPrint.Dao
 
         /// <summary>
         /// Items are inserted only if the order insert returns a row, so that each item gets the
-        /// new order id. Errors are logged and swallowed, so the caller cannot see a partial save.
+        /// new order id. Errors are logged and thrown on, so the caller sees a partial save.
         /// </summary>
         public void InsertBillOrderAndProduct(Bill_order order, IList<Bill_orderProduct> listProduct)
         {
@@ -600,11 +600,12 @@ namespace jalrero.SelveFenOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                throw;
             }
         }
 
         /// <summary>
-        /// Errors are logged and swallowed. Because the old items were already deleted by the
+        /// Errors are logged and thrown on. Because the old items were already deleted by the
         /// caller, a failure here can leave the order with fewer items.
         /// </summary>
         public void UpdateBillOrderAndProduct(Bill_order order, IList<Bill_orderProduct> listProduct)
@@ -622,6 +623,7 @@ namespace jalrero.SelveFenOrderPrint.Dao
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                throw;
             }
         }
 

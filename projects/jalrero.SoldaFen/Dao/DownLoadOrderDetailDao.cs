@@ -360,7 +360,8 @@ namespace jalrero.SoldaFen.Dao
                 order.Modifytime = System.DateTime.Now;
                 order.Logisticstype = billOrder.Logisticstype;//更新保留原来的打印方式
                 // Old product rows are deleted before the update; if the update then fails, the
-                // order is left without products.
+                // order is left without products and the failure is thrown on to the download (a
+                // download by code keeps the code as failed).
                 Session.DeleteByWhere<Bill_orderProduct>("bill_order_id ={0}", order.Id);
                 foreach (Bill_orderProduct product in listProduct)
                 {
@@ -418,8 +419,8 @@ namespace jalrero.SoldaFen.Dao
         }
 
         /// <summary>
-        /// Errors are only logged; a failure part way can leave the order stored with only some of
-        /// its products.
+        /// Errors are logged and thrown on; a failure part way can leave the order stored with only
+        /// some of its products.
         /// </summary>
         public void InsertBillOrderAndProduct(Bill_order order, IList<Bill_orderProduct> listProduct)
         {
@@ -438,6 +439,7 @@ namespace jalrero.SoldaFen.Dao
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                throw;
             }
         }
 
@@ -454,6 +456,7 @@ namespace jalrero.SoldaFen.Dao
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                throw;
             }
         }
     }
