@@ -204,6 +204,7 @@ namespace jalrero.DOUYINOrderPrint.Service
 
             foreach (KeyValuePair<System.Threading.EventWaitHandle,IList<Bill_order>> kv in dic)
             { IList<Bill_order> orders = kv.Value;
+                int done = 0;
 
                 try
                 {
@@ -243,12 +244,24 @@ namespace jalrero.DOUYINOrderPrint.Service
                                 }
                             }
                         }
+                        done++;
                     }
 
                 }
                 catch (Exception ex)
                 {
                     Renrafen.CommonUtil.Log.WriteLog("调用地址确认接口失败,原因："+ex.ToString());
+                    // The failing order and the ones after it were not confirmed: they are kept as errors.
+                    lock (orderlock)
+                    {
+                        foreach (Bill_order od in orders.Skip(done))
+                        {
+                            if (!errororder.Contains(od.Ordercode))
+                            {
+                                errororder.Add(od.Ordercode);
+                            }
+                        }
+                    }
                 }
                 finally
                 { 
