@@ -170,7 +170,6 @@ namespace jalrero.DOUYINOrderPrint.View
             }
             // Controls are re-enabled so the form isn't left locked.
             DisableControls(true);
-            this.Close();
         }
 
         #region 公共方法

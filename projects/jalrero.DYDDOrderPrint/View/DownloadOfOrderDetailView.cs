@@ -760,8 +760,6 @@ namespace jalrero.DYDDOrderPrint.View
                 thread.Abort();
             }
             EnableControls(true);
-            // This calls Close again from inside the FormClosing handler.
-            Close();
         }
 
         /// <summary>

@@ -501,7 +501,6 @@ namespace jalrero.ELMDDOrderPrint.View
                 thread.Abort();
             }
             EnableControls(true);
-            this.Close();
         }
 
         private void cmbShop_SelectedIndexChanged(object sender, EventArgs e)
