@@ -947,9 +947,9 @@ namespace jalrero.OrderSaleCount.View
                             try
                             {
                                 wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                                // The row index is passed as user state, so the completion handler
+                                // The row is passed as user state, so the completion handler
                                 // knows which row gets the image.
-                                wc.DownloadDataAsync(new Uri(data.ProductPhoto), rowindex);
+                                wc.DownloadDataAsync(new Uri(data.ProductPhoto), row);
                             }
                             finally
                             {
@@ -1053,7 +1053,7 @@ namespace jalrero.OrderSaleCount.View
                             try
                             {
                                 wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                                wc.DownloadDataAsync(new Uri(data.ProductPhoto), rowindex);
+                                wc.DownloadDataAsync(new Uri(data.ProductPhoto), row);
                             }
                             finally
                             {
@@ -1134,11 +1134,11 @@ namespace jalrero.OrderSaleCount.View
             // Any failure while setting the image is swallowed.
             try
             {
-                // UserState holds the row index given when the download began; errors and
-                // cancellations leave the cell empty.
-                if (e.Error == null && !e.Cancelled && (int)e.UserState <= dgvOrderList.Rows.Count)
+                // UserState holds the row given when the download began; errors, cancellations
+                // and a row the list no longer shows leave the cell empty.
+                DataGridViewRow row = e.UserState as DataGridViewRow;
+                if (e.Error == null && !e.Cancelled && row != null && row.DataGridView == dgvOrderList)
                 {
-                    DataGridViewRow row = dgvOrderList.Rows[(int)e.UserState];
                     row.Cells["productPhoto"].Value = e.Result;
                 }
             }

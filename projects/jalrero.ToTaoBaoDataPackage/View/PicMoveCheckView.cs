@@ -361,12 +361,13 @@ namespace jalrero.ToTaoBaoDataPackage.View
             {
                 if (e.Error == null && !e.Cancelled)
                 {
-                    // UserState carries the row index passed to DownloadDataAsync, which maps the
+                    // UserState carries the row passed to DownloadDataAsync, which maps the
                     // downloaded bytes back to the row that asked for them. Download errors,
-                    // cancellation and any exception here leave the photo cell empty.
-                    if ((int)e.UserState <= grdCheckPicNeedMoveList.Rows.Count)
+                    // cancellation, a row the list no longer shows and any exception here leave
+                    // the photo cell empty.
+                    DataGridViewRow row = e.UserState as DataGridViewRow;
+                    if (row != null && row.DataGridView == grdCheckPicNeedMoveList)
                     {
-                        DataGridViewRow row = grdCheckPicNeedMoveList.Rows[(int)e.UserState];
                         // Column lookup by name ignores case, so "photo" finds the "Photo" column.
                         row.Cells["photo"].Value = e.Result;
                     }
@@ -442,10 +443,9 @@ namespace jalrero.ToTaoBaoDataPackage.View
                             using (WebClient wc = new WebClient())
                             {
                                 wc.DownloadDataCompleted += new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
-                                // The row index is passed as the user token so the completion
-                                // handler can find the row. Rows must not be cleared or reordered
-                                // before the handler runs, or the bytes land on another row.
-                                wc.DownloadDataAsync(new Uri(itemPreviewPic), rowIndex);
+                                // The row is passed as the user token so the completion
+                                // handler can find it, also after the rows were cleared.
+                                wc.DownloadDataAsync(new Uri(itemPreviewPic), row);
                             }
                         }
                         else
